@@ -1,0 +1,7 @@
+namespace SoldeVik.Algorithms.Core
+{
+    public interface IHasRectangle
+    {
+        XtRectangle Rectangle { get; }
+    }
+}

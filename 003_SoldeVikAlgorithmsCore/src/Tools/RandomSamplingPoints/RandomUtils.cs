@@ -1,0 +1,10 @@
+namespace SoldeVik.Algorithms.Core.Tools.RandomSamplingPoints
+{
+    internal static class RandomUtils
+    {
+        internal static double Rescale(double value, double min, double max)
+        {
+            return value * (max - min) + min;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace SoldeVik.Algorithms.Core.Tools.RandomSamplingPoints
+{
+    public enum TileState
+    {
+        Inside,
+        Outside,
+        Intersect
+    }
+}

@@ -1,0 +1,10 @@
+namespace SoldeVik.Algorithms.Core
+{
+    public enum XtSegmentExtension
+    {
+        NoExtension,
+        ExtendAtFrom,
+        ExtendAtTo,
+        ExtendAtBothEnds
+    }
+}

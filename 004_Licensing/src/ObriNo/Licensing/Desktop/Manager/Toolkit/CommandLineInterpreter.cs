@@ -1,0 +1,9 @@
+/*
+ * Declares a static class, which can be neither instantiated nor derived from.
+ */
+namespace ObriNo.Licensing.Desktop.Manager.Toolkit
+{
+    public static class CommandLineInterpreter
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using System.Windows;
+using SoldeVik.TelroDor.ArcGISPro.Framework;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.UI.Modal;
+using SoldeVik.TelroDor.UI.Tools.AddGpx;
+using static SoldeVik.TelroDor.Internal.Keys;
+
+namespace SoldeVik.TelroDor.ArcGISPro.Buttons;
+
+internal sealed class AddGpxButton : ItemButton<AddGpxItem>
+{
+    public AddGpxButton() { }
+}

@@ -1,0 +1,30 @@
+using System.Windows;
+using SoldeVik.TelroDor.ArcGISPro.Framework;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.UI.Tools.FindProjects;
+using static SoldeVik.TelroDor.Internal.Keys;
+
+namespace SoldeVik.TelroDor.ArcGISPro.Buttons;
+
+internal abstract class BaseFindProjectsButton : ItemButton<FindProjectsItem>
+{
+    protected BaseFindProjectsButton() { }
+}
+
+internal sealed class FindProjectsButton : BaseFindProjectsButton;
+
+internal sealed class FindProjectsMapContextButton : BaseFindProjectsButton
+{
+    public FindProjectsMapContextButton()
+    {
+        item.Mode = ExtentSource2.FromMap;
+    }
+}
+
+internal sealed class FindProjectsCatalogContextButton : BaseFindProjectsButton
+{
+    public FindProjectsCatalogContextButton()
+    {
+        item.Mode = ExtentSource2.FromCatalog;
+    }
+}

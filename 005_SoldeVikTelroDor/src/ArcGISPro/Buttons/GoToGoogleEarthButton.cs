@@ -1,0 +1,9 @@
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.UI.Tools.GoTo;
+
+namespace SoldeVik.TelroDor.ArcGISPro.Buttons;
+
+internal sealed class GoToGoogleEarthButton : ItemButton<GoToGoogleEarthItem>
+{
+    public GoToGoogleEarthButton() { }
+}

@@ -1,0 +1,9 @@
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.UI.Tools.MultiRenaming;
+
+namespace SoldeVik.TelroDor.ArcGISPro.Buttons;
+
+internal sealed class MultiRenamingButton : ItemButton<MultiRenamingItem>
+{
+    public MultiRenamingButton() { }
+}

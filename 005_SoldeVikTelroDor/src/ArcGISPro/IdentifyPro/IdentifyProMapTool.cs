@@ -1,0 +1,168 @@
+using System;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Input;
+using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Framework;
+using ArcGIS.Desktop.Framework.Contracts;
+using ArcGIS.Desktop.Mapping;
+using SoldeVik.TelroDor.UI;
+using SoldeVik.TelroDor.UI.ViewModels.IdentifyPro;
+
+// ReSharper disable once CheckNamespace
+
+namespace SoldeVik.TelroDor.ArcGISPro.IdentifyPro
+{
+	internal sealed class IdentifyProMapTool : MapTool
+	{
+		private bool _isMapToolDown;
+
+		internal static string ToolName => "XTools.IdentifyPro.IdentifyProMapTool";
+
+		public IdentifyProMapTool()
+		{
+			IsSketchTool = true;
+			SketchType = SketchGeometryType.Rectangle;
+			SketchOutputMode = SketchOutputMode.Map;
+			UseSnapping = true;
+			Cursor = Cursors.Help;
+		}
+
+		protected override Task OnToolActivateAsync(bool hasMapViewChanged)
+		{
+			UIRuntime runtime = UIRuntime.Core;
+
+			Runtime.EnsureInitialized(runtime);
+
+			if (hasMapViewChanged)
+			{
+				return base.OnToolActivateAsync(hasMapViewChanged);
+			}
+
+			Runtime.WriteLog_live($"MapTool {ID} activated.");
+
+			if (Runtime.CheckLicense(false))
+			{
+				Runtime.RegisterUsage();
+				Runtime.Statistics.Submit("IdentifyPro", "IdentifyPro");
+			}
+
+			return base.OnToolActivateAsync(hasMapViewChanged);
+		}
+
+		protected override Task OnToolDeactivateAsync(bool hasMapViewChanged)
+		{
+			if (hasMapViewChanged == false)
+			{
+				Runtime.WriteLog_live($"MapTool {ID} deactivated.");
+			}
+
+			return base.OnToolDeactivateAsync(hasMapViewChanged);
+		}
+
+		protected override async void OnToolMouseDown(MapViewMouseButtonEventArgs e)
+		{
+			_isMapToolDown = true;
+
+			await UpdateLocation(e.ClientPoint);
+
+			base.OnToolMouseDown(e);
+		}
+
+		protected override async void OnToolMouseMove(MapViewMouseEventArgs e)
+		{
+			await UpdateLocation(e.ClientPoint);
+
+			base.OnToolMouseMove(e);
+		}
+
+		protected override async void OnToolMouseUp(MapViewMouseButtonEventArgs e)
+		{
+			await UpdateLocation(e.ClientPoint);
+
+			_isMapToolDown = false;
+
+			base.OnToolMouseUp(e);
+		}
+
+		private async Task UpdateLocation(Point point)
+		{
+			if (_isMapToolDown == false)
+			{
+				return;
+			}
+
+			IdentifyProViewModel? viewModel = GetViewModel();
+
+			if (viewModel == null)
+			{
+				return;
+			}
+
+			try
+			{
+				await viewModel.Model.UpdateLocationAsync(point);
+			}
+			catch (Exception e)
+			{
+				Common.Log(e, "Location update");
+			}
+		}
+
+		protected override async Task<bool> OnSketchCompleteAsync(Geometry? geometry)
+		{
+			Runtime.WriteLog_live($"{nameof(IdentifyProMapTool)}: {ID}: Identifier job triggered.");
+
+			bool addToResults = Keyboard.GetKeyStates(Key.LeftShift).HasFlag(KeyStates.Down) ||
+			                    Keyboard.GetKeyStates(Key.RightShift).HasFlag(KeyStates.Down);
+
+			if (Runtime.CheckLicense(true) == false)
+			{
+				return true;
+			}
+
+			Runtime.RegisterUsage();
+
+			IdentifyProViewModel? viewModel = GetViewModel();
+
+			if (viewModel == null)
+			{
+				return true;
+			}
+
+			if (await viewModel.PrepareIdentifyAsync(null, true) == false)
+			{
+				return true;
+			}
+
+			try
+			{
+				await viewModel.Model.Identify(geometry,
+					viewModel.IdentifyTableOfContentsSelection,
+					viewModel.LayerSelectionMethod,
+					viewModel.InvertSelection,
+					!addToResults);
+			}
+			catch (Exception e)
+			{
+				Runtime.ShowError(Runtime.CoreRuntime, e);
+				Common.LogException(e);
+			}
+
+			return true;
+		}
+
+		private static IdentifyProViewModel? GetViewModel()
+		{
+			IdentifyProDockPane? pane =
+				FrameworkApplication.DockPaneManager.Find(IdentifyProMapTool.ToolName) as IdentifyProDockPane;
+
+			if (pane != null)
+			{
+				return pane.ViewModel;
+			}
+
+			return null;
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace SoldeVik.TelroDor.ArcGISPro.SmartCatalog
+{
+  using System;
+
+    [Serializable]
+    public enum DragSourceType
+    {
+        CurrentPanel,
+        OtherPanel,
+        Outside,
+    }
+}

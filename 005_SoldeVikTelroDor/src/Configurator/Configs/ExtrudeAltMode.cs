@@ -1,0 +1,17 @@
+namespace SoldeVik.TelroDor.Configurator.Configs
+{
+    using System;
+
+    [Serializable]
+    public enum ExtrudeAltMode
+    {
+        [SoldeVik.TelroDor.Internal.LocalizedDescriptionAttribute(typeof(SoldeVik.TelroDor.Configurator.Resource), "ExtrudeAltMode_ClampToGround")]
+        ClampToGround = 1,
+        [SoldeVik.TelroDor.Internal.LocalizedDescriptionAttribute(typeof(SoldeVik.TelroDor.Configurator.Resource), "ExtrudeAltMode_RelativeToGround")]
+        RelativeToGround = 2,
+        [SoldeVik.TelroDor.Internal.LocalizedDescriptionAttribute(typeof(SoldeVik.TelroDor.Configurator.Resource), "ExtrudeAltMode_Absolute")]
+        Absolute = 3,
+        RelativeToSeaFloor = 4,
+        ClampToSeaFloor = 5,
+    }
+}

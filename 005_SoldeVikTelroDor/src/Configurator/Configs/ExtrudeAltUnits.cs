@@ -1,0 +1,13 @@
+namespace SoldeVik.TelroDor.Configurator.Configs
+{
+    using System;
+
+    [Serializable]
+    public enum ExtrudeAltUnits
+    {
+        [SoldeVik.TelroDor.Internal.LocalizedDescriptionAttribute(typeof(SoldeVik.TelroDor.Configurator.Resource), "ExtrudeAltUnits_Meters")]
+        Meters = 1,
+        [SoldeVik.TelroDor.Internal.LocalizedDescriptionAttribute(typeof(SoldeVik.TelroDor.Configurator.Resource), "ExtrudeAltUnits_Feet")]
+        Feet = 2
+    }
+}

@@ -1,0 +1,15 @@
+namespace SoldeVik.TelroDor.Configurator.Configs
+{
+    using System;
+
+    [Serializable]
+    public enum IndexStyle
+    {
+        [SoldeVik.TelroDor.Internal.LocalizedDescriptionAttribute(typeof(SoldeVik.TelroDor.Configurator.Resource), "IndexStyle_NumberStartingWithZero")]
+        NumberStartingWithZero = 1,
+        [SoldeVik.TelroDor.Internal.LocalizedDescriptionAttribute(typeof(SoldeVik.TelroDor.Configurator.Resource), "IndexStyle_CapitalLetter")]
+        CapitalLetter = 2,
+        [SoldeVik.TelroDor.Internal.LocalizedDescriptionAttribute(typeof(SoldeVik.TelroDor.Configurator.Resource), "IndexStyle_NumberStartingWithOne")]
+        NumberStartingWithOne = 3
+    }
+}

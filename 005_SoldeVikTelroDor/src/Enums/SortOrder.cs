@@ -1,0 +1,8 @@
+namespace SoldeVik.TelroDor.Enums
+{
+    public enum SortOrder
+    {
+        ASCENDING = 0,
+        DESCENDING = 1
+    }
+}

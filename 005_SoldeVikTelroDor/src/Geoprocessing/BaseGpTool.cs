@@ -1,0 +1,95 @@
+#nullable enable
+using System;
+using System.Linq;
+using ArcGIS.Core.Data;
+using ArcGIS.Desktop.Core;
+using ArcGIS.Desktop.Core.Geoprocessing;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools;
+using SoldeVik.TelroDor.Tools.Statistics;
+
+namespace SoldeVik.TelroDor.Geoprocessing;
+
+public abstract class BaseGpTool : IXTGPTool
+{
+    public virtual string DisplayName => Tool.DisplayName;
+    public virtual string Name => Tool.Name;
+    public virtual string Description => Tool.Description;
+    public virtual string Category => Tool.Category;
+    protected GpParameterBase[]? _parameters;
+
+    public GpParameterBase[] Parameters
+    {
+        get
+        {
+            Global.WriteLog("Parameters");
+            return _parameters ?? (_parameters = Tool.GpParameters().Select(p => p.ParameterCore).ToArray());
+        }
+    }
+
+    protected abstract ToolBase Tool { get; }
+
+    public virtual bool IsLicensed
+    {
+        get
+        {
+            Global.WriteLog("=====================================================================");
+            if (EngineReleaseType.determineEngineReleaseType(Application.Current) == EngineReleaseType.Basic)
+            {
+                return false;
+            }
+            Global.WriteLog("IsLicensed :: {0}");
+            return true;
+        }
+    }
+
+    public virtual void UpdateMessages()
+    {
+        Global.WriteLog("UpdateMessages :: {0}");
+        QueuedTask.Run(async () =>
+        {
+            var parameters = Tool.GpParameters();
+            int count = parameters.Count;
+            for (int i = 0; i < count; i++)
+            {
+                var log = await Tool.ValidateParameterAsync(parameters[i], false, false);
+                Parameters[i].SetErrorMessage(log.HasErrors ? string.Join(Environment.NewLine, log.Errors) : null);
+                Parameters[i].SetWarningMessage(log.HasErrors || !log.HasWarnings ? null : string.Join(Environment.NewLine, log.Warnings));
+            }
+        });
+        Global.WriteLog("=====================================================================");
+    }
+
+    public virtual void UpdateParameters(string[] values)
+    {
+        Global.WriteLog("UpdateParameters :: {0}");
+        QueuedTask.Run(async () =>
+        {
+            var tasks = Tool.GpParameters().Select((p, i) => new { Parameter = p, i })
+                .Where(pair =>
+                    ArcGpParameterAdapter.AsToolValue(pair.Parameter) != values[pair.i])
+                .Select(pair => pair.i)
+                .ToArray();
+            
+            foreach (int i in tasks)
+            {
+                await ArcGpParameterAdapter.FromToolValueAsync(Tool.GpParameters()[i], values[i]);
+            }
+        });
+        Global.WriteLog("=====================================================================");
+    }
+    
+    public virtual void Execute(string[] values, ICancelTracker progressor, IToolMessages messages)
+    {
+        try
+        {
+            QueuedTask.Run(() => Tool.RunAsync(Tool.GpParameters(), progressor, OptionSet.Strict, messages));
+        }
+        finally
+        {
+            XTApplication.LogUsage(Tool.Name, false, Array.Empty<StatisticsPropertyType>());
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using System;
+using System.Globalization;
+using SoldeVik.TelroDor.Tools.Parameters;
+
+namespace SoldeVik.TelroDor.Geoprocessing;
+
+public sealed class LongValueGpParameter : GpParameterBase
+{
+    public override string[] DataType { get; } = new string[1] { "GPLong" };
+
+    public override string FilterType => "Range";
+
+    public LongValueGpParameter(IntValueParameter parameter)
+        : base(parameter)
+    {
+    }
+
+    public override string[] Filter
+    {
+        get
+        {
+            var intValueParameter = (IntValueParameter)base.ToolParameter;
+            if (intValueParameter.MinValue != intValueParameter.MaxValue)
+            {
+                return new string[2]
+                {
+                    intValueParameter.MinValue.ToString(CultureInfo.InvariantCulture),
+                    intValueParameter.MaxValue.ToString(CultureInfo.InvariantCulture)
+                };
+            }
+
+            return new string[0];
+        }
+    }
+}

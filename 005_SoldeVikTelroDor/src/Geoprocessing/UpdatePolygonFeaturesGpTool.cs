@@ -1,0 +1,20 @@
+using System.Collections.Concurrent;
+using System.Windows;
+using System.Windows.Controls;
+
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Contexts;
+using System.Runtime.Remoting.Activation;
+using System.Runtime.Remoting.Messaging;
+using ArcGIS.Desktop.Framework;
+using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Geoprocessing;
+
+namespace SoldeVik.TelroDor.Geoprocessing
+{
+  public sealed class UpdatePolygonFeaturesGpTool : BaseGpTool
+  {
+    private static readonly Tools.UpdatePolygonFeatures.UpdatePolygonFeaturesTool _tool = new Tools.UpdatePolygonFeatures.UpdatePolygonFeaturesTool();
+    protected override Tools.ToolBase Tool => _tool;
+  }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace SoldeVik.TelroDor
+{
+    #region Enumerations
+
+    ////// Header Font Size
+    /// 
+	[Serializable]
+    public enum HeaderFontSizeType
+    {
+        Compact,
+        Standard
+    }
+
+    #endregion
+}

@@ -1,0 +1,139 @@
+using ArcGIS.Core.Data;
+using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Editing;
+
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+
+using SoldeVik.TelroDor.Core;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal sealed class ObjectIdSelectionCursor : TableQueryCursor
+    {
+        public double Tolerance { get; set; }
+
+        public ObjectIdSelectionCursor ( FeatureSource source, bool selectedOnly
+            , QueryFilter filter, FeatureClass featureClass, GroupingOptions grouping )
+                : base( source, selectedOnly, filter, featureClass, grouping ) { }
+
+        protected override LayerProcessorBase.RowProcessor CreateItem ( RowCursor rowCursor )
+        {
+            var inAtts = Schema.AttributeFieldIndexes
+                .Select( CreateAccumulator )
+                .ToList<FieldAccumulator>( );
+
+            var source = (FeatureSource)Source;
+            var layerSource = new LayerSource( );
+            layerSource.Layer = source.Layer;
+
+            var buffer = new GeometryBuffer( Tolerance, layerSource );
+            return new LayerProcessorBase.RowProcessor( this, buffer, inAtts );
+        }
+
+        private FirstValueAccumulator CreateAccumulator ( int fieldIndex )
+        {
+            return new FirstValueAccumulator( fieldIndex
+                , ListFinder.FindIndex( Schema.FieldIndexes, index => index == fieldIndex ) );
+        }
+    }
+
+    internal sealed class GeometryEditTask : SpatialOperationBase<BufferOptions>
+    {
+        public GeometryEditTask ( BufferOptions a )
+            : base( GeometryType.Polygon, a ) { }
+
+        protected override async Task ProcessAsync ( SoldeVik.TelroDor.Core.ICancelTracker nic )
+        {
+            var featureClass = GetFeatureClass( );
+            var grouping = CreateGroupingOptions( true );
+
+            var cursor = new ObjectIdSelectionCursor( Source.FeatureSource, Source.SelectedOnly
+                , null, featureClass, grouping );
+            cursor.Tolerance = Source.Distance;
+
+            EditOperation op = CreateEditOperation( "Face-Coverer2" );
+
+            op.Callback( contex =>
+            {
+                contex.Invalidate( featureClass );
+                cursor.Run( nic, null );
+                contex.Invalidate( featureClass );
+            }, featureClass );
+
+            await op.ExecuteAsync( ).EnsureSucceeded( true );
+        }
+    }
+
+    internal sealed class GeometryBuffer : GeometryCollectionBase<Geometry>
+    {
+        private readonly PolygonBuilder2 builder;
+        private readonly double distance;
+
+        public GeometryBuffer ( double distance, LayerSource source )
+        {
+            builder = new PolygonBuilder2( );
+            builder.SetSource( source );
+            this.distance = distance;
+        }
+
+        public override void Add ( Geometry geometry )
+        {
+            var type = geometry.GeometryType;
+            if ( type == GeometryType.Polyline || type == GeometryType.Polygon )
+            {
+                geometry = GeometryEngine.Instance.Generalize( geometry
+                    , geometry.SpatialReference.XYTolerance, true, false );
+
+                if ( !GeometryEngine.Instance.IsSimpleAsFeature( geometry, false ) )
+                    geometry = GeometryExtensions5.EnsureSimple<Geometry>( geometry, true );
+            }
+            base.Add( geometry );
+        }
+
+        protected override GeometryType GeometryType => GeometryType.Polygon;
+
+        protected override IEnumerable<Geometry> ApplyFilter ( IEnumerable<Geometry> geometries )
+        {
+            if ( !builder.Load( geometries ) )
+                yield break;
+
+            if ( distance == 0d )
+            {
+                Polygon polygon;
+                while ( ( polygon = builder.Next( ) ) != null )
+                    yield return polygon;
+                yield break;
+            }
+
+            Polygon part;
+            while ( ( part = builder.Next( ) ) != null )
+            {
+                Geometry buffered = null;
+                try
+                {
+                    part = GeometryExtensions5.EnsureSimple<Polygon>( part, true );
+                    buffered = GeometryEngine.Instance.Buffer( part, distance );
+                }
+                catch
+                {
+                }
+                yield return buffered ?? part;
+            }
+        }
+
+        protected override void OnClear ( )
+        {
+            builder.Clear( );
+            base.OnClear( );
+        }
+    }
+
+    internal sealed class BufferOptions : GroupingSettings
+    {
+        public double Distance { get; set; }
+
+        public BufferOptions ( ) { }
+    }
+}

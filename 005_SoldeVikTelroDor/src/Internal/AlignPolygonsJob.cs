@@ -1,0 +1,67 @@
+using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Editing;
+using System.Threading.Tasks;
+using SoldeVik.Core.Data.Fields;
+using SoldeVik.TelroDor.Core;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal sealed class AlignPolygonsJob : SpatialOperationBase<PolygonBuildOptions>
+    {
+        private const string LabelField = "Label";
+        private int lastLabel = -1;
+
+        public AlignPolygonsJob(PolygonBuildOptions xArgs)
+            : base(GeometryType.Polygon, xArgs)
+        {
+        }
+
+        protected override int Priority => 4;
+
+        protected override async Task ValidateAsync(ICancelTracker cancelTracker)
+        {
+            await base.ValidateAsync(cancelTracker);
+            if (Source.CreateLabels)
+            {
+                var labelField = FieldDescriptorFactory.FromField(FieldReader.GetField(Source.LabelSource, Source.LabelFieldName));
+                labelField.Name = StringResourceDecoder.Decrypt("", 58486);
+                labelField.AliasName = StringResourceDecoder.Decrypt("", 58486);
+                if (await OutputDatastore.AddFieldAsync(createdFeatureClass, labelField))
+                {
+                    ObjectIds.Add(-1);
+                    lastLabel = ObjectIds.Count - 1;
+                }
+            }
+        }
+
+        protected override async Task ProcessAsync(ICancelTracker cancelTracker)
+        {
+            var featureClass = createdFeatureClass;
+            var grouping = GetGroupingOptions(true);
+            var xProj = Source.FeatureSource.GetSpatialReference();
+            var gridOffset = Source.GridOffset;
+            double tolerance = gridOffset.Value != 0d
+                ? DistanceConverter.ToMapUnits(gridOffset.Value, gridOffset.Units, xProj)
+                : xProj.XYTolerance;
+
+            var builder = new PolygonBuildingCursor(Source.FeatureSource, Source.includeGridPolygon, Source.PolygonBuilderType, null,
+                                                    featureClass, grouping, tolerance, new QueryParameters
+                                                    {
+                                                        CreateLabels = Source.CreateLabels,
+                                                        LabelFieldName = Source.LabelFieldName,
+                                                        LabelIndex = lastLabel,
+                                                        LabelSource = Source.LabelSource,
+                                                        LabelQuery = Source.LabelQuery
+                                                    });
+
+            EditOperation xEdit = CreateEditOperation("No-Feature Align");
+            xEdit.Callback(context =>
+            {
+                context.Invalidate(featureClass);
+                builder.Execute(cancelTracker, null);
+                context.Invalidate(featureClass);
+            }, featureClass);
+            await xEdit.ExecuteAsync().EnsureSucceeded(true);
+        }
+    }
+}

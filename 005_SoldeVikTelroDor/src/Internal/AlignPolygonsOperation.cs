@@ -1,0 +1,36 @@
+using System.Threading.Tasks;
+using ArcGIS.Core.Geometry;
+using SoldeVik.TelroDor.Core;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal sealed class AlignPolygonsOperation : FeatureImporter<AlignmentParameters2>
+    {
+        public bool MetNullGeometry { get; private set; }
+
+        public bool MetEmptyGeometry { get; private set; }
+
+        public AlignPolygonsOperation(AlignmentParameters2 info) : base(GeometryType.Polygon, info)
+        {
+
+        }
+
+        protected override async Task ProcessAsync(ICancelTracker cancelTracker)
+        {
+            var table = new PolygonFeatureTable(this.Source.DataSource, this.Source.SelectedOnly, null)
+            {
+                TargetTable = this.TargetTable,
+                ObjectIds = this.ObjectIds,
+                OutputSpatialReference = this.Source.OutputSpatialReference,
+                Tolerance = this.Source.Tolerance
+            };
+
+            var operation = this.CreateEditOperation("Extract Polygon Features");
+            operation.Callback(context => table.Run(cancelTracker, null), this.TargetTable);
+            await operation.ExecuteAsync().EnsureSucceededAsync(true);
+
+            this.MetNullGeometry = table.MetNullGeometry;
+            this.MetEmptyGeometry = table.MetInvalidGeometry;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal sealed class AlignmentOptions2
+{
+    public bool Enabled { get; set; }
+
+}

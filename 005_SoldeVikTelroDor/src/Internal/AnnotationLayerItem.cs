@@ -1,0 +1,13 @@
+using Mapping = ArcGIS.Desktop.Mapping;
+
+namespace SoldeVik.TelroDor.Internal;
+
+internal sealed class AnnotationLayerItem : BasicFeatureLayerItem,
+    IAnnotationLayerItem,
+    IEditableItem,
+    IFeatureItem
+{
+    internal AnnotationLayerItem(Mapping.AnnotationLayer layer) : base(layer)
+    {
+    }
+}

@@ -1,0 +1,53 @@
+using ArcGIS.Core.Geometry;
+using System.Threading.Tasks;
+using SoldeVik.Core.Data.Fields;
+using SoldeVik.TelroDor.Core;
+
+namespace SoldeVik.TelroDor.Internal {
+    internal sealed class CentroidOperation : SpatialOperationBase<CentroidOptions> {
+
+        public CentroidOperation(CentroidOptions options) : base(GeometryType.Point, options) {
+        }
+
+        public override bool RequiresSpatialReference => !Source.KeepSourceSpatialReference;
+
+        protected override async Task ValidateAsync(ICancelTracker cancelTracker) {
+            await base.ValidateAsync(cancelTracker);
+
+            var fieldName = Source.WeightFieldName;
+
+            if (string.IsNullOrEmpty(fieldName)) return;
+
+            var source = Source.InputSource;
+            var fieldIndex = source.FindField(fieldName);
+
+            if (fieldIndex < 0) return;
+
+            var descriptor = new FieldDescriptor(source.GetField(fieldIndex));
+
+            if (await FieldManager.AddFieldAsync(TargetFeatureClass, descriptor)) {
+                ObjectIds.Add(fieldIndex);
+            }
+        }
+
+        protected override async Task ProcessAsync(ICancelTracker cancelTracker) {
+            var source = Source.InputSource;
+            var featureClass = TargetFeatureClass;
+            var grouping = CreateGroupingOptions(true);
+
+            var cursor = new PolygonCentroidCursor(source, Source.LogChanges, featureClass, grouping, Source.WeightFieldName, Source.Location);
+            cursor.HasZ = source.HasZ;
+            cursor.IncludeAllParts = source.HasM;
+
+            var editOperation = CreateEditOperation("");
+
+            editOperation.Callback(context => {
+                context.Invalidate(featureClass);
+                cursor.Run(cancelTracker, null);
+                context.Invalidate(featureClass);
+            }, featureClass);
+
+            await editOperation.ExecuteAsync().EnsureSuccessAsync(true);
+        }
+    }
+}

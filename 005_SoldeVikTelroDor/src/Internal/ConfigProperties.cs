@@ -1,0 +1,87 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Reflection;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal abstract class ConfigDescriptorBase
+    {
+        protected ConfigDescriptorBase ()
+        { }
+
+        public abstract List<string> GetResourceNames();
+
+        public virtual List<PropertyDescriptor> GetPropertyDescriptors()
+        {
+            return ConfigDescriptorHelper.GetPropertyDescriptors(this);
+        }
+
+        internal virtual IEnumerable<RegistrySettingsStore.ConfigPropertyEntry> CollectProperties()
+        {
+            var propList = new List<RegistrySettingsStore.ConfigPropertyEntry>();
+
+            var props = GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance);
+
+            for (int i = 0; i < props.Length; i++)
+            {
+                var prop = props[i];
+
+                if (!prop.CanRead)
+                    continue;
+
+                var pcat = prop.GetCustomAttributes(typeof(RegistryValueNameAttribute), true).OfType<RegistryValueNameAttribute>().FirstOrDefault();
+
+                if (pcat != null)
+                {
+                    propList.Add(new RegistrySettingsStore.ConfigPropertyEntry
+                    {
+                        Source = prop,
+                        Parent = this,
+                        Name = pcat.Name,
+                        PropertyName = prop.Name,
+                    }
+                    );
+                    continue;
+                }
+
+                var propType = prop.PropertyType;
+
+                if ((propType.IsClass && typeof(ConfigDescriptorBase).IsAssignableFrom(propType)) ||
+                    (propType.IsInterface && typeof(IConfigDescriptor).IsAssignableFrom(propType)))
+                {
+                    if (prop.GetValue(this, null) is ConfigDescriptorBase property)
+                    {
+                        propList.AddRange(property.CollectProperties());
+                    }
+                }
+                else
+                {
+                    if (prop.PropertyType.IsGenericType &&
+                        prop.PropertyType.GetGenericTypeDefinition().IsAssignableFrom(typeof(List<>)))
+                    {
+                        if (prop.GetValue(this, null) is IList dim)
+                        {
+                            foreach (var group in dim.OfType<ConfigDescriptorBase>())
+                            {
+                                propList.AddRange(group.CollectProperties());
+                            }
+                        }
+                    }
+                }
+            }
+
+            return propList;
+        }
+    }
+
+    internal abstract class ResourceNamedConfig
+        : ConfigDescriptorBase
+    {
+        protected ResourceNamedConfig ()
+        { }
+
+        public override List<string> GetResourceNames() => new();
+    }
+}

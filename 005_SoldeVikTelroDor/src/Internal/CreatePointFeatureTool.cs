@@ -1,0 +1,36 @@
+using System.Threading.Tasks;
+using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Editing;
+using SoldeVik.TelroDor.Core;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal sealed class CreatePointFeatureTool : FeatureImporter<PointCreationOptions>
+    {
+        public CreatePointFeatureTool(PointCreationOptions options)
+            : base(GeometryType.Point, options)
+        {
+        }
+
+        protected override async Task ProcessAsync(ICancelTracker cancelTracker)
+        {
+            var feature = new SampledPointCursor(this.Source.Geometry, this.Source.SpatialReference, null);
+            feature.TargetFeatureClass = this.TargetFeatureClass;
+            feature.ObjectIds = this.ObjectIds;
+            feature.PointType = this.Source.PointType;
+            feature.Direction = this.Source.Direction;
+            feature.Count = this.Source.Count;
+            feature.Size = this.Source.Size;
+
+            var editOp = this.CreateEditOperation("Get xy");
+            editOp.Callback(context =>
+            {
+                context.Invalidate(this.TargetFeatureClass);
+                feature.Execute(cancelTracker, null);
+                context.Invalidate(this.TargetFeatureClass);
+            }, this.TargetFeatureClass);
+
+            await editOp.ToRunner().RunAsync(true);
+        }
+    }
+}

@@ -1,0 +1,85 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Threading.Tasks;
+using ArcGIS.Core.Data;
+using ArcGIS.Desktop.Core;
+using ArcGIS.Desktop.Core.Geoprocessing;
+using ArcGIS.Desktop.Mapping;
+using SoldeVik.TelroDor.Parameters;
+
+namespace SoldeVik.TelroDor.Internal;
+
+	internal sealed class DatasetAdapter : DataSourceProviderBase, IDatasetItem
+	{
+		private readonly IRasterLayer dataSource;
+		public IRasterLayer DataSource => this.dataSource;
+
+		private string label;
+		private string category;
+		private IRecordProperties recordProperties;
+
+		public DatasetAdapter([NotNull][DisallowNull] IRasterLayer dataSource, [DisallowNull] string label, string category, IRecordProperties recordProperties = null)
+		{
+			this.Label = label;
+			this.Category = category;
+			this.dataSource = dataSource;
+			this.DatasetInfo = recordProperties;
+		}
+
+		public override IValueAsync<DataSourceDescriptor> DataSources => DeferredFactory.AsyncAspectFor<DataSourceDescriptor>(new Func<Task<DataSourceDescriptor>>(this.GetDataSourcesAsync), false);
+
+		public string Label
+		{
+			get => this.label;
+			set => this.label = value;
+		}
+
+		public string Category
+		{
+			get => this.category;
+			set => this.category = value;
+		}
+
+		public IRecordProperties DatasetInfo
+		{
+			get => this.recordProperties;
+			set => this.recordProperties = value;
+		}
+
+		public IValueAsync<bool> HasRows => DeferredFactory.AsyncAspectFor<bool>(new Func<Task<bool>>(this.HasRowsAsync), false);
+
+		public IValueAsync<long> RowCount4 => this.dataSource != null ? this.dataSource.RowCount : DeferredFactory.AsyncAspectFor<long>(() => Task.FromResult(0L), false);
+
+		public IValueAsync<long> FeatureCount4 => this.dataSource != null ? this.dataSource.FeatureCount : DeferredFactory.AsyncAspectFor<long>(() => Task.FromResult(0L), false);
+
+		public string DisplayPath => this.dataSource?.GetFilesystemPath() ?? string.Empty;
+
+		public string DatasetName => throw new NotSupportedException();
+
+		public object DataElement
+		{
+			[return: MaybeNull]
+			get => (object)dataSource ?? null;
+		}
+
+		[return: MaybeNull]
+		private Task<DataSourceDescriptor> GetDataSourcesAsync()
+		{
+			if (this.dataSource is null)
+			{
+				return null;
+			}
+
+			var descriptor = new DataSourceDescriptor();
+			descriptor.AndIsOfType(XtDatasetType.Table);
+			return Task.FromResult(descriptor);
+		}
+
+		private async Task<bool> HasRowsAsync()
+		{
+			long num = await this.RowCount4;
+
+			var result = num > 0L;
+			return result;
+		}
+	}

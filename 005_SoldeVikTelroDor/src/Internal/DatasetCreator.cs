@@ -1,0 +1,216 @@
+using ArcGIS.Core.Data;
+using ArcGIS.Core.Data.Raster;
+using ArcGIS.Core.Geometry;
+using SoldeVik.Core.Data.Fields;
+using SoldeVik.TelroDor.Core;
+using ArcGIS.Desktop.Core.Geoprocessing;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using FieldType = SoldeVik.TelroDor.Objects.Data.FieldType;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class DatasetCreator
+    {
+        /// <summary>
+        /// Result of creating or copying a dataset
+        /// </summary>
+        public class DatasetResult
+        {
+            public void GetResults(out string path, out IDictionary<string, string> fieldMap)
+            {
+                path = OutputPath;
+                fieldMap = FieldMap;
+            }
+
+            public IDictionary<string, string> FieldMap = new Dictionary<string, string>();
+            public string OutputPath = string.Empty;
+        }
+
+        internal static async Task<DatasetResult> CreateDataset(string path, string name, GeometryType geometryType, SpatialReference spatialReference, FeatureSource templateDataset = null, bool createM = false, bool createZ = false, string aliasName = null, string templateName = null, ICancelTracker cancelable = null)
+        {
+            SpatialReference sr = spatialReference ?? templateDataset?.GetSpatialReference();
+
+            if (cancelable != null)
+                cancelable.Message = string.Format(Properties.Resources.CreatingDataset, name);
+
+            Extensions.ParseDatasetPath(Path.Combine(path, name), out Datastore _, out FeatureDatasetDefinition featureDataset, out string _);
+            CancellationToken? token = (cancelable as ICancellationSource)?.Token;
+            object template = templateDataset == null ? null : (object)templateDataset.MapMember ?? templateDataset.Uri.LocalPath;
+
+            IGPResult gpResult = await GeoprocessingHelpers.CreateFeatureClassAsync(path, name, geometryType, featureDataset != null ? featureDataset.GetSpatialReference() : sr,
+              template, createZ, createM, aliasName, templateName, token, GPExecuteToolFlags.None);
+            GeoprocessingHelpers.CheckResult(gpResult, GeoprocessingHelpers.ToolNames.MergeLayersTool);
+
+            string outputPath = gpResult.ReturnValue;
+            var result = new DatasetResult
+            {
+                OutputPath = outputPath,
+            };
+
+            if (templateDataset != null)
+            {
+                FieldType[] excludedTypes = Extensions.IsFolderWorkspace(path) ? systemFieldTypes : Array.Empty<FieldType>();
+                List<IFieldDefinition> templateFields = templateDataset.GetFields();
+                List<FieldDescriptor> fields = templateFields
+                    .Where(f => !excludedTypes.Contains(f.FieldType))
+                    .Select(f => new FieldDescriptor { Name = f.Name, FieldType = f.FieldType })
+                    .ToList();
+
+                int position = 0;
+                FieldDescriptor oidField = fields.FirstOrDefault(f => f.FieldType == FieldType.OID);
+                if (oidField != null)
+                {
+                    fields.Remove(oidField);
+                    fields.Insert(position++, oidField);
+                }
+                FieldDescriptor geometryField = fields.FirstOrDefault(f => f.FieldType == FieldType.Geometry);
+                if (geometryField != null)
+                {
+                    fields.Remove(geometryField);
+                    fields.Insert(position, geometryField);
+                }
+
+                FieldTypeProfile profile = FieldTypeProfile.FromPath(outputPath);
+                IEnumerable<FieldValidation> validations = FieldValidation.Validate(fields, profile, null, 0, null, null);
+                var geodatabase = FeatureClassResolver2.Resolve(templateDataset).GetDatastore() as Geodatabase;
+                bool isFileGeodatabase = geodatabase != null && geodatabase.GetGeodatabaseType() == GeodatabaseType.LocalDatabase;
+                bool matchesOutputType = outputPath.EndsWith(StringResourceDecoder.Decrypt("", 62499), StringComparison.OrdinalIgnoreCase);
+
+                MapFields(result, templateFields, validations, profile.ReservedNames, isFileGeodatabase & matchesOutputType,
+                    StringResourceDecoder.Decrypt("", 62026), StringResourceDecoder.Decrypt("", 58202));
+            }
+
+            await RunFile(templateDataset, outputPath, cancelable);
+            return result;
+        }
+
+        public static async Task<DatasetResult> CopyDataset(string path, string targetName, DataSource source = null, string aliasName = null, string templateName = null, ICancelTracker cancelable = null)
+        {
+            if (cancelable != null)
+                cancelable.Message = string.Format(Properties.Resources.CopyingDataset, targetName);
+
+            CancellationToken? token = (cancelable as ICancellationSource)?.Token;
+            object input = source == null ? null : (object)source.MapMember ?? source.Uri.LocalPath;
+
+            IGPResult gpResult = await GeoprocessingHelpers.CopyFeaturesAsync(path, targetName, input, aliasName, templateName, token, GPExecuteToolFlags.None);
+            GeoprocessingHelpers.CheckResult(gpResult, GeoprocessingHelpers.ToolNames.ExportDomainTool);
+
+            var result = new DatasetResult
+            {
+                OutputPath = gpResult.ReturnValue,
+            };
+
+            if (source != null)
+            {
+                FieldType[] excludedTypes = Extensions.IsFolderWorkspace(path) ? systemFieldTypes : Array.Empty<FieldType>();
+                List<IFieldDefinition> sourceFields = source.GetFields();
+                List<FieldDescriptor> fields = sourceFields
+                    .Where(f => !excludedTypes.Contains(f.FieldType))
+                    .Select(f => new FieldDescriptor { Name = f.Name, FieldType = f.FieldType })
+                    .ToList();
+
+                FieldDescriptor oidField = fields.FirstOrDefault(f => f.FieldType == FieldType.OID);
+                if (oidField != null)
+                {
+                    fields.Remove(oidField);
+                    fields.Insert(0, oidField);
+                }
+
+                string outputPath = gpResult.ReturnValue;
+                FieldTypeProfile profile = FieldTypeProfile.FromPath(outputPath);
+                IEnumerable<FieldValidation> validations = FieldValidation.Validate(fields, profile, null, 0, null, null);
+                var geodatabase = FeatureClassLookup.Resolve(source).GetDatastore() as Geodatabase;
+                bool isFileGeodatabase = geodatabase != null && geodatabase.GetGeodatabaseType() == GeodatabaseType.LocalDatabase;
+                bool matchesOutputType = outputPath.EndsWith(StringResourceDecoder.Decrypt("", 58543), StringComparison.OrdinalIgnoreCase);
+
+                MapFields(result, sourceFields, validations, profile.ReservedNames, isFileGeodatabase & matchesOutputType,
+                    StringResourceDecoder.Decrypt("", 58687), StringResourceDecoder.Decrypt("", 57471));
+            }
+
+            await RunFile(source, result.OutputPath, cancelable);
+            return result;
+        }
+
+        private static void MapFields(DatasetResult result, List<IFieldDefinition> sourceFields, IEnumerable<FieldValidation> validations, IEnumerable<string> reservedNames, bool skipSystemFields, string firstSystemSuffix, string secondSystemSuffix)
+        {
+            foreach (FieldValidation validation in validations)
+            {
+                string fieldName = validation.Field.Name;
+                IFieldDefinition sourceField = sourceFields.FirstOrDefault(f => string.Equals(f.Name, fieldName, StringComparison.OrdinalIgnoreCase));
+                if (sourceField == null)
+                    continue;
+
+                if (skipSystemFields)
+                {
+                    string systemName = reservedNames
+                        .Where(n => n.EndsWith(firstSystemSuffix, StringComparison.OrdinalIgnoreCase) || n.EndsWith(secondSystemSuffix, StringComparison.OrdinalIgnoreCase))
+                        .FirstOrDefault(n => string.Equals(n, fieldName, StringComparison.OrdinalIgnoreCase));
+                    if (!string.IsNullOrEmpty(systemName))
+                        continue;
+                }
+
+                if (string.IsNullOrEmpty(reservedNames.FirstOrDefault(n => string.Equals(n, validation.ValidatedName, StringComparison.OrdinalIgnoreCase))))
+                    result.FieldMap.Add(sourceField.Name, validation.ValidatedName);
+            }
+        }
+
+        private static async Task RunFile(DataSource source, string path, ICancelTracker cancelable)
+        {
+            if (source == null || !source.IsFileBased)
+                return;
+
+            try
+            {
+                await GeoprocessingHelpers.RunFileToolAsync(Geoprocessing.MakeValueArray(path), null, GPExecuteToolFlags.None);
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(Properties.Resources.RunFileFailed, ex);
+            }
+        }
+
+        public static bool DatasetExists(Geodatabase geodatabase, string name)
+        {
+            try
+            {
+                using (var definition = geodatabase.GetDefinition<FeatureClassDefinition>(name))
+                    return true;
+            }
+            catch
+            {
+            }
+            try
+            {
+                using (var definition = geodatabase.GetDefinition<TableDefinition>(name))
+                    return true;
+            }
+            catch
+            {
+            }
+            try
+            {
+                using (var definition = geodatabase.GetDefinition<FeatureDatasetDefinition>(name))
+                    return true;
+            }
+            catch
+            {
+            }
+            try
+            {
+                using (var definition = geodatabase.GetDefinition<RasterDatasetDefinition>(name))
+                    return true;
+            }
+            catch
+            {
+            }
+            return false;
+        }
+
+        private static readonly FieldType[] systemFieldTypes = { FieldType.OID, FieldType.Geometry, FieldType.Blob, FieldType.Raster, FieldType.XML };
+    }
+}

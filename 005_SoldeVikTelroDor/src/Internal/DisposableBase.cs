@@ -1,0 +1,16 @@
+using ArcGIS.Core.Data.Exceptions;
+using SoldeVik.TelroDor.Geometry;
+using SoldeVik.TelroDor.Objects.Geometry;
+
+namespace SoldeVik.TelroDor.Internal;
+
+internal abstract class DisposableBase : IDisposable
+{
+    void IDisposable.Dispose()
+    {
+        Release();
+    }
+
+    protected virtual void Release() { }
+    protected virtual void Initialize() { }
+}

@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+namespace SoldeVik.TelroDor.Internal;
+
+internal sealed class ElementList : List<ObservedElement>
+{
+}

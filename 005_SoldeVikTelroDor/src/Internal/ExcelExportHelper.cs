@@ -1,0 +1,411 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.InteropServices;
+using ArcGIS.Core.Data;
+using ArcGIS.Desktop.Editing;
+using ArcGIS.Desktop.Mapping;
+using Microsoft.Office.Interop.Excel;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Objects.Data;
+using Application = Microsoft.Office.Interop.Excel.Application;
+using FieldType = SoldeVik.TelroDor.Objects.Data.FieldType;
+using Range = Microsoft.Office.Interop.Excel.Range;
+using Workbook = Microsoft.Office.Interop.Excel.Workbook;
+using Worksheet = Microsoft.Office.Interop.Excel.Worksheet;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    /// <summary>
+    /// Manages the link between tables and Excel worksheets
+    /// </summary>
+    internal sealed partial class ExcelExportHelper
+    {
+        // Delay between two cancellation checks while reading rows
+        private const int FlushThresholdSeconds = 100;
+
+        // Singleton Instance
+        private static ExcelExportHelper sharedInstance;
+
+        // Helper used to call Excel through COM
+        private ComInvoker comHelper;
+
+        private string pendingName;
+
+        private Range selectedRange;
+
+        // Fields excluded from the import
+        private static List<string> excludedFieldNames;
+
+        private static readonly string Separator;
+
+        // Format used for coded domains
+        private static CodedDomainExportFormat codedDomainFormat;
+
+        // Use Excel data validation or not
+        private static bool useExcelValidation;
+
+        private static readonly Dictionary<FieldType, int> FieldTypeWidths;
+
+        // Linked Excel tables by table name
+        private readonly Dictionary<string, ExcelTableEntry> excelTableCache = new Dictionary<string, ExcelTableEntry>();
+
+        /// <summary>
+        /// Raise on state Changed
+        /// </summary>
+        public event EventHandler StateChanged;
+
+        /// <summary>
+        /// Singleton constructor
+        /// </summary>
+        private ExcelExportHelper()
+        {
+        }
+
+        /// <summary>
+        /// Singleton Accessor
+        /// </summary>
+        public static ExcelExportHelper Instance => sharedInstance ?? (sharedInstance = new ExcelExportHelper());
+
+        /// <summary>
+        /// Changing code Format in export
+        /// </summary>
+        static public CodedDomainExportFormat CodedDomainFormat
+        {
+            get
+            {
+                return codedDomainFormat;
+            }
+            set
+            {
+                codedDomainFormat = value;
+            }
+        }
+
+        /// <summary>
+        /// Use Excel data validation in export
+        /// </summary>
+        static public bool UseExcelValidation
+        {
+            get
+            {
+                return useExcelValidation;
+            }
+            set
+            {
+                useExcelValidation = value;
+            }
+        }
+
+        /// <summary>
+        /// Get name of the linked table if available
+        /// </summary>
+        /// <param name="source"></param>
+        /// <returns></returns>
+        private static string GetLayerName(IFieldSource source)
+        {
+            if (source is not IRowSource2 rowSource)
+                return null;
+            return EntryNameProvider.GetEntryName(FeatureSourceResolver.GetSource(rowSource));
+        }
+
+        /// <summary>
+        /// Get name of the map member if available
+        /// </summary>
+        /// <param name="source"></param>
+        /// <returns></returns>
+        private static string GetMapMemberName(DataSource source)
+        {
+            MapMember mapMember = source.GetMapMember() as MapMember;
+            if (mapMember == null)
+                return null;
+            return mapMember.GetExportDomainCoded();
+        }
+
+        /// <summary>
+        /// Raise state changed for a linked table
+        /// </summary>
+        /// <param name="t"></param>
+        private void RaiseChangedIfTracked(string t)
+        {
+            if (!excelTableCache.ContainsKey(t))
+                return;
+            var eventHandler = StateChanged;
+            if (eventHandler == null)
+                return;
+            eventHandler(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Clear all links and raise state changed
+        /// </summary>
+        private void ClearAndNotify()
+        {
+            excelTableCache.Clear();
+            var eventHandler = StateChanged;
+            if (eventHandler == null)
+                return;
+            eventHandler(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Can this source be exported to Excel
+        /// </summary>
+        /// <param name="source"></param>
+        /// <returns></returns>
+        public bool CanExport(IFieldSource source)
+        {
+            if (source == null)
+                return false;
+            if (!source.IsValid())
+                return false;
+            if (!source.HasTable)
+                return false;
+            return true;
+        }
+
+        /// <summary>
+        /// Restore workbook, worksheet and Excel window
+        /// </summary>
+        /// <param name="excelApp"></param>
+        /// <param name="workbook"></param>
+        /// <param name="worksheet"></param>
+        private void RestoreExcelState(Application excelApp, Workbook workbook, Worksheet worksheet)
+        {
+            comHelper.InvokeNamedMethod(workbook, StringResourceDecoder.Decode("", 62307), null);
+            comHelper.InvokeNamedMethod(worksheet, StringResourceDecoder.Decode("", 62307), null);
+            if (!excelApp.Visible)
+                excelApp.Visible = true;
+            ActivateWindow(excelApp);
+        }
+
+        /// <summary>
+        /// Is this source linked to an Excel table
+        /// </summary>
+        /// <param name="source"></param>
+        /// <returns></returns>
+        public bool IsTracked(IFieldSource source)
+        {
+            if (source == null)
+                return false;
+            if (!source.IsValid())
+                return false;
+            if (!source.HasTable)
+                return false;
+            string name = GetLayerName(source);
+            if (name == null)
+                return false;
+            return excelTableCache.ContainsKey(name);
+        }
+
+        /// <summary>
+        /// Is table modified by Export to Excel
+        /// </summary>
+        /// <param name="source"></param>
+        /// <returns></returns>
+        public bool IsChanged(IFieldSource source)
+        {
+            ExcelTableEntry entry;
+            string key = GetLayerName(source);
+            if (key != null && excelTableCache.TryGetValue(key, out entry))
+                return entry.IsChanged;
+            return false;
+        }
+
+        /// <summary>
+        /// Writes the linked worksheet back into the table
+        /// </summary>
+        /// <param name="source"></param>
+        /// <param name="cancelTracker"></param>
+        public void WriteTable(IFieldSource source, ICancelTracker cancelTracker)
+        {
+            if (!IsTracked(source))
+                throw new Exception(TelroDor.Properties.Resources.DomainCodedListExportNotValidLayer);
+            if (source is IRowSource2 rowSource)
+                WriteTableToSheet(rowSource, cancelTracker);
+        }
+
+        /// <summary>
+        /// Reads the rows of the linked worksheet and applies them to the table
+        /// </summary>
+        /// <param name="source"></param>
+        /// <param name="cancelTracker"></param>
+        private void WriteTableToSheet(IRowSource2 source, ICancelTracker cancelTracker)
+        {
+            Application excelApp;
+            Workbook workbook;
+            Worksheet worksheet;
+            ExportContext context = new ExportContext();
+            context.cancelTracker = cancelTracker;
+            context.owner = this;
+            string key = GetLayerName(source);
+
+            if (!TryOpenWorkbook(key, out excelApp, out workbook, out worksheet))
+                throw new OperationCanceledException();
+            if (IsInEditMode(excelApp))
+                throw new InvalidOperationException(null);
+
+            comHelper.InvokeNamedMethod(workbook, StringResourceDecoder.Decode("", 59248), null);
+            comHelper.InvokeNamedMethod(worksheet, StringResourceDecoder.Decode("", 59248), null);
+
+            DisplayTableAdapter displayTable = new DisplayTableAdapter(EnvelopeExtractor.As<IDisplayTable>(FeatureSourceResolver.GetSource(source)));
+            context.fields = displayTable.GetFields();
+            context.columnMap = new Dictionary<int, int>(context.fields.Count);
+            context.columnIndex = -1;
+            int oidFieldIndex = -1;
+            excelTableCache.TryGetValue(key, out context.objectIds);
+            string tableName = context.objectIds.TableName;
+            context.listObject = worksheet.ListObjects[tableName];
+
+            foreach (ListColumn column in context.listObject.ListColumns)
+            {
+                int n = displayTable.FindField(column.Name);
+                if (n >= 0)
+                {
+                    if (FieldTypeConverter.ToFieldType(FieldDefinitionResolver.GetFieldType(context.fields[n])) == FieldType.OID)
+                    {
+                        if (oidFieldIndex < 0 && context.columnIndex < 1)
+                        {
+                            oidFieldIndex = n;
+                            context.columnIndex = column.Index;
+                        }
+                    }
+                    else if (!context.columnMap.ContainsKey(column.Index))
+                        context.columnMap.Add(column.Index, n);
+                }
+            }
+
+            if (oidFieldIndex >= 0 && context.columnIndex >= 1 && context.columnMap.Count > 0)
+            {
+                context.cancelTracker.CheckCancel();
+                context.lastProgressTime = DateTime.Now;
+                context.cancelTracker.SetStatus(TelroDor.Properties.Resources.ExportReadingExcelRows);
+
+                Selection allRows;
+                if (context.objectIds.SelectedIds != null)
+                {
+                    allRows = displayTable.Select(SelectionType.ObjectID, SelectionOption.Empty, null);
+                    allRows.Add(context.objectIds.SelectedIds);
+                }
+                else
+                    allRows = displayTable.Select(SelectionType.ObjectID, SelectionOption.Normal, null);
+                Selection sheetRows = displayTable.Select(SelectionType.ObjectID, SelectionOption.Empty, null);
+
+                context.processedRows = new List<int>();
+                context.cancelTracker.CheckCancel();
+                int lastRow = context.listObject.ListRows.Count;
+                int objectId = 0;
+
+                for (int rowIdx = 1; rowIdx <= lastRow; rowIdx++)
+                {
+                    ListRow listRow = context.listObject.ListRows[rowIdx];
+                    Range rowRange = listRow.Range;
+                    Range cell = (Range)rowRange[Type.Missing, context.columnIndex];
+                    if (TryGetObjectId(comHelper.GetExpressionProperty<Range, object>(cell, it => it.Value2), comHelper, ref objectId))
+                    {
+                        long selectionCount = sheetRows.GetCount();
+                        sheetRows.Add(new long[] { objectId });
+                        if (sheetRows.GetCount() == selectionCount)
+                            context.processedRows.Add(listRow.Index);
+                    }
+
+                    TimeSpan timeSpan = DateTime.Now - context.lastProgressTime;
+                    if (timeSpan.TotalSeconds > FlushThresholdSeconds)
+                    {
+                        context.cancelTracker.CheckCancel();
+                        context.lastProgressTime = DateTime.Now;
+                    }
+                }
+
+                EditOperation edit = new EditOperation();
+                edit.Name = GroupNameProvider.GetOperationName();
+
+                Row[] rows = allRows.Combine(sheetRows, SetOperation.Difference).GetRows().ToArray();
+                if (rows.Length != 0)
+                {
+                    foreach (Row row in rows)
+                        edit.Delete(row);
+                }
+
+                context.table = displayTable.GetTable();
+                IFieldDefinition[] definitions = source.GetFieldDefinitions();
+                excludedFieldNames = definitions
+                    .Where(field => !field.IsEditable && !field.IsSystem)
+                    .Select(it => it.Name)
+                    .ToList();
+
+                edit.Callback(context.ImportRows, context.table);
+                edit.Execute();
+            }
+
+            if (CloseWorkbook(excelApp, workbook, worksheet, comHelper))
+            {
+                Marshal.ReleaseComObject(context.listObject);
+                Marshal.ReleaseComObject(worksheet);
+                Marshal.ReleaseComObject(workbook);
+                Marshal.ReleaseComObject(excelApp);
+            }
+
+            RaiseChangedIfTracked(key);
+        }
+
+        /// <summary>
+        /// Gets the fields of a data source to write in Excel.
+        /// </summary>
+        /// <param name="source">The data source to get fields from.</param>
+        /// <param name="names">Names of the fields to include.</param>
+        /// <returns>List of supported fields.</returns>
+        private static List<IFieldDefinition> GetFields(DataSource source, IReadOnlyList<string> names)
+        {
+            if (names == null)
+            {
+                List<IFieldDefinition> allFields = source.GetFields();
+                return allFields.Where(it => IsSupportedFieldType(it.FieldType)).ToList();
+            }
+
+            List<IFieldDefinition> compatibleList = new List<IFieldDefinition>();
+            IFieldDefinition oidField = source.GetObjectIdField();
+            compatibleList.Add(oidField);
+
+            foreach (string name in names)
+            {
+                IFieldDefinition field = source.FindField(name);
+                if (field != null)
+                {
+                    if (field.IsVisible)
+                    {
+                        FieldType fieldType = field.FieldType;
+                        if (IsSupportedFieldType(fieldType) && fieldType != FieldType.OID)
+                            compatibleList.Add(field);
+                    }
+                }
+            }
+
+            return compatibleList;
+        }
+
+        /// <summary>
+        /// Get running Excel application or start a new one
+        /// </summary>
+        /// <param name="created"></param>
+        /// <returns></returns>
+        private Application GetOrStartExcel(out bool created)
+        {
+            created = false;
+            Application appInstance = Configuration.LookUpRunningExcelApp();
+
+            if (appInstance == null)
+            {
+                appInstance = Configuration.GetExcelAppInstance();
+                created = true;
+            }
+
+            if (comHelper == null)
+            {
+                comHelper = new ComInvoker(appInstance);
+            }
+
+            return appInstance;
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using ArcGIS.Core.Data;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal sealed class FeatureDatasetImporter : LoaderBase2
+    {
+        protected IReadOnlyList<IDatastoreOpener> ItemFilters { get; }
+            = new IDatastoreOpener[]
+            {
+                Workspace.RegardedAs<Geodatabase>(),
+                Workspace.RegardedAs<FileGeodatabase>(),
+                Workspace.RegardedAs<TableDataset>()
+            };
+
+        public override async Task<IDataSource> LoadAsync(string path)
+        {
+            if (string.IsNullOrEmpty(path))
+            {
+                return ValidationResult.ErrorFormat(path, UpdateMode.NotFound);
+            }
+
+            IDatastoreOpener opener = ItemFilters?.FirstOrDefault(o => o.CanOpen(path));
+
+            if (opener is null)
+            {
+                return ValidationResult.ErrorFormat(path, UpdateMode.Format);
+            }
+
+            (Datastore datastore, FeatureDatasetDefinition featureDataset) = await opener.GetDatastoreAndFeatureDatasetAsync(path);
+
+            if (datastore == null)
+            {
+                return ValidationResult.ErrorFormat(path, UpdateMode.NotFound);
+            }
+
+            return new DatasetDataSource(path, datastore, featureDataset);
+        }
+    }
+}

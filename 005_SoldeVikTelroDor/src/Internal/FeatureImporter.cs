@@ -1,0 +1,250 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using ArcGIS.Core.Data;
+using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Core;
+using ArcGIS.Desktop.Core.Geoprocessing;
+using ArcGIS.Desktop.Editing;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using SoldeVik.Core.Data.Fields;
+using SoldeVik.Core.Extensions;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Properties;
+
+namespace SoldeVik.TelroDor.Internal
+{
+  internal abstract partial class FeatureImporter<T> where T : SourceProperties
+  {
+    protected List<int> ObjectIds;
+    protected IDictionary<string, string> FieldAliases;
+
+    protected readonly GeometryType GeometryType;
+    protected readonly T Source;
+    private readonly GeometryType[] AcceptableGeomTypes;
+
+    public virtual bool RequiresSpatialReference => true;
+    public bool? HasZ { get; set; }
+    public bool? HasM { get; set; }
+
+    public FeatureClass FeatureClass { get; private set; }
+
+    public string OutputName { get; protected set; }
+
+    protected abstract Task ProcessAsync(ICancelTracker cancelTracker);
+
+    public virtual async Task ExecuteAsync(ICancelTracker cancelTracker)
+    {
+      ValidateSource();
+
+      if (String.IsNullOrEmpty(Source.Name))
+        throw new InvalidOperationException("Tool name must not be empty");
+
+      if (String.IsNullOrEmpty(Source.WorkspacePath))
+        throw new InvalidOperationException("Tool workspace must not be null or empty");
+
+      if (!ShouldRun(cancelTracker))
+        throw new InvalidOperationException("Geoprocessing is cancelled as preconditions are not met.");
+
+      if (await EvaluateOnWorkerAsync(cancelTracker))
+        await PrepareAsync(cancelTracker);
+
+      string outputName = await QueuedTask.Run(async () => await ResolveOutputNameAsync(cancelTracker));
+      OutputName = outputName;
+
+      bool hadEdits = Project.Current.HasEdits;
+
+      FeatureClass = await DatasetUtilities.OpenDatasetAsync<FeatureClass>(OutputName);
+      if (FeatureClass == null)
+        gMessaging.Error(OutputName + " not found");
+
+      IGPResult countResult = await QueuedTask.Run(() =>
+        GeoprocessingHelpers.GetCountAsync(Source.FeatureSource, null, GPExecuteToolFlags.None));
+      if (!countResult.IsFailed && int.TryParse(countResult.ReturnValue, out int count))
+        cancelTracker.SetProgressRange(0L, count, 1L);
+
+      ObjectIds = await QueuedTask.Run(GetObjectIds);
+
+      await QueuedTask.Run(async () => await ValidateAsync(cancelTracker));
+      await QueuedTask.Run(() => ProcessAsync(cancelTracker));
+
+      await CheckFlagAsync();
+
+      await PrepareOutputPathAsync(OutputName);
+
+      if (!hadEdits && Project.Current.HasEdits)
+        await Project.Current.SaveEditsAsync();
+    }
+
+    protected virtual void ValidateSource()
+    {
+      if (Source.FeatureSource == null)
+        throw new InvalidOperationException("");
+    }
+
+    protected virtual List<int> GetObjectIds()
+    {
+      return Source.FeatureSource.CopyFeatures(FeatureClass, FieldAliases);
+    }
+
+    protected virtual Task PrepareOutputPathAsync(string path)
+    {
+      return MapUtilities.AddLayerAsync(path, null);
+    }
+
+    protected virtual bool ShouldRun(ICancelTracker cancelTracker)
+    {
+      return true;
+    }
+
+    protected virtual Task<bool> EvaluateOnWorkerAsync(ICancelTracker cancelTracker)
+    {
+      return QueuedTask.Run(OutputExists);
+    }
+
+    protected virtual async Task PrepareAsync(ICancelTracker cancelTracker)
+    {
+      cancelTracker.Message = Resources.MsgDeletingExisting;
+
+      string outputPath = String.IsNullOrEmpty(Source.FeatureDatasetName)
+        ? Path.Combine(Source.WorkspacePath, Source.Name)
+        : Path.Combine(Source.WorkspacePath, Source.FeatureDatasetName, Source.Name);
+
+      IGPResult result = await GeoprocessingHelpers.DeleteAsync(outputPath, null);
+      GeoprocessingHelpers.LogResult(result, GeoprocessingHelpers.ToolNames.DissolveTool);
+
+      if (!result.HasWarnings())
+        return;
+
+      if (!result.Messages.Any(m => m.Type == GPMessageType.Warning && m.ErrorCode == 110))
+        return;
+
+      if (await DatasetUtilities.IsGeodatabaseAsync(Source.WorkspacePath))
+        return;
+
+      if (!Directory.Exists(Source.WorkspacePath))
+        return;
+
+      string extension = Path.GetExtension(Source.Name);
+      if (String.IsNullOrEmpty(extension))
+      {
+        outputPath = Path.ChangeExtension(outputPath, "");
+      }
+      else if (!extension.EndsWith(""))
+      {
+        string separator = outputPath[outputPath.Length - 1] == '.' ? string.Empty : "";
+        outputPath = String.Concat(outputPath, separator, "");
+      }
+
+      result = await GeoprocessingHelpers.DeleteAsync(outputPath, null);
+      GeoprocessingHelpers.LogResult(result, GeoprocessingHelpers.ToolNames.DissolveTool);
+    }
+
+    protected virtual async Task ValidateAsync(ICancelTracker cancelTracker)
+    {
+      if (Source.AddSourceIdField)
+      {
+        await AddFieldsAsync(Source.SourceIdFieldName, Source.FeatureSource, ObjectIds);
+      }
+    }
+
+    protected async Task AddFieldsAsync(string fieldName, FeatureSource featureSource, List<int> targetIds)
+    {
+      if (String.IsNullOrEmpty(fieldName))
+        return;
+
+      IFieldDefinition sourceField = featureSource.GetIdField();
+      if (sourceField == null)
+        return;
+
+      FieldDescriptor fd = new FieldDescriptor();
+      fd.FieldName = fieldName;
+      fd.FieldAlias = fieldName;
+      fd.FieldType = sourceField.FieldType;
+      fd.IsBigInteger = sourceField.IsBigInteger;
+
+      if (await AddField(OutputName, FeatureClass, fd))
+      {
+        targetIds.AddRange(featureSource.GetIds(sourceField.Name));
+      }
+    }
+
+    protected internal static async Task<bool> AddField(string tablePath, Table table, FieldDescriptor fd)
+    {
+      FieldType fieldType = fd.FieldType.ToFieldType();
+
+      if (fieldType == FieldType.OID)
+      {
+        fieldType = fd.IsBigInteger ? FieldType.BigInteger : FieldType.Integer;
+      }
+      else if (fieldType == FieldType.GlobalID)
+      {
+        fieldType = FieldType.String;
+      }
+      var fields = table.GetDefinition().GetFields();
+
+      string validName = FieldUtilities.GetValidFieldName(fd.FieldName, fieldType, fields, tablePath);
+
+      var result = await GeoprocessingHelpers.AddFieldAsync(tablePath,
+                                                            validName,
+                                                            fieldType,
+                                                            fd.Precision, fd.Scale, fd.Length,
+                                                            fd.FieldAlias, fd.IsNullable,
+                                                            false,
+                                                            "",
+                                                            null);
+      GeoprocessingHelpers.LogResult(result, GeoprocessingHelpers.ToolNames.AddField);
+      return !(result.IsFailed || result.IsCanceled);
+    }
+
+    protected virtual async Task<string> ResolveOutputNameAsync(ICancelTracker cancelTracker)
+    {
+      FeatureSource featureSource = Source.FeatureSource;
+      string workspacePath = String.IsNullOrEmpty(Source.FeatureDatasetName)
+        ? Source.WorkspacePath
+        : Path.Combine(Source.WorkspacePath, Source.FeatureDatasetName);
+
+      SpatialReference spatialReference = Source.Crs;
+      if (spatialReference == null)
+      {
+        spatialReference = await QueuedTask.Run(featureSource.GetSpatialReference);
+        Source.Crs = spatialReference;
+      }
+
+      DatasetCreator.DatasetResult result = await DatasetCreator.CreateAsync(workspacePath,
+                                                                             Source.Name,
+                                                                             GeometryType,
+                                                                             spatialReference,
+                                                                             RequiresSpatialReference ? featureSource : null,
+                                                                             HasZ.GetValueOrDefault(),
+                                                                             HasM.GetValueOrDefault(),
+                                                                             null,
+                                                                             null,
+                                                                             cancelTracker);
+      FieldAliases = result.FieldMap;
+      return result.OutputPath;
+    }
+
+    protected EditOperation CreateEditOperation(string name)
+    {
+      if (String.IsNullOrWhiteSpace(name))
+        throw new ArgumentException("", "");
+
+      EditOperation editOperation = new EditOperation();
+      editOperation.Name = name;
+      editOperation.SelectNewFeatures = false;
+      editOperation.EditOperationType = EditOperationType.Short;
+      editOperation.ProgressMessage = null;
+      editOperation.CancelMessage = null;
+      editOperation.ShowProgressor = false;
+      return editOperation;
+    }
+
+    private bool OutputExists()
+    {
+      return DatasetUtilities.Exists(Source.WorkspacePath, Source.Name);
+    }
+  }
+}

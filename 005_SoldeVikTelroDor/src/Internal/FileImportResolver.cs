@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using SoldeVik.TelroDor.Internal.Extensions;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal sealed class FileImportResolver : LoaderBase2
+    {
+        private readonly IReadOnlyList<IFileFilter> formats;
+
+        public FileImportResolver(IReadOnlyList<IFileFilter> formats)
+        {
+            this.formats = formats;
+        }
+
+        public override Task<IDataSource> LoadAsync(string path)
+        {
+            if (!File.Exists(path))
+            {
+                return Task.FromResult<IDataSource>(ValidationResult.ErrorFormat(path, UpdateMode.NotFound));
+            }
+
+            if (!IsSupported(path))
+            {
+                return Task.FromResult<IDataSource>(ValidationResult.ErrorFormat(path, UpdateMode.FormatIssue));
+            }
+
+            return Task.FromResult<IDataSource>(ValidationResult.Ok(path));
+        }
+
+        protected bool IsSupported(string path)
+        {
+            string extension = path.GetExtension().TrimStart('.');
+            return formats.Any(f => f.Extensions.Contains(extension));
+        }
+    }
+}

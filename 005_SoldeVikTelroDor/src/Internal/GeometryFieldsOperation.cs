@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using ArcGIS.Core.Data;
+using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Core.Geoprocessing;
+using ArcGIS.Desktop.Editing;
+using SoldeVik.TelroDor.Core;
+using GeometryType = SoldeVik.TelroDor.Objects.Geometry.GeometryType;
+
+namespace SoldeVik.TelroDor.Internal;
+
+internal sealed class GeometryFieldsOperation : FeatureClassTaskBase<GeometryMeasurementSettings>
+{
+	public GeometryFieldsOperation(GeometryMeasurementSettings settings) : base(settings)
+	{
+	}
+
+	protected override async Task PrepareAsync(ICancelTracker cancelTracker)
+	{
+		FeatureClass featureClass = OpenFeatureClass();
+		List<GeoprocessingHelpers.FieldDefinition> fields = new List<GeoprocessingHelpers.FieldDefinition>();
+		FeatureClassDefinition definition = featureClass.GetDefinition();
+		GeometryType geometryType = ClassDefinitionFactory.ToGeometryType(definition.GetShapeType());
+
+		GeometryParameter[] parameters;
+		if (geometryType == GeometryType.Polyline)
+		{
+			parameters = new[] { GeometryParameter.LENGTH };
+		}
+		else if (geometryType == GeometryType.Polygon)
+		{
+			parameters = new[]
+			{
+				GeometryParameter.PERIMETER,
+				GeometryParameter.AREA,
+				GeometryParameter.ACRES,
+				GeometryParameter.HECTARES
+			};
+		}
+		else
+		{
+			parameters = Array.Empty<GeometryParameter>();
+		}
+
+		foreach (GeometryParameter parameter in parameters)
+		{
+			source.FieldNames.TryGetValue(parameter, out string fieldName);
+			if (!string.IsNullOrEmpty(fieldName) && definition.FindField(fieldName) < 0)
+			{
+				fields.Add(new GeoprocessingHelpers.FieldDefinition(fieldName, FieldType.Double, null));
+			}
+		}
+
+		if (fields.Count > 0)
+		{
+			IGPResult result = await GeoprocessingHelpers.AddFieldsAsync(featureClass, null, fields.ToArray());
+			GeoprocessingHelpers.CheckResult(result, GeoprocessingHelpers.ToolNames.AddFields);
+		}
+	}
+
+	protected override async Task FinalizeAsync(ICancelTracker cancelTracker)
+	{
+		FeatureSource featureSource = source.FeatureSource;
+		bool selectedOnly = source.SelectedOnly;
+		IReadOnlyDictionary<GeometryParameter, string> fieldNames = source.FieldNames;
+		SpatialReference sourceReference = featureSource.SpatialReference;
+		SpatialReference outputReference = source.SpatialReference;
+		GeometryTarget target = null;
+		ProjectionTransformation transformation = ProjectionTransformation.Create(sourceReference, outputReference, featureSource.GetExtent(false, null, false));
+		GeometryType geometryType = ClassDefinitionFactory.ToGeometryType(featureSource.ShapeType);
+		string fieldName;
+
+		if (geometryType == GeometryType.Polyline)
+		{
+			LineDraft line = new LineDraft(featureSource, selectedOnly);
+			line.Transformation = transformation;
+			if (fieldNames.TryGetValue(GeometryParameter.LENGTH, out fieldName))
+			{
+				line.LengthField = fieldName;
+			}
+			target = line;
+		}
+		else if (geometryType == GeometryType.Polygon)
+		{
+			PolygonDraft polygon = new PolygonDraft(featureSource, selectedOnly);
+			polygon.Transformation = transformation;
+			if (fieldNames.TryGetValue(GeometryParameter.PERIMETER, out fieldName))
+			{
+				polygon.PerimeterField = fieldName;
+			}
+			if (fieldNames.TryGetValue(GeometryParameter.AREA, out fieldName))
+			{
+				polygon.AreaField = fieldName;
+			}
+			if (fieldNames.TryGetValue(GeometryParameter.ACRES, out fieldName))
+			{
+				polygon.AcresField = fieldName;
+				polygon.AcresUnit = source.AcresUnit;
+			}
+			if (fieldNames.TryGetValue(GeometryParameter.HECTARES, out fieldName))
+			{
+				polygon.HectaresField = fieldName;
+			}
+			target = polygon;
+		}
+
+		target.LengthUnit = source.LengthUnit;
+		target.AreaUnit = source.AreaUnit;
+		target.DecimalPlaces = source.DecimalPlaces;
+		target.OutputSpatialReference = sourceReference != null && outputReference != null ? outputReference : null;
+
+		FeatureClass featureClass = OpenFeatureClass();
+		EditOperation editOperation = CreateEditOperation("");
+		editOperation.Callback(context =>
+		{
+			context.Invalidate(featureClass);
+			target.Execute(cancelTracker, null);
+			context.Invalidate(featureClass);
+		}, featureClass);
+		await editOperation.ExecuteAsync().ThrowOnFailure(true);
+	}
+}

@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
+using ArcGIS.Core.Data;
+using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Core.Geoprocessing;
+using SoldeVik.TelroDor.Enums;
+using DomainType = SoldeVik.TelroDor.Enums.DomainType;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static partial class GeoprocessingHelpers
+    {
+        /// <summary>
+        /// Runs the join tool on two required inputs.
+        /// </summary>
+        internal static async Task<IGPResult> JoinTablesAsync(string firstArgument, string secondArgument, CancellationToken? cancellationToken = null, GPExecuteToolFlags flags = GPExecuteToolFlags.Default)
+        {
+            if (string.IsNullOrWhiteSpace(firstArgument))
+                throw new ArgumentException("The first input is required.");
+            if (string.IsNullOrWhiteSpace(secondArgument))
+                throw new ArgumentException("The second input is required.");
+
+            var arguments = new List<object>(2);
+            arguments.Add(firstArgument);
+            arguments.Add(secondArgument);
+
+            IReadOnlyList<string> values = Geoprocessing.MakeValueArray(arguments.ToArray());
+            return await ExecuteToolAsync(ToolNames.JoinTablesTool, values, cancellationToken, flags, null);
+        }
+
+        /// <summary>
+        /// Runs the split domain tool; the third input is passed only when given.
+        /// </summary>
+        internal static async Task<IGPResult> SplitDomainAsync(string firstInput, string secondInput, string thirdInput, CancellationToken? cancellationToken = null, GPExecuteToolFlags flags = GPExecuteToolFlags.Default)
+        {
+            if (string.IsNullOrWhiteSpace(firstInput))
+                throw new ArgumentException("The first input is required.");
+            if (string.IsNullOrWhiteSpace(secondInput))
+                throw new ArgumentException("The second input is required.");
+
+            var arguments = new List<object>(3);
+            arguments.Add(firstInput);
+            arguments.Add(secondInput);
+            if (!string.IsNullOrWhiteSpace(thirdInput))
+                arguments.Add(thirdInput);
+
+            if (!Directory.Exists(firstInput))
+                Directory.CreateDirectory(firstInput);
+
+            IReadOnlyList<string> values = Geoprocessing.MakeValueArray(arguments.ToArray());
+            return await ExecuteToolAsync(ToolNames.SplitDomainTool, values, cancellationToken, flags, null);
+        }
+
+        /// <summary>
+        /// Creates a domain; optional policies and types are passed as empty values when not set.
+        /// </summary>
+        internal static async Task<IGPResult> CreateDomainAsync(DomainSplitPolicy? splitPolicy, DomainMergePolicy? mergePolicy, DomainType? domainType, DomainFieldType? fieldType, string domainName, string tableName, string fieldName, CancellationToken? cancellationToken = null, GPExecuteToolFlags flags = GPExecuteToolFlags.Default)
+        {
+            string split = splitPolicy.HasValue ? ToGPValue(splitPolicy.Value) : null;
+            string merge = mergePolicy.HasValue ? ToGPValue(mergePolicy.Value) : null;
+            string domain = domainType.HasValue ? ToGPValue(domainType.Value) : null;
+            string field = fieldType.HasValue ? ToGPValue(fieldType.Value) : null;
+
+            IReadOnlyList<string> values = Geoprocessing.MakeValueArray(domainName, tableName, fieldName, field, domain, split, merge);
+            return await ExecuteToolAsync(ToolNames.ListDomainsTool, values, cancellationToken, flags, null);
+        }
+
+        /// <summary>
+        /// Creates a domain for the given field type and domain type.
+        /// </summary>
+        internal static async Task<IGPResult> CreateFieldDomainAsync(string tableName, string fieldName, string domainName, FieldType fieldType, DomainType domainType, CancellationToken? cancellationToken = null, GPExecuteToolFlags flags = GPExecuteToolFlags.Default)
+        {
+            IReadOnlyList<string> values = Geoprocessing.MakeValueArray(tableName, fieldName, domainName, ToGPValue(fieldType, 0), ToGPValue(domainType));
+            return await ExecuteToolAsync(ToolNames.ListDomainsTool, values, cancellationToken, flags, null);
+        }
+
+        /// <summary>
+        /// Creates a feature class of a supported geometry type.
+        /// </summary>
+        internal static async Task<IGPResult> CreateFeatureClassAsync(string name, string aliasName, GeometryType geometryType, object defaultValue, bool? hasZ, bool? hasM, SpatialReference spatialReference, string configuration, string template, CancellationToken? cancellationToken = null, GPExecuteToolFlags flags = GPExecuteToolFlags.Default)
+        {
+            if (string.IsNullOrWhiteSpace(name))
+                throw new ArgumentException("A name is required.");
+            if (string.IsNullOrWhiteSpace(aliasName))
+                throw new ArgumentException("An alias name is required.");
+            if (geometryType != GeometryType.Point && geometryType != GeometryType.Polyline && geometryType != GeometryType.Polygon && geometryType != GeometryType.Multipoint && geometryType != GeometryType.Multipatch)
+                throw new ArgumentException(string.Format("Geometry type {0} is not supported.", (object)geometryType));
+
+            return await ExecuteCreateFeatureClassAsync(name, aliasName, geometryType.ToString(), defaultValue, hasZ, hasM, spatialReference, configuration, template, cancellationToken, flags);
+        }
+    }
+}

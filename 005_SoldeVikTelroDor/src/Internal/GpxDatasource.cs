@@ -1,0 +1,15 @@
+using ArcGIS.Core.Data;
+using ArcGIS.Core.Data.PluginDatastore;
+using ArcGIS.Desktop.Mapping;
+
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class GpxDatasource
+{
+    public const string PluginDatasourceID = "XTools_GPX_Plugin_Datasource";
+
+    public static PluginDatastore CreateGpxDatastore(string path)
+    {
+        return PluginDatasourceUtil.CreatePluginDatastore(PluginDatasourceID, path);
+    }
+}

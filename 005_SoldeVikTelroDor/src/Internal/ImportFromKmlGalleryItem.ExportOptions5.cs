@@ -1,0 +1,41 @@
+using SoldeVik.Algorithms.Core.Geometry;
+using SoldeVik.TelroDor.Commands;
+
+namespace SoldeVik.TelroDor.Internal;
+
+internal sealed class ExportOptions5
+{
+	private double scale = 1.1;
+
+	private SeekOrigin mode = SeekOrigin.Selected;
+
+	public double Scale
+	{
+		get
+		{
+			return scale;
+		}
+		set
+		{
+			scale = value;
+		}
+	}
+
+	public SeekOrigin Mode
+	{
+		get
+		{
+			return mode;
+		}
+		set
+		{
+			mode = value;
+		}
+	}
+
+	public bool IsClosed { get; set; }
+
+	public bool IsFilled { get; set; }
+
+	public bool IsSmoothed { get; set; }
+}

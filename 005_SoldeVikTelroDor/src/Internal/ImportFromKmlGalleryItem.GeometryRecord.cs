@@ -1,0 +1,17 @@
+using SoldeVik.Algorithms.Core.Geometry;
+using SoldeVik.TelroDor.Commands;
+
+namespace SoldeVik.TelroDor.Internal;
+
+internal class GeometryRecord<T>(T geometry, long id) where T : SoldeVik.Algorithms.Core.Geometry.Geometry
+{
+	public T Geometry => geometry;
+
+	public long Id => id;
+
+	public void Deconstruct(out T item, out long itemId)
+	{
+		item = Geometry;
+		itemId = Id;
+	}
+}

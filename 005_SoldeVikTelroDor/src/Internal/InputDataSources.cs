@@ -1,0 +1,171 @@
+using System;
+using System.Threading.Tasks;
+
+using SoldeVik.TelroDor.Database;
+using SoldeVik.TelroDor.Parameters;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal sealed class FeatureClassDataSource2 : DataSourceProviderBase, IDatasetItem
+    {
+        private readonly IFeatureDataLayer DataElement2;
+        private string _DisplayName;
+        private string _SourcePath;
+        private IRecordProperties? _DatasetInfo;
+
+        public FeatureClassDataSource2(IFeatureDataLayer dataElement, string workspacePath, string datasetName, IRecordProperties? datasetInfo = null)
+        {
+            _ = this.SourcePath = workspacePath;
+            _ = this.DisplayName = datasetName;
+            DataElement2 = dataElement;
+            _ = this.DatasetInfo = datasetInfo;
+        }
+
+        public IFeatureDataLayer FeatureClass => DataElement2;
+
+        public override IValueAsync<DataSourceDescriptor> DataSources
+            => TaskRunner.Run<DataSourceDescriptor>(GetDatasetDescriptor, false);
+
+        public string DisplayName
+        {
+            get => _DisplayName;
+            set => _DisplayName = value;
+        }
+
+        public string SourcePath
+        {
+            get => _SourcePath;
+            set => _SourcePath = value;
+        }
+
+        public IRecordProperties? DatasetInfo
+        {
+            get => _DatasetInfo;
+            set => _DatasetInfo = value;
+        }
+
+        public IValueAsync<bool> HasRows
+            => TaskRunner.Run<bool>(CheckHasRowsAsync, false);
+
+        public IValueAsync<long> RowCount2
+        {
+            get
+            {
+                return DataElement2 == null
+                    ? TaskRunner.Run<long>(() => Task.FromResult(0L), false)
+                    : DataElement2.GetCountAsync();
+            }
+        }
+
+        public IValueAsync<long> FeatureCount2
+        {
+            get
+            {
+                return DataElement2 == null
+                    ? TaskRunner.Run<long>(() => Task.FromResult(0L), false)
+                    : DataElement2.GetSelectCountAsync();
+            }
+        }
+
+        public string Path
+            => DataElement2?.GetPath() ?? string.Empty;
+
+        public string DatasetName => DisplayName;
+
+        public object DataElement => DataElement2;
+
+        private Task<DataSourceDescriptor?> GetDatasetDescriptor()
+        {
+            if (DataElement2 == null)
+            {
+                return Task.FromResult<DataSourceDescriptor?>(null);
+            }
+
+            var descriptor = new DataSourceDescriptor();
+            descriptor.InputDatasetType = XtDatasetType.FeatureClass;
+            descriptor.Subtypes.Add(DataSourceSubtype.GeometryType, (int)DataElement2.GetShapeType());
+            return Task.FromResult<DataSourceDescriptor?>(descriptor);
+        }
+
+        private async Task<bool> CheckHasRowsAsync()
+        {
+            return (await FeatureCount2) > 0;
+        }
+    }
+
+    internal sealed class RasterDataSource2 : DataSourceProviderBase, IDatasetItem
+    {
+        private readonly RasterDataset2 DataElement2;
+        private string _DisplayName;
+        private string _SourcePath;
+        private IRecordProperties? _DatasetInfo;
+
+        public RasterDataSource2(RasterDataset2 dataElement, string workspacePath, string datasetName, IRecordProperties? datasetInfo = null)
+        {
+            _ = this.SourcePath = workspacePath;
+            _ = this.DisplayName = datasetName;
+            DataElement2 = dataElement;
+            _ = this.DatasetInfo = datasetInfo;
+        }
+
+        public RasterDataset2 Raster => DataElement2;
+
+        public override IValueAsync<DataSourceDescriptor> DataSources
+            => TaskRunner.Run<DataSourceDescriptor>(GetDatasetDescriptor, false);
+
+        public string DisplayName
+        {
+            get => _DisplayName;
+            set => _DisplayName = value;
+        }
+
+        public string SourcePath
+        {
+            get => _SourcePath;
+            set => _SourcePath = value;
+        }
+
+        public IRecordProperties? DatasetInfo
+        {
+            get => _DatasetInfo;
+            set => _DatasetInfo = value;
+        }
+
+        public IValueAsync<bool> HasRows
+            => TaskRunner.Run<bool>(() => Task.FromResult(false), false);
+
+        public IValueAsync<long> RowCount3
+            => TaskRunner.Run<long>(() => Task.FromResult(0L), false);
+
+        public IValueAsync<long> FeatureCount3
+            => TaskRunner.Run<long>(() => Task.FromResult(0L), false);
+
+        public string Path
+            => DataElement2?.GetPath() ?? string.Empty;
+
+        public string DatasetName => DisplayName;
+
+        public object DataElement => DataElement2;
+
+        private async Task<DataSourceDescriptor?> GetDatasetDescriptor()
+        {
+            if (DataElement2 == null)
+            {
+                return null;
+            }
+
+            var descriptor = new DataSourceDescriptor();
+            var data = await (await DataElement2.GetDatasetAsync()).GetDataOrDefaultAsync();
+            if (data is IRasterBandWrapper)
+            {
+                descriptor.InputDatasetType = XtDatasetType.RasterBand;
+            }
+            else
+            {
+                descriptor.InputDatasetType = XtDatasetType.RasterDataset;
+            }
+
+            return descriptor;
+        }
+    }
+}

@@ -1,0 +1,810 @@
+using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Core.Geoprocessing;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using ArcGIS.Desktop.Mapping;
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Xml;
+using System.Xml.Linq;
+using SoldeVik.TelroDor.ArcGISPro.Properties;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Tools.KML;
+using SoldeVik.TelroDor.Tools.Settings;
+using SoldeVik.TelroDor.Utilities;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    /// <summary>
+    /// Imports the features of a KML document into feature layers of the active map.
+    /// </summary>
+    internal sealed class KmlImportWorker : IDisposable
+    {
+        private readonly KmlImportOptions _options;
+        private readonly IKmlSource _source;
+        private readonly PushpinMarkerFactory _markerFactory;
+        private readonly List<StyleSelector> _styles;
+        private readonly List<KmlLayerImporter> _layers;
+        private readonly string _nameField;
+        private int _importedCount;
+        private bool _disposed;
+        private readonly SpatialReference _spatialReference = SpatialReferences.WGS84;
+
+        public KmlImportWorker(KmlImportOptions options)
+        {
+            _options = options;
+            _importedCount = 0;
+            _source = KmlSources.Open(_options.InputPath, true);
+            _styles = new List<StyleSelector>();
+            _markerFactory = new PushpinMarkerFactory(_source.BasePath);
+            _layers = new List<KmlLayerImporter>();
+
+            IReadOnlyList<KmlFieldSpec> fields = _options.Fields;
+            KmlFieldSpec nameSpec = fields.FirstOrDefault(e => e.Field == KmlField.Name);
+            _nameField = nameSpec?.FieldName;
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+        }
+
+        protected void Dispose(bool disposing)
+        {
+            if (_disposed)
+                return;
+
+            if (disposing)
+            {
+                _styles.Clear();
+                _layers.Clear();
+                _source?.Dispose();
+            }
+
+            _disposed = true;
+        }
+
+        public async Task<TransferSegment> ImportAsync(ICancelTracker cancelTracker)
+        {
+            try
+            {
+                if (cancelTracker != null)
+                    cancelTracker.SetMessage(Resources.KmlImportReading);
+
+                if (_options.Extent != null)
+                    _options.Extent = (Envelope)GeometryEngine.Instance.Project(_options.Extent, _spatialReference);
+
+                string content = _source.ReadContent();
+                if (string.IsNullOrEmpty(content))
+                    throw new InvalidDataException();
+
+                IKmlDocument document = KmlParser.Instance.Parse(content, true);
+
+                if (!cancelTracker.CanContinue())
+                    throw new OperationCanceledException();
+
+                int total = CountFeatures(document.Features);
+                if (cancelTracker != null)
+                {
+                    cancelTracker.SetMessage(string.Format(Resources.KmlImportProgress, 1, total));
+                    cancelTracker.SetProgress(0L, total, 1L);
+                    if (!cancelTracker.CanContinue())
+                        throw new OperationCanceledException();
+                }
+
+                MapView mapView = MapView.Active;
+                Map map = mapView?.Map;
+
+                GroupLayer groupLayer;
+                if (XtSingleton<BehaviorSettings>.Instance.AddResultsToMap && map != null)
+                    groupLayer = await QueuedTask.Run(() => LayerFactory.Instance.CreateGroupLayer(map, 0, _options.GroupLayerName));
+                else
+                    groupLayer = null;
+
+                IKmlContainer root = document.Root;
+                if (root is Document kmlDocument)
+                {
+                    List<StyleSelector> styles = kmlDocument.Styles;
+                    if (styles != null)
+                        _styles.AddRange(styles);
+                }
+
+                await ImportFeaturesAsync(root?.Features, groupLayer, cancelTracker);
+
+                if (groupLayer != null && !string.IsNullOrWhiteSpace(_options.LayerFilePath))
+                    await groupLayer.SaveAsLayerFileAsync(_options.LayerFilePath, null, GPExecuteToolFlags.None);
+
+                await QueuedTask.Run(ShowLayers);
+
+                var result = new TransferSegment();
+                result.FeatureCount = total;
+                result.ImportedCount = _importedCount;
+                return result;
+            }
+            catch (Exception ex)
+            {
+                SingletonHolder0275.LogException(ex);
+                throw;
+            }
+        }
+
+        private async Task ImportFeaturesAsync(IEnumerable<KmlFeature> features, ILayerContainerEdit container, ICancelTracker cancelTracker)
+        {
+            if (features == null)
+                return;
+
+            foreach (KmlFeature feature in features)
+            {
+                if (!cancelTracker.CanContinue())
+                    throw new OperationCanceledException();
+
+                if (cancelTracker.Position % 20 == 0)
+                    cancelTracker.SetMessage(string.Format(Resources.KmlImportProgress, cancelTracker.Position, cancelTracker.Max));
+
+                if (feature is Document document)
+                {
+                    List<StyleSelector> styles = document.Styles;
+                    if (styles != null)
+                        _styles.AddRange(styles);
+
+                    ILayerContainerEdit group = await CreateGroupAsync(container, document.Name);
+                    await ImportFeaturesAsync(document.Features, group, cancelTracker);
+                }
+                else if (feature is KmlFolder folder)
+                {
+                    ILayerContainerEdit group = await CreateGroupAsync(container, folder.Name);
+                    await ImportFeaturesAsync(folder.Features, group, cancelTracker);
+                }
+                else if (feature is KmlPlacemark placemark)
+                {
+                    await ImportPlacemarkAsync(placemark, container, cancelTracker);
+                    cancelTracker.Step();
+                }
+                else if (feature is GroundOverlay)
+                {
+                    cancelTracker.Step();
+                }
+            }
+        }
+
+        private async Task<ILayerContainerEdit> CreateGroupAsync(ILayerContainerEdit container, string groupName)
+        {
+            if (container == null)
+                return null;
+
+            ILayerContainerEdit result = container;
+            if (_options.KeepFolderStructure)
+            {
+                result = await QueuedTask.Run(() =>
+                {
+                    GroupLayer groupLayer = LayerFactory.Instance.CreateGroupLayer(container, container.Layers.Count, "");
+                    groupLayer.SetName(groupName);
+                    return groupLayer;
+                });
+            }
+
+            return result;
+        }
+
+        private async Task ImportPlacemarkAsync(KmlPlacemark placemark, ILayerContainerEdit container, ICancelTracker cancelTracker)
+        {
+            if (placemark.Geometry == null)
+                return;
+            if (_options.VisibleOnly && !placemark.IsVisible)
+                return;
+
+            List<FeatureRecord> records = GetGeometry(placemark.Geometry);
+            if (records == null || records.Count == 0)
+                return;
+
+            Style inlineStyle = placemark.Styles != null && placemark.Styles.Count > 0 ? ResolveStyle(placemark.Styles[0]) : null;
+            Style sharedStyle = !string.IsNullOrEmpty(placemark.StyleUrl) ? ResolveStyleUrl(_styles, placemark.StyleUrl) : null;
+            string layerName = _options.KeepFolderStructure ? placemark.Parent.Name : null;
+
+            foreach (FeatureRecord record in records.Where(r => r != null && r.Geometry != null))
+            {
+                Geometry geometry = record.Geometry;
+                KmlLayerImporter layer = await FindOrCreateLayerAsync(geometry.GeometryType, layerName, container, cancelTracker);
+
+                try
+                {
+                    geometry = geometry.SimplifyAsFeature(true);
+                    Dictionary<KmlFieldSpec, object> attributes = placemark.ReadAttributes(record, layer.Fields);
+
+                    SymbolItem symbol = await GetSymbolAsync(inlineStyle, sharedStyle, geometry, layer.Symbols);
+                    string symbolKey = symbol?.Key ?? string.Empty;
+
+                    SymbolItem labelSymbol = await GetLabelSymbolAsync(inlineStyle, sharedStyle, layer.LabelSymbols);
+                    string labelKey = labelSymbol?.Key ?? string.Empty;
+
+                    var renderValues = new Dictionary<RenderMode, object>();
+                    renderValues.Add(RenderMode.Symbology, symbolKey);
+                    renderValues.Add(RenderMode.Labeling, labelKey);
+
+                    await layer.AddFeatureAsync(geometry, attributes, renderValues);
+                    await layer.AddSymbolClassAsync(symbolKey, symbol);
+                    if (geometry is MapPoint)
+                        await layer.AddLabelClassAsync(labelKey, labelSymbol);
+
+                    _importedCount++;
+                }
+                catch (Exception ex)
+                {
+                    SingletonHolder0275.LogException(ex);
+                }
+            }
+        }
+
+        private static string CreateSymbolKey(Style primaryStyle, Style secondaryStyle, List<SymbolItem> symbols)
+        {
+            int index = symbols.Count;
+            return index.ToString(CultureInfo.InvariantCulture);
+        }
+
+        private async Task<SymbolItem> GetSymbolAsync(Style primaryStyle, Style secondaryStyle, Geometry geometry, List<SymbolItem> symbols)
+        {
+            if (primaryStyle == null && secondaryStyle == null)
+                return null;
+
+            if (geometry is MapPoint)
+            {
+                KmlIconStyle primaryIcon = primaryStyle?.IconStyle;
+                KmlIconStyle secondaryIcon = secondaryStyle?.IconStyle;
+                KmlIconStyle iconStyle = null;
+                if (primaryIcon != null)
+                {
+                    if (primaryIcon.HasUnsetValues && secondaryIcon != null)
+                        primaryIcon.MergeFrom(secondaryIcon);
+                    iconStyle = primaryIcon;
+                }
+                else if (secondaryIcon != null)
+                {
+                    iconStyle = secondaryIcon;
+                }
+
+                if (iconStyle == null)
+                    return null;
+
+                foreach (SymbolItem item in symbols)
+                {
+                    if (item.Style.IconStyle != null && item.Style.IconStyle.IsEquivalentTo(iconStyle))
+                        return item;
+                }
+
+                var pointSymbol = await CimSymbolBuilder.CreatePointSymbolAsync(iconStyle, _markerFactory);
+                string pointKey = CreateSymbolKey(null, null, symbols);
+                var pointStyle = new Style();
+                pointStyle.IconStyle = iconStyle;
+                var pointItem = new SymbolItem(pointSymbol, pointKey, pointStyle);
+                symbols.Add(pointItem);
+                return pointItem;
+            }
+
+            if (geometry is Polyline)
+            {
+                KmlLineStyle primaryLine = primaryStyle?.LineStyle;
+                KmlLineStyle secondaryLine = secondaryStyle?.LineStyle;
+                KmlLineStyle lineStyle = null;
+                if (primaryLine != null)
+                {
+                    if (primaryLine.HasUnsetValues && secondaryLine != null)
+                        primaryLine.MergeFrom(secondaryLine);
+                    lineStyle = primaryLine;
+                }
+                else if (secondaryLine != null)
+                {
+                    lineStyle = secondaryLine;
+                }
+
+                if (lineStyle == null)
+                    return null;
+
+                foreach (SymbolItem item in symbols)
+                {
+                    if (item.Style.LineStyle != null && item.Style.LineStyle.IsEquivalentTo(lineStyle))
+                        return item;
+                }
+
+                var lineSymbol = CimSymbolBuilder.CreateLineSymbol(lineStyle);
+                string lineKey = CreateSymbolKey(primaryStyle, secondaryStyle, symbols);
+                var style = new Style();
+                style.LineStyle = lineStyle;
+                var lineItem = new SymbolItem(lineSymbol, lineKey, style);
+                symbols.Add(lineItem);
+                return lineItem;
+            }
+
+            if (geometry is Polygon)
+            {
+                PolyStyle primaryFill = primaryStyle?.PolyStyle;
+                PolyStyle secondaryFill = secondaryStyle?.PolyStyle;
+                PolyStyle polyStyle = null;
+                if (primaryFill != null)
+                {
+                    if (primaryFill.HasUnsetValues && secondaryFill != null)
+                        primaryFill.MergeFrom(secondaryFill);
+                    polyStyle = primaryFill;
+                }
+                else if (secondaryFill != null)
+                {
+                    polyStyle = secondaryFill;
+                }
+
+                KmlLineStyle primaryOutline = primaryStyle?.LineStyle;
+                KmlLineStyle secondaryOutline = secondaryStyle?.LineStyle;
+                KmlLineStyle outlineStyle = null;
+                if (primaryOutline != null)
+                {
+                    if (primaryOutline.HasUnsetValues && secondaryOutline != null)
+                        primaryOutline.MergeFrom(secondaryOutline);
+                    outlineStyle = primaryOutline;
+                }
+                else if (secondaryOutline != null)
+                {
+                    outlineStyle = secondaryOutline;
+                }
+
+                if (polyStyle == null && outlineStyle == null)
+                    return null;
+
+                foreach (SymbolItem item in symbols)
+                {
+                    if (item.Style.LineStyle != null && item.Style.LineStyle.IsEquivalentTo(outlineStyle)
+                        && item.Style.PolyStyle != null && item.Style.PolyStyle.IsEquivalentTo(polyStyle))
+                        return item;
+                }
+
+                var polygonSymbol = CimSymbolBuilder.CreatePolygonSymbol(polyStyle, outlineStyle);
+                string polygonKey = CreateSymbolKey(primaryStyle, secondaryStyle, symbols);
+                var style = new Style();
+                style.LineStyle = outlineStyle;
+                style.PolyStyle = polyStyle;
+                var polygonItem = new SymbolItem(polygonSymbol, polygonKey, style);
+                symbols.Add(polygonItem);
+                return polygonItem;
+            }
+
+            return null;
+        }
+
+        private static async Task<SymbolItem> GetLabelSymbolAsync(Style primaryStyle, Style secondaryStyle, List<SymbolItem> symbols)
+        {
+            if (primaryStyle == null && secondaryStyle == null)
+                return null;
+
+            try
+            {
+                KmlLabelStyle primaryLabel = primaryStyle?.LabelStyle;
+                KmlLabelStyle secondaryLabel = secondaryStyle?.LabelStyle;
+                KmlLabelStyle labelStyle = null;
+                if (primaryLabel != null)
+                {
+                    if (primaryLabel.HasUnsetValues && secondaryLabel != null)
+                        primaryLabel.MergeFrom(secondaryLabel);
+                    labelStyle = primaryLabel;
+                }
+                else if (secondaryLabel != null)
+                {
+                    labelStyle = secondaryLabel;
+                }
+
+                if (labelStyle == null)
+                    return null;
+
+                foreach (SymbolItem item in symbols)
+                {
+                    KmlLabelStyle existing = item.Style?.LabelStyle;
+                    if (existing != null && existing.IsEquivalentTo(labelStyle))
+                        return item;
+                }
+
+                var symbol = await CimSymbolBuilder.CreateTextSymbolAsync(labelStyle);
+                string key = CreateSymbolKey(primaryStyle, secondaryStyle, symbols);
+                var style = new Style();
+                style.LabelStyle = labelStyle;
+                var labelItem = new SymbolItem(symbol, key, style);
+                symbols.Add(labelItem);
+                return labelItem;
+            }
+            catch (Exception ex)
+            {
+                SingletonHolder0275.LogException(ex);
+            }
+
+            return null;
+        }
+
+        private Style ResolveStyleUrl(List<StyleSelector> styles, string styleUrl)
+        {
+            string[] parts = styleUrl.Split('#', StringSplitOptions.None);
+            if (parts.Length != 2)
+                return null;
+
+            string file = parts[0];
+            string id = parts[1];
+            if (string.IsNullOrEmpty(file))
+                return FindStyleById(styles, id);
+
+            string basePath = _source.BasePath;
+            using (var downloader = new ResourceDownloader(file, basePath))
+            {
+                if (string.IsNullOrEmpty(downloader.Content))
+                    return null;
+
+                List<StyleSelector> externalStyles = ParseStyles(downloader.Content);
+                return FindStyleById(externalStyles, id);
+            }
+        }
+
+        private static List<StyleSelector> ParseStyles(string xml)
+        {
+            var styles = new List<StyleSelector>();
+
+            var settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null };
+            XDocument document;
+            using (var reader = XmlReader.Create(new StringReader(xml), settings))
+                document = XDocument.Load(reader);
+
+            foreach (XElement element in document.Elements())
+                styles.AddRange(ParseStyleElements(element));
+
+            return styles;
+        }
+
+        private static IEnumerable<StyleSelector> ParseStyleElements(XElement element)
+        {
+            var styles = new List<StyleSelector>();
+
+            if (StyleSelector.SelectorTags.Any(tag => tag == element.Name.LocalName))
+            {
+                StyleSelector selector = StyleSelector.Parse(element);
+                if (selector != null)
+                    styles.Add(selector);
+            }
+            else
+            {
+                foreach (XElement child in element.Elements())
+                    styles.AddRange(ParseStyleElements(child));
+            }
+
+            return styles;
+        }
+
+        private Style ResolveStyle(StyleSelector selector)
+        {
+            if (selector is Style style)
+                return style;
+
+            if (selector is StyleMap styleMap && styleMap.Pairs != null && styleMap.Pairs.Count > 0)
+            {
+                KmlStyleMapPair pair = styleMap.Pairs.FirstOrDefault(p => p.Key == KmlStyleMapPair.StyleState.Normal) ?? styleMap.Pairs[0];
+                if (pair.Style != null)
+                    return pair.Style;
+
+                if (!string.IsNullOrEmpty(pair.StyleUrl))
+                    return ResolveStyleUrl(_styles, pair.StyleUrl);
+            }
+
+            return null;
+        }
+
+        private Style FindStyleById(List<StyleSelector> styles, string id)
+        {
+            if (styles == null || styles.Count == 0)
+                return null;
+
+            StyleSelector selector = styles.FirstOrDefault(s => string.Equals(id, s.Id));
+            if (selector is Style style)
+                return style;
+
+            if (selector is not StyleMap styleMap || styleMap.Pairs == null || styleMap.Pairs.Count <= 0)
+                return null;
+
+            KmlStyleMapPair pair = styleMap.Pairs.FirstOrDefault(p => p.Key == KmlStyleMapPair.StyleState.Normal) ?? styleMap.Pairs[0];
+            if (pair.Style != null)
+                return pair.Style;
+
+            if (string.IsNullOrEmpty(pair.StyleUrl))
+                return null;
+
+            Style resolved = ResolveStyleUrl(styles, pair.StyleUrl);
+            if (resolved == null)
+                resolved = ResolveStyleUrl(_styles, pair.StyleUrl);
+            return resolved;
+        }
+
+        private List<FeatureRecord> GetGeometry(KmlGeometry geometry)
+        {
+            var records = new List<FeatureRecord>();
+
+            if (geometry is MultiGeometry multiGeometry)
+                return GetMultiGeometryRecords(multiGeometry);
+
+            if (geometry is Point2 point)
+            {
+                records.Add(CreatePointRecord(point));
+                return records;
+            }
+
+            if (geometry is LineString line)
+            {
+                records.Add(CreateLineRecord(new List<LineString> { line }));
+                return records;
+            }
+
+            if (geometry is LinearRing ring)
+            {
+                records.Add(CreateRingRecord(new List<LinearRing> { ring }));
+                return records;
+            }
+
+            if (geometry is Polygon3 polygon)
+            {
+                records.Add(CreatePolygonRecord(new List<Polygon3> { polygon }));
+                return records;
+            }
+
+            if (geometry is Track2 track)
+            {
+                records.AddRange(GetTrackRecords(track));
+                return records;
+            }
+
+            if (geometry is MultiTrack multiTrack)
+                records.AddRange(GetMultiTrackRecords(multiTrack));
+
+            return records;
+        }
+
+        private List<FeatureRecord> GetMultiGeometryRecords(MultiGeometry multiGeometry)
+        {
+            var records = new List<FeatureRecord>();
+
+            foreach (MultiGeometry nested in multiGeometry.Geometries.OfType<MultiGeometry>())
+                records.AddRange(GetMultiGeometryRecords(nested));
+
+            List<FeatureRecord> points = multiGeometry.Geometries.OfType<Point2>().Select(CreatePointRecord).ToList();
+            if (points.Count > 0)
+                records.AddRange(points);
+
+            records.AddRange(GroupGeometries<LineString>(multiGeometry.Geometries, CreateLineRecord));
+            records.AddRange(GroupGeometries<LinearRing>(multiGeometry.Geometries, CreateRingRecord));
+            records.AddRange(GroupGeometries<Polygon3>(multiGeometry.Geometries, CreatePolygonRecord));
+
+            foreach (Track2 track in multiGeometry.Geometries.OfType<Track2>().ToList())
+                records.AddRange(GetTrackRecords(track));
+
+            foreach (MultiTrack multiTrack in multiGeometry.Geometries.OfType<MultiTrack>().ToList())
+                records.AddRange(GetMultiTrackRecords(multiTrack));
+
+            return records;
+        }
+
+        private static IEnumerable<FeatureRecord> GroupGeometries<T>(IEnumerable<KmlGeometry> geometries, Func<List<T>, FeatureRecord> createRecord)
+            where T : IAltitudeSettings, IVisibilityState
+        {
+            List<T> items = geometries.OfType<T>().ToList();
+            if (items.Count == 0)
+                return new List<FeatureRecord>();
+
+            T first = items[0];
+            bool differs = items.Any(item =>
+                !Equals(item.IsVisible, first.IsVisible)
+                || !Equals(item.IsExtruded, first.IsExtruded)
+                || !Equals(item.AltitudeMode, first.AltitudeMode));
+
+            if (differs)
+                return items.Select(item => createRecord(new List<T> { item }));
+
+            return new List<FeatureRecord> { createRecord(items) };
+        }
+
+        private FeatureRecord CreatePointRecord(Point2 point)
+        {
+            MapPoint mapPoint = point.Coordinate.ToMapPoint(_options.UseAltitude);
+            if (mapPoint == null)
+                return null;
+
+            mapPoint = mapPoint.WithSpatialReference(_spatialReference);
+            if (_options.ClipToExtent && _options.Extent != null && !GeometryEngine.Instance.Intersects(mapPoint, _options.Extent))
+                return null;
+
+            var record = new FeatureRecord();
+            record.Geometry = mapPoint;
+            var attributes = new Dictionary<KmlField, object>();
+            attributes.Add(KmlField.Extrude, point.IsExtruded);
+            attributes.Add(KmlField.AltitudeMode, point.AltitudeMode);
+            record.Attributes = attributes;
+            return record;
+        }
+
+        private FeatureRecord CreateLineRecord(List<LineString> lines)
+        {
+            Polyline polyline = lines.ToPolyline(_options.UseAltitude);
+            if (polyline == null)
+                return null;
+
+            polyline = polyline.WithSpatialReference(_spatialReference);
+            if (_options.ClipToExtent && _options.Extent != null && GeometryEngine.Instance.Disjoint(polyline, _options.Extent))
+                return null;
+
+            var record = new FeatureRecord();
+            record.Geometry = polyline;
+            var attributes = new Dictionary<KmlField, object>();
+            attributes.Add(KmlField.Extrude, lines[0].IsExtruded);
+            attributes.Add(KmlField.AltitudeMode, lines[0].AltitudeMode);
+            attributes.Add(KmlField.Tessellate, lines[0].IsVisible);
+            record.Attributes = attributes;
+            return record;
+        }
+
+        private FeatureRecord CreateRingRecord(List<LinearRing> rings)
+        {
+            Polyline polyline = rings.ToPolyline(_options.UseAltitude);
+            if (polyline == null)
+                return null;
+
+            polyline = polyline.WithSpatialReference(_spatialReference);
+            if (_options.ClipToExtent && _options.Extent != null && GeometryEngine.Instance.Disjoint(polyline, _options.Extent))
+                return null;
+
+            var record = new FeatureRecord();
+            record.Geometry = polyline;
+            var attributes = new Dictionary<KmlField, object>();
+            attributes.Add(KmlField.Extrude, rings[0].IsExtruded);
+            attributes.Add(KmlField.AltitudeMode, rings[0].AltitudeMode);
+            attributes.Add(KmlField.Tessellate, rings[0].IsVisible);
+            record.Attributes = attributes;
+            return record;
+        }
+
+        private FeatureRecord CreatePolygonRecord(List<Polygon3> polygons)
+        {
+            Polygon polygon = polygons.ToPolygon(_options.UseAltitude);
+            if (polygon == null)
+                return null;
+
+            polygon = polygon.WithSpatialReference(_spatialReference);
+            if (_options.ClipToExtent && _options.Extent != null && GeometryEngine.Instance.Disjoint(polygon, _options.Extent))
+                return null;
+
+            var record = new FeatureRecord();
+            record.Geometry = polygon;
+            var attributes = new Dictionary<KmlField, object>();
+            attributes.Add(KmlField.Extrude, polygons[0].IsExtruded);
+            attributes.Add(KmlField.AltitudeMode, polygons[0].AltitudeMode);
+            attributes.Add(KmlField.Tessellate, polygons[0].IsVisible);
+            record.Attributes = attributes;
+            return record;
+        }
+
+        private IEnumerable<FeatureRecord> GetTrackRecords(Track2 track)
+        {
+            var records = new List<FeatureRecord>();
+
+            Polyline polyline = track.ToPolyline(_options.UseAltitude);
+            if (polyline == null)
+                return records;
+
+            polyline = polyline.WithSpatialReference(_spatialReference);
+            if (_options.ClipToExtent && _options.Extent != null && GeometryEngine.Instance.Disjoint(polyline, _options.Extent))
+                return records;
+
+            var record = new FeatureRecord();
+            record.Geometry = polyline;
+            var attributes = new Dictionary<KmlField, object>();
+            attributes.Add(KmlField.AltitudeMode, track.AltitudeMode);
+            record.Attributes = attributes;
+
+            records.Add(record);
+            records.AddRange(GetTrackPointRecords(track));
+            return records;
+        }
+
+        private IEnumerable<FeatureRecord> GetTrackPointRecords(Track2 track)
+        {
+            List<MapPoint> points = track.ToMapPoints(_options.UseAltitude);
+            if (points == null)
+                return Enumerable.Empty<FeatureRecord>();
+
+            var records = new List<FeatureRecord>();
+            int index = 0;
+            foreach (MapPoint point in points)
+            {
+                MapPoint projected = GeometryEngine.Instance.Project(point, _spatialReference) as MapPoint;
+                if (_options.ClipToExtent && _options.Extent != null && GeometryEngine.Instance.Disjoint(projected, _options.Extent))
+                    return Enumerable.Empty<FeatureRecord>();
+
+                var extendedData = new Dictionary<string, object>();
+                List<SchemaData> schemaData = track.ExtendedData.SchemaData;
+                if (schemaData != null)
+                {
+                    foreach (SchemaData data in schemaData)
+                    {
+                        List<SimpleArrayData> arrays = data.SimpleArrays;
+                        if (arrays == null)
+                            continue;
+
+                        foreach (SimpleArrayData array in arrays)
+                            extendedData[array.Name] = array.Values.Count > index ? array.Values[index] : null;
+                    }
+                }
+
+                var record = new FeatureRecord();
+                record.Geometry = projected;
+                var attributes = new Dictionary<KmlField, object>();
+                attributes.Add(KmlField.AltitudeMode, track.AltitudeMode);
+                attributes.Add(KmlField.Timestamp, track.Whens.Count > index ? track.Whens[index] : null);
+                attributes.Add(KmlField.ExtendedData, extendedData);
+                record.Attributes = attributes;
+
+                records.Add(record);
+                index++;
+            }
+
+            return records;
+        }
+
+        private IEnumerable<FeatureRecord> GetMultiTrackRecords(MultiTrack multiTrack)
+        {
+            var records = new List<FeatureRecord>();
+
+            Polyline polyline = multiTrack.ToPolyline(_options.UseAltitude);
+            if (polyline == null)
+                return records;
+
+            polyline = polyline.WithSpatialReference(_spatialReference);
+            if (_options.ClipToExtent && _options.Extent != null && GeometryEngine.Instance.Disjoint(polyline, _options.Extent))
+                return records;
+
+            var record = new FeatureRecord();
+            record.Geometry = polyline;
+            var attributes = new Dictionary<KmlField, object>();
+            attributes.Add(KmlField.AltitudeMode, multiTrack.AltitudeMode);
+            record.Attributes = attributes;
+            records.Add(record);
+
+            foreach (Track2 track in multiTrack.Tracks)
+                records.AddRange(GetTrackPointRecords(track));
+
+            return records;
+        }
+
+        private static int CountFeatures(IEnumerable<KmlFeature> features)
+        {
+            int count = 0;
+            foreach (KmlFeature feature in features)
+            {
+                if (feature is IKmlContainer container)
+                    count += CountFeatures(container.Features);
+                else
+                    count++;
+            }
+
+            return count;
+        }
+
+        internal async Task<KmlLayerImporter> FindOrCreateLayerAsync(GeometryType geometryType, string layerName, ILayerContainerEdit container, ICancelTracker cancelTracker)
+        {
+            KmlLayerImporter layer = await QueuedTask.Run(() => _layers.FirstOrDefault(l => l.Matches(geometryType, layerName)));
+            if (layer == null)
+            {
+                layer = await QueuedTask.Run(() => new KmlLayerImporter(geometryType, layerName, _options, _markerFactory));
+                await layer.AddToMapAsync(container, _nameField, cancelTracker);
+                _layers.Add(layer);
+            }
+
+            return layer;
+        }
+
+        private void ShowLayers()
+        {
+            IEnumerable<FeatureLayer> featureLayers = _layers.Select(l => l.FeatureLayer).Where(l => l != null);
+            foreach (FeatureLayer featureLayer in featureLayers)
+                featureLayer.SetVisibility(true);
+        }
+    }
+}

@@ -1,0 +1,305 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using ArcGIS.Core.CIM;
+using ArcGIS.Core.Data;
+using ArcGIS.Core.Data.Raster;
+using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Mapping;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Exceptions;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal sealed class LayerCounter : IDisposable
+    {
+        private readonly ExportOptions2 _options;
+        private readonly Geometry _extent;
+        private readonly IEnumerable<LayerDatasetInfo> _layers;
+        private readonly ISymbolEditor _output;
+        private readonly ISymbolEditor _secondaryOutput;
+        private readonly RasterKmlExporter _rasterExporter;
+        private readonly KmlFeatureExporter _featureExporter;
+        private readonly KmlFeatureExporter.StyleBuilder _styleBuilder;
+        private bool _disposed;
+        private Document _document;
+        private Document _secondaryDocument;
+
+        private readonly List<string> _messages = new List<string>();
+        private readonly IPathResolver _pathResolver = PathResolver.CreateDefault();
+
+        public LayerCounter(ExportOptions2 options, Geometry extent, IEnumerable<LayerDatasetInfo> layers)
+        {
+            _options = options ?? throw new ArgumentNullException(nameof(options));
+            _extent = extent ?? throw new ArgumentNullException(nameof(extent));
+            _layers = layers ?? throw new ArgumentNullException(nameof(layers));
+
+            _output = ExportItemBase.Create(options.OutputPath);
+            _rasterExporter = new RasterKmlExporter(_options, _extent, _output);
+            _featureExporter = new KmlFeatureExporter(_options, _extent);
+            _styleBuilder = new KmlFeatureExporter.StyleBuilder(_output);
+
+            PlacementOptions placement = _options.Placement;
+            if (placement != null && !placement.IsEmbedded && placement.Target == PlacementTarget.SeparateDocument)
+            {
+                string outputPath = options.OutputPath;
+                string folderPath = Path.GetDirectoryName(outputPath);
+                string fileName = Path.GetFileNameWithoutExtension(outputPath);
+                string extension = Path.GetExtension(outputPath);
+                string secondaryName = string.Concat(fileName, "_secondary", extension);
+                _secondaryOutput = ExportItemBase.Create(Path.Combine(folderPath, secondaryName));
+            }
+        }
+
+        /// <summary>
+        /// Gets the names of the layers that failed to export
+        /// </summary>
+        public IReadOnlyCollection<string> Messages => _messages;
+
+        public async Task ExecuteAsync(ICancelTracker tracker = null)
+        {
+            try
+            {
+                _document = new Document { Id = KmlObject.NewId() };
+                if (_options.Settings.SeparateLabels)
+                    _secondaryDocument = new Document { Id = KmlObject.NewId() };
+
+                if (tracker != null)
+                {
+                    long total = _layers.Sum(layer => CountItems(layer));
+                    tracker.SetProgressor(0, total, 1);
+                }
+
+                foreach (LayerDatasetInfo layer in _layers)
+                {
+                    try
+                    {
+                        await ExportLayerAsync(layer, _document, tracker, _secondaryDocument);
+                    }
+                    catch (UserCancelException)
+                    {
+                        throw;
+                    }
+                    catch (Exception ex)
+                    {
+                        _messages.Add(layer.Name);
+                        ExceptionLogger.LogException(ex);
+                    }
+                }
+
+                IKmlDocument kml = KmlDocumentFactory.Create(KmlDocumentFactory.CreateRoot());
+                kml.Feature = _document;
+                _output.Save(kml);
+
+                if (_secondaryDocument != null && _secondaryOutput != null)
+                {
+                    IKmlDocument secondaryKml = KmlDocumentFactory.Create(KmlDocumentFactory.CreateRoot());
+                    secondaryKml.Feature = _secondaryDocument;
+                    _secondaryOutput.Save(secondaryKml);
+                }
+            }
+            catch (Exception ex)
+            {
+                ExceptionLogger.LogException(ex);
+                throw;
+            }
+        }
+
+        private long CountItems(LayerDatasetInfo info)
+        {
+            Layer layer = info.Layer;
+            Dataset dataset = info.Dataset;
+
+            if (layer is CompositeLayer composite && !(layer is AnnotationLayer))
+            {
+                long count = 0;
+                foreach (Layer child in composite.Layers)
+                    count += CountItems(new LayerDatasetInfo { Layer = child });
+                return count;
+            }
+
+            if (layer is FeatureLayer featureLayer)
+            {
+                if (featureLayer.ConnectionStatus != ConnectionStatus.Connected)
+                    return 0;
+
+                SpatialReference spatialReference = featureLayer.GetSpatialReference();
+                QueryFilter filter = SpatialFilterFactory.Create(
+                    _extent, spatialReference, _options.Settings.SpatialRelationship, string.Empty);
+                return FeatureSource.FromLayer(featureLayer).GetCount(filter, _options.Settings.SelectedFeaturesOnly);
+            }
+
+            if (layer is BasicRasterLayer rasterLayer)
+            {
+                if (rasterLayer.ConnectionStatus != ConnectionStatus.Connected)
+                    return 0;
+                return 1;
+            }
+
+            if (dataset is FeatureClass featureClass)
+            {
+                SpatialReference spatialReference = featureClass.GetDefinition().GetSpatialReference();
+                QueryFilter filter = SpatialFilterFactory.Create(
+                    _extent, spatialReference, _options.Settings.SpatialRelationship, string.Empty);
+                return FeatureSource.FromFeatureClass(featureClass).GetCount(filter, _options.Settings.SelectedFeaturesOnly);
+            }
+
+            return dataset is BasicRasterDataset ? 1 : 0;
+        }
+
+        private async Task ExportLayerAsync(LayerDatasetInfo info, NodeContainer container, ICancelTracker tracker, NodeContainer secondaryContainer = null)
+        {
+            Layer layer = info.Layer;
+            Dataset dataset = info.Dataset;
+
+            if (layer is CompositeLayer composite && !(layer is AnnotationLayer))
+            {
+                var groupFolder = new KmlFolder { Name = info.Name, Id = KmlObject.NewId() };
+                container.Add(groupFolder);
+
+                for (int i = 0; i < composite.Layers.Count; i++)
+                {
+                    Layer child = composite.Layers[i];
+                    var childInfo = new LayerDatasetInfo { Name = child.Name, Layer = child };
+                    await ExportLayerAsync(childInfo, groupFolder, tracker, null);
+                }
+                return;
+            }
+
+            if (!_options.Settings.FlattenFolders)
+            {
+                var folder = new KmlFolder { Name = info.Name };
+                container.Add(folder);
+                container = folder;
+            }
+
+            if (secondaryContainer != null)
+            {
+                var secondaryFolder = new KmlFolder { Name = info.Name };
+                secondaryContainer.Add(secondaryFolder);
+                secondaryContainer = secondaryFolder;
+            }
+
+            if (layer is FeatureLayer featureLayer)
+            {
+                if (featureLayer.ConnectionStatus != ConnectionStatus.Connected)
+                {
+                    Trace.TraceWarning("The layer's data source is not connected.");
+                    return;
+                }
+
+                if (featureLayer.GetDefinition() is CIMGeoFeatureLayerBase)
+                {
+                    FeatureClass layerFeatureClass = featureLayer.GetFeatureClass();
+                    KmlSchema layerSchema = KmlSchema.Create(featureLayer, layerFeatureClass, _pathResolver);
+                    _document.Schemas.Add(layerSchema);
+                    string schemaId = layerSchema.Id;
+                    _styleBuilder.BuildStyles(featureLayer.GetDefinition() as CIMFeatureLayer, layerSchema, _options);
+                    KmlFeatureExporter.PlacemarkSet layerPlacemarks = _featureExporter.ExportFeatures(
+                        FeatureSource.FromLayer(featureLayer), _styleBuilder, schemaId, tracker);
+                    container.AddRange(layerPlacemarks.Placemarks);
+
+                    ICollection<StyleSelector> layerStyles = _styleBuilder.Styles.Values;
+                    _document.Styles.AddRange(layerStyles);
+
+                    if (_secondaryDocument == null || secondaryContainer == null)
+                        return;
+
+                    _secondaryDocument.Schemas.Add(layerSchema);
+                    IList<KmlFeature> layerLabels = layerPlacemarks.Labels;
+                    if (layerLabels == null || !layerLabels.Any())
+                        return;
+
+                    _secondaryDocument.Styles.AddRange(layerStyles);
+                    secondaryContainer.AddRange(layerLabels);
+                    return;
+                }
+
+                var documentExporter = _output as DocumentExporter;
+                var features = new List<KmlFeature>();
+                string resourceFolderName = string.Empty;
+                if (documentExporter != null)
+                    resourceFolderName = Path.GetFileName(documentExporter.Settings.ResourcesPath);
+
+                string imagePath = await _featureExporter.ExportImageAsync(
+                    featureLayer, _extent, _options, resourceFolderName, features, tracker);
+                if (string.IsNullOrEmpty(imagePath))
+                    return;
+
+                if (documentExporter != null)
+                {
+                    string resourcesPath = documentExporter.Settings.ResourcesPath;
+                    if (!Directory.Exists(resourcesPath))
+                        Directory.CreateDirectory(resourcesPath);
+
+                    string imageName = Path.GetFileName(imagePath);
+                    string targetPath = Path.Combine(resourcesPath, imageName);
+                    File.Move(imagePath, targetPath);
+                }
+
+                container.AddRange(features);
+                return;
+            }
+
+            if (layer is BasicRasterLayer rasterLayer)
+            {
+                if (rasterLayer.ConnectionStatus != ConnectionStatus.Connected)
+                {
+                    Trace.TraceWarning("The layer's data source is not connected.");
+                    return;
+                }
+
+                List<KmlFeature> overlays = _rasterExporter.Export(rasterLayer, tracker);
+                if (overlays != null)
+                    container.AddRange(overlays);
+                return;
+            }
+
+            if (dataset is FeatureClass featureClass)
+            {
+                KmlSchema schema = KmlSchema.Create(null, featureClass, _pathResolver);
+                _document.Schemas.Add(schema);
+                _styleBuilder.BuildStyles(null, schema, _options);
+                KmlFeatureExporter.PlacemarkSet placemarks = _featureExporter.ExportFeatures(
+                    FeatureSource.FromFeatureClass(featureClass), _styleBuilder, schema.Id, tracker);
+                container.AddRange(placemarks.Placemarks);
+
+                ICollection<StyleSelector> styles = _styleBuilder.Styles.Values;
+                _document.Styles.AddRange(styles);
+
+                if (_secondaryDocument != null && secondaryContainer != null)
+                {
+                    _secondaryDocument.Schemas.Add(schema);
+                    IList<KmlFeature> labels = placemarks.Labels;
+                    if (labels != null && labels.Any())
+                    {
+                        _secondaryDocument.Styles.AddRange(styles);
+                        secondaryContainer.AddRange(labels);
+                    }
+                }
+                return;
+            }
+
+            if (dataset is BasicRasterDataset rasterDataset)
+            {
+                List<KmlFeature> rasterOverlays = _rasterExporter.Export(rasterDataset, tracker);
+                if (rasterOverlays != null)
+                    container.AddRange(rasterOverlays);
+            }
+        }
+
+        public void Dispose()
+        {
+            if (_disposed)
+                return;
+
+            _output?.Dispose();
+            _secondaryOutput?.Dispose();
+
+            _disposed = true;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal class LayerInfo
+    {
+        public string Name { get; set; }
+        public AttributeDescriptor Field { get; set; }
+    }
+}

@@ -1,0 +1,89 @@
+using System;
+using System.Xml.Linq;
+using SoldeVik.KML;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    // Summary:
+    //     A LinearRing is a geometry element that defines a closed line string, one
+    //     typically used to define the outer boundary of a Polygon. To specify altitude
+    //     for the vertices that define the LinearRing, use the altitudeMode element.
+    internal sealed class LinearRing : KmlGeometry, IAltitudeSettings, IVisibilityState
+    {
+        #region 成员字段
+        /// <summary>
+        /// 该类型的XML标签
+        /// </summary>
+        internal const string ElementTag = "LinearRing";
+        /// <summary>
+        /// LinearRing类型独有方法的XML标签
+        /// </summary>
+        private const string ElementTagExtrude = "extrude";
+        private const string ElementTagTessellate = "tessellate";
+        private const string ElementTagAltitudeMode = "altitudeMode";
+        /// <summary/>
+        private const bool DefaultExtrude = false;
+        /// <summary/>
+        private const bool DefaultTessellate = false;
+        /// <summary/>
+        private const AltitudeMode DefaultAltitudeMode = AltitudeMode.ClampToGround;
+        #endregion
+
+        #region 构造函数
+        /// <summary>
+        /// 建立一个新的LinearRing实例。
+        /// </summary>
+        public LinearRing()
+            : base()
+        {
+        }
+        #endregion
+
+        #region 属性
+        public bool Extrude { get; set; }
+
+        public bool Tessellate { get; set; }
+
+        public AltitudeMode AltitudeMode { get; set; }
+
+        public CoordinateList Coordinates { get; set; }
+
+        protected override string Tag => ElementTag;
+        #endregion
+
+        #region IMyElement成员
+        // 读取XML元素数据
+        protected internal override void Parse(XElement elem)
+        {
+            if (elem == null)
+            {
+                throw new ArgumentNullException("元素解析器应当传入一个XElemenet");
+            }
+            base.Parse(elem);
+            bool? extrude = elem.ParseElementText<bool?>(ElementTagExtrude);
+            this.Extrude = extrude ?? DefaultExtrude;
+            bool? tessellate = elem.ParseElementText<bool?>(ElementTagTessellate);
+            this.Tessellate = tessellate ?? DefaultTessellate;
+            string altitudeMode = elem.ParseElementText<string>(ElementTagAltitudeMode);
+            this.AltitudeMode = XmlExtensions2.FindKeyByValue(AltitudeModeNames.AltitudeModeNames2, altitudeMode, DefaultAltitudeMode);
+            string coordinates = elem.ParseElementText<string>(CoordinateList.ElementTag);
+            this.Coordinates = new CoordinateList();
+            this.Coordinates.ParseText(coordinates);
+        }
+
+        // 将对象数据保存到XML元素中
+        protected internal override XElement ToXml()
+        {
+            XElement output = base.ToXml();
+            output.Add(new XElement(ElementTagExtrude, this.Extrude));
+            output.Add(new XElement(ElementTagTessellate, this.Tessellate));
+            if (this.AltitudeMode != DefaultAltitudeMode)
+            {
+                output.Add(new XElement(ElementTagAltitudeMode, AltitudeModeNames.AltitudeModeNames2[this.AltitudeMode]));
+            }
+            output.Add(new XElement(CoordinateList.ElementTag, this.Coordinates.ToString()));
+            return output;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,8 @@
+namespace SoldeVik.TelroDor.Internal;
+
+using System.Threading.Tasks;
+
+internal abstract class LoaderBase2 : IDataSourceLoader
+{
+    public abstract Task<IDataSource?> ExecuteAsync(string path);
+}

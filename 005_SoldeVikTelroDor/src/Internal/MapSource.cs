@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using ArcGIS.Desktop.Mapping;
+
+namespace SoldeVik.TelroDor.Internal;
+
+internal partial class MapSource(ILayer mapItem) : IFeatureSource, IDataSource
+{
+    private readonly ILayer item = mapItem;
+    private readonly string name = EntryPathProvider.cvag(mapItem);
+    private readonly IRecordProperties recordProperties = akxl.evun(mapItem);
+
+
+    public ILayer MapItem => item;
+
+    public Task<string> GetTextAsync()
+    {
+        return QueuedTask.Run(() => GetText(), TaskCreationOptions.None);
+    }
+
+    public Task<Dictionary<string, string>> __n0923ff83fa73eddf380c2d58()
+    {
+        return InstanceHolder0879.ctec(recordProperties);
+    }
+
+
+    public string Name => name;
+
+    private string GetText()
+    {
+        var layer = aldf.ewgb(this);
+        var mapMember = layer is null ? null : MapMemberExtensions.bzia<MapMember>(layer);
+        return (mapMember is null ? null : SelfHolder0402.dumc(mapMember)) ?? string.Empty;
+    }
+}

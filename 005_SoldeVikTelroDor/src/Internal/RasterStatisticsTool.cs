@@ -1,0 +1,247 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using ArcGIS.Core.Data.Raster;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using ArcGIS.Desktop.Mapping;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Objects.Data;
+using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Tools;
+using SoldeVik.TelroDor.Tools.Statistics;
+using ParameterType = SoldeVik.TelroDor.Parameters.ParameterType;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    public sealed partial class RasterStatisticsTool : ToolBase
+    {
+        #region Constructor
+
+        public RasterStatisticsTool()
+        {
+        }
+
+        #endregion
+
+        #region Parameter
+
+        public override IParameterCollection ConstructParameters()
+        {
+            var rasterOptions = new DatasetOptions();
+            rasterOptions.DatasetType = XtDatasetType.RasterDataset;
+            var inputRasters = new SourceItemList(Name, NameInputRasterDatasets, rasterOptions,
+                ParameterType.Required, true);
+
+            var fields = new EnumChoiceParameter<CaseInsensitiveKey>(Name, NameNameVariations,
+                ParameterType.Required, new Dictionary<CaseInsensitiveKey, ParameterDescription>(), null);
+            fields.FieldKinds = FeatureFieldKind.AllKinds
+                .Where(a => (a.DatasetKinds & DatasetKinds.PointDataset) != 0)
+                .Select(a => a.Name)
+                .ToList();
+            fields.Values = fields.Descriptions.Keys.ToList();
+            fields.Keys = fields.Values;
+            fields.AddDependency(inputRasters);
+            fields.RegisterUpdateHandler(UpdateFieldsAsync);
+
+            var pointOptions = new DatasetOptions();
+            pointOptions.DatasetType = XtDatasetType.FeatureClass;
+            pointOptions.GeometryTypes = new[] { GeometryType.Point };
+            var targetFeatures = new SourceItemList(Name, NameInputPointFeatures, pointOptions,
+                ParameterType.Required, false);
+            fields.AddDependency(targetFeatures);
+
+            var output = new OutputFeatureClassParameter(Name, NameOutputFeatures, ParameterType.Derived);
+            output.AddDependency(targetFeatures);
+            output.RegisterUpdateHandler(UpdateOutputAsync);
+
+            var parameters = new NamedItemCollection();
+            parameters.Add(inputRasters);
+            parameters.Add(fields);
+            parameters.Add(targetFeatures);
+            parameters.Add(output);
+            return parameters;
+        }
+
+        private async Task UpdateFieldsAsync()
+        {
+            var fields = (EnumChoiceParameter<CaseInsensitiveKey>)Parameters[NameNameVariations];
+            var inputRasters = (SourceItemList)Parameters[NameInputRasterDatasets];
+            var descriptions = fields.Descriptions;
+            var needsUpdate = false;
+            var existingKeys = fields.Keys.ToList();
+
+            var result = await QueuedTask.Run(() =>
+            {
+                var rasterBands = inputRasters.Value.OfType<IRasterDataSource>().SelectMany(source =>
+                {
+                    if (source is RasterDataSource dataSource)
+                    {
+                        var dataset = dataSource.UnwrapBasicRasterDataset();
+                        if (dataset is RasterBand band)
+                            return band.ToSingleSequence();
+                        if (dataset is RasterDataset rasterDataset)
+                            return rasterDataset.GetAllBands();
+                    }
+                    else if (source is RasterSource layer)
+                    {
+                        return ((BasicRasterLayer)layer.MapMember).GetRaster().GetAllBands();
+                    }
+
+                    return Enumerable.Empty<RasterBand>();
+                });
+
+                var cnt = 1;
+                var dic = new Dictionary<CaseInsensitiveKey, ParameterDescription>();
+                foreach (var rasterBand in rasterBands)
+                {
+                    var name = rasterBand.GetName();
+                    var elem = new CaseInsensitiveKey(name);
+                    if (dic.ContainsKey(elem))
+                        continue;
+
+                    if (!descriptions.TryGetValue(elem, out var descr))
+                    {
+                        descr = new ParameterDescription();
+                        descr.Name = name;
+                        descr.FieldType = FieldType.Double;
+                        descr.EditingType = XtParameterEditingType.New;
+                        existingKeys.Add(elem);
+                        needsUpdate = true;
+                    }
+
+                    descr.Label = string.Format(TelroDor.Resources.LabelAssignName, cnt++);
+                    dic.Add(elem, descr);
+                }
+
+                return dic;
+            }, TaskCreationOptions.None);
+
+            if (descriptions.Count == result.Count && !needsUpdate)
+                return;
+
+            fields.Descriptions = result;
+            fields.DisplayNames = result.ToDictionary(a => a.Key, a => a.Value.Name);
+            fields.Values = result.Keys.ToList();
+            fields.Keys = existingKeys.Where(result.ContainsKey);
+        }
+
+        private async Task UpdateOutputAsync()
+        {
+            var targetFeatures = (SourceItemList)Parameters[NameInputPointFeatures];
+            var output = (OutputFeatureClassParameter)Parameters[NameOutputFeatures];
+            var dataSource = targetFeatures.DataSource;
+
+            string path = null;
+            if (dataSource != null)
+                path = await dataSource.GetPathAsync();
+
+            await output.SetValueAsync(path);
+        }
+
+        #endregion
+
+        #region Validation
+
+        protected override Task<IMessageLog> ValidateParameterInternal(IMessageLog messages,
+            IParameter changedParameter)
+        {
+            var name = changedParameter.Name;
+            if (name == NameInputPointFeatures)
+            {
+                if (!((IDataSourceCollection2)changedParameter).IsEditable)
+                    messages.Add(TelroDor.Resources.ErrorTargetNotEditable, ErrorSeverity.Error);
+            }
+            else if (name == NameNameVariations)
+            {
+                var fields = (IParameterSet<CaseInsensitiveKey>)changedParameter;
+                var targetFeatures = (IDataSourceCollection2)Parameters[NameInputPointFeatures];
+                ParameterValidator.ValidateTableFields<CaseInsensitiveKey>(messages, fields, targetFeatures);
+            }
+
+            return Task.FromResult(messages);
+        }
+
+        #endregion
+
+        #region Execute
+
+        public override async Task Execute(IParameterCollection parameters, ICancelTracker cancelTracker = null,
+            OptionSet options = null, IToolMessages toolMessages = null)
+        {
+            var inputRasters = (SourceItemList)parameters[NameInputRasterDatasets];
+            var rasterItems = inputRasters.Value.OfType<IRasterDataSource>().ToArray();
+            var targetFeatures = (SourceItemList)parameters[NameInputPointFeatures];
+            var targetSource = targetFeatures.DataSource;
+
+            var includeEmpty = (options != null && options.IncludeEmpty) || targetFeatures.IsEmptyAllowed;
+            if (includeEmpty)
+                includeEmpty = await targetFeatures.ConfirmEmptyAsync();
+
+            var fields = (EnumChoiceParameter<CaseInsensitiveKey>)parameters[NameNameVariations];
+            var outputNames = fields.DisplayNames;
+            var bandSets = new List<RasterBandSet>();
+
+            await QueuedTask.Run(() =>
+            {
+                var names = new HashSet<CaseInsensitiveKey>();
+
+                foreach (var item in rasterItems)
+                {
+                    Raster raster = null;
+                    if (item is RasterDataSource dataSource)
+                    {
+                        var basic = dataSource.UnwrapBasicRasterDataset();
+                        if (basic is RasterDataset rasterDataset)
+                            raster = rasterDataset.CreateFullRaster();
+                        else if (basic is RasterBand rasterBand)
+                            raster = rasterBand.CreateDefaultRaster();
+                    }
+                    else if (item is RasterSource layer)
+                    {
+                        raster = ((BasicRasterLayer)layer.MapMember).GetRaster();
+                    }
+
+                    if (raster == null)
+                        continue;
+
+                    var bandSet = new RasterBandSet(raster);
+                    for (int index = 0, count = raster.GetBandCount(); index < count; index++)
+                    {
+                        var elem = new CaseInsensitiveKey(raster.GetBand(index).GetName());
+                        if (names.Contains(elem))
+                            continue;
+
+                        if (outputNames.TryGetValue(elem, out var fieldName))
+                        {
+                            names.Add(elem);
+                            bandSet.Add(index, fieldName);
+                        }
+                    }
+
+                    if (bandSet.Bands.Count > 0)
+                        bandSets.Add(bandSet);
+                }
+
+                names.Clear();
+
+                inputRasters.EnsureAccessible(Name);
+                inputRasters.ApplySources(Name);
+                targetFeatures.EnsureAccessible(Name);
+                targetFeatures.EnsureEditable(Name, includeEmpty);
+            });
+
+            UsageStatistics.Set(Name, StatisticsPropertyType.OutputFieldsCount,
+                outputNames == null ? 0 : outputNames.Count);
+            UsageStatistics.Set(Name, StatisticsPropertyType.InputRastersCount, rasterItems.Length);
+
+            var samplingParameters = new SamplingParameters();
+            samplingParameters.Target = targetSource.Dataset;
+            samplingParameters.IncludeEmpty = includeEmpty;
+            samplingParameters.BandSets = bandSets;
+            await samplingParameters.CreateSampler().ExecuteAsync(cancelTracker);
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,22 @@
+namespace SoldeVik.TelroDor.Internal
+{
+	using System.Runtime.CompilerServices;
+	using SoldeVik.TelroDor.ArcGISPro;
+	using SoldeVik.TelroDor.UI.ViewModels;
+	using System.Windows.Input;
+	using SoldeVik.TelroDor.Helpers;
+	internal sealed class ReleaseNotesCommand : CommandViewModel
+	{
+		public ReleaseNotesCommand()
+		{
+			this.Name = Resources.ReleaseNotesCommandName;
+		}
+		public override ICommand CreateCommand()
+		{
+			return new RelayCommand(delegate(object obj)
+			{
+				WebHelper.OpenUrl(Resources.ReleaseNotesUrl);
+			});
+		}
+	}
+}

@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ArcGIS.Core.Data;
+using ArcGIS.Core.Geometry;
+using SoldeVik.TelroDor.Core;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal sealed class RowExtentProcessor : FeatureQueryCursor
+    {
+        #region Private Fields
+
+        private Envelope _extent;
+        private bool _zoomToSelected;
+        private string _originalSketchStyle;
+        private double _maxArea = 0;
+        private Dictionary<int, string> _fieldIDS;
+
+        private RowCursor _cursor;
+        private PolygonAssembler2 _polygon = null;
+
+        #endregion
+
+        #region Public Properties
+        private string _sketchStyle
+        {
+            get { return _originalSketchStyle; }
+            set { _originalSketchStyle = value; }
+        }
+
+        public double Tolerance
+        {
+            get { return _maxArea; }
+            set { _maxArea = value; }
+        }
+        #endregion Public Properties
+
+        protected override void ExecuteQuery(ICancelTracker cancelTracker)
+        {
+            IEnumerable<RecordEntry> records;
+            long rowCount;
+            string fieldName;
+
+            base.ExecuteQuery(cancelTracker);
+            _polygon = new PolygonAssembler2();
+
+            try
+            {
+                ExtentSettings settings = new ExtentSettings();
+                settings.SpatialReference = ((FeatureSource)Source).SpatialReference;
+                settings.Extent = _zoomToSelected ? _extent.Expand(1.1, 1.1, true) : _extent;
+                settings.Tolerance = Tolerance;
+
+                _polygon.Initialize(settings);
+                _cursor = CursorFactory.Create(Query, cancelTracker, out rowCount);
+                records = ReadRecords(_cursor);
+                _polygon.AddRange(records);
+            }
+            catch (EngineException e)
+            {
+                int errorCode = e.ErrorCode;
+                if (!_fieldIDS.TryGetValue(errorCode, out fieldName))
+                {
+                    fieldName = EngineException.UnknownErrorMessage;
+                }
+                e.SetMessage(fieldName);
+                throw;
+            }
+        }
+
+        protected override LayerProcessorBase.RowProcessor BuildResult(RowCursor cursor)
+        {
+            return new PolygonRowWriter(this);
+        }
+
+        protected override void Cleanup(ICancelTracker cancelTracker)
+        {
+            _cursor.Dispose();
+            _polygon.Dispose();
+        }
+
+        private class PolygonRowWriter : FeatureQueryCursor.RowProcessor
+        {
+            private readonly RowExtentProcessor _tool;
+            public PolygonRowWriter(RowExtentProcessor t) : base(t)
+            {
+                _tool = t;
+            }
+
+            protected override void ProcessRow(Row r, ICancelTracker c)
+            {
+                var f = r as Feature;
+                if (f == null)
+                {
+                    return;
+                }
+
+                Geometry geom = f.GetShape();
+
+                if (geom == null || geom.IsEmpty)
+                    return;
+
+                MapPoint[] pts = geom.GetPoints().ToArray();
+                for (int n = 0; n < pts.Length; n++)
+                {
+                    if (n == 0)
+                    {
+                        // copy the attributes of the source row once
+                        for (int i = 0; i < Fields.Length; i++)
+                        {
+                            if (Fields[i].SourceIndex >= 0 && i != GeometryIndex)
+                            {
+                                try
+                                {
+                                    object value = RowValueReader2.GetValue(r, Fields[i].SourceIndex);
+                                    SetValue(i, value);
+                                }
+                                catch
+                                {
+                                    SetValue(i, Fields[i].DefaultValue);
+                                }
+                            }
+                            else if (Fields[i].SourceIndex < -1)
+                            {
+                                SetValue(i, Fields[i].DefaultValue);
+                            }
+                        }
+                    }
+
+                    Polygon polygon = GetPolygon();
+                    SetShape(polygon);
+                    Output.InsertCursor.Insert(Buffer);
+                }
+
+                RowCount++;
+            }
+
+            private Polygon GetPolygon()
+            {
+                return _tool._polygon.CreatePolygon();
+            }
+        }
+
+        #region Private Methods
+        private IEnumerable<RecordEntry> ReadRecords(RowCursor cur)
+        {
+            foreach (Feature f in cur.AsFeatures())
+            {
+                using (f)
+                {
+                    Geometry originalGeom = f.GetShape();
+                    if (originalGeom == null || originalGeom.IsEmpty)
+                        continue;
+
+                    //Get the OID field for displaying with the results:
+                    long oidField = f.GetObjectID();
+
+                    object fieldValue = f[_sketchStyle];
+                    double parsedValue;
+                    double currentValue = double.TryParse(fieldValue != null ? fieldValue.ToString() : null, out parsedValue) ? parsedValue : -1d;
+
+                    if (originalGeom is MapPoint point)
+                    {
+                        yield return new RecordEntry(point, oidField, currentValue);
+                    }
+                    else if (originalGeom is Multipoint multipoint)
+                    {
+                        foreach (MapPoint vertex in multipoint.Points)
+                        {
+                            yield return new RecordEntry(vertex, oidField, currentValue);
+                        }
+                    }
+                }
+            }
+        }
+        #endregion Private Methods
+    }
+}

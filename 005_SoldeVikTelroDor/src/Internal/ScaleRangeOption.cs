@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+
+using ArcGIS.Desktop.Mapping;
+
+using SoldeVik.TelroDor.Helpers.Resources;
+
+using static SoldeVik.TelroDor.Helpers.Extensions.MapMemberExtensions;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal sealed class ScaleRangeOption : MapPropertyBase
+    {
+        #region Constants
+
+        public new const string Key = "SCALE";
+        protected const string MaximumScaleKey = "MAXIMUM_SCALE";
+        protected const string MinimumScaleKey = "MINIMUM_SCALE";
+
+        #endregion
+
+        #region Fields
+
+        private double _value;
+        private double _visibilityScale;
+        private double _minimumScale;
+        private double _maximumScale;
+
+        #endregion
+
+        #region Constructors
+
+        public ScaleRangeOption() : base(ToolOptions_Scale_Strings.Scale)
+        {
+        }
+
+        #endregion
+
+        #region Properties
+
+        public override string Caption => Strings.Scale;
+
+        #endregion
+
+        #region Methods
+
+        public override bool CanSelect(MapMember mapMember)
+        {
+            return mapMember is Layer && mapMember != null;
+        }
+
+        public override bool CanRestore(MapMember mapMember)
+        {
+            return mapMember is Layer && mapMember != null;
+        }
+
+        public override bool CanDelete(MapMember mapMember)
+        {
+            return LayerEditStateGuard.IsEditable(this)
+            && mapMember is Layer && mapMember != null;
+        }
+
+        protected override bool IsSupported(MapMember mapMember)
+        {
+            (mapMember as Layer).SetMinScale(_value);
+            (mapMember as Layer).SetMaxScale(_visibilityScale);
+            return true;
+        }
+
+        protected override void Detach(MapMember mapMember)
+        {
+            _minimumScale = (mapMember as Layer).GetMinScale();
+            _maximumScale = (mapMember as Layer).GetMaxScale();
+        }
+
+        protected override void Restore(MapMember mapMember)
+        {
+            (mapMember as Layer).SetMinScale(_minimumScale);
+            (mapMember as Layer).SetMaxScale(_maximumScale);
+        }
+
+        protected override bool ReadValues(MapMember mapMember, Dictionary<string, object> dictionary)
+        {
+            _value = (mapMember as Layer).GetMinScale();
+            dictionary.Add(MaximumScaleKey, _value);
+            _visibilityScale = (mapMember as Layer).GetMaxScale();
+            dictionary.Add(MinimumScaleKey, _visibilityScale);
+            return true;
+        }
+
+        protected override bool ApplyValues(IReadOnlyDictionary<string, object> dictionary)
+        {
+            bool result = false;
+            try
+            {
+                _value = (double)dictionary[MaximumScaleKey];
+                _visibilityScale = (double)dictionary[MinimumScaleKey];
+                result = true;
+            }
+            catch (Exception ex)
+            {
+                Logger.LogError(ex, Strings.EX_WriteDictionary);
+            }
+            return result;
+        }
+
+        protected override void ClearState()
+        {
+            _value = CreateDefault<double>();
+            _visibilityScale = CreateDefault<double>();
+            _minimumScale = CreateDefault<double>();
+            _maximumScale = CreateDefault<double>();
+            DefaultsInitializer.Initialize(this);
+        }
+
+        #endregion
+    }
+}

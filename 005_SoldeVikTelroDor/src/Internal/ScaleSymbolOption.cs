@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+
+using ArcGIS.Desktop.Mapping;
+
+using SoldeVik.TelroDor.Helpers.Resources;
+
+using static SoldeVik.TelroDor.Helpers.Extensions.LayerExtensions;
+using static SoldeVik.TelroDor.Helpers.Extensions.MapMemberExtensions;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal sealed class ScaleSymbolOption : MapPropertyBase
+    {
+        #region Constants
+
+        public const string ScaleSymbolKey = "SCALE_SYMBOL";
+        protected new const string ValueKey = "VALUE";
+
+        #endregion
+
+        #region Fields
+
+        private bool _value;
+        private bool _newValue;
+
+        #endregion
+
+        #region Constructors
+
+        public ScaleSymbolOption() : base(ToolOptions_SymbolScale_Strings.SymbolScale)
+        {
+        }
+
+        #endregion
+
+        #region Properties
+
+        public override string Caption => Strings.SymbolScale;
+
+        #endregion
+
+        #region Methods
+
+        public override bool CanSelect(MapMember mapMember)
+        {
+            return mapMember is FeatureLayer;
+        }
+
+        public override bool CanRestore(MapMember mapMember)
+        {
+            return mapMember is FeatureLayer;
+        }
+
+        public override bool CanDelete(MapMember mapMember)
+        {
+            return LayerEditStateGuard.IsEditable(this)
+            && mapMember is FeatureLayer;
+        }
+
+        protected override bool IsSupported(MapMember mapMember)
+        {
+            switch (mapMember)
+            {
+                case FeatureLayer layer:
+                    layer.SetScaleSymbols(_value);
+                    return true;
+            }
+
+            return false;
+        }
+
+        protected override void Detach(MapMember mapMember)
+        {
+            switch (mapMember)
+            {
+                case FeatureLayer layer:
+                    _newValue = layer.GetScaleSymbols();
+                    break;
+            }
+        }
+
+        protected override void Restore(MapMember mapMember)
+        {
+            switch (mapMember)
+            {
+                case FeatureLayer layer:
+                    layer.SetScaleSymbols(_newValue);
+                    break;
+            }
+        }
+
+        protected override bool ReadValues(MapMember mapMember, Dictionary<string, object> dictionary)
+        {
+            switch (mapMember)
+            {
+                case FeatureLayer layer:
+                    _value = layer.GetScaleSymbols();
+                    dictionary.Add(ValueKey, _value);
+                    return true;
+            }
+            return false;
+        }
+
+        protected override bool ApplyValues(IReadOnlyDictionary<string, object> dictionary)
+        {
+            try
+            {
+                _value = (bool)dictionary[ValueKey];
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Logger.LogError(ex, Strings.EX_WriteDictionary);
+            }
+            return false;
+        }
+
+        protected override void ClearState()
+        {
+            _value = CreateDefault<bool>();
+            _newValue = CreateDefault<bool>();
+            DefaultsInitializer.Initialize(this);
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,87 @@
+using System.Threading.Tasks;
+using ArcGIS.Core.Data;
+using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Editing;
+using SoldeVik.TelroDor.Core;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal sealed class SplitPolylineTask : FeatureImporter<SplitPolylineParameters>
+    {
+        public SplitPolylineTask(SplitPolylineParameters parameters)
+            : base(GeometryType.Polyline, parameters)
+        {
+        }
+
+        protected override async Task ProcessAsync(ICancelTracker c)
+        {
+            var worker = new EditOperationWorker();
+            worker.CancelTracker = c;
+
+            var fc = Source.Layer;
+            var targetLayer = Source.TargetLayer;
+            double tolerance = Source.Tolerance;
+            double distance = Source.Distance;
+
+            if (Source.SplitMethod == SplitPolylineMethod.INTO_SPECIFIED_SEGMENTS)
+            {
+                if (Source.ToleranceUnit != null)
+                {
+                    var shapeSR = fc.GetSpatialReference();
+                    if (!shapeSR.IsUnknown)
+                    {
+                        var linearUnit = shapeSR.Unit;
+                        if (linearUnit?.UnitType == Source.ToleranceUnit.UnitType)
+                        {
+                            tolerance = Source.ToleranceUnit.ConvertTo(tolerance, linearUnit);
+                        }
+                    }
+                }
+            }
+            else if (Source.SplitMethod == SplitPolylineMethod.BY_ANOTHER_LAYER && targetLayer != null && Source.DistanceUnit != null)
+            {
+                var shapeSR = targetLayer.GetSpatialReference();
+                if (!shapeSR.IsUnknown)
+                {
+                    var linearUnit = shapeSR.Unit;
+                    if (linearUnit?.UnitType == Source.DistanceUnit.UnitType)
+                    {
+                        distance = Source.DistanceUnit.ConvertTo(distance, linearUnit);
+                    }
+                }
+            }
+
+            var cursor = new SplitPolylineCursor(fc, Source.QueryFilter, null);
+            cursor.TargetClass = FeatureClass;
+            cursor.ObjectIds = ObjectIds;
+            cursor.Tolerance = tolerance;
+            cursor.SplitMethod = Source.SplitMethod;
+            cursor.SegCount = Source.SegCount;
+            cursor.TargetLayer = targetLayer;
+            cursor.IncludeRemainder = Source.IncludeRemainder;
+            cursor.Distance = distance;
+            cursor.TargetFieldName = Source.TargetFieldName;
+            worker.Feature = cursor;
+
+            worker.TargetClass = FeatureClass;
+            var op = CreateEditOperation("Split Polylines Into Other");
+            op.Callback(worker.ApplyEdit, worker.TargetClass);
+
+            await op.ExecuteAsync().HandleErrors(true);
+        }
+
+        internal sealed class EditOperationWorker
+        {
+            public FeatureClass TargetClass;
+            public SplitPolylineCursor Feature;
+            public ICancelTracker CancelTracker;
+
+            internal void ApplyEdit(EditOperation.IEditContext context)
+            {
+                context.Invalidate(TargetClass);
+                Feature.Process(CancelTracker, null);
+                context.Invalidate(TargetClass);
+            }
+        }
+    }
+}

@@ -1,0 +1,22 @@
+namespace SoldeVik.TelroDor.Internal
+{
+	using System.Runtime.CompilerServices;
+	using SoldeVik.TelroDor.ArcGISPro;
+	using SoldeVik.TelroDor.UI.ViewModels;
+	using System.Windows.Input;
+	using SoldeVik.TelroDor.Helpers;
+	internal sealed class SupportCommand : CommandViewModel
+	{
+		public SupportCommand()
+		{
+			this.Name = Resources.SupportCommandName;
+		}
+		public override ICommand CreateCommand()
+		{
+			return new RelayCommand(delegate(object obj)
+			{
+				WebHelper.OpenUrl(Resources.SupportUrl);
+			});
+		}
+	}
+}

@@ -1,0 +1,75 @@
+using System;
+using System.Threading.Tasks;
+using ArcGIS.Core.Data;
+using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Core.Geoprocessing;
+using ArcGIS.Desktop.Editing;
+using SoldeVik.TelroDor.Core;
+
+namespace SoldeVik.TelroDor.Internal
+{
+	internal sealed class SplitToolSettings: SourceProperties
+	{
+		/// <summary>
+		/// How this operation splits polylines.
+		/// </summary>
+		public SplitAdjacentPolylinesMethod SplitMethod { get; set; }
+
+		public string LeftFidFieldName { get; set; }
+
+		public string RightFidFieldName { get; set; }
+	}
+
+	internal sealed class SplitAdjacentPolylinesTool: FeatureImporter<SplitToolSettings>
+	{
+		public SplitAdjacentPolylinesTool(SplitToolSettings args)
+			: base(GeometryType.Polyline, args) { }
+
+		public override bool RequiresSpatialReference
+		{
+			get
+			{
+				return Source.SplitMethod == default(SplitAdjacentPolylinesMethod)
+					|| Source.SplitMethod == SplitAdjacentPolylinesMethod.CREATE_TWO;
+			}
+		}
+
+		protected override async Task ProcessAsync(ICancelTracker cancel)
+		{
+			var cursor = new SplitAdjacentPolylinesCursor(Source.InputClass, Source.QueryFilter, null)
+			{
+				OutputClass = OutputFeatureClass,
+				ObjectIds = ObjectIds,
+				SplitMethod = Source.SplitMethod,
+				LeftFidFieldName = Source.LeftFidFieldName,
+				RightFidFieldName = Source.RightFidFieldName
+			};
+			FeatureClass targetClass = OutputFeatureClass;
+
+			EditOperation editOperation = CreateEditOperation(StringResourceDecoder.Decode("", 59708));
+			editOperation.Callback(context =>
+			{
+				context.Invalidate(targetClass);
+				cursor.Run(cancel, null);
+				context.Invalidate(targetClass);
+			}, targetClass);
+			await editOperation.ExecuteAsync().EnsureSucceeded(true);
+		}
+
+		protected override async Task ValidateAsync(ICancelTracker cancel)
+		{
+			await base.ValidateAsync(cancel);
+
+			if (Source.SplitMethod != SplitAdjacentPolylinesMethod.CREATE_ONE)
+				return;
+
+			FieldType fieldType = Source.InputClass.GetObjectIdFieldType();
+
+			IGPResult result = await FieldTools.AddFieldAsync(OutputPath, Source.LeftFidFieldName, fieldType, 9, 0, 255, "", true, false, "", null);
+			GeoprocessingHelpers.ThrowIfFailed(result, GeoprocessingHelpers.ToolNames.AddField);
+
+			result = await FieldTools.AddFieldAsync(OutputPath, Source.RightFidFieldName, fieldType, 9, 0, 255, "", true, false, "", null);
+			GeoprocessingHelpers.ThrowIfFailed(result, GeoprocessingHelpers.ToolNames.AddField);
+		}
+	}
+}

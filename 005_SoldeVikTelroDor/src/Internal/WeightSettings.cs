@@ -1,0 +1,8 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal sealed class WeightSettings : SelectionParameters
+    {
+        public string WeightFieldName { get; set; }
+        public double Weight { get; set; }
+    }
+}

@@ -1,0 +1,184 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using ArcGIS.Core.Data.Raster;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using ArcGIS.Desktop.Mapping;
+using SoldeVik.Core.Data.Fields;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Tools.ExtractRasterZonalStatistics;
+using SoldeVik.TelroDor.Tools.Statistics;
+
+namespace SoldeVik.TelroDor.Internal;
+
+internal sealed class ZonalStatisticsRunner : RasterZonalStatisticsBaseTool
+{
+    public override IParameterCollection ConstructParameters()
+    {
+        IParameterCollection parameters = base.ConstructParameters();
+        IParameter zoneParameter = parameters[StringResourceDecoder.Decrypt("", 57483)];
+        IParameter definitionParameter = parameters[StringResourceDecoder.Decrypt("", 59602)];
+
+        EnumChoiceParameter<StatisticsParameter> statisticsTypeParameter
+            = (EnumChoiceParameter<StatisticsParameter>)parameters[StringResourceDecoder.Decrypt("", 62717)];
+
+        FieldSelector fieldSelector = new(ParameterProperties,
+                                          "Statistics: Generated Base Location",
+                                          ParameterType.Required,
+                                          ParameterDirection.Input);
+        fieldSelector.Filter = new FieldTypeSetXtC();
+        fieldSelector.AddDependency(definitionParameter);
+        statisticsTypeParameter.AddDependency(fieldSelector);
+        parameters.Insert(2, fieldSelector);
+
+        OutputFileParameter2 zoneDatasetParameter = new(ParameterProperties, "Zone Geometries", ParameterType.Required);
+        zoneDatasetParameter.AddDependency(zoneParameter);
+        zoneDatasetParameter.AddDependency(definitionParameter);
+        zoneDatasetParameter.SetCallback(
+            () => GeoprocessingRunner2.RunAsync(ParameterProperties, zoneDatasetParameter, definitionParameter, false, false));
+        statisticsTypeParameter.AddDependency(zoneDatasetParameter);
+
+        parameters.Add(zoneDatasetParameter);
+
+        return parameters;
+    }
+
+    public override IParameterCollection FilterParameters(IParameterCollection parameters)
+    {
+        NamedItemCollection filteredParameters = new();
+        filteredParameters.Add(parameters[StringResourceDecoder.Decrypt("", 59828)]);
+        filteredParameters.Add(parameters[StringResourceDecoder.Decrypt("", 58714)]);
+        filteredParameters.Add(parameters[StringResourceDecoder.Decrypt("", 59560)]);
+        filteredParameters.Add(parameters[StringResourceDecoder.Decrypt("", 60063)]);
+        filteredParameters.Add(parameters[StringResourceDecoder.Decrypt("", 62917)]);
+
+        return filteredParameters;
+    }
+
+    protected override Task<IMessageLog> ValidateParameterInternal(IMessageLog messages, IParameter parameter)
+        => ValidateParameterInternal(this, messages, parameter, Properties);
+
+    public override async Task<IMessageLog> ValidateParameter(IMessageLog messages, IParameter parameter, IParameterCollection parameters)
+    {
+        string name = parameter.Name;
+
+        if (name == StringResourceDecoder.Decrypt("", 63719))
+        {
+            return await ValidateSourceAsync(messages, (SourceItemList)parameter);
+        }
+
+        if (name == StringResourceDecoder.Decrypt("", 63311))
+        {
+            EnumChoiceParameter<StatisticsParameter> statisticsParameter = (EnumChoiceParameter<StatisticsParameter>)parameter;
+            IReadOnlyDictionary<StatisticsParameter, string>? selectedStatistics = statisticsParameter.DisplayNames;
+
+            if (selectedStatistics == null || selectedStatistics.Count == 0)
+            {
+                return messages;
+            }
+
+            OutputFileParameter2 outputParameter = (OutputFileParameter2)parameters[StringResourceDecoder.Decrypt("", 59976)];
+
+            if (outputParameter.IsEmpty)
+            {
+                return messages;
+            }
+
+            FieldTypeProfile? fieldTypeProfile = FieldTypeProfile.FromOutput(outputParameter.Value);
+
+            if (fieldTypeProfile == null)
+            {
+                return messages;
+            }
+
+            IFieldDefinition? zoneField = ((FieldSelector)parameters[StringResourceDecoder.Decrypt("", 58163)]).SelectedField;
+            FieldDescriptor[]? existingFields = zoneField == null
+                                                    ? null
+                                                    : [new FieldDescriptor { Name = zoneField.Name, Type = zoneField.Type }];
+
+            return ParameterValidator.CreateFieldCollection<StatisticsParameter>(statisticsParameter,
+                                                                                 fieldTypeProfile,
+                                                                                 existingFields,
+                                                                                 ValidationDatasetType.Table,
+                                                                                 null);
+        }
+
+        if (name == StringResourceDecoder.Decrypt("", 59976))
+        {
+            if (!await IsOutputCompatibleAsync(parameters[StringResourceDecoder.Decrypt("", 62470)], parameter)
+                || !await IsOutputCompatibleAsync(parameters[StringResourceDecoder.Decrypt("", 63719)], parameter))
+            {
+                messages.AddMessage(Resources.IncompatibleOutputMessage, ErrorSeverity.Error);
+            }
+        }
+
+        return messages;
+    }
+
+    public override async Task Execute(
+        IParameterCollection binParameters,
+        ICancelTracker?      cancelTracker = null,
+        OptionSet?           options       = null,
+        IToolMessages?       messages      = null)
+    {
+        await SetStatistics(binParameters, options);
+
+        SourceItemList rasterSource = (SourceItemList)binParameters[StringResourceDecoder.Decrypt("", 61751)];
+        int bandIndex = 0;
+
+        Raster? raster = await QueuedTask.Run(() =>
+        {
+            IDataSource dataSource = rasterSource.GetDataSource();
+
+            if (dataSource is RasterSource layerSource)
+            {
+                return EnvelopeExtractor.FindLayer<BasicRasterLayer>(layerSource.Layer)?.GetRaster();
+            }
+
+            if (dataSource is RasterDataSource datasetSource)
+            {
+                return datasetSource.OpenRasterDataset().CreateFullRaster();
+            }
+
+            return null;
+        });
+
+        SourceItemList zoneSource = (SourceItemList)binParameters[StringResourceDecoder.Decrypt("", 58587)];
+        IDataSource zoneDataSource = zoneSource.GetDataSource();
+
+        bool isProjectedOnTheFly = ((options != null && options.ProjectOnTheFly) || zoneSource.HasSpatialReferenceMismatch)
+                                   && await zoneSource.CanReprojectAsync();
+
+        FieldSelector zoneFieldSelector = (FieldSelector)binParameters[StringResourceDecoder.Decrypt("", 63345)];
+        IReadOnlyDictionary<StatisticsParameter, string> selectedStatisticsParameters
+            = ((EnumChoiceParameter<StatisticsParameter>)binParameters[StringResourceDecoder.Decrypt("", 61500)]).DisplayNames;
+        OutputFileParameter2 outputParameter = (OutputFileParameter2)binParameters[StringResourceDecoder.Decrypt("", 60868)];
+
+        ZoneStatisticsParameters statisticsProperties = new();
+        statisticsProperties.Raster = raster;
+        statisticsProperties.BandIndex = bandIndex;
+        statisticsProperties.Zones = zoneDataSource.AsFeatureSource();
+        statisticsProperties.IsProjectedOnTheFly = isProjectedOnTheFly;
+        statisticsProperties.OutputLocation = outputParameter.Location;
+        statisticsProperties.OutputName = outputParameter.OutputName;
+        statisticsProperties.ZoneField = zoneFieldSelector.FieldName;
+        statisticsProperties.Statistics = selectedStatisticsParameters.ToDictionary(
+            a => a.Key,
+            a => new FieldDefinition(a.Value, StatisticsParametersProperties[a.Key].FieldType));
+
+        await statisticsProperties.CreateCalculator().RunAsync(cancelTracker);
+    }
+
+    public override async Task SetStatistics(IParameterCollection binParameters, OptionSet? options)
+    {
+        OutputFileParameter2 outputParameter = (OutputFileParameter2)binParameters[StringResourceDecoder.Decrypt("", 59380)];
+
+        ParameterStatistics.SetEnumValue<RasterStatisticsOutputType>(RasterStatisticsOutputType.NewTable,
+                                                                     ParameterProperties,
+                                                                     StatisticsPropertyType.OutputType);
+
+        await QueuedTask.Run(() => outputParameter.ApplyTo(ParameterProperties));
+        await base.SetStatistics(binParameters, options);
+    }
+}

@@ -1,0 +1,58 @@
+namespace SoldeVik.TelroDor.Properties
+{
+    using SoldeVik.TelroDor.Internal;
+
+
+    internal sealed partial class EnumRes
+    {
+        public static string LocalizedText012 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 61508), cefk);
+        public static string LocalizedText022 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 57380), cefk);
+        public static string LocalizedText032 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 60291), cefk);
+        public static string LocalizedText042 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 61593), cefk);
+        public static string LocalizedText052 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 57904), cefk);
+        public static string LocalizedText062 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 59612), cefk);
+        public static string LocalizedText072 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 63630), cefk);
+        public static string LocalizedText082 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 62546), cefk);
+        public static string LocalizedText092 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 61203), cefk);
+        public static string LocalizedText102 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 57583), cefk);
+        public static string LocalizedText112 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 58169), cefk);
+        public static string LocalizedText122 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 58379), cefk);
+        public static string LocalizedText132 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 60465), cefk);
+        public static string LocalizedText142 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 60405), cefk);
+        public static string LocalizedText152 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 63030), cefk);
+        public static string LocalizedText162 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 59357), cefk);
+        public static string LocalizedText172 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 57673), cefk);
+        public static string LocalizedText182 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 61703), cefk);
+        public static string LocalizedText192 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 59251), cefk);
+        public static string LocalizedText202 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 57986), cefk);
+        public static string LocalizedText212 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 59782), cefk);
+        public static string LocalizedText222 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 61025), cefk);
+        public static string LocalizedText232 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 62874), cefk);
+        public static string LocalizedText242 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 60747), cefk);
+        public static string LocalizedText252 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 61149), cefk);
+        public static string LocalizedText262 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 61460), cefk);
+        public static string LocalizedText272 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 62953), cefk);
+        public static string LocalizedText282 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 59261), cefk);
+        public static string LocalizedText292 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 60758), cefk);
+        public static string LocalizedText302 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 58025), cefk);
+        public static string LocalizedText312 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 61705), cefk);
+        public static string LocalizedText322 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 62842), cefk);
+        public static string LocalizedText332 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 60508), cefk);
+        public static string LocalizedText342 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 62798), cefk);
+        public static string LocalizedText352 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 59864), cefk);
+        public static string LocalizedText362 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 58387), cefk);
+        public static string LocalizedText372 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 58171), cefk);
+        public static string LocalizedText382 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 63153), cefk);
+        public static string LocalizedText392 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 62916), cefk);
+        public static string LocalizedText402 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 63083), cefk);
+        public static string LocalizedText412 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 61015), cefk);
+        public static string LocalizedText422 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 62674), cefk);
+        public static string LocalizedText432 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 60925), cefk);
+        public static string LocalizedText442 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 57869), cefk);
+        public static string LocalizedText452 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 59625), cefk);
+        public static string LocalizedText462 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 60900), cefk);
+        public static string LocalizedText472 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 57431), cefk);
+        public static string LocalizedText482 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 60201), cefk);
+        public static string LocalizedText492 => SingletonHolder3635.GetString(ResourceManagerProvider2.GetManager(), StringResourceDecoder.Decrypt("", 57608), cefk);
+    }
+}

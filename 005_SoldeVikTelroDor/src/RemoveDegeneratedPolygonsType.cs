@@ -1,0 +1,9 @@
+namespace SoldeVik.TelroDor
+{
+    [System.Serializable]
+    public enum RemoveDegeneratedPolygonsType
+    {
+        REMOVE,
+        DONT_REMOVE
+    }
+}

@@ -1,0 +1,6 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace SoldeVik.UI.Xaml.Controls
+{
+}

@@ -1,0 +1,11 @@
+namespace SoldeVik.TelroDor
+{
+    [System.Serializable]
+    public enum SpatialReferenceType
+    {
+        Unknown,
+        Geographic,
+        Projected
+    }
+
+}

@@ -1,0 +1,424 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using ArcGIS.Desktop.Mapping;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Tools.Internal;
+using SoldeVik.TelroDor.Tools.Statistics;
+using SpatialReference = ArcGIS.Core.Geometry.SpatialReference;
+
+namespace SoldeVik.TelroDor.Tools.AlignPolygons
+{
+    #region Tool Class
+
+    [Customizable(CustomizableAttribute.CustomizationGroup.Components, IsHidden = true)]
+    public sealed class AlignPolygonsTool : ToolBase
+    {
+
+        private OutputCSSource _currentOutputCSSource;
+
+        public sealed class MaxDistanceConfig
+        {
+
+            [CustomizableProperty(null)]
+            public double? Value { get; set; }
+
+            [CustomizableProperty(typeof(Units), (int)Units.Meters)]
+            public Units Units { get; set; }
+
+        }
+
+        #region Parameter Names
+
+        public static class ParameterNames
+        {
+            public const string InputFeatures = "in_features";
+            public const string BaselineFeatures = "in_baseline";
+            public const string OutputFeatures = "out_feature_class";
+            public const string OutputCSSource = "output_cs_source";
+            public const string OutputCS = "output_cs";
+            public const string MaxDistance = "max_distance";
+            public const string IdFieldName = "id_field_name";
+        }
+
+        #endregion
+
+        #region Constructor
+
+        public AlignPolygonsTool()
+        {
+        }
+
+        #endregion
+
+
+        #region Overrides
+
+        public override IParameterCollection ConstructParameters()
+        {
+
+            var inFeaturesParameter = new SourceItemList(
+                Name,
+                ParameterNames.InputFeatures,
+                new DatasetOptions
+                {
+                    DatasetType = XtDatasetType.FeatureClass,
+                    GeometryTypes = new[] { GeometryType.Polygon }
+                },
+                ParameterType.Required,
+                false);
+
+            var baselineParameter = new SourceItemList(
+                Name,
+                ParameterNames.BaselineFeatures,
+                new DatasetOptions
+                {
+                    DatasetType = XtDatasetType.FeatureClass,
+                    GeometryTypes = new[] { GeometryType.Polyline }
+                },
+                ParameterType.Required,
+                false);
+
+            var outputFCParameter = new OutputFeatureClassParameter(
+                Name,
+                ParameterNames.OutputFeatures,
+                ParameterType.Required);
+            outputFCParameter.GeometryType = GeometryType.Polygon;
+
+            inFeaturesParameter.LinkTo(outputFCParameter);
+            baselineParameter.LinkTo(outputFCParameter);
+            outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
+
+            _currentOutputCSSource = OutputCSSource.AS_INPUT;
+
+            var outputCSSourceParameter = new EnumValueParameter<OutputCSSource>(
+                Name,
+                ParameterNames.OutputCSSource,
+                ParameterType.Required,
+                ParameterDirection.Input,
+                null)
+            { Value = _currentOutputCSSource };
+
+            var outputCSParameter = new SpatialReferenceParameter(
+                Name,
+                ParameterNames.OutputCS,
+                ParameterType.Required,
+                ParameterDirection.Input);
+
+            inFeaturesParameter.LinkTo(outputCSParameter);
+            outputCSSourceParameter.LinkTo(outputCSParameter);
+            outputCSParameter.OnValueSet(UpdateOutputCS);
+
+            var maxDistanceParameter = new LinearUnitParameter(
+                Name,
+                ParameterNames.MaxDistance,
+                ParameterType.Optional,
+                ParameterDirection.Input)
+                {
+                    MinValue = 0,
+                    MaxValue = 1000000
+                };
+
+            inFeaturesParameter.LinkTo(maxDistanceParameter);
+            outputFCParameter.LinkTo(maxDistanceParameter);
+            baselineParameter.LinkTo(maxDistanceParameter);
+            maxDistanceParameter.OnValueSet(() =>
+            {
+                ArcGIS.Desktop.Mapping.MapView mapView = MapView.Active;
+                var map = (mapView is null) ? null : mapView.Map;
+                SpatialReference sr = (map is not null) ?
+                    map.GetSpatialReference() :
+                    inFeaturesParameter.GetSpatialReference();
+                maxDistanceParameter.SpatialReference = sr;
+                return Task.CompletedTask;
+            });
+
+            var idFieldParameter = new FieldParameter(
+                Name,
+                ParameterNames.IdFieldName,
+                ParameterType.Optional,
+                ParameterDirection.Input);
+
+            inFeaturesParameter.LinkTo(idFieldParameter);
+            outputFCParameter.LinkTo(idFieldParameter);
+
+            return new NamedItemCollection
+            {
+                inFeaturesParameter,
+                baselineParameter,
+                outputFCParameter,
+                outputCSSourceParameter,
+                outputCSParameter,
+                maxDistanceParameter,
+                idFieldParameter
+            };
+
+        }
+
+        protected override async Task<IMessageLog> ValidateParameterInternal(
+            IMessageLog result, IParameter param)
+        {
+
+            var paramName = param.Name;
+
+            switch (paramName)
+            {
+
+                case ParameterNames.OutputFeatures:
+                {
+                    bool isSameAsSource =
+                        !await _ixParams[ParameterNames.InputFeatures].DiffersFrom(param) ||
+                        !await _ixParams[ParameterNames.BaselineFeatures].DiffersFrom(param);
+                    if (isSameAsSource)
+                        result.AddMessage(ArcGISPro.Properties.Resources.MsgOutputSameAsInput, ErrorSeverity.Error);
+                    break;
+                }
+
+                case ParameterNames.IdFieldName:
+                    result.ValidateField(
+                        (FieldParameter)param,
+                        (IDataSourceCollection2)_ixParams[ParameterNames.InputFeatures],
+                        (IDatasetSource)_ixParams[ParameterNames.OutputFeatures],
+                        null,
+                        true);
+                    break;
+
+                case ParameterNames.MaxDistance:
+                {
+                    var maxDistanceParam = (LinearUnitParameter)param;
+                    if (maxDistanceParam.IsEmpty) break;
+                    double? maxDistance = maxDistanceParam.Value;
+                    if (maxDistance.HasValue && maxDistance < 0)
+                        result.AddMessage(ArcGISPro.Properties.Resources.MsgInvalidMaxDistance, ErrorSeverity.Error);
+                    break;
+                }
+
+            }
+
+            return result;
+
+        }
+
+        public override async Task Execute(IParameterCollection parameters,
+            ICancelTracker cancelTracker = null, OptionSet options = null, IToolMessages messages = null)
+        {
+
+            var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
+            var inputDataSource = inputDataSourceParameter.DataSource;
+            bool useInputSelection = (options?.UseSelection == true ||
+                inputDataSourceParameter.IsLayer) &&
+                await inputDataSourceParameter.SourceHasSelection();
+
+            var baselineDataSourceParameter = (SourceItemList)parameters[ParameterNames.BaselineFeatures];
+            var baselineDataSource = baselineDataSourceParameter.DataSource;
+            bool useBaselineSelection = (options?.UseSelection == true ||
+                baselineDataSourceParameter.IsLayer) &&
+                await baselineDataSourceParameter.SourceHasSelection();
+
+            var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
+            string outFeatureClass = outputFeatureClassParameter.OutputPath;
+            string outTableName = outputFeatureClassParameter.TableName;
+            string outputWorkspace = outputFeatureClassParameter.Workspace;
+
+            await QueuedTask.Run(() =>
+            {
+                inputDataSourceParameter.Prepare(Name);
+                inputDataSourceParameter.ApplySelection(Name, useInputSelection);
+                baselineDataSourceParameter.Prepare(Name);
+                baselineDataSourceParameter.ApplySelection(Name, useBaselineSelection);
+                outputFeatureClassParameter.Prepare(Name);
+            });
+
+            var outputCSParameter = (SpatialReferenceParameter)parameters[ParameterNames.OutputCS];
+            SpatialReference outputCS = outputCSParameter.IsEmpty ?
+                null : outputCSParameter.Value.ToSpatialReference();
+
+            var addInputIdField = (FieldParameter)parameters[ParameterNames.IdFieldName];
+            string inputIdFieldName = addInputIdField.Value;
+            bool useInputFieldName = addInputIdField.IsChecked &&
+                !string.IsNullOrWhiteSpace(inputIdFieldName);
+            ToolStatistics.SetProperty(Name, StatisticsPropertyType.AddInputIdField, useInputFieldName);
+
+            var maxDistanceParam = (LinearUnitParameter)parameters[ParameterNames.MaxDistance];
+            double? maxDistance = null;
+            if (maxDistanceParam.Value.HasValue)
+                maxDistance = UnitConversion.ToSpatialReferenceUnits(
+                    maxDistanceParam.Value.Value, maxDistanceParam.Units, outputCS);
+
+            var aligner = new FeatureAligner
+            {
+                InputFeatureClass = inputDataSource.Id,
+                UseInputSelection = useInputSelection,
+                BaselineFeatureClass = baselineDataSource.Id,
+                UseBaselineSelection = useBaselineSelection,
+                Overwrite = true,
+                OutFeatureClass = outFeatureClass,
+                OutTableName = outTableName,
+                OutputWorkspace = outputWorkspace,
+                MaxDistance = maxDistance,
+                OutputSpatialReference = outputCS,
+                InputIdFieldName = (useInputFieldName) ? inputIdFieldName : null
+            };
+
+            await aligner.Execute(cancelTracker);
+
+        }
+
+        public override void LoadParametersState()
+        {
+
+            base.LoadParametersState();
+            ((EnumValueParameter<OutputCSSource>)_ixParams[ParameterNames.OutputCSSource]).Value = OutputCSSourceValue;
+            _currentOutputCSSource = OutputCSSourceValue;
+            if (MaxDistance != null)
+            {
+                var maxDistanceParam = (LinearUnitParameter)_ixParams[ParameterNames.MaxDistance];
+                ArcGIS.Desktop.Mapping.MapView mapView = MapView.Active;
+                SpatialReference sr = (mapView is null) ? null :
+                    (mapView.Map is null) ? null :
+                    mapView.Map.SpatialReference;
+                maxDistanceParam.SpatialReference = sr;
+                if (sr is not null &&
+                    ((sr.IsGeographic && UnitCatalog.AngularUnits.Contains(MaxDistance.Units)) ||
+                     (sr.IsProjected && UnitCatalog.LinearUnits.Contains(MaxDistance.Units))))
+                {
+                    maxDistanceParam.Value = MaxDistance.Value;
+                    maxDistanceParam.Units = MaxDistance.Units;
+                }
+            }
+            
+            if (IdField is not null)
+            {
+                var idFieldParam = (FieldParameter)_ixParams[ParameterNames.IdFieldName];
+                idFieldParam.IsChecked = IdField.IsChecked;
+                idFieldParam.Value = IdField.Value;
+            }
+            if (OutputCSSourceValue == OutputCSSource.OTHER)
+            {
+                var outCS = (SpatialReferenceParameter)_ixParams[ParameterNames.OutputCS];
+                SetOutputCoordinateSystem(outCS);
+            }
+
+        }
+
+        public override void SaveParametersState()
+        {
+
+            base.SaveParametersState();
+
+            var value = (EnumValueParameter<OutputCSSource>)_ixParams[ParameterNames.OutputCSSource];
+            OutputCSSourceValue = value.Value;
+            if (MaxDistance == null)
+            {
+                MaxDistance = new MaxDistanceConfig();
+            }
+            var maxDistanceParam = (LinearUnitParameter)_ixParams[ParameterNames.MaxDistance];
+            MaxDistance.Value = maxDistanceParam.Value;
+            MaxDistance.Units = maxDistanceParam.Units;
+            if (IdField == null)
+            {
+                IdField = new IdField();
+            }
+            var idFieldParam = (FieldParameter)_ixParams[ParameterNames.IdFieldName];
+            IdField.IsChecked = idFieldParam.IsChecked;
+            IdField.Value = idFieldParam.Value;
+            if (OutputCSSourceValue == OutputCSSource.OTHER)
+            {
+                var outputCSParam = (SpatialReferenceParameter)_ixParams[ParameterNames.OutputCS];
+                WellKnownText = outputCSParam.Value.ToSpatialReference().Wkt;
+            }
+            else
+                WellKnownText = string.Empty;
+
+        }
+
+        #endregion
+
+
+        #region Properties
+
+        [CustomizableProperty(typeof(OutputCSSource), (int)OutputCSSource.AS_INPUT)]
+        public OutputCSSource OutputCSSourceValue { get; set; }
+
+        [CustomizableProperty(null, IsHidden = true)]
+        public MaxDistanceConfig MaxDistance { get; set; }
+
+        [CustomizableProperty(null, IsHidden = true)]
+        public IdField IdField { get; private set; }
+
+        [CustomizableProperty("", IsHidden = true)]
+        public string WellKnownText { get; private set; }
+
+        #endregion
+
+
+        #region Private Methods
+
+        private Task UpdateOutputFeatureClass()
+        {
+            var inFeaturesParameter = _ixParams[ParameterNames.InputFeatures];
+            var outputFCParameter = _ixParams[ParameterNames.OutputFeatures];
+            return FeatureClassExtensions.UpdateFeatureClassParameterValue(
+                Name,
+                outputFCParameter,
+                inFeaturesParameter,
+                false,
+                false);
+        }
+
+        private Task UpdateOutputCS()
+        {
+
+            var outputCSSourceParameter = (EnumValueParameter<OutputCSSource>)_ixParams[ParameterNames.OutputCSSource];
+            var outputCSParameter = (SpatialReferenceParameter)_ixParams[ParameterNames.OutputCS];
+
+            if (_currentOutputCSSource != outputCSSourceParameter.Value)
+            {
+                _currentOutputCSSource = outputCSSourceParameter.Value;
+            }
+
+            switch (outputCSSourceParameter.Value)
+            {
+                case OutputCSSource.AS_INPUT:
+                    outputCSParameter.Enabled = false;
+                    SpatialReference sr = ((SourceItemList)_ixParams[ParameterNames.InputFeatures]).GetSpatialReference();
+                    outputCSParameter.Value = sr.ToXtSpatialReference();
+                    break;
+                case OutputCSSource.OTHER:
+                    outputCSParameter.Enabled = true;
+                    break;
+            }
+
+            return Task.CompletedTask;
+            
+        }
+
+        private void SetOutputCoordinateSystem(SpatialReferenceParameter outputCSParameter)
+        {
+            ISpatialReference sr;
+            if (!string.IsNullOrEmpty(WellKnownText))
+            {
+                sr = SpatialReferenceFactory.Instance.CreateFromWkt(WellKnownText);
+            }
+            else
+            {
+                ArcGIS.Desktop.Mapping.MapView mapView = MapView.Active;
+                SpatialReference mapSR = (mapView is null) ? null :
+                    (mapView.Map is null) ? null :
+                    mapView.Map.SpatialReference;
+                sr = (mapSR is null) ? null : mapSR.ToXtSpatialReference();
+            }
+            outputCSParameter.Value = sr;
+        }
+        #endregion
+
+    }
+
+    #endregion
+
+}

@@ -1,0 +1,247 @@
+using System;
+using System.Linq;
+using System.Reflection.Metadata;
+using System.Threading.Tasks;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Metadata;
+using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.UI.ViewModels;
+using SoldeVik.TelroDor.Utility;
+using ArcGIS.Core.Data;
+using ArcGIS.Desktop.Framework;
+using ArcGIS.Desktop.Mapping;
+
+namespace SoldeVik.TelroDor.Tools.AttractFeatures
+{
+    [Customizable(CustomizableAttribute.CustomizationGroup.Components, IsHidden = true)]
+    public sealed class AttractFeaturesTool : ToolBase
+    {
+        public static class ParameterNames
+        {
+            public const string InputFeatures = @"in_features";
+            public const string BaselineFeatures = @"in_baseline";
+            public const string OutputFeatures = @"out_feature_class";
+            public const string BaselineCrossingOption = @"in_baseline_crossing";
+            public const string MaxDistance = @"max_distance";
+            public const string IdFieldName = @"id_field_name";
+        }
+
+        public sealed class MaxDistanceConfig
+        {
+            [CustomizableProperty]
+            public double? Value { get; set; }
+
+            [CustomizableProperty(typeof(Units), 0)]
+            public Units Units { get; set; }
+        }
+
+        [CustomizableProperty(IsHidden = true)]
+        public MaxDistanceConfig MaxDistance { get; set; }
+
+        [CustomizableProperty(typeof(BaselineCrossingOption), 1, IsHidden = true)]
+        public BaselineCrossingOption BaselineCrossing { get; set; }
+
+        private const BaselineCrossingOption DefaultBaselineCrossing = BaselineCrossingOption.ATTRACT;
+
+        [CustomizableProperty(IsHidden = true)]
+        public IdField IdField { get; private set; }
+
+        private Task UpdateOutputFeatureClass()
+        {
+            var inFeaturesParameter = (SourceItemList)Parameters[ParameterNames.InputFeatures];
+            var outFeaturesParameter = (OutputFeatureClassParameter)Parameters[ParameterNames.OutputFeatures];
+            
+            return GeoprocessingRunner2.UpdateOutputPathAsync(StatisticsKey, inFeaturesParameter, outFeaturesParameter, false, false);
+        }
+
+        private Task UpdateCrossingOption()
+        {
+            var crossingParameter = (EnumValueParameter<BaselineCrossingOption>)Parameters[ParameterNames.BaselineCrossingOption];
+
+            var baselineDataSource = ((IDataSourceCollection2)Parameters[ParameterNames.BaselineFeatures]).DataSource;
+            if (baselineDataSource == null || baselineDataSource is FailedDataSource)
+            {
+                crossingParameter.Enabled = true;
+                return Task.CompletedTask;
+            }
+
+            if (baselineDataSource.GetGeometryTypeEnum() == GeometryType.Point)
+            {
+                crossingParameter.Enabled = false;
+                crossingParameter.Value = BaselineCrossingOption.SKIP;
+                return Task.CompletedTask;
+            }
+
+            if (!crossingParameter.Enabled)
+            {
+                crossingParameter.Enabled = true;
+                crossingParameter.Value = BaselineCrossingOption.ATTRACT;
+            }
+
+            return Task.CompletedTask;
+        }
+
+        protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
+        {
+            switch (param.Name)
+            {
+                case ParameterNames.OutputFeatures:
+                    if (!await SelfHolder0683.IsDifferentDatasetAsync(Parameters[ParameterNames.InputFeatures], param)
+                        || !await SelfHolder0683.IsDifferentDatasetAsync(Parameters[ParameterNames.BaselineFeatures], param))
+                    {
+                        StaticHolder057.AddMessage(result, SelfHolder0693.GetOutputConflictMessage(), ErrorSeverity.Error);
+                    }
+
+                    break;
+
+                case ParameterNames.IdFieldName:
+                    SelfHolder0593.ValidateIdField(result, (FieldParameter)param,
+                        (IDataSourceCollection2)Parameters[ParameterNames.InputFeatures],
+                        (IDatasetSource)Parameters[ParameterNames.OutputFeatures], null, true);
+                    break;
+
+                case ParameterNames.MaxDistance:
+                    var maxDistanceParameter = (LinearUnitParameter)param;
+                    if (!maxDistanceParameter.HasBeenValidated)
+                    {
+                        var maxDistanceValue = maxDistanceParameter.Value;
+                        if (maxDistanceValue.HasValue)
+                        {
+                            var v = maxDistanceValue;
+                            if (v < 0)
+                            {
+                                StaticHolder057.AddMessage(result, InstanceHolder2844.GetNegativeMaxDistanceMessage(), ErrorSeverity.Error);
+                            }
+                        }
+                    }
+
+                    break;
+            }
+
+            return result;
+        }
+
+        public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
+        {
+            var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
+            var inputDataSource = inputDataSourceParameter.DataSource;
+            var useInputSelection = (options != null && options.UseSelectedFeatures) || inputDataSourceParameter.UseSelection || await inputDataSourceParameter.HasSelectionAsync();
+
+            var baselineDataSourceParameter = (SourceItemList)parameters[ParameterNames.BaselineFeatures];
+            var baselineDataSource = baselineDataSourceParameter.DataSource;
+            var useBaselineSelection = (options != null && options.UseSelectedFeatures) || baselineDataSourceParameter.UseSelection || await baselineDataSourceParameter.HasSelectionAsync();
+
+            var outputPathParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
+            var outputFeatureClass = outputPathParameter.FeatureClassName;
+            var outputPath = outputPathParameter.OutputPath;
+            var outFeatureClassSubDir = outputPathParameter.SubDirectory;
+
+            await SingletonHolder3035.Run(() =>
+            {
+                DataSourceParameterSetter.RecordStatistics(inputDataSourceParameter, StatisticsKey);
+                SelfHolder0313.RecordSelectionStatistics(inputDataSourceParameter, StatisticsKey, useInputSelection);
+                InstanceHolder2684.RecordStatistics(baselineDataSourceParameter, StatisticsKey);
+                InstanceHolder2694.RecordSelectionStatistics(baselineDataSourceParameter, StatisticsKey, useBaselineSelection);
+                OutputParameterSetter.RecordStatistics(outputPathParameter, StatisticsKey);
+            }, TaskCreationOptions.None);
+
+            var idFieldParameter = (FieldParameter)parameters[ParameterNames.IdFieldName];
+            var idFieldName = idFieldParameter.Value;
+            
+            bool addInputIdField = idFieldParameter.Enabled && !string.IsNullOrEmpty(idFieldName);
+            
+            SingletonHolder2475.SetStatisticsProperty(StatisticsKey, StatisticsPropertyType.AddInputIdField, addInputIdField);
+
+            LinearUnitParameter maxDistanceParameter = (LinearUnitParameter)parameters[ParameterNames.MaxDistance];
+            double? maxDistValue = default;
+            if (maxDistanceParameter.Value.HasValue)
+            {
+                var maxDistanceBuildValue = maxDistanceParameter.Value;
+                var inputSR = inputDataSourceParameter.SpatialReference;
+                double calcMaxDistValue = maxDistanceBuildValue.Value.ConvertToSpatialReferenceUnits(maxDistanceParameter.Units, inputSR);
+                maxDistValue = calcMaxDistValue;
+            }
+
+            var crossingParameter = (EnumValueParameter<BaselineCrossingOption>)parameters[ParameterNames.BaselineCrossingOption];
+            var transformer = new BaselineCrossingTransformer
+            {
+                InputPath = inputDataSource.CatalogPath,
+                InputUseSelection = useInputSelection,
+                BaselinePath = baselineDataSource.CatalogPath,
+                BaselineUseSelection = useBaselineSelection,
+                OverwriteOutput = true,
+                OutputPath = outputPath,
+                OutputFeatureClass = outputFeatureClass,
+                OutputSubDirectory = outFeatureClassSubDir,
+                MaxDistance = maxDistValue,
+                BaselineCrossing = crossingParameter.Value,
+                IdFieldName = addInputIdField ? idFieldName : null
+            };
+
+            await transformer.ExecuteAsync(trackCancel);
+        }
+
+        public override void LoadParametersState()
+        {
+            base.LoadParametersState();
+
+            if (MaxDistance != default)
+            {
+                var maxDistanceParameter = (LinearUnitParameter)Parameters[ParameterNames.MaxDistance];
+                var mapView = MapView.Active;
+                var sr = mapView != null && mapView.Map != null
+                    ? mapView.Map.SpatialReference
+                    : null;
+
+                maxDistanceParameter.SpatialReference = sr;
+                if (sr is not null)
+                {
+                    if ((sr.IsGeographic && UnitCatalog.AngularUnits.Contains(MaxDistance.Units))
+                        || (sr.IsProjected && UnitCatalog.LinearUnits.Contains(MaxDistance.Units)))
+                    {
+                        maxDistanceParameter.Value = MaxDistance.Value;
+                        maxDistanceParameter.Units = MaxDistance.Units;
+                    }
+                }
+            }
+
+            ((EnumValueParameter<BaselineCrossingOption>)Parameters[ParameterNames.BaselineCrossingOption]).Value = BaselineCrossing;
+
+            if (IdField != default)
+            {
+                var idFieldParameter = (FieldParameter)Parameters[ParameterNames.IdFieldName];
+                idFieldParameter.Value = IdField.Name;
+                idFieldParameter.Enabled = IdField.Enabled;
+            }
+        }
+
+        public override void SaveParametersState()
+        {
+            base.SaveParametersState();
+
+            if (MaxDistance == null)
+            {
+                MaxDistance = new MaxDistanceConfig();
+            }
+
+            var maxDistanceParameter = (LinearUnitParameter)Parameters[ParameterNames.MaxDistance];
+            MaxDistance.Value = maxDistanceParameter.Value;
+            MaxDistance.Units = maxDistanceParameter.Units;
+
+            var crossingParameter = (EnumValueParameter<BaselineCrossingOption>)Parameters[ParameterNames.BaselineCrossingOption];
+            BaselineCrossing = crossingParameter.Value;
+
+            if (IdField == default)
+            {
+                IdField = new IdField();
+            }
+
+            var idFieldParameter = (FieldParameter)Parameters[ParameterNames.IdFieldName];
+            IdField.Enabled = idFieldParameter.Enabled;
+            IdField.Name = idFieldParameter.Value;
+        }
+    }
+}

@@ -1,0 +1,325 @@
+using System;
+using System.Threading.Tasks;
+using ArcGIS.Core.Data;
+using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Core.Extensions;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Tools.Statistics;
+using Envelope = ArcGIS.Core.Geometry.Envelope;
+using GeometryType = SoldeVik.TelroDor.Objects.Geometry.GeometryType;
+
+namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
+{
+    [Customizable(CustomizableAttribute.CustomizationGroup.Components)]
+    public sealed class BuildThiessenPolygonsTool : ToolBase
+    {
+        public static class ParameterNames
+        {
+            public const string InputFeatures = "in_features";
+            public const string OutputFeatureClass = "out_feature_class";
+            public const string Extent = "extent";
+            public const string IdFieldName = "id_field_name";
+        }
+
+        public SourceItemList InputFeaturesParameter =>
+            (SourceItemList)Params.GetField(ParameterNames.InputFeatures);
+
+        public OutputFeatureClassParameter OutputFeatureClassParameter =>
+            (OutputFeatureClassParameter)Params.GetField(ParameterNames.OutputFeatureClass);
+
+        public EnvelopeParameter ExtentParameter =>
+            (EnvelopeParameter)Params.GetField(ParameterNames.Extent);
+
+        public FieldParameter IdFieldParameter =>
+            (FieldParameter)Params.GetField(ParameterNames.IdFieldName);
+
+        public const string ToolNameToGenerateDefaultPath = "ThiessenPolygons";
+
+        public override IParameterCollection ConstructParameters()
+        {
+            var inputOptions = new DatasetOptions();
+            inputOptions.DatasetType = XtDatasetType.FeatureClass;
+            inputOptions.GeometryTypes = new[] { GeometryType.Point, GeometryType.Multipoint };
+
+            var inputFeatures = new SourceItemList(
+                ToolName,
+                ParameterNames.InputFeatures,
+                inputOptions,
+                ParameterType.Required,
+                false);
+
+            var extent = new EnvelopeParameter(
+                ToolName,
+                ParameterNames.Extent,
+                ParameterType.Optional,
+                ParameterDirection.Input);
+
+            inputFeatures.AddDependency(extent);
+
+            var outputFeatureClass = new OutputFeatureClassParameter(
+                ToolName,
+                ParameterNames.OutputFeatureClass,
+                ParameterType.Required);
+            outputFeatureClass.GeometryType = GeometryType.Polygon;
+
+            outputFeatureClass.AddDependency(inputFeatures);
+            outputFeatureClass.AddUpdateHandler(UpdateOutputFeatureClass);
+
+            var idField = new FieldParameter(
+                ToolName,
+                ParameterNames.IdFieldName,
+                ParameterType.Optional,
+                ParameterDirection.Input);
+
+            idField.AddDependency(inputFeatures);
+            idField.AddDependency(outputFeatureClass);
+
+            var parameters = new NamedItemCollection();
+            parameters.Add(inputFeatures);
+            parameters.Add(extent);
+            parameters.Add(outputFeatureClass);
+            parameters.Add(idField);
+            return parameters;
+        }
+
+        [CustomizableProperty(true)]
+        public bool ExpandExtent { get; set; }
+
+        [CustomizableProperty(null, IsHidden = true)]
+        public IdField IdField { get; private set; }
+
+        [CustomizableProperty(false, IsHidden = true)]
+        public bool UseExtent { get; set; }
+
+        protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
+        {
+            switch (param.Name)
+            {
+                case ParameterNames.InputFeatures:
+                    if (result.HasMessages(ErrorSeverity.Critical) || result.HasMessages(ErrorSeverity.Fatal))
+                    {
+                        break;
+                    }
+                    var inputDataset = await ValidateInputDataset();
+                    result.SetMessage(inputDataset, ErrorSeverity.Error);
+                    break;
+
+                case ParameterNames.Extent:
+                    var envelope = ((EnvelopeParameter)param).Envelope;
+                    var tolerance = envelope?.SpatialReference?.XYTolerance ?? 1e-10;
+                    if (envelope == null || envelope.IsEmpty || envelope.Width < tolerance || envelope.Height < tolerance)
+                    {
+                        result.SetMessage(Properties.Resources.ErrorInvalidExtent, ErrorSeverity.Error);
+                    }
+                    break;
+
+                case ParameterNames.OutputFeatureClass:
+                    var isOutputValid = await ArcGISHelper.ValidateOutputAgainstInputAsync(Params.GetField(ParameterNames.InputFeatures), param);
+                    if (!isOutputValid)
+                    {
+                        result.SetMessage(Properties.Resources.ErrorOutputFeatureClassIsInvalid, ErrorSeverity.Error);
+                    }
+                    break;
+
+                case ParameterNames.IdFieldName:
+                    ArcGISHelper.ValidateIdField(
+                        result,
+                        (FieldParameter)param,
+                        (IDataSourceCollection2)Params.GetField(ParameterNames.InputFeatures),
+                        (IDatasetSource)Params.GetField(ParameterNames.OutputFeatureClass),
+                        null,
+                        true);
+                    break;
+            }
+            return result;
+        }
+
+        public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
+        {
+            var inputDataSourceParameter = (SourceItemList)parameters.GetField(ParameterNames.InputFeatures);
+            var inputDataSource = inputDataSourceParameter.DataSource;
+            var inputFeatureSource = inputDataSource.FeatureSource;
+
+            var useInputSelection = options != null && options.IsWithinModelGroupingContext ||
+                                    inputDataSourceParameter.IsTableViewOrLayerFeatureSelected();
+            if (useInputSelection)
+            {
+                useInputSelection = await inputDataSourceParameter.HasSelectedFeaturesAsync();
+            }
+
+            var outputFeatureClass = (OutputFeatureClassParameter)parameters.GetField(ParameterNames.OutputFeatureClass);
+
+            var outputFeatureClassWorkspace = outputFeatureClass.WorkspacePath;
+
+            var outputFeatureClassName = outputFeatureClass.FeatureClassName;
+
+            var outputFeatureClassPath = outputFeatureClass.FullPath;
+
+            await QueuedTask.Run(() =>
+            {
+                inputDataSourceParameter.CollectStatistics(ToolName);
+                inputDataSourceParameter.CollectSelectionStatistics(ToolName, useInputSelection);
+                outputFeatureClass.CollectStatistics(ToolName);
+            });
+
+            var idField = (FieldParameter)parameters.GetField(ParameterNames.IdFieldName);
+            var idFieldName = idField.FieldName;
+            var useNonZeroBasedIds = idField.IsEnabled && !string.IsNullOrEmpty(idFieldName);
+
+            SetStatistic(StatisticsPropertyType.AddInputIdField, useNonZeroBasedIds);
+
+            var tempExtent = ExtentParameter.Envelope;
+            var extent = tempExtent?.ToNative<Envelope>();
+            var useExtent = !extent.IsNullOrEmpty();
+
+            if (!useExtent)
+            {
+                extent = await QueuedTask.Run(() => ArcGISHelper.GetFeatureDatasetExtent(inputFeatureSource, useInputSelection, null, false));
+            }
+
+            SetStatistic(StatisticsPropertyType.UseExtent, useExtent);
+            var arg = new SelectionParameters
+            {
+                InputFeatures = inputFeatureSource,
+                UseInputSelection = useInputSelection,
+                WorkspacePath = outputFeatureClassWorkspace,
+                OutputFeatureClassName = outputFeatureClassName,
+                OutputFeatureClassPath = outputFeatureClassPath,
+                OutputExtent = extent,
+                ExpandExtent = ExpandExtent,
+                UseNonZeroBasedIds = useNonZeroBasedIds,
+                IdFieldName = idFieldName
+            };
+
+            await new ThiessenPolygonBuilder(arg).BuildAsync(trackCancel);
+        }
+
+        public override void SaveParametersState()
+        {
+            base.SaveParametersState();
+            var idFieldParameter = (FieldParameter)Params.GetField(ParameterNames.IdFieldName);
+            IdField.IsEnabled = idFieldParameter.IsEnabled;
+            IdField.Name = idFieldParameter.FieldName;
+        }
+
+        public override void LoadParametersState()
+        {
+            base.LoadParametersState();
+            var idFieldParameter = (FieldParameter)Params.GetField(ParameterNames.IdFieldName);
+            idFieldParameter.FieldName = IdField.Name;
+            idFieldParameter.IsEnabled = IdField.IsEnabled;
+        }
+
+        private Task UpdateOutputFeatureClass()
+        {
+            var inputFeatures = Params.GetField(ParameterNames.InputFeatures);
+            var outputFeatureClass = Params.GetField(ParameterNames.OutputFeatureClass);
+            return ArcGISHelper.UpdateDefaultOutputPathAsync(ToolNameToGenerateDefaultPath, outputFeatureClass, inputFeatures, false, false);
+        }
+
+        private async Task<string> ValidateInputDataset()
+        {
+            var d = InputFeaturesParameter;
+            if (d.IsEmpty)
+            {
+                return string.Empty;
+            }
+            var inputDataSource = d.DataSource;
+            if (inputDataSource == null || inputDataSource is FailedDataSource)
+            {
+                return string.Empty;
+            }
+            var inputFeatureSource = inputDataSource.FeatureSource;
+            if (inputFeatureSource == null)
+            {
+                return Properties.Resources.ErrorCouldNotGetDataset;
+            }
+            var useInputSelection = d.IsTableViewOrLayerFeatureSelected();
+            if (useInputSelection)
+            {
+                useInputSelection = await d.HasSelectedFeaturesAsync();
+            }
+            var tempExtent = this.ExtentParameter.Envelope;
+            var extent = tempExtent?.ToNative<Envelope>();
+            SpatialQueryFilter spatialFilter = null;
+            if (!extent.IsNullOrEmpty() && extent.Width > 0.0 && extent.Height > 0.0)
+            {
+                var spatialReference = ArcGISHelper.TryGetSpatialReference(inputFeatureSource);
+                if (!ArcGISHelper.IsNullSpatialReference(spatialReference))
+                {
+                    extent = extent.ProjectTo(spatialReference);
+                }
+                spatialFilter = new SpatialQueryFilter
+                {
+                    FilterGeometry = extent,
+                    SpatialRelationship = SpatialRelationship.Intersects,
+                    SubFields = inputFeatureSource.ShapeField
+                };
+            }
+            try
+            {
+                var tableDef = ArcGISHelper.CreateTableDefinition();
+                tableDef.InputDataSource = inputFeatureSource;
+                tableDef.Filter = spatialFilter;
+                tableDef.UseSelected = useInputSelection;
+                long rowCount = 0L;
+                var featureCursor = ArcGISHelper.CreateRowCursor(tableDef, null, ref rowCount);
+                try
+                {
+                    if (featureCursor == null)
+                    {
+                        return Properties.Resources.ErrorCouldNotGetDataset;
+                    }
+                    var featureCount = 0;
+                    while (featureCursor.MoveNext())
+                    {
+                        if (featureCursor.Current is not ArcGIS.Core.Data.Feature featureCur || featureCount >= 2)
+                        {
+                            break;
+                        }
+                        try
+                        {
+                            var shape = featureCur.GetShape();
+                            if (!shape.IsNullOrEmpty())
+                            {
+                                if (shape.GeometryType == ArcGIS.Core.Geometry.GeometryType.Multipoint)
+                                {
+                                    featureCount += ((ArcGIS.Core.Geometry.Multipoint)shape).PointCount;
+                                }
+                                else
+                                {
+                                    featureCount++;
+                                }
+                            }
+                        }
+                        catch
+                        {
+                        }
+                    }
+                    if (featureCount < 2)
+                    {
+                        return (spatialFilter != null) ? Properties.Resources.InputToToolNeedsMoreThanOneCoincidentFeature : Properties.Resources.InputToToolNeedsMoreThanOneFeature;
+                    }
+                }
+                finally
+                {
+                    if (featureCursor != null)
+                    {
+                        featureCursor.Dispose();
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Logger.LogError(ex, Properties.Resources.ErrorCouldNotGetDataset);
+                return Properties.Resources.ErrorCouldNotGetDataset;
+            }
+            return string.Empty;
+        }
+    }
+}

@@ -1,0 +1,101 @@
+using System.Linq;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Objects.Data;
+using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Parameters;
+
+namespace SoldeVik.TelroDor.Tools.CalculateGeometry
+{
+    partial class CalculateGeometryTool
+    {
+        public override IParameterCollection ConstructParameters()
+        {
+            var inputFeaturesParam = new SourceItemList(
+                ToolHelper.GetDisplayName(this),
+                "in_features",
+                new DatasetOptions
+                {
+                    DatasetType = XtDatasetType.FeatureClass,
+                    GeometryTypes = new[] { GeometryType.Polyline, GeometryType.Polygon }
+                },
+                ParameterType.Required,
+                false
+            );
+
+            var unknownSpatialRefUnitsParameter = new EnumValueParameter<Units>(
+                ToolHelper.GetDisplayName(this), UnknownSpatialRefUnitsParamName, ParameterType.Optional, ParameterDirection.Input, null
+            );
+            unknownSpatialRefUnitsParameter.DependsOn(inputFeaturesParam);
+            unknownSpatialRefUnitsParameter.SetUpdateHandler(UpdateUnknownSRUnitsParameter);
+
+            var outputSpatialReferenceParameter = new SpatialReferenceParameter(
+                ToolHelper.GetDisplayName(this), OutputSpatialReferenceParamName, ParameterType.Optional, ParameterDirection.Input
+            );
+            outputSpatialReferenceParameter.DependsOn(inputFeaturesParam);
+            outputSpatialReferenceParameter.SetUpdateHandler(UpdateOutputSRparameter);
+
+            var outputUnitsParameter = new EnumValueParameter<Units>(
+                ToolHelper.GetDisplayName(this), OutputUnitsParamName, ParameterType.Optional, ParameterDirection.Input, u => u == Units.Unknown
+            );
+            outputUnitsParameter.DependsOn(inputFeaturesParam);
+            outputUnitsParameter.DependsOn(unknownSpatialRefUnitsParameter);
+            outputUnitsParameter.DependsOn(outputSpatialReferenceParameter);
+            outputUnitsParameter.SetUpdateHandler(UpdateOutputUnits);
+
+            var fieldDescriptions = ParametersStatisticsProperties.ToDictionary(
+                x => x.Key,
+                x => new ParameterDescription
+                {
+                    Name = x.Key.GetEnumDisplayName(),
+                    Description = x.Key.GetEnumDescription(),
+                    FieldName = x.Value.DefaultFieldName,
+                    FieldType = x.Value.FieldType
+                });
+
+            var fields = ParametersStatisticsProperties.Keys.ToArray();
+
+            var fieldsParam = new EnumChoiceParameter<GeometryParameter>(
+                ToolHelper.GetDisplayName(this),
+                "fields",
+                ParameterType.Required,
+                fieldDescriptions,
+                null
+            )
+            {
+                AvailableValues = fields,
+                SelectedValues = fields
+            };
+
+            fieldsParam.DependsOn(inputFeaturesParam);
+            fieldsParam.DependsOn(outputSpatialReferenceParameter);
+            fieldsParam.DependsOn(outputUnitsParameter);
+            fieldsParam.SetUpdateHandler(UpdateFieldsParameter);
+
+            var measurementTypeParameter = new EnumValueParameter<MeasurementType>(
+                ToolHelper.GetDisplayName(this), MeasurementTypeParamName, ParameterType.Optional, ParameterDirection.Input, null
+            );
+            measurementTypeParameter.DependsOn(inputFeaturesParam);
+            measurementTypeParameter.DependsOn(outputSpatialReferenceParameter);
+            measurementTypeParameter.SetUpdateHandler(UpdateMeasurement);
+
+            outputUnitsParameter.DependsOn(measurementTypeParameter);
+
+            var outputFeaturesParameter = new OutputFeatureClassParameter(
+                ToolHelper.GetDisplayName(this), OutputFeaturesParamName, ParameterType.Derived
+            );
+            outputFeaturesParameter.DependsOn(inputFeaturesParam);
+            outputFeaturesParameter.SetUpdateHandler(UpdateOutput);
+
+            return new NamedItemCollection
+            {
+                inputFeaturesParam,
+                fieldsParam,
+                unknownSpatialRefUnitsParameter,
+                outputSpatialReferenceParameter,
+                outputUnitsParameter,
+                measurementTypeParameter,
+                outputFeaturesParameter
+            };
+        }
+    }
+}

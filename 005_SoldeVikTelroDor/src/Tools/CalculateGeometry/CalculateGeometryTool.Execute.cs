@@ -1,0 +1,96 @@
+using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using System.Threading.Tasks;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Enums;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.Statistics;
+
+namespace SoldeVik.TelroDor.Tools.CalculateGeometry
+{
+    partial class CalculateGeometryTool
+    {
+        public override async Task Execute(
+            IParameterCollection parameters,
+            ICancelTracker tracker = null,
+            OptionSet options = null,
+            IToolMessages messages = null)
+        {
+            var inputDataSourceParam = (SourceItemList) parameters[InputFeaturesParamName];
+            var inputDataSource = inputDataSourceParam.DataSource;
+
+            var useSelection = options?.CurrentTaskIsRunningFromUI() == true || inputDataSourceParam.UseSelection();
+
+            if (!useSelection)
+            {
+                useSelection = await inputDataSourceParam.HasSelectedFeaturesAsync();
+            }
+
+            await QueuedTask.Run(() =>
+            {
+                inputDataSourceParam.Open(ToolHelper.GetDisplayName(this));
+                inputDataSourceParam.ApplySelection(ToolHelper.GetDisplayName(this), useSelection);
+            }, TaskCreationOptions.None);
+
+            var fieldsAndTypesParam = (EnumChoiceParameter<GeometryParameter>) parameters[FieldsParamName];
+            var unknownSpatialRefUnitsParam = (EnumValueParameter<Units>) parameters[UnknownSpatialRefUnitsParamName];
+            var outputSatialReferenceParameter = (SpatialReferenceParameter) parameters[OutputSpatialReferenceParamName];
+            var outputUnitsParam = (EnumValueParameter<Units>) parameters[OutputUnitsParamName];
+            var measurementTypeParam = (EnumValueParameter<MeasurementType>) parameters[MeasurementTypeParamName];
+
+            var fieldNames = fieldsAndTypesParam.DisplayNames;
+            var lengthMeasurementType = (LengthMeasurementType) (measurementTypeParam.IsEmpty() ? MeasurementType.PLANAR : measurementTypeParam.Value);
+
+            Unit inputUnit = null;
+            Unit outputUnit = null;
+            Unit selectedOutputUnit = null;
+
+            if (!outputUnitsParam.IsEmpty() && outputUnitsParam.Value != 0)
+                selectedOutputUnit = outputUnitsParam.Value.ToUnit();
+
+            ParameterStatistics.SetSelectedParameters(fieldsAndTypesParam, ToolHelper.GetDisplayName(this), ParametersStatisticsProperties);
+            ParameterStatistics.SetEnumValue(measurementTypeParam, ToolHelper.GetDisplayName(this), StatisticsPropertyType.MeasurementType);
+            ParameterStatistics.SetEnumValue(outputUnitsParam, ToolHelper.GetDisplayName(this), StatisticsPropertyType.OutputUnits);
+
+            SpatialReference inputSpatialReference = inputDataSourceParam.GetSpatialReference();
+
+            SpatialReference outputSatialReference =
+                outputSatialReferenceParameter.IsEmpty()
+                    ? null
+                    : outputSatialReferenceParameter.SpatialReference.ToNative<SpatialReference>();
+
+            if (inputSpatialReference.IsGeographic() || inputSpatialReference.IsProjected())
+            {
+                var spatialReferenceUnit = (outputSatialReference.IsUnknown() ? inputSpatialReference : outputSatialReference).Unit;
+
+                if (spatialReferenceUnit != null && selectedOutputUnit != null && spatialReferenceUnit.UnitType != selectedOutputUnit.UnitType ||
+                    fieldNames.ContainsKey(GeometryParameter.ACRES) ||
+                    fieldNames.ContainsKey(GeometryParameter.HECTARES))
+                {
+                    inputUnit = spatialReferenceUnit;
+                    outputUnit = selectedOutputUnit;
+                }
+            }
+            else
+            {
+                var unknownSpatialRefUnits = unknownSpatialRefUnitsParam.Value;
+                inputUnit = unknownSpatialRefUnits != 0 ? unknownSpatialRefUnits.ToCoreUnit() : null;
+                outputUnit = selectedOutputUnit;
+            }
+
+            var settings = new GeometryMeasurementSettings
+            {
+                Dataset = inputDataSource.Dataset,
+                UseSelection = useSelection,
+                FieldNames = fieldNames,
+                SpatialReference = outputSatialReference,
+                UseUSSurveyAcre = USSurveyAcre,
+                LengthMeasurementType = lengthMeasurementType,
+                InputUnit = inputUnit,
+                OutputUnit = outputUnit
+            };
+
+            await new GeometryMeasurementCalculator(settings).CalculateAsync(tracker);
+        }
+    }
+}

@@ -1,0 +1,143 @@
+using ArcGIS.Core.Geometry;
+using System.Linq;
+using System.Threading.Tasks;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Objects.Geometry;
+
+namespace SoldeVik.TelroDor.Tools.CalculateGeometry
+{
+
+    partial class CalculateGeometryTool
+    {
+        private Task UpdateOutputSRparameter()
+        {
+            var inputDataSourceParameter = (SourceItemList) Parameters[InputFeaturesParamName];
+            var isSRUnknown = inputDataSourceParameter.GetSpatialReference().IsUnknown();
+            var p = (SpatialReferenceParameter) Parameters[OutputSpatialReferenceParamName];
+            p.SetEnabled(inputDataSourceParameter.IsEmpty() || !isSRUnknown);
+            return Task.WhenAll();
+        }
+
+        private Task UpdateUnknownSRUnitsParameter()
+        {
+            var isSRUnknown = ((SourceItemList) Parameters[InputFeaturesParamName]).GetSpatialReference().IsUnknown();
+            var p = (EnumValueParameter<Units>) Parameters[UnknownSpatialRefUnitsParamName];
+
+            p.SetEnabled(isSRUnknown);
+
+            if (isSRUnknown)
+                p.SetDependencies(null, p.Value);
+
+            return Task.WhenAll();
+        }
+
+        private Task UpdateOutputUnits()
+        {
+            var dataSourceParameter = (SourceItemList) Parameters[InputFeaturesParamName];
+
+            var inputSpatialReference = dataSourceParameter.GetSpatialReference();
+            var isSRUnknown = inputSpatialReference.IsUnknown();
+
+            SpatialReference outputSpatialReference = null;
+            var outputSpatialReferenceParameter = (SpatialReferenceParameter) Parameters[OutputSpatialReferenceParamName];
+
+            if (!outputSpatialReferenceParameter.IsEmpty())
+                outputSpatialReference = outputSpatialReferenceParameter.SpatialReference.ToNative<SpatialReference>();
+
+            var outputSpatialRef = !isSRUnknown ? outputSpatialReference ?? inputSpatialReference : outputSpatialReference;
+
+            var unknownSpatialRefUnitsParameter = (EnumValueParameter<Units>) Parameters[UnknownSpatialRefUnitsParamName];
+            var unitsParameter = (EnumValueParameter<Units>) Parameters[OutputUnitsParamName];
+            var units = unitsParameter.Value;
+
+            var enabled = true;
+
+            Units[] options;
+
+            if (isSRUnknown)
+            {
+                var unknownSpatialRefUnits = unknownSpatialRefUnitsParameter.Value;
+
+                if (unknownSpatialRefUnits == 0)
+                {
+                    options = UnknownUnits;
+                    enabled = dataSourceParameter.IsEmpty();
+                }
+                else if ((int) unknownSpatialRefUnits >= 9102 && (int) unknownSpatialRefUnits <= 9105)
+                {
+                    options = AngularUnits;
+                }
+                else
+                {
+                    options = LinearUnits;
+                }
+            }
+            else if (((EnumValueParameter<MeasurementType>) Parameters[MeasurementTypeParamName]).Value == MeasurementType.GEODESIC)
+                options = LinearUnits;
+            else if (outputSpatialRef.IsGeographic())
+                options = AngularUnits;
+            else
+                options = LinearUnits;
+
+            if ((units == 0 || units == Units.Degree) && options.Contains(Units.Meters))
+            {
+                units = Units.Meters;
+            }
+
+            unitsParameter.SetDependencies(options, units);
+            unitsParameter.SetEnabled(enabled);
+
+            return Task.WhenAll();
+        }
+
+        private Task UpdateMeasurement()
+        {
+            var inputDataSourceParameter = (SourceItemList) Parameters[InputFeaturesParamName];
+            var inputSpatialReference = inputDataSourceParameter.GetSpatialReference();
+            var isSRUnknown = inputSpatialReference.IsUnknown();
+
+            SpatialReference outputSpatialReference = null;
+            var outputSpatialReferenceParameter = (SpatialReferenceParameter) Parameters[OutputSpatialReferenceParamName];
+
+            if (!outputSpatialReferenceParameter.IsEmpty())
+                outputSpatialReference = outputSpatialReferenceParameter.SpatialReference.ToNative<SpatialReference>();
+
+            var outputSpatialRef = !isSRUnknown ? outputSpatialReference ?? inputSpatialReference : outputSpatialReference;
+
+            var measurementTypeParameter = (EnumValueParameter<MeasurementType>) Parameters[MeasurementTypeParamName];
+
+            MeasurementType[] options = new MeasurementType[1];
+
+            if (inputDataSourceParameter.IsEmpty())
+                options = AllMeasurementTypes;
+
+            if (!isSRUnknown && (outputSpatialRef is null || outputSpatialRef.IsGeographic()))
+                options = AllMeasurementTypes;
+
+            measurementTypeParameter.SetDependencies(options, measurementTypeParameter.Value);
+
+            return Task.WhenAll();
+        }
+
+        private async Task UpdateOutput()
+        {
+            var inputDataSource = (SourceItemList) Parameters[InputFeaturesParamName];
+
+            var outputParameter = (OutputFeatureClassParameter) Parameters[OutputFeaturesParamName];
+
+            var dataSource = inputDataSource.DataSource;
+            var outputPath = dataSource != null ? await dataSource.GetPathAsync() : null;
+
+            await outputParameter.SetValueAsync(outputPath);
+        }
+        
+        private static SpatialReferenceType GetSpatialReferenceType(SpatialReference spatialReference)
+        {
+            return spatialReference.IsProjected()
+                ? SpatialReferenceType.Projected
+                : spatialReference.IsGeographic()
+                    ? SpatialReferenceType.Geographic
+                    : SpatialReferenceType.Unknown;
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System.Threading.Tasks;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Objects.Geometry;
+
+namespace SoldeVik.TelroDor.Tools.CalculateGeometry
+{
+    partial class CalculateGeometryTool
+    {
+        protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
+        {
+            await Task.Yield();
+
+            switch (param.Name)
+            {
+                case InputFeaturesParamName:
+                    if (!((IDataSourceCollection2) param).IsValid())
+                        result.AddMessage(TelroDor.Core.Properties.Resources.MsgInputFeaturesInvalid, ErrorSeverity.Error);
+                    break;
+                case FieldsParamName:
+                    var fieldsParam = (IParameterSet<GeometryParameter>) param;
+                    var inputFeaturesParam = (IDataSourceCollection2) Parameters[InputFeaturesParamName];
+                    ParameterValidator.ValidateTableFields(result, fieldsParam, inputFeaturesParam);
+                    break;
+                case OutputSpatialReferenceParamName:
+                    var spatialReferenceParam = (SpatialReferenceParameter) param;
+                    if (!spatialReferenceParam.IsEmpty())
+                    {
+                        var spatialReference = spatialReferenceParam.SpatialReference;
+                        if (spatialReference != null && spatialReference.IsUnknown())
+                            result.AddMessage(TelroDor.Core.Properties.Resources.MsgOutputSRCannotBeUnknown, ErrorSeverity.Error);
+                    }
+                    break;
+            }
+
+            return result;
+        }
+    }
+}

@@ -1,0 +1,345 @@
+using System.Threading.Tasks;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using SoldeVik.Core.Data.Fields;
+using System;
+using System.Collections.Generic;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.CodedValueDomains;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Core.Data;
+using SoldeVik.TelroDor.Core.Data.Evaluators;
+using SoldeVik.TelroDor.Core.Data.Evaluators.Expressions;
+using SoldeVik.TelroDor.Core.Editor;
+using SoldeVik.TelroDor.Core.Extensions;
+using SoldeVik.TelroDor.Core.RangeDomains;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Objects.Data;
+using SoldeVik.TelroDor.Objects.Data.Layers;
+using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Parameters.Domains;
+using SoldeVik.TelroDor.Parameters.Filters;
+using SoldeVik.TelroDor.Tools.Statistics;
+
+namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
+{
+	#region Tool
+
+	[Customizable(CustomizableAttribute.CustomizationGroup.Components, IsHidden = true)]
+	public sealed class CalculatePolygonWidthTool : ToolBase
+	{
+		public const string ToolNameToGenerateDefaultPath = "CalculatePolygonWidth";
+
+		private const string _defaultWidthFieldName = "WIDTH";
+		private const string _defaultOrigIdFieldName = "ORIG_OID";
+		private const string _defaultPartIdFieldName = "PART_ID";
+
+		#region Parameters
+
+		public override IParameterCollection ConstructParameters()
+		{
+			SourceItemList inputDataSourceParameter = new SourceItemList(
+				ToolName, Catalog_old.Tool_Input_Features,
+					new DatasetOptions
+					{
+						DatasetType = XtDatasetType.FeatureClass,
+						GeometryTypes = new[] { GeometryType.Polygon },
+					},
+					ParameterType.Required, false);
+
+			OutputFeatureClassParameter outputFeatureClassParameter = new OutputFeatureClassParameter(
+				ToolName, Catalog_old.Tool_Output_Features, ParameterType.Required);
+
+			outputFeatureClassParameter.GeometryType = GeometryType.Point;
+			outputFeatureClassParameter.AddDependency(inputDataSourceParameter);
+
+			outputFeatureClassParameter.Updated += UpdateOutputFeatureClass;
+
+			FieldParameter widthFieldNameParameter = new FieldParameter(
+				ToolName, Tool_Output_Width_Field, ParameterType.Required, ParameterDirection.Input)
+			{
+				Value = _defaultWidthFieldName,
+				FieldType = FieldType.Double,
+			};
+			widthFieldNameParameter.AddDependency(inputDataSourceParameter);
+			widthFieldNameParameter.AddDependency(outputFeatureClassParameter);
+
+			FieldParameter polygonIdFieldNameParameter = new FieldParameter(
+				ToolName, Tool_Output_Polygon_ID_Field, ParameterType.Optional, ParameterDirection.Input)
+			{
+				Value = _defaultOrigIdFieldName,
+				FieldType = FieldType.Integer,
+			};
+			polygonIdFieldNameParameter.AddDependency(inputDataSourceParameter);
+			polygonIdFieldNameParameter.AddDependency(outputFeatureClassParameter);
+
+			FieldParameter partIdFieldNameParameter = new FieldParameter(
+				ToolName, Tool_Output_Part_ID_Field, ParameterType.Optional, ParameterDirection.Input)
+			{
+				Value = _defaultPartIdFieldName,
+				FieldType = FieldType.Integer,
+			};
+			partIdFieldNameParameter.AddDependency(inputDataSourceParameter);
+			partIdFieldNameParameter.AddDependency(outputFeatureClassParameter);
+
+			widthFieldNameParameter.AddDependency(polygonIdFieldNameParameter);
+			widthFieldNameParameter.AddDependency(partIdFieldNameParameter);
+			polygonIdFieldNameParameter.AddDependency(widthFieldNameParameter);
+			polygonIdFieldNameParameter.AddDependency(partIdFieldNameParameter);
+			partIdFieldNameParameter.AddDependency(widthFieldNameParameter);
+			partIdFieldNameParameter.AddDependency(polygonIdFieldNameParameter);
+
+			return new NamedItemCollection
+			{
+				inputDataSourceParameter,
+				outputFeatureClassParameter,
+				widthFieldNameParameter,
+				polygonIdFieldNameParameter,
+				partIdFieldNameParameter,
+			};
+		}
+
+		public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
+		{
+			SourceItemList inputDataSourceParameter = (SourceItemList)parameters[Tool_Input_Features];
+			IDataSource inputDataSource = inputDataSourceParameter.GetDataSource();
+			FeatureSource inputFeatureSource = inputDataSource.GetFeatureSource();
+
+			bool useInputSelection = ((options?.UseModelSelectionOIDs ?? false) || inputDataSourceParameter.UseSelectedFeatures)
+				&& await inputDataSourceParameter.HasSelection();
+
+			OutputFeatureClassParameter outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[Tool_Output_Features];
+			string outputFeatureClassPath = outputFeatureClassParameter.GetFilePath();
+			string outputFeatureClassGdb = outputFeatureClassParameter.GetFileGeodatabasePath();
+			string outputFeatureClassFeatureClass = outputFeatureClassParameter.GetFeatureClassName();
+
+			await QueuedTask.Run(() =>
+			{
+				inputDataSourceParameter.SetStatistics(ToolName);
+				inputDataSourceParameter.SetSelectionStatistics(ToolName, useInputSelection);
+				outputFeatureClassParameter.SetStatistics(ToolName);
+
+				ArcGIS.Core.Geometry.SpatialReference spatialReference = inputFeatureSource.GetSpatialReference();
+				ArcGIS.Core.Geometry.Unit outputUnit = spatialReference?.Unit;
+
+				if (outputUnit != null)
+				{
+					SingletonHolder2475.SetStatisticsProperty(ToolName, StatisticsPropertyType.OutputUnits, outputUnit.AsEnum());
+				}
+			});
+
+			string widthFieldName = ((FieldParameter)parameters[Tool_Output_Width_Field]).Value;
+			SingletonHolder2475.SetStatisticsProperty(ToolName, StatisticsPropertyType.AddWidthField, true);
+			string origOidFieldName = ((FieldParameter)parameters[Tool_Output_Polygon_ID_Field]).Value;
+			SingletonHolder2475.SetStatisticsProperty(ToolName, StatisticsPropertyType.AddInputIdField, true);
+			string partIdFieldName = ((FieldParameter)parameters[Tool_Output_Part_ID_Field]).Value;
+			SingletonHolder2475.SetStatisticsProperty(ToolName, StatisticsPropertyType.AddPartIdField, true);
+
+			AddFieldsParameters processParameters = new AddFieldsParameters
+			{
+				InputFeatureSource = inputFeatureSource,
+				UseInputSelection = useInputSelection,
+				OutputPath = outputFeatureClassPath,
+				OutputGeodatabasePath = outputFeatureClassGdb,
+				OutputFeatureClassName = outputFeatureClassFeatureClass,
+				AddWidthField = true,
+				WidthFieldName = widthFieldName,
+				PolygonIdFieldName = origOidFieldName,
+				PartIdFieldName = partIdFieldName,
+			};
+
+			CalculatePolygonWidthProcess process = new CalculatePolygonWidthProcess(processParameters);
+			await process.Execute(trackCancel);
+		}
+
+		protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
+		{
+			await Task.Yield();
+
+			switch (param.Name)
+			{
+				case Tool_Input_Features:
+					break;
+				case Tool_Output_Features:
+					if (!await Parameters[Tool_Input_Features].IsCompatibleWith(param))
+					{
+						result.AddMessage(SelfHolder0693.GetIncompatibleOutputMessage(), ErrorSeverity.Error);
+					}
+					break;
+				case Tool_Output_Width_Field:
+					ValidateWidthFieldName(result, (FieldParameter)param, Parameters);
+					break;
+				case Tool_Output_Polygon_ID_Field:
+					ValidatePolygonIdFieldName(result, (FieldParameter)param, Parameters);
+					break;
+				case Tool_Output_Part_ID_Field:
+					ValidatePartIdFieldName(result, (FieldParameter)param, Parameters);
+					break;
+			}
+
+			return result;
+		}
+
+		public override void SaveParametersState()
+		{
+			base.SaveParametersState();
+
+			FieldParameter widthFieldNameParameter = (FieldParameter)Parameters[Tool_Output_Width_Field];
+			WidthField = widthFieldNameParameter.Value;
+
+			FieldParameter polygonIdFieldNameParameter = (FieldParameter)Parameters[Tool_Output_Polygon_ID_Field];
+			PolygonIdField = polygonIdFieldNameParameter.Value;
+
+			FieldParameter partIdFieldNameParameter = (FieldParameter)Parameters[Tool_Output_Part_ID_Field];
+			PartIdField = partIdFieldNameParameter.Value;
+		}
+
+		public override void LoadParametersState()
+		{
+			base.LoadParametersState();
+
+			if (!string.IsNullOrEmpty(WidthField))
+			{
+				((FieldParameter)Parameters[Tool_Output_Width_Field]).Value = WidthField;
+			}
+
+			if (PolygonIdField != null)
+			{
+				((FieldParameter)Parameters[Tool_Output_Polygon_ID_Field]).Value = PolygonIdField;
+			}
+
+			if (!string.IsNullOrEmpty(PartIdField))
+			{
+				((FieldParameter)Parameters[Tool_Output_Part_ID_Field]).Value = PartIdField;
+			}
+		}
+
+		private Task UpdateOutputFeatureClass()
+		{
+			IParameter outputFeatureClassParameter = Parameters[Tool_Output_Features];
+			IParameter inputDataSourceParameter = Parameters[Tool_Input_Features];
+
+			return GeoprocessingRunner2.UpdateOutputParameter(
+				ToolName, inputDataSourceParameter, outputFeatureClassParameter, false, false);
+		}
+
+		private static void ValidateWidthFieldName(IMessageLog result,
+			FieldParameter widthFieldNameParameter, IParameterCollection parameters)
+		{
+			IDatasetSource outputFeaturesParameter = (IDatasetSource)parameters[Tool_Output_Features];
+
+			List<FieldDescriptor> additionalFields = new List<FieldDescriptor>();
+
+			FieldParameter polygonIdFieldNameParameter = (FieldParameter)parameters[Tool_Output_Polygon_ID_Field];
+
+			if (polygonIdFieldNameParameter.IsEnabled && !polygonIdFieldNameParameter.IsEmpty)
+			{
+				additionalFields.Add(new FieldDescriptor
+				{
+					Name = polygonIdFieldNameParameter.Value,
+					Alias = polygonIdFieldNameParameter.GetValueDescription(),
+				});
+			}
+
+			FieldParameter partIdFieldNameParameter = (FieldParameter)parameters[Tool_Output_Part_ID_Field];
+
+			if (partIdFieldNameParameter.IsEnabled && !partIdFieldNameParameter.IsEmpty)
+			{
+				additionalFields.Add(new FieldDescriptor
+				{
+					Name = partIdFieldNameParameter.Value,
+					Alias = partIdFieldNameParameter.GetValueDescription(),
+				});
+			}
+
+			result.ValidateInputFields(widthFieldNameParameter, outputFeaturesParameter, additionalFields, true);
+		}
+
+		private static void ValidatePolygonIdFieldName(IMessageLog result,
+			FieldParameter polygonIdFieldNameParameter, IParameterCollection parameters)
+		{
+			IDatasetSource outputFeaturesParameter = (IDatasetSource)parameters[Tool_Output_Features];
+
+			List<FieldDescriptor> additionalFields = new List<FieldDescriptor>();
+
+			FieldParameter widthFieldNameParameter = (FieldParameter)parameters[Tool_Output_Width_Field];
+
+			if (widthFieldNameParameter.IsEnabled && !widthFieldNameParameter.IsEmpty)
+			{
+				additionalFields.Add(new FieldDescriptor
+				{
+					Name = widthFieldNameParameter.Value,
+					Alias = widthFieldNameParameter.GetValueDescription(),
+				});
+			}
+
+			FieldParameter partIdFieldNameParameter = (FieldParameter)parameters[Tool_Output_Part_ID_Field];
+
+			if (partIdFieldNameParameter.IsEnabled && !partIdFieldNameParameter.IsEmpty)
+			{
+				additionalFields.Add(new FieldDescriptor
+				{
+					Name = partIdFieldNameParameter.Value,
+					Alias = partIdFieldNameParameter.GetValueDescription(),
+				});
+			}
+
+			result.ValidateInputFields(polygonIdFieldNameParameter, outputFeaturesParameter, additionalFields, true);
+		}
+
+		private static void ValidatePartIdFieldName(IMessageLog result,
+			FieldParameter partIdFieldNameParameter, IParameterCollection parameters)
+		{
+			IDatasetSource outputFeaturesParameter = (IDatasetSource)parameters[Tool_Output_Features];
+
+			List<FieldDescriptor> additionalFields = new List<FieldDescriptor>();
+
+			FieldParameter widthFieldNameParameter = (FieldParameter)parameters[Tool_Output_Width_Field];
+
+			if (widthFieldNameParameter.IsEnabled && !widthFieldNameParameter.IsEmpty)
+			{
+				additionalFields.Add(new FieldDescriptor
+				{
+					Name = widthFieldNameParameter.Value,
+					Alias = widthFieldNameParameter.GetValueDescription(),
+				});
+			}
+
+			FieldParameter polygonIdFieldNameParameter = (FieldParameter)parameters[Tool_Output_Polygon_ID_Field];
+
+			if (polygonIdFieldNameParameter.IsEnabled && !polygonIdFieldNameParameter.IsEmpty)
+			{
+				additionalFields.Add(new FieldDescriptor
+				{
+					Name = polygonIdFieldNameParameter.Value,
+					Alias = polygonIdFieldNameParameter.GetValueDescription(),
+				});
+			}
+
+			result.ValidateInputFields(partIdFieldNameParameter, outputFeaturesParameter, additionalFields, true);
+		}
+
+		public static class ParameterNames
+		{
+			public const string InputFeatures = "in_features";
+			public const string OutputFeatures = "out_feature_class";
+			public const string WidthFieldName = "width_field_name";
+			public const string PolygonIdFieldName = "polygon_id_field_name";
+			public const string PartIdFieldName = "part_id_field_name";
+		}
+
+		/// <summary>Name of the field that will store the Width result.</summary>
+		[CustomizableProperty("WIDTH", IsHidden = true)]
+		public string WidthField { get; private set; }
+		/// <summary>Name of the field to optionally store the identifier of the Source polygon.</summary>
+		[CustomizableProperty("ORIG_OID", IsHidden = true)]
+		public string PolygonIdField { get; private set; }
+		/// <summary>Name of the field to optionally store the identifier of the part.</summary>
+		[CustomizableProperty("PART_ID", IsHidden = true)]
+		public string PartIdField { get; private set; }
+
+		#endregion
+	}
+
+	#endregion
+}

@@ -1,0 +1,168 @@
+using System.Threading.Tasks;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Tools.Statistics;
+
+namespace SoldeVik.TelroDor.Tools.CenterLines;
+
+[Customizable(CustomizableAttribute.CustomizationGroup.Components, IsHidden = true)]
+public sealed class ConvertPolygonsToCenterLinesTool : ToolBase
+{
+    public const string ToolNameToGenerateDefaultPath = "CenterLines";
+
+    [CustomizableProperty(IsHidden = true)]
+    public IdField IdField { get; private set; }
+
+
+    public override IParameterCollection ConstructParameters()
+    {
+        var inputDataSourceParameter = new SourceItemList(ToolName,
+            ParameterNames.InputFeatures,
+            new DatasetOptions
+            {
+                DatasetType = XtDatasetType.FeatureClass,
+                GeometryTypes = new GeometryType[] { GeometryType.Polygon }
+            },
+            ParameterType.Required,
+            false);
+
+        var outputFeatureClassParameter = new OutputFeatureClassParameter(ToolName,
+            ParameterNames.OutputFeatures,
+            ParameterType.Required)
+        {
+            GeometryType = GeometryType.Polyline
+        };
+
+        outputFeatureClassParameter.AddDependency(inputDataSourceParameter);
+        outputFeatureClassParameter.RegisterUpdateCallback(UpdateOutputFeatureClass);
+
+        var optionalIdFieldNameParameter = new FieldParameter(ToolName, ParameterNames.IdFieldName, ParameterType.Optional, ParameterDirection.Input);
+
+        optionalIdFieldNameParameter.AddDependency(inputDataSourceParameter);
+        optionalIdFieldNameParameter.AddDependency(outputFeatureClassParameter);
+
+        var parameters = new NamedItemCollection
+        {
+            inputDataSourceParameter,
+            outputFeatureClassParameter,
+            optionalIdFieldNameParameter
+        };
+
+        return parameters;
+    }
+
+    public async override Task Execute(IParameterCollection parameters,
+        ICancelTracker trackCancel = null,
+        OptionSet options = null,
+        IToolMessages messages = null)
+    {
+        var inputDataSourceParameter = (SourceItemList)(parameters[ParameterNames.InputFeatures]);
+        var inputDataSource = inputDataSourceParameter.DataSource;
+
+        var useSelection = options?.IsValidating == true || inputDataSourceParameter.UseSelection || await inputDataSourceParameter.HasSelection();
+
+        var outputFeatureClassParameter = (OutputFeatureClassParameter)(parameters[ParameterNames.OutputFeatures]);
+
+        await QueuedTask.Run(() =>
+        {
+            inputDataSourceParameter.Update(ToolName);
+            inputDataSourceParameter.UpdateSelection(ToolName, useSelection);
+            outputFeatureClassParameter.Update(ToolName);
+        });
+
+        var workspacePath = outputFeatureClassParameter.WorkspacePath;
+        var featureDatasetName = outputFeatureClassParameter.FeatureDatasetName;
+        var name = outputFeatureClassParameter.Name;
+
+        var idFieldParameter = (FieldParameter)parameters[ParameterNames.IdFieldName];
+        var idFieldName = idFieldParameter.FieldName;
+        var addInputIdField = idFieldParameter.IsEnabled && !string.IsNullOrEmpty(idFieldName);
+
+        ToolStatistics.SetProperty(ToolName, StatisticsPropertyType.AddInputIdField, addInputIdField);
+
+        var args = new PolylineEditArgs
+        {
+            InputPath = inputDataSource.Path,
+            UseSelection = useSelection,
+            OutputWorkspacePath = workspacePath,
+            OutputFeatureDatasetName = featureDatasetName,
+            OutputName = name,
+            AddInputIdField = addInputIdField,
+            IdFieldName = idFieldName
+        };
+
+        await new CenterLinesGenerator(args).RunAsync(trackCancel);
+    }
+
+    protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result,
+        IParameter param)
+    {
+        await Task.Yield();
+
+        var name = param.Name;
+
+        if (name == ParameterNames.InputFeatures)
+            return result;
+
+        if (name == ParameterNames.OutputFeatures)
+        {
+            if (!await ParameterValidation.IsValidOutputAsync(Parameters[ParameterNames.InputFeatures], param))
+                result.AddMessage(ValidationMessages.InvalidOutput, ErrorSeverity.Error);
+        }
+        else if (name == ParameterNames.IdFieldName)
+        {
+            ParameterValidation.ValidateFieldParameter(result,
+                (FieldParameter)param,
+                (IDataSourceCollection2)Parameters[ParameterNames.InputFeatures],
+                (IDatasetSource)Parameters[ParameterNames.OutputFeatures],
+                null,
+                true);
+        }
+
+        return result;
+    }
+
+    private Task UpdateOutputFeatureClass()
+    {
+        IParameter outputDataSource = Parameters[ParameterNames.OutputFeatures];
+        IParameter inputDataSource = Parameters[ParameterNames.InputFeatures];
+
+        return ParameterUpdate.AutoUpdateOutputDataSourceParam(ToolName, inputDataSource, outputDataSource, false, false);
+    }
+
+
+    public override void SaveParametersState()
+    {
+        base.SaveParametersState();
+
+        if (IdField == null)
+            IdField = new IdField();
+
+        var param = (FieldParameter)Parameters[ParameterNames.IdFieldName];
+        IdField.IsEnabled = param.IsEnabled;
+        IdField.FieldName = param.FieldName;
+    }
+
+    public override void LoadParametersState()
+    {
+        base.LoadParametersState();
+
+        if (IdField == null)
+            return;
+        
+        var param = (FieldParameter)Parameters[ParameterNames.IdFieldName];
+        param.IsEnabled = IdField.IsEnabled;
+        param.FieldName = IdField.FieldName;
+    }
+
+    public static class ParameterNames
+    {
+        public const string InputFeatures = "in_features";
+        public const string OutputFeatures = "out_feature_class";
+        public const string IdFieldName = "id_field_name";
+    }
+}

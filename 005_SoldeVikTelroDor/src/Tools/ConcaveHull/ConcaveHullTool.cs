@@ -1,0 +1,151 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Helpers;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.Common;
+using SoldeVik.TelroDor.Tools.Parameters;
+using SoldeVik.TelroDor.Tools.Statistics;
+
+namespace SoldeVik.TelroDor.Tools.ConcaveHull
+{
+    [Customizable(
+        CustomizableAttribute.CustomizationGroup.Components,
+        IsHidden = true)]
+    public sealed class ConcaveHullTool : ToolBase
+    {
+        internal const int MinLevelOfDetail = 0;
+        internal const int MaxLevelOfDetail = 100;
+
+        public static class ParameterNames
+        {
+            public const string InputFeatures = "in_features";
+            public const string OutputFeatures = "out_feature_class";
+            public const string LevelOfDetail = "level_of_detail";
+            public const string GroupByFields = "group_by_fields";
+            public const string AllowHoles = "allow_holes";
+        }
+
+        [CustomizableProperty(0, Min = MinLevelOfDetail, Max = MaxLevelOfDetail)]
+        public int LevelOfDetail { get; set; }
+
+        [CustomizableProperty(null)]
+        public bool AllowHoles { get; set; }
+
+        protected override async Task<IMessageLog> ValidateParameterInternal(
+            IMessageLog result,
+            IParameter param)
+        {
+            await Task.Yield();
+
+            switch (param.Name)
+            {
+                case ParameterNames.InputFeatures:
+                    if (!(await ValidationHelper.IsValidInput(Parameters[ParameterNames.OutputFeatures], param)))
+                        result.Invalidate(WARNING_SELECT_POLYGON, ErrorSeverity.Error);
+                    break;
+
+                case ParameterNames.LevelOfDetail:
+                    var lodParameter = (IntValueParameter) param;
+                    if (lodParameter.GetNullableEsriValue() < MinLevelOfDetail
+                        || lodParameter.GetNullableEsriValue() > MaxLevelOfDetail)
+                        result.Invalidate(LOD_INVALID_MESSAGE, ErrorSeverity.Error);
+                    break;
+            }
+
+            return result;
+        }
+
+        public override async Task Execute(
+            IParameterCollection parameters,
+            ICancelTracker trackCancel = null,
+            OptionSet options = null,
+            IToolMessages messages = null)
+        {
+            var inputDataSourceParameter
+                = (SourceItemList) parameters[ParameterNames.InputFeatures];
+            IDataSource inputDataSource = inputDataSourceParameter.DataSource;
+
+            bool useSelection = ((options != null && options.UseSelection) || inputDataSourceParameter.IsSelectionSupported)
+                && await inputDataSourceParameter.QueryHasSelectedRows();
+
+            var outputFeatureClassParameter
+                = (OutputFeatureClassParameter) parameters[ParameterNames.OutputFeatures];
+
+            await QueuedTask.Run(() =>
+            {
+                inputDataSourceParameter.SetOutputValue(Context);
+                inputDataSourceParameter.SetUseSelection(Context, useSelection);
+                outputFeatureClassParameter.SetOutputValue(Context);
+            });
+
+            string storageFormat = outputFeatureClassParameter.FeatureType;
+            string storageType = outputFeatureClassParameter.GeometryType;
+            string storageFields = outputFeatureClassParameter.Fields;
+
+            var groupByFieldNames = ((FieldListParameter) parameters[ParameterNames.GroupByFields])
+                .SelectedFields
+                .Select(f => f.Name)
+                .ToList();
+
+            Context.SetStatistics(StatisticsPropertyType.GroupByFieldsCount, groupByFieldNames.Count);
+
+            double lod = ((IntValueParameter) parameters[ParameterNames.LevelOfDetail]).GetNullableEsriValue().GetValueOrDefault();
+            var allowHoles = (EnumValueParameter<HolesPolicy>) parameters[ParameterNames.AllowHoles];
+
+            ParameterStatistics.SetEnumValue<HolesPolicy>(allowHoles, Context, StatisticsPropertyType.AllowHoles);
+
+            var po = new TransformOptions();
+            po.InputDataSource = inputDataSource.Uri;
+            po.UseSelection = useSelection;
+            po.StorageFormat = storageFormat;
+            po.StorageType = storageType;
+            po.StorageFields = storageFields;
+            po.GroupByFieldNames = groupByFieldNames;
+            po.LevelOfDetail = lod / 100.0;
+            po.AllowHoles = (allowHoles.Value == HolesPolicy.ALLOW_HOLES);
+            po.RepairGeometry = false;
+
+            await new ConcaveHullRunner(po).Execute(trackCancel);
+        }
+
+        public override void SaveParametersState()
+        {
+            base.SaveParametersState();
+
+            var lod = (IntValueParameter) Parameters[ParameterNames.LevelOfDetail];
+            LevelOfDetail = (int) lod.GetNullableEsriValue().GetValueOrDefault();
+
+            var allowHoles = (EnumValueParameter<HolesPolicy>) Parameters[ParameterNames.AllowHoles];
+            AllowHoles = (allowHoles.Value == HolesPolicy.ALLOW_HOLES);
+        }
+
+        public override void LoadParametersState()
+        {
+            base.LoadParametersState();
+
+            var lod = (IntValueParameter) Parameters[ParameterNames.LevelOfDetail];
+            lod.SetValue((double?) LevelOfDetail);
+
+            var allowHoles = (EnumValueParameter<HolesPolicy>) Parameters[ParameterNames.AllowHoles];
+            allowHoles.SetValue(AllowHoles ? HolesPolicy.ALLOW_HOLES : HolesPolicy.DENY_HOLES);
+        }
+
+        private Task UpdateOutputFeatureClass()
+        {
+            var outputFeaturesParameter = Parameters[ParameterNames.OutputFeatures];
+            var inputFeaturesParameter = Parameters[ParameterNames.InputFeatures];
+
+            return SimplifyPolygon.UpdateOutputFeatureClass(
+                Context,
+                inputFeaturesParameter,
+                outputFeaturesParameter,
+                false,
+                false);
+        }
+    }
+}

@@ -1,0 +1,257 @@
+using System;
+using System.Threading.Tasks;
+using ArcGIS.Core.Data;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Properties;
+using SoldeVik.TelroDor.Tools.Statistics;
+
+namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
+{
+	[Customizable(CustomizableAttribute.CustomizationGroup.Components)]
+	public sealed class ConstrainedThiessenPolygonsTool : ToolBase
+	{
+		#region Fields
+
+		public const string ToolNameToGenerateDefaultPath = "ConstrainedThiessenPolygons";
+
+		[CustomizableProperty(null, IsHidden = true)]
+		public IdField IdField { get; private set; }
+
+		#endregion
+
+		#region Method Overrides
+
+		public static class ParameterNames
+		{
+			public const string InputFeatures = "in_features";
+			public const string InputConstrainFeatures = "overlay_features";
+			public const string OutputFeatureClass = "out_feature_class";
+			public const string IdFieldName = "id_field_name";
+		}
+
+		public SourceItemList InputFeaturesParameter => (SourceItemList)parameters["InputPoints"];
+		public SourceItemList InputConstrainFeatureLayerParameter => (SourceItemList)parameters["InputLines"];
+
+		public OutputFeatureClassParameter OutputFeatureClassParameter => (OutputFeatureClassParameter)parameters["OutputFeatures"];
+		public FieldParameter IdFieldParameter => (FieldParameter)parameters["IdField"];
+
+		public override IParameterCollection ConstructParameters()
+		{
+			//input field parameters
+			SourceItemList inputLayerParameter, inputLinesLayerParameter;
+			OutputFeatureClassParameter outputDatasetParameter;
+			FieldParameter idFieldParameter;
+
+			//input layer to retrieve the fields descriptions from
+			inputLayerParameter = new SourceItemList(
+				Name,
+				ParameterNames.InputFeatures,
+				new DatasetOptions { DatasetType = XtDatasetType.FeatureClass, GeometryTypes = new[] { GeometryType.Point, GeometryType.Multipoint } },
+				ParameterType.Required,
+				false
+			);
+
+			//constrained layer to retrieve the fields descriptions from
+			inputLinesLayerParameter = new SourceItemList(
+				Name,
+				ParameterNames.InputConstrainFeatures,
+				new DatasetOptions { DatasetType = XtDatasetType.FeatureClass, GeometryTypes = new[] { GeometryType.Polygon } },
+				ParameterType.Required,
+				false
+			);
+
+			//output parameters
+			outputDatasetParameter = new OutputFeatureClassParameter(
+				Name,
+				ParameterNames.OutputFeatureClass,
+				ParameterType.Required
+			);
+			outputDatasetParameter.AddFilter(GeometryType.Polygon); //must be a polygon feature class type
+
+			outputDatasetParameter.AddDependency(inputLayerParameter);
+			outputDatasetParameter.AddDependency(inputLinesLayerParameter);
+			outputDatasetParameter.AddUpdateHandler(UpdateOutputFeatureClass);
+
+			idFieldParameter = new FieldParameter(Name, ParameterNames.IdFieldName, ParameterType.Optional, ParameterDirection.Input);
+
+			idFieldParameter.AddDependency(inputLayerParameter);
+			idFieldParameter.AddDependency(outputDatasetParameter);
+
+			return new NamedItemCollection {
+				inputLayerParameter,
+				inputLinesLayerParameter,
+				outputDatasetParameter,
+				idFieldParameter
+			};
+		}
+
+		private async Task<IMessageLog> Validate(IMessageLog result, IParameter param)
+		{
+			var name = param.Name;
+			if (name == ParameterNames.InputFeatures)
+			{
+				if (!result.HasMessages(ErrorSeverity.Error) && !result.HasMessages(ErrorSeverity.Warning))
+					result.Add(await ValidateInputDataset(), ErrorSeverity.Default);
+			}
+			else if (name == ParameterNames.OutputFeatureClass)
+				result.Add(await ValidateOutputDataset(), ErrorSeverity.Default);
+			else if (name == ParameterNames.IdFieldName)
+				result.ValidateField((FieldParameter)param, (IDataSourceCollection2)parameters[ParameterNames.InputFeatures], (IDatasetSource)parameters[ParameterNames.OutputFeatureClass], null, true);
+
+			return result;
+		}
+
+		protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
+		{
+			return await Validate(result, param);
+		}
+
+		public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
+		{
+			var inputLayerParameter = (SourceItemList)parameters["InputPoints"];
+			var inputSource = inputLayerParameter.GetDataSource();
+			var useSelection = inputLayerParameter.LayerIsFeature() && await inputLayerParameter.IsPartiallySelectedAsync();
+
+			var inputLinesLayerParameter = (SourceItemList)parameters["InputLines"];
+			var clipSource = inputLinesLayerParameter.GetDataSource();
+			var useSelectionLines = inputLinesLayerParameter.LayerIsFeature() && await inputLinesLayerParameter.IsPartiallySelectedAsync();
+
+			var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters["OutputFeatures"];
+			var outPath = outputFeatureClassParameter.ValuePathString();
+			var outName = outputFeatureClassParameter.ValueAsString();
+			var outWS = outputFeatureClassParameter.WorkspacePathString();
+
+			await QueuedTask.Run(
+				() => {
+					//update the field descriptions with any modified user selections before executing the tool
+					inputLayerParameter.UpdateFieldDescriptions(Name);
+					inputLayerParameter.SaveSelectionState(Name, useSelection);
+
+					outputFeatureClassParameter.UpdateFieldDescriptions(Name);
+				}
+			);
+
+			var idFieldParameter = (FieldParameter)parameters["IdField"];
+			var idField = idFieldParameter.Value;
+			var addIdField = idFieldParameter.IsEnabled && !string.IsNullOrWhiteSpace(idField);
+
+			StatisticsProperties.Set(Name, StatisticsPropertyType.AddInputIdField, addIdField);
+
+			var sourceOptions = new SourceOptions
+			{
+				InputPath = inputSource.Path,
+				InputUseSelection = useSelection,
+				ConstrainPath = clipSource.Path,
+				ConstrainUseSelection = useSelectionLines,
+				OutputPath = outPath,
+				OutputName = outName,
+				OutputWorkspace = outWS,
+				AddIdField = addIdField,
+				IdFieldName = idField
+			};
+			await sourceOptions.CreateProcess().RunAsync(trackCancel);
+		}
+
+		public override void SaveParametersState()
+		{
+			base.SaveParametersState();
+
+			// Save the settings ID field parameter
+			var idFieldParameter = (FieldParameter)parameters["IdField"];
+			ToolState.AddIdField = idFieldParameter.IsEnabled;
+			ToolState.IdField = idFieldParameter.Value;
+		}
+
+		public override void LoadParametersState()
+		{
+			base.LoadParametersState();
+			var idFieldParameter = (FieldParameter)parameters["IdField"];
+			idFieldParameter.Value = ToolState.IdField;
+			idFieldParameter.IsEnabled = ToolState.AddIdField;
+		}
+
+		#endregion
+
+		private Task UpdateOutputFeatureClass()
+		{
+			return OutputPathHelper.SetParameterDataPath("", OutputFeatureClassParameter, InputFeaturesParameter, false, false);
+		}
+
+		private async Task<string> ValidateInputDataset()
+		{
+			if (InputFeaturesParameter.IsEmpty)
+				return string.Empty;
+
+			var p = InputFeaturesParameter;
+			var dataSource = p.GetDataSource();
+			if (dataSource == null || dataSource is FailedDataSource)
+				return string.Empty;
+
+			if (!(dataSource is IFieldSource))
+				return StatisticsViewModel.Resources.InvalidInputTypeMsg;
+
+			var useSelection = p.LayerIsFeature() && await p.IsPartiallySelectedAsync();
+
+			//we need to check for rows with a valid geometry only
+			var source = dataSource.ToSource();
+			if (!source.IsValid())
+				return StatisticsViewModel.Resources.NoSelectedInputMsg;
+
+			return await QueuedTask.Run(
+				() => {
+					long rowCount = 0;
+					var query = new FeatureQuery { Source = source, UseSelection = useSelection };
+					var rowCursor = query.GetRowCursor(null, ref rowCount);
+					if (rowCursor == null)
+						return StatisticsViewModel.Resources.InvalidInputTypeMsg;
+
+					var moreThanOneUniqueValue = 0;
+					using (rowCursor)
+					{
+						while (rowCursor.MoveNext())
+						{
+							if (!(rowCursor.Current is Feature feature))
+								break;
+
+							if (moreThanOneUniqueValue >= 2)
+								break;
+
+							try
+							{
+								var shape = feature.GetShape();
+								if (!shape.IsNullOrEmpty())
+								{
+									if (shape.GeometryType != ArcGIS.Core.Geometry.GeometryType.Multipoint)
+										moreThanOneUniqueValue++;
+									else
+										moreThanOneUniqueValue += shape.PointCount;
+								}
+							}
+							catch
+							{
+							}
+						}
+					}
+					return string.Empty;
+				}
+			);
+		}
+
+		private async Task<string> ValidateOutputDataset()
+		{
+			var inputFeaturesParameter = InputFeaturesParameter;
+			var inputConstrainParameter = InputConstrainFeatureLayerParameter;
+
+			//input and output workspace must be the same
+			if (!await inputFeaturesParameter.IsInSameWorkspaceAsync(OutputFeatureClassParameter) || !await inputConstrainParameter.IsInSameWorkspaceAsync(OutputFeatureClassParameter))
+				return Exceptions.OutputMustBeInSameWorkspace;
+
+			return string.Empty;
+		}
+	}
+}

@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ArcGIS.Core.CIM;
+using System.IO;
+using System.Threading.Tasks;
+using SoldeVik.TelroDor.Core.Customization_old;
+using Convert = System.Convert;
+using System.Reflection;
+using SoldeVik.TelroDor;
+using ArcGIS.Core.Geometry;
+using ArcGIS.Core.Data;
+using ArcGIS.Desktop.Core.Geoprocessing;
+using ArcGIS.Desktop.Framework.Dialogs;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using ArcGIS.Desktop.Catalog;
+using ArcGIS.Desktop.Mapping;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.Internal;
+
+namespace SoldeVik.TelroDor.Tools.ConvexHull
+{
+    [Customizable(CustomizableAttribute.CustomizationGroup.Components, IsHidden = true)]
+    public sealed class ConvexHullTool : ToolBase
+    {
+        #region Parameter names
+        /// <summary>
+        /// Provides a collection of constant string values representing the names of parameters.
+        /// </summary>
+        public static class ParameterNames
+        {
+            public const string InputFeatures = "in_features";
+            public const string OutputFeatures = "out_feature_class";
+            public const string GroupByFields = "fields";
+            public const string Buffer = "buffer";
+        }
+        #endregion
+
+        [CustomizableProperty()]
+        public BufferConfig Buffer
+        {
+            get;
+            set;
+        }
+
+        public ConvexHullTool()
+        {
+        }
+
+        #region Validation
+
+        protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
+        {
+            await Task.Yield();
+            if (param.GetName() == ParameterNames.OutputFeatures)
+            {
+                if (!await Parameters[ParameterNames.Buffer].ValidateNonNegativeValueAsync(param))
+                {
+                    result.AddMessage(ValidationStrings.BufferDistanceNoNegativeValues, ErrorSeverity.Error);
+                }
+            }
+
+            return result;
+        }
+        #endregion
+
+        public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
+        {
+            var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
+            IDataSource dataSource = CachedDataSource.Create(inputDataSourceParameter);
+
+            bool flag = (options != null && options.UpdateOnly) || inputDataSourceParameter.IsBackingStore();
+            if (flag)
+            {
+                flag = await inputDataSourceParameter.HasSelectionAsync();
+            }
+            bool useSelection = flag;
+            var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
+
+            await QueuedTask.Run(() =>
+            {
+                inputDataSourceParameter.UpdateContext(Context);
+                inputDataSourceParameter.PrepareInput(Context, useSelection);
+                outputFeatureClassParameter.PrepareOutput(Context);
+            }, TaskCreationOptions.None);
+
+            string workspaceFactoryProgID = outputFeatureClassParameter.GetWorkspaceFactoryProgID();
+            string workspacePath = outputFeatureClassParameter.GetWorkspacePath();
+            string outFeaturesName = outputFeatureClassParameter.GetName();
+
+            IEnumerable<IFieldDefinition> eds = ((FieldListParameter)parameters[ParameterNames.GroupByFields]).GetFields();
+            List<string> strs = Enumerable.ToList<string>(Enumerable.Select<IFieldDefinition, string>(eds, f => f.Name));
+
+            Context.SetValue(StatisticsPropertyType.GroupByFieldsCount, strs.Count);
+
+            SpatialReference sr = inputDataSourceParameter.GetSpatialReference();
+            var buffer = (LinearUnitParameter)parameters[ParameterNames.Buffer];
+            double? inputBuffer = buffer.GetValue();
+            double bufferValue = inputBuffer.GetValueOrDefault();
+            Units bufferUnits = buffer.GetUnits();
+
+            Context.SetValue(StatisticsPropertyType.BufferUnits, buffer.GetUnits());
+
+            var convexHullOptions = new BufferOptions();
+            convexHullOptions.InputDataset = dataSource.GetDataset();
+            convexHullOptions.UseSelection = useSelection;
+            convexHullOptions.WorkspaceFactoryProgID = workspaceFactoryProgID;
+            convexHullOptions.WorkspacePath = workspacePath;
+            convexHullOptions.OutputName = outFeaturesName;
+            convexHullOptions.GroupByFields = strs;
+            convexHullOptions.BufferDistance = FormatLinearUnit(bufferValue, bufferUnits, sr);
+
+            await convexHullOptions.CreateProcess().ExecuteAsync(trackCancel);
+        }
+
+        private Task UpdateOutputFeatureClass()
+        {
+
+            var outFC = Parameters[ParameterNames.OutputFeatures];
+            var inputsParam = Parameters[ParameterNames.InputFeatures];
+
+            return UpdateOutputFeatureClassAsync(Context, inputsParam, outFC, false, false);
+        }
+
+        private Task UpdateUnits()
+        {
+            var buffer = (LinearUnitParameter)Parameters[ParameterNames.Buffer];
+            SpatialReference sr = ((SourceItemList)Parameters[ParameterNames.InputFeatures]).GetSpatialReference();
+
+            buffer.SetSpatialReference(sr);
+
+            return Task.CompletedTask;
+        }
+
+        public override void SaveParametersState()
+        {
+            base.SaveParametersState();
+            if (this.Buffer == null)
+            {
+                this.Buffer = new BufferConfig();
+            }
+            var buffer = (LinearUnitParameter)Parameters[ParameterNames.Buffer];
+            this.Buffer.Distance = buffer.GetValue().GetValueOrDefault(0d);
+            this.Buffer.Units = buffer.GetUnits();
+        }
+
+        public override void LoadParametersState()
+        {
+            base.LoadParametersState();
+            if (this.Buffer != null)
+            {
+                var buffer = (LinearUnitParameter)Parameters[ParameterNames.Buffer];
+                buffer.SetValue(this.Buffer.Distance);
+                buffer.SetUnits(this.Buffer.Units);
+            }
+        }
+    }
+}

@@ -1,0 +1,186 @@
+using System;
+using System.Threading.Tasks;
+using ArcGIS.Core.Geometry;
+using ArcGIS.Core.Internal.Geometry;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using ArcGIS.Desktop.Mapping;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Core.Utilities;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.Parameters;
+using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.UI.ViewModels;
+
+namespace SoldeVik.TelroDor.Tools.CreateFishnet;
+
+[Customizable(CustomizableAttribute.CustomizationGroup.Components, IsHidden = false)]
+public sealed partial class CreateFishnetTool : ToolBase
+{
+    public sealed class RowsConfig
+    {
+        [CustomizableProperty(typeof(RectangleSideParameter), RectangleSideParameter.COUNT, IsHidden = true)]
+        public RectangleSideParameter Parameter { get; set; }
+        [CustomizableProperty(10, IsHidden = true)]
+        public int Count { get; set; }
+        [CustomizableProperty(typeof(IndexType), IndexType.NUMBER, IsHidden = true)]
+        public IndexType IndexType { get; set; }
+        [CustomizableProperty("Y_Index", IsHidden = true)]
+        public string IndexFieldName { get; set; }
+    }
+
+    public sealed class ColumnsConfig
+    {
+        [CustomizableProperty(typeof(RectangleSideParameter), RectangleSideParameter.COUNT, IsHidden = true)]
+        public RectangleSideParameter Parameter { get; set; }
+        [CustomizableProperty(10, IsHidden = true)]
+        public int Count { get; set; }
+        [CustomizableProperty(typeof(IndexType), IndexType.NUMBER, IsHidden = true)]
+        public IndexType IndexType { get; set; }
+        [CustomizableProperty("X_Index", IsHidden = true)]
+        public string IndexFieldName { get; set; }
+    }
+
+    public CreateFishnetTool()
+    {
+        
+    }
+
+    internal sealed class FishnetWorkItem
+    {
+        public OutputFeatureClassParameter outputFeatureClassParameter;
+        public CreateFishnetTool Tool;
+
+        internal void WriteOutput()
+        {
+            outputFeatureClassParameter.UpdateStatistics(Tool.Statistics);
+        }
+    }
+
+    internal sealed class FishnetCancelContext
+    {
+        public SourceItemList overlayDataSourceParameter;
+        public CreateFishnetTool Tool;
+        public bool useSelection;
+
+        internal void UpdateOverlayCount()
+        {
+            overlayDataSourceParameter.UpdateStatistics(Tool.Statistics, StatisticsPropertyType.OverlayDataType, StatisticsPropertyType.OverlayDataDBMSType);
+            overlayDataSourceParameter.UpdateCountStatistics(Tool.Statistics, StatisticsPropertyType.OverlayDataCount, useSelection);
+        }
+    }
+
+    internal sealed class FishnetPrecomputeState
+    {
+        public SourceItemList overlayDataSourceParameter;
+        public CreateFishnetTool Tool;
+        public bool useSelection;
+
+        internal void UpdateOverlayCount()
+        {
+            overlayDataSourceParameter.UpdateStatistics(Tool.Statistics, StatisticsPropertyType.OverlayDataType, StatisticsPropertyType.OverlayDataDBMSType);
+            overlayDataSourceParameter.UpdateCountStatistics(Tool.Statistics, StatisticsPropertyType.OverlayDataCount, useSelection);
+        }
+    }
+
+    internal sealed partial class CreateFishnetAsyncSteps
+    {
+        public EnumValueParameter<RectangleSideParameter> rowsMeasureParameter;
+        public CreateFishnetTool Tool;
+        public LinearUnitParameter rowsHeightParameter;
+        public IntValueParameter rowsCountParameter;
+        public EnumValueParameter<RectangleSideParameter> columnsMeasureParameter;
+        public LinearUnitParameter columnsWidthParameter;
+        public IntValueParameter columnsCountParameter;
+        public Func<Envelope> RowsCountExtentFunc;
+        public Func<Envelope> RowsSizeExtentFunc;
+        public Func<Envelope> ColumnsCountExtentFunc;
+        public Func<Envelope> ColumnsSizeExtentFunc;
+
+        internal async Task UpdateRowsByCountAsync()
+        {
+            await Task.Yield();
+            bool measureIsCount = rowsMeasureParameter.Value == RectangleSideParameter.COUNT;
+            if (measureIsCount)
+            {
+                return;
+            }
+
+            RowsCountExtentFunc ??= GetRowsCountExtent;
+            var extent = await QueuedTask.Run(RowsCountExtentFunc);
+            SpatialReference sr = extent?.SpatialReference;
+            if (extent is { })
+            {
+                if (!rowsHeightParameter.SerializableValue.HasValue && rowsCountParameter.SerializableValue.HasValue)
+                {
+                    double mapExtentHeight = extent.Height;
+                    double dXtoLinUnit = (double)(rowsCountParameter.SerializableValue is { } ? mapExtentHeight / rowsCountParameter.SerializableValue : null);
+                    if (sr is { })
+                    {
+                        dXtoLinUnit = dXtoLinUnit * sr.Unit.ConversionFactor / rowsHeightParameter.GetLinearUnit().ConversionFactor;
+                    }
+                    rowsHeightParameter.SerializableValue = dXtoLinUnit;
+                }
+                else if (rowsHeightParameter.SerializableValue > 0)
+                {
+                    double rowHeight = (double)rowsHeightParameter.SerializableValue;
+                    if (sr is { })
+                    {
+                        rowHeight = rowHeight * rowsHeightParameter.GetLinearUnit().ConversionFactor / sr.Unit.ConversionFactor;
+                    }
+
+                    rowsCountParameter.SerializableValue = rowHeight > extent.Height ? 1 : (int)(extent.Height / rowHeight);
+                }
+            }
+
+            rowsCountParameter.Enabled = measureIsCount;
+            rowsHeightParameter.Enabled = !measureIsCount;
+        }
+
+        internal Envelope GetRowsCountExtent()
+        {
+            return Tool._getExtent();
+        }
+
+        internal async Task UpdateRowsBySizeAsync()
+        {
+            await Task.Yield();
+            RowsSizeExtentFunc ??= GetRowsSizeExtent;
+            var extent = await QueuedTask.Run(RowsSizeExtentFunc);
+            SpatialReference sr = extent?.SpatialReference;
+            rowsHeightParameter.SpatialReference = sr;
+
+            bool measureSize = rowsMeasureParameter.Value == RectangleSideParameter.SIZE;
+            if (measureSize && rowsHeightParameter.HasUserValue && rowsHeightParameter.SerializableValue.HasValue)
+            {
+                return;
+            }
+
+            if (extent is { } && rowsCountParameter.SerializableValue > 0)
+            {
+                double mapExtentHeight = extent.Height;
+                double rowHeight = (double)(rowsCountParameter.SerializableValue is { } ? mapExtentHeight / rowsCountParameter.SerializableValue : null);
+                rowsHeightParameter.SerializableValue = sr is { }
+                    ? rowHeight * sr.Unit.ConversionFactor / rowsHeightParameter.GetLinearUnit().ConversionFactor
+                    : rowHeight;
+            }
+
+            rowsHeightParameter.Enabled = measureSize;
+            rowsCountParameter.Enabled = !measureSize;
+        }
+
+        internal Envelope GetRowsSizeExtent()
+        {
+            return Tool._getExtent();
+        }
+
+        internal Envelope GetColumnsCountExtent()
+        {
+            return Tool._getExtent();
+        }
+
+        internal Envelope GetColumnsSizeExtent()
+        {
+            return Tool._getExtent();
+        }
+    }
+}

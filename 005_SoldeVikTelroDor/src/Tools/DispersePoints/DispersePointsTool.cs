@@ -1,0 +1,530 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using SoldeVik.Core.Data.Fields;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Objects.Data;
+using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Tools.Statistics;
+
+namespace SoldeVik.TelroDor.Tools.DispersePoints
+{
+    [Customizable(CustomizableAttribute.CustomizationGroup.Components, IsHidden = true)]
+    public sealed class DispersePointsTool : ToolBase
+    {
+        private const string FidDefaultFieldName = "ORIG_OID";
+        private const string PointXDefaultFieldName = "ORIG_X";
+        private const string PointYDefaultFieldName = "ORIG_Y";
+
+        public override IParameterCollection ConstructParameters()
+        {
+            var inputDataSourceParameter = new SourceItemList(this.GetDisplayName(), "Input Features",
+                new DatasetOptions
+                {
+                    DatasetType = XtDatasetType.FeatureClass,
+                    GeometryTypes = new[] { GeometryType.Point }
+                }, ParameterType.Required, false);
+
+            var outputFeatureClassParameter = new OutputFeatureClassParameter(this.GetDisplayName(), "Output Feature Class", ParameterType.Required);
+            outputFeatureClassParameter.AddGeometryFilter(GeometryType.Point);
+            outputFeatureClassParameter.DependsOn(inputDataSourceParameter);
+            outputFeatureClassParameter.InvokeOnUpdateDisplayNameDoSomething(this.UpdateOutputFeatureClass);
+
+            var toleranceParameter = new LinearUnitParameter(this.GetDisplayName(), "Radius (Tolerance parameter)", ParameterType.Required, ParameterDirection.Input) { Value = 0.0d };
+            toleranceParameter.DependsOn(inputDataSourceParameter);
+            toleranceParameter.InvokeOnUpdateDisplayNameDoSomething(this.UpdateUnits);
+
+            var radiusParameter = new LinearUnitParameter(this.GetDisplayName(), "Distance (Radius parameter)", ParameterType.Required, ParameterDirection.Input) { Value = 1.0d };
+            radiusParameter.DependsOn(inputDataSourceParameter);
+            radiusParameter.DependsOn(toleranceParameter);
+            radiusParameter.InvokeOnUpdateDisplayNameDoSomething(this.UpdateUnits);
+
+            var disperseMethod = new EnumValueParameter<DispersePointsMethod>(this.GetDisplayName(), "Method", ParameterType.Required, ParameterDirection.Input, null);
+            var disperseParameter = new EnumValueParameter<DispersePointsPattern>(this.GetDisplayName(), "Pattern", ParameterType.Required, ParameterDirection.Input, null);
+
+            // Fields
+            var descriptions = ParametersProperties.ToDictionary(x => x.Key, x => new ParameterDescription
+            {
+                DisplayName = ReflectionNameHelper.GetEnumDisplayName(x.Key),
+                Description = ReflectionNameHelper.GetEnumDescription(x.Key),
+                FieldName = x.Value.DisplayName,
+                DataType = x.Value.FieldType
+            });
+
+            var disperseFieldsParameter = new EnumChoiceParameter<DispersePointsParameter>(this.GetDisplayName(), "Additional Output Fields", ParameterType.Optional, descriptions, null);
+            disperseFieldsParameter.WithStringValues(ParametersProperties.Keys.ToArray());
+            disperseFieldsParameter.WithSuggestedValues(ParametersProperties.Keys.ToArray());
+            disperseFieldsParameter.DependsOn(inputDataSourceParameter);
+            disperseFieldsParameter.DependsOn(outputFeatureClassParameter);
+            disperseFieldsParameter.InvokeOnUpdateDisplayNameDoSomething(this.UpdateFields);
+
+            var outLinesParameter = new OutputFeatureClassParameter(this.GetDisplayName(), "Output Lines", ParameterType.Optional);
+            outLinesParameter.AddGeometryFilter(GeometryType.Polyline);
+            outLinesParameter.DependsOn(inputDataSourceParameter);
+            outLinesParameter.DependsOn(outputFeatureClassParameter);
+
+            return new NamedItemCollection
+            {
+               inputDataSourceParameter,
+               outputFeatureClassParameter,
+               toleranceParameter,
+               radiusParameter,
+               disperseMethod,
+               disperseParameter,
+               disperseFieldsParameter,
+               outLinesParameter
+            };
+        }
+
+        protected override async Task OnInitialize()
+        {
+            await base.OnInitialize();
+        }
+
+        protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
+        {
+            await Task.Yield();
+
+            switch (param.GetDisplayName())
+            {
+                case ParameterNames.OutputFeatures:
+                {
+                    if (!await this.GetParameter(ParameterNames.InputFeatures).IsValidOutputAsync(param))
+                    {
+                        result.AddMessage(ValidationMessages.InvalidOutput, ErrorSeverity.Error);
+                    }
+                    break;
+                }
+                case ParameterNames.Tolerance:
+                {
+                    if (((LinearUnitParameter)param).Value < 0)
+                    {
+                        result.AddMessage(ValidationMessages.NegativeTolerance, ErrorSeverity.Error);
+                    }
+                    break;
+                }
+                case ParameterNames.Radius:
+                {
+                    var toleranceParam = (LinearUnitParameter)this.GetParameter(ParameterNames.Tolerance);
+                    var radiusParam = (LinearUnitParameter)param;
+                    if (radiusParam.Value <= 0 || !CheckToleranceRadius(toleranceParam, radiusParam))
+                    {
+                        result.AddMessage(ValidationMessages.InvalidRadius, ErrorSeverity.Error);
+                    }
+                    break;
+                }
+                case ParameterNames.OutLines:
+                {
+                    if (!await this.GetParameter(ParameterNames.InputFeatures).IsValidOutputAsync(param))
+                    {
+                        result.AddMessage(ValidationMessages.InvalidOutput, ErrorSeverity.Error);
+                    }
+
+                    var outLinesPath = ((IDatasetSource)param).Path;
+                    var outputPath = ((IDatasetSource)this.GetParameter(ParameterNames.OutputFeatures)).Path;
+                    if (!string.IsNullOrEmpty(outLinesPath) && string.Compare(outLinesPath, outputPath, true) == 0)
+                    {
+                        result.AddMessage(ValidationMessages.SameOutputPaths, ErrorSeverity.Error);
+                    }
+                    break;
+                }
+                case ParameterNames.DisperseParameter:
+                {
+                    var disperseFields = (EnumChoiceParameter<DispersePointsParameter>)param;
+                    var selectedDisperse = disperseFields.DisplayNames;
+                    if (selectedDisperse != null && selectedDisperse.Count != 0)
+                    {
+                        var outputFeatureClassParameter = (OutputFeatureClassParameter)this.GetParameter(ParameterNames.OutputFeatures);
+                        if (!outputFeatureClassParameter.IsEmpty)
+                        {
+                            var fieldProfile = FieldTypeProfile.FromWorkspaceType(outputFeatureClassParameter.GetWorkspaceFactoryType());
+                            if (fieldProfile != null
+                                && ((SourceItemList)this.GetParameter(ParameterNames.InputFeatures)).Value is IGeometryDataSource inputSource)
+                            {
+                                var inputFields = inputSource.GetFields().Select(f => new FieldDescriptor
+                                {
+                                    Name = f.Name,
+                                    FieldType = f.FieldType
+                                });
+                                return ParameterValidator.CreateFieldCollection<DispersePointsParameter>(disperseFields, fieldProfile, inputFields, ValidationDatasetType.FeatureClass, null);
+                            }
+                        }
+                    }
+                    break;
+                }
+            }
+
+            return result;
+        }
+
+        public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
+        {
+            var inputDataSourceParameter = (SourceItemList)parameters.GetParameter(ParameterNames.InputFeatures);
+            var inputDataSource = inputDataSourceParameter.Value;
+            var useSelection = ((options?.UseSelection ?? false) || inputDataSourceParameter.HasSelection())
+                && await inputDataSourceParameter.HasSelectedFeaturesAsync();
+            var inputFeatureSource = inputDataSource.GetFeatureSource();
+
+            var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters.GetParameter(ParameterNames.OutputFeatures);
+            var outputPath = outputFeatureClassParameter.GetPath();
+            var outputFeatureClassName = outputFeatureClassParameter.GetName();
+            var outputFolderPath = outputFeatureClassParameter.GetFolderPath();
+
+            var spatialReference = inputDataSourceParameter.GetSpatialReference();
+
+            var disperseMethodParam = (EnumValueParameter<DispersePointsMethod>)parameters.GetParameter(ParameterNames.DisperseMethodParam);
+            var disperseMethod = disperseMethodParam.Value;
+            ParameterStatistics.SetEnumValue(disperseMethodParam, this.GetDisplayName(), StatisticsPropertyType.Method);
+
+            var disperseParameter = (EnumValueParameter<DispersePointsPattern>)parameters.GetParameter(ParameterNames.DispersePatternParam);
+            var disperseValue = disperseParameter.Value;
+            ParameterStatistics.SetEnumValue(disperseParameter, this.GetDisplayName(), StatisticsPropertyType.DispersePattern);
+
+            var toleranceParameter = (LinearUnitParameter)parameters.GetParameter(ParameterNames.Tolerance);
+            var toleranceUnits = toleranceParameter.Units();
+            ToolStatistics.SetValue(this.GetDisplayName(), StatisticsPropertyType.ToleranceUnits, toleranceUnits);
+            Distance toleranceConfig = null;
+            if (!toleranceParameter.IsEmpty && toleranceParameter.Value.HasValue)
+            {
+                toleranceConfig = new Distance()
+                {
+                    Value = toleranceParameter.Value.Value,
+                    Unit = toleranceUnits != default ? toleranceParameter.Units().GetUnit() : null
+                };
+            }
+            ToolStatistics.SetValue(this.GetDisplayName(), toleranceConfig.Value, 0d, StatisticsPropertyType.Tolerance);
+            toleranceConfig.Value = ConversionUtils.Convert(toleranceConfig.Value, toleranceUnits, spatialReference);
+
+            var radiusParameter = (LinearUnitParameter)parameters.GetParameter(ParameterNames.Radius);
+            var radiusUnits = radiusParameter.Units();
+            var mapRadius = ConversionUtils.Convert(radiusParameter.Value.GetValueOrDefault(), radiusUnits, spatialReference);
+            ToolStatistics.SetValue(this.GetDisplayName(), StatisticsPropertyType.RadiusUnits, radiusUnits);
+            ToolStatistics.SetValue(this.GetDisplayName(), radiusParameter.Value.GetValueOrDefault(), 1d, StatisticsPropertyType.Radius);
+
+            var disperseFields = (EnumChoiceParameter<DispersePointsParameter>)parameters.GetParameter(ParameterNames.DisperseParameter);
+            var selectedDisperse = disperseFields.DisplayNames;
+            ParameterStatistics.SetSelectedParameters(disperseFields, this.GetDisplayName(), ParametersProperties);
+
+            var settings = new DispersePointsSettings
+            {
+                InputFeatures = inputFeatureSource,
+                ClipFeatures = useSelection,
+                OutputFeatureClass = outputPath,
+                OutputFeatureClassName = outputFeatureClassName,
+                OutputFolderPath = outputFolderPath,
+                Sref = spatialReference,
+                MapTolerance = toleranceConfig,
+                MapRadius = mapRadius,
+                Method = disperseMethod,
+                DispersePattern = disperseValue,
+                DisperseParameter = selectedDisperse,
+            };
+
+            var outLinesParameter = (OutputFeatureClassParameter)parameters.GetParameter(ParameterNames.OutLines);
+            if (!outLinesParameter.IsEmpty)
+            {
+                settings.IsOutLines = true;
+                settings.OutLinesFeatureClass = outLinesParameter.GetPath();
+                settings.OutLinesFeatureClassName = outLinesParameter.GetName();
+                settings.OutLinesFolderPath = outLinesParameter.GetFolderPath();
+            }
+
+            await QueuedTask.Run(() =>
+            {
+                inputDataSourceParameter.SetDataSourceStatistics(this.GetDisplayName());
+                inputDataSourceParameter.SetSelectionStatistics(this.GetDisplayName(), useSelection);
+                outputFeatureClassParameter.SetOutputStatistics(this.GetDisplayName());
+                if (!outLinesParameter.IsEmpty)
+                {
+                    outLinesParameter.SetOutputStatistics(this.GetDisplayName(), StatisticsPropertyType.OutputLinesDataType, StatisticsPropertyType.OutputLinesDataDBMSType);
+                }
+            });
+
+            bool? hasM = null;
+            bool? hasZ = null;
+            await QueuedTask.Run(() =>
+            {
+                hasM = inputFeatureSource.HasM();
+                hasZ = inputFeatureSource.HasZ();
+            });
+
+            var executor = new DispersePointsTool2(settings)
+            {
+                HasM = hasM,
+                HasZ = hasZ
+            };
+
+            await QueuedTask.Run(() => executor.Execute(trackCancel));
+        }
+
+        public override void SaveParametersState()
+        {
+            base.SaveParametersState();
+
+            this.DisperseMethod = ((EnumValueParameter<DispersePointsMethod>)this.GetParameter(ParameterNames.DisperseMethodParam)).Value;
+            this.DispersePattern = ((EnumValueParameter<DispersePointsPattern>)this.GetParameter(ParameterNames.DispersePatternParam)).Value;
+
+            if (ToleranceConf == null)
+            {
+                ToleranceConf = new ToleranceConfig();
+            }
+            var toleranceParam = (LinearUnitParameter)this.GetParameter(ParameterNames.Tolerance);
+            ToleranceConf.Value = toleranceParam.Value.GetValueOrDefault();
+            ToleranceConf.Units = toleranceParam.Units();
+
+            if (RadiusConf == null)
+            {
+                RadiusConf = new RadiusConfig();
+            }
+            var radiusParam = (LinearUnitParameter)this.GetParameter(ParameterNames.Radius);
+            RadiusConf.Value = radiusParam.Value.GetValueOrDefault();
+            RadiusConf.Units = radiusParam.Units();
+
+
+            var disperse = (EnumChoiceParameter<DispersePointsParameter>)this.GetParameter(ParameterNames.DisperseParameter);
+            var selectedDisperse = disperse.DisplayNames;
+
+            if (Fid == null)
+            {
+                Fid = new FidConfig();
+            }
+
+            if (!selectedDisperse.TryGetValue(DispersePointsParameter.FID, out var fid))
+            {
+                Fid.Add = false;
+            }
+            else
+            {
+                Fid.Add = true;
+                Fid.FieldName = fid;
+            }
+
+            if (OriginalPoint == null)
+            {
+                OriginalPoint = new OriginalPointConfig();
+            }
+
+            if (!selectedDisperse.TryGetValue(DispersePointsParameter.POINT_X, out var x))
+            {
+                OriginalPoint.AddX = false;
+            }
+            else
+            {
+                OriginalPoint.AddX = true;
+                OriginalPoint.XFieldName = x;
+            }
+
+            if (!selectedDisperse.TryGetValue(DispersePointsParameter.POINT_Y, out var y))
+            {
+                OriginalPoint.AddY = false;
+            }
+            else
+            {
+                OriginalPoint.AddY = true;
+                OriginalPoint.YFieldName = y;
+            }
+        }
+
+        public override void LoadParametersState()
+        {
+            base.LoadParametersState();
+
+            ((EnumValueParameter<DispersePointsMethod>)this.GetParameter(ParameterNames.DisperseMethodParam)).WithInitialValue(this.DisperseMethod);
+            ((EnumValueParameter<DispersePointsPattern>)this.GetParameter(ParameterNames.DispersePatternParam)).WithInitialValue(this.DispersePattern);
+
+            if (this.ToleranceConf is not null)
+            {
+                var toleranceParam = (LinearUnitParameter)this.GetParameter(ParameterNames.Tolerance);
+                toleranceParam.Value = ToleranceConf.Value;
+                toleranceParam.WithUnits(ToleranceConf.Units);
+            }
+
+            if (this.RadiusConf is not null)
+            {
+                var radiusParam = (LinearUnitParameter)this.GetParameter(ParameterNames.Radius);
+                radiusParam.Value = RadiusConf.Value;
+                radiusParam.WithUnits(RadiusConf.Units);
+            }
+
+            if (this.Fid == null || this.OriginalPoint == null)
+                return;
+            var disperseFieldsParam = (EnumChoiceParameter<DispersePointsParameter>)this.GetParameter(ParameterNames.DisperseParameter);
+            var descriptions = disperseFieldsParam.Descriptions;
+            var selectedDisperse = new Dictionary<DispersePointsParameter, string>
+            {
+                { DispersePointsParameter.FID, Fid.FieldName },
+                { DispersePointsParameter.POINT_X, OriginalPoint.XFieldName },
+                { DispersePointsParameter.POINT_Y, OriginalPoint.YFieldName },
+            };
+
+            foreach (var pair in selectedDisperse)
+            {
+                descriptions[pair.Key].FieldName = pair.Value;
+            }
+            disperseFieldsParam.WithDisplayNames(selectedDisperse);
+
+            var _selectedDisperseFields = new Dictionary<DispersePointsParameter, bool>
+            {
+                { DispersePointsParameter.FID, Fid.Add },
+                { DispersePointsParameter.POINT_X, OriginalPoint.AddX },
+                { DispersePointsParameter.POINT_Y, OriginalPoint.AddY },
+            };
+
+            disperseFieldsParam.WithSuggestedValues(_selectedDisperseFields.Where(p => p.Value).Select(p => p.Key));
+        }
+
+        [CustomizableProperty(DispersePointsMethod.RANDOMLY)]
+        public DispersePointsMethod DisperseMethod { get; set; }
+
+        [CustomizableProperty(DispersePointsPattern.EXPANDED)]
+        public DispersePointsPattern DispersePattern { get; set; }
+
+        [CustomizableProperty(null)]
+        public ToleranceConfig ToleranceConf { get; set; }
+
+        [CustomizableProperty(null)]
+        public RadiusConfig RadiusConf { get; set; }
+
+        [CustomizableProperty(null)]
+        public FidConfig Fid { get; set; }
+
+        [CustomizableProperty(null)]
+        public OriginalPointConfig OriginalPoint { get; set; }
+
+        public sealed class ToleranceConfig
+        {
+            [CustomizableProperty(0.0d)]
+            public double Value { get; set; }
+
+            [CustomizableProperty(typeof(Units), 9)]
+            public Units Units { get; set; }
+        }
+
+        public sealed class RadiusConfig
+        {
+            [CustomizableProperty(1.0d)]
+            public double Value { get; set; }
+
+            [CustomizableProperty(typeof(Units), 9)]
+            public Units Units { get; set; }
+        }
+
+        public sealed class FidConfig
+        {
+            [CustomizableProperty(false)]
+            public bool Add { get; set; }
+
+            [CustomizableProperty("ORIG_OID")]
+            public string FieldName { get; set; }
+        }
+
+        public sealed class OriginalPointConfig
+        {
+            [CustomizableProperty(false)]
+            public bool AddX { get; set; }
+
+            [CustomizableProperty("ORIG_X")]
+            public string XFieldName { get; set; }
+
+            [CustomizableProperty(false)]
+            public bool AddY { get; set; }
+
+            [CustomizableProperty("ORIG_Y")]
+            public string YFieldName { get; set; }
+        }
+
+        private static readonly Dictionary<DispersePointsParameter, StatisticsFieldSettings> ParametersProperties = new Dictionary<DispersePointsParameter, StatisticsFieldSettings>
+        {
+            [DispersePointsParameter.FID] = new()
+            {
+                DisplayName = "ORIG_FID",
+                FieldType = FieldType.Integer,
+                PropertyType = StatisticsPropertyType.FIDSelected,
+                FieldNameType = StatisticsPropertyType.FIDFieldNameChanged,
+            },
+            [DispersePointsParameter.POINT_X] = new()
+            {
+                DisplayName = "ORIG_X",
+                FieldType = FieldType.Double,
+                PropertyType = StatisticsPropertyType.XSelected,
+                FieldNameType = StatisticsPropertyType.XFieldNameChanged,
+            },
+            [DispersePointsParameter.POINT_Y] = new()
+            {
+                DisplayName = "ORIG_Y",
+                FieldType = FieldType.Double,
+                PropertyType = StatisticsPropertyType.YSelected,
+                FieldNameType = StatisticsPropertyType.YFieldNameChanged,
+            },
+        };
+
+        private static bool CheckToleranceRadius(LinearUnitParameter toleranceParam, LinearUnitParameter radiusParam)
+        {
+            var toleranceValue = toleranceParam.Value;
+            var radiusValue = radiusParam.Value;
+            if (!toleranceValue.HasValue || !radiusValue.HasValue)
+            {
+                return true;
+            }
+
+            var radius = radiusValue.Value;
+            var radiusUnit = radiusParam.Units();
+            var toleranceUnit = toleranceParam.Units();
+            if (toleranceUnit != radiusUnit)
+            {
+                radius = ConversionUtils.Convert(radius, radiusUnit, toleranceUnit);
+            }
+
+            return radius > toleranceValue.Value;
+        }
+
+        private Task UpdateOutputFeatureClass()
+        {
+            var inputDataSourceParameter = this.GetParameter(ParameterNames.InputFeatures);
+            var outputFeatureClassParameter = this.GetParameter(ParameterNames.OutputFeatures);
+
+            return DatasetParameterSynchronizer.SynchronizeDatasetPattern(this.GetDisplayName(), outputFeatureClassParameter, inputDataSourceParameter, false, false);
+        }
+
+        private Task UpdateUnits()
+        {
+            var toleranceParam = (LinearUnitParameter)this.GetParameter(ParameterNames.Tolerance);
+            var radiusParam = (LinearUnitParameter)this.GetParameter(ParameterNames.Radius);
+
+            var spatialReference = ((SourceItemList)this.GetParameter(ParameterNames.InputFeatures)).GetSpatialReference();
+
+            toleranceParam.WithSpatialReferenceUnits(spatialReference);
+            radiusParam.WithSpatialReferenceUnits(spatialReference);
+
+            return Task.CompletedTask;
+        }
+
+        private Task UpdateFields()
+        {
+            var inputFeatureSource = ((IDataSourceCollection2)this.GetParameter(ParameterNames.InputFeatures)).Value;
+            var inputFields = Enum.GetValues<DispersePointsParameter>();
+            if (inputFeatureSource is IFieldSource fieldSource && !fieldSource.HasObjectIdField())
+                inputFields = new[] { DispersePointsParameter.POINT_X, DispersePointsParameter.POINT_Y };
+            ((EnumChoiceParameter<DispersePointsParameter>)this.GetParameter(ParameterNames.DisperseParameter)).WithStringValues(inputFields);
+
+            return Task.CompletedTask;
+        }
+
+        public static class ParameterNames
+        {
+            public const string InputFeatures = "in_features";
+            public const string OutputFeatures = "out_feature_class";
+            public const string Tolerance = "tolerance";
+            public const string Radius = "radius";
+            public const string DisperseMethodParam = "method";
+            public const string DispersePatternParam = "pattern";
+            public const string DisperseParameter = "fields";
+            public const string OutLines = "out_lines";
+        }
+    }
+}

@@ -1,0 +1,415 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using SoldeVik.Core.Data.Fields;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Core.Data;
+using SoldeVik.TelroDor.Core.Data.Classes;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Objects.Data;
+using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Tools.Parameters;
+using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.UI.ViewModels;
+
+namespace SoldeVik.TelroDor.Tools.EliminateSlivers
+{
+    [Customizable(CustomizableAttribute.CustomizationGroup.Components, IsHidden = true)]
+    public sealed class EliminateSliversTool : ToolBase
+    {
+        [CustomizableProperty(null)]
+        public SelectionCriteriaConfig SelectionCriteria { get; set; }
+
+        [CustomizableProperty(typeof(SliverModificationType), 0)]
+        public SliverModificationType SliverModification { get; set; }
+
+        [CustomizableProperty(null)]
+        public IdFieldConfig IdField { get; set; }
+
+        [CustomizableProperty(null)]
+        public OriginFieldConfig OriginField { get; set; }
+
+        public static class ParameterNames
+        {
+            public const string InputFeatures = @"in_features";
+            public const string OutputFeatures = @"out_feature_class";
+            public const string IdFieldName = @"id_field_name";
+        }
+
+        public sealed class SelectionCriteriaConfig
+        {
+            [CustomizableProperty(typeof(ShapeFactorType), 0)]
+            public ShapeFactorType ShapeFactor { get; set; }
+
+            [CustomizableProperty(1d)]
+            public double MaxShapeFactor { get; set; }
+
+            [CustomizableProperty(0d)]
+            public double MaxArea { get; set; }
+
+            [CustomizableProperty(typeof(XtAreaUnits), 9)]
+            public XtAreaUnits MaxAreaUnits { get; set; }
+        }
+
+        public sealed class IdFieldConfig
+        {
+            [CustomizableProperty(true)]
+            public bool Add { get; set; }
+
+            [CustomizableProperty(@"ORIG_OID")]
+            public string FieldName { get; set; }
+        }
+
+        public sealed class OriginFieldConfig
+        {
+            [CustomizableProperty(true)]
+            public bool Add { get; set; }
+
+            [CustomizableProperty(@"Origin")]
+            public string FieldName { get; set; }
+        }
+
+        public override IParameterCollection ConstructParameters()
+        {
+            var inputDatasetOptions = new DatasetOptions();
+            inputDatasetOptions.DatasetType = XtDatasetType.FeatureClass;
+            inputDatasetOptions.GeometryTypes = new[] { Objects.Geometry.GeometryType.Polygon };
+            var inputFeaturesParameter = new SourceItemList(ToolId, ParameterNames.InputFeatures, inputDatasetOptions, ParameterType.Required, false);
+
+            var outputFeatureClassParameter = new OutputFeatureClassParameter(ToolId, @"out_feature_class", ParameterType.Required);
+            outputFeatureClassParameter.AddDependency(inputFeaturesParameter);
+            outputFeatureClassParameter.AddUpdateHandler(UpdateOutputFeatureClass);
+
+            var shapeFactorTypeParameter = new EnumValueParameter<ShapeFactorType>(ToolId, @"sliver_type", ParameterType.Required, ParameterDirection.Input, null);
+
+            var shapeFactorMaxParameter = new DoubleValueParameter(ToolId, @"sliver_max_size", ParameterType.Required, ParameterDirection.Input);
+            shapeFactorMaxParameter.MinimumValue = 0d;
+            shapeFactorMaxParameter.MaximumValue = 1d;
+            shapeFactorMaxParameter.Increment = 0.01;
+            shapeFactorMaxParameter.HelpKey = @"XTools_EliminateSlivers_ShapeFactorMax_Help";
+
+            var measurementSpatialReferenceParameter = new SpatialReferenceParameter(ToolId, @"measurement_spatial_reference", ParameterType.Optional, ParameterDirection.Input);
+            measurementSpatialReferenceParameter.AddDependency(inputFeaturesParameter);
+            measurementSpatialReferenceParameter.AddUpdateHandler(UpdateMeasurementSpatialReference);
+
+            var maxAreaParameter = new NumericParameter(ToolId, @"max_area", ParameterType.Optional, ParameterDirection.Input);
+            maxAreaParameter.MinimumValue = 0d;
+            maxAreaParameter.AvailableUnits = UnitCatalog.AreaUnits.Union(UnitCatalog.MiscAreaUnits);
+            maxAreaParameter.AddDependency(inputFeaturesParameter);
+            maxAreaParameter.AddDependency(measurementSpatialReferenceParameter);
+            maxAreaParameter.AddUpdateHandler(UpdateMaxArea);
+
+            var sliverModificationType = new EnumValueParameter<SliverModificationType>(@"modification_type" == null ? null : ToolId, @"modification_type", ParameterType.Required, ParameterDirection.Input, null);
+
+            var idFieldNameParameter = new FieldParameter(ToolId, ParameterNames.IdFieldName, ParameterType.Optional, ParameterDirection.Input);
+            idFieldNameParameter.AddDependency(inputFeaturesParameter);
+            idFieldNameParameter.AddDependency(outputFeatureClassParameter);
+
+            var originFieldNameParameter = new FieldParameter(ToolId, "origin_field_name", ParameterType.Optional, ParameterDirection.Input);
+            originFieldNameParameter.FieldType = FieldType.String;
+            originFieldNameParameter.AddDependency(inputFeaturesParameter);
+            originFieldNameParameter.AddDependency(outputFeatureClassParameter);
+            originFieldNameParameter.AddDependency(sliverModificationType);
+            idFieldNameParameter.AddDependency(originFieldNameParameter);
+            originFieldNameParameter.AddDependency(idFieldNameParameter);
+
+            return new NamedItemCollection
+            {
+                inputFeaturesParameter,
+                outputFeatureClassParameter,
+                shapeFactorTypeParameter,
+                shapeFactorMaxParameter,
+                measurementSpatialReferenceParameter,
+                maxAreaParameter,
+                sliverModificationType,
+                idFieldNameParameter,
+                originFieldNameParameter,
+            };
+        }
+
+        protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
+        {
+            switch (param.Name)
+            {
+                case ParameterNames.OutputFeatures:
+                    await ValidateOutputDataset(result, (OutputFeatureClassParameter)param, Parameters);
+                    break;
+                case ParameterNames.IdFieldName:
+                    ValidateIdFieldName(result, (FieldParameter)param, Parameters);
+                    break;
+                case "origin_field_name":
+                    ValidateOriginFieldName(result, (FieldParameter)param, Parameters);
+                    break;
+                case "sliver_max_size":
+                    await ValidateShapeFactorMax(result, (DoubleValueParameter)param, Parameters);
+                    break;
+                case "max_area":
+                    await ValidateMaxArea(result, (NumericParameter)param, Parameters);
+                    break;
+            }
+            return result;
+        }
+        private static async Task<IMessageLog> ValidateOutputDataset(IMessageLog result, IDatasetSource outputFeatureClassParameter, IParameterCollection parameters)
+        {
+            bool isValidOutput = await parameters[@"in_features"].IsValidOutputAsync(outputFeatureClassParameter);
+            if (!isValidOutput)
+            {
+                result.AddError(Resources.Tools.EliminateSlivers.Validation.Error_OutputSameAsInput, ErrorSeverity.Default);
+            }
+            return result;
+        }
+        private static void ValidateIdFieldName(IMessageLog result, FieldParameter idFieldNameParameter, IParameterCollection parameters)
+        {
+            var inputFeaturesParameter = (IDataSourceCollection2)parameters[@"in_features"];
+            var outputFeatureClassParameter = (IDatasetSource)parameters[@"out_feature_class"];
+            var originFieldNameParameter = (FieldParameter)parameters["origin_field_name"];
+            FieldDescriptor[] fieldDescriptors = null;
+            if (originFieldNameParameter.IsChecked && !originFieldNameParameter.IsEmpty)
+            {
+                fieldDescriptors = new[]
+                {
+                    new FieldDescriptor
+                    {
+                        Name = originFieldNameParameter.Value,
+                        Type = FieldType.String
+                    }
+                };
+            }
+            result.EvaluateLogicalField(idFieldNameParameter, inputFeaturesParameter, outputFeatureClassParameter, fieldDescriptors, false);
+        }
+        private static void ValidateOriginFieldName(IMessageLog result, FieldParameter originFieldNameParameter, IParameterCollection parameters)
+        {
+            if (!originFieldNameParameter.IsChecked || originFieldNameParameter.IsEmpty)
+                return;
+            var originModificationType = ((EnumValueParameter<SliverModificationType>)parameters["modification_type"]).Value;
+            if (originModificationType == SliverModificationType.SnapToArea && originFieldNameParameter.IsEmpty)
+            {
+                result.AddError(Resources.Tools.EliminateSlivers.Validation.Error_PercentageAreaOriginOrNoIdField, ErrorSeverity.Default);
+                return;
+            }
+            var inputFeaturesParameter = (IDataSourceCollection2)parameters[@"in_features"];
+            var outputFeatureClassParameter = (IDatasetSource)parameters[@"out_feature_class"];
+            var idFieldNameParameter = (FieldParameter)parameters["id_field_name"];
+            FieldDescriptor[] fieldDescriptors = null;
+            if (idFieldNameParameter.IsChecked && !idFieldNameParameter.IsEmpty)
+            {
+                fieldDescriptors = new[]
+                {
+                    new FieldDescriptor
+                    {
+                        Name = idFieldNameParameter.Value,
+                        Type = FieldType.Integer
+                    }
+                };
+            }
+            result.EvaluateLogicalField(originFieldNameParameter, inputFeaturesParameter, outputFeatureClassParameter, fieldDescriptors, true);
+        }
+        private static Task<IMessageLog> ValidateShapeFactorMax(IMessageLog result, IRangeParameter shapeFactorMaxParameter, IParameterCollection parameters)
+        {
+            var maxFactor = shapeFactorMaxParameter.Value.GetValueOrDefault();
+            if (maxFactor > shapeFactorMaxParameter.MaximumValue || maxFactor < shapeFactorMaxParameter.MinimumValue)
+                result.AddError(Resources.Tools.EliminateSlivers.Validation.Error_ShapeFactorOutOfRange, ErrorSeverity.Default);
+            return Task.FromResult(result);
+        }
+        private static Task<IMessageLog> ValidateMaxArea(IMessageLog result, NumericParameter maxAreaParameter, IParameterCollection parameters)
+        {
+            var measurementSpatialReferenceParameter =
+                (SpatialReferenceParameter)parameters[@"measurement_spatial_reference"];
+            var spatialReference = measurementSpatialReferenceParameter.Value.ToSpatialReference();
+            if (spatialReference != null && spatialReference.IsGeographic)
+            {
+                if (maxAreaParameter.Value > 0d)
+                {
+                    result.AddWarning(measurementSpatialReferenceParameter.IsAsInput
+                        ? Resources.Tools.EliminateSlivers.Validation.Warning_InputSpatialReferenceGeographic
+                        : Resources.Tools.EliminateSlivers.Validation.Warning_MetersProjection, WarningLevel.Default);
+                }
+            }
+            return Task.FromResult(result);
+        }
+
+        public override async Task Execute(IParameterCollection parameters, ICancelTracker cancelTracker = null, OptionSet options = null, IToolMessages messages = null)
+        {
+            var inputFeaturesParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
+            IDataSource inputDataSource = inputFeaturesParameter.DataSource;
+            bool useInputSelection = (options != null && options.UseSelection) || inputFeaturesParameter.UseSelectedFeatures;
+            if (useInputSelection)
+            {
+                useInputSelection = await inputFeaturesParameter.HasSelectedFeaturesAsync();
+            }
+
+            var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
+            string outputWorkspace = outputFeatureClassParameter.WorkspacePath;
+            string outputFeatureDataset = outputFeatureClassParameter.FeatureDatasetName;
+            string outputName = outputFeatureClassParameter.FeatureClassName;
+
+            var shapeFactorTypeParameter = (EnumValueParameter<ShapeFactorType>)parameters[@"sliver_type"];
+            ShapeFactorType shapeFactor = shapeFactorTypeParameter.Value;
+            var shapeFactorMaxParameter = (DoubleValueParameter)parameters[@"sliver_max_size"];
+            double shapeFactorMax = shapeFactorMaxParameter.Value.GetValueOrDefault();
+
+            var measurementSpatialReferenceParameter = (SpatialReferenceParameter)Parameters[@"measurement_spatial_reference"];
+            SpatialReference measurementSpatialReference = measurementSpatialReferenceParameter.Value.As<SpatialReference>();
+            SpatialReferenceType spatialRefType = measurementSpatialReference?.IsProjected == true
+                ? SpatialReferenceType.Projected
+                : measurementSpatialReference?.IsGeographic == true
+                    ? SpatialReferenceType.Geographic
+                    : SpatialReferenceType.None;
+
+            var maxAreaParameter = (NumericParameter)parameters[@"max_area"];
+            double? maxArea = maxAreaParameter.Value;
+            if (maxArea > 0d && measurementSpatialReference?.IsProjected == true)
+            {
+                maxArea = maxArea.Value.ConvertToStandardUnit(maxAreaParameter.Unit, measurementSpatialReference);
+            }
+
+            var sliverModificationType = (EnumValueParameter<SliverModificationType>)parameters[@"modification_type"];
+            SliverModificationType sliverModification = sliverModificationType.Value;
+
+            var idFieldNameParameter = (FieldParameter)parameters[ParameterNames.IdFieldName];
+            string idFieldName = idFieldNameParameter.Value;
+            bool addIdField = idFieldNameParameter.IsChecked && !string.IsNullOrEmpty(idFieldName);
+
+            var originFieldNameParameter = (FieldParameter)parameters["origin_field_name"];
+            string originFieldName = originFieldNameParameter.Value;
+            bool addOriginField = originFieldNameParameter.IsChecked && !string.IsNullOrEmpty(originFieldName);
+
+            ParameterStatistics.SetEnumValue(sliverModificationType, ToolId, StatisticsPropertyType.SliverModification);
+            ParameterStatistics.SetEnumValue(shapeFactorTypeParameter, ToolId, StatisticsPropertyType.ShapeFactor);
+            ParameterStatistics.SetDoubleValue(ToolId, shapeFactorMax, 1d, StatisticsPropertyType.ShapeFactorMaxValue);
+            ParameterStatistics.SetDoubleValue(ToolId, maxArea.GetValueOrDefault(), 0d, StatisticsPropertyType.SliverMaxArea);
+            ParameterStatistics.SetValue(ToolId, StatisticsPropertyType.SliverMaxAreaUnits, maxAreaParameter.Unit);
+            ParameterStatistics.SetValue(ToolId, StatisticsPropertyType.MeasurementSpatialReferenceType, spatialRefType);
+            ParameterStatistics.SetValue(ToolId, StatisticsPropertyType.MeasurementSpatialReferenceAsInput, measurementSpatialReferenceParameter.IsAsInput);
+            ParameterStatistics.SetValue(ToolId, StatisticsPropertyType.AddInputIdField, addIdField);
+            ParameterStatistics.SetValue(ToolId, StatisticsPropertyType.AddOriginField, addOriginField);
+
+            await QueuedTask.Run(() =>
+            {
+                inputFeaturesParameter.InitializeDataSource(ToolId);
+                inputFeaturesParameter.ApplySelection(ToolId, useInputSelection);
+                outputFeatureClassParameter.PrepareOutput(ToolId);
+            });
+
+            FeatureSource inputFeatureSource = inputDataSource.GetFeatureSource();
+            var sliverOptions = new SliverOptions
+            {
+                InputFeatureSource = inputFeatureSource,
+                UseSelection = useInputSelection,
+                OutputWorkspace = outputWorkspace,
+                OutputFeatureDataset = outputFeatureDataset,
+                OutputName = outputName,
+                ShapeFactor = shapeFactor,
+                MinShapeFactor = 0d,
+                MaxShapeFactor = shapeFactorMax,
+                MeasurementSpatialReference = measurementSpatialReference,
+                MaxArea = maxArea,
+                ModificationType = sliverModification,
+                AddIdField = addIdField,
+                IdFieldName = idFieldName,
+                AddOriginField = addOriginField,
+                OriginFieldName = originFieldName,
+            };
+            var operation = new SliverOperation(sliverOptions);
+            operation.HasValidInput = await QueuedTask.Run(() => inputFeatureSource.IsValid());
+            await operation.ExecuteAsync(cancelTracker);
+        }
+
+        public override void SaveParametersState()
+        {
+            if (SelectionCriteria == null)
+            {
+                SelectionCriteria = new SelectionCriteriaConfig();
+            }
+            var maxAreaParameter = (NumericParameter)Parameters[@"max_area"];
+            SelectionCriteria.MaxArea = maxAreaParameter.Value.GetValueOrDefault();
+            SelectionCriteria.MaxAreaUnits = maxAreaParameter.Unit;
+            var shapeFactorType = (EnumValueParameter<ShapeFactorType>)Parameters[@"sliver_type"];
+            SelectionCriteria.ShapeFactor = shapeFactorType.Value;
+            var shapeFactorMaxParameter = (DoubleValueParameter)Parameters[@"sliver_max_size"];
+            SelectionCriteria.MaxShapeFactor = shapeFactorMaxParameter.Value ?? 1d;
+            var sliverModificationType = (EnumValueParameter<SliverModificationType>)Parameters[@"modification_type"];
+            SliverModification = sliverModificationType.Value;
+
+            if (IdField == null)
+            {
+                IdField = new IdFieldConfig();
+            }
+            var idFieldNameParameter = (FieldParameter)Parameters[ParameterNames.IdFieldName];
+            IdField.Add = idFieldNameParameter.IsChecked;
+            IdField.FieldName = idFieldNameParameter.Value;
+
+            if (OriginField == null)
+            {
+                OriginField = new OriginFieldConfig();
+            }
+            var originFieldNameParameter = (FieldParameter)Parameters["origin_field_name"];
+            OriginField.Add = originFieldNameParameter.IsChecked;
+            OriginField.FieldName = originFieldNameParameter.Value;
+        }
+
+        public override void LoadParametersState()
+        {
+            EnsureParameters();
+            if (SelectionCriteria != null)
+            {
+                var maxAreaParameter = (NumericParameter)Parameters[@"max_area"];
+                maxAreaParameter.Value = SelectionCriteria.MaxArea;
+                maxAreaParameter.Unit = SelectionCriteria.MaxAreaUnits;
+                ((EnumValueParameter<ShapeFactorType>)Parameters[@"sliver_type"]).Value = SelectionCriteria.ShapeFactor;
+                ((DoubleValueParameter)Parameters[@"sliver_max_size"]).Value = SelectionCriteria.MaxShapeFactor;
+            }
+            ((EnumValueParameter<SliverModificationType>)Parameters[@"modification_type"]).Value = SliverModification;
+            if (IdField != null)
+            {
+                var idFieldNameParameter = (FieldParameter)Parameters[ParameterNames.IdFieldName];
+                idFieldNameParameter.IsChecked = IdField.Add;
+                idFieldNameParameter.Value = IdField.FieldName;
+            }
+            if (OriginField != null)
+            {
+                var originFieldNameParameter = (FieldParameter)Parameters["origin_field_name"];
+                originFieldNameParameter.IsChecked = OriginField.Add;
+                originFieldNameParameter.Value = OriginField.FieldName;
+            }
+        }
+
+        private async Task UpdateOutputFeatureClass()
+        {
+            var inputFeaturesParameter = (SourceItemList)Parameters[ParameterNames.InputFeatures];
+            var outputFeatureClassParameter = (OutputFeatureClassParameter)Parameters[ParameterNames.OutputFeatures];
+            await GeoprocessingRunner2.UpdateOutputAsync(ToolId, outputFeatureClassParameter, inputFeaturesParameter, false, false);
+        }
+
+        private Task UpdateMeasurementSpatialReference()
+        {
+            var inputFeaturesParameter = (SourceItemList)Parameters[ParameterNames.InputFeatures];
+            var measurementSpatialReference = (SpatialReferenceParameter)Parameters[@"measurement_spatial_reference"];
+            SpatialReference spatialReference = inputFeaturesParameter.GetSpatialReference();
+            measurementSpatialReference.DefaultValue = spatialReference.ToParameterValue();
+            measurementSpatialReference.IsEnabled = inputFeaturesParameter.IsEmpty || !spatialReference.IsProjected;
+            if (!measurementSpatialReference.IsEnabled)
+                measurementSpatialReference.Value = null;
+
+            return Task.CompletedTask;
+        }
+
+        private async Task UpdateMaxArea()
+        {
+            var maxAreaParameter = (NumericParameter)Parameters[@"max_area"];
+            SpatialReference spatialReference = ((SpatialReferenceParameter)Parameters[@"measurement_spatial_reference"]).Value.ToSpatialReference();
+            if (spatialReference == null)
+            {
+                maxAreaParameter.AvailableUnits = UnitCatalog.AreaUnits.Union(UnitCatalog.MiscAreaUnits);
+                return;
+            }
+            maxAreaParameter.UseProjectedUnits = !spatialReference.IsGeographic;
+            maxAreaParameter.SpatialReference = spatialReference;
+            await maxAreaParameter.RefreshUnitsAsync();
+        }
+    }
+}

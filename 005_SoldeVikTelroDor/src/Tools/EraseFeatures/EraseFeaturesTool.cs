@@ -1,0 +1,180 @@
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using System;
+using System.Threading.Tasks;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Tools.Statistics;
+
+namespace SoldeVik.TelroDor.Tools.EraseFeatures
+{
+    public sealed class EraseFeaturesTool : ToolBase
+    {
+        public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
+        {
+            #region Settings
+
+            var inputDataSourceParameter = (SourceItemList)parameters["in_features"];
+            var inputDataSourceDesc = DataSourceDescription.GetInstance(inputDataSourceParameter);
+
+            bool useInputSelection = options != null && options.UseSelection || inputDataSourceParameter.HasDefinitionQuery;
+            if (!useInputSelection)
+            {
+                useInputSelection = await inputDataSourceParameter.HasSelectionAsync();
+            }
+
+            var overlayDataSourceParameter = (SourceItemList)parameters["erase_features"];
+            var overlayDataSourceDesc = DataSourceDescription.GetInstance(overlayDataSourceParameter);
+
+            bool useOverlaySelection = options != null && options.UseSelection || overlayDataSourceParameter.HasDefinitionQuery;
+            if (!useOverlaySelection)
+            {
+                useOverlaySelection = await overlayDataSourceParameter.HasSelectionAsync();
+            }
+
+            var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters["out_feature_class"];
+
+            var outputWorkspace = outputFeatureClassParameter.WorkspacePath;
+            var outputDataset = outputFeatureClassParameter.DatasetName;
+            var outputName = outputFeatureClassParameter.Name;
+
+            await QueuedTask.Run(() =>
+            {
+                inputDataSourceParameter.Prepare(_gpTool);
+                inputDataSourceParameter.PrepareSelection(_gpTool, useInputSelection);
+                overlayDataSourceParameter.Prepare(_gpTool);
+                overlayDataSourceParameter.PrepareSelection(_gpTool, useOverlaySelection);
+                outputFeatureClassParameter.Prepare(_gpTool);
+            });
+
+            var eraseToleranceUnitsParam = (LinearUnitParameter)parameters["erase_tolerance_units"];
+            _gpTool.SetProperty(StatisticsPropertyType.ToleranceUnits, eraseToleranceUnitsParam.Unit);
+
+            Distance eraseTolerance = null;
+            if (!eraseToleranceUnitsParam.IsEmpty)
+            {
+                double? eraseToleranceValue = eraseToleranceUnitsParam.Value;
+                if (eraseToleranceValue.HasValue)
+                {
+                    eraseTolerance = new Distance
+                    {
+                        Value = eraseToleranceValue.Value,
+                        Unit = eraseToleranceUnitsParam.Unit != default ? StatsUtils.GetLinearUnit(eraseToleranceUnitsParam.Unit) : null
+                    };
+                }
+            }
+
+            #endregion Settings
+
+            #region Inputs
+
+            //Create inputFeatureSource
+            var inputFeatureSource = inputDataSourceDesc.MakeDataSource();
+
+            //Create erase features
+            var createParameters = new CreateFeaturesParameters
+            {
+                InputFeatures = inputFeatureSource,
+                UseInputSelection = useInputSelection,
+                EraseFeatures = overlayDataSourceDesc.MakeDataSource(),
+                UseEraseSelection = useOverlaySelection,
+                OutputWorkspace = outputWorkspace,
+                OutputDataset = outputDataset,
+                OutputName = outputName,
+                EraseTolerance = eraseTolerance
+            };
+
+            #endregion Inputs
+
+            //Determine whether the input feature type we are working with is comprised of M and/or Z values
+            ArcGIS.Core.Geometry.GeometryType geomType = ArcGIS.Core.Geometry.GeometryType.Unknown;
+            bool? hasM = null;
+            bool? hasZ = null;
+            await QueuedTask.Run(() =>
+            {
+                geomType = inputFeatureSource.GeometryType;
+                hasM = inputFeatureSource.HasM;
+                hasZ = inputFeatureSource.HasZ;
+            });
+
+            #region Setup and Execute Tool
+
+            var createFeaturesTask = new CreateFeaturesTask(geomType, createParameters)
+            {
+                HasM = hasM,
+                HasZ = hasZ
+            };
+
+            await createFeaturesTask.ExecuteAsync(trackCancel);
+
+            #endregion Setup and Execute Tool
+        }
+
+        protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
+        {
+            await Task.Yield();
+
+            switch (param.Name)
+            {
+                case "erase_features":
+                    var inputDataSourceParameter = (SourceItemList)Parameters["in_features"];
+                    if (!await ParameterQC.AreDifferentAsync(inputDataSourceParameter, param))
+                    {
+                        result.AddMessage(Messages.InputAndEraseFeaturesMustDiffer, ErrorSeverity.Error);
+                    }
+                    else
+                    {
+                        var inputFeatureSource = DataSourceDescription.GetInstance(inputDataSourceParameter).MakeDataSource();
+                        GeometryType inputGeometryType = inputFeatureSource == null
+                            ? GeometryType.Unknown
+                            : GeometryTypeConverter.FromArcGIS(inputFeatureSource.GeometryType);
+
+                        var eraseFeatureSource = DataSourceDescription.GetInstance((SourceItemList)param).MakeDataSource();
+                        GeometryType eraseGeometryType = eraseFeatureSource == null
+                            ? GeometryType.Unknown
+                            : GeometryTypeConverter.FromArcGIS(eraseFeatureSource.GeometryType);
+
+                        if (inputGeometryType != GeometryType.Unknown && eraseGeometryType != GeometryType.Unknown && eraseGeometryType < inputGeometryType)
+                        {
+                            result.AddMessage(Messages.ThatGeometryTypeIsNotSupp, ErrorSeverity.Error);
+                        }
+                    }
+                    break;
+                case "out_feature_class":
+                    if (!await ParameterQC.AreDifferentAsync(Parameters["in_features"], param))
+                    {
+                        result.AddMessage(Messages.OutputMustDifferFromInput, ErrorSeverity.Error);
+                    }
+                    if (!await ParameterQC.AreDifferentAsync(Parameters["erase_features"], param))
+                    {
+                        result.AddMessage(Messages.OutputMustDifferFromErase, ErrorSeverity.Error);
+                    }
+                    break;
+                case "erase_tolerance_units":
+                    if (((LinearUnitParameter)param).Value < 0)
+                    {
+                        result.AddMessage(Messages.NegativeValuesAreNotVali, ErrorSeverity.Error);
+                    }
+                    break;
+            }
+
+            return result;
+        }
+
+        private Task UpdateOutputFeatureClass()
+        {
+            IParameter optionalOutputFeatureClassParam = Parameters["out_feature_class"];
+            IParameter inputDataSourceParam = Parameters["in_features"];
+            return ParameterQC.GetDefaultResizeOutputFeatureClass(_gpTool, inputDataSourceParam, optionalOutputFeatureClassParam, false, false);
+        }
+
+        private Task UpdateUnits()
+        {
+            ArcGIS.Core.Geometry.SpatialReference spatialReference;
+            spatialReference = ((SourceItemList)Parameters["in_features"]).SpatialReference;
+            LinearUnitParameter eraseToleranceUnitsParam = (LinearUnitParameter)Parameters["erase_tolerance_units"];
+            eraseToleranceUnitsParam.SpatialReference = spatialReference;
+            return Task.CompletedTask;
+        }
+    }
+}

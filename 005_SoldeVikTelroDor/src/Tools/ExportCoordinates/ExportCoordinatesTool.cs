@@ -1,0 +1,366 @@
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Enums;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Objects.Data;
+using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Properties;
+using SoldeVik.TelroDor.Tools.AddXYZ;
+using SoldeVik.TelroDor.Tools.Statistics;
+using SpatialReference = ArcGIS.Core.Geometry.SpatialReference;
+
+namespace SoldeVik.TelroDor.Tools.ExportCoordinates
+{
+	[Customizable(CustomizableAttribute.CustomizationGroup.Components, IsHidden = true)]
+	public sealed class ExportCoordinatesTool : ToolBase
+	{
+		private const string X_DEFAULT_FIELD_NAME = "X";
+		private const string Y_DEFAULT_FIELD_NAME = "Y";
+		private const string Z_DEFAULT_FIELD_NAME = "Z";
+
+		private static readonly Dictionary<CoordinateParameter, Tuple<string, FieldType>> FieldsDescriptions = new Dictionary<CoordinateParameter, Tuple<string, FieldType>>
+		{
+			{ CoordinateParameter.X, Tuple.Create(X_DEFAULT_FIELD_NAME, FieldType.Double) },
+			{ CoordinateParameter.Y, Tuple.Create(Y_DEFAULT_FIELD_NAME, FieldType.Double) },
+			{ CoordinateParameter.Z, Tuple.Create(Z_DEFAULT_FIELD_NAME, FieldType.Double) }
+		};
+
+		private static readonly Dictionary<GeometryType, ExportPointCategory[]> PointLocations = new Dictionary<GeometryType, ExportPointCategory[]>
+		{
+			{ GeometryType.Point, new[] { ExportPointCategory.CENTER }},
+			{ GeometryType.Polygon, new[] { ExportPointCategory.CENTER, ExportPointCategory.CENTROID, ExportPointCategory.INSIDE, ExportPointCategory.BOUNDARY, ExportPointCategory.VERTICES }},
+			{ GeometryType.Polyline, new[] { ExportPointCategory.CENTER, ExportPointCategory.VERTICES }}
+		};
+
+		private static readonly Dictionary<CoordinateParameter, StatisticsFieldSettings> ParametersStatisticsProperties = new Dictionary<CoordinateParameter, StatisticsFieldSettings>
+		{
+			{
+				CoordinateParameter.X,
+				new StatisticsFieldSettings(StatisticsPropertyType.XOutput, StatisticsPropertyType.XFieldUpd)
+			},
+			{
+				CoordinateParameter.Y,
+				new StatisticsFieldSettings(StatisticsPropertyType.YOutput, StatisticsPropertyType.YFieldUpd)
+			},
+			{
+				CoordinateParameter.Z,
+				new StatisticsFieldSettings(StatisticsPropertyType.ZOutput, StatisticsPropertyType.ZFieldUpd)
+			}
+		};
+
+		[CustomizableProperty(IsHidden = true)]
+		public bool OpenFile { get; set; }
+
+		[CustomizableProperty(IsHidden = true)]
+		public IEnumerable<IFieldDefinition> SelectedFields { get; set; }
+
+		[CustomizableProperty(typeof(ExportPointCategory), 5, IsHidden = true)]
+		public ExportPointCategory SourcePointLocation { get; set; }
+
+		[CustomizableProperty(typeof(TextEncoding), 1)]
+		public TextEncoding TextEncoding { get; set; }
+
+		[CustomizableProperty(IsHidden = true)]
+		public AddXYZTool.XCoordConfig XCoordField { get; set; }
+
+		[CustomizableProperty(typeof(XyConvertMode), 0, IsHidden = true)]
+		public XyConvertMode XYCoordFormat { get; set; }
+
+		[CustomizableProperty(IsHidden = true)]
+		public AddXYZTool.YCoordConfig YCoordField { get; set; }
+
+		[CustomizableProperty(IsHidden = true)]
+		public AddXYZTool.ZCoordConfig ZCoordField { get; set; }
+
+		public override async Task Execute(
+			IParameterCollection parameters,
+			ICancelTracker trackCancel = null,
+			OptionSet options = null,
+			IToolMessages messages = null)
+		{
+			var inFeaturesParam = (SourceItemList)parameters["inFeatures"];
+			bool useSelection = inFeaturesParam.HasSelection && await inFeaturesParam.ConfirmUseSelectionAsync();
+
+			await QueuedTask.Run(() =>
+			{
+				inFeaturesParam.SetUseSelection(GetType(), useSelection);
+				inFeaturesParam.SaveHistory(GetType());
+			});
+
+			var coordinatesParam = (EnumChoiceParameter<CoordinateParameter>)parameters["Coordinates"];
+			ParameterStatistics.SetSelectedParameters(coordinatesParam, GetType(), ParametersStatisticsProperties);
+
+			var pointTypeParam = (EnumValueParameter<ExportPointCategory>)parameters["PointType"];
+			ParameterStatistics.SetEnumValue(pointTypeParam, GetType(), StatisticsPropertyType.PointType);
+
+			var outputFileParam = (OutputFileParameter)parameters["OutputFile"];
+			IEnumerable<IFieldDefinition> fields = ((ISelectedFieldsParameter)parameters["OutFields"]).SelectedFields;
+			var angularUnitsMode = (EnumValueParameter<XyConvertMode>)parameters["xyConvertMode"];
+			var outputCoordinateSystemParam = (SpatialReferenceParameter)parameters["OutputCoordinateSystem"];
+
+			IDataSource dataSource = inFeaturesParam.DataSource;
+			FeatureSource featureSource = new FeatureSource(dataSource);
+			IReadOnlyDictionary<CoordinateParameter, string> selectedParameters = coordinatesParam.DisplayNames;
+
+			// Save settings for statistics
+			var fieldNames = fields.Select(f => f.Name).ToArray();
+			var fieldsCount = fieldNames.Length;
+			if (fieldsCount > 0)
+				ParameterStatistics.SetPropertyValue(GetType(), StatisticsPropertyType.FieldsCount, fieldsCount);
+
+			SpatialReference outputSpatialReference = outputCoordinateSystemParam.IsEmpty()
+				? await QueuedTask.Run(featureSource.GetSpatialReference)
+				: outputCoordinateSystemParam.Value?.ToNative<SpatialReference>();
+
+			await QueuedTask.Run(async () =>
+			{
+				var builder = new ExportOptionsBuilder
+				{
+					FeatureSource = featureSource,
+					UseSelection = useSelection,
+					SpatialReference = outputSpatialReference,
+					PointType = pointTypeParam.Value,
+					TextEncoding = TextEncoding,
+					OutputFile = outputFileParam,
+					FieldNames = fieldNames,
+					Coordinates = selectedParameters,
+					XyConvertMode = angularUnitsMode.Value
+				};
+				await builder.Build().ExportAsync(trackCancel);
+			});
+
+			ParameterStatistics.SetPropertyValue(GetType(), StatisticsPropertyType.ExportAdditionalFields, fields.Any());
+		}
+
+		public override void LoadParametersState()
+		{
+			base.LoadParametersState();
+
+			((EnumValueParameter<ExportPointCategory>)Parameters["PointType"]).SetValue(this.SourcePointLocation);
+			((EnumValueParameter<XyConvertMode>)Parameters["xyConvertMode"]).SetValue(this.XYCoordFormat);
+
+			var param = (EnumChoiceParameter<CoordinateParameter>)Parameters["Coordinates"];
+			IDictionary<CoordinateParameter, ParameterDescription> descriptions = param.Descriptions;
+
+			if (XCoordField == null || YCoordField == null || ZCoordField == null)
+				return;
+
+			var values = new Dictionary<CoordinateParameter, string>
+			{
+				{ CoordinateParameter.X, XCoordField.X },
+				{ CoordinateParameter.Y, YCoordField.Y },
+				{ CoordinateParameter.Z, ZCoordField.Z }
+			};
+			foreach (var kvp in values)
+			{
+				descriptions[kvp.Key].FieldName = kvp.Value;
+			}
+			param.SetValue(values);
+
+			param.SetSelectedItems(new Dictionary<CoordinateParameter, bool>
+			{
+				{ CoordinateParameter.X, true },
+				{ CoordinateParameter.Y, true },
+				{ CoordinateParameter.Z, true }
+			}.Where(p => p.Value).Select(p => p.Key));
+		}
+
+		public override void SaveParametersState()
+		{
+			base.SaveParametersState();
+
+			var param = (EnumValueParameter<ExportPointCategory>)Parameters["PointType"];
+			SourcePointLocation = param.Value;
+
+			var param2 = (EnumValueParameter<XyConvertMode>)Parameters["xyConvertMode"];
+			XYCoordFormat = param2.Value;
+
+			IReadOnlyDictionary<CoordinateParameter, string> selectedDict = ((EnumChoiceParameter<CoordinateParameter>)Parameters["Coordinates"]).DisplayNames;
+			string s;
+			bool found;
+
+			if (XCoordField == null)
+				XCoordField = new AddXYZTool.XCoordConfig();
+
+			XCoordField.Enabled = found = selectedDict.TryGetValue(CoordinateParameter.X, out s);
+			if (found)
+				XCoordField.X = s;
+
+			if (YCoordField == null)
+				YCoordField = new AddXYZTool.YCoordConfig();
+
+			YCoordField.Enabled = found = selectedDict.TryGetValue(CoordinateParameter.Y, out s);
+			if (found)
+				YCoordField.Y = s;
+
+			if (ZCoordField == null)
+				ZCoordField = new AddXYZTool.ZCoordConfig();
+
+			ZCoordField.Enabled = found = selectedDict.TryGetValue(CoordinateParameter.Z, out s);
+			if (found)
+				ZCoordField.Z = s;
+		}
+
+		protected override async Task OnInitialize()
+		{
+			await UpdateFieldsParameter();
+			await UpdatePointTypeParameter();
+		}
+
+		protected override Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
+		{
+			switch (param.Name)
+			{
+				case "inFeatures":
+				{
+					IDataSource dataSource = ((IDataSourceCollection2)param).DataSource;
+					if (dataSource == null || dataSource is FailedDataSource)
+						break;
+
+					if (DatastoreExtensions.GetDataset<ArcGIS.Core.Data.Table>(dataSource) == null)
+					{
+						result.Add(Resources.InputDatasetNotFound, ErrorSeverity.Error);
+						break;
+					}
+
+					if (dataSource is IFieldSource fieldSource && !fieldSource.HasFields)
+						result.Add(Resources.InputHasNoFields, ErrorSeverity.Error);
+					break;
+				}
+				case "OutputFile":
+				{
+					var fileParam = (IFileParameter)param;
+					string path = fileParam.Value;
+					if (string.IsNullOrEmpty(path))
+						break;
+
+					IEnumerable<string> extensions = fileParam.Filters.SelectMany(filter => filter.Extensions);
+					if (!extensions.Any())
+						break;
+
+					string extension = Path.GetExtension(path);
+					if (!extensions.Any(ext => ext.EndsWith(extension)))
+						result.Add(Resources.UnsupportedOutputFileExtension, ErrorSeverity.Warning);
+					break;
+				}
+				case "xyConvertMode":
+				{
+					var convertModeParam = (EnumValueParameter<XyConvertMode>)param;
+					if (convertModeParam.IsEmpty())
+						break;
+
+					if (!(((SourceItemList)Parameters["inFeatures"]).DataSource is IGeometryDataSource geometrySource))
+						break;
+
+					var spatialRefParam = (SpatialReferenceParameter)Parameters["OutputCoordinateSystem"];
+					SpatialReference spatialReference = !spatialRefParam.IsEmpty()
+						? spatialRefParam.Value?.ToNative<SpatialReference>()
+						: geometrySource.SpatialReference.ToNative<SpatialReference>();
+
+					if (spatialReference?.IsProjected != true)
+						break;
+
+					if (convertModeParam.Value == default(XyConvertMode))
+						break;
+
+					result.Add(Resources.AngularFormatRequiresGeographicCoordinates, ErrorSeverity.Error);
+					break;
+				}
+				case "OutputCoordinateSystem":
+				{
+					var spatialRefParam = (SpatialReferenceParameter)param;
+					if (spatialRefParam.IsEmpty())
+						break;
+
+					SpatialReference spatialReference = spatialRefParam.Value?.ToNative<SpatialReference>();
+					if (spatialReference?.IsUnknown == true)
+						result.Add(Resources.UnknownOutputSpatialReference, ErrorSeverity.Error);
+					break;
+				}
+			}
+
+			return Task.FromResult(result);
+		}
+
+		private Task<SpatialReference> GetOutputSpatialReference()
+		{
+			var inFeaturesParam = (SourceItemList)Parameters["inFeatures"];
+			var spatialRefParam = (SpatialReferenceParameter)Parameters["OutputCoordinateSystem"];
+
+			SpatialReference spatialReference = spatialRefParam.IsEmpty()
+				? inFeaturesParam.GetSpatialReference()
+				: spatialRefParam.Value?.ToNative<SpatialReference>();
+			return Task.FromResult(spatialReference);
+		}
+
+		private Task UpdateOutput()
+		{
+			IParameter outputParam = Parameters["OutputFile"];
+			IParameter inFeaturesParam = Parameters["inFeatures"];
+			return GeoprocessingRunner2.UpdateOutputPath(GetType(), inFeaturesParam, outputParam, true, false);
+		}
+
+		private async Task UpdateFieldsParameter()
+		{
+			SpatialReference spatialReference = await GetOutputSpatialReference();
+
+			var convertModeParam = (EnumValueParameter<XyConvertMode>)Parameters["xyConvertMode"];
+			XyConvertMode convertMode = convertModeParam.IsEmpty() ? XyConvertMode.NONE : convertModeParam.Value;
+			if (convertMode != default(XyConvertMode) && spatialReference?.IsProjected == true)
+				convertMode = XyConvertMode.NONE;
+
+			var coordinatesParam = (EnumChoiceParameter<CoordinateParameter>)Parameters["Coordinates"];
+			Dictionary<CoordinateParameter, ArcGIS.Core.Data.FieldType> fieldTypes = convertMode.GetFieldTypes();
+			foreach (var item in coordinatesParam.Descriptions)
+			{
+				item.Value.FieldType = FieldTypeConverter.ToFieldType(fieldTypes[item.Key]);
+			}
+
+			IDataSource dataSource = ((IDataSourceCollection2)Parameters["inFeatures"]).DataSource;
+			var geometryType = GeometryType.Unknown;
+			bool hasZ = true;
+			if (dataSource is IGeometryDataSource geometrySource)
+			{
+				geometryType = geometrySource.GeometryType;
+				hasZ = geometrySource.HasZ;
+			}
+
+			CoordinateParameter[] coordinates = Enum.GetValues<CoordinateParameter>();
+			if (!hasZ || geometryType == GeometryType.Polygon)
+				coordinates = new[] { CoordinateParameter.X, CoordinateParameter.Y };
+
+			coordinatesParam.SetItems(coordinates);
+		}
+
+		private Task UpdatePointTypeParameter()
+		{
+			GeometryType geometryType = ((IDataSourceCollection2)Parameters["inFeatures"]).DataSource.GetGeometryType();
+
+			ExportPointCategory[] pointCategories = PointLocations.TryGetValue(geometryType, out var points)
+				? points
+				: new[] { ExportPointCategory.CENTER };
+
+			var param = (EnumValueParameter<ExportPointCategory>)Parameters["PointType"];
+			param.SetItems(pointCategories, param.Value);
+			return Task.CompletedTask;
+		}
+
+		private async Task UpdateAngularParameter()
+		{
+			SpatialReference spatialRef = await GetOutputSpatialReference();
+			bool isGeographic = spatialRef == null || spatialRef.IsGeographic;
+			XyConvertMode[] allowedItems = isGeographic ? Enum.GetValues<XyConvertMode>() : new[] { default(XyConvertMode) };
+
+			var param = (EnumValueParameter<XyConvertMode>)Parameters["xyConvertMode"];
+			param.IsEnabled = isGeographic;
+			param.SetItems(allowedItems, param.Value);
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace SoldeVik.TelroDor.Tools
+{
+    public class ExportException : Exception
+    {
+        public ExportException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace SoldeVik.TelroDor.Tools
+{
+    public enum ExportGeoTiffResampling
+    {
+        NearestNeighbor,
+        Bilinear,
+        Cubic
+    }
+}

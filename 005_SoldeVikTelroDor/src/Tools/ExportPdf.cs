@@ -1,0 +1,23 @@
+using System;
+
+namespace SoldeVik.TelroDor.Tools
+{
+    internal class ExportPdf : ExportMapServerImage
+    {
+
+        public ExportPdf(Properties.eojm job, ArcGIS.Desktop.Mapping.MapFrame frame, ArcGIS.Desktop.Catalog.MapServerItem mapServerItem, System.IO.FileInfo file, ExportOptions options)
+            : base(job, frame, mapServerItem, file, options)
+        {
+        }
+
+        public override ExportType Type => ExportType.PDF;
+
+        protected override ArcGIS.Desktop.Mapping.MapExportFormat MapServerImageFormat => ArcGIS.Desktop.Mapping.MapExportFormat.PDF;
+
+        protected override bool SupportsGeoreferencing => true;
+
+        protected override bool SupportsCompress => false;
+
+        protected override bool UseLinuxRest => false;
+    }
+}

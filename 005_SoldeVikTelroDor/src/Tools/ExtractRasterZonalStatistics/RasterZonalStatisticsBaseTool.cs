@@ -1,0 +1,220 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+
+
+using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Internal.Framework;
+using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.Internal.Geoprocessing;
+using SoldeVik.TelroDor.Objects.Data;
+using SoldeVik.TelroDor.Objects.Geometry;
+
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using ArcGIS.Desktop.Mapping;
+
+namespace SoldeVik.TelroDor.Tools.ExtractRasterZonalStatistics
+{
+    internal abstract class RasterZonalStatisticsBaseTool : ToolBase
+    {
+        public const string MinDefaultFieldName = "Min_Val";
+        public const string MaxDefaultFieldName = "Max_Val";
+        public const string RangeDefaultFieldName = "Range_Val";
+        public const string SumDefaultFieldName = "Sum_Val";
+        public const string MeanDefaultFieldName = "Mean_Val";
+        public const string StdDevDefaultFieldName = "StDev_Val";
+        public const string CountDefaultFieldName = "Count_Val";
+
+        protected static readonly Dictionary<StatisticsParameter, StatisticsFieldSettings> StatisticsParametersProperties = new Dictionary<StatisticsParameter, StatisticsFieldSettings>()
+        {
+            {
+                StatisticsParameter.Count ,
+                new StatisticsFieldSettings()
+                {
+                    FieldName = CountDefaultFieldName,
+                    FieldType = FieldType.Integer,
+                    IsSelectedPropertyType = StatisticsPropertyType.CountSelected,
+                    FieldNamePropertyType = StatisticsPropertyType.CountFieldNameChanged
+                }
+            },
+            {
+                StatisticsParameter.Maximum,
+                new StatisticsFieldSettings()
+                {
+                    FieldName = MaxDefaultFieldName,
+                    FieldType = FieldType.Double,
+                    IsSelectedPropertyType = StatisticsPropertyType.MaxSelected,
+                    FieldNamePropertyType = StatisticsPropertyType.MaxFieldNameChanged
+                }
+            },
+            {
+                StatisticsParameter.Minimum,
+                new StatisticsFieldSettings()
+                {
+                    FieldName = MinDefaultFieldName,
+                    FieldType = FieldType.Double,
+                    IsSelectedPropertyType = StatisticsPropertyType.MinSelected,
+                    FieldNamePropertyType = StatisticsPropertyType.MinFieldNameChanged
+                }
+            },
+            {
+                StatisticsParameter.Mean,
+                new StatisticsFieldSettings()
+                {
+                    FieldName = MeanDefaultFieldName,
+                    FieldType = FieldType.Double,
+                    IsSelectedPropertyType = StatisticsPropertyType.MeanSelected,
+                    FieldNamePropertyType = StatisticsPropertyType.MeanFieldNameChanged
+                }
+            },
+            {
+                StatisticsParameter.Range,
+                new StatisticsFieldSettings()
+                {
+                    FieldName =RangeDefaultFieldName ,
+                    FieldType = FieldType.Double,
+                    IsSelectedPropertyType = StatisticsPropertyType.RangeSelected,
+                    FieldNamePropertyType = StatisticsPropertyType.RangeFieldNameChanged
+                }
+            },
+            {
+                StatisticsParameter.StandardDeviation,
+                new StatisticsFieldSettings()
+                {
+                    FieldName =StdDevDefaultFieldName ,
+                    FieldType = FieldType.Double,
+                    IsSelectedPropertyType = StatisticsPropertyType.StDevSelected,
+                    FieldNamePropertyType = StatisticsPropertyType.StDevFieldNameChanged
+                }
+            },
+            {
+                StatisticsParameter.Sum,
+                new StatisticsFieldSettings()
+                {
+                    FieldName =SumDefaultFieldName ,
+                    FieldType = FieldType.Double,
+                    IsSelectedPropertyType = StatisticsPropertyType.SumSelected,
+                    FieldNamePropertyType = StatisticsPropertyType.SumFieldNameChanged
+                }
+            },
+        };
+
+        /// <summary>
+        /// Construct tool parameters.
+        /// </summary>
+        public override IParameterCollection ConstructParameters()
+        {
+            var inputRasterOptions = new DatasetOptions()
+            {
+                DatasetType = XtDatasetType.RasterDataset
+            };
+
+            var inputRasterParameter = new SourceItemList(
+                                                          Name,
+                                                          Resources.RasterZonalStatisticsBaseTool_InputRasterParameterDisplayName,
+                                                          inputRasterOptions,
+                                                          ParameterType.Required,
+                                                          false);
+
+            var inputFeaturesOptions = new DatasetOptions()
+            {
+                DatasetType = XtDatasetType.FeatureClass,
+                GeometryTypes = new GeometryType[] { GeometryType.Polygon }
+            };
+
+            var inputFeaturesParameter = new SourceItemList(
+                                                            Name,
+                                                            Resources.RasterZonalStatisticsBaseTool_InputFeaturesParameterDisplayName,
+                                                            inputFeaturesOptions,
+                                                            ParameterType.Required,
+                                                            false);
+
+            var statisticsPropertiesDictionary = StatisticsParametersProperties.
+                ToDictionary(x => x.Key, x => new ParameterDescription()
+                {
+                    DisplayName = ReflectionNameHelper.GetEnumDisplayName(x.Key),
+                    Description = ReflectionNameHelper.GetEnumDescription(x.Key),
+                    FieldName = x.Value.FieldName,
+                    FieldType = x.Value.FieldType,
+                    EditingType = XtParameterEditingType.New
+                });
+
+            var statisticsParameter = new EnumChoiceParameter<StatisticsParameter>(Name,
+                                                              Resources.RasterZonalStatisticsBaseTool_StatisticsParameterDisplayName,
+                                                              ParameterType.Required,
+                                                              statisticsPropertiesDictionary,
+                                                              null);
+
+            statisticsParameter.CascadingParameters = StatisticsParametersProperties.Keys.ToArray();
+
+            statisticsParameter.DependencyParameter = inputFeaturesParameter;
+
+            var parameters = new NamedItemCollection()
+            {
+                inputRasterParameter,
+                inputFeaturesParameter,
+                statisticsParameter
+            };
+
+            return parameters;
+        }
+
+        protected virtual async Task<IMessageLog> ValidateInputRaster(IMessageLog result, SourceItemList rasterParameter)
+        {
+            if (rasterParameter.IsEmpty)
+                return result;
+
+            IDataSource dataSource = rasterParameter.DataSource;
+
+            if (dataSource is RasterSource rasterSource)
+            {
+                var rasterLayer = rasterSource.Layer as BasicRasterLayer;
+                bool isRasterMissing = await QueuedTask.Run(() => rasterLayer.GetRaster() == null);
+                if (isRasterMissing)
+                    result.AddMessage(Resources.RasterZonalStatisticsBaseTool_ValidateInputRaster_InvalidRaster, ErrorSeverity.Error);
+            }
+            else if (dataSource is RasterDataSource rasterDataSource)
+            {
+                if (rasterDataSource.Raster == null)
+                    result.AddMessage(Resources.RasterZonalStatisticsBaseTool_ValidateInputRaster_InvalidRaster, ErrorSeverity.Error);
+            }
+
+            return result;
+
+        }
+
+        public abstract Task<IMessageLog> ValidateParameter(IMessageLog result, IParameter param, IParameterCollection parameters);
+
+        /// <summary>
+        /// Set statistics properties.
+        /// </summary>
+        public virtual async Task SetStatistics(IParameterCollection parameters, OptionSet toolOptions)
+        {
+            // search for the input RasterLayer
+            SourceItemList inputRasterParameter = (SourceItemList)parameters.Get(Resources.RasterZonalStatisticsBaseTool_InputRasterParameterDisplayName);
+            SourceItemList inputFeaturesParameter = (SourceItemList)parameters.Get(Resources.RasterZonalStatisticsBaseTool_InputFeaturesParameterDisplayName);
+
+            bool useInputLayerSelection = (toolOptions != null && toolOptions.UseInputLayersSelection) || inputFeaturesParameter.HasSelection || await inputFeaturesParameter.HasSelectionAsync();
+
+            var statisticsParameter = (EnumChoiceParameter<StatisticsParameter>)parameters.Get(Resources.RasterZonalStatisticsBaseTool_StatisticsParameterDisplayName);
+
+            await QueuedTask.Run(() =>
+            {
+                inputRasterParameter.InitializeProperties(Name);
+
+                // Check for Input raster datatype and dbmstype
+                inputRasterParameter.SetPropertyValue(Name, StatisticsPropertyType.InputRasterDataType, StatisticsPropertyType.InputRasterDataDBMSType);
+
+                inputFeaturesParameter.InitializeProperties(Name);
+
+                // Check for use selected features.
+                inputFeaturesParameter.SetPropertyValue(Name, useInputLayerSelection);
+            });
+
+            ParameterStatistics.SetSelectedParameters(statisticsParameter, Name, StatisticsParametersProperties);
+
+        }
+    }
+}

@@ -1,0 +1,174 @@
+using System.Threading.Tasks;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Environments;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Objects.Geometry.External;
+using SoldeVik.TelroDor.Parameters;
+using static SoldeVik.TelroDor.Core.Base;
+
+namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
+{
+    internal sealed class FeaturesToPointsTool : ToolBase
+    {
+        public static class ParameterNames
+        {
+            public const string InputFeatures = "in_features";
+            public const string OutputFeatures = "out_feature_class";
+            public const string PointType = "point_type";
+            public const string IdFieldName = "id_field_name";
+        }
+
+        public const int DefaultPointsNumber = 10;
+        public const int MinPointsNumber = 2;
+        public const int MaxPointsNumber = 10000;
+
+        public const string ToolNameToGenerateDefaultPath = "FeaturesToPoints";
+
+        public override IParameterCollection ConstructParameters()
+        {
+            var datasetOptions = new DatasetOptions();
+            datasetOptions.DatasetType = XtDatasetType.FeatureClass;
+            datasetOptions.SetGeometryTypes(new[] { GeometryType.Polygon, GeometryType.Polyline });
+
+            var inputDataSourceParameter = new SourceItemList(GetUniqueId(),
+                                                              nameof(ParameterNames.InputFeatures),
+                                                              datasetOptions,
+                                                              ParameterType.Required,
+                                                              false);
+
+            var outputFeatureClassParameter = new OutputFeatureClassParameter(GetUniqueId(),
+                                                                              nameof(ParameterNames.OutputFeatures),
+                                                                              ParameterType.Required);
+            outputFeatureClassParameter.SetGeometryType(GeometryType.Point);
+            outputFeatureClassParameter.AddDependency(inputDataSourceParameter);
+            outputFeatureClassParameter.SetUpdateHandler(UpdateOutputFeatureClass);
+
+            var choiceParameter = new EnumValueParameter<PointCategory>(GetUniqueId(),
+                                                                        nameof(ParameterNames.PointType),
+                                                                        ParameterType.Required,
+                                                                        ParameterDirection.Input,
+                                                                        x => x != PointCategory.EQUIDISTANT_INTERVAL && x != PointCategory.EQUIDISTANT_NUMBER);
+            choiceParameter.DefaultValue(PointCategory.ALL);
+
+            var idParameter = new FieldParameter(GetUniqueId(),
+                                                 nameof(ParameterNames.IdFieldName),
+                                                 ParameterType.Optional,
+                                                 ParameterDirection.Input);
+            idParameter.AddDependency(inputDataSourceParameter);
+            idParameter.AddDependency(outputFeatureClassParameter);
+
+            var resultParameters = new NamedItemCollection();
+            resultParameters.Add(inputDataSourceParameter);
+            resultParameters.Add(outputFeatureClassParameter);
+            resultParameters.Add(choiceParameter);
+            resultParameters.Add(idParameter);
+
+            return resultParameters;
+        }
+
+        protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result,
+                                                                             IParameter param)
+        {
+	        var parameterName = param.GetParameterName();
+
+	        switch (parameterName)
+	        {
+		        case nameof(ParameterNames.OutputFeatures):
+			        if (!await Parameters[nameof(ParameterNames.InputFeatures)].ValidateAgainst(param))
+				        result.AddMessage(ValidationMessages.InvalidOutput, ErrorSeverity.Error);
+			        break;
+		        case nameof(ParameterNames.IdFieldName):
+			        result.ValidateField((FieldParameter)param,
+			                             (IDataSourceCollection2)Parameters[nameof(ParameterNames.InputFeatures)],
+			                             (IDatasetSource)Parameters[nameof(ParameterNames.OutputFeatures)],
+			                             null,
+			                             true);
+			        break;
+	        }
+
+			return result;
+		}
+
+        public override async Task Execute(IParameterCollection parameters,
+                                       ICancelTracker trackCancel = null,
+                                       OptionSet options = null,
+                                       IToolMessages messages = null)
+        {
+            var inputDataSourceParameter = (SourceItemList)parameters[nameof(ParameterNames.InputFeatures)];
+            var datasource = EnterpriseDatasource.Create(inputDataSourceParameter);
+
+            var useSelection = options?.ConsiderSelected() == true || inputDataSourceParameter.ConsiderSelection();
+
+            if (useSelection)
+                useSelection = await inputDataSourceParameter.HasSelectionAsync();
+
+            var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[nameof(ParameterNames.OutputFeatures)];
+            var outputWorkspace = outputFeatureClassParameter.GetWorkspacePath();
+            var outputFeatureClassName = outputFeatureClassParameter.GetFeatureClassName();
+            var outputFeatureDatasetName = outputFeatureClassParameter.GetFeatureDatasetName();
+
+            await QueuedTask.Run(() =>
+            {
+                inputDataSourceParameter.WriteStatistics(GetUniqueId());
+                inputDataSourceParameter.WriteSelectionStatistics(GetUniqueId(), useSelection);
+                outputFeatureClassParameter.WriteStatistics(GetUniqueId());
+            });
+
+            var pointPlacementChoice = (EnumValueParameter<PointCategory>)parameters[nameof(ParameterNames.PointType)];
+            var maxOffscreenDistance = pointPlacementChoice.Value;
+            Tools.Statistics.ParameterStatistics.SetEnumValue(pointPlacementChoice,
+                                                              GetUniqueId(),
+                                                              Tools.Statistics.StatisticsPropertyType.PointType);
+
+            var idField = (FieldParameter)parameters[nameof(ParameterNames.IdFieldName)];
+            var idFieldName = idField.GetValue();
+            var hasIdField = idField.IsEnabled() && !string.IsNullOrEmpty(idFieldName);
+            Tools.Statistics.ParameterStatistics.SetValue(GetUniqueId(),
+                                                          Tools.Statistics.StatisticsPropertyType.AddInputIdField,
+                                                          hasIdField);
+
+            var inputFeatureSource = EnterpriseDatasource.GetFeatureSource(datasource);
+
+            var pointCreationOptions = new PointCreationOptions
+            {
+                InputFeatureSource = inputFeatureSource,
+                UseSelection = useSelection,
+                OutputWorkspace = outputWorkspace,
+                OutputFeatureClassName = outputFeatureClassName,
+                OutputFeatureDatasetName = outputFeatureDatasetName,
+                AddIdField = hasIdField,
+                IdFieldName = idFieldName,
+                PointType = maxOffscreenDistance
+            };
+
+            bool? hasM = default;
+            bool? hasZ = default;
+
+            await QueuedTask.Run(() =>
+            {
+                hasM = inputFeatureSource.HasM();
+                hasZ = inputFeatureSource.HasZ();
+            });
+
+            var tool = new CreatePointFeatureTool(pointCreationOptions);
+            tool.HasM = hasM;
+            tool.HasZ = hasZ;
+
+            await tool.ExecuteAsync(trackCancel);
+        }
+
+        private Task UpdateOutputFeatureClass()
+        {
+	        var pointType = Parameters[nameof(ParameterNames.PointType)];
+	        var outputFeatureClass = Parameters[nameof(ParameterNames.OutputFeatures)];
+
+	        return SetPrimarySymbol("SimpleSymbol - Cross (Red)",
+	                                outputFeatureClass,
+	                                pointType,
+	                                false,
+	                                false);
+        }
+    }
+}

@@ -1,0 +1,176 @@
+using System;
+using System.Threading.Tasks;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using ArcGIS.Core.Geometry;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Properties;
+using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Tools.Statistics;
+using ParameterType = SoldeVik.TelroDor.Parameters.ParameterType;
+using GeometryType = SoldeVik.TelroDor.Objects.Geometry.GeometryType;
+
+namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
+{
+    internal sealed class FeaturesToPointsTool_EqPointsInterval : ToolBase
+    {
+        public static class ParameterNames
+        {
+            public const string InputFeatures = "in_features";
+            public const string OutputFeatures = "out_feature_class";
+            public const string IdFieldName = "id_field_name";
+            public const string Interval = "interval";
+            public const string PointDirection = "point_direction";
+        }
+
+        public const int DefaultPointsNumber = 10;
+        public const int MinPointsNumber = 2;
+        public const int MaxPointsNumber = 10000;
+
+        public const string ToolNameToGenerateDefaultPath = "FeaturesToPoints";
+
+        public override IParameterCollection ConstructParameters()
+        {
+            var datasetOptions = new DatasetOptions();
+            datasetOptions.DatasetType = XtDatasetType.FeatureClass;
+            datasetOptions.GeometryTypes = new[] { GeometryType.Polygon, GeometryType.Polyline };
+            SourceItemList inputDataSourceParameter = new SourceItemList(NAME, ParameterNames.InputFeatures, datasetOptions, ParameterType.Required, false);
+
+            var outputFeatureClassParameter = new OutputFeatureClassParameter(NAME, ParameterNames.OutputFeatures, ParameterType.Required);
+            outputFeatureClassParameter.GeometryType = GeometryType.Point;
+            outputFeatureClassParameter.AddDependency(inputDataSourceParameter);
+            outputFeatureClassParameter.CalculateValues = () => this.UpdateOutputFeatureClass();
+
+            var pointDirectionParameter = new EnumValueParameter<PointDirection>(NAME, ParameterNames.PointDirection, ParameterType.Required, ParameterDirection.Input, null);
+            pointDirectionParameter.Value = PointDirection.START_TO_END;
+
+            var pointsIntervalParameter = new LinearUnitParameter(NAME, ParameterNames.Interval, ParameterType.Required, ParameterDirection.Input);
+            pointsIntervalParameter.Minimum = 1;
+            pointsIntervalParameter.AddDependency(inputDataSourceParameter);
+            pointsIntervalParameter.CalculateValues = () => this.UpdateUnits();
+
+            var outputInputIdFieldParameter = new FieldParameter(NAME, ParameterNames.IdFieldName, ParameterType.Optional, ParameterDirection.Input);
+            outputInputIdFieldParameter.AddDependency(inputDataSourceParameter);
+            outputInputIdFieldParameter.AddDependency(outputFeatureClassParameter);
+
+            return new NamedItemCollection()
+            {
+                inputDataSourceParameter,
+                outputFeatureClassParameter,
+                pointsIntervalParameter,
+                pointDirectionParameter,
+                outputInputIdFieldParameter
+            };
+        }
+
+        protected async override Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
+        {
+            switch (param.Name)
+            {
+                case ParameterNames.OutputFeatures:
+                    if (!await DatasetUtils.IsOutputDifferentFromInputAsync(Parameters[ParameterNames.InputFeatures], param))
+                    {
+                        result.Add(Resources.OutputMatchesInputMessage, ErrorSeverity.Error);
+                    }
+                    break;
+                case ParameterNames.IdFieldName:
+                    ParameterUtils.ValidateIdField(result, (FieldParameter)param, (IDataSourceCollection2)Parameters[ParameterNames.InputFeatures], (IDatasetSource)Parameters[ParameterNames.OutputFeatures], null, true);
+                    break;
+                case ParameterNames.Interval:
+                    if (((LinearUnitParameter)param).Value <= 0)
+                    {
+                        result.Add(string.Format(Resources.ValueMustBeGreaterThanMessage, 0), ErrorSeverity.Error);
+                    }
+                    break;
+            }
+            return result;
+        }
+
+        public async override Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
+        {
+            // getting parameters values
+            var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
+            IDataSource inputDataSource = inputDataSourceParameter.DataSource;
+
+            bool useSelection = ((options != null && options.ValidateOptions) || inputDataSourceParameter.IsLayer)
+                && await inputDataSourceParameter.HasSelectionAsync();
+
+            var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
+            string outputFeatureClassPath = DatasetUtils.GetDataSoucePath(outputFeatureClassParameter);
+            string outputFeatureClassName = DatasetUtils.GetName(outputFeatureClassParameter);
+            string outputWorkspacePath = DatasetUtils.GetWorkspace(outputFeatureClassParameter);
+
+            await QueuedTask.Run(() =>
+            {
+                ParameterStatistics.SetDataSource(inputDataSourceParameter, NAME);
+                ParameterStatistics.SetUseSelection(inputDataSourceParameter, NAME, useSelection);
+                ParameterStatistics.SetOutputFeatureClass(outputFeatureClassParameter, NAME);
+            });
+
+            var intervalParameter = (LinearUnitParameter)parameters[ParameterNames.Interval];
+            double interval = intervalParameter.Value.GetValueOrDefault();
+
+            // Convert the interval into the linear unit of the input's spatial reference
+            if (!intervalParameter.IsEmpty && intervalParameter.IsValid && intervalParameter.Value.HasValue)
+            {
+                ArcGIS.Core.Geometry.Unit intervalUnit = intervalParameter.Units != default ? UnitConvertionUtils.ToArcGISUnit(intervalParameter.Units) : null;
+                if (intervalUnit != null)
+                {
+                    ArcGIS.Core.Geometry.SpatialReference spatialReference = inputDataSourceParameter.GetValueAsSpatialReference();
+                    if (!MapUtils.IsCoordinateSystemUndefined(spatialReference))
+                    {
+                        ArcGIS.Core.Geometry.Unit spatialReferenceUnit = spatialReference.Unit;
+                        if (spatialReferenceUnit?.UnitType == intervalUnit.UnitType)
+                        {
+                            interval = UnitConvertionUtils.ConvertLinearValue(interval, intervalUnit, spatialReferenceUnit);
+                        }
+                    }
+                }
+            }
+
+            PointCategory pointCategory = PointCategory.EQUIDISTANT_INTERVAL;
+            var pointDirectionParameter = (EnumValueParameter<PointDirection>)parameters[ParameterNames.PointDirection];
+            var pointDirection = pointDirectionParameter.Value;
+            ParameterStatistics.SetEnumValue(pointDirectionParameter, NAME, StatisticsPropertyType.PointDirection);
+
+            var idFieldParameter = (FieldParameter)parameters[ParameterNames.IdFieldName];
+            string idFieldName = idFieldParameter.FieldName;
+            bool addInputIdField = idFieldParameter.IsEnabled && !String.IsNullOrEmpty(idFieldName);
+            ParameterStatistics.SetValue(NAME, StatisticsPropertyType.AddInputIdField, addInputIdField);
+
+            var pointCreationOptions = new PointCreationOptions();
+            pointCreationOptions.InputDataSource = inputDataSource.Path;
+            pointCreationOptions.InputDataSourceUseSelection = useSelection;
+            pointCreationOptions.OutputFeatureClassPath = outputFeatureClassPath;
+            pointCreationOptions.OutputFeatureClassName = outputFeatureClassName;
+            pointCreationOptions.OutputWorkspaceName = outputWorkspacePath;
+            pointCreationOptions.AddInputIdField = addInputIdField;
+            pointCreationOptions.IdFieldName = idFieldName;
+            pointCreationOptions.PointCategory = pointCategory;
+            pointCreationOptions.Interval = interval;
+            pointCreationOptions.PointDirection = pointDirection;
+
+            // execute tool
+            await new PointCreator(pointCreationOptions).ExecuteAsync(trackCancel);
+        }
+
+        private Task UpdateOutputFeatureClass()
+        {
+            var inputLayer = Parameters[ParameterNames.InputFeatures];
+            var outputLayer = Parameters[ParameterNames.OutputFeatures];
+            return BasePointGenerationTool.BasicUpdateOutputFeatureClassWithName(nameof(FeaturesToPointsTool_EqPointsInterval), outputLayer, inputLayer, false, false);
+        }
+
+        private Task UpdateUnits()
+        {
+            var inputLayer = (SourceItemList)Parameters[ParameterNames.InputFeatures];
+            var outputLayer = (LinearUnitParameter)Parameters[ParameterNames.Interval];
+
+            var inputSpatRef = inputLayer.GetValueAsSpatialReference();
+            outputLayer.SpatialReference = inputSpatRef;
+            return Task.CompletedTask;
+        }
+    }
+}

@@ -1,0 +1,184 @@
+using System;
+using System.Threading.Tasks;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Tools.Parameters;
+using SoldeVik.TelroDor.Tools.Statistics;
+
+namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
+{
+    internal sealed class FeaturesToPointsTool_EqPointsNumber : ToolBase
+    {
+        public const int DefaultPointsNumber = 10;
+        public const int MinPointsNumber = 2;
+        public const int MaxPointsNumber = 10_000;
+
+        public const string ToolNameToGenerateDefaultPath = "FeaturesToPoints";
+
+        public static class ParameterNames
+        {
+            public const string InputFeatures = "in_features";
+            public const string OutputFeatures = "out_feature_class";
+            public const string IdFieldName = "id_field_name";
+            public const string PointsNumber = "points_number";
+        }
+
+        public override IParameterCollection ConstructParameters()
+        {
+            DatasetOptions inputDatasetOptions = new DatasetOptions
+            {
+                DatasetType = XtDatasetType.FeatureClass,
+                GeometryTypes = new GeometryType[] { GeometryType.Polygon, GeometryType.Polyline },
+            };
+
+            SourceItemList inputFeaturesParameter = new SourceItemList(
+                Name,
+                ParameterNames.InputFeatures,
+                inputDatasetOptions,
+                ParameterType.Required,
+                false);
+
+            OutputFeatureClassParameter outputFeatureClassParameter = new OutputFeatureClassParameter(
+                Name,
+                ParameterNames.OutputFeatures,
+                ParameterType.Required)
+            {
+                GeometryType = GeometryType.Point,
+            };
+            outputFeatureClassParameter.AddDependency(inputFeaturesParameter);
+            outputFeatureClassParameter.OnValueChanged(UpdateOutputFeatureClass);
+
+            IntValueParameter pointsNumberParameter = new IntValueParameter(
+                Name,
+                ParameterNames.PointsNumber,
+                ParameterType.Required,
+                ParameterDirection.Input)
+            {
+                MinValue = MinPointsNumber,
+                MaxValue = MaxPointsNumber,
+                DefaultValue = DefaultPointsNumber,
+                ParameterInfo = Texts.FeatureToPointsTool.EqPointsNumberHelpMessage,
+            };
+
+            FieldParameter idFieldNameParameter = new FieldParameter(
+                Name,
+                ParameterNames.IdFieldName,
+                ParameterType.Optional,
+                ParameterDirection.Input);
+            idFieldNameParameter.AddDependency(inputFeaturesParameter);
+            idFieldNameParameter.AddDependency(outputFeatureClassParameter);
+
+            NamedItemCollection parameters = new NamedItemCollection();
+            parameters.Add(inputFeaturesParameter);
+            parameters.Add(outputFeatureClassParameter);
+            parameters.Add(pointsNumberParameter);
+            parameters.Add(idFieldNameParameter);
+            return parameters;
+        }
+
+        protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
+        {
+            switch (param.Name)
+            {
+                case ParameterNames.OutputFeatures:
+                    {
+                        bool isOutputValid = await ParameterUtils.ValidateOutput(Parameters.FindBy(ParameterNames.InputFeatures), param);
+                        if (!isOutputValid)
+                        {
+                            result.AddMessage(Texts.FeatureToPointsTool.EqPointsNumber_OutputText, ErrorSeverity.Error);
+                        }
+                        break;
+                    }
+                case ParameterNames.IdFieldName:
+                    {
+                        ParameterUtils.ValidateFieldParameter(
+                            result,
+                            (FieldParameter)param,
+                            (IDataSourceCollection2)Parameters.FindBy(ParameterNames.InputFeatures),
+                            (IDatasetSource)Parameters.FindBy(ParameterNames.OutputFeatures),
+                            null,
+                            true);
+                        break;
+                    }
+                case ParameterNames.PointsNumber:
+                    {
+                        double distance = ((IRangeParameter)param).GetValue().GetValueOrDefault(DefaultPointsNumber);
+                        if (distance < MinPointsNumber || distance > MaxPointsNumber)
+                        {
+                            result.AddMessage(string.Format(Texts.FeatureToPointsTool.PointsNumberOutOfRange, MinPointsNumber, MaxPointsNumber), ErrorSeverity.Error);
+                        }
+                        break;
+                    }
+            }
+            return result;
+        }
+
+        public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
+        {
+            SourceItemList inputDataSourceParameter = (SourceItemList)parameters.FindBy(ParameterNames.InputFeatures);
+
+            IDataSource inputDataSource = inputDataSourceParameter.GetDataSource();
+            bool useSelection = options?.AcceptsSelection == true || inputDataSourceParameter.IsSelectionOnly() || await inputDataSourceParameter.HasSelection();
+
+            OutputFeatureClassParameter outputFeatureClassParameter = (OutputFeatureClassParameter)parameters.FindBy(ParameterNames.OutputFeatures);
+            string outputFeatureClass = outputFeatureClassParameter.GetPath();
+            string name = outputFeatureClassParameter.GetName();
+            string workspace = outputFeatureClassParameter.GetWorkspace();
+
+            await QueuedTask.Run(() =>
+            {
+                inputDataSourceParameter.UpdateStatistics(Name);
+                inputDataSourceParameter.UpdateSelectionStatistics(Name, useSelection);
+                outputFeatureClassParameter.UpdateStatistics(Name);
+            });
+
+            IntValueParameter distanceParameter = (IntValueParameter)parameters.FindBy(ParameterNames.PointsNumber);
+
+            double distance = DefaultPointsNumber;
+
+            if (!distanceParameter.ParameterIsNullOrEmpty() && distanceParameter.IsEnabled())
+            {
+                double? nullableDistance = distanceParameter.GetValue();
+
+                if (nullableDistance != null)
+                    distance = distanceParameter.GetValue().Value;
+            }
+
+            ParameterStatistics.SetEnumValue<PointCategory>(PointCategory.EQUIDISTANT_NUMBER, Name, StatisticsPropertyType.PointType);
+
+            FieldParameter idFieldNameParameter = (FieldParameter)parameters.FindBy(ParameterNames.IdFieldName);
+
+            string idFieldName = idFieldNameParameter.GetFieldName();
+
+            bool addIdField = idFieldNameParameter.HasValue() && !string.IsNullOrEmpty(idFieldName);
+
+            ParameterStatistics.SetValue(Name, StatisticsPropertyType.AddInputIdField, addIdField);
+
+            PointCreationOptions pointCreationOptions = new PointCreationOptions
+            {
+                InputFeatures = inputDataSource.GetPath(),
+                UseSelection = useSelection,
+                OutputFeatureClass = outputFeatureClass,
+                OutputName = name,
+                OutputWorkspace = workspace,
+                AddIdField = addIdField,
+                IdFieldName = idFieldName,
+                PointCategory = PointCategory.EQUIDISTANT_NUMBER,
+                PointsNumber = Convert.ToInt32(distance),
+                PointDirection = PointDirection.START_TO_END,
+            };
+
+            await new PointsGenerator(pointCreationOptions).Execute(trackCancel);
+        }
+
+        private Task UpdateOutputFeatureClass()
+        {
+            IParameter outputParameter = Parameters.FindBy(ParameterNames.OutputFeatures);
+            IParameter inputParameter = Parameters.FindBy(ParameterNames.InputFeatures);
+            return ParameterUtils.UpdateDefaultOutputPath(ToolNameToGenerateDefaultPath, inputParameter, outputParameter, false, false);
+        }
+    }
+}

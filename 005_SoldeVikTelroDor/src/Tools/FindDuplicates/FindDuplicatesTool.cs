@@ -1,0 +1,498 @@
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using SoldeVik.Core.Data.Fields;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Enums;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Objects.Data;
+using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Tools.Parameters;
+using SoldeVik.TelroDor.Tools.Statistics;
+
+namespace SoldeVik.TelroDor.Tools.FindDuplicates
+{
+  [Customizable(CustomizableAttribute.CustomizationGroup.Components, IsHidden = true)]
+  public sealed class FindDuplicatesTool : ToolBase
+  {
+    public const string ToolNameToGenerateDefaultPath = "FindDuplicates";
+
+    private FieldListParameter CompareFieldsParameter =>
+      (FieldListParameter)Parameters[ParameterNames.CompareFields];
+
+    private DatasetQuery<SortOrder> SortFieldsParameter =>
+      (DatasetQuery<SortOrder>)Parameters[ParameterNames.SortFields];
+
+    private EnumValueParameter<ActionType> RemoveDuplicatesParameter =>
+      (EnumValueParameter<ActionType>)Parameters[ParameterNames.RemoveDuplicates];
+
+    private EnumValueParameter<OutputRecordsOption> OutputRecordsParameter =>
+      (EnumValueParameter<OutputRecordsOption>)Parameters[ParameterNames.OutputRecords];
+
+    private EnumValueParameter<GroupingIndexType> IndexTypeParameter =>
+      (EnumValueParameter<GroupingIndexType>)Parameters[ParameterNames.IndexType];
+
+    private FieldParameter IndexFieldNameParameter =>
+      (FieldParameter)Parameters[ParameterNames.IndexFieldName];
+
+    private EnumValueParameter<ZMComparison> ZCompareParameter =>
+      (EnumValueParameter<ZMComparison>)Parameters[ParameterNames.CompareZ];
+
+    private EnumValueParameter<ZMComparison> MCompareParameter =>
+      (EnumValueParameter<ZMComparison>)Parameters[ParameterNames.CompareM];
+
+    private LinearUnitParameter XYToleranceParameter =>
+      (LinearUnitParameter)Parameters[ParameterNames.XYTolerance];
+
+    private DoubleValueParameter ZToleranceParameter =>
+      (DoubleValueParameter)Parameters[ParameterNames.ZTolerance];
+
+    private FieldParameter IdFieldNameParameter =>
+      (FieldParameter)Parameters[ParameterNames.IdFieldName];
+
+    [CustomizableProperty("DUP_index")]
+    public string IndexField { get; private set; }
+
+    [CustomizableProperty(null)]
+    public IdField IdField { get; private set; }
+
+    private GroupingIndexType IndexTypeBufferedValue { get; set; }
+
+    [CustomizableProperty(typeof(OutputRecordsOption), 0)]
+    public OutputRecordsOption OutputRecordsOption { get; private set; }
+
+
+    public static class ParameterNames
+    {
+      public const string InputDataset = "in_dataset";
+      public const string OutputDataset = "out_dataset";
+      public const string CompareFields = "fields_to_compare";
+      public const string SortFields = "sort_fields";
+      public const string RemoveDuplicates = "remove_duplicates";
+      public const string OutputRecords = "output_records";
+      public const string IndexType = "index_type";
+      public const string IndexFieldName = "index_field_name";
+      public const string CompareZ = "compare_z";
+      public const string CompareM = "compare_m";
+      public const string XYTolerance = "xy_tolerance";
+      public const string ZTolerance = "z_tolerance";
+      public const string IdFieldName = "id_field_name";
+    }
+
+
+    public FindDuplicatesTool() { }
+
+    public override IParameterCollection ConstructParameters()
+    {
+      var datasetOptions = new DatasetOptions();
+      datasetOptions.DatasetTypes = XtDatasetType.FeatureClass | XtDatasetType.Table;
+      var inputDataSourceParameter = new SourceItemList(Name, ParameterNames.InputDataset, datasetOptions, ParameterType.Required, false);
+
+      var outputDatasetParameter = new DatasetParameter(Name, ParameterNames.OutputDataset);
+      outputDatasetParameter.DependsOn(inputDataSourceParameter);
+      outputDatasetParameter.SetUpdateHandler(UpdateOutputDataset);
+
+      var compareFieldsParameter = new FieldListParameter(Name, ParameterNames.CompareFields, ParameterType.Required);
+      compareFieldsParameter.FieldFilter = new DefaultFieldFilter();
+      compareFieldsParameter.IncludeFieldType(FieldType.Geometry);
+      compareFieldsParameter.DependsOn(inputDataSourceParameter);
+
+      var sortFieldsParameter = new DatasetQuery<SortOrder>(Name, ParameterNames.SortFields, ParameterType.Optional, ParameterDirection.Input)
+      {
+        AllowedValues = Enum.GetValues(typeof(SortOrder)).Cast<SortOrder>().ToArray()
+      };
+      sortFieldsParameter.FieldFilter = new DefaultFieldFilter();
+      sortFieldsParameter.IncludeFieldType(FieldType.OID);
+      sortFieldsParameter.DependsOn(inputDataSourceParameter);
+
+      var removeDuplicatesParameter = new EnumValueParameter<ActionType>(Name, ParameterNames.RemoveDuplicates, ParameterType.Required, ParameterDirection.Input, null)
+      {
+        Value = ActionType.DO_NOT_REMOVE
+      };
+
+      var outputRecordsParameter = new EnumValueParameter<OutputRecordsOption>(Name, ParameterNames.OutputRecords, ParameterType.Required, ParameterDirection.Input, null);
+
+      var indexTypeParameter = new EnumValueParameter<GroupingIndexType>(Name, ParameterNames.IndexType, ParameterType.Required, ParameterDirection.Input, null);
+      indexTypeParameter.DependsOn(outputRecordsParameter);
+      indexTypeParameter.SetUpdateHandler(UpdateIndexType);
+
+      var indexFieldNameParameter = new FieldParameter(Name, ParameterNames.IndexFieldName, ParameterType.Required, ParameterDirection.Input)
+      {
+        RequiredFieldType = FieldType.Integer
+      };
+      indexFieldNameParameter.DependsOn(inputDataSourceParameter);
+
+      // geometry:
+      var zCompareParameter = new EnumValueParameter<ZMComparison>(Name, ParameterNames.CompareZ, ParameterType.Required, ParameterDirection.Input, null);
+      zCompareParameter.DependsOn(inputDataSourceParameter);
+      zCompareParameter.DependsOn(compareFieldsParameter);
+      zCompareParameter.SetUpdateHandler(UpdateGeometryOptions);
+
+      var mCompareParameter = new EnumValueParameter<ZMComparison>(Name, ParameterNames.CompareM, ParameterType.Required, ParameterDirection.Input, null);
+
+      var xyToleranceParameter = new LinearUnitParameter(Name, ParameterNames.XYTolerance, ParameterType.Required, ParameterDirection.Input);
+      xyToleranceParameter.DependsOn(inputDataSourceParameter);
+      xyToleranceParameter.DependsOn(compareFieldsParameter);
+      xyToleranceParameter.SetUpdateHandler(UpdateXYTolerance);
+
+      var zToleranceParameter = new DoubleValueParameter(Name, ParameterNames.ZTolerance, ParameterType.Required, ParameterDirection.Input);
+      zToleranceParameter.DependsOn(inputDataSourceParameter);
+      zToleranceParameter.DependsOn(compareFieldsParameter);
+      zToleranceParameter.DependsOn(zCompareParameter);
+      zToleranceParameter.SetUpdateHandler(UpdateZTolerance);
+
+      var idFieldNameParameter = new FieldParameter(Name, ParameterNames.IdFieldName, ParameterType.Required, ParameterDirection.Input);
+      idFieldNameParameter.DependsOn(inputDataSourceParameter);
+      idFieldNameParameter.DependsOn(outputDatasetParameter);
+      idFieldNameParameter.DependsOn(indexFieldNameParameter);
+      idFieldNameParameter.DependsOn(removeDuplicatesParameter);
+      idFieldNameParameter.SetUpdateHandler(UpdateIdFieldName);
+
+      indexFieldNameParameter.DependsOn(removeDuplicatesParameter);
+      indexFieldNameParameter.SetUpdateHandler(UpdateOptionsPageParameters);
+
+      var groups = new NamedItemCollection();
+      groups.Add(inputDataSourceParameter);
+      groups.Add(outputDatasetParameter);
+      groups.Add(compareFieldsParameter);
+      groups.Add(sortFieldsParameter);
+      groups.Add(removeDuplicatesParameter);
+      groups.Add(outputRecordsParameter);
+      groups.Add(indexTypeParameter);
+      groups.Add(indexFieldNameParameter);
+      groups.Add(zCompareParameter);
+      groups.Add(mCompareParameter);
+      groups.Add(xyToleranceParameter);
+      groups.Add(zToleranceParameter);
+      groups.Add(idFieldNameParameter);
+      return groups;
+    }
+
+
+    public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
+    {
+      var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputDataset];
+      var inputDataSource = inputDataSourceParameter.DataSource;
+      var useInputSelection = (options != null && options.InputSelectionOnly) || inputDataSourceParameter.HasSelection();
+      if (useInputSelection)
+        useInputSelection = await inputDataSourceParameter.HasSelectedRowsAsync();
+
+      var outputDatasetParameter = (DatasetParameter)Parameters[ParameterNames.OutputDataset];
+      var outputPath = outputDatasetParameter.GetPath();
+      var outputDatabase = outputDatasetParameter.ParentWorkspaceParameterName;
+      string outputSchema = outputDatasetParameter.SchemaParameterName;
+
+      await QueuedTask.Run(() =>
+      {
+        inputDataSourceParameter.PrepareDataSource(Name);
+        inputDataSourceParameter.ApplySelection(Name, useInputSelection);
+        outputDatasetParameter.PrepareOutput(Name);
+      });
+
+      var idFieldNameParameter = (FieldParameter)Parameters[ParameterNames.IdFieldName];
+      var idFieldName = idFieldNameParameter.SelectedFieldName;
+      var addIdField = idFieldNameParameter.IsChecked;
+
+      var inputFeatureSource = GdbTools.GetAsFeatureSource(inputDataSource);
+      DataSource inputRowSource = null;
+      if (inputDataSource is FeatureSource2 || inputDataSource is FeatureClassDataSource)
+      {
+        inputRowSource = inputFeatureSource;
+      }
+      else
+      {
+        inputRowSource = GdbTools.GetQueryFromFeatureTypeBulk(inputDataSource);
+      }
+
+      // get hasM/hasZ/geometryType:
+      bool? hasM = null, hasZ = null;
+      ArcGIS.Core.Geometry.GeometryType? geometryType = null;
+      if (inputFeatureSource != null)
+      {
+        await QueuedTask.Run(() =>
+        {
+          hasM = inputFeatureSource.HasM();
+          hasZ = inputFeatureSource.HasZ();
+          geometryType = inputFeatureSource.GeometryType();
+        });
+      }
+
+      var findDuplicatesParameters = new CreateFeatureClassParameters();
+      findDuplicatesParameters.InputRowSource = inputRowSource;
+      findDuplicatesParameters.UseInputSelection = useInputSelection;
+      findDuplicatesParameters.OutputDataset = outputPath;
+      findDuplicatesParameters.OutputDatabase = outputDatabase;
+      findDuplicatesParameters.OutputSchema = outputSchema;
+      findDuplicatesParameters.SelectedFieldsNames = CompareFieldsParameter.GetSelectedFields().Select(f => f.Name).ToArray();
+      findDuplicatesParameters.RemoveDuplicates = RemoveDuplicatesParameter.Value == ActionType.REMOVE;
+      findDuplicatesParameters.OutputOnlyDuplicates = OutputRecordsParameter.Value == OutputRecordsOption.DUPLICATES;
+      findDuplicatesParameters.AddIndex = IndexTypeParameter.Value == GroupingIndexType.GROUPS_INDEXES;
+      findDuplicatesParameters.IndexFieldName = IndexFieldNameParameter.Value;
+      findDuplicatesParameters.AddIdField = addIdField && !string.IsNullOrWhiteSpace(idFieldName);
+      findDuplicatesParameters.IdFieldName = idFieldName;
+      findDuplicatesParameters.HasZ = hasZ;
+      findDuplicatesParameters.HasM = hasM;
+      findDuplicatesParameters.CompareZ = ZCompareParameter.Value == ZMComparison.COMPARE;
+      findDuplicatesParameters.CompareM = MCompareParameter.Value == ZMComparison.COMPARE;
+      findDuplicatesParameters.XYTolerance = XYToleranceParameter.Value;
+      findDuplicatesParameters.XYToleranceUnits = XYToleranceParameter.Units;
+      findDuplicatesParameters.ZTolerance = ZToleranceParameter.Value;
+
+      var sortFieldValues = SortFieldsParameter.FieldValues;
+      var selectedSortFieldsNames = sortFieldValues == null
+        ? null
+        : sortFieldValues.Select(f => new KeyValuePair<string, SortOrder>(f.Item1.Name, f.Item2.GetValueOrDefault()));
+
+      await QueuedTask.Run(() =>
+      {
+        findDuplicatesParameters.SortOptions.Apply(inputRowSource, selectedSortFieldsNames, SpatialSortOrder.NONE);
+      });
+
+      // update statistics:
+      ToolStatistics.Set(Name, StatisticsPropertyType.FieldsToCompareCount, CompareFieldsParameter.GetSelectedFields().Count());
+
+      var sortFields = SortFieldsParameter.GetSelectedFields();
+      ToolStatistics.Set(Name, StatisticsPropertyType.SortFieldsCount, sortFields == null ? 0 : sortFields.Count());
+
+      ToolStatistics.Set(Name, StatisticsPropertyType.RemoveDuplicates, RemoveDuplicatesParameter.Value == ActionType.REMOVE);
+      ToolStatistics.Set(Name, StatisticsPropertyType.OutputOnlyDuplicates, OutputRecordsParameter.Value == OutputRecordsOption.DUPLICATES);
+      ParameterStatistics.SetEnumValue(IndexTypeParameter, Name, StatisticsPropertyType.IndexType);
+      ToolStatistics.Set(Name, StatisticsPropertyType.CompareZ, ZCompareParameter.Value == ZMComparison.COMPARE);
+      ToolStatistics.Set(Name, StatisticsPropertyType.CompareM, MCompareParameter.Value == ZMComparison.COMPARE);
+      var xyTolerance = XYToleranceParameter.Value;
+      ToolStatistics.SetNumber(Name, xyTolerance.GetValueOrDefault(), 0d, StatisticsPropertyType.XYTolerance);
+      ToolStatistics.Set(Name, StatisticsPropertyType.XYToleranceUnits, XYToleranceParameter.Units);
+      var zTolerance = ZToleranceParameter.Value;
+      ToolStatistics.SetNumber(Name, zTolerance.GetValueOrDefault(), 0d, StatisticsPropertyType.ZTolerance);
+      ToolStatistics.Set(Name, StatisticsPropertyType.AddInputIdField, IdFieldNameParameter.IsChecked);
+
+      var action = new CreateFeatureClassTask(geometryType, findDuplicatesParameters);
+      action.HasM = hasM;
+      action.HasZ = hasZ;
+      await action.Run(trackCancel);
+    }
+
+
+    protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
+    {
+      switch (param.Name)
+      {
+        case ParameterNames.InputDataset:
+          {
+            var fieldSource = ((IDataSourceCollection2)param).DataSource as IFieldSource;
+            if (fieldSource == null)
+              break;
+
+            if (fieldSource.GetDataset<ArcGIS.Core.Data.Table>() == null)
+            {
+              result.AddMessage(Strings.FindDuplicatesInputMustBeTableErrorMessage, ErrorSeverity.Error);
+              break;
+            }
+
+            var fields = fieldSource.Fields;
+            if (fields == null || fields.Length == 0)
+            {
+              result.AddMessage(Strings.FindDuplicatesNoFieldsErrorMessage, ErrorSeverity.Error);
+              break;
+            }
+
+            if (!fieldSource.IsSupported())
+              result.AddMessage(Strings.FindDuplicatesInputCannotBeRFcubeOrMosaicDatasetErrorMessage, ErrorSeverity.Error);
+            break;
+          }
+
+        case ParameterNames.OutputDataset:
+          if (!await Parameters[ParameterNames.InputDataset].ValidateOutputAsync(param))
+            result.AddMessage(Strings.FindDuplicatesInvalidOutputErrorMessage, ErrorSeverity.Error);
+          break;
+
+        case ParameterNames.IdFieldName:
+          {
+            await IndexFieldNameParameter.RefreshAsync();
+
+            var inputParameter = (IDataSourceCollection2)Parameters[ParameterNames.InputDataset];
+            var outputParameter = (IDatasetSource)Parameters[ParameterNames.OutputDataset];
+            var indexFieldParameter = (FieldParameter)Parameters[ParameterNames.IndexFieldName];
+
+            var reservedFields = RemoveDuplicatesParameter.Value == ActionType.DO_NOT_REMOVE && !indexFieldParameter.IsEmpty
+              ? new FieldDescriptor[] { new FieldDescriptor { Name = indexFieldParameter.Value, FieldType = indexFieldParameter.SelectedFieldType } }
+              : null;
+
+            FieldNameValidator.Validate(result, (FieldParameter)param, inputParameter, outputParameter, reservedFields, true);
+            break;
+          }
+
+        case ParameterNames.IndexFieldName:
+          {
+            if (RemoveDuplicatesParameter.Value == 0 || IndexFieldNameParameter.IsEmpty)
+              break;
+
+            var inputParameter = (IDataSourceCollection2)Parameters[ParameterNames.InputDataset];
+            var outputParameter = (IDatasetSource)Parameters[ParameterNames.OutputDataset];
+            var indexFieldParameter = (FieldParameter)Parameters[ParameterNames.IndexFieldName];
+            var idFieldParameter = (FieldParameter)Parameters[ParameterNames.IdFieldName];
+
+            var reservedFields = idFieldParameter.IsChecked && !idFieldParameter.IsEmpty
+              ? new FieldDescriptor[] { new FieldDescriptor { Name = idFieldParameter.Value, FieldType = FieldType.Integer } }
+              : null;
+
+            FieldNameValidator.Validate(result, indexFieldParameter, inputParameter, outputParameter, reservedFields, true);
+            break;
+          }
+
+        case ParameterNames.XYTolerance:
+        case ParameterNames.ZTolerance:
+          {
+            var geometrySource = ((SourceItemList)Parameters[ParameterNames.InputDataset]).DataSource as IGeometryDataSource;
+            if (geometrySource == null)
+              break;
+
+            var hasZ = geometrySource.HasZ;
+            if (param.Name == ParameterNames.ZTolerance && hasZ)
+            {
+              var zTolerance = ((DoubleValueParameter)param).Value;
+              if (zTolerance.HasValue && zTolerance.Value < 0d)
+                result.AddMessage(Strings.FindDuplicatesNegativeToleranceErrorMessage, ErrorSeverity.Error);
+            }
+            else if (param.Name == ParameterNames.XYTolerance)
+            {
+              var xyTolerance = ((LinearUnitParameter)param).Distance;
+              if (xyTolerance.HasValue && xyTolerance.Value < 0d)
+                result.AddMessage(Strings.FindDuplicatesNegativeToleranceErrorMessage, ErrorSeverity.Error);
+            }
+            break;
+          }
+      }
+
+      return result;
+    }
+
+
+    private Task UpdateOutputDataset()
+    {
+      var inputDataSourceParameter = (SourceItemList)Parameters[ParameterNames.InputDataset];
+      var outputParameter = (DatasetParameter)Parameters[ParameterNames.OutputDataset];
+
+      var inputDataSource = inputDataSourceParameter.DataSource;
+      outputParameter.IsSpatial = inputDataSource == null || inputDataSource is IGeometryDataSource || inputDataSource is FeatureSource2;
+
+      return GeoprocessingRunner2.UpdateOutputName(Name, outputParameter, inputDataSourceParameter, false, false);
+    }
+
+
+    private async Task UpdateIdFieldName()
+    {
+      await IdFieldNameParameter.RefreshAsync();
+    }
+
+
+    private async Task UpdateIndexType()
+    {
+      await Task.CompletedTask;
+
+      if (OutputRecordsParameter.Value == OutputRecordsOption.DUPLICATES)
+      {
+        IndexTypeBufferedValue = IndexTypeParameter.Value;
+        IndexTypeParameter.SetAllowedValues(new[] { GroupingIndexType.GROUPS_INDEXES }, GroupingIndexType.DISTINCTS_AND_OTHERS);
+        IndexTypeParameter.Value = GroupingIndexType.GROUPS_INDEXES;
+        return;
+      }
+
+      IndexTypeParameter.SetAllowedValues(Enum.GetValues(typeof(GroupingIndexType)).Cast<GroupingIndexType>().ToArray(), GroupingIndexType.DISTINCTS_AND_OTHERS);
+      IndexTypeParameter.Value = IndexTypeBufferedValue;
+    }
+
+
+    private async Task UpdateGeometryOptions()
+    {
+      await Task.CompletedTask;
+
+      var inputDataSourceParameter = (SourceItemList)Parameters[ParameterNames.InputDataset];
+      if (inputDataSourceParameter.IsEmpty)
+      {
+        ZCompareParameter.IsEnabled = true;
+        MCompareParameter.IsEnabled = true;
+        XYToleranceParameter.IsEnabled = true;
+        ZToleranceParameter.IsEnabled = true;
+        return;
+      }
+
+      var hasGeometryField = CompareFieldsParameter.GetSelectedFields().Any(f => f.FieldType == FieldType.Geometry);
+      var hasZ = false;
+      var hasM = false;
+
+      if (hasGeometryField)
+      {
+        var geometrySource = inputDataSourceParameter.DataSource as IGeometryDataSource;
+        if (geometrySource != null)
+        {
+          hasZ = geometrySource.HasZ;
+          hasM = geometrySource.HasM;
+        }
+      }
+
+      ZCompareParameter.IsEnabled = hasZ & hasGeometryField;
+      MCompareParameter.IsEnabled = hasM;
+      XYToleranceParameter.IsEnabled = hasGeometryField;
+    }
+
+
+    private Task UpdateXYTolerance()
+    {
+      var spatialReference = ((SourceItemList)Parameters[ParameterNames.InputDataset]).SpatialReference;
+      if (spatialReference != null)
+        XYToleranceParameter.SpatialReference = spatialReference;
+
+      return Task.CompletedTask;
+    }
+
+
+    private async Task UpdateZTolerance()
+    {
+      await Task.Yield();
+
+      ZToleranceParameter.IsEnabled = ZCompareParameter.IsEnabled && ZCompareParameter.Value == ZMComparison.COMPARE;
+    }
+
+
+    private async Task UpdateOptionsPageParameters()
+    {
+      await Task.Yield();
+
+      var isEnabled = RemoveDuplicatesParameter.Value == ActionType.DO_NOT_REMOVE;
+      IndexFieldNameParameter.IsEnabled = isEnabled;
+      IndexTypeParameter.IsEnabled = isEnabled;
+      OutputRecordsParameter.IsEnabled = isEnabled;
+    }
+
+
+    public override void SaveParametersState()
+    {
+      base.SaveParametersState();
+
+      IndexField = IndexFieldNameParameter.Value;
+
+      if (IdField == null)
+        IdField = new IdField();
+      IdField.Enabled = IdFieldNameParameter.IsChecked;
+      IdField.Name = IdFieldNameParameter.Value;
+
+      OutputRecordsOption = OutputRecordsParameter.Value;
+    }
+
+
+    public override void LoadParametersState()
+    {
+      base.LoadParametersState();
+
+      IndexFieldNameParameter.Value = IndexField;
+      IdFieldNameParameter.IsChecked = IdField.Enabled;
+      IdFieldNameParameter.Value = IdField.Name;
+      OutputRecordsParameter.Value = OutputRecordsOption;
+    }
+
+  }
+}

@@ -1,0 +1,169 @@
+using System;
+using System.Threading.Tasks;
+using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Framework.Contracts;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using ArcGIS.Desktop.Mapping;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.Statistics;
+
+namespace SoldeVik.TelroDor.Tools.FindMultipart
+{
+    [Customizable(CustomizableAttribute.CustomizationGroup.Components, IsHidden = true)]
+    public sealed class FindMultipartFeaturesTool : ToolBase
+    {
+        public const string InputFeaturesParamName = "in_features";
+        public const string ExtentParamName = "extent";
+        public const string SelectMultipartsParamName = "select_output";
+        public const string ZoomToMultipartsParamName = "zoom_to_output";
+
+        public const string MultipartsFieldParamName = "multiparts_count_field";
+
+        [CustomizableProperty(false)]
+        public bool UseExtent { get; set; }
+
+        [CustomizableProperty(true)]
+        public bool SelectOutput { get; set; }
+
+        [CustomizableProperty(true)]
+        public bool ZoomToOutput { get; set; }
+
+
+        [CustomizableProperty(null)]
+        public MultipartCountFieldName MultipartCountField { get; private set; }
+
+        private Task UpdateZoomToParameter()
+        {
+            var doSelectOutput = ((BooleanParameter)Parameters[nameof(SelectOutput)]).Value;
+
+            Map map = MapView.Active?.Map;
+            if (map != null)
+                Parameters[nameof(ZoomToOutput)].IsEnabled = doSelectOutput;
+
+            if (!doSelectOutput)
+                ((BooleanParameter)Parameters[nameof(ZoomToOutput)]).Value = false;
+
+            return Task.CompletedTask;
+        }
+
+        protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
+        {
+            await Task.Yield();
+
+            switch (param.Name)
+            {
+                case InputFeaturesParamName:
+                    if (!((IDataSourceCollection2)param).HasPolygonGeometry)
+                        result.Add(Properties.Resources.FindMultipartInvalidInputMessage, ErrorSeverity.Error);
+                    break;
+                case nameof(MultipartCountField):
+                    result.ValidateField((FieldParameter)param, (IDataSourceCollection2)Parameters[InputFeaturesParamName]);
+                    break;
+                case ExtentParamName:
+                    var envelope = ((EnvelopeParameter)param).Value;
+                    var minSize = envelope?.SpatialReference?.LinearUnitFactor ?? 1e-10;
+
+                    if (envelope == null || envelope.IsEmpty || envelope.Width < minSize || envelope.Height < minSize)
+                        result.Add(Properties.Resources.FindMultipartInvalidExtentMessage, ErrorSeverity.Error);
+                    break;
+            }
+
+            return result;
+        }
+
+        public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
+        {
+            var inputDataSourceParameter = (SourceItemList)parameters[InputFeaturesParamName];
+            var inputDataSource = inputDataSourceParameter.DataSource;
+
+            var useInputSelection = (options?.IsGp ?? false) || inputDataSourceParameter.IsFile
+                ? await inputDataSourceParameter.ExistsAsync()
+                : false;
+
+            var task = QueuedTask.Run(() =>
+            {
+                inputDataSourceParameter.LoadFeatureClass(Context);
+                inputDataSourceParameter.LoadFeatureLayer(Context, useInputSelection);
+            });
+
+            await task;
+
+            var extentValue = ((EnvelopeParameter)parameters[ExtentParamName]).Value;
+
+            var extent = extentValue?.ToGeometry<Envelope>();
+
+            Context.SetStatistic(StatisticsPropertyType.UseExtent, !extent.IsNullOrEmpty());
+
+            var selectOutput = ((BooleanParameter)parameters[nameof(SelectOutput)]).Value;
+            var zoomToOutput = ((BooleanParameter)parameters[nameof(ZoomToOutput)]).Value;
+
+            Context.SetStatistic(StatisticsPropertyType.SelectMultipart, selectOutput);
+            Context.SetStatistic(StatisticsPropertyType.ZoomToMultipart, zoomToOutput);
+
+            var fieldParameter = (FieldParameter)parameters[nameof(MultipartCountField)];
+            var addField = fieldParameter.IsComplete && fieldParameter.IsChecked && !string.IsNullOrEmpty(fieldParameter.Value);
+
+            Context.SetStatistic(StatisticsPropertyType.AddPartsField, addField);
+
+            var findMultpartParameters = new LayerSelector()
+            {
+                InputFeaturesLayer = inputDataSource.GetFeatureLayer(),
+                UseSelectionOnly = useInputSelection,
+                Extent = extent,
+                SelectsMultipart = selectOutput,
+                ZoomsToMultipart = zoomToOutput,
+                MultipartsFieldName = addField ? fieldParameter.Value : null
+            };
+
+            var featureCount = await findMultpartParameters.Prepare(trackCancel);
+
+            if (messages != null)
+            {
+                var results = string.Format(Properties.Resources.FindMultipartResultMessage, featureCount);
+
+                messages.Message(results);
+            }
+        }
+
+        public override void LoadParametersState()
+        {
+            base.LoadParametersState();
+
+            ((BooleanParameter)Parameters[nameof(SelectOutput)]).Value = SelectOutput;
+            ((BooleanParameter)Parameters[nameof(ZoomToOutput)]).Value = ZoomToOutput;
+
+            if (MultipartCountField != null)
+            {
+                var fieldParameter = (FieldParameter)Parameters[nameof(MultipartCountField)];
+                fieldParameter.IsChecked = MultipartCountField.Add;
+                fieldParameter.Value = MultipartCountField.FieldName;
+            }
+        }
+
+        public override void SaveParametersState()
+        {
+            base.SaveParametersState();
+
+            SelectOutput = ((BooleanParameter)Parameters[nameof(SelectOutput)]).Value;
+            ZoomToOutput = ((BooleanParameter)Parameters[nameof(ZoomToOutput)]).Value;
+
+            if (MultipartCountField == null)
+                MultipartCountField = new MultipartCountFieldName();
+
+            var fieldParameter = (FieldParameter)Parameters[nameof(MultipartCountField)];
+            MultipartCountField.Add = fieldParameter.IsChecked;
+            MultipartCountField.FieldName = fieldParameter.Value;
+        }
+
+        public sealed class MultipartCountFieldName
+        {
+            [CustomizableProperty(true)]
+            public bool Add { get; set; }
+
+            [CustomizableProperty("Parts")]
+            public string FieldName { get; set; }
+        }
+    }
+}

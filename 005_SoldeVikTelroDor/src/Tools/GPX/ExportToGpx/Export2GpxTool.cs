@@ -1,0 +1,326 @@
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using ArcGIS.Desktop.Mapping;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using SoldeVik.GPX;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Objects.Data;
+using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Tools.Statistics;
+
+namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
+{
+    public sealed class Export2GpxTool : ToolBase
+    {
+        private readonly IList<Tuple<GPXAttributeTypes, string, FieldType>> gpxAttributeDefaultFieldNames;
+
+        public Export2GpxTool()
+        {
+            gpxAttributeDefaultFieldNames = new List<Tuple<GPXAttributeTypes, string, FieldType>>
+            {
+                Tuple.Create(GPXAttributeTypes.Name, GpxFieldNames.Name, FieldType.String),
+                Tuple.Create(GPXAttributeTypes.Descr, GpxFieldNames.Description, FieldType.String),
+                Tuple.Create(GPXAttributeTypes.Comment, GpxFieldNames.Comment, FieldType.String),
+                Tuple.Create(GPXAttributeTypes.Symbol, GpxFieldNames.Symbol, FieldType.String),
+                Tuple.Create(GPXAttributeTypes.Time, GpxFieldNames.Time, FieldType.Date),
+                Tuple.Create(GPXAttributeTypes.Elevation, GpxFieldNames.Elevation, FieldType.Double)
+            };
+        }
+
+        public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, 
+            OptionSet options = null, IToolMessages messages = null)
+        {
+            var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
+            bool useSelection = (options?.IsUseSelectionOptionSet() == true 
+                                 || inputDataSourceParameter.IsSelectable())
+                                && await inputDataSourceParameter.HasSelectionAsync();
+
+            await QueuedTask.Run(() =>
+            {
+                inputDataSourceParameter.UpdateDataSource(Context);
+                inputDataSourceParameter.SetExportSource(Context, useSelection);
+            });
+
+            var outputFileParameter = (OutputFileParameter)Parameters[ParameterNames.OutputFile];
+
+            var gpxTypeParameter = (EnumValueParameter<GpxObjectType>)Parameters[ParameterNames.GeometryType];
+            GpxFeatureType gpxOutputFeatureType = gpxTypeParameter.Value.ToGpxFeatureType();
+            ParameterStatistics.SetEnumValue(gpxTypeParameter, Context, StatisticsPropertyType.OutputGpxFeatureType);
+
+            IReadOnlyDictionary<GPXAttributeTypes, string> attributesParameter = 
+                ((EnumChoiceParameter<GPXAttributeTypes>)Parameters[ParameterNames.Attributes]).DisplayNames;
+            Context.SetStatistic(StatisticsPropertyType.Attributes, attributesParameter.ToStatisticsString());
+            
+            bool keepAdditionalAttributes = ((BooleanParameter)Parameters[ParameterNames.KeepAdditionalAttributes]).Value;
+            Context.SetStatistic(StatisticsPropertyType.KeepAdditionalAttributes, keepAdditionalAttributes);
+
+            var timeZoneParameter = (DictionaryParameter)Parameters[ParameterNames.TimeZone];
+            TimeZoneInfo tz = timeZoneParameter.Enabled
+                ? TimeZoneInfo.GetSystemTimeZones().FirstOrDefault(zone => zone.GetUtcOffsetString() == timeZoneParameter.Value)
+                : null;
+
+            var zeroDateParameter = (BooleanParameter)Parameters[ParameterNames.ZeroDate];
+            bool useZeroDate = zeroDateParameter.Enabled && zeroDateParameter.Value;
+            Context.SetStatistic(StatisticsPropertyType.UseZeroDate, useZeroDate);
+
+            var exportOptions = new GpxExportOptions
+            {
+                Source = inputDataSourceParameter.DataSource.Source,
+                UseSelection = useSelection,
+                OutputFile = outputFileParameter.FilePath,
+                FeatureType = gpxOutputFeatureType,
+                Attributes = attributesParameter,
+                KeepAdditionalAttributes = keepAdditionalAttributes,
+                TimeZone = tz ?? TimeZoneInfo.Local,
+                UseZeroDate = useZeroDate
+            };
+
+            await new Export2GpxEngine(exportOptions).ExportAsync(trackCancel);
+        }
+
+        protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter parameter)
+        {
+            await Task.Yield();
+
+            switch (parameter.Name)
+            {
+                case ParameterNames.InputFeatures:
+                    var inputParameter = (SourceItemList)parameter;
+                    IDataSource dataSource = inputParameter.DataSource;
+                    if (dataSource == null || dataSource is FailedDataSource)
+                    {
+                        break;
+                    }
+
+                    if (dataSource is FeatureSource2 featureSource)
+                    {
+                        var layer = featureSource.MapMember.As<FeatureLayer>();
+                        if (layer.IsFileBased() && layer.GetFileExtension() == ".shp")
+                        {
+                            result.AddMessage(Names.Warning_File_Shapefile, ErrorSeverity.Warning);
+                        }
+                    }
+
+                    if (inputParameter.DefinitionQuery.IsDefined())
+                    {
+                        result.AddMessage(Names.Warning_Attributes_DefinitionQuery, ErrorSeverity.Warning);
+                    }
+                    break;
+                case ParameterNames.Attributes:
+                    var attributesParameter = (EnumChoiceParameter<GPXAttributeTypes>)parameter;
+                    var inputDataSourceParameter = (SourceItemList)Parameters[ParameterNames.InputFeatures];
+                    if (!attributesParameter.DisplayNames.Any() || inputDataSourceParameter.IsEmpty)
+                    {
+                        break;
+                    }
+
+                    await QueuedTask.Run(() =>
+                    {
+                        if (inputDataSourceParameter.DataSource is IFieldSource fieldSource)
+                        {
+                            result = ParameterValidator.CreateDatasetFieldResult(attributesParameter, fieldSource, null);
+                        }
+                    });
+                    break;
+            }
+
+            return result;
+        }
+
+        private async Task UpdateOutputFile()
+        {
+            IParameter outputParameter = Parameters[ParameterNames.OutputFile];
+            if (outputParameter.IsAltered)
+            {
+                return;
+            }
+
+            IParameter inputParameter = Parameters[ParameterNames.InputFeatures];
+            await Context.UpdateOutputPathAsync(inputParameter, outputParameter, true, false);
+        }
+
+        private async Task UpdateGeometryType()
+        {
+            var gpxTypeParameter = (EnumValueParameter<GpxObjectType>)Parameters[ParameterNames.GeometryType];
+            var inputParameter = (SourceItemList)Parameters[ParameterNames.InputFeatures];
+
+            if (inputParameter.IsEmpty)
+            {
+                GpxObjectType currentType = gpxTypeParameter.Value;
+                gpxTypeParameter.SetFilter(null, currentType);
+                gpxTypeParameter.SetDefaultValue(currentType);
+                return;
+            }
+
+            if (!(inputParameter.DataSource is IGeometryDataSource geometryDataSource))
+            {
+                return;
+            }
+
+            FeatureSource featureSource = geometryDataSource.Source;
+            GeometryType shapeType = geometryDataSource.GeometryType;
+
+            if (shapeType == GeometryType.Polyline || shapeType == GeometryType.Polygon)
+            {
+                gpxTypeParameter.SetFilter(x => x != GpxObjectType.WAYPOINT, GpxObjectType.TRACK);
+            }
+            else if (shapeType == GeometryType.Point)
+            {
+                GpxObjectType gpxType = await QueuedTask.Run(() =>
+                {
+                    if (GpxRoutePoint.ServiceFieldNames.All(f => featureSource.HasField(f)))
+                    {
+                        return GpxObjectType.ROUTE;
+                    }
+
+                    if (GpxTrackPoint.ServiceFieldNames.All(f => featureSource.HasField(f)))
+                    {
+                        return GpxObjectType.TRACK;
+                    }
+
+                    return GpxObjectType.WAYPOINT;
+                });
+
+                gpxTypeParameter.SetFilter(null, gpxType);
+                gpxTypeParameter.SetDefaultValue(gpxType);
+            }
+        }
+        
+        private Task UpdateFieldsParameter()
+        {
+            GeometryType shapeType = ((IDataSourceCollection2)Parameters[ParameterNames.InputFeatures]).GetDataSource().GetGeometryType();
+            var parameter = (EnumChoiceParameter<GPXAttributeTypes>)Parameters[ParameterNames.Attributes];
+
+            parameter.SetFields(shapeType != GeometryType.Polyline && shapeType != GeometryType.Polygon
+                ? Enum.GetValues(typeof(GPXAttributeTypes)).Cast<GPXAttributeTypes>()
+                : new[] {GPXAttributeTypes.Name, GPXAttributeTypes.Descr, GPXAttributeTypes.Comment});
+            
+            return Task.CompletedTask;
+        }
+
+        private async Task UpdateKeepAdditionalParameter()
+        {
+            var inputParameter = (IDataSourceCollection2)Parameters[ParameterNames.InputFeatures];
+            var keepAdditionalParameter = (BooleanParameter)Parameters[ParameterNames.KeepAdditionalAttributes];
+            IDataSource dataSource = inputParameter.GetDataSource();
+
+            var featureDataSource = dataSource as IGeometryDataSource;
+            if (featureDataSource == null)
+            {
+                keepAdditionalParameter.CustomLabel = null;
+                return;
+            }
+
+            GeometryType shapeType = featureDataSource.GeometryType;
+            GpxObjectType gpxType = ((EnumValueParameter<GpxObjectType>)Parameters[ParameterNames.GeometryType]).Value;
+            GpxFeatureType featureType = GetFeatureType(shapeType, gpxType);
+
+            int additionalColumnCount = await QueuedTask.Run(() => GetAdditionalAttributesCount(featureDataSource.Source, featureType));
+
+            keepAdditionalParameter.CustomLabel = additionalColumnCount <= 0
+                ? null
+                : $"{keepAdditionalParameter.DisplayName}{additionalColumnCount}";
+        }
+
+        private static GpxFeatureType GetFeatureType(GeometryType shapeType, GpxObjectType gpxType)
+        {
+            var gpxFeatureType = GpxFeatureType.WayPoint;
+            
+            if (shapeType == GeometryType.Polyline || shapeType == GeometryType.Polygon)
+            {
+                gpxFeatureType = gpxType == GpxObjectType.TRACK ? GpxFeatureType.Track : GpxFeatureType.Route;
+            }
+            else if (shapeType == GeometryType.Point)
+            {
+                if (gpxType == GpxObjectType.TRACK)
+                {
+                    gpxFeatureType = GpxFeatureType.TrackPoint;
+                }
+                else if (gpxType == GpxObjectType.ROUTE)
+                {
+                    gpxFeatureType = GpxFeatureType.RoutePoint;
+                }
+            }
+
+            return gpxFeatureType;
+        }
+        
+        private static int GetAdditionalAttributesCount(DataSource rowSource, GpxFeatureType featureType)
+        {
+            int[] matchedIndices = rowSource.GetMatchedAttributesIndices(featureType, GpxFlags.MatchByName, null);
+            int[] predefinedIndices = rowSource.GetPredefinedAttributesIndices();
+            int[] featureTypeIndices = rowSource.GetFeatureTypeAttributeIndices(featureType);
+
+            return 
+                matchedIndices.Count(x => x >= 0) 
+                + predefinedIndices.Length 
+                + featureTypeIndices.Count(x => x >= 0);
+        }
+
+        private Task UpdateTimeZoneParameter()
+        {
+            var input = (EnumChoiceParameter<GPXAttributeTypes>)Parameters[ParameterNames.Attributes];
+            bool timeIsSelected = input.Keys.Contains(GPXAttributeTypes.Time);
+            bool timezoneRequired = false;
+
+            if (timeIsSelected)
+            {
+                string selectedFieldName = input.DisplayNames[GPXAttributeTypes.Time];
+
+                if (((SourceItemList)Parameters[ParameterNames.InputFeatures]).DataSource is IFieldSource fieldSource)
+                {
+                    var sourceField = fieldSource.Fields.FirstOrDefault(f => f.Name == selectedFieldName);
+
+                    if (sourceField != null)
+                    {
+                        timezoneRequired = sourceField.FieldType == FieldType.TimestampOffset;
+                    }
+                }
+            }
+
+            ((DictionaryParameter)Parameters[ParameterNames.TimeZone]).Enabled = timeIsSelected && !timezoneRequired;
+
+            return Task.CompletedTask;
+        }
+
+        private Task UpdateZeroDateParameter()
+        {
+            var input = (EnumChoiceParameter<GPXAttributeTypes>)Parameters[ParameterNames.Attributes];
+            
+            ((BooleanParameter)Parameters[ParameterNames.ZeroDate]).Enabled = 
+                !input.Keys.Contains(GPXAttributeTypes.Time);
+
+            return Task.CompletedTask;
+        }
+        
+        private ParameterDescription GetParameter(GPXAttributeTypes parameter)
+        {
+            var field = gpxAttributeDefaultFieldNames.FirstOrDefault(x => x.Item1 == parameter);
+
+            var result = new ParameterDescription
+            {
+                DisplayName = parameter.GetEnumDisplayName(),
+                Description = parameter.GetEnumDescription(),
+                DefaultValue = field.Item2,
+                FieldType = field.Item3,
+                EditingType = XtParameterEditingType.Existing
+            };
+            return result;
+        }
+        
+        public static class ParameterNames
+        {
+            public const string InputFeatures = "in_features";
+            public const string OutputFile = "out_file";
+            public const string GeometryType = "geometry";
+            public const string Attributes = "fields";
+            public const string KeepAdditionalAttributes = "keep_additional_attributes";
+            public const string TimeZone = "utc_timezone";
+            public const string ZeroDate = "use_zero_date";
+        }
+    }
+}

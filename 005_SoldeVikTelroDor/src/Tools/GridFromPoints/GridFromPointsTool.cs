@@ -1,0 +1,416 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Enums;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.Parameters;
+using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Utils;
+using SoldeVik.TelroDor.Objects.Data;
+using SoldeVik.TelroDor.Objects.Geometry;
+
+namespace SoldeVik.TelroDor.Tools.GridFromPoints
+{
+    [Customizable(CustomizableAttribute.CustomizationGroup.Components, IsHidden = false)]
+    sealed public class GridFromPointsTool : ToolBase, IRasterSource
+    {
+        const int DefaultMaxNeighbors = 15;
+        public const int DefaultMinGridSize = 256;
+
+        [CustomizableProperty(DefaultMinGridSize, Min = 1)]
+        public int MinGridSize { get; set; }
+
+        [CustomizableProperty(typeof(RasterType), 1)]
+        public RasterType RasterType { get; set; }
+
+        [CustomizableProperty(DefaultMaxNeighbors, Min = 2)]
+        public int NeighborsNumber { get; set; }
+
+        [CustomizableProperty(typeof(IDWAlgorithmType), 1, IsHidden = true)]
+        public IDWAlgorithmType AlgorithmType { get; set; }
+
+        public override IParameterCollection ConstructParameters()
+        {
+            // Input
+            SourceItemList inputFeaturesParameter = new SourceItemList(
+                Name,
+                "Input",
+                new DatasetOptions {
+                    DatasetType = XtDatasetType.FeatureClass,
+                    GeometryTypes = new[] { GeometryType.Point }
+                },
+                ParameterType.Required,
+                false);
+
+            inputFeaturesParameter.PropertyChanged += async (sender, args) => {
+                try
+                {
+                    if (args.PropertyName == PropertyNames2.DatasetProperties.UseSelection)
+                    {
+                        await UpdateCellSizeParameter();
+                    }
+                }
+                catch
+                {
+                }
+            };
+
+            // Value field
+            FieldSelector valueFieldParameter = new FieldSelector(
+                Name,
+                "ValueField",
+                ParameterType.Required,
+                ParameterDirection.Input);
+            valueFieldParameter.Filter = FieldFilterBase.Numeric;
+            valueFieldParameter.AddDependency(inputFeaturesParameter);
+
+            // Output raster
+            DatasetOutputParameter outputRasterParameter = new DatasetOutputParameter(
+                Name,
+                "OutputRaster",
+                this,
+                ParameterType.Required);
+            outputRasterParameter.AddDependency(inputFeaturesParameter);
+            outputRasterParameter.AddUpdateHandler(UpdateOutputRasterParameter);
+
+            // IDW algorithm
+            EnumValueParameter<IDWAlgorithmType> algorithmTypeParameter = new EnumValueParameter<IDWAlgorithmType>(
+                Name,
+                "AlgorithmType",
+                ParameterType.Optional,
+                ParameterDirection.Input,
+                null);
+
+            // Neighbors number
+            IntValueParameter neighborsNumberParameter = new IntValueParameter(
+                Name,
+                "NeighborsNumberParameter",
+                ParameterType.Required,
+                ParameterDirection.Input) { MinValue = 2 };
+
+            // Mask layers
+            DatasetOptions maskOptions = new DatasetOptions {
+                DatasetType = XtDatasetType.FeatureClass,
+                GeometryTypes = new[] { GeometryType.Polygon }
+            };
+            SourceItemList maskFeaturesParameter = new SourceItemList(
+                Name,
+                "MaskFeatures",
+                maskOptions,
+                ParameterType.Optional,
+                false);
+
+            maskFeaturesParameter.PropertyChanged += async (sender, args) => {
+                try
+                {
+                    if (args.PropertyName == PropertyNames2.DatasetProperties.UseSelection)
+                    {
+                        await UpdateCellSizeParameter();
+                    }
+                }
+                catch
+                {
+                }
+            };
+            outputRasterParameter.AddDependency(maskFeaturesParameter);
+
+            // Cell size
+            DoubleValueParameter cellSizeParameter = new DoubleValueParameter(
+                Name,
+                "CellSizeParameter",
+                ParameterType.Required,
+                ParameterDirection.Input) { MinValue = double.MinValue };
+            cellSizeParameter.AddDependency(inputFeaturesParameter);
+            cellSizeParameter.AddDependency(maskFeaturesParameter);
+            cellSizeParameter.AddUpdateHandler(UpdateCellSizeParameter);
+
+            return new NamedItemCollection {
+                inputFeaturesParameter,
+                valueFieldParameter,
+                outputRasterParameter,
+                cellSizeParameter,
+                algorithmTypeParameter,
+                neighborsNumberParameter,
+                maskFeaturesParameter,
+            };
+        }
+
+        protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
+        {
+            string name = param.Name;
+
+            if (name == "Input")
+                return await ValidateInputDataset(result, (IDataSourceCollection2)param);
+
+            if (name == "ValueField")
+                return ValidateValueField(result, (IFieldParameter)param, Parameters);
+
+            if (name == "OutputRaster")
+                return await ValidateOutputDataset(result, (IDatasetSource)param, Parameters);
+
+            if (name == "CellSizeParameter")
+                return await ValidateCellSize(result, (IRangeParameter)param, Parameters);
+
+            return result;
+        }
+
+        public override async Task Execute(IParameterCollection parameters,
+            ICancelTracker cancelTracker = null, OptionSet options = null, IToolMessages messages = null)
+        {
+            // Input
+            SourceItemList inputFeaturesParameter = (SourceItemList)parameters["Input"];
+            FeatureSource inputFeatureSource = inputFeaturesParameter.DataSource.FeatureSource;
+            bool useInputSelection = (options != null && options.UseSelection || inputFeaturesParameter.UseSelection)
+                                     && await inputFeaturesParameter.HasSelectionAsync();
+
+            // Value field
+            FieldSelector valueFieldParameter = (FieldSelector)parameters["ValueField"];
+            string valueField = valueFieldParameter.Value;
+
+            // Output raster
+            DatasetOutputParameter outputRasterParameter = (DatasetOutputParameter)parameters["OutputRaster"];
+            string extension = System.IO.Path.GetExtension(outputRasterParameter.Value);
+            RasterType outputRasterType = EnumHelper.Convert(extension);
+
+            // Cell size
+            DoubleValueParameter cellSizeParameter = (DoubleValueParameter)parameters["CellSizeParameter"];
+            double cellSize = cellSizeParameter.CurrentValue.GetValueOrDefault();
+
+            // IDW algorithm
+            EnumValueParameter<IDWAlgorithmType> algorithmTypeParameter = (EnumValueParameter<IDWAlgorithmType>)parameters["AlgorithmType"];
+            IDWAlgorithmType algorithmType = algorithmTypeParameter.Value;
+
+            IntValueParameter neighborsNumberParameter = (IntValueParameter)parameters["NeighborsNumberParameter"];
+            int neighborsNumber = (int)neighborsNumberParameter.CurrentValue.GetValueOrDefault();
+
+            // Mask layers
+            SourceItemList maskFeaturesParameter = (SourceItemList)parameters["MaskFeatures"];
+            FeatureSource maskSource = maskFeaturesParameter.DataSource.FeatureSource;
+            bool useMaskSelection = (options != null && options.UseSelection || maskFeaturesParameter.UseSelection)
+                                    && await maskFeaturesParameter.HasSelectionAsync();
+
+            ParameterStatistics.SetEnumValue<IDWAlgorithmType>(algorithmTypeParameter, Name, StatisticsPropertyType.IDWMethod);
+            ParameterStatistics.SetValue(Name, StatisticsPropertyType.UseMaskLayer, maskSource != null);
+
+            await QueuedTask.Run(() => {
+                ParameterStatistics.SetDataSource(inputFeaturesParameter, Name);
+                ParameterStatistics.SetUseSelection(inputFeaturesParameter, Name, useInputSelection);
+                ParameterStatistics.SetDataSource(maskFeaturesParameter, Name);
+                ParameterStatistics.SetUseSelection(maskFeaturesParameter, Name, useMaskSelection);
+            });
+
+            InterpolationSettings outputParameters = new InterpolationSettings {
+                InputFeatures = inputFeatureSource,
+                UseInputSelection = useInputSelection,
+
+                ValueField = valueField,
+
+                MaskFeatures = maskSource,
+                UseMaskSelection = useMaskSelection,
+
+                Method = algorithmType,
+                NumberOfNeighbours = neighborsNumber,
+                CellSize = cellSize,
+                OutputPath = outputRasterParameter.Value,
+                Extent = outputRasterParameter.Extent,
+
+                Type = outputRasterType,
+                PixelType = ArcGIS.Core.Data.Raster.RasterPixelType.FLOAT,
+                SpatialReference = await QueuedTask.Run(() => inputFeatureSource.GetSpatialReference())
+            };
+
+            ArcGIS.Core.Data.Raster.RasterDataset outputRasterDataset =
+                await new IdwInterpolator(outputParameters).ExecuteAsync(cancelTracker, messages);
+
+            await QueuedTask.Run(() => {
+                if (RasterDatasetHelper.IsValid(outputRasterDataset))
+                {
+                    ParameterStatistics.SetRasterType(outputRasterType, Name);
+                }
+                else
+                {
+                    ParameterStatistics.SetValue(Name, StatisticsPropertyType.OutputDataType, "Unknown");
+                }
+
+                ParameterStatistics.SetOutputRaster(outputRasterDataset, Name);
+            });
+        }
+
+        public override void LoadParametersState()
+        {
+            base.LoadParametersState();
+
+            IntValueParameter neighborsNumberParameter = (IntValueParameter)Parameters["NeighborsNumberParameter"];
+            neighborsNumberParameter.CurrentValue = NeighborsNumber;
+
+            EnumValueParameter<IDWAlgorithmType> algorithmTypeParameter = (EnumValueParameter<IDWAlgorithmType>)Parameters["AlgorithmType"];
+            algorithmTypeParameter.Value = AlgorithmType;
+        }
+
+        public override void SaveParametersState()
+        {
+            base.SaveParametersState();
+
+            IntValueParameter neighborsNumberParameter = (IntValueParameter)Parameters["NeighborsNumberParameter"];
+            NeighborsNumber = (int)neighborsNumberParameter.CurrentValue.GetValueOrDefault();
+
+            EnumValueParameter<IDWAlgorithmType> algorithmTypeParameter = (EnumValueParameter<IDWAlgorithmType>)Parameters["AlgorithmType"];
+            AlgorithmType = algorithmTypeParameter.Value;
+        }
+
+        private Task UpdateOutputRasterParameter()
+        {
+            IParameter outputRasterParameter = Parameters["OutputRaster"];
+            IParameter inputFeaturesParameter = Parameters["Input"];
+
+            if (RasterType != RasterType.ESRI_GRID)
+                return ParameterHelper.UpdateOutputRasterAsync("_gridpoints", inputFeaturesParameter, outputRasterParameter, false, false, false);
+
+            return ParameterHelper.UpdateOutputGridAsync("_gridpoints", inputFeaturesParameter, outputRasterParameter, false, false, false);
+        }
+
+        private async Task UpdateCellSizeParameter()
+        {
+            SourceItemList inputFeaturesParameter = (SourceItemList)Parameters["Input"];
+            if (inputFeaturesParameter.IsEmpty)
+                return;
+
+            DoubleValueParameter cellSizeParameter = (DoubleValueParameter)Parameters["CellSizeParameter"];
+            double cellSize = 0d;
+
+            if (inputFeaturesParameter.DataSource.FeatureSource == null)
+                return;
+
+            IEnvelope extent = await ParameterHelper.GetExtentAsync(
+                inputFeaturesParameter,
+                (SourceItemList)Parameters["MaskFeatures"]);
+
+            if (extent != null && !extent.IsEmpty)
+            {
+                int divider = Math.Max(MinGridSize, 2);
+                cellSize = Math.Min(extent.Width, extent.Height) / divider;
+                cellSize = Math.Max(cellSize, cellSizeParameter.MinValue);
+                cellSize = Math.Min(cellSize, cellSizeParameter.MaxValue);
+            }
+
+            cellSizeParameter.CurrentValue = cellSize;
+
+            if (cellSize > 1) {
+                cellSizeParameter.SetPracticalValue(1);
+            } else if (cellSize > 0.1) {
+                cellSizeParameter.SetPracticalValue(0.1);
+            } else if (cellSize > 0.01) {
+                cellSizeParameter.SetPracticalValue(0.01);
+            } else {
+                cellSizeParameter.SetPracticalValue(0.001);
+            }
+        }
+
+        private async Task<IMessageLog> ValidateInputDataset(
+           IMessageLog result,
+           IDataSourceCollection2 parameter)
+        {
+            if (parameter.HasError)
+            {
+                return result;
+            }
+
+            IGeometryDataSource dataSource = parameter.DataSource as IGeometryDataSource;
+            if (dataSource == null)
+                return result;
+
+            ISpatialReference spatialReference = dataSource.SpatialReference;
+            if (spatialReference != null && spatialReference.IsUnknown)
+            {
+                result.AddMessage(Strings.ErrorUnknownSpatialReference, ErrorSeverity.Error);
+                return result;
+            }
+
+            IRowSource2 rowSource = parameter.UseSelection ? dataSource as IRowSource2 : null;
+            bool useSelection = rowSource != null && await rowSource.HasSelectionAsync();
+
+            long count = useSelection
+                ? await rowSource.GetSelectionCountAsync()
+                : await dataSource.GetCountAsync();
+
+            if (count < 2)
+            {
+                result.AddMessage(Strings.GridFromPointsToolContainsLessThan2Points, ErrorSeverity.Error);
+            }
+
+            return result;
+        }
+
+        private static IMessageLog ValidateValueField(IMessageLog result, IFieldParameter valueFieldParameter, IParameterCollection parameters)
+        {
+            IFieldDefinition field = valueFieldParameter.Field;
+
+            if (field == null)
+                return result;
+
+            SourceItemList inputFeaturesParameter = (SourceItemList)parameters["Input"];
+            IFieldSource fieldSource = inputFeaturesParameter.DataSource as IFieldSource;
+
+            if (fieldSource == null)
+                return result;
+
+            string valueFieldName = field.Name;
+
+            if (fieldSource.Fields.FirstOrDefault(f => f.Name == valueFieldName) == null)
+            {
+                result.AddMessage(Strings.GridFromPointsToolOverOtherFieldGeometry, ErrorSeverity.Error);
+            }
+
+            FeatureSource featureSource = inputFeaturesParameter.DataSource.FeatureSource;
+
+            if (featureSource == null)
+            {
+                return result;
+            }
+
+            if (field.FieldType == FieldType.Geometry && !featureSource.HasZ)
+            {
+                result.AddMessage(Strings.GridFromPointsToolOverOtherFieldRaster, ErrorSeverity.Error);
+            }
+
+            return result;
+        }
+
+        private static async Task<IMessageLog> ValidateOutputDataset(
+            IMessageLog result,
+            IDatasetSource outputRasterParameter,
+            IParameterCollection parameters)
+        {
+            if (!await ParameterHelper.IsOutputValidAsync(parameters["Input"], outputRasterParameter)
+                || !await ParameterHelper.IsOutputValidAsync(parameters["MaskFeatures"], outputRasterParameter))
+            {
+                result.AddMessage(Strings.GridFromPointsToolInvalidOutput, ErrorSeverity.Error);
+            }
+
+            return result;
+        }
+
+        private static Task<IMessageLog> ValidateCellSize(
+            IMessageLog result,
+            IRangeParameter cellSizeParameter,
+            IParameterCollection parameters)
+        {
+            if (parameters["Input"].HasError)
+                return Task.FromResult(result);
+
+            double? cellSize = cellSizeParameter.CurrentValue;
+
+            if (cellSize.HasValue && cellSize.Value <= 0d) {
+                result.AddMessage(Strings.GridFromPointsToolCellSizeIsInvalid, ErrorSeverity.Error);
+            }
+
+            return Task.FromResult(result);
+        }
+    }
+}

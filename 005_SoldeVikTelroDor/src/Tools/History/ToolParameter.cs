@@ -1,0 +1,32 @@
+using System;
+using System.Xml.Serialization;
+using SoldeVik.TelroDor.Extensions;
+using SoldeVik.TelroDor.Internal;
+
+namespace SoldeVik.TelroDor.Tools.History;
+
+[Serializable]
+public class ToolParameter
+{
+    public ToolParameter() { }
+
+    public ToolParameter(IParameter parameter)
+    {
+        this.Name = parameter.GetName();
+        this.DisplayName = parameter.GetDisplayName();
+        this.Value = parameter.GetValueAsText();
+        if (parameter is FieldParameter fieldParameter && !fieldParameter.IsSet)
+        {
+            this.Value = null;
+        }
+    }
+
+    [XmlAttribute("name")]
+    public string? Name { get; set; }
+
+    [XmlAttribute("displayName")]
+    public string? DisplayName { get; set; }
+
+    [XmlText]
+    public string? Value { get; set; }
+}

@@ -1,0 +1,335 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using SoldeVik.Core.Data.Fields;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Objects.Data;
+using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Tools.Statistics;
+using ShapeType = ArcGIS.Core.Geometry.GeometryType;
+
+namespace SoldeVik.TelroDor.Tools.Identity
+{
+    [Customizable(CustomizableAttribute.CustomizationGroup.Components, IsHidden = true)]
+    public sealed class IdentityTool : ToolBase
+    {
+        public sealed class InputIdFieldConfig
+        {
+            [CustomizableProperty(true)]
+            public bool Add { get; set; }
+            [CustomizableProperty("INPUT_OID")]
+            public string FieldName { get; set; }
+        }
+        public sealed class OverlayIdFieldConfig
+        {
+            [CustomizableProperty(true)]
+            public bool Add { get; set; }
+            [CustomizableProperty("OVER_OID")]
+            public string FieldName { get; set; }
+        }
+        [CustomizableProperty]
+        public InputIdFieldConfig InputIdField { get; set; }
+        [CustomizableProperty]
+        public OverlayIdFieldConfig OverlayIdField { get; set; }
+        protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
+        {
+            switch (param.Name)
+            {
+                case "OverlayFeatures":
+                    var inputFeaturesParameter = (SourceItemList)Parameters.ValueFor("InputFeatures");
+                    if (!await inputFeaturesParameter.IsCompatibleWith(param))
+                    {
+                        result.Add(ToolErrors.overlayFeaturesInvalid, ErrorSeverity.Error);
+                    }
+                    else
+                    {
+                        var inputSource = inputFeaturesParameter.GetDataSource().GetFeatureSource();
+                        var inputGeometryType = inputSource == null ? GeometryType.Unknown : inputSource.GetShapeType().ToGeometryType();
+                        var overlaySource = ((SourceItemList)param).GetDataSource().GetFeatureSource();
+                        var overlayGeometryType = overlaySource == null ? GeometryType.Unknown : overlaySource.GetShapeType().ToGeometryType();
+                        if (inputGeometryType != default && overlayGeometryType != default && overlayGeometryType < inputGeometryType)
+                        {
+                            result.Add(ToolErrors.overlayGeometryTypeInvalid, ErrorSeverity.Error);
+                        }
+                    }
+                    break;
+
+                case "OutputFeatureClass":
+                    if (!await Parameters.ValueFor("InputFeatures").IsCompatibleWith(param))
+                    {
+                        result.Add(ToolErrors.outputFeatureClassInputInvalid, ErrorSeverity.Error);
+                    }
+                    if (!await Parameters.ValueFor("OverlayFeatures").IsCompatibleWith(param))
+                    {
+                        result.Add(ToolErrors.outputFeatureClassOverlayInvalid, ErrorSeverity.Error);
+                    }
+                    break;
+
+                case "xyTolerance":
+                    if (((LinearUnitParameter)param).Value < 0d)
+                    {
+                        result.Add(ToolErrors.xyToleranceInvalid, ErrorSeverity.Error);
+                    }
+                    break;
+
+                case "inputIdField":
+                    var inputIdFieldParameter = (FieldParameter)param;
+                    var inputIdOutputParameter = (OutputFeatureClassParameter)Parameters.ValueFor("OutputFeatureClass");
+                    var inputIdAdditionalFields = new List<FieldDescriptor>();
+
+                    var inputIdOverlayFields = (FieldListParameter)Parameters.ValueFor("OverlayFields");
+                    if (inputIdOverlayFields.SelectedFields != null)
+                    {
+                        inputIdAdditionalFields.AddRange(inputIdOverlayFields.SelectedFields.Select(f => new FieldDescriptor
+                        {
+                            Name = f.Name,
+                            FieldType = f.FieldType
+                        }));
+                    }
+
+                    var inputIdInputFields = (FieldListParameter)Parameters.ValueFor("InputFields");
+                    if (inputIdInputFields.SelectedFields != null)
+                    {
+                        inputIdAdditionalFields.AddRange(inputIdInputFields.SelectedFields.Select(f => new FieldDescriptor
+                        {
+                            Name = f.Name,
+                            FieldType = f.FieldType
+                        }));
+                    }
+
+                    var otherOverlayIdField = (FieldParameter)Parameters.ValueFor("overlayIdField");
+                    if (otherOverlayIdField.IsChecked && !otherOverlayIdField.IsEmpty)
+                    {
+                        inputIdAdditionalFields.Add(new FieldDescriptor { Name = otherOverlayIdField.Value, FieldType = FieldType.String });
+                    }
+
+                    ValidateNewFieldName(result, inputIdFieldParameter, inputIdOutputParameter, inputIdAdditionalFields, false);
+                    break;
+
+                case "overlayIdField":
+                    var overlayIdFieldParameter = (FieldParameter)param;
+                    var overlayIdOutputParameter = (OutputFeatureClassParameter)Parameters.ValueFor("OutputFeatureClass");
+                    var overlayIdAdditionalFields = new List<FieldDescriptor>();
+
+                    var overlayIdOverlayFields = ((FieldListParameter)Parameters.ValueFor("OverlayFields")).SelectedFields;
+                    if (null != overlayIdOverlayFields)
+                    {
+                        overlayIdAdditionalFields.AddRange(overlayIdOverlayFields.Select(f => new FieldDescriptor
+                        {
+                            Name = f.Name,
+                            FieldType = f.FieldType
+                        }));
+                    }
+
+                    var overlayIdInputFields = ((FieldListParameter)Parameters.ValueFor("InputFields")).SelectedFields;
+                    if (null != overlayIdInputFields)
+                    {
+                        overlayIdAdditionalFields.AddRange(overlayIdInputFields.Select(f => new FieldDescriptor
+                        {
+                            Name = f.Name,
+                            FieldType = f.FieldType
+                        }));
+                    }
+
+                    var otherInputIdField = (FieldParameter)Parameters.ValueFor("inputIdField");
+                    if (otherInputIdField.IsChecked && !otherInputIdField.IsEmpty)
+                    {
+                        overlayIdAdditionalFields.Add(new FieldDescriptor { Name = otherInputIdField.Value, FieldType = FieldType.String });
+                    }
+
+                    ValidateNewFieldName(result, overlayIdFieldParameter, overlayIdOutputParameter, overlayIdAdditionalFields, true);
+                    break;
+
+                case "InputFields":
+                case "OverlayFields":
+                    var fieldsParameter = (FieldListParameter)param;
+                    var selectedFields = fieldsParameter.SelectedFields;
+                    if (fieldsParameter.SelectedFields != null && fieldsParameter.SelectedFields.Any())
+                    {
+                        var outputWorkspace = ((OutputFeatureClassParameter)Parameters.ValueFor("OutputFeatureClass")).Workspace();
+                        var fieldTypeProfile = !string.IsNullOrEmpty(outputWorkspace) ? FieldTypeProfile.ForWorkspace(outputWorkspace) : null;
+                        if (fieldTypeProfile != null)
+                        {
+                            var supportedFieldTypes = fieldTypeProfile.SupportedFieldTypes;
+                            foreach (var field in selectedFields.Where(f => !supportedFieldTypes.Contains(f.FieldType)))
+                            {
+                                result.Add(ToolErrors.genFormattable(field.Name, "Invalid input id field name '{0}'", ToolErrors.fieldTypeNotSupported), ErrorSeverity.Error);
+                            }
+                        }
+
+                        var rasterSupported = fieldTypeProfile != null ? fieldTypeProfile.SupportedFieldTypes.Contains(FieldType.Raster) : true;
+                        if (param.Name == "InputFields" && rasterSupported)
+                        {
+                            var overlayFieldsParameter = (FieldListParameter)Parameters.ValueFor("OverlayFields");
+                            if (fieldsParameter.SelectedFields.Any(f => f.FieldType == FieldType.Raster))
+                            {
+                                if (overlayFieldsParameter.SelectedFields.Any(f => f.FieldType == FieldType.Raster))
+                                {
+                                    result.Add(ToolErrors.multipleRasterFields, ErrorSeverity.Error);
+                                }
+                            }
+                        }
+                    }
+                    break;
+
+            }
+            return result;
+        }
+
+        public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
+        {
+            var inputDataSourceParameter = (SourceItemList)parameters.ValueFor("InputFeatures");
+            var inputDataSource = inputDataSourceParameter.GetDataSource();
+            var useInputSelection = ((options is not null && options.SkipFastValidations)
+                || inputDataSourceParameter.UseSelectedFeatures)
+                && await inputDataSourceParameter.HasSelectionAsync();
+
+            var overlayDataSourceParameter = (SourceItemList)parameters.ValueFor("OverlayFeatures");
+            var overlayDataSource = overlayDataSourceParameter.GetDataSource();
+            var useOverlaySelection = ((options is not null && options.SkipFastValidations)
+                || overlayDataSourceParameter.UseSelectedFeatures)
+                && await overlayDataSourceParameter.HasSelectionAsync();
+
+            var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters.ValueFor("OutputFeatureClass");
+            var outputPath = outputFeatureClassParameter.Path();
+
+            var outputWorkspace = outputFeatureClassParameter.Workspace();
+            var outputFeatureClassName = outputFeatureClassParameter.FeatureClassName();
+
+            await QueuedTask.Run(() =>
+            {
+                inputDataSourceParameter.PrepareDataSource(Context);
+                inputDataSourceParameter.ApplySelection(Context, useInputSelection);
+                overlayDataSourceParameter.PrepareDataSource(Context);
+                overlayDataSourceParameter.ApplySelection(Context, useOverlaySelection);
+                outputFeatureClassParameter.PrepareOutput(Context);
+            });
+
+            var inputFieldDescriptors = ((ISelectedFieldsParameter)parameters.ValueFor("InputFields")).SelectedFields;
+
+            if (inputFieldDescriptors?.Count() is int inputFieldsCount && inputFieldsCount > 0)
+            {
+                Context.AddStatistics(StatisticsPropertyType.InputFieldsCount, inputFieldsCount);
+            }
+
+            var addInputIdFieldValue = (FieldParameter)parameters.ValueFor("inputIdField");
+            var addInputIdFieldName = addInputIdFieldValue.Value;
+            var addInputIdField = (addInputIdFieldValue.IsChecked && !string.IsNullOrEmpty(addInputIdFieldName));
+            Context.AddStatistics(StatisticsPropertyType.AddInputIdField, addInputIdField);
+
+
+            var overlayFieldDescriptors = ((ISelectedFieldsParameter)parameters.ValueFor("OverlayFields")).SelectedFields;
+
+            if (overlayFieldDescriptors?.Count() is int overlayFieldsCount && overlayFieldsCount > 0)
+            {
+                Context.AddStatistics(StatisticsPropertyType.OverlayFieldsCount, overlayFieldsCount);
+            }
+
+            var addOverlayIdFieldValue = (FieldParameter)parameters.ValueFor("overlayIdField");
+            var addOverlayIdFieldName = addOverlayIdFieldValue.Value;
+            var addOverlayIdField = (addOverlayIdFieldValue.IsChecked && !string.IsNullOrEmpty(addOverlayIdFieldName));
+            Context.AddStatistics(StatisticsPropertyType.AddOverlayIdField, addOverlayIdField);
+
+
+            var xytoleranceValue = (LinearUnitParameter)parameters.ValueFor("xyTolerance");
+            Context.AddStatistics(StatisticsPropertyType.ToleranceUnits, xytoleranceValue.Unit);
+            var xyTolerance = new Distance
+            {
+                Unit = xytoleranceValue.Unit != default ? xytoleranceValue.Unit.ToLinearUnit() : null,
+                Value = xytoleranceValue.Value.GetValueOrDefault()
+            };
+
+            var inputFeatureSource = inputDataSource.GetFeatureSource();
+            var identityOptions = new SyncOptions
+            {
+                InputFeatures = inputFeatureSource,
+                InputSelection = useInputSelection,
+                InputFields = inputFieldDescriptors?.ToList(),
+                OverlayFeatures = overlayDataSource.GetFeatureSource(),
+                OverlaySelection = useOverlaySelection,
+                OverlayFields = overlayFieldDescriptors?.ToList(),
+                OutputPath = outputPath,
+                OutputWorkspace = outputWorkspace,
+                OutputFeatureClassName = outputFeatureClassName,
+                AddInputIdField = addInputIdField,
+                AddInputIdName = addInputIdFieldName,
+                AddOverlayIdField = addOverlayIdField,
+                AddOverlayIdName = addOverlayIdFieldName,
+                XYTolerance = xyTolerance
+            };
+
+            ShapeType geomType = default;
+            bool? hasM = null;
+            bool? hasZ = null;
+            await QueuedTask.Run(() =>
+            {
+                geomType = inputFeatureSource.GetShapeType();
+                hasM = inputFeatureSource.HasM();
+                hasZ = inputFeatureSource.HasZ();
+            });
+
+            var job = new FieldSyncJob(identityOptions, geomType);
+            job.HasM = hasM;
+            job.HasZ = hasZ;
+            await job.Run(trackCancel);
+        }
+        public override void SaveParametersState()
+        {
+            base.SaveParametersState();
+
+            if (InputIdField is null)
+            {
+                InputIdField = new InputIdFieldConfig();
+            }
+            var inputIdField = (FieldParameter)Parameters.ValueFor("inputIdField");
+            InputIdField.Add = inputIdField.IsChecked;
+            InputIdField.FieldName = inputIdField.Value;
+
+            if (OverlayIdField is null)
+            {
+                OverlayIdField = new OverlayIdFieldConfig();
+            }
+            var overlayIdField = (FieldParameter)Parameters.ValueFor("overlayIdField");
+            OverlayIdField.Add = overlayIdField.IsChecked;
+            OverlayIdField.FieldName = overlayIdField.Value;
+        }
+
+        public override void LoadParametersState()
+        {
+            base.LoadParametersState();
+
+            var inputIdFieldValue = InputIdField;
+            if (inputIdFieldValue is not null)
+            {
+                var inputIdField = (FieldParameter)Parameters.ValueFor("inputIdField");
+                inputIdField.IsChecked = inputIdFieldValue.Add;
+                inputIdField.Value = inputIdFieldValue.FieldName;
+            }
+
+            var overlayIdFieldValue = OverlayIdField;
+            if (overlayIdFieldValue is not null)
+            {
+                var overlayIdField = (FieldParameter)Parameters.ValueFor("overlayIdField");
+                overlayIdField.IsChecked = overlayIdFieldValue.Add;
+                overlayIdField.Value = overlayIdFieldValue.FieldName;
+            }
+        }
+
+        private Task UpdateOutputFeatureClass()
+        {
+            var overlayFeatures = Parameters.ValueFor("OverlayFeatures");
+            var inputFeatures = Parameters.ValueFor("InputFeatures");
+            return Context.UpdateOutputFeatureClass(inputFeatures, overlayFeatures, false, false);
+        }
+
+        private Task UpdateUnits()
+        {
+            var spatialReference = ((SourceItemList)Parameters.ValueFor("InputFeatures")).GetSpatialReference();
+            ((LinearUnitParameter)Parameters.ValueFor("xyTolerance")).SetFormatters(spatialReference);
+            return Task.CompletedTask;
+        }
+    }
+}

@@ -1,0 +1,149 @@
+using System;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using System.Threading.Tasks;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Tools.Statistics;
+
+namespace SoldeVik.TelroDor.Tools.IntersectionPoints;
+
+[Customizable(CustomizableAttribute.CustomizationGroup.Components)]
+public sealed class IntersectionPointsTool : ToolBase
+{
+    public static class ParameterNames
+    {
+        public const string InputFeatures = "in_features";
+        public const string OverlayFeatures = "overlay_features";
+        public const string OutputFeatures = "out_feature_class";
+        public const string RemoveDuplicate = "remove_duplicates";
+    }
+
+    private SourceItemList InputFeaturesParameter => (SourceItemList)Parameters.GetParameter(ParameterNames.InputFeatures);
+    private OutputFeatureClassParameter OutputFeatureClassParameter => (OutputFeatureClassParameter)Parameters.GetParameter(ParameterNames.OutputFeatures);
+    private SourceItemList OverlayFeaturesParameter => (SourceItemList)Parameters.GetParameter(ParameterNames.OverlayFeatures);
+    private EnumValueParameter<RemoveDuplicatesType> RemoveDuplicateParameter => (EnumValueParameter<RemoveDuplicatesType>)Parameters.GetParameter(ParameterNames.RemoveDuplicate);
+
+    [CustomizableProperty(true, IsHidden = true)]
+    public bool RemoveDuplicates { get; private set; }
+
+    [CustomizableProperty(true)]
+    public bool ZAware { get; private set; }
+
+    public override IParameterCollection ConstructParameters()
+    {
+        // input features
+        var inputOptions = new DatasetOptions();
+        inputOptions.AddDatasetTypesFilter(XtDatasetType.FeatureClass);
+        inputOptions.AddGeometryTypeFilter(new[] { GeometryType.Polyline, GeometryType.Polygon });
+        var input = new SourceItemList(Id, ParameterNames.InputFeatures, inputOptions, ParameterType.Required, false);
+
+        // overlay features
+        var overlayOptions = new DatasetOptions();
+        overlayOptions.AddDatasetTypesFilter(XtDatasetType.FeatureClass);
+        overlayOptions.AddGeometryTypeFilter(new[] { GeometryType.Polyline, GeometryType.Polygon });
+        var overlay = new SourceItemList(Id, ParameterNames.OverlayFeatures, overlayOptions, ParameterType.Required, false);
+
+        // output
+        var output = new OutputFeatureClassParameter(Id, ParameterNames.OutputFeatures, ParameterType.Required);
+        output.AddGeometryTypeFilter(GeometryType.Point);
+        output.AddDependency(input);
+        output.AddDependency(overlay);
+        output.UpdateOutputFeatureClassFunc = UpdateOutputFeatureClass;
+
+        // remove duplicates
+        var removeDuplicates = new EnumValueParameter<RemoveDuplicatesType>(Id, ParameterNames.RemoveDuplicate, ParameterType.Required, ParameterDirection.Input, null);
+
+        var parameters = new NamedItemCollection { input, output, overlay, removeDuplicates };
+        return parameters;
+    }
+
+    private Task UpdateOutputFeatureClass()
+    {
+        var outputAsParameter = Parameters.GetParameter(ParameterNames.OutputFeatures);
+        var inputAsParameter = Parameters.GetParameter(ParameterNames.InputFeatures);
+        return SetValueWithInputFieldsAsync(Id, inputAsParameter, outputAsParameter, false, false);
+    }
+
+    protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
+    {
+        if (ParameterNames.OutputFeatures == param.Name)
+        {
+            if (!await InputFeaturesParameter.ValidateAsync(param) || !await OverlayFeaturesParameter.ValidateAsync(param))
+            {
+                result.AddMessage(LocalizationManager.IntersectionPointsValidationError, ErrorSeverity.Error);
+            }
+        }
+        return result;
+    }
+
+    public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
+    {
+        await WriteStatistics();
+
+        var inputRows = (SourceItemList)parameters.GetParameter(ParameterNames.InputFeatures);
+        var inputDataSource = inputRows.GetDataSource();
+
+        bool inputHasZ = false;
+        if ((options is not null && options.HasZ) || inputRows.UseZ)
+        {
+            inputHasZ = await inputRows.HasZAsync();
+        }
+
+        var overlayRows = (SourceItemList)parameters.GetParameter(ParameterNames.OverlayFeatures);
+        var overlayDataSource = overlayRows.GetDataSource();
+
+        bool overlayHasZ = false;
+        if ((options is not null && options.HasZ) || overlayRows.UseZ)
+        {
+            overlayHasZ = await overlayRows.HasZAsync();
+        }
+
+        var executorParameters = new FeatureClassTaskOptions
+        {
+            InputRows = inputDataSource.Source,
+            InputHasZ = inputHasZ,
+            OverlayRows = overlayDataSource.Source,
+            OverlayHasZ = overlayHasZ,
+            OutputPath = OutputFeatureClassParameter.ToGPString(),
+            OutputName = OutputFeatureClassParameter.GetName(),
+            OutputSpatialReference = OutputFeatureClassParameter.GetSpatialReference(),
+            RemoveDuplicates = RemoveDuplicateParameter.Value == RemoveDuplicatesType.REMOVE_DUPLICATES
+        };
+
+        bool outputShouldHasZ = await QueuedTask.Run<bool>(() => ((FeatureSource)executorParameters.InputRows).HasZ && ZAware);
+        bool useOverlayZ = await QueuedTask.Run<bool>(() => outputShouldHasZ & executorParameters.OverlayRows.HasZ);
+
+        var executor = new FeatureClassTask(executorParameters);
+        executor.OutputHasZ = outputShouldHasZ;
+        executor.UseOverlayZ = useOverlayZ;
+        await executor.ExecuteAsync(trackCancel);
+    }
+
+    private async Task WriteStatistics()
+    {
+        await QueuedTask.Run(() =>
+        {
+            InputFeaturesParameter.WriteStatistics(Id);
+            InputFeaturesParameter.WriteZStatistics(Id, InputFeaturesParameter.UseZ);
+            OverlayFeaturesParameter.WriteStatistics(Id);
+            OverlayFeaturesParameter.WriteZStatistics(Id, OverlayFeaturesParameter.UseZ);
+            OutputFeatureClassParameter.WriteStatistics(Id);
+        });
+        StatisticsManager.WriteTo(Id, StatisticsPropertyType.RemoveDuplicates, RemoveDuplicateParameter.Value == RemoveDuplicatesType.REMOVE_DUPLICATES);
+    }
+
+    public override void SaveParametersState()
+    {
+        this.Write();
+        RemoveDuplicates = RemoveDuplicateParameter.Value == RemoveDuplicatesType.REMOVE_DUPLICATES;
+    }
+
+    public override void LoadParametersState()
+    {
+        this.ReadFromXml();
+        RemoveDuplicateParameter.Value = RemoveDuplicates ? RemoveDuplicatesType.REMOVE_DUPLICATES : RemoveDuplicatesType.LEAVE_DUPLICATES;
+    }
+}

@@ -1,0 +1,63 @@
+using ArcGIS.Core.Geometry;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Objects;
+using SoldeVik.TelroDor.Objects.Data;
+using SoldeVik.TelroDor.Tools.DataConverters;
+using SoldeVik.TelroDor.Tools.ModifyTable.Models;
+using SoldeVik.TelroDor.Utilities;
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using SoldeVik.TelroDor.Parameters;
+
+namespace SoldeVik.TelroDor.Tools.ModifyTable;
+
+public sealed class ImportFieldsTool : ToolBase
+{
+    public static class ParameterNames
+    {
+        public const string InputDataset = "in_dataset";
+        public const string Fields = "fields";
+    }
+
+    public SourceItemList InputDatasetParameter => (SourceItemList) Parameters.Get(ParameterNames.InputDataset);
+    public FieldListParameter FieldsParameter => (FieldListParameter)Parameters.Get(ParameterNames.Fields);
+    public FieldDescriptorEx[] Fields { get; private set; }
+
+    public override bool AddToHistory => false;
+
+    public override IParameterCollection ConstructParameters()
+    {
+        FieldListParameter fieldsParameter = default;
+        var connection = GetConnectionWorkspace();
+
+        var workspaceOptions = new DatasetOptions();
+        workspaceOptions.DatasetType = XtDatasetType.FeatureClass | XtDatasetType.Table;
+        var inputDatsetParamater = new SourceItemList(connection, ParameterNames.InputDataset, workspaceOptions, ParameterType.Required, false);
+        fieldsParameter = new FieldListParameter(connection, ParameterNames.Fields, ParameterType.Required);
+        fieldsParameter.Filter = new FieldFilter();
+        fieldsParameter.Value = inputDatsetParamater;
+        
+        var arguments = new NamedItemCollection() {
+            inputDatsetParamater,
+            fieldsParameter
+        };
+        return arguments;
+    }
+
+    protected override Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param) {
+        return Task.FromResult(result);
+    }
+
+    public async override Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = default, OptionSet options = default, IToolMessages messages = default) {
+        var fields = FieldsParameter.Values.Cast<FieldDescriptorEx>().ToArray();
+        var geometryField = fields.FirstOrDefault(x => x.FieldType == FieldType.Geometry);
+        if (geometryField != null) {
+            var geometryDescriptor = await VectorFormats.GetGeometryDescriptor(InputDatasetParameter.Value);
+            geometryField.GeometryDescriptor = geometryDescriptor;
+        }
+
+        Fields = fields;
+    }
+}

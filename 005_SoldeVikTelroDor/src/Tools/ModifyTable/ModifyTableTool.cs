@@ -1,0 +1,450 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using ArcGIS.Core.Data;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using SoldeVik.Core.Data.Fields;
+using XTools.Utils;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Tools.Statistics;
+using FieldType = SoldeVik.TelroDor.Objects.Data.FieldType;
+using ParameterDirection = SoldeVik.TelroDor.Parameters.ParameterDirection;
+using ParameterType = SoldeVik.TelroDor.Parameters.ParameterType;
+
+namespace SoldeVik.TelroDor.Tools.ModifyTable
+{
+    [Customizable(CustomizableAttribute.CustomizationGroup.Components)]
+    public sealed class ModifyTableTool : ToolBase, IReorderSettings
+    {
+        public const string ToolNameToGenerateDefaultPath = "ModifyTable";
+        public static class ParameterNames
+        {
+            public const string InputDataset = "in_table";
+            public const string OutputDataset = "out_table";
+            public const string Schema = "schema";
+            public const string OutputDatasetAlias = "alias";
+            public const string OutputDatasetConfigKeyword = "config_keyword";
+            public const string OutputDatasetSpatialReference = "spatial_ref";
+            public const string CopyDomains = "copy_domains";
+            public const string CopySubtypes = "copy_subtypes";
+            public const string CopyAttachments = "copy_attachments";
+        }
+
+        [CustomizableProperty(DefaultValue = true, IsHidden = true)]
+        public bool UseCompactReorderWindow { get; set; }
+
+        public SourceItemList InputDatasetParameter => (SourceItemList)Parameters[ParameterNames.InputDataset];
+        public DatasetParameter OutputDatasetParameter => (DatasetParameter)Parameters[ParameterNames.OutputDataset];
+        public TableDescriptor SchemaParameter => (TableDescriptor)Parameters[ParameterNames.Schema];
+        public FieldParameter OutputDatasetAliasParameter => (FieldParameter)Parameters[ParameterNames.OutputDatasetAlias];
+        public DictionaryParameter OutputDatasetConfigKeywordParameter => (DictionaryParameter)Parameters[ParameterNames.OutputDatasetConfigKeyword];
+        public SpatialReferenceParameter OutputDatasetSpatialReferenceParameter => (SpatialReferenceParameter)Parameters[ParameterNames.OutputDatasetSpatialReference];
+        public BooleanParameter CopyDomainsParameter => (BooleanParameter)Parameters[ParameterNames.CopyDomains];
+        public BooleanParameter CopySubtypesParameter => (BooleanParameter)Parameters[ParameterNames.CopySubtypes];
+        public BooleanParameter CopyAttachmentsParameter => (BooleanParameter)Parameters[ParameterNames.CopyAttachments];
+
+        public override IParameterCollection ConstructParameters()
+        {
+            var inputDatasetParam = new SourceItemList(
+                ToolName,
+                ParameterNames.InputDataset,
+                new DatasetOptions
+                {
+                    DatasetType = XtDatasetType.FeatureClass | XtDatasetType.Table
+                },
+                ParameterType.Required,
+                false);
+
+            var outputDatasetParam = new DatasetParameter(ToolName, ParameterNames.OutputDataset);
+            outputDatasetParam.DependsOn(inputDatasetParam);
+            outputDatasetParam.OnUpdate(UpdateOutputDataset);
+
+            var schemaParam = new TableDescriptor(ToolName, ParameterNames.Schema);
+            schemaParam.RegisterProperty("", new[] { "" });
+            schemaParam.DependsOn(outputDatasetParam);
+            outputDatasetParam.DependsOn(schemaParam);
+
+            var outputDatasetAliasParam = new FieldParameter(ToolName, ParameterNames.OutputDatasetAlias, ParameterType.Optional, ParameterDirection.Input);
+            outputDatasetAliasParam.DependsOn(outputDatasetParam);
+            outputDatasetAliasParam.OnUpdate(UpdateAlias);
+
+            var outputDatasetConfigKeywordParam = new DictionaryParameter(ToolName, ParameterNames.OutputDatasetConfigKeyword, ParameterType.Optional, ParameterDirection.Input);
+            outputDatasetConfigKeywordParam.DependsOn(outputDatasetParam);
+            outputDatasetConfigKeywordParam.OnUpdate(UpdateConfigKeyword);
+
+            var outputDatasetSpatialReferenceParam = new SpatialReferenceParameter(ToolName, ParameterNames.OutputDatasetSpatialReference, ParameterType.Optional, ParameterDirection.Input);
+            outputDatasetSpatialReferenceParam.DependsOn(outputDatasetParam);
+            outputDatasetSpatialReferenceParam.OnUpdate(UpdateCoordinateSystem);
+
+            var copyDomainsParam = new BooleanParameter(ToolName, ParameterNames.CopyDomains, ParameterType.Optional, ParameterDirection.Input);
+            copyDomainsParam.DependsOn(inputDatasetParam);
+            copyDomainsParam.DependsOn(outputDatasetParam);
+            copyDomainsParam.DependsOn(schemaParam);
+            copyDomainsParam.OnUpdate(UpdateCopyDomains);
+
+            var copySubtypesParam = new BooleanParameter(ToolName, ParameterNames.CopySubtypes, ParameterType.Optional, ParameterDirection.Input);
+            copySubtypesParam.DependsOn(inputDatasetParam);
+            copySubtypesParam.DependsOn(outputDatasetParam);
+            copySubtypesParam.DependsOn(schemaParam);
+            copySubtypesParam.OnUpdate(UpdateCopySubtypes);
+
+            var copyAttachmentsParam = new BooleanParameter(ToolName, ParameterNames.CopyAttachments, ParameterType.Optional, ParameterDirection.Input);
+            copyAttachmentsParam.DependsOn(inputDatasetParam);
+            copyAttachmentsParam.DependsOn(outputDatasetParam);
+            copyAttachmentsParam.OnUpdate(UpdateCopyAttachments);
+            copyAttachmentsParam.IsEnabled = AttachmentsSupport.IsAvailable;
+
+            var parameters = new NamedItemCollection();
+            parameters.Add(inputDatasetParam);
+            parameters.Add(outputDatasetParam);
+            parameters.Add(schemaParam);
+            parameters.Add(outputDatasetAliasParam);
+            parameters.Add(outputDatasetConfigKeywordParam);
+            parameters.Add(outputDatasetSpatialReferenceParam);
+            parameters.Add(copyDomainsParam);
+            parameters.Add(copySubtypesParam);
+            parameters.Add(copyAttachmentsParam);
+            return parameters;
+        }
+
+        private Task UpdateOutputDataset()
+        {
+            var fields = SchemaParameter.Value;
+            if (fields != null)
+            {
+                OutputDatasetParameter.HasGeometry = fields.Any(x => x.FieldType == FieldType.Geometry);
+                return Task.CompletedTask;
+            }
+
+            var inputSource = InputDatasetParameter.Value;
+            OutputDatasetParameter.HasGeometry = inputSource is IGeometryDataSource || inputSource is FeatureSource2;
+            return OutputPathGenerator.UpdateDefaultPathAsync(ToolName, OutputDatasetParameter, InputDatasetParameter, false, false);
+        }
+
+        private async Task UpdateAlias()
+        {
+            var enabled = true;
+            if (!OutputDatasetParameter.IsEmpty)
+            {
+                await QueuedTask.Run(() =>
+                {
+                    Datastore datastore = null;
+                    FeatureDatasetDefinition featureDataset = null;
+                    string name = null;
+                    DatasetPath.TryParse(OutputDatasetParameter.Value, ref datastore, ref featureDataset, ref name);
+                    enabled = datastore is Geodatabase;
+                });
+            }
+
+            OutputDatasetAliasParameter.IsEnabled = enabled;
+        }
+
+        private async Task UpdateConfigKeyword()
+        {
+            var enabled = true;
+            OutputDatasetConfigKeywordParameter.ClearItems();
+            if (!OutputDatasetParameter.IsEmpty)
+            {
+                await QueuedTask.Run(() =>
+                {
+                    Datastore datastore = null;
+                    FeatureDatasetDefinition featureDataset = null;
+                    string name = null;
+                    DatasetPath.TryParse(OutputDatasetParameter.Value, ref datastore, ref featureDataset, ref name);
+                    enabled = datastore is Geodatabase;
+
+                    var profile = datastore != null ? datastore.GetFieldTypeProfile() : null;
+                    IEnumerable<string> availableKeywords = profile != null ? profile.ConfigKeywords : null;
+                    OutputDatasetConfigKeywordParameter.SetItems(availableKeywords ?? Array.Empty<string>());
+                });
+            }
+
+            OutputDatasetConfigKeywordParameter.IsEnabled = enabled;
+        }
+
+        private async Task UpdateCoordinateSystem()
+        {
+            var enabled = true;
+            if (!OutputDatasetParameter.IsEmpty)
+            {
+                await QueuedTask.Run(() =>
+                {
+                    Datastore datastore = null;
+                    FeatureDatasetDefinition featureDataset = null;
+                    string name = null;
+                    DatasetPath.TryParse(OutputDatasetParameter.Value, ref datastore, ref featureDataset, ref name);
+                    enabled = featureDataset == null;
+                    if (featureDataset != null)
+                    {
+                        OutputDatasetSpatialReferenceParameter.Value = featureDataset.GetSpatialReference().ToXtSpatialReference();
+                    }
+                });
+            }
+
+            OutputDatasetSpatialReferenceParameter.IsEnabled = enabled;
+        }
+
+        private async Task UpdateCopyDomains()
+        {
+            var enabled = true;
+            try
+            {
+                if (!InputDatasetParameter.IsEmpty)
+                {
+                    await QueuedTask.Run(() =>
+                    {
+                        var fieldSource = InputDatasetParameter.Value as IFieldSource;
+                        if (fieldSource == null)
+                        {
+                            enabled = false;
+                            return;
+                        }
+
+                        if (!(fieldSource.GetDataset<Table>().GetDatastore() is Geodatabase))
+                        {
+                            enabled = false;
+                            return;
+                        }
+
+                        var inputFields = fieldSource.Fields;
+                        var outputFieldNames = SchemaParameter.Value?.OfType<FieldDescriptorEx>().Select(x => x.Name);
+                        if (outputFieldNames == null)
+                        {
+                            return;
+                        }
+
+                        var fieldsWithDomains = inputFields.Where(x => x.Domain != null).Select(x => x.Name);
+                        if (!outputFieldNames.Intersect(fieldsWithDomains).Any())
+                        {
+                            enabled = false;
+                        }
+                    });
+                }
+
+                if (!OutputDatasetParameter.IsEmpty)
+                {
+                    var outputDataset = await OutputDatasetParameter.GetDatasetAsync();
+                    var datastore = outputDataset?.GetCoreObject<Datastore>();
+                    if (datastore is FileSystemDatastore)
+                    {
+                        enabled = false;
+                    }
+                }
+            }
+            catch
+            {
+            }
+
+            CopyDomainsParameter.IsEnabled = enabled;
+            if (!enabled)
+            {
+                CopyDomainsParameter.Value = false;
+            }
+        }
+
+        private async Task UpdateCopySubtypes()
+        {
+            var enabled = true;
+            try
+            {
+                if (!InputDatasetParameter.IsEmpty)
+                {
+                    await QueuedTask.Run(() =>
+                    {
+                        var inputSource = InputDatasetParameter.Value;
+                        if (!(inputSource.GetDatastore() is Geodatabase))
+                        {
+                            enabled = false;
+                            return;
+                        }
+
+                        var table = inputSource.GetDataset<Table>();
+                        using (var definition = table.GetDefinition())
+                        {
+                            var subtypeField = definition.GetSubtypeField();
+                            if (string.IsNullOrEmpty(subtypeField))
+                            {
+                                enabled = false;
+                                return;
+                            }
+
+                            var outputFieldNames = SchemaParameter.Value?.OfType<FieldDescriptorEx>().Select(x => x.Name);
+                            if (table.IsJoinedTable())
+                            {
+                                subtypeField = string.Concat(definition.GetName(), "", subtypeField);
+                            }
+
+                            if (outputFieldNames == null || !outputFieldNames.Contains(subtypeField))
+                            {
+                                enabled = false;
+                            }
+                        }
+                    });
+                }
+
+                if (!OutputDatasetParameter.IsEmpty)
+                {
+                    var outputDataset = await OutputDatasetParameter.GetDatasetAsync();
+                    var datastore = outputDataset?.GetCoreObject<Datastore>();
+                    if (datastore is FileSystemDatastore)
+                    {
+                        enabled = false;
+                    }
+                }
+            }
+            catch
+            {
+            }
+
+            CopySubtypesParameter.IsEnabled = enabled;
+            if (!enabled)
+            {
+                CopySubtypesParameter.Value = false;
+            }
+        }
+
+        private async Task UpdateCopyAttachments()
+        {
+            var enabled = true;
+            try
+            {
+                if (!AttachmentsSupport.IsAvailable)
+                {
+                    enabled = false;
+                }
+                else
+                {
+                    if (!InputDatasetParameter.IsEmpty)
+                    {
+                        await QueuedTask.Run(() =>
+                        {
+                            var inputSource = InputDatasetParameter.Value;
+                            if (!(inputSource.GetDatastore() is Geodatabase))
+                            {
+                                enabled = false;
+                                return;
+                            }
+
+                            var table = inputSource.GetDataset<Table>().GetSourceTable();
+                            enabled = table.IsAttachmentEnabled();
+                        });
+                    }
+
+                    if (!OutputDatasetParameter.IsEmpty)
+                    {
+                        var outputDataset = await OutputDatasetParameter.GetDatasetAsync();
+                        var datastore = outputDataset?.GetCoreObject<Datastore>();
+                        if (datastore is FileSystemDatastore)
+                        {
+                            enabled = false;
+                        }
+                    }
+                }
+            }
+            catch
+            {
+            }
+
+            CopyAttachmentsParameter.IsEnabled = enabled;
+            if (!enabled)
+            {
+                CopyAttachmentsParameter.Value = false;
+            }
+        }
+
+        public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
+        {
+            var inputDataset = (SourceItemList)parameters[ParameterNames.InputDataset];
+            var inputSource = inputDataset.Value;
+            var useInputSelection = options?.ExecutingFromGpTool == true || inputDataset.IsLayer;
+            if (useInputSelection)
+            {
+                useInputSelection = await inputDataset.WhenUseInputSelectionAsync();
+            }
+
+            await QueuedTask.Run(() =>
+            {
+                InputDatasetParameter.LogInputStatistics(ToolName);
+                InputDatasetParameter.LogSelectionStatistics(ToolName, useInputSelection);
+                OutputDatasetParameter.LogOutputStatistics(ToolName);
+            });
+
+            var fields = SchemaParameter.Value.OfType<FieldDescriptorEx>().ToArray();
+            StatisticsReport.Current.Log(ToolName, StatisticsPropertyType.FieldsCount, fields?.Length ?? 0);
+            var shapeField = fields.FirstOrDefault(f => f.FieldType == FieldType.Geometry);
+
+            var alias = OutputDatasetAliasParameter.Value;
+            var config = OutputDatasetConfigKeywordParameter.Value;
+            var spatialReference = OutputDatasetSpatialReferenceParameter.Value.ToSystemSpatialReference();
+            var domains = CopyDomainsParameter.Value;
+            var subtypes = CopySubtypesParameter.Value;
+            var attachments = CopyAttachmentsParameter.Value;
+            try
+            {
+                StatisticsReport.Current.Log(ToolName, StatisticsPropertyType.NumberOfFields, fields.Length);
+                var srSource = spatialReference == null
+                    ? SpatialReferenceSource.None
+                    : OutputDatasetSpatialReferenceParameter.IsModified ? SpatialReferenceSource.Custom : SpatialReferenceSource.Default;
+                StatisticsReport.Current.Log(ToolName, StatisticsPropertyType.OutputSpatialReferenceSource, srSource);
+                StatisticsReport.Current.Log(ToolName, StatisticsPropertyType.CopyDomains, domains);
+                StatisticsReport.Current.Log(ToolName, StatisticsPropertyType.CopySubtypes, subtypes);
+                StatisticsReport.Current.Log(ToolName, StatisticsPropertyType.CopyAttachments, attachments);
+            }
+            catch { }
+
+            var modifyOptions = new ModifyTableOptions
+            {
+                InputTable = inputSource.GetTable(),
+                UseInputSelection = useInputSelection,
+                OutputWorkspace = OutputDatasetParameter.Workspace,
+                OutputName = OutputDatasetParameter.DatasetName,
+                OutputFeatureDataset = OutputDatasetParameter.FeatureDataset,
+                Fields = fields,
+                Alias = alias,
+                ConfigKeyword = config,
+                SpatialReference = shapeField?.GetGeometryDescriptor()?.GetSpatialReference()?.ToSystemSpatialReference() ?? spatialReference,
+                CopyDomains = domains,
+                CopySubtypes = subtypes,
+                CopyAttachments = attachments
+            };
+
+            await new ModifyTableProcessor(modifyOptions).ExecuteAsync(trackCancel, messages);
+
+            if (IsUnknownSpatialReference(OutputDatasetSpatialReferenceParameter, shapeField))
+            {
+                messages.AddWarning(Strings.WarningUnknownSpatialReference);
+            }
+        }
+
+        protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
+        {
+            var address = param.Name;
+            if (address == ParameterNames.OutputDatasetSpatialReference)
+            {
+                var isValid = await DatasetValidation.CanCopyAsync(InputDatasetParameter, OutputDatasetParameter);
+                if (!isValid)
+                {
+                    result.AddMessage(Strings.WarningSubtypesNotSupported, ErrorSeverity.Error);
+                }
+            }
+
+            return result;
+        }
+
+        public static bool IsUnknownSpatialReference(SpatialReferenceParameter spatialReferenceParameter, FieldDescriptorEx shapeField)
+        {
+            if (!spatialReferenceParameter.IsEmpty)
+            {
+                return spatialReferenceParameter.Value.IsUnknown;
+            }
+
+            if (shapeField == null) { return false; }
+            var geometryDescriptor = shapeField.GetGeometryDescriptor();
+            return geometryDescriptor?.GetSpatialReference()?.IsUnknown == true;
+        }
+    }
+}

@@ -1,0 +1,182 @@
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Enums;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Tools.Statistics;
+
+namespace SoldeVik.TelroDor.Tools.Near;
+
+[Customizable(CustomizableAttribute.CustomizationGroup.Components, IsHidden = true)]
+internal sealed class NearUpdateTool : NearBaseTool
+{
+    public override IParameterCollection ConstructParameters()
+    {
+        throw new NotSupportedException();
+    }
+
+    public override IParameterCollection FilterParameters(IParameterCollection parameters)
+    {
+        NamedItemCollection newParameters = new();
+
+        newParameters.Add(parameters[IParameterCollection.InFeaturesName]);
+        newParameters.Add(parameters[IParameterCollection.CandidateFeaturesName]);
+        newParameters.Add(parameters[MethodParameterName]);
+        newParameters.Add(parameters[DistanceUnitParameterName]);
+        newParameters.Add(parameters[ParametersParameterName]);
+        newParameters.Add(parameters[SearchRadiusParameterName]);
+
+        return newParameters;
+    }
+
+    protected override Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
+    {
+        string name = param.Name;
+        switch (name)
+        {
+            case IParameterCollection.InFeaturesName:
+                if (!((IDataSourceCollection2)param).HasValidSources())
+                {
+                    result.AddMessage(Resources.Strings.InvalidInputFeaturesText, ErrorSeverity.Error);
+                }
+                break;
+            case ParametersParameterName:
+                IParameterSet<NearParameter> methodParameter = (IParameterSet<NearParameter>)param;
+                IDataSourceCollection2 inFeaturesParameter = (IDataSourceCollection2)Parameters[IParameterCollection.InFeaturesName];
+                ParameterValidator.ValidateTableFields(result, methodParameter, inFeaturesParameter);
+                break;
+        }
+
+        return Task.FromResult(result);
+    }
+
+    /// <summary>
+    /// Executes the Near process with 'Update' method.
+    /// </summary>
+    /// <param name="parameters">Parameter values in a parameters struct.</param>
+    /// <param name="trackCancel">Cancellation tracker.</param>
+    /// <param name="options">Additional tool process options.</param>
+    /// <param name="messages">Tool process message helper.</param>
+    public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
+    {
+        SourceItemList inFeaturesParameter = (SourceItemList)parameters[IParameterCollection.InFeaturesName];
+        bool useInputLayerSelection = inFeaturesParameter.IsLayer && await inFeaturesParameter.UseSelectionAsync();
+
+        SourceItemList candidateFeaturesParameter = (SourceItemList)parameters[IParameterCollection.CandidateFeaturesName];
+        bool useCandidateLayersSelection = candidateFeaturesParameter.IsLayer && await candidateFeaturesParameter.UseSelectionAsync();
+
+        Statistic(nameof(NearTool), StatisticsPropertyType.OutputType, NearOutputType.ADD);
+
+        EnumValueParameter<NearMethodType> methodParameter = (EnumValueParameter<NearMethodType>)parameters[MethodParameterName];
+        EnumValueParameter<Units> unitsParameter = (EnumValueParameter<Units>)parameters[DistanceUnitParameterName];
+        EnumChoiceParameter<NearParameter> parametersParameter = (EnumChoiceParameter<NearParameter>)parameters[ParametersParameterName];
+        IReadOnlyDictionary<NearParameter, string> parametersParameterList = parametersParameter.DisplayNames;
+
+        LinearUnitParameter radiusParameter = (LinearUnitParameter)parameters[SearchRadiusParameterName];
+        double radius = radiusParameter.Value ?? 0.0;
+
+        await QueuedTask.Run(() =>
+        {
+            inFeaturesParameter.SetToolName(nameof(NearTool));
+            inFeaturesParameter.ApplySelection(nameof(NearTool), useInputLayerSelection);
+            candidateFeaturesParameter.SetToolName(nameof(NearTool));
+            candidateFeaturesParameter.ApplySelection(nameof(NearTool), useCandidateLayersSelection);
+        });
+
+        FeatureSource[] candidateSources = candidateFeaturesParameter.Sources.Select(d => d.FeatureSource).ToArray();
+
+        GeometryType[] geometryTypes = await QueuedTask.Run(() =>
+            candidateSources.Select(l => l.GetDefinition().GetGeometryType()).ToArray());
+
+        string candidateFeatureGeometryType = string.Join(string.Empty, geometryTypes);
+        Statistic(nameof(NearTool), StatisticsPropertyType.CandidateDataGeometryType, candidateFeatureGeometryType);
+
+        ParameterStatistics.SetEnumValue(methodParameter, nameof(NearTool), StatisticsPropertyType.Method);
+        ParameterStatistics.SetEnumValue(unitsParameter, nameof(NearTool), StatisticsPropertyType.DistanceUnits);
+        ParameterStatistics.SetSelectedParameters(parametersParameter, nameof(NearTool), ParametersProperties);
+        Statistic(nameof(NearTool), StatisticsPropertyType.Radius, radius, 0d);
+        Statistic(nameof(NearTool), StatisticsPropertyType.RadiusUnits, radiusParameter.Unit);
+
+        ExportOptions dataStatistics = new()
+        {
+            UseInputSelection = useInputLayerSelection,
+            UseCandidateSelection = useCandidateLayersSelection,
+            IsRadiusSpecified = radiusParameter.IsSpecified,
+            RadiusUnits = radiusParameter.Unit,
+            Distance = new ToolParameterStatistic(
+                NearParameter.DISTANCE,
+                parametersParameterList),
+            DistanceException = new ToolParameterExceptionStatistic(
+                NearParameter.DISTANCE,
+                parametersParameterList),
+            MeasurementType = methodParameter.Value == NearMethodType.PLANAR
+                ? Enums.LengthMeasurementType.PLANAR
+                : Enums.LengthMeasurementType.GEODESIC,
+            DistanceUnits = unitsParameter.Value,
+            Fid = new ToolParameterStatistic(
+                NearParameter.FID,
+                parametersParameterList),
+            FidException = new ToolParameterExceptionStatistic(
+                NearParameter.FID,
+                parametersParameterList),
+            DatasetPath = new ToolParameterStatistic(
+                NearParameter.DATASET_PATH,
+                parametersParameterList),
+            DatasetPathException = new ToolParameterExceptionStatistic(
+                NearParameter.DATASET_PATH,
+                parametersParameterList),
+            PointX = new ToolParameterStatistic(
+                NearParameter.POINT_X,
+                parametersParameterList),
+            PointXException = new ToolParameterExceptionStatistic(
+                NearParameter.POINT_X,
+                parametersParameterList),
+            PointY = new ToolParameterStatistic(
+                NearParameter.POINT_Y,
+                parametersParameterList),
+            PointYException = new ToolParameterExceptionStatistic(
+                NearParameter.POINT_Y,
+                parametersParameterList),
+            Angle = new ToolParameterStatistic(
+                NearParameter.ANGLE,
+                parametersParameterList),
+            AngleException = new ToolParameterExceptionStatistic(
+                NearParameter.ANGLE,
+                parametersParameterList),
+            DistanceAlong = new ToolParameterStatistic(
+                NearParameter.DISTANCE_ALONG,
+                parametersParameterList),
+            DistanceAlongException = new ToolParameterExceptionStatistic(
+                NearParameter.DISTANCE_ALONG,
+                parametersParameterList),
+            LineSide = new ToolParameterStatistic(
+                NearParameter.LINE_SIDE,
+                parametersParameterList),
+            LineSideException = new ToolParameterExceptionStatistic(
+                NearParameter.LINE_SIDE,
+                parametersParameterList)
+        };
+
+        OperationOptions toolData = new()
+        {
+            InputSource = inFeaturesParameter.FirstSource.FeatureSource,
+            UseInputSelection = useInputLayerSelection,
+            CandidateSources = candidateSources,
+            UseCandidateSelection = useCandidateLayersSelection,
+            Options = dataStatistics
+        };
+
+        FieldSetupOperation near = new(toolData);
+        await near.RunAsync(trackCancel);
+
+        if (messages is not null && near.Warnings)
+        {
+            messages.AddWarning(Resources.Strings.ToolProcessWarningsText);
+        }
+    }
+}

@@ -1,0 +1,342 @@
+using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using ArcGIS.Desktop.Mapping;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Parameters;
+using GeometryType = SoldeVik.TelroDor.Objects.Geometry.GeometryType;
+
+namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
+{
+    /// <summary>
+    /// Tool for generating outside center lines from feature polygons.
+    /// </summary>
+    [Customizable(CustomizableAttribute.CustomizationGroup.Components, IsHidden = true)]
+    public sealed class OutsideCenterLinesTool : ToolBase
+    {
+        public static class ParameterNames
+        {
+            public const string InputFeatures = "in_features";
+            public const string OutputFeatures = "out_feature_class";
+            public const string CutOffDistanceMin = "cutoff_distance_min";
+            public const string CutOffDistanceMax = "cutoff_distance_max";
+        }
+
+        public const string ToolNameToGenerateDefaultPath = "OutsideCenterLines";
+
+        #region parameters
+
+        [CustomizableProperty]
+        public double? CutOffDistanceMin { get; private set; }
+
+        [CustomizableProperty]
+        public double? CutOffDistanceMax { get; private set; }
+
+        [CustomizableProperty]
+        public Units DistanceUnitsMin { get; private set; }
+        [CustomizableProperty]
+        public Units DistanceUnitsMax { get; private set; }
+
+        #endregion parameters
+
+        public override IParameterCollection ConstructParameters()
+        {
+            // inFeaturesParameter
+            var inFeaturesParameter = StandardParameters.CreateInputFeaturesParameter(
+                ToolName,
+                ParameterNames.InputFeatures, 
+                new DatasetOptions
+                {
+                    DatasetType = XtDatasetType.FeatureClass,
+                    GeometryTypes = new[] { GeometryType.Polygon }
+                },
+                ParameterType.Required, 
+                false);
+
+            // Output parameters
+            var outputFeatureClassParameter = StandardParameters.CreateOutputFeatureClassParameter(
+                ToolName,
+                ParameterNames.OutputFeatures, 
+                ParameterType.Required);
+            outputFeatureClassParameter.GeometryType = GeometryType.Polyline;
+            outputFeatureClassParameter.AddDependency(inFeaturesParameter);
+
+            // set up the notification (update output parameter to match input parameter)
+            outputFeatureClassParameter.OnValueChanged(UpdateOutputFeatureClass);
+
+            // cutoff distance parameters
+            var cutoffDistanceParameterMin = new LinearUnitParameter(
+                ToolName,
+                ParameterNames.CutOffDistanceMin, 
+                ParameterType.Required, 
+                ParameterDirection.Input)
+            {
+                MinValue = -1d,
+                MaxValue = 1000000
+            };
+            cutoffDistanceParameterMin.AddDependency(inFeaturesParameter);
+            cutoffDistanceParameterMin.SetSpatialReference(MapView.Active?.Map?.SpatialReference);
+            cutoffDistanceParameterMin.OnValueChanged(() =>
+            {
+                if (ParameterHelper.IsEmpty(inFeaturesParameter) || inFeaturesParameter.GetDataSource() == null)
+                {
+                    cutoffDistanceParameterMin.SetSpatialReference(MapView.Active?.Map?.SpatialReference);
+                    return Task.CompletedTask;
+                }
+
+                // Get the spatial reference of the input dataset
+                var sr = inFeaturesParameter.GetSpatialReference();
+                cutoffDistanceParameterMin.SetSpatialReference(sr);
+
+                var distanceUnits = cutoffDistanceParameterMin.GetDistanceUnits().ToList();
+                if (distanceUnits != null && distanceUnits.Contains(DistanceUnitsMin))
+                    cutoffDistanceParameterMin.SetUnit(DistanceUnitsMin);
+
+                return Task.CompletedTask;
+            });
+
+            var cutoffDistanceParameterMax = new LinearUnitParameter(
+                ToolName,
+                ParameterNames.CutOffDistanceMax, 
+                ParameterType.Required, 
+                ParameterDirection.Input)
+            {
+                MinValue = 0d,
+                MaxValue = 1000000
+            };
+            cutoffDistanceParameterMax.AddDependency(inFeaturesParameter);
+            cutoffDistanceParameterMax.SetSpatialReference(MapView.Active?.Map?.SpatialReference);
+            cutoffDistanceParameterMax.OnValueChanged(() =>
+            {
+                if (ParameterHelper.IsEmpty(inFeaturesParameter) || inFeaturesParameter.GetDataSource() == null)
+                {
+                    cutoffDistanceParameterMax.SetSpatialReference(MapView.Active?.Map?.SpatialReference);
+                    return Task.CompletedTask;
+                }
+
+                // Get the spatial reference of the input dataset
+                var sr = inFeaturesParameter.GetSpatialReference();
+                cutoffDistanceParameterMax.SetSpatialReference(sr);
+
+                var distanceUnits = cutoffDistanceParameterMax.GetDistanceUnits().ToList();
+                if (distanceUnits != null && distanceUnits.Contains(DistanceUnitsMax))
+                    cutoffDistanceParameterMax.SetUnit(DistanceUnitsMax);
+
+                return Task.CompletedTask;
+            });
+
+            var parameters = new NamedItemCollection();
+            parameters.Add(inFeaturesParameter);
+            parameters.Add(outputFeatureClassParameter);
+            parameters.Add(cutoffDistanceParameterMin);
+            parameters.Add(cutoffDistanceParameterMax);
+            return parameters;
+        }
+
+        #region parameter notifications
+
+        private Task UpdateOutputFeatureClass()
+        {
+            var inputDataSourceParameter = (SourceItemList)Parameters[ParameterNames.InputFeatures];
+            var outputFeatureClassParameter = (OutputFeatureClassParameter)Parameters[ParameterNames.OutputFeatures];
+            return StandardParameters.UpdateOutputFeatureClass(ToolName, outputFeatureClassParameter, inputDataSourceParameter, false, false);
+        }
+
+        #endregion parameter notifications
+
+        #region parameter validation
+
+        protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
+        {
+            switch (param.GetName())
+            {
+                case ParameterNames.OutputFeatures:
+                    if (!await StandardParameters.ValidateOutputFeatureClassAsync(Parameters[ParameterNames.InputFeatures], param))
+                        result.AddMessage(Properties.Resources.OutputFeatureClassIsInvalid, ErrorSeverity.Error);
+                    break;
+
+                case ParameterNames.CutOffDistanceMin:
+                {
+                    var inputDataSourceParameter = (SourceItemList)Parameters[ParameterNames.InputFeatures];
+                    var cutoffDistanceParameterMin = (LinearUnitParameter)Parameters[ParameterNames.CutOffDistanceMin];
+                    var cutoffDistanceParameterMax = (LinearUnitParameter)Parameters[ParameterNames.CutOffDistanceMax];
+
+                    if (ParameterHelper.IsEmpty(inputDataSourceParameter)
+                        || inputDataSourceParameter.GetDataSource() == null
+                        || !cutoffDistanceParameterMin.GetValue().HasValue
+                        || !cutoffDistanceParameterMax.GetValue().HasValue)
+                        break;
+
+                    try
+                    {
+                        var inputDataSunit = inputDataSourceParameter.GetSpatialReference().Unit;
+                        var unitCutOffDistanceMin = cutoffDistanceParameterMin.GetUnit();
+                        if (unitCutOffDistanceMin == Units.Unknown)
+                            break;
+                        var distanceUnit = unitCutOffDistanceMin.GetUnit();
+
+                        if ((inputDataSunit is LinearUnit && distanceUnit is LinearUnit)
+                            || (inputDataSunit is AngularUnit && distanceUnit is AngularUnit))
+                        {
+                            if (cutoffDistanceParameterMin.GetValue().GetValueOrDefault() < 0d
+                                || !cutoffDistanceParameterMin.GetValue().HasValue)
+                                result.AddMessage(Properties.Resources.CutOffDistanceIsInvalid, ErrorSeverity.Error);
+                        }
+                        else
+                            result.AddMessage(Properties.Resources.CutOffDistanceUnitsAreIncompatible, ErrorSeverity.Error);
+
+                        if (inputDataSunit != null)
+                        {
+                            double cutOffDistanceMin = StandardParameters.GetValueInUnits(cutoffDistanceParameterMin.GetValue().Value, cutoffDistanceParameterMin.GetUnit().GetUnit(), inputDataSunit);
+                            if (StandardParameters.GetValueInUnits(cutoffDistanceParameterMax.GetValue().Value, cutoffDistanceParameterMax.GetUnit().GetUnit(), inputDataSunit) <= cutOffDistanceMin)
+                                result.AddMessage(Properties.Resources.CutOffDistanceMaxMustBeGreaterThanMin, ErrorSeverity.Error);
+                        }
+                    }
+                    catch
+                    {
+                    }
+                    break;
+                }
+
+                case ParameterNames.CutOffDistanceMax:
+                {
+                    var inputDataSourceParameter = (SourceItemList)Parameters[ParameterNames.InputFeatures];
+                    var cutoffDistanceParameterMin = (LinearUnitParameter)Parameters[ParameterNames.CutOffDistanceMin];
+                    var cutoffDistanceParameterMax = (LinearUnitParameter)Parameters[ParameterNames.CutOffDistanceMax];
+
+                    if (ParameterHelper.IsEmpty(inputDataSourceParameter)
+                        || inputDataSourceParameter.GetDataSource() == null
+                        || !cutoffDistanceParameterMin.GetValue().HasValue
+                        || !cutoffDistanceParameterMax.GetValue().HasValue)
+                        break;
+
+                    try
+                    {
+                        var inputDataSunit = inputDataSourceParameter.GetSpatialReference().Unit;
+                        var unitCutOffDistanceMax = cutoffDistanceParameterMax.GetUnit();
+                        if (unitCutOffDistanceMax == Units.Unknown)
+                            break;
+                        var distanceUnit = unitCutOffDistanceMax.GetUnit();
+
+                        if ((inputDataSunit is LinearUnit && distanceUnit is LinearUnit)
+                            || (inputDataSunit is AngularUnit && distanceUnit is AngularUnit))
+                        {
+                            if (cutoffDistanceParameterMax.GetValue().GetValueOrDefault() <= 0d
+                                || !cutoffDistanceParameterMax.GetValue().HasValue)
+                                result.AddMessage(Properties.Resources.CutOffDistanceIsInvalid, ErrorSeverity.Error);
+                        }
+                        else
+                            result.AddMessage(Properties.Resources.CutOffDistanceUnitsAreIncompatible, ErrorSeverity.Error);
+
+                        if (inputDataSunit != null)
+                        {
+                            double cutOffDistanceMin = StandardParameters.GetValueInUnits(cutoffDistanceParameterMin.GetValue().Value, cutoffDistanceParameterMin.GetUnit().GetUnit(), inputDataSunit);
+                            if (StandardParameters.GetValueInUnits(cutoffDistanceParameterMax.GetValue().Value, cutoffDistanceParameterMax.GetUnit().GetUnit(), inputDataSunit) <= cutOffDistanceMin)
+                                result.AddMessage(Properties.Resources.CutOffDistanceMaxMustBeGreaterThanMin, ErrorSeverity.Error);
+                        }
+                    }
+                    catch
+                    {
+                    }
+                    break;
+                }
+            }
+
+            await Task.Yield();
+            return result;
+        }
+
+        #endregion parameter validation
+
+        public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
+        {
+            var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
+            var inputDataSource = inputDataSourceParameter.GetDataSource();
+            var useInputSelection = (options != null && options.IsBackgroundTask)
+                || inputDataSourceParameter.IsSelectionOnly()
+                || await inputDataSourceParameter.UseInputSelection();
+
+            var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
+
+            await QueuedTask.Run(() =>
+            {
+                inputDataSourceParameter.StoreValue(ToolName);
+                inputDataSourceParameter.Prepare(ToolName, useInputSelection);
+                outputFeatureClassParameter.StoreValue(ToolName);
+            });
+
+            var cutoffDistanceParameterMin = (LinearUnitParameter)parameters[ParameterNames.CutOffDistanceMin];
+            var cutoffDistanceParameterMax = (LinearUnitParameter)parameters[ParameterNames.CutOffDistanceMax];
+            double cutOffDistanceMin = cutoffDistanceParameterMin.GetValue().GetValueOrDefault();
+            double cutOffDistanceMax = cutoffDistanceParameterMax.GetValue().GetValueOrDefault();
+            var unitCutOffDistanceMin = cutoffDistanceParameterMin.GetUnit();
+            var unitCutOffDistanceMax = cutoffDistanceParameterMax.GetUnit();
+
+            var inputDataSunitSR = inputDataSourceParameter.GetSpatialReference();
+            var inputDataSunit = inputDataSunitSR?.Unit;
+            if (inputDataSunit != null)
+            {
+                cutOffDistanceMin = StandardParameters.GetValueInUnits(cutOffDistanceMin, unitCutOffDistanceMin.GetUnit(), inputDataSunit);
+                cutOffDistanceMax = StandardParameters.GetValueInUnits(cutOffDistanceMax, unitCutOffDistanceMax.GetUnit(), inputDataSunit);
+            }
+
+            // Output
+            var outputWorkspaceString = outputFeatureClassParameter.GetWorkspace();
+            var outputFeatureClassName = outputFeatureClassParameter.GetFeatureClassNameString();
+            var outputFeatureDatasetName = outputFeatureClassParameter.GetFeatureDatasetName();
+
+            var centerLinesOptions = new EnvelopeOptions
+            {
+                InputDataset = inputDataSource.GetDataset(),
+                UseSelection = useInputSelection,
+                OutputWorkspace = outputWorkspaceString,
+                OutputFeatureClassName = outputFeatureClassName,
+                OutputFeatureDataset = outputFeatureDatasetName,
+                AddToMap = false,
+                CutOffDistanceMin = cutOffDistanceMin / 2,
+                CutOffDistanceMax = cutOffDistanceMax / 2
+            };
+
+            await new OutsideCenterLinesProcessor(centerLinesOptions).ExecuteAsync(trackCancel);
+        }
+
+        #region Storage
+
+        public override void LoadParametersState()
+        {
+            // Get saved settings
+            this.LoadBaseParametersState();
+            var cutOffDistanceMinParameter = (LinearUnitParameter)Parameters[ParameterNames.CutOffDistanceMin];
+            var cutOffDistanceMaxParameter = (LinearUnitParameter)Parameters[ParameterNames.CutOffDistanceMax];
+
+            cutOffDistanceMaxParameter.SetValue(CutOffDistanceMax);
+            cutOffDistanceMaxParameter.SetUnit(DistanceUnitsMax);
+            cutOffDistanceMaxParameter.RaiseValueChanged(ParameterNames.CutOffDistanceMax);
+
+            cutOffDistanceMinParameter.SetValue(CutOffDistanceMin);
+            cutOffDistanceMinParameter.SetUnit(DistanceUnitsMin);
+            cutOffDistanceMinParameter.RaiseValueChanged(ParameterNames.CutOffDistanceMin);
+        }
+
+        public override void SaveParametersState()
+        {
+            this.SaveBaseParametersState();
+
+            var cutoffDistanceParameterMin = (LinearUnitParameter)Parameters[ParameterNames.CutOffDistanceMin];
+            var cutoffDistanceParameterMax = (LinearUnitParameter)Parameters[ParameterNames.CutOffDistanceMax];
+
+            DistanceUnitsMin = cutoffDistanceParameterMin.GetUnit();
+            DistanceUnitsMax = cutoffDistanceParameterMax.GetUnit();
+
+            CutOffDistanceMin = cutoffDistanceParameterMin.GetValue().GetValueOrDefault();
+            CutOffDistanceMax = cutoffDistanceParameterMax.GetValue().GetValueOrDefault();
+        }
+
+        #endregion Storage
+    }
+}

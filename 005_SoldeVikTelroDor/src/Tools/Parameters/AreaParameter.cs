@@ -1,0 +1,190 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using ArcGIS.Core.CIM;
+using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Editing.Templates;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Geoprocessing;
+using SoldeVik.TelroDor.Parameters;
+
+namespace SoldeVik.TelroDor.Tools.Parameters
+{
+    public sealed class AreaParameter : ToolBaseParameter, IMeasureParameter<XtAreaUnits>
+    {
+        #region Fields
+
+        private const XtAreaUnits DefaultUnit = XtAreaUnits.SquareMeters;
+
+        private double _minimum;
+        private double _maximum = double.MaxValue;
+        private double _increment = 1;
+        private string _numericFormat;
+        private double? _area;
+        private XtAreaUnits _units;
+        private IEnumerable<XtAreaUnits> _range = EnumeratedValueRanges.AreaCodedValues;
+
+        private bool _canAlterUnits = true;
+
+        #endregion
+
+        #region Constructors
+
+        public AreaParameter(string toolName, string paramName, 
+            ParameterType paramType = ParameterType.Required, 
+            ParameterDirection paramDirection = ParameterDirection.Input) 
+            : base(toolName, paramName, paramType, paramDirection)
+        {
+        }
+
+        #endregion
+
+        #region Public Properties
+
+        public double? Area
+        {
+            get => _area;
+            set
+            {
+                if (Equals(_area, value)) return;
+                _area = value;
+                OnPropertyChanged(PropertyNames.Area);
+                OnPropertyChanged(PropertyNames.Value);
+                OnPropertyChanged(ToolBaseParameter.PropertyNames.DisplayValue);
+                OnPropertyChanged(ToolBaseParameter.PropertyNames.Value);
+            }
+        }
+
+        /// <summary>
+        /// Indicates whether the units can be changed by the user
+        /// </summary>
+        public bool CanAlterUnits
+        {
+            get => _canAlterUnits;
+            set
+            {
+                if (_canAlterUnits == value) return;
+                _canAlterUnits = value;
+                OnPropertyChanged(PropertyNames.CanAlterUnits);
+            }
+        }
+
+
+        public XtAreaUnits XtAreaUnits
+        {
+            get => _units;
+            set
+            {
+                if (_units == value) return;
+                if (!CanAlterUnits) return;
+                _units = value;
+                OnPropertyChanged(PropertyNames.XtAreaUnits);
+            }
+        }
+
+        public XtAreaUnits Unit => XtAreaUnits;
+
+        public IEnumerable<XtAreaUnits> UnitsRange
+        {
+            get => _range ?? (_range = EnumeratedValueRanges.AreaCodedValues);
+            set
+            {
+                if (Equals(_range, value)) return;
+                _range = value;
+                OnPropertyChanged(PropertyNames.UnitsRange);
+            }
+        }
+
+        #endregion
+
+
+        #region IRangedValueParameter
+
+        public double Minimum
+        {
+            get => _minimum;
+            set
+            {
+                if (value == _minimum) return;
+                _minimum = value;
+                OnPropertyChanged(NumericPropertyNames.Minimum);
+            }
+        }
+
+        public double Maximum
+        {
+            get => _maximum;
+            set
+            {
+                if (value == _maximum) return;
+                _maximum = value;
+                OnPropertyChanged(NumericPropertyNames.Maximum);
+            }
+        }
+
+        public double Interval
+        {
+            get => _increment;
+            set
+            {
+                if (_increment == value) return;
+                _increment = value;
+                OnPropertyChanged(NumericPropertyNames.Interval);
+            }
+        }
+
+        public string NumericFormat
+        {
+            get => _numericFormat;
+            set
+            {
+                if (string.Equals(_numericFormat, value)) return;
+                _numericFormat = value;
+                OnPropertyChanged(NumericPropertyNames.NumericFormat);
+                OnPropertyChanged(ToolBaseParameter.PropertyNames.DisplayValue);
+                OnPropertyChanged(ToolBaseParameter.PropertyNames.Value);
+            }
+        }
+
+        public new double? Value
+        {
+            get
+            {
+                var result = Area;
+                return result <= Minimum ? null : result;
+            }
+            set => TextConformance.SetIorDValue(this, value);
+        }
+
+
+        #endregion
+
+        public void UpdateUnitsRange(SpatialReference spatialReference)
+        {
+            if (spatialReference?.Unit is null)
+            {
+                UnitsRange = EnumeratedValueRanges.AreaCodedValues;
+                if (!Unit.Equals(XtAreaUnits.UnknownAreaUnits))
+                    XtAreaUnits = XtAreaUnits.UnknownAreaUnits;
+                return;
+            }
+            UnitsRange = EnumeratedValueRanges.AreaMeterCodedValues;
+            if (Unit.Equals(default(XtAreaUnits)))
+                XtAreaUnits = DefaultUnit;
+        }
+
+        #region Defined Properties Names
+
+        public new static class PropertyNames
+        {
+            public static readonly string Area = GetPropertyName((AreaParameter pr) => pr.Area);
+            public static readonly string CanAlterUnits = GetPropertyName((AreaParameter pr) => pr.CanAlterUnits);
+            public static readonly string XtAreaUnits = GetPropertyName((AreaParameter pr) => pr.XtAreaUnits);
+            public static readonly string UnitsRange = GetPropertyName((AreaParameter pr) => pr.UnitsRange);
+            public static readonly string Value = NumericPropertyNames.RangedValue;
+        }
+
+        #endregion
+
+    }
+}

@@ -1,0 +1,209 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Extensions;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Internal.Geoprocessing;
+using SoldeVik.TelroDor.Objects.Data;
+using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Properties;
+using SoldeVik.TelroDor.Tools.Statistics;
+using GeometryType = SoldeVik.TelroDor.Objects.Geometry.GeometryType;
+
+namespace SoldeVik.TelroDor.Tools.PointsToPolygons;
+
+[Customizable(CustomizableAttribute.CustomizationGroup.Components, IsHidden = true)]
+public sealed class Points2PolygonsTool : ToolBase
+{
+    public const string ToolNameToGenerateDefaultPath = "PolygonsFromPoints";
+
+    public override IParameterCollection ConstructParameters()
+    {
+        SourceItemList inputDataSourceParameter = new SourceItemList(
+            ToolCaption,
+            ParameterNames.InputFeatures,
+            new DatasetOptions
+            {
+                DatasetType = XtDatasetType.FeatureClass,
+                GeometryTypes = [GeometryType.Point]
+            },
+            ParameterType.Required,
+            false);
+
+        OutputFeatureClassParameter outputFeatureClassParameter = new OutputFeatureClassParameter(
+            ToolCaption,
+            ParameterNames.OutputFeatures,
+            ParameterType.Required)
+        {
+            GeometryType = GeometryType.Polygon,
+            DependsOn = inputDataSourceParameter
+        };
+
+        outputFeatureClassParameter.ValueChangedAsync += UpdateOutputFeatureClass;
+
+        FieldSelector groupByFieldParameter = new FieldSelector(
+            ToolCaption,
+            ParameterNames.GroupByField,
+            ParameterType.Optional,
+            ParameterDirection.Input)
+        {
+            Filter = FieldFilter.CreateDefault(),
+            DependsOn = inputDataSourceParameter
+        };
+
+        FieldSelector orderByFieldParameter = new FieldSelector(
+            ToolCaption,
+            ParameterNames.OrderByField,
+            ParameterType.Optional,
+            ParameterDirection.Input)
+        {
+            Filter = FieldFilter.CreateDefault()
+        };
+
+        orderByFieldParameter.IncludeFieldType(FieldType.OID);
+        orderByFieldParameter.DependsOn = inputDataSourceParameter;
+
+        LinearUnitParameter searchToleranceParameter = new LinearUnitParameter(
+            ToolCaption,
+            ParameterNames.Tolerance,
+            ParameterType.Optional,
+            ParameterDirection.Input)
+        {
+            DependsOn = inputDataSourceParameter
+        };
+
+        searchToleranceParameter.ValueChangedAsync += UpdateUnits;
+
+        return new NamedItemCollection
+        {
+            inputDataSourceParameter,
+            outputFeatureClassParameter,
+            groupByFieldParameter,
+            orderByFieldParameter,
+            searchToleranceParameter
+        };
+    }
+
+    protected override async Task<IMessageLog> ValidateParameterInternal(
+        IMessageLog result,
+        IParameter param)
+    {
+        await Task.Yield();
+
+        if (param.Name == ParameterNames.InputFeatures &&
+            !await GeoprocessingTool.ValidateOutputFeatureClass(
+                Parameters[ParameterNames.OutputFeatures],
+                param))
+        {
+            result.AddMessage(Resources.InvalidOutputFeatureClass, ErrorSeverity.Error);
+        }
+
+        return result;
+    }
+
+    public override async Task Execute(
+        IParameterCollection parameters,
+        ICancelTracker trackCancel = null,
+        OptionSet options = null,
+        IToolMessages messages = null)
+    {
+        SourceItemList inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
+        IDataSource dataSource = inputDataSourceParameter.CreateDataSource();
+
+        bool useSelection = (options?.UseSelectedFeatures == true || inputDataSourceParameter.IsLayer) &&
+                            await inputDataSourceParameter.HasSelectedFeaturesAsync();
+
+        OutputFeatureClassParameter outputFeatureClassParameter =
+            (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
+
+        await QueuedTask.Run(() =>
+        {
+            inputDataSourceParameter.AddStatistics(ToolCaption);
+            inputDataSourceParameter.AddSelectionStatistics(ToolCaption, useSelection);
+            outputFeatureClassParameter.AddStatistics(ToolCaption);
+        });
+
+        string outputFeatureClass = outputFeatureClassParameter.ValidateFeatureClassPath();
+        string outputWorkspace = outputFeatureClassParameter.WorkspacePath;
+        string outputName = outputFeatureClassParameter.FeatureClassName;
+
+        string groupByFieldName = ((FieldSelector)parameters[ParameterNames.GroupByField]).FieldName;
+
+        string orderByFieldName = ((FieldSelector)parameters[ParameterNames.OrderByField]).FieldName;
+
+        LinearUnitParameter tolerance = (LinearUnitParameter)parameters[ParameterNames.Tolerance];
+
+        StatisticsManager.SetProperty(ToolCaption, StatisticsPropertyType.ToleranceUnits, tolerance.Units);
+
+        FeatureSource inputFeatureSource = dataSource.OpenFeatureSource();
+
+        GroupingSettings processingParameters = new GroupingSettings
+        {
+            InputFeatureSource = inputFeatureSource,
+            UseSelection = useSelection,
+            OutputFeatureClassPath = outputFeatureClass,
+            OutputWorkspacePath = outputWorkspace,
+            OutputFeatureClassName = outputName,
+            GroupByFields = string.IsNullOrWhiteSpace(groupByFieldName)
+                ? null
+                : new List<string> { groupByFieldName },
+            UseOrderByField = !string.IsNullOrWhiteSpace(orderByFieldName),
+            OrderByFieldName = orderByFieldName,
+            Tolerance = new Distance
+            {
+                Units = tolerance.Units != default ? tolerance.Units.ToLinearUnit() : null,
+                Value = tolerance.Value ?? 0
+            }
+        };
+
+        bool? hasM = null;
+        bool? hasZ = null;
+
+        await QueuedTask.Run(() =>
+        {
+            hasM = inputFeatureSource.HasM();
+            hasZ = inputFeatureSource.HasZ();
+        });
+
+        FeatureEditTask2 task = new FeatureEditTask2(processingParameters)
+        {
+            HasM = hasM,
+            HasZ = hasZ
+        };
+
+        await task.ExecuteAsync(trackCancel);
+    }
+
+    #region Parameters handling
+
+    private Task UpdateOutputFeatureClass()
+    {
+        var value1 = Parameters[ParameterNames.InputFeatures];
+        var value2 = Parameters[ParameterNames.OutputFeatures];
+
+        return GeoprocessingTool.UpdateOutputFeatureClassNameToDefault(
+            "PolygonsFromPoints", value2, value1, isFeatureClassPassedAsDataset: false, addDefaultSuffix: false);
+    }
+
+    private Task UpdateUnits()
+    {
+        var tolParam = (LinearUnitParameter)Parameters[ParameterNames.Tolerance];
+        var value = ((SourceItemList)Parameters[ParameterNames.InputFeatures]).GetSpatialReference();
+        tolParam.SetAvailableUnitsForSpatialReference(value);
+
+        return Task.CompletedTask;
+    }
+
+    public static class ParameterNames
+    {
+        public const string InputFeatures = "in_features";
+        public const string OutputFeatures = "out_feature_class";
+        public const string GroupByField = "group_by_field";
+        public const string OrderByField = "order_by_field";
+        public const string Tolerance = "tolerance";
+    }
+
+    #endregion
+}

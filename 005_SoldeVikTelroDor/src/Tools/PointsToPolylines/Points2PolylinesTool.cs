@@ -1,0 +1,247 @@
+using System;
+
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+using ArcGIS.Core.CIM;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.CIM;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Core.Data;
+using SoldeVik.TelroDor.Data;
+using SoldeVik.TelroDor.Enums;
+using SoldeVik.TelroDor.Errors;
+using SoldeVik.TelroDor.Extensions;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Objects.Data;
+using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Properties;
+using SoldeVik.TelroDor.Toolboxes;
+using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.Utilities;
+
+namespace SoldeVik.TelroDor.Tools.PointsToPolylines
+{
+    [Customizable(CustomizableAttribute.CustomizationGroup.Components, IsHidden = true)]
+    public sealed class Points2PolylinesTool : ToolBase
+    {
+        public const string ToolNameToGenerateDefaultPath = "PolylinesFromPoints";
+
+        public static class ParameterNames
+        {
+            public const string InputFeatures = "in_features";
+
+            public const string OutputFeatures = "out_feature_class";
+
+            public const string GroupByField = "group_by_field";
+
+            public const string OrderByField = "order_by_field";
+
+            public const string Tolerance = "tolerance";
+
+            public const string CloseLine = "close_line";
+        }
+
+        [CustomizableProperty(typeof(CloseLineOption), 0, IsHidden = true)]
+        public CloseLineOption CloseLine { get; set; }
+
+        public override IParameterCollection ConstructParameters()
+        {
+            string pFeats = Name;
+            string pFeatsName = ParameterNames.InputFeatures;
+            DatasetOptions pFeatsFilter = new();
+            pFeatsFilter.DatasetType = XtDatasetType.FeatureClass;
+            pFeatsFilter.GeometryTypes = new List<GeometryType>(new[] { GeometryType.Point });
+            SourceItemList pInFeatures
+                = new SourceItemList(pFeats, pFeatsName, pFeatsFilter,
+                                     ParameterType.Required,
+                                     false);
+
+            OutputFeatureClassParameter pOutFeatureClass
+                = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures,
+                                                  ParameterType.Required);
+            pOutFeatureClass.GeometryType = GeometryType.Polyline;
+            pOutFeatureClass.DependsOn = pInFeatures;
+            pOutFeatureClass.UpdateCallback = UpdateOutputFeatureClass;
+
+            FieldSelector pGroupByFieldParam
+                = new FieldSelector(Name, ParameterNames.GroupByField,
+                                    ParameterType.Optional,
+                                    ParameterDirection.Input);
+            pGroupByFieldParam.Filter = new FieldFilter();
+            pGroupByFieldParam.DependsOn = pInFeatures;
+
+            FieldSelector pOrderByFieldParam
+                = new FieldSelector(Name, ParameterNames.OrderByField,
+                                    ParameterType.Optional,
+                                    ParameterDirection.Input);
+            pOrderByFieldParam.Filter = new FieldFilter();
+            pOrderByFieldParam.DefaultFieldType = FieldType.OID;
+            pOrderByFieldParam.DependsOn = pInFeatures;
+
+            LinearUnitParameter ptoleranceParam
+                = new LinearUnitParameter(Name, ParameterNames.Tolerance,
+                                          ParameterType.Optional,
+                                          ParameterDirection.Input);
+            ptoleranceParam.DependsOn = pInFeatures;
+            ptoleranceParam.UpdateCallback = UpdateUnits;
+
+            EnumValueParameter<CloseLineOption> pCloseLineParam
+                = new EnumValueParameter<CloseLineOption>(Name, ParameterNames.CloseLine,
+                                                          ParameterType.Optional,
+                                                          ParameterDirection.Input,
+                                                          null)
+                {
+                    Value = CloseLineOption.DONT_CLOSE_LINE
+                };
+
+            NamedItemCollection resultParameters = new();
+
+            resultParameters.Add(pInFeatures);
+            resultParameters.Add(pOutFeatureClass);
+            resultParameters.Add(pGroupByFieldParam);
+            resultParameters.Add(pOrderByFieldParam);
+            resultParameters.Add(ptoleranceParam);
+            resultParameters.Add(pCloseLineParam);
+
+            return resultParameters;
+        }
+
+        protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
+        {
+            await Task.Yield();
+
+            if (param.Name == ParameterNames.InputFeatures)
+            {
+                bool isValid = await Parameters[ParameterNames.OutputFeatures].ValidateAgainst(param);
+                if (!isValid)
+                {
+                    result.AddMessage(Resources.MessageOutputNotValid, ErrorSeverity.Error);
+                }
+            }
+
+            return result;
+        }
+
+        public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
+        {
+            SourceItemList inputDataSourceParameter
+                = (SourceItemList)parameters[ParameterNames.InputFeatures];
+
+            IDataSource inputDatasetInfo = DatasetInfo.FromParameter(inputDataSourceParameter);
+
+            bool useSelection = options?.UseSelectedRows() == true ||
+                                inputDataSourceParameter.IsReadFromSelection() == true;
+
+            if (!useSelection)
+            {
+                var selectionTask = inputDataSourceParameter.AddSelectedRowsParameter();
+                if (!selectionTask.IsCompleted)
+                {
+                    await selectionTask;
+                }
+
+                useSelection = selectionTask.Result;
+            }
+
+            OutputFeatureClassParameter outputFeatureClassParameter
+                = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
+
+            await QueuedTask.Run(delegate
+            {
+                inputDataSourceParameter.UpdateDataSource(Name);
+                inputDataSourceParameter.UpdateSelection(Name, useSelection);
+                outputFeatureClassParameter.UpdateTableWorkspace(Name);
+            });
+
+            string outputWorkspace = outputFeatureClassParameter.WorkspacePath;
+            string outputFeatureDataset = outputFeatureClassParameter.FeatureDatasetName;
+            string out_featureclass = outputFeatureClassParameter.DatasetName;
+            string groupBy = ((FieldSelector)parameters[ParameterNames.GroupByField]).FieldName;
+            string orderBy = ((FieldSelector)parameters[ParameterNames.OrderByField]).FieldName;
+            LinearUnitParameter toleranceParameter = (LinearUnitParameter)parameters[ParameterNames.Tolerance];
+            ToolStatistics.SetProperty(Name, StatisticsPropertyType.ToleranceUnits, toleranceParameter.Units);
+            EnumValueParameter<CloseLineOption> closeLineParameter
+                = (EnumValueParameter<CloseLineOption>)parameters[ParameterNames.CloseLine];
+            ToolStatistics.SetProperty(Name, StatisticsPropertyType.CloseLine, closeLineParameter.Value);
+
+            FeatureSource inputFeatureSource = inputDatasetInfo.AsFeatureSource();
+
+            double? toleranceValue;
+            GroupingSettings settings = new GroupingSettings
+            {
+                InputFeatureSource = inputFeatureSource,
+                UseSelection = useSelection,
+                OutputWorkspace = outputWorkspace,
+                OutputFeatureDataset = outputFeatureDataset,
+                OutputName = out_featureclass,
+                GroupByFields = string.IsNullOrEmpty(groupBy) ? null : new List<string> { groupBy },
+                UseOrderBy = !string.IsNullOrEmpty(orderBy),
+                OrderByField = orderBy,
+                Tolerance = new Distance
+                {
+                    Unit = toleranceParameter.Units == default ? null : toleranceParameter.Units.ToLinearUnit(),
+                    Value = (toleranceValue = toleranceParameter.Value).GetValueOrDefault()
+                }
+            };
+
+            bool? hasM = null;
+            bool? hasZ = null;
+
+            await QueuedTask.Run(delegate ()
+            {
+                hasM = inputFeatureSource.HasM();
+                hasZ = inputFeatureSource.HasZ();
+            });
+
+            var args = new FeatureEditTask(settings, closeLineParameter.Value == CloseLineOption.CLOSE_LINE)
+            {
+                HasM = hasM,
+                HasZ = hasZ
+            };
+
+            var task = args.Run(trackCancel);
+
+            await task;
+        }
+
+        public override void SaveParametersState()
+        {
+            base.SaveParametersState();
+            EnumValueParameter<CloseLineOption> closeLineParameter
+                = (EnumValueParameter<CloseLineOption>)Parameters[ParameterNames.CloseLine];
+            this.CloseLine = closeLineParameter.Value;
+        }
+
+        public override void LoadParametersState()
+        {
+            base.LoadParametersState();
+            ((EnumValueParameter<CloseLineOption>)Parameters[ParameterNames.CloseLine]).Value = this.CloseLine;
+        }
+
+        private Task UpdateOutputFeatureClass()
+        {
+            IParameter tolerance = Parameters[ParameterNames.Tolerance];
+            IParameter inputDataSourceParameter = Parameters[ParameterNames.InputFeatures];
+
+            return GeoprocessingRunner2.EnsureGPTool_Async("Copy features",
+                                                          inputDataSourceParameter,
+                                                          tolerance,
+                                                          false,
+                                                          false);
+        }
+
+        private Task UpdateUnits()
+        {
+            LinearUnitParameter unitsParameter = (LinearUnitParameter)Parameters[ParameterNames.Tolerance];
+            ArcGIS.Core.Geometry.SpatialReference spatialReference
+                = ((SourceItemList)Parameters[ParameterNames.InputFeatures]).GetSpatialReference();
+            unitsParameter.Update(spatialReference);
+
+            return Task.CompletedTask;
+        }
+    }
+}

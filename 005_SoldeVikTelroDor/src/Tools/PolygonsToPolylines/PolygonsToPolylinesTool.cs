@@ -1,0 +1,227 @@
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Parameters;
+using System.Threading.Tasks;
+using SoldeVik.TelroDor.Tools.Statistics;
+using Parameter = SoldeVik.TelroDor.Parameters.Parameter;
+using System;
+
+namespace SoldeVik.TelroDor.Tools.PolygonsToPolylines
+{
+	[Customizable(CustomizableAttribute.CustomizationGroup.Components, IsHidden = true)]
+	public sealed class PolygonsToPolylinesTool : SoldeVik.TelroDor.Tools.ToolBase
+	{
+		const string DefaultLeftFidFieldName = "LEFT_FID";
+		const string DefaultRightFidFieldName = "RIGHT_FID";
+
+		public static class ParameterNames
+		{
+			public const string InputFeatures = "in_features";
+			public const string OutputFeatureClass = "out_feature_class";
+			public const string SplitMethod = "method";
+			public const string IdField = "id_field_name";
+		}
+
+		public const string ToolNameToGenerateDefaultPath = "PolygonsToPolylines";
+
+		[CustomizableProperty(typeof(SplitAdjacentPolylinesMethod), 0)]
+		public SplitAdjacentPolylinesMethod SplitAdjacentPolylinesMethod { get; set; }
+		[CustomizableProperty(null)]
+		public IdField IdField { get; private set; }
+
+		public override IParameterCollection ConstructParameters()
+		{
+			var inputOptions = new DatasetOptions
+			{
+				DatasetType = XtDatasetType.FeatureClass,
+				GeometryTypes = new[] { GeometryType.Polygon },
+			};
+
+			var pInputFC = new SourceItemList(StatisticsKey,
+				ParameterNames.InputFeatures,
+				inputOptions,
+				ParameterType.Required,
+				false);
+
+			var pOutputFC = new OutputFeatureClassParameter(StatisticsKey,
+				ParameterNames.OutputFeatureClass,
+				ParameterType.Required)
+			{
+				GeometryType = GeometryType.Polyline,
+			};
+
+			pOutputFC.AttachToParameter(pInputFC);
+			pOutputFC.RegisterUpdateCallback(UpdateOutputFeatureClass);
+
+			// parameter for method to split adjacent polylines
+			var pSplitMethod = new EnumValueParameter<SplitAdjacentPolylinesMethod>(StatisticsKey,
+				ParameterNames.SplitMethod,
+				ParameterType.Required,
+				ParameterDirection.Input,
+				null)
+			{
+				Value = SplitAdjacentPolylinesMethod.NONE
+			};
+
+			// parameter for naming of optional id field
+			var pIdField = new FieldParameter(StatisticsKey,
+				ParameterNames.IdField,
+				ParameterType.Optional,
+				ParameterDirection.Input)
+			{
+				IsChecked = IdField.Enabled
+			};
+			pIdField.AttachToParameter(pInputFC);
+			pIdField.AttachToParameter(pOutputFC);
+			pIdField.AttachToParameter(pSplitMethod);
+			pIdField.RegisterUpdateCallback(UpdateIdField);
+
+			// return all input parameters
+			var parameters = new NamedItemCollection();
+			parameters.Add(pInputFC);
+			parameters.Add(pOutputFC);
+			parameters.Add(pSplitMethod);
+			parameters.Add(pIdField);
+			return parameters;
+		}
+
+		protected override async Task<IMessageLog> ValidateParameterInternal(
+			IMessageLog result,
+			IParameter param)
+		{
+			await Task.Yield();
+			string name = param.Name;
+			if (name == ParameterNames.OutputFeatureClass)
+			{
+				if (!await Parameters[ParameterNames.InputFeatures].ValidateOutputAsync(param))
+					result.AddMessage(ToolMessages.GetOutputValidationMessage(), ErrorSeverity.Error);
+			}
+			else if (name == ParameterNames.IdField)
+			{
+				FieldValidation.ValidateNewFieldName(result,
+					(FieldParameter)param,
+					(IDataSourceCollection2)Parameters[ParameterNames.InputFeatures],
+					(IDatasetSource)Parameters[ParameterNames.OutputFeatureClass],
+					null,
+					true);
+			}
+			return result;
+		}
+
+		public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
+		{
+			var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
+			IDataSource dataSource = inputDataSourceParameter.DataSource;
+
+			bool useSelection = ((options != null && options.UseSelection) || inputDataSourceParameter.IsSelectionEnabled)
+				&& await inputDataSourceParameter.HasSelectionAsync();
+
+			var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatureClass];
+
+			await QueuedTask.Run(() =>
+			{
+				inputDataSourceParameter.SaveStatistics(StatisticsKey);
+				inputDataSourceParameter.SaveSelectionStatistics(StatisticsKey, useSelection);
+				outputFeatureClassParameter.SaveStatistics(StatisticsKey);
+			});
+
+			string outputWorkspace = outputFeatureClassParameter.WorkspacePath;
+			string outputFeatureDataset = outputFeatureClassParameter.FeatureDatasetName;
+			string outputName = outputFeatureClassParameter.DatasetName;
+
+			var methodParameter = (EnumValueParameter<SplitAdjacentPolylinesMethod>)parameters[ParameterNames.SplitMethod];
+			SplitAdjacentPolylinesMethod method = methodParameter.Value;
+			ParameterStatistics.SetEnumValue<SplitAdjacentPolylinesMethod>(methodParameter, StatisticsKey, StatisticsPropertyType.SplitAdjacentPolylinesMethod);
+
+			var idFieldParameter = (FieldParameter)parameters[ParameterNames.IdField];
+			string idFieldName = idFieldParameter.Value;
+
+			bool addIdField = idFieldParameter.IsChecked && !string.IsNullOrEmpty(idFieldName);
+			ParameterStatistics.SetValue(StatisticsKey, StatisticsPropertyType.AddInputIdField, addIdField);
+
+			bool writeIdField = method != SplitAdjacentPolylinesMethod.CREATE_ONE
+				&& idFieldParameter.IsChecked
+				&& !string.IsNullOrEmpty(idFieldName);
+
+			FeatureSource inputFeatureSource = dataSource.FeatureSource;
+
+			var splitTool = new SplitAdjacentPolylinesTool(new SplitToolSettings
+			{
+				InputFeatureSource = inputFeatureSource,
+				UseSelection = useSelection,
+				OutputWorkspace = outputWorkspace,
+				OutputFeatureDataset = outputFeatureDataset,
+				OutputName = outputName,
+				Method = method,
+				AddIdField = writeIdField,
+				IdFieldName = idFieldName,
+				LeftIdFieldName = DefaultLeftFidFieldName,
+				RightIdFieldName = DefaultRightFidFieldName,
+			});
+
+			splitTool.InputHasFeatures = await QueuedTask.Run(() => inputFeatureSource.HasFeatures());
+
+			await splitTool.Execute(trackCancel);
+		}
+
+		public override void SaveParametersState()
+		{
+			base.SaveParametersState();
+
+			var pSplitMethod = (EnumValueParameter<SplitAdjacentPolylinesMethod>)Parameters[ParameterNames.SplitMethod];
+			SplitAdjacentPolylinesMethod = pSplitMethod.Value;
+
+			if (IdField == null)
+				IdField = new IdField();
+
+			var pIdField = (FieldParameter)Parameters[ParameterNames.IdField];
+			IdField.Enabled = pIdField.IsChecked;
+			IdField.Name = pIdField.Value;
+		}
+
+		public override void LoadParametersState()
+		{
+			base.LoadParametersState();
+
+			((EnumValueParameter<SplitAdjacentPolylinesMethod>)Parameters[ParameterNames.SplitMethod]).Value = SplitAdjacentPolylinesMethod;
+
+			if (IdField != null)
+			{
+				var pIdField = (FieldParameter)Parameters[ParameterNames.IdField];
+				pIdField.IsChecked = IdField.Enabled;
+				pIdField.Value = IdField.Name;
+			}
+		}
+
+		private Task UpdateOutputFeatureClass()
+		{
+			var p = Parameters[ParameterNames.InputFeatures];
+			var pOutput = Parameters[ParameterNames.OutputFeatureClass];
+			return Parameter.SetValueToTimestampPathAsync("Contracts.Tools.PolygonsToPolylines.ToolName",
+				pOutput,
+				p,
+				false,
+				false);
+		}
+
+		private async Task UpdateIdField()
+		{
+			await Task.Yield();
+
+			var p = (FieldParameter)Parameters[ParameterNames.IdField];
+			var pSplitMethod = (EnumValueParameter<SplitAdjacentPolylinesMethod>)Parameters[ParameterNames.SplitMethod];
+			if (pSplitMethod.Value != SplitAdjacentPolylinesMethod.CREATE_ONE)
+			{
+				p.IsEnabled = true;
+				return;
+			}
+
+			p.IsChecked = false;
+			p.Value = string.Empty;
+			p.IsEnabled = false;
+		}
+	}
+}

@@ -1,0 +1,270 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Internal.Geoprocessing;
+using SoldeVik.TelroDor.Objects.Data;
+using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Objects.Geometry.Extensions;
+using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Tools.Statistics;
+
+namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
+{
+    [SoldeVik.TelroDor.Core.Customization_old.Customizable(SoldeVik.TelroDor.Core.Customization_old.CustomizableAttribute.CustomizationGroup.Components, IsHidden = true)]
+    public sealed class Polylines2PolygonsTool : ToolBase
+    {
+        public const string ToolNameToGenerateDefaultPath = "PolygonsFromPolylines";
+
+        public static class ParameterNames
+        {
+            public const string InputFeatures = "in_features";
+            public const string OutputFeatures = "out_feature_class";
+
+            public const string GroupByField = "group_by_field";
+            public const string OrderByField = "order_by_field";
+
+            public const string Tolerance = "tolerance";
+            public const string LabelPointFeatures = "label_point_features";
+            public const string Algorithm = "polygon_alg";
+        }
+
+        [CustomizableProperty(typeof(PolygonBuildingAlgorithm), 0)]
+        public PolygonBuildingAlgorithm Algorithm { get; set; }
+
+        public override IParameterCollection ConstructParameters()
+        {
+            var featureClassParameter =
+                new SourceItemList(ToolId, ParameterNames.InputFeatures,
+                    new DatasetOptions
+                    {
+                        DatasetType = XtDatasetType.FeatureClass,
+                        GeometryTypes = new[] { GeometryType.Polyline }
+                    },
+                    ParameterType.Required, false);
+
+            var outputFCParameter = new OutputFeatureClassParameter(ToolId, ParameterNames.OutputFeatures, ParameterType.Required);
+            outputFCParameter.GeometryType = GeometryType.Polygon;
+            outputFCParameter.AddDependency(featureClassParameter);
+            outputFCParameter.AddValueChangedHandler(UpdateOutputFeatureClass);
+
+            var inputFieldParameter =
+                new FieldSelector(ToolId, ParameterNames.GroupByField, ParameterType.Optional, ParameterDirection.Input);
+            inputFieldParameter.Filter = FieldFilter.Default;
+            inputFieldParameter.ExcludeFieldType(FieldType.OID);
+            inputFieldParameter.AddDependency(featureClassParameter);
+
+            var pbaChoice = new EnumValueParameter<PolygonBuildingAlgorithm>(ToolId, ParameterNames.Algorithm,
+                ParameterType.Required, ParameterDirection.Input, null)
+            { Value = PolygonBuildingAlgorithm.SIMPLE };
+
+            var orderByFieldParameter =
+                new FieldSelector(ToolId, ParameterNames.OrderByField, ParameterType.Optional, ParameterDirection.Input);
+            orderByFieldParameter.Filter = FieldFilter.Default;
+            orderByFieldParameter.ExcludeFieldType(FieldType.OID);
+            orderByFieldParameter.AddDependency(featureClassParameter);
+            orderByFieldParameter.AddDependency(pbaChoice);
+            orderByFieldParameter.AddValueChangedHandler(UpdateOrderByField);
+
+            var toleranceParameter =
+                new LinearUnitParameter(ToolId, ParameterNames.Tolerance, ParameterType.Optional, ParameterDirection.Input);
+            toleranceParameter.AddDependency(featureClassParameter);
+            toleranceParameter.AddDependency(pbaChoice);
+            toleranceParameter.AddValueChangedHandler(UpdateUnits);
+
+            var labelPointFCParameter =
+                new SourceItemList(ToolId, ParameterNames.LabelPointFeatures,
+                    new DatasetOptions
+                    {
+                        DatasetType = XtDatasetType.FeatureClass,
+                        GeometryTypes = new[] { GeometryType.Point }
+                    },
+                    ParameterType.Optional, false);
+
+            outputFCParameter.AddDependency(labelPointFCParameter);
+
+            return new NamedItemCollection
+            {
+                featureClassParameter,
+                outputFCParameter,
+                inputFieldParameter,
+                pbaChoice,
+                orderByFieldParameter,
+                toleranceParameter,
+                labelPointFCParameter
+            };
+        }
+
+        protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
+        {
+            await Task.Yield();
+
+            switch (param.GetName())
+            {
+                case ParameterNames.GroupByField:
+                    {
+                        if (!await Parameters[ParameterNames.InputFeatures].ContainsFieldAsync(param)
+                            || !await Parameters[ParameterNames.LabelPointFeatures].ContainsFieldAsync(param))
+                            result.SetError(Resources.PolylinesToPolygonsToolParameter_ErrorLabelPointsMustBeAssociatedWithPopulatedLabelField, ErrorSeverity.Default);
+                        break;
+                    }
+                case ParameterNames.LabelPointFeatures:
+                    {
+                        var labelPointFeatureSource = ((SourceItemList)param).GetDataSource().AsFeatureSource();
+                        if (labelPointFeatureSource != null && GetLabelFieldIndex(labelPointFeatureSource) < 0)
+                            result.SetWarning(Resources.PolylinesToPolygonsToolParameter_ErrorInvalidSelectedInputLabelPointFeatures, WarningLevel.Default);
+                        break;
+                    }
+                default:
+                    return result;
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Executes the tool logic.
+        /// </summary>
+        /// <param name="parameters">Contains collection of <see cref="IParameter"/>s used in this tool</param>
+        public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null,
+            OptionSet options = null, IToolMessages messages = null)
+        {
+            var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
+
+            var inputDataSource = inputDataSourceParameter.GetDataSource();
+            var useSelection = (options?.useSelectedFeatures == true || inputDataSourceParameter.UseSelectedFeatures)
+                && await inputDataSourceParameter.IsSelected();
+
+            var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
+
+            await QueuedTask.Run(() =>
+            {
+                inputDataSourceParameter.WriteStatistics(ToolId);
+                inputDataSourceParameter.WriteSelectionStatistics(ToolId, useSelection);
+                outputFeatureClassParameter.WriteStatistics(ToolId);
+            });
+
+            var path = outputFeatureClassParameter.GetFilePath();
+            var name = outputFeatureClassParameter.GetName();
+            var originalToolName = outputFeatureClassParameter.GetToolName();
+
+            var groupByField = ((FieldSelector)parameters[ParameterNames.GroupByField]).GetFieldName();
+            var orderByField = ((FieldSelector)parameters[ParameterNames.OrderByField]).GetFieldName();
+            var tolerance = (LinearUnitParameter)parameters[ParameterNames.Tolerance];
+            ToolStatistics.SetProperty(ToolId, StatisticsPropertyType.ToleranceUnits, tolerance.Units);
+
+            var labelPointDataSourceParameter = (SourceItemList)parameters[ParameterNames.LabelPointFeatures];
+            var labelPointFeatureSource = labelPointDataSourceParameter.GetDataSource().AsFeatureSource();
+            var useLabelPointSelection = (options?.useSelectedFeatures == true || labelPointDataSourceParameter.UseSelectedFeatures)
+                && await labelPointDataSourceParameter.IsSelected();
+
+            var labelFieldIndex = -1;
+            if (labelPointFeatureSource != null)
+                await QueuedTask.Run(() =>
+                {
+                    labelFieldIndex = GetLabelFieldIndex(labelPointFeatureSource);
+                    labelPointDataSourceParameter.WriteOptionalStatistics(ToolId);
+                    labelPointDataSourceParameter.WriteOptionalSelectionStatistics(ToolId, useLabelPointSelection);
+                });
+
+            var pba = (EnumValueParameter<PolygonBuildingAlgorithm>)parameters[ParameterNames.Algorithm];
+
+            var newOptions = new PolygonBuildOptions()
+            {
+                InputFeatures = inputDataSource.AsFeatureSource(),
+                IsSelected = useSelection,
+                OutputFeatureClassPath = path,
+                OutputFeatureClassName = name,
+                OutputToolName = originalToolName,
+                GroupBy = string.IsNullOrEmpty(groupByField) ? null : new List<string> { groupByField },
+                UseOrderBy = !string.IsNullOrEmpty(orderByField),
+                OrderBy = orderByField,
+                Tolerance = new Distance
+                {
+                    Unit = tolerance.Units != 0 ? tolerance.Units.ToLinearUnit() : null,
+                    Value = tolerance.GetRawValue().GetValueOrDefault()
+                },
+                PolygonBuildingAlgorithm = pba.Value,
+                UseLabelPoints = labelFieldIndex >= 0,
+                LabelFieldIndex = labelFieldIndex,
+                LabelPointFeatureClass = labelPointFeatureSource,
+                LabelPointHasSelectedFeatures = useLabelPointSelection
+            };
+
+            await new Polylines2PolygonsGP(newOptions).CreatePolygonsFromPolylines(trackCancel);
+        }
+
+        public override void SaveParametersState()
+        {
+            base.SaveParametersState();
+            var pbaChoice = (EnumValueParameter<PolygonBuildingAlgorithm>)Parameters[ParameterNames.Algorithm];
+            this.Algorithm = pbaChoice.Value;
+        }
+
+        public override void LoadParametersState()
+        {
+            base.LoadParametersState();
+            ((EnumValueParameter<PolygonBuildingAlgorithm>)Parameters[ParameterNames.Algorithm]).Value = this.Algorithm;
+        }
+
+        #region Helpers
+
+        private Task UpdateOutputFeatureClass()
+        {
+            var param = Parameters[ParameterNames.OutputFeatures];
+            var inputParam = Parameters[ParameterNames.InputFeatures];
+
+            return OutputFeatureClassHelper.UpdateOutputFeatureClass("out_layer", inputParam, param, false, false);
+        }
+
+        private Task UpdateUnits()
+        {
+            var choiceParam = (EnumValueParameter<PolygonBuildingAlgorithm>)Parameters[ParameterNames.Algorithm];
+            var param = (LinearUnitParameter)Parameters[ParameterNames.Tolerance];
+
+            var inputSr = ((SourceItemList)Parameters[ParameterNames.InputFeatures]).GetSpatialReference();
+
+            param.SetDistanceType(inputSr);
+            param.IsEnabled = choiceParam.Value != 0;
+            return Task.CompletedTask;
+        }
+
+        private async Task UpdateOrderByField()
+        {
+            await Task.Yield();
+
+            var pbaChoice = (EnumValueParameter<PolygonBuildingAlgorithm>)Parameters[ParameterNames.Algorithm];
+            var orderByField = (FieldSelector)Parameters[ParameterNames.OrderByField];
+
+            orderByField.IsEnabled = pbaChoice.Value == PolygonBuildingAlgorithm.SIMPLE;
+            if (!orderByField.IsEnabled)
+                orderByField.Value = string.Empty;
+        }
+
+        /// <summary>
+        /// returns -1 if no label field is defined for the labelPointFC
+        /// </summary>
+        public static int GetLabelFieldIndex(FeatureSource featureSource)
+        {
+            var labelPointFC = featureSource.GetFeatureClass();
+            if (labelPointFC != null)
+                return labelPointFC.GetLabelFieldIndex();
+
+            try
+            {
+                return featureSource.GetFeatureLayer().GetLabelFieldIndex();
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.Handle(ex, Resources.Polylines2polygonsTool_ErrorTryingToGetLabelFieldForFeatureSource);
+            }
+
+            return -1;
+        }
+
+        #endregion Helpers
+    }
+}

@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Core.Utilities;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Tools.Statistics;
+
+namespace SoldeVik.TelroDor.Tools.ShapesToCentroids;
+
+[Customizable(CustomizableAttribute.CustomizationGroup.Components, IsHidden = true)]
+public sealed class ShapesToCentroidsTool : ToolBase
+{
+	public const string ToolNameToGenerateDefaultPath = "ShapesToCentroids";
+
+	public static class ParameterNames
+	{
+		public const string InputFeatures = "in_features";
+		public const string OutputFeatureClass = "out_feature_class";
+		public const string GroupByField = "group_by_field";
+		public const string WeightByField = "weight_by_field";
+		public const string CentroidLocation = "point_location";
+	}
+
+	private static readonly Dictionary<GeometryType, CentroidLocation[]> PointLocations = new() {
+		 { GeometryType.Polygon, [CentroidLocation.CENTER, CentroidLocation.BOUNDS_CENTER, CentroidLocation.INSIDE] },
+		 { GeometryType.Line, [CentroidLocation.CENTER, CentroidLocation.ENDPOINTS, CentroidLocation.ARITHMETIC_MEAN] },
+		 { GeometryType.Point, [CentroidLocation.CENTER] },
+	};
+
+	protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
+	{
+		if (param.Tag.OrdinalIgnoreCaseEquals(ParameterNames.InputFeatures))
+			if (!await SelfHolder0683.CheckCompatibility(InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.OutputFeatureClass), param))
+				StaticHolder057.AddMessage(result, SelfHolder0693.GetMessage(), ErrorSeverity.Warning);
+		return result;
+	}
+
+	public override async Task Execute(IParameterCollection parameters, ICancelTracker? trackCancel = null, OptionSet? options = null, IToolMessages messages = null)
+	{
+		var inputDataSourceParameter = (SourceItemList) InstanceHolder1359.GetParameter(parameters, "in_features");
+		IDataSource inputDataSource = InstanceHolder4628.GetDataSource(inputDataSourceParameter);
+		bool useSelection = (options != null && SelfHolder0783.GetUseSelection(options) || DataSourceChecker.HasSelection(inputDataSourceParameter)) && await DataSourceNameReader.CheckSelectionAsync(inputDataSourceParameter);
+		OutputFeatureClassParameter outputFeatureClassParameter = (OutputFeatureClassParameter) InstanceHolder1359.GetParameter(parameters, "out_feature_class");
+		await SingletonHolder3035.Run(() =>
+		{
+			DataSourceParameterSetter.Apply(inputDataSourceParameter, StatisticsKeyResolver.GetKey(this));
+			SelfHolder0313.ApplySelection(inputDataSourceParameter, StatisticsKeyResolver.GetKey(this), useSelection);
+			OutputParameterSetter.Apply(outputFeatureClassParameter, StatisticsKeyResolver.GetKey(this));
+		}, TaskCreationOptions.None);
+
+		string outputFeatureClass = SelfHolder0343.GetPath(outputFeatureClassParameter);
+		string inputOIDName = SelfHolder0353.GetOIDFieldName(outputFeatureClassParameter);
+		string outputShapeName = SingletonHolder2818.GetShapeFieldName(outputFeatureClassParameter);
+		string[] groupBy = InstanceHolder0729.GetFields((FieldListParameter) InstanceHolder1359.GetParameter(parameters, "group_by_field")).Select(x => InstanceHolder0599.GetName(x)).ToArray();
+		string weightByField = FieldNameReader2.GetFieldName((FieldSelector) InstanceHolder1359.GetParameter(parameters, "weight_by_field"));
+		var centroidLocation = ((EnumValueParameter<CentroidLocation>) InstanceHolder1359.GetParameter(parameters, "point_location")).Value;
+		ParameterStatistics.SetEnumValue<CentroidLocation>(((EnumValueParameter<CentroidLocation>) InstanceHolder1359.GetParameter(parameters, "point_location")), StatisticsKeyResolver.GetKey(this), StatisticsPropertyType.CentroidLocation);
+		SingletonHolder2475.SetStatistic(StatisticsKeyResolver.GetKey(this), StatisticsPropertyType.UseWeightField, !Slot260.IsNullOrEmpty(weightByField));
+		SingletonHolder2475.SetStatistic(StatisticsKeyResolver.GetKey(this), StatisticsPropertyType.GroupByFieldsCount, groupBy.Length);
+		FeatureSource inputFeatureSource = SelfHolder0333.GetFeatureSource(inputDataSource);
+
+		CentroidOptions centroidOptions = ExecutionResultFactory2.Create();
+		centroidOptions.InputFeatures = inputFeatureSource;
+		centroidOptions.UseSelection = useSelection;
+		centroidOptions.InputOIDName = inputOIDName;
+		centroidOptions.OutputShapeName = outputShapeName;
+		centroidOptions.OutputFeatureClass = outputFeatureClass;
+		centroidOptions.GroupFieldName = groupBy;
+		centroidOptions.WeightFieldNameName = weightByField;
+		centroidOptions.CentroidLocation = centroidLocation;
+		CentroidOperation executor = GeoprocessingExecutorFactory.Create(centroidOptions);
+
+		await SingletonHolder3035.Run(() =>
+		{
+			executor.InputDefinition = SelfHolder0763.CheckDefinition(inputFeatureSource);
+			executor.InputGeometryType = SelfHolder0753.CheckGeometryType(inputFeatureSource);
+		}, TaskCreationOptions.None);
+
+		await ExecutorRunner.RunAsync(executor, trackCancel);
+	}
+
+	private Task UpdateOutputFeatureClass()
+	{
+		IParameter outputFC = InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), "out_feature_class");
+		IParameter inputDataSourceParameter = InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), "in_features");
+
+		return GeoprocessingRunner2.UpdateOutputPath(ToolNameToGenerateDefaultPath, inputDataSourceParameter, outputFC, false, false);
+	}
+
+	private Task UpdateWeightByField()
+	{
+		FieldSelector obj = (FieldSelector) InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), "weight_by_field");
+		var visible = InstanceHolder0729.GetFields((FieldListParameter) InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), "group_by_field")).Any();
+		ParameterResetter.SetVisible(obj, visible);
+		if (!visible) { StaticHolder017.SetValue(obj, null); }
+		return Slot047.GetCompletedTask();
+	}
+
+	private Task UpdateCentroidLocationParameter()
+	{
+		CentroidLocation[] choiceList = [CentroidLocation.CENTER];
+		if (!InstanceHolder0729.GetFields((FieldListParameter) InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), "group_by_field")).Any())
+		{
+			CentroidLocation[]? values;
+			if (PointLocations.TryGetValue(SingletonHolder34112.GetGeometryType(InstanceHolder4628.GetDataSource((SourceItemList) InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), "in_features"))), out values))
+			{
+				choiceList = values;
+			}
+		}
+		var fieldParameter = (EnumValueParameter<CentroidLocation>) InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), "point_location");
+		CentroidLocationSetter.SetChoices(fieldParameter, choiceList, fieldParameter.Value);
+		return Slot047.GetCompletedTask();
+	}
+}

@@ -1,0 +1,297 @@
+namespace SoldeVik.TelroDor.Tools.SortFeatures
+{
+    #region
+
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Threading.Tasks;
+
+    using ArcGIS.Core.Geometry;
+    using ArcGIS.Desktop.Framework.Threading.Tasks;
+
+    using SoldeVik.TelroDor.Core;
+    using SoldeVik.TelroDor.Core.Customization_old;
+    using SoldeVik.TelroDor.Enums;
+    using SoldeVik.TelroDor.ExtendedToolExecution;
+    using SoldeVik.TelroDor.Internal;
+    using SoldeVik.TelroDor.Objects.Data;
+    using SoldeVik.TelroDor.Objects.Specialized;
+    using SoldeVik.TelroDor.Parameters;
+    using SoldeVik.TelroDor.Tools.Statistics;
+
+    #endregion
+
+    [Customizable(CustomizableAttribute.CustomizationGroup.Components, IsHidden = true)]
+    public sealed class SortFeaturesTool : ToolBase
+    {
+        public const string ToolNameToGenerateDefaultPath = "SortFeatures";
+
+        [CustomizableProperty(typeof(SpatialSortOrder), 0)]
+        public SpatialSortOrder SpatialSortOrder { get; set; }
+
+        [CustomizableProperty((object)null)]
+        public IdField IdField { get; private set; }
+
+        public override IParameterCollection ConstructParameters()
+        {
+            var datasetOptions = new DatasetOptions();
+            datasetOptions.DatasetTypes = XtDatasetType.FeatureClass | XtDatasetType.Table;
+            var inputDatasetParameter = new SourceItemList(this.GetToolDisplayName(),
+                                                           ParameterNames.InputDataset,
+                                                           datasetOptions,
+                                                           ParameterType.Required,
+                                                           false);
+
+            var outputDatasetParameter = new DatasetParameter(this.GetToolDisplayName(), ParameterNames.OutputDataset);
+            outputDatasetParameter.AddDependency(inputDatasetParameter);
+            outputDatasetParameter.AddUpdateHandler(this.UpdateOutputDataset);
+
+            var sortFieldsParameter = new DatasetQuery<SortOrder>(this.GetToolDisplayName(),
+                                                                  ParameterNames.SortFields,
+                                                                  ParameterType.Required,
+                                                                  ParameterDirection.Input);
+            sortFieldsParameter.SetValueOptions(new[] { SortOrder.ASCENDING, SortOrder.DESCENDING });
+            sortFieldsParameter.FieldFilter = new FieldTypeFilter();
+            sortFieldsParameter.ExcludeFieldType(FieldType.OID);
+            sortFieldsParameter.ExcludeFieldType(FieldType.Geometry);
+            sortFieldsParameter.AddDependency(inputDatasetParameter);
+
+            var spatialSortOrderParameter = new EnumValueParameter<SpatialSortOrder>(this.GetToolDisplayName(),
+                                                                                     ParameterNames.SpatialSortOrder,
+                                                                                     ParameterType.Required,
+                                                                                     ParameterDirection.Input,
+                                                                                     null);
+            spatialSortOrderParameter.AddDependency(inputDatasetParameter);
+            spatialSortOrderParameter.AddDependency(sortFieldsParameter);
+            spatialSortOrderParameter.AddUpdateHandler(this.UpdateSpatialSortOrder);
+
+            var idFieldParameter = new FieldParameter(this.GetToolDisplayName(),
+                                                      ParameterNames.IdField,
+                                                      ParameterType.Required,
+                                                      ParameterDirection.Input);
+            idFieldParameter.AddField = this.IdField.AddField;
+            idFieldParameter.AddDependency(inputDatasetParameter);
+            idFieldParameter.AddDependency(outputDatasetParameter);
+
+            var parameters = new NamedItemCollection();
+            parameters.Add(inputDatasetParameter);
+            parameters.Add(outputDatasetParameter);
+            parameters.Add(sortFieldsParameter);
+            parameters.Add(spatialSortOrderParameter);
+            parameters.Add(idFieldParameter);
+
+            return parameters;
+        }
+
+        protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
+        {
+            switch (param.Name)
+            {
+                case ParameterNames.InputDataset:
+                    {
+                        var inputDataSource = ((IDataSourceCollection2)param).GetSelectedDataSource() as IFieldSource;
+                        if (inputDataSource == null)
+                        {
+                            break;
+                        }
+
+                        if (inputDataSource.GetDataset<ArcGIS.Core.Data.Table>() == null)
+                        {
+                            result.AddMessage(Strings.UnableToOpenInputDataset, ErrorSeverity.Error);
+                            break;
+                        }
+
+                        var fields = inputDataSource.GetFields();
+                        if (fields == null || fields.Length == 0)
+                        {
+                            result.AddMessage(Strings.InputDatasetHasNoFields, ErrorSeverity.Error);
+                            break;
+                        }
+
+                        if (!inputDataSource.IsSortable())
+                        {
+                            result.AddMessage(Strings.InputDatasetCannotBeSorted, ErrorSeverity.Error);
+                        }
+
+                        break;
+                    }
+                case ParameterNames.OutputDataset:
+                    {
+                        var inputDatasetParameter = this.Parameters.GetByName(ParameterNames.InputDataset);
+                        if (!await inputDatasetParameter.CanWriteOutputAsync(param))
+                        {
+                            result.AddMessage(Strings.OutputDatasetIsInvalid, ErrorSeverity.Error);
+                        }
+
+                        break;
+                    }
+                case ParameterNames.IdField:
+                    {
+                        result.ValidateNewField((FieldParameter)param,
+                                                (IDataSourceCollection2)this.Parameters.GetByName(ParameterNames.InputDataset),
+                                                (IDatasetSource)this.Parameters.GetByName(ParameterNames.OutputDataset),
+                                                null,
+                                                true);
+                        break;
+                    }
+            }
+
+            return result;
+        }
+
+        public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
+        {
+            var inputDataSourceParameter = (SourceItemList)parameters.GetByName(ParameterNames.InputDataset);
+            var inputDataSource = inputDataSourceParameter.GetDataSource();
+            var useInputSelection = options?.UseInputSelection() == true || inputDataSourceParameter.CanUseSelection();
+            if (useInputSelection && !await inputDataSourceParameter.IsSelectionPresentAsync())
+            {
+                useInputSelection = false;
+            }
+
+            var outputDatasetParameter = (DatasetParameter)this.Parameters.GetByName(ParameterNames.OutputDataset);
+            var outputDatasetPath = outputDatasetParameter.GetFolderpathValue();
+            var outputDatasetName = outputDatasetParameter.GetNameValue();
+            var outputContainer = outputDatasetParameter.GetContainerValue();
+
+            await QueuedTask.Run(() =>
+            {
+                inputDataSourceParameter.ConfigureDataSource(this.GetToolDisplayName());
+                inputDataSourceParameter.ApplySelection(this.GetToolDisplayName(), useInputSelection);
+                outputDatasetParameter.ConfigureOutput(this.GetToolDisplayName());
+            });
+
+            var sortFieldsParameter = (DatasetQuery<SortOrder>)this.Parameters.GetByName(ParameterNames.SortFields);
+            var sortFieldValues = sortFieldsParameter.FieldValues;
+
+            var spatialSortOrderParameter = (EnumValueParameter<SpatialSortOrder>)this.Parameters.GetByName(ParameterNames.SpatialSortOrder);
+            var spatialSortOrderValue = spatialSortOrderParameter.Value;
+
+            var idFieldParameter = (FieldParameter)this.Parameters.GetByName(ParameterNames.IdField);
+            var idFieldName = idFieldParameter.Value;
+            var addIdField = idFieldParameter.AddField;
+
+            var inputRowSource = inputDataSource.Source();
+
+            var sortFeaturesParameters = new SortState();
+            sortFeaturesParameters.InputRowSource = inputRowSource;
+            sortFeaturesParameters.UseInputSelection = useInputSelection;
+            sortFeaturesParameters.OutputDatasetPath = outputDatasetPath;
+            sortFeaturesParameters.OutputDatasetName = outputDatasetName;
+            sortFeaturesParameters.OutputContainer = outputContainer;
+            sortFeaturesParameters.AddIdField = addIdField && !string.IsNullOrEmpty(idFieldName);
+            sortFeaturesParameters.IdFieldName = idFieldName;
+
+            var selectedFieldNames = sortFieldValues
+                                         .Select(v => new KeyValuePair<string, SortOrder>(v.Item1.FieldName, v.Item2.GetValueOrDefault()));
+
+            await QueuedTask.Run(() => sortFeaturesParameters.SortFields.ApplySortOrder(inputRowSource, selectedFieldNames, spatialSortOrderValue));
+
+            XToolsApiDirect.Statistics(this.GetToolDisplayName(), StatisticsPropertyType.FieldsToSortCount, sortFieldsParameter.SelectedFields.Count());
+            ParameterStatistics.SetEnumValue(spatialSortOrderParameter, this.GetToolDisplayName(), StatisticsPropertyType.SpatialSortOrder);
+            XToolsApiDirect.Statistics(this.GetToolDisplayName(), StatisticsPropertyType.AddInputIdField, idFieldParameter.AddField);
+
+            bool? hasM = null, hasZ = null;
+            GeometryType? geometryType = null;
+            var featureSource = inputRowSource as FeatureSource;
+            if (featureSource != null)
+            {
+                await QueuedTask.Run(() =>
+                {
+                    hasM = featureSource.HasM();
+                    hasZ = featureSource.HasZ();
+                    geometryType = featureSource.GetGeometryType();
+                });
+            }
+
+            var sortOperation = new GeometryOperation(geometryType, sortFeaturesParameters);
+            sortOperation.HasM = hasM;
+            sortOperation.HasZ = hasZ;
+            await sortOperation.ExecuteAsync(trackCancel);
+        }
+
+        private Task UpdateOutputDataset()
+        {
+            var inputDatasetParameter = (SourceItemList)this.Parameters.GetByName(ParameterNames.InputDataset);
+            var outputDatasetParameter = (DatasetParameter)this.Parameters.GetByName(ParameterNames.OutputDataset);
+            var inputDataSource = inputDatasetParameter.GetDataSource();
+
+            InputContainer.SetAutoVisibility(outputDatasetParameter,
+                                             inputDataSource == null || inputDataSource is IGeometryDataSource || inputDataSource is FeatureSource2);
+            return InputContainer.AddOutputAsync(this.GetToolDisplayName(), outputDatasetParameter, inputDatasetParameter, false, false);
+        }
+
+        private async Task UpdateSpatialSortOrder()
+        {
+            await Task.Yield();
+
+            var sortFieldsParameter = (DatasetQuery<SortOrder>)this.Parameters.GetByName(ParameterNames.SortFields);
+            var spatialSortOrderParameter = (EnumValueParameter<SpatialSortOrder>)this.Parameters.GetByName(ParameterNames.SpatialSortOrder);
+            var hasSortFields = sortFieldsParameter.HasValue();
+            var hasGeometryField = sortFieldsParameter.HasGeometryField();
+
+            SpatialSortOrder[] spatialSortOrders;
+            if (!hasSortFields && hasGeometryField)
+            {
+                spatialSortOrders = Enum.GetValues(typeof(SpatialSortOrder)).Cast<SpatialSortOrder>().Where(v => v != 0).ToArray();
+            }
+            else if (hasSortFields)
+            {
+                spatialSortOrders = Enum.GetValues(typeof(SpatialSortOrder)).Cast<SpatialSortOrder>().ToArray();
+            }
+            else
+            {
+                spatialSortOrders = new SpatialSortOrder[1];
+            }
+
+            spatialSortOrderParameter.SetValueOptions(spatialSortOrders, SpatialSortOrder.NONE);
+            spatialSortOrderParameter.SetEnabled(hasSortFields || hasGeometryField);
+        }
+
+        public override void SaveParametersState()
+        {
+            XToolsApiDirect.SaveParameterState(this);
+
+            var spatialSortOrderParameter = (EnumValueParameter<SpatialSortOrder>)this.Parameters.GetByName(ParameterNames.SpatialSortOrder);
+            this.SpatialSortOrder = spatialSortOrderParameter.Value;
+
+            if (this.IdField == null)
+            {
+                this.IdField = new IdField();
+            }
+
+            var idFieldParameter = (FieldParameter)this.Parameters.GetByName(ParameterNames.IdField);
+            this.IdField.AddField = idFieldParameter.AddField;
+            this.IdField.FieldName = idFieldParameter.FieldName;
+        }
+
+        public override void LoadParametersState()
+        {
+            XToolsApiDirect.LoadParameterState(this);
+
+            var spatialSortOrderParameter = (EnumValueParameter<SpatialSortOrder>)this.Parameters.GetByName(ParameterNames.SpatialSortOrder);
+            spatialSortOrderParameter.SetValue(this.SpatialSortOrder);
+
+            var idFieldParameter = (FieldParameter)this.Parameters.GetByName(ParameterNames.IdField);
+            idFieldParameter.AddField = this.IdField.AddField;
+            idFieldParameter.FieldName = this.IdField.FieldName;
+        }
+
+        /// <summary>
+        /// Defines names of parameters of the tool.
+        /// </summary>
+        public static class ParameterNames
+        {
+            public const string InputDataset = "in_dataset";
+
+            public const string OutputDataset = "out_dataset";
+
+            public const string SortFields = "sort_fields";
+
+            public const string SpatialSortOrder = "spatial_sort_order";
+
+            public const string IdField = "id_field_name";
+        }
+    }
+}

@@ -1,0 +1,192 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Editing;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Objects.Geometry;
+using GeometryType = ArcGIS.Core.Geometry.GeometryType;
+
+namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
+{
+    [Customizable(CustomizableAttribute.CustomizationGroup.Components, IsHidden = true)]
+    public sealed class Multipart2SinglepartTool : ToolBase
+    {
+        #region Constants
+        public const string ToolNameToGenerateDefaultPath = "SplitMultipartShapes";
+        #endregion
+
+        #region Parameters
+        public Internal.SourceItemList InputFeaturesParameter => (Internal.SourceItemList)Parameters[ParameterNames.InputFeatures];
+
+        public Internal.OutputFeatureClassParameter OutputFeaturesParameter => (Internal.OutputFeatureClassParameter)Parameters[ParameterNames.OutputFeatures];
+
+        public Internal.EnumValueParameter<SplitMultipartMethod> SplitMethodParameter => (Internal.EnumValueParameter<SplitMultipartMethod>)Parameters[ParameterNames.SplitMethod];
+
+        public Internal.FieldParameter IdFieldParameter => (Internal.FieldParameter)Parameters[ParameterNames.IdField];
+        #endregion
+
+        #region Private methods
+
+
+        private Task UpdateOutputDataset()
+        {
+            return RunCoreFunctionAsync("SoldeVik_UpdateCalculatedParameters",
+                                 OutputFeaturesParameter,
+                                 InputFeaturesParameter,
+                                 false,
+                                 false);
+        }
+
+        private Task UpdateSplitMethodParameter()
+        {
+            
+            var splitMethods = new List<SplitMultipartMethod>
+            {
+                SplitMultipartMethod.SPLIT_INTO_PARTS
+            };
+            if (InputFeaturesParameter.Value.GetGeometryType() != SoldeVik.TelroDor.Objects.Geometry.GeometryType.Multipoint)
+                splitMethods.Add(SplitMultipartMethod.SPLIT_INTO_COMPONENTS);
+
+            SplitMethodParameter.Update(splitMethods.ToArray(), SplitMultipartMethod.SPLIT_INTO_PARTS);
+
+            return Task.CompletedTask;
+        }
+        #endregion
+
+        #region ToolBase methods
+
+        public override async Task Execute(Internal.IParameterCollection parameters,
+            Core.ICancelTracker trackCancel = null,
+            Internal.OptionSet options = null,
+            IToolMessages messages = null)
+        {
+            var inputDataSourceParameter = InputFeaturesParameter;
+            var inputDataSource = inputDataSourceParameter.Value;
+            var useSelection = options != null && options.UseSelectedFeatures
+                             || inputDataSourceParameter.HasSelectedFeatures()
+                             || await inputDataSourceParameter.UseSelection();
+
+            var outputFeatureClassParameter = OutputFeaturesParameter;
+
+            await QueuedTask.Run(() =>
+            {
+                inputDataSourceParameter.UpdateDataSource(ToolStatistics);
+                inputDataSourceParameter.UpdateUseSelectedFeatures(ToolStatistics, useSelection);
+                outputFeatureClassParameter.UpdateDefaultValueFromInputDataset(ToolStatistics);
+            });
+
+            var path = outputFeatureClassParameter.GetWorkspacePath();
+            var featureDataset = outputFeatureClassParameter.GetFeatureDatasetName();
+            var name = outputFeatureClassParameter.Name;
+
+            var idFieldParameter = IdFieldParameter;
+            var idFieldString = idFieldParameter.FieldName;
+            var appendId = idFieldParameter.IsEnabled && !string.IsNullOrEmpty(idFieldString);
+
+            ToolStatistics.SetValue(Statistics.StatisticsPropertyType.AddInputIdField, appendId);
+            var method = SplitMethodParameter.Value;
+            ToolStatistics.SetValue(Statistics.StatisticsPropertyType.Method, method);
+
+            var inputFeatureSource = inputDataSource.GetFeatureSource();
+            var splitParameters = new Internal.SplitMultipartParameters
+            {
+                InputFeatureSource = inputFeatureSource,
+                UseSelection = useSelection,
+                OutputWorkspace = path,
+                OutputFeatureDataset = featureDataset,
+                OutputName = name,
+                Method = method,
+                AddInputIdField = appendId,
+                IdFieldName = idFieldString
+            };
+
+            var hasZ = false;
+            var outputGeometryType = GeometryType.Unknown;
+            await QueuedTask.Run(() =>
+            {
+                hasZ = inputFeatureSource.HasZ();
+                var geometryType = inputFeatureSource.GetGeometryType();
+                outputGeometryType = geometryType == GeometryType.Multipoint ? GeometryType.Point : geometryType;
+            });
+
+            var task = new Internal.SplitMultipartTask(outputGeometryType, splitParameters)
+            {
+                HasZ = hasZ
+            };
+            try
+            {
+                await task.RunAsync(trackCancel);
+            }
+            catch (Internal.CodedException exception)
+            {
+                messages.LogError(exception.Message);
+            }
+        }
+
+        protected override async Task<Internal.IMessageLog> ValidateParameterInternal(Internal.IMessageLog result, Internal.IParameter param)
+        {
+            var name = param.Name;
+            switch (name)
+            {
+                case ParameterNames.OutputFeatures:
+                    if (!await InputFeaturesParameter.IsOutputSupported(param))
+                        result.AddError(Internal.OutputFeatureClassParameter.OutputPathDerivedFromSelectionNotYetSupported, Internal.ErrorSeverity.Error);
+                    break;
+                case ParameterNames.IdField:
+                    result.ValidateField((Internal.FieldParameter)param, InputFeaturesParameter, OutputFeaturesParameter, null, true);
+                    break;
+                default:
+                    return result;                    
+            }
+            return result;
+        }
+
+        public override void SaveParametersState()
+        {
+            base.SaveParametersState();
+            var splitMethodParameter = (Internal.EnumValueParameter<SplitMultipartMethod>)Parameters[ParameterNames.SplitMethod];
+            SplitMethod = splitMethodParameter.Value;
+            if (IdField == null)
+                IdField = new IdField();
+
+            var idFieldParameter = (Internal.FieldParameter)Parameters[ParameterNames.IdField];
+            IdField.IsEnabled = idFieldParameter.IsEnabled;
+            IdField.FieldName = idFieldParameter.FieldName;
+        }
+
+        public override void LoadParametersState()
+        {
+            base.LoadParametersState();
+            SplitMethodParameter.Value = SplitMethod;
+            var idFieldParameter = (Internal.FieldParameter)Parameters[ParameterNames.IdField];
+            idFieldParameter.IsEnabled = IdField.IsEnabled;
+            idFieldParameter.FieldName = IdField.FieldName;
+        }
+        #region State properties
+
+        /// <summary>
+        /// Corresponds to Parameter <see cref="SplitMethodParameter"/>.
+        /// </summary>
+        [CustomizableProperty(typeof(SplitMultipartMethod), 0)]
+        public SplitMultipartMethod SplitMethod { get; set; }
+
+        /// <summary>
+        /// Corresponds to Parameter <see cref="IdFieldParameter"/>.
+        /// </summary>
+        [CustomizableProperty(default(object))]
+        public IdField IdField { get; private set; }
+        #endregion
+        #endregion
+
+        public static class ParameterNames
+        {
+            public const string InputFeatures = "in_features";
+            public const string OutputFeatures = "out_features";
+            public const string SplitMethod = "method";
+
+            public const string IdField = "id_field_name";
+        }
+    }
+}

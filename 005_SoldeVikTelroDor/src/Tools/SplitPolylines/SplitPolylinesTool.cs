@@ -1,0 +1,251 @@
+using System;
+using System.Threading.Tasks;
+using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using XTools.Properties;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.Parameters;
+using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.Utils;
+
+using GeometryType = SoldeVik.TelroDor.Objects.Geometry.GeometryType;
+
+namespace SoldeVik.TelroDor.Tools.SplitPolylines;
+
+
+[Customizable(CustomizableAttribute.CustomizationGroup.Components)]
+public sealed class SplitPolylinesTool : ToolBase {
+    [CustomizableProperty(SplitPolylineMethod.INTO_EQUAL_SEGMENTS, IsHidden = true)]
+    public SplitPolylineMethod SplitMethod { get; set; }
+
+    public sealed class SegmentLengthConfig {
+        [CustomizableProperty(10d)]
+        public double Value { get; set; }
+
+        [CustomizableProperty(Units.Meters)]
+        public Units Units { get; set; }
+    }
+
+    [CustomizableProperty(10, Min = 2, IsHidden = true)]
+    public int SegmentCount { get; set; }
+
+    [CustomizableProperty(null, IsHidden = true)]
+    public SegmentLengthConfig SegmentLength { get; set; }
+
+    [CustomizableProperty(null, IsHidden = true)]
+    public IdField IdField { get; private set; }
+
+    private Task UpdateOutputFeatureClass() {
+        var input = Parameters[0];
+        var output = Parameters[1];
+
+        return SyncOutputFeatureClassValues.Execute(GP, input, output, false, false);
+    }
+
+    private Task UpdateToleranceUnits() {
+        var splitDataSource = (SourceItemList)Parameters[9];
+        var geometryType = splitDataSource.Value.GeometryType();
+
+        var toleranceParameter = (LinearUnitParameter)Parameters[5];
+        toleranceParameter.SpatialReference = splitDataSource.SpatialReference;
+        var methodParameter = (EnumValueParameter<SplitPolylineMethod>)Parameters[2];
+        toleranceParameter.IsEnabled = (methodParameter.Value == SplitPolylineMethod.BY_ANOTHER_LAYER && geometryType == GeometryType.Point);
+        return Task.CompletedTask;
+    }
+
+    private Task UpdateSegmentLengthUnits() {
+        var spatialReference = ((SourceItemList)Parameters[0]).SpatialReference;
+        var segmentLengthParameter = (LinearUnitParameter)Parameters[4];
+        segmentLengthParameter.SpatialReference = spatialReference;
+        segmentLengthParameter.IsEnabled = ((EnumValueParameter<SplitPolylineMethod>)Parameters[2]).Value == SplitPolylineMethod.INTO_SPECIFIED_SEGMENTS;
+
+        return Task.CompletedTask;
+    }
+
+    private IMessageLog ValidateSegmentLength(IParameter param) {
+        var result = new ValidationResultList();
+
+        var value = ((LinearUnitParameter)param).Value;
+        if (value <= 0) {
+            result.Error(Resources.SegmentDistanceTooSmall, ErrorSeverity.Error);
+        }
+
+        return result;
+    }
+
+    protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param) {
+        var method = ((EnumValueParameter<SplitPolylineMethod>)Parameters[2]).Value;
+        var name = param.Name;
+
+        if (name == Parameters[1].Name) {
+            if (!await Parameters[0].DiffersFromAsync(param) || !await Parameters[9].DiffersFromAsync(param)) {
+                result.Error(Resources.OutputSameAsInput, ErrorSeverity.Error);
+            }
+        } else if (name == "m_segmentLength") {
+            if (method == SplitPolylineMethod.INTO_SPECIFIED_SEGMENTS && ((LinearUnitParameter)param).Value <= 0) {
+                result.Error(Resources.SegmentDistanceTooSmall, ErrorSeverity.Error);
+            }
+        } else if (name == "m_segmentCount") {
+            if (method == SplitPolylineMethod.INTO_EQUAL_SEGMENTS && ((IntValueParameter)param).Value <= 1) {
+                result.Error(Resources.SegmentCountTooSmall, ErrorSeverity.Error);
+            }
+        } else if (name == "m_splitDataSource") {
+            if (method == SplitPolylineMethod.BY_ANOTHER_LAYER && !await Parameters[0].DiffersFromAsync(param)) {
+                result.Error(Resources.SplitLayerSameAsInput, ErrorSeverity.Error);
+            }
+        } else if (name == Parameters[5].Name) {
+            if (method != SplitPolylineMethod.BY_ANOTHER_LAYER) {
+                return result;
+            }
+
+            var splitSource = ((SourceItemList)Parameters[9]).Value;
+            if (splitSource == null || splitSource is FailedDataSource) {
+                return result;
+            }
+
+            var geometryType = splitSource.GeometryType();
+            if ((geometryType == GeometryType.Point || geometryType == GeometryType.Multipoint) && ((LinearUnitParameter)param).Value < 0) {
+                result.Error(Resources.ToleranceNegative, ErrorSeverity.Error);
+            }
+        } else if (name == Parameters[7].Name) {
+            result.ValidateIdField((FieldParameter)param, (IDataSourceCollection2)Parameters[0], (IDatasetSource)Parameters[1], null, true);
+        }
+
+        return result;
+    }
+
+    public override async Task Execute(
+        IParameterCollection parameters,
+        ICancelTracker trackCancel = null,
+        OptionSet options = null,
+        IToolMessages messages = null
+    ) {
+        var inputDataSource = (SourceItemList)parameters[0];
+        var inputSource = inputDataSource.Value;
+        var useSelection = (options?.UseSelection == true || inputDataSource.UseSelection) && await inputDataSource.HasSelectionAsync();
+        var outputFeatureClass = (OutputFeatureClassParameter)parameters[1];
+
+        await QueuedTask.Run(() => {
+            inputDataSource.SetToActiveMapIfUndefined(GP);
+            inputDataSource.PrepareDataSource(GP, useSelection);
+            outputFeatureClass.SetToDefaultGeodatabaseIfUndefined(GP);
+        });
+
+        var method = (EnumValueParameter<SplitPolylineMethod>)parameters[2];
+
+        ParameterStatistics.SetEnumValue(method, GP, StatisticsPropertyType.SplitMethod);
+
+        var outputDataSource = outputFeatureClass.DataSource;
+        var outputName = outputFeatureClass.Name;
+        var outputPath = outputFeatureClass.Path;
+
+        var segmentLengthParameter = (LinearUnitParameter)parameters[4];
+        var segmentValue = 0.0;
+        Unit segmentUnits = null;
+        if (!parameters[4].IsEmpty && segmentLengthParameter.Value is double dlen) {
+            segmentValue = dlen;
+            segmentUnits = segmentLengthParameter.Units != default ? segmentLengthParameter.Units.ToUnit() : null;
+        }
+        var segmentCountParameter = (IntValueParameter)parameters[6];
+        var toleranceParameter = (LinearUnitParameter)parameters[5];
+        var toleranceValue = 0.0;
+        Unit toleranceUnits = null;
+        if (!parameters[5].IsEmpty && toleranceParameter.Value is double tval) {
+            toleranceValue = tval;
+            toleranceUnits = toleranceParameter.Units != default ? toleranceParameter.Units.ToUnit() : null;
+        }
+
+        var idFieldParameter = (FieldParameter)parameters[7];
+        var idField = idFieldParameter.Value;
+        var addInputIdField = idFieldParameter.IsChecked &&
+            !string.IsNullOrWhiteSpace(idField);
+
+        ParameterStatistics.CollectValue(GP, StatisticsPropertyType.AddInputIdField, addInputIdField);
+
+        var inputFeatureSource = inputSource.FeatureSource;
+        var toolParams = new SplitPolylineParameters() {
+            InputFeatureSource = inputFeatureSource,
+            UseSelection = useSelection,
+            OutputDataSource = outputDataSource,
+            OutputName = outputName,
+            OutputPath = outputPath,
+            SplitMethod = method.Value,
+            SegmentValue = segmentValue,
+            SegmentUnits = segmentUnits,
+            SegmentCount = !segmentCountParameter.IsEmpty ? Convert.ToInt32(segmentCountParameter.Value) : 0,
+            IsToleranceDefined = (toleranceValue > 0),
+            ToleranceValue = toleranceValue,
+            ToleranceUnits = toleranceUnits,
+            AddInputIdField = addInputIdField,
+            IdField = idField
+        };
+
+        var splitDataSourceParameter = (SourceItemList)parameters[9];
+        if (method.Value == SplitPolylineMethod.BY_ANOTHER_LAYER && !parameters[9].IsEmpty) {
+            var splitSource = splitDataSourceParameter.Value;
+            var splitUseSelection = (options?.UseSelection == true || splitDataSourceParameter.UseSelection) && await splitDataSourceParameter.HasSelectionAsync();
+            toolParams.SplitFeatureSource = splitSource.FeatureSource;
+            toolParams.SplitUseSelection = splitUseSelection;
+            await QueuedTask.Run(() => {
+                splitDataSourceParameter.SetToActiveMapIfUndefined(GP);
+                splitDataSourceParameter.PrepareDataSource(GP, splitUseSelection);
+            });
+        }
+
+        var task = new SplitPolylineTask(toolParams) {
+            IsInputSelected = await QueuedTask.Run(() => inputFeatureSource.IsSelected())
+        };
+        await task.RunAsync(trackCancel);
+    }
+
+    public override void SaveParametersState() {
+        base.SaveParametersState();
+
+        var methodParameter = (EnumValueParameter<SplitPolylineMethod>)Parameters[2];
+        SplitMethod = methodParameter.Value;
+
+        if (SegmentLength == null) {
+            SegmentLength = new SegmentLengthConfig();
+        }
+
+        var segmentLengthParameter = (LinearUnitParameter)Parameters[4];
+        SegmentLength.Value = segmentLengthParameter.Value.GetValueOrDefault();
+        SegmentLength.Units = segmentLengthParameter.Units;
+
+        var segmentCountParameter = (IntValueParameter)Parameters[6];
+        SegmentCount = segmentCountParameter.Value.HasValue ? Convert.ToInt32(segmentCountParameter.Value.Value) : 0;
+
+        if (IdField == null) {
+            IdField = new IdField();
+        }
+
+        var idFieldParameter = (FieldParameter)Parameters[7];
+        IdField.Enabled = idFieldParameter.IsChecked;
+        IdField.Name = idFieldParameter.Value;
+    }
+
+    public override void LoadParametersState() {
+        base.LoadParametersState();
+
+        var methodParameter = (EnumValueParameter<SplitPolylineMethod>)Parameters[2];
+        var method = SplitMethod;
+        methodParameter.Value = method;
+
+        if (SegmentLength != null) {
+            var segmentLengthParameter = (LinearUnitParameter)Parameters[4];
+            segmentLengthParameter.Value = SegmentLength.Value;
+            segmentLengthParameter.Units = SegmentLength.Units;
+        }
+
+        var segmentCountParameter = (IntValueParameter)Parameters[6];
+        segmentCountParameter.Value = SegmentCount;
+
+        if (IdField != null) {
+            var idFieldParameter = (FieldParameter)Parameters[7];
+            idFieldParameter.IsChecked = IdField.Enabled;
+            idFieldParameter.Value = IdField.Name;
+        }
+    }
+}

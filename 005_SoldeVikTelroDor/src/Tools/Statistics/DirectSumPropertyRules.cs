@@ -1,0 +1,17 @@
+namespace SoldeVik.TelroDor.Tools.Statistics
+{
+    public sealed class DirectSumPropertyRules : MultiplePropertyRules
+    {
+
+        public DirectSumPropertyRules(StatisticsPropertyType property)
+            : base(new StatisticsPropertyRule(property.ToString(), new DirectSumValueAggregator()))
+        {
+        }
+
+        public DirectSumPropertyRules(string propertyName)
+            : base(new StatisticsPropertyRule(propertyName, new DirectSumValueAggregator()))
+        {
+        }
+
+    }
+}

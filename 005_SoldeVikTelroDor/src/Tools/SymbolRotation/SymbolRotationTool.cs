@@ -1,0 +1,314 @@
+using ArcGIS.Core.CIM;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using ArcGIS.Desktop.Mapping;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Features;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Objects.Data;
+using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Tools.Parameters;
+using SoldeVik.TelroDor.Tools.Parameters.Values;
+
+namespace SoldeVik.TelroDor.Tools.SymbolRotation
+{
+    [Customizable(CustomizableAttribute.CustomizationGroup.Components, IsHidden = true)]
+    public sealed class SymbolRotationTool : ToolBase
+    {
+        [CustomizableProperty(typeof(RotationStyle), 0, IsHidden = true)]
+        public RotationStyle RotationStyle { get; set; }
+
+        [CustomizableProperty("Angle", IsHidden = true)]
+        public string AngleFieldName { get; set; }
+
+        [CustomizableProperty(0, IsHidden = true)]
+        public double AngleCorretion { get; set; }
+
+        [CustomizableProperty(null, IsHidden = true)]
+        public BufferConfig Buffer { get; set; }
+
+
+        #region Parameters
+
+        public override IParameterCollection ConstructParameters()
+        {
+            //input points
+            var inputParameter = new SourceItemList(Name, ParameterNames.InputFeatures, new DatasetOptions
+            {
+                DatasetType = XtDatasetType.FeatureClass,
+                GeometryTypes = new[] { GeometryType.Point }
+            }, ParameterType.Required, false);
+
+            //baseline features
+            var baselineParameter = new SourceItemList(Name, ParameterNames.BaselineFeatures, new DatasetOptions
+            {
+                DatasetType = XtDatasetType.FeatureClass,
+                GeometryTypes = new[] { GeometryType.Polyline, GeometryType.Polygon }
+            }, ParameterType.Required, false);
+
+            //angle field
+            var angleFieldParameter = new FieldParameter(Name, ParameterNames.AngleField, ParameterType.Required, ParameterDirection.Input);
+            angleFieldParameter.Value = "Angle";
+            angleFieldParameter.AddFieldType(FieldType.Double);
+            angleFieldParameter.DependsOn = inputParameter;
+
+            //rotation style
+            var rotationStyleParameter = new EnumValueParameter<RotationStyle>(Name, ParameterNames.RotationStyle, ParameterType.Required, ParameterDirection.Input, null);
+            rotationStyleParameter.Value = RotationStyle.GEOGRAPHIC;
+
+            //buffer
+            var bufferParameter = new LinearUnitParameter(Name, ParameterNames.Buffer, ParameterType.Optional, ParameterDirection.Input);
+            bufferParameter.MinValue = 0;
+            bufferParameter.DependsOn = inputParameter;
+            bufferParameter.UpdateFunc = UpdateUnits;
+
+            //angle correction
+            var angleCorrectionParameter = new DoubleValueParameter(Name, ParameterNames.AngleCorrection, ParameterType.Optional, ParameterDirection.Input);
+            angleCorrectionParameter.Value = 0;
+            angleCorrectionParameter.MinValue = -360;
+            angleCorrectionParameter.MaxValue = 360;
+
+
+            return new NamedItemCollection
+            {
+                inputParameter,
+                baselineParameter,
+                angleFieldParameter,
+                rotationStyleParameter,
+                bufferParameter,
+                angleCorrectionParameter
+            };
+        }
+
+        private Task UpdateUnits()
+        {
+            var pointSR = ((SourceItemList)Parameters[ParameterNames.InputFeatures]).GetSpatialReference();
+            var toolSR = pointSR;
+
+            ((LinearUnitParameter)Parameters[ParameterNames.Buffer]).SpatialReference = toolSR;
+
+            return Task.CompletedTask;
+        }
+
+        protected override Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
+        {
+            switch (param.Name)
+            {
+                case ParameterNames.InputFeatures:
+                    if (!((IDataSourceCollection2)param).IsValid)
+                        result.SetError("Input point layer is not valid");
+                    break;
+                case ParameterNames.Buffer:
+                    ValidateBuffer(result, (LinearUnitParameter)param);
+                    break;
+                case ParameterNames.AngleField:
+                    ValidateAngleField(result, (FieldParameter)param, (IDataSourceCollection2)Parameters[ParameterNames.InputFeatures]);
+                    break;
+                case ParameterNames.AngleCorrection:
+                    ValidateAngleCorrection(result, (DoubleValueParameter)param);
+                    break;
+                default:
+                    break;
+            }
+
+            return Task.FromResult(result);
+        }
+
+        private static void ValidateBuffer(IMessageLog result, LinearUnitParameter bufferParameter)
+        {
+            if (bufferParameter == null)
+                return;
+            if (!bufferParameter.Enabled)
+                return;
+            if (bufferParameter.Hidden ||
+                bufferParameter.Hidden)
+                return;
+
+            if (!bufferParameter.Value.HasValue)
+                return;
+
+            if (bufferParameter.Value.Value < 0)
+            {
+                result.SetError($"Buffer must be a positive value");
+                return;
+            }
+
+            var baselineMaxBuffer = bufferParameter.MaxValue;
+            if (bufferParameter.Value.Value > baselineMaxBuffer)
+            {
+                result.SetError("Buffer size exceeds the maximum allowed value");
+            }
+        }
+
+        private static void ValidateAngleCorrection(IMessageLog result, DoubleValueParameter angleCorrectionParameter)
+        {
+            if (angleCorrectionParameter == null)
+                return;
+            if (angleCorrectionParameter.Hidden ||
+                angleCorrectionParameter.Hidden)
+                return;
+
+            var angleCorrectionValue = angleCorrectionParameter.GetValue();
+            if (!angleCorrectionValue.HasValue)
+                return;
+
+            if (angleCorrectionValue.Value == 0)
+                return;
+
+            if (Math.Abs(angleCorrectionValue.Value) > 360)
+            {
+                result.SetError($"Angle correction must be within {360} degrees");
+            }
+        }
+
+
+        #endregion
+
+        public override void LoadParametersState()
+        {
+            base.LoadParametersState();
+
+            ((EnumValueParameter<RotationStyle>)Parameters[ParameterNames.RotationStyle]).Value = RotationStyle;
+            ((FieldParameter)Parameters[ParameterNames.AngleField]).Value = AngleFieldName;
+            ((DoubleValueParameter)Parameters[ParameterNames.AngleCorrection]).Value = AngleCorretion;
+        }
+
+        public override void SaveParametersState()
+        {
+            base.SaveParametersState();
+
+            var rotationStyleParameter = (EnumValueParameter<RotationStyle>)Parameters[ParameterNames.RotationStyle];
+            RotationStyle = rotationStyleParameter.Value;
+
+            if (Buffer == null)
+                Buffer = new BufferConfig();
+
+            var angleFieldParameter = (FieldParameter)Parameters[ParameterNames.AngleField];
+            AngleFieldName = angleFieldParameter.Value;
+
+            var angleCorrectionParameter = (DoubleValueParameter)Parameters[ParameterNames.AngleCorrection];
+            AngleCorretion = angleCorrectionParameter.GetValue().GetValueOrDefault(0);
+        }
+
+        public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
+        {
+            //input points
+            var inputParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
+            var inputSource = inputParameter.GetDataSource();
+            var inputSelectionOnly = inputParameter.IsLayer && await inputParameter.HasSelectionAsync();
+
+            //baseline features
+            var baselineParameter = (SourceItemList)parameters[ParameterNames.BaselineFeatures];
+            var baselineSource = baselineParameter.GetDataSource();
+            var baselineSelectionOnly = baselineParameter.IsLayer && await baselineParameter.HasSelectionAsync();
+
+            var angleFieldName = ((FieldParameter)parameters[ParameterNames.AngleField]).Value;
+            var rotationStyle = ((EnumValueParameter<RotationStyle>)parameters[ParameterNames.RotationStyle]).Value;
+
+            //buffer is converted to the units of the point layer
+            var inputSR = inputParameter.GetSpatialReference();
+            var bufferParameter = (LinearUnitParameter)parameters[ParameterNames.Buffer];
+            var buffer = bufferParameter.Value.HasValue
+                ? LinearUnitConverter.ToSpatialReferenceUnits(bufferParameter.Value.Value, bufferParameter.Units, inputSR)
+                : bufferParameter.Value;
+
+            var angleCorrection = ((DoubleValueParameter)parameters[ParameterNames.AngleCorrection]).GetValue().GetValueOrDefault();
+
+            var inputFeatures = inputSource.ToFeatureSource();
+
+            //calculate angles
+            var addFieldParameters = new AddFieldParameters
+            {
+                InputFeatures = inputFeatures,
+                InputSelectionOnly = inputSelectionOnly,
+                BaselineFeatures = baselineSource.ToFeatureSource(),
+                BaselineSelectionOnly = baselineSelectionOnly,
+                AngleFieldName = angleFieldName,
+                Buffer = buffer,
+                AngleCorrection = angleCorrection,
+                RotationStyle = rotationStyle
+            };
+            await addFieldParameters.CreateProcessor().RunAsync(trackCancel);
+
+            //apply rotation to the layer of the input points
+            var outputFeatureLayer = await inputFeatures.GetFeatureLayerAsync();
+            if (outputFeatureLayer != null)
+            {
+                await QueuedTask.Run(() => ApplyRotationStyle(outputFeatureLayer, rotationStyle, angleFieldName));
+            }
+        }
+
+        private void ApplyRotationStyle(
+            FeatureLayer featureLayer,
+            RotationStyle rotationStyle,
+            string rotationField)
+        {
+            try
+            {
+                var renderer = featureLayer.GetRenderer() as CIMSimpleRenderer;
+                if (renderer == null)
+                {
+                    Logger.Warn("Symbol rotation requires a single symbol renderer");
+                    return;
+                }
+                //get visual variables
+                var vvs = renderer?.VisualVariables ?? [];
+                var list = vvs?.ToList() ?? [];
+                //find the rotation VV
+                var rotVV = list.OfType<CIMRotationVisualVariable>().FirstOrDefault();
+                //VV doesn't exist
+                //add a new visual variable to the visual variable list
+                if (rotVV == null)
+                {
+                    rotVV = new CIMRotationVisualVariable()
+                    {
+                        VisualVariableInfoX = new CIMVisualVariableInfo(),
+                        VisualVariableInfoY = new CIMVisualVariableInfo(),
+                        VisualVariableInfoZ = new CIMVisualVariableInfo(),
+                    };
+                    list.Add(rotVV);
+                }
+
+                rotVV.RotationType =
+                    rotationStyle == RotationStyle.GEOGRAPHIC
+                    ? SymbolRotationType.Geographic
+                    : SymbolRotationType.Arithmetic;
+
+                //enable visible rotation
+                rotVV.VisualVariableInfoX.VisualVariableInfoType =
+                    VisualVariableInfoType.Expression;
+
+                //create expression
+                rotVV.VisualVariableInfoX.Expression = $"Mod(90 - ${rotationField} + 360, 360)";
+
+                //assign visual variables
+                renderer.VisualVariables = [.. list];
+
+                //apply changes to the layer
+                featureLayer.SetRenderer(renderer);
+
+                Logger.Info("Symbol rotation has been applied to the layer");
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(ex, "Failed to apply symbol rotation");
+            }
+        }
+
+        public static class ParameterNames
+        {
+            public const string InputFeatures = "in_features";
+            public const string BaselineFeatures = "in_baseline";
+            public const string OutputFeatures = "out_feature_class";
+            public const string RotationStyle = "rotation_style";
+            public const string Buffer = "buffer";
+            public const string AngleField = "angle_field_name";
+            public const string AngleCorrection = "angle_correction";
+        }
+    }
+}

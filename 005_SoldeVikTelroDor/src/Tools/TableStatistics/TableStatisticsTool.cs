@@ -1,0 +1,819 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using SoldeVik.Core.Data.Fields;
+
+using XTools.Models.Statistics;
+using SoldeVik.TelroDor;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Core.Data;
+using SoldeVik.TelroDor.Core.Utilities;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Objects.Data;
+using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.Utilities;
+
+
+namespace SoldeVik.TelroDor.Tools.TableStatistics
+{
+    [Customizable(CustomizableAttribute.CustomizationGroup.Components, IsHidden = true)]
+    public sealed class TableStatisticsTool : ToolBase
+    {
+        [CustomizableProperty(null)]
+        public FirstConfig First { get; set; }
+        [CustomizableProperty(null)]
+        public LastConfig Last { get; set; }
+        [CustomizableProperty(null)]
+        public NullsConfig Nulls { get; set; }
+        [CustomizableProperty(null)]
+        public MinConfig Min { get; set; }
+        [CustomizableProperty(null)]
+        public MaxConfig Max { get; set; }
+        [CustomizableProperty(null)]
+        public RangeConfig Range { get; set; }
+        [CustomizableProperty(null)]
+        public SumConfig Sum { get; set; }
+        [CustomizableProperty(null)]
+        public AverageConfig Average { get; set; }
+        [CustomizableProperty(null)]
+        public StDevConfig StDev { get; set; }
+        [CustomizableProperty(null)]
+        public CountConfig Count { get; set; }
+        [CustomizableProperty(null)]
+        public VarianceConfig Variance { get; set; }
+        [CustomizableProperty(null)]
+        public DuplicatesConfig Duplicates { get; set; }
+        [CustomizableProperty(null)]
+        public AliasConfig AliasProperty { get; set; }
+        [CustomizableProperty(null)]
+        public TypeConfig TypeProperty { get; set; }
+        [CustomizableProperty(null)]
+        public LengthConfig LengthProperty { get; set; }
+        [CustomizableProperty(null)]
+        public PrecisionConfig PrecisionProperty { get; set; }
+        [CustomizableProperty(null)]
+        public ScaleConfig ScaleProperty { get; set; }
+        [CustomizableProperty(null)]
+        public DefaultConfig DefaultProperty { get; set; }
+        [CustomizableProperty(null)]
+        public EditableConfig EditableProperty { get; set; }
+        [CustomizableProperty(null)]
+        public RequiredConfig RequiredProperty { get; set; }
+        [CustomizableProperty(null)]
+        public NullableConfig NullableProperty { get; set; }
+
+        private const string FirstDefaultFieldName = "First_Val";
+        private const string LastDefaultFieldName = "Last_Val";
+        private const string NullsDefaultFieldName = "Null_Val";
+        private const string MinDefaultFieldName = "Min_Val";
+        private const string MaxDefaultFieldName = "Max_Val";
+        private const string RangeDefaultFieldName = "Range_Val";
+        private const string SumDefaultFieldName = "Sum_Val";
+        private const string AverageDefaultFieldName = "Avg_Val";
+        private const string StDevDefaultFieldName = "StDev_Val";
+        private const string CountDefaultFieldName = "Count_Val";
+        private const string VarianceDefaultFieldName = "Var_Val";
+        private const string DuplicatesDefaultFieldName = "Dups_Val";
+        private const string NameDefaultFieldName = "Fld_Name";
+        private const string AliasDefaultFieldName = "Fld_Alias";
+        private const string TypeDefaultFieldName = "Fld_Type";
+        private const string LengthDefaultFieldName = "Fld_Length";
+        private const string PrecisionDefaultFieldName = "Fld_Prec";
+        private const string ScaleDefaultFieldName = "Fld_Scale";
+        private const string DefaultDefaultFieldName = "Fld_Def";
+        private const string EditableDefaultFieldName = "Fld_Edit";
+        private const string RequiredDefaultFieldName = "Fld_Req";
+        private const string NullableDefaultFieldName = "Fld_Null";
+
+        private static readonly Dictionary<FieldStatistics, StatisticsFieldSettings> StatisticsParametersProperties = new Dictionary<FieldStatistics, StatisticsFieldSettings>
+        {
+            { FieldStatistics.FIRST, new StatisticsFieldSettings
+            {
+                AssociatedFieldName = FirstDefaultFieldName,
+                AssociatedFieldType = FieldType.String,
+                AssociatedSelectedModelProperty = StatisticsPropertyType.FirstSelected,
+                AssociatedFieldModelProperty = StatisticsPropertyType.FirstFieldNameChanged
+            }},
+            { FieldStatistics.LAST, new StatisticsFieldSettings
+            {
+                AssociatedFieldName = LastDefaultFieldName,
+                AssociatedFieldType = FieldType.String,
+                AssociatedSelectedModelProperty = StatisticsPropertyType.LastSelected,
+                AssociatedFieldModelProperty = StatisticsPropertyType.LastFieldNameChanged
+            }},
+            { FieldStatistics.NULLS, new StatisticsFieldSettings
+            {
+                AssociatedFieldName = NullsDefaultFieldName,
+                AssociatedFieldType = FieldType.Integer,
+                AssociatedSelectedModelProperty = StatisticsPropertyType.NullsSelected,
+                AssociatedFieldModelProperty = StatisticsPropertyType.NullsFieldNameChanged
+            }},
+            { FieldStatistics.MIN, new StatisticsFieldSettings
+            {
+                AssociatedFieldName = MinDefaultFieldName,
+                AssociatedFieldType = FieldType.String,
+                AssociatedSelectedModelProperty = StatisticsPropertyType.MinSelected,
+                AssociatedFieldModelProperty = StatisticsPropertyType.MinFieldNameChanged
+            }},
+            { FieldStatistics.MAX, new StatisticsFieldSettings
+            {
+                AssociatedFieldName = MaxDefaultFieldName,
+                AssociatedFieldType = FieldType.String,
+                AssociatedSelectedModelProperty = StatisticsPropertyType.MaxSelected,
+                AssociatedFieldModelProperty = StatisticsPropertyType.MaxFieldNameChanged
+            }},
+            { FieldStatistics.RANGE, new StatisticsFieldSettings
+            {
+                AssociatedFieldName = RangeDefaultFieldName,
+                AssociatedFieldType = FieldType.Double,
+                AssociatedSelectedModelProperty = StatisticsPropertyType.RangeSelected,
+                AssociatedFieldModelProperty = StatisticsPropertyType.RangeFieldNameChanged
+            }},
+            { FieldStatistics.SUM, new StatisticsFieldSettings
+            {
+                AssociatedFieldName = SumDefaultFieldName,
+                AssociatedFieldType = FieldType.Double,
+                AssociatedSelectedModelProperty = StatisticsPropertyType.SumSelected,
+                AssociatedFieldModelProperty = StatisticsPropertyType.SumSelected
+            }},
+            { FieldStatistics.AVERAGE, new StatisticsFieldSettings
+            {
+                AssociatedFieldName = AverageDefaultFieldName,
+                AssociatedFieldType = FieldType.Double,
+                AssociatedSelectedModelProperty = StatisticsPropertyType.AvgSelected,
+                AssociatedFieldModelProperty = StatisticsPropertyType.AvgFieldNameChanged
+            }},
+            { FieldStatistics.STDEV, new StatisticsFieldSettings
+            {
+                AssociatedFieldName = StDevDefaultFieldName,
+                AssociatedFieldType = FieldType.Double,
+                AssociatedSelectedModelProperty = StatisticsPropertyType.StDevSelected,
+                AssociatedFieldModelProperty = StatisticsPropertyType.StDevFieldNameChanged
+            }},
+            { FieldStatistics.COUNT, new StatisticsFieldSettings
+            {
+                AssociatedFieldName = CountDefaultFieldName,
+                AssociatedFieldType = FieldType.Integer,
+                AssociatedSelectedModelProperty = StatisticsPropertyType.CountSelected,
+                AssociatedFieldModelProperty = StatisticsPropertyType.CountFieldNameChanged
+            }},
+            { FieldStatistics.VARIANCE, new StatisticsFieldSettings
+            {
+                AssociatedFieldName = VarianceDefaultFieldName,
+                AssociatedFieldType = FieldType.Double,
+                AssociatedSelectedModelProperty = StatisticsPropertyType.VarSelected,
+                AssociatedFieldModelProperty = StatisticsPropertyType.VarFieldNameChanged
+            }},
+            { FieldStatistics.DUPLICATES, new StatisticsFieldSettings
+            {
+                AssociatedFieldName = DuplicatesDefaultFieldName,
+                AssociatedFieldType = FieldType.String,
+                AssociatedSelectedModelProperty = StatisticsPropertyType.DupsSelected,
+                AssociatedFieldModelProperty = StatisticsPropertyType.DupsFieldNameChanged
+            }}
+        };
+
+        private static readonly Dictionary<FieldProperties, StatisticsFieldSettings> PropertiesParametersProperties = new Dictionary<FieldProperties, StatisticsFieldSettings>
+        {
+            { FieldProperties.ALIAS, new StatisticsFieldSettings
+            {
+                AssociatedFieldName = AliasDefaultFieldName,
+                AssociatedFieldType = FieldType.String,
+                AssociatedSelectedModelProperty = StatisticsPropertyType.AliasSelected,
+                AssociatedFieldModelProperty = StatisticsPropertyType.AliasFieldNameChanged
+            }},
+            { FieldProperties.TYPE, new StatisticsFieldSettings
+            {
+                AssociatedFieldName = TypeDefaultFieldName,
+                AssociatedFieldType = FieldType.String,
+                AssociatedSelectedModelProperty = StatisticsPropertyType.TypeSelected,
+                AssociatedFieldModelProperty = StatisticsPropertyType.TypeFieldNameChanged
+            }},
+            { FieldProperties.LENGTH, new StatisticsFieldSettings
+            {
+                AssociatedFieldName = LengthDefaultFieldName,
+                AssociatedFieldType = FieldType.Integer,
+                AssociatedSelectedModelProperty = StatisticsPropertyType.LengthSelected,
+                AssociatedFieldModelProperty = StatisticsPropertyType.LengthFieldNameChanged
+            }},
+            { FieldProperties.PRECISION, new StatisticsFieldSettings
+            {
+                AssociatedFieldName = PrecisionDefaultFieldName,
+                AssociatedFieldType = FieldType.Integer,
+                AssociatedSelectedModelProperty = StatisticsPropertyType.PrecisionSelected,
+                AssociatedFieldModelProperty = StatisticsPropertyType.PrecisionFieldNameChanged
+            }},
+            { FieldProperties.SCALE, new StatisticsFieldSettings
+            {
+                AssociatedFieldName = ScaleDefaultFieldName,
+                AssociatedFieldType = FieldType.Integer,
+                AssociatedSelectedModelProperty = StatisticsPropertyType.ScaleSelected,
+                AssociatedFieldModelProperty = StatisticsPropertyType.ScaleFieldNameChanged
+            }},
+            { FieldProperties.DEFAULT, new StatisticsFieldSettings
+            {
+                AssociatedFieldName = DefaultDefaultFieldName,
+                AssociatedFieldType = FieldType.String,
+                AssociatedSelectedModelProperty = StatisticsPropertyType.DefaultSelected,
+                AssociatedFieldModelProperty = StatisticsPropertyType.DefaultFieldNameChanged
+            }},
+            { FieldProperties.EDITABLE, new StatisticsFieldSettings
+            {
+                AssociatedFieldName = EditableDefaultFieldName,
+                AssociatedFieldType = FieldType.String,
+                AssociatedSelectedModelProperty = StatisticsPropertyType.EditableSelected,
+                AssociatedFieldModelProperty = StatisticsPropertyType.EditableFieldNameChanged
+            }},
+            { FieldProperties.REQUIRED, new StatisticsFieldSettings
+            {
+                AssociatedFieldName = RequiredDefaultFieldName,
+                AssociatedFieldType = FieldType.String,
+                AssociatedSelectedModelProperty = StatisticsPropertyType.RequiredSelected,
+                AssociatedFieldModelProperty = StatisticsPropertyType.RequiredFieldNameChanged
+            }},
+            { FieldProperties.NULLABLE, new StatisticsFieldSettings
+            {
+                AssociatedFieldName = NullableDefaultFieldName,
+                AssociatedFieldType = FieldType.String,
+                AssociatedSelectedModelProperty = StatisticsPropertyType.NullableSelected,
+                AssociatedFieldModelProperty = StatisticsPropertyType.NullableFieldNameChanged
+            }}
+        };
+
+        public override IParameterCollection ConstructParameters()
+        {
+            var datasetOptions = new DatasetOptions();
+            datasetOptions.DatasetTypes = XtDatasetType.FeatureClass | XtDatasetType.Table;
+            var inTableParameter = new SourceItemList(
+                Utils.FullName(this),
+                Strings.InputDataSourceParameterName,
+                datasetOptions,
+                ParameterType.Required,
+                false);
+
+            var outTableParameter = new OutputFileParameter2(Utils.FullName(this), Strings.OutputDataSourceParameterName, ParameterType.Required);
+            outTableParameter.AddDependency(inTableParameter);
+            outTableParameter.AddUpdateHandler(UpdateOutputDataset);
+
+            var outFieldTypeParameter = new FieldListParameter(Utils.FullName(this), Strings.OutputFieldTypeParameterName, ParameterType.Required);
+            outFieldTypeParameter.RestrictToValues = EnumHelper.GetValues<FieldType>().Where(x => x != FieldType.Raster);
+            outFieldTypeParameter.AddDependency(inTableParameter);
+
+            var statisticsDescriptions = StatisticsParametersProperties.ToDictionary(x => x.Key, x => new ParameterDescription
+            {
+                DisplayName = ReflectionNameHelper.GetEnumDisplayName(x.Key),
+                Description = ReflectionNameHelper.GetEnumDescription(x.Key),
+                FieldName = x.Value.AssociatedFieldName,
+                NeededFieldType = x.Value.AssociatedFieldType,
+                AllowEdit = false
+            });
+
+            var statisticsParameters = new EnumChoiceParameter<FieldStatistics>(Utils.FullName(this), Strings.StatisticsParameterName, ParameterType.Required, statisticsDescriptions, null);
+            statisticsParameters.UpdateValues(StatisticsParametersProperties.Keys.ToArray());
+            statisticsParameters.AddDependency(outTableParameter);
+
+            var propertiesDescriptions = PropertiesParametersProperties.ToDictionary(x => x.Key, x => new ParameterDescription
+            {
+                DisplayName = ReflectionNameHelper.GetEnumDisplayName(x.Key),
+                Description = ReflectionNameHelper.GetEnumDescription(x.Key),
+                FieldName = x.Value.AssociatedFieldName,
+                NeededFieldType = x.Value.AssociatedFieldType,
+                AllowEdit = false
+            });
+
+            var fieldProperties = new EnumChoiceParameter<FieldProperties>(Utils.FullName(this), Strings.FieldPropertiesParameterName, ParameterType.Optional, propertiesDescriptions, null);
+            fieldProperties.UpdateValues(PropertiesParametersProperties.Keys.ToArray());
+            fieldProperties.AddDependency(outTableParameter);
+
+            var parameters = new NamedItemCollection();
+            parameters.Add(inTableParameter);
+            parameters.Add(outTableParameter);
+            parameters.Add(outFieldTypeParameter);
+            parameters.Add(statisticsParameters);
+            parameters.Add(fieldProperties);
+            return parameters;
+        }
+
+        private Task UpdateOutputDataset()
+        {
+            var inDataSourceValue = Parameters[Strings.InputDataSourceParameterName];
+            var outDataSourceValue = Parameters[Strings.OutputDataSourceParameterName];
+            return Utils.DatasetExistsAsync(Utils.FullName(this), outDataSourceValue, inDataSourceValue, false, false);
+        }
+
+        public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
+        {
+            var inputDataSourceParameter = (SourceItemList)parameters[Strings.InputDataSourceParameterName];
+            var useSelection = ((options != null && options.UseSelection) || inputDataSourceParameter.IsLayer) && await inputDataSourceParameter.HasSelectedFeatures();
+            var outTableParameter = (OutputFileParameter2)parameters[Strings.OutputDataSourceParameterName];
+
+            var outFieldName = outTableParameter.GetValueFieldName();
+            var outTableName = outTableParameter.GetValueTableName();
+
+            await QueuedTask.Run(() =>
+            {
+                inputDataSourceParameter.SetDefaultValue(Utils.FullName(this));
+                inputDataSourceParameter.SetSelectionMode(Utils.FullName(this), useSelection);
+                outTableParameter.SetDefaultValue(Utils.FullName(this));
+            });
+
+            var fields = ((ISelectedFieldsParameter)parameters[Strings.OutputFieldTypeParameterName]).SelectedFields;
+            AddPropertyValue(Utils.FullName(this), StatisticsPropertyType.FieldsCount, fields != null ? fields.Count() : 0);
+
+            var statisticsParameter = (IParameterSet<FieldStatistics>)parameters[Strings.StatisticsParameterName];
+            var outProperties =
+                statisticsParameter.Lookup.ToDictionary(x => x.Key, 
+                    x => new FieldDefinition(x.Value, StatisticsParametersProperties[x.Key].AssociatedFieldType));
+            ParameterStatistics.SetSelectedParameters<FieldStatistics>(statisticsParameter, Utils.FullName(this), StatisticsParametersProperties);
+
+            var propertiesParameter = (IParameterSet<FieldProperties>)parameters[Strings.FieldPropertiesParameterName];
+            var outPropertyFields = propertiesParameter.Lookup;
+            var outPropertiesFields = new Dictionary<FieldProperties, FieldDefinition>
+            {
+                { FieldProperties.NAME, new FieldDefinition(Strings.Fld_Name, FieldType.String) }
+            };
+
+            foreach (var item in outPropertyFields)
+                outPropertiesFields.Add(item.Key, new FieldDefinition(item.Value, PropertiesParametersProperties[item.Key].AssociatedFieldType));
+            ParameterStatistics.SetSelectedParameters<FieldProperties>(propertiesParameter, Utils.FullName(this), PropertiesParametersProperties);
+
+            var publisher = new FieldSchemaOptions
+            {
+                InputDataSource = inputDataSourceParameter.GetCatalogItem().GetPath(),
+                UseSelection = useSelection,
+                OutFieldPrefix = outFieldName,
+                OutTableName = outTableName,
+                Fields = fields,
+                Statistics = outProperties,
+                Properties = outPropertiesFields,
+            };
+            await publisher.ToProcessParameters().RunAsync(trackCancel);
+        }
+
+        protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
+        {
+            var name = param.ParameterName;
+            if (name == Strings.InputDataSourceParameterName)
+            {
+                var fieldSource = ((IDataSourceCollection2)param).GetDataSource() as IFieldSource;
+                if (fieldSource == null)
+                    return result;
+                if (fieldSource.GetDataset<ArcGIS.Core.Data.Table>() == null)
+                {
+                    result.AddMessage(Strings.ErrorInvalidInputTable, ErrorSeverity.Error);
+                    return result;
+                }
+                var fields = fieldSource.GetFields();
+                if (fields == null || fields.Length == 0)
+                    result.AddMessage(Strings.ErrorInputTableHasNoFields, ErrorSeverity.Error);
+                else if (!fieldSource.HasSupportedFields())
+                    result.AddMessage(Strings.ErrorInputTableNoSupportedFields, ErrorSeverity.Error);
+            }
+            else if (name == Strings.OutputDataSourceParameterName)
+            {
+                if (!await Utils.IsOutputDatasetValidAsync(Parameters[Strings.InputDataSourceParameterName], param))
+                    result.AddMessage(Strings.ErrorInvalidOutputTable, ErrorSeverity.Error);
+            }
+            else if (name == Strings.StatisticsParameterName)
+            {
+                return ValidateFieldParameter<FieldStatistics, FieldProperties>((IParameterSet<FieldStatistics>)param, Strings.FieldPropertiesParameterName);
+            }
+            else if (name == Strings.FieldPropertiesParameterName)
+            {
+                return ValidateFieldParameter<FieldProperties, FieldStatistics>((IParameterSet<FieldProperties>)param, Strings.StatisticsParameterName);
+            }
+            return result;
+        }
+
+        private IMessageLog ValidateFieldParameter<T, U>(IParameterSet<T> parametersParameter, string otherParamName)
+            where T : struct, Enum
+            where U : struct, Enum
+        {
+            if (((SourceItemList)Parameters[Strings.InputDataSourceParameterName]).IsEmpty())
+                return parametersParameter.ValidationResult;
+
+            var validator = new CustomValidator(new HashSet<string>(((IParameterSet<U>)Parameters[otherParamName]).Lookup.Values));
+
+            var outTableParameter = (OutputFileParameter2)Parameters[Strings.OutputDataSourceParameterName];
+            if (outTableParameter.IsEmpty())
+                return parametersParameter.ValidationResult;
+
+            var fieldTypeProfile = FieldTypeProfile.FromDataset(outTableParameter.GetValue());
+            if (fieldTypeProfile == null)
+                return parametersParameter.ValidationResult;
+
+            return ParameterValidator.CreateFieldCollection<T>(parametersParameter, fieldTypeProfile, null, ValidationDatasetType.Table, validator);
+        }
+
+        private class CustomValidator : IRuleValidator
+        {
+            private readonly HashSet<string> _usedFieldNames;
+
+            public CustomValidator(HashSet<string> usedFieldNames)
+            {
+                _usedFieldNames = usedFieldNames;
+            }
+
+            public void Validate(IReadOnlyList<FieldValidation> fieldValidationResults)
+            {
+                foreach (var item in fieldValidationResults)
+                {
+                    if (!_usedFieldNames.Contains(item.Field))
+                        continue;
+
+                    item.ErrorType = FieldValidationErrorType.DuplicatedName;
+                    item.IsSelected = true;
+                }
+            }
+        }
+
+        public sealed class FirstConfig
+        {
+            [CustomizableProperty(false)]
+            public bool Add { get; set; }
+            [CustomizableProperty(FirstDefaultFieldName)]
+            public string FieldName { get; set; }
+        }
+
+        public sealed class LastConfig
+        {
+            [CustomizableProperty(false)]
+            public bool Add { get; set; }
+            [CustomizableProperty(LastDefaultFieldName)]
+            public string FieldName { get; set; }
+        }
+
+        public sealed class NullsConfig
+        {
+            [CustomizableProperty(false)]
+            public bool Add { get; set; }
+            [CustomizableProperty(NullsDefaultFieldName)]
+            public string FieldName { get; set; }
+        }
+
+        public sealed class MinConfig
+        {
+            [CustomizableProperty(false)]
+            public bool Add { get; set; }
+            [CustomizableProperty(MinDefaultFieldName)]
+            public string FieldName { get; set; }
+        }
+
+        public sealed class MaxConfig
+        {
+            [CustomizableProperty(false)]
+            public bool Add { get; set; }
+            [CustomizableProperty(MaxDefaultFieldName)]
+            public string FieldName { get; set; }
+        }
+
+        public sealed class RangeConfig
+        {
+            [CustomizableProperty(false)]
+            public bool Add { get; set; }
+            [CustomizableProperty(RangeDefaultFieldName)]
+            public string FieldName { get; set; }
+        }
+
+        public sealed class SumConfig
+        {
+            [CustomizableProperty(false)]
+            public bool Add { get; set; }
+            [CustomizableProperty(SumDefaultFieldName)]
+            public string FieldName { get; set; }
+        }
+
+        public sealed class AverageConfig
+        {
+            [CustomizableProperty(false)]
+            public bool Add { get; set; }
+            [CustomizableProperty(AverageDefaultFieldName)]
+            public string FieldName { get; set; }
+        }
+
+        public sealed class StDevConfig
+        {
+            [CustomizableProperty(false)]
+            public bool Add { get; set; }
+            [CustomizableProperty(StDevDefaultFieldName)]
+            public string FieldName { get; set; }
+        }
+
+        public sealed class CountConfig
+        {
+            [CustomizableProperty(false)]
+            public bool Add { get; set; }
+            [CustomizableProperty(CountDefaultFieldName)]
+            public string FieldName { get; set; }
+        }
+
+        public sealed class VarianceConfig
+        {
+            [CustomizableProperty(false)]
+            public bool Add { get; set; }
+            [CustomizableProperty(VarianceDefaultFieldName)]
+            public string FieldName { get; set; }
+        }
+
+        public sealed class DuplicatesConfig
+        {
+            [CustomizableProperty(false)]
+            public bool Add { get; set; }
+            [CustomizableProperty(DuplicatesDefaultFieldName)]
+            public string FieldName { get; set; }
+        }
+
+        public sealed class AliasConfig
+        {
+            [CustomizableProperty(false)]
+            public bool Add { get; set; }
+            [CustomizableProperty(AliasDefaultFieldName)]
+            public string FieldName { get; set; }
+        }
+
+        public sealed class TypeConfig
+        {
+            [CustomizableProperty(false)]
+            public bool Add { get; set; }
+            [CustomizableProperty(TypeDefaultFieldName)]
+            public string FieldName { get; set; }
+        }
+
+        public sealed class LengthConfig
+        {
+            [CustomizableProperty(false)]
+            public bool Add { get; set; }
+            [CustomizableProperty(LengthDefaultFieldName)]
+            public string FieldName { get; set; }
+        }
+
+        public sealed class PrecisionConfig
+        {
+            [CustomizableProperty(false)]
+            public bool Add { get; set; }
+            [CustomizableProperty(PrecisionDefaultFieldName)]
+            public string FieldName { get; set; }
+        }
+
+        public sealed class ScaleConfig
+        {
+            [CustomizableProperty(false)]
+            public bool Add { get; set; }
+            [CustomizableProperty(ScaleDefaultFieldName)]
+            public string FieldName { get; set; }
+        }
+
+        public sealed class DefaultConfig
+        {
+            [CustomizableProperty(false)]
+            public bool Add { get; set; }
+            [CustomizableProperty(DefaultDefaultFieldName)]
+            public string FieldName { get; set; }
+        }
+
+        public sealed class EditableConfig
+        {
+            [CustomizableProperty(false)]
+            public bool Add { get; set; }
+            [CustomizableProperty(EditableDefaultFieldName)]
+            public string FieldName { get; set; }
+        }
+
+        public sealed class RequiredConfig
+        {
+            [CustomizableProperty(false)]
+            public bool Add { get; set; }
+            [CustomizableProperty(RequiredDefaultFieldName)]
+            public string FieldName { get; set; }
+        }
+
+        public sealed class NullableConfig
+        {
+            [CustomizableProperty(false)]
+            public bool Add { get; set; }
+            [CustomizableProperty(NullableDefaultFieldName)]
+            public string FieldName { get; set; }
+        }
+
+        public override void SaveParametersState()
+        {
+            base.SaveParametersState();
+
+            var statisticsValues = ((EnumChoiceParameter<FieldStatistics>)Parameters[Strings.StatisticsParameterName]).DisplayNames;
+            string fieldName;
+
+            if (Count == null)
+                Count = new CountConfig();
+            Count.Add = statisticsValues.TryGetValue(FieldStatistics.COUNT, out fieldName);
+            if (Count.Add)
+                Count.FieldName = fieldName;
+
+            if (Min == null)
+                Min = new MinConfig();
+            Min.Add = statisticsValues.TryGetValue(FieldStatistics.MIN, out fieldName);
+            if (Min.Add)
+                Min.FieldName = fieldName;
+
+            if (Max == null)
+                Max = new MaxConfig();
+            Max.Add = statisticsValues.TryGetValue(FieldStatistics.MAX, out fieldName);
+            if (Max.Add)
+                Max.FieldName = fieldName;
+
+            if (Range == null)
+                Range = new RangeConfig();
+            Range.Add = statisticsValues.TryGetValue(FieldStatistics.RANGE, out fieldName);
+            if (Range.Add)
+                Range.FieldName = fieldName;
+
+            if (Sum == null)
+                Sum = new SumConfig();
+            Sum.Add = statisticsValues.TryGetValue(FieldStatistics.SUM, out fieldName);
+            if (Sum.Add)
+                Sum.FieldName = fieldName;
+
+            if (Average == null)
+                Average = new AverageConfig();
+            Average.Add = statisticsValues.TryGetValue(FieldStatistics.AVERAGE, out fieldName);
+            if (Average.Add)
+                Average.FieldName = fieldName;
+
+            if (StDev == null)
+                StDev = new StDevConfig();
+            StDev.Add = statisticsValues.TryGetValue(FieldStatistics.STDEV, out fieldName);
+            if (StDev.Add)
+                StDev.FieldName = fieldName;
+
+            if (Nulls == null)
+                Nulls = new NullsConfig();
+            Nulls.Add = statisticsValues.TryGetValue(FieldStatistics.NULLS, out fieldName);
+            if (Nulls.Add)
+                Nulls.FieldName = fieldName;
+
+            if (Duplicates == null)
+                Duplicates = new DuplicatesConfig();
+            Duplicates.Add = statisticsValues.TryGetValue(FieldStatistics.DUPLICATES, out fieldName);
+            if (Duplicates.Add)
+                Duplicates.FieldName = fieldName;
+
+            if (First == null)
+                First = new FirstConfig();
+            First.Add = statisticsValues.TryGetValue(FieldStatistics.FIRST, out fieldName);
+            if (First.Add)
+                First.FieldName = fieldName;
+
+            if (Last == null)
+                Last = new LastConfig();
+            Last.Add = statisticsValues.TryGetValue(FieldStatistics.LAST, out fieldName);
+            if (Last.Add)
+                Last.FieldName = fieldName;
+
+            if (Variance == null)
+                Variance = new VarianceConfig();
+            Variance.Add = statisticsValues.TryGetValue(FieldStatistics.VARIANCE, out fieldName);
+            if (Variance.Add)
+                Variance.FieldName = fieldName;
+
+            var propertiesValues = ((EnumChoiceParameter<FieldProperties>)Parameters[Strings.FieldPropertiesParameterName]).DisplayNames;
+
+            if (AliasProperty == null)
+                AliasProperty = new AliasConfig();
+            AliasProperty.Add = propertiesValues.TryGetValue(FieldProperties.ALIAS, out fieldName);
+            if (AliasProperty.Add)
+                AliasProperty.FieldName = fieldName;
+
+            if (TypeProperty == null)
+                TypeProperty = new TypeConfig();
+            TypeProperty.Add = propertiesValues.TryGetValue(FieldProperties.TYPE, out fieldName);
+            if (TypeProperty.Add)
+                TypeProperty.FieldName = fieldName;
+
+            if (LengthProperty == null)
+                LengthProperty = new LengthConfig();
+            LengthProperty.Add = propertiesValues.TryGetValue(FieldProperties.LENGTH, out fieldName);
+            if (LengthProperty.Add)
+                LengthProperty.FieldName = fieldName;
+
+            if (PrecisionProperty == null)
+                PrecisionProperty = new PrecisionConfig();
+            PrecisionProperty.Add = propertiesValues.TryGetValue(FieldProperties.PRECISION, out fieldName);
+            if (PrecisionProperty.Add)
+                PrecisionProperty.FieldName = fieldName;
+
+            if (EditableProperty == null)
+                EditableProperty = new EditableConfig();
+            EditableProperty.Add = propertiesValues.TryGetValue(FieldProperties.EDITABLE, out fieldName);
+            if (EditableProperty.Add)
+                EditableProperty.FieldName = fieldName;
+
+            if (NullableProperty == null)
+                NullableProperty = new NullableConfig();
+            NullableProperty.Add = propertiesValues.TryGetValue(FieldProperties.NULLABLE, out fieldName);
+            if (NullableProperty.Add)
+                NullableProperty.FieldName = fieldName;
+
+            if (RequiredProperty == null)
+                RequiredProperty = new RequiredConfig();
+            RequiredProperty.Add = propertiesValues.TryGetValue(FieldProperties.REQUIRED, out fieldName);
+            if (RequiredProperty.Add)
+                RequiredProperty.FieldName = fieldName;
+
+            if (DefaultProperty == null)
+                DefaultProperty = new DefaultConfig();
+            DefaultProperty.Add = propertiesValues.TryGetValue(FieldProperties.DEFAULT, out fieldName);
+            if (DefaultProperty.Add)
+                DefaultProperty.FieldName = fieldName;
+
+            if (ScaleProperty == null)
+                ScaleProperty = new ScaleConfig();
+            ScaleProperty.Add = propertiesValues.TryGetValue(FieldProperties.SCALE, out fieldName);
+            if (ScaleProperty.Add)
+                ScaleProperty.FieldName = fieldName;
+        }
+
+        public override void LoadParametersState()
+        {
+            base.LoadParametersState();
+
+            var statisticsParameter = (EnumChoiceParameter<FieldStatistics>)Parameters[Strings.StatisticsParameterName];
+            var descriptions = statisticsParameter.Descriptions;
+
+            var values = new Dictionary<FieldStatistics, string>
+            {
+                { FieldStatistics.COUNT, Count.FieldName },
+                { FieldStatistics.MIN, Min.FieldName },
+                { FieldStatistics.MAX, Max.FieldName },
+                { FieldStatistics.AVERAGE, Average.FieldName },
+                { FieldStatistics.RANGE, Range.FieldName },
+                { FieldStatistics.STDEV, StDev.FieldName },
+                { FieldStatistics.SUM, Sum.FieldName },
+                { FieldStatistics.NULLS, Nulls.FieldName },
+                { FieldStatistics.DUPLICATES, Duplicates.FieldName },
+                { FieldStatistics.FIRST, First.FieldName },
+                { FieldStatistics.LAST, Last.FieldName },
+                { FieldStatistics.VARIANCE, Variance.FieldName }
+            };
+
+            foreach (var item in values)
+                descriptions[item.Key].FieldName = item.Value;
+            statisticsParameter.SetSelectedValues(values);
+
+            var values2 = new Dictionary<FieldStatistics, bool>
+            {
+                { FieldStatistics.COUNT, Count.Add },
+                { FieldStatistics.MIN, Min.Add },
+                { FieldStatistics.MAX, Max.Add },
+                { FieldStatistics.AVERAGE, Average.Add },
+                { FieldStatistics.RANGE, Range.Add },
+                { FieldStatistics.STDEV, StDev.Add },
+                { FieldStatistics.SUM, Sum.Add },
+                { FieldStatistics.NULLS, Nulls.Add },
+                { FieldStatistics.DUPLICATES, Duplicates.Add },
+                { FieldStatistics.FIRST, First.Add },
+                { FieldStatistics.LAST, Last.Add },
+                { FieldStatistics.VARIANCE, Variance.Add }
+            };
+
+            statisticsParameter.ClearAndSetSelectedIDs(values2.Where(x => x.Value).Select(x => x.Key));
+
+            var fieldPropertiesParameter = (EnumChoiceParameter<FieldProperties>)Parameters[Strings.FieldPropertiesParameterName];
+            var descriptions2 = fieldPropertiesParameter.Descriptions;
+
+            var values3 = new Dictionary<FieldProperties, string>
+            {
+                { FieldProperties.ALIAS, AliasProperty.FieldName },
+                { FieldProperties.TYPE, TypeProperty.FieldName },
+                { FieldProperties.LENGTH, LengthProperty.FieldName },
+                { FieldProperties.PRECISION, PrecisionProperty.FieldName },
+                { FieldProperties.EDITABLE, EditableProperty.FieldName },
+                { FieldProperties.NULLABLE, NullableProperty.FieldName },
+                { FieldProperties.REQUIRED, RequiredProperty.FieldName },
+                { FieldProperties.DEFAULT, DefaultProperty.FieldName },
+                { FieldProperties.SCALE, ScaleProperty.FieldName }
+            };
+
+            foreach (var item in values3)
+                descriptions2[item.Key].FieldName = item.Value;
+            fieldPropertiesParameter.SetSelectedValues(values3);
+
+            var values4 = new Dictionary<FieldProperties, bool>
+            {
+                { FieldProperties.ALIAS, AliasProperty.Add },
+                { FieldProperties.TYPE, TypeProperty.Add },
+                { FieldProperties.LENGTH, LengthProperty.Add },
+                { FieldProperties.PRECISION, PrecisionProperty.Add },
+                { FieldProperties.EDITABLE, EditableProperty.Add },
+                { FieldProperties.NULLABLE, NullableProperty.Add },
+                { FieldProperties.REQUIRED, RequiredProperty.Add },
+                { FieldProperties.DEFAULT, DefaultProperty.Add },
+                { FieldProperties.SCALE, ScaleProperty.Add }
+            };
+
+            fieldPropertiesParameter.ClearAndSetSelectedIDs(values4.Where(x => x.Value).Select(x => x.Key));
+        }
+    }
+}

@@ -1,0 +1,316 @@
+using ArcGIS.Core.Data;
+using ArcGIS.Desktop.Framework;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using ArcGIS.Desktop.Mapping;
+using System.Linq;
+using System.Threading.Tasks;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Parameters.SpecialSymbols;
+using SoldeVik.TelroDor.Tools.Statistics;
+
+namespace SoldeVik.TelroDor.Tools.TableToExcel
+{
+    [CustomizableAttribute(CustomizableAttribute.CustomizationGroup.Components, IsHidden = true)]
+    public sealed class Table2ExcelTool : ToolBase
+    {
+        public static class ParameterNames
+        {
+            public const string InputTable = "in_table";
+            public const string OutputFile = "out_file";
+            public const string Fields = "fields";
+            public const string DomainSubtypeDescriptions = "domain_descriptions";
+            public const string FieldAliases = "field_aliases";
+            public const string ExportRelates = "export_relates";
+            public const string OpenFile = "open_file";
+        }
+
+        public const string ToolNameToGenerateDefaultPath = "TableToExcel";    
+
+        [CustomizablePropertyAttribute(false)]
+        public bool ExportDomainDescriptions { get; set; }
+
+        [CustomizablePropertyAttribute(false)]
+        public bool ExportFieldAliases { get; set; }
+
+        [CustomizablePropertyAttribute(false)]
+        public bool ExportRelates { get; set; }
+
+        [CustomizablePropertyAttribute(true)]
+        public bool OpenFile { get; private set; }
+
+        public override IParameterCollection ConstructParameters()
+        {
+            var inputTableParameter = new SourceItemList(
+                Name, ParameterNames.InputTable,
+                new DatasetOptions { DatasetType = XtDatasetType.FeatureClass | XtDatasetType.Table },
+                ParameterType.Required, false
+            );
+
+            var outputFileParameter = new OutputFileParameter(Name, ParameterNames.OutputFile, ParameterType.Required, ParameterDirection.Output)
+            {
+                AllowOverwrite = true,
+                DefaultExtension = StringResourceDecoder.Decrypt("", 60848)
+            };
+            outputFileParameter.AddFileFilter(Messages.EXCEL_FILE_FILTER, new string[] { StringResourceDecoder.Decrypt("", 60848) });
+            outputFileParameter.AddDependency(inputTableParameter);
+            outputFileParameter.OnDependencyChanged(UpdateOutputFile);
+
+            var fieldsParameter = new FieldListParameter(Name, ParameterNames.Fields, ParameterType.Required);
+            fieldsParameter.FieldFilter = FieldTypeSet.All;
+            fieldsParameter.AddDependency(inputTableParameter);
+
+            var exportDomainsDescriptionsParameter = new BooleanParameter(Name, ParameterNames.DomainSubtypeDescriptions, ParameterType.Optional, ParameterDirection.Input)
+            {
+                Value = false
+            };
+            exportDomainsDescriptionsParameter.AddDependency(inputTableParameter);
+            exportDomainsDescriptionsParameter.OnDependencyChanged(UpdateDomainDescription);
+
+            var exportFieldAliasesParameter = new BooleanParameter(Name, ParameterNames.FieldAliases, ParameterType.Optional, ParameterDirection.Input)
+            {
+                Value = false
+            };
+
+            var exportRelatesParameter = new BooleanParameter(Name, ParameterNames.ExportRelates, ParameterType.Optional, ParameterDirection.Input)
+            {
+                Value = false
+            };
+            exportRelatesParameter.AddDependency(inputTableParameter);
+            exportRelatesParameter.OnDependencyChanged(UpdateExportRelatesParameter);
+
+            var openParameter = new BooleanParameter(Name, ParameterNames.OpenFile, ParameterType.Optional, ParameterDirection.Input)
+            {
+                Value = false,
+                DefaultValue = LicenseChecker2.DefaultValue
+            };
+
+            return new NamedItemCollection
+            {
+                inputTableParameter, outputFileParameter, fieldsParameter,
+                exportDomainsDescriptionsParameter, exportFieldAliasesParameter, exportRelatesParameter, openParameter
+            };
+        }
+
+        public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
+        {
+            var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputTable];
+            var dataSource = inputDataSourceParameter.DataSource;
+            var inputRowSource = dataSource.GetRowSource();
+            bool useSelection = ((options is not null && options.IsBatchMode) || inputDataSourceParameter.UseSelection) && await inputDataSourceParameter.HasSelectedRowsAsync();
+            var fieldsParameterValue = parameters.GetValue<FieldListParameter>(ParameterNames.Fields);
+            string[] fieldNames = fieldsParameterValue.SelectedFields.Select(f => f.Name).ToArray();
+            Statistic.Instance.Report(Name, StatisticsPropertyType.FieldsCount, fieldNames.Length);
+
+            var fieldSource = await QueuedTask.Run(() =>
+            {
+                var rsp = new LayerFieldSource(inputRowSource);
+                rsp.Fields = fieldNames;
+                rsp.UseSelection = useSelection;
+                return rsp;
+            }, System.Threading.Tasks.TaskCreationOptions.None
+            );
+
+            await QueuedTask.Run(() =>
+            {
+                inputDataSourceParameter.ReportDataSource(Name);
+                inputDataSourceParameter.ReportSelection(Name, useSelection);
+                Statistic.Instance.Report(Name, StatisticsPropertyType.FieldsCount, fieldNames.Length);
+            }, System.Threading.Tasks.TaskCreationOptions.None
+            );
+
+            var outParameter = (IFileParameter)parameters[ParameterNames.OutputFile];
+            var outputFilePath = outParameter.GetFullPath();
+            var exportDomainsParameter = parameters.GetValue<IBooleanParameter>(ParameterNames.DomainSubtypeDescriptions);
+            var exportFieldAliasesParameter = parameters.GetValue<IBooleanParameter>(ParameterNames.FieldAliases);
+            var openFileParameter = (BooleanParameter)parameters[ParameterNames.OpenFile];
+            var exportRelatesParameter = (BooleanParameter)parameters[ParameterNames.ExportRelates];
+
+            Statistic.Instance.Report(Name, StatisticsPropertyType.ExportDomainSubtypeDescriptions,
+                exportDomainsParameter.Value);
+
+            Statistic.Instance.Report(Name, StatisticsPropertyType.ExportFieldAliases,
+                exportFieldAliasesParameter.Value);
+
+            Statistic.Instance.Report(Name, StatisticsPropertyType.OpenAfterExecution,
+                openFileParameter.Value);
+
+            Statistic.Instance.Report(Name, StatisticsPropertyType.ExportRelates,
+                exportRelatesParameter.Value);
+
+            await new MapTableCollector
+            {
+                FieldSource = fieldSource,
+                SheetName = ExcelSheetName.FromTableName(await dataSource.GetNameAsync()),
+                OutputFile = outputFilePath,
+                OpenFile = openFileParameter.Value && openFileParameter.IsEnabled,
+                ExportDomainDescriptions = exportDomainsParameter.Value,
+                ExportFieldAliases = exportFieldAliasesParameter.Value,
+                ExportRelates = exportRelatesParameter.Value
+            }.ExportAsync(trackCancel);
+        }
+
+        public override void SaveParametersState()
+        {
+            base.SaveParametersState();
+            ExportDomainDescriptions = ((BooleanParameter)Parameters[ParameterNames.DomainSubtypeDescriptions]).Value;
+            ExportFieldAliases = ((BooleanParameter)Parameters[ParameterNames.FieldAliases]).Value;
+            ExportRelates = ((BooleanParameter)Parameters[ParameterNames.ExportRelates]).Value;
+            OpenFile = ((BooleanParameter)Parameters[ParameterNames.OpenFile]).Value;
+        }
+
+        public override void LoadParametersState()
+        {
+            base.LoadParametersState();
+            ((BooleanParameter)Parameters[ParameterNames.DomainSubtypeDescriptions]).Value = ExportDomainDescriptions;
+            ((BooleanParameter)Parameters[ParameterNames.FieldAliases]).Value = ExportFieldAliases;
+            ((BooleanParameter)Parameters[ParameterNames.ExportRelates]).Value = ExportRelates;
+            ((BooleanParameter)Parameters[ParameterNames.OpenFile]).Value = OpenFile;
+        }
+
+        protected override Task<IMessageLog> ValidateParameterInternal(IMessageLog result,
+            IParameter param)
+        {
+            // Limit care number of fields selected
+            switch (param.Name)
+            {
+                case ParameterNames.InputTable:
+                {
+                    var dataSource = ((IDataSourceCollection2)param).DataSource as IFieldSource;
+                    if (dataSource == null) break;
+
+                    var dataset = dataSource.GetDataset<Table>();
+                    if (dataset == null)
+                    {
+                        result.AddMessage(Messages.ERROR_DATASOURCE_NOT_DETERMINABLE, ErrorSeverity.Error);
+                        break;
+                    }
+
+                    var fs = dataSource.GetFields();
+                    if (fs != null && fs.Length != 0) break;
+                    result.AddMessage(Messages.ERROR_NO_FIELDS, ErrorSeverity.Error);
+                    break;
+                }
+
+                case ParameterNames.Fields:
+                {
+                    var fieldItems = ((ISelectedFieldsParameter)param).SelectedFields;
+
+                    var nSelected = fieldItems?.Count() ?? 0;
+
+                    if (nSelected > 0)
+                    {
+                        var nMax = Environment.ExcelLimits.MaxFieldCount;
+                        if (nSelected > nMax)
+                        {
+                            result.AddMessage(string.Format(Messages.EXCEL_TOO_MANY_FIELDS, nMax), ErrorSeverity.Error);
+                        }
+                    }
+
+                    break;
+                }
+            }
+
+            return Task.FromResult(result);
+        }
+
+        private Task UpdateOutputFile()
+        {
+            var outParameter = Parameters[ParameterNames.OutputFile];
+            var inParameter = Parameters[ParameterNames.InputTable];
+
+            return ParameterHelper.UpdateFileDefaultPath(ToolNameToGenerateDefaultPath, inParameter, outParameter, true, false);
+        }
+
+        private async Task UpdateDomainDescription()
+        {
+            var inParameter = (SourceItemList)Parameters[ParameterNames.InputTable];
+            var hasDomains = true;
+            var tableDataSource = inParameter.DataSource as IFieldSource;
+
+            if (tableDataSource != null)
+            {
+                hasDomains = await QueuedTask.Run(() =>
+                {
+                    try
+                    {
+                        var tableDefinition = tableDataSource.GetDataset<Table>()?.GetDefinition();
+                        if (tableDefinition != null)
+                        {
+                            if (tableDefinition.GetSubtypes().Any())
+                                return true;
+
+                            var fields = tableDataSource.GetFields();
+                            return fields.Select(f => f.Domain).OfType<CodedValueDomain3>().Any(d => d.CodedValues.Count > 0);
+                        }
+                    }
+                    catch (System.NotSupportedException)
+                    {
+                        return false;
+                    }
+                    catch
+                    {
+                    }
+                    return true;
+                }, System.Threading.Tasks.TaskCreationOptions.None
+                );
+            }
+
+            var exportDomainsParameter = (IBooleanParameter)Parameters[ParameterNames.DomainSubtypeDescriptions];
+            exportDomainsParameter.IsEnabled = hasDomains;
+            if (!exportDomainsParameter.IsEnabled)
+                exportDomainsParameter.Value = false;
+        }
+
+        private async Task UpdateExportRelatesParameter()
+        {
+            var inputTableParameter = (SourceItemList)Parameters[ParameterNames.InputTable];
+            var exportRelates = true;
+
+            if (!inputTableParameter.IsEmpty && !(inputTableParameter.DataSource is FailedDataSource))
+            {
+                exportRelates = await QueuedTask.Run(() =>
+                {
+                    try
+                    {
+                        var dataSource = inputTableParameter.DataSource;
+                        var rowSource = dataSource as IRowSource2;
+                        if (rowSource != null)
+                        {
+                            var displayTable = rowSource.FeatureSource?.GetMapMember<IDisplayTable>();
+                            if (displayTable != null)
+                            {
+                                var map = MapView.Active?.Map;
+                                if (map != null && displayTable.GetRelatedTables(map, true).Any())
+                                    return true;
+
+                                return displayTable.GetTable().ResolveTable().GetRelationshipClassDefinitions().Any();
+                            }
+                        }
+                        else if (dataSource is DatasetDataSource datasetDataSource)
+                        {
+                            if (datasetDataSource.Dataset is Table table)
+                                return table.GetRelationshipClassDefinitions().Any();
+                        }
+                    }
+                    catch (System.NotSupportedException)
+                    {
+                        return false;
+                    }
+                    catch
+                    {
+                    }
+                    return true;
+                }, System.Threading.Tasks.TaskCreationOptions.None
+                );
+            }
+
+            var exportRelatedParameter = (IBooleanParameter)Parameters[ParameterNames.ExportRelates];
+            exportRelatedParameter.IsEnabled = exportRelates;
+            if (!exportRelatedParameter.IsEnabled)
+                exportRelatedParameter.Value = false;
+        }
+    }
+}

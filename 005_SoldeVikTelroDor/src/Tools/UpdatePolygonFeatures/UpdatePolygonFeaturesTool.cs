@@ -1,0 +1,207 @@
+using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using System.Linq;
+using System.Threading.Tasks;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Tools.Statistics;
+
+namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
+{
+    public sealed class UpdatePolygonFeaturesTool : ToolBase
+    {
+        public const string ToolNameToGenerateDefaultPath = "UpdatePolygonLayer";
+
+        public override IParameterCollection ConstructParameters()
+        {
+            SourceItemList inputDataSourceParameter = new SourceItemList(
+                this.LocalizedName(),
+                Resources.InputFeaturesDisplayName,
+                new DatasetOptions
+                {
+                    DatasetType = XtDatasetType.FeatureClass,
+                    GeometryTypes = new[] { Objects.Geometry.GeometryType.Polygon }.ToList()
+                },
+                ParameterType.Required,
+                false
+            );
+
+            SourceItemList overlayDataSourceParameter = new SourceItemList(
+                this.LocalizedName(),
+                Resources.OverlayFeaturesDisplayName,
+                new DatasetOptions
+                {
+                    DatasetType = XtDatasetType.FeatureClass,
+                    GeometryTypes = new[] { Objects.Geometry.GeometryType.Polygon }.ToList()
+                },
+                ParameterType.Required,
+                false
+            );
+
+            overlayDataSourceParameter.AddDependency(inputDataSourceParameter);
+
+            OutputFeatureClassParameter outputFeatureClassParameter = new OutputFeatureClassParameter(
+                this.LocalizedName(),
+                Resources.OutputFeatureClassDisplayName,
+                ParameterType.Required
+            );
+
+            outputFeatureClassParameter.SetGeometryType(Objects.Geometry.GeometryType.Polygon);
+            outputFeatureClassParameter.AddDependency(inputDataSourceParameter);
+            outputFeatureClassParameter.AddCallbackMethodOnValidate(UpdateOutputFeatureClass);
+
+            LinearUnitParameter toleranceParameter = new LinearUnitParameter(
+                this.LocalizedName(),
+                Resources.FuzzyTableMatchingToleranceDisplayName,
+                ParameterType.Optional,
+                ParameterDirection.Input
+            );
+
+            toleranceParameter.AddDependency(inputDataSourceParameter);
+            toleranceParameter.AddCallbackMethodOnValidate(UpdateUnits);
+
+            return new NamedItemCollection
+            {
+                inputDataSourceParameter,
+                outputFeatureClassParameter,
+                overlayDataSourceParameter,
+                toleranceParameter
+            };
+        }
+
+        public async override Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
+        {
+            var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
+            IDataSource inputDataSource = inputDataSourceParameter.GetDataSource();
+
+            bool useInputSelection = (options?.SelectedOnly == true || inputDataSourceParameter.UseSelection) &&
+                await inputDataSourceParameter.HasSelection();
+
+            var overlayDataSourceParameter = (SourceItemList)parameters[ParameterNames.OverlayFeatures];
+            IDataSource overlayDataSource = overlayDataSourceParameter.GetDataSource();
+
+            bool useOverlaySelection = (options?.SelectedOnly == true || overlayDataSourceParameter.UseSelection) &&
+                await overlayDataSourceParameter.HasSelection();
+
+            var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatureClass];
+            // Set properties for the output
+            string outputFeatureClassPath = outputFeatureClassParameter.GetFeatureClassPath();
+            string outputFeatureClassName = outputFeatureClassParameter.GetName();
+            string outputFeatureClassGeodatabasePath = outputFeatureClassParameter.GetGeodatabasePath();
+
+            await QueuedTask.Run(() => {
+                inputDataSourceParameter.Initialize(this.LocalizedName());
+                inputDataSourceParameter.ApplySelection(this.LocalizedName(), useInputSelection);
+                overlayDataSourceParameter.Initialize(this.LocalizedName());
+                overlayDataSourceParameter.ApplySelection(this.LocalizedName(), useOverlaySelection);
+                outputFeatureClassParameter.Initialize(this.LocalizedName());
+            });
+
+            // Get the optional inputs parameters:
+            var toleranceParameter = (LinearUnitParameter)parameters[ParameterNames.Tolerance];
+            ToolPropertyContainer.Set(this.LocalizedName(), StatisticsPropertyType.ToleranceUnits, toleranceParameter.Units);
+
+            Distance? tolerance = null;
+            if (!toleranceParameter.IsEmpty)
+            {
+                double? toleranceValue = toleranceParameter.GetDoubleValue();
+                if (toleranceValue.HasValue)
+                {
+                    Distance distance = new Distance();
+                    distance.Value = toleranceValue.Value;
+                    distance.UnitLabel = toleranceParameter.Units != default ? toleranceParameter.Units.GetAbbreviation() : null;
+                    tolerance = distance;
+                }
+            }
+
+            FeatureSource inputFeatureSource = new FeatureSource(inputDataSource);
+
+            var createFeaturesParameters = new CreateFeaturesParameters
+            {
+                InputFeatureSource = inputFeatureSource,
+                UseInputSelection = useInputSelection,
+
+                OverlayFeatureSource = new FeatureSource(overlayDataSource),
+                UseOverlaySelection = useOverlaySelection,
+
+                OutputFeatureClassPath = outputFeatureClassPath,
+                OutputFeatureClassName = outputFeatureClassName,
+                OutputFeatureClassGeodatabase = outputFeatureClassGeodatabasePath,
+                Tolerance = tolerance,
+            };
+
+            GeometryType geomType = GeometryType.Unknown;
+            bool? hasM = null;
+            bool? hasZ = null;
+
+            await QueuedTask.Run(() => {
+                geomType = inputFeatureSource.GetShapeType();
+                hasM = inputFeatureSource.HasM();
+                hasZ = inputFeatureSource.HasZ();
+            });
+
+            await new FieldMappingJob(geomType, createFeaturesParameters)
+            {
+                HasM = hasM,
+                HasZ = hasZ,
+            }.ExecuteAsync(trackCancel);
+        }
+
+        protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
+        {
+            await Task.Yield();
+
+            switch (param.Name)
+            {
+                case ParameterNames.OverlayFeatures:
+                    if (!await ((SourceItemList)Parameters[ParameterNames.InputFeatures]).IsDifferentFrom(param))
+                        result.AddMessage(Resources.OverlayFeaturesSameAsInput, ErrorSeverity.Error);
+                    break;
+
+                case ParameterNames.OutputFeatureClass:
+                    if (!await ((SourceItemList)Parameters[ParameterNames.InputFeatures]).IsDifferentFrom(param))
+                        result.AddMessage(Resources.OutputSameAsInput, ErrorSeverity.Error);
+                    if (!await ((SourceItemList)Parameters[ParameterNames.OverlayFeatures]).IsDifferentFrom(param))
+                        result.AddMessage(Resources.OutputSameAsOverlay, ErrorSeverity.Error);
+                    break;
+
+                case ParameterNames.Tolerance:
+                    if (((LinearUnitParameter)param).GetDoubleValue() < 0)
+                        result.AddMessage(Resources.InvalidTolerance, ErrorSeverity.Error);
+                    break;
+            }
+
+            return result;
+        }
+        private Task UpdateOutputFeatureClass()
+        {
+            IParameter geomTypeParameter = Parameters[ParameterNames.InputFeatures];
+            IParameter outputParameter = Parameters[ParameterNames.OutputFeatureClass];
+            return OutputFeatureClassHelper.UpdateDefaultPath(
+                ToolNameToGenerateDefaultPath,
+                outputParameter,
+                geomTypeParameter,
+                false,
+                false
+            );
+        }
+        private Task UpdateUnits()
+        {
+            var inputParameter = (SourceItemList)Parameters[ParameterNames.InputFeatures];
+            SpatialReference spatialReference = inputParameter.GetSpatialReference();
+
+            var toleranceParameter = (LinearUnitParameter)Parameters[ParameterNames.Tolerance];
+            toleranceParameter.SetSpatialReference(spatialReference);
+            return Task.CompletedTask;
+        }
+
+        public static class ParameterNames
+        {
+            public const string InputFeatures = "in_features";
+            public const string OverlayFeatures = "overlay_features";
+            public const string OutputFeatureClass = "out_feature_class";
+            public const string Tolerance = "tolerance";
+        }
+    }
+}

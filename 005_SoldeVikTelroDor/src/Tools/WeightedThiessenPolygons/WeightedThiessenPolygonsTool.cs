@@ -1,0 +1,364 @@
+using System;
+using System.Threading.Tasks;
+using ArcGIS.Core.Data;
+using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Core.Workflow;
+using SoldeVik.TelroDor.Geoprocessing.Definitions;
+using SoldeVik.TelroDor.Interop;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.IO;
+using SoldeVik.TelroDor.Localization.Tools;
+using SoldeVik.TelroDor.Logging;
+using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Parameters.Definitions;
+using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.UI.ViewModels;
+using Envelope = ArcGIS.Core.Geometry.Envelope;
+using GeometryType = SoldeVik.TelroDor.Objects.Geometry.GeometryType;
+
+namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
+{
+    [Customizable(CustomizableAttribute.CustomizationGroup.Components)]
+    public sealed class WeightedThiessenPolygonsTool : ToolBase
+    {
+        public new static class ParameterNames
+        {
+            /// <summary>
+            /// Name of the parameter containing the feature source.
+            /// </summary>
+            public const string InputFeatures = "in_features";
+
+            /// <summary>
+            /// Name of the parameter containing the output feature class name and path.
+            /// </summary>
+            public const string OutputFeatureClass = "out_feature_class";
+
+            /// <summary>
+            /// Name of the parameter containing the extent.
+            /// </summary>
+            public const string Extent = "extent";
+
+            /// <summary>
+            /// Name of the parameter containing the name of the field to use to weight the tessellation.
+            /// </summary>
+            public const string WeightByField = "weight_by_field";
+
+            public const string Densify = "densify";
+
+            public const string IdFieldName = "id_field_name";
+        }
+
+        #region Parameters
+
+        public SourceItemList InputFeaturesParameter => (SourceItemList)this.Parameters[ParameterNames.InputFeatures];
+
+        public OutputFeatureClassParameter OutputFeatureClassParameter => (OutputFeatureClassParameter)this.Parameters[ParameterNames.OutputFeatureClass];
+
+        public EnvelopeParameter ExtentParameter => (EnvelopeParameter)this.Parameters[ParameterNames.Extent];
+
+        public FieldSelector WeightByFieldParameter => (FieldSelector)this.Parameters[ParameterNames.WeightByField];
+
+        public LinearUnitParameter DensifyValueParameter => (LinearUnitParameter)this.Parameters[ParameterNames.Densify];
+
+        [CustomizableProperty(false, IsHidden = true)]
+        public bool UseExtent { get; set; } = false;
+
+        [CustomizableProperty(null, IsHidden = true)]
+        public IdField IdField { get; private set; }
+
+        public FieldParameter IdFieldParameter => (FieldParameter)this.Parameters[ParameterNames.IdFieldName];
+
+        [CustomizableProperty(true)]
+        public bool ExpandExtent { get; set; }
+
+        #endregion
+
+        /// <summary>
+        /// Name of the tool to generate the default output path.
+        /// </summary>
+        public const string ToolNameToGenerateDefaultPath = "WeightedThiessenPolygons";
+
+        public override IParameterCollection ConstructParameters()
+        {
+            SourceItemList inputFeaturesParameter = new SourceItemList(this.Name, ParameterNames.InputFeatures, new DatasetOptions
+            {
+                DatasetType = XtDatasetType.FeatureClass,
+                GeometryTypes = new GeometryType[] { GeometryType.Point, GeometryType.Multipoint }
+            }, ParameterType.Required, false);
+
+            OutputFeatureClassParameter outputFeatureClassParameter = new OutputFeatureClassParameter(this.Name, ParameterNames.OutputFeatureClass, ParameterType.Required)
+            {
+                GeometryType = GeometryType.Polygon
+            };
+            outputFeatureClassParameter.AddDependency(inputFeaturesParameter);
+            outputFeatureClassParameter.Validator = UpdateOutputFeatureClass;
+
+            EnvelopeParameter extentParameter = new EnvelopeParameter(this.Name, ParameterNames.Extent, ParameterType.Optional, ParameterDirection.Input);
+            inputFeaturesParameter.AddDependency(extentParameter);
+
+            FieldSelector weightByFieldParameter = new FieldSelector(this.Name, ParameterNames.WeightByField, ParameterType.Required, ParameterDirection.Input)
+            {
+                Filter = new NumericFieldFilter()
+            };
+            weightByFieldParameter.AddDependency(inputFeaturesParameter);
+
+            LinearUnitParameter densifyValueParameter = new LinearUnitParameter(this.Name, ParameterNames.Densify, ParameterType.Optional, ParameterDirection.Input)
+            {
+                Value = 0d
+            };
+            densifyValueParameter.AddDependency(inputFeaturesParameter);
+            densifyValueParameter.AddDependency(outputFeatureClassParameter);
+            densifyValueParameter.Validator = UpdateUnits;
+
+            FieldParameter idFieldParameter = new FieldParameter(this.Name, ParameterNames.IdFieldName, ParameterType.Optional, ParameterDirection.Input);
+            idFieldParameter.AddDependency(inputFeaturesParameter);
+            idFieldParameter.AddDependency(outputFeatureClassParameter);
+
+            return new NamedItemCollection()
+            {
+                inputFeaturesParameter,
+                outputFeatureClassParameter,
+                extentParameter,
+                weightByFieldParameter,
+                densifyValueParameter,
+                idFieldParameter
+            };
+        }
+
+        private Task UpdateOutputFeatureClass()
+        {
+            IParameter outputFeatureClassParameter = this.Parameters[ParameterNames.OutputFeatureClass];
+            IParameter inputFeaturesParameter = this.Parameters[ParameterNames.InputFeatures];
+            return DefaultOutputPath.UpdateAsync(ToolNameToGenerateDefaultPath, inputFeaturesParameter, outputFeatureClassParameter, false, false);
+        }
+
+        private Task UpdateUnits()
+        {
+            LinearUnitParameter parameter = (LinearUnitParameter)this.Parameters[ParameterNames.Densify];
+            SpatialReference spatialReferenceValue = ((SourceItemList)this.Parameters[ParameterNames.InputFeatures]).SpatialReference;
+            parameter.SpatialReference = spatialReferenceValue;
+            return Task.CompletedTask;
+        }
+
+        private async Task<IMessageLog> Validate(IMessageLog result, IParameter param)
+        {
+            string name = param.Name;
+            #region Input Features
+            if (name == ParameterNames.InputFeatures)
+            {
+                if (result.HasMessages(ErrorSeverity.Error) || result.HasMessages(ErrorSeverity.Critical))
+                    return result;
+
+                result.AddMessage(await ValidateInputDataset(), ErrorSeverity.Default);
+            }
+            #endregion
+            #region Extent
+            else if (name == ParameterNames.Extent)
+            {
+                ValidateExtent(result, param);
+            }
+            #endregion
+            #region Output Feature Class
+            else if (name == ParameterNames.OutputFeatureClass)
+            {
+                result.AddMessage(await ValidateOutputDataset(), ErrorSeverity.Default);
+            }
+            #endregion
+            #region Id Field
+            else if (name == ParameterNames.IdFieldName)
+            {
+                FieldValidation.ValidateIdField(result, (FieldParameter)param,
+                    (IDataSourceCollection2)this.Parameters[ParameterNames.InputFeatures],
+                    (IDatasetSource)this.Parameters[ParameterNames.OutputFeatureClass], null, true);
+            }
+            #endregion
+            return result;
+        }
+
+        protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
+        {
+            return await Validate(result, param);
+        }
+
+        public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
+        {
+            SourceItemList inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
+            IDataSource inputDataSource = inputDataSourceParameter.DataSource;
+            FeatureSource featureSource = inputDataSource.GetFeatureSource();
+            bool useSelection = inputDataSourceParameter.SupportsSelection && await inputDataSourceParameter.HasSelectionAsync();
+
+            OutputFeatureClassParameter outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatureClass];
+            string outputWorkspacePath = outputFeatureClassParameter.WorkspacePath;
+            string outputDatasetName = outputFeatureClassParameter.DatasetName;
+            string outputFeatureDatasetName = outputFeatureClassParameter.FeatureDatasetName;
+
+            await QueuedTask.Run(() =>
+            {
+                inputDataSourceParameter.Prepare(this.Name);
+                inputDataSourceParameter.ApplySelection(this.Name, useSelection);
+                outputFeatureClassParameter.Prepare(this.Name);
+            });
+
+            string weightFieldName = ((FieldSelector)parameters[ParameterNames.WeightByField]).FieldName;
+            FieldParameter idFieldParameter = (FieldParameter)parameters[ParameterNames.IdFieldName];
+            string idFieldName = idFieldParameter.ValueAsText;
+            bool addInputIdField = idFieldParameter.Enabled && !string.IsNullOrEmpty(idFieldName);
+            StatisticsProperties.SetValue(this.Name, StatisticsPropertyType.AddInputIdField, addInputIdField);
+
+            IEnvelope extentValue = ((EnvelopeParameter)this.Parameters[ParameterNames.Extent]).Value;
+            Envelope extent = extentValue == null ? null : extentValue.ToNative<Envelope>();
+            bool useExtent = !extent.IsNullOrEmpty();
+            if (!useExtent)
+                extent = await featureSource.GetExtentAsync(useSelection, null);
+            StatisticsProperties.SetValue(this.Name, StatisticsPropertyType.UseExtent, useExtent);
+
+            double? densifyValue = ((LinearUnitParameter)parameters[ParameterNames.Densify]).Distance;
+
+            WeightSettings settings = new WeightSettings
+            {
+                FeatureSource = featureSource,
+                UseSelection = useSelection,
+                OutputWorkspacePath = outputWorkspacePath,
+                OutputDatasetName = outputDatasetName,
+                OutputFeatureDatasetName = outputFeatureDatasetName,
+                WeightFieldName = weightFieldName,
+                Extent = extent,
+                ExpandExtent = this.ExpandExtent,
+                DensifyDistance = densifyValue.GetValueOrDefault(0d),
+                AddInputIdField = addInputIdField,
+                IdFieldName = idFieldName
+            };
+            await settings.CreateBuilder().BuildAsync(trackCancel);
+        }
+
+        public override void SaveParametersState()
+        {
+            base.SaveParametersState();
+            FieldParameter idFieldParameter = (FieldParameter)this.Parameters[ParameterNames.IdFieldName];
+            this.Settings.IdFieldEnabled = idFieldParameter.Enabled;
+            this.Settings.IdFieldName = idFieldParameter.ValueAsText;
+        }
+
+        public override void LoadParametersState()
+        {
+            base.LoadParametersState();
+            FieldParameter idFieldParameter = (FieldParameter)this.Parameters[ParameterNames.IdFieldName];
+            idFieldParameter.Enabled = this.Settings.IdFieldEnabled;
+            idFieldParameter.ValueAsText = this.Settings.IdFieldName;
+        }
+
+        #region Validate Input Dataset
+        private async Task<string> ValidateInputDataset()
+        {
+            SourceItemList inputFeatures = (SourceItemList)this.Parameters[ParameterNames.InputFeatures];
+            if (inputFeatures.IsEmpty)
+            {
+                return string.Empty;
+            }
+
+            IDataSource dataSource = inputFeatures.DataSource;
+            if (dataSource == null || dataSource is FailedDataSource)
+            {
+                return string.Empty;
+            }
+
+            FeatureSource featureSource = dataSource.GetFeatureSource();
+            if (featureSource == null)
+                return Resources.ToolMessages.FailedToReadWeightedThiessenPolygonsToolInputFeatures;
+
+            bool useSelection = inputFeatures.SupportsSelection && await inputFeatures.HasSelectionAsync();
+
+            IEnvelope extentValue = ((EnvelopeParameter)this.Parameters[ParameterNames.Extent]).Value;
+            Envelope extent = extentValue == null ? null : extentValue.ToNative<Envelope>();
+            SpatialQueryFilter filter = null;
+            if (!extent.IsNullOrEmpty() && extent.Width > 0d && extent.Height > 0d)
+            {
+                var spatialReference = featureSource.SpatialReference;
+                if (!spatialReference.IsUnknown)
+                    extent = extent.ProjectAs<Envelope>(spatialReference);
+
+                filter = new SpatialQueryFilter
+                {
+                    FilterGeometry = extent,
+                    SpatialRelationship = SpatialRelationship.Intersects,
+                    SubFields = featureSource.ShapeFieldName
+                };
+            }
+
+            try
+            {
+                FeatureQuery query = new FeatureQuery
+                {
+                    FeatureSource = featureSource,
+                    UseSelection = useSelection,
+                    Filter = filter
+                };
+                long count = 0;
+                using (RowCursor cursor = query.CreateCursor(null, ref count))
+                {
+                    if (cursor == null)
+                        return Resources.ToolMessages.FailedToReadWeightedThiessenPolygonsToolInputFeatures;
+
+                    int pointCount = 0;
+                    while (cursor.MoveNext())
+                    {
+                        Feature feature = cursor.Current as Feature;
+                        if (feature == null || pointCount >= 2)
+                            break;
+
+                        try
+                        {
+                            var shape = feature.GetShape();
+                            if (!shape.IsNullOrEmpty())
+                            {
+                                if (shape.GeometryType == ArcGIS.Core.Geometry.GeometryType.Multipoint)
+                                    pointCount += shape.PointCount;
+                                else
+                                    pointCount++;
+                            }
+                        }
+                        catch
+                        {
+                        }
+                    }
+
+                    if (pointCount < 2)
+                        return filter != null
+                            ? Resources.ToolMessages.WeightedThiessenPolygonsToolNotEnoughPointsInExtent
+                            : Resources.ToolMessages.WeightedThiessenPolygonsToolNotEnoughPoints;
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.Error(ex, nameof(ValidateInputDataset));
+                return Resources.ToolMessages.FailedToReadWeightedThiessenPolygonsToolInputFeatures;
+            }
+
+            return string.Empty;
+        }
+        #endregion
+
+        #region Validate Extent
+        private void ValidateExtent(IMessageLog result, IParameter param)
+        {
+            IEnvelope envelope = ((EnvelopeParameter)param).Value;
+            double tolerance = envelope?.SpatialReference?.XYTolerance ?? 1e-10;
+            if (envelope == null || envelope.IsEmpty || envelope.Width < tolerance || envelope.Height < tolerance)
+                result.AddMessage(Resources.ToolMessages.InvalidWeightedThiessenPolygonsToolParameterValueExtent, ErrorSeverity.Default);
+        }
+        #endregion
+
+        #region Validate Output Dataset
+        private async Task<string> ValidateOutputDataset()
+        {
+            if (!await this.OutputFeatureClassParameter.IsValidOutputAsync(this.InputFeaturesParameter))
+                return Resources.ToolMessages.InvalidWeightedThiessenPolygonsToolParameterValueOutputFeatureClass;
+            return string.Empty;
+        }
+        #endregion
+    }
+}

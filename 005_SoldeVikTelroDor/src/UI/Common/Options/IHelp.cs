@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.UI.Common.Options
+{
+	public interface IHelp
+	{
+		void ShowHelp();
+	}
+}

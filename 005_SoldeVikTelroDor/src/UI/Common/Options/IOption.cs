@@ -1,0 +1,11 @@
+using System.Windows.Input;
+
+namespace SoldeVik.TelroDor.UI.Common.Options
+{
+	public interface IOption
+	{
+		string Name { get; }
+		string Description { get; }
+		ICommand Command { get; }
+	}
+}

@@ -1,0 +1,9 @@
+using System.Collections.ObjectModel;
+
+namespace SoldeVik.TelroDor.UI.Common.Options
+{
+	public interface IOptionsProvider
+	{
+		ObservableCollection<IOption> Options { get; }
+	}
+}

@@ -1,0 +1,10 @@
+using System.Threading.Tasks;
+
+namespace SoldeVik.TelroDor.UI.Common.Options
+{
+	public interface ISaver
+	{
+		bool CanSave { get; }
+		Task Save();
+	}
+}

@@ -1,0 +1,37 @@
+using System.Windows.Input;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using SoldeVik.TelroDor.Internal;
+
+namespace SoldeVik.TelroDor.UI.Common.Options
+{
+  internal sealed class VideoOption : IOption
+  {
+    private readonly string _videoUrl;
+    private ICommand _command;
+
+    public VideoOption(string videoUrl)
+    {
+      _videoUrl = videoUrl;
+    }
+
+    public string Name
+    {
+      get { return Resources.VideoItemEmpty; }
+    }
+
+    public string Description
+    {
+      get { return Resources.VideoItemEmpty; }
+    }
+
+    public ICommand Command
+    {
+      get
+      {
+        return _command ?? (_command = new RelayCommand(
+                 x => { if (!string.IsNullOrEmpty(_videoUrl)) BrowserUtility.Show(_videoUrl); },
+                 x => !string.IsNullOrEmpty(_videoUrl)));
+      }
+    }
+  }
+}

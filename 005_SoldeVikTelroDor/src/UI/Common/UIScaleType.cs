@@ -1,0 +1,9 @@
+namespace SoldeVik.TelroDor.UI.Common
+{
+	public enum UIScaleType
+	{
+		Overall,
+		VerticalSpace,
+		Font
+	}
+}

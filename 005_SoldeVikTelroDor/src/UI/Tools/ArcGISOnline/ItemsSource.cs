@@ -1,0 +1,9 @@
+namespace SoldeVik.TelroDor.UI.Tools.ArcGISOnline
+{
+	public enum ItemsSource
+	{
+		Favorites,
+		Organization,
+		All
+	}
+}

@@ -1,0 +1,8 @@
+namespace SoldeVik.TelroDor.UI.Tools.ArcGISOnline
+{
+	public enum MenuItemStyle
+	{
+		Normal,
+		Detailed
+	}
+}

@@ -1,0 +1,68 @@
+using System;
+using System.ComponentModel;
+using System.Threading.Tasks;
+using SoldeVik.TelroDor.UI.Common.Commands;
+using ArcGIS.Desktop.Framework.Contracts;
+using ArcGIS.Desktop.Core;
+using ArcGIS.Desktop.Framework;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using ArcGIS.Desktop.Mapping;
+using SoldeVik.TelroDor.Core;
+using ArcGIS.Desktop.Catalog;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Properties;
+using SoldeVik.TelroDor.Utilities;
+
+namespace SoldeVik.TelroDor.UI.Tools.DefinitionQueryManager
+{
+    public sealed class ToggleDefinitionQueryItem : BaseCommandItem, IToolStatus, ICommandDescriptor, INotifyPropertyChanged
+    {
+        private readonly DefinitionQueryMonitor _monitor;
+
+        public ToggleDefinitionQueryItem()
+        {
+            _monitor = XtSingleton<DefinitionQueryMonitor>.Instance;
+
+            _monitor.PropertyChanged += OnMonitorChanged;
+
+            Id = StringResourceDecoder.Decrypt("", 58924);
+            Name = StringResourceDecoder.Decrypt("", 58924);
+            Caption = Resources.ToggleDefinitionQueryCaption;
+            Tooltip = Resources.ToggleDefinitionQueryTooltip;
+            TooltipHeading = Resources.DefinitionQueryManagerCaption;
+            HelpTopic = StringResourceDecoder.Decrypt("", 58924);
+        }
+
+        public override bool IsEnabled
+        {
+            get { return _monitor.IsActive; }
+        }
+
+        public override bool IsChecked => _monitor.IsFilterActive;
+
+        public override string IconId
+        {
+            get
+            {
+                if (_monitor.IsActive)
+                    return _monitor.IsFilterActive ? "FilterActive_24" : "FilterInactive_24";
+                else
+                    return StringResourceDecoder.Decrypt("", 62965);
+            }
+        }
+
+        protected override Task Invoke() => _monitor.Toggle();
+
+        protected override void Dispose()
+        {
+            _monitor.PropertyChanged -= OnMonitorChanged;
+
+            Factory.XtUninstall(this);
+        }
+
+        private void OnMonitorChanged(object sender, EventArgs e)
+        {
+            NotifyPropertyChanged(nameof(IsEnabled), nameof(IsChecked), nameof(IconId));
+        }
+    }
+}

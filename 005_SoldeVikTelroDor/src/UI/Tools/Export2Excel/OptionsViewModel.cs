@@ -1,0 +1,38 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Linq;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.UI.ViewModels;
+
+namespace SoldeVik.TelroDor.UI.Tools.Export2Excel {
+    public sealed class OptionsViewModel : ParameterPageViewModel {
+
+        public OptionsViewModel(IBooleanParameter domainSubtype, IBooleanParameter fieldAliases, IBooleanParameter exportRelates, IBooleanParameter openFile) : base(new IParameter[] { domainSubtype, fieldAliases }) {
+            _title = "Exportar a Excel";
+
+            ExportDomainDescriptionsVM = domainSubtype?.ToViewModel();
+            ViewModelBinder.Bind(this, ExportDomainDescriptionsVM);
+            FieldAliasesVM = fieldAliases?.ToViewModel();
+            ViewModelBinder.Bind(this, FieldAliasesVM);
+            ExportRelatesVM = exportRelates?.ToViewModel();
+            ViewModelBinder.Bind(this, ExportRelatesVM);
+            OpenFileVM = openFile?.ToViewModel();
+            ViewModelBinder.Bind(this, OpenFileVM);
+        }
+
+        [SuppressMessage("Style", "IDE0072:Add missing cases", Justification = "<Pending>")]
+        public override string Error {
+            get {
+                return Strings.Validation_ComboCheckBox(
+                    new BooleanViewModel[] { ExportDomainDescriptionsVM, FieldAliasesVM, ExportRelatesVM, OpenFileVM }
+                    .Where(vm => vm.Value is bool)
+                    .Select(vm => vm.Value as bool? == true ? vm.Name : string.Empty)
+                    .Where(e => !string.IsNullOrEmpty(e))
+                );
+            }
+        }
+        public BooleanViewModel ExportDomainDescriptionsVM { get; }
+        public BooleanViewModel FieldAliasesVM { get; }
+        public BooleanViewModel ExportRelatesVM { get; }
+        public BooleanViewModel OpenFileVM { get; }
+    }
+}

@@ -1,0 +1,28 @@
+using ArcGIS.Desktop.Core;
+using ArcGIS.Desktop.Framework.Utilities;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools;
+using SoldeVik.TelroDor.UI.ViewModels;
+
+namespace SoldeVik.TelroDor.UI.Tools.ExportToGpx;
+
+public sealed class OptionsViewModel : ParameterPageViewModel
+{
+    public OptionsViewModel(DictionaryParameter timeZoneInfoParameter,
+                            BooleanParameter zeroDateParameter) :
+                                base([timeZoneInfoParameter, zeroDateParameter])
+    {
+        _title = "Time settings";
+
+        ItemsViewModel = new CollectionValuesButtonViewModel(new CollectionItemSelectorViewModel(timeZoneInfoParameter),
+                                                             commandsAsOptions: false);
+
+        UseZeroDateViewModel = new BooleanViewModel(zeroDateParameter);
+
+        BindChildViewModel(UseZeroDateViewModel);
+    }
+
+    public BooleanViewModel UseZeroDateViewModel { get; }
+
+    public CollectionValuesButtonViewModel ItemsViewModel { get; }
+}

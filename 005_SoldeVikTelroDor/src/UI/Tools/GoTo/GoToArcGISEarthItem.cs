@@ -1,0 +1,8 @@
+using SoldeVik.TelroDor.Tools.GoTo;
+
+namespace SoldeVik.TelroDor.UI.Tools.GoTo
+{
+    public sealed class GoToArcGISEarthItem : GoToBaseItem<GoToArcGISEarthTool>
+    {
+    }
+}

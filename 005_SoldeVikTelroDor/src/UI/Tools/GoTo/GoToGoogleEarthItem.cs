@@ -1,0 +1,6 @@
+using SoldeVik.TelroDor.Tools.GoTo;
+
+namespace SoldeVik.TelroDor.UI.Tools.GoTo
+{
+    public sealed class GoToGoogleEarthItem : GoToBaseItem<GoToGoogleEarthTool> { }
+}

@@ -1,0 +1,56 @@
+using System;
+using System.Threading.Tasks;
+using SoldeVik.TelroDor.Tools.IdentifyPro;
+using SoldeVik.TelroDor.UI.Common.Commands;
+
+namespace SoldeVik.TelroDor.UI.Tools.IdentifyPro
+{
+    /// <summary>
+    /// Button implementation to show the IdentifyPro tool in the top ribbon.
+    /// </summary>
+    public class IdentifyProItem : BaseCommandItem
+    {
+        private readonly IdentifyProTool _identifyProTool;
+        public IdentifyProItem()
+        {
+            //Get the tool
+            _identifyProTool = IdentifyProTool.Instance;
+            //When IsChecked property changed (set in tool constructor) then the UI (toggle) is updated
+            _identifyProTool.PropertyChanged += OnToolPropertyChanged;
+            Caption = _identifyProTool.Caption;
+            Title = _identifyProTool.Caption;
+            Image = _identifyProTool.Image;
+            CommandGuid = ToolGuids.IdentifyPro;
+            Category = ToolCategories.Analysis;
+            TooltipHeading = _identifyProTool.Caption;
+            Tooltip = _identifyProTool.Caption;
+        }
+        public override bool IsEnabled => IdentifyProTool.CanSelect;
+        public override bool IsChecked => IdentifyProTool.IsChecked;
+        /// <summary>
+        /// Handles toggle events: switches the tool on or off.
+        /// </summary>
+		public override Task Execute()
+		{
+            IdentifyProTool.Toggle();
+            return Task.CompletedTask;
+		}
+
+        protected override Task Invoke()
+        {
+            return Task.CompletedTask;
+		}
+
+        protected override void Dispose()
+        {
+            _identifyProTool.PropertyChanged -= OnToolPropertyChanged;
+            GC.SuppressFinalize(this);
+        }
+
+        private void OnToolPropertyChanged(object sender, EventArgs e)
+        {
+            NotifyPropertyChanged("IsChecked");
+            NotifyPropertyChanged("IsEnabled");
+        }
+    }
+}

@@ -1,0 +1,167 @@
+using System.Windows.Input;
+using ArcGIS.Desktop.Framework;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.UI.ViewModels;
+
+namespace SoldeVik.TelroDor.UI.Tools.Identity
+{
+    public sealed class IdentityFieldsViewModel : ParameterPageViewModel
+    {
+        private FieldParameter SourceIdFieldNameParameter { get; }
+        private FieldParameter OverlayIdFieldNameParameter { get; }
+
+        public IdentityFieldsViewModel(FieldParameter sourceIdFieldNameParameter, FieldParameter overlayIdFieldNameParameter)
+            : base(new IParameter[] { sourceIdFieldNameParameter, overlayIdFieldNameParameter })
+        {
+            _title = "Fields";
+            SourceIdFieldNameParameter = sourceIdFieldNameParameter;
+            SourceIdFieldNameParameter.DependencyParameterChanged += SourceIdFieldNameParam_DependencyParameterChanged;
+            OverlayIdFieldNameParameter = overlayIdFieldNameParameter;
+            OverlayIdFieldNameParameter.DependencyParameterChanged += OverlayIdFieldNameParam_DependencyParameterChanged;
+            ClearSourceIdCommand = new RelayCommand(_ => SourceIdFieldName = string.Empty);
+            ClearOverlayIdCommand = new RelayCommand(_ => OverlayIdFieldName = string.Empty);
+            RegisterParameterProperty("SourceIdFieldName", SourceIdFieldNameParameter);
+            RegisterParameterProperty("OverlayIdFieldName", OverlayIdFieldNameParameter);
+        }
+
+        private async void SourceIdFieldNameParam_DependencyParameterChanged(IParameter parameter)
+        {
+            try
+            {
+                await SourceIdFieldNameParameter.LoadFieldsAsync();
+            }
+            catch
+            {
+            }
+        }
+
+        private async void OverlayIdFieldNameParam_DependencyParameterChanged(IParameter parameter)
+        {
+            try
+            {
+                await OverlayIdFieldNameParameter.LoadFieldsAsync();
+            }
+            catch
+            {
+            }
+        }
+
+        public override bool Complete
+        {
+            get
+            {
+                if (!base.Complete)
+                {
+                    return false;
+                }
+
+                if (SourceIdFieldEnabled && string.IsNullOrEmpty(SourceIdFieldName))
+                {
+                    return false;
+                }
+
+                if (!OverlayIdFieldEnabled)
+                {
+                    return true;
+                }
+
+                return !string.IsNullOrEmpty(OverlayIdFieldName);
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (!IsDisposed && disposing)
+            {
+                SourceIdFieldNameParameter.DependencyParameterChanged -= SourceIdFieldNameParam_DependencyParameterChanged;
+                OverlayIdFieldNameParameter.DependencyParameterChanged -= OverlayIdFieldNameParam_DependencyParameterChanged;
+            }
+
+            base.Dispose(disposing);
+        }
+
+        public bool SourceIdFieldEnabled
+        {
+            get
+            {
+                FieldParameter parameter = SourceIdFieldNameParameter;
+                if (parameter == null)
+                {
+                    return false;
+                }
+
+                return parameter.IsEnabled;
+            }
+            set
+            {
+                OnPropertyChanging("");
+                SourceIdFieldNameParameter.IsEnabled = value;
+                OnPropertyChanged("");
+            }
+        }
+
+        public string SourceIdFieldName
+        {
+            get
+            {
+                FieldParameter parameter = SourceIdFieldNameParameter;
+                if (parameter == null)
+                {
+                    return null;
+                }
+
+                return parameter.Value;
+            }
+            set
+            {
+                OnPropertyChanging("");
+                SourceIdFieldNameParameter.Value = value;
+                OnPropertyChanged("");
+            }
+        }
+
+        public bool OverlayIdFieldEnabled
+        {
+            get
+            {
+                FieldParameter parameter = OverlayIdFieldNameParameter;
+                if (parameter == null)
+                {
+                    return false;
+                }
+
+                return parameter.IsEnabled;
+            }
+            set
+            {
+                OnPropertyChanging("");
+                OverlayIdFieldNameParameter.IsEnabled = value;
+                OnPropertyChanged("");
+            }
+        }
+
+        public string OverlayIdFieldName
+        {
+            get
+            {
+                FieldParameter parameter = OverlayIdFieldNameParameter;
+                if (parameter == null)
+                {
+                    return null;
+                }
+
+                return parameter.Value;
+            }
+            set
+            {
+                OnPropertyChanging("");
+                OverlayIdFieldNameParameter.Value = value;
+                OnPropertyChanged("");
+            }
+        }
+
+        public ICommand ClearSourceIdCommand { get; }
+
+        public ICommand ClearOverlayIdCommand { get; }
+    }
+}

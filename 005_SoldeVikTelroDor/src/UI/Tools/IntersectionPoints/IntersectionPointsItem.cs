@@ -1,0 +1,9 @@
+using SoldeVik.TelroDor.Tools.IntersectionPoints;
+using SoldeVik.TelroDor.UI.Common.Commands;
+
+namespace SoldeVik.TelroDor.UI.Tools.IntersectionPoints
+{
+    public class IntersectionPointsItem : ToolItem<IntersectionPointsTool>
+    {
+    }
+}

@@ -1,0 +1,67 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using ArcGIS.Core.Data;
+using ArcGIS.Desktop.Layouts;
+using ArcGIS.Desktop.Mapping;
+using SoldeVik.TelroDor.BackCompat;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.UI.Common.Commands;
+
+namespace SoldeVik.TelroDor.UI.Tools.LayerProperties;
+
+public sealed class CopyLabelsItem : BaseCommandItem
+{
+    private const string ItemCaption = "Copy Labels";
+    private const string ItemTooltip = "Copy labels into the selected layout elements.";
+
+    public CopyLabelsItem()
+    {
+        CurrentProEnvParallelCounterpart.SelectedLayersChanged += OnSelectedLayersChanged;
+        Caption = ItemCaption;
+        TooltipHeading = ItemCaption;
+        SmallImage = ImageResources.CopyLabelsSmall;
+        LargeImage = ImageResources.CopyLabelsLarge;
+        TooltipImage = ImageResources.CopyLabelsTooltip;
+        Name = ItemCaption;
+        Tooltip = ItemTooltip;
+    }
+
+    public override bool IsEnabled => CurrentProEnvParallelCounterpart.HasSelectedLayers;
+
+    protected override async Task Invoke()
+    {
+        StatisticsHelpers.ReportToolUse(Name, StatisticsPropertyType.Click);
+
+        try
+        {
+            var mapContext = LayoutView.Active.Layout as IMapContext;
+
+            if (mapContext is null)
+                return;
+
+            var sourceLayer = mapContext.SelectedLayers.FirstOrDefault();
+
+            if (sourceLayer is null)
+                return;
+
+            await CurrentProEnvParallelCounterpart.PasteLabelsIntoSelectedElementsAsync(sourceLayer);
+        }
+        finally
+        {
+            StatisticsHelpers.ReportToolUse(Name, false);
+        }
+    }
+
+    protected override void Dispose()
+    {
+        CurrentProEnvParallelCounterpart.SelectedLayersChanged -= OnSelectedLayersChanged;
+        base.Dispose();
+    }
+
+    private void OnSelectedLayersChanged(object? sender, EventArgs e)
+    {
+        OnPropertyChanged(nameof(IsEnabled));
+    }
+}

@@ -1,0 +1,59 @@
+using System;
+using System.Linq;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.UI.Common.Commands;
+
+namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
+{
+    public sealed class CopySymbologyItem : BaseCommandItem
+    {
+        public CopySymbologyItem()
+        {
+            PropertyClipboard.Instance.Changed += OnClipboardChanged;
+
+            Name = "CopyLayerSymbology";
+            Caption = "CopyLayerSymbology";
+            SmallImage = Images.CopySymbology16;
+            LargeImage = Images.CopySymbology32;
+            Category = CommandCategories.LayerProperties;
+            Title = "CopyLayerSymbology";
+            Tooltip = "Copy the symbology of a layer";
+        }
+
+        public override bool IsEnabled => PropertyClipboard.Instance.CanCopySymbology;
+
+        private void OnClipboardChanged(object sender, EventArgs e)
+        {
+            StatisticsProvider.EnsureToolFeaturesLoaded(this, "CopyLayerSymbologyFeature");
+        }
+
+        protected override async System.Threading.Tasks.Task Invoke()
+        {
+            Statistics.RecordStart(StatisticsPropertyType.Click);
+
+            try
+            {
+                if (MapContextProvider.Instance.ActiveContext is IMapContext mapContext)
+                {
+                    ISpatialLayer layer = mapContext.SelectedLayers.FirstOrDefault();
+
+                    if (layer != null)
+                    {
+                        await PropertyClipboard.Instance.CopySymbologyAsync(layer);
+                    }
+                }
+            }
+            finally
+            {
+                Statistics.RecordEnd(false);
+            }
+        }
+
+        protected override void Dispose()
+        {
+            PropertyClipboard.Instance.Changed -= OnClipboardChanged;
+            StatisticsProvider.SaveProperty(this);
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.UI.Common.Commands;
+using SoldeVik.TelroDor.Utilities;
+
+namespace SoldeVik.TelroDor.UI.Tools.LayerProperties;
+
+/// <summary>
+/// Make all features in each selected layer editable.
+/// </summary>
+public sealed class MakeAllEditableItem : BaseCommandItem
+{
+    private readonly LayerStateWatcher _model;
+
+    /// <summary>
+    /// Initializes a new instance of the <see cref="MakeAllEditableItem"/> class.
+    /// </summary>
+    public MakeAllEditableItem()
+    {
+        _model = XtSingleton<LayerStateWatcher>.Instance;
+        _model.SelectedMapMemberUpdated += (_, _) =>
+        {
+            NotifyIsEnabledChanged();
+        };
+    }
+
+    /// <summary>
+    /// Gets a value indicating whether this item is enabled.
+    /// </summary>
+    public override bool IsEnabled => _model.SelectedMapMembers.Count > 0
+                                      && _model.SelectedMapMembers.Any(x => x.IsFeatureLayer);
+
+    /// <summary>
+    /// Invoke the action.
+    /// </summary>
+    protected override async Task Invoke()
+    {
+        SingletonHolder2255.RecordStart(Id, StatisticsPropertyType.Click);
+        try
+        {
+            await _model.MakeAllEditable();
+        }
+        finally
+        {
+            SingletonHolder2265.RecordEnd(Id, false, Array.Empty<StatisticsPropertyType>());
+        }
+    }
+}

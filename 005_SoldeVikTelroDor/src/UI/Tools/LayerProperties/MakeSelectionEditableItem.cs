@@ -1,0 +1,45 @@
+using System.Threading.Tasks;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.UI.Common.Commands;
+using SoldeVik.TelroDor.Utilities;
+
+namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
+{
+	public sealed class MakeSelectionEditableItem : BaseCommandItem
+	{
+		private readonly MapViewStateWatcher selectableCounter;
+
+		public MakeSelectionEditableItem()
+		{
+			selectableCounter = XtSingleton<MapViewStateWatcher>.Instance;
+			selectableCounter.StateChanged += OnSelectableCounterStateChanged;
+			Caption = StringResourceDecoder.Decode("", 63055);
+			Description = StringResourceDecoder.Decode("", 63055);
+			LargeImage = CommandImages.MakeSelectionEditableLarge;
+			SmallImage = CommandImages.MakeSelectionEditableSmall;
+			Category = CommandCategories.LayerProperties;
+			Tooltip = StringResourceDecoder.Decode("", 63055);
+			DisabledTooltip = StringResourceDecoder.Decode("", 63055);
+		}
+
+		public override bool IsEnabled => selectableCounter.HasEnabledSelectableLayers;
+
+		private void OnSelectableCounterStateChanged(object sender, System.EventArgs e)
+			=> NotifyPropertyChanged(StringResourceDecoder.Decode("", 57881));
+
+		protected override async Task Invoke()
+		{
+			GlobalStatisticsPropertiesExtensions.RecordStart(StatisticsKey, StatisticsPropertyType.Click);
+
+			try
+			{
+				await selectableCounter.SetSelectedLayersToEditableAsync();
+			}
+			finally
+			{
+				GlobalStatisticsPropertiesExtensions.RecordEnd(StatisticsKey, false, System.Array.Empty<StatisticsPropertyType>());
+			}
+		}
+	}
+}

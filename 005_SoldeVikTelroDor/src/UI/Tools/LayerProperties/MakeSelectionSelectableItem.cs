@@ -1,0 +1,45 @@
+using System.Threading.Tasks;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.UI.Common.Commands;
+using SoldeVik.TelroDor.Utilities;
+
+namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
+{
+	public sealed class MakeSelectionSelectableItem : BaseCommandItem
+	{
+		private readonly MapViewTracker2 selectableCounter;
+
+		public MakeSelectionSelectableItem()
+		{
+			selectableCounter = XtSingleton<MapViewTracker2>.Instance;
+			selectableCounter.StateChanged += OnSelectableCounterStateChanged;
+			Caption = StringResourceDecoder.Decode("", 63222);
+			Description = StringResourceDecoder.Decode("", 63222);
+			LargeImage = CommandImages.MakeSelectionSelectableLarge;
+			SmallImage = CommandImages.MakeSelectionSelectableSmall;
+			Category = CommandCategories.LayerProperties;
+			Tooltip = StringResourceDecoder.Decode("", 63222);
+			DisabledTooltip = StringResourceDecoder.Decode("", 63222);
+		}
+
+		public override bool IsEnabled => selectableCounter.HasIncompleteSelectableLayers;
+
+		private void OnSelectableCounterStateChanged(object sender, System.EventArgs e)
+			=> NotifyPropertyChanged(StringResourceDecoder.Decode("", 62035));
+
+		protected override async Task Invoke()
+		{
+			GlobalStatisticsPropertiesExtensions.RecordStart(StatisticsKey, StatisticsPropertyType.Click);
+
+			try
+			{
+				await selectableCounter.SetSelectedLayersToSelectableAsync();
+			}
+			finally
+			{
+				GlobalStatisticsPropertiesExtensions.RecordEnd(StatisticsKey, false, System.Array.Empty<StatisticsPropertyType>());
+			}
+		}
+	}
+}

@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows;
+
+using ArcGIS.Desktop.Framework;
+
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Properties;
+using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.UI.Common.Commands;
+using SoldeVik.TelroDor.UI.View;
+using SoldeVik.TelroDor.UI.ViewModels;
+
+namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
+{
+    public sealed class PastePropertiesItem : BaseCommandItem
+    {
+        public PastePropertiesItem()
+        {
+            CopyPasteService.Instance.EditSessionChanged += CopyPasteService_EditSessionChanged;
+            Caption = "Paste Properties";
+            TooltipHeading = "Paste Properties";
+            LargeImage = Resources.PastePropertiesLarge;
+            SmallImage = Resources.PastePropertiesSmall;
+            Group = ToolGroups.LayerProperties;
+            Name = "Paste Properties";
+            Tooltip = "Paste the copied properties to the selected layers";
+        }
+
+        private void CopyPasteService_EditSessionChanged(object sender, EventArgs e)
+        {
+            NotifyPropertyChanged(nameof(IsEnabled));
+        }
+
+        /// <inheritdoc/>
+        public override bool IsEnabled => CopyPasteService.Instance.InEditSession;
+
+        protected override async Task Invoke()
+        {
+            Statistics.RecordStart(StatisticsPropertyType.Click);
+            try
+            {
+                if (MapContextProvider.Current.Context is IMapContext context
+                    && context.SelectedItems.OfType<ILayer>().Concat(context.SelectedLayers).ToList() is List<ILayer> sources
+                    && sources.Count > 0
+                    && CopyPasteService.Instance.Clipboard is ItemCollection3 clipboard
+                    && ShowResultWindow(sources, clipboard)
+                    && await CopyPasteService.Instance.PasteAsync(sources, clipboard))
+                {
+                    Statistics.SetValue(StatisticsPropertyType.RunResult, RunResultType.Success);
+                }
+            }
+            catch
+            {
+                Statistics.SetValue(StatisticsPropertyType.RunResult, RunResultType.Failure);
+                throw;
+            }
+            finally
+            {
+                Statistics.RecordEnd(false);
+            }
+        }
+
+        protected override void Dispose()
+        {
+            CopyPasteService.Instance.EditSessionChanged -= CopyPasteService_EditSessionChanged;
+            GC.SuppressFinalize(this);
+        }
+
+        private bool ShowResultWindow(
+            IEnumerable<ILayer> rows,
+            ItemCollection3 clipboard)
+        {
+            Dictionary<MapPropertyBase, List<ILayer>> resolvedDic;
+            Dictionary<MapPropertyBase, List<ILayer>> unresolvedDic;
+            CopyPasteService.Instance.GetRowsByKey(rows, clipboard, out resolvedDic, out unresolvedDic);
+
+            var items = new List<CopyPasteResultViewModel.ResultViewModel>();
+
+            var resultVM = new CopyPasteResultViewModel();
+            resultVM.AddItems(items);
+
+            if (unresolvedDic.Count > 0)
+                AddResults(items, Resources.PastePropertiesUnresolvedMessage, false, unresolvedDic);
+            if (resolvedDic.Count > 0)
+                AddResults(items, Resources.PastePropertiesAttemptedMessage, true, resolvedDic);
+
+            var window = new CopyPasteResultWindow()
+            {
+                DataContext = resultVM,
+                Owner = FrameworkApplication.Current.MainWindow
+            };
+
+            Statistics.SetDuration(StatisticsPropertyType.OpenTime);
+            var result = Statistics.ShowDialog(window);
+
+            return result ?? false;
+        }
+
+        private static void AddResults(
+            List<CopyPasteResultViewModel.ResultViewModel> list,
+            string header,
+            bool valid,
+            Dictionary<MapPropertyBase, List<ILayer>> dic)
+        {
+            list.Add(new(header, valid, new Thickness(5d), CopyPasteResultViewModel.HeaderBrush, FontWeights.Bold));
+            foreach (var item in dic)
+            {
+                list.Add(new(item.Key.Name, valid, new Thickness(10d, 5d, 0d, 0d)));
+                list.AddRange(item.Value.Select(r => new CopyPasteResultViewModel.ResultViewModel($"•  {r.Name}", valid, new Thickness(20d, 0, 0, 0))));
+            }
+        }
+    }
+}

@@ -1,0 +1,64 @@
+using System;
+using System.Threading.Tasks;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.UI.Common.Commands;
+using SoldeVik.TelroDor.Tools.MapOverlay;
+using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.Utilities;
+using SoldeVik.TelroDor.WinForms;
+namespace SoldeVik.TelroDor.UI.Tools.MapOverlay
+{
+    public sealed class HideAllItem: BaseCommandItem
+    {
+        public HideAllItem()
+        {
+            XtSingleton<OverlayManager>.Instance.OverlaysChanged += OnIsEnabledPropertyChanged;
+            Caption = "";
+            TooltipHeading = "";
+            SmallImage = ImageResources.HideAll16;
+            LargeImage = ImageResources.HideAll32;
+            Category = ToolCategories.MapOverlay;
+            DisplayName = "";
+            Tooltip = "";
+        }
+
+        private void OnIsEnabledPropertyChanged(object? sender, EventArgs e)
+        {
+            IMapHolder mapHolder = ArcGIS.ArcGISProHostedPanes.Current.GetProPaneInFocus();
+            bool isEnabled = XtSingleton<OverlayManager>.Instance.HasOverlays(mapHolder);
+            IsEnabled = isEnabled;
+        }
+        
+        private bool m_enabled;
+        /// <inheritdoc />
+        public override bool IsEnabled
+        {
+            get => m_enabled;
+            protected set
+            {
+                if ( m_enabled != value )
+                {
+                    m_enabled = value;
+                    
+                    this.Notify(nameof(IsEnabled));
+                }
+            }
+        }
+        
+        /// <inheritdoc />
+        protected override Task Invoke()
+        {
+            StatisticsRecorder.RecordStart(DisplayName, StatisticsPropertyType.Click);
+            try
+            {
+                IMapHolder mapHolder = ArcGIS.ArcGISProHostedPanes.Current.GetProPaneInFocus();
+                XtSingleton<OverlayManager>.Instance.HideAll(mapHolder);
+                return Task.CompletedTask;
+            }
+            finally
+            {
+                StatisticsRecorder.RecordEnd(DisplayName, false);
+            }
+        }
+    }
+}

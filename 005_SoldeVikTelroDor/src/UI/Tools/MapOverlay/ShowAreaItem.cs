@@ -1,0 +1,54 @@
+using System;
+using System.ComponentModel;
+using System.Threading.Tasks;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.UI.Common.Commands;
+using SoldeVik.TelroDor.Tools.MapOverlay;
+using SoldeVik.TelroDor.Utilities;
+using SoldeVik.TelroDor.WinForms;
+namespace SoldeVik.TelroDor.UI.Tools.MapOverlay
+{
+    public sealed class ShowAreaItem: BaseCommandItem, IToolStatus, ICommandDescriptor, INotifyPropertyChanged
+    {
+        private readonly ShowAreaTool f_tool;
+
+        public ShowAreaItem()
+        {
+            f_tool = XtSingleton<ShowAreaTool>.Instance;
+            f_tool.IsEnabledPropertyChanged += OnIsEnabledPropertyChanged;
+            Caption = f_tool.Caption;
+            TooltipHeading = f_tool.Caption;
+            SmallImage = f_tool.SmallImage;
+            LargeImage = f_tool.LargeImage;
+            Category = f_tool.Category;
+            DisplayName = f_tool.Caption;
+            Tooltip = f_tool.Tooltip;
+        }
+
+        /// <inheritdoc />
+        public override bool IsEnabled => f_tool.IsEnabled;
+
+        /// <inheritdoc />
+        public override bool IsChecked => f_tool.IsChecked;
+
+        /// <inheritdoc />
+        protected override Task Invoke()
+        {
+            return f_tool.Invoke();
+        }
+
+        /// <inheritdoc />
+        protected override void Dispose()
+        {
+            f_tool.IsEnabledPropertyChanged -= OnIsEnabledPropertyChanged;
+            this.Disconnect();
+        }
+
+        private void OnIsEnabledPropertyChanged(object? sender, EventArgs e)
+        {
+            this.Notify(nameof(IsEnabled));
+            this.Notify(nameof(IsChecked));
+        }
+        
+    }
+}

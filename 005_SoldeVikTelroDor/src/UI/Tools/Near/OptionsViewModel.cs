@@ -1,0 +1,24 @@
+using SoldeVik.TelroDor.Tools.Near;
+using SoldeVik.TelroDor.UI.ViewModels;
+
+using SoldeVik.TelroDor.Internal;
+
+namespace SoldeVik.TelroDor.UI.Tools.Near
+{
+    public sealed class OptionsViewModel : SoldeVik.TelroDor.UI.ViewModels.ParameterPageViewModel
+    {
+        public OptionsViewModel(IParameter nearFeaturesCountParameter, LinearUnitParameter searchRadiusParameter) :
+          base(nearFeaturesCountParameter, searchRadiusParameter)
+        {
+            _title = SingletonHolder1718.GetTitle();
+            NearestFeaturesCountViewModel = new SoldeVik.TelroDor.UI.ViewModels.DistanceSelectorViewModel(nearFeaturesCountParameter);
+            ViewModelBinder.Bind(this, NearestFeaturesCountViewModel);
+            SearchRadiusViewModel = new SoldeVik.TelroDor.UI.ViewModels.DistanceSelectorViewModel(searchRadiusParameter);
+            ViewModelBinder.Bind(this, SearchRadiusViewModel);
+        }
+
+        public SoldeVik.TelroDor.UI.ViewModels.DistanceSelectorViewModel NearestFeaturesCountViewModel { get; }
+
+        public SoldeVik.TelroDor.UI.ViewModels.DistanceSelectorViewModel SearchRadiusViewModel { get; }
+    }
+}

@@ -1,0 +1,52 @@
+using SoldeVik.TelroDor.Tools.Statistics;
+
+namespace SoldeVik.TelroDor.UI.Tools.Search
+{
+    using System;
+    using System.Threading.Tasks;
+    using ArcGIS.Desktop.Mapping;
+    using Internal;
+    using UI.Common.Commands;
+    using UI.Common.UIUtils;
+    using Utilities;
+    using ViewModels;
+
+    public class ShowInFolderItem : BaseCommandItem
+    {
+        private readonly MapSourceProvider _sourceProvider;
+
+        public ShowInFolderItem() : base()
+        {
+            _sourceProvider = XtSingleton<MapSourceProvider>.Instance;
+            _sourceProvider.StateChanged += OnPropertyChanged;
+        }
+
+        public override bool IsEnabled => _sourceProvider.CanShowInCatalog;
+
+        protected override async Task Invoke()
+        {
+            using (Statistics.TrackClickMetric(this))
+            {
+                string path = await _sourceProvider.GetSelectedPathAsync();
+                if (!string.IsNullOrEmpty(path))
+                {
+                    if (PathUtils.IsWebPath(path))
+                    {
+                        Messager.ShowError(Messager.Owner, Messager.UnsupportedPathMessage, Messager.ErrorCaption);
+                        return;
+                    }
+
+                    await _sourceProvider.ShowAsync(path);
+                }
+            }
+        }
+
+        protected override void Dispose()
+        {
+            _sourceProvider.StateChanged -= OnPropertyChanged;
+            base.Dispose();
+        }
+
+        void OnPropertyChanged(object sender, EventArgs e) => OnPropertyChanged(nameof(IsEnabled));
+    }
+}

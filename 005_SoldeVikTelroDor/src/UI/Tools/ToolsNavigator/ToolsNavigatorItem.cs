@@ -1,0 +1,55 @@
+using System;
+using System.Threading.Tasks;
+using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.Tools.ToolsNavigator;
+using SoldeVik.TelroDor.UI.Common.Commands;
+using SoldeVik.TelroDor.Utilities;
+
+namespace SoldeVik.TelroDor.UI.Tools.ToolsNavigator
+{
+    /// <summary>
+    /// Button implementation to show the tool in the top ribbon.
+    /// </summary>
+    public sealed class ToolsNavigatorItem : BaseCommandItem
+    {
+        private readonly ToolsNavigatorTool _toolsNavigatorTool;
+        public override bool IsChecked => _toolsNavigatorTool.IsChecked;
+        public ToolsNavigatorItem()
+        {
+            //Get the tool
+            _toolsNavigatorTool = XtSingleton<ToolsNavigatorTool>.Instance;
+            //When IsChecked property changed (set in tool constructor) then the UI (toggle) is updated
+            _toolsNavigatorTool.IsCheckedChanged += OnToolIsCheckedChanged;
+            Caption = _toolsNavigatorTool.Caption;
+            Title = _toolsNavigatorTool.Caption;
+            Image = _toolsNavigatorTool.Image;
+            CommandGuid = _toolsNavigatorTool.Guid;
+            IsCheckable = true;
+        }
+
+        protected override Task Invoke()
+        {
+            try
+            {
+                Globals.StatisticsTabViewModel.UsageStatisticsWriter(CommandGuid);       //Statistics
+                _toolsNavigatorTool.Invoke();
+            }
+            finally
+            {
+                Globals.StatisticsTabViewModel.UsageStatisticsWriter(CommandGuid, false);//Statistics
+            }
+            return Task.CompletedTask;
+        }
+
+        protected override void Dispose()
+        {
+            _toolsNavigatorTool.IsCheckedChanged -= OnToolIsCheckedChanged;
+            GC.SuppressFinalize(this);
+        }
+
+        private void OnToolIsCheckedChanged(object sender, EventArgs e)
+        {
+            NotifyPropertyChanged("IsChecked");
+        }
+    }
+}

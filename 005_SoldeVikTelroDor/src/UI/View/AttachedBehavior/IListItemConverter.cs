@@ -1,0 +1,8 @@
+namespace SoldeVik.TelroDor.UI.View.AttachedBehavior
+{
+	public interface IListItemConverter
+	{
+		object Convert(object masterListItem);
+		object ConvertBack(object targetListItem);
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace SoldeVik.TelroDor.UI.View
+{
+	[Serializable]
+	public enum AutoCompleteSelectionMode
+	{
+		Single,
+		Multiple
+	}
+}

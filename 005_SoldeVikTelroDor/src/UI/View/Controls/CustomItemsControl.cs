@@ -1,0 +1,12 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace SoldeVik.TelroDor.UI.View.Controls
+{
+    public class CustomItemsControl : ItemsControl
+    {
+        protected override DependencyObject GetContainerForItemOverride() => new RelativeContainer();
+
+        protected override bool IsItemItsOwnContainerOverride(object item) => false;
+    }
+}

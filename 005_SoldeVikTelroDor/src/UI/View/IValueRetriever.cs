@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.UI.View
+{
+	public interface IValueRetriever
+	{
+		object GetValue(object item);
+	}
+}

@@ -1,0 +1,8 @@
+namespace SoldeVik.TelroDor.UI.View
+{
+	public enum LayerImageType
+	{
+		Symbol,
+		Geometry
+	}
+}

@@ -1,0 +1,9 @@
+namespace SoldeVik.TelroDor.UI.View
+{
+	public enum LogicalOperationType
+	{
+		Or,
+		And,
+		Xor
+	}
+}

@@ -1,0 +1,9 @@
+namespace SoldeVik.TelroDor.UI.View.MapScaleManager
+{
+	public enum PreventChildrenClippingMethod
+	{
+		None,
+		SnapToLimits,
+		Hide
+	}
+}

@@ -1,0 +1,14 @@
+namespace SoldeVik.TelroDor.UI.View
+{
+	public enum NumberRelationType
+	{
+		//⩵ ≠ > ≥ < ≤
+
+		Equal,
+		NotEqual,
+		Greater,
+		GreaterOrEqual,
+		Less,
+		LessOrEqual
+	}
+}

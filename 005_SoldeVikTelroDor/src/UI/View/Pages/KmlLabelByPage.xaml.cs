@@ -1,0 +1,23 @@
+using System.Windows.Controls;
+using SoldeVik.TelroDor.Tools;
+using SoldeVik.TelroDor.Model;
+
+namespace SoldeVik.TelroDor.UI.View.Pages
+{
+    /// <summary>
+    /// Interaction logic for KmlLabelByPage.xaml
+    /// </summary>
+    public partial class KmlLabelByPage : UserControl, ICustomControl
+    {
+        public KmlLabelByPage()
+        {
+            InitializeComponent();
+        }
+
+        public System.Windows.UIElement GetDefaultElement()
+        {
+            //Place where their is a starting point, return your default element
+            return dontLabelOption;
+        }
+    }
+}

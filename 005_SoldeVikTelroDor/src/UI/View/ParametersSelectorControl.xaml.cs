@@ -1,0 +1,52 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using SoldeVik.TelroDor.Extensions;
+
+namespace SoldeVik.TelroDor.UI.View
+{
+    public partial class ParametersSelectorControl : UserControl, ICustomControl
+    {
+        public ParametersSelectorControl()
+        {
+            InitializeComponent();
+            Tools.XmlTools.UpdateStyles(this);
+        }
+
+        public UIElement GetDefaultElement()
+        {
+            return parametersGrid;
+        }
+
+        private void DataGridCell_GotFocus(object sender, RoutedEventArgs e)
+        {
+            // Lookup for the source to be DataGridCell
+            if (e.OriginalSource is DataGridCell cell)
+            {
+                if (sender is DataGrid grid)
+                    try
+                    {
+                        grid.BeginEdit(e);
+
+                        if (GetFirstChildByType<Control>(cell) is Control control)
+                        {
+                            control.Focus();
+
+                            if (control is TextBox textBox)
+                                textBox.SelectAll();
+
+                            if (control is AutoCompleteBox autoCompleteBox)
+                                autoCompleteBox.SelectAll();
+
+                            if (control is ComboBox comboBox)
+                                comboBox.IsDropDownOpen = true;
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        ExceptionHandler.Handle(ex, "Failed to start editing the focused parameter cell.");
+                    }
+            }
+        }
+    }
+}

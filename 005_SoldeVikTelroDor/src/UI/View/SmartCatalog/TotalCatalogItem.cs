@@ -1,0 +1,34 @@
+using System.Threading.Tasks;
+using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.UI.Common.Commands;
+using SoldeVik.TelroDor.UI.Views;
+
+namespace SoldeVik.TelroDor.UI.View.SmartCatalog
+{
+  public class TotalCatalogItem : BaseCommandItem
+  {
+    public TotalCatalogItem()
+    {
+      this.Caption = "";
+      this.ToolTip = "";
+      this.SmallImage = StatisticsImages.TotalCatalogSmall;
+      this.LargeImage = StatisticsImages.TotalCatalogLarge;
+      this.Group = CommandGroups.Statistics;
+      this.Header = "";
+      this.ParentMenuHeader = "";
+    }
+
+    protected override Task Invoke()
+    {
+      try
+      {
+        TelroDorButton.AllStatisticsDataTask = false;
+        return StatisticsHelper.Statistics();
+      }
+      finally
+      {
+        TelroDorButton.StatisticsWindow(this.Caption, false, new StatisticsPropertyType[0]);
+      }
+    }
+  }
+}

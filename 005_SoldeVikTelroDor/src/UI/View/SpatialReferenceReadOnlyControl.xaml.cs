@@ -1,0 +1,27 @@
+using System.Windows;
+using System.Windows.Controls;
+using SoldeVik.TelroDor.Commands;
+
+namespace SoldeVik.TelroDor.UI.View
+{
+    public partial class SpatialReferenceReadOnlyControl : UserControl
+    {
+        public SpatialReferenceReadOnlyControl()
+        {
+            InitializeComponent();
+        }
+
+        public static readonly DependencyProperty ApplyXtoolsThemeProperty =
+            DependencyProperty.Register(
+                  name: nameof(ApplyXtoolsTheme),
+                  propertyType: typeof(bool),
+                  ownerType: typeof(SpatialReferenceReadOnlyControl),
+                  typeMetadata: new PropertyMetadata(defaultValue: false, propertyChangedCallback: (d, e) => { if ((bool)e.NewValue == true) Tools.XmlTools.UpdateStyles((FrameworkElement)d); }));
+        
+        public bool ApplyXtoolsTheme
+        {
+            get { return (bool)GetValue(ApplyXtoolsThemeProperty); }
+            set { SetValue(ApplyXtoolsThemeProperty, value); }
+        }
+    }
+}

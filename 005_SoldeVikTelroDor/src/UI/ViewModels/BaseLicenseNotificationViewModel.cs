@@ -1,0 +1,35 @@
+namespace SoldeVik.TelroDor.UI.ViewModels
+{
+	using System;
+	using System.Runtime.CompilerServices;
+	using SoldeVik.TelroDor.ArcGISPro;
+	public abstract class BaseLicenseNotificationViewModel : BaseViewModel, IDisposable
+	{
+		protected int _daysLeft;
+		protected int _maintenanceDaysLeft;
+		public CommandViewModel[] Commands { get; protected set; }
+		public abstract string InformationHeader { get; }
+		public abstract string InformationText { get; }
+		protected string FormatDaysLeft(string formatString, int daysLeft)
+		{
+			string result = string.Empty;
+			if (daysLeft == 1)
+			{
+				result = string.Format(formatString, Resources.OneDay);
+			}
+			else if (daysLeft > 1 && daysLeft < 5)
+			{
+				result = string.Format(formatString, string.Format(Resources.FewDays, daysLeft.ToString()));
+			}
+			else
+			{
+				result = string.Format(formatString, string.Format(Resources.ManyDays, daysLeft.ToString()));
+			}
+			return result;
+		}
+		public void Dispose()
+		{
+			GC.SuppressFinalize(this);
+		}
+	}
+}

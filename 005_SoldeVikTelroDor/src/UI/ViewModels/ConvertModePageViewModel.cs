@@ -1,0 +1,12 @@
+using SoldeVik.TelroDor.Enums;
+using SoldeVik.TelroDor.Tools.Parameters;
+using SoldeVik.TelroDor.UI.ViewModels.Pages;
+
+namespace SoldeVik.TelroDor.UI.ViewModels;
+
+public sealed class ConvertModePageViewModel : EnumValuePageViewModel<XyConvertMode>
+{
+  public ConvertModePageViewModel(EnumValueParameter<XyConvertMode> parametersParameter) : base(parametersParameter)
+  {
+  }
+}

@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Input;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.Statistics;
+
+namespace SoldeVik.TelroDor.UI.ViewModels
+{
+    public sealed class CopyLayerPropertiesViewModel : BaseViewModel
+    {
+        public static readonly IEnumerable<LayerPropertyViewModel> AllKnownProperties =
+            CopyLayerProperties.DefineKnownProperties().Select(x => new LayerPropertyViewModel(x)).ToArray();
+
+        private IEnumerable<LayerPropertyViewModel>? _properties;
+
+        public CopyLayerPropertiesViewModel()
+        {
+            SelectAllCommand =
+                RelayCommand.Create(
+                    _ =>
+                    {
+                        StatisticsCollector.ReportCopyLayerPropertiesCommandAccessed(
+                            StatisticsPropertyType.SelectAll);
+                        EnumerateProperties(x => x.IsChecked = true);
+                    });
+            InvertSelectionCommand =
+                RelayCommand.Create(
+                    _ =>
+                    {
+                        StatisticsCollector.ReportCopyLayerPropertiesCommandAccessed(
+                            StatisticsPropertyType.InvertSelection);
+                        EnumerateProperties(x => x.IsChecked = !x.IsChecked);
+                    });
+            DeselectAllCommand =
+                RelayCommand.Create(
+                    _ =>
+                    {
+                        StatisticsCollector.ReportCopyLayerPropertiesCommandAccessed(
+                            StatisticsPropertyType.DeselectAll);
+                        EnumerateProperties(x => x.IsChecked = false);
+                    });
+        }
+
+        public string Title => Strings.XCopyLayerPropertyWindowTitle;
+
+        public string Label => Strings.XCopyLayerPropertyWindowLabel;
+
+        public IEnumerable<LayerPropertyViewModel> Properties
+        {
+            get => _properties ??= AllKnownProperties;
+            set => _properties = value;
+        }
+
+        public ICommand SelectAllCommand { get; }
+
+        public ICommand DeselectAllCommand { get; }
+
+        public ICommand InvertSelectionCommand { get; }
+
+        private void EnumerateProperties(Action<LayerPropertyViewModel> action)
+        {
+            if (action == null)
+            {
+                throw new ArgumentNullException(nameof(action));
+            }
+
+            var properties = Properties;
+
+            if (properties == null)
+            {
+                return;
+            }
+
+            foreach (var p in properties.ToList())
+            {
+                action(p);
+            }
+        }
+
+        public class LayerPropertyViewModel : BaseViewModel
+        {
+            private bool _isChecked;
+
+            public LayerPropertyViewModel(MapPropertyBase layerProperty)
+            {
+                Property = layerProperty;
+            }
+
+            public string Name => Property.Name;
+
+            public string Caption => Property.Caption;
+
+            public bool IsChecked
+            {
+                get => _isChecked;
+                set
+                {
+                    if (value == _isChecked)
+                    {
+                        return;
+                    }
+
+                    OnPropertyChanging(nameof(IsChecked));
+                    _isChecked = value;
+                    OnPropertyChanged(nameof(IsChecked));
+                }
+            }
+
+            public MapPropertyBase Property { get; }
+        }
+    }
+}

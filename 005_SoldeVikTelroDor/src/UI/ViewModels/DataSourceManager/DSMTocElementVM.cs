@@ -1,0 +1,939 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Input;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using SoldeVik.TelroDor.Common;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Tools.DataSourceManager;
+using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.UI.Common;
+using SoldeVik.TelroDor.Utilities;
+
+namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
+{
+    [DebuggerDisplay("Name - {DisplayName}")]
+    public class DSMTocElementVM : BaseViewModel, IDisposable
+    {
+        #region Constructors
+
+        public DSMTocElementVM(SearchableLayer tocElement, DSMTocElementVM parent = null)
+        {
+            // Properties
+            {
+                TocElement = tocElement;
+                Parent = parent;
+                ChangesHistoryVM = new DSMChangesHistoryVM(tocElement.DataSourceNode);
+                _isSelected = true;
+            }
+
+            // Events
+            {
+                ChangesHistoryVM.DataSourceSelected += OnChangesHistoryDataSourceSelected;
+                tocElement.Search.FoundDataSources.CollectionChanged += FoundDataSources_CollectionChanged;
+            }
+        }
+
+        internal static DSMTocElementVM Create(SearchableLayer item, DSMTocElementVM parent = null, Func<SearchableLayer, bool> initialFilter = null, Predicate<Object> liveFilter = null)
+        {
+            if (!item.HasChildren)
+            {
+                return new DSMTocElementLayerVM(item, parent);
+            }
+            else
+            {
+                return new DSMTocElementGroupVM(item, parent, initialFilter, liveFilter);
+            }
+        }
+
+        #endregion
+
+        #region Private Fields
+
+        private Boolean _disposed = false;
+        private Boolean _isVisible = true;
+        private Boolean? _isSelected;
+        private Boolean _changesHistoryPopupOpen;
+
+        #endregion
+
+        #region Protected Fields
+
+        protected ICommand _applyMappingsCommand;
+        protected ICommand _changeDataSourceCommand;
+        protected ICommand _changeDataStoreCommand;
+        protected ICommand _copyPathCommand;
+        protected ICommand _searchCommand;
+        protected ICommand _fixCommand;
+        protected ICommand _pastePathCommand;
+        protected ICommand _resetCommand;
+        protected ICommand _stopSearchingCommand;
+
+        #endregion
+
+        #region Internal Controls
+
+        internal DSMTocElementVM Parent { get; set; }
+
+        #endregion
+
+        #region Public Controls
+
+        public DSMChangesHistoryVM ChangesHistoryVM { get; set; }
+        public Boolean ChangesHistoryPopupOpen
+        {
+            get
+            {
+                return _changesHistoryPopupOpen;
+            }
+            set
+            {
+                _changesHistoryPopupOpen = value;
+                NotifyPropertyChanged("");
+            }
+        }
+        public SearchableLayer TocElement { get; set; }
+        private DataSourcePath DataSource => TocElement.DataSource;
+        protected DataSourceManagerTool Tool => XtSingleton<DataSourceManagerTool>.Instance;
+        #endregion
+
+        #region Restricted Controls
+
+        public virtual IEnumerable<IDSMChange> Changes
+        {
+            get
+            {
+                if (IsGroupLayer)
+                {
+                    yield break;
+                }
+
+                var originalDataSource = TocElement.DataSourceNode.OriginalDataSource;
+                var dataSource = DataSource;
+                if (Equals(dataSource, originalDataSource))
+                {
+                    yield break;
+                }
+
+                yield return new DSMDataSourceChange(originalDataSource, dataSource, TocElement.SearchMode);
+            }
+        }
+
+        public String WorkspacePath
+        {
+            get
+            {
+                var dataSource = this.DataSource;
+
+                if (dataSource == null)
+                    return null;
+
+                return dataSource.WorkspacePath;
+            }
+        }
+
+        public IEnumerable<DatasourceNode> DataSourceMappings
+        {
+            get
+            {
+                foreach (var item in Changes)
+                {
+                    var dataSourceChange = item as DSMDataSourceChange;
+                    if (dataSourceChange != null)
+                    {
+                        yield return new DatasourceNode(dataSourceChange.ParentDataSource, dataSourceChange.NewDataSource, Enumerable.Empty<DatasourceNode>());
+                        continue;
+                    }
+
+                    var tocElementChange = item as TocElementChange;
+                    if (tocElementChange == null)
+                    {
+                        continue;
+                    }
+
+                    foreach (var mapping in tocElementChange.Element.DataSourceMappings)
+                    {
+                        yield return mapping;
+                    }
+                }
+            }
+        }
+
+        public IEnumerable<Tuple<SearchableLayer, SearchMode?>> DataSourceReplacements
+        {
+            get
+            {
+                foreach (var item in Changes)
+                {
+                    var dataSourceChange = item as DSMDataSourceChange;
+                    if (dataSourceChange != null)
+                    {
+                        yield return Tuple.Create(TocElement, dataSourceChange.CompareReplaced);
+                        continue;
+                    }
+
+                    var tocElementChange = item as TocElementChange;
+                    if (tocElementChange == null)
+                    {
+                        continue;
+                    }
+
+                    foreach (var replacement in tocElementChange.Element.DataSourceReplacements)
+                    {
+                        yield return replacement;
+                    }
+                }
+            }
+        }
+
+        public ValidationState DataSourceState
+        {
+            get
+            {
+                if (IsGroupLayer || DataSource == null)
+                    return ValidationState.Valid;
+                else
+                {
+                    if (SearchInProgress)
+                        return ValidationState.Search;
+                    else
+                    {
+                        if (!IsValid)
+                        {
+                            return ValidationState.Invalid;
+                        }
+                        else
+                        {
+                            if (!String.Equals(DataSource.CatalogPath, TocElement.OriginalPath))
+                            {
+                                return ValidationState.Changed;
+                            }
+                            else
+                            {
+                                return ValidationState.Valid;
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        public Severity? DatastoreType
+        {
+            get
+            {
+                return TocElement.DataStoreType;
+            }
+        }
+        public String DisplayName
+        {
+            get
+            {
+                var r = TocElement.Name;
+                
+                if (r is null)
+                r = String.Empty;
+                
+                return r is not null ? r : "";
+            }
+        }
+
+        public Int32 FoundItemsCount
+        {
+            get
+            {
+                return TocElement.Search.FoundDataSources.Count;
+            }
+        }
+        public String FullPath
+        {
+            get
+            {
+                var dataSource = this.DataSource;
+                if (dataSource == null)
+                    return null;
+
+                return dataSource.Path;
+            }
+            set
+            {
+                DoManualChangePath(value);
+                NotifyPropertyChanged("");
+            }
+        }
+
+        public GeometryType GeometryType
+        {
+            get
+            {
+                return TocElement.GeometryType;
+            }
+        }
+        public virtual Boolean IsChanged
+        {
+            get
+            {
+                var change = TocElement.SearchMode;
+                return change.HasValue;
+            }
+        }
+        
+        public Boolean IsGroupLayer
+        {
+            get
+            {
+                return TocElement.Group != null;
+            }
+        }
+        public Boolean IsFeatureLayer
+        {
+            get
+            {
+                return TocElement.IsFeatureLayer;
+            }
+        }
+        public Boolean IsRaster
+        {
+            get
+            {
+                return TocElement.IsRaster;
+            }
+        }
+
+        public Boolean IsTable
+        {
+            get
+            {
+                return TocElement.IsTable;
+            }
+        }
+        public virtual Boolean? IsSelected
+        {
+            get
+            {
+                return _isSelected;
+            }
+            set
+            {
+                if (_isSelected == value)
+                {
+                    return;
+                }
+                _isSelected = value;
+                NotifyPropertyChanged("");
+            }
+        }
+        public virtual Boolean IsValid
+        {
+            get
+            {
+                return TocElement.IsValid;
+            }
+        }
+
+        public Boolean NeedFix
+        {
+            get
+            {
+                return !TocElement.IsValid;
+            }
+        }
+
+        public Boolean NeedReset
+        {
+            get
+            {
+                return DataSource != null && !Equals(DataSource, TocElement.DataSourceNode.OriginalDataSource);
+            }
+        }
+
+        public Boolean SearchInProgress
+        {
+            get
+            {
+                return TocElement.IsSearching;
+            }
+            set
+            {
+                TocElement.IsSearching = value;
+                NotifyPropertyChanged("");
+                NotifyPropertyChanged(string.Empty);
+            }
+        }
+        public Boolean Selectable
+        {
+            get
+            {
+                return !TocElement.HasChildren;
+            }
+        }
+
+        public Boolean IsVisible
+        {
+            get
+            {
+                return _isVisible;
+            }
+            set
+            {
+                _isVisible = value;
+                NotifyPropertyChanged("");
+            }
+        }
+
+        public Boolean ShowDataSourcePath
+        {
+            get
+            {
+                return !IsGroupLayer && !SearchInProgress;
+            }
+        }
+        public Boolean ShowFoundItemsCounter
+        {
+            get
+            {
+                return SearchInProgress && TocElement.Search.IsStarted && FoundItemsCount > 0;
+            }
+        }
+        public Boolean ShowOptions
+        {
+            get
+            {
+                return !IsGroupLayer && !SearchInProgress && DataSourceState != ValidationState.Invalid;
+            }
+        }
+        public Boolean ShowSearchProgress
+        {
+            get
+            {
+                return !IsGroupLayer && SearchInProgress;
+            }
+        }
+
+        public ICommand ApplyMappings
+        {
+            get
+            {
+                if (_applyMappingsCommand == null)
+                {
+                    _applyMappingsCommand = new RelayCommand
+                    (
+                        (p) =>
+                        {
+                            if (!(p is IDictionary<String, String> dataSourcesMapping))
+                            {
+                                return;
+                            }
+
+                            var fullPath = FullPath;
+
+                            if (String.IsNullOrEmpty(fullPath))
+                            {
+                                return;
+                            }
+
+                            // -> Apply
+                            if (!dataSourcesMapping.TryGetValue(fullPath, out var newDataSourcePath))
+                            {
+                                return;
+                            }
+                            ExecuteLongOperation(async () =>
+                            {
+                                await Tool.ChangeDataSourceAsync(TocElement, newDataSourcePath, TocElement.CancellationToken);
+                                TocElement.SearchMode = SearchMode.Replaced;
+                                Application.Current.Dispatcher.Invoke(new Action(TocElement.RefreshSearch));
+                            }
+                            );
+                            
+                        }
+                    );
+                }
+                return _applyMappingsCommand;
+            }
+        }
+        public virtual ICommand ChangeCommand
+        {
+            get
+            {
+                if (_changeDataSourceCommand == null)
+                {
+                    _changeDataSourceCommand = new RelayCommand
+                    (
+                        (p) =>
+                        {
+                            if (SearchInProgress)
+                            {
+                                return;
+                            }
+
+                            var dataSourceNode = TocElement.DataSourceNode;
+                            var dataSourcePath = dataSourceNode == null ? null : dataSourceNode.DataSource;
+
+                            if (dataSourcePath == null)
+                            {
+                                return;
+                            }
+
+                            // -> Apply
+                            var newDataSourcePath = p as String;
+                            if (newDataSourcePath == null)
+                            {
+                                Tool.Statistics.RecordStart(StatisticsPropertyType.ChangeTocElementExecuted);
+
+                                newDataSourcePath = Tool.XtPath;
+
+                                if (String.IsNullOrWhiteSpace(newDataSourcePath))
+                                {
+                                    return;
+                                }
+                            }
+                            ExecuteLongOperation(async () =>
+                            {
+                                await Tool.ChangeDataSourceAsync(TocElement, newDataSourcePath, TocElement.CancellationToken);
+                                TocElement.SearchMode = SearchMode.Replaced;
+                                Application.Current.Dispatcher.Invoke(new Action(TocElement.RefreshSearch));
+                            }
+                            );
+                        },
+                        (_) =>
+                        {
+                            return !IsGroupLayer && !SearchInProgress;
+                        }
+                    );
+                }
+                return _changeDataSourceCommand;
+            }
+        }
+        public virtual ICommand ChangeDataStoreCommand
+        {
+            get
+            {
+                if (_changeDataStoreCommand == null)
+                {
+                    _changeDataStoreCommand = new RelayCommand
+                    (
+                        (p) =>
+                        {
+                            // -> Apply
+                            var newWorkspacePath = p as String;
+                            if (!String.IsNullOrWhiteSpace(newWorkspacePath))
+                            {
+                                var datasetType = CurrentFolderVM.GetDatasetType(newWorkspacePath);
+                                var datasetName = "";
+                                if (DataSource.WorkspaceType == Severity.Geodatabase)
+                                {
+                                    if (datasetType == Severity.Geodatabase)
+                                    {
+                                        datasetName = DataSource.DatasetPath;
+                                    }
+                                    else
+                                    {
+                                        datasetName = System.IO.Path.GetFileNameWithoutExtension(DataSource.CatalogPath);
+                                    }
+                                }
+                                else
+                                {
+                                    datasetName = System.IO.Path.GetFileNameWithoutExtension(DataSource.CatalogPath);
+                                }
+                                
+                                ExecuteLongOperation(async () =>
+                                {
+                                    await Tool.ChangeDataSourceAsync(TocElement, System.IO.Path.Combine(newWorkspacePath, datasetName), TocElement.CancellationToken);
+                                    TocElement.SearchMode = SearchMode.Replaced;
+                                    Application.Current.Dispatcher.Invoke(new Action(TocElement.RefreshSearch));
+                                }
+                                );
+                            }
+                        },
+                        (_) =>
+                        {
+                            return !IsGroupLayer && !SearchInProgress;
+                        }
+                    );
+                }
+                return _changeDataStoreCommand;
+            }
+        }
+
+        public ICommand CopyPathCommand
+        {
+            get
+            {
+                if (_copyPathCommand == null)
+                {
+                    _copyPathCommand = new RelayCommand
+                    (
+                        (p) =>
+                        {
+                            switch (p as Boolean?)
+                            {
+                                case true:
+                                    Tool.Statistics.RecordStart(StatisticsPropertyType.CopyPathSelectedExecuted);
+                                    break;
+                                default: break;
+                            }
+                            Clipboard.SetText(DataSource.ToString());
+                            NotifyPropertyChanged(string.Empty);
+                        },
+                        (_) =>
+                        {
+                            return !IsGroupLayer && IsValid && !SearchInProgress;
+                        }
+                    );
+                }
+                return _copyPathCommand;
+            }
+        }
+
+        public virtual ICommand PastePathCommand
+        {
+            get
+            {
+                if (_pastePathCommand == null)
+                {
+                    _pastePathCommand = new RelayCommand
+                    (
+                        (p) =>
+                        {
+                            if (SearchInProgress)
+                            {
+                                return;
+                            }
+
+                            switch (p as Boolean?)
+                            {
+                                case true:
+                                    Tool.Statistics.RecordStart(StatisticsPropertyType.PastePathTocElementExecuted);
+                                    break;
+                                default: break;
+                            }
+
+                            var workspacePath = Clipboard.GetText();
+
+                            if (String.IsNullOrWhiteSpace(workspacePath))
+                            {
+                                return;
+                            }
+                            var datasetType = CurrentFolderVM.GetDatasetType(workspacePath);
+                            var datasetName = "";
+                            if (DataSource.WorkspaceType == Severity.Geodatabase)
+                            {
+                                if (datasetType == Severity.Geodatabase)
+                                {
+                                    datasetName = DataSource.DatasetPath;
+                                }
+                                else
+                                {
+                                    datasetName = System.IO.Path.GetFileNameWithoutExtension(DataSource.CatalogPath);
+                                }
+                            }
+                            else
+                            {
+                                datasetName = System.IO.Path.GetFileNameWithoutExtension(DataSource.CatalogPath);
+                            }
+                            ExecuteLongOperation(async () =>
+                            {
+                                await Tool.ChangeDataSourceAsync(TocElement, System.IO.Path.Combine(workspacePath, datasetName), TocElement.CancellationToken);
+                                TocElement.SearchMode = SearchMode.Replaced;
+                                Application.Current.Dispatcher.Invoke(new Action(TocElement.RefreshSearch));
+                            }
+                            );
+                        },
+                        (_) =>
+                        {
+                            return !IsGroupLayer && Clipboard.ContainsText() && !SearchInProgress;
+                        }
+                    );
+                }
+                return _pastePathCommand;
+            }
+        }
+
+        public virtual ICommand SearchCommand
+        {
+            get
+            {
+                if (_searchCommand == null)
+                {
+                    _searchCommand = new RelayCommand
+                    (
+                        (p) =>
+                        {
+                            if (NeedFix || SearchInProgress)
+                            {
+                                return;
+                            }
+
+                            switch (p as Boolean?)
+                            {
+                                case true:
+                                    Tool.Statistics.RecordStart(StatisticsPropertyType.SearchTocElementExecuted);
+                                    break;
+                                default: break;
+                            }
+                            ExecuteLongOperation
+                            (
+                                async () =>
+                                {
+                                    await Tool.FindDataSources(TocElement, false, null, null);
+                                    TocElement.StopSearch();
+                                }
+                            );
+                        },
+                        (_) =>
+                        {
+                            return !IsGroupLayer && !NeedFix && !SearchInProgress;
+                        }
+                    );
+                }
+                return _searchCommand;
+            }
+        }
+
+        public virtual ICommand FixCommand
+        {
+            get
+            {
+                if (_fixCommand == null)
+                {
+                    _fixCommand = new RelayCommand
+                    (
+                        (p) =>
+                        {
+                            if (!NeedFix || SearchInProgress)
+                            {
+                                return;
+                            }
+
+                            switch (p as Boolean?)
+                            {
+                                case true:
+                                    Tool.Statistics.RecordStart(StatisticsPropertyType.FixTocElementExecuted);
+                                    Tool.OnFixStarted();
+                                    break;
+                                default: break;
+                            }
+                            ExecuteLongOperation(() => Tool.FindDataSources(TocElement, true, null, null));
+                        },
+                        (_) =>
+                        {
+                            return !IsGroupLayer && NeedFix && !SearchInProgress;
+                        }
+                    );
+                }
+                return _fixCommand;
+            }
+        }
+
+        public virtual ICommand StopSearchingCommand
+        {
+            get
+            {
+                if (_stopSearchingCommand == null)
+                {
+                    _stopSearchingCommand = new RelayCommand
+                    (
+                        (p) =>
+                        {
+                            switch (p as Boolean?)
+                            {
+                                case true:
+                                    Tool.Statistics.RecordStart(StatisticsPropertyType.StopSearchingTocElementExecuted);
+                                    break;
+                                default: break;
+                            }
+                            try
+                            {
+                                SearchInProgress = false;
+                                TocElement.StopSearch();
+                            }
+                            catch
+                            {
+
+                            }
+                        },
+                        (_) =>
+                        {
+                            return !IsGroupLayer && SearchInProgress;
+                        }
+                    );
+                }
+                return _stopSearchingCommand;
+            }
+        }
+
+        public virtual ICommand ResetCommand
+        {
+            get
+            {
+                if (_resetCommand == null)
+                {
+                    _resetCommand = new RelayCommand
+                    (
+                        (p) =>
+                        {
+                            switch (p as Boolean?)
+                            {
+                                case true:
+                                    Tool.Statistics.RecordStart(StatisticsPropertyType.ResetTocElementExecuted);
+                                    break;
+                                default: break;
+                            }
+                            TocElement.StopSearch();
+                            TocElement.Reset();
+                            UpdateElement();
+                        },
+                        (_) =>
+                        {
+                            return !IsGroupLayer && NeedReset && !SearchInProgress;
+                        }
+                    );
+                }
+                return _resetCommand;
+            }
+        }
+
+        #endregion
+
+        #region Public Methods
+
+        public void Dispose()
+        {
+            Dispose(true);
+        }
+
+        public virtual void UnsubscribeFromChildrenEvents()
+        {
+        }
+
+        #endregion
+
+        #region Protected Methods
+
+        protected void ExecuteLongOperation(Func<Task> operation)
+        {
+            if (SearchInProgress)
+            {
+                return;
+            }
+
+            SearchInProgress = true;
+            NotifyPropertyChanged(string.Empty);
+            _ = QueuedTask.Run
+            (
+                async () =>
+                {
+                    try
+                    {
+                        await operation();
+                    }
+                    finally
+                    {
+                        SearchInProgress = false;
+                        Tool.NotifyPropertyChanged(string.Empty);
+                    }
+                }
+            );
+        }
+
+        #endregion
+
+        #region Private Methods
+
+        private void Dispose(Boolean disposing)
+        {
+            if (_disposed == false)
+            {
+                _disposed = true;
+                StopSearchingCommand.Execute(false);
+                UnsubscribeFromChildrenEvents();
+            }
+
+            if (disposing)
+            {
+                TocElement.Search.FoundDataSources.CollectionChanged -= FoundDataSources_CollectionChanged;
+            }
+        }
+
+        public void DoChangeDataSource(String newWorkspacePath)
+        {
+            if (String.IsNullOrWhiteSpace(newWorkspacePath))
+            {
+                return;
+            }
+
+            var datasetType = CurrentFolderVM.GetDatasetType(newWorkspacePath);
+            var datasetName = "";
+            if (DataSource.WorkspaceType == Severity.Geodatabase)
+            {
+                if (datasetType == Severity.Geodatabase)
+                {
+                    datasetName = DataSource.DatasetPath;
+                }
+                else
+                {
+                    datasetName = System.IO.Path.GetFileNameWithoutExtension(DataSource.CatalogPath);
+                }
+            }
+            else
+            {
+                datasetName = System.IO.Path.GetFileNameWithoutExtension(DataSource.CatalogPath);
+            }
+
+            ExecuteLongOperation
+            (
+                async () =>
+                {
+                    await Tool.ChangeDataSourceAsync(TocElement, System.IO.Path.Combine(newWorkspacePath, datasetName), TocElement.CancellationToken);
+                    TocElement.SearchMode = SearchMode.Replaced;
+                    Application.Current.Dispatcher.Invoke(new Action(TocElement.RefreshSearch));
+                }
+            );
+        }
+
+        private void DoManualChangePath(String value)
+        {
+            Tool.Statistics.RecordStart(StatisticsPropertyType.PastePathTocElementExecuted);
+
+            ExecuteLongOperation
+            (
+                async () =>
+                {
+                    await Tool.ChangeDataSourceAsync(TocElement, value, default(CancellationToken));
+                    TocElement.SearchMode = SearchMode.Replaced;
+                    Application.Current.Dispatcher.Invoke(new Action(TocElement.RefreshSearch));
+                }
+            );
+        }
+
+        private void OnChangesHistoryDataSourceSelected(Object sender, DataSourcePath dataSource)
+        {
+            TocElement.DataSource = dataSource;
+            TocElement.SearchMode = SearchMode.Selected;
+            Application.Current.Dispatcher.Invoke(new Action(TocElement.RefreshSearch));
+            ChangesHistoryPopupOpen = false;
+            UpdateElement();
+        }
+
+        private void FoundDataSources_CollectionChanged(Object sender, NotifyCollectionChangedEventArgs e)
+        {
+            NotifyPropertyChanged("");
+            NotifyPropertyChanged("");
+        }
+
+        internal void UpdateElement()
+        {
+            NotifyPropertyChanged("");
+            NotifyPropertyChanged(string.Empty);
+        }
+
+        #endregion
+    }
+}

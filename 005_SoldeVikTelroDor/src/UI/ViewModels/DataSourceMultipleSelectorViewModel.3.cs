@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.Controls.ItemListControl;
+using SoldeVik.TelroDor.Internal;
+
+namespace SoldeVik.TelroDor.UI.ViewModels;
+
+public sealed partial class DataSourceMultipleSelectorViewModel : ParameterPageViewModel, IHistoryViewModel
+{
+    private void AttachHandlers()
+    {
+        if (History != null)
+        {
+            History.ItemsChanged -= OnDataSourcesRefreshed;
+        }
+
+        History = CreateHistory();
+        History.ItemsChanged += OnDataSourcesRefreshed;
+    }
+
+    private void RefreshItems()
+    {
+        if (Favorites != null)
+        {
+            Favorites.ItemsChanged -= OnSourceChangedAsync;
+        }
+
+        Favorites = CreateFavorites();
+        Favorites.ItemsChanged += OnSourceChangedAsync;
+
+        foreach (DataSourceItem i in Favorites.Items)
+        {
+            SubscribeItem(i, true);
+        }
+    }
+
+    private void SubscribeItem(DataSourceItem item, bool subscribe)
+    {
+        if (item == null)
+        {
+            return;
+        }
+
+        if (subscribe)
+        {
+            PropertyChangedEventManager.AddHandler(item, OnItemPropertyChangedAsync, StringResourceDecoder.Decrypt("", 57563));
+            return;
+        }
+
+        PropertyChangedEventManager.RemoveHandler(item, OnItemPropertyChangedAsync, StringResourceDecoder.Decrypt("", 57563));
+    }
+
+    private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+    {
+        ItemsView.Refresh();
+    }
+
+    private bool IsFavorite(string path)
+    {
+        if (string.IsNullOrEmpty(path))
+        {
+            return false;
+        }
+
+        return Favorites.Items.Any(fav => fav.Path == path);
+    }
+
+    private void OnViewModelPropertyChanged(object sender, PropertyChangedEventArgs e)
+    {
+        if (string.Equals(e.PropertyName, PropertyNames2.Parameter.ValueAsText, StringComparison.Ordinal))
+        {
+            History.SelectedItem = null;
+            Favorites.SelectedItem = null;
+        }
+
+        if (string.Equals(e.PropertyName, PropertyNames2.Parameter.Enabled, StringComparison.Ordinal))
+        {
+            OnPropertyChanged(StringResourceDecoder.Decrypt("", 62660));
+        }
+    }
+
+    private void AddSource(SingleDataSourceViewModel viewModel)
+    {
+        viewModel.PropertyChanged += OnPropertyChanged2;
+        Sources.Add(viewModel);
+    }
+
+    private void RemoveSource(SingleDataSourceViewModel viewModel)
+    {
+        IDataSource source = viewModel?.DataSource;
+        if (source == null)
+        {
+            return;
+        }
+
+        viewModel.PropertyChanged -= OnPropertyChanged2;
+        int index = ((IEnumerable<IDataSource>)dataSource.Items).ToList().IndexOf(source);
+        if (dataSource.RemoveAt(index))
+        {
+            Sources.Remove(viewModel);
+        }
+    }
+
+    private void DetachAllSources()
+    {
+        foreach (SingleDataSourceViewModel source in Sources)
+        {
+            source.PropertyChanged -= OnPropertyChanged2;
+        }
+
+        Sources.Clear();
+        dataSource.Clear();
+    }
+
+    private string GetError()
+    {
+        List<string> errors = new();
+        foreach (SingleDataSourceViewModel source in Sources.Where(s => s.HasErrors))
+        {
+            foreach (ViewModelMessage message in source.ValidationState.Messages)
+            {
+                errors.Add(string.Concat(source.DisplayName, StringResourceDecoder.Decrypt("", 60340), message.Text));
+            }
+        }
+
+        return string.Join(Environment.NewLine, errors);
+    }
+
+    private void HandleSourceChange(object parameter)
+    {
+        try
+        {
+            if (parameter is SingleDataSourceViewModel source)
+            {
+                AddSource(source);
+            }
+        }
+        catch (Exception e)
+        {
+            Logger.Error(e, StringResourceDecoder.Decrypt("", 61100));
+        }
+    }
+}

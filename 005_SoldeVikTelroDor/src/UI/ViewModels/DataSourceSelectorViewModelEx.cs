@@ -1,0 +1,324 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using ArcGIS.Core.Data;
+using ArcGIS.Desktop.Core;
+using ArcGIS.Desktop.Framework;
+using ArcGIS.Desktop.Framework.Contracts;
+using ArcGIS.Desktop.Mapping;
+using ArcGIS.Desktop.Mapping.Controls;
+using SoldeVik.TelroDor.Common;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Properties;
+using SoldeVik.TelroDor.Tools.Statistics;
+using static SoldeVik.TelroDor.Internal.AsyncProperties;
+
+namespace SoldeVik.TelroDor.UI.ViewModels;
+
+public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHistoryViewModel
+{
+    private readonly IDataSourceCollection2 _dataSourceParameter;
+    private IMapHolder _mapSource;
+    private IMapNode _selectedTocItem;
+    private int _preventDataSourcePathChanging;
+    private bool _enableManualPathEditing = true;
+    private bool _isFavorite;
+    private string _inputFieldTooltip;
+    private string _inputFieldWatermark;
+    private string _quickLinksLabel;
+    private bool _isMapContentPopupOpen;
+
+    private ICommand _catalogCommand;
+
+    public bool ShowCatalogCommand { get; set; } = true;
+
+    private bool _isLocationsPopupOpen;
+    private IAsyncCommand _generateHomeGdbLocationCmd;
+    private bool _isHistoryPopupOpen;
+    public bool ShowHistoryCommand { get; set; } = true;
+    private bool _isFavoritesPopupOpen;
+    public bool ShowFavoritesCommand { get; set; } = true;
+    private IAsyncCommand _toggleIsFavoriteCommand;
+
+    public DataSourceSelectorViewModelEx(IDataSourceCollection2 dataSourceParameter, IMapHolder mapSource, IMapNode tocItem = null)
+        : base(dataSourceParameter)
+    {
+        _dataSourceParameter = dataSourceParameter ?? throw new ArgumentNullException(nameof(dataSourceParameter));
+        _mapSource = mapSource;
+        _selectedTocItem = tocItem;
+
+        ShowNoRecordsWarning = true;
+        ParametersToTrack = Parameters;
+
+        LocationsViewModel = new ProjectLocationsViewModel(this);
+
+        InitializeCommands();
+        UpdateIsFavorite();
+
+#pragma warning disable VSTHRD101
+        SelectedObjectsContent = new AsyncProperty<string>(GetSelectedObjectsContent);
+#pragma warning restore VSTHRD101
+        ShowSelectedObjectsOption = new AsyncProperty<bool>(GetShowSelectedObjectsOption);
+
+        DatasetInfoItems = new AsyncProperty<IDictionary<string, string>>(GetDatasetInfoItems);
+
+        ShowDatasetInfoCommand = new AsyncProperty<bool>(GetShowDatasetInfoCommand);
+        ShowAddToFavoritesCommand = new AsyncProperty<bool>(GetShowAddToFavoritesCommand);
+
+        dataSourceParameter.DependentParameterChanged += Parameter_DependentParameterChanged;
+        BindParameter(nameof(DataSourcePath), dataSourceParameter);
+    }
+
+    private async void Parameter_DependentParameterChanged(IParameter parameter)
+    {
+        if (parameter == _dataSourceParameter &&
+            !parameter.HasErrors &&
+            !await FrameworkApplication.Current.Dispatcher.InvokeAsync(ReadOnlyWorkspaceExists))
+        {
+            if (_dataSourceParameter.IsInput && !string.IsNullOrEmpty(DataSourcePath))
+            {
+                // A different Gdb with the same path might have been selected
+                // => Update if the layer portal item has been changed (also after e.g. changing the data source selection to a "Feature Selection")
+                Task<Uri> layerItemTask = FrameworkApplication.Current.Dispatcher.InvokeAsync(() =>
+                    _selectedTocItem?.QueuedTask.Run(() =>
+                        (_selectedTocItem as ILayer)?.GetPortalItem()?.GetItemUri()))?.Task.Unwrap();
+                if (layerItemTask is not null)
+                {
+                    try
+                    {
+                        Uri layerItemUri = await layerItemTask;
+                        if (ItemFactory.Instance.Create(layerItemUri) is Geodatabase container &&
+                            FrameworkApplication.Current.Dispatcher.Invoke(container.Exists))
+                        {
+                            await SetDataSourcePath(layerItemUri.ToPath());
+                        }
+                    }
+                    catch (Exception)
+                    {
+                        // ignore
+                    }
+                }
+            }
+        }
+    }
+
+    public StatisticsPropertyType? ChangedByStatisticsProperty { get; set; }
+
+    public IEnumerable<IParameter> ParametersToTrack { get; set; }
+
+    private void NotifyAllProperties()
+    {
+        ShowSelectedObjectsOption.Refresh();
+        SelectedObjectsContent.Refresh();
+        ShowDatasetInfoCommand.Refresh();
+        DatasetInfoItems.Refresh();
+        ShowAddToFavoritesCommand.Refresh();
+        OnPropertyChanged(nameof(IsWorkspace));
+        OnPropertyChanged(string.Empty);
+    }
+
+    public override Task Initialize()
+    {
+        return InitializeWithSelectedTocItems();
+    }
+
+    private async Task InitializeWithSelectedTocItems()
+    {
+        DataSourcePath = _dataSourceParameter.GetDataSourcePath();
+
+        ShowNoRecordsWarning = _dataSourceParameter.NoRecordsWarningAbortOption != HistoryOption.Suppress ||
+                               _dataSourceParameter.NoRecordsWarningOption != HistoryOption.Suppress;
+
+        SelectedObjectsContent.Refresh();
+        ShowSelectedObjectsOption.Refresh();
+        ShowAddToFavoritesCommand.Refresh();
+    }
+
+    public bool IsWorkspace => _dataSourceParameter.DataSource.GetDatasetType() == XtDatasetType.Container;
+
+    public bool IsFavorite
+    {
+        get => _isFavorite;
+        set => SetProperty(ref _isFavorite, value);
+    }
+    public override bool Complete
+    {
+        get
+        {
+            if (!base.Complete)
+            {
+                return false;
+            }
+            if (!ShowSelectedObjectsOption.IsLoaded)
+            {
+                return false;
+            }
+            if (_dataSourceParameter.HasErrors)
+            {
+                return _dataSourceParameter.ParameterType == ParameterType.Optional;
+            }
+            return true;
+        }
+    }
+
+    public string DataSourcePath
+    {
+        get => _dataSourceParameter.GetDataSourcePath();
+        set
+        {
+            if (_preventDataSourcePathChanging > 0)
+            {
+                return;
+            }
+            _ = SetDataSourcePath(value);
+        }
+    }
+
+    private async Task SetDataSourcePath(string value)
+    {
+        if (DataSourcePath == value)
+        {
+            return;
+        }
+        string oldValue = DataSourcePath;
+
+        _dataSourceParameter.SetDataSourcePath(value);
+
+        if (oldValue == DataSourcePath)
+        {
+            return;
+        }
+
+        DatasetInfoItems.Refresh();
+
+        _preventDataSourcePathChanging++;
+        try
+        {
+            SetListErrorMessages();
+
+            _ = InitializeWithSelectedTocItems();
+        }
+        finally
+        {
+            _preventDataSourcePathChanging--;
+        }
+
+        SelectedObjectsContent.RefreshIfNoDelay();
+    }
+
+    public bool UseSelection
+    {
+        get => _dataSourceParameter.GetSelectedRecords();
+        set
+        {
+            _dataSourceParameter.SetSelectedRecords(value);
+            OnPropertyChanged();
+            NotifyAllProperties();
+        }
+    }
+
+    public void Refresh()
+    {
+        OnPropertyChanged(string.Empty);
+    }
+
+    public string InputFieldTooltip
+    {
+        get
+        {
+            if (_inputFieldTooltip != null)
+            {
+                return _inputFieldTooltip;
+            }
+            return _inputFieldTooltip = _dataSourceParameter.GetInputFieldTooltip();
+        }
+        set => SetProperty(ref _inputFieldTooltip, value);
+    }
+
+    public string InputFieldWatermark
+    {
+        get
+        {
+            if (_inputFieldWatermark != null)
+            {
+                return _inputFieldWatermark;
+            }
+            return _inputFieldWatermark = _dataSourceParameter.GetInputFieldWatermark();
+        }
+        set => SetProperty(ref _inputFieldWatermark, value);
+    }
+
+    public string QuickLinksLabel
+    {
+        get
+        {
+            if (_quickLinksLabel != null)
+            {
+                return _quickLinksLabel;
+            }
+
+            string parameterName = _dataSourceParameter.Name;
+            if (string.Equals(parameterName, "Output_Location", StringComparison.Ordinal))
+            {
+                return Resources.OutputLocation;
+            }
+
+            if (string.Equals(parameterName, "Output_Raster", StringComparison.Ordinal))
+            {
+                return _dataSourceParameter.DisplayName;
+            }
+
+            if (string.Equals(parameterName, "Output_Layer", StringComparison.Ordinal))
+            {
+                if (_dataSourceParameter.ParameterDirection == ParameterDirection.Output)
+                {
+                    return Resources.OutputLayer;
+                }
+                return Resources.Data_source;
+            }
+
+            if (string.Equals(parameterName, "Output_Layers", StringComparison.Ordinal))
+            {
+                return Resources.Data_source;
+            }
+
+            if (_dataSourceParameter.ParameterDirection == ParameterDirection.Output)
+            {
+                return Resources.OutputLayer;
+            }
+
+            return Resources.Data_source;
+        }
+        set => SetProperty(ref _quickLinksLabel, value);
+    }
+
+    public AsyncProperty<string> SelectedObjectsContent { get; }
+
+    private Task<string> GetSelectedObjectsContent()
+    {
+        if (IsInputVisible && _mapSource?.SelectedLayers is { Count: > 0 })
+        {
+            return _mapSource.GetSelectedLayersList(false);
+        }
+
+        return Task.FromResult("x");
+    }
+
+    public AsyncProperty<bool> ShowSelectedObjectsOption { get; }
+    private async Task<bool> GetShowSelectedObjectsOption()
+    {
+        return IsInputVisible && _mapSource is not null &&
+               await _mapSource.CountSelectionFromLayersAndTableAsync() > 0;
+    }
+
+    public bool ShowNoRecordsWarning { get; set; }
+
+    public AsyncProperty<IDictionary<string, string>> DatasetInfoItems { get; private set; }
+    private async Task<IDictionary<string, string>> GetDatasetInfoItems()
+    {
+        return await DataSourceHelpers.GetDatasetInfoItems(_dataSourceParameter);
+    }
+}

@@ -1,0 +1,13 @@
+using SoldeVik.TelroDor.Enums;
+using SoldeVik.TelroDor.Tools.Parameters;
+using SoldeVik.TelroDor.UI.ViewModels.Pages;
+
+namespace SoldeVik.TelroDor.UI.ViewModels;
+
+public sealed class DomainTypePageViewModel : EnumValuePageViewModel<DomainType>
+{
+  public DomainTypePageViewModel(EnumValueParameter<DomainType> parameter)
+    : base(parameter)
+  {
+  }
+}

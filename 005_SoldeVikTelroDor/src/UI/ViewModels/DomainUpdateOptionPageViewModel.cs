@@ -1,0 +1,13 @@
+using SoldeVik.TelroDor.Enums;
+using SoldeVik.TelroDor.Tools.Parameters;
+using SoldeVik.TelroDor.UI.ViewModels.Pages;
+
+namespace SoldeVik.TelroDor.UI.ViewModels;
+
+public sealed class DomainUpdateOptionPageViewModel : EnumValuePageViewModel<DomainUpdateOption>
+{
+  public DomainUpdateOptionPageViewModel(EnumValueParameter<DomainUpdateOption> parameter)
+    : base(parameter)
+  {
+  }
+}

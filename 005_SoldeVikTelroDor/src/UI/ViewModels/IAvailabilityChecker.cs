@@ -1,0 +1,9 @@
+namespace SoldeVik.TelroDor.UI.ViewModels
+{
+    public interface IAvailabilityChecker
+    {
+        bool IsAvailable { get; }
+
+        bool CheckAvailability();
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace SoldeVik.TelroDor.UI.ViewModels
+{
+    public interface IFieldsSelector
+    {
+        void SetFieldsCheckedState(Func<FieldViewModelSimple, bool> action, bool refreshView = true);
+    }
+}

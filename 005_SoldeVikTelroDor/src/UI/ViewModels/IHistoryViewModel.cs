@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace SoldeVik.TelroDor.UI.ViewModels
+{
+    public interface IHistoryViewModel
+    {
+        Task SaveToHistory();
+    }
+}

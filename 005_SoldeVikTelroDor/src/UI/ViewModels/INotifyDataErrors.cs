@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.UI.ViewModels
+{
+    public interface INotifyDataErrors
+    {
+        void OnErrorsChanged(string propertyName = "");
+    }
+}

@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Input;
+using SoldeVik.TelroDor.Tools.Statistics;
+
+namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
+{
+	public class AttributesFilterViewModel : BaseViewModel
+	{
+		private readonly IList<FieldFilterType> _availableFilterTypes = new List<FieldFilterType>();
+
+		public event EventHandler FilterChanged;
+
+		private bool _canFilterByAttributeType = true;
+		private string _textFilter;
+		private string _textFilterDescription;
+		private string _textFilterWatermark;
+		private ICommand _setFieldTypeFilterCommand;
+
+		public string TextFilter
+		{
+			get => _textFilter;
+			set
+			{
+				if (!SetProperty(ref _textFilter, value, nameof(TextFilter)))
+					return;
+
+				if (!string.IsNullOrEmpty(value))
+				{
+					Statistics.Instance.AddUsage(nameof(TextFilter), Tools.Statistics.StatisticsPropertyType.AttributeFilter, nameof(TextFilter));
+					Statistics.Instance.SendToAnalyticsAsync(nameof(TextFilter));
+				}
+
+				RaiseFilterChanged();
+			}
+		}
+
+		public string TextFilterDescription
+		{
+			get => string.IsNullOrEmpty(_textFilterDescription) ? FilterTextDescriptionDefaultValue : _textFilterDescription;
+			set => SetProperty(ref _textFilterDescription, value, nameof(TextFilterDescription));
+		}
+
+		public string TextFilterWatermark
+		{
+			get => string.IsNullOrEmpty(_textFilterWatermark) ? FilterTextWatermarkDefaultValue : _textFilterWatermark;
+			set => SetProperty(ref _textFilterWatermark, value, nameof(TextFilterWatermark));
+		}
+
+		public bool CanFilterByAttributeType
+		{
+			get => _canFilterByAttributeType;
+			set => SetProperty(ref _canFilterByAttributeType, value, nameof(CanFilterByAttributeType));
+		}
+
+		public IList<FieldFilterType> FilterTypes => _availableFilterTypes;
+
+		public ICommand SetFieldTypeFilterCommand => _setFieldTypeFilterCommand ??= new RelayCommand(p =>
+		{
+			if (!CanFilterByAttributeType)
+				return;
+
+			try
+			{
+				var filter = (FieldFilterType)p;
+				if (_availableFilterTypes.Contains(filter))
+				{
+					_availableFilterTypes.Remove(filter);
+				}
+				else
+				{
+					_availableFilterTypes.Add(filter);
+					Statistics.Instance.AddUsage(nameof(SetFieldTypeFilterCommand), Tools.Statistics.StatisticsPropertyType.AttributeFilter, filter);
+				}
+
+				OnPropertyChanged(nameof(FilterTypes));
+				RaiseFilterChanged();
+			}
+			finally
+			{
+				Statistics.Instance.SendToAnalyticsAsync(nameof(SetFieldTypeFilterCommand));
+			}
+		});
+
+		public bool ShowHiddenItems { get; } = false;
+
+		private void RaiseFilterChanged()
+		{
+			var handler = FilterChanged;
+			if (handler is null)
+				return;
+
+			handler(this, EventArgs.Empty);
+		}
+	}
+}

@@ -1,0 +1,147 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using SoldeVik.TelroDor.Core.ExtensionMethods;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Resources;
+using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.UI.ViewModels.Tools.Statistics;
+
+namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
+{
+    public sealed class GeometryViewModel : ObjectInfoViewModel
+    {
+        public GeometryViewModel(IdentifyObjectViewModel parent) : base(parent, ResourceStrings.Geometry)
+        {
+            _isSupported = _parent.IsSupportedGeometry();
+            this.Attributes = AsyncProperties.AsyncPropertyFactory.CreateAsyncProperty<ObservableCollection<GeometryAttributeViewModel>>(async () =>
+            {
+                this.Message = null;
+                try
+                {
+                    var items = await _parent.Model.DataService.GetGeometryData();
+                    if (items == null)
+                    {
+                        this.Message = ResourceStrings.NoGeometryData;
+                        return null;
+                    }
+
+                    var attributes = new ObservableCollection<GeometryAttributeViewModel>();
+                    foreach (var item in items)
+                    {
+                        GeometryAttributeViewModel attribute;
+                        var value = item.Value;
+                        if (value is List<IInfoItem>)
+                        {
+                            var listAttribute = new AttributeListViewModel(item);
+                            listAttribute.IsExpanded = true;
+                            attribute = listAttribute;
+                        }
+                        else if (value is EnvelopeCoordinates)
+                        {
+                            attribute = new EnvelopeAttributeViewModel(item);
+                        }
+                        else
+                        {
+                            attribute = new GeometryAttributeViewModel(item);
+                        }
+
+                        attributes.Add(attribute);
+                    }
+
+                    return attributes;
+                }
+                catch (Exception e)
+                {
+                    this.Message = ResourceStrings.GeometryLoadError;
+                    e.LogException();
+                    return null;
+                }
+            }, null);
+        }
+
+        public override bool IsEditable => false;
+        
+        private string _message;
+
+        public string Message
+        {
+            get => _message;
+            set => SetProperty(ref _message, value);
+        }
+        
+        public AsyncProperties.AsyncProperty<ObservableCollection<GeometryAttributeViewModel>> Attributes { get; }
+
+        public void Reload()
+        {
+            if (!this.Attributes.CanReload)
+            {
+                return;
+            }
+
+            this.Attributes.Reload();
+        }
+        
+        private ICommand _copyCommand;
+        private ICommand _copyAllCommand;
+        
+        public ICommand CopyCommand 
+        { 
+            get
+            {
+                return _copyCommand ?? (_copyCommand = CommandBase.CreateCommand2<IList>(
+                    // execute function
+                    (IList p) =>
+                    {
+                        try
+                        {
+                            Measure.Activity(ResourceStrings.Geometry, StatisticsPropertyType.CopySelectedGeometry);
+                            // copies selected geometry attribute(s) to the clipboard
+                            StringUtils.CopyToClipboard(p.OfType<GeometryAttributeViewModel>());
+                        }
+                        catch (Exception e)
+                        {
+                            Log.Error(e);
+                        }
+                        finally
+                        {
+                            Measure.Activity(ResourceStrings.Geometry);
+                        }
+                    }, null));
+            }
+        }
+
+        public ICommand CopyAllCommand
+        {
+            get
+            {
+                return _copyAllCommand ?? (_copyAllCommand = AsyncCommandFactory.CreateAsyncCommand(CopyAll, null, false));
+            }
+        }
+        
+        
+        internal async Task CopyAll()
+        {
+            try
+            {
+                Measure.Activity(ResourceStrings.Geometry, StatisticsPropertyType.CopyGeometry);
+                // copies all visible geometry attributes to the clipboard
+                var attributes = await this.Attributes;
+
+                attributes.Where(attr => attr.IsVisible).CopyToClipboard();
+            }
+            catch (Exception e)
+            {
+                Log.Error(e);
+            }
+            finally
+            {
+                Measure.Activity(ResourceStrings.Geometry);
+            }
+        }
+    }
+}

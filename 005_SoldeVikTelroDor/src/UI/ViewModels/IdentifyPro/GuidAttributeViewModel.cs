@@ -1,0 +1,47 @@
+using System;
+using System.Windows.Input;
+using SoldeVik.TelroDor.Internal;
+namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro;
+
+public class GuidAttributeViewModel : AttributeViewModel
+{
+	private ICommand? _newValueCommand;
+
+	public override object Value
+	{
+		get
+		{
+			return base.Value;
+		}
+		set
+		{
+			if (value is string text && string.IsNullOrWhiteSpace(text))
+			{
+				value = null;
+			}
+			SetAttributeValue(value);
+		}
+	}
+
+	public ICommand NewValueCommand
+	{
+		get
+		{
+			ICommand? newValueCommand = _newValueCommand;
+			if (newValueCommand == null)
+			{
+				ICommand iCommand = (_newValueCommand = new RelayCommand((Action)delegate
+					{
+						SetAttributeValue(Guid.NewGuid());
+					}));
+				newValueCommand = iCommand;
+			}
+			return newValueCommand;
+		}
+	}
+
+	public GuidAttributeViewModel(IFieldInfo attribute, AttributesViewModel parent)
+		: base(attribute, parent)
+	{
+	}
+}

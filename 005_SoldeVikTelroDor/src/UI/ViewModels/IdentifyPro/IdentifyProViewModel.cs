@@ -1,0 +1,362 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows.Data;
+using System.Windows.Input;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Tools.IdentifyPro;
+using SoldeVik.TelroDor.UI.ViewModels.MapContent;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.Statistics;
+
+namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
+{
+    public sealed partial class IdentifyProViewModel : BaseViewModel<IdentifyProTool>, IAvailabilityChecker, IDisposable
+    {
+        internal readonly string ComponentName;
+
+        private bool _checking;
+        private bool _isAvailable = true;
+        private bool _isBusy;
+        private bool _isNewSession = true;
+
+        private LayoutDirection _layoutDirection;
+        private ICommand _setLayoutDirectionCommand;
+        private bool _hideLocation;
+        private int _objectInfoSelectedIndex;
+        private IdentifyType _identifyType;
+        private IdentifyType _previousIdentifyType;
+        private ICommand _setIdentifyTypeCommand;
+        private bool _inCustomFilter;
+        private List<ITableItem> _selectedLayers = new();
+        private bool _identifyInSelection;
+        private bool _preventChangingContext;
+        private bool _useDisplayExpression;
+        private bool _sortByName;
+
+        private object _selectedItem;
+
+        private IdentifyObjectViewModel _object;
+
+        private ICommand _addToMapCommand;
+
+        private ITableItem _oldTocItem;
+
+        private ICommand _flashCommand;
+        private ICommand _flashFastCommand;
+        private ICommand _zoomToCommand;
+        private ICommand _zoomToFastCommand;
+        private ICommand _zoomToFullExtentCommand;
+        private ICommand _panToCommand;
+        private ICommand _panToFastCommand;
+        private ICommand _selectCommand;
+        private ICommand _selectFastCommand;
+        private ICommand _unselectCommand;
+        private ICommand _copyAttributesCommand;
+        private ICommand _copyGeometryCommand;
+        private ICommand _createBookmarkCommand;
+        private ICommand _removeCommand;
+        private ICommand _deleteCommand;
+
+        private bool isDisposed;
+
+        #region Constructors
+
+        public IdentifyProViewModel(IdentifyProTool tool) : base(tool)
+        {
+            ComponentName = ComponentNameGenerator.Generate(Model);
+
+            Model.Identifying += OnIdentifying;
+            Model.IdentifyCompleted += OnIdentifyCompleted;
+
+            TocItemsCollection = new();
+            TocItems = CollectionViewSource.GetDefaultView(TocItemsCollection);
+
+            InitSortByName();
+            SortType = SortByName ? ListSortType.ByName : ListSortType.None;
+            CheckAvailability();
+
+            #region Map Content initialization
+
+            MapContent = new(Model, IsIdentifiable);
+
+            #endregion
+        }
+
+        #endregion
+
+        #region ContentBase
+
+        private void OnIdentifying(object sender, EventArgs e)
+        {
+            IsNewSession = true;
+        }
+
+        private void ProcessObjects(IEnumerable<IFeatureRecord> objects, TocItemViewModel parent, ref IdentifyObjectViewModel firstAdded)
+        {
+            IdentifyObjectViewModel item = null;
+            using (var enumerator = objects.GetEnumerator())
+            {
+                while (enumerator.MoveNext())
+                {
+                    var identifyObject = enumerator.Current;
+                    item = parent.Items.FirstOrDefault(io => io.Equals(identifyObject));
+                    if (item == null)
+                    {
+                        item = new(identifyObject, parent, TableView, null);
+                        item.SortByName = SortByName;
+                        parent.AddItem(item);
+                    }
+
+                    if (firstAdded == null)
+                    {
+                        firstAdded = item;
+                    }
+                }
+            }
+        }
+
+        public bool IsAvailable
+        {
+            get => _isAvailable;
+            set
+            {
+                SetProperty(ref _isAvailable, value);
+                if (!IsAvailable)
+                {
+                    Model.Deactivate();
+                    OnCloseTable();
+                    ClearObjects(true);
+                }
+            }
+        }
+
+        public bool CheckAvailability()
+        {
+            bool isAvailable;
+            if (_checking)
+            {
+                return IsAvailable;
+            }
+
+            _checking = true;
+            try
+            {
+                isAvailable = SettingsManager.Instance.GetGeneralSetting(nameof(Resources.Settings_General_IdentifyProActive), true);
+                IsAvailable = isAvailable;
+            }
+            finally
+            {
+                _checking = false;
+            }
+
+            return isAvailable;
+        }
+
+        public bool IsBusy
+        {
+            get => _isBusy;
+            set => SetProperty(ref _isBusy, value);
+        }
+
+        public bool IsNewSession
+        {
+            get => _isNewSession;
+            set => SetProperty(ref _isNewSession, value);
+        }
+
+        #endregion
+
+        #region ViewModelBase
+
+        public LayoutDirection LayoutDirection
+        {
+            get => _layoutDirection;
+            private set
+            {
+                if (SetProperty(ref _layoutDirection, value))
+                {
+                    Model.LayoutDirection = value;
+                    Model.SaveSettings();
+                    StatisticsHelper.WriteValue(ComponentName,StatisticsPropertyType.Layout,(object)_layoutDirection);
+                    StatisticsHelper.RecordEnd(ComponentName,false);
+                }
+            }
+        }
+
+        public ICommand SetLayoutDirectionCommand => _setLayoutDirectionCommand
+        ??= CommandBase.CreateCommand2<object>(p =>
+        {
+            try
+            {
+                LayoutDirection = (LayoutDirection)p;
+            }
+            catch (Exception ex)
+            {
+                ex.LogException();
+            }
+        }, null);
+
+        public bool HideLocation
+        {
+            get => _hideLocation;
+            set
+            {
+                if (SetProperty(ref _hideLocation, value))
+                {
+                    Model.HideLocation = value;
+                    Model.SaveSettings();
+                    StatisticsHelper.WriteValue(ComponentName,StatisticsPropertyType.ShowLocation,(object)!value);
+                    StatisticsHelper.RecordEnd(ComponentName,false);
+                }
+            }
+        }
+
+        public int ObjectInfoSelectedIndex
+        {
+            get => _objectInfoSelectedIndex;
+            set => SetProperty(ref _objectInfoSelectedIndex, value);
+        }
+
+        public IdentifyType IdentifyType
+        {
+            get => _identifyType;
+            private set
+            {
+                var old = _identifyType;
+                if (SetProperty(ref _identifyType, value))
+                {
+                    _previousIdentifyType = old;
+                    if (_identifyType != IdentifyType.Custom)
+                    {
+                        SelectedItems = null;
+                    }
+                }
+            }
+        }
+
+        public ICommand SetIdentifyTypeCommand => _setIdentifyTypeCommand
+        ??= CommandBase.CreateCommand2<IdentifyType>(param =>
+        {
+            if (!CheckAvailability())
+            {
+                return;
+            }
+
+            try
+            {
+                IdentifyType = param;
+                if (param != IdentifyType.Custom)
+                {
+                    WriteIdentifyTypeToStatistics();
+                }
+            }
+            catch (Exception ex)
+            {
+                ex.LogException();
+            }
+        }, null);
+
+        public bool InCustomFilter
+        {
+            get => _inCustomFilter;
+            set
+            {
+                if (CheckAvailability())
+                {
+                    if (SetProperty(ref _inCustomFilter, value))
+                    {
+                        if (InCustomFilter)
+                        {
+                            MapContent.SelectItems(SelectedItems);
+                            return;
+                        }
+
+                        SelectedItems = MapContent.SelectedItems.Select(x => x.Model).OfType<ITableItem>().ToList();
+
+                        if (SelectedItems.Count != 0)
+                        {
+                            WriteIdentifyTypeToStatistics();
+                        }
+                        else
+                        {
+                            IdentifyType = _previousIdentifyType;
+                        }
+                    }
+                }
+            }
+        }
+
+        private void WriteIdentifyTypeToStatistics()
+        {
+            StatisticsHelper.WriteValue(ComponentName, StatisticsPropertyType.IdentifyType, (object)_identifyType);
+            StatisticsHelper.RecordEnd(ComponentName, false);
+        }
+
+        #endregion
+
+        #region IdentifyProViewModel
+
+        public MapContentViewModel MapContent { get; }
+
+        public List<ITableItem> SelectedItems
+        {
+            get => _selectedLayers;
+            private set
+            {
+                if (value is not null)
+                {
+                    _selectedLayers = value;
+                }
+                else
+                {
+                    _selectedLayers.Clear();
+                }
+                
+                NotifyPropertyChanged(nameof(IdentifyProViewModel)+"."+nameof(SelectedItems));
+                NotifyPropertyChanged(nameof(CustomSelection));
+            }
+        }
+
+        public string CustomSelection
+        {
+            get
+            {
+                return Resources.IdentifyCustomLayerSelection
+                    + Strings.Join(_selectedLayers.Select(x => x.Name));
+            }
+        }
+
+        public string CustomSelectionTooltip
+        {
+            get
+            {
+                return Resources.Common_ClickToSelect
+                    + Strings.Join(_selectedLayers.Select(x => x.Name));
+            }
+        }
+
+        public bool IdentifyInSelection
+        {
+            get => _identifyInSelection;
+            set
+            {
+                if (!CheckAvailability())
+                {
+                    return;
+                }
+
+                if (SetProperty(ref _identifyInSelection, value))
+                {
+                    StatisticsHelper.WriteValue(ComponentName, StatisticsPropertyType.IdentifyInSelection, (object)value);
+                    StatisticsHelper.RecordEnd(ComponentName, false);
+                }
+            }
+        }
+
+        public ObservableCollection<TocItemViewModel> TocItemsCollection { get; }
+
+        #endregion
+    }
+}

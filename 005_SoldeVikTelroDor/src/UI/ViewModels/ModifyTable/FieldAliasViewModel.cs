@@ -1,0 +1,22 @@
+using SoldeVik.TelroDor.Tools.ModifyTable;
+
+namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
+{
+    public sealed class FieldAliasViewModel : FieldPropertyViewModel<string>
+    {
+        public FieldAliasViewModel(FieldDescriptorEx field)
+            : base(field, FieldPropertyType.Alias)
+        {
+            getValue = () => field.GetAlias();
+            setValue = (value) => field.SetAlias(value);
+        }
+
+        private bool _isVisible = true;
+
+        public bool IsVisible
+        {
+            get => _isVisible;
+            set => this.SetProperty(ref _isVisible, value);
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using SoldeVik.TelroDor.Tools.ModifyTable;
+
+namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
+{
+    public sealed class FieldHasZViewModel : FieldPropertyViewModel<bool>
+    {
+        public FieldHasZViewModel(FieldDescriptorEx field)
+            : base(field, FieldPropertyType.HasZ)
+        {
+            getValue = () => field.GetGeometryDescriptor().GetHasZ();
+            setValue = (value) => field.GetGeometryDescriptor().SetHasZ(value);
+        }
+    }
+}

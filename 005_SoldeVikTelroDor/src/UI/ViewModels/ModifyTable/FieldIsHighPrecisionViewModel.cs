@@ -1,0 +1,14 @@
+using SoldeVik.TelroDor.Tools.ModifyTable;
+
+namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
+{
+    public sealed class FieldIsHighPrecisionViewModel : FieldPropertyViewModel<bool>
+    {
+        public FieldIsHighPrecisionViewModel(FieldDescriptorEx field)
+            : base(field, FieldPropertyType.HighPrecision)
+        {
+            getValue = () => field.GetIsHighPrecision();
+            setValue = (value) => field.SetIsHighPrecision(value);
+        }
+    }
+}

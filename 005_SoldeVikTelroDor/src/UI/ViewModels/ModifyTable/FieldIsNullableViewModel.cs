@@ -1,0 +1,14 @@
+using SoldeVik.TelroDor.Tools.ModifyTable;
+
+namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
+{
+    public sealed class FieldIsNullableViewModel : FieldPropertyViewModel<bool>
+    {
+        public FieldIsNullableViewModel(FieldDescriptorEx field)
+            : base(field, FieldPropertyType.Nullable)
+        {
+            getValue = () => field.GetIsNullable();
+            setValue = (value) => field.SetIsNullable(value);
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using SoldeVik.TelroDor.Tools.ModifyTable;
+
+namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
+{
+    public sealed class FieldIsRequiredViewModel : FieldPropertyViewModel<bool>
+    {
+        public FieldIsRequiredViewModel(FieldDescriptorEx field)
+            : base(field, FieldPropertyType.Required)
+        {
+            getValue = () => field.GetIsRequired();
+            setValue = (value) => field.SetIsRequired(value);
+
+            IsEnabled = false;
+        }
+    }
+}

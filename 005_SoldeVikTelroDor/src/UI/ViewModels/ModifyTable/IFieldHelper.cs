@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+using SoldeVik.TelroDor.Extensions;
+using SoldeVik.TelroDor.Objects;
+using SoldeVik.TelroDor.Objects.Data;
+using SoldeVik.TelroDor.Tools.ModifyTable;
+using SoldeVik.TelroDor.UI.Controls.FieldPropertiesEditor;
+using SoldeVik.TelroDor.UI.Converters;
+
+namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
+{
+    public interface IFieldHelper
+    {
+        ViewStyle ViewStyle { get; }
+
+        void RefreshAvailableFieldTypes();
+
+        bool GetSupportedFieldPropertyTypes(FieldType fieldType, out IEnumerable<FieldPropertyType> supportedFieldPropertyTypes);
+    }
+}

@@ -1,0 +1,6 @@
+using System;
+
+namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
+{
+    public class SchemaChangedEventArgs : EventArgs { }
+}

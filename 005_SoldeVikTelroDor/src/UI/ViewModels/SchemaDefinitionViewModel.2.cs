@@ -1,0 +1,300 @@
+using GongSolutions.Wpf.DragDrop;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using SoldeVik.TelroDor.Objects.Data;
+using SoldeVik.TelroDor.Tools.ModifyTable;
+using SoldeVik.TelroDor.UI.ViewModels.ModifyTable;
+
+namespace SoldeVik.TelroDor.UI.ViewModels
+{
+    public sealed partial class SchemaDefinitionViewModel : BaseValidationViewModel, IDisposable, IDropTarget, IFieldHelper
+    {
+        private void InitializeSourceFields(IEnumerable<FieldDescriptorEx> sourceFields)
+        {
+            _sourceFields.Clear();
+
+            if (sourceFields == null) return;
+
+            _sourceFields.AddRange(sourceFields.Select(x => new FieldDescriptorViewModel(x, fromSource: true)));
+        }
+
+        private int GetInsertIndex(FieldDescriptorEx field)
+        {
+            var index = _fields.Count;
+
+            // By convention, place ObjectID field at the top
+            if (field.GetFieldType() == FieldType.OID)
+            {
+                index = 0;
+            }
+            // By convention, place Shape field right after the ObjectID field, or at the top
+            else if (field.GetFieldType() == FieldType.Geometry)
+            {
+                index = (_fields.Any() && (_fields[0].SourceType.Value == FieldType.OID)) ? 1 : 0;
+            }
+
+            return index;
+        }
+
+        public System.Collections.Generic.IReadOnlyList<FieldDescriptorViewModel> AppendFields(FieldDescriptorEx[] fields, bool searchSources, bool searchExactSources)
+        {
+            return InsertFields(
+                index: _fields.Count,
+                fields,
+                searchSources,
+                searchExactSources
+            );
+        }
+
+        private FieldDescriptorViewModel[] InsertFields(int index, FieldDescriptorEx[] fields, bool searchSources, bool searchExactSources)
+        {
+            if (fields == null) return null;
+
+            var fieldsVM = new List<FieldDescriptorViewModel>(fields.Length);
+
+            for (var i = 0; i < fields.Length; i++)
+            {
+                var field = fields[i];
+                if (TryInsertField(index, field, searchSources, searchExactSources))
+                {
+                    fieldsVM.Add(_fields[index++]);
+                }
+            }
+
+            NotifyFieldNamesChanged(fieldsVM);
+
+            return fieldsVM.ToArray();
+        }
+
+        private bool TryInsertField(int index, FieldDescriptorEx field, bool searchSource, bool searchExactSource)
+        {
+            if (field == null) return false;
+
+            // Never add field types the schema does not support
+            FieldType fieldType = field.GetFieldType();
+            if ((Schema != null) && (!Schema.IsFieldTypeSupported(fieldType)))
+            {
+                return false;
+            }
+            if (!CanAddFieldWithType(fieldType))
+            {
+                return false;
+            }
+
+            // Create a new FieldDescriptorViewModel with the populated Field.
+            var obj = new FieldDescriptorViewModel(field, fromSource: false);
+
+            obj.SourceFields = _sourceFields;
+
+            if (searchSource)
+            {
+                // Look for the matching field in the _sourceFields list.
+                // If the source exact flag is set, only a field taking its values from a source field is looked up by that source field.
+                // Otherwise the field is looked up by its own name.
+                if (((_sourceFields != null) && (_sourceFields.Count > 0)))
+                {
+                    if (searchExactSource)
+                    {
+                        if (field.GetFieldValueSourceType() == FieldValueSourceType.Field)
+                        {
+                            obj.SourceField = FindSourceField(field.SourceFieldName, fieldType, _sourceFields);
+                        }
+                    }
+                    else
+                    {
+                        obj.SourceField = FindSourceField(field.Name, fieldType, _sourceFields);
+                    }
+                }
+            }
+
+            // Insert the new populated FieldDescriptorViewModel into the collection.
+            InsertFieldDescriptor(index, obj);
+
+            return true;
+        }
+
+        private void InitField(FieldDescriptorViewModel fieldDescriptorVM)
+        {
+            fieldDescriptorVM.Parent = this;
+
+            fieldDescriptorVM.FieldChanged += HandleFieldChanged;
+        }
+
+        private void ClearField(FieldDescriptorViewModel fieldDescriptorVM)
+        {
+            fieldDescriptorVM.Parent = null;
+
+            fieldDescriptorVM.FieldChanged -= HandleFieldChanged;
+        }
+
+        private void RaiseSchemaChanged()
+        {
+            var handler = schemaChangedHandler;
+            if (handler == null) return;
+
+            handler(this, new SchemaChangedEventArgs());
+        }
+
+        private bool HasOIDField { get => _fields.Any(f => f.SourceType.Value == FieldType.OID); }
+        private bool HasShapeField { get => _fields.Any(f => f.SourceType.Value == FieldType.Geometry); }
+        private bool HasRasterField { get => _fields.Any(f => f.SourceType.Value == FieldType.Raster); }
+        private bool HasGlobalIDField { get => _fields.Any(f => f.SourceType.Value == FieldType.GlobalID); }
+
+        private bool CanAddFieldWithType(FieldType fieldType)
+        {
+            switch (fieldType)
+            {
+                case FieldType.OID:
+                    {
+                        if (HasOIDField) return false;
+                        break;
+                    }
+                case FieldType.Geometry:
+                    {
+                        if (HasShapeField || !SupportsShapeField) return false;
+                        break;
+                    }
+                default:
+                    break;
+            }
+            if (fieldType == FieldType.GlobalID)
+            {
+                if (HasGlobalIDField) return false;
+            }
+            if (fieldType == FieldType.Raster)
+            {
+                if (HasRasterField) return false;
+            }
+            return true;
+        }
+
+        private void InsertFieldDescriptor(int index, FieldDescriptorViewModel field)
+        {
+            var fieldType = field.SourceType.Value;
+
+            // By convention, ObjectID field takes the schema's ObjectID field name, or OBJECTID.
+            if (fieldType == FieldType.OID)
+            {
+                field.Name.Value = Schema?.ObjectIdFieldName ?? "OBJECTID";
+            }
+            // By convention, Shape field takes the schema's Shape field name, or Shape.
+            else if (fieldType == FieldType.Geometry)
+            {
+                field.Name.Value = Schema?.ShapeFieldName ?? "Shape";
+            }
+            // By convention, GlobalID field is always named GlobalID.
+            else if (fieldType == FieldType.GlobalID)
+            {
+                field.Name.Value = "GlobalID";
+            }
+            else if (Schema != null)
+            {
+                var sibblings = new List<FieldDescriptorEx>();
+
+                sibblings.AddRange(_fields.Select(x => x.Model));
+                sibblings.Add(field.Model);
+
+                // The new field is the last one validated
+                var validation = Schema.ValidateFields(sibblings).Last();
+                if (!validation.IsValid)
+                {
+                    field.Name.Value = validation.ValidName;
+                }
+            }
+            else
+            {
+                // Make sure the FieldDescriptorViewModel has a unique name in
+                // relation to the other FieldDescriptorViewModels already in the list.
+                field.Name.Value = field.Name.Value.GetUniqueValueFrom(
+                    _fields.Select(x => x.Name.Value.ToUpper()), int.MaxValue
+                );
+            }
+
+            RefreshFieldProperties(field);
+
+            // Handle the Shape length and area fields.
+            if (fieldType == FieldType.Geometry)
+            {
+                SetShapeAreaAndLength(field);
+            }
+
+            _fields.Insert(index, field);
+        }
+
+        private void RefreshFieldProperties()
+        {
+            foreach (var field in _fields)
+            {
+                RefreshFieldProperties(field);
+            }
+        }
+
+        private void RefreshFieldProperties(FieldDescriptorViewModel field)
+        {
+            var sourceType = field.SourceType;
+
+            // Refresh the Type combobox filter
+            var view = sourceType.VisibleValues;
+            if (view.CanFilter)
+            {
+                view.Filter = GetFieldTypeFilter(sourceType);
+            }
+
+            field.Refresh();
+        }
+        
+        private Predicate<object> GetFieldTypeFilter(FieldTypeViewModel typeProperty)
+        {
+            return (item) =>
+            {
+                var value = (FieldType)item;
+
+                if ((typeProperty != null) && (typeProperty.Value == FieldType.Any))
+                { 
+                    if (_userDefinedFields)
+                    {
+                        if (value == FieldType.OID)
+                        {
+                            return false;
+                        }
+                    }
+                    return true;
+                }
+
+                if (value == FieldType.Geometry)
+                {
+                    return false;
+                }
+
+                if (
+                    (value == FieldType.Raster)
+                    ||
+                    (value == FieldType.Blob)
+                    ||
+                    (value == FieldType.XML)
+                    ||
+                    (value == FieldType.OID)
+                    ||
+                    (value == FieldType.GUID)
+                    )
+                {
+                    return false;
+                }
+
+                return true;
+            };
+        }
+
+        public void Clear()
+        {
+            foreach (var field in _fields)
+            {
+                ClearField(field);
+            }
+
+            _fields.Clear();
+        }
+    }
+}

@@ -1,0 +1,198 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Data;
+using ArcGIS.Core.Data;
+using ArcGIS.Desktop.Catalog;
+using ArcGIS.Desktop.Framework;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using ArcGIS.Desktop.Mapping;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Tools.SmartCatalog;
+using SoldeVik.TelroDor.UI.Extensions;
+using SoldeVik.TelroDor.UI.ViewModels.SmartCatalog.BookmarkContent;
+using SoldeVik.TelroDor.UI.ViewModels.SmartCatalog.ContainerContent;
+using SoldeVik.TelroDor.UI.ViewModels.SmartCatalog.FolderContent;
+
+namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog;
+
+/// <summary>
+///   <para type="file">
+///     View model for the smart catalog panel.
+///   </para>
+///   <para type="description">
+///     Manages a collection of items from a specified catalog, with support for filtering, sorting and actions.
+///   </para>
+/// </summary>
+public partial class CatalogPanelViewModel : BaseViewModel
+{
+  /// <summary>
+  ///   <para type="description">
+  ///     Build the item view models of the current catalog.
+  ///   </para>
+  /// </summary>
+  /// <param name="cancellationToken">To cancel the load task.</param>
+  /// <returns>The item view models, or <c>null</c> if there is no catalog or the task was cancelled.</returns>
+  public async Task<ItemViewModel[]?> LoadAsync(CancellationToken cancellationToken = default)
+  {
+    // Get catalog
+    ItemWrapper? catalog = Catalog;
+    if (catalog is null)
+    {
+      return null;
+    }
+    var viewStyle = CatalogView;
+    var results = new List<ItemViewModel>();
+    var parentItem = ItemWrapper.GetParentItem(catalog);
+    if (parentItem is not null)
+    {
+      var parent = ParentItemViewModel.New(parentItem, viewStyle);
+      results.Add(parent);
+    }
+    if (cancellationToken.IsCancellationRequested)
+    {
+      return null;
+    }
+    // Get items
+    ItemWrapper[]? items = null;
+    try
+    {
+      items = await catalog.GetItemsAsync();
+    }
+    catch (Exception ex)
+    {
+      Logger.Error(ex);
+    }
+    if (cancellationToken.IsCancellationRequested)
+    {
+      return null;
+    }
+    // Subscribe to item change if we have a parent
+    if (results.Count == 1)
+    {
+      results[0].ItemRenamed += OnItemRenamed;
+    }
+    // Create view models
+    if (items != null)
+    {
+      var itemViewModels = items.Select(i => ItemViewModel.New(i, viewStyle));
+      results.AddRange(itemViewModels);
+    }
+    if (cancellationToken.IsCancellationRequested)
+    {
+      DisplayItems(results);
+      return null;
+    }
+    return results.ToArray();
+  }
+
+  /// <summary>
+  ///   <para type="description">
+  ///     Reload the cached items and select an item if specified.
+  ///   </para>
+  /// </summary>
+  /// <param name="itemToSelect">An optional item to select after loading.</param>
+  /// <returns>A <see cref="Task">task</see>.</returns>
+  public async Task LoadAsyncMRU(ItemWrapper? itemToSelect = null)
+  {
+    AbortLoadAsync(_loadingCancelTokenSource);
+    if (_cachedItems is null)
+    {
+      // 1st time
+      _cachedItems = [];
+      CollectionViewSource.GetDefaultView(_cachedItems).Filter = Filter;
+    }
+    DisplayItems(_cachedItems);
+    Application.Current.Dispatcher.Invoke(() => _cachedItems.Clear());
+
+    ItemViewModel[]? items = await LoadAsync(_loadingCancelTokenSource.Token);
+    if (items is not null)
+    {
+      Application.Current.Dispatcher.Invoke(() =>
+      {
+        foreach (var item in items)
+        {
+          _cachedItems.Add(item);
+        }
+      });
+      // Notify count change
+      OnPropertyChanged(() => ItemsCountStr);
+      SelectedItem = _cachedItems.FirstOrDefault(i => itemToSelect is not null && i.Item == itemToSelect);
+    }
+  }
+
+  /// <summary>
+  ///   <para type="description">
+  ///     Go back to the previously visited catalog.
+  ///   </para>
+  /// </summary>
+  /// <returns>A <see cref="Task">task</see>.</returns>
+  public async Task GoParentAsync()
+  {
+    if (_catalog.IsValid && _previous.Count != 0)
+    {
+      var item = ItemWrapper.FromPath(_previous.Pop());
+      if (item is not null)
+      {
+        var location = Catalog?.Path;
+        _next.Push(location);
+        await ChangeCatalogAsync(item);
+      }
+    }
+  }
+
+  /// <summary>
+  ///   <para type="description">
+  ///     Go forward to the next visited catalog.
+  ///   </para>
+  /// </summary>
+  /// <returns>A <see cref="Task">task</see>.</returns>
+  public async Task GoNextAsync()
+  {
+    if (_catalog.IsValid && _next.Count != 0)
+    {
+      var item = ItemWrapper.FromPath(_next.Pop());
+      if (item is not null)
+      {
+        var location = Catalog?.Path;
+        _previous.Push(location);
+        await ChangeCatalogAsync(item);
+      }
+    }
+  }
+
+  /// <summary>
+  ///   <para type="description">
+  ///     Refresh items.
+  ///   </para>
+  /// </summary>
+  /// <remarks>
+  ///   <para type="element">
+  ///     Reloads all the items from the directory.
+  ///   </para>
+  /// </remarks>
+  /// <returns>A <see cref="Task">task</see>.</returns>
+  public async Task RefreshAsync()
+  {
+    if (!_catalog.IsValid)
+    {
+      return;
+    }
+    try
+    {
+      if (Catalog is not null)
+      {
+        await Catalog.RefreshAsync();
+      }
+      await LoadAsyncMRU(SelectedItem?.Item);
+    }
+    catch (Exception e)
+    {
+      Logger.Error(e);
+    }
+  }
+}

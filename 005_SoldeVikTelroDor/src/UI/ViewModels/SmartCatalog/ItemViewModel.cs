@@ -1,0 +1,129 @@
+using ESRI.ArcGIS.ItemIndex;
+using System;
+using System.Reflection;
+using System.Threading.Tasks;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.SmartCatalog;
+
+namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog
+{
+    [System.Diagnostics.DebuggerDisplay("{GetType().Name} - {Path}")]
+    public class ItemViewModel : BaseViewModel
+    {
+        public event EventHandler<ItemRenamedEventArgs> Renamed;
+
+        public AsyncProperties.AsyncProperty<ImageSource> SmallImage { get; protected set; }
+        public AsyncProperties.AsyncProperty<ImageSource> LargeImage { get; protected set; }
+
+        protected ItemWrapper _item;
+        private ViewStyle _viewStyle;
+        private bool _isBusy;
+
+        public ItemViewModel(ItemWrapper item, ViewStyle viewStyle)
+        {
+            _item = item;
+
+            SmallImage = AsyncProperties.AsyncPropertyFactory.CreateAsyncProperty<ImageSource>(_item.GetSmallImage, null);
+            LargeImage = AsyncProperties.AsyncPropertyFactory.CreateAsyncProperty<ImageSource>(_item.GetLargeImage, null);
+            _viewStyle = viewStyle;
+        }
+
+        public ItemWrapper Item { get { return _item; } }
+
+        public ViewStyle ViewStyle
+        {
+            get => _viewStyle;
+            set
+            {
+                if (SetProperty(ref _viewStyle, value, () => ViewStyle))
+                {
+                    OnPropertyChanged(() => ModifiedTime);
+                    OnPropertyChanged(() => SizeStr);
+                }
+            }
+        }
+
+        public bool IsBusy
+        {
+            get => _isBusy;
+            set => SetProperty(ref _isBusy, value, nameof(IsBusy));
+        }
+
+        public virtual bool CanRename => true;
+        public virtual bool CanCopy => true;
+        public string Path => _item.Path;
+        public virtual string DisplayName => _item.DisplayName;
+        public string Name
+        {
+            get => _item.DisplayName;
+            set
+            {
+                IsBusy = true;
+                var oldPath = _item.Path;
+                var task = _item.Rename(value);
+                task.ContinueWith(t =>
+                    {
+                        OnPropertyChanged(() => Name);
+                        OnPropertyChanged(() => DisplayName);
+                        IsBusy = false;
+                        if (!t.Result)
+                            return;
+
+                        var newPath = _item.Path;
+                        Renamed?.Invoke(this, new ItemRenamedEventArgs(oldPath, newPath));
+                    }, TaskContinuationOptions.OnlyOnRanToCompletion);
+                task.ContinueWith(t =>
+                    {
+                        IsBusy = false;
+                        Exceptions.showLoggedMessage(t.Exception.Flatten());
+                    }, TaskContinuationOptions.OnlyOnFaulted);
+            }
+        }
+        public virtual string Extension => _item.Extension;
+        public DateTime? Modified => _item.Modified;
+        public string ModifiedTime => _viewStyle != ViewStyle.Icon ? Modified?.ToString() : string.Empty;
+        public long Size => _item.Size;
+        public string SizeStr => (_viewStyle != ViewStyle.Icon && _item.Size > 0) ? _item.Size.ByteFormat(2) : string.Empty;
+    }
+
+    public sealed class ParentItemViewModel : ItemViewModel
+    {
+        static ParentItemViewModel()
+        {
+            try
+            {
+                var assemblyLocation = Assembly.GetExecutingAssembly().CodeBase.GetLocalPath();
+                var bitmap = new BitmapImage();
+                bitmap.BeginInit();
+                bitmap.UriSource = new Uri($"pack://file:,,,/{assemblyLocation};component/Resources/up_no border_small.png", UriKind.Absolute);
+                bitmap.EndInit();
+                bitmap.Freeze();
+                _upSmall = bitmap;
+            }
+            catch { }
+        }
+        static ImageSource _upSmall;
+        private readonly string _displayName = "..";
+        private readonly string _ext = "";
+
+        public ParentItemViewModel(ItemWrapper item, ViewStyle viewStyle) : base(item, viewStyle)
+        {
+            SmallImage = AsyncProperties.AsyncPropertyFactory.CreateAsyncProperty<ImageSource>(() => Task.FromResult(_upSmall), null);
+            LargeImage = AsyncProperties.AsyncPropertyFactory.CreateAsyncProperty<ImageSource>(() => Task.FromResult(_upSmall), null);
+        }
+
+        public override string DisplayName => _displayName;
+        public override string Extension => _ext;
+        public override bool CanRename => false;
+        public override bool CanCopy => false;
+    }
+
+    public class NewPathViewModel : BaseViewModel
+    {
+        public string Label { get; set; }
+        public string Path { get; set; }
+        public bool IsReadOnly { get; set; }
+    }
+}

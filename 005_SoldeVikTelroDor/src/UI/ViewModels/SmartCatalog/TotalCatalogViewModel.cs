@@ -1,0 +1,146 @@
+using System.Runtime.CompilerServices;
+using ArcGIS.Desktop.Core;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.UI.Common;
+using SoldeVik.TelroDor.UI.Common.Options;
+using SoldeVik.TelroDor.Tools.SmartCatalog;
+using SoldeVik.TelroDor.UI.Common.Dialogs;
+using SoldeVik.TelroDor.UI.Common.Stats;
+using SoldeVik.TelroDor.UI.Common.Visitors;
+
+namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog;
+
+public sealed partial class TotalCatalogViewModel: BaseViewModel, ITotalCatalogViewModel, IAvailabilityChecker, IHelp
+{
+    private Action<string>? messageCallback;
+    private RequestPath? pathRequest;
+    private Action? focusRequest;
+
+    private readonly TotalCatalog _catalog;
+    private readonly ILongOperationHandler _longOperationHandler;
+    private readonly CustomizeOption _customizeOption;
+    private readonly string StatisticsName;
+
+    private ICommand? _addFolderConnectionCommand;
+    private ICommand? _createFileGeodatabaseCommand;
+    private ICommand? _createFeatureClassCommand;
+    private ICommand? _createTableCommand;
+    private ICommand? _compareFeaturesCommand;
+    private ICommand? _compareTableCommand;
+    private ICommand? _compareRasters;
+    private ICommand? _compareFilesCommand;
+    private ICommand? _checkGeometryCommand;
+    private ICommand? _repairGeometryCommand;
+    private ICommand? _selectAllCommand;
+    private ICommand? _selectNoneCommand;
+    private ICommand? _invertSelectionCommand;
+    private ICommand? _selectPointsCommand;
+    private ICommand? _selectPolylinesCommand;
+    private ICommand? _selectPolygonsCommand;
+    private ICommand? _selectRastersCommand;
+    private ICommand? _selectTablesCommand;
+    private ICommand? _refreshCommand;
+    private ICommand? _setViewStyleCommand;
+    private ICommand? _setShowGisRelatedItemsOnlyCommand;
+    private ICommand? _exportToExcelCommand;
+    private ICommand? _exportToKmlCommand;
+    private ICommand? _importFromKmlCommand;
+    private ICommand? _exportToTextCommand;
+    private ICommand? _copyPathCommand;
+    private ICommand? _goBackCommand;
+    private ICommand? _goForwardCommand;
+    private ICommand? _viewGeometryCommand;
+    private ICommand? _openTableCommand;
+    private IAsyncCommand? _copyCommand;
+    private IAsyncCommand? _moveCommand;
+    private IAsyncCommand? _newFolderCommand;
+    private IAsyncCommand? _deleteCommand;
+
+    public TotalCatalogViewModel(TotalCatalog catalog, ILongOperationHandler longOperationHandler)
+    {
+        _catalog = catalog;
+        _longOperationHandler = longOperationHandler;
+        _customizeOption = _catalog.GetCustomizeOption();
+        StatisticsName = _catalog.GetStatisticsName();
+        var info = new DataSourceItems("");
+        info.MaxDepth = 10;
+        LeftPanel = new CatalogPanelViewModel(_catalog.LeftPanel, _longOperationHandler, this, info);
+        LeftPanel.MessageReceived += OnPanelMessageReceived;
+        LeftPanel.ItemRenamed += OnPanelItemRenamed;
+        LeftPanel.ItemsChanged += OnPanelItemsChanged;
+        RightPanel = new CatalogPanelViewModel(_catalog.RightPanel, _longOperationHandler, this, info);
+        RightPanel.MessageReceived += OnPanelMessageReceived;
+        RightPanel.ItemRenamed += OnPanelItemRenamed;
+        RightPanel.ItemsChanged += OnPanelItemsChanged;
+        LeftPanel.IsActive = true;
+        InitializeCommands();
+    }
+        
+    public event Action<string>? MessageReceived
+    {
+        add => messageCallback += value;
+        remove => messageCallback -= value;
+    }
+
+    public event RequestPath? PathRequested
+    {
+        add => pathRequest += value;
+        remove => pathRequest -= value;
+    }
+    public event Action? FocusRequested
+    {
+        add => focusRequest += value;
+        remove => focusRequest -= value;
+    }
+
+    private bool _isAvailable = true;
+
+    public bool IsAvailable
+    {
+        get => _isAvailable;
+        set
+        {
+            SetProperty(ref _isAvailable, value);
+        }
+    }
+
+    private bool _checking;
+
+    public bool CheckAvailability()
+    {
+        if (_checking)
+            return IsAvailable;
+
+        _checking = true;
+        try
+        {
+            var available = Module.GetModule().IsFeatureAvailable("", true);
+            return IsAvailable = available;
+        }
+        finally
+        {
+            _checking = false;
+        }
+    }
+        
+    public Task RefreshInactive(CatalogPanelViewModel activePanelVM, params string[] changed)
+    {
+        foreach (var panelVM in Panels)
+        {
+            if (panelVM != activePanelVM 
+                && !changed.Contains(panelVM.Current.SelectionPath))
+            {
+                _ = panelVM.RefreshAndFocusAsync();
+            }
+        }
+        return Task.CompletedTask;
+    }
+    public ICommand AddFolderConnectionCommand => _addFolderConnectionCommand ??=
+        AsyncCommandFactory.CreateAsyncCommand(async () => await ConnectionFolders.AskAndAdd(_customizeOption.Database, Panels, _longOperationHandler), null, false);
+                
+    public ICommand CreateFileGeodatabaseCommand => _createFileGeodatabaseCommand ??=
+        AsyncCommandFactory.CreateAsyncCommand(async () => await CreateFileGeodatabaseAsync(), null, false);
+}

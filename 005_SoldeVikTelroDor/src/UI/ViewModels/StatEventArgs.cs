@@ -1,0 +1,10 @@
+using System;
+
+namespace SoldeVik.TelroDor.UI.ViewModels
+{
+    public class StatEventArgs : EventArgs
+    {
+        public Tools.Statistics.StatisticsPropertyType PropertyType { get; set; }
+        public object PropertyValue { get; set; }
+    }
+}

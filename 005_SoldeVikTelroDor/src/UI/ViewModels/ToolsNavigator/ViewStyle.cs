@@ -1,0 +1,16 @@
+using SoldeVik.TelroDor.Attributes;
+using SoldeVik.TelroDor.Configuration;
+using SoldeVik.TelroDor.UI.Properties;
+using SoldeVik.TelroDor.UI.ViewModels.ToolsNavigator;
+
+namespace SoldeVik.TelroDor.UI.ViewModels.ToolsNavigator
+{
+    public enum ViewStyle
+    {
+        List,
+
+        Details,
+
+        Tiles
+    }
+}

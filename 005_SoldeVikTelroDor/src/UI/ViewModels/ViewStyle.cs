@@ -1,0 +1,8 @@
+namespace SoldeVik.TelroDor.UI.ViewModels
+{
+    public enum ViewStyle
+    {
+        Compact,
+        Detailed
+    }
+}

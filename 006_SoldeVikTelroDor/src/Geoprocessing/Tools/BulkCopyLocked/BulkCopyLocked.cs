@@ -1,0 +1,22 @@
+using System.Management;
+using ArcGIS.Core.Data;
+using ArcGIS.Core.Data.Exceptions;
+using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Catalog;
+using ArcGIS.Desktop.Core;
+using ArcGIS.Desktop.Editing;
+using ArcGIS.Desktop.Framework.Contracts;
+using ArcGIS.Desktop.Framework.Dialogs;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+using ArcGIS.Desktop.Geoprocessing;
+using ArcGIS.Desktop.Mapping;
+using ArcGIS.Desktop.Mapping.Events;
+using SoldeVik.Common.Portable;
+using SoldeVik.TelroDor.Geoprocessing.Data;
+using SoldeVik.TelroDor.Style;
+using SoldeVik.TelroDor.Geoprocessing.GeometryCheck.Filter;
+using Geometry = SoldeVik.TelroDor.Geoprocessing.Data.Geometry;
+
+namespace SoldeVik.TelroDor.Geoprocessing.Tools.BulkCopyLocked
+{
+}

@@ -1,0 +1,537 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using System.Xml.XPath;
+using ArcGIS.Core.CIM;
+using ArcGIS.Core.Data;
+using ArcGIS.Core.Geometry;
+using SoldeVik.TelroDor.Geoprocessing.Data;
+using SoldeVik.TelroDor.Internal;
+
+namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
+{
+    public class KmlImporter
+    {
+        private readonly KmlImporterParameters _parameters;
+        private readonly FeatureFactory _featureFactory;
+        private readonly string _basePath;
+        private readonly INamedCollection _document;
+        private readonly PictureMarkerFactory _pictureMarkerFactory;
+        private IDictionary<string, List<AttributeField>> _fieldsByFolder;
+        private bool _defaultSymbolAssigned;
+        private readonly List<AttributeField> _fields = new List<AttributeField>();
+        private readonly List<Layer> _layers = new List<Layer>();
+
+        internal KmlImporter(KmlImporterParameters parameters)
+        {
+            _parameters = parameters;
+            string extentText = _parameters.Extent;
+            ArcGIS.Core.Geometry.Envelope extent = !string.IsNullOrEmpty(extentText) ? GeometryParser.ParseEnvelope(extentText) : null;
+
+            _featureFactory = new FeatureFactory(extent, _parameters.SpatialReference);
+            string kmlPath = _parameters.InputPath;
+            IResource resource = KmlDocumentOpener.Open(kmlPath, true);
+            _basePath = resource.BasePath;
+            _document = new KmlParser().Parse(kmlPath, true);
+            _pictureMarkerFactory = new PictureMarkerFactory(_basePath);
+        }
+
+        public int GetFeatureCount()
+        {
+            return CountFeatures(_document.Items);
+        }
+
+        private static int CountFeatures(IReadOnlyCollection<KmlFeature> features)
+        {
+            int count = 0;
+            foreach (KmlFeature feature in features)
+            {
+                IFeatureSet featureSet = feature as IFeatureSet;
+                if (featureSet != null)
+                {
+                    count += CountFeatures(featureSet.Features);
+                }
+                else
+                {
+                    count++;
+                }
+            }
+            return count;
+        }
+
+        public KmlImportResult Import()
+        {
+            KmlImportResult result = new KmlImportResult();
+            Folder rootFolder = new Folder();
+            rootFolder.Name = _parameters.OutputName;
+            result.RootFolder = rootFolder;
+
+            FixedAttribute[] fixedAttributes = _parameters.FixedAttributes;
+            FixedAttribute idAttribute = fixedAttributes.FirstOrDefault(a => string.Equals(a.Name, StringDecoder.Decode("", 57719)));
+            if (idAttribute != null)
+            {
+                AttributeField idField = AttributeField.CreateIdField(idAttribute.Value);
+                _fields.Add(idField);
+            }
+
+            FixedAttribute nameAttribute = fixedAttributes.FirstOrDefault(a => string.Equals(a.Name, StringDecoder.Decode("", 58119)));
+            if (nameAttribute != null)
+            {
+                AttributeField nameField = AttributeField.CreateNameField(nameAttribute.Value);
+                _fields.Add(nameField);
+            }
+
+            if (_parameters.ImportAttributes)
+            {
+                if (_parameters.KeepFolderStructure)
+                {
+                    _fieldsByFolder = AttributeField.CollectFieldsByFolder((IFeatureSet)_document, null);
+                }
+                else
+                {
+                    _fields.AddRange(AttributeField.CollectFields(_document.Items));
+                }
+            }
+
+            IFeatureSet root = _document.Root;
+            DocumentContainer document = root as DocumentContainer;
+            ImportFeatures(root.Features, result.RootFolder, document != null ? document.Styles : new List<StyleSelector>());
+            return result;
+        }
+
+        private void ImportFeatures(IEnumerable<KmlFeature> features, Folder folder, List<StyleSelector> styles)
+        {
+            if (features == null)
+                return;
+
+            foreach (KmlFeature feature in features)
+            {
+                DocumentContainer document = feature as DocumentContainer;
+                if (document != null)
+                {
+                    ImportFeatures(document.Children, GetTargetFolder(folder, document.Name), document.Styles);
+                    continue;
+                }
+
+                KmlFolder kmlFolder = feature as KmlFolder;
+                if (kmlFolder != null)
+                {
+                    ImportFeatures(kmlFolder.Children, GetTargetFolder(folder, kmlFolder.Name), styles);
+                    continue;
+                }
+
+                Placemark placemark = feature as Placemark;
+                if (placemark != null)
+                {
+                    ImportPlacemark(placemark, folder, styles);
+                }
+            }
+        }
+
+        private Folder GetTargetFolder(Folder parent, string name)
+        {
+            if (parent == null)
+                return null;
+
+            if (!_parameters.KeepFolderStructure)
+                return parent;
+
+            List<Folder> subfolders = parent.Folders;
+            Folder folder = new Folder();
+            folder.Name = name;
+            subfolders.Add(folder);
+            return subfolders.Last();
+        }
+
+        private Layer GetOrCreateLayer(string layerName, ArcGIS.Core.Geometry.GeometryType geometryType, Folder folder)
+        {
+            Layer layer = _layers.FirstOrDefault(l => l.Matches(layerName, geometryType));
+            if (layer != null)
+                return layer;
+
+            Layer newLayer = new Layer(layerName, geometryType, _fields, _fieldsByFolder);
+            newLayer.DatasetName = CreateDatasetName(layerName, geometryType);
+            layer = newLayer;
+            layer.Workspace = WorkspaceContextFactory.Create(_parameters.Workspace);
+            _layers.Add(layer);
+            folder.Layers.Add(layer);
+            return layer;
+        }
+
+        private void ImportPlacemark(Placemark placemark, Folder folder, List<StyleSelector> styles)
+        {
+            Geometry2 kmlGeometry = placemark.Geometry;
+            if (kmlGeometry == null)
+                return;
+
+            if (_parameters.VisibleOnly && !placemark.Visibility)
+                return;
+
+            List<GeometryState> geometries = _featureFactory.CreateGeometries(placemark.Geometry);
+            if (geometries == null || geometries.Count == 0)
+                return;
+
+            StyleDefinition inlineStyle = placemark.Styles != null && placemark.Styles.Count > 0 ? ResolveStyle(placemark.Styles[0], styles) : null;
+            StyleDefinition sharedStyle = FindStyleByUrl(styles, placemark.StyleUrl);
+            string layerName = _parameters.KeepFolderStructure ? placemark.Parent.Name : null;
+
+            foreach (GeometryState state in geometries.Where(g => g != null))
+            {
+                ArcGIS.Core.Geometry.Geometry geometry = state.Geometry;
+                Layer layer = GetOrCreateLayer(layerName, geometry.GeometryType, folder);
+                try
+                {
+                    geometry = GeometryCloner.Clone(geometry, true);
+                    SymbolBinding symbol = GetSymbol(inlineStyle, sharedStyle, geometry.GeometryType, layer);
+                    SymbolBinding labelSymbol = FindOrCreateLabelSymbol(inlineStyle, sharedStyle, layer.LabelSymbols);
+
+                    Dictionary<SpecialField, object> specialValues = new Dictionary<SpecialField, object>();
+                    specialValues.Add(SpecialField.Symbol, (symbol != null ? symbol.Name : null) ?? string.Empty);
+                    specialValues.Add(SpecialField.LabelSymbol, (labelSymbol != null ? labelSymbol.Name : null) ?? string.Empty);
+
+                    List<object> values = placemark.GetAttributeValues(state, specialValues, layer.Fields);
+                    Feature feature = new Feature();
+                    feature.Shape = GeometryWkbExtensions.ToWkb(geometry);
+                    feature.Values = values.ToArray();
+                    layer.Features.Add(feature);
+                }
+                catch
+                {
+                }
+            }
+        }
+
+        private string CreateDatasetName(string layerName, ArcGIS.Core.Geometry.GeometryType geometryType)
+        {
+            GPWorkspaceInfo workspace = _parameters.Workspace;
+            string prefix = _parameters.OutputName;
+            string name = layerName != null ? DatasetNameValidator.Validate(workspace, layerName) : "";
+
+            string suffix;
+            if (geometryType == ArcGIS.Core.Geometry.GeometryType.Point)
+            {
+                suffix = StringDecoder.Decode("", 59449);
+            }
+            else if (geometryType == ArcGIS.Core.Geometry.GeometryType.Polyline)
+            {
+                suffix = StringDecoder.Decode("", 63041);
+            }
+            else if (geometryType == ArcGIS.Core.Geometry.GeometryType.Polygon)
+            {
+                suffix = StringDecoder.Decode("", 62611);
+            }
+            else
+            {
+                suffix = "";
+            }
+
+            string datasetName = string.Concat(prefix, name, suffix);
+            if (string.Equals(workspace.WorkspaceType, StringDecoder.Decode("", 59109)))
+            {
+                datasetName = string.Concat(datasetName, StringDecoder.Decode("", 58922));
+            }
+            return datasetName;
+        }
+
+        private StyleDefinition ResolveStyle(StyleSelector selector, List<StyleSelector> styles)
+        {
+            StyleDefinition style = selector as StyleDefinition;
+            if (style != null)
+                return style;
+
+            StyleMap2 styleMap = selector as StyleMap2;
+            if (styleMap == null)
+                return null;
+
+            List<StyleMap> pairs = styleMap.Pairs;
+            if (pairs == null || pairs.Count <= 0)
+                return null;
+
+            StyleMap pair = pairs.FirstOrDefault(p => p.Key == StyleMap.StyleMapKey.Normal) ?? pairs[0];
+            style = pair.Style;
+            if (style != null)
+                return style;
+
+            return FindStyleByUrl(styles, pair.StyleUrl);
+        }
+
+        private StyleDefinition FindStyleByUrl(List<StyleSelector> styles, string styleUrl)
+        {
+            if (string.IsNullOrEmpty(styleUrl))
+                return null;
+
+            string[] parts = styleUrl.Split('#', StringSplitOptions.None);
+            if (parts.Length != 2)
+                return null;
+
+            string location = parts[0];
+            string styleId = parts[1];
+            if (string.IsNullOrEmpty(location))
+                return FindStyleById(styles, styleId);
+
+            using (FileDownloader source = SourceOpener.Open(location, _basePath))
+            {
+                if (string.IsNullOrEmpty(source.Content))
+                    return null;
+
+                List<StyleSelector> externalStyles = ParseStyles(source.Content);
+                return FindStyleById(externalStyles, styleId);
+            }
+        }
+
+        private StyleDefinition FindStyleById(List<StyleSelector> styles, string styleId)
+        {
+            if (styles == null || styles.Count == 0)
+                return null;
+
+            StyleSelector selector = styles.FirstOrDefault(s => string.Equals(styleId, s.Id));
+            return ResolveStyle(selector, styles);
+        }
+
+        private static List<StyleSelector> ParseStyles(string content)
+        {
+            List<StyleSelector> styles = new List<StyleSelector>();
+            foreach (XElement element in XElement.Parse(content).Elements())
+            {
+                List<StyleSelector> elementStyles = ReadStyles(element);
+                styles.AddRange(elementStyles);
+            }
+            return styles;
+        }
+
+        private static List<StyleSelector> ReadStyles(XElement element)
+        {
+            List<StyleSelector> styles = new List<StyleSelector>();
+            if (StyleSelector.ElementNames.Any(name => string.Equals(name, element.Name.LocalName)))
+            {
+                StyleSelector selector = StyleSelector.Parse(element);
+                if (selector != null)
+                {
+                    styles.Add(selector);
+                }
+                return styles;
+            }
+
+            foreach (XElement child in element.Elements())
+            {
+                List<StyleSelector> childStyles = ReadStyles(child);
+                styles.AddRange(childStyles);
+            }
+            return styles;
+        }
+
+        private SymbolBinding GetSymbol(StyleDefinition inlineStyle, StyleDefinition sharedStyle, ArcGIS.Core.Geometry.GeometryType geometryType, Layer layer)
+        {
+            SymbolBinding binding = FindOrCreateSymbol(inlineStyle, sharedStyle, geometryType, layer.Symbols);
+            CIMSymbol symbol = binding != null ? binding.Symbol : null;
+            if (symbol == null && !_defaultSymbolAssigned)
+            {
+                layer.UseDefaultSymbol = true;
+                layer.DefaultSymbol = CreateDefaultSymbol(geometryType);
+                _defaultSymbolAssigned = true;
+            }
+            return binding;
+        }
+
+        private SymbolBinding FindOrCreateSymbol(StyleDefinition inlineStyle, StyleDefinition sharedStyle, ArcGIS.Core.Geometry.GeometryType geometryType, List<SymbolBinding> symbols)
+        {
+            if (inlineStyle == null && sharedStyle == null)
+                return null;
+
+            if (geometryType == ArcGIS.Core.Geometry.GeometryType.Point)
+            {
+                IconStyle inlineIcon = inlineStyle != null ? inlineStyle.IconStyle : null;
+                IconStyle sharedIcon = sharedStyle != null ? sharedStyle.IconStyle : null;
+                IconStyle icon = null;
+                if (inlineIcon != null)
+                {
+                    if (inlineIcon.IsPartial && sharedIcon != null)
+                        inlineIcon.MergeWith(sharedIcon);
+                    icon = inlineIcon;
+                }
+                else if (sharedIcon != null)
+                {
+                    icon = sharedIcon;
+                }
+
+                if (icon == null)
+                    return null;
+
+                foreach (SymbolBinding existing in symbols)
+                {
+                    if (existing.Style.IconStyle != null && existing.Style.IconStyle.Equals(icon))
+                        return existing;
+                }
+
+                CIMPointSymbol pointSymbol = icon.ToPointSymbol(_pictureMarkerFactory);
+                string pointName = CreateSymbolName(null, null, symbols);
+                StyleDefinition pointStyle = new StyleDefinition();
+                pointStyle.IconStyle = icon;
+                SymbolBinding pointBinding = new SymbolBinding(pointSymbol, pointName, pointStyle);
+                symbols.Add(pointBinding);
+                return pointBinding;
+            }
+
+            if (geometryType == ArcGIS.Core.Geometry.GeometryType.Polyline)
+            {
+                LineStyle inlineLine = inlineStyle != null ? inlineStyle.LineStyle : null;
+                LineStyle sharedLine = sharedStyle != null ? sharedStyle.LineStyle : null;
+                LineStyle line = null;
+                if (inlineLine != null)
+                {
+                    if (inlineLine.IsPartial && sharedLine != null)
+                        inlineLine.MergeWith(sharedLine);
+                    line = inlineLine;
+                }
+                else if (sharedLine != null)
+                {
+                    line = sharedLine;
+                }
+
+                if (line == null)
+                    return null;
+
+                foreach (SymbolBinding existing in symbols)
+                {
+                    if (existing.Style.LineStyle != null && existing.Style.LineStyle.Equals(line))
+                        return existing;
+                }
+
+                CIMLineSymbol lineSymbol = line.ToLineSymbol();
+                string lineName = CreateSymbolName(inlineStyle, sharedStyle, symbols);
+                StyleDefinition lineStyle = new StyleDefinition();
+                lineStyle.LineStyle = line;
+                SymbolBinding lineBinding = new SymbolBinding(lineSymbol, lineName, lineStyle);
+                symbols.Add(lineBinding);
+                return lineBinding;
+            }
+
+            if (geometryType != ArcGIS.Core.Geometry.GeometryType.Polygon)
+                return null;
+
+            PolyStyle inlinePoly = inlineStyle != null ? inlineStyle.PolyStyle : null;
+            PolyStyle sharedPoly = sharedStyle != null ? sharedStyle.PolyStyle : null;
+            PolyStyle poly = null;
+            if (inlinePoly != null)
+            {
+                if (inlinePoly.IsPartial && sharedPoly != null)
+                    inlinePoly.MergeWith(sharedPoly);
+                poly = inlinePoly;
+            }
+            else if (sharedPoly != null)
+            {
+                poly = sharedPoly;
+            }
+
+            LineStyle inlineOutline = inlineStyle != null ? inlineStyle.LineStyle : null;
+            LineStyle sharedOutline = sharedStyle != null ? sharedStyle.LineStyle : null;
+            LineStyle outline = null;
+            if (inlineOutline != null)
+            {
+                if (inlineOutline.IsPartial && sharedOutline != null)
+                    inlineOutline.MergeWith(sharedOutline);
+                outline = inlineOutline;
+            }
+            else if (sharedOutline != null)
+            {
+                outline = sharedOutline;
+            }
+
+            if (poly == null && outline == null)
+                return null;
+
+            foreach (SymbolBinding existing in symbols)
+            {
+                if (existing.Style.LineStyle != null && existing.Style.LineStyle.Equals(outline)
+                    && existing.Style.PolyStyle != null && existing.Style.PolyStyle.Equals(poly))
+                    return existing;
+            }
+
+            CIMPolygonSymbol polygonSymbol = PolyStyle.CreatePolygonSymbol(poly, outline);
+            string polygonName = CreateSymbolName(inlineStyle, sharedStyle, symbols);
+            StyleDefinition polygonStyle = new StyleDefinition();
+            polygonStyle.LineStyle = outline;
+            polygonStyle.PolyStyle = poly;
+            SymbolBinding polygonBinding = new SymbolBinding(polygonSymbol, polygonName, polygonStyle);
+            symbols.Add(polygonBinding);
+            return polygonBinding;
+        }
+
+        private CIMSymbol CreateDefaultSymbol(ArcGIS.Core.Geometry.GeometryType geometryType)
+        {
+            if (geometryType == ArcGIS.Core.Geometry.GeometryType.Point)
+            {
+                return CimContext.Instance.ConstructPointSymbol(_pictureMarkerFactory.CreateDefaultMarker(1f));
+            }
+            if (geometryType == ArcGIS.Core.Geometry.GeometryType.Polyline)
+            {
+                return CimContext.Instance.ConstructLineSymbol(ColorSource.Instance.CreateRGBColor(175d, 175d, 175d, 100d));
+            }
+            if (geometryType == ArcGIS.Core.Geometry.GeometryType.Polygon)
+            {
+                return CimContext.Instance.ConstructPolygonSymbol(
+                    CimContext.Instance.ConstructSolidFill(ColorSource.Instance.CreateRGBColor(175d, 175d, 175d, 100d)),
+                    CimContext.Instance.ConstructStroke(ColorSource.Instance.CreateRGBColor(110d, 110d, 110d, 100d)));
+            }
+            return null;
+        }
+
+        private static string CreateSymbolName(StyleDefinition inlineStyle, StyleDefinition sharedStyle, List<SymbolBinding> symbols)
+        {
+            int count = symbols.Count;
+            return count.ToString(CultureInfo.InvariantCulture);
+        }
+
+        private static SymbolBinding FindOrCreateLabelSymbol(StyleDefinition inlineStyle, StyleDefinition sharedStyle, List<SymbolBinding> labelSymbols)
+        {
+            if (inlineStyle == null && sharedStyle == null)
+                return null;
+
+            try
+            {
+                LabelStyle inlineLabel = inlineStyle != null ? inlineStyle.LabelStyle : null;
+                LabelStyle sharedLabel = sharedStyle != null ? sharedStyle.LabelStyle : null;
+                LabelStyle label = null;
+                if (inlineLabel != null)
+                {
+                    if (inlineLabel.IsPartial && sharedLabel != null)
+                        inlineLabel.MergeWith(sharedLabel);
+                    label = inlineLabel;
+                }
+                else if (sharedLabel != null)
+                {
+                    label = sharedLabel;
+                }
+
+                if (label == null)
+                    return null;
+
+                foreach (SymbolBinding existing in labelSymbols)
+                {
+                    StyleDefinition existingStyle = existing.Style;
+                    LabelStyle existingLabel = existingStyle != null ? existingStyle.LabelStyle : null;
+                    if (existingLabel != null && existingLabel.Equals(label))
+                        return existing;
+                }
+
+                CIMTextSymbol textSymbol = label.ToTextSymbol();
+                LabelStyle.ApplyDefaults(textSymbol);
+                string name = CreateSymbolName(inlineStyle, sharedStyle, labelSymbols);
+                StyleDefinition style = new StyleDefinition();
+                style.LabelStyle = label;
+                SymbolBinding binding = new SymbolBinding(textSymbol, name, style);
+                labelSymbols.Add(binding);
+                return binding;
+            }
+            catch (Exception ex)
+            {
+                ErrorLogger.Log(ex);
+            }
+            return null;
+        }
+    }
+}

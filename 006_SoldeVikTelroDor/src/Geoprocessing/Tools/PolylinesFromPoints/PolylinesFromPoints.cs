@@ -1,0 +1,70 @@
+using ArcGIS.Core.Geometry;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SoldeVik.TelroDor.Internal;
+
+#nullable enable
+namespace SoldeVik.TelroDor.Geoprocessing.Tools.PolylinesFromPoints
+{
+  public class PolylinesFromPoints : ManyToOneConverter<MapPoint, Polyline>
+  {
+    private readonly bool _keepOrder;
+    private readonly bool _closeLines;
+    private readonly MapPointEqualityComparer? _comparer;
+    private readonly PolylineBuilderEx _lineBuilder;
+
+    public PolylinesFromPoints(PolylinesFromPointsProps props, IGPCancelTracker tracker)
+      : base(tracker)
+    {
+      this._keepOrder = props.KeepOrder;
+      this._closeLines = props.CloseLines;
+      double tolerance = props.Tolerance;
+      if (tolerance > 0.0)
+        this._comparer = new MapPointEqualityComparer(tolerance);
+      this._spatialReference = SpatialReferenceResolver.Resolve(props.SpatialReference, true);
+      PolylineBuilderEx polylineBuilderEx = new PolylineBuilderEx((SpatialReference) null);
+      polylineBuilderEx.SpatialReference = this._spatialReference;
+      polylineBuilderEx.HasZ = props.HasZ;
+      polylineBuilderEx.HasM = props.HasM;
+      this._lineBuilder = polylineBuilderEx;
+    }
+
+    protected override void AddGeometry(MapPoint point)
+    {
+      MapPointEqualityComparer? comparer = this._comparer;
+      if (comparer == null || !this._geometries.Contains<MapPoint>(point, (IEqualityComparer<MapPoint>) comparer))
+        this._geometries.Add(point);
+    }
+
+    protected override Polyline? CreateGeometry()
+    {
+      if (this._geometries.Count == 0)
+        return (Polyline?) null;
+      if (this._keepOrder)
+      {
+        if (this._closeLines && this._geometries.Count > 2)
+          this._geometries.Add(this._geometries[0]);
+        this._lineBuilder.AddPart(this._geometries);
+      }
+      else
+      {
+        this._geometries.TrimExcess();
+        PolylineOptions options = new PolylineOptions();
+        options.SpatialReference = this._spatialReference;
+        options.CloseLines = this._closeLines;
+        using (PolylineBuilder2 builder = new PolylineBuilder2(new ProgressNotifier(this.CheckCancellation)))
+        {
+          builder.Initialize(options);
+          builder.AddPoints(this._geometries);
+          Polyline polyline = builder.Result;
+          polyline = GeometryEngine.Instance.SimplifyPolyline(polyline, SimplifyType.Planar, true);
+          this._lineBuilder.AddPart(polyline.Parts[0]);
+        }
+      }
+      Polyline result = this._lineBuilder.ToGeometry();
+      this._lineBuilder.SetEmpty();
+      return result;
+    }
+  }
+}

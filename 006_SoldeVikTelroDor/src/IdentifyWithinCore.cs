@@ -1,0 +1,9 @@
+using ArcGIS.Core.Data;
+using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Catalog;
+using ArcGIS.Desktop.Editing;
+using ArcGIS.Desktop.Framework;
+using ArcGIS.Desktop.Geoprocessing;
+using ArcGIS.Desktop.Mapping;
+using ManagedConcurrency;
+using SoldeVik.TelroDor.Geoprocessing;

@@ -1,0 +1,43 @@
+/*
+ * Wraps a symbol in a symbol reference, and reads or sets its colour and size through helper calls
+ * on the symbol.
+ */
+using ArcGIS.Core.CIM;
+
+namespace SoldeVik.TelroDor.Internal;
+internal static class CimSymbolExtensions
+{
+    public static CIMSymbolReference ToSymbolReference(this CIMSymbol symbol)
+    {
+        CIMSymbolReference reference = new();
+        reference.Symbol = symbol;
+        return reference;
+    }
+
+    public static CIMColor? GetColor(this CIMSymbol symbol)
+    {
+        var colorList = new List<CIMColor>();
+        symbol.GetLineColor(false, colorList);
+        // A colour is returned only when exactly one was collected; none or several give null.
+        return colorList.Count == 1 ? colorList[0] : null;
+
+    }
+
+    public static CIMColor? GetPolygonColor(this CIMPolygonSymbol symbol)
+    {
+        var colorList = new List<CIMColor>();
+        symbol.GetLineColor(true, colorList);
+        return colorList.Count == 1 ? colorList[0] : null;
+    }
+
+    public static void SetColor(this CIMSymbol symbol, CIMColor color)
+    {
+        symbol.SetColor(false, color);
+    }
+
+    public static double GetSymbolSize(this CIMSymbol symbol)
+    {
+        // Size is read as the line symbol width.
+        return symbol.GetLineSymbolWidth();
+    }
+}

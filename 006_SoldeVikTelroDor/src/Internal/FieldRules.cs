@@ -1,0 +1,100 @@
+using System.Collections.Generic;
+using SoldeVik.TelroDor.Objects.Data;
+
+namespace SoldeVik.TelroDor.Internal
+{
+	internal sealed class FieldRules
+	{
+		private static readonly IEnumerable<string> wordSet1;
+
+		private static readonly IEnumerable<string> wordSet2;
+
+		private static readonly IEnumerable<string> wordSet3;
+
+		private static readonly IReadOnlyList<char> charSet1;
+
+		private static readonly IReadOnlyList<char> charSet2;
+
+		private static readonly IReadOnlyList<char> charSet3;
+
+		private static readonly IReadOnlyList<char> charSet4;
+
+		private static readonly FieldRules textRules;
+
+		private static readonly FieldRules integerRules;
+
+		private static readonly FieldRules decimalRules;
+
+		private static readonly FieldRules booleanRules;
+
+		private static readonly FieldRules dateRules;
+
+		private static readonly FieldRules binaryRules;
+
+		private static readonly FieldRules guidRules;
+
+		private static readonly FieldRules moneyRules;
+
+		private static readonly FieldRules lookupRules;
+
+		private static readonly FieldRules memoRules;
+
+		private static readonly FieldRules unknownRules;
+
+		public static FieldRules Text2 => textRules;
+
+		public static FieldRules Integer2 => integerRules;
+
+		public static FieldRules Decimal2 => decimalRules;
+
+		public static FieldRules Boolean2 => booleanRules;
+
+		public static FieldRules Date2 => dateRules;
+
+		public static FieldRules Binary2 => binaryRules;
+
+		public static FieldRules Guid2 => guidRules;
+
+		public static FieldRules Money2 => moneyRules;
+
+		public static FieldRules Lookup2 => lookupRules;
+
+		public static FieldRules Memo2 => memoRules;
+
+		public static FieldRules Unknown2 => unknownRules;
+
+		public string Pattern{ get; private set; }
+
+		public int? MinLength{ get; private set; }
+
+		public int? MaxLength{ get; private set; }
+
+		public int? MinPrecision{ get; private set; }
+
+		public int? MaxPrecision{ get; private set; }
+
+		public int? MinScale{ get; private set; }
+
+		public int? MaxScale{ get; private set; }
+
+		public int? MinValue{ get; private set; }
+
+		public int? MaxValue{ get; private set; }
+
+		public int? DefaultLength{ get; private set; }
+
+		public bool AllowsNull{ get; private set; }
+
+		public IEnumerable<char> AllowedChars{ get; private set; }
+
+		public IEnumerable<char> ForbiddenChars{ get; private set; }
+
+		public IEnumerable<string> ReservedWords2{ get; private set; }
+
+		public IEnumerable<string> Prefixes2{ get; private set; }
+
+		public IEnumerable<string> Suffixes2{ get; private set; }
+
+		public IEnumerable<FieldType> ApplicableTypes{ get; private set; }
+	}
+}

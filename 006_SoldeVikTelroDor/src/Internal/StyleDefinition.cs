@@ -1,0 +1,130 @@
+using System;
+using System.Xml.Linq;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal sealed class StyleDefinition : StyleSelector
+    {
+        internal const string StyleTag = "Style";
+        private IconStyle lineStyle;
+        private LineStyle polyStyle;
+        private LabelStyle iconStyle;
+        private PolyStyle labelStyle;
+        private BalloonStyle balloonStyle;
+
+        internal StyleDefinition(string id) : base(id)
+        {
+        }
+
+        public StyleDefinition()
+        {
+        }
+
+        public IconStyle LineStyle
+        {
+            get
+            {
+                return this.lineStyle;
+            }
+            set
+            {
+                this.lineStyle = value;
+            }
+        }
+
+        public LineStyle PolyStyle
+        {
+            get
+            {
+                return this.polyStyle;
+            }
+            set
+            {
+                this.polyStyle = value;
+            }
+        }
+
+        public LabelStyle IconStyle
+        {
+            get
+            {
+                return this.iconStyle;
+            }
+            set
+            {
+                this.iconStyle = value;
+            }
+        }
+
+        public PolyStyle LabelStyle
+        {
+            get
+            {
+                return this.labelStyle;
+            }
+            set
+            {
+                this.labelStyle = value;
+            }
+        }
+
+        public BalloonStyle BalloonStyle
+        {
+            get
+            {
+                return this.balloonStyle;
+            }
+            set
+            {
+                this.balloonStyle = value;
+            }
+        }
+
+        protected override string ElementName
+        {
+            get
+            {
+                return StringDecoder.Decode("", 58536);
+            }
+        }
+
+        protected internal override void ReadXml(XElement element)
+        {
+            if (element == null)
+            {
+                throw new ArgumentNullException(StringDecoder.Decode("", 62179));
+            }
+            base.ReadXml(element);
+            this.LineStyle = KmlReader.ReadElement<IconStyle>(element, StringDecoder.Decode("", 62823));
+            this.PolyStyle = KmlReader.ReadElement<LineStyle>(element, StringDecoder.Decode("", 62837));
+            this.IconStyle = KmlReader.ReadElement<LabelStyle>(element, StringDecoder.Decode("", 62634));
+            this.LabelStyle = KmlReader.ReadElement<PolyStyle>(element, StringDecoder.Decode("", 59236));
+        }
+
+        protected internal override XElement WriteXml()
+        {
+            XElement element = base.WriteXml();
+            if (this.LineStyle != null)
+            {
+                element.Add(this.LineStyle.WriteXml());
+            }
+            if (this.IconStyle != null)
+            {
+                element.Add(this.IconStyle.WriteXml());
+            }
+            if (this.PolyStyle != null)
+            {
+                element.Add(this.PolyStyle.WriteXml());
+            }
+            if (this.LabelStyle != null)
+            {
+                element.Add(this.LabelStyle.WriteXml());
+            }
+            if (this.BalloonStyle != null)
+            {
+                element.Add(this.BalloonStyle.WriteXml());
+            }
+            return element;
+        }
+    }
+}

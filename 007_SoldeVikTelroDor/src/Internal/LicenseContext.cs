@@ -1,0 +1,6 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class LicenseContext
+{
+    public static bd Session = pn.eeu(SessionFactory.ecs());
+}
