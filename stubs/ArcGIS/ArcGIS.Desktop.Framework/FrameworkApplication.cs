@@ -1,0 +1,41 @@
+// Stand-in for the GIS host's SDK: the host application (theme, title, states, panes, dock panes, loaded modules).
+using System;
+using System.Collections.Generic;
+using System.Xml.Linq;
+using ArcGIS.Desktop.Framework.Contracts;
+
+namespace ArcGIS.Desktop.Framework {
+	public static class FrameworkApplication {
+		private static readonly Dictionary<string, Module> _modules = new Dictionary<string, Module>();
+
+		public static ApplicationTheme ApplicationTheme { get; } = ApplicationTheme.Default;
+
+		public static string Title { get; set; }
+
+		public static FrameworkState State { get; } = new FrameworkState();
+
+		public static DockPaneManager DockPaneManager { get; } = new DockPaneManager();
+
+		public static PaneCollection Panes { get; } = new PaneCollection();
+
+		public static Module FindModule(string id) => _modules.TryGetValue(id, out var module) ? module : null;
+
+		/// <summary>
+		/// The host's side of loading an add-in or configuration: creates, from the add-in's assembly, the modules
+		/// its Config.daml inserts (registered under their ids) and its configuration manager, which is handed back.
+		/// </summary>
+		public static ConfigurationManager LoadAddIn(XDocument daml, System.Reflection.Assembly assembly) {
+			var ns = daml.Root.Name.Namespace;
+			var defaultNamespace = (string)daml.Root.Attribute("defaultNamespace");
+			object Create(XElement element) {
+				var className = (string)element.Attribute("className");
+				var type = assembly.GetType(className) ?? assembly.GetType($"{defaultNamespace}.{className}", true);
+				return Activator.CreateInstance(type, true);
+			}
+			foreach(var module in daml.Root.Descendants(ns + "insertModule"))
+				_modules[(string)module.Attribute("id")] = (Module)Create(module);
+			var manager = daml.Root.Element(ns + "Configuration")?.Element(ns + "ConfigurationManager");
+			return manager == null ? null : (ConfigurationManager)Create(manager);
+		}
+	}
+}
