@@ -5,6 +5,7 @@ using Xunit;
 
 namespace TelroDor.Tests.Logging
 {
+    [Collection("Logger")]
     public class LoggerTests
     {
         private sealed class Parameters : ILoggerParameters
