@@ -13,7 +13,7 @@ namespace SoldeVik.Algorithms.Core.Tools.RandomSamplingPoints
         {
             switch (_randomizationMethod)
             {
-                case RandomizationType.Pseudorandom:
+                case RandomizationType.PSEUDO_RANDOM:
                     return new PseudoRandomPointsGenerator(seed);
 
                 default:

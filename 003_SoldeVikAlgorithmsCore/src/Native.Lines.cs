@@ -1,0 +1,238 @@
+/*
+ * Line work: connected components of polyline parts (solver 7), polygons from polylines
+ * (solver 3), centre lines and widths of a polygon (solver 2) and centre lines of the gaps
+ * between polygons (solver 5). Centre lines are the Voronoi edges between points sampled along
+ * the boundaries, kept where the two points lie on different, non-adjacent edges (or polygons).
+ */
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using NetTopologySuite.Algorithm.Locate;
+using NetTopologySuite.Geometries;
+using NetTopologySuite.Index.Strtree;
+using NetTopologySuite.Operation.Distance;
+using NetTopologySuite.Operation.Linemerge;
+using NetTopologySuite.Operation.Overlay.Snap;
+using NetTopologySuite.Operation.Polygonize;
+using NetTopologySuite.Triangulate;
+using Geom = NetTopologySuite.Geometries.Geometry;
+
+namespace SoldeVik.Algorithms.Core
+{
+    public sealed partial class Native
+    {
+        /// <summary>
+        /// Header: version and one polyline (parts). Result: Int64 component index of each part;
+        /// parts that touch share a component.
+        /// </summary>
+        private void Components(BinaryReader h)
+        {
+            var parts = ReadParts(h).Select(p => p.Length > 1 ? (Geom)F.CreateLineString(p) : F.CreatePoint(p.FirstOrDefault())).ToList();
+            var index = new STRtree<int>();
+            for (var i = 0; i < parts.Count; i++)
+                index.Insert(parts[i].EnvelopeInternal, i);
+            var links = Enumerable.Range(0, parts.Count)
+                .SelectMany(i => index.Query(parts[i].EnvelopeInternal).Where(j => j > i && parts[i].Intersects(parts[j])).Select(j => (i, j)));
+            var groups = Groups(parts.Count, links.ToList());
+            Emit(w =>
+            {
+                foreach (var group in groups)
+                    w.Write((long)group);
+            });
+        }
+
+        /// <summary>
+        /// Header: doubles tolerance, default tolerance, cell size, extent; Int32 segment count.
+        /// Input: Int32 closed, Int32 point count, points. The lines are snapped within the
+        /// tolerance and noded; each face they close becomes one result: Int64 count and points of
+        /// the outer ring (clockwise), Int64 hole count, Int64 count of the rings that follow, then
+        /// each hole (Int64 count, points).
+        /// </summary>
+        private void PolygonsFromPolylines(BinaryReader h)
+        {
+            var tolerance = h.ReadDouble();
+            var defaultTolerance = h.ReadDouble();
+            var lines = Records().Select(r =>
+            {
+                r.ReadInt32();
+                return Enumerable.Range(0, r.ReadInt32()).Select(i => ReadXY(r)).ToArray();
+            }).Where(p => p.Length > 1).Select(p => (Geom)F.CreateLineString(p)).ToList();
+            Geom all = F.BuildGeometry(lines);
+            var snap = tolerance > 0 ? tolerance : defaultTolerance;
+            if (snap > 0)
+                all = GeometrySnapper.SnapToSelf(all, snap, false);
+            var polygonizer = new Polygonizer();
+            polygonizer.Add(all.Union());
+            foreach (var polygon in polygonizer.GetPolygons().Cast<Polygon>())
+            {
+                Emit(w =>
+                {
+                    var shell = Oriented(polygon.Shell, false);
+                    w.Write((long)shell.Length);
+                    WritePoints(w, shell);
+                    w.Write((long)polygon.Holes.Length);
+                    w.Write((long)polygon.Holes.Length);
+                    foreach (var hole in polygon.Holes.Select(hole => Oriented(hole, true)))
+                    {
+                        w.Write((long)hole.Length);
+                        WritePoints(w, hole);
+                    }
+                });
+            }
+        }
+
+        private static void WritePoints(BinaryWriter w, IEnumerable<Coordinate> points)
+        {
+            foreach (var c in points)
+            {
+                w.Write(c.X);
+                w.Write(c.Y);
+            }
+        }
+
+        /// <summary>
+        /// One-shot {1, 0, 0} and a polygon (parts). Result: its centre lines as polyline parts; or,
+        /// for widths, Int64 line count, each line's Int64 point count, then per point X, Y and the
+        /// width there (twice the distance to the boundary).
+        /// </summary>
+        private byte[] CenterLinesOf(BinaryReader r, bool widths)
+        {
+            r.ReadInt64();
+            r.ReadInt64();
+            r.ReadInt64();
+            var polygon = ToArea(ReadParts(r));
+            var rings = PolygonsOf(polygon).SelectMany(p => p.Holes.Prepend(p.Shell)).Select(ring => ring.Coordinates).ToList();
+            var spacing = Math.Sqrt(polygon.Area) / 50;
+            var sites = new List<(Coordinate c, int tag)>();
+            var ringOfEdge = new List<(int first, int count)>();
+            foreach (var ring in rings)
+            {
+                var first = ringOfEdge.Count;
+                for (var k = 0; k + 1 < ring.Length; k++)
+                {
+                    sites.AddRange(Sample(ring[k], ring[k + 1], spacing).Select(c => (c, ringOfEdge.Count)));
+                    ringOfEdge.Add((first, ring.Length - 1));
+                }
+            }
+
+            bool Adjacent(int a, int b)
+            {
+                var d = Math.Abs(a - b);
+                return ringOfEdge[a].first == ringOfEdge[b].first && (d <= 1 || d == ringOfEdge[a].count - 1);
+            }
+
+            var inside = new IndexedPointInAreaLocator(polygon);
+            var lines = MergedLines(VoronoiEdges(sites)
+                .Where(e => !Adjacent(e.ta, e.tb) && inside.Locate(e.p) == Location.Interior && inside.Locate(e.q) == Location.Interior));
+            if (lines.Count == 0)
+                return null;
+            if (!widths)
+                return ToBytes(w => WriteLines(w, lines));
+            var boundary = new IndexedFacetDistance(polygon.Boundary);
+            return ToBytes(w =>
+            {
+                w.Write((long)lines.Count);
+                foreach (var line in lines)
+                    w.Write((long)line.Length);
+                foreach (var c in lines.SelectMany(line => line))
+                {
+                    w.Write(c.X);
+                    w.Write(c.Y);
+                    w.Write(2 * boundary.Distance(F.CreatePoint(c)));
+                }
+            });
+        }
+
+        /// <summary>
+        /// Header: min and max half-width, flags (8: the extent follows), extent. Input: polygons
+        /// (parts). Result: one polyline per centre line of the gaps between polygons whose
+        /// half-width lies within [min, max].
+        /// </summary>
+        private void OutsideCenterLines(BinaryReader h)
+        {
+            var min = ReadBits(h);
+            var max = ReadBits(h);
+            var extent = (h.ReadInt64() & 8) != 0 ? ReadExtent(h) : null;
+            var polygons = Records().Select(r => ToArea(ReadParts(r))).ToList();
+            var all = F.BuildGeometry(polygons).Union();
+            if (extent == null)
+            {
+                extent = new Envelope(all.EnvelopeInternal);
+                extent.ExpandBy(max);
+            }
+
+            var spacing = max > 0 ? max / 4 : extent.Diameter / 200;
+            var sites = polygons.SelectMany((p, i) => PolygonsOf(p).SelectMany(q => q.Holes.Prepend(q.Shell))
+                .SelectMany(ring => RingSamples(ring.Coordinates, spacing)).Select(c => (c, i))).ToList();
+            sites.AddRange(RingSamples(F.ToGeometry(extent).Coordinates, spacing).Select(c => (c, -1)));
+            var outside = new IndexedPointInAreaLocator(all);
+            bool Free(Coordinate c) => extent.Contains(c) && outside.Locate(c) == Location.Exterior;
+            var lines = MergedLines(VoronoiEdges(sites).Where(e =>
+            {
+                var half = e.site.Distance(new Coordinate((e.p.X + e.q.X) / 2, (e.p.Y + e.q.Y) / 2));
+                return e.ta >= 0 && e.tb >= 0 && e.ta != e.tb && half >= min && half <= max && Free(e.p) && Free(e.q);
+            }));
+            foreach (var line in lines)
+                Emit(w => WriteLines(w, new[] { line }));
+        }
+
+        private static IEnumerable<Coordinate> RingSamples(Coordinate[] ring, double spacing)
+        {
+            return Enumerable.Range(0, ring.Length - 1).SelectMany(k => Sample(ring[k], ring[k + 1], spacing));
+        }
+
+        /// <summary>
+        /// Points spaced at most spacing apart from a (included) towards b (excluded).
+        /// </summary>
+        private static IEnumerable<Coordinate> Sample(Coordinate a, Coordinate b, double spacing)
+        {
+            var n = Math.Max(1, (int)Math.Ceiling(a.Distance(b) / spacing));
+            return Enumerable.Range(0, n).Select(i => new Coordinate(a.X + (b.X - a.X) * i / n, a.Y + (b.Y - a.Y) * i / n));
+        }
+
+        /// <summary>
+        /// The finite Voronoi edges (p, q) between tagged sites, with the tags of the two sites on
+        /// either side and one of those sites. A site given twice keeps its first tag.
+        /// </summary>
+        private static IEnumerable<(Coordinate p, Coordinate q, int ta, int tb, Coordinate site)> VoronoiEdges(IEnumerable<(Coordinate c, int tag)> sites)
+        {
+            var tags = Tags(sites);
+            if (tags.Count < 3)
+                yield break;
+            var builder = new DelaunayTriangulationBuilder();
+            builder.SetSites(tags.Keys.ToList());
+            var centres = new Dictionary<(Coordinate, Coordinate), List<Coordinate>>();
+            foreach (var t in builder.GetSubdivision().GetTriangleCoordinates(false))
+            {
+                var centre = Triangle.Circumcentre(t[0], t[1], t[2]);
+                for (var k = 0; k < 3; k++)
+                {
+                    var key = t[k].CompareTo(t[k + 1]) < 0 ? (t[k], t[k + 1]) : (t[k + 1], t[k]);
+                    if (!centres.TryGetValue(key, out var list))
+                        centres[key] = list = new List<Coordinate>(2);
+                    list.Add(centre);
+                }
+            }
+
+            foreach (var pair in centres.Where(pair => pair.Value.Count == 2 && !pair.Value[0].Equals2D(pair.Value[1])))
+                yield return (pair.Value[0], pair.Value[1], tags[pair.Key.Item1], tags[pair.Key.Item2], pair.Key.Item1);
+        }
+
+        private static Dictionary<Coordinate, int> Tags(IEnumerable<(Coordinate c, int tag)> sites)
+        {
+            var tags = new Dictionary<Coordinate, int>();
+            foreach (var (c, tag) in sites)
+                tags.TryAdd(c, tag);
+            return tags;
+        }
+
+        private static List<Coordinate[]> MergedLines(IEnumerable<(Coordinate p, Coordinate q, int ta, int tb, Coordinate site)> edges)
+        {
+            var merger = new LineMerger();
+            foreach (var e in edges)
+                merger.Add(F.CreateLineString(new[] { e.p, e.q }));
+            return merger.GetMergedLineStrings().Select(line => line.Coordinates).ToList();
+        }
+    }
+}
