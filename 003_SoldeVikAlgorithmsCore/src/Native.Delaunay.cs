@@ -242,13 +242,14 @@ namespace SoldeVik.Algorithms.Core
                     sites.TryAdd(c, id);
             }
 
-            foreach (var cell in VoronoiCells(sites.Keys.ToList(), constraint.EnvelopeInternal))
+            var cells = VoronoiCells(sites.Keys.ToList(), constraint.EnvelopeInternal);
+            foreach (var site in sites)
             {
-                var clipped = cell.Value.Intersection(constraint);
+                var cell = cells[site.Key].Intersection(constraint);
                 Emit(w =>
                 {
-                    w.Write(sites[cell.Key]);
-                    WriteArea(w, clipped);
+                    w.Write(site.Value);
+                    WriteArea(w, cell);
                 });
             }
         }
@@ -262,7 +263,7 @@ namespace SoldeVik.Algorithms.Core
                 return sites.ToDictionary(c => c, c => F.ToGeometry(clip));
             var builder = new VoronoiDiagramBuilder { ClipEnvelope = clip };
             builder.SetSites(sites);
-            return builder.GetDiagram(F).Geometries.ToDictionary(g => (Coordinate)g.UserData, g => g.Intersection(F.ToGeometry(clip)));
+            return builder.GetDiagram(F).Geometries.ToDictionary(g => (Coordinate)g.UserData, g => g);
         }
 
         /// <summary>

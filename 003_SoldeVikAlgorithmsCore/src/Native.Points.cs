@@ -13,7 +13,7 @@ namespace SoldeVik.Algorithms.Core
     public sealed partial class Native
     {
         private const int TileRows = 256;
-        private const double TourClusterFlexibility = 2;
+        private const double TourClusterFlexibility = 1;
 
         /// <summary>
         /// Header: type, point count, power, columns, rows, flags (8 the extent follows, 32 linear

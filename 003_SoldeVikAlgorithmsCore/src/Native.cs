@@ -24,7 +24,7 @@ namespace SoldeVik.Algorithms.Core
         public delegate bool ProgressorHandler(int percents);
 
         private const int Failed = -1;
-        private static readonly GeometryFactory F = new GeometryFactory();
+        private static readonly GeometryFactory F = new NetTopologySuite.NtsGeometryServices(GeometryOverlay.NG).CreateGeometryFactory();
         private readonly Solver _solver;
         private readonly Queue<byte[]> _results = new Queue<byte[]>();
         private GetNextGeometryDelegate _next;

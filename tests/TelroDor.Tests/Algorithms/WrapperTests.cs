@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SoldeVik.Algorithms.Core;
+using SoldeVik.Algorithms.Core.Geometry;
+using SoldeVik.Algorithms.Core.Tools.FindClusters;
+using SoldeVik.Algorithms.Core.Tools.MST;
+using SoldeVik.Algorithms.Core.Tools.Polygon2CenterLines;
+using SoldeVik.Algorithms.Core.Tools.PolygonFromPoints;
+using SoldeVik.Algorithms.Core.Tools.PolygonsFromPolylines;
+using SoldeVik.Algorithms.Core.Tools.PolylineFromPoints;
+using SoldeVik.Algorithms.Core.Tools.PolylineToComponents;
+using SoldeVik.Algorithms.Core.Tools.RandomSamplingPoints;
+using SoldeVik.Algorithms.Core.Tools.SquareOffPolygons;
+using Xunit;
+
+namespace TelroDor.Tests.Algorithms
+{
+    /// <summary>
+    /// The algorithm classes of 003, each on a tiny input with a known answer.
+    /// </summary>
+    public class WrapperTests
+    {
+        internal static Point[] Pts(params double[] xy) =>
+            Enumerable.Range(0, xy.Length / 2).Select(i => new Point(xy[2 * i], xy[2 * i + 1])).ToArray();
+
+        internal static double Length(Polyline line) =>
+            line.Parts.SelectMany(p => p).Sum(s => Math.Sqrt(Math.Pow(s.EndPoint.X - s.StartPoint.X, 2) + Math.Pow(s.EndPoint.Y - s.StartPoint.Y, 2)));
+
+        [Fact]
+        public void SquareOffMakesRightAngles()
+        {
+            var algorithm = new SquareOffPolygonsAlgorithm();
+            algorithm.Initialize(new SquareOffPolygonsParameters { XYTolerance = 0.001, MaxDelta = 0.2 });
+            var ring = algorithm.Process(new Polygon(Pts(0, 0, 0, 2, 4, 2.1, 4, 0, 0, 0))).PartPoints[0];
+            for (var i = 1; i < ring.Length - 1; i++)
+            {
+                double ax = ring[i - 1].X - ring[i].X, ay = ring[i - 1].Y - ring[i].Y, bx = ring[i + 1].X - ring[i].X, by = ring[i + 1].Y - ring[i].Y;
+                Assert.Equal(0, (ax * bx + ay * by) / Math.Sqrt((ax * ax + ay * ay) * (bx * bx + by * by)), 6);
+            }
+        }
+
+        [Fact]
+        public void MinimumSpanningTreeJoinsThePointsByTheShortestEdges()
+        {
+            using var mst = new MinimumSpanningTree();
+            mst.AddGeometries(Pts(0, 0, 1, 0, 3, 0, 3, 1));
+            Assert.Equal(0, mst.Process(4, new Envelope(0, 3, 0, 1)));
+            var tree = mst.GetResultGeometry();
+            Assert.Equal(3, tree.PartCount);
+            Assert.Equal(4, Length(tree), 9);
+        }
+
+        [Fact]
+        public void FindClustersSeparatesDistantGroups()
+        {
+            using var clusters = new FindClusters();
+            clusters.AddGeometries(Pts(0, 0, 1, 0, 0, 1, 50, 50, 51, 50, 50, 51));
+            Assert.Equal(0, clusters.Process(6, 1, new Envelope(0, 51, 0, 51)));
+            Assert.Equal(new[] { 0, 0, 0, 1, 1, 1 }, clusters.GetClustersIDs());
+        }
+
+        [Fact]
+        public void PolylineFromPointsVisitsThePointsInOrderPerCluster()
+        {
+            using var algorithm = new PolylineFromPointsAlgorithm();
+            algorithm.Initialize(new PolylineFromPointsParameters { AllowClusters = true });
+            algorithm.SetPointsCount(6);
+            algorithm.AddGeometries(Pts(0, 0, 2, 0, 1, 0, 100, 0, 102, 0, 101, 0));
+            Assert.True(algorithm.Process());
+            var line = algorithm.GetResult().Single();
+            Assert.Equal(2, line.PartCount);
+            Assert.Equal(4, Length(line), 9);
+        }
+
+        [Fact]
+        public void PolygonFromPointsClosesTheTour()
+        {
+            using var algorithm = new PolygonFromPointsAlgorithm();
+            algorithm.Initialize(new PolygonFromPointsParameters());
+            algorithm.SetPointsCount(4);
+            algorithm.AddGeometries(Pts(0, 0, 1, 1, 1, 0, 0, 1));
+            Assert.True(algorithm.Process());
+            Assert.Equal(1, algorithm.GetResult().Single().GetArea(), 9);
+        }
+
+        [Fact]
+        public void PolygonsFromPolylinesClosesARingOfLines()
+        {
+            using var algorithm = new PolygonsFromPolylinesAlgorithm();
+            algorithm.Initialize(new PolygonsFromPolylinesParameters { Tolerance = 0.01, Extent = new Envelope(0, 2, 0, 2), SegmentCount = 4 });
+            algorithm.AddGeometries(new[] { Pts(0, 0, 2, 0), Pts(2, 0, 2, 2), Pts(2, 2, 0, 2.005), Pts(0, 2, 0, 0) }.Select(p => new Polyline(p)));
+            Assert.True(algorithm.Process());
+            Assert.Equal(4, algorithm.GetResult().Single().GetArea(), 1);
+        }
+
+        [Fact]
+        public void CenterLinesRunAlongTheMiddleOfAStrip()
+        {
+            using var algorithm = new Polygon2CenterLinesAlgorithm();
+            var lines = algorithm.Process(new Polygon(Pts(0, 0, 0, 2, 10, 2, 10, 0, 0, 0)));
+            Assert.All(lines.Points, p => Assert.Equal(1, p.Y, 6));
+            Assert.InRange(Length(lines), 7.5, 8.5);
+        }
+
+        [Fact]
+        public void PolylineToComponentsGroupsTouchingParts()
+        {
+            using var algorithm = new PolylineToComponentsAlgorithm();
+            var polyline = new Polyline(new[] { Pts(0, 0, 1, 0), Pts(5, 5, 6, 6), Pts(1, 0, 1, 1) });
+            Assert.Equal(new[] { 0, 1, 0 }, algorithm.Process(polyline));
+        }
+
+        [Theory]
+        [InlineData(RandomizationType.PSEUDO_RANDOM)]
+        [InlineData(RandomizationType.QUASI_RANDOM)]
+        public void RandomPointsFallInsideThePolygon(RandomizationType type)
+        {
+            var triangle = new Polygon(Pts(0, 0, 0, 10, 10, 0, 0, 0));
+            var generator = new PointsGeneratorFactory(type).GetPointsGenerator(7);
+            generator.Initialize(new RandomPointsGeneratorParameters
+            {
+                Geometry = triangle, ConstrainingExtent = new Envelope(0, 10, 0, 10), PointNumberValue = 20, RandomizationLevel = 0.5, Tolerance = 0.001
+            });
+            var points = generator.Generate().ToList();
+            Assert.InRange(points.Count, 1, 20);
+            Assert.All(points, p => Assert.True(p.IsInside(triangle, false)));
+        }
+
+        [Fact]
+        public void CancellingThroughTheProgressorFailsTheRun()
+        {
+            using var line = new PolylineFromPointsAlgorithm(percents => false);
+            line.Initialize(new PolylineFromPointsParameters());
+            line.AddGeometries(Pts(0, 0, 1, 0, 2, 0));
+            Assert.False(line.Process());
+            Assert.Null(line.GetResultGeometry());
+            using var components = new PolylineToComponentsAlgorithm(percents => false);
+            Assert.Null(components.Process(new Polyline(Pts(0, 0, 1, 0))));
+        }
+    }
+}
