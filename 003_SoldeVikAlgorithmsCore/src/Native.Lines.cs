@@ -103,7 +103,7 @@ namespace SoldeVik.Algorithms.Core
             r.ReadInt64();
             var polygon = ToArea(ReadParts(r));
             var rings = PolygonsOf(polygon).SelectMany(p => p.Holes.Prepend(p.Shell)).Select(ring => ring.Coordinates).ToList();
-            var spacing = Math.Sqrt(polygon.Area) / 50;
+            var spacing = Math.Min(Math.Sqrt(polygon.Area) / 50, polygon.Area / polygon.Length / 2);
             var sites = new List<(Coordinate c, int tag)>();
             var ringOfEdge = new List<(int first, int count)>();
             foreach (var ring in rings)
@@ -162,7 +162,7 @@ namespace SoldeVik.Algorithms.Core
                 extent.ExpandBy(max);
             }
 
-            var spacing = max > 0 ? max / 4 : extent.Diameter / 200;
+            var spacing = max > 0 ? Math.Min(max / 4, extent.Diameter / 200) : extent.Diameter / 200;
             var sites = polygons.SelectMany((p, i) => PolygonsOf(p).SelectMany(q => q.Holes.Prepend(q.Shell))
                 .SelectMany(ring => RingSamples(ring.Coordinates, spacing)).Select(c => (c, i))).ToList();
             sites.AddRange(RingSamples(F.ToGeometry(extent).Coordinates, spacing).Select(c => (c, -1)));

@@ -111,7 +111,7 @@ namespace SoldeVik.Algorithms.Core
             while (free.Count > 0)
             {
                 var last = points[tour[tour.Count - 1]];
-                var next = free.OrderBy(i => points[i].Distance(last)).First();
+                var next = free.MinBy(i => points[i].Distance(last));
                 tour.Add(next);
                 free.Remove(next);
             }

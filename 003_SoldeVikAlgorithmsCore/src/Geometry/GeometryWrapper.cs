@@ -64,7 +64,7 @@ namespace SoldeVik.Algorithms.Core.Geometry
         public void DeserializePolygon(BinaryReader binaryReader)
         {
             Deserialize(binaryReader, (int)binaryReader.ReadInt64());
-            var holeCount = binaryReader.ReadInt64();
+            binaryReader.ReadInt64(); // the hole count: holes come first among the rings that follow
             var remainingCount = binaryReader.ReadInt64();
             for (var i = 0; i < remainingCount; i++)
             {
