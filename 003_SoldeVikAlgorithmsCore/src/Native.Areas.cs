@@ -22,6 +22,8 @@ namespace SoldeVik.Algorithms.Core
         {
             var fillHoles = (h.ReadInt64() & 1) != 0;
             var items = Records().Select(r => (oid: r.ReadInt64(), area: ToArea(ReadParts(r)))).ToList();
+            if (items.Count == 0)
+                return;
             var own = items.Select((t, i) =>
             {
                 var others = items.Where((o, j) => j != i && o.area.EnvelopeInternal.Intersects(t.area.EnvelopeInternal)).Select(o => o.area).ToList();

@@ -261,9 +261,9 @@ namespace SoldeVik.Algorithms.Core
         {
             if (sites.Count < 2)
                 return sites.ToDictionary(c => c, c => F.ToGeometry(clip));
-            var builder = new VoronoiDiagramBuilder { ClipEnvelope = clip };
-            builder.SetSites(sites);
-            return builder.GetDiagram(F).Geometries.ToDictionary(g => (Coordinate)g.UserData, g => g);
+            var frame = F.ToGeometry(clip);
+            return Subdivision(sites).GetVoronoiCellPolygons(F)
+                .ToDictionary(g => (Coordinate)g.UserData, g => (g.IsValid ? g : g.Buffer(0)).Intersection(frame));
         }
 
         /// <summary>

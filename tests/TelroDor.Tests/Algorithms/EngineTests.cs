@@ -64,7 +64,7 @@ namespace TelroDor.Tests.Algorithms
 
         private static long Bits(double value) => BitConverter.DoubleToInt64Bits(value);
 
-        private static Polygon Square(double x, double y, double size) => new Polygon(Pts(x, y, x, y + size, x + size, y + size, x + size, y, x, y));
+        private static Polygon Rectangle(double x0, double y0, double x1, double y1) => new Polygon(Pts(x0, y0, x0, y1, x1, y1, x1, y0, x0, y0));
 
         private static List<byte[]> Run(Solver solver, Algorithm algorithm, byte[] header, params byte[][] records)
         {
@@ -157,7 +157,7 @@ namespace TelroDor.Tests.Algorithms
         [Fact]
         public void OutsideCenterLinesFollowTheGapBetweenPolygons()
         {
-            var lines = Run(Solver.OutsideCenterLines, Algorithm.OutsideCenterLines, Bytes(1, Bits(0), Bits(1.5), 0), Bytes(Square(0, 0, 2)), Bytes(Square(4, 0, 2)))
+            var lines = Run(Solver.OutsideCenterLines, Algorithm.OutsideCenterLines, Bytes(1, Bits(0), Bits(1.5), 0), Bytes(Rectangle(0, 0, 2, 2)), Bytes(Rectangle(4, 0, 6, 2)))
                 .Select(Polyline.FromBytes).ToList();
             Assert.NotEmpty(lines);
             Assert.All(lines.SelectMany(l => l.Points), p => Assert.Equal(3, p.X, 6));
@@ -173,19 +173,21 @@ namespace TelroDor.Tests.Algorithms
             Assert.All(widths, w => Assert.Equal(2, w.Item2, 0.01));
         }
 
-        [Fact]
-        public void SplitOverlappingPolygonsDividesTheOverlap()
+        [Theory]
+        [InlineData(0L, 8.0)] // the overlap of the first two is divided, not counted twice
+        [InlineData(1L, 9.0)] // FillHoles: the hole in the middle is shared out as well
+        public void SplitOverlappingPolygonsDividesOverlapsAndHoles(long flags, double total)
         {
             var split = new SplitOverlappingPolygons();
-            var feed = new Feed(new[] { Bytes(5, Square(0, 0, 2)), Bytes(6, Square(1, 0, 2)) });
+            var feed = new Feed(new[] { Bytes(5, Rectangle(0, 0, 3, 1)), Bytes(6, Rectangle(0, 0, 1, 3)), Bytes(7, Rectangle(1, 2, 3, 3)), Bytes(8, Rectangle(2, 1, 3, 2)) });
             split.SetAccessor(feed.Next);
-            Assert.Equal(0, split.Preprocess(Bytes(1, 0, 0, 0), null));
+            Assert.Equal(0, split.Preprocess(Bytes(1, flags, 0, 0), null));
             var areas = new Dictionary<int, double>();
             for (IXTGeometry g; (g = split.GetResultGeometry(typeof(GeometryWrapper), null, out var oid)) != null;)
                 areas[oid] = g.GetGeometry<Polygon>().GetArea();
             split.Finish();
-            Assert.Equal(new[] { 5, 6 }, areas.Keys);
-            Assert.All(areas.Values, area => Assert.Equal(3, area, 2));
+            Assert.Equal(new[] { 5, 6, 7, 8 }, areas.Keys);
+            Assert.Equal(total, areas.Values.Sum(), 6);
         }
 
         [Fact]
