@@ -8,5 +8,15 @@ namespace Licensing
         private ObriNo.Licensing.Core.ActivationError error;
 
         private byte[] data;
+
+        public ActivationResult(ObriNo.Licensing.Core.ActivationError error, byte[] data)
+        {
+            this.error = error;
+            this.data = data;
+        }
+
+        public ObriNo.Licensing.Core.ActivationError Error => this.error;
+
+        public byte[] Data => this.data;
     }
 }

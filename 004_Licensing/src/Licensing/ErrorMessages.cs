@@ -27,5 +27,20 @@ namespace Licensing
 
             public const string ConnectionError = "Connection error";
         }
+
+        public static string Get(ActivationError error)
+        {
+            switch (error)
+            {
+                case ActivationError.ActivationNumberExceeded: return Texts.ActivationLimitExceeded;
+                case ActivationError.CDKeyNotFound: return Texts.CdkeyNotFound;
+                case ActivationError.CDKeyOrUserBlocked: return Texts.CdkeyOrUserBlocked;
+                case ActivationError.IPBlocked: return Texts.IpBlocked;
+                case ActivationError.MaintenanceExpired: return Texts.MaintenanceExpired;
+                case ActivationError.VersionNotFound: return Texts.VersionNotFound;
+                case ActivationError.ConnectionFailed: return Texts.ConnectionError;
+                default: return Texts.UnknownError;
+            }
+        }
     }
 }

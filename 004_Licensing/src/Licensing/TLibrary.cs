@@ -50,7 +50,7 @@ namespace Licensing
         private sealed class SessionRecord
         {
             public string Key;
-            public ObriNo.Licensing.Core.License License;
+            public ILicenseData License;
             public string Value1;
             public string Value2;
             public string Value3;

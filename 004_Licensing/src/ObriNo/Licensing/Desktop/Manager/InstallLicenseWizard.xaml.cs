@@ -5,8 +5,6 @@
 namespace ObriNo.Licensing.Desktop.Manager
 {
     using ObriNo.Licensing.Desktop.Manager.Toolkit;
-    using ObriNo.Licensing.Utilities;
-    using ObriNo.Licensing.Utilities.Desktop;
     using System.Windows;
     using System.Windows.Controls;
 
@@ -15,6 +13,19 @@ namespace ObriNo.Licensing.Desktop.Manager
         public InstallLicenseWizard()
         {
             this.InitializeComponent();
+        }
+
+        private void OnFinishClick(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                LicenseManipulator.ActivateLicense(this.LicenseCodeTextBox.Text);
+                this.Close();
+            }
+            catch (System.Exception ex)
+            {
+                MessageBox.Show(this, ex.Message);
+            }
         }
     }
 }

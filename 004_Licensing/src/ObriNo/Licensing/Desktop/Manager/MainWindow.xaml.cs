@@ -7,8 +7,7 @@ namespace ObriNo.Licensing.Desktop.Manager
     using ObriNo.Licensing.Core;
     using ObriNo.Licensing.Desktop.Manager.Toolkit;
     using ObriNo.Licensing.Exceptions;
-    using ObriNo.Licensing.Utilities;
-    using ObriNo.Licensing.Utilities.Desktop;
+    using System;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Threading;
@@ -18,6 +17,42 @@ namespace ObriNo.Licensing.Desktop.Manager
         public MainWindow()
         {
             this.InitializeComponent();
+            this.ShowLicenseState();
+        }
+
+        private void ShowLicenseState()
+        {
+            this.VersionTreeView.Items.Clear();
+            this.VersionTreeView.Items.Add(LicenseManipulator.GetLicenseState());
+        }
+
+        private void OnInstallLicenseClick(object sender, RoutedEventArgs e)
+        {
+            new InstallLicenseWizard { Owner = this }.ShowDialog();
+            this.ShowLicenseState();
+        }
+
+        private void OnInstallLicenseFileClick(object sender, RoutedEventArgs e)
+        {
+            Microsoft.Win32.OpenFileDialog dialog = new Microsoft.Win32.OpenFileDialog();
+            if (dialog.ShowDialog(this) != true)
+            {
+                return;
+            }
+            try
+            {
+                LicenseManipulator.InstallLicense(dialog.FileName);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(this, ex.Message);
+            }
+            this.ShowLicenseState();
+        }
+
+        private void OnProxyClick(object sender, RoutedEventArgs e)
+        {
+            new ProxyWindow { Owner = this }.ShowDialog();
         }
     }
 }

@@ -1,0 +1,11 @@
+/*
+ * Event data of LicenseCheckHandler, the activation-result handler.
+ */
+using System;
+
+namespace Licensing
+{
+    internal sealed class ActivationEventArgs : EventArgs
+    {
+    }
+}
