@@ -1,11 +1,8 @@
 using System;
 using System.Linq;
-using ObriNo.Licensing.Encryption;
-using XTools.Xml;
-using XToolsPro.Xml;
 using System.Xml.Serialization;
-using XToolsPro.Security;
 using System.Diagnostics;
+using SoldeVik.TelroDor;
 
 namespace ObriNo.Licensing.Core
 {
@@ -29,7 +26,7 @@ namespace ObriNo.Licensing.Core
         /// </summary>
         public void Open(string appName, byte[] publicKey,  LicenseScheme scheme)
         {
-            licenseData.Open(appName, publicKey, (SecurityProtectionScheme)scheme);
+            licenseData.Open(appName, publicKey, scheme.emef);
         }
   
 
@@ -49,6 +46,8 @@ namespace ObriNo.Licensing.Core
             return GlobalId.GetHashCode();
         }
         internal _License _License { get { return licenseData; } }
+
+        private bool ensureCryptoHash() => licenseData.Verify();
 
         /// <summary>
         /// license unique id

@@ -5,9 +5,9 @@ namespace ObriNo.Licensing.Core
     /// </summary>
     public class LicenseScheme : global::System.IDisposable
     {
-        private global::SoldeVik.TelroDor.efp provider;
+        private global::Licensing.IDataStorage provider;
 
-        internal LicenseScheme(global::SoldeVik.TelroDor.efp _val)
+        internal LicenseScheme(global::Licensing.IDataStorage _val)
         {
             provider = _val;
         }
@@ -21,7 +21,7 @@ namespace ObriNo.Licensing.Core
         /// <returns>scheme item by specified marker</returns>
         public object this[int id] { get { return global::SoldeVik.TelroDor.ahnu.ecoc(global::SoldeVik.TelroDor.ahnt.ecoa(this), id); } }
 
-        internal global::SoldeVik.TelroDor.efp emef => provider;
+        internal global::Licensing.IDataStorage emef => provider;
 
         /// <summary>
         /// Dispose licensing provider

@@ -18,7 +18,7 @@ namespace ObriNo.Licensing.Desktop.Manager
 
     public static class LicenseManipulator
     {
-        internal static ILicenseService Service => LicenseHolder2.Current ??= new LocalLicenseService(LocalLicenseService.DefaultFolder);
+        public static ILicenseService Service => LicenseHolder2.Current ??= new LocalLicenseService(LocalLicenseService.DefaultFolder);
 
         public static void InstallLicense(string path)
         {
