@@ -16,7 +16,7 @@ using ObriNo.Licensing.Core;
 using ObriNo.Licensing.Desktop.Manager;
 using ObriNo.Licensing.Exceptions;
 using License = ObriNo.Licensing.Core.License;
-using LicenseState = ObriNo.Licensing.Core.LicenseState;
+using LicenseState = ObriNo.Licensing.LicenseState;
 
 namespace SoldeVik.TelroDor
 {

@@ -35,7 +35,7 @@ internal sealed class ChangeDatasourceMenu : DynamicMenu
     {
         try
         {
-            if (!XtLicenseManager.Instance.CheckLicense("ChangeDatasourceMenu.OnClick", false))
+            if (!LicenseManager.Instance.IsFeatureEnabled("ChangeDatasourceMenu.OnClick", false))
             {
                 return;
             }
@@ -127,7 +127,7 @@ internal sealed class ChangeDatasourceMenu : DynamicMenu
     {
         try
         {
-            if (!XtLicenseManager.Instance.CheckLicense("ChangeDatasourceMenu.ChangeDatasource", false))
+            if (!LicenseManager.Instance.IsFeatureEnabled("ChangeDatasourceMenu.ChangeDatasource", false))
             {
                 return;
             }

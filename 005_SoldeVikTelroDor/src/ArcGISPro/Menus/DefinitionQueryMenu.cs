@@ -260,7 +260,7 @@ namespace SoldeVik.TelroDor.ArcGISPro.Menus
 
         private async Task ApplyDefinitionQueryAsync(string definitionQueryName)
         {
-            if (!FeatureLicense.Instance.IsFeatureEnabled("DoSynchronize", false))
+            if (!LicenseManager.Instance.IsFeatureEnabled("DoSynchronize", false))
                 return;
 
             try
@@ -307,7 +307,7 @@ namespace SoldeVik.TelroDor.ArcGISPro.Menus
 
         private async Task CreateQueryFromSelectionAsync()
         {
-            if (!FeatureLicense.Instance.IsFeatureEnabled("SetTableDefQFromLayerDefQ", false))
+            if (!LicenseManager.Instance.IsFeatureEnabled("SetTableDefQFromLayerDefQ", false))
                 return;
 
             try

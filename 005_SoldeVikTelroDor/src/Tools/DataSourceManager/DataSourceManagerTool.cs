@@ -89,7 +89,7 @@ namespace SoldeVik.TelroDor.Tools.DataSourceManager {
         #region Apply command (replacement with paths coming from a dialog)
 
         public async Task ExecuteApplyCommand(IReadOnlyList<Tuple<SearchableLayer, SearchMode?>> dataSourceReplacements) {
-            if (!Core.Licensing.Instance.IsFeatureEnabled(Core.Res.Get().DataSourceManagerFeature, true))
+            if (!LicenseManager.Instance.IsFeatureEnabled(Core.Res.Get().DataSourceManagerFeature, true))
                 throw new InvalidDataException(Core.Res.Get().DataSourceManagerInvalidSearch);
 
             var count = (uint)dataSourceReplacements.Count;
@@ -255,7 +255,7 @@ namespace SoldeVik.TelroDor.Tools.DataSourceManager {
         /// <param name="tocElements">Elements to change</param>
         /// <returns>Number of changes</returns>
         public async Task<int> ApplyScheme(string schemeFilePath, IReadOnlyList<SearchableLayer> tocElements) {
-            if (!Core.Licensing.Instance.IsFeatureEnabled(Core.Res.Get().DataSourceManagerSchemeFeature, false))
+            if (!LicenseManager.Instance.IsFeatureEnabled(Core.Res.Get().DataSourceManagerSchemeFeature, false))
                 return -1;
             Statistics.Statistics.IncreaseByOne(GetType(), StatisticsPropertyType.SchemeLoaded);
 

@@ -31,10 +31,4 @@ namespace ObriNo.Licensing.Core
     Subscription = 2,
     Trial = 3,
   }
-
-  public enum LicenseState
-  {
-    Deny = 0,
-    Ready = 1,
-  }
 }

@@ -2,7 +2,6 @@ namespace SoldeVik.TelroDor.UI.Service.Register
 {
     using System.Threading.Tasks;
     using SoldeVik.TelroDor.Core.Customization_old;
-    using SoldeVik.TelroDor.Core.Licensing;
     using SoldeVik.TelroDor.UI.Common.Commands;
     using SoldeVik.TelroDor.Tools.Statistics;
     using Utilities;
@@ -30,7 +29,7 @@ namespace SoldeVik.TelroDor.UI.Service.Register
             try
             {
                 this.LogToolUsage(StatisticsPropertyType.Click);
-                LicensingFactory.Instance.TryRegister(null);
+                LicenseManager.Instance.Register(null);
             }
             finally
             {
