@@ -1,0 +1,23 @@
+// Stand-in for the GIS host's SDK: an axis-aligned box; an empty one has no corners.
+using System.Collections.Generic;
+
+namespace ArcGIS.Core.Geometry {
+	public sealed class Envelope : Geometry {
+		internal Envelope(SpatialReference spatialReference) : base(spatialReference) { }
+		internal Envelope(double xMin, double yMin, double zMin, double xMax, double yMax, double zMax, SpatialReference spatialReference) : base(spatialReference) {
+			XMin = xMin; YMin = yMin; ZMin = zMin; XMax = xMax; YMax = yMax; ZMax = zMax; empty = false;
+		}
+		private readonly bool empty = true;
+		public double XMin { get; } = double.NaN;
+		public double YMin { get; } = double.NaN;
+		public double ZMin { get; } = double.NaN;
+		public double XMax { get; } = double.NaN;
+		public double YMax { get; } = double.NaN;
+		public double ZMax { get; } = double.NaN;
+		public override GeometryType GeometryType => GeometryType.Envelope;
+		public override Envelope Extent => this;
+		internal override IReadOnlyList<MapPoint> Vertices => empty ? new MapPoint[0] : new[] {
+			new MapPoint(XMin, YMin, ZMin, true, SpatialReference), new MapPoint(XMax, YMin, ZMin, true, SpatialReference),
+			new MapPoint(XMax, YMax, ZMax, true, SpatialReference), new MapPoint(XMin, YMax, ZMax, true, SpatialReference) };
+	}
+}

@@ -1,0 +1,53 @@
+// Stand-in for the GIS host's SDK: the geometry engine is not rebuilt. Intersects, Contains and Within answer in 2D for
+// points, polylines (their segments) and envelopes (boxes); the other relations are not stood in and throw.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace ArcGIS.Core.Geometry {
+	public sealed class GeometryEngine : IGeometryEngine {
+		public static IGeometryEngine Instance { get; } = new GeometryEngine();
+		private GeometryEngine() { }
+
+		public bool Intersects(Geometry geometry1, Geometry geometry2) {
+			if (geometry1.IsEmpty || geometry2.IsEmpty) return false;
+			if (geometry1 is Envelope box1 && InBox(box1, geometry2.Vertices.Any)) return true;
+			if (geometry2 is Envelope box2 && InBox(box2, geometry1.Vertices.Any)) return true;
+			return Segments(geometry1).Any(s => Segments(geometry2).Any(t => SegmentsMeet(s.Item1, s.Item2, t.Item1, t.Item2)));
+		}
+
+		public bool Contains(Geometry containing, Geometry contained) {
+			if (containing.IsEmpty || contained.IsEmpty) return false;
+			if (containing is Envelope box) return InBox(box, contained.Vertices.All);
+			if (containing is MapPoint point) return contained.Vertices.All(p => p.X == point.X && p.Y == point.Y);
+			throw new NotSupportedException("Contains is stood in for envelopes and points only.");
+		}
+
+		public bool Within(Geometry inner, Geometry outer) => Contains(outer, inner);
+		public bool Crosses(Geometry geometry1, Geometry geometry2) => throw new NotSupportedException("Crosses is not stood in.");
+		public bool Overlaps(Geometry geometry1, Geometry geometry2) => throw new NotSupportedException("Overlaps is not stood in.");
+		public bool Touches(Geometry geometry1, Geometry geometry2) => throw new NotSupportedException("Touches is not stood in.");
+
+		private static bool InBox(Envelope box, Func<Func<MapPoint, bool>, bool> quantifier) =>
+			quantifier(p => p.X >= box.XMin && p.X <= box.XMax && p.Y >= box.YMin && p.Y <= box.YMax);
+
+		// A point is a segment of length zero; an envelope is its closed outline.
+		private static IEnumerable<(MapPoint, MapPoint)> Segments(Geometry geometry) {
+			var v = geometry.Vertices;
+			if (v.Count == 1) return new[] { (v[0], v[0]) };
+			var segments = Enumerable.Range(0, v.Count - 1).Select(i => (v[i], v[i + 1]));
+			return geometry is Envelope ? segments.Append((v[v.Count - 1], v[0])) : segments;
+		}
+
+		private static double Cross(MapPoint o, MapPoint a, MapPoint b) => (a.X - o.X) * (b.Y - o.Y) - (a.Y - o.Y) * (b.X - o.X);
+
+		private static bool OnSegment(MapPoint a, MapPoint b, MapPoint p) =>
+			Cross(a, b, p) == 0 && p.X >= Math.Min(a.X, b.X) && p.X <= Math.Max(a.X, b.X) && p.Y >= Math.Min(a.Y, b.Y) && p.Y <= Math.Max(a.Y, b.Y);
+
+		private static bool SegmentsMeet(MapPoint a, MapPoint b, MapPoint c, MapPoint d) {
+			double d1 = Cross(c, d, a), d2 = Cross(c, d, b), d3 = Cross(a, b, c), d4 = Cross(a, b, d);
+			if (((d1 > 0 && d2 < 0) || (d1 < 0 && d2 > 0)) && ((d3 > 0 && d4 < 0) || (d3 < 0 && d4 > 0))) return true;
+			return OnSegment(c, d, a) || OnSegment(c, d, b) || OnSegment(a, b, c) || OnSegment(a, b, d);
+		}
+	}
+}
