@@ -2,7 +2,6 @@ using ArcGIS.Core.Geometry;
 using ArcGIS.Core.Data;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Plugin;
-using SoldeVik.GPX;
 using System.Linq;
 
 namespace SoldeVik.TelroDor.GPX

@@ -14,7 +14,7 @@ internal static class FeatureHelpers {
 	}
 
 	// GpxFeatureType -> GpxWriteContext
-	public static GpxWriteContext CreateFeature (SoldeVik.GPX.GpxFeatureType featureType) {
+	public static GpxWriteContext CreateFeature (GpxFeatureType featureType) {
 		return new GpxWriteContext (null, featureType);
 	}
 
@@ -36,14 +36,14 @@ internal static class FeatureHelpers {
 	}
 
 	// GpxFeatureType -> [string]
-	public static string[] GetFeatureColumns (SoldeVik.GPX.GpxFeatureType featureType) {
+	public static string[] GetFeatureColumns (GpxFeatureType featureType) {
 		List<string> columns = new List<string> ();
 		switch (featureType) {
-			case SoldeVik.GPX.GpxFeatureType.RoutePoint: {
+			case GpxFeatureType.RoutePoint: {
 				columns.AddRange (RoutePointFeature.AttributeNames);
 				break;
 			}
-			case SoldeVik.GPX.GpxFeatureType.TrackPoint: {
+			case GpxFeatureType.TrackPoint: {
 				columns.AddRange (TrackPointFeature.AttributeNames);
 				break;
 			}
@@ -51,14 +51,14 @@ internal static class FeatureHelpers {
 		return columns.ToArray ();
 	}
 
-	public static ColumnSpec[] GetFeatureProperties (SoldeVik.GPX.GpxFeatureType featureType) {
+	public static ColumnSpec[] GetFeatureProperties (GpxFeatureType featureType) {
 		List<ColumnSpec> properties = new List<ColumnSpec> ();
 		switch (featureType) {
-			case SoldeVik.GPX.GpxFeatureType.RoutePoint: {
+			case GpxFeatureType.RoutePoint: {
 				properties.Add (new ColumnSpec (StringDecryptor.DecryptString ("", 61676), StringDecryptor.DecryptString ("", 59959), FieldKind.Integer));
 				break;
 			}
-			case SoldeVik.GPX.GpxFeatureType.TrackPoint: {
+			case GpxFeatureType.TrackPoint: {
 				properties.Add (new ColumnSpec (StringDecryptor.DecryptString ("", 57763), StringDecryptor.DecryptString ("", 63570), FieldKind.Integer));
 				properties.Add (new ColumnSpec (StringDecryptor.DecryptString ("", 62140), StringDecryptor.DecryptString ("", 58771), FieldKind.Integer));
 				break;
@@ -67,12 +67,12 @@ internal static class FeatureHelpers {
 		return properties.ToArray ();
 	}
 
-	public static ItemHolder[] BuildFeatureAttributes (SoldeVik.GPX.GpxFeatureType featureType, FeatureFlags flags) {
+	public static ItemHolder[] BuildFeatureAttributes (GpxFeatureType featureType, FeatureFlags flags) {
 		List<ItemHolder> items = new List<ItemHolder> ();
 		switch (featureType) {
-			case SoldeVik.GPX.GpxFeatureType.WayPoint:
-			case SoldeVik.GPX.GpxFeatureType.RoutePoint:
-			case SoldeVik.GPX.GpxFeatureType.TrackPoint: {
+			case GpxFeatureType.WayPoint:
+			case GpxFeatureType.RoutePoint:
+			case GpxFeatureType.TrackPoint: {
 				if (flags.HasFlag (FeatureFlags.Basic)) {
 					ItemHolder[] basic = 
 						[
@@ -155,8 +155,8 @@ internal static class FeatureHelpers {
 				}
 				break;
 			}
-			case SoldeVik.GPX.GpxFeatureType.Route:
-			case SoldeVik.GPX.GpxFeatureType.Track: {
+			case GpxFeatureType.Route:
+			case GpxFeatureType.Track: {
 				if (flags.HasFlag (FeatureFlags.Basic)) {
 					ItemHolder[] basic = 
 						[
@@ -200,32 +200,32 @@ internal static class FeatureHelpers {
 	}
 
 	// GpxFeatureType -> [ElementTemplate]
-	public static ElementTemplate[] GetFeatureCategories (SoldeVik.GPX.GpxFeatureType featureType) {
+	public static ElementTemplate[] GetFeatureCategories (GpxFeatureType featureType) {
 		switch (featureType) {
-			case SoldeVik.GPX.GpxFeatureType.WayPoint: {
+			case GpxFeatureType.WayPoint: {
 				return [
 					ElementTemplates.CreateWayPointTemplate1 ()
 					, ElementTemplates.CreateWayPointTemplate2 ()
 					, ElementTemplates.CreateWayPointTemplate3 ()
 				];
 			}
-			case SoldeVik.GPX.GpxFeatureType.Route: {
+			case GpxFeatureType.Route: {
 				return [
 					ElementTemplates.CreateRouteTemplate1 ()
 					, ElementTemplates.CreateRouteTemplate2 ()
 				];
 			}
-			case SoldeVik.GPX.GpxFeatureType.RoutePoint: {
+			case GpxFeatureType.RoutePoint: {
 				return [
 					ElementTemplates.CreateRoutePointTemplate ()
 				];
 			}
-			case SoldeVik.GPX.GpxFeatureType.Track: {
+			case GpxFeatureType.Track: {
 				return [
 					ElementTemplates.CreateTrackTemplate ()
 				];
 			}
-			case SoldeVik.GPX.GpxFeatureType.TrackPoint: {
+			case GpxFeatureType.TrackPoint: {
 				return [
 					ElementTemplates.CreateTrackPointTemplate1 ()
 					, ElementTemplates.CreateTrackPointTemplate2 ()

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SoldeVik.GPX;
 
 namespace SoldeVik.TelroDor.Internal;
 

@@ -3,7 +3,6 @@ namespace SoldeVik.TelroDor.Internal
     using System.Collections.Generic;
     using System.Linq;
     using System.Xml.Linq;
-    using SoldeVik.GPX;
 
     /// <summary>
     /// Base class for GPX elements

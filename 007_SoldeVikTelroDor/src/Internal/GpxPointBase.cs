@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
-using SoldeVik.GPX;
 
 namespace SoldeVik.TelroDor.Internal
 {
@@ -26,11 +25,11 @@ namespace SoldeVik.TelroDor.Internal
 		public double? AgeOfDgpsData { get; set; }
 		public int? DgpsStationId { get; set; }
 		private static readonly Dictionary<FixType, string> FIX_TYPE_NAMES = new Dictionary<FixType, string>() {
-			[SoldeVik.GPX.FixType.None] = "none",
-			[SoldeVik.GPX.FixType.TwoDimensional] = "2d",
-			[SoldeVik.GPX.FixType.ThreeDimensional] = "3d",
-			[SoldeVik.GPX.FixType.DGPS] = "dgps",
-			[SoldeVik.GPX.FixType.PPS] = "pps",
+			[FixType.None] = "none",
+			[FixType.TwoDimensional] = "2d",
+			[FixType.ThreeDimensional] = "3d",
+			[FixType.DGPS] = "dgps",
+			[FixType.PPS] = "pps",
 		};
 
         #region Values
@@ -110,7 +109,7 @@ namespace SoldeVik.TelroDor.Internal
                 if( e != null )
                 {
                     var fx = e.ToString();
-                    FixType = string.IsNullOrEmpty( fx ) ? (FixType?)null : XmlExtensions.ReverseLookup( fx, FIX_TYPE_NAMES, SoldeVik.GPX.FixType.None );
+                    FixType = string.IsNullOrEmpty( fx ) ? (FixType?)null : XmlExtensions.ReverseLookup( fx, FIX_TYPE_NAMES, FixType.None );
                 }
 				try
 				{
@@ -199,7 +198,7 @@ namespace SoldeVik.TelroDor.Internal
             Name2 = el.ReadGpxStringFrom( ElementNames.NameName );
             TypeText = el.ReadGpxStringFrom( XmlNames.QuinaryName );
             var fx = el.ReadGpxStringFrom( ElementNames.FixTypeName );
-            FixType = string.IsNullOrEmpty( fx ) ? (FixType?)null : XmlExtensions.ReverseLookup( fx, FIX_TYPE_NAMES, SoldeVik.GPX.FixType.None );
+            FixType = string.IsNullOrEmpty( fx ) ? (FixType?)null : XmlExtensions.ReverseLookup( fx, FIX_TYPE_NAMES, FixType.None );
             Satellites = el.ReadGpxIntegerFrom( ElementNames.SatellitesName );
 			Hdop = el.ReadGpxNumberFrom( ElementNames.HdopName );
 			Vdop = el.ReadGpxNumberFrom( ElementNames.VdopName );

@@ -41,7 +41,7 @@ internal static class GpxXml {
 	}
 
 	// (XElement, GpxFeatureType) -> GpxWriteContext
-	internal static GpxWriteContext ParseFeature (XElement element, SoldeVik.GPX.GpxFeatureType featureType) {
+	internal static GpxWriteContext ParseFeature (XElement element, GpxFeatureType featureType) {
 		GpxWriteContext context = new GpxWriteContext ();
 		context.Fields = FeatureHelpers.GetFeatureProperties (featureType);
 		context.BasicAttributes = FeatureHelpers.BuildFeatureAttributes (featureType, FeatureFlags.Basic);

@@ -5,8 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using SoldeVik.GPX;
-using XTools.Utility;
 using SoldeVik.TelroDor.Internal;
 using static SoldeVik.TelroDor.GPX.Conversion;
 

@@ -3,7 +3,6 @@ using ArcGIS.Core.Data.PluginDatastore;
 using ArcGIS.Core.Geometry;
 using SoldeVik.TelroDor.GPX;
 using SoldeVik.TelroDor.Internal;
-using SoldeVik.GPX;
 using System;
 using System.Collections.Generic;
 using System.Linq;
