@@ -13,13 +13,13 @@ namespace SoldeVik.TelroDor.GPX
         {
             switch (fieldType)
             {
-                case FieldKind.int32:
+                case FieldKind.Integer:
                     return FieldType.Integer;
-                case FieldKind.double64:
+                case FieldKind.Double:
                     return FieldType.Double;
-                case FieldKind.@string:
+                case FieldKind.String:
                     return FieldType.String;
-                case FieldKind.@dateTime:
+                case FieldKind.Date:
                     return FieldType.Date;
                 default:
                     return FieldType.String;
@@ -49,32 +49,32 @@ namespace SoldeVik.TelroDor.GPX
             switch (feature)
             {
                 case GpxPoint point: return point.GetEsriShape();
-                case GpxRoute route: return route.GetEsriShape();
-                case GpxTrack track: return track.GetEsriShape();
+                case RouteFeature route: return route.GetEsriShape();
+                case TrackFeature track: return track.GetEsriShape();
                 default: return null;
             }
         }
         
         public static Geometry GetEsriShape(this GpxPoint point)
         {
-            var x = point.lon;
-            var y = point.lat;
-            var z = point.ele ?? 0.0;
+            var x = point.Longitude;
+            var y = point.Latitude;
+            var z = point.Elevation ?? 0.0;
 
             return MapPointBuilderEx.CreateMapPoint(x, y, z, DefaultSpatialReference);
         }
 
-        public static Geometry GetEsriShape(this GpxRoute route)
+        internal static Geometry GetEsriShape(this RouteFeature route)
         {
-            var points = route.wpt;
+            var points = route.Points;
             return PolylineBuilderEx.CreatePolyline(points.Select(x => x.GetEsriShape()).OfType<MapPoint>(), DefaultSpatialReference);
         }
 
-        public static Geometry GetEsriShape(this GpxTrack track)
+        internal static Geometry GetEsriShape(this TrackFeature track)
         {
             var polylineBuilderEx = new PolylineBuilderEx(DefaultSpatialReference) { HasZ = true };
-            foreach (var segment in track.trkseg)
-                    polylineBuilderEx.AddPoints(Utilities.RemoveSequentialRepeats(segment.trkpt.Select(x => x.GetEsriShape()).OfType<MapPoint>(), (a, b) => a.IsEqual(b)));
+            foreach (var segment in track.Segments)
+                    polylineBuilderEx.AddPoints(Utilities.RemoveSequentialRepeats(segment.Points.Select(x => x.GetEsriShape()).OfType<MapPoint>(), (a, b) => a.IsEqual(b)));
             return polylineBuilderEx.ToGeometry();
         }
     }

@@ -31,6 +31,17 @@ public sealed class ColumnSpec
     set => _length = value;
   }
 
+  public ColumnSpec()
+  {
+  }
+
+  public ColumnSpec(string name, string path, FieldKind valueType)
+  {
+    _name = name;
+    _path = path;
+    _valueType = valueType;
+  }
+
   public static ColumnSpec Create(string name, string path, FieldKind valueType)
   {
     ColumnSpec spec = new();

@@ -64,7 +64,7 @@ namespace SoldeVik.TelroDor.Internal
         {
         }
 
-        public XElement GetXml(System.Xml.Linq.XNamespace defaultNamespace = null)
+        public XElement ToXml(System.Xml.Linq.XNamespace defaultNamespace = null)
         {
             return XmlElementFactory.giq(StringDecryptor.DecryptString("", 61987));
         }
@@ -73,7 +73,7 @@ namespace SoldeVik.TelroDor.Internal
         /// Sets this instance's fields based on the XML.
         /// </summary>
         /// <param name="element">Element node from a XML serialization of an instance of this instance type.</param>
-        public void SetXml(System.Xml.Linq.XElement element)
+        public void FromXml(System.Xml.Linq.XElement element)
         {
             if (element == null)
             {

@@ -44,7 +44,7 @@ internal abstract class ElementBase : GpxElementBase
 			list.Add(Source);
 			list.Add(SortOrder);
 			list.Add(Type);
-			IList<GpxLink> links = Links;
+			IList<GpxLink> links = Extensions;
 			if (links != null && links.Count > 0)
 			{
 				list.AddRange(links.Select(delegate(GpxLink link)
@@ -61,7 +61,7 @@ internal abstract class ElementBase : GpxElementBase
 		set
 		{
 			int num = value.Length;
-			int num2 = ColumnNames.Length;
+			int num2 = PrimaryItems.Length;
 			if (num >= num2)
 			{
 				object obj = value[0];
@@ -80,7 +80,7 @@ internal abstract class ElementBase : GpxElementBase
 					Comment = Convert.ToString(obj);
 				}
 			}
-			if (value.Length < ExtendedValueCount)
+			if (value.Length < TotalCount)
 			{
 				return;
 			}
@@ -110,7 +110,7 @@ internal abstract class ElementBase : GpxElementBase
 
 	public override XElement ToXml(XNamespace awsEntryNameSpace = null)
 	{
-		XElement xElement = CreateXmlElement(awsEntryNameSpace);
+		XElement xElement = base.ToXml(awsEntryNameSpace);
 		if (!string.IsNullOrEmpty(Name))
 		{
 			xElement.Add(ElementFactory.Create(awsEntryNameSpace, XmlNames.DefaultName, Name));
@@ -127,7 +127,7 @@ internal abstract class ElementBase : GpxElementBase
 		{
 			xElement.Add(ElementFactory.Create(awsEntryNameSpace, XmlNames.QuaternaryName, Source));
 		}
-		WriteLinks(xElement, awsEntryNameSpace);
+		WriteChildren(xElement, awsEntryNameSpace);
 		int? num = SortOrder;
 		if (num.HasValue)
 		{
@@ -141,7 +141,7 @@ internal abstract class ElementBase : GpxElementBase
 		{
 			xElement.Add(ElementFactory.Create(awsEntryNameSpace, XmlNames.QuinaryName, Type));
 		}
-		WriteExtensions(xElement);
+		ReadValues(xElement);
 		return xElement;
 	}
 
@@ -155,15 +155,15 @@ internal abstract class ElementBase : GpxElementBase
 		{
 			return;
 		}
-		ReadBaseXml(element);
+		base.ReadXml(element);
 		Name = AttributeReader.ReadValue(element, XmlNames.DefaultName);
 		Comment = AttributeReader.ReadValue(element, XmlNames.TertiaryName);
 		Description = AttributeReader.ReadValue(element, XmlNames.SecondaryName);
 		Source = AttributeReader.ReadValue(element, XmlNames.QuaternaryName);
-		ReadLinks(element);
+		ReadChildren(element);
 		SortOrder = NullableIntReader.Read(element, ElementNames.ValueAttributeName);
 		Type = AttributeReader.ReadValue(element, XmlNames.QuinaryName);
-		ReadExtensions(element);
+		WriteValues(element);
 	}
 
 	public int Depth

@@ -7,7 +7,7 @@ internal static class FeatureHelpers {
 	public static void TagFeature (this Dataset dataset, string tag) {
 		switch (dataset) {
 			case GpxDocument document: {
-				document.Metadata.Keywords = tag;
+				document.Metadata.Version = tag;
 				break;
 			}
 		}
@@ -15,7 +15,7 @@ internal static class FeatureHelpers {
 
 	// GpxFeatureType -> GpxWriteContext
 	public static GpxWriteContext CreateFeature (GpxFeatureType featureType) {
-		return new GpxWriteContext (null, featureType);
+		return GpxXml.ParseFeature (null, featureType);
 	}
 
 	// Unit -> [ElementTemplate]

@@ -53,6 +53,6 @@ internal sealed class GarminWaypointExtension : ElementTemplate
     CreateParameter<PostalAddress>(ColumnNames.Category, ColumnSpec.Create(StringDecryptor.DecryptString("", 58654), StringDecryptor.DecryptString("", 63197), FieldKind.String), StringDecryptor.DecryptString("", 61705)),
     CreateParameter<string>(ColumnNames.Comment, ColumnSpec.Create(StringDecryptor.DecryptString("", 62805), StringDecryptor.DecryptString("", 58588), FieldKind.String), StringDecryptor.DecryptString("", 61705)),
     CreateParameter<int>(ColumnNames.Depth, ColumnSpec.Create(StringDecryptor.DecryptString("", 62904), StringDecryptor.DecryptString("", 63725), FieldKind.Integer), StringDecryptor.DecryptString("", 61705)),
-    CreateParameter<DateTime>(ColumnNames.Time, ColumnSpec.Create(StringDecryptor.DecryptString("", 62509), StringDecryptor.DecryptString("", 57774), FieldKind.DateTime), StringDecryptor.DecryptString("", 61705))
+    CreateParameter<DateTime>(ColumnNames.Time, ColumnSpec.Create(StringDecryptor.DecryptString("", 62509), StringDecryptor.DecryptString("", 57774), FieldKind.Date), StringDecryptor.DecryptString("", 61705))
   };
 }

@@ -55,7 +55,7 @@ namespace SoldeVik.TelroDor.Internal
                     return null;
                 }
 
-                return oMetadata.Name;
+                return oMetadata.Title;
             }
         }
 
@@ -275,6 +275,16 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
+        public override IEnumerable<GpxFeatureType> ListFeatureTypes() => EnumerateFeatureTypes();
+
+        public override IEnumerable<ColumnSpec> ListFields(GpxFeatureType featureType, bool commonOnly) => GetList(featureType, commonOnly);
+
+        public override IEnumerable<GpxPoint> ReadPoints(GpxFeatureType featureType) => GetPoints(featureType);
+
+        public override IEnumerable<GpxFeature> Select(GpxFeatureType featureType) => GetFeaturesOfType(featureType);
+
+        void IGpxSerializable.FromXml(XElement element) => ReadXml(element);
+
         public XElement ToXml(XNamespace gpxns)
         {
             var oGPXElement = new XElement("gpx");
@@ -282,24 +292,24 @@ namespace SoldeVik.TelroDor.Internal
             // add attributes
             oGPXElement.Add(new XAttribute("version", "1.1"));
             oGPXElement.Add(new XAttribute("creator", "TelroDor"));
-            oGPXElement.Add(new XAttribute("xmlns", XmlExtensions.GpxNamespace));
+            oGPXElement.Add(new XAttribute("xmlns", GpxXml.GpxNamespace));
             XNamespace xns = XNamespace.Get(@"http://www.w3.org/2001/XMLSchema-instance");
             oGPXElement.Add(new XAttribute(XNamespace.Xmlns + "xsi", xns));
 
             var oSB = new StringBuilder("http://www.topografix.com/GPX/1/1 http://www.topografix.com/GPX/1/1/gpx.xsd ");
             var lstAdded = new List<string>();
-            ElementTemplate[] vTemplates = ElementTemplate.GetTemplates();
+            ElementTemplate[] vTemplates = FeatureHelpers.GetDefaultSymbols();
             for (int i = 0; i < vTemplates.Length; i++)
             {
                 ElementTemplate oTemplate = vTemplates[i];
-                string sNamespace = oTemplate.Namespace;
+                string sNamespace = oTemplate.KeyPrefix;
                 if (lstAdded.Contains(sNamespace))
                 {
                     continue;
                 }
 
-                oGPXElement.Add(new XAttribute(XNamespace.Xmlns + oTemplate.Prefix, sNamespace));
-                oSB.Append($"{sNamespace} {oTemplate.SchemaLocation} ");
+                oGPXElement.Add(new XAttribute(XNamespace.Xmlns + oTemplate.Tag, sNamespace));
+                oSB.Append($"{sNamespace} {oTemplate.Identifier} ");
                 lstAdded.Add(sNamespace);
             }
 
@@ -333,7 +343,7 @@ namespace SoldeVik.TelroDor.Internal
                 return;
             }
 
-            if (!XmlExtensions.HasName(oXEle, "gpx"))
+            if (!XmlExtensions.ElementValueEquals(oXEle, "gpx"))
             {
                 return;
             }
@@ -345,11 +355,11 @@ namespace SoldeVik.TelroDor.Internal
             this.Metadata = ReadMetadata(oXEle);
 
             IEnumerable<XElement> vWaypointElements = oXEle.Elements("waypoint");
-            GpxWriteContext wayPointTemplate = new GpxWriteContext(vWaypointElements.FirstOrDefault(), GpxFeatureType.WayPoint);
+            GpxWriteContext wayPointTemplate = GpxXml.ParseFeature(vWaypointElements.FirstOrDefault(), GpxFeatureType.WayPoint);
             List<WaypointFeature> lstWaypoints = vWaypointElements.Select((oEle, i) =>
             {
                 var oWaypoint = new WaypointFeature(wayPointTemplate);
-                oWaypoint.Id = i + 1;
+                oWaypoint.Index = i + 1;
                 oWaypoint.ReadXml(oEle);
                 return oWaypoint;
             }).ToList();
@@ -357,13 +367,13 @@ namespace SoldeVik.TelroDor.Internal
             this.Waypoints = lstWaypoints;
 
             IEnumerable<XElement> vRouteElements = oXEle.Elements("route");
-            GpxWriteContext routeTemplate = new GpxWriteContext(vRouteElements.FirstOrDefault(), GpxFeatureType.Route);
+            GpxWriteContext routeTemplate = GpxXml.ParseFeature(vRouteElements.FirstOrDefault(), GpxFeatureType.Route);
             GpxWriteContext routeSeed = null;
             int pointCount = 0;
             List<RouteFeature> lstRoutes = vRouteElements.Select((oEle, i) =>
             {
                 var oRoute = new RouteFeature(routeTemplate);
-                oRoute.Id = i + 1;
+                oRoute.Index = i + 1;
                 oRoute.PointOffset = pointCount;
                 oRoute.PointTemplate = routeSeed;
                 oRoute.ReadXml(oEle);
@@ -379,13 +389,13 @@ namespace SoldeVik.TelroDor.Internal
             this.Routes = lstRoutes;
 
             IEnumerable<XElement> vTrackElements = oXEle.Elements("track");
-            GpxWriteContext trackTemplate = new GpxWriteContext(vTrackElements.FirstOrDefault(), GpxFeatureType.Track);
+            GpxWriteContext trackTemplate = GpxXml.ParseFeature(vTrackElements.FirstOrDefault(), GpxFeatureType.Track);
             GpxWriteContext trackSegmentTemplate = null;
             int trackPointCount = 0;
             List<TrackFeature> lstTracks = vTrackElements.Select((oEle, i) =>
             {
                 var oTrack = new TrackFeature(trackTemplate);
-                oTrack.Id = i + 1;
+                oTrack.Index = i + 1;
                 oTrack.PointOffset = trackPointCount;
                 oTrack.SegmentTemplate = trackSegmentTemplate;
                 oTrack.ReadXml(oEle);
@@ -415,9 +425,9 @@ namespace SoldeVik.TelroDor.Internal
                 return;
             }
 
-            oFirst.SetMaxLength(GpxElementBase.XmlNames.SecondaryName, oFeatureList.Max(x => x.Name.Length));
+            oFirst.ApplyNamedItem(GpxElementBase.XmlNames.SecondaryName, oFeatureList.Max(x => x.Name.Length));
 
-            ItemHolder[] vItems = oContext.Items;
+            ItemHolder[] vItems = oContext.ChildAttributes;
             if (vItems is null)
             {
                 return;
@@ -426,9 +436,9 @@ namespace SoldeVik.TelroDor.Internal
             int iCount = vItems.Length;
             for (int i = 0; i < iCount; i++)
             {
-                vItems[i].Item.MaxLength = oFeatureList.Max(x =>
+                vItems[i].Column.Length = oFeatureList.Max(x =>
                 {
-                    GpxLink oLink = x.Links.ElementAtOrDefault(i);
+                    GpxLink oLink = x.Extensions.ElementAtOrDefault(i);
                     if (oLink is null)
                     {
                         return 0;
@@ -452,11 +462,11 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             var oMetadata = new PackageMetadata();
-            oMetadata.Name = XmlExtensions.ReadElementValue(oXEle, "name");
-            oMetadata.Description = XmlExtensions.ReadElementValue(oXEle, "desc");
-            oMetadata.Time = XmlExtensions.ReadElementDate(oXEle, "time");
-            oMetadata.Keywords = XmlExtensions.ReadElementValue(oXEle, "keywords");
-            oMetadata.Bounds = XmlExtensions.DeserializeChild<WindowBounds>(oXEle, "bounds");
+            oMetadata.Title = XmlExtensions.StringValueOrEmpty(oXEle, "name");
+            oMetadata.Summary = XmlExtensions.StringValueOrEmpty(oXEle, "desc");
+            oMetadata.ReleasedOn = XmlExtensions.DateTimeValueOrNull(oXEle, "time");
+            oMetadata.Version = XmlExtensions.StringValueOrEmpty(oXEle, "keywords");
+            oMetadata.Target = XmlExtensions.DeserializeChild<WindowBounds>(oXEle, "bounds");
 
             XElement oAuthorEle = oXEle.Element("author");
             string sAuthor = oAuthorEle is object ? oAuthorEle.Value : null;
@@ -481,8 +491,8 @@ namespace SoldeVik.TelroDor.Internal
 
                 string[] vParts = sEmail.Split('@', StringSplitOptions.None);
                 var oEmail = new EmailInfo();
-                oEmail.Id = vParts[0];
-                oEmail.Domain = vParts.Length > 1 ? vParts[1] : string.Empty;
+                oEmail.Address = vParts[0];
+                oEmail.Name = vParts.Length > 1 ? vParts[1] : string.Empty;
                 oMetadata.Author.Email = oEmail;
             }
 
@@ -500,7 +510,7 @@ namespace SoldeVik.TelroDor.Internal
                 var oLink = new GpxLink();
                 oLink.Href = sUrl;
                 oLink.Text = sUrlName;
-                oMetadata.Author.Link = oLink;
+                oMetadata.Author.Contributor = oLink;
             }
 
             return oMetadata;
@@ -508,7 +518,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public XDocument ToXDocument()
         {
-            return new XDocument(new object[] { ToXml(XmlExtensions.GpxNamespace) });
+            return new XDocument(new object[] { ToXml(GpxXml.GpxNamespace) });
         }
 
         public void FromXDocument(XDocument oDoc)

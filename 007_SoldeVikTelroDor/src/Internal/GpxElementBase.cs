@@ -89,15 +89,18 @@ namespace SoldeVik.TelroDor.Internal
             Name = featureClass.Name;
             Description = featureClass.Description;
             Symbol = featureClass.Symbol;
-            PrimaryItems = featureClass.Items;
+            PrimaryItems = featureClass.BasicAttributes;
+            SecondaryItems = featureClass.ExtendedAttributes;
+            TertiaryItems = featureClass.ChildAttributes;
+            ElementArray = featureClass.Fields;
 
-            ItemHolder[] items = featureClass.Items;
+            ItemHolder[] items = featureClass.ChildAttributes;
             if (items != null)
             {
                 Extensions = new GpxLink[items.Length];
             }
 
-            _ElementTemplates = featureClass.Fields;
+            _ElementTemplates = featureClass.Templates;
         }
 
         internal ItemHolder[] PrimaryItems
@@ -146,13 +149,13 @@ namespace SoldeVik.TelroDor.Internal
 
         internal void ApplyNamedItem(string componentValue, int radius)
         {
-            var prop = PrimaryItems.FirstOrDefault(p => p.Name == componentValue) ?? SecondaryItems.FirstOrDefault(p => p.Name == componentValue);
+            var prop = PrimaryItems.FirstOrDefault(p => p.ElementName == componentValue) ?? SecondaryItems.FirstOrDefault(p => p.ElementName == componentValue);
             if (prop == null)
             {
                 return;
             }
 
-            prop.Column.SetJoinSearchRadius(radius);
+            prop.Column.Length = radius;
         }
 
         public int Index
@@ -261,6 +264,12 @@ namespace SoldeVik.TelroDor.Internal
                 _Description = value;
             }
         }
+
+        public string Comment { get; set; }
+
+        public string Source { get; set; }
+
+        public string Type { get; set; }
 
         public string Symbol
         {
@@ -408,6 +417,16 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
+        IEnumerable<ColumnSpec> GpxFeature.GetCommonColumns() => ChildElements;
+
+        IEnumerable<ColumnSpec> GpxFeature.GetSpecificColumns() => ExtraElements;
+
+        IEnumerable<object> GpxFeature.GetAttributeValues() => Nodes;
+
+        long GpxFeature.GetPrimaryKeyValue() => Index;
+
+        void IGpxSerializable.FromXml(XElement element) => ReadXml(element);
+
         /// <summary>
         /// Returns an XML element that represents this object.
         /// </summary>
@@ -504,7 +523,7 @@ namespace SoldeVik.TelroDor.Internal
 
             XElement xLayerVisibility = new XElement("layerVisibility");
 
-            ElementTemplate[] templates = FeatureType.ElementTemplates;
+            ElementTemplate[] templates = FeatureHelpers.GetFeatureCategories(FeatureType);
             int offset = 0;
 
             for (var index = 0; index < templates.Length; index++)
@@ -515,7 +534,7 @@ namespace SoldeVik.TelroDor.Internal
 
                 if (values.Length != 0 && values.Any(v => v != null))
                 {
-                    XElement xVisibility = template.CreateElement(values);
+                    XElement xVisibility = template.BuildElement(values);
                     xLayerVisibility.Add(xVisibility);
                 }
 
@@ -553,9 +572,9 @@ namespace SoldeVik.TelroDor.Internal
                 ElementTemplate template = templates[k];
                 Entries.AddRange(template.Bindings);
 
-                if (template.CanRead(xLayers))
+                if (template.HasMatch(xLayers))
                 {
-                    NodeList.AddRange(template.Read(xLayers));
+                    NodeList.AddRange(template.GetArguments(xLayers));
                 }
                 else
                 {

@@ -58,18 +58,18 @@ public sealed class GpxLink:IGpxSerializable,IGpxLink {
 	}
 	//() -> string
 	public override string ToString () {
-		SegmentFormatterBase<GpxLink> formatter = ConnectionContext.GetCurrent ().GetFormatter<GpxLink> ();
+		SegmentFormatterBase<GpxLink> formatter = ConfigRegistry.Instance.Resolve<GpxLink> ();
 		if (formatter != null) {
 			return formatter.Format (this);
 		}
 		return this.text;
 	}
 	// string? -> {}
-	public void SetHref (string? value) {
+	public void Parse (string? value) {
 		if (TableNameValidator.IsNullOrEmpty (value)) {
 			return;
 		}
-		SegmentFormatterBase<GpxLink> formatter = ConnectionContext.GetCurrent ().GetFormatter<GpxLink> ();
+		SegmentFormatterBase<GpxLink> formatter = ConfigRegistry.Instance.Resolve<GpxLink> ();
 		if (formatter != null && formatter.TryParse (this, value)) {
 			return;
 		}

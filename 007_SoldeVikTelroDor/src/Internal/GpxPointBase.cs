@@ -25,11 +25,11 @@ namespace SoldeVik.TelroDor.Internal
 		public double? AgeOfDgpsData { get; set; }
 		public int? DgpsStationId { get; set; }
 		private static readonly Dictionary<FixType, string> FIX_TYPE_NAMES = new Dictionary<FixType, string>() {
-			[FixType.None] = "none",
-			[FixType.TwoDimensional] = "2d",
-			[FixType.ThreeDimensional] = "3d",
-			[FixType.DGPS] = "dgps",
-			[FixType.PPS] = "pps",
+			[Internal.FixType.None] = "none",
+			[Internal.FixType.TwoDimensional] = "2d",
+			[Internal.FixType.ThreeDimensional] = "3d",
+			[Internal.FixType.DGPS] = "dgps",
+			[Internal.FixType.PPS] = "pps",
 		};
 
         #region Values
@@ -39,15 +39,15 @@ namespace SoldeVik.TelroDor.Internal
 			{
 				var eqc = new List<object>();
                 eqc.Add( Name );
-                eqc.Add( DescriptionText );
-                eqc.Add( CommentText );
+                eqc.Add( Description );
+                eqc.Add( Comment );
                 eqc.Add( Name2 );
 				eqc.Add( Time );
 				eqc.Add( Elevation );
 				eqc.Add( MagneticVariation );
 				eqc.Add( GeoidHeight );
-                eqc.Add( SourceText );
-                eqc.Add( TypeText );
+                eqc.Add( Source );
+                eqc.Add( Type );
                 eqc.Add( FixType == null ? (string)null : FIX_TYPE_NAMES[FixType.Value] );
                 eqc.Add( Satellites );
 				eqc.Add( Hdop );
@@ -55,7 +55,7 @@ namespace SoldeVik.TelroDor.Internal
 				eqc.Add( Pdop );
 				eqc.Add( AgeOfDgpsData );
 				eqc.Add( DgpsStationId );
-                var xl = Links;
+                var xl = Extensions;
                 if( xl != null && xl.Count > 0 ) eqc.AddRange( xl.Select( _ => _?.ToString() ) );
                 return eqc.ToArray();
 			}
@@ -70,9 +70,9 @@ namespace SoldeVik.TelroDor.Internal
 					e = value[0];
 					if( e != null ) Name = e.ToString();
 					e = value[1];
-					if( e != null ) DescriptionText = e.ToString();
+					if( e != null ) Description = e.ToString();
 					e = value[2];
-					if( e != null ) CommentText = e.ToString();
+					if( e != null ) Comment = e.ToString();
 					e = value[3];
 					if( e != null ) Name2 = e.ToString();
 					try
@@ -88,7 +88,7 @@ namespace SoldeVik.TelroDor.Internal
 					}
 					catch { }
 				}
-                if( value.Length < RequiredValuesCount ) return;
+                if( value.Length < TotalCount ) return;
 				try
 				{
 					e = value[6];
@@ -102,14 +102,14 @@ namespace SoldeVik.TelroDor.Internal
 				}
 				catch { }
                 e = value[8];
-                if( e != null ) SourceText = e.ToString();
+                if( e != null ) Source = e.ToString();
                 e = value[9];
-                if( e != null ) TypeText = e.ToString();
+                if( e != null ) Type = e.ToString();
                 e = value[10];
                 if( e != null )
                 {
                     var fx = e.ToString();
-                    FixType = string.IsNullOrEmpty( fx ) ? (FixType?)null : XmlExtensions.ReverseLookup( fx, FIX_TYPE_NAMES, FixType.None );
+                    FixType = string.IsNullOrEmpty( fx ) ? (FixType?)null : XmlExtensions.ReverseLookup( fx, FIX_TYPE_NAMES, Internal.FixType.None );
                 }
 				try
 				{
@@ -161,12 +161,12 @@ namespace SoldeVik.TelroDor.Internal
             if( MagneticVariation != null ) wpt.Add( new XElement( ns + ElementNames.MagneticVariationName, MagneticVariation.Value ) );
 			if( GeoidHeight != null ) wpt.Add( new XElement( ns + ElementNames.GeoidHeightName, GeoidHeight.Value ) );
 			if( !string.IsNullOrEmpty( Name ) ) wpt.Add( new XElement( ns + XmlNames.DefaultName, Name ) );
-			if( !string.IsNullOrEmpty( CommentText ) ) wpt.Add( new XElement( ns + XmlNames.TertiaryName, CommentText ) );
-			if( !string.IsNullOrEmpty( DescriptionText ) ) wpt.Add( new XElement( ns + XmlNames.SecondaryName, DescriptionText ) );
-			if( !string.IsNullOrEmpty( SourceText ) ) wpt.Add( new XElement( ns + XmlNames.QuaternaryName, SourceText ) );
-            WriteLinkInto( wpt, ns );
+			if( !string.IsNullOrEmpty( Comment ) ) wpt.Add( new XElement( ns + XmlNames.TertiaryName, Comment ) );
+			if( !string.IsNullOrEmpty( Description ) ) wpt.Add( new XElement( ns + XmlNames.SecondaryName, Description ) );
+			if( !string.IsNullOrEmpty( Source ) ) wpt.Add( new XElement( ns + XmlNames.QuaternaryName, Source ) );
+            WriteChildren( wpt, ns );
             if( !string.IsNullOrEmpty( Name2 ) ) wpt.Add( new XElement( ns + ElementNames.NameName, Name2 ) );
-            if( !string.IsNullOrEmpty( TypeText ) ) wpt.Add( new XElement( ns + XmlNames.QuinaryName, TypeText ) );
+            if( !string.IsNullOrEmpty( Type ) ) wpt.Add( new XElement( ns + XmlNames.QuinaryName, Type ) );
             if( FixType != null ) wpt.Add( new XElement( ns + ElementNames.FixTypeName, FIX_TYPE_NAMES[FixType.Value] ) );
 			if( Satellites != null ) wpt.Add( new XElement( ns + ElementNames.SatellitesName, Satellites.Value ) );
 			if( Hdop != null ) wpt.Add( new XElement( ns + ElementNames.HdopName, Hdop.Value ) );
@@ -174,7 +174,7 @@ namespace SoldeVik.TelroDor.Internal
             if( Pdop != null ) wpt.Add( new XElement( ns + ElementNames.PdopName, Pdop.Value ) );
             if( AgeOfDgpsData != null ) wpt.Add( new XElement( ns + ElementNames.AgeOfDgpsDataName, AgeOfDgpsData.Value ) );
 			if( DgpsStationId != null ) wpt.Add( new XElement( ns + ElementNames.DgpsStationIdName, DgpsStationId.Value ) );
-			WriteGpxExtensionsIntoFirst( wpt );
+			ReadValues( wpt );
 			return wpt;
 		}
 
@@ -186,26 +186,26 @@ namespace SoldeVik.TelroDor.Internal
 			base.ReadXml( el );
 			Latitude = double.Parse( el.Attribute( ElementNames.LatitudeName ).Value, CultureInfo.InvariantCulture );
 			Longitude = double.Parse( el.Attribute( ElementNames.LongitudeName ).Value, CultureInfo.InvariantCulture );
-			Elevation = el.ReadGpxNumberFrom( ElementNames.ElevationName );
-			Time = el.ReadGpxTimestampFrom( ElementNames.TimeName );
-			MagneticVariation = el.ReadGpxNumberFrom( ElementNames.MagneticVariationName );
-			GeoidHeight = el.ReadGpxNumberFrom( ElementNames.GeoidHeightName );
-			Name = el.ReadGpxStringFrom( XmlNames.DefaultName );
-			CommentText = el.ReadGpxStringFrom( XmlNames.TertiaryName );
-			DescriptionText = el.ReadGpxStringFrom( XmlNames.SecondaryName );
-			SourceText = el.ReadGpxStringFrom( XmlNames.QuaternaryName );
-            ReadLinksFrom( el );
-            Name2 = el.ReadGpxStringFrom( ElementNames.NameName );
-            TypeText = el.ReadGpxStringFrom( XmlNames.QuinaryName );
-            var fx = el.ReadGpxStringFrom( ElementNames.FixTypeName );
-            FixType = string.IsNullOrEmpty( fx ) ? (FixType?)null : XmlExtensions.ReverseLookup( fx, FIX_TYPE_NAMES, FixType.None );
-            Satellites = el.ReadGpxIntegerFrom( ElementNames.SatellitesName );
-			Hdop = el.ReadGpxNumberFrom( ElementNames.HdopName );
-			Vdop = el.ReadGpxNumberFrom( ElementNames.VdopName );
-            Pdop = el.ReadGpxNumberFrom( ElementNames.PdopName );
-            AgeOfDgpsData = el.ReadGpxNumberFrom( ElementNames.AgeOfDgpsDataName );
-			DgpsStationId = el.ReadGpxIntegerFrom( ElementNames.DgpsStationIdName );
-			ReadXmlExtensionsFrom( el );
+			Elevation = el.DoubleValueOrNull( ElementNames.ElevationName );
+			Time = el.DateTimeValueOrNull( ElementNames.TimeName );
+			MagneticVariation = el.DoubleValueOrNull( ElementNames.MagneticVariationName );
+			GeoidHeight = el.DoubleValueOrNull( ElementNames.GeoidHeightName );
+			Name = el.StringValueOrEmpty( XmlNames.DefaultName );
+			Comment = el.StringValueOrEmpty( XmlNames.TertiaryName );
+			Description = el.StringValueOrEmpty( XmlNames.SecondaryName );
+			Source = el.StringValueOrEmpty( XmlNames.QuaternaryName );
+            ReadChildren( el );
+            Name2 = el.StringValueOrEmpty( ElementNames.NameName );
+            Type = el.StringValueOrEmpty( XmlNames.QuinaryName );
+            var fx = el.StringValueOrEmpty( ElementNames.FixTypeName );
+            FixType = string.IsNullOrEmpty( fx ) ? (FixType?)null : XmlExtensions.ReverseLookup( fx, FIX_TYPE_NAMES, Internal.FixType.None );
+            Satellites = el.IntValueOrNull( ElementNames.SatellitesName );
+			Hdop = el.DoubleValueOrNull( ElementNames.HdopName );
+			Vdop = el.DoubleValueOrNull( ElementNames.VdopName );
+            Pdop = el.DoubleValueOrNull( ElementNames.PdopName );
+            AgeOfDgpsData = el.DoubleValueOrNull( ElementNames.AgeOfDgpsDataName );
+			DgpsStationId = el.IntValueOrNull( ElementNames.DgpsStationIdName );
+			WriteValues( el );
         }
 		#endregion
 

@@ -13,7 +13,7 @@ internal sealed class GpxV2FlagExtensions : GpxV2ExtensionsBase {
         }
     }
 
-    private readonly ParameterBinding[] bindings = new ParameterBinding[] {ElementTemplate.CreateParameter<bool>(FlagNames.FlagField, ColumnBuilder.gxa(StringDecryptor.DecryptString("", 60749), StringDecryptor.DecryptString("", 62418), FieldKind.Text), StringDecryptor.DecryptString("", 57793))};
+    private readonly ParameterBinding[] bindings = new ParameterBinding[] {ElementTemplate.CreateParameter<bool>(FlagNames.FlagField, ColumnBuilder.gxa(StringDecryptor.DecryptString("", 60749), StringDecryptor.DecryptString("", 62418), FieldKind.String), StringDecryptor.DecryptString("", 57793))};
 
     public GpxV2FlagExtensions() {
     }

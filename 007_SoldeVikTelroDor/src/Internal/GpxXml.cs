@@ -50,7 +50,7 @@ internal static class GpxXml {
 			return context;
 		}
 		XElement child = element.Element (gpxNamespace + StringDecryptor.DecryptString ("", 61551));
-		context.Templates = FeatureHelpers.GetFeatureCategories (featureType).Where (template => template.AppliesTo (child)).ToArray ();
+		context.Templates = FeatureHelpers.GetFeatureCategories (featureType).Where (template => template.HasMatch (child)).ToArray ();
 		int count = element.Elements (gpxNamespace + "trkpt").Count<XElement> ();
 		if (count == 0 && element.Element (gpxNamespace + StringDecryptor.DecryptString ("", 58272)) != null) {
 			count = 1;

@@ -2,8 +2,8 @@ namespace SoldeVik.TelroDor.Internal
 {
     public class ItemHolder
     {
-        public string Name { get; set; }
+        public string ElementName { get; set; }
 
-        public ColumnSpec Content { get; set; }
+        public ColumnSpec Column { get; set; }
     }
 }

@@ -79,7 +79,7 @@ internal sealed class PostalAddress : IGpxSerializable, IGpxLink
 		}
 	}
 
-	public XElement ToXElement(XNamespace ns = null)
+	public XElement ToXml(XNamespace ns = null)
 	{
 		ns = ns ?? XNamespace.None;
 		XElement val = new XElement(ns + "Address");
@@ -106,7 +106,7 @@ internal sealed class PostalAddress : IGpxSerializable, IGpxLink
 		return val;
 	}
 
-	public void LoadFromXElement(XElement element)
+	public void FromXml(XElement element)
 	{
 		if (element != null)
 		{
@@ -144,7 +144,7 @@ internal sealed class PostalAddress : IGpxSerializable, IGpxLink
 		return string.Join(StringDecryptor.DecryptString("", 61707), list);
 	}
 
-	public void ParseFromString(string text)
+	public void Parse(string text)
 	{
 		if (string.IsNullOrWhiteSpace(text))
 		{

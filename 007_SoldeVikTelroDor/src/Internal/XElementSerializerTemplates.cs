@@ -150,7 +150,7 @@ namespace SoldeVik.TelroDor.Internal
             XmlValueConverter<T> xa = new XmlValueConverter<T>();
             xa.Label = sAttribute;
             xa.CustomizableHeader = sCustomizableHeader;
-            xa.BindFuncToValue(column);
+            xa.Column = column;
             return xa;
         }
 
@@ -165,5 +165,7 @@ namespace SoldeVik.TelroDor.Internal
         public abstract XElement[] Locate(object value);
         public abstract object Extract(XElement element);
         public string Label { get; set; }
+
+        public string CustomizableHeader { get; set; }
     }
 }

@@ -26,7 +26,7 @@ namespace SoldeVik.TelroDor.Plugin
 			{
 				PluginRegistry.Register(RegistrationInfo.Create());
 				MessageLogger.Log(StringDecryptor.DecryptString("", 58865), Array.Empty<object>());
-				Context.Register<GpxLink>(LinkRegistration.Create());
+				ConfigRegistry.Instance.Register<GpxLink>(LinkRegistration.Create());
 			}
 			catch
 			{
@@ -46,7 +46,7 @@ namespace SoldeVik.TelroDor.Plugin
 				throw new FileNotFoundException(path);
 			}
 			this.path = path;
-			dataset = GpxDataset.FromFile(Context, this.path);
+			dataset = ConfigRegistry.Instance.Load(this.path);
 
 			var fileName = Path.GetFileName(this.path);
 			featureTypeLookup = dataset.ListFeatureTypes().ToDictionary(ft => $"{fileName}_{ft}", ft => ft);
@@ -132,15 +132,15 @@ namespace SoldeVik.TelroDor.Plugin
 			var bbox = CalculateBounds(pts);
 			var min = new Coordinate3D
 			{
-				Z = bbox.ZMin,
-				X = bbox.XMin,
-				Y = bbox.YMin
+				Z = bbox.Right,
+				X = bbox.Top,
+				Y = bbox.Left
 			};
 			var max = new Coordinate3D
 			{
-				Z = bbox.ZMax,
-				X = bbox.XMax,
-				Y = bbox.YMax
+				Z = bbox.Bottom,
+				X = bbox.Height,
+				Y = bbox.Width
 			};
 			extent = EnvelopeBuilderEx.CreateEnvelope(min, max, DefaultSpatialReference);
 			return extent;
@@ -174,8 +174,8 @@ namespace SoldeVik.TelroDor.Plugin
 					fields.Add(new PluginField()
 					{
 						Name = field.Name,
-						AliasName = field.AliasName,
-						FieldType = field.FieldType.AGP(),
+						AliasName = field.Path,
+						FieldType = field.ValueType.ToEsri(),
 						Length = field.Length
 					});
 				}
@@ -187,7 +187,7 @@ namespace SoldeVik.TelroDor.Plugin
 
 		public override GeometryType GetShapeType()
 		{
-			return featureType.AGP();
+			return featureType.ToEsri();
 		}
 
 		public override PluginCursorTemplate Search(QueryFilter queryFilter)
@@ -210,7 +210,7 @@ namespace SoldeVik.TelroDor.Plugin
 			double zMin = double.MaxValue, zMax = double.MinValue;
 			foreach (var pt in points)
 			{
-				double x = pt.X;
+				double x = pt.Longitude;
 				if (x < xMin)
 				{
 					xMin = x;
@@ -219,7 +219,7 @@ namespace SoldeVik.TelroDor.Plugin
 				{
 					xMax = x;
 				}
-				double y = pt.Y;
+				double y = pt.Latitude;
 				if (y < yMin)
 				{
 					yMin = y;
@@ -228,7 +228,7 @@ namespace SoldeVik.TelroDor.Plugin
 				{
 					yMax = y;
 				}
-				double z = pt.Z.GetValueOrDefault(0d);
+				double z = pt.Elevation.GetValueOrDefault(0d);
 				if (z < zMin)
 				{
 					zMin = z;
@@ -240,12 +240,12 @@ namespace SoldeVik.TelroDor.Plugin
 			}
 			return new WindowBounds
 			{
-				XMin = xMin,
-				XMax = xMax,
-				YMin = yMin,
-				YMax = yMax,
-				ZMin = zMin,
-				ZMax = zMax
+				Top = xMin,
+				Height = xMax,
+				Left = yMin,
+				Width = yMax,
+				Right = zMin,
+				Bottom = zMax
 			};
 		}
 

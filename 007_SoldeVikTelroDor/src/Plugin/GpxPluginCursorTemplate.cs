@@ -49,7 +49,7 @@ namespace SoldeVik.TelroDor.Plugin
                     continue;
 
                 geometry = feature.GetEsriShape();
-                if (filterBySpatial && !GeometryEngine.Instance.Intersects(geometry, spatialQueryFilter.FilterGeometry, spatialQueryFilter.SpatialRelationship))
+                if (filterBySpatial && !GeometryUtilities.HasRelationship(GeometryEngine.Instance, geometry, spatialQueryFilter.FilterGeometry, spatialQueryFilter.SpatialRelationship))
                     continue;
 
                 return true;

@@ -1,0 +1,10 @@
+namespace SoldeVik.TelroDor.Internal;
+
+public enum FixType
+{
+    None,
+    TwoDimensional,
+    ThreeDimensional,
+    DGPS,
+    PPS
+}

@@ -1,0 +1,6 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class StringBuilderFinisher
+{
+    public static string elw(object value) => value.ToString();
+}

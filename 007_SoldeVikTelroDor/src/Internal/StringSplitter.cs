@@ -1,0 +1,8 @@
+using System;
+
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class StringSplitter
+{
+    public static string[] efg(string text, char separator, StringSplitOptions options) => text.Split(separator, options);
+}

@@ -1,0 +1,6 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class ayl
+{
+    public static string gwo(ParameterBinding binding) => binding.Label;
+}
