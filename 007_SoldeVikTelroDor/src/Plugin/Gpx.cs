@@ -40,7 +40,7 @@ namespace SoldeVik.TelroDor.Plugin
 			{
 				return;
 			}
-			var path = Uri.UnescapeDataString(connectionPath.ToString());
+			var path = Uri.UnescapeDataString(connectionPath.LocalPath);
 			if (!File.Exists(path))
 			{
 				throw new FileNotFoundException(path);

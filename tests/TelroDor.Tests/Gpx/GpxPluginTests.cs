@@ -1,0 +1,86 @@
+using System;
+using System.IO;
+using System.Linq;
+using ArcGIS.Core.Data;
+using ArcGIS.Core.Geometry;
+using SoldeVik.TelroDor.GPX;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Plugin;
+using Xunit;
+
+namespace TelroDor.Tests.Gpx
+{
+    public class GpxPluginTests
+    {
+        private static Uri WriteGpx(string xml)
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".gpx");
+            File.WriteAllText(path, xml);
+            return new Uri(path);
+        }
+
+        // The element and attribute names of the part's GPX model are hidden strings, which stay hidden (they read as
+        // empty): a standard GPX file opens with no feature table, and a feature element stops the read at its first hidden name.
+        [Fact]
+        public void Host_opens_a_gpx_file_as_far_as_the_hidden_names_let_it_read()
+        {
+            var datasource = new GpxPluginDatasourceTemplate();
+            datasource.Open(WriteGpx(
+                "<gpx version=\"1.1\" creator=\"test\" xmlns=\"http://www.topografix.com/GPX/1/1\">" +
+                "<wpt lat=\"46.5\" lon=\"6.6\"><name>A</name></wpt><wpt lat=\"46.6\" lon=\"6.7\"><name>B</name></wpt>" +
+                "<rte><rtept lat=\"46.5\" lon=\"6.6\"/><rtept lat=\"46.6\" lon=\"6.7\"/></rte>" +
+                "<trk><trkseg><trkpt lat=\"46.5\" lon=\"6.6\"/><trkpt lat=\"46.55\" lon=\"6.65\"/><trkpt lat=\"46.6\" lon=\"6.7\"/></trkseg></trk></gpx>"));
+            Assert.Empty(datasource.GetTableNames());
+            Assert.Null(datasource.OpenTable("x.gpx_WayPoint"));
+
+            Assert.Throws<ArgumentException>(() => new GpxPluginDatasourceTemplate().Open(WriteGpx("<gpx><waypoint lat=\"46.5\" lon=\"6.6\"/></gpx>")));
+        }
+
+        [Fact]
+        public void Open_refuses_a_missing_file_and_OpenTable_an_empty_or_unknown_name()
+        {
+            var datasource = new GpxPluginDatasourceTemplate();
+            Assert.Throws<FileNotFoundException>(() => datasource.Open(new Uri(Path.Combine(Path.GetTempPath(), "missing.gpx"))));
+            Assert.Null(datasource.OpenTable("x.gpx_WayPoint"));
+            datasource.Open(WriteGpx("<gpx version=\"1.1\" xmlns=\"http://www.topografix.com/GPX/1/1\"/>"));
+            Assert.Null(datasource.OpenTable(""));
+            Assert.Null(datasource.OpenTable("unknown"));
+        }
+
+        [Fact]
+        public void A_table_of_waypoints_gives_its_fields_extent_and_rows_by_object_id_and_by_area()
+        {
+            var document = new GpxDocument();
+            GpxWriteContext context = FeatureHelpers.CreateFeature(GpxFeatureType.WayPoint);
+            foreach (var (id, lat, lon) in new[] { (1, 46.5, 6.6), (2, 46.6, 6.7) })
+                document.AddFeature(new WaypointFeature(context) { Index = id, Latitude = lat, Longitude = lon, Name = "P" + id });
+            var table = new GpxPluginTableTemplate(document, GpxFeatureType.WayPoint, "x.gpx_WayPoint");
+
+            Assert.Equal(GeometryType.Point, table.GetShapeType());
+            var fields = table.GetFields();
+            Assert.Equal(new[] { FieldType.OID, FieldType.Geometry }, fields.Take(2).Select(f => f.FieldType));
+            Assert.Equal(2 + context.BasicAttributes.Length + context.ExtendedAttributes.Length, fields.Count);
+            Envelope extent = table.GetExtent();
+            Assert.Equal((6.6, 6.7, 46.5, 46.6), (extent.XMin, extent.XMax, extent.YMin, extent.YMax));
+
+            var cursor = table.Search(new QueryFilter { ObjectIDs = new long[] { 2 } });
+            Assert.True(cursor.MoveNext());
+            var row = cursor.GetCurrentRow().Values;
+            var point = Assert.IsType<MapPoint>(row[1]);
+            Assert.Equal((2L, 6.7, 46.6, "P2"), ((long)row[0], point.X, point.Y, row[2]));
+            Assert.False(cursor.MoveNext());
+
+            var area = EnvelopeBuilderEx.CreateEnvelope(new Coordinate3D { X = 6.55, Y = 46.45 }, new Coordinate3D { X = 6.65, Y = 46.55 });
+            cursor = table.Search(new SpatialQueryFilter { FilterGeometry = area, SpatialRelationship = SpatialRelationship.Intersects });
+            Assert.True(cursor.MoveNext());
+            Assert.Equal(1L, (long)cursor.GetCurrentRow().Values[0]);
+            Assert.False(cursor.MoveNext());
+        }
+
+        [Theory]
+        [InlineData(GpxFeatureType.WayPoint, GeometryType.Point)]
+        [InlineData(GpxFeatureType.Track, GeometryType.Polyline)]
+        public void Feature_types_map_to_the_hosts_shape_types(GpxFeatureType featureType, GeometryType shape) =>
+            Assert.Equal(shape, featureType.ToEsri());
+    }
+}
