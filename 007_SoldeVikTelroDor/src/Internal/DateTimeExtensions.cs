@@ -2,6 +2,8 @@
  * Rounds a DateTime up or down to a whole multiple of a TimeSpan, counted from tick zero, or cuts
  * it back to the start of its month or day. Every result keeps the input's Kind.
  */
+using System;
+
 namespace SoldeVik.TelroDor.Internal;
 
 /// <summary>

@@ -31,8 +31,8 @@ namespace SoldeVik.TelroDor.Internal
         }
         public EncryptedBlob(string text, byte[] data)
         {
-            Finalizer.Invoke(this, text);
-            Initializer.Invoke(this, data);
+            Text = text;
+            Data = data;
         }
         public DateTime? ExpiryDate
         {

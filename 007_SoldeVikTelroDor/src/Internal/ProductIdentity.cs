@@ -4,6 +4,7 @@
  * which builds the object the first time it is read. Profile and InstallId are read-only views of
  * the fields held by that one object.
  */
+using System;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;

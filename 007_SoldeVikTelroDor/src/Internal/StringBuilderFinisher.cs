@@ -3,4 +3,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class StringBuilderFinisher
 {
     public static string elw(object value) => value.ToString();
+
+    public static string Invoke(object value) => value?.ToString();
 }

@@ -13,7 +13,7 @@ namespace SoldeVik.TelroDor.Internal
 	internal sealed class SegmentFormatter : SegmentFormatterBase<GpxLink>, ISegmentFormatter
 	{
 
-		public string FormatSegment(GpxLink link)
+		public override string Format(GpxLink link)
 		{
 			string text = TextExtractor.Extract(link);
 			string text2 = ValueReader.Read(link);
@@ -21,7 +21,7 @@ namespace SoldeVik.TelroDor.Internal
 			return $"{text}: Error reading field value + ({itemText})";
 		}
 
-		public bool TryParseSegment(GpxLink link, string value)
+		public override bool TryParse(GpxLink link, string value)
 		{
 			bool flag = TextMatcher.Matches(value, "NO_TRIMBLE_GPS_STATUS=OK");
 			if (!flag)
@@ -166,9 +166,9 @@ namespace SoldeVik.TelroDor.Internal
 			FieldSetter.Set(this, value);
 		}
 
-		protected internal override void WriteXmlObject(BinaryWriter writer)
+		protected internal override void WriteTo(BinaryWriter writer)
 		{
-			RecordWriter.Write(this, writer);
+			base.WriteTo(writer);
 			BinaryWriteHelper.Write(writer, RecordNameProvider.Get(this));
 			bool flag = RecordCounter.Count(this) > 0;
 			if (flag)
@@ -177,9 +177,9 @@ namespace SoldeVik.TelroDor.Internal
 			}
 		}
 
-		protected internal override void ReadXmlObject(BinaryReader reader)
+		protected internal override void ReadFrom(BinaryReader reader)
 		{
-			RecordReader.Read(this, reader);
+			base.ReadFrom(reader);
 			FieldSetter.Set(this, BinaryReadHelper.Read(reader));
 			bool flag = RecordCounter.Count(this) > 0;
 			if (flag)
@@ -209,7 +209,7 @@ namespace SoldeVik.TelroDor.Internal
 		internal LicenseException(string message, ActivationError error)
 			: base(message)
 		{
-			ExceptionInitializer.Initialize(this, error);
+			ActivationCode = error;
 		}
 
 		public LicenseException(ActivationError error)

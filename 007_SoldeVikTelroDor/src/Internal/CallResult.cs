@@ -1,0 +1,11 @@
+namespace SoldeVik.TelroDor.Internal;
+
+/// <summary>
+/// The native licensing engine's entry points, once it is loaded.
+/// </summary>
+internal interface CallResult
+{
+    bd OpenSession();
+
+    ActivationContext OpenStore();
+}

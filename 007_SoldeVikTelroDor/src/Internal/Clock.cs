@@ -1,0 +1,8 @@
+using System;
+
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class Clock
+{
+    public static DateTime ehg() => DateTime.Now;
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class DateMath
+{
+    public static TimeSpan ekw(DateTime now, DateTime then) => now - then;
+}

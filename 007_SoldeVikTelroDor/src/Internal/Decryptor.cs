@@ -1,0 +1,6 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class Decryptor
+{
+    public static byte[] Invoke(bd session, byte[] key, byte[] input, string id) => session.Decrypt(key, input, id);
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class EnumeratorDisposer
+{
+    public static void dtg(IDisposable disposable) => disposable.Dispose();
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class ExpiryChecker
+{
+    public static bool els(TimeSpan elapsed, TimeSpan timeout) => elapsed >= timeout;
+}
