@@ -3,7 +3,6 @@ using ArcGIS.Core.Data.PluginDatastore;
 using ArcGIS.Core.Geometry;
 using SoldeVik.TelroDor.GPX;
 using SoldeVik.TelroDor.Internal;
-using SoldeVik.GPX;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -50,7 +49,7 @@ namespace SoldeVik.TelroDor.Plugin
                     continue;
 
                 geometry = feature.GetEsriShape();
-                if (filterBySpatial && !GeometryEngine.Instance.Intersects(geometry, spatialQueryFilter.FilterGeometry, spatialQueryFilter.SpatialRelationship))
+                if (filterBySpatial && !GeometryUtilities.HasRelationship(GeometryEngine.Instance, geometry, spatialQueryFilter.FilterGeometry, spatialQueryFilter.SpatialRelationship))
                     continue;
 
                 return true;
