@@ -8,4 +8,6 @@ internal interface CallResult
     bd OpenSession();
 
     ActivationContext OpenStore();
+
+    void ReleaseHandle(System.IntPtr handle);
 }
