@@ -1,0 +1,9 @@
+using System;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SharedInstanceHolder093
+    {
+        public static int tmc(ref DateTime date) => date.Year;
+    }
+}
