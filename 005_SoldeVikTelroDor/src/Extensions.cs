@@ -7,7 +7,7 @@ using ArcGIS.Desktop.Framework.Contracts;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
 using GongSolutions.Wpf.DragDrop;
-using MahApps.Metro.Controls.Dialogs;
+using SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs;
 using SoldeVik.TelroDor.Internal;
 using Geometry = ArcGIS.Core.Geometry.Geometry;
 

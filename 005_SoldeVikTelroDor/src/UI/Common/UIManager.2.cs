@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using MahApps.Metro;
+using SoldeVik.TelroDor.MahApps.Metro;
 
 namespace SoldeVik.TelroDor.UI.Common
 {

@@ -1,4 +1,4 @@
-using MahApps.Metro.Controls;
+using SoldeVik.TelroDor.MahApps.Metro.Controls;
 using System;
 using System.Collections;
 using System.Collections.Generic;

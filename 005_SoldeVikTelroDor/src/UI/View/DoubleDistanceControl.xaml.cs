@@ -1,7 +1,7 @@
 using ArcGIS.Desktop.Framework.Contracts;
 using System.Windows;
 using System.Windows.Controls;
-using XTools.XToolsPro.MahApps.Metro.Controls;
+using SoldeVik.TelroDor.MahApps.Metro.Controls;
 
 namespace SoldeVik.TelroDor.UI.View
 {

@@ -6,7 +6,7 @@ using System.Windows.Interop;
 using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.UI.ViewModels;
-using SoldeVik.SoldeVikPro.MahApps.Metro.Controls;
+using SoldeVik.TelroDor.MahApps.Metro.Controls;
 
 namespace SoldeVik.TelroDor.UI.View
 {

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using ArcGIS.Core.CIM;
 using ArcGIS.Desktop.Core;
 using ArcGIS.Desktop.Mapping;
-using XTools.XToolsPro.MahApps.Metro.Controls;
+using SoldeVik.TelroDor.MahApps.Metro.Controls;
 using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Catalog;
 using System.Windows.Threading;

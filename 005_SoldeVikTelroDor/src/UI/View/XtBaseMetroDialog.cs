@@ -1,5 +1,5 @@
-using XTools.XToolsPro.MahApps.Metro.Controls;
-using XTools.XToolsPro.MahApps.Metro.Controls.Dialogs;
+using SoldeVik.TelroDor.MahApps.Metro.Controls;
+using SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs;
 using System;
 using System.ComponentModel;
 using System.Linq;

@@ -13,8 +13,8 @@ using System.IO;
 using SoldeVik.TelroDor.Tools.Settings;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.Tools;
-using XTools.XToolsPro.MahApps.Metro.Controls.Dialogs;
-using XTools.XToolsPro.MahApps.Metro.Controls;
+using SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs;
+using SoldeVik.TelroDor.MahApps.Metro.Controls;
 
 namespace SoldeVik.TelroDor.UI.View
 {

@@ -2,8 +2,8 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using XTools.XToolsPro.MahApps.Metro.Controls;
-using XTools.XToolsPro.MahApps.Metro.Controls.Dialogs;
+using SoldeVik.TelroDor.MahApps.Metro.Controls;
+using SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs;
 
 namespace SoldeVik.TelroDor.UI.View
 {
@@ -25,7 +25,7 @@ namespace SoldeVik.TelroDor.UI.View
             typeof(XtErrorDialogTool), new PropertyMetadata(null));
 
 
-        public XtErrorDialogTool(XTools.XToolsPro.MahApps.Metro.Controls.MetroWindow parent, XTools.XToolsPro.MahApps.Metro.Controls.Dialogs.MetroDialogSettings settings)
+        public XtErrorDialogTool(SoldeVik.TelroDor.MahApps.Metro.Controls.MetroWindow parent, SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs.MetroDialogSettings settings)
             : base(parent, settings)
         {
             _parent = parent;

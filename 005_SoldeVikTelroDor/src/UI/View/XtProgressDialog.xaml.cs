@@ -4,8 +4,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Threading;
-using SoldeVik.SoldeVikPro.MahApps.Metro.Controls.Dialogs;
-using SoldeVik.SoldeVikPro.MahApps.Metro.Controls;
+using SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs;
+using SoldeVik.TelroDor.MahApps.Metro.Controls;
 
 namespace SoldeVik.TelroDor.UI.View
 {

@@ -12,7 +12,7 @@ namespace SoldeVik.TelroDor.UI.Common.DragAndDrop
     using System.Windows.Media;
     using System.Windows.Threading;
 
-    using SoldeVik.SoldeVikPro.MahApps.Metro.Controls;
+    using SoldeVik.TelroDor.MahApps.Metro.Controls;
 
     public static partial class DragAndDropService
     {

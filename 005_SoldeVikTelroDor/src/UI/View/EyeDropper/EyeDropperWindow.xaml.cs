@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Input;
 using SoldeVik.TelroDor.UI.ViewModels.EyeDropper;
-using SoldeVik.SoldeVikPro.MahApps.Metro.Controls;
+using SoldeVik.TelroDor.MahApps.Metro.Controls;
 
 namespace SoldeVik.TelroDor.UI.View.EyeDropper;
 

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Interop;
 using System.Windows.Controls;
-using XTools.XToolsPro.MahApps.Metro.Controls.Dialogs;
+using SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs;
 using SoldeVik.TelroDor.Tools;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.Model;
@@ -14,7 +14,7 @@ using ArcGIS.Desktop.Mapping;
 using ArcGIS.Desktop.Editing.Events;
 using ArcGIS.Core.Events;
 using SoldeVik.TelroDor.UI.ViewModels.Pages;
-using XTools.XToolsPro.MahApps.Metro.Controls;
+using SoldeVik.TelroDor.MahApps.Metro.Controls;
 
 namespace SoldeVik.TelroDor.UI.View.Pages
 {

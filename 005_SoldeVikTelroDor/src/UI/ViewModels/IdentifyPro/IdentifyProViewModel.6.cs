@@ -2,7 +2,7 @@ using ArcGIS.Core.Geometry;
 using ArcGIS.Desktop.Core;
 using ArcGIS.Desktop.Editing;
 using ArcGIS.Desktop.Mapping;
-using MahApps.Metro.Controls;
+using SoldeVik.TelroDor.MahApps.Metro.Controls;
 using Microsoft.Toolkit.Uwp.Notifications;
 using System;
 using System.Linq;

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using SoldeVik.TelroDor.Parameters;
-using SoldeVik.SoldeVikPro.MahApps.Metro;
+using SoldeVik.TelroDor.MahApps.Metro;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.Pages
 {

@@ -1,7 +1,7 @@
 using System.Linq;
 using SoldeVik.TelroDor.Objects;
 using SoldeVik.TelroDor.Tools.Parameters;
-using SoldeVik.SoldeVikPro.MahApps.Metro;
+using SoldeVik.TelroDor.MahApps.Metro;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.Pages
 {

@@ -5,7 +5,7 @@ using SoldeVik.TelroDor.Objects;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
-using SoldeVik.SoldeVikPro.MahApps.Metro;
+using SoldeVik.TelroDor.MahApps.Metro;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.Pages
 {

@@ -11,7 +11,7 @@ using ArcGIS.Desktop.Framework;
 using ArcGIS.Desktop.Framework.Contracts;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
-using MahApps.Metro.Controls.Dialogs;
+using SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs;
 using Microsoft.Win32;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.UI.Common;
