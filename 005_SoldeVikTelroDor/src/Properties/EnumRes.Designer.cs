@@ -5,7 +5,7 @@ namespace SoldeVik.TelroDor.Properties {
     
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    internal sealed class EnumRes {
+    internal sealed partial class EnumRes {
         
         private static global::System.Resources.ResourceManager resourceManager;
         

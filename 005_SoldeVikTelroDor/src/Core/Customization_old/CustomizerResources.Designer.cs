@@ -8,7 +8,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
     // with the /str option, or rebuild your VS project.<br />
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    internal sealed class CustomizerResources {
+    internal sealed partial class CustomizerResources {
         
         private static global::System.Resources.ResourceManager resourceManager;
         
