@@ -77,7 +77,7 @@ namespace GongSolutions.Wpf.DragDrop
                 return;
             dragStart = null;
             IDragSource handler = GetDragHandler(element);
-            var info = new DragInfo { MouseButton = MouseButton.Left, SourceItem = ItemAt(e.OriginalSource as DependencyObject), SourceHandler = GetDragHandler(element) };
+            var info = new DragInfo { MouseButton = MouseButton.Left, SourceItem = ItemAt(e.OriginalSource as DependencyObject), SourceHandler = handler };
             if (handler == null || !handler.CanStartDrag(info))
                 return;
             try
