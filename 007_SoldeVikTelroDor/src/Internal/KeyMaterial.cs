@@ -1,0 +1,8 @@
+namespace SoldeVik.TelroDor.Internal;
+
+/// <summary>
+/// The two byte arrays of key data that the native engine hands back for a licence.
+/// </summary>
+public class KeyMaterial
+{
+}

@@ -1,0 +1,8 @@
+namespace SoldeVik.TelroDor.Internal;
+
+/// <summary>
+/// A licence status that the native engine hands back: a label and a number.
+/// </summary>
+public class LabeledId
+{
+}
