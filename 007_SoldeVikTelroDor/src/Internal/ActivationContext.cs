@@ -12,4 +12,6 @@ internal interface ActivationContext
     void Write(string key, string value);
 
     DateTime GetExpiry(string id);
+
+    int GetResultCode();
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using KeyProbe = System.Numerics.BigInteger;
 
 namespace SoldeVik.TelroDor.Internal
 {
@@ -11,26 +12,26 @@ namespace SoldeVik.TelroDor.Internal
             {
                 throw ExceptionFactory.Invoke(StringDecryptor.DecryptString("いↁ改ₙ⁽味ごⰽⴾ㈾〸㸺Ⰻਾൾ౾ຼू⌾䐺", 58648));
             }
-            KeyProbe exponent = Packer.Invoke(new byte[]
+            KeyProbe exponent = CreateKey(new byte[]
             {
                 1,
                 0,
                 1
             }, false);
-            KeyProbe key = Packer.Invoke(modulus, false);
+            KeyProbe key = CreateKey(modulus, false);
             int blockSize = modulus.Length;
             List<byte> output = ReaderFactory.Invoke();
             for (int index = 0; index < input.Length / blockSize; index++)
             {
                 byte[] block = new byte[blockSize];
                 BlockCopier.Invoke(input, index * blockSize, block, 0, blockSize);
-                StreamFlusher.Invoke(output, Mixer.Invoke(block, exponent, key));
+                StreamFlusher.Invoke(output, UnpadBlock(block, exponent, key));
             }
             return Serializer.Invoke(output);
         }
         private static byte[] UnpadBlock(byte[] block, KeyProbe exponent, KeyProbe modulus)
         {
-            KeyProbe value = Packer.Invoke(block, true);
+            KeyProbe value = CreateKey(block, true);
             int offset = 4;
             KeyProbe result = Combiner.Invoke(value, exponent, modulus);
             byte[] bytes = BufferFactory.Invoke(result);

@@ -1,0 +1,8 @@
+using System.Numerics;
+
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class Reader
+{
+    public static BigInteger Invoke(byte[] bytes) => new BigInteger(bytes);
+}

@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class Serializer
+{
+    public static byte[] Invoke(List<byte> output) => output.ToArray();
+}
