@@ -10,4 +10,10 @@ internal interface CallResult
     ActivationContext OpenStore();
 
     void ReleaseHandle(System.IntPtr handle);
+
+    System.IntPtr Allocate(int size);
+
+    void Free(System.IntPtr pointer);
+
+    CursorState GetLastState();
 }

@@ -5,4 +5,7 @@ namespace SoldeVik.TelroDor.Internal;
 /// </summary>
 public class KeyMaterial
 {
+    public byte[] FirstPart { get; set; }
+
+    public byte[] SecondPart { get; set; }
 }

@@ -5,4 +5,7 @@ namespace SoldeVik.TelroDor.Internal;
 /// </summary>
 public class LabeledId
 {
+    public string Label { get; set; }
+
+    public int Value { get; set; }
 }

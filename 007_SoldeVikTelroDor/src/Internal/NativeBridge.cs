@@ -20,7 +20,7 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             byte[] bytes = HashComputer.GetBytes(HostInfo.GetEncoding(), value);
-            nint buffer = NativeAllocation.Allocate(SessionFactory.GetAllocator(), bytes.Length + 1);
+            nint buffer = NativeAllocation.Allocate(SessionFactory.ecs(), bytes.Length + 1);
             BytesToNative.Copy(bytes, 0, buffer, bytes.Length);
             NativeByteWriter.Write(buffer, bytes.Length, 0);
             return buffer;
@@ -37,7 +37,7 @@ namespace SoldeVik.TelroDor.Internal
                 return IntPtr.Zero;
             }
 
-            nint buffer = NativeAllocation.Allocate(SessionFactory.GetAllocator(), 4 + value.Length);
+            nint buffer = NativeAllocation.Allocate(SessionFactory.ecs(), 4 + value.Length);
             NativeTagWriter.Write(buffer, value.Length);
             BytesToNative.Copy(value, 0, PointerOffset.Add(buffer, 4), value.Length);
             return buffer;
@@ -66,7 +66,7 @@ namespace SoldeVik.TelroDor.Internal
         /// </summary>
         public static nint ObjectToNative(object value)
         {
-            nint buffer = NativeAllocation.Allocate(SessionFactory.GetAllocator(), ValueSlot.GetOffset() + 8);
+            nint buffer = NativeAllocation.Allocate(SessionFactory.ecs(), ValueSlot.GetOffset() + 8);
 
             if (value is bool)
             {
@@ -105,7 +105,7 @@ namespace SoldeVik.TelroDor.Internal
                 return buffer;
             }
 
-            throw ExceptionFactory.Create(StringFormatter.Concat(StringDecryptor.DecryptString("", 61408), StringBuilderFinisher.Describe(ObjectTypeReader.Read(value)), StringDecryptor.DecryptString("", 58306)));
+            throw ExceptionFactory.Create(StringFormatter.Concat(StringDecryptor.DecryptString("", 61408), StringBuilderFinisher.Invoke(ObjectTypeReader.Read(value)), StringDecryptor.DecryptString("", 58306)));
         }
 
         /// <summary>
@@ -135,7 +135,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             finally
             {
-                NativeRelease.Free(SessionFactory.GetAllocator(), pointer);
+                NativeRelease.Free(SessionFactory.ecs(), pointer);
             }
         }
 
@@ -159,7 +159,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             finally
             {
-                NativeRelease.Free(SessionFactory.GetAllocator(), pointer);
+                NativeRelease.Free(SessionFactory.ecs(), pointer);
             }
         }
 
@@ -195,7 +195,7 @@ namespace SoldeVik.TelroDor.Internal
                     LicenseDetailsListAppender.Add(items, item);
 
                     nint next = NativePointerOffsetReader.Read(pointer, nextOffset);
-                    NativeRelease.Free(SessionFactory.GetAllocator(), pointer);
+                    NativeRelease.Free(SessionFactory.ecs(), pointer);
                     pointer = next;
                 }
 
@@ -203,7 +203,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             finally
             {
-                NativeRelease.Free(SessionFactory.GetAllocator(), pointer);
+                NativeRelease.Free(SessionFactory.ecs(), pointer);
             }
         }
 
@@ -262,7 +262,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             finally
             {
-                NativeRelease.Free(SessionFactory.GetAllocator(), pointer);
+                NativeRelease.Free(SessionFactory.ecs(), pointer);
             }
         }
 
@@ -280,7 +280,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             finally
             {
-                NativeRelease.Free(SessionFactory.GetAllocator(), pointer);
+                NativeRelease.Free(SessionFactory.ecs(), pointer);
             }
         }
 
@@ -298,7 +298,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             finally
             {
-                NativeRelease.Free(SessionFactory.GetAllocator(), pointer);
+                NativeRelease.Free(SessionFactory.ecs(), pointer);
             }
         }
 
@@ -316,7 +316,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             finally
             {
-                NativeRelease.Free(SessionFactory.GetAllocator(), pointer);
+                NativeRelease.Free(SessionFactory.ecs(), pointer);
             }
         }
 
@@ -335,7 +335,7 @@ namespace SoldeVik.TelroDor.Internal
 
             if (!TypeInspector.Check(RuntimeTypeResolver.Resolve(typeof(T0).TypeHandle)))
             {
-                NativeRelease.Free(SessionFactory.GetAllocator(), pointer);
+                NativeRelease.Free(SessionFactory.ecs(), pointer);
             }
         }
     }

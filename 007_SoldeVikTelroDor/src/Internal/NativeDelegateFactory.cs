@@ -17,11 +17,11 @@ namespace SoldeVik.TelroDor.Internal
         static NativeDelegateFactory()
         {
             FactoryCache = new Dictionary<IntPtr, Func<IntPtr, object>>();
-            ErrorReporter.Trace(StringDecryptor.DecryptString("", 59391));
+            ErrorReporter.eew(StringDecryptor.DecryptString("", 59391));
             AssemblyName assemblyName = new AssemblyName(StringDecryptor.DecryptString("", 60116));
             DynamicAssembly = AssemblyBuilder.DefineDynamicAssembly(assemblyName, AssemblyBuilderAccess.Run);
             DynamicModule = DynamicAssembly.DefineDynamicModule(StringDecryptor.DecryptString("", 58413));
-            ErrorReporter.Trace(StringDecryptor.DecryptString("", 61370));
+            ErrorReporter.eew(StringDecryptor.DecryptString("", 61370));
         }
 
         public static IEnumerable<MethodInfo> EnumerateMethods(Type type)
@@ -41,7 +41,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public static T CreateNativeInvoker<T>(IntPtr pointer)
         {
-            ErrorReporter.Trace(string.Format(StringDecryptor.DecryptString("", 58583), typeof(T)));
+            ErrorReporter.eew(string.Format(StringDecryptor.DecryptString("", 58583), typeof(T)));
             try
             {
                 if (pointer == IntPtr.Zero)
@@ -55,7 +55,7 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     if (!FactoryCache.TryGetValue(vtable, out factory))
                     {
-                        ErrorReporter.Trace(StringDecryptor.DecryptString("", 61434));
+                        ErrorReporter.eew(StringDecryptor.DecryptString("", 61434));
                         string holderName = string.Concat(type.Name, StringDecryptor.DecryptString("", 61863));
                         TypeBuilder holderBuilder = DynamicModule.DefineType(holderName, TypeAttributes.Abstract | TypeAttributes.Sealed | TypeAttributes.BeforeFieldInit);
                         ConstructorBuilder typeInitializer = holderBuilder.DefineConstructor(MethodAttributes.Private | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.SpecialName | MethodAttributes.RTSpecialName, CallingConventions.Standard, Type.EmptyTypes);
@@ -80,7 +80,7 @@ namespace SoldeVik.TelroDor.Internal
                         foreach (MethodInfo method in methods)
                         {
                             ParameterInfo[] parameters = method.GetParameters();
-                            ErrorReporter.Trace(string.Format(StringDecryptor.DecryptString("", 63405), method.ReturnType, string.Join(StringDecryptor.DecryptString("", 63637), parameters.Select(param => param.ParameterType.Name))));
+                            ErrorReporter.eew(string.Format(StringDecryptor.DecryptString("", 63405), method.ReturnType, string.Join(StringDecryptor.DecryptString("", 63637), parameters.Select(param => param.ParameterType.Name))));
                             TypeBuilder delegateBuilder = DynamicModule.DefineType(string.Concat(type.Name, StringDecryptor.DecryptString("", 62721), method.Name, StringDecryptor.DecryptString("", 58238)), TypeAttributes.Sealed, typeof(MulticastDelegate));
                             ConstructorInfo attributeConstructor = typeof(UnmanagedFunctionPointerAttribute).GetConstructor(new Type[] { typeof(CallingConvention) });
                             CustomAttributeBuilder callingConventionAttribute = new CustomAttributeBuilder(attributeConstructor, new object[] { CallingConvention.ThisCall });
@@ -208,14 +208,14 @@ namespace SoldeVik.TelroDor.Internal
                         FactoryCache.Add(vtable, factory);
                     }
                 }
-                ErrorReporter.Trace(StringDecryptor.DecryptString("", 62827));
+                ErrorReporter.eew(StringDecryptor.DecryptString("", 62827));
                 T instance = (T)factory(pointer);
-                ErrorReporter.Trace(StringDecryptor.DecryptString("", 61543));
+                ErrorReporter.eew(StringDecryptor.DecryptString("", 61543));
                 return instance;
             }
             catch (Exception exception)
             {
-                ErrorReporter.Trace(string.Concat(StringDecryptor.DecryptString("", 59359), exception.ToString()));
+                ErrorReporter.eew(string.Concat(StringDecryptor.DecryptString("", 59359), exception.ToString()));
                 throw;
             }
         }

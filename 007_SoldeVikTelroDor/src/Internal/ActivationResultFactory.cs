@@ -1,0 +1,6 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class ActivationResultFactory
+{
+    public static ActivationResult Create() => new ActivationResult();
+}

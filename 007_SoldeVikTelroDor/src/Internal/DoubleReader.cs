@@ -1,0 +1,8 @@
+using System;
+
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class DoubleReader
+{
+    public static double Read(ref DateTime time) => time.ToOADate();
+}

@@ -1,0 +1,6 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class LabeledIdFactory
+{
+    public static LabeledId Create() => new LabeledId();
+}

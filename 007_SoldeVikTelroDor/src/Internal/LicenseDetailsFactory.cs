@@ -1,0 +1,6 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class LicenseDetailsFactory
+{
+    public static LicenseDetails Create() => new LicenseDetails();
+}
