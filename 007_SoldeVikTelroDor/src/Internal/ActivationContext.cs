@@ -14,4 +14,8 @@ internal interface ActivationContext
     DateTime GetExpiry(string id);
 
     int GetResultCode();
+
+    LicenseDetails[] ListKeys(string first, string second, int count);
+
+    ActivationResult Activate(string activationKey, string releaseKey, byte[] payload, string code, int number);
 }

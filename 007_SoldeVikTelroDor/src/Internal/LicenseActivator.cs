@@ -6,7 +6,7 @@ internal static class LicenseActivator
         string text
     )
     {
-        return oh.ecm(text, null, 0);
+        return FetchKeyList(text, null, 0);
     }
     public static LicenseDetails[] FetchKeyList(
         string first, string second, int count
@@ -18,25 +18,25 @@ internal static class LicenseActivator
         string key, CachedResource resource
     )
     {
-        return oj.ecq(key, null, resource, null, 0);
+        return Activate(key, null, resource, null, 0);
     }
     public static ResourceSession RequestActivationWithKey(
         string key, CachedResource resource, string code, int number
     )
     {
-        return oj.ecq(key, null, resource, code, number);
+        return Activate(key, null, resource, code, number);
     }
     public static ResourceSession RequestDeactivation(
         string key, CachedResource resource
     )
     {
-        return oj.ecq(null, key, resource, null, 0);
+        return Activate(null, key, resource, null, 0);
     }
     public static ResourceSession ConfirmActivation(
         string key, CachedResource resource, string code, int number
     )
     {
-        return oj.ecq(null, key, resource, code, number);
+        return Activate(null, key, resource, code, number);
     }
     private static ResourceSession Activate(
         string activationKey, string releaseKey, CachedResource resource, string code, int number

@@ -1,0 +1,6 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class LifetimeReader
+{
+    public static bool fxf(LicenseRecord record) => record.TrialLimited;
+}

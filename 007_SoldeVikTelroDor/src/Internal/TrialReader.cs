@@ -1,0 +1,6 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class TrialReader
+{
+    public static bool fxb(LicenseRecord record) => record.IsPerpetual;
+}
