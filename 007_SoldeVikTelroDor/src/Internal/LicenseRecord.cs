@@ -5,7 +5,7 @@ namespace SoldeVik.TelroDor.Internal;
 /// <summary>
 /// A licence record read from the licence store, as the validator evaluates it.
 /// </summary>
-public class LicenseRecord
+public partial class LicenseRecord
 {
     /// <summary>Whether or how: the licence is a trial.</summary>
     public bool IsTrial { get; set; }

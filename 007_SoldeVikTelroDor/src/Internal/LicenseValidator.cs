@@ -5,6 +5,8 @@
  * feeds the short-period check and the first Evaluate branch, and DaysLeftReader.fwz feeds the
  * rest. A null record always yields false or Invalid.
  */
+using System;
+
 namespace SoldeVik.TelroDor.Internal;
 
 internal sealed class LicenseValidator
