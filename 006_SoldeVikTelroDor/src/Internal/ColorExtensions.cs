@@ -4,7 +4,7 @@
  * layer transparency on the way out.
  */
 using ArcGIS.Core.CIM;
-using SoldeVik.Common.Geodatabase;
+using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Geoprocessing.Data;
 
 namespace SoldeVik.TelroDor.Internal;

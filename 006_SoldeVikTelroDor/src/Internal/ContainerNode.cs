@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using SoldeVik.Internal;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.Internal
 {

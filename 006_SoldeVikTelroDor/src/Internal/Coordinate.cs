@@ -1,6 +1,6 @@
 using System;
 using System.Globalization;
-using SoldeVik.Internal;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.Internal
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using SoldeVik.Internal;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.Internal
 {

@@ -1,7 +1,7 @@
 using System;
 using ArcGIS.Core.Geometry;
 using ArcGIS.Core.CIM;
-using SoldeVik.Common.Internal.Extensions;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.Internal
 {

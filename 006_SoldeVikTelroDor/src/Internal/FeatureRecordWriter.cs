@@ -8,7 +8,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using SoldeVik.Common;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.Internal {
   internal sealed class FeatureRecordWriter : CipherContext2 {

@@ -6,7 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using SoldeVik.Common;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.Internal {
   internal sealed class GeometryRecordWriter : CipherContext2 {

@@ -4,7 +4,7 @@ namespace SoldeVik.TelroDor.Internal
     using System.Linq;
     using System.Xml;
     using System.Xml.Linq;
-    using Common.Extensions;
+    using SoldeVik.TelroDor.Internal;
     using KML;
 
     /// <summary>

@@ -2,7 +2,7 @@ namespace SoldeVik.TelroDor.Internal
 {
     using System.Globalization;
     using System.Xml.Linq;
-    using Common.Extensions;
+    using SoldeVik.TelroDor.Internal;
 
     /// <summary>
     /// Represents the latitude and longitude box, as well as the rotation about the box's center.

@@ -1,7 +1,7 @@
 namespace SoldeVik.TelroDor.Internal
 {
     using System.Xml.Linq;
-    using Common.Extensions;
+    using SoldeVik.TelroDor.Internal;
     using KML;
 
     //Represents a quadrilateral, used to plot a ground overlay onto the earth.

@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using System.Xml.Linq;
-using SoldeVik.Utilities;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.Internal
 {

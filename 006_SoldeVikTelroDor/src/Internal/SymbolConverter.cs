@@ -4,7 +4,7 @@
  * through ToPoints, and both polygon methods share one search for the stroke layer to use.
  */
 using ArcGIS.Core.CIM;
-using SoldeVik.Common.Geodatabase;
+using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Geoprocessing.Data;
 
 namespace SoldeVik.TelroDor.Internal;

@@ -1,6 +1,6 @@
 using System;
 using System.Xml.Linq;
-using XTools_Internals.Portable;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.Internal
 {

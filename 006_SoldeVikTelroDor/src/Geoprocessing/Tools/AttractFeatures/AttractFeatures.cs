@@ -14,7 +14,7 @@ using System.Linq;
 
 using ArcGIS.Core.Geometry;
 
-using SoldeVik.Common.Spatial;
+using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor;
 using SoldeVik.TelroDor.Internal;
 

@@ -11,7 +11,7 @@ using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Desktop.Geoprocessing;
 using ArcGIS.Desktop.Mapping;
 using ArcGIS.Desktop.Mapping.Events;
-using SoldeVik.Common.Portable;
+using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Geoprocessing.Data;
 using SoldeVik.TelroDor.Style;
 using SoldeVik.TelroDor.Geoprocessing.GeometryCheck.Filter;
