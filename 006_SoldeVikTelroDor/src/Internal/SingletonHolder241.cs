@@ -1,0 +1,9 @@
+using System.Globalization;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder241
+    {
+        public static CultureInfo pfb() => CultureInfo.InvariantCulture;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class StringBuilderToString
+    {
+        public static string nhj(object value) => value.ToString();
+    }
+}
