@@ -12,84 +12,84 @@ namespace SoldeVik.TelroDor.Core.Properties {
     // with the /str option, or rebuild your VS project.
     internal sealed partial class Resources {
         
-        public static global::System.String LocalizedText59473 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqtq", 59473), cabp);
+        public static global::System.String LocalizedText59473 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqtq", 59473), resourceCulture);
         
-        public static global::System.String LocalizedText63171 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqtr", 63171), cabp);
+        public static global::System.String LocalizedText63171 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqtr", 63171), resourceCulture);
         
-        public static global::System.String LocalizedText60892 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqts", 60892), cabp);
+        public static global::System.String LocalizedText60892 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqts", 60892), resourceCulture);
         
-        public static global::System.String LocalizedText60631 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqtt", 60631), cabp);
+        public static global::System.String LocalizedText60631 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqtt", 60631), resourceCulture);
         
-        public static global::System.String LocalizedText63402 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqtu", 63402), cabp);
+        public static global::System.String LocalizedText63402 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqtu", 63402), resourceCulture);
         
-        public static global::System.String LocalizedText62278 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqtv", 62278), cabp);
+        public static global::System.String LocalizedText62278 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqtv", 62278), resourceCulture);
         
-        public static global::System.String LocalizedText60178 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqtw", 60178), cabp);
+        public static global::System.String LocalizedText60178 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqtw", 60178), resourceCulture);
         
-        public static global::System.String LocalizedText58679 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqtx", 58679), cabp);
+        public static global::System.String LocalizedText58679 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqtx", 58679), resourceCulture);
         
-        public static global::System.String LocalizedText60864 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqty", 60864), cabp);
+        public static global::System.String LocalizedText60864 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqty", 60864), resourceCulture);
         
-        public static global::System.String LocalizedText59007 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqtz", 59007), cabp);
+        public static global::System.String LocalizedText59007 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqtz", 59007), resourceCulture);
         
-        public static global::System.String LocalizedText59204 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqua", 59204), cabp);
+        public static global::System.String LocalizedText59204 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqua", 59204), resourceCulture);
         
-        public static global::System.String LocalizedText62999 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqub", 62999), cabp);
+        public static global::System.String LocalizedText62999 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqub", 62999), resourceCulture);
         
-        public static global::System.String LocalizedText60970 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fquc", 60970), cabp);
+        public static global::System.String LocalizedText60970 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fquc", 60970), resourceCulture);
         
-        public static global::System.String LocalizedText61220 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqud", 61220), cabp);
+        public static global::System.String LocalizedText61220 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqud", 61220), resourceCulture);
         
-        public static global::System.String LocalizedText59196 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fque", 59196), cabp);
+        public static global::System.String LocalizedText59196 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fque", 59196), resourceCulture);
         
-        public static global::System.String LocalizedText58272 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fquf", 58272), cabp);
+        public static global::System.String LocalizedText58272 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fquf", 58272), resourceCulture);
         
-        public static global::System.String LocalizedText62352 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqug", 62352), cabp);
+        public static global::System.String LocalizedText62352 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqug", 62352), resourceCulture);
         
-        public static global::System.String LocalizedText61569 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fquh", 61569), cabp);
+        public static global::System.String LocalizedText61569 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fquh", 61569), resourceCulture);
         
-        public static global::System.String LocalizedText58752 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqui", 58752), cabp);
+        public static global::System.String LocalizedText58752 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqui", 58752), resourceCulture);
         
-        public static global::System.String LocalizedText58791 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fquj", 58791), cabp);
+        public static global::System.String LocalizedText58791 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fquj", 58791), resourceCulture);
         
-        public static global::System.String LocalizedText59961 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fquk", 59961), cabp);
+        public static global::System.String LocalizedText59961 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fquk", 59961), resourceCulture);
         
-        public static global::System.String LocalizedText57972 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqul", 57972), cabp);
+        public static global::System.String LocalizedText57972 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqul", 57972), resourceCulture);
         
-        public static global::System.String LocalizedText62883 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqum", 62883), cabp);
+        public static global::System.String LocalizedText62883 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqum", 62883), resourceCulture);
         
-        public static global::System.String LocalizedText63735 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqun", 63735), cabp);
+        public static global::System.String LocalizedText63735 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqun", 63735), resourceCulture);
         
-        public static global::System.String LocalizedText60509 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fquo", 60509), cabp);
+        public static global::System.String LocalizedText60509 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fquo", 60509), resourceCulture);
         
-        public static global::System.String LocalizedText62221 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqup", 62221), cabp);
+        public static global::System.String LocalizedText62221 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqup", 62221), resourceCulture);
         
-        public static global::System.String LocalizedText62885 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fquq", 62885), cabp);
+        public static global::System.String LocalizedText62885 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fquq", 62885), resourceCulture);
         
-        public static global::System.String LocalizedText60252 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqur", 60252), cabp);
+        public static global::System.String LocalizedText60252 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqur", 60252), resourceCulture);
         
-        public static global::System.String LocalizedText61936 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqus", 61936), cabp);
+        public static global::System.String LocalizedText61936 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqus", 61936), resourceCulture);
         
-        public static global::System.String LocalizedText60487 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqut", 60487), cabp);
+        public static global::System.String LocalizedText60487 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqut", 60487), resourceCulture);
         
-        public static global::System.String LocalizedText62179 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fquu", 62179), cabp);
+        public static global::System.String LocalizedText62179 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fquu", 62179), resourceCulture);
         
-        public static global::System.String LocalizedText60908 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fquv", 60908), cabp);
+        public static global::System.String LocalizedText60908 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fquv", 60908), resourceCulture);
         
-        public static global::System.String LocalizedText63289 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fquw", 63289), cabp);
+        public static global::System.String LocalizedText63289 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fquw", 63289), resourceCulture);
         
-        public static global::System.String LocalizedText60569 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqux", 60569), cabp);
+        public static global::System.String LocalizedText60569 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqux", 60569), resourceCulture);
         
-        public static global::System.String LocalizedText59742 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fquy", 59742), cabp);
+        public static global::System.String LocalizedText59742 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fquy", 59742), resourceCulture);
         
-        public static global::System.String LocalizedText63186 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fquz", 63186), cabp);
+        public static global::System.String LocalizedText63186 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fquz", 63186), resourceCulture);
         
-        public static global::System.String LocalizedText59787 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqva", 59787), cabp);
+        public static global::System.String LocalizedText59787 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqva", 59787), resourceCulture);
         
-        public static global::System.String LocalizedText61722 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqvb", 61722), cabp);
+        public static global::System.String LocalizedText61722 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqvb", 61722), resourceCulture);
         
-        public static global::System.String LocalizedText62452 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqvc", 62452), cabp);
+        public static global::System.String LocalizedText62452 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqvc", 62452), resourceCulture);
         
-        public static global::System.String LocalizedText63332 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqvd", 63332), cabp);
+        public static global::System.String LocalizedText63332 => SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("fqvd", 63332), resourceCulture);
     }
 }

@@ -13,247 +13,247 @@ namespace SoldeVik.TelroDor.Core.Properties {
         
         public static string LocalizedText012 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 62057), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 62057), resourceCulture);
             }
         }
         
         public static string LocalizedText022 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 61276), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 61276), resourceCulture);
             }
         }
         
         public static string LocalizedText032 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 57883), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 57883), resourceCulture);
             }
         }
         
         public static string LocalizedText042 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 58666), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 58666), resourceCulture);
             }
         }
         
         public static string LocalizedText052 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 59585), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 59585), resourceCulture);
             }
         }
         
         public static string LocalizedText062 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 62793), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 62793), resourceCulture);
             }
         }
         
         public static string LocalizedText072 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 58165), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 58165), resourceCulture);
             }
         }
         
         public static string LocalizedText082 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 61187), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 61187), resourceCulture);
             }
         }
         
         public static string LocalizedText092 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 57982), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 57982), resourceCulture);
             }
         }
         
         public static string LocalizedText102 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 60512), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 60512), resourceCulture);
             }
         }
         
         public static string LocalizedText112 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 57680), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 57680), resourceCulture);
             }
         }
         
         public static string LocalizedText122 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 63511), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 63511), resourceCulture);
             }
         }
         
         public static string LocalizedText132 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 60720), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 60720), resourceCulture);
             }
         }
         
         public static string LocalizedText142 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 63362), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 63362), resourceCulture);
             }
         }
         
         public static string LocalizedText152 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 63359), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 63359), resourceCulture);
             }
         }
         
         public static string LocalizedText162 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 60133), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 60133), resourceCulture);
             }
         }
         
         public static string LocalizedText172 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 60594), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 60594), resourceCulture);
             }
         }
         
         public static string LocalizedText182 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 59083), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 59083), resourceCulture);
             }
         }
         
         public static string LocalizedText192 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 63257), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 63257), resourceCulture);
             }
         }
         
         public static string LocalizedText202 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 62615), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 62615), resourceCulture);
             }
         }
         
         public static string LocalizedText212 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 57596), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 57596), resourceCulture);
             }
         }
         
         public static string LocalizedText222 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 59226), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 59226), resourceCulture);
             }
         }
         
         public static string LocalizedText232 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 62391), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 62391), resourceCulture);
             }
         }
         
         public static string LocalizedText242 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 57467), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 57467), resourceCulture);
             }
         }
         
         public static string LocalizedText252 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 57524), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 57524), resourceCulture);
             }
         }
         
         public static string LocalizedText262 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 58395), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 58395), resourceCulture);
             }
         }
         
         public static string LocalizedText272 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 58328), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 58328), resourceCulture);
             }
         }
         
         public static string LocalizedText282 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 61670), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 61670), resourceCulture);
             }
         }
         
         public static string LocalizedText292 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 58208), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 58208), resourceCulture);
             }
         }
         
         public static string LocalizedText302 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 60900), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 60900), resourceCulture);
             }
         }
         
         public static string LocalizedText312 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 61789), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 61789), resourceCulture);
             }
         }
         
         public static string LocalizedText322 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 63145), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 63145), resourceCulture);
             }
         }
         
         public static string LocalizedText332 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 61671), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 61671), resourceCulture);
             }
         }
         
         public static string LocalizedText342 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 60558), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 60558), resourceCulture);
             }
         }
         
         public static string LocalizedText352 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 57478), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 57478), resourceCulture);
             }
         }
         
         public static string LocalizedText362 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 62120), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 62120), resourceCulture);
             }
         }
         
         public static string LocalizedText372 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 57577), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 57577), resourceCulture);
             }
         }
         
         public static string LocalizedText382 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 60212), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 60212), resourceCulture);
             }
         }
         
         public static string LocalizedText392 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 58984), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 58984), resourceCulture);
             }
         }
         
         public static string LocalizedText402 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 62306), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 62306), resourceCulture);
             }
         }
         
         public static string LocalizedText412 {
             get {
-                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 59628), cabp);
+                return SingletonHolder3635.GetString(ResourceSource.GetManager(), StringResourceDecoder.Decrypt("", 59628), resourceCulture);
             }
         }
     }

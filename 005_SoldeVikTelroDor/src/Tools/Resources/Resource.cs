@@ -10,7 +10,7 @@ namespace SoldeVik.TelroDor.Tools.Resources {
     // with the /str option, or rebuild your VS project.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    internal sealed class Resource {
+    internal sealed partial class Resource {
 
         private static global::System.Globalization.CultureInfo resourceCulture;
 
