@@ -1,0 +1,11 @@
+using System;
+
+namespace SoldeVik.TelroDor.Internal;
+
+/// <summary>
+/// Turns a type handle into its type.
+/// </summary>
+internal static class SingletonHolder0294
+{
+    public static Type cnib(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
+}

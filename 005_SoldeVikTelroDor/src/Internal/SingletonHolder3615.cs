@@ -1,0 +1,12 @@
+using System.Reflection;
+using System.Resources;
+
+namespace SoldeVik.TelroDor.Internal;
+
+/// <summary>
+/// Builds a resource manager over the named resources of an assembly.
+/// </summary>
+internal static class SingletonHolder3615
+{
+    public static ResourceManager cohq(string baseName, Assembly assembly) => new ResourceManager(baseName, assembly);
+}
