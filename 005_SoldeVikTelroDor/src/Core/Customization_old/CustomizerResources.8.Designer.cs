@@ -12,7 +12,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText016 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0288I02372F00504A08234BoB7A2D8C0AA4B2E2V000000000000000Kp", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0288I02372F00504A08234BoB7A2D8C0AA4B2E2V000000000000000Kp", resourceCulture);
             }
         }
         
@@ -21,7 +21,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText026 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0308I02399F00431C0810263999AF699DF3EE6EF72000000000005IHB", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0308I02399F00431C0810263999AF699DF3EE6EF72000000000005IHB", resourceCulture);
             }
         }
         
@@ -30,7 +30,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText036 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0279I02497F00420C083416FAC502AC8E9F4E3D620000000000004UU", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0279I02497F00420C083416FAC502AC8E9F4E3D620000000000004UU", resourceCulture);
             }
         }
         
@@ -39,7 +39,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText046 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0285I02383F00503C055DD9676D4D536C71E9162E000000000001KWI", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0285I02383F00503C055DD9676D4D536C71E9162E000000000001KWI", resourceCulture);
             }
         }
         
@@ -48,7 +48,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText056 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0311I02386F00441A078175FD02A4493E03810000000000012192", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0311I02386F00441A078175FD02A4493E03810000000000012192", resourceCulture);
             }
         }
         
@@ -57,7 +57,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText066 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0276I02433F00553B058444E5F53BE53D2673E7E5000000000000967N", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0276I02433F00553B058444E5F53BE53D2673E7E5000000000000967N", resourceCulture);
             }
         }
         
@@ -66,7 +66,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText076 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0246I02468F00379B054243898052083C32B23FE217097052P08108Bf", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0246I02468F00379B054243898052083C32B23FE217097052P08108Bf", resourceCulture);
             }
         }
         
@@ -75,7 +75,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText086 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0269I02411F00385076614672DCACA7D696C799F2E000000000016Ol", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0269I02411F00385076614672DCACA7D696C799F2E000000000016Ol", resourceCulture);
             }
         }
         
@@ -88,7 +88,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText096 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0299I01282F00535A0370635E1AD9DD3295EC7BC1000000000RN57", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0299I01282F00535A0370635E1AD9DD3295EC7BC1000000000RN57", resourceCulture);
             }
         }
         
@@ -97,7 +97,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText106 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0270I02438F00462C022303BFF30843F6F6E7392C0000000000001QX", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0270I02438F00462C022303BFF30843F6F6E7392C0000000000001QX", resourceCulture);
             }
         }
         
@@ -106,7 +106,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText116 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0298I02381F00372702D89BF42DE460E79233414000000000000aaO", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0298I02381F00372702D89BF42DE460E79233414000000000000aaO", resourceCulture);
             }
         }
         
@@ -115,7 +115,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText126 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0316I02401F00506E0283E72B49C4DE1221B6FB9200000000000027pP", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0316I02401F00506E0283E72B49C4DE1221B6FB9200000000000027pP", resourceCulture);
             }
         }
         
@@ -124,7 +124,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText136 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0285I02419F00471500551F32F2E4591AAA36816D256D48CD25960000001KY", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0285I02419F00471500551F32F2E4591AAA36816D256D48CD25960000001KY", resourceCulture);
             }
         }
         
@@ -137,7 +137,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText146 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0262I02415F00370080027C8E19EC66D4500000000000000K900000000000000000006L", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0262I02415F00370080027C8E19EC66D4500000000000000K900000000000000000006L", resourceCulture);
             }
         }
         
@@ -146,7 +146,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText156 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0254I02392F00379A02040B53FEC74A3E4C5CCF8A0000000000050jN", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0254I02392F00379A02040B53FEC74A3E4C5CCF8A0000000000050jN", resourceCulture);
             }
         }
         
@@ -155,7 +155,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText166 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0274I02393F00440504092536BEB299AAB2EEE8630000000000001Q1", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0274I02393F00440504092536BEB299AAB2EEE8630000000000001Q1", resourceCulture);
             }
         }
         
@@ -164,7 +164,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText176 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0277I02448F00563A02734EC1B2E74EE31D6AB8390000000000002YM", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0277I02448F00563A02734EC1B2E74EE31D6AB8390000000000002YM", resourceCulture);
             }
         }
         
@@ -173,7 +173,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText186 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0273I02431F00448940035870E76743F51ED1DEAB00000000059v8", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0273I02431F00448940035870E76743F51ED1DEAB00000000059v8", resourceCulture);
             }
         }
         
@@ -182,7 +182,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText196 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0282I02342F00396F027A7F12DB79CA00E5404561E23F96E4F1000001x0", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0282I02342F00396F027A7F12DB79CA00E5404561E23F96E4F1000001x0", resourceCulture);
             }
         }
         
@@ -191,7 +191,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText206 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0312I02678F00378C056286ACCD6A968E9B66F7170000000000001JST", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0312I02678F00378C056286ACCD6A968E9B66F7170000000000001JST", resourceCulture);
             }
         }
         
@@ -200,7 +200,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText216 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0299I02392F00391903610D778CD75217B229C1F100000000000059E", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0299I02392F00391903610D778CD75217B229C1F100000000000059E", resourceCulture);
             }
         }
         
@@ -209,7 +209,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText226 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0296I02604F00550D0264402165880993664F7300000000000001YV", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0296I02604F00550D0264402165880993664F7300000000000001YV", resourceCulture);
             }
         }
         
@@ -218,7 +218,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText236 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0294I02613F00522F002796B9DAE15CD3D474D5C53F0000000000000RJ", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0294I02613F00522F002796B9DAE15CD3D474D5C53F0000000000000RJ", resourceCulture);
             }
         }
         
@@ -227,7 +227,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText246 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0278I13987F00587M038855478EC5338C76CF5142K027r2P70047600202PK", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0278I13987F00587M038855478EC5338C76CF5142K027r2P70047600202PK", resourceCulture);
             }
         }
         
@@ -236,7 +236,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText256 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0284I02354F00499M02875077E27BA1EAF581291012V00000048V", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0284I02354F00499M02875077E27BA1EAF581291012V00000048V", resourceCulture);
             }
         }
         
@@ -245,7 +245,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText266 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0312I02602F00512R025498B6B2CCFF6B3A745EBA00004000P00040nI", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0312I02602F00512R025498B6B2CCFF6B3A745EBA00004000P00040nI", resourceCulture);
             }
         }
         
@@ -254,7 +254,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText276 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0316I18162F00560P015008C0EE18E3F0EE35BFC7000000000009475", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0316I18162F00560P015008C0EE18E3F0EE35BFC7000000000009475", resourceCulture);
             }
         }
         
@@ -265,7 +265,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText286 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0315I29360F00468O0078931DCC5FE4D6D632C5B70001BH2YN00108aA", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0315I29360F00468O0078931DCC5FE4D6D632C5B70001BH2YN00108aA", resourceCulture);
             }
         }
         
@@ -274,7 +274,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText296 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0282I02419F00360060080FBB4DC2AA95A80CD898D800000000002mhL", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0282I02419F00360060080FBB4DC2AA95A80CD898D800000000002mhL", resourceCulture);
             }
         }
         
@@ -283,7 +283,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText306 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0302I02467F00370090B82E23B2EE45BD346096A2000000000000881Q", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0302I02467F00370090B82E23B2EE45BD346096A2000000000000881Q", resourceCulture);
             }
         }
         
@@ -294,7 +294,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText316 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0152N17408F00765D1277998850A1311BFB080B4A7D7A4E59D03Y08090Z0B08090Y0Y100900002", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0152N17408F00765D1277998850A1311BFB080B4A7D7A4E59D03Y08090Z0B08090Y0Y100900002", resourceCulture);
             }
         }
         
@@ -308,7 +308,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText326 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0325I03088F00735095684960002910A86D8EA699569708F0760000000010D0F", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0325I03088F00735095684960002910A86D8EA699569708F0760000000010D0F", resourceCulture);
             }
         }
         
@@ -317,7 +317,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText336 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0314I02356F00418040566F714E8796BF0B73541AA00000002DRF", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0314I02356F00418040566F714E8796BF0B73541AA00000002DRF", resourceCulture);
             }
         }
         
@@ -326,7 +326,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText346 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0290I02349F00432582330FA47A3F8B9F54D3F4000000000000084C", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0290I02349F00432582330FA47A3F8B9F54D3F4000000000000084C", resourceCulture);
             }
         }
         
@@ -335,7 +335,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText356 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0296I02360F00423145242D825C078F81C0021100000000001117U", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0296I02360F00423145242D825C078F81C0021100000000001117U", resourceCulture);
             }
         }
         
@@ -344,7 +344,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText366 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0303I02768F00738A015525ABFF7D528C003CC59000000000000010C", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0303I02768F00738A015525ABFF7D528C003CC59000000000000010C", resourceCulture);
             }
         }
         
@@ -353,7 +353,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText376 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0279I11004F00522N00143F6D0C7B93DC5CC6241A8700311776079H63CF", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0279I11004F00522N00143F6D0C7B93DC5CC6241A8700311776079H63CF", resourceCulture);
             }
         }
         
@@ -362,7 +362,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText386 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0287I02344F00389065242A35A54F7E3E7F5A36C2A0000000000000OR", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0287I02344F00389065242A35A54F7E3E7F5A36C2A0000000000000OR", resourceCulture);
             }
         }
         
@@ -371,7 +371,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         /// </summary>
         internal static string LocalizedText396 {
             get {
-                return global::SoldeVik.TelroDor.Properties.TelroDorResources.ResourceManager.GetString("P0296I02455F00342013208F1F1408FB37554BAC12000000002360LP", resourceCulture);
+                return global::SoldeVik.TelroDor.Properties.Resources.ResourceLookup.GetString("P0296I02455F00342013208F1F1408FB37554BAC12000000002360LP", resourceCulture);
             }
         }
     }
