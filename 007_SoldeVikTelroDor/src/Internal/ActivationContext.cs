@@ -18,4 +18,8 @@ internal interface ActivationContext
     LicenseDetails[] ListKeys(string first, string second, int count);
 
     ActivationResult Activate(string activationKey, string releaseKey, byte[] payload, string code, int number);
+
+    void Register(string key, NativeHandle handle, RegistrationMode mode);
+
+    void Unregister(string key, NativeHandle handle);
 }

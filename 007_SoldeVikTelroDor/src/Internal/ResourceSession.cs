@@ -289,7 +289,7 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
-        private TimeSpan? PendingTime
+        internal TimeSpan? PendingTime
         {
             get
             {
@@ -510,7 +510,7 @@ namespace SoldeVik.TelroDor.Internal
             return SessionRelease.Run(this);
         }
 
-        private void SyncSiblings()
+        internal void SyncSiblings()
         {
             if (TableNameValidator.IsEmpty(SessionKey.Get(this)))
             {
@@ -535,7 +535,7 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
-        private bool Release()
+        internal bool Release()
         {
             bool result = false;
             try
@@ -575,7 +575,7 @@ namespace SoldeVik.TelroDor.Internal
             _state = state;
         }
 
-        private bool MatchesMachine()
+        internal bool MatchesMachine()
         {
             if (!MachineBound.Check(this))
             {
@@ -670,7 +670,7 @@ namespace SoldeVik.TelroDor.Internal
             return SpanBefore.Check(bound, SpanValueReader.Get(ref remaining)) ? bound : SpanValueReader.Get(ref remaining);
         }
 
-        private TimeSpan ElapsedTime
+        internal TimeSpan ElapsedTime
         {
             get
             {

@@ -3,4 +3,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class TextComparer
 {
     public static bool AreEqual(string a, string b) => string.Equals(a, b);
+
+    public static bool Equal(string a, string b) => string.Equals(a, b);
 }

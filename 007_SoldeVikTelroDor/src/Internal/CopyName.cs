@@ -1,0 +1,6 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class CopyName
+{
+    public static string Get(NativeHandle handle) => handle.GetName();
+}

@@ -1,0 +1,6 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class HandleMode
+{
+    public static int Get(NativeHandle handle) => handle.GetMode();
+}

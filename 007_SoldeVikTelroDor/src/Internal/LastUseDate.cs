@@ -1,0 +1,8 @@
+using System;
+
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class LastUseDate
+{
+    public static DateTime? Get(ResourceSession session) => session.UpdatedAt;
+}

@@ -1,0 +1,8 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class ObjectCopier
+{
+    public static NativeHandle Copy(ResourceSession session) => session.Handle;
+
+    public static NativeHandle ejm(ResourceSession session) => session.Handle;
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class ResourceStart
+{
+    public static DateTime? Get(CachedResource resource) => resource.ExpiryDate;
+}

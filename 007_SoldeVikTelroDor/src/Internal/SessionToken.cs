@@ -1,0 +1,6 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class SessionToken
+{
+    public static WorkMode Get(ResourceSession session) => session.Mode;
+}

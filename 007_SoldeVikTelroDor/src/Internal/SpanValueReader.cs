@@ -1,0 +1,8 @@
+using System;
+
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class SpanValueReader
+{
+    public static TimeSpan Get(ref TimeSpan? value) => value.Value;
+}

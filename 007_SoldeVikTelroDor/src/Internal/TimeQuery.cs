@@ -1,0 +1,10 @@
+using System;
+
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class TimeQuery
+{
+    public static DateTime Shift(DateTime time, TimeSpan span) => time + span;
+
+    public static DateTime ehk(DateTime time, TimeSpan span) => time + span;
+}
