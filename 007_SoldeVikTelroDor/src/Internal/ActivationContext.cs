@@ -18,4 +18,12 @@ internal interface ActivationContext
     LicenseDetails[] ListKeys(string first, string second, int count);
 
     ActivationResult Activate(string activationKey, string releaseKey, byte[] payload, string code, int number);
+
+    RecordCursor Request(byte[] data);
+
+    NativeHandle ReadRecord(byte[] data);
+
+    PageSource ReadStorage(byte[] data);
+
+    int Register(string code, NativeHandle license, string category, string label, string identifier, string path, double time);
 }

@@ -139,7 +139,7 @@ internal sealed class CachedResource : EncryptedBlob
 		{
 			return payload;
 		}
-		private set
+		internal set
 		{
 			payload = value;
 		}

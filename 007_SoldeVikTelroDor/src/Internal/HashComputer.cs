@@ -5,4 +5,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class HashComputer
 {
     public static byte[] GetBytes(Encoding encoding, string value) => encoding.GetBytes(value);
+
+    public static byte[] eqw(Encoding encoding, string value) => encoding.GetBytes(value);
 }

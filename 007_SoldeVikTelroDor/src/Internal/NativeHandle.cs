@@ -5,4 +5,5 @@ namespace SoldeVik.TelroDor.Internal;
 /// </summary>
 public interface NativeHandle
 {
+    bool IsValid();
 }

@@ -6,4 +6,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal interface PageSource
 {
     object GetValue(int id);
+
+    void WriteData(string name, byte[] data);
 }

@@ -5,4 +5,5 @@ namespace SoldeVik.TelroDor.Internal;
 /// </summary>
 public interface RecordCursor
 {
+    NativeHandle GetData();
 }

@@ -67,7 +67,7 @@ namespace SoldeVik.TelroDor.Internal {
 			return Task.Run(() => SessionSaver.erm(sessionName, session, category, label, identifier, path, force));
 		}
 
-		private static string BuildSessionKey(string label, string path) {
+		internal static string BuildSessionKey(string label, string path) {
 			byte[] hash = HashComputer.eqw(HostInfo.edq(), HashInput.eju(label, path));
 			byte[] data = Decryptor.era(KeyProvider.eqy(), hash);
 			return StringJoiner.erc(string.Empty, data.Select(b => CharFormatter.erk(ref b, StringDecryptor.DecryptString("", 62935))));
@@ -81,13 +81,13 @@ namespace SoldeVik.TelroDor.Internal {
 			return KeyEncoder.eme(TextBytes.emc(stored ?? fallback));
 		}
 
-		private static void StoreSessionTime(string label, string path, DateTime time) {
+		internal static void StoreSessionTime(string label, string path, DateTime time) {
 			KeyBuilder.eqe(label, path);
 			long ticks = TimeReader.emg(ref time);
 			CacheWriter.emk(StoreContext.Handle, PathFormatter.ere(label, path), TickEncoder.emi(ref ticks));
 		}
 
-		private static void LogSession(string message, string sessionName, string path, bool force) {
+		internal static void LogSession(string message, string sessionName, string path, bool force) {
 		}
 	}
 }

@@ -5,4 +5,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class TimeAdjuster
 {
     public static DateTime Adjust(ref DateTime time) => time.ToUniversalTime();
+
+    public static DateTime ehi(ref DateTime time) => time.ToUniversalTime();
 }

@@ -1,0 +1,6 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class Binder
+{
+    public static void eni(PageSource source, string name, byte[] data) => source.WriteData(name, data);
+}

@@ -1,0 +1,6 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class Finder
+{
+    public static NativeHandle enw(RecordCursor cursor) => cursor.GetData();
+}
