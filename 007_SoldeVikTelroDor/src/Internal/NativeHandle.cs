@@ -3,7 +3,7 @@ namespace SoldeVik.TelroDor.Internal;
 /// <summary>
 /// A handle the native licensing engine hands back; its operations are the members the callers use.
 /// </summary>
-public interface NativeHandle
+internal interface NativeHandle
 {
     bool IsValid();
 }
