@@ -22,4 +22,12 @@ internal interface ActivationContext
     void Register(string key, NativeHandle handle, RegistrationMode mode);
 
     void Unregister(string key, NativeHandle handle);
+
+    RecordCursor Request(byte[] data);
+
+    NativeHandle ReadRecord(byte[] data);
+
+    PageSource ReadStorage(byte[] data);
+
+    int Register(string code, NativeHandle license, string category, string label, string identifier, string path, double time);
 }

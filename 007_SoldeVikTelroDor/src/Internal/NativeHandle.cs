@@ -22,4 +22,6 @@ internal interface NativeHandle
     byte[] Transform(byte[] data);
 
     void Save(string name, byte[] data, PageSource context);
+
+    bool IsValid();
 }
