@@ -4,11 +4,13 @@
  * own hash code.
  */
 using ArcGIS.Core.Geometry;
+using System;
+using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 
 namespace SoldeVik.TelroDor.Internal;
 
-internal class DistanceMapPointComparer(double tolerance) : MapPointEqualityComparer
+internal class DistanceMapPointComparer(double tolerance) : EqualityComparer<MapPoint>
 {
     /// <summary>
     /// Kept squared so Equals compares squared distance without taking a square root.

@@ -14,4 +14,9 @@ internal static class GeometryJsonExtensions
         geom = GeometryCloner.Clone(geom, true);
         return GeometryEngine.Instance.ExportToJson(JsonExportFlags.JsonExportDefaults, geom);
     }
+
+    internal static T FromJson<T>(string json) where T : global::ArcGIS.Core.Geometry.Geometry
+    {
+        return GeometryEngine.Instance.ImportFromJson(JsonImportFlags.JsonImportDefaults, json) as T;
+    }
 }

@@ -14,4 +14,9 @@ internal static class GeometryWkbExtensions
         geom = GeometryCloner.Clone(geom, true);
         return GeometryEngine.Instance.ExportToWKB(WkbExportFlags.WkbExportDefaults, geom);
     }
+
+    internal static T FromWkb<T>(byte[] wkb, SpatialReference spatialReference) where T : global::ArcGIS.Core.Geometry.Geometry
+    {
+        return GeometryEngine.Instance.ImportFromWKB(WkbImportFlags.WkbImportDefaults, wkb, spatialReference) as T;
+    }
 }

@@ -53,7 +53,7 @@ namespace SoldeVik.TelroDor.Internal
 
 
         // <Icon>: This element specifies the image that will be used as the icon.
-        private const string _iconN = Icon._name;
+        private const string _iconN = Icon.IconTag;
         private Icon _icon;
 
         public Icon Icon

@@ -2,6 +2,7 @@
  * Converts map coordinates to column and row indices of a grid laid over an envelope, with row 0
  * along the top edge, and converts indices back to cell centres.
  */
+using System;
 using ArcGIS.Core.Geometry;
 
 namespace SoldeVik.TelroDor.Internal;

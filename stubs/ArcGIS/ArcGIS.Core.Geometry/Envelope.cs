@@ -14,6 +14,8 @@ namespace ArcGIS.Core.Geometry {
 		public double XMax { get; } = double.NaN;
 		public double YMax { get; } = double.NaN;
 		public double ZMax { get; } = double.NaN;
+		public double Width => XMax - XMin;
+		public double Height => YMax - YMin;
 		public override GeometryType GeometryType => GeometryType.Envelope;
 		public override Envelope Extent => this;
 		internal override IReadOnlyList<MapPoint> Vertices => empty ? new MapPoint[0] : new[] {

@@ -1,7 +1,21 @@
-// Stand-in for the GIS host's SDK: builds envelopes from the corners it is given.
+// Stand-in for the GIS host's SDK: builds envelopes from the corners it is given; a builder grows to cover the envelopes unioned into it.
+using System;
+
 namespace ArcGIS.Core.Geometry {
-	public static class EnvelopeBuilderEx {
+	public sealed class EnvelopeBuilderEx {
+		private readonly SpatialReference spatialReference;
+		private Envelope envelope;
+		public EnvelopeBuilderEx(SpatialReference spatialReference = null) { this.spatialReference = spatialReference; envelope = new Envelope(spatialReference); }
+		public EnvelopeBuilderEx(Envelope envelope) { spatialReference = envelope.SpatialReference; this.envelope = envelope; }
+		public void SetEmpty() => envelope = new Envelope(spatialReference);
+		public void Union(Envelope other) {
+			if (other.IsEmpty) return;
+			envelope = envelope.IsEmpty ? other : new Envelope(Math.Min(envelope.XMin, other.XMin), Math.Min(envelope.YMin, other.YMin), Math.Min(envelope.ZMin, other.ZMin),
+				Math.Max(envelope.XMax, other.XMax), Math.Max(envelope.YMax, other.YMax), Math.Max(envelope.ZMax, other.ZMax), spatialReference);
+		}
+		public Envelope ToGeometry() => envelope;
 		public static Envelope CreateEnvelope(SpatialReference spatialReference = null) => new Envelope(spatialReference);
+		public static Envelope CreateEnvelope(Envelope envelope) => envelope;
 		public static Envelope CreateEnvelope(Coordinate3D min, Coordinate3D max, SpatialReference spatialReference = null) =>
 			new Envelope(min.X, min.Y, min.Z, max.X, max.Y, max.Z, spatialReference);
 	}

@@ -4,11 +4,16 @@ using System.Linq;
 
 namespace ArcGIS.Core.Geometry {
 	public abstract class Geometry {
-		protected Geometry(SpatialReference spatialReference) { SpatialReference = spatialReference; }
+		protected Geometry(SpatialReference spatialReference, bool hasZ = false, bool hasM = false) {
+			SpatialReference = spatialReference; HasZ = hasZ; HasM = hasM;
+		}
 		public SpatialReference SpatialReference { get; }
+		public bool HasZ { get; }
+		public bool HasM { get; }
 		public abstract GeometryType GeometryType { get; }
 		internal abstract IReadOnlyList<MapPoint> Vertices { get; }
 		public bool IsEmpty => Vertices.Count == 0;
+		public Geometry Clone() => (Geometry)MemberwiseClone();
 		public virtual Envelope Extent => IsEmpty ? new Envelope(SpatialReference) : new Envelope(
 			Vertices.Min(p => p.X), Vertices.Min(p => p.Y), Vertices.Min(p => p.Z),
 			Vertices.Max(p => p.X), Vertices.Max(p => p.Y), Vertices.Max(p => p.Z), SpatialReference);

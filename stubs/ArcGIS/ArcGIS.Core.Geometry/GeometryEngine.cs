@@ -27,6 +27,28 @@ namespace ArcGIS.Core.Geometry {
 		public bool Crosses(Geometry geometry1, Geometry geometry2) => throw new NotSupportedException("Crosses is not stood in.");
 		public bool Overlaps(Geometry geometry1, Geometry geometry2) => throw new NotSupportedException("Overlaps is not stood in.");
 		public bool Touches(Geometry geometry1, Geometry geometry2) => throw new NotSupportedException("Touches is not stood in.");
+		public Geometry ImportFromJSON(JsonImportFlags flags, string jsonString) => throw new NotSupportedException("Reading geometry JSON is not stood in.");
+		public Geometry ImportFromJson(JsonImportFlags flags, string jsonString) => ImportFromJSON(flags, jsonString);
+		public string ExportToJSON(JsonExportFlags flags, Geometry geometry) => throw new NotSupportedException("Writing geometry JSON is not stood in.");
+		public string ExportToJson(JsonExportFlags flags, Geometry geometry) => ExportToJSON(flags, geometry);
+		public Geometry ImportFromWKB(WkbImportFlags flags, byte[] buffer, SpatialReference spatialReference) => throw new NotSupportedException("Reading well-known binary is not stood in.");
+		public byte[] ExportToWKB(WkbExportFlags flags, Geometry geometry) => throw new NotSupportedException("Writing well-known binary is not stood in.");
+		public Geometry Boundary(Geometry geometry) => throw new NotSupportedException("Boundary is not stood in.");
+		public IReadOnlyList<Geometry> Cut(Multipart multipart, Polyline cutter) => throw new NotSupportedException("Cut is not stood in.");
+		public MapPoint QueryPoint(Multipart multipart, SegmentExtensionType extensionType, double distanceAlongCurve, AsRatioOrLength asRatioOrLength) =>
+			throw new NotSupportedException("QueryPoint is not stood in.");
+		public Geometry SplitAtPoint(Multipart multipart, MapPoint splitPoint, bool projectOnto, bool createPart, out bool splitOccurred, out int partIndex, out int segmentIndex) =>
+			throw new NotSupportedException("SplitAtPoint is not stood in.");
+
+		// Each part's segments in reverse order, each segment turned end for start; only straight segments are stood in.
+		public Geometry ReverseOrientation(Multipart multipart) {
+			var parts = multipart.Parts.Select(p => (IReadOnlyList<Segment>)p.Reverse().Select(s => s is LineSegment
+				? (Segment)new LineSegment(s.EndPoint, s.StartPoint, s.SpatialReference)
+				: throw new NotSupportedException("Reversing curves is not stood in.")).ToList()).ToList();
+			return multipart is Polygon
+				? new Polygon(parts, multipart.HasZ, multipart.HasM, multipart.SpatialReference)
+				: new Polyline(parts, multipart.HasZ, multipart.HasM, multipart.SpatialReference);
+		}
 
 		private static bool InBox(Envelope box, Func<Func<MapPoint, bool>, bool> quantifier) =>
 			quantifier(p => p.X >= box.XMin && p.X <= box.XMax && p.Y >= box.YMin && p.Y <= box.YMax);

@@ -1,4 +1,6 @@
-// Stand-in for the GIS host's SDK: the relational tests of the host's geometry engine.
+// Stand-in for the GIS host's SDK: the operations of the host's geometry engine that the parts call.
+using System.Collections.Generic;
+
 namespace ArcGIS.Core.Geometry {
 	public interface IGeometryEngine {
 		bool Intersects(Geometry geometry1, Geometry geometry2);
@@ -7,5 +9,16 @@ namespace ArcGIS.Core.Geometry {
 		bool Overlaps(Geometry geometry1, Geometry geometry2);
 		bool Touches(Geometry geometry1, Geometry geometry2);
 		bool Within(Geometry inner, Geometry outer);
+		Geometry ImportFromJSON(JsonImportFlags flags, string jsonString);
+		Geometry ImportFromJson(JsonImportFlags flags, string jsonString);
+		string ExportToJSON(JsonExportFlags flags, Geometry geometry);
+		string ExportToJson(JsonExportFlags flags, Geometry geometry);
+		Geometry ImportFromWKB(WkbImportFlags flags, byte[] buffer, SpatialReference spatialReference);
+		byte[] ExportToWKB(WkbExportFlags flags, Geometry geometry);
+		Geometry Boundary(Geometry geometry);
+		IReadOnlyList<Geometry> Cut(Multipart multipart, Polyline cutter);
+		Geometry ReverseOrientation(Multipart multipart);
+		MapPoint QueryPoint(Multipart multipart, SegmentExtensionType extensionType, double distanceAlongCurve, AsRatioOrLength asRatioOrLength);
+		Geometry SplitAtPoint(Multipart multipart, MapPoint splitPoint, bool projectOnto, bool createPart, out bool splitOccurred, out int partIndex, out int segmentIndex);
 	}
 }

@@ -3,13 +3,18 @@ using System.Collections.Generic;
 
 namespace ArcGIS.Core.Geometry {
 	public sealed class MapPoint : Geometry {
-		internal MapPoint(double x, double y, double z, bool hasZ, SpatialReference spatialReference) : base(spatialReference) {
-			X = x; Y = y; Z = z; HasZ = hasZ;
+		internal MapPoint(double x, double y, double z, bool hasZ, SpatialReference spatialReference) : base(spatialReference, hasZ) {
+			X = x; Y = y; Z = z;
+		}
+		internal MapPoint(double x, double y, double z, bool hasZ, double m, bool hasM, SpatialReference spatialReference) : base(spatialReference, hasZ, hasM) {
+			X = x; Y = y; Z = z; M = m;
 		}
 		public double X { get; }
 		public double Y { get; }
 		public double Z { get; }
-		public bool HasZ { get; }
+		public double M { get; } = double.NaN;
+		public Coordinate2D Coordinate2D => new Coordinate2D(X, Y);
+		public Coordinate3D Coordinate3D => new Coordinate3D(X, Y, Z);
 		public override GeometryType GeometryType => GeometryType.Point;
 		internal override IReadOnlyList<MapPoint> Vertices => new[] { this };
 		public bool IsEqual(Geometry other) => other is MapPoint p && p.X == X && p.Y == Y && p.Z == Z && p.HasZ == HasZ;

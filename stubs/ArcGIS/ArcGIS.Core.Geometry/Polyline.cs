@@ -1,15 +1,14 @@
-// Stand-in for the GIS host's SDK: a polyline, the points it was built from in order.
+// Stand-in for the GIS host's SDK: a polyline, the parts it was built from in order.
 using System.Collections.Generic;
 
 namespace ArcGIS.Core.Geometry {
-	public sealed class Polyline : Geometry {
-		internal Polyline(IReadOnlyList<MapPoint> points, bool hasZ, SpatialReference spatialReference) : base(spatialReference) {
-			Points = points; HasZ = hasZ;
-		}
-		public IReadOnlyList<MapPoint> Points { get; }
-		public int PointCount => Points.Count;
-		public bool HasZ { get; }
+	public sealed class Polyline : Multipart {
+		internal Polyline(IReadOnlyList<MapPoint> points, bool hasZ, SpatialReference spatialReference)
+			: base(new[] { Lines(points, spatialReference) }, points, hasZ, false, spatialReference) { }
+		internal Polyline(IReadOnlyList<IReadOnlyList<Segment>> parts, bool hasZ, bool hasM, SpatialReference spatialReference)
+			: base(parts, hasZ, hasM, spatialReference) { }
+		internal Polyline(IReadOnlyList<IReadOnlyList<Segment>> parts, IReadOnlyList<MapPoint> points, bool hasZ, bool hasM, SpatialReference spatialReference)
+			: base(parts, points, hasZ, hasM, spatialReference) { }
 		public override GeometryType GeometryType => GeometryType.Polyline;
-		internal override IReadOnlyList<MapPoint> Vertices => Points;
 	}
 }

@@ -1,5 +1,5 @@
 using ArcGIS.Core.Geometry;
-using SoldeVik.TelroDor.GeoprocessingRunner;
+using SoldeVik.TelroDor.Geoprocessing.Tools;
 using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.Geoprocessing.Tools.ConvexHull

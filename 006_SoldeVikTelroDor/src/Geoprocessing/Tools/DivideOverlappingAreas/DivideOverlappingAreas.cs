@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ArcGIS.Core.Geometry;
-using SoldeVik.TelroDor.GeoprocessingRunner;
+using SoldeVik.TelroDor.Geoprocessing.Tools;
 using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.Geoprocessing.Tools.DivideOverlappingAreas

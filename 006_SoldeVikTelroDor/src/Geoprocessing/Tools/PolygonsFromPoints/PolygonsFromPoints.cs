@@ -16,7 +16,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.PolygonsFromPoints
     public class PolygonsFromPoints : ManyToOneConverter<MapPoint, Polygon>
     {
         private readonly bool                      _ordered;
-        private readonly MapPointEqualityComparer  _spatialOrder;
+        private readonly DistanceMapPointComparer  _spatialOrder;
         private readonly PolygonBuilderEx          _polygonBuilder;
         public PolygonsFromPoints(PolygonsFromPointsProps props, IGPCancelTracker tracker) : base(tracker)
         {
@@ -37,7 +37,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.PolygonsFromPoints
         }
         protected override void AddGeometry(MapPoint point)
         {
-            MapPointEqualityComparer sPoint = _spatialOrder;
+            DistanceMapPointComparer sPoint = _spatialOrder;
             // Contains scans every kept point, so adding n points costs about n squared
             // comparisons.
             if (sPoint == null || !_geometries.Contains(point, _spatialOrder))

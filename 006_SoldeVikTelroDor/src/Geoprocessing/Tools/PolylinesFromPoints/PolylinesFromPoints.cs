@@ -11,7 +11,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.PolylinesFromPoints
   {
     private readonly bool _keepOrder;
     private readonly bool _closeLines;
-    private readonly MapPointEqualityComparer? _comparer;
+    private readonly DistanceMapPointComparer? _comparer;
     private readonly PolylineBuilderEx _lineBuilder;
 
     public PolylinesFromPoints(PolylinesFromPointsProps props, IGPCancelTracker tracker)
@@ -21,7 +21,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.PolylinesFromPoints
       this._closeLines = props.CloseLines;
       double tolerance = props.Tolerance;
       if (tolerance > 0.0)
-        this._comparer = new MapPointEqualityComparer(tolerance);
+        this._comparer = new DistanceMapPointComparer(tolerance);
       this._spatialReference = SpatialReferenceResolver.Resolve(props.SpatialReference, true);
       PolylineBuilderEx polylineBuilderEx = new PolylineBuilderEx((SpatialReference) null);
       polylineBuilderEx.SpatialReference = this._spatialReference;
@@ -32,7 +32,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.PolylinesFromPoints
 
     protected override void AddGeometry(MapPoint point)
     {
-      MapPointEqualityComparer? comparer = this._comparer;
+      DistanceMapPointComparer? comparer = this._comparer;
       if (comparer == null || !this._geometries.Contains<MapPoint>(point, (IEqualityComparer<MapPoint>) comparer))
         this._geometries.Add(point);
     }

@@ -1,0 +1,9 @@
+using ArcGIS.Core.Geometry;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class GeometryCloner
+    {
+        public static T Clone<T>(T geometry, bool copy) where T : Geometry => (T)geometry.Clone();
+    }
+}

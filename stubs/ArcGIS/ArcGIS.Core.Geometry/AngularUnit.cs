@@ -1,0 +1,7 @@
+// Stand-in for the GIS host's SDK: the angular units the host knows by name.
+namespace ArcGIS.Core.Geometry {
+	public sealed class AngularUnit : Unit {
+		internal AngularUnit(int factoryCode, string name, double conversionFactor) : base(factoryCode, name, conversionFactor) { }
+		public static AngularUnit Degrees { get; } = new AngularUnit(9102, "Degree", 0.017453292519943295);
+	}
+}

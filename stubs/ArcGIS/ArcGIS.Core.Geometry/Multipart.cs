@@ -1,0 +1,24 @@
+// Stand-in for the GIS host's SDK: a polyline or polygon, the parts (runs of segments) it was built from, in order.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace ArcGIS.Core.Geometry {
+	public abstract class Multipart : Geometry {
+		internal Multipart(IReadOnlyList<IReadOnlyList<Segment>> parts, bool hasZ, bool hasM, SpatialReference spatialReference)
+			: this(parts, parts.Where(p => p.Count > 0).SelectMany(p => p.Take(1).Select(s => s.StartPoint).Concat(p.Select(s => s.EndPoint))).ToList(), hasZ, hasM, spatialReference) { }
+		internal Multipart(IReadOnlyList<IReadOnlyList<Segment>> parts, IReadOnlyList<MapPoint> points, bool hasZ, bool hasM, SpatialReference spatialReference)
+			: base(spatialReference, hasZ, hasM) {
+			Parts = new ReadOnlyPartCollection(parts.Select(p => new ReadOnlySegmentCollection(p)).ToList());
+			Points = new ReadOnlyPointCollection(points);
+		}
+		internal static IReadOnlyList<Segment> Lines(IReadOnlyList<MapPoint> points, SpatialReference spatialReference) =>
+			Enumerable.Range(0, System.Math.Max(points.Count - 1, 0)).Select(i => (Segment)new LineSegment(points[i], points[i + 1], spatialReference)).ToList();
+		public ReadOnlyPartCollection Parts { get; }
+		public ReadOnlyPointCollection Points { get; }
+		public int PointCount => Points.Count;
+		public int PartCount => Parts.Count;
+		public bool HasCurves => Parts.Any(p => p.Any(s => s.SegmentType != SegmentType.Line));
+		public double Length => Parts.Sum(p => p.Sum(s => s.Length));
+		internal override IReadOnlyList<MapPoint> Vertices => Points;
+	}
+}

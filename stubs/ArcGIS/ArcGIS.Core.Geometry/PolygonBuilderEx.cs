@@ -1,0 +1,39 @@
+// Stand-in for the GIS host's SDK: builds a polygon from the rings it is given; a ring of points is closed back to its first point.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace ArcGIS.Core.Geometry {
+	public sealed class PolygonBuilderEx {
+		private readonly List<IReadOnlyList<Segment>> parts = new List<IReadOnlyList<Segment>>();
+		public PolygonBuilderEx(SpatialReference spatialReference = null) { SpatialReference = spatialReference; }
+		public SpatialReference SpatialReference { get; set; }
+		public bool HasZ { get; set; }
+		public bool HasM { get; set; }
+		public void SetEmpty() => parts.Clear();
+		public void AddPart(IEnumerable<Segment> segments) => parts.Add(segments.ToList());
+		public void AddParts(IEnumerable<IEnumerable<Segment>> parts) { foreach (var part in parts) AddPart(part); }
+		public Polygon ToGeometry() => new Polygon(parts.ToList(), HasZ, HasM, SpatialReference);
+		private static IReadOnlyList<Segment> Ring(IReadOnlyList<MapPoint> points, SpatialReference spatialReference) {
+			var ring = points.ToList();
+			if (ring.Count > 1 && !ring[0].IsEqual(ring[ring.Count - 1])) ring.Add(ring[0]);
+			return Multipart.Lines(ring, spatialReference);
+		}
+		public static Polygon CreatePolygon(IEnumerable<MapPoint> points, SpatialReference spatialReference = null) {
+			var list = points.ToList();
+			return new Polygon(new[] { Ring(list, spatialReference) }, list.Any(p => p.HasZ), list.Any(p => p.HasM), spatialReference);
+		}
+		public static Polygon CreatePolygon(IEnumerable<Segment> segments, SpatialReference spatialReference = null) {
+			var list = segments.ToList();
+			return new Polygon(new[] { list }, list.Any(s => s.HasZ), list.Any(s => s.HasM), spatialReference);
+		}
+		public static Polygon CreatePolygon(IEnumerable<IEnumerable<Segment>> parts, AttributeFlags attributeFlags, SpatialReference spatialReference = null) =>
+			new Polygon(parts.Select(p => (IReadOnlyList<Segment>)p.ToList()).ToList(),
+				attributeFlags.HasFlag(AttributeFlags.HasZ), attributeFlags.HasFlag(AttributeFlags.HasM), spatialReference);
+		public static Polygon CreatePolygon(IEnumerable<IEnumerable<Segment>> parts, SpatialReference spatialReference = null) {
+			var list = parts.Select(p => (IReadOnlyList<Segment>)p.ToList()).ToList();
+			return new Polygon(list, list.Any(p => p.Any(s => s.HasZ)), list.Any(p => p.Any(s => s.HasM)), spatialReference);
+		}
+		public static Polygon CreatePolygon(Polygon polygon, SpatialReference spatialReference = null) =>
+			new Polygon(polygon.Parts.Select(p => (IReadOnlyList<Segment>)p.ToList()).ToList(), polygon.HasZ, polygon.HasM, spatialReference ?? polygon.SpatialReference);
+	}
+}

@@ -1,0 +1,14 @@
+// Stand-in for the GIS host's SDK: the points of a geometry, in order.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace ArcGIS.Core.Geometry {
+	public sealed class ReadOnlyPointCollection : IReadOnlyList<MapPoint> {
+		private readonly IReadOnlyList<MapPoint> points;
+		internal ReadOnlyPointCollection(IReadOnlyList<MapPoint> points) { this.points = points; }
+		public MapPoint this[int index] => points[index];
+		public int Count => points.Count;
+		public IEnumerator<MapPoint> GetEnumerator() => points.GetEnumerator();
+		IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+	}
+}

@@ -1,0 +1,14 @@
+// Stand-in for the GIS host's SDK: the segments of one part, in order.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace ArcGIS.Core.Geometry {
+	public sealed class ReadOnlySegmentCollection : IReadOnlyList<Segment> {
+		private readonly IReadOnlyList<Segment> segments;
+		internal ReadOnlySegmentCollection(IReadOnlyList<Segment> segments) { this.segments = segments; }
+		public Segment this[int index] => segments[index];
+		public int Count => segments.Count;
+		public IEnumerator<Segment> GetEnumerator() => segments.GetEnumerator();
+		IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+	}
+}

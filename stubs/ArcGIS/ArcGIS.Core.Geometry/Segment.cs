@@ -1,0 +1,17 @@
+// Stand-in for the GIS host's SDK: a segment between two points.
+namespace ArcGIS.Core.Geometry {
+	public abstract class Segment {
+		internal Segment(MapPoint startPoint, MapPoint endPoint, SpatialReference spatialReference) {
+			StartPoint = startPoint; EndPoint = endPoint; SpatialReference = spatialReference;
+		}
+		public MapPoint StartPoint { get; }
+		public MapPoint EndPoint { get; }
+		public SpatialReference SpatialReference { get; }
+		public Coordinate2D StartCoordinate => new Coordinate2D(StartPoint);
+		public Coordinate2D EndCoordinate => new Coordinate2D(EndPoint);
+		public bool HasZ => StartPoint.HasZ;
+		public bool HasM => StartPoint.HasM;
+		public abstract SegmentType SegmentType { get; }
+		public abstract double Length { get; }
+	}
+}
