@@ -1,5 +1,4 @@
 using System.Xml.Linq;
-using SoldeVik.TelroDor.Extensions;
 
 namespace SoldeVik.TelroDor.Internal;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
-using SoldeVik.TelroDor.Extensions;
 
 namespace SoldeVik.TelroDor.Internal
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using SoldeVik.TelroDor.Extensions;
 using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.Tools.History;
@@ -12,9 +11,9 @@ public class ToolParameter
 
     public ToolParameter(IParameter parameter)
     {
-        this.Name = parameter.GetName();
-        this.DisplayName = parameter.GetDisplayName();
-        this.Value = parameter.GetValueAsText();
+        this.Name = parameter.Name;
+        this.DisplayName = parameter.DisplayName;
+        this.Value = parameter.ValueAsText;
         if (parameter is FieldParameter fieldParameter && !fieldParameter.IsSet)
         {
             this.Value = null;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using SoldeVik.TelroDor.Extensions;
 using System.Xml.Serialization;
 using SoldeVik.TelroDor.Internal;
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Xml.Serialization;
-using SoldeVik.TelroDor.Extensions;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.Tools.History;
 

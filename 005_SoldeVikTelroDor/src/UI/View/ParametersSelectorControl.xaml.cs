@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using SoldeVik.TelroDor.Extensions;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.View
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
-using SoldeVik.TelroDor.Extensions;
 using SoldeVik.TelroDor.Geoprocessing;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Geometry;

@@ -2,7 +2,7 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Markup;
-using SoldeVik.TelroDor.Extensions;
+using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.UI.ViewModels.DataSourceManager;
 using SoldeVik.TelroDor.MahApps.Metro.Controls;
 using SoldeVik.TelroDor.Tools.DataSourceManager;

@@ -1,6 +1,6 @@
 using System;
 using SoldeVik.TelroDor.Core;
-using SoldeVik.TelroDor.Extensions;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
 {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SoldeVik.TelroDor.Extensions;
+using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Tools.ModifyTable;

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using SoldeVik.TelroDor.Extensions;
+using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.UI.Common;

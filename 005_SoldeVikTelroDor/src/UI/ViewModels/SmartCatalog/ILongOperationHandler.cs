@@ -2,7 +2,7 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using WinForms = System.Windows.Forms;
 using Task = System.Threading.Tasks.Task;
-using SoldeVik.TelroDor.Extensions;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog
 {
