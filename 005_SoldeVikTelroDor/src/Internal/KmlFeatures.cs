@@ -1,4 +1,5 @@
 using System.Xml.Linq;
+using System.Collections.Generic;
 
 namespace SoldeVik.TelroDor.Internal;
 
