@@ -1,5 +1,5 @@
 using System.Xml.Linq;
-using SoldeVik.TelroDor.Extensions;
+using System.Collections.Generic;
 
 namespace SoldeVik.TelroDor.Internal;
 

@@ -1,5 +1,6 @@
 using System.Xml.Linq;
-using SoldeVik.TelroDor.Extensions;
+using System;
+using System.Collections.Generic;
 
 namespace SoldeVik.TelroDor.Internal;
 
