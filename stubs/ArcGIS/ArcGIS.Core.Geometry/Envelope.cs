@@ -14,6 +14,11 @@ namespace ArcGIS.Core.Geometry {
 		public double XMax { get; } = double.NaN;
 		public double YMax { get; } = double.NaN;
 		public double ZMax { get; } = double.NaN;
+		public Envelope Expand(double dx, double dy, bool asRatio) {
+			if (empty) return this;
+			if (asRatio) { dx = Width * (dx - 1) / 2; dy = Height * (dy - 1) / 2; }
+			return new Envelope(XMin - dx, YMin - dy, ZMin, XMax + dx, YMax + dy, ZMax, SpatialReference);
+		}
 		public double Width => XMax - XMin;
 		public double Height => YMax - YMin;
 		public override GeometryType GeometryType => GeometryType.Envelope;

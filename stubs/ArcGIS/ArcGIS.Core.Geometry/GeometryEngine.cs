@@ -33,6 +33,9 @@ namespace ArcGIS.Core.Geometry {
 		public string ExportToJson(JsonExportFlags flags, Geometry geometry) => ExportToJSON(flags, geometry);
 		public Geometry ImportFromWKB(WkbImportFlags flags, byte[] buffer, SpatialReference spatialReference) => throw new NotSupportedException("Reading well-known binary is not stood in.");
 		public byte[] ExportToWKB(WkbExportFlags flags, Geometry geometry) => throw new NotSupportedException("Writing well-known binary is not stood in.");
+		public MapPoint Centroid(Geometry geometry) => throw new NotSupportedException("Centroid is not stood in.");
+		public MapPoint QueryPointAndDistance(Multipart multipart, SegmentExtensionType extensionType, MapPoint inPoint, AsRatioOrLength asRatioOrLength,
+			out double distanceAlongCurve, out double distanceFromCurve, out LeftOrRightSide whichSide) => throw new NotSupportedException("QueryPointAndDistance is not stood in.");
 		public Geometry Boundary(Geometry geometry) => throw new NotSupportedException("Boundary is not stood in.");
 		public IReadOnlyList<Geometry> Cut(Multipart multipart, Polyline cutter) => throw new NotSupportedException("Cut is not stood in.");
 		public MapPoint QueryPoint(Multipart multipart, SegmentExtensionType extensionType, double distanceAlongCurve, AsRatioOrLength asRatioOrLength) =>

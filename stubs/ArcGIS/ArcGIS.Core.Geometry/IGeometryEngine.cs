@@ -15,6 +15,9 @@ namespace ArcGIS.Core.Geometry {
 		string ExportToJson(JsonExportFlags flags, Geometry geometry);
 		Geometry ImportFromWKB(WkbImportFlags flags, byte[] buffer, SpatialReference spatialReference);
 		byte[] ExportToWKB(WkbExportFlags flags, Geometry geometry);
+		MapPoint Centroid(Geometry geometry);
+		MapPoint QueryPointAndDistance(Multipart multipart, SegmentExtensionType extensionType, MapPoint inPoint, AsRatioOrLength asRatioOrLength,
+			out double distanceAlongCurve, out double distanceFromCurve, out LeftOrRightSide whichSide);
 		Geometry Boundary(Geometry geometry);
 		IReadOnlyList<Geometry> Cut(Multipart multipart, Polyline cutter);
 		Geometry ReverseOrientation(Multipart multipart);

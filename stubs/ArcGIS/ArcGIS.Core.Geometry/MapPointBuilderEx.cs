@@ -1,6 +1,17 @@
 // Stand-in for the GIS host's SDK: builds points from the coordinates it is given.
 namespace ArcGIS.Core.Geometry {
-	public static class MapPointBuilderEx {
+	public sealed class MapPointBuilderEx {
+		private readonly SpatialReference spatialReference;
+		public MapPointBuilderEx(double x, double y, SpatialReference spatialReference = null) { X = x; Y = y; this.spatialReference = spatialReference; }
+		public double X { get; set; }
+		public double Y { get; set; }
+		private double z;
+		public double Z { get => z; set { z = value; HasZ = true; } }
+		private double m = double.NaN;
+		public double M { get => m; set { m = value; HasM = true; } }
+		public bool HasZ { get; set; }
+		public bool HasM { get; set; }
+		public MapPoint ToGeometry() => new MapPoint(X, Y, Z, HasZ, M, HasM, spatialReference);
 		public static MapPoint CreateMapPoint(double x, double y, double z, SpatialReference spatialReference = null) =>
 			new MapPoint(x, y, z, true, spatialReference);
 	}

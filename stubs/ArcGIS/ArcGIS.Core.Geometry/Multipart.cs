@@ -15,6 +15,7 @@ namespace ArcGIS.Core.Geometry {
 			Enumerable.Range(0, System.Math.Max(points.Count - 1, 0)).Select(i => (Segment)new LineSegment(points[i], points[i + 1], spatialReference)).ToList();
 		public ReadOnlyPartCollection Parts { get; }
 		public ReadOnlyPointCollection Points { get; }
+		public IEnumerable<Segment> Segments => Parts.SelectMany(p => p);
 		public int PointCount => Points.Count;
 		public int PartCount => Parts.Count;
 		public bool HasCurves => Parts.Any(p => p.Any(s => s.SegmentType != SegmentType.Line));

@@ -5,19 +5,29 @@ using System.Linq;
 namespace ArcGIS.Core.Geometry {
 	public sealed class PolylineBuilderEx {
 		private readonly List<MapPoint> points = new List<MapPoint>();
-		private readonly List<Segment> segments = new List<Segment>();
-		private readonly SpatialReference spatialReference;
-		public PolylineBuilderEx(SpatialReference spatialReference = null) { this.spatialReference = spatialReference; }
+		private readonly List<List<Segment>> parts = new List<List<Segment>>();
+		public PolylineBuilderEx(SpatialReference spatialReference = null) { SpatialReference = spatialReference; }
+		public SpatialReference SpatialReference { get; set; }
 		public bool HasZ { get; set; }
 		public bool HasM { get; set; }
 		public void AddPoints(IEnumerable<MapPoint> points) => this.points.AddRange(points);
-		public void AddSegments(IEnumerable<Segment> segments) => this.segments.AddRange(segments);
-		public Polyline ToGeometry() => segments.Count > 0
-			? new Polyline(new[] { segments.ToList() }, HasZ, HasM, spatialReference)
-			: new Polyline(points.ToList(), HasZ, spatialReference);
+		public void AddSegments(IEnumerable<Segment> segments) {
+			if (parts.Count == 0) parts.Add(new List<Segment>());
+			parts[parts.Count - 1].AddRange(segments);
+		}
+		public void AddPart(IEnumerable<Segment> segments) => parts.Add(segments.ToList());
+		public void AddParts(IEnumerable<IEnumerable<Segment>> parts) { foreach (var part in parts) AddPart(part); }
+		public void SetEmpty() { points.Clear(); parts.Clear(); }
+		public Polyline ToGeometry() => parts.Count > 0
+			? new Polyline(parts.Select(p => (IReadOnlyList<Segment>)p.ToList()).ToList(), HasZ, HasM, SpatialReference)
+			: new Polyline(points.ToList(), HasZ, SpatialReference);
 		public static Polyline CreatePolyline(IEnumerable<MapPoint> points, SpatialReference spatialReference = null) {
 			var list = points.ToList();
 			return new Polyline(list, list.Any(p => p.HasZ), spatialReference);
+		}
+		public static Polyline CreatePolyline(IEnumerable<Segment> segments, SpatialReference spatialReference = null) {
+			var list = segments.ToList();
+			return new Polyline(new[] { list }, list.Any(s => s.HasZ), list.Any(s => s.HasM), spatialReference);
 		}
 		public static Polyline CreatePolyline(IEnumerable<Segment> segments, AttributeFlags attributeFlags, SpatialReference spatialReference = null) =>
 			new Polyline(new[] { segments.ToList() }, attributeFlags.HasFlag(AttributeFlags.HasZ), attributeFlags.HasFlag(AttributeFlags.HasM), spatialReference);

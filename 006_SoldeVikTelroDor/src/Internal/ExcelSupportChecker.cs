@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class ExcelSupportChecker
+    {
+        public static bool IsInstalled() => OfficeEnvironment.HasSupportedExcelVersion();
+    }
+}
