@@ -39,7 +39,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 string fileName = StringJoiner.Concat(UniqueName.Create(), GetFileExtension(overlayHref));
                 this.tempFile = new TempFile();
-                string filePath = this.tempFile.GetFilePath(fileName);
+                string filePath = this.tempFile.Resolve(fileName);
                 DownloadFile(overlayHref, filePath);
                 TargetPath = filePath;
             }

@@ -1,0 +1,9 @@
+using System.IO;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class ExtensionHelper
+    {
+        public static string GetExtension(string path) => Path.GetExtension(path);
+    }
+}

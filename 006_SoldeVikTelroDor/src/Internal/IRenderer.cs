@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal interface IRenderer
+    {
+        string Render(TreeNode node);
+    }
+}

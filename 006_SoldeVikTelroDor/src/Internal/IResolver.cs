@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal interface IResolver
+    {
+        string Resolve(string name = null);
+    }
+}

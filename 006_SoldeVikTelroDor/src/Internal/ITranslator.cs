@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal interface ITranslator
+    {
+        string Translate(string name);
+    }
+}

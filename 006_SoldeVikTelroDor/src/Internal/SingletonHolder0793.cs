@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder0793
+    {
+        public static void Release(TempDirectory directory) => directory.Dispose();
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class StringJoiner
+    {
+        public static string Concat(string first, string second) => string.Concat(first, second);
+    }
+}
