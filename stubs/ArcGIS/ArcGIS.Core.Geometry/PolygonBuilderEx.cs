@@ -6,6 +6,10 @@ namespace ArcGIS.Core.Geometry {
 	public sealed class PolygonBuilderEx {
 		private readonly List<IReadOnlyList<Segment>> parts = new List<IReadOnlyList<Segment>>();
 		public PolygonBuilderEx(SpatialReference spatialReference = null) { SpatialReference = spatialReference; }
+		public PolygonBuilderEx(Polygon polygon) {
+			SpatialReference = polygon.SpatialReference; HasZ = polygon.HasZ; HasM = polygon.HasM;
+			foreach (var part in polygon.Parts) parts.Add(part.ToList());
+		}
 		public SpatialReference SpatialReference { get; set; }
 		public bool HasZ { get; set; }
 		public bool HasM { get; set; }

@@ -12,6 +12,7 @@ namespace ArcGIS.Core.Geometry {
 		public bool HasZ => StartPoint.HasZ;
 		public bool HasM => StartPoint.HasM;
 		public abstract SegmentType SegmentType { get; }
+		public bool IsCurve => SegmentType != SegmentType.Line;
 		public abstract double Length { get; }
 	}
 }
