@@ -5,5 +5,6 @@ namespace ArcGIS.Core.Geometry {
 		public int FactoryCode { get; }
 		public string Name { get; }
 		public double ConversionFactor { get; }
+		public abstract UnitType UnitType { get; }
 	}
 }
