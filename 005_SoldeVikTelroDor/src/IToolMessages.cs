@@ -1,4 +1,4 @@
-using SoldeVik.TelroDor.Attributes;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor
 {

@@ -1,6 +1,6 @@
 namespace SoldeVik.TelroDor.Core
 {
-    using SoldeVik.TelroDor.Attributes;
+    using SoldeVik.TelroDor.Internal;
 
     [NotInternalized]
     public interface ICancelTracker

@@ -10,7 +10,7 @@ using System.Text.RegularExpressions;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Models;
 using SoldeVik.TelroDor.Properties;
-using SoldeVik.TelroDor.Utils;
+using SoldeVik.TelroDor.Utilities;
 
 namespace SoldeVik.TelroDor.Internal
 {

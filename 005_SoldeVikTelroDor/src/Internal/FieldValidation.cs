@@ -1,7 +1,7 @@
 using System;
 using SoldeVik.Core.Data.Fields;
 using SoldeVik.TelroDor.Objects.Data;
-using SoldeVik.TelroDor.Utils;
+using SoldeVik.TelroDor.Utilities;
 
 namespace SoldeVik.TelroDor.Internal;
 

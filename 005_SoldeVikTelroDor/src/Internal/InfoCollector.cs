@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using SoldeVik.TelroDor.Utils;
+using SoldeVik.TelroDor.Utilities;
 
 namespace SoldeVik.TelroDor.Internal;
 

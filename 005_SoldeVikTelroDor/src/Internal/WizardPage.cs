@@ -57,7 +57,7 @@ namespace SoldeVik.TelroDor.Internal {
 }
 
 namespace SoldeVik.TelroDor.Exceptions {
-    [SoldeVik.TelroDor.Attributes.NotInternalized()]
+    [SoldeVik.TelroDor.Internal.NotInternalized()]
     public class UserCancelException: SoldeVik.TelroDor.Internal.ExceptionBase {
         public UserCancelException() {}
     }

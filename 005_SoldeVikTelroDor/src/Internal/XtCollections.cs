@@ -23,7 +23,7 @@ namespace SoldeVik.TelroDor.Internal {
 }
 
 namespace SoldeVik.TelroDor.Parameters {
-    [SoldeVik.TelroDor.Attributes.NotInternalized()]
+    [SoldeVik.TelroDor.Internal.NotInternalized()]
     public sealed class DataSourceDescriptor {
         private System.Collections.Generic.Dictionary<DataSourceSubtype, object> _subtypes = SoldeVik.TelroDor.Internal.SelfInstanceHolder439.CreateDictionary();
         
@@ -60,7 +60,7 @@ namespace SoldeVik.TelroDor.Parameters {
             }
         }
         
-        [SoldeVik.TelroDor.Attributes.NotInternalized()]
+        [SoldeVik.TelroDor.Internal.NotInternalized()]
         public sealed class Subtype {
             
             [System.Xml.Serialization.XmlElement("Key")]

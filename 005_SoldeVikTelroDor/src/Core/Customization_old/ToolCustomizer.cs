@@ -11,7 +11,6 @@ using System.Linq;
 using System.Reflection;
 using System.Resources;
 
-using SoldeVik.TelroDor.Attributes;
 using SoldeVik.TelroDor.Utilities;
 
 namespace SoldeVik.TelroDor.Core.Customization_old; 

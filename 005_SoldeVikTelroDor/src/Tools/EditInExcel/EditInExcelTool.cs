@@ -16,7 +16,7 @@ using SoldeVik.TelroDor.Models;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
-using SoldeVik.TelroDor.Utils;
+using SoldeVik.TelroDor.Utilities;
 
 namespace SoldeVik.TelroDor.Tools.EditInExcel
 {

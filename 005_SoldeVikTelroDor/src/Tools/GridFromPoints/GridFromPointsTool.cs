@@ -11,7 +11,7 @@ using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.Parameters;
-using SoldeVik.TelroDor.Utils;
+using SoldeVik.TelroDor.Utilities;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Objects.Geometry;
 

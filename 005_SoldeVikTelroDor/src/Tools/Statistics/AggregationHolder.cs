@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SoldeVik.TelroDor.Core.Statistics;
 using SoldeVik.TelroDor.Galleries.Items;
-using SoldeVik.TelroDor.Utils;
+using SoldeVik.TelroDor.Utilities;
 
 namespace SoldeVik.TelroDor.Tools.Statistics;
 

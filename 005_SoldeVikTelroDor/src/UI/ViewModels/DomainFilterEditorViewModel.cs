@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using SoldeVik.TelroDor.Attributes;
 using SoldeVik.TelroDor.Converters;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.UI.Converters;

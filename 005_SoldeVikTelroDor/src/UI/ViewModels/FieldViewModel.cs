@@ -8,7 +8,7 @@ using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.UI.Properties;
 using SoldeVik.TelroDor.UI.View.AttachedBehavior;
-using SoldeVik.TelroDor.Utils;
+using SoldeVik.TelroDor.Utilities;
 
 
 namespace SoldeVik.TelroDor.UI.ViewModels

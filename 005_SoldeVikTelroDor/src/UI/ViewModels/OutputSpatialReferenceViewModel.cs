@@ -1,5 +1,5 @@
 using System.ComponentModel;
-using SoldeVik.TelroDor.Utils;
+using SoldeVik.TelroDor.Utilities;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;

@@ -4,7 +4,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 {
     public class StatEventArgs : EventArgs
     {
-        public Tools.Statistics.StatisticsPropertyType PropertyType { get; set; }
+        public SoldeVik.TelroDor.Tools.Statistics.StatisticsPropertyType PropertyType { get; set; }
         public object PropertyValue { get; set; }
     }
 }

@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Windows.Input;
 using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.UI.ViewModels;
-using SoldeVik.TelroDor.Utils;
+using SoldeVik.TelroDor.Utilities;
 using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.Tools.EliminateSlivers

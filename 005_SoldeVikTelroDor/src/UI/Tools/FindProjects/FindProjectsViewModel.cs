@@ -16,7 +16,7 @@ using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.UI.Common.Dialogs;
 using SoldeVik.TelroDor.UI.Common.Options;
 using SoldeVik.TelroDor.UI.ViewModels;
-using SoldeVik.TelroDor.Utils;
+using SoldeVik.TelroDor.Utilities;
 
 namespace SoldeVik.TelroDor.UI.Tools.FindProjects
 {

@@ -14,7 +14,7 @@ using SoldeVik.TelroDor.ArcGISPro.ToolSettings;
 using SoldeVik.TelroDor.Core.Data;
 using SoldeVik.TelroDor.Tools.IdentifyPro;
 using SoldeVik.TelroDor.Tools.Statistics;
-using SoldeVik.TelroDor.Utils;
+using SoldeVik.TelroDor.Utilities;
 using SoldeVik.TelroDor.Framework.Settings;
 using SoldeVik.TelroDor.Internal;
 

@@ -8,7 +8,7 @@ using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Controls;
 using SoldeVik.TelroDor.UI.Extensions;
-using SoldeVik.TelroDor.Utils;
+using SoldeVik.TelroDor.Utilities;
 using SoldeVik.TelroDor.Utils.Sources;
 namespace SoldeVik.TelroDor.UI.ViewModels.Pages
 {

@@ -22,7 +22,7 @@ using SoldeVik.TelroDor.UI.ViewModels.Statistics.Folders;
 using SoldeVik.TelroDor.UI.ViewModels.Statistics.MxdHealth;
 using SoldeVik.TelroDor.UI.ViewModels.Statistics.SmartRelateds;
 using SoldeVik.TelroDor.UI.ViewModels.Statistics.TotalProcessor;
-using SoldeVik.TelroDor.Utils;
+using SoldeVik.TelroDor.Utilities;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog
 {
