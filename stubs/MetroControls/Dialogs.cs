@@ -84,6 +84,69 @@ namespace SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs
         internal void Closed() => this.OnClose();
     }
 
+    public class MessageDialog : BaseMetroDialog
+    {
+        private readonly TaskCompletionSource<MessageDialogResult> _result = new TaskCompletionSource<MessageDialogResult>();
+
+        public MessageDialog(MetroWindow parentWindow, MetroDialogSettings settings) : base(parentWindow, settings) { }
+
+        public string Message { get; set; }
+
+        public MessageDialogStyle ButtonStyle { get; set; }
+
+        public Task<MessageDialogResult> WaitForButtonPressAsync() => _result.Task;
+    }
+
+    public class ProgressDialog : BaseMetroDialog
+    {
+        public ProgressDialog(MetroWindow parentWindow) : base(parentWindow, null) { }
+
+        public string Message { get; set; }
+
+        public bool IsCancelable { get; set; }
+
+        public bool IsCanceled { get; internal set; }
+
+        public bool IsIndeterminate { get; internal set; }
+
+        public double Progress { get; internal set; }
+    }
+
+    public class ProgressDialogController
+    {
+        private readonly ProgressDialog _dialog;
+        private readonly Func<Task> _closeCallback;
+
+        public ProgressDialogController(ProgressDialog dialog, Func<Task> closeCallback)
+        {
+            _dialog = dialog;
+            _closeCallback = closeCallback;
+            this.IsOpen = true;
+        }
+
+        public bool IsOpen { get; private set; }
+
+        public bool IsCanceled => _dialog.IsCanceled;
+
+        public void SetMessage(string message) => _dialog.Message = message;
+
+        public void SetIndeterminate() => _dialog.IsIndeterminate = true;
+
+        public void SetProgress(double value)
+        {
+            _dialog.IsIndeterminate = false;
+            _dialog.Progress = value;
+        }
+
+        public async Task CloseAsync()
+        {
+            if (!this.IsOpen)
+                return;
+            this.IsOpen = false;
+            await _closeCallback();
+        }
+    }
+
     public static class DialogManager
     {
         public static Task<TDialog> GetCurrentDialogAsync<TDialog>(MetroWindow window) where TDialog : BaseMetroDialog

@@ -1,6 +1,6 @@
 using System;
 using SoldeVik.TelroDor.Internal;
-using SoldeVik.TelroDor.MahApps.Metro.Controls.Extensions;
+using SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs;
 
 namespace SoldeVik.TelroDor.UI.Dialogs
 {

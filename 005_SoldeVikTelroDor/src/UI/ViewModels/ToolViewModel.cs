@@ -20,7 +20,7 @@ using SoldeVik.TelroDor.UI.Common.Dialogs;
 using SoldeVik.TelroDor.UI.Common.Options;
 using SoldeVik.TelroDor.Utilities;
 using DialogCoordinator = SoldeVik.TelroDor.UI.Common.Dialogs.DialogCoordinator;
-using ProgressDialogController = SoldeVik.TelroDor.UI.Dialogs.ProgressDialogController;
+using ProgressDialogController = SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs.ProgressDialogController;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
 {

@@ -9,9 +9,9 @@ using SoldeVik.TelroDor.Tools.Settings;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Dialogs;
 using SoldeVik.TelroDor.Utilities;
-using MessageDialog = SoldeVik.TelroDor.UI.Dialogs.MessageDialog;
-using ProgressDialog = SoldeVik.TelroDor.UI.Dialogs.ProgressDialog;
-using ProgressDialogController = SoldeVik.TelroDor.UI.Dialogs.ProgressDialogController;
+using MessageDialog = SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs.MessageDialog;
+using ProgressDialog = SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs.ProgressDialog;
+using ProgressDialogController = SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs.ProgressDialogController;
 
 namespace SoldeVik.TelroDor.UI.Common.Dialogs;
 
