@@ -1,7 +1,9 @@
 // Stand-in for the metro controls library: a window that holds its dialogs, and the plain controls the views place.
+using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Threading;
 using SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs;
 
 namespace SoldeVik.TelroDor.MahApps.Metro.Controls
@@ -101,6 +103,12 @@ namespace SoldeVik.TelroDor.MahApps.Metro.Controls
                 return System.Math.Min(control.Maximum, System.Math.Max(control.Minimum, v));
             return value;
         }
+    }
+
+    public static class Extensions
+    {
+        public static T Invoke<T>(this DispatcherObject dispatcherObject, Func<T> func)
+            => dispatcherObject.Dispatcher.CheckAccess() ? func() : dispatcherObject.Dispatcher.Invoke(func);
     }
 
     public static class ScrollViewerHelper
