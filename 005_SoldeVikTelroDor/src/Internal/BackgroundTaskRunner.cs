@@ -107,7 +107,7 @@ namespace SoldeVik.TelroDor.Internal
                 return;
             }
             BackgroundTaskRunner.Result result = new BackgroundTaskRunner.Result();
-            result.Status = e.Cancelled ? ToolResult.Cancelled : (e.Error != null ? ToolResult.Failed : ToolResult.Success);
+            result.Status = e.Cancelled ? ToolResult.Cancel : (e.Error != null ? ToolResult.Failure : ToolResult.Success);
             result.Error = e.Error;
             action(result);
         }

@@ -74,7 +74,7 @@ namespace SoldeVik.TelroDor.Internal
                 throw new ArgumentNullException();
             }
 
-            using (await _lock.AcquireAsync())
+            using (await _lock.EnterAsync())
             {
                 if (_cache.TryGetValue(_key, out var existing))
                 {

@@ -32,9 +32,9 @@ namespace SoldeVik.TelroDor.Internal
                 FieldType.Double,
                 new(new [] { FieldType.Single, }) },
             {
-                FieldType.Text,
+                FieldType.String,
                 new(new [] {
-                    FieldType.Guid, FieldType.GlobalID,
+                    FieldType.GUID, FieldType.GlobalID,
                 }) },
             {
                 FieldType.Date,
@@ -64,7 +64,7 @@ namespace SoldeVik.TelroDor.Internal
         private static FieldType[] _writeableTypes = new FieldType[] { FieldType.Date, FieldType.Single, FieldType.Double, };
         public static bool IsIncludedType(FieldType type) => _writeableTypes.Contains(type);
 
-        private static FieldType[] _immutableTypes = new FieldType[] { FieldType.ObjectID, FieldType.Guid, FieldType.GlobalID, FieldType.Raster, FieldType.XML, };
+        private static FieldType[] _immutableTypes = new FieldType[] { FieldType.OID, FieldType.GUID, FieldType.GlobalID, FieldType.Raster, FieldType.XML, };
         public static bool IsAllowedType(FieldType type) => !_immutableTypes.Contains(type);
 
     }

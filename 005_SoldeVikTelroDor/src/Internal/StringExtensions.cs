@@ -6,6 +6,9 @@ namespace SoldeVik.TelroDor.Internal
 {
     internal static class StringExtensions
     {
+        public static bool EqualsIgnoreCase(this string input, string other)
+            => string.Equals(input, other, StringComparison.OrdinalIgnoreCase);
+
         /// <summary>
         /// Split a string using a char token into prefix and suffix substrings
         /// </summary>

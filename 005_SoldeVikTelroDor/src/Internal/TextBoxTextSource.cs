@@ -240,9 +240,9 @@ namespace SoldeVik.TelroDor.Internal
                     return;
                 this.RaiseTextChangedByUserInteraction(new TextChangedByUserInteractionEventArgs()
                 {
-                    PreviousText = this.previousText,
-                    PreviousSelectionStart = this.previousSelectionStart,
-                    PreviousSelectionLength = this.previousSelectionLength
+                    OldText = this.previousText,
+                    OldSelectionStart = this.previousSelectionStart,
+                    OldSelectionLength = this.previousSelectionLength
                 });
             }
             this.previousText = this.textBox.Text;

@@ -14,7 +14,7 @@ public class ToolParameters
 
     public ToolParameters(IParameterCollection parameters)
     {
-        this.Params = parameters.Where(x => x.IsEnabled)
+        this.Params = parameters.Where(x => x.Enabled)
             .Select(x => new ToolParameter(x))
             .ToList();
     }

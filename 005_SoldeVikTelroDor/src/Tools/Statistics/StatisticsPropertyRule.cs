@@ -15,12 +15,12 @@ namespace SoldeVik.TelroDor.Tools.Statistics
 
         public KeyValuePair<string, object> GetData()
         {
-            return new KeyValuePair<string, object>(_targetName, _valueAggregator.GetData());
+            return new KeyValuePair<string, object>(_targetName, _valueAggregator.CurrentValue);
         }
 
         public void Apply(object value)
         {
-            _valueAggregator.Apply(value);
+            _valueAggregator.Aggregate(value);
         }
 
     }

@@ -6,6 +6,14 @@ namespace SoldeVik.TelroDor.UI.View.AttachedBehavior
 
 static public class VisualTreeHelpers
 {
+    static public T? FindParent<T>(DependencyObject child) where T : DependencyObject
+    {
+        var parent = VisualTreeHelper.GetParent(child);
+        while (parent != null && parent is not T)
+            parent = VisualTreeHelper.GetParent(parent);
+        return parent as T;
+    }
+
     /// <summary>
     /// Returns the first child of the specified type found in the visual tree of the given parent.
     /// </summary>
