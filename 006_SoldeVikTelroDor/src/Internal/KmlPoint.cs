@@ -139,7 +139,7 @@ namespace SoldeVik.TelroDor.Internal {
             this.Extrude = extrude.GetValueOrDefault();
 
             String altitudeModeString = SingletonHolder1273.vde(data, StringDecoder.Decode("", 63398));
-            this.AltitudeMode = my.jfy<AltitudeMode>(KmlNames.jhj, altitudeModeString, AltitudeMode.ClampToGround);
+            this.AltitudeMode = my.jfy<AltitudeMode>(AltitudeModeNames.AltitudeModeNames2, altitudeModeString, AltitudeMode.ClampToGround);
 
             string coordinatesString = SingletonHolder1273.vde(data, CoordinatesElementName);
             this.Coordinates = new Coordinate();
@@ -156,7 +156,7 @@ namespace SoldeVik.TelroDor.Internal {
             pointXml.Add(new XElement(StringDecoder.Decode("", 60434), this.Extrude));
 
             if (this.AltitudeMode != AltitudeMode.ClampToGround) {
-                string altitudeMode = SingletonHolder1363.vdw(KmlNames.jhj, this.AltitudeMode);
+                string altitudeMode = SingletonHolder1363.vdw(AltitudeModeNames.AltitudeModeNames2, this.AltitudeMode);
                 pointXml.Add(new XElement(StringDecoder.Decode("", 62110), altitudeMode));
             }
 

@@ -194,7 +194,7 @@ namespace SoldeVik.TelroDor.Internal {
             this.Tessellate = tessellate.GetValueOrDefault();
 
             string altitudeModeString = SingletonHolder1273.vde(data, StringDecoder.Decode("", 63005));
-            this.AltitudeMode = my.jfy<AltitudeMode>(KmlNames.jhj, altitudeModeString, AltitudeMode.ClampToGround);
+            this.AltitudeMode = my.jfy<AltitudeMode>(AltitudeModeNames.AltitudeModeNames2, altitudeModeString, AltitudeMode.ClampToGround);
 
             XElement outerBoundaryElement = Enumerable.First(SingletonHolder0943.vap(data, OuterBoundaryElementName).Elements());
             this.OuterBoundary = new LinearRing();
@@ -222,7 +222,7 @@ namespace SoldeVik.TelroDor.Internal {
             polygonXml.Add(new XElement(StringDecoder.Decode("", 60354), this.Tessellate));
 
             if (this.AltitudeMode != AltitudeMode.ClampToGround) {
-                string altitudeMode = SingletonHolder1363.vdw(KmlNames.jhj, this.AltitudeMode);
+                string altitudeMode = SingletonHolder1363.vdw(AltitudeModeNames.AltitudeModeNames2, this.AltitudeMode);
                 polygonXml.Add(new XElement(StringDecoder.Decode("", 58525), altitudeMode));
             }
 

@@ -148,7 +148,7 @@ namespace SoldeVik.TelroDor.Internal {
             SingletonHolder1233.vcw(this, data);
 
             string altitudeModeString = SingletonHolder1273.vde(data, AltitudeModeElementName);
-            this.AltitudeMode = my.jfy<AltitudeMode>(KmlNames.jhj, altitudeModeString, AltitudeMode.ClampToGround);
+            this.AltitudeMode = my.jfy<AltitudeMode>(AltitudeModeNames.AltitudeModeNames2, altitudeModeString, AltitudeMode.ClampToGround);
 
             this.Whens = new List<string>();
             foreach (XElement whenElement in Enumerable.ToList(SingletonHolder1593.vfq(data, WhenElementName))) {
@@ -184,7 +184,7 @@ namespace SoldeVik.TelroDor.Internal {
         protected internal override XElement WriteXml() {
             XElement trackXml = SingletonHolder1323.vdo(this);
 
-            string altitudeMode = SingletonHolder1363.vdw(KmlNames.jhj, this.AltitudeMode);
+            string altitudeMode = SingletonHolder1363.vdw(AltitudeModeNames.AltitudeModeNames2, this.AltitudeMode);
 
             trackXml.Add(new XElement(AltitudeModeElementName, altitudeMode));
 

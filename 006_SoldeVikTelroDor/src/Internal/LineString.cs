@@ -40,10 +40,10 @@ namespace SoldeVik.TelroDor.Internal
             bool? bTessellate = el.GetNullableBoolean(ElementTessellate);
             Tessellate = bTessellate.HasValue ? bTessellate.Value : _defaultTessellate;
             string strAltitudeMode = el.GetString(ElementAltitudeMode);
-            AltitudeMode = EnumHelper.Parse<SoldeVik.KML.AltitudeMode>(KmlNames.AltitudeModes, strAltitudeMode, _defaultAltitudeMode);
+            AltitudeMode = EnumHelper.Parse<SoldeVik.KML.AltitudeMode>(AltitudeModeNames.AltitudeModeNames2, strAltitudeMode, _defaultAltitudeMode);
             string strCoordinates = el.GetString("coordinates");
             Coordinates = new CoordinateCollection();
-            Coordinates.Parse(strCoordinates);
+            Coordinates.ParseCoordinates(strCoordinates);
         }
 
         protected internal override XElement WriteKml()
@@ -53,9 +53,9 @@ namespace SoldeVik.TelroDor.Internal
             el.Add(new XElement(ElementTessellate, Tessellate));
 
             if (AltitudeMode != _defaultAltitudeMode)
-                el.Add(new XElement(ElementAltitudeMode, EnumHelper.GetName(KmlNames.AltitudeModes, AltitudeMode)));
+                el.Add(new XElement(ElementAltitudeMode, EnumHelper.GetName(AltitudeModeNames.AltitudeModeNames2, AltitudeMode)));
 
-            el.Add(new XElement("coordinates", Coordinates.ToString()));
+            el.Add(new XElement("coordinates", Coordinates.Format()));
 
             return el;
         }

@@ -53,7 +53,7 @@ namespace SoldeVik.TelroDor.Internal
             if (el.IsEmpty)
                 return;
 
-            var els = el.Elements(Geometry2.KMLElementName).ToList();
+            var els = el.ChildElementsByName(Geometry2.ElementNames).ToList();
             foreach (var e in els)
             {
                 var geom = CreateInstance(e);

@@ -80,12 +80,12 @@ namespace SoldeVik.TelroDor.Internal
             base.ReadKml(el);
 
             string strAltitudeMode = el.GetString(ElementAltitudeMode);
-            AltitudeMode = EnumHelper.Parse<SoldeVik.KML.AltitudeMode>(KmlNames.AltitudeModes, strAltitudeMode, _defaultAltitudeMode);
+            AltitudeMode = EnumHelper.Parse<SoldeVik.KML.AltitudeMode>(AltitudeModeNames.AltitudeModeNames2, strAltitudeMode, _defaultAltitudeMode);
             bool? bInterpolate = el.GetNullableBoolean(ElementInterpolate);
             Interpolate = bInterpolate.HasValue ? bInterpolate.Value : _defaultInterpolate;
             this._Tracks = new List<KmlTrack>();
 
-            var elBooleanFields = el.Elements(KmlTrack.KMLElementName).ToList();
+            var elBooleanFields = el.ChildElementsByName(new List<string> { KmlTrack.TrackElementName }).ToList();
             foreach (var e in elBooleanFields)
             {
                 KmlTrack t = new KmlTrack();
@@ -97,7 +97,7 @@ namespace SoldeVik.TelroDor.Internal
         protected internal override XElement WriteKml()
         {
             XElement el = base.WriteKml();
-            el.Add(new XElement(ElementAltitudeMode, EnumHelper.GetName(KmlNames.AltitudeModes, AltitudeMode)));
+            el.Add(new XElement(ElementAltitudeMode, EnumHelper.GetName(AltitudeModeNames.AltitudeModeNames2, AltitudeMode)));
 
             el.Add(new XElement(ElementInterpolate, Interpolate));
 

@@ -5,5 +5,7 @@ namespace SoldeVik.TelroDor.Internal
     internal static class SharedInstanceHolder291
     {
         public static ArgumentException CreateArgumentException(string message, string paramName) => new ArgumentException(message, paramName);
+
+        public static ArgumentException ubj(string message, string paramName) => new ArgumentException(message, paramName);
     }
 }

@@ -1,0 +1,9 @@
+using System.Xml.Linq;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder0483
+    {
+        public static XElement uxb(KmlObject item) => item.WriteXml();
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder1883
+    {
+        public static string vhw(string value) => value.Trim();
+    }
+}

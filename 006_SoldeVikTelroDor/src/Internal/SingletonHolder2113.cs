@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder2113
+    {
+        public static void vjq(Coordinate coordinate, double value) => coordinate.X = value;
+    }
+}

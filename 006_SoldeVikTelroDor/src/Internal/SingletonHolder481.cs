@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder481
+    {
+        public static string pxo(string value) => value.Trim();
+    }
+}

@@ -1,0 +1,9 @@
+using System.Xml.Linq;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class XKml
+    {
+        public static XName GetExtendedElement(string name) => XName.Get(name);
+    }
+}

@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class XmlExtensions
+    {
+        extension(XObject)
+        {
+            public static bool HasElement(XElement element, string name) => element != null && element.Name.LocalName == name;
+
+            public static string GetSafeElementValue(XElement element, string name) => GetElementValue(element, name) ?? string.Empty;
+        }
+
+        public static XElement ElementByName(this XElement element, string name) => element?.Elements().FirstOrDefault(e => e.Name.LocalName == name);
+
+        public static IEnumerable<XElement> ChildElementsByName(this XElement element, List<string> names) => element.Elements().Where(e => names.Contains(e.Name.LocalName));
+
+        public static string GetElementValue(this XElement element, string name) => ElementByName(element, name)?.Value;
+
+        public static string GetString(this XElement element, string name) => GetElementValue(element, name) ?? string.Empty;
+
+        public static bool? GetNullableBoolean(this XElement element, string name)
+        {
+            var child = ElementByName(element, name);
+            return child == null ? null : (bool?)child;
+        }
+
+        public static string GetValue(this XAttribute attribute) => attribute.Value;
+
+        public static void AddElementIfNotNull(this XElement element, XElement child)
+        {
+            if (child != null)
+                element.Add(child);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Xml.Linq;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class XmlHelper
+    {
+        public static XAttribute TryGetAttribute(XElement element, string name) => element.Attribute(name);
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class bya
+    {
+        public static Coordinate qra() => new Coordinate();
+    }
+}
