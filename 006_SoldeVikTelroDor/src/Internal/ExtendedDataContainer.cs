@@ -49,14 +49,14 @@ namespace SoldeVik.TelroDor.Internal
 			foreach (XElement p in list)
 			{
 				SchemaData record = new SchemaData();
-				record.ReadXml(p);
+				record.LoadFromXml(p);
 				bool flag2 = SpatialReferenceStringChecker.IsNullOrEmpty(record.SchemaUrl);
 				if (!flag2)
 				{
-					bool flag3 = record.SimpleData == null || record.SimpleData.Count <= 0;
+					bool flag3 = record.SimpleDataItems == null || record.SimpleDataItems.Count <= 0;
 					if (flag3)
 					{
-						bool flag4 = record.SimpleArrayData == null || record.SimpleArrayData.Count <= 0;
+						bool flag4 = record.SimpleArrayItems == null || record.SimpleArrayItems.Count <= 0;
 						if (flag4)
 						{
 							continue;
@@ -95,7 +95,7 @@ namespace SoldeVik.TelroDor.Internal
 			{
 				foreach (NamedValue2 t in this.Details)
 				{
-					xelement.Add(t.ToXml());
+					xelement.Add(t.WriteXml());
 				}
 			}
 			return xelement;

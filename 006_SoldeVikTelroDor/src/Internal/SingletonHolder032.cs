@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder032
+    {
+        public static string ooy(NamedValue2 item) => item.Value;
+    }
+}

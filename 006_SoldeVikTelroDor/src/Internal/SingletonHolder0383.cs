@@ -1,0 +1,9 @@
+using System.Xml.Linq;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder0383
+    {
+        public static bool uwh(XElement element, string name) => element.Name.LocalName == name;
+    }
+}
