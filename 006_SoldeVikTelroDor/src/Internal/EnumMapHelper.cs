@@ -11,5 +11,7 @@ namespace SoldeVik.TelroDor.Internal
                 return pair.Key;
             return defaultKey;
         }
+
+        public static T FindKey<T>(this Dictionary<T, string> map, string name, T defaultKey) => GetKeyOrDefault(map, name, defaultKey);
     }
 }

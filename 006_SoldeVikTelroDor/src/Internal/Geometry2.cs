@@ -50,7 +50,5 @@ namespace SoldeVik.TelroDor.Internal
         internal void Read(XElement source) => ReadXml(source);
 
         internal XElement Write() => WriteXml();
-
-        internal XElement ToXml() => WriteXml();
     }
 }

@@ -95,7 +95,7 @@ namespace SoldeVik.TelroDor.Internal
             // Let's now move onto the simple / common elements
 
             string altitudeMode = groundOverlayElement.ParseKmlElementForDouble(sKmlDefaultAltitudeMode);
-            AltitudeMode = KmlEnumConverter.FromKmlName<AltitudeMode>(AltitudeModeNames.AltitudeModeNames2, altitudeMode, eKmlDefaultAltitudeMode);
+            AltitudeMode = EnumHelper.Parse<AltitudeMode>(AltitudeModeNames.AltitudeModeNames2, altitudeMode, eKmlDefaultAltitudeMode);
 
             XElement xelementLatLonBox = groundOverlayElement.Element(LatLonBox.LatLonBoxTag);
             if (xelementLatLonBox != null)
@@ -137,7 +137,7 @@ namespace SoldeVik.TelroDor.Internal
             // Let's now move onto the simple / common elements
             if (eGroundOverlayAltitudeMode != AltitudeMode.ClampToGround)
             {
-                string altitudeMode = KmlEnumConverter.ToKmlName(AltitudeModeNames.AltitudeModeNames2, AltitudeMode);
+                string altitudeMode = EnumHelper.GetName(AltitudeModeNames.AltitudeModeNames2, AltitudeMode);
 #pragma warning disable IDE0017
                 XElement xelementAltitudeMode = new XElement(StringDecoder.Decode("⨂ɸ㜷ꋛᱢ殜赘ꨓᡟꗇ쏣໥ᤞ㐅퟿더㎬䈌섷่蜖️⴫ᘽ偣貮븰椨㯺嗌騗䋳寧ꫯ㦯랞ũӈ场㵱䚸☶穪ᔋ솑", 58826),
                             altitudeMode);

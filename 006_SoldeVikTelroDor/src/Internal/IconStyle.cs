@@ -131,7 +131,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public bool HasValues()
         {
-            if (base.OwnerStyle == null)
+            if (base.ColorValue == null)
                 return true;
 
             // <scale>
@@ -151,9 +151,9 @@ namespace SoldeVik.TelroDor.Internal
 
         public void MergeFrom(IconStyle s)
         {
-            if (base.OwnerStyle == null)
+            if (base.ColorValue == null)
             {
-                base.OwnerStyle = s.OwnerStyle;
+                base.ColorValue = s.ColorValue;
             }
 
 
@@ -200,7 +200,7 @@ namespace SoldeVik.TelroDor.Internal
             // <heading>
             float heading = this._heading.GetValueOrDefault(DefaultHeading);
 
-            if (base.OwnerStyle != null ? !base.OwnerStyle.Equals(s.OwnerStyle) : s.OwnerStyle != null)
+            if (base.ColorValue != null ? !base.ColorValue.Equals(s.ColorValue) : s.ColorValue != null)
             {
                 return false;
             }

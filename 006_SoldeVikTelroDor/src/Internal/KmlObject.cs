@@ -12,6 +12,10 @@ namespace SoldeVik.TelroDor.Internal
 
         protected abstract string ElementName { get; }
 
+        internal string TagName => ElementName;
+
+        internal XElement ToXml() => WriteXml();
+
         protected KmlObject()
         {
         }

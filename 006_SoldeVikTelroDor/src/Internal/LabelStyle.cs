@@ -76,7 +76,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public bool HasValues()
         {
-            if (base.OwnerStyle == null)
+            if (base.ColorValue == null)
                 return true;
 
             // <scale>
@@ -89,9 +89,9 @@ namespace SoldeVik.TelroDor.Internal
 
         public void MergeFrom(LabelStyle s)
         {
-            if (base.OwnerStyle == null)
+            if (base.ColorValue == null)
             {
-                base.OwnerStyle = s.OwnerStyle;
+                base.ColorValue = s.ColorValue;
             }
 
 
@@ -117,7 +117,7 @@ namespace SoldeVik.TelroDor.Internal
             // <scale>
             float scale = this._scale.GetValueOrDefault(DefaultScale);
 
-            if (base.OwnerStyle != null ? !base.OwnerStyle.Equals(s.OwnerStyle) : s.OwnerStyle != null)
+            if (base.ColorValue != null ? !base.ColorValue.Equals(s.ColorValue) : s.ColorValue != null)
             {
                 return false;
             }

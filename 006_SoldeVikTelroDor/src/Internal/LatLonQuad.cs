@@ -26,9 +26,9 @@ namespace SoldeVik.TelroDor.Internal
         protected internal void ReadXml(XElement latlonQuadElement)
         {
             if (latlonQuadElement == null) throw ExceptionFactory.CreateArgumentNull(StringDecoder.Decode("", 62787));
-            string coordinateValues = latlonQuadElement.ParseKmlElementForDouble(CoordinateCollection.KmlCoordinateSchemaSelector);
+            string coordinateValues = latlonQuadElement.ParseKmlElementForDouble(CoordinateCollection.CoordinatesElementName);
             Coordinates = new CoordinateCollection();
-            Coordinates.Parse(coordinateValues);
+            Coordinates.ParseCoordinates(coordinateValues);
         }
 
         /// <summary>

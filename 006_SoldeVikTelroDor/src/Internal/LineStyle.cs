@@ -75,7 +75,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public bool HasValues()
         {
-            if (base.OwnerStyle == null)
+            if (base.ColorValue == null)
                 return true;
 
             // <width>
@@ -88,9 +88,9 @@ namespace SoldeVik.TelroDor.Internal
 
         public void MergeFrom(LineStyle s)
         {
-            if (base.OwnerStyle == null)
+            if (base.ColorValue == null)
             {
-                base.OwnerStyle = s.OwnerStyle;
+                base.ColorValue = s.ColorValue;
             }
 
 
@@ -116,7 +116,7 @@ namespace SoldeVik.TelroDor.Internal
             // <width>
             float width = this._width.GetValueOrDefault(DefaultWidth);
 
-            if (base.OwnerStyle != null ? !base.OwnerStyle.Equals(s.OwnerStyle) : s.OwnerStyle != null)
+            if (base.ColorValue != null ? !base.ColorValue.Equals(s.ColorValue) : s.ColorValue != null)
             {
                 return false;
             }

@@ -54,7 +54,7 @@ namespace SoldeVik.TelroDor.Internal
             if (!kmlName.IsNullOrEmpty())
             {
                 Color = new ColorStyle.Color();
-                Color.ColorName = kmlName;
+                Color.ParseHex(kmlName);
             }
 
             int? drawOrder = source.GetNullableIntValue(DrawOrderProperty);
@@ -67,7 +67,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             var xml = base.WriteXml();
             if (Color != null)
-                xml.Add(new XElement(@ColorProperty, Color.ColorName));
+                xml.Add(new XElement(@ColorProperty, Color.ToHexString()));
             xml.Add(new XElement(@DrawOrderProperty, (object)DrawOrder));
 
             xml.Add(Icon.ToXml());

@@ -108,7 +108,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public bool HasValues()
         {
-            if (base.OwnerStyle == null)
+            if (base.ColorValue == null)
                 return true;
 
             // <fill>
@@ -125,9 +125,9 @@ namespace SoldeVik.TelroDor.Internal
 
         public void MergeFrom(PolyStyle s)
         {
-            if (base.OwnerStyle == null)
+            if (base.ColorValue == null)
             {
-                base.OwnerStyle = s.OwnerStyle;
+                base.ColorValue = s.ColorValue;
             }
 
 
@@ -165,7 +165,7 @@ namespace SoldeVik.TelroDor.Internal
             // <outline>
             bool outline = this._outline.GetValueOrDefault(DefaultOutline);
 
-            if (base.OwnerStyle != null ? !base.OwnerStyle.Equals(s.OwnerStyle) : s.OwnerStyle != null)
+            if (base.ColorValue != null ? !base.ColorValue.Equals(s.ColorValue) : s.ColorValue != null)
             {
                 return false;
             }

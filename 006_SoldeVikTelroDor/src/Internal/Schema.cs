@@ -73,7 +73,7 @@ namespace SoldeVik.TelroDor.Internal
                 Parent = string.Empty;
             }
 
-            var list = sourceCopy.ChildElementsByName(new[] { SimpleField.xmlName, SimpleField.ArrayXmlName }).ToList();
+            var list = sourceCopy.ChildElementsByName(new[] { SimpleField.SimpleFieldElementName, SimpleField.SimpleArrayFieldElementName }).ToList();
 
             XElement element;
             var enumerator = list.GetEnumerator();
@@ -84,8 +84,8 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     element = enumerator.Current;
                     data = new SimpleField();
-                    data.ParseFromXml(element);
-                    if (data.Type != null && !data.Name.IsNullOrEmpty())
+                    data.LoadFromXml(element);
+                    if (data.FieldType != null && !data.Name.IsNullOrEmpty())
                     {
                         Fields.Add(data);
                     }

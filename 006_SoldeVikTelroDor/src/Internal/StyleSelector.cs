@@ -45,7 +45,7 @@ namespace SoldeVik.TelroDor.Internal
             var styleMap = this as StyleMap2;
             if (styleMap != null)
             {
-                var pair = styleMap.Pairs.FirstOrDefault(q => q.Key == StyleMap.StyleMapKey.Normal);
+                var pair = styleMap.Styles.FirstOrDefault(q => q.Key == StyleMap.StyleMapKey.Normal);
                 if (pair != null)
                     return pair.Style;
             }

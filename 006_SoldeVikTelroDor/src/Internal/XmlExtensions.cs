@@ -15,7 +15,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public static XElement ElementByName(this XElement element, string name) => element?.Elements().FirstOrDefault(e => e.Name.LocalName == name);
 
-        public static IEnumerable<XElement> ChildElementsByName(this XElement element, List<string> names) => element.Elements().Where(e => names.Contains(e.Name.LocalName));
+        public static IEnumerable<XElement> ChildElementsByName(this XElement element, IEnumerable<string> names) => element.Elements().Where(e => names.Contains(e.Name.LocalName));
 
         public static string GetElementValue(this XElement element, string name) => ElementByName(element, name)?.Value;
 
@@ -33,6 +33,34 @@ namespace SoldeVik.TelroDor.Internal
         {
             if (child != null)
                 element.Add(child);
+        }
+
+        public static float? XmlReadNullableFloat(this XElement element, string name)
+        {
+            var child = ElementByName(element, name);
+            return child == null ? null : (float?)child;
+        }
+
+        public static bool? XmlReadNullableBool(this XElement element, string name) => GetNullableBoolean(element, name);
+
+        public static T XmlReadChild<T>(this XElement element, string name) where T : KmlObject, new() => KmlReader.ReadElement<T>(element, name);
+
+        public static T FirstChildElement<T>(this XElement element, string name = null) where T : KmlObject, new() => KmlReader.ReadElement<T>(element, name ?? new T().TagName);
+
+        public static string ParseKmlElementForDouble(this XElement element, string name) => GetElementValue(element, name);
+
+        public static double? ParseKmlElementForOptionalDouble(this XElement element, string name)
+        {
+            var child = ElementByName(element, name);
+            return child == null ? null : (double?)child;
+        }
+
+        public static int? ParseKmlElementForOptionalInt(this XElement element, string name) => GetNullableIntValue(element, name);
+
+        public static int? GetNullableIntValue(this XElement element, string name)
+        {
+            var child = ElementByName(element, name);
+            return child == null ? null : (int?)child;
         }
     }
 }
