@@ -1,3 +1,4 @@
+using System;
 using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor;

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 namespace SoldeVik.TelroDor.Internal;
 
 internal static class ArrayExtensions

@@ -1,3 +1,4 @@
+using System;
 namespace SoldeVik.TelroDor.Internal;
 
 internal static class ByteFormatter

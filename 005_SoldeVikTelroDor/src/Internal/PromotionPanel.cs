@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.Serialization.Json;
 using System.Windows.Interop;
 

@@ -1,3 +1,5 @@
+using System;
+using System.Threading.Tasks;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Resources;
