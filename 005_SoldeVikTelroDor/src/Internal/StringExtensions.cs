@@ -9,6 +9,8 @@ namespace SoldeVik.TelroDor.Internal
         public static bool EqualsIgnoreCase(this string input, string other)
             => string.Equals(input, other, StringComparison.OrdinalIgnoreCase);
 
+        public static bool IsNullOrWhiteSpace(this string? input) => string.IsNullOrWhiteSpace(input);
+
         /// <summary>
         /// Split a string using a char token into prefix and suffix substrings
         /// </summary>

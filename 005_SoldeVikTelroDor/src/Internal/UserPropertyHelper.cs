@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using System.Collections;
 using System.DirectoryServices;
 using System.Security.Principal;
