@@ -9,8 +9,8 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Windows.Media.Imaging;
-using SoldeVik.TelroDor.Tools.MapNotes;
-using SoldeVik.TelroDor.Tools.Notifications;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.ArcGISPro.Notifications;
 using SoldeVik.TelroDor.Tools.Settings;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.Core;
@@ -21,7 +21,7 @@ using SoldeVik.TelroDor.Utilities;
 
 namespace SoldeVik.TelroDor.ArcGISPro
 {
-  public sealed partial class TelroDorModule : Module
+  public sealed partial class TelroDorModule : ArcGIS.Desktop.Framework.Contracts.Module
   {
     #region MapOrScene Tool IDs
 
@@ -106,7 +106,7 @@ namespace SoldeVik.TelroDor.ArcGISPro
 
     static Version GetVersionData()
     {
-      var version = typeof(Module).Assembly.GetName().Version;
+      var version = typeof(ArcGIS.Desktop.Framework.Contracts.Module).Assembly.GetName().Version;
 
       return new Version(version.Major, version.Minor, 0, 0);
     }

@@ -12,12 +12,22 @@ namespace ArcGIS.Desktop.Core {
 			return File.Exists(path);
 		}
 
+		public static Project Current { get; private set; }
+
+		public string Name { get; private set; }
+
+		public string Home { get; private set; }
+
 		public static Task<Project> OpenAsync(string path) {
 			_recentProjects.Add(path);
-			return Task.FromResult(new Project());
+			Current = new Project { Name = Path.GetFileNameWithoutExtension(path), Home = Path.GetDirectoryName(path) };
+			return Task.FromResult(Current);
 		}
 
-		public static Task<Project> CreateAsync(CreateProjectSettings settings) => Task.FromResult(new Project());
+		public static Task<Project> CreateAsync(CreateProjectSettings settings) {
+			Current = new Project { Name = settings.Name, Home = settings.CreateNewProjectFolder && settings.LocationPath != null && settings.Name != null ? Path.Combine(settings.LocationPath, settings.Name) : settings.LocationPath };
+			return Task.FromResult(Current);
+		}
 
 		public static void RemoveRecentProject(string path) => _recentProjects.Remove(path);
 

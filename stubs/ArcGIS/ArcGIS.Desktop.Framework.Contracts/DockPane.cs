@@ -1,6 +1,41 @@
-// Stand-in for the GIS host's SDK: the base class of a dock pane.
+// Stand-in for the GIS host's SDK: the base class of a dock pane: shown, hidden and activated through the host's dock pane manager.
+using System.Threading.Tasks;
+using System.Windows.Controls;
+using ArcGIS.Desktop.Framework;
+
 namespace ArcGIS.Desktop.Framework.Contracts {
 	public abstract class DockPane {
 		public bool IsVisible { get; set; }
+
+		public virtual OperationManager OperationManager => null;
+
+		public Control Content { get; private set; }
+
+		public void Activate(bool focus = false) {
+			Content ??= OnCreateContent();
+			IsVisible = true;
+			OnShow(true);
+		}
+
+		public void Hide() {
+			IsVisible = false;
+			OnShow(false);
+			OnHidden();
+		}
+
+		protected virtual Control OnCreateContent() => null;
+
+		protected virtual void OnShow(bool isVisible) {
+		}
+
+		protected virtual void OnHidden() {
+		}
+
+		protected virtual void OnHelpRequested() {
+		}
+
+		protected virtual Task InitializeAsync() => Task.CompletedTask;
+
+		protected virtual Task UninitializeAsync() => Task.CompletedTask;
 	}
 }

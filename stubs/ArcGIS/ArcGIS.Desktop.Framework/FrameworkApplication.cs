@@ -18,6 +18,10 @@ namespace ArcGIS.Desktop.Framework {
 
 		public static PaneCollection Panes { get; } = new PaneCollection();
 
+		internal static List<Notification> Notifications { get; } = new List<Notification>();
+
+		public static void AddNotification(Notification notification) => Notifications.Add(notification);
+
 		public static Module FindModule(string id) => _modules.TryGetValue(id, out var module) ? module : null;
 
 		/// <summary>

@@ -7,6 +7,8 @@ namespace ArcGIS.Desktop.Framework {
 
 		public bool Contains(string stateId) => _active.Contains(stateId);
 
+		public void Activate(string stateId) => _active.Add(stateId);
+
 		public void Deactivate(string stateId) => _active.Remove(stateId);
 	}
 }

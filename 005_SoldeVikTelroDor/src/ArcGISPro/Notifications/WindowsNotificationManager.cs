@@ -30,7 +30,7 @@ namespace SoldeVik.TelroDor.ArcGISPro.Notifications {
                 bool playAlert = true;
 
                 if(ToastNotificationManagerCompat.CreateToastNotifier().Setting != Windows.UI.Notifications.NotificationSetting.Enabled
-                    || ToastNotificationManagerCompat.CreateToastNotifier().Setting == Windows.UI.Notifications.NotificationSetting.DisabledInPolicy) {
+                    || ToastNotificationManagerCompat.CreateToastNotifier().Setting == Windows.UI.Notifications.NotificationSetting.DisabledByGroupPolicy) {
 
                     playAlert = false;
 

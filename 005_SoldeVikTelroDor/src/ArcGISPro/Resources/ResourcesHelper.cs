@@ -1,7 +1,7 @@
 using System;
 using System.Reflection;
 using ArcGIS.Desktop.Framework;
-using SoldeVik.TelroDor.Core.Utils;
+using SoldeVik.TelroDor.Utilities;
 
 namespace SoldeVik.TelroDor.ArcGISPro.Resources
 {
