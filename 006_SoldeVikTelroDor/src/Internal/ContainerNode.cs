@@ -29,6 +29,10 @@ namespace SoldeVik.TelroDor.Internal
 			}
 		}
 
+		internal void ReadFeatureXml(XElement element) => base.ReadXml(element);
+
+		internal XElement WriteFeatureXml() => base.WriteXml();
+
 		public void Add(KmlFeature feature)
 		{
 			if (feature == null)
@@ -65,7 +69,7 @@ namespace SoldeVik.TelroDor.Internal
 			{
 				return;
 			}
-			List<Schema> schemas = SingletonHolder2013.viw(this);
+			List<Schema> schemas = FindRootStyles(this);
 			IEnumerable<string> schemaNames = Enumerable.Select(schemas, (Schema schema) => SingletonHolder2103.vjo(schema));
 			List<XElement> featureElements = Enumerable.ToList(SingletonHolder1483.veu(element, Enumerable.ToList(Enumerable.Union(KmlFeature.KnownNames, schemaNames))));
 			List<KmlFeature> list;

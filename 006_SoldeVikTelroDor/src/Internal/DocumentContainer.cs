@@ -55,6 +55,10 @@ namespace SoldeVik.TelroDor.Internal
 			}
 		}
 
+		internal void ReadContainerXml(XElement element) => base.ReadXml(element);
+
+		internal XElement WriteContainerXml() => base.WriteXml();
+
 		protected override string ElementName
 		{
 			get

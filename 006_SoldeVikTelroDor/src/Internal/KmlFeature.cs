@@ -336,7 +336,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             get
             {
-                return this.ExtendedData != null && this.ExtendedData.SchemaData?.Count > 0;
+                return this.ExtendedData != null && this.ExtendedData.Records?.Count > 0;
             }
         }
 
@@ -347,7 +347,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             get
             {
-                return this.ExtendedData != null && this.ExtendedData.Data?.Count > 0;
+                return this.ExtendedData != null && this.ExtendedData.Details?.Count > 0;
             }
         }
 
@@ -425,7 +425,7 @@ namespace SoldeVik.TelroDor.Internal
             this.Styles = new List<StyleSelector>(styleElements.Count);
             foreach (XElement styleElement in styleElements)
             {
-                StyleSelector selector = StyleSelector.FromXml(styleElement);
+                StyleSelector selector = StyleSelector.ParseStyleSelector(styleElement);
                 if (selector != null)
                 {
                     this.Styles.Add(selector);
@@ -435,12 +435,12 @@ namespace SoldeVik.TelroDor.Internal
             var element = inXMLDocument.GetFirstElement(TimePrimitive.ElementNames);
             if (element != null)
             {
-                this.Style = TimePrimitive.FromXml(element);
+                this.Style = TimePrimitive.ParseTimePrimitive(element);
             }
 
             if (this.Region != null)
             {
-                List<SimpleField> fields = this.Region.SimpleFields;
+                List<SimpleField> fields = this.Region.Fields;
                 this.Features = new List<SimpleData>(fields.Count);
                 foreach (SimpleField field in fields)
                 {
@@ -455,7 +455,7 @@ namespace SoldeVik.TelroDor.Internal
                 }
             }
 
-            XElement inXMLElementD = inXMLDocument.Element(ExtendedDataContainer.XmlTag);
+            XElement inXMLElementD = inXMLDocument.Element(ExtendedDataContainer.ElementName);
             if (inXMLElementD != null)
             {
                 this.ExtendedData = new ExtendedDataContainer();
@@ -517,13 +517,13 @@ namespace SoldeVik.TelroDor.Internal
             {
                 foreach (SimpleData data in this.Features)
                 {
-                    element.Add(data.WriteXml());
+                    element.Add(data.ToXml());
                 }
             }
 
             if (this.HasMinZoom || this.HasMaxZoom)
             {
-                element.Add(this.ExtendedData.WriteXml());
+                element.Add(this.ExtendedData.ToXml());
             }
 
             return element;
@@ -545,7 +545,7 @@ namespace SoldeVik.TelroDor.Internal
 
             if (document != null)
             {
-                return document.Schemas;
+                return document.Documents;
             }
 
             return new List<Schema>();
@@ -579,21 +579,21 @@ namespace SoldeVik.TelroDor.Internal
                     {
                         if (inSourceElement.Name.LocalName == schema.Name)
                         {
-                            if (schema.ParentName == "Document")
+                            if (schema.Parent == "Document")
                             {
                                 retFeature = new DocumentContainer(inFeature);
                             }
-                            else if (schema.ParentName == KmlFolder.FolderElement)
+                            else if (schema.Parent == KmlFolder.FolderElement)
                             {
                                 retFeature = new KmlFolder(inFeature);
                             }
-                            else if (schema.ParentName == "Placemark")
+                            else if (schema.Parent == "Placemark")
                             {
                                 Placemark placemark = new Placemark(inFeature);
-                                placemark.Schema = schema;
+                                placemark.Region = schema;
                                 retFeature = placemark;
                             }
-                            else if (schema.ParentName == "NetworkLink")
+                            else if (schema.Parent == "NetworkLink")
                             {
                                 retFeature = new NetworkLink(inFeature);
                             }

@@ -16,6 +16,8 @@ namespace SoldeVik.TelroDor.Internal
 
         internal XElement ToXml() => WriteXml();
 
+        internal static XName GetXName(string name) => XKml.GetExtendedElement(name);
+
         protected KmlObject()
         {
         }

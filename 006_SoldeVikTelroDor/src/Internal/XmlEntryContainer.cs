@@ -23,7 +23,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 return owner;
             }
-            private set
+            internal set
             {
                 owner = value;
             }

@@ -62,5 +62,13 @@ namespace SoldeVik.TelroDor.Internal
             var child = ElementByName(element, name);
             return child == null ? null : (int?)child;
         }
+
+        public static string GetElementStringValue(this XElement element, string name) => GetElementValue(element, name);
+
+        public static bool? GetElementBooleanValue(this XElement element, string name) => GetNullableBoolean(element, name);
+
+        public static IEnumerable<XElement> GetElements(this XElement element, IEnumerable<string> names) => ChildElementsByName(element, names);
+
+        public static XElement GetFirstElement(this XElement element, IEnumerable<string> names) => ChildElementsByName(element, names).FirstOrDefault();
     }
 }

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class DocumentContainerFactory
+    {
+        public static DocumentContainer Create() => new DocumentContainer();
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class EnumeratorDisposer
+    {
+        public static void nfj(IDisposable item) => item.Dispose();
+    }
+}

@@ -1,0 +1,6 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal interface IFeatureSet
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal interface INamedCollection
+    {
+        IReadOnlyList<KmlFeature> Entries { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class KmlFeatureReader
+    {
+        public static IReadOnlyList<KmlFeature> GetChildren(ContainerNode node) => node.Children;
+    }
+}

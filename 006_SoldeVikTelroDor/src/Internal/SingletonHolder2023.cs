@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder2023
+    {
+        public static NetworkLink viy() => new NetworkLink();
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder2063
+    {
+        public static Link vjg(NetworkLink link) => link.LinkTarget;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SourceReader
+    {
+        public static string oht(FileDownloader downloader) => downloader.TargetPath;
+    }
+}
