@@ -7,6 +7,12 @@ namespace ArcGIS.Desktop.Framework.Contracts {
 	public abstract class DockPane {
 		public bool IsVisible { get; set; }
 
+		public string Caption { get; set; }
+
+		public string TooltipHeading { get; set; }
+
+		public DockPaneState DockState { get; set; } = DockPaneState.Hidden;
+
 		public virtual OperationManager OperationManager => null;
 
 		public Control Content { get; private set; }
@@ -14,16 +20,22 @@ namespace ArcGIS.Desktop.Framework.Contracts {
 		public void Activate(bool focus = false) {
 			Content ??= OnCreateContent();
 			IsVisible = true;
+			DockState = DockPaneState.Group;
 			OnShow(true);
+			OnActivate(true);
 		}
 
 		public void Hide() {
 			IsVisible = false;
+			DockState = DockPaneState.Hidden;
 			OnShow(false);
 			OnHidden();
 		}
 
 		protected virtual Control OnCreateContent() => null;
+
+		protected virtual void OnActivate(bool isActive) {
+		}
 
 		protected virtual void OnShow(bool isVisible) {
 		}

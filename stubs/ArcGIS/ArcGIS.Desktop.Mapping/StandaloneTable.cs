@@ -1,5 +1,37 @@
-// Stand-in for the GIS host's SDK: a table of a map.
+// Stand-in for the GIS host's SDK: a table of a map: its definition queries and selection count are held.
+using System.Collections.Generic;
+using System.Linq;
+
 namespace ArcGIS.Desktop.Mapping {
 	public class StandaloneTable : MapMember {
+		private readonly List<DefinitionQuery> _definitionQueries = new List<DefinitionQuery>();
+
+		public IReadOnlyList<DefinitionQuery> DefinitionQueries => _definitionQueries;
+
+		public DefinitionQuery ActiveDefinitionQuery { get; private set; }
+
+		public int SelectionCount { get; set; }
+
+		public IReadOnlyList<DefinitionQuery> GetDefinitionQueries() => _definitionQueries;
+
+		public void SetDefinitionQueries(IEnumerable<DefinitionQuery> definitionQueries) {
+			_definitionQueries.Clear();
+			_definitionQueries.AddRange(definitionQueries);
+			if(ActiveDefinitionQuery != null && !_definitionQueries.Contains(ActiveDefinitionQuery))
+				ActiveDefinitionQuery = null;
+		}
+
+		public void RemoveAllDefinitionQueries() {
+			_definitionQueries.Clear();
+			ActiveDefinitionQuery = null;
+		}
+
+		public void SetActiveDefinitionQuery(string definitionQueryName) => ActiveDefinitionQuery = _definitionQueries.FirstOrDefault(query => query.Name == definitionQueryName);
+
+		public void InsertDefinitionQuery(DefinitionQuery definitionQuery, bool makeDefault = true) {
+			_definitionQueries.Add(definitionQuery);
+			if(makeDefault)
+				ActiveDefinitionQuery = definitionQuery;
+		}
 	}
 }

@@ -1,0 +1,12 @@
+// Stand-in for the GIS host's SDK: which property of a map member a contents view flags.
+namespace ArcGIS.Desktop.Internal.Mapping.TOC {
+	public enum MapMemberEventHint {
+		None = 0,
+		Name = 1,
+		Visibility = 2,
+		Selectable = 3,
+		Editable = 4,
+		Snappable = 5,
+		DefinitionQuery = 6
+	}
+}
