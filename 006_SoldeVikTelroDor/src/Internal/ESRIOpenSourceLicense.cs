@@ -295,6 +295,8 @@ namespace SoldeVik.TelroDor.Internal
             get => _index;
             set => _index = value;
         }
+
+        EnvelopeBounds IHasSettings.Settings => _owner;
     }
     #endregion
 }

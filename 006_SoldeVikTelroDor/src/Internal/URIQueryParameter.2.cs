@@ -99,7 +99,7 @@ namespace SoldeVik.TelroDor.Internal
             _points = points;
         }
 
-        public override Stage ShapeType { get { return Stage.MultiPoint; } }
+        public override Stage ShapeType { get { return Stage.Multipoint; } }
         public override int PointCount { get { return _points.Length; } }
         public override Point[] Points { get { return _points; } }
     }
