@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using SoldeVik.TelroDor.Internal;
+using Dataset = SoldeVik.TelroDor.Internal.Dataset;
 using static SoldeVik.TelroDor.GPX.Conversion;
 
 namespace SoldeVik.TelroDor.Plugin

@@ -3,6 +3,7 @@ using ArcGIS.Core.Data.PluginDatastore;
 using ArcGIS.Core.Geometry;
 using SoldeVik.TelroDor.GPX;
 using SoldeVik.TelroDor.Internal;
+using Dataset = SoldeVik.TelroDor.Internal.Dataset;
 using System;
 using System.Collections.Generic;
 using System.Linq;

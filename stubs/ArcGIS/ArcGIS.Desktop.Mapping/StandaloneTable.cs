@@ -1,9 +1,18 @@
-// Stand-in for the GIS host's SDK: a table of a map: its definition queries and selection count are held.
+// Stand-in for the GIS host's SDK: a table of a map: its table, definition queries and selection count are held.
 using System.Collections.Generic;
 using System.Linq;
+using ArcGIS.Core.Data;
 
 namespace ArcGIS.Desktop.Mapping {
-	public class StandaloneTable : MapMember {
+	public class StandaloneTable : MapMember, IDisplayTable {
+		private readonly Table _table;
+
+		public StandaloneTable(Table table = null) {
+			_table = table;
+		}
+
+		public Table GetTable() => _table;
+
 		private readonly List<DefinitionQuery> _definitionQueries = new List<DefinitionQuery>();
 
 		public IReadOnlyList<DefinitionQuery> DefinitionQueries => _definitionQueries;

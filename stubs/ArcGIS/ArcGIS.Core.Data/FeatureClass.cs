@@ -1,0 +1,11 @@
+// Stand-in for the GIS host's SDK: a feature class: a table whose rows are features.
+namespace ArcGIS.Core.Data {
+	public class FeatureClass : Table {
+		public FeatureClass(Datastore datastore, FeatureClassDefinition definition) : base(datastore, definition) {
+		}
+
+		public new FeatureClassDefinition GetDefinition() => (FeatureClassDefinition)base.GetDefinition();
+
+		protected override Row NewRow(object[] values) => new Feature(this, values);
+	}
+}

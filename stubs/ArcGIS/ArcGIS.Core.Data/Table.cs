@@ -1,0 +1,57 @@
+// Stand-in for the GIS host's SDK: a table: the rows put in are held; a search iterates those that pass the filter's object ids (a where clause isn't evaluated).
+using System.Collections.Generic;
+using System.Linq;
+
+namespace ArcGIS.Core.Data {
+	public class Table : Dataset {
+		private readonly TableDefinition _definition;
+		private readonly List<Row> _rows = new List<Row>();
+		private long _nextObjectID = 1;
+
+		public Table(Datastore datastore, TableDefinition definition) : base(datastore) {
+			_definition = definition;
+		}
+
+		internal IEnumerable<Row> Rows => _rows;
+
+		public override string GetName() => _definition.GetName();
+
+		public TableDefinition GetDefinition() => _definition;
+
+		protected virtual Row NewRow(object[] values) => new Row(this, values);
+
+		private IEnumerable<Row> Filter(QueryFilter queryFilter) => queryFilter == null || queryFilter.ObjectIDs == null || queryFilter.ObjectIDs.Count == 0 ? _rows : _rows.Where(row => queryFilter.ObjectIDs.Contains(row.GetObjectID()));
+
+		public RowCursor Search(QueryFilter queryFilter = null, bool useRecyclingCursor = true) => new RowCursor(Filter(queryFilter).ToList());
+
+		public long GetCount(QueryFilter queryFilter = null) => Filter(queryFilter).Count();
+
+		public Selection Select(QueryFilter queryFilter = null, SelectionType selectionType = SelectionType.ObjectID, SelectionOption selectionOption = SelectionOption.Normal) {
+			var rows = Filter(queryFilter);
+			if(selectionOption == SelectionOption.Empty)
+				rows = Enumerable.Empty<Row>();
+			else if(selectionOption == SelectionOption.OnlyOne)
+				rows = rows.Take(1);
+			return new Selection(this, rows.Select(row => row.GetObjectID()).ToList());
+		}
+
+		public RowBuffer CreateRowBuffer() => new RowBuffer(_definition);
+
+		public Row CreateRow(RowBuffer rowBuffer) {
+			var values = (object[])rowBuffer.Values.Clone();
+			var oidIndex = _definition.GetFields().ToList().FindIndex(field => field.FieldType == FieldType.OID);
+			if(oidIndex >= 0)
+				values[oidIndex] = _nextObjectID++;
+			var row = NewRow(values);
+			_rows.Add(row);
+			return row;
+		}
+
+		internal void Store(Row row) {
+			if(!_rows.Contains(row))
+				_rows.Add(row);
+		}
+
+		internal void Delete(Row row) => _rows.Remove(row);
+	}
+}

@@ -1,0 +1,65 @@
+// Stand-in for the GIS host's SDK: an edit operation: the callbacks queued are run, in order, when it executes.
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using ArcGIS.Core.Data;
+
+namespace ArcGIS.Desktop.Editing {
+	public sealed class EditOperation {
+		public interface IEditContext {
+			void Invalidate(Dataset dataset);
+		}
+
+		private sealed class EditContext : IEditContext {
+			public void Invalidate(Dataset dataset) {
+			}
+		}
+
+		private readonly List<Action<IEditContext>> _callbacks = new List<Action<IEditContext>>();
+		private bool _aborted;
+
+		public string Name { get; set; }
+
+		public string ProgressMessage { get; set; }
+
+		public string ErrorMessage { get; set; }
+
+		public bool ShowProgressor { get; set; }
+
+		public bool SelectNewFeatures { get; set; }
+
+		public bool SelectModifiedFeatures { get; set; }
+
+		public EditOperationType EditOperationType { get; set; }
+
+		public bool IsEmpty => _callbacks.Count == 0;
+
+		public bool IsSucceeded { get; private set; }
+
+		public void Callback(Action<IEditContext> action, params Dataset[] datasetsToEdit) => _callbacks.Add(action);
+
+		public void Abort(string errorMessage = null) {
+			_aborted = true;
+			ErrorMessage = errorMessage ?? ErrorMessage;
+		}
+
+		public bool Execute() {
+			var context = new EditContext();
+			try {
+				foreach(var callback in _callbacks) {
+					if(_aborted)
+						break;
+					callback(context);
+				}
+				IsSucceeded = !_aborted;
+			}
+			catch(Exception ex) {
+				ErrorMessage = ex.Message;
+				IsSucceeded = false;
+			}
+			return IsSucceeded;
+		}
+
+		public Task<bool> ExecuteAsync() => Task.Run(Execute);
+	}
+}
