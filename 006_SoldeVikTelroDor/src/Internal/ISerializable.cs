@@ -8,5 +8,7 @@ namespace SoldeVik.TelroDor.Internal
     internal interface ISerializable
     {
         void Deserialize(BinaryReader reader, int count);
+
+        void DeserializeFooter(BinaryReader reader);
     }
 }

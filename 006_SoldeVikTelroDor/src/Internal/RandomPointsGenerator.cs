@@ -66,7 +66,7 @@ namespace SoldeVik.TelroDor.Internal
 
             BinaryReader reader = SingletonHolder4082.CreateReader(ByteUtil.ToStream(x));
             ISerializable result = SharedInstanceHolder025.CreateInstance(b) as ISerializable;
-            result.Read(reader);
+            result.DeserializeFooter(reader);
 
             return result;
         }

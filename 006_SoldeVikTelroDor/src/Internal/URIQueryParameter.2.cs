@@ -150,7 +150,7 @@ namespace SoldeVik.TelroDor.Internal
                 BinaryWriter writer = new BinaryWriter(stream);
                 try
                 {
-                    writer.WriteShapeBinary(this);
+                    writer.WriteEntry(this);
                     return stream.ToArray();
                 }
                 finally
@@ -304,7 +304,7 @@ namespace SoldeVik.TelroDor.Internal
                 BinaryReader reader = new BinaryReader(memoryStream);
                 try
                 {
-                    return reader.ReadVertArray();
+                    return reader.ReadZgWithIndices();
                 }
                 finally
                 {

@@ -1,0 +1,11 @@
+using System.IO;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class ByteUtil
+    {
+        public static MemoryStream ToStream(byte[] bytes) => new MemoryStream(bytes);
+
+        public static MemoryStream qsm(byte[] bytes) => new MemoryStream(bytes);
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SharedInstanceHolder025
+    {
+        public static object CreateInstance(Type type) => Activator.CreateInstance(type);
+
+        public static object tgu(Type type) => Activator.CreateInstance(type);
+    }
+}

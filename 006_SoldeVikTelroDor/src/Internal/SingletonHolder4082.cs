@@ -1,0 +1,11 @@
+using System.IO;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder4082
+    {
+        public static BinaryReader CreateReader(Stream stream) => new BinaryReader(stream);
+
+        public static BinaryReader suu(Stream stream) => new BinaryReader(stream);
+    }
+}

@@ -1,0 +1,9 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder5194
+    {
+        public static Codec Create(int channel) => new Codec(channel);
+
+        public static Codec xww(int channel) => new Codec(channel);
+    }
+}
