@@ -8,6 +8,7 @@
  */
 using System.IO;
 using System.Linq;
+using SoldeVik.Algorithms.Core.Objects;
 
 namespace SoldeVik.TelroDor.Internal;
 
@@ -39,7 +40,7 @@ internal static class BinaryReaderExtensions
             y = v[x];
             // Each stored value is used directly as the block length, unlike the polyline readers,
             // which pass it through xdu first.
-            fsl.ygc(p, fsk.yga(b, y));
+            fsl.ygc(p, ReadPoints(b, y));
         }
         return p;
     }
@@ -53,7 +54,7 @@ internal static class BinaryReaderExtensions
         for (x = 0; x < v.Length; x++)
         {
             y = SingletonHolder2714.xdu(v[x]);
-            Point[] ex = fsk.yga(b, y);
+            Point[] ex = ReadPoints(b, y);
             // The block goes through yge over its whole range, 0 to y, before it is added to the
             // polyline.
             fsm.yge(ex, 0, y);
@@ -65,7 +66,7 @@ internal static class BinaryReaderExtensions
     internal static PolylineGeometry ReadSingleZg(this BinaryReader b)
     {
         int k = (int)SingletonHolder2774.xeg(b);
-        if (k != 0) return fso.ygi(fsk.yga(b, k));
+        if (k != 0) return fso.ygi(ReadPoints(b, k));
         return null;
     }
 
@@ -78,7 +79,7 @@ internal static class BinaryReaderExtensions
         for (x = 0; x < v.Length; x++)
         {
             y = SingletonHolder2714.xdu(v[x]);
-            fsn.ygg(p, fsk.yga(b, y));
+            fsn.ygg(p, ReadPoints(b, y));
         }
         return p;
     }
@@ -168,7 +169,7 @@ internal static class BinaryReaderExtensions
         return p;
     }
 
-    public static yc ReadMatrixRecord(this BinaryReader b)
+    public static RasterTile ReadMatrixRecord(this BinaryReader b)
     {
         int p, v, x;
         float[,] y;
@@ -190,7 +191,7 @@ internal static class BinaryReaderExtensions
             // row 1.
             for (int col = 0; col < k; col++) fog.xxu(y, row, col, fof.xxs(b));
         }
-        yc @in = foh.xxw();
+        RasterTile @in = foh.xxw();
         foi.xxy(@in, k);
         foj.xya(@in, p);
         fok.xyc(@in, v);
@@ -215,6 +216,6 @@ internal static class BinaryReaderExtensions
     {
         public BinaryReader Reader;
 
-        internal Point[] ReadBlock(int b) => fsk.yga(Reader, b);
+        internal Point[] ReadBlock(int b) => ReadPoints(Reader, b);
     }
 }

@@ -8,7 +8,7 @@ namespace SoldeVik.TelroDor.Internal
     {
         public double Tolerance { get; set; } = 1.1;
 
-        public ActivationMode Mode { get; set; } = ActivationMode.Automatic;
+        public ActivationMode Mode { get; set; } = ActivationMode.Auto;
 
         public bool PreserveCurves { get; set; }
 

@@ -69,11 +69,11 @@ namespace SoldeVik.TelroDor.Internal
             {
                 long[] header = BuildHeader();
 
-                w1.Write(header);
+                w1.WriteLongArray(header);
 
                 // The block holds only the header; geometries are supplied afterwards through
                 // GetAdditionalData. The method always returns true.
-                Serialize(u1.ToArray());
+                ProcessBlock(u1.ToArray());
 
                 return true;
             }
@@ -81,7 +81,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public PolylineGeometry ReadGeometry()
         {
-            return PolylineGeometry.FromBytes(Deserialize());
+            return PolylineGeometry.FromBytes(FinishOutput());
         } // ReadGeometry()
 
         public IEnumerable<PolylineGeometry> EnumerateGeometries()
@@ -119,10 +119,10 @@ namespace SoldeVik.TelroDor.Internal
             if (m_bounds != null)
             {
                 flags |= 8L;
-                header[6] = BitConverter.DoubleToInt64Bits(m_bounds.XMin);
-                header[7] = BitConverter.DoubleToInt64Bits(m_bounds.YMin);
-                header[8] = BitConverter.DoubleToInt64Bits(m_bounds.XMax);
-                header[9] = BitConverter.DoubleToInt64Bits(m_bounds.YMax);
+                header[6] = BitConverter.DoubleToInt64Bits(m_bounds.MinX);
+                header[7] = BitConverter.DoubleToInt64Bits(m_bounds.MinY);
+                header[8] = BitConverter.DoubleToInt64Bits(m_bounds.MaxX);
+                header[9] = BitConverter.DoubleToInt64Bits(m_bounds.MaxY);
             }
 
             // A zero or negative count means no limit, so neither the flag nor slot 10 is set.
@@ -154,20 +154,20 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     w1.Write(1L);
                     w1.Write(1L);
-                    w1.Write(point);
+                    w1.WriteEntry(point);
                 }
                 else if (geometry is PointSet pointSet)
                 {
                     w1.Write(1L);
-                    w1.Write(pointSet);
+                    w1.WriteItemArray(pointSet);
                 }
                 else if (geometry is PolygonShape polygon)
                 {
-                    w1.Write(polygon);
+                    w1.WriteCountedItems(polygon);
                 }
                 else if (geometry is PolylineGeometry polyline)
                 {
-                    w1.Write(polyline);
+                    w1.WriteSignedCountedItems(polyline);
                 }
 
                 return u1.ToArray();

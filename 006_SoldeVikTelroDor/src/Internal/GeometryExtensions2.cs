@@ -103,16 +103,16 @@ internal static class GeometryExtensions2
 	private static LineSegmentData ToLineSegmentData(this LineSegment b)
 	{
 		LineSegmentData k = new LineSegmentData();
-		k.StartPoint = b.StartPoint.ToPointData();
-		k.EndPoint = b.EndPoint.ToPointData();
+		k.Start = b.StartPoint.ToPointData();
+		k.End = b.EndPoint.ToPointData();
 		return k;
 	}
 
 	private static BezierSegmentData ToBezierSegmentData(this CubicBezierSegment b)
 	{
 		BezierSegmentData k = new BezierSegmentData();
-		k.StartPoint = b.StartPoint.ToPointData();
-		k.EndPoint = b.EndPoint.ToPointData();
+		k.Start = b.StartPoint.ToPointData();
+		k.End = b.EndPoint.ToPointData();
 		// Control points come from the SDK as Coordinate2D values, so they go through
 		// FromCoordinate2D instead of ToPointData.
 		k.ControlPoint1 = b.ControlPoint1.FromCoordinate2D();
@@ -193,8 +193,8 @@ internal static class GeometryExtensions2
 
 	private static LineSegment ToLineSegment(this LineSegmentData b)
 	{
-		Coordinate2D startPoint = b.StartPoint.ToCoordinate2D();
-		Coordinate2D endPoint = b.EndPoint.ToCoordinate2D();
+		Coordinate2D startPoint = b.Start.ToCoordinate2D();
+		Coordinate2D endPoint = b.End.ToCoordinate2D();
 		return LineBuilderEx.CreateLineSegment(startPoint, endPoint, (SpatialReference)null);
 	}
 
@@ -202,10 +202,10 @@ internal static class GeometryExtensions2
 	{
 		// The builder takes the end points as MapPoint and the control points as Coordinate2D,
 		// hence the two conversions.
-		MapPoint startPoint = b.StartPoint.ToMapPoint();
+		MapPoint startPoint = b.Start.ToMapPoint();
 		Coordinate2D controlPoint1 = b.ControlPoint1.ToCoordinate2D();
 		Coordinate2D controlPoint2 = b.ControlPoint2.ToCoordinate2D();
-		MapPoint endPoint = b.EndPoint.ToMapPoint();
+		MapPoint endPoint = b.End.ToMapPoint();
 		return CubicBezierBuilderEx.CreateCubicBezierSegment(startPoint, controlPoint1, controlPoint2, endPoint, (SpatialReference)null);
 	}
 
@@ -223,7 +223,7 @@ internal static class GeometryExtensions2
 		}
 		// A circular arc is fixed by its two end points, its center and the orientation chosen
 		// above.
-		return EllipticArcBuilderEx.CreateCircularArc(b.StartPoint.ToMapPoint(), b.EndPoint.ToMapPoint(), centerPoint, orientation, (SpatialReference)null);
+		return EllipticArcBuilderEx.CreateCircularArc(b.Start.ToMapPoint(), b.End.ToMapPoint(), centerPoint, orientation, (SpatialReference)null);
 	}
 
 	public static Coordinate2D ToCoordinate2D(this Point b)
@@ -310,16 +310,16 @@ internal static class GeometryExtensions2
 	private static LineSegmentData ToLineSegmentDataWithZ(this LineSegment b)
 	{
 		LineSegmentData k = new LineSegmentData();
-		k.StartPoint = b.StartPoint.ToPointDataWithZ();
-		k.EndPoint = b.EndPoint.ToPointDataWithZ();
+		k.Start = b.StartPoint.ToPointDataWithZ();
+		k.End = b.EndPoint.ToPointDataWithZ();
 		return k;
 	}
 
 	private static BezierSegmentData ToBezierSegmentDataWithZ(this CubicBezierSegment b)
 	{
 		BezierSegmentData k = new BezierSegmentData();
-		k.StartPoint = b.StartPoint.ToPointDataWithZ();
-		k.EndPoint = b.EndPoint.ToPointDataWithZ();
+		k.Start = b.StartPoint.ToPointDataWithZ();
+		k.End = b.EndPoint.ToPointDataWithZ();
 		k.ControlPoint1 = b.ControlPoint1.FromCoordinate2D();
 		k.ControlPoint2 = b.ControlPoint2.FromCoordinate2D();
 		return k;

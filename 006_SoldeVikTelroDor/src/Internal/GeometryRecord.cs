@@ -25,7 +25,7 @@ namespace SoldeVik.TelroDor.Internal {
 		/// geometry null until one of the read methods runs.
 		/// </summary>
 		public GeometryRecord(NativeGeometry value) {
-			GeometryRecordSetter.SetGeometry(this, value);
+			Geometry = value;
 		}
 
 		public GeometryRecord() {
@@ -37,7 +37,7 @@ namespace SoldeVik.TelroDor.Internal {
 			// first coordinate passed to CreatePoint. The number of points comes from
 			// SingletonHolder2714 applied to count, not from count itself.
 			PolylineGeometry polyline = PolylineBuilder.Build(System.Linq.Enumerable.ToArray<Point>(System.Linq.Enumerable.ToArray<Point>(System.Linq.Enumerable.Select<int, Point>(SingletonHolder4112.Range(0, pointCount), new System.Func<int, Point>(i => SingletonHolder2014.CreatePoint(SingletonHolder2744.ReadDouble(reader), SingletonHolder2744.ReadDouble(reader)))))));
-			GeometryRecordSetter.SetGeometry(this, polyline);
+			Geometry = polyline;
 		}
 
 		public void WriteSeparated(System.IO.BinaryWriter writer) {
@@ -46,7 +46,7 @@ namespace SoldeVik.TelroDor.Internal {
 			case Stage.Point:
 			case Stage.Multipoint:
 			case Stage.Polygon:
-				GeometryPointsWriter.WritePoints(GeometryRecordGetter.GetGeometry(this), writer);
+				WritePoints(GeometryRecordGetter.GetGeometry(this), writer);
 				break;
 			// Each polyline part is wrapped as its own polyline and written in turn. The parts
 			// come out back to back, with no separator or per-part count between them.
@@ -56,7 +56,7 @@ namespace SoldeVik.TelroDor.Internal {
 					global::System.Collections.Generic.IEnumerator<PolylineGeometry> enumerator = SingletonHolder3744.GetEnumerator(System.Linq.Enumerable.Select<Part[], PolylineGeometry>(parts, part => SingletonHolder4874.CreatePolyline(part)));
 					try {
 						while (EnumeratorMoveNext2.MoveNext(enumerator)) {
-							GeometryPointsWriter.WritePoints(SingletonHolder3754.GetCurrent(enumerator), writer);
+							WritePoints(SingletonHolder3754.GetCurrent(enumerator), writer);
 						}
 					} finally {
 						if (enumerator != null) {
@@ -72,7 +72,7 @@ namespace SoldeVik.TelroDor.Internal {
 			Stage stage = GeometryStageReader.GetStage(GeometryRecordGetter.GetGeometry(this));
 			// Any other stage writes nothing.
 			if (stage == Stage.Point || stage == Stage.Multipoint || stage == Stage.Polygon || stage == Stage.Polyline) {
-				GeometryPointsWriter.WritePoints(GeometryRecordGetter.GetGeometry(this), writer);
+				WritePoints(GeometryRecordGetter.GetGeometry(this), writer);
 			}
 		}
 
@@ -80,14 +80,14 @@ namespace SoldeVik.TelroDor.Internal {
 			double x = SingletonHolder2744.ReadDouble(reader);
 			double y = SingletonHolder2744.ReadDouble(reader);
 			Point point = SingletonHolder2014.CreatePoint(x, y);
-			GeometryRecordSetter.SetGeometry(this, point);
+			Geometry = point;
 		}
 
 		public void DeserializeBody(System.IO.BinaryReader reader, int count) {
 			// Reads count pairs in order. A count of zero yields an empty multipoint and consumes
 			// no bytes.
 			Point[] points = System.Linq.Enumerable.ToArray<Point>(System.Linq.Enumerable.Select<int, Point>(SingletonHolder4112.Range(0, count), new System.Func<int, Point>(i => SingletonHolder2014.CreatePoint(SingletonHolder2744.ReadDouble(reader), SingletonHolder2744.ReadDouble(reader)))));
-			GeometryRecordSetter.SetGeometry(this, MultipointBuilder.Build(points));
+			Geometry = MultipointBuilder.Build(points);
 		}
 
 		public void DeserializeFooter(System.IO.BinaryReader reader) {
@@ -139,7 +139,7 @@ namespace SoldeVik.TelroDor.Internal {
 		/// disposes the enumerator even if a write throws.
 		/// </summary>
 		private static void WritePoints(NativeGeometry value, System.IO.BinaryWriter writer) {
-			global::System.Collections.Generic.IEnumerator<Point> enumerator = SingletonHolder3444.GetEnumerator(GeometryPointsReader.GetPoints(value));
+			global::System.Collections.Generic.IEnumerator<Point> enumerator = SingletonHolder3444.GetEnumerator(GetPoints(value));
 			try {
 				while (EnumeratorMoveNext2.MoveNext(enumerator)) {
 					Point point = SingletonHolder3454.GetCurrent(enumerator);
@@ -157,7 +157,7 @@ namespace SoldeVik.TelroDor.Internal {
 			// The leading long is read only to move past it, and its value is discarded. The flag
 			// then picks which reader decodes the geometry.
 			SingletonHolder2774.ReadInt64(reader);
-			GeometryRecordSetter.SetGeometry(this, flagged ? FlaggedGeometryReader.Read(reader) : GeometryReader.Read(reader));
+			Geometry = flagged ? FlaggedGeometryReader.Read(reader) : GeometryReader.Read(reader);
 		}
 	}
 }

@@ -71,10 +71,10 @@ namespace SoldeVik.TelroDor.Internal {
         try {
           long[]
             ReturnValue = this.BuildHeader();
-          Token.Write(
+          Token.WriteLongArray(
             ReturnValue
           );
-          return this.Execute(Commands.ToArray()) >= 0;
+          return this.ProcessBlock(Commands.ToArray()) >= 0;
         } finally {
           if(Token != null){
             ((IDisposable)(Token)).Dispose();
@@ -91,7 +91,7 @@ namespace SoldeVik.TelroDor.Internal {
 
     ) {
       return IOExtensionMethods.ToPolyline(
-        this.Receive()
+        this.FinishOutput()
       );
     }
 
@@ -146,7 +146,7 @@ namespace SoldeVik.TelroDor.Internal {
         BinaryWriter
           Token = new BinaryWriter(ReturnValue);
         try {
-          Token.WriteGeometry(MyField);
+          Token.WriteRecordArray(MyField);
           return ReturnValue.ToArray();
         } finally {
           if(Token != null){

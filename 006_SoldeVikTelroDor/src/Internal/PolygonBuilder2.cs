@@ -24,19 +24,19 @@ internal sealed class PolygonBuilder2 : IDisposable
 	public void SetContext(ProcessingContext context)
 	{
 		_spatialReference = context.SpatialReference;
-		_writer.SetStage(Stage.Polygons);
+		_writer.SetGeometryType(Stage.Polygons);
 	}
 
 	public bool AddGeometries(IEnumerable<Geometry> geometries)
 	{
-		IEnumerable<NativeGeometry> nativeGeometries = geometries.Select((Geometry g) => new NativeGeometry(g));
-		_writer.Add(nativeGeometries);
-		return _writer.Process();
+		IEnumerable<NativeGeometry> nativeGeometries = geometries.Select((Geometry g) => g.ToShapeData());
+		_writer.SetParts(nativeGeometries);
+		return _writer.WriteRecord();
 	}
 
 	public Polygon GetPolygon()
 	{
-		PolylineGeometry result = _writer.GetResult();
+		PolylineGeometry result = _writer.ReadGeometry();
 		// When the writer has no result, the caller gets null, not an empty polygon.
 		if (result == null)
 		{

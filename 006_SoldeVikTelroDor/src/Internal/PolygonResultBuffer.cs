@@ -80,7 +80,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public void Dispose()
         {
-            SingletonHolder5174.xws(this, true);
+            Dispose(true);
         }
     }
 }

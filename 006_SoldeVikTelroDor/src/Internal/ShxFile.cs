@@ -263,7 +263,7 @@ namespace SoldeVik.TelroDor.Internal
 
         private nint AllocateHandle()
         {
-            byte[] key = KeyProvider.yhy(this);
+            byte[] key = this.GetAdditionalData();
             return HandleResolver.yia(this.handleSource, key);
         }
 

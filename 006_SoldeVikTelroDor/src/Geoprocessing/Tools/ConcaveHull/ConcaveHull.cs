@@ -19,17 +19,17 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ConcaveHull
         public ConcaveHull(ConcaveHullProps props, IGPCancelTracker tracker)
             : base(tracker)
         {
-            _spatialReference = props.SpatialReference.GetSpatialReference(true);
+            _spatialReference = SpatialReferenceParser.ParseSpatialReference(props.SpatialReference, true);
             m_MultiPatchConcaveHull = new PolygonResultBuffer();
             var mpchp = new QueryOptions
             {
                 SpatialReference = _spatialReference,
                 Extent = props.Extent,
-                CutOffValue = props.CutOffValue,
-                HolesAllowed = props.HolesAllowed.ParseBool(),
+                Tolerance = props.CutOffValue,
+                Densify = props.HolesAllowed,
                 GeometryType = Enum.TryParse(props.GeometryType, out GeometryType geoType) == true ? geoType : GeometryType.Unknown
             };
-            m_MultiPatchConcaveHull.SetProps(mpchp);
+            m_MultiPatchConcaveHull.WriteQuery(mpchp);
         }
 
         protected override void AddGeometry(Geometry geometry)
@@ -67,11 +67,11 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ConcaveHull
         {
             PolygonResultBuffer mpcoh = m_MultiPatchConcaveHull;
             Envelope extent = m_EnvelopeBuilderEx.ToGeometry();
-            mpcoh.SetExtent(extent);
+            mpcoh.WriteExtent(extent);
             // When the buffer does not accept the collected geometries, no polygon is produced.
-            if (mpcoh.LoadInGeometries(_geometries))
+            if (mpcoh.WriteGeometries(_geometries))
             {
-                return m_MultiPatchConcaveHull.CreateGeometry();
+                return m_MultiPatchConcaveHull.ReadPolygon();
             }
 
             return null;
@@ -85,7 +85,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ConcaveHull
 
         protected void Finish()
         {
-            m_MultiPatchConcaveHull.Clear();
+            m_MultiPatchConcaveHull.Dispose();
         }
     }
 }

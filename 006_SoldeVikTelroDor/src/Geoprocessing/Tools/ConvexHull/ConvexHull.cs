@@ -10,7 +10,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ConvexHull
 
 		public ConvexHull(ConvexHullProps props, IGPCancelTracker tracker) : base(tracker)
 		{
-			_spatialReference = SpatialReference.FromJson(props.SpatialReference, true);
+			_spatialReference = SpatialReferenceParser.ParseSpatialReference(props.SpatialReference, true);
 			_hullBuilder = new PolygonBuilder2();
 			var context = new ProcessingContext
 			{
@@ -40,12 +40,12 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ConvexHull
 
 		protected override Polygon CreateGeometry()
 		{
-			return _hullBuilder.Build(_geometries) ? _hullBuilder.Result : null ;
+			return _hullBuilder.AddGeometries(_geometries) ? _hullBuilder.GetPolygon() : null ;
 		}
 
 		protected void Finish()
 		{
-			_hullBuilder.Clear();
+			_hullBuilder.Dispose();
 		}
 	}
 }

@@ -1,0 +1,9 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class FieldReaderA
+    {
+        public static double yhg(Envelope2 envelope) => envelope.MaxX;
+
+        public static double GetXMax(Envelope2 envelope) => envelope.MaxX;
+    }
+}

@@ -1,0 +1,9 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class FlagHandler
+    {
+        public static void Handle()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System.IO;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class GeometryReader
+    {
+        public static PolylineGeometry Read(BinaryReader reader) => reader.ReadZgFromValues();
+    }
+}

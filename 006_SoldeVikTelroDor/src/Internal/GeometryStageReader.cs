@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class GeometryStageReader
+    {
+        public static Stage GetStage(NativeGeometry geometry) => geometry.ShapeType;
+    }
+}

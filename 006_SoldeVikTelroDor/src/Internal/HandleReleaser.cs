@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class HandleReleaser
+    {
+        public static void yig(HandleSource source) => source.Free();
+    }
+}

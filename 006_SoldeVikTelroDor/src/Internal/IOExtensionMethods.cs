@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class IOExtensionMethods
+    {
+        public static PolylineGeometry ToPolyline(byte[] data) => PolylineGeometry.FromBytes(data);
+    }
+}

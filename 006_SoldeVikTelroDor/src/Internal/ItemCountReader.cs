@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class ItemCountReader
+    {
+        public static int ygy(GeometryBase geometry) => geometry.PartCount;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class ItemSignReader
+    {
+        public static GeometryExtensions4.Orientation yha(Part[] ring) => ring.GetRingOrientation();
+    }
+}

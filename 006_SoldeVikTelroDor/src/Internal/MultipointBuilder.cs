@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class MultipointBuilder
+    {
+        public static PointSet Build(Point[] points) => new PointSet(points);
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder5024
+    {
+        public static ActivationMode xvo(QueryOptions options) => options.Mode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder5114
+    {
+        public static void xwg(GeometryBlockSource source, Stage kind) => source.SetKind(kind);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class ged
+    {
+        public static List<Part> zdm() => new List<Part>();
+    }
+}
