@@ -113,10 +113,10 @@ namespace SoldeVik.TelroDor.Internal {
           Token.Write(0L);
           Token.Write(0L);
           if(this.envelope != null){
-            Token.WriteEnvelope(this.envelope);
+            Token.WriteDescriptor(this.envelope);
           }
           int
-            ReturnValue = this.Execute(Commands.ToArray());
+            ReturnValue = this.ProcessBlock(Commands.ToArray());
           // A negative result from Execute is an error code and is thrown; zero or more counts as
           // success.
           if(ReturnValue < 0){
@@ -154,8 +154,8 @@ namespace SoldeVik.TelroDor.Internal {
         BinaryWriter
           Token = new BinaryWriter(ReturnValue);
         try {
-          Token.Write(MyField.Position);
-          Token.WritePolyline(MyField.Item);
+          Token.Write(MyField.Offset);
+          Token.WriteSignedCountedItems(MyField.Item);
           return ReturnValue.ToArray();
         } finally {
           if(Token != null){
@@ -185,7 +185,7 @@ namespace SoldeVik.TelroDor.Internal {
         MyField;
       while((MyField = this.ReadFeature()) != null){
         long
-          Position = MyField.Position;
+          Position = MyField.Offset;
         PolylineGeometry
           Geometry = MyField.Item;
         // HasValue is needed because GetValueOrDefault gives 0 before the first record, so a first
@@ -250,7 +250,7 @@ namespace SoldeVik.TelroDor.Internal {
 
     ) {
       byte[]
-        MyField = this.Receive();
+        MyField = this.FinishOutput();
       if(MyField == null){
         return null;
       }
@@ -268,7 +268,7 @@ namespace SoldeVik.TelroDor.Internal {
             );
           }
           return new PositionedItem<PolylineGeometry>(
-            Reader.ReadPolyline(),
+            Reader.ReadZgWithIndices(),
             Position
           );
         } finally {

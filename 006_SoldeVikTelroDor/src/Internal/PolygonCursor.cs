@@ -32,19 +32,19 @@ internal sealed class PolygonCursor : IDisposable
 		// Stored for ReadPolygons, which dereferences _options, so reading before Open throws.
 		_options = options;
 		ExportOptions2 writerOptions = new ExportOptions2();
-		writerOptions.PreserveHoles = options.PreserveHoles;
+		writerOptions.Enabled = options.PreserveHoles;
 		_writer.SetOptions(writerOptions);
-		Envelope2 extent = new Envelope2(options.Extent);
-		_writer.SetExtent(extent);
+		Envelope2 extent = options.Extent.ToEnvelopeData();
+		_writer.SetGeometry(extent);
 	}
 
 	public void WritePolygons(IEnumerable<(Polygon Polygon, long OBJECTID)> polygons)
 	{
 		// The OBJECTID travels as the item's position, so each result keeps the id of the polygon
 		// it came from.
-		IEnumerable<PositionedItem<PolylineGeometry>> items = polygons.Select(((Polygon Polygon, long OBJECTID) p) => new PositionedItem<PolylineGeometry>(new PolylineGeometry(p.Polygon), p.OBJECTID));
-		_writer.Write(items);
-		_writer.Flush();
+		IEnumerable<PositionedItem<PolylineGeometry>> items = polygons.Select(((Polygon Polygon, long OBJECTID) p) => new PositionedItem<PolylineGeometry>(p.Polygon.ToPolygonData(), p.OBJECTID));
+		_writer.SetFeatures(items);
+		_writer.WriteRecord();
 	}
 
 	public IEnumerable<(Polygon Polygon, long OBJECTID)> ReadPolygons()
@@ -63,9 +63,9 @@ internal sealed class PolygonCursor : IDisposable
 			attributeFlags |= AttributeFlags.HasM;
 		}
 		SpatialReference spatialReference = _options.SpatialReference;
-		foreach (PositionedItem<PolylineGeometry> item in _writer.GetResults())
+		foreach (PositionedItem<PolylineGeometry> item in _writer.GetFeatures())
 		{
-			long position = item.Position;
+			long position = item.Offset;
 			Polygon polygon = item.Item.ToPolygon();
 			yield return (PolygonBuilderEx.CreatePolygon(polygon.Parts, attributeFlags, spatialReference), position);
 		}

@@ -35,23 +35,23 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.DivideOverlappingAreas
 		public DivideOverlappingAreas(DivideOverlappingAreasProps props, IGPCancelTracker tracker)
 		{
 			_cancelTracker = tracker;
-			_runner = new PolygonCursor(IsContinue);
+			_runner = new PolygonCursor(new ProgressNotifier(IsContinue));
 
-			_spatialReference = SpatialReference.FromJson(props.SpatialReference, true);
+			_spatialReference = SpatialReferenceParser.ParseSpatialReference(props.SpatialReference, true);
 			var opDataProps = new ExportOptions
 			{
 				SpatialReference = _spatialReference,
-				FillInHoles = props.FillInHoles,
-				HasM = props.HasM,
-				HasZ = props.HasZ,
+				PreserveHoles = props.FillInHoles,
+				IncludeM = props.HasM,
+				IncludeZ = props.HasZ,
 				Extent = EnvelopeBuilderEx.FromJson(props.Extent)
 			};
-			_runner.SetOperationData(opDataProps);
+			_runner.Open(opDataProps);
 		}
 
 		public void GetFeature(string json, long oid)
 		{
-			var feature = json.GeometryFromJson<Polygon>();
+			var feature = GeometryJsonExtensions.FromJson<Polygon>(json);
 			if (feature == null)
 				return;
 			if (feature.IsEmpty)
@@ -64,7 +64,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.DivideOverlappingAreas
 
 		public void GetFeature(byte[] wkb, long oid)
 		{
-			var feature = wkb.GeometryFromWkb<Polygon>(_spatialReference);
+			var feature = GeometryWkbExtensions.FromWkb<Polygon>(wkb, _spatialReference);
 			if (feature == null)
 				return;
 			if (feature.IsEmpty)
@@ -80,7 +80,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.DivideOverlappingAreas
 			string error;
 			try
 			{
-				_runner.SetInputFc(_polygonsIn);
+				_runner.WritePolygons(_polygonsIn);
 			}
 			catch (DataException e)
 			{
@@ -92,10 +92,10 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.DivideOverlappingAreas
 
 		public IEnumerable<byte[]> GetResultGeometries()
 		{
-			foreach (var f in _runner.GetResultFc())
+			foreach (var f in _runner.ReadPolygons())
 			{
-				var geometry = GeometryEngine.Instance.SimplifyAsFeature(f.feature, false) as Polygon;
-				_oid = f.oid;
+				var geometry = GeometryEngine.Instance.SimplifyAsFeature(f.Polygon, false) as Polygon;
+				_oid = f.OBJECTID;
 				yield return geometry.ToWkb();
 			}
 		}
@@ -107,12 +107,12 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.DivideOverlappingAreas
 
 		bool IsContinue(int i)
 		{
-			return !_cancelTracker.Cancel;
+			return !_cancelTracker.IsCanceled();
 		}
 
 		public void Finish()
 		{
-			_runner.Finish();
+			_runner.Dispose();
 		}
 	}
 }

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class Errors
+    {
+        public static DataException FromCode(int code) => new DataException(code, null);
+    }
+}
