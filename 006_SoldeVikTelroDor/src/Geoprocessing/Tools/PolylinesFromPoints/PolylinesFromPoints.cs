@@ -22,7 +22,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.PolylinesFromPoints
       double tolerance = props.Tolerance;
       if (tolerance > 0.0)
         this._comparer = new DistanceMapPointComparer(tolerance);
-      this._spatialReference = SpatialReferenceResolver.Resolve(props.SpatialReference, true);
+      this._spatialReference = SpatialReferenceParser.ParseSpatialReference(props.SpatialReference, true);
       PolylineBuilderEx polylineBuilderEx = new PolylineBuilderEx((SpatialReference) null);
       polylineBuilderEx.SpatialReference = this._spatialReference;
       polylineBuilderEx.HasZ = props.HasZ;
@@ -52,12 +52,12 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.PolylinesFromPoints
         this._geometries.TrimExcess();
         PolylineOptions options = new PolylineOptions();
         options.SpatialReference = this._spatialReference;
-        options.CloseLines = this._closeLines;
+        options.CloseRings = this._closeLines;
         using (PolylineBuilder2 builder = new PolylineBuilder2(new ProgressNotifier(this.CheckCancellation)))
         {
-          builder.Initialize(options);
-          builder.AddPoints(this._geometries);
-          Polyline polyline = builder.Result;
+          builder.Configure(options);
+          builder.ValidatePoints(this._geometries);
+          Polyline polyline = builder.BuildPolyline();
           polyline = GeometryEngine.Instance.SimplifyPolyline(polyline, SimplifyType.Planar, true);
           this._lineBuilder.AddPart(polyline.Parts[0]);
         }
