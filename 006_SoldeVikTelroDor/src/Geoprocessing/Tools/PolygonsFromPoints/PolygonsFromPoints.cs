@@ -28,7 +28,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.PolygonsFromPoints
             {
                 _spatialOrder = ToleranceComparerFactory.nze(tolerance);
             }
-            _spatialReference = SpatialReferenceResolver.nzi(props.SpatialReference, true);
+            _spatialReference = SpatialReferenceParser.ParseSpatialReference(props.SpatialReference, true);
             PolygonBuilderEx builder = new PolygonBuilderEx((SpatialReference)null);
             BuilderInit.nyg(builder, _spatialReference);
             BuilderHasZSetter.nre(builder, props.HasZ);

@@ -29,7 +29,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.PolygonsFromPolylines
             _ordered = props.UseOrder;
             // Holds the XY tolerance, which only the polygonizer path reads.
             _numBucketsDouble = props.XYTolerance;
-            _spatialReference = SpatialReferenceResolver.nzi(props.SpatialReference, false);
+            _spatialReference = SpatialReferenceParser.ParseSpatialReference(props.SpatialReference, false);
             // The builder starts with no spatial reference and then gets the resolved one plus the
             // Z and M flags, so every chained segment shares those settings.
             PolygonBuilderEx builder = new PolygonBuilderEx((SpatialReference)null);
