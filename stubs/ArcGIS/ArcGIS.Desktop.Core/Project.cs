@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 namespace ArcGIS.Desktop.Core {
 	public class Project {
 		private static readonly List<string> _recentProjects = new List<string>();
+		private readonly List<Item> _items = new List<Item>();
 
 		public static bool CanOpen(string path, out string documentVersion) {
 			documentVersion = null;
@@ -30,6 +31,8 @@ namespace ArcGIS.Desktop.Core {
 		}
 
 		public static void RemoveRecentProject(string path) => _recentProjects.Remove(path);
+
+		public IEnumerable<T> GetItems<T>() where T : Item => System.Linq.Enumerable.OfType<T>(_items);
 
 		public Task<bool> SaveAsync() => Task.FromResult(true);
 	}

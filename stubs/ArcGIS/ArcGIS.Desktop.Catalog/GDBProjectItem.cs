@@ -1,0 +1,9 @@
+// Stand-in for the GIS host's SDK: a geodatabase of the project.
+using ArcGIS.Desktop.Core;
+
+namespace ArcGIS.Desktop.Catalog {
+	public class GDBProjectItem : Item {
+		public GDBProjectItem(string path) : base(path, "GDB") {
+		}
+	}
+}
