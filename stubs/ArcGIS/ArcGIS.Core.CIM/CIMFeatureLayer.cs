@@ -1,5 +1,5 @@
 // Stand-in for the GIS host's SDK: the definition of a feature layer (held, not drawn).
 namespace ArcGIS.Core.CIM {
-	public class CIMFeatureLayer : CIMObject {
+	public class CIMFeatureLayer : CIMBaseLayer {
 	}
 }
