@@ -7,10 +7,10 @@ namespace SoldeVik.TelroDor.Configurator
     [Serializable]
     public enum ConfigGroup
     {
-        [LocalizedDescription(typeof(Resource), "ConfigGroup_General")]
+        [LocalizedDescription(typeof(Resources), "ConfigGroup_General")]
         [RegistryKeyName("General")]
         General,
-        [LocalizedDescription(typeof(Resource), "ConfigGroup_Components")]
+        [LocalizedDescription(typeof(Resources), "ConfigGroup_Components")]
         [RegistryKeyName("Components")]
         Components,
     }

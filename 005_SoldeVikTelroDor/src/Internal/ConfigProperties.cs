@@ -15,7 +15,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public virtual List<PropertyDescriptor> GetPropertyDescriptors()
         {
-            return ConfigDescriptorHelper.GetPropertyDescriptors(this);
+            return PropertyDescriptorFactory.GetFilteredProperties(this);
         }
 
         internal virtual IEnumerable<RegistrySettingsStore.ConfigPropertyEntry> CollectProperties()
@@ -37,9 +37,9 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     propList.Add(new RegistrySettingsStore.ConfigPropertyEntry
                     {
-                        Source = prop,
-                        Parent = this,
-                        Name = pcat.Name,
+                        Property = prop,
+                        Value3 = this,
+                        Name = pcat.ValueName,
                         PropertyName = prop.Name,
                     }
                     );

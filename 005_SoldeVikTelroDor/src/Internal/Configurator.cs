@@ -15,12 +15,16 @@ internal sealed class RegistrySettingsStore : IReportRegistry
 {
 	private static readonly string ProductVersion = XToolsGlobals.VersionInfo.Version;
 
+	public void Register(ConfigItemBase item) => Load(item);
+
+	public void Unregister(ConfigItemBase item) => Save(item);
+
 	/// <summary>Reads the configuration values from the registry, falling back to the defaults.</summary>
 	/// <param name="configItem">The configuration item to populate.</param>
 	public void Load(ConfigItemBase configItem)
 	{
 		string key = GetKeyName(configItem);
-		IEnumerable<ConfigPropertyEntry> entries = configItem.GetPropertyEntries();
+		IEnumerable<ConfigPropertyEntry> entries = configItem.CollectProperties();
 		using (RegistryKey regKey = Registry.CurrentUser.OpenSubKey(key))
 		{
 			foreach (ConfigPropertyEntry entry in entries)
@@ -55,7 +59,7 @@ internal sealed class RegistrySettingsStore : IReportRegistry
 		if (string.IsNullOrEmpty(key))
 			return;
 
-		foreach (ConfigPropertyEntry entry in configItem.GetPropertyEntries())
+		foreach (ConfigPropertyEntry entry in configItem.CollectProperties())
 		{
 			string name = entry.Name;
 			if (string.IsNullOrEmpty(name))
@@ -245,6 +249,7 @@ internal sealed class RegistrySettingsStore : IReportRegistry
 		internal PropertyInfo Property { get; set; }
 		internal object Value3 { get; set; }
 		internal string Name { get; set; }
+		internal string PropertyName { get; set; }
 		internal object DefaultValue { get; set; }
 	}
 
@@ -277,7 +282,7 @@ internal sealed class LocalizedCategoryAttribute : CategoryAttribute
 
 	protected override string GetLocalizedString(string value)
 	{
-		return Configurator.GetLocalizedString(_resourceType, value);
+		return DescriptionHelper.GetLocalizedName(_resourceType, value);
 	}
 }
 
@@ -318,7 +323,7 @@ internal sealed class RegistryValueNameAttribute : Attribute
 /// <see cref="DefaultValueAttribute"/>.
 /// </summary>
 [AttributeUsage(AttributeTargets.Property)]
-internal sealed class LocalizedDefaultValueAttribute(Type type, string resourceName) : DefaultValueAttribute(Configurator.GetLocalizedString(type, resourceName))
+internal sealed class LocalizedDefaultValueAttribute(Type type, string resourceName) : DefaultValueAttribute(DescriptionHelper.GetLocalizedName(type, resourceName))
 {
 }
 
@@ -332,7 +337,7 @@ internal sealed class LocalizedDescriptionAttribute : DescriptionAttribute
 	}
 
 	public LocalizedDescriptionAttribute(Type type, string resourceName)
-		: base(Configurator.GetLocalizedString(type, resourceName))
+		: base(DescriptionHelper.GetLocalizedName(type, resourceName))
 	{
 	}
 }
@@ -347,7 +352,7 @@ internal sealed class LocalizedDisplayNameAttribute : DisplayNameAttribute
 	}
 
 	public LocalizedDisplayNameAttribute(Type type, string resourceName)
-		: base(Configurator.GetLocalizedString(type, resourceName))
+		: base(DescriptionHelper.GetLocalizedName(type, resourceName))
 	{
 	}
 }

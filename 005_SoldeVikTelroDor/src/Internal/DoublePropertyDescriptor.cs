@@ -66,6 +66,8 @@ internal sealed class DoublePropertyDescriptor : ValueDescriptor<double>, IItemC
 
     public event System.EventHandler<ErrorEventArgs> ValueChanged;
 
+    event System.EventHandler<ErrorEventArgs> IItemChangeNotifier.ChildChanged { add => ValueChanged += value; remove => ValueChanged -= value; }
+
     protected void RaiseChanged(string name, string message, System.Exception exception = null)
     {
         System.EventHandler<ErrorEventArgs> eventHandler = this.ValueChanged;

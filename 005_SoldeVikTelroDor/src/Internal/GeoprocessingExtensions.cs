@@ -6,7 +6,7 @@ namespace SoldeVik.TelroDor.Internal
 {
     internal interface IPropertyBag : ICustomTypeDescriptor, INotifyPropertyChanged, IItemChangeNotifier, IProgressNotifier
     {
-        object Data { get; set; }
+        object Component { get; set; }
 
         object this[string propertyName] { get; set; }
 
@@ -15,12 +15,12 @@ namespace SoldeVik.TelroDor.Internal
 
     internal interface IItemChangeNotifier
     {
-        event EventHandler<ErrorEventArgs> ItemChanged;
+        event EventHandler<ErrorEventArgs> ChildChanged;
     }
 
     internal interface IProgressNotifier
     {
-        event EventHandler<ErrorEventArgs2> Progressed;
+        event EventHandler<ErrorEventArgs2> ChildStateChanged;
     }
 
     internal interface ICultureInfoProvider

@@ -10,9 +10,11 @@ namespace SoldeVik.TelroDor.Internal
     {
         protected Dictionary<string, Attribute[]> AttributeCache;
 
+        protected virtual PropertyDescriptor AdjustPropertyDescriptor(PropertyDescriptor descriptor) => descriptor;
+
         public override List<PropertyDescriptor> GetPropertyDescriptors()
         {
-            var lstExcluidas = GetExcludedPropertyNames();
+            var lstExcluidas = GetResourceNames();
             var pds = TypeDescriptor.GetProperties(this, true);
             var lstPropsResultado = new List<PropertyDescriptor>(pds.Count);
             foreach (PropertyDescriptor pd in pds)
@@ -27,7 +29,7 @@ namespace SoldeVik.TelroDor.Internal
             return lstPropsResultado;
         }
 
-        internal override IEnumerable<RegistrySettingsStore.ConfigPropertyEntry> GetConfigEntries()
+        internal override IEnumerable<RegistrySettingsStore.ConfigPropertyEntry> CollectProperties()
         {
             var lstResultado = new List<RegistrySettingsStore.ConfigPropertyEntry>();
             System.Reflection.PropertyInfo[] miembros = GetType().GetProperties(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
@@ -39,8 +41,8 @@ namespace SoldeVik.TelroDor.Internal
                 lstResultado.Add(new RegistrySettingsStore.ConfigPropertyEntry()
                 {
                     Property = pi,
-                    Instance = this,
-                    ValueName = AttributeCache[pi.Name].OfType<RegistryValueNameAttribute>().Single().Name,
+                    Value3 = this,
+                    Name = AttributeCache[pi.Name].OfType<RegistryValueNameAttribute>().Single().ValueName,
                     DefaultValue = AttributeCache[pi.Name].OfType<DefaultValueAttribute>().Single().Value
                 });
             }

@@ -86,6 +86,12 @@ internal partial class ValueDescriptor<T0> : System.ComponentModel.PropertyDescr
         }
     }
 
+    public override bool ShouldSerializeValue(object component)
+    {
+        System.ComponentModel.DefaultValueAttribute defaultValue = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<System.ComponentModel.DefaultValueAttribute>(this.Attributes));
+        return defaultValue != null && !object.Equals(this.Value, defaultValue.Value);
+    }
+
     public override void SetValue(object component, object value)
     {
         if (object.Equals(this.Value, (T0)value))

@@ -110,6 +110,8 @@ namespace SoldeVik.TelroDor.Internal
 
         public event EventHandler<ErrorEventArgs> ValueChanged;
 
+        event EventHandler<ErrorEventArgs> IItemChangeNotifier.ChildChanged { add => ValueChanged += value; remove => ValueChanged -= value; }
+
         protected void RaiseValueChanged(string name, string message, Exception exception = null)
         {
             var handler = ValueChanged;

@@ -1,0 +1,11 @@
+using System;
+
+namespace SoldeVik.TelroDor.Internal;
+
+/// <summary>
+/// Builds the exception for a missing argument.
+/// </summary>
+internal static class StaticInstanceHolder220
+{
+    public static ArgumentNullException cqmo(string paramName) => new ArgumentNullException(paramName);
+}
