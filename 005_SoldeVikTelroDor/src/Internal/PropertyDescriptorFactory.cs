@@ -13,15 +13,15 @@ namespace SoldeVik.TelroDor.Internal
 	{
 		public static WrappedObjectDescriptor<ConfigItemBase> CreateProxy(ConfigItemBase item)
 		{
-			ConfigItemBase copy = (ConfigItemBase)Activator.CreateInstance(item.GetType(), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { item.GetProperties() }, CultureInfo.InvariantCulture);
+			ConfigItemBase copy = (ConfigItemBase)Activator.CreateInstance(item.GetType(), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { item.Owner }, CultureInfo.InvariantCulture);
 			GlobalLicenseStoreHelper.EnsureLicensed(copy);
 			return new WrappedObjectDescriptor<ConfigItemBase>(copy, new PropertyDescriptorCollection(GetFilteredProperties(copy).ToArray()));
 		}
 
 		public static List<PropertyDescriptor> GetFilteredProperties(ConfigDescriptorBase owner)
 		{
-			var nonCustomizableProperties = CustomTypeDescriptorHelpers.GetNonCustomizableProperties(owner);
-			PropertyDescriptorCollection baseProperties = owner.ListBaseGetProperties();
+			var nonCustomizableProperties = owner.GetResourceNames();
+			PropertyDescriptorCollection baseProperties = TypeDescriptor.GetProperties(owner);
 			List<PropertyDescriptor> customProperties = new List<PropertyDescriptor>(baseProperties.Count);
 			foreach (PropertyDescriptor item in baseProperties)
 			{
