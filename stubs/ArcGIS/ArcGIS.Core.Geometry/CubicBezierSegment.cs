@@ -3,12 +3,12 @@ using System;
 
 namespace ArcGIS.Core.Geometry {
 	public sealed class CubicBezierSegment : Segment {
-		internal CubicBezierSegment(MapPoint startPoint, MapPoint controlPoint1, MapPoint controlPoint2, MapPoint endPoint, SpatialReference spatialReference)
+		internal CubicBezierSegment(MapPoint startPoint, Coordinate2D controlPoint1, Coordinate2D controlPoint2, MapPoint endPoint, SpatialReference spatialReference)
 			: base(startPoint, endPoint, spatialReference) {
 			ControlPoint1 = controlPoint1; ControlPoint2 = controlPoint2;
 		}
-		public MapPoint ControlPoint1 { get; }
-		public MapPoint ControlPoint2 { get; }
+		public Coordinate2D ControlPoint1 { get; }
+		public Coordinate2D ControlPoint2 { get; }
 		public override SegmentType SegmentType => SegmentType.Bezier;
 		public override double Length => throw new NotSupportedException("The length of a Bezier segment is not stood in.");
 	}

@@ -3,13 +3,13 @@ using System;
 
 namespace ArcGIS.Core.Geometry {
 	public sealed class EllipticArcSegment : Segment {
-		internal EllipticArcSegment(MapPoint startPoint, MapPoint endPoint, MapPoint centerPoint, double semiMajorAxis, double minorMajorRatio,
+		internal EllipticArcSegment(MapPoint startPoint, MapPoint endPoint, Coordinate2D centerPoint, double semiMajorAxis, double minorMajorRatio,
 			double startAngle, double centralAngle, double rotationAngle, bool isCounterClockwise, bool isMinor, SpatialReference spatialReference)
 			: base(startPoint, endPoint, spatialReference) {
 			CenterPoint = centerPoint; SemiMajorAxis = semiMajorAxis; MinorMajorRatio = minorMajorRatio; StartAngle = startAngle;
 			CentralAngle = centralAngle; RotationAngle = rotationAngle; IsCounterClockwise = isCounterClockwise; IsMinor = isMinor;
 		}
-		public MapPoint CenterPoint { get; }
+		public Coordinate2D CenterPoint { get; }
 		public double SemiMajorAxis { get; }
 		public double MinorMajorRatio { get; }
 		public double SemiMinorAxis => SemiMajorAxis * MinorMajorRatio;

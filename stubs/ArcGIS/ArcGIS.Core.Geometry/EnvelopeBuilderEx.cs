@@ -14,6 +14,7 @@ namespace ArcGIS.Core.Geometry {
 				Math.Max(envelope.XMax, other.XMax), Math.Max(envelope.YMax, other.YMax), Math.Max(envelope.ZMax, other.ZMax), spatialReference);
 		}
 		public Envelope ToGeometry() => envelope;
+		public static Envelope FromJson(string jsonString) => (Envelope)GeometryEngine.Instance.ImportFromJson(JsonImportFlags.jsonImportDefaults, jsonString);
 		public static Envelope CreateEnvelope(SpatialReference spatialReference = null) => new Envelope(spatialReference);
 		public static Envelope CreateEnvelope(Envelope envelope) => envelope;
 		public static Envelope CreateEnvelope(Coordinate3D min, Coordinate3D max, SpatialReference spatialReference = null) =>

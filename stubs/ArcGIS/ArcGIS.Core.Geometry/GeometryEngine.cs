@@ -40,6 +40,11 @@ namespace ArcGIS.Core.Geometry {
 		public IReadOnlyList<Geometry> Cut(Multipart multipart, Polyline cutter) => throw new NotSupportedException("Cut is not stood in.");
 		public MapPoint QueryPoint(Multipart multipart, SegmentExtensionType extensionType, double distanceAlongCurve, AsRatioOrLength asRatioOrLength) =>
 			throw new NotSupportedException("QueryPoint is not stood in.");
+		public Geometry Generalize(Geometry geometry, double maxDeviation, bool removeDegenerateParts, bool preserveCurves) =>
+			throw new NotSupportedException("Generalize is not stood in.");
+		public bool IsSimpleAsFeature(Geometry geometry, bool forceIsSimple) => throw new NotSupportedException("IsSimpleAsFeature is not stood in.");
+		public Geometry SimplifyAsFeature(Geometry geometry, bool forceSimplify) => throw new NotSupportedException("SimplifyAsFeature is not stood in.");
+		public Geometry Buffer(Geometry geometry, double distance) => throw new NotSupportedException("Buffer is not stood in.");
 		public Geometry SplitAtPoint(Multipart multipart, MapPoint splitPoint, bool projectOnto, bool createPart, out bool splitOccurred, out int partIndex, out int segmentIndex) =>
 			throw new NotSupportedException("SplitAtPoint is not stood in.");
 

@@ -22,6 +22,10 @@ namespace ArcGIS.Core.Geometry {
 		IReadOnlyList<Geometry> Cut(Multipart multipart, Polyline cutter);
 		Geometry ReverseOrientation(Multipart multipart);
 		MapPoint QueryPoint(Multipart multipart, SegmentExtensionType extensionType, double distanceAlongCurve, AsRatioOrLength asRatioOrLength);
+		Geometry Generalize(Geometry geometry, double maxDeviation, bool removeDegenerateParts, bool preserveCurves);
+		bool IsSimpleAsFeature(Geometry geometry, bool forceIsSimple);
+		Geometry SimplifyAsFeature(Geometry geometry, bool forceSimplify);
+		Geometry Buffer(Geometry geometry, double distance);
 		Geometry SplitAtPoint(Multipart multipart, MapPoint splitPoint, bool projectOnto, bool createPart, out bool splitOccurred, out int partIndex, out int segmentIndex);
 	}
 }

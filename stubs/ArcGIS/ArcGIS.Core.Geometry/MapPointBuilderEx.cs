@@ -12,6 +12,8 @@ namespace ArcGIS.Core.Geometry {
 		public bool HasZ { get; set; }
 		public bool HasM { get; set; }
 		public MapPoint ToGeometry() => new MapPoint(X, Y, Z, HasZ, M, HasM, spatialReference);
+		public static MapPoint CreateMapPoint(double x, double y, SpatialReference spatialReference = null) =>
+			new MapPoint(x, y, 0, false, spatialReference);
 		public static MapPoint CreateMapPoint(double x, double y, double z, SpatialReference spatialReference = null) =>
 			new MapPoint(x, y, z, true, spatialReference);
 	}

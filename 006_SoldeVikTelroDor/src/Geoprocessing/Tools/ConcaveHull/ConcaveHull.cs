@@ -14,7 +14,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ConcaveHull
     public class ConcaveHull : ManyToOneConverter<Geometry, Polygon>
     {
         private readonly PolygonResultBuffer m_MultiPatchConcaveHull;
-        private readonly EnvelopeBuilderEx m_EnvelopeBuilderEx = new EnvelopeBuilderEx(null);
+        private readonly EnvelopeBuilderEx m_EnvelopeBuilderEx = new EnvelopeBuilderEx((SpatialReference)null);
 
         public ConcaveHull(ConcaveHullProps props, IGPCancelTracker tracker)
             : base(tracker)
@@ -24,7 +24,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ConcaveHull
             var mpchp = new QueryOptions
             {
                 SpatialReference = _spatialReference,
-                Extent = props.Extent,
+                Extent = EnvelopeBuilderEx.FromJson(props.Extent),
                 Tolerance = props.CutOffValue,
                 Densify = props.HolesAllowed,
                 GeometryType = Enum.TryParse(props.GeometryType, out GeometryType geoType) == true ? geoType : GeometryType.Unknown
