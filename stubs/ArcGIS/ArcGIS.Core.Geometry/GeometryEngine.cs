@@ -1,5 +1,6 @@
 // Stand-in for the GIS host's SDK: the geometry engine is not rebuilt. Intersects, Contains and Within answer in 2D for
-// points, polylines (their segments) and envelopes (boxes); the other relations are not stood in and throw.
+// points, polylines (their segments) and envelopes (boxes); Generalize, IsSimpleAsFeature, SimplifyAsFeature and Buffer are
+// handed to NetTopologySuite (2D, straight segments); the other operations are not stood in and throw.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -41,10 +42,14 @@ namespace ArcGIS.Core.Geometry {
 		public MapPoint QueryPoint(Multipart multipart, SegmentExtensionType extensionType, double distanceAlongCurve, AsRatioOrLength asRatioOrLength) =>
 			throw new NotSupportedException("QueryPoint is not stood in.");
 		public Geometry Generalize(Geometry geometry, double maxDeviation, bool removeDegenerateParts, bool preserveCurves) =>
-			throw new NotSupportedException("Generalize is not stood in.");
-		public bool IsSimpleAsFeature(Geometry geometry, bool forceIsSimple) => throw new NotSupportedException("IsSimpleAsFeature is not stood in.");
-		public Geometry SimplifyAsFeature(Geometry geometry, bool forceSimplify) => throw new NotSupportedException("SimplifyAsFeature is not stood in.");
-		public Geometry Buffer(Geometry geometry, double distance) => throw new NotSupportedException("Buffer is not stood in.");
+			TopologyBridge.FromNts(NetTopologySuite.Simplify.DouglasPeuckerSimplifier.Simplify(TopologyBridge.ToNts(geometry), maxDeviation), geometry);
+		public bool IsSimpleAsFeature(Geometry geometry, bool forceIsSimple) {
+			var nts = TopologyBridge.ToNts(geometry);
+			return geometry is Polygon || geometry is Envelope ? nts.IsValid : nts.IsSimple;
+		}
+		public Geometry SimplifyAsFeature(Geometry geometry, bool forceSimplify) =>
+			TopologyBridge.FromNts(NetTopologySuite.Geometries.Utilities.GeometryFixer.Fix(TopologyBridge.ToNts(geometry)), geometry);
+		public Geometry Buffer(Geometry geometry, double distance) => TopologyBridge.FromNts(TopologyBridge.ToNts(geometry).Buffer(distance), new Polygon(new IReadOnlyList<Segment>[0], false, false, geometry.SpatialReference));
 		public Geometry SplitAtPoint(Multipart multipart, MapPoint splitPoint, bool projectOnto, bool createPart, out bool splitOccurred, out int partIndex, out int segmentIndex) =>
 			throw new NotSupportedException("SplitAtPoint is not stood in.");
 

@@ -15,6 +15,7 @@ namespace ArcGIS.Core.Geometry {
 		public bool HasM { get; set; }
 		public void SetEmpty() => parts.Clear();
 		public void AddPart(IEnumerable<Segment> segments) => parts.Add(segments.ToList());
+		public void AddPart(IEnumerable<MapPoint> points) => parts.Add(Ring(points.ToList(), SpatialReference));
 		public void AddParts(IEnumerable<IEnumerable<Segment>> parts) { foreach (var part in parts) AddPart(part); }
 		public Polygon ToGeometry() => new Polygon(parts.ToList(), HasZ, HasM, SpatialReference);
 		private static IReadOnlyList<Segment> Ring(IReadOnlyList<MapPoint> points, SpatialReference spatialReference) {

@@ -16,6 +16,7 @@ namespace ArcGIS.Core.Geometry {
 			parts[parts.Count - 1].AddRange(segments);
 		}
 		public void AddPart(IEnumerable<Segment> segments) => parts.Add(segments.ToList());
+		public void AddPart(IEnumerable<MapPoint> points) => parts.Add(Multipart.Lines(points.ToList(), SpatialReference).ToList());
 		public void AddParts(IEnumerable<IEnumerable<Segment>> parts) { foreach (var part in parts) AddPart(part); }
 		public void SetEmpty() { points.Clear(); parts.Clear(); }
 		public Polyline ToGeometry() => parts.Count > 0
@@ -25,6 +26,7 @@ namespace ArcGIS.Core.Geometry {
 			var list = points.ToList();
 			return new Polyline(list, list.Any(p => p.HasZ), spatialReference);
 		}
+		public static Polyline CreatePolyline(Segment segment, SpatialReference spatialReference = null) => CreatePolyline(new[] { segment }, spatialReference);
 		public static Polyline CreatePolyline(IEnumerable<Segment> segments, SpatialReference spatialReference = null) {
 			var list = segments.ToList();
 			return new Polyline(new[] { list }, list.Any(s => s.HasZ), list.Any(s => s.HasM), spatialReference);

@@ -17,9 +17,9 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.PolylinesFromPoints
     public PolylinesFromPoints(PolylinesFromPointsProps props, IGPCancelTracker tracker)
       : base(tracker)
     {
-      this._keepOrder = props.KeepOrder;
-      this._closeLines = props.CloseLines;
-      double tolerance = props.Tolerance;
+      this._keepOrder = props.UseOrder;
+      this._closeLines = props.CloseLine;
+      double tolerance = props.XYTolerance;
       if (tolerance > 0.0)
         this._comparer = new DistanceMapPointComparer(tolerance);
       this._spatialReference = SpatialReferenceParser.ParseSpatialReference(props.SpatialReference, true);
