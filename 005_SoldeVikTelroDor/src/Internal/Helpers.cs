@@ -1078,25 +1078,25 @@ namespace SoldeVik.TelroDor.Internal
 
     public enum DataSourceFolder
     {
-        [LocalizedDescription(typeof(SoldeVik.TelroDor.Configurator.Resource), "DSM_OriginalAndProjectFolder")]
-        [LocalizedDisplayName(typeof(SoldeVik.TelroDor.Configurator.Resource), "DSM_OriginalAndProjectFolder")]
+        [LocalizedDescription(typeof(SoldeVik.TelroDor.Tools.Resources.Resource), "DSM_OriginalAndProjectFolder")]
+        [LocalizedDisplayName(typeof(SoldeVik.TelroDor.Tools.Resources.Resource), "DSM_OriginalAndProjectFolder")]
         OriginalAndProjectFolder = 0,
-        [LocalizedDescription(typeof(SoldeVik.TelroDor.Configurator.Resource), "DSM_ProjectFolder")]
-        [LocalizedDisplayName(typeof(SoldeVik.TelroDor.Configurator.Resource), "DSM_ProjectFolder")]
+        [LocalizedDescription(typeof(SoldeVik.TelroDor.Tools.Resources.Resource), "DSM_ProjectFolder")]
+        [LocalizedDisplayName(typeof(SoldeVik.TelroDor.Tools.Resources.Resource), "DSM_ProjectFolder")]
         ProjectFolder = 1,
-        [LocalizedDescription(typeof(SoldeVik.TelroDor.Configurator.Resource), "DSM_OriginalFolder")]
-        [LocalizedDisplayName(typeof(SoldeVik.TelroDor.Configurator.Resource), "DSM_OriginalFolder")]
+        [LocalizedDescription(typeof(SoldeVik.TelroDor.Tools.Resources.Resource), "DSM_OriginalFolder")]
+        [LocalizedDisplayName(typeof(SoldeVik.TelroDor.Tools.Resources.Resource), "DSM_OriginalFolder")]
         OriginalFolder = 2,
-        [LocalizedDescription(typeof(SoldeVik.TelroDor.Configurator.Resource), "DSM_HomeFolder")]
-        [LocalizedDisplayName(typeof(SoldeVik.TelroDor.Configurator.Resource), "DSM_HomeFolder")]
+        [LocalizedDescription(typeof(SoldeVik.TelroDor.Tools.Resources.Resource), "DSM_HomeFolder")]
+        [LocalizedDisplayName(typeof(SoldeVik.TelroDor.Tools.Resources.Resource), "DSM_HomeFolder")]
         HomeFolder = 3,
     }
 
     public enum DocumentCheckOption
     {
-        [LocalizedDisplayName(typeof(SoldeVik.TelroDor.Configurator.Resource), "DSM_CheckOpenedDocument_DisplayName")]
+        [LocalizedDisplayName(typeof(SoldeVik.TelroDor.Tools.Resources.Resource), "DSM_CheckOpenedDocument_DisplayName")]
         CheckOpenedDocument = 0,
-        [LocalizedDisplayName(typeof(SoldeVik.TelroDor.Configurator.Resource), "DSM_DontCheckDocument_DisplayName")]
+        [LocalizedDisplayName(typeof(SoldeVik.TelroDor.Tools.Resources.Resource), "DSM_DontCheckDocument_DisplayName")]
         DontCheckDocument = 2,
     }
 
@@ -1145,7 +1145,7 @@ namespace SoldeVik.TelroDor.Internal
 
     internal interface IHandlerMatch
     {
-        bool CanHandle(LayerSourceBase source);
+        bool CanHandle(LayerSourceBase2 source);
     }
 
 #pragma warning disable CS3015
@@ -1202,17 +1202,17 @@ namespace SoldeVik.TelroDor.Internal
 
     public enum ConnectionType
     {
-        [LocalizedDisplayName(typeof(SoldeVik.TelroDor.Tools.SmartCatalog.Resources), "ConnectionType_Database_DisplayName")]
-        [LocalizedDescription(typeof(SoldeVik.TelroDor.Tools.SmartCatalog.Resources), "ConnectionType_Database_Description")]
+        [LocalizedDisplayName(typeof(SoldeVik.TelroDor.UI.ViewModels.SmartCatalog.Resources), "ConnectionType_Database_DisplayName")]
+        [LocalizedDescription(typeof(SoldeVik.TelroDor.UI.ViewModels.SmartCatalog.Resources), "ConnectionType_Database_Description")]
         Database = 0,
-        [LocalizedDisplayName(typeof(SoldeVik.TelroDor.Tools.SmartCatalog.Resources), "ConnectionType_Folder_DisplayName")]
-        [LocalizedDescription(typeof(SoldeVik.TelroDor.Tools.SmartCatalog.Resources), "ConnectionType_Folder_Description")]
+        [LocalizedDisplayName(typeof(SoldeVik.TelroDor.UI.ViewModels.SmartCatalog.Resources), "ConnectionType_Folder_DisplayName")]
+        [LocalizedDescription(typeof(SoldeVik.TelroDor.UI.ViewModels.SmartCatalog.Resources), "ConnectionType_Folder_Description")]
         Folder = 1,
-        [LocalizedDisplayName(typeof(SoldeVik.TelroDor.Tools.SmartCatalog.Resources), "ConnectionType_Drive_DisplayName")]
-        [LocalizedDescription(typeof(SoldeVik.TelroDor.Tools.SmartCatalog.Resources), "ConnectionType_Drive_Description")]
+        [LocalizedDisplayName(typeof(SoldeVik.TelroDor.UI.ViewModels.SmartCatalog.Resources), "ConnectionType_Drive_DisplayName")]
+        [LocalizedDescription(typeof(SoldeVik.TelroDor.UI.ViewModels.SmartCatalog.Resources), "ConnectionType_Drive_Description")]
         Drive = 2,
-        [LocalizedDisplayName(typeof(SoldeVik.TelroDor.Tools.SmartCatalog.Resources), "ConnectionType_Recent_DisplayName")]
-        [LocalizedDescription(typeof(SoldeVik.TelroDor.Tools.SmartCatalog.Resources), "ConnectionType_Recent_Description")]
+        [LocalizedDisplayName(typeof(SoldeVik.TelroDor.UI.ViewModels.SmartCatalog.Resources), "ConnectionType_Recent_DisplayName")]
+        [LocalizedDescription(typeof(SoldeVik.TelroDor.UI.ViewModels.SmartCatalog.Resources), "ConnectionType_Recent_Description")]
         Recent = 3,
     }
 

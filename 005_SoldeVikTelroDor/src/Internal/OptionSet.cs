@@ -1,5 +1,6 @@
 using ArcGIS.Desktop.Mapping;
 using ArcGIS.Core.Geometry;
+using System.Collections.Generic;
 
 namespace SoldeVik.TelroDor.Internal;
 
