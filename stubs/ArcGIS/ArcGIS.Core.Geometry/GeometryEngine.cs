@@ -32,8 +32,8 @@ namespace ArcGIS.Core.Geometry {
 		public Geometry ImportFromJson(JsonImportFlags flags, string jsonString) => ImportFromJSON(flags, jsonString);
 		public string ExportToJSON(JsonExportFlags flags, Geometry geometry) => throw new NotSupportedException("Writing geometry JSON is not stood in.");
 		public string ExportToJson(JsonExportFlags flags, Geometry geometry) => ExportToJSON(flags, geometry);
-		public Geometry ImportFromWKB(WkbImportFlags flags, byte[] buffer, SpatialReference spatialReference) => throw new NotSupportedException("Reading well-known binary is not stood in.");
-		public byte[] ExportToWKB(WkbExportFlags flags, Geometry geometry) => throw new NotSupportedException("Writing well-known binary is not stood in.");
+		public Geometry ImportFromWKB(WkbImportFlags flags, byte[] buffer, SpatialReference spatialReference) => TopologyBridge.FromNts(new NetTopologySuite.IO.WKBReader().Read(buffer), spatialReference, false);
+		public byte[] ExportToWKB(WkbExportFlags flags, Geometry geometry) => new NetTopologySuite.IO.WKBWriter().Write(TopologyBridge.ToNts(geometry));
 		public MapPoint Centroid(Geometry geometry) => throw new NotSupportedException("Centroid is not stood in.");
 		public MapPoint QueryPointAndDistance(Multipart multipart, SegmentExtensionType extensionType, MapPoint inPoint, AsRatioOrLength asRatioOrLength,
 			out double distanceAlongCurve, out double distanceFromCurve, out LeftOrRightSide whichSide) => throw new NotSupportedException("QueryPointAndDistance is not stood in.");

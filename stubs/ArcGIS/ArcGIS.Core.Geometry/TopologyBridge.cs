@@ -44,8 +44,9 @@ namespace ArcGIS.Core.Geometry {
 			return Factory.CreateMultiPolygon(shells.Select(s => Factory.CreatePolygon(s, holesOf[s].ToArray())).ToArray());
 		}
 
-		internal static Geometry FromNts(Nts.Geometry geometry, Geometry like) {
-			var sr = like.SpatialReference;
+		internal static Geometry FromNts(Nts.Geometry geometry, Geometry like) => FromNts(geometry, like.SpatialReference, like is Polyline);
+
+		internal static Geometry FromNts(Nts.Geometry geometry, SpatialReference sr, bool lineIfEmpty) {
 			switch (geometry) {
 				case Nts.Point p: return p.IsEmpty ? new Multipoint(new MapPoint[0], false, false, sr) : new MapPoint(p.X, p.Y, 0, false, sr);
 				case Nts.MultiPoint m: return new Multipoint(m.Coordinates.Select(c => new MapPoint(c.X, c.Y, 0, false, sr)).ToList(), false, false, sr);
@@ -54,7 +55,7 @@ namespace ArcGIS.Core.Geometry {
 				case Nts.Polygon g: return new Polygon(Rings(g, sr).ToList(), false, false, sr);
 				case Nts.MultiPolygon mg: return new Polygon(mg.Geometries.Cast<Nts.Polygon>().SelectMany(g => Rings(g, sr)).ToList(), false, false, sr);
 				case Nts.GeometryCollection c when c.IsEmpty:
-					return like is Polyline ? new Polyline(new IReadOnlyList<Segment>[0], false, false, sr) : new Polygon(new IReadOnlyList<Segment>[0], false, false, sr);
+					return lineIfEmpty ? new Polyline(new IReadOnlyList<Segment>[0], false, false, sr) : new Polygon(new IReadOnlyList<Segment>[0], false, false, sr);
 				default: throw new NotSupportedException($"{geometry.GeometryType} results are not stood in.");
 			}
 		}

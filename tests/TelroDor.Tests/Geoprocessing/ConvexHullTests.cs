@@ -1,0 +1,31 @@
+using NetTopologySuite.Geometries;
+using NetTopologySuite.IO;
+using SoldeVik.TelroDor.Geoprocessing.Tools.ConvexHull;
+using IGPCancelTracker = SoldeVik.TelroDor.Internal.IGPCancelTracker;
+using Xunit;
+
+namespace TelroDor.Tests.Geoprocessing
+{
+    public class ConvexHullTests
+    {
+        private sealed class NeverCanceled : IGPCancelTracker
+        {
+            public bool IsCanceled() => false;
+        }
+
+        private static byte[] Point(double x, double y) => new WKBWriter().Write(new GeometryFactory().CreatePoint(new Coordinate(x, y)));
+
+        // The script toolbox hands the tool one WKB geometry a row with the row's group attributes, then reads the group's hull.
+        [Fact]
+        public void Hull_of_a_group_of_points_is_the_polygon_around_them()
+        {
+            var tool = new ConvexHull(new ConvexHullProps(), new NeverCanceled());
+            foreach (var (x, y) in new[] { (0.0, 0.0), (4.0, 0.0), (2.0, 1.0), (4.0, 4.0), (0.0, 4.0) })
+                tool.Process(Point(x, y), new object[] { 1 });
+
+            var hull = new WKBReader().Read(tool.GetResultWKB(true));
+
+            Assert.Equal(16.0, hull.Area, 6);
+        }
+    }
+}
