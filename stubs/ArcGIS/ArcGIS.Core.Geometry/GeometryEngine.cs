@@ -28,9 +28,9 @@ namespace ArcGIS.Core.Geometry {
 		public bool Crosses(Geometry geometry1, Geometry geometry2) => throw new NotSupportedException("Crosses is not stood in.");
 		public bool Overlaps(Geometry geometry1, Geometry geometry2) => throw new NotSupportedException("Overlaps is not stood in.");
 		public bool Touches(Geometry geometry1, Geometry geometry2) => throw new NotSupportedException("Touches is not stood in.");
-		public Geometry ImportFromJSON(JsonImportFlags flags, string jsonString) => throw new NotSupportedException("Reading geometry JSON is not stood in.");
+		public Geometry ImportFromJSON(JsonImportFlags flags, string jsonString) => GeometryJson.Read(jsonString);
 		public Geometry ImportFromJson(JsonImportFlags flags, string jsonString) => ImportFromJSON(flags, jsonString);
-		public string ExportToJSON(JsonExportFlags flags, Geometry geometry) => throw new NotSupportedException("Writing geometry JSON is not stood in.");
+		public string ExportToJSON(JsonExportFlags flags, Geometry geometry) => GeometryJson.Write(geometry);
 		public string ExportToJson(JsonExportFlags flags, Geometry geometry) => ExportToJSON(flags, geometry);
 		public Geometry ImportFromWKB(WkbImportFlags flags, byte[] buffer, SpatialReference spatialReference) => TopologyBridge.FromNts(new NetTopologySuite.IO.WKBReader().Read(buffer), spatialReference, false);
 		public byte[] ExportToWKB(WkbExportFlags flags, Geometry geometry) => new NetTopologySuite.IO.WKBWriter().Write(TopologyBridge.ToNts(geometry));

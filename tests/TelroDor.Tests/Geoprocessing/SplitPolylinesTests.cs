@@ -1,0 +1,19 @@
+using SoldeVik.TelroDor.Geoprocessing.Tools.SplitPolylines;
+using Xunit;
+
+namespace TelroDor.Tests.Geoprocessing
+{
+    public class SplitPolylinesTests
+    {
+        // The script toolbox hands the splitter one polyline as JSON and takes back the pieces as JSON.
+        [Fact]
+        public void A_gap_between_parts_starts_a_new_piece()
+        {
+            var pieces = ChangeDirectionSegmentsSplitter.Process(
+                "{\"paths\":[[[0,0],[1,0],[2,0]],[[5,5],[6,5]]],\"spatialReference\":{\"wkid\":3857}}", false);
+
+            Assert.Equal(2, pieces.Length);
+            Assert.Contains("[[5,5],[6,5]]", pieces[1]);
+        }
+    }
+}
