@@ -1,0 +1,35 @@
+using System.Linq;
+using NetTopologySuite.IO;
+using SoldeVik.TelroDor.Geoprocessing.Tools.DivideOverlappingAreas;
+using Xunit;
+using IGPCancelTracker = SoldeVik.TelroDor.Internal.IGPCancelTracker;
+
+namespace TelroDor.Tests.Geoprocessing
+{
+    public class DivideOverlappingAreasTests
+    {
+        private sealed class NeverCanceled : IGPCancelTracker
+        {
+            public bool IsCanceled() => false;
+        }
+
+        // The script toolbox hands over the polygons as JSON with their object ids, runs Process, then reads the pieces.
+        [Fact]
+        public void The_overlap_of_two_squares_is_shared_between_them()
+        {
+            var tool = new DivideOverlappingAreas(new DivideOverlappingAreasProps
+            {
+                Extent = "{\"xmin\":0,\"ymin\":0,\"xmax\":6,\"ymax\":4,\"spatialReference\":{\"wkid\":3857}}"
+            }, new NeverCanceled());
+            tool.GetFeature("{\"rings\":[[[0,0],[0,4],[4,4],[4,0],[0,0]]],\"spatialReference\":{\"wkid\":3857}}", 1);
+            tool.GetFeature("{\"rings\":[[[2,0],[2,4],[6,4],[6,0],[2,0]]],\"spatialReference\":{\"wkid\":3857}}", 2);
+            tool.Process();
+
+            var pieces = tool.GetResultGeometries().Select(w => new WKBReader().Read(w)).ToList();
+            // The overlap (2..4) is shared out down its middle: each square keeps an area of 3 by 4.
+            Assert.Null(tool.Error);
+            Assert.Equal(2, pieces.Count);
+            Assert.All(pieces, p => Assert.Equal(12.0, p.Area, 6));
+        }
+    }
+}
