@@ -1,17 +1,11 @@
 using NetTopologySuite.IO;
 using SoldeVik.TelroDor.Geoprocessing.Tools.ConcaveHull;
 using Xunit;
-using IGPCancelTracker = SoldeVik.TelroDor.Internal.IGPCancelTracker;
 
 namespace TelroDor.Tests.Geoprocessing
 {
     public class ConcaveHullTests
     {
-        private sealed class NeverCanceled : IGPCancelTracker
-        {
-            public bool IsCanceled() => false;
-        }
-
         // The script toolbox hands the tool one JSON point a row with the row's group attributes, then reads the group's hull.
         [Fact]
         public void Hull_of_a_grid_of_points_is_its_square()

@@ -1,18 +1,12 @@
 using NetTopologySuite.Geometries;
 using NetTopologySuite.IO;
 using SoldeVik.TelroDor.Geoprocessing.Tools.ConvexHull;
-using IGPCancelTracker = SoldeVik.TelroDor.Internal.IGPCancelTracker;
 using Xunit;
 
 namespace TelroDor.Tests.Geoprocessing
 {
     public class ConvexHullTests
     {
-        private sealed class NeverCanceled : IGPCancelTracker
-        {
-            public bool IsCanceled() => false;
-        }
-
         private static byte[] Point(double x, double y) => new WKBWriter().Write(new GeometryFactory().CreatePoint(new Coordinate(x, y)));
 
         // The script toolbox hands the tool one WKB geometry a row with the row's group attributes, then reads the group's hull.

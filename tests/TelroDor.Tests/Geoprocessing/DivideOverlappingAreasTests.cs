@@ -2,17 +2,11 @@ using System.Linq;
 using NetTopologySuite.IO;
 using SoldeVik.TelroDor.Geoprocessing.Tools.DivideOverlappingAreas;
 using Xunit;
-using IGPCancelTracker = SoldeVik.TelroDor.Internal.IGPCancelTracker;
 
 namespace TelroDor.Tests.Geoprocessing
 {
     public class DivideOverlappingAreasTests
     {
-        private sealed class NeverCanceled : IGPCancelTracker
-        {
-            public bool IsCanceled() => false;
-        }
-
         // The script toolbox hands over the polygons as JSON with their object ids, runs Process, then reads the pieces.
         [Fact]
         public void The_overlap_of_two_squares_is_shared_between_them()
