@@ -14,7 +14,7 @@ namespace SoldeVik.TelroDor.Internal
   /// </summary>
   internal sealed class BinaryCodec
   {
-    private Codec m_codec = SingletonHolder5194.xww(1);
+    private Codec m_codec = SingletonHolder5194.Create(1);
 
     //=============================================================================
     public void Configure(Codec.HandleCallback callback)
@@ -66,7 +66,7 @@ namespace SoldeVik.TelroDor.Internal
     //=============================================================================
     public void Release()
     {
-      CodecRegistry.xxi(m_codec);
+      CodecRegistry.Release(m_codec);
     }
     //=============================================================================
   }

@@ -65,7 +65,7 @@ internal static class BinaryReaderExtensions
 
     internal static PolylineGeometry ReadSingleZg(this BinaryReader b)
     {
-        int k = (int)SingletonHolder2774.xeg(b);
+        int k = (int)SingletonHolder2774.ReadInt64(b);
         if (k != 0) return fso.ygi(ReadPoints(b, k));
         return null;
     }
@@ -106,7 +106,7 @@ internal static class BinaryReaderExtensions
             // by is the running start point, so each segment begins where the previous one ended.
             for (cx = 0; cx < y; cx++)
             {
-                eb = SingletonHolder2774.xeg(b);
+                eb = SingletonHolder2774.ReadInt64(b);
                 // Bit 0 picks a straight segment (clear) or the other kind (set); bit 1 matters
                 // only when bit 0 is set, where it gives Presence. Example: flag 3 gives the
                 // second kind with Present, and flag 2 gives a straight segment.
@@ -153,10 +153,10 @@ internal static class BinaryReaderExtensions
         int[] p;
         // A zero count gives null, not an empty array; a negative count reaches EnsureAvailable
         // and throws.
-        if ((k = (int)SingletonHolder2774.xeg(b)) == 0) return null;
+        if ((k = (int)SingletonHolder2774.ReadInt64(b)) == 0) return null;
         EnsureAvailable(b, k);
         p = new int[k];
-        for (v = 0; v < k; v++) p[v] = (int)SingletonHolder2774.xeg(b);
+        for (v = 0; v < k; v++) p[v] = (int)SingletonHolder2774.ReadInt64(b);
         return p;
     }
 

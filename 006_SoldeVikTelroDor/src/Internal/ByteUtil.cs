@@ -6,6 +6,5 @@ namespace SoldeVik.TelroDor.Internal
     {
         public static MemoryStream ToStream(byte[] bytes) => new MemoryStream(bytes);
 
-        public static MemoryStream qsm(byte[] bytes) => new MemoryStream(bytes);
     }
 }

@@ -4,6 +4,5 @@ namespace SoldeVik.TelroDor.Internal
     {
         public static void Release(Codec codec) => codec.Dispose();
 
-        public static void xxi(Codec codec) => codec.Dispose();
     }
 }

@@ -69,7 +69,7 @@ namespace SoldeVik.TelroDor.Internal
 			}
 			if (array == null || array.Length < 2)
 			{
-				throw SharedInstanceHolder291.ubj(text, "750ccfabded64040b1e9f04e9a19aecd");
+				throw SharedInstanceHolder291.CreateArgumentException(text, "750ccfabded64040b1e9f04e9a19aecd");
 			}
 			CultureInfo formatProvider = SingletonHolder241.pfb();
 			double parsedX = 0;

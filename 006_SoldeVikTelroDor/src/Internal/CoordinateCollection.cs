@@ -38,7 +38,7 @@ namespace SoldeVik.TelroDor.Internal
 			string[] parts = avp.omc(text, ' ', StringSplitOptions.None);
 			if (parts == null || parts.Length == 0)
 			{
-				throw SharedInstanceHolder291.ubj(text, "b05533b9f7994c57b6a4c600d4303544");
+				throw SharedInstanceHolder291.CreateArgumentException(text, "b05533b9f7994c57b6a4c600d4303544");
 			}
 			SingletonHolder2183.vke(this, bxv.qqq(parts.Length));
 			for (int index = 0; index < parts.Length; index++)

@@ -2,7 +2,6 @@ namespace SoldeVik.TelroDor.Internal
 {
     internal static class FieldReaderA
     {
-        public static double yhg(Envelope2 envelope) => envelope.MaxX;
 
         public static double GetXMax(Envelope2 envelope) => envelope.MaxX;
     }

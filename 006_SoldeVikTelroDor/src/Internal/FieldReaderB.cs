@@ -2,7 +2,6 @@ namespace SoldeVik.TelroDor.Internal
 {
     internal static class FieldReaderB
     {
-        public static double yhi(Envelope2 envelope) => envelope.MaxY;
 
         public static double GetYMax(Envelope2 envelope) => envelope.MaxY;
     }

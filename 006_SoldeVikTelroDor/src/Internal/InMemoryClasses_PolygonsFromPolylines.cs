@@ -238,7 +238,7 @@ internal sealed class FeatureCodec : CipherContext2
 	/// </summary>
 	public PolygonShape Read()
 	{
-		System.IO.MemoryStream memoryStream = ByteUtil.qsm(ftt.yis(this));
+		System.IO.MemoryStream memoryStream = ByteUtil.ToStream(ftt.yis(this));
 		try
 		{
 			System.IO.BinaryReader binaryReader = SingletonHolder4082.suu(memoryStream);
@@ -408,7 +408,7 @@ internal sealed class IndexCodec : CipherContext2
 		{
 			return null;
 		}
-		System.IO.MemoryStream memoryStream = ByteUtil.qsm(array);
+		System.IO.MemoryStream memoryStream = ByteUtil.ToStream(array);
 		try
 		{
 			System.IO.BinaryReader binaryReader = SingletonHolder4082.suu(memoryStream);
@@ -421,7 +421,7 @@ internal sealed class IndexCodec : CipherContext2
 				for (int i = 0; i < count; i++)
 				{
 					// Each value read by xeg is cast to int before it is added to the list.
-					IntListOps.nvq(result, (int)SingletonHolder2774.xeg(binaryReader));
+					IntListOps.nvq(result, (int)SingletonHolder2774.ReadInt64(binaryReader));
 				}
 			}
 			finally
@@ -520,7 +520,7 @@ internal sealed class GeometryCodec3 : CipherContext2
 		byte[] array = default(byte[]);
 		while ((array = ftt.yis(this)) != null)
 		{
-			System.IO.MemoryStream memoryStream = ByteUtil.qsm(array);
+			System.IO.MemoryStream memoryStream = ByteUtil.ToStream(array);
 			try
 			{
 				System.IO.BinaryReader binaryReader = SingletonHolder4082.suu(memoryStream);
@@ -575,10 +575,10 @@ internal sealed class GeometryCodec3 : CipherContext2
 				SingletonHolder1954.wxy(binaryWriter, fys.ysq(vertexRecord));
 				SingletonHolder1954.wxy(binaryWriter, fyt.yss(vertexRecord));
 				Envelope2 shape = fyu.ysu(vertexRecord);
-				SingletonHolder1954.wxy(binaryWriter, DescriptorKeyReader.yhc(shape));
-				SingletonHolder1954.wxy(binaryWriter, FieldReader.yhe(shape));
-				SingletonHolder1954.wxy(binaryWriter, FieldReaderA.yhg(shape));
-				SingletonHolder1954.wxy(binaryWriter, FieldReaderB.yhi(shape));
+				SingletonHolder1954.wxy(binaryWriter, DescriptorKeyReader.GetXMin(shape));
+				SingletonHolder1954.wxy(binaryWriter, FieldReader.GetYMin(shape));
+				SingletonHolder1954.wxy(binaryWriter, FieldReaderA.GetXMax(shape));
+				SingletonHolder1954.wxy(binaryWriter, FieldReaderB.GetYMax(shape));
 				SingletonHolder0942.rwp(binaryWriter, fyv.ysw(vertexRecord));
 				result = SingletonHolder0912.rwj(memoryStream);
 			}
@@ -614,8 +614,8 @@ internal sealed class GeometryCodec3 : CipherContext2
 			System.IO.BinaryWriter binaryWriter = fql.ycc(memoryStream);
 			try
 			{
-				Point val = System.Linq.Enumerable.FirstOrDefault(EntryItemsReader.ygw(pInput));
-				Point val2 = System.Linq.Enumerable.LastOrDefault(EntryItemsReader.ygw(pInput));
+				Point val = System.Linq.Enumerable.FirstOrDefault(EntryItemsReader.GetPoints(pInput));
+				Point val2 = System.Linq.Enumerable.LastOrDefault(EntryItemsReader.GetPoints(pInput));
 				// The closed flag is 1 only when the first and last vertices match on both the wzw
 				// and wzy values. A ring that starts and ends at the same coordinates writes 1,
 				// while an open line writes 0.
@@ -624,7 +624,7 @@ internal sealed class GeometryCodec3 : CipherContext2
 				// The closed flag, then the ygs value, then every vertex in order, form one
 				// shape's record.
 				SingletonHolder0942.rwp(binaryWriter, EntryKeyReader.ygs(pInput));
-				Point[] vertices = EntryItemsReader.ygw(pInput);
+				Point[] vertices = EntryItemsReader.GetPoints(pInput);
 				foreach (Point vertex in vertices)
 				{
 					fts.yiq(binaryWriter, vertex);

@@ -328,7 +328,7 @@ namespace SoldeVik.TelroDor.Internal
 		{
 			try
 			{
-				IStatusSource source = SharedInstanceHolder025.tgu(SharedInstanceHolder024.tgs(StringDecoder.Decode("", 57732))) as IStatusSource;
+				IStatusSource source = SharedInstanceHolder025.CreateInstance(SharedInstanceHolder024.tgs(StringDecoder.Decode("", 57732))) as IStatusSource;
 				bool result;
 				if (source == null)
 				{

@@ -133,7 +133,7 @@ namespace SoldeVik.TelroDor.Internal
 
 		public void LoadFromBytes(byte[] data)
 		{
-			using (MemoryStream stream = ByteUtil.qsm(data))
+			using (MemoryStream stream = ByteUtil.ToStream(data))
 			{
 				using (BinaryReader reader = SingletonHolder0842.rvv(stream, EncodingProvider.nkx()))
 				{

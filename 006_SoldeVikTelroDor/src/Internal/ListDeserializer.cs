@@ -20,8 +20,8 @@ namespace SoldeVik.TelroDor.Internal
             {
                 return null;
             }
-            BinaryReader binaryReader = SingletonHolder4082.suu(ByteUtil.qsm(data));
-            int c = (int)SingletonHolder2774.xeg(binaryReader);
+            BinaryReader binaryReader = SingletonHolder4082.suu(ByteUtil.ToStream(data));
+            int c = (int)SingletonHolder2774.ReadInt64(binaryReader);
             // The count is capped by the decoded length, so 10 bytes claiming 50 records throw
             // before any allocation.
             if (c < 0 || c > data.Length)
@@ -31,12 +31,12 @@ namespace SoldeVik.TelroDor.Internal
             int[] array = new int[c];
             for (int i = 0; i < array.Length; i++)
             {
-                array[i] = (int)SingletonHolder2774.xeg(binaryReader);
+                array[i] = (int)SingletonHolder2774.ReadInt64(binaryReader);
             }
             List<ISerializable> list = ListFactory.xzq();
             for (int j = 0; j < c; j++)
             {
-                ISerializable item = SharedInstanceHolder025.tgu(itemType) as ISerializable;
+                ISerializable item = SharedInstanceHolder025.CreateInstance(itemType) as ISerializable;
                 // Each record's stored size is passed along with the shared reader, which moves
                 // forward through the bodies in order.
                 FieldSetter.xzo(item, binaryReader, array[j]);
@@ -47,9 +47,9 @@ namespace SoldeVik.TelroDor.Internal
 
         public void Reset()
         {
-            CodecRegistry.xxi(keys);
+            CodecRegistry.Release(keys);
         }
 
-        private readonly Codec keys = SingletonHolder5194.xww(2);
+        private readonly Codec keys = SingletonHolder5194.Create(2);
     }
 }

@@ -24,7 +24,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public NativeSerializer(Channel pt)
         {
-            codec = SingletonHolder5194.xww((int)pt);
+            codec = SingletonHolder5194.Create((int)pt);
         }
 
         public void SetOptions(Codec.HandleCallback b)
@@ -57,12 +57,12 @@ namespace SoldeVik.TelroDor.Internal
             }
             // A fresh instance of b is created, and the result cast below needs that type to
             // implement ISerializable as well.
-            if (SharedInstanceHolder025.tgu(b) is not IFlagSerializable serializable)
+            if (SharedInstanceHolder025.CreateInstance(b) is not IFlagSerializable serializable)
             {
                 return null;
             }
             // The reader is disposed in the finally block even if filling the object throws.
-            System.IO.BinaryReader binaryReader = SingletonHolder4082.suu(ByteUtil.qsm(array));
+            System.IO.BinaryReader binaryReader = SingletonHolder4082.suu(ByteUtil.ToStream(array));
             try
             {
                 fnz.xxg(serializable, binaryReader, p);
@@ -79,7 +79,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public void Release()
         {
-            CodecRegistry.xxi(codec);
+            CodecRegistry.Release(codec);
         }
     }
 }

@@ -63,7 +63,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 return null;
             }
-            return PolygonWriter.nxo(SingletonHolder2984.xfw(polyline), spatialReference);
+            return PolygonWriter.Create(SingletonHolder2984.xfw(polyline), spatialReference);
         }
 
         private void Dispose(bool b)

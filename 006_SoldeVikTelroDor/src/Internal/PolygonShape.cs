@@ -62,7 +62,7 @@ namespace SoldeVik.TelroDor.Internal
         public override string ToString()
         {
             System.Text.StringBuilder builder = StringBuilderFactory2.nml();
-            Point[] points = EntryItemsReader.ygw(this);
+            Point[] points = EntryItemsReader.GetPoints(this);
             for (int index = 0; index < points.Length; index++)
             {
                 Point point = points[index];
@@ -79,7 +79,7 @@ namespace SoldeVik.TelroDor.Internal
                 return null;
             }
 
-            using (MemoryStream stream = ByteUtil.qsm(data))
+            using (MemoryStream stream = ByteUtil.ToStream(data))
             {
                 using (BinaryReader reader = SingletonHolder4082.suu(stream))
                 {

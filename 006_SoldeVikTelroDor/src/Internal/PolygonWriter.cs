@@ -6,6 +6,5 @@ namespace SoldeVik.TelroDor.Internal
     {
         public static Polygon Create(Polygon polygon, SpatialReference spatialReference) => PolygonBuilderEx.CreatePolygon(polygon, spatialReference);
 
-        public static Polygon nxo(Polygon polygon, SpatialReference spatialReference) => PolygonBuilderEx.CreatePolygon(polygon, spatialReference);
     }
 }

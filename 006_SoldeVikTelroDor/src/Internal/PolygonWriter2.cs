@@ -247,7 +247,7 @@ namespace SoldeVik.TelroDor.Internal
                         Polygon polygon = SingletonHolder2984.xfw(polyline);
                         // The writer's spatial reference is applied at this point, so changing it
                         // mid-iteration affects only the polygons that follow.
-                        current = (PolygonWriter.nxo(polygon, writer.spatialReference), id);
+                        current = (PolygonWriter.Create(polygon, writer.spatialReference), id);
                         state = 1;
                         return true;
                     }

@@ -38,7 +38,7 @@ namespace SoldeVik.TelroDor.Internal
             List<int> list = new List<int>(count);
             for (int i = 0; i < count; i++)
             {
-                list.Add((int)SingletonHolder2774.ReadValue(br));
+                list.Add((int)SingletonHolder2774.ReadInt64(br));
             }
             return list;
         }

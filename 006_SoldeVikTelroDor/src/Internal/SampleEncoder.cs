@@ -20,7 +20,7 @@ namespace SoldeVik.TelroDor.Internal
 
     public SampleEncoder(Channel channel)
     {
-      m_codec = SingletonHolder5194.xww((int)channel);
+      m_codec = SingletonHolder5194.Create((int)channel);
     }
     //=============================================================================
     public void SetCallback(ExportFormat format, Codec.HandleCallback callback)
@@ -76,7 +76,7 @@ namespace SoldeVik.TelroDor.Internal
     //=============================================================================
     public void Release()
     {
-      CodecRegistry.xxi(m_codec);
+      CodecRegistry.Release(m_codec);
     }
     //=============================================================================
     public struct Entry

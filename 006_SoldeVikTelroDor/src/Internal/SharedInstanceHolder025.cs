@@ -6,6 +6,5 @@ namespace SoldeVik.TelroDor.Internal
     {
         public static object CreateInstance(Type type) => Activator.CreateInstance(type);
 
-        public static object tgu(Type type) => Activator.CreateInstance(type);
     }
 }

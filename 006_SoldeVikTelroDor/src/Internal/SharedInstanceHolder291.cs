@@ -6,6 +6,5 @@ namespace SoldeVik.TelroDor.Internal
     {
         public static ArgumentException CreateArgumentException(string message, string paramName) => new ArgumentException(message, paramName);
 
-        public static ArgumentException ubj(string message, string paramName) => new ArgumentException(message, paramName);
     }
 }

@@ -65,7 +65,7 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             Int32Writer.ygu(b, EntryKeyReader.ygs(k));
-            Point[] array = EntryItemsReader.ygw(k);
+            Point[] array = EntryItemsReader.GetPoints(k);
             int num = 0;
             while (num < array.Length)
             {
@@ -100,7 +100,7 @@ namespace SoldeVik.TelroDor.Internal
                 }
             }
 
-            Point[] array = EntryItemsReader.ygw(k);
+            Point[] array = EntryItemsReader.GetPoints(k);
             int num2 = 0;
             while (num2 < array.Length)
             {
@@ -141,7 +141,7 @@ namespace SoldeVik.TelroDor.Internal
                 }
             }
 
-            Point[] array = EntryItemsReader.ygw(k);
+            Point[] array = EntryItemsReader.GetPoints(k);
             int num2 = 0;
             while (num2 < array.Length)
             {
@@ -164,10 +164,10 @@ namespace SoldeVik.TelroDor.Internal
                 throw new ArgumentNullException("box");
             }
 
-            SingletonHolder1924.wxs(b, SingletonHolder3382.spk(DescriptorKeyReader.yhc(k)));
-            SingletonHolder1924.wxs(b, SingletonHolder3382.spk(FieldReader.yhe(k)));
-            SingletonHolder1924.wxs(b, SingletonHolder3382.spk(FieldReaderA.yhg(k)));
-            SingletonHolder1924.wxs(b, SingletonHolder3382.spk(FieldReaderB.yhi(k)));
+            SingletonHolder1924.wxs(b, SingletonHolder3382.spk(DescriptorKeyReader.GetXMin(k)));
+            SingletonHolder1924.wxs(b, SingletonHolder3382.spk(FieldReader.GetYMin(k)));
+            SingletonHolder1924.wxs(b, SingletonHolder3382.spk(FieldReaderA.GetXMax(k)));
+            SingletonHolder1924.wxs(b, SingletonHolder3382.spk(FieldReaderB.GetYMax(k)));
         }
 
         public static void WritePair(this BinaryWriter b, Part k)
@@ -203,7 +203,7 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             Int32Writer.ygu(b, EntryKeyReader.ygs(k));
-            Point[] array = EntryItemsReader.ygw(k);
+            Point[] array = EntryItemsReader.GetPoints(k);
             int num2 = 0;
             while (num2 < array.Length)
             {

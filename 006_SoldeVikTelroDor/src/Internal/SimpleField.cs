@@ -81,7 +81,7 @@ internal sealed class SimpleField
         {
             throw ExceptionFactory.nye(StringDecoder.Decode("", 62331));
         }
-        IsArray = SingletonHolder0383.uwh(element, StringDecoder.Decode("", 58290));
+        IsArray = SingletonHolder0383.HasName(element, StringDecoder.Decode("", 58290));
         System.String typeName = System.String.Empty;
         System.Xml.Linq.XAttribute typeAttribute = element.Attribute(StringDecoder.Decode("", 62304));
         if (typeAttribute == null)

@@ -4,7 +4,6 @@ namespace SoldeVik.TelroDor.Internal
 {
     internal static class SingletonHolder0383
     {
-        public static bool uwh(XElement element, string name) => element.Name.LocalName == name;
 
         public static bool HasName(XElement element, string name) => element.Name.LocalName == name;
     }

@@ -4,10 +4,8 @@ namespace SoldeVik.TelroDor.Internal
 {
     internal static class SingletonHolder2774
     {
-        public static long ReadValue(BinaryReader reader) => reader.ReadInt64();
 
         public static long ReadInt64(BinaryReader reader) => reader.ReadInt64();
 
-        public static long xeg(BinaryReader reader) => reader.ReadInt64();
     }
 }

@@ -4,6 +4,5 @@ namespace SoldeVik.TelroDor.Internal
     {
         public static Codec Create(int channel) => new Codec(channel);
 
-        public static Codec xww(int channel) => new Codec(channel);
     }
 }

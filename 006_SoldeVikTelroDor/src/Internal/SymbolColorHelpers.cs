@@ -520,7 +520,7 @@ internal static class SymbolColorHelpers
                 {
                     int num = index + 8;
                     string s = ahl.njt(b, num, LengthProvider.ngv(b) - num);
-                    MemoryStream memoryStream = ByteUtil.qsm(bys.qsk(s));
+                    MemoryStream memoryStream = ByteUtil.ToStream(bys.qsk(s));
                     try
                     {
                         Bitmap bitmap = SharedInstanceHolder523.utf(memoryStream);

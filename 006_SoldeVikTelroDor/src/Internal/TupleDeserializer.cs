@@ -9,7 +9,7 @@ namespace SoldeVik.TelroDor.Internal
 {
     internal sealed class TupleDeserializer
     {
-        private Codec codec = SingletonHolder5194.xww(2);
+        private Codec codec = SingletonHolder5194.Create(2);
 
         public List<Tuple<ISerializable?, int, double>> DeserializeTuples(BinaryWriter b, Type k, Codec.CodecContext v)
         {
@@ -20,16 +20,16 @@ namespace SoldeVik.TelroDor.Internal
             {
                 return null;
             }
-            BinaryReader binaryReader = SingletonHolder4082.suu(ByteUtil.qsm(array));
+            BinaryReader binaryReader = SingletonHolder4082.suu(ByteUtil.ToStream(array));
 
             // Layout: group count, then one size per group, then the records group by group, each
             // followed by a double. For example, count 2 with sizes 1 and 2 gives three tuples
             // with group indices 0, 1 and 1.
-            int num = (int)SingletonHolder2774.xeg(binaryReader);
+            int num = (int)SingletonHolder2774.ReadInt64(binaryReader);
             int[] array2 = new int[num];
             for (int num3 = 0; num3 < num; num3++)
             {
-                array2[num3] = (int)SingletonHolder2774.xeg(binaryReader);
+                array2[num3] = (int)SingletonHolder2774.ReadInt64(binaryReader);
             }
             List<Tuple<ISerializable?, int, double>> list = fod.xxo();
             for (int i = 0; i < num; i++)
@@ -38,7 +38,7 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     // A new instance of k per record; the as-cast gives null when k doesn't
                     // implement ISerializable.
-                    ISerializable obj = SharedInstanceHolder025.tgu(k) as ISerializable;
+                    ISerializable obj = SharedInstanceHolder025.CreateInstance(k) as ISerializable;
                     foe.xxq(obj, binaryReader);
                     double num4 = SingletonHolder2744.xea(binaryReader);
                     list.Add(Tuple.Create(obj, i, num4));
@@ -49,7 +49,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public void Release()
         {
-            CodecRegistry.xxi(codec);
+            CodecRegistry.Release(codec);
         }
     }
 }

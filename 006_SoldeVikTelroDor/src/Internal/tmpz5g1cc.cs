@@ -226,7 +226,7 @@ namespace SoldeVik.TelroDor.Internal
             PolylineGeometry geometry = SingletonHolder4024.xnw(codec);
             // A null result from the codec is returned as null; otherwise it is converted and
             // written in the stored spatial reference.
-            return (geometry == null) ? null : PolygonWriter.nxo(SingletonHolder2984.xfw(geometry), spatialReference);
+            return (geometry == null) ? null : PolygonWriter.Create(SingletonHolder2984.xfw(geometry), spatialReference);
         }
 
         public void Dispose()

@@ -156,7 +156,7 @@ internal sealed class CachedResource : EncryptedBlob
 		get
 		{
 			PageSourceScope context = Serializer.enc(Resolver.ena(StoreContext.Handle, Identifier.emy(this)));
-			Binder.eni(Encryptor.efq(context), ProviderHelper.ene(this), IdentityProvider.eng(this));
+			Binder.eni(Encryptor.Convert(context), ProviderHelper.ene(this), IdentityProvider.eng(this));
 			return context;
 		}
 	}

@@ -4,7 +4,6 @@ namespace SoldeVik.TelroDor.Internal;
 
 internal static class Clock
 {
-    public static DateTime ehg() => DateTime.Now;
 
     public static DateTime Now() => DateTime.Now;
 }

@@ -4,7 +4,6 @@ namespace SoldeVik.TelroDor.Internal;
 
 internal static class DateMath
 {
-    public static TimeSpan ekw(DateTime now, DateTime then) => now - then;
 
     public static TimeSpan Difference(DateTime first, DateTime second) => first - second;
 }

@@ -2,7 +2,6 @@ namespace SoldeVik.TelroDor.Internal;
 
 internal static class Disposer
 {
-    public static void ejk(HookHandle handle) => handle.Dispose();
 
     public static void Release(HookHandle handle) => handle.Dispose();
 }

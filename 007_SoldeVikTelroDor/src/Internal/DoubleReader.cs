@@ -6,5 +6,4 @@ internal static class DoubleReader
 {
     public static double Read(ref DateTime time) => time.ToOADate();
 
-    public static double eqk(ref DateTime time) => time.ToOADate();
 }

@@ -4,5 +4,4 @@ internal static class Encryptor
 {
     public static PageSource Convert(PageSourceScope scope) => scope.Source;
 
-    public static PageSource efq(PageSourceScope scope) => scope.Source;
 }

@@ -4,7 +4,6 @@ namespace SoldeVik.TelroDor.Internal;
 
 internal static class EnumeratorDisposer
 {
-    public static void dtg(IDisposable disposable) => disposable.Dispose();
 
     public static void Dispose(IDisposable disposable) => disposable.Dispose();
 }

@@ -6,5 +6,4 @@ internal static class HashComputer
 {
     public static byte[] GetBytes(Encoding encoding, string value) => encoding.GetBytes(value);
 
-    public static byte[] eqw(Encoding encoding, string value) => encoding.GetBytes(value);
 }

@@ -4,5 +4,4 @@ internal static class ObjectCopier
 {
     public static NativeHandle Copy(ResourceSession session) => session.Handle;
 
-    public static NativeHandle ejm(ResourceSession session) => session.Handle;
 }

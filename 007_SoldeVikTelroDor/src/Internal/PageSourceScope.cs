@@ -17,6 +17,6 @@ internal sealed class PageSourceScope : IDisposable
 
 	public void Dispose()
 	{
-		Disposer.ejk((HookHandle)(object)pageSource);
+		Disposer.Release((HookHandle)(object)pageSource);
 	}
 }

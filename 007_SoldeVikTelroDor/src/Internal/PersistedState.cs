@@ -73,7 +73,7 @@ internal class PersistedState
             } finally {
                 if (reader != null)
                 {
-                    EnumeratorDisposer.dtg(
+                    EnumeratorDisposer.Dispose(
                         reader
                     );
                 }
@@ -81,7 +81,7 @@ internal class PersistedState
         } finally {
             if (stream != null)
             {
-                EnumeratorDisposer.dtg(
+                EnumeratorDisposer.Dispose(
                     stream
                 );
             }
@@ -118,7 +118,7 @@ internal class PersistedState
             } finally {
                 if (writer != null)
                 {
-                    EnumeratorDisposer.dtg(
+                    EnumeratorDisposer.Dispose(
                         writer
                     );
                 }
@@ -130,7 +130,7 @@ internal class PersistedState
         } finally {
             if (stream != null)
             {
-                EnumeratorDisposer.dtg(
+                EnumeratorDisposer.Dispose(
                     stream
                 );
             }

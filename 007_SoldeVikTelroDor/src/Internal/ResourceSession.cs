@@ -512,7 +512,7 @@ namespace SoldeVik.TelroDor.Internal
 
         internal void SyncSiblings()
         {
-            if (TableNameValidator.IsEmpty(SessionKey.Get(this)))
+            if (TableNameValidator.IsNullOrEmpty(SessionKey.Get(this)))
             {
                 return;
             }
@@ -624,7 +624,7 @@ namespace SoldeVik.TelroDor.Internal
                 return this;
             }
             ResourceSession attached;
-            if (!TableNameValidator.IsEmpty(name))
+            if (!TableNameValidator.IsNullOrEmpty(name))
             {
                 id = SessionGuid.Get(this);
                 attached = NamedSessionFactory.Create(id.ToString(), _resource, name, count);
@@ -815,7 +815,7 @@ namespace SoldeVik.TelroDor.Internal
         public string[] SplitValues(string key)
         {
             string text = HandleLookup.Get(_handle, key) as string;
-            if (!TableNameValidator.IsEmpty(text))
+            if (!TableNameValidator.IsNullOrEmpty(text))
             {
                 return StringSplitter.Split(StringBuilderFinisher.Finish(text), ',', StringSplitOptions.None);
             }
@@ -824,7 +824,7 @@ namespace SoldeVik.TelroDor.Internal
 
         private bool IsSibling(ResourceSession other)
         {
-            return TextComparer.Equal(SessionKey.Get(this), SessionKeyOf.Get(other)) && (object)other != (object)this;
+            return TextComparer.AreEqual(SessionKey.Get(this), SessionKeyOf.Get(other)) && (object)other != (object)this;
         }
     }
 }

@@ -29,7 +29,7 @@ namespace SoldeVik.TelroDor.Internal {
 				try {
 					MonitorLocker.eqc(syncRoot, ref lockTaken);
 					DateTime lastSaved = KeyBuilder.eqe(label, path);
-					bool isDue = ValueComparer.eqg(Clock.ehg(), lastSaved) | force;
+					bool isDue = ValueComparer.eqg(Clock.Now(), lastSaved) | force;
 					if (!isDue) {
 						return false;
 					}
@@ -37,16 +37,16 @@ namespace SoldeVik.TelroDor.Internal {
 					bool hasSession = session != null;
 					if (hasSession) {
 						try {
-							DateTime sessionTime = TimeQuery.ehk(Clock.ehg(), ValueConverter2.eqi(session));
-							sessionTime = TimeAdjuster.ehi(ref sessionTime);
-							elapsed = DoubleReader.eqk(ref sessionTime);
+							DateTime sessionTime = TimeQuery.Shift(Clock.Now(), ValueConverter2.eqi(session));
+							sessionTime = TimeAdjuster.Adjust(ref sessionTime);
+							elapsed = DoubleReader.Read(ref sessionTime);
 						}
 						catch {
 						}
 					}
-					int saved = SaveExecutor.eqm(StoreContext.Handle, sessionName, session != null ? ObjectCopier.ejm(session) : null, category, label, identifier, path, elapsed);
+					int saved = SaveExecutor.eqm(StoreContext.Handle, sessionName, session != null ? ObjectCopier.Copy(session) : null, category, label, identifier, path, elapsed);
 					if (saved > 0) {
-						DateTime now = Clock.ehg();
+						DateTime now = Clock.Now();
 						ResultRecorder.eqq(label, path, ResultBuilder.eqo(ref now, saved));
 					}
 					return true;
@@ -68,13 +68,13 @@ namespace SoldeVik.TelroDor.Internal {
 		}
 
 		internal static string BuildSessionKey(string label, string path) {
-			byte[] hash = HashComputer.eqw(HostInfo.edq(), HashInput.eju(label, path));
+			byte[] hash = HashComputer.GetBytes(HostInfo.edq(), HashInput.Compute(label, path));
 			byte[] data = Decryptor.era(KeyProvider.eqy(), hash);
 			return StringJoiner.erc(string.Empty, data.Select(b => CharFormatter.erk(ref b, StringDecryptor.DecryptString("", 62935))));
 		}
 
 		public static DateTime GetSessionTime(string label, string path) {
-			DateTime now = Clock.ehg();
+			DateTime now = Clock.Now();
 			long ticks = TimeReader.emg(ref now);
 			string fallback = TickEncoder.emi(ref ticks);
 			string stored = SessionStore.ema(StoreContext.Handle, PathFormatter.ere(label, path));

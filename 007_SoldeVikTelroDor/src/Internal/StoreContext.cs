@@ -20,11 +20,11 @@ internal static class StoreContext
 		try
 		{
 			string lid = SessionStore.ema(Handle, uuid);
-			if (TableNameValidator.dwo(lid))
+			if (TableNameValidator.IsNullOrEmpty(lid))
 			{
 				return true;
 			}
-			return ExpiryChecker.els(DateMath.ekw(Clock.ehg(), KeyEncoder.eme(TextBytes.emc(lid))), timeout);
+			return ExpiryChecker.els(DateMath.Difference(Clock.Now(), KeyEncoder.eme(TextBytes.emc(lid))), timeout);
 		}
 		catch
 		{
@@ -36,7 +36,7 @@ internal static class StoreContext
 	{
 		try
 		{
-			DateTime now = Clock.ehg();
+			DateTime now = Clock.Now();
 			long ticks = TimeReader.emg(ref now);
 			CacheWriter.emk(Handle, uuid, TickEncoder.emi(ref ticks));
 		}

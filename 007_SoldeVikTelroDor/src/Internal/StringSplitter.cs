@@ -4,7 +4,6 @@ namespace SoldeVik.TelroDor.Internal;
 
 internal static class StringSplitter
 {
-    public static string[] efg(string text, char separator, StringSplitOptions options) => text.Split(separator, options);
 
     public static string[] Split(string text, char separator, StringSplitOptions options) => text.Split(separator, options);
 }

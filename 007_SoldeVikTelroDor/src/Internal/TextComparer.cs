@@ -4,5 +4,4 @@ internal static class TextComparer
 {
     public static bool AreEqual(string a, string b) => string.Equals(a, b);
 
-    public static bool Equal(string a, string b) => string.Equals(a, b);
 }

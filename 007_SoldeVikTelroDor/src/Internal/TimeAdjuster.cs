@@ -6,5 +6,4 @@ internal static class TimeAdjuster
 {
     public static DateTime Adjust(ref DateTime time) => time.ToUniversalTime();
 
-    public static DateTime ehi(ref DateTime time) => time.ToUniversalTime();
 }

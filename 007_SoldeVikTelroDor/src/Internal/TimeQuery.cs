@@ -6,5 +6,4 @@ internal static class TimeQuery
 {
     public static DateTime Shift(DateTime time, TimeSpan span) => time + span;
 
-    public static DateTime ehk(DateTime time, TimeSpan span) => time + span;
 }

@@ -20,7 +20,7 @@ internal sealed class XmlValueConverter<T0> : ParameterBinding {
         if (ayd.gvy(type)) {
             List<XElement> elements = aye.gwa();
             Type itemType = ayf.gwc(type);
-            string[] parts = StringSplitter.efg((string)value, ' ', StringSplitOptions.None);
+            string[] parts = StringSplitter.Split((string)value, ' ', StringSplitOptions.None);
             for (int index = 0; index < parts.Length; index++) {
                 string part = parts[index];
                 try {
@@ -54,7 +54,7 @@ internal sealed class XmlValueConverter<T0> : ParameterBinding {
         if (ayk.gwm(type, DateTimeType)) {
             DateTime date = (DateTime)value;
             return new XElement[] {
-                awr.gta(ns, ayl.gwo(this), HashInput.eju(aym.gwq(ref date, StringDecryptor.DecryptString("", 62827)), StringDecryptor.DecryptString("", 57607)))
+                awr.gta(ns, ayl.gwo(this), HashInput.Compute(aym.gwq(ref date, StringDecryptor.DecryptString("", 62827)), StringDecryptor.DecryptString("", 57607)))
             };
         }
 

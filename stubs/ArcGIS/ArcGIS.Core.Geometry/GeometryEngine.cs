@@ -1,6 +1,7 @@
 // Stand-in for the GIS host's SDK: the geometry engine is not rebuilt. Intersects, Contains and Within answer in 2D for
 // points, polylines (their segments) and envelopes (boxes); Generalize, IsSimpleAsFeature, SimplifyAsFeature and Buffer are
-// handed to NetTopologySuite (2D, straight segments); the other operations are not stood in and throw.
+// handed to NetTopologySuite (2D, straight segments), and so are WKB import and export; geometry JSON is read and written by
+// GeometryJson; the other operations are not stood in and throw.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -49,7 +50,7 @@ namespace ArcGIS.Core.Geometry {
 		}
 		public Geometry SimplifyAsFeature(Geometry geometry, bool forceSimplify) =>
 			TopologyBridge.FromNts(NetTopologySuite.Geometries.Utilities.GeometryFixer.Fix(TopologyBridge.ToNts(geometry)), geometry);
-		public Geometry Buffer(Geometry geometry, double distance) => TopologyBridge.FromNts(TopologyBridge.ToNts(geometry).Buffer(distance), new Polygon(new IReadOnlyList<Segment>[0], false, false, geometry.SpatialReference));
+		public Geometry Buffer(Geometry geometry, double distance) => TopologyBridge.FromNts(TopologyBridge.ToNts(geometry).Buffer(distance), geometry.SpatialReference, false);
 		public Geometry SplitAtPoint(Multipart multipart, MapPoint splitPoint, bool projectOnto, bool createPart, out bool splitOccurred, out int partIndex, out int segmentIndex) =>
 			throw new NotSupportedException("SplitAtPoint is not stood in.");
 
