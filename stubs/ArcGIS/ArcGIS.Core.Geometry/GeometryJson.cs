@@ -22,7 +22,7 @@ namespace ArcGIS.Core.Geometry {
 
 		internal static string Write(Geometry geometry) {
 			JsonArray Xy(MapPoint p) => new JsonArray(p.X, p.Y);
-			JsonArray Parts(Multipart m) => new JsonArray(m.Parts.Select(part => (JsonNode)new JsonArray(part.Take(1).Select(s => s.StartPoint).Concat(part.Select(s => s.EndPoint)).Select(p => (JsonNode)Xy(p)).ToArray())).ToArray());
+			JsonArray Parts(Multipart m) => new JsonArray(m.Parts.Select(part => (JsonNode)new JsonArray(Multipart.PartPoints(part).Select(p => (JsonNode)Xy(p)).ToArray())).ToArray());
 			var o = geometry switch {
 				MapPoint p => new JsonObject { ["x"] = p.X, ["y"] = p.Y },
 				Multipoint m => new JsonObject { ["points"] = new JsonArray(m.Points.Select(p => (JsonNode)Xy(p)).ToArray()) },

@@ -5,12 +5,15 @@ using System.Linq;
 namespace ArcGIS.Core.Geometry {
 	public abstract class Multipart : Geometry {
 		internal Multipart(IReadOnlyList<IReadOnlyList<Segment>> parts, bool hasZ, bool hasM, SpatialReference spatialReference)
-			: this(parts, parts.Where(p => p.Count > 0).SelectMany(p => p.Take(1).Select(s => s.StartPoint).Concat(p.Select(s => s.EndPoint))).ToList(), hasZ, hasM, spatialReference) { }
+			: this(parts, parts.SelectMany(PartPoints).ToList(), hasZ, hasM, spatialReference) { }
 		internal Multipart(IReadOnlyList<IReadOnlyList<Segment>> parts, IReadOnlyList<MapPoint> points, bool hasZ, bool hasM, SpatialReference spatialReference)
 			: base(spatialReference, hasZ, hasM) {
 			Parts = new ReadOnlyPartCollection(parts.Select(p => new ReadOnlySegmentCollection(p)).ToList());
 			Points = new ReadOnlyPointCollection(points);
 		}
+		// A part's vertices: the first segment's start, then each segment's end.
+		internal static IEnumerable<MapPoint> PartPoints(IEnumerable<Segment> part) =>
+			part.Take(1).Select(s => s.StartPoint).Concat(part.Select(s => s.EndPoint));
 		internal static IReadOnlyList<Segment> Lines(IReadOnlyList<MapPoint> points, SpatialReference spatialReference) =>
 			Enumerable.Range(0, System.Math.Max(points.Count - 1, 0)).Select(i => (Segment)new LineSegment(points[i], points[i + 1], spatialReference)).ToList();
 		public ReadOnlyPartCollection Parts { get; }

@@ -23,7 +23,7 @@ namespace ArcGIS.Core.Geometry {
 		private static Nts.Coordinate[] Coordinates(IEnumerable<Segment> part) {
 			var segments = part.ToList();
 			if (segments.Any(s => s.SegmentType != SegmentType.Line)) throw new NotSupportedException("Engine operations on curves are not stood in.");
-			return segments.Take(1).Select(s => s.StartPoint).Concat(segments.Select(s => s.EndPoint)).Select(p => new Nts.Coordinate(p.X, p.Y)).ToArray();
+			return Multipart.PartPoints(segments).Select(p => new Nts.Coordinate(p.X, p.Y)).ToArray();
 		}
 
 		// Clockwise rings are outer rings, counter-clockwise rings are holes of the outer ring that holds them, as the host keeps them.
