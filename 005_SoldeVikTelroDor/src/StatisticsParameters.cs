@@ -3,6 +3,7 @@
  * rather than the Resources class.
  */
 using System;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor
 {

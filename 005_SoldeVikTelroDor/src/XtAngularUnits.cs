@@ -5,6 +5,7 @@
  * declaration order.
  */
 using System;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor
 {

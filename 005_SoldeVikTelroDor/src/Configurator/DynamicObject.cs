@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Linq;
 using SoldeVik.TelroDor.Configurator.LicenseValidation;
 using SoldeVik.TelroDor.Configurator.PropertyValidation;
-using SoldeVik.TelroDor.Tools.PropertyEditors;
 
 namespace SoldeVik.TelroDor.Configurator
 {

@@ -3,6 +3,7 @@ namespace SoldeVik.TelroDor.Enums
     using Configurator;
     using System;
     using SoldeVik.TelroDor.Internal;
+    using SoldeVik.TelroDor.Tools.Resources;
 
     [Serializable]
     public enum DelimiterType

@@ -3,6 +3,7 @@
  * a separate longer description.
  */
 using System;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.Fields
 {

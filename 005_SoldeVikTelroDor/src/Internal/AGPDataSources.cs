@@ -10,7 +10,6 @@ using ArcGIS.Core.Data.Raster;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using XTools.Internal.Core;
 using XTools.Internal.Core.QueryFilters;
-using SoldeVik.TelroDor.Objects.Core;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Objects.Geometry;
 

@@ -4,7 +4,7 @@ using ArcGIS.Core.Data.RasterProcessing;
 using ArcGIS.Core.Geometry;
 using ArcGIS.Desktop.Core;
 using ArcGIS.Desktop.Mapping;
-using SoldeVik.TelroDor.UI.ViewModels.TableDesigner;
+using System.Collections.Generic;
 using Table = ArcGIS.Core.Data.Table;
 
 namespace SoldeVik.TelroDor.Internal;

@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using ArcGIS.Core.Geometry;
 using SoldeVik.Core.Data.Fields;
-using SoldeVik.Core.Geometries;
 using SoldeVik.TelroDor.Core;
 
 namespace SoldeVik.TelroDor.Internal;

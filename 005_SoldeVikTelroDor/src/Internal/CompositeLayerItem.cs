@@ -1,4 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
+using System.Threading.Tasks;
 using Mapping = ArcGIS.Desktop.Mapping;
 
 namespace SoldeVik.TelroDor.Internal;

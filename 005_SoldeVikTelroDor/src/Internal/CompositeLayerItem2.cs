@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 
 using ArcGIS.Desktop.Mapping;
 
-using SoldeVik.TelroDor.Framework;
 
 namespace SoldeVik.TelroDor.Internal {
     internal sealed class CompositeLayerItem2 : LayerItem, ILayerContainer2, IItemSource {

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using SoldeVik.TelroDor.Core;
-using SoldeVik.TelroDor.Models;
 using SoldeVik.TelroDor.Properties;
 using SoldeVik.TelroDor.Utilities;
 

@@ -6,8 +6,6 @@ using System.Text.RegularExpressions;
 using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Editing.Attributes;
 using SoldeVik.TelroDor.Core;
-using SoldeVik.TelroDor.LayerExtensions;
-using SoldeVik.TelroDor.Extensions;
 using SoldeVik.TelroDor.Properties;
 
 namespace SoldeVik.TelroDor.Internal

@@ -6,7 +6,6 @@ using System.Linq;
 using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 
-using SoldeVik.TelroDor.Framework;
 using SoldeVik.TelroDor.Objects;
 
 namespace SoldeVik.TelroDor.Internal {

@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using ArcGIS.Core.Data;
 using ArcGIS.Core.Geometry;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
-using SoldeVik.TelroDor.Geodatabase;
 
 /// <summary>
 /// A class that wraps an ESRI Feature dataset for convenience.

@@ -1,4 +1,3 @@
-using SoldeVik.TelroDor.BaseTools;
 using SoldeVik.TelroDor.Core;
 using System.Collections.Generic;
 

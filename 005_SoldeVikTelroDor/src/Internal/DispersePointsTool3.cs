@@ -1,7 +1,6 @@
 using ArcGIS.Core.Data;
 using ArcGIS.Core.Geometry;
 using ArcGIS.Desktop.Mapping;
-using SoldeVik.TelroDor.BaseTools;
 using SoldeVik.TelroDor.Core;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 using ArcGIS.Core.Data.Exceptions;
-using SoldeVik.TelroDor.Geometry;
 using SoldeVik.TelroDor.Objects.Geometry;
+using System;
 
 namespace SoldeVik.TelroDor.Internal;
 

@@ -12,6 +12,7 @@ using SoldeVik.TelroDor.Tools.Statistics;
 using System.Windows;
 using SoldeVik.TelroDor.UI.ViewModels.SmartCatalog;
 using SoldeVik.TelroDor.Core;
+using GongSolutions.Wpf.DragDrop;
 
 namespace SoldeVik.TelroDor.Internal
 {

@@ -1,5 +1,6 @@
 using ArcGIS.Desktop.Framework.Contracts;
 using System.Threading.Tasks;
+using SoldeVik.TelroDor.UI.ViewModels.SmartCatalog;
 
 namespace SoldeVik.TelroDor.Internal
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SoldeVik.TelroDor.Tasks;
 using System.Linq;
 using Microsoft.VisualBasic;
 using ArcGIS.Core.Data;

@@ -11,7 +11,6 @@ using ArcGIS.Desktop.Editing;
 using ArcGIS.Desktop.Mapping;
 using Microsoft.Office.Interop.Excel;
 using SoldeVik.TelroDor.Core;
-using SoldeVik.TelroDor.Framework.Properties;
 using Range = Microsoft.Office.Interop.Excel.Range;
 
 namespace SoldeVik.TelroDor.Internal

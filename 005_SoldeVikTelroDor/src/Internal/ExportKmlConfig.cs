@@ -6,6 +6,7 @@ namespace SoldeVik.TelroDor.Internal
     using Resource = SoldeVik.TelroDor.Configurator.Resource;
     using Configurator;
     using SoldeVik.TelroDor.Configurator.Configs;
+    using SoldeVik.TelroDor.Tools.Resources;
 
     [RegistryKeyName("Export Data to KML")]
     internal sealed class ExportKmlConfig : ConfigItemBase

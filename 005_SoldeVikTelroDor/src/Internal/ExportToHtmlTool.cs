@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using SoldeVik.TelroDor.Configurator;
+using SoldeVik.TelroDor.Tools.Resources;
 
 namespace SoldeVik.TelroDor.Internal;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using ArcGIS.Core.Data;
 using ArcGIS.Core.Geometry;
 using ArcGIS.Desktop.Mapping;
-using SoldeVik.TelroDor.Objects.Mapping;
 using FieldType = SoldeVik.TelroDor.Objects.Data.FieldType;
 
 namespace SoldeVik.TelroDor.Internal

@@ -1,7 +1,6 @@
 using ArcGIS.Core.Data;
 using ArcGIS.Core.Geometry;
 using System.Collections.Generic;
-using SoldeVik.TelroDor.UtilitiesAGP;
 
 namespace SoldeVik.TelroDor.Internal
 {

@@ -10,7 +10,6 @@ using ArcGIS.Desktop.Core.Geoprocessing;
 using ArcGIS.Desktop.Editing;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using SoldeVik.Core.Data.Fields;
-using SoldeVik.Core.Extensions;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Properties;
 

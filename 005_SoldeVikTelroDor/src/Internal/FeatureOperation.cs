@@ -4,7 +4,6 @@ using ArcGIS.Core.Data;
 using ArcGIS.Core.Geometry;
 
 using SoldeVik.TelroDor.Core;
-using SoldeVik.TelroDor.Internal.Utils;
 
 namespace SoldeVik.TelroDor.Internal
 {

@@ -4,10 +4,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using SoldeVik.TelroDor.ArcGISPro.Properties;
 using SoldeVik.TelroDor.Utilities;
 using SoldeVik.TelroDor.Tools.Settings;
 using SoldeVik.Core.Data.Fields;
+using SoldeVik.TelroDor.Fields;
 
 namespace SoldeVik.TelroDor.Internal
 {

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using SoldeVik.Core.Data.Fields;
 using SoldeVik.TelroDor.Objects.Data;
+using SoldeVik.TelroDor.Fields;
 
 namespace SoldeVik.TelroDor.Internal;
 

@@ -8,7 +8,6 @@ using ArcGIS.Desktop.Editing;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.Core.Data;
 using SoldeVik.Core.Data.Fields;
-using SoldeVik.Core.Extensions;
 using SoldeVik.TelroDor.Core;
 namespace SoldeVik.TelroDor.Internal
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using SoldeVik.TelroDor.Objects.Data;
-using SoldeVik.TelroDor.Objects.Utils;
 
 namespace SoldeVik.TelroDor.Internal;
 

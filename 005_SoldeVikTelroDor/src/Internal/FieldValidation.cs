@@ -2,6 +2,7 @@ using System;
 using SoldeVik.Core.Data.Fields;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Utilities;
+using SoldeVik.TelroDor.Fields;
 
 namespace SoldeVik.TelroDor.Internal;
 

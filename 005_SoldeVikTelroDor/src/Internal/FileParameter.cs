@@ -6,9 +6,7 @@ using System.Threading.Tasks;
 using SoldeVik.Core.Data.Fields;
 using XTools.SDK.Collections;
 using XTools.Utils;
-using SoldeVik.TelroDor.Data;
 using SoldeVik.TelroDor.Parameters;
-using SoldeVik.TelroDor.Parameters.Converters;
 using SoldeVik.TelroDor.UI;
 using SoldeVik.TelroDor.UI.ViewModels;
 

@@ -1,4 +1,3 @@
-using SoldeVik.Core.IO;
 
 namespace SoldeVik.TelroDor.Internal
 {

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ArcGIS.Core.Data;
-using SoldeVik.TelroDor.ArcGISPro.Properties;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Enums;
-using SoldeVik.TelroDor.Sql;
 using SortOrder = SoldeVik.TelroDor.Enums.SortOrder;
 
 namespace SoldeVik.TelroDor.Internal;

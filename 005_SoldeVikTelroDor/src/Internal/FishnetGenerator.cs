@@ -13,8 +13,6 @@ using System.Threading.Tasks;
 using SoldeVik.TelroDor.Configurator.Configs;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Enums;
-using SoldeVik.TelroDor.Extensions;
-using SoldeVik.TelroDor.Models;
 using SoldeVik.TelroDor.Tools.CreateFishnet;
 using Polyline = ArcGIS.Core.Geometry.Polyline;
 

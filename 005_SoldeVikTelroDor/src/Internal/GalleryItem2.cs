@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using SoldeVik.TelroDor.Internal.Utils;
 
 namespace SoldeVik.TelroDor.Internal;
 

@@ -4,8 +4,6 @@ using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using SoldeVik.Core.Data;
 using SoldeVik.Core.Data.Fields;
-using SoldeVik.Core.Data.Schema;
-using SoldeVik.Core.IO;
 
 namespace SoldeVik.TelroDor.Internal
 {

@@ -1,7 +1,6 @@
 using SoldeVik.TelroDor.Enums;
 using ArcGIS.Core.Geometry;
 using System.Collections.Generic;
-using SoldeVik.TelroDor.Interop;
 
 namespace SoldeVik.TelroDor.Internal
 {

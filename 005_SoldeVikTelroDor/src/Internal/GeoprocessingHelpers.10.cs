@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using ArcGIS.Desktop.Core.Geoprocessing;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
-using SoldeVik.TelroDor.Utility.Net;
 
 namespace SoldeVik.TelroDor.Internal
 {

@@ -1,7 +1,6 @@
 using ArcGIS.Desktop.Core.Geoprocessing;
 using System.Threading;
 using System.Threading.Tasks;
-using SoldeVik.TelroDor.Diagnostics;
 using static SoldeVik.TelroDor.Internal.LogManager;
 
 namespace SoldeVik.TelroDor.Internal

@@ -12,7 +12,6 @@ using ArcGIS.Desktop.Editing;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Core;
-using SoldeVik.TelroDor.GlobalHelpers;
 using SoldeVik.TelroDor.Tools.Settings;
 using SoldeVik.TelroDor.Utilities;
 

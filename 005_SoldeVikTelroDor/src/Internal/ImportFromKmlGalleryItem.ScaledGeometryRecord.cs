@@ -1,5 +1,4 @@
 using SoldeVik.Algorithms.Core.Geometry;
-using SoldeVik.TelroDor.Commands;
 
 namespace SoldeVik.TelroDor.Internal;
 

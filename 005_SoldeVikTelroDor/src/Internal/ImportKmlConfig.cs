@@ -4,6 +4,7 @@ namespace SoldeVik.TelroDor.Internal
 {
     using Resource = SoldeVik.TelroDor.Configurator.Resource;
     using Configurator;
+    using SoldeVik.TelroDor.Tools.Resources;
 
     [RegistryKeyName("Import Data from KML")]
     internal sealed class ImportKmlConfig : ConfigItemBase

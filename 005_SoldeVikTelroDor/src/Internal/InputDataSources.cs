@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 
-using SoldeVik.TelroDor.Database;
 using SoldeVik.TelroDor.Parameters;
 
 namespace SoldeVik.TelroDor.Internal

@@ -27,6 +27,7 @@ using System.IO.Compression;
 using ArcGIS.Desktop.Internal.Mapping.TOC;
 using System.Windows.Interop;
 using System.ComponentModel;
+using GongSolutions.Wpf.DragDrop;
 
 
 namespace SoldeVik.TelroDor.Internal

@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 using SoldeVik.TelroDor.Configurator;
 using SoldeVik.TelroDor.Configurator.Configs;
 using SoldeVik.TelroDor.Core;
-using SoldeVik.TelroDor.Services.Logging;
 using SoldeVik.TelroDor.UI.ViewModels;
 using ArcGIS.Core.CIM;
 using ArcGIS.Core.Data;

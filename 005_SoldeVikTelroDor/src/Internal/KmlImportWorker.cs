@@ -10,7 +10,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Xml;
 using System.Xml.Linq;
-using SoldeVik.TelroDor.ArcGISPro.Properties;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Tools.KML;
 using SoldeVik.TelroDor.Tools.Settings;

@@ -5,6 +5,7 @@ namespace SoldeVik.TelroDor.Internal
 {
     using Resource = SoldeVik.TelroDor.Configurator.Resource;
     using Configurator;
+    using SoldeVik.TelroDor.Tools.Resources;
 
     [RegistryKeyName("Language")]
     internal sealed class LanguageConfig : ConfigItemBase, ICultureInfoProvider

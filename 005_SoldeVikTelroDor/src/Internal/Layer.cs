@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
 
-using SoldeVik.TelroDor.Framework;
 
 namespace SoldeVik.TelroDor.Internal {
     public abstract class MapMemberItem2 : ITableItem, IFeatureItem {

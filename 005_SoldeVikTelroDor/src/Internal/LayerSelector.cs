@@ -8,7 +8,6 @@ using ArcGIS.Desktop.Core.Geoprocessing;
 using ArcGIS.Desktop.Editing;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
-using SoldeVik.TelroDor.ArcGISPro.Properties;
 using SoldeVik.TelroDor.Core;
 
 #nullable enable

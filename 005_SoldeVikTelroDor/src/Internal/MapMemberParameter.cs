@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
-using SoldeVik.TelroDor.Metadata;
 using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Parameters;
 

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
-using SoldeVik.Common.Layouts;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Properties;
 

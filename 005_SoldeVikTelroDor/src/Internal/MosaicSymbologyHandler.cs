@@ -5,7 +5,6 @@ using System.Text.Json;
 using ArcGIS.Core.CIM;
 using ArcGIS.Desktop.Mapping;
 
-using SoldeVik.TelroDor.Extensions;
 
 
 namespace SoldeVik.TelroDor.Internal

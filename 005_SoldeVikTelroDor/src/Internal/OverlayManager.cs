@@ -11,6 +11,7 @@ using ArcGIS.Desktop.Mapping;
 using ArcGIS.Desktop.Mapping.Events;
 
 using SoldeVik.TelroDor.Tools.Overlay;
+using ArcGIS.Desktop.Internal.Mapping.TOC;
 
 namespace SoldeVik.TelroDor.Internal {
     internal sealed class OverlayManager {

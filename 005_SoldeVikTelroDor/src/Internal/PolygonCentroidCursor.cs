@@ -3,7 +3,6 @@ using ArcGIS.Core.Geometry;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SoldeVik.TelroDor.CentroidsByZones.ToolParameters;
 
 namespace SoldeVik.TelroDor.Internal {
     internal sealed class PolygonCentroidCursor : TableQueryCursor {

@@ -8,7 +8,6 @@ using System;
 using System.Collections.Generic;
 using ArcGIS.Core.Data;
 using ArcGIS.Core.Geometry;
-using SoldeVik.TelroDor.Internal.Converters;
 namespace SoldeVik.TelroDor.Internal
 {
     abstract class ProcessorContracts : LayerProcessorBase

@@ -6,7 +6,6 @@ using System.Windows;
 using ArcGIS.Desktop.Framework;
 using ArcGIS.Desktop.Mapping;
 using ArcGIS.Desktop.Mapping.Events;
-using SoldeVik.Debug;
 using Clipboard = System.Windows.Clipboard;
 
 namespace SoldeVik.TelroDor.Internal;

@@ -9,8 +9,6 @@ using ArcGIS.Desktop.Editing.Templates;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Geometry;
-using SoldeVik.Prism;
-using SoldeVik.Prism.Prism;
 using SoldeVik.TelroDor.Logging;
 using SoldeVik.TelroDor.Parameters;
 

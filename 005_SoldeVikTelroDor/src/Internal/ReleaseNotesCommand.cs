@@ -4,7 +4,6 @@ namespace SoldeVik.TelroDor.Internal
 	using SoldeVik.TelroDor.ArcGISPro;
 	using SoldeVik.TelroDor.UI.ViewModels;
 	using System.Windows.Input;
-	using SoldeVik.TelroDor.Helpers;
 	internal sealed class ReleaseNotesCommand : CommandViewModel
 	{
 		public ReleaseNotesCommand()

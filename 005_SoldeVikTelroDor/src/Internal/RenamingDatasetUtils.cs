@@ -6,6 +6,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using ArcGIS.Desktop.Catalog;
 using ArcGIS.Desktop.Core;
+using SoldeVik.TelroDor.Tools.Executors;
 using static SoldeVik.TelroDor.Tools.Executors;
 
 namespace SoldeVik.TelroDor.Internal

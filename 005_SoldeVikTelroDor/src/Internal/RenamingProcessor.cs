@@ -14,7 +14,6 @@ using ArcGIS.Core.Geometry;
 using ArcGIS.Desktop.Core;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
-using SoldeVik.TelroDor.ArcGISPro.Properties;
 using SoldeVik.TelroDor.Tools.Executors;
 
 namespace SoldeVik.TelroDor.Internal

@@ -3,7 +3,6 @@ using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Editing;
 using ArcGIS.Desktop.Mapping;
 using System.Linq;
-using SoldeVik.TelroDor.Helpers;
 
 namespace SoldeVik.TelroDor.Internal
 {

@@ -1,5 +1,6 @@
 using System;
 using ArcGIS.Core.Data;
+using SoldeVik.TelroDor.Objects.Geometry;
 using XTools .TelroDor .Objects .Geometry ;
 
 

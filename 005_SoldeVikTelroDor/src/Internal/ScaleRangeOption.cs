@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using ArcGIS.Desktop.Mapping;
 
-using SoldeVik.TelroDor.Helpers.Resources;
 
 using static SoldeVik.TelroDor.Helpers.Extensions.MapMemberExtensions;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
-using SoldeVik.Core.IO;
 
 namespace SoldeVik.TelroDor.Internal
 {

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
-using SoldeVik.TelroDor.Objects.Mapping;
 using SoldeVik.TelroDor.Tools.Settings;
 using SoldeVik.TelroDor.Internal;
 using FieldType = SoldeVik.TelroDor.Objects.Data.FieldType;

@@ -4,6 +4,7 @@ namespace SoldeVik.TelroDor.Internal
 {
     using Resource = SoldeVik.TelroDor.Configurator.Resource;
     using Configurator;
+    using SoldeVik.TelroDor.Tools.Resources;
 
     [RegistryKeyName("Update Notification")]
     internal sealed class UpdateNotificationConfig : ConfigItemBase

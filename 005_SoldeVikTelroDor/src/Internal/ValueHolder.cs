@@ -1,5 +1,4 @@
 using ArcGIS.Core.Data.Exceptions;
-using SoldeVik.TelroDor.Geometry;
 using SoldeVik.TelroDor.Objects.Geometry;
 
 namespace SoldeVik.TelroDor.Internal;

@@ -15,7 +15,6 @@ using DependencyObject = System.Windows.DependencyObject;
 using FrameworkElement = System.Windows.FrameworkElement;
 using Microsoft.CSharp.RuntimeBinder;
 
-using SoldeVik.TelroDor.UI.Controls;
 
 using Button = System.Windows.Controls.Button;
 using Path = System.IO.Path;

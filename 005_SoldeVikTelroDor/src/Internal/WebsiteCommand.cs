@@ -5,7 +5,6 @@ namespace SoldeVik.TelroDor.Internal
 	using SoldeVik.TelroDor.UI.ViewModels;
 	using System.Windows.Input;
 	using SoldeVik.TelroDor.UI.View;
-	using SoldeVik.TelroDor.Helpers;
 	internal sealed class WebsiteCommand : CommandViewModel
 	{
 		public WebsiteCommand()

@@ -1,7 +1,6 @@
 using ArcGIS.Core.Data;
 using SoldeVik.TelroDor.Enums;
 using static System.Runtime.CompilerServices.RuntimeHelpers;
-using SoldeVik.TelroDor.Commands;
 using ArcGIS.Desktop.Editing;
 using ArcGIS.Desktop.Core;
 using ArcGIS.Core.Geometry;

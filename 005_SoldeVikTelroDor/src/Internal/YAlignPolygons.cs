@@ -4,7 +4,6 @@ using ArcGIS.Core.Data;
 using ArcGIS.Core.Geometry;
 using ArcGIS.Desktop.Editing;
 using SoldeVik.TelroDor.Core;
-using SoldeVik.TelroDor.MapTools;
 using SoldeVik.TelroDor.Tools;
 using SoldeVik.TelroDor.Tools.AlignPolygons;
 #nullable enable

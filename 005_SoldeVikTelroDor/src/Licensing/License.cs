@@ -7,7 +7,6 @@ using System.Text;
 using System.Threading;
 using Microsoft.Win32;
 using ObriNo.Licensing.Core;
-using ObriNo.Licensing.Client;
 
 namespace SoldeVik.TelroDor.Licensing
 {

@@ -10,6 +10,8 @@ namespace SoldeVik.TelroDor.Objects
   using ArcGIS.Desktop.Framework.Threading.Tasks;
   using ArcGIS.Desktop.Mapping;
   using Common;
+using SoldeVik.Common;
+using SoldeVik.TelroDor.Internal;
   using MapMemberGetter = System.Func<string, bool, ArcGIS.Desktop.Mapping.MapMember>;
 
   internal static partial class MapMemberContainerProxy

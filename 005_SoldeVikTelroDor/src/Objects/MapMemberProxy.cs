@@ -13,6 +13,7 @@ using ArcGIS.Desktop.Mapping;
 using SoldeVik.Common;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Internal;
 using IMapMember = SoldeVik.TelroDor.Objects.IMapMember;
 using Envelope = ArcGIS.Core.Geometry.Envelope;
 using EnvelopeBuilder = ArcGIS.Core.Geometry.EnvelopeBuilder;

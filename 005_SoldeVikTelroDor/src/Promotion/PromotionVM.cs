@@ -7,6 +7,7 @@ namespace Promotion
     using System.Windows.Input;
     using System.Windows.Threading;
     using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.UI.ViewModels;
 
     /// <summary>
     /// A <see cref="BaseViewModel">View Model</see> that defines the bindable properties and methods of a

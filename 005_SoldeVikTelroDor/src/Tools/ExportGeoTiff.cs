@@ -1,4 +1,5 @@
 using System;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.Tools
 {

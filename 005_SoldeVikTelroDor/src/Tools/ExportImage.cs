@@ -1,3 +1,4 @@
+using SoldeVik.TelroDor.Internal;
 namespace SoldeVik.TelroDor.Tools
 {
     internal class ExportImage

@@ -10,7 +10,6 @@ using SoldeVik.TelroDor.Enums;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Parameters;
-using SoldeVik.TelroDor.Parameters.ValueTypes;
 using SoldeVik.TelroDor.Tools.Statistics;
 
 namespace SoldeVik.TelroDor.Tools

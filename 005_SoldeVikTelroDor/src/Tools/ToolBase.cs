@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 
 using ArcGIS.Desktop.Framework.Threading.Tasks;
-using SoldeVik.TelroDor.ArcGISPro.Core;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Properties;

@@ -9,7 +9,6 @@ using ArcGIS.Desktop.Framework;
 using ArcGIS.Desktop.Framework.Contracts;
 using Microsoft.Win32;
 using SoldeVik.TelroDor;
-using SoldeVik.Functions;
 
 namespace SoldeVik.TelroDor.UI
 {

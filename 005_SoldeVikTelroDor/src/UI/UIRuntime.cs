@@ -17,13 +17,10 @@ using System.IO;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.UI.View;
-using SoldeVik.TelroDor.Tools.HelpModule;
 using Microsoft.Win32;
 using SoldeVik.TelroDor.Utilities;
 using SoldeVik.TelroDor.Tools;
 using SoldeVik.TelroDor.Tools.Settings;
-using SoldeVik.TelroDor.Tools.UpdateModule;
-using SoldeVik.TelroDor.UI.Events;
 using SoldeVik.TelroDor.ArcGISPro.Galleries.Items;
 
 namespace SoldeVik.TelroDor.UI

@@ -2,7 +2,6 @@ using System;
 using ArcGIS.Desktop.Framework;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Settings;
-using SoldeVik.TelroDor.Tools.UpdateModule;
 using SoldeVik.TelroDor.UI.View;
 using SoldeVik.TelroDor.UI.ViewModels;
 using SoldeVik.TelroDor.Utilities;

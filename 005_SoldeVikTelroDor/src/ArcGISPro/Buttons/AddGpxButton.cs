@@ -1,7 +1,5 @@
 using System.Windows;
-using SoldeVik.TelroDor.ArcGISPro.Framework;
 using SoldeVik.TelroDor.Internal;
-using SoldeVik.TelroDor.UI.Modal;
 using SoldeVik.TelroDor.UI.Tools.AddGpx;
 using static SoldeVik.TelroDor.Internal.Keys;
 

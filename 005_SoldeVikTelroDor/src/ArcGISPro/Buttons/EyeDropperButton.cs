@@ -1,5 +1,4 @@
 using System.Windows;
-using SoldeVik.TelroDor.ArcGISPro.Framework;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.UI.Tools.EyeDropper;
 using static SoldeVik.TelroDor.Internal.Keys;

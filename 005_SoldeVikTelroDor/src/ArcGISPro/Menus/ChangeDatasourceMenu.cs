@@ -8,7 +8,6 @@ using ArcGIS.Desktop.Mapping;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using SoldeVik.TelroDor.Core.Helpers;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.DataSourceManager;
 using SoldeVik.TelroDor.Tools.Statistics;

@@ -7,7 +7,6 @@ using ArcGIS.Core.CIM;
 using ArcGIS.Desktop.Core;
 using ArcGIS.Desktop.Framework;
 using ArcGIS.Desktop.Framework.Contracts;
-using SoldeVik.TelroDor.Core.Diagnostics;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.MahApps.Metro.Controls;
 using SoldeVik.TelroDor.Tools.SmartCatalog;

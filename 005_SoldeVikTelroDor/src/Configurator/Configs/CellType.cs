@@ -3,6 +3,7 @@ namespace SoldeVik.TelroDor.Configurator.Configs
     using System;
     using SoldeVik.TelroDor.Internal;
     using SoldeVik.TelroDor.Properties;
+    using SoldeVik.TelroDor.Tools.Resources;
 
     /// <summary>Defines the type of a cell.</summary>
     [Serializable]

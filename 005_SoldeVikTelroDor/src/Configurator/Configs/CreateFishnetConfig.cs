@@ -7,8 +7,8 @@
  * comes from the base class and the attributes.
  */
 using System.ComponentModel;
+using SoldeVik.TelroDor.Tools.Resources;
 
-using SoldeVik.TelroDor.Configurator.Configs.Attributes;
 
 namespace SoldeVik.TelroDor.Configurator.Configs
 {

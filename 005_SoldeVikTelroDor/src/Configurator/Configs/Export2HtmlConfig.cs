@@ -14,8 +14,8 @@ using System.ComponentModel;
 using System.Collections.Generic;
 
 
-using SoldeVik.TelroDor.Configurator.Configs.Attributes;
 using SoldeVik.TelroDor.Configurator.PropertyDescriptors;
+using SoldeVik.TelroDor.Tools.Resources;
 
 namespace SoldeVik.TelroDor.Configurator.Configs
 {

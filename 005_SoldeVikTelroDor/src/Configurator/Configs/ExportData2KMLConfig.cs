@@ -12,6 +12,7 @@ using System.Collections.Generic;
 using SoldeVik.TelroDor.Configurator.Configs.Base;
 using System;
 using System.ComponentModel;
+using SoldeVik.TelroDor.Tools.Resources;
 namespace SoldeVik.TelroDor.Configurator.Configs
 {
     [DisplayName("Export Data to KML")]

@@ -1,6 +1,7 @@
 namespace SoldeVik.TelroDor.Configurator.Configs
 {
     using System;
+    using SoldeVik.TelroDor.Tools.Resources;
 
     [Serializable]
     public enum ExtrudeAltMode

@@ -8,6 +8,7 @@
 using SoldeVik.TelroDor.Configurator.Configs.Base;
 using ArcGIS.Desktop.Framework.Controls;
 using System.ComponentModel;
+using SoldeVik.TelroDor.Tools.Resources;
 namespace SoldeVik.TelroDor.Configurator.Configs
 {
     [DisplayName("Import Data from KML")]

@@ -10,6 +10,7 @@ using System.Globalization;
 using System.Resources;
 using System.Windows;
 using System.ComponentModel;
+using SoldeVik.TelroDor.Tools.Resources;
 namespace SoldeVik.TelroDor.Configurator.Configs
 {
     [DisplayName("Language")]

@@ -4,6 +4,7 @@
  */
 using SoldeVik.TelroDor.Configurator.Configs.Base;
 using System.ComponentModel;
+using SoldeVik.TelroDor.Tools.Resources;
 namespace SoldeVik.TelroDor.Configurator.Configs
 {
     [DisplayName("Update Notification")]

@@ -1,6 +1,5 @@
 #nullable disable
 
-using SoldeVik.TelroDor.Core.ESRIWrappers;
 
 namespace SoldeVik.TelroDor.Core.Customization_old
 {

@@ -12,6 +12,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using SoldeVik.Common;
 using SoldeVik.TelroDor;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.Core
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using SoldeVik.GPX.Extensions;
 using ArcGIS.Core.Geometry;
 using SoldeVik.TelroDor;
 

@@ -4,14 +4,12 @@ using System.Linq;
 using System.Threading.Tasks;
 
 using ArcGIS.Desktop.Framework.Threading.Tasks;
-using SoldeVik.TelroDor.ArcGISPro.Properties;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Enums;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Parameters;
-using SoldeVik.TelroDor.Tools.AddXYZ.Geoprocessing;
 using SoldeVik.TelroDor.Tools.Statistics;
 
 using AddXyzGeoprocessing = SoldeVik.TelroDor.Tools.AddXYZ.Geoprocessing.AddXYZ;

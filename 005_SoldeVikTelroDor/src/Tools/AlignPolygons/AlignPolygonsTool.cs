@@ -8,7 +8,6 @@ using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Parameters;
-using SoldeVik.TelroDor.Tools.Internal;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SpatialReference = ArcGIS.Core.Geometry.SpatialReference;
 

@@ -5,7 +5,6 @@ using ArcGIS.Core.Geometry;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Core.Customization_old;
-using SoldeVik.TelroDor.Core.Extensions;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Parameters;

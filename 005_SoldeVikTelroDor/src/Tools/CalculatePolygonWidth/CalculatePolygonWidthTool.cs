@@ -4,21 +4,11 @@ using SoldeVik.Core.Data.Fields;
 using System;
 using System.Collections.Generic;
 using SoldeVik.TelroDor.Core;
-using SoldeVik.TelroDor.Core.CodedValueDomains;
 using SoldeVik.TelroDor.Core.Customization_old;
-using SoldeVik.TelroDor.Core.Data;
-using SoldeVik.TelroDor.Core.Data.Evaluators;
-using SoldeVik.TelroDor.Core.Data.Evaluators.Expressions;
-using SoldeVik.TelroDor.Core.Editor;
-using SoldeVik.TelroDor.Core.Extensions;
-using SoldeVik.TelroDor.Core.RangeDomains;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Data;
-using SoldeVik.TelroDor.Objects.Data.Layers;
 using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Parameters;
-using SoldeVik.TelroDor.Parameters.Domains;
-using SoldeVik.TelroDor.Parameters.Filters;
 using SoldeVik.TelroDor.Tools.Statistics;
 
 namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth

@@ -5,9 +5,7 @@ using System.Threading.Tasks;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Core.Customization_old;
-using SoldeVik.TelroDor.Helpers;
 using SoldeVik.TelroDor.Internal;
-using SoldeVik.TelroDor.Tools.Common;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
 

@@ -12,10 +12,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Core.Customization_old;
-using SoldeVik.TelroDor.Core.Messaging;
 using SoldeVik.TelroDor.Enums;
-using SoldeVik.TelroDor.Geoprocessor.Models;
-using SoldeVik.TelroDor.Helpers.Exceptions;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Parameters;
 

@@ -25,8 +25,6 @@ using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Geometry;
-using SoldeVik.TelroDor.Tools.CopyLayers;
-using SoldeVik.TelroDor.UI.Views;
 using ITrackCancel = SoldeVik.TelroDor.Core.ICancelTracker;
 using GeometryType = ArcGIS.Core.Geometry.GeometryType;
 

@@ -15,6 +15,7 @@ using System.Diagnostics;
 using System.Linq;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Enums;
+using ArcGIS.Desktop.Mapping;
 using SpatialReference = ArcGIS.Core.Geometry.SpatialReference;
 using GeometryType = ArcGIS.Core.Geometry.GeometryType;
 

@@ -10,6 +10,10 @@ using Microsoft.Win32;
 using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Statistics;
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
 using GroupLayer = ArcGIS.Desktop.Mapping.GroupLayer;
 
 namespace SoldeVik.TelroDor.Tools.DataSourceManager {

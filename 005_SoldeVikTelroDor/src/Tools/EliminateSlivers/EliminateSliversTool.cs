@@ -7,8 +7,6 @@ using ArcGIS.Desktop.Framework.Threading.Tasks;
 using SoldeVik.Core.Data.Fields;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Core.Customization_old;
-using SoldeVik.TelroDor.Core.Data;
-using SoldeVik.TelroDor.Core.Data.Classes;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Parameters;

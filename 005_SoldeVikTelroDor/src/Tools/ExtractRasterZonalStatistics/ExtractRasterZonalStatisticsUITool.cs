@@ -9,10 +9,7 @@ using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Parameters;
-using SoldeVik.TelroDor.Parameters.Extensions;
-using SoldeVik.TelroDor.Services;
 using SoldeVik.TelroDor.Utilities;
-using SoldeVik.TelroDor.Tools.Base;
 
 namespace SoldeVik.TelroDor.Tools.ExtractRasterZonalStatistics;
 

@@ -6,9 +6,7 @@ using System.Threading.Tasks;
 
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Internal;
-using SoldeVik.TelroDor.Internal.Framework;
 using SoldeVik.TelroDor.Tools.Statistics;
-using SoldeVik.TelroDor.Internal.Geoprocessing;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Objects.Geometry;
 

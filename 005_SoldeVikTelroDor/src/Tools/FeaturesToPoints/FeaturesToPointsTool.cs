@@ -1,10 +1,8 @@
 using System.Threading.Tasks;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using SoldeVik.TelroDor.Core;
-using SoldeVik.TelroDor.Environments;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Geometry;
-using SoldeVik.TelroDor.Objects.Geometry.External;
 using SoldeVik.TelroDor.Parameters;
 using static SoldeVik.TelroDor.Core.Base;
 

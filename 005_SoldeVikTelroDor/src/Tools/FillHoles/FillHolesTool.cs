@@ -6,12 +6,9 @@ using SoldeVik.TelroDor.UI.ViewModels;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Core.Customization_old;
-using SoldeVik.TelroDor.Core.Utils;
-using SoldeVik.TelroDor.Framework;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects;
 using SoldeVik.TelroDor.Objects.Geometry;
-using SoldeVik.TelroDor.Objects.Geoprocessing.Arguments;
 using SoldeVik.TelroDor.Parameters;
 
 using ArcGIS.Core.Data;

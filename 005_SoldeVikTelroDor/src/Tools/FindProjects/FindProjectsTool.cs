@@ -14,7 +14,6 @@ using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.History;
-using SoldeVik.TelroDor.Tools.Messages;
 using SoldeVik.TelroDor.Tools.Statistics;
 
 namespace SoldeVik.TelroDor.Tools.FindProjects

@@ -8,8 +8,6 @@ using ArcGIS.Core.Data.Raster;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Core.Customization_old;
-using SoldeVik.TelroDor.Core.Utilities;
-using SoldeVik.TelroDor.Extensions;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Objects.Geometry;

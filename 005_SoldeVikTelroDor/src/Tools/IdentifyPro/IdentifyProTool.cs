@@ -14,7 +14,6 @@ using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows;
 using SoldeVik.TelroDor.Core.Customization_old;
-using SoldeVik.TelroDor.Core.Customization_old.Extensions;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Statistics;
 

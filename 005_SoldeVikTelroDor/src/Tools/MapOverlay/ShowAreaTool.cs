@@ -7,9 +7,7 @@ using System.Threading.Tasks;
 using System.Windows.Controls;
 using System.Windows.Media.Media3D;
 using SoldeVik.TelroDor.Common.Enums;
-using SoldeVik.TelroDor.Core.Customization.XTools.TelroDor.Core.Customization;
 using SoldeVik.TelroDor.Core.Customization_old;
-using SoldeVik.TelroDor.Core.Mapping;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.UI.ViewModels;
 

@@ -6,6 +6,8 @@ using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Utilities;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 
 namespace SoldeVik.TelroDor.Tools.MapOverlay;
 

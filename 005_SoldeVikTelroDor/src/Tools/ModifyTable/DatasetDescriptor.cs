@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using SoldeVik.TelroDor.Serialization;
 
 namespace SoldeVik.TelroDor.Tools.ModifyTable;
 

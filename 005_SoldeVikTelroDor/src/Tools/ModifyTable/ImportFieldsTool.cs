@@ -4,7 +4,6 @@ using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Tools.DataConverters;
-using SoldeVik.TelroDor.Tools.ModifyTable.Models;
 using SoldeVik.TelroDor.Utilities;
 using System;
 using System.Linq;

@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using SoldeVik.TelroDor.Core;
-using SoldeVik.TelroDor.Core.Conversions;
 using SoldeVik.TelroDor.Core.Customization_old;
-using SoldeVik.TelroDor.Core.Data;
 using SoldeVik.TelroDor.Enums;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Objects.Geometry;
@@ -17,7 +15,6 @@ using AG = ArcGIS.Core.Geometry;
 
 namespace SoldeVik.TelroDor.Tools.Near;
 
-using SoldeVik.TelroDor.Asynchronous;
 using SoldeVik.TelroDor.Internal;
 
 [Customizable(

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using ArcGIS.Core.Geometry;
 using SoldeVik.TelroDor.Geoprocessing;
-using SoldeVik.TelroDor.Utility;
 using SoldeVik.TelroDor.Parameters;
 
 namespace SoldeVik.TelroDor.Tools.Parameters

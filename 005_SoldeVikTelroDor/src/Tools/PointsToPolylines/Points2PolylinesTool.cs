@@ -7,19 +7,13 @@ using ArcGIS.Core.CIM;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 
 using SoldeVik.TelroDor.Core;
-using SoldeVik.TelroDor.Core.CIM;
 using SoldeVik.TelroDor.Core.Customization_old;
-using SoldeVik.TelroDor.Core.Data;
-using SoldeVik.TelroDor.Data;
 using SoldeVik.TelroDor.Enums;
-using SoldeVik.TelroDor.Errors;
-using SoldeVik.TelroDor.Extensions;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Properties;
-using SoldeVik.TelroDor.Toolboxes;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.Utilities;
 

@@ -2,7 +2,6 @@ using ArcGIS.Core.CIM;
 using ArcGIS.Desktop.Mapping;
 using System.Drawing;
 using SoldeVik.TelroDor.Core.Customization_old;
-using SoldeVik.TelroDor.Core.ExtensionMethods.ArcGIS;
 
 namespace SoldeVik.TelroDor.Tools.ShowDirections
 {

@@ -13,10 +13,8 @@ namespace SoldeVik.TelroDor.Tools.SortFeatures
     using SoldeVik.TelroDor.Core;
     using SoldeVik.TelroDor.Core.Customization_old;
     using SoldeVik.TelroDor.Enums;
-    using SoldeVik.TelroDor.ExtendedToolExecution;
     using SoldeVik.TelroDor.Internal;
     using SoldeVik.TelroDor.Objects.Data;
-    using SoldeVik.TelroDor.Objects.Specialized;
     using SoldeVik.TelroDor.Parameters;
     using SoldeVik.TelroDor.Tools.Statistics;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SoldeVik.TelroDor.Core.Statistics;
-using SoldeVik.TelroDor.Galleries.Items;
 using SoldeVik.TelroDor.Utilities;
 
 namespace SoldeVik.TelroDor.Tools.Statistics;

@@ -7,13 +7,11 @@ using System.Linq;
 using System.Threading.Tasks;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Core.Customization_old;
-using SoldeVik.TelroDor.Features;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Parameters;
-using SoldeVik.TelroDor.Tools.Parameters.Values;
 
 namespace SoldeVik.TelroDor.Tools.SymbolRotation
 {

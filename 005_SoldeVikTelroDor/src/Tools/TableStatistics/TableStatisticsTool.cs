@@ -9,8 +9,6 @@ using XTools.Models.Statistics;
 using SoldeVik.TelroDor;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Core.Customization_old;
-using SoldeVik.TelroDor.Core.Data;
-using SoldeVik.TelroDor.Core.Utilities;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Parameters;

@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Core;
-using SoldeVik.TelroDor.Core.Licensing;
-using ObriNo.Core.ExtensionMethods;
-using ObriNo.Core.ExtensionMethods.ArcGIS;
-using ObriNo.Core.ExtensionMethods.ArcGIS.Data;
 using ObriNo.Licensing;
 using ObriNo.Licensing.Core;
 

@@ -4,7 +4,6 @@ using ArcGIS.Desktop.Mapping;
 using System.Windows;
 using XTools.Integration;
 using SoldeVik.TelroDor.Core.Customization_old;
-using SoldeVik.TelroDor.Tools.Accessibility;
 using SoldeVik.TelroDor.Tools.Statistics;
 using System;
 using SoldeVik.TelroDor.Core;

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using SoldeVik.TelroDor.UI.Models;
 
 namespace SoldeVik.TelroDor.UI.Common
 {

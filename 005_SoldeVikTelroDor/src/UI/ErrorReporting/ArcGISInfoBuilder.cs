@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using SoldeVik.TelroDor.ArcGISPro;
-using SoldeVik.TelroDor.ArcGISPro.ProGen;
 using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ErrorReporting;

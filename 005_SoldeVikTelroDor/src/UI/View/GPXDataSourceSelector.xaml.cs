@@ -2,7 +2,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Microsoft.Win32;
 using SoldeVik.TelroDor.UI.ViewModels;
-using SoldeVik.TelroDor.Shared;
 using SoldeVik.TelroDor.Tools.Utilities;
 using SoldeVik.TelroDor.UI.Common;
 

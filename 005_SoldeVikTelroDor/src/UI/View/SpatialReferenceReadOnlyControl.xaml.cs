@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using SoldeVik.TelroDor.Commands;
 
 namespace SoldeVik.TelroDor.UI.View
 {

@@ -7,6 +7,7 @@ using SoldeVik.TelroDor.Validation;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
 using System.Linq;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
 {

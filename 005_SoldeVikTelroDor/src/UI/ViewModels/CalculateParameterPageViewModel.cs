@@ -1,4 +1,3 @@
-using SoldeVik.TelroDor.Core.Localize;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.UI.ViewModels.Pages;
 

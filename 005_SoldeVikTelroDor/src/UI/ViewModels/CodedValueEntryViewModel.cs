@@ -6,7 +6,6 @@ using System.Diagnostics;
 using System.Linq;
 using SoldeVik.TelroDor.Enums;
 using SoldeVik.TelroDor.Geoprocessing;
-using SoldeVik.TelroDor.Models;
 using static SoldeVik.TelroDor.Geodatabase.DesktopGdbUtils;
 using SoldeVik.TelroDor.Internal;
 

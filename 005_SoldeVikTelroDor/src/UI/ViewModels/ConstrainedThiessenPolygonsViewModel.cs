@@ -3,7 +3,6 @@ using ArcGIS.Core.Geometry;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.ArcGISPro;
 using SoldeVik.TelroDor.Internal;
-using SoldeVik.TelroDor.Tools.ThiessenPolygons;
 using static SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons.ConstrainedThiessenPolygonsTool;
 using SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons;
 

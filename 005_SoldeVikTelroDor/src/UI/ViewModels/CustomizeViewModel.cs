@@ -4,11 +4,9 @@ using System.Linq;
 using System.Windows.Data;
 using System.Windows.Input;
 using SoldeVik.TelroDor.Core;
-using SoldeVik.TelroDor.Core.Customization;
 using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Common;
-using SoldeVik.TelroDor.UI.Views;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using SoldeVik.TelroDor.Internal;
-using SoldeVik.TelroDor.MapDataTables;
 using SoldeVik.TelroDor.Tools.Statistics;
 
 namespace SoldeVik.TelroDor.UI.ViewModels

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using SoldeVik.TelroDor.Core;
-using SoldeVik.TelroDor.Core.Controls.ItemListControl;
 using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels;

@@ -8,7 +8,6 @@ using System;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.ArcGISPro.Galleries.Items;
 using SoldeVik.TelroDor.Tools.AlignPolygons;
-using SoldeVik.TelroDor.ArcGISPro.Projections;
 using SoldeVik.TelroDor.Internal;
 using System.Threading.Tasks;
 

@@ -10,11 +10,9 @@ using ArcGIS.Desktop.Framework.Events;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Parameters;
-using SoldeVik.TelroDor.Parameters.Old;
 using SoldeVik.TelroDor.Tools.Settings;
 using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.Utilities;
-using SoldeVik.TelroDor.Configuration;
 using System.Windows.Controls;
 using SoldeVik.TelroDor.Tools.Statistics;
 

@@ -6,7 +6,6 @@ using System.Windows.Input;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.UI.Common.Dialogs;
-using SoldeVik.TelroDor.Parameters.ControlViewModels;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
 using IoPath = System.IO.Path;

@@ -7,7 +7,6 @@ using System.Windows.Input;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.UI.Common;
-using SoldeVik.TelroDor.UI.Model;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
 {

@@ -11,7 +11,6 @@ using ArcGIS.Desktop.Framework.Threading.Tasks;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
-using SoldeVik.TelroDor.UI.Controls;
 using SoldeVik.TelroDor.Core.Customization_old;
 
 namespace SoldeVik.TelroDor.UI.ViewModels

@@ -7,7 +7,6 @@ using System.Resources;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Enums;
 using SoldeVik.TelroDor.Internal;
-using SoldeVik.TelroDor.UI.Controls;
 
 using ArcGIS.Desktop.Catalog;
 using ArcGIS.Desktop.Extensions;

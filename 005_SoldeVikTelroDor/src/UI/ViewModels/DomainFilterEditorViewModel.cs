@@ -1,13 +1,9 @@
 using System;
 using System.ComponentModel;
-using SoldeVik.TelroDor.Converters;
 using SoldeVik.TelroDor.Internal;
-using SoldeVik.TelroDor.UI.Converters;
 using SoldeVik.TelroDor.UI.Properties;
 using SoldeVik.TelroDor.UI.ViewModels.ModifyTable;
-using SoldeVik.TelroDor.UI.ViewModels.Search;
 using SoldeVik.TelroDor.Utilities;
-using SoldeVik.TelroDor.Extensions;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
 {

@@ -1,6 +1,7 @@
 using SoldeVik.TelroDor.Enums;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.UI.ViewModels.Pages;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels;
 

@@ -10,6 +10,7 @@ using SoldeVik.TelroDor.Tools;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.Validation;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using SoldeVik.TelroDor.Event;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Validation;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using SoldeVik.TelroDor.Helpers;
 using SoldeVik.TelroDor.Objects;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Parameters;

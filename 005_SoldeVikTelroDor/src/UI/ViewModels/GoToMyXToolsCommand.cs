@@ -4,7 +4,6 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 	using SoldeVik.TelroDor.ArcGISPro;
 	using SoldeVik.TelroDor.UI.View;
 	using System.Windows.Input;
-	using SoldeVik.TelroDor.Helpers;
 	internal sealed class GoToMyXToolsCommand : CommandViewModel
 	{
 		public GoToMyXToolsCommand()

@@ -1,5 +1,4 @@
 using SoldeVik.TelroDor.Tools.Parameters;
-using SoldeVik.TelroDor.Tools.Traverse;
 using SoldeVik.TelroDor.UI.ViewModels.Pages;
 
 namespace SoldeVik.TelroDor.UI.ViewModels

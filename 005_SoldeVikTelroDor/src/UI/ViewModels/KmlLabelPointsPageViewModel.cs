@@ -1,5 +1,6 @@
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.UI.ViewModels.Pages;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels;
 

@@ -4,7 +4,8 @@ using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.ModifyTable;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Common.Dialogs;
-using SoldeVik.TelroDor.UI.Views;
+using System;
+using System.Threading.Tasks;
 using FieldType = SoldeVik.TelroDor.Objects.Data.FieldType;
 
 namespace SoldeVik.TelroDor.UI.ViewModels;

@@ -6,8 +6,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Data;
 using System.Windows.Input;
-using SoldeVik.TelroDor.Core.GDB;
-using SoldeVik.TelroDor.Core.Utils;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.UI.View;

@@ -17,6 +17,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 {
     using ModifyTable;
     using Tools.ModifyTable;
+using SoldeVik.TelroDor.Tools.ModifyTable;
 
     public sealed partial class SchemaDefinitionViewModel :
         BaseValidationViewModel,

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Linq;
 using GongSolutions.Wpf.DragDrop;
 using SoldeVik.Core.Data.Fields;
-using SoldeVik.TelroDor.Conversion;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Objects.Geometry;

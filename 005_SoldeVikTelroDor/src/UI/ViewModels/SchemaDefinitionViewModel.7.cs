@@ -9,7 +9,6 @@ using SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs;
 using SoldeVik.TelroDor.Tools.ModifyTable;
 using SoldeVik.TelroDor.UI.Common.Dialogs;
 using SoldeVik.TelroDor.UI.ViewModels.Dialogs;
-using SoldeVik.TelroDor.UI.ViewModels.Resources;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
 {

@@ -7,7 +7,6 @@ using ArcGIS.Core.Data.UtilityNetwork;
 using ArcGIS.Core.Geometry;
 using ArcGIS.Desktop.Mapping;
 using Microsoft.Toolkit.Uwp.Notifications;
-using SoldeVik.TelroDor.Conversion;
 using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels

@@ -14,11 +14,10 @@ using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.Validation;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Parameters;
-using SoldeVik.TelroDor.Tools.Editing;
 using SoldeVik.TelroDor.UI;
 using SoldeVik.TelroDor.Tools.CalculateGeometry;
 using SoldeVik.TelroDor.Objects.Geometry;
-using SoldeVik.TelroDor.Services.CatalogService;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
 {

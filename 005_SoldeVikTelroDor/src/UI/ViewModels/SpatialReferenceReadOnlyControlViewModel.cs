@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Input;
 using SoldeVik.TelroDor.Geoprocessing;
 using SoldeVik.TelroDor.Objects.Geometry;
-using SoldeVik.TelroDor.Objects.MapsAndLayers;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;

@@ -1,7 +1,6 @@
 using ArcGIS.Desktop.Framework.Contracts;
 using System.Collections.Generic;
 using System;
-using SoldeVik.TelroDor.Core.Utilities;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Parameters;

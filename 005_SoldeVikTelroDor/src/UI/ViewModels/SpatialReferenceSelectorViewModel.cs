@@ -6,11 +6,8 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Common;
-using SoldeVik.TelroDor.Utilities.Common;
-using SoldeVik.TelroDor.Utilities.Localization;
 using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Parameters;
-using SoldeVik.TelroDor.Utilities.Extensions;
 using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels;

@@ -6,12 +6,8 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using SoldeVik.TelroDor.Common;
 using SoldeVik.TelroDor.Internal;
-using SoldeVik.TelroDor.Lines;
 using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.UI.Common;
-using SoldeVik.TelroDor.UI.Controls;
-using SoldeVik.TelroDor.UI.Controls.Settings;
-using SoldeVik.TelroDor.UI.Controls.TOC;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
 {

@@ -6,7 +6,6 @@ using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
 using ArcGIS.Desktop.Mapping.Events;
 using SoldeVik.TelroDor.Internal;
-using SoldeVik.TelroDor.SubTools;
 using System.Buffers;
 using System.Collections.Concurrent;
 using ArcGIS.Core.Geometry;

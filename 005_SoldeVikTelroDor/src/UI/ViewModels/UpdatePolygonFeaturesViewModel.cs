@@ -1,4 +1,3 @@
-using SoldeVik.TelroDor.ArcGISPro.Properties;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.Tools.UpdatePolygonFeatures;

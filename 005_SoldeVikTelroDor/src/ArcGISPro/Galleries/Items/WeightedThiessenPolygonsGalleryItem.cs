@@ -1,5 +1,4 @@
 using SoldeVik.TelroDor.ArcGISPro.Galleries.Items.Base;
-using SoldeVik.TelroDor.UI.Tools.BuildWeightedThiessenPolygons;
 
 namespace SoldeVik.TelroDor.ArcGISPro.Galleries.Items;
 

@@ -13,6 +13,7 @@ using System.IO;
 using System.Linq;
 using ArcGIS.Core.Geometry;
 using SoldeVik;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.Algorithms.ArcGISPro
 {

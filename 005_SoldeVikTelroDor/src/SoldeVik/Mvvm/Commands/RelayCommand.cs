@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using SoldeVik.Common;
 using SoldeVik.Mvvm.Common;
-using SoldeVik.Mvvm.Extensions;
 
 namespace SoldeVik.Mvvm.Commands
 {

@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using SoldeVik.TelroDor.Core.Data;
+using ArcGIS.Core.CIM;
 
 namespace SoldeVik.TelroDor.Tools.DataSourceManager.Model
 {

@@ -6,6 +6,7 @@ using System;
 using System.Linq;
 using System.Threading;
 using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Tools.Statistics;
 
 namespace SoldeVik.TelroDor.Tools.DataSourceManager.Model
 {

@@ -4,8 +4,6 @@ using System.Threading.Tasks;
 using ArcGIS.Desktop.Framework;
 using ArcGIS.Desktop.Framework.Contracts;
 using ArcGIS.Desktop.Internal.Framework;
-using SoldeVik.TelroDor.ArcGISPro.UI.Common.ViewModels;
-using SoldeVik.TelroDor.Core.Identification;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools;
 using SoldeVik.TelroDor.Tools.Statistics;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Reflection;
 using System.Windows.Markup;
 using SoldeVik.TelroDor.Internal;
-using SoldeVik.TelroDor.Tools.UserReports;
 
 namespace SoldeVik.TelroDor.UI.Common.Markups
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Input;
 using SoldeVik.TelroDor.Core;
-using SoldeVik.TelroDor.Internal.TEMPCOREIMPLEMENTATION;
 using SoldeVik.TelroDor.Tools.Settings;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Common.Dialogs;

@@ -1,6 +1,5 @@
 using System.Windows.Input;
 using SoldeVik.TelroDor.Core;
-using SoldeVik.TelroDor.Internal.TEMPCOREIMPLEMENTATION;
 using SoldeVik.TelroDor.Tools.Settings;
 using SoldeVik.TelroDor.UI.Common.Dialogs;
 using SoldeVik.TelroDor.UI.Service.Customize;

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Input;
 using SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs;
 using SoldeVik.TelroDor.UI.Common.Dialogs;
-using SoldeVik.TelroDor.Internal.TEMPCOREIMPLEMENTATION;
 using SoldeVik.TelroDor.Core;
 
 namespace SoldeVik.TelroDor.UI.Common.Options

@@ -7,12 +7,10 @@ using System.Windows.Data;
 using System.Windows.Input;
 using SoldeVik.TelroDor.ArcGISPro.Galleries.Items;
 using SoldeVik.TelroDor.Core.Customization_old;
-using SoldeVik.TelroDor.Core.Utils;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.UI.Common.Options;
-using SoldeVik.TelroDor.UI.Service.Customize.Provider;
 using SoldeVik.TelroDor.UI.ViewModels;
 
 namespace SoldeVik.TelroDor.UI.Service.Customize

@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Windows.Input;
-using SoldeVik.TelroDor.Core.Utils;
 using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.UI.Service.Customize;
 

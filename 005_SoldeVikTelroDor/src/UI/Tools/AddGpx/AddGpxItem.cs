@@ -3,6 +3,8 @@ using ArcGIS.Desktop.Framework.Dialogs;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Common.Commands;
+using System;
+using System.Threading.Tasks;
 
 namespace SoldeVik.TelroDor.UI.Tools.AddGpx;
 

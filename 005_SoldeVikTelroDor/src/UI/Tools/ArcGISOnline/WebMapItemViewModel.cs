@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Media;
 using SoldeVik.TelroDor.ArcGISPro.Galleries.Items;
-using SoldeVik.TelroDor.Tools.ArcGISOnline;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.ViewModels;
 

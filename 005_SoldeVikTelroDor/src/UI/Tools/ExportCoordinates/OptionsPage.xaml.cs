@@ -5,7 +5,6 @@ using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Properties;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Common;
-using SoldeVik.TelroDor.UI.Common.Converters;
 using SoldeVik.TelroDor.UI.ViewModels;
 
 namespace SoldeVik.TelroDor.UI.Tools.ExportCoordinates

@@ -6,7 +6,6 @@ using System.Windows.Media;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using SoldeVik.TelroDor.UI.Common;
-using SoldeVik.TelroDor.UI.Common.View;
 using SoldeVik.TelroDor.UI.ViewModels;
 
 namespace SoldeVik.TelroDor.UI.Tools.EyeDropper

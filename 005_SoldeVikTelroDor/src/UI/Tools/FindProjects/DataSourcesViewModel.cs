@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using SoldeVik.TelroDor.Common.Logging;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Common;

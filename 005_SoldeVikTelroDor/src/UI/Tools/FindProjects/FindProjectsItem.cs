@@ -6,7 +6,6 @@ using SoldeVik.TelroDor.Tools.FindProjects;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.UI.Common.Commands;
-using SoldeVik.TelroDor.UI.Common.MVVM;
 
 namespace SoldeVik.TelroDor.UI.Tools.FindProjects
 {

@@ -7,11 +7,7 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows.Data;
 using SoldeVik.Core.Data.Fields;
-using SoldeVik.Interops.KmlToFgdb.Processors.Kml;
 using SoldeVik.TelroDor.Objects.Data;
-using SoldeVik.Objects.Data.Fields;
-using SoldeVik.Objects.Data.Workspaces;
-using SoldeVik.Utilities;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.UI.ViewModels;
 

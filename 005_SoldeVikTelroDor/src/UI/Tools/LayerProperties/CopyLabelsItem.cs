@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Layouts;
 using ArcGIS.Desktop.Mapping;
-using SoldeVik.TelroDor.BackCompat;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Common.Commands;

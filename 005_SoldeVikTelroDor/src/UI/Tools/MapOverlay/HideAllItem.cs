@@ -5,7 +5,6 @@ using SoldeVik.TelroDor.UI.Common.Commands;
 using SoldeVik.TelroDor.Tools.MapOverlay;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.Utilities;
-using SoldeVik.TelroDor.WinForms;
 namespace SoldeVik.TelroDor.UI.Tools.MapOverlay
 {
     public sealed class HideAllItem: BaseCommandItem

@@ -5,7 +5,6 @@ using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.UI.Common.Commands;
 using SoldeVik.TelroDor.Tools.MapOverlay;
 using SoldeVik.TelroDor.Utilities;
-using SoldeVik.TelroDor.WinForms;
 namespace SoldeVik.TelroDor.UI.Tools.MapOverlay
 {
     public sealed class ShowDirectionsItem: BaseCommandItem, IToolStatus, ICommandDescriptor, INotifyPropertyChanged

@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using SoldeVik.TelroDor.UI.Common.Commands;
 using SoldeVik.TelroDor.UI.View.Dialog;
-using SoldeVik.TelroDor.UI.ViewModels.MultiRenaming;
 
 namespace SoldeVik.TelroDor.UI.Tools.MultiRenaming
 {

@@ -5,7 +5,6 @@ using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Common.Commands;
-using SoldeVik.TelroDor.UI.Panes;
 using SoldeVik.TelroDor.UI.ViewModels;
 using SoldeVik.TelroDor.Utilities;
 

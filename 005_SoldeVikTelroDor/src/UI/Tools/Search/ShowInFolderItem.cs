@@ -7,7 +7,6 @@ namespace SoldeVik.TelroDor.UI.Tools.Search
     using ArcGIS.Desktop.Mapping;
     using Internal;
     using UI.Common.Commands;
-    using UI.Common.UIUtils;
     using Utilities;
     using ViewModels;
 

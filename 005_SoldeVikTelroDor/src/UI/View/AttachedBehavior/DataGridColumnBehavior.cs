@@ -10,7 +10,6 @@ using System.Windows.Data;
 using System.Windows.Markup;
 using System.Collections;
 using SoldeVik.TelroDor.Internal;
-using SoldeVik.TelroDor.UI.Behavior;
 using SoldeVik.TelroDor.MahApps.Metro.Controls;
 using System.Collections.Specialized;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Windows.Data;
-using SoldeVik.TelroDor.Core.PrivateFields;
 
 namespace SoldeVik.TelroDor.UI.View.Converters
 {

@@ -1,7 +1,6 @@
 using ArcGIS.Desktop.Mapping;
 using System;
 using System.Threading.Tasks;
-using SoldeVik.TelroDor.Extensions;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Common.Commands;
 using SoldeVik.TelroDor.UI.View.Dialog;
@@ -10,7 +9,6 @@ using SoldeVik.TelroDor.Utilities;
 using SoldeVik.TelroDor.Tools.DataSourceManager;
 using ArcGIS.Desktop.Core;
 using ArcGIS.Desktop.Catalog;
-using SoldeVik.TelroDor.Core.PrivateFields;
 
 namespace SoldeVik.TelroDor.UI.View.DataSourceManager
 {

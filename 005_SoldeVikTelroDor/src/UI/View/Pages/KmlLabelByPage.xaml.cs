@@ -1,6 +1,5 @@
 using System.Windows.Controls;
 using SoldeVik.TelroDor.Tools;
-using SoldeVik.TelroDor.Model;
 
 namespace SoldeVik.TelroDor.UI.View.Pages
 {

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using SoldeVik.TelroDor.UI.ExceptionMessages;
 
 namespace SoldeVik.TelroDor.UI.View.Pages
 {

@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs;
 using SoldeVik.TelroDor.Tools;
 using SoldeVik.TelroDor.Tools.Statistics;
-using SoldeVik.TelroDor.Model;
 using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Editing;
 using ArcGIS.Desktop.Mapping;

@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Common.Commands;
-using SoldeVik.TelroDor.UI.Views;
 
 namespace SoldeVik.TelroDor.UI.View.SmartCatalog
 {

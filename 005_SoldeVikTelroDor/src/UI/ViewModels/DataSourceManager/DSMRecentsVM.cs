@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using SoldeVik.TelroDor.Core.Extensions;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
 {

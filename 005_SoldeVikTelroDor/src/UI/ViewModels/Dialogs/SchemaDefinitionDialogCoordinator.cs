@@ -9,8 +9,6 @@ using SoldeVik.TelroDor.Tools.ModifyTable;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Common.Dialogs;
 using SoldeVik.TelroDor.UI.View;
-using SoldeVik.TelroDor.UI.ViewModels.Dialogs.Wizards.ImportFields;
-using SoldeVik.TelroDor.UI.ViewModels.Schema.Dialog;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.Dialogs
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 
-using SoldeVik.Attachments;
 using System;
 using System.IO;
 using System.Collections.Generic;

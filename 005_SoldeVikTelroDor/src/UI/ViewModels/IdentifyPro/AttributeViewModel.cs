@@ -4,12 +4,12 @@ using System.Data;
 using System.Threading.Tasks;
 using System.Windows.Data;
 using System.Windows.Input;
-using SoldeVik.TelroDor.Commands;
-using SoldeVik.TelroDor.Converters;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Properties;
+using System;
+using System.Collections.Generic;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro;
 public class AttributeViewModel : BaseValidationViewModel<IFieldInfo> {

@@ -10,7 +10,6 @@ using System.Windows.Data;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Internal.AsyncProperties;
-using SoldeVik.Utility;
 
 #nullable enable
 

@@ -5,11 +5,8 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using SoldeVik.TelroDor.Core.ExtensionMethods;
 using SoldeVik.TelroDor.Internal;
-using SoldeVik.TelroDor.Resources;
 using SoldeVik.TelroDor.Tools.Statistics;
-using SoldeVik.TelroDor.UI.ViewModels.Tools.Statistics;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 {

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Data;
-using SoldeVik.TelroDor.Helpers;
 using SoldeVik.TelroDor.Internal;
 #nullable enable
 

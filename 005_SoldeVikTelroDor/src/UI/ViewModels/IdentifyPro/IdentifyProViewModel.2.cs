@@ -1,17 +1,11 @@
 using System;
 using System.ComponentModel;
-using SoldeVik.TelroDor.Core.Logger;
-using SoldeVik.TelroDor.Data.Esri.Extensions;
 using SoldeVik.TelroDor.Tools.IdentifyPro;
 using SoldeVik.TelroDor.Tools.Statistics;
-using SoldeVik.TelroDor.UI.ViewModels.Dockpanes;
-using SoldeVik.TelroDor.UI.ViewModels.GroupLayer;
-using SoldeVik.TelroDor.UI.ViewModels.Map;
 using SoldeVik.TelroDor.UI.View.AttachedBehavior;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
-using SoldeVik.TelroDor.Tools.IdentifyPro.Stores;
 using SoldeVik.TelroDor.Internal;
 using ArcGIS.Desktop.Mapping;
 

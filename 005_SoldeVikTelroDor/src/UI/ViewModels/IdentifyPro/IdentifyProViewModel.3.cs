@@ -9,14 +9,10 @@ using System;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
-using SoldeVik.TelroDor.ArcGISPro.Helpers;
-using SoldeVik.TelroDor.Core.Extensions;
-using SoldeVik.TelroDor.Core.Logging;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools;
 using SoldeVik.TelroDor.Tools.IdentifyPro;
 using SoldeVik.TelroDor.Tools.Statistics;
-using SoldeVik.TelroDor.MapExt.Utils;
 using ArcGIS.Desktop.Layouts;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro

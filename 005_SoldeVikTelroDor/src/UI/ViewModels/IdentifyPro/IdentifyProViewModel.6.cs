@@ -9,13 +9,9 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Xml.Serialization;
-using SoldeVik.TelroDor.ArcGISPro.ToolPanes;
-using SoldeVik.TelroDor.ArcGISPro.ToolSettings;
-using SoldeVik.TelroDor.Core.Data;
 using SoldeVik.TelroDor.Tools.IdentifyPro;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.Utilities;
-using SoldeVik.TelroDor.Framework.Settings;
 using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro

@@ -7,13 +7,8 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
-using SoldeVik.TelroDor.MapTools;
-using SoldeVik.TelroDor.Settings;
 using SoldeVik.TelroDor.Tools.IdentifyPro;
 using SoldeVik.TelroDor.Tools.Statistics;
-using SoldeVik.TelroDor.UI.Services;
-using SoldeVik.TelroDor.UI.ViewModels.Identify3;
-using SoldeVik.TelroDor.ArcGISPro.Mapping;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 {

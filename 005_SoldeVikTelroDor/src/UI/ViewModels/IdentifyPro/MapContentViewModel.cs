@@ -9,6 +9,7 @@ using System.Windows.Input;
 using SoldeVik.TelroDor.Tools.IdentifyPro;
 using ArcGIS.Desktop.Core.Geoprocessing;
 using ArcGIS.Desktop.Mapping;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 {

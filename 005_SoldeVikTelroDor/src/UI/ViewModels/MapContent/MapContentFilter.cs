@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Input;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Geometry;
-using SoldeVik.TelroDor.Objects.MapContent;
 using SoldeVik.TelroDor.UI.Common;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.MapContent

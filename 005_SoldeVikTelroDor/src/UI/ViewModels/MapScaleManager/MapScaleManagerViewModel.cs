@@ -13,8 +13,8 @@ using UI.Common.Options;
 using Core;
 using Internal;
 
-using Tools.Statistics;
 using Tools.ScaleManager;
+using SoldeVik.TelroDor.Tools.ScaleManager;
 
 public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOptionsProvider, IHelp, ISaver, IDisposable
 {

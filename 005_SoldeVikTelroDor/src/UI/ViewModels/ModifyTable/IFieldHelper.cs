@@ -3,8 +3,6 @@ using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Tools.ModifyTable;
-using SoldeVik.TelroDor.UI.Controls.FieldPropertiesEditor;
-using SoldeVik.TelroDor.UI.Converters;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
 {

@@ -3,13 +3,10 @@ using System.Linq;
 using SoldeVik.TelroDor.Enums;
 using SoldeVik.TelroDor.Objects;
 using SoldeVik.TelroDor.Parameters;
-using SoldeVik.TelroDor.Tools.FromTable;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
-using SoldeVik.TelroDor.UI.Controls;
-using SoldeVik.TelroDor.UI.Extensions;
 using SoldeVik.TelroDor.Utilities;
-using SoldeVik.TelroDor.Utils.Sources;
+using SoldeVik.TelroDor.Internal;
 namespace SoldeVik.TelroDor.UI.ViewModels.Pages
 {
     public sealed class AddXYZOptionsPageViewModel : ParameterPageViewModel

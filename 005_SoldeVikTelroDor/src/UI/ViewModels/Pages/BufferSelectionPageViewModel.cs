@@ -6,10 +6,8 @@ using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
-using SoldeVik.TelroDor.UI.Controls;
-using SoldeVik.TelroDor.UI.Extensions;
 using SoldeVik.TelroDor.Utilities;
-using SoldeVik.TelroDor.Utils.Sources;
+using SoldeVik.TelroDor.Internal;
 namespace SoldeVik.TelroDor.UI.ViewModels.Pages
 {
     public sealed class BufferSelectionPageViewModel : ParameterPageViewModel

@@ -8,6 +8,7 @@ using SoldeVik.TelroDor.Tools.CalculateGeometry;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.Validation;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.Pages
 {

@@ -1,7 +1,6 @@
 using JetBrains.Annotations;
-using SoldeVik.TelroDor.Tools.Input;
 using SoldeVik.TelroDor.Tools.Parameters;
-using SoldeVik.TelroDor.ViewModel;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.Pages
 {

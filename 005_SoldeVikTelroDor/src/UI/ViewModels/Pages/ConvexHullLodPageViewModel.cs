@@ -1,5 +1,4 @@
 using SoldeVik.TelroDor.Parameters;
-using SoldeVik.TelroDor.ViewModels;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.Pages
 {

@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using ArcGIS.Desktop.Framework;
 using ArcGIS.Desktop.Framework.Contracts;
-using SoldeVik.XTExtensions;
 using SoldeVik.TelroDor.Enums;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.UI.ViewModels.Pages;
 using SoldeVik.TelroDor.Validation;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.Pages
 {

@@ -1,4 +1,5 @@
 using SoldeVik.TelroDor.Tools.Parameters;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.Pages
 {

@@ -9,7 +9,6 @@ using System;
 using SoldeVik.TelroDor.Objects;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools;
-using SoldeVik.TelroDor.Tools.ChangeHistory;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
 

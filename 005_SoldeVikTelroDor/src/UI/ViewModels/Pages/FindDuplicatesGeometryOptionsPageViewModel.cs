@@ -2,8 +2,7 @@ using System.Text;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Validation;
 using SoldeVik.TelroDor.Tools.Parameters;
-using SoldeVik.TelroDor.UI.Validation;
-using SoldeVik.TelroDor.Extensions;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.Pages
 {

@@ -2,6 +2,7 @@ using System.Linq;
 using SoldeVik.TelroDor.Objects;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.MahApps.Metro;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.Pages
 {

@@ -1,9 +1,7 @@
 using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Catalog;
 using System.ComponentModel;
-using SoldeVik.Utils;
 using SoldeVik.TelroDor.Tools.Parameters;
-using SoldeVik.TelroDor.Tools.Definition;
 using SoldeVik.TelroDor.UI.ViewModels.Pages;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Validation;

@@ -2,7 +2,6 @@ using System.Windows.Input;
 
 using SoldeVik.TelroDor.Tools.Overlay;
 using SoldeVik.TelroDor.Tools.Parameters;
-using SoldeVik.TelroDor.ViewModels;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.Pages
 {

@@ -1,8 +1,6 @@
 using ArcGIS.Core.Data;
 using ArcGIS.Core.Events;
 using ArcGIS.Desktop.Framework.Events;
-using SoldeVik.Utils;
-using SoldeVik.TelroDor.Tools.Definition;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.ViewModels.Pages;

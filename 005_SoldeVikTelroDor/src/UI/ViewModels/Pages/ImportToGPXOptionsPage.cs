@@ -2,8 +2,6 @@ using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Framework.Events;
 using System;
 using System.Linq;
-using SoldeVik.Utils;
-using SoldeVik.TelroDor.Tools.Definition;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.ViewModels.Pages;

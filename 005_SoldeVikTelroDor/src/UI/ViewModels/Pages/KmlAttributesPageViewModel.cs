@@ -7,6 +7,7 @@ using System.Windows.Data;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.KML;
 using SoldeVik.TelroDor.Tools.Parameters;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.Pages
 {

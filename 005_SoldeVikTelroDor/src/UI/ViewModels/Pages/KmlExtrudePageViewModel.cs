@@ -7,7 +7,7 @@ using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Properties;
 using SoldeVik.TelroDor.Tools.Parameters;
-using SoldeVik.TelroDor.UI.DependencyProperties;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.Pages
 {

@@ -8,6 +8,7 @@ using System;
 using System.Linq.Expressions;
 using ArcGIS.Desktop.Framework.Contracts;
 using SoldeVik.TelroDor.Objects.Data;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.Pages
 {

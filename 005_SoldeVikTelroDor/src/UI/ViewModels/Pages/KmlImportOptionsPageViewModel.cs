@@ -10,6 +10,7 @@ using ArcGIS.Desktop.Mapping;
 using ArcGIS.Desktop.Layouts;
 using System.Linq.Expressions;
 using ArcGIS.Desktop.Framework.Contracts;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.Pages
 {

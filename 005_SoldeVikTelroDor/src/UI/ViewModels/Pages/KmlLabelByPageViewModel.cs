@@ -6,6 +6,7 @@ using System.Xml.Serialization;
 using SoldeVik.TelroDor.Objects;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Tools.Parameters;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.Pages
 {

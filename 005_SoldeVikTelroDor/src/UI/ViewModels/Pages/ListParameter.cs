@@ -1,7 +1,7 @@
 using ArcGIS.Desktop.Framework.Contracts;
 using System.Xml.Serialization;
-using SoldeVik.TelroDor.Tools.ChangeHistory;
 using SoldeVik.TelroDor.Tools.Parameters;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.Pages
 {

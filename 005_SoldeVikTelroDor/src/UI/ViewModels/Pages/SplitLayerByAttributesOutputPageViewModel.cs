@@ -4,7 +4,7 @@ using System.ComponentModel;
 using SoldeVik.TelroDor.Objects;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
-using SoldeVik.TelroDor.ViewModels;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.Pages
 {

@@ -10,6 +10,7 @@ using System.Windows.Input;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Parameters;
+using SoldeVik.TelroDor.Internal;
 
 public sealed class SplitLayerByAttributesTemplatePageViewModel : ParameterPageViewModel
 {

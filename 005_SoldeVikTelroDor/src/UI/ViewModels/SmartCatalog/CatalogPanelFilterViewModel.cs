@@ -4,8 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using SoldeVik.TelroDor.Internal;
-using SoldeVik.TelroDor.Models.Catalog;
-using SoldeVik.TelroDor.Tools.QA;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Common;
 using ArcGIS.Core.CIM;

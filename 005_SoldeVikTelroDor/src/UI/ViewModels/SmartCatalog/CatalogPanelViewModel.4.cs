@@ -20,7 +20,6 @@ using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.SmartCatalog;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.View;
-using SoldeVik.TelroDor.UI.ViewModels.SmartCatalog.ItemProperties;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog
 {

@@ -23,13 +23,8 @@ using System.Windows.Data;
 using SoldeVik.TelroDor.ArcGISPro;
 using SoldeVik.TelroDor.ArcGISPro.Galleries.Items;
 using SoldeVik.TelroDor.Core;
-using SoldeVik.TelroDor.Core.Catalog.Operations;
-using SoldeVik.TelroDor.Core.CIM;
-using SoldeVik.TelroDor.Core.Location;
 using SoldeVik.TelroDor.Tools.AlignPolygons;
 using SoldeVik.TelroDor.Tools.SmartCatalog;
-using SoldeVik.TelroDor.UI.Models.SmartCatalog;
-using SoldeVik.TelroDor.UI.Services.SmartCatalog;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog
 {

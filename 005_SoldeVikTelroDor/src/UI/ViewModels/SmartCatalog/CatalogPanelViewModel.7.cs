@@ -13,10 +13,6 @@ using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Tools.SmartCatalog;
-using SoldeVik.TelroDor.UI.Extensions;
-using SoldeVik.TelroDor.UI.ViewModels.SmartCatalog.BookmarkContent;
-using SoldeVik.TelroDor.UI.ViewModels.SmartCatalog.ContainerContent;
-using SoldeVik.TelroDor.UI.ViewModels.SmartCatalog.FolderContent;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog;
 

@@ -22,10 +22,7 @@ using ArcGIS.Desktop.Layouts.Events;
 using ArcGIS.Desktop.Mapping;
 using ArcGIS.Desktop.Mapping.Events;
 using SoldeVik.TelroDor.Core.Customization_old;
-using SoldeVik.TelroDor.Extensions_old;
 using SoldeVik.TelroDor.Internal;
-using SoldeVik.TelroDor.Internal.Threading.Tasks;
-using SoldeVik.TelroDor.Tools.AttributeAssistant;
 using SoldeVik.TelroDor.Tools.SmartCatalog;
 using ItemWrapper = SoldeVik.TelroDor.Tools.SmartCatalog.ItemWrapper;
 

@@ -7,7 +7,6 @@ using ArcGIS.Desktop.Core;
 using ArcGIS.Desktop.Framework.Dialogs;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
-using SoldeVik.TelroDor.DataGridTreeView;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog
 {

@@ -4,7 +4,6 @@ using System.IO;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.SmartCatalog;
-using SoldeVik.TelroDor.UI.Commands;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog;
 

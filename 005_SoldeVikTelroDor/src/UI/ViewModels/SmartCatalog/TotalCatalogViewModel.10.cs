@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using SoldeVik.TelroDor.Core;
-using SoldeVik.TelroDor.Core.Helpers;
-using SoldeVik.TelroDor.Core.Managers;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.SmartCatalog;
 using SoldeVik.TelroDor.Tools.Statistics;

@@ -7,7 +7,6 @@ using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Internal;
-using SoldeVik.TelroDor.Tools.SmartCatalog.Controls;
 using System;
 using System.Linq;
 using System.Threading.Tasks;

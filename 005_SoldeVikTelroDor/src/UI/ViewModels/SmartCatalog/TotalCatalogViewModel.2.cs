@@ -15,11 +15,7 @@ using SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs;
 using Microsoft.Win32;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.UI.Common;
-using SoldeVik.TelroDor.UI.Common.Extensions;
-using SoldeVik.TelroDor.UI.Common.Messages;
 using SoldeVik.TelroDor.UI.Common.Options;
-using SoldeVik.TelroDor.UI.ViewModels.Interfaces;
-using SoldeVik.TelroDor.UI.Views.SmartCatalog;
 using RelayCommand = SoldeVik.TelroDor.UI.Common.RelayCommand;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog

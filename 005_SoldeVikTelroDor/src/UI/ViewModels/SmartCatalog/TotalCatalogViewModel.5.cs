@@ -4,15 +4,8 @@ using ArcGIS.Core.CIM;
 using ArcGIS.Desktop.Core;
 using ArcGIS.Desktop.Extensions;
 using SoldeVik.TelroDor.Common.Enums;
-using SoldeVik.TelroDor.Core.Helpers;
-using SoldeVik.TelroDor.Core.Utils;
-using SoldeVik.TelroDor.Core.XSmartCatalog;
-using SoldeVik.TelroDor.Tools.Common;
 using SoldeVik.TelroDor.Tools.Statistics;
-using SoldeVik.TelroDor.UI.BASE.Commands;
-using SoldeVik.TelroDor.UI.BASE.XBaseViewModels;
 using SoldeVik.TelroDor.UI.Common.Options;
-using SoldeVik.TelroDor.UI.ViewModels.Importers;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog;
 

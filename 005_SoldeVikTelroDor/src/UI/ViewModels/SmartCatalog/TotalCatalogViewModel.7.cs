@@ -9,19 +9,7 @@ using ArcGIS.Desktop.Framework.Dialogs;
 using SoldeVik.TelroDor.ArcGISPro.Galleries.Items;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Statistics;
-using SoldeVik.TelroDor.UI.Commands.General;
 using SoldeVik.TelroDor.UI.Common.Options;
-using SoldeVik.TelroDor.UI.ViewModels.Base;
-using SoldeVik.TelroDor.UI.ViewModels.Statistics.CloneItems;
-using SoldeVik.TelroDor.UI.ViewModels.Statistics.CompareItems;
-using SoldeVik.TelroDor.UI.ViewModels.Statistics.CompareRasters;
-using SoldeVik.TelroDor.UI.ViewModels.Statistics.CompareTables;
-using SoldeVik.TelroDor.UI.ViewModels.Statistics.EditDates;
-using SoldeVik.TelroDor.UI.ViewModels.Statistics.FileSizes;
-using SoldeVik.TelroDor.UI.ViewModels.Statistics.Folders;
-using SoldeVik.TelroDor.UI.ViewModels.Statistics.MxdHealth;
-using SoldeVik.TelroDor.UI.ViewModels.Statistics.SmartRelateds;
-using SoldeVik.TelroDor.UI.ViewModels.Statistics.TotalProcessor;
 using SoldeVik.TelroDor.Utilities;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog

@@ -8,8 +8,7 @@ using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.UI.Common.Options;
 using SoldeVik.TelroDor.Tools.SmartCatalog;
 using SoldeVik.TelroDor.UI.Common.Dialogs;
-using SoldeVik.TelroDor.UI.Common.Stats;
-using SoldeVik.TelroDor.UI.Common.Visitors;
+using System;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog;
 

@@ -1,5 +1,4 @@
 using SoldeVik.TelroDor.Internal;
-using SoldeVik.TelroDor.Configuration;
 using SoldeVik.TelroDor.UI.Properties;
 using SoldeVik.TelroDor.UI.ViewModels.ToolsNavigator;
 
