@@ -1,7 +1,7 @@
 /*
  * The add-in's licence manager: the installed licence of this machine, read through the licence
  * service of the licence manager (part 004), the checks that the add-in's commands and tools make
- * against it, and the licence jobs (install, update, floating seat) that License hands to it.
+ * against it, and the licence jobs (install, uninstall, update, floating seat) that License hands to it.
  * Without a valid installed licence every check refuses.
  */
 using System;
@@ -170,9 +170,9 @@ namespace SoldeVik.TelroDor
         public static bool InstallLicense(License license, LicenseStorage storage) => license.Install(storage);
 
         /// <summary>
-        /// The licence manager can't uninstall a licence (it refuses UninstallLicense).
+        /// Uninstalls the licence from the licence service; false when the service doesn't hold it.
         /// </summary>
-        public static bool RemoveLicense(License license) => throw new NotSupportedException(ActionType.UninstallLicense.ToString());
+        public static bool RemoveLicense(License license) => LicenseManipulator.Service.Remove(license._License.Serialize());
 
         /// <summary>
         /// Asks the licence server for the licence's update; on refusal its ActivationException is thrown.

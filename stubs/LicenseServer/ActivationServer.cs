@@ -1,4 +1,4 @@
-// Stand-in for the licence server, which can't be had here: it holds no key, so it refuses every activation.
+// Stand-in for the licence server, which can't be had here: it holds no key and no licence, so it refuses every activation.
 namespace LicenseServer
 {
     public static class ActivationServer
@@ -9,12 +9,19 @@ namespace LicenseServer
         public const int KeyNotFound = 2;
 
         /// <summary>
-        /// Activates a key for a user and a machine; on success the licence data comes back.
+        /// The answer for a trial or demo licence asked without a key, which the server holds for no
+        /// product version (ActivationError.VersionNotFound of the licensing library).
+        /// </summary>
+        public const int VersionNotFound = 6;
+
+        /// <summary>
+        /// Activates a key for a user and a machine, or, without a key, hands out a trial or demo
+        /// licence (mode); on success the licence data comes back.
         /// </summary>
         public static int Activate(string key, string userName, string email, string machineId, int mode, out byte[] licenseData)
         {
             licenseData = null;
-            return KeyNotFound;
+            return key == null ? VersionNotFound : KeyNotFound;
         }
     }
 }

@@ -1,5 +1,6 @@
 /*
- * Selects online or offline activation. No member is zero, so a default value matches neither.
+ * Selects online or offline activation of a key, or a trial or demo licence asked of the licence
+ * server without one. No member is zero, so a default value matches none.
  */
 namespace Licensing
 {
@@ -7,6 +8,10 @@ namespace Licensing
     {
         Online = 1,
 
-        Offline = 2
+        Offline = 2,
+
+        Trial = 3,
+
+        Demo = 4
     }
 }

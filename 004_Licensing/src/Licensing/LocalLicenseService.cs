@@ -1,8 +1,9 @@
 /*
  * The licence service the manager works through on this machine. Settings (ConfigKey names) are
- * kept as JSON in the service's folder; installed licences are files in its Licenses folder;
- * activation requests go to the licence server. Licence data is encrypted and signed for the
- * licence engine (ILicenseService2), which isn't here: no licence data is read, every one is refused.
+ * kept as JSON in the service's folder; installed licences are files in its Licenses folder, the
+ * active one read first; activation requests and telemetry go to the licence server. Licence data
+ * is encrypted and signed for the licence engine (ILicenseService2), which isn't here: no licence
+ * data is read, every one is refused.
  * Members that no job of the manager calls are not supported.
  */
 using System;
@@ -21,6 +22,11 @@ namespace Licensing
         private const string LicenseFolderName = "Licenses";
 
         private const string LicenseFileExtension = ".lic";
+
+        /// <summary>
+        /// The setting that names the active licence's file.
+        /// </summary>
+        private const string ActiveLicenseSetting = "ActiveLicense";
 
         private readonly string folder;
 
@@ -82,13 +88,38 @@ namespace Licensing
             File.WriteAllBytes(Path.Combine(this.LicensePath, license.GetIdentifier() + LicenseFileExtension), data);
         }
 
+        public bool Remove(byte[] data)
+        {
+            string file = this.FindLicenseFile(data);
+            if (file != null)
+            {
+                File.Delete(file);
+            }
+            return file != null;
+        }
+
+        public bool SetActive(byte[] data)
+        {
+            string file = this.FindLicenseFile(data);
+            if (file != null)
+            {
+                this.SetText(ActiveLicenseSetting, Path.GetFileName(file));
+            }
+            return file != null;
+        }
+
+        private string FindLicenseFile(byte[] data)
+        {
+            return this.GetLicenseFiles().FirstOrDefault(f => File.ReadAllBytes(f).SequenceEqual(data));
+        }
+
         public int GetCount()
         {
             return this.GetLicenseFiles().Length;
         }
 
         /// <summary>
-        /// Reads the index-th installed licence (by file name order); name is not used.
+        /// Reads the index-th installed licence (the active one first, then by file name order); name is not used.
         /// </summary>
         public byte[] ReadBlock(string name, int index)
         {
@@ -97,8 +128,9 @@ namespace Licensing
 
         private string[] GetLicenseFiles()
         {
+            string active = this.GetText(ActiveLicenseSetting);
             return Directory.Exists(this.LicensePath)
-                ? Directory.GetFiles(this.LicensePath, "*" + LicenseFileExtension).OrderBy(f => f, StringComparer.Ordinal).ToArray()
+                ? Directory.GetFiles(this.LicensePath, "*" + LicenseFileExtension).OrderBy(f => Path.GetFileName(f) != active).ThenBy(f => f, StringComparer.Ordinal).ToArray()
                 : new string[0];
         }
 
@@ -110,7 +142,14 @@ namespace Licensing
 
         public DecodedData Decode(byte[] data) => throw new NotSupportedException();
 
-        public int Register(string code, ILicenseData license, string text1, string text2, string text3, string text4, double number) => throw new NotSupportedException();
+        /// <summary>
+        /// Sends a telemetry report named code (user name, e-mail, machine id, product version, time) to
+        /// the licence server; the licence is not sent. Gives the server's answer.
+        /// </summary>
+        public int Register(string code, ILicenseData license, string text1, string text2, string text3, string text4, double number)
+        {
+            return LicenseServer.TelemetryServer.Receive(code, text1, text2, text3, text4, number);
+        }
 
         public AvailableVersionInfo[] GetAvailableVersions(string text1, string text2, int number) => throw new NotSupportedException();
 

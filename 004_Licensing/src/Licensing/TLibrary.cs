@@ -165,7 +165,7 @@ namespace Licensing
     }
 
     /// <summary>
-    /// KeyId numbers run from 0 to 13 in declaration order.
+    /// KeyId numbers run from 0 to 15 in declaration order.
     /// </summary>
     public interface ILicenseService
     {
@@ -197,6 +197,16 @@ namespace Licensing
         string GetText(string key);
         [KeyId(13)]
         void SetText(string key, string value);
+        /// <summary>
+        /// Removes the installed licence whose data this is; false when none is.
+        /// </summary>
+        [KeyId(14)]
+        bool Remove(byte[] data);
+        /// <summary>
+        /// Makes the installed licence whose data this is the active one, read first; false when none is.
+        /// </summary>
+        [KeyId(15)]
+        bool SetActive(byte[] data);
     }
 
     /// <summary>

@@ -1,10 +1,12 @@
 using System;
 using System.IO;
+using System.Linq;
 using Licensing;
 using ObriNo.Licensing.Core;
 using ObriNo.Licensing.Desktop.Manager;
 using ObriNo.Licensing.Desktop.Manager.Toolkit;
 using ObriNo.Licensing.Exceptions;
+using LicenseServer;
 using Xunit;
 
 namespace TelroDor.Tests.Licensing
@@ -40,13 +42,76 @@ namespace TelroDor.Tests.Licensing
             Assert.Equal(LicenseState.eStatusLicenseNotFound, LicenseManipulator.GetLicenseState());
         }
 
+        private static void Run(params string[] args)
+        {
+            var arguments = CommandLineInterpreter.Parse(args);
+            LicenseManipulator.Execute(LicenseManipulator.GetAction(arguments), arguments);
+        }
+
+        private static string Write(string path, params byte[] data)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllBytes(path, data);
+            return path;
+        }
+
         [Fact]
-        public void Command_line_opens_the_main_window_by_default_and_rejects_actions_it_cant_carry_out()
+        public void Command_line_opens_the_main_window_by_default_and_refuses_a_misspelt_or_unknown_action()
         {
             Assert.Equal(ActionType.OpenMainWindow, LicenseManipulator.GetAction(CommandLineInterpreter.Parse(new string[0])));
-            var arguments = CommandLineInterpreter.Parse(new[] { "/action:14" });
-            Assert.Equal(ActionType.UninstallLicense, LicenseManipulator.GetAction(arguments));
-            Assert.Throws<NotSupportedException>(() => LicenseManipulator.Execute(ActionType.UninstallLicense, arguments));
+            Assert.Null(LicenseManipulator.GetWizardAction(ActionType.OpenMainWindow));
+            Assert.Throws<ArgumentException>(() => Run("/action:InstallLicence"));
+            Assert.Throws<NotSupportedException>(() => Run("/action:99"));
+        }
+
+        [Fact]
+        public void The_trial_wizard_and_the_trial_and_demo_actions_ask_the_server_which_refuses_them()
+        {
+            ActionType? finish = LicenseManipulator.GetWizardAction(LicenseManipulator.GetAction(CommandLineInterpreter.Parse(new[] { "/action:2" })));
+            Assert.Equal(ActionType.ActivateTrialLicense, finish);
+            Assert.Equal(ActionType.ActivateLicense, LicenseManipulator.GetWizardAction(ActionType.OpenInstallLicense));
+
+            foreach (string action in new[] { "/action:ActivateTrialLicense", "/action:11" })
+            {
+                var refused = Assert.Throws<ActivationException>(() => Run(action));
+                Assert.Equal(ActivationError.VersionNotFound, refused.Error);
+            }
+            Assert.Equal(LicenseState.eStatusLicenseNotFound, LicenseManipulator.GetLicenseState());
+        }
+
+        [Fact]
+        public void Uninstalling_removes_the_installed_licence_the_file_holds_and_refuses_one_not_installed()
+        {
+            string installed = Write(Path.Combine(this.folder, "Licenses", "copied.lic"), 1, 2, 3);
+            string given = Write(Path.Combine(this.folder, "given.lic"), 1, 2, 3);
+
+            Run("/action:UninstallLicense", "/file:" + given);
+            Assert.False(File.Exists(installed));
+            Assert.Equal(LicenseState.eStatusLicenseNotFound, LicenseManipulator.GetLicenseState());
+            Assert.Throws<InvalidOperationException>(() => Run("/action:14", "/file:" + given));
+        }
+
+        [Fact]
+        public void The_licence_set_active_is_read_first_and_one_not_installed_is_refused()
+        {
+            Write(Path.Combine(this.folder, "Licenses", "a.lic"), 1);
+            Write(Path.Combine(this.folder, "Licenses", "b.lic"), 2);
+
+            Run("/action:SetActiveLicense", "/file:" + Write(Path.Combine(this.folder, "given.lic"), 2));
+            Assert.Equal(new byte[] { 2 }, new LocalLicenseService(this.folder).ReadBlock(null, 0));
+            Assert.Throws<InvalidOperationException>(() => Run("/action:15", "/file:" + Write(Path.Combine(this.folder, "other.lic"), 3)));
+        }
+
+        [Fact]
+        public void Telemetry_on_install_and_uninstall_reaches_the_licence_server()
+        {
+            string machine = Guid.NewGuid().ToString();
+            LicenseManipulator.Service.SetText(ConfigKey.MachineId.ToString(), machine);
+
+            Run("/action:SendTelemetryOnInstall");
+            Run("/action:22");
+            Assert.Equal(new[] { "SendTelemetryOnInstall", "SendTelemetryOnUninstall" },
+                TelemetryServer.Received.Where(r => r.MachineId == machine).Select(r => r.Name));
         }
 
         [Fact]

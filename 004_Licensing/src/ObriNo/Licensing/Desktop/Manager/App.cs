@@ -1,7 +1,8 @@
 /*
  * Start of the licence manager program. The command line names the action ("/action:<ActionType>");
- * OpenMainWindow (the default) and OpenInstallLicense open their window, the other actions are
- * carried out by LicenseManipulator.Execute, whose failure is shown and gives exit code 1.
+ * OpenMainWindow (the default) opens the main window, OpenInstallLicense and OpenInstallTrialLicense
+ * the install wizard (LicenseManipulator.GetWizardAction), the other actions are carried out by
+ * LicenseManipulator.Execute. A failure, a misspelt action included, is shown and gives exit code 1.
  */
 namespace ObriNo.Licensing.Desktop.Manager
 {
@@ -16,17 +17,17 @@ namespace ObriNo.Licensing.Desktop.Manager
         public static int Main(string[] args)
         {
             IDictionary<string, string> arguments = CommandLineInterpreter.Parse(args);
-            ActionType action = LicenseManipulator.GetAction(arguments);
-            if (action == ActionType.OpenMainWindow)
-            {
-                return new App().Run(new MainWindow());
-            }
-            if (action == ActionType.OpenInstallLicense)
-            {
-                return new App().Run(new InstallLicenseWizard());
-            }
             try
             {
+                ActionType action = LicenseManipulator.GetAction(arguments);
+                if (action == ActionType.OpenMainWindow)
+                {
+                    return new App().Run(new MainWindow());
+                }
+                if (LicenseManipulator.GetWizardAction(action) is ActionType finishAction)
+                {
+                    return new App().Run(new InstallLicenseWizard(finishAction));
+                }
                 LicenseManipulator.Execute(action, arguments);
                 return 0;
             }

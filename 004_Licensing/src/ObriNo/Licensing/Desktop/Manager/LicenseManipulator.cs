@@ -2,8 +2,9 @@
  * Declares a static class for licence operations, so it cannot be instantiated and any members it
  * has are shared.
  * They run through the licence service LicenseHolder2.Current (the user's own
- * LocalLicenseService unless one is set): install a licence file, activate a key on the licence
- * server, read the licence state, keep the proxy settings, and carry out a command-line action.
+ * LocalLicenseService unless one is set): install, uninstall or make active a licence file, ask the
+ * licence server to activate a key or for a trial or demo licence, send telemetry to it, read the
+ * licence state, keep the proxy settings, and carry out a command-line action.
  */
 namespace ObriNo.Licensing.Desktop.Manager
 {
@@ -18,6 +19,8 @@ namespace ObriNo.Licensing.Desktop.Manager
 
     public static class LicenseManipulator
     {
+        private const string NotInstalled = "The licence isn't installed.";
+
         public static ILicenseService Service => LicenseHolder2.Current ??= new LocalLicenseService(LocalLicenseService.DefaultFolder);
 
         public static void InstallLicense(string path)
@@ -30,9 +33,37 @@ namespace ObriNo.Licensing.Desktop.Manager
             Service.Save(data, Service.ReadRecord(data));
         }
 
-        public static void ActivateLicense(string key)
+        /// <summary>
+        /// Uninstalls the installed licence that the licence file holds.
+        /// </summary>
+        public static void UninstallLicense(string path)
         {
-            ActivationResult result = Service.Query(key, GetSetting(ConfigKey.UserName), GetSetting(ConfigKey.Email), GetSetting(ConfigKey.MachineId), (int)ActivationMode.Online);
+            if (!Service.Remove(File.ReadAllBytes(path)))
+            {
+                throw new InvalidOperationException(NotInstalled);
+            }
+        }
+
+        /// <summary>
+        /// Makes the installed licence that the licence file holds the active one.
+        /// </summary>
+        public static void SetActiveLicense(string path)
+        {
+            if (!Service.SetActive(File.ReadAllBytes(path)))
+            {
+                throw new InvalidOperationException(NotInstalled);
+            }
+        }
+
+        public static void ActivateLicense(string key) => Activate(key, ActivationMode.Online);
+
+        /// <summary>
+        /// Asks the licence server for a licence (for a key, or without one a trial or demo licence) and
+        /// installs it; a refusal is thrown.
+        /// </summary>
+        private static void Activate(string key, ActivationMode mode)
+        {
+            ActivationResult result = Service.Query(key, GetSetting(ConfigKey.UserName), GetSetting(ConfigKey.Email), GetSetting(ConfigKey.MachineId), (int)mode);
             if (result.Error != ActivationError.OK)
             {
                 throw new ActivationException(result.Error);
@@ -61,6 +92,18 @@ namespace ObriNo.Licensing.Desktop.Manager
                 }
             }
             return LicenseState.eStatusLicenseLoadError;
+        }
+
+        /// <summary>
+        /// Sends the licence server the telemetry report of an event, named by its action.
+        /// </summary>
+        private static void SendTelemetry(ActionType action)
+        {
+            int status = Service.Register(action.ToString(), null, GetSetting(ConfigKey.UserName), GetSetting(ConfigKey.Email), GetSetting(ConfigKey.MachineId), GetSetting(ConfigKey.ProductVersion), DateTime.UtcNow.ToOADate());
+            if (status != (int)ActivationError.OK)
+            {
+                throw new ActivationException((ActivationError)status);
+            }
         }
 
         internal static string GetSetting(ConfigKey key) => Service.GetText(key.ToString());
@@ -92,6 +135,16 @@ namespace ObriNo.Licensing.Desktop.Manager
         }
 
         /// <summary>
+        /// What the install wizard carries out at Finish when an action opens it: activating the key typed
+        /// in, or asking for a trial licence; null for the other actions.
+        /// </summary>
+        public static ActionType? GetWizardAction(ActionType action)
+        {
+            return action == ActionType.OpenInstallLicense ? ActionType.ActivateLicense
+                : action == ActionType.OpenInstallTrialLicense ? ActionType.ActivateTrialLicense : null;
+        }
+
+        /// <summary>
         /// Carries out an action that opens no window: "file" names the licence file, "key" the key.
         /// </summary>
         public static void Execute(ActionType action, IDictionary<string, string> arguments)
@@ -103,6 +156,22 @@ namespace ObriNo.Licensing.Desktop.Manager
                     break;
                 case ActionType.ActivateLicense:
                     ActivateLicense(arguments["key"]);
+                    break;
+                case ActionType.UninstallLicense:
+                    UninstallLicense(arguments["file"]);
+                    break;
+                case ActionType.SetActiveLicense:
+                    SetActiveLicense(arguments["file"]);
+                    break;
+                case ActionType.ActivateTrialLicense:
+                    Activate(null, ActivationMode.Trial);
+                    break;
+                case ActionType.InstallDemoLicense:
+                    Activate(null, ActivationMode.Demo);
+                    break;
+                case ActionType.SendTelemetryOnInstall:
+                case ActionType.SendTelemetryOnUninstall:
+                    SendTelemetry(action);
                     break;
                 default:
                     throw new NotSupportedException(action.ToString());
