@@ -111,15 +111,17 @@ namespace SoldeVik.Algorithms.Core
                 var first = ringOfEdge.Count;
                 for (var k = 0; k + 1 < ring.Length; k++)
                 {
-                    sites.AddRange(Sample(ring[k], ring[k + 1], spacing).Select(c => (c, ringOfEdge.Count)));
+                    sites.AddRange(Sample(ring[k], ring[k + 1], spacing).Select((c, i) => (c, 2 * ringOfEdge.Count + Math.Min(i, 1))));
                     ringOfEdge.Add((first, ring.Length - 1));
                 }
             }
 
+            // A tag is twice the edge index, plus one past the edge's corner: the corner lies on that edge and the one before.
             bool Adjacent(int a, int b)
             {
+                var (first, count) = ringOfEdge[a / 2];
                 var d = Math.Abs(a - b);
-                return ringOfEdge[a].first == ringOfEdge[b].first && (d <= 1 || d == ringOfEdge[a].count - 1);
+                return ringOfEdge[b / 2].first == first && Math.Min(d, 2 * count - d) <= 4 - a % 2 - b % 2;
             }
 
             var inside = new IndexedPointInAreaLocator(polygon);

@@ -57,8 +57,6 @@ namespace SoldeVik.Algorithms.Core
 
             foreach (var child in _children)
             {
-                if (child.IsLeaf)
-                    continue;
                 if (Contains(child.Rectangle, area))
                 {
                     result.AddRange(child.Query(area));

@@ -31,12 +31,12 @@ namespace SoldeVik.Algorithms.Core.Geometry
         }
 
         /// <summary>
-        /// Reads |count| points as a ring: a positive count starts a new polygon, a negative one adds a hole to it.
+        /// Reads |count| points as a ring and adds it to the polygon held (the first starts it): a positive count is an outer ring, a negative one a hole.
         /// </summary>
         public void Deserialize(BinaryReader binaryReader, int count)
         {
             var ring = ReadPoints(binaryReader, Math.Abs(count));
-            if (count < 0 && Geometry is Polygon polygon)
+            if (Geometry is Polygon polygon)
                 polygon.AddPart(ring);
             else
                 Geometry = new Polygon(ring);

@@ -163,14 +163,30 @@ namespace TelroDor.Tests.Algorithms
             Assert.All(lines.SelectMany(l => l.Points), p => Assert.Equal(3, p.X, 6));
         }
 
-        [Fact]
-        public void PolygonWidthIsTwiceTheDistanceToTheBoundary()
+        [Theory]
+        [InlineData(2.0, new double[] { 0, 0, 0, 2, 10, 2, 10, 0, 0, 0 })] // a strip 2 wide
+        [InlineData(4.0, new double[] { 0, 0, 0, 2, 2, 2, 2, 3, 10, 3, 10, -1, 2, -1, 2, 0, 0, 0 })] // 2 wide, then stepping out to 4: no centre line into the step's corners
+        public void PolygonWidthIsTwiceTheDistanceToTheBoundary(double max, double[] ring)
         {
-            var strip = Bytes(1, 0, 0, new Polygon(Pts(0, 0, 0, 2, 10, 2, 10, 0, 0, 0)));
-            var reader = new BinaryReader(new MemoryStream(new Native((int)Solver.Polygon2CenterLines).GetQueryResult(Algorithm.MinMaxPolygonWidth, strip, null)));
+            var polygon = Bytes(1, 0, 0, new Polygon(Pts(ring)));
+            var reader = new BinaryReader(new MemoryStream(new Native((int)Solver.Polygon2CenterLines).GetQueryResult(Algorithm.MinMaxPolygonWidth, polygon, null)));
             var counts = Enumerable.Range(0, (int)reader.ReadInt64()).Select(i => reader.ReadInt64()).ToList();
             var widths = Enumerable.Range(0, (int)counts.Sum()).Select(i => (reader.ReadPoint(), reader.ReadDouble())).ToList();
-            Assert.All(widths, w => Assert.Equal(2, w.Item2, 0.01));
+            Assert.Equal(2, widths.Min(w => w.Item2), 0.01);
+            Assert.Equal(max, widths.Max(w => w.Item2), 0.01);
+        }
+
+        private static Dictionary<int, double> SplitAreas(long flags, params byte[][] records)
+        {
+            var split = new SplitOverlappingPolygons();
+            var feed = new Feed(records);
+            split.SetAccessor(feed.Next);
+            Assert.Equal(0, split.Preprocess(Bytes(1, flags, 0, 0), null));
+            var areas = new Dictionary<int, double>();
+            for (IXTGeometry g; (g = split.GetResultGeometry(typeof(GeometryWrapper), null, out var oid)) != null;)
+                areas[oid] = g.GetGeometry<Polygon>().GetArea();
+            split.Finish();
+            return areas;
         }
 
         [Theory]
@@ -178,16 +194,17 @@ namespace TelroDor.Tests.Algorithms
         [InlineData(1L, 9.0)] // FillHoles: the hole in the middle is shared out as well
         public void SplitOverlappingPolygonsDividesOverlapsAndHoles(long flags, double total)
         {
-            var split = new SplitOverlappingPolygons();
-            var feed = new Feed(new[] { Bytes(5, Rectangle(0, 0, 3, 1)), Bytes(6, Rectangle(0, 0, 1, 3)), Bytes(7, Rectangle(1, 2, 3, 3)), Bytes(8, Rectangle(2, 1, 3, 2)) });
-            split.SetAccessor(feed.Next);
-            Assert.Equal(0, split.Preprocess(Bytes(1, flags, 0, 0), null));
-            var areas = new Dictionary<int, double>();
-            for (IXTGeometry g; (g = split.GetResultGeometry(typeof(GeometryWrapper), null, out var oid)) != null;)
-                areas[oid] = g.GetGeometry<Polygon>().GetArea();
-            split.Finish();
+            var areas = SplitAreas(flags, Bytes(5, Rectangle(0, 0, 3, 1)), Bytes(6, Rectangle(0, 0, 1, 3)), Bytes(7, Rectangle(1, 2, 3, 3)), Bytes(8, Rectangle(2, 1, 3, 2)));
             Assert.Equal(new[] { 5, 6, 7, 8 }, areas.Keys);
             Assert.Equal(total, areas.Values.Sum(), 6);
+        }
+
+        [Fact]
+        public void SplitOverlappingPolygonsKeepsEveryPieceOfAPolygon()
+        {
+            // A plus sign: each bar keeps its two arms (4.5 each) and the two quarters of the centre square beside them, 9.5 in two pieces.
+            var areas = SplitAreas(0, Bytes(1, Rectangle(-5, -0.5, 5, 0.5)), Bytes(2, Rectangle(-0.5, -5, 0.5, 5)));
+            Assert.Equal(new[] { 9.5, 9.5 }, areas.Values.Select(a => Math.Round(a, 3)));
         }
 
         [Fact]

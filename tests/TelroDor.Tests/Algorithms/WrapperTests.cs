@@ -103,6 +103,17 @@ namespace TelroDor.Tests.Algorithms
             Assert.InRange(Length(lines), 7.5, 8.5);
         }
 
+        private sealed record Box(XtRectangle Rectangle) : IHasRectangle;
+
+        [Fact]
+        public void QuadTreeFindsAnItemInANodeTooSmallToSplit()
+        {
+            var tree = new QuadTree<Box>(new XtRectangle(0, 0, 100, 100), 0.001);
+            var item = new Box(new XtRectangle(30, 30, 30.1, 30.1));
+            tree.Insert(item);
+            Assert.Same(item, tree.Query(new XtRectangle(30, 30, 30.3, 30.3)).Single());
+        }
+
         [Fact]
         public void PolylineToComponentsGroupsTouchingParts()
         {
