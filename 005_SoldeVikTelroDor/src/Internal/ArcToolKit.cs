@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Threading.Tasks;
+using SoldeVik.TelroDor.Objects;
 using SoldeVik.TelroDor.Objects.Geometry;
 
 namespace SoldeVik.TelroDor.Internal

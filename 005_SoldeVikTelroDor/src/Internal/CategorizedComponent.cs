@@ -28,6 +28,8 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
+        public string Title => DisplayName;
+
         public string InternalName
         {
             get

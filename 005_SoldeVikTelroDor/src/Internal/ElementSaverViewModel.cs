@@ -110,19 +110,19 @@ internal sealed class KeyedValidationResults<T0> : IValidationResultSet<T0>, IMe
     get => entries.Values.Any((a) => zok.dzci(a));
   }
 
-  public void AddError(string message, ErrorSeverity severity = ErrorSeverity.None) => throw StaticInstanceHolder206.cqlm();
+  public void AddError(string message, ErrorSeverity severity = ErrorSeverity.Unspecified) => throw StaticInstanceHolder206.cqlm();
 
   public bool HasError(ErrorSeverity severity) {
     return entries.Values.Any((a) => SelfHolder0553.dwaa(a, severity));
   }
 
-  public void AddWarning(string message, WarningLevel level = WarningLevel.None) => throw StaticInstanceHolder206.cqlm();
+  public void AddWarning(string message, WarningLevel level = WarningLevel.Unspecified) => throw StaticInstanceHolder206.cqlm();
 
   public bool HasWarning(WarningLevel level) {
     return entries.Values.Any((a) => SelfInstanceHolder040.fbpq(a, level));
   }
 
-  public IMessageLog copy() {
+  public IMessageLog Clone() {
     var copyResult = new KeyedValidationResults<T0>();
     foreach (var keyValuePair in entries)
       copyResult.entries.Add(keyValuePair.Key, vpr.drfk(keyValuePair.Value));
@@ -152,7 +152,7 @@ internal sealed class ValidationResultList : IMessageLog {
     get => warnings.Any();
   }
 
-  public void AddError(string message, ErrorSeverity severity = ErrorSeverity.None) {
+  public void AddError(string message, ErrorSeverity severity = ErrorSeverity.Unspecified) {
     if (Slot260.cpca(message))
       return;
     errors.Add(System.Tuple.Create(message, severity));
@@ -162,7 +162,7 @@ internal sealed class ValidationResultList : IMessageLog {
     return errors.Any((a) => SelfInstanceHolder048.fbqg(a) == severity);
   }
 
-  public void AddWarning(string message, WarningLevel level = WarningLevel.None) {
+  public void AddWarning(string message, WarningLevel level = WarningLevel.Unspecified) {
     if (Slot260.cpca(message))
       return;
     warnings.Add(System.Tuple.Create(message, level));
@@ -172,7 +172,7 @@ internal sealed class ValidationResultList : IMessageLog {
     return warnings.Any((a) => SelfInstanceHolder049.fbqi(a) == level);
   }
 
-  public IMessageLog copy() {
+  public IMessageLog Clone() {
     var listCopy = SingletonHolder34212.dyio();
     listCopy.errors.AddRange(errors);
     listCopy.warnings.AddRange(warnings);
@@ -201,13 +201,13 @@ internal static class ValidationHelpers {
     return SingletonHolder34212.dyio();
   }
 
-  public static IMessageLog FromError(string message, ErrorSeverity severity = ErrorSeverity.None) {
+  public static IMessageLog FromError(string message, ErrorSeverity severity = ErrorSeverity.Unspecified) {
     var result = SingletonHolder34212.dyio();
     SingletonHolder34412.dyis(result, message, severity);
     return result;
   }
 
-  public static IMessageLog FromWarning(string message, WarningLevel level = WarningLevel.None) {
+  public static IMessageLog FromWarning(string message, WarningLevel level = WarningLevel.Unspecified) {
     var result = SingletonHolder34212.dyio();
     zol.dzck(result, message, level);
     return result;
@@ -219,9 +219,9 @@ internal static class ValidationHelpers {
     if (second == null)
       return first;
     foreach (var error in StaticHolder4522.dafw(second))
-      StaticHolder057.cwby(first, error, ErrorSeverity.None);
+      StaticHolder057.cwby(first, error, ErrorSeverity.Unspecified);
     foreach (var warning in StaticHolder4542.daga(second))
-      vvj.drqu(first, warning, WarningLevel.None);
+      vvj.drqu(first, warning, WarningLevel.Unspecified);
     return first;
   }
 }

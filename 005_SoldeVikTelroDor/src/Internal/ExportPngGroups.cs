@@ -60,6 +60,7 @@ namespace SoldeVik.TelroDor.Internal {
                 sourceFile = value;
             }
         }
+        FileReference ISymbolEditor.Library => OutputFile;
         public FileReference OutputFile {
             get {
                 return outputFile;

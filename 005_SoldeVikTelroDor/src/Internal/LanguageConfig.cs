@@ -3,9 +3,8 @@ using System.Globalization;
 
 namespace SoldeVik.TelroDor.Internal
 {
-    using Resource = SoldeVik.TelroDor.Configurator.Resource;
+    using Resource = SoldeVik.TelroDor.Tools.Resources.Resource;
     using Configurator;
-    using SoldeVik.TelroDor.Tools.Resources;
 
     [RegistryKeyName("Language")]
     internal sealed class LanguageConfig : ConfigItemBase, ICultureInfoProvider
@@ -79,6 +78,10 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
-        public override int? GetSortOrder() => 10086;
+        public override int? GetOrder() => 10086;
+
+        public override System.Collections.Generic.List<string> GetResourceNames() => new();
+
+        CultureInfo ICultureInfoProvider.Culture => ActiveLanguage;
     }
 }

@@ -24,8 +24,9 @@ namespace SoldeVik.TelroDor.Internal {
         public virtual bool IsValid => Mm.ConnectionStatus != ConnectionStatus.Broken;
         public virtual bool IsVisible => false;
         public virtual bool IsEditable => false;
+        public bool IsReadOnly => !IsEditable;
         public virtual Objects.Geometry.GeometryType GeometryType => Objects.Geometry.GeometryType.Unknown;
-        public bool IsSelected2 { get => isSelected; protected set => isSelected = value; }
+        public bool IsSelected { get => isSelected; protected set => isSelected = value; }
         public Task<IReadOnlyDictionary<string, string>> GetMetadataAsync() =>
             QueuedTask.Run<IReadOnlyDictionary<string, string>>(() => Mm.GetMxDictionary().ToDictionary(t => t.Item1, t => t.Item2));
 
@@ -46,7 +47,7 @@ namespace SoldeVik.TelroDor.Internal {
 
         internal BasicFeatureLayerItem2(ArcGIS.Desktop.Mapping.BasicFeatureLayer featureLayer) : base(featureLayer) {
             Fl = featureLayer;
-            IsSelected2 = featureLayer.SupportsMetadata;
+            IsSelected = featureLayer.SupportsMetadata;
         }
 
         internal ArcGIS.Desktop.Mapping.BasicFeatureLayer BasicFeatureLayer => Fl;
@@ -70,7 +71,7 @@ namespace SoldeVik.TelroDor.Internal {
 
         internal StandaloneTableItem2(ArcGIS.Desktop.Mapping.StandaloneTable table) : base(table) {
             Tb = table;
-            IsSelected2 = table.SupportsMetadata;
+            IsSelected = table.SupportsMetadata;
         }
 
         internal ArcGIS.Desktop.Mapping.StandaloneTable StandaloneTable => Tb;

@@ -170,6 +170,8 @@ namespace SoldeVik.TelroDor.Internal
             set => geometry = value;
         }
 
+        Envelope2 ISymbolHolder.Symbol => geometry;
+
         public int Index
         {
             get => index;

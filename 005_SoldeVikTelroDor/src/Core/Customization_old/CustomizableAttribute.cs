@@ -59,7 +59,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old
 
         public string RegistryPath { get; set; }
 
-        public SoldeVik.TelroDor.Internal.ScaleMode SpecialCustomizableProperty { get; set; }
+        public XtSpecialCustomizablePropertyType SpecialCustomizableProperty { get; set; }
 
         public string DefaultValueGetterName { get; set; }
 

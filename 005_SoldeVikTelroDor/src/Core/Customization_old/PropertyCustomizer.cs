@@ -30,7 +30,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old
         public object Max { get; set; }
         public IEnumerable<object> Values { get; set; }
         public CustomizablePropertyApplyOnType ApplyOn { get; set; }
-        public ScaleMode SpecialCustomizableProperty { get; set; }
+        public XtSpecialCustomizablePropertyType SpecialCustomizableProperty { get; set; }
         public bool DontSaveToRegistry { get; set; }
         public ObservableCollection<PropertyCustomizer> Properties { get; set; }
 

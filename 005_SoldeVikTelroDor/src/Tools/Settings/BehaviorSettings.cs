@@ -12,7 +12,7 @@ namespace SoldeVik.TelroDor.Tools.Settings
 
       public sealed class ThemeConfig
       {
-         [CustomizableProperty(typeof(AccentType), AccentType.AppDefault)]
+         [CustomizableProperty(typeof(AccentType), (int)AccentType.Blue)]
          public AccentType Accent { get; set; }
 
          public ThemeType AppTheme
@@ -40,7 +40,7 @@ namespace SoldeVik.TelroDor.Tools.Settings
       [CustomizableProperty(true, DefaultValue = true)]
       public bool OverwriteExistingOutputDataset { get; set; }
 
-      [CustomizableProperty(typeof(OpenOutputFolderOption), OpenOutputFolderOption.Never)]
+      [CustomizableProperty(typeof(OpenOutputFolderOption), (int)OpenOutputFolderOption.AlwaysOff)]
       public OpenOutputFolderOption OpenOutputFolderOption { get; set; }
 
       [CustomizableProperty(false, IsHidden = true)]
@@ -68,7 +68,7 @@ namespace SoldeVik.TelroDor.Tools.Settings
       }
       #endregion
 
-      [CustomizableProperty(null, SpecialCustomizableProperty = ScaleMode.FolderPath, DefaultValue = "%AppData%\\XTools\\TelroDor\\Logs", DontSaveToRegistry = true)]
+      [CustomizableProperty(null, SpecialCustomizableProperty = XtSpecialCustomizablePropertyType.Folder, DefaultValue = "%AppData%\\XTools\\TelroDor\\Logs", DontSaveToRegistry = true)]
       public string Folder
       {
          get
@@ -104,10 +104,10 @@ namespace SoldeVik.TelroDor.Tools.Settings
 
       public sealed class ViewConfig
       {
-         [CustomizableProperty(true, SpecialCustomizableProperty = ScaleMode.DialogLayout)]
+         [CustomizableProperty(true, SpecialCustomizableProperty = XtSpecialCustomizablePropertyType.ShowLeftPanel)]
          public bool ShowLeftPanelInDialogs { get; set; }
 
-         [CustomizableProperty(1.0, SpecialCustomizableProperty = ScaleMode.UIScale)]
+         [CustomizableProperty(1.0, SpecialCustomizableProperty = XtSpecialCustomizablePropertyType.UIScale)]
          public double UIScale { get; set; }
 
          public HeaderFontSizeType HeaderFontSize { get; set; }

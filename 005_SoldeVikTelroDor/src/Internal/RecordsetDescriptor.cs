@@ -1,0 +1,5 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal sealed class RecordsetDescriptor
+{
+}

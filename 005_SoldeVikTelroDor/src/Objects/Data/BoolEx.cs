@@ -1,0 +1,8 @@
+namespace SoldeVik.TelroDor.Objects.Data;
+
+public enum BoolEx
+{
+    Unknown,
+    False,
+    True
+}

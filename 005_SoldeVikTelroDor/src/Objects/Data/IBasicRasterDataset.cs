@@ -1,0 +1,5 @@
+namespace SoldeVik.TelroDor.Objects.Data;
+
+public interface IBasicRasterDataset
+{
+}

@@ -1,0 +1,5 @@
+namespace SoldeVik.TelroDor.Objects.Geometry;
+
+public interface IMapPoint
+{
+}

@@ -1,0 +1,5 @@
+namespace SoldeVik.TelroDor.Objects;
+
+public interface IFeatureClass
+{
+}
