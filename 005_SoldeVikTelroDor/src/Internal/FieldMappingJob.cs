@@ -7,7 +7,6 @@ using ArcGIS.Core.Data;
 using ArcGIS.Core.Geometry;
 using ArcGIS.Desktop.Editing;
 using ArcGIS.Desktop.Editing.Attributes;
-using XTools;
 using SoldeVik.TelroDor.Core;
 
 namespace SoldeVik.TelroDor.Internal

@@ -13,7 +13,7 @@ namespace SoldeVik.TelroDor.Internal {
 		public FilteredRowSource(DataSource a, bool b, QueryFilter c, PolygonFactory d) : base(a,b,c) {
 			polygonFactory=d;
 		}
-		protected override LayerProcessorBase.RowProcessor CreateResult(RowCursor a)=>new RowFilterIterator(this,polygonFactory);
+		protected override LayerProcessorBase.RowProcessor CreateItem(RowCursor a)=>new RowFilterIterator(this,polygonFactory);
 		
 		#nullable disable
 		private sealed class RowFilterIterator : FeatureQueryBase.RowProcessor {

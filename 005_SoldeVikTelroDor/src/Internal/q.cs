@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using ArcGIS.Core.Data;
 using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Editing;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Core;
 
@@ -118,6 +119,45 @@ namespace SoldeVik.TelroDor.Internal
 
                 yield return (shape, oid);
             }
+        }
+
+        protected override async Task ProcessAsync(ICancelTracker cancelTracker)
+        {
+            progressTracker = cancelTracker;
+            FeatureSource source = Source.FeatureSource;
+            bool selectedOnly = Source.UseSelection;
+            FeatureClass featureClass = FeatureClass;
+            using var writer = new PolygonWriter(ReportProgress);
+            writer.WriteSettings(new ExportOptions4
+            {
+                SpatialReference = source.GetSpatialReference(),
+                Extent = GetExtent(selectedOnly),
+                HasZ = HasZ == true,
+                HasM = HasM == true
+            });
+            using (RowCursor rc = new FeatureQuery { Source = source, UseSelection = selectedOnly }.OpenCursor(cancelTracker, out _))
+            {
+                writer.WritePolygons(ReadPolygons(rc));
+            }
+
+            EditOperation operation = CreateEditOperation("Divide Overlapping Polygons");
+            operation.Callback(context =>
+            {
+                context.Invalidate(featureClass);
+                int shapeIndex = featureClass.GetDefinition().FindField(featureClass.GetDefinition().GetShapeField());
+                using RowBuffer rowBuffer = featureClass.CreateRowBuffer();
+                IReadOnlyList<Field> fields = rowBuffer.GetFields();
+                foreach (var (polygon, id) in writer.EnumeratePolygons())
+                {
+                    using Row row = GetRowByObjectId(source, id);
+                    if (row != null)
+                        AttributeCopier.Copy(rowBuffer, ObjectIds, (Feature)row, fields);
+                    rowBuffer[shapeIndex] = polygon;
+                    featureClass.CreateRow(rowBuffer).Dispose();
+                }
+                context.Invalidate(featureClass);
+            }, featureClass);
+            await operation.ExecuteAsync();
         }
 
         public override async Task

@@ -47,6 +47,50 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
         [CustomizableProperty(IsHidden = true)]
         public IdField IdField { get; private set; }
 
+        public override IParameterCollection ConstructParameters()
+        {
+            var inFeaturesParameter = new SourceItemList(Name, ParameterNames.InputFeatures,
+                new DatasetOptions
+                {
+                    DatasetType = XtDatasetType.FeatureClass,
+                    GeometryTypes = new[] { GeometryType.Point, GeometryType.Multipoint, GeometryType.Polyline, GeometryType.Polygon }
+                },
+                ParameterType.Required, false);
+
+            var baselineParameter = new SourceItemList(Name, ParameterNames.BaselineFeatures,
+                new DatasetOptions
+                {
+                    DatasetType = XtDatasetType.FeatureClass,
+                    GeometryTypes = new[] { GeometryType.Point, GeometryType.Polyline, GeometryType.Polygon }
+                },
+                ParameterType.Required, false);
+
+            var outputFCParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
+            inFeaturesParameter.LinkTo(outputFCParameter);
+            baselineParameter.LinkTo(outputFCParameter);
+            outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
+
+            var crossingParameter = new EnumValueParameter<BaselineCrossingOption>(Name, ParameterNames.BaselineCrossingOption,
+                ParameterType.Required, ParameterDirection.Input, null) { Value = DefaultBaselineCrossing };
+            baselineParameter.LinkTo(crossingParameter);
+            crossingParameter.OnValueSet(UpdateCrossingOption);
+
+            var maxDistanceParameter = new LinearUnitParameter(Name, ParameterNames.MaxDistance, ParameterType.Optional, ParameterDirection.Input)
+            {
+                MinValue = 0
+            };
+            inFeaturesParameter.LinkTo(maxDistanceParameter);
+
+            var idFieldParameter = new FieldParameter(Name, ParameterNames.IdFieldName, ParameterType.Optional, ParameterDirection.Input);
+            inFeaturesParameter.LinkTo(idFieldParameter);
+            outputFCParameter.LinkTo(idFieldParameter);
+
+            return new NamedItemCollection
+            {
+                inFeaturesParameter, baselineParameter, outputFCParameter, crossingParameter, maxDistanceParameter, idFieldParameter
+            };
+        }
+
         private Task UpdateOutputFeatureClass()
         {
             var inFeaturesParameter = (SourceItemList)Parameters[ParameterNames.InputFeatures];

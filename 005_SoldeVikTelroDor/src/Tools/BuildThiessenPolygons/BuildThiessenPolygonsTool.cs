@@ -195,7 +195,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                 IdFieldName = idFieldName
             };
 
-            await new ThiessenPolygonBuilder(arg).BuildAsync(trackCancel);
+            await new EnvelopeSelectionTool(arg).ExecuteAsync(trackCancel);
         }
 
         public override void SaveParametersState()

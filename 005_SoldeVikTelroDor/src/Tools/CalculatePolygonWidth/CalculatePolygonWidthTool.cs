@@ -138,8 +138,8 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 				PartIdFieldName = partIdFieldName,
 			};
 
-			CalculatePolygonWidthProcess process = new CalculatePolygonWidthProcess(processParameters);
-			await process.Execute(trackCancel);
+			PartWidthFieldTool process = new PartWidthFieldTool(processParameters);
+			await process.ExecuteAsync(trackCancel);
 		}
 
 		protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)

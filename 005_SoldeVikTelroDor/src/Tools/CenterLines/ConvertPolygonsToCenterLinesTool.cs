@@ -95,7 +95,7 @@ public sealed class ConvertPolygonsToCenterLinesTool : ToolBase
             IdFieldName = idFieldName
         };
 
-        await new CenterLinesGenerator(args).RunAsync(trackCancel);
+        await new PolylineEditTool(args).ExecuteAsync(trackCancel);
     }
 
     protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result,

@@ -34,6 +34,35 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
         [CustomizableProperty(null)]
         public bool AllowHoles { get; set; }
 
+        public override IParameterCollection ConstructParameters()
+        {
+            var inFeaturesParameter = new SourceItemList(Name, ParameterNames.InputFeatures,
+                new DatasetOptions
+                {
+                    DatasetType = XtDatasetType.FeatureClass,
+                    GeometryTypes = new[] { Objects.Geometry.GeometryType.Point, Objects.Geometry.GeometryType.Multipoint, Objects.Geometry.GeometryType.Polyline, Objects.Geometry.GeometryType.Polygon }
+                },
+                ParameterType.Required, false);
+
+            var outputFCParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
+            outputFCParameter.GeometryType = Objects.Geometry.GeometryType.Polygon;
+            inFeaturesParameter.LinkTo(outputFCParameter);
+            outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
+
+            var lodParameter = new IntValueParameter(Name, ParameterNames.LevelOfDetail, ParameterType.Required, ParameterDirection.Input)
+            {
+                MinValue = MinLevelOfDetail,
+                MaxValue = MaxLevelOfDetail
+            };
+
+            var groupByParameter = new FieldListParameter(Name, ParameterNames.GroupByFields, ParameterType.Optional);
+            inFeaturesParameter.LinkTo(groupByParameter);
+
+            var allowHolesParameter = new EnumValueParameter<HolesPolicy>(Name, ParameterNames.AllowHoles, ParameterType.Required, ParameterDirection.Input, null);
+
+            return new NamedItemCollection { inFeaturesParameter, outputFCParameter, lodParameter, groupByParameter, allowHolesParameter };
+        }
+
         protected override async Task<IMessageLog> ValidateParameterInternal(
             IMessageLog result,
             IParameter param)
@@ -108,7 +137,7 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
             po.AllowHoles = (allowHoles.Value == HolesPolicy.ALLOW_HOLES);
             po.RepairGeometry = false;
 
-            await new ConcaveHullRunner(po).Execute(trackCancel);
+            await new AsyncFeatureEditor(po).ExecuteAsync(trackCancel);
         }
 
         public override void SaveParametersState()

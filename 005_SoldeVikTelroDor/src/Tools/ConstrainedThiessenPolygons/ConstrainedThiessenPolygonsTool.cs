@@ -154,7 +154,7 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 				AddIdField = addIdField,
 				IdFieldName = idField
 			};
-			await sourceOptions.CreateProcess().RunAsync(trackCancel);
+			await new SpatialEditJob(sourceOptions).ExecuteAsync(trackCancel);
 		}
 
 		public override void SaveParametersState()

@@ -48,6 +48,34 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
         {
         }
 
+        public override IParameterCollection ConstructParameters()
+        {
+            var inFeaturesParameter = new SourceItemList(Name, ParameterNames.InputFeatures,
+                new DatasetOptions
+                {
+                    DatasetType = XtDatasetType.FeatureClass,
+                    GeometryTypes = new[] { Objects.Geometry.GeometryType.Point, Objects.Geometry.GeometryType.Multipoint, Objects.Geometry.GeometryType.Polyline, Objects.Geometry.GeometryType.Polygon }
+                },
+                ParameterType.Required, false);
+
+            var outputFCParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
+            outputFCParameter.GeometryType = Objects.Geometry.GeometryType.Polygon;
+            inFeaturesParameter.LinkTo(outputFCParameter);
+            outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
+
+            var groupByParameter = new FieldListParameter(Name, ParameterNames.GroupByFields, ParameterType.Optional);
+            inFeaturesParameter.LinkTo(groupByParameter);
+
+            var bufferParameter = new LinearUnitParameter(Name, ParameterNames.Buffer, ParameterType.Optional, ParameterDirection.Input)
+            {
+                MinValue = 0
+            };
+            inFeaturesParameter.LinkTo(bufferParameter);
+            bufferParameter.OnValueSet(UpdateUnits);
+
+            return new NamedItemCollection { inFeaturesParameter, outputFCParameter, groupByParameter, bufferParameter };
+        }
+
         #region Validation
 
         protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
@@ -111,7 +139,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             convexHullOptions.GroupByFields = strs;
             convexHullOptions.BufferDistance = FormatLinearUnit(bufferValue, bufferUnits, sr);
 
-            await convexHullOptions.CreateProcess().ExecuteAsync(trackCancel);
+            await new GeometryEditTask(convexHullOptions).ExecuteAsync(trackCancel);
         }
 
         private Task UpdateOutputFeatureClass()

@@ -142,7 +142,7 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
             IdFieldName = idFieldName
         };
 
-        await GeoprocessingTask.Run(new ProcessFactory.SplitOverlappingPolygons(taskOptions), trackCancel);
+        await new SelectionExtentTask(taskOptions).ExecuteAsync(trackCancel);
     }
 
     public override void LoadParametersState()

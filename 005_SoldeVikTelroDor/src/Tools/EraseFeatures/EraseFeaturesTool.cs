@@ -10,6 +10,27 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
 {
     public sealed class EraseFeaturesTool : ToolBase
     {
+        public override IParameterCollection ConstructParameters()
+        {
+            var allTypes = new[] { GeometryType.Point, GeometryType.Multipoint, GeometryType.Polyline, GeometryType.Polygon };
+            var inFeaturesParameter = new SourceItemList(Name, "in_features",
+                new DatasetOptions { DatasetType = XtDatasetType.FeatureClass, GeometryTypes = allTypes }, ParameterType.Required, false);
+            var eraseFeaturesParameter = new SourceItemList(Name, "erase_features",
+                new DatasetOptions { DatasetType = XtDatasetType.FeatureClass, GeometryTypes = allTypes }, ParameterType.Required, false);
+
+            var outputFCParameter = new OutputFeatureClassParameter(Name, "out_feature_class", ParameterType.Required);
+            inFeaturesParameter.LinkTo(outputFCParameter);
+            outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
+
+            var toleranceParameter = new LinearUnitParameter(Name, "erase_tolerance_units", ParameterType.Optional, ParameterDirection.Input)
+            {
+                MinValue = 0
+            };
+            inFeaturesParameter.LinkTo(toleranceParameter);
+
+            return new NamedItemCollection { inFeaturesParameter, eraseFeaturesParameter, outputFCParameter, toleranceParameter };
+        }
+
         public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
         {
             #region Settings

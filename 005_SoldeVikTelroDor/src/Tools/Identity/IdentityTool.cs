@@ -34,6 +34,43 @@ namespace SoldeVik.TelroDor.Tools.Identity
         public InputIdFieldConfig InputIdField { get; set; }
         [CustomizableProperty]
         public OverlayIdFieldConfig OverlayIdField { get; set; }
+        public override IParameterCollection ConstructParameters()
+        {
+            var allTypes = new[] { GeometryType.Point, GeometryType.Multipoint, GeometryType.Polyline, GeometryType.Polygon };
+            var inFeaturesParameter = new SourceItemList(Name, "InputFeatures",
+                new DatasetOptions { DatasetType = XtDatasetType.FeatureClass, GeometryTypes = allTypes }, ParameterType.Required, false);
+            var overlayFeaturesParameter = new SourceItemList(Name, "OverlayFeatures",
+                new DatasetOptions { DatasetType = XtDatasetType.FeatureClass, GeometryTypes = allTypes }, ParameterType.Required, false);
+
+            var outputFCParameter = new OutputFeatureClassParameter(Name, "OutputFeatureClass", ParameterType.Required);
+            inFeaturesParameter.LinkTo(outputFCParameter);
+            overlayFeaturesParameter.LinkTo(outputFCParameter);
+            outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
+
+            var inputFieldsParameter = new FieldListParameter(Name, "InputFields", ParameterType.Optional);
+            inFeaturesParameter.LinkTo(inputFieldsParameter);
+            var inputIdFieldParameter = new FieldParameter(Name, "inputIdField", ParameterType.Optional, ParameterDirection.Input);
+            outputFCParameter.LinkTo(inputIdFieldParameter);
+
+            var overlayFieldsParameter = new FieldListParameter(Name, "OverlayFields", ParameterType.Optional);
+            overlayFeaturesParameter.LinkTo(overlayFieldsParameter);
+            var overlayIdFieldParameter = new FieldParameter(Name, "overlayIdField", ParameterType.Optional, ParameterDirection.Input);
+            outputFCParameter.LinkTo(overlayIdFieldParameter);
+
+            var toleranceParameter = new LinearUnitParameter(Name, "xyTolerance", ParameterType.Optional, ParameterDirection.Input)
+            {
+                MinValue = 0
+            };
+            inFeaturesParameter.LinkTo(toleranceParameter);
+            toleranceParameter.OnValueSet(UpdateUnits);
+
+            return new NamedItemCollection
+            {
+                inFeaturesParameter, overlayFeaturesParameter, outputFCParameter, inputFieldsParameter, inputIdFieldParameter,
+                overlayFieldsParameter, overlayIdFieldParameter, toleranceParameter
+            };
+        }
+
         protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
         {
             switch (param.Name)

@@ -302,7 +302,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
                 CutOffDistanceMax = cutOffDistanceMax / 2
             };
 
-            await new OutsideCenterLinesProcessor(centerLinesOptions).ExecuteAsync(trackCancel);
+            await new SelectionEnvelopeTask(centerLinesOptions).ExecuteAsync(trackCancel);
         }
 
         #region Storage

@@ -198,7 +198,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
             MaxDeviation = maxDeviation
         };
 
-        await settings.CreateProcessor().ExecuteAsync(trackCancel);
+        await new PolygonAlignmentOperation(settings).ExecuteAsync(trackCancel);
     }
     
     private async Task<SpatialReference> GetInputFeatureClassCS()

@@ -226,7 +226,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
                 AddInputIdField = addInputIdField,
                 IdFieldName = idFieldName
             };
-            await settings.CreateBuilder().BuildAsync(trackCancel);
+            await new SpatialFeatureExporter(settings).ExecuteAsync(trackCancel);
         }
 
         public override void SaveParametersState()
