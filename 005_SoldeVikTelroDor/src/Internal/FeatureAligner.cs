@@ -47,10 +47,10 @@ namespace SoldeVik.TelroDor.Internal
             await QueuedTask.Run(new Func<Task>(setup.RunSetupAsync));
 
             bool hadEdits = Project.Current.HasEdits;
-            await job.CreateOutputAsync(geometryType, SpatialReference, setup.layer, hasM, hasZ, setup.cancelTracker);
+            await job.RunAlignmentAsync(geometryType, SpatialReference, setup.layer, hasM, hasZ, setup.cancelTracker);
 
-            outputPath = job.OutputPath;
-            outputClass = job.OutputFeatureClass;
+            outputPath = job.Label2;
+            outputClass = job.SourceFeatures2;
             await QueuedTask.Run(new Func<Task>(setup.GetSetupTask));
 
             await QueuedTask.Run(new Action(setup.CleanUp));
@@ -105,11 +105,11 @@ namespace SoldeVik.TelroDor.Internal
 
                 cancelTracker.SetProgress(0L, total, 1L);
                 SpatialIndex<SegmentItem> index = densityProvider.BuildIndex(target, TargetIsValid);
-                FeatureClass featureClass = job.OutputFeatureClass;
+                FeatureClass featureClass = job.SourceFeatures2;
                 int shapeIndex = featureClass.GetDefinition().FindField(TableNameResolver.GetShapeFieldName(featureClass));
                 RowBuffer rowBuffer = featureClass.CreateRowBuffer();
                 IReadOnlyList<Field> fields = rowBuffer.GetFields();
-                List<int> fieldIndexes = job.FieldIndexes;
+                List<int> fieldIndexes = job.ObjectIds2;
 
                 foreach (Feature feature in cursor.AsFeatures())
                 {
@@ -434,7 +434,7 @@ namespace SoldeVik.TelroDor.Internal
             internal async Task RunSetupAsync()
             {
                 if (DatasetHelper.Exists(owner.TargetName, owner.SourceName))
-                    await owner.job.PrepareOutputAsync(cancelTracker);
+                    await owner.job.RunToolAsync(cancelTracker);
 
                 owner.geometryType = layer.GeometryType;
                 owner.hasM = layer.HasM;
@@ -448,7 +448,7 @@ namespace SoldeVik.TelroDor.Internal
 
             internal Task GetSetupTask()
             {
-                return owner.AddFieldAsync(owner.IdFieldName, layer, owner.job.FieldIndexes);
+                return owner.AddFieldAsync(owner.IdFieldName, layer, owner.job.ObjectIds2);
             }
 
             internal void CleanUp()

@@ -42,10 +42,10 @@ namespace SoldeVik.TelroDor.Internal {
 
 				FeatureProcessor processor = new FeatureProcessor(
 					Source.FeatureSource,
-					Source.Fields,
+					Source.UseSelection,
 					filter,
-					Source.Options,
-					Source.Parameters,
+					Source.Target,
+					Source.IsActive,
 					builder);
 				processor.DestinationFeatureClass = state.DestinationFeatureClass;
 				processor.Capitalizations = capitalizations;

@@ -251,20 +251,18 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
 
             var aligner = new FeatureAligner
             {
-                InputFeatureClass = inputDataSource.Id,
-                UseInputSelection = useInputSelection,
-                BaselineFeatureClass = baselineDataSource.Id,
-                UseBaselineSelection = useBaselineSelection,
-                Overwrite = true,
-                OutFeatureClass = outFeatureClass,
-                OutTableName = outTableName,
-                OutputWorkspace = outputWorkspace,
-                MaxDistance = maxDistance,
-                OutputSpatialReference = outputCS,
-                InputIdFieldName = (useInputFieldName) ? inputIdFieldName : null
+                SourceLayer = inputDataSource.GetFeatureSource(),
+                UseSelectedOnly = useInputSelection,
+                TargetLayer = baselineDataSource.GetFeatureSource(),
+                TargetIsValid = useBaselineSelection,
+                SourceName = outTableName,
+                TargetName = outputWorkspace,
+                Tolerance = maxDistance,
+                SpatialReference = outputCS,
+                IdFieldName = (useInputFieldName) ? inputIdFieldName : null
             };
 
-            await aligner.Execute(cancelTracker);
+            await aligner.ExecuteAsync(cancelTracker);
 
         }
 

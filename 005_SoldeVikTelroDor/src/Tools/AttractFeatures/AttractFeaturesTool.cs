@@ -210,15 +210,14 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
             var crossingParameter = (EnumValueParameter<BaselineCrossingOption>)parameters[ParameterNames.BaselineCrossingOption];
             var transformer = new BaselineCrossingTransformer
             {
-                InputPath = inputDataSource.CatalogPath,
-                InputUseSelection = useInputSelection,
-                BaselinePath = baselineDataSource.CatalogPath,
-                BaselineUseSelection = useBaselineSelection,
-                OverwriteOutput = true,
-                OutputPath = outputPath,
-                OutputFeatureClass = outputFeatureClass,
-                OutputSubDirectory = outFeatureClassSubDir,
-                MaxDistance = maxDistValue,
+                SourceLayer = inputDataSource.GetFeatureSource(),
+                UseSelectedOnly = useInputSelection,
+                TargetLayer = baselineDataSource.GetFeatureSource(),
+                TargetIsValid = useBaselineSelection,
+                TargetName = outputPath,
+                SourceName = outputFeatureClass,
+                ShapeFieldName = outFeatureClassSubDir,
+                Tolerance = maxDistValue,
                 BaselineCrossing = crossingParameter.Value,
                 IdFieldName = addInputIdField ? idFieldName : null
             };

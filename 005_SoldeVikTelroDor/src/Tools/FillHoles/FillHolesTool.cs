@@ -194,8 +194,8 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
          config.OutFeatureClass = outFeatureClass;
          config.OutFeatureClassFilterDefinition = outFeatureClassFilterDefinition;
          config.OutInheritGeometryType = outInheritGeometryType;
-         config.MaxAreaMeasureSr = measurementSpatialReference;
-         config.MaxArea = maxArea;
+         config.OutputSpatialReference = measurementSpatialReference;
+         config.Tolerance = maxArea;
          config.AddIdField = addIdField;
          config.IdFieldName = idFieldName;
 

@@ -311,7 +311,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
             var job = new FieldSyncJob(identityOptions, geomType);
             job.HasM = hasM;
             job.HasZ = hasZ;
-            await job.Run(trackCancel);
+            await job.ExecuteAsync(trackCancel);
         }
         public override void SaveParametersState()
         {

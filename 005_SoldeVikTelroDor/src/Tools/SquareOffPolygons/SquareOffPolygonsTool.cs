@@ -192,10 +192,10 @@ public sealed class SquareOffPolygonsTool : ToolBase
             OutputWorkspace = outputWorkspace,
             OutputDataset = outputDataset,
             OutputName = outputName,
-            OutputSpatialReference = outputCSValue,
+            Crs = outputCSValue,
             AddIdField = addIdField,
             IdFieldName = idFieldValue,
-            MaxDeviation = maxDeviation
+            Angle = maxDeviation
         };
 
         await new PolygonAlignmentOperation(settings).ExecuteAsync(trackCancel);

@@ -11,16 +11,16 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             ParameterPages = new ParameterPageViewModel[]
                 {
-                    new DataSourceSelectorViewModelEx(ProviderExtensions.GetValue<IDataSourceCollection2>(tool.Parameters, "inputData"), mapSource)
+                    new DataSourceSelectorViewModelEx(ProviderExtensions.GetValue<IDataSourceCollection2>(tool.Parameters, ConvexHullTool.ParameterNames.InputFeatures), mapSource)
                     {
                         ChangedBy = StatisticsPropertyType.InputDataPathChangedBy
                     },
-                    new DestinationSelectorViewModel(ProviderExtensions.GetValue<IDatasetSource>(tool.Parameters, "outConvexHull"), tool.OutputShapeTypes),
-                    new FieldsSelectorViewModel(ProviderExtensions.GetValue<ISelectedFieldsParameter>(tool.Parameters, "groupBy"), false)
+                    new DestinationSelectorViewModel(ProviderExtensions.GetValue<IDatasetSource>(tool.Parameters, ConvexHullTool.ParameterNames.OutputFeatures), tool.OutputShapeTypes),
+                    new FieldsSelectorViewModel(ProviderExtensions.GetValue<ISelectedFieldsParameter>(tool.Parameters, ConvexHullTool.ParameterNames.GroupByFields), false)
                     {
                         ChangedBy = StatisticsPropertyType.GroupByFieldsChangedBy
                     },
-                    new DistanceSelectorViewModel(ProviderExtensions.GetValue<IRangeParameter>(tool.Parameters, "edgeType"))
+                    new DistanceSelectorViewModel(ProviderExtensions.GetValue<IRangeParameter>(tool.Parameters, ConvexHullTool.ParameterNames.Buffer))
                     {
                         IsOptional = false
                     }
