@@ -49,7 +49,7 @@ namespace SoldeVik.TelroDor.Internal
             var featureClass = GetFeatureClass( );
             var grouping = CreateGroupingOptions( true );
 
-            var cursor = new ObjectIdSelectionCursor( Source.FeatureSource, Source.SelectedOnly
+            var cursor = new ObjectIdSelectionCursor( Source.FeatureSource, Source.UseSelection
                 , null, featureClass, grouping );
             cursor.Tolerance = Source.Distance;
 

@@ -17,7 +17,7 @@ namespace SoldeVik.TelroDor.Internal
 
         protected override async Task ProcessAsync(ICancelTracker cancelTracker)
         {
-            var table = new PolygonFeatureTable(this.Source.DataSource, this.Source.SelectedOnly, null)
+            var table = new PolygonFeatureTable(this.Source.FeatureSource, this.Source.UseSelection, null)
             {
                 TargetTable = this.TargetTable,
                 ObjectIds = this.ObjectIds,

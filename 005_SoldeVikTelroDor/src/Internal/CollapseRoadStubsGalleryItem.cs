@@ -25,7 +25,7 @@ internal sealed class SliverOperation : FeatureImporter<SliverOptions>
 
    protected override async Task ProcessAsync(ICancelTracker cancelTracker)
    {
-      var eliminator = new SliverEliminator(Source.Input, Source.Output, null)
+      var eliminator = new SliverEliminator(Source.FeatureSource, Source.UseSelection, null)
       {
          FeatureClass = FeatureClass,
          ObjectIds = ObjectIds,

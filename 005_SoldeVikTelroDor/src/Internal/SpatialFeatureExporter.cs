@@ -14,7 +14,7 @@ internal sealed class SpatialFeatureExporter : FeatureImporter<WeightSettings>
 
     protected override async Task ProcessAsync(ICancelTracker cancelTracker)
     {
-        var sr = Source.Layer.GetSpatialReference();
+        var sr = Source.FeatureSource.GetSpatialReference();
         Envelope tileRect = null;
         SpatialQueryFilter tileFq = null;
         if (!Source.Extent.IsEmpty)
@@ -27,7 +27,7 @@ internal sealed class SpatialFeatureExporter : FeatureImporter<WeightSettings>
         }
         var items = ObjectIds.Select(id => new FieldCapitalizationSettings(id)).ToArray();
         var fc = GetTargetFeatureClass();
-        var processor = new RowExtentProcessor(Source.Layer, Source.Field, tileFq, tileRect, Source.UseSelection, Source.Selection);
+        var processor = new RowExtentProcessor(Source.FeatureSource, Source.WeightFieldName, tileFq, tileRect, Source.UseSelection, Source.Selection);
         processor.FeatureClass = fc;
         processor.Items = items;
         processor.Mode = Source.Mode;

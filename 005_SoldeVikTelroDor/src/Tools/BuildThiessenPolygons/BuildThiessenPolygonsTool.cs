@@ -184,15 +184,14 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
             SetStatistic(StatisticsPropertyType.UseExtent, useExtent);
             var arg = new SelectionParameters
             {
-                InputFeatures = inputFeatureSource,
-                UseInputSelection = useInputSelection,
+                FeatureSource = inputFeatureSource,
+                UseSelection = useInputSelection,
                 WorkspacePath = outputFeatureClassWorkspace,
-                OutputFeatureClassName = outputFeatureClassName,
-                OutputFeatureClassPath = outputFeatureClassPath,
-                OutputExtent = extent,
-                ExpandExtent = ExpandExtent,
-                UseNonZeroBasedIds = useNonZeroBasedIds,
-                IdFieldName = idFieldName
+                Name = outputFeatureClassName,
+                Extent = extent,
+                FilterEnabled = ExpandExtent,
+                AddSourceIdField = useNonZeroBasedIds,
+                SourceIdFieldName = idFieldName
             };
 
             await new EnvelopeSelectionTool(arg).ExecuteAsync(trackCancel);

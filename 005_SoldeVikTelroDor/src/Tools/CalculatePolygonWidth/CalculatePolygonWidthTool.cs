@@ -127,14 +127,13 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 
 			AddFieldsParameters processParameters = new AddFieldsParameters
 			{
-				InputFeatureSource = inputFeatureSource,
-				UseInputSelection = useInputSelection,
-				OutputPath = outputFeatureClassPath,
-				OutputGeodatabasePath = outputFeatureClassGdb,
-				OutputFeatureClassName = outputFeatureClassFeatureClass,
-				AddWidthField = true,
+				FeatureSource = inputFeatureSource,
+				UseSelection = useInputSelection,
+				WorkspacePath = outputFeatureClassGdb,
+				Name = outputFeatureClassFeatureClass,
 				WidthFieldName = widthFieldName,
-				PolygonIdFieldName = origOidFieldName,
+				AddSourceIdField = !string.IsNullOrEmpty(origOidFieldName),
+				SourceIdFieldName = origOidFieldName,
 				PartIdFieldName = partIdFieldName,
 			};
 

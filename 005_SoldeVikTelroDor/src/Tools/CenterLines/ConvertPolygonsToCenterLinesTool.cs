@@ -86,13 +86,13 @@ public sealed class ConvertPolygonsToCenterLinesTool : ToolBase
 
         var args = new PolylineEditArgs
         {
-            InputPath = inputDataSource.Path,
+            FeatureSource = inputDataSource.GetFeatureSource(),
             UseSelection = useSelection,
-            OutputWorkspacePath = workspacePath,
-            OutputFeatureDatasetName = featureDatasetName,
-            OutputName = name,
-            AddInputIdField = addInputIdField,
-            IdFieldName = idFieldName
+            WorkspacePath = workspacePath,
+            FeatureDatasetName = featureDatasetName,
+            Name = name,
+            AddSourceIdField = addInputIdField,
+            SourceIdFieldName = idFieldName
         };
 
         await new PolylineEditTool(args).ExecuteAsync(trackCancel);

@@ -144,15 +144,14 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 
 			var sourceOptions = new SourceOptions
 			{
-				InputPath = inputSource.Path,
-				InputUseSelection = useSelection,
-				ConstrainPath = clipSource.Path,
-				ConstrainUseSelection = useSelectionLines,
-				OutputPath = outPath,
-				OutputName = outName,
-				OutputWorkspace = outWS,
-				AddIdField = addIdField,
-				IdFieldName = idField
+				FeatureSource = inputSource.GetFeatureSource(),
+				UseSelection = useSelection,
+				Target = clipSource.GetFeatureSource(),
+				IsActive = useSelectionLines,
+				Name = outName,
+				WorkspacePath = outWS,
+				AddSourceIdField = addIdField,
+				SourceIdFieldName = idField
 			};
 			await new SpatialEditJob(sourceOptions).ExecuteAsync(trackCancel);
 		}

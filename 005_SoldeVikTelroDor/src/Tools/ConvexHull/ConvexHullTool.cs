@@ -131,13 +131,12 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             Context.SetValue(StatisticsPropertyType.BufferUnits, buffer.GetUnits());
 
             var convexHullOptions = new BufferOptions();
-            convexHullOptions.InputDataset = dataSource.GetDataset();
+            convexHullOptions.FeatureSource = dataSource.GetFeatureSource();
             convexHullOptions.UseSelection = useSelection;
-            convexHullOptions.WorkspaceFactoryProgID = workspaceFactoryProgID;
             convexHullOptions.WorkspacePath = workspacePath;
-            convexHullOptions.OutputName = outFeaturesName;
-            convexHullOptions.GroupByFields = strs;
-            convexHullOptions.BufferDistance = FormatLinearUnit(bufferValue, bufferUnits, sr);
+            convexHullOptions.Name = outFeaturesName;
+            convexHullOptions.GroupFieldNames = strs;
+            convexHullOptions.Distance = FormatLinearUnit(bufferValue, bufferUnits, sr);
 
             await new GeometryEditTask(convexHullOptions).ExecuteAsync(trackCancel);
         }

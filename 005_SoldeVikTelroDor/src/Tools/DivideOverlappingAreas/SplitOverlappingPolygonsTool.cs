@@ -133,13 +133,12 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
 
         var taskOptions = new TaskOptions
         {
-            Input = dataSource.Path,
+            FeatureSource = dataSource.GetFeatureSource(),
             UseSelection = useSelection,
-            OutputWorkspace = outputWorkspace,
-            OutputName = outputName,
-            OutputPath = outputPath,
-            AddIdField = addIdField,
-            IdFieldName = idFieldName
+            WorkspacePath = outputWorkspace,
+            Name = outputName,
+            AddSourceIdField = addIdField,
+            SourceIdFieldName = idFieldName
         };
 
         await new SelectionExtentTask(taskOptions).ExecuteAsync(trackCancel);

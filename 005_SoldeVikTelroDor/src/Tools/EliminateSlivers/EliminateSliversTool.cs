@@ -296,20 +296,20 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
             FeatureSource inputFeatureSource = inputDataSource.GetFeatureSource();
             var sliverOptions = new SliverOptions
             {
-                InputFeatureSource = inputFeatureSource,
+                FeatureSource = inputFeatureSource,
                 UseSelection = useInputSelection,
-                OutputWorkspace = outputWorkspace,
-                OutputFeatureDataset = outputFeatureDataset,
-                OutputName = outputName,
+                WorkspacePath = outputWorkspace,
+                FeatureDatasetName = outputFeatureDataset,
+                Name = outputName,
                 ShapeFactor = shapeFactor,
-                MinShapeFactor = 0d,
-                MaxShapeFactor = shapeFactorMax,
-                MeasurementSpatialReference = measurementSpatialReference,
-                MaxArea = maxArea,
+                MinimumWidth = 0d,
+                SnapDistance = shapeFactorMax,
+                OutputSpatialReference = measurementSpatialReference,
+                Tolerance = maxArea,
                 ModificationType = sliverModification,
-                AddIdField = addIdField,
-                IdFieldName = idFieldName,
-                AddOriginField = addOriginField,
+                AddSourceIdField = addIdField,
+                SourceIdFieldName = idFieldName,
+                PreserveOriginal = addOriginField,
                 OriginFieldName = originFieldName,
             };
             var operation = new SliverOperation(sliverOptions);

@@ -189,15 +189,14 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
          SingletonHolder2475.SetStatistic(toolName, StatisticsPropertyType.AddInputIdField, addIdField);
 
          var config = new AlignmentParameters2();
-         config.InputDataSourceReference = SelfHolder0333.GetReference(inputDataSource);
-         config.UseInputSelection = useInputSelection;
-         config.OutFeatureClass = outFeatureClass;
-         config.OutFeatureClassFilterDefinition = outFeatureClassFilterDefinition;
-         config.OutInheritGeometryType = outInheritGeometryType;
+         config.FeatureSource = SelfHolder0333.GetReference(inputDataSource);
+         config.UseSelection = useInputSelection;
+         config.Name = outFeatureClassFilterDefinition;
+         config.WorkspacePath = outInheritGeometryType;
          config.OutputSpatialReference = measurementSpatialReference;
          config.Tolerance = maxArea;
-         config.AddIdField = addIdField;
-         config.IdFieldName = idFieldName;
+         config.AddSourceIdField = addIdField;
+         config.SourceIdFieldName = idFieldName;
 
          var fillHolesOperation = new AlignPolygonsOperation(config);
          await SharedInstanceHolder155.ExecuteAsync(fillHolesOperation, cancelTracker);

@@ -292,14 +292,13 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
 
             var centerLinesOptions = new EnvelopeOptions
             {
-                InputDataset = inputDataSource.GetDataset(),
+                FeatureSource = inputDataSource.GetFeatureSource(),
                 UseSelection = useInputSelection,
-                OutputWorkspace = outputWorkspaceString,
-                OutputFeatureClassName = outputFeatureClassName,
-                OutputFeatureDataset = outputFeatureDatasetName,
-                AddToMap = false,
-                CutOffDistanceMin = cutOffDistanceMin / 2,
-                CutOffDistanceMax = cutOffDistanceMax / 2
+                WorkspacePath = outputWorkspaceString,
+                Name = outputFeatureClassName,
+                FeatureDatasetName = outputFeatureDatasetName,
+                XOffset = cutOffDistanceMin / 2,
+                YOffset = cutOffDistanceMax / 2
             };
 
             await new SelectionEnvelopeTask(centerLinesOptions).ExecuteAsync(trackCancel);

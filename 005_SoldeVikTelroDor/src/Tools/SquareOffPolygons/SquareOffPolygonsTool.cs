@@ -187,14 +187,14 @@ public sealed class SquareOffPolygonsTool : ToolBase
 
         AlignmentSettings settings = new ()
         {
-            InputFeatureSource = inputDataSource.FeatureSource,
-            UseInputSelection = useInputSelection,
-            OutputWorkspace = outputWorkspace,
-            OutputDataset = outputDataset,
-            OutputName = outputName,
+            FeatureSource = inputDataSource.GetFeatureSource(),
+            UseSelection = useInputSelection,
+            WorkspacePath = outputWorkspace,
+            FeatureDatasetName = outputDataset,
+            Name = outputName,
             Crs = outputCSValue,
-            AddIdField = addIdField,
-            IdFieldName = idFieldValue,
+            AddSourceIdField = addIdField,
+            SourceIdFieldName = idFieldValue,
             Angle = maxDeviation
         };
 

@@ -216,15 +216,15 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
             {
                 FeatureSource = featureSource,
                 UseSelection = useSelection,
-                OutputWorkspacePath = outputWorkspacePath,
-                OutputDatasetName = outputDatasetName,
-                OutputFeatureDatasetName = outputFeatureDatasetName,
+                WorkspacePath = outputWorkspacePath,
+                Name = outputDatasetName,
+                FeatureDatasetName = outputFeatureDatasetName,
                 WeightFieldName = weightFieldName,
                 Extent = extent,
-                ExpandExtent = this.ExpandExtent,
-                DensifyDistance = densifyValue.GetValueOrDefault(0d),
-                AddInputIdField = addInputIdField,
-                IdFieldName = idFieldName
+                FilterEnabled = this.ExpandExtent,
+                Weight = densifyValue.GetValueOrDefault(0d),
+                AddSourceIdField = addInputIdField,
+                SourceIdFieldName = idFieldName
             };
             await new SpatialFeatureExporter(settings).ExecuteAsync(trackCancel);
         }
