@@ -86,16 +86,16 @@ public sealed class ConvertPolygonsToCenterLinesTool : ToolBase
 
         var args = new PolylineEditArgs
         {
-            InputPath = inputDataSource.Path,
+            FeatureSource = inputDataSource.GetFeatureSource(),
             UseSelection = useSelection,
-            OutputWorkspacePath = workspacePath,
-            OutputFeatureDatasetName = featureDatasetName,
-            OutputName = name,
-            AddInputIdField = addInputIdField,
-            IdFieldName = idFieldName
+            WorkspacePath = workspacePath,
+            FeatureDatasetName = featureDatasetName,
+            Name = name,
+            AddSourceIdField = addInputIdField,
+            SourceIdFieldName = idFieldName
         };
 
-        await new CenterLinesGenerator(args).RunAsync(trackCancel);
+        await new PolylineEditTool(args).ExecuteAsync(trackCancel);
     }
 
     protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result,
