@@ -9,7 +9,6 @@ namespace SoldeVik.TelroDor.Internal
     using ArcGIS.Desktop.Core;
     using ArcGIS.Desktop.Framework.Contracts;
     using ArcGIS.Desktop.Framework.DragDrop;
-using GongSolutions.Wpf.DragDrop;
 
     public sealed class ItemDropProvider : ItemSourceBase
     {

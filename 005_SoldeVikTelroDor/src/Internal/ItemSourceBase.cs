@@ -16,9 +16,9 @@ namespace SoldeVik.TelroDor.Internal {
 
         internal abstract Task<IDataSource> LoadItemAsync(string path);
 
-        public IReadOnlyList<IDataSource> Items2 => featureClasses;
+        public IReadOnlyList<IDataSource> ReadOnlyItems => featureClasses;
 
-        public IList<IDataSource> EditableItems => selectedFeatureClasses;
+        public IList<IDataSource> Items => selectedFeatureClasses;
 
         public async Task<IDataSource[]> AddPathsAsync(params string[] paths) {
 
@@ -26,7 +26,7 @@ namespace SoldeVik.TelroDor.Internal {
 
             // existing layer names
             var existingLayerNames = new HashSet<string>(
-                Items2.Select(x => x.Name.ToLower())
+                ReadOnlyItems.Select(x => x.Name.ToLower())
             );
 
             foreach (var p in paths) {

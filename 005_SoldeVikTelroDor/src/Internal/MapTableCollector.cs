@@ -8,7 +8,6 @@ using ArcGIS.Desktop.Catalog;
 using ArcGIS.Desktop.Editing;
 using ArcGIS.Desktop.Editing.Attributes;
 using ArcGIS.Desktop.Mapping;
-using XTools;
 using SoldeVik.TelroDor.Core;
 
 namespace SoldeVik.TelroDor.Internal

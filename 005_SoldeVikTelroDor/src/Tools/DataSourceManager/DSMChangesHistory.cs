@@ -34,7 +34,7 @@ namespace SoldeVik.TelroDor.Tools.DataSourceManager
 
     #endregion
 
-    public DSMChangesHistory(DSMDataSource originalDataSource, TableRankingComparer rankingComparer)
+    public DSMChangesHistory(DSMDataSource originalDataSource, DataSourceComparer rankingComparer)
     {
       if (originalDataSource == null)
         throw new ArgumentNullException("originalDataSource");

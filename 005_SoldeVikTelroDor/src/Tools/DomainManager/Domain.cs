@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
-using XTools.XMath;
 using SoldeVik.TelroDor.Enums;
 
 namespace SoldeVik.TelroDor.Tools.DomainManager

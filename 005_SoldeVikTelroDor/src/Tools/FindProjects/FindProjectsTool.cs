@@ -27,7 +27,7 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
     public IList<DatasetMapping> SearchResults { get; } = [];
 
     public event EventHandler<DatasetMapping> ItemFound;
-    public event EventHandler<ExecutionResultEventArgs> SearchFinished;
+    internal event EventHandler<ExecutionResultEventArgs2> SearchFinished;
 
     private readonly string _registryKey = @"";
 
@@ -222,7 +222,7 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
       StatisticsManager.Save(StatisticsManager.GetKey(this), StatisticsPropertyType.DatasetsCount, datasets.Length);
       StatisticsManager.Save(StatisticsManager.GetKey(this), StatisticsPropertyType.FoldersCount, folders.Length);
 
-      foreach (var result in ProjectFinder.Find(datasets, folders, checkCancel).Results)
+      foreach (var result in new ContentSearcher(datasets, folders, checkCancel).Search())
       {
         SearchResults.Add(result);
         ItemFound?.Invoke(this, result);
@@ -260,8 +260,7 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
         return;
       }
 
-      var foundSearchResultsArgs = new ExecutionResultEventArgs();
-      foundSearchResultsArgs.ExecutionResult = _executionResult;
+      var foundSearchResultsArgs = new ExecutionResultEventArgs2(_executionResult);
 
       handler(this, foundSearchResultsArgs);
     }

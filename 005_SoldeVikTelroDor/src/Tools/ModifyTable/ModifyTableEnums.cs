@@ -3,6 +3,8 @@ using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.Tools.ModifyTable
 {
+	using SoldeVik.TelroDor.Tools.Tools.ModifyTable;
+
 	[Serializable]
 	public enum FieldPropertyType
 	{

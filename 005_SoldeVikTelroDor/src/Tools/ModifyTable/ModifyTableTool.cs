@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using SoldeVik.Core.Data.Fields;
-using XTools.Utils;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Internal;

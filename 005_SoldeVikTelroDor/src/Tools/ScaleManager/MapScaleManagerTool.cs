@@ -82,19 +82,19 @@ namespace SoldeVik.TelroDor.Tools.ScaleManager
 		/// Gets a value that indicates how to default layer and label class scales, when adding,
 		/// removing, setting both bounds to a specific scale value, etc.
 		/// </summary>
-		[CustomizableProperty(typeof(ScaleRangeBoundDefaultKind), (int)ScaleRangeBoundDefaultKind.WorldScale)]
+		[CustomizableProperty(typeof(ScaleRangeBoundDefaultKind), (int)ScaleRangeBoundDefaultKind.ClosedMaximumClosedMinimum)]
 		public ScaleRangeBoundDefaultKind ScaleRangeBoundDefaultKind { get; set; }
 
 		/// <summary>
 		/// Gets a value that indicates how to get layer and label class minimum and maximum scales.
 		/// </summary>
 
-		[CustomizableProperty(typeof(ScaleType), (int)ScaleType.Default)]
+		[CustomizableProperty(typeof(ScaleType), (int)ScaleType.Logarithmic)]
 		public ScaleType ScaleType { get; set; }
 		/// <summary>
 		/// Gets or sets a value that indicates how to set minimum and maximum scales of a layer / label class.
 		/// </summary>
-		[CustomizableProperty(typeof(ScaleDirectionType), (int)ScaleDirectionType.Greatest)]
+		[CustomizableProperty(typeof(ScaleDirectionType), (int)ScaleDirectionType.MinimumToMaximum)]
 		public ScaleDirectionType ScaleDirection { get; set; }
 		/// <summary>
 		/// Gets a value that determines if a separator that shows the map's current scale should be displayed.

@@ -258,7 +258,7 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
             _tool.Cancel();
         }
 
-        private async void OnSearchFinished(object _, ExecutionResultEventArgs args)
+        private async void OnSearchFinished(object _, ExecutionResultEventArgs2 args)
         {
             OnPropertyChanged(nameof(CanSaveResult));
             Searching = false;
