@@ -3,6 +3,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Data;
+using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.DataSourceManager.Model;
 
 namespace SoldeVik.TelroDor.Tools.DataSourceManager

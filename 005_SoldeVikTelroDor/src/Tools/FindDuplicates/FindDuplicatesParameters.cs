@@ -16,7 +16,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
         private bool compareZ;
         private bool compareM;
         private double? xyToleranceValue;
-        private SoldeVik.TelroDor.Tools.Units toleranceUnits;
+        private SoldeVik.TelroDor.Units toleranceUnits;
         private double? zToleranceValue;
 
         public FindDuplicatesParameters()

@@ -31,10 +31,10 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
             public const string OutDatasets = "out_datasets";
         }
 
-        [CustomizableProperty(typeof(DatasetNamePostfixType), CustomizablePropertyAttribute.UsageContext.None)]
+        [CustomizableProperty(typeof(DatasetNamePostfixType), 0)]
         public DatasetNamePostfixType PostfixType { get; set; }
 
-        [CustomizableProperty(typeof(SplitByAttributesOutputType), CustomizablePropertyAttribute.UsageContext.None)]
+        [CustomizableProperty(typeof(SplitByAttributesOutputType), 0)]
         public SplitByAttributesOutputType OutputType { get; set; }
         [CustomizableProperty(false)]
         public bool UseDatasetNameValidation { get; set; }

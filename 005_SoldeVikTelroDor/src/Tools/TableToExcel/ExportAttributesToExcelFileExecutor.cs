@@ -497,8 +497,8 @@ namespace SoldeVik.TelroDor.Tools.TableToExcel
         [Serializable]
         internal sealed class OpenXmlHelper : MarshalByRefObject, IDisposable
         {
-            private ClosedXML.Excel.XLWorkbook _xlWorkbook;
-            private ClosedXML.Excel.IXLWorksheet _sheet;
+            private global::ClosedXML.Excel.XLWorkbook _xlWorkbook;
+            private global::ClosedXML.Excel.IXLWorksheet _sheet;
             private readonly string _fileName;
             private bool _disposed;
 

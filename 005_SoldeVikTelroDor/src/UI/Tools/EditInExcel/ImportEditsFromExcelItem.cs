@@ -5,6 +5,7 @@ using SoldeVik.TelroDor.Exceptions;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.History;
 using SoldeVik.TelroDor.Tools.Statistics;
+using Tool = SoldeVik.TelroDor.Tools.History.Tool;
 using SoldeVik.TelroDor.UI.Common.Commands;
 using SoldeVik.TelroDor.Tools.EditInExcel;
 using SoldeVik.TelroDor.Utilities;

@@ -7,8 +7,8 @@ using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.FindDuplicates;
 using SoldeVik.TelroDor.UI.Common.Commands;
 using SoldeVik.TelroDor.UI.ViewModels;
-using EnumAsBooleanViewModel = SoldeVik.TelroDor.UI.ViewModels.EnumAsBooleanViewModel<SoldeVik.TelroDor.Tools.FindDuplicates.ActionType>;
-using OutputRecordsVM = SoldeVik.TelroDor.UI.ViewModels.EnumAsBooleanViewModel<SoldeVik.TelroDor.Tools.FindDuplicates.OutputRecordsOption>;
+using EnumAsBooleanViewModel = SoldeVik.TelroDor.UI.ViewModels.EnumAsBooleanViewModel<SoldeVik.TelroDor.ActionType>;
+using OutputRecordsVM = SoldeVik.TelroDor.UI.ViewModels.EnumAsBooleanViewModel<SoldeVik.TelroDor.OutputRecordsOption>;
 
 namespace SoldeVik.TelroDor.UI.Tools.FindDuplicates;
 
