@@ -31,6 +31,50 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
             };
         }
 
+        public override IParameterCollection ConstructParameters()
+        {
+            var inputOptions = new DatasetOptions { DatasetTypes = XtDatasetType.FeatureClass };
+            var inputParameter = new SourceItemList(ToolName, ParameterNames.InputFeatures, inputOptions, ParameterType.Required, false);
+
+            var outputFileParameter = new OutputFileParameter(ToolName, ParameterNames.OutputFile, ParameterType.Required, ParameterDirection.Output)
+            {
+                CheckOverwrite = true,
+                DefaultExtension = GeometryUtilities.FILE_GPX_EXTENSION,
+            };
+            outputFileParameter.AddFileType(GeometryUtilities.FILE_GPX_FILTER_NAME, [GeometryUtilities.FILE_GPX_EXTENSION]);
+            ParameterHelper.AddDependency(outputFileParameter, inputParameter);
+            ParameterHelper.AddParameterChanged(outputFileParameter, UpdateOutputFile);
+
+            var geometryTypeParameter = new EnumValueParameter<GpxObjectType>(ToolName, ParameterNames.GeometryType, ParameterType.Required, ParameterDirection.Input, null);
+            ParameterHelper.AddDependency(geometryTypeParameter, inputParameter);
+            ParameterHelper.AddParameterChanged(geometryTypeParameter, UpdateGeometryType);
+
+            var attributeDescriptions = EnumHelper.GetValues<GPXAttributeTypes>().ToDictionary(parameter => parameter, GetParameter);
+            var attributesParameter = new EnumChoiceParameter<GPXAttributeTypes>(ToolName, ParameterNames.Attributes, ParameterType.Optional, attributeDescriptions, null);
+            ParameterHelper.AddDependency(attributesParameter, inputParameter);
+            ParameterHelper.AddParameterChanged(attributesParameter, UpdateFieldsParameter);
+
+            var keepAdditionalParameter = new BooleanParameter(ToolName, ParameterNames.KeepAdditionalAttributes, ParameterType.Optional, ParameterDirection.Input);
+            ParameterHelper.AddDependency(keepAdditionalParameter, inputParameter);
+            ParameterHelper.AddDependency(keepAdditionalParameter, geometryTypeParameter);
+            ParameterHelper.AddParameterChanged(keepAdditionalParameter, UpdateKeepAdditionalParameter);
+
+            var timeZoneParameter = new DictionaryParameter(ToolName, ParameterNames.TimeZone, ParameterType.Optional, ParameterDirection.Input);
+            foreach (var zone in TimeZoneInfo.GetSystemTimeZones())
+            {
+                timeZoneParameter.Add(zone.GetUtcOffsetString(), zone.DisplayName);
+            }
+            timeZoneParameter.Value = TimeZoneInfo.Local.GetUtcOffsetString();
+            ParameterHelper.AddDependency(timeZoneParameter, attributesParameter);
+            ParameterHelper.AddParameterChanged(timeZoneParameter, UpdateTimeZoneParameter);
+
+            var zeroDateParameter = new BooleanParameter(ToolName, ParameterNames.ZeroDate, ParameterType.Optional, ParameterDirection.Input);
+            ParameterHelper.AddDependency(zeroDateParameter, attributesParameter);
+            ParameterHelper.AddParameterChanged(zeroDateParameter, UpdateZeroDateParameter);
+
+            return new NamedItemCollection { inputParameter, outputFileParameter, geometryTypeParameter, attributesParameter, keepAdditionalParameter, timeZoneParameter, zeroDateParameter };
+        }
+
         public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, 
             OptionSet options = null, IToolMessages messages = null)
         {
@@ -71,15 +115,15 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
             {
                 Source = inputDataSourceParameter.DataSource.Source,
                 UseSelection = useSelection,
-                OutputFile = outputFileParameter.FilePath,
+                DocumentName = outputFileParameter.FilePath,
                 FeatureType = gpxOutputFeatureType,
-                Attributes = attributesParameter,
-                KeepAdditionalAttributes = keepAdditionalAttributes,
+                AttributeNames = attributesParameter,
+                IncludeAllFeatures = keepAdditionalAttributes,
                 TimeZone = tz ?? TimeZoneInfo.Local,
-                UseZeroDate = useZeroDate
+                ApplyTimeZone = useZeroDate
             };
 
-            await new Export2GpxEngine(exportOptions).ExportAsync(trackCancel);
+            await new GpxFeatureExporter(exportOptions).ExportAsync(trackCancel);
         }
 
         protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter parameter)
