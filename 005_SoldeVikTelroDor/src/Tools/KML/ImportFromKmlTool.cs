@@ -282,9 +282,9 @@ public sealed class ImportFromKmlTool : ToolBase
         ToolStatistics.SetFurtherParameter(Name, StatisticsPropertyType.UseExtent, isExtentUsed);
 
         using var reader = new KmlImportWorker(importOptions);
-        if (await reader.ReadAsync(trackCancel) is var result)
+        if (await reader.ImportAsync(trackCancel) is var result)
         {
-            ToolStatistics.SetFurtherParameter(Name, StatisticsPropertyType.InputDataCount, result.Count);
+            ToolStatistics.SetFurtherParameter(Name, StatisticsPropertyType.InputDataCount, result.FeatureCount);
             if (result.ImportedCount == 0)
             {
                 messages?.AddError(ToolResources.Messages_InputKmlNoPlacemarks);

@@ -196,7 +196,7 @@ namespace SoldeVik.TelroDor.Tools.KML {
         private bool _createFoldersByField;
         private bool _useBound;
         private bool _bySelection;
-        private LabelingTypes _labelingType;
+        private KmlLabelByType _labelingType;
         private string _labelField = string.Empty;
         private string _classField = string.Empty;
         private KmlImgFormat _imageFormat;
@@ -253,7 +253,7 @@ namespace SoldeVik.TelroDor.Tools.KML {
             }
         }
 
-        public LabelingTypes LabelingType {
+        public KmlLabelByType LabelingType {
             get { return _labelingType; }
             set {
                 if (_labelingType != value) {

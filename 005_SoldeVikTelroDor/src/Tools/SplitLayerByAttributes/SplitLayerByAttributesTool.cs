@@ -55,6 +55,49 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
         private const string TemplatePartsSplitter = "_";
         public const bool AllowLayersWithoutPrefix = false;
 
+        public override IParameterCollection ConstructParameters()
+        {
+            var datasetOptions = new DatasetOptions { DatasetTypes = XtDatasetType.FeatureClass };
+            var inputParameter = new SourceItemList(Name, ParameterNames.InputFeatures, datasetOptions, ParameterType.Required, false);
+
+            var splitByFieldParameter = new FieldListParameter(Name, ParameterNames.SplitByField, ParameterType.Required);
+            splitByFieldParameter.AddDependency(inputParameter);
+
+            var outTypeParameter = new EnumValueParameter<SplitByAttributesOutputType>(Name, ParameterNames.OutType, ParameterType.Required, ParameterDirection.Input, null)
+            {
+                Value = SplitByAttributesOutputType.FEATURE_CLASSES,
+            };
+            outTypeParameter.AddDependency(inputParameter);
+            outTypeParameter.SetUpdateHandler(UpdateOutputType);
+
+            var storageOptions = new DatasetOptions { DatasetTypes = XtDatasetType.Container };
+            var outputStorageParameter = new SourceItemList(Name, ParameterNames.OutputStorage, storageOptions, ParameterType.Required, false);
+            outputStorageParameter.AddDependency(inputParameter);
+            outputStorageParameter.AddDependency(outTypeParameter);
+            outputStorageParameter.SetUpdateHandler(UpdateOutputStorage);
+
+            var templateParameter = new FieldParameter(Name, ParameterNames.Template, ParameterType.Optional, ParameterDirection.Input);
+            templateParameter.AddDependency(outputStorageParameter);
+            templateParameter.AddValidator(ValidateTemplate);
+
+            var appendValueParameter = new EnumValueParameter<DatasetNamePostfixType>(Name, ParameterNames.AppendValue, ParameterType.Required, ParameterDirection.Input, null)
+            {
+                Value = DatasetNamePostfixType.ORDER_NUMBER,
+            };
+            appendValueParameter.AddDependency(splitByFieldParameter);
+            appendValueParameter.SetUpdateHandler(UpdatePostfixType);
+
+            return new NamedItemCollection
+            {
+                inputParameter,
+                splitByFieldParameter,
+                outTypeParameter,
+                outputStorageParameter,
+                templateParameter,
+                appendValueParameter,
+            };
+        }
+
         //***** UPDATE PARAMETER ***** 
 
         private Task UpdatePostfixType()
@@ -269,17 +312,17 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
 
             var splitOptions = new SplitOptions
             {
-                InputFeatureSource = featureSource,
+                Source = featureSource,
                 UseSelection = useInputSelection,
                 OutputPath = outputPath,
                 OutputName = outputName,
                 OutputType = outType,
                 GeometryType = geometryType,
                 Template = template,
-                Fields = args,
-                PostfixType = postfixType
+                FieldNames = args,
+                DatasetNamePostfixType = postfixType
             };
-            await new LayerSplitter(splitOptions).ExecuteAsync(trackCancel);
+            await new SplitByAttributesBuilder(splitOptions).InitializeAsync(trackCancel);
         }
 
         public override void SaveParametersState()
