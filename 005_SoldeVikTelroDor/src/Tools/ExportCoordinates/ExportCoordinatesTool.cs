@@ -79,6 +79,62 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 		[CustomizableProperty(IsHidden = true)]
 		public AddXYZTool.ZCoordConfig ZCoordField { get; set; }
 
+		public override IParameterCollection ConstructParameters()
+		{
+			var datasetOptions = new DatasetOptions { DatasetTypes = XtDatasetType.FeatureClass };
+			var inFeaturesParam = new SourceItemList(Name, "inFeatures", datasetOptions, ParameterType.Required, false);
+
+			var outputFileParam = new OutputFileParameter(Name, "OutputFile", ParameterType.Required, ParameterDirection.Output)
+			{
+				CheckOverwrite = true,
+				DefaultExtension = "csv",
+			};
+			outputFileParam.AddFileType(LocalizableStrings.CSVFileType, ["csv"]);
+			outputFileParam.AddDependency(inFeaturesParam);
+			outputFileParam.SetUpdateHandler(UpdateOutput);
+
+			var coordinateDescriptions = FieldsDescriptions.ToDictionary(
+				item => item.Key,
+				item => new ParameterDescription
+				{
+					DisplayName = item.Key.GetEnumDisplayName(),
+					DefaultValue = item.Value.Item1,
+					FieldName = item.Value.Item1,
+					FieldType = item.Value.Item2,
+					EditingType = XtParameterEditingType.New
+				});
+			var coordinatesParam = new EnumChoiceParameter<CoordinateParameter>(Name, "Coordinates", ParameterType.Required, coordinateDescriptions, null);
+			coordinatesParam.AddDependency(inFeaturesParam);
+
+			var pointTypeParam = new EnumValueParameter<ExportPointCategory>(Name, "PointType", ParameterType.Required, ParameterDirection.Input, null);
+			pointTypeParam.AddDependency(inFeaturesParam);
+			pointTypeParam.SetUpdateHandler(UpdatePointTypeParameter);
+
+			var outFieldsParam = new FieldListParameter(Name, "OutFields", ParameterType.Optional);
+			outFieldsParam.AddDependency(inFeaturesParam);
+
+			var outputCoordinateSystemParam = new SpatialReferenceParameter(Name, "OutputCoordinateSystem", ParameterType.Optional, ParameterDirection.Input);
+			outputCoordinateSystemParam.AddDependency(inFeaturesParam);
+
+			var convertModeParam = new EnumValueParameter<XyConvertMode>(Name, "xyConvertMode", ParameterType.Optional, ParameterDirection.Input, null);
+			convertModeParam.AddDependency(outputCoordinateSystemParam);
+			convertModeParam.SetUpdateHandler(UpdateAngularParameter);
+
+			coordinatesParam.AddDependency(convertModeParam);
+			coordinatesParam.SetUpdateHandler(UpdateFieldsParameter);
+
+			return new NamedItemCollection
+			{
+				inFeaturesParam,
+				outputFileParam,
+				coordinatesParam,
+				pointTypeParam,
+				outFieldsParam,
+				outputCoordinateSystemParam,
+				convertModeParam,
+			};
+		}
+
 		public override async Task Execute(
 			IParameterCollection parameters,
 			ICancelTracker trackCancel = null,

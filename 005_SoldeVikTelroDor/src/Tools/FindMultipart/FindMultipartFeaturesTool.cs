@@ -34,16 +34,48 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
         [CustomizableProperty(null)]
         public MultipartCountFieldName MultipartCountField { get; private set; }
 
+        public override IParameterCollection ConstructParameters()
+        {
+            var datasetOptions = new DatasetOptions { DatasetTypes = XtDatasetType.FeatureClass };
+            var inputParameter = new SourceItemList(Name, InputFeaturesParamName, datasetOptions, ParameterType.Required, false);
+
+            var extentParameter = new EnvelopeParameter(Name, ExtentParamName, ParameterType.Optional, ParameterDirection.Input)
+            {
+                IsEnabled = UseExtent,
+            };
+            extentParameter.AddDependency(inputParameter);
+
+            var selectParameter = new BooleanParameter(Name, SelectMultipartsParamName, ParameterType.Optional, ParameterDirection.Input)
+            {
+                Value = SelectOutput,
+            };
+
+            var zoomParameter = new BooleanParameter(Name, ZoomToMultipartsParamName, ParameterType.Optional, ParameterDirection.Input)
+            {
+                Value = ZoomToOutput,
+            };
+            zoomParameter.AddDependency(selectParameter);
+            zoomParameter.SetUpdateHandler(UpdateZoomToParameter);
+
+            var fieldParameter = new FieldParameter(Name, MultipartsFieldParamName, ParameterType.Optional, ParameterDirection.Input)
+            {
+                RequiredFieldType = FieldType.Integer,
+            };
+            fieldParameter.AddDependency(inputParameter);
+
+            return new NamedItemCollection { inputParameter, extentParameter, selectParameter, zoomParameter, fieldParameter };
+        }
+
         private Task UpdateZoomToParameter()
         {
-            var doSelectOutput = ((BooleanParameter)Parameters[nameof(SelectOutput)]).Value;
+            var doSelectOutput = ((BooleanParameter)Parameters[SelectMultipartsParamName]).Value;
 
             Map map = MapView.Active?.Map;
             if (map != null)
-                Parameters[nameof(ZoomToOutput)].IsEnabled = doSelectOutput;
+                Parameters[ZoomToMultipartsParamName].IsEnabled = doSelectOutput;
 
             if (!doSelectOutput)
-                ((BooleanParameter)Parameters[nameof(ZoomToOutput)]).Value = false;
+                ((BooleanParameter)Parameters[ZoomToMultipartsParamName]).Value = false;
 
             return Task.CompletedTask;
         }
@@ -58,7 +90,7 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
                     if (!((IDataSourceCollection2)param).HasPolygonGeometry)
                         result.Add(Properties.Resources.FindMultipartInvalidInputMessage, ErrorSeverity.Error);
                     break;
-                case nameof(MultipartCountField):
+                case MultipartsFieldParamName:
                     result.ValidateField((FieldParameter)param, (IDataSourceCollection2)Parameters[InputFeaturesParamName]);
                     break;
                 case ExtentParamName:
@@ -96,13 +128,13 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
 
             Context.SetStatistic(StatisticsPropertyType.UseExtent, !extent.IsNullOrEmpty());
 
-            var selectOutput = ((BooleanParameter)parameters[nameof(SelectOutput)]).Value;
-            var zoomToOutput = ((BooleanParameter)parameters[nameof(ZoomToOutput)]).Value;
+            var selectOutput = ((BooleanParameter)parameters[SelectMultipartsParamName]).Value;
+            var zoomToOutput = ((BooleanParameter)parameters[ZoomToMultipartsParamName]).Value;
 
             Context.SetStatistic(StatisticsPropertyType.SelectMultipart, selectOutput);
             Context.SetStatistic(StatisticsPropertyType.ZoomToMultipart, zoomToOutput);
 
-            var fieldParameter = (FieldParameter)parameters[nameof(MultipartCountField)];
+            var fieldParameter = (FieldParameter)parameters[MultipartsFieldParamName];
             var addField = fieldParameter.IsComplete && fieldParameter.IsChecked && !string.IsNullOrEmpty(fieldParameter.Value);
 
             Context.SetStatistic(StatisticsPropertyType.AddPartsField, addField);
@@ -131,12 +163,12 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
         {
             base.LoadParametersState();
 
-            ((BooleanParameter)Parameters[nameof(SelectOutput)]).Value = SelectOutput;
-            ((BooleanParameter)Parameters[nameof(ZoomToOutput)]).Value = ZoomToOutput;
+            ((BooleanParameter)Parameters[SelectMultipartsParamName]).Value = SelectOutput;
+            ((BooleanParameter)Parameters[ZoomToMultipartsParamName]).Value = ZoomToOutput;
 
             if (MultipartCountField != null)
             {
-                var fieldParameter = (FieldParameter)Parameters[nameof(MultipartCountField)];
+                var fieldParameter = (FieldParameter)Parameters[MultipartsFieldParamName];
                 fieldParameter.IsChecked = MultipartCountField.Add;
                 fieldParameter.Value = MultipartCountField.FieldName;
             }
@@ -146,13 +178,13 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
         {
             base.SaveParametersState();
 
-            SelectOutput = ((BooleanParameter)Parameters[nameof(SelectOutput)]).Value;
-            ZoomToOutput = ((BooleanParameter)Parameters[nameof(ZoomToOutput)]).Value;
+            SelectOutput = ((BooleanParameter)Parameters[SelectMultipartsParamName]).Value;
+            ZoomToOutput = ((BooleanParameter)Parameters[ZoomToMultipartsParamName]).Value;
 
             if (MultipartCountField == null)
                 MultipartCountField = new MultipartCountFieldName();
 
-            var fieldParameter = (FieldParameter)Parameters[nameof(MultipartCountField)];
+            var fieldParameter = (FieldParameter)Parameters[MultipartsFieldParamName];
             MultipartCountField.Add = fieldParameter.IsChecked;
             MultipartCountField.FieldName = fieldParameter.Value;
         }
