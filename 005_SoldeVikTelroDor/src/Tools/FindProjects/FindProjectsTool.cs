@@ -92,7 +92,7 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
       _datasets = new DataSourceLoader();
       if (ValidateInputDatasets)
       {
-        _datasets.AddValidator(ValidateDatasets);
+        _datasets.AddValidationRule(ValidateDatasets);
       }
 
       switch (InitializeFrom)
@@ -133,7 +133,7 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
     {
       var messages = new KeyedValidationResults<string>();
 
-      var failedDatasets = _datasets.CheckedItems.OfType<FailedDataSource>().ToArray();
+      var failedDatasets = _datasets.Items.OfType<FailedDataSource>().ToArray();
       for (var i = 0; i < failedDatasets.Length; i++)
       {
         var value = failedDatasets[i].Path;
@@ -156,17 +156,17 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
     private async Task InitializeFolders()
     {
       _folders = new ItemDropProvider();
-      _folders.AddValidator(ValidateFolders);
+      _folders.AddValidationRule(ValidateFolders);
       await LoadState();
 
-      if (_folders.Items.Count != 0)
+      if (_folders.ReadOnlyItems.Count != 0)
       {
         return;
       }
 
       var defaultFolder = Paths.DefaultProjectsFolder;
-      var source = await _folders.LoadAsync(defaultFolder);
-      _folders.Add(source, true);
+      var source = await _folders.LoadItemAsync(defaultFolder);
+      _folders.AddItem(source, true);
     }
 
     /// <summary>
@@ -177,7 +177,7 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
     {
       var messages = new KeyedValidationResults<string>();
 
-      var documentPaths = _folders.CheckedItems.OfType<FailedDataSource>().ToArray();
+      var documentPaths = _folders.Items.OfType<FailedDataSource>().ToArray();
       for (var i = 0; i < documentPaths.Length; i++)
       {
         var item = documentPaths[i];
@@ -216,8 +216,8 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
       _executionResult.SetOperation(Operations.AnalyzingRunProcesses);
       _executionResult.Start = DateTime.Now;
 
-      var datasets = _datasets.CheckedItems.Select(x => x.Path).ToArray();
-      var folders = _folders.CheckedItems.Select(x => x.Path).ToArray();
+      var datasets = _datasets.Items.Select(x => x.Path).ToArray();
+      var folders = _folders.Items.Select(x => x.Path).ToArray();
 
       StatisticsManager.Save(StatisticsManager.GetKey(this), StatisticsPropertyType.DatasetsCount, datasets.Length);
       StatisticsManager.Save(StatisticsManager.GetKey(this), StatisticsPropertyType.FoldersCount, folders.Length);
@@ -458,8 +458,8 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
           return;
         }
 
-        var values = _folders.Items;
-        var checkedValues = _folders.CheckedItems;
+        var values = _folders.ReadOnlyItems;
+        var checkedValues = _folders.Items;
         var count = values.Count;
         for (var i = 0; i < count; i++)
         {
