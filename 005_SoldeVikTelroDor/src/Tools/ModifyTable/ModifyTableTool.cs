@@ -411,7 +411,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                 CopyAttachments = attachments
             };
 
-            await new ModifyTableProcessor(modifyOptions).ExecuteAsync(trackCancel, messages);
+            await new DatasetBuilder(modifyOptions).ModifyTableAsync(trackCancel, messages);
 
             if (IsUnknownSpatialReference(OutputDatasetSpatialReferenceParameter, shapeField))
             {
