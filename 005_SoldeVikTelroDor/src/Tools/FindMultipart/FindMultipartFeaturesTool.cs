@@ -141,15 +141,15 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
 
             var findMultpartParameters = new LayerSelector()
             {
-                InputFeaturesLayer = inputDataSource.GetFeatureLayer(),
-                UseSelectionOnly = useInputSelection,
-                Extent = extent,
-                SelectsMultipart = selectOutput,
-                ZoomsToMultipart = zoomToOutput,
-                MultipartsFieldName = addField ? fieldParameter.Value : null
+                SourceLayer = inputDataSource.GetFeatureSource(),
+                ClearExisting = useInputSelection,
+                SearchExtent = extent,
+                ZoomToResult = selectOutput,
+                AppendSelection = zoomToOutput,
+                FieldName = addField ? fieldParameter.Value : null
             };
 
-            var featureCount = await findMultpartParameters.Prepare(trackCancel);
+            var featureCount = await findMultpartParameters.SelectAsync(trackCancel);
 
             if (messages != null)
             {

@@ -665,7 +665,7 @@ namespace SoldeVik.TelroDor.Tools.KML
             await QueuedTask.Run(async () =>
             {
                 using var exporter = new LayerCounter(kmlOptions, boundaries, objects);
-                await exporter.ExportAsync(trackCancel ?? CancelTracker.None);
+                await exporter.ExecuteAsync(trackCancel ?? CancelTracker.None);
                 if (messages != null)
                 {
                     if (dataSources.Count == exporter.SkippedLayers.Count)

@@ -20,7 +20,7 @@ namespace SoldeVik.TelroDor.UI.View.DomainManager
         {
             try
             {
-                GeodatabaseDomainStore domainStore = await GeodatabaseDomainStore.LoadAsync();
+                GeodatabaseDomainStore domainStore = await GeodatabaseDomainStore.CreateAsync();
                 IEnumerable<string> workspacePaths = DomainManagerSettings.GetWorkspacePaths();
                 IMapHolder mapHolder = MapHolderFactory.Create(MapView.Active);
                 this.Statist((Tool)this, StatisticsPropertyType.Click);
