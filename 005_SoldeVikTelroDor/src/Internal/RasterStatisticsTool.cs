@@ -239,7 +239,7 @@ namespace SoldeVik.TelroDor.Internal
             samplingParameters.Target = targetSource.Dataset;
             samplingParameters.IncludeEmpty = includeEmpty;
             samplingParameters.BandSets = bandSets;
-            await samplingParameters.CreateSampler().ExecuteAsync(cancelTracker);
+            await new SamplingTool(samplingParameters).ExecuteAsync(cancelTracker);
         }
 
         #endregion

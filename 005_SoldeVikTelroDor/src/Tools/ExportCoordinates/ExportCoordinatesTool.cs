@@ -189,7 +189,7 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 					Coordinates = selectedParameters,
 					XyConvertMode = angularUnitsMode.Value
 				};
-				await builder.Build().ExportAsync(trackCancel);
+				await new ExportOptions3(builder).ExportAsync(trackCancel);
 			});
 
 			ParameterStatistics.SetPropertyValue(GetType(), StatisticsPropertyType.ExportAdditionalFields, fields.Any());

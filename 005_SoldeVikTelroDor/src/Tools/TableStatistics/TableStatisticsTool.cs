@@ -348,7 +348,7 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
                 Statistics = outProperties,
                 Properties = outPropertiesFields,
             };
-            await publisher.ToProcessParameters().RunAsync(trackCancel);
+            await new FieldSchemaBuilder(publisher).InitializeAsync(trackCancel);
         }
 
         protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)

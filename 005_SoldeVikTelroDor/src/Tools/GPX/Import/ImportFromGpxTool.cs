@@ -286,7 +286,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
             };
 
             // Resulting data
-            var dataCount = await readOptions.CreateImporter().ImportAsync(trackCancel);
+            var dataCount = await new GpxImporter(readOptions).ImportAsync(trackCancel);
             ToolStatistics.SetProperty(ToolName, StatisticsPropertyType.InputDataCount, dataCount);
         }
 
