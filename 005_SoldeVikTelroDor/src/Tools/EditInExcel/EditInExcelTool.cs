@@ -65,7 +65,7 @@ namespace SoldeVik.TelroDor.Tools.EditInExcel
 
                 if (inputTable != null)
                 {
-                    if (!ExcelFacade.Instance.IsSupported(inputTable))
+                    if (!ExcelExportHelper.Instance.CanExport(inputTable))
                     {
                         result.SetError(Messages.TypeMismatch, ErrorSeverity.Error);
                         return Task.FromResult(result);
@@ -231,7 +231,7 @@ namespace SoldeVik.TelroDor.Tools.EditInExcel
             {
                 var layerOrTable = await GetSelectedTableDataSource();
 
-                CanExport = layerOrTable != null && ExcelFacade.Instance.IsSupported(layerOrTable);
+                CanExport = layerOrTable != null && ExcelExportHelper.Instance.CanExport(layerOrTable);
             }
             catch (Exception e)
             {
@@ -249,7 +249,7 @@ namespace SoldeVik.TelroDor.Tools.EditInExcel
         {
             var layerOrTable = await GetSelectedTableDataSource();
 
-            if (!ExcelFacade.Instance.IsSupported(layerOrTable))
+            if (!ExcelExportHelper.Instance.CanExport(layerOrTable))
             {
                 throw new ExceptionFeedback(Messages.LayerNotFound);
             }
@@ -272,7 +272,7 @@ namespace SoldeVik.TelroDor.Tools.EditInExcel
 
             var executor = new FeatureTaskRunner(parameters);
 
-            return QueuedTask.Run(() => executor.Execute(cancelTracker));
+            return QueuedTask.Run(() => executor.RunAsync(cancelTracker));
         }
 
         #endregion Export
@@ -292,8 +292,8 @@ namespace SoldeVik.TelroDor.Tools.EditInExcel
             {
                 var layerOrTable = await GetSelectedTableDataSource();
 
-                CanImport = ExcelFacade.Instance.IsImportSupported(layerOrTable)
-                    && ExcelFacade.Instance.HasWorkbook(layerOrTable);
+                CanImport = ExcelExportHelper.Instance.CanExport(layerOrTable)
+                    && ExcelExportHelper.Instance.IsTracked(layerOrTable);
             }
             catch (Exception e)
             {
@@ -311,7 +311,7 @@ namespace SoldeVik.TelroDor.Tools.EditInExcel
         {
             var layerOrTable = await GetSelectedTableDataSource();
 
-            ExcelFacade.Instance.Import(layerOrTable, trackCancel);
+            ExcelExportHelper.Instance.WriteTable(layerOrTable, trackCancel);
         }
 
         #endregion
@@ -340,7 +340,7 @@ namespace SoldeVik.TelroDor.Tools.EditInExcel
                     ProjectOpenedEvent.Subscribe(ProjectOpenedHandler, false);
                     ProjectClosedEvent.Subscribe(ProjectClosedHandler, false);
 
-                    ExcelFacade.Instance.StateChanged += ExcelStateChangedHandler;
+                    ExcelExportHelper.Instance.StateChanged += ExcelStateChangedHandler;
                 }
 
                 _stateChangedHandler = (EventHandler)Delegate.Combine(_stateChangedHandler, value);
@@ -363,7 +363,7 @@ namespace SoldeVik.TelroDor.Tools.EditInExcel
                     ProjectOpenedEvent.Unsubscribe(ProjectOpenedHandler);
                     ProjectClosedEvent.Unsubscribe(ProjectClosedHandler);
 
-                    ExcelFacade.Instance.StateChanged -= ExcelStateChangedHandler;
+                    ExcelExportHelper.Instance.StateChanged -= ExcelStateChangedHandler;
                 }
             }
         }
