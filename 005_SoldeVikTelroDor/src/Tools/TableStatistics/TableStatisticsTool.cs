@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using SoldeVik.Core.Data.Fields;
 
-using XTools.Models.Statistics;
 using SoldeVik.TelroDor;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Core.Customization_old;
@@ -349,7 +348,7 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
                 Statistics = outProperties,
                 Properties = outPropertiesFields,
             };
-            await publisher.ToProcessParameters().RunAsync(trackCancel);
+            await new FieldSchemaBuilder(publisher).InitializeAsync(trackCancel);
         }
 
         protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
