@@ -1,7 +1,8 @@
 // Stand-in for the GIS host's SDK: the geometry engine is not rebuilt. Intersects, Contains and Within answer in 2D for
-// points, polylines (their segments) and envelopes (boxes); Generalize, IsSimpleAsFeature, SimplifyAsFeature and Buffer are
-// handed to NetTopologySuite (2D, straight segments), and so are WKB import and export; geometry JSON is read and written by
-// GeometryJson; the other operations are not stood in and throw.
+// points, polylines (their segments) and envelopes (boxes); Generalize, IsSimpleAsFeature, SimplifyAsFeature, Buffer, Boundary
+// and Cut are handed to NetTopologySuite (2D, straight segments), and so are WKB import and export; QueryPoint and SplitAtPoint
+// walk the straight segments (LinearReferencing); geometry JSON is read and written by GeometryJson; the other operations are
+// not stood in and throw.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -38,10 +39,10 @@ namespace ArcGIS.Core.Geometry {
 		public MapPoint Centroid(Geometry geometry) => throw new NotSupportedException("Centroid is not stood in.");
 		public MapPoint QueryPointAndDistance(Multipart multipart, SegmentExtensionType extensionType, MapPoint inPoint, AsRatioOrLength asRatioOrLength,
 			out double distanceAlongCurve, out double distanceFromCurve, out LeftOrRightSide whichSide) => throw new NotSupportedException("QueryPointAndDistance is not stood in.");
-		public Geometry Boundary(Geometry geometry) => throw new NotSupportedException("Boundary is not stood in.");
-		public IReadOnlyList<Geometry> Cut(Multipart multipart, Polyline cutter) => throw new NotSupportedException("Cut is not stood in.");
+		public Geometry Boundary(Geometry geometry) => TopologyBridge.FromNts(TopologyBridge.ToNts(geometry).Boundary, geometry.SpatialReference, true);
+		public IReadOnlyList<Geometry> Cut(Multipart multipart, Polyline cutter) => TopologyBridge.Cut(multipart, cutter);
 		public MapPoint QueryPoint(Multipart multipart, SegmentExtensionType extensionType, double distanceAlongCurve, AsRatioOrLength asRatioOrLength) =>
-			throw new NotSupportedException("QueryPoint is not stood in.");
+			LinearReferencing.QueryPoint(multipart, extensionType, distanceAlongCurve, asRatioOrLength);
 		public Geometry Generalize(Geometry geometry, double maxDeviation, bool removeDegenerateParts, bool preserveCurves) =>
 			TopologyBridge.FromNts(NetTopologySuite.Simplify.DouglasPeuckerSimplifier.Simplify(TopologyBridge.ToNts(geometry), maxDeviation), geometry);
 		public bool IsSimpleAsFeature(Geometry geometry, bool forceIsSimple) {
@@ -52,7 +53,7 @@ namespace ArcGIS.Core.Geometry {
 			TopologyBridge.FromNts(NetTopologySuite.Geometries.Utilities.GeometryFixer.Fix(TopologyBridge.ToNts(geometry)), geometry);
 		public Geometry Buffer(Geometry geometry, double distance) => TopologyBridge.FromNts(TopologyBridge.ToNts(geometry).Buffer(distance), geometry.SpatialReference, false);
 		public Geometry SplitAtPoint(Multipart multipart, MapPoint splitPoint, bool projectOnto, bool createPart, out bool splitOccurred, out int partIndex, out int segmentIndex) =>
-			throw new NotSupportedException("SplitAtPoint is not stood in.");
+			LinearReferencing.SplitAtPoint(multipart, splitPoint, projectOnto, createPart, out splitOccurred, out partIndex, out segmentIndex);
 
 		// Each part's segments in reverse order, each segment turned end for start; only straight segments are stood in.
 		public Geometry ReverseOrientation(Multipart multipart) {

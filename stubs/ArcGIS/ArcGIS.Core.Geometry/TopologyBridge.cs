@@ -60,6 +60,27 @@ namespace ArcGIS.Core.Geometry {
 			}
 		}
 
+		// The leaf geometries (points, lines, polygons) of a result.
+		internal static IEnumerable<Nts.Geometry> Components(Nts.Geometry geometry) =>
+			geometry is Nts.GeometryCollection c ? Enumerable.Range(0, c.NumGeometries).SelectMany(i => Components(c.GetGeometryN(i))) : new[] { geometry };
+
+		// A polyline is split where the cutter meets it (crossings and the ends of shared stretches); a polygon into the faces that its
+		// outline and the cutter close off inside it. Each piece is one geometry; an uncut geometry gives none.
+		internal static IReadOnlyList<Geometry> Cut(Multipart multipart, Polyline cutter) {
+			var target = ToNts(multipart);
+			var blade = ToNts(cutter);
+			if (multipart is Polyline polyline) {
+				var at = Components(target.Intersection(blade)).Where(g => !g.IsEmpty).SelectMany(g => g is Nts.LineString l
+					? new[] { l.StartPoint.Coordinate, l.EndPoint.Coordinate } : g.Coordinates).Select(c => (c.X, c.Y)).ToList();
+				var box = target.EnvelopeInternal;
+				return LinearReferencing.Cut(polyline, at, 1e-9 * (1 + Math.Max(box.Width, box.Height)));
+			}
+			var polygonizer = new NetTopologySuite.Operation.Polygonize.Polygonizer();
+			polygonizer.Add(target.Boundary.Union(blade));
+			var faces = polygonizer.GetPolygons().Where(f => target.Contains(f.InteriorPoint)).ToList();
+			return faces.Count < 2 ? new Geometry[0] : faces.Select(f => FromNts(f, multipart.SpatialReference, false)).ToList();
+		}
+
 		private static IReadOnlyList<Segment> Lines(Nts.Coordinate[] coordinates, SpatialReference sr) =>
 			Multipart.Lines(coordinates.Select(c => new MapPoint(c.X, c.Y, 0, false, sr)).ToList(), sr);
 
