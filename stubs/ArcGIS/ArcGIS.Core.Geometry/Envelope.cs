@@ -1,4 +1,5 @@
 // Stand-in for the GIS host's SDK: an axis-aligned box; an empty one has no corners.
+using System;
 using System.Collections.Generic;
 
 namespace ArcGIS.Core.Geometry {
@@ -18,6 +19,20 @@ namespace ArcGIS.Core.Geometry {
 			if (empty) return this;
 			if (asRatio) { dx = Width * (dx - 1) / 2; dy = Height * (dy - 1) / 2; }
 			return new Envelope(XMin - dx, YMin - dy, ZMin, XMax + dx, YMax + dy, ZMax, SpatialReference);
+		}
+		public MapPoint Center => new MapPoint((XMin + XMax) / 2, (YMin + YMax) / 2, (ZMin + ZMax) / 2, HasZ, SpatialReference);
+		// The box both cover; empty where they don't overlap.
+		public Envelope Intersection(Envelope other) {
+			if (empty || other.IsEmpty) return new Envelope(SpatialReference);
+			double xMin = Math.Max(XMin, other.XMin), yMin = Math.Max(YMin, other.YMin), xMax = Math.Min(XMax, other.XMax), yMax = Math.Min(YMax, other.YMax);
+			return xMin > xMax || yMin > yMax ? new Envelope(SpatialReference)
+				: new Envelope(xMin, yMin, Math.Max(ZMin, other.ZMin), xMax, yMax, Math.Min(ZMax, other.ZMax), SpatialReference);
+		}
+		// The box that covers both.
+		public Envelope Union(Envelope other) {
+			var builder = new EnvelopeBuilderEx(this);
+			builder.Union(other);
+			return builder.ToGeometry();
 		}
 		public double Width => XMax - XMin;
 		public double Height => YMax - YMin;

@@ -55,6 +55,40 @@ namespace ArcGIS.Core.Geometry {
 		public Geometry SplitAtPoint(Multipart multipart, MapPoint splitPoint, bool projectOnto, bool createPart, out bool splitOccurred, out int partIndex, out int segmentIndex) =>
 			LinearReferencing.SplitAtPoint(multipart, splitPoint, projectOnto, createPart, out splitOccurred, out partIndex, out segmentIndex);
 
+		public bool Disjoint(Geometry geometry1, Geometry geometry2) => TopologyBridge.ToNts(geometry1).Disjoint(TopologyBridge.ToNts(geometry2));
+		public Geometry Intersection(Geometry geometry1, Geometry geometry2) =>
+			TopologyBridge.Intersection(geometry1, geometry2, Math.Min(TopologyBridge.Dimension(geometry1), TopologyBridge.Dimension(geometry2)));
+		public Geometry Intersection(Geometry geometry1, Geometry geometry2, GeometryDimensionType resultDimension) =>
+			resultDimension == GeometryDimensionType.EsriGeometry3Dimension
+				? throw new NotSupportedException("3D intersections are not stood in.")
+				: TopologyBridge.Intersection(geometry1, geometry2, (int)resultDimension);
+		public Geometry Union(IEnumerable<Geometry> geometries) {
+			var list = geometries.ToList();
+			if (list.Count == 0) throw new ArgumentException("No geometry to union.", nameof(geometries));
+			return TopologyBridge.FromNts(NetTopologySuite.Operation.Union.UnaryUnionOp.Union(list.Select(TopologyBridge.ToNts).ToList()), list[0]);
+		}
+		// A length of zero or less hands the geometry back as it is.
+		public Geometry DensifyByLength(Geometry geometry, double maxSegmentLength) => maxSegmentLength <= 0 ? geometry
+			: TopologyBridge.FromNts(NetTopologySuite.Densify.Densifier.Densify(TopologyBridge.ToNts(geometry), maxSegmentLength), geometry);
+		// Planar: the lines are split where they cross or touch and shared stretches kept once; network: each part is kept,
+		// its segments of no length dropped.
+		public Polyline SimplifyPolyline(Polyline polyline, SimplifyType simplifyType, bool forceSimplify) {
+			if (simplifyType == SimplifyType.Planar)
+				return (Polyline)TopologyBridge.FromNts(NetTopologySuite.Operation.Union.UnaryUnionOp.Union(TopologyBridge.ToNts(polyline)), polyline);
+			var parts = polyline.Parts.Select(p => (IReadOnlyList<Segment>)p.Where(s => s.StartPoint.X != s.EndPoint.X || s.StartPoint.Y != s.EndPoint.Y).ToList())
+				.Where(p => p.Count > 0).ToList();
+			return new Polyline(parts, polyline.HasZ, polyline.HasM, polyline.SpatialReference);
+		}
+		// No projection engine stands behind the stand-in: a geometry already in the output spatial reference (or in none) is
+		// handed back; other projections throw.
+		public Geometry Project(Geometry geometry, SpatialReference outputSpatialReference) {
+			var sr = geometry.SpatialReference;
+			if (sr == null || outputSpatialReference == null || ReferenceEquals(sr, outputSpatialReference)
+				|| (sr.Wkid != 0 && sr.Wkid == outputSpatialReference.Wkid) || (sr.Wkid == 0 && sr.Wkt != null && sr.Wkt == outputSpatialReference.Wkt))
+				return geometry;
+			throw new NotSupportedException("Projecting between spatial references is not stood in.");
+		}
+
 		// Each part's segments in reverse order, each segment turned end for start; only straight segments are stood in.
 		public Geometry ReverseOrientation(Multipart multipart) {
 			var parts = multipart.Parts.Select(p => (IReadOnlyList<Segment>)p.Reverse().Select(s => s is LineSegment

@@ -26,6 +26,13 @@ namespace ArcGIS.Core.Geometry {
 		bool IsSimpleAsFeature(Geometry geometry, bool forceIsSimple);
 		Geometry SimplifyAsFeature(Geometry geometry, bool forceSimplify);
 		Geometry Buffer(Geometry geometry, double distance);
+		bool Disjoint(Geometry geometry1, Geometry geometry2);
+		Geometry Intersection(Geometry geometry1, Geometry geometry2);
+		Geometry Intersection(Geometry geometry1, Geometry geometry2, GeometryDimensionType resultDimension);
+		Geometry Union(IEnumerable<Geometry> geometries);
+		Geometry DensifyByLength(Geometry geometry, double maxSegmentLength);
+		Polyline SimplifyPolyline(Polyline polyline, SimplifyType simplifyType, bool forceSimplify);
+		Geometry Project(Geometry geometry, SpatialReference outputSpatialReference);
 		Geometry SplitAtPoint(Multipart multipart, MapPoint splitPoint, bool projectOnto, bool createPart, out bool splitOccurred, out int partIndex, out int segmentIndex);
 	}
 }

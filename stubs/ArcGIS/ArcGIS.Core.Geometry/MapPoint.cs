@@ -1,4 +1,4 @@
-// Stand-in for the GIS host's SDK: a point.
+// Stand-in for the GIS host's SDK: a point; an empty point has no coordinates (NaN).
 using System.Collections.Generic;
 
 namespace ArcGIS.Core.Geometry {
@@ -16,7 +16,7 @@ namespace ArcGIS.Core.Geometry {
 		public Coordinate2D Coordinate2D => new Coordinate2D(X, Y);
 		public Coordinate3D Coordinate3D => new Coordinate3D(X, Y, Z);
 		public override GeometryType GeometryType => GeometryType.Point;
-		internal override IReadOnlyList<MapPoint> Vertices => new[] { this };
+		internal override IReadOnlyList<MapPoint> Vertices => double.IsNaN(X) ? new MapPoint[0] : new[] { this };
 		public bool IsEqual(Geometry other) => other is MapPoint p && p.X == X && p.Y == Y && p.Z == Z && p.HasZ == HasZ;
 	}
 }

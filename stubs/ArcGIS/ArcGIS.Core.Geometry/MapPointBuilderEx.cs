@@ -1,8 +1,10 @@
-// Stand-in for the GIS host's SDK: builds points from the coordinates it is given.
+// Stand-in for the GIS host's SDK: builds points from the coordinates it is given; a builder made with a spatial reference only
+// starts empty (NaN coordinates).
 namespace ArcGIS.Core.Geometry {
 	public sealed class MapPointBuilderEx {
-		private readonly SpatialReference spatialReference;
-		public MapPointBuilderEx(double x, double y, SpatialReference spatialReference = null) { X = x; Y = y; this.spatialReference = spatialReference; }
+		public MapPointBuilderEx(double x, double y, SpatialReference spatialReference = null) { X = x; Y = y; SpatialReference = spatialReference; }
+		public MapPointBuilderEx(SpatialReference spatialReference) : this(double.NaN, double.NaN, spatialReference) { }
+		public SpatialReference SpatialReference { get; set; }
 		public double X { get; set; }
 		public double Y { get; set; }
 		private double z;
@@ -11,7 +13,8 @@ namespace ArcGIS.Core.Geometry {
 		public double M { get => m; set { m = value; HasM = true; } }
 		public bool HasZ { get; set; }
 		public bool HasM { get; set; }
-		public MapPoint ToGeometry() => new MapPoint(X, Y, Z, HasZ, M, HasM, spatialReference);
+		public MapPoint ToGeometry() => new MapPoint(X, Y, Z, HasZ, M, HasM, SpatialReference);
+		public static MapPoint CreateMapPoint(SpatialReference spatialReference) => new MapPoint(double.NaN, double.NaN, double.NaN, false, spatialReference);
 		public static MapPoint CreateMapPoint(double x, double y, SpatialReference spatialReference = null) =>
 			new MapPoint(x, y, 0, false, spatialReference);
 		public static MapPoint CreateMapPoint(double x, double y, double z, SpatialReference spatialReference = null) =>

@@ -31,6 +31,8 @@ namespace ArcGIS.Core.Geometry {
 			var list = segments.ToList();
 			return new Polygon(new[] { list }, list.Any(s => s.HasZ), list.Any(s => s.HasM), spatialReference);
 		}
+		public static Polygon CreatePolygon(IEnumerable<Segment> segments, SpatialReference spatialReference, bool hasZ, bool hasM) =>
+			new Polygon(new[] { segments.ToList() }, hasZ, hasM, spatialReference);
 		public static Polygon CreatePolygon(IEnumerable<IEnumerable<Segment>> parts, AttributeFlags attributeFlags, SpatialReference spatialReference = null) =>
 			new Polygon(parts.Select(p => (IReadOnlyList<Segment>)p.ToList()).ToList(),
 				attributeFlags.HasFlag(AttributeFlags.HasZ), attributeFlags.HasFlag(AttributeFlags.HasM), spatialReference);

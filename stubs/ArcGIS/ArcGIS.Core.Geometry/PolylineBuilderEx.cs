@@ -31,6 +31,8 @@ namespace ArcGIS.Core.Geometry {
 			var list = segments.ToList();
 			return new Polyline(new[] { list }, list.Any(s => s.HasZ), list.Any(s => s.HasM), spatialReference);
 		}
+		public static Polyline CreatePolyline(IEnumerable<Segment> segments, SpatialReference spatialReference, bool hasZ, bool hasM) =>
+			new Polyline(new[] { segments.ToList() }, hasZ, hasM, spatialReference);
 		public static Polyline CreatePolyline(IEnumerable<Segment> segments, AttributeFlags attributeFlags, SpatialReference spatialReference = null) =>
 			new Polyline(new[] { segments.ToList() }, attributeFlags.HasFlag(AttributeFlags.HasZ), attributeFlags.HasFlag(AttributeFlags.HasM), spatialReference);
 		public static Polyline CreatePolyline(Polyline polyline, SpatialReference spatialReference = null) =>

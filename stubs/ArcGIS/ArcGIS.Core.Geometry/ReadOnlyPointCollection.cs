@@ -8,6 +8,12 @@ namespace ArcGIS.Core.Geometry {
 		internal ReadOnlyPointCollection(IReadOnlyList<MapPoint> points) { this.points = points; }
 		public MapPoint this[int index] => points[index];
 		public int Count => points.Count;
+		// The given collection (made where it is null) is emptied, then holds the points of the range.
+		public void Copy(int startIndex, int count, ref ICollection<MapPoint> points) {
+			points ??= new List<MapPoint>(count);
+			points.Clear();
+			for (int i = startIndex; i < startIndex + count; i++) points.Add(this.points[i]);
+		}
 		public IEnumerator<MapPoint> GetEnumerator() => points.GetEnumerator();
 		IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 	}

@@ -64,6 +64,22 @@ namespace ArcGIS.Core.Geometry {
 		internal static IEnumerable<Nts.Geometry> Components(Nts.Geometry geometry) =>
 			geometry is Nts.GeometryCollection c ? Enumerable.Range(0, c.NumGeometries).SelectMany(i => Components(c.GetGeometryN(i))) : new[] { geometry };
 
+		internal static int Dimension(Geometry geometry) => geometry switch {
+			MapPoint or Multipoint => 0, Polyline => 1, Polygon or Envelope => 2,
+			_ => throw new NotSupportedException($"{geometry.GeometryType} is not stood in for engine operations.")
+		};
+
+		// The parts of the intersection of the given dimension: a multipoint, a polyline or a polygon.
+		internal static Geometry Intersection(Geometry geometry1, Geometry geometry2, int dimension) {
+			var sr = geometry1.SpatialReference;
+			var parts = Components(ToNts(geometry1).Intersection(ToNts(geometry2))).Where(g => !g.IsEmpty && (int)g.Dimension == dimension).ToArray();
+			switch (dimension) {
+				case 0: return new Multipoint(parts.Select(p => new MapPoint(p.Coordinate.X, p.Coordinate.Y, 0, false, sr)).ToList(), false, false, sr);
+				case 1: return FromNts(Factory.CreateMultiLineString(parts.Cast<Nts.LineString>().ToArray()), sr, true);
+				default: return FromNts(Factory.CreateMultiPolygon(parts.Cast<Nts.Polygon>().ToArray()), sr, false);
+			}
+		}
+
 		// A polyline is split where the cutter meets it (crossings and the ends of shared stretches); a polygon into the faces that its
 		// outline and the cutter close off inside it. Each piece is one geometry; an uncut geometry gives none.
 		internal static IReadOnlyList<Geometry> Cut(Multipart multipart, Polyline cutter) {
