@@ -1,5 +1,9 @@
-// Stand-in for the GIS host's SDK: the definition of a feature layer (held, not drawn).
+// Stand-in for the GIS host's SDK: the definition of a feature layer: renderer, label classes and transparency (held, not drawn).
 namespace ArcGIS.Core.CIM {
-	public class CIMFeatureLayer : CIMBaseLayer {
+	public class CIMFeatureLayer : CIMBasicFeatureLayer {
+		public CIMRenderer Renderer { get; set; }
+		public CIMLabelClass[] LabelClasses { get; set; }
+		public bool LabelVisibility { get; set; }
+		public int Transparency { get; set; }
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for the GIS host's SDK: a line symbol (held, not drawn).
 namespace ArcGIS.Core.CIM {
-	public class CIMLineSymbol : CIMSymbol {
+	public class CIMLineSymbol : CIMMultiLayerSymbol {
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for the GIS host's SDK: a point symbol (held, not drawn).
 namespace ArcGIS.Core.CIM {
-	public class CIMPointSymbol : CIMSymbol {
+	public class CIMPointSymbol : CIMMultiLayerSymbol {
 	}
 }

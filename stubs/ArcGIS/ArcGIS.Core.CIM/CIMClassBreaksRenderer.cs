@@ -1,0 +1,5 @@
+// Stand-in for the GIS host's SDK: a renderer by class breaks of a field (held, not drawn).
+namespace ArcGIS.Core.CIM {
+	public class CIMClassBreaksRenderer : CIMClassBreaksRendererBase {
+	}
+}

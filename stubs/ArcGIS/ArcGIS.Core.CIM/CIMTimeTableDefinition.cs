@@ -1,0 +1,7 @@
+// Stand-in for the GIS host's SDK: the time field of a table (held).
+namespace ArcGIS.Core.CIM {
+	public class CIMTimeTableDefinition : CIMObject {
+		public string TimeField { get; set; }
+		public bool TimeFieldIsUTC { get; set; }
+	}
+}
