@@ -1,8 +1,9 @@
 // Stand-in for the GIS host's SDK: the geometry engine is not rebuilt. Intersects, Contains and Within answer in 2D for
-// points, polylines (their segments) and envelopes (boxes); Generalize, IsSimpleAsFeature, SimplifyAsFeature, Buffer, Boundary
-// and Cut are handed to NetTopologySuite (2D, straight segments), and so are WKB import and export; QueryPoint and SplitAtPoint
-// walk the straight segments (LinearReferencing); geometry JSON is read and written by GeometryJson; the other operations are
-// not stood in and throw.
+// points, polylines (their segments) and envelopes (boxes); Generalize, IsSimpleAsFeature, SimplifyAsFeature, Buffer, Boundary,
+// Cut, Centroid, Disjoint, Equals, Intersection, Union, DensifyByLength and SimplifyPolyline are handed to NetTopologySuite (2D,
+// straight segments), and so are WKB import and export; QueryPoint, QueryPointAndDistance and SplitAtPoint walk the straight
+// segments (LinearReferencing); geometry JSON is read and written by GeometryJson; Project only hands back a geometry already in
+// the spatial reference asked for; the other operations are not stood in and throw.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -36,9 +37,13 @@ namespace ArcGIS.Core.Geometry {
 		public string ExportToJson(JsonExportFlags flags, Geometry geometry) => ExportToJSON(flags, geometry);
 		public Geometry ImportFromWKB(WkbImportFlags flags, byte[] buffer, SpatialReference spatialReference) => TopologyBridge.FromNts(new NetTopologySuite.IO.WKBReader().Read(buffer), spatialReference, false);
 		public byte[] ExportToWKB(WkbExportFlags flags, Geometry geometry) => new NetTopologySuite.IO.WKBWriter().Write(TopologyBridge.ToNts(geometry));
-		public MapPoint Centroid(Geometry geometry) => throw new NotSupportedException("Centroid is not stood in.");
+		public MapPoint Centroid(Geometry geometry) {
+			var centroid = TopologyBridge.ToNts(geometry).Centroid;
+			return centroid.IsEmpty ? MapPointBuilderEx.CreateMapPoint(geometry.SpatialReference) : new MapPoint(centroid.X, centroid.Y, 0, false, geometry.SpatialReference);
+		}
 		public MapPoint QueryPointAndDistance(Multipart multipart, SegmentExtensionType extensionType, MapPoint inPoint, AsRatioOrLength asRatioOrLength,
-			out double distanceAlongCurve, out double distanceFromCurve, out LeftOrRightSide whichSide) => throw new NotSupportedException("QueryPointAndDistance is not stood in.");
+			out double distanceAlongCurve, out double distanceFromCurve, out LeftOrRightSide whichSide) =>
+			LinearReferencing.QueryPointAndDistance(multipart, extensionType, inPoint, asRatioOrLength, out distanceAlongCurve, out distanceFromCurve, out whichSide);
 		public Geometry Boundary(Geometry geometry) => TopologyBridge.FromNts(TopologyBridge.ToNts(geometry).Boundary, geometry.SpatialReference, true);
 		public IReadOnlyList<Geometry> Cut(Multipart multipart, Polyline cutter) => TopologyBridge.Cut(multipart, cutter);
 		public MapPoint QueryPoint(Multipart multipart, SegmentExtensionType extensionType, double distanceAlongCurve, AsRatioOrLength asRatioOrLength) =>
@@ -56,6 +61,10 @@ namespace ArcGIS.Core.Geometry {
 			LinearReferencing.SplitAtPoint(multipart, splitPoint, projectOnto, createPart, out splitOccurred, out partIndex, out segmentIndex);
 
 		public bool Disjoint(Geometry geometry1, Geometry geometry2) => TopologyBridge.ToNts(geometry1).Disjoint(TopologyBridge.ToNts(geometry2));
+		// The same point set in 2D, whatever the vertices or their order.
+		public bool Equals(Geometry geometry1, Geometry geometry2) => geometry1.IsEmpty || geometry2.IsEmpty
+			? geometry1.IsEmpty && geometry2.IsEmpty
+			: TopologyBridge.ToNts(geometry1).EqualsTopologically(TopologyBridge.ToNts(geometry2));
 		public Geometry Intersection(Geometry geometry1, Geometry geometry2) =>
 			TopologyBridge.Intersection(geometry1, geometry2, Math.Min(TopologyBridge.Dimension(geometry1), TopologyBridge.Dimension(geometry2)));
 		public Geometry Intersection(Geometry geometry1, Geometry geometry2, GeometryDimensionType resultDimension) =>
@@ -80,10 +89,11 @@ namespace ArcGIS.Core.Geometry {
 			return new Polyline(parts, polyline.HasZ, polyline.HasM, polyline.SpatialReference);
 		}
 		// No projection engine stands behind the stand-in: a geometry already in the output spatial reference (or in none) is
-		// handed back; other projections throw.
+		// handed back; other projections throw, and so does a missing output spatial reference.
 		public Geometry Project(Geometry geometry, SpatialReference outputSpatialReference) {
 			var sr = geometry.SpatialReference;
-			if (sr == null || outputSpatialReference == null || ReferenceEquals(sr, outputSpatialReference)
+			if (outputSpatialReference == null) throw new ArgumentNullException(nameof(outputSpatialReference));
+			if (sr == null || ReferenceEquals(sr, outputSpatialReference)
 				|| (sr.Wkid != 0 && sr.Wkid == outputSpatialReference.Wkid) || (sr.Wkid == 0 && sr.Wkt != null && sr.Wkt == outputSpatialReference.Wkt))
 				return geometry;
 			throw new NotSupportedException("Projecting between spatial references is not stood in.");

@@ -27,6 +27,7 @@ namespace ArcGIS.Core.Geometry {
 		Geometry SimplifyAsFeature(Geometry geometry, bool forceSimplify);
 		Geometry Buffer(Geometry geometry, double distance);
 		bool Disjoint(Geometry geometry1, Geometry geometry2);
+		bool Equals(Geometry geometry1, Geometry geometry2);
 		Geometry Intersection(Geometry geometry1, Geometry geometry2);
 		Geometry Intersection(Geometry geometry1, Geometry geometry2, GeometryDimensionType resultDimension);
 		Geometry Union(IEnumerable<Geometry> geometries);

@@ -1,5 +1,5 @@
-// Stand-in for the GIS host's SDK: the engine's walks along a polyline or polygon's straight segments (QueryPoint, SplitAtPoint,
-// a polyline's Cut); z and m are interpolated along a segment; curves are not stood in.
+// Stand-in for the GIS host's SDK: the engine's walks along a polyline or polygon's straight segments (QueryPoint,
+// QueryPointAndDistance, SplitAtPoint, a polyline's Cut); z and m are interpolated along a segment; curves are not stood in.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -35,6 +35,35 @@ namespace ArcGIS.Core.Geometry {
 			var last = segments[segments.Count - 1];
 			bool extendTo = (extension & SegmentExtensionType.ExtendTangentAtTo) != 0;
 			return At(last, extendTo ? 1 + (distance - length) / last.Length : 1, sr);
+		}
+
+		// The nearest place on the segments (or on the end segments' lines past the ends, where the extension type asks for it),
+		// its distance along the segments (or ratio of their length), its distance from the point, and the side the point is on.
+		internal static MapPoint QueryPointAndDistance(Multipart multipart, SegmentExtensionType extension, MapPoint inPoint, AsRatioOrLength asRatioOrLength,
+			out double distanceAlongCurve, out double distanceFromCurve, out LeftOrRightSide whichSide) {
+			var segments = multipart.Parts.SelectMany(p => Straight(p)).Where(s => s.Length > 0).ToList();
+			if (segments.Count == 0) throw new GeometryObjectException("The geometry has no length to query a point along.");
+			var sr = multipart.SpatialReference;
+			MapPoint best = null; Segment bestSegment = null;
+			double bestDistance = double.PositiveInfinity, bestAlong = 0, walked = 0;
+			for (int i = 0; i < segments.Count; i++) {
+				var s = segments[i];
+				double dx = s.EndPoint.X - s.StartPoint.X, dy = s.EndPoint.Y - s.StartPoint.Y;
+				double t = ((inPoint.X - s.StartPoint.X) * dx + (inPoint.Y - s.StartPoint.Y) * dy) / (dx * dx + dy * dy);
+				double low = i == 0 && (extension & SegmentExtensionType.ExtendTangentAtFrom) != 0 ? double.NegativeInfinity : 0;
+				double high = i == segments.Count - 1 && (extension & SegmentExtensionType.ExtendTangentAtTo) != 0 ? double.PositiveInfinity : 1;
+				t = Math.Clamp(t, low, high);
+				var foot = At(s, t, sr);
+				double d = Distance(foot.X, foot.Y, inPoint.X, inPoint.Y);
+				if (d < bestDistance) { bestDistance = d; best = foot; bestSegment = s; bestAlong = walked + t * s.Length; }
+				walked += s.Length;
+			}
+			distanceAlongCurve = asRatioOrLength == AsRatioOrLength.AsRatio ? bestAlong / walked : bestAlong;
+			distanceFromCurve = bestDistance;
+			double cross = (bestSegment.EndPoint.X - bestSegment.StartPoint.X) * (inPoint.Y - bestSegment.StartPoint.Y)
+				- (bestSegment.EndPoint.Y - bestSegment.StartPoint.Y) * (inPoint.X - bestSegment.StartPoint.X);
+			whichSide = cross > 0 ? LeftOrRightSide.LeftSide : LeftOrRightSide.RightSide;
+			return best;
 		}
 
 		// Ratio along the segment of the point's foot, kept within the segment.

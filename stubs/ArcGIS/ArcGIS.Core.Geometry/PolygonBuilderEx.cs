@@ -1,10 +1,10 @@
-// Stand-in for the GIS host's SDK: builds a polygon from the rings it is given; a ring of points is closed back to its first point.
+// Stand-in for the GIS host's SDK: builds a polygon from the rings (or segments, part by part) it is given; a ring of points is closed back to its first point.
 using System.Collections.Generic;
 using System.Linq;
 
 namespace ArcGIS.Core.Geometry {
 	public sealed class PolygonBuilderEx {
-		private readonly List<IReadOnlyList<Segment>> parts = new List<IReadOnlyList<Segment>>();
+		private readonly List<List<Segment>> parts = new List<List<Segment>>();
 		public PolygonBuilderEx(SpatialReference spatialReference = null) { SpatialReference = spatialReference; }
 		public PolygonBuilderEx(Polygon polygon) {
 			SpatialReference = polygon.SpatialReference; HasZ = polygon.HasZ; HasM = polygon.HasM;
@@ -15,9 +15,14 @@ namespace ArcGIS.Core.Geometry {
 		public bool HasM { get; set; }
 		public void SetEmpty() => parts.Clear();
 		public void AddPart(IEnumerable<Segment> segments) => parts.Add(segments.ToList());
-		public void AddPart(IEnumerable<MapPoint> points) => parts.Add(Ring(points.ToList(), SpatialReference));
+		public void AddPart(IEnumerable<MapPoint> points) => parts.Add(Ring(points.ToList(), SpatialReference).ToList());
+		// The segment is added to the last part, or starts a new one.
+		public void AddSegment(Segment segment, bool startNewPart = false) {
+			if (startNewPart || parts.Count == 0) parts.Add(new List<Segment>());
+			parts[parts.Count - 1].Add(segment);
+		}
 		public void AddParts(IEnumerable<IEnumerable<Segment>> parts) { foreach (var part in parts) AddPart(part); }
-		public Polygon ToGeometry() => new Polygon(parts.ToList(), HasZ, HasM, SpatialReference);
+		public Polygon ToGeometry() => new Polygon(parts.Select(p => (IReadOnlyList<Segment>)p.ToList()).ToList(), HasZ, HasM, SpatialReference);
 		private static IReadOnlyList<Segment> Ring(IReadOnlyList<MapPoint> points, SpatialReference spatialReference) {
 			var ring = points.ToList();
 			if (ring.Count > 1 && !ring[0].IsEqual(ring[ring.Count - 1])) ring.Add(ring[0]);
