@@ -14,5 +14,8 @@ namespace ArcGIS.Desktop.Core {
 		public string Path { get; }
 
 		public string Type { get; }
+
+		// What the host's item index holds about the item (ItemInfoUtil): nothing is indexed here, so it is empty.
+		internal ESRI.ArcGIS.ItemIndex.ItemInfoValue InfoValue { get; } = new ESRI.ArcGIS.ItemIndex.ItemInfoValue();
 	}
 }
