@@ -184,18 +184,17 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
             SetStatistic(StatisticsPropertyType.UseExtent, useExtent);
             var arg = new SelectionParameters
             {
-                InputFeatures = inputFeatureSource,
-                UseInputSelection = useInputSelection,
+                FeatureSource = inputFeatureSource,
+                UseSelection = useInputSelection,
                 WorkspacePath = outputFeatureClassWorkspace,
-                OutputFeatureClassName = outputFeatureClassName,
-                OutputFeatureClassPath = outputFeatureClassPath,
-                OutputExtent = extent,
-                ExpandExtent = ExpandExtent,
-                UseNonZeroBasedIds = useNonZeroBasedIds,
-                IdFieldName = idFieldName
+                Name = outputFeatureClassName,
+                Extent = extent,
+                FilterEnabled = ExpandExtent,
+                AddSourceIdField = useNonZeroBasedIds,
+                SourceIdFieldName = idFieldName
             };
 
-            await new ThiessenPolygonBuilder(arg).BuildAsync(trackCancel);
+            await new EnvelopeSelectionTool(arg).ExecuteAsync(trackCancel);
         }
 
         public override void SaveParametersState()

@@ -3,6 +3,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Data;
+using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.DataSourceManager.Model;
 
 namespace SoldeVik.TelroDor.Tools.DataSourceManager
@@ -34,7 +35,7 @@ namespace SoldeVik.TelroDor.Tools.DataSourceManager
 
     #endregion
 
-    public DSMChangesHistory(DSMDataSource originalDataSource, TableRankingComparer rankingComparer)
+    public DSMChangesHistory(DSMDataSource originalDataSource, DataSourceComparer rankingComparer)
     {
       if (originalDataSource == null)
         throw new ArgumentNullException("originalDataSource");

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using SoldeVik.Core.Data.Fields;
-using XTools.Utils;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Internal;
@@ -412,7 +411,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                 CopyAttachments = attachments
             };
 
-            await new ModifyTableProcessor(modifyOptions).ExecuteAsync(trackCancel, messages);
+            await new DatasetBuilder(modifyOptions).ModifyTableAsync(trackCancel, messages);
 
             if (IsUnknownSpatialReference(OutputDatasetSpatialReferenceParameter, shapeField))
             {

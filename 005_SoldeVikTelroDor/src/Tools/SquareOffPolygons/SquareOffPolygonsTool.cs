@@ -187,18 +187,18 @@ public sealed class SquareOffPolygonsTool : ToolBase
 
         AlignmentSettings settings = new ()
         {
-            InputFeatureSource = inputDataSource.FeatureSource,
-            UseInputSelection = useInputSelection,
-            OutputWorkspace = outputWorkspace,
-            OutputDataset = outputDataset,
-            OutputName = outputName,
-            OutputSpatialReference = outputCSValue,
-            AddIdField = addIdField,
-            IdFieldName = idFieldValue,
-            MaxDeviation = maxDeviation
+            FeatureSource = inputDataSource.GetFeatureSource(),
+            UseSelection = useInputSelection,
+            WorkspacePath = outputWorkspace,
+            FeatureDatasetName = outputDataset,
+            Name = outputName,
+            Crs = outputCSValue,
+            AddSourceIdField = addIdField,
+            SourceIdFieldName = idFieldValue,
+            Angle = maxDeviation
         };
 
-        await settings.CreateProcessor().ExecuteAsync(trackCancel);
+        await new PolygonAlignmentOperation(settings).ExecuteAsync(trackCancel);
     }
     
     private async Task<SpatialReference> GetInputFeatureClassCS()
