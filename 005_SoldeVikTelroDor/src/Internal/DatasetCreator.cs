@@ -14,6 +14,8 @@ using FieldType = SoldeVik.TelroDor.Objects.Data.FieldType;
 
 namespace SoldeVik.TelroDor.Internal
 {
+    using Geoprocessing = ArcGIS.Desktop.Core.Geoprocessing.Geoprocessing;
+
     internal static class DatasetCreator
     {
         /// <summary>
@@ -31,19 +33,19 @@ namespace SoldeVik.TelroDor.Internal
             public string OutputPath = string.Empty;
         }
 
-        internal static async Task<DatasetResult> CreateDataset(string path, string name, GeometryType geometryType, SpatialReference spatialReference, FeatureSource templateDataset = null, bool createM = false, bool createZ = false, string aliasName = null, string templateName = null, ICancelTracker cancelable = null)
+        internal static async Task<DatasetResult> CreateFeatureClassAsync(string path, string name, GeometryType geometryType, SpatialReference spatialReference, FeatureSource templateDataset = null, bool createZ = false, bool createM = false, string aliasName = null, string templateName = null, ICancelTracker cancelable = null)
         {
             SpatialReference sr = spatialReference ?? templateDataset?.GetSpatialReference();
 
             if (cancelable != null)
                 cancelable.Message = string.Format(Properties.Resources.CreatingDataset, name);
 
-            Extensions.ParseDatasetPath(Path.Combine(path, name), out Datastore _, out FeatureDatasetDefinition featureDataset, out string _);
+            DatasetUtilities.TryGetDatasetSource(Path.Combine(path, name), out Datastore _, out FeatureDatasetDefinition featureDataset, out string _);
             CancellationToken? token = (cancelable as ICancellationSource)?.Token;
-            object template = templateDataset == null ? null : (object)templateDataset.MapMember ?? templateDataset.Uri.LocalPath;
+            object template = templateDataset == null ? null : (object)templateDataset.MapMember ?? templateDataset.GetFullPath();
 
-            IGPResult gpResult = await GeoprocessingHelpers.CreateFeatureClassAsync(path, name, geometryType, featureDataset != null ? featureDataset.GetSpatialReference() : sr,
-              template, createZ, createM, aliasName, templateName, token, GPExecuteToolFlags.None);
+            IGPResult gpResult = await GeoprocessingHelpers.CreateFeatureClass(path, name, geometryType.ToString(), template, createM, createZ,
+              featureDataset != null ? featureDataset.GetSpatialReference() : sr, templateName, aliasName, token, GPExecuteToolFlags.None);
             GeoprocessingHelpers.CheckResult(gpResult, GeoprocessingHelpers.ToolNames.MergeLayersTool);
 
             string outputPath = gpResult.ReturnValue;
@@ -77,7 +79,7 @@ namespace SoldeVik.TelroDor.Internal
 
                 FieldTypeProfile profile = FieldTypeProfile.FromPath(outputPath);
                 IEnumerable<FieldValidation> validations = FieldValidation.Validate(fields, profile, null, 0, null, null);
-                var geodatabase = FeatureClassResolver2.Resolve(templateDataset).GetDatastore() as Geodatabase;
+                var geodatabase = templateDataset.GetTable().GetDatastore() as Geodatabase;
                 bool isFileGeodatabase = geodatabase != null && geodatabase.GetGeodatabaseType() == GeodatabaseType.LocalDatabase;
                 bool matchesOutputType = outputPath.EndsWith(StringResourceDecoder.Decrypt("", 62499), StringComparison.OrdinalIgnoreCase);
 
@@ -89,13 +91,13 @@ namespace SoldeVik.TelroDor.Internal
             return result;
         }
 
-        public static async Task<DatasetResult> CopyDataset(string path, string targetName, DataSource source = null, string aliasName = null, string templateName = null, ICancelTracker cancelable = null)
+        public static async Task<DatasetResult> CreateTableAsync(string path, string targetName, DataSource source = null, string aliasName = null, string templateName = null, ICancelTracker cancelable = null)
         {
             if (cancelable != null)
                 cancelable.Message = string.Format(Properties.Resources.CopyingDataset, targetName);
 
             CancellationToken? token = (cancelable as ICancellationSource)?.Token;
-            object input = source == null ? null : (object)source.MapMember ?? source.Uri.LocalPath;
+            object input = source == null ? null : (object)source.MapMember ?? source.GetFullPath();
 
             IGPResult gpResult = await GeoprocessingHelpers.CopyFeaturesAsync(path, targetName, input, aliasName, templateName, token, GPExecuteToolFlags.None);
             GeoprocessingHelpers.CheckResult(gpResult, GeoprocessingHelpers.ToolNames.ExportDomainTool);
@@ -124,7 +126,7 @@ namespace SoldeVik.TelroDor.Internal
                 string outputPath = gpResult.ReturnValue;
                 FieldTypeProfile profile = FieldTypeProfile.FromPath(outputPath);
                 IEnumerable<FieldValidation> validations = FieldValidation.Validate(fields, profile, null, 0, null, null);
-                var geodatabase = FeatureClassLookup.Resolve(source).GetDatastore() as Geodatabase;
+                var geodatabase = source.GetTable().GetDatastore() as Geodatabase;
                 bool isFileGeodatabase = geodatabase != null && geodatabase.GetGeodatabaseType() == GeodatabaseType.LocalDatabase;
                 bool matchesOutputType = outputPath.EndsWith(StringResourceDecoder.Decrypt("", 58543), StringComparison.OrdinalIgnoreCase);
 

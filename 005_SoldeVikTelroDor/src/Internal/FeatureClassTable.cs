@@ -14,6 +14,8 @@ namespace SoldeVik.TelroDor.Internal
         public abstract bool HasMeasures();
         public abstract GeometryType GetGeometryType();
 
+        public SpatialReference SpatialReference => GetSpatialReference();
+
         internal abstract FeatureLayer FeatureLayer { get; }
         internal abstract FeatureClass FeatureClassItem { get; }
 
@@ -22,7 +24,7 @@ namespace SoldeVik.TelroDor.Internal
         /// <summary>
         /// Returns the shape field of this Table or null.
         /// </summary>
-        public IFieldDefinition FindGeometryField() => TableFields.FirstOrDefault(f => f.Type == FieldType.Geometry);
+        public IFieldDefinition FindGeometryField() => TableFields.FirstOrDefault(f => f.FieldType == FieldType.Geometry);
         /// <summary>
         /// Returns the shape field name of this Table or null.
         /// </summary>

@@ -11,6 +11,7 @@ using ArcGIS.Desktop.Editing;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using SoldeVik.Core.Data.Fields;
 using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Logging;
 using SoldeVik.TelroDor.Properties;
 
 namespace SoldeVik.TelroDor.Internal
@@ -24,11 +25,19 @@ namespace SoldeVik.TelroDor.Internal
     protected readonly T Source;
     private readonly GeometryType[] AcceptableGeomTypes;
 
+    protected FeatureImporter(GeometryType geometryType, T source)
+    {
+      GeometryType = geometryType;
+      Source = source;
+    }
+
     public virtual bool RequiresSpatialReference => true;
     public bool? HasZ { get; set; }
     public bool? HasM { get; set; }
 
     public FeatureClass FeatureClass { get; private set; }
+
+    protected FeatureClass GetTargetFeatureClass() => FeatureClass;
 
     public string OutputName { get; protected set; }
 
@@ -57,24 +66,29 @@ namespace SoldeVik.TelroDor.Internal
 
       FeatureClass = await DatasetUtilities.OpenDatasetAsync<FeatureClass>(OutputName);
       if (FeatureClass == null)
-        gMessaging.Error(OutputName + " not found");
+        Logger.Error(OutputName + " not found");
 
       IGPResult countResult = await QueuedTask.Run(() =>
-        GeoprocessingHelpers.GetCountAsync(Source.FeatureSource, null, GPExecuteToolFlags.None));
+        GeoprocessingHelpers.GetCount(Source.FeatureSource, null, GPExecuteToolFlags.None));
       if (!countResult.IsFailed && int.TryParse(countResult.ReturnValue, out int count))
-        cancelTracker.SetProgressRange(0L, count, 1L);
+        cancelTracker.InitCancelTracker(0L, count, 1L);
 
       ObjectIds = await QueuedTask.Run(GetObjectIds);
 
       await QueuedTask.Run(async () => await ValidateAsync(cancelTracker));
       await QueuedTask.Run(() => ProcessAsync(cancelTracker));
 
-      await CheckFlagAsync();
+      await PostProcessAsync(cancelTracker);
 
       await PrepareOutputPathAsync(OutputName);
 
       if (!hadEdits && Project.Current.HasEdits)
         await Project.Current.SaveEditsAsync();
+    }
+
+    public virtual Task PostProcessAsync(ICancelTracker cancelTracker)
+    {
+      return Task.CompletedTask;
     }
 
     protected virtual void ValidateSource()
@@ -85,7 +99,7 @@ namespace SoldeVik.TelroDor.Internal
 
     protected virtual List<int> GetObjectIds()
     {
-      return Source.FeatureSource.CopyFeatures(FeatureClass, FieldAliases);
+      return Source.FeatureSource.CopyRowsTo(FeatureClass, FieldAliases);
     }
 
     protected virtual Task PrepareOutputPathAsync(string path)
@@ -120,7 +134,7 @@ namespace SoldeVik.TelroDor.Internal
       if (!result.Messages.Any(m => m.Type == GPMessageType.Warning && m.ErrorCode == 110))
         return;
 
-      if (await DatasetUtilities.IsGeodatabaseAsync(Source.WorkspacePath))
+      if (await DatasetUtilities.IsDatastorePathAsync(Source.WorkspacePath))
         return;
 
       if (!Directory.Exists(Source.WorkspacePath))
@@ -154,25 +168,25 @@ namespace SoldeVik.TelroDor.Internal
       if (String.IsNullOrEmpty(fieldName))
         return;
 
-      IFieldDefinition sourceField = featureSource.GetIdField();
+      IFieldDefinition sourceField = featureSource.FindOidField();
       if (sourceField == null)
         return;
 
       FieldDescriptor fd = new FieldDescriptor();
-      fd.FieldName = fieldName;
-      fd.FieldAlias = fieldName;
-      fd.FieldType = sourceField.FieldType;
+      fd.Name = fieldName;
+      fd.Alias = fieldName;
+      fd.Type = sourceField.FieldType;
       fd.IsBigInteger = sourceField.IsBigInteger;
 
       if (await AddField(OutputName, FeatureClass, fd))
       {
-        targetIds.AddRange(featureSource.GetIds(sourceField.Name));
+        targetIds.Add(featureSource.FindField(sourceField.Name));
       }
     }
 
     protected internal static async Task<bool> AddField(string tablePath, Table table, FieldDescriptor fd)
     {
-      FieldType fieldType = fd.FieldType.ToFieldType();
+      FieldType fieldType = fd.Type.ToArcGisFieldType();
 
       if (fieldType == FieldType.OID)
       {
@@ -184,13 +198,13 @@ namespace SoldeVik.TelroDor.Internal
       }
       var fields = table.GetDefinition().GetFields();
 
-      string validName = FieldUtilities.GetValidFieldName(fd.FieldName, fieldType, fields, tablePath);
+      string validName = LayerSourceHelpers.GetValidFieldName(fd.Name, fieldType, fields, tablePath);
 
-      var result = await GeoprocessingHelpers.AddFieldAsync(tablePath,
+      var result = await GeoprocessingHelpers.AddField(tablePath,
                                                             validName,
                                                             fieldType,
                                                             fd.Precision, fd.Scale, fd.Length,
-                                                            fd.FieldAlias, fd.IsNullable,
+                                                            fd.Alias, fd.IsNullable,
                                                             false,
                                                             "",
                                                             null);
@@ -212,7 +226,7 @@ namespace SoldeVik.TelroDor.Internal
         Source.Crs = spatialReference;
       }
 
-      DatasetCreator.DatasetResult result = await DatasetCreator.CreateAsync(workspacePath,
+      DatasetCreator.DatasetResult result = await DatasetCreator.CreateFeatureClassAsync(workspacePath,
                                                                              Source.Name,
                                                                              GeometryType,
                                                                              spatialReference,
@@ -243,7 +257,7 @@ namespace SoldeVik.TelroDor.Internal
 
     private bool OutputExists()
     {
-      return DatasetUtilities.Exists(Source.WorkspacePath, Source.Name);
+      return DatasetUtilities.DatasetExists(Source.WorkspacePath, Source.Name);
     }
   }
 }

@@ -22,6 +22,8 @@ internal class FeatureQuery : IRowSource, ITimeFilteredSource
     /// </summary>
     public DataSource Source { get; set; }
 
+    DataSource IRowSource.Table => Source;
+
     /// <summary>
     /// If True only the selected rows are queried.
     /// </summary>
@@ -35,7 +37,7 @@ internal class FeatureQuery : IRowSource, ITimeFilteredSource
     /// <summary>
     /// Range extent of the query
     /// </summary>
-    public RangeExtent? Extent2 { get; set; } = null;
+    public RangeExtent? Extent { get; set; } = null;
 
     /// <summary>
     /// List of fields to include.
@@ -45,7 +47,7 @@ internal class FeatureQuery : IRowSource, ITimeFilteredSource
     /// <summary>
     /// Query filter.
     /// </summary>
-    public QueryFilter? Filter2 { get; set; } = null;
+    public QueryFilter? Filter { get; set; } = null;
 
     /// <summary>
     /// Whether a recycling cursor may be used.
@@ -82,10 +84,10 @@ internal class FeatureQuery : IRowSource, ITimeFilteredSource
         string[]? fields = Fields;
         if (fields != null)
         {
-            QueryFilter? qf = (Filter2 == null ? null : Filter2.Clone());
+            QueryFilter? qf = (Filter == null ? null : Filter.Clone());
             qf ??= new QueryFilter();
             qf.SubFields = String.Join(',', fields);
-            Filter2 = qf;
+            Filter = qf;
         }
 
         return SearchTable(table, out count);
@@ -94,7 +96,7 @@ internal class FeatureQuery : IRowSource, ITimeFilteredSource
     protected virtual RowCursor QueryDisplayTable(ICancelTracker token, out long count)
     {
         // Initial query filter
-        QueryFilter? qf = (Filter2 == null ? null : Filter2.Clone());
+        QueryFilter? qf = (Filter == null ? null : Filter.Clone());
         qf ??= new QueryFilter();
         IDisplayTable table = Source.DisplayTable;
 
@@ -119,7 +121,7 @@ internal class FeatureQuery : IRowSource, ITimeFilteredSource
 
                 if (OnlyVisible == true)
                 {
-                    using RowCursor cursor = table.Search(selectionFilter, Time, Extent2, null);
+                    using RowCursor cursor = table.Search(selectionFilter, Time, Extent, null);
                     if (cursor.MoveNext())
                         qf = selectionFilter;
                 }
@@ -150,21 +152,21 @@ internal class FeatureQuery : IRowSource, ITimeFilteredSource
             string? definitionExpression = definition == null ? null : definition.FeatureTable.DefinitionExpression;
             if (String.IsNullOrWhiteSpace(definitionExpression) == false)
             {
-                using RowCursor cursor = table.Search(null, Time, Extent2, null);
+                using RowCursor cursor = table.Search(null, Time, Extent, null);
                 long[] oids = cursor.AsEnumerable().Select(x => { using Row row = x; return row.GetObjectID(); }).ToArray();
                 QueryFilterHelper.AddObjectIds(countFilter, oidFieldName, oids);
             }
 
             Table dataTable = DisplayTableHelper.GetTable(table);
             count = dataTable.GetCount(countFilter);
-            Filter2 = countFilter;
-            return table.Search(qf, Time, Extent2, null);
+            Filter = countFilter;
+            return table.Search(qf, Time, Extent, null);
         }
 
         // Default
         if (table is ITableDefinitionQueries tableDefinitionQueries)
         {
-            Filter2 = QueryFilterHelper.AddWhereClause(qf, tableDefinitionQueries.DefinitionQuery);
+            Filter = QueryFilterHelper.AddWhereClause(qf, tableDefinitionQueries.DefinitionQuery);
         }
 
         Table sourceTable = FeatureClassLookup.GetTable(Source);
@@ -177,7 +179,7 @@ internal class FeatureQuery : IRowSource, ITimeFilteredSource
 
     private RowCursor SearchTable(Table table, out long count)
     {
-        QueryFilter qf = Filter2 ?? new QueryFilter();
+        QueryFilter qf = Filter ?? new QueryFilter();
         count = table.GetCount(qf);
         return table.Search(qf, Recycling);
     }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using ArcGIS.Core.Data;
 using SoldeVik.TelroDor.Core;
 
@@ -25,9 +26,19 @@ internal abstract class FeatureQueryBase : CursorQueryBase<FeatureQuery>
 	{
 	}
 
-	protected override void ExecuteOperation(ICancelTracker trackr)
+	protected override void BeforeProcess(ICancelTracker trackr)
 	{
 		LoadPolygons(GetTarget());
+	}
+
+	/// <summary>
+	/// Without the field map of the caller, maps each target field to the source field of the same name.
+	/// </summary>
+	private void LoadPolygons(Table target)
+	{
+		ObjectIds ??= target.GetDefinition().GetFields()
+			.Select(field => field.FieldType == FieldType.OID ? -1 : Layer.FindField(field.Name))
+			.ToList();
 	}
 
 	public class RowProcessor : ProcessorContracts.RowProcessorBase
@@ -42,14 +53,14 @@ internal abstract class FeatureQueryBase : CursorQueryBase<FeatureQuery>
 			PreProcessRow(feat, trackr);
 			while (ShouldProcessRow(feat, trackr))
 			{
-				Row row = Container.Target.CreateRow(Buffer);
+				Row row = InsertRow();
 			}
 			PostProcessRow(feat, trackr);
 		}
 
 		protected override string DoDescription(long i)
 		{
-			return XToolsLogging.FormatString("Feature {0}", (object)i);
+			return string.Format("Feature {0}", i);
 		}
 
 		protected virtual void PreProcessRow(Row r, ICancelTracker trackr)

@@ -37,12 +37,20 @@ internal class FeatureQueryCursor : CursorQueryBase<FeatureQuery>
         set => _currentRow = value;
     }
 
-    protected override void ExecuteQuery(ICancelTracker progressor)
+    protected override void BeforeProcess(ICancelTracker progressor)
     {
         CreateStreamLayer(this, AttributeUtils.getAttributesOfShapeFile(this));
     }
 
-    protected override LayerProcessorBase.RowProcessor BuildResult(RowCursor rowCursor)
+    /// <summary>
+    /// Keeps the field settings the caller gave; without them, the ones matched by name.
+    /// </summary>
+    private static void CreateStreamLayer(FeatureQueryCursor cursor, FieldCapitalizationSettings[] fields)
+    {
+        cursor.Buffer ??= fields;
+    }
+
+    protected override LayerProcessorBase.RowProcessor CreateItem(RowCursor rowCursor)
     {
         return new RowProcessor(this);
     }
@@ -66,10 +74,10 @@ internal class FeatureQueryCursor : CursorQueryBase<FeatureQuery>
         {
             Fields = info.Buffer;
 
-            GeometryIndex = AttributeUtils.getGeometryIndex(RowBuffer, ShapeFieldName);
-            SpatialReference = info.Target.GetSpatialReference();
+            GeometryIndex = AttributeUtils.getGeometryIndex(Buffer, ShapeFieldName);
+            SpatialReference = (info.Target as FeatureClass)?.GetDefinition().GetSpatialReference();
 
-            if ((GeometryIndex < 0) || (GeometryIndex >= Fields.Length) || (Fields[GeometryIndex].SourceIndex >= 0) == false)
+            if ((GeometryIndex < 0) || (GeometryIndex >= Fields.Length) || (Fields[GeometryIndex].ColumnIndex >= 0) == false)
             {
                 _copyGeometry = false;
             }
@@ -79,7 +87,7 @@ internal class FeatureQueryCursor : CursorQueryBase<FeatureQuery>
             }
 
             _attributeRow = info.CurrentRow;
-            NeedsReprojection = !SpatialReference.IsUnknown;
+            NeedsReprojection = SpatialReference != null && !SpatialReference.IsUnknown;
         }
 
         protected override void ProcessRow(Row sourceRow, ICancelTracker progressor)
@@ -105,48 +113,48 @@ internal class FeatureQueryCursor : CursorQueryBase<FeatureQuery>
                         geometry = geometry.Project(SpatialReference);
                 }
 
-                WriteGeometry(geometry);
+                SetShape(geometry);
                 wroteGeometry = true;
             }
 
             for (int i = 0; i < Fields.Length; i++)
             {
                 // Set attributes to the change feature buffer.
-                if (Fields[i].SourceIndex >= 0)
+                if (Fields[i].ColumnIndex >= 0)
                 {
                     try
                     {
-                        var value = sourceRow[Fields[i].SourceIndex];
+                        var value = sourceRow[Fields[i].ColumnIndex];
 
                         if (i == GeometryIndex)
                         {
                             if (!wroteGeometry)
-                                WriteGeometry(value as Geometry);
+                                SetShape(value as Geometry);
                         }
                         else
-                            WriteValue(i, value);
+                            SetValue(i, value);
                     }
                     catch
                     {
                         if (i == GeometryIndex)
                         {
                             if (!wroteGeometry)
-                                WriteGeometry(null);
+                                SetShape(null);
                         }
                         else
-                            WriteValue(i, Fields[i].DefaultValue);
+                            SetValue(i, Fields[i].OriginalValue);
                     }
                 }
                 else
-                    WriteValue(i, Fields[i].DefaultValue);
+                    SetValue(i, Fields[i].OriginalValue);
             }
 
-            Owner.Target.Insert(RowBuffer);
+            InsertRow();
 
             RowCount++;
         }
 
-        protected override void ResetCounter(ICancelTracker progressor)
+        protected override void Initialize(ICancelTracker progressor)
         {
             RowCount = 0;
         }

@@ -25,7 +25,7 @@ internal static class FeatureRowExtensions
 		Geometry geo = geoIn;
 		try
 		{
-			geo = converter.Convert(geo, true);
+			geo = converter?.Invoke(geo, true) ?? geo;
 		}
 		catch (GeometryObjectException ex)
 		{

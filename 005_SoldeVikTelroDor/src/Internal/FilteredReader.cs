@@ -13,13 +13,13 @@ namespace SoldeVik.TelroDor.Internal
     {
         readonly T reader;
 
-        public CursorQueryBase(DataSource layer, bool recycling, bool forFeatures, QueryFilter filter)
+        public CursorQueryBase(DataSource layer, bool useSelection, bool forFeatures, QueryFilter filter)
             : base(layer, forFeatures)
         {
             reader = new T();
-            reader.Layer = layer;
-            reader.Recycling = recycling;
-            reader.ReaderFilter = filter;
+            reader.Source = layer;
+            reader.UseSelection = useSelection;
+            reader.Filter = filter;
         }
 
         public T Query
@@ -29,7 +29,7 @@ namespace SoldeVik.TelroDor.Internal
 
         protected override ArcGIS.Core.Data.RowCursor OpenCursor(ICancelTracker cancel, out long count)
         {
-            return Query.AsNative(cancel, out count);
+            return Query.OpenCursor(cancel, out count);
         }
     }
 
@@ -42,7 +42,7 @@ namespace SoldeVik.TelroDor.Internal
         protected TableQueryBase(DataSource layer, bool recycling, ArcGIS.Core.Data.QueryFilter filter, Table targetTable)
             : base(layer, recycling, false, filter)
         {
-            TargetTable = targetTable;
+            Target = targetTable;
         }
 
         public class RelatedRowLoader : ProcessorContracts.RowProcessorBase
@@ -106,7 +106,7 @@ namespace SoldeVik.TelroDor.Internal
                             SetValues(values);
                         }
 
-                        Operation.TargetTable.CreateRow(RowBuffer);
+                        InsertRow();
                     }
                 }
                 else
@@ -116,14 +116,14 @@ namespace SoldeVik.TelroDor.Internal
                     {
                         ClearBuffer();
                         SetValues(preassign[key]);
-                        Operation.TargetTable.CreateRow(RowBuffer);
+                        InsertRow();
                     }
                 }
             }
 
             private void ClearBuffer()
             {
-                IReadOnlyList<ArcGIS.Core.Data.Field> fields = owner.TargetTable.GetDefinition().GetFields();
+                IReadOnlyList<ArcGIS.Core.Data.Field> fields = owner.Target.GetDefinition().GetFields();
                 for (int i = 0; i < fields.Count; i++)
                 {
                     if (fields[i].FieldType != ArcGIS.Core.Data.FieldType.OID)
@@ -238,12 +238,12 @@ namespace SoldeVik.TelroDor.Internal
         /// <param name="messages">Used only by derived classes.</param>
         public void Execute(ICancelTracker cancel, IToolMessages messages = null)
         {
-            cancel.CheckCancellation();
+            cancel.ThrowIfCancellationRequested();
             BeforeProcess(cancel);
 
-            cancel.CheckCancellation();
+            cancel.ThrowIfCancellationRequested();
             ProcessCursor(cancel);
-            cancel.CheckCancellation();
+            cancel.ThrowIfCancellationRequested();
 
             AfterProcess(cancel);
         }
@@ -261,7 +261,7 @@ namespace SoldeVik.TelroDor.Internal
                     return;
                 }
 
-                cancel.CheckCancellation();
+                cancel.ThrowIfCancellationRequested();
                 var executor = CreateItem(reader);
                 try
                 {
@@ -284,7 +284,7 @@ namespace SoldeVik.TelroDor.Internal
                         Row row = null;
                         while (reader.MoveNext() && (row = reader.Current) != null)
                         {
-                            cancel.CheckCancellation();
+                            cancel.ThrowIfCancellationRequested();
                             executor.Process(row, cancel);
                             count++;
                             if (count % skipBy == 0)
@@ -316,7 +316,7 @@ namespace SoldeVik.TelroDor.Internal
 
         protected internal static void CheckCancellation(ICancelTracker cancel)
         {
-            cancel.CheckCancellation();
+            cancel.ThrowIfCancellationRequested();
         }
 
         public abstract class RowProcessor : System.IDisposable

@@ -14,6 +14,11 @@ internal abstract class GeometryCollectionBase<T> : IGeometryAccumulator, IDispo
 
 	protected abstract IEnumerable<Geometry> ApplyFilter(IEnumerable<Geometry> polys);
 
+	public virtual void Add(Geometry geometry)
+	{
+		geometries.Add((T)geometry);
+	}
+
 	public virtual void Clear()
 	{
 		geometries.Clear();

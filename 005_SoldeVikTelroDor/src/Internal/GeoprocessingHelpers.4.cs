@@ -20,6 +20,8 @@ using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.Internal
 {
+    using Geoprocessing = ArcGIS.Desktop.Core.Geoprocessing.Geoprocessing;
+
     internal static partial class GeoprocessingHelpers
     {
         public static partial class ToolNames

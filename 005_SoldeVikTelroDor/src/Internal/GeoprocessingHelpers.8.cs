@@ -8,6 +8,8 @@ using System.Threading;
 
 namespace SoldeVik.TelroDor.Internal
 {
+    using Geoprocessing = ArcGIS.Desktop.Core.Geoprocessing.Geoprocessing;
+
     /// <summary>
     /// Convenience methods for common geoprocessing tool invocations.
     /// </summary>
@@ -112,7 +114,7 @@ namespace SoldeVik.TelroDor.Internal
         /// </summary>
         /// <param name="path">The path to process.</param>
         /// <param name="cancelToken">The cancelation token.</param>
-        public static async Task<IGPResult> RunSingleInputTool(string path, CancellationToken? cancelToken)
+        public static async Task<IGPResult> DeleteAsync(string path, CancellationToken? cancelToken)
         {
             if (path == null) throw new ArgumentNullException(nameof(path));
             if (path.Length == 0) throw new ArgumentException($"'{nameof(path)}' cannot be null or empty.", nameof(path));

@@ -13,11 +13,11 @@ using Layer = ArcGIS.Desktop.Mapping.Layer;
 
 namespace SoldeVik.TelroDor.Internal
 {
-    internal static class GeoprocessingHelpers
+    internal static partial class GeoprocessingHelpers
     {
         public static async Task<IGPResult> GetCount(DataSource dataSource, CancellationToken? cancelToken = null, GPExecuteToolFlags flags = GPExecuteToolFlags.None)
         {
-            return await RunToolAsync("GetCount_management", [dataSource.FullPath], cancelToken, flags);
+            return await RunToolAsync("GetCount_management", [dataSource.GetFullPath()], cancelToken, flags);
         }
 
         internal static Task<IGPResult> RunToolAsync(string toolPath, IReadOnlyList<string> parameters, CancellationToken? cancelToken = null, GPExecuteToolFlags executeFlags = GPExecuteToolFlags.None, GPToolExecuteEventHandler eventHandler = null)
@@ -37,7 +37,7 @@ namespace SoldeVik.TelroDor.Internal
             return InstanceHolder40811.dubq(toolPath, args, null, null, executeFlags, dialogFlags, null);
         }
 
-        public static void ThrowIfFailed(IGPResult results, string toolPath)
+        public static void CheckResult(IGPResult results, string toolPath)
         {
             if (results == null)
             {
@@ -53,6 +53,22 @@ namespace SoldeVik.TelroDor.Internal
                 }
                 throw new InvalidOperationException($"GP tool failure: {toolPath}, geoprocessing result {InstanceHolder41111.dubw(results)} failed");
             }
+        }
+
+        /// <summary>
+        /// Writes the messages of a tool run to the log.
+        /// </summary>
+        public static void LogResult(IGPResult result, string toolPath)
+        {
+            if (result?.Messages == null)
+                return;
+            foreach (IGPMessage message in result.Messages)
+                Log.Info("{0}: {1}", toolPath, message.Text);
+        }
+
+        public static bool HasWarnings(this IGPResult result)
+        {
+            return result?.Messages != null && result.Messages.Any(m => m.Type == GPMessageType.Warning);
         }
 
         public static Task<IGPResult> ExecuteArrayToolAsync(string toolName, string[] parameters, CancellationToken? cancelToken = null, GPExecuteToolFlags flags = GPExecuteToolFlags.None)

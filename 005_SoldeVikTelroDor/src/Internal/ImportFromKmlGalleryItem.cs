@@ -43,7 +43,7 @@ namespace SoldeVik.TelroDor.Internal
                 return;
 
             var result = await GeoprocessingHelpers.AddFieldsAsync(FeatureClass, default(CancellationToken?), fields.ToArray());
-            GeoprocessingHelpers.ThrowIfFailed(result, GeoprocessingHelpers.ToolNames.AddFields);
+            GeoprocessingHelpers.CheckResult(result, GeoprocessingHelpers.ToolNames.AddFields);
 
             if (!string.IsNullOrEmpty(partIdFieldName))
             {

@@ -1,8 +1,8 @@
 /*
  * Gives a table's row processing a shared base: the processor returns SourceTable from
- * RetrieveTable, carries a geometry conversion callback, and can turn field indexes into -1 when
+ * GetTable, carries a geometry conversion callback, and can turn field indexes into -1 when
  * their field type is unsupported. Row processors write geometry and field values into their
- * RowBuffer through ObjectConverter and do nothing while no buffer is set.
+ * RowBuffer through FeatureRowExtensions and do nothing while no buffer is set.
  */
 using System;
 using System.Collections.Generic;
@@ -29,9 +29,33 @@ namespace SoldeVik.TelroDor.Internal
             protected ProcessorContracts ParentTable { get; private set; }
             public RowBuffer Buffer { get; protected set; }
             public IReadOnlyList<Field> Fields { get; protected set; }
+            /// <summary>
+            /// The name of the target's shape field, or null when the target has none.
+            /// </summary>
+            protected string ShapeFieldName => (this.ParentTable?.Target as FeatureClass)?.GetDefinition().GetShapeField();
+
+            //Constructors
+            protected RowProcessorBase()
+            {
+            }
+
+            /// <summary>
+            /// Writes into the target of the owner: the buffer and fields are the target's.
+            /// </summary>
+            protected RowProcessorBase(ProcessorContracts owner)
+            {
+                this.ParentTable = owner;
+                this.mConverter = owner.Operation;
+                Table target = owner.Target;
+                if (target == null)
+                    return;
+                this.TableName = target.GetName();
+                this.Fields = target.GetDefinition().GetFields();
+                this.Buffer = target.CreateRowBuffer();
+            }
 
             //Methods
-            protected void PutGeometry(Geometry value)
+            protected void SetShape(Geometry value)
             {
                 // validate
                 RowBuffer buffer = this.Buffer;
@@ -41,20 +65,34 @@ namespace SoldeVik.TelroDor.Internal
                     return;
 
                 // put
-                ObjectConverter.PutGeometry(buffer, value, this.ParentTable, this.mConverter);
+                FeatureRowExtensions.PutGeometry(buffer, value, this.ShapeFieldName, this.mConverter);
             }
 
-            protected void PutValue(int index, object value)
+            protected void SetValue(int index, object value)
             {
                 // validate
                 RowBuffer buffer = this.Buffer;
-                // Like PutGeometry, a missing buffer makes this a silent no-op; Fields is passed
+                // Like SetShape, a missing buffer makes this a silent no-op; Fields is passed
                 // along for the index lookup.
                 if (buffer == null)
                     return;
 
                 // put
-                ObjectConverter.PutValue(buffer, index, value, this.Fields);
+                FeatureRowExtensions.PutValue(buffer, index, value, this.Fields);
+            }
+
+            protected void SetValues(IEnumerable<Tuple<int, object>> values)
+            {
+                foreach (Tuple<int, object> value in values)
+                    SetValue(value.Item1, value.Item2);
+            }
+
+            /// <summary>
+            /// Creates a row of the target from the buffer.
+            /// </summary>
+            protected Row InsertRow()
+            {
+                return this.ParentTable.Target.CreateRow(this.Buffer);
             }
         }
 
@@ -69,6 +107,14 @@ namespace SoldeVik.TelroDor.Internal
         #endregion
         #region Properties
         public GeometryConverter Operation { get; set; }
+        /// <summary>
+        /// The table the row processors write to.
+        /// </summary>
+        public Table Target { get; set; }
+        /// <summary>
+        /// The data source whose rows are read.
+        /// </summary>
+        public DataSource Source => Layer;
         private Table mTable;
         public Table SourceTable
         {
@@ -83,13 +129,18 @@ namespace SoldeVik.TelroDor.Internal
         /// <summary>
         /// Returns whatever SourceTable holds, which is null until it is assigned.
         /// </summary>
-        protected override Table RetrieveTable()
+        protected override Table GetTable()
         {
             return this.SourceTable;
         }
 
         #endregion
         #region Protected methods
+        protected Table GetTarget()
+        {
+            return this.Target ?? throw new InvalidOperationException("The processor has no target table.");
+        }
+
         protected void ApplyEntries(IList<FieldCapitalizationSettings> values)
         {
         }

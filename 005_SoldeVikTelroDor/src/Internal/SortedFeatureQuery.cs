@@ -49,7 +49,7 @@ internal sealed class SortedFeatureQuery : FeatureQuery
 
         TableSortDescription sortDescription = GetSortDescription();
         Table table = Source.Table;
-        count = table.GetCount(Filter2);
+        count = table.GetCount(Filter);
         return table.Sort(sortDescription);
     }
 
@@ -67,7 +67,7 @@ internal sealed class SortedFeatureQuery : FeatureQuery
             sortDescriptors.Add(sortDescription);
         }
         var sortDescription1 = new TableSortDescription(sortDescriptors);
-        sortDescription1.QueryFilter = Filter2;
+        sortDescription1.QueryFilter = Filter;
         return sortDescription1;
     }
 }

@@ -65,7 +65,7 @@ namespace SoldeVik.TelroDor.Internal
         /// <summary>
         /// Returns the OID field or null.
         /// </summary>
-        internal IFieldDefinition FindOidField() => TableFields.FirstOrDefault(f => f.Type == FieldType.OID);
+        internal IFieldDefinition FindOidField() => TableFields.FirstOrDefault(f => f.FieldType == FieldType.OID);
         /// <summary>
         /// Returns true if an OID field exists.
         /// </summary>
@@ -79,6 +79,40 @@ namespace SoldeVik.TelroDor.Internal
         /// Gets a list of fields in the Fctbl.
         /// </summary>
         public List<IFieldDefinition> Fields => _fields ??= LoadFieldList();
+
+        public List<IFieldDefinition> GetFields() => Fields;
+
+        /// <summary>
+        /// Gets the layer or table of the map this source stands for, or null.
+        /// </summary>
+        public MapMember MapMember => DisplayTable as MapMember;
+
+        /// <summary>
+        /// Returns true if the underlying dataset is stored in files of a folder.
+        /// </summary>
+        public bool IsFileBased => GetTable()?.IsFileSystemDataset() == true;
+
+        /// <summary>
+        /// Maps each field of the target to the index of the field of this source that fills it (through the
+        /// source name to target name map, else by name; the shape field to the shape field), -1 for none and for the object id.
+        /// </summary>
+        public List<int> CopyRowsTo(Table target, IDictionary<string, string> fieldMap)
+        {
+            var map = new List<int>();
+            foreach (Field field in target.GetDefinition().GetFields())
+            {
+                int index = -1;
+                if (field.FieldType == ArcGIS.Core.Data.FieldType.Geometry)
+                    index = TableFields.FindIndex(f => f.FieldType == FieldType.Geometry);
+                else if (field.FieldType != ArcGIS.Core.Data.FieldType.OID)
+                {
+                    string sourceName = fieldMap?.FirstOrDefault(p => string.Equals(p.Value, field.Name, StringComparison.OrdinalIgnoreCase)).Key ?? field.Name;
+                    index = TableFields.FindIndex(f => f.Name.Equals(sourceName, StringComparison.OrdinalIgnoreCase));
+                }
+                map.Add(index);
+            }
+            return map;
+        }
 
         /// <summary>
         /// Returns true if the Fctbl has an editable OID field.

@@ -66,10 +66,10 @@ namespace SoldeVik.TelroDor.Internal
 			FieldType fieldType = Source.InputClass.GetObjectIdFieldType();
 
 			IGPResult result = await FieldTools.AddFieldAsync(OutputPath, Source.LeftFidFieldName, fieldType, 9, 0, 255, "", true, false, "", null);
-			GeoprocessingHelpers.ThrowIfFailed(result, GeoprocessingHelpers.ToolNames.AddField);
+			GeoprocessingHelpers.CheckResult(result, GeoprocessingHelpers.ToolNames.AddField);
 
 			result = await FieldTools.AddFieldAsync(OutputPath, Source.RightFidFieldName, fieldType, 9, 0, 255, "", true, false, "", null);
-			GeoprocessingHelpers.ThrowIfFailed(result, GeoprocessingHelpers.ToolNames.AddField);
+			GeoprocessingHelpers.CheckResult(result, GeoprocessingHelpers.ToolNames.AddField);
 		}
 	}
 }
