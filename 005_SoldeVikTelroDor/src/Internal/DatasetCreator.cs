@@ -77,7 +77,7 @@ namespace SoldeVik.TelroDor.Internal
                     fields.Insert(position, geometryField);
                 }
 
-                FieldTypeProfile profile = FieldTypeProfile.FromPath(outputPath);
+                FieldTypeProfile profile = DatastoreResolver.ResolveFromPath(outputPath);
                 IEnumerable<FieldValidation> validations = FieldValidation.Validate(fields, profile, null, 0, null, null);
                 var geodatabase = templateDataset.GetTable().GetDatastore() as Geodatabase;
                 bool isFileGeodatabase = geodatabase != null && geodatabase.GetGeodatabaseType() == GeodatabaseType.LocalDatabase;
@@ -124,7 +124,7 @@ namespace SoldeVik.TelroDor.Internal
                 }
 
                 string outputPath = gpResult.ReturnValue;
-                FieldTypeProfile profile = FieldTypeProfile.FromPath(outputPath);
+                FieldTypeProfile profile = DatastoreResolver.ResolveFromPath(outputPath);
                 IEnumerable<FieldValidation> validations = FieldValidation.Validate(fields, profile, null, 0, null, null);
                 var geodatabase = source.GetTable().GetDatastore() as Geodatabase;
                 bool isFileGeodatabase = geodatabase != null && geodatabase.GetGeodatabaseType() == GeodatabaseType.LocalDatabase;

@@ -567,6 +567,23 @@ static class DatasetUtilities {
         }
     }
 
+    /// <summary>
+    /// Opens the dataset at the given path (workspace, optional feature dataset, name) on the queued task, or null.
+    /// </summary>
+    public static Task<T> OpenDatasetAsync<T>(string path) where T : Dataset {
+        return RunOnQueuedTask(() => {
+            if (!TryGetDatasetSource(path, out var workspace, out var featureDataset, out var name))
+                return null;
+            if (workspace is Geodatabase geodatabase) {
+                if (featureDataset is null)
+                    return geodatabase.TryOpenDataset(name, out T dataset) ? dataset : null;
+                using var parent = geodatabase.OpenDataset<FeatureDataset>(featureDataset.GetName());
+                return parent.TryOpenChildDataset(name, out T child) ? child : null;
+            }
+            return workspace?.OpenDataset<T>(name);
+        });
+    }
+
     [System.Diagnostics.DebuggerHidden]
     public static bool TryOpenDataset<T>(this Geodatabase geodatabase, string path, out T result) where T : Dataset {
         try {

@@ -26,7 +26,7 @@ namespace SoldeVik.TelroDor.Internal
             Query.Geodatabase = false;
         }
 
-        protected override Table OpenTable()
+        protected override Table GetTable()
         {
             return _table ??= Item.ExtractTable(Extent);
         }

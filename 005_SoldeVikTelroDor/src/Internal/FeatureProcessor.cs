@@ -39,9 +39,9 @@ namespace SoldeVik.TelroDor.Internal
             set => Buffer = value;
         }
 
-        protected override void ExecuteQuery(ICancelTracker progressor)
+        protected override void BeforeProcess(ICancelTracker progressor)
         {
-            base.ExecuteQuery(progressor);
+            base.BeforeProcess(progressor);
             using (RowCursor cursor = Query.OpenCursor(progressor, out _))
             {
                 foreach (Feature feature in cursor.AsFeatures())
@@ -70,7 +70,7 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
-        protected override LayerProcessorBase.RowProcessor BuildResult(RowCursor rowCursor)
+        protected override LayerProcessorBase.RowProcessor CreateItem(RowCursor rowCursor)
         {
             return new CellWriter(this);
         }

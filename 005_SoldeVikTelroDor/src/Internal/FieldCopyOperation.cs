@@ -14,12 +14,12 @@ internal sealed class FieldCopyOperation : FeatureQueryCursor
     public FieldCopyOperation(DataSource source, bool useSelection) : base(source, useSelection, false, null) {
     }
 
-    protected override LayerProcessorBase.RowProcessor BuildResult(RowCursor cursor) {
+    protected override LayerProcessorBase.RowProcessor CreateItem(RowCursor cursor) {
         return new FieldCopyRowHandler(this);
     }
 
-    protected override void RunWithCancelTracker(ICancelTracker trackCancel) {
-        base.RunWithCancelTracker(trackCancel);
+    protected override void BeforeProcess(ICancelTracker trackCancel) {
+        base.BeforeProcess(trackCancel);
         if (_hasTruncatedValues) {
             Message = Strings.ValuesTruncated;
         }

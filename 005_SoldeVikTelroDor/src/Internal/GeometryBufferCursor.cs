@@ -27,7 +27,7 @@ namespace SoldeVik.TelroDor.Internal
 			set => fUnits = value;
 		}
 
-		protected override LayerProcessorBase.RowProcessor BuildResult(RowCursor featureCursor)
+		protected override LayerProcessorBase.RowProcessor CreateItem(RowCursor featureCursor)
 		{
 			return m_tolGeometry == null
 				? base.BuildResult(featureCursor)

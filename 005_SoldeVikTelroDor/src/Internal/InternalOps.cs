@@ -59,7 +59,7 @@ namespace SoldeVik.TelroDor.Internal
             _valuesByRow = valuesByRow;
         }
 
-        protected override LayerProcessorBase.RowProcessor CreateResultRows(ArcGIS.Core.Data.RowCursor cursor)
+        protected override LayerProcessorBase.RowProcessor CreateItem(ArcGIS.Core.Data.RowCursor cursor)
         {
             return new LayerProcessorBase.RowProcessor(this, _accumulators, _valuesByRow);
         }

@@ -26,7 +26,7 @@ namespace SoldeVik.TelroDor.Internal
         {
         }
 
-        protected override LayerProcessorBase.RowProcessor CreateResultCursor(RowCursor cursor)
+        protected override LayerProcessorBase.RowProcessor CreateItem(RowCursor cursor)
         {
             return new PolygonAlignmentProcessor(this);
         }

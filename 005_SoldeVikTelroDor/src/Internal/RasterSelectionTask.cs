@@ -31,7 +31,7 @@ namespace SoldeVik.TelroDor.Internal
             return new FeatureWriter(this);
         }
 
-        protected override RowProcessor CreateRowWorker(RowCursor cursor)
+        protected override RowProcessor CreateItem(RowCursor cursor)
         {
             Selection selection = null;
             var source = Source as FeatureLayerSource;

@@ -15,7 +15,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public bool UseSpatialIndex { get; set; }
 
-        protected override LayerProcessorBase.RowProcessor BuildResult(ArcGIS.Core.Data.RowCursor a)
+        protected override LayerProcessorBase.RowProcessor CreateItem(ArcGIS.Core.Data.RowCursor a)
         {
             List<FieldAccumulator> accumulators = InstanceHolder103.Invoke(IndexSelector.Invoke(SettingsAccessor.Invoke(this)).Select(i => SelfHolder3553.Invoke(i, ListFinder.FindIndex(ListSelector.Invoke(SettingsAccessor.Invoke(this)), j => j == i))));
 

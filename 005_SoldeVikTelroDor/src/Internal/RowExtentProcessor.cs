@@ -36,13 +36,13 @@ namespace SoldeVik.TelroDor.Internal
         }
         #endregion Public Properties
 
-        protected override void ExecuteQuery(ICancelTracker cancelTracker)
+        protected override void BeforeProcess(ICancelTracker cancelTracker)
         {
             IEnumerable<RecordEntry> records;
             long rowCount;
             string fieldName;
 
-            base.ExecuteQuery(cancelTracker);
+            base.BeforeProcess(cancelTracker);
             _polygon = new PolygonAssembler2();
 
             try
@@ -69,12 +69,12 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
-        protected override LayerProcessorBase.RowProcessor BuildResult(RowCursor cursor)
+        protected override LayerProcessorBase.RowProcessor CreateItem(RowCursor cursor)
         {
             return new PolygonRowWriter(this);
         }
 
-        protected override void Cleanup(ICancelTracker cancelTracker)
+        protected override void AfterProcess(ICancelTracker cancelTracker)
         {
             _cursor.Dispose();
             _polygon.Dispose();

@@ -50,7 +50,7 @@ namespace SoldeVik.TelroDor.Internal
                 });
             }
 
-            protected override void FinishProcessing(ICancelTracker cancelTracker)
+            protected override void Initialize(ICancelTracker cancelTracker)
             {
                 OnEditTaskComplete();
                 if (Inserter != null)
@@ -58,7 +58,7 @@ namespace SoldeVik.TelroDor.Internal
                     Inserter.Dispose();
                     Inserter = null;
                 }
-                base.FinishProcessing(cancelTracker);
+                base.Initialize(cancelTracker);
             }
 
             private void OnEditTaskComplete()

@@ -21,8 +21,8 @@ namespace SoldeVik.TelroDor.Internal {
             _isIntegrate = isIntegrate;
         }
 
-        protected override void ExecuteQuery(ICancelTracker cancelTracker) {
-            base.ExecuteQuery(cancelTracker);
+        protected override void BeforeProcess(ICancelTracker cancelTracker) {
+            base.BeforeProcess(cancelTracker);
             cancelTracker.SetMessage("QueryVertices");
 
             FeatureSource source = Collections;
@@ -73,7 +73,7 @@ namespace SoldeVik.TelroDor.Internal {
             _vertices = cellBuilder.Build(vertices, cancelTracker);
         }
 
-        protected override LayerProcessorBase.RowProcessor BuildResult(RowCursor cursor) {
+        protected override LayerProcessorBase.RowProcessor CreateItem(RowCursor cursor) {
             return new PolygonBuildingCursor(this);
         }
 

@@ -49,7 +49,7 @@ namespace SoldeVik.TelroDor.Internal
             return new SpatialRowEnumerator(this);
         }
 
-        protected override void ExecuteOperation(ICancelTracker cancelTracker)
+        protected override void BeforeProcess(ICancelTracker cancelTracker)
         {
             InstanceHolder168.eauc(this, cancelTracker);
             SingletonHolder051.ehys(this, SingletonHolder050.ehyq(this));

@@ -54,14 +54,14 @@ namespace SoldeVik.TelroDor.Internal
       }
     }
 
-    protected override void ExecuteOperation(
+    protected override void BeforeProcess(
       SoldeVik.TelroDor.Core.ICancelTracker tracker)
     {
       this.cancelTracker = tracker;
-      base.ExecuteOperation(tracker);
+      base.BeforeProcess(tracker);
     }
 
-    protected override LayerProcessorBase.RowProcessor CreateSplitCursor(
+    protected override LayerProcessorBase.RowProcessor CreateItem(
       ArcGIS.Core.Data.RowCursor cursor)
     {
       SplitAdjacentPolylinesMethod adjacentPolylinesMethod = this.Method;

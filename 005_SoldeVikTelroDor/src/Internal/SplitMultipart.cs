@@ -36,7 +36,7 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
-        protected override LayerProcessorBase.RowProcessor CreateSplitCursor(RowCursor cursor) =>
+        protected override LayerProcessorBase.RowProcessor CreateItem(RowCursor cursor) =>
           new SplitRowCursor(this);
 
         public class SplitRowCursor : FeatureQueryBase.RowProcessor
@@ -117,7 +117,7 @@ namespace SoldeVik.TelroDor.Internal
                 this.splitter_.Clear();
             }
 
-            protected override void OnCompleted(ICancelTracker cancelTracker)
+            protected override void Initialize(ICancelTracker cancelTracker)
             {
                 this.ParentCursor.IsDone = this.IsFinished;
             }

@@ -33,7 +33,7 @@ namespace SoldeVik.TelroDor.Internal
 
         #region Protected Methods
 
-        protected override LayerProcessorBase.RowProcessor CreateResult(RowCursor cursor)
+        protected override LayerProcessorBase.RowProcessor CreateItem(RowCursor cursor)
         {
             Double xyTolerance = Layer.GetSpatialReference().XYTolerance;
             var bufferParams = new SplitPolygonsCursorBase.BufferParameters

@@ -19,14 +19,14 @@ namespace SoldeVik.TelroDor.Internal
                 Query.AddFields(fields);
             Query.AddFields(new[] { data.Select });
 
-            AddChildAndDescribeTable(table);
+            Target = table;
         }
 
         protected ICancelTracker? CancelTracker { get; set; }
 
         public GroupingOptions Data { get; private set; }
 
-        protected override void ApplyCancelTracker(ICancelTracker cancelTracker)
+        protected override void BeforeProcess(ICancelTracker cancelTracker)
         {
             CancelTracker = cancelTracker;
             TickStd(Log.Std);
@@ -73,7 +73,7 @@ namespace SoldeVik.TelroDor.Internal
                     finally
                     {
                         _rowCount = 0;
-                        mapper?.Reset();
+                        mapper?.Clear();
                         rows.AssignRowValues(row);
                         valueSources.Reset();
                     }
@@ -93,7 +93,7 @@ namespace SoldeVik.TelroDor.Internal
                     }
                 }
 
-                valueSources.Add(row);
+                valueSources.Accumulate(row);
                 _rowCount++;
                 OnRowFinished(row);
             }
@@ -125,13 +125,13 @@ namespace SoldeVik.TelroDor.Internal
                     {
                         if (accumulator is NullAccumulator)
                             continue;
-                        if (accumulator.FieldIndex == -1)
+                        if (accumulator.TargetIndex == -1)
                             continue;
                         if (accumulator is GeometryAccumulator geometryAccumulator)
-                            geometryAccumulator.Add(projected);
-                        SetValue(accumulator.FieldIndex, accumulator.Value);
+                            geometryAccumulator.AccumulateGeometry(projected);
+                        SetValue(accumulator.TargetIndex, accumulator.Value);
                     }
-                    Output.Cursor.Insert(RowBuffer);
+                    InsertRow();
                 }
             }
 
@@ -144,7 +144,7 @@ namespace SoldeVik.TelroDor.Internal
             {
             }
 
-            protected override void HandleCancellation(ICancelTracker? cancelTracker)
+            protected override void Initialize(ICancelTracker? cancelTracker)
             {
                 try
                 {
@@ -189,13 +189,13 @@ namespace SoldeVik.TelroDor.Internal
                     {
                         if (accumulator is NullAccumulator)
                             continue;
-                        if (accumulator.FieldIndex == -1)
+                        if (accumulator.TargetIndex == -1)
                             continue;
                         if (accumulator is GeometryAccumulator geometryAccumulator)
-                            geometryAccumulator.Add(geometry);
-                        SetValue(accumulator.FieldIndex, accumulator.Value);
+                            geometryAccumulator.AccumulateGeometry(geometry);
+                        SetValue(accumulator.TargetIndex, accumulator.Value);
                     }
-                    Output.Cursor.Insert(RowBuffer);
+                    InsertRow();
                 }
             }
         }
@@ -222,9 +222,9 @@ namespace SoldeVik.TelroDor.Internal
                         : geometry;
                     if (_rowCount == 1)
                     {
-                        var buffer = RowBuffer;
+                        var buffer = Buffer;
                         if (buffer != null)
-                            buffer.AssignShape(projected, ShapeFieldName, (shape, _) => shape);
+                            buffer.PutGeometry(projected, ShapeFieldName, (shape, _) => shape);
                     }
                     else
                         SetShape(projected);
@@ -232,13 +232,13 @@ namespace SoldeVik.TelroDor.Internal
                     {
                         if (accumulator is NullAccumulator)
                             continue;
-                        if (accumulator.FieldIndex == -1)
+                        if (accumulator.TargetIndex == -1)
                             continue;
                         if (accumulator is GeometryAccumulator geometryAccumulator)
-                            geometryAccumulator.Add(projected);
-                        SetValue(accumulator.FieldIndex, accumulator.Value);
+                            geometryAccumulator.AccumulateGeometry(projected);
+                        SetValue(accumulator.TargetIndex, accumulator.Value);
                     }
-                    Output.Cursor.Insert(RowBuffer);
+                    InsertRow();
                 }
             }
         }
