@@ -56,21 +56,21 @@ namespace SoldeVik.TelroDor.Internal
 
             if (templateDataset != null)
             {
-                FieldType[] excludedTypes = Extensions.IsFolderWorkspace(path) ? systemFieldTypes : Array.Empty<FieldType>();
+                FieldType[] excludedTypes = DatasetUtilities.CanOpenFileSystemDatastore(path) ? systemFieldTypes : Array.Empty<FieldType>();
                 List<IFieldDefinition> templateFields = templateDataset.GetFields();
                 List<FieldDescriptor> fields = templateFields
                     .Where(f => !excludedTypes.Contains(f.FieldType))
-                    .Select(f => new FieldDescriptor { Name = f.Name, FieldType = f.FieldType })
+                    .Select(f => new FieldDescriptor { Name = f.Name, Type = f.FieldType })
                     .ToList();
 
                 int position = 0;
-                FieldDescriptor oidField = fields.FirstOrDefault(f => f.FieldType == FieldType.OID);
+                FieldDescriptor oidField = fields.FirstOrDefault(f => f.Type == FieldType.OID);
                 if (oidField != null)
                 {
                     fields.Remove(oidField);
                     fields.Insert(position++, oidField);
                 }
-                FieldDescriptor geometryField = fields.FirstOrDefault(f => f.FieldType == FieldType.Geometry);
+                FieldDescriptor geometryField = fields.FirstOrDefault(f => f.Type == FieldType.Geometry);
                 if (geometryField != null)
                 {
                     fields.Remove(geometryField);
@@ -109,14 +109,14 @@ namespace SoldeVik.TelroDor.Internal
 
             if (source != null)
             {
-                FieldType[] excludedTypes = Extensions.IsFolderWorkspace(path) ? systemFieldTypes : Array.Empty<FieldType>();
+                FieldType[] excludedTypes = DatasetUtilities.CanOpenFileSystemDatastore(path) ? systemFieldTypes : Array.Empty<FieldType>();
                 List<IFieldDefinition> sourceFields = source.GetFields();
                 List<FieldDescriptor> fields = sourceFields
                     .Where(f => !excludedTypes.Contains(f.FieldType))
-                    .Select(f => new FieldDescriptor { Name = f.Name, FieldType = f.FieldType })
+                    .Select(f => new FieldDescriptor { Name = f.Name, Type = f.FieldType })
                     .ToList();
 
-                FieldDescriptor oidField = fields.FirstOrDefault(f => f.FieldType == FieldType.OID);
+                FieldDescriptor oidField = fields.FirstOrDefault(f => f.Type == FieldType.OID);
                 if (oidField != null)
                 {
                     fields.Remove(oidField);

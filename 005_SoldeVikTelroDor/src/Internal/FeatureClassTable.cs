@@ -43,11 +43,11 @@ namespace SoldeVik.TelroDor.Internal
             _featureClass = featureClass;
         }
 
-        protected override List<IFieldDefinition> LoadAllFields() => _featureClass.GetFields();
-        protected override List<IFieldDefinition> LoadFieldList() => _featureClass.GetFields();
+        protected override List<IFieldDefinition> LoadAllFields() => [.. _featureClass.GetFields().Select(f => f.ToFieldDefinition())];
+        protected override List<IFieldDefinition> LoadFieldList() => [.. _featureClass.GetFields().Select(f => f.ToFieldDefinition())];
 
         public override string Name => _featureClass.GetName();
-        public override string GetFullPath() => _featureClass.GetFullPath();
+        public override string GetFullPath() => _featureClass.GetDatasetFilePath();
 
         public override List<Field> GetDatasetFields() => [.. _featureClass.GetDefinition().GetFields()];
         public override SpatialReference GetSpatialReference() => _featureClass.GetDefinition().GetSpatialReference();
@@ -82,23 +82,23 @@ namespace SoldeVik.TelroDor.Internal
             _featureLayer = featureLayer;
         }
 
-        protected override List<IFieldDefinition> LoadAllFields() => _featureLayer.GetMapTableFields();
-        protected override List<IFieldDefinition> LoadFieldList() => _featureLayer.GetFields();
+        protected override List<IFieldDefinition> LoadAllFields() => [.. GetFeatureClass().GetFields().Select(f => f.ToFieldDefinition())];
+        protected override List<IFieldDefinition> LoadFieldList() => [.. _featureLayer.GetFields().Select(f => f.ToFieldDefinition())];
 
         public override string Name => _featureLayer.Name;
-        public override string GetFullPath() => GetFeatureClass().GetFullPath();
+        public override string GetFullPath() => GetFeatureClass().GetDatasetFilePath();
 
-        public override List<Field> GetDatasetFields() => [.. _featureLayer.GetDatasetFields()];
+        public override List<Field> GetDatasetFields() => [.. GetFeatureClass().GetDefinition().GetFields()];
         public override SpatialReference GetSpatialReference() => _featureLayer.GetSpatialReference();
-        public override bool GetHasZ() => GetFeatureClass().HasZ();
-        public override bool HasMeasures() => GetFeatureClass().HasM();
-        public override GeometryType GetGeometryType() => _featureLayer.GetFeatureClass().GetShapeType();
+        public override bool GetHasZ() => GetFeatureClass().GetDefinition().HasZ();
+        public override bool HasMeasures() => GetFeatureClass().GetDefinition().HasM();
+        public override GeometryType GetGeometryType() => GetFeatureClass().GetDefinition().GetShapeType();
 
         internal override IDisplayTable DisplayTable => _featureLayer;
         internal override Table Table => null;
-        internal override Table GetTable() => _featureLayer.GetSourceFeatureClass();
+        internal override Table GetTable() => _featureLayer.GetFeatureClass();
         internal override FeatureLayer FeatureLayer { get => _featureLayer; }
         internal override ArcGIS.Core.Data.FeatureClass FeatureClassItem { get => null; }
-        internal override FeatureClass GetFeatureClass() => _featureLayer.GetSourceFeatureClass();
+        internal override FeatureClass GetFeatureClass() => _featureLayer.GetFeatureClass();
     }
 }

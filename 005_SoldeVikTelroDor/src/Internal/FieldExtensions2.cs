@@ -21,19 +21,19 @@ namespace SoldeVik.TelroDor.Internal
                 AliasName = field.AliasName ?? field.Name,
                 ModelName = field.ModelName,
                 FieldType = type,
-                IsNullable3 = field.IsNullable,
-                IsRequired2 = field.IsRequired,
-                IsSearchable2 = field.IsDomainFixed,
+                IsNullable = field.IsNullable,
+                IsRequired = field.IsRequired,
+                IsDomainFixed = field.IsDomainFixed,
                 IsEditable = field.IsEditable,
                 IsDerived = field.HasDefaultValue,
                 Length = length,
-                Precision3 = field.Precision,
-                Scale3 = scale,
-                Domain = field.GetDomain(null).ToDomainDescription(),
-                DefaultValue2 = field.GetDefaultValue(null),
+                Precision = field.Precision,
+                Scale = scale,
+                DomainDefinition = field.GetDomain(null).ToDomainDescription(),
+                DefaultValue = field.GetDefaultValue(null),
                 IsVisible = true,
                 HasNullableSet = false,
-                Description3 = name,
+                Description = name,
                 IsAlias = (type == FieldType.Date && scale == 1) || (type == FieldType.OID && length == 8),
             };
             return definition;
@@ -55,19 +55,19 @@ namespace SoldeVik.TelroDor.Internal
                 AliasName = fieldDescription.Alias ?? fieldDescription.Name,
                 ModelName = cimField.ModelName,
                 FieldType = type,
-                IsNullable3 = cimField.IsNullable,
-                IsRequired2 = cimField.Required,
-                IsSearchable2 = cimField.DomainFixed,
+                IsNullable = cimField.IsNullable,
+                IsRequired = cimField.Required,
+                IsDomainFixed = cimField.DomainFixed,
                 IsEditable = !fieldDescription.IsReadOnly,
                 IsDerived = defaultValue != null,
                 Length = length,
-                Precision3 = cimField.Precision,
-                Scale3 = scale,
-                Domain = cimField.Domain.ToCimDomainDescription(),
-                DefaultValue2 = defaultValue,
+                Precision = cimField.Precision,
+                Scale = scale,
+                DomainDefinition = cimField.Domain.ToCimDomainDescription(),
+                DefaultValue = defaultValue,
                 IsVisible = fieldDescription.IsVisible,
                 HasNullableSet = chunks.Length > 1 && modelNameDelimiter != null && !name.Contains(modelNameDelimiter),
-                Description3 = chunks.Last(),
+                Description = chunks.Last(),
                 IsAlias = (type == FieldType.Date && scale == 1) || (type == FieldType.OID && length == 8),
             };
 
@@ -84,20 +84,23 @@ namespace SoldeVik.TelroDor.Internal
             public string AliasName { get; set; }
             public string ModelName { get; set; }
             public FieldType FieldType { get; set; }
-            public bool IsNullable3 { get; set; } = true;
-            public bool IsRequired2 { get; set; }
-            public bool IsSearchable2 { get; set; }
+            public bool IsNullable { get; set; } = true;
+            public bool IsRequired { get; set; }
+            public bool IsDomainFixed { get; set; }
             public bool IsEditable { get; set; } = true;
             public bool IsDerived { get; set; }
             public int Length { get; set; }
-            public int Precision3 { get; set; }
-            public int Scale3 { get; set; }
-            public FieldDomain Domain { get; set; }
-            public object DefaultValue2 { get; set; }
+            public int Precision { get; set; }
+            public int Scale { get; set; }
+            public FieldDomain DomainDefinition { get; set; }
+            public object DefaultValue { get; set; }
             public bool IsVisible { get; set; } = true;
             public bool HasNullableSet { get; set; }
-            public string Description3 { get; set; }
+            public string Description { get; set; }
             public bool IsAlias { get; set; }
+            public bool IsManaged { get; set; }
+            public bool IsSearchable { get; set; } = true;
+            public bool IsSystemField { get; set; }
         }
     }
 }

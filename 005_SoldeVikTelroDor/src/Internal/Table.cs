@@ -139,11 +139,11 @@ namespace SoldeVik.TelroDor.Internal
             _table = table;
         }
 
-        protected override List<IFieldDefinition> LoadAllFields() => _table.GetFields();
-        protected override List<IFieldDefinition> LoadFieldList() => _table.GetFields();
+        protected override List<IFieldDefinition> LoadAllFields() => [.. _table.GetFields().Select(f => f.ToFieldDefinition())];
+        protected override List<IFieldDefinition> LoadFieldList() => [.. _table.GetFields().Select(f => f.ToFieldDefinition())];
 
         public override string Name => _table.GetName();
-        public override string GetFullPath() => _table.GetFullPath();
+        public override string GetFullPath() => _table.GetDatasetFilePath();
 
         public override List<Field> GetDatasetFields() => [.. _table.GetDefinition().GetFields()];
 
@@ -168,18 +168,18 @@ namespace SoldeVik.TelroDor.Internal
             _standaloneTable = standaloneTable;
         }
 
-        protected override List<IFieldDefinition> LoadAllFields() => _standaloneTable.GetMapTableFields();
-        protected override List<IFieldDefinition> LoadFieldList() => _standaloneTable.GetFields();
+        protected override List<IFieldDefinition> LoadAllFields() => [.. _standaloneTable.GetTable().GetFields().Select(f => f.ToFieldDefinition())];
+        protected override List<IFieldDefinition> LoadFieldList() => [.. _standaloneTable.GetFields().Select(f => f.ToFieldDefinition())];
 
         public override string Name => ((MapMember)_standaloneTable).Name;
 
         public override string GetFullPath()
         {
             var table = GetTable();
-            return table?.GetFullPath() ?? string.Empty;
+            return table?.GetDatasetFilePath() ?? string.Empty;
         }
 
-        public override List<Field> GetDatasetFields() => [.. _standaloneTable.GetDatasetFields()];
+        public override List<Field> GetDatasetFields() => [.. _standaloneTable.GetTable().GetDefinition().GetFields()];
 
         internal override IDisplayTable DisplayTable => _standaloneTable;
         internal override Table Table => null;
