@@ -10,7 +10,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using SoldeVik.TelroDor.Core;
-using Fr = SoldeVik.TelroDor.Framework.Framework;
+using Fr = SoldeVik.TelroDor;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 
 namespace SoldeVik.TelroDor.Internal

@@ -11,7 +11,7 @@ namespace SoldeVik.TelroDor.Internal
         : TableQueryCursor(source, useSelection, queryFilter, featureClass, options)
     {
         /// <inheritdoc/>
-        protected override LayerProcessorBase.RowProcessor CreateResultRows(RowCursor @this)
+        protected override LayerProcessorBase.RowProcessor CreateItem(RowCursor @this)
         {
             List<FieldAccumulator> accumulators = Options.FieldIndices.Select(CreateAccumulator).ToList<FieldAccumulator>();
 

@@ -8,7 +8,6 @@ using ArcGIS.Core.Geometry;
 using ArcGIS.Desktop.Core;
 using ArcGIS.Desktop.Core.Geoprocessing;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
-using XTools.ArcGISProHelpers;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Tools.RandomSamplingPoints;
 

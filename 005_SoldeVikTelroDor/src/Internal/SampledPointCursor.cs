@@ -62,7 +62,7 @@ namespace SoldeVik.TelroDor.Internal
 				this.spacing = value > 0.0d ? value : 1.0d;
 			}
 		}
-		protected override LayerProcessorBase.RowProcessor ReadCursor(RowCursor cursor)
+		protected override LayerProcessorBase.RowProcessor CreateItem(RowCursor cursor)
 		{
 			if(this.Category == PointCategory.EQUIDISTANT_NUMBER && this.PointCount < 2)
 			{

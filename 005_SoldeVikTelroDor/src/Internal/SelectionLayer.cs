@@ -66,7 +66,7 @@ namespace SoldeVik.TelroDor.Internal
 		/// Creates the worker that clears the output fields of the features outside the selection.
 		/// </summary>
 		/// <param name="queryResults">The query results. Not 'using'.</param>
-		protected override RowProcessor CreateRowWorker (RowCursor queryResults) => new SelectionRowProcessor (Processor, GetSelection (), fieldMap);
+		protected override RowProcessor CreateItem (RowCursor queryResults) => new SelectionRowProcessor (Processor, GetSelection (), fieldMap);
 
 		/// <summary>
 		/// Gets the features of the layer that are not in the layer's current selection.

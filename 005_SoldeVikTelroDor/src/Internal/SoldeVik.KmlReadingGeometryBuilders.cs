@@ -117,7 +117,7 @@ namespace SoldeVik.TelroDor.Internal
             _closePolygons = closePolygons;
         }
 
-        protected override LayerProcessorBase.RowProcessor BuildResultCursor(RowCursor rowCursor)
+        protected override LayerProcessorBase.RowProcessor CreateItem(RowCursor rowCursor)
         {
             List<FieldAccumulator> accumulators = Options.GroupFieldIndices
                 .Select<int, FirstValueAccumulator>(CreateAccumulator)

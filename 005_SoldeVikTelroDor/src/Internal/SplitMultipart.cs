@@ -36,7 +36,7 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
-        protected override LayerProcessorBase.RowProcessor CreateSplitCursor(RowCursor cursor) =>
+        protected override LayerProcessorBase.RowProcessor CreateItem(RowCursor cursor) =>
           new SplitRowCursor(this);
 
         public class SplitRowCursor : FeatureQueryBase.RowProcessor

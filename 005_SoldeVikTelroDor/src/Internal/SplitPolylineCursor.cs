@@ -20,7 +20,7 @@ namespace SoldeVik.TelroDor.Internal
         public FeatureSource SourceLayer { get; set; }
         public bool KeepSourceGeometry { get; set; }
 
-        protected override LayerProcessorBase.RowProcessor CreateSplitResult(RowCursor cursor)
+        protected override LayerProcessorBase.RowProcessor CreateItem(RowCursor cursor)
         {
             var splitMethod = SplitMethod;
             PolylineSplitterBase spleet = null;

@@ -150,7 +150,7 @@ namespace SoldeVik.TelroDor.Internal
             _width = width;
         }
 
-        protected override LayerProcessorBase.RowProcessor CreateQueryResult(RowCursor polyCursor)
+        protected override LayerProcessorBase.RowProcessor CreateItem(RowCursor polyCursor)
         {
             List<FieldAccumulator> customFields = new List<FieldAccumulator>(
                 FieldMap.SourceIndexes.Select(i => new FirstValueAccumulator(i, FieldMap.TargetIndexes.FindIndex(j => j == i))));

@@ -12,7 +12,7 @@ using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
 
-using AddXyzGeoprocessing = SoldeVik.TelroDor.Tools.AddXYZ.Geoprocessing.AddXYZ;
+using AddXyzGeoprocessing = SoldeVik.TelroDor.Internal.FieldImportCommand;
 using SpatialReference = ArcGIS.Core.Geometry.SpatialReference;
 
 namespace SoldeVik.TelroDor.Tools.AddXYZ
@@ -338,7 +338,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
 
       var fieldsParameter = (EnumChoiceParameter<CoordinateParameter>)Parameters[FieldsParamName];
 
-      var fieldTypes = AddXyzGeoprocessing.GetFieldTypes(mode);
+      var fieldTypes = CoordinateFieldTypes.ForConvertMode(mode);
 
       foreach (var description in fieldsParameter.Descriptions)
       {

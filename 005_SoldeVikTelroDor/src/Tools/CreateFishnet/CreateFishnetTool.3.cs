@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using ArcGIS.Core.Geometry;
-using ArcGIS.Core.Internal.Geometry;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Core.Customization_old;
@@ -12,16 +11,15 @@ using SoldeVik.TelroDor.UI.ViewModels;
 
 namespace SoldeVik.TelroDor.Tools.CreateFishnet;
 
-[Customizable(CustomizableAttribute.CustomizationGroup.Components, IsHidden = false)]
 public sealed partial class CreateFishnetTool : ToolBase
 {
     public sealed class RowsConfig
     {
-        [CustomizableProperty(typeof(RectangleSideParameter), RectangleSideParameter.COUNT, IsHidden = true)]
+        [CustomizableProperty(typeof(RectangleSideParameter), (int)RectangleSideParameter.COUNT, IsHidden = true)]
         public RectangleSideParameter Parameter { get; set; }
         [CustomizableProperty(10, IsHidden = true)]
         public int Count { get; set; }
-        [CustomizableProperty(typeof(IndexType), IndexType.NUMBER, IsHidden = true)]
+        [CustomizableProperty(typeof(IndexType), (int)IndexType.ASCENDING_ONE_BASED, IsHidden = true)]
         public IndexType IndexType { get; set; }
         [CustomizableProperty("Y_Index", IsHidden = true)]
         public string IndexFieldName { get; set; }
@@ -29,11 +27,11 @@ public sealed partial class CreateFishnetTool : ToolBase
 
     public sealed class ColumnsConfig
     {
-        [CustomizableProperty(typeof(RectangleSideParameter), RectangleSideParameter.COUNT, IsHidden = true)]
+        [CustomizableProperty(typeof(RectangleSideParameter), (int)RectangleSideParameter.COUNT, IsHidden = true)]
         public RectangleSideParameter Parameter { get; set; }
         [CustomizableProperty(10, IsHidden = true)]
         public int Count { get; set; }
-        [CustomizableProperty(typeof(IndexType), IndexType.NUMBER, IsHidden = true)]
+        [CustomizableProperty(typeof(IndexType), (int)IndexType.ASCENDING_ONE_BASED, IsHidden = true)]
         public IndexType IndexType { get; set; }
         [CustomizableProperty("X_Index", IsHidden = true)]
         public string IndexFieldName { get; set; }

@@ -50,7 +50,7 @@ public sealed partial class CreateFishnetTool : ToolBase
         fishnet.Grid.RowHeightUnit = rowsParameter.Unit;
 
         var rowIndexType = ((EnumValueParameter<IndexType>)parameters[ParameterName.ROW_INDEX_NAME]).Value;
-        if (rowIndexType != IndexType.NONE)
+        if (rowIndexType != IndexType.NO_INDEX)
         {
             fishnet.Grid.RowLabels = ((FieldParameter)parameters[ParameterName.ROW_LABELS]).ToStringList();
             switch (rowIndexType)
@@ -90,7 +90,7 @@ public sealed partial class CreateFishnetTool : ToolBase
         fishnet.Grid.ColumnWidthUnit = columnsParameter.Unit;
 
         var columnIndexType = ((EnumValueParameter<IndexType>)parameters[ParameterName.INDEX_NAME]).Value;
-        if (columnIndexType != IndexType.NONE)
+        if (columnIndexType != IndexType.NO_INDEX)
         {
             fishnet.Grid.ColumnLabels = ((FieldParameter)parameters[ParameterName.COLUMN_LABELS]).ToStringList();
             switch (columnIndexType)
@@ -151,7 +151,7 @@ public sealed partial class CreateFishnetTool : ToolBase
     {
         await WaitForIdleAsync();
         IndexType labelIndexType = (Parameters[ParameterName.LABEL_INDEX_NAME] as EnumValueParameter<IndexType>).Value;
-        Parameters[ParameterName.LABEL_FIELD].IsEnabled = labelIndexType != IndexType.NONE;
+        Parameters[ParameterName.LABEL_FIELD].IsEnabled = labelIndexType != IndexType.NO_INDEX;
         await ((FieldParameter)Parameters[ParameterName.LABEL_FIELD]).LoadFieldsAsync();
     }
 }

@@ -133,7 +133,7 @@ namespace SoldeVik.TelroDor.Tools.CreateFishnet
         {
             await Slot047.Invoke();
             var index = (Parameters["Index"] as EnumValueParameter<IndexType>).Value;
-            Parameters["IndexCLK"].IsEnabled = index != IndexType.None;
+            Parameters["IndexCLK"].IsEnabled = index != IndexType.NO_INDEX;
         }
     }
 }

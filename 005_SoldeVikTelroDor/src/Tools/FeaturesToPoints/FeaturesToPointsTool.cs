@@ -4,7 +4,6 @@ using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Parameters;
-using static SoldeVik.TelroDor.Core.Base;
 
 namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
-using XTools.Utils.ArcGISPro.Controls;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Internal;

@@ -324,7 +324,7 @@ namespace SoldeVik.TelroDor.UI.Tools.CreateFishnet
             }
         }
 
-        public bool RowsIndexFieldNameEnabled => RowsIndexType != IndexType.None;
+        public bool RowsIndexFieldNameEnabled => RowsIndexType != IndexType.NO_INDEX;
 
         public string RowsIndexFieldNameTitle => RowsIndexFieldNameParam.Title;
 
@@ -378,7 +378,7 @@ namespace SoldeVik.TelroDor.UI.Tools.CreateFishnet
             }
         }
 
-        public bool ColumnsIndexFieldNameEnabled => ColumnsIndexType != IndexType.None;
+        public bool ColumnsIndexFieldNameEnabled => ColumnsIndexType != IndexType.NO_INDEX;
 
         public string ColumnsIndexFieldNameTitle => ColumnsIndexFieldNameParam.Title;
 

@@ -1,5 +1,4 @@
 using System;
-using SoldeVik.TelroDor.  Core.Framework.  Mvvm;
 using SoldeVik.TelroDor.Enums;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.UI.ViewModels;
