@@ -90,7 +90,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
                 OutputUnit = outputUnit
             };
 
-            await new GeometryMeasurementCalculator(settings).CalculateAsync(tracker);
+            await new GeometryFieldsOperation(settings).ExecuteAsync(tracker);
         }
     }
 }

@@ -153,7 +153,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             pointCreationOptions.PointDirection = pointDirection;
 
             // execute tool
-            await new PointCreator(pointCreationOptions).ExecuteAsync(trackCancel);
+            await new CreatePointFeatureTool(pointCreationOptions).ExecuteAsync(trackCancel);
         }
 
         private Task UpdateOutputFeatureClass()

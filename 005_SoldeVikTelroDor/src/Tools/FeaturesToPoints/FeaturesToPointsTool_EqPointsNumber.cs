@@ -171,7 +171,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                 PointDirection = PointDirection.START_TO_END,
             };
 
-            await new PointsGenerator(pointCreationOptions).Execute(trackCancel);
+            await new CreatePointFeatureTool(pointCreationOptions).ExecuteAsync(trackCancel);
         }
 
         private Task UpdateOutputFeatureClass()

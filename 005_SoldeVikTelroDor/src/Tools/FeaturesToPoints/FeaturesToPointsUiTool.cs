@@ -278,7 +278,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             var cco = new CreatePointFeatureTool(cofn);
             cco.HasM = hasM;
             cco.HasZ = hasZ;
-            await cco.Execute(trackCancel);
+            await cco.ExecuteAsync(trackCancel);
         }
 
         public override void SaveParametersState()

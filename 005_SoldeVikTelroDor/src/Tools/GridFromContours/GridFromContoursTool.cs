@@ -358,7 +358,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 				SpatialReference = await QueuedTask.Run(inputDataset.GetSpatialReference)
 			};
 
-			var outputRasterDataset = await new GridFromContoursProcessor(settings).ExecuteAsync(cancelTracker, messages);
+			var outputRasterDataset = await new RasterSpanTool(settings).CreateDatasetAsync(cancelTracker, messages);
 
 			await QueuedTask.Run(() =>
 			{

@@ -226,7 +226,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
             };
 
             ArcGIS.Core.Data.Raster.RasterDataset outputRasterDataset =
-                await new IdwInterpolator(outputParameters).ExecuteAsync(cancelTracker, messages);
+                await new IdwRasterProcessor(outputParameters).CreateDatasetAsync(cancelTracker, messages);
 
             await QueuedTask.Run(() => {
                 if (RasterDatasetHelper.IsValid(outputRasterDataset))

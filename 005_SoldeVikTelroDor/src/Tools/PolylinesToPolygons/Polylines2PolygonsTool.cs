@@ -192,7 +192,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
                 LabelPointHasSelectedFeatures = useLabelPointSelection
             };
 
-            await new Polylines2PolygonsGP(newOptions).CreatePolygonsFromPolylines(trackCancel);
+            await new AlignPolygonsJob(newOptions).ExecuteAsync(trackCancel);
         }
 
         public override void SaveParametersState()

@@ -71,7 +71,7 @@ public sealed class ShapesToCentroidsTool : ToolBase
 		centroidOptions.GroupFieldName = groupBy;
 		centroidOptions.WeightFieldNameName = weightByField;
 		centroidOptions.CentroidLocation = centroidLocation;
-		CentroidOperation executor = GeoprocessingExecutorFactory.Create(centroidOptions);
+		CentroidOperation executor = new CentroidOperation(centroidOptions);
 
 		await SingletonHolder3035.Run(() =>
 		{
@@ -79,7 +79,7 @@ public sealed class ShapesToCentroidsTool : ToolBase
 			executor.InputGeometryType = SelfHolder0753.CheckGeometryType(inputFeatureSource);
 		}, TaskCreationOptions.None);
 
-		await ExecutorRunner.RunAsync(executor, trackCancel);
+		await executor.ExecuteAsync(trackCancel);
 	}
 
 	private Task UpdateOutputFeatureClass()
