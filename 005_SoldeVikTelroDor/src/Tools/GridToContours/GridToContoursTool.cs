@@ -409,21 +409,21 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
             var sourceInfo = new RasterSourceInfo2
             {
                 Raster = raster,
-                RasterBand = rasterBand,
+                BandIndex = rasterBand,
                 SpatialReference = spatialReference,
                 WorkspacePath = workspacePath,
                 FeatureDatasetName = featureDatasetName,
-                DatasetName = datasetName,
-                Field = field,
+                OutputName = datasetName,
+                ZFieldName = field,
 
-                BaseContour = baseContour,
-                ContourInterval = contourInterval,
-                VerticalFactor = verticalFactor,
+                BaseLevel = baseContour,
+                Interval = contourInterval,
+                ZFactor = verticalFactor,
 
                 DropBoundingContours = dropBoundingContours,
             };
 
-            await sourceInfo.CreateContourBuilder().BuildAsync(cancelTracker);
+            await sourceInfo.CreateContourBuilder().ExecuteEditAsync(cancelTracker);
         }
 
         #endregion
