@@ -63,7 +63,7 @@ internal sealed class GeometryFieldsOperation : FeatureClassTaskBase<GeometryMea
 	protected override async Task FinalizeAsync(ICancelTracker cancelTracker)
 	{
 		FeatureSource featureSource = source.FeatureSource;
-		bool selectedOnly = source.SelectedOnly;
+		bool selectedOnly = source.UseSelection;
 		IReadOnlyDictionary<GeometryParameter, string> fieldNames = source.FieldNames;
 		SpatialReference sourceReference = featureSource.SpatialReference;
 		SpatialReference outputReference = source.SpatialReference;
@@ -97,7 +97,7 @@ internal sealed class GeometryFieldsOperation : FeatureClassTaskBase<GeometryMea
 			if (fieldNames.TryGetValue(GeometryParameter.ACRES, out fieldName))
 			{
 				polygon.AcresField = fieldName;
-				polygon.AcresUnit = source.AcresUnit;
+				polygon.UseUSSurveyAcre = source.UseUSSurveyAcre;
 			}
 			if (fieldNames.TryGetValue(GeometryParameter.HECTARES, out fieldName))
 			{
@@ -106,9 +106,9 @@ internal sealed class GeometryFieldsOperation : FeatureClassTaskBase<GeometryMea
 			target = polygon;
 		}
 
-		target.LengthUnit = source.LengthUnit;
-		target.AreaUnit = source.AreaUnit;
-		target.DecimalPlaces = source.DecimalPlaces;
+		target.InputUnit = source.InputUnit;
+		target.OutputUnit = source.OutputUnit;
+		target.MeasurementType = source.LengthMeasurementType;
 		target.OutputSpatialReference = sourceReference != null && outputReference != null ? outputReference : null;
 
 		FeatureClass featureClass = OpenFeatureClass();

@@ -6,10 +6,11 @@ namespace SoldeVik.TelroDor.Internal
 {
     internal sealed class GeometryMeasurementSettings : SelectionSourceBase
     {
-        public LengthMeasurementType MeasurementType;
-        public Unit LengthUnit = null;
-        public Unit AreaUnit = null;
-        public IReadOnlyDictionary<GeometryParameter, string> ParameterFieldNames;
+        public LengthMeasurementType LengthMeasurementType;
+        public Unit InputUnit = null;
+        public Unit OutputUnit = null;
+        public bool UseUSSurveyAcre;
+        public IReadOnlyDictionary<GeometryParameter, string> FieldNames;
         public bool OverwriteValues;
     }
 }
