@@ -197,7 +197,7 @@ namespace SoldeVik.TelroDor.Internal
 
 		public string ZFieldName { get => _zFieldName; set => _zFieldName = value; }
 
-		public bool ReverseOrder { get => _storeAsDegrees; set => _storeAsDegrees = value; }
+		public bool ConvertCoordinates { get => _storeAsDegrees; set => _storeAsDegrees = value; }
 
 		public Enums.PointLocation PointLocation { get => _pointLocation; set => _pointLocation = value; }
 		public int SourceIndex { get => _count; private set => _count = value; }
@@ -216,7 +216,7 @@ namespace SoldeVik.TelroDor.Internal
 
 		protected override FeatureOperation.FeatureProcessor CreateProcessor(ICancelTracker c)
 		{
-			GeometryType geometryType = ActiveFeatureLayer.ShapeType;
+			GeometryType geometryType = ((FeatureSource)Layer).GetGeometryType();
 			switch (geometryType)
 			{
 				case GeometryType.Point:

@@ -57,7 +57,7 @@ namespace SoldeVik.TelroDor.Internal
             workItem.CancelTracker = cancelTracker;
 
             FeatureSource featureSource = this.source.FeatureSource;
-            bool selectedOnly = this.source.SelectedOnly;
+            bool selectedOnly = this.source.UseSelection;
             PointLocation pointLocation = this.source.PointLocation;
             SpatialReference spatialReference = this.source.SpatialReference;
             XyConvertMode convertMode = this.source.ConvertMode;
@@ -71,7 +71,7 @@ namespace SoldeVik.TelroDor.Internal
             draft.ConvertMode = convertMode;
             draft.PointLocation = pointLocation;
             draft.SpatialReference = spatialReference;
-            draft.Transformation = transformation;
+            draft.ProjectionTransformation = transformation;
             workItem.EditDraft = draft;
 
             if (this.source.CoordinateValues.TryGetValue(CoordinateParameter.X, out string fieldName))
