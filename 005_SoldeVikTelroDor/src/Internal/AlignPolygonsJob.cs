@@ -21,9 +21,9 @@ namespace SoldeVik.TelroDor.Internal
         protected override async Task ValidateAsync(ICancelTracker cancelTracker)
         {
             await base.ValidateAsync(cancelTracker);
-            if (Source.CreateLabels)
+            if (Source.UseLabelPoints)
             {
-                var labelField = FieldDescriptorFactory.FromField(FieldReader.GetField(Source.LabelSource, Source.LabelFieldName));
+                var labelField = FieldDescriptorFactory.FromField(FieldReader.GetField(Source.LabelPointFeatureClass, Source.LabelFieldIndex));
                 labelField.Name = StringResourceDecoder.Decrypt("", 58486);
                 labelField.AliasName = StringResourceDecoder.Decrypt("", 58486);
                 if (await OutputDatastore.AddFieldAsync(createdFeatureClass, labelField))
@@ -39,19 +39,19 @@ namespace SoldeVik.TelroDor.Internal
             var featureClass = createdFeatureClass;
             var grouping = GetGroupingOptions(true);
             var xProj = Source.FeatureSource.GetSpatialReference();
-            var gridOffset = Source.GridOffset;
+            var gridOffset = Source.Tolerance;
             double tolerance = gridOffset.Value != 0d
                 ? DistanceConverter.ToMapUnits(gridOffset.Value, gridOffset.Units, xProj)
                 : xProj.XYTolerance;
 
-            var builder = new PolygonBuildingCursor(Source.FeatureSource, Source.includeGridPolygon, Source.PolygonBuilderType, null,
+            var builder = new PolygonBuildingCursor(Source.FeatureSource, Source.IsSelected, Source.PolygonBuildingAlgorithm, null,
                                                     featureClass, grouping, tolerance, new QueryParameters
                                                     {
-                                                        CreateLabels = Source.CreateLabels,
-                                                        LabelFieldName = Source.LabelFieldName,
-                                                        LabelIndex = lastLabel,
-                                                        LabelSource = Source.LabelSource,
-                                                        LabelQuery = Source.LabelQuery
+                                                        IsEnabled = Source.UseLabelPoints,
+                                                        Offset = Source.LabelFieldIndex,
+                                                        Limit = lastLabel,
+                                                        Template = Source.LabelPointFeatureClass,
+                                                        IsReversed = Source.LabelPointHasSelectedFeatures
                                                     });
 
             EditOperation xEdit = CreateEditOperation("No-Feature Align");

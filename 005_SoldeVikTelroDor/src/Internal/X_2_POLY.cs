@@ -124,7 +124,17 @@ namespace SoldeVik.TelroDor.Internal
 
     internal sealed class PolygonBuildOptions : GroupingSettings
     {
-        public PolygonBuildingAlgorithm Algorithm { get; set; }
+        public PolygonBuildingAlgorithm PolygonBuildingAlgorithm { get; set; }
+
+        public bool IsSelected { get; set; }
+
+        public bool UseLabelPoints { get; set; }
+
+        public int LabelFieldIndex { get; set; }
+
+        public FeatureSource LabelPointFeatureClass { get; set; }
+
+        public bool LabelPointHasSelectedFeatures { get; set; }
 
         public bool Closed { get; set; }
 

@@ -194,7 +194,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                 toleranceConfig = new Distance()
                 {
                     Value = toleranceParameter.Value.Value,
-                    Unit = toleranceUnits != default ? toleranceParameter.Units().GetUnit() : null
+                    Units = toleranceUnits != default ? toleranceParameter.Units().GetUnit() : null
                 };
             }
             ToolStatistics.SetValue(this.GetDisplayName(), toleranceConfig.Value, 0d, StatisticsPropertyType.Tolerance);

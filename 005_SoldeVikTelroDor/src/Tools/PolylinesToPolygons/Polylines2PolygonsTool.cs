@@ -177,12 +177,12 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
                 OutputFeatureClassPath = path,
                 OutputFeatureClassName = name,
                 OutputToolName = originalToolName,
-                GroupBy = string.IsNullOrEmpty(groupByField) ? null : new List<string> { groupByField },
-                UseOrderBy = !string.IsNullOrEmpty(orderByField),
-                OrderBy = orderByField,
+                GroupFieldNames = string.IsNullOrEmpty(groupByField) ? null : new List<string> { groupByField },
+                UseOrderField = !string.IsNullOrEmpty(orderByField),
+                OrderFieldName = orderByField,
                 Tolerance = new Distance
                 {
-                    Unit = tolerance.Units != 0 ? tolerance.Units.ToLinearUnit() : null,
+                    Units = tolerance.Units != 0 ? tolerance.Units.ToLinearUnit() : null,
                     Value = tolerance.GetRawValue().GetValueOrDefault()
                 },
                 PolygonBuildingAlgorithm = pba.Value,
