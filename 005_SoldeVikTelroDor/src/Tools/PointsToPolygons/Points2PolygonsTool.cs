@@ -144,11 +144,11 @@ public sealed class Points2PolygonsTool : ToolBase
             OutputFeatureClassPath = outputFeatureClass,
             OutputWorkspacePath = outputWorkspace,
             OutputFeatureClassName = outputName,
-            GroupByFields = string.IsNullOrWhiteSpace(groupByFieldName)
+            GroupFieldNames = string.IsNullOrWhiteSpace(groupByFieldName)
                 ? null
                 : new List<string> { groupByFieldName },
-            UseOrderByField = !string.IsNullOrWhiteSpace(orderByFieldName),
-            OrderByFieldName = orderByFieldName,
+            UseOrderField = !string.IsNullOrWhiteSpace(orderByFieldName),
+            OrderFieldName = orderByFieldName,
             Tolerance = new Distance
             {
                 Units = tolerance.Units != default ? tolerance.Units.ToLinearUnit() : null,

@@ -172,12 +172,12 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
                 OutputWorkspace = outputWorkspace,
                 OutputFeatureDataset = outputFeatureDataset,
                 OutputName = out_featureclass,
-                GroupByFields = string.IsNullOrEmpty(groupBy) ? null : new List<string> { groupBy },
-                UseOrderBy = !string.IsNullOrEmpty(orderBy),
-                OrderByField = orderBy,
+                GroupFieldNames = string.IsNullOrEmpty(groupBy) ? null : new List<string> { groupBy },
+                UseOrderField = !string.IsNullOrEmpty(orderBy),
+                OrderFieldName = orderBy,
                 Tolerance = new Distance
                 {
-                    Unit = toleranceParameter.Units == default ? null : toleranceParameter.Units.ToLinearUnit(),
+                    Units = toleranceParameter.Units == default ? null : toleranceParameter.Units.ToLinearUnit(),
                     Value = (toleranceValue = toleranceParameter.Value).GetValueOrDefault()
                 }
             };
@@ -197,7 +197,7 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
                 HasZ = hasZ
             };
 
-            var task = args.Run(trackCancel);
+            var task = args.ExecuteAsync(trackCancel);
 
             await task;
         }
