@@ -35,7 +35,7 @@ namespace SoldeVik.TelroDor.Internal {
             var featureClass = TargetFeatureClass;
             var grouping = CreateGroupingOptions(true);
 
-            var cursor = new PolygonCentroidCursor(source, Source.LogChanges, featureClass, grouping, Source.WeightFieldName, Source.Location);
+            var cursor = new PolygonCentroidCursor(source, Source.LogChanges, featureClass, grouping, Source.WeightFieldName, Source.PointLocation);
             cursor.HasZ = source.HasZ;
             cursor.IncludeAllParts = source.HasM;
 

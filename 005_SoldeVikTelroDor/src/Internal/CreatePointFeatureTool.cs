@@ -17,10 +17,10 @@ namespace SoldeVik.TelroDor.Internal
             var feature = new SampledPointCursor(this.Source.Geometry, this.Source.SpatialReference, null);
             feature.TargetFeatureClass = this.TargetFeatureClass;
             feature.ObjectIds = this.ObjectIds;
-            feature.PointType = this.Source.PointType;
+            feature.Category = this.Source.PointType;
             feature.Direction = this.Source.Direction;
-            feature.Count = this.Source.Count;
-            feature.Size = this.Source.Size;
+            feature.PointCount = this.Source.Count;
+            feature.Spacing = this.Source.Size;
 
             var editOp = this.CreateEditOperation("Get xy");
             editOp.Callback(context =>

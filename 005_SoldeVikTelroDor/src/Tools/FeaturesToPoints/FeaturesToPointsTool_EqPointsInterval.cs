@@ -148,9 +148,9 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             pointCreationOptions.OutputWorkspaceName = outputWorkspacePath;
             pointCreationOptions.AddInputIdField = addInputIdField;
             pointCreationOptions.IdFieldName = idFieldName;
-            pointCreationOptions.PointCategory = pointCategory;
-            pointCreationOptions.Interval = interval;
-            pointCreationOptions.PointDirection = pointDirection;
+            pointCreationOptions.PointType = pointCategory;
+            pointCreationOptions.Size = interval;
+            pointCreationOptions.Direction = pointDirection;
 
             // execute tool
             await new CreatePointFeatureTool(pointCreationOptions).ExecuteAsync(trackCancel);

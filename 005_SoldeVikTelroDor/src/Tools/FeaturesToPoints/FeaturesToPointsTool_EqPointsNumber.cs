@@ -166,9 +166,9 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                 OutputWorkspace = workspace,
                 AddIdField = addIdField,
                 IdFieldName = idFieldName,
-                PointCategory = PointCategory.EQUIDISTANT_NUMBER,
-                PointsNumber = Convert.ToInt32(distance),
-                PointDirection = PointDirection.START_TO_END,
+                PointType = PointCategory.EQUIDISTANT_NUMBER,
+                Count = Convert.ToInt32(distance),
+                Direction = PointDirection.START_TO_END,
             };
 
             await new CreatePointFeatureTool(pointCreationOptions).ExecuteAsync(trackCancel);

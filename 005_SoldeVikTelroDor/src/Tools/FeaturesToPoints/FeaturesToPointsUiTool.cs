@@ -262,9 +262,9 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                 AddIdField               = hasIdField,
                 IdFieldName              = idFieldName,
                 PointType                = pointType,
-                Interval                 = radius,
-                PointsNumber             = Convert.ToInt32(pointCount),
-                PointDirection           = pointDirection
+                Size                     = radius,
+                Count                    = Convert.ToInt32(pointCount),
+                Direction                = pointDirection
             };
 
             bool? hasM = null;

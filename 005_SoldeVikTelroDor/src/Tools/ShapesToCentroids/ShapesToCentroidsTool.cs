@@ -68,9 +68,9 @@ public sealed class ShapesToCentroidsTool : ToolBase
 		centroidOptions.InputOIDName = inputOIDName;
 		centroidOptions.OutputShapeName = outputShapeName;
 		centroidOptions.OutputFeatureClass = outputFeatureClass;
-		centroidOptions.GroupFieldName = groupBy;
-		centroidOptions.WeightFieldNameName = weightByField;
-		centroidOptions.CentroidLocation = centroidLocation;
+		centroidOptions.GroupFieldNames = groupBy;
+		centroidOptions.WeightFieldName = weightByField;
+		centroidOptions.PointLocation = centroidLocation;
 		CentroidOperation executor = new CentroidOperation(centroidOptions);
 
 		await SingletonHolder3035.Run(() =>
