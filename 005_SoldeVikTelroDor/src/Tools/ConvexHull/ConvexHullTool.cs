@@ -48,6 +48,34 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
         {
         }
 
+        public override IParameterCollection ConstructParameters()
+        {
+            var inFeaturesParameter = new SourceItemList(Name, ParameterNames.InputFeatures,
+                new DatasetOptions
+                {
+                    DatasetType = XtDatasetType.FeatureClass,
+                    GeometryTypes = new[] { Objects.Geometry.GeometryType.Point, Objects.Geometry.GeometryType.Multipoint, Objects.Geometry.GeometryType.Polyline, Objects.Geometry.GeometryType.Polygon }
+                },
+                ParameterType.Required, false);
+
+            var outputFCParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
+            outputFCParameter.GeometryType = Objects.Geometry.GeometryType.Polygon;
+            inFeaturesParameter.LinkTo(outputFCParameter);
+            outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
+
+            var groupByParameter = new FieldListParameter(Name, ParameterNames.GroupByFields, ParameterType.Optional);
+            inFeaturesParameter.LinkTo(groupByParameter);
+
+            var bufferParameter = new LinearUnitParameter(Name, ParameterNames.Buffer, ParameterType.Optional, ParameterDirection.Input)
+            {
+                MinValue = 0
+            };
+            inFeaturesParameter.LinkTo(bufferParameter);
+            bufferParameter.OnValueSet(UpdateUnits);
+
+            return new NamedItemCollection { inFeaturesParameter, outputFCParameter, groupByParameter, bufferParameter };
+        }
+
         #region Validation
 
         protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
@@ -103,15 +131,14 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             Context.SetValue(StatisticsPropertyType.BufferUnits, buffer.GetUnits());
 
             var convexHullOptions = new BufferOptions();
-            convexHullOptions.InputDataset = dataSource.GetDataset();
+            convexHullOptions.FeatureSource = dataSource.GetFeatureSource();
             convexHullOptions.UseSelection = useSelection;
-            convexHullOptions.WorkspaceFactoryProgID = workspaceFactoryProgID;
             convexHullOptions.WorkspacePath = workspacePath;
-            convexHullOptions.OutputName = outFeaturesName;
-            convexHullOptions.GroupByFields = strs;
-            convexHullOptions.BufferDistance = FormatLinearUnit(bufferValue, bufferUnits, sr);
+            convexHullOptions.Name = outFeaturesName;
+            convexHullOptions.GroupFieldNames = strs;
+            convexHullOptions.Distance = FormatLinearUnit(bufferValue, bufferUnits, sr);
 
-            await convexHullOptions.CreateProcess().ExecuteAsync(trackCancel);
+            await new GeometryEditTask(convexHullOptions).ExecuteAsync(trackCancel);
         }
 
         private Task UpdateOutputFeatureClass()

@@ -216,17 +216,17 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
             {
                 FeatureSource = featureSource,
                 UseSelection = useSelection,
-                OutputWorkspacePath = outputWorkspacePath,
-                OutputDatasetName = outputDatasetName,
-                OutputFeatureDatasetName = outputFeatureDatasetName,
+                WorkspacePath = outputWorkspacePath,
+                Name = outputDatasetName,
+                FeatureDatasetName = outputFeatureDatasetName,
                 WeightFieldName = weightFieldName,
                 Extent = extent,
-                ExpandExtent = this.ExpandExtent,
-                DensifyDistance = densifyValue.GetValueOrDefault(0d),
-                AddInputIdField = addInputIdField,
-                IdFieldName = idFieldName
+                FilterEnabled = this.ExpandExtent,
+                Weight = densifyValue.GetValueOrDefault(0d),
+                AddSourceIdField = addInputIdField,
+                SourceIdFieldName = idFieldName
             };
-            await settings.CreateBuilder().BuildAsync(trackCancel);
+            await new SpatialFeatureExporter(settings).ExecuteAsync(trackCancel);
         }
 
         public override void SaveParametersState()
