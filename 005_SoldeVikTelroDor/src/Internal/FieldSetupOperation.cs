@@ -27,7 +27,7 @@ namespace SoldeVik.TelroDor.Internal
     protected override async Task PrepareAsync(ICancelTracker cancelTracker)
     {
       FeatureClass targetFeatureClass = this.GetTargetFeatureClass();
-      ExportOptions options = this.source.ExportOptions;
+      ExportOptions options = this.source.Options;
 
       if (options.AddDistanceField)
       {
@@ -36,7 +36,7 @@ namespace SoldeVik.TelroDor.Internal
 
       if (options.AddSourceIdField)
       {
-        FieldType idFieldType = this.source.Sources
+        FieldType idFieldType = this.source.CandidateSources
           .Select(s => s.ObjectIdFieldType)
           .Any(t => t == FieldType.BigInteger) ? FieldType.BigInteger : FieldType.Integer;
         this._fieldMap.SourceIdField = await this.AddField(targetFeatureClass, options.SourceIdFieldName, idFieldType, 9, 0, 255);
@@ -75,7 +75,7 @@ namespace SoldeVik.TelroDor.Internal
 
     protected override async Task FinalizeAsync(ICancelTracker cancelTracker)
     {
-      SelectionLayer layer = new SelectionLayer(this.source.SelectionSource, this.source.Sources, this._fieldMap, this.source.ExportOptions);
+      SelectionLayer layer = new SelectionLayer(this.source.InputSource, this.source.CandidateSources, this._fieldMap, this.source.Options);
       FeatureClass targetFeatureClass = this.GetTargetFeatureClass();
 
       EditOperation op = this.CreateEditOperation("Import From File Geodatabase");

@@ -3,9 +3,9 @@ using ArcGIS.Core.Data;
 
 namespace SoldeVik.TelroDor.Internal
 {
-    internal sealed class FilteredRowWriter : CursorBase<FilteredTableQuery>
+    internal sealed class FilteredRowWriter : CursorQueryBase<FilteredTableQuery>
     {
-        public FilteredRowWriter(DataSource dataSource, bool recycling, QueryFilter filter) : base(dataSource, recycling, filter)
+        public FilteredRowWriter(DataSource dataSource, bool recycling, QueryFilter filter) : base(dataSource, recycling, false, filter)
         {
         }
 

@@ -51,10 +51,10 @@ namespace SoldeVik.TelroDor.Internal
 
         private void WriteFeatures(ICancelTracker progress)
         {
-            var cursorSource = new AlignmentCursorSource(_parent.Alignment, _parent.Reference);
+            var cursorSource = new AlignmentCursorSource(_parent.InputSource, _parent.UseInputLayerSelection);
             cursorSource.Table = _inputTable;
             cursorSource.FieldIndexes = _fieldIndexes;
-            cursorSource.Sources = _parent.Sources;
+            cursorSource.Sources = _parent.CandidateSources;
             cursorSource.Options = _parent.Options;
 
             cursorSource.Run(progress, null);
@@ -64,7 +64,7 @@ namespace SoldeVik.TelroDor.Internal
         private async Task CreateOutputTableAsync(ICancelTracker progress)
         {
             string workspace = _parent.OutputWorkspace;
-            string name = _parent.OutputName;
+            string name = _parent.OutputTableName;
             string path = Path.Combine(workspace, name);
 
             // An existing output is only replaced when overwriting is allowed
@@ -103,14 +103,14 @@ namespace SoldeVik.TelroDor.Internal
 
             if (_options.AddSourceId)
             {
-                var inputFields = _parent.Sources.Select(FieldTypeSets.ToFieldType);
+                var inputFields = _parent.CandidateSources.Select(FieldTypeSets.ToFieldType);
                 FieldType idFieldType = inputFields.Any(a => a == FieldType.BigInteger) ? FieldType.BigInteger : FieldType.Integer;
                 additionalFields.Add(new GeoprocessingHelpers.FieldDefinition(_options.SourceIdFieldName, idFieldType, null));
             }
 
             if (_options.AddAlignmentId)
             {
-                FieldType alignmentIdFieldType = _parent.Alignment.IdFieldType;
+                FieldType alignmentIdFieldType = _parent.InputSource.IdFieldType;
                 additionalFields.Add(new GeoprocessingHelpers.FieldDefinition(_options.AlignmentIdFieldName, alignmentIdFieldType, null));
             }
 

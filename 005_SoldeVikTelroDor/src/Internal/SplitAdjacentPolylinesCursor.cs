@@ -61,7 +61,7 @@ namespace SoldeVik.TelroDor.Internal
       base.ExecuteOperation(tracker);
     }
 
-    protected override LayerProcessorBase.RowProcessor CreateSplitCursor(
+    protected override LayerProcessorBase.RowProcessor CreateItem(
       ArcGIS.Core.Data.RowCursor cursor)
     {
       SplitAdjacentPolylinesMethod adjacentPolylinesMethod = this.Method;

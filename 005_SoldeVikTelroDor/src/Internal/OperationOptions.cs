@@ -1,0 +1,18 @@
+namespace SoldeVik.TelroDor.Internal;
+
+/// <summary>
+/// What Near (update the input table) hands to its worker: the input features, the candidate (near) features,
+/// whether each uses its selection, and the near fields to write.
+/// </summary>
+internal sealed class OperationOptions : SelectionSourceBase
+{
+    public FeatureSource InputSource { get; set; }
+
+    public bool UseInputSelection { get; set; }
+
+    public FeatureSource[] CandidateSources { get; set; }
+
+    public bool UseCandidateSelection { get; set; }
+
+    public ExportOptions Options { get; set; }
+}
