@@ -21,6 +21,8 @@ namespace SoldeVik.TelroDor.Internal
 
         public IReadOnlyList<KmlFeature> Children => _features;
 
+        IReadOnlyList<KmlFeature> IKmlContainer.Placemarks2 => Children;
+
         public void AddPlacemark(KmlFeature placemark)
         {
             if (placemark == null)

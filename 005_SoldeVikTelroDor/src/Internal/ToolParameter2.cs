@@ -42,6 +42,8 @@ namespace SoldeVik.TelroDor.Internal
 
         public event ParameterChangedHandler HostChanged;
 
+        public event ParameterChangedHandler ParameterDisplayChanged;
+
         public event ParameterValidatedHandler Validated;
 
         public Func<Task> ExecuteCallback
@@ -79,8 +81,8 @@ namespace SoldeVik.TelroDor.Internal
             Description = GetResourceText(toolName, name, StringResourceDecoder.Decrypt("", 61896));
             Tooltip = GetResourceText(toolName, name, StringResourceDecoder.Decrypt("", 58113));
             Label = GetResourceText(toolName, name, StringResourceDecoder.Decrypt("", 60572));
-            Kind2 = type;
-            Direction2 = direction;
+            Kind = type;
+            Direction = direction;
             Hint = toolName;
         }
 
@@ -158,7 +160,7 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
         
-        public ParameterDirection Direction2
+        public ParameterDirection Direction
         {
             get
             {
@@ -170,7 +172,7 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
-        public ParameterType Kind2
+        public ParameterType Kind
         {
             get
             {
@@ -181,6 +183,18 @@ namespace SoldeVik.TelroDor.Internal
                 _type = value;
             }
         }
+
+        public bool IsRequired
+        {
+            get => Kind == ParameterType.Required;
+            set => Kind = value ? ParameterType.Required : ParameterType.Optional;
+        }
+
+        public bool IsInputOnly => Direction == ParameterDirection.Input;
+
+        public bool IsChanged { get; set; }
+
+        public string Category => Hint;
 
         public virtual string DisplayValue
         {
@@ -198,7 +212,7 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
-        public bool IsVisible2
+        public bool IsVisible
         {
             get
             {
@@ -257,7 +271,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             set {
                 valueAsText = value;
-                IsVisible2 = true;
+                IsVisible = true;
                 IsEditable = false;
                 OnPropertyChanged(PropertyNames2.Parameter.ValueAsText);
                 OnPropertyChanged(PropertyNames2.Parameter.DisplayValue);
@@ -274,7 +288,7 @@ namespace SoldeVik.TelroDor.Internal
         }
 
 
-        public void RegisterForUpdate(IParameter param)
+        public void AddHostParameter(IParameter param)
         {
             hostParameters.Add(param);
             param.ValueChanged += OnHostParameterChanged;

@@ -1,9 +1,6 @@
 namespace SoldeVik.TelroDor.Tools.Properties {
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    internal sealed class Resources {
+    internal sealed partial class Resources {
         
-        private static global::System.Globalization.CultureInfo resourceCulture;
         
         public static string LocalizedText019 {
             get {

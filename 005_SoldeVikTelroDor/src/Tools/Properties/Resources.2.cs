@@ -15,11 +15,8 @@ namespace SoldeVik.TelroDor.Tools.Properties;
 // class via a tool like ResGen or Visual Studio.
 // To add or remove a member, edit your .ResX file then rerun ResGen
 // with the /str option, or rebuild your VS project.
-[GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
-[DebuggerNonUserCode]
-internal sealed class Resources
+internal sealed partial class Resources
 {
-	private static CultureInfo resourceCulture;
 
 	public static string LocalizedText60918 => SingletonHolder3635.GetString(ResourceManagerProvider3.GetResourceManager(), StringResourceDecoder.Decrypt("", 60918), resourceCulture);
 

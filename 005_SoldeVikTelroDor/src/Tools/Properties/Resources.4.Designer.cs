@@ -6,12 +6,9 @@ namespace SoldeVik.TelroDor.Tools.Properties {
     // class via a tool like ResGen or Visual Studio.
     // To add or remove a member, edit your .ResX file then rerun ResGen
     // with the /str option, or rebuild your VS project.
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    internal sealed class Resources {
+    internal sealed partial class Resources {
         
     #pragma warning disable CS0436
-        private static global::System.Globalization.CultureInfo resourceCulture;
     #pragma warning restore CS0436
         
         public static string ResourceString01 {

@@ -1,10 +1,7 @@
 namespace SoldeVik.TelroDor.Tools.Properties;
 
-[System.CodeDom.Compiler.GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
-[System.Diagnostics.DebuggerNonUserCode]
-internal sealed class Resources
+internal sealed partial class Resources
 {
-    private static System.Globalization.CultureInfo resourceCulture;
     public static string LocalizedText012 => SoldeVik.TelroDor.Internal.SingletonHolder3635.GetString(SoldeVik.TelroDor.Internal.ResourceManagerProvider3.drbq(), SoldeVik.TelroDor.Internal.StringResourceDecoder.Decrypt("", 60285), resourceCulture);
     public static string LocalizedText022 => SoldeVik.TelroDor.Internal.SingletonHolder3635.GetString(SoldeVik.TelroDor.Internal.ResourceManagerProvider3.drbq(), SoldeVik.TelroDor.Internal.StringResourceDecoder.Decrypt("", 57430), resourceCulture);
     public static string LocalizedText032 => SoldeVik.TelroDor.Internal.SingletonHolder3635.GetString(SoldeVik.TelroDor.Internal.ResourceManagerProvider3.drbq(), SoldeVik.TelroDor.Internal.StringResourceDecoder.Decrypt("", 58216), resourceCulture);
