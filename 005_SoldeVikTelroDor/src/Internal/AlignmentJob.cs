@@ -3,7 +3,6 @@ using System.Collections;
 using ArcGIS.Desktop.Extensions;
 using System.Collections.Generic;
 
-using static SoldeVik.TelroDor.Tools.AlignPolygons.AlignPolygonsTool;
 
 namespace SoldeVik.TelroDor.Internal;
 
@@ -19,7 +18,7 @@ internal sealed class AlignmentJob : GeometryStreamReader
 
     bool _disposed = false;
 
-    public AlignmentJob(ProgressCallbackOptional baseObj) : base(ValueKindCode.Polylines, FieldTypeCode.PolygonAlignment, baseObj)
+    public AlignmentJob(ProgressCallbackOptional baseObj) : base((ValueKindCode)1, (FieldTypeCode)4, baseObj)
     {
     }
 
@@ -67,14 +66,14 @@ internal sealed class AlignmentJob : GeometryStreamReader
         binWriter.Write(0L);
         if (_rectangle is not null)
         {
-            binWriter.Write(_rectangle);
+            binWriter.WriteShape(_rectangle);
         }
 
-        var fromNativeCode = Execute(mstrAttributeValue.ToArray());
+        var fromNativeCode = ReadGeometry(mstrAttributeValue.ToArray());
 
         if (fromNativeCode < 0)
         {
-            throw new NativeOperationException(fromNativeCode);
+            throw new EngineException(fromNativeCode);
         }
     }
 
@@ -88,8 +87,8 @@ internal sealed class AlignmentJob : GeometryStreamReader
 
         using var bytesInMs = new MemoryStream();
         using var bw = new BinaryWriter(bytesInMs);
-        bw.Write(feature.ObjectId);
-        bw.WriteGeometry(feature.Geometry);
+        bw.Write(feature.Id);
+        bw.WritePolyline(feature.Geometry);
         return bytesInMs.ToArray();
     }
 
@@ -100,11 +99,11 @@ internal sealed class AlignmentJob : GeometryStreamReader
         GeometryRecord<Polyline2> feature;
         while ((feature = ReadResult()) != null)
         {
-            long oid = feature.ObjectId;
+            long oid = feature.Id;
             Polyline2 geometry = feature.Geometry;
             if (oid == mergedOID)
             {
-                foreach (var part in geometry.GetParts())
+                foreach (var part in geometry.Parts)
                 {
                     mergedPolygon.AddPart(part);
                 }
@@ -117,7 +116,7 @@ internal sealed class AlignmentJob : GeometryStreamReader
                 yield return record;
             }
 
-            mergedPolygon = new Polyline2(geometry.GetParts());
+            mergedPolygon = new Polyline2(geometry.Parts);
             mergedOID = oid;
         }
 
@@ -140,7 +139,7 @@ internal sealed class AlignmentJob : GeometryStreamReader
 
     public GeometryRecord<Polyline2> ReadResult()
     {
-        byte[] bytesResult = ReadNextBytes();
+        byte[] bytesResult = ReadAllBytes();
         if (bytesResult is null)
         {
             return null;
@@ -151,9 +150,9 @@ internal sealed class AlignmentJob : GeometryStreamReader
         long oid = brRead.ReadInt64();
         if (oid < 0)
         {
-            throw new NativeOperationException((int)oid);
+            throw new EngineException((int)oid);
         }
-        return new GeometryRecord<Polyline2>(brRead.ReadGeometry(), oid);
+        return new GeometryRecord<Polyline2>(brRead.ReadMultiPolygon(), oid);
     }
 
     public override void Dispose()

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using XTools;
 using global::SoldeVik.Algorithms.Core.Geometry;
 
 namespace SoldeVik.TelroDor.Internal
@@ -62,8 +61,8 @@ namespace SoldeVik.TelroDor.Internal
                 using (var writer = new BinaryWriter(stream))
                 {
                     long[] header = BuildHeader();
-                    writer.Write(header);
-                    return (this.Submit(stream.ToArray()) == (int)0);
+                    writer.WriteInt64Array(header);
+                    return (this.ReadGeometry(stream.ToArray()) == (int)0);
                 }
             }
         }
@@ -77,11 +76,11 @@ namespace SoldeVik.TelroDor.Internal
 
         public Polygon2 Deserialize()
         {
-            using (var stream = new MemoryStream(this.Retrieve()))
+            using (var stream = new MemoryStream(this.ReadAllBytes()))
             {
                 using (var reader = new BinaryReader(stream))
                 {
-                    return reader.ReadGeometryData().ToPolygon();
+                    return new Polygon2(reader.ReadRings());
                 }
             }
         }

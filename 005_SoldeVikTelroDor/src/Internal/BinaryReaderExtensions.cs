@@ -72,7 +72,7 @@ namespace SoldeVik.TelroDor.Internal
             for (var partIndex = 0; partIndex < counts.Length; partIndex++)
             {
                 var count = SingletonHolder3839.dkvb(counts[partIndex]);
-                var segments = new FeaturePart[count];
+                var segments = new Segment2[count];
                 var current = InstanceHolder0078.ffye(reader);
                 for (var index = 0; index < count; index++)
                 {
@@ -117,7 +117,7 @@ namespace SoldeVik.TelroDor.Internal
             return values;
         }
 
-        private static MapPoint2[] ReadPoints(this BinaryReader reader, int count)
+        internal static MapPoint2[] ReadPoints(this BinaryReader reader, int count)
         {
             EnsureAvailable(reader, count);
             var points = new MapPoint2[count];

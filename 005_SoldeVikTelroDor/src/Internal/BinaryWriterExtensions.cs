@@ -24,8 +24,8 @@ internal static class BinaryWriterExtensions {
         if (writer == null) throw new ArgumentNullException(nameof(writer));
         if (multipoint == null) throw new ArgumentNullException(nameof(multipoint));
 
-        writer.WriteInt32(multipoint.PointCount);
-        var pyroGeometries = multipoint.Copy2DPyroGeometries();
+        writer.Write((long)multipoint.PointCount);
+        var pyroGeometries = multipoint.Points;
         foreach (var pyroGeometry in pyroGeometries) {
             writer.WritePyroGeometry(pyroGeometry);
         }
@@ -35,13 +35,13 @@ internal static class BinaryWriterExtensions {
         if (writer == null) throw new ArgumentNullException(nameof(writer));
         if (polygon == null) throw new ArgumentNullException(nameof(polygon));
 
-        writer.WriteInt32(polygon.PartCount);
+        writer.Write((long)polygon.PartCount);
         foreach (var pointList in polygon.Parts) {
-            int listLen = pointList.Length + 1;
+            long listLen = pointList.Length + 1;
 
             writer.Write(listLen);
         }
-        var pyroGeometries = polygon.Copy2DPyroGeometries();
+        var pyroGeometries = polygon.Points;
         foreach (var pyroGeometry in pyroGeometries) {
             writer.WritePyroGeometry(pyroGeometry);
         }
@@ -51,16 +51,16 @@ internal static class BinaryWriterExtensions {
         if (writer == null) throw new ArgumentNullException(nameof(writer));
         if (polyline == null) throw new ArgumentNullException(nameof(polyline));
 
-        writer.WriteInt32(polyline.PartCount);
+        writer.Write((long)polyline.PartCount);
         foreach (var pointList in polyline.Parts) {
-            int listLen = pointList.Length + 1;
-            if (pointList.GetOrientation() == GeometryExtensions4.RingOrientation.CounterClockwise) {
+            long listLen = pointList.Length + 1;
+            if (pointList.GetRingOrientation() == GeometryExtensions4.RingOrientation.CounterClockwise) {
                 listLen = -listLen;
             }
 
             writer.Write(listLen);
         }
-        var pyroGeometries = polyline.Copy2DPyroGeometries();
+        var pyroGeometries = polyline.Points;
         foreach (var pyroGeometry in pyroGeometries) {
             writer.WritePyroGeometry(pyroGeometry);
         }
@@ -76,7 +76,7 @@ internal static class BinaryWriterExtensions {
         writer.Write(envelope.YMax);
     }
 
-    public static void WriteRing(this BinaryWriter writer, FeaturePart segment) {
+    public static void WriteRing(this BinaryWriter writer, Segment2 segment) {
         if (writer == null) throw new ArgumentNullException(nameof(writer));
         if (segment == null) throw new ArgumentNullException(nameof(segment));
 
@@ -88,8 +88,8 @@ internal static class BinaryWriterExtensions {
         if (writer == null) throw new ArgumentNullException(nameof(writer));
         if (value == null) throw new ArgumentNullException(nameof(value));
 
-        writer.WriteInt32(value.PointCount);
-        var pyroGeometries = value.Copy2DPyroGeometries();
+        writer.Write((long)value.PointCount);
+        var pyroGeometries = value.Points;
         foreach (var pyroGeometry in pyroGeometries) {
             writer.WritePyroGeometry(pyroGeometry);
         }

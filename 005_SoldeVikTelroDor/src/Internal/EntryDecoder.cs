@@ -13,7 +13,7 @@ internal sealed class EntryDecoder
 
     public List<IBinarySerializable> ReadEntries(BinaryWriter bw, Type t, NativeContext.FilterCallback op)
     {
-        byte[] data = SingletonHolder4084.ffqc(this.context, StaticInstanceHolder082.cqby((MemoryStream)SingletonHolder4074.ffqa(bw)), FieldTypeCode.ffti, op);
+        byte[] data = SingletonHolder4084.ffqc(this.context, StaticInstanceHolder082.cqby((MemoryStream)SingletonHolder4074.ffqa(bw)), (FieldTypeCode)5, op);
         if (data == null)
         {
             return null;

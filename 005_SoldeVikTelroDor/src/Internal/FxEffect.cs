@@ -153,7 +153,7 @@ internal sealed class NativeGeometryWriter : IDisposable
     using (var stream = new MemoryStream())
     using (var writer = new BinaryWriter(stream))
     {
-      GeometryStreamReader.WritePoint(writer, rec);
+      writer.WritePart(rec);
       _data = stream.ToArray();
     }
 
@@ -238,7 +238,7 @@ internal sealed class DefaultSpatialContext : SpatialContext
   public DefaultSpatialContext()
   {
     nativeContext = new NativeContext(0);
-    contextKind = FieldTypeCode.Default;
+    contextKind = (FieldTypeCode)2;
   }
 }
 
@@ -253,7 +253,7 @@ internal class SpatialContext : IDisposable
   public SpatialContext()
   {
     nativeContext = new NativeContext(6);
-    contextKind = FieldTypeCode.Context;
+    contextKind = (FieldTypeCode)10;
   }
 
   public void RegisterGeometryCallback(NativeContext.GeometryProvider provider)
@@ -294,7 +294,7 @@ internal class SpatialContext : IDisposable
 
     for (var k = 0; k < count; k++)
     {
-      result.Read(reader, sizes[k]);
+      result.ReadContent(reader, sizes[k]);
     }
 
     return result;

@@ -59,14 +59,14 @@ static internal class GeometryConversions
     /// </summary>
     /// <param name="polyline">A polyline instance.</param>
     /// <returns>A XTools polyline instance.</returns>
-    public static Polyline2 ToPolylineData2D(this Polyline polyline)
+    public static Polygon2 ToPolylineData2D(this Polyline polyline)
     {
-        Polyline2 result = new();
+        Polygon2 result = new();
 
         foreach (var part in polyline.Parts)
         {
             var segments = part.ToSegments2D();
-            result.Add(segments);
+            result.AddPart(segments);
         }
 
         return result;
@@ -79,14 +79,14 @@ static internal class GeometryConversions
     /// </summary>
     /// <param name="polygon">A polygon instance.</param>
     /// <returns>A XTools polygon instance.</returns>
-    public static Polygon2 ToPolygonData2D(this Polygon polygon)
+    public static Polyline2 ToPolygonData2D(this Polygon polygon)
     {
-        Polygon2 result = new();
+        Polyline2 result = new();
 
         foreach (var part in polygon.Parts)
         {
             var segments = part.ToSegments2D();
-            result.Add(segments);
+            result.AddPart(segments);
         }
 
         return result;
@@ -119,8 +119,8 @@ static internal class GeometryConversions
     {
         LineData result = new()
         {
-            P1 = lineSegment.StartPoint.ToPoint2D(),
-            P2 = lineSegment.EndPoint.ToPoint2D()
+            StartPoint = lineSegment.StartPoint.ToPoint2D(),
+            EndPoint = lineSegment.EndPoint.ToPoint2D()
         };
 
         return result;
@@ -130,8 +130,8 @@ static internal class GeometryConversions
     {
         BezierData result = new()
         {
-            P1 = cubicBezierSegment.StartPoint.ToPoint2D(),
-            P2 = cubicBezierSegment.EndPoint.ToPoint2D(),
+            StartPoint = cubicBezierSegment.StartPoint.ToPoint2D(),
+            EndPoint = cubicBezierSegment.EndPoint.ToPoint2D(),
             PB1 = cubicBezierSegment.ControlPoint1.CoordinateToPoint2D(),
             PB2 = cubicBezierSegment.ControlPoint2.CoordinateToPoint2D()
         };
@@ -164,8 +164,8 @@ static internal class GeometryConversions
     public static Envelope3 ToEnvelopeData2D(this Envelope envelope)
     {
         return new Envelope3(
-            envelope.XMax, envelope.YMax,
-            envelope.XMin, envelope.YMin);
+            envelope.XMin, envelope.XMax,
+            envelope.YMin, envelope.YMax);
     }
 
     /// <summary>
@@ -193,7 +193,7 @@ static internal class GeometryConversions
     /// </summary>
     /// <param name="polyline">A polyline instance.</param>
     /// <returns>An ArcGIS Pro polyline instance.</returns>
-    public static Polyline ToPolyline(this Polyline2 polyline)
+    public static Polyline ToPolyline(this Polygon2 polyline)
     {
         PolylineBuilderEx result = new((SpatialReference)null);
 
@@ -211,7 +211,7 @@ static internal class GeometryConversions
     /// </summary>
     /// <param name="polygon">A polygon instance.</param>
     /// <returns>An ArcGIS Pro polygon instance.</returns>
-    public static Polygon ToPolygon(this Polygon2 polygon)
+    public static Polygon ToPolygon(this Polyline2 polygon)
     {
         PolygonBuilderEx result = new((SpatialReference)null);
 
@@ -237,18 +237,18 @@ static internal class GeometryConversions
 
     static LineSegment ToLineSegment(this LineData line)
     {
-        var p1 = line.P1.ToCoordinate2D();
-        var p2 = line.P2.ToCoordinate2D();
+        var p1 = line.StartPoint.ToCoordinate2D();
+        var p2 = line.EndPoint.ToCoordinate2D();
         var result = LineBuilderEx.CreateLineSegment(p1, p2, null);
         return result;
     }
 
     static CubicBezierSegment ToCubicBezierSegment(this BezierData bezierCurve)
     {
-        var p1 = bezierCurve.P1.ToMapPoint();
+        var p1 = bezierCurve.StartPoint.ToMapPoint();
         var leftDirection = bezierCurve.PB1.ToCoordinate2D();
         var rightDirection = bezierCurve.PB2.ToCoordinate2D();
-        var p2 = bezierCurve.P2.ToMapPoint();
+        var p2 = bezierCurve.EndPoint.ToMapPoint();
         var result = CubicBezierBuilderEx.CreateCubicBezierSegment(p1, leftDirection, rightDirection, p2, null);
         return result;
     }
@@ -263,7 +263,7 @@ static internal class GeometryConversions
             return EllipticArcBuilderEx.CreateCircle(center, arc.Radius, orientation, null);
         }
 
-        return EllipticArcBuilderEx.CreateCircularArc(arc.P1.ToMapPoint(), arc.P2.ToMapPoint(), center, orientation, null);
+        return EllipticArcBuilderEx.CreateCircularArc(arc.StartPoint.ToMapPoint(), arc.EndPoint.ToMapPoint(), center, orientation, null);
     }
 
     /// <summary>
@@ -325,14 +325,14 @@ static internal class GeometryConversions
     /// </summary>
     /// <param name="polyline">A polyline instance.</param>
     /// <returns>A XTools polyline instance.</returns>
-    public static Polyline2 ToPolylineData3D(this Polyline polyline)
+    public static Polygon2 ToPolylineData3D(this Polyline polyline)
     {
-        Polyline2 result = new();
+        Polygon2 result = new();
 
         foreach (var part in polyline.Parts)
         {
             var segments = part.ToSegments3D();
-            result.Add(segments);
+            result.AddPart(segments);
         }
 
         return result;
@@ -343,14 +343,14 @@ static internal class GeometryConversions
     /// </summary>
     /// <param name="polygon">A polygon instance.</param>
     /// <returns>A XTools polygon instance.</returns>
-    public static Polygon2 ToPolygonData3D(this Polygon polygon)
+    public static Polyline2 ToPolygonData3D(this Polygon polygon)
     {
-        Polygon2 result = new();
+        Polyline2 result = new();
 
         foreach (var part in polygon.Parts)
         {
             var segments = part.ToSegments3D();
-            result.Add(segments);
+            result.AddPart(segments);
         }
 
         return result;
@@ -377,8 +377,8 @@ static internal class GeometryConversions
     {
         LineData result = new()
         {
-            P1 = lineSegment.StartPoint.ToPoint3D(),
-            P2 = lineSegment.EndPoint.ToPoint3D()
+            StartPoint = lineSegment.StartPoint.ToPoint3D(),
+            EndPoint = lineSegment.EndPoint.ToPoint3D()
         };
 
         return result;
@@ -388,8 +388,8 @@ static internal class GeometryConversions
     {
         BezierData result = new()
         {
-            P1 = cubicBezierSegment.StartPoint.ToPoint3D(),
-            P2 = cubicBezierSegment.EndPoint.ToPoint3D(),
+            StartPoint = cubicBezierSegment.StartPoint.ToPoint3D(),
+            EndPoint = cubicBezierSegment.EndPoint.ToPoint3D(),
             PB1 = cubicBezierSegment.ControlPoint1.CoordinateToPoint2D(),
             PB2 = cubicBezierSegment.ControlPoint2.CoordinateToPoint2D()
         };
@@ -422,8 +422,8 @@ static internal class GeometryConversions
     public static Envelope3 ToEnvelopeData3D(this Envelope envelope)
     {
         return new Envelope3(
-            envelope.XMax, envelope.YMax,
-            envelope.XMin, envelope.YMin);
+            envelope.XMin, envelope.XMax,
+            envelope.YMin, envelope.YMax);
     }
 
     /// <summary>
@@ -445,13 +445,13 @@ static internal class GeometryConversions
     {
         return geometryType switch
         {
-            GeometryType.Unknown => GeometryKind.Unknown,
+            GeometryType.Unknown => GeometryKind.Null,
             GeometryType.Point => GeometryKind.Point,
             GeometryType.Envelope => GeometryKind.Envelope,
             GeometryType.Multipoint => GeometryKind.Multipoint,
             GeometryType.Polyline => GeometryKind.Polyline,
             GeometryType.Polygon => GeometryKind.Polygon,
-            GeometryType.Multipatch => GeometryKind.Multipatch,
+            GeometryType.Multipatch => GeometryKind.MultiPatch,
             GeometryType.GeometryBag => GeometryKind.GeometryBag,
             _ => throw new ArgumentOutOfRangeException(nameof(geometryType))
         };

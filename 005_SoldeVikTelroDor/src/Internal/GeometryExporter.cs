@@ -48,10 +48,10 @@ namespace SoldeVik.TelroDor.Internal
             args[0] = HeaderVersion;
             args[1] = BitConverter.DoubleToInt64Bits(tolerance);
             args[2] = 24;
-            args[3] = BitConverter.DoubleToInt64Bits(extent.MinX);
-            args[4] = BitConverter.DoubleToInt64Bits(extent.MinY);
-            args[5] = BitConverter.DoubleToInt64Bits(extent.MaxX);
-            args[6] = BitConverter.DoubleToInt64Bits(extent.MaxY);
+            args[3] = BitConverter.DoubleToInt64Bits(extent.XMin);
+            args[4] = BitConverter.DoubleToInt64Bits(extent.YMin);
+            args[5] = BitConverter.DoubleToInt64Bits(extent.XMax);
+            args[6] = BitConverter.DoubleToInt64Bits(extent.YMax);
             args[7] = count;
 
             using (var memory = new MemoryStream())
@@ -63,7 +63,7 @@ namespace SoldeVik.TelroDor.Internal
 
                 return bridge_.RunNative
                         (memory.ToArray()
-                        , FieldTypeCode.GlobalId
+                        , FieldTypeCode.GlobalID
                         , new NativeContext.FilterCallback(OnProgress)
                         );
             }
@@ -84,7 +84,7 @@ namespace SoldeVik.TelroDor.Internal
             using (var memory = new MemoryStream())
             using (var writer = new BinaryWriter(memory))
             {
-                writer.WritePoint(current);
+                writer.WritePart(current);
 
                 byte[] data = memory.ToArray();
 

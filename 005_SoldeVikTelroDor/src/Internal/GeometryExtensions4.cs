@@ -9,10 +9,10 @@ internal static class GeometryExtensions4
   public static long ToShapeCode(this GeometryKind key) =>
     key switch
     {
-      GeometryKind.Circle => 1,
+      GeometryKind.Point => 1,
       GeometryKind.Polygon => 2,
-      GeometryKind.ComplexGon => 3,
-      GeometryKind.Unclassified => 4,
+      GeometryKind.Polyline => 3,
+      GeometryKind.MultiPatch => 4,
       _ => -1,
     };
 
@@ -71,14 +71,14 @@ internal static class GeometryExtensions4
   )
   {
     return point.IsPointInSegments(
-      polygon.Rings.SelectMany(ring => ring),
+      polygon.Parts.SelectMany(ring => ring),
       excludeBoundary
     );
   }
 
   private static bool IsPointInSegments(
     this MapPoint2 point,
-    IEnumerable<FeaturePart> segments,
+    IEnumerable<Segment2> segments,
     bool excludeBoundary = false
   )
   {
@@ -120,7 +120,7 @@ internal static class GeometryExtensions4
     if (feature == null)
       throw new ArgumentNullException(nameof(feature));
 
-    var rings = feature.Rings;
+    var rings = feature.Parts;
     double total = 0;
 
     foreach (var ring in rings)
@@ -135,7 +135,7 @@ internal static class GeometryExtensions4
   /// Compute the signed area of a ring given as a sequence of segments.
   /// </summary>
   /// <param name="ring"></param>
-  public static double GetRingArea(this FeaturePart[] ring)
+  public static double GetRingArea(this Segment2[] ring)
   {
     if (ring == null)
     {
@@ -156,7 +156,7 @@ internal static class GeometryExtensions4
     return -total;
   }
 
-  public static RingOrientation GetRingOrientation(this FeaturePart[] ring)
+  public static RingOrientation GetRingOrientation(this Segment2[] ring)
   {
     if (ring == null)
       throw new ArgumentNullException(nameof(ring));

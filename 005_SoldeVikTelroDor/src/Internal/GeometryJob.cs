@@ -19,7 +19,7 @@ internal sealed class GeometryJob : GeometryStreamReader
   private bool _disposed;
 
   public GeometryJob(ProgressCallbackOptional progress = null)
-    : base(ValueKindCode.Polygon, FieldTypeCode.Job, progress)
+    : base((ValueKindCode)5, (FieldTypeCode)9, progress)
   {
   }
 
@@ -39,13 +39,13 @@ internal sealed class GeometryJob : GeometryStreamReader
     using var stream = new MemoryStream();
     using var writer = new BinaryWriter(stream);
     var header = BuildHeader();
-    WriteHeader(writer, header);
-    return ProcessBuffer(stream.ToArray()) == 0;
+    writer.WriteInt64Array(header);
+    return ReadGeometry(stream.ToArray()) == 0;
   }
 
   public Polygon2 BuildGeometry()
   {
-    return GeometryExtensions4.ToPolygon(ReadPayload());
+    return Polygon2.FromBytes(ReadAllBytes());
   }
 
   public IEnumerable<Polygon2> GetResult()
@@ -97,7 +97,7 @@ internal sealed class GeometryJob : GeometryStreamReader
     var line = _lines.Current;
     using var stream = new MemoryStream();
     using var writer = new BinaryWriter(stream);
-    WritePolyline(writer, line);
+    writer.WritePolyline(line);
     return stream.ToArray();
   }
 

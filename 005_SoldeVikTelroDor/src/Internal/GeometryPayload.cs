@@ -9,7 +9,7 @@ internal sealed class GeometryPayload : IBinarySerializable, IBinaryFlagReader
 	[Serializable]
 	internal sealed class PartConverterCache
 	{
-		public static Func<FeaturePart[], Polyline2> PartConverter;
+		public static Func<Segment2[], Polyline2> PartConverter;
 
 		public static readonly PartConverterCache Instance = InstanceHolder0597.fgce();
 
@@ -62,7 +62,7 @@ internal sealed class GeometryPayload : IBinarySerializable, IBinaryFlagReader
 
 	public GeometryPayload(SoldeVik.Algorithms.Core.Geometry.Geometry geometry)
 	{
-		InstanceHolder0507.fgbm(this, geometry);
+		Geometry = geometry;
 	}
 
 	public GeometryPayload()
@@ -75,7 +75,7 @@ internal sealed class GeometryPayload : IBinarySerializable, IBinaryFlagReader
 		coordinateReader.reader = reader;
 		int pointCount = SingletonHolder3839.dkvb(count);
 		Polyline2 polyline = InstanceHolder0068.ffyc(Enumerable.ToArray(Enumerable.ToArray(Enumerable.Select<int, MapPoint2>(StaticInstanceHolder410.crbe(0, pointCount), coordinateReader.ReadCoordinate))));
-		InstanceHolder0507.fgbm(this, polyline);
+		Geometry = polyline;
 	}
 
 	public void Write(System.IO.BinaryWriter writer)
@@ -86,15 +86,15 @@ internal sealed class GeometryPayload : IBinarySerializable, IBinaryFlagReader
 		case GeometryKind.Point:
 		case GeometryKind.Multipoint:
 		case GeometryKind.Polygon:
-			InstanceHolder0537.fgbs(InstanceHolder0447.fgba(this), writer);
+			WriteVertices(InstanceHolder0447.fgba(this), writer);
 			break;
 		case GeometryKind.Polyline:
 		{
-			IReadOnlyList<FeaturePart[]> parts = SingletonHolder1114.fetg((Polyline2)InstanceHolder0447.fgba(this));
-			Func<FeaturePart[], Polyline2> converter = PartConverterCache.PartConverter;
+			IReadOnlyList<Segment2[]> parts = SingletonHolder1114.fetg((Polyline2)InstanceHolder0447.fgba(this));
+			Func<Segment2[], Polyline2> converter = PartConverterCache.PartConverter;
 			if (converter == null)
 			{
-				converter = (FeaturePart[] part) => SingletonHolder3684.ffna(part);
+				converter = (Segment2[] part) => SingletonHolder3684.ffna(part);
 				PartConverterCache.PartConverter = converter;
 			}
 			IEnumerator<Polyline2> enumerator = SingletonHolder2554.ffei(Enumerable.Select(parts, converter));
@@ -102,7 +102,7 @@ internal sealed class GeometryPayload : IBinarySerializable, IBinaryFlagReader
 			{
 				while (SingletonHolder0944.cnnb(enumerator))
 				{
-					InstanceHolder0537.fgbs(SingletonHolder2564.ffek(enumerator), writer);
+					WriteVertices(SingletonHolder2564.ffek(enumerator), writer);
 				}
 			}
 			finally
@@ -122,7 +122,7 @@ internal sealed class GeometryPayload : IBinarySerializable, IBinaryFlagReader
 		GeometryKind kind = InstanceHolder0527.fgbq(InstanceHolder0447.fgba(this));
 		if (kind == GeometryKind.Point || kind == GeometryKind.Multipoint || kind == GeometryKind.Polygon || kind == GeometryKind.Polyline)
 		{
-			InstanceHolder0537.fgbs(InstanceHolder0447.fgba(this), writer);
+			WriteVertices(InstanceHolder0447.fgba(this), writer);
 		}
 	}
 
@@ -131,15 +131,15 @@ internal sealed class GeometryPayload : IBinarySerializable, IBinaryFlagReader
 		double x = SingletonHolder1584.feww(reader);
 		double y = SingletonHolder1584.feww(reader);
 		MapPoint2 point = SingletonHolder92.feru(x, y);
-		InstanceHolder0507.fgbm(this, point);
+		Geometry = point;
 	}
 
-	public void ReadPoints(System.IO.BinaryReader reader, int count)
+	public void ReadContent(System.IO.BinaryReader reader, int count)
 	{
 		VertexReader vertexReader = InstanceHolder0547.fgbu();
 		vertexReader.reader = reader;
 		MapPoint2[] points = Enumerable.ToArray(Enumerable.Select<int, MapPoint2>(StaticInstanceHolder410.crbe(0, count), vertexReader.ReadCoordinate));
-		InstanceHolder0507.fgbm(this, InstanceHolder0557.fgbw(points));
+		Geometry = InstanceHolder0557.fgbw(points);
 	}
 
 	public void ReadFooter(System.IO.BinaryReader reader)
@@ -186,7 +186,7 @@ internal sealed class GeometryPayload : IBinarySerializable, IBinaryFlagReader
 
 	private static void WriteVertices(SoldeVik.Algorithms.Core.Geometry.Geometry geometry, System.IO.BinaryWriter writer)
 	{
-		IEnumerator<MapPoint2> enumerator = SingletonHolder2264.ffcc(InstanceHolder0587.fgcc(geometry));
+		IEnumerator<MapPoint2> enumerator = SingletonHolder2264.ffcc(GetVertices(geometry));
 		try
 		{
 			while (SingletonHolder0944.cnnb(enumerator))
@@ -208,6 +208,6 @@ internal sealed class GeometryPayload : IBinarySerializable, IBinaryFlagReader
 	void IBinaryFlagReader.Read(System.IO.BinaryReader reader, bool flag)
 	{
 		SingletonHolder1614.fexc(reader);
-		InstanceHolder0507.fgbm(this, (flag ? InstanceHolder0397.fgaq(reader) : InstanceHolder0387.fgao(reader)));
+		Geometry = (flag ? InstanceHolder0397.fgaq(reader) : InstanceHolder0387.fgao(reader));
 	}
 }

@@ -18,7 +18,7 @@ internal sealed class GeometryQueryOperation : GeometryStreamReader
   public GeometryQueryOperation(
     ProgressCallbackOptional? parent = null
   )
-    : base(ValueKindCode.Geometry, FieldTypeCode.BytesMessage, parent) { }
+    : base((ValueKindCode)0, (FieldTypeCode)13, parent) { }
 
   public void SetTolerance(double offset) => this.offset = offset;
 
@@ -51,12 +51,12 @@ internal sealed class GeometryQueryOperation : GeometryStreamReader
 
     var values = GetHeaderValues();
 
-    Writer.WriteArray(values);
+    Writer.WriteInt64Array(values);
 
-    var result = WriteMessage(ms.ToArray());
+    var result = ReadGeometry(ms.ToArray());
 
     if (result < 0)
-      throw CreateException(result);
+      throw new EngineException(result);
   }
 
   protected override byte[]? ProvideExtraBytes()
@@ -71,15 +71,15 @@ internal sealed class GeometryQueryOperation : GeometryStreamReader
 
     Writer.Write(record.Id);
     Writer.Write(1L);
-    Writer.WritePoint(record.Geometry);
-    Writer.Write(record.Scale);
+    Writer.WritePart(record.Geometry);
+    Writer.Write(record.Weight);
 
     return memoryStream.ToArray();
   }
 
   public GeometryRecord<Polyline2>? DeserializeResult()
   {
-    var bytes = ReadMessage();
+    var bytes = ReadAllBytes();
 
     if (bytes == null)
       return null;
@@ -90,7 +90,7 @@ internal sealed class GeometryQueryOperation : GeometryStreamReader
     long id = reader.ReadInt64();
 
     return new GeometryRecord<Polyline2>(
-      offset > 0 ? reader.ReadScaledPolyline() : reader.ReadPolyline(),
+      reader.ReadMultiPolygon(),
       id
     );
   }

@@ -9,12 +9,12 @@ internal sealed class GeometryStore
 
     public void Write(NativeContext.GeometryProvider provider)
     {
-        context.Write(FieldTypeCode.Geometry, provider);
+        context.SetProvider(FieldTypeCode.Geometry, provider);
     }
 
     public int ProcessBytes(byte[] data, NativeContext.FilterCallback filter)
     {
-        return context.ProcessBytes(data, FieldTypeCode.Geometry, filter);
+        return context.Write(data, FieldTypeCode.Geometry, filter);
     }
 
     public IBinarySerializable ReadGeometry(Type type, NativeContext.FilterCallback filter, out int code)
@@ -40,13 +40,13 @@ internal sealed class GeometryStore
         IBinarySerializable result = Activator.CreateInstance(type) as IBinarySerializable;
         for (int i = 0; i < count; i++)
         {
-            result.ReadField(reader, fieldIds[i]);
+            result.Read(reader, fieldIds[i]);
         }
         return result;
     }
 
     public void Release()
     {
-        context.Release();
+        context.Dispose();
     }
 }

@@ -16,7 +16,7 @@ internal sealed class GeometryResultSerializer : GeometryStreamReader
 	private bool mDisposedValue;
 
 	public GeometryResultSerializer(ProgressCallbackOptional managedDataProxyParam = null)
-		: base(ValueKindCode.Managed, FieldTypeCode.Geometry, managedDataProxyParam)
+		: base((ValueKindCode)0, (FieldTypeCode)1, managedDataProxyParam)
 	{
 	}
 
@@ -43,8 +43,8 @@ internal sealed class GeometryResultSerializer : GeometryStreamReader
 		using (var binaryWriter = new BinaryWriter(memoryStream))
 		{
 			var longs = Header();
-			binaryWriter.Write(longs);
-			result = Send(memoryStream.GetBuffer()) >= 0L;
+			binaryWriter.WriteInt64Array(longs);
+			result = ReadGeometry(memoryStream.GetBuffer()) >= 0L;
 		}
 
 		return result;
@@ -52,7 +52,7 @@ internal sealed class GeometryResultSerializer : GeometryStreamReader
 
 	public Polyline2 ReadResult()
 	{
-		return Polyline2.FromBytes(Recieve());
+		return Polyline2.FromBytes(ReadAllBytes());
 	}
 
 	public IEnumerable<Polyline2> GetResult()
@@ -69,7 +69,7 @@ internal sealed class GeometryResultSerializer : GeometryStreamReader
 		long[] array = new long[3]
 		{
 			STREAM_VERSION,
-			mGeometryType == GeometryKind.Unknown ? EnumUtils.GeometryKindAsLong(GeometryKind.Polyline) : EnumUtils.GeometryKindAsLong(mGeometryType),
+			mGeometryType == GeometryKind.Null ? GeometryKind.Polyline.ToShapeCode() : mGeometryType.ToShapeCode(),
 			mTolerance
 		};
 		return array;
@@ -86,7 +86,7 @@ internal sealed class GeometryResultSerializer : GeometryStreamReader
 		using MemoryStream memoryStream = new MemoryStream();
 		using (BinaryWriter output = new BinaryWriter(memoryStream))
 		{
-			output.Write(geometry);
+			output.WriteGeometry(geometry);
 			return memoryStream.GetBuffer();
 		}
 	}
@@ -113,7 +113,7 @@ internal sealed class FeatureSerializer : GeometryStreamReader
 	private bool mDisposedValue;
 
 	public FeatureSerializer(ProgressCallbackOptional managedDataProxyParam = null)
-		: base(ValueKindCode.Managed, FieldTypeCode.Feature, managedDataProxyParam)
+		: base((ValueKindCode)0, (FieldTypeCode)12, managedDataProxyParam)
 	{
 	}
 
@@ -135,17 +135,17 @@ internal sealed class FeatureSerializer : GeometryStreamReader
 		using (BinaryWriter binaryWriter = new BinaryWriter(memoryStream))
 		{
 			long[] data = HeaderData(polyline);
-			binaryWriter.Write(data);
-			foreach (FeaturePart[] parts in polyline.Parts)
+			binaryWriter.WriteInt64Array(data);
+			foreach (Segment2[] parts in polyline.Parts)
 			{
 				for (int i = 0; i < parts.Length; i++)
 				{
-					binaryWriter.Write(parts[i]);
+					binaryWriter.WriteRing(parts[i]);
 				}
 			}
 
 			mFeatures.Reset();
-			result = Send(memoryStream.GetBuffer());
+			result = ReadGeometry(memoryStream.GetBuffer());
 		}
 
 		return result;
@@ -177,7 +177,7 @@ internal sealed class FeatureSerializer : GeometryStreamReader
 
 	private static void FillPartSizes(Polyline2 polyline, long[] data, int i, int pathCount)
 	{
-		foreach (FeaturePart[] item in polyline.Parts)
+		foreach (Segment2[] item in polyline.Parts)
 		{
 			data[i] = item.Length * 2 * ((i == 7) ? 1 : pathCount);
 			i++;
@@ -196,14 +196,14 @@ internal sealed class FeatureSerializer : GeometryStreamReader
 		using (BinaryWriter output = new BinaryWriter(memoryStream))
 		{
 			output.Write(feature.Id);
-			output.Write(feature.Geometry);
+			output.WritePart(feature.Geometry);
 			return memoryStream.GetBuffer();
 		}
 	}
 
 	private GeometryRecord<Polyline2> ReadFeature()
 	{
-		byte[] buffer = Recieve();
+		byte[] buffer = ReadAllBytes();
 		if (buffer == null)
 		{
 			return null;
@@ -215,10 +215,10 @@ internal sealed class FeatureSerializer : GeometryStreamReader
 			long id = binaryReader.ReadInt64();
 			if (id < 0L)
 			{
-				throw new GeometryStreamException((int)id);
+				throw new EngineException((int)id);
 			}
 
-			return new GeometryRecord<Polyline2>(binaryReader.ReadPolyline(), id);
+			return new GeometryRecord<Polyline2>(binaryReader.ReadMultiPolygon(), id);
 		}
 	}
 

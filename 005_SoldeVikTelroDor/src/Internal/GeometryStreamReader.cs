@@ -43,11 +43,11 @@ internal abstract class GeometryStreamReader : IDisposable {
 
     private nint GetNextGeometry() {
         byte[] geometryBuffer = ProvideExtraBytes();
-        return _pinnedBuffer.Pin(geometryBuffer);
+        return _pinnedBuffer.PinArray(geometryBuffer);
     }
 
     private bool IsNextGeometry(int index) {
-        return _getGeometryFilter == null || _getGeometryFilter.IsNextGeometry(index);
+        return _getGeometryFilter == null || _getGeometryFilter(index);
     }
 
     public virtual void Dispose() {

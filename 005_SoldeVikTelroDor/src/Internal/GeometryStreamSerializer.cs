@@ -48,7 +48,7 @@ internal sealed class GeometryStreamSerializer : GeometryStreamReader
 				SingletonHolder83.ferc(binaryWriter, StaticInstanceHolder336.cqvm(InstanceHolder0178.ffyy(extent)));
 				SingletonHolder83.ferc(binaryWriter, StaticInstanceHolder336.cqvm(InstanceHolder0188.ffza(extent)));
 				SingletonHolder83.ferc(binaryWriter, StaticInstanceHolder336.cqvm(InstanceHolder0198.ffzc(extent)));
-				int result = InstanceHolder0347.fgag(this, StaticInstanceHolder082.cqby(memoryStream));
+				int result = ReadGeometry(StaticInstanceHolder082.cqby(memoryStream));
 				if (result < 0)
 				{
 					throw InstanceHolder0357.fgai(result);
@@ -73,8 +73,8 @@ internal sealed class GeometryStreamSerializer : GeometryStreamReader
 
 	public GeometryRecord<MapPoint2>[]? Deserialize(MapPoint2 point)
 	{
-		byte[]? request = InstanceHolder0617.fgci(this, point);
-		byte[]? response = InstanceHolder0627.fgck(this, request);
+		byte[]? request = CreatePointRequest(point);
+		byte[]? response = ProcessBytes(request);
 		if (response == null)
 		{
 			return null;
@@ -216,6 +216,6 @@ internal sealed class GeometryStreamSerializer : GeometryStreamReader
 			SingletonHolder0954.cnnd(enumerator);
 		}
 		disposed = true;
-		InstanceHolder0417.fgau(this);
+		base.Dispose();
 	}
 }

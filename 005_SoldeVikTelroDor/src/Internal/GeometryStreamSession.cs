@@ -13,7 +13,7 @@ namespace SoldeVik.TelroDor.Internal
         bool is_disposed_;
 
         public GeometryStreamSession(ProgressCallbackOptional memory = null)
-            : base(ValueKindCode.Geometry, FieldTypeCode.Blob, memory)
+            : base((ValueKindCode)4, FieldTypeCode.Blob, memory)
         { }
 
         public void SetOptions(GeometryOptions options)
@@ -38,7 +38,7 @@ namespace SoldeVik.TelroDor.Internal
                 foreach (var arg in args)
                     writer.Write(arg);
 
-                return Process(memory.ToArray()) == 0;
+                return ReadGeometry(memory.ToArray()) == 0;
             }
         }
 
@@ -49,7 +49,7 @@ namespace SoldeVik.TelroDor.Internal
             var header = new long[shape != null ? 11 : 7];
 
             header[0] = HeaderVersion;
-            header[1] = GeometryKind.Point.ToCode();
+            header[1] = GeometryKind.Point.ToShapeCode();
             header[2] = data_0_.Offset;
             header[3] = data_0_.PartCount;
             header[4] = data_0_.PointCount;
@@ -64,10 +64,10 @@ namespace SoldeVik.TelroDor.Internal
             if (shape != null)
             {
                 header[6] |= 8L;
-                header[7] = BitConverter.DoubleToInt64Bits(shape.MinX);
-                header[8] = BitConverter.DoubleToInt64Bits(shape.MinY);
-                header[9] = BitConverter.DoubleToInt64Bits(shape.MaxX);
-                header[10] = BitConverter.DoubleToInt64Bits(shape.MaxY);
+                header[7] = BitConverter.DoubleToInt64Bits(shape.XMin);
+                header[8] = BitConverter.DoubleToInt64Bits(shape.YMin);
+                header[9] = BitConverter.DoubleToInt64Bits(shape.XMax);
+                header[10] = BitConverter.DoubleToInt64Bits(shape.YMax);
             }
 
             return header;
@@ -83,8 +83,8 @@ namespace SoldeVik.TelroDor.Internal
             using (var memory = new MemoryStream())
             using (var writer = new BinaryWriter(memory))
             {
-                writer.WritePoint(current.Geometry);
-                writer.Write(current.Scale);
+                writer.WritePart(current.Geometry);
+                writer.Write(current.Weight);
 
                 return memory.ToArray();
             }
@@ -92,14 +92,14 @@ namespace SoldeVik.TelroDor.Internal
 
         public RasterInfo ReadGeometry()
         {
-            byte[] data = ReadResult();
+            byte[] data = ReadAllBytes();
             if (data == null)
                 return null;
 
             using (var memory = new MemoryStream(data))
             using (var reader = new BinaryReader(memory))
             {
-                return RasterInfo.ReadFrom(reader);
+                return reader.ReadRasterGrid();
             }
         }
 

@@ -6,7 +6,7 @@ internal sealed class ExportOptions5
 {
 	private double scale = 1.1;
 
-	private SeekOrigin mode = SeekOrigin.Selected;
+	private SeekOrigin mode = SeekOrigin.End;
 
 	public double Scale
 	{

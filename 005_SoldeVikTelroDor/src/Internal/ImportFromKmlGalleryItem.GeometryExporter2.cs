@@ -67,7 +67,7 @@ internal sealed class GeometryExporter2(ProgressCallbackOptional? progressCallba
 				long[] header = BuildHeader();
 				InstanceHolder0337.fgae(writer, header);
 
-				InstanceHolder0347.fgag(this, ms.ToArray());
+				ReadGeometry(ms.ToArray());
 				result = true;
 			}
 			finally
@@ -91,7 +91,7 @@ internal sealed class GeometryExporter2(ProgressCallbackOptional? progressCallba
 
 	public Polyline2? GetSingleResult()
 	{
-		return InstanceHolder2336.fgpo(InstanceHolder0377.fgam(this));
+		return InstanceHolder2336.fgpo(ReadAllBytes());
 	}
 
 	public IEnumerable<Polyline2> GetResult()

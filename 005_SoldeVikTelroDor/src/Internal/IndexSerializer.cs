@@ -20,15 +20,15 @@ namespace SoldeVik.TelroDor.Internal
                 using (var writer = new BinaryWriter(stream))
                 {
                     writer.Write(HeaderVersion);
-                    writer.Write(polygon);
-                    return (this.Submit(stream.ToArray()) < (int)(0)) ? null : this.ReadIndices();
+                    writer.WriteMultiPolygon(polygon);
+                    return (this.ReadGeometry(stream.ToArray()) < (int)(0)) ? null : this.ReadIndices();
                 }
             }
         }
 
         private System.Collections.Generic.List<int> ReadIndices()
         {
-            byte[] data = this.Retrieve();
+            byte[] data = this.ReadAllBytes();
             if (!(data != null))
                 return null;
             using (var stream = new MemoryStream(data))

@@ -10,7 +10,7 @@ namespace SoldeVik.TelroDor.Internal
                 public NativeSession()
         {
             provider = new NativeContext.GeometryProvider(ProvideGeometry);
-            context.RegisterCallback(FieldTypeCode.SmallInteger, provider);
+            context.SetProvider(FieldTypeCode.SmallInteger, provider);
         }
 
                 public int ProcessBytes(byte[] data, NativeContext.FilterCallback filter)
@@ -55,7 +55,7 @@ namespace SoldeVik.TelroDor.Internal
 
                         public void RegisterCallback(NativeContext.GeometryProvider provider)
             {
-                context.RegisterCallback(FieldTypeCode.OID, provider);
+                context.SetProvider(FieldTypeCode.OID, provider);
             }
 
                         public int ProcessBytes(byte[] data, NativeContext.FilterCallback filter)
@@ -72,7 +72,7 @@ namespace SoldeVik.TelroDor.Internal
                 }
                 System.IO.BinaryReader reader = new System.IO.BinaryReader(new MemoryStream(data));
                 IBinarySerializable item = System.Activator.CreateInstance(typeT) as IBinarySerializable;
-                item.Read(reader);
+                item.ReadFooter(reader);
                 return item;
             }
 

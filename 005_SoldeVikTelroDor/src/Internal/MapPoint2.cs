@@ -72,7 +72,7 @@ namespace SoldeVik.TelroDor.Internal
             using (var stream = new System.IO.MemoryStream())
             using (var binaryWriter = new System.IO.BinaryWriter(stream))
             {
-                binaryWriter.WriteTo(this);
+                binaryWriter.WritePart(this);
 
                 return stream.ToArray();
             }

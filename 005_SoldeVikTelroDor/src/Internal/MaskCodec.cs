@@ -9,7 +9,7 @@ namespace SoldeVik.TelroDor.Internal {
 		private long m_mask = 0;
 		private bool m_wasDisposed = false;
 
-		public MaskCodec(ProgressCallbackOptional callback = null) : base(ValueKindCode.Mask, FieldTypeCode.Mask, callback) { }
+		public MaskCodec(ProgressCallbackOptional callback = null) : base((ValueKindCode)6, (FieldTypeCode)10, callback) { }
 
 		public void SetFlags(FlagState flags) {
 			this.m_flags = flags;
@@ -28,14 +28,18 @@ namespace SoldeVik.TelroDor.Internal {
 			using var memoryStream = new MemoryStream();
 			using var writer = new BinaryWriter(memoryStream);
 			long[] header = this.CreateHeader();
-			WriteValues(writer, header);
-			return (this.Send(memoryStream.ToArray()) == 0);
+			writer.WriteInt64Array(header);
+			return (this.ReadGeometry(memoryStream.ToArray()) == 0);
 		}
 
 		public Polyline2 Deserialize() {
-			using var memoryStream = new MemoryStream(this.Receive());
+			byte[] buffer = this.ReadAllBytes();
+			if (buffer == null) {
+				return null;
+			}
+			using var memoryStream = new MemoryStream(buffer);
 			using var reader = new BinaryReader(memoryStream);
-			return new Polyline2(ReadGeometry(reader));
+			return new Polyline2(reader.ReadRings());
 		}
 
 		public IEnumerable<Polyline2> GetResult() {
@@ -55,7 +59,7 @@ namespace SoldeVik.TelroDor.Internal {
 			if (!this.m_enumerator.MoveNext()) {
 				return default;
 			}
-			return PointToBytes(this.m_enumerator.Current);
+			return this.m_enumerator.Current.ToBytes();
 		}
 
 		public override void Dispose() {

@@ -12,17 +12,17 @@ namespace SoldeVik.TelroDor.Internal
 
         public void SetProgressCallback(NativeContext.GeometryProvider provider)
         {
-            context_.SetProvider(FieldTypeCode.GlobalId, provider);
+            context_.SetProvider(FieldTypeCode.GlobalID, provider);
         }
 
         public int RunNative(byte[] memory, FieldTypeCode code, NativeContext.FilterCallback filter)
         {
-            return context_.Run(memory, code, filter);
+            return context_.Write(memory, code, filter);
         }
 
         public List<int> ReadResultIds(NativeContext.FilterCallback filter)
         {
-            byte[] data = context_.ReadResult(FieldTypeCode.GlobalId, filter);
+            byte[] data = context_.Read(FieldTypeCode.GlobalID, filter);
             if (data == null)
                 return null;
 
@@ -45,7 +45,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public void Reset()
         {
-            context_.Reset();
+            context_.Dispose();
         }
     }
 }

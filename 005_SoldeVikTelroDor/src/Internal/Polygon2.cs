@@ -42,7 +42,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 MapPoint2 start = points[i];
                 MapPoint2 end = points[i + 1];
-                segments.Add(new LineData { Start = start, End = end });
+                segments.Add(new LineData { StartPoint = start, EndPoint = end });
             }
 
             this.AddPart(segments.ToArray());
@@ -97,7 +97,7 @@ namespace SoldeVik.TelroDor.Internal
             using (var stream = new System.IO.MemoryStream(bytes))
             using (var binaryReader = new System.IO.BinaryReader(stream))
             {
-                return binaryReader.ReadPolygon();
+                return binaryReader.ReadPolygonSet();
             }
         }
         #endregion

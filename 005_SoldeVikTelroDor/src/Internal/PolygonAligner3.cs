@@ -3,7 +3,6 @@ using System.Linq;
 using ArcGIS.Core.Geometry;
 using System.Collections.Generic;
 
-using static SoldeVik.TelroDor.Tools.AlignPolygons.AlignPolygonsTool;
 
 namespace SoldeVik.TelroDor.Internal;
 
@@ -12,25 +11,25 @@ internal sealed class PolygonAligner3 : GeometryStreamReader
 
     const long _objVersion = 1;
 
-    public PolygonAligner3(ProgressCallbackOptional baseObj = null) : base(ValueKindCode.Points, FieldTypeCode.PointAlignment, baseObj)
+    public PolygonAligner3(ProgressCallbackOptional baseObj = null) : base((ValueKindCode)2, (FieldTypeCode)7, baseObj)
     {
     }
 
     public IEnumerable<ScaledGeometryRecord<MapPoint2>> Run(Polyline2 a)
     {
         byte[] bytesOfOutput = BuildInput(a);
-        var readInputBytes = Transform(bytesOfOutput);
+        var readInputBytes = ProcessBytes(bytesOfOutput);
 
         if (readInputBytes != null)
         {
             using var msRead = new MemoryStream(readInputBytes);
             using var brRead = new BinaryReader(msRead);
-            var ringLengths = brRead.ReadInt32Array();
+            var ringLengths = brRead.ReadIntArray();
             for (int ringCounter = 0; ringCounter < ringLengths.Length; ringCounter++)
             {
                 for (int pointCounter = 0; pointCounter < ringLengths[ringCounter]; pointCounter++)
                 {
-                    var point = brRead.ReadMapPoint();
+                    var point = brRead.ReadCoordinate();
                     var scale = brRead.ReadDouble();
                     yield return new ScaledGeometryRecord<MapPoint2>(point, ringCounter, scale);
                 }
@@ -43,8 +42,8 @@ internal sealed class PolygonAligner3 : GeometryStreamReader
         using var bytesInMs = new MemoryStream();
         using var binWriter = new BinaryWriter(bytesInMs);
         var versions = GetVersionHeader();
-        binWriter.Write(versions);
-        binWriter.WriteGeometry(a);
+        binWriter.WriteInt64Array(versions);
+        binWriter.WritePolyline(a);
         byte[] bytesToReturn = bytesInMs.ToArray();
         return bytesToReturn;
     }

@@ -62,14 +62,14 @@ namespace SoldeVik.TelroDor.Internal
             {
                 MapPoint2 start = points[i];
                 MapPoint2 end = points[i + 1];
-                segments.Add(new LineData { Start = start, End = end });
+                segments.Add(new LineData { StartPoint = start, EndPoint = end });
             }
 
             MapPoint2 first = points[0];
             MapPoint2 last = points[points.Length - 1];
             if (first.X != last.X || first.Y != last.Y || first.Z != last.Z)
             {
-                segments.Add(new LineData { Start = last, End = first });
+                segments.Add(new LineData { StartPoint = last, EndPoint = first });
             }
 
             this.AddPart(segments.ToArray());
@@ -124,7 +124,7 @@ namespace SoldeVik.TelroDor.Internal
             using (var stream = new System.IO.MemoryStream(bytes))
             using (var binaryReader = new System.IO.BinaryReader(stream))
             {
-                return binaryReader.ReadPolyline();
+                return binaryReader.ReadMultiPolygon();
             }
         }
         #endregion

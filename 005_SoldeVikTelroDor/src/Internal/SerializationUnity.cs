@@ -26,14 +26,14 @@ namespace SoldeVik.TelroDor.Internal
 
         public void Configure(NativeContext.GeometryProvider provider)
         {
-            _context.Register(FieldTypeCode.Geometry, provider);
+            _context.SetProvider(FieldTypeCode.Geometry, provider);
         }
 
         public int Execute(byte[] data, FieldTypeCode code, NativeContext.FilterCallback callback)
         {
             try
             {
-                return _context.Execute(data, code, callback);
+                return _context.Write(data, code, callback);
             }
             catch (EngineException)
             {
@@ -76,7 +76,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public void Close()
         {
-            _context.Close();
+            _context.Dispose();
         }
     }
 
@@ -93,7 +93,7 @@ namespace SoldeVik.TelroDor.Internal
         /// <returns></returns>
         public List<Tuple<IBinarySerializable, int, double>> ReadTuples(BinaryWriter writer, Type type, NativeContext.FilterCallback callback)
         {
-            byte[] memoryStreamAsByteArray = _context.Query(((MemoryStream)writer.BaseStream).ToArray(), FieldTypeCode.Individuals, callback);
+            byte[] memoryStreamAsByteArray = _context.Query((FieldTypeCode)7, ((MemoryStream)writer.BaseStream).ToArray(), callback);
             if (memoryStreamAsByteArray == null)
             {
                 return null;
@@ -102,13 +102,13 @@ namespace SoldeVik.TelroDor.Internal
             BinaryReader reader = new BinaryReader(new MemoryStream(memoryStreamAsByteArray));
 
             // Get the number of collections
-            int numberOfCollections = reader.ReadInt16();
+            int numberOfCollections = (int)reader.ReadInt64();
 
             // Get the size of each collection
             int[] individualCount = new int[numberOfCollections];
             for (int i = 0; i < numberOfCollections; ++i)
             {
-                individualCount[i] = reader.ReadInt16();
+                individualCount[i] = (int)reader.ReadInt64();
             }
 
             List<Tuple<IBinarySerializable, int, double>> returnTuple = new List<Tuple<IBinarySerializable, int, double>>();
@@ -119,7 +119,7 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     var individual = Activator.CreateInstance(type) as IBinarySerializable;
 
-                    individual.Deserialize(reader);
+                    individual.ReadHeader(reader);
                     var weight = reader.ReadDouble();
 
                     returnTuple.Add(Tuple.Create(individual, i, weight));
@@ -131,7 +131,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public void Close()
         {
-            _context.Close();
+            _context.Dispose();
         }
     }
 }

@@ -97,8 +97,8 @@ namespace SoldeVik.TelroDor.Internal
 
 	internal enum ByteOrderKind
 	{
-		BigEndian = 0,
-		LittleEndian = 1,
+		Clockwise = 0,
+		CounterClockwise = 1,
 	}
 
 	internal enum GeometryKind

@@ -8,17 +8,17 @@ namespace SoldeVik.TelroDor.Internal {
 
 		#region Constructors
 		public SingleItemCodec(ProgressCallbackOptional callback = null)
-			: base(ValueKindCode.SingleItem, FieldTypeCode.SingleItem, callback) { }
+			: base((ValueKindCode)2, (FieldTypeCode)5, callback) { }
 
 		public Polygon2 Transcode(Polyline2 polyline) {
 			Polygon2 result;
 			using System.IO.MemoryStream memoryStream = new MemoryStream();
 			using (System.IO.BinaryWriter binaryWriter = new BinaryWriter(memoryStream)) {
 				long[] header = this.CreateHeader();
-				WriteValues(binaryWriter, header);
-				WritePolyline(binaryWriter, polyline);
-				byte[] response = this.SendAndReceive(memoryStream.ToArray());
-				result = response == null ? null : ReadPolygon(response);
+				binaryWriter.WriteInt64Array(header);
+				binaryWriter.WritePolyline(polyline);
+				byte[] response = this.ProcessBytes(memoryStream.ToArray());
+				result = response == null ? null : Polygon2.FromBytes(response);
 			}
 			return result;
 		}

@@ -13,12 +13,12 @@ internal sealed class VertexStore
 
     public void Write(FieldTypeCode fieldType, NativeContext.GeometryProvider provider)
     {
-        context.Write(fieldType, provider);
+        context.SetProvider(fieldType, provider);
     }
 
     public int ProcessBytes(byte[] data, FieldTypeCode fieldType, NativeContext.FilterCallback filter)
     {
-        return context.ProcessBytes(data, fieldType, filter);
+        return context.Write(data, fieldType, filter);
     }
 
     public Vertex[] ReadVertices(double x, double y, FieldTypeCode fieldType, NativeContext.FilterCallback filter)
@@ -57,7 +57,7 @@ internal sealed class VertexStore
 
     public void Release()
     {
-        context.Release();
+        context.Dispose();
     }
 
     public struct Vertex

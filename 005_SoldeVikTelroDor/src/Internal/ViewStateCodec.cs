@@ -13,7 +13,7 @@ namespace SoldeVik.TelroDor.Internal {
 
 		#region Constructors
 		public ViewStateCodec(ProgressCallbackOptional callback = null) :
-			base(ValueKindCode.ViewState, FieldTypeCode.ViewState, callback) {
+			base((ValueKindCode)3, (FieldTypeCode)6, callback) {
 		}
 		#endregion
 
@@ -35,18 +35,18 @@ namespace SoldeVik.TelroDor.Internal {
 				using (BinaryWriter primaryChunkWriter = new BinaryWriter(memoryStream)) {
 					byte[] message = this.SerializeMessage();
 					primaryChunkWriter.Write(message);
-					acknowledgement = this.Send(memoryStream.ToArray()) == 0;
+					acknowledgement = this.ReadGeometry(memoryStream.ToArray()) == 0;
 				}
 			}
 			return acknowledgement;
 		}
 
 		public Polyline2 Deserialize() {
-			byte[] ackByteArr = this.Receive();
+			byte[] ackByteArr = this.ReadAllBytes();
 			if (ackByteArr == null) return null;
 			using (MemoryStream memoryStream = new MemoryStream(ackByteArr)) {
 				using (BinaryReader primaryChunkReader = new BinaryReader(memoryStream)) {
-					return ReadPolyline(primaryChunkReader);
+					return primaryChunkReader.ReadPolyline();
 				}
 			}
 		}
@@ -91,9 +91,9 @@ namespace SoldeVik.TelroDor.Internal {
 					var last = polygon.Points.LastOrDefault();
 					var isClosed = first.X == last.X && first.Y == last.Y;
 					primaryChunkWriter.Write(isClosed ? 1 : 0);
-					primaryChunkWriter.Write(polygon.SpatialReferenceId);
+					primaryChunkWriter.Write(polygon.PointCount);
 					foreach (var point in polygon.Points) {
-						WritePoint(primaryChunkWriter, point);
+						primaryChunkWriter.WritePart(point);
 					}
 					return memoryStream.ToArray();
 				}

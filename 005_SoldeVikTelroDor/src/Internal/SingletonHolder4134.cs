@@ -1,0 +1,6 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class SingletonHolder4134
+{
+    public static RasterInfo ffqm() => new RasterInfo();
+}
