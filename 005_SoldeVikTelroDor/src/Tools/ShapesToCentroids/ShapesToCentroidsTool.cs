@@ -68,10 +68,10 @@ public sealed class ShapesToCentroidsTool : ToolBase
 		centroidOptions.InputOIDName = inputOIDName;
 		centroidOptions.OutputShapeName = outputShapeName;
 		centroidOptions.OutputFeatureClass = outputFeatureClass;
-		centroidOptions.GroupFieldName = groupBy;
-		centroidOptions.WeightFieldNameName = weightByField;
-		centroidOptions.CentroidLocation = centroidLocation;
-		CentroidOperation executor = GeoprocessingExecutorFactory.Create(centroidOptions);
+		centroidOptions.GroupFieldNames = groupBy;
+		centroidOptions.WeightFieldName = weightByField;
+		centroidOptions.PointLocation = centroidLocation;
+		CentroidOperation executor = new CentroidOperation(centroidOptions);
 
 		await SingletonHolder3035.Run(() =>
 		{
@@ -79,7 +79,7 @@ public sealed class ShapesToCentroidsTool : ToolBase
 			executor.InputGeometryType = SelfHolder0753.CheckGeometryType(inputFeatureSource);
 		}, TaskCreationOptions.None);
 
-		await ExecutorRunner.RunAsync(executor, trackCancel);
+		await executor.ExecuteAsync(trackCancel);
 	}
 
 	private Task UpdateOutputFeatureClass()
