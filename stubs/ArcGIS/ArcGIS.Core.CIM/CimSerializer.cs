@@ -1,6 +1,7 @@
 // Stand-in for the GIS host's SDK: writes a cartographic definition's settable properties as JSON (camel-case names, a "type"
-// field naming each definition's class, enums by name, geometries as geometry JSON, units by their factory code) or XML, and
-// reads such JSON back into the stand-in's classes; properties and types the stand-in doesn't hold are skipped.
+// field naming each definition's class, enums by name, geometries as geometry JSON, units by their factory code) or XML (an
+// element per property, xsi:type naming each definition's class), and reads such JSON or XML back into the stand-in's classes;
+// properties and types the stand-in doesn't hold are skipped.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -81,6 +82,37 @@ namespace ArcGIS.Core.CIM {
 			var x = Element(value.GetType().Name, value);
 			x.Add(new XAttribute(XNamespace.Xmlns + "xsi", Xsi), new XAttribute(XNamespace.Xmlns + "typens", Typens));
 			return x.ToString(SaveOptions.DisableFormatting);
+		}
+
+		internal static CIMObject FromXml(string xml) => (CIMObject)Read(XElement.Parse(xml), typeof(CIMObject));
+
+		private static object Read(XElement element, Type type) {
+			if (element.Attribute(Xsi + "nil")?.Value == "true") return null;
+			if (type.IsEnum) return Enum.TryParse(type, element.Value, true, out var e) ? e : Activator.CreateInstance(type);
+			if (typeof(Geometry.Geometry).IsAssignableFrom(type)) return GeometryEngine.Instance.ImportFromJson(JsonImportFlags.JsonImportDefaults, element.Value);
+			if (typeof(Unit).IsAssignableFrom(type))
+				return int.TryParse(element.Value, out int code) ? KnownUnits.FirstOrDefault(u => u.FactoryCode == code && type.IsInstanceOfType(u)) : null;
+			if (type.IsArray) {
+				var elementType = type.GetElementType();
+				var items = element.Elements().Select(x => Read(x, elementType)).ToArray();
+				var array = Array.CreateInstance(elementType, items.Length);
+				for (int i = 0; i < items.Length; i++) array.SetValue(items[i], i);
+				return array;
+			}
+			if (typeof(CIMObject).IsAssignableFrom(type)) {
+				string name = element.Attribute(Xsi + "type")?.Value ?? element.Name.LocalName;
+				name = name.Substring(name.IndexOf(':') + 1);
+				var named = typeof(CIMObject).Assembly.GetType("ArcGIS.Core.CIM." + name);
+				var made = named != null && type.IsAssignableFrom(named) ? named : type;
+				if (made.IsAbstract) return null;
+				var o = Activator.CreateInstance(made);
+				foreach (var p in Held(made)) {
+					var child = element.Elements().FirstOrDefault(x => string.Equals(x.Name.LocalName, p.Name, StringComparison.OrdinalIgnoreCase));
+					if (child != null) p.SetValue(o, Read(child, p.PropertyType));
+				}
+				return o;
+			}
+			return Convert.ChangeType(element.Value, type, System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 		private static XElement Element(string name, object value) {

@@ -17,6 +17,8 @@ namespace ArcGIS.Core.Data {
 
 		public void Add(Dataset dataset) => _datasets.Add(dataset);
 
+		internal IEnumerable<Dataset> Datasets => _datasets;
+
 		public T OpenDataset<T>(string name) where T : Dataset => _datasets.OfType<T>().FirstOrDefault(dataset => string.Equals(dataset.GetName(), name, StringComparison.OrdinalIgnoreCase)) ?? throw new InvalidOperationException($"No dataset named {name}.");
 
 		public void Dispose() {

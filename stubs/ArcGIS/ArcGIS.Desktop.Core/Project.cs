@@ -35,5 +35,7 @@ namespace ArcGIS.Desktop.Core {
 		public IEnumerable<T> GetItems<T>() where T : Item => System.Linq.Enumerable.OfType<T>(_items);
 
 		public Task<bool> SaveAsync() => Task.FromResult(true);
+
+		public ArcGIS.Desktop.Framework.OperationManager OperationManager { get; } = new ArcGIS.Desktop.Framework.OperationManager();
 	}
 }

@@ -1,0 +1,7 @@
+// Stand-in for the GIS host's SDK: the definition of a map: the URIs of its layers and standalone tables (held, not drawn).
+namespace ArcGIS.Core.CIM {
+	public class CIMMap : CIMDefinition {
+		public string[] Layers { get; set; }
+		public string[] StandaloneTables { get; set; }
+	}
+}

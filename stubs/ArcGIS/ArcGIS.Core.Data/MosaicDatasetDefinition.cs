@@ -1,0 +1,7 @@
+// Stand-in for the GIS host's SDK: the definition of a mosaic dataset: its name.
+namespace ArcGIS.Core.Data {
+	public class MosaicDatasetDefinition : Definition {
+		public MosaicDatasetDefinition(string name) : base(name) {
+		}
+	}
+}
