@@ -7,6 +7,7 @@ namespace ArcGIS.Core.CIM {
 	public abstract class CIMColor : CIMObject {
 		private float[] values;
 		internal abstract int ComponentCount { get; }
+		public CIMColorSpace ColorSpace { get; set; }
 		public float[] Values {
 			get => values ??= new float[ComponentCount + 1];
 			set => values = value;
