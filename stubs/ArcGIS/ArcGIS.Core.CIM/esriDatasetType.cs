@@ -5,6 +5,8 @@ namespace ArcGIS.Core.CIM {
 		esriDTFeatureDataset = 4,
 		esriDTFeatureClass = 5,
 		esriDTTable = 10,
-		esriDTRasterDataset = 12
+		esriDTRasterDataset = 12,
+		esriDTNetworkDataset = 19,
+		esriDTMosaicDataset = 36
 	}
 }

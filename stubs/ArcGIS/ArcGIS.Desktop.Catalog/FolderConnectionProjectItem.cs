@@ -2,7 +2,7 @@
 using ArcGIS.Desktop.Core;
 
 namespace ArcGIS.Desktop.Catalog {
-	public class FolderConnectionProjectItem : Item {
+	public class FolderConnectionProjectItem : Item, IProjectItem {
 		public FolderConnectionProjectItem(string path) : base(path, "Folder") {
 		}
 	}

@@ -2,7 +2,7 @@
 using ArcGIS.Desktop.Core;
 
 namespace ArcGIS.Desktop.Catalog {
-	public class GDBProjectItem : Item {
+	public class GDBProjectItem : Item, IProjectItem {
 		public GDBProjectItem(string path) : base(path, "GDB") {
 		}
 	}

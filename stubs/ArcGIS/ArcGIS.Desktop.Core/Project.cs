@@ -1,4 +1,5 @@
-// Stand-in for the GIS host's SDK: a project of the host; no project file is read or written.
+// Stand-in for the GIS host's SDK: a project of the host: the items added to it, its undo stack and catalog pane; no project
+// file is read or written.
 using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
@@ -33,6 +34,33 @@ namespace ArcGIS.Desktop.Core {
 		public static void RemoveRecentProject(string path) => _recentProjects.Remove(path);
 
 		public IEnumerable<T> GetItems<T>() where T : Item => System.Linq.Enumerable.OfType<T>(_items);
+
+		// The project's own item: its items are the folders and databases added to the project.
+		public Item GetProjectItem() => new ProjectItem(this);
+
+		// Adds the item unless an item of that path is in the project already.
+		public bool AddItem(IProjectItem item) {
+			var added = (Item)item;
+			if (_items.Exists(held => string.Equals(held.Path, added.Path, System.StringComparison.OrdinalIgnoreCase))) return false;
+			_items.Add(added);
+			return true;
+		}
+
+		private static CatalogPane _catalogPane;
+
+		public static IProjectWindow GetCatalogPane(bool createIfNecessary = true) => _catalogPane ??= createIfNecessary ? new CatalogPane() : null;
+
+		private sealed class ProjectItem : Item {
+			private readonly Project _project;
+
+			public ProjectItem(Project project) : base(project.Home, "Project") {
+				_project = project;
+			}
+
+			public override bool IsContainer => true;
+
+			public override IEnumerable<Item> GetItems() => _project._items.ToArray();
+		}
 
 		public Task<bool> SaveAsync() => Task.FromResult(true);
 

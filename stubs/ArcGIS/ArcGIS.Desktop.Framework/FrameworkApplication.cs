@@ -1,4 +1,4 @@
-// Stand-in for the GIS host's SDK: the host application (theme, title, states, panes, dock panes, loaded modules).
+// Stand-in for the GIS host's SDK: the host application (theme, title, states, panes, dock panes, loaded modules, current tool).
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
@@ -22,11 +22,19 @@ namespace ArcGIS.Desktop.Framework {
 
 		public static void AddNotification(Notification notification) => Notifications.Add(notification);
 
+		public static string CurrentTool { get; private set; }
+
+		public static System.Threading.Tasks.Task<bool> SetCurrentToolAsync(string id) {
+			CurrentTool = id;
+			return System.Threading.Tasks.Task.FromResult(true);
+		}
+
 		public static Module FindModule(string id) => _modules.TryGetValue(id, out var module) ? module : null;
 
 		/// <summary>
 		/// The host's side of loading an add-in or configuration: creates, from the add-in's assembly, the modules
-		/// its Config.daml inserts (registered under their ids) and its configuration manager, which is handed back.
+		/// its Config.daml inserts (registered under their ids) and its configuration manager, which is handed back;
+		/// the dock panes and panes it declares are created when first found or created.
 		/// </summary>
 		public static ConfigurationManager LoadAddIn(XDocument daml, System.Reflection.Assembly assembly) {
 			var ns = daml.Root.Name.Namespace;
@@ -38,6 +46,12 @@ namespace ArcGIS.Desktop.Framework {
 			}
 			foreach(var module in daml.Root.Descendants(ns + "insertModule"))
 				_modules[(string)module.Attribute("id")] = (Module)Create(module);
+			foreach(var dockPane in daml.Root.Descendants(ns + "dockPane"))
+				DockPaneManager.Declare((string)dockPane.Attribute("id"), () => (DockPane)Create(dockPane));
+			foreach(var pane in daml.Root.Descendants(ns + "pane")) {
+				var className = (string)pane.Attribute("className");
+				Panes.Declare((string)pane.Attribute("id"), assembly.GetType(className) ?? assembly.GetType($"{defaultNamespace}.{className}", true));
+			}
 			var manager = daml.Root.Element(ns + "Configuration")?.Element(ns + "ConfigurationManager");
 			return manager == null ? null : (ConfigurationManager)Create(manager);
 		}

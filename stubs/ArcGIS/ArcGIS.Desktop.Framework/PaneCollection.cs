@@ -1,16 +1,31 @@
-// Stand-in for the GIS host's SDK: the host's open panes; a created pane is held with its id and view, nothing is shown.
+// Stand-in for the GIS host's SDK: the host's open panes; a created pane (of the class an add-in's Config.daml declares for its
+// id, else a plain pane) is held with its id and view, nothing is shown.
+using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using ArcGIS.Core.CIM;
 using ArcGIS.Desktop.Framework.Contracts;
 
 namespace ArcGIS.Desktop.Framework {
-	public class PaneCollection {
+	public class PaneCollection : IEnumerable<Pane> {
 		private readonly List<(string Id, CIMView View, Pane Pane)> _panes = new List<(string, CIMView, Pane)>();
+		private readonly Dictionary<string, Type> _declared = new Dictionary<string, Type>();
+
+		internal void Declare(string paneId, Type paneType) => _declared[paneId] = paneType;
 
 		public Pane Create(string paneId, CIMView view) {
-			var pane = new Pane();
+			Pane pane = !_declared.TryGetValue(paneId, out var type) ? new Pane()
+				: type.GetConstructor(new[] { typeof(CIMView) }) != null ? (Pane)Activator.CreateInstance(type, view)
+				: (Pane)Activator.CreateInstance(type, true);
 			_panes.Add((paneId, view, pane));
 			return pane;
 		}
+
+		public IEnumerable<Pane> Find(string paneId) => _panes.Where(entry => entry.Id == paneId).Select(entry => entry.Pane).ToList();
+
+		public IEnumerator<Pane> GetEnumerator() => _panes.Select(entry => entry.Pane).ToList().GetEnumerator();
+
+		IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 	}
 }

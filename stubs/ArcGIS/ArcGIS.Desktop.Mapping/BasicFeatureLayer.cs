@@ -1,7 +1,9 @@
-// Stand-in for the GIS host's SDK: a feature layer of a map: its table, definition queries and selection count are held.
+// Stand-in for the GIS host's SDK: a feature layer of a map: its table, definition queries, selection count and editable/selectable flags are held; a search is its table's.
 using System.Collections.Generic;
 using System.Linq;
+using ArcGIS.Core.CIM;
 using ArcGIS.Core.Data;
+using ArcGIS.Core.Geometry;
 
 namespace ArcGIS.Desktop.Mapping {
 	public abstract class BasicFeatureLayer : Layer, IDisplayTable {
@@ -12,6 +14,30 @@ namespace ArcGIS.Desktop.Mapping {
 		}
 
 		public Table GetTable() => _table;
+
+		public bool IsEditable { get; private set; } = true;
+
+		public void SetEditable(bool editable) => IsEditable = editable;
+
+		public bool IsSelectable { get; private set; } = true;
+
+		public void SetSelectable(bool selectable) => IsSelectable = selectable;
+
+		// The shape type of the layer's feature class (null geometry for a table without shapes).
+		public esriGeometryType ShapeType => (_table?.GetDefinition() as FeatureClassDefinition)?.GetShapeType() switch {
+			GeometryType.Point => esriGeometryType.esriGeometryPoint,
+			GeometryType.Multipoint => esriGeometryType.esriGeometryMultipoint,
+			GeometryType.Polyline => esriGeometryType.esriGeometryPolyline,
+			GeometryType.Polygon => esriGeometryType.esriGeometryPolygon,
+			GeometryType.Envelope => esriGeometryType.esriGeometryEnvelope,
+			GeometryType.Multipatch => esriGeometryType.esriGeometryMultiPatch,
+			_ => esriGeometryType.esriGeometryNull
+		};
+
+		public RowCursor Search(QueryFilter queryFilter = null) => _table.Search(queryFilter);
+
+		// The where clause of the active definition query.
+		public string DefinitionQuery => ActiveDefinitionQuery?.WhereClause ?? string.Empty;
 
 		private readonly List<DefinitionQuery> _definitionQueries = new List<DefinitionQuery>();
 

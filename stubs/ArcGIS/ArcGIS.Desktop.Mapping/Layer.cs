@@ -1,5 +1,35 @@
-// Stand-in for the GIS host's SDK: a layer of a map.
+// Stand-in for the GIS host's SDK: a layer of a map: its definition, visibility and scale range, held; its parent is the map or
+// group layer that holds it.
+using System.Linq;
+using ArcGIS.Core.CIM;
+
 namespace ArcGIS.Desktop.Mapping {
 	public class Layer : MapMember {
+		private CIMBaseLayer _definition;
+
+		public ILayerContainer Parent {
+			get {
+				var map = Map;
+				if (map == null) return null;
+				if (map.Layers.Contains(this)) return map;
+				return map.GetLayersAsFlattenedList().OfType<CompositeLayer>().FirstOrDefault(composite => composite.Layers.Contains(this));
+			}
+		}
+
+		public CIMBaseLayer GetDefinition() => _definition;
+
+		public void SetDefinition(CIMBaseLayer definition) => _definition = definition;
+
+		public bool IsVisible { get; private set; } = true;
+
+		public void SetVisibility(bool visibility) => IsVisible = visibility;
+
+		public double MinScale { get; private set; }
+
+		public double MaxScale { get; private set; }
+
+		public void SetMinScale(double minScale) => MinScale = minScale;
+
+		public void SetMaxScale(double maxScale) => MaxScale = maxScale;
 	}
 }

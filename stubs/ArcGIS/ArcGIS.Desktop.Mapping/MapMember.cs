@@ -1,8 +1,28 @@
-// Stand-in for the GIS host's SDK: a layer or table of a map.
+// Stand-in for the GIS host's SDK: a layer or table of a map: its name, connection, data connection and custom properties, held.
+using System.Collections.Generic;
+using System.Linq;
+using ArcGIS.Core.CIM;
+
 namespace ArcGIS.Desktop.Mapping {
 	public abstract class MapMember {
+		private readonly Dictionary<string, string> _customProperties = new Dictionary<string, string>();
+		private CIMDataConnection _dataConnection;
+
 		public string Name { get; set; }
 
 		public ConnectionStatus ConnectionStatus { get; set; }
+
+		// The map that holds the member (directly or in a group layer), or null.
+		public Map Map => Map.All.FirstOrDefault(map => map.GetMapMembersAsFlattenedList().Contains(this));
+
+		public CIMDataConnection GetDataConnection() => _dataConnection;
+
+		public void SetDataConnection(CIMDataConnection dataConnection, bool validate = false) => _dataConnection = dataConnection;
+
+		public string GetCustomProperty(string key) => _customProperties.TryGetValue(key, out var value) ? value : null;
+
+		public void SetCustomProperty(string key, string value) => _customProperties[key] = value;
+
+		public void RemoveCustomProperty(string key) => _customProperties.Remove(key);
 	}
 }

@@ -1,10 +1,17 @@
-// Stand-in for the GIS host's SDK: a view of a map and the layers and tables selected in its contents; nothing is drawn.
+// Stand-in for the GIS host's SDK: a view of a map: its extent, camera, the layers and tables selected in its contents and the
+// overlays added to it, held; nothing is drawn and there is no screen.
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using ArcGIS.Core.CIM;
+using ArcGIS.Core.Geometry;
 
 namespace ArcGIS.Desktop.Mapping {
 	public class MapView {
 		private readonly List<Layer> _selectedLayers = new List<Layer>();
 		private readonly List<StandaloneTable> _selectedTables = new List<StandaloneTable>();
+		private readonly List<Overlay> _overlays = new List<Overlay>();
 
 		public MapView(Map map) {
 			Map = map;
@@ -14,8 +21,56 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public Map Map { get; }
 
+		public Envelope Extent { get; set; }
+
+		public Camera Camera { get; set; } = new Camera();
+
+		public double FieldOfView { get; set; }
+
 		public IReadOnlyList<Layer> GetSelectedLayers() => _selectedLayers;
 
 		public IReadOnlyList<StandaloneTable> GetSelectedStandaloneTables() => _selectedTables;
+
+		public void SelectLayers(IReadOnlyCollection<Layer> layers) {
+			_selectedLayers.Clear();
+			_selectedLayers.AddRange(layers);
+		}
+
+		public void SelectStandaloneTables(IReadOnlyCollection<StandaloneTable> tables) {
+			_selectedTables.Clear();
+			_selectedTables.AddRange(tables);
+		}
+
+		// The overlays the view holds; disposing one removes it.
+		public IReadOnlyList<IDisposable> Overlays => _overlays;
+
+		public Task<IDisposable> AddOverlayAsync(Geometry geometry, CIMSymbolReference symbol, double referenceScale = -1) {
+			var overlay = new Overlay(this, geometry, symbol);
+			_overlays.Add(overlay);
+			return Task.FromResult<IDisposable>(overlay);
+		}
+
+		public void UpdateOverlay(IDisposable overlay, Geometry geometry, CIMSymbolReference symbol, double referenceScale = -1) {
+			if (overlay is Overlay held && _overlays.Contains(held)) {
+				held.Geometry = geometry;
+				held.Symbol = symbol;
+			}
+		}
+
+		public System.Windows.Point MapToScreen(MapPoint mapPoint) => throw new NotSupportedException("No screen stands behind the map view stand-in.");
+
+		private sealed class Overlay : IDisposable {
+			private readonly MapView _view;
+
+			public Overlay(MapView view, Geometry geometry, CIMSymbolReference symbol) {
+				_view = view; Geometry = geometry; Symbol = symbol;
+			}
+
+			public Geometry Geometry { get; set; }
+
+			public CIMSymbolReference Symbol { get; set; }
+
+			public void Dispose() => _view._overlays.Remove(this);
+		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the GIS host's SDK: a table of a map: its table, definition queries and selection count are held.
+// Stand-in for the GIS host's SDK: a table of a map: its table, definition queries, selection count and editable flag are held.
 using System.Collections.Generic;
 using System.Linq;
 using ArcGIS.Core.Data;
@@ -12,6 +12,13 @@ namespace ArcGIS.Desktop.Mapping {
 		}
 
 		public Table GetTable() => _table;
+
+		public bool IsEditable { get; private set; } = true;
+
+		public void SetEditable(bool editable) => IsEditable = editable;
+
+		// The where clause of the active definition query.
+		public string DefinitionQuery => ActiveDefinitionQuery?.WhereClause ?? string.Empty;
 
 		private readonly List<DefinitionQuery> _definitionQueries = new List<DefinitionQuery>();
 
