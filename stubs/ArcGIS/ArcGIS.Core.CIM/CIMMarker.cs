@@ -1,4 +1,4 @@
-// Stand-in for the GIS host's SDK: a marker symbol layer: its size, placement, anchor point and rotation (held, not drawn).
+// Stand-in for the GIS host's SDK: a marker symbol layer: its size, placement, anchor point, rotation and offset (held, not drawn).
 namespace ArcGIS.Core.CIM {
 	public abstract class CIMMarker : CIMSymbolLayer {
 		public double Size { get; set; }
@@ -7,6 +7,8 @@ namespace ArcGIS.Core.CIM {
 		public ArcGIS.Core.Geometry.MapPoint AnchorPoint { get; set; }
 		public SymbolUnits AnchorPointUnits { get; set; }
 		public double Rotation { get; set; }
+		public double OffsetX { get; set; }
+		public double OffsetY { get; set; }
 		public bool RotateClockwise { get; set; }
 	}
 }
