@@ -1,9 +1,14 @@
-// Stand-in for the GIS host's SDK: a raster: its size and cell values, held and handed back.
+// Stand-in for the GIS host's SDK: a raster: its size, extent, spatial reference, no-data values and cell values, held and handed
+// back; pixel blocks are written into and read from the cells (row 0 at the top of the extent). No raster engine stands behind it.
 using System;
+using ArcGIS.Core.Geometry;
 
 namespace ArcGIS.Core.Data.Raster {
 	public class Raster : IDisposable {
-		private readonly object[,,] _values;
+		private object[,,] _values;
+		private Envelope _extent;
+		private SpatialReference _spatialReference;
+		private object _noDataValue;
 
 		public Raster(int width, int height, int bandCount) {
 			_values = new object[bandCount, height, width];
@@ -16,6 +21,56 @@ namespace ArcGIS.Core.Data.Raster {
 		public int GetBandCount() => _values.GetLength(0);
 
 		public object GetPixelValue(int bandIndex, int columnIndex, int rowIndex) => _values[bandIndex, rowIndex, columnIndex];
+
+		// A new size keeps the extent; the cells start empty.
+		public void SetDimensions(int width, int height) => _values = new object[GetBandCount(), height, width];
+
+		// The extent set, else one cell unit per cell from the origin.
+		public Envelope GetExtent() => _extent ?? EnvelopeBuilderEx.CreateEnvelope(new Coordinate3D(0, 0, 0), new Coordinate3D(GetWidth(), GetHeight(), 0), _spatialReference);
+
+		public void SetExtent(Envelope extent) => _extent = extent;
+
+		public Tuple<double, double> GetMeanCellSize() {
+			var extent = GetExtent();
+			return Tuple.Create(extent.Width / GetWidth(), extent.Height / GetHeight());
+		}
+
+		public SpatialReference GetSpatialReference() => _spatialReference;
+
+		public void SetSpatialReference(SpatialReference spatialReference) => _spatialReference = spatialReference;
+
+		// One no-data value per band (an array), or null.
+		public object GetNoDataValue() => _noDataValue;
+
+		public void SetNoDataValue(object noDataValue) => _noDataValue = noDataValue;
+
+		// The cell (column, row) that holds the point.
+		public Tuple<int, int> MapToPixel(double x, double y) {
+			var extent = GetExtent();
+			var (cellWidth, cellHeight) = GetMeanCellSize();
+			return Tuple.Create((int)Math.Floor((x - extent.XMin) / cellWidth), (int)Math.Floor((extent.YMax - y) / cellHeight));
+		}
+
+		public PixelBlock CreatePixelBlock(int width, int height) => new PixelBlock(width, height, GetBandCount());
+
+		// The block's values go into the cells from (column, row); a value its mask marks as no data leaves the cell empty.
+		public void Write(int column, int row, PixelBlock pixelBlock) {
+			for (int plane = 0; plane < pixelBlock.GetPlaneCount() && plane < GetBandCount(); plane++)
+				for (int r = 0; r < pixelBlock.GetHeight(); r++)
+					for (int c = 0; c < pixelBlock.GetWidth(); c++)
+						if (column + c < GetWidth() && row + r < GetHeight())
+							_values[plane, row + r, column + c] = pixelBlock.GetNoDataMaskValue(plane, c, r) != 0 ? pixelBlock.GetValue(plane, c, r) : null;
+		}
+
+		// The block takes the cells' values from (column, row); an empty cell (or one outside the raster) is marked as no data.
+		public void Read(int column, int row, PixelBlock pixelBlock) {
+			for (int plane = 0; plane < pixelBlock.GetPlaneCount() && plane < GetBandCount(); plane++)
+				for (int r = 0; r < pixelBlock.GetHeight(); r++)
+					for (int c = 0; c < pixelBlock.GetWidth(); c++) {
+						bool inside = column + c < GetWidth() && row + r < GetHeight() && column + c >= 0 && row + r >= 0;
+						pixelBlock.SetCell(plane, c, r, inside ? _values[plane, row + r, column + c] : null);
+					}
+		}
 
 		public void Dispose() {
 		}

@@ -99,6 +99,9 @@ namespace ArcGIS.Core.Geometry {
 			throw new NotSupportedException("Projecting between spatial references is not stood in.");
 		}
 
+		public double GeodesicLength(Geometry geometry) => throw new NotSupportedException("Geodesic measures are not stood in (NetTopologySuite measures in the plane).");
+		public double GeodesicArea(Geometry geometry) => throw new NotSupportedException("Geodesic measures are not stood in (NetTopologySuite measures in the plane).");
+
 		// Each part's segments in reverse order, each segment turned end for start; only straight segments are stood in.
 		public Geometry ReverseOrientation(Multipart multipart) {
 			var parts = multipart.Parts.Select(p => (IReadOnlyList<Segment>)p.Reverse().Select(s => s is LineSegment

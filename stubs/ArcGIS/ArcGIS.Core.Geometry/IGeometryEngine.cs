@@ -34,6 +34,8 @@ namespace ArcGIS.Core.Geometry {
 		Geometry DensifyByLength(Geometry geometry, double maxSegmentLength);
 		Polyline SimplifyPolyline(Polyline polyline, SimplifyType simplifyType, bool forceSimplify);
 		Geometry Project(Geometry geometry, SpatialReference outputSpatialReference);
+		double GeodesicLength(Geometry geometry);
+		double GeodesicArea(Geometry geometry);
 		Geometry SplitAtPoint(Multipart multipart, MapPoint splitPoint, bool projectOnto, bool createPart, out bool splitOccurred, out int partIndex, out int segmentIndex);
 	}
 }
