@@ -1,7 +1,8 @@
-// Stand-in for the GIS host's SDK: a feature layer's table definition: its display field or expression and time definitions (held).
+// Stand-in for the GIS host's SDK: a feature layer's table definition: its definition expression, display field or expression and time definitions (held).
 namespace ArcGIS.Core.CIM {
 	public class CIMFeatureTable : CIMObject {
 		public string DisplayField { get; set; }
+		public string DefinitionExpression { get; set; }
 		public CIMExpressionInfo DisplayExpressionInfo { get; set; }
 		public CIMTimeDataDefinition TimeDataDefinition { get; set; }
 		public CIMTimeTableDefinition TimeTableDefinition { get; set; }

@@ -10,5 +10,7 @@ namespace ArcGIS.Core.Data.Raster {
 		}
 
 		public Raster CreateFullRaster() => _raster;
+
+		public RasterDatasetDefinition GetDefinition() => new RasterDatasetDefinition(GetName());
 	}
 }

@@ -1,14 +1,25 @@
-// Stand-in for the GIS host's SDK: a datastore: the datasets added to it are held and opened by name.
+// Stand-in for the GIS host's SDK: a datastore: the datasets added to it are held and opened by name; datastores made on one
+// path hold the same datasets.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace ArcGIS.Core.Data {
 	public abstract class Datastore : IDisposable {
-		private readonly List<Dataset> _datasets = new List<Dataset>();
+		private static readonly Dictionary<string, List<Dataset>> _byPath = new Dictionary<string, List<Dataset>>(StringComparer.OrdinalIgnoreCase);
+		private readonly List<Dataset> _datasets;
 
 		protected Datastore(string path) {
 			Path = path;
+			if (path == null) {
+				_datasets = new List<Dataset>();
+				return;
+			}
+			string key = System.IO.Path.TrimEndingDirectorySeparator(System.IO.Path.GetFullPath(path));
+			lock (_byPath) {
+				if (!_byPath.TryGetValue(key, out _datasets))
+					_byPath[key] = _datasets = new List<Dataset>();
+			}
 		}
 
 		public string Path { get; }

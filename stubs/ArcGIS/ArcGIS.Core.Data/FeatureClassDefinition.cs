@@ -1,14 +1,22 @@
-// Stand-in for the GIS host's SDK: the schema of a feature class: its fields, shape type, shape field and spatial reference.
+// Stand-in for the GIS host's SDK: the schema of a feature class: its fields, shape type, shape field, spatial reference and z/m awareness.
 using System.Collections.Generic;
 using System.Linq;
 using ArcGIS.Core.Geometry;
 
 namespace ArcGIS.Core.Data {
 	public class FeatureClassDefinition : TableDefinition {
-		public FeatureClassDefinition(string name, IEnumerable<Field> fields, GeometryType shapeType, SpatialReference spatialReference, string aliasName = null) : base(name, fields, aliasName) {
+		private readonly bool _hasZ, _hasM;
+
+		public FeatureClassDefinition(string name, IEnumerable<Field> fields, GeometryType shapeType, SpatialReference spatialReference, string aliasName = null, bool hasZ = false, bool hasM = false) : base(name, fields, aliasName) {
 			ShapeType = shapeType;
 			SpatialReference = spatialReference;
+			_hasZ = hasZ;
+			_hasM = hasM;
 		}
+
+		public bool HasZ() => _hasZ;
+
+		public bool HasM() => _hasM;
 
 		public GeometryType ShapeType { get; }
 

@@ -1,19 +1,39 @@
-// Stand-in for the GIS host's SDK: a geodatabase at a path; its datasets are the ones added to it, and their definitions
-// are listed by kind.
+// Stand-in for the GIS host's SDK: a geodatabase at a path (a file geodatabase, a connection file): its datasets are the ones
+// added to it (to any geodatabase made on that path), and their definitions are listed by kind.
 using System.Collections.Generic;
 using System.Linq;
+using ArcGIS.Core.Data.Exceptions;
+using ArcGIS.Core.Data.Raster;
 
 namespace ArcGIS.Core.Data {
 	public class Geodatabase : Datastore {
+		private readonly GeodatabaseType _type = GeodatabaseType.LocalDatabase;
+
 		public Geodatabase(string path) : base(path) {
 		}
+
+		public Geodatabase(FileGeodatabaseConnectionPath connectionPath) : base(connectionPath.Path.LocalPath) {
+		}
+
+		public Geodatabase(DatabaseConnectionFile connectionFile) : base(connectionFile.Path.LocalPath) {
+			_type = GeodatabaseType.RemoteDatabase;
+		}
+
+		public GeodatabaseType GetGeodatabaseType() => _type;
+
+		public SQLSyntax GetSQLSyntax() => new SQLSyntax();
 
 		// The definitions of exactly the kind asked for (tables' definitions don't list feature classes').
 		public IReadOnlyList<T> GetDefinitions<T>() where T : Definition => Datasets.Select(dataset => dataset switch {
 			Table table => (Definition)table.GetDefinition(),
 			FeatureDataset featureDataset => featureDataset.GetDefinition(),
 			MosaicDataset mosaicDataset => mosaicDataset.GetDefinition(),
+			RasterDataset rasterDataset => rasterDataset.GetDefinition(),
 			_ => null
 		}).OfType<T>().Where(definition => definition.GetType() == typeof(T)).ToList();
+
+		public T GetDefinition<T>(string name) where T : Definition =>
+			GetDefinitions<T>().FirstOrDefault(definition => string.Equals(definition.GetName(), name, System.StringComparison.OrdinalIgnoreCase))
+			?? throw new GeodatabaseException($"No definition named {name}.");
 	}
 }

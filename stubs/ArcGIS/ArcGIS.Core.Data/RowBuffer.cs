@@ -22,6 +22,8 @@ namespace ArcGIS.Core.Data {
 			set => Values[_definition.FindField(fieldName)] = value;
 		}
 
+		public int FindField(string fieldName) => _definition.FindField(fieldName);
+
 		public void Dispose() {
 		}
 	}

@@ -18,6 +18,27 @@ namespace ArcGIS.Core.Data {
 
 		public TableDefinition GetDefinition() => _definition;
 
+		// The datastore's path, then the table's name.
+		public System.Uri GetPath() => new System.Uri(System.IO.Path.Combine(Datastore?.Path ?? string.Empty, GetName()), System.UriKind.RelativeOrAbsolute);
+
+		// The stand-in joins no tables.
+		public bool IsJoinedTable() => false;
+
+		// The rows that pass the filter, ordered by the fields' values (each ascending or descending, in turn).
+		public RowCursor Sort(TableSortDescription tableSortDescription) {
+			IEnumerable<Row> rows = Filter(tableSortDescription.QueryFilter);
+			IOrderedEnumerable<Row> sorted = null;
+			foreach (var sort in tableSortDescription.SortDescriptions) {
+				int index = _definition.FindField(sort.Field.Name);
+				System.Func<Row, object> key = row => row[index];
+				bool descending = sort.SortOrder == SortOrder.Descending;
+				sorted = sorted == null
+					? (descending ? rows.OrderByDescending(key) : rows.OrderBy(key))
+					: (descending ? sorted.ThenByDescending(key) : sorted.ThenBy(key));
+			}
+			return new RowCursor((sorted ?? rows).ToList());
+		}
+
 		protected virtual Row NewRow(object[] values) => new Row(this, values);
 
 		private IEnumerable<Row> Filter(QueryFilter queryFilter) => queryFilter == null || queryFilter.ObjectIDs == null || queryFilter.ObjectIDs.Count == 0 ? _rows : _rows.Where(row => queryFilter.ObjectIDs.Contains(row.GetObjectID()));

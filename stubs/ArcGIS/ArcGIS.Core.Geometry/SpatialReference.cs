@@ -8,6 +8,8 @@ namespace ArcGIS.Core.Geometry {
 		public Unit Unit { get; }
 		public bool IsGeographic => Unit is AngularUnit;
 		public bool IsProjected => Unit is LinearUnit;
+		// Known by neither a well-known id nor a text.
+		public bool IsUnknown => Wkid == 0 && string.IsNullOrEmpty(Wkt);
 		// The geographic coordinate system: a geographic spatial reference is its own; the stand-in knows no other's (null).
 		public SpatialReference Gcs => IsGeographic ? this : null;
 		public double XYTolerance => IsGeographic ? 8.983152841195215E-09 : 0.001;

@@ -1,5 +1,6 @@
 // Stand-in for the GIS host's SDK: runs the host's geoprocessing tools. The host's tools (management.*, analysis.*, ...) are
-// not rebuilt: a run changes nothing and hands back a failed result that says so. Values are made into the strings a tool takes.
+// not rebuilt: a run changes nothing and hands back a result with no return value and a message that says so; no tool dialog
+// is shown. Values are made into the strings a tool takes.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,6 +15,10 @@ namespace ArcGIS.Desktop.Core.Geoprocessing {
 		public static Task<IGPResult> ExecuteToolAsync(string toolPath, IEnumerable<string> values, IEnumerable<KeyValuePair<string, string>> environments = null,
 			CancellationToken? cancellationToken = null, GPToolExecuteEventHandler callback = null, GPExecuteToolFlags flags = GPExecuteToolFlags.Default) =>
 			Task.FromResult<IGPResult>(new NotRunResult(toolPath));
+
+		public static void OpenToolDialog(string toolPath, IEnumerable<string> values, IEnumerable<KeyValuePair<string, string>> environments = null,
+			bool newWindow = false, GPToolExecuteEventHandler callback = null) {
+		}
 
 		// A value as a tool takes it: text as it is, numbers in the invariant culture, geometries as JSON, spatial references as their
 		// text (or id), map members by name, items by path, lists joined with ';'.
@@ -39,7 +44,7 @@ namespace ArcGIS.Desktop.Core.Geoprocessing {
 
 			public string ReturnValue => null;
 
-			public bool IsFailed => true;
+			public bool IsFailed => false;
 
 			public bool IsCanceled => false;
 
@@ -51,7 +56,9 @@ namespace ArcGIS.Desktop.Core.Geoprocessing {
 				Text = text;
 			}
 
-			public GPMessageType Type => GPMessageType.Error;
+			public GPMessageType Type => GPMessageType.Informative;
+
+			public int ErrorCode => 0;
 
 			public string Text { get; }
 		}

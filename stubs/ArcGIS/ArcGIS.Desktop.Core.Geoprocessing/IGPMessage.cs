@@ -4,5 +4,7 @@ namespace ArcGIS.Desktop.Core.Geoprocessing {
 		GPMessageType Type { get; }
 
 		string Text { get; }
+
+		int ErrorCode { get; }
 	}
 }

@@ -64,6 +64,14 @@ namespace ArcGIS.Desktop.Core {
 
 		public Task<bool> SaveAsync() => Task.FromResult(true);
 
+		// Set by an edit operation that succeeded; saving the edits clears it.
+		public bool HasEdits { get; internal set; }
+
+		public Task<bool> SaveEditsAsync() {
+			HasEdits = false;
+			return Task.FromResult(true);
+		}
+
 		public ArcGIS.Desktop.Framework.OperationManager OperationManager { get; } = new ArcGIS.Desktop.Framework.OperationManager();
 	}
 }

@@ -1,4 +1,5 @@
-// Stand-in for the GIS host's SDK: an edit operation: the callbacks queued are run, in order, when it executes.
+// Stand-in for the GIS host's SDK: an edit operation: the callbacks queued are run, in order, when it executes; a
+// successful one leaves the current project with edits to save.
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -23,6 +24,8 @@ namespace ArcGIS.Desktop.Editing {
 		public string ProgressMessage { get; set; }
 
 		public string ErrorMessage { get; set; }
+
+		public string CancelMessage { get; set; }
 
 		public bool ShowProgressor { get; set; }
 
@@ -52,6 +55,8 @@ namespace ArcGIS.Desktop.Editing {
 					callback(context);
 				}
 				IsSucceeded = !_aborted;
+				if (IsSucceeded && _callbacks.Count > 0 && ArcGIS.Desktop.Core.Project.Current != null)
+					ArcGIS.Desktop.Core.Project.Current.HasEdits = true;
 			}
 			catch(Exception ex) {
 				ErrorMessage = ex.Message;

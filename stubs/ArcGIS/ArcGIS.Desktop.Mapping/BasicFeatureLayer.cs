@@ -9,8 +9,11 @@ namespace ArcGIS.Desktop.Mapping {
 	public abstract class BasicFeatureLayer : Layer, IDisplayTable {
 		private readonly Table _table;
 
+		private readonly DisplayTableRows _rows;
+
 		protected BasicFeatureLayer(Table table = null) {
 			_table = table;
+			_rows = new DisplayTableRows(table);
 		}
 
 		public Table GetTable() => _table;
@@ -34,7 +37,7 @@ namespace ArcGIS.Desktop.Mapping {
 			_ => esriGeometryType.esriGeometryNull
 		};
 
-		public RowCursor Search(QueryFilter queryFilter = null) => _table.Search(queryFilter);
+		public SpatialReference GetSpatialReference() => (_table?.GetDefinition() as FeatureClassDefinition)?.GetSpatialReference();
 
 		// The where clause of the active definition query.
 		public string DefinitionQuery => ActiveDefinitionQuery?.WhereClause ?? string.Empty;
@@ -45,7 +48,21 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public DefinitionQuery ActiveDefinitionQuery { get; private set; }
 
-		public int SelectionCount { get; set; }
+		private int? _selectionCount;
+
+		// The rows selected (a count set by a test stands for a selection without rows).
+		public int SelectionCount { get => _selectionCount ?? _rows.SelectionCount; set => _selectionCount = value; }
+
+		public RowCursor Search(QueryFilter queryFilter = null, TimeRange timeRange = null, RangeExtent rangeExtent = null, CIMFloorFilterSettings floorFilterSettings = null) => _rows.Search(queryFilter);
+
+		public Selection GetSelection() => _rows.GetSelection();
+
+		public Selection Select(QueryFilter queryFilter = null, SelectionCombinationMethod method = SelectionCombinationMethod.New) {
+			_selectionCount = null;
+			return _rows.Select(queryFilter, method);
+		}
+
+		public IReadOnlyList<FieldDescription> GetFieldDescriptions() => _rows.GetFieldDescriptions();
 
 		public IReadOnlyList<DefinitionQuery> GetDefinitionQueries() => _definitionQueries;
 

@@ -6,5 +6,7 @@ namespace ArcGIS.Desktop.Mapping {
 		protected readonly List<Layer> _layers = new List<Layer>();
 
 		public IReadOnlyList<Layer> Layers => _layers;
+
+		internal void InsertLayer(int index, Layer layer) => _layers.Insert(System.Math.Min(index, _layers.Count), layer);
 	}
 }

@@ -1,4 +1,7 @@
-// Stand-in for the GIS host's SDK: a layer or table of a map that shows the rows of a table, editable or not.
+// Stand-in for the GIS host's SDK: a layer or table of a map that shows the rows of a table: editable or not, the rows selected
+// in it, its field descriptions; a search is its table's (time, range and floor filters aren't evaluated).
+using System.Collections.Generic;
+using ArcGIS.Core.CIM;
 using ArcGIS.Core.Data;
 
 namespace ArcGIS.Desktop.Mapping {
@@ -8,5 +11,13 @@ namespace ArcGIS.Desktop.Mapping {
 		bool IsEditable { get; }
 
 		void SetEditable(bool editable);
+
+		RowCursor Search(QueryFilter queryFilter = null, TimeRange timeRange = null, RangeExtent rangeExtent = null, CIMFloorFilterSettings floorFilterSettings = null);
+
+		Selection GetSelection();
+
+		Selection Select(QueryFilter queryFilter = null, SelectionCombinationMethod method = SelectionCombinationMethod.New);
+
+		IReadOnlyList<FieldDescription> GetFieldDescriptions();
 	}
 }

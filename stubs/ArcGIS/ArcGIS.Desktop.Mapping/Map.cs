@@ -7,7 +7,7 @@ using ArcGIS.Core.Geometry;
 using ArcGIS.Desktop.Framework;
 
 namespace ArcGIS.Desktop.Mapping {
-	public class Map : ILayerContainer {
+	public class Map : ILayerContainerEdit {
 		private static readonly ConditionalWeakTable<Map, object> _maps = new ConditionalWeakTable<Map, object>();
 
 		public Map() {
@@ -19,6 +19,8 @@ namespace ArcGIS.Desktop.Mapping {
 		public List<Layer> Layers { get; } = new List<Layer>();
 
 		IReadOnlyList<Layer> ILayerContainer.Layers => Layers;
+
+		public void RemoveLayer(Layer layer) => Layers.Remove(layer);
 
 		public List<StandaloneTable> Tables { get; } = new List<StandaloneTable>();
 

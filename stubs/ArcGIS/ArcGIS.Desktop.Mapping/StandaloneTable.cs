@@ -1,14 +1,18 @@
 // Stand-in for the GIS host's SDK: a table of a map: its table, definition queries, selection count and editable flag are held.
 using System.Collections.Generic;
 using System.Linq;
+using ArcGIS.Core.CIM;
 using ArcGIS.Core.Data;
 
 namespace ArcGIS.Desktop.Mapping {
 	public class StandaloneTable : MapMember, IDisplayTable {
 		private readonly Table _table;
 
+		private readonly DisplayTableRows _rows;
+
 		public StandaloneTable(Table table = null) {
 			_table = table;
+			_rows = new DisplayTableRows(table);
 		}
 
 		public Table GetTable() => _table;
@@ -26,7 +30,21 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public DefinitionQuery ActiveDefinitionQuery { get; private set; }
 
-		public int SelectionCount { get; set; }
+		private int? _selectionCount;
+
+		// The rows selected (a count set by a test stands for a selection without rows).
+		public int SelectionCount { get => _selectionCount ?? _rows.SelectionCount; set => _selectionCount = value; }
+
+		public RowCursor Search(QueryFilter queryFilter = null, TimeRange timeRange = null, RangeExtent rangeExtent = null, CIMFloorFilterSettings floorFilterSettings = null) => _rows.Search(queryFilter);
+
+		public Selection GetSelection() => _rows.GetSelection();
+
+		public Selection Select(QueryFilter queryFilter = null, SelectionCombinationMethod method = SelectionCombinationMethod.New) {
+			_selectionCount = null;
+			return _rows.Select(queryFilter, method);
+		}
+
+		public IReadOnlyList<FieldDescription> GetFieldDescriptions() => _rows.GetFieldDescriptions();
 
 		public IReadOnlyList<DefinitionQuery> GetDefinitionQueries() => _definitionQueries;
 

@@ -1,0 +1,37 @@
+// Stand-in for the GIS host's SDK: what a layer and a standalone table share as display tables: the object ids selected in them
+// (combined with a new selection as asked), searches handed to their table, field descriptions from their table's fields.
+using System.Collections.Generic;
+using System.Linq;
+using ArcGIS.Core.Data;
+
+namespace ArcGIS.Desktop.Mapping {
+	internal sealed class DisplayTableRows {
+		private readonly Table _table;
+		private List<long> _selected = new List<long>();
+
+		public DisplayTableRows(Table table) {
+			_table = table;
+		}
+
+		public int SelectionCount => _selected.Count;
+
+		public RowCursor Search(QueryFilter queryFilter) => _table.Search(queryFilter);
+
+		public Selection GetSelection() => new Selection(_table, _selected);
+
+		public Selection Select(QueryFilter queryFilter, SelectionCombinationMethod method) {
+			var found = _table.Select(queryFilter).GetObjectIDs();
+			_selected = method switch {
+				SelectionCombinationMethod.Add => _selected.Union(found).ToList(),
+				SelectionCombinationMethod.Subtract => _selected.Except(found).ToList(),
+				SelectionCombinationMethod.And => _selected.Intersect(found).ToList(),
+				SelectionCombinationMethod.XOR => _selected.Except(found).Concat(found.Except(_selected)).ToList(),
+				_ => found.ToList()
+			};
+			return GetSelection();
+		}
+
+		public IReadOnlyList<FieldDescription> GetFieldDescriptions() =>
+			_table == null ? new List<FieldDescription>() : _table.GetDefinition().GetFields().Select(field => new FieldDescription(field)).ToList();
+	}
+}
