@@ -56,7 +56,7 @@ internal sealed class SortedFeatureQuery : FeatureQuery
     private TableSortDescription GetSortDescription()
     {
         DataSource source = Source;
-        List<Field> fields = source.GetFields();
+        List<Field> fields = source.GetDatasetFields();
         var sortDescriptors = new List<SortDescription>();
         foreach (string fieldName in addFieldNames)
         {
