@@ -8,8 +8,6 @@ using ArcGIS.Core.Data;
 using ArcGIS.Core.Data.Mapping;
 using ArcGIS.Core.Data.Raster;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
-using XTools.Internal.Core;
-using XTools.Internal.Core.QueryFilters;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Objects.Geometry;
 
@@ -37,6 +35,7 @@ namespace SoldeVik.TelroDor.Internal
         internal Dataset Dataset { get { return _dataset; } }
         public XtDatasetType DatasetType { get { return _datasetType; } }
         public string DataSourcePath { get { return _datasetPath; } }
+        public string Identifier => DataSourcePath;
 
         public Task<string> GetTextAsync()
         {
@@ -49,6 +48,8 @@ namespace SoldeVik.TelroDor.Internal
             });
         }
 
+        public Task<Dictionary<string, string>> GetPropertiesAsync() => GetFieldAliasNames();
+
         public Task<Dictionary<string, string>> GetFieldAliasNames()
         {
             return DatasetHandle.GetFieldAliasNames();
@@ -60,7 +61,7 @@ namespace SoldeVik.TelroDor.Internal
             if (dataset == null)
                 return Task.FromResult<DataSourceDescriptor>(null);
             DataSourceDescriptor descriptor = new DataSourceDescriptor();
-            descriptor.SetDatasetType(dataset.GetDatasetType());
+            descriptor.Type = dataset.GetDatasetType();
             return Task.FromResult(descriptor);
         }
     }
@@ -90,7 +91,8 @@ namespace SoldeVik.TelroDor.Internal
             return Table.GetCount();
         }
 
-        public IValueAsync<long> RowCount { get { return _rowCount; } }
+        public IValueAsync<long> ObjectCount { get { return _rowCount; } }
+        public bool IsSorted => false;
 
         private Task<long> GetRowCountAsync()
         {
@@ -126,9 +128,10 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
-        internal FeatureClass FeatureClassHandle { get { return _featureClass; } }
-        public IEnvelope SpatialReferenceInfo { get { return _extent; } }
-        public ISpatialReference SpatialReference2 { get { return _spatialReference; } }
+        internal FeatureClass FeatureClass { get { return _featureClass; } }
+        public IEnvelope Extent { get { return _extent; } }
+        public ISpatialReference SpatialReference { get { return _spatialReference; } }
+        public bool IsGeometric => true;
         public GeometryType ShapeType { get { return _geometryType; } }
         public bool HasZ { get { return _hasZ; } }
         public bool HasM { get { return _hasM; } }
@@ -138,7 +141,7 @@ namespace SoldeVik.TelroDor.Internal
             DataSourceDescriptor descriptor = await base.DescribeAsync();
             if (descriptor == null)
                 return null;
-            descriptor.Properties[DataSourceSubtype.GeometryType] = (int)ShapeType;
+            descriptor.Subtypes[DataSourceSubtype.GeometryType] = (int)ShapeType;
             return descriptor;
         }
     }
@@ -185,7 +188,7 @@ namespace SoldeVik.TelroDor.Internal
         }
 
         internal BasicRasterDataset RasterDataset { get { return _rasterDataset; } }
-        public IEnvelope RasterSpatialInfo { get { return _extent; } }
-        public ISpatialReference SpatialReference3 { get { return _spatialReference; } }
+        public IEnvelope Extent { get { return _extent; } }
+        public ISpatialReference SpatialReference { get { return _spatialReference; } }
     }
 }

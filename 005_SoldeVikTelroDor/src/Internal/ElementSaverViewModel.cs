@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows;
+using DataConnection = ArcGIS.Core.CIM.CIMDataConnection;
 
 
 #pragma warning disable IDE0058

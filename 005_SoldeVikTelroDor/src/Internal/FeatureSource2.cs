@@ -2,6 +2,7 @@ using System.Threading.Tasks;
 using SoldeVik.TelroDor.Objects.Geometry;
 using ArcGIS.Desktop.Mapping;
 using ArcGIS.Core.Data;
+using SoldeVik.TelroDor.Parameters;
 
 namespace SoldeVik.TelroDor.Internal;
 
@@ -44,5 +45,18 @@ internal sealed class FeatureSource2 : TableSource2, IProjectedDataSource, IFeat
     }
 
 
-    public SoldeVik.TelroDor.Objects.Geometry.ISpatialReference SpatialReference4 => spatialReference;
+    public SoldeVik.TelroDor.Objects.Geometry.ISpatialReference SpatialReference => spatialReference;
+
+    SoldeVik.TelroDor.Objects.Geometry.ISpatialReference IProjectedDataSource.ProjectionReference => spatialReference;
+
+    public bool IsGeometric => true;
+
+    public IEnvelope Extent => info;
+
+    public override Task<DataSourceDescriptor> DescribeAsync()
+    {
+        var descriptor = new DataSourceDescriptor { Type = XtDatasetType.FeatureClass };
+        descriptor.Subtypes[DataSourceSubtype.GeometryType] = (int)ShapeType;
+        return Task.FromResult(descriptor);
+    }
 }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
+using SoldeVik.TelroDor.Parameters;
 
 namespace SoldeVik.TelroDor.Internal;
 
@@ -12,14 +13,18 @@ internal partial class MapSource(ILayer mapItem) : IFeatureSource, IDataSource
     private readonly IRecordProperties recordProperties = akxl.evun(mapItem);
 
 
-    public ILayer MapItem => item;
+    public ILayer Layer => item;
+
+    public string Identifier => name;
+
+    public virtual Task<DataSourceDescriptor> DescribeAsync() => Task.FromResult(new DataSourceDescriptor { Type = XtDatasetType.Table });
 
     public Task<string> GetTextAsync()
     {
         return QueuedTask.Run(() => GetText(), TaskCreationOptions.None);
     }
 
-    public Task<Dictionary<string, string>> __n0923ff83fa73eddf380c2d58()
+    public Task<Dictionary<string, string>> GetPropertiesAsync()
     {
         return InstanceHolder0879.ctec(recordProperties);
     }

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
+using DataConnection = ArcGIS.Core.CIM.CIMDataConnection;
 
 namespace SoldeVik.TelroDor.Internal
 {

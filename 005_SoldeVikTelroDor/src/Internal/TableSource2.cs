@@ -31,11 +31,13 @@ internal class TableSource2 : MapSource, IRowSource2, IFeatureSource, IDataSourc
     }
 
 
-    public FeatureSource3 TableItem => tableItem;
+    public FeatureSource3 Rows => tableItem;
 
     public IFieldDefinition[] Fields => fields;
 
-    public IValueAsync<long> RowCount => rowCount;
+    public IValueAsync<long> ObjectCount => rowCount;
+
+    public bool IsSorted => false;
 
 
     public bool HasObjectId => aldi.ewgh(this).Any(a => InstanceHolder0629.ctce(a) == FieldType.OID);
@@ -43,7 +45,7 @@ internal class TableSource2 : MapSource, IRowSource2, IFeatureSource, IDataSourc
 
     public bool IsEditable => aldj.ewgj(aldg.ewgd(this)) && canEditData;
     public IValueAsync<bool> HasSelectedRows => hasSelectedRows;
-    public IValueAsync<long> SelectedCount2 => selectedCount;
+    public IValueAsync<long> SelectedCount => selectedCount;
 
     internal long ComputeRowCount()
     {
@@ -119,6 +121,10 @@ internal sealed class RasterSource(IFeatureLayer rasterItem) : MapSource(rasterI
 
     public SoldeVik.TelroDor.Objects.Geometry.ISpatialReference SpatialReference => spatialReference;
 
+    SoldeVik.TelroDor.Objects.Geometry.ISpatialReference IProjectedDataSource.ProjectionReference => spatialReference;
+
+    public override Task<DataSourceDescriptor> DescribeAsync() => Task.FromResult(new DataSourceDescriptor { Type = XtDatasetType.RasterDataset });
+
     private IEnvelope ReadExtent()
     {
         var layer = EnvelopeExtractor.cgqk<BasicRasterLayer>(aern.ejio(this));
@@ -149,12 +155,14 @@ internal sealed class DatastoreSource : IDataSource
 
     public string DataSourcePath => dataSourcePath;
 
+    public string Identifier => dataSourcePath;
+
     public Task<string> GetTextAsync()
     {
         return Task.FromResult(aldp.ewgv(this));
     }
 
-    public Task<Dictionary<string, string>> __n0923ff83fa73eddf380c2d58()
+    public Task<Dictionary<string, string>> GetPropertiesAsync()
     {
         return InstanceHolder0879.ctec(handle);
     }
@@ -174,12 +182,14 @@ internal sealed class PathSource(string path) : IDataSource
 
     public string DataSourcePath => dataSourcePath;
 
+    public string Identifier => dataSourcePath;
+
     public Task<string> GetTextAsync()
     {
         return Task.FromResult(aldq.ewgx(this));
     }
 
-    public Task<Dictionary<string, string>> __n0923ff83fa73eddf380c2d58()
+    public Task<Dictionary<string, string>> GetPropertiesAsync()
     {
         return Task.FromResult<Dictionary<string, string>>(null);
     }

@@ -16,7 +16,7 @@ namespace SoldeVik.TelroDor.Internal
     /// Provides a base implementation of IParameter.
     /// </summary>
     [DebuggerDisplay("{GetType().Name} - ValueAsText = {ValueAsText}")]
-    public abstract class ToolParameter2 : IParameter, IParameterEvents, IDisposable, INotifyPropertyChanged
+    public abstract class ToolParameter2 : IParameter, IParameterEvents, IDisposable, INotifyPropertyChanged, IToolParameter
     {
         private Func<Task> _paramDelegate;
 
@@ -196,6 +196,24 @@ namespace SoldeVik.TelroDor.Internal
 
         public string Category => Hint;
 
+        public bool Locked { get; set; }
+
+        public bool HasBeenValidated { get; set; }
+
+        ParameterType IToolParameter.ParamType => Kind;
+
+        bool IToolParameter.Altered { get => IsChanged; set => IsChanged = value; }
+
+        bool IToolParameter.IsEmpty => IsEmpty2;
+
+        void IToolParameter.AddDependency(IToolParameter anotherParameter) => AddHostParameter((IParameter)anotherParameter);
+
+        IEnumerable<IToolParameter> IToolParameter.HostParameters => hostParameters.OfType<IToolParameter>();
+
+        void IToolParameter.ForcePropertyChanged(string propertyName) => SetValueFromText(propertyName);
+
+        string IToolParameter.ToolName => Hint;
+
         public virtual string DisplayValue
         {
             get
@@ -370,6 +388,7 @@ namespace SoldeVik.TelroDor.Internal
                 return this.CreateValidLog();
             } finally {
                 IsValid = false;
+                HasBeenValidated = true;
             }
         }
 

@@ -7,10 +7,11 @@ using ArcGIS.Desktop.Editing.Templates;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Geoprocessing;
 using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.Tools.Parameters
 {
-    public sealed class AreaParameter : ToolBaseParameter, IMeasureParameter<XtAreaUnits>
+    public sealed class AreaParameter : ToolParameter2, IMeasureParameter<XtAreaUnits>
     {
         #region Fields
 
@@ -50,8 +51,8 @@ namespace SoldeVik.TelroDor.Tools.Parameters
                 _area = value;
                 OnPropertyChanged(PropertyNames.Area);
                 OnPropertyChanged(PropertyNames.Value);
-                OnPropertyChanged(ToolBaseParameter.PropertyNames.DisplayValue);
-                OnPropertyChanged(ToolBaseParameter.PropertyNames.Value);
+                OnPropertyChanged(ToolParameter2.PropertyNames.DisplayValue);
+                OnPropertyChanged(ToolParameter2.PropertyNames.Value);
             }
         }
 
@@ -141,8 +142,8 @@ namespace SoldeVik.TelroDor.Tools.Parameters
                 if (string.Equals(_numericFormat, value)) return;
                 _numericFormat = value;
                 OnPropertyChanged(NumericPropertyNames.NumericFormat);
-                OnPropertyChanged(ToolBaseParameter.PropertyNames.DisplayValue);
-                OnPropertyChanged(ToolBaseParameter.PropertyNames.Value);
+                OnPropertyChanged(ToolParameter2.PropertyNames.DisplayValue);
+                OnPropertyChanged(ToolParameter2.PropertyNames.Value);
             }
         }
 

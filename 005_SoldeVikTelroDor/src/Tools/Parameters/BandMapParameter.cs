@@ -3,10 +3,11 @@ using ArcGIS.Core.Data.UtilityNetwork;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Geoprocessing;
 using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.Tools.Parameters
 {
-    public class BandMapParameter : ToolBaseParameter
+    public class BandMapParameter : ToolParameter2
     {
         #region Constructors
 

@@ -2,10 +2,11 @@ using SoldeVik.TelroDor.Geoprocessing;
 using SoldeVik.TelroDor.Parameters;
 using System;
 using System.Threading.Tasks;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.Tools.Parameters
 {
-    public class BooleanValueParameter : ToolBaseParameter, IBooleanParameter
+    public class BooleanValueParameter : ToolParameter2, IBooleanParameter
     {
         #region private properties
 

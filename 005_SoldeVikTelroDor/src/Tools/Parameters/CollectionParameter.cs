@@ -1,8 +1,9 @@
 using System.Collections.Generic;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.Tools.Parameters
 {
-    public class CollectionParameter : ToolBaseParameter
+    public class CollectionParameter : ToolParameter2
     {
         public static class PropertyNames
         {

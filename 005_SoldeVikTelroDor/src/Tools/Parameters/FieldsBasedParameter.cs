@@ -5,10 +5,11 @@ using System.Linq;
 
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.Tools.Parameters
 {
-	public abstract class FieldsBasedParameter : ToolBaseParameter, IFieldsBasedParameter
+	public abstract class FieldsBasedParameter : ToolParameter2, IFieldsBasedParameter
 	{
 		// -------------------------------------------------------------------------
 

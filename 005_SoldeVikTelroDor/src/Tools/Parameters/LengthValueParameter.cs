@@ -5,10 +5,11 @@ using System.Threading.Tasks;
 using ArcGIS.Core.Geometry;
 using SoldeVik.TelroDor.Geoprocessing;
 using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.Tools.Parameters
 {
-    public class LengthValueParameter : ToolBaseParameter, IMeasureParameter<Units>
+    public class LengthValueParameter : ToolParameter2, IMeasureParameter<Units>
     {
         public LengthValueParameter(string toolName, string paramName, ParameterType paramType = ParameterType.Required, ParameterDirection paramDirection = ParameterDirection.Input)
             : base(toolName, paramName, paramType, paramDirection)

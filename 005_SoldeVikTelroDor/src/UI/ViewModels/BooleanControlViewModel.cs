@@ -16,8 +16,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             if (booleanParameter == null)
                 throw new ArgumentNullException("booleanParameter");
             _booleanParameter = booleanParameter;
-            ((ToolBaseParameter)_booleanParameter).ValidationResultChanged += this.ParameterValidated;
-            ((ToolBaseParameter)_booleanParameter).PropertyChanged += ParameterPropertyChanged;
+            ((ToolParameter2)_booleanParameter).ValidationResultChanged += this.ParameterValidated;
+            ((ToolParameter2)_booleanParameter).PropertyChanged += ParameterPropertyChanged;
         }
 
         private void ParameterPropertyChanged(object sender, PropertyChangedEventArgs e)

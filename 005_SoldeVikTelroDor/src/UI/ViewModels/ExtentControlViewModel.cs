@@ -69,7 +69,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         private async void TmpFeatureLayerParameter_ValueChanged(IToolParameter parameter)
         {
-            await ((ToolBaseParameter)parameter).ValidateAsync();
+            await ((ToolParameter2)parameter).ValidateAsync();
         }
 
         private void _parameter_Validated(IToolParameter parameter, IValidationResult validationResult)

@@ -737,7 +737,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             {
                 _parameter.PropertyChanged += FieldsControlViewModel_PropertyChanged;
                 _parameter.DependentParameterChanged += FieldsControlViewModel_DependentParameterChanged;
-                ((ToolBaseParameter)_parameter).Validated += FieldsControlViewModel_Validated;
+                ((ToolParameter2)_parameter).Validated += FieldsControlViewModel_Validated;
             }
             _filterOids = filterOids;
         }
@@ -1043,7 +1043,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         private async Task ValidateFieldName()
         {
             if (_parameter != null)
-                await ((ToolBaseParameter)_parameter).Validate();
+                await ((ToolParameter2)_parameter).Validate();
         }
         #endregion ValidateFieldName()
 

@@ -41,7 +41,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
             dataSourceParameter.PropertyChanged += DataSourceSelectorViewModel_PropertyChanged;
             dataSourceParameter.DependentParameterChanged += DataSourceSelectorViewModel_DependentParameterChanged;
-            ((ToolBaseParameter)dataSourceParameter).Validated += DataSourceSelectorViewModel_Validated;
+            ((ToolParameter2)dataSourceParameter).Validated += DataSourceSelectorViewModel_Validated;
 
             var fp = dataSourceParameter as IFileParameter;
             if (fp == null)

@@ -60,7 +60,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             });
             ((System.ComponentModel.INotifyPropertyChanged)_parameter).PropertyChanged += MeasureControlViewModel_PropertyChanged;
             _parameter.DependentParameterChanged += MeasureControlViewModel_DependentParameterChanged;
-            ((ToolBaseParameter)_parameter).Validated += ParameterValidated;
+            ((ToolParameter2)_parameter).Validated += ParameterValidated;
         }
 
         private void ParameterValidated(IToolParameter parameter, IValidationResult validationResult)
@@ -92,7 +92,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                     nameof(EnableUnits));
                 return;
             }
-            if (string.Compare(propertyName, nameof(ToolBaseParameter.IsEnabled)) == 0)
+            if (string.Compare(propertyName, nameof(ToolParameter2.IsEnabled)) == 0)
             {
                 OnPropertyChanged(nameof(Enabled));
                 return;
@@ -416,7 +416,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             {
                 if (Enabled && ShowValue)
                 {
-                    await ((ToolBaseParameter)Parameter).ValidateValue();
+                    await ((ToolParameter2)Parameter).ValidateValue();
                 }
             }
             catch

@@ -20,7 +20,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
             _stringParameter.PropertyChanged += ParameterPropertyChanged;
 
-            if (stringParameter is ToolBaseParameter toolBaseParameter)
+            if (stringParameter is ToolParameter2 toolBaseParameter)
             {
                 toolBaseParameter.Validated += _stringParameter_Validated;
                 toolBaseParameter.DependencyParameterChanged += _stringParameter_DependencyParameterChanged;
@@ -192,7 +192,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             try
             {
-                ((ToolBaseParameter)Parameter).Validate();
+                ((ToolParameter2)Parameter).Validate();
             }
             catch
             {

@@ -16,7 +16,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.Pages
 
             AddChildModel(this.ParametersSelectorViewModel);
 
-            ((ToolBaseParameter)this.Parameter).Validated += ParametersPageViewModel_Validated;
+            ((ToolParameter2)this.Parameter).Validated += ParametersPageViewModel_Validated;
         }
 
         private void ParametersPageViewModel_Validated(Parameters.IToolParameter parameter, Validation.IValidationResult validationResult)

@@ -1,0 +1,7 @@
+using System.ComponentModel;
+
+namespace SoldeVik.TelroDor.Parameters;
+
+public interface IObservableParameter : INotifyPropertyChanged
+{
+}

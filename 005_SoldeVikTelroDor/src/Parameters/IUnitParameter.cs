@@ -1,0 +1,5 @@
+namespace SoldeVik.TelroDor.Parameters;
+
+public interface IUnitParameter
+{
+}
