@@ -25,6 +25,8 @@ namespace SoldeVik.TelroDor.Internal {
         public virtual bool IsEditable => false;
         public virtual Objects.Geometry.GeometryType GeometryType => Objects.Geometry.GeometryType.Unknown;
         public virtual bool IsVersioned => false;
+        public bool IsReadOnly => !IsEditable;
+        bool IFeatureItem.IsSelected => IsQueryable;
 
         public Task<IReadOnlyDictionary<string, string>> GetMetadataAsync() => 
             QueuedTask.Run<IReadOnlyDictionary<string, string>>(() => Dt.GetMxDictionary().ToDictionary(t => t.Item1, t => t.Item2));

@@ -94,6 +94,8 @@ namespace SoldeVik.TelroDor.Internal
             set => _datasetName = value;
         }
         public string DefaultExtension => Utilities.GetDefaultFileExtension();
+        string IDatasetSource.SourcePath => ResolvedPath;
+        string IDatasetSource.Extension => DefaultExtension;
         public Task<DataSourceDescriptor> DescribeAsync()
         {
             var filter = DataSourceDescriptor.Create();

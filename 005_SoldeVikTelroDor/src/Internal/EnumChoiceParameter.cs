@@ -86,6 +86,12 @@ public sealed class EnumChoiceParameter<T> : ToolParameter2, IParameterSet<T>, I
     set => this.constraintNames = value;
   }
 
+  IEnumerable<T> IParameterSet<T>.Items => Values;
+
+  IReadOnlyDictionary<T, string> IParameterSet<T>.Lookup { get => DisplayNames; set => DisplayNames = value; }
+
+  IEnumerable<string> IParameterSet<T>.Labels { get => AdditionalNames; set => AdditionalNames = value; }
+
   public IDictionary<T, string> DefaultFieldNames
   {
     get => this.defaultFieldNames;

@@ -132,6 +132,8 @@ public sealed class EnumValueParameter<T> : ToolParameter2, IFieldSelectionParam
     /// <summary>
     /// Returns an array of strings, where the strings are the available values for a parameter.
     /// </summary>
+    string[] IFieldSelectionParameter.FieldNames => ValueTexts;
+
     public string[] ValueTexts
     {
         get

@@ -4,8 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using SoldeVik.Core.Data.Fields;
-using XTools.SDK.Collections;
-using XTools.Utils;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.UI;
 using SoldeVik.TelroDor.UI.ViewModels;
@@ -51,6 +49,14 @@ namespace SoldeVik.TelroDor.Internal
         }
 
         public String FilterText => selectionFilters.ToString();
+
+        bool IFileParameter.AllowMultiple { get => AllowMultiSelect; set => AllowMultiSelect = value; }
+
+        string IFileParameter.InitialFolder => PathSeparator;
+
+        string IFileParameter.DisplayPath => FilterText;
+
+        DataSourceDescriptor IFileParameter.Descriptor => DataSource;
 
         public DataSourceDescriptor DataSource
         {

@@ -1274,7 +1274,7 @@ namespace SoldeVik.TelroDor.Internal
 
     internal interface IDataSourceLoader
     {
-        Task<IDataSource> ParseFieldsFromDefinitionQuery(string definition);
+        Task<IDataSource> LoadAsync(string path);
     }
 
     internal enum UpdateMode

@@ -179,6 +179,12 @@ namespace SoldeVik.TelroDor.Internal
             return base.SetAsText(value);
         }
 
+        bool IMultiValueParameter<Units>.IsMultiValue => IsEnabled;
+
+        Units IMultiValueParameter<Units>.FirstValue => SelectedUnits;
+
+        IEnumerable<Units> IMultiValueParameter<Units>.Values => AvailableUnits;
+
         public void ApplySpatialReference(SpatialReference toSpatialReference)
         {
             Units origUnits = SelectedUnits;

@@ -5,4 +5,6 @@ using System.Threading.Tasks;
 internal abstract class LoaderBase2 : IDataSourceLoader
 {
     public abstract Task<IDataSource?> ExecuteAsync(string path);
+
+    public Task<IDataSource> LoadAsync(string path) => ExecuteAsync(path);
 }

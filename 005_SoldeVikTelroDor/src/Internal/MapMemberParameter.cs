@@ -159,6 +159,16 @@ public sealed partial class MapMemberParameter : ToolParameter2, IDatasetCollect
 
 	public string? Description2 => null;
 
+	int IDatasetCollection.Count => Count2;
+
+	IEnumerable<IDatasetItem> IDatasetCollection.Tables => Items;
+
+	bool IDatasetCollection.HasTables => IsPopulated;
+
+	bool IDatasetCollection.UseSelection { get => IsEnabled; set => IsEnabled = value; }
+
+	string IDatasetCollection.CurrentName => Description2;
+
 	public async Task<IDatasetItem> OpenTableAsync(string path, int layerPosition = -1)
 	{
 		IDatasetItem item = await LoadFromPathAsync(path, layerPosition);

@@ -217,6 +217,12 @@ public sealed class NumericParameter : ToolParameter2, IMultiValueParameter<XtAr
 		}
 	}
 
+	bool IMultiValueParameter<XtAreaUnits>.IsMultiValue => IsEnabled;
+
+	XtAreaUnits IMultiValueParameter<XtAreaUnits>.FirstValue => AreaUnits;
+
+	IEnumerable<XtAreaUnits> IMultiValueParameter<XtAreaUnits>.Values => AvailableUnits;
+
 	public void UpdateUnitsFromSpatialReference(SpatialReference spatialReference)
 	{
 		if (!InstanceHolder05713.IsUnknown(spatialReference) && InstanceHolder05813.GetAreaUnit(spatialReference) != null)

@@ -88,6 +88,10 @@ namespace SoldeVik.TelroDor.Internal
             get { return toolId; }
         }
 
+        string IDatasetSource.SourcePath => TargetPath;
+
+        string IDatasetSource.Extension => DesiredExtension;
+
         public Task<DataSourceDescriptor> DescribeAsync()
         {
             var ds = DataSourceDescriptorFactory.Create();

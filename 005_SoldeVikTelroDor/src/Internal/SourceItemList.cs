@@ -234,6 +234,16 @@ namespace SoldeVik.TelroDor.Internal
 
         public bool IsReadOnly => isReadOnly;
 
+        IDataSource IDataSourceCollection2.Selected => FirstEntry;
+
+        IReadOnlyList<IDataSource> IDataSourceCollection2.Sources => Entries;
+
+        DatasetOptions IDataSourceCollection2.SelectionState => Owner;
+
+        bool IDataSourceCollection2.IsLoaded { get => IsRefreshing; set => IsRefreshing = value; }
+
+        bool IDataSourceCollection2.IsEmpty => IsEmpty2;
+
         public bool IsSelectable(IMapNode node)
         {
             ILayer layer = node as ILayer;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using XTools.Utils;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Parameters;
 

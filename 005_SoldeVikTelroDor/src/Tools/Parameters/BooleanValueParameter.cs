@@ -6,7 +6,7 @@ using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.Tools.Parameters
 {
-    public class BooleanValueParameter : ToolParameter2, IBooleanParameter
+    public class BooleanValueParameter : ToolParameter2, SoldeVik.TelroDor.Parameters.IBooleanParameter
     {
         #region private properties
 

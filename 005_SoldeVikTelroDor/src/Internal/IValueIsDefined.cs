@@ -1,0 +1,5 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal interface IValueIsDefined
+{
+}

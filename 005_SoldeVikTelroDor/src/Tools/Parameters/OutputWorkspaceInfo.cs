@@ -1,0 +1,5 @@
+namespace SoldeVik.TelroDor.Tools.Parameters;
+
+public sealed class OutputWorkspaceInfo
+{
+}
