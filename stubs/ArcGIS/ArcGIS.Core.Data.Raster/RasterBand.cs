@@ -1,15 +1,22 @@
-// Stand-in for the GIS host's SDK: a band of a raster dataset.
-using System;
+// Stand-in for the GIS host's SDK: a band of a raster dataset: its name and the dataset it belongs to (if given).
+using ArcGIS.Core.Data;
 
 namespace ArcGIS.Core.Data.Raster {
-	public class RasterBand : IDisposable {
-		public RasterBand(string name) {
+	public class RasterBand : Dataset {
+		private readonly RasterDataset _rasterDataset;
+
+		public RasterBand(string name) : this(null, name) {
+		}
+
+		public RasterBand(RasterDataset rasterDataset, string name) : base(rasterDataset?.Datastore) {
+			_rasterDataset = rasterDataset;
 			Name = name;
 		}
 
 		public string Name { get; }
 
-		public void Dispose() {
-		}
+		public override string GetName() => Name;
+
+		public RasterDataset GetRasterDataset() => _rasterDataset;
 	}
 }

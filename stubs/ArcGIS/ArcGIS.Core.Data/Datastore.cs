@@ -26,6 +26,9 @@ namespace ArcGIS.Core.Data {
 
 		public Uri GetPath() => Path == null ? null : new Uri(Path, UriKind.RelativeOrAbsolute);
 
+		// The path the datastore was made on.
+		public string GetConnectionString() => Path;
+
 		public void Add(Dataset dataset) => _datasets.Add(dataset);
 
 		internal IEnumerable<Dataset> Datasets => _datasets;

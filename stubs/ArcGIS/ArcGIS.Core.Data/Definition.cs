@@ -1,6 +1,6 @@
 // Stand-in for the GIS host's SDK: the definition (schema) of a dataset.
 namespace ArcGIS.Core.Data {
-	public class Definition {
+	public class Definition : System.IDisposable {
 		public Definition(string name) {
 			Name = name;
 		}
@@ -8,5 +8,8 @@ namespace ArcGIS.Core.Data {
 		public string Name { get; }
 
 		public string GetName() => Name;
+
+		public void Dispose() {
+		}
 	}
 }

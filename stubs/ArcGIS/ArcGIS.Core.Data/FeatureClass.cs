@@ -6,6 +6,11 @@ namespace ArcGIS.Core.Data {
 
 		public new FeatureClassDefinition GetDefinition() => (FeatureClassDefinition)base.GetDefinition();
 
+		internal FeatureDataset FeatureDataset { get; set; }
+
+		// The feature dataset it was added to, or null.
+		public FeatureDataset GetFeatureDataset() => FeatureDataset;
+
 		protected override Row NewRow(object[] values) => new Feature(this, values);
 	}
 }

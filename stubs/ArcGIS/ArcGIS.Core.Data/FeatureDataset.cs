@@ -14,7 +14,10 @@ namespace ArcGIS.Core.Data {
 		private readonly System.Collections.Generic.List<Dataset> _datasets = new System.Collections.Generic.List<Dataset>();
 
 		// The datasets added to the feature dataset, opened by name.
-		public void Add(Dataset dataset) => _datasets.Add(dataset);
+		public void Add(Dataset dataset) {
+			_datasets.Add(dataset);
+			if (dataset is FeatureClass featureClass) featureClass.FeatureDataset = this;
+		}
 
 		public T OpenDataset<T>(string name) where T : Dataset =>
 			System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<T>(_datasets), dataset => string.Equals(dataset.GetName(), name, System.StringComparison.OrdinalIgnoreCase))
