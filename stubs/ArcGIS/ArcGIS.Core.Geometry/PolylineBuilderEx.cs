@@ -26,6 +26,10 @@ namespace ArcGIS.Core.Geometry {
 			var list = points.ToList();
 			return new Polyline(list, list.Any(p => p.HasZ), spatialReference);
 		}
+		public static Polyline CreatePolyline(IEnumerable<MapPoint> points, AttributeFlags attributeFlags, SpatialReference spatialReference = null) {
+			var list = points.ToList();
+			return new Polyline(new[] { Multipart.Lines(list, spatialReference) }, list, attributeFlags.HasFlag(AttributeFlags.HasZ), attributeFlags.HasFlag(AttributeFlags.HasM), spatialReference);
+		}
 		public static Polyline CreatePolyline(Segment segment, SpatialReference spatialReference = null) => CreatePolyline(new[] { segment }, spatialReference);
 		public static Polyline CreatePolyline(IEnumerable<Segment> segments, SpatialReference spatialReference = null) {
 			var list = segments.ToList();

@@ -15,10 +15,12 @@ namespace ArcGIS.Desktop.Framework.Contracts {
 
 		public virtual OperationManager OperationManager => null;
 
-		public Control Content { get; private set; }
+		private Control _content;
+
+		// Created when first read (the host reads it to show the pane), so showing and hiding touch no view.
+		public Control Content => _content ??= OnCreateContent();
 
 		public void Activate(bool focus = false) {
-			Content ??= OnCreateContent();
 			IsVisible = true;
 			DockState = DockPaneState.Group;
 			OnShow(true);
