@@ -1,4 +1,4 @@
-// Stand-in for the GIS host's SDK: a layer of a map: its definition, visibility and scale range, held; its parent is the map or
+// Stand-in for the GIS host's SDK: a layer of a map: its definition, visibility, transparency and scale range, held; its parent is the map or
 // group layer that holds it.
 using System.Linq;
 using ArcGIS.Core.CIM;
@@ -23,6 +23,11 @@ namespace ArcGIS.Desktop.Mapping {
 		public bool IsVisible { get; private set; } = true;
 
 		public void SetVisibility(bool visibility) => IsVisible = visibility;
+
+		// Percent (0 opaque, 100 transparent).
+		public double Transparency { get; private set; }
+
+		public void SetTransparency(double transparency) => Transparency = transparency;
 
 		public double MinScale { get; private set; }
 
