@@ -15,6 +15,8 @@ namespace ArcGIS.Core.Geometry {
 		public bool HasM { get; set; }
 		public MapPoint ToGeometry() => new MapPoint(X, Y, Z, HasZ, M, HasM, SpatialReference);
 		public static MapPoint CreateMapPoint(SpatialReference spatialReference) => new MapPoint(double.NaN, double.NaN, double.NaN, false, spatialReference);
+		public static MapPoint CreateMapPoint(Coordinate2D coordinate, SpatialReference spatialReference = null) =>
+			new MapPoint(coordinate.X, coordinate.Y, 0, false, spatialReference);
 		public static MapPoint CreateMapPoint(double x, double y, SpatialReference spatialReference = null) =>
 			new MapPoint(x, y, 0, false, spatialReference);
 		public static MapPoint CreateMapPoint(double x, double y, double z, SpatialReference spatialReference = null) =>

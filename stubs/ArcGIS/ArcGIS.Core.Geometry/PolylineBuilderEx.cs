@@ -26,6 +26,8 @@ namespace ArcGIS.Core.Geometry {
 			var list = points.ToList();
 			return new Polyline(list, list.Any(p => p.HasZ), spatialReference);
 		}
+		public static Polyline CreatePolyline(IEnumerable<Coordinate2D> coordinates, SpatialReference spatialReference = null) =>
+			CreatePolyline(coordinates.Select(c => new MapPoint(c.X, c.Y, 0, false, spatialReference)), spatialReference);
 		public static Polyline CreatePolyline(IEnumerable<MapPoint> points, AttributeFlags attributeFlags, SpatialReference spatialReference = null) {
 			var list = points.ToList();
 			return new Polyline(new[] { Multipart.Lines(list, spatialReference) }, list, attributeFlags.HasFlag(AttributeFlags.HasZ), attributeFlags.HasFlag(AttributeFlags.HasM), spatialReference);
