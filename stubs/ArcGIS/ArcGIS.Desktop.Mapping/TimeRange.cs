@@ -3,9 +3,9 @@ using System;
 
 namespace ArcGIS.Desktop.Mapping {
 	public class TimeRange {
-		public DateTime Start { get; set; }
+		public DateTime? Start { get; set; }
 
-		public DateTime End { get; set; }
+		public DateTime? End { get; set; }
 
 		public bool ExcludeStart { get; set; }
 
