@@ -144,10 +144,10 @@ namespace SoldeVik.TelroDor.Internal {
                 try {
                     long[] header;
                     header = this.BuildHeader();
-                    CipherContext2.WriteHeader(writer, header);
+                    BinaryWriterExtensions2.WriteLongArray(writer, header);
                     // ToArray runs before the writer and stream are disposed in the finally
                     // blocks, so the copied bytes outlive both.
-                    result = (this.Send(stream.ToArray()) == 0);
+                    result = (this.ProcessBlock(stream.ToArray()) == 0);
                 }
                 finally {
                     if ((writer != null)) {
@@ -169,12 +169,12 @@ namespace SoldeVik.TelroDor.Internal {
         /// </summary>
         public PolylineGeometry ReadGeometry() {
             MemoryStream stream;
-            stream = new MemoryStream(this.Receive());
+            stream = new MemoryStream(this.FinishOutput());
             try {
                 BinaryReader reader;
                 reader = new BinaryReader(stream);
                 try {
-                    return PolylineGeometry.FromVertices(CipherContext2.ReadVertices(reader));
+                    return new PolylineGeometry(reader.ReadJaggedZfArray());
                 }
                 finally {
                     if ((reader != null)) {
@@ -292,9 +292,9 @@ namespace SoldeVik.TelroDor.Internal {
                 try {
                     long[] header;
                     header = this.BuildHeader();
-                    CipherContext2.WriteHeader(writer, header);
-                    CipherContext2.WritePolyline(writer, polyline);
-                    data = this.Exchange(stream.ToArray());
+                    BinaryWriterExtensions2.WriteLongArray(writer, header);
+                    writer.WriteSignedCountedItems(polyline);
+                    data = this.TransformFinalBlock(stream.ToArray());
                     if ((data == null)) {
                         result = null;
                     }
@@ -376,8 +376,8 @@ namespace SoldeVik.TelroDor.Internal {
                 try {
                     long[] header;
                     header = this.BuildHeader();
-                    CipherContext2.WriteHeader(writer, header);
-                    result = (this.Send(stream.ToArray()) == 0);
+                    BinaryWriterExtensions2.WriteLongArray(writer, header);
+                    result = (this.ProcessBlock(stream.ToArray()) == 0);
                 }
                 finally {
                     if ((writer != null)) {
@@ -398,7 +398,7 @@ namespace SoldeVik.TelroDor.Internal {
         /// a reader.
         /// </summary>
         public PolygonShape ReadShape() {
-            return PolygonShape.FromBytes(this.Receive());
+            return PolygonShape.FromBytes(this.FinishOutput());
         }
 
         /// <summary>
@@ -438,10 +438,10 @@ namespace SoldeVik.TelroDor.Internal {
             // baseLength - 1 is the flag slot, index 3, and the OR keeps any bits already set
             // there.
             header[baseLength - 1] |= ((long)(8));
-            header[baseLength] = BitConverter.DoubleToInt64Bits(extent.XMin);
-            header[baseLength + 1] = BitConverter.DoubleToInt64Bits(extent.YMin);
-            header[baseLength + 2] = BitConverter.DoubleToInt64Bits(extent.XMax);
-            header[baseLength + 3] = BitConverter.DoubleToInt64Bits(extent.YMax);
+            header[baseLength] = BitConverter.DoubleToInt64Bits(extent.MinX);
+            header[baseLength + 1] = BitConverter.DoubleToInt64Bits(extent.MinY);
+            header[baseLength + 2] = BitConverter.DoubleToInt64Bits(extent.MaxX);
+            header[baseLength + 3] = BitConverter.DoubleToInt64Bits(extent.MaxY);
             return header;
         }
         
@@ -461,7 +461,7 @@ namespace SoldeVik.TelroDor.Internal {
                 BinaryWriter writer;
                 writer = new BinaryWriter(stream);
                 try {
-                    CipherContext2.WritePolyline(writer, geometry);
+                    writer.WriteSignedCountedItems(geometry);
                     return stream.ToArray();
                 }
                 finally {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 
 using SoldeVik.Core.Data.Fields;
-using SoldeVik.TelroDor.Data;
 using SoldeVik.TelroDor.Objects.Data;
 
 namespace SoldeVik.TelroDor.Internal;
@@ -42,7 +41,7 @@ internal static class FieldNameSanitizer
 		foreach (var field in descriptors)
 		{
 			var result = new FieldValidationResult();
-			result.OriginalField = field;
+			result.Field = field;
 			var name = (field.Name ?? string.Empty).Trim();
 
 			// check if name is part of reserved words
@@ -68,7 +67,7 @@ internal static class FieldNameSanitizer
 			// maximum allowed field name length
 			int fieldNameMaxLength = maximumLength;
 
-			if (fieldNameMaxLength == FieldRules.FileGeodatabase.MaximumNameLength &&
+			if (fieldNameMaxLength == FieldRules.FileGdb.MaximumNameLength &&
 				name.Take(fieldNameMaxLength).Any(c => c > 127))
 			{
 				// characters outside of ASCII count twice
@@ -94,7 +93,7 @@ internal static class FieldNameSanitizer
 			if (string.IsNullOrWhiteSpace(name))
 			{
 				result.SetHasError(FieldValidationErrorType.InvalidNameLength);
-				name = SR.FieldLengthInvalid;
+				name = Resources.FieldLengthInvalid;
 			}
 			// ensure that the name is not longer than the maximum length
 			if (name.Length > fieldNameMaxLength)
@@ -129,9 +128,9 @@ internal static class FieldNameSanitizer
 				item.IsNewField = oldReference == null;
 				if (oldReference != null)
 				{
-					item.MatchingField = oldReference;
-					var newFieldType = item.Field.GetFieldType();
-					var oldFieldType = oldReference.GetFieldType();
+					item.OtherField = oldReference;
+					var newFieldType = item.Field.Type;
+					var oldFieldType = oldReference.Type;
 					if (options.TypeComparer(newFieldType, oldFieldType))
 					{
 						item.IsTypeCompatible = true;

@@ -96,5 +96,52 @@ namespace SoldeVik.TelroDor.Internal
 		public IEnumerable<string> Suffixes2{ get; private set; }
 
 		public IEnumerable<FieldType> ApplicableTypes{ get; private set; }
+
+		// Naming rules of the workspaces a tool writes to (WorkspaceInfoExtensions picks one, FieldNameSanitizer applies it).
+		private static readonly char[] nameChars = " `~!@#$%^&*()-+=|\\,<>?/{}.'\"[]:;".ToCharArray();
+
+		private static readonly char[] digitsAndUnderscore = "0123456789_".ToCharArray();
+
+		private static readonly string[] sqlWords = { "ADD", "ALTER", "AND", "BETWEEN", "BY", "COLUMN", "CREATE", "DELETE", "DROP", "EXISTS", "FOR", "FROM", "GROUP", "IN", "INSERT", "INTO", "IS", "LIKE", "NOT", "NULL", "OR", "ORDER", "SELECT", "SET", "TABLE", "UPDATE", "VALUES", "WHERE" };
+
+		public static FieldRules ArcGis { get; } = Naming(64);
+
+		public static FieldRules Shapefile { get; } = Naming(10);
+
+		public static FieldRules Cad { get; } = Naming(31);
+
+		public static FieldRules Sde { get; } = Naming(31);
+
+		public static FieldRules FileGdb { get; } = Naming(64);
+
+		public static FieldRules Coverage { get; } = Naming(16);
+
+		public static FieldRules PersonalGdb { get; } = Naming(64);
+
+		public static FieldRules Excel { get; } = Naming(255);
+
+		public static FieldRules Text { get; } = Naming(64);
+
+		public bool IsCaseInsensitive{ get; private set; }
+
+		public IEnumerable<string> ReservedNames{ get; private set; }
+
+		public IEnumerable<string> SqlReservedWords{ get; private set; }
+
+		public int? MaximumNameLength{ get; private set; }
+
+		public char[] InvalidCharacters{ get; private set; }
+
+		public char[] InvalidStartCharacters{ get; private set; }
+
+		private static FieldRules Naming(int maximumNameLength) => new FieldRules
+		{
+			IsCaseInsensitive = true,
+			ReservedNames = System.Array.Empty<string>(),
+			SqlReservedWords = sqlWords,
+			MaximumNameLength = maximumNameLength,
+			InvalidCharacters = nameChars,
+			InvalidStartCharacters = digitsAndUnderscore
+		};
 	}
 }

@@ -27,6 +27,18 @@ namespace SoldeVik.TelroDor.Internal
 
 		public string Detail{ get; set; }
 
+		public string NewName{ get; set; }
+
+		public bool IsNewField{ get; set; }
+
+		public bool IsTypeCompatible{ get; set; }
+
+		public bool IsSameType{ get; set; }
+
+		public bool IsFieldExistInScope{ get; set; }
+
+		public bool IsInvalid{ get; set; }
+
 		private bool NameChanged
 		{
 			get

@@ -14,7 +14,7 @@ using KML = SoldeVik.KML;
 namespace SoldeVik.TelroDor.Internal
 {
     /// <summary>Represents the geometry converter to KML.</summary>
-    internal sealed class GeometryConverter
+    internal sealed class KmlGeometryConverter
     {
         /// <summary>The default converter.</summary>
         private readonly GeometryConverterSettings defaultConverter = new GeometryConverterSettings();

@@ -104,7 +104,7 @@ namespace SoldeVik.TelroDor.Internal
                 return value;
             }
 
-            return GeometryConverter.ConvertDistance(unit, value);
+            return KmlGeometryConverter.ConvertDistance(unit, value);
         }
     }
 }

@@ -193,7 +193,7 @@ internal sealed class FeatureCodec : CipherContext2
 		{
 			EnumeratorDisposer.nfj(enumerator);
 		}
-		points = SingletonHolder3444.xjk(source);
+		points = SingletonHolder3444.GetEnumerator(source);
 	}
 
 	/// <summary>
@@ -289,11 +289,11 @@ internal sealed class FeatureCodec : CipherContext2
 	/// </summary>
 	protected override byte[] GetAdditionalData()
 	{
-		if (!EnumeratorMoveNext2.njr(points))
+		if (!EnumeratorMoveNext2.MoveNext(points))
 		{
 			return null;
 		}
-		return fyi.yrw(SingletonHolder3454.xjm(points));
+		return fyi.yrw(SingletonHolder3454.GetCurrent(points));
 	}
 
 	/// <summary>
@@ -312,7 +312,7 @@ internal sealed class FeatureCodec : CipherContext2
 			EnumeratorDisposer.nfj(enumerator);
 		}
 		disposed = true;
-		ftx.yja(this);
+		base.Dispose();
 	}
 }
 /// <summary>
@@ -602,7 +602,7 @@ internal sealed class GeometryCodec3 : CipherContext2
 
 	protected override byte[] GetAdditionalData()
 	{
-		if (!EnumeratorMoveNext2.njr(shapes))
+		if (!EnumeratorMoveNext2.MoveNext(shapes))
 		{
 			return null;
 		}
@@ -664,6 +664,6 @@ internal sealed class GeometryCodec3 : CipherContext2
 			EnumeratorDisposer.nfj(enumerator);
 		}
 		disposed = true;
-		ftx.yja(this);
+		base.Dispose();
 	}
 }

@@ -1,3 +1,4 @@
+using SoldeVik.Algorithms.Core.Objects;
 /*
  * Serializes tagged points for the geometry channel in the PointSet format. TrySerialize submits a
  * header built from the options, and the overridden GetAdditionalData yields one point plus its
@@ -48,7 +49,7 @@ namespace SoldeVik.TelroDor.Internal
         for (int i = 0; i < header.Length; i++)
           w.Write(header[i]);
         // Success means Submit returned exactly 0.
-        result = Submit(ms.ToArray()) == 0;
+        result = ProcessBlock(ms.ToArray()) == 0;
       }
       return result;
     }
@@ -59,7 +60,7 @@ namespace SoldeVik.TelroDor.Internal
       // Seven longs, or eleven when an extent is set.
       long[] header = new long[extent != null ? 11 : 7];
       header[0] = 1L;
-      header[1] = GetStageCode(Stage.Header);
+      header[1] = StageCodes.ToCode(Stage.Header);
       header[2] = _options.Timestamp;
       header[3] = _options.Precision;
       header[4] = _options.Scale;
@@ -73,10 +74,10 @@ namespace SoldeVik.TelroDor.Internal
       if (extent != null)
       {
         header[6] |= 8L;
-        header[7] = BitConverter.DoubleToInt64Bits(extent.XMin);
-        header[8] = BitConverter.DoubleToInt64Bits(extent.YMin);
-        header[9] = BitConverter.DoubleToInt64Bits(extent.XMax);
-        header[10] = BitConverter.DoubleToInt64Bits(extent.YMax);
+        header[7] = BitConverter.DoubleToInt64Bits(extent.MinX);
+        header[8] = BitConverter.DoubleToInt64Bits(extent.MinY);
+        header[9] = BitConverter.DoubleToInt64Bits(extent.MaxX);
+        header[10] = BitConverter.DoubleToInt64Bits(extent.MaxY);
       }
       return header;
     }
@@ -91,7 +92,7 @@ namespace SoldeVik.TelroDor.Internal
       using (MemoryStream ms = new MemoryStream())
       using (BinaryWriter w = new BinaryWriter(ms))
       {
-        Serializer.Write(w, item.Value);
+        EntryWriter.ygq(w, item.Value);
         // The tag follows the point bytes in each item.
         w.Write(item.Tag);
         data = ms.ToArray();
@@ -99,16 +100,16 @@ namespace SoldeVik.TelroDor.Internal
       return data;
     }
 
-    public ResultRecord Deserialize()
+    public RasterTile Deserialize()
     {
-      byte[] data = Receive();
+      byte[] data = FinishOutput();
       if (data == null)
         return null;
 
       using (MemoryStream ms = new MemoryStream(data))
       using (BinaryReader reader = new BinaryReader(ms))
       {
-        return ResultRecord.Read(reader);
+        return reader.ReadMatrixRecord();
       }
     }
 

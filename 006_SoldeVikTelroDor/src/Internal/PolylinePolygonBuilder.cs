@@ -2,7 +2,6 @@ using ArcGIS.Core.Geometry;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SoldeVik.TelroDor.Core;
 
 
 namespace SoldeVik.TelroDor.Internal
@@ -21,8 +20,8 @@ namespace SoldeVik.TelroDor.Internal
         }
         public void ApplySettings(ToleranceOptions p2u)
         {
-            _ResultingSR = p2u.ResultingSR;
-            _fuzzyFactor = p2u.FuzzyFactor;
+            _ResultingSR = p2u.SpatialReference;
+            _fuzzyFactor = p2u.Tolerance;
         }
         public bool TryAddPolylines(IEnumerable<Polyline> PartList)
         {
@@ -72,28 +71,28 @@ namespace SoldeVik.TelroDor.Internal
             // All single polylines are processed - now setting values for the Procedures
             VertexRecord p4P = new()
             {
-                SetFuzzy = _fuzzyFactor,
-                SetTolerance = fuzzying,
-                SetResolution = resFactor,
-                SetExtent = new Envelope(XMin, XMax, YMin, YMax),
-                SetProccount = EstVertexCount
+                CoordX = _fuzzyFactor,
+                CoordY = fuzzying,
+                CoordZ = resFactor,
+                Shape = new Envelope2(XMin, XMax, YMin, YMax),
+                Index = EstVertexCount
             };
-            _codec.SetParameters(p4P);
-            _codec.AddShapes(_PartList.Select(GeometryExtensions2.ToPolylineData));
+            _codec.SetSource(p4P);
+            _codec.SetItems(_PartList.Select(GeometryExtensions2.ToPolylineData));
 
-            return _codec.Execute();
+            return _codec.TryWrite();
         }
         public Polygon BuildPolygon()
         {
-            PolylineGeometry result = _codec.GetResult();
+            PolylineGeometry result = _codec.Read();
             if (result == null) return null;
-            return PolygonWriter.Create(result.Polygon, _ResultingSR);
+            return PolygonWriter.Create(result.ToPolygon(), _ResultingSR);
         }
         public IEnumerable<Polygon> EnumeratePolygons()
         {
-            foreach (PolylineGeometry result in _codec.GetResults())
+            foreach (PolylineGeometry result in _codec.Enumerate())
             {
-                yield return PolygonWriter.Create(result.Polygon, _ResultingSR);
+                yield return PolygonWriter.Create(result.ToPolygon(), _ResultingSR);
             }
         }
         void SplitMultipartPolylines()

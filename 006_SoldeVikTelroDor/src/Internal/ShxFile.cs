@@ -236,24 +236,35 @@ namespace SoldeVik.TelroDor.Internal
             CallbackRegistrar.yho(this.engine, this.allocateCallback);
         }
 
-        protected int ProcessBlock(byte[] b)
+        protected internal int ProcessBlock(byte[] b)
         {
             return BlockProcessor.yhq(this.engine, b, this.filterCallback);
         }
 
-        protected byte[] FinishOutput()
+        protected internal byte[] FinishOutput()
         {
             return OutputFinisher.yhs(this.engine, this.filterCallback);
         }
 
-        protected byte[] TransformBlock(byte[] b)
+        protected internal byte[] TransformBlock(byte[] b)
         {
             return BlockTransformer.yhu(this.engine, b, this.filterCallback);
         }
 
-        protected byte[] TransformFinalBlock(byte[] b)
+        protected internal byte[] TransformFinalBlock(byte[] b)
         {
             return FinalBlockTransformer.yhw(this.engine, b, this.filterCallback);
+        }
+
+        // One point as the engine's input record: X and Y.
+        internal static byte[] EncodePoint(Point point)
+        {
+            using (MemoryStream stream = new MemoryStream())
+            using (BinaryWriter writer = new BinaryWriter(stream))
+            {
+                EntryWriter.ygq(writer, point);
+                return stream.ToArray();
+            }
         }
 
         protected virtual byte[] GetAdditionalData()

@@ -53,12 +53,12 @@ namespace SoldeVik.TelroDor.Internal
 
       StringBuilder result = new StringBuilder(name);
 
-      IEnumerable<char> startChars = rules.InvalidStartChars;
+      IEnumerable<char> startChars = rules.InvalidStartCharacters;
       HashSet<char> invalidStart = startChars == null ? null : startChars.ToHashSet();
       if (invalidStart != null && invalidStart.Count > 0 && invalidStart.Contains(name[0]))
         result.Insert(0, "");
 
-      IEnumerable<char> chars = rules.InvalidChars;
+      IEnumerable<char> chars = rules.InvalidCharacters;
       HashSet<char> invalid = chars == null ? null : chars.ToHashSet();
       if (invalid != null && invalid.Count > 0)
       {
@@ -78,12 +78,12 @@ namespace SoldeVik.TelroDor.Internal
       if (rules == null)
         return null;
 
-      IEnumerable<char> startChars = rules.InvalidStartChars;
+      IEnumerable<char> startChars = rules.InvalidStartCharacters;
       HashSet<char> invalidStart = startChars == null ? null : startChars.ToHashSet();
       if (invalidStart != null && invalidStart.Count > 0 && invalidStart.Contains(name[0]))
         return "";
 
-      IEnumerable<char> chars = rules.InvalidChars;
+      IEnumerable<char> chars = rules.InvalidCharacters;
       HashSet<char> invalid = chars == null ? null : chars.ToHashSet();
       if (invalid != null && invalid.Count > 0 && name.Any(invalid.Contains))
         return "";

@@ -1,3 +1,4 @@
+using SoldeVik.Algorithms.Core.Objects;
 /*
  * Wraps engine handles in disposable builders that take ArcGIS points or polygons and return
  * polylines, polygons or measured points. Each builder creates its handle from a progress notifier
@@ -176,7 +177,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public void Dispose()
         {
-            SingletonHolder3944.xng(this, true);
+            Dispose(true);
         }
     }
 
@@ -312,7 +313,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public void Dispose()
         {
-            SingletonHolder4154.xow(this, true);
+            Dispose(true);
         }
     }
 
@@ -381,7 +382,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public bool SetMeasuredPoints(IEnumerable<(MapPoint, double)> points)
         {
-            SingletonHolder4344.xqi(serializer, points.Select<(MapPoint, double), yd<Point>>(delegate((MapPoint, double) v)
+            SingletonHolder4344.xqi(serializer, points.Select<(MapPoint, double), TaggedItem<Point>>(delegate((MapPoint, double) v)
             {
                 MapPoint item = v.Item1;
                 double item2 = v.Item2;
@@ -393,7 +394,7 @@ namespace SoldeVik.TelroDor.Internal
             return SingletonHolder4354.xqk(serializer);
         }
 
-        public yc BuildPoints()
+        public RasterTile BuildPoints()
         {
             // Returns whatever the serializer produced, with no null check or conversion.
             return SingletonHolder4364.xqm(serializer);

@@ -73,7 +73,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.PolygonsFromPoints
                 {
                     arc.odb(polygonizer, options);
                     ard.odd(polygonizer, _geometries);
-                    Segment[] segments = GeometryPolygonizer.nqs(GeometryCloner.jcb<Polygon>(are.odf(polygonizer), true)).ToArray();
+                    Segment[] segments = GeometryPolygonizer.nqs(GeometryCloner.Clone<Polygon>(are.odf(polygonizer), true)).ToArray();
                     // Only a non-empty segment set is added as a part; otherwise the builder is
                     // built with no part added here.
                     if (segments.Length != 0)

@@ -68,7 +68,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.PolygonsFromPolylines
             List<Polyline> polylines = _geometries;
             if (!_ordered)
             {
-                polylines = aqk.obr(SpatialReferenceProvider.nqo(), polylines).ToList();
+                polylines = aqk.obr(SpatialReferenceProvider.GetConfiguredContext(), polylines).ToList();
             }
 
             // Stays null only before the first polyline, so the first line gets no connector.

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder3894
+    {
+        public static bool xmw(FeatureCodec codec) => codec.TryWrite();
+    }
+}

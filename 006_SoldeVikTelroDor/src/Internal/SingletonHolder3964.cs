@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder3964
+    {
+        public static ToolOptions xnk() => new ToolOptions();
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder3974
+    {
+        public static bool xnm(FillOptions2 options) => options.IsClosed;
+    }
+}

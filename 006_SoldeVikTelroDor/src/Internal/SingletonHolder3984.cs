@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder3984
+    {
+        public static void xno(ToolOptions options, bool value) => options.Verbose = value;
+    }
+}

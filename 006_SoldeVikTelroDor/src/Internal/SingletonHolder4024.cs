@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder4024
+    {
+        public static PolylineGeometry xnw(GeometryCodec4 codec) => codec.ReadGeometry();
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder4074
+    {
+        public static double xog(EnvelopeOptions options) => options.Minimum;
+    }
+}

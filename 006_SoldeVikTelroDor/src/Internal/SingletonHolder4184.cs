@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder4184
+    {
+        public static SerializerOptions xpc() => new SerializerOptions();
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder4214
+    {
+        public static bool xpi(BuildOptions options) => options.FlagOne;
+    }
+}

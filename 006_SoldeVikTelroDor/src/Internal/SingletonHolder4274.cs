@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder4274
+    {
+        public static int xpu(BuildOptions options) => options.CountOne;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class ValidNameExtractor
+    {
+        public static string Extract(FieldValidationResult result) => result.NewName;
+    }
+}

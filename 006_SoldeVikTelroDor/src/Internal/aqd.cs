@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class aqd
+    {
+        public static PolylinePolygonBuilder obc(ProgressNotifier notifier) => new PolylinePolygonBuilder(notifier);
+    }
+}

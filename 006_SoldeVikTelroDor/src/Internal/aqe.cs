@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class aqe
+    {
+        public static ToleranceOptions obe() => new ToleranceOptions();
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using ArcGIS.Core.Geometry;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class aqh
+    {
+        public static void obl(PolylinePolygonBuilder builder, List<Polyline> polylines) => builder.TryAddPolylines(polylines);
+    }
+}

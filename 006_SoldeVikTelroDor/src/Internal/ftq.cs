@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class ftq
+    {
+        public static int yim(CipherContext2 context, byte[] data) => context.ProcessBlock(data);
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class fyr
+    {
+        public static double yso(VertexRecord record) => record.CoordX;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class fys
+    {
+        public static double ysq(VertexRecord record) => record.CoordY;
+    }
+}
