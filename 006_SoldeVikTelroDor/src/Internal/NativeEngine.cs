@@ -17,6 +17,8 @@ namespace SoldeVik.TelroDor.Internal
 
         private readonly Algorithm algorithm;
 
+        private AllocateCallback accessor;
+
         public NativeEngine(Channel channel, ExportFormat format)
         {
             native = new Native((int)channel);
@@ -25,11 +27,18 @@ namespace SoldeVik.TelroDor.Internal
 
         public void SetAccessor(AllocateCallback callback)
         {
+            accessor = callback;
             native.SetAccessor(algorithm, () => callback());
         }
 
+        // The engine's Finish (Dispose) drops the accessor; a codec used again after it, as a
+        // converter is for each attribute group, hands it over anew before its input is read.
         public int Preprocess(byte[] header, FilterCallback filter)
         {
+            if (accessor != null)
+            {
+                SetAccessor(accessor);
+            }
             return native.Preprocess(header, algorithm, p => filter(p));
         }
 

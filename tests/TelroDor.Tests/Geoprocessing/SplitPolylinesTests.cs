@@ -15,5 +15,17 @@ namespace TelroDor.Tests.Geoprocessing
             Assert.Equal(2, pieces.Length);
             Assert.Contains("[[5,5],[6,5]]", pieces[1]);
         }
+
+        // A straight run stays one piece and keeps each vertex once; a turn starts the next piece at the joining vertex.
+        [Fact]
+        public void A_turn_splits_and_no_vertex_repeats()
+        {
+            var pieces = ChangeDirectionSegmentsSplitter.Process(
+                "{\"paths\":[[[0,0],[1,0],[2,0],[2,1]]],\"spatialReference\":{\"wkid\":3857}}", false);
+
+            Assert.Equal(2, pieces.Length);
+            Assert.Contains("[[0,0],[1,0],[2,0]]", pieces[0]);
+            Assert.Contains("[[2,0],[2,1]]", pieces[1]);
+        }
     }
 }

@@ -80,6 +80,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ConcaveHull
         protected override void Reset()
         {
             m_EnvelopeBuilderEx.SetEmpty();
+            base.Reset();
             Finish();
         }
 

@@ -52,16 +52,9 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.SplitPolylines
                         (IsHeightInTol(seg1.EndPoint.Z, seg1.StartPoint.Z, heightTol) &&
                          IsHeightInTol(seg1.EndPoint.Z, seg2.EndPoint.Z, heightTol));
 
-                    // With the flag set, flat pairs stay together without any direction check.
-                    if (isFlat && detectChangeDirectionMethod)
-                    {
-                        sameDirPart.Add(seg1);
-                    }
-                    else if (IsSameDirection(seg2, seg1, hasZ))
-                    {
-                        sameDirPart.Add(seg1);
-                    }
-                    else
+                    // With the flag set, flat pairs stay together without any direction check;
+                    // seg1 is already in the piece.
+                    if (!(isFlat && detectChangeDirectionMethod) && !IsSameDirection(seg2, seg1, hasZ))
                     {
                         lineColl.Add(CreatePolyline(sameDirPart, spatRef, hasZ, hasM));
                         sameDirPart.Clear();
