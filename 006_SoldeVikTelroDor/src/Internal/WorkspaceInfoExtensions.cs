@@ -10,11 +10,11 @@ namespace SoldeVik.TelroDor.Internal
   {
     internal static FieldRules GetWorkspaceFactory(this GPWorkspaceInfo info)
     {
-      string dataType = info?.DataType;
+      string dataType = info?.Type;
 
       if (dataType == "")
       {
-        string type = info.WorkspaceType;
+        string type = info.FactoryID;
         if (type == "") return FieldRules.ArcGis;
         if (type == "") return FieldRules.Shapefile;
         if (type == "") return FieldRules.Shapefile;
@@ -24,10 +24,10 @@ namespace SoldeVik.TelroDor.Internal
 
       if (dataType == "")
       {
-        if (info.WorkspaceType != "")
+        if (info.FactoryID != "")
           return null;
 
-        string subType = info.SubType;
+        string subType = info.DBClient;
         if (subType == "") return FieldRules.Sde;
         if (subType == "") return FieldRules.FileGdb;
         if (subType == "") return FieldRules.Coverage;

@@ -20,15 +20,15 @@ public static class GPUtils
         public GPFieldValidationResult(FieldValidationResult result)
         {
             validationResult = result;
-            FieldType type = validationResult.ValidInputField.FieldType;
-            OriginalName = validationResult.ValidInputField.FieldName;
+            FieldType type = validationResult.Field.Type;
+            OriginalName = validationResult.Field.Name;
             Type = type.ToString();
-            ValidName = validationResult.ValidFieldName;
+            ValidName = validationResult.NewName;
         }
 
         public string GetError()
         {
-            return validationResult.GetError(false);
+            return validationResult.GetErrorMessage(false);
         }
     }
 
@@ -54,19 +54,19 @@ public static class GPUtils
         List<FieldDescriptor> source = fields.Select((GPField b) =>
         {
             FieldDescriptor fieldDescriptor = new FieldDescriptor();
-            fieldDescriptor.FieldName = b.FieldName;
-            fieldDescriptor.FieldType = ParseFieldType(b.FieldType);
+            fieldDescriptor.Name = b.Name;
+            fieldDescriptor.Type = ParseFieldType(b.Type);
             return fieldDescriptor;
         }).ToList();
         int position = 0;
-        FieldDescriptor oidField = source.FirstOrDefault((FieldDescriptor b) => b.FieldType == FieldType.OID);
+        FieldDescriptor oidField = source.FirstOrDefault((FieldDescriptor b) => b.Type == FieldType.OID);
         if (oidField != null)
         {
             source.Remove(oidField);
             source.Insert(position++, oidField);
         }
 
-        FieldDescriptor geometryField = source.FirstOrDefault((FieldDescriptor b) => b.FieldType == FieldType.Geometry);
+        FieldDescriptor geometryField = source.FirstOrDefault((FieldDescriptor b) => b.Type == FieldType.Geometry);
         if (geometryField != null)
         {
             source.Remove(geometryField);
@@ -74,7 +74,7 @@ public static class GPUtils
         }
 
         FieldRules fieldRules = WorkspaceContextFactory.GetFieldRules(wks);
-        IEnumerable<FieldValidationResult> enumerable = FieldValidator.ValidateOutputFields(source, fieldRules, null, 0, null, null);
+        IEnumerable<FieldValidationResult> enumerable = FieldNameSanitizer.SanitizeFields(source, fieldRules, null, 0, null, null);
         return enumerable.Select((FieldValidationResult b) => new GPFieldValidationResult(b)).ToArray();
     }
 
@@ -83,23 +83,23 @@ public static class GPUtils
         List<FieldDescriptor> list = fields.Select((GPField b) =>
         {
             FieldDescriptor fieldDescriptor = new FieldDescriptor();
-            fieldDescriptor.FieldName = b.FieldName;
-            fieldDescriptor.FieldType = ParseFieldType(b.FieldType);
+            fieldDescriptor.Name = b.Name;
+            fieldDescriptor.Type = ParseFieldType(b.Type);
             return fieldDescriptor;
         }).ToList();
         FieldRules fieldRules = WorkspaceContextFactory.GetFieldRules(wks);
         int pos = list.Count;
         FieldDescriptor fieldDescriptor = new FieldDescriptor();
-        fieldDescriptor.FieldName = field.FieldName;
-        fieldDescriptor.FieldType = ParseFieldType(field.FieldType);
+        fieldDescriptor.Name = field.Name;
+        fieldDescriptor.Type = ParseFieldType(field.Type);
         list.Add(fieldDescriptor);
-        FieldValidationResult fieldValidationResult = FieldValidator.ValidateOutputFields(list, fieldRules, null, pos, null, null).Skip(pos).FirstOrDefault()!;
+        FieldValidationResult fieldValidationResult = FieldNameSanitizer.SanitizeFields(list, fieldRules, null, pos, null, null).Skip(pos).FirstOrDefault()!;
         if (fieldValidationResult == null)
         {
             return null;
         }
 
-        return fieldValidationResult.ValidFieldName;
+        return fieldValidationResult.NewName;
     }
 
     internal static FieldType ParseFieldType(string value)
