@@ -82,7 +82,7 @@ namespace SoldeVik.TelroDor.Internal
 			// Only the direction from the center is tested, not the distance, so any point inside
 			// the arc's wedge counts whether it is near or far. Bit 1 of ClassifyAngle carries the
 			// answer; compareEnds only affects bit 2, which is ignored here.
-			return (ClassifyAngle(CoordinateScaler.Atan2(point.Y - center.Y, point.X - center.X), compareEnds) & 1) != 0;
+			return (ClassifyAngle(CoordinateScaler.nvc(point.Y - center.Y, point.X - center.X), compareEnds) & 1) != 0;
 		}
 
 		// Brings the angle relative to the start angle into the sweep direction of the arc.
@@ -126,7 +126,7 @@ namespace SoldeVik.TelroDor.Internal
 			// The arc is wrapped in a polyline so the geometry engine's point query can be used,
 			// and NoExtension keeps the nearest point on the arc itself.
 			Polyline polyline = SegmentProjector.CreatePolyline(arc, null);
-			nearestPoint = PolylineMeasurer.QueryPointAndDistance(SpatialReferenceProvider.GetGeometryEngine(), polyline,
+			nearestPoint = PolylineMeasurer.QueryPointAndDistance(SpatialReferenceProvider.GetConfiguredContext(), polyline,
 				SegmentExtensionType.NoExtension, point, AsRatioOrLength.AsRatio,
 				ref distanceAlongCurve, ref distanceFromCurve, ref side);
 			return distanceFromCurve;
@@ -137,18 +137,18 @@ namespace SoldeVik.TelroDor.Internal
 			// These outputs are only scratch for the shared helpers; this method reports the
 			// distance alone.
 			Vector2D point = default(Vector2D), otherPoint = default(Vector2D);
-			switch (SingletonHolder0804.GetSegmentType(segment))
+			switch (SingletonHolder0804.Invoke(segment))
 			{
 				case SegmentType.Line:
-					return SingletonHolder0824.GetDistance(SingletonHolder0814.AsLineSegment(segment), arc);
+					return SingletonHolder0824.Invoke(SingletonHolder0814.Invoke(segment), arc);
 				case SegmentType.EllipticArc:
 					// A circular arc gets a second ArcSegmentGeometry. A non-circular one goes to
 					// GetDistanceToEllipticArc, which returns NaN.
-					if (SingletonHolder0834.IsCircular(segment as EllipticArcSegment))
+					if (SingletonHolder0834.Invoke(segment as EllipticArcSegment))
 						return GetDistanceToArc(new ArcSegmentGeometry(segment), ref point, ref otherPoint);
 					return GetDistanceToEllipticArc(SingletonHolder0864.CreateEllipticArcAnalyzer(segment), ref point, ref otherPoint);
 				case SegmentType.Bezier:
-					return GetDistanceToBezier(SingletonHolder0884.CreateBezierCurve(segment), ref point, ref otherPoint);
+					return GetDistanceToBezier(SingletonHolder0884.wps(segment), ref point, ref otherPoint);
 				// Any other segment type reports a distance of 0.
 				default:
 					return 0d;
@@ -157,15 +157,15 @@ namespace SoldeVik.TelroDor.Internal
 
 		public void CalculateClosestPoints(Segment segment, ref Vector2D point, ref Vector2D otherPoint)
 		{
-			switch (SingletonHolder0804.GetSegmentType(segment))
+			switch (SingletonHolder0804.Invoke(segment))
 			{
 				case SegmentType.Line:
 					// otherPoint is passed before point here, reversing the order used in the
 					// other cases, to match the line-then-arc argument order.
-					SingletonHolder1504.CalculateClosestPoints(SingletonHolder0814.AsLineSegment(segment), arc, ref otherPoint, ref point);
+					SingletonHolder1504.CalculateClosestPoints(SingletonHolder0814.Invoke(segment), arc, ref otherPoint, ref point);
 					return;
 				case SegmentType.EllipticArc:
-					if (SingletonHolder0834.IsCircular((EllipticArcSegment)segment))
+					if (SingletonHolder0834.Invoke((EllipticArcSegment)segment))
 					{
 						GetDistanceToArc(new ArcSegmentGeometry(segment), ref point, ref otherPoint);
 						return;
@@ -173,7 +173,7 @@ namespace SoldeVik.TelroDor.Internal
 					GetDistanceToEllipticArc(SingletonHolder0864.CreateEllipticArcAnalyzer(segment), ref point, ref otherPoint);
 					return;
 				case SegmentType.Bezier:
-					GetDistanceToBezier(SingletonHolder0884.CreateBezierCurve(segment), ref point, ref otherPoint);
+					GetDistanceToBezier(SingletonHolder0884.wps(segment), ref point, ref otherPoint);
 					return;
 				// Unknown segment types leave both points unchanged.
 				default:
@@ -204,22 +204,22 @@ namespace SoldeVik.TelroDor.Internal
 			if (SingletonHolder0724.AreEqual(startPoint, endPoint))
 			{
 				centerCoordinate = SingletonHolder1424.GetCenterCoordinate(arc);
-				distance = SingletonHolder1224.GetDistanceTo(curve, SingletonHolder1524.ToMapPoint(ref centerCoordinate, null), ref nearest);
+				distance = SingletonHolder1224.wsi(curve, SingletonHolder1524.ToMapPoint(ref centerCoordinate, null), ref nearest);
 				point = startPoint;
 				curvePoint = SingletonHolder0644.FromMapPoint(nearest);
 				return distance;
 			}
 
 			// An arc that the degenerate test accepts is measured as its chord from start to end.
-			if (SingletonHolder1534.IsDegenerate(this))
-				return SingletonHolder1294.GetDistanceToLine(curve, startPoint, endPoint, ref point, ref curvePoint);
+			if (IsZeroSweep())
+				return SingletonHolder1294.wsw(curve, startPoint, endPoint, ref point, ref curvePoint);
 
 			// The minimum is searched over five candidates: the curve's first and last control
 			// points measured to the arc, the arc's two end points measured to the curve, and the
 			// curve point nearest the arc's center. The first candidate seeds the minimum, and
 			// each later one replaces it only when strictly smaller.
-			Vector2D[] controlPoints = SingletonHolder1174.GetControlPoints(curve);
-			int lastIndex = SingletonHolder1274.GetLastIndex(curve);
+			Vector2D[] controlPoints = curve.GetControlPoints();
+			int lastIndex = SingletonHolder1274.wss(curve);
 
 			MapPoint candidate = SingletonHolder1184.ToMapPoint(controlPoints[0]);
 			double minimumDistance = GetDistanceTo(candidate, out nearest);
@@ -236,7 +236,7 @@ namespace SoldeVik.TelroDor.Internal
 			}
 
 			candidate = SingletonHolder1184.ToMapPoint(startPoint);
-			distance = SingletonHolder1224.GetDistanceTo(curve, candidate, ref nearest);
+			distance = SingletonHolder1224.wsi(curve, candidate, ref nearest);
 			if (distance < minimumDistance)
 			{
 				minimumDistance = distance;
@@ -245,7 +245,7 @@ namespace SoldeVik.TelroDor.Internal
 			}
 
 			candidate = SingletonHolder1184.ToMapPoint(endPoint);
-			distance = SingletonHolder1224.GetDistanceTo(curve, candidate, ref nearest);
+			distance = SingletonHolder1224.wsi(curve, candidate, ref nearest);
 			if (distance < minimumDistance)
 			{
 				minimumDistance = distance;
@@ -259,7 +259,7 @@ namespace SoldeVik.TelroDor.Internal
 			// center also gives 2.
 			centerCoordinate = SingletonHolder1424.GetCenterCoordinate(arc);
 			candidate = SingletonHolder1524.ToMapPoint(ref centerCoordinate, null);
-			distance = SingletonHolder1224.GetDistanceTo(curve, candidate, ref nearest);
+			distance = SingletonHolder1224.wsi(curve, candidate, ref nearest);
 			Vector2D candidatePoint = SingletonHolder0644.FromMapPoint(nearest);
 			double radius = SingletonHolder1434.GetRadius(arc);
 			if (ContainsPoint(candidatePoint, false))
@@ -368,7 +368,7 @@ namespace SoldeVik.TelroDor.Internal
 						}
 					}
 				}
-				minimumDistance = SingletonHolder0392.Sqrt(minimumDistance);
+				minimumDistance = SingletonHolder0392.rsj(minimumDistance);
 			}
 
 			MapPoint nearest;
@@ -417,11 +417,11 @@ namespace SoldeVik.TelroDor.Internal
 		private double GetParameter(Vector2D point, int flags)
 		{
 			// The end points are read from the segment here rather than from the cached fields.
-			Vector2D start = SingletonHolder0644.FromMapPoint(EndPointAccessor.GetStartPoint(arc));
-			Vector2D end = SingletonHolder0644.FromMapPoint(SegmentEndPointReader.GetEndPoint(arc));
+			Vector2D start = SingletonHolder0644.FromMapPoint(EndPointAccessor.ntu(arc));
+			Vector2D end = SingletonHolder0644.FromMapPoint(SegmentEndPointReader.ntw(arc));
 			// An arc that the degenerate test accepts is parameterised as a line from start to
 			// end.
-			if (SingletonHolder1534.IsDegenerate(this))
+			if (IsZeroSweep())
 				return SingletonHolder1594.GetLineParameter(point, start, end, flags);
 
 			double tolerance = 1e-12;
@@ -455,7 +455,7 @@ namespace SoldeVik.TelroDor.Internal
 				}
 			}
 			// In every other case the direction from the center is turned into a sweep ratio.
-			return AngleToParameter(CoordinateScaler.Atan2(point.Y - arcCenter.Y, point.X - arcCenter.X), flags);
+			return AngleToParameter(CoordinateScaler.nvc(point.Y - arcCenter.Y, point.X - arcCenter.X), flags);
 		}
 
 		private double AngleToParameter(double angle, int flags)
@@ -589,7 +589,7 @@ namespace SoldeVik.TelroDor.Internal
 		private void EvaluatePoint(int flags, double position, bool asRatio, double offset, ref Vector2D point, ref Vector2D tangentPoint)
 		{
 			// An arc that the degenerate test accepts is evaluated along its chord.
-			if (SingletonHolder1534.IsDegenerate(this))
+			if (IsZeroSweep())
 			{
 				EvaluateLinePoint(startPoint, endPoint, flags, position, asRatio, offset, ref point, ref tangentPoint);
 				return;
@@ -615,8 +615,8 @@ namespace SoldeVik.TelroDor.Internal
 						position = 1d;
 					double angle = startAngle + centralAngle * position;
 					direction = default(Vector2D);
-					direction.X = SingletonHolder0232.Cos(angle);
-					direction.Y = SingletonHolder0222.Sin(angle);
+					direction.X = SingletonHolder0232.rrd(angle);
+					direction.Y = SingletonHolder0222.rrb(angle);
 					tangentPoint = SingletonHolder1094.Subtract(startPoint,
 						SingletonHolder1134.Multiply(SingletonHolder1074.Perpendicular(direction, counterClockwise), offset));
 					return;
@@ -626,8 +626,8 @@ namespace SoldeVik.TelroDor.Internal
 					if ((flags & 1) == 0)
 						position = 0d;
 					direction = default(Vector2D);
-					direction.X = SingletonHolder0232.Cos(startAngle);
-					direction.Y = SingletonHolder0222.Sin(startAngle);
+					direction.X = SingletonHolder0232.rrd(startAngle);
+					direction.Y = SingletonHolder0222.rrb(startAngle);
 					Vector2D tangent = SingletonHolder1074.Perpendicular(direction, counterClockwise);
 					point = SingletonHolder1094.Subtract(startPoint, SingletonHolder1134.Multiply(tangent, position));
 					tangentPoint = SingletonHolder1144.Add(point, SingletonHolder1134.Multiply(tangent, offset));
@@ -637,8 +637,8 @@ namespace SoldeVik.TelroDor.Internal
 					if ((flags & 2) == 0)
 						position = 0d;
 					direction = default(Vector2D);
-					direction.X = SingletonHolder0232.Cos(startAngle + centralAngle);
-					direction.Y = SingletonHolder0222.Sin(startAngle + centralAngle);
+					direction.X = SingletonHolder0232.rrd(startAngle + centralAngle);
+					direction.Y = SingletonHolder0222.rrb(startAngle + centralAngle);
 					Vector2D tangent = SingletonHolder1074.Perpendicular(direction, counterClockwise);
 					point = SingletonHolder1094.Subtract(endPoint, SingletonHolder1134.Multiply(tangent, position));
 					tangentPoint = SingletonHolder1094.Subtract(point, SingletonHolder1134.Multiply(tangent, offset));
@@ -707,8 +707,8 @@ namespace SoldeVik.TelroDor.Internal
 
 			double pointAngle = startAngle + centralAngle * ratio;
 			direction = default(Vector2D);
-			direction.X = SingletonHolder0232.Cos(pointAngle);
-			direction.Y = SingletonHolder0222.Sin(pointAngle);
+			direction.X = SingletonHolder0232.rrd(pointAngle);
+			direction.Y = SingletonHolder0222.rrb(pointAngle);
 			point = SingletonHolder1144.Add(arcCenter, SingletonHolder1134.Multiply(direction, radius));
 
 			// Snapping to the cached end points lets callers compare results with them exactly,
@@ -768,7 +768,7 @@ namespace SoldeVik.TelroDor.Internal
 		private UIntRect Intersect(int flags, Vector2D lineStart, Vector2D lineEnd, int lineType, Vector2D[] result)
 		{
 			UIntRect intersection = default(UIntRect);
-			if (SingletonHolder1534.IsDegenerate(this))
+			if (IsZeroSweep())
 			{
 				intersection = SingletonHolder1664.IntersectLines(startPoint, endPoint, flags, lineStart, lineEnd, lineType, ref result[0]);
 				return intersection;

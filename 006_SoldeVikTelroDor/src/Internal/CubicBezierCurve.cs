@@ -36,10 +36,10 @@ namespace SoldeVik.TelroDor.Internal
         {
             controlPoints = new Vector2D[4];
             segment = (CubicBezierSegment)source;
-            controlPoints[0] = SingletonHolder0614.wnq(SingletonHolder1014.wqs(segment));
-            controlPoints[1] = SingletonHolder0614.wnq(ControlPoint1Getter.quw(segment));
-            controlPoints[2] = SingletonHolder0614.wnq(ControlPoint2Getter.qvc(segment));
-            controlPoints[3] = SingletonHolder0614.wnq(SingletonHolder1024.wqu(segment));
+            controlPoints[0] = SingletonHolder0614.FromCoordinate(SingletonHolder1014.GetStartCoordinate(segment));
+            controlPoints[1] = SingletonHolder0614.FromCoordinate(ControlPoint1Getter.quw(segment));
+            controlPoints[2] = SingletonHolder0614.FromCoordinate(ControlPoint2Getter.qvc(segment));
+            controlPoints[3] = SingletonHolder0614.FromCoordinate(SingletonHolder1024.GetEndCoordinate(segment));
         }
 
         /// <summary>
@@ -50,24 +50,24 @@ namespace SoldeVik.TelroDor.Internal
         /// </summary>
         public double GetDistanceTo(Segment other)
         {
-            switch (SingletonHolder0804.wpc(other))
+            switch (SingletonHolder0804.Invoke(other))
             {
                 case SegmentType.Line:
-                    return SingletonHolder0824.wpg(SingletonHolder0814.wpe(other), segment);
+                    return SingletonHolder0824.Invoke(SingletonHolder0814.Invoke(other), segment);
 
                 case SegmentType.EllipticArc:
-                    if (SingletonHolder0834.wpi(other as EllipticArcSegment))
+                    if (SingletonHolder0834.Invoke(other as EllipticArcSegment))
                     {
-                        return SingletonHolder0854.wpm(SingletonHolder0844.wpk(other), segment);
+                        return SingletonHolder0854.Invoke(SingletonHolder0844.Invoke(other), segment);
                     }
-                    return SingletonHolder0874.wpq(SingletonHolder0864.wpo(other), segment);
+                    return SingletonHolder0874.Invoke(SingletonHolder0864.Invoke(other), segment);
 
                 case SegmentType.Bezier:
                     {
                         CubicBezierCurve cubic = SingletonHolder0884.wps(other);
                         Vector2D thisPoint = default;
                         Vector2D otherPoint = default;
-                        return SingletonHolder1034.wqw(this, cubic, ref thisPoint, ref otherPoint);
+                        return GetDistanceToCurve(cubic, ref thisPoint, ref otherPoint);
                     }
 
                 default:
@@ -82,26 +82,26 @@ namespace SoldeVik.TelroDor.Internal
         /// </summary>
         public void GetTangents(Segment other, ref Vector2D thisPoint, ref Vector2D otherPoint)
         {
-            switch (SingletonHolder0804.wpc(other))
+            switch (SingletonHolder0804.Invoke(other))
             {
                 case SegmentType.Line:
-                    SingletonHolder0904.wpw(SingletonHolder0814.wpe(other), segment, ref thisPoint, ref otherPoint);
+                    SingletonHolder0904.Invoke(SingletonHolder0814.Invoke(other), segment, ref thisPoint, ref otherPoint);
                     break;
 
                 case SegmentType.EllipticArc:
-                    if (SingletonHolder0834.wpi(other as EllipticArcSegment))
+                    if (SingletonHolder0834.Invoke(other as EllipticArcSegment))
                     {
-                        SingletonHolder0914.wpy(SingletonHolder0844.wpk(other), segment, ref thisPoint, ref otherPoint);
+                        SingletonHolder0914.Invoke(SingletonHolder0844.Invoke(other), segment, ref thisPoint, ref otherPoint);
                     }
                     else
                     {
-                        SingletonHolder0924.wqa(SingletonHolder0864.wpo(other), segment, ref thisPoint, ref otherPoint);
+                        SingletonHolder0924.Invoke(SingletonHolder0864.Invoke(other), segment, ref thisPoint, ref otherPoint);
                     }
                     break;
 
                 case SegmentType.Bezier:
                     CubicBezierCurve cubic = SingletonHolder0884.wps(other);
-                    SingletonHolder1034.wqw(this, cubic, ref thisPoint, ref otherPoint);
+                    GetDistanceToCurve(cubic, ref thisPoint, ref otherPoint);
                     break;
             }
         }
@@ -131,10 +131,10 @@ namespace SoldeVik.TelroDor.Internal
         public int SampleCurve(Vector2D direction, Vector2D[] points)
         {
             double[] array = new double[2];
-            int v = SingletonHolder1044.wqy(this, direction, array);
+            int v = FindExtremeParameters(direction, array);
             for (int x = 0; x < v; x++)
             {
-                points[x] = SingletonHolder1054.wra(this, array[x]);
+                points[x] = Evaluate(array[x]);
             }
             return v;
         }
@@ -148,7 +148,7 @@ namespace SoldeVik.TelroDor.Internal
             double distanceAlong = 0.0;
             double result = 0.0;
             LeftOrRightSide side = default;
-            nearest = PolylineMeasurer.roz(SpatialReferenceProvider.nqo(), SegmentProjector.nso(segment, null), SegmentExtensionType.NoExtension, point, AsRatioOrLength.AsLength, ref distanceAlong, ref result, ref side);
+            nearest = PolylineMeasurer.QueryPointAndDistance(SpatialReferenceProvider.GetConfiguredContext(), SegmentProjector.CreatePolyline(segment, null), SegmentExtensionType.NoExtension, point, AsRatioOrLength.AsLength, ref distanceAlong, ref result, ref side);
             return result;
         }
 
@@ -159,7 +159,7 @@ namespace SoldeVik.TelroDor.Internal
         /// </summary>
         private int FindExtremeParameters(Vector2D direction, double[] parameters)
         {
-            double length = SingletonHolder1064.wrc(this);
+            double length = GetControlPolygonLength();
             // num2 works out to 1e-10 for any finite nonzero length: with length 50, num is 5e-11
             // and 100 * 5e-11 / 50 = 1e-10, so neither clamp below fires. A zero length gives NaN,
             // every later <= comparison with NaN is false, and no snapping or merging happens.
@@ -175,13 +175,13 @@ namespace SoldeVik.TelroDor.Internal
             parameters[0] = parameters[1] = double.NaN;
 
             double[] array = new double[3];
-            Vector2D unit = SingletonHolder1084.wrg(SingletonHolder1074.wre(direction, true));
+            Vector2D unit = SingletonHolder1084.wrg(SingletonHolder1074.Perpendicular(direction, true));
 
             // array[i] is SingletonHolder1104.wrk of leg i (from control point i to i+1) with the
             // unit direction, giving one value per leg of the control polygon.
             for (int i = 0; i < 3; i++)
             {
-                array[i] = SingletonHolder1104.wrk(SingletonHolder1094.wri(controlPoints[i + 1], controlPoints[i]), unit);
+                array[i] = SingletonHolder1104.wrk(SingletonHolder1094.Subtract(controlPoints[i + 1], controlPoints[i]), unit);
             }
 
             // Expanding (1-t)²a0 + 2t(1-t)a1 + t²a2 gives (a0 - 2a1 + a2)t² + 2(a1 - a0)t + a0. So
@@ -190,7 +190,7 @@ namespace SoldeVik.TelroDor.Internal
             double num3 = array[0] - 2.0 * array[1] + array[2];
             double num4 = 2.0 * (array[1] - array[0]);
             double num5 = array[0];
-            double num6 = SingletonHolder1064.wrc(this) * 1e-08;
+            double num6 = GetControlPolygonLength() * 1e-08;
             double[] array2 = new double[2];
             // num7 is how many values SingletonHolder1114.wrm placed in array2; only those are
             // read.
@@ -201,11 +201,11 @@ namespace SoldeVik.TelroDor.Internal
             {
                 // Roots within num2 of an end are snapped to exactly 0 or 1 and then rejected by
                 // the strict interior test, so parameters at the end points are never reported.
-                if (AbsoluteValueHelper.nve(array2[j]) <= num2)
+                if (AbsoluteValueHelper.Abs(array2[j]) <= num2)
                 {
                     array2[j] = 0.0;
                 }
-                else if (AbsoluteValueHelper.nve(array2[j] - 1.0) <= num2)
+                else if (AbsoluteValueHelper.Abs(array2[j] - 1.0) <= num2)
                 {
                     array2[j] = 1.0;
                 }
@@ -218,7 +218,7 @@ namespace SoldeVik.TelroDor.Internal
 
             // Two roots closer than num2 count as one: 0.4 and 0.4 + 5e-11 become their mean with
             // a count of 1.
-            if (num8 == 2 && AbsoluteValueHelper.nve(parameters[0] - parameters[1]) <= num2)
+            if (num8 == 2 && AbsoluteValueHelper.Abs(parameters[0] - parameters[1]) <= num2)
             {
                 parameters[0] = (parameters[0] + parameters[1]) * 0.5;
                 num8 = 1;
@@ -245,22 +245,22 @@ namespace SoldeVik.TelroDor.Internal
             double num = 1e-12;
             int num2 = 3;
 
-            if (SingletonHolder1064.wrc(this) < num)
+            if (GetControlPolygonLength() < num)
             {
                 return controlPoints[0];
             }
-            if (AbsoluteValueHelper.nve(t) < num)
+            if (AbsoluteValueHelper.Abs(t) < num)
             {
                 return controlPoints[0];
             }
-            if (AbsoluteValueHelper.nve(t - 1.0) <= num)
+            if (AbsoluteValueHelper.Abs(t - 1.0) <= num)
             {
                 return controlPoints[num2];
             }
 
-            if (SingletonHolder1124.wro(this))
+            if (AreControlPointsOnChord())
             {
-                return SingletonHolder1144.wrs(controlPoints[0], SingletonHolder1134.wrq(SingletonHolder1094.wri(controlPoints[num2], controlPoints[0]), t));
+                return SingletonHolder1144.Add(controlPoints[0], SingletonHolder1134.Multiply(SingletonHolder1094.Subtract(controlPoints[num2], controlPoints[0]), t));
             }
 
             // num3 carries the binomial weight times t to the power i: 1, then 3t, 3t², and
@@ -274,10 +274,10 @@ namespace SoldeVik.TelroDor.Internal
             result.Y = 0.0;
             for (int i = 0; i < num2; i++)
             {
-                result = SingletonHolder1134.wrq(SingletonHolder1144.wrs(result, SingletonHolder1134.wrq(controlPoints[i], num3)), num5);
+                result = SingletonHolder1134.Multiply(SingletonHolder1144.Add(result, SingletonHolder1134.Multiply(controlPoints[i], num3)), num5);
                 num3 *= t * (num2 - i) / (i + 1);
             }
-            return SingletonHolder1144.wrs(result, SingletonHolder1134.wrq(controlPoints[num2], num3));
+            return SingletonHolder1144.Add(result, SingletonHolder1134.Multiply(controlPoints[num2], num3));
         }
 
         /// <summary>
@@ -290,8 +290,8 @@ namespace SoldeVik.TelroDor.Internal
 
             for (int i = 1; i <= 3; i++)
             {
-                Vector2D side = SingletonHolder1094.wri(controlPoints[i], controlPoints[i - 1]);
-                result += SingletonHolder1154.wru(ref side);
+                Vector2D side = SingletonHolder1094.Subtract(controlPoints[i], controlPoints[i - 1]);
+                result += SingletonHolder1154.Length(ref side);
             }
 
             return result;
@@ -306,7 +306,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             for (int i = 1; i < 3; i++)
             {
-                if ((SingletonHolder1164.wrw(controlPoints[i], controlPoints[0], controlPoints[3], (Layout)1) & 1) == 0)
+                if ((SingletonHolder1164.Classify(controlPoints[i], controlPoints[0], controlPoints[3], (Layout)1) & 1) == 0)
                 {
                     return false;
                 }
@@ -322,36 +322,36 @@ namespace SoldeVik.TelroDor.Internal
         /// </summary>
         private double GetDistanceToCurve(CubicBezierCurve other, ref Vector2D thisPoint, ref Vector2D otherPoint)
         {
-            Vector2D[] points = SingletonHolder1174.wry(other);
-            MapPoint point = SingletonHolder1184.wsa(points[0]);
+            Vector2D[] points = SingletonHolder1174.GetControlPoints(other);
+            MapPoint point = SingletonHolder1184.ToMapPoint(points[0]);
             MapPoint nearest = null;
-            double distance = SingletonHolder1194.wsc(this, point, ref nearest);
+            double distance = SingletonHolder1224.wsi(this, point, ref nearest);
             // thisPoint is converted from the nearest MapPoint; otherPoint is the endpoint itself.
-            thisPoint = SingletonHolder0644.wnw(nearest);
+            thisPoint = SingletonHolder0644.FromMapPoint(nearest);
             otherPoint = points[0];
 
             // degree comes from this curve but also indexes other's array; both hold four entries,
             // so index 3 is the end point in each.
-            int degree = SingletonHolder1204.wse(this);
+            int degree = GetDegree();
             point = MapPointFactory.ogb(points[degree].X, points[degree].Y, null);
-            double candidate = SingletonHolder1194.wsc(this, point, ref nearest);
+            double candidate = SingletonHolder1224.wsi(this, point, ref nearest);
             if (distance > candidate)
             {
                 distance = candidate;
-                thisPoint = SingletonHolder0644.wnw(nearest);
+                thisPoint = SingletonHolder0644.FromMapPoint(nearest);
                 otherPoint = points[degree];
             }
 
             // From here the roles flip: points holds this curve's control points, and the nearest
             // point lands on other.
-            points = SingletonHolder1214.wsg(this);
+            points = GetControlPoints();
 
             point = MapPointFactory.ogb(points[0].X, points[0].Y, null);
             candidate = SingletonHolder1224.wsi(other, point, ref nearest);
             if (distance > candidate)
             {
                 distance = candidate;
-                otherPoint = SingletonHolder0644.wnw(nearest);
+                otherPoint = SingletonHolder0644.FromMapPoint(nearest);
                 thisPoint = points[0];
             }
 
@@ -360,11 +360,11 @@ namespace SoldeVik.TelroDor.Internal
             if (distance > candidate)
             {
                 distance = candidate;
-                otherPoint = SingletonHolder0644.wnw(nearest);
+                otherPoint = SingletonHolder0644.FromMapPoint(nearest);
                 thisPoint = points[degree];
             }
 
-            SingletonHolder1234.wsk(this, other, ref distance, ref thisPoint, ref otherPoint);
+            RefineDistance(this, other, ref distance, ref thisPoint, ref otherPoint);
             return distance;
         }
 
@@ -383,24 +383,24 @@ namespace SoldeVik.TelroDor.Internal
         /// </summary>
         private static void RefineDistance(CubicBezierCurve first, CubicBezierCurve second, ref double distance, ref Vector2D firstPoint, ref Vector2D secondPoint)
         {
-            Envelope firstExtent = GeometryExtentProvider.qtm(SegmentProjector.nso(first.segment, null));
-            Envelope secondExtent = GeometryExtentProvider.qtm(SegmentProjector.nso(second.segment, null));
+            Envelope firstExtent = GeometryExtentProvider.qtm(SegmentProjector.CreatePolyline(first.segment, null));
+            Envelope secondExtent = GeometryExtentProvider.qtm(SegmentProjector.CreatePolyline(second.segment, null));
             // A NaN from SingletonHolder1254.wso fails the >= test, so such a pair is not pruned
             // here.
-            if (SingletonHolder1254.wso(firstExtent, secondExtent) >= distance)
+            if (GetEnvelopeDistance(firstExtent, secondExtent) >= distance)
             {
                 return;
             }
 
-            if (SingletonHolder1264.wsq(first, second, distance))
+            if (IsFartherThan(first, second, distance))
             {
                 return;
             }
 
             int degree = SingletonHolder1274.wss(first);
-            Vector2D[] points = SingletonHolder1174.wry(first);
+            Vector2D[] points = SingletonHolder1174.GetControlPoints(first);
 
-            if (SingletonHolder1284.wsu(first))
+            if (first.IsStraight())
             {
                 // Line case
                 double lineDistance = SingletonHolder1294.wsw(second, points[0], points[degree], ref firstPoint, ref secondPoint);
@@ -414,9 +414,9 @@ namespace SoldeVik.TelroDor.Internal
 
             // degree was taken from first but also indexes second's points; both arrays have four
             // entries.
-            points = SingletonHolder1174.wry(second);
+            points = SingletonHolder1174.GetControlPoints(second);
 
-            if (SingletonHolder1284.wsu(second))
+            if (second.IsStraight())
             {
                 // Line case
                 double lineDistance = SingletonHolder1294.wsw(first, points[0], points[degree], ref firstPoint, ref secondPoint);
@@ -432,19 +432,19 @@ namespace SoldeVik.TelroDor.Internal
             // Each half starts as its own curve built from the parent's segment.
             // SingletonHolder1314.wta then receives the left and right pieces of the same parent
             // together.
-            CubicBezierCurve firstRight = SingletonHolder0884.wps(SingletonHolder1304.wsy(first.segment));
-            CubicBezierCurve firstLeft = SingletonHolder0884.wps(SingletonHolder1304.wsy(first.segment));
-            CubicBezierCurve secondRight = SingletonHolder0884.wps(SingletonHolder1304.wsy(second.segment));
-            CubicBezierCurve secondLeft = SingletonHolder0884.wps(SingletonHolder1304.wsy(second.segment));
-            SingletonHolder1314.wta(firstLeft, firstRight);
-            SingletonHolder1314.wta(secondLeft, secondRight);
+            CubicBezierCurve firstRight = SingletonHolder0884.wps(CloneSegment(first.segment));
+            CubicBezierCurve firstLeft = SingletonHolder0884.wps(CloneSegment(first.segment));
+            CubicBezierCurve secondRight = SingletonHolder0884.wps(CloneSegment(second.segment));
+            CubicBezierCurve secondLeft = SingletonHolder0884.wps(CloneSegment(second.segment));
+            Subdivide(firstLeft, firstRight);
+            Subdivide(secondLeft, secondRight);
             // All four half pairings are tried, since the closest points may lie in any
             // combination of halves. Each call sees the distance lowered by the calls before it,
             // so later calls can prune more.
-            SingletonHolder1234.wsk(firstLeft, secondLeft, ref distance, ref firstPoint, ref secondPoint);
-            SingletonHolder1234.wsk(firstLeft, secondRight, ref distance, ref firstPoint, ref secondPoint);
-            SingletonHolder1234.wsk(firstRight, secondLeft, ref distance, ref firstPoint, ref secondPoint);
-            SingletonHolder1234.wsk(firstRight, secondRight, ref distance, ref firstPoint, ref secondPoint);
+            RefineDistance(firstLeft, secondLeft, ref distance, ref firstPoint, ref secondPoint);
+            RefineDistance(firstLeft, secondRight, ref distance, ref firstPoint, ref secondPoint);
+            RefineDistance(firstRight, secondLeft, ref distance, ref firstPoint, ref secondPoint);
+            RefineDistance(firstRight, secondRight, ref distance, ref firstPoint, ref secondPoint);
         }
 
         /// <summary>
@@ -458,7 +458,7 @@ namespace SoldeVik.TelroDor.Internal
             int num = SingletonHolder1274.wss(left);
             // array is rewritten in place, so the array SingletonHolder1174.wry returns for left
             // ends up holding left's half.
-            Vector2D[] array = SingletonHolder1174.wry(left);
+            Vector2D[] array = SingletonHolder1174.GetControlPoints(left);
             Vector2D[] array2 = new Vector2D[4];
 
             array2[num] = array[num];
@@ -469,7 +469,7 @@ namespace SoldeVik.TelroDor.Internal
                 for (int j = i; j <= num; j++)
                 {
                     Vector2D previous = current;
-                    current = SingletonHolder1134.wrq(SingletonHolder1144.wrs(array[j - 1], array[j]), 0.5);
+                    current = SingletonHolder1134.Multiply(SingletonHolder1144.Add(array[j - 1], array[j]), 0.5);
                     array[j - 1] = previous;
                 }
                 array[num] = current;
@@ -478,9 +478,9 @@ namespace SoldeVik.TelroDor.Internal
 
             // Both segments are rebuilt from the new points, so segment and controlPoints stay in
             // step for later envelope and nearest-point queries.
-            left.segment = SingletonHolder1324.wtc(SingletonHolder0674.woc(array[0]), SingletonHolder0674.woc(array[1]), SingletonHolder0674.woc(array[2]), SingletonHolder0674.woc(array[3]), null);
+            left.segment = SingletonHolder1324.wtc(SingletonHolder0674.Invoke(array[0]), SingletonHolder0674.Invoke(array[1]), SingletonHolder0674.Invoke(array[2]), SingletonHolder0674.Invoke(array[3]), null);
             left.controlPoints = array;
-            right.segment = SingletonHolder1324.wtc(SingletonHolder0674.woc(array2[0]), SingletonHolder0674.woc(array2[1]), SingletonHolder0674.woc(array2[2]), SingletonHolder0674.woc(array2[3]), null);
+            right.segment = SingletonHolder1324.wtc(SingletonHolder0674.Invoke(array2[0]), SingletonHolder0674.Invoke(array2[1]), SingletonHolder0674.Invoke(array2[2]), SingletonHolder0674.Invoke(array2[3]), null);
             right.controlPoints = array2;
         }
 
@@ -492,7 +492,7 @@ namespace SoldeVik.TelroDor.Internal
         /// </summary>
         private static double GetEnvelopeDistance(Envelope first, Envelope second)
         {
-            if (SingletonHolder1334.wte(first))
+            if (IsEnvelopeEmpty(first))
             {
                 return double.NaN;
             }
@@ -526,7 +526,7 @@ namespace SoldeVik.TelroDor.Internal
         /// </summary>
         private static bool IsEnvelopeEmpty(Envelope envelope)
         {
-            return SingletonHolder1344.wtg(EnvelopeBoundsConverter.qvo(envelope));
+            return SingletonHolder1344.IsNaN(EnvelopeBoundsConverter.qvo(envelope));
         }
 
         /// <summary>
@@ -539,18 +539,18 @@ namespace SoldeVik.TelroDor.Internal
         private static bool IsFartherThan(CubicBezierCurve first, CubicBezierCurve second, double distance)
         {
             int num2 = SingletonHolder1274.wss(first);
-            Vector2D[] array = SingletonHolder1174.wry(first);
+            Vector2D[] array = SingletonHolder1174.GetControlPoints(first);
             double num = 1e-12;
 
-            Vector2D chord = SingletonHolder1094.wri(array[num2], array[0]);
-            if (SingletonHolder1154.wru(ref chord) <= num)
+            Vector2D chord = SingletonHolder1094.Subtract(array[num2], array[0]);
+            if (SingletonHolder1154.Length(ref chord) <= num)
             {
                 return false;
             }
 
-            Vector2D[] array3 = SingletonHolder1174.wry(second);
-            chord = SingletonHolder1094.wri(array3[num2], array3[0]);
-            if (SingletonHolder1154.wru(ref chord) <= num)
+            Vector2D[] array3 = SingletonHolder1174.GetControlPoints(second);
+            chord = SingletonHolder1094.Subtract(array3[num2], array3[0]);
+            if (SingletonHolder1154.Length(ref chord) <= num)
             {
                 return false;
             }
@@ -558,16 +558,16 @@ namespace SoldeVik.TelroDor.Internal
             // When wti for a curve is at most 1e-12, that curve's start point stands in for it,
             // and one point-to-curve distance decides.
             MapPoint nearest = null;
-            if (SingletonHolder1354.wti(first) <= num)
+            if (first.GetControlPolygonLength() <= num)
             {
                 // Line case
-                MapPoint val = SingletonHolder1184.wsa(array[0]);
+                MapPoint val = SingletonHolder1184.ToMapPoint(array[0]);
                 return SingletonHolder1224.wsi(second, val, ref nearest) >= distance;
             }
-            if (SingletonHolder1354.wti(second) <= num)
+            if (second.GetControlPolygonLength() <= num)
             {
                 // Line case
-                MapPoint val2 = SingletonHolder1184.wsa(array3[0]);
+                MapPoint val2 = SingletonHolder1184.ToMapPoint(array3[0]);
                 return SingletonHolder1224.wsi(first, val2, ref nearest) >= distance;
             }
 
@@ -582,12 +582,12 @@ namespace SoldeVik.TelroDor.Internal
             // This first call keeps only maxLeft and maxRight, first's reach off its own chord;
             // its minima are overwritten by the next call. That call measures second's end points
             // plus its sampled points along the same direction and supplies minLeft and minRight.
-            int count = SingletonHolder1364.wtk(first, SingletonHolder1094.wri(array[num2], array[0]), array2);
-            SingletonHolder1374.wtm(array[0], array[num2], count, array2, ref maxLeft, ref maxRight, ref minLeft, ref minRight);
+            int count = first.SampleCurve(SingletonHolder1094.Subtract(array[num2], array[0]), array2);
+            MeasureSideDistances(array[0], array[num2], count, array2, ref maxLeft, ref maxRight, ref minLeft, ref minRight);
             array2[0] = array3[0];
             array2[1] = array3[num2];
-            count = 2 + SingletonHolder1364.wtk(second, SingletonHolder1094.wri(array[num2], array[0]), array2);
-            SingletonHolder1374.wtm(array[0], array[num2], count, array2, ref otherMaxLeft, ref otherMaxRight, ref minLeft, ref minRight);
+            count = 2 + second.SampleCurve(SingletonHolder1094.Subtract(array[num2], array[0]), array2);
+            MeasureSideDistances(array[0], array[num2], count, array2, ref otherMaxLeft, ref otherMaxRight, ref minLeft, ref minRight);
 
             // A negative minimum marks a side holding none of the probed points; a point on the
             // chord sets both minima to 0, which blocks both tests. Example: minLeft -1, minRight
@@ -602,12 +602,12 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             // Same test with second's chord as the axis and first as the probed curve.
-            count = SingletonHolder1364.wtk(second, SingletonHolder1094.wri(array3[num2], array3[0]), array2);
-            SingletonHolder1374.wtm(array3[0], array3[num2], count, array2, ref maxLeft, ref maxRight, ref minLeft, ref minRight);
+            count = second.SampleCurve(SingletonHolder1094.Subtract(array3[num2], array3[0]), array2);
+            MeasureSideDistances(array3[0], array3[num2], count, array2, ref maxLeft, ref maxRight, ref minLeft, ref minRight);
             array2[0] = array[0];
             array2[1] = array[num2];
-            count = 2 + SingletonHolder1364.wtk(first, SingletonHolder1094.wri(array3[num2], array3[0]), array2);
-            SingletonHolder1374.wtm(array3[0], array3[num2], count, array2, ref otherMaxLeft, ref otherMaxRight, ref minLeft, ref minRight);
+            count = 2 + first.SampleCurve(SingletonHolder1094.Subtract(array3[num2], array3[0]), array2);
+            MeasureSideDistances(array3[0], array3[num2], count, array2, ref otherMaxLeft, ref otherMaxRight, ref minLeft, ref minRight);
 
             if (minLeft < 0.0 && minRight - maxRight >= distance)
             {
@@ -640,10 +640,10 @@ namespace SoldeVik.TelroDor.Internal
 
             for (int i = 0; i < count; i++)
             {
-                SingletonHolder1384.wto(points[i], start, end, ref projected, 3);
-                Vector2D offset = SingletonHolder1094.wri(points[i], projected);
-                double num5 = SingletonHolder1394.wtq(ref offset);
-                int side = SingletonHolder1164.wrw(points[i], start, end, (Layout)1);
+                SingletonHolder1384.GetClosestPointOnLine(points[i], start, end, ref projected, 3);
+                Vector2D offset = SingletonHolder1094.Subtract(points[i], projected);
+                double num5 = SingletonHolder1394.LengthSquared(ref offset);
+                int side = SingletonHolder1164.Classify(points[i], start, end, (Layout)1);
                 if ((side & 2) != 0)
                 {
                     if (num < num5)
@@ -691,14 +691,14 @@ namespace SoldeVik.TelroDor.Internal
         {
             double num = 1e-12;
 
-            if (SingletonHolder1064.wrc(this) <= num)
+            if (GetControlPolygonLength() <= num)
             {
                 return true;
             }
 
-            int num4 = SingletonHolder1204.wse(this);
+            int num4 = GetDegree();
 
-            if (SingletonHolder0724.wom(controlPoints[0], controlPoints[num4]))
+            if (SingletonHolder0724.AreEqual(controlPoints[0], controlPoints[num4]))
             {
                 return false;
             }
@@ -715,12 +715,12 @@ namespace SoldeVik.TelroDor.Internal
                 // array and those are measured; the other path measures the control points
                 // directly.
                 Vector2D[] array = new Vector2D[2];
-                int num5 = SingletonHolder1414.wtu(this, SingletonHolder1094.wri(controlPoints[num4], controlPoints[0]), array);
-                SingletonHolder1374.wtm(controlPoints[0], controlPoints[num4], num5, array, ref maxLeft, ref maxRight, ref unused, ref unused);
+                int num5 = SampleCurve(SingletonHolder1094.Subtract(controlPoints[num4], controlPoints[0]), array);
+                MeasureSideDistances(controlPoints[0], controlPoints[num4], num5, array, ref maxLeft, ref maxRight, ref unused, ref unused);
             }
             else
             {
-                SingletonHolder1374.wtm(controlPoints[0], controlPoints[num4], num4 - 1, controlPoints, ref maxLeft, ref maxRight, ref unused, ref unused);
+                MeasureSideDistances(controlPoints[0], controlPoints[num4], num4 - 1, controlPoints, ref maxLeft, ref maxRight, ref unused, ref unused);
             }
 
             return maxLeft + maxRight <= num;

@@ -24,18 +24,18 @@ namespace SoldeVik.TelroDor.Internal
 		/// </summary>
 		public static double ClosestPairDistance(List<ArcGIS.Core.Geometry.Segment> segmentsB, List<ArcGIS.Core.Geometry.Segment> segmentsA, ref ArcGIS.Core.Geometry.Coordinate2D coordB, ref ArcGIS.Core.Geometry.Coordinate2D coordA, ref int? indexB, ref int? indexA)
 		{
-			int countB = ListCounter.Count(segmentsB);
-			int countA = ListCounter.Count(segmentsA);
+			int countB = ListCounter.nwa(segmentsB);
+			int countA = ListCounter.nwa(segmentsA);
 			double minDistance = double.MaxValue;
 			int bestB = 0;
 			int bestA = 0;
 			for (int i = 0; i < countB; i++)
 			{
-				ArcGIS.Core.Geometry.Segment segmentB = SegmentListIndexer.GetAt(segmentsB, i);
+				ArcGIS.Core.Geometry.Segment segmentB = SegmentListIndexer.nwe(segmentsB, i);
 				for (int j = 0; j < countA; j++)
 				{
-					ArcGIS.Core.Geometry.Segment segmentA = SegmentListIndexer.GetAt(segmentsA, j);
-					double distance = SingletonHolder0784.Invoke(segmentB, segmentA);
+					ArcGIS.Core.Geometry.Segment segmentA = SegmentListIndexer.nwe(segmentsA, j);
+					double distance = SegmentToSegmentDistance(segmentB, segmentA);
 					if (minDistance > distance)
 					{
 						minDistance = distance;
@@ -46,11 +46,11 @@ namespace SoldeVik.TelroDor.Internal
 			}
 			// Each index is written only when the SingletonHolder1222 check on it passes;
 			// otherwise the caller's value is left as passed in.
-			if (SingletonHolder1222.Invoke(ref indexB))
+			if (SingletonHolder1222.ryt(ref indexB))
 			{
 				indexB = bestB;
 			}
-			if (SingletonHolder1222.Invoke(ref indexA))
+			if (SingletonHolder1222.ryt(ref indexA))
 			{
 				indexA = bestA;
 			}
@@ -58,7 +58,7 @@ namespace SoldeVik.TelroDor.Internal
 			// not inside the loop.
 			Vector2D pointB = default(Vector2D);
 			Vector2D pointA = default(Vector2D);
-			SingletonHolder0794.Invoke(SegmentListIndexer.GetAt(segmentsB, bestB), SegmentListIndexer.GetAt(segmentsA, bestA), ref pointB, ref pointA);
+			ClosestPoints(SegmentListIndexer.nwe(segmentsB, bestB), SegmentListIndexer.nwe(segmentsA, bestA), ref pointB, ref pointA);
 			coordB = SingletonHolder0674.Invoke(pointB);
 			coordA = SingletonHolder0674.Invoke(pointA);
 			return minDistance;
@@ -70,8 +70,8 @@ namespace SoldeVik.TelroDor.Internal
 		/// </summary>
 		public static double FarthestPairDistance(List<ArcGIS.Core.Geometry.Segment> segmentsB, List<ArcGIS.Core.Geometry.Segment> segmentsA, ref int? indexB, ref int? indexA)
 		{
-			int countB = ListCounter.Count(segmentsB);
-			int countA = ListCounter.Count(segmentsA);
+			int countB = ListCounter.nwa(segmentsB);
+			int countA = ListCounter.nwa(segmentsA);
 			// With either list empty the loops never run, so double.MaxValue is returned and any
 			// index written is 0.
 			double minDistance = double.MaxValue;
@@ -79,11 +79,11 @@ namespace SoldeVik.TelroDor.Internal
 			int bestA = 0;
 			for (int i = 0; i < countB; i++)
 			{
-				ArcGIS.Core.Geometry.Segment segmentB = SegmentListIndexer.GetAt(segmentsB, i);
+				ArcGIS.Core.Geometry.Segment segmentB = SegmentListIndexer.nwe(segmentsB, i);
 				for (int j = 0; j < countA; j++)
 				{
-					ArcGIS.Core.Geometry.Segment segmentA = SegmentListIndexer.GetAt(segmentsA, j);
-					double distance = SingletonHolder0784.Invoke(segmentB, segmentA);
+					ArcGIS.Core.Geometry.Segment segmentA = SegmentListIndexer.nwe(segmentsA, j);
+					double distance = SegmentToSegmentDistance(segmentB, segmentA);
 					if (minDistance > distance)
 					{
 						minDistance = distance;
@@ -92,11 +92,11 @@ namespace SoldeVik.TelroDor.Internal
 					}
 				}
 			}
-			if (SingletonHolder1222.Invoke(ref indexB))
+			if (SingletonHolder1222.ryt(ref indexB))
 			{
 				indexB = bestB;
 			}
-			if (SingletonHolder1222.Invoke(ref indexA))
+			if (SingletonHolder1222.ryt(ref indexA))
 			{
 				indexA = bestA;
 			}
@@ -120,7 +120,7 @@ namespace SoldeVik.TelroDor.Internal
 			}
 			case ArcGIS.Core.Geometry.SegmentType.Bezier:
 			{
-				ArcGIS.Core.Geometry.BezierCurveSegment bezierSegment = SingletonHolder0884.Invoke(source);
+				ArcGIS.Core.Geometry.CubicBezierSegment bezierSegment = SingletonHolder0884.Invoke(source);
 				result = SingletonHolder0894.Invoke(bezierSegment, target);
 				break;
 			}
@@ -163,7 +163,7 @@ namespace SoldeVik.TelroDor.Internal
 			}
 			case ArcGIS.Core.Geometry.SegmentType.Bezier:
 			{
-				ArcGIS.Core.Geometry.BezierCurveSegment bezierSegment = SingletonHolder0884.Invoke(source);
+				ArcGIS.Core.Geometry.CubicBezierSegment bezierSegment = SingletonHolder0884.Invoke(source);
 				SingletonHolder0934.Invoke(bezierSegment, target, ref pointOnSource, ref pointOnTarget);
 				break;
 			}
@@ -261,7 +261,7 @@ namespace SoldeVik.TelroDor.Internal
 			// NoExtension keeps the nearest point on the polyline itself rather than on an
 			// extended end segment, and AsLength reports distance along the curve in length units
 			// rather than as a ratio.
-			ArcGIS.Core.Geometry.MapPoint mapPoint = PolylineMeasurer.QueryPointAndDistance(SpatialReferenceProvider.Get(), polyline, ArcGIS.Core.Geometry.SegmentExtensionType.NoExtension, SingletonHolder0954.Invoke(this) as ArcGIS.Core.Geometry.MapPoint, ArcGIS.Core.Geometry.AsRatioOrLength.AsLength, ref distanceAlongCurve, ref distanceFromCurve, ref leftOrRight);
+			ArcGIS.Core.Geometry.MapPoint mapPoint = PolylineMeasurer.QueryPointAndDistance(SpatialReferenceProvider.GetConfiguredContext(), polyline, ArcGIS.Core.Geometry.SegmentExtensionType.NoExtension, SingletonHolder0954.Invoke(this) as ArcGIS.Core.Geometry.MapPoint, ArcGIS.Core.Geometry.AsRatioOrLength.AsLength, ref distanceAlongCurve, ref distanceFromCurve, ref leftOrRight);
 			// When the SingletonHolder0964 check on the solver passes, both the distance and the
 			// nearest coordinates come from SingletonHolder0974; otherwise the planar query's
 			// nearest point and distance from the curve are used.
@@ -275,8 +275,8 @@ namespace SoldeVik.TelroDor.Internal
 				return distance;
 			}
 			// The nearest point's X and Y are stored on the polyline as its measure and offset.
-			MeasureWriter.SetMeasure(other, PointXReader.GetX(mapPoint));
-			OffsetWriter.SetOffset(other, PointYReader.GetY(mapPoint));
+			MeasureWriter.SetMeasure(other, PointXReader.nuo(mapPoint));
+			OffsetWriter.SetOffset(other, PointYReader.nuq(mapPoint));
 			return distanceFromCurve;
 		}
 
@@ -289,7 +289,7 @@ namespace SoldeVik.TelroDor.Internal
 		{
 			ArcGIS.Core.Geometry.Polygon polygon = ShapeReader.GetShape(other) as ArcGIS.Core.Geometry.Polygon;
 			PolylineMeasure boundary = SingletonHolder0454.Invoke();
-			ShapeWriter.SetShape(boundary, PolygonToPolyline.Convert(SpatialReferenceProvider.Get(), polygon) as ArcGIS.Core.Geometry.Polyline);
+			ShapeWriter.SetShape(boundary, PolygonToPolyline.Convert(SpatialReferenceProvider.GetConfiguredContext(), polygon) as ArcGIS.Core.Geometry.Polyline);
 			PolylineMeasure tPoly = boundary;
 			double result = DistanceDispatcher.Compute(this, solver, tPoly);
 			MeasureWriter.SetMeasure(other, MeasureReader.GetMeasure(tPoly));
@@ -432,8 +432,8 @@ namespace SoldeVik.TelroDor.Internal
 			if (bestIndex >= 0)
 			{
 				// The winning point's own X and Y are stored as this object's measure and offset.
-				SingletonHolder0984.Invoke(this, PointXReader.GetX(SingletonHolder539.Invoke(points, bestIndex)));
-				SingletonHolder0994.Invoke(this, PointYReader.GetY(SingletonHolder539.Invoke(points, bestIndex)));
+				SingletonHolder0984.Invoke(this, PointXReader.nuo(SingletonHolder539.Invoke(points, bestIndex)));
+				SingletonHolder0994.Invoke(this, PointYReader.nuq(SingletonHolder539.Invoke(points, bestIndex)));
 			}
 			return minDistance;
 		}
@@ -465,8 +465,8 @@ namespace SoldeVik.TelroDor.Internal
 			OffsetWriter.SetOffset(other, offset);
 			if (bestIndex >= 0)
 			{
-				SingletonHolder0984.Invoke(this, PointXReader.GetX(SingletonHolder539.Invoke(points, bestIndex)));
-				SingletonHolder0994.Invoke(this, PointYReader.GetY(SingletonHolder539.Invoke(points, bestIndex)));
+				SingletonHolder0984.Invoke(this, PointXReader.nuo(SingletonHolder539.Invoke(points, bestIndex)));
+				SingletonHolder0994.Invoke(this, PointYReader.nuq(SingletonHolder539.Invoke(points, bestIndex)));
 			}
 			return minDistance;
 		}
@@ -504,7 +504,7 @@ namespace SoldeVik.TelroDor.Internal
 		{
 			ArcGIS.Core.Geometry.Polygon polygon = ShapeReader.GetShape(other) as ArcGIS.Core.Geometry.Polygon;
 			PolylineMeasure boundary = SingletonHolder0454.Invoke();
-			ShapeWriter.SetShape(boundary, PolygonToPolyline.Convert(SpatialReferenceProvider.Get(), polygon));
+			ShapeWriter.SetShape(boundary, PolygonToPolyline.Convert(SpatialReferenceProvider.GetConfiguredContext(), polygon));
 			PolylineMeasure tPoly = boundary;
 			double result = DistanceDispatcher.Compute(this, solver, tPoly);
 			MeasureWriter.SetMeasure(other, MeasureReader.GetMeasure(tPoly));
@@ -545,9 +545,9 @@ namespace SoldeVik.TelroDor.Internal
 		public override double DistanceTo(GeodesicSolver solver, PolygonMeasure other)
 		{
 			PolylineMeasure sourceBoundary = SingletonHolder0454.Invoke();
-			ShapeWriter.SetShape(sourceBoundary, PolygonToPolyline.Convert(SpatialReferenceProvider.Get(), SingletonHolder0954.Invoke(this)));
+			ShapeWriter.SetShape(sourceBoundary, PolygonToPolyline.Convert(SpatialReferenceProvider.GetConfiguredContext(), SingletonHolder0954.Invoke(this)));
 			PolylineMeasure targetBoundary = SingletonHolder0454.Invoke();
-			ShapeWriter.SetShape(targetBoundary, PolygonToPolyline.Convert(SpatialReferenceProvider.Get(), ShapeReader.GetShape(other)));
+			ShapeWriter.SetShape(targetBoundary, PolygonToPolyline.Convert(SpatialReferenceProvider.GetConfiguredContext(), ShapeReader.GetShape(other)));
 			PolylineMeasure p = sourceBoundary;
 			PolylineMeasure tsource = targetBoundary;
 			double result = DistanceDispatcher.Compute(p, solver, tsource);

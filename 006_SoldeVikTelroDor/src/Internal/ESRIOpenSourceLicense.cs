@@ -100,7 +100,7 @@ namespace SoldeVik.TelroDor.Internal
         /// <returns>the parts of the polyline as single polylines</returns>
         public static List<Polyline> SplitPolyline(Polyline polyline)
         {
-            FileWriter.Write(polyline, StringDecoder.Decode("", 59676));
+            FileWriter.oep(polyline, StringDecoder.Decode("", 59676));
 
             //Build an array of start (0) and end (1) points
             int partCount = polyline.PartCount;
@@ -209,7 +209,7 @@ namespace SoldeVik.TelroDor.Internal
                                         MapPoint[] extremes, int startId, double errorThreshold,
                                         HashSet<int> visited, out double minError)
         {
-            ShapeMeasure origin = solver.CreateMeasure(extremes[startId], false);
+            ShapeMeasure origin = solver.ConvertGeometry(extremes[startId], false);
             Envelope ext = extremes[startId].ToEnvelope(errorThreshold);
             double growFactor = 2;
             int bestIndex = -1;
@@ -229,8 +229,8 @@ namespace SoldeVik.TelroDor.Internal
             for (int i = 0; i < ids.Count; i++)
             {
                 SegmentNode node = ids[i];
-                ShapeMeasure candidate = solver.CreateMeasure(extremes[node.Index], false);
-                double error = solver.GetDistance(origin, candidate);
+                ShapeMeasure candidate = solver.ConvertGeometry(extremes[node.Index], false);
+                double error = solver.MeasureDistance(origin, candidate);
 
                 if (minError > error)
                 {
@@ -248,7 +248,7 @@ namespace SoldeVik.TelroDor.Internal
             //foreach end point
             for (int j = 0; j < extremes.Length; j++)
             {
-                results.Add(new SegmentNode { Owner = new EnvelopeBounds(extremes[j].Extent), Index = j });
+                results.Insert(new SegmentNode { Owner = new EnvelopeBounds(extremes[j].Extent), Index = j });
             }
             return results;
         }

@@ -90,7 +90,7 @@ internal sealed class EllipticArcAnalyzer
             case SegmentType.EllipticArc:
                 {
                     if (_ellipticArc.IsCircular)
-                        return new ArcSegmentGeometry(segment).MeasureDistance(_ellipticArc);
+                        return new ArcSegmentGeometry(segment).GetDistanceToSegment(_ellipticArc);
                     Vector2D startPnt = default;
                     Vector2D endPnt = default;
                     return ClearExtent(new EllipticArcAnalyzer(segment), ref startPnt, ref endPnt);
@@ -118,7 +118,7 @@ internal sealed class EllipticArcAnalyzer
             case SegmentType.EllipticArc:
                 {
                     if (_ellipticArc.IsCircular)
-                        new ArcSegmentGeometry(segment).ComputeExtent(_ellipticArc, ref startPnt, ref endPnt);
+                        new ArcSegmentGeometry(segment).CalculateClosestPoints(_ellipticArc, ref startPnt, ref endPnt);
                     else
                         ClearExtent(new EllipticArcAnalyzer(segment), ref startPnt, ref endPnt);
                     return;

@@ -55,7 +55,7 @@ namespace SoldeVik.TelroDor.Internal
             this.isInverse = isInverse;
             if (spatialReference != null && SingletonHolder0244.wku(spatialReference) != null)
             {
-                SingletonHolder0264.wky(this, SingletonHolder0254.wkw(this.spatialReference));
+                ParseSpheroid(SingletonHolder0254.wkw(this.spatialReference));
                 meanRadius = (2.0 * semiMajorAxis + semiMinorAxis) / 3.0;
             }
         }
@@ -65,13 +65,13 @@ namespace SoldeVik.TelroDor.Internal
             switch (SingletonHolder166.ozh(cjn.roc(target)))
             {
                 case GeometryType.Point:
-                    return SingletonHolder0274.wla(origin, this, target);
+                    return SingletonHolder0274.Invoke(origin, this, target);
                 case GeometryType.Multipoint:
                     return SingletonHolder0284.wlc(origin, this, target as MultipointMeasure);
                 case GeometryType.Polyline:
                     return cje.rnk(origin, this, target as PolylineMeasure);
                 case GeometryType.Polygon:
-                    return SingletonHolder0294.wle(origin, this, target as PolygonMeasure);
+                    return SingletonHolder0294.Invoke(origin, this, target as PolygonMeasure);
                 default:
                     return 0.0;
             }
@@ -131,7 +131,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             double closestX = 0.0;
             double closestY = 0.0;
-            ShapeMeasure measure = SingletonHolder0354.wlq(this, point);
+            ShapeMeasure measure = CreatePointMeasure(point);
             Polyline polyline = geometry as Polyline;
             double result = double.MaxValue;
             List<Segment> segments = GeometryPartsAccessor.nqw(polyline).SelectMany((ReadOnlySegmentCollection part) => part).ToList();
@@ -159,10 +159,10 @@ namespace SoldeVik.TelroDor.Internal
         {
             if (useGeographicProjection)
             {
-                ShapeMeasure projectedStart = SingletonHolder0374.wlu(this, startX, startY);
+                ShapeMeasure projectedStart = CreatePointMeasure(startX, startY);
                 startX = cjf.rnm(projectedStart);
                 startY = cjg.rno(projectedStart);
-                ShapeMeasure projectedEnd = SingletonHolder0374.wlu(this, endX, endY);
+                ShapeMeasure projectedEnd = CreatePointMeasure(endX, endY);
                 endX = cjf.rnm(projectedEnd);
                 endY = cjg.rno(projectedEnd);
             }
@@ -172,24 +172,24 @@ namespace SoldeVik.TelroDor.Internal
             ShapeMeasure end = cjq.roi();
             cjh.rnq(end, endX);
             cji.rns(end, endY);
-            ShapeMeasure middle = SingletonHolder0384.wlw(this, start, end);
+            ShapeMeasure middle = ComputeMidpoint(start, end);
             double startDistance = SingletonHolder0394.wly(this, origin, start);
             double endDistance = SingletonHolder0394.wly(this, origin, end);
             double middleDistance = SingletonHolder0394.wly(this, origin, middle);
-            while (AbsoluteValueHelper.nve(middleDistance - startDistance) / middleDistance > 1E-05)
+            while (AbsoluteValueHelper.Abs(middleDistance - startDistance) / middleDistance > 1E-05)
             {
                 if (startDistance <= middleDistance && middleDistance <= endDistance)
                 {
                     end = middle;
                     endDistance = middleDistance;
-                    middle = SingletonHolder0384.wlw(this, start, end);
+                    middle = ComputeMidpoint(start, end);
                     middleDistance = SingletonHolder0394.wly(this, origin, middle);
                 }
                 else if (endDistance <= middleDistance && middleDistance <= startDistance)
                 {
                     start = middle;
                     startDistance = middleDistance;
-                    middle = SingletonHolder0384.wlw(this, start, end);
+                    middle = ComputeMidpoint(start, end);
                     middleDistance = SingletonHolder0394.wly(this, origin, middle);
                 }
                 else
@@ -206,29 +206,29 @@ namespace SoldeVik.TelroDor.Internal
                         nearestY = cjg.rno(end);
                         return endDistance;
                     }
-                    ShapeMeasure firstQuarter = SingletonHolder0384.wlw(this, start, middle);
-                    ShapeMeasure thirdQuarter = SingletonHolder0384.wlw(this, end, middle);
+                    ShapeMeasure firstQuarter = ComputeMidpoint(start, middle);
+                    ShapeMeasure thirdQuarter = ComputeMidpoint(end, middle);
                     double firstQuarterDistance = SingletonHolder0394.wly(this, origin, firstQuarter);
                     double thirdQuarterDistance = SingletonHolder0394.wly(this, origin, thirdQuarter);
                     if (firstQuarterDistance <= middleDistance)
                     {
                         end = middle;
                         endDistance = middleDistance;
-                        middle = SingletonHolder0384.wlw(this, start, end);
+                        middle = ComputeMidpoint(start, end);
                         middleDistance = SingletonHolder0394.wly(this, origin, middle);
                     }
                     else if (thirdQuarterDistance <= middleDistance)
                     {
                         start = middle;
                         startDistance = middleDistance;
-                        middle = SingletonHolder0384.wlw(this, start, end);
+                        middle = ComputeMidpoint(start, end);
                         middleDistance = SingletonHolder0394.wly(this, origin, middle);
                     }
                     else
                     {
                         start = firstQuarter;
                         end = thirdQuarter;
-                        middle = SingletonHolder0384.wlw(this, start, end);
+                        middle = ComputeMidpoint(start, end);
                         middleDistance = SingletonHolder0394.wly(this, origin, middle);
                     }
                 }
@@ -242,18 +242,18 @@ namespace SoldeVik.TelroDor.Internal
         {
             if (project)
             {
-                geometry = SingletonHolder0404.wma(SpatialReferenceProvider.nqo(), geometry, spatialReference);
+                geometry = SingletonHolder0404.wma(SpatialReferenceProvider.GetConfiguredContext(), geometry, spatialReference);
             }
             switch (SingletonHolder166.ozh(geometry))
             {
                 case GeometryType.Point:
-                    return SingletonHolder0354.wlq(this, geometry as MapPoint);
+                    return CreatePointMeasure(geometry as MapPoint);
                 case GeometryType.Multipoint:
-                    return SingletonHolder0414.wmc(this, geometry);
+                    return CreateMultipointMeasure(geometry);
                 case GeometryType.Polyline:
-                    return SingletonHolder0424.wme(this, geometry);
+                    return CreatePolylineMeasure(geometry);
                 case GeometryType.Polygon:
-                    return SingletonHolder0434.wmg(this, geometry);
+                    return CreatePolygonMeasure(geometry);
                 default:
                     return null;
             }
@@ -263,7 +263,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             if (useGeographicProjection)
             {
-                point = SingletonHolder0404.wma(SpatialReferenceProvider.nqo(), point, SingletonHolder0444.wmi(spatialReference)) as MapPoint;
+                point = SingletonHolder0404.wma(SpatialReferenceProvider.GetConfiguredContext(), point, SingletonHolder0444.wmi(spatialReference)) as MapPoint;
             }
             ShapeMeasure measure = cjq.roi();
             cjh.rnq(measure, PointXReader.nuo(point));
@@ -277,7 +277,7 @@ namespace SoldeVik.TelroDor.Internal
             if (useGeographicProjection)
             {
                 MapPoint mapPoint = MapPointFactory.ogb(x, y, null);
-                mapPoint = SingletonHolder0404.wma(SpatialReferenceProvider.nqo(), mapPoint, SingletonHolder0444.wmi(spatialReference)) as MapPoint;
+                mapPoint = SingletonHolder0404.wma(SpatialReferenceProvider.GetConfiguredContext(), mapPoint, SingletonHolder0444.wmi(spatialReference)) as MapPoint;
                 x = PointXReader.nuo(mapPoint);
                 y = PointYReader.nuq(mapPoint);
             }
@@ -296,7 +296,7 @@ namespace SoldeVik.TelroDor.Internal
 
         private ShapeMeasure CreatePolylineMeasure(Geometry geometry)
         {
-            PolylineMeasure measure = SingletonHolder0454.wmk();
+            PolylineMeasure measure = SingletonHolder0454.Invoke();
             cjr.rok(measure, geometry);
             return measure;
         }
@@ -354,8 +354,8 @@ namespace SoldeVik.TelroDor.Internal
             longitude1 *= 0.017453292519943295;
             latitude2 *= 0.017453292519943295;
             longitude2 *= 0.017453292519943295;
-            double deltaLongitude = AbsoluteValueHelper.nve(longitude2 - longitude1);
-            double sinHalfLatitude = SingletonHolder0222.rrb(AbsoluteValueHelper.nve(latitude2 - latitude1) / 2.0);
+            double deltaLongitude = AbsoluteValueHelper.Abs(longitude2 - longitude1);
+            double sinHalfLatitude = SingletonHolder0222.rrb(AbsoluteValueHelper.Abs(latitude2 - latitude1) / 2.0);
             double sinHalfLongitude = SingletonHolder0222.rrb(deltaLongitude / 2.0);
             double a = sinHalfLatitude * sinHalfLatitude + SingletonHolder0232.rrd(latitude1) * SingletonHolder0232.rrd(latitude2) * sinHalfLongitude * sinHalfLongitude;
             double centralAngle = 2.0 * SingletonHolder0484.wmq(SingletonHolder0392.rsj(a));
@@ -402,11 +402,11 @@ namespace SoldeVik.TelroDor.Internal
                 double c = flattening / 16.0 * cosSquaredAlpha * (4.0 + flattening * (4.0 - 3.0 * cosSquaredAlpha));
                 previousLambda = lambda;
                 lambda = deltaLongitude + (1.0 - c) * flattening * sinAlpha * (sigma + c * sinSigma * (cos2SigmaM + c * cosSigma * (-1.0 + 2.0 * cos2SigmaM * cos2SigmaM)));
-                if (AbsoluteValueHelper.nve(lambda) > 3.141592653589793)
+                if (AbsoluteValueHelper.Abs(lambda) > 3.141592653589793)
                 {
                     return SingletonHolder0514.wmw(this, SingletonHolder0504.wmu(latitude1), SingletonHolder0504.wmu(longitude1), SingletonHolder0504.wmu(latitude2), SingletonHolder0504.wmu(longitude2));
                 }
-                if (!(AbsoluteValueHelper.nve((lambda - previousLambda) / lambda) > 1E-09))
+                if (!(AbsoluteValueHelper.Abs((lambda - previousLambda) / lambda) > 1E-09))
                 {
                     break;
                 }

@@ -5,5 +5,6 @@ namespace SoldeVik.TelroDor.Internal
     internal static class GeometryPartsAccessor
     {
         public static ReadOnlyPartCollection nqw(Multipart multipart) => multipart.Parts;
+
     }
 }

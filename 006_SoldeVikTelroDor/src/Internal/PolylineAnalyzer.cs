@@ -152,7 +152,7 @@ internal sealed class PolylineAnalyzer
         other = default;
 
         var points = _polyline.Points;
-        double distance = arc.ProjectPoint(points[0], out MapPoint projected);
+        double distance = arc.GetDistanceTo(points[0], out MapPoint projected);
         if (distance < minDistance)
         {
             minDistance = distance;
@@ -160,7 +160,7 @@ internal sealed class PolylineAnalyzer
             other = ToVector(projected);
         }
 
-        distance = arc.ProjectPoint(points[points.Count - 1], out projected);
+        distance = arc.GetDistanceTo(points[points.Count - 1], out projected);
         if (distance < minDistance)
         {
             minDistance = distance;
@@ -204,11 +204,11 @@ internal sealed class PolylineAnalyzer
             return minDistance;
         // The center-based candidate counts only when the foot point lies within the arc's sweep
         // and beats the best so far.
-        if (!arc.IsInSweep(closest, true) || !(gap < minDistance))
+        if (!arc.ContainsPoint(closest, true) || !(gap < minDistance))
             return minDistance;
 
         // The arc-side point comes from projecting the foot point back onto the arc.
-        arc.ProjectPoint(ToMapPoint(closest), out projected);
+        arc.GetDistanceTo(ToMapPoint(closest), out projected);
         minDistance = gap;
         nearest = closest;
         other = ToVector(projected);
@@ -296,7 +296,7 @@ internal sealed class PolylineAnalyzer
         {
             var tangentPoints = new Vector2D[2];
             // FindTangentPoints fills at most the two slots and returns how many it used.
-            int count = curve.FindTangentPoints(direction, tangentPoints);
+            int count = curve.SampleCurve(direction, tangentPoints);
             for (int i = 0; i < count; i++)
             {
                 distance = DistanceToSegment(tangentPoints[i], start, end, ref closest);
@@ -327,7 +327,7 @@ internal sealed class PolylineAnalyzer
         // The line's own end points are projected onto the curve, covering cases where the nearest
         // approach sits at an end of the line.
         MapPoint point = ToMapPoint(start);
-        distance = curve.ProjectPoint(point, out MapPoint projected);
+        distance = curve.FindNearestPoint(point, out MapPoint projected);
         if (distance < minDistance)
         {
             minDistance = distance;
@@ -336,7 +336,7 @@ internal sealed class PolylineAnalyzer
         }
 
         point = ToMapPoint(end);
-        distance = curve.ProjectPoint(point, out projected);
+        distance = curve.FindNearestPoint(point, out projected);
         if (distance < minDistance)
         {
             minDistance = distance;

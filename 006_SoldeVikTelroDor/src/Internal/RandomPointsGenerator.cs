@@ -160,6 +160,11 @@ namespace SoldeVik.TelroDor.Internal
         private double yMin;
         private double xMax;
         private double yMax;
+        public EnvelopeBounds(ArcGIS.Core.Geometry.Envelope envelope)
+            : this(envelope.XMin, envelope.YMin, envelope.XMax, envelope.YMax)
+        {
+        }
+
         public EnvelopeBounds(double minX, double minY, double maxX, double maxY)
         {
             MinX = minX;

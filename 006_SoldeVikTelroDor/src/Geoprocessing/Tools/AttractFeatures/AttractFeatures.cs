@@ -60,20 +60,20 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.AttractFeatures
         {
             _tracker = tracker;
 
-            _spatialReference = SpatialReferenceResolver.Resolve(props.GetSpatialReference(), true);
+            _spatialReference = SpatialReferenceResolver.Resolve(props.SpatialReference, true);
 
             _geodesicSolver = new GeodesicSolver(_spatialReference, false);
 
-            _geometryManipulator = new GeometryManipulator(_spatialReference, props.GetAttractorType(),
-                props.GetAttractionType());
+            _geometryManipulator = new GeometryManipulator(_spatialReference, props.HasM,
+                props.HasZ);
 
             // For creating tree
-            _featuresToSnapTo = props.GetFeaturesToSnapTo();
-            _searchRadius = props.GetSearchRadius();
-            _attractionDistance = props.GetAttractionDistance();
+            _featuresToSnapTo = props.Tree;
+            _searchRadius = props.Expansion;
+            _attractionDistance = props.MaxDistance;
 
-            var ocidList = props.GetOCIDs();
-            var geometryList = props.GetGeometriesJSON();
+            var ocidList = props.OidBaseLine;
+            var geometryList = props.ShapeBaseLine;
 
             // Zip pairs OCIDs and JSON strings by position and stops at the shorter list; a
             // repeated OCID makes Dictionary.Add throw.
@@ -82,7 +82,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.AttractFeatures
                 _geometriesToSnapTo.Add(item.ocid, GeometryJsonExtensions.FromJson<Geometry>(item.geometry));
             }
 
-            _snapCoincidentVertices = props.GetSnapCoincidentVertices();
+            _snapCoincidentVertices = props.BaselineCrossing;
         }
 
         public string GetOutputGeometryJSON()
@@ -167,7 +167,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.AttractFeatures
             if (distance == 0 && lastAngle == 0)
                 return feature.Clone();
 
-            return _geometryManipulator.AttractPoint((MapPoint)feature, distance, lastAngle);
+            return _geometryManipulator.MovePoint((MapPoint)feature, distance, lastAngle);
         }
 
         private Geometry GenerateAttractedPolyline(NodeList<SegmentNode> tree, Geometry feature)
@@ -176,7 +176,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.AttractFeatures
             double lastAngle;
             // The shift is measured on a simplified clone, and that same clone is what gets moved,
             // so the output is simplified while an unshifted result stays the original input.
-            var clonedGeometry = GeometryCloner.Simplify(GeometryCloner.Clone(feature), true);
+            var clonedGeometry = GeometryCloner.SimplifyGeometryEx(GeometryCloner.Clone(feature, true), true);
             // Here distance and lastAngle receive dx and dy from the closest part across all parts
             // of the line.
             CalculateMultipartShift(tree, clonedGeometry, out distance, out lastAngle);
@@ -184,7 +184,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.AttractFeatures
             if (distance == 0 && lastAngle == 0)
                 return feature.Clone();
 
-            return _geometryManipulator.AttractPolyline((Polyline)clonedGeometry, distance, lastAngle);
+            return _geometryManipulator.MovePolyline((Polyline)clonedGeometry, distance, lastAngle);
         }
 
         private bool CheckMultipart(Geometry? geometry)
@@ -201,7 +201,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.AttractFeatures
             if (distance == 0 && lastAngle == 0)
                 return geometry.Clone();
 
-            return _geometryManipulator.AttractMultipoint((Multipoint)geometry, distance, lastAngle);
+            return _geometryManipulator.MoveMultipoint((Multipoint)geometry, distance, lastAngle);
         }
 
         private static Geometry CloneOutputGeometry(Geometry clonedGeometry)
@@ -215,9 +215,9 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.AttractFeatures
                 options.SpatialReference = clonedGeometry.SpatialReference;
                 options.Extent = clonedGeometry.Extent;
                 options.Tolerance = 1.0;
-                buffer.Initialize(options);
-                buffer.AddGeometries(new[] { clonedGeometry });
-                res = GeometryCloner.Simplify(buffer.ToPolygon(), true);
+                buffer.WriteQuery(options);
+                buffer.WriteGeometries(new[] { clonedGeometry });
+                res = GeometryCloner.SimplifyGeometryEx(buffer.ReadPolygon(), true);
             }
 
             return res;
@@ -229,13 +229,13 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.AttractFeatures
             double lastAngle;
             // Same pattern as the polyline case: measure and move a simplified clone, or return
             // the untouched original when the offset is zero.
-            var clonedGeometry = GeometryCloner.Simplify(GeometryCloner.Clone(geometry), true);
+            var clonedGeometry = GeometryCloner.SimplifyGeometryEx(GeometryCloner.Clone(geometry, true), true);
             CalculateMultipartShift(tree, clonedGeometry, out distance, out lastAngle);
 
             if (distance == 0 && lastAngle == 0)
                 return geometry.Clone();
 
-            return _geometryManipulator.AttractPolygon((Polygon)clonedGeometry, distance, lastAngle);
+            return _geometryManipulator.MovePolygon((Polygon)clonedGeometry, distance, lastAngle);
         }
 
         /// <summary>
@@ -265,7 +265,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.AttractFeatures
             var searchRadius = 1.2;
             // The starting box is the source extent widened by the search radius; the first loop
             // pass enlarges it again before searching.
-            var envelope = EnvelopeBuilderEx.CreateEnvelope(geometry.GetExpandedExtent(_searchRadius));
+            var envelope = EnvelopeBuilderEx.CreateEnvelope(GeoUtils.GetExtent(geometry, _searchRadius));
 
             List<SegmentNode> features;
             do
@@ -284,7 +284,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.AttractFeatures
                     envelope = envelope.Expand(searchRadius, searchRadius, true);
                 }
 
-                features = tree.Search(envelope.ToBounds());
+                features = tree.Query(new EnvelopeBounds(envelope));
 
                 if (_attractionDistance.HasValue && _attractionDistance.Value >= 0 && features.Count == 0)
                     return null;
@@ -298,7 +298,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.AttractFeatures
             for (var i = 0; i < features.Count; i++)
             {
                 var feature = features[i];
-                var polyline = _geometriesToSnapTo[feature.Oid] as Polyline;
+                var polyline = _geometriesToSnapTo[feature.Index] as Polyline;
 
                 var touchesTarget = false;
                 var disjoint = true;
@@ -333,13 +333,13 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.AttractFeatures
                     // Contact ends the search at once: 0 marks touching and -1 marks overlap,
                     // while targetPoint stays null.
                     distance = touchesTarget ? 0 : -1;
-                    oid = feature.Oid;
+                    oid = feature.Index;
                     // Points, multipoints and polylines return the contacted line directly;
                     // polygons also need the index of the shared segment and give up if none is
                     // found.
                     if (!(geometry is Polygon))
                         return polyline;
-                    targetSegment = geometry.FindSegmentIndex(polyline);
+                    targetSegment = GeoUtils.GetInternalSegmentNumber(geometry, polyline);
                     if (targetSegment < 0)
                         return null;
                     break;
@@ -347,26 +347,26 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.AttractFeatures
 
                 // Features measured here are recorded so the second pass below does not measure
                 // them again.
-                if (!checkedFeatures.Contains(feature.Oid))
-                    checkedFeatures.Add(feature.Oid);
+                if (!checkedFeatures.Contains(feature.Index))
+                    checkedFeatures.Add(feature.Index);
 
-                var nearestCoordinate = _geodesicSolver.CreateMeasure(polyline, false);
+                var nearestCoordinate = _geodesicSolver.ConvertGeometry(polyline, false);
                 // Point-like sources use a geodesic distance to the line; other sources use
                 // GetDistance, which also reports the closest vertex and segment through the ref
                 // arguments.
                 var candidateDistance =
                     isPoint
-                        ? sourcePoint.GetGeodesicDistance(_geodesicSolver, nearestCoordinate as PolylineMeasure)
-                        : sourcePoint.GetDistance(nearestCoordinate, ref closestVertex, ref closestSegment);
+                        ? sourcePoint.DistanceTo(_geodesicSolver, nearestCoordinate as PolylineMeasure)
+                        : GeodesicSolver.ComputeNearestPoints(sourcePoint, nearestCoordinate, ref closestVertex, ref closestSegment);
 
                 if (distance > candidateDistance)
                 {
                     distance = candidateDistance;
                     targetSegment = closestSegment;
-                    oid = feature.Oid;
+                    oid = feature.Index;
                     targetPoint = nearestCoordinate;
-                    sourceX = sourcePoint.X;
-                    sourceY = sourcePoint.Y;
+                    sourceX = sourcePoint.Measure;
+                    sourceY = sourcePoint.Offset;
                 }
             }
 
@@ -376,28 +376,28 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.AttractFeatures
             var searchDistance = distance;
             envelope = EnvelopeBuilderEx.CreateEnvelope(geometry.Extent);
             envelope = envelope.Expand(searchDistance, searchDistance, false);
-            features = tree.Search(envelope.ToBounds());
+            features = tree.Query(new EnvelopeBounds(envelope));
 
             for (var i = 0; i < features.Count; i++)
             {
                 var feature = features[i];
-                if (checkedFeatures.Contains(feature.Oid))
+                if (checkedFeatures.Contains(feature.Index))
                     continue;
 
-                var nearestCoordinate = _geodesicSolver.CreateMeasure(_geometriesToSnapTo[feature.Oid], false);
+                var nearestCoordinate = _geodesicSolver.ConvertGeometry(_geometriesToSnapTo[feature.Index], false);
                 var candidateDistance =
                     isPoint
-                        ? sourcePoint.GetGeodesicDistance(_geodesicSolver, nearestCoordinate as PolylineMeasure)
-                        : sourcePoint.GetDistance(nearestCoordinate, ref closestVertex, ref closestSegment);
+                        ? sourcePoint.DistanceTo(_geodesicSolver, nearestCoordinate as PolylineMeasure)
+                        : GeodesicSolver.ComputeNearestPoints(sourcePoint, nearestCoordinate, ref closestVertex, ref closestSegment);
 
                 if (distance > candidateDistance)
                 {
                     distance = candidateDistance;
                     targetSegment = closestSegment;
-                    oid = feature.Oid;
+                    oid = feature.Index;
                     targetPoint = nearestCoordinate;
-                    sourceX = sourcePoint.X;
-                    sourceY = sourcePoint.Y;
+                    sourceX = sourcePoint.Measure;
+                    sourceY = sourcePoint.Offset;
                 }
             }
 
@@ -413,8 +413,8 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.AttractFeatures
             var polylineAtPoint = _geometriesToSnapTo[oid] as Polyline;
             // Writes back the X and Y captured when the winning candidate was recorded, so callers
             // read the source position that matches targetPoint.
-            sourcePoint.X = sourceX;
-            sourcePoint.Y = sourceY;
+            sourcePoint.Measure = sourceX;
+            sourcePoint.Offset = sourceY;
 
             return polylineAtPoint;
         }
@@ -446,8 +446,8 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.AttractFeatures
 
                 // The shift carries the source point onto the target point. For example, a source
                 // at (10,5) and a target at (12,2) give (2,-3).
-                distance = targetPoint.X - sourcePoint.X;
-                lastAngle = targetPoint.Y - sourcePoint.Y;
+                distance = targetPoint.Measure - sourcePoint.Measure;
+                lastAngle = targetPoint.Offset - sourcePoint.Offset;
                 return;
             }
 
@@ -468,27 +468,27 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.AttractFeatures
             // then shifted vertex by vertex.
             if (targetDistance == 0)
             {
-                var outline = geometry.GetOutline();
+                var outline = GetExteriorRing(geometry);
                 if (!GeometryEngine.Instance.Crosses(outline, targetPolyline))
                     return;
 
-                CalculateVertexShift(geometry, targetPolyline, sourcePoint.Geometry.GetPoints().ToList(),
+                CalculateVertexShift(geometry, targetPolyline, sourcePoint.Shape.GetPoints().ToList(),
                     out distance, out lastAngle);
                 return;
             }
 
-            var boundary = geometry.GetOutline();
+            var boundary = GetExteriorRing(geometry);
             // A positive gap combined with a crossing outline also uses the vertex-based shift,
             // since a straight point-to-point offset would keep the crossing.
             if (GeometryEngine.Instance.Crosses(boundary, targetPolyline))
             {
-                CalculateVertexShift(geometry, targetPolyline, sourcePoint.Geometry.GetPoints().ToList(),
+                CalculateVertexShift(geometry, targetPolyline, sourcePoint.Shape.GetPoints().ToList(),
                     out distance, out lastAngle);
                 return;
             }
 
-            distance = targetPoint.X - sourcePoint.X;
-            lastAngle = targetPoint.Y - sourcePoint.Y;
+            distance = targetPoint.Measure - sourcePoint.Measure;
+            lastAngle = targetPoint.Offset - sourcePoint.Offset;
         }
 
         /// <summary>
@@ -514,7 +514,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.AttractFeatures
             {
                 var partPolyline = PolylineBuilderEx.CreatePolyline(multipart.Parts[part], geometry.SpatialReference);
                 var sourcePoint = new ShapeMeasure();
-                sourcePoint.Geometry = partPolyline;
+                sourcePoint.Shape = partPolyline;
 
                 // Passing the whole geometry means the contact tests and search box use every
                 // part, while distances are measured from this part's polyline.
@@ -549,8 +549,8 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.AttractFeatures
                         break;
                     }
 
-                    var partDx = targetPoint.X - sourcePoint.X;
-                    var partDy = targetPoint.Y - sourcePoint.Y;
+                    var partDx = targetPoint.Measure - sourcePoint.Measure;
+                    var partDy = targetPoint.Offset - sourcePoint.Offset;
                     // Squared lengths are enough for comparison. Offsets of (3,4) and (1,1) give
                     // 25 and 2, so the second part wins.
                     var squaredDistance = partDx * partDx + partDy * partDy;
@@ -580,7 +580,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.AttractFeatures
                 // For shapes with more than one part the outline is used, so vertices from all
                 // parts are considered together.
                 if (CheckMultipart(geometry))
-                    sourceGeometry = geometry.GetOutline();
+                    sourceGeometry = GetExteriorRing(geometry);
 
                 CalculateVertexShift(sourceGeometry, closestPolyline, sourceGeometry.GetPoints().ToList(),
                     out dx, out dy);
@@ -591,7 +591,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.AttractFeatures
             // target is recomputed from the outline's vertices.
             if (CheckMultipart(geometry))
             {
-                var outline = geometry.GetOutline();
+                var outline = GetExteriorRing(geometry);
                 if (GeometryEngine.Instance.Crosses(outline, closestPolyline))
                     CalculateVertexShift(outline, closestPolyline, outline.GetPoints().ToList(), out dx, out dy);
             }
@@ -626,7 +626,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.AttractFeatures
                 // target, or meets it at exactly one point; several contact points reject it.
                 if (geometryType == GeometryType.Polyline)
                 {
-                    var movedPolyline = _geometryManipulator.AttractPolyline((Polyline)geometry, dx, dy);
+                    var movedPolyline = _geometryManipulator.MovePolyline((Polyline)geometry, dx, dy);
                     if (!GeometryEngine.Instance.Touches(movedPolyline, targetPolyline))
                         return;
 
@@ -636,7 +636,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.AttractFeatures
                 }
                 else if (geometryType == GeometryType.Polygon)
                 {
-                    var movedPolygon = _geometryManipulator.AttractPolygon((Polygon)geometry, dx, dy);
+                    var movedPolygon = _geometryManipulator.MovePolygon((Polygon)geometry, dx, dy);
                     // For a polygon the offset is accepted as soon as the moved polygon no longer
                     // crosses the target.
                     if (!GeometryEngine.Instance.Crosses(movedPolygon, targetPolyline))
@@ -831,8 +831,8 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.AttractFeatures
                 case GeometryType.Point:
                     var mapPoint = (MapPoint)geometry;
 
-                    sourcePoint.X = mapPoint.X;
-                    sourcePoint.Y = mapPoint.Y;
+                    sourcePoint.Measure = mapPoint.X;
+                    sourcePoint.Offset = mapPoint.Y;
                     break;
                 case GeometryType.Multipoint:
                     // Multipoints need a PolylineMeasure so the geodesic distance in
@@ -843,7 +843,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.AttractFeatures
 
             // For a polygon, measurements run from the first ring as a polyline; other types are
             // measured from the geometry itself.
-            sourcePoint.Geometry = GetExteriorRing(geometry);
+            sourcePoint.Shape = GetExteriorRing(geometry);
 
             return sourcePoint;
         }

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class OffsetReader
+    {
+        public static double GetOffset(ShapeMeasure measure) => measure.Offset;
+    }
+}

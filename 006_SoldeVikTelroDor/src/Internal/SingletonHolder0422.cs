@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder0422
+    {
+        public static List<SegmentNode> rsp() => new List<SegmentNode>();
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder1104
+    {
+        public static double wrk(Vector2D first, Vector2D second) => first * second;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class ahl
+    {
+        public static string njt(string text, int startIndex, int length) => text.Substring(startIndex, length);
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class cjq
+    {
+        public static ShapeMeasure roi() => new ShapeMeasure();
+    }
+}
