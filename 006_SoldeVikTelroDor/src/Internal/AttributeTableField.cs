@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using ArcGIS.Core.Internal.Framework;
 using ESRISDK = ArcGIS.Core;
 using SoldeVik.KML;
 using SoldeVik.TelroDor.Objects.Data;
@@ -84,8 +83,8 @@ internal class AttributeField : FieldDescriptor2, IEquatable<AttributeField>, IC
 
         FieldName = fieldName;
         FieldType = fieldType;
-        FieldLength = fieldLength;
-        FieldValue = fieldValue;
+        Domain = fieldLength;
+        Value = fieldValue;
         AttributeLabel = attributeLabel;
     }
 
@@ -117,6 +116,43 @@ internal class AttributeField : FieldDescriptor2, IEquatable<AttributeField>, IC
     /// </summary>
     public FieldCode Code { get; set; }
 
+    /// <summary>
+    /// The part the field plays in an imported layer.
+    /// </summary>
+    public FieldRole Role { get; set; }
+
+    /// <summary>
+    /// The fields of the features: the system fields, then a text field for each extended data name.
+    /// </summary>
+    public static IEnumerable<AttributeField> CollectFields(IEnumerable<KmlFeature> features) =>
+        new[] { PrimaryTextField, SecondaryTextField, LabelField, DescriptionField, AltitudeModeField }
+            .Concat(DataNames(features).Distinct().Select(name => new NamedField(name, FieldType.String)));
+
+    /// <summary>
+    /// The extended data fields of each folder's own features, by folder name.
+    /// </summary>
+    public static IDictionary<string, List<AttributeField>> CollectFieldsByFolder(IFeatureSet root, string folderName)
+    {
+        Dictionary<string, List<AttributeField>> result = new();
+        IEnumerable<KmlFeature> children = root is ContainerNode node ? node.Children : root is XmlEntryContainer container ? container.Entries : Enumerable.Empty<KmlFeature>();
+        result[folderName ?? string.Empty] = children.Where(f => f is not ContainerNode).SelectMany(f => DataNames(new[] { f })).Distinct()
+            .Select(name => (AttributeField)new NamedField(name, FieldType.String)).ToList();
+        foreach (ContainerNode folder in children.OfType<ContainerNode>())
+        {
+            foreach (KeyValuePair<string, List<AttributeField>> pair in CollectFieldsByFolder(folder, folder.Name))
+            {
+                result[pair.Key] = pair.Value;
+            }
+        }
+        return result;
+    }
+
+    private static IEnumerable<string> DataNames(IEnumerable<KmlFeature> features) =>
+        features.SelectMany(f => f is ContainerNode node ? DataNames(node.Children)
+            : (f.ExtendedData?.Details?.Select(d => d.Name) ?? Enumerable.Empty<string>())
+                .Concat(f.ExtendedData?.Records?.SelectMany(r => r.SimpleDataItems ?? new List<SimpleData>()).Select(d => d.Name) ?? Enumerable.Empty<string>()))
+            .Where(name => !string.IsNullOrEmpty(name));
+
     /// <inheritdoc/>
     public override bool Equals(object? obj) => Equals(obj as AttributeField);
 
@@ -136,7 +172,7 @@ internal class AttributeField : FieldDescriptor2, IEquatable<AttributeField>, IC
     public override int GetHashCode() => Code.GetHashCode();
 
     /// <inheritdoc/>
-    public virtual object Clone() => new AttributeField(Code, FieldName, FieldType, FieldLength, FieldValue, AttributeLabel);
+    public virtual object Clone() => new AttributeField(Code, FieldName, FieldType, Domain, Value, AttributeLabel);
 }
 
 internal sealed class NamedField : AttributeField
@@ -243,7 +279,7 @@ internal sealed class FieldDefinition : FieldDescriptor2, IEquatable<FieldDefini
     private FieldDefinition(TableCode source, string fieldName, FieldType fieldType, FieldFlags length, object fieldValue)
         : this(source, fieldName, fieldType, length)
     {
-        FieldValue = fieldValue;
+        Value = fieldValue;
     }
 
     private FieldDefinition(TableCode source, string fieldName, FieldType fieldType, FieldFlags length)
@@ -251,7 +287,7 @@ internal sealed class FieldDefinition : FieldDescriptor2, IEquatable<FieldDefini
         Source = source;
         FieldName = fieldName;
         FieldType = fieldType;
-        FieldLength = length;
+        Domain = length;
     }
 
     /// <summary>

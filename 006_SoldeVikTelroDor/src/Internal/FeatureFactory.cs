@@ -63,7 +63,7 @@ internal sealed class FeatureFactory
 	{
 		// A null map point gives no feature, so the single-item list from CreateFeatures then
 		// holds null.
-		var mapPoint = point.ToMapPoint(includeZ);
+		var mapPoint = point.ToMapPointFromPart(includeZ);
 		if (mapPoint == null) return null;
 		// Intersects is used for points, so a point lying on the extent's boundary is kept.
 		if (clipMapExtent != null && !GeometryEngine.Instance.Intersects(mapPoint, clipMapExtent)) return null;
@@ -73,8 +73,8 @@ internal sealed class FeatureFactory
 			Geometry = mapPoint,
 			Attributes = new Dictionary<FieldCode, object>
 			{
-				{ FieldCode.Visible, point.Visible },
-				{ FieldCode.Altitude, point.Altitude }
+				{ FieldCode.Visible, point.Extrude },
+				{ FieldCode.Altitude, point.AltitudeMode }
 			}
 		};
 	}
@@ -90,7 +90,7 @@ internal sealed class FeatureFactory
 		// CreateGroupedFeatures passes several lines only when they share Visible, Altitude and
 		// Flagged, so no values are lost. It never passes an empty array, which lines[0] relies
 		// on.
-		var polyline = lines.ToPolyline(includeZ);
+		var polyline = lines.ToPolylineFromSegments(includeZ);
 		if (polyline == null) return null;
 		// A line is kept if any part of it touches the extent.
 		if (clipMapExtent != null && GeometryEngine.Instance.Disjoint(polyline, clipMapExtent)) return null;
@@ -100,9 +100,9 @@ internal sealed class FeatureFactory
 			Geometry = polyline,
 			Attributes = new Dictionary<FieldCode, object>
 			{
-				{ FieldCode.Visible, lines[0].Visible },
-				{ FieldCode.Altitude, lines[0].Altitude },
-				{ FieldCode.Flagged, lines[0].Flagged }
+				{ FieldCode.Visible, lines[0].Extrude },
+				{ FieldCode.Altitude, lines[0].AltitudeMode },
+				{ FieldCode.Flagged, lines[0].Tessellate }
 			}
 		};
 	}
@@ -115,7 +115,7 @@ internal sealed class FeatureFactory
 	private GeometryState CreateRingFeature(params LinearRing[] rings)
 	{
 		// Rings become polyline outlines, not filled polygons.
-		var polyline = rings.ToPolyline(includeZ);
+		var polyline = rings.ToPolylineFromPaths(includeZ);
 		if (polyline == null) return null;
 		if (clipMapExtent != null && GeometryEngine.Instance.Disjoint(polyline, clipMapExtent)) return null;
 
@@ -124,9 +124,9 @@ internal sealed class FeatureFactory
 			Geometry = polyline,
 			Attributes = new Dictionary<FieldCode, object>
 			{
-				{ FieldCode.Visible, rings[0].Visible },
-				{ FieldCode.Altitude, rings[0].Altitude },
-				{ FieldCode.Flagged, rings[0].Flagged }
+				{ FieldCode.Visible, rings[0].Extrude },
+				{ FieldCode.Altitude, rings[0].AltitudeMode },
+				{ FieldCode.Flagged, rings[0].Tessellate }
 			}
 		};
 	}
@@ -147,9 +147,9 @@ internal sealed class FeatureFactory
 			Geometry = polygon,
 			Attributes = new Dictionary<FieldCode, object>
 			{
-				{ FieldCode.Visible, polygons[0].Visible },
-				{ FieldCode.Altitude, polygons[0].Altitude },
-				{ FieldCode.Flagged, polygons[0].Flagged }
+				{ FieldCode.Visible, polygons[0].Extrude },
+				{ FieldCode.Altitude, polygons[0].AltitudeMode },
+				{ FieldCode.Flagged, polygons[0].Tessellate }
 			}
 		};
 	}
@@ -175,7 +175,7 @@ internal sealed class FeatureFactory
 			Geometry = polyline,
 			Attributes = new Dictionary<FieldCode, object>
 			{
-				{ FieldCode.Altitude, track.Altitude }
+				{ FieldCode.Altitude, track.AltitudeMode }
 			}
 		};
 		// For a single track the line feature comes first, followed by the point features in
@@ -223,7 +223,7 @@ internal sealed class FeatureFactory
 			Geometry = polyline,
 			Attributes = new Dictionary<FieldCode, object>
 			{
-				{ FieldCode.Altitude, multiTrack.Altitude }
+				{ FieldCode.Altitude, multiTrack.AltitudeMode }
 			}
 		};
 		// Here the line feature is appended after all point features, unlike in
@@ -266,12 +266,12 @@ internal sealed class FeatureFactory
 
 			// Each point gets its own dictionary, so features don't share extended data.
 			var extendedData = new Dictionary<string, object>();
-			var schemaData = track.ExtendedData.SchemaData;
+			var schemaData = track.ExtendedData.Records;
 			if (schemaData != null)
 			{
 				foreach (var schema in schemaData)
 				{
-					var arrays = schema.SimpleArrayData;
+					var arrays = schema.SimpleArrayItems;
 					if (arrays == null) continue;
 					foreach (var array in arrays)
 					{
@@ -288,8 +288,8 @@ internal sealed class FeatureFactory
 				Geometry = point,
 				Attributes = new Dictionary<FieldCode, object>
 				{
-					{ FieldCode.Altitude, track.Altitude },
-					{ FieldCode.Time, index < track.When.Count ? track.When[index] : null },
+					{ FieldCode.Altitude, track.AltitudeMode },
+					{ FieldCode.Time, index < track.Whens.Count ? track.Whens[index] : null },
 					{ FieldCode.ExtendedData, extendedData }
 				}
 			};
@@ -351,7 +351,7 @@ internal sealed class FeatureFactory
 		// Grouping needs all parts to share Flagged, Visible and Altitude. For example, three
 		// lines of which one has a different Altitude give three features, while three matching
 		// lines give one feature.
-		if (parts.Any(part => part.Flagged != pivot.Flagged || part.Visible != pivot.Visible || part.Altitude != pivot.Altitude))
+		if (parts.Any(part => part.Tessellate != pivot.Tessellate || part.Extrude != pivot.Extrude || part.AltitudeMode != pivot.AltitudeMode))
 		{
 			// Select is deferred, so the factory runs only when the caller enumerates the result.
 			return parts.Select(part => factory([part]));

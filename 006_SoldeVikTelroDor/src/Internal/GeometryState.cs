@@ -4,7 +4,6 @@
  */
 using ArcGIS.Core.Geometry;
 using System.Collections.Generic;
-using XTools;
 
 namespace SoldeVik.TelroDor.Internal
 {

@@ -2,5 +2,6 @@ namespace SoldeVik.TelroDor.Internal
 {
     internal interface IFlagged
     {
+        bool Tessellate { get; }
     }
 }

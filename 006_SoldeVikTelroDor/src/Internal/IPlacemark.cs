@@ -2,5 +2,8 @@ namespace SoldeVik.TelroDor.Internal
 {
     internal interface IPlacemark
     {
+        bool Extrude { get; }
+
+        SoldeVik.KML.AltitudeMode AltitudeMode { get; }
     }
 }

@@ -34,6 +34,7 @@ namespace SoldeVik.TelroDor.Internal
         private String _AdressDetails;
         private String _Snippet;
         private String _Descripiton;
+        private String _StyleUrl;
 
         /// <summary>
         /// Style selectors of the feature
@@ -89,6 +90,7 @@ namespace SoldeVik.TelroDor.Internal
             this._AdressDetails = inFeature._AdressDetails;
             this._Snippet = inFeature._Snippet;
             this._Descripiton = inFeature._Descripiton;
+            this._StyleUrl = inFeature._StyleUrl;
             this._StyleSelector = inFeature._StyleSelector;
             this._TimeStamp = inFeature._TimeStamp;
             this._Parent = inFeature._Parent;
@@ -204,6 +206,21 @@ namespace SoldeVik.TelroDor.Internal
             set
             {
                 _Descripiton = value;
+            }
+        }
+
+        /// <summary>
+        /// Address of the shared style of this feature.
+        /// </summary>
+        public String StyleUrl
+        {
+            get
+            {
+                return _StyleUrl;
+            }
+            set
+            {
+                _StyleUrl = value;
             }
         }
 
@@ -420,6 +437,7 @@ namespace SoldeVik.TelroDor.Internal
             this.AddressDetails = inXMLDocument.GetElementStringValue(KptM);
             this.Snippet = inXMLDocument.GetElementStringValue(KptN);
             this.Description = inXMLDocument.GetElementStringValue(KptO);
+            this.StyleUrl = inXMLDocument.GetElementStringValue(KptP);
 
             List<XElement> styleElements = inXMLDocument.GetElements(StyleSelector.ElementNames).ToList();
             this.Styles = new List<StyleSelector>(styleElements.Count);

@@ -6,10 +6,10 @@ namespace SoldeVik.TelroDor.Internal
     internal sealed class StyleDefinition : StyleSelector
     {
         internal const string StyleTag = "Style";
-        private IconStyle lineStyle;
-        private LineStyle polyStyle;
-        private LabelStyle iconStyle;
-        private PolyStyle labelStyle;
+        private IconStyle iconStyle;
+        private LineStyle lineStyle;
+        private LabelStyle labelStyle;
+        private PolyStyle polyStyle;
         private BalloonStyle balloonStyle;
 
         internal StyleDefinition(string id) : base(id)
@@ -20,31 +20,7 @@ namespace SoldeVik.TelroDor.Internal
         {
         }
 
-        public IconStyle LineStyle
-        {
-            get
-            {
-                return this.lineStyle;
-            }
-            set
-            {
-                this.lineStyle = value;
-            }
-        }
-
-        public LineStyle PolyStyle
-        {
-            get
-            {
-                return this.polyStyle;
-            }
-            set
-            {
-                this.polyStyle = value;
-            }
-        }
-
-        public LabelStyle IconStyle
+        public IconStyle IconStyle
         {
             get
             {
@@ -56,7 +32,19 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
-        public PolyStyle LabelStyle
+        public LineStyle LineStyle
+        {
+            get
+            {
+                return this.lineStyle;
+            }
+            set
+            {
+                this.lineStyle = value;
+            }
+        }
+
+        public LabelStyle LabelStyle
         {
             get
             {
@@ -65,6 +53,18 @@ namespace SoldeVik.TelroDor.Internal
             set
             {
                 this.labelStyle = value;
+            }
+        }
+
+        public PolyStyle PolyStyle
+        {
+            get
+            {
+                return this.polyStyle;
+            }
+            set
+            {
+                this.polyStyle = value;
             }
         }
 
@@ -95,10 +95,10 @@ namespace SoldeVik.TelroDor.Internal
                 throw new ArgumentNullException(StringDecoder.Decode("", 62179));
             }
             base.ReadXml(element);
-            this.LineStyle = KmlReader.ReadElement<IconStyle>(element, StringDecoder.Decode("", 62823));
-            this.PolyStyle = KmlReader.ReadElement<LineStyle>(element, StringDecoder.Decode("", 62837));
-            this.IconStyle = KmlReader.ReadElement<LabelStyle>(element, StringDecoder.Decode("", 62634));
-            this.LabelStyle = KmlReader.ReadElement<PolyStyle>(element, StringDecoder.Decode("", 59236));
+            this.IconStyle = KmlReader.ReadElement<IconStyle>(element, StringDecoder.Decode("", 62823));
+            this.LineStyle = KmlReader.ReadElement<LineStyle>(element, StringDecoder.Decode("", 62837));
+            this.LabelStyle = KmlReader.ReadElement<LabelStyle>(element, StringDecoder.Decode("", 62634));
+            this.PolyStyle = KmlReader.ReadElement<PolyStyle>(element, StringDecoder.Decode("", 59236));
         }
 
         protected internal override XElement WriteXml()

@@ -22,7 +22,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
             }
             try
             {
-                using (IResource document = KmlDocumentOpener.Open(path, true))
+                using (IResource document = SourceFactory.Open(path, true))
                 {
                 }
             }
@@ -40,7 +40,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
 
         public KmlImporter GetImporter(KmlImporterParameters parameters)
         {
-            return ImporterFactory.Create(parameters);
+            return new KmlImporter(parameters);
         }
     }
 }

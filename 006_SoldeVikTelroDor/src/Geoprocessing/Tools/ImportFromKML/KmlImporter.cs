@@ -30,19 +30,19 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
         {
             _parameters = parameters;
             string extentText = _parameters.Extent;
-            ArcGIS.Core.Geometry.Envelope extent = !string.IsNullOrEmpty(extentText) ? GeometryParser.ParseEnvelope(extentText) : null;
+            ArcGIS.Core.Geometry.Envelope extent = !string.IsNullOrEmpty(extentText) ? EnvelopeBuilderEx.FromJson(extentText) : null;
 
-            _featureFactory = new FeatureFactory(extent, _parameters.SpatialReference);
-            string kmlPath = _parameters.InputPath;
-            IResource resource = KmlDocumentOpener.Open(kmlPath, true);
-            _basePath = resource.BasePath;
-            _document = new KmlParser().Parse(kmlPath, true);
+            _featureFactory = new FeatureFactory(extent, _parameters.KeepZ);
+            string kmlPath = _parameters.FilePath;
+            IResource resource = SourceFactory.Open(kmlPath, true);
+            _basePath = Path.GetDirectoryName(resource.FileName);
+            _document = SourceLoader.Instance.Load(kmlPath, true);
             _pictureMarkerFactory = new PictureMarkerFactory(_basePath);
         }
 
         public int GetFeatureCount()
         {
-            return CountFeatures(_document.Items);
+            return CountFeatures(_document.Entries);
         }
 
         private static int CountFeatures(IReadOnlyCollection<KmlFeature> features)
@@ -50,10 +50,10 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
             int count = 0;
             foreach (KmlFeature feature in features)
             {
-                IFeatureSet featureSet = feature as IFeatureSet;
+                ContainerNode featureSet = feature as ContainerNode;
                 if (featureSet != null)
                 {
-                    count += CountFeatures(featureSet.Features);
+                    count += CountFeatures(featureSet.Children);
                 }
                 else
                 {
@@ -67,39 +67,38 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
         {
             KmlImportResult result = new KmlImportResult();
             Folder rootFolder = new Folder();
-            rootFolder.Name = _parameters.OutputName;
-            result.RootFolder = rootFolder;
+            rootFolder.Name = _parameters.OutputDatasetName;
+            result.Data = rootFolder;
 
-            FixedAttribute[] fixedAttributes = _parameters.FixedAttributes;
+            FixedAttribute[] fixedAttributes = _parameters.Fields;
             FixedAttribute idAttribute = fixedAttributes.FirstOrDefault(a => string.Equals(a.Name, StringDecoder.Decode("", 57719)));
             if (idAttribute != null)
             {
-                AttributeField idField = AttributeField.CreateIdField(idAttribute.Value);
+                AttributeField idField = AttributeField.CreateText(idAttribute.Type);
                 _fields.Add(idField);
             }
 
             FixedAttribute nameAttribute = fixedAttributes.FirstOrDefault(a => string.Equals(a.Name, StringDecoder.Decode("", 58119)));
             if (nameAttribute != null)
             {
-                AttributeField nameField = AttributeField.CreateNameField(nameAttribute.Value);
+                AttributeField nameField = AttributeField.CreateLabel(nameAttribute.Type);
                 _fields.Add(nameField);
             }
 
-            if (_parameters.ImportAttributes)
+            if (_parameters.KeepAttributes)
             {
-                if (_parameters.KeepFolderStructure)
+                if (_parameters.SplitByFolders)
                 {
                     _fieldsByFolder = AttributeField.CollectFieldsByFolder((IFeatureSet)_document, null);
                 }
                 else
                 {
-                    _fields.AddRange(AttributeField.CollectFields(_document.Items));
+                    _fields.AddRange(AttributeField.CollectFields(_document.Entries));
                 }
             }
 
-            IFeatureSet root = _document.Root;
-            DocumentContainer document = root as DocumentContainer;
-            ImportFeatures(root.Features, result.RootFolder, document != null ? document.Styles : new List<StyleSelector>());
+            DocumentContainer document = _document.Entries.FirstOrDefault() as DocumentContainer;
+            ImportFeatures(_document.Entries, result.Data, document != null ? document.Styles : new List<StyleSelector>());
             return result;
         }
 
@@ -137,7 +136,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
             if (parent == null)
                 return null;
 
-            if (!_parameters.KeepFolderStructure)
+            if (!_parameters.SplitByFolders)
                 return parent;
 
             List<Folder> subfolders = parent.Folders;
@@ -149,14 +148,14 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
 
         private Layer GetOrCreateLayer(string layerName, ArcGIS.Core.Geometry.GeometryType geometryType, Folder folder)
         {
-            Layer layer = _layers.FirstOrDefault(l => l.Matches(layerName, geometryType));
+            Layer layer = _layers.FirstOrDefault(l => l.MatchesNameAndType(layerName, geometryType));
             if (layer != null)
                 return layer;
 
             Layer newLayer = new Layer(layerName, geometryType, _fields, _fieldsByFolder);
-            newLayer.DatasetName = CreateDatasetName(layerName, geometryType);
+            newLayer.Name = CreateDatasetName(layerName, geometryType);
             layer = newLayer;
-            layer.Workspace = WorkspaceContextFactory.Create(_parameters.Workspace);
+            layer.ApplySchema(WorkspaceContextFactory.GetFieldRules(_parameters.OutputStorage));
             _layers.Add(layer);
             folder.Layers.Add(layer);
             return layer;
@@ -164,20 +163,20 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
 
         private void ImportPlacemark(Placemark placemark, Folder folder, List<StyleSelector> styles)
         {
-            Geometry2 kmlGeometry = placemark.Geometry;
+            Geometry2 kmlGeometry = placemark.Shape;
             if (kmlGeometry == null)
                 return;
 
-            if (_parameters.VisibleOnly && !placemark.Visibility)
+            if (_parameters.ImportVisiblePlacemarksOnly && !placemark.Visibility)
                 return;
 
-            List<GeometryState> geometries = _featureFactory.CreateGeometries(placemark.Geometry);
+            List<GeometryState> geometries = _featureFactory.CreateFeatures(placemark.Shape);
             if (geometries == null || geometries.Count == 0)
                 return;
 
             StyleDefinition inlineStyle = placemark.Styles != null && placemark.Styles.Count > 0 ? ResolveStyle(placemark.Styles[0], styles) : null;
             StyleDefinition sharedStyle = FindStyleByUrl(styles, placemark.StyleUrl);
-            string layerName = _parameters.KeepFolderStructure ? placemark.Parent.Name : null;
+            string layerName = _parameters.SplitByFolders ? placemark.Parent.Name : null;
 
             foreach (GeometryState state in geometries.Where(g => g != null))
             {
@@ -187,16 +186,16 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
                 {
                     geometry = GeometryCloner.Clone(geometry, true);
                     SymbolBinding symbol = GetSymbol(inlineStyle, sharedStyle, geometry.GeometryType, layer);
-                    SymbolBinding labelSymbol = FindOrCreateLabelSymbol(inlineStyle, sharedStyle, layer.LabelSymbols);
+                    SymbolBinding labelSymbol = FindOrCreateLabelSymbol(inlineStyle, sharedStyle, layer.LabelSources);
 
                     Dictionary<SpecialField, object> specialValues = new Dictionary<SpecialField, object>();
-                    specialValues.Add(SpecialField.Symbol, (symbol != null ? symbol.Name : null) ?? string.Empty);
-                    specialValues.Add(SpecialField.LabelSymbol, (labelSymbol != null ? labelSymbol.Name : null) ?? string.Empty);
+                    specialValues.Add(SpecialField.Symbol, (symbol != null ? symbol.SymbolName : null) ?? string.Empty);
+                    specialValues.Add(SpecialField.LabelSymbol, (labelSymbol != null ? labelSymbol.SymbolName : null) ?? string.Empty);
 
                     List<object> values = placemark.GetAttributeValues(state, specialValues, layer.Fields);
                     Feature feature = new Feature();
-                    feature.Shape = GeometryWkbExtensions.ToWkb(geometry);
-                    feature.Values = values.ToArray();
+                    feature.WKB = GeometryWkbExtensions.ToWkb(geometry);
+                    feature.Attributes = values.ToArray();
                     layer.Features.Add(feature);
                 }
                 catch
@@ -207,9 +206,9 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
 
         private string CreateDatasetName(string layerName, ArcGIS.Core.Geometry.GeometryType geometryType)
         {
-            GPWorkspaceInfo workspace = _parameters.Workspace;
-            string prefix = _parameters.OutputName;
-            string name = layerName != null ? DatasetNameValidator.Validate(workspace, layerName) : "";
+            GPWorkspaceInfo workspace = _parameters.OutputStorage;
+            string prefix = _parameters.OutputDatasetName;
+            string name = layerName != null ? DatasetNameValidator.GetValidName(workspace, layerName) : "";
 
             string suffix;
             if (geometryType == ArcGIS.Core.Geometry.GeometryType.Point)
@@ -230,7 +229,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
             }
 
             string datasetName = string.Concat(prefix, name, suffix);
-            if (string.Equals(workspace.WorkspaceType, StringDecoder.Decode("", 59109)))
+            if (string.Equals(workspace.FactoryID, StringDecoder.Decode("", 59109)))
             {
                 datasetName = string.Concat(datasetName, StringDecoder.Decode("", 58922));
             }
@@ -247,7 +246,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
             if (styleMap == null)
                 return null;
 
-            List<StyleMap> pairs = styleMap.Pairs;
+            List<StyleMap> pairs = styleMap.Styles;
             if (pairs == null || pairs.Count <= 0)
                 return null;
 
@@ -273,12 +272,13 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
             if (string.IsNullOrEmpty(location))
                 return FindStyleById(styles, styleId);
 
-            using (FileDownloader source = SourceOpener.Open(location, _basePath))
+            using (FileDownloader source = SourceOpener.ohr(location, _basePath))
             {
-                if (string.IsNullOrEmpty(source.Content))
+                string content = File.Exists(source.TargetPath) ? File.ReadAllText(source.TargetPath) : null;
+                if (string.IsNullOrEmpty(content))
                     return null;
 
-                List<StyleSelector> externalStyles = ParseStyles(source.Content);
+                List<StyleSelector> externalStyles = ParseStyles(content);
                 return FindStyleById(externalStyles, styleId);
             }
         }
@@ -308,7 +308,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
             List<StyleSelector> styles = new List<StyleSelector>();
             if (StyleSelector.ElementNames.Any(name => string.Equals(name, element.Name.LocalName)))
             {
-                StyleSelector selector = StyleSelector.Parse(element);
+                StyleSelector selector = StyleSelector.ParseStyleSelector(element);
                 if (selector != null)
                 {
                     styles.Add(selector);
@@ -326,12 +326,12 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
 
         private SymbolBinding GetSymbol(StyleDefinition inlineStyle, StyleDefinition sharedStyle, ArcGIS.Core.Geometry.GeometryType geometryType, Layer layer)
         {
-            SymbolBinding binding = FindOrCreateSymbol(inlineStyle, sharedStyle, geometryType, layer.Symbols);
+            SymbolBinding binding = FindOrCreateSymbol(inlineStyle, sharedStyle, geometryType, layer.RendererClasses);
             CIMSymbol symbol = binding != null ? binding.Symbol : null;
             if (symbol == null && !_defaultSymbolAssigned)
             {
-                layer.UseDefaultSymbol = true;
-                layer.DefaultSymbol = CreateDefaultSymbol(geometryType);
+                layer.IsEnabled = true;
+                layer.Symbol = CreateDefaultSymbol(geometryType);
                 _defaultSymbolAssigned = true;
             }
             return binding;
@@ -349,8 +349,8 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
                 IconStyle icon = null;
                 if (inlineIcon != null)
                 {
-                    if (inlineIcon.IsPartial && sharedIcon != null)
-                        inlineIcon.MergeWith(sharedIcon);
+                    if (inlineIcon.HasValues() && sharedIcon != null)
+                        inlineIcon.MergeFrom(sharedIcon);
                     icon = inlineIcon;
                 }
                 else if (sharedIcon != null)
@@ -363,11 +363,11 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
 
                 foreach (SymbolBinding existing in symbols)
                 {
-                    if (existing.Style.IconStyle != null && existing.Style.IconStyle.Equals(icon))
+                    if (existing.Context.IconStyle != null && existing.Context.IconStyle.Equals(icon))
                         return existing;
                 }
 
-                CIMPointSymbol pointSymbol = icon.ToPointSymbol(_pictureMarkerFactory);
+                CIMPointSymbol pointSymbol = SymbolFactory.CreatePointSymbol(icon, _pictureMarkerFactory);
                 string pointName = CreateSymbolName(null, null, symbols);
                 StyleDefinition pointStyle = new StyleDefinition();
                 pointStyle.IconStyle = icon;
@@ -383,8 +383,8 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
                 LineStyle line = null;
                 if (inlineLine != null)
                 {
-                    if (inlineLine.IsPartial && sharedLine != null)
-                        inlineLine.MergeWith(sharedLine);
+                    if (inlineLine.HasValues() && sharedLine != null)
+                        inlineLine.MergeFrom(sharedLine);
                     line = inlineLine;
                 }
                 else if (sharedLine != null)
@@ -397,11 +397,11 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
 
                 foreach (SymbolBinding existing in symbols)
                 {
-                    if (existing.Style.LineStyle != null && existing.Style.LineStyle.Equals(line))
+                    if (existing.Context.LineStyle != null && existing.Context.LineStyle.Equals(line))
                         return existing;
                 }
 
-                CIMLineSymbol lineSymbol = line.ToLineSymbol();
+                CIMLineSymbol lineSymbol = SymbolFactory.CreateLineSymbol(line);
                 string lineName = CreateSymbolName(inlineStyle, sharedStyle, symbols);
                 StyleDefinition lineStyle = new StyleDefinition();
                 lineStyle.LineStyle = line;
@@ -418,8 +418,8 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
             PolyStyle poly = null;
             if (inlinePoly != null)
             {
-                if (inlinePoly.IsPartial && sharedPoly != null)
-                    inlinePoly.MergeWith(sharedPoly);
+                if (inlinePoly.HasValues() && sharedPoly != null)
+                    inlinePoly.MergeFrom(sharedPoly);
                 poly = inlinePoly;
             }
             else if (sharedPoly != null)
@@ -432,8 +432,8 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
             LineStyle outline = null;
             if (inlineOutline != null)
             {
-                if (inlineOutline.IsPartial && sharedOutline != null)
-                    inlineOutline.MergeWith(sharedOutline);
+                if (inlineOutline.HasValues() && sharedOutline != null)
+                    inlineOutline.MergeFrom(sharedOutline);
                 outline = inlineOutline;
             }
             else if (sharedOutline != null)
@@ -446,12 +446,12 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
 
             foreach (SymbolBinding existing in symbols)
             {
-                if (existing.Style.LineStyle != null && existing.Style.LineStyle.Equals(outline)
-                    && existing.Style.PolyStyle != null && existing.Style.PolyStyle.Equals(poly))
+                if (existing.Context.LineStyle != null && existing.Context.LineStyle.Equals(outline)
+                    && existing.Context.PolyStyle != null && existing.Context.PolyStyle.Equals(poly))
                     return existing;
             }
 
-            CIMPolygonSymbol polygonSymbol = PolyStyle.CreatePolygonSymbol(poly, outline);
+            CIMPolygonSymbol polygonSymbol = SymbolFactory.CreatePolygonSymbol(poly, outline);
             string polygonName = CreateSymbolName(inlineStyle, sharedStyle, symbols);
             StyleDefinition polygonStyle = new StyleDefinition();
             polygonStyle.LineStyle = outline;
@@ -465,17 +465,17 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
         {
             if (geometryType == ArcGIS.Core.Geometry.GeometryType.Point)
             {
-                return CimContext.Instance.ConstructPointSymbol(_pictureMarkerFactory.CreateDefaultMarker(1f));
+                return CimContext.Instance.MakePointSymbol(_pictureMarkerFactory.CreateDefaultMarker(1f));
             }
             if (geometryType == ArcGIS.Core.Geometry.GeometryType.Polyline)
             {
-                return CimContext.Instance.ConstructLineSymbol(ColorSource.Instance.CreateRGBColor(175d, 175d, 175d, 100d));
+                return CimContext.Instance.MakeLineSymbol(ColorSource.Instance.MakeRgb(175d, 175d, 175d, 100d));
             }
             if (geometryType == ArcGIS.Core.Geometry.GeometryType.Polygon)
             {
-                return CimContext.Instance.ConstructPolygonSymbol(
-                    CimContext.Instance.ConstructSolidFill(ColorSource.Instance.CreateRGBColor(175d, 175d, 175d, 100d)),
-                    CimContext.Instance.ConstructStroke(ColorSource.Instance.CreateRGBColor(110d, 110d, 110d, 100d)));
+                return CimContext.Instance.MakePolygonSymbol(
+                    CimContext.Instance.MakeFill(ColorSource.Instance.MakeRgb(175d, 175d, 175d, 100d)),
+                    CimContext.Instance.MakeStroke(ColorSource.Instance.MakeRgb(110d, 110d, 110d, 100d)));
             }
             return null;
         }
@@ -498,8 +498,8 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
                 LabelStyle label = null;
                 if (inlineLabel != null)
                 {
-                    if (inlineLabel.IsPartial && sharedLabel != null)
-                        inlineLabel.MergeWith(sharedLabel);
+                    if (inlineLabel.HasValues() && sharedLabel != null)
+                        inlineLabel.MergeFrom(sharedLabel);
                     label = inlineLabel;
                 }
                 else if (sharedLabel != null)
@@ -512,14 +512,14 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
 
                 foreach (SymbolBinding existing in labelSymbols)
                 {
-                    StyleDefinition existingStyle = existing.Style;
+                    StyleDefinition existingStyle = existing.Context;
                     LabelStyle existingLabel = existingStyle != null ? existingStyle.LabelStyle : null;
                     if (existingLabel != null && existingLabel.Equals(label))
                         return existing;
                 }
 
-                CIMTextSymbol textSymbol = label.ToTextSymbol();
-                LabelStyle.ApplyDefaults(textSymbol);
+                CIMTextSymbol textSymbol = SymbolFactory.CreateTextSymbol(label);
+                SymbolFactory.ApplyBackground(textSymbol);
                 string name = CreateSymbolName(inlineStyle, sharedStyle, labelSymbols);
                 StyleDefinition style = new StyleDefinition();
                 style.LabelStyle = label;

@@ -30,37 +30,37 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
             _folder = f;
             _geomtype = type;
 
-            LayerFlags mask;
+            FieldFlags mask;
             switch (_geomtype)
             {
                 case ArcGIS.Core.Geometry.GeometryType.Point:
-                    mask = LayerFlags.Point;
+                    mask = FieldFlags.Point;
                     break;
                 case ArcGIS.Core.Geometry.GeometryType.Polyline:
-                    mask = LayerFlags.Polyline;
+                    mask = FieldFlags.Polyline;
                     break;
                 case ArcGIS.Core.Geometry.GeometryType.Polygon:
-                    mask = LayerFlags.Polygon;
+                    mask = FieldFlags.Polygon;
                     break;
                 default:
-                    mask = LayerFlags.None;
+                    mask = FieldFlags.None;
                     break;
             }
 
             // Add the records that apply to this geometry type
-            Records.AddRange(xml.Where(x => (x.Flags & mask) == mask));
+            Records.AddRange(xml.Where(x => (x.Domain & mask) == mask));
 
             // Then add the shared records of this folder
             if (shared != null && shared.TryGetValue(_folder, out List<AttributeField> sharedxml))
-                Records.AddRange(sharedxml.Where(x => (x.Flags & mask) == mask));
+                Records.AddRange(sharedxml.Where(x => (x.Domain & mask) == mask));
 
-            List<FieldDefinition> definitions = FieldDefinition.PairedDefinitions.Where(d => (d.Flags & mask) == mask).ToList();
+            List<FieldDefinition> definitions = FieldDefinition.PairedDefinitions.Where(d => (d.Domain & mask) == mask).ToList();
 
             // Mark the classifier field, or add a default one
-            FieldDefinition classifierDef = definitions.FirstOrDefault(d => d.Kind == DefinitionKind.Classifier);
+            FieldDefinition classifierDef = definitions.FirstOrDefault(d => d.Source == TableCode.Name);
             if (classifierDef != null)
             {
-                AttributeField desc = Records.FirstOrDefault(x => string.Equals(x.Name, classifierDef.Name));
+                AttributeField desc = Records.FirstOrDefault(x => string.Equals(x.FieldName, classifierDef.FieldName));
                 if (desc == null)
                     Records.Add(AttributeField.NoteField);
                 else
@@ -68,10 +68,10 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
             }
 
             // Mark the label field, or add a default one
-            FieldDefinition labelDef = definitions.FirstOrDefault(d => d.Kind == DefinitionKind.Label);
+            FieldDefinition labelDef = definitions.FirstOrDefault(d => d.Source == TableCode.Title);
             if (labelDef != null)
             {
-                AttributeField geom = Records.FirstOrDefault(x => string.Equals(x.Name, labelDef.Name));
+                AttributeField geom = Records.FirstOrDefault(x => string.Equals(x.FieldName, labelDef.FieldName));
                 if (geom == null)
                     Records.Add(AttributeField.TitleField);
                 else
@@ -83,15 +83,15 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
 
         internal void ApplySchema(FieldRules rules)
         {
-            List<FieldValidationResult> results = FieldValidator.Validate(Records.Select(f =>
+            List<FieldValidationResult> results = FieldNameSanitizer.SanitizeFields(Records.Select(f =>
             {
                 FieldDescriptor fd = new FieldDescriptor();
-                fd.Name = f.Name;
+                fd.Name = f.FieldName;
                 fd.Type = f.FieldType;
                 return fd;
             }).ToList(), rules, null, 0, null, null).ToList();
 
-            Fields = results.Select(r => new GPField(r.ValidName, FieldTypeResolver.Resolve(r.FieldType).ToString(), null, null, 0)).ToArray();
+            Fields = results.Select(r => new GPField(r.NewName, r.Field.Type.ToString(), null, null, 0)).ToArray();
 
             // find the classifier field
             int cf_idx = Records.FindIndex(x => x.Role == FieldRole.Classifier);
@@ -149,11 +149,11 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
                     Classes = RendererClasses.Select(b =>
                     {
                         var cls = new CIMUniqueValueClass();
-                        cls.Label = b.Value;
+                        cls.Label = b.SymbolName;
                         cls.Symbol = b.Symbol.MakeSymbolReference();
                         cls.Values = new CIMUniqueValue[]
                         {
-                            new CIMUniqueValue() { FieldValues = new string[] { b.Value } }
+                            new CIMUniqueValue() { FieldValues = new string[] { b.SymbolName } }
                         };
                         return cls;
                     }).ToArray()
@@ -169,16 +169,16 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
                 int idx = 0;
                 List<CIMLabelClass> labelclasses = new List<CIMLabelClass>();
 
-                string[] refs = LabelSources.Select(b => "[" + b.Value + "]").ToArray();
+                string[] refs = LabelSources.Select(b => "[" + b.SymbolName + "]").ToArray();
 
-                CIMTextSymbol symbol = CimContext.Instance.CreateTextSymbol(ColorBuilder.Build(ColorSource.Instance), 10d);
-                symbol.ApplyLabelDefaults();
+                CIMTextSymbol symbol = CimContext.Instance.MakeTextSymbol(ColorSource.Instance.Black, 10d);
+                SymbolFactory.ApplyBackground(symbol);
 
                 labelclasses.Add(_createCIMLabel(++idx, "", symbol,
                     refs.Length != 0 ? _label + " NOT IN (" + string.Join(',', refs) + ")" : ""));
 
-                labelclasses.AddRange(LabelSources.Select(b => _createCIMLabel(++idx, b.Value, b.Symbol,
-                    _label + "],\" = \",[" + b.Value + "])")));
+                labelclasses.AddRange(LabelSources.Select(b => _createCIMLabel(++idx, b.SymbolName, b.Symbol,
+                    _label + "],\" = \",[" + b.SymbolName + "])")));
 
                 return "<GPCodedValueTable xsi:type='typens:GPCodedValueTable' xmlns:xsi='http://www.w3.org/2001/XMLSchema-instance' xmlns:xs='http://www.w3.org/2001/XMLSchema' xmlns:typens='http://www.esri.com/schemas/ArcGIS/10.5'>"
                     + string.Join(",", labelclasses.Select(b => b.ToXml()))

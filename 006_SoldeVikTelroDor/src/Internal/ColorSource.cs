@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class ColorSource
+    {
+        public static IColorPalette Instance => ColorPresets.Instance;
+    }
+}
