@@ -3,7 +3,6 @@ using ArcGIS.Core.Geometry;
 using ArcGIS.Desktop.Catalog;
 using ArcGIS.Desktop.Editing;
 using ArcGIS.Desktop.Framework;
-using ArcGIS.Desktop.Geoprocessing;
+using ArcGIS.Desktop.GeoProcessing;
 using ArcGIS.Desktop.Mapping;
-using ManagedConcurrency;
 using SoldeVik.TelroDor.Geoprocessing;

@@ -8,14 +8,11 @@ using ArcGIS.Desktop.Editing;
 using ArcGIS.Desktop.Framework.Contracts;
 using ArcGIS.Desktop.Framework.Dialogs;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
-using ArcGIS.Desktop.Geoprocessing;
+using ArcGIS.Desktop.GeoProcessing;
 using ArcGIS.Desktop.Mapping;
 using ArcGIS.Desktop.Mapping.Events;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Geoprocessing.Data;
-using SoldeVik.TelroDor.Style;
-using SoldeVik.TelroDor.Geoprocessing.GeometryCheck.Filter;
-using Geometry = SoldeVik.TelroDor.Geoprocessing.Data.Geometry;
 
 namespace SoldeVik.TelroDor.Geoprocessing.Tools.BulkCopyLocked
 {
