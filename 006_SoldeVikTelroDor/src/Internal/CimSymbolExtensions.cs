@@ -2,6 +2,7 @@
  * Wraps a symbol in a symbol reference, and reads or sets its colour and size through helper calls
  * on the symbol.
  */
+using System.Collections.Generic;
 using ArcGIS.Core.CIM;
 
 namespace SoldeVik.TelroDor.Internal;
@@ -17,7 +18,7 @@ internal static class CimSymbolExtensions
     public static CIMColor? GetColor(this CIMSymbol symbol)
     {
         var colorList = new List<CIMColor>();
-        symbol.GetLineColor(false, colorList);
+        SymbolColorHelpers.TryCollectSymbolColors(symbol, false, colorList);
         // A colour is returned only when exactly one was collected; none or several give null.
         return colorList.Count == 1 ? colorList[0] : null;
 
@@ -26,18 +27,18 @@ internal static class CimSymbolExtensions
     public static CIMColor? GetPolygonColor(this CIMPolygonSymbol symbol)
     {
         var colorList = new List<CIMColor>();
-        symbol.GetLineColor(true, colorList);
+        SymbolColorHelpers.TryCollectSymbolColors(symbol, true, colorList);
         return colorList.Count == 1 ? colorList[0] : null;
     }
 
     public static void SetColor(this CIMSymbol symbol, CIMColor color)
     {
-        symbol.SetColor(false, color);
+        SymbolColorHelpers.ApplyColorToSymbol(symbol, false, color);
     }
 
     public static double GetSymbolSize(this CIMSymbol symbol)
     {
         // Size is read as the line symbol width.
-        return symbol.GetLineSymbolWidth();
+        return SymbolColorHelpers.GetLargestMarkerExtent(symbol);
     }
 }

@@ -65,13 +65,13 @@ internal static class ColorExtensions
 		CIMRGBColor result = new CIMRGBColor();
 		// Pure white is checked first, so with both flags set, white still turns gray 178 and
 		// black still turns white.
-		if (grayOutWhite && color.R == 255 && color.G == 255 && color.B == 255)
+		if (grayOutWhite && color.Red == 255 && color.Green == 255 && color.Blue == 255)
 		{
 			result.B = 178f;
 			result.G = 178f;
 			result.R = 178f;
 		}
-		else if (whiteForBlack && color.R == 0 && color.G == 0 && color.B == 0)
+		else if (whiteForBlack && color.Red == 0 && color.Green == 0 && color.Blue == 0)
 		{
 			result.B = 255f;
 			result.G = 255f;
@@ -79,12 +79,12 @@ internal static class ColorExtensions
 		}
 		else
 		{
-			result.R = color.R;
-			result.G = color.G;
-			result.B = color.B;
+			result.R = color.Red;
+			result.G = color.Green;
+			result.B = color.Blue;
 		}
 		// A byte alpha of 255 becomes 100, and 128 becomes about 50.2.
-		result.Alpha = 100f * color.A / 255f;
+		result.Alpha = 100f * color.Alpha / 255f;
 		return result;
 	}
 
@@ -101,10 +101,10 @@ internal static class ColorExtensions
 		}
 		return new ColorStyle.Color
 		{
-			A = Convert.ToByte(rgb.Alpha * 2.55 * opacity / 100d),
-			B = Convert.ToByte(rgb.B),
-			G = Convert.ToByte(rgb.G),
-			R = Convert.ToByte(rgb.R)
+			Alpha = Convert.ToByte(rgb.Alpha * 2.55 * opacity / 100d),
+			Blue = Convert.ToByte(rgb.B),
+			Green = Convert.ToByte(rgb.G),
+			Red = Convert.ToByte(rgb.R)
 		};
 	}
 }

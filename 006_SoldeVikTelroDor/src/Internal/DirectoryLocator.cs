@@ -10,7 +10,7 @@ internal sealed class DirectoryLocator : ResourceLocator {
     }
 
     public override void BindTo(DocumentContainer document) {
-        INamedCollection output = DocumentWriter.Create(DocumentWriterOptions.Create());
+        INamedCollection output = SingletonHolder121.ovv().CreateEmpty();
         output.Add(document);
         output.Save(sourcePath);
     }

@@ -107,7 +107,7 @@ namespace SoldeVik.TelroDor.Internal
             KmlPoint pointKml = new KmlPoint();
             // The altitude comes from Options, so the fixed altitude, unit conversion, multiplier
             // and added value all apply to this single vertex.
-            pointKml.SetCoordinate(this.Options.CreateVertex(point));
+            pointKml.Coordinates = this.Options.CreateVertex(point);
             pointKml.AltitudeMode = this.altitudeMode;
             pointKml.Extrude = this.includeZ;
             return pointKml;
@@ -194,7 +194,7 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             LineString lineStringKml = new LineString();
-            lineStringKml.SetCoordinates(this.Options.CreateVertices(points));
+            lineStringKml.Coordinates = this.Options.CreateVertices(points);
             lineStringKml.AltitudeMode = this.altitudeMode;
             lineStringKml.Extrude = this.includeZ;
             return lineStringKml;
@@ -231,8 +231,8 @@ namespace SoldeVik.TelroDor.Internal
                     // Add exterior ring.
                     CoordinateCollection coordinates = this.Options.CreateVertices(polygonSegmentCollection.Points);
                     LinearRing ringKml = new LinearRing();
-                    ringKml.SetCoordinates(coordinates);
-                    polygonKml.OuterBoundaryIs = ringKml;
+                    ringKml.Coordinates = coordinates;
+                    polygonKml.OuterBoundary = ringKml;
                     polygonsKml.Add(polygonKml);
                 }
                 else if (polygonsKml.Count > 0)
@@ -244,7 +244,7 @@ namespace SoldeVik.TelroDor.Internal
                     // met before any exterior ring are dropped by the Count check above.
                     List<LinearRing> innerBoundaries = ((KmlPolygon)polygonsKml.Last()).InnerBoundaries;
                     LinearRing ringKml = new LinearRing();
-                    ringKml.SetCoordinates(coordinates);
+                    ringKml.Coordinates = coordinates;
                     innerBoundaries.Add(ringKml);
                 }
             }
@@ -295,8 +295,8 @@ namespace SoldeVik.TelroDor.Internal
 
                 KmlPolygon polygonKml = new KmlPolygon();
                 LinearRing ringKml = new LinearRing();
-                ringKml.SetCoordinates(this.Options.CreateVertices(patchPoints));
-                polygonKml.OuterBoundaryIs = ringKml;
+                ringKml.Coordinates = this.Options.CreateVertices(patchPoints);
+                polygonKml.OuterBoundary = ringKml;
                 polygonKml.AltitudeMode = this.altitudeMode;
                 polygonKml.Extrude = this.includeZ;
                 polygonsKml.Add(polygonKml);
@@ -331,7 +331,7 @@ namespace SoldeVik.TelroDor.Internal
                 return value;
             }
 
-            return value.ConvertUnit(unit, LinearUnit.Meters);
+            return unit is LinearUnit linearUnit ? linearUnit.ConvertTo(value, LinearUnit.Meters) : value;
         }
 
         /// <summary>Densifies curves and simplifies a shape's geometry to avoid invalid segments/features in KML.</summary>

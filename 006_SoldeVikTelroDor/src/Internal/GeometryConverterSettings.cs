@@ -58,7 +58,7 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             CoordinateCollection multiPointKml = new CoordinateCollection();
-            multiPointKml.SetCoordinates(coordinatesKml);
+            multiPointKml.Coordinates = coordinatesKml;
             return multiPointKml;
         }
 
@@ -69,9 +69,9 @@ namespace SoldeVik.TelroDor.Internal
         {
             Coordinate coordinateKml = new Coordinate()
             {
-                Longitude = point.X,
-                Latitude = point.Y,
-                Altitude = this.GetZ(point) * this.ZFactor + this.ZScale,
+                X = point.X,
+                Y = point.Y,
+                Z = this.GetZ(point) * this.ZFactor + this.ZScale,
             };
 
             return coordinateKml;

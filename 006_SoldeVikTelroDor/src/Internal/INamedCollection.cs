@@ -5,5 +5,9 @@ namespace SoldeVik.TelroDor.Internal
     internal interface INamedCollection
     {
         IReadOnlyList<KmlFeature> Entries { get; }
+
+        void Add(KmlFeature feature);
+
+        void Save(string path);
     }
 }

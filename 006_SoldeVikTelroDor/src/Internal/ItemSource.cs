@@ -12,8 +12,8 @@ internal sealed class ItemSource {
     private readonly DocumentContainer primaryDocument;
     private readonly DocumentContainer secondaryDocument;
     private readonly KmlStyleWriter index;
-    private readonly ITranslator items = TranslatorFactory.Create();
-    private readonly ITranslator lookups = TranslatorFactory.Create();
+    private readonly ITranslator items = new UniqueNameGenerator();
+    private readonly ITranslator lookups = new UniqueNameGenerator();
 
     public ItemSource(string file, bool withSecondary) {
         string extension = Path.GetExtension(file);
@@ -21,13 +21,11 @@ internal sealed class ItemSource {
         isArchive = string.Equals(extension, StringDecoder.Decode("", 61596), StringComparison.OrdinalIgnoreCase);
 
         var primary = new DocumentContainer();
-        primary.Document = new KmlDocument();
         primaryDocument = primary;
         primaryLocator = CreateLocator(file);
 
         if (withSecondary) {
             var secondary = new DocumentContainer();
-            secondary.Document = new KmlDocument();
             secondaryDocument = secondary;
             secondaryLocator = CreateLocator(Path.Combine(Path.GetDirectoryName(file), string.Concat(Path.GetFileNameWithoutExtension(file), StringDecoder.Decode("", 59507), extension)));
         }
@@ -38,7 +36,7 @@ internal sealed class ItemSource {
     private ResourceLocator CreateLocator(string path) {
         if (!isArchive)
             return new DirectoryLocator(path);
-        return new ArchiveLocator(path);
+        return new KmlExportWriter(path);
     }
 
     public ITranslator Items => items;
@@ -57,11 +55,11 @@ internal sealed class ItemSource {
     public KmlStyleWriter Index => index;
 
     public void Attach(Schema schema) {
-        PrimaryDocument.Document.AddSchema(schema);
+        PrimaryDocument.Documents.Add(schema);
         DocumentContainer secondary = SecondaryDocument;
         if (secondary == null)
             return;
-        secondary.Document.AddSchema(schema);
+        secondary.Documents.Add(schema);
     }
 
     public string GetLocation() {
@@ -72,14 +70,14 @@ internal sealed class ItemSource {
         Dictionary<string, StyleSelector> styles = Index.Styles;
         Dictionary<string, StyleSelector>.ValueCollection values = styles != null ? styles.Values : null;
         if (values != null)
-            PrimaryDocument.Document.AddStyles(values);
+            (PrimaryDocument.Styles ??= new List<StyleSelector>()).AddRange(values);
         primaryLocator.BindTo(PrimaryDocument);
 
         DocumentContainer secondary = SecondaryDocument;
-        if ((secondary != null ? secondary.Document : null) == null)
+        if (secondary == null)
             return;
         if (values != null)
-            secondary.Document.AddStyles(values);
+            (secondary.Styles ??= new List<StyleSelector>()).AddRange(values);
         secondaryLocator.BindTo(secondary);
     }
 }

@@ -50,8 +50,8 @@ namespace SoldeVik.TelroDor.Internal
 
         internal void Initialize(StyleSettings settings, Schema schema, LabelSettings labelSettings)
         {
-            brc.qde(this, brb.qdc(StringDecoder.Decode("", 59352), styleCount));
-            brd.qdg(this, brb.qdc(StringDecoder.Decode("", 58122), styleCount));
+            PrimaryStyle = brb.qdc(StringDecoder.Decode("", 59352), styleCount);
+            SecondaryStyle = brb.qdc(StringDecoder.Decode("", 58122), styleCount);
             opacity = settings == null ? (byte)0 : brf.qdk(bre.qdi(settings));
             var balloon = brg.qdm();
             bri.qdq(balloon, brh.qdo(xslTransformer, schema));
@@ -59,7 +59,7 @@ namespace SoldeVik.TelroDor.Internal
             var labelByLayer = labelSettings != null && SingletonHolder440.puk(labelSettings) == KmlLabelType.LABEL_BY_LAYER;
             if (labelByLayer)
             {
-                labelStyle = brr.qei(this, labelSettings, opacity);
+                labelStyle = CreateLabelStyle(labelSettings, opacity);
             }
             else if (labelSettings != null)
             {
@@ -77,13 +77,13 @@ namespace SoldeVik.TelroDor.Internal
                 brq.qeg(hiddenLabel, new float?(0f));
                 labelStyle = hiddenLabel;
             }
-            highlightStyle = (settings == null) ? null : brs.qek(this, settings);
+            highlightStyle = (settings == null) ? null : CreateHighlightStyle(settings);
             if (highlightStyle != null)
             {
                 brt.qem(highlightStyle, balloonStyle);
                 SingletonHolder249.pfr(highlightStyle, labelStyle);
             }
-            bru.qeo(this);
+            AddDefaultStyle();
         }
 
         private void AddDefaultStyle()
@@ -92,29 +92,29 @@ namespace SoldeVik.TelroDor.Internal
             var style = SingletonHolder215.pdb();
             brt.qem(style, balloonStyle);
             SingletonHolder249.pfr(style, labelStyle);
-            var selector = brw.qes(brv.qeq(this), style, highlightStyle);
-            bry.qew(brx.qeu(this), SingletonHolder045.opy(selector), selector);
+            var selector = CreateStyleSelector(FormatStyleIndex(), style, highlightStyle);
+            bry.qew(Styles, SingletonHolder045.opy(selector), selector);
         }
 
         public string FormatStyleIndex() => brz.qey("LVL-", styleIndex);
 
         public string ResolveSymbol(CIMColor color, CIMSymbol symbol)
         {
-            var reference = bsb.qfc(bsa.qfa(this), symbol);
-            var style = bsc.qfe(this, reference);
+            var reference = bsb.qfc(PrimaryStyle, symbol);
+            var style = CreateStyle(reference);
             if (SingletonHolder222.pdp(style) != null || SingletonHolder229.ped(style) != null || SingletonHolder210.pcr(style) != null)
             {
-                bsd.qfg(bsa.qfa(this), reference);
+                bsd.qfg(PrimaryStyle, reference);
                 brt.qem(style, balloonStyle);
                 SingletonHolder249.pfr(style, labelStyle);
-                var highlight = highlightStyle ?? bse.qfi(this, color, symbol);
+                var highlight = highlightStyle ?? CreateColoredStyle(color, symbol);
                 if (highlight != null)
                 {
                     brt.qem(highlight, balloonStyle);
                     SingletonHolder249.pfr(highlight, labelStyle);
                 }
-                var selector = brw.qes(bsf.qfk(reference), style, highlight);
-                bry.qew(brx.qeu(this), SingletonHolder045.opy(selector), selector);
+                var selector = CreateStyleSelector(bsg.qfm(reference), style, highlight);
+                bry.qew(Styles, SingletonHolder045.opy(selector), selector);
                 styleCount++;
             }
             return reference is null ? (string)null : bsg.qfm(reference);
@@ -129,7 +129,7 @@ namespace SoldeVik.TelroDor.Internal
             var labelClasses = bsj.qfs(settings);
             if (labelClasses is { } && labelClasses.Length != 0)
             {
-                return bsk.qfu(this, labelClasses.FirstOrDefault(labelClass => bqu.qco(labelClass)));
+                return CreateLabelClassLayer(labelClasses.FirstOrDefault(labelClass => bqu.qco(labelClass)));
             }
             return null;
         }
@@ -147,17 +147,17 @@ namespace SoldeVik.TelroDor.Internal
                 return null;
             }
             var reference = bso.qgc(symbol, "#_#_");
-            return bsc.qfe(this, reference);
+            return CreateStyle(reference);
         }
 
         private StyleDefinition CreateColoredStyle(CIMColor color, CIMSymbol symbol)
         {
             if (bsp.qge(color, null))
             {
-                var coloredSymbol = bsq.qgg(symbol, color);
-                var reference = bsb.qfc(bsr.qgi(this), coloredSymbol);
-                bsd.qfg(bsr.qgi(this), reference);
-                return bsc.qfe(this, reference);
+                var coloredSymbol = ApplyColor(symbol, color);
+                var reference = bsb.qfc(SecondaryStyle, coloredSymbol);
+                bsd.qfg(SecondaryStyle, reference);
+                return CreateStyle(reference);
             }
             return null;
         }
@@ -210,26 +210,26 @@ namespace SoldeVik.TelroDor.Internal
             }
             if (symbol is CIMMultiLayerSymbol multiLayerSymbol && btf.qhk(multiLayerSymbol).Any(layer => layer is CIMMarker))
             {
-                SingletonHolder216.pdd(style, btg.qhm(this, symbol, bsf.qfk(reference)));
+                SingletonHolder216.pdd(style, CreateIconStyle(symbol, bsg.qfm(reference)));
             }
             return style;
         }
 
         private IconStyle CreateIconStyle(CIMSymbol symbol, string key)
         {
-            var fileName = StringJoiner.nmx(key, "マーカー");
+            var fileName = StringJoiner.Concat(key, "マーカー");
             var folder = bth.qho(itemSource);
-            var filePath = PathJoiner.qhq(folder, fileName);
+            var filePath = PathJoiner.Join(folder, fileName);
             var size = btj.qhs(symbolRenderer, symbol, filePath);
             var relativeFolder = btk.qhu(folder);
             var iconStyle = SingletonHolder444.pus();
             SingletonHolder445.puu(iconStyle, new float?((float)btl.qhw(size)));
             var icon = btm.qhy();
-            btn.qia(icon, PathJoiner.qhq(relativeFolder, fileName));
+            btn.qia(icon, PathJoiner.Join(relativeFolder, fileName));
             bto.qic(iconStyle, icon);
             return iconStyle;
         }
 
-        internal LabelStyle CreateLabelClassLayer(CIMLabelClass labelClass) => bsi.qfq(labelClass != null && bqu.qco(labelClass) ? SingletonHolder484.pxu(SingletonHolder483.pxs(labelClass)) as CIMTextSymbol : null, opacity);
+        internal LabelStyle CreateLabelClassLayer(CIMLabelClass labelClass) => bsi.qfq(labelClass != null && bqu.qco(labelClass) ? bsn.qga(SingletonHolder483.pxs(labelClass)) as CIMTextSymbol : null, opacity);
     }
 }

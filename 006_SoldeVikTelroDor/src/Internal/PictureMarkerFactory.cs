@@ -17,15 +17,15 @@ namespace SoldeVik.TelroDor.Internal
 
         internal CIMPictureMarker CreateDefaultMarker(float scale = 1f)
         {
-            return PictureMarkerBuilder.Build(this, StringDecoder.Decode("", 59534), scale, 0f, ColorBuilder.Build(ColorSource.Get()));
+            return LoadMarker(StringDecoder.Decode("", 59534), scale, 0f, ColorBuilder.Build(ColorSource.Instance));
         }
 
         internal CIMPictureMarker CreateMarker(string url, float scale, float offsetY, CIMColor color)
         {
-            CIMPictureMarker cimPictureMarker = PictureMarkerBuilder.Build(this, url, scale, offsetY, color);
+            CIMPictureMarker cimPictureMarker = LoadMarker(url, scale, offsetY, color);
             if (((cimPictureMarker == null) ? 0 : 1) == 0)
             {
-                cimPictureMarker = DefaultMarkerBuilder.Build(this, 1f);
+                cimPictureMarker = CreateDefaultMarker(1f);
             }
             return cimPictureMarker;
         }
@@ -47,9 +47,9 @@ namespace SoldeVik.TelroDor.Internal
             }
             try
             {
-                using (FileDownloader source = SourceOpener.Open(url, this.basePath))
+                using (FileDownloader source = SourceOpener.ohr(url, this.basePath))
                 {
-                    string text = SourceReader.ReadText(source);
+                    string text = SourceReader.oht(source);
                     int num2;
                     if (SpatialReferenceStringChecker.IsEmpty(text))
                     {
@@ -63,18 +63,18 @@ namespace SoldeVik.TelroDor.Internal
                     {
                         return null;
                     }
-                    if ((!ContentValidator.IsValid(text) ? 0 : 1) == 0)
+                    if ((!ContentValidator.Exists(text) ? 0 : 1) == 0)
                     {
-                        using (FileDownloader fallbackSource = SourceOpener.Open(PathResolver.Resolve(url), this.basePath))
+                        using (FileDownloader fallbackSource = SourceOpener.ohr(PathResolver.Resolve(url), this.basePath))
                         {
-                            text = SourceReader.ReadText(fallbackSource);
-                            if (((!SpatialReferenceStringChecker.IsEmpty(text)) ? 0 : 1) != 0 || (!ContentValidator.IsValid(text) ? 0 : 1) == 0)
+                            text = SourceReader.oht(fallbackSource);
+                            if (((!SpatialReferenceStringChecker.IsEmpty(text)) ? 0 : 1) != 0 || (!ContentValidator.Exists(text) ? 0 : 1) == 0)
                             {
                                 return null;
                             }
                         }
                     }
-                    CIMPictureMarker cimPictureMarker = CimDeserializer.Deserialize(CimContext.Get(), text) as CIMPictureMarker;
+                    CIMPictureMarker cimPictureMarker = CimDeserializer.Deserialize(CimContext.Instance, text) as CIMPictureMarker;
                     if (((cimPictureMarker != null) ? 0 : 1) == 0)
                     {
                         MarkerColorizer.Apply(cimPictureMarker, color);

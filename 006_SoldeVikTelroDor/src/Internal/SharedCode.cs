@@ -15,13 +15,13 @@ namespace SoldeVik.TelroDor.Internal
         {
             fileName = StringDecoder.Decode("", 57683);
             directory = Path.Join(Path.GetTempPath(), Path.GetRandomFileName());
-            Initialize();
+            ResolvePath();
         }
 
         public override void BindTo(DocumentContainer container)
         {
             string path = Path.Combine(directory, string.Concat(fileName, StringDecoder.Decode("", 58160)));
-            INamedCollection collection = SingletonHolder121.Instance.CreateCollection();
+            INamedCollection collection = SingletonHolder121.ovv().CreateEmpty();
             collection.Add(container);
             collection.Save(path);
             ZipFile.CreateFromDirectory(directory, sourcePath);
@@ -59,9 +59,9 @@ namespace SoldeVik.TelroDor.Internal
             if (fl == null)
                 return new AltitudeSettings
                 {
-                    Type = altitudeType,
-                    AltitudeProps = alt,
-                    Extrude = extrude
+                    AltitudeType = altitudeType,
+                    Altitude = alt,
+                    Enabled = extrude
                 };
 
             var expr = fl.FeatureElevationExpression;
@@ -87,7 +87,7 @@ namespace SoldeVik.TelroDor.Internal
                     if (!string.IsNullOrEmpty(clean))
                     {
                         altitudeType = GP.ExportToKML.KmlAltitudeType.FIELD;
-                        alt.Property = clean;
+                        alt.Text = clean;
                     }
                 }
             }
@@ -104,11 +104,11 @@ namespace SoldeVik.TelroDor.Internal
                 }
                 else
                 {
-                    var clean = SingletonHolder474.GetCleanedFieldName(infoExpr);
+                    var clean = SingletonHolder473.GetCleanedFieldName(infoExpr);
                     if (!string.IsNullOrEmpty(clean))
                     {
                         altitudeType = GP.ExportToKML.KmlAltitudeType.FIELD;
-                        alt.Property = clean;
+                        alt.Text = clean;
                     }
                 }
             }
@@ -125,9 +125,9 @@ namespace SoldeVik.TelroDor.Internal
 
             var retValue = new AltitudeSettings
             {
-                Type = altitudeType,
-                AltitudeProps = alt,
-                Extrude = extrude
+                AltitudeType = altitudeType,
+                Altitude = alt,
+                Enabled = extrude
             };
             return retValue;
         }
@@ -135,7 +135,7 @@ namespace SoldeVik.TelroDor.Internal
         internal static LabelSettings ToKmlLabelStyle(TelroDor.Geoprocessing.Tools.ExportToKML.LabelOptions lop)
         {
             GP.ExportToKML.KmlLabelType labelType;
-            var parsed = Enum.TryParse(lop.LabelType, out labelType);
+            var parsed = Enum.TryParse(lop.LabelSource, out labelType);
             var type = parsed ? labelType : GP.ExportToKML.KmlLabelType.NoLabels;
 
             if (type == GP.ExportToKML.KmlLabelType.NoLabels)
@@ -143,13 +143,13 @@ namespace SoldeVik.TelroDor.Internal
 
             var ret = new LabelSettings
             {
-                Type = type,
-                Field = lop.Field
+                LabelType = type,
+                Text = lop.LabelField
             };
 
             GP.ExportToKML.KmlLabelPointsLocation loc;
-            var ok = Enum.TryParse(lop.Location, out loc);
-            ret.LabelLocation = ok ? loc : GP.ExportToKML.KmlLabelPointsLocation.FirstPoint;
+            var ok = Enum.TryParse(lop.LabelsLocation, out loc);
+            ret.PointsLocation = ok ? loc : GP.ExportToKML.KmlLabelPointsLocation.FirstPoint;
 
             return ret;
         }
@@ -176,8 +176,8 @@ namespace SoldeVik.TelroDor.Internal
 
             var opts = new TimeSettings()
             {
-                TimeField = timeTableDef.TimeField,
-                TimeIsUTC = timeTableDef.TimeFieldIsUTC
+                TimeType = GP.ExportToKML.KmlTimeType.ONE_TIME_FIELD,
+                BeginTime = timeTableDef.TimeField
             };
 
             return opts;
@@ -187,15 +187,15 @@ namespace SoldeVik.TelroDor.Internal
         {
             var ret = new AltitudeSettings
             {
-                Type = Enum.TryParse(opts.Type, out GP.ExportToKML.KmlAltitudeType type) ? type : GP.ExportToKML.KmlAltitudeType.NO_ALTITUDE,
-                Extrude = opts.Extrude,
-                AltitudeProps = opts.AltitudeProps == null ? null : new AltitudeValue
+                AltitudeType = Enum.TryParse(opts.AltitudeSource, out GP.ExportToKML.KmlAltitudeType type) ? type : GP.ExportToKML.KmlAltitudeType.NO_ALTITUDE,
+                Enabled = opts.Extrude,
+                Altitude = opts.Props == null ? null : new AltitudeValue
                 {
-                    Property = opts.AltitudeProps.Property,
-                    Value = opts.AltitudeProps.Value,
-                    Mode = opts.AltitudeProps.Mode == "RelativeToGround" ? KML.AltitudeMode.RelativeToGround :
-                           opts.AltitudeProps.Mode == "Absolute" ? KML.AltitudeMode.Absolute : KML.AltitudeMode.ClampToGround,
-                    Unit = UnitStringToUnit(opts.AltitudeProps.Unit)
+                    Text = opts.Props.Field,
+                    Value = opts.Props.Value,
+                    Mode = opts.Props.Mode == "RelativeToGround" ? KML.AltitudeMode.RelativeToGround :
+                           opts.Props.Mode == "Absolute" ? KML.AltitudeMode.Absolute : KML.AltitudeMode.ClampToGround,
+                    Unit = UnitStringToUnit(opts.Props.Units)
                 }
             };
             return ret;
@@ -205,9 +205,9 @@ namespace SoldeVik.TelroDor.Internal
         {
             var ret = new TimeSettings
             {
-                Type = Enum.TryParse(opts.Type, out GP.ExportToKML.KmlTimeType type) ? type : GP.ExportToKML.KmlTimeType.Stamp,
-                TimeField = opts.TimeField,
-                TimeIsUTC = opts.TimeIsUTC,
+                TimeType = Enum.TryParse(opts.TimeSource, out GP.ExportToKML.KmlTimeType type) ? type : GP.ExportToKML.KmlTimeType.ONE_TIME_FIELD,
+                BeginTime = opts.StartField,
+                EndTime = opts.EndField
 
             };
             return ret;
@@ -230,7 +230,7 @@ namespace SoldeVik.TelroDor.Internal
             if (string.IsNullOrEmpty(text))
                 return text;
 
-            return SingletonHolder481.Tidy(text
+            return SingletonHolder481.pxo(text
                 .Replace(StringDecoder.Decode("", 58457), "")
                 .Replace(StringDecoder.Decode("", 63209), ""));
         }
@@ -258,7 +258,7 @@ namespace SoldeVik.TelroDor.Internal
             text = text.Replace(StringDecoder.Decode("", 61740), "");
             text = text.Replace(StringDecoder.Decode("", 63419), "");
             text = text.Replace(StringDecoder.Decode("", 59213), "");
-            text = SingletonHolder481.Tidy(text);
+            text = SingletonHolder481.pxo(text);
             return text;
         }
     }

@@ -71,7 +71,7 @@ internal static class SymbolColorHelpers
                         if (symbolLayer is ArcGIS.Core.CIM.CIMFill cimFill &&
                             SharedInstanceHolder461.uol(cimFill) != null)
                         {
-                            double d = SharedInstanceHolder462.uon(SharedInstanceHolder461.uol(cimFill));
+                            double d = GetLargestMarkerExtent(SharedInstanceHolder461.uol(cimFill));
                             if (d > v)
                                 v = d;
                         }
@@ -124,11 +124,11 @@ internal static class SymbolColorHelpers
             }
 
             if (symbolLayer is ArcGIS.Core.CIM.CIMMarker marker &&
-                SharedInstanceHolder463.uop(marker, includeFills, includeStrokes))
+                IsMarkerIncluded(marker, includeFills, includeStrokes))
             {
                 found = true;
                 if (!SharedInstanceHolder464.uor(symbolLayer))
-                    SharedInstanceHolder465.uot(marker, colors);
+                    CollectMarkerColors(marker, colors);
                 continue;
             }
 
@@ -136,7 +136,7 @@ internal static class SymbolColorHelpers
             {
                 found = true;
                 if (!SharedInstanceHolder464.uor(symbolLayer))
-                    SharedInstanceHolder466.uov(stroke, colors);
+                    CollectStrokeColors(stroke, colors);
                 continue;
             }
 
@@ -144,7 +144,7 @@ internal static class SymbolColorHelpers
             {
                 found = true;
                 if (!SharedInstanceHolder464.uor(symbolLayer))
-                    SharedInstanceHolder467.uox(fill, colors);
+                    CollectFillColors(fill, colors);
                 continue;
             }
 
@@ -152,7 +152,7 @@ internal static class SymbolColorHelpers
             {
                 found = true;
                 if (!SharedInstanceHolder464.uor(symbolLayer))
-                    SharedInstanceHolder468.uoz(material, colors);
+                    CollectMaterialColors(material, colors);
             }
         }
 
@@ -165,7 +165,7 @@ internal static class SymbolColorHelpers
     {
         if (material == null)
             return;
-        SharedInstanceHolder470.upd(SharedInstanceHolder469.upb(material), colors, null);
+        AddColor(SharedInstanceHolder469.upb(material), colors, null);
     }
 
     private static void CollectFillColors(ArcGIS.Core.CIM.CIMFill fill, List<ArcGIS.Core.CIM.CIMColor> colors)
@@ -175,21 +175,21 @@ internal static class SymbolColorHelpers
             case null:
                 break;
             case ArcGIS.Core.CIM.CIMSolidFill cimSolidFill:
-                SharedInstanceHolder470.upd(bzr.qui(cimSolidFill), colors, null);
+                AddColor(bzr.qui(cimSolidFill), colors, null);
                 break;
             case ArcGIS.Core.CIM.CIMHatchFill cimHatchFill:
-                SharedInstanceHolder451.unr(SharedInstanceHolder471.upf(cimHatchFill), false, colors);
+                TryCollectSymbolColors(SharedInstanceHolder471.upf(cimHatchFill), false, colors);
                 break;
             case ArcGIS.Core.CIM.CIMPictureFill cimPictureFill when
-            SharedInstanceHolder473.upj(SharedInstanceHolder472.uph(cimPictureFill)):
-                SharedInstanceHolder475.upn(SharedInstanceHolder474.upl(cimPictureFill), colors);
+            IsMonochromeImage(SharedInstanceHolder472.uph(cimPictureFill)):
+                CollectSubstitutionColors(SharedInstanceHolder474.upl(cimPictureFill), colors);
                 break;
             case ArcGIS.Core.CIM.CIMPictureFill cimPictureFill:
-                SharedInstanceHolder470.upd(SharedInstanceHolder476.upp(cimPictureFill), colors,
-                    SharedInstanceHolder477.upr());
+                AddColor(SharedInstanceHolder476.upp(cimPictureFill), colors,
+                    CreateDefaultColor());
                 break;
             case ArcGIS.Core.CIM.CIMWaterFill cimWaterFill:
-                SharedInstanceHolder470.upd(SharedInstanceHolder478.upt(cimWaterFill), colors, null);
+                AddColor(SharedInstanceHolder478.upt(cimWaterFill), colors, null);
                 break;
         }
     }
@@ -211,14 +211,14 @@ internal static class SymbolColorHelpers
             case null:
                 break;
             case ArcGIS.Core.CIM.CIMSolidStroke cimSolidStroke:
-                SharedInstanceHolder470.upd(bum.qjy(cimSolidStroke), colors, null);
+                AddColor(bum.qjy(cimSolidStroke), colors, null);
                 break;
             case ArcGIS.Core.CIM.CIMPictureStroke cimPictureStroke when
-            SharedInstanceHolder473.upj(SharedInstanceHolder479.upv(cimPictureStroke)):
-                SharedInstanceHolder475.upn(SharedInstanceHolder480.upx(cimPictureStroke), colors);
+            IsMonochromeImage(SharedInstanceHolder479.upv(cimPictureStroke)):
+                CollectSubstitutionColors(SharedInstanceHolder480.upx(cimPictureStroke), colors);
                 break;
             case ArcGIS.Core.CIM.CIMPictureStroke cimPictureStroke:
-                SharedInstanceHolder470.upd(SharedInstanceHolder481.upz(cimPictureStroke), colors, null);
+                AddColor(SharedInstanceHolder481.upz(cimPictureStroke), colors, null);
                 break;
         }
     }
@@ -228,21 +228,21 @@ internal static class SymbolColorHelpers
         switch (marker)
         {
             case ArcGIS.Core.CIM.CIMCharacterMarker cimCharacterMarker:
-                SharedInstanceHolder451.unr(cau.qwo(cimCharacterMarker), false, colors);
+                TryCollectSymbolColors(cau.qwo(cimCharacterMarker), false, colors);
                 break;
             case ArcGIS.Core.CIM.CIMPictureMarker cimPictureMarker when
-            SharedInstanceHolder473.upj(byn.qsa(cimPictureMarker)):
-                SharedInstanceHolder475.upn(SharedInstanceHolder482.uqb(cimPictureMarker), colors);
+            IsMonochromeImage(byn.qsa(cimPictureMarker)):
+                CollectSubstitutionColors(SharedInstanceHolder482.uqb(cimPictureMarker), colors);
                 break;
             case ArcGIS.Core.CIM.CIMPictureMarker cimPictureMarker:
-                SharedInstanceHolder470.upd(SharedInstanceHolder483.uqd(cimPictureMarker), colors, null);
+                AddColor(SharedInstanceHolder483.uqd(cimPictureMarker), colors, null);
                 break;
             case ArcGIS.Core.CIM.CIMglTFMarker3D cimMarker:
                 if (bsp.qge(SharedInstanceHolder484.uqf(cimMarker), null))
-                    SharedInstanceHolder470.upd(SharedInstanceHolder484.uqf(cimMarker), colors, null);
+                    AddColor(SharedInstanceHolder484.uqf(cimMarker), colors, null);
                 break;
             case ArcGIS.Core.CIM.CIMVectorMarker cimVectorMarker:
-                SharedInstanceHolder485.uqh(cimVectorMarker, colors);
+                CollectVectorMarkerColors(cimVectorMarker, colors);
                 break;
         }
     }
@@ -290,7 +290,7 @@ internal static class SymbolColorHelpers
     List<ArcGIS.Core.CIM.CIMColor> colors)
     {
         if (substitutions is { Length: not 0 })
-            SharedInstanceHolder470.upd(SharedInstanceHolder492.uqv(substitutions[0]), colors, null);
+            AddColor(SharedInstanceHolder492.uqv(substitutions[0]), colors, null);
     }
 
     internal static void ApplyColorToSymbol(
@@ -327,11 +327,11 @@ internal static class SymbolColorHelpers
             if (symbolLayer == null)
                 continue;
             if (symbolLayer is ArcGIS.Core.CIM.CIMMarker marker &&
-                SharedInstanceHolder463.uop(marker, includeFills, includeStrokes))
+                IsMarkerIncluded(marker, includeFills, includeStrokes))
             {
                 applied = true;
                 if (!SharedInstanceHolder464.uor(symbolLayer))
-                    SharedInstanceHolder493.uqx(marker, color);
+                    ApplyColorToMarker(marker, color);
                 continue;
             }
 
@@ -339,25 +339,25 @@ internal static class SymbolColorHelpers
             {
                 applied = true;
                 if (!SharedInstanceHolder464.uor(symbolLayer))
-                    SharedInstanceHolder494.uqz(stroke, color);
+                    ApplyColorToStroke(stroke, color);
             }
             else if (symbolLayer is ArcGIS.Core.CIM.CIMFill fill && includeFills)
             {
                 applied = true;
                 if (!SharedInstanceHolder464.uor(symbolLayer))
-                    SharedInstanceHolder495.urb(fill, color);
+                    ApplyColorToFill(fill, color);
             }
             else if (symbolLayer is ArcGIS.Core.CIM.CIMMaterialSymbolLayer material && isMesh)
             {
                 applied = true;
                 if (!SharedInstanceHolder464.uor(symbolLayer))
-                    SharedInstanceHolder496.urd(material, color);
+                    ApplyColorToMaterial(material, color);
             }
             else if (symbolLayer is ArcGIS.Core.CIM.CIMSolidMeshEdge meshEdge && isMesh)
             {
                 applied = true;
                 if (!SharedInstanceHolder464.uor(symbolLayer))
-                    SharedInstanceHolder497.urf(meshEdge, color);
+                    ApplyColorToMeshEdge(meshEdge, color);
             }
         }
 
@@ -368,7 +368,7 @@ internal static class SymbolColorHelpers
         {
             List<ArcGIS.Core.CIM.CIMSymbolLayer> cimSymbolLayerList =
             SharedInstanceHolder498.urh(btf.qhk(multiLayerSymbol));
-            SharedInstanceHolder500.url(cimSymbolLayerList, SharedInstanceHolder499.urj(color));
+            SharedInstanceHolder500.url(cimSymbolLayerList, CreateSolidFill(color));
             SharedInstanceHolder502.urp(multiLayerSymbol, SharedInstanceHolder501.urn(cimSymbolLayerList));
         }
 
@@ -377,7 +377,7 @@ internal static class SymbolColorHelpers
 
         List<ArcGIS.Core.CIM.CIMSymbolLayer> strokeLayerList =
         SharedInstanceHolder498.urh(btf.qhk(multiLayerSymbol));
-        SharedInstanceHolder504.urt(strokeLayerList, 0, SharedInstanceHolder503.urr(color, 0.0));
+        SharedInstanceHolder504.urt(strokeLayerList, 0, CreateSolidStroke(color, 0.0));
         SharedInstanceHolder502.urp(multiLayerSymbol, SharedInstanceHolder501.urn(strokeLayerList));
     }
 
@@ -391,8 +391,8 @@ internal static class SymbolColorHelpers
                 SharedInstanceHolder505.urv(cimSolidStroke, color);
                 break;
             case ArcGIS.Core.CIM.CIMPictureStroke cimPictureStroke when
-            SharedInstanceHolder473.upj(SharedInstanceHolder479.upv(cimPictureStroke)):
-                SharedInstanceHolder506.urx(SharedInstanceHolder480.upx(cimPictureStroke), color);
+            IsMonochromeImage(SharedInstanceHolder479.upv(cimPictureStroke)):
+                ApplyColorToSubstitutions(SharedInstanceHolder480.upx(cimPictureStroke), color);
                 break;
             case ArcGIS.Core.CIM.CIMPictureStroke cimPictureStroke:
                 SharedInstanceHolder507.urz(cimPictureStroke, color);
@@ -410,11 +410,11 @@ internal static class SymbolColorHelpers
                 SharedInstanceHolder508.usb(cimSolidFill, color);
                 break;
             case ArcGIS.Core.CIM.CIMHatchFill cimHatchFill:
-                SharedInstanceHolder454.unx(SharedInstanceHolder471.upf(cimHatchFill), false, color);
+                ApplyColorToSymbol(SharedInstanceHolder471.upf(cimHatchFill), false, color);
                 break;
             case ArcGIS.Core.CIM.CIMPictureFill cimPictureFill when
-            SharedInstanceHolder473.upj(SharedInstanceHolder472.uph(cimPictureFill)):
-                SharedInstanceHolder506.urx(SharedInstanceHolder474.upl(cimPictureFill), color);
+            IsMonochromeImage(SharedInstanceHolder472.uph(cimPictureFill)):
+                ApplyColorToSubstitutions(SharedInstanceHolder474.upl(cimPictureFill), color);
                 break;
             case ArcGIS.Core.CIM.CIMPictureFill cimPictureFill:
                 SharedInstanceHolder509.usd(cimPictureFill, color);
@@ -443,7 +443,7 @@ internal static class SymbolColorHelpers
     {
         ArcGIS.Core.CIM.CIMSolidStroke p = new ArcGIS.Core.CIM.CIMSolidStroke();
         SharedInstanceHolder505.urv(p, color);
-        MarkerUrlSetter.oii(p, StringJoiner.nmx(" S", SingletonHolder4212.svu().ToString()));
+        MarkerUrlSetter.Set(p, StringJoiner.Concat(" S", SingletonHolder4212.svu().ToString()));
         SharedInstanceHolder513.usl(p, ArcGIS.Core.CIM.LineCapStyle.Round);
         SharedInstanceHolder514.usn(p, ArcGIS.Core.CIM.LineJoinStyle.Round);
         SharedInstanceHolder515.usp(p, false);
@@ -461,7 +461,7 @@ internal static class SymbolColorHelpers
         SharedInstanceHolder508.usb(p, color);
         SharedInstanceHolder519.usx(p, false);
         SharedInstanceHolder520.usz(p, true);
-        MarkerUrlSetter.oii(p, StringJoiner.nmx(" F", SingletonHolder4212.svu().ToString()));
+        MarkerUrlSetter.Set(p, StringJoiner.Concat(" F", SingletonHolder4212.svu().ToString()));
         return p;
     }
 
@@ -481,21 +481,21 @@ internal static class SymbolColorHelpers
         switch (marker)
         {
             case ArcGIS.Core.CIM.CIMCharacterMarker cimCharacterMarker:
-                SharedInstanceHolder454.unx(cau.qwo(cimCharacterMarker), false, color);
+                ApplyColorToSymbol(cau.qwo(cimCharacterMarker), false, color);
                 break;
             case ArcGIS.Core.CIM.CIMPictureMarker cimPictureMarker when
-            SharedInstanceHolder473.upj(byn.qsa(cimPictureMarker)):
-                SharedInstanceHolder506.urx(SharedInstanceHolder482.uqb(cimPictureMarker), color);
+            IsMonochromeImage(byn.qsa(cimPictureMarker)):
+                ApplyColorToSubstitutions(SharedInstanceHolder482.uqb(cimPictureMarker), color);
                 break;
             case ArcGIS.Core.CIM.CIMPictureMarker cimPictureMarker:
-                MarkerColorizer.oie(cimPictureMarker, color);
+                MarkerColorizer.Apply(cimPictureMarker, color);
                 break;
             case ArcGIS.Core.CIM.CIMglTFMarker3D cimMarker:
                 if (bsp.qge(SharedInstanceHolder484.uqf(cimMarker), null))
                     SharedInstanceHolder521.utb(cimMarker, color);
                 break;
             case ArcGIS.Core.CIM.CIMVectorMarker cimVectorMarker:
-                SharedInstanceHolder522.utd(cimVectorMarker, color);
+                ApplyColorToVectorMarker(cimVectorMarker, color);
                 break;
         }
     }
@@ -565,7 +565,7 @@ internal static class SymbolColorHelpers
             return;
 
         for (int index = 0; index < markerGraphics.Length; ++index)
-            SharedInstanceHolder451.unr(bzk.qtu(markerGraphics[index]), false, colors);
+            TryCollectSymbolColors(bzk.qtu(markerGraphics[index]), false, colors);
     }
 
     private static void ApplyColorToVectorMarker(ArcGIS.Core.CIM.CIMVectorMarker marker, ArcGIS.Core.CIM.CIMColor color)
@@ -575,6 +575,6 @@ internal static class SymbolColorHelpers
             return;
 
         for (int index = 0; index < markerGraphics.Length; ++index)
-            SharedInstanceHolder454.unx(bzk.qtu(markerGraphics[index]), false, color);
+            ApplyColorToSymbol(bzk.qtu(markerGraphics[index]), false, color);
     }
 }

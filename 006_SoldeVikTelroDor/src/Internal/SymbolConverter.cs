@@ -28,8 +28,8 @@ internal sealed class SymbolConverter
 		CIMColor color = symbol.GetColor();
 		return new LineStyle
 		{
-			Color = ColorExtensions.ToColorValue(color, transparency),
-			Size = (float)SymbolConverter.ToPoints(size)
+			ColorValue = ColorExtensions.ToColorValue(color, transparency),
+			Width = (float)SymbolConverter.ToPoints(size)
 		};
 	}
 
@@ -45,7 +45,7 @@ internal sealed class SymbolConverter
 		CIMColor color = symbol.GetColor();
 		PolyStyle style = new PolyStyle
 		{
-			Color = ColorExtensions.ToColorValue(color, transparency)
+			ColorValue = ColorExtensions.ToColorValue(color, transparency)
 		};
 		CIMSolidStroke stroke = SymbolConverter.FindVisibleStroke(symbol);
 		// This is false when the stroke found is a disabled fallback, even though a stroke exists.
@@ -66,7 +66,7 @@ internal sealed class SymbolConverter
 		CIMColor color = stroke.Color;
 		if (color == null)
 		{
-			color = symbol.GetOutlineColor();
+			color = symbol.GetPolygonColor();
 			if (color == null)
 			{
 				color = symbol.GetColor();
@@ -74,8 +74,8 @@ internal sealed class SymbolConverter
 		}
 		return new LineStyle
 		{
-			Color = ColorExtensions.ToColorValue(color, transparency),
-			Size = (float)stroke.Width
+			ColorValue = ColorExtensions.ToColorValue(color, transparency),
+			Width = (float)stroke.Width
 		};
 	}
 
@@ -114,14 +114,14 @@ internal sealed class SymbolConverter
 		{
 			return new LabelStyle
 			{
-				Size = 0f
+				Scale = 0f
 			};
 		}
 		CIMColor color = symbol.GetColor();
 		return new LabelStyle
 		{
-			Color = ColorExtensions.ToColorValue(color, transparency),
-			Size = (float)(symbol.Height / 12d)
+			ColorValue = ColorExtensions.ToColorValue(color, transparency),
+			Scale = (float)(symbol.Height / 12d)
 		};
 	}
 }

@@ -40,7 +40,7 @@ namespace SoldeVik.TelroDor.Internal
             CIMColor cimColor = SingletonHolder319.plb(color, true, false);
             float? width = SingletonHolder323.plj(lineStyle);
             float lineWidth = SingletonHolder314.pkr(ref width, 1f);
-            return SingletonHolder324.pll(CimContext.ohz(), cimColor, UnitConverter.oik(lineWidth)) as CIMSolidStroke;
+            return SingletonHolder324.pll(CimContext.Instance, cimColor, ScaleToPoints(lineWidth)) as CIMSolidStroke;
         }
 
         private static CIMFill CreateFill(PolyStyle polyStyle)
@@ -51,31 +51,31 @@ namespace SoldeVik.TelroDor.Internal
                 color = SingletonHolder318.pkz();
             }
             CIMColor cimColor = SingletonHolder319.plb(color, true, false);
-            return SingletonHolder237.pet(CimContext.ohz(), cimColor);
+            return SingletonHolder237.pet(CimContext.Instance, cimColor);
         }
 
         internal static CIMPointSymbol CreatePointSymbol(IconStyle iconStyle, PictureMarkerFactory markerFactory)
         {
             FileWriter.oep(iconStyle, StringDecoder.Decode("", 62885));
-            CIMPictureMarker marker = SingletonHolder325.pln(iconStyle, markerFactory);
+            CIMPictureMarker marker = CreatePictureMarker(iconStyle, markerFactory);
             if (marker == null)
             {
                 return null;
             }
-            return SingletonHolder234.pen(CimContext.ohz(), marker);
+            return SingletonHolder234.pen(CimContext.Instance, marker);
         }
 
         internal static CIMLineSymbol CreateLineSymbol(LineStyle lineStyle)
         {
             FileWriter.oep(lineStyle, StringDecoder.Decode("", 62713));
-            return SingletonHolder327.plr(CimContext.ohz(), SingletonHolder326.plp(lineStyle));
+            return SingletonHolder327.plr(CimContext.Instance, CreateSolidStroke(lineStyle));
         }
 
         internal static CIMPolygonSymbol CreatePolygonSymbol(PolyStyle polyStyle, LineStyle lineStyle)
         {
-            CIMFill fill = polyStyle != null ? SingletonHolder328.plt(polyStyle) : null;
-            CIMStroke stroke = lineStyle != null ? SingletonHolder326.plp(lineStyle) : SingletonHolder329.plv(CimContext.ohz());
-            return SingletonHolder239.pex(CimContext.ohz(), fill, stroke);
+            CIMFill fill = polyStyle != null ? CreateFill(polyStyle) : null;
+            CIMStroke stroke = lineStyle != null ? CreateSolidStroke(lineStyle) : SingletonHolder329.plv(CimContext.Instance);
+            return SingletonHolder239.pex(CimContext.Instance, fill, stroke);
         }
 
         internal static CIMTextSymbol CreateTextSymbol(LabelStyle labelStyle)
@@ -93,7 +93,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 return null;
             }
-            return SingletonHolder280.pib(CimContext.ohz(), cimColor, 10f * size);
+            return SingletonHolder280.pib(CimContext.Instance, cimColor, 10f * size);
         }
 
         internal static double ScaleToPoints(double value)
@@ -106,9 +106,9 @@ namespace SoldeVik.TelroDor.Internal
 
         internal static void ApplyBackground(CIMTextSymbol textSymbol)
         {
-            CIMRGBColor color = SingletonHolder235.pep(ColorSource.ohj(), 0d, 0d, 0d, SingletonHolder335.pmh(SingletonHolder334.pmf(textSymbol)));
-            CIMFill fill = SingletonHolder237.pet(CimContext.ohz(), color);
-            SingletonHolder336.pmj(textSymbol, CimContext.ohz().__n0c32463134f614e50ee731ed<CIMPolygonSymbol>(new CIMSymbolLayer[] { fill }));
+            CIMRGBColor color = SingletonHolder235.pep(ColorSource.Instance, 0d, 0d, 0d, SingletonHolder335.pmh(SingletonHolder334.pmf(textSymbol)));
+            CIMFill fill = SingletonHolder237.pet(CimContext.Instance, color);
+            SingletonHolder336.pmj(textSymbol, CimContext.Instance.Compose<CIMPolygonSymbol>(new CIMSymbolLayer[] { fill }));
         }
     }
 }

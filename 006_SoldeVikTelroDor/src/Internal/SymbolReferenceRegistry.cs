@@ -64,13 +64,13 @@ namespace SoldeVik.TelroDor.Internal
 
             public bool Equals(CIMSymbol other)
             {
-                var current = btw.qis(this);
+                var current = bta.qha(this);
                 CIMSymbol candidate = other;
                 if (current == candidate)
                 {
                     return true;
                 }
-                var own = btw.qis(this);
+                var own = bta.qha(this);
                 CIMSymbol given = other;
                 if (own is null != (given is null))
                 {

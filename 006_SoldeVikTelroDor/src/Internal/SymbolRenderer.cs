@@ -31,8 +31,8 @@ internal sealed class SymbolRenderer {
         CIMSymbolLayer[] symbolLayers = cimMultiLayerSymbol.SymbolLayers;
         renderContext.Image = null;
         renderContext.Canvas = null;
-        int sizeInPixels = Convert.ToInt32(cimMultiLayerSymbol.GetSize());
-        double dimension = cimMultiLayerSymbol.GetSize() * WidthScale;
+        int sizeInPixels = Convert.ToInt32(cimMultiLayerSymbol.GetSymbolSize());
+        double dimension = cimMultiLayerSymbol.GetSymbolSize() * WidthScale;
         renderContext.Dimension = Convert.ToInt32(dimension);
         double size = sizeInPixels / SizeDivisor;
 
@@ -42,15 +42,15 @@ internal sealed class SymbolRenderer {
                 continue;
 
             if (symbolLayer is CIMVectorMarker vectorMarker) {
-                DrawVectorMarker(vectorMarker, EnsureCanvas(ref renderContext), cimMultiLayerSymbol.GetSize());
+                DrawVectorMarker(vectorMarker, EnsureCanvas(ref renderContext), cimMultiLayerSymbol.GetSymbolSize());
             } else if (symbolLayer is CIMPictureMarker pictureMarker) {
                 Match match = Regex.Match(pictureMarker.URL, StringDecoder.Decode("", 60980), RegexOptions.Singleline);
                 using (var stream = new MemoryStream(Convert.FromBase64String(match.Groups[StringDecoder.Decode("", 60442)].Value))) {
                     if (renderContext.Image == null)
-                        renderContext.Image = new Bitmap(Image.FromStream(stream), new Size(renderContext.Dimension, renderContext.Dimension));
+                        renderContext.Image = new Bitmap(Image.FromStream(stream), new System.Drawing.Size(renderContext.Dimension, renderContext.Dimension));
                 }
             } else if (symbolLayer is CIMCharacterMarker characterMarker) {
-                DrawCharacterMarker(characterMarker, EnsureCanvas(ref renderContext), cimMultiLayerSymbol.GetSize());
+                DrawCharacterMarker(characterMarker, EnsureCanvas(ref renderContext), cimMultiLayerSymbol.GetSymbolSize());
             }
         }
 
@@ -113,7 +113,7 @@ internal sealed class SymbolRenderer {
                         size = (float)(half_Bitmap_Width_Pixels / subMarker.MarkerGraphics[0].Geometry.Extent.Width * (widthMM / realLength));
                     }
 
-                    DrawVectorMarker(subMarker, orientation_marker_Graphics, pointSymbol.GetSize(), size);
+                    DrawVectorMarker(subMarker, orientation_marker_Graphics, pointSymbol.GetSymbolSize(), size);
                 }
             } else if (symbol is CIMLineSymbol) {
             } else if (symbol is CIMPolygonSymbol polygonSymbol) {
@@ -122,7 +122,7 @@ internal sealed class SymbolRenderer {
                 var symbolLayers = polygonSymbol.SymbolLayers;
                 foreach (var symbolLayer in symbolLayers) {
                     if (symbolLayer is CIMSolidStroke stroke) {
-                        var rgb = stroke.Color.GetRGB();
+                        var rgb = stroke.Color.ToRgbColor();
                         var alpha = rgb.Alpha;
                         var red = rgb.R;
                         var green = rgb.G;
@@ -130,7 +130,7 @@ internal sealed class SymbolRenderer {
 
                         pen = new Pen(Color.FromArgb((int)(2.55 * alpha), (int)red, (int)green, (int)blue), (float)stroke.Width);
                     } else if (symbolLayer is CIMSolidFill fill) {
-                        var rgb = fill.Color.GetRGB();
+                        var rgb = fill.Color.ToRgbColor();
                         var alpha = rgb.Alpha;
                         var red = rgb.R;
                         var green = rgb.G;
@@ -144,7 +144,7 @@ internal sealed class SymbolRenderer {
                 if (geometry != null) {
                     geometry = GeometryCloner.Clone<Polygon>(geometry, true);
                     using var gpath = new GraphicsPath();
-                    foreach (Segment segment in GeometryPolygonizer.GetSegments(geometry)) {
+                    foreach (Segment segment in GeometryPolygonizer.nqs(geometry)) {
                         if (segment is EllipticArcSegment ellipticArcSegment) {
                             var startAngle = (float)(2 * Math.PI - (ellipticArcSegment.StartAngle - ellipticArcSegment.EndAngle));
                             var RadianToDgree = 180f / (float)Math.PI;
@@ -205,7 +205,7 @@ internal sealed class SymbolRenderer {
         var fontName = cm.FontFamilyName;
         var font = new Font(fontName, (float)size, FontStyle.Regular);
         var unicodeToBe = ((char)cm.CharacterIndex).ToString();
-        var color = cm.Symbol.GetColor().GetRGB();
+        var color = cm.Symbol.GetColor().ToRgbColor();
         var brush = new SolidBrush(Color.FromArgb((int)(2.55 * color.Alpha), (int)color.R,
             (int)color.G, (int)color.B));
         orientation_marker_Graphics.DrawString(unicodeToBe, font, brush, 0, 0);

@@ -119,6 +119,8 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
+        public void Save(string path) => ToXDocument().Save(path);
+
         internal XDocument ToXDocument()
         {
             XElement root = new XElement(StringDecoder.Decode("", 62983));

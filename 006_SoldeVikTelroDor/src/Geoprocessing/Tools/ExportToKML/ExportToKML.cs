@@ -28,7 +28,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
             _kmlContext = SingletonHolder341.pmt(path, _labelOptions == null ? false : SingletonHolder340.pmr(_labelOptions) == KmlLabelPointsLocation.FILE);
 
             SingletonHolder343.pmx(SingletonHolder342.pmv(_kmlContext), "");
-            _boundaries = GeometryWkbExtensions.gho<Geometry>(boundaries, aso.ofz());
+            _boundaries = boundaries == null ? null : GeometryWkbExtensions.FromWkb<Geometry>(boundaries, aso.ofz());
         }
 
         public FeatureExporter PrepareFeatures(FeatureLayerExportInfo exportInfo, object search)

@@ -50,17 +50,17 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
         #region Constructor
         internal FeatureExporter(string path, GPField[] fields, GeometryType gType, ItemSource source, StyleSettings style, LabelSettings l, AltitudeSettings altitude, TimeSettings time, dynamic cDisplay)
         {
-            _fields = fields.Where(id => FieldTypes.ContainsKey(id.FieldType)).ToList();
+            _fields = fields.Where(id => FieldTypes.ContainsKey(id.ObjectFieldType)).ToList();
             geometryType = gType;
             appearanceFilter = cDisplay;
             this.source = source;
-            schema = createSchema(path, Fields, source.Translator);
-            source.AddSchema(schema);
+            schema = createSchema(path, Fields, source.Items);
+            source.Attach(schema);
             styleSettings = style;
             setDescriptionColumn(l);
             initAltitudeProperty(altitude);
             initPropTimestamp(time);
-            source.StyleWriter.WriteStyles(styleSettings, schema, markerLabel);
+            source.Index.Initialize(styleSettings, schema, markerLabel);
         }
         #endregion
 
@@ -70,7 +70,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
             schema.Name = name;
             foreach (GPField field in fields)
             {
-                SimpleField simpleField = createSimpleField(field.Name, field.AliasName, field.FieldType);
+                SimpleField simpleField = createSimpleField(field.Name, field.Alias, field.ObjectFieldType);
                 if (simpleField != null)
                 {
                     schema.Fields.Add(simpleField);
@@ -93,7 +93,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
             SimpleField field = new SimpleField();
             field.Name = name;
             field.DisplayName = displayName;
-            field.Type = t;
+            field.FieldType = t;
             return field;
         }
 
@@ -104,7 +104,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
             {
                 return;
             }
-            string content = l.Content;
+            string content = l.Text;
             if (content != null)
             {
                 descriptionColumn = getColumnNumber(content);
@@ -113,42 +113,42 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
 
         private void initAltitudeProperty(AltitudeSettings altitude)
         {
-            AltitudeOptions options = converter.Altitude;
-            KmlAltitudeType mode = altitude.Mode;
-            AltitudeValue value = altitude.Value;
+            GeometryConverterSettings options = converter.Options;
+            KmlAltitudeType mode = altitude.AltitudeType;
+            AltitudeValue value = altitude.Altitude;
 
-            if (mode == KmlAltitudeType.NONE)
+            if (mode == KmlAltitudeType.NO_ALTITUDE)
             {
-                options.Height = 0; // zero height
+                options.ZOffset = 0; // zero height
                 return;
             }
 
             if (mode == KmlAltitudeType.VALUE)
             {
-                double height = value.Height;
-                options.Height = UnitConverter.ToMeters(value.Unit, height);
+                double height = value.Value;
+                options.ZOffset = KmlGeometryConverter.ConvertDistance(value.Unit, height);
             }
             else if (mode == KmlAltitudeType.FIELD)
             {
-                string na = altitude.Value.Field;
+                string na = altitude.Altitude.Text;
                 altitudeColumn = getColumnNumber(na);
             }
-            options.AltitudeMode = value.AltitudeMode;
-            options.Extrude = value.Extrude;
-            options.Unit = value.Unit;
-            converter.Tessellate = value.Tessellate;
-            converter.ClampToGround = altitude.ClampToGround;
+            converter.ElevationMode = value.Mode;
+            converter.IncludeZ = altitude.Enabled;
+            options.DistanceUnit = value.Unit;
+            options.ZFactor = value.Scale;
+            options.ZScale = value.Offset;
         }
 
         private void initPropTimestamp(TimeSettings time)
         {
-            string field = time.StartField;
+            string field = time.BeginTime;
             if (field != null)
             {
                 minColumn = getColumnNumber(field);
             }
 
-            string maxField = time.EndField;
+            string maxField = time.EndTime;
             if (maxField != null)
             {
                 maxColumn = getColumnNumber(maxField);
@@ -174,12 +174,12 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
 
         public void Export(byte[] wkb, object[] values)
         {
-            ExportFeature(values, GeometryWkbExtensions.ToGeometry<Geometry>(wkb, SpatialReferences.WGS84));
+            ExportFeature(values, GeometryWkbExtensions.FromWkb<Geometry>(wkb, SpatialReferences.WGS84));
         }
 
         public void Export(string json, object[] values)
         {
-            ExportFeature(values, GeometryJsonExtensions.ToGeometry<Geometry>(json));
+            ExportFeature(values, GeometryJsonExtensions.FromJson<Geometry>(json));
         }
 
         public void Export(object[] values)
@@ -191,23 +191,23 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
         {
             if (altitudeColumn >= 0)
             {
-                converter.Altitude.Height = getAltitude(values);
+                converter.Options.ZOffset = getAltitude(values);
             }
 
             CIMLabelClass[] labelList = FilterLabelClasses(markerLabel?.LabelClasses, values);
             string name = getPlacemarkName(values, labelList);
-            Geometry2 geometry = converter.ToKmlGeometry(shape);
+            Geometry2 geometry = converter.ConvertGeometry(shape);
             ExtendedDataContainer extendedData = createExtendedData(Fields, values, schema.Id);
             TimePrimitive time = getTimeStamp(values);
             string style = getStyleUrl(values, labelList);
 
             bool labelByLayer = markerLabel != null && markerLabel.LabelType == KmlLabelType.LABEL_BY_LAYER;
-            source.StyleWriter.Styles.TryGetValue(style, out StyleSelector selector);
-            StyleDefinition styleDefinition = selector != null ? selector.GetStyle() : null;
+            source.Index.Styles.TryGetValue(style, out StyleSelector selector);
+            StyleDefinition styleDefinition = selector != null ? selector.FindMatchingStyle() : null;
 
             if (styleDefinition != null)
             {
-                if (markerLabel != null && markerLabel.LabelPointsLocation == KmlLabelPointsLocation.FEATURE
+                if (markerLabel != null && markerLabel.PointsLocation == KmlLabelPointsLocation.FEATURE
                     && geometryType != GeometryType.Point && geometryType != GeometryType.Multipoint)
                 {
                     IconStyle iconStyle = styleDefinition.IconStyle;
@@ -222,12 +222,12 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
             KmlPoint labelPoint = null;
             if (markerLabel != null && geometry != null && shape.GeometryType != GeometryType.Point)
             {
-                labelPoint = converter.ToKmlPoint(KmlCommon.GetLabelPoint(shape));
+                labelPoint = converter.ConvertPoint(KmlCommon.GetLabelPoint(shape));
             }
 
             if (labelPoint != null)
             {
-                if (markerLabel.LabelPointsLocation == KmlLabelPointsLocation.FEATURE)
+                if (markerLabel.PointsLocation == KmlLabelPointsLocation.FEATURE)
                 {
                     MultiGeometry multiGeometry = geometry as MultiGeometry;
                     if (multiGeometry == null)
@@ -246,9 +246,9 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
                             Name = name,
                             Description = string.Empty,
                             StyleUrl = "" + style,
-                            Geometry = labelPoint,
+                            Shape = labelPoint,
                             ExtendedData = extendedData,
-                            Time = time
+                            Style = time
                         });
                 }
             }
@@ -258,9 +258,9 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
                 Name = name,
                 Description = string.Empty,
                 StyleUrl = "" + style,
-                Geometry = geometry,
+                Shape = geometry,
                 ExtendedData = extendedData,
-                Time = time
+                Style = time
             };
             _featureCache.Add(placemark);
 
@@ -280,13 +280,33 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
             }
 
             StyleDefinition labelStyleDefinition = new StyleDefinition();
-            labelStyleDefinition.LabelStyle = source.StyleWriter.CreateLabelStyle(labelList[0]);
+            labelStyleDefinition.LabelStyle = source.Index.CreateLabelClassLayer(labelList[0]);
 
-            if (placemark.StyleSelectors == null)
+            if (placemark.Styles == null)
             {
-                placemark.StyleSelectors = new List<StyleSelector>();
+                placemark.Styles = new List<StyleSelector>();
             }
-            placemark.StyleSelectors.Add(labelStyleDefinition);
+            placemark.Styles.Add(labelStyleDefinition);
+        }
+
+        // A placemark is named by the label field, else by the field the first label class shows, else by the
+        // layer's display field; without any of them it has no name.
+        private string getPlacemarkName(object[] values, CIMLabelClass[] labels)
+        {
+            int column = descriptionColumn;
+            if (column < 0 && labels != null && labels.Length > 0 && labels[0].Expression != null)
+            {
+                string field = SingletonHolder473.GetCleanedFieldName(labels[0].Expression);
+                if (field != null)
+                {
+                    column = getColumnNumber(field);
+                }
+            }
+            if (column < 0 && markerLabel?.Format != null)
+            {
+                column = getColumnNumber(markerLabel.Format);
+            }
+            return column >= 0 ? FieldValueFormatter.Format(values[column]) : null;
         }
 
         internal CIMLabelClass[] FilterLabelClasses(CIMLabelClass[] labels, object[] values)
@@ -302,7 +322,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
             }
 
             List<GPField> fieldList = Fields;
-            int index = fieldList.FindIndex(x => x.FieldType == FieldType.OID);
+            int index = fieldList.FindIndex(x => x.ObjectFieldType == FieldType.OID);
             string? labelVar = index >= 0 ? fieldList[index].Name + "=" + values[index] : null;
             return labels
                 .Where(label =>
@@ -341,15 +361,15 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
                 symbol = rendererSymbol;
             }
 
-            KmlStyleWriter styleWriter = source.StyleWriter;
-            string rc = styleWriter.Symbols.GetStyleUrl(symbol);
+            KmlStyleWriter styleWriter = source.Index;
+            string rc = styleWriter.PrimaryStyle.FindSymbolKey(symbol);
             if (string.IsNullOrEmpty(rc) && symbol != null)
             {
-                rc = styleWriter.AddSymbolStyle(styleSettings?.Color, symbol);
+                rc = styleWriter.ResolveSymbol(styleSettings?.Color, symbol);
             }
             if (string.IsNullOrEmpty(rc))
             {
-                rc = styleWriter.DefaultStyleUrl;
+                rc = styleWriter.FormatStyleIndex();
             }
             return rc;
         }
@@ -396,7 +416,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
                         string[] attValues = uvr.Fields.Select(f =>
                         {
                             int column = getColumnNumber(f);
-                            return FieldValueFormatter.Format(attributeValues[column], Fields[column].Format) ?? "";
+                            return FieldValueFormatter.Format(attributeValues[column]) ?? "";
                         }).ToArray();
                         CIMUniqueValueGroup[] groups = uvr.Groups;
 
@@ -444,7 +464,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
 
             if (markerLabel != null && _labelCache.Count > 0)
             {
-                var location = markerLabel.LabelPointsLocation;
+                var location = markerLabel.PointsLocation;
                 KmlFolder termFolder;
                 if (location == KmlLabelPointsLocation.FOLDER)
                 {
@@ -460,7 +480,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
 
                     termFolder.AddRange(_labelCache);
 
-                    source.LabelFeatures.Add(termFolder);
+                    (source.SecondaryDocument ?? source.PrimaryDocument).Add(termFolder);
                 }
 
                 _labelCache.Clear();
@@ -472,7 +492,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
 
             pFolder.AddRange(_featureCache);
 
-            source.Features.Add(pFolder);
+            source.PrimaryDocument.Add(pFolder);
 
             _featureCache.Clear();
         }
@@ -486,7 +506,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
             }
 
             double altitude = Convert.ToDouble(altitudeField);
-            return UnitConverter.ToMeters(converter.Altitude.Unit, altitude);
+            return KmlGeometryConverter.ConvertDistance(converter.Options.DistanceUnit, altitude);
         }
 
         private static ExtendedDataContainer createExtendedData(IList<GPField> fields, IList<object> attributeValues, string schemaUrl)
@@ -494,7 +514,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
             ExtendedDataContainer termFields = new ExtendedDataContainer();
             SchemaData schemaData = new SchemaData();
             schemaData.SchemaUrl = schemaUrl;
-            schemaData.SimpleData = fields.Zip(attributeValues)
+            schemaData.SimpleDataItems = fields.Zip(attributeValues)
                 .Select(id => new SimpleData
                 {
                     Name = id.Item1.Name,
@@ -503,7 +523,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
                 .ToList();
 
             List<SchemaData> list = [schemaData];
-            termFields.SchemaData = list;
+            termFields.Records = list;
 
             return termFields;
         }

@@ -68,10 +68,10 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
 
         private void SetAltitudeMode(AltitudeSettings altitudeSettings)
         {
-            var arguments = altitudeSettings.Arguments();
+            AltitudeValue arguments = altitudeSettings.Altitude;
 
-            _altitudeMode = (AltitudeMode)((arguments != null) ? (int)arguments.AltitudeMode() : (int)KML.AltitudeMode.clampToGround);
-            _altitudeMeters = (arguments != null) ? AltitudeValue.ConvertZLevelToMeters(arguments.ZLevel(), arguments.ZLevelUnits()) + arguments.ZLevelOffset() : 0;
+            _altitudeMode = arguments != null ? arguments.Mode : AltitudeMode.ClampToGround;
+            _altitudeMeters = arguments != null ? KmlGeometryConverter.ConvertDistance(arguments.Unit, arguments.Value) + arguments.Offset : 0;
         }
 
         private void CalculateTiles(Geometry allGeometries)
@@ -84,7 +84,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
                 extent = extent.Intersection(allGeometries.Extent);
             }
 
-            var startTile = _dataset.ConvertCoordinatesToTile(extent.XMin, extent.YMin);
+            var startTile = _dataset.MapToCell(extent.XMin, extent.YMin);
             _startTileX = startTile.Item1;
 
             if (_startTileX == -1)
@@ -98,7 +98,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
                 _startTileY = 0;
             }
 
-            var endTile = _dataset.ConvertCoordinatesToTile(extent.XMax, extent.YMax);
+            var endTile = _dataset.MapToCell(extent.XMax, extent.YMax);
 
             int endx = endTile.Item1;
             if (endx == -1)
@@ -131,9 +131,9 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
             ImageFormat imageFormat = useCompression ? ImageFormat.Jpeg : ImageFormat.Png;
 
             var extension = Path.GetExtension(path);
-            var imagesFolder = _itemSource.ImagesFolder;
+            var imagesFolder = _itemSource.GetLocation();
             var relativeFolder = Path.GetFileName(imagesFolder);
-            var drawOrder = _itemSource.DrawOrder;
+            var drawOrder = _itemSource.Generation;
 
             using (Bitmap bitmap = new Bitmap(path))
             {
@@ -144,7 +144,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
                     int endX = tile.endX;
                     int endY = tile.endY;
 
-                    var name = _itemSource.UniqueNames.Next("rasterLayer_");
+                    var name = _itemSource.Lookups.Translate("rasterLayer_");
                     var imageName = name + extension;
 
                     var tilePath = Path.Combine(imagesFolder, imageName);
@@ -161,11 +161,11 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
                     }
 
                     //Convert tile positions to x and ys
-                    ValueTuple<double, double> originCoordinates = _dataset.ConvertTileToCoordinate(left, top);
+                    (double, double) originCoordinates = _dataset.CellToMap(left, top);
                     var originXCoor = originCoordinates.Item1;
                     var originYCoor = originCoordinates.Item2;
 
-                    ValueTuple<double, double> oppositeCoordinates = _dataset.ConvertTileToCoordinate(right, bottom);
+                    (double, double) oppositeCoordinates = _dataset.CellToMap(right, bottom);
                     var oppositeXCoor = oppositeCoordinates.Item1;
                     var oppositeYCoor = oppositeCoordinates.Item2;
 
@@ -173,7 +173,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
                     {
                         Name = name,
                         Icon = new KmlIcon { Href = Path.Combine(relativeFolder, imageName) },
-                        LatLonBox = new LatLonBox
+                        BoundingBox = new LatLonBox
                         {
                             West = originXCoor,
                             East = oppositeXCoor,
@@ -190,7 +190,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
                 }
             }
 
-            _itemSource.DrawOrder--;
+            _itemSource.Generation--;
 
             try
             {
@@ -218,7 +218,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ExportToKML
 
             folder.AddRange(_overlays);
 
-            _itemSource.RootFolder.Add(folder);
+            _itemSource.PrimaryDocument.Add(folder);
 
             _overlays.Clear();
         }

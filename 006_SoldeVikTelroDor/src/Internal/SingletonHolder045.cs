@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder045
+    {
+        public static string opy(KmlObject item) => item.Id;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder215
+    {
+        public static StyleDefinition pdb() => new StyleDefinition();
+    }
+}

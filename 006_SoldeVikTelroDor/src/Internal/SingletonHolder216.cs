@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder216
+    {
+        public static void pdd(StyleDefinition style, IconStyle iconStyle) => style.IconStyle = iconStyle;
+    }
+}

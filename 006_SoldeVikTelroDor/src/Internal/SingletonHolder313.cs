@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder313
+    {
+        public static float? pkp(IconStyle style) => style.Scale;
+    }
+}

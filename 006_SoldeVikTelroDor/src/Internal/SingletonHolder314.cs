@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder314
+    {
+        public static float pkr(ref float? value, float defaultValue) => value.GetValueOrDefault(defaultValue);
+    }
+}

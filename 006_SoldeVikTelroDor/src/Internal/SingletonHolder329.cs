@@ -1,0 +1,9 @@
+using ArcGIS.Core.CIM;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder329
+    {
+        public static CIMStroke plv(ISymbolFactory factory) => factory.DefaultStroke;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder332
+    {
+        public static float pmb() => DisplayHelper.GetDpi();
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder346
+    {
+        public static StyleSettings pnd() => new StyleSettings();
+    }
+}

@@ -1,0 +1,9 @@
+using ArcGIS.Core.CIM;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder359
+    {
+        public static CIMLabelClass[] pod(CIMFeatureLayer layer) => layer.LabelClasses;
+    }
+}

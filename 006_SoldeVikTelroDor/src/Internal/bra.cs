@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class bra
+    {
+        public static SymbolRenderer qda() => new SymbolRenderer();
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class brf
+    {
+        public static byte qdk(double value) => Convert.ToByte(value);
+    }
+}

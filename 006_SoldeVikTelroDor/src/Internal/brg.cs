@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class brg
+    {
+        public static BalloonStyle qdm() => new BalloonStyle();
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class brj
+    {
+        public static LabelStyle qds() => new LabelStyle();
+    }
+}

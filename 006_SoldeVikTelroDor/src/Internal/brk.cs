@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class brk
+    {
+        public static ColorStyle.Color qdu() => new ColorStyle.Color();
+    }
+}

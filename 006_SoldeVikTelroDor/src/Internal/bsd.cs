@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class bsd
+    {
+        public static void qfg(SymbolReferenceRegistry registry, SymbolReferenceRegistry.SymbolReference reference) => registry.AddSymbolReference(reference);
+    }
+}

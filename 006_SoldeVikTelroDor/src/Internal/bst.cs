@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class bst
+    {
+        public static StyleMap2 qgm() => new StyleMap2();
+    }
+}

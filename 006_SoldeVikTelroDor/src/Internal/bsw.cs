@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class bsw
+    {
+        public static StyleMap qgs() => new StyleMap();
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class bth
+    {
+        public static string qho(ItemSource source) => source.GetLocation();
+    }
+}

@@ -1,0 +1,9 @@
+using ArcGIS.Core.CIM;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class bzr
+    {
+        public static CIMColor qui(CIMSolidFill fill) => fill.Color;
+    }
+}

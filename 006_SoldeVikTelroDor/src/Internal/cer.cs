@@ -1,0 +1,10 @@
+using System.Drawing;
+using System.Drawing.Imaging;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class cer
+    {
+        public static PixelFormat rej(Bitmap bitmap) => bitmap.PixelFormat;
+    }
+}
