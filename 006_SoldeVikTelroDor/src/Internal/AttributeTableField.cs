@@ -121,38 +121,6 @@ internal class AttributeField : FieldDescriptor2, IEquatable<AttributeField>, IC
     /// </summary>
     public FieldRole Role { get; set; }
 
-    /// <summary>
-    /// The fields of the features: the system fields, then a text field for each extended data name.
-    /// </summary>
-    public static IEnumerable<AttributeField> CollectFields(IEnumerable<KmlFeature> features) =>
-        new[] { PrimaryTextField, SecondaryTextField, LabelField, DescriptionField, AltitudeModeField }
-            .Concat(DataNames(features).Distinct().Select(name => new NamedField(name, FieldType.String)));
-
-    /// <summary>
-    /// The extended data fields of each folder's own features, by folder name.
-    /// </summary>
-    public static IDictionary<string, List<AttributeField>> CollectFieldsByFolder(IFeatureSet root, string folderName)
-    {
-        Dictionary<string, List<AttributeField>> result = new();
-        IEnumerable<KmlFeature> children = root is ContainerNode node ? node.Children : root is XmlEntryContainer container ? container.Entries : Enumerable.Empty<KmlFeature>();
-        result[folderName ?? string.Empty] = children.Where(f => f is not ContainerNode).SelectMany(f => DataNames(new[] { f })).Distinct()
-            .Select(name => (AttributeField)new NamedField(name, FieldType.String)).ToList();
-        foreach (ContainerNode folder in children.OfType<ContainerNode>())
-        {
-            foreach (KeyValuePair<string, List<AttributeField>> pair in CollectFieldsByFolder(folder, folder.Name))
-            {
-                result[pair.Key] = pair.Value;
-            }
-        }
-        return result;
-    }
-
-    private static IEnumerable<string> DataNames(IEnumerable<KmlFeature> features) =>
-        features.SelectMany(f => f is ContainerNode node ? DataNames(node.Children)
-            : (f.ExtendedData?.Details?.Select(d => d.Name) ?? Enumerable.Empty<string>())
-                .Concat(f.ExtendedData?.Records?.SelectMany(r => r.SimpleDataItems ?? new List<SimpleData>()).Select(d => d.Name) ?? Enumerable.Empty<string>()))
-            .Where(name => !string.IsNullOrEmpty(name));
-
     /// <inheritdoc/>
     public override bool Equals(object? obj) => Equals(obj as AttributeField);
 

@@ -3,6 +3,8 @@ namespace SoldeVik.TelroDor.Internal
     // What an imported KML field holds: the system fields, a custom text or label, a named extended-data value, and the feature values a geometry carries.
     internal enum FieldCode
     {
+        Id,
+        TargetId,
         PrimaryText,
         SecondaryText,
         Label,

@@ -69,11 +69,11 @@ internal static class FieldMapping
                     // For a MultiGeometry this means the union of its parts' fields.
                     if (PlacemarkGeometryAccessor.GetGeometry(placemark) != null)
                     {
-                        FieldListRangeAdder.AddRange(fields, GeometryFieldCollector.Collect(PlacemarkGeometryAccessor.GetGeometry(placemark)));
+                        FieldListRangeAdder.AddRange(fields, GetGeometryFields(PlacemarkGeometryAccessor.GetGeometry(placemark)));
                     }
 
                     ExtendedDataContainer extendedData = ExtendedDataAccessor.GetExtendedData(placemark);
-                    List<NamedValue2> values = extendedData == null ? null : ExtendedDataValuesAccessor.GetValues(extendedData);
+                    List<NamedValue2> values = extendedData == null ? null : ExtendedDataItemsAccessor.GetItems(extendedData);
                     if (values != null)
                     {
                         // The selector is created on first use and kept in a static field, so
@@ -87,7 +87,7 @@ internal static class FieldMapping
                         }
 
                         FieldListRangeAdder.AddRange(fields, System.Linq.Enumerable.Select<NamedValue2, NamedField>(values, selector));
-                        FieldListRangeAdder.AddRange(fields, GeometryFieldCollector.Collect(PlacemarkGeometryAccessor.GetGeometry(placemark)));
+                        FieldListRangeAdder.AddRange(fields, GetGeometryFields(PlacemarkGeometryAccessor.GetGeometry(placemark)));
                     }
                 }
 
@@ -113,7 +113,7 @@ internal static class FieldMapping
                             while (SchemaEnumeratorMoveNext.MoveNext(ref schemaEnumerator))
                             {
                                 Schema schema = SchemaEnumeratorCurrent.GetCurrent(ref schemaEnumerator);
-                                FieldListRangeAdder.AddRange(fields, SchemaFieldCollector.Collect(schema));
+                                FieldListRangeAdder.AddRange(fields, GetSchemaFields(schema));
                             }
                         }
                         finally
@@ -140,7 +140,7 @@ internal static class FieldMapping
             while (EnumeratorMoveNext2.MoveNext(containerEnumerator))
             {
                 ContainerNode container = ContainerEnumeratorCurrent.GetCurrent(containerEnumerator);
-                FieldListRangeAdder.AddRange(fields, FeatureFieldCollector.Collect(ContainerChildrenAccessor.GetChildren(container)));
+                FieldListRangeAdder.AddRange(fields, CollectFields(ContainerChildrenAccessor.GetChildren(container)));
             }
         }
         finally
@@ -174,7 +174,7 @@ internal static class FieldMapping
         {
             while (EnumeratorMoveNext2.MoveNext(featureEnumerator))
             {
-                FeatureFieldAdder.AddFields(FeatureEnumeratorCurrent.GetCurrent(featureEnumerator), fields);
+                AddFeatureFields(FeatureEnumeratorCurrent.GetCurrent(featureEnumerator), fields);
             }
         }
         finally
@@ -203,7 +203,7 @@ internal static class FieldMapping
                 // Each container starts from a fresh list. Fields found in one container then do
                 // not show up in a sibling container's group.
                 fields = baseFields != null ? FieldListCopier.Copy(baseFields) : FieldListFactory.Create();
-                IEnumerator<KeyValuePair<string, List<AttributeField>>> groupEnumerator = ContainerFieldGroupBuilder.Build(container, fields).GetEnumerator();
+                IEnumerator<KeyValuePair<string, List<AttributeField>>> groupEnumerator = BuildFieldGroups(container, fields).GetEnumerator();
                 try
                 {
                     while (EnumeratorMoveNext2.MoveNext(groupEnumerator))
@@ -302,10 +302,10 @@ internal static class FieldMapping
                                 // FindSchema is given through SchemaFinder. References it cannot
                                 // resolve return null and are skipped, so one bad schemaUrl does
                                 // not stop the others.
-                                Schema schema = SchemaFinder.Find(document, schemaUrl);
+                                Schema schema = FindSchema(document, schemaUrl);
                                 if (schema != null)
                                 {
-                                    FieldListRangeAdder.AddRange(fields, SchemaFieldCollector.Collect(schema));
+                                    FieldListRangeAdder.AddRange(fields, GetSchemaFields(schema));
                                 }
                             }
                         }
@@ -335,7 +335,7 @@ internal static class FieldMapping
             Geometry2 geometry = PlacemarkGeometryAccessor.GetGeometry(placemark);
             if (geometry != null)
             {
-                FieldListRangeAdder.AddRange(fields, GeometryFieldCollector.Collect(geometry));
+                FieldListRangeAdder.AddRange(fields, GetGeometryFields(geometry));
             }
         }
 
@@ -398,7 +398,7 @@ internal static class FieldMapping
                 while (GeometryEnumeratorMoveNext.MoveNext(ref geometryEnumerator))
                 {
                     Geometry2 part = GeometryEnumeratorCurrent.GetCurrent(ref geometryEnumerator);
-                    FieldListRangeAdder.AddRange(fields, GeometryFieldCollector.Collect(part));
+                    FieldListRangeAdder.AddRange(fields, GetGeometryFields(part));
                 }
             }
             finally
@@ -459,7 +459,7 @@ internal static class FieldMapping
     internal static NamedField ToFieldValue(SimpleField simpleField)
     {
         FieldType fieldType;
-        if (!SingletonHolder003.TryGetValue(SingletonHolder001.GetTypeMap(), SingletonHolder002.GetValueType(simpleField), out fieldType))
+        if (!SingletonHolder003.TryGetValue(FieldTypesByType, SingletonHolder002.GetValueType(simpleField), out fieldType))
         {
             return null;
         }
@@ -484,19 +484,19 @@ internal static class FieldMapping
                 // A lookup that returns a default instead of null ends the chain at that source.
                 // For example, Label on a feature without a time span takes GetDefaultValue's
                 // result, and the state and cache are consulted only if that default is null.
-                object value = SingletonHolder008.GetFeatureValue(placemark, field);
+                object value = GetFeatureValue(placemark, field);
                 if (value == null)
                 {
-                    value = SingletonHolder009.GetStateValue(state, field);
+                    value = GetStateValue(state, field);
                     if (value == null)
                     {
-                        value = SingletonHolder010.GetCachedValue(cachedValues, field);
+                        value = GetCachedValue(cachedValues, field);
                     }
                 }
 
                 // Every value passes through truncation, so a long string from any of the three
                 // sources is cut the same way.
-                value = SingletonHolder011.TruncateValue(value, field);
+                value = TruncateValue(value, field);
                 SingletonHolder012.Add(values, value);
             }
         }
@@ -525,10 +525,10 @@ internal static class FieldMapping
             while (SingletonHolder018.MoveNext(ref fieldEnumerator))
             {
                 AttributeField field = SingletonHolder015.GetCurrent(ref fieldEnumerator);
-                object value = SingletonHolder008.GetFeatureValue(overlay, field);
+                object value = GetFeatureValue(overlay, field);
                 if (value == null)
                 {
-                    value = SingletonHolder016.GetOverlayValue(overlay, field);
+                    value = GetOverlayValue(overlay, field);
                 }
 
                 if (value != null)
@@ -667,7 +667,7 @@ internal static class FieldMapping
                 NamedValue2 namedValue = System.Linq.Enumerable.FirstOrDefault<NamedValue2>(ExtendedDataItemsAccessor.GetItems(ExtendedDataAccessor.GetExtendedData(feature)), new Func<NamedValue2, bool>(filter.MatchesField));
                 if (namedValue != null)
                 {
-                    return SingletonHolder032.GetValue(namedValue);
+                    return SingletonHolder032.ooy(namedValue);
                 }
 
                 return null;
@@ -806,9 +806,9 @@ internal static class FieldMapping
         {
             int maxLength = 255;
             string text = value as string;
-            if (text != null && LengthProvider.GetLength(text) > maxLength)
+            if (text != null && LengthProvider.ngv(text) > maxLength)
             {
-                value = SubstringProvider.Substring(text, 0, maxLength);
+                value = ahl.njt(text, 0, maxLength);
             }
         }
 
@@ -899,7 +899,7 @@ internal static class FieldMapping
 
         internal bool MatchesName(Schema schema)
         {
-            return StringEqualityChecker.AreEqual(SingletonHolder045.GetName(schema), this.TargetName);
+            return StringEqualityChecker.ngt(SingletonHolder045.GetName(schema), this.TargetName);
         }
     }
 

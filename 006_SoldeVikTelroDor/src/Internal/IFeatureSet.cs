@@ -2,5 +2,6 @@ namespace SoldeVik.TelroDor.Internal
 {
     internal interface IFeatureSet
     {
+        string Name { get; }
     }
 }

@@ -89,11 +89,11 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
             {
                 if (_parameters.SplitByFolders)
                 {
-                    _fieldsByFolder = AttributeField.CollectFieldsByFolder((IFeatureSet)_document, null);
+                    _fieldsByFolder = FieldMapping.BuildFieldGroups((IFeatureSet)_document);
                 }
                 else
                 {
-                    _fields.AddRange(AttributeField.CollectFields(_document.Entries));
+                    _fields.AddRange(FieldMapping.CollectFields(_document.Entries));
                 }
             }
 
@@ -188,11 +188,11 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.ImportFromKML
                     SymbolBinding symbol = GetSymbol(inlineStyle, sharedStyle, geometry.GeometryType, layer);
                     SymbolBinding labelSymbol = FindOrCreateLabelSymbol(inlineStyle, sharedStyle, layer.LabelSources);
 
-                    Dictionary<SpecialField, object> specialValues = new Dictionary<SpecialField, object>();
-                    specialValues.Add(SpecialField.Symbol, (symbol != null ? symbol.SymbolName : null) ?? string.Empty);
-                    specialValues.Add(SpecialField.LabelSymbol, (labelSymbol != null ? labelSymbol.SymbolName : null) ?? string.Empty);
+                    Dictionary<FieldCode, object> symbolNames = new Dictionary<FieldCode, object>();
+                    symbolNames.Add(FieldCode.Note, (symbol != null ? symbol.SymbolName : null) ?? string.Empty);
+                    symbolNames.Add(FieldCode.Title, (labelSymbol != null ? labelSymbol.SymbolName : null) ?? string.Empty);
 
-                    List<object> values = placemark.GetAttributeValues(state, specialValues, layer.Fields);
+                    List<object> values = FieldMapping.ReadRowValues(placemark, state, symbolNames, layer.Records);
                     Feature feature = new Feature();
                     feature.WKB = GeometryWkbExtensions.ToWkb(geometry);
                     feature.Attributes = values.ToArray();

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class ContainerChildrenAccessor
+    {
+        public static IReadOnlyList<KmlFeature> GetChildren(ContainerNode container) => container.Children;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class FeatureParentAccessor
+    {
+        public static KmlFeature GetParent(KmlFeature feature) => feature.Parent;
+    }
+}

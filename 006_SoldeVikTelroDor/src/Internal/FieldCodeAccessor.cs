@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class FieldCodeAccessor
+    {
+        public static FieldCode GetCode(AttributeField field) => field.Code;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class NameFilterFactory
+    {
+        public static FieldMapping.NameFilter Create() => new FieldMapping.NameFilter();
+    }
+}

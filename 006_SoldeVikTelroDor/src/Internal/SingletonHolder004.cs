@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder004
+    {
+        public static string GetName(SimpleField field) => field.Name;
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder027
+    {
+        public static List<SimpleData> GetSimpleData(KmlFeature feature) => feature.Features;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder042
+    {
+        public static FieldMapping.CachedDelegates CreateInstance() => new FieldMapping.CachedDelegates();
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder043
+    {
+        public static string GetName(NamedValue2 value) => value.Name;
+    }
+}
