@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
-using XTools.Utils.ArcGISPro.Controls;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Internal;
@@ -263,9 +262,9 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                 AddIdField               = hasIdField,
                 IdFieldName              = idFieldName,
                 PointType                = pointType,
-                Interval                 = radius,
-                PointsNumber             = Convert.ToInt32(pointCount),
-                PointDirection           = pointDirection
+                Size                     = radius,
+                Count                    = Convert.ToInt32(pointCount),
+                Direction                = pointDirection
             };
 
             bool? hasM = null;
@@ -279,7 +278,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             var cco = new CreatePointFeatureTool(cofn);
             cco.HasM = hasM;
             cco.HasZ = hasZ;
-            await cco.Execute(trackCancel);
+            await cco.ExecuteAsync(trackCancel);
         }
 
         public override void SaveParametersState()
