@@ -25,7 +25,7 @@ internal sealed class SymbolRenderer {
     internal SymbolSize MeasureSymbol(CIMSymbol cimSymbol, string outFilePath) {
         if (!(cimSymbol is CIMMultiLayerSymbol cimMultiLayerSymbol))
             throw new ArgumentException("symbol must be CIMMultiLayerSymbol");
-        Assert.NotNull(outFilePath, nameof(outFilePath));
+        FileWriter.oep(outFilePath, nameof(outFilePath));
 
         var renderContext = new RenderContext();
         CIMSymbolLayer[] symbolLayers = cimMultiLayerSymbol.SymbolLayers;
