@@ -238,7 +238,13 @@ internal sealed class FeatureCodec : CipherContext2
 	/// </summary>
 	public PolygonShape Read()
 	{
-		System.IO.MemoryStream memoryStream = ByteUtil.ToStream(ftt.yis(this));
+		// No reply (the engine was cancelled or has nothing more) reads as null, as in the other readers.
+		byte[] reply = ftt.yis(this);
+		if (reply == null)
+		{
+			return null;
+		}
+		System.IO.MemoryStream memoryStream = ByteUtil.ToStream(reply);
 		try
 		{
 			System.IO.BinaryReader binaryReader = SingletonHolder4082.suu(memoryStream);

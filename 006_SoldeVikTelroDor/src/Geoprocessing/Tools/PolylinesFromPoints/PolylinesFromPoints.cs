@@ -58,6 +58,8 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.PolylinesFromPoints
           builder.Configure(options);
           builder.ValidatePoints(this._geometries);
           Polyline polyline = builder.BuildPolyline();
+          if (polyline == null) // cancelled: the group gives no line
+            return (Polyline?) null;
           polyline = GeometryEngine.Instance.SimplifyPolyline(polyline, SimplifyType.Planar, true);
           this._lineBuilder.AddPart(polyline.Parts[0]);
         }

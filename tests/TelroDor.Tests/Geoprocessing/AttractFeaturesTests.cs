@@ -1,0 +1,31 @@
+using SoldeVik.TelroDor.Geoprocessing.Tools.AttractFeatures;
+using Xunit;
+
+namespace TelroDor.Tests.Geoprocessing
+{
+    public class AttractFeaturesTests
+    {
+        // A feature within the attraction distance of a line is moved onto it; one farther away stays where it is.
+        [Fact]
+        public void A_near_point_is_moved_onto_the_line_and_a_far_one_stays()
+        {
+            const string line = "{\"paths\":[[[0,0],[10,0]]]}";
+            var tree = new QuadTreeBuilder();
+            tree.AddQuadItems(line, 1);
+            var tool = new AttractFeatures(new AttractFeaturesProps
+            {
+                Tree = tree.CreateTree("{\"xmin\":-10,\"ymin\":-10,\"xmax\":20,\"ymax\":20}"),
+                Expansion = 5,
+                MaxDistance = 3,
+                OidBaseLine = new[] { 1 },
+                ShapeBaseLine = new[] { line }
+            }, new NeverCanceled());
+
+            tool.CreateGeometry("{\"x\":5,\"y\":2}");
+            Assert.Equal("{\"x\":5,\"y\":0}", tool.GetOutputGeometryJSON());
+
+            tool.CreateGeometry("{\"x\":5,\"y\":8}");
+            Assert.Equal("{\"x\":5,\"y\":8}", tool.GetOutputGeometryJSON());
+        }
+    }
+}
