@@ -27,5 +27,20 @@ namespace TelroDor.Tests.Geoprocessing
             Assert.Contains("[[0,0],[1,0],[2,0]]", pieces[0]);
             Assert.Contains("[[2,0],[2,1]]", pieces[1]);
         }
+    
+        // PointLayerSplitter cuts a line at distances along it: inside a segment, and at a vertex the line already has
+        // (the engine splits nothing there, so the piece ends where the next segment starts). Pieces come last first.
+        [Fact]
+        public void A_line_is_split_at_each_distance_also_on_a_vertex()
+        {
+            var pieces = PointLayerSplitter.Process("{\"paths\":[[[0,0],[5,0],[10,0]]]}", new[] { 3.0, 5.0 });
+
+            Assert.Equal(new[]
+            {
+                "{\"paths\":[[[5,0],[10,0]]]}",
+                "{\"paths\":[[[3,0],[5,0]]]}",
+                "{\"paths\":[[[0,0],[3,0]]]}"
+            }, pieces);
+        }
     }
 }

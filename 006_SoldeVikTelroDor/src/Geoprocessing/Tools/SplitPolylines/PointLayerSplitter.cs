@@ -50,23 +50,23 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.SplitPolylines {
                 pathSegments.Clear();
                 var start = splitIndexes[k];
                 var end = splitIndexes[k + 1];
-                // A boundary of -1 makes the piece run up to the segment that starts at the split
-                // point, matching X, Y and, when present, M. The next boundary is then rewritten
-                // to just after that segment.
+                // A boundary of -1 (the split point was already a vertex, so nothing was split)
+                // makes the piece run up to the segment that starts at the split point, matching X,
+                // Y and, when present, M; the next piece starts with that segment. Without such a
+                // segment (the point is the line's end) the piece runs to the end.
                 if (end == -1) {
                     var splitPoint = GeometryEngine.Instance.QueryPoint(polyline, SegmentExtensionType.NoExtension, distances[k], AsRatioOrLength.AsLength);
+                    var boundary = segmentCount;
                     for (var l = start; l < segmentCount; l++) {
                         var segment = segments[l];
-                        pathSegments.Add(segment);
                         var startPoint = segment.StartPoint;
-                        if (startPoint.X != splitPoint.X || startPoint.Y != splitPoint.Y)
-                            continue;
-
-                        if (!hasM || startPoint.M == splitPoint.M) {
-                            splitIndexes[k + 1] = l + 1;
+                        if (l > start && startPoint.X == splitPoint.X && startPoint.Y == splitPoint.Y && (!hasM || startPoint.M == splitPoint.M)) {
+                            boundary = l;
                             break;
                         }
+                        pathSegments.Add(segment);
                     }
+                    splitIndexes[k + 1] = boundary;
                 } else {
                     for (var i = start; i < end; i++) {
                         pathSegments.Add(segments[i]);
