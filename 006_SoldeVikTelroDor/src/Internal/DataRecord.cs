@@ -209,9 +209,9 @@ namespace SoldeVik.TelroDor.Internal
                         start = started;
 
                     int? period = SingletonHolder1212.Invoke(this);
-                    if (SingletonHolder1222.Invoke(ref period) && SingletonHolder1232.Invoke(ref period) >= 0)
+                    if (SingletonHolder1222.ryt(ref period) && SingletonHolder1232.ryv(ref period) >= 0)
                     {
-                        DateTime limit = DateMath.Add(ref started, SingletonHolder1232.Invoke(ref period));
+                        DateTime limit = DateMath.Add(ref started, SingletonHolder1232.ryv(ref period));
                         if (SingletonHolder1242.Invoke(end, limit))
                             end = limit;
                     }
@@ -222,9 +222,9 @@ namespace SoldeVik.TelroDor.Internal
                     end = SingletonHolder1192.Invoke(ref value);
 
                 int? extension = SingletonHolder1272.Invoke(this);
-                if (SingletonHolder1222.Invoke(ref extension) && SingletonHolder1232.Invoke(ref extension) >= 0)
+                if (SingletonHolder1222.ryt(ref extension) && SingletonHolder1232.ryv(ref extension) >= 0)
                 {
-                    DateTime limit = DateMath.Add(ref origin, SingletonHolder1232.Invoke(ref extension));
+                    DateTime limit = DateMath.Add(ref origin, SingletonHolder1232.ryv(ref extension));
                     if (SingletonHolder1242.Invoke(end, limit))
                         end = limit;
                 }
@@ -266,9 +266,9 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     DateTime started = SingletonHolder1192.Invoke(ref value);
                     int? period = SingletonHolder1212.Invoke(this);
-                    if (SingletonHolder1222.Invoke(ref period) && SingletonHolder1232.Invoke(ref period) >= 0)
+                    if (SingletonHolder1222.ryt(ref period) && SingletonHolder1232.ryv(ref period) >= 0)
                     {
-                        DateTime limit = DateMath.Add(ref started, SingletonHolder1232.Invoke(ref period));
+                        DateTime limit = DateMath.Add(ref started, SingletonHolder1232.ryv(ref period));
                         if (SingletonHolder1242.Invoke(end, limit))
                             end = limit;
                     }
@@ -279,9 +279,9 @@ namespace SoldeVik.TelroDor.Internal
                     end = SingletonHolder1192.Invoke(ref value);
 
                 int? extension = SingletonHolder1272.Invoke(this);
-                if (SingletonHolder1222.Invoke(ref extension) && SingletonHolder1232.Invoke(ref extension) >= 0)
+                if (SingletonHolder1222.ryt(ref extension) && SingletonHolder1232.ryv(ref extension) >= 0)
                 {
-                    DateTime limit = DateMath.Add(ref origin, SingletonHolder1232.Invoke(ref extension));
+                    DateTime limit = DateMath.Add(ref origin, SingletonHolder1232.ryv(ref extension));
                     if (SingletonHolder1242.Invoke(end, limit))
                         end = limit;
                 }
@@ -391,7 +391,7 @@ namespace SoldeVik.TelroDor.Internal
             if (!SingletonHolder1542.Invoke(this))
                 return true;
             int? level = SingletonHolder1552.Invoke(this);
-            return SingletonHolder1222.Invoke(ref level) && SingletonHolder1232.Invoke(ref level) == SingletonHolder0832.Invoke();
+            return SingletonHolder1222.ryt(ref level) && SingletonHolder1232.ryv(ref level) == SingletonHolder0832.Invoke();
         }
 
         public byte[] ProcessBytes(byte[] data)
@@ -549,8 +549,8 @@ namespace SoldeVik.TelroDor.Internal
                         {
                             TimeSpan lapse = SingletonHolder1782.Invoke(this);
                             int? increment = SingletonHolder1842.Invoke(this);
-                            if (SingletonHolder1222.Invoke(ref increment) && SingletonHolder1372.Invoke(lapse, TimeSpan.Zero))
-                                lapse = SingletonHolder1772.Invoke(lapse, SingletonHolder1852.Invoke(SingletonHolder1232.Invoke(ref increment)));
+                            if (SingletonHolder1222.ryt(ref increment) && SingletonHolder1372.Invoke(lapse, TimeSpan.Zero))
+                                lapse = SingletonHolder1772.Invoke(lapse, SingletonHolder1852.Invoke(SingletonHolder1232.ryv(ref increment)));
                             return SingletonHolder1862.Invoke(lapse, TimeSpan.Zero) ? lapse : TimeSpan.Zero;
                         }
                     default:
@@ -559,10 +559,10 @@ namespace SoldeVik.TelroDor.Internal
 
                 TimeSpan? remaining = SingletonHolder1342.Invoke(this);
                 int? extension = SingletonHolder1842.Invoke(this);
-                if (SingletonHolder1352.Invoke(ref remaining) && SingletonHolder1222.Invoke(ref extension)
+                if (SingletonHolder1352.Invoke(ref remaining) && SingletonHolder1222.ryt(ref extension)
                     && SingletonHolder1372.Invoke(SingletonHolder1362.Invoke(ref remaining), TimeSpan.Zero))
                 {
-                    TimeSpan addition = SingletonHolder1852.Invoke(SingletonHolder1232.Invoke(ref extension));
+                    TimeSpan addition = SingletonHolder1852.Invoke(SingletonHolder1232.ryv(ref extension));
                     remaining = SingletonHolder1772.Invoke(SingletonHolder1362.Invoke(ref remaining), addition);
                 }
                 return SingletonHolder1352.Invoke(ref remaining) && SingletonHolder1862.Invoke(SingletonHolder1362.Invoke(ref remaining), TimeSpan.Zero)
@@ -575,13 +575,13 @@ namespace SoldeVik.TelroDor.Internal
         {
             string text = SingletonHolder1872.Invoke(source, name) as string;
             if (!SingletonHolder1452.Invoke(text))
-                return StringSplitter.Split(StringBuilderToString.Convert(text), ',', StringSplitOptions.None);
+                return StringSplitter.Split(StringBuilderToString.nhj(text), ',', StringSplitOptions.None);
             return new string[0];
         }
 
         private bool IsRelated(DataRecord record)
         {
-            return StringEqualityChecker.AreEqual(SingletonHolder1442.Invoke(this), SingletonHolder1882.Invoke(record))
+            return StringEqualityChecker.ngt(SingletonHolder1442.Invoke(this), SingletonHolder1882.Invoke(record))
                 && (object)record != (object)this;
         }
     }

@@ -57,7 +57,7 @@ public static class DelegateBridge
 				if (!factories.TryGetValue(vtable, out factory))
 				{
 					SingletonHolder0992.rwz(StringDecoder.Decode("", 60845));
-					string holderName = StringJoiner.nmx(SingletonHolder4282.swi(interfaceType), StringDecoder.Decode("", 63710));
+					string holderName = StringJoiner.Concat(SingletonHolder4282.swi(interfaceType), StringDecoder.Decode("", 63710));
 					TypeBuilder holderType = SingletonHolder4292.swk(moduleBuilder, holderName, TypeAttributes.Abstract | TypeAttributes.Sealed | TypeAttributes.BeforeFieldInit);
 					ConstructorBuilder typeInitializer = SingletonHolder4302.swm(holderType, MethodAttributes.Private | MethodAttributes.Static | MethodAttributes.HideBySig | MethodAttributes.SpecialName | MethodAttributes.RTSpecialName, CallingConventions.Standard, Type.EmptyTypes);
 					ILGenerator initIl = SingletonHolder4312.swo(typeInitializer);
@@ -105,7 +105,7 @@ public static class DelegateBridge
 						}
 						SingletonHolder4562.sym(invokeBuilder, MethodImplAttributes.CodeTypeMask);
 						Type builtDelegateType = SingletonHolder4572.syo(delegateType);
-						FieldBuilder delegateField = SingletonHolder4582.syq(holderType, StringJoiner.nmx(SingletonHolder4282.swi(method), StringDecoder.Decode("", 61383)), builtDelegateType, FieldAttributes.FamANDAssem | FieldAttributes.Family | FieldAttributes.Static);
+						FieldBuilder delegateField = SingletonHolder4582.syq(holderType, StringJoiner.Concat(SingletonHolder4282.swi(method), StringDecoder.Decode("", 61383)), builtDelegateType, FieldAttributes.FamANDAssem | FieldAttributes.Family | FieldAttributes.Static);
 						SingletonHolder4342.swu(initIl, OpCodes.Ldloc, vtableLocal);
 						SingletonHolder4592.sys(initIl, slotOffset);
 						SingletonHolder4602.syu(initIl, OpCodes.Call, readSlot);
@@ -125,7 +125,7 @@ public static class DelegateBridge
 					}
 					SingletonHolder4652.sze(initIl, OpCodes.Ret);
 					Type builtHolderType = SingletonHolder4572.syo(holderType);
-					string proxyName = StringJoiner.nmx(SingletonHolder4282.swi(interfaceType), StringDecoder.Decode("", 61782));
+					string proxyName = StringJoiner.Concat(SingletonHolder4282.swi(interfaceType), StringDecoder.Decode("", 61782));
 					TypeBuilder proxyType = SingletonHolder4672.szi(moduleBuilder, proxyName, TypeAttributes.AnsiClass, typeof(CachedHandle), new Type[] { typeof(T0) });
 					SingletonHolder4682.szk(proxyType, typeof(T0));
 					Type baseType = typeof(CachedHandle);
@@ -136,7 +136,7 @@ public static class DelegateBridge
 					{
 						List<LocalEntry> convertedLocals = new List<LocalEntry>();
 						MethodBuilder implementation = SingletonHolder4502.sya(proxyType, SingletonHolder4282.swi(method), MethodAttributes.FamANDAssem | MethodAttributes.Family | MethodAttributes.Final | MethodAttributes.Virtual | MethodAttributes.HideBySig | MethodAttributes.NewSlot, CallingConventions.Standard | CallingConventions.HasThis, SingletonHolder4432.sxm(method), Enumerable.ToArray<Type>(Enumerable.Select<ParameterInfo, Type>(SingletonHolder4442.sxo(method), parameterInfo => SingletonHolder4552.syk(parameterInfo))));
-						FieldInfo delegateField = SingletonHolder4722.szs(builtHolderType, StringJoiner.nmx(SingletonHolder4282.swi(method), StringDecoder.Decode("", 61383)));
+						FieldInfo delegateField = SingletonHolder4722.szs(builtHolderType, StringJoiner.Concat(SingletonHolder4282.swi(method), StringDecoder.Decode("", 61383)));
 						MethodInfo invoke = SingletonHolder4742.szw(SingletonHolder4732.szu(delegateField), StringDecoder.Decode("", 58628), Enumerable.ToArray<Type>(Enumerable.Concat<Type>(new Type[] { typeof(IntPtr) }, Enumerable.Select<ParameterInfo, Type>(SingletonHolder4442.sxo(method), parameterInfo => SingletonHolder4492.sxy(SingletonHolder4552.syk(parameterInfo))))));
 						ILGenerator il = SingletonHolder4752.szy(implementation);
 						LocalBuilder resultLocal = null;
@@ -213,7 +213,7 @@ public static class DelegateBridge
 		}
 		catch (Exception exception)
 		{
-			SingletonHolder0992.rwz(StringJoiner.nmx(StringDecoder.Decode("", 59572), StringBuilderToString.nhj(exception)));
+			SingletonHolder0992.rwz(StringJoiner.Concat(StringDecoder.Decode("", 59572), StringBuilderToString.nhj(exception)));
 			throw;
 		}
 	}

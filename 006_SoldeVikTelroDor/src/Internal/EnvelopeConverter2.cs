@@ -16,10 +16,10 @@ namespace SoldeVik.TelroDor.Internal
             // Bounds are passed in min-X, min-Y, max-X, max-Y order, the same order used for every
             // envelope built in this class.
             return SingletonHolder0554.Create(
-                EnvelopeBoundsConverter.GetXMin(envelope),
-                EnvelopeLowerYReader.GetYMin(envelope),
-                EnvelopeUpperXReader.GetXMax(envelope),
-                EnvelopeUpperYReader.GetYMax(envelope)
+                EnvelopeBoundsConverter.qvo(envelope),
+                EnvelopeLowerYReader.qvq(envelope),
+                EnvelopeUpperXReader.rdu(envelope),
+                EnvelopeUpperYReader.rdq(envelope)
                 );
         }
         
@@ -52,22 +52,22 @@ namespace SoldeVik.TelroDor.Internal
         
         public static MapPoint ToMapPoint(Vector2D vector)
         {
-            return MapPointFactory.CreateMapPoint(vector.X, vector.Y, null);
+            return MapPointFactory.ogb(vector.X, vector.Y, null);
         }
         
         public static Envelope ExpandEnvelope(Geometry geometry, double distance)
         {
-            Envelope extent = GeometryExtentProvider.GetExtent(geometry);
+            Envelope extent = GeometryExtentProvider.qtm(geometry);
             
             // Only a flat extent is grown, for example from a point or a straight horizontal or
             // vertical line. A point at (5,5) with distance 2 becomes (3,3)-(7,7). Any extent with
             // nonzero width and height is returned unchanged, whatever the distance.
             if (EnvelopeX.GetWidth(extent) == 0 || EnvelopeY.GetHeight(extent) == 0)
             {
-                extent = SingletonHolder0594.CreateEnvelope(EnvelopeBoundsConverter.GetXMin(extent) - distance,
-                    EnvelopeLowerYReader.GetYMin(extent) - distance,
-                    EnvelopeUpperXReader.GetXMax(extent) + distance,
-                    EnvelopeUpperYReader.GetYMax(extent) + distance,
+                extent = SingletonHolder0594.CreateEnvelope(EnvelopeBoundsConverter.qvo(extent) - distance,
+                    EnvelopeLowerYReader.qvq(extent) - distance,
+                    EnvelopeUpperXReader.rdu(extent) + distance,
+                    EnvelopeUpperYReader.rdq(extent) + distance,
                     null
                     );
             }
@@ -83,20 +83,20 @@ namespace SoldeVik.TelroDor.Internal
             if (EnvelopeX.GetWidth(envelope) > EnvelopeY.GetHeight(envelope))
             {
                 double difference = EnvelopeX.GetWidth(envelope) - EnvelopeY.GetHeight(envelope);
-                return SingletonHolder0594.CreateEnvelope(EnvelopeBoundsConverter.GetXMin(envelope),
-                    EnvelopeLowerYReader.GetYMin(envelope),
-                    EnvelopeUpperXReader.GetXMax(envelope),
-                    EnvelopeUpperYReader.GetYMax(envelope) + difference,
+                return SingletonHolder0594.CreateEnvelope(EnvelopeBoundsConverter.qvo(envelope),
+                    EnvelopeLowerYReader.qvq(envelope),
+                    EnvelopeUpperXReader.rdu(envelope),
+                    EnvelopeUpperYReader.rdq(envelope) + difference,
                     null
                     );
             }
             else
             {
                 double difference = EnvelopeY.GetHeight(envelope) - EnvelopeX.GetWidth(envelope);
-                return SingletonHolder0594.CreateEnvelope(EnvelopeBoundsConverter.GetXMin(envelope),
-                    EnvelopeLowerYReader.GetYMin(envelope),
-                    EnvelopeUpperXReader.GetXMax(envelope) + difference,
-                    EnvelopeUpperYReader.GetYMax(envelope),
+                return SingletonHolder0594.CreateEnvelope(EnvelopeBoundsConverter.qvo(envelope),
+                    EnvelopeLowerYReader.qvq(envelope),
+                    EnvelopeUpperXReader.rdu(envelope) + difference,
+                    EnvelopeUpperYReader.rdq(envelope),
                     null
                     );
             }
@@ -109,22 +109,22 @@ namespace SoldeVik.TelroDor.Internal
 
             // Each axis measures from the nearer edges. For example, first X 10–20 and second X
             // 0–5 give gapX = 10 − 5 = 5.
-            if (EnvelopeBoundsConverter.GetXMin(first) > EnvelopeUpperXReader.GetXMax(second))
+            if (EnvelopeBoundsConverter.qvo(first) > EnvelopeUpperXReader.rdu(second))
             {
-                gapX = AbsoluteValueHelper.Abs(EnvelopeBoundsConverter.GetXMin(first) - EnvelopeUpperXReader.GetXMax(second));
+                gapX = AbsoluteValueHelper.Abs(EnvelopeBoundsConverter.qvo(first) - EnvelopeUpperXReader.rdu(second));
             }
-            else if (EnvelopeUpperXReader.GetXMax(first) < EnvelopeBoundsConverter.GetXMin(second))
+            else if (EnvelopeUpperXReader.rdu(first) < EnvelopeBoundsConverter.qvo(second))
             {
-                gapX = AbsoluteValueHelper.Abs(EnvelopeUpperXReader.GetXMax(first) - EnvelopeBoundsConverter.GetXMin(second));
+                gapX = AbsoluteValueHelper.Abs(EnvelopeUpperXReader.rdu(first) - EnvelopeBoundsConverter.qvo(second));
             }
 
-            if (EnvelopeLowerYReader.GetYMin(first) > EnvelopeUpperYReader.GetYMax(second))
+            if (EnvelopeLowerYReader.qvq(first) > EnvelopeUpperYReader.rdq(second))
             {
-                gapY = AbsoluteValueHelper.Abs(EnvelopeLowerYReader.GetYMin(first) - EnvelopeUpperYReader.GetYMax(second));
+                gapY = AbsoluteValueHelper.Abs(EnvelopeLowerYReader.qvq(first) - EnvelopeUpperYReader.rdq(second));
             }
-            else if (EnvelopeUpperYReader.GetYMax(first) < EnvelopeLowerYReader.GetYMin(second))
+            else if (EnvelopeUpperYReader.rdq(first) < EnvelopeLowerYReader.qvq(second))
             {
-                gapY = AbsoluteValueHelper.Abs(EnvelopeUpperYReader.GetYMax(first) - EnvelopeLowerYReader.GetYMin(second));
+                gapY = AbsoluteValueHelper.Abs(EnvelopeUpperYReader.rdq(first) - EnvelopeLowerYReader.qvq(second));
             }
         }
     }

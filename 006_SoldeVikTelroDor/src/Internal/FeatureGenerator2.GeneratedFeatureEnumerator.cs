@@ -102,7 +102,7 @@ namespace SoldeVik.TelroDor.Internal
                     ProgressNotifier notifier = progress;
                     if (notifier != null)
                     {
-                        KeyFilter.Report(notifier, SharedInstanceHolder448.ToProgressValue(percent));
+                        KeyFilter.yic(notifier, SharedInstanceHolder448.ToProgressValue(percent));
                     }
                 }
                 if (generated >= length)

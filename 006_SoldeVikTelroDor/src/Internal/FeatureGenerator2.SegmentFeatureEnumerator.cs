@@ -109,7 +109,7 @@ namespace SoldeVik.TelroDor.Internal
                         // distance, plus twice the tolerance. Example: an 8 by 6 extent has
                         // half-diagonal 5, so with maxDistance 4 and tolerance 0.1 the step is
                         // 1.2.
-                        double step = SingletonHolder0392.Sqrt((height * height + width * width) / 4.0) - maxDistance + 2.0 * ToleranceReader.GetTolerance(generator.context);
+                        double step = SingletonHolder0392.rsj((height * height + width * width) / 4.0) - maxDistance + 2.0 * ToleranceReader.GetTolerance(generator.context);
                         long difference = insideCount - length;
                         int previousCount = insideCount;
                         double factor = 1.1;

@@ -27,7 +27,7 @@ namespace SoldeVik.TelroDor.Internal
         /// </summary>
         public override IEnumerable<Point> Export(ProgressNotifier progress = null)
         {
-            NativeGeometry geometry = GeometryReader.GetGeometry(context);
+            NativeGeometry geometry = GeometryReader.Read(context);
             Envelope2 extent = PolylineReader.GetExtent(context);
             long count = PointCountReader.GetCount(context);
             if (geometry is PolylineGeometry polyline)
@@ -215,10 +215,10 @@ namespace SoldeVik.TelroDor.Internal
                     double dy = y - centerY;
                     // Multiplying both offsets by direction before Atan2 turns the angle around
                     // when direction is -1, while the distance below stays unchanged.
-                    double angle = CoordinateScaler.Atan2(dy * (double)direction, dx * (double)direction);
-                    double distance = SingletonHolder0392.Sqrt(dx * dx + dy * dy) * ratio;
-                    double newX = x + distance * SingletonHolder0232.Cos(angle);
-                    double newY = y + distance * SingletonHolder0222.Sin(angle);
+                    double angle = CoordinateScaler.nvc(dy * (double)direction, dx * (double)direction);
+                    double distance = SingletonHolder0392.rsj(dx * dx + dy * dy) * ratio;
+                    double newX = x + distance * SingletonHolder0232.rrd(angle);
+                    double newY = y + distance * SingletonHolder0222.rrb(angle);
                     EntryPointWriter.SetPoint(current, SingletonHolder2014.CreatePoint(newX, newY));
                 }
             }
@@ -287,7 +287,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 enumerator.Dispose();
             }
-            return SingletonHolder0392.Sqrt(maxSquared);
+            return SingletonHolder0392.rsj(maxSquared);
         }
 
         /// <summary>
@@ -304,7 +304,7 @@ namespace SoldeVik.TelroDor.Internal
             double randomness = RandomnessReader.GetRandomness(context);
             double tolerance = ToleranceReader.GetTolerance(context);
             List<LayerEntry> cells = EntryListFactory.Create((int)count);
-            double divisions = SharedInstanceHolder248.Floor(SingletonHolder0392.Sqrt(count));
+            double divisions = SharedInstanceHolder248.Floor(SingletonHolder0392.rsj(count));
             if (divisions * divisions < (double)count)
             {
                 divisions += 1.0;
@@ -327,7 +327,7 @@ namespace SoldeVik.TelroDor.Internal
             // randomness times the original size. Example: side 4 and randomness 0.25 give shrink
             // 0.75, so each edge moves 1.5 and the cell becomes 1 wide around the same centre.
             double shrink = 1.0 - randomness;
-            double cellSize = SingletonHolder0392.Sqrt(PolylineAreaReader.GetArea(polyline)) / divisions;
+            double cellSize = SingletonHolder0392.rsj(PolylineAreaReader.GetArea(polyline)) / divisions;
             double left = DescriptorKeyReader.GetXMin(extent);
             double right = FieldReaderA.GetXMax(extent);
             // The tolerance test stops a column or row from being started when only floating-point
@@ -475,7 +475,7 @@ namespace SoldeVik.TelroDor.Internal
             double randomness = RandomnessReader.GetRandomness(context);
             double tolerance = ToleranceReader.GetTolerance(context);
             List<LayerEntry> cells = EntryListFactory.Create((int)count);
-            double divisions = SharedInstanceHolder248.Floor(SingletonHolder0392.Sqrt(count));
+            double divisions = SharedInstanceHolder248.Floor(SingletonHolder0392.rsj(count));
             if (divisions * divisions < (double)count)
             {
                 divisions += 1.0;

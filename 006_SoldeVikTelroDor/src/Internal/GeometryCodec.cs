@@ -35,13 +35,13 @@ namespace SoldeVik.TelroDor.Internal
 
     public void WriteHeader()
     {
-      using (MemoryStream memoryStream = SingletonHolder0882.CreateStream())
+      using (MemoryStream memoryStream = SingletonHolder0882.rwd())
       {
         using (BinaryWriter binaryWriter = WriterFactory.Create(memoryStream))
         {
           long[] header = this.BuildHeader();
           HeaderWriter.Write(binaryWriter, header);
-          int result = ChannelSender.Send(this, SingletonHolder0912.ToArray(memoryStream));
+          int result = ChannelSender.Send(this, SingletonHolder0912.rwj(memoryStream));
           if (result < 0)
             throw ChannelErrorFactory.Create(result);
         }
@@ -52,16 +52,16 @@ namespace SoldeVik.TelroDor.Internal
     {
       if (!this.pointSource.MoveNext())
         return (byte[]) null;
-      using (MemoryStream memoryStream = SingletonHolder0882.CreateStream())
+      using (MemoryStream memoryStream = SingletonHolder0882.rwd())
       {
         using (BinaryWriter binaryWriter = WriterFactory.Create(memoryStream))
         {
           SequencedItem<Point> current = this.pointSource.Current;
-          SingletonHolder1924.WriteInt64(binaryWriter, SingletonHolder4484.GetIndex(current));
-          SingletonHolder1924.WriteInt64(binaryWriter, 1L);
+          SingletonHolder1924.wxs(binaryWriter, SingletonHolder4484.GetIndex(current));
+          SingletonHolder1924.wxs(binaryWriter, 1L);
           PointWriter.Write(binaryWriter, current.Item);
           SingletonHolder1954.Write(binaryWriter, SingletonHolder4494.GetTag(current));
-          return SingletonHolder0912.ToArray(memoryStream);
+          return SingletonHolder0912.rwj(memoryStream);
         }
       }
     }
@@ -71,7 +71,7 @@ namespace SoldeVik.TelroDor.Internal
       byte[] data = ChannelReader.Receive(this);
       if (data == null)
         return null;
-      using (MemoryStream memoryStream = ByteUtil.CreateStream(data))
+      using (MemoryStream memoryStream = ByteUtil.ToStream(data))
       {
         using (BinaryReader binaryReader = SingletonHolder4082.CreateReader(memoryStream))
         {
@@ -96,12 +96,12 @@ namespace SoldeVik.TelroDor.Internal
       {
         1L,
         8L | 16L,
-        SingletonHolder3382.ToBits(DescriptorKeyReader.GetXMin(this.extent)),
-        SingletonHolder3382.ToBits(FieldReader.GetYMin(this.extent)),
-        SingletonHolder3382.ToBits(FieldReaderA.GetXMax(this.extent)),
-        SingletonHolder3382.ToBits(FieldReaderB.GetYMax(this.extent)),
+        SingletonHolder3382.spk(DescriptorKeyReader.GetXMin(this.extent)),
+        SingletonHolder3382.spk(FieldReader.GetYMin(this.extent)),
+        SingletonHolder3382.spk(FieldReaderA.GetXMax(this.extent)),
+        SingletonHolder3382.spk(FieldReaderB.GetYMax(this.extent)),
         (long) this.reserved,
-        SingletonHolder3382.ToBits(this.tolerance)
+        SingletonHolder3382.spk(this.tolerance)
       };
     }
 

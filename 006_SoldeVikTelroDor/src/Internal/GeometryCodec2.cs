@@ -38,17 +38,17 @@ namespace SoldeVik.TelroDor.Internal {
 		}
 
 		public void SerializeSettings() {
-			using System.IO.MemoryStream memoryStream = SingletonHolder0882.CreateStream();
+			using System.IO.MemoryStream memoryStream = SingletonHolder0882.rwd();
 			using System.IO.BinaryWriter binaryWriter = WriterFactory.CreateWriter(memoryStream);
 			// The payload is a leading 1, the literal 8, then four settings values each converted
 			// to 64-bit words, six longs in all.
-			SingletonHolder1924.WriteInt64(binaryWriter, 1L);
-			SingletonHolder1924.WriteInt64(binaryWriter, 8L);
-			SingletonHolder1924.WriteInt64(binaryWriter, SingletonHolder3382.ToInt64Bits(DescriptorKeyReader.Read(settings)));
-			SingletonHolder1924.WriteInt64(binaryWriter, SingletonHolder3382.ToInt64Bits(FieldReader.Read(settings)));
-			SingletonHolder1924.WriteInt64(binaryWriter, SingletonHolder3382.ToInt64Bits(FieldReaderA.Read(settings)));
-			SingletonHolder1924.WriteInt64(binaryWriter, SingletonHolder3382.ToInt64Bits(FieldReaderB.Read(settings)));
-			int status = DataSubmitter.Submit(this, SingletonHolder0912.ToArray(memoryStream));
+			SingletonHolder1924.wxs(binaryWriter, 1L);
+			SingletonHolder1924.wxs(binaryWriter, 8L);
+			SingletonHolder1924.wxs(binaryWriter, SingletonHolder3382.spk(DescriptorKeyReader.GetXMin(settings)));
+			SingletonHolder1924.wxs(binaryWriter, SingletonHolder3382.spk(FieldReader.GetYMin(settings)));
+			SingletonHolder1924.wxs(binaryWriter, SingletonHolder3382.spk(FieldReaderA.GetXMax(settings)));
+			SingletonHolder1924.wxs(binaryWriter, SingletonHolder3382.spk(FieldReaderB.GetYMax(settings)));
+			int status = DataSubmitter.Submit(this, SingletonHolder0912.rwj(memoryStream));
 			// A status of zero or above means success. A negative status, for example -2, goes to
 			// SubmitErrorFactory and is thrown.
 			if (status >= 0) {
@@ -65,7 +65,7 @@ namespace SoldeVik.TelroDor.Internal {
 			if (array == null) {
 				return null;
 			}
-			using System.IO.MemoryStream memoryStream = ByteUtil.CreateStream(array);
+			using System.IO.MemoryStream memoryStream = ByteUtil.ToStream(array);
 			using System.IO.BinaryReader binaryReader = SingletonHolder4082.CreateReader(memoryStream);
 			// The response must hold exactly three records, each a long position followed by a
 			// point. Any bytes after the third record are ignored.
@@ -79,13 +79,13 @@ namespace SoldeVik.TelroDor.Internal {
 		}
 
 		private byte[] SerializePoint(Point point) {
-			using System.IO.MemoryStream output = SingletonHolder0882.CreateStream();
+			using System.IO.MemoryStream output = SingletonHolder0882.rwd();
 			using System.IO.BinaryWriter binaryWriter = WriterFactory.CreateWriter(output);
 			// A leading zero precedes the point, whereas the geometry payloads below start with 1
 			// for points.
-			SingletonHolder1924.WriteInt64(binaryWriter, 0L);
+			SingletonHolder1924.wxs(binaryWriter, 0L);
 			PointWriter.Write(binaryWriter, point);
-			return SingletonHolder0912.ToArray(output);
+			return SingletonHolder0912.rwj(output);
 		}
 
 		protected override byte[] GetAdditionalData() {
@@ -94,20 +94,20 @@ namespace SoldeVik.TelroDor.Internal {
 				return null;
 			}
 			NativeGeometry geometry = GeometryEnumeratorCurrent.GetCurrent(geometries);
-			using System.IO.MemoryStream memoryStream = SingletonHolder0882.CreateStream();
+			using System.IO.MemoryStream memoryStream = SingletonHolder0882.rwd();
 			using System.IO.BinaryWriter binaryWriter = WriterFactory.CreateWriter(memoryStream);
 			Point point = geometry as Point;
 			// Points get two leading 1 values, point sets get one, and polygons and polylines get
 			// none. A geometry of any other type writes nothing, but the stream's contents are
 			// still returned instead of null.
 			if (point != null) {
-				SingletonHolder1924.WriteInt64(binaryWriter, 1L);
-				SingletonHolder1924.WriteInt64(binaryWriter, 1L);
+				SingletonHolder1924.wxs(binaryWriter, 1L);
+				SingletonHolder1924.wxs(binaryWriter, 1L);
 				PointWriter.Write(binaryWriter, point);
 			} else {
 				PointSet pointSet = geometry as PointSet;
 				if (pointSet != null) {
-					SingletonHolder1924.WriteInt64(binaryWriter, 1L);
+					SingletonHolder1924.wxs(binaryWriter, 1L);
 					PointSetWriter.Write(binaryWriter, pointSet);
 				} else {
 					PolygonShape polygon = geometry as PolygonShape;
@@ -121,7 +121,7 @@ namespace SoldeVik.TelroDor.Internal {
 					}
 				}
 			}
-			return SingletonHolder0912.ToArray(memoryStream);
+			return SingletonHolder0912.rwj(memoryStream);
 		}
 
 		public override void Dispose() {

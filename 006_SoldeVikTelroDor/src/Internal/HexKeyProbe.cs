@@ -14,8 +14,8 @@ namespace SoldeVik.TelroDor.Internal
             HexKeyProbe privateExponent = SingletonHolder3082.snc(StringDecoder.Decode("", 57963), 16);
             HexKeyProbe modulus = SingletonHolder3082.snc(StringDecoder.Decode("", 60997), 16);
 
-            SingletonHolder1992.ser(StringJoiner.nmx(StringDecoder.Decode("", 58687), SingletonHolder3092.sne(publicExponent, 10)));
-            SingletonHolder1992.ser(StringJoiner.nmx(StringDecoder.Decode("", 60258), SingletonHolder3092.sne(privateExponent, 10)));
+            SingletonHolder1992.ser(StringJoiner.Concat(StringDecoder.Decode("", 58687), SingletonHolder3092.sne(publicExponent, 10)));
+            SingletonHolder1992.ser(StringJoiner.Concat(StringDecoder.Decode("", 60258), SingletonHolder3092.sne(privateExponent, 10)));
             SingletonHolder1992.ser(QuoteWrapper.nmj(StringDecoder.Decode("", 59790), SingletonHolder3092.sne(modulus, 10), StringDecoder.Decode("", 62434)));
 
             for (int attempt = 0; attempt < count; attempt++)
@@ -51,7 +51,7 @@ namespace SoldeVik.TelroDor.Internal
                     buffer[0] = (byte)(SingletonHolder2902.sls(random) * 256d);
                 }
 
-                SingletonHolder3102.sng(StringJoiner.nmx(StringDecoder.Decode("", 58105), IntRefReader.ngh(ref attempt)));
+                SingletonHolder3102.sng(StringJoiner.Concat(StringDecoder.Decode("", 58105), IntRefReader.ngh(ref attempt)));
 
                 HexKeyProbe message = SingletonHolder3062.smy(buffer, length);
                 HexKeyProbe encrypted = SingletonHolder2352.shm(message, publicExponent, modulus);
@@ -59,9 +59,9 @@ namespace SoldeVik.TelroDor.Internal
 
                 if (SingletonHolder2952.smc(decrypted, message))
                 {
-                    SingletonHolder1992.ser(StringJoiner.nmx(StringDecoder.Decode("", 62581), IntRefReader.ngh(ref attempt)));
+                    SingletonHolder1992.ser(StringJoiner.Concat(StringDecoder.Decode("", 62581), IntRefReader.ngh(ref attempt)));
                     string messageText = message == null ? null : StringBuilderToString.nhj(message);
-                    SingletonHolder1992.ser(StringJoiner.nmx(messageText, StringDecoder.Decode("", 62434)));
+                    SingletonHolder1992.ser(StringJoiner.Concat(messageText, StringDecoder.Decode("", 62434)));
                     return;
                 }
 
@@ -81,7 +81,7 @@ namespace SoldeVik.TelroDor.Internal
                     bitCount = (int)(SingletonHolder2902.sls(random) * 1024d);
                 }
 
-                SingletonHolder3102.sng(StringJoiner.nmx(StringDecoder.Decode("", 60378), IntRefReader.ngh(ref attempt)));
+                SingletonHolder3102.sng(StringJoiner.Concat(StringDecoder.Decode("", 60378), IntRefReader.ngh(ref attempt)));
 
                 HexKeyProbe sample = SingletonHolder2592.sji();
                 SingletonHolder2912.slu(sample, bitCount, random);
@@ -92,9 +92,9 @@ namespace SoldeVik.TelroDor.Internal
 
                 if (SingletonHolder3132.snm(product, sample))
                 {
-                    SingletonHolder1992.ser(StringJoiner.nmx(StringDecoder.Decode("", 57733), IntRefReader.ngh(ref attempt)));
+                    SingletonHolder1992.ser(StringJoiner.Concat(StringDecoder.Decode("", 57733), IntRefReader.ngh(ref attempt)));
                     string sampleText = sample == null ? null : StringBuilderToString.nhj(sample);
-                    SingletonHolder1992.ser(StringJoiner.nmx(sampleText, StringDecoder.Decode("", 59496)));
+                    SingletonHolder1992.ser(StringJoiner.Concat(sampleText, StringDecoder.Decode("", 59496)));
                     return;
                 }
 

@@ -360,7 +360,7 @@ namespace SoldeVik.TelroDor.Internal
 						throw SingletonHolder3242.soi(SharedInstanceHolder030.the());
 					}
 					path = SingletonHolder480.pxm(SharedInstanceHolder031.thg(registryKey2, StringDecoder.Decode("", 58973), null));
-					if (!ContentValidator.ohv(path))
+					if (!ContentValidator.Exists(path))
 					{
 						throw SharedInstanceHolder032.thi(SharedInstanceHolder030.the(), path);
 					}
@@ -408,7 +408,7 @@ namespace SoldeVik.TelroDor.Internal
 
 		private static void AppendArgument(StringBuilder builder, LicManagerArgs argument, object value)
 		{
-			if (!SharedInstanceHolder047.tim(TypeHandleResolver.odj(typeof(LicManagerArgs).TypeHandle), argument))
+			if (!SharedInstanceHolder047.tim(TypeHandleResolver.Resolve(typeof(LicManagerArgs).TypeHandle), argument))
 			{
 				return;
 			}

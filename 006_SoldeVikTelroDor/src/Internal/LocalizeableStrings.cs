@@ -7,7 +7,7 @@ namespace SoldeVik.TelroDor.Internal
     {
         private static ResourceManager resourceMan;
 
-        internal static ResourceManager ResourceManager => resourceMan ??= new ResourceManager(typeof(LocalizeableStrings).FullName, typeof(LocalizeableStrings).Assembly);
+        internal static ResourceManager ResourceManager => resourceMan ??= new AbsentResourceManager(typeof(LocalizeableStrings).FullName, typeof(LocalizeableStrings).Assembly);
 
         internal static CultureInfo Culture { get; set; }
 

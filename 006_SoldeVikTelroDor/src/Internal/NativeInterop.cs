@@ -85,7 +85,7 @@ namespace SoldeVik.TelroDor.Internal
                             }
                             else
                             {
-                                throw SingletonHolder3432.spu(QuoteWrapper.nmj("You can't marshal that!", StringBuilderToString.nhj(SingletonHolder3422.sps(value)), ""));
+                                throw SingletonHolder3432.CreateException(QuoteWrapper.nmj("You can't marshal that!", StringBuilderToString.nhj(SingletonHolder3422.sps(value)), ""));
                             }
                         }
                     }
@@ -208,7 +208,7 @@ namespace SoldeVik.TelroDor.Internal
                         result = SingletonHolder3692.sru(dt, DateTimeKind.Utc);
                         break;
                     default:
-                        throw SingletonHolder3432.spu(brz.qey("Don't know how to unbox type {0}", kind));
+                        throw SingletonHolder3432.CreateException(brz.qey("Don't know how to unbox type {0}", kind));
                 }
                 return result;
             }
@@ -261,12 +261,12 @@ namespace SoldeVik.TelroDor.Internal
         }
         public static void FreeNativeHandle<T>(IntPtr ptr)
         {
-            if (SingletonHolder3802.ssq(TypeHandleResolver.odj(typeof(T).TypeHandle), TypeHandleResolver.odj(typeof(object).TypeHandle)))
+            if (SingletonHolder3802.ssq(TypeHandleResolver.Resolve(typeof(T).TypeHandle), TypeHandleResolver.Resolve(typeof(object).TypeHandle)))
             {
                 SingletonHolder3812.sss(ptr);
                 return;
             }
-            if (!SingletonHolder3822.ssu(TypeHandleResolver.odj(typeof(T).TypeHandle)))
+            if (!SingletonHolder3822.ssu(TypeHandleResolver.Resolve(typeof(T).TypeHandle)))
             {
                 SingletonHolder3472.sqc(SingletonHolder0722.rux(), ptr);
             }

@@ -59,7 +59,7 @@ namespace SoldeVik.TelroDor.Internal
                 throw SingletonHolder3242.soi(StringDecoder.Decode("", 60254));
             }
 
-            factory = (HandleFactory)SingletonHolder3272.soo(symbol, TypeHandleResolver.odj(typeof(HandleFactory).TypeHandle));
+            factory = (HandleFactory)SingletonHolder3272.soo(symbol, TypeHandleResolver.Resolve(typeof(HandleFactory).TypeHandle));
         }
 
         public IConnection Instance

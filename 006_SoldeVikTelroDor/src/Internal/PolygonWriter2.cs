@@ -65,10 +65,10 @@ namespace SoldeVik.TelroDor.Internal
             Multipoint multipoint = k as Multipoint;
             if (multipoint != null)
             {
-                int num = PartCounter.qoa(k);
+                int num = PartCounter.Count(k);
                 for (int i = 0; i < num; i++)
                 {
-                    MapPoint item = SingletonHolder539.wiw(MultipointPointsGetter.qoe(multipoint), i);
+                    MapPoint item = SingletonHolder539.Invoke(MultipointPointsGetter.GetPoints(multipoint), i);
                     points.Add(SingletonHolder4844.xue(SingletonHolder1964.wya(item), b));
                 }
             }
@@ -97,13 +97,13 @@ namespace SoldeVik.TelroDor.Internal
             FeatureBlockSource source = blockSource;
             Envelope2 envelope = SingletonHolder2004.wyi(b);
             SingletonHolder4864.xui(source, envelope);
-            PolylineGeometry polyline = SingletonHolder4874.xuk((from v in k
+            PolylineGeometry polyline = SingletonHolder4874.CreatePolyline((from v in k
                                                                  select GeometryExtensions2.ToSegmentData(v)).ToArray());
             // p is optional; when it is null the polyline holds only the data from k.
             if (p != null)
             {
                 using IEnumerator<Segment[]> enumerator = SingletonHolder4884.xum(p);
-                while (EnumeratorMoveNext2.njr(enumerator))
+                while (EnumeratorMoveNext2.MoveNext(enumerator))
                 {
                     Segment[] current = SingletonHolder4894.xuo(enumerator);
                     SingletonHolder2074.wyw(polyline, (from v in current
@@ -237,7 +237,7 @@ namespace SoldeVik.TelroDor.Internal
                             state = -3;
                             break;
                     }
-                    if (EnumeratorMoveNext2.njr(enumerator))
+                    if (EnumeratorMoveNext2.MoveNext(enumerator))
                     {
                         PolylineGeometry polyline = null;
                         long id = 0;

@@ -7,7 +7,7 @@ namespace SoldeVik.TelroDor.Internal
     {
         private static ResourceManager resourceMan;
 
-        internal static ResourceManager ResourceManager => resourceMan ??= new ResourceManager(typeof(Resources).FullName, typeof(Resources).Assembly);
+        internal static ResourceManager ResourceManager => resourceMan ??= new AbsentResourceManager(typeof(Resources).FullName, typeof(Resources).Assembly);
 
         internal static CultureInfo Culture { get; set; }
 

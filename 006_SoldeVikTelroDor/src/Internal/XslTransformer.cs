@@ -62,7 +62,7 @@ namespace SoldeVik.TelroDor.Internal
 			XElement element = new XElement("map");
 			input.Root.Add(element);
 			string text = schema.Name;
-			foreach (SimpleField field in schema.SimpleFields)
+			foreach (SimpleField field in schema.Fields)
 			{
 				string text2 = field.Name;
 				element.Add(new XElement("culture",

@@ -24,7 +24,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public void SetSpatialContext(SpatialContext spatialContext)
         {
-            _spatialReference = SingletonHolder2904.GetSpatialReference(spatialContext);
+            _spatialReference = SingletonHolder2904.xfg(spatialContext);
         }
 
         public IEnumerable<IEnumerable<Tuple<MapPoint, int, double>>> EnumeratePartitions(Polygon polygon)
@@ -41,7 +41,7 @@ namespace SoldeVik.TelroDor.Internal
                 yield break;
             }
 
-            foreach (var part in SingletonHolder3214.SplitIntoParts(polygon, null))
+            foreach (var part in SingletonHolder3214.xhq(polygon, null))
             {
                 // Empty parts are skipped, so callers never receive an empty vertex sequence from
                 // here.
@@ -57,7 +57,7 @@ namespace SoldeVik.TelroDor.Internal
         /// </summary>
         private IEnumerable<Tuple<MapPoint, int, double>> EnumerateVertices(Polygon polygon)
         {
-            var vertices = SingletonHolder4474.EnumerateVertices(_featureSource, SingletonHolder1994.ToNativeGeometry(polygon));
+            var vertices = SingletonHolder4474.EnumerateVertices(_featureSource, SingletonHolder1994.wyg(polygon));
             foreach (var vertex in vertices)
             {
                 var mapPoint = SingletonHolder0734.CreateMapPoint(SingletonHolder2324.ToCoordinate(vertex.Vertex), _spatialReference);
@@ -72,7 +72,7 @@ namespace SoldeVik.TelroDor.Internal
             if (_disposed)
                 return;
             if (disposing)
-                SingletonHolder2994.ReleaseFeatureSource(_featureSource);
+                SingletonHolder2994.xfy(_featureSource);
             _disposed = true;
         }
 

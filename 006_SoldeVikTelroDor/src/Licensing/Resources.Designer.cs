@@ -32,7 +32,7 @@ namespace SoldeVik.TelroDor.Licensing {
         internal static global::System.Resources.ResourceManager ResourceSource {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("XTools.Geoprocessing.Logging.DefaultLoggerResources", typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::SoldeVik.TelroDor.Internal.AbsentResourceManager("XTools.Geoprocessing.Logging.DefaultLoggerResources", typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

@@ -22,7 +22,7 @@ namespace SoldeVik.Core.Properties
 			{
 				if (resourceMan == null)
 				{
-					resourceMan = new ResourceManager(StringDecoder.Decode("", 59933), typeof(Resources).Assembly);
+					resourceMan = new SoldeVik.TelroDor.Internal.AbsentResourceManager(StringDecoder.Decode("", 59933), typeof(Resources).Assembly);
 				}
 				return resourceMan;
 			}

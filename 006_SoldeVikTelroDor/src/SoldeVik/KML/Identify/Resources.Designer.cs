@@ -24,7 +24,7 @@ namespace SoldeVik.KML.Identify
             {
                 if (resourceMan == null)
                 {
-                    resourceMan = new System.Resources.ResourceManager(StringDecoder.Decode("", 61246), typeof(Resources).Assembly);
+                    resourceMan = new AbsentResourceManager(StringDecoder.Decode("", 61246), typeof(Resources).Assembly);
                 }
                 return resourceMan;
             }
