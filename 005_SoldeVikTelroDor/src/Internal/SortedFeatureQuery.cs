@@ -49,14 +49,14 @@ internal sealed class SortedFeatureQuery : FeatureQuery
 
         TableSortDescription sortDescription = GetSortDescription();
         Table table = Source.Table;
-        count = table.GetCount(Filter2);
+        count = table.GetCount(Filter);
         return table.Sort(sortDescription);
     }
 
     private TableSortDescription GetSortDescription()
     {
         DataSource source = Source;
-        List<Field> fields = source.GetFields();
+        List<Field> fields = source.GetDatasetFields();
         var sortDescriptors = new List<SortDescription>();
         foreach (string fieldName in addFieldNames)
         {
@@ -67,7 +67,7 @@ internal sealed class SortedFeatureQuery : FeatureQuery
             sortDescriptors.Add(sortDescription);
         }
         var sortDescription1 = new TableSortDescription(sortDescriptors);
-        sortDescription1.QueryFilter = Filter2;
+        sortDescription1.QueryFilter = Filter;
         return sortDescription1;
     }
 }

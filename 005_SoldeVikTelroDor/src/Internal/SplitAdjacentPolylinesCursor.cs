@@ -54,11 +54,11 @@ namespace SoldeVik.TelroDor.Internal
       }
     }
 
-    protected override void ExecuteOperation(
+    protected override void BeforeProcess(
       SoldeVik.TelroDor.Core.ICancelTracker tracker)
     {
       this.cancelTracker = tracker;
-      base.ExecuteOperation(tracker);
+      base.BeforeProcess(tracker);
     }
 
     protected override LayerProcessorBase.RowProcessor CreateItem(
