@@ -73,8 +73,8 @@ internal sealed class FeatureFactory
 			Geometry = mapPoint,
 			Attributes = new Dictionary<FieldCode, object>
 			{
-				{ FieldCode.Visible, point.Extrude },
-				{ FieldCode.Altitude, point.AltitudeMode }
+				{ FieldCode.SortOrder, point.Extrude },
+				{ FieldCode.AltitudeMode, point.AltitudeMode }
 			}
 		};
 	}
@@ -100,9 +100,9 @@ internal sealed class FeatureFactory
 			Geometry = polyline,
 			Attributes = new Dictionary<FieldCode, object>
 			{
-				{ FieldCode.Visible, lines[0].Extrude },
-				{ FieldCode.Altitude, lines[0].AltitudeMode },
-				{ FieldCode.Flagged, lines[0].Tessellate }
+				{ FieldCode.SortOrder, lines[0].Extrude },
+				{ FieldCode.AltitudeMode, lines[0].AltitudeMode },
+				{ FieldCode.Flag, lines[0].Tessellate }
 			}
 		};
 	}
@@ -124,9 +124,9 @@ internal sealed class FeatureFactory
 			Geometry = polyline,
 			Attributes = new Dictionary<FieldCode, object>
 			{
-				{ FieldCode.Visible, rings[0].Extrude },
-				{ FieldCode.Altitude, rings[0].AltitudeMode },
-				{ FieldCode.Flagged, rings[0].Tessellate }
+				{ FieldCode.SortOrder, rings[0].Extrude },
+				{ FieldCode.AltitudeMode, rings[0].AltitudeMode },
+				{ FieldCode.Flag, rings[0].Tessellate }
 			}
 		};
 	}
@@ -147,9 +147,9 @@ internal sealed class FeatureFactory
 			Geometry = polygon,
 			Attributes = new Dictionary<FieldCode, object>
 			{
-				{ FieldCode.Visible, polygons[0].Extrude },
-				{ FieldCode.Altitude, polygons[0].AltitudeMode },
-				{ FieldCode.Flagged, polygons[0].Tessellate }
+				{ FieldCode.SortOrder, polygons[0].Extrude },
+				{ FieldCode.AltitudeMode, polygons[0].AltitudeMode },
+				{ FieldCode.Flag, polygons[0].Tessellate }
 			}
 		};
 	}
@@ -175,7 +175,7 @@ internal sealed class FeatureFactory
 			Geometry = polyline,
 			Attributes = new Dictionary<FieldCode, object>
 			{
-				{ FieldCode.Altitude, track.AltitudeMode }
+				{ FieldCode.AltitudeMode, track.AltitudeMode }
 			}
 		};
 		// For a single track the line feature comes first, followed by the point features in
@@ -223,7 +223,7 @@ internal sealed class FeatureFactory
 			Geometry = polyline,
 			Attributes = new Dictionary<FieldCode, object>
 			{
-				{ FieldCode.Altitude, multiTrack.AltitudeMode }
+				{ FieldCode.AltitudeMode, multiTrack.AltitudeMode }
 			}
 		};
 		// Here the line feature is appended after all point features, unlike in
@@ -288,9 +288,9 @@ internal sealed class FeatureFactory
 				Geometry = point,
 				Attributes = new Dictionary<FieldCode, object>
 				{
-					{ FieldCode.Altitude, track.AltitudeMode },
-					{ FieldCode.Time, index < track.Whens.Count ? track.Whens[index] : null },
-					{ FieldCode.ExtendedData, extendedData }
+					{ FieldCode.AltitudeMode, track.AltitudeMode },
+					{ FieldCode.Category, index < track.Whens.Count ? track.Whens[index] : null },
+					{ FieldCode.Named, extendedData }
 				}
 			};
 			features.Add(feature);

@@ -19,11 +19,6 @@ namespace SoldeVik.TelroDor.Internal
         Title,
         CustomText,
         CustomLabel,
-        Named,
-        Visible,
-        Altitude,
-        Flagged,
-        Time,
-        ExtendedData
+        Named
     }
 }
