@@ -13,10 +13,10 @@ internal static class GeometryExtensions
     {
         if (!includeZ)
         {
-            return MapPointBuilderEx.CreateMapPoint(coordinate.Longitude, coordinate.Latitude, SpatialReferences.WGS84);
+            return MapPointBuilderEx.CreateMapPoint(coordinate.X, coordinate.Y, SpatialReferences.WGS84);
         }
 
-        return MapPointBuilderEx.CreateMapPoint(coordinate.Longitude, coordinate.Latitude, coordinate.Altitude, SpatialReferences.WGS84);
+        return MapPointBuilderEx.CreateMapPoint(coordinate.X, coordinate.Y, coordinate.Z, SpatialReferences.WGS84);
     }
 
     private static List<MapPoint> ToMapPointList(this CoordinateCollection coordinates, bool includeZ)
@@ -44,7 +44,7 @@ internal static class GeometryExtensions
     /// </summary>
     internal static MapPoint ToMapPointFromPart(this KmlPoint point, bool includeZ)
     {
-        Coordinate coordinate = point.Coordinate;
+        Coordinate coordinate = point.Coordinates;
         if (coordinate is null) { return null; }
 
         return coordinate.ToMapPoint(includeZ);

@@ -11,7 +11,8 @@ namespace SoldeVik.TelroDor.Internal
     /// </summary>
     internal abstract class KmlFeature : KmlObject
     {
-        internal static readonly List<String> KnownNames = new List<String>() { "Point", "LineString", "Polygon", "MultiGeometry" };
+        // The features a container holds, as FromXml reads them (a container picks its children by these names).
+        internal static readonly List<String> KnownNames = new List<String>() { "Document", KmlFolder.FolderElement, "Placemark", "NetworkLink" };
 
         /// <summary>
         /// The XML tag of the element. Used for reading/ writing
@@ -83,21 +84,8 @@ namespace SoldeVik.TelroDor.Internal
         /// <param name="inFeature"></param>
         protected KmlFeature(KmlFeature inFeature) : this()
         {
-            this._Name = inFeature._Name;
-            this._Visibility = inFeature._Visibility;
-            this._Open = inFeature._Open;
-            this._Address = inFeature._Address;
-            this._AdressDetails = inFeature._AdressDetails;
-            this._Snippet = inFeature._Snippet;
-            this._Descripiton = inFeature._Descripiton;
-            this._StyleUrl = inFeature._StyleUrl;
-            this._StyleSelector = inFeature._StyleSelector;
-            this._TimeStamp = inFeature._TimeStamp;
-            this._Parent = inFeature._Parent;
-            this._Region = inFeature._Region;
-            this._Features = inFeature._Features;
-            this._ExtendedData = inFeature._ExtendedData;
-            this._Elements = inFeature._Elements;
+            // The reader (FromXml) hands a new feature the feature it belongs to: it becomes the parent.
+            this._Parent = inFeature;
         }
 
         #region Public Properties

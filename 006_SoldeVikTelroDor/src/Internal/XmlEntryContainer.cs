@@ -14,7 +14,8 @@ namespace SoldeVik.TelroDor.Internal
         {
             get
             {
-                return entries;
+                // A file whose root holds no feature the reader knows has no entries (not null).
+                return entries ?? (System.Collections.Generic.IReadOnlyList<KmlFeature>)System.Array.Empty<KmlFeature>();
             }
         }
         public IFeatureSet Owner
