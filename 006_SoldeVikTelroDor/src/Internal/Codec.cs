@@ -34,6 +34,11 @@ namespace SoldeVik.TelroDor.Internal
             return native.GetResultGeometry((Algorithm)format, p => context == null || context(p));
         }
 
+        public byte[] Query(ExportFormat format, byte[] data, CodecContext context)
+        {
+            return native.GetQueryResult((Algorithm)format, data, p => context == null || context(p));
+        }
+
         public void Dispose()
         {
             native.Finish();

@@ -69,7 +69,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 long[] header = BuildHeader();
 
-                w1.WriteLongArray(header);
+                BinaryWriterExtensions2.WriteLongArray(w1, header);
 
                 // The block holds only the header; geometries are supplied afterwards through
                 // GetAdditionalData. The method always returns true.

@@ -71,7 +71,7 @@ namespace SoldeVik.TelroDor.Internal {
         try {
           long[]
             ReturnValue = this.BuildHeader();
-          Token.WriteLongArray(
+          BinaryWriterExtensions2.WriteLongArray(Token,
             ReturnValue
           );
           return this.ProcessBlock(Commands.ToArray()) >= 0;

@@ -62,7 +62,7 @@ namespace SoldeVik.TelroDor.Internal
           fieldIds[i] = (int)reader.ReadInt64();
 
         for (int i = 0; i < count; i++)
-          item.ReadField(reader, fieldIds[i]);
+          item.Deserialize(reader, fieldIds[i]);
       }
       return item;
     }
