@@ -85,7 +85,7 @@ namespace SoldeVik.TelroDor.Internal
                 if (currentState == 0)
                 {
                     state = -1;
-                    cells = EnvelopeCellBuilder.Build(generator, source, length);
+                    cells = generator.CreateEnvelopeCells(source, length);
                     cellUsage = new int[EntryListCount.Get(cells)];
                     generated = 0;
                 }
@@ -109,16 +109,16 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     return false;
                 }
-                int index = CellIndexPicker.Pick(generator, cellUsage);
+                int index = generator.PickCellIndex(cellUsage);
                 // When all cells are used, the grid is rebuilt for just the points still missing
                 // and the pick is repeated.
                 if (index < 0)
                 {
-                    cells = EnvelopeCellBuilder.Build(generator, source, length - generated);
+                    cells = generator.CreateEnvelopeCells(source, length - generated);
                     cellUsage = new int[EntryListCount.Get(cells)];
-                    index = CellIndexPicker.Pick(generator, cellUsage);
+                    index = generator.PickCellIndex(cellUsage);
                 }
-                Point point = CellPointGenerator.Generate(generator, EntryListItem.Get(cells, index), source);
+                Point point = generator.CreateCellPoint(EntryListItem.Get(cells, index), source);
                 cellUsage[index]++;
                 generated = generated + 1;
                 current = point;
@@ -157,7 +157,7 @@ namespace SoldeVik.TelroDor.Internal
             [DebuggerHidden]
             IEnumerator IEnumerable.GetEnumerator()
             {
-                return GeneratedEnumeratorAccessor.GetEnumerator(this);
+                return ((IEnumerable<Point>)this).GetEnumerator();
             }
         }
     }

@@ -74,7 +74,7 @@ namespace SoldeVik.TelroDor.Internal
                 int currentState = state;
                 if (currentState == -3 || currentState == 1)
                 {
-                    SegmentEnumeratorCleanup.Release(this);
+                    ReleaseCellEnumerator();
                 }
             }
 
@@ -95,14 +95,14 @@ namespace SoldeVik.TelroDor.Internal
                             return false;
                         }
                         Envelope2 extent = PolylineReader.GetExtent(generator.context);
-                        List<LayerEntry> cells = PolylineCellBuilder.Build(generator, source, length);
-                        int insideCount = InsideCellCounter.Count(generator, source, cells);
+                        List<LayerEntry> cells = generator.CreatePolylineCells(source, length);
+                        int insideCount = generator.CountInsideEntries(source, cells);
                         Point center = PointFactory.Create();
                         // The scaling centre is the middle of the context extent, the same extent
                         // the grid is laid over.
                         PointXWriter.SetX(center, (DescriptorKeyReader.GetXMin(extent) + FieldReaderA.GetXMax(extent)) / 2.0);
                         PointYWriter.SetY(center, (FieldReader.GetYMin(extent) + FieldReaderB.GetYMax(extent)) / 2.0);
-                        double maxDistance = MaxDistanceCalculator.Calculate(center, cells);
+                        double maxDistance = MaxDistance(center, cells);
                         double height = FieldReaderB.GetYMax(extent) - FieldReader.GetYMin(extent);
                         double width = FieldReaderA.GetXMax(extent) - DescriptorKeyReader.GetXMin(extent);
                         // The initial step is half the extent diagonal minus the farthest point's
@@ -119,8 +119,8 @@ namespace SoldeVik.TelroDor.Internal
                         while (insideCount > length)
                         {
                             int direction = SignHelper.Sign(difference);
-                            CellScaler.Scale(center, cells, maxDistance, step, direction);
-                            insideCount = InsideCellCounter.Count(generator, source, cells);
+                            ScaleEntries(center, cells, maxDistance, step, direction);
+                            insideCount = generator.CountInsideEntries(source, cells);
                             difference = insideCount - length;
                             if (direction != SignHelper.Sign(difference))
                             {
@@ -175,7 +175,7 @@ namespace SoldeVik.TelroDor.Internal
                         completed = true;
                         return true;
                     }
-                    SegmentEnumeratorCleanup.Release(this);
+                    ReleaseCellEnumerator();
                     cellEnumerator = null;
                     completed = true;
                     return false;
@@ -186,7 +186,7 @@ namespace SoldeVik.TelroDor.Internal
                     // so the cell walk does not stay open.
                     if (!completed)
                     {
-                        SegmentEnumeratorDisposer.Dispose(this);
+                        ((IDisposable)this).Dispose();
                     }
                 }
             }
@@ -233,7 +233,7 @@ namespace SoldeVik.TelroDor.Internal
             [DebuggerHidden]
             IEnumerator IEnumerable.GetEnumerator()
             {
-                return SegmentEnumeratorAccessor.GetEnumerator(this);
+                return ((IEnumerable<Point>)this).GetEnumerator();
             }
         }
     }

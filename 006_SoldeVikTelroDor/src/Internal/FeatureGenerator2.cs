@@ -27,16 +27,16 @@ namespace SoldeVik.TelroDor.Internal
         /// </summary>
         public override IEnumerable<Point> Export(ProgressNotifier progress = null)
         {
-            NativeGeometry geometry = GeometryReader.Read(context);
+            NativeGeometry geometry = GeometryReader.GetGeometry(context);
             Envelope2 extent = PolylineReader.GetExtent(context);
             long count = PointCountReader.GetCount(context);
             if (geometry is PolylineGeometry polyline)
             {
-                return PolylinePointSource.Enumerate(this, polyline, 3 * count, count, progress);
+                return EnumeratePolylineFeatures(polyline, 3 * count, count, progress);
             }
             if (extent != null)
             {
-                return EnvelopePointSource.Enumerate(this, extent, count, progress);
+                return EnumerateFeatures(extent, count, progress);
             }
             return Enumerable.Empty<Point>();
         }
@@ -348,18 +348,18 @@ namespace SoldeVik.TelroDor.Internal
                     cellYMax -= (cellYMax - centerY) * shrink;
                     Envelope2 cellExtent = SingletonHolder2194.CreateEnvelope(cellXMin, cellXMax, cellYMin, cellYMax);
                     // Only cells the intersection check accepts are kept.
-                    if (!CellIntersectionCheck.Intersects(this, polyline, cellExtent))
+                    if (!Intersects(polyline, cellExtent))
                     {
                         continue;
                     }
                     // A cell is Full when the cover check passes; otherwise it stays as Partial
                     // only if the partial check also passes.
                     Size size = Size.Partial;
-                    if (CellCoverageCheck.IsCovered(this, polyline, cellExtent))
+                    if (IsCovered(polyline, cellExtent))
                     {
                         size = Size.Full;
                     }
-                    else if (!CellPartialCheck.IsPartial(this, polyline, cellExtent))
+                    else if (!IsPartial(polyline, cellExtent))
                     {
                         continue;
                     }
@@ -378,7 +378,7 @@ namespace SoldeVik.TelroDor.Internal
                 while (EntryListAdvance.MoveNext(ref enumerator))
                 {
                     LayerEntry current = EntryListCurrent.Get(ref enumerator);
-                    CellPointPlacer.Place(this, current, polyline);
+                    PlaceCellPoint(current, polyline);
                 }
             }
             finally

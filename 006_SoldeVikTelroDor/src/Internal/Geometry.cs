@@ -139,9 +139,9 @@ namespace SoldeVik.TelroDor.Internal
     public override IEnumerable<Point>
       Export(ProgressNotifier progress = null)
     {
-      NativeGeometry g = context.Geometry;
-      Envelope2 e = context.Extent;
-      long count = context.PointCount;
+      NativeGeometry g = context.Target;
+      Envelope2 e = context.Source;
+      long count = context.StepCount;
 
       // A polyline takes priority over the extent. The attempt budget is three times the requested
       // count, so asking for 100 points allows at most 300 draws and may return fewer.
@@ -158,16 +158,16 @@ namespace SoldeVik.TelroDor.Internal
                                  ProgressNotifier progress = null)
     {
       double
-        xMin = extent.XMin,
-        xMax = extent.XMax,
-        yMin = extent.YMin,
-        yMax = extent.YMax;
+        xMin = extent.MinX,
+        xMax = extent.MaxX,
+        yMin = extent.MinY,
+        yMax = extent.MaxY;
 
       for (int i = 0; i < numOfVertex; ++i)
       {
-        double x = VectorOperations.MapToRange
+        double x = RandomRange.Between
           (random.NextDouble(), xMin, xMax),
-          y = VectorOperations.MapToRange
+          y = RandomRange.Between
             (random.NextDouble(), yMin, yMax);
 
         yield return new Point(x, y);
@@ -187,24 +187,24 @@ namespace SoldeVik.TelroDor.Internal
                                  ProgressNotifier progress = null)
     {
       // Candidates come from the context's extent, not from the polyline's own bounds.
-      Envelope2 extent = context.Extent;
-      double xMin = extent.XMin,
-        xMax = extent.XMax,
-        yMin = extent.YMin,
-        yMax = extent.YMax;
+      Envelope2 extent = context.Source;
+      double xMin = extent.MinX,
+        xMax = extent.MaxX,
+        yMin = extent.MinY,
+        yMax = extent.MaxY;
 
       // i counts accepted points and j counts draws, and the loop ends at whichever limit is
       // reached first.
       for (int i = 0, j = 0; i < count && j < maxAttempts; ++j)
       {
-        double x = VectorOperations.MapToRange
+        double x = RandomRange.Between
           (random.NextDouble(), xMin, xMax),
-          y = VectorOperations.MapToRange
+          y = RandomRange.Between
             (random.NextDouble(), yMin, yMax);
 
         Point v = new Point(x, y);
         // A rejected candidate uses up an attempt without advancing i.
-        if (!v.IsWithin(polyline, false))
+        if (!SegmentBoundaryCheck.IsInside(v, polyline, false))
         {
           continue;
         }

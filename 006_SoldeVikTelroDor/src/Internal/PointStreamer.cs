@@ -35,16 +35,16 @@ namespace SoldeVik.TelroDor.Internal
             _spatialReference = options.SpatialReference;
             // The factory is chosen by Mode. The Seed is passed only when the exporter is created.
             StrategyFactory factory = new StrategyFactory(options.Mode);
-            _exporter = factory.CreateExporter(options.Seed);
+            _exporter = factory.Create((int)options.Seed);
 
             CurveSettings settings = new CurveSettings();
-            settings.Extent = new Envelope2(extent);
-            settings.Tolerance = options.Tolerance;
-            settings.MaxParts = options.MaxParts;
+            settings.Source = new Envelope2(extent.XMin, extent.XMax, extent.YMin, extent.YMax);
+            settings.MinValue = options.Tolerance;
+            settings.StepCount = options.MaxParts.GetValueOrDefault();
             // The XY tolerance is read from the spatial reference, so options.SpatialReference
             // must be set before this call.
-            settings.XYTolerance = _spatialReference.XYTolerance;
-            _exporter.Settings = settings;
+            settings.MaxValue = _spatialReference.XYTolerance;
+            _exporter.SetContext(settings);
         }
 
         /// <summary>

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class CoveredFilterStateFactory
+    {
+        public static FeatureGenerator2.CoveredFilterState Create() => new FeatureGenerator2.CoveredFilterState();
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class EntryFactory
+    {
+        public static LayerEntry Create() => new LayerEntry();
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class EntryFlagWriter
+    {
+        public static void SetInside(LayerEntry entry, bool inside) => entry.IsVisible = inside;
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class EntryListCount
+    {
+        public static int Get(List<LayerEntry> entries) => entries.Count;
+    }
+}

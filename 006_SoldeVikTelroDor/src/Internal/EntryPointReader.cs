@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class EntryPointReader
+    {
+        public static Point GetPoint(LayerEntry entry) => entry.Attributes;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class EntryPointWriter
+    {
+        public static void SetPoint(LayerEntry entry, Point point) => entry.Attributes = point;
+    }
+}

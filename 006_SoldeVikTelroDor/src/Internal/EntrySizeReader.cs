@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class EntrySizeReader
+    {
+        public static Size GetSize(LayerEntry entry) => entry.Geometry;
+    }
+}

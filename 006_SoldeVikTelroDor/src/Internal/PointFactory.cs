@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class PointFactory
+    {
+        public static Point Create() => new Point();
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingleSourceFactory
+    {
+        public static IExporter Create(int? seed) => new PolylineGenerator(seed);
+    }
+}

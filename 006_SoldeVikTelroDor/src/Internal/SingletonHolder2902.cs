@@ -1,0 +1,9 @@
+using System;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder2902
+    {
+        public static double NextDouble(Random random) => random.NextDouble();
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class ToleranceReader
+    {
+        public static double GetTolerance(CurveSettings settings) => settings.MaxValue;
+    }
+}
