@@ -204,7 +204,7 @@ namespace SoldeVik.TelroDor.Internal
 
         Point v = new Point(x, y);
         // A rejected candidate uses up an attempt without advancing i.
-        if (!SegmentBoundaryCheck.IsInside(v, polyline, false))
+        if (!v.IsInside(polyline, false))
         {
           continue;
         }
