@@ -6,7 +6,7 @@ namespace SoldeVik.TelroDor.Internal
   internal sealed class GeometryCodec : CipherContext2
   {
     private const long HeaderVersion = 1;
-    private IEnumerator<SequencedItem<Point>> pointSource;
+    private IEnumerator<TaggedItem<Point>> pointSource;
     private int reserved;
     private double tolerance;
     private Envelope2 extent;
@@ -27,7 +27,7 @@ namespace SoldeVik.TelroDor.Internal
       this.extent = SingletonHolder2194.CreateEnvelope(xMin, yMin, xMax, yMax);
     }
 
-    public void SetPointSource(IEnumerable<SequencedItem<Point>> points)
+    public void SetPointSource(IEnumerable<TaggedItem<Point>> points)
     {
       this.pointSource?.Dispose();
       this.pointSource = points.GetEnumerator();
@@ -37,11 +37,11 @@ namespace SoldeVik.TelroDor.Internal
     {
       using (MemoryStream memoryStream = SingletonHolder0882.rwd())
       {
-        using (BinaryWriter binaryWriter = WriterFactory.Create(memoryStream))
+        using (BinaryWriter binaryWriter = fql.ycc(memoryStream))
         {
           long[] header = this.BuildHeader();
-          HeaderWriter.Write(binaryWriter, header);
-          int result = ChannelSender.Send(this, SingletonHolder0912.rwj(memoryStream));
+          ftp.yik(binaryWriter, header);
+          int result = ftq.yim(this, SingletonHolder0912.rwj(memoryStream));
           if (result < 0)
             throw ChannelErrorFactory.Create(result);
         }
@@ -54,13 +54,13 @@ namespace SoldeVik.TelroDor.Internal
         return (byte[]) null;
       using (MemoryStream memoryStream = SingletonHolder0882.rwd())
       {
-        using (BinaryWriter binaryWriter = WriterFactory.Create(memoryStream))
+        using (BinaryWriter binaryWriter = fql.ycc(memoryStream))
         {
-          SequencedItem<Point> current = this.pointSource.Current;
+          TaggedItem<Point> current = this.pointSource.Current;
           SingletonHolder1924.wxs(binaryWriter, SingletonHolder4484.GetIndex(current));
           SingletonHolder1924.wxs(binaryWriter, 1L);
-          PointWriter.Write(binaryWriter, current.Item);
-          SingletonHolder1954.Write(binaryWriter, SingletonHolder4494.GetTag(current));
+          EntryWriter.ygq(binaryWriter, current.Value);
+          SingletonHolder1954.wxy(binaryWriter, SingletonHolder4494.GetTag(current));
           return SingletonHolder0912.rwj(memoryStream);
         }
       }
@@ -68,7 +68,7 @@ namespace SoldeVik.TelroDor.Internal
 
     public PositionedItem<PolylineGeometry> ReadGeometry()
     {
-      byte[] data = ChannelReader.Receive(this);
+      byte[] data = ftt.yis(this);
       if (data == null)
         return null;
       using (MemoryStream memoryStream = ByteUtil.ToStream(data))
@@ -111,7 +111,7 @@ namespace SoldeVik.TelroDor.Internal
         return;
       this.pointSource?.Dispose();
       this.disposed = true;
-      ContextDisposer.Dispose(this);
+      base.Dispose();
     }
 
     public enum CursorState

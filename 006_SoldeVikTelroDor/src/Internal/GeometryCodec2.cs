@@ -39,7 +39,7 @@ namespace SoldeVik.TelroDor.Internal {
 
 		public void SerializeSettings() {
 			using System.IO.MemoryStream memoryStream = SingletonHolder0882.rwd();
-			using System.IO.BinaryWriter binaryWriter = WriterFactory.CreateWriter(memoryStream);
+			using System.IO.BinaryWriter binaryWriter = fql.ycc(memoryStream);
 			// The payload is a leading 1, the literal 8, then four settings values each converted
 			// to 64-bit words, six longs in all.
 			SingletonHolder1924.wxs(binaryWriter, 1L);
@@ -48,18 +48,18 @@ namespace SoldeVik.TelroDor.Internal {
 			SingletonHolder1924.wxs(binaryWriter, SingletonHolder3382.spk(FieldReader.GetYMin(settings)));
 			SingletonHolder1924.wxs(binaryWriter, SingletonHolder3382.spk(FieldReaderA.GetXMax(settings)));
 			SingletonHolder1924.wxs(binaryWriter, SingletonHolder3382.spk(FieldReaderB.GetYMax(settings)));
-			int status = DataSubmitter.Submit(this, SingletonHolder0912.rwj(memoryStream));
+			int status = ftq.yim(this, SingletonHolder0912.rwj(memoryStream));
 			// A status of zero or above means success. A negative status, for example -2, goes to
 			// SubmitErrorFactory and is thrown.
 			if (status >= 0) {
 				return;
 			}
-			throw SubmitErrorFactory.Create(status);
+			throw ChannelErrorFactory.Create(status);
 		}
 
 		public PositionedItem<Point>[] DeserializeParts(Point point) {
-			byte[] request = PointRequestBuilder.Build(this, point);
-			byte[] array = RequestProcessor.Process(this, request);
+			byte[] request = SerializePoint(point);
+			byte[] array = TransformBlock(request);
 			// A null response is passed straight through, so callers must handle null as well as
 			// the three-item array.
 			if (array == null) {
@@ -72,7 +72,7 @@ namespace SoldeVik.TelroDor.Internal {
 			PositionedItem<Point>[] items = new PositionedItem<Point>[3];
 			for (int i = 0; i < items.Length; i++) {
 				long position = SingletonHolder2774.ReadInt64(binaryReader);
-				Point item = PointReader.Read(binaryReader);
+				Point item = fsp.ygk(binaryReader);
 				items[i] = SingletonHolder4844.Create(item, position);
 			}
 			return items;
@@ -80,11 +80,11 @@ namespace SoldeVik.TelroDor.Internal {
 
 		private byte[] SerializePoint(Point point) {
 			using System.IO.MemoryStream output = SingletonHolder0882.rwd();
-			using System.IO.BinaryWriter binaryWriter = WriterFactory.CreateWriter(output);
+			using System.IO.BinaryWriter binaryWriter = fql.ycc(output);
 			// A leading zero precedes the point, whereas the geometry payloads below start with 1
 			// for points.
 			SingletonHolder1924.wxs(binaryWriter, 0L);
-			PointWriter.Write(binaryWriter, point);
+			EntryWriter.ygq(binaryWriter, point);
 			return SingletonHolder0912.rwj(output);
 		}
 
@@ -95,7 +95,7 @@ namespace SoldeVik.TelroDor.Internal {
 			}
 			NativeGeometry geometry = GeometryEnumeratorCurrent.GetCurrent(geometries);
 			using System.IO.MemoryStream memoryStream = SingletonHolder0882.rwd();
-			using System.IO.BinaryWriter binaryWriter = WriterFactory.CreateWriter(memoryStream);
+			using System.IO.BinaryWriter binaryWriter = fql.ycc(memoryStream);
 			Point point = geometry as Point;
 			// Points get two leading 1 values, point sets get one, and polygons and polylines get
 			// none. A geometry of any other type writes nothing, but the stream's contents are
@@ -103,7 +103,7 @@ namespace SoldeVik.TelroDor.Internal {
 			if (point != null) {
 				SingletonHolder1924.wxs(binaryWriter, 1L);
 				SingletonHolder1924.wxs(binaryWriter, 1L);
-				PointWriter.Write(binaryWriter, point);
+				EntryWriter.ygq(binaryWriter, point);
 			} else {
 				PointSet pointSet = geometry as PointSet;
 				if (pointSet != null) {
@@ -112,7 +112,7 @@ namespace SoldeVik.TelroDor.Internal {
 				} else {
 					PolygonShape polygon = geometry as PolygonShape;
 					if (polygon != null) {
-						PolygonShapeWriter.Write(binaryWriter, polygon);
+						fuv.ykw(binaryWriter, polygon);
 					} else {
 						PolylineGeometry polyline = geometry as PolylineGeometry;
 						if (polyline != null) {
@@ -135,7 +135,7 @@ namespace SoldeVik.TelroDor.Internal {
 				EnumeratorDisposer.Dispose(enumerator);
 			}
 			disposed = true;
-			BaseDisposer.Dispose(this);
+			base.Dispose();
 		}
 	}
 }

@@ -36,8 +36,8 @@ namespace SoldeVik.TelroDor.Internal
         /// </summary>
         public void AddEnvelope(Envelope envelope)
         {
-            Envelope2 nativeEnvelope = new Envelope2(envelope);
-            _codec.AddEnvelope(nativeEnvelope);
+            Envelope2 nativeEnvelope = new Envelope2(envelope.XMin, envelope.XMax, envelope.YMin, envelope.YMax);
+            _codec.SetSettings(nativeEnvelope);
         }
 
         /// <summary>
@@ -48,10 +48,10 @@ namespace SoldeVik.TelroDor.Internal
             // Select is deferred, so each geometry is converted only when the codec enumerates the
             // sequence, not on this line.
             IEnumerable<NativeGeometry> shapes = geometries.Select(GeometryExtensions2.ToShapeData);
-            _codec.AddGeometries(shapes);
+            _codec.SetSource(shapes);
             // Commit follows every batch, so each call to AddGeometries leaves the codec
             // committed.
-            _codec.Commit();
+            _codec.SerializeSettings();
         }
 
         /// <summary>
@@ -60,7 +60,7 @@ namespace SoldeVik.TelroDor.Internal
         public PositionedItem<Point>[] LocatePoint(double x, double y)
         {
             Point point = new Point(x, y);
-            return _codec.Locate(point);
+            return _codec.DeserializeParts(point);
         }
 
         /// <summary>

@@ -263,7 +263,7 @@ namespace SoldeVik.TelroDor.Internal
             _spatialReference = info.SpatialReference;
             // The tolerance is set before the extent.
             _codec.SetTolerance(info.Tolerance);
-            Envelope2 extent = new Envelope2(info.Extent);
+            Envelope2 extent = new Envelope2(info.Extent.XMin, info.Extent.XMax, info.Extent.YMin, info.Extent.YMax);
             _codec.SetExtent(extent);
         }
 
@@ -271,20 +271,20 @@ namespace SoldeVik.TelroDor.Internal
         {
             // The projection is lazy and runs when the codec enumerates the items. Build runs
             // right after every AddFeatures call.
-            IEnumerable<WeightedItem<Point>> items = features.Select(feature =>
-                new WeightedItem<Point>(new Point(feature.Location), feature.Id, feature.Weight));
-            _codec.AddItems(items);
-            _codec.Build();
+            IEnumerable<TaggedItem<Point>> items = features.Select(feature =>
+                new TaggedItem<Point>(new Point(feature.Location.X, feature.Location.Y), feature.Id, feature.Weight));
+            _codec.SetPointSource(items);
+            _codec.WriteHeader();
         }
 
         public Polygon BuildPolygon()
         {
             // A null result from the codec becomes a null polygon rather than an empty one.
-            PositionedItem<PolylineGeometry> result = _codec.GetResult();
+            PositionedItem<PolylineGeometry> result = _codec.ReadGeometry();
             if (result == null)
                 return null;
             // The spatial reference comes from ReadExtent and stays null if that call was skipped.
-            return PolygonBuilderEx.CreatePolygon(result.Item.ToCoordinates(), _spatialReference);
+            return PolygonBuilderEx.CreatePolygon(result.Item.ToPolygon(), _spatialReference);
         }
 
         private void Dispose(bool disposing)

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder4494
+    {
+        public static double GetTag(TaggedItem<Point> item) => item.Tag;
+    }
+}
