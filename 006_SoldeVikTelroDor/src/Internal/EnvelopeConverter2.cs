@@ -44,7 +44,7 @@ namespace SoldeVik.TelroDor.Internal
             Vector2D result = new Vector2D();
             // Going through Coordinate2D keeps only X and Y, so any Z or M value on the point is
             // dropped.
-            Coordinate2D coordinate = point;
+            Coordinate2D coordinate = point.Coordinate2D;
             result.X = coordinate.X;
             result.Y = coordinate.Y;
             return result;

@@ -49,19 +49,19 @@ namespace SoldeVik.TelroDor.Internal
             {
                 long[] offsets = GetPartOffsets(geom);
 
-                w1.Write(offsets);
+                BinaryWriterExtensions2.WriteLongArray(w1, offsets);
 
-                foreach (Part[] array in geom.EnumeratePointsAsArrays())
+                foreach (Part[] array in geom.Parts)
                 {
                     foreach (var pt in array)
                     {
-                        w1.Write(pt);
+                        w1.WritePair(pt);
                     }
                 }
 
                 m_pointEnumerator.Reset();
                 // Returns the length reported by Serialize for the buffered header and points.
-                contentLength = (int)Serialize(u1.ToArray());
+                contentLength = ProcessBlock(u1.ToArray());
             }
             return contentLength;
         }
@@ -84,10 +84,10 @@ namespace SoldeVik.TelroDor.Internal
             offsets[1] = 8L;
             // Each double is stored as its raw IEEE bit pattern, so it fits the long array without
             // loss.
-            offsets[2] = BitConverter.DoubleToInt64Bits(m_bounds.XMin);
-            offsets[3] = BitConverter.DoubleToInt64Bits(m_bounds.YMin);
-            offsets[4] = BitConverter.DoubleToInt64Bits(m_bounds.XMax);
-            offsets[5] = BitConverter.DoubleToInt64Bits(m_bounds.YMax);
+            offsets[2] = BitConverter.DoubleToInt64Bits(m_bounds.MinX);
+            offsets[3] = BitConverter.DoubleToInt64Bits(m_bounds.MinY);
+            offsets[4] = BitConverter.DoubleToInt64Bits(m_bounds.MaxX);
+            offsets[5] = BitConverter.DoubleToInt64Bits(m_bounds.MaxY);
             offsets[6] = partCount;
 
             FillPartSizes(geom, offsets, 7, -1);
@@ -97,7 +97,7 @@ namespace SoldeVik.TelroDor.Internal
 
         private static void FillPartSizes(PolylineGeometry geom, long[] offsets, int index, int sign)
         {
-            foreach (Part[] array in geom.EnumeratePointsAsArrays())
+            foreach (Part[] array in geom.Parts)
             {
                 // Only slot 7, the first part, keeps a positive size; every later part is
                 // multiplied by sign, which is -1 here. Parts of 3 and 4 elements give 6 and -8.
@@ -118,7 +118,7 @@ namespace SoldeVik.TelroDor.Internal
             using (BinaryWriter w1 = new BinaryWriter(u1))
             {
                 w1.Write(data.Offset);
-                w1.Write(data.Item);
+                w1.WriteEntry(data.Item);
 
                 return u1.ToArray();
             }
@@ -126,7 +126,7 @@ namespace SoldeVik.TelroDor.Internal
 
         private PositionedItem<PolylineGeometry> ReadItem()
         {
-            byte[] record = Deserialize();
+            byte[] record = FinishOutput();
 
             if (record == null)
                 return null;
@@ -139,9 +139,9 @@ namespace SoldeVik.TelroDor.Internal
                 // A negative id is an error code rather than a record, so reading stops and that
                 // code is thrown.
                 if (recordId < 0)
-                    throw new ShapeParsingException((int)recordId);
+                    throw Errors.FromCode((int)recordId);
 
-                return new PositionedItem<PolylineGeometry>(PolylineGeometry.Read(r1), recordId);
+                return new PositionedItem<PolylineGeometry>(r1.ReadZgWithIndices(), recordId);
             }
         } // ReadItem()
 

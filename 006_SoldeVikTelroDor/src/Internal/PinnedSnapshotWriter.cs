@@ -94,10 +94,10 @@ namespace SoldeVik.TelroDor.Internal
       long[] header = new long[7];
       header[0] = 1L;
       header[1] = 24L;
-      header[2] = BitConverter.DoubleToInt64Bits(extent.XMin);
-      header[3] = BitConverter.DoubleToInt64Bits(extent.YMin);
-      header[4] = BitConverter.DoubleToInt64Bits(extent.XMax);
-      header[5] = BitConverter.DoubleToInt64Bits(extent.YMax);
+      header[2] = BitConverter.DoubleToInt64Bits(extent.MinX);
+      header[3] = BitConverter.DoubleToInt64Bits(extent.MinY);
+      header[4] = BitConverter.DoubleToInt64Bits(extent.MaxX);
+      header[5] = BitConverter.DoubleToInt64Bits(extent.MaxY);
       header[6] = value;
 
       int result;
@@ -134,7 +134,7 @@ namespace SoldeVik.TelroDor.Internal
       using (var ms = new MemoryStream())
       using (var w = new BinaryWriter(ms))
       {
-        Serializer.Write(w, g);
+        EntryWriter.ygq(w, g);
         parameterToSeviceShapes = ms.ToArray();
       }
 
@@ -160,9 +160,9 @@ namespace SoldeVik.TelroDor.Internal
       // fields.
       while ((record = _store.LoadObject(typeof(GeometryRecord), new Codec.CodecContext(OnProgress))) != null)
       {
-        foreach (Part[] ring in GeometryExtensions4.CastTo<PolygonShape>(record).Rings)
+        foreach (Part[] ring in GeometryExtensions4.CastTo<PolygonShape>(record).Parts)
         {
-          polygon.AddRing(ring);
+          polygon.AddPart(ring);
         }
       }
       return polygon;

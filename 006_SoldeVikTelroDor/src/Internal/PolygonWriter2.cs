@@ -39,7 +39,7 @@ namespace SoldeVik.TelroDor.Internal
         /// </summary>
         private bool disposed;
 
-        public PolygonWriter2(ProgressCallback b)
+        public PolygonWriter2(PinnedSnapshotWriter.ProgressCallback b)
         {
             points = SingletonHolder4814.xty();
             // The context keeps the caller's callback, and its IsEnabled method becomes the
@@ -65,11 +65,11 @@ namespace SoldeVik.TelroDor.Internal
             Multipoint multipoint = k as Multipoint;
             if (multipoint != null)
             {
-                int num = PartCounter.Count(k);
+                int num = PartCounter.Count(multipoint);
                 for (int i = 0; i < num; i++)
                 {
                     MapPoint item = SingletonHolder539.Invoke(MultipointPointsGetter.GetPoints(multipoint), i);
-                    points.Add(SingletonHolder4844.xue(SingletonHolder1964.wya(item), b));
+                    points.Add(SingletonHolder4844.Create(SingletonHolder1964.wya(item), b));
                 }
             }
             else
@@ -77,7 +77,7 @@ namespace SoldeVik.TelroDor.Internal
                 MapPoint mapPoint = k as MapPoint;
                 if (mapPoint != null)
                 {
-                    points.Add(SingletonHolder4844.xue(SingletonHolder1964.wya(mapPoint), b));
+                    points.Add(SingletonHolder4844.Create(SingletonHolder1964.wya(mapPoint), b));
                 }
             }
         }
@@ -141,7 +141,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public void Dispose()
         {
-            SingletonHolder4924.xuu(this, true);
+            Dispose(true);
         }
 
         /// <summary>
@@ -150,7 +150,7 @@ namespace SoldeVik.TelroDor.Internal
         /// </summary>
         internal sealed class WriterContext
         {
-            public ProgressCallback source;
+            public PinnedSnapshotWriter.ProgressCallback source;
 
             public WriterContext()
             {
@@ -194,7 +194,7 @@ namespace SoldeVik.TelroDor.Internal
             public PolygonEnumerator(int b)
             {
                 state = b;
-                initialThreadId = StateStampSource.nxy();
+                initialThreadId = StateStampSource.GetCurrentThreadId();
             }
 
             [System.Diagnostics.DebuggerHidden]
@@ -210,7 +210,7 @@ namespace SoldeVik.TelroDor.Internal
                     }
                     finally
                     {
-                        SingletonHolder4944.xuy(this);
+                        ReleaseEnumerator();
                     }
                 }
             }
@@ -253,14 +253,14 @@ namespace SoldeVik.TelroDor.Internal
                     }
                     // The sequence is exhausted, so cleanup runs and the field is cleared before
                     // false is returned.
-                    SingletonHolder4944.xuy(this);
+                    ReleaseEnumerator();
                     enumerator = null;
                     return false;
                 }
                 catch
                 {
                     // Any failure runs cleanup before the exception propagates.
-                    SingletonHolder4974.xve(this);
+                    ((IDisposable)this).Dispose();
                     throw;
                 }
             }
@@ -280,7 +280,7 @@ namespace SoldeVik.TelroDor.Internal
             void IEnumerator.Reset()
             {
                 // Restarting isn't supported; call EnumeratePolygons again for another pass.
-                throw NotSupportedFactory.nyu();
+                throw NotSupportedFactory.Create();
             }
 
             (Polygon, long) IEnumerator<(Polygon, long)>.Current
@@ -307,7 +307,7 @@ namespace SoldeVik.TelroDor.Internal
                 // A second foreach, or a call from another thread, gets a fresh enumerator at
                 // state 0 bound to the same writer, and that enumerator asks the source for its
                 // results again.
-                if (state == -2 && initialThreadId == StateStampSource.nxy())
+                if (state == -2 && initialThreadId == StateStampSource.GetCurrentThreadId())
                 {
                     state = 0;
                     return this;
@@ -320,7 +320,7 @@ namespace SoldeVik.TelroDor.Internal
             [System.Diagnostics.DebuggerHidden]
             IEnumerator IEnumerable.GetEnumerator()
             {
-                return SingletonHolder4984.xvg(this);
+                return ((IEnumerable<(Polygon, long)>)this).GetEnumerator();
             }
         }
     }

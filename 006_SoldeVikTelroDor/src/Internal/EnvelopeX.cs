@@ -1,0 +1,9 @@
+using ArcGIS.Core.Geometry;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class EnvelopeX
+    {
+        public static double GetWidth(Envelope envelope) => envelope.Width;
+    }
+}

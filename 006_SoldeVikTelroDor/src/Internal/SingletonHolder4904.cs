@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder4904
+    {
+        public static int xuq(FeatureBlockSource source, PolylineGeometry polyline) => source.WriteBlock(polyline);
+    }
+}
