@@ -52,7 +52,7 @@ namespace SoldeVik.TelroDor.Internal
 			for (int part = 0; part < partCount; part++)
 			{
 				this.ReportProgress(0);
-				Point[] vertices = geometry.Parts[part];
+				Point[] vertices = geometry.Rings[part];
 				List<Point> line = this.RemoveClosePoints(vertices); // Преобразование в список точек
 
 				int lineCount = line.Count;
@@ -101,7 +101,7 @@ namespace SoldeVik.TelroDor.Internal
 				// No angle was near a right or straight one, so the ring is copied unchanged.
 				if (snapped == null)
 				{
-					result.AddPart(line.ToArray());
+					result.AddRing(line.ToArray());
 					continue;
 				}
 
@@ -149,7 +149,7 @@ namespace SoldeVik.TelroDor.Internal
 				Point[] polygon = this.ComputeVertices(ring, directions, offsets);
 
 				// Закидываем в полигон
-				result.AddPart(polygon);
+				result.AddRing(polygon);
 			}
 
 			return result;
@@ -230,7 +230,7 @@ namespace SoldeVik.TelroDor.Internal
 				double x = vertices[i].X;
 				double y = vertices[i].Y;
 
-				if (new Vector2(x - lastX, y - lastY).Length >= minDistance)
+				if (new Vector2(x - lastX, y - lastY).Length() >= minDistance)
 				{
 					list.Add(new Point(x, y));
 					lastX = x;
@@ -295,7 +295,7 @@ namespace SoldeVik.TelroDor.Internal
 
 			Vector2 segment = new Vector2(0.0, 0.0);
 			Vector2 normal = new Vector2(-directions[1].Y, directions[1].X);
-			double coupling = normal.Dot(directions[2]);
+			double coupling = (normal % directions[2]);
 			diagonal[0] = 2.0;
 			upper[0] = coupling;
 
@@ -305,10 +305,10 @@ namespace SoldeVik.TelroDor.Internal
 				segment.Y = ring[i + 1].Y - ring[i].Y;
 				// The right side of row i - 1 is the old segment ring[i]→ring[i + 1] projected on
 				// directions[i].
-				rhs[i - 1] = segment.Dot(directions[i]);
+				rhs[i - 1] = (segment % directions[i]);
 				lower[i] = upper[i - 1];
-				normal.SetPerpendicular(directions[i + 1]);
-				coupling = normal.Dot(directions[i + 2]);
+				normal.AssignPerpendicular(directions[i + 1]);
+				coupling = (normal % directions[i + 2]);
 				diagonal[i] = 2.0;
 				upper[i] = coupling;
 			}
@@ -316,7 +316,7 @@ namespace SoldeVik.TelroDor.Internal
 			segment.X = ring[1].X - ring[0].X;
 			segment.Y = ring[1].Y - ring[0].Y;
 			// The last row wraps to the first segment and directions[0].
-			rhs[last] = segment.Dot(directions[last + 1]);
+			rhs[last] = (segment % directions[last + 1]);
 			lower[0] = upper[last];
 		}
 
@@ -332,10 +332,10 @@ namespace SoldeVik.TelroDor.Internal
 
 			for (int i = 0; i <= last; i++)
 			{
-				normal.SetPerpendicular(directions[i]);
-				offset += normal.Dot(directions[i + 1]) * offsets[i];
+				normal.AssignPerpendicular(directions[i]);
+				offset += (normal % directions[i + 1]) * offsets[i];
 				// At a right corner the directions are orthogonal, so along is 0.
-				double along = offsets[i] * directions[i].Dot(directions[i + 1]);
+				double along = offsets[i] * (directions[i] % directions[i + 1]);
 				Vector2 shift = normal * offset + directions[i] * along;
 				vertices[i + 1] = new Point(ring[i + 1].X + shift.X, ring[i + 1].Y + shift.Y);
 				offset = offsets[i];

@@ -19,10 +19,10 @@ namespace SoldeVik.TelroDor.Internal
         {
         }
 
-        public IEnumerable<IndexedValue<Point>> GetEntries(PolylineGeometry request)
+        public IEnumerable<TaggedItem<Point>> GetEntries(PolylineGeometry request)
         {
             byte[] requestData = Serialize(request);
-            byte[] response = Execute(requestData);
+            byte[] response = TransformBlock(requestData);
             // A null reply ends the sequence empty instead of throwing.
             if (response == null)
                 yield break;
@@ -32,15 +32,15 @@ namespace SoldeVik.TelroDor.Internal
             {
                 // Counts come first, so each entry's part index follows from its position; counts
                 // {2, 1} give entries with parts 0, 0 and 1.
-                int[] counts = reader.ReadInt32Array();
+                int[] counts = fsj.yfy(reader);
                 int partCount = counts.Length;
                 for (int part = 0; part < partCount; part++)
                 {
                     for (int i = 0; i < counts[part]; i++)
                     {
-                        Point point = reader.ReadPoint();
+                        Point point = reader.ReadPair();
                         double value = reader.ReadDouble();
-                        yield return new IndexedValue<Point>(point, part, value);
+                        yield return new TaggedItem<Point>(point, part, value);
                     }
                 }
             }
@@ -52,8 +52,8 @@ namespace SoldeVik.TelroDor.Internal
             using (var writer = new BinaryWriter(ms))
             {
                 long[] header = CreateHeader();
-                writer.Write(header);
-                writer.Write(geometry);
+                BinaryWriterExtensions2.WriteLongArray(writer, header);
+                writer.WriteSignedCountedItems(geometry);
                 return ms.ToArray();
             }
         }

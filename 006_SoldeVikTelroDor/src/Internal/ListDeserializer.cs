@@ -39,7 +39,7 @@ namespace SoldeVik.TelroDor.Internal
                 ISerializable item = SharedInstanceHolder025.CreateInstance(itemType) as ISerializable;
                 // Each record's stored size is passed along with the shared reader, which moves
                 // forward through the bodies in order.
-                FieldSetter.xzo(item, binaryReader, array[j]);
+                fon.xyi(item, binaryReader, array[j]);
                 ListAdder.xzs(list, item);
             }
             return list;

@@ -47,7 +47,7 @@ namespace SoldeVik.TelroDor.Internal
             // The request is eight longs: version, distance, the fixed value 24, the four extent
             // bounds and the id. The doubles are converted by DoubleToBytes, so the stream written
             // below is 64 bytes.
-            long[] data = new long[] { NATIVE_VERSION, distance.DoubleToBytes(), 24L, extent.XMin.DoubleToBytes(), extent.YMin.DoubleToBytes(), extent.XMax.DoubleToBytes(), extent.YMax.DoubleToBytes(), id };
+            long[] data = new long[] { NATIVE_VERSION, BitConverter.DoubleToInt64Bits(distance), 24L, BitConverter.DoubleToInt64Bits(extent.MinX), BitConverter.DoubleToInt64Bits(extent.MinY), BitConverter.DoubleToInt64Bits(extent.MaxX), BitConverter.DoubleToInt64Bits(extent.MaxY), id };
             using (var ms = new MemoryStream())
             using (var bw = new BinaryWriter(ms))
             {
@@ -79,7 +79,7 @@ namespace SoldeVik.TelroDor.Internal
             using (var ms = new MemoryStream())
             using (var bw = new BinaryWriter(ms))
             {
-                bw.Write(val);
+                bw.WriteEntry(val);
 
                 continueMarkerData = ms.ToArray();
                 // The previous point's handle is freed before the new buffer is pinned, so at most
@@ -147,13 +147,13 @@ namespace SoldeVik.TelroDor.Internal
 
         public int Process(byte[] data, ExportFormat format, Codec.CodecContext context)
         {
-            return _codec.Process(data, format, context);
+            return _codec.Apply(data, format, context);
         }
 
         public List<int> ReadIdList(Codec.CodecContext context)
         {
             // A null read gives null rather than an empty list.
-            byte[] data = _codec.Read(ExportFormat.Markers, context);
+            byte[] data = _codec.Fetch(ExportFormat.Markers, context);
             if (data == null)
                 return null;
 
@@ -175,7 +175,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public void Close()
         {
-            _codec.Close();
+            _codec.Dispose();
         }
 
         readonly Codec _codec = new Codec(0);

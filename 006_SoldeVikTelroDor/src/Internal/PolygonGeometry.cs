@@ -271,7 +271,7 @@ internal sealed class PolygonGeometry
             double x = pMemoryReader.ReadDouble();
             double y = pMemoryReader.ReadDouble();
 
-            if (new Vector2(x - lastX, y - lastY).Length >= minLength)
+            if (new Vector2(x - lastX, y - lastY).Length() >= minLength)
             {
                 pPoints.Add(new Point(x, y));
                 lastX = x;
@@ -353,7 +353,7 @@ internal sealed class PolygonGeometry
             chord.Y = points[i + 1].Y - points[i].Y;
             rhs[i - 1] = chord * tangents[i];
             lower[i] = upper[i - 1];
-            normal.SetPerpendicular(tangents[i + 1]);
+            normal.AssignPerpendicular(tangents[i + 1]);
             cross = normal * tangents[i + 2];
             diagonal[i] = 2.0;
             upper[i] = cross;
@@ -379,7 +379,7 @@ internal sealed class PolygonGeometry
 
         for (int i = 0; i <= last; i++)
         {
-            normal.SetPerpendicular(tangents[i]);
+            normal.AssignPerpendicular(tangents[i]);
             along += (normal * tangents[i + 1]) * offsets[i];
             double projection = offsets[i] * (tangents[i] * tangents[i + 1]);
             Vector2 shift = normal * along + tangents[i] * projection;

@@ -43,7 +43,7 @@ namespace SoldeVik.TelroDor.Internal
                 Width = input.X,
                 Height = input.Y
             };
-            _ringBuilder.Configure(size);
+            _ringBuilder.SetTolerance(size);
         }
 
         /// <summary>
@@ -109,8 +109,8 @@ namespace SoldeVik.TelroDor.Internal
         /// </summary>
         private Polygon RebuildPolygon(Polygon polygon)
         {
-            PolylineGeometry source = new PolylineGeometry(polygon);
-            PolylineGeometry rebuilt = _ringBuilder.Build(source);
+            PolylineGeometry source = polygon.ToPolygonData();
+            PolylineGeometry rebuilt = _ringBuilder.BuildPolygon(source);
             // When the ring builder yields null, the projected and simplified input is kept.
             if (rebuilt == null)
             {
@@ -119,7 +119,7 @@ namespace SoldeVik.TelroDor.Internal
 
             // The polygon is built from the rebuilt point sequence in the configured spatial
             // reference.
-            return PolygonBuilderEx.CreatePolygon(rebuilt.ToMapPoints(), _spatialReference);
+            return PolygonBuilderEx.CreatePolygon(rebuilt.ToPolygon(), _spatialReference);
         }
     }
 }

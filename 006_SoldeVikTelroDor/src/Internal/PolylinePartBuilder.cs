@@ -46,7 +46,7 @@ namespace SoldeVik.TelroDor.Internal
                 return;
             }
 
-            List<int> indexes = _indexCodec.GetPartIndexes(new PolylineGeometry(polyline));
+            List<int> indexes = _indexCodec.ReadIndices(polyline.ToPolylineData());
 
             // With no indexes, every part goes into the single builder at slot 0.
             if (indexes == null)

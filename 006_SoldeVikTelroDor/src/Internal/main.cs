@@ -60,8 +60,8 @@ namespace SoldeVik.TelroDor.Internal
             var vertices = SingletonHolder4474.EnumerateVertices(_featureSource, SingletonHolder1994.wyg(polygon));
             foreach (var vertex in vertices)
             {
-                var mapPoint = SingletonHolder0734.CreateMapPoint(SingletonHolder2324.ToCoordinate(vertex.Vertex), _spatialReference);
-                yield return Tuple.Create<MapPoint, int, double>(mapPoint, (int)SingletonHolder4484.GetPartIndex(vertex), SingletonHolder4494.GetDistance(vertex));
+                var mapPoint = SingletonHolder0734.CreateMapPoint(SingletonHolder2324.ToCoordinate(vertex.Value), _spatialReference);
+                yield return Tuple.Create<MapPoint, int, double>(mapPoint, (int)SingletonHolder4484.GetIndex(vertex), SingletonHolder4494.GetTag(vertex));
             }
         }
 
