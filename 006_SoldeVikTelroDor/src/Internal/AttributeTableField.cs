@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using ArcGIS.Core.Internal.Framework;
 using ESRISDK = ArcGIS.Core;
 using SoldeVik.KML;
 using SoldeVik.TelroDor.Objects.Data;
@@ -84,8 +83,8 @@ internal class AttributeField : FieldDescriptor2, IEquatable<AttributeField>, IC
 
         FieldName = fieldName;
         FieldType = fieldType;
-        FieldLength = fieldLength;
-        FieldValue = fieldValue;
+        Domain = fieldLength;
+        Value = fieldValue;
         AttributeLabel = attributeLabel;
     }
 
@@ -117,6 +116,11 @@ internal class AttributeField : FieldDescriptor2, IEquatable<AttributeField>, IC
     /// </summary>
     public FieldCode Code { get; set; }
 
+    /// <summary>
+    /// The part the field plays in an imported layer.
+    /// </summary>
+    public FieldRole Role { get; set; }
+
     /// <inheritdoc/>
     public override bool Equals(object? obj) => Equals(obj as AttributeField);
 
@@ -136,7 +140,7 @@ internal class AttributeField : FieldDescriptor2, IEquatable<AttributeField>, IC
     public override int GetHashCode() => Code.GetHashCode();
 
     /// <inheritdoc/>
-    public virtual object Clone() => new AttributeField(Code, FieldName, FieldType, FieldLength, FieldValue, AttributeLabel);
+    public virtual object Clone() => new AttributeField(Code, FieldName, FieldType, Domain, Value, AttributeLabel);
 }
 
 internal sealed class NamedField : AttributeField
@@ -243,7 +247,7 @@ internal sealed class FieldDefinition : FieldDescriptor2, IEquatable<FieldDefini
     private FieldDefinition(TableCode source, string fieldName, FieldType fieldType, FieldFlags length, object fieldValue)
         : this(source, fieldName, fieldType, length)
     {
-        FieldValue = fieldValue;
+        Value = fieldValue;
     }
 
     private FieldDefinition(TableCode source, string fieldName, FieldType fieldType, FieldFlags length)
@@ -251,7 +255,7 @@ internal sealed class FieldDefinition : FieldDescriptor2, IEquatable<FieldDefini
         Source = source;
         FieldName = fieldName;
         FieldType = fieldType;
-        FieldLength = length;
+        Domain = length;
     }
 
     /// <summary>

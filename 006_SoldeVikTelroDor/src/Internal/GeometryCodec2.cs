@@ -38,54 +38,54 @@ namespace SoldeVik.TelroDor.Internal {
 		}
 
 		public void SerializeSettings() {
-			using System.IO.MemoryStream memoryStream = SingletonHolder0882.CreateStream();
-			using System.IO.BinaryWriter binaryWriter = WriterFactory.CreateWriter(memoryStream);
+			using System.IO.MemoryStream memoryStream = SingletonHolder0882.rwd();
+			using System.IO.BinaryWriter binaryWriter = fql.ycc(memoryStream);
 			// The payload is a leading 1, the literal 8, then four settings values each converted
 			// to 64-bit words, six longs in all.
-			SingletonHolder1924.WriteInt64(binaryWriter, 1L);
-			SingletonHolder1924.WriteInt64(binaryWriter, 8L);
-			SingletonHolder1924.WriteInt64(binaryWriter, SingletonHolder3382.ToInt64Bits(DescriptorKeyReader.Read(settings)));
-			SingletonHolder1924.WriteInt64(binaryWriter, SingletonHolder3382.ToInt64Bits(FieldReader.Read(settings)));
-			SingletonHolder1924.WriteInt64(binaryWriter, SingletonHolder3382.ToInt64Bits(FieldReaderA.Read(settings)));
-			SingletonHolder1924.WriteInt64(binaryWriter, SingletonHolder3382.ToInt64Bits(FieldReaderB.Read(settings)));
-			int status = DataSubmitter.Submit(this, SingletonHolder0912.ToArray(memoryStream));
+			SingletonHolder1924.wxs(binaryWriter, 1L);
+			SingletonHolder1924.wxs(binaryWriter, 8L);
+			SingletonHolder1924.wxs(binaryWriter, SingletonHolder3382.spk(DescriptorKeyReader.GetXMin(settings)));
+			SingletonHolder1924.wxs(binaryWriter, SingletonHolder3382.spk(FieldReader.GetYMin(settings)));
+			SingletonHolder1924.wxs(binaryWriter, SingletonHolder3382.spk(FieldReaderA.GetXMax(settings)));
+			SingletonHolder1924.wxs(binaryWriter, SingletonHolder3382.spk(FieldReaderB.GetYMax(settings)));
+			int status = ftq.yim(this, SingletonHolder0912.rwj(memoryStream));
 			// A status of zero or above means success. A negative status, for example -2, goes to
 			// SubmitErrorFactory and is thrown.
 			if (status >= 0) {
 				return;
 			}
-			throw SubmitErrorFactory.Create(status);
+			throw ChannelErrorFactory.Create(status);
 		}
 
 		public PositionedItem<Point>[] DeserializeParts(Point point) {
-			byte[] request = PointRequestBuilder.Build(this, point);
-			byte[] array = RequestProcessor.Process(this, request);
+			byte[] request = SerializePoint(point);
+			byte[] array = TransformBlock(request);
 			// A null response is passed straight through, so callers must handle null as well as
 			// the three-item array.
 			if (array == null) {
 				return null;
 			}
-			using System.IO.MemoryStream memoryStream = ByteUtil.CreateStream(array);
+			using System.IO.MemoryStream memoryStream = ByteUtil.ToStream(array);
 			using System.IO.BinaryReader binaryReader = SingletonHolder4082.CreateReader(memoryStream);
 			// The response must hold exactly three records, each a long position followed by a
 			// point. Any bytes after the third record are ignored.
 			PositionedItem<Point>[] items = new PositionedItem<Point>[3];
 			for (int i = 0; i < items.Length; i++) {
 				long position = SingletonHolder2774.ReadInt64(binaryReader);
-				Point item = PointReader.Read(binaryReader);
+				Point item = fsp.ygk(binaryReader);
 				items[i] = SingletonHolder4844.Create(item, position);
 			}
 			return items;
 		}
 
 		private byte[] SerializePoint(Point point) {
-			using System.IO.MemoryStream output = SingletonHolder0882.CreateStream();
-			using System.IO.BinaryWriter binaryWriter = WriterFactory.CreateWriter(output);
+			using System.IO.MemoryStream output = SingletonHolder0882.rwd();
+			using System.IO.BinaryWriter binaryWriter = fql.ycc(output);
 			// A leading zero precedes the point, whereas the geometry payloads below start with 1
 			// for points.
-			SingletonHolder1924.WriteInt64(binaryWriter, 0L);
-			PointWriter.Write(binaryWriter, point);
-			return SingletonHolder0912.ToArray(output);
+			SingletonHolder1924.wxs(binaryWriter, 0L);
+			EntryWriter.ygq(binaryWriter, point);
+			return SingletonHolder0912.rwj(output);
 		}
 
 		protected override byte[] GetAdditionalData() {
@@ -94,25 +94,25 @@ namespace SoldeVik.TelroDor.Internal {
 				return null;
 			}
 			NativeGeometry geometry = GeometryEnumeratorCurrent.GetCurrent(geometries);
-			using System.IO.MemoryStream memoryStream = SingletonHolder0882.CreateStream();
-			using System.IO.BinaryWriter binaryWriter = WriterFactory.CreateWriter(memoryStream);
+			using System.IO.MemoryStream memoryStream = SingletonHolder0882.rwd();
+			using System.IO.BinaryWriter binaryWriter = fql.ycc(memoryStream);
 			Point point = geometry as Point;
 			// Points get two leading 1 values, point sets get one, and polygons and polylines get
 			// none. A geometry of any other type writes nothing, but the stream's contents are
 			// still returned instead of null.
 			if (point != null) {
-				SingletonHolder1924.WriteInt64(binaryWriter, 1L);
-				SingletonHolder1924.WriteInt64(binaryWriter, 1L);
-				PointWriter.Write(binaryWriter, point);
+				SingletonHolder1924.wxs(binaryWriter, 1L);
+				SingletonHolder1924.wxs(binaryWriter, 1L);
+				EntryWriter.ygq(binaryWriter, point);
 			} else {
 				PointSet pointSet = geometry as PointSet;
 				if (pointSet != null) {
-					SingletonHolder1924.WriteInt64(binaryWriter, 1L);
+					SingletonHolder1924.wxs(binaryWriter, 1L);
 					PointSetWriter.Write(binaryWriter, pointSet);
 				} else {
 					PolygonShape polygon = geometry as PolygonShape;
 					if (polygon != null) {
-						PolygonShapeWriter.Write(binaryWriter, polygon);
+						fuv.ykw(binaryWriter, polygon);
 					} else {
 						PolylineGeometry polyline = geometry as PolylineGeometry;
 						if (polyline != null) {
@@ -121,7 +121,7 @@ namespace SoldeVik.TelroDor.Internal {
 					}
 				}
 			}
-			return SingletonHolder0912.ToArray(memoryStream);
+			return SingletonHolder0912.rwj(memoryStream);
 		}
 
 		public override void Dispose() {
@@ -135,7 +135,7 @@ namespace SoldeVik.TelroDor.Internal {
 				EnumeratorDisposer.Dispose(enumerator);
 			}
 			disposed = true;
-			BaseDisposer.Dispose(this);
+			base.Dispose();
 		}
 	}
 }

@@ -193,7 +193,7 @@ internal sealed class FeatureCodec : CipherContext2
 		{
 			EnumeratorDisposer.nfj(enumerator);
 		}
-		points = SingletonHolder3444.xjk(source);
+		points = SingletonHolder3444.GetEnumerator(source);
 	}
 
 	/// <summary>
@@ -238,7 +238,13 @@ internal sealed class FeatureCodec : CipherContext2
 	/// </summary>
 	public PolygonShape Read()
 	{
-		System.IO.MemoryStream memoryStream = ByteUtil.ToStream(ftt.yis(this));
+		// No reply (the engine was cancelled or has nothing more) reads as null, as in the other readers.
+		byte[] reply = ftt.yis(this);
+		if (reply == null)
+		{
+			return null;
+		}
+		System.IO.MemoryStream memoryStream = ByteUtil.ToStream(reply);
 		try
 		{
 			System.IO.BinaryReader binaryReader = SingletonHolder4082.suu(memoryStream);
@@ -289,11 +295,11 @@ internal sealed class FeatureCodec : CipherContext2
 	/// </summary>
 	protected override byte[] GetAdditionalData()
 	{
-		if (!EnumeratorMoveNext2.njr(points))
+		if (!EnumeratorMoveNext2.MoveNext(points))
 		{
 			return null;
 		}
-		return fyi.yrw(SingletonHolder3454.xjm(points));
+		return fyi.yrw(SingletonHolder3454.GetCurrent(points));
 	}
 
 	/// <summary>
@@ -312,7 +318,7 @@ internal sealed class FeatureCodec : CipherContext2
 			EnumeratorDisposer.nfj(enumerator);
 		}
 		disposed = true;
-		ftx.yja(this);
+		base.Dispose();
 	}
 }
 /// <summary>
@@ -602,7 +608,7 @@ internal sealed class GeometryCodec3 : CipherContext2
 
 	protected override byte[] GetAdditionalData()
 	{
-		if (!EnumeratorMoveNext2.njr(shapes))
+		if (!EnumeratorMoveNext2.MoveNext(shapes))
 		{
 			return null;
 		}
@@ -664,6 +670,6 @@ internal sealed class GeometryCodec3 : CipherContext2
 			EnumeratorDisposer.nfj(enumerator);
 		}
 		disposed = true;
-		ftx.yja(this);
+		base.Dispose();
 	}
 }

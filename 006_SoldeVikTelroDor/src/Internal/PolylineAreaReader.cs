@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class PolylineAreaReader
+    {
+        public static double GetArea(PolylineGeometry polyline) => polyline.GetArea();
+    }
+}
