@@ -1,6 +1,5 @@
 using ArcGIS.Desktop.Framework.Contracts;
 using System.Threading.Tasks;
-using SoldeVik.TelroDor.UI.ViewModels.SmartCatalog;
 
 namespace SoldeVik.TelroDor.Internal
 {

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Microsoft.Win32;
+using SoldeVik.TelroDor.Logging;
 
 namespace SoldeVik.TelroDor.Internal;
 
@@ -33,7 +34,7 @@ internal static class InstallPathLocator
         }
         catch (Exception ex)
         {
-            Debug.LogError(ex, "Error while locating Google Earth Pro.");
+            Logger.Error(ex, "Error while locating Google Earth Pro.");
         }
 
         return null;
@@ -46,7 +47,7 @@ internal static class InstallPathLocator
     /// <returns></returns>
     private static bool TryFindGoogleEarthProFromPath_1(out string path)
     {
-        Debug.LogInfo("Searching Google Earth Pro in Program Files ...");
+        Logger.Info("Searching Google Earth Pro in Program Files ...");
 
         path = String.Empty;
 
@@ -56,20 +57,20 @@ internal static class InstallPathLocator
 
             if (File.Exists(file))
             {
-                Debug.LogInfo($"Google Earth found in {file}.");
+                Logger.Info($"Google Earth found in {file}.");
 
                 path = file;
                 return true;
             }
 
-            Debug.LogInfo($"Google Earth not found in {file}.");
+            Logger.Info($"Google Earth not found in {file}.");
         }
         catch (Exception ex)
         {
-            Debug.LogError(ex, "Error while searching Program Files.");
+            Logger.Error(ex, "Error while searching Program Files.");
         }
 
-        Debug.LogInfo("Google Earth Pro not found (Program Files).");
+        Logger.Info("Google Earth Pro not found (Program Files).");
 
         return false;
     }
@@ -81,7 +82,7 @@ internal static class InstallPathLocator
     /// <returns></returns>
     private static bool TryFindGoogleEarthProFromPath_2(out string path)
     {
-        Debug.LogInfo("Searching Google Earth Pro in Program Files (x86) ...");
+        Logger.Info("Searching Google Earth Pro in Program Files (x86) ...");
 
         path = String.Empty;
 
@@ -91,20 +92,20 @@ internal static class InstallPathLocator
 
             if (File.Exists(file))
             {
-                Debug.LogInfo($"Google Earth found in {file}.");
+                Logger.Info($"Google Earth found in {file}.");
 
                 path = file;
                 return true;
             }
 
-            Debug.LogInfo($"Google Earth not found in {file}.");
+            Logger.Info($"Google Earth not found in {file}.");
         }
         catch (Exception ex)
         {
-            Debug.LogError(ex, "Error while searching Program Files (x86).");
+            Logger.Error(ex, "Error while searching Program Files (x86).");
         }
 
-        Debug.LogInfo("Google Earth Pro not found (Program Files (x86)).");
+        Logger.Info("Google Earth Pro not found (Program Files (x86)).");
 
         return false;
     }
@@ -122,7 +123,7 @@ internal static class InstallPathLocator
 
         path = null;
 
-        Debug.LogInfo("Searching registry for the KML file type ...");
+        Logger.Info("Searching registry for the KML file type ...");
 
         try
         {
@@ -136,11 +137,11 @@ internal static class InstallPathLocator
 
             if (string.IsNullOrEmpty(progId))
             {
-                Debug.LogInfo($"ProgId for .kml: {progId} is empty.");
+                Logger.Info($"ProgId for .kml: {progId} is empty.");
             }
             else
             {
-                Debug.LogInfo($"ProgId for .kml: {progId} found.");
+                Logger.Info($"ProgId for .kml: {progId} found.");
 
                 using var sk = Registry.ClassesRoot.OpenSubKey($@"{progId}\DefaultIcon", false);
                 if (sk != null)
@@ -149,22 +150,22 @@ internal static class InstallPathLocator
 
                     if (File.Exists(file))
                     {
-                        Debug.LogInfo($"Google Earth found in {file}.");
+                        Logger.Info($"Google Earth found in {file}.");
 
                         path = file;
                         return true;
                     }
 
-                    Debug.LogInfo($"Google Earth not found in {file}.");
+                    Logger.Info($"Google Earth not found in {file}.");
                 }
             }
         }
         catch (Exception ex)
         {
-            Debug.LogError(ex, "Error while searching the KML file type.");
+            Logger.Error(ex, "Error while searching the KML file type.");
         }
 
-        Debug.LogInfo("Google Earth Pro not found (KML file type).");
+        Logger.Info("Google Earth Pro not found (KML file type).");
 
         return false;
     }
@@ -178,7 +179,7 @@ internal static class InstallPathLocator
     {
         path = String.Empty;
 
-        Debug.LogInfo("Searching registry for the KML open command ...");
+        Logger.Info("Searching registry for the KML open command ...");
 
         try
         {
@@ -187,7 +188,7 @@ internal static class InstallPathLocator
             using var key = Registry.ClassesRoot.OpenSubKey(@"Google Earth.kmlfile\shell\open\command", false);
             if (key != null)
             {
-                Debug.LogInfo("Registry ClassesRoot KML open command");
+                Logger.Info("Registry ClassesRoot KML open command");
 
                 command = key.GetValue(null) as string;
                 var extension = ".exe";
@@ -204,26 +205,26 @@ internal static class InstallPathLocator
 
                     if (File.Exists(command))
                     {
-                        Debug.LogInfo($"Google Earth found in {command}.");
+                        Logger.Info($"Google Earth found in {command}.");
 
                         path = command;
                         return true;
                     }
 
-                    Debug.LogInfo($"Google Earth not found in {command}.");
+                    Logger.Info($"Google Earth not found in {command}.");
                 }
             }
             else
             {
-                Debug.LogInfo("KML open command not found in registry.");
+                Logger.Info("KML open command not found in registry.");
             }
         }
         catch (Exception ex)
         {
-            Debug.LogError(ex, "Error while searching the KML open command.");
+            Logger.Error(ex, "Error while searching the KML open command.");
         }
 
-        Debug.LogInfo("Google Earth Pro not found (KML open command).");
+        Logger.Info("Google Earth Pro not found (KML open command).");
 
         return false;
     }
@@ -237,7 +238,7 @@ internal static class InstallPathLocator
     {
         path = String.Empty;
 
-        Debug.LogInfo("Searching registry for the KMZ open command ...");
+        Logger.Info("Searching registry for the KMZ open command ...");
 
         try
         {
@@ -246,7 +247,7 @@ internal static class InstallPathLocator
             using var key = Registry.ClassesRoot.OpenSubKey(@"Google Earth.kmzfile\shell\open\command", false);
             if (key != null)
             {
-                Debug.LogInfo("Registry ClassesRoot KMZ open command");
+                Logger.Info("Registry ClassesRoot KMZ open command");
 
                 command = key.GetValue(null) as string;
                 var extension = ".exe";
@@ -263,26 +264,26 @@ internal static class InstallPathLocator
 
                     if (File.Exists(command))
                     {
-                        Debug.LogInfo($"Google Earth found in {command}.");
+                        Logger.Info($"Google Earth found in {command}.");
 
                         path = command;
                         return true;
                     }
 
-                    Debug.LogInfo($"Google Earth not found in {command}.");
+                    Logger.Info($"Google Earth not found in {command}.");
                 }
             }
             else
             {
-                Debug.LogInfo("KMZ open command not found in registry.");
+                Logger.Info("KMZ open command not found in registry.");
             }
         }
         catch (Exception ex)
         {
-            Debug.LogError(ex, "Error while searching the KMZ open command.");
+            Logger.Error(ex, "Error while searching the KMZ open command.");
         }
 
-        Debug.LogInfo("Google Earth Pro not found (KMZ open command).");
+        Logger.Info("Google Earth Pro not found (KMZ open command).");
 
         return false;
     }

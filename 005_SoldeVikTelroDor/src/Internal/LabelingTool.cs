@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using ArcGIS.Core.CIM;
 using ArcGIS.Desktop.Mapping;
-using XTools;
 
 namespace SoldeVik.TelroDor.Internal
 {

@@ -14,7 +14,7 @@ internal abstract class LayerSourceBase2
     private bool _hasData;
 
     public abstract Task RefreshAsync();
-    protected void RaiseChanged()
+    protected void OnStateChanged()
     {
         this.IsReady = this.HasFeatureLayers();
         if (this.changedHandler == null) { return; }
@@ -41,7 +41,7 @@ internal abstract class LayerSourceBase2
     /// Sets the selectability of every feature layer in the view's map
     /// to the result of <paramref name="filter"/> for that layer.
     /// </summary>
-    protected static async Task FindMembersAsync(MapView view, Func<MapMember, bool> filter)
+    protected static async Task LoadLayersAsync(MapView view, Func<MapMember, bool> filter)
     {
         List<BasicFeatureLayer> layers = view.Map.GetLayersAsFlattenedList().OfType<BasicFeatureLayer>().ToList();
         await QueuedTask.Run(() =>

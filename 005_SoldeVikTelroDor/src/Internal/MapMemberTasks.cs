@@ -23,7 +23,7 @@ namespace SoldeVik.TelroDor.Internal
 
         protected abstract IReadOnlyList<MapMember> GetMembers();
 
-        protected async void OnChangedAsync()
+        protected async void NotifyStateChanged()
         {
             bool isActive = await CheckMembersAsync();
             IsActive = isActive;
@@ -47,7 +47,7 @@ namespace SoldeVik.TelroDor.Internal
             }));
         }
 
-        protected static async Task ApplyVisibilityAsync(MapView view, Func<MapMember, bool> predicate)
+        protected static async Task FindMembersAsync(MapView view, Func<MapMember, bool> predicate)
         {
             var members = view.Map.GetMapMembersAsFlattenedList();
 

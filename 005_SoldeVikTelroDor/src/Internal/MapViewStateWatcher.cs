@@ -50,7 +50,7 @@ internal sealed class MapViewStateWatcher : MapMemberTasks
     }
 
     /// <summary>
-    /// Returns a read-only list of the layers and standalone tables
+    /// Returns a read-only list of the selected layers and standalone tables
     /// of the active view. Returns <see langword="null"/> when
     /// there is no active view.
     /// </summary>
@@ -58,7 +58,7 @@ internal sealed class MapViewStateWatcher : MapMemberTasks
     {
         MapView? view = MapView.Active;
         if (view == null) { return null; }
-        return Enumerable.OfType<MapMember>(view.Map.GetLayersAsFlattenedList())
-            .Concat(view.Map.GetStandaloneTablesAsFlattenedList()).ToList();
+        return Enumerable.OfType<MapMember>(view.GetSelectedLayers())
+            .Concat(view.GetSelectedStandaloneTables()).ToList();
     }
 }

@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 namespace SoldeVik.TelroDor.Internal;
 
 /// <summary>
-/// Tracks the feature layers of the active map view for interactive UI controls.
+/// Tracks the selected feature layers of the active map view for interactive UI controls.
 /// </summary>
 internal sealed class MapViewTracker2 : LayerSourceBase2
 {
@@ -72,8 +72,8 @@ internal sealed class MapViewTracker2 : LayerSourceBase2
         if (mapView is null)
             return null;
 
-        return mapView.Map
-            .GetLayersAsFlattenedList()
+        return mapView
+            .GetSelectedLayers()
             .OfType<BasicFeatureLayer>()
             .ToList();
     }

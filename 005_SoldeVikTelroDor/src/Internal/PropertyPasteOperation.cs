@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using SoldeVik.TelroDor.Tools.Statistics;
-using SoldeVik.TelroDor.UI.ViewModels.SmartCatalog;
 
 namespace SoldeVik.TelroDor.Internal
 {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using ArcGIS.Desktop.Mapping;
 
 
-using static SoldeVik.TelroDor.Helpers.Extensions.MapMemberExtensions;
+using static SoldeVik.TelroDor.Internal.MapMemberExtensions;
 
 namespace SoldeVik.TelroDor.Internal
 {

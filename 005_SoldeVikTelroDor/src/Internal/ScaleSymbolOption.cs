@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using ArcGIS.Desktop.Mapping;
 
 
-using static SoldeVik.TelroDor.Helpers.Extensions.LayerExtensions;
-using static SoldeVik.TelroDor.Helpers.Extensions.MapMemberExtensions;
+using static SoldeVik.TelroDor.Internal.LayerExtensions;
+using static SoldeVik.TelroDor.Internal.MapMemberExtensions;
 
 namespace SoldeVik.TelroDor.Internal
 {

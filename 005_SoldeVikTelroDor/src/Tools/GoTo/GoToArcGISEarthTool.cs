@@ -18,7 +18,7 @@ namespace SoldeVik.TelroDor.Tools.GoTo
             var activeMapViewEnvelope = activeMapView.Extent;
             if (activeMapViewEnvelope == null)
                 return;
-            string arcGISEarthPath = Windows.ForwardProgress.GetApplicationPath(MapUtilities.Applications.ArcGISEarth);
+            string arcGISEarthPath = MapUtilities.GetApplicationPath(MapUtilities.Applications.ArcGISEarth);
             if (string.IsNullOrWhiteSpace(arcGISEarthPath))
                 throw new Exception("ArcGIS Earth does not appear to be installed.");
 
@@ -33,7 +33,7 @@ namespace SoldeVik.TelroDor.Tools.GoTo
             double centerX = (minX + maxX) / 2.0;
             double centerY = (maxY + minY) / 2.0;
 
-            var moveTo = MapUtilities.CreateLookAtArgument(centerX, centerY, activeMapView.Camera, 2.2);
+            var moveTo = MapUtilities.BuildCameraXml(centerX, centerY, activeMapView.Camera, 2.2);
 
             System.Diagnostics.Process.Start(arcGISEarthPath, moveTo);
 

@@ -31,7 +31,7 @@ namespace SoldeVik.TelroDor.Tools.GoTo
             double centerY = (maxY + minY) / 2.0;
             Task<double> atsk = ArcGIS.Desktop.Framework.Threading.Tasks.QueuedTask.Run(() =>
             {
-                return activeMapView.GetViewingScale();
+                return activeMapView.Camera.Scale;
             });
             await atsk;
             int zoom = MapUtilities.GetZoomLevel(activeMapView.Camera, centerY);

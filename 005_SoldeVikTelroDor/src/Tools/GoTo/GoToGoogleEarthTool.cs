@@ -18,7 +18,7 @@ namespace SoldeVik.TelroDor.Tools.GoTo
             var activeMapViewEnvelope = activeMapView.Extent;
             if (activeMapViewEnvelope == null)
                 return;
-            string googleEarthPath = Windows.ForwardProgress.GetApplicationPath(MapUtilities.Applications.GoogleEarth);
+            string googleEarthPath = MapUtilities.GetApplicationPath(MapUtilities.Applications.GoogleEarth);
             if (string.IsNullOrWhiteSpace(googleEarthPath))
                 throw new Exception("Google Earth does not appear to be installed.");
 
@@ -33,7 +33,7 @@ namespace SoldeVik.TelroDor.Tools.GoTo
             double centerX = (minX + maxX) / 2.0;
             double centerY = (maxY + minY) / 2.0;
 
-            var moveTo = MapUtilities.CreateLookAtArgument(centerX, centerY, activeMapView.Camera, 1.8);
+            var moveTo = MapUtilities.BuildCameraXml(centerX, centerY, activeMapView.Camera, 1.8);
             System.Diagnostics.Process.Start(googleEarthPath, moveTo);
 
             return;

@@ -21,12 +21,12 @@ namespace SoldeVik.TelroDor.Tools.GoTo
             if (viewExtent is null)
                 return;
 
-            var extent = await GeomUtils.ToWGS84(viewExtent);
+            var extent = await MapUtilities.ProjectToWgs84Async(viewExtent);
 
             var lon = (extent.XMin + extent.XMax) / 2;
             var lat = (extent.YMin + extent.YMax) / 2;
             var camera = view.Camera;
-            int zoom = GeomUtils.Distance2Zoom(camera, lat);
+            int zoom = MapUtilities.GetZoomLevel(camera, lat);
 
             // Check with pitch is defined (e.g. not 2D)
             double pitch = camera.Pitch;

@@ -17,11 +17,11 @@ public sealed class GoToOpenStreetMapTool : Internal.AsyncToolBase
         var extent = activeMapView.Extent;
         if (extent is null)
             return;
-        var wgs84DegreesExtent = await extent.ToDecimalDegreesAsync();
+        var wgs84DegreesExtent = await Internal.MapUtilities.ProjectToWgs84Async(extent);
         var centerX = (wgs84DegreesExtent.XMax + wgs84DegreesExtent.XMin) / 2;
         var centerY = (wgs84DegreesExtent.YMax + wgs84DegreesExtent.YMin) / 2;
-        await QueuedTask.Run(() => activeMapView.GetZoomFromScale());
-        var zoom = activeMapView.Camera.GetOsmZoomLevel(centerY);
-        Settings.OpenBrowserAsync($"https://www.openstreetmap.org/#map={centerY}/{centerX}/{zoom}");
+        await QueuedTask.Run(() => activeMapView.Camera.Scale);
+        var zoom = Internal.MapUtilities.GetZoomLevel(activeMapView.Camera, centerY);
+        Internal.MapUtilities.OpenPath($"https://www.openstreetmap.org/#map={centerY}/{centerX}/{zoom}");
     }
 }

@@ -6,7 +6,6 @@ using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Tools.LayerProperties;
 using SoldeVik.TelroDor.Tools.Statistics;
-using SoldeVik.TelroDor.UI.ViewModels.SmartCatalog;
 
 namespace SoldeVik.TelroDor.Tools.LayerProperties
 {

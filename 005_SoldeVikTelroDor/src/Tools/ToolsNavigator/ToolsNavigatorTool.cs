@@ -2,7 +2,6 @@ using ArcGIS.Desktop.Framework;
 using ArcGIS.Desktop.Framework.Contracts;
 using ArcGIS.Desktop.Mapping;
 using System.Windows;
-using XTools.Integration;
 using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Tools.Statistics;
 using System;

@@ -23,10 +23,10 @@ namespace SoldeVik.TelroDor.UI.Tools.GoTo
             SmallImage = goTo.SmallImage;
             ToolName = goTo.Name;
             Condition = ConditionId;
-            goTo.EnabledChanged += OnEnabledChanged;
+            goTo.StateChanged += OnEnabledChanged;
         }
 
-        public override bool IsEnabled => goTo.IsEnabled;
+        public override bool IsEnabled => goTo.CanExecute;
 
         protected async override Task Invoke()
         {
@@ -34,7 +34,7 @@ namespace SoldeVik.TelroDor.UI.Tools.GoTo
 
             try
             {
-                await goTo.ExecuteAsync();
+                await goTo.Go();
             }
             catch (System.Exception ex)
             {
@@ -48,13 +48,13 @@ namespace SoldeVik.TelroDor.UI.Tools.GoTo
 
         protected override void Dispose()
         {
-            goTo.EnabledChanged -= OnEnabledChanged;
+            goTo.StateChanged -= OnEnabledChanged;
             base.Dispose();
         }
 
         private void OnEnabledChanged(object sender, System.EventArgs e)
         {
-            NotifyPropertyChanged(UpdatedPropertyName);
+            NotifyPropertyChanged(nameof(IsEnabled));
         }
     }
 }

@@ -21,7 +21,7 @@ public sealed class MakeAllEditableItem : BaseCommandItem
     public MakeAllEditableItem()
     {
         _model = XtSingleton<LayerStateWatcher>.Instance;
-        _model.SelectedMapMemberUpdated += (_, _) =>
+        _model.StateChanged += (_, _) =>
         {
             NotifyIsEnabledChanged();
         };
@@ -30,8 +30,7 @@ public sealed class MakeAllEditableItem : BaseCommandItem
     /// <summary>
     /// Gets a value indicating whether this item is enabled.
     /// </summary>
-    public override bool IsEnabled => _model.SelectedMapMembers.Count > 0
-                                      && _model.SelectedMapMembers.Any(x => x.IsFeatureLayer);
+    public override bool IsEnabled => _model.IsActive;
 
     /// <summary>
     /// Invoke the action.
@@ -41,7 +40,7 @@ public sealed class MakeAllEditableItem : BaseCommandItem
         SingletonHolder2255.RecordStart(Id, StatisticsPropertyType.Click);
         try
         {
-            await _model.MakeAllEditable();
+            await _model.ExecuteAsync();
         }
         finally
         {

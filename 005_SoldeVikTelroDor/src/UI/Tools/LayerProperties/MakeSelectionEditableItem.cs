@@ -23,7 +23,7 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
 			DisabledTooltip = StringResourceDecoder.Decode("", 63055);
 		}
 
-		public override bool IsEnabled => selectableCounter.HasEnabledSelectableLayers;
+		public override bool IsEnabled => selectableCounter.IsActive;
 
 		private void OnSelectableCounterStateChanged(object sender, System.EventArgs e)
 			=> NotifyPropertyChanged(StringResourceDecoder.Decode("", 57881));
@@ -34,7 +34,7 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
 
 			try
 			{
-				await selectableCounter.SetSelectedLayersToEditableAsync();
+				await selectableCounter.ExecuteAsync();
 			}
 			finally
 			{

@@ -23,7 +23,7 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
 			DisabledTooltip = StringResourceDecoder.Decode("", 63222);
 		}
 
-		public override bool IsEnabled => selectableCounter.HasIncompleteSelectableLayers;
+		public override bool IsEnabled => selectableCounter.IsReady;
 
 		private void OnSelectableCounterStateChanged(object sender, System.EventArgs e)
 			=> NotifyPropertyChanged(StringResourceDecoder.Decode("", 62035));
@@ -34,7 +34,7 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
 
 			try
 			{
-				await selectableCounter.SetSelectedLayersToSelectableAsync();
+				await selectableCounter.RefreshAsync();
 			}
 			finally
 			{

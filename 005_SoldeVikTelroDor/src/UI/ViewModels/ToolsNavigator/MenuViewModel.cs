@@ -139,7 +139,7 @@ public sealed class MenuViewModel : BaseViewModel, IDisposable
 	private ItemViewModel GetVM(ICommandDescriptor item)
 	{
 		return item is IToolStatus toolStatus
-			? new MenuItemViewModel(toolStatus)
+			? new ToggleCommandMenuItemViewModel(toolStatus)
 			: new CommandMenuItemViewModel(item);
 	}
 
