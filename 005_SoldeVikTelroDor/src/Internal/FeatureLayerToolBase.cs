@@ -68,7 +68,7 @@ internal abstract class FeatureLayerToolBase : CategorizedComponent
     {
         IsEnabled = false;
         IsActive = this.GetLayers().Any();
-        XtSingleton<OverlayManager>.Instance.AllOverlaysRemoved += OnAllOverlaysRemoved;
+        XtSingleton<OverlayManager>.Instance.OverlaysRemoved += OnAllOverlaysRemoved;
     }
 
     public bool IsActive
@@ -132,7 +132,7 @@ internal abstract class FeatureLayerToolBase : CategorizedComponent
 
             foreach (var layer in layers)
             {
-                XtSingleton<OverlayManager>.Instance.Remove(mapView, layer, this.overlay);
+                XtSingleton<OverlayManager>.Instance.ApplyToLayer(mapView, layer, this.overlay);
             }
 
             this.IsEnabled = false;
@@ -172,7 +172,7 @@ internal abstract class FeatureLayerToolBase : CategorizedComponent
         Statistics.Add(GetType(), StatisticsPropertyType.Click);
         try
         {
-            await XtSingleton<OverlayManager>.Instance.InitializeAsync(mapView, this.overlay);
+            await XtSingleton<OverlayManager>.Instance.RefreshAsync(mapView, this.overlay);
 
             var layers = this.GetLayers().ToList();
             if (!layers.Any()) return;
@@ -183,7 +183,7 @@ internal abstract class FeatureLayerToolBase : CategorizedComponent
             if (displayableLayers == null)
                 return;
 
-            await XtSingleton<OverlayManager>.Instance.ShowAsync(mapView, displayableLayers, this.overlay);
+            await XtSingleton<OverlayManager>.Instance.RunForLayersAsync(mapView, displayableLayers, this.overlay);
             this.IsEnabled = true;
         }
         catch (Exception e)
@@ -210,7 +210,7 @@ internal abstract class FeatureLayerToolBase : CategorizedComponent
     }
     private bool HasOverlay(FeatureLayer layer)
     {
-        return XtSingleton<OverlayManager>.Instance.Exists(MapView.Active, layer, this.overlay);
+        return XtSingleton<OverlayManager>.Instance.ShouldProcess(MapView.Active, layer, this.overlay);
     }
 }
 

@@ -94,7 +94,7 @@ namespace SoldeVik.TelroDor.Internal
       using (RowCursor cursor = this.Layer.Search(filter))
       {
         foreach (IMapOverlay overlay in this.entries.Values)
-          overlay.Initialize(this.Layer);
+          overlay.AttachLayer(this.Layer);
         foreach (Feature feature in ReadFeatures(cursor))
         {
           using (feature)
@@ -138,7 +138,7 @@ namespace SoldeVik.TelroDor.Internal
         }
         else
         {
-          this.overlays[(objectId, key)] = await overlay.CreateAsync(mapView, geometry);
+          this.overlays[(objectId, key)] = await overlay.CreateOverlayAsync(mapView, geometry);
         }
         if (!this.entries.ContainsKey(key))
           this.RemoveOverlay((objectId, key));

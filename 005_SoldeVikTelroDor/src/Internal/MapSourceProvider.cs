@@ -68,12 +68,12 @@ namespace SoldeVik.TelroDor.Internal
             if (member == null)
                 return null;
 
-            string name = await QueuedTask.Run(() => member?.Name);
+            string name = await QueuedTask.Run(() => member?.GetPath());
 
             if (string.IsNullOrWhiteSpace(name))
                 return null;
 
-            return SourceNames.Normalize(name);
+            return System.IO.Path.TrimEndingDirectorySeparator(name);
         }
 
         public override Task LoadAsync(string path)

@@ -64,9 +64,9 @@ namespace SoldeVik.TelroDor.Internal {
                                 continue;
                             }
 
-                            item.Invalidate();
-                            item.PrepareUpdate(_cancellation.Token);
-                            await item.UpdateAsync(_cancellation.Token, false);
+                            item.ResetGate();
+                            item.UpdateSelection(_cancellation.Token);
+                            await item.RefreshAsync(_cancellation.Token, false);
                         }
                     }
                 }
@@ -108,10 +108,10 @@ namespace SoldeVik.TelroDor.Internal {
             try {
                 await QueuedTask.Run(async () => {
                     foreach (var item in _items) {
-                        item.PrepareUpdate(token);
+                        item.UpdateSelection(token);
                         aaym.ebwm();
                         aayn.ebwo();
-                        await item.UpdateAsync(token, true);
+                        await item.RefreshAsync(token, true);
                     }
                 });
             } catch (OperationCanceledException) {
@@ -145,9 +145,9 @@ namespace SoldeVik.TelroDor.Internal {
                     OnRefreshed();
                 }
 
-                item.AddOverlay(overlay);
-                item.PrepareUpdate(GetCancellationToken());
-                await item.UpdateAsync(GetCancellationToken(), false);
+                item.AddEntry(overlay);
+                item.UpdateSelection(GetCancellationToken());
+                await item.RefreshAsync(GetCancellationToken(), false);
             } catch (OperationCanceledException) {
             }
         }
@@ -160,8 +160,8 @@ namespace SoldeVik.TelroDor.Internal {
             return QueuedTask.Run(async () => {
                 try {
                     foreach (var item in GetItems(mapView)
-                        .Where(i => i.ContainsOverlay(overlay))) {
-                        await item.UpdateAsync(GetCancellationToken(), true);
+                        .Where(i => i.ContainsEntry(overlay))) {
+                        await item.RefreshAsync(GetCancellationToken(), true);
                     }
                 } catch (OperationCanceledException) {
                 }
@@ -170,7 +170,7 @@ namespace SoldeVik.TelroDor.Internal {
 
         public bool ShouldProcess(MapView mapView, FeatureLayer layer, IMapOverlay overlay) {
             var item = FindItem(mapView, layer);
-            return item is not null && item.ContainsOverlay(overlay);
+            return item is not null && item.ContainsEntry(overlay);
         }
 
         public bool CanHandle(IMapHolder holder) {
@@ -189,7 +189,7 @@ namespace SoldeVik.TelroDor.Internal {
             }
 
             foreach (var item in GetItems(mapView)) {
-                item.RemoveOverlay(null);
+                item.RemoveEntry(null);
                 _items.Remove(item);
             }
 
@@ -203,7 +203,7 @@ namespace SoldeVik.TelroDor.Internal {
             }
 
             foreach (var item in _items) {
-                item.RemoveOverlay(null);
+                item.RemoveEntry(null);
             }
 
             _items.Clear();
@@ -239,8 +239,8 @@ namespace SoldeVik.TelroDor.Internal {
                 return;
             }
 
-            item.RemoveOverlay(overlay);
-            if (!item.HasOverlays) {
+            item.RemoveEntry(overlay);
+            if (!item.HasEntries) {
                 _items.Remove(item);
                 OnRefreshed();
             }

@@ -23,7 +23,7 @@ namespace SoldeVik.TelroDor.UI.Tools.DefinitionQueryManager
         {
             _monitor = XtSingleton<DefinitionQueryMonitor>.Instance;
 
-            _monitor.PropertyChanged += OnMonitorChanged;
+            _monitor.StateChanged += OnMonitorChanged;
 
             Id = StringResourceDecoder.Decrypt("", 58924);
             Name = StringResourceDecoder.Decrypt("", 58924);
@@ -38,24 +38,24 @@ namespace SoldeVik.TelroDor.UI.Tools.DefinitionQueryManager
             get { return _monitor.IsActive; }
         }
 
-        public override bool IsChecked => _monitor.IsFilterActive;
+        public override bool IsChecked => _monitor.IsChecked;
 
         public override string IconId
         {
             get
             {
                 if (_monitor.IsActive)
-                    return _monitor.IsFilterActive ? "FilterActive_24" : "FilterInactive_24";
+                    return _monitor.IsChecked ? "FilterActive_24" : "FilterInactive_24";
                 else
                     return StringResourceDecoder.Decrypt("", 62965);
             }
         }
 
-        protected override Task Invoke() => _monitor.Toggle();
+        protected override Task Invoke() => _monitor.Invoke();
 
         protected override void Dispose()
         {
-            _monitor.PropertyChanged -= OnMonitorChanged;
+            _monitor.StateChanged -= OnMonitorChanged;
 
             Factory.XtUninstall(this);
         }

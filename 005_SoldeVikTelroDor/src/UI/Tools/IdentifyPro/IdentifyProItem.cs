@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using SoldeVik.TelroDor.Tools.IdentifyPro;
 using SoldeVik.TelroDor.UI.Common.Commands;
+using SoldeVik.TelroDor.Utilities;
 
 namespace SoldeVik.TelroDor.UI.Tools.IdentifyPro
 {
@@ -14,9 +15,9 @@ namespace SoldeVik.TelroDor.UI.Tools.IdentifyPro
         public IdentifyProItem()
         {
             //Get the tool
-            _identifyProTool = IdentifyProTool.Instance;
+            _identifyProTool = XtSingleton<IdentifyProTool>.Instance;
             //When IsChecked property changed (set in tool constructor) then the UI (toggle) is updated
-            _identifyProTool.PropertyChanged += OnToolPropertyChanged;
+            _identifyProTool.StateChanged += OnToolPropertyChanged;
             Caption = _identifyProTool.Caption;
             Title = _identifyProTool.Caption;
             Image = _identifyProTool.Image;
@@ -25,14 +26,14 @@ namespace SoldeVik.TelroDor.UI.Tools.IdentifyPro
             TooltipHeading = _identifyProTool.Caption;
             Tooltip = _identifyProTool.Caption;
         }
-        public override bool IsEnabled => IdentifyProTool.CanSelect;
-        public override bool IsChecked => IdentifyProTool.IsChecked;
+        public override bool IsEnabled => IdentifyProTool.IsAvailable();
+        public override bool IsChecked => IdentifyProTool.IsActive();
         /// <summary>
         /// Handles toggle events: switches the tool on or off.
         /// </summary>
 		public override Task Execute()
 		{
-            IdentifyProTool.Toggle();
+            IdentifyProTool.Activate();
             return Task.CompletedTask;
 		}
 
@@ -43,7 +44,7 @@ namespace SoldeVik.TelroDor.UI.Tools.IdentifyPro
 
         protected override void Dispose()
         {
-            _identifyProTool.PropertyChanged -= OnToolPropertyChanged;
+            _identifyProTool.StateChanged -= OnToolPropertyChanged;
             GC.SuppressFinalize(this);
         }
 

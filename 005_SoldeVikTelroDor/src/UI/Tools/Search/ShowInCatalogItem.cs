@@ -20,13 +20,13 @@ namespace SoldeVik.TelroDor.UI.Tools.Search
             _operations.StateChanged += OnPropertyChanged;
         }
 
-        public override bool IsEnabled => _operations.CanShowInCatalog;
+        public override bool IsEnabled => _operations.IsEnabled;
 
         protected override async Task Invoke()
         {
             using (Statistics.TrackClickMetric(this))
             {
-                string path = await _operations.GetSelectedPathAsync();
+                string path = await _operations.GetNameAsync();
                 if (!string.IsNullOrEmpty(path))
                 {
                     if (PathUtils.IsWebPath(path))
@@ -35,7 +35,7 @@ namespace SoldeVik.TelroDor.UI.Tools.Search
                         return;
                     }
 
-                    await _operations.ShowAsync(path);
+                    await _operations.LoadAsync(path);
                 }
             }
         }

@@ -20,22 +20,22 @@ namespace SoldeVik.TelroDor.UI.Tools.Search
             _sourceProvider.StateChanged += OnPropertyChanged;
         }
 
-        public override bool IsEnabled => _sourceProvider.CanShowInCatalog;
+        public override bool IsEnabled => _sourceProvider.IsEnabled;
 
         protected override async Task Invoke()
         {
             using (Statistics.TrackClickMetric(this))
             {
-                string path = await _sourceProvider.GetSelectedPathAsync();
+                string path = await _sourceProvider.GetNameAsync();
                 if (!string.IsNullOrEmpty(path))
                 {
                     if (PathUtils.IsWebPath(path))
                     {
-                        Messager.ShowError(Messager.Owner, Messager.UnsupportedPathMessage, Messager.ErrorCaption);
+                        UI.Common.UIUtils.Messager.ShowError(UI.Common.UIUtils.Messager.Owner, UI.Common.UIUtils.Messager.UnsupportedPathMessage, UI.Common.UIUtils.Messager.ErrorCaption);
                         return;
                     }
 
-                    await _sourceProvider.ShowAsync(path);
+                    await _sourceProvider.LoadAsync(path);
                 }
             }
         }

@@ -1,5 +1,6 @@
 using System.Threading.Tasks;
 using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.ArcGISPro.SmartCatalog;
 using SoldeVik.TelroDor.UI.Common.Commands;
 
 namespace SoldeVik.TelroDor.UI.View.SmartCatalog
@@ -22,7 +23,8 @@ namespace SoldeVik.TelroDor.UI.View.SmartCatalog
       try
       {
         TelroDorButton.AllStatisticsDataTask = false;
-        return StatisticsHelper.Statistics();
+        TotalCatalogPane.Open();
+        return Task.CompletedTask;
       }
       finally
       {
