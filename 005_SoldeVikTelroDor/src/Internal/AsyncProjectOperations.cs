@@ -17,7 +17,7 @@ namespace SoldeVik.TelroDor.Internal {
 			var mapView = MapView.Active;
 			if (mapView is null)
 				return false;
-			var layers = mapView.Map.GetLayersAsFlattenedList();
+			var layers = mapView.GetSelectedLayers();
 			bool compatible = false;
 			if (layers.Count() == 1) {
 				Layer layer = null;
@@ -37,7 +37,7 @@ namespace SoldeVik.TelroDor.Internal {
 					compatible = datasetType is esriDatasetType.esriDTRasterDataset or esriDatasetType.esriDTMosaicDataset or esriDatasetType.esriDTNetworkDataset;
 				}
 			}
-			var tables = mapView.Map.StandaloneTables;
+			var tables = mapView.GetSelectedStandaloneTables();
 			var singleTable = tables.Count == 1 && tables[0].ConnectionStatus == ConnectionStatus.Connected;
 			return compatible != singleTable;
 		}

@@ -233,15 +233,15 @@ internal sealed class SymbolOverlay : IMapOverlay
         CIMMultiLayerSymbol symbol;
         var tool = XtSingleton<ShowDirectionsTool>.Instance;
         shapeType = layer.ShapeType;
-        color = ColorFactory.Instance.CreateColor(tool.Color);
-        marker = SymbolFactory.Instance.ConstructMarker(color, tool.MarkerSize, SimpleMarkerStyle.Triangle);
+        color = ColorFactory.Instance.CreateColor(tool.ArrowColor);
+        marker = SymbolFactory.Instance.ConstructMarker(color, tool.ArrowSymbolSize, SimpleMarkerStyle.Triangle);
         marker.Rotation = -90;
         CIMMarkerPlacementAlongLineSameSize placement;
         placement = new()
         {
             AngleToLine = true,
             Offset = 0,
-            PlacementTemplate = new[] { tool.Size }
+            PlacementTemplate = new[] { tool.Interval }
         };
         marker.MarkerPlacement = placement;
         if (shapeType == esriGeometryType.esriGeometryPolygon)

@@ -85,7 +85,7 @@ namespace SoldeVik.TelroDor.Internal
     {
       if (this.visibleIds.Count == 0)
         return;
-      this.gate.Reset();
+      this.gate.CancelPending();
       SpatialQueryFilter filter = new SpatialQueryFilter
       {
         ObjectIDs = this.visibleIds.ToList(),
@@ -147,7 +147,7 @@ namespace SoldeVik.TelroDor.Internal
 
     public void ResetGate()
     {
-      this.gate.Reset();
+      this.gate.CancelPending();
     }
 
     public void RemoveEntry(IMapOverlay? overlay = null)

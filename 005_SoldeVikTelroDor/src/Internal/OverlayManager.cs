@@ -109,8 +109,6 @@ namespace SoldeVik.TelroDor.Internal {
                 await QueuedTask.Run(async () => {
                     foreach (var item in _items) {
                         item.UpdateSelection(token);
-                        aaym.ebwm();
-                        aayn.ebwo();
                         await item.RefreshAsync(token, true);
                     }
                 });
@@ -174,12 +172,12 @@ namespace SoldeVik.TelroDor.Internal {
         }
 
         public bool CanHandle(IMapHolder holder) {
-            var mapView = holder is not null ? holder.MapView : null;
+            var mapView = holder is not null ? holder.ToMapView() : null;
             return mapView is not null && HasItems(mapView);
         }
 
         public void RemoveOverlays(IMapHolder holder) {
-            var mapView = holder is not null ? holder.MapView : null;
+            var mapView = holder is not null ? holder.ToMapView() : null;
             RemoveForMapView(mapView);
         }
 

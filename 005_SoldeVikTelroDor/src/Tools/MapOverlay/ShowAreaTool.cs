@@ -1,6 +1,5 @@
 using ArcGIS.Core.CIM;
 using ArcGIS.Core.Geometry;
-using ArcGIS.Desktop.Extensions;
 using ArcGIS.Desktop.Mapping;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -9,6 +8,7 @@ using System.Windows.Media.Media3D;
 using SoldeVik.TelroDor.Common.Enums;
 using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.UI.ViewModels;
 
 namespace SoldeVik.TelroDor.Tools.MapOverlay
@@ -18,7 +18,7 @@ namespace SoldeVik.TelroDor.Tools.MapOverlay
     {
         public ShowAreaTool()
         {
-            _serviceProvider = ServiceProviderHelper.Get();
+            overlay = ServiceProviderHelper.Get();
         }
 
         public ArcGIS.Core.Geometry.SpatialReference GetSpatialReference(MapView mapView)
@@ -31,10 +31,10 @@ namespace SoldeVik.TelroDor.Tools.MapOverlay
                     return null;
                 case SpatialReferenceSource.ActiveMap:
                     var activeMap = mapView;
-                    return activeMap != null ? activeMap.Map.GetSpatialReference() : null;
+                    return activeMap != null ? activeMap.Map.SpatialReference : null;
                 case SpatialReferenceSource.Custom:
                     var custom = Units.SpatialReference;
-                    return custom != null ? custom.ToArcGIS() : null;
+                    return custom != null ? custom.GetOrigin() : null;
             }
         }
 
@@ -72,7 +72,7 @@ namespace SoldeVik.TelroDor.Tools.MapOverlay
             [SoldeVik.TelroDor.Core.Customization_old.CustomizableProperty(typeof(SpatialReferenceSource), 1, DontSortValues = true)]
             public SpatialReferenceSource SpatialReferenceSource { get; set; }
 
-            [SoldeVik.TelroDor.Core.Customization_old.CustomizableProperty(null, SpecialCustomizableProperty = ScaleMode.SpatialReference)]
+            [SoldeVik.TelroDor.Core.Customization_old.CustomizableProperty(null, SpecialCustomizableProperty = XtSpecialCustomizablePropertyType.None)]
             public SoldeVik.TelroDor.Objects.Geometry.ISpatialReference SpatialReference { get; set; }
         }
         #endregion

@@ -11,7 +11,7 @@ namespace SoldeVik.TelroDor.Tools.MapOverlay
     {
         public ShowDirectionsTool()
         {
-            Metadata = InstanceHolder1312.GetInstance();
+            overlay = InstanceHolder1312.GetInstance();
         }
 
         protected override bool IsAcceptable(ArcGIS.Desktop.Mapping.FeatureLayer layer)

@@ -16,14 +16,14 @@ internal sealed class ShowLengthTool : FeatureLayerToolBase
 {
     public ShowLengthTool()
     {
-        Overlay = InstanceHolder1532.Create();
+        overlay = InstanceHolder1532.Create();
     }
 
     public SpatialReference? GetSpatialReference(MapView? mapView)
     {
       return Units.SpatialReferenceSource switch
       {
-         SpatialReferenceSource.Custom  => Units.SpatialReference is { } sr ? sr.ToCore() : null,
+         SpatialReferenceSource.Custom  => Units.SpatialReference is { } sr ? sr.GetOrigin() : null,
          SpatialReferenceSource.ActiveMap => mapView is not null ? mapView.Map.SpatialReference : null,
          SpatialReferenceSource.Layer   => null,
          _                              => null
@@ -97,7 +97,7 @@ internal sealed class ShowLengthTool : FeatureLayerToolBase
         public SpatialReferenceSource SpatialReferenceSource { get; set; }
 
 
-        [CustomizableProperty(null, SpecialCustomizableProperty = ScaleMode.CustomSpatialReference)]
+        [CustomizableProperty(null, SpecialCustomizableProperty = XtSpecialCustomizablePropertyType.None)]
         public ISpatialReference? SpatialReference { get; set; }
     }
 }

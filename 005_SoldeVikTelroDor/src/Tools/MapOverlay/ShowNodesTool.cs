@@ -11,7 +11,7 @@ internal sealed class ShowNodesTool : FeatureLayerToolBase
 {
     public ShowNodesTool()
    {
-        Overlay = InstanceHolder1702.Create();
+        overlay = InstanceHolder1702.Create();
    }
 
    protected override bool IsAcceptable(FeatureLayer layer)

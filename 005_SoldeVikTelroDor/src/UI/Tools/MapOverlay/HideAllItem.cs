@@ -11,7 +11,7 @@ namespace SoldeVik.TelroDor.UI.Tools.MapOverlay
     {
         public HideAllItem()
         {
-            XtSingleton<OverlayManager>.Instance.OverlaysChanged += OnIsEnabledPropertyChanged;
+            XtSingleton<OverlayManager>.Instance.Refreshed += OnIsEnabledPropertyChanged;
             Caption = "";
             TooltipHeading = "";
             SmallImage = ImageResources.HideAll16;
@@ -23,8 +23,8 @@ namespace SoldeVik.TelroDor.UI.Tools.MapOverlay
 
         private void OnIsEnabledPropertyChanged(object? sender, EventArgs e)
         {
-            IMapHolder mapHolder = ArcGIS.ArcGISProHostedPanes.Current.GetProPaneInFocus();
-            bool isEnabled = XtSingleton<OverlayManager>.Instance.HasOverlays(mapHolder);
+            IMapHolder mapHolder = global::ArcGIS.Desktop.Mapping.MapView.Active?.ToMapViewModel();
+            bool isEnabled = XtSingleton<OverlayManager>.Instance.CanHandle(mapHolder);
             IsEnabled = isEnabled;
         }
         
@@ -50,8 +50,8 @@ namespace SoldeVik.TelroDor.UI.Tools.MapOverlay
             StatisticsRecorder.RecordStart(DisplayName, StatisticsPropertyType.Click);
             try
             {
-                IMapHolder mapHolder = ArcGIS.ArcGISProHostedPanes.Current.GetProPaneInFocus();
-                XtSingleton<OverlayManager>.Instance.HideAll(mapHolder);
+                IMapHolder mapHolder = global::ArcGIS.Desktop.Mapping.MapView.Active?.ToMapViewModel();
+                XtSingleton<OverlayManager>.Instance.RemoveOverlays(mapHolder);
                 return Task.CompletedTask;
             }
             finally

@@ -14,7 +14,7 @@ namespace SoldeVik.TelroDor.UI.Tools.MapOverlay
         public ShowAreaItem()
         {
             f_tool = XtSingleton<ShowAreaTool>.Instance;
-            f_tool.IsEnabledPropertyChanged += OnIsEnabledPropertyChanged;
+            f_tool.StateChanged += OnIsEnabledPropertyChanged;
             Caption = f_tool.Caption;
             TooltipHeading = f_tool.Caption;
             SmallImage = f_tool.SmallImage;
@@ -25,10 +25,10 @@ namespace SoldeVik.TelroDor.UI.Tools.MapOverlay
         }
 
         /// <inheritdoc />
-        public override bool IsEnabled => f_tool.IsEnabled;
+        public override bool IsEnabled => f_tool.IsActive;
 
         /// <inheritdoc />
-        public override bool IsChecked => f_tool.IsChecked;
+        public override bool IsChecked => f_tool.IsEnabled;
 
         /// <inheritdoc />
         protected override Task Invoke()
@@ -39,7 +39,7 @@ namespace SoldeVik.TelroDor.UI.Tools.MapOverlay
         /// <inheritdoc />
         protected override void Dispose()
         {
-            f_tool.IsEnabledPropertyChanged -= OnIsEnabledPropertyChanged;
+            f_tool.StateChanged -= OnIsEnabledPropertyChanged;
             this.Disconnect();
         }
 

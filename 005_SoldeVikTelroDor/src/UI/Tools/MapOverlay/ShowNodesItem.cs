@@ -14,7 +14,7 @@ public sealed class ShowNodesItem : BaseCommandItem, IToolStatus, ICommandDescri
     public ShowNodesItem()
     {
         currentTool = XtSingleton<ShowNodesTool>.Instance;
-        currentTool.IsActiveChanged += OnToolIsActiveChanged;
+        currentTool.StateChanged += OnToolIsActiveChanged;
         Caption = currentTool.Caption;
         TooltipHeading = currentTool.Caption;
         SmallImage = currentTool.SmallImage;
@@ -24,16 +24,16 @@ public sealed class ShowNodesItem : BaseCommandItem, IToolStatus, ICommandDescri
         Tooltip = currentTool.Description;
     }
 
-    public override bool IsEnabled => currentTool.IsEnabled;
+    public override bool IsEnabled => currentTool.IsActive;
 
-    public override bool IsChecked => currentTool.Active;
+    public override bool IsChecked => currentTool.IsEnabled;
 
     protected override Task Invoke()
-        => currentTool.ToggleAsync();
+        => currentTool.Invoke();
 
     protected override void Dispose()
     {
-        currentTool.IsActiveChanged -= OnToolIsActiveChanged;
+        currentTool.StateChanged -= OnToolIsActiveChanged;
         base.Dispose();
     }
 
