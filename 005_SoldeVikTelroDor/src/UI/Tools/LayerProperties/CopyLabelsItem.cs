@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using ArcGIS.Core.Data;
-using ArcGIS.Desktop.Layouts;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Statistics;
@@ -17,7 +16,7 @@ public sealed class CopyLabelsItem : BaseCommandItem
 
     public CopyLabelsItem()
     {
-        CurrentProEnvParallelCounterpart.SelectedLayersChanged += OnSelectedLayersChanged;
+        PropertyClipboard.Instance.StateChanged += OnSelectedLayersChanged;
         Caption = ItemCaption;
         TooltipHeading = ItemCaption;
         SmallImage = ImageResources.CopyLabelsSmall;
@@ -27,7 +26,7 @@ public sealed class CopyLabelsItem : BaseCommandItem
         Tooltip = ItemTooltip;
     }
 
-    public override bool IsEnabled => CurrentProEnvParallelCounterpart.HasSelectedLayers;
+    public override bool IsEnabled => PropertyClipboard.Instance.CanCopyProperties;
 
     protected override async Task Invoke()
     {
@@ -35,7 +34,7 @@ public sealed class CopyLabelsItem : BaseCommandItem
 
         try
         {
-            var mapContext = LayoutView.Active.Layout as IMapContext;
+            var mapContext = MapContextProvider.Instance.ActiveContext as IMapContext;
 
             if (mapContext is null)
                 return;
@@ -45,7 +44,7 @@ public sealed class CopyLabelsItem : BaseCommandItem
             if (sourceLayer is null)
                 return;
 
-            await CurrentProEnvParallelCounterpart.PasteLabelsIntoSelectedElementsAsync(sourceLayer);
+            await PropertyClipboard.Instance.CopyLabelProperties(sourceLayer);
         }
         finally
         {
@@ -55,7 +54,7 @@ public sealed class CopyLabelsItem : BaseCommandItem
 
     protected override void Dispose()
     {
-        CurrentProEnvParallelCounterpart.SelectedLayersChanged -= OnSelectedLayersChanged;
+        PropertyClipboard.Instance.StateChanged -= OnSelectedLayersChanged;
         base.Dispose();
     }
 

@@ -14,7 +14,7 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
     {
         public CopyPropertiesItem()
         {
-            PropertyClipboard.Instance.Changed += OnClipboardChanged;
+            PropertyClipboard.Instance.StateChanged += OnClipboardChanged;
 
             Name = "CopyLayerProperties";
             Caption = "CopyLayerProperties";
@@ -52,7 +52,7 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
                     return;
                 }
 
-                selectedProperties = PropertyClipboard.Instance.GetSupportedProperties(CopyLayerPropertiesViewModel.AllKnownProperties.Select(p => p.Property), layer);
+                selectedProperties = PropertyClipboard.Instance.GetProperties(CopyLayerPropertiesViewModel.AllKnownProperties.Select(p => p.Property), layer);
 
                 var viewModel = new CopyLayerPropertiesViewModel
                 {
@@ -76,7 +76,7 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
                 {
                     var properties = viewModel.Properties.Where(x => x.IsSelected).Select(x => x.Property).ToList();
 
-                    await PropertyClipboard.Instance.CopyAsync(properties, layer);
+                    await PropertyClipboard.Instance.CopyProperties(properties, layer);
 
                     Statistics.IncrementProperty(StatisticsPropertyType.RunResult, RunResultType.Success);
                 }
@@ -94,7 +94,7 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
 
         protected override void Dispose()
         {
-            PropertyClipboard.Instance.Changed -= OnClipboardChanged;
+            PropertyClipboard.Instance.StateChanged -= OnClipboardChanged;
             StatisticsProvider.SaveProperty(this);
         }
     }

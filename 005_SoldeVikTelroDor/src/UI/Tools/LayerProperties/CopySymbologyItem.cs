@@ -10,7 +10,7 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
     {
         public CopySymbologyItem()
         {
-            PropertyClipboard.Instance.Changed += OnClipboardChanged;
+            PropertyClipboard.Instance.StateChanged += OnClipboardChanged;
 
             Name = "CopyLayerSymbology";
             Caption = "CopyLayerSymbology";
@@ -21,7 +21,7 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
             Tooltip = "Copy the symbology of a layer";
         }
 
-        public override bool IsEnabled => PropertyClipboard.Instance.CanCopySymbology;
+        public override bool IsEnabled => PropertyClipboard.Instance.CanCopyProperties;
 
         private void OnClipboardChanged(object sender, EventArgs e)
         {
@@ -40,7 +40,7 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
 
                     if (layer != null)
                     {
-                        await PropertyClipboard.Instance.CopySymbologyAsync(layer);
+                        await PropertyClipboard.Instance.CopyLayerProperties(layer);
                     }
                 }
             }
@@ -52,7 +52,7 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
 
         protected override void Dispose()
         {
-            PropertyClipboard.Instance.Changed -= OnClipboardChanged;
+            PropertyClipboard.Instance.StateChanged -= OnClipboardChanged;
             StatisticsProvider.SaveProperty(this);
         }
     }

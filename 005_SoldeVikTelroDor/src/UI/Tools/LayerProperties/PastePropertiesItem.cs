@@ -19,7 +19,7 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
     {
         public PastePropertiesItem()
         {
-            CopyPasteService.Instance.EditSessionChanged += CopyPasteService_EditSessionChanged;
+            PropertyClipboard.Instance.StateChanged += CopyPasteService_EditSessionChanged;
             Caption = "Paste Properties";
             TooltipHeading = "Paste Properties";
             LargeImage = Resources.PastePropertiesLarge;
@@ -35,19 +35,19 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
         }
 
         /// <inheritdoc/>
-        public override bool IsEnabled => CopyPasteService.Instance.InEditSession;
+        public override bool IsEnabled => PropertyClipboard.Instance.CanPasteProperties;
 
         protected override async Task Invoke()
         {
             Statistics.RecordStart(StatisticsPropertyType.Click);
             try
             {
-                if (MapContextProvider.Current.Context is IMapContext context
+                if (MapContextProvider.Instance.ActiveContext is IMapContext context
                     && context.SelectedItems.OfType<ILayer>().Concat(context.SelectedLayers).ToList() is List<ILayer> sources
                     && sources.Count > 0
-                    && CopyPasteService.Instance.Clipboard is ItemCollection3 clipboard
+                    && PropertyClipboard.Instance.ReadProperties is ItemCollection3 clipboard
                     && ShowResultWindow(sources, clipboard)
-                    && await CopyPasteService.Instance.PasteAsync(sources, clipboard))
+                    && await PropertyClipboard.Instance.PasteProperties(sources, clipboard))
                 {
                     Statistics.SetValue(StatisticsPropertyType.RunResult, RunResultType.Success);
                 }
@@ -65,7 +65,7 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
 
         protected override void Dispose()
         {
-            CopyPasteService.Instance.EditSessionChanged -= CopyPasteService_EditSessionChanged;
+            PropertyClipboard.Instance.StateChanged -= CopyPasteService_EditSessionChanged;
             GC.SuppressFinalize(this);
         }
 
@@ -75,7 +75,7 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
         {
             Dictionary<MapPropertyBase, List<ILayer>> resolvedDic;
             Dictionary<MapPropertyBase, List<ILayer>> unresolvedDic;
-            CopyPasteService.Instance.GetRowsByKey(rows, clipboard, out resolvedDic, out unresolvedDic);
+            PropertyClipboard.Instance.CheckProperties(rows, clipboard, out resolvedDic, out unresolvedDic);
 
             var items = new List<CopyPasteResultViewModel.ResultViewModel>();
 

@@ -13,13 +13,13 @@ namespace SoldeVik.TelroDor.UI.Tools.ToolsNavigator
     public sealed class ToolsNavigatorItem : BaseCommandItem
     {
         private readonly ToolsNavigatorTool _toolsNavigatorTool;
-        public override bool IsChecked => _toolsNavigatorTool.IsChecked;
+        public override bool IsChecked => _toolsNavigatorTool.IsActive;
         public ToolsNavigatorItem()
         {
             //Get the tool
             _toolsNavigatorTool = XtSingleton<ToolsNavigatorTool>.Instance;
             //When IsChecked property changed (set in tool constructor) then the UI (toggle) is updated
-            _toolsNavigatorTool.IsCheckedChanged += OnToolIsCheckedChanged;
+            _toolsNavigatorTool.StateChanged += OnToolIsCheckedChanged;
             Caption = _toolsNavigatorTool.Caption;
             Title = _toolsNavigatorTool.Caption;
             Image = _toolsNavigatorTool.Image;
@@ -32,7 +32,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ToolsNavigator
             try
             {
                 Globals.StatisticsTabViewModel.UsageStatisticsWriter(CommandGuid);       //Statistics
-                _toolsNavigatorTool.Invoke();
+                _toolsNavigatorTool.Activate();
             }
             finally
             {
@@ -43,7 +43,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ToolsNavigator
 
         protected override void Dispose()
         {
-            _toolsNavigatorTool.IsCheckedChanged -= OnToolIsCheckedChanged;
+            _toolsNavigatorTool.StateChanged -= OnToolIsCheckedChanged;
             GC.SuppressFinalize(this);
         }
 
