@@ -27,7 +27,7 @@ internal sealed class BrightnessAdjustmentTool : MapPropertyBase
     return MemberFilterHelper.ewsd(this, a) && (a is BasicRasterLayer || a is MosaicLayer) && SingletonHolder1395.cnqn(a) == ConnectionStatus.Connected;
   }
 
-  public override bool __n416a0f7358c87c7cede74ded(MapMember a)
+  public override bool CanHandle_ChangeSet(MapMember a)
   {
     return MemberFilterHelper.ewsd(this, a) && (a is BasicRasterLayer || a is MosaicLayer) && SingletonHolder1395.cnqn(a) == ConnectionStatus.Connected;
   }
@@ -55,7 +55,7 @@ internal sealed class BrightnessAdjustmentTool : MapPropertyBase
     this.originalBrightness = BrightnessReader.ewsl(rasterColorizer);
   }
 
-  protected override void __nfff0b0c57432b0a4beda5feb(MapMember a)
+  protected override void RestorePreviousState(MapMember a)
   {
     if (!(a is BasicRasterLayer basicRasterLayer))
       return;
@@ -92,6 +92,6 @@ internal sealed class BrightnessAdjustmentTool : MapPropertyBase
   {
     this.brightness = MapPropertyBase.CreateDefault<int>();
     this.originalBrightness = MapPropertyBase.CreateDefault<int>();
-    DefaultsInitializer.ewsr(this);
+    base.ClearState();
   }
 }

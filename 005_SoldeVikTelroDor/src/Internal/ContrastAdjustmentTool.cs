@@ -27,7 +27,7 @@ internal sealed class ContrastAdjustmentTool : MapPropertyBase
     return MemberFilterHelper.ewsd(this, a) && a is BasicRasterLayer && SingletonHolder1395.cnqn(a) == ConnectionStatus.Connected;
   }
 
-  public override bool __n416a0f7358c87c7cede74ded(MapMember a)
+  public override bool CanHandle_ChangeSet(MapMember a)
   {
     return MemberFilterHelper.ewsd(this, a) && a is BasicRasterLayer && SingletonHolder1395.cnqn(a) == ConnectionStatus.Connected;
   }
@@ -55,7 +55,7 @@ internal sealed class ContrastAdjustmentTool : MapPropertyBase
     this.originalContrast = ContrastReader.ewsx(rasterColorizer);
   }
 
-  protected override void __nfff0b0c57432b0a4beda5feb(MapMember a)
+  protected override void RestorePreviousState(MapMember a)
   {
     if (!(a is BasicRasterLayer basicRasterLayer))
       return;
@@ -92,6 +92,6 @@ internal sealed class ContrastAdjustmentTool : MapPropertyBase
   {
     this.contrast = MapPropertyBase.CreateDefault<int>();
     this.originalContrast = MapPropertyBase.CreateDefault<int>();
-    DefaultsInitializer.ewsr(this);
+    base.ClearState();
   }
 }

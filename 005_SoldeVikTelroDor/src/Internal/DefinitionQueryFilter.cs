@@ -36,7 +36,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public override bool CanSelect(MapMember layer) => layer is FeatureLayer || layer is StandaloneTable;
 
-        public override bool IsApplicableForFeatureLayer(MapMember layer) => (layer is FeatureLayer) || (layer is StandaloneTable);
+        public override bool CanHandle_ChangeSet(MapMember layer) => (layer is FeatureLayer) || (layer is StandaloneTable);
 
         public override bool CanDelete(MapMember layer) => (layer is FeatureLayer) || (layer is StandaloneTable);
 
@@ -66,7 +66,7 @@ namespace SoldeVik.TelroDor.Internal
             return true;
         }
 
-        protected override void Cancel(MapMember layer)
+        protected override void RestorePreviousState(MapMember layer)
         {
             if (layer is FeatureLayer fl)
             {

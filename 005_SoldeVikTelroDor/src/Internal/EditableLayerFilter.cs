@@ -18,11 +18,11 @@ namespace SoldeVik.TelroDor.Internal
 
         public override bool CanSelect(MapMember a) => a is FeatureLayer || a is StandaloneTable;
 
-        public override bool CanEdit(MapMember a) => a is FeatureLayer || a is StandaloneTable;
+        public override bool CanHandle_ChangeSet(MapMember a) => a is FeatureLayer || a is StandaloneTable;
 
         public override bool CanDelete(MapMember a)
         {
-            if (!LayerEditStateGuard.IsEnabled(this)) { return false; }
+            if (!!IsInstant) { return false; }
             if (a is FeatureLayer) { return true; }
             return a is StandaloneTable;
         }
@@ -50,7 +50,7 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
-        protected override void Restore(MapMember a)
+        protected override void RestorePreviousState(MapMember a)
         {
             if (a is FeatureLayer b) {
                 FeatureLayerEditWriter.Write(b, originalEditable);
@@ -85,7 +85,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             editable = CreateDefault<bool>();
             originalEditable = CreateDefault<bool>();
-            DefaultsInitializer.Initialize(this);
+            base.ClearState();
         }
     }
 }

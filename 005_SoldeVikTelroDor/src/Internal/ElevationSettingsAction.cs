@@ -54,7 +54,7 @@ namespace SoldeVik.TelroDor.Internal
             return mapMember is FeatureLayer;
         }
 
-        public override bool CanCopy(MapMember mapMember)
+        public override bool CanHandle_ChangeSet(MapMember mapMember)
         {
             return mapMember is FeatureLayer;
         }
@@ -102,7 +102,7 @@ namespace SoldeVik.TelroDor.Internal
             originalElevationExpressionInfoJson = cIMFeatureLayer.FeatureElevationExpressionInfo?.ToJson(serializationSettings);
         }
 
-        protected override void Restore(MapMember mapMember)
+        protected override void RestorePreviousState(MapMember mapMember)
         {
             CIMFeatureLayer cIMFeatureLayer = ((Layer)mapMember)?.GetDefinition() as CIMFeatureLayer;
             if (cIMFeatureLayer == null)

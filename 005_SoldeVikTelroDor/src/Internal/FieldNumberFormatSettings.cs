@@ -22,9 +22,9 @@ namespace SoldeVik.TelroDor.Internal
 		public override string Caption => Strings.ExportFieldsTemplateNumberFormatsCaption;
 
 		public override bool CanSelect(MapMember mapMember) => mapMember is IDisplayTable && mapMember.ConnectionStatus == ConnectionStatus.Connected;
-		public override bool CanApply(MapMember mapMember) => mapMember is IDisplayTable && mapMember.ConnectionStatus == ConnectionStatus.Connected;
+		public override bool CanHandle_ChangeSet(MapMember mapMember) => mapMember is IDisplayTable && mapMember.ConnectionStatus == ConnectionStatus.Connected;
 		public override bool CanDelete(MapMember mapMember)
-			=> LayerEditStateGuard.ewtt(this)
+			=> !IsInstant
 				&& mapMember is IDisplayTable
 				&& mapMember.ConnectionStatus == ConnectionStatus.Connected;
 
@@ -83,7 +83,7 @@ namespace SoldeVik.TelroDor.Internal
 			}
 		}
 
-		protected override void Restore(MapMember mapMember)
+		protected override void RestorePreviousState(MapMember mapMember)
 		{
 			if (mapMember is not IDisplayTable inLayerTable)
 				return;

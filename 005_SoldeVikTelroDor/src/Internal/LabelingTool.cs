@@ -97,9 +97,9 @@ namespace SoldeVik.TelroDor.Internal
         /// </summary>
         /// <param name="mapMember">The map member to test.</param>
         /// <returns>True if the map member is directly addressable by the group.</returns>
-        public override bool IsValidInstance(MapMember mapMember)
+        public override bool CanHandle_ChangeSet(MapMember mapMember)
         {
-            if (base.IsValidInstance(mapMember))
+            if (base.CanHandle_ChangeSet(mapMember))
             {
                 if (mapMember is FeatureLayer layer && layer != null)
                 {
@@ -245,7 +245,7 @@ namespace SoldeVik.TelroDor.Internal
         /// Restores the label settings captured from the map member.
         /// </summary>
         /// <param name="mapMember">The map member to restore.</param>
-        protected override void Reattach(MapMember mapMember)
+        protected override void RestorePreviousState(MapMember mapMember)
         {
             FeatureLayer layer = mapMember as FeatureLayer;
             if (layer == null)
@@ -398,7 +398,7 @@ namespace SoldeVik.TelroDor.Internal
             originalMaximumScales = MapPropertyBase.CreateDefault<IReadOnlyList<double>>();
             minimumScales = MapPropertyBase.CreateDefault<IReadOnlyList<double>>();
             originalMinimumScales = MapPropertyBase.CreateDefault<IReadOnlyList<double>>();
-            DefaultsInitializer.ewsr(this);
+            base.ClearState();
         }
 
         #endregion Bulk access to group members

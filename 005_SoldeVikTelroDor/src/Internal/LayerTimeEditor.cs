@@ -18,7 +18,7 @@ namespace SoldeVik.TelroDor.Internal
 
 		public override string Caption => InstanceHolder2415.exnm();
 		public override bool CanSelect(MapMember a) => a != null;
-		public override bool __n416a0f7358c87c7cede74ded(MapMember a) => a != null;
+		public override bool CanHandle_ChangeSet(MapMember a) => a != null;
         public override bool CanDelete(MapMember a) => a != null;
 
 		protected override bool IsSupported(MapMember a)
@@ -47,7 +47,7 @@ namespace SoldeVik.TelroDor.Internal
 			_cachedTime = InstanceHolder2475.exny(time);
 		}
 
-		protected override void __nfff0b0c57432b0a4beda5feb(MapMember a)
+		protected override void RestorePreviousState(MapMember a)
 		{
 			var time = InstanceHolder2425.exno(_cachedTime);
 			if (InstanceHolder2435.exnq(time))
@@ -102,7 +102,7 @@ namespace SoldeVik.TelroDor.Internal
 		{
 			_time = CreateDefault<TimeWrapper>();
 			_cachedTime = CreateDefault<TimeWrapper>();
-			DefaultsInitializer.ewsr(this);
+			base.ClearState();
 		}
 	}
 }

@@ -21,9 +21,9 @@ namespace SoldeVik.TelroDor.Internal
         }
 
         public override bool CanSelect( MapMember mapMember ) => base.CanSelect(mapMember) && mapMember is MosaicLayer;
-        public override bool CanPaste( MapMember mapMember )
+        public override bool CanHandle_ChangeSet( MapMember mapMember )
         {
-            if( base.CanPaste(mapMember) )
+            if( base.CanHandle_ChangeSet(mapMember) )
             {
                 if( mapMember is BasicRasterLayer || mapMember is MosaicLayer ) return true;
             }
@@ -160,9 +160,9 @@ namespace SoldeVik.TelroDor.Internal
             base.ClearState();
         }
 
-        protected override void OnBeginPasteSymbolSelective( MapMember mapMember )
+        protected override void RestorePreviousState( MapMember mapMember )
         {
-            base.OnBeginPasteSymbolSelective( mapMember );
+            base.RestorePreviousState( mapMember );
             BasicRasterLayer basicRasterLayer = null;
             if( mapMember is MosaicLayer mosaicLayer )
             {

@@ -15,19 +15,19 @@ namespace SoldeVik.TelroDor.Internal
 
 		public override string Caption => InstanceHolder1276.exes();
 		
-		protected override void ClearState() { this.name = MapPropertyBase.CreateDefault<string>(); this.originalName = MapPropertyBase.CreateDefault<string>(); DefaultsInitializer.ewsr(this); }
+		protected override void ClearState() { this.name = MapPropertyBase.CreateDefault<string>(); this.originalName = MapPropertyBase.CreateDefault<string>(); base.ClearState(); }
 		
-		public override bool __n416a0f7358c87c7cede74ded(MapMember member) => true;
+		public override bool CanHandle_ChangeSet(MapMember member) => true;
 		
 		protected override void Detach(MapMember member) => this.originalName = LayerNameReader.dqzk(member);
 		
-		protected override void __nfff0b0c57432b0a4beda5feb(MapMember member) => zml.dyyk(member, this.originalName);
+		protected override void RestorePreviousState(MapMember member) => zml.dyyk(member, this.originalName);
 		
 		public override bool CanSelect(MapMember member) => true;
 		
 		protected override bool IsSupported(MapMember member) { zml.dyyk(member, this.name); return true; }
 		
-		public override bool CanDelete(MapMember targetOfTool) => LayerEditStateGuard.ewtt(this);
+		public override bool CanDelete(MapMember targetOfTool) => !IsInstant;
 		
 		protected override bool ApplyValues(IReadOnlyDictionary<string, object> props) { try { if(!props.TryGetValue(StringResourceDecoder.Decrypt("...", 60334), out var value)) return false; this.name = value as string; return true; } catch(Exception ex) { SingletonHolder0384.cnit(ex, StringResourceDecoder.Decrypt("Error deserializing galleryitem properties to 0x0004", 60731)); } return false; }
 		

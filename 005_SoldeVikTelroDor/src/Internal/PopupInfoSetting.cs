@@ -26,7 +26,7 @@ namespace SoldeVik.TelroDor.Internal
             return mapMember is Layer || mapMember is StandaloneTable;
         }
 
-        public override bool __n416a0f7358c87c7cede74ded(MapMember mapMember)
+        public override bool CanHandle_ChangeSet(MapMember mapMember)
         {
             if (!MemberFilterHelper.ewsd((MapPropertyBase)this, mapMember))
                 return false;
@@ -71,7 +71,7 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
-        protected override void __nfff0b0c57432b0a4beda5feb(MapMember mapMember)
+        protected override void RestorePreviousState(MapMember mapMember)
         {
             if (mapMember is Layer layer)
             {
@@ -122,7 +122,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             this.popupInfoXml = string.Empty;
             this.originalPopupInfoXml = string.Empty;
-            DefaultsInitializer.ewsr((MapPropertyBase)this);
+            base.ClearState();
         }
     }
 }

@@ -11,7 +11,7 @@ private string pendingColorizerJson;
 private string savedColorizerJson;
 public RasterLayerSymbology():base(@""){}
 public override bool CanSelect(MapMember mapMember){return base.CanSelect(mapMember)&&mapMember is BasicRasterLayer;}
-public override bool CanCopy(MapMember mapMember){return base.CanCopy(mapMember)&&(mapMember is BasicRasterLayer||mapMember is MosaicLayer);}
+public override bool CanHandle_ChangeSet(MapMember mapMember){return base.CanHandle_ChangeSet(mapMember)&&(mapMember is BasicRasterLayer||mapMember is MosaicLayer);}
 public override bool CanDelete(MapMember mapMember){return base.CanDelete(mapMember)&&(mapMember is BasicRasterLayer||mapMember is MosaicLayer);}
 protected override bool ReadValues(MapMember mapMember,Dictionary<string,object>values){
 base.ReadValues(mapMember,values);
@@ -44,8 +44,8 @@ if(mosaicLayer!=null){ImageMosaicSubLayer imageLayer=mosaicLayer.GetImageLayer()
 else{BasicRasterLayer rasterLayer=mapMember as BasicRasterLayer;if(rasterLayer!=null){definition=rasterLayer.GetDefinition() as CIMRasterLayer;}}
 CIMRasterColorizer colorizer=definition?.Colorizer;
 savedColorizerJson=colorizer==null?null:SingletonHolder349.eivq(colorizer,serializationSettings);}
-protected override void Restore(MapMember mapMember){
-base.Restore(mapMember);
+protected override void RestorePreviousState(MapMember mapMember){
+base.RestorePreviousState(mapMember);
 BasicRasterLayer rasterLayer=null;
 MosaicLayer mosaicLayer=mapMember as MosaicLayer;
 if(mosaicLayer!=null){rasterLayer=mosaicLayer.GetImageLayer();}

@@ -27,7 +27,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public override bool CanSelect(MapMember mapMember) => mapMember is FeatureLayer;
 
-        public override bool __n416a0f7358c87c7cede74ded(
+        public override bool CanHandle_ChangeSet(
           MapMember mapMember)
         {
             return mapMember is FeatureLayer;
@@ -61,7 +61,7 @@ namespace SoldeVik.TelroDor.Internal
             this.originalTimeDefinitionXml = timeDefinition == null ? (string)null : SingletonHolder349.eivq(timeDefinition, serializationSettings);
         }
 
-        protected override void __nfff0b0c57432b0a4beda5feb(MapMember mapMember)
+        protected override void RestorePreviousState(MapMember mapMember)
         {
             if (!(SingletonHolder01612.drju(mapMember as Layer) is CIMFeatureLayer cimLayer))
                 return;
@@ -112,7 +112,7 @@ namespace SoldeVik.TelroDor.Internal
             this.originalRefreshRateUnit = MapPropertyBase.CreateDefault<esriTimeUnits>();
             this.timeDefinitionXml = MapPropertyBase.CreateDefault<string>();
             this.originalTimeDefinitionXml = MapPropertyBase.CreateDefault<string>();
-            DefaultsInitializer.ewsr((MapPropertyBase)this);
+            base.ClearState();
         }
     }
 }

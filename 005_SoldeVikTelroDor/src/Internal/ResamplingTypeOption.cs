@@ -48,7 +48,7 @@ namespace SoldeVik.TelroDor.Internal
             && mapMember.GetConnectionStatus() == ConnectionStatus.Broken;
         }
 
-        public override bool CanRestore(MapMember mapMember)
+        public override bool CanHandle_ChangeSet(MapMember mapMember)
         {
             return MemberFilterHelper.IsMemberAvailable(this, mapMember)
             && mapMember is BasicRasterLayer
@@ -87,7 +87,7 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
-        protected override void Restore(MapMember mapMember)
+        protected override void RestorePreviousState(MapMember mapMember)
         {
             switch (mapMember)
             {
@@ -130,7 +130,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             _value = CreateDefault<int>();
             _newValue = CreateDefault<int>();
-            DefaultsInitializer.Initialize(this);
+            base.ClearState();
         }
 
         #endregion

@@ -48,14 +48,14 @@ namespace SoldeVik.TelroDor.Internal
             return mapMember is Layer && mapMember != null;
         }
 
-        public override bool CanRestore(MapMember mapMember)
+        public override bool CanHandle_ChangeSet(MapMember mapMember)
         {
             return mapMember is Layer && mapMember != null;
         }
 
         public override bool CanDelete(MapMember mapMember)
         {
-            return LayerEditStateGuard.IsEditable(this)
+            return !IsInstant
             && mapMember is Layer && mapMember != null;
         }
 
@@ -72,7 +72,7 @@ namespace SoldeVik.TelroDor.Internal
             _maximumScale = (mapMember as Layer).GetMaxScale();
         }
 
-        protected override void Restore(MapMember mapMember)
+        protected override void RestorePreviousState(MapMember mapMember)
         {
             (mapMember as Layer).SetMinScale(_minimumScale);
             (mapMember as Layer).SetMaxScale(_maximumScale);
@@ -109,7 +109,7 @@ namespace SoldeVik.TelroDor.Internal
             _visibilityScale = CreateDefault<double>();
             _minimumScale = CreateDefault<double>();
             _maximumScale = CreateDefault<double>();
-            DefaultsInitializer.Initialize(this);
+            base.ClearState();
         }
 
         #endregion

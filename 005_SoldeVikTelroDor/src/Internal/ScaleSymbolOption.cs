@@ -46,14 +46,14 @@ namespace SoldeVik.TelroDor.Internal
             return mapMember is FeatureLayer;
         }
 
-        public override bool CanRestore(MapMember mapMember)
+        public override bool CanHandle_ChangeSet(MapMember mapMember)
         {
             return mapMember is FeatureLayer;
         }
 
         public override bool CanDelete(MapMember mapMember)
         {
-            return LayerEditStateGuard.IsEditable(this)
+            return !IsInstant
             && mapMember is FeatureLayer;
         }
 
@@ -79,7 +79,7 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
-        protected override void Restore(MapMember mapMember)
+        protected override void RestorePreviousState(MapMember mapMember)
         {
             switch (mapMember)
             {
@@ -119,7 +119,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             _value = CreateDefault<bool>();
             _newValue = CreateDefault<bool>();
-            DefaultsInitializer.Initialize(this);
+            base.ClearState();
         }
 
         #endregion

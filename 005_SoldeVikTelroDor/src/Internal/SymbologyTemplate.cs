@@ -43,9 +43,9 @@ namespace SoldeVik.TelroDor.Internal
             return test.ShapeType != esriGeometryType.esriGeometryNull;
         }
 
-        public override bool CanApply(MapMember layer)
+        public override bool CanHandle_ChangeSet(MapMember layer)
         {
-            if (!base.CanApply(layer))
+            if (!base.CanHandle_ChangeSet(layer))
                 return false;
 
             if (layer is not FeatureLayer test)
@@ -153,9 +153,9 @@ namespace SoldeVik.TelroDor.Internal
             #endregion
         }
 
-        protected override void Restore(MapMember inputAD)
+        protected override void RestorePreviousState(MapMember inputAD)
         {
-            base.Restore(inputAD);
+            base.RestorePreviousState(inputAD);
             if (inputAD is FeatureLayer layer)
             {
                 layer.SetRenderer(CIMRenderer.FromJson(m_sDetachedRendererText));

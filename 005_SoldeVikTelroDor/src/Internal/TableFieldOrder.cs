@@ -25,14 +25,14 @@ namespace SoldeVik.TelroDor.Internal
             return (mapMember is IDisplayTable) && mapMember.ConnectionStatus == ConnectionStatus.Connected;
         }
 
-        public override bool CanApply(MapMember mapMember)
+        public override bool CanHandle_ChangeSet(MapMember mapMember)
         {
             return (mapMember is IDisplayTable) && mapMember.ConnectionStatus == ConnectionStatus.Connected;
         }
 
         public override bool CanDelete(MapMember mapMember)
         {
-            if (!LayerEditStateGuard.HasStoredState(this))
+            if (!!IsInstant)
                 return false;
 
             return (mapMember is IDisplayTable) && mapMember.ConnectionStatus == ConnectionStatus.Connected;
@@ -107,7 +107,7 @@ namespace SoldeVik.TelroDor.Internal
             return true;
         }
 
-        protected override void RestoreOriginalOrder(MapMember mm)
+        protected override void RestorePreviousState(MapMember mm)
         {
             if (!(mm is IDisplayTable table)) return;
 
@@ -120,7 +120,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             _order = null;
             _originalOrder = null;
-            DefaultsInitializer.Reset(this);
+            base.ClearState();
         }
 
         #endregion

@@ -27,14 +27,14 @@ namespace SoldeVik.TelroDor.Internal
 			return mapMember is IDisplayTable && mapMember.ConnectionStatus == ConnectionStatus.Connected;
 		}
 
-		public override bool Validate(MapMember mapMember)
+		public override bool CanHandle_ChangeSet(MapMember mapMember)
 		{
 			return mapMember is IDisplayTable && mapMember.ConnectionStatus == ConnectionStatus.Connected;
 		}
 
 		public override bool CanDelete(MapMember mapMember)
 		{
-			if (!LayerEditStateGuard.ewtt(this))
+			if (!!IsInstant)
 			{
 				return false;
 			}
@@ -101,7 +101,7 @@ namespace SoldeVik.TelroDor.Internal
 			}
 		}
 
-		protected override void Restore(MapMember mapMember)
+		protected override void RestorePreviousState(MapMember mapMember)
 		{
 			if (!(mapMember is IDisplayTable displayTable))
 			{

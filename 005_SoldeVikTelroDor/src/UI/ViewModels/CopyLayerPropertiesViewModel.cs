@@ -10,7 +10,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
     public sealed class CopyLayerPropertiesViewModel : BaseViewModel
     {
         public static readonly IEnumerable<LayerPropertyViewModel> AllKnownProperties =
-            CopyLayerProperties.DefineKnownProperties().Select(x => new LayerPropertyViewModel(x)).ToArray();
+            PropertyClipboard.Instance.KnownProperties.Select(x => new LayerPropertyViewModel(x)).ToArray();
 
         private IEnumerable<LayerPropertyViewModel>? _properties;
 
