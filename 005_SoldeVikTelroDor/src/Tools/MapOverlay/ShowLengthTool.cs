@@ -42,7 +42,7 @@ internal sealed class ShowLengthTool : FeatureLayerToolBase
     }
 
 
-    protected override Task<(string? ErrorMessage, IEnumerable<FeatureLayer>? FeatureLayers)> Validate(IEnumerable<FeatureLayer> layers)
+    protected override Task<(string Message, IEnumerable<FeatureLayer> layers)> Validate(IEnumerable<FeatureLayer> layers)
     {
         var requireSameSR = Units.DisplayUnits == DisplayLengthUnits.Source;
         var spatialReferenceSource = Units.SpatialReferenceSource;

@@ -7,7 +7,7 @@ using SoldeVik.TelroDor.Tools.Statistics;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
 {
-    public sealed class CopyLayerPropertiesViewModel : BaseViewModel
+    internal sealed class CopyLayerPropertiesViewModel : BaseViewModel
     {
         public static readonly IEnumerable<LayerPropertyViewModel> AllKnownProperties =
             PropertyClipboard.Instance.KnownProperties.Select(x => new LayerPropertyViewModel(x)).ToArray();
