@@ -127,19 +127,18 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 
 			AddFieldsParameters processParameters = new AddFieldsParameters
 			{
-				InputFeatureSource = inputFeatureSource,
-				UseInputSelection = useInputSelection,
-				OutputPath = outputFeatureClassPath,
-				OutputGeodatabasePath = outputFeatureClassGdb,
-				OutputFeatureClassName = outputFeatureClassFeatureClass,
-				AddWidthField = true,
+				FeatureSource = inputFeatureSource,
+				UseSelection = useInputSelection,
+				WorkspacePath = outputFeatureClassGdb,
+				Name = outputFeatureClassFeatureClass,
 				WidthFieldName = widthFieldName,
-				PolygonIdFieldName = origOidFieldName,
+				AddSourceIdField = !string.IsNullOrEmpty(origOidFieldName),
+				SourceIdFieldName = origOidFieldName,
 				PartIdFieldName = partIdFieldName,
 			};
 
-			CalculatePolygonWidthProcess process = new CalculatePolygonWidthProcess(processParameters);
-			await process.Execute(trackCancel);
+			PartWidthFieldTool process = new PartWidthFieldTool(processParameters);
+			await process.ExecuteAsync(trackCancel);
 		}
 
 		protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
