@@ -60,6 +60,43 @@ namespace ArcGIS.Core.Geometry {
 			}
 		}
 
+		// The leaf geometries (points, lines, polygons) of a result.
+		internal static IEnumerable<Nts.Geometry> Components(Nts.Geometry geometry) =>
+			geometry is Nts.GeometryCollection c ? Enumerable.Range(0, c.NumGeometries).SelectMany(i => Components(c.GetGeometryN(i))) : new[] { geometry };
+
+		internal static int Dimension(Geometry geometry) => geometry switch {
+			MapPoint or Multipoint => 0, Polyline => 1, Polygon or Envelope => 2,
+			_ => throw new NotSupportedException($"{geometry.GeometryType} is not stood in for engine operations.")
+		};
+
+		// The parts of the intersection of the given dimension: a multipoint, a polyline or a polygon.
+		internal static Geometry Intersection(Geometry geometry1, Geometry geometry2, int dimension) {
+			var sr = geometry1.SpatialReference;
+			var parts = Components(ToNts(geometry1).Intersection(ToNts(geometry2))).Where(g => !g.IsEmpty && (int)g.Dimension == dimension).ToArray();
+			switch (dimension) {
+				case 0: return new Multipoint(parts.Select(p => new MapPoint(p.Coordinate.X, p.Coordinate.Y, 0, false, sr)).ToList(), false, false, sr);
+				case 1: return FromNts(Factory.CreateMultiLineString(parts.Cast<Nts.LineString>().ToArray()), sr, true);
+				default: return FromNts(Factory.CreateMultiPolygon(parts.Cast<Nts.Polygon>().ToArray()), sr, false);
+			}
+		}
+
+		// A polyline is split where the cutter meets it (crossings and the ends of shared stretches); a polygon into the faces that its
+		// outline and the cutter close off inside it. Each piece is one geometry; an uncut geometry gives none.
+		internal static IReadOnlyList<Geometry> Cut(Multipart multipart, Polyline cutter) {
+			var target = ToNts(multipart);
+			var blade = ToNts(cutter);
+			if (multipart is Polyline polyline) {
+				var at = Components(target.Intersection(blade)).Where(g => !g.IsEmpty).SelectMany(g => g is Nts.LineString l
+					? new[] { l.StartPoint.Coordinate, l.EndPoint.Coordinate } : g.Coordinates).Select(c => (c.X, c.Y)).ToList();
+				var box = target.EnvelopeInternal;
+				return LinearReferencing.Cut(polyline, at, 1e-9 * (1 + Math.Max(box.Width, box.Height)));
+			}
+			var polygonizer = new NetTopologySuite.Operation.Polygonize.Polygonizer();
+			polygonizer.Add(target.Boundary.Union(blade));
+			var faces = polygonizer.GetPolygons().Where(f => target.Contains(f.InteriorPoint)).ToList();
+			return faces.Count < 2 ? new Geometry[0] : faces.Select(f => FromNts(f, multipart.SpatialReference, false)).ToList();
+		}
+
 		private static IReadOnlyList<Segment> Lines(Nts.Coordinate[] coordinates, SpatialReference sr) =>
 			Multipart.Lines(coordinates.Select(c => new MapPoint(c.X, c.Y, 0, false, sr)).ToList(), sr);
 
