@@ -46,9 +46,9 @@ internal sealed class EditableField : IFieldInfo, IInfoItem
 
 	public int Length => attribute.Length;
 
-	public int Precision2 => attribute.Precision;
+	public int Precision => attribute.Precision;
 
-	public int Scale2 => scale;
+	public int Scale => scale;
 
 	public bool IsEditable
 	{
@@ -64,9 +64,9 @@ internal sealed class EditableField : IFieldInfo, IInfoItem
 		}
 	}
 
-	public bool IsNullable2 => attribute.IsNullable;
+	public bool IsNullable => attribute.IsNullable;
 
-	public bool IsIncluded
+	public bool IsHidden
 	{
 		get
 		{
@@ -80,11 +80,11 @@ internal sealed class EditableField : IFieldInfo, IInfoItem
 
 	public bool HasDomain => attribute.HasDomain || domain != null;
 
-	public FieldDomain Domain2
+	public FieldDomain Domain
 	{
 		get
 		{
-			Domain attributeDomain = attribute.Domain;
+			ArcGIS.Core.Data.Domain attributeDomain = attribute.Domain;
 			if (attributeDomain == null)
 			{
 				return domain;
@@ -153,7 +153,7 @@ internal sealed class EditableField : IFieldInfo, IInfoItem
 		return null;
 	}
 
-	public async Task<string> GetValueTextAsync()
+	public async Task<string> GetDisplayTextAsync()
 	{
 		object value = Value;
 		if (SingletonHolder4236.IsNull(value))
@@ -178,7 +178,7 @@ internal sealed class EditableField : IFieldInfo, IInfoItem
 			FieldSubtype subtype = Subtypes.FirstOrDefault((FieldSubtype a) => a.Code.Equals(Convert.ToInt32(value)));
 			return (subtype != null) ? subtype.Name : SingletonHolder1745.ToText(value);
 		}
-		if (Domain2 is CodedValueDomain3 codedValueDomain && codedValueDomain.CodedValues.TryGetValue(value, out string codedText))
+		if (Domain is CodedValueDomain3 codedValueDomain && codedValueDomain.CodedValues.TryGetValue(value, out string codedText))
 		{
 			return codedText;
 		}

@@ -58,7 +58,7 @@ namespace SoldeVik.TelroDor.Internal
             set { displayTable = value; }
         }
 
-        public virtual SoldeVik.TelroDor.Internal.ITableItem Owner
+        public virtual SoldeVik.TelroDor.Internal.ITableItem Source
         {
             get { return Context; }
             set
@@ -71,7 +71,7 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
-        public long ObjectId2
+        public long ObjectId
         {
             get { return objectId; }
             protected set { objectId = value; }

@@ -13,7 +13,6 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows;
 using SoldeVik.TelroDor.Tools.Statistics;
-using Application = ArcGIS.Desktop.Framework.Application;
 using Map = ArcGIS.Desktop.Mapping.Map;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
