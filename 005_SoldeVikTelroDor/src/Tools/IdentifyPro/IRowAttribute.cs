@@ -3,6 +3,7 @@
  * dirty tracking.
  */
 using System.Collections.Generic;
+using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Data;
 
 namespace SoldeVik.TelroDor.Tools.IdentifyPro
@@ -18,9 +19,9 @@ namespace SoldeVik.TelroDor.Tools.IdentifyPro
         bool IsNullable { get; }
         bool IsRelateKey { get; set; }
         bool HasDomain { get; }
-        Domain Domain { get; }
+        FieldDomain Domain { get; }
         bool IsSubtype { get; }
-        IReadOnlyList<Subtype> Subtypes { get; }
+        IReadOnlyList<FieldSubtype> Subtypes { get; }
         /// <summary>
         /// The new modifier hides the read-only base Value, so callers that hold an IAttribute can
         /// only read it.

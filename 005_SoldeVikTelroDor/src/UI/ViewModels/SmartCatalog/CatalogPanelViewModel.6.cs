@@ -53,20 +53,6 @@ namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog
 			}
 		}
 
-		async Task RefreshAsync()
-		{
-			if (_catalog == null)
-				return;
-
-			try
-			{
-				await ReloadAsync();
-			}
-			catch (Exception ex)
-			{
-				ToolLog.LogException($"", ex);
-			}
-		}
 
 		static async Task<ItemWrapper[]> FindAllAsync()
 		{

@@ -64,21 +64,6 @@ namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog
 
         public IAsyncCommand MoveCommand => _moveCommand ?? (_moveCommand = AsyncCommandFactory.CreateAsyncCommand(async () => await DoMove(), null, false));
 
-        private async Task DoMove()
-        {
-            try
-            {
-                await RunLongOperation(StatisticsName, x => Task.Factory.StartNew(() => Tool.Move(GetItems().ToArray(), Settings, x)));
-            }
-            catch (Exception ex)
-            {
-                ShowMessage(ex);
-            }
-            finally
-            {
-                UsageStatistics.Instance.SendProperties(StatisticsName, true);
-            }
-        }
 
         public IAsyncCommand NewFolderCommand => _newFolderCommand ?? (_newFolderCommand = AsyncCommandFactory.CreateAsyncCommand(async () => await DoNewFolder(), null, false));
 

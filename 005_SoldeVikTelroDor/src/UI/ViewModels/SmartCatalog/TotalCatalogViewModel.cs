@@ -25,20 +25,6 @@ public sealed partial class TotalCatalogViewModel: BaseViewModel, ITotalCatalogV
 
     private ICommand? _addFolderConnectionCommand;
     private ICommand? _createFileGeodatabaseCommand;
-    private ICommand? _createFeatureClassCommand;
-    private ICommand? _createTableCommand;
-    private ICommand? _compareFeaturesCommand;
-    private ICommand? _compareTableCommand;
-    private ICommand? _compareRasters;
-    private ICommand? _compareFilesCommand;
-    private ICommand? _checkGeometryCommand;
-    private ICommand? _repairGeometryCommand;
-    private ICommand? _selectAllCommand;
-    private ICommand? _selectNoneCommand;
-    private ICommand? _invertSelectionCommand;
-    private ICommand? _selectPointsCommand;
-    private ICommand? _selectPolylinesCommand;
-    private ICommand? _selectPolygonsCommand;
     private ICommand? _selectRastersCommand;
     private ICommand? _selectTablesCommand;
     private ICommand? _refreshCommand;
