@@ -9,7 +9,7 @@ using System.Windows.Input;
 using System.Windows.Data;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.Internal;
-using SoldeVik.TelroDor.Internal.AsyncProperties;
+using static SoldeVik.TelroDor.Internal.AsyncProperties;
 
 #nullable enable
 

@@ -10,6 +10,7 @@ using SoldeVik.TelroDor.Tools.IdentifyPro;
 using ArcGIS.Desktop.Core.Geoprocessing;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Internal;
+using static SoldeVik.TelroDor.Internal.AsyncProperties;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 {

@@ -16,7 +16,7 @@ using Microsoft.Win32;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.UI.Common.Options;
-using RelayCommand = SoldeVik.TelroDor.UI.Common.RelayCommand;
+using RelayCommand = SoldeVik.Mvvm.Commands.RelayCommand;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog
 {
