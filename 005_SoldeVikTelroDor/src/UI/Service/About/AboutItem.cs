@@ -35,21 +35,21 @@ namespace SoldeVik.TelroDor.UI.Service.About
 
             try
             {
-                model.ShowMessageBox += new ShowMessageBox(handler.RequestShowMessage);
-                model.YesNoMessageRequested += new ShowYesNoMessageDialog(handler.RequestYesNoMessage);
-                model.OpenInfo += new OpenInfoDialog(handler.RequestOpenInfoDialog);
-                model.InstallLicenseRequested += new InstallLicense(handler.RequestInstallLicense);
-                model.UninstallLicenseRequested += new InstallLicense(handler.RequestUninstallLicense);
+                model.RequestShowMessage += new ShowMessageBox(handler.RequestShowMessage);
+                model.RequestYesNoMessage += new ShowYesNoMessageDialog(handler.RequestYesNoMessage);
+                model.RequestOpenInfoDialog += new OpenInfoDialog(handler.RequestOpenInfoDialog);
+                model.RequestInstallLicense += new InstallLicense(handler.RequestInstallLicense);
+                model.RequestUninstallLicense += new InstallLicense(handler.RequestUninstallLicense);
 
                 window.ShowDialog();
             }
             finally
             {
-                model.UninstallLicenseRequested -= new InstallLicense(handler.RequestUninstallLicense);
-                model.InstallLicenseRequested -= new InstallLicense(handler.RequestInstallLicense);
-                model.OpenInfo -= new OpenInfoDialog(handler.RequestOpenInfoDialog);
-                model.YesNoMessageRequested -= new ShowYesNoMessageDialog(handler.RequestYesNoMessage);
-                model.ShowMessageBox -= new ShowMessageBox(handler.RequestShowMessage);
+                model.RequestUninstallLicense -= new InstallLicense(handler.RequestUninstallLicense);
+                model.RequestInstallLicense -= new InstallLicense(handler.RequestInstallLicense);
+                model.RequestOpenInfoDialog -= new OpenInfoDialog(handler.RequestOpenInfoDialog);
+                model.RequestYesNoMessage -= new ShowYesNoMessageDialog(handler.RequestYesNoMessage);
+                model.RequestShowMessage -= new ShowMessageBox(handler.RequestShowMessage);
 
                 this.RecordEnd(false);
             }
