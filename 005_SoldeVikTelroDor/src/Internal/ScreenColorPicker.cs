@@ -3,6 +3,7 @@ using System;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using SoldeVik.TelroDor.Logging;
 
 namespace SoldeVik.TelroDor.Internal
 {
@@ -141,33 +142,33 @@ namespace SoldeVik.TelroDor.Internal
 
         public void SubscribeHooks()
         {
-            Utils.Log(@"Sketchpad color selection");
+            Logger.Debug(@"Sketchpad color selection");
 
             if (hook != null)
             {
                 return;
             }
 
-            Utils.Log(@"Sketchpad color selection hooks");
+            Logger.Debug(@"Sketchpad color selection hooks");
 
             hook = Hook.GlobalEvents();
             hook.KeyDown += OnKeyDown;
             hook.MouseMoveExt += OnMouseMove;
             hook.MouseDownExt += OnMouseDown;
 
-            Utils.Log(@"Sketchpad color selection stopped");
+            Logger.Debug(@"Sketchpad color selection stopped");
         }
 
         public void UnsubscribeHooks()
         {
-            Utils.Log(@"Sketchpad color selection");
+            Logger.Debug(@"Sketchpad color selection");
 
             if (hook == null)
             {
                 return;
             }
 
-            Utils.Log(@"Sketchpad color selection stopped");
+            Logger.Debug(@"Sketchpad color selection stopped");
 
             hook.KeyDown -= OnKeyDown;
             hook.MouseMoveExt -= OnMouseMove;
@@ -176,7 +177,7 @@ namespace SoldeVik.TelroDor.Internal
             hook.Dispose();
             hook = null;
 
-            Utils.Log(@"Sketchpad color selection hooks removed");
+            Logger.Debug(@"Sketchpad color selection hooks removed");
         }
 
         private void OnKeyDown(object sender, KeyEventArgs e)
@@ -193,7 +194,7 @@ namespace SoldeVik.TelroDor.Internal
         private void OnMouseMove(object sender, MouseEventExtArgs e)
         {
             Color color = PreventSelection ? Color.FromArgb(0, 0, 0, 0) : GetColorAtPoint(e.Location);
-            Utils.Log($"Move > {color}");
+            Logger.Debug($"Move > {color}");
             Update(color);
         }
 
@@ -204,17 +205,17 @@ namespace SoldeVik.TelroDor.Internal
                 return;
             }
 
-            Utils.Log(e.Button.ToString());
+            Logger.Debug(e.Button.ToString());
 
             if (e.Button != System.Windows.Forms.MouseButtons.Left)
             {
                 return;
             }
 
-            Utils.Log(@"Left Click");
+            Logger.Debug(@"Left Click");
 
             Color color = GetColorAtPoint(e.Location);
-            Utils.Log($"GetColor > {color}");
+            Logger.Debug($"GetColor > {color}");
 
             e.Handled = true;
 
