@@ -124,7 +124,17 @@ namespace SoldeVik.TelroDor.Internal
 
     internal sealed class PolygonBuildOptions : GroupingSettings
     {
-        public PolygonBuildingAlgorithm Algorithm { get; set; }
+        public PolygonBuildingAlgorithm PolygonBuildingAlgorithm { get; set; }
+
+        public bool IsSelected { get; set; }
+
+        public bool UseLabelPoints { get; set; }
+
+        public int LabelFieldIndex { get; set; }
+
+        public FeatureSource LabelPointFeatureClass { get; set; }
+
+        public bool LabelPointHasSelectedFeatures { get; set; }
 
         public bool Closed { get; set; }
 
@@ -150,7 +160,7 @@ namespace SoldeVik.TelroDor.Internal
             _width = width;
         }
 
-        protected override LayerProcessorBase.RowProcessor CreateQueryResult(RowCursor polyCursor)
+        protected override LayerProcessorBase.RowProcessor CreateItem(RowCursor polyCursor)
         {
             List<FieldAccumulator> customFields = new List<FieldAccumulator>(
                 FieldMap.SourceIndexes.Select(i => new FirstValueAccumulator(i, FieldMap.TargetIndexes.FindIndex(j => j == i))));
