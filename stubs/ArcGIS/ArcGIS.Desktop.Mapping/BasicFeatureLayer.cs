@@ -1,17 +1,46 @@
-// Stand-in for the GIS host's SDK: a feature layer of a map: its table, definition queries and selection count are held.
+// Stand-in for the GIS host's SDK: a feature layer of a map: its table, definition queries, selection count and editable/selectable flags are held; a search is its table's.
 using System.Collections.Generic;
 using System.Linq;
+using ArcGIS.Core.CIM;
 using ArcGIS.Core.Data;
+using ArcGIS.Core.Geometry;
 
 namespace ArcGIS.Desktop.Mapping {
 	public abstract class BasicFeatureLayer : Layer, IDisplayTable {
 		private readonly Table _table;
 
+		private readonly DisplayTableRows _rows;
+
 		protected BasicFeatureLayer(Table table = null) {
 			_table = table;
+			_rows = new DisplayTableRows(table);
 		}
 
 		public Table GetTable() => _table;
+
+		public bool IsEditable { get; private set; } = true;
+
+		public void SetEditable(bool editable) => IsEditable = editable;
+
+		public bool IsSelectable { get; private set; } = true;
+
+		public void SetSelectable(bool selectable) => IsSelectable = selectable;
+
+		// The shape type of the layer's feature class (null geometry for a table without shapes).
+		public esriGeometryType ShapeType => (_table?.GetDefinition() as FeatureClassDefinition)?.GetShapeType() switch {
+			GeometryType.Point => esriGeometryType.esriGeometryPoint,
+			GeometryType.Multipoint => esriGeometryType.esriGeometryMultipoint,
+			GeometryType.Polyline => esriGeometryType.esriGeometryPolyline,
+			GeometryType.Polygon => esriGeometryType.esriGeometryPolygon,
+			GeometryType.Envelope => esriGeometryType.esriGeometryEnvelope,
+			GeometryType.Multipatch => esriGeometryType.esriGeometryMultiPatch,
+			_ => esriGeometryType.esriGeometryNull
+		};
+
+		public SpatialReference GetSpatialReference() => (_table?.GetDefinition() as FeatureClassDefinition)?.GetSpatialReference();
+
+		// The where clause of the active definition query.
+		public string DefinitionQuery => ActiveDefinitionQuery?.WhereClause ?? string.Empty;
 
 		private readonly List<DefinitionQuery> _definitionQueries = new List<DefinitionQuery>();
 
@@ -19,7 +48,21 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public DefinitionQuery ActiveDefinitionQuery { get; private set; }
 
-		public int SelectionCount { get; set; }
+		private int? _selectionCount;
+
+		// The rows selected (a count set by a test stands for a selection without rows).
+		public int SelectionCount { get => _selectionCount ?? _rows.SelectionCount; set => _selectionCount = value; }
+
+		public RowCursor Search(QueryFilter queryFilter = null, TimeRange timeRange = null, RangeExtent rangeExtent = null, CIMFloorFilterSettings floorFilterSettings = null) => _rows.Search(queryFilter);
+
+		public Selection GetSelection() => _rows.GetSelection();
+
+		public Selection Select(QueryFilter queryFilter = null, SelectionCombinationMethod method = SelectionCombinationMethod.New) {
+			_selectionCount = null;
+			return _rows.Select(queryFilter, method);
+		}
+
+		public IReadOnlyList<FieldDescription> GetFieldDescriptions() => _rows.GetFieldDescriptions();
 
 		public IReadOnlyList<DefinitionQuery> GetDefinitionQueries() => _definitionQueries;
 
