@@ -1,0 +1,59 @@
+using System.Threading.Tasks;
+using ArcGIS.Desktop.Mapping;
+using SoldeVik.TelroDor.Internal;
+using Xunit;
+
+namespace TelroDor.Tests.AddIn
+{
+    // The layer-property commands (make all / only the selected layers editable or selectable). Their Items check the licence,
+    // then call these watchers on the active map view, which the tests set.
+    [Collection("MapView.Active")]
+    public class LayerPropertiesTests
+    {
+        private static (FeatureLayer Selected, FeatureLayer Other, StandaloneTable Table) ActiveMapWithOneSelectedLayer()
+        {
+            var map = new Map();
+            var selected = new FeatureLayer { Name = "roads" };
+            var other = new FeatureLayer { Name = "rivers" };
+            var table = new StandaloneTable { Name = "owners" };
+            map.Layers.Add(selected);
+            map.Layers.Add(other);
+            map.Tables.Add(table);
+            var view = new MapView(map);
+            view.SelectLayers(new Layer[] { selected });
+            MapView.Active = view;
+            return (selected, other, table);
+        }
+
+        [Fact]
+        public async Task Only_the_selected_layer_becomes_editable_then_every_layer_and_table_on_make_all()
+        {
+            var (selected, other, table) = ActiveMapWithOneSelectedLayer();
+            selected.SetEditable(false);
+            table.SetEditable(true);
+
+            await new MapViewStateWatcher().ExecuteAsync();
+            Assert.True(selected.IsEditable);
+            Assert.False(other.IsEditable);
+            Assert.False(table.IsEditable);
+
+            await new LayerStateWatcher().ExecuteAsync();
+            Assert.True(other.IsEditable && table.IsEditable && selected.IsEditable);
+        }
+
+        [Fact]
+        public async Task Only_the_selected_layer_becomes_selectable_then_every_layer_on_make_all()
+        {
+            var (selected, other, _) = ActiveMapWithOneSelectedLayer();
+            selected.SetSelectable(false);
+
+            var onlySelected = new MapViewTracker2();
+            await onlySelected.RefreshAsync();
+            Assert.True(selected.IsSelectable);
+            Assert.False(other.IsSelectable);
+
+            await new LayerEventTracker().RefreshAsync();
+            Assert.True(other.IsSelectable);
+        }
+    }
+}
