@@ -117,7 +117,7 @@ namespace SoldeVik.TelroDor.Internal
                 this.splitter_.Clear();
             }
 
-            protected override void OnCompleted(ICancelTracker cancelTracker)
+            protected override void Initialize(ICancelTracker cancelTracker)
             {
                 this.ParentCursor.IsDone = this.IsFinished;
             }
