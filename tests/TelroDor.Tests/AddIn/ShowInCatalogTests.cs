@@ -33,6 +33,25 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public async Task Show_in_catalog_adds_the_source_folder_to_the_project_and_selects_the_source_in_the_catalog_pane()
+        {
+            string folder = Directory.CreateDirectory(Path.Combine(_root, "data")).FullName;
+            File.WriteAllText(Path.Combine(folder, "roads.shp"), "");
+            SelectLayerOf(folder, "roads.shp");
+            await Project.CreateAsync(new CreateProjectSettings { Name = "p", LocationPath = _root });
+            var operations = new AsyncProjectOperations();
+
+            await operations.RefreshAsync();
+            string path = await operations.GetNameAsync();
+            await operations.LoadAsync(path);
+
+            Assert.True(operations.IsEnabled);
+            Assert.Equal(Path.Combine(folder, "roads.shp"), path);
+            Assert.Equal(folder, Project.Current.GetItems<FolderConnectionProjectItem>().Single().Path);
+            Assert.Equal(path, Project.GetCatalogPane().SelectedItems.Last().Path);
+        }
+
+        [Fact]
         public async Task Open_in_file_explorer_starts_the_explorer_on_the_nearest_part_of_the_source_on_disk()
         {
             string gdb = Directory.CreateDirectory(Path.Combine(_root, "city.gdb")).FullName;
