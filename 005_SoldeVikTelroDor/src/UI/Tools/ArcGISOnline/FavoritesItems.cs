@@ -33,7 +33,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ArcGISOnline
         {
             if (newItem == null) return;
 
-            var item = Items.FirstOrDefault(it => string.Compare(it.Id, newItem.Id, StringComparison.CurrentCultureIgnoreCase) == 0);
+            var item = Items.FirstOrDefault(it => string.Compare(it.Guid, newItem.Guid, StringComparison.CurrentCultureIgnoreCase) == 0);
             if (item != null)
             {
                 Items.Remove(item);
