@@ -56,7 +56,7 @@ internal static class LayerValidator
             case SpatialReferenceSource.Custom:
             {
                 string? errorMessage = null;
-                var customSpatialReference = spatialReference is not null ? spatialReference.ToCore() : null;
+                var customSpatialReference = spatialReference is not null ? spatialReference.GetOrigin() : null;
                 if (customSpatialReference is null)
                     errorMessage = "The 'Custom' Spatial Reference is null.";
                 else if (customSpatialReference.IsGeographic || customSpatialReference.IsUnknown)

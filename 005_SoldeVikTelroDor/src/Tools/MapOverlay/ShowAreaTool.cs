@@ -51,7 +51,7 @@ namespace SoldeVik.TelroDor.Tools.MapOverlay
             SpatialReferenceSource sourceCS = Units.SpatialReferenceSource;
             var sR = Units.SpatialReference;
 
-            return LayerValidator.ValidateAreaUnitsAsync(layers, source, sourceCS, sR);
+            return LayerValidator.ValidateLayersAsync(layers, source, sourceCS, sR);
         }
 
         #region Properties
