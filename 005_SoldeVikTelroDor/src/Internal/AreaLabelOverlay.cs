@@ -55,7 +55,7 @@ namespace SoldeVik.TelroDor.Internal
             var tool = XtSingleton<ShowAreaTool>.Instance;
 
             CIMColor color = ColorFactory.Instance.CreateColor(tool.Settings.TextColor);
-            CIMTextSymbol sym = SymbolFactory.Instance.ConstructTextSymbol(color, tool.Settings.FontSize);
+            CIMTextSymbol sym = ArcGIS.Desktop.Mapping.SymbolFactory.Instance.ConstructTextSymbol(color, tool.Settings.FontSize);
             sym.HorizontalAlignment = HorizontalAlignment.Center;
             sym.VerticalAlignment = VerticalAlignment.Bottom;
             _symbol = sym.MakeSymbolReference();

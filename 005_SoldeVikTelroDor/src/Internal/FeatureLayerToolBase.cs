@@ -234,7 +234,7 @@ internal sealed class SymbolOverlay : IMapOverlay
         var tool = XtSingleton<ShowDirectionsTool>.Instance;
         shapeType = layer.ShapeType;
         color = ColorFactory.Instance.CreateColor(tool.ArrowColor);
-        marker = SymbolFactory.Instance.ConstructMarker(color, tool.ArrowSymbolSize, SimpleMarkerStyle.Triangle);
+        marker = ArcGIS.Desktop.Mapping.SymbolFactory.Instance.ConstructMarker(color, tool.ArrowSymbolSize, SimpleMarkerStyle.Triangle);
         marker.Rotation = -90;
         CIMMarkerPlacementAlongLineSameSize placement;
         placement = new()
@@ -246,11 +246,11 @@ internal sealed class SymbolOverlay : IMapOverlay
         marker.MarkerPlacement = placement;
         if (shapeType == esriGeometryType.esriGeometryPolygon)
         {
-            symbol = SymbolFactory.Instance.ConstructPolygonSymbol();
+            symbol = ArcGIS.Desktop.Mapping.SymbolFactory.Instance.ConstructPolygonSymbol();
         }
         else
         {
-            symbol = SymbolFactory.Instance.ConstructLineSymbol();
+            symbol = ArcGIS.Desktop.Mapping.SymbolFactory.Instance.ConstructLineSymbol();
         }
         symbol.SymbolLayers = new CIMSymbolLayer[] { marker };
         this.symbolReference = symbol.MakeSymbolReference();

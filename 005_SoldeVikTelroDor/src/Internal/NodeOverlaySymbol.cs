@@ -23,7 +23,7 @@ internal sealed class NodeOverlaySymbol : IMapOverlay
 
       if (shapeType == esriGeometryType.esriGeometryMultipoint || shapeType == esriGeometryType.esriGeometryPoint)
       {
-         _symbolReference = SymbolFactory.Instance.ConstructPointSymbol(simpleColor, simpleMarker.Size, simpleMarker.Style).MakeSymbolReference();
+         _symbolReference = ArcGIS.Desktop.Mapping.SymbolFactory.Instance.ConstructPointSymbol(simpleColor, simpleMarker.Size, simpleMarker.Style).MakeSymbolReference();
          return;
       }
 
@@ -32,12 +32,12 @@ internal sealed class NodeOverlaySymbol : IMapOverlay
       if (shapeType == esriGeometryType.esriGeometryPolygon)
          vertexPlacement.PlaceOnEndPoints = false;
 
-      var vertexMarker = SymbolFactory.Instance.ConstructMarker(simpleColor, simpleMarker.Size, simpleMarker.Style);
+      var vertexMarker = ArcGIS.Desktop.Mapping.SymbolFactory.Instance.ConstructMarker(simpleColor, simpleMarker.Size, simpleMarker.Style);
       vertexMarker.MarkerPlacement = vertexPlacement;
 
       var specialMarker = tool.SpecialMarkerSymbol!;
       var specialColor = ColorFactory.Instance.CreateColor(specialMarker.Color);
-      var endMarker = SymbolFactory.Instance.ConstructMarker(specialColor, specialMarker.Size, specialMarker.Style);
+      var endMarker = ArcGIS.Desktop.Mapping.SymbolFactory.Instance.ConstructMarker(specialColor, specialMarker.Size, specialMarker.Style);
 
       var endPlacement = new CIMMarkerPlacementAtRatioPositions();
       endPlacement.BeginPosition = 0d;
@@ -47,8 +47,8 @@ internal sealed class NodeOverlaySymbol : IMapOverlay
       endMarker.MarkerPlacement = endPlacement;
 
       CIMMultiLayerSymbol symbol = shapeType == esriGeometryType.esriGeometryPolyline
-         ? SymbolFactory.Instance.ConstructLineSymbol()
-         : SymbolFactory.Instance.ConstructPolygonSymbol();
+         ? ArcGIS.Desktop.Mapping.SymbolFactory.Instance.ConstructLineSymbol()
+         : ArcGIS.Desktop.Mapping.SymbolFactory.Instance.ConstructPolygonSymbol();
       symbol.SymbolLayers = new CIMSymbolLayer[] { endMarker, vertexMarker };
       _symbolReference = symbol.MakeSymbolReference();
    }

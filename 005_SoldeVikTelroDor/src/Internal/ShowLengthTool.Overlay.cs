@@ -62,7 +62,7 @@ internal sealed class LengthLabelOverlay : IMapOverlay
 	{
 		ShowLengthTool showLengthTool = XtSingleton<ShowLengthTool>.Instance;
 		CIMColor cimcolor = ColorFactory.Instance.CreateColor(showLengthTool.Settings.TextColor);
-		CIMTextSymbol textSymbol = SymbolFactory.Instance.ConstructTextSymbol(cimcolor, showLengthTool.Settings.TextSize);
+		CIMTextSymbol textSymbol = ArcGIS.Desktop.Mapping.SymbolFactory.Instance.ConstructTextSymbol(cimcolor, showLengthTool.Settings.TextSize);
 		textSymbol.HorizontalAlignment = HorizontalAlignment.Center;
 		textSymbol.VerticalAlignment = layer.ShapeType == esriGeometryType.esriGeometryPolygon ? VerticalAlignment.Top : VerticalAlignment.Bottom;
 		symbol = textSymbol.MakeSymbolReference();
