@@ -54,12 +54,12 @@ namespace SoldeVik.TelroDor.Internal
         {
             var tool = XtSingleton<ShowAreaTool>.Instance;
 
-            CIMColor color = ColorFactory.Instance.CreateColor(tool.Settings.TextColor);
-            CIMTextSymbol sym = ArcGIS.Desktop.Mapping.SymbolFactory.Instance.ConstructTextSymbol(color, tool.Settings.FontSize);
+            CIMColor color = ColorFactory.Instance.CreateColor(tool.View.Color);
+            CIMTextSymbol sym = ArcGIS.Desktop.Mapping.SymbolFactory.Instance.ConstructTextSymbol(color, tool.View.Size);
             sym.HorizontalAlignment = HorizontalAlignment.Center;
             sym.VerticalAlignment = VerticalAlignment.Bottom;
             _symbol = sym.MakeSymbolReference();
-            _showHoles = tool.ShowHoles;
+            _showHoles = tool.ShowForParts;
         }
 
         public async Task<IDisposable> CreateOverlayAsync(MapView mapView, Geometry geometry)
@@ -68,9 +68,9 @@ namespace SoldeVik.TelroDor.Internal
                 return null;
 
             var tool = XtSingleton<ShowAreaTool>.Instance;
-            var sr = tool.SpatialReference(mapView);
-            var units = tool.AreaUnits.ToDisplayAreaUnits();
-            var decimals = tool.Settings.Decimals;
+            var sr = tool.GetSpatialReference(mapView);
+            var units = tool.Units.DisplayUnits;
+            var decimals = tool.View.DecimalPlaces;
             var disposables = new DisposableCollection();
             foreach (var subPolygon in GetPolygons(polygon))
             {
@@ -96,9 +96,9 @@ namespace SoldeVik.TelroDor.Internal
                 return;
 
             var tool = XtSingleton<ShowAreaTool>.Instance;
-            var sr = tool.SpatialReference(mapView);
-            var units = tool.AreaUnits.ToDisplayAreaUnits();
-            var decimals = tool.Settings.Decimals;
+            var sr = tool.GetSpatialReference(mapView);
+            var units = tool.Units.DisplayUnits;
+            var decimals = tool.View.DecimalPlaces;
             var disposables = (DisposableCollection)disposable;
             disposables.Clear();
             foreach (var subPolygon in GetPolygons(polygon))

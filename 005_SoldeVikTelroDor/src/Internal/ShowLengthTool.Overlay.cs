@@ -61,14 +61,14 @@ internal sealed class LengthLabelOverlay : IMapOverlay
 	public void AttachLayer(FeatureLayer layer)
 	{
 		ShowLengthTool showLengthTool = XtSingleton<ShowLengthTool>.Instance;
-		CIMColor cimcolor = ColorFactory.Instance.CreateColor(showLengthTool.Settings.TextColor);
-		CIMTextSymbol textSymbol = ArcGIS.Desktop.Mapping.SymbolFactory.Instance.ConstructTextSymbol(cimcolor, showLengthTool.Settings.TextSize);
+		CIMColor cimcolor = ColorFactory.Instance.CreateColor(showLengthTool.View.Color);
+		CIMTextSymbol textSymbol = ArcGIS.Desktop.Mapping.SymbolFactory.Instance.ConstructTextSymbol(cimcolor, showLengthTool.View.Size);
 		textSymbol.HorizontalAlignment = HorizontalAlignment.Center;
 		textSymbol.VerticalAlignment = layer.ShapeType == esriGeometryType.esriGeometryPolygon ? VerticalAlignment.Top : VerticalAlignment.Bottom;
 		symbol = textSymbol.MakeSymbolReference();
 		explodeMultipart = layer.ShapeType == esriGeometryType.esriGeometryPolygon
-			? showLengthTool.PolygonSplitMode == SplitGeometry.SPLIT_INTO_COMPONENTS
-			: showLengthTool.PolylineSplitMode == SplitGeometry.SPLIT_INTO_PARTS;
+			? showLengthTool.SplitPolygons == SplitGeometry.SPLIT_INTO_COMPONENTS
+			: showLengthTool.SplitPolylines == SplitGeometry.SPLIT_INTO_PARTS;
 	}
 
 	public async Task<IDisposable> CreateOverlayAsync(MapView mapView, Geometry geometry)
@@ -78,9 +78,9 @@ internal sealed class LengthLabelOverlay : IMapOverlay
 			return null;
 		}
 		ShowLengthTool showLengthTool = XtSingleton<ShowLengthTool>.Instance;
-		SpatialReference spatialReference = showLengthTool.GetDisplaySpatialReference(mapView);
-		DisplayLengthUnits displayLengthUnits = showLengthTool.LengthUnits.ToDisplayLengthUnits();
-		int decimals = showLengthTool.Settings.Decimals;
+		SpatialReference spatialReference = showLengthTool.GetSpatialReference(mapView);
+		DisplayLengthUnits displayLengthUnits = showLengthTool.Units.DisplayUnits;
+		int decimals = showLengthTool.View.DecimalPlaces;
 		DisposableCollection disposables = new DisposableCollection();
 		foreach (Geometry part in PartsOrSelf(geometry))
 		{
@@ -105,9 +105,9 @@ internal sealed class LengthLabelOverlay : IMapOverlay
 			return;
 		}
 		ShowLengthTool showLengthTool = XtSingleton<ShowLengthTool>.Instance;
-		SpatialReference spatialReference = showLengthTool.GetDisplaySpatialReference(mapView);
-		DisplayLengthUnits displayLengthUnits = showLengthTool.LengthUnits.ToDisplayLengthUnits();
-		int decimals = showLengthTool.Settings.Decimals;
+		SpatialReference spatialReference = showLengthTool.GetSpatialReference(mapView);
+		DisplayLengthUnits displayLengthUnits = showLengthTool.Units.DisplayUnits;
+		int decimals = showLengthTool.View.DecimalPlaces;
 		DisposableCollection disposables = (DisposableCollection)disposable;
 		disposables.Clear();
 		foreach (Geometry geometry2 in PartsOrSelf(geometry))
