@@ -68,7 +68,7 @@ internal abstract class FeatureLayerToolBase : CategorizedComponent
     {
         IsEnabled = false;
         IsActive = this.GetLayers().Any();
-        XtSingleton<OverlayManager>.Instance.AllOverlaysRemoved += OnAllOverlaysRemoved;
+        XtSingleton<OverlayManager>.Instance.OverlaysRemoved += OnAllOverlaysRemoved;
     }
 
     public bool IsActive
@@ -132,7 +132,7 @@ internal abstract class FeatureLayerToolBase : CategorizedComponent
 
             foreach (var layer in layers)
             {
-                XtSingleton<OverlayManager>.Instance.Remove(mapView, layer, this.overlay);
+                XtSingleton<OverlayManager>.Instance.ApplyToLayer(mapView, layer, this.overlay);
             }
 
             this.IsEnabled = false;
@@ -172,7 +172,7 @@ internal abstract class FeatureLayerToolBase : CategorizedComponent
         Statistics.Add(GetType(), StatisticsPropertyType.Click);
         try
         {
-            await XtSingleton<OverlayManager>.Instance.InitializeAsync(mapView, this.overlay);
+            await XtSingleton<OverlayManager>.Instance.RefreshAsync(mapView, this.overlay);
 
             var layers = this.GetLayers().ToList();
             if (!layers.Any()) return;
@@ -183,7 +183,7 @@ internal abstract class FeatureLayerToolBase : CategorizedComponent
             if (displayableLayers == null)
                 return;
 
-            await XtSingleton<OverlayManager>.Instance.ShowAsync(mapView, displayableLayers, this.overlay);
+            await XtSingleton<OverlayManager>.Instance.RunForLayersAsync(mapView, displayableLayers, this.overlay);
             this.IsEnabled = true;
         }
         catch (Exception e)
@@ -210,7 +210,7 @@ internal abstract class FeatureLayerToolBase : CategorizedComponent
     }
     private bool HasOverlay(FeatureLayer layer)
     {
-        return XtSingleton<OverlayManager>.Instance.Exists(MapView.Active, layer, this.overlay);
+        return XtSingleton<OverlayManager>.Instance.ShouldProcess(MapView.Active, layer, this.overlay);
     }
 }
 
@@ -233,24 +233,24 @@ internal sealed class SymbolOverlay : IMapOverlay
         CIMMultiLayerSymbol symbol;
         var tool = XtSingleton<ShowDirectionsTool>.Instance;
         shapeType = layer.ShapeType;
-        color = ColorFactory.Instance.CreateColor(tool.Color);
-        marker = SymbolFactory.Instance.ConstructMarker(color, tool.MarkerSize, SimpleMarkerStyle.Triangle);
+        color = ColorFactory.Instance.CreateColor(tool.ArrowColor);
+        marker = ArcGIS.Desktop.Mapping.SymbolFactory.Instance.ConstructMarker(color, tool.ArrowSymbolSize, SimpleMarkerStyle.Triangle);
         marker.Rotation = -90;
         CIMMarkerPlacementAlongLineSameSize placement;
         placement = new()
         {
             AngleToLine = true,
             Offset = 0,
-            PlacementTemplate = new[] { tool.Size }
+            PlacementTemplate = new[] { tool.Interval }
         };
         marker.MarkerPlacement = placement;
         if (shapeType == esriGeometryType.esriGeometryPolygon)
         {
-            symbol = SymbolFactory.Instance.ConstructPolygonSymbol();
+            symbol = ArcGIS.Desktop.Mapping.SymbolFactory.Instance.ConstructPolygonSymbol();
         }
         else
         {
-            symbol = SymbolFactory.Instance.ConstructLineSymbol();
+            symbol = ArcGIS.Desktop.Mapping.SymbolFactory.Instance.ConstructLineSymbol();
         }
         symbol.SymbolLayers = new CIMSymbolLayer[] { marker };
         this.symbolReference = symbol.MakeSymbolReference();
