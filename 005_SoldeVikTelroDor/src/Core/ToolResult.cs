@@ -7,6 +7,7 @@ namespace SoldeVik.TelroDor.Core
     {
         Success = 0,
         Cancel = 1,
-        Failure = 2
+        Failure = 2,
+        Executing = 3
     }
 }

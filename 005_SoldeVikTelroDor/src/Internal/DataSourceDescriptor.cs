@@ -50,6 +50,8 @@ namespace SoldeVik.TelroDor.Internal
 
         bool UseSelection { get; set; }
 
+        bool UseProjectDefault { get; set; }
+
         IValueAsync<bool> HasSelection { get; }
 
         DatasetOptions SelectionState { get; }

@@ -16,7 +16,7 @@ internal static class RemoteReporter {
     try {
       str = SelfInstanceHolder036.fbpi(RegistryHive.CurrentVersionRoot, string.Empty, "CharacterSet", "");
     } catch (Exception ex) {
-      SingletonHolder0384.cnit(ex, "ReadSqlServerConnectionString");
+      SingletonHolder0384.LogError(ex, "ReadSqlServerConnectionString");
     }
     return str;
   }
@@ -31,7 +31,7 @@ internal static class RemoteReporter {
       var username = SelfInstanceHolder038.fbpm();
       SelfInstanceHolder039.fbpo(database, server, null, username, $"ArcGIS Pro v{productVersion}", SessionRegistry.RegistryKeys.KeyValue, false);
     } catch (Exception ex) {
-      SingletonHolder0384.cnit(ex, "ReadUserInfo");
+      SingletonHolder0384.LogError(ex, "ReadUserInfo");
     }
   }
 
@@ -47,7 +47,7 @@ internal static class RemoteReporter {
       var caption = $"ArcGIS Pro v{productVersion}";
       return StaticInstanceHolder249.cqou(database, server, str, username, caption, SessionRegistry.RegistryKeys.atck, true);
     } catch (Exception ex) {
-      SingletonHolder0384.cnit(ex, "GetMssqlLogin");
+      SingletonHolder0384.LogError(ex, "GetMssqlLogin");
     }
     return false;
   }
@@ -64,7 +64,7 @@ internal static class RemoteReporter {
       var caption = $"ArcGIS Pro v{productVersion}";
       return SelfInstanceHolder039.fbpo(database, server, str, username, caption, SessionRegistry.RegistryKeys.atck, true);
     } catch (Exception ex) {
-      SingletonHolder0384.cnit(ex, "GetMssqlLoginAsync");
+      SingletonHolder0384.LogError(ex, "GetMssqlLoginAsync");
     }
     return System.Threading.Tasks.Task.FromResult<bool>(false);
   }

@@ -3,9 +3,9 @@ using System;
 namespace SoldeVik.TelroDor.Internal;
 
 /// <summary>
-/// Reads a delegate's type.
+/// Reads an object's type.
 /// </summary>
 internal static class Slot431
 {
-    public static Type cppe(Delegate callback) => callback.GetType();
+    public static Type cppe(object value) => value.GetType();
 }

@@ -234,6 +234,8 @@ namespace SoldeVik.TelroDor.Internal
 
         public bool IsReadOnly => isReadOnly;
 
+        public bool UseProjectDefault { get; set; }
+
         IDataSource IDataSourceCollection2.Selected => FirstEntry;
 
         IReadOnlyList<IDataSource> IDataSourceCollection2.Sources => Entries;

@@ -56,7 +56,7 @@ public abstract class ToolBase : CategorizedComponent, IToolDefinition, IToolMet
 
         foreach (var p in parameters.OfType<ToolParameter2>())
         {
-            p.Validator = () => ValidateParameter(p, false, false);
+            p.ExecuteCallback = () => ValidateParameter(p, false, false);
         }
 
         var sr = parameters.OfType<IDataSourceCollection2>().FirstOrDefault();
@@ -74,7 +74,7 @@ public abstract class ToolBase : CategorizedComponent, IToolDefinition, IToolMet
         if (values is not null)
             foreach (var kv in values)
             {
-                await Parameters[kv.Key].SetPersistence(kv.Value);
+                await Parameters[kv.Key].SetAsText(kv.Value);
             }
     }
 
@@ -95,14 +95,14 @@ public abstract class ToolBase : CategorizedComponent, IToolDefinition, IToolMet
     {
         try
         {
-            await ((ToolParameter2)parameter).RefreshAsync();
+            await ((ToolParameter2)parameter).Validate();
 
             // Also validate any parameters that indicate dependence on the current parameter
-            foreach (var p in _parameters.Where(x => x.QueriedParameters.Contains(parameter)))
+            foreach (var p in _parameters.Where(x => x.HostParameters.Contains(parameter)))
             {
                 try
                 {
-                    var validate = ((ToolParameter2)p).Validator;
+                    var validate = ((ToolParameter2)p).ExecuteCallback;
                     if (validate != null)
                         await validate();
                 }
@@ -127,32 +127,32 @@ public abstract class ToolBase : CategorizedComponent, IToolDefinition, IToolMet
         IMessageLog result = null;
 
         if (Parameters == null || param == null)
-            return new IMessageLog(string.Empty, ErrorSeverity.Error);
+            return ValidationHelpers.FromError(string.Empty, ErrorSeverity.High);
 
-        result = new IMessageLog(param);
+        result = ValidationHelpers.CreateForTarget(param);
 
         try
         {
             await QueuedTask.Run(async () =>
             {
-                result = new IMessageLog(param);
+                result = ValidationHelpers.CreateForTarget(param);
                 result = await ValidateParameterInternal(result, param);
             }, TaskCreationOptions.None);
         }
         catch (Exception ex)
         {
-            Log.Error(ex, "Validation of {0} failed.", param.InternalPropertyName);
-            result = new IMessageLog(string.Format(Resources.ParameterValidationFailed, param.DisplayName, ex.ToString()), ErrorSeverity.Error);
+            Log.Error(ex, "Validation of {0} failed.", param.Name);
+            result = ValidationHelpers.FromError(string.Format(SoldeVik.TelroDor.Properties.Resources.ParameterValidationFailed, param.DisplayName, ex.ToString()), ErrorSeverity.High);
         }
 
-        param.Refresh(true);
+        param.SetValueFromText(nameof(IParameter.DisplayValue));
 
-        foreach (var p in Parameters.Where(x => x.QueriedParameters.Contains(param)))
+        foreach (var p in Parameters.Where(x => x.HostParameters.Contains(param)))
         {
-            p.Refresh(false);
+            p.SetValueFromText(nameof(IParameter.DisplayValue));
         }
 
-        _validationResults[param.InternalPropertyName] = result.Clone();
+        _validationResults[param.Name] = result.Clone();
 
         return result;
     }
@@ -161,8 +161,8 @@ public abstract class ToolBase : CategorizedComponent, IToolDefinition, IToolMet
     {
         var be = XtSingleton<BehaviorSettings>.Instance;
         return [
-            new ToolParameter() { InternalName = "PROPAGATERELATED", Value = be.PropagateRelated.ToString() },
-            new ToolParameter() { InternalName = "CHANGERELATED", Value = be.ChangeRelated.ToString() }
+            new ToolParameter() { Name = "PROPAGATERELATED", Value = be.PropagateRelated.ToString() },
+            new ToolParameter() { Name = "CHANGERELATED", Value = be.ChangeRelated.ToString() }
         ];
     }
 
@@ -174,7 +174,7 @@ public abstract class ToolBase : CategorizedComponent, IToolDefinition, IToolMet
         {
             await Execute(parameters, trackCancel, options, messages);
 
-            if (!XtSingleton<BehaviorSettings>.Instance.KeepDialogOpenIfThereAreMessages || messages.ErrorCount == 0 && messages.WarningCount == 0)
+            if (!XtSingleton<BehaviorSettings>.Instance.KeepDialogOpenIfThereAreMessages || !messages.HasErrors && !messages.HasWarnings)
                 SaveStatistics(new ExecutionResult(ToolResult.Success, messages));
 
             result = new ExecutionResult(ToolResult.Success, messages);
@@ -193,8 +193,8 @@ public abstract class ToolBase : CategorizedComponent, IToolDefinition, IToolMet
         }
         catch (Exception ex)
         {
-            var report = messages.GenerateReport();
-            LogError("Executing tool", ex, report + $"\r\n//SDK: {AutoUpdater.ProductSdkVersion}");
+            var report = messages.BuildError();
+            Log.Error(ex, "Executing tool" + report + $"\r\n//SDK: {AutoUpdater.ProductSdkVersion}");
 
             SaveStatistics(new ExecutionResult(ToolResult.Failure, messages, ex));
 
@@ -211,9 +211,9 @@ public abstract class ToolBase : CategorizedComponent, IToolDefinition, IToolMet
             var messages = result.Messages;
 
             if (messages.HasErrors || messages.HasWarnings)
-                GetStatistics(this).Set(StatisticsPropertyType.FinishedWithMessages, true);
+                StatisticsManager.SetValue(Name, StatisticsPropertyType.FinishedWithMessages, true);
 
-            var r = result.Result;
+            var r = result.Status;
 
             RunResultType resultType = r switch
             {
@@ -223,12 +223,12 @@ public abstract class ToolBase : CategorizedComponent, IToolDefinition, IToolMet
                 _ => throw new ArgumentOutOfRangeException()
             };
 
-            GetStatistics(this).Set(StatisticsPropertyType.RunResult, resultType);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.RunResult, resultType);
 
             if (r != ToolResult.Failure)
                 return;
 
-            GetStatistics(this).RecordEnd(true, 
+            StatisticsManager.CommitProperties(Name, true,
                 StatisticsPropertyType.OpenTime,
                 StatisticsPropertyType.Click);
         }
@@ -237,7 +237,7 @@ public abstract class ToolBase : CategorizedComponent, IToolDefinition, IToolMet
 
     public void SaveState()
     {
-        Statistics.Statistics.SaveRuntimeToolState(this);
+        StatisticsManager.CommitProperties(Name);
         ToolStateSerializer.Save(this);
     }
 
@@ -246,7 +246,6 @@ public abstract class ToolBase : CategorizedComponent, IToolDefinition, IToolMet
     public void LoadState()
     {
         ToolStateSerializer.Load(this);
-        Statistics.Statistics.LoadRuntimeToolState(this);
     }
 
     public virtual void LoadParametersState() { }

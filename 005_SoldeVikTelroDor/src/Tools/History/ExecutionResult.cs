@@ -16,6 +16,13 @@ namespace SoldeVik.TelroDor.Tools.History
 			this.Parameters = new ToolParameters(parameters);
 		}
 
+		public ExecutionResult(ToolResult status, ToolMessages messages, Exception error = null)
+		{
+			this.Status = status;
+			this.Messages = messages;
+			this.ReturnValue = error?.Message;
+		}
+
 		[System.Xml.Serialization.XmlAttribute(@"id")]
 		public string Id { get; set; }
 

@@ -81,6 +81,15 @@ namespace SoldeVik.TelroDor.Tools.Settings
       [CustomizableProperty(true)]
       public bool ParticipateInQualityImprovementProgram { get; set; }
 
+      [CustomizableProperty(false)]
+      public bool KeepDialogOpenIfThereAreMessages { get; set; }
+
+      [CustomizableProperty(false)]
+      public bool PropagateRelated { get; set; }
+
+      [CustomizableProperty(false)]
+      public bool ChangeRelated { get; set; }
+
       [CustomizableProperty(true)]
       public bool FillInputWithSelectedLayersFromToc { get; set; }
 

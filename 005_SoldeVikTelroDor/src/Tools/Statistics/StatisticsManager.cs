@@ -1,5 +1,6 @@
 using ArcGIS.Desktop.Mapping;
 using System;
+using SoldeVik.TelroDor.Internal;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -53,7 +54,7 @@ namespace SoldeVik.TelroDor.Tools.Statistics
             }
             catch (Exception ex)
             {
-                Module1.ShowError(ex);
+                Log.Error(ex);
             }
 
             return propValue;
@@ -92,7 +93,7 @@ namespace SoldeVik.TelroDor.Tools.Statistics
             }
             catch (Exception ex)
             {
-                Module1.ShowError(ex, "Cannot commit component properties");
+                Log.Error(ex, "Cannot commit component properties");
             }
         }
 
@@ -125,7 +126,7 @@ namespace SoldeVik.TelroDor.Tools.Statistics
             }
             catch (Exception ex)
             {
-                Module1.ShowError(ex, "Cannot increase value");
+                Log.Error(ex, "Cannot increase value");
             }
         }
 
@@ -156,7 +157,7 @@ namespace SoldeVik.TelroDor.Tools.Statistics
             }
             catch (Exception ex)
             {
-                Module1.ShowError(ex, "Cannot increase value");
+                Log.Error(ex, "Cannot increase value");
             }
         }
 
@@ -184,7 +185,7 @@ namespace SoldeVik.TelroDor.Tools.Statistics
             }
             catch (Exception ex)
             {
-                Module1.ShowError(ex, "Cannot set value");
+                Log.Error(ex, "Cannot set value");
             }
         }
 
@@ -217,7 +218,7 @@ namespace SoldeVik.TelroDor.Tools.Statistics
             }
             catch (Exception ex)
             {
-                Module1.ShowError(ex, "Cannot begin set elapsed time value");
+                Log.Error(ex, "Cannot begin set elapsed time value");
             }
         }
 
@@ -237,11 +238,11 @@ namespace SoldeVik.TelroDor.Tools.Statistics
 
             try
             {
-                prop.BeginCount();
+                prop.BeginSetValue();
             }
             catch (Exception ex)
             {
-                Module1.ShowError(ex, "Cannot begin set elapsed time value");
+                Log.Error(ex, "Cannot begin set elapsed time value");
             }
         }
 
@@ -261,11 +262,11 @@ namespace SoldeVik.TelroDor.Tools.Statistics
 
             try
             {
-                prop.EndCount();
+                prop.EndSetValue();
             }
             catch (Exception ex)
             {
-                Module1.ShowError(ex, "Cannot end set elapsed time value");
+                Log.Error(ex, "Cannot end set elapsed time value");
             }
         }
 
@@ -323,7 +324,7 @@ namespace SoldeVik.TelroDor.Tools.Statistics
             }
             catch (Exception ex)
             {
-                Module1.ShowError(ex, "Cannot remove committed properties");
+                Log.Error(ex, "Cannot remove committed properties");
             }
         }
 

@@ -1,0 +1,6 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class Slot260
+{
+    public static bool cpca(string text) => string.IsNullOrEmpty(text);
+}
