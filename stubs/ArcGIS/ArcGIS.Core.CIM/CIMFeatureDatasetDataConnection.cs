@@ -8,5 +8,7 @@ namespace ArcGIS.Core.CIM {
 		public string Dataset { get; set; }
 
 		public esriDatasetType DatasetType { get; set; }
+
+		public WorkspaceFactory WorkspaceFactory { get; set; }
 	}
 }

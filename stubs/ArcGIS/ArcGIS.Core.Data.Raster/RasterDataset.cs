@@ -1,5 +1,7 @@
-// Stand-in for the GIS host's SDK: a raster dataset: the raster put in is handed back, with its name and format.
+// Stand-in for the GIS host's SDK: a raster dataset: the raster put in is handed back, with its name, format, extent and
+// spatial reference (the raster's).
 using ArcGIS.Core.Data;
+using ArcGIS.Core.Geometry;
 
 namespace ArcGIS.Core.Data.Raster {
 	public class RasterDataset : BasicRasterDataset {
@@ -13,6 +15,10 @@ namespace ArcGIS.Core.Data.Raster {
 
 		public Raster CreateFullRaster() => _raster;
 
-		public RasterDatasetDefinition GetDefinition() => new RasterDatasetDefinition(GetName(), _format);
+		public override RasterDatasetDefinition GetDefinition() => new RasterDatasetDefinition(GetName(), _format);
+
+		public Envelope GetExtent() => _raster?.GetExtent();
+
+		public SpatialReference GetSpatialReference() => _raster?.GetSpatialReference();
 	}
 }

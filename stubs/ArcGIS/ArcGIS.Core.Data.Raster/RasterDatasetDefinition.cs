@@ -3,6 +3,8 @@ using ArcGIS.Core.Data;
 
 namespace ArcGIS.Core.Data.Raster {
 	public class RasterDatasetDefinition : Definition {
+		public override DatasetType GetDatasetType() => DatasetType.RasterDataset;
+
 		private readonly string _format;
 
 		public RasterDatasetDefinition(string name, string format = null) : base(name) {

@@ -1,10 +1,22 @@
 // Stand-in for the GIS host's SDK: a feature class: a table whose rows are features.
+using System.Linq;
+
 namespace ArcGIS.Core.Data {
 	public class FeatureClass : Table {
 		public FeatureClass(Datastore datastore, FeatureClassDefinition definition) : base(datastore, definition) {
 		}
 
-		public new FeatureClassDefinition GetDefinition() => (FeatureClassDefinition)base.GetDefinition();
+		public override FeatureClassDefinition GetDefinition() => (FeatureClassDefinition)base.GetDefinition();
+
+		// The envelope of its features' shapes (empty, in its spatial reference, when it has none).
+		public ArcGIS.Core.Geometry.Envelope GetExtent() {
+			var builder = new ArcGIS.Core.Geometry.EnvelopeBuilderEx(GetDefinition().GetSpatialReference());
+			int shape = GetDefinition().GetFields().ToList().FindIndex(field => field.FieldType == FieldType.Geometry);
+			if (shape >= 0)
+				foreach (var row in Rows)
+					if (row[shape] is ArcGIS.Core.Geometry.Geometry geometry && !geometry.IsEmpty) builder.Union(geometry.Extent);
+			return builder.ToGeometry();
+		}
 
 		internal FeatureDataset FeatureDataset { get; set; }
 

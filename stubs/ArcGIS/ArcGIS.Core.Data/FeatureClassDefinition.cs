@@ -5,6 +5,8 @@ using ArcGIS.Core.Geometry;
 
 namespace ArcGIS.Core.Data {
 	public class FeatureClassDefinition : TableDefinition {
+		public override DatasetType GetDatasetType() => DatasetType.FeatureClass;
+
 		private readonly bool _hasZ, _hasM;
 
 		public FeatureClassDefinition(string name, IEnumerable<Field> fields, GeometryType shapeType, SpatialReference spatialReference, string aliasName = null, bool hasZ = false, bool hasM = false) : base(name, fields, aliasName) {

@@ -9,7 +9,7 @@ namespace ArcGIS.Core.Data {
 
 		public override string GetName() => _definition.GetName();
 
-		public FeatureDatasetDefinition GetDefinition() => _definition;
+		public override FeatureDatasetDefinition GetDefinition() => _definition;
 
 		private readonly System.Collections.Generic.List<Dataset> _datasets = new System.Collections.Generic.List<Dataset>();
 

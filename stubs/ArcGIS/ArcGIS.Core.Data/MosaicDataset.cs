@@ -13,7 +13,7 @@ namespace ArcGIS.Core.Data {
 
 		public override string GetName() => _definition.GetName();
 
-		public MosaicDatasetDefinition GetDefinition() => _definition;
+		public override MosaicDatasetDefinition GetDefinition() => _definition;
 
 		public FeatureClass GetCatalog() => _catalog;
 

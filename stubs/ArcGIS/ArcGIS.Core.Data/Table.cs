@@ -16,13 +16,15 @@ namespace ArcGIS.Core.Data {
 
 		public override string GetName() => _definition.GetName();
 
-		public TableDefinition GetDefinition() => _definition;
+		public override TableDefinition GetDefinition() => _definition;
 
 		// The datastore's path, then the table's name.
 		public System.Uri GetPath() => new System.Uri(System.IO.Path.Combine(Datastore?.Path ?? string.Empty, GetName()), System.UriKind.RelativeOrAbsolute);
 
 		// The stand-in joins no tables.
 		public bool IsJoinedTable() => false;
+
+		public Join GetJoin() => throw new System.InvalidOperationException("The table is not joined.");
 
 		// The rows that pass the filter, ordered by the fields' values (each ascending or descending, in turn).
 		public RowCursor Sort(TableSortDescription tableSortDescription) {

@@ -4,6 +4,8 @@ using System.Linq;
 
 namespace ArcGIS.Core.Data {
 	public class TableDefinition : Definition {
+		public override DatasetType GetDatasetType() => DatasetType.Table;
+
 		private readonly List<Field> _fields;
 
 		public TableDefinition(string name, IEnumerable<Field> fields, string aliasName = null) : base(name) {

@@ -20,14 +20,24 @@ namespace ArcGIS.Desktop.Core {
 
 		public string Home { get; private set; }
 
+		public string HomeFolderPath => Home;
+
+		// The project file it was opened or created on.
+		public string URI { get; private set; }
+
+		// The host refreshes its views of the item: nothing is shown here.
+		public void ItemChanged(Item item) {
+		}
+
 		public static Task<Project> OpenAsync(string path) {
 			_recentProjects.Add(path);
-			Current = new Project { Name = Path.GetFileNameWithoutExtension(path), Home = Path.GetDirectoryName(path) };
+			Current = new Project { Name = Path.GetFileNameWithoutExtension(path), Home = Path.GetDirectoryName(path), URI = path };
 			return Task.FromResult(Current);
 		}
 
 		public static Task<Project> CreateAsync(CreateProjectSettings settings) {
 			Current = new Project { Name = settings.Name, Home = settings.CreateNewProjectFolder && settings.LocationPath != null && settings.Name != null ? Path.Combine(settings.LocationPath, settings.Name) : settings.LocationPath };
+			Current.URI = Current.Home != null && settings.Name != null ? Path.Combine(Current.Home, settings.Name + ".aprx") : null;
 			return Task.FromResult(Current);
 		}
 

@@ -7,5 +7,9 @@ namespace ArcGIS.Desktop.Mapping {
 		}
 
 		public FeatureClass GetFeatureClass() => (FeatureClass)GetTable();
+
+		// Nothing is drawn, so nothing is cached.
+		public void ClearDisplayCache() {
+		}
 	}
 }

@@ -18,6 +18,9 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public CIMBaseLayer GetDefinition() => _definition;
 
+		// Operational unless set (a test sets a basemap layer's).
+		public MapLayerType MapLayerType { get; set; } = MapLayerType.Operational;
+
 		public void SetDefinition(CIMBaseLayer definition) => _definition = definition;
 
 		public bool IsVisible { get; private set; } = true;

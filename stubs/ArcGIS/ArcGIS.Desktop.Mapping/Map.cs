@@ -16,6 +16,8 @@ namespace ArcGIS.Desktop.Mapping {
 
 		internal static IEnumerable<Map> All => _maps.Select(entry => entry.Key);
 
+		public string Name { get; set; }
+
 		public List<Layer> Layers { get; } = new List<Layer>();
 
 		IReadOnlyList<Layer> ILayerContainer.Layers => Layers;
@@ -33,9 +35,11 @@ namespace ArcGIS.Desktop.Mapping {
 		// Each layer, then the layers of a group (composite) layer after it.
 		public IReadOnlyList<Layer> GetLayersAsFlattenedList() => Flatten(Layers).ToList();
 
-		public IReadOnlyList<StandaloneTable> GetStandaloneTablesAsFlattenedList() => Tables.ToList();
+		// The map's tables, then those of its group layers.
+		public IReadOnlyList<StandaloneTable> GetStandaloneTablesAsFlattenedList() =>
+			Tables.Concat(Flatten(Layers).OfType<GroupLayer>().SelectMany(group => group.StandaloneTables)).ToList();
 
-		public IReadOnlyList<MapMember> GetMapMembersAsFlattenedList() => Flatten(Layers).Cast<MapMember>().Concat(Tables).ToList();
+		public IReadOnlyList<MapMember> GetMapMembersAsFlattenedList() => Flatten(Layers).Cast<MapMember>().Concat(GetStandaloneTablesAsFlattenedList()).ToList();
 
 		private static IEnumerable<Layer> Flatten(IEnumerable<Layer> layers) =>
 			layers.SelectMany(layer => new[] { layer }.Concat(layer is CompositeLayer composite ? Flatten(composite.Layers) : Enumerable.Empty<Layer>()));

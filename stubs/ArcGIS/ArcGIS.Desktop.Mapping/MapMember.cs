@@ -24,5 +24,10 @@ namespace ArcGIS.Desktop.Mapping {
 		public void SetCustomProperty(string key, string value) => _customProperties[key] = value;
 
 		public void RemoveCustomProperty(string key) => _customProperties.Remove(key);
+
+		// The stand-in's members hold no metadata.
+		public bool SupportsMetadata => false;
+
+		public IEnumerable<System.Tuple<string, string>> GetMxDictionary() => new System.Tuple<string, string>[0];
 	}
 }
