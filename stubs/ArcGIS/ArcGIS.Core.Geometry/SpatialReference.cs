@@ -1,10 +1,16 @@
-// Stand-in for the GIS host's SDK: a spatial reference, known by its well-known id or text and the unit it was given;
-// its tolerances are the host's defaults.
+// Stand-in for the GIS host's SDK: a spatial reference, known by its well-known id or text, the unit and name it was given (else
+// the name its text gives, else "Unknown"); its tolerances are the host's defaults.
+using System.Text.RegularExpressions;
+
 namespace ArcGIS.Core.Geometry {
 	public class SpatialReference {
-		internal SpatialReference(int wkid, Unit unit = null, string wkt = null) { Wkid = wkid; Unit = unit; Wkt = wkt; }
+		private readonly string _name;
+		internal SpatialReference(int wkid, Unit unit = null, string wkt = null, string name = null) { Wkid = wkid; Unit = unit; Wkt = wkt; _name = name; }
 		public int Wkid { get; }
+		// The stand-in knows no later id than the one given.
+		public int LatestWkid => Wkid;
 		public string Wkt { get; }
+		public string Name => _name ?? (Wkt != null && Regex.Match(Wkt, "\"([^\"]*)\"") is { Success: true } m ? m.Groups[1].Value : "Unknown");
 		public Unit Unit { get; }
 		public bool IsGeographic => Unit is AngularUnit;
 		public bool IsProjected => Unit is LinearUnit;

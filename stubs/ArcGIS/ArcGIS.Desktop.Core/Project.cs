@@ -22,6 +22,9 @@ namespace ArcGIS.Desktop.Core {
 
 		public string HomeFolderPath => Home;
 
+		// The project's own geodatabase: <home>/<name>.gdb.
+		public string DefaultGeodatabasePath => Home == null || Name == null ? null : Path.Combine(Home, Name + ".gdb");
+
 		// The project file it was opened or created on.
 		public string URI { get; private set; }
 

@@ -6,7 +6,7 @@ using ArcGIS.Core.Data;
 using ArcGIS.Core.Geometry;
 
 namespace ArcGIS.Desktop.Mapping {
-	public abstract class BasicFeatureLayer : Layer, IDisplayTable {
+	public abstract class BasicFeatureLayer : Layer, IDisplayTable, ITableDefinitionQueries {
 		private readonly Table _table;
 
 		private readonly DisplayTableRows _rows;
@@ -37,7 +37,7 @@ namespace ArcGIS.Desktop.Mapping {
 			_ => esriGeometryType.esriGeometryNull
 		};
 
-		public SpatialReference GetSpatialReference() => (_table?.GetDefinition() as FeatureClassDefinition)?.GetSpatialReference();
+		public override SpatialReference GetSpatialReference() => (_table?.GetDefinition() as FeatureClassDefinition)?.GetSpatialReference();
 
 		// The where clause of the active definition query.
 		public string DefinitionQuery => ActiveDefinitionQuery?.WhereClause ?? string.Empty;

@@ -18,6 +18,9 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public CIMBaseLayer GetDefinition() => _definition;
 
+		// The spatial reference of what the layer shows (none for a plain layer).
+		public virtual ArcGIS.Core.Geometry.SpatialReference GetSpatialReference() => null;
+
 		// Operational unless set (a test sets a basemap layer's).
 		public MapLayerType MapLayerType { get; set; } = MapLayerType.Operational;
 

@@ -5,7 +5,7 @@ using ArcGIS.Core.CIM;
 using ArcGIS.Core.Data;
 
 namespace ArcGIS.Desktop.Mapping {
-	public class StandaloneTable : MapMember, IDisplayTable {
+	public class StandaloneTable : MapMember, IDisplayTable, ITableDefinitionQueries {
 		private readonly Table _table;
 
 		private readonly DisplayTableRows _rows;
