@@ -41,7 +41,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             return QueuedTask.Run(() =>
             {
-                string name = _dataset?.GetDatasetName();
+                string name = _dataset?.GetName();
                 if (name == null)
                     name = string.Empty;
                 return name;
@@ -52,7 +52,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public Task<Dictionary<string, string>> GetFieldAliasNames()
         {
-            return DatasetHandle.GetFieldAliasNames();
+            return DatasetHandle.GetProperties();
         }
 
         public virtual Task<DataSourceDescriptor> DescribeAsync()
@@ -77,7 +77,7 @@ namespace SoldeVik.TelroDor.Internal
             : base(table, path)
         {
             _table = table;
-            _fields = _table.GetFields();
+            _fields = _table.GetFields().Select(f => f.ToFieldDefinition()).ToArray();
             _rowCount = DeferredFactory.Create<long>(GetRowCountAsync, false);
         }
 
@@ -121,7 +121,7 @@ namespace SoldeVik.TelroDor.Internal
             _extent = featureClass.GetExtent().CreateIExtent();
             using (FeatureClassDefinition definition = _featureClass.GetDefinition())
             {
-                _spatialReference = definition.GetSpatialReference().CreateISpatialReference();
+                _spatialReference = definition.GetSpatialReference().AsSpatialReference();
                 _geometryType = definition.GetShapeType().ToGeometryType();
                 _hasZ = definition.HasZ();
                 _hasM = definition.HasM();
@@ -173,12 +173,12 @@ namespace SoldeVik.TelroDor.Internal
             if (rd != null)
             {
                 _extent = rd.GetExtent().CreateIExtent();
-                _spatialReference = rd.GetSpatialReference().CreateISpatialReference();
+                _spatialReference = rd.GetSpatialReference().AsSpatialReference();
             }
             else if (rb != null)
             {
                 _extent = rb.GetExtent().CreateIExtent();
-                _spatialReference = rb.GetSpatialReference().CreateISpatialReference();
+                _spatialReference = rb.GetSpatialReference().AsSpatialReference();
             }
             else
             {

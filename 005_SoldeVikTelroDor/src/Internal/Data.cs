@@ -61,7 +61,7 @@ namespace SoldeVik.TelroDor.Internal {
 
         internal FeatureClassItem(ArcGIS.Core.Data.FeatureClass featureClass) : base(featureClass) {
             Fc = featureClass;
-            geometryType = FeatureClass.GetDefinition().GetShapeType().ToEnum();
+            geometryType = FeatureClass.GetDefinition().GetShapeType().ToGeometryType();
         }
 
         internal ArcGIS.Core.Data.FeatureClass FeatureClass => Fc;

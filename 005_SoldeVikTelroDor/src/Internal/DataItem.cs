@@ -1,5 +1,6 @@
 using System;
 using System.Xml.Linq;
+using static SoldeVik.TelroDor.Internal.KmlXml;
 
 namespace SoldeVik.TelroDor.Internal
 {

@@ -53,7 +53,7 @@ namespace SoldeVik.TelroDor.Internal {
         internal ArcGIS.Desktop.Mapping.BasicFeatureLayer BasicFeatureLayer => Fl;
         public override bool IsVisible => Fl.IsVisible;
         public override bool IsEditable => Fl.IsEditable;
-        public override Objects.Geometry.GeometryType GeometryType => Fl.ShapeType.ToEnum();
+        public override Objects.Geometry.GeometryType GeometryType => Fl.ShapeType.ToGeometryType();
     }
 
     internal sealed class FeatureLayerItem2 : BasicFeatureLayerItem2, IFeatureLayerItem, IEditableItem, IFeatureItem {

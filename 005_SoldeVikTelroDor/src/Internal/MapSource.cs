@@ -35,7 +35,7 @@ internal partial class MapSource(ILayer mapItem) : IFeatureSource, IDataSource
     private string GetText()
     {
         var layer = aldf.ewgb(this);
-        var mapMember = layer is null ? null : MapMemberExtensions.bzia<MapMember>(layer);
+        var mapMember = layer is null ? null : EnvelopeExtractor.Unwrap<MapMember>(layer);
         return (mapMember is null ? null : SelfHolder0402.dumc(mapMember)) ?? string.Empty;
     }
 }

@@ -6,6 +6,7 @@ using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Tools.Settings;
+using SoldeVik.TelroDor.Utilities;
 using SoldeVik.TelroDor.Internal;
 using FieldType = SoldeVik.TelroDor.Objects.Data.FieldType;
 
@@ -210,7 +211,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             else if (source is TableSource2 tableSource)
             {
-                var displayTable = tableSource.Table?.Unwrap<IDisplayTable>();
+                var displayTable = tableSource.Layer?.Unwrap<IDisplayTable>();
                 if (displayTable is not null)
                 {
                     return new DisplayTableSource(displayTable);
@@ -278,7 +279,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 return null; // before QueuedTask.Run
             }
-            else if (!BehaviorSettings.Instance.ZoomCreatesMapView)
+            else if (!XtSingleton<BehaviorSettings>.Instance.AddOutputToMap)
             {
                 return null; // before QueuedTask.Run
             }

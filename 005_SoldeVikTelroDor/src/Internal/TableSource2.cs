@@ -19,15 +19,15 @@ internal class TableSource2 : MapSource, IRowSource2, IFeatureSource, IDataSourc
     private readonly IValueAsync<bool> hasSelectedRows;
     private readonly IValueAsync<long> selectedCount;
 
-    internal TableSource2(FeatureSource3 tableItem) : base(tableItem)
+    internal TableSource2(FeatureSource3 tableItem) : base((ILayer)tableItem)
     {
         this.tableItem = tableItem;
         var displayTable = EnvelopeExtractor.cgqk<IDisplayTable>(aldg.ewgd(this));
         fields = albd.ewbx(DisplayFieldListProvider.drgu(displayTable));
         canEditData = aldh.ewgf(displayTable);
-        rowCount = DeferredFactory.cgqz<long>(ComputeRowCountAsync, false);
-        hasSelectedRows = DeferredFactory.cgqz<bool>(HasSelectedRowsAsync, false);
-        selectedCount = DeferredFactory.cgqz<long>(ComputeSelectedCountAsync, false);
+        rowCount = DeferredFactory.Create<long>(ComputeRowCountAsync, false);
+        hasSelectedRows = DeferredFactory.Create<bool>(HasSelectedRowsAsync, false);
+        selectedCount = DeferredFactory.Create<long>(ComputeSelectedCountAsync, false);
     }
 
 
