@@ -27,17 +27,17 @@ namespace SoldeVik.TelroDor.Internal
             ProjectName = (project != null ? Path.GetDirectoryName(Path.TrimEndingDirectorySeparator(project.URI)) : null) ?? string.Empty;
             ProjectPath = (project != null ? project.HomeFolderPath : null) ?? string.Empty;
 
-            severity = examplar.Severity;
-            MapName = examplar.Path;
-            LayerName = examplar.Path;
+            severity = examplar.PathKind;
+            MapName = examplar.FullPath;
+            LayerName = examplar.FullPath;
 
             // A folder is its own folder; anything else is represented by its parent folder
-            if (examplar.Severity != Severity.Folder)
+            if (examplar.PathKind != Severity.Folder)
                 LayerName = Path.GetDirectoryName(Path.TrimEndingDirectorySeparator(LayerName));
 
             knownFolders = new HashSet<string> { ProjectName, ProjectPath, LayerName };
 
-            try { ServiceUrl = examplar.ServiceUrl; }
+            try { ServiceUrl = examplar.Alias; }
             catch { }
         }
 
@@ -54,17 +54,17 @@ namespace SoldeVik.TelroDor.Internal
         public int Compare(DataSourcePath a, DataSourcePath b)
         {
             var tool = (DataSourceManagerTool)Activator.CreateInstance(typeof(DataSourceManagerTool));
-            switch (tool.BaseFolder)
+            switch (tool.StartDirectory)
             {
-                case DataSourceFolder.Project:
+                case DataSourceFolder.ProjectFolder:
                     baseFolder = ProjectName;
                     break;
 
-                case DataSourceFolder.Source:
+                case DataSourceFolder.OriginalFolder:
                     baseFolder = LayerName;
                     break;
 
-                case DataSourceFolder.Home:
+                case DataSourceFolder.HomeFolder:
                     baseFolder = ProjectPath;
                     break;
 
@@ -149,8 +149,8 @@ namespace SoldeVik.TelroDor.Internal
 
         private int CompareKind(DataSourcePath a, DataSourcePath b)
         {
-            Severity severityA = a.Severity;
-            Severity severityB = b.Severity;
+            Severity severityA = a.PathKind;
+            Severity severityB = b.PathKind;
 
             if (severity != severityA && severity == severityB)
                 return 1;
@@ -158,8 +158,8 @@ namespace SoldeVik.TelroDor.Internal
             if (severity == severityA && severity != severityB)
                 return -1;
 
-            bool matchA = string.Equals(ServiceUrl, a.ServiceUrl, StringComparison.InvariantCulture);
-            bool matchB = string.Equals(ServiceUrl, b.ServiceUrl, StringComparison.InvariantCulture);
+            bool matchA = string.Equals(ServiceUrl, a.Alias, StringComparison.InvariantCulture);
+            bool matchB = string.Equals(ServiceUrl, b.Alias, StringComparison.InvariantCulture);
             if (matchA == matchB)
                 return 0;
 
@@ -168,7 +168,7 @@ namespace SoldeVik.TelroDor.Internal
 
         private int GetDepth(DataSourcePath source)
         {
-            string path = source.Path;
+            string path = source.FullPath;
 
             if (path.StartsWith("PATH_PREFIX") || !Path.IsPathRooted(path))
                 path = Path.GetFullPath(path);
@@ -184,12 +184,12 @@ namespace SoldeVik.TelroDor.Internal
 
         private bool IsSamePath(DataSourcePath source, string folder)
         {
-            return string.Compare(source.Path, folder, StringComparison.OrdinalIgnoreCase) == 0;
+            return string.Compare(source.FullPath, folder, StringComparison.OrdinalIgnoreCase) == 0;
         }
 
         private int GetDistance(DataSourcePath source, string folder)
         {
-            string path = source.Path;
+            string path = source.FullPath;
             return LevenshteinDistance(folder, path);
         }
 

@@ -1,6 +1,9 @@
 using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Mapping;
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using SoldeVik.TelroDor.Logging;
 
 namespace SoldeVik.TelroDor.Internal;
 
@@ -34,4 +37,6 @@ internal static class FieldExtensions
 
         return null;
     }
+
+    private static void M(Exception exception, string message) => Logger.Warning(exception, message);
 }

@@ -30,14 +30,14 @@ namespace SoldeVik.TelroDor.Internal
             {
                 return false;
             }
-            string text = destination.Type.ToLower();
+            string text = destination.TypeID.ToLower();
             if (text == ".gdb" || text == ".mdb" || text == ".sde" || text == ".lpk" || text == ".gpk" || text == ".ags")
             {
                 return false;
             }
             foreach (ItemWrapper itemWrapper in source)
             {
-                if (!IsSupportedType(itemWrapper.Type))
+                if (!IsSupportedType(itemWrapper.TypeID))
                 {
                     return false;
                 }
@@ -128,14 +128,14 @@ namespace SoldeVik.TelroDor.Internal
             {
                 return false;
             }
-            string text = destination.Type.ToLower();
+            string text = destination.TypeID.ToLower();
             if (text == ".gdb" || text == ".mdb" || text == ".sde" || text == ".lpk" || text == ".gpk" || text == ".ags")
             {
                 return false;
             }
             foreach (ItemWrapper itemWrapper in source)
             {
-                string type = itemWrapper.Type;
+                string type = itemWrapper.TypeID;
                 if (string.Equals(type, "FileSystemConnection", StringComparison.OrdinalIgnoreCase))
                 {
                     continue;
@@ -153,7 +153,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             foreach (ItemWrapper itemWrapper in source)
             {
-                if (string.Equals(itemWrapper.Type,
+                if (string.Equals(itemWrapper.TypeID,
                 "FileSystemConnection", StringComparison.OrdinalIgnoreCase))
                 {
                     if (!await
@@ -162,7 +162,7 @@ namespace SoldeVik.TelroDor.Internal
                         return false;
                     }
                 }
-                else if (string.Equals(itemWrapper.Type, "DatabaseConnection",
+                else if (string.Equals(itemWrapper.TypeID, "DatabaseConnection",
                 StringComparison.OrdinalIgnoreCase))
                 {
                     if (!await InternalExtensions.DropDatabaseItemAsync(itemWrapper, destination,

@@ -34,14 +34,14 @@ namespace SoldeVik.TelroDor.Internal
 			_member = member ?? throw new ArgumentNullException(nameof(member));
 			_sourceItem = sourceItem ?? throw new ArgumentNullException(nameof(sourceItem));
 			_siblings = siblings ?? throw new ArgumentNullException(nameof(siblings));
-			_displayName = Path.GetFileName(SourceItem.Datasource);
-			string[] parts = SourceItem.Path.Split(DatasetHelpers.PathSeparators, StringSplitOptions.RemoveEmptyEntries);
+			_displayName = Path.GetFileName(SourceItem.FullPath);
+			string[] parts = SourceItem.FullPath.Split(DatasetHelpers.PathSeparators, StringSplitOptions.RemoveEmptyEntries);
 			_pathParts = parts
 				.Where(part => part.Last() != Path.VolumeSeparatorChar)
 				.Reverse()
 				.Prepend(DisplayName)
 				.ToArray();
-			string[] volumeParts = SourceItem.Path.Split(new[] { Path.VolumeSeparatorChar }, StringSplitOptions.RemoveEmptyEntries);
+			string[] volumeParts = SourceItem.FullPath.Split(new[] { Path.VolumeSeparatorChar }, StringSplitOptions.RemoveEmptyEntries);
 			_rootName = volumeParts.Length > 1 ? string.Concat(volumeParts[0], Path.VolumeSeparatorChar.ToString()) : string.Empty;
 		}
 
@@ -83,13 +83,13 @@ namespace SoldeVik.TelroDor.Internal
 			{
 				return;
 			}
-			if (string.Equals(item.Path, SourceItem.Path, StringComparison.InvariantCultureIgnoreCase))
+			if (string.Equals(item.FullPath, SourceItem.FullPath, StringComparison.InvariantCultureIgnoreCase))
 			{
 				return;
 			}
 			lock (this)
 			{
-				if (Siblings.Any(sibling => string.Equals(sibling.Path, item.Path, StringComparison.OrdinalIgnoreCase)))
+				if (Siblings.Any(sibling => string.Equals(sibling.FullPath, item.FullPath, StringComparison.OrdinalIgnoreCase)))
 				{
 					return;
 				}
@@ -136,8 +136,8 @@ namespace SoldeVik.TelroDor.Internal
 			{
 				throw new ArgumentNullException(nameof(currentSource));
 			}
-			this.Datasource = newSource.Datasource;
-			this.CurrentDatasource = currentSource.Datasource;
+			this.Datasource = newSource.FullPath;
+			this.CurrentDatasource = currentSource.FullPath;
 			this.Children = children;
 		}
 

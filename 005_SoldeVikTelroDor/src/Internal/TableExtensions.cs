@@ -1,5 +1,6 @@
 using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Mapping;
+using System;
 using System.Collections.Generic;
 
 namespace SoldeVik.TelroDor.Internal;

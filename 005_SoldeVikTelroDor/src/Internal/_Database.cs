@@ -28,7 +28,7 @@ namespace SoldeVik.TelroDor.Internal
 
             foreach (ItemWrapper itemWrapper in wrappers)
             {
-                ItemInfoValue itemInfoValue = itemWrapper.ItemInfoValue;
+                ItemInfoValue itemInfoValue = itemWrapper.GetItemInfoValue();
                 ClipboardItem item = new ClipboardItem();
                 item.ItemInfoValue = itemInfoValue;
                 clipboardItems.Add(item);
