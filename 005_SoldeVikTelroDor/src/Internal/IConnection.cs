@@ -60,8 +60,8 @@ namespace SoldeVik.TelroDor.Internal
             bool isValid = mapMember is GroupLayer || mapMember == null || mapMember.ConnectionStatus != ConnectionStatus.Broken;
 
             Path = new DataSourcePath(storageClass, workspace, geodatabase, dsType, isValid);
-            SearchFilter = new DataSourceNode(Path, XtSingleton<DataSourceManagerTool>.Instance.FindDataSource(Path));
-            SearchTask = new MapMemberItem3(mapMember, SearchFilter);
+            SearchFilter = new DataSourceNode(Path, XtSingleton<DataSourceManagerTool>.Instance.GetRankingComparer(Path));
+            SearchTask = new MapMemberItem3(mapMember, SearchFilter.DataSource, SearchFilter.SourceItems);
         }
         #endregion
 
@@ -98,7 +98,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public CancellationToken SearchToken => _cancellationTokenSource.Token;
         public SoldeVik.TelroDor.Objects.Geometry.GeometryType ShapeType => FileTools.GetGeometryPropertyType(Layer);
-        public string FilterText => SearchFilter?.FilterText;
+        public string FilterText => SearchFilter?.DataSourceName;
         public bool IsSearching { get; set; }
         public bool IsExpanded { get; set; }
         public bool IsSelected { get; set; }
@@ -152,7 +152,7 @@ namespace SoldeVik.TelroDor.Internal
                 return;
             }
 
-            SearchFilter.Remove(Path);
+            SearchFilter.SourceItems.Remove(Path);
             SearchMode = null;
         }
 
@@ -172,7 +172,7 @@ namespace SoldeVik.TelroDor.Internal
                 return;
             }
 
-            DataSourcePath path = SearchFilter.SourcePath;
+            DataSourcePath path = SearchFilter.DataSource;
             Path = path;
             SearchMode = null;
             System.Windows.Application.Current.Dispatcher.Invoke(() => RemoveFromSource(path, true));
@@ -182,18 +182,18 @@ namespace SoldeVik.TelroDor.Internal
         {
             if (searched)
             {
-                if (SearchFilter.SearchPaths.Contains(path))
+                if (SearchFilter.SourceItems.Contains(path))
                 {
                     return;
                 }
 
-                SearchFilter.SearchPaths.Add(path);
+                SearchFilter.SourceItems.Add(path);
                 return;
             }
 
-            if (!SearchFilter.IgnoredPaths.Contains(path))
+            if (!SearchFilter.SelectedItems.Contains(path))
             {
-                SearchFilter.IgnoredPaths.Add(path);
+                SearchFilter.SelectedItems.Add(path);
             }
         }
 

@@ -12,6 +12,8 @@ using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Statistics;
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using GroupLayer = ArcGIS.Desktop.Mapping.GroupLayer;
