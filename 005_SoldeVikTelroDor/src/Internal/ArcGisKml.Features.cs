@@ -30,7 +30,7 @@ internal sealed class Point2 : KmlGeometry, IAltitudeSettings
 
     private Coordinate coordinate;
 
-    public Boolean IsExtruded2
+    public Boolean IsExtruded
     {
         get => this.isExtruded;
         set => this.isExtruded = value;
@@ -59,16 +59,16 @@ internal sealed class Point2 : KmlGeometry, IAltitudeSettings
                 StringResourceDecoder.Decrypt("", 60696));
         }
 
-        this.ParseAttributes(element);
-        Boolean? extrude = KmlUtilities.ReadBool(element,
+        base.Parse(element);
+        Boolean? extrude = XmlExtensions2.GetBool(element,
             StringResourceDecoder.Decrypt("", 60828));
-        this.IsExtruded2 = extrude.GetValueOrDefault();
-        String altitudeModeString = KmlUtilities.ReadString(element,
+        this.IsExtruded = extrude.GetValueOrDefault();
+        String altitudeModeString = XmlExtensions2.GetString(element,
             StringResourceDecoder.Decrypt("", 57378));
         this.AltitudeMode = XmlExtensions2.FindKeyByValue<KmlAltitudeMode>(
             AltitudeModeNames.AltitudeModeNames2, altitudeModeString,
             KmlAltitudeMode.ClampToGround);
-        String coordinatesString = KmlUtilities.ReadString(element,
+        String coordinatesString = XmlExtensions2.GetString(element,
             StringResourceDecoder.Decrypt("", 61259));
         this.Coordinate = new Coordinate();
         this.Coordinate.Parse(coordinatesString, false);
@@ -76,10 +76,10 @@ internal sealed class Point2 : KmlGeometry, IAltitudeSettings
 
     protected internal override XElement ToXml()
     {
-        XElement element = this.CreateElement();
+        XElement element = base.ToXml();
         XElement extrudeElement =
             new XElement(StringResourceDecoder.Decrypt("", 60770),
-                this.IsExtruded2);
+                this.IsExtruded);
         element.Add(extrudeElement);
         if (this.AltitudeMode != KmlAltitudeMode.ClampToGround)
         {
@@ -89,7 +89,7 @@ internal sealed class Point2 : KmlGeometry, IAltitudeSettings
                 altitudeModeString));
         }
 
-        String coordinatesString = this.Coordinate.ToKmlString();
+        String coordinatesString = this.Coordinate.Format();
         element.Add(new XElement(StringResourceDecoder.Decrypt("", 58296),
             coordinatesString));
         return element;
@@ -137,13 +137,13 @@ internal sealed class Polygon3 : KmlGeometry, IAltitudeSettings,
         this.InnerBoundaries = new List<LinearRing>();
     }
 
-    public Boolean IsExtruded3
+    public Boolean IsExtruded
     {
         get => this.isExtruded;
         set => this.isExtruded = value;
     }
 
-    public Boolean IsTessellated
+    public Boolean IsVisible
     {
         get => this.isTessellated;
         set => this.isTessellated = value;
@@ -178,27 +178,25 @@ internal sealed class Polygon3 : KmlGeometry, IAltitudeSettings,
                 StringResourceDecoder.Decrypt("", 62167));
         }
 
-        this.ParseAttributes(element);
-        Boolean? extrude = KmlUtilities.ReadBool(element,
+        base.Parse(element);
+        Boolean? extrude = XmlExtensions2.GetBool(element,
             StringResourceDecoder.Decrypt("", 60283));
-        this.IsExtruded3 = extrude.GetValueOrDefault();
-        Boolean? tessellate = KmlUtilities.ReadBool(element,
+        this.IsExtruded = extrude.GetValueOrDefault();
+        Boolean? tessellate = XmlExtensions2.GetBool(element,
             StringResourceDecoder.Decrypt("", 58743));
-        this.IsTessellated = tessellate.GetValueOrDefault();
-        String altitudeModeString = KmlUtilities.ReadString(element,
+        this.IsVisible = tessellate.GetValueOrDefault();
+        String altitudeModeString = XmlExtensions2.GetString(element,
             StringResourceDecoder.Decrypt("", 59756));
         this.AltitudeMode = XmlExtensions2.FindKeyByValue<KmlAltitudeMode>(
             AltitudeModeNames.AltitudeModeNames2, altitudeModeString,
             KmlAltitudeMode.ClampToGround);
-        XElement outerBoundaryIsElement = KmlUtilities
-            .GetChild(element, StringResourceDecoder.Decrypt("", 62829))
+        XElement outerBoundaryIsElement = XmlExtensions2.FirstElement(element, StringResourceDecoder.Decrypt("", 62829))
             .Elements()
             .First();
         this.OuterBoundary = new LinearRing();
         this.OuterBoundary.Parse(outerBoundaryIsElement);
         this.InnerBoundaries = new List<LinearRing>();
-        foreach (XElement item in KmlUtilities
-            .GetChildren(element, StringResourceDecoder.Decrypt("", 58826))
+        foreach (XElement item in XmlExtensions2.AllElements(element, StringResourceDecoder.Decrypt("", 58826))
             .ToList())
         {
             XElement innerBoundaryIsElement = item.Elements().First();
@@ -210,11 +208,11 @@ internal sealed class Polygon3 : KmlGeometry, IAltitudeSettings,
 
     protected internal override XElement ToXml()
     {
-        XElement element = this.CreateElement();
+        XElement element = base.ToXml();
         element.Add(new XElement(StringResourceDecoder.Decrypt("", 59483),
-            this.IsExtruded3));
+            this.IsExtruded));
         element.Add(new XElement(StringResourceDecoder.Decrypt("", 59075),
-            this.IsTessellated));
+            this.IsVisible));
         if (this.AltitudeMode != KmlAltitudeMode.ClampToGround)
         {
             String altitudeModeString =
@@ -305,15 +303,14 @@ internal sealed class Track2 : KmlGeometry
                 StringResourceDecoder.Decrypt("", 61468));
         }
 
-        this.ParseAttributes(element);
-        String altitudeModeString = KmlUtilities.ReadString(element,
+        base.Parse(element);
+        String altitudeModeString = XmlExtensions2.GetString(element,
             StringResourceDecoder.Decrypt("", 60400));
         this.AltitudeMode = XmlExtensions2.FindKeyByValue<KmlAltitudeMode>(
             AltitudeModeNames.AltitudeModeNames2, altitudeModeString,
             KmlAltitudeMode.ClampToGround);
         this.Whens = new List<String>();
-        foreach (XElement element0 in KmlUtilities
-            .GetChildren(element, StringResourceDecoder.Decrypt("", 62014))
+        foreach (XElement element0 in XmlExtensions2.AllElements(element, StringResourceDecoder.Decrypt("", 62014))
             .ToList())
         {
             String str = (String)element0;
@@ -326,8 +323,7 @@ internal sealed class Track2 : KmlGeometry
             this.Whens.Add(whenString.Trim());
         }
 
-        List<XElement> coordElements = KmlUtilities
-            .GetChildren(element, StringResourceDecoder.Decrypt("", 59034))
+        List<XElement> coordElements = XmlExtensions2.AllElements(element, StringResourceDecoder.Decrypt("", 59034))
             .ToList();
         this.Coordinates = new List<Coordinate>(coordElements.Count);
         foreach (XElement element0 in coordElements)
@@ -343,7 +339,7 @@ internal sealed class Track2 : KmlGeometry
             this.Coordinates.Add(coordinate);
         }
 
-        XElement extendedDataElement = KmlUtilities.GetChild(element,
+        XElement extendedDataElement = XmlExtensions2.FirstElement(element,
             StringResourceDecoder.Decrypt("", 60796));
         this.ExtendedData = new ExtendedDataSet();
         if (extendedDataElement != null)
@@ -354,7 +350,7 @@ internal sealed class Track2 : KmlGeometry
 
     protected internal override XElement ToXml()
     {
-        XElement element = this.CreateElement();
+        XElement element = base.ToXml();
         String altitudeModeString =
             AltitudeModeNames.AltitudeModeNames2[this.AltitudeMode];
         element.Add(new XElement(StringResourceDecoder.Decrypt("", 59527),
@@ -368,7 +364,7 @@ internal sealed class Track2 : KmlGeometry
         foreach (Coordinate coord in this.Coordinates)
         {
             element.Add(new XElement(StringResourceDecoder.Decrypt("", 61563),
-                coord.ToKmlString()));
+                coord.Format()));
         }
 
         if (this.ExtendedData != null)

@@ -31,7 +31,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public override string? Path
         {
-            get { return (Parent == null || KmlFile.GetKmlFile(Parent) == null) ? "" : SourceName; }
+            get { return (Parent == null || Parent.Path == null) ? "" : Name; }
         }
 
         protected override string Tag => "Document";
@@ -41,7 +41,7 @@ namespace SoldeVik.TelroDor.Internal
             if (element == null)
                 throw new ArgumentNullException(nameof(element));
 
-            var partElements = element.Elements(KmlNamespace + KmlFolder.ElementTag).ToList();
+            var partElements = element.Elements(KmlXml.KmlNamespace + KmlSchema.ElementTag).ToList();
             Parts = new List<KmlSchema>(partElements.Count);
 
             foreach (var child in partElements)

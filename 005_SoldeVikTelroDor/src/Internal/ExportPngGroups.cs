@@ -87,7 +87,7 @@ namespace SoldeVik.TelroDor.Internal {
                 throw new ArgumentNullException(StringResourceDecoder.Decrypt("", 58265));
             if (!OutputFile.Exists)
                 OutputFile.EnsureCreated();
-            return renderer.Render(symbol, target.FullPath);
+            return renderer.ExportSymbolImage(symbol, target.FullPath);
         }
         public virtual void Dispose() {
         }
@@ -115,7 +115,7 @@ namespace SoldeVik.TelroDor.Internal {
         public override void Attach(IKmlDocument document) {
             if (document == null)
                 throw new ArgumentNullException(StringResourceDecoder.Decrypt("", 58106));
-            document.Save(Path.Combine(SourceFile.FullPath, FilesFolderName));
+            document.SaveTo(Path.Combine(SourceFile.FullPath, FilesFolderName));
         }
     }
 }
@@ -139,7 +139,7 @@ namespace SoldeVik.TelroDor.Internal {
                 SourceFile.EnsureCreated();
             string docFileName = string.Concat(StringResourceDecoder.Decrypt("", 62697), StringResourceDecoder.Decrypt("", 59305));
             string docPath = Path.Combine(SourceFile.FullPath, docFileName);
-            document.Save(docPath);
+            document.SaveTo(docPath);
             using (ArchiveWriterBase writer = ArchiveWriterBase.Create(archivePath, SourceFile.FullPath)) {
                 writer.AddFile(docPath);
                 if (OutputFile.Exists)
@@ -268,7 +268,7 @@ namespace SoldeVik.TelroDor.Internal {
                     return;
                 exportName = value;
                 if (string.Equals(Path.GetExtension(exportName), StringResourceDecoder.Decrypt("", 59413), StringComparison.OrdinalIgnoreCase))
-                    Format = KmlGeometryKind.Kmz;
+                    Format = KmlGeometryKind.KMZ;
             }
         }
         public KmlGeometryKind Format {

@@ -34,14 +34,14 @@ namespace SoldeVik.TelroDor.Internal
             foreach (XElement dataChild in schemaElements)
             {
                 SchemaData schemaData = new SchemaData();
-                schemaData.LoadFrom(dataChild);
-                if (schemaData.IsIgnored)
+                schemaData.ReadXml(dataChild);
+                if (string.IsNullOrEmpty(schemaData.Url))
                 {
                     continue;
                 }
 
-                if ((schemaData.Items != null && schemaData.Items.Count > 0)
-                    || (schemaData.Values != null && schemaData.Values.Count > 0))
+                if ((schemaData.SimpleDataItems != null && schemaData.SimpleDataItems.Count > 0)
+                    || (schemaData.SimpleArrayItems != null && schemaData.SimpleArrayItems.Count > 0))
                 {
                     DataItems.Add(schemaData);
                 }
@@ -52,8 +52,8 @@ namespace SoldeVik.TelroDor.Internal
             foreach (XElement entryChild in entryElements)
             {
                 DataItem dataItem = new DataItem();
-                dataItem.LoadFrom(entryChild);
-                if (!dataItem.IsIgnored)
+                dataItem.ReadXml(entryChild);
+                if (!string.IsNullOrEmpty(dataItem.Name))
                 {
                     DataEntries.Add(dataItem);
                 }
@@ -67,7 +67,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 foreach (SchemaData schemaData in DataItems)
                 {
-                    element.Add(schemaData.ToXml());
+                    element.Add(schemaData.ToXElement());
                 }
             }
             if (DataEntries != null)

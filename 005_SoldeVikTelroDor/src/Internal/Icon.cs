@@ -29,13 +29,13 @@ namespace SoldeVik.TelroDor.Internal
 
             base.Parse(element);
 
-            _href = element.StringElement(HrefElementName);
+            _href = XmlExtensions2.GetString(element, HrefElementName);
         }
 
         protected internal override XElement ToXml()
         {
             XElement parent = base.ToXml();
-            parent.Add(new XElement(KmlNamespaces.Kml22Namespace + HrefElementName, _href));
+            parent.Add(new XElement(KmlXml.KmlNamespace + HrefElementName, _href));
             return parent;
         }
 

@@ -100,7 +100,7 @@ namespace SoldeVik.TelroDor.Internal
         public LabelOptions()
         {
             this.IsEnabled = false;
-            this.Mode = SortBy.Name;
+            this.Mode = SortBy.ByField;
         }
 
         public bool IsEnabled

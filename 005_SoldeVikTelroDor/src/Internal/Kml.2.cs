@@ -7,20 +7,20 @@ namespace SoldeVik.TelroDor.Internal
 	internal interface IKmlDocument
 	{
 		IKmlContainer Content { get; }
-		IReadOnlyList<KmlFeature> Placemarks { get; }
+		IReadOnlyList<KmlFeature> Features { get; }
 		void AddPlacemark(KmlFeature placemark);
 	}
 
 	internal interface IKmlSource : IDisposable
 	{
 		string KmlPath { get; }
-		string ArchivePath { get; }
+		string FileName { get; }
 	}
 
 	internal enum KmlGeometryKind
 	{
-		Point = 0,
-		Line = 1,
+		KML = 0,
+		KMZ = 1,
 	}
 
 	internal interface IAltitudeSettings
@@ -37,7 +37,7 @@ namespace SoldeVik.TelroDor.Internal
 	internal interface IKmlContainer
 	{
 		string Path { get; }
-		IReadOnlyList<KmlFeature> Placemarks2 { get; }
+		IReadOnlyList<KmlFeature> Features { get; }
 		void AddPlacemark(KmlFeature placemark);
 		void AddPlacemarks(IEnumerable<KmlFeature> placemarks);
 	}

@@ -312,7 +312,7 @@ namespace SoldeVik.TelroDor.Internal
 					}
 					if (child.HasElements)
 					{
-						InstanceHolder4618.cugw(list, SelfHolder157.fjfp(child));
+						InstanceHolder4618.cugw(list, CollectTexts(child));
 					}
 				}
 			}
@@ -332,7 +332,7 @@ namespace SoldeVik.TelroDor.Internal
 			{
 				throw StaticInstanceHolder220.cqmo(StringResourceDecoder.Decrypt("", 61470));
 			}
-			SelfHolder026.fivn(this, element);
+			base.Parse(element);
 			SelfHolder158.fjfr(this, SelfHolder030.fivv(element, StringResourceDecoder.Decrypt("", 59927)));
 			bool? visibility = SelfHolder027.fivp(element, StringResourceDecoder.Decrypt("", 60352));
 			SelfHolder149.fjez(this, Slot009.cois(ref visibility, true));
@@ -345,7 +345,7 @@ namespace SoldeVik.TelroDor.Internal
 				XElement addressDetails = SelfHolder009.fiuf(element, StringResourceDecoder.Decrypt("", 61183));
 				if (addressDetails != null)
 				{
-					List<string> texts = SelfHolder157.fjfp(addressDetails);
+					List<string> texts = CollectTexts(addressDetails);
 					SelfHolder159.fjft(this, Slot087.coos(StringResourceDecoder.Decrypt("", 61927), texts));
 				}
 			}
@@ -410,7 +410,7 @@ namespace SoldeVik.TelroDor.Internal
 
 		protected internal override XElement ToXml()
 		{
-			XElement xelement = SelfHolder035.fiwf(this);
+			XElement xelement = base.ToXml();
 			if (!SingletonHolder2215.cnwv(SelfHolder151.fjfd(this)))
 			{
 				SingletonHolder3096.cyhy(xelement, SingletonHolder3046.cyho(SingletonHolder3246.cyjc(StringResourceDecoder.Decrypt("", 63168)), SelfHolder151.fjfd(this)));
@@ -516,7 +516,7 @@ namespace SoldeVik.TelroDor.Internal
 			}
 			else if (parent != null)
 			{
-				List<KmlSchema> list = SelfHolder099.fjbd(parent);
+				List<KmlSchema> list = CollectStyles(parent);
 				if (list != null)
 				{
 					if (ImportProvider.eheq(list) > 0)

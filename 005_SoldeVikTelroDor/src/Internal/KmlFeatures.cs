@@ -1,10 +1,11 @@
+using System;
 using System.Xml.Linq;
 using System.Collections.Generic;
 
 namespace SoldeVik.TelroDor.Internal;
 
 internal abstract class KmlTimePrimitive : KmlObject {
-	internal static readonly List<string> TimePrimitiveTags = new() { nameof(KmlTimeStamp), nameof(KmlTimeSpan) };
+	internal static readonly List<string> TimePrimitiveTags = new() { KmlTimeStamp.ElementTag, KmlTimeSpan.ElementTag };
 
 	protected KmlTimePrimitive() {
 	}
@@ -16,12 +17,12 @@ internal abstract class KmlTimePrimitive : KmlObject {
 	internal static KmlTimePrimitive? ReadTimePrimitive(XElement element) {
 		KmlTimePrimitive? result = null;
 		do {
-			if (element.IsXTimeStamp()) {
+			if (element.ElementNameEquals(KmlTimeStamp.ElementTag)) {
 				result = new KmlTimeStamp();
 				break;
 			}
 
-			if (element.IsXTimeSpan()) {
+			if (element.ElementNameEquals(KmlTimeSpan.ElementTag)) {
 				result = new KmlTimeSpan();
 				break;
 			}
@@ -60,14 +61,14 @@ internal sealed class KmlTimeSpan : KmlTimePrimitive {
 
 		base.Parse(element);
 
-		Begin = element.GetString(KmlNames.Tags.Begin);
-		End = element.GetString(KmlNames.Tags.End);
+		Begin = XmlExtensions2.GetString(element, BeginTag);
+		End = XmlExtensions2.GetString(element, EndTag);
 	}
 
 	protected internal override XElement ToXml() {
-		XElement element = CreateBaseElement();
-		element.Add(new XElement(KmlNames.Tags.BeginName, Begin));
-		element.Add(new XElement(KmlNames.Tags.EndName, End));
+		XElement element = base.ToXml();
+		element.Add(new XElement(BeginTag, Begin));
+		element.Add(new XElement(EndTag, End));
 		return element;
 	}
 }
@@ -104,12 +105,12 @@ internal sealed class KmlTimeStamp : KmlTimePrimitive {
 		}
 
 		base.Parse(element);
-		When = element.GetString(KmlNames.Tags.When);
+		When = XmlExtensions2.GetString(element, WhenTag);
 	}
 
 	protected internal override XElement ToXml() {
-		XElement element = CreateBaseElement();
-		element.Add(new XElement(KmlNames.Tags.WhenName, When));
+		XElement element = base.ToXml();
+		element.Add(new XElement(WhenTag, When));
 		return element;
 	}
 }
@@ -171,36 +172,36 @@ internal sealed class BalloonStyle : KmlObject {
 		}
 
 		base.Parse(element);
-		var backgroundColor = element.GetString(GetName(BackgroundColorTag));
+		var backgroundColor = XmlExtensions2.GetString(element, BackgroundColorTag);
 		if (!string.IsNullOrWhiteSpace(backgroundColor)) {
 			_backgroundColor = new ColorStyle.KmlColor();
 			_backgroundColor.SetFromHexString(backgroundColor);
 		}
 
-		var textColor = element.GetString(GetName(TextColorTag));
+		var textColor = XmlExtensions2.GetString(element, TextColorTag);
 		if (!string.IsNullOrWhiteSpace(textColor)) {
 			_textColor = new ColorStyle.KmlColor();
 			_textColor.SetFromHexString(textColor);
 		}
 
-		_text = element.GetString(GetName(TextTag));
-		var displayMode = element.GetString(GetName(DisplayModeTag));
+		_text = XmlExtensions2.GetString(element, TextTag);
+		var displayMode = XmlExtensions2.GetString(element, DisplayModeTag);
 		this._displayMode = XmlExtensions2.FindKeyByValue(DisplayModeEncodingMappings, displayMode, DefaultDisplayMode);
 	}
 
 	protected internal override XElement ToXml() {
-		XElement element = CreateBaseElement();
+		XElement element = base.ToXml();
 
 		if (BgColor is not null) {
-			element.Add(new XElement(GetName(BackgroundColorTag), BgColor.ToKmlString()));
+			element.Add(new XElement(BackgroundColorTag, BgColor.ToKmlString()));
 		}
 
 		if (TextColor is not null) {
-			element.Add(new XElement(GetName(TextColorTag), TextColor.ToKmlString()));
+			element.Add(new XElement(TextColorTag, TextColor.ToKmlString()));
 		}
 
-		element.Add(new XElement(GetName(TextTag), Text));
-		element.Add(new XElement(GetName(DisplayModeTag), DisplayModeEncodingMappings[DisplayMode]));
+		element.Add(new XElement(TextTag, Text));
+		element.Add(new XElement(DisplayModeTag, DisplayModeEncodingMappings[DisplayMode]));
 		return element;
 	}
 	#endregion

@@ -29,19 +29,19 @@ namespace SoldeVik.TelroDor.Internal
 
       KmlGeometry? k = null;
       if (e.ElementNameEquals(StringResourceDecoder.Decrypt("", 59741)))
-        k = new KmlPoint();
+        k = new Point2();
       else if (e.ElementNameEquals(StringResourceDecoder.Decrypt("", 57480)))
-        k = new KmlLineString();
+        k = new LineString();
       else if (e.ElementNameEquals(StringResourceDecoder.Decrypt("", 58880)))
-        k = new KmlLinearRing();
+        k = new LinearRing();
       else if (e.ElementNameEquals(StringResourceDecoder.Decrypt("", 59062)))
-        k = new KmlPolygon();
+        k = new Polygon3();
       else if (e.ElementNameEquals(StringResourceDecoder.Decrypt("", 58181)))
-        k = new KmlMultiGeometry();
+        k = new MultiGeometry();
       else if (e.ElementNameEquals(StringResourceDecoder.Decrypt("", 60329)))
         k = new KmlModel();
       else if (e.ElementNameEquals(StringResourceDecoder.Decrypt("", 61005)))
-        k = new KmlTrack();
+        k = new Track2();
 
       if (k != null)
         k.Parse(e);

@@ -39,8 +39,8 @@ internal sealed class KmlIconStyle : ColorStyle, IEquatable<KmlIconStyle>
 
         base.Parse(element);
 
-        scale = KmlReadingHelpers.ReadFloatElement(element, "");
-        heading = KmlReadingHelpers.ReadFloatElement(element, "");
+        scale = XmlExtensions2.GetFloat(element, "");
+        heading = XmlExtensions2.GetFloat(element, "");
 
         icon = XmlExtensions2.GetValue<Icon>(element, "");
     }
@@ -70,7 +70,7 @@ internal sealed class KmlIconStyle : ColorStyle, IEquatable<KmlIconStyle>
 
     public bool IsDefault()
     {
-        if (Inline != null && Scale != null && Heading != null)
+        if (Color != null && Scale != null && Heading != null)
         {
             return Icon == null;
         }
@@ -80,9 +80,9 @@ internal sealed class KmlIconStyle : ColorStyle, IEquatable<KmlIconStyle>
 
     public void CopyFrom(KmlIconStyle other)
     {
-        if (Inline == null)
+        if (Color == null)
         {
-            Inline = other.Inline;
+            Color = other.Color;
         }
 
         if (Scale == null)
@@ -111,7 +111,7 @@ internal sealed class KmlIconStyle : ColorStyle, IEquatable<KmlIconStyle>
         float useScale = Scale.GetValueOrDefault(1f);
         float useHeading = Heading.GetValueOrDefault();
 
-        if ((Inline == null || !Inline.Equals(other.Inline)) && (Inline != null || other.Inline != null))
+        if ((Color == null || !Color.Equals(other.Color)) && (Color != null || other.Color != null))
         {
             return false;
         }

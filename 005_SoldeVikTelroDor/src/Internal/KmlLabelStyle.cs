@@ -28,7 +28,7 @@ internal sealed class KmlLabelStyle : ColorStyle, IEquatable<KmlLabelStyle>
 
         base.Parse(element);
 
-        scale = KmlReadingHelpers.ReadFloatElement(element, "");
+        scale = XmlExtensions2.GetFloat(element, "");
     }
 
     protected internal override XElement ToXml()
@@ -46,7 +46,7 @@ internal sealed class KmlLabelStyle : ColorStyle, IEquatable<KmlLabelStyle>
 
     public bool IsDefault()
     {
-        if (Inline != null)
+        if (Color != null)
         {
             return Scale == null;
         }
@@ -56,9 +56,9 @@ internal sealed class KmlLabelStyle : ColorStyle, IEquatable<KmlLabelStyle>
 
     public void CopyFrom(KmlLabelStyle other)
     {
-        if (Inline == null)
+        if (Color == null)
         {
-            Inline = other.Inline;
+            Color = other.Color;
         }
 
         if (Scale == null)
@@ -75,7 +75,7 @@ internal sealed class KmlLabelStyle : ColorStyle, IEquatable<KmlLabelStyle>
         }
 
         float useScale = Scale.GetValueOrDefault(1f);
-        if ((Inline == null || !Inline.Equals(other.Inline)) && (Inline != null || other.Inline != null))
+        if ((Color == null || !Color.Equals(other.Color)) && (Color != null || other.Color != null))
         {
             return false;
         }

@@ -29,7 +29,7 @@ internal sealed class KmlLineStyle : ColorStyle, IEquatable<KmlLineStyle>
 
         base.Parse(element);
 
-        width = KmlReadingHelpers.ReadFloatElement(element, "");
+        width = XmlExtensions2.GetFloat(element, "");
     }
 
     protected internal override XElement ToXml()
@@ -44,7 +44,7 @@ internal sealed class KmlLineStyle : ColorStyle, IEquatable<KmlLineStyle>
 
     public bool IsDefault()
     {
-        if (Inline != null)
+        if (Color != null)
         {
             return Width == null;
         }
@@ -54,9 +54,9 @@ internal sealed class KmlLineStyle : ColorStyle, IEquatable<KmlLineStyle>
 
     public void CopyFrom(KmlLineStyle other)
     {
-        if (Inline == null)
+        if (Color == null)
         {
-            Inline = other.Inline;
+            Color = other.Color;
         }
 
         if (Width == null)
@@ -73,7 +73,7 @@ internal sealed class KmlLineStyle : ColorStyle, IEquatable<KmlLineStyle>
         }
 
         float useWidth = Width.GetValueOrDefault(1f);
-        if ((Inline == null || !Inline.Equals(other.Inline)) && (Inline != null || other.Inline != null))
+        if ((Color == null || !Color.Equals(other.Color)) && (Color != null || other.Color != null))
         {
             return false;
         }

@@ -61,7 +61,7 @@ namespace SoldeVik.TelroDor.Internal
 
 			base.Parse(element);
 
-			Href = element.GetValue<string>(HrefElement);
+			Href = XmlExtensions2.GetString(element, HrefElement);
 		}
 
 		/// <inheritdoc />

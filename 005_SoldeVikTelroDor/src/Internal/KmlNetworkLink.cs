@@ -59,7 +59,7 @@ namespace SoldeVik.TelroDor.Internal
 
             base.Parse(element);
 
-            Link = element.GetValue<KmlLink>(KmlLink.ElementTag) ?? element.GetValue<KmlLink>(KmlLink.UrlAttributeName);
+            Link = XmlExtensions2.GetValue<KmlLink>(element, KmlLink.ElementTag) ?? XmlExtensions2.GetValue<KmlLink>(element, KmlLink.UrlAttributeName);
         }
 
 		/// <inheritdoc />

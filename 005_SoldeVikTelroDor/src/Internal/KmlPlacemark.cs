@@ -63,8 +63,8 @@ namespace SoldeVik.TelroDor.Internal
 
             base.Parse(element);
 
-            list =  element.GetElementsNames(KmlGeometry.GeometryTags).ToList();
-            Geometry = list.FirstOrDefault().AsKmlGeometry();
+            list =  element.AllElements(KmlGeometry.GeometryTags).ToList();
+            Geometry = KmlGeometry.CreateGeometry(list.FirstOrDefault());
         }
 
         /// <inheritdoc />

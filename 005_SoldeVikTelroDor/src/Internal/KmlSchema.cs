@@ -77,12 +77,12 @@ namespace SoldeVik.TelroDor.Internal
 
             base.Parse(element);
 
-            List<string> list = new() { SimpleField.SimpleFieldTag, SimpleField.SpawnFieldTag };
-            List<XElement> fields = element.GetElementsNames(list).ToList();
+            List<string> list = new() { SimpleField.ElementTag, SimpleField.GxElementTag };
+            List<XElement> fields = element.AllElements(list).ToList();
             foreach (XElement item in fields)
             {
                 kmlSimpleField = new();
-                kmlSimpleField.Parse(item);
+                kmlSimpleField.ReadXml(item);
                 if (kmlSimpleField.Type != null && !string.IsNullOrEmpty(kmlSimpleField.Name))
                 {
                     this.Fields.Add(kmlSimpleField);
@@ -107,7 +107,7 @@ namespace SoldeVik.TelroDor.Internal
             foreach (var item in Fields)
             {
                 if (item != null)
-                    element.Add(item.ToXml());
+                    element.Add(item.ToXElement());
             }
 
             return element;

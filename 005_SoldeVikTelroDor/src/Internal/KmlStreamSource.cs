@@ -122,11 +122,11 @@ namespace SoldeVik.TelroDor.Internal
     {
         private readonly string kmlPath;
         private readonly string kmlDirec;
-        private readonly TemporaryDirectory temporaryDirectory = new TemporaryDirectory();
+        private readonly TempFolder temporaryDirectory = new TempFolder();
 
         internal KmlArchiveSource(string filePath)
         {
-            string temporaryDirectoryPath = temporaryDirectory.DangerousGetPath();
+            string temporaryDirectoryPath = temporaryDirectory.GetPath();
             try
             {
                 ExtractArchive(filePath, temporaryDirectoryPath);

@@ -1,6 +1,7 @@
 using System.Xml.Linq;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace SoldeVik.TelroDor.Internal;
 
@@ -16,9 +17,9 @@ internal abstract class StyleSelector : KmlObject {
 
 	public static StyleSelector? ReadSelector(XElement element) {
 		StyleSelector? result = null;
-		if (element.IsXStyle()) {
+		if (element.ElementNameEquals(Style.ElementTag)) {
 			result = new Style();
-		} else if (element.IsXStyleMap()) {
+		} else if (element.ElementNameEquals(StyleMap.ElementTag)) {
 			result = new StyleMap();
 		}
 
@@ -38,7 +39,7 @@ internal abstract class StyleSelector : KmlObject {
 			return null;
 		}
 
-		KmlStyleMapPair? pair = styleMap.Pairs.FirstOrDefault(a => a.Key == KmlStyleMapPair.StyleState.Normal);
+		KmlStyleMapPair? pair = styleMap.Styles.FirstOrDefault(a => a.State == KmlStyleMapPair.StyleState.Normal);
 		return pair is null ? null : pair.Style;
 	}
 }
@@ -79,18 +80,18 @@ internal abstract class ColorStyle : KmlObject {
 		}
 
 		base.Parse(element);
-		var color = element.GetString(ColorTag);
+		var color = XmlExtensions2.GetString(element, ColorTag);
 		if (!string.IsNullOrWhiteSpace(color)) {
 			_color = new KmlColor();
 			Color.SetFromHexString(color);
 		}
 
-		var colorMode = element.GetString(ColorModeTag);
+		var colorMode = XmlExtensions2.GetString(element, ColorModeTag);
 		this._colorMode = XmlExtensions2.FindKeyByValue(ColorModeEncodingMappings, colorMode, DefaultColorMode);
 	}
 
 	protected internal override XElement ToXml() {
-		XElement element = CreateBaseElement();
+		XElement element = base.ToXml();
 		if (Color is not null) {
 			element.Add(new XElement(ColorTag, Color.ToKmlString()));
 		}

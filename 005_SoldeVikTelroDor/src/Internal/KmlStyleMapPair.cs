@@ -82,10 +82,10 @@ namespace SoldeVik.TelroDor.Internal
 
 			base.Parse(element);
 
-			string key = element.GetValue<string>(KeyAttribute);
+			string key = XmlExtensions2.GetString(element, KeyAttribute);
 			State = XmlExtensions2.FindKeyByValue(Keys, key, DefaultState);
-			StyleUrl = element.GetValue<string>(StyleUrlElement);
-			Style = element.GetValue<Style>(Style.ElementTag);
+			StyleUrl = XmlExtensions2.GetString(element, StyleUrlElement);
+			Style = XmlExtensions2.GetValue<Style>(element, Style.ElementTag);
 
 			if (string.IsNullOrEmpty(StyleUrl) && (Style is null))
 				throw new KmlValidationException();

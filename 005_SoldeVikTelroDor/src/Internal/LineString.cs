@@ -39,10 +39,10 @@ namespace SoldeVik.TelroDor.Internal
         #endregion
 
         #region 属性
-        public bool Extrude { get; set; }
+        public bool IsExtruded { get; set; }
 
 
-        public bool Tessellate { get; set; }
+        public bool IsVisible { get; set; }
 
 
         public AltitudeMode AltitudeMode { get; set; }
@@ -62,28 +62,28 @@ namespace SoldeVik.TelroDor.Internal
                 throw new ArgumentNullException("元素解析器应当传入一个XElemenet");
             }
             base.Parse(elem);
-            bool? extrude = elem.ParseElementText<bool?>(ElementTagExtrude);
-            this.Extrude = extrude ?? DefaultExtrude;
-            bool? tessellate = elem.ParseElementText<bool?>(ElementTagTessellate);
-            this.Tessellate = tessellate ?? DefaultTessellate;
-            string altitudeMode = elem.ParseElementText<string>(ElementTagAltitudeMode);
+            bool? extrude = XmlExtensions2.GetBool(elem, ElementTagExtrude);
+            this.IsExtruded = extrude ?? DefaultExtrude;
+            bool? tessellate = XmlExtensions2.GetBool(elem, ElementTagTessellate);
+            this.IsVisible = tessellate ?? DefaultTessellate;
+            string altitudeMode = XmlExtensions2.GetString(elem, ElementTagAltitudeMode);
             this.AltitudeMode = XmlExtensions2.FindKeyByValue(AltitudeModeNames.AltitudeModeNames2, altitudeMode, DefaultAltitudeMode);
-            string coordinates = elem.ParseElementText<string>(CoordinateList.ElementTag);
+            string coordinates = XmlExtensions2.GetString(elem, CoordinateList.CoordinatesTag);
             this.Coordinates = new CoordinateList();
-            this.Coordinates.ParseText(coordinates);
+            this.Coordinates.ParseCoordinates(coordinates);
         }
 
         // 将对象数据保存到XML元素中
         protected internal override XElement ToXml()
         {
             XElement output = base.ToXml();
-            output.Add(new XElement(ElementTagExtrude, this.Extrude));
-            output.Add(new XElement(ElementTagTessellate, this.Tessellate));
+            output.Add(new XElement(ElementTagExtrude, this.IsExtruded));
+            output.Add(new XElement(ElementTagTessellate, this.IsVisible));
             if (this.AltitudeMode != DefaultAltitudeMode)
             {
                 output.Add(new XElement(ElementTagAltitudeMode, AltitudeModeNames.AltitudeModeNames2[this.AltitudeMode]));
             }
-            output.Add(new XElement(CoordinateList.ElementTag, this.Coordinates.ToString()));
+            output.Add(new XElement(CoordinateList.CoordinatesTag, this.Coordinates.ToText()));
             return output;
         }
         #endregion

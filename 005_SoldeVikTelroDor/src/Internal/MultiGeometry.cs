@@ -62,7 +62,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 foreach (var actual in elem.Elements().Where(p => KmlGeometry.GeometryTags.Contains(p.Name.LocalName)).ToList())
                 {
-                    KmlGeometry geom = actual.ParseElement();
+                    KmlGeometry geom = KmlGeometry.CreateGeometry(actual);
                     if (geom != null)
                     {
                         this.Geometries.Add(geom);

@@ -21,7 +21,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public IReadOnlyList<KmlFeature> Children => _features;
 
-        IReadOnlyList<KmlFeature> IKmlContainer.Placemarks2 => Children;
+        IReadOnlyList<KmlFeature> IKmlContainer.Features => Children;
 
         public void AddPlacemark(KmlFeature placemark)
         {
@@ -60,9 +60,9 @@ namespace SoldeVik.TelroDor.Internal
             if (!element.HasElements)
                 return;
 
-            var schemaNames = GetSchemas().Select(schema => schema.Name);
+            var schemaNames = CollectStyles(this).Select(schema => schema.Name);
             var supportedChildren = ExcludedNames.Union(schemaNames).ToList();
-            var childElements = element.Elements(supportedChildren).ToList();
+            var childElements = element.AllElements(supportedChildren).ToList();
 
             if (_features == null)
             {
@@ -71,7 +71,7 @@ namespace SoldeVik.TelroDor.Internal
 
             foreach (var child in childElements)
             {
-                var feature = KmlFactory.CreateFeatureFromElement(child, this);
+                var feature = CreateFeature(child, this);
                 _features.Add(feature);
             }
 
@@ -79,16 +79,16 @@ namespace SoldeVik.TelroDor.Internal
             {
                 var link = new KmlNetworkLink();
                 link.Parse(linkElement);
-                string baseDirectory = Path.GetDirectoryName(Uri.UnescapeDataString(element.BaseUri));
-                using (var downloader = new ResourceDownloader(link.Link.Href, new Uri(baseDirectory)))
+                string baseDirectory = System.IO.Path.GetDirectoryName(Uri.UnescapeDataString(element.BaseUri));
+                using (var downloader = ResourceDownloader.Create(link.Link.Href, baseDirectory))
                 {
-                    if (string.IsNullOrEmpty(downloader.LocalPath))
+                    if (string.IsNullOrEmpty(downloader.FileName))
                         continue;
 
                     try
                     {
-                        IKmlDocument document = new KmlReader().Read(downloader.LocalPath, false);
-                        _features.AddRange(document.Children);
+                        IKmlDocument document = KmlDatasetFactory.Instance.Open(downloader.FileName, false);
+                        _features.AddRange(document.Features);
                     }
                     catch (WebException)
                     {

@@ -31,7 +31,7 @@ namespace SoldeVik.TelroDor.Internal
                 // Download to temporary folder.
                 string fileName = String.Concat(Path.GetRandomFileName(), GetExtension(href));
                 _tempFile = new TempFile();
-                string localFile = _tempFile.GetFilePath(fileName);
+                string localFile = _tempFile.GetPath(fileName);
                 Download(href, localFile);
                 FileName = localFile;
             }

@@ -19,7 +19,7 @@ namespace SoldeVik.TelroDor.Internal
 
             string path = Slot153.cotu(tempRoot, name);
 
-            SelfHolder402.fjyl(path);
+            EnsureDirectory(path);
 
             return path;
         }
@@ -60,14 +60,14 @@ namespace SoldeVik.TelroDor.Internal
                 return;
             }
 
-            SelfHolder404.fjyp(_path);
+            DeleteDirectory(_path);
 
             _disposed = true;
         }
 
         public void Dispose()
         {
-            SelfHolder405.fjyr(this, true);
+            Dispose(true);
 
             InstanceHolder4098.cucw(this);
         }

@@ -1,0 +1,6 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class NoticePlanner
+{
+    public static string ehnu(SimpleField field) => field.Name;
+}

@@ -1,0 +1,6 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class SelfHolder181
+{
+    public static string fjhl(KmlFeature feature) => feature.Description;
+}
