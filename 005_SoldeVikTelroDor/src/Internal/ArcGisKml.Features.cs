@@ -344,7 +344,7 @@ internal sealed class Track2 : KmlGeometry
         this.ExtendedData = new ExtendedDataSet();
         if (extendedDataElement != null)
         {
-            this.ExtendedData.Parse(extendedDataElement);
+            this.ExtendedData.LoadFrom(extendedDataElement);
         }
     }
 

@@ -140,7 +140,7 @@ namespace SoldeVik.TelroDor.Internal {
             string docFileName = string.Concat(StringResourceDecoder.Decrypt("", 62697), StringResourceDecoder.Decrypt("", 59305));
             string docPath = Path.Combine(SourceFile.FullPath, docFileName);
             document.SaveTo(docPath);
-            using (ArchiveWriterBase writer = ArchiveWriterBase.Create(archivePath, SourceFile.FullPath)) {
+            using (ArchiveWriterBase writer = WriterFactory.CreateWriter(archivePath, SourceFile.FullPath)) {
                 writer.AddFile(docPath);
                 if (OutputFile.Exists)
                     writer.AddDirectory(OutputFile.FullPath);

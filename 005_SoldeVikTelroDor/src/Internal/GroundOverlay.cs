@@ -61,10 +61,10 @@ namespace SoldeVik.TelroDor.Internal
             base.Parse(element);
 
             // Altitude
-            _altitude = element.DoubleElementOrDefault(AltitudeElement) ?? DefaultAltitude;
+            _altitude = XmlExtensions2.GetDouble(element, AltitudeElement) ?? DefaultAltitude;
 
             // Altitude mode
-            string altitudeModeValue = element.StringElement(AltitudeModeElement);
+            string altitudeModeValue = XmlExtensions2.GetString(element, AltitudeModeElement);
             _altitudeMode = XmlExtensions2.FindKeyByValue(AltitudeModeNames.AltitudeModeNames2, altitudeModeValue, DefaultAltitudeMode);
 
             // LatLonBox
@@ -100,12 +100,12 @@ namespace SoldeVik.TelroDor.Internal
         {
             XElement parent = base.ToXml();
 
-            parent.Add(new XElement(KmlNamespaces.Kml22Namespace + AltitudeElement, _altitude));
+            parent.Add(new XElement(KmlXml.KmlNamespace + AltitudeElement, _altitude));
 
             if (_altitudeMode != DefaultAltitudeMode)
             {
                 string value = AltitudeModeNames.AltitudeModeNames2[_altitudeMode];
-                parent.Add(new XElement(KmlNamespaces.Kml22Namespace + AltitudeModeElement, value));
+                parent.Add(new XElement(KmlXml.KmlNamespace + AltitudeModeElement, value));
             }
 
             if (!(_latLonBox is null))

@@ -6,6 +6,8 @@ namespace SoldeVik.TelroDor.Internal
 {
     internal sealed class KmlDatasetFactory
     {
+        private const string NamespacePrefix = "kml";
+
         private static KmlDatasetFactory instance;
 
         private KmlDatasetFactory() { }
@@ -55,7 +57,7 @@ namespace SoldeVik.TelroDor.Internal
             };
 
             XmlNamespaceManager xmlNamespaceManager = new XmlNamespaceManager(xmlSettings.NameTable);
-            xmlNamespaceManager.AddNamespace(KmlKeyWords.NamespacePrefix, KmlKeyWords.NamespaceUri);
+            xmlNamespaceManager.AddNamespace(NamespacePrefix, KmlXml.KmlNamespaceUri);
             XmlParserContext xmlParserContext = new XmlParserContext(null, xmlNamespaceManager, "", XmlSpace.Default);
 
             XDocument doc;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -67,30 +68,30 @@ namespace SoldeVik.TelroDor.Internal
         {
             if (doc == null)
             {
-                throw new ArgumentNullException(InvalidDataException.NullDataset);
+                throw new ArgumentNullException(nameof(doc));
             }
 
-            XElement kmlNode = doc.FirstElement();
+            XElement kmlNode = doc.Root;
             if (kmlNode == null)
             {
                 throw new InvalidDataException(KmlMessages.NoRootElement);
             }
 
-            XElement firstNode = doc.FirstElement();
+            XElement firstNode = doc.Root;
 
-            if (firstNode.HasName(KmlKeyWords.Tag_Folder))
+            if (firstNode.ElementNameEquals(KmlNodeName))
             {
                 Document folder = new Document();
-                folder.ReadXmlNode(firstNode);
+                folder.Parse(firstNode);
 
-                IReadOnlyList<KmlFeature> xsd = KmlDocument.Read(folder);
+                IReadOnlyList<KmlFeature> xsd = folder.Children;
                 KmlFeature content = xsd?.FirstOrDefault();
                 if (content != null)
                 {
                     Document contentDocument = content as Document;
                     if (contentDocument != null)
                     {
-                        content.SetParent(null);
+                        content.Parent = null;
                         AddPlacemark(contentDocument);
                     }
                     else
@@ -101,7 +102,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             else
             {
-                KmlFeature folder = KmlFeature.Create(firstNode, null);
+                KmlFeature folder = KmlFeature.CreateFeature(firstNode, null);
                 if (folder != null)
                 {
                     Document folderDocument = folder as Document;
@@ -118,7 +119,7 @@ namespace SoldeVik.TelroDor.Internal
                 }
             }
 
-            KmlFeature kmlFeature = this.FirstChild() as KmlFeature;
+            NodeContainer kmlFeature = Features?.FirstOrDefault() as NodeContainer;
             if (kmlFeature != null)
             {
                 Content = kmlFeature;
@@ -127,12 +128,12 @@ namespace SoldeVik.TelroDor.Internal
 
         internal XDocument ToXml()
         {
-            XElement kmlNode = XmlNodeExtension.Create(KmlNodeName);
+            XElement kmlNode = KmlXml.GetElement(KmlNodeName);
             if (features != null)
             {
                 foreach (KmlFeature kml in features)
                 {
-                    kmlNode.Add(kml.WriteNode());
+                    kmlNode.Add(kml.ToXml());
                 }
             }
 

@@ -18,7 +18,7 @@ namespace SoldeVik.TelroDor.Internal
     {
       if (document is KmlDataset d)
       {
-        d.Export().Save(path, SaveOptions.DisableFormatting);
+        d.ToXml().Save(path, SaveOptions.DisableFormatting);
       }
     }
 

@@ -61,23 +61,23 @@ namespace SoldeVik.TelroDor.Internal
 
             base.Parse(element);
 
-            string colorValue = element.GetValue<string>(ColorAttribute);
+            string colorValue = XmlExtensions2.GetString(element, ColorAttribute);
             if (!string.IsNullOrEmpty(colorValue))
             {
                 Color = new ColorStyle.KmlColor();
-                Color.FromHexString(colorValue);
+                Color.SetFromHexString(colorValue);
             }
 
-            int? drawOrder = element.GetValue<int?>(DrawOrderElement);
+            int? drawOrder = XmlExtensions2.GetInt(element, DrawOrderElement);
             DrawOrder = drawOrder ?? DefaultDrawOrder;
-            Icon = element.GetValue<Icon>(KmlLink.ElementTag);
+            Icon = XmlExtensions2.GetValue<Icon>(element, KmlLink.ElementTag);
         }
 
         protected internal override XElement ToXml()
         {
             var element = base.ToXml();
             if (Color != null)
-                element.Add(new XElement(ColorAttribute, Color.ToHexString()));
+                element.Add(new XElement(ColorAttribute, Color.ToKmlString()));
             element.Add(new XElement(DrawOrderElement, DrawOrder));
 
             if (Icon != null)

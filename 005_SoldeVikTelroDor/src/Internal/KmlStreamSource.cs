@@ -64,11 +64,11 @@ namespace SoldeVik.TelroDor.Internal
         private static IKmlSource OpenByExtension(string filePath)
         {
             string extension = Path.GetExtension(filePath);
-            if (string.Compare(extension, KmlKeyWords.Kml, StringComparison.OrdinalIgnoreCase) == 0) //Reading a Kml file
+            if (string.Compare(extension, KmlFiles.KmlExtension, StringComparison.OrdinalIgnoreCase) == 0) //Reading a Kml file
             {
                 return new KmlFileSource(filePath);
             }
-            else if (string.Compare(extension, KmlKeyWords.Kmz, StringComparison.OrdinalIgnoreCase) == 0) //Reading a Kmz file
+            else if (string.Compare(extension, KmlFiles.KmzExtension, StringComparison.OrdinalIgnoreCase) == 0) //Reading a Kmz file
             {
                 return new KmlArchiveSource(filePath);
             }

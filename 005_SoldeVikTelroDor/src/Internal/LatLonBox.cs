@@ -59,10 +59,10 @@ namespace SoldeVik.TelroDor.Internal
             if (element is null)
                 throw new ArgumentNullException(nameof(element));
 
-            double? north = element.DoubleElement(NorthElement);
-            double? south = element.DoubleElement(SouthElement);
-            double? east = element.DoubleElement(EastElement);
-            double? west = element.DoubleElement(WestElement);
+            double? north = XmlExtensions2.GetDouble(element, NorthElement);
+            double? south = XmlExtensions2.GetDouble(element, SouthElement);
+            double? east = XmlExtensions2.GetDouble(element, EastElement);
+            double? west = XmlExtensions2.GetDouble(element, WestElement);
             if (!north.HasValue || !south.HasValue || !east.HasValue || !west.HasValue)
                 throw new ApplicationException();
 
@@ -70,19 +70,19 @@ namespace SoldeVik.TelroDor.Internal
             _south = south.Value;
             _east = east.Value;
             _west = west.Value;
-            _rotation = element.DoubleElement(RotationElement).GetValueOrDefault();
+            _rotation = XmlExtensions2.GetDouble(element, RotationElement).GetValueOrDefault();
         }
 
         protected internal XElement ToXml()
         {
-            XElement parent = new XElement(KmlNamespaces.Kml22Namespace + ElementTag);
+            XElement parent = new XElement(KmlXml.KmlNamespace + ElementTag);
 
-            parent.Add(new XElement(KmlNamespaces.Kml22Namespace + NorthElement, _north));
-            parent.Add(new XElement(KmlNamespaces.Kml22Namespace + SouthElement, _south));
-            parent.Add(new XElement(KmlNamespaces.Kml22Namespace + EastElement, _east));
-            parent.Add(new XElement(KmlNamespaces.Kml22Namespace + WestElement, _west));
+            parent.Add(new XElement(KmlXml.KmlNamespace + NorthElement, _north));
+            parent.Add(new XElement(KmlXml.KmlNamespace + SouthElement, _south));
+            parent.Add(new XElement(KmlXml.KmlNamespace + EastElement, _east));
+            parent.Add(new XElement(KmlXml.KmlNamespace + WestElement, _west));
             if (Math.Abs(_rotation - DefaultRotation) > double.Epsilon)
-                parent.Add(new XElement(KmlNamespaces.Kml22Namespace + RotationElement, _rotation));
+                parent.Add(new XElement(KmlXml.KmlNamespace + RotationElement, _rotation));
 
             return parent;
         }

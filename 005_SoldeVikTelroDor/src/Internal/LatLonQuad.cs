@@ -26,17 +26,17 @@ namespace SoldeVik.TelroDor.Internal
             if (element is null)
                 throw new ArgumentNullException(nameof(element));
 
-            string coordinateString = element.StringElement(CoordinateList.ElementTag);
+            string coordinateString = XmlExtensions2.GetString(element, CoordinateList.CoordinatesTag);
             _coords = new CoordinateList();
-            _coords.Parse(coordinateString);
+            _coords.ParseCoordinates(coordinateString);
         }
 
         protected internal XElement ToXml()
         {
-            XElement parent = new(KmlNamespaces.Kml22Namespace + ElementTag);
+            XElement parent = new(KmlXml.KmlNamespace + ElementTag);
 
-            string coordinates = _coords.ToString();
-            parent.Add(new XElement(KmlNamespaces.Kml22Namespace + CoordinateList.ElementTag, coordinates));
+            string coordinates = _coords.ToText();
+            parent.Add(new XElement(KmlXml.KmlNamespace + CoordinateList.CoordinatesTag, coordinates));
 
             return parent;
         }
