@@ -4,7 +4,7 @@ using System.Resources;
 namespace SoldeVik.TelroDor.Internal;
 
 /// <summary>
-/// Messages of the KML reader, read from the part's resources (their .resx is not in the project).
+/// Messages of the KML reader and model, read from the part's resources (their .resx is not in the project).
 /// </summary>
 internal static class KmlMessages
 {
@@ -23,4 +23,10 @@ internal static class KmlMessages
     internal static string KmlNotFound => ResourceManager.GetString(nameof(KmlNotFound), Culture);
 
     internal static string NoRootElement => ResourceManager.GetString(nameof(NoRootElement), Culture);
+
+    internal static string FailedToParseKmlModel => ResourceManager.GetString(nameof(FailedToParseKmlModel), Culture);
+
+    internal static string NameCannotBeNullOrEmptyInKmlField => ResourceManager.GetString(nameof(NameCannotBeNullOrEmptyInKmlField), Culture);
+
+    internal static string DisplayNameCannotBeNullOrEmptyInKmlField => ResourceManager.GetString(nameof(DisplayNameCannotBeNullOrEmptyInKmlField), Culture);
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
+using Resources = SoldeVik.TelroDor.Internal.KmlMessages;
 
 namespace SoldeVik.TelroDor.Internal;
 

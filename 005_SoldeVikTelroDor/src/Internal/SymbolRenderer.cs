@@ -32,9 +32,9 @@ namespace SoldeVik.TelroDor.Internal
 
             target.Bitmap = null;
             target.Graphics = null;
-            int symbolSize = (int)Math.Floor(multiLayerSymbol.Size);
+            int symbolSize = (int)Math.Floor(multiLayerSymbol.GetSize());
 
-            double pixelSize = multiLayerSymbol.Size * UnitMultiplier;
+            double pixelSize = multiLayerSymbol.GetSize() * UnitMultiplier;
 
             target.SizePixels = (int)Math.Floor(pixelSize);
 
@@ -47,7 +47,7 @@ namespace SoldeVik.TelroDor.Internal
 
                 if (layer is CIMVectorMarker vectorMarker)
                 {
-                    DrawVectorMarker(vectorMarker, GetOrCreateGraphics(ref target), multiLayerSymbol.Size);
+                    DrawVectorMarker(vectorMarker, GetOrCreateGraphics(ref target), multiLayerSymbol.GetSize());
                 
                     continue;
                 }
@@ -65,7 +65,7 @@ namespace SoldeVik.TelroDor.Internal
 
                 if (layer is CIMCharacterMarker characterMarker)
                 {
-                    DrawCharacterMarker(characterMarker, GetOrCreateGraphics(ref target), multiLayerSymbol.Size);
+                    DrawCharacterMarker(characterMarker, GetOrCreateGraphics(ref target), multiLayerSymbol.GetSize());
 
                     continue;
                 }
@@ -126,7 +126,7 @@ namespace SoldeVik.TelroDor.Internal
                         if (r == pointLayers.Length - 1)
                             drawingScale = (float)(dimension / layerMarker.MarkerGraphics[0].Geometry.Extent.Width * (markerSize / size));
 
-                        DrawVectorMarker(layerMarker, graphics, pointSymbol.Size, drawingScale);
+                        DrawVectorMarker(layerMarker, graphics, pointSymbol.GetSize(), drawingScale);
                     }
                     continue;
                 }
@@ -272,7 +272,7 @@ namespace SoldeVik.TelroDor.Internal
 
             System.Drawing.Font font = new System.Drawing.Font(marker.FontFamilyName, (float)fontSize, System.Drawing.FontStyle.Regular);
 
-            CIMRGBColor color = marker.Symbol.GetColor() as CIMRGBColor;
+            CIMRGBColor color = marker.Symbol.GetPolygonColor() as CIMRGBColor;
             System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb((int)(2.55 * color.Alpha), (int)color.R, (int)color.G, (int)color.B));
 
             graphics.DrawString(text, font, brush, 0f, 0f);
