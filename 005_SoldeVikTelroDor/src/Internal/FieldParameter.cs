@@ -17,12 +17,12 @@ namespace SoldeVik.TelroDor.Internal
         }
         public string Value
         {
-            get => this.GetValueAsText();
+            get => this.ValueAsText;
             set
             {
-                this.SetValue(value);
-                this.CallOnPropertyChanged(FieldNames.Value);
-                this.ClearErrors();
+                this.ValueAsText = value;
+                this.OnPropertyChanged(FieldNames.Value);
+                this.HasBeenValidated = false;
             }
         }
         private bool _addField = true;
@@ -32,9 +32,9 @@ namespace SoldeVik.TelroDor.Internal
             set
             {
                 _addField = value;
-                this.CallOnPropertyChanged(FieldNames.AddField);
+                this.OnPropertyChanged(FieldNames.AddField);
                 // Clear all errors and validate the parameter again
-                this.ClearErrors();
+                this.HasBeenValidated = false;
                 this.Validate();
             }
         }

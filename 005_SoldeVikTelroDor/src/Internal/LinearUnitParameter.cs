@@ -32,7 +32,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 if (_length == value) return;
                 _length = value;
-                ValueAsText = _length == null ? null : $"{_length}{_unit}";
+                ValueAsText = _length == null ? null : $"{_length} {_unit}";
                 NotifyPropChanged(PropertyNames2.Length, PropertyNames2.Value);
             }
         }
@@ -58,7 +58,7 @@ namespace SoldeVik.TelroDor.Internal
                 if (_unit == value) return;
                 if (!AvailableUnits.Contains(value) || !IsEnabled) return;
                 _unit = value;
-                ValueAsText = _length == null ? null : $"{_length}{_unit}";
+                ValueAsText = _length == null ? null : $"{_length} {_unit}";
                 NotifyPropChanged(PropertyNames2.UnitsProperty);
             }
         }
@@ -162,7 +162,7 @@ namespace SoldeVik.TelroDor.Internal
             if (pos < 0)
                 return base.SetAsText(value);
             string text = value.Substring(0, pos);
-            string unitAbbrv = value.Substring(pos);
+            string unitAbbrv = value.Substring(pos + 1);
             double val;
             if (double.TryParse(text, out val) && Enum.TryParse(unitAbbrv, out Units unit))
             {

@@ -90,6 +90,9 @@ namespace SoldeVik.TelroDor.Internal
 			[return: NotNull]
 			public static readonly string Label = nameof(Label);
 
+			[return: NotNull]
+			public static readonly string IsEditable = nameof(IsEditable);
+
 			public static bool AffectsValue([AllowNull] string propertyName)
 			{
 				var result = string.IsNullOrEmpty(propertyName) || (propertyName == Parameter.ValueAsText) || (propertyName == Parameter.DisplayValue);

@@ -342,6 +342,14 @@ namespace SoldeVik.TelroDor.Internal
             OnPropertyChanged(name);
         }
 
+        protected void RaisePropertyChanged(string propertyName) => OnPropertyChanged(propertyName);
+
+        protected void NotifyPropChanged(params string[] propertyNames)
+        {
+            foreach (var propertyName in propertyNames)
+                OnPropertyChanged(propertyName);
+        }
+
         protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = "")
         {
             PropertyChangedEventHandler local = PropertyChanged;
@@ -381,11 +389,11 @@ namespace SoldeVik.TelroDor.Internal
             try {
                 foreach (Func<Task<IMessageLog>> func in ValidationRules.ToArray()) {
                     IMessageLog errorObject = await func();
-                    if (errorObject != null && (!errorObject.IsValid || errorObject.HasWarnings)) {
+                    if (errorObject != null && (errorObject.HasErrors || errorObject.HasWarnings)) {
                         return errorObject;
                     }
                 }
-                return this.CreateValidLog();
+                return ValidationHelpers.CreateForTarget(this);
             } finally {
                 IsValid = false;
                 HasBeenValidated = true;

@@ -23,7 +23,7 @@ namespace SoldeVik.TelroDor.Tools.Parameters
         private string _numericFormat;
         private double? _area;
         private XtAreaUnits _units;
-        private IEnumerable<XtAreaUnits> _range = EnumeratedValueRanges.AreaCodedValues;
+        private IEnumerable<XtAreaUnits> _range = UnitCatalog.DefaultAreaUnits;
 
         private bool _canAlterUnits = true;
 
@@ -51,8 +51,8 @@ namespace SoldeVik.TelroDor.Tools.Parameters
                 _area = value;
                 OnPropertyChanged(PropertyNames.Area);
                 OnPropertyChanged(PropertyNames.Value);
-                OnPropertyChanged(ToolParameter2.PropertyNames.DisplayValue);
-                OnPropertyChanged(ToolParameter2.PropertyNames.Value);
+                OnPropertyChanged(PropertyNames2.Parameter.DisplayValue);
+                OnPropertyChanged(PropertyNames2.NumericProperties.Value);
             }
         }
 
@@ -87,7 +87,7 @@ namespace SoldeVik.TelroDor.Tools.Parameters
 
         public IEnumerable<XtAreaUnits> UnitsRange
         {
-            get => _range ?? (_range = EnumeratedValueRanges.AreaCodedValues);
+            get => _range ?? (_range = UnitCatalog.DefaultAreaUnits);
             set
             {
                 if (Equals(_range, value)) return;
@@ -108,7 +108,7 @@ namespace SoldeVik.TelroDor.Tools.Parameters
             {
                 if (value == _minimum) return;
                 _minimum = value;
-                OnPropertyChanged(NumericPropertyNames.Minimum);
+                OnPropertyChanged(PropertyNames2.NumericProperties.Minimum);
             }
         }
 
@@ -119,7 +119,7 @@ namespace SoldeVik.TelroDor.Tools.Parameters
             {
                 if (value == _maximum) return;
                 _maximum = value;
-                OnPropertyChanged(NumericPropertyNames.Maximum);
+                OnPropertyChanged(PropertyNames2.NumericProperties.Maximum);
             }
         }
 
@@ -130,7 +130,7 @@ namespace SoldeVik.TelroDor.Tools.Parameters
             {
                 if (_increment == value) return;
                 _increment = value;
-                OnPropertyChanged(NumericPropertyNames.Interval);
+                OnPropertyChanged(PropertyNames2.NumericProperties.Interval);
             }
         }
 
@@ -141,9 +141,9 @@ namespace SoldeVik.TelroDor.Tools.Parameters
             {
                 if (string.Equals(_numericFormat, value)) return;
                 _numericFormat = value;
-                OnPropertyChanged(NumericPropertyNames.NumericFormat);
-                OnPropertyChanged(ToolParameter2.PropertyNames.DisplayValue);
-                OnPropertyChanged(ToolParameter2.PropertyNames.Value);
+                OnPropertyChanged(PropertyNames2.NumericProperties.NumericFormat);
+                OnPropertyChanged(PropertyNames2.Parameter.DisplayValue);
+                OnPropertyChanged(PropertyNames2.NumericProperties.Value);
             }
         }
 
@@ -164,12 +164,12 @@ namespace SoldeVik.TelroDor.Tools.Parameters
         {
             if (spatialReference?.Unit is null)
             {
-                UnitsRange = EnumeratedValueRanges.AreaCodedValues;
+                UnitsRange = UnitCatalog.DefaultAreaUnits;
                 if (!Unit.Equals(XtAreaUnits.UnknownAreaUnits))
                     XtAreaUnits = XtAreaUnits.UnknownAreaUnits;
                 return;
             }
-            UnitsRange = EnumeratedValueRanges.AreaMeterCodedValues;
+            UnitsRange = UnitCatalog.AreaUnits;
             if (Unit.Equals(default(XtAreaUnits)))
                 XtAreaUnits = DefaultUnit;
         }
@@ -178,11 +178,11 @@ namespace SoldeVik.TelroDor.Tools.Parameters
 
         public new static class PropertyNames
         {
-            public static readonly string Area = GetPropertyName((AreaParameter pr) => pr.Area);
-            public static readonly string CanAlterUnits = GetPropertyName((AreaParameter pr) => pr.CanAlterUnits);
-            public static readonly string XtAreaUnits = GetPropertyName((AreaParameter pr) => pr.XtAreaUnits);
-            public static readonly string UnitsRange = GetPropertyName((AreaParameter pr) => pr.UnitsRange);
-            public static readonly string Value = NumericPropertyNames.RangedValue;
+            public static readonly string Area = ReflectionNameHelper.GetMemberNameWithArg((AreaParameter pr) => pr.Area);
+            public static readonly string CanAlterUnits = ReflectionNameHelper.GetMemberNameWithArg((AreaParameter pr) => pr.CanAlterUnits);
+            public static readonly string XtAreaUnits = ReflectionNameHelper.GetMemberNameWithArg((AreaParameter pr) => pr.XtAreaUnits);
+            public static readonly string UnitsRange = ReflectionNameHelper.GetMemberNameWithArg((AreaParameter pr) => pr.UnitsRange);
+            public static readonly string Value = PropertyNames2.NumericProperties.Value;
         }
 
         #endregion

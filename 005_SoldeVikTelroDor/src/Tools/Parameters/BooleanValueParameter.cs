@@ -33,10 +33,10 @@ namespace SoldeVik.TelroDor.Tools.Parameters
             set
             {
                 _booleanValue = value;
-                TextValue = value.ToString().ToLower();
-                OnPropertyChanged(PropertyNames.InitValue);
-                OnPropertyChanged(PropertyNames.Value);
-                OnPropertyChanged(PropertyNames.DisplayValue);
+                ValueAsText = value.ToString().ToLower();
+                OnPropertyChanged(PropertyNames2.Parameter.ValueAsText);
+                OnPropertyChanged(PropertyNames2.ValueProperty.Value);
+                OnPropertyChanged(PropertyNames2.Parameter.DisplayValue);
             }
         }
 

@@ -18,12 +18,12 @@ namespace SoldeVik.TelroDor.Tools.Parameters
 
         public string Value
         {
-            get => this.GetAsString();
+            get => this.ValueAsText;
             set
             {
-                this.Set(value);
+                this.ValueAsText = value;
                 this.OnPropertyChanged(PropertyNames.Value);
-                this.OnValueChanged();
+                this.RaiseValueChanged();
             }
         }
 
@@ -47,7 +47,7 @@ namespace SoldeVik.TelroDor.Tools.Parameters
 
         public void Clear()
         {
-            this.Set(string.Empty);
+            this.ValueAsText = string.Empty;
             this._values.Clear();
             this.OnPropertyChanged(PropertyNames.Values); // force UI update
         }

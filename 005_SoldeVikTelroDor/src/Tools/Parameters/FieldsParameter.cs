@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Internal;
 
 
 namespace SoldeVik.TelroDor.Tools.Parameters
@@ -23,7 +24,7 @@ namespace SoldeVik.TelroDor.Tools.Parameters
 		public FieldsParameter(string toolName, string paramName, ParameterType paramType = ParameterType.Required, ParameterDirection paramDirection = ParameterDirection.Input)
 			: base(toolName, paramName, paramType, paramDirection)
 		{
-			this.Reset += this.OnReset;
+			this.HostChanged += this.OnReset;
 		}
 
 		#endregion
@@ -34,9 +35,9 @@ namespace SoldeVik.TelroDor.Tools.Parameters
 
 		// -------------------------------------------------------------------------
 
-		private void OnReset(IToolParameter parameter)
+		private void OnReset(IParameter parameter)
 		{
-			this.Text = string.Empty;
+			this.ValueAsText = string.Empty;
 		}
 
 		// -------------------------------------------------------------------------
@@ -60,7 +61,7 @@ namespace SoldeVik.TelroDor.Tools.Parameters
 			{
 				_fields = value;
 
-				this.Text = _fields == null
+				this.ValueAsText = _fields == null
 					? string.Empty
 					: string.Join(";", this._fields.Select(_ => _.Name));
 
@@ -75,11 +76,11 @@ namespace SoldeVik.TelroDor.Tools.Parameters
 		{
 			get
 			{
-				var text = this.Text;
+				var text = this.ValueAsText;
 
 				var result = text == null
 					? null
-					: this.Text.Split(';');
+					: this.ValueAsText.Split(';');
 
 				return result ?? Enumerable.Empty<string>();
 			}

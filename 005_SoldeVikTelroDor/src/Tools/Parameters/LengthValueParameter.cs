@@ -24,11 +24,11 @@ namespace SoldeVik.TelroDor.Tools.Parameters
 
         public static class PropertyNames
         {
-            public static readonly string CanAlterUnits = ExpressionHelper.GetPropertyName<LengthValueParameter, bool>(t => t.CanAlterUnits);
-            public static readonly string Unit = ExpressionHelper.GetPropertyName<LengthValueParameter, Units>(t => t.Unit);
-            public static readonly string UnitsRange = ExpressionHelper.GetPropertyName<LengthValueParameter, IEnumerable<Units>>(t => t.UnitsRange);
-            public static readonly string Length = ExpressionHelper.GetPropertyName<LengthValueParameter, double?>(t => t.Length);
-            public static readonly string Value = NumericPropertyNames.Value;
+            public static readonly string CanAlterUnits = ReflectionNameHelper.GetMemberNameWithArg<LengthValueParameter, bool>(t => t.CanAlterUnits);
+            public static readonly string Unit = ReflectionNameHelper.GetMemberNameWithArg<LengthValueParameter, Units>(t => t.Unit);
+            public static readonly string UnitsRange = ReflectionNameHelper.GetMemberNameWithArg<LengthValueParameter, IEnumerable<Units>>(t => t.UnitsRange);
+            public static readonly string Length = ReflectionNameHelper.GetMemberNameWithArg<LengthValueParameter, double?>(t => t.Length);
+            public static readonly string Value = PropertyNames2.NumericProperties.Value;
         }
 
         #region IParameter Implementation
@@ -80,9 +80,9 @@ namespace SoldeVik.TelroDor.Tools.Parameters
 
 	            _length = value;
                 if (_length.HasValue)
-                    Text = $"{_length.Value} {_unit}";
+                    ValueAsText = $"{_length.Value} {_unit}";
                 else
-                    Text = null;
+                    ValueAsText = null;
 
                 RaisePropertyChanged(PropertyNames.Length);
                 RaisePropertyChanged(PropertyNames.Value);
@@ -127,20 +127,20 @@ namespace SoldeVik.TelroDor.Tools.Parameters
 
 	            _unit = value;
 	            if (_length.HasValue)
-		            Text = $"{_length.Value} {_unit}";
+		            ValueAsText = $"{_length.Value} {_unit}";
 	            else
-		            Text = null;
+		            ValueAsText = null;
 	            RaisePropertyChanged(PropertyNames.Unit);
             }
         }
 
-	    private IEnumerable<Units> _unitsRange = UnitsRanges.AllUnits;
+	    private IEnumerable<Units> _unitsRange = UnitCatalog.AllUnits;
 		/// <summary>
 		/// The list of units to use, default is all
 		/// </summary>
 	    public IEnumerable<Units> UnitsRange
 	    {
-		    get => _unitsRange ?? (_unitsRange = UnitsRanges.AllUnits);
+		    get => _unitsRange ?? (_unitsRange = UnitCatalog.AllUnits);
 		    set
 		    {
 			    if (_unitsRange == value)
@@ -163,9 +163,9 @@ namespace SoldeVik.TelroDor.Tools.Parameters
 					return;
 
 				_numericFormat = value;
-				RaisePropertyChanged(NumericPropertyNames.NumericFormat);
-				RaisePropertyChanged(ToolParameterPropertyNames.DisplayValue);
-				RaisePropertyChanged(ToolParameterPropertyNames.Text);
+				RaisePropertyChanged(PropertyNames2.NumericProperties.NumericFormat);
+				RaisePropertyChanged(PropertyNames2.Parameter.DisplayValue);
+				RaisePropertyChanged(PropertyNames2.Parameter.ValueAsText);
 			}
 		}
 	    #endregion
@@ -202,7 +202,7 @@ namespace SoldeVik.TelroDor.Tools.Parameters
                     return;
 
                 _minimum = value;
-                RaisePropertyChanged(NumericPropertyNames.Minimum);
+                RaisePropertyChanged(PropertyNames2.NumericProperties.Minimum);
             }
         }
 
@@ -215,7 +215,7 @@ namespace SoldeVik.TelroDor.Tools.Parameters
                     return;
 
                 _maximum = value;
-                RaisePropertyChanged(NumericPropertyNames.Maximum);
+                RaisePropertyChanged(PropertyNames2.NumericProperties.Maximum);
             }
         }
 
@@ -228,7 +228,7 @@ namespace SoldeVik.TelroDor.Tools.Parameters
                     return;
 
                 _interval = value;
-                RaisePropertyChanged(NumericPropertyNames.Interval);
+                RaisePropertyChanged(PropertyNames2.NumericProperties.Interval);
             }
         }
 
@@ -239,20 +239,20 @@ namespace SoldeVik.TelroDor.Tools.Parameters
             var oldUnit = _unit;
             if (spatialReference.IsUnknown || spatialReference.Unit == null)
             {
-                UnitsRange = UnitsRanges.AllUnits;
+                UnitsRange = UnitCatalog.AllUnits;
                 Unit = Units.Unknown;
                 return;
             }
 
             if (spatialReference.IsGeographic)
-                UnitsRange = UnitsRanges.GeographicUnits;
+                UnitsRange = UnitCatalog.GeographicUnits;
             else if (spatialReference.IsProjected)
-                UnitsRange = UnitsRanges.ProjectedUnits;
+                UnitsRange = UnitCatalog.ProjectedUnits;
 
             if (UnitsRange.Contains(oldUnit))
                 return;
 
-            var otherUnit = spatialReference.Unit.ToUnit();
+            var otherUnit = UnitCatalog.FromUnit(spatialReference.Unit);
             if (UnitsRange.Contains(otherUnit))
             {
                 Unit = otherUnit;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.Tools.Parameters
 {
@@ -54,7 +55,7 @@ namespace SoldeVik.TelroDor.Tools.Parameters
 					return;
 				}
 				_outputDatasetType = value;
-				NotifyPropertyChanged(() => OutputDatasetType);
+				RaisePropertyChanged(() => OutputDatasetType);
 			}
 		}
 
@@ -79,7 +80,7 @@ namespace SoldeVik.TelroDor.Tools.Parameters
 					return;
 				}
 				_outputWorkspace = value;
-				NotifyPropertyChanged(() => OutputWorkspace);
+				RaisePropertyChanged(() => OutputWorkspace);
 			}
 		}
 
@@ -92,7 +93,7 @@ namespace SoldeVik.TelroDor.Tools.Parameters
 			set
 			{
 				_parameters = value;
-				RaiseParameterEvent(ToolParameterEvents.ValueChanged);
+				RaiseValueChanged();
 			}
 		}
 
@@ -108,8 +109,8 @@ namespace SoldeVik.TelroDor.Tools.Parameters
 				ValueAsText = _selectedFields == null
 					? string.Empty
 					: string.Join("", _selectedFields.Select(f => f.Name));
-				RaiseParameterEvent(ToolParameterEvents.FieldsChanged);
-				RaiseParameterEvent(ToolParameterEvents.ValueChanged);
+				OnPropertyChanged(PropertyNames2.FieldProperties2.SelectedFields);
+				RaiseValueChanged();
 			}
 		}
 
@@ -129,8 +130,8 @@ namespace SoldeVik.TelroDor.Tools.Parameters
 				ValueAsText = _selectedFields == null
 					? string.Empty
 					: string.Join("", _selectedFields.Select(f => f.Name));
-				RaiseParameterEvent(ToolParameterEvents.FieldsChanged);
-				RaiseParameterEvent(ToolParameterEvents.ValueChanged);
+				OnPropertyChanged(PropertyNames2.FieldProperties2.SelectedFields);
+				RaiseValueChanged();
 			}
 		}
 
@@ -151,7 +152,7 @@ namespace SoldeVik.TelroDor.Tools.Parameters
 			_selectedParameterizedFields = value != null
 				? value.Select(t => System.Tuple.Create<IField, System.Nullable<TParameter>>(t.Item1, t.Item2))
 				: null;
-			NotifyPropertyChanged(() => SelectedParameterizedFields);
+			RaisePropertyChanged(() => SelectedParameterizedFields);
 		}
 	}
 }

@@ -1,0 +1,9 @@
+namespace SoldeVik.TelroDor.Internal;
+
+/// <summary>
+/// Tells whether a text is null, empty or white space.
+/// </summary>
+internal static class SingletonHolder2215
+{
+    public static bool IsBlank(string text) => string.IsNullOrWhiteSpace(text);
+}
