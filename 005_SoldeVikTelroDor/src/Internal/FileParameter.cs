@@ -13,7 +13,7 @@ namespace SoldeVik.TelroDor.Internal
     public class OutputFileParameter : ToolParameter2, IFileParameter, IParameter, IParameterEvents, IDisposable
 
     {
-        private readonly IFileFilterList selectionFilters;
+        private readonly FileFilterList selectionFilters;
         private readonly String path;
         private string desiredExtension;
         public OutputFileParameter(String name, string displayName, ParameterType type = ParameterType.Required, ParameterDirection direction = ParameterDirection.Input)
@@ -24,7 +24,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public string FullName
         {
-            get => Value;
+            get => ValueAsText;
             set
             {
                 SetValue(value);
@@ -63,7 +63,7 @@ namespace SoldeVik.TelroDor.Internal
             get
             {
                 DataSourceDescriptor desc = new DataSourceDescriptor();
-                desc.DatasetType = XtDatasetType.File;
+                desc.Type = XtDatasetType.File;
                 string path = FullName;
                 if (System.String.IsNullOrWhiteSpace(path))
                     return desc;
@@ -85,9 +85,9 @@ namespace SoldeVik.TelroDor.Internal
                 case ParameterDirection.Output:
                     return true;
                 default:
-                    if (descriptor.DatasetType == XtDatasetType.Any)
+                    if (descriptor.Type == XtDatasetType.Any)
                         return true;
-                    if ((descriptor.DatasetType & XtDatasetType.File) != 0)
+                    if ((descriptor.Type & XtDatasetType.File) != 0)
                         return true;
                     return false;
             }
@@ -101,10 +101,10 @@ namespace SoldeVik.TelroDor.Internal
 
         private void SetValue(String value)
         {
-            if (System.String.Equals(Value, value))
+            if (System.String.Equals(ValueAsText, value))
                 return;
             value = UpdateExtension(value);
-            Value = value;
+            ValueAsText = value;
         }
 
         private String UpdateExtension(String path)
@@ -164,7 +164,7 @@ namespace SoldeVik.TelroDor.Internal
             set
             {
                 fields = value;
-                NotifyMemberChanged();
+                OnPropertyChanged();
             }
         }
     }

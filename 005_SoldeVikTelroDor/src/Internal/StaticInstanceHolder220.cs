@@ -8,4 +8,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class StaticInstanceHolder220
 {
     public static ArgumentNullException cqmo(string paramName) => new ArgumentNullException(paramName);
+
+    public static ArgumentNullException CreateNullException(string paramName) => new ArgumentNullException(paramName);
 }

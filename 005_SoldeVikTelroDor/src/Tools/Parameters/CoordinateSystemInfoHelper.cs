@@ -37,7 +37,7 @@ namespace SoldeVik.TelroDor.Tools.Parameters
         internal CoordinateSystemInfoHelper(ISpatialReference cs)
         {
             _cs = cs ?? throw new ArgumentNullException(nameof(cs));
-            _nativeSr = cs.ToSpatialReference();
+            _nativeSr = cs.GetOrigin();
         }
 
         public string Name => _cs.Name;
@@ -56,7 +56,7 @@ namespace SoldeVik.TelroDor.Tools.Parameters
             }
         }
 
-        public int Wkid => _cs.Wkid;
+        public int Wkid => _cs.WkId;
 
         public string ProjectionName => GetParameterText("Projection");
 
