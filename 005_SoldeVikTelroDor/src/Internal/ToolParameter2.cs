@@ -338,7 +338,7 @@ namespace SoldeVik.TelroDor.Internal
 
         protected void RaisePropertyChanged(System.Linq.Expressions.Expression<Func<object>> propertyExpression)
         {
-            var name = propertyExpression.GetMemberInfo().Name;
+            var name = ReflectionNameHelper.GetName(propertyExpression);
             OnPropertyChanged(name);
         }
 

@@ -1,0 +1,78 @@
+#if FC_PARAMETERS_LANDED // the parameter classes are still out of 005's build (they stand on the foundation's Helpers/Configurator); drop this line and the #endif when they land
+using System.Threading.Tasks;
+using SoldeVik.TelroDor;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Tools.Parameters;
+using Xunit;
+
+namespace TelroDor.Tests.AddIn
+{
+    // The tool parameters as the tools hold them: a value set from its text reads back typed and as text, and the
+    // validation rules a tool adds decide whether the value is taken.
+    public class ParameterTests
+    {
+        [Fact]
+        public async Task A_required_parameter_with_a_rule_against_empty_values_is_refused_until_it_has_one()
+        {
+            var p = new DoubleValueParameter("Tool", "Distance");
+            p.AddValidationRule(() => Task.FromResult(p.IsEmpty2 ? ValidationHelpers.FromError("empty") : null));
+
+            var refused = await p.ValidateParameter();
+            Assert.True(p.IsRequired);
+            Assert.True(refused.HasErrors);
+            Assert.True(p.HasBeenValidated);
+
+            await p.SetAsText("12.5");
+            Assert.False((await p.ValidateParameter()).HasErrors);
+        }
+
+        [Fact]
+        public async Task A_numeric_parameter_reads_a_number_from_its_text_and_refuses_other_text()
+        {
+            var p = new DoubleValueParameter("Tool", "Distance");
+            await p.SetAsText(2.5.ToString());
+            Assert.Equal(2.5, p.Value);
+            Assert.Equal(2.5.ToString(), p.ValueAsText);
+
+            await p.SetAsText("abc");
+            Assert.Equal(2.5, p.Value);
+
+            var count = new IntValueParameter("Tool", "Count");
+            await count.SetAsText("7");
+            Assert.Equal(7d, count.Value);
+        }
+
+        [Fact]
+        public async Task A_length_reads_back_from_its_text_and_is_no_value_outside_its_range()
+        {
+            var p = new LinearUnitParameter("Tool", "Tolerance") { Maximum = 100 };
+            await p.SetAsText($"{5.5} Meters");
+            Assert.Equal(5.5, p.Value);
+            Assert.Equal(Units.Meters, p.SelectedUnits);
+
+            var copy = new LinearUnitParameter("Tool", "Tolerance");
+            await copy.SetAsText(p.ValueAsText);
+            Assert.Equal((5.5, Units.Meters), (copy.Length, copy.SelectedUnits));
+
+            await copy.SetAsText($"{3} º");
+            Assert.Equal((3d, Units.Degree), (copy.Length, copy.SelectedUnits));
+
+            p.Length = 250;
+            Assert.Null(p.Value);
+        }
+
+        [Fact]
+        public async Task A_boolean_reads_its_text_and_keeps_its_value_on_blank_text()
+        {
+            var p = new BooleanParameter("Tool", "Overwrite");
+            await p.SetAsText("True");
+            Assert.True(p.Value);
+            Assert.Equal("true", p.ValueAsText);
+
+            await p.SetAsText(" ");
+            Assert.True(p.Value);
+        }
+    }
+}
+#endif
