@@ -8,4 +8,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class DataSourceDescriptorFactory
 {
     public static DataSourceDescriptor cvji() => new();
+
+    public static DataSourceDescriptor Create() => new();
 }

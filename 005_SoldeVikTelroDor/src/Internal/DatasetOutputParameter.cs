@@ -22,12 +22,12 @@ namespace SoldeVik.TelroDor.Internal
             _galleryItem = galleryItem;
         }
         public string ResolvedPath { get => _path; private set => _path = value; }
-        public string Text => this.GetValueAsText();
+        public string Text => this.ValueAsText;
         public async Task OpenAsync(string path)
         {
             var datastorePath = string.Empty;
             var datasetName = string.Empty;
-            var currentValue = this.GetValueAsText();
+            var currentValue = this.ValueAsText;
 
             // The extension is only updated when the path differs from the current value by more than its extension
             if (string.IsNullOrWhiteSpace(currentValue)
@@ -37,13 +37,13 @@ namespace SoldeVik.TelroDor.Internal
             await QueuedTask.Run(() =>
             {
                 //Acquire the datastore of the chosen path
-                if (!Utilities.TryGetDatastoreFromPath(path, out Datastore datastore, out var datasetDefinition, out var name))
+                if (!DatasetUtilities.TryGetDatasetSource(path, out Datastore datastore, out var datasetDefinition, out var name))
                     return;
 
                 datastorePath = datastore.GetPath().LocalPath;
                 datasetName = name;
             });
-            this.SetValue(path);
+            this.ValueAsText = path;
             ResolvedPath = datastorePath;
             DatasetName = datasetName ?? string.Empty;
         }
@@ -57,7 +57,7 @@ namespace SoldeVik.TelroDor.Internal
                     return path;
 
                 Datastore datastore = null;
-                var opened = await QueuedTask.Run(() => Utilities.TryGetDatastoreFromPath(path, out datastore, out _, out _));
+                var opened = await QueuedTask.Run(() => DatasetUtilities.TryGetDatasetSource(path, out datastore, out _, out _));
                 if (!opened)
                     return path;
                 if (!(datastore is FileSystemDatastore))
@@ -65,7 +65,7 @@ namespace SoldeVik.TelroDor.Internal
 
                 // Collects the file extensions of all raster types
                 var extensions = Enum.GetValues(typeof(RasterType)).Cast<RasterType>()
-                    .Select(rasterType => Utilities.GetFileExtension(rasterType))
+                    .Select(rasterType => RasterExtensions.GetFileSuffix(rasterType))
                     .Where(extension => !string.IsNullOrWhiteSpace(extension))
                     .Distinct();
                 var pathExtension = Path.GetExtension(path);
@@ -78,7 +78,7 @@ namespace SoldeVik.TelroDor.Internal
                     return path;
 
                 // Otherwise the extension of the selected raster type is applied
-                var fileExtension = Utilities.GetFileExtension(_galleryItem.RasterType);
+                var fileExtension = RasterExtensions.GetFileSuffix(_galleryItem.RasterType);
                 if (string.IsNullOrWhiteSpace(fileExtension))
                     fileExtension = null;
                 return Path.ChangeExtension(path, fileExtension);
@@ -98,8 +98,8 @@ namespace SoldeVik.TelroDor.Internal
         string IDatasetSource.Extension => DefaultExtension;
         public Task<DataSourceDescriptor> DescribeAsync()
         {
-            var filter = DataSourceDescriptor.Create();
-            filter.AddDatasetType(XtDatasetType.RasterDataset);
+            var filter = new DataSourceDescriptor();
+            filter.Type = XtDatasetType.RasterDataset;
             return Task.FromResult(filter);
         }
         public bool IsCompatible(DataSourceDescriptor folderItem) => true;

@@ -8,4 +8,6 @@ internal static class DescriptionProvider
     public static string GetValueText(IParameter parameter) => parameter.ValueAsText;
 
     public static string evcv(IParameter parameter) => parameter.ValueAsText;
+
+    public static string GetDescription(IParameter parameter) => parameter.Description;
 }

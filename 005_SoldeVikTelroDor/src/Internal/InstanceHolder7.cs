@@ -8,4 +8,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class InstanceHolder7
 {
     public static void evhz(DataSourceDescriptor descriptor, XtDatasetType type) => descriptor.Type = type;
+
+    public static void SetDatasetType(DataSourceDescriptor descriptor, XtDatasetType type) => descriptor.Type = type;
 }

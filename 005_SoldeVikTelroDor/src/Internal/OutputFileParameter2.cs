@@ -65,8 +65,8 @@ namespace SoldeVik.TelroDor.Internal
                 });
             }
             DatasetWriter.Write(this, path);
-            WorkspaceWriter.Write(this, datastorePath);
-            DescriptionWriter.Write(this, resolvedName);
+            TargetPath = datastorePath;
+            DatasetName = resolvedName;
             ChangeNotifier2.Notify(this, PropertyNames2.DatasetProperties.Caption);
             await Task.Yield();
         }
