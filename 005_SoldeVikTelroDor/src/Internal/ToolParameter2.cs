@@ -338,8 +338,16 @@ namespace SoldeVik.TelroDor.Internal
 
         protected void RaisePropertyChanged(System.Linq.Expressions.Expression<Func<object>> propertyExpression)
         {
-            var name = propertyExpression.GetMemberInfo().Name;
+            var name = ReflectionNameHelper.GetName(propertyExpression);
             OnPropertyChanged(name);
+        }
+
+        protected void RaisePropertyChanged(string propertyName) => OnPropertyChanged(propertyName);
+
+        protected void NotifyPropChanged(params string[] propertyNames)
+        {
+            foreach (var propertyName in propertyNames)
+                OnPropertyChanged(propertyName);
         }
 
         protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = "")
@@ -381,11 +389,11 @@ namespace SoldeVik.TelroDor.Internal
             try {
                 foreach (Func<Task<IMessageLog>> func in ValidationRules.ToArray()) {
                     IMessageLog errorObject = await func();
-                    if (errorObject != null && (!errorObject.IsValid || errorObject.HasWarnings)) {
+                    if (errorObject != null && (errorObject.HasErrors || errorObject.HasWarnings)) {
                         return errorObject;
                     }
                 }
-                return this.CreateValidLog();
+                return ValidationHelpers.CreateForTarget(this);
             } finally {
                 IsValid = false;
                 HasBeenValidated = true;
