@@ -2,7 +2,6 @@ namespace SoldeVik.TelroDor.Internal;
 
 /// <summary>
 /// Tells whether a text is null, empty or white space (IsBlank), or null or empty (cnwv).
-/// Tells whether a text is null, empty or white space.
 /// </summary>
 internal static class SingletonHolder2215
 {
