@@ -10,7 +10,7 @@ internal static class KmlMessages
 {
     private static ResourceManager resourceManager;
 
-    internal static ResourceManager ResourceManager => resourceManager ??= new ResourceManager("SoldeVik.TelroDor.Internal.KmlMessages", typeof(KmlMessages).Assembly);
+    internal static ResourceManager ResourceManager => resourceManager ??= new global::SoldeVik.TelroDor.Internal.AbsentResourceManager("SoldeVik.TelroDor.Internal.KmlMessages", typeof(KmlMessages).Assembly);
 
     internal static CultureInfo Culture { get; set; }
 

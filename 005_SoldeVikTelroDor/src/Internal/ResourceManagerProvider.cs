@@ -9,5 +9,5 @@ internal static class ResourceManagerProvider
 {
     private static ResourceManager manager;
 
-    public static ResourceManager GetResourceManager() => manager ??= new ResourceManager(typeof(global::SoldeVik.TelroDor.Tools.Resources.Resource));
+    public static ResourceManager GetResourceManager() => manager ??= new global::SoldeVik.TelroDor.Internal.AbsentResourceManager(typeof(global::SoldeVik.TelroDor.Tools.Resources.Resource));
 }

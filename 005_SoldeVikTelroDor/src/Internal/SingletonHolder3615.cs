@@ -8,5 +8,5 @@ namespace SoldeVik.TelroDor.Internal;
 /// </summary>
 internal static class SingletonHolder3615
 {
-    public static ResourceManager cohq(string baseName, Assembly assembly) => new ResourceManager(baseName, assembly);
+    public static ResourceManager cohq(string baseName, Assembly assembly) => new global::SoldeVik.TelroDor.Internal.AbsentResourceManager(baseName, assembly);
 }

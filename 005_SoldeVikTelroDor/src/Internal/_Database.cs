@@ -110,7 +110,7 @@ namespace SoldeVik.TelroDor.Tools.SmartCatalog
                 ResourceManager resourceManager = resourceMan;
                 if (resourceManager == null)
                 {
-                    resourceMan = new ResourceManager("SoldeVik.TelroDor.Tools.@SmartCatalog.@Resources", typeof(Resources).Assembly);
+                    resourceMan = new global::SoldeVik.TelroDor.Internal.AbsentResourceManager("SoldeVik.TelroDor.Tools.@SmartCatalog.@Resources", typeof(Resources).Assembly);
                 }
                 return resourceMan;
             }

@@ -22,7 +22,7 @@ namespace SoldeVik.TelroDor.Properties {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if ((resourceManager == null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("XTools.TelroDor.Properties.EnumRes", typeof(EnumRes).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::SoldeVik.TelroDor.Internal.AbsentResourceManager("XTools.TelroDor.Properties.EnumRes", typeof(EnumRes).Assembly);
                     resourceManager = temp;
                 }
                 return resourceManager;

@@ -28,7 +28,7 @@ namespace SoldeVik.TelroDor.Tools {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("SoldeVik.TelroDor.Tools.ToolCategory", typeof(ToolCategory).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::SoldeVik.TelroDor.Internal.AbsentResourceManager("SoldeVik.TelroDor.Tools.ToolCategory", typeof(ToolCategory).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

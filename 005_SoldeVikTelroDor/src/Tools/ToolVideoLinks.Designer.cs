@@ -26,7 +26,7 @@ namespace SoldeVik.TelroDor.Tools {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("XTools.TelroDor.Tools.ToolVideoLinks", typeof(ToolVideoLinks).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::SoldeVik.TelroDor.Internal.AbsentResourceManager("XTools.TelroDor.Tools.ToolVideoLinks", typeof(ToolVideoLinks).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

@@ -28,7 +28,7 @@ namespace SoldeVik.TelroDor.ArcGISPro.IdentifyPro {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("XTools.TelroDor.ArcGISPro.IdentifyPro.IdentifyProResources", typeof(IdentifyProResources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::SoldeVik.TelroDor.Internal.AbsentResourceManager("XTools.TelroDor.ArcGISPro.IdentifyPro.IdentifyProResources", typeof(IdentifyProResources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

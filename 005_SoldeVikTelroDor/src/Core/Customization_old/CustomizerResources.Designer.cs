@@ -25,7 +25,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
         internal static global::System.Resources.ResourceManager LoadedResourceManager {
             get {
                 if (object.ReferenceEquals(resourceManager, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("SoldeVik.Resources.Customizer", typeof(CustomizerResources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::SoldeVik.TelroDor.Internal.AbsentResourceManager("SoldeVik.Resources.Customizer", typeof(CustomizerResources).Assembly);
                     resourceManager = temp;
                 }
                 return resourceManager;

@@ -507,7 +507,7 @@ public sealed class ToolCustomizer {
 	/// </returns>
 	public static IEnumerable<ResourceManager> FindResourceManagers(Type type) {
 		var assembly = type.Assembly;
-		return new[] { ResourceManagerProvider2.GetManager() }.Concat(assembly.GetManifestResourceNames().Select(name => new ResourceManager(name.Replace(".g.resources", ""), assembly)));
+		return new[] { ResourceManagerProvider2.GetManager() }.Concat(assembly.GetManifestResourceNames().Select(name => new global::SoldeVik.TelroDor.Internal.AbsentResourceManager(name.Replace(".g.resources", ""), assembly)));
 	}
 
 	private static object? GetDefaultTypeValue(Type type) {

@@ -17,7 +17,7 @@ namespace SoldeVik.TelroDor.Tools.DataConverters {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if ((resourceMan == null)) {
-                    resourceMan = new global::System.Resources.ResourceManager(SoldeVik.TelroDor.Internal.StringResourceDecoder.Decrypt("", 62230), SoldeVik.TelroDor.Internal.SingletonHolder0304.cnid(SoldeVik.TelroDor.Internal.SingletonHolder0294.cnib(typeof(Resources).TypeHandle)));
+                    resourceMan = new global::SoldeVik.TelroDor.Internal.AbsentResourceManager(SoldeVik.TelroDor.Internal.StringResourceDecoder.Decrypt("", 62230), SoldeVik.TelroDor.Internal.SingletonHolder0304.cnid(SoldeVik.TelroDor.Internal.SingletonHolder0294.cnib(typeof(Resources).TypeHandle)));
                 }
                 return resourceMan;
             }

@@ -19,7 +19,7 @@ namespace SoldeVik.TelroDor.Tools.IdentifyPro
             {
                 if (object.ReferenceEquals(resourceMan, null))
                 {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("SoldeVik.TelroDor.Tools.IdentifyPro.IdentifyProResources", typeof(IdentifyProResources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::SoldeVik.TelroDor.Internal.AbsentResourceManager("SoldeVik.TelroDor.Tools.IdentifyPro.IdentifyProResources", typeof(IdentifyProResources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

@@ -14,7 +14,7 @@ namespace SoldeVik.TelroDor.Tools.Properties {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceManager, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::SoldeVik.TelroDor.Internal.StringResourceDecoder.Decrypt("", 63650), typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::SoldeVik.TelroDor.Internal.AbsentResourceManager(global::SoldeVik.TelroDor.Internal.StringResourceDecoder.Decrypt("", 63650), typeof(Resources).Assembly);
                     resourceManager = temp;
                 }
                 return resourceManager;

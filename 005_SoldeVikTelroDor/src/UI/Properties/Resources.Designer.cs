@@ -25,7 +25,7 @@ namespace SoldeVik.TelroDor.UI.Properties {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(cachedResourceManager, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("SoldeVik.TelroDor.UI.Properties.Resources", typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::SoldeVik.TelroDor.Internal.AbsentResourceManager("SoldeVik.TelroDor.UI.Properties.Resources", typeof(Resources).Assembly);
                     cachedResourceManager = temp;
                 }
                 return cachedResourceManager;

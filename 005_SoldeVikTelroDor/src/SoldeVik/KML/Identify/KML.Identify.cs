@@ -25,7 +25,7 @@ namespace SoldeVik.KML.Identify
                 global::System.Resources.ResourceManager temp = resourceManager;
                 if (temp is null)
                 {
-                    resourceManager = new global::System.Resources.ResourceManager("XTools.KML.Identify.KML_Transform", typeof(Resources).Assembly);
+                    resourceManager = new global::SoldeVik.TelroDor.Internal.AbsentResourceManager("XTools.KML.Identify.KML_Transform", typeof(Resources).Assembly);
                 }
 
                 return resourceManager;

@@ -25,7 +25,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.AddGpx
             {
                 if (resourceMan == null)
                 {
-                    resourceMan = new global::System.Resources.ResourceManager(StringResourceDecoder.Decrypt("", 61098), typeof(AddGpxResources).Assembly);
+                    resourceMan = new global::SoldeVik.TelroDor.Internal.AbsentResourceManager(StringResourceDecoder.Decrypt("", 61098), typeof(AddGpxResources).Assembly);
                 }
                 return resourceMan;
             }

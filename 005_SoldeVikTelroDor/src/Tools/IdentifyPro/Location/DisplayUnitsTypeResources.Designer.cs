@@ -16,7 +16,7 @@ namespace SoldeVik.TelroDor.Tools.IdentifyPro.Location {
         internal static global::System.Resources.ResourceManager Resources {
             get {
                 if ((resourceMan == null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(@"XTools.TelroDor.Tools.IdentifyPro.Location.DisplayUnitsType", typeof(DisplayUnitsTypeResources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::SoldeVik.TelroDor.Internal.AbsentResourceManager(@"XTools.TelroDor.Tools.IdentifyPro.Location.DisplayUnitsType", typeof(DisplayUnitsTypeResources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

@@ -16,7 +16,7 @@ namespace SoldeVik.TelroDor.Tools.Tools.GoTo
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("XTools.TelroDor.Tools.Tools.GoTo.GoToResources", typeof(GoToResources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::SoldeVik.TelroDor.Internal.AbsentResourceManager("XTools.TelroDor.Tools.Tools.GoTo.GoToResources", typeof(GoToResources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

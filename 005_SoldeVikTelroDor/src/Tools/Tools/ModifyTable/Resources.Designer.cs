@@ -23,7 +23,7 @@ namespace SoldeVik.TelroDor.Tools.Tools.ModifyTable
 			{
 				if (ReferenceEquals(resourceMan, null))
 				{
-					global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("SoldeVik.Tools.ModifyTable.Resources", typeof(Resources).Assembly);
+					global::System.Resources.ResourceManager temp = new global::SoldeVik.TelroDor.Internal.AbsentResourceManager("SoldeVik.Tools.ModifyTable.Resources", typeof(Resources).Assembly);
 					resourceMan = temp;
 				}
 				return resourceMan;

@@ -26,7 +26,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.EyeDropper {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("SoldeVik.TelroDor.UI.ViewModels.EyeDropper.EyeDropperResources", typeof(EyeDropperResources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::SoldeVik.TelroDor.Internal.AbsentResourceManager("SoldeVik.TelroDor.UI.ViewModels.EyeDropper.EyeDropperResources", typeof(EyeDropperResources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

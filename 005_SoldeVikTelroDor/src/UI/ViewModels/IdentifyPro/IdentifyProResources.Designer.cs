@@ -27,7 +27,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("XTools.TelroDor.UI.ViewModels.AgpTools.IdentifyPro.Resources", typeof(IdentifyProResources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::SoldeVik.TelroDor.Internal.AbsentResourceManager("XTools.TelroDor.UI.ViewModels.AgpTools.IdentifyPro.Resources", typeof(IdentifyProResources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

@@ -25,7 +25,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable {
             get {
                 global::System.Resources.ResourceManager temp = resourceMan;
                 if (object.ReferenceEquals(temp, null)) {
-                    resourceMan = new global::System.Resources.ResourceManager(StringResourceDecoder.Decrypt("", 58762), typeof(ModifyTableResources).Assembly);
+                    resourceMan = new global::SoldeVik.TelroDor.Internal.AbsentResourceManager(StringResourceDecoder.Decrypt("", 58762), typeof(ModifyTableResources).Assembly);
                 }
                 return resourceMan;
             }

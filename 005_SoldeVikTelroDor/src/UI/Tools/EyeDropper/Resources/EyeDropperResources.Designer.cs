@@ -27,7 +27,7 @@ namespace SoldeVik.TelroDor.UI.Tools.EyeDropper.Resources {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("XTools.TelroDor.Tools.EyeDropper.Resources.EyeDropperResources", typeof(EyeDropperResources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::SoldeVik.TelroDor.Internal.AbsentResourceManager("XTools.TelroDor.Tools.EyeDropper.Resources.EyeDropperResources", typeof(EyeDropperResources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

@@ -21,7 +21,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ToolsNavigator.Items {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(SoldeVik.TelroDor.Internal.StringResourceDecoder.Decode("", 60751), typeof(Tags).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::SoldeVik.TelroDor.Internal.AbsentResourceManager(SoldeVik.TelroDor.Internal.StringResourceDecoder.Decode("", 60751), typeof(Tags).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
