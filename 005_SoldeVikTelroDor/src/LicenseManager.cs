@@ -123,7 +123,7 @@ namespace SoldeVik.TelroDor
             Guid? before = License?.GlobalId;
             Process process = new Process
             {
-                StartInfo = new ProcessStartInfo(manager, "/action:" + ActionType.OpenInstallLicense) { UseShellExecute = true },
+                StartInfo = new ProcessStartInfo(manager, "/action:" + ObriNo.Licensing.Desktop.Manager.ActionType.OpenInstallLicense) { UseShellExecute = true },
                 EnableRaisingEvents = true
             };
             process.Exited += (sender, e) => licenseChanged?.Invoke(License?.GlobalId != before);

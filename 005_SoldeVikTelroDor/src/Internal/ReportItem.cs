@@ -12,6 +12,6 @@ public sealed class ReportItem
 
     public string Evaluate(INameProvider nameProvider)
     {
-        return nameProvider.Format(this);
+        return nameProvider.GetName(this);
     }
 }

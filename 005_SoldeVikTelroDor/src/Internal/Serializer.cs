@@ -14,5 +14,14 @@ namespace SoldeVik.TelroDor.Internal
         {
             return null;
         }
+
+        public static void SerializeObjectJSON<T>(string path, T value)
+        {
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
+            System.IO.File.WriteAllText(path, System.Text.Json.JsonSerializer.Serialize(value));
+        }
+
+        public static T GetObjectJSON<T>(string path) =>
+            System.IO.File.Exists(path) ? System.Text.Json.JsonSerializer.Deserialize<T>(System.IO.File.ReadAllText(path)) : default;
     }
 }

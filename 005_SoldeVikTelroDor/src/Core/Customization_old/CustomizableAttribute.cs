@@ -36,10 +36,10 @@ namespace SoldeVik.TelroDor.Core.Customization_old
         public CustomizablePropertyAttribute(Type enumType, int enumValue)
         {
             if (!enumType.IsEnum)
-                throw SoldeVik.TelroDor.Internal.SingletonHolder2776.cyfm("Enum type", "Must be an Enum");
+                throw SoldeVik.TelroDor.Internal.SingletonHolder2776.CreateArgumentException("Enum type", "Must be an Enum");
 
             if (!Enum.IsDefined(enumType, enumValue))
-                throw SoldeVik.TelroDor.Internal.SingletonHolder2776.cyfm("Enum value", "Does not exist");
+                throw SoldeVik.TelroDor.Internal.SingletonHolder2776.CreateArgumentException("Enum value", "Does not exist");
             DefaultValue = Enum.ToObject(enumType, enumValue);
         }
 

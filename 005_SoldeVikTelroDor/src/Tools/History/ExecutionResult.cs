@@ -10,7 +10,7 @@ namespace SoldeVik.TelroDor.Tools.History
 	{
 		public ExecutionResult() { }
 
-		public ExecutionResult(IToolDefinition tool, IParameterCollection parameters) { this.Id = tool.Name();
+		public ExecutionResult(IToolDefinition tool, IParameterCollection parameters) { this.Id = tool.Name;
 			this.Tool = new Tool();
 			this.Status = ToolResult.Executing;
 			this.Parameters = new ToolParameters(parameters);

@@ -9,9 +9,9 @@ namespace SoldeVik.TelroDor.Tools.History
 	{
 		public Tool() { }
 
-		public Tool(IToolMetadata tool) { this.Name = tool.FriendlyName();
-			this.DisplayName = tool.DisplayName();
-			this.Description = tool.Description();
+		public Tool(IToolMetadata tool) { this.Name = tool.Name;
+			this.DisplayName = tool.DisplayName;
+			this.Description = tool.Description;
 		}
 
 		[System.Xml.Serialization.XmlAttribute(@"name")]

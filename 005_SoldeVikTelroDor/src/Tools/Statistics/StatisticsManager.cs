@@ -75,11 +75,11 @@ namespace SoldeVik.TelroDor.Tools.Statistics
                     return;
                 }
 
-                props.CommitProperties();
+                props.Commit();
 
                 if (cloneCurrentForNew)
                 {
-                    var cloned = props.CloneProperties();
+                    var cloned = props.Clone();
 
                     foreach (var item in excludedPropertiesFromClone ?? Enumerable.Empty<StatisticsPropertyType>())
                     {
@@ -313,7 +313,7 @@ namespace SoldeVik.TelroDor.Tools.Statistics
 
                     foreach (var item in componentProps)
                     {
-                        item.RemoveAllWrittenProperties();
+                        item.RemoveWrittenProperties();
                     }
                 }
 
