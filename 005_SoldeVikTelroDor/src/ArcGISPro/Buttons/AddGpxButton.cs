@@ -1,7 +1,6 @@
 using System.Windows;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.UI.Tools.AddGpx;
-using static SoldeVik.TelroDor.Internal.Keys;
 
 namespace SoldeVik.TelroDor.ArcGISPro.Buttons;
 
