@@ -1,6 +1,7 @@
-// Stand-in for the GIS host's SDK: a feature layer's table definition: its definition expression, display field or expression and time definitions (held).
+// Stand-in for the GIS host's SDK: a feature layer's table definition: its data connection, definition expression, display field or expression and time definitions (held).
 namespace ArcGIS.Core.CIM {
 	public class CIMFeatureTable : CIMObject {
+		public CIMDataConnection DataConnection { get; set; }
 		public string DisplayField { get; set; }
 		public string DefinitionExpression { get; set; }
 		public CIMExpressionInfo DisplayExpressionInfo { get; set; }

@@ -4,6 +4,7 @@ namespace ArcGIS.Core.CIM {
 		FileGDB = 0,
 		SDE = 1,
 		Shapefile = 2,
+		Access = 3,
 		Raster = 4,
 		Custom = 31
 	}

@@ -6,6 +6,7 @@ namespace ArcGIS.Core.CIM {
 		esriDTFeatureClass = 5,
 		esriDTTable = 10,
 		esriDTRasterDataset = 12,
+		esriDTText = 18,
 		esriDTNetworkDataset = 19,
 		esriDTMosaicDataset = 36
 	}
