@@ -20,6 +20,14 @@ namespace ArcGIS.Core.Data.Raster {
 
 		public int GetBandCount() => _values.GetLength(0);
 
+		// The raster dataset that handed it back, or null.
+		internal RasterDataset RasterDataset { get; set; }
+
+		public RasterDataset GetRasterDataset() => RasterDataset;
+
+		// The band of its dataset (a band of no dataset when it has none).
+		public RasterBand GetBand(int index) => RasterDataset?.GetBand(index) ?? (index >= 0 && index < GetBandCount() ? new RasterBand($"Band_{index + 1}") : null);
+
 		public object GetPixelValue(int bandIndex, int columnIndex, int rowIndex) => _values[bandIndex, rowIndex, columnIndex];
 
 		// A new size keeps the extent; the cells start empty.

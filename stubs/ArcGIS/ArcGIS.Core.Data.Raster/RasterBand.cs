@@ -18,6 +18,10 @@ namespace ArcGIS.Core.Data.Raster {
 
 		public RasterDataset GetRasterDataset() => _rasterDataset;
 
+		// Its dataset's path, then its name.
+		public override System.Uri GetPath() => _rasterDataset == null ? base.GetPath()
+			: new System.Uri(System.IO.Path.Combine(_rasterDataset.GetPath().OriginalString, GetName()), System.UriKind.RelativeOrAbsolute);
+
 		public override Definition GetDefinition() => new Definition(GetName(), DatasetType.RasterBand);
 
 		public Envelope GetExtent() => _rasterDataset?.GetExtent();

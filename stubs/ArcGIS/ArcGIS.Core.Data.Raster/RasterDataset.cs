@@ -1,5 +1,5 @@
-// Stand-in for the GIS host's SDK: a raster dataset: the raster put in is handed back, with its name, format, extent and
-// spatial reference (the raster's).
+// Stand-in for the GIS host's SDK: a raster dataset: the raster put in is handed back, with its name, format, extent,
+// spatial reference and bands (the raster's; named Band_1, Band_2, ...).
 using ArcGIS.Core.Data;
 using ArcGIS.Core.Geometry;
 
@@ -11,6 +11,7 @@ namespace ArcGIS.Core.Data.Raster {
 		public RasterDataset(Datastore datastore, string name, Raster raster, string format = null) : base(datastore, name) {
 			_raster = raster;
 			_format = format;
+			if (raster != null) raster.RasterDataset = this;
 		}
 
 		public Raster CreateFullRaster() => _raster;
@@ -20,5 +21,16 @@ namespace ArcGIS.Core.Data.Raster {
 		public Envelope GetExtent() => _raster?.GetExtent();
 
 		public SpatialReference GetSpatialReference() => _raster?.GetSpatialReference();
+
+		public int GetBandCount() => _raster?.GetBandCount() ?? 0;
+
+		// Its bands are named Band_1, Band_2, ...
+		public RasterBand GetBand(int index) => index >= 0 && index < GetBandCount() ? new RasterBand(this, $"Band_{index + 1}") : null;
+
+		public RasterBand GetBand(string name) {
+			for (int i = 0; i < GetBandCount(); i++)
+				if (string.Equals($"Band_{i + 1}", name, System.StringComparison.OrdinalIgnoreCase)) return GetBand(i);
+			return null;
+		}
 	}
 }

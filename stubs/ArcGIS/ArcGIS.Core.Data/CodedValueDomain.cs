@@ -5,7 +5,7 @@ namespace ArcGIS.Core.Data {
 	public class CodedValueDomain : Domain {
 		private readonly SortedList<object, string> _codedValuePairs;
 
-		public CodedValueDomain(string name, FieldType fieldType, IEnumerable<KeyValuePair<object, string>> codedValuePairs) : base(name, fieldType) {
+		public CodedValueDomain(string name, FieldType fieldType, IEnumerable<KeyValuePair<object, string>> codedValuePairs, string description = null) : base(name, fieldType, description) {
 			_codedValuePairs = new SortedList<object, string>();
 			foreach(var pair in codedValuePairs)
 				_codedValuePairs.Add(pair.Key, pair.Value);

@@ -21,6 +21,9 @@ namespace ArcGIS.Core.Data {
 
 		public Datastore GetDatastore() => Datastore;
 
+		// Its datastore's path, then its name.
+		public virtual Uri GetPath() => new Uri(System.IO.Path.Combine(Datastore?.Path ?? string.Empty, GetName()), UriKind.RelativeOrAbsolute);
+
 		// A definition named as the dataset, of no known kind, unless the dataset has its own.
 		public virtual Definition GetDefinition() => new Definition(GetName());
 

@@ -1,7 +1,7 @@
 // Stand-in for the GIS host's SDK: a domain of values between a minimum and a maximum.
 namespace ArcGIS.Core.Data {
 	public class RangeDomain : Domain {
-		public RangeDomain(string name, FieldType fieldType, object minValue, object maxValue) : base(name, fieldType) {
+		public RangeDomain(string name, FieldType fieldType, object minValue, object maxValue, string description = null) : base(name, fieldType, description) {
 			MinValue = minValue;
 			MaxValue = maxValue;
 		}

@@ -18,9 +18,6 @@ namespace ArcGIS.Core.Data {
 
 		public override TableDefinition GetDefinition() => _definition;
 
-		// The datastore's path, then the table's name.
-		public System.Uri GetPath() => new System.Uri(System.IO.Path.Combine(Datastore?.Path ?? string.Empty, GetName()), System.UriKind.RelativeOrAbsolute);
-
 		// The stand-in joins no tables.
 		public bool IsJoinedTable() => false;
 

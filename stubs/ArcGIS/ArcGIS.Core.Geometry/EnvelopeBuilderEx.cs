@@ -17,6 +17,8 @@ namespace ArcGIS.Core.Geometry {
 		public static Envelope FromJson(string jsonString) => (Envelope)GeometryEngine.Instance.ImportFromJson(JsonImportFlags.jsonImportDefaults, jsonString);
 		public static Envelope CreateEnvelope(SpatialReference spatialReference = null) => new Envelope(spatialReference);
 		public static Envelope CreateEnvelope(Envelope envelope) => envelope;
+		public static Envelope CreateEnvelope(double xMin, double yMin, double xMax, double yMax, SpatialReference spatialReference = null) =>
+			new Envelope(xMin, yMin, 0, xMax, yMax, 0, spatialReference);
 		public static Envelope CreateEnvelope(Coordinate3D min, Coordinate3D max, SpatialReference spatialReference = null) =>
 			new Envelope(min.X, min.Y, min.Z, max.X, max.Y, max.Z, spatialReference);
 	}

@@ -76,6 +76,7 @@ namespace ArcGIS.Core.Geometry {
 			if (list.Count == 0) throw new ArgumentException("No geometry to union.", nameof(geometries));
 			return TopologyBridge.FromNts(NetTopologySuite.Operation.Union.UnaryUnionOp.Union(list.Select(TopologyBridge.ToNts).ToList()), list[0]);
 		}
+		public Geometry Union(Geometry geometry1, Geometry geometry2) => Union(new[] { geometry1, geometry2 });
 		// A length of zero or less hands the geometry back as it is.
 		public Geometry DensifyByLength(Geometry geometry, double maxSegmentLength) => maxSegmentLength <= 0 ? geometry
 			: TopologyBridge.FromNts(NetTopologySuite.Densify.Densifier.Densify(TopologyBridge.ToNts(geometry), maxSegmentLength), geometry);

@@ -31,6 +31,7 @@ namespace ArcGIS.Core.Geometry {
 		Geometry Intersection(Geometry geometry1, Geometry geometry2);
 		Geometry Intersection(Geometry geometry1, Geometry geometry2, GeometryDimensionType resultDimension);
 		Geometry Union(IEnumerable<Geometry> geometries);
+		Geometry Union(Geometry geometry1, Geometry geometry2);
 		Geometry DensifyByLength(Geometry geometry, double maxSegmentLength);
 		Polyline SimplifyPolyline(Polyline polyline, SimplifyType simplifyType, bool forceSimplify);
 		Geometry Project(Geometry geometry, SpatialReference outputSpatialReference);

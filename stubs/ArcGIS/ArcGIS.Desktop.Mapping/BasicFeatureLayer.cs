@@ -37,6 +37,18 @@ namespace ArcGIS.Desktop.Mapping {
 			_ => esriGeometryType.esriGeometryNull
 		};
 
+		// The envelope of its features' shapes (only the selected ones when asked).
+		public Envelope QueryExtent(bool selectionOnly = false) {
+			var builder = new EnvelopeBuilderEx(GetSpatialReference());
+			if (_table == null) return builder.ToGeometry();
+			var cursor = _table.Search(selectionOnly ? new QueryFilter { ObjectIDs = GetSelection().GetObjectIDs() } : null);
+			int shape = _table.GetDefinition().GetFields().ToList().FindIndex(field => field.FieldType == FieldType.Geometry);
+			if (shape >= 0 && !(selectionOnly && GetSelection().GetCount() == 0))
+				while (cursor.MoveNext())
+					if (cursor.Current[shape] is Geometry geometry && !geometry.IsEmpty) builder.Union(geometry.Extent);
+			return builder.ToGeometry();
+		}
+
 		public override SpatialReference GetSpatialReference() => (_table?.GetDefinition() as FeatureClassDefinition)?.GetSpatialReference();
 
 		// The where clause of the active definition query.

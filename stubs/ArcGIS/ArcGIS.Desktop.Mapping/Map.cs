@@ -7,7 +7,7 @@ using ArcGIS.Core.Geometry;
 using ArcGIS.Desktop.Framework;
 
 namespace ArcGIS.Desktop.Mapping {
-	public class Map : ILayerContainerEdit {
+	public class Map : ILayerContainerEdit, IStandaloneTableContainer {
 		private static readonly ConditionalWeakTable<Map, object> _maps = new ConditionalWeakTable<Map, object>();
 
 		public Map() {

@@ -8,7 +8,12 @@ namespace ArcGIS.Desktop.Mapping {
 		private readonly Dictionary<string, string> _customProperties = new Dictionary<string, string>();
 		private CIMDataConnection _dataConnection;
 
+		private static long _lastMember;
+
 		public string Name { get; set; }
+
+		// One value per member unless a test sets it.
+		public string URI { get; set; } = $"CIMPATH=member{System.Threading.Interlocked.Increment(ref _lastMember)}.xml";
 
 		public ConnectionStatus ConnectionStatus { get; set; }
 

@@ -6,6 +6,20 @@ using ArcGIS.Core.Data;
 
 namespace ArcGIS.Desktop.Mapping {
 	public class StandaloneTable : MapMember, IDisplayTable, ITableDefinitionQueries {
+		// The map or group layer that holds it, found among the maps made.
+		public IStandaloneTableContainer Parent {
+			get {
+				var map = Map;
+				if (map == null) return null;
+				if (map.Tables.Contains(this)) return map;
+				return map.GetLayersAsFlattenedList().OfType<GroupLayer>().FirstOrDefault(group => group.StandaloneTables.Contains(this));
+			}
+		}
+
+		public bool IsSelectable { get; private set; } = true;
+
+		public void SetSelectable(bool selectable) => IsSelectable = selectable;
+
 		private readonly Table _table;
 
 		private readonly DisplayTableRows _rows;

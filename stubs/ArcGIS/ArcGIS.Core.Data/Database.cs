@@ -1,0 +1,7 @@
+// Stand-in for the GIS host's SDK: a database as a datastore; its datasets are the ones added to it (nothing is queried).
+namespace ArcGIS.Core.Data {
+	public class Database : Datastore {
+		public Database(string path) : base(path) {
+		}
+	}
+}
