@@ -21,6 +21,9 @@ namespace ArcGIS.Core.Data {
 
 		public GeodatabaseType GetGeodatabaseType() => _type;
 
+		// Whether a dataset of that name was added to it.
+		public bool DatasetExists(string name) => Datasets.Any(dataset => string.Equals(dataset.GetName(), name, System.StringComparison.OrdinalIgnoreCase));
+
 		public SQLSyntax GetSQLSyntax() => new SQLSyntax();
 
 		// The definitions of exactly the kind asked for (tables' definitions don't list feature classes').
