@@ -19,6 +19,14 @@ namespace ArcGIS.Core.Data {
 
 		public RowCursor Search(QueryFilter queryFilter = null, bool useRecyclingCursor = true) => new RowCursor(_table.Rows.Where(row => _objectIDs.Contains(row.GetObjectID())));
 
+		// The ids of this selection that the filter's ids keep (all of them without ids); Empty and OnlyOne as the table's Select.
+		public Selection Select(QueryFilter queryFilter = null, SelectionOption selectionOption = SelectionOption.Normal) {
+			IEnumerable<long> ids = queryFilter?.ObjectIDs == null || queryFilter.ObjectIDs.Count == 0 ? _objectIDs : _objectIDs.Where(queryFilter.ObjectIDs.Contains);
+			if (selectionOption == SelectionOption.Empty) ids = Enumerable.Empty<long>();
+			else if (selectionOption == SelectionOption.OnlyOne) ids = ids.Take(1);
+			return new Selection(_table, ids);
+		}
+
 		public void Dispose() {
 		}
 	}

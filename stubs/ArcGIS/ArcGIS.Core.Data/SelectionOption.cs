@@ -1,8 +1,9 @@
-// Stand-in for the GIS host's SDK: how many rows a selection takes.
+// Stand-in for the GIS host's SDK: how many rows a selection takes (OnlyIDs: all, by id only).
 namespace ArcGIS.Core.Data {
 	public enum SelectionOption {
 		Normal = 0,
 		OnlyOne = 1,
-		Empty = 2
+		Empty = 2,
+		OnlyIDs = 3
 	}
 }
