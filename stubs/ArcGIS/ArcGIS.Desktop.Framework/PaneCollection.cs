@@ -18,6 +18,7 @@ namespace ArcGIS.Desktop.Framework {
 			Pane pane = !_declared.TryGetValue(paneId, out var type) ? new Pane()
 				: type.GetConstructor(new[] { typeof(CIMView) }) != null ? (Pane)Activator.CreateInstance(type, view)
 				: (Pane)Activator.CreateInstance(type, true);
+			pane.ContentID = paneId;
 			_panes.Add((paneId, view, pane));
 			return pane;
 		}

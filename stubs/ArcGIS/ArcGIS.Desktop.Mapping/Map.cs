@@ -24,6 +24,14 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public void RemoveLayer(Layer layer) => Layers.Remove(layer);
 
+		public void RemoveStandaloneTable(StandaloneTable table) => Tables.Remove(table);
+
+		// The layers of that name: the map's own, or at all levels when recursive.
+		public IReadOnlyList<Layer> FindLayers(string name, bool recursive = false) =>
+			(recursive ? Flatten(Layers) : Layers).Where(layer => layer.Name == name).ToList();
+
+		public IReadOnlyList<StandaloneTable> FindStandaloneTables(string name) => Tables.Where(table => table.Name == name).ToList();
+
 		public List<StandaloneTable> Tables { get; } = new List<StandaloneTable>();
 
 		public IReadOnlyList<StandaloneTable> StandaloneTables => Tables;
