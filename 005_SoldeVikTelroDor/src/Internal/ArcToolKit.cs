@@ -38,9 +38,9 @@ namespace SoldeVik.TelroDor.Internal
 
     public interface IMapNode : IEntity, INamed
     {
-        bool IsGroup2 { get; }
+        bool IsGroup { get; }
 
-        IEnumerable<IMapNode> Children { get; }
+        IEnumerable<IMapNode> ChildMembers { get; }
     }
 
     public interface IMap : ILayerSource<ILayer>, IAwaitableQuery<ILayer>, INotifyCollectionChanged, IEntity, INamed
@@ -58,13 +58,13 @@ namespace SoldeVik.TelroDor.Internal
 
     public interface IOffsetPosition
     {
-        double OffsetX { get; }
+        double MinScale { get; }
 
-        double OffsetY { get; }
+        double MaxScale { get; }
 
         Task MoveX(double offset);
 
-        Task MoveY(double offset);
+        Task SetMaxScale(double offset);
     }
 
     public interface ILayerCollection<T> : ILayerSource<T>, IAwaitableQuery<T>, INotifyCollectionChanged, IEntity where T : class, ILayer
@@ -85,12 +85,12 @@ namespace SoldeVik.TelroDor.Internal
     {
         string MapPath { get; }
 
-        string DisplayPath { get; }
+        string Uri { get; }
     }
 
     internal interface IFeatureLayer : ISpatialLayer, ILayer, IMapNode, IEntity, INamed, IOffsetPosition
     {
-        IValueAsync<IHasGeometryType> TableResult { get; }
+        IValueAsync<IHasGeometryType> RasterInfo { get; }
     }
 
     internal interface TocAnnotationItem : ISpatialLayer, ILayer, IMapNode, IEntity, INamed, IOffsetPosition, ILayerSource<ISpatialLayer>, IAwaitableQuery<ISpatialLayer>, INotifyCollectionChanged
@@ -114,7 +114,7 @@ namespace SoldeVik.TelroDor.Internal
 
     internal interface IFeatureDataLayer : IGeometryLayer, ISpatialLayer, ILayer, IMapNode, IEntity, INamed, IOffsetPosition, FeatureSource3, ISelectionInfo, IRowCount, ILayerQuery<IShapedRecord>, ISelectableTable<IShapedRecord>, IAwaitableQuery<IShapedRecord>
     {
-        bool HasFeatures { get; }
+        bool HasLabels { get; }
 
         IReadOnlyCollection<ILabelClass> GetFieldList();
 
@@ -130,12 +130,12 @@ namespace SoldeVik.TelroDor.Internal
 
     internal interface IMapRoot : TocAnnotationItem, ISpatialLayer, ILayer, IMapNode, IEntity, INamed, IOffsetPosition, ILayerSource<ISpatialLayer>, IAwaitableQuery<ISpatialLayer>, INotifyCollectionChanged, IProcessor<ISpatialLayer>, ILayerCollection<ISpatialLayer>, ILayerSource<ILayer>, IAwaitableQuery<ILayer>
     {
-        IAwaitableQuery<IRasterLayer> RasterCollection { get; }
+        IAwaitableQuery<IRasterLayer> TableCollection { get; }
     }
 
     public interface ISpatialLayer : ILayer, IMapNode, IEntity, INamed, IOffsetPosition
     {
-        IValueAsync<ISpatialReference> SpatialRef { get; }
+        IValueAsync<ISpatialReference> SpatialReferenceSource { get; }
     }
 
     public interface IRasterLayer : FeatureSource3, ILayer, IMapNode, IEntity, INamed, ISelectionInfo, IRowCount, ILayerQuery<IBaseRecord>, ISelectableTable<IBaseRecord>, IAwaitableQuery<IBaseRecord>

@@ -52,10 +52,10 @@ internal sealed class DatasetInfo : IRecordProperties
             {
                 if (this.fgdb is not null)
                 {
-                    return this.fgdb.Name();
+                    return this.fgdb.GetName();
                 }
 
-                return this.datastore?.Name();
+                return System.IO.Path.GetFileName(this.datastore?.GetDatastorePath());
             }
             catch (Exception)
             {
@@ -91,7 +91,7 @@ internal sealed class DatasetInfo : IRecordProperties
 
                 if (path.HasValue())
                 {
-                    return path.NormalizePath();
+                    return PathUtilities.NormalizePath(path);
                 }
             }
             catch (Exception)
@@ -160,7 +160,7 @@ internal sealed class DatasetInfo : IRecordProperties
         }
     }
 
-    private SpatialReference FeatureDatasetSpatialReference => this.fgdb is null ? null : this.fgdb.GetSpatialReference();
+    private SpatialReference FeatureDatasetSpatialReference => this.fgdb is null ? null : this.fgdb.GetDefinition().GetSpatialReference();
 
     public IEnumerable<Tuple<string, string>> Properties
     {

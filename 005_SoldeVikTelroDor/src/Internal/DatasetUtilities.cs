@@ -141,7 +141,7 @@ static class DatasetUtilities {
     }
 
     public static string GetDatasourcePath(this ArcGIS.Desktop.Mapping.MapMember layer) {
-        var layerPath = layer.GetDatasetPath();
+        var layerPath = layer.GetMapMemberConnection()?.GetDataSourcePath();
         if (!string.IsNullOrEmpty(layerPath))
             return layerPath;
 
@@ -151,7 +151,7 @@ static class DatasetUtilities {
 
         switch (layer) {
             case KMLLayer kml:
-                var kmlPath = ((CIMKMLDataConnection) kml.GetDataConnection()).KMZURI;
+                var kmlPath = ((CIMKMLDataConnection) kml.GetDataConnection()).KMLURI;
                 return kmlPath;
 
             case MosaicLayer ml: {
@@ -386,6 +386,8 @@ static class DatasetUtilities {
         return null;
     }
 
+    public static Dataset GetDataset(this Dataset dataset) => dataset is Table table ? table.GetBaseTable() : dataset;
+
     public static bool IsExistingDatastorePath(string path) {
         if (string.IsNullOrEmpty(path)) {
             throw new ArgumentException("Dataset path cannot be null or empty", "path");
@@ -469,7 +471,7 @@ static class DatasetUtilities {
                 return Tuple.Create<Datastore, FeatureDatasetDefinition>(null, null);
             }
 
-            return opener.Open(path);
+            return opener.OpenDataset(path);
         } catch {
             return Tuple.Create<Datastore, FeatureDatasetDefinition>(null, null);
         }

@@ -1,3 +1,4 @@
+using SoldeVik.TelroDor.Objects;
 using System.Threading.Tasks;
 
 namespace SoldeVik.TelroDor.Internal;

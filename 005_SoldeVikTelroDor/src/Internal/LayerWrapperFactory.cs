@@ -10,6 +10,7 @@ using System.Threading.Tasks;
 using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
+using SoldeVik.TelroDor.Objects;
 using SoldeVik.TelroDor.Objects.Geometry;
 using ArcGeometry = ArcGIS.Core.Geometry.Geometry;
 using Envelope = ArcGIS.Core.Geometry.Envelope;
@@ -163,7 +164,7 @@ namespace SoldeVik.TelroDor.Internal
             INamed,
             IOffsetPosition,
             FeatureSource3,
-            IRecordSource,
+            ISelectionInfo,
             IRowCount,
             ILayerQuery<IShapedRecord>,
             ISelectableTable<IShapedRecord>,
@@ -172,6 +173,13 @@ namespace SoldeVik.TelroDor.Internal
             private readonly ISelectableTable<IShapedRecord> records;
             private readonly GeometryType shapeType;
             private readonly IValueAsync<long> selectionCount;
+
+            public FeatureLayerWrapper(FeatureLayer layer) : base(layer)
+            {
+                records = QueryableFactory.CreateRowQueryableWithTime<IShapedRecord>(layer.Search, (filter, method, time, range, floor) => layer.Select(filter, method));
+                shapeType = layer.ShapeType.ToGeometryType();
+                selectionCount = PropertyFactory3.Create<long>(GetSelectionCount, true);
+            }
 
             public GeometryType ShapeType => shapeType;
 
@@ -244,7 +252,7 @@ namespace SoldeVik.TelroDor.Internal
                 List<ILabelClass> result = new List<ILabelClass>(labelClasses.Count);
 
                 foreach (LabelClass labelClass in labelClasses)
-                    result.Add(new LabelClassWrapper(labelClass));
+                    result.Add(labelClass.ToLabelClassModel());
 
                 return result;
             }
@@ -261,16 +269,16 @@ namespace SoldeVik.TelroDor.Internal
             IAwaitableQuery<IShapedRecord> ISelectableTable<IShapedRecord>.GetItems(ISourceSettings settings) =>
                 records.GetItems(settings);
 
-            Task<ISelectableTable<IShapedRecord>> ISelectableTable<IShapedRecord>.QueryAsync(ISourceSettings settings) =>
-                records.QueryAsync(settings);
+            Task<ISelectableTable<IShapedRecord>> ISelectableTable<IShapedRecord>.SelectAsync(ISourceSettings settings) =>
+                records.SelectAsync(settings);
 
             public IValueAsync<long> SelectionCount => selectionCount;
 
             IAwaitableQuery<IShapedRecord> ILayerQuery<IShapedRecord>.GetItems(ISourceSettings settings) =>
                 ((ILayerQuery<IShapedRecord>)records).GetItems(settings);
 
-            Task<ISelectableTable<IShapedRecord>> ILayerQuery<IShapedRecord>.QueryAsync(ISourceSettings settings, WriteMode mode) =>
-                ((ILayerQuery<IShapedRecord>)records).QueryAsync(settings, mode);
+            Task<ISelectableTable<IShapedRecord>> ILayerQuery<IShapedRecord>.SelectAsync(ISourceSettings settings, WriteMode mode) =>
+                ((ILayerQuery<IShapedRecord>)records).SelectAsync(settings, mode);
 
             public bool IsEditable => Value.IsEditable;
 
@@ -306,8 +314,8 @@ namespace SoldeVik.TelroDor.Internal
             {
                 var wrapper = new GroupLayerWrapper(layer);
                 wrapper.Initialize();
-                wrapper.layers = LayerCollections.ForLayers(layer);
-                wrapper.TableCollection = wrapper.tables = LayerCollections.ForTables(layer);
+                wrapper.layers = layer.AsLayerCollection();
+                wrapper.TableCollection = wrapper.tables = layer.AsTableCollection();
                 return wrapper;
             }
 
@@ -419,14 +427,14 @@ namespace SoldeVik.TelroDor.Internal
 
             public IValueAsync<ISpatialReference> SpatialReferenceSource => spatialReference;
 
-            public double MinimumScale => minimumScale;
+            public double MinScale => minimumScale;
 
             public Task MoveX(double scale) =>
                 QueuedTask.Run(() => Value.SetMinScale(scale), TaskCreationOptions.None);
 
-            public double MaximumScale => maximumScale;
+            public double MaxScale => maximumScale;
 
-            public Task SetMaximumScaleAsync(double scale) =>
+            public Task SetMaxScale(double scale) =>
                 QueuedTask.Run(() => Value.SetMaxScale(scale), TaskCreationOptions.None);
 
             private ISpatialReference LoadSpatialReference()
@@ -434,7 +442,7 @@ namespace SoldeVik.TelroDor.Internal
                 if (Value.ConnectionStatus == ConnectionStatus.Broken)
                     return null;
 
-                return SpatialReferenceConverter.FromArcGIS(Value.GetSpatialReference());
+                return Value.GetSpatialReference().AsSpatialReference();
             }
         }
 
@@ -534,7 +542,7 @@ namespace SoldeVik.TelroDor.Internal
                 new Func<IHasGeometryType>(LoadRasterInfo),
                 TaskCreationOptions.None);
 
-            private IHasGeometryType LoadRasterInfo() => RasterInfoFactory.Create(layer.GetRaster());
+            private IHasGeometryType LoadRasterInfo() => layer.GetRaster().ToRasterWrapper();
         }
 
         private abstract class MapMemberBase<T> : ValueHolder<T>, ILayer, IMapNode, IEntity, INamed
@@ -578,7 +586,7 @@ namespace SoldeVik.TelroDor.Internal
             IMapNode,
             IEntity,
             INamed,
-            IRecordSource,
+            ISelectionInfo,
             IRowCount,
             ILayerQuery<IBaseRecord>,
             ISelectableTable<IBaseRecord>,
@@ -586,6 +594,13 @@ namespace SoldeVik.TelroDor.Internal
         {
             private readonly ISelectableTable<IBaseRecord> records;
             private readonly IValueAsync<long> selectionCount;
+
+            public StandaloneTableWrapper(StandaloneTable table) : base(table)
+            {
+                records = QueryableFactory.CreateRowQueryableWithTime<IBaseRecord>(table.Search, (filter, method, time, range, floor) => table.Select(filter, method));
+                selectionCount = PropertyFactory3.Create<long>(GetSelectionCount, true);
+                MapPath = BuildMapPath(table);
+            }
 
             private static string BuildMapPath(StandaloneTable table)
             {
@@ -614,14 +629,14 @@ namespace SoldeVik.TelroDor.Internal
             IAwaitableQuery<IBaseRecord> ISelectableTable<IBaseRecord>.GetItems(ISourceSettings settings) =>
                 records.GetItems(settings);
 
-            Task<ISelectableTable<IBaseRecord>> ISelectableTable<IBaseRecord>.QueryAsync(ISourceSettings settings) =>
-                records.QueryAsync(settings);
+            Task<ISelectableTable<IBaseRecord>> ISelectableTable<IBaseRecord>.SelectAsync(ISourceSettings settings) =>
+                records.SelectAsync(settings);
 
             IAwaitableQuery<IBaseRecord> ILayerQuery<IBaseRecord>.GetItems(ISourceSettings settings) =>
                 ((ILayerQuery<IBaseRecord>)records).GetItems(settings);
 
-            Task<ISelectableTable<IBaseRecord>> ILayerQuery<IBaseRecord>.QueryAsync(ISourceSettings settings, WriteMode mode) =>
-                ((ILayerQuery<IBaseRecord>)records).QueryAsync(settings, mode);
+            Task<ISelectableTable<IBaseRecord>> ILayerQuery<IBaseRecord>.SelectAsync(ISourceSettings settings, WriteMode mode) =>
+                ((ILayerQuery<IBaseRecord>)records).SelectAsync(settings, mode);
 
             public bool IsEditable => Value.IsEditable;
 

@@ -28,7 +28,7 @@ internal abstract class MapMemberResolver<TLayerBase, TContent> : ImportResolver
 
   #region ImportResolverBase overrides
 
-  public override async Task<IDataSource?> GetDataSourceDescriptor(string instanceId)
+  public override async Task<IDataSource?> LoadAsync(string instanceId)
   {
     var mapView = MapView.Active;
     var map     = mapView != null ? mapView.Map : null;
@@ -43,7 +43,7 @@ internal abstract class MapMemberResolver<TLayerBase, TContent> : ImportResolver
 
     try
     {
-      await QueuedTask.Run(() => layer.GetDataSourcePath(), TaskCreationOptions.None);
+      await QueuedTask.Run(() => layer.GetDatasourcePath(), TaskCreationOptions.None);
     }
     catch
     {
@@ -54,17 +54,17 @@ internal abstract class MapMemberResolver<TLayerBase, TContent> : ImportResolver
     return await QueuedTask.Run(() => CreateMapSource(content), TaskCreationOptions.None);
   }
 
-  public override async Task<IDataSource?> GetDataSourceDescriptor(ILayer source)
+  public override async Task<IDataSource?> LoadAsync(ILayer source)
   {
     if (source is not TContent content) return null;
 
     var path  = content.MapPath;
-    var layer = EnvelopeExtractor.GetMapMember<TLayerBase>((IEntity)content);
+    var layer = EnvelopeExtractor.Unwrap<TLayerBase>(content);
     if (!Accept(layer)) return FailedDataSource.Create(path, UpdateMode.NotFound);
 
     try
     {
-      await QueuedTask.Run(() => layer.GetDataSourcePath(), TaskCreationOptions.None);
+      await QueuedTask.Run(() => layer.GetDatasourcePath(), TaskCreationOptions.None);
     }
     catch
     {
@@ -80,9 +80,9 @@ internal abstract class MapMemberResolver<TLayerBase, TContent> : ImportResolver
 
   private static MapSource CreateMapSource(TContent content)
   {
-    if (content is IGeometryLayer geometryLayer) return new MapSource(geometryLayer);
-    if (content is FeatureSource3 featureSource) return new MapSource(featureSource);
-    if (content is IFeatureLayer featureLayer) return new MapSource(featureLayer);
+    if (content is IGeometryLayer geometryLayer) return new FeatureSource2(geometryLayer);
+    if (content is FeatureSource3 featureSource) return new TableSource2(featureSource);
+    if (content is IFeatureLayer featureLayer) return new RasterSource(featureLayer);
     return new MapSource(content);
   }
 
@@ -149,8 +149,10 @@ internal sealed class FileDataSource : IDataSource
 
   public string DataSourcePath => _dataSourcePath;
 
+  public string Identifier => _dataSourcePath;
+
   public Task<string> GetTextAsync() => Task.FromResult(DataSourcePath);
-  public Task<Dictionary<string, string>?> GetConnectionProperties() => Task.FromResult((Dictionary<string, string>) null!)!;
+  public Task<Dictionary<string, string>?> GetPropertiesAsync() => Task.FromResult((Dictionary<string, string>) null!)!;
   public Task<DataSourceDescriptor?> DescribeAsync()
   {
     var descriptor = new DataSourceDescriptor();
@@ -158,7 +160,7 @@ internal sealed class FileDataSource : IDataSource
     var path = DataSourcePath;
     if (!string.IsNullOrEmpty(path))
     {
-      descriptor.GetRaster().SetInfo(DataSourceSubtype.FileType, Path.GetExtension(path).TrimStart('.'));
+      descriptor.Subtypes[DataSourceSubtype.FileType] = Path.GetExtension(path).TrimStart('.');
     }
 
     return Task.FromResult(descriptor)!;
@@ -191,8 +193,10 @@ internal sealed class FailedDataSource : IDataSource
 
   public string DataSourcePath => _dataSourcePath;
 
+  public string Identifier => _dataSourcePath;
+
   public Task<string> GetTextAsync() => Task.FromResult(DataSourcePath);
-  public Task<Dictionary<string, string>?> GetConnectionProperties() => Task.FromResult((Dictionary<string, string>) null!)!;
+  public Task<Dictionary<string, string>?> GetPropertiesAsync() => Task.FromResult((Dictionary<string, string>) null!)!;
   public Task<DataSourceDescriptor?> DescribeAsync() => Task.FromResult((DataSourceDescriptor) null!)!;
 
   #endregion

@@ -10,4 +10,6 @@ internal static class StaticInstanceHolder220
     public static ArgumentNullException cqmo(string paramName) => new ArgumentNullException(paramName);
 
     public static ArgumentNullException CreateNullException(string paramName) => new ArgumentNullException(paramName);
+
+    public static ArgumentNullException CreateException(string paramName) => new ArgumentNullException(paramName);
 }

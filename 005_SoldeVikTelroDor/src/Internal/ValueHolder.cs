@@ -13,4 +13,6 @@ internal abstract class ValueHolder<T0> : DisposableBase, IValueWrapper<T0>, IEn
     }
 
     T0 IValueWrapper<T0>.Value => value;
+
+    protected T0 Value => value;
 }

@@ -18,6 +18,6 @@ namespace SoldeVik.TelroDor.Internal
 
     internal sealed class CodedValueDomain3 : FieldDomain
     {
-        public Dictionary<object, string> Choices { get; set; }
+        public Dictionary<object, string> CodedValues { get; set; }
     }
 }
