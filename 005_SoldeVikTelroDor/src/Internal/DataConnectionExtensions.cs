@@ -135,10 +135,10 @@ namespace SoldeVik.TelroDor.Internal
 
             return new ConnectionInfo
             {
-                Server = ogrString.GetValueBetween(StringResourceDecoder.Decrypt("", 58943), StringResourceDecoder.Decrypt("", 61920), true, false),
-                Database = ogrString.GetValueBetween(StringResourceDecoder.Decrypt("", 63619), StringResourceDecoder.Decrypt("", 61920), true, false),
-                Version = ogrString.GetValueBetween(StringResourceDecoder.Decrypt("", 59230), StringResourceDecoder.Decrypt("", 61920), true, false),
-                Instance = ogrString.GetValueBetween(StringResourceDecoder.Decrypt("", 61033), StringResourceDecoder.Decrypt("", 61920), true, false)
+                Server = ogrString.ExtractBetween(StringResourceDecoder.Decrypt("", 58943), StringResourceDecoder.Decrypt("", 61920), true, false),
+                Database = ogrString.ExtractBetween(StringResourceDecoder.Decrypt("", 63619), StringResourceDecoder.Decrypt("", 61920), true, false),
+                Version = ogrString.ExtractBetween(StringResourceDecoder.Decrypt("", 59230), StringResourceDecoder.Decrypt("", 61920), true, false),
+                Instance = ogrString.ExtractBetween(StringResourceDecoder.Decrypt("", 61033), StringResourceDecoder.Decrypt("", 61920), true, false)
             };
         }
 
@@ -310,7 +310,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             if (!string.IsNullOrEmpty(path))
             {
-                return GetFullPath(path.GetValueBetween(StringResourceDecoder.Decrypt("", 60750), StringResourceDecoder.Decrypt("", 61583), true, false), workspaceType);
+                return GetFullPath(path.ExtractBetween(StringResourceDecoder.Decrypt("", 60750), StringResourceDecoder.Decrypt("", 61583), true, false), workspaceType);
             }
 
             return "";
@@ -318,7 +318,7 @@ namespace SoldeVik.TelroDor.Internal
 
         private static string GetCustomPath(string? path)
         {
-            return string.IsNullOrEmpty(path) ? "" : path.GetValueBetween(StringResourceDecoder.Decrypt("", 58347), StringResourceDecoder.Decrypt("", 61230), true, false);
+            return string.IsNullOrEmpty(path) ? "" : path.ExtractBetween(StringResourceDecoder.Decrypt("", 58347), StringResourceDecoder.Decrypt("", 61230), true, false);
         }
 
         /// <summary>

@@ -56,9 +56,9 @@ namespace SoldeVik.TelroDor.Internal
             {
                 return PathSplitter.Split(cimkmldataConnection.KMLFile).Item1;
             }
-            ValueTuple<WorkspaceFactory, string> workspace = DataConnectionExtensions.GetWorkspaceFactory(a);
+            ValueTuple<WorkspaceFactory, string> workspace = DataConnectionExtensions.GetWorkspaceInfo(a);
             WorkspaceFactory item = workspace.Item1;
-            DataConnectionExtensions.ConnectionInfo connection = DataConnectionExtensions.ParseConnectionString(workspace.Item2);
+            DataConnectionExtensions.ConnectionInfo connection = DataConnectionExtensions.ParseConnectionInfo(workspace.Item2);
             if (item != default(WorkspaceFactory))
             {
                 return string.Concat(connection.Path, StringResourceDecoder.Decrypt("", 60632));
