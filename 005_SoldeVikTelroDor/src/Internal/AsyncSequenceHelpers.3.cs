@@ -24,7 +24,7 @@ namespace SoldeVik.TelroDor.Internal
 
         private partial class DeferredAsyncSequence<T0> : IAwaitableQuery<T0>
         {
-            internal sealed partial class FactoryHolder { internal System.Runtime.CompilerServices.TaskAwaiter<System.Collections.Generic.IEnumerable<System.Threading.Tasks.Task<T0>>> GetSourceAwaiter() { return chhi().GetAwaiter(); } }
+            internal sealed partial class FactoryHolder { internal System.Runtime.CompilerServices.TaskAwaiter<System.Collections.Generic.IEnumerable<System.Threading.Tasks.Task<T0>>> GetSourceAwaiter() { return Factory().GetAwaiter(); } }
         }
         private class BufferedTaskSequence<T0> : IFilteredQuery<T0>, IAwaitableQuery<T0>
         {
@@ -44,7 +44,7 @@ namespace SoldeVik.TelroDor.Internal
                     {
                         var tasks = await new AwaiterAdapter<System.Collections.Generic.IEnumerable<System.Threading.Tasks.Task<T0>>>(source.GetAwaiter2());
                         buffer = tasks.ToList();
-                        IsBuffered = true;
+                        IsFiltered = true;
                     }
                     return buffer;
                 }
@@ -57,7 +57,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 return FromTaskOfTasks<T0>(LoadTasksAsync(), false).OfType<TResult>();
             }
-            public bool IsBuffered
+            public bool IsFiltered
             {
                 get { return isBuffered; }
                 private set { isBuffered = value; }
@@ -139,8 +139,8 @@ namespace SoldeVik.TelroDor.Internal
         
         private sealed class TakeSequence<T0>
         {
-            public IAwaitableQuery<T0> source;
-            public int count;
+            public IAwaitableQuery<T0> Source;
+            public int Count;
             
             public TakeSequence()
             {
@@ -148,14 +148,14 @@ namespace SoldeVik.TelroDor.Internal
             
             internal async System.Threading.Tasks.Task<System.Collections.Generic.IEnumerable<System.Threading.Tasks.Task<T0>>> TakeAsync()
             {
-                var tasks = await new AwaiterAdapter<System.Collections.Generic.IEnumerable<System.Threading.Tasks.Task<T0>>>(this.source.GetAwaiter2());
-                return System.Linq.Enumerable.Take(tasks, this.count);
+                var tasks = await new AwaiterAdapter<System.Collections.Generic.IEnumerable<System.Threading.Tasks.Task<T0>>>(this.Source.GetAwaiter2());
+                return System.Linq.Enumerable.Take(tasks, this.Count);
             }
         }
         
         private sealed class SelectTasksState<T0, T1>
         {
-            public System.Func<T0, T1> selector;
+            public System.Func<T0, T1> Selector;
             
             public SelectTasksState()
             {
@@ -178,7 +178,7 @@ namespace SoldeVik.TelroDor.Internal
             
             internal async System.Threading.Tasks.Task<T1> SelectAsync()
             {
-                return this.owner.selector(await TaskExtensions.ConfigureAwaitFalse<T0>(this.inputTask));
+                return this.owner.Selector(await TaskExtensions.ConfigureAwaitFalse<T0>(this.inputTask));
             }
         }
         

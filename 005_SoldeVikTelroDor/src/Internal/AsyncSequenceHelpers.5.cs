@@ -19,7 +19,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 void IAsyncStateMachine.MoveNext()
                 {
-                    int state = chle;
+                    int state = State;
                     AggregateChain<T0, T1> owner = Owner;
                     IEnumerable<Task<T1>> result;
                     try
@@ -33,7 +33,7 @@ namespace SoldeVik.TelroDor.Internal
                                 queryAwaiter = Aggregate<T0, IAwaitableQuery<T1>>(owner.Source, DeferredAsyncSequence<T1>.Empty, owner.Accumulator ?? (owner.Accumulator = owner.Accumulate)).GetAwaiter();
                                 if (!queryAwaiter.IsCompleted)
                                 {
-                                    chle = 0;
+                                    State = 0;
                                     accumulatorAwaiter = queryAwaiter;
                                     Builder.AwaitUnsafeOnCompleted(ref queryAwaiter, ref this);
                                     return;
@@ -43,32 +43,32 @@ namespace SoldeVik.TelroDor.Internal
                             {
                                 queryAwaiter = accumulatorAwaiter;
                                 accumulatorAwaiter = default(TaskAwaiter<IAwaitableQuery<T1>>);
-                                chle = -1;
+                                State = -1;
                             }
                             sequenceAwaiter = queryAwaiter.GetResult().GetAwaiter2();
                             if (!sequenceAwaiter.IsCompleted)
                             {
-                                chle = 1;
-                                chli = sequenceAwaiter;
+                                State = 1;
+                                resultAwaiter = sequenceAwaiter;
                                 Builder.AwaitUnsafeOnCompleted(ref sequenceAwaiter, ref this);
                                 return;
                             }
                         }
                         else
                         {
-                            sequenceAwaiter = chli;
-                            chli = default(TaskAwaiter<IEnumerable<Task<T1>>>);
-                            chle = -1;
+                            sequenceAwaiter = resultAwaiter;
+                            resultAwaiter = default(TaskAwaiter<IEnumerable<Task<T1>>>);
+                            State = -1;
                         }
                         result = sequenceAwaiter.GetResult();
                     }
                     catch (Exception exception)
                     {
-                        chle = -2;
+                        State = -2;
                         Builder.SetException(exception);
                         return;
                     }
-                    chle = -2;
+                    State = -2;
                     Builder.SetResult(result);
                 }
 
@@ -136,25 +136,6 @@ namespace SoldeVik.TelroDor.Internal
             public IAwaitableQuery<IAwaitableQuery<T0>> Source;
             public FlattenClosure()
             {
-            }
-            [AsyncStateMachine(typeof(FlattenClosure<>.FlattenStateMachine))]
-            internal Task<IEnumerable<Task<T0>>> FlattenAsync()
-            {
-                FlattenStateMachine stateMachine = default;
-                stateMachine.Builder = AsyncTaskMethodBuilder<IEnumerable<Task<T0>>>.Create();
-                stateMachine.chmo = this;
-                stateMachine.State = -1;
-                stateMachine.Builder.Start(ref stateMachine);
-                return stateMachine.Builder.Task;
-            }
-            [StructLayout(LayoutKind.Auto)]
-            internal partial struct FlattenStateMachine : IAsyncStateMachine
-            {
-                public int State;
-                public AsyncTaskMethodBuilder<IEnumerable<Task<T0>>> Builder;
-                public FlattenClosure<T0> chmo;
-                private TaskAwaiter<IAwaitableQuery<T0>> InnerAwaiter;
-                private TaskAwaiter<IEnumerable<Task<T0>>> SequenceAwaiter;
             }
         }
     }

@@ -7,16 +7,16 @@ namespace SoldeVik.TelroDor.Internal
 {
     internal static partial class AsyncSequenceHelpers
     {
-        private sealed partial class AsyncChainClosure<T>
+        private sealed partial class AsyncChainClosure<T0>
         {
-            internal Task<T> SelectAsync(Task<T> task)
+            internal Task<T0> SelectAsync(Task<T0> task)
             {
-                return Task.Run(new SelectClosure<T> { Owner = this, Pending = task }.ExecuteAsync);
+                return Task.Run(new SelectClosure<T0> { Owner = this, Pending = task }.ExecuteAsync);
             }
 
-            internal async Task<IEnumerable<Task<T>>> ProcessAsync()
+            internal async Task<IEnumerable<Task<T0>>> ProcessAsync()
             {
-                IEnumerable<Task<T>> tasks = await Source;
+                IEnumerable<Task<T0>> tasks = await Source.GetAwaiter2();
                 return tasks.Select(SelectAsync);
             }
         }
@@ -41,7 +41,7 @@ namespace SoldeVik.TelroDor.Internal
 
             internal async Task<IEnumerable<Task<T>>> ProjectAsync()
             {
-                IEnumerable<Task<T>> tasks = await Source;
+                IEnumerable<Task<T>> tasks = await Source.GetAwaiter2();
                 return tasks.Select(SelectAsync);
             }
 
@@ -59,18 +59,18 @@ namespace SoldeVik.TelroDor.Internal
             internal async Task<T> ExecuteAsync()
             {
                 T result = await Pending.ConfigureAwaitFalse();
-                await Owner.AsyncAction(result).ConfigureAwaitFalse();
+                await Owner.AsyncAction(result).ConfigureAwait(false);
                 return result;
             }
         }
 
-        private sealed partial class ListTaskRunner<T>
+        private sealed partial class ListTaskRunner<T0>
         {
-            public IAwaitableQuery<T> source;
+            public IAwaitableQuery<T0> source;
 
-            internal async Task ProcessAsync(List<T> items)
+            internal async Task ProcessAsync(List<T0> items)
             {
-                foreach (Task<T> task in await source)
+                foreach (Task<T0> task in await source.GetAwaiter2())
                 {
                     items.Add(await task.ConfigureAwaitFalse());
                 }

@@ -6,15 +6,6 @@ using System.Threading.Tasks;
 
 namespace SoldeVik.TelroDor.Internal {
     static internal partial class AsyncSequenceHelpers {
-        private readonly struct QueryAwaitable<TItem> {
-            private readonly IAwaitableQuery<TItem> query;
-            public QueryAwaitable(IAwaitableQuery<TItem> query) {
-                this.query = query;
-            }
-            public TaskAwaiter<IEnumerable<Task<TItem>>> GetAwaiter() {
-                return this.query.GetAwaiter2();
-            }
-        }
         sealed private partial class EnumerationState<T0> {
             internal async Task<T0> SearchAsync() {
                 T0 value = default;
@@ -42,8 +33,8 @@ namespace SoldeVik.TelroDor.Internal {
             public IAwaitableQuery<T0> FirstSource;
             public IAwaitableQuery<T0> SecondSource;
             internal async Task<IEnumerable<Task<T0>>> ConcatAsync() {
-                IEnumerable<Task<T0>> firstTasks = await new QueryAwaitable<T0>(this.FirstSource);
-                IEnumerable<Task<T0>> secondTasks = await new QueryAwaitable<T0>(this.SecondSource);
+                IEnumerable<Task<T0>> firstTasks = await new QueryAwaitable<IEnumerable<Task<T0>>>(this.FirstSource.GetAwaiter2());
+                IEnumerable<Task<T0>> secondTasks = await new QueryAwaitable<IEnumerable<Task<T0>>>(this.SecondSource.GetAwaiter2());
                 return firstTasks.Concat(secondTasks);
             }
         }
@@ -51,7 +42,7 @@ namespace SoldeVik.TelroDor.Internal {
             public IAwaitableQuery<T0> Source;
             public IEnumerable<T0> Values;
             internal async Task<IEnumerable<Task<T0>>> WrapAsync() {
-                IEnumerable<Task<T0>> tasks = await new QueryAwaitable<T0>(this.Source);
+                IEnumerable<Task<T0>> tasks = await new QueryAwaitable<IEnumerable<Task<T0>>>(this.Source.GetAwaiter2());
                 return tasks.Concat(this.Values.Select(value => TaskExtensions.ToTask<T0>(value)));
             }
         }
@@ -59,7 +50,7 @@ namespace SoldeVik.TelroDor.Internal {
             public IAwaitableQuery<T0> Source;
             public Task<IEnumerable<T0>> ValuesTask;
             internal async Task<IEnumerable<Task<T0>>> ConcatLazyAsync() {
-                IEnumerable<Task<T0>> tasks = await new QueryAwaitable<T0>(this.Source);
+                IEnumerable<Task<T0>> tasks = await new QueryAwaitable<IEnumerable<Task<T0>>>(this.Source.GetAwaiter2());
                 IEnumerable<T0> values = await TaskExtensions.ConfigureAwaitFalse<IEnumerable<T0>>(this.ValuesTask);
                 return tasks.Concat(values.Select(value => TaskExtensions.ToTask<T0>(value)));
             }
@@ -68,6 +59,10 @@ namespace SoldeVik.TelroDor.Internal {
             public IAwaitableQuery<T0> Source;
             public bool Completed;
             public int Index;
+            internal async Task<IEnumerable<Task<T0>>> GetTaskSequenceAsync() {
+                IEnumerable<Task<T0>> rest = (await this.Source.GetAwaiter2()).Skip(this.Index);
+                return this.Completed ? rest.ToList() : rest;
+            }
         }
     }
 }

@@ -92,16 +92,4 @@ internal static partial class AsyncSequenceHelpers {
     private static QueryAwaitable<TResult> AsAwaitable<TResult>(TaskAwaiter<TResult> awaiter) {
         return new QueryAwaitable<TResult>(awaiter);
     }
-
-    private readonly struct QueryAwaitable<TResult> {
-        private readonly TaskAwaiter<TResult> awaiter;
-
-        public QueryAwaitable(TaskAwaiter<TResult> awaiter) {
-            this.awaiter = awaiter;
-        }
-
-        public TaskAwaiter<TResult> GetAwaiter() {
-            return awaiter;
-        }
-    }
 }

@@ -206,12 +206,12 @@ namespace SoldeVik.TelroDor.Internal
 
         public static IAwaitableQuery<TResult> SelectAwaited<T, TResult>(this IAwaitableQuery<T> source, Func<T, Task<TResult>> selector)
         {
-            var state = new SelectAwaitedState<T, TResult> { Source = source, Selector = selector };
+            var state = new SelectAwaitedState<T, TResult> { Source = source, ValueSelector = selector };
             if (state.Source == null)
             {
                 throw StaticInstanceHolder220.CreateException(StringResourceDecoder.Decrypt("", 60593));
             }
-            if (state.Selector == null)
+            if (state.ValueSelector == null)
             {
                 throw StaticInstanceHolder220.CreateException(StringResourceDecoder.Decrypt("", 59745));
             }
@@ -335,41 +335,37 @@ namespace SoldeVik.TelroDor.Internal
             return AggregateAsync(source, seed, new Func<TAccumulate, T, Task<TAccumulate>>(state.CombineAsync));
         }
 
-        public static Task<TAccumulate> AggregateAsync<T, TAccumulate>(this IAwaitableQuery<T> source, TAccumulate seed, Func<TAccumulate, T, Task<TAccumulate>> combiner)
+        public static async Task<TAccumulate> AggregateAsync<T, TAccumulate>(this IAwaitableQuery<T> source, TAccumulate seed, Func<TAccumulate, T, Task<TAccumulate>> combiner)
         {
-            var machine = default(AggregateAsyncMachine<T, TAccumulate>);
-            machine.builder = AsyncTaskMethodBuilder<TAccumulate>.Create();
-            machine.source = source;
-            machine.seed = seed;
-            machine.combiner = combiner;
-            machine.state = -1;
-            machine.builder.Start(ref machine);
-            return machine.builder.Task;
+            TAccumulate accumulated = seed;
+            foreach (Task<T> task in await source.GetAwaiter2())
+                accumulated = await TaskExtensions.ConfigureAwaitFalse(combiner(accumulated, await TaskExtensions.ConfigureAwaitFalse(task)));
+            return accumulated;
         }
 
         public static IAwaitableQuery<T> ForEach<T>(this IAwaitableQuery<T> source, Action<T> action)
         {
-            var closure = new AsyncChainClosure<T> { Source = source, Action = action };
+            var closure = new AsyncChainClosure<T> { Source = source, Callback = action };
             if (closure.Source == null)
             {
                 throw StaticInstanceHolder220.CreateException(StringResourceDecoder.Decrypt("", 60251));
             }
-            if (closure.Action == null)
+            if (closure.Callback == null)
             {
                 throw StaticInstanceHolder220.CreateException(StringResourceDecoder.Decrypt("", 60691));
             }
 
-            return new DeferredAsyncSequence<T>(new Func<Task<IEnumerable<Task<T>>>>(closure.RunChainAsync));
+            return new DeferredAsyncSequence<T>(new Func<Task<IEnumerable<Task<T>>>>(closure.ProcessAsync));
         }
 
         public static IAwaitableQuery<T> ForEachAsync<T>(this IAwaitableQuery<T> source, Func<T, Task> action)
         {
-            var state = new ForEachAsyncState<T> { Source = source, Action = action };
+            var state = new ForEachAsyncState<T> { Source = source, AsyncAction = action };
             if (state.Source == null)
             {
                 throw StaticInstanceHolder220.CreateException(StringResourceDecoder.Decrypt("", 60363));
             }
-            if (state.Action == null)
+            if (state.AsyncAction == null)
             {
                 throw StaticInstanceHolder220.CreateException(StringResourceDecoder.Decrypt("", 62867));
             }
@@ -377,14 +373,12 @@ namespace SoldeVik.TelroDor.Internal
             return new DeferredAsyncSequence<T>(new Func<Task<IEnumerable<Task<T>>>>(state.ProjectAsync));
         }
 
-        public static Task<T[]> ToArrayAsync<T>(this IAwaitableQuery<T> source)
+        public static async Task<T[]> ToArrayAsync<T>(this IAwaitableQuery<T> source)
         {
-            var machine = default(ToArrayAsyncMachine<T>);
-            machine.builder = AsyncTaskMethodBuilder<T[]>.Create();
-            machine.source = source;
-            machine.state = -1;
-            machine.builder.Start(ref machine);
-            return machine.builder.Task;
+            var items = new List<T>();
+            foreach (Task<T> task in await source.GetAwaiter2())
+                items.Add(await TaskExtensions.ConfigureAwaitFalse(task));
+            return items.ToArray();
         }
 
         public static Task<List<TItem>> ToList<TItem>(this IAwaitableQuery<TItem> source)

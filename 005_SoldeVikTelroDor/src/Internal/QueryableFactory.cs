@@ -22,7 +22,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 return new RowQueryableWithTime<TRow>.CastRowQueryableWithTime<TTarget>(rowQueryableWithTime);
             }
-            throw InstanceHolder2667.csdw();
+            throw InstanceHolder2667.CreateException();
         }
 
         private class RowQueryable<TRow> : ISelectableTable<TRow>, IRowCount, IAwaitableQuery<TRow> where TRow : IBaseRecord
@@ -56,7 +56,7 @@ namespace SoldeVik.TelroDor.Internal
                 return AsyncSequenceHelpers.Select<ArcGIS.Core.Data.Row, TRow>(rows, row => RowExtensions.ToTypedRow<TRow>(row));
             }
 
-            public System.Threading.Tasks.Task<ISelectableTable<TRow>> __nb0a327cc21f32c55dffe7946(ISourceSettings settings = null)
+            public System.Threading.Tasks.Task<ISelectableTable<TRow>> SelectAsync(ISourceSettings settings = null)
             {
                 return ArcGIS.Desktop.Framework.Threading.Tasks.QueuedTask.Run<ISelectableTable<TRow>>(() =>
                 {
@@ -121,7 +121,7 @@ namespace SoldeVik.TelroDor.Internal
                     return AsyncSequenceHelpers.Select<ArcGIS.Core.Data.Row, TTarget>(rows, row => RowExtensions.ToTypedRow<TTarget>(row));
                 }
 
-                public System.Threading.Tasks.Task<ISelectableTable<TTarget>> __nb0a327cc21f32c55dffe7946(ISourceSettings settings = null)
+                public System.Threading.Tasks.Task<ISelectableTable<TTarget>> SelectAsync(ISourceSettings settings = null)
                 {
                     return ArcGIS.Desktop.Framework.Threading.Tasks.QueuedTask.Run<ISelectableTable<TTarget>>(() =>
                     {
@@ -132,7 +132,7 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
-        private class RowQueryableWithTime<TRow> : ISelectableTable<TRow>, IRowCount, IAwaitableQuery<TRow>, ILayerQuery<TRow>, fev where TRow : IBaseRecord
+        private class RowQueryableWithTime<TRow> : ISelectableTable<TRow>, IRowCount, IAwaitableQuery<TRow>, ILayerQuery<TRow>, ISelectionInfo where TRow : IBaseRecord
         {
             private readonly System.Func<ArcGIS.Core.Data.QueryFilter, ArcGIS.Desktop.Mapping.TimeRange, ArcGIS.Desktop.Mapping.RangeExtent, ArcGIS.Core.CIM.CIMFloorFilterSettings, ArcGIS.Core.Data.RowCursor> search;
             private readonly System.Func<ArcGIS.Core.Data.QueryFilter, ArcGIS.Desktop.Mapping.SelectionCombinationMethod, ArcGIS.Desktop.Mapping.TimeRange, ArcGIS.Desktop.Mapping.RangeExtent, ArcGIS.Core.CIM.CIMFloorFilterSettings, ArcGIS.Core.Data.Selection> select;
@@ -164,9 +164,9 @@ namespace SoldeVik.TelroDor.Internal
                 return ((ILayerQuery<TRow>)this).GetItems(settings);
             }
 
-            System.Threading.Tasks.Task<ISelectableTable<TRow>> ISelectableTable<TRow>.__nb0a327cc21f32c55dffe7946(ISourceSettings settings)
+            System.Threading.Tasks.Task<ISelectableTable<TRow>> ISelectableTable<TRow>.SelectAsync(ISourceSettings settings)
             {
-                return ((ILayerQuery<TRow>)this).__nb0a327cc21f32c55dffe7946(settings, WriteMode.New);
+                return ((ILayerQuery<TRow>)this).SelectAsync(settings, WriteMode.New);
             }
 
             IAwaitableQuery<TRow> ILayerQuery<TRow>.GetItems(ISourceSettings settings)
@@ -175,7 +175,7 @@ namespace SoldeVik.TelroDor.Internal
                 return AsyncSequenceHelpers.Select<ArcGIS.Core.Data.Row, TRow>(rows, row => RowExtensions.ToTypedRow<TRow>(row));
             }
 
-            System.Threading.Tasks.Task<ISelectableTable<TRow>> ILayerQuery<TRow>.__nb0a327cc21f32c55dffe7946(ISourceSettings settings, WriteMode mode)
+            System.Threading.Tasks.Task<ISelectableTable<TRow>> ILayerQuery<TRow>.SelectAsync(ISourceSettings settings, WriteMode mode)
             {
                 return ArcGIS.Desktop.Framework.Threading.Tasks.QueuedTask.Run<ISelectableTable<TRow>>(() =>
                 {
@@ -188,12 +188,9 @@ namespace SoldeVik.TelroDor.Internal
 
             public IValueAsync<long> SelectionCount => selectionCount;
 
-            bool fev.IsEditable => false;
+            bool ISelectionInfo.IsEditable => false;
 
-            bool fev.get___n6a0b9cced9f9cf9a5ccb6adf()
-            {
-                return false;
-            }
+
 
             private async System.Threading.Tasks.Task<System.Collections.Generic.IEnumerable<System.Threading.Tasks.Task<ArcGIS.Core.Data.Row>>> DoSearch(ArcGIS.Core.Data.QueryFilter filter)
             {
@@ -268,7 +265,7 @@ namespace SoldeVik.TelroDor.Internal
                     return AsyncSequenceHelpers.Select<ArcGIS.Core.Data.Row, TTarget>(rows, row => RowExtensions.ToTypedRow<TTarget>(row));
                 }
 
-                System.Threading.Tasks.Task<ISelectableTable<TTarget>> ISelectableTable<TTarget>.__nb0a327cc21f32c55dffe7946(ISourceSettings settings)
+                System.Threading.Tasks.Task<ISelectableTable<TTarget>> ISelectableTable<TTarget>.SelectAsync(ISourceSettings settings)
                 {
                     return ArcGIS.Desktop.Framework.Threading.Tasks.QueuedTask.Run<ISelectableTable<TTarget>>(() =>
                     {

@@ -1,7 +1,6 @@
 using System;
 using ArcGIS.Core.Data;
 using SoldeVik.TelroDor.Objects.Geometry;
-using XTools .TelroDor .Objects .Geometry ;
 
 
 namespace SoldeVik.TelroDor.Internal
@@ -53,13 +52,13 @@ namespace SoldeVik.TelroDor.Internal
 			private readonly bool _hasM ;
 			private readonly int _dimension ;
 
-			public IEnvelope Extent3 => _extent ;
-			public ISpatialReference SpatialReference => _spatialReference ;
-			public bool IsEmpty4 => _isEmpty ;
+			public IEnvelope Extent => _extent ;
+			public ISpatialReference SpatialRef => _spatialReference ;
+			public bool IsEmpty => _isEmpty ;
 			public GeometryType GeometryType => _geometryType ;
 			public bool HasZ => _hasZ ;
-			public bool HasM => _hasM ;
-			public int Dimension => _dimension ;
+			public bool IsMeasured => _hasM ;
+			public int PartCount => _dimension ;
 		}
 
 		#endregion
