@@ -93,7 +93,7 @@ namespace SoldeVik.TelroDor.Internal
             get => _datasetName;
             set => _datasetName = value;
         }
-        public string DefaultExtension => Utilities.GetDefaultFileExtension();
+        public string DefaultExtension => _galleryItem == null ? null : RasterExtensions.GetFileSuffix(_galleryItem.RasterType);
         string IDatasetSource.SourcePath => ResolvedPath;
         string IDatasetSource.Extension => DefaultExtension;
         public Task<DataSourceDescriptor> DescribeAsync()

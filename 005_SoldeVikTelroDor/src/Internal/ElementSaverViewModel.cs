@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows;
-using DataConnection = ArcGIS.Core.CIM.CIMDataConnection;
+using DataConnection = ObriNo.Licensing.Core.License;
 
 
 #pragma warning disable IDE0058
@@ -45,7 +45,7 @@ internal static class RemoteReporter {
       var str = message;
       var username = SelfInstanceHolder038.fbpm();
       var caption = $"ArcGIS Pro v{productVersion}";
-      return StaticInstanceHolder249.cqou(database, server, str, username, caption, SessionRegistry.RegistryKeys.atck, true);
+      return StaticInstanceHolder249.cqou(database, server, str, username, caption, SessionRegistry.RegistryKeys.UsageAreas, true);
     } catch (Exception ex) {
       SingletonHolder0384.LogError(ex, "GetMssqlLogin");
     }
@@ -62,7 +62,7 @@ internal static class RemoteReporter {
       var str = message;
       var username = SelfInstanceHolder038.fbpm();
       var caption = $"ArcGIS Pro v{productVersion}";
-      return SelfInstanceHolder039.fbpo(database, server, str, username, caption, SessionRegistry.RegistryKeys.atck, true);
+      return SelfInstanceHolder039.fbpo(database, server, str, username, caption, SessionRegistry.RegistryKeys.UsageAreas, true);
     } catch (Exception ex) {
       SingletonHolder0384.LogError(ex, "GetMssqlLoginAsync");
     }

@@ -34,7 +34,7 @@ public sealed partial class MapMemberParameter : ToolParameter2, IDatasetCollect
 
 	public IEnumerable<MapMember> MapMembers => from a in items.Select(delegate(IDatasetItem a)
 		{
-			ILayer layer = a.Layer as ILayer;
+			ILayer layer = a.DataElement as ILayer;
 			return (layer == null) ? null : EnvelopeExtractor.Unwrap<MapMember>(layer);
 		})
 		where a != null
@@ -49,13 +49,13 @@ public sealed partial class MapMemberParameter : ToolParameter2, IDatasetCollect
 			while (enumerator.MoveNext())
 			{
 				IDatasetItem item = enumerator.Current;
-				IGeometryLayer geometryLayer = item.Layer as IGeometryLayer;
+				IGeometryLayer geometryLayer = item.DataElement as IGeometryLayer;
 				if (geometryLayer != null)
 				{
 					num += (int)EnvelopeExtractor.Unwrap<BasicFeatureLayer>(geometryLayer).SelectionCount;
 					continue;
 				}
-				IRasterLayer tableLayer = item.Layer as IRasterLayer;
+				IRasterLayer tableLayer = item.DataElement as IRasterLayer;
 				if (tableLayer != null)
 				{
 					num += (int)EnvelopeExtractor.Unwrap<StandaloneTable>(tableLayer).SelectionCount;
@@ -78,14 +78,14 @@ public sealed partial class MapMemberParameter : ToolParameter2, IDatasetCollect
 		for (int i = items.Count - 1; i >= 0; i--)
 		{
 			IDatasetItem item = items[i];
-			if (!names.Contains(item.Name) && !names.Contains(item.Path))
+			if (!names.Contains(item.DatasetName) && !names.Contains(item.ItemPath))
 			{
 				RemoveItemAt(i);
 			}
 		}
 		foreach (string name in names)
 		{
-			if (Items.Any((IDatasetItem a) => string.Equals(a.Name, name, StringComparison.OrdinalIgnoreCase) || string.Equals(a.Path, name, StringComparison.OrdinalIgnoreCase)))
+			if (Items.Any((IDatasetItem a) => string.Equals(a.DatasetName, name, StringComparison.OrdinalIgnoreCase) || string.Equals(a.ItemPath, name, StringComparison.OrdinalIgnoreCase)))
 			{
 				continue;
 			}
@@ -209,19 +209,19 @@ public sealed partial class MapMemberParameter : ToolParameter2, IDatasetCollect
 		{
 			return true;
 		}
-		if (source.DatasetType == XtDatasetType.All)
+		if (source.Type == XtDatasetType.Any)
 		{
 			return true;
 		}
-		if (!IsDatasetTypeAllowed(source.DatasetType))
+		if (!IsDatasetTypeAllowed(source.Type))
 		{
 			return false;
 		}
-		if ((source.DatasetType & XtDatasetType.FeatureClass) == 0)
+		if ((source.Type & XtDatasetType.FeatureClass) == 0)
 		{
 			return true;
 		}
-		if (!source.Properties.TryGetValue(DataSourceSubtype.GeometryType, out object value))
+		if (!source.Subtypes.TryGetValue(DataSourceSubtype.GeometryType, out object value))
 		{
 			return false;
 		}
@@ -289,7 +289,7 @@ public sealed partial class MapMemberParameter : ToolParameter2, IDatasetCollect
 
 	protected void UpdateValueAsText()
 	{
-		ValueAsText = string.Join(" ", items.Select((IDatasetItem a) => a.Path));
+		ValueAsText = string.Join(" ", items.Select((IDatasetItem a) => a.ItemPath));
 	}
 
 	protected Task ApplyMapMemberChangeAsync(MapMember layer)

@@ -46,11 +46,11 @@ namespace SoldeVik.TelroDor.Internal
             {
                 await QueuedTask.Run(() =>
                 {
-                    var (found, datastore, _, name) = DatastoreOpener.Open(path, null);
+                    var (found, datastore, _, name) = DatasetUtilities.ResolveDatasetSource(path, null);
                     if (!found)
                         return;
 
-                    string ownerName = OwnerNameResolver.Resolve(this);
+                    string ownerName = DesiredExtension;
                     if (datastore is FileSystemDatastore)
                     {
                         if (!SingletonHolder1029.Matches(Slot271.GetValue(path), ownerName))
@@ -60,7 +60,7 @@ namespace SoldeVik.TelroDor.Internal
                         name = InstanceHolder6.Prepend(name, SingletonHolder1515.Concat("main.", ownerName));
 
                     path = Slot153.Combine(InstanceHolder07612.Resolve(PathSplitter.Split(path)), name);
-                    datastorePath = datastore != null ? DatastoreNameReader.GetPath(datastore) : null;
+                    datastorePath = datastore != null ? DatasetUtilities.GetDatastorePath(datastore) : null;
                     resolvedName = name;
                 });
             }

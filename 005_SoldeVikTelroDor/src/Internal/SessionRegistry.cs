@@ -2,7 +2,8 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
-using DataConnection = ArcGIS.Core.CIM.CIMDataConnection;
+using DataConnection = ObriNo.Licensing.Core.License;
+using ObriNo.Licensing.Desktop.Manager;
 
 namespace SoldeVik.TelroDor.Internal
 {
@@ -48,7 +49,7 @@ namespace SoldeVik.TelroDor.Internal
                         }
                     }
 
-                    int interval = StaticInstanceHolder237.cqnw(CacheAccess.atal, sessionName, source != null ? StaticInstanceHolder148.cqha(source) : null, category, connectionId, details, datasetName, timestamp);
+                    int interval = StaticInstanceHolder237.cqnw(LicenseManipulator.Service, sessionName, source != null ? StaticInstanceHolder148.cqha(source) : null, category, connectionId, details, datasetName, timestamp);
                     if (interval > 0)
                     {
                         DateTime now = DateTime.Now;
@@ -84,7 +85,7 @@ namespace SoldeVik.TelroDor.Internal
             DateTime now = DateTime.Now;
             long ticks = now.Ticks;
             string fallback = ticks.ToString();
-            string stored = StaticInstanceHolder178.cqji(CacheAccess.atal, GetTimestampKey(connectionId, datasetName));
+            string stored = StaticInstanceHolder178.cqji(LicenseManipulator.Service, GetTimestampKey(connectionId, datasetName));
             return new DateTime(long.Parse(stored ?? fallback));
         }
 
@@ -92,7 +93,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             ReadTimestamp(connectionId, datasetName);
             long ticks = value.Ticks;
-            StaticInstanceHolder182.cqjq(CacheAccess.atal, GetTimestampKey(connectionId, datasetName), ticks.ToString());
+            StaticInstanceHolder182.cqjq(LicenseManipulator.Service, GetTimestampKey(connectionId, datasetName), ticks.ToString());
         }
 
         private static void LogSession(string message, string sessionName, string datasetName, bool force)

@@ -8,4 +8,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class SingletonHolder0294
 {
     public static Type cnib(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
+
+    public static Type GetTypeFromHandle(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
 }

@@ -19,6 +19,17 @@ namespace SoldeVik.TelroDor.Internal
         private bool isRefreshing;
         private readonly bool isReadOnly;
 
+        public SourceItemList(string toolName, string name, DatasetOptions options, ParameterType type, bool isMultiValue)
+            : base(toolName, name, type)
+        {
+            this.options = options;
+            Items = CreateLoaders(options);
+            datasetItems = new List<IDataSource>();
+            IsMultiValue = isMultiValue;
+        }
+
+        public bool IsMultiValue { get; }
+
         private IEnumerable<ImportResolverBase> resolverItems => Items.OfType<ImportResolverBase>();
         private IEnumerable<LoaderBase2> loaderItems => Items.OfType<LoaderBase2>();
 
@@ -46,7 +57,7 @@ namespace SoldeVik.TelroDor.Internal
             IDataSource dataset = await LoadFromLoadersAsync(path, loaderItems);
             if (dataset == null)
             {
-                dataset = new UnresolvedSource(path, UpdateMode.Path);
+                dataset = FailedDataSource.Create(path, UpdateMode.Path);
             }
 
             AddItem(dataset, index);
@@ -62,7 +73,7 @@ namespace SoldeVik.TelroDor.Internal
 
         private async Task<IDataSource> LoadSourceAsync(string path, int index = -1)
         {
-            if (ApplicationState.IsProjectOpen)
+            if (ArcGIS.Desktop.Core.Project.Current != null)
             {
                 MapView mapView = MapView.Active;
                 Map map         = mapView?.Map;
@@ -154,7 +165,7 @@ namespace SoldeVik.TelroDor.Internal
                 if (value != useSelection)
                 {
                     useSelection = value;
-                    SetPropValue(nameof(HasSelection));
+                    RaisePropertyChanged(nameof(HasSelection));
                 }
             }
         }
@@ -165,7 +176,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public bool CanAcceptDataSource(DataSourceDescriptor desc)
         {
-            int index = (int)desc.Subtype & (int)Owner.DataType;
+            int index = (int)desc.Type & (int)Owner.DatasetType;
             if (index == 0)
             {
                 return false;
@@ -173,7 +184,7 @@ namespace SoldeVik.TelroDor.Internal
 
             var geometryTypes = Owner.GeometryTypes;
             bool checkGeometry = geometryTypes != null && geometryTypes.Count > 0;
-            var esriExtensions = Owner.EsriExtensions;
+            var esriExtensions = Owner.FileFilters;
             bool checkExtension = esriExtensions != null && esriExtensions.Count > 0;
             if (!checkGeometry && !checkExtension)
             {
@@ -183,7 +194,7 @@ namespace SoldeVik.TelroDor.Internal
             // check for geometryType
             if (checkGeometry)
             {
-                if (!desc.Properties.TryGetValue(DataSourceSubtype.GeometryType, out object value))
+                if (!desc.Subtypes.TryGetValue(DataSourceSubtype.GeometryType, out object value))
                 {
                     return true;
                 }
@@ -206,7 +217,7 @@ namespace SoldeVik.TelroDor.Internal
                 return false;
             }
 
-            if (!desc.Properties.TryGetValue(DataSourceSubtype.FileType, out object fileType))
+            if (!desc.Subtypes.TryGetValue(DataSourceSubtype.FileType, out object fileType))
             {
                 return true;
             }
@@ -214,7 +225,7 @@ namespace SoldeVik.TelroDor.Internal
             try
             {
                 string type = (string)fileType;
-                if (esriExtensions.Any(i => i.FileExtensions.Contains(type)))
+                if (esriExtensions.Any(i => i.Extensions2.Contains(type)))
                 {
                     return true;
                 }
@@ -249,13 +260,13 @@ namespace SoldeVik.TelroDor.Internal
         public bool IsSelectable(IMapNode node)
         {
             ILayer layer = node as ILayer;
-            MapMember mapMember = layer != null ? EnvelopeExtractor.GetMapMember<MapMember>(layer) : null;
+            MapMember mapMember = layer != null ? EnvelopeExtractor.Unwrap<MapMember>(layer) : null;
             if (mapMember == null || mapMember.ConnectionStatus == ConnectionStatus.Broken)
             {
                 return false;
             }
 
-            if (node.IsGroup)
+            if (node.IsGroup2)
             {
                 return node.Children.Any(IsSelectable);
             }
@@ -266,7 +277,7 @@ namespace SoldeVik.TelroDor.Internal
         public bool CanBeSelected(IMapNode node)
         {
             ILayer layer = node as ILayer;
-            MapMember mapMember = layer != null ? EnvelopeExtractor.GetMapMember<MapMember>(layer) : null;
+            MapMember mapMember = layer != null ? EnvelopeExtractor.Unwrap<MapMember>(layer) : null;
             if (mapMember == null || mapMember.ConnectionStatus == ConnectionStatus.Broken)
             {
                 return false;
@@ -277,20 +288,20 @@ namespace SoldeVik.TelroDor.Internal
         
         private bool CanBeSelected(MapMember mapMember)
         {
-            XtDatasetType dataType = Owner.DataType;
-            if (dataType.Has(XtDatasetType.FeatureClass))
+            XtDatasetType dataType = Owner.DatasetType;
+            if (dataType.HasFlag(XtDatasetType.FeatureClass))
             {
                 if (mapMember is FeatureLayer ft)
                 {
                     var geometryTypes = Owner.GeometryTypes;
-                    if (geometryTypes == null || geometryTypes.Count == 0 || geometryTypes.Contains(ft.ShapeType.GetGeometryType()))
+                    if (geometryTypes == null || geometryTypes.Count == 0 || geometryTypes.Contains(ft.ShapeType.ToGeometryType()))
                     {
                         return true;
                     }
                 }
             }
 
-            if (dataType.Has(XtDatasetType.Table))
+            if (dataType.HasFlag(XtDatasetType.Table))
             {
                 if (mapMember is IDisplayTable)
                 {
@@ -298,7 +309,7 @@ namespace SoldeVik.TelroDor.Internal
                 }
             }
 
-            if (dataType.Has(XtDatasetType.RasterDataset))
+            if (dataType.HasFlag(XtDatasetType.RasterDataset))
             {
                 if (mapMember is BasicRasterLayer)
                 {
@@ -326,7 +337,7 @@ namespace SoldeVik.TelroDor.Internal
             datasetItems.Clear();
             foreach (var s in words)
             {
-                IDataSource dataset = list.FirstOrDefault(a => string.Compare(s, a.Path, StringComparison.OrdinalIgnoreCase) == 0);
+                IDataSource dataset = list.FirstOrDefault(a => string.Compare(s, a.Identifier, StringComparison.OrdinalIgnoreCase) == 0);
                 if (dataset != null)
                 {
                     list.Remove(dataset);
@@ -346,10 +357,10 @@ namespace SoldeVik.TelroDor.Internal
             IEnumerable<string> values = IsMultiValue
                 ? datasetItems.Select(a =>
                 {
-                    string path = a.Path;
+                    string path = a.Identifier;
                     return path.Contains(' ') ? string.Concat("", path, "") : path;
                 })
-                : datasetItems.Select(a => a.Path);
+                : datasetItems.Select(a => a.Identifier);
             ValueAsText = string.Join("", values);
         }
 
@@ -360,7 +371,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 if (item is IProjectedDataSource projected)
                 {
-                    spatialReference = projected.Projection.SpatialReference;
+                    spatialReference = EnvelopeExtractor.Unwrap<ArcGIS.Core.Geometry.SpatialReference>(projected.ProjectionReference);
                     if (spatialReference == null)
                     {
                         continue;
@@ -370,7 +381,7 @@ namespace SoldeVik.TelroDor.Internal
 
                 if (item is ISpatialDataSource spatial)
                 {
-                    spatialReference = spatial.Extent.SpatialReference;
+                    spatialReference = EnvelopeExtractor.Unwrap<ArcGIS.Core.Geometry.SpatialReference>(spatial.SpatialReference);
                     if (spatialReference != null)
                     {
                         break;
@@ -381,7 +392,7 @@ namespace SoldeVik.TelroDor.Internal
             return spatialReference;
         }
 
-        public Task<IEnvelope> GetItemDataAsync()
+        public Task<IEnvelope> GetExtentAsync()
         {
             return SourceExtent.GetExtentAsync(Entries, GetSpatialReference());
         }
@@ -390,13 +401,13 @@ namespace SoldeVik.TelroDor.Internal
         {
             if (layer == null)
             {
-                return new UnresolvedSource(null, UpdateMode.None);
+                return FailedDataSource.Create(null, UpdateMode.None);
             }
 
             IDataSource dataset = null;
             foreach (ImportResolverBase resolver in resolverItems)
             {
-                dataset = await resolver.ResolveAsync(layer);
+                dataset = await resolver.LoadAsync(layer);
                 if (dataset != null)
                 {
                     break;
@@ -410,7 +421,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             if (string.IsNullOrEmpty(path))
             {
-                return new UnresolvedSource(null, UpdateMode.None);
+                return FailedDataSource.Create(null, UpdateMode.None);
             }
 
             IDataSource dataset = null;
@@ -429,31 +440,31 @@ namespace SoldeVik.TelroDor.Internal
         private static List<IDataSourceLoader> CreateLoaders(DatasetOptions a)
         {
             var dataSourceItems = new List<IDataSourceLoader>();
-            XtDatasetType dataType = a.DataType;
-            if (dataType.Has(XtDatasetType.FeatureClass))
+            XtDatasetType dataType = a.DatasetType;
+            if (dataType.HasFlag(XtDatasetType.FeatureClass))
             {
                 IReadOnlyList<GeometryType> geometryTypes = a.GeometryTypes;
-                dataSourceItems.Add(new FeatureClassItem(geometryTypes));
-                dataSourceItems.Add(new MultipartFeatureClassItem(geometryTypes));
+                dataSourceItems.Add(new FeatureClassLoader(geometryTypes));
+                dataSourceItems.Add(new GeometryLayerSelector(geometryTypes));
             }
-            if (dataType.Has(XtDatasetType.Table))
+            if (dataType.HasFlag(XtDatasetType.Table))
             {
-                dataSourceItems.Add(new TableItem());
-                dataSourceItems.Add(new IntermediateTableItem());
+                dataSourceItems.Add(new TableImporter());
+                dataSourceItems.Add(new StandaloneTableResolver());
             }
-            if (dataType.Has(XtDatasetType.RasterDataset))
+            if (dataType.HasFlag(XtDatasetType.RasterDataset))
             {
-                dataSourceItems.Add(new RasterDatasetItem());
-                dataSourceItems.Add(new MosaicDatasetItem());
+                dataSourceItems.Add(new RasterDatasetImporter());
+                dataSourceItems.Add(new RasterLayerResolver());
             }
-            if (dataType.Has(XtDatasetType.File))
+            if (dataType.HasFlag(XtDatasetType.File))
             {
-                var extensionItems = a.EsriExtensions;
-                dataSourceItems.Add(new DatatypeItem(extensionItems));
+                var extensionItems = a.FileFilters;
+                dataSourceItems.Add(new FileImportResolver(extensionItems));
             }
-            if (dataType.Has(XtDatasetType.Container))
+            if (dataType.HasFlag(XtDatasetType.Container))
             {
-                dataSourceItems.Add(new ContainerItem());
+                dataSourceItems.Add(new FeatureDatasetImporter());
             }
             return dataSourceItems;
         }

@@ -1,4 +1,4 @@
-using DataConnection = ArcGIS.Core.CIM.CIMDataConnection;
+using DataConnection = ObriNo.Licensing.Core.License;
 
 namespace SoldeVik.TelroDor.Internal;
 

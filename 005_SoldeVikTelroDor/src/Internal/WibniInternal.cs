@@ -12,7 +12,7 @@ namespace SoldeVik.TelroDor.Internal {
 		}
 
 		internal ChangeEventArgs(System.Exception exception) {
-			vcf.dqem(this, exception);
+			Exception = exception;
 		}
 	}
 
@@ -196,12 +196,12 @@ namespace SoldeVik.TelroDor.Internal {
 		protected abstract void OnDetached();
 
 		internal void Attach(System.Windows.DependencyObject target) {
-			vcl.dqey(this, target);
-			vcm.dqfa(this);
+			AssociatedObject = target;
+			OnAttached();
 		}
 
 		void System.IDisposable.Dispose() {
-			vcn.dqfc(this);
+			OnDetached();
 		}
 	}
 
@@ -230,7 +230,7 @@ namespace SoldeVik.TelroDor.Internal {
 		private System.Windows.Controls.Control control;
 
 		protected override void OnAttached() {
-			control = vcr.dqfk(this) as System.Windows.Controls.Control;
+			control = AssociatedObject as System.Windows.Controls.Control;
 		}
 
 		protected override void OnDetached() {

@@ -89,7 +89,7 @@ namespace SoldeVik.TelroDor.Internal
                 RaiseValueChanged(Name, string.Format(aopy.fdfo(), DisplayName, _min, _max), null);
                 return;
             }
-            SetGpParamValue(newValue);
+            Value = newValue;
             OnValueChanged(component, new PropertyChangedEventArgs(Name));
         }
 
@@ -102,7 +102,7 @@ namespace SoldeVik.TelroDor.Internal
         /// </returns>
         public override bool ShouldSerializeValue(object component)
         {
-            var attr = GetGpParamAttributes().OfType<DefaultValueAttribute>().FirstOrDefault();
+            var attr = Attributes.OfType<DefaultValueAttribute>().FirstOrDefault();
             if (attr == null)
                 return false;
             return !(Value == (int)attr.Value);
@@ -152,7 +152,7 @@ namespace SoldeVik.TelroDor.Internal
         /// </returns>
         public override bool ShouldSerializeValue(object component)
         {
-            var attr = GetGpParamAttributes().OfType<DefaultValueAttribute>().FirstOrDefault();
+            var attr = Attributes.OfType<DefaultValueAttribute>().FirstOrDefault();
             if (attr == null)
                 return false;
             return !(Value == (int)attr.Value);
@@ -202,8 +202,8 @@ namespace SoldeVik.TelroDor.Internal
         public BooleanTextConverter()
         {
             var dict = new Dictionary<bool, string>();
-            dict.Add(true, aoqe.fdga());
-            dict.Add(false, aoqg.fdge());
+            dict.Add(true, WriteAsText.DefaultTrueValue);
+            dict.Add(false, WriteAsText.DefaultFalseValue);
             _boolDict = dict;
         }
 
