@@ -258,12 +258,25 @@ public sealed partial class MapMemberParameter : ToolParameter2, IDatasetCollect
 			IEnumerable<StandaloneTable> tables = map.FindStandaloneTables(path);
 			mapMember = await FindFirstMemberAsync(tables);
 		}
-		string resolvedPath = (mapMember == null) ? path : await QueuedTask.Run(() => Datasets.GetPath(mapMember));
+		string resolvedPath = (mapMember == null) ? path : await QueuedTask.Run(() => DatasetUtilities.GetDatasourcePath(mapMember));
 		IDatasetItem item = await CreateItemForMember(path, resolvedPath, mapMember);
 		int num = (layerPosition < 0 || layerPosition > items.Count) ? items.Count : layerPosition;
 		items.Insert(num, item);
 		return item;
 	}
+
+	/// <summary>
+	/// Whether the member's kind (and a feature layer's geometry type) is one the parameter takes.
+	/// </summary>
+	private Task<bool> CanAddMemberAsync(MapMember member) => QueuedTask.Run(() => member switch
+	{
+		FeatureLayer featureLayer => IsDatasetTypeAllowed(XtDatasetType.FeatureClass) && IsGeometryTypeAllowed(GeometryTypeExtensions.ToGeometryType(featureLayer.ShapeType)),
+		StandaloneTable => IsDatasetTypeAllowed(XtDatasetType.Table),
+		BasicRasterLayer => IsDatasetTypeAllowed(XtDatasetType.RasterDataset),
+		_ => false,
+	});
+
+	private bool IsBusy { get; set; }
 
 	private async Task<MapMember> FindFirstMemberAsync(IEnumerable<MapMember> members)
 	{

@@ -294,7 +294,7 @@ namespace SoldeVik.TelroDor.Internal
                 if (mapMember is FeatureLayer ft)
                 {
                     var geometryTypes = Owner.GeometryTypes;
-                    if (geometryTypes == null || geometryTypes.Count == 0 || geometryTypes.Contains(ft.ShapeType.ToGeometryType()))
+                    if (geometryTypes == null || geometryTypes.Count == 0 || geometryTypes.Contains(GeometryTypeExtensions.ToGeometryType(ft.ShapeType)))
                     {
                         return true;
                     }
@@ -479,7 +479,7 @@ namespace SoldeVik.TelroDor.Internal
         /// </summary>
         private bool HasSelectedRows()
         {
-            return datasetItems.OfType<TableSource2>().Any(i => i.GetCount() > 0L);
+            return datasetItems.OfType<TableSource2>().Any(i => i.ComputeSelectedCount() > 0L);
         }
     }
 }
