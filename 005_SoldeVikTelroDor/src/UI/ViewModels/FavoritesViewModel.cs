@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using SoldeVik.TelroDor.Internal;
-using SoldeVik.TelroDor.Validation;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
 {

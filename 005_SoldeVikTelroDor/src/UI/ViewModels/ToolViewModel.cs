@@ -18,9 +18,11 @@ using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.UI.Common.Dialogs;
 using SoldeVik.TelroDor.UI.Common.Options;
+using SoldeVik.TelroDor.UI.ViewModels.Pages;
 using SoldeVik.TelroDor.Utilities;
 using DialogCoordinator = SoldeVik.TelroDor.UI.Common.Dialogs.DialogCoordinator;
 using ProgressDialogController = SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs.ProgressDialogController;
+using RelayCommand = SoldeVik.TelroDor.Internal.RelayCommand2;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
 {
@@ -578,9 +580,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
             foreach (var page in Pages.Where(x => !x.IsComplete))
             {
-                if (page is OptionsViewModel optionsPage)
+                if (page is OptionsPageViewModel optionsPage)
                 {
-                    foreach (var subPage in optionsPage.Pages.Where(x => !x.IsComplete))
+                    foreach (var subPage in optionsPage.SubPages.Where(x => !x.IsComplete))
                     {
                         problemsText.AppendLine(subPage.Title);
                     }

@@ -8,7 +8,7 @@ namespace SoldeVik.Mvvm.Commands
 {
   public interface IAsyncCancellableCommand : INotifyPropertyChanged, ICommand, IAsyncCommand, ICommandBase, IExecutionState
   {
-    Task<CancelResult> TryCancelAsync(TimeSpan timeout = default);
+    Task<CancellationFinishState> TryCancelAsync(TimeSpan timeout = default);
 
     Task CancelAsync(TimeSpan timeout = default);
 

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using SoldeVik.TelroDor;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.Mvvm.Commands
 {
@@ -18,7 +19,7 @@ namespace SoldeVik.Mvvm.Commands
 
     event EventHandler Complete;
 
-    event EventHandler<CommandFailedEventArgs> Failed;
+    event EventHandler<ChangeEventArgs> Failed;
 
     Task ExecuteAsync(object parameter = null, bool silent = false);
   }

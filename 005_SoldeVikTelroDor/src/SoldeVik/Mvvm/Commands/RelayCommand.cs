@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using SoldeVik.Common;
 using SoldeVik.Mvvm.Common;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.Mvvm.Commands
 {
@@ -694,7 +695,7 @@ namespace SoldeVik.Mvvm.Commands
             /// <para/>
             /// Optional.
             /// </summary>
-            public event EventHandler<AsyncCommandFailedEventArgs> Failed;
+            public event EventHandler<ChangeEventArgs> Failed;
 
             public RelayCommand0Async(Func<Task> executeFunc, Expression<Func<bool>> canExecuteExpression, bool isAlreadyComplete)
                 : base(canExecuteExpression)
@@ -735,7 +736,7 @@ namespace SoldeVik.Mvvm.Commands
             protected virtual void OnFailed(Exception e)
             {
                 LastFailureException = e;
-                Failed?.Invoke(this, new AsyncCommandFailedEventArgs(e));
+                Failed?.Invoke(this, new ChangeEventArgs(e));
             }
             /// <summary>
             /// Runs the underlying action.
