@@ -155,7 +155,7 @@ namespace SoldeVik.TelroDor.ArcGISPro.IdentifyPro
 		private static IdentifyProViewModel? GetViewModel()
 		{
 			IdentifyProDockPane? pane =
-				FrameworkApplication.DockPaneManager.Find(IdentifyProMapTool.ToolName) as IdentifyProDockPane;
+				FrameworkApplication.DockPaneManager.Find(IdentifyProDockPane.DockPaneId) as IdentifyProDockPane;
 
 			if (pane != null)
 			{

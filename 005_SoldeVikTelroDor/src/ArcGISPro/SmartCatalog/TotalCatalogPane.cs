@@ -24,7 +24,7 @@ namespace SoldeVik.TelroDor.ArcGISPro.SmartCatalog
 	/// </summary>
 	public class TotalCatalogPane : ViewStatePane, IContentsProvider, IContentsControl
 	{
-		private const string PaneId = "xtools_catalogPane";
+		private const string PaneId = "soldevik_catalogPane";
 		private OperationManager? operationManager;
 		private ITotalCatalogViewModel? allCatalogViewModel;
 		private Contents? contents;
