@@ -1066,6 +1066,10 @@ namespace SoldeVik.TelroDor.Internal
         Search = 0,
         Exact = 1,
         Partial = 2,
+        Manual,
+        Replaced,
+        Selected,
+        ContextMenu,
     }
 
     public enum ValidationState
@@ -1107,6 +1111,11 @@ namespace SoldeVik.TelroDor.Internal
         Low = 1,
         Medium = 2,
         High = 3,
+        Unknown,
+        FileSystem,
+        LocalDatabase,
+        Enterprise,
+        Plugin,
     }
 
     internal interface ILayerPicker
