@@ -33,6 +33,10 @@ namespace ArcGIS.Core.Data.Raster {
 		// A new size keeps the extent; the cells start empty.
 		public void SetDimensions(int width, int height) => _values = new object[GetBandCount(), height, width];
 
+		public void SetWidth(int width) => SetDimensions(width, GetHeight());
+
+		public void SetHeight(int height) => SetDimensions(GetWidth(), height);
+
 		// The extent set, else one cell unit per cell from the origin.
 		public Envelope GetExtent() => _extent ?? EnvelopeBuilderEx.CreateEnvelope(new Coordinate3D(0, 0, 0), new Coordinate3D(GetWidth(), GetHeight(), 0), _spatialReference);
 

@@ -27,7 +27,9 @@ namespace ArcGIS.Core.Data.Raster {
 		// Its bands are named Band_1, Band_2, ...
 		public RasterBand GetBand(int index) => index >= 0 && index < GetBandCount() ? new RasterBand(this, $"Band_{index + 1}") : null;
 
-		public RasterBand GetBand(string name) {
+		public RasterBand GetBand(string name) => GetBandByName(name);
+
+		public RasterBand GetBandByName(string name) {
 			for (int i = 0; i < GetBandCount(); i++)
 				if (string.Equals($"Band_{i + 1}", name, System.StringComparison.OrdinalIgnoreCase)) return GetBand(i);
 			return null;

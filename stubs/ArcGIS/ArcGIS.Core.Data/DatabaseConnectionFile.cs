@@ -2,7 +2,7 @@
 using System;
 
 namespace ArcGIS.Core.Data {
-	public class DatabaseConnectionFile {
+	public class DatabaseConnectionFile : Connector {
 		public DatabaseConnectionFile(Uri path) {
 			Path = path;
 		}

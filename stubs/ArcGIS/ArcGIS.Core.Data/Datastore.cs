@@ -8,9 +8,11 @@ namespace ArcGIS.Core.Data {
 	public abstract class Datastore : IDisposable {
 		private static readonly Dictionary<string, List<Dataset>> _byPath = new Dictionary<string, List<Dataset>>(StringComparer.OrdinalIgnoreCase);
 		private readonly List<Dataset> _datasets;
+		private readonly Connector _connector;
 
-		protected Datastore(string path) {
+		protected Datastore(string path, Connector connector = null) {
 			Path = path;
+			_connector = connector;
 			if (path == null) {
 				_datasets = new List<Dataset>();
 				return;
@@ -23,6 +25,9 @@ namespace ArcGIS.Core.Data {
 		}
 
 		public string Path { get; }
+
+		// The connection it was made with (null when it was made on a plain path).
+		public Connector GetConnector() => _connector;
 
 		public Uri GetPath() => Path == null ? null : new Uri(Path, UriKind.RelativeOrAbsolute);
 

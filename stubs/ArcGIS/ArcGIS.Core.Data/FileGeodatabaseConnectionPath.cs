@@ -2,7 +2,7 @@
 using System;
 
 namespace ArcGIS.Core.Data {
-	public class FileGeodatabaseConnectionPath {
+	public class FileGeodatabaseConnectionPath : Connector {
 		public FileGeodatabaseConnectionPath(Uri path) {
 			Path = path;
 		}

@@ -2,7 +2,7 @@
 using System;
 
 namespace ArcGIS.Core.Data {
-	public class FileSystemConnectionPath {
+	public class FileSystemConnectionPath : Connector {
 		public FileSystemConnectionPath(Uri path, FileSystemDatastoreType type) {
 			Path = path;
 			Type = type;

@@ -12,10 +12,10 @@ namespace ArcGIS.Core.Data {
 		public Geodatabase(string path) : base(path) {
 		}
 
-		public Geodatabase(FileGeodatabaseConnectionPath connectionPath) : base(connectionPath.Path.LocalPath) {
+		public Geodatabase(FileGeodatabaseConnectionPath connectionPath) : base(connectionPath.Path.LocalPath, connectionPath) {
 		}
 
-		public Geodatabase(DatabaseConnectionFile connectionFile) : base(connectionFile.Path.LocalPath) {
+		public Geodatabase(DatabaseConnectionFile connectionFile) : base(connectionFile.Path.LocalPath, connectionFile) {
 			_type = GeodatabaseType.RemoteDatabase;
 		}
 

@@ -13,6 +13,8 @@ namespace ArcGIS.Core.Geometry {
 			envelope = envelope.IsEmpty ? other : new Envelope(Math.Min(envelope.XMin, other.XMin), Math.Min(envelope.YMin, other.YMin), Math.Min(envelope.ZMin, other.ZMin),
 				Math.Max(envelope.XMax, other.XMax), Math.Max(envelope.YMax, other.YMax), Math.Max(envelope.ZMax, other.ZMax), spatialReference);
 		}
+		// Grows (or shrinks) the envelope it builds about its centre, as Envelope.Expand.
+		public void Expand(double dx, double dy, bool asRatio) => envelope = envelope.Expand(dx, dy, asRatio);
 		public Envelope ToGeometry() => envelope;
 		public static Envelope FromJson(string jsonString) => (Envelope)GeometryEngine.Instance.ImportFromJson(JsonImportFlags.jsonImportDefaults, jsonString);
 		public static Envelope CreateEnvelope(SpatialReference spatialReference = null) => new Envelope(spatialReference);

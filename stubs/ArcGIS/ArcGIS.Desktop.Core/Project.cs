@@ -25,6 +25,8 @@ namespace ArcGIS.Desktop.Core {
 		// The project's own geodatabase: <home>/<name>.gdb.
 		public string DefaultGeodatabasePath => Home == null || Name == null ? null : Path.Combine(Home, Name + ".gdb");
 
+		public ProjectDisplaySettings DefaultDisplaySettings { get; } = new ProjectDisplaySettings();
+
 		// The project file it was opened or created on.
 		public string URI { get; private set; }
 
