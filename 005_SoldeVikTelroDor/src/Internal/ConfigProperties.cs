@@ -11,7 +11,7 @@ namespace SoldeVik.TelroDor.Internal
         protected ConfigDescriptorBase ()
         { }
 
-        public abstract List<string> GetResourceNames();
+        public virtual List<string> GetResourceNames() => new();
 
         public virtual List<PropertyDescriptor> GetPropertyDescriptors()
         {

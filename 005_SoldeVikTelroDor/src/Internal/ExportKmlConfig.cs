@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace SoldeVik.TelroDor.Internal
 {
-    using Resource = SoldeVik.TelroDor.Configurator.Resource;
+    using Resource = SoldeVik.TelroDor.Tools.Resources.Resource;
     using Configurator;
     using SoldeVik.TelroDor.Configurator.Configs;
     using SoldeVik.TelroDor.Tools.Resources;
@@ -43,7 +43,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public override string Message => Resources.ExportData2KMLConfigMessage;
 
-        public override int? GetSortOrder() => 10053;
+        public override int? GetOrder() => 10053;
 
         [RegistryValueName("imageFormat")]
         [DefaultValue(KmlImgFormat.Png)]

@@ -17,7 +17,7 @@ internal sealed class ExportToHtmlTool(IReportRegistry registry) : ConfigItemBas
 
     public override string Message => aoso.fdku();
 
-    public override int? ToolId() => 10202;
+    public override int? GetOrder() => 10202;
 
     #region Configurable Properties
 

@@ -2,7 +2,7 @@ using System.ComponentModel;
 
 namespace SoldeVik.TelroDor.Internal
 {
-    using Resource = SoldeVik.TelroDor.Configurator.Resource;
+    using Resource = SoldeVik.TelroDor.Tools.Resources.Resource;
     using Configurator;
     using SoldeVik.TelroDor.Tools.Resources;
 
@@ -35,7 +35,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public override string Message => Resources.ImportDataFromKMLConfigMessage;
 
-        public override int? GetSortOrder() => 10079;
+        public override int? GetOrder() => 10079;
 
         [RegistryValueName("addDataToCurMap")]
         [DefaultValue(true)]

@@ -35,7 +35,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public override ConfigGroup Group => ConfigGroup.General;
 
-        public override string Name => Resources.LanguageConfigName;
+        public override string Name => Resource.LanguageConfig_Name;
 
         [RegistryValueName("ActiveLanguage")]
         [DefaultValue(typeof(CultureInfo), "en-US")]

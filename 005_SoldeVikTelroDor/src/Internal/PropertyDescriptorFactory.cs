@@ -165,7 +165,7 @@ namespace SoldeVik.TelroDor.Internal
 			}
 
 			Type enumType = typeof(Units);
-			StringComparer comparer = StringComparer.Create(CultureInfo.GetCultureInfo(AddInSettingsProvider.Default.Language), true);
+			StringComparer comparer = StringComparer.Create(CultureInfo.GetCultureInfo(AddInSettingsProvider.GetSettings().Registry.Culture.Name), true);
 			var enumsWithDescriptions = Enum.GetValues(enumType).Cast<Units>()
 				.Select((v) => new { Value = v, Name = Enum.GetName(enumType, v) })
 				.Select((s) => new { Entry = s, FieldInfo = enumType.GetField(s.Name) })
@@ -179,11 +179,11 @@ namespace SoldeVik.TelroDor.Internal
 				{
 					return 0;
 				}
-				else if (Units.Automatic == a.Value)
+				else if (Units.Unknown == a.Value)
 				{
 					return -1;
 				}
-				else if (Units.Automatic == b.Value)
+				else if (Units.Unknown == b.Value)
 				{
 					return +1;
 				}

@@ -105,7 +105,7 @@ namespace SoldeVik.TelroDor.Internal
 
         private T CreateInstance<T>() where T : class
         {
-            var r = Activator.CreateInstance(typeof(T), System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, [this], null);
+            var r = Activator.CreateInstance(typeof(T), System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, [Session], null);
 
             if (r is null)
             {

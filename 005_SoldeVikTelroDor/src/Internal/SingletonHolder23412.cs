@@ -1,4 +1,5 @@
 using ArcGIS.Core.Geometry;
+using SoldeVik.TelroDor.Objects.Geometry;
 
 namespace SoldeVik.TelroDor.Internal;
 
@@ -7,5 +8,5 @@ namespace SoldeVik.TelroDor.Internal;
 /// </summary>
 internal static class SingletonHolder23412
 {
-    public static Objects.Geometry.ISpatialReference dyag(SpatialReference spatialReference) => spatialReference.AsSpatialReference();
+    public static Objects.Geometry.ISpatialReference dyag(SpatialReference spatialReference) => spatialReference.ObtainProxy();
 }

@@ -8,7 +8,7 @@ namespace SoldeVik.TelroDor.Internal
     {
         public static string Localize(string name)
         {
-            return ResourceManagerProvider3.ResourceManager.GetString(name, System.Globalization.CultureInfo.CurrentCulture);
+            return ResourceManagerProvider3.GetResourceManager().GetString(name, System.Globalization.CultureInfo.CurrentCulture);
         }
 
         public static string LocalizeWith(string name, ResourceManager rm)
@@ -17,7 +17,7 @@ namespace SoldeVik.TelroDor.Internal
         }
         public static T GetResource<T>(string name)
         {
-            return (T)ResourceManagerProvider3.ResourceManager.GetObject(name);
+            return (T)ResourceManagerProvider3.GetResourceManager().GetObject(name);
         }
 
         public static string GetLocalizedKey(this INamed rg, string section = null, string sufix = null)
@@ -35,6 +35,14 @@ namespace SoldeVik.TelroDor.Internal
                 sufix != null ? sufix.EnsureSeparator(0, StringResourceDecoder.Decrypt("", 58884)) : null));
         }
 
+        /// <summary>The text with the separator at the given end (index 0: the start, else the end), added where it lacks it.</summary>
+        public static string EnsureSeparator(this string text, int index, string separator)
+        {
+            if (index == 0)
+                return text.StartsWith(separator, StringComparison.Ordinal) ? text : separator + text;
+            return text.EndsWith(separator, StringComparison.Ordinal) ? text : text + separator;
+        }
+
         public static Uri CreateUri(string substring, int lenghtIfStringLonger = 32)
         {
             return CreateUriWithParams(substring , Debugger.IsAttached,  lenghtIfStringLonger);
@@ -44,7 +52,7 @@ namespace SoldeVik.TelroDor.Internal
             string[] param =
             [
                 StringResourceDecoder.Decrypt("", 57687),
-                Slot218.Escape(SingletonHolder1815.Format(Slot217.Current())),
+                Slot218.Escape(SingletonHolder1815.cntt(Slot217.coys())),
                 StringResourceDecoder.Decrypt("", 58984),
                 inDebug ? StringResourceDecoder.Decrypt("", 61197) : StringResourceDecoder.Decrypt("", 59376),
                 $"{StringResourceDecoder.Decrypt("^", 62681)}{lenghtIfStringLonger}",

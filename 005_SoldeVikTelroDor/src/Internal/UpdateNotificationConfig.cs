@@ -2,7 +2,7 @@ using System.ComponentModel;
 
 namespace SoldeVik.TelroDor.Internal
 {
-    using Resource = SoldeVik.TelroDor.Configurator.Resource;
+    using Resource = SoldeVik.TelroDor.Tools.Resources.Resource;
     using Configurator;
     using SoldeVik.TelroDor.Tools.Resources;
 
@@ -22,7 +22,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public override string Name => Resources.UpdateNotificationConfigName;
 
-        public override int? GetSortOrder() => 10085;
+        public override int? GetOrder() => 10085;
 
         [RegistryValueName("CheckNewVersionEnabled")]
         [DefaultValue(true)]

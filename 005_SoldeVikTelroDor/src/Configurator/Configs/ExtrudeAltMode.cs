@@ -6,11 +6,11 @@ namespace SoldeVik.TelroDor.Configurator.Configs
     [Serializable]
     public enum ExtrudeAltMode
     {
-        [SoldeVik.TelroDor.Internal.LocalizedDescriptionAttribute(typeof(SoldeVik.TelroDor.Configurator.Resource), "ExtrudeAltMode_ClampToGround")]
+        [SoldeVik.TelroDor.Internal.LocalizedDescriptionAttribute(typeof(Resource), "ExtrudeAltMode_ClampToGround")]
         ClampToGround = 1,
-        [SoldeVik.TelroDor.Internal.LocalizedDescriptionAttribute(typeof(SoldeVik.TelroDor.Configurator.Resource), "ExtrudeAltMode_RelativeToGround")]
+        [SoldeVik.TelroDor.Internal.LocalizedDescriptionAttribute(typeof(Resource), "ExtrudeAltMode_RelativeToGround")]
         RelativeToGround = 2,
-        [SoldeVik.TelroDor.Internal.LocalizedDescriptionAttribute(typeof(SoldeVik.TelroDor.Configurator.Resource), "ExtrudeAltMode_Absolute")]
+        [SoldeVik.TelroDor.Internal.LocalizedDescriptionAttribute(typeof(Resource), "ExtrudeAltMode_Absolute")]
         Absolute = 3,
         RelativeToSeaFloor = 4,
         ClampToSeaFloor = 5,

@@ -6,9 +6,9 @@ namespace SoldeVik.TelroDor.Configurator.Configs
     [Serializable]
     public enum ExtrudeAltUnits
     {
-        [SoldeVik.TelroDor.Internal.LocalizedDescriptionAttribute(typeof(SoldeVik.TelroDor.Configurator.Resource), "ExtrudeAltUnits_Meters")]
+        [SoldeVik.TelroDor.Internal.LocalizedDescriptionAttribute(typeof(Resource), "ExtrudeAltUnits_Meters")]
         Meters = 1,
-        [SoldeVik.TelroDor.Internal.LocalizedDescriptionAttribute(typeof(SoldeVik.TelroDor.Configurator.Resource), "ExtrudeAltUnits_Feet")]
+        [SoldeVik.TelroDor.Internal.LocalizedDescriptionAttribute(typeof(Resource), "ExtrudeAltUnits_Feet")]
         Feet = 2
     }
 }

@@ -14,7 +14,7 @@ public class ToolParameter
         this.Name = parameter.Name;
         this.DisplayName = parameter.DisplayName;
         this.Value = parameter.ValueAsText;
-        if (parameter is FieldParameter fieldParameter && !fieldParameter.IsSet)
+        if (parameter is FieldParameter fieldParameter && fieldParameter.IsEmpty2)
         {
             this.Value = null;
         }

@@ -25,7 +25,7 @@ namespace SoldeVik.TelroDor.Tools.Settings
 
       public static string GetDefaultSuccessSound()
       {
-         return DefaultSuccessSoundProvider.GetSound();
+         return GetDefaultSuccessSoundInternal();
       }
 
       private static string GetDefaultSuccessSoundInternal()
@@ -43,7 +43,7 @@ namespace SoldeVik.TelroDor.Tools.Settings
 
       public static string GetDefaultFailureSound()
       {
-         return DefaultFailureSoundProvider.GetSound();
+         return GetDefaultFailureSoundInternal();
       }
 
       private static string GetDefaultFailureSoundInternal()

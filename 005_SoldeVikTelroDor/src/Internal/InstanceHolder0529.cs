@@ -1,0 +1,8 @@
+using System.Reflection;
+
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class InstanceHolder0529
+{
+    public static string crni(AssemblyName name) => name.Name;
+}
