@@ -91,7 +91,7 @@ namespace SoldeVik.TelroDor.Internal
 
             switch (cellType.Value)
             {
-                case CellValues.Boolean:
+                case var type when type == CellValues.Boolean:
                     {
                         if (attributes == null)
                         {
@@ -104,7 +104,7 @@ namespace SoldeVik.TelroDor.Internal
                         writer.WriteEndElement();
                         break;
                     }
-                case CellValues.SharedString:
+                case var type when type == CellValues.SharedString:
                     {
                         if (attributes == null)
                         {
@@ -123,7 +123,7 @@ namespace SoldeVik.TelroDor.Internal
                         writer.WriteEndElement();
                         break;
                     }
-                case CellValues.InlineString:
+                case var type when type == CellValues.InlineString:
                     {
                         if (attributes == null)
                         {
@@ -135,7 +135,7 @@ namespace SoldeVik.TelroDor.Internal
                         writer.WriteEndElement();
                         break;
                     }
-                case CellValues.Date:
+                case var type when type == CellValues.Date:
                     {
                         // Dates are written as numbers
                         Cell cell = new Cell

@@ -46,7 +46,7 @@ namespace SoldeVik.TelroDor.Tools.TableToExcel.ClosedXML
 
             // xl with ClosedXml is 1-based, not 0-based as it is elsewhere.
             IXLCell cell = _sheet.Cell(row, column);
-            cell.SetValue(value);
+            cell.SetValue(XLCellValue.FromObject(value));
             if (bold)
             {
                 cell.Style.Font.SetBold();
