@@ -25,7 +25,7 @@ public abstract class BaseGpTool : IXTGPTool
         get
         {
             Global.WriteLog("Parameters");
-            return _parameters ?? (_parameters = Tool.GpParameters().Select(p => p.ParameterCore).ToArray());
+            return _parameters ?? (_parameters = Tool.Parameters.Select(p => p.ParameterCore).ToArray());
         }
     }
 
@@ -50,11 +50,11 @@ public abstract class BaseGpTool : IXTGPTool
         Global.WriteLog("UpdateMessages :: {0}");
         QueuedTask.Run(async () =>
         {
-            var parameters = Tool.GpParameters();
+            var parameters = Tool.Parameters;
             int count = parameters.Count;
             for (int i = 0; i < count; i++)
             {
-                var log = await Tool.ValidateParameterAsync(parameters[i], false, false);
+                var log = await Tool.ValidateParameter(parameters[i], false, false);
                 Parameters[i].SetErrorMessage(log.HasErrors ? string.Join(Environment.NewLine, log.Errors) : null);
                 Parameters[i].SetWarningMessage(log.HasErrors || !log.HasWarnings ? null : string.Join(Environment.NewLine, log.Warnings));
             }
@@ -67,7 +67,7 @@ public abstract class BaseGpTool : IXTGPTool
         Global.WriteLog("UpdateParameters :: {0}");
         QueuedTask.Run(async () =>
         {
-            var tasks = Tool.GpParameters().Select((p, i) => new { Parameter = p, i })
+            var tasks = Tool.Parameters.Select((p, i) => new { Parameter = p, i })
                 .Where(pair =>
                     ArcGpParameterAdapter.AsToolValue(pair.Parameter) != values[pair.i])
                 .Select(pair => pair.i)
@@ -75,7 +75,7 @@ public abstract class BaseGpTool : IXTGPTool
             
             foreach (int i in tasks)
             {
-                await ArcGpParameterAdapter.FromToolValueAsync(Tool.GpParameters()[i], values[i]);
+                await ArcGpParameterAdapter.FromToolValueAsync(Tool.Parameters[i], values[i]);
             }
         });
         Global.WriteLog("=====================================================================");
@@ -85,7 +85,7 @@ public abstract class BaseGpTool : IXTGPTool
     {
         try
         {
-            QueuedTask.Run(() => Tool.RunAsync(Tool.GpParameters(), progressor, OptionSet.Strict, messages));
+            QueuedTask.Run(() => Tool.Execute(Tool.Parameters, progressor, OptionSet.Strict, messages));
         }
         finally
         {

@@ -21,10 +21,10 @@ namespace SoldeVik.TelroDor.Geoprocessing
 
     private async Task UpdateMessagesAsync()
     {
-      for (int index = 0; index < _tool.GetParameterInfo().Count(); index++)
+      for (int index = 0; index < _tool.Parameters.Count(); index++)
       {
-        var message = await _tool.ValidateParameterAsync(
-                            _tool.GetParameterInfo()[index], false, false);
+        var message = await _tool.ValidateParameter(
+                            _tool.Parameters[index], false, false);
 
         if (!message.IsValid)
           ((ArrayValuePropertyControl)Properties[index]).Message = message.Message.FirstOrDefault();
@@ -37,13 +37,13 @@ namespace SoldeVik.TelroDor.Geoprocessing
     {
       AsyncUtil.RunSync(async () =>
       {
-        var namesIndex = Tool.GetParameterInfo().Select((x, i) => (x, i)).Where(pair => pair.x.Name == values[pair.i]).Select(pair => pair.i).ToArray();
+        var namesIndex = Tool.Parameters.Select((x, i) => (x, i)).Where(pair => pair.x.Name == values[pair.i]).Select(pair => pair.i).ToArray();
 
         foreach(var index in namesIndex)
-          await GpUtils.EmulateParameterValueAsync(Tool.GetParameterInfo()[index], values[index]);
+          await GpUtils.EmulateParameterValueAsync(Tool.Parameters[index], values[index]);
       });
 
-      var allParamValid = _tool.GetParameterInfo().Select(x => Geoprocessing.GpUtils.IsParamValueValid(x)).ToArray();
+      var allParamValid = _tool.Parameters.Select(x => Geoprocessing.GpUtils.IsParamValueValid(x)).ToArray();
     }
   }
 }

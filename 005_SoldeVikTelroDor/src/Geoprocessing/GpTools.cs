@@ -63,25 +63,25 @@ namespace SoldeVik.TelroDor.Geoprocessing
 
     public sealed class ImportFromKmlGpTool : BaseGpTool
     {
-        private static readonly ToolBase _tool = new Tools.ImportFromKml.ImportFromKmlTool();
+        private static readonly ToolBase _tool = new Tools.KML.ImportFromKmlTool();
         protected override ToolBase Tool => _tool;
     }
 
     public sealed class ExportToKmlGpTool : BaseGpTool
     {
-        private static readonly ToolBase _tool = new Tools.ExportToKml.ExportToKmlTool();
+        private static readonly ToolBase _tool = new Tools.KML.Export2KmlTool();
         protected override ToolBase Tool => _tool;
     }
 
     public sealed class ExportToExcelMultipleGpTool : BaseGpTool
     {
-        private static readonly ToolBase _tool = new Tools.ExportToExcel.ExportToExcelMultipleTool();
+        private static readonly ToolBase _tool = new Tools.TableToExcel.Table2ExcelMultipleTool();
         protected override ToolBase Tool => _tool;
     }
 
     public sealed class ExportToExcelGpTool : BaseGpTool
     {
-        private static readonly ToolBase _tool = new Tools.ExportToExcel.ExportToExcelSingleTool();
+        private static readonly ToolBase _tool = new Tools.TableToExcel.Table2ExcelTool();
         protected override ToolBase Tool => _tool;
     }
 
@@ -99,13 +99,13 @@ namespace SoldeVik.TelroDor.Geoprocessing
 
     public sealed class FeaturesToPointsGp_EqPointsNumberTool : BaseGpTool
     {
-        private static readonly ToolBase _tool = new Tools.FeaturesToPoints_EqPointsNumber.FeaturesToPointsEqNumberTool();
+        private static readonly ToolBase _tool = new Tools.FeaturesToPoints.FeaturesToPointsTool_EqPointsNumber();
         protected override ToolBase Tool => _tool;
     }
 
     public sealed class FeaturesToPoints_EqPointsIntervalGpTool : BaseGpTool
     {
-        private static readonly ToolBase _tool = new Tools.FeaturesToPoints_EqPointsInterval.FeaturesToPointsEqIntervalTool();
+        private static readonly ToolBase _tool = new Tools.FeaturesToPoints.FeaturesToPointsTool_EqPointsInterval();
         protected override ToolBase Tool => _tool;
     }
 
