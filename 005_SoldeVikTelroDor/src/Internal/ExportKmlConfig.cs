@@ -37,11 +37,11 @@ namespace SoldeVik.TelroDor.Internal
 
         public override ConfigGroup Group => ConfigGroup.Components;
 
-        public override string Name => Resources.ExportData2KMLConfigName;
+        public override string Name => Resource.ExportData2KMLConfig_Name;
 
-        public override string ToolTip => Resources.ExportData2KMLConfigDescription;
+        public override string ToolTip => Resource.ExportData2KMLConfig_Description;
 
-        public override string Message => Resources.ExportData2KMLConfigMessage;
+        public override string Message => Resource.ExportData2KMLConfig_Message;
 
         public override int? GetOrder() => 10053;
 

@@ -29,11 +29,11 @@ namespace SoldeVik.TelroDor.Internal
 
         public override ConfigGroup Group => ConfigGroup.Components;
 
-        public override string Name => Resources.ImportDataFromKMLConfigName;
+        public override string Name => Resource.ImportDataFromKMLConfig_Name;
 
-        public override string ToolTip => Resources.ImportDataFromKMLConfigDescription;
+        public override string ToolTip => Resource.ImportDataFromKMLConfig_Description;
 
-        public override string Message => Resources.ImportDataFromKMLConfigMessage;
+        public override string Message => Resource.ImportDataFromKMLConfig_Message;
 
         public override int? GetOrder() => 10079;
 

@@ -9,7 +9,7 @@ internal sealed class RegistryValueEntry
 
     private object data;
 
-    public RegistryValueKind Kind { 
+    public RegistryValueKind ValueKind { 
         get { 
             return kind; 
         } 

@@ -1,4 +1,5 @@
 using System;
+using Resources = SoldeVik.TelroDor.Properties.Resources;
 
 namespace SoldeVik.TelroDor.Internal
 {

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
+using Resources = SoldeVik.TelroDor.Properties.Resources;
 
 namespace SoldeVik.TelroDor.Internal
 {

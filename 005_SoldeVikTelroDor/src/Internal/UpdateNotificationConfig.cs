@@ -3,6 +3,7 @@ using System.ComponentModel;
 namespace SoldeVik.TelroDor.Internal
 {
     using Resource = SoldeVik.TelroDor.Tools.Resources.Resource;
+    using Resources = SoldeVik.TelroDor.Properties.Resources;
     using Configurator;
     using SoldeVik.TelroDor.Tools.Resources;
 
@@ -20,7 +21,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public override ConfigGroup Group => ConfigGroup.Components;
 
-        public override string Name => Resources.UpdateNotificationConfigName;
+        public override string Name => Resource.UpdateNotificationConfig_Name;
 
         public override int? GetOrder() => 10085;
 

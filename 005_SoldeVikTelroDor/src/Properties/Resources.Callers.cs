@@ -5,5 +5,11 @@ namespace SoldeVik.TelroDor.Properties
     internal sealed partial class Resources
     {
         internal static string ParameterValidationFailed => ResourceLookup.GetString(nameof(ParameterValidationFailed), resourceCulture);
+        internal static string ConfigMsgNotificationPeriod => ResourceLookup.GetString(nameof(ConfigMsgNotificationPeriod), resourceCulture);
+        internal static string X3PT_EX_Messages_X3PlatformToolsCreateInstance => ResourceLookup.GetString(nameof(X3PT_EX_Messages_X3PlatformToolsCreateInstance), resourceCulture);
+        internal static string X3PT_EX_Messages_UndefinedTypeFullName => ResourceLookup.GetString(nameof(X3PT_EX_Messages_UndefinedTypeFullName), resourceCulture);
+        internal static string X3PT_EX_Messages_UndefinedRqAssembly => ResourceLookup.GetString(nameof(X3PT_EX_Messages_UndefinedRqAssembly), resourceCulture);
+        internal static string X3PT_EX_Messages_UndefinedRqType => ResourceLookup.GetString(nameof(X3PT_EX_Messages_UndefinedRqType), resourceCulture);
+        internal static string X3PT_EX_Messages_UndefinedRqMethod => ResourceLookup.GetString(nameof(X3PT_EX_Messages_UndefinedRqMethod), resourceCulture);
     }
 }

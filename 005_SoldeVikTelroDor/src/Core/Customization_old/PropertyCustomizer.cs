@@ -258,7 +258,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old
                     var converter = CreateConverter(PropertyType);
                     if (value.Value != null && converter != null)
                     {
-                        return converter.ConvertFrom(value);
+                        return converter.ConvertToObject(value);
                     }
                     return value.Value;
                 }
@@ -285,7 +285,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old
 
                 if (converter != null)
                 {
-                    var registryValue = converter.ConvertTo(value);
+                    var registryValue = converter.ConvertToValue(value);
                     if (registryValue != null)
                     {
                         Registry.SetValue(registryKeyPath, RegistryKey, registryValue.Value, registryValue.ValueKind);
@@ -312,7 +312,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old
         {
             if (type == typeof(bool))
             {
-                return new BooleanTypeConverter();
+                return new BoolConverter();
             }
 
             if (type == typeof(int) || type == typeof(int?))
@@ -322,32 +322,32 @@ namespace SoldeVik.TelroDor.Core.Customization_old
 
             if (type == typeof(double) || type == typeof(double?))
             {
-                return new DoubleTypeConverter();
+                return new DoubleConverter2();
             }
 
             if (type == typeof(string))
             {
-                return new StringConverter();
+                return new StringConverter2();
             }
 
             if (type == typeof(Color))
             {
-                return new ColorTypeConverter();
+                return new Internal.ColorConverter();
             }
 
             if (type.IsEnum)
             {
-                return new EnumTypeConverter(type);
+                return new EnumConverter2(type);
             }
 
             if (type == typeof(CultureInfo))
             {
-                return new CultureInfoTypeConverter();
+                return new CultureConverter();
             }
 
             if (type == typeof(ISpatialReference))
             {
-                return new SpatialReferenceTypeConverter();
+                return new SpatialReferenceConverter();
             }
 
             return null;

@@ -118,7 +118,7 @@ public sealed class ToolCustomizer {
 			if (properties == null) {
 				return;
 			}
-			property = properties.FirstOrDefault(p => p.Name == key);
+			property = properties.FirstOrDefault(p => p.PropertyName == key);
 			if (property == null) {
 				return;
 			}
@@ -181,7 +181,7 @@ public sealed class ToolCustomizer {
 			if (properties == null) {
 				return null;
 			}
-			property = properties.FirstOrDefault(p => p.Name == key);
+			property = properties.FirstOrDefault(p => p.PropertyName == key);
 			if (property == null) {
 				return null;
 			}
@@ -255,7 +255,7 @@ public sealed class ToolCustomizer {
 					property.Apply(component);
 				}
 				catch (Exception ex) {
-					Debug.WriteLine(ex, $"An unexpected exception occured when applying {property.Name}.");
+					Debug.WriteLine(ex, $"An unexpected exception occured when applying {property.PropertyName}.");
 				}
 			}
 		}
@@ -365,8 +365,8 @@ public sealed class ToolCustomizer {
 		if (attribute is null) {
 			return null;
 		}
-		var group = attribute.AttributedGroup;
-		var attributedGroupName = attribute.GroupName;
+		var group = attribute.Group;
+		var attributedGroupName = attribute.RegistryKey;
 		var groupName = $"{nameof(CustomizableAttribute)}+{nameof(CustomizableAttribute.CustomizationGroup)}.{group}.{(!string.IsNullOrWhiteSpace(attributedGroupName) ? attributedGroupName : componentName)}";
 		var type = componentType.GetProperty("Instance");
 		if (type is null) {
@@ -414,12 +414,12 @@ public sealed class ToolCustomizer {
 		var propertyType = propertyInfo.PropertyType;
 		var componentType = component.GetType();
 		PropertyCustomizer property = new PropertyCustomizer();
-		property.Name = name;
+		property.PropertyName = name;
 		property.PropertyType = propertyType;
 		try {
 			var defaultValueAttribute = propertyInfo.GetCustomAttribute<DefaultValueAttribute>();
 			property.DefaultValue = defaultValueAttribute is not null ? defaultValueAttribute.Value : ProcessValue(propertyType, customizableAttribute.DefaultValue ?? GetDefaultTypeValue(propertyType));
-			var defaultDynamicValueMethodName = customizableAttribute.DefaultDynamicValueMethodName;
+			var defaultDynamicValueMethodName = customizableAttribute.DefaultValueGetterName;
 			if (!string.IsNullOrWhiteSpace(defaultDynamicValueMethodName)) {
 				var defaultDynamicValueMethod = componentType.GetMethod(
 					defaultDynamicValueMethodName, BindingFlags.NonPublic | BindingFlags.Static);
@@ -427,10 +427,10 @@ public sealed class ToolCustomizer {
 					property.DefaultValue = defaultDynamicValueMethod.Invoke(component, null);
 				}
 			}
-			property.Minimum = ProcessValue(propertyType, customizableAttribute.Minimum);
-			property.Maximum = ProcessValue(propertyType, customizableAttribute.Maximum);
+			property.Min = ProcessValue(propertyType, customizableAttribute.Min);
+			property.Max = ProcessValue(propertyType, customizableAttribute.Max);
 			property.Values = customizableAttribute.Values;
-			var valueMethodName = customizableAttribute.ValuesMethodName;
+			var valueMethodName = customizableAttribute.ValuesGetterName;
 			if (!string.IsNullOrWhiteSpace(valueMethodName)) {
 				var valueMethod = componentType.GetMethod(
 					valueMethodName, BindingFlags.NonPublic | BindingFlags.Static);
@@ -447,7 +447,7 @@ public sealed class ToolCustomizer {
 			try {
 				var enumResourceManagers = FindResourceManagers(propertyType);
 				IEnumerable<object> enumValues = Enum.GetValues(propertyType).Cast<object>();
-				var valuesMethodName = customizableAttribute.ValuesMethodName;
+				var valuesMethodName = customizableAttribute.ValuesGetterName;
 				if (!string.IsNullOrWhiteSpace(valuesMethodName)) {
 					var valuesMethod = componentType.GetMethod(valuesMethodName, BindingFlags.NonPublic | BindingFlags.Static);
 					if (valuesMethod is not null) {
@@ -459,7 +459,7 @@ public sealed class ToolCustomizer {
 				}
 				var values = enumValues.Select(v => Tuple.Create(v, GetEnumString(enumResourceManagers, propertyType, v)))
 					.Where(kv => (property.Values is null || !property.Values.Any() || property.Values.Contains(kv.Item1)) && !string.IsNullOrWhiteSpace(kv.Item2));
-				property.DisplayValues = customizableAttribute.DisplayValuesInDescriptionOrder ? values : values.OrderBy(t => t.Item2);
+				property.Domain = customizableAttribute.DontSortValues ? values : values.OrderBy(t => t.Item2);
 			}
 			catch {
 			}
@@ -472,17 +472,15 @@ public sealed class ToolCustomizer {
 			else {
 				cultures = property.Values.Select(v => CultureInfo.GetCultureInfo(v.ToString()!));
 			}
-			property.DisplayValues = cultures.Select(c => Tuple.Create((object)c, GetCultureString(ResourceSource.GetManager(), c)));
+			property.Domain = cultures.Select(c => Tuple.Create((object)c, GetCultureString(ResourceSource.GetManager(), c)));
 		}
-		property.IsSpecialFolder = customizableAttribute.IsSpecialFolder;
-		property.Editor = customizableAttribute.EditorType;
-		property.BindingMode = customizableAttribute.BindingMode;
+		property.SpecialCustomizableProperty = customizableAttribute.SpecialCustomizableProperty;
 		property.DisplayName = GetDisplayName(ResourceSource.GetManager(), prefix, name) ?? $"Exc_{name}";
 		property.Description = GetDescription(ResourceSource.GetManager(), prefix, name) ?? $"Exc_{name}";
 		var key = customizableAttribute.RegistryKey;
 		property.RegistryKey = (!string.IsNullOrWhiteSpace(key)) ? key : GetRegistryKey(prefix!, name);
 		var path = customizableAttribute.RegistryPath;
-		property.RegistryPath = !string.IsNullOrWhiteSpace(path) ? path : componentRegistryKey;
+		property.ToolRegistryKey = !string.IsNullOrWhiteSpace(path) ? path : componentRegistryKey;
 		property.Properties = GetPropertiesCustomizers(component, componentRegistryKey, $"{prefix}_{name}", propertyType);
 		return property;
 	}
@@ -656,7 +654,7 @@ public sealed class ToolCustomizer {
 	/// </param>
 	public static string? GetResourceString(ResourceManager resourceManager, string key) {
 		try {
-			return resourceManager.GetString(key, Customize.CurrentCulture) ?? resourceManager.GetString(key);
+			return resourceManager.GetString(key, CustomizerResources.Culture) ?? resourceManager.GetString(key);
 		}
 		catch {
 			return null;
