@@ -149,8 +149,8 @@ namespace SoldeVik.TelroDor.Internal
       ISpatialReference spatialReference = value as ISpatialReference;
       if (spatialReference != null)
       {
-        int wkid = spatialReference.WKID;
-        str = wkid == 0 ? (object) spatialReference.WKT : (object) wkid.ToString();
+        int wkid = spatialReference.WkId;
+        str = wkid == 0 ? (object) spatialReference.Wkt : (object) wkid.ToString();
       }
       RegistryValueEntry registryValue = new RegistryValueEntry { Value = str, ValueKind = RegistryValueKind.String };
       return registryValue;
