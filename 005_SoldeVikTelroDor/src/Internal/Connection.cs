@@ -47,7 +47,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public string RootPath => _rootPath;
 
-        public string FullPath => System.IO.Path.Combine(Name, RootPath);
+        public string FullPath => System.IO.Path.Combine(RootPath, Name);
 
         public bool IsValid => _valid;
 

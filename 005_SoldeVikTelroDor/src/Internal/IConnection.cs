@@ -48,18 +48,18 @@ namespace SoldeVik.TelroDor.Internal
 
             if (string.IsNullOrEmpty(path))
             {
-                path = FileTools.GetDatasetName(dataConnection);
+                path = workspace;
             }
 
             string storageClass = path;
             if (dataConnection is CIMFeatureDatasetDataConnection cIMFeatureDatasetDataConnection)
             {
-                storageClass = System.IO.Path.Combine(storageClass, cIMFeatureDatasetDataConnection.Dataset);
+                storageClass = System.IO.Path.Combine(storageClass, cIMFeatureDatasetDataConnection.FeatureDataset);
             }
 
             bool isValid = mapMember is GroupLayer || mapMember == null || mapMember.ConnectionStatus != ConnectionStatus.Broken;
 
-            Path = new DataSourcePath(storageClass, workspace, geodatabase, dsType, isValid);
+            Path = new DataSourcePath(storageClass, FileTools.GetDatasetName(dataConnection) ?? string.Empty, geodatabase, dsType, isValid);
             SearchFilter = new DataSourceNode(Path, XtSingleton<DataSourceManagerTool>.Instance.GetRankingComparer(Path));
             SearchTask = new MapMemberItem3(mapMember, SearchFilter.DataSource, SearchFilter.SourceItems);
         }
@@ -102,6 +102,13 @@ namespace SoldeVik.TelroDor.Internal
         public bool IsSearching { get; set; }
         public bool IsExpanded { get; set; }
         public bool IsSelected { get; set; }
+        public bool IsFeatureLayer { get; set; }
+        public bool IsRasterLayer { get; set; }
+        public bool IsTable { get; set; }
+        public int ResultCount { get; set; }
+
+        // A layer (not a group) whose new data source exists can have it applied.
+        public bool IsChangeable => Layer != null && !HasChildren && Path.IsValid;
         #endregion
 
         #region public methods
@@ -196,6 +203,9 @@ namespace SoldeVik.TelroDor.Internal
                 SearchFilter.SelectedItems.Add(path);
             }
         }
+
+        // The new data source is applied: no change is pending any more.
+        public void MarkChanged() => SearchMode = null;
 
         public void RefreshSearch()
         {

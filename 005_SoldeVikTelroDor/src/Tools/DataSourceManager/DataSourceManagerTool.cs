@@ -95,11 +95,11 @@ namespace SoldeVik.TelroDor.Tools.DataSourceManager {
         #region Apply command (replacement with paths coming from a dialog)
 
         public async Task ExecuteApplyCommand(IReadOnlyList<Tuple<SearchableLayer, SearchMode?>> dataSourceReplacements) {
-            if (!LicenseManager.Instance.IsFeatureEnabled(Core.Res.Get().DataSourceManagerFeature, true))
-                throw new InvalidDataException(Core.Res.Get().DataSourceManagerInvalidSearch);
+            if (!LicenseManager.Instance.IsFeatureEnabled(Resources.Resource.DataSourceManagerFeature, true))
+                throw new InvalidDataException(Resources.Resource.DataSourceManagerInvalidSearch);
 
             var count = (uint)dataSourceReplacements.Count;
-            var dlg = new ProgressDialog(Core.Res.Get().DataSourceManagerApply, Core.Res.Get().DataSourceManagerApplyMessage, count, false);
+            var dlg = new ProgressDialog(Resources.Resource.DataSourceManagerApply, Resources.Resource.DataSourceManagerApplyMessage, count, false);
             using var source = new CancelableProgressorSource(dlg);
             source.Progressor.Max = count;
             dlg.Show();
@@ -109,15 +109,15 @@ namespace SoldeVik.TelroDor.Tools.DataSourceManager {
                     continue;
                 try {
                     source.Status = tocElement.Name;
-                    if (await ChangeMapMemberDataSourceAsync(tocElement.Element, tocElement.NewDataSourcePath, source.Progressor)) {
+                    if (await ChangeMapMemberDataSourceAsync(tocElement.Layer, tocElement.PathName, source.Progressor)) {
                         tocElement.MarkChanged();
-                        Statistics.Statistics.UpdateValue(GetType(), StatisticsPropertyType.RunResult, RunResultType.Success);
-                        Statistics.Statistics.IncreaseByOne(GetType(), StatisticsPropertyType.ChangedDatasources);
-                        Statistics.Statistics.UpdateValue(GetType(), StatisticsPropertyType.DatasourceChangedBy, changeType.GetValueOrDefault(SearchMode.Manual));
+                        StatisticsManager.SetValue(Name, StatisticsPropertyType.RunResult, RunResultType.Success);
+                        StatisticsManager.IncreaseValue(Name, StatisticsPropertyType.ChangedDatasources);
+                        StatisticsManager.SetValue(Name, StatisticsPropertyType.DatasourceChangedBy, changeType.GetValueOrDefault(SearchMode.Manual));
                     }
                 } catch (Exception e) {
-                    Logger.Instance.LogError(e, string.Concat(Core.Res.Get().DataSourceManagerApplyErrorPrefix, tocElement.Name, Core.Res.Get().DataSourceManagerApplyErrorSuffix));
-                    Statistics.Statistics.UpdateValue(GetType(), StatisticsPropertyType.RunResult, RunResultType.Failure);
+                    Log.Error(e, string.Concat(Resources.Resource.DataSourceManagerApplyErrorPrefix, tocElement.Name, Resources.Resource.DataSourceManagerApplyErrorSuffix));
+                    StatisticsManager.SetValue(Name, StatisticsPropertyType.RunResult, RunResultType.Failure);
                 }
             }
         }
@@ -134,14 +134,14 @@ namespace SoldeVik.TelroDor.Tools.DataSourceManager {
             try {
                 var layers = map.GetLayersAsFlattenedList().Cast<MapMember>().Concat(map.GetStandaloneTablesAsFlattenedList()).ToList();
                 var dataConnections = await GetDataConnFromLayers(layers);
-                Logger.Instance.LogDebug(Core.Res.Get().DataSourceManagerLogLayerStart + string.Join(Core.Res.Get().SearchDataSourceCompleteList, dataConnections.Select(d => d?.MapMember?.Name)));
+                Log.Debug("{0}", Resources.Resource.DataSourceManagerLogLayerStart + string.Join(Resources.Resource.SearchDataSourceCompleteList, dataConnections.Select(d => d?.MapMember?.Name)));
 
                 var tocElements = await GetTocElementsFromDataConnections(dataConnections);
-                Logger.Instance.LogDebug(Core.Res.Get().DataSourceManagerLogLayerFinished + string.Join(Core.Res.Get().SearchDataSourceCompleteList, tocElements.Select(d => d.Name)));
+                Log.Debug("{0}", Resources.Resource.DataSourceManagerLogLayerFinished + string.Join(Resources.Resource.SearchDataSourceCompleteList, tocElements.Select(d => d.Name)));
 
                 return tocElements;
             } catch (Exception e) {
-                Logger.Instance.LogError(e, Core.Res.Get().DataSourceManagerGetTocElementsError);
+                Log.Error(e, Resources.Resource.DataSourceManagerGetTocElementsError);
                 return null;
             }
         }
@@ -173,21 +173,21 @@ namespace SoldeVik.TelroDor.Tools.DataSourceManager {
                     try {
                         var dataset = esriLayer.GetDataset();
                         if (dataset != null) {
-                            connectionString = dataset.GetConnectionString();
+                            connectionString = dataset.GetWorkspacePath();
                             using var datastore = dataset.GetDatastore();
                             if (datastore != null) {
-                                workspaceType = datastore.GetDataConnectionType();
-                                var profile = datastore.GetDatabaseProfile();
+                                workspaceType = datastore.GetDatastoreKind();
+                                var profile = datastore.GetDatastorePath();
                                 if (profile != null)
-                                    databaseName = profile.Name;
+                                    databaseName = profile;
                             }
                         } else {
-                            connectionString = connection.GetWorkspaceConnectionString();
-                            workspaceType = connectionString.GetWorkspacePathType();
+                            connectionString = FileTools.GetWorkspaceLocation(connection);
+                            workspaceType = DatasetHelpers.ClassifyPath(connectionString);
                         }
                     } catch (Exception e) {
-                        Logger.Instance.LogError(e.Message);
-                        Logger.Instance.LogError(e.StackTrace);
+                        Log.Error(e.Message);
+                        Log.Error(e.StackTrace);
                     }
                     elements.Add(new LayerNode(connection, esriLayer, workspaceType, databaseName, connectionString));
                 }
@@ -204,7 +204,7 @@ namespace SoldeVik.TelroDor.Tools.DataSourceManager {
                     if (dataConnection.ChildNodes != null) {
                         var children = await GetTocElementsFromDataConnections(dataConnection.ChildNodes);
                         var groupElement = new SearchableLayer(dataConnection.MapMember, dataConnection.DataConnection, string.Empty, null, "");
-                        groupElement.AddChildren(children.ToList());
+                        groupElement.Children = new(children);
                         tocElements.Add(groupElement);
                         continue;
                     }
@@ -223,7 +223,7 @@ namespace SoldeVik.TelroDor.Tools.DataSourceManager {
                     tocElement.IsTable = mapMember is StandaloneTable;
                     tocElements.Add(tocElement);
                 } catch (Exception e) {
-                    Logger.Instance.LogError(e, Core.Res.Get().DataSourceManagerLogLayerTocElementsError1);
+                    Log.Error(e, Resources.Resource.DataSourceManagerLogLayerTocElementsError1);
                 }
             }
             return tocElements;
@@ -238,15 +238,15 @@ namespace SoldeVik.TelroDor.Tools.DataSourceManager {
             var customization = Activator.CreateInstance<DataSourceManagerTool>();
 
             if (!customization.AutoCheckDataSource.Equals(GetCustomizableAttribute(nameof(AutoCheckDataSource))))
-                Statistics.Statistics.UpdateValue(GetType(), StatisticsPropertyType.CustomizeSettingsAutoCheck, customization.AutoCheckDataSource);
+                StatisticsManager.SetValue(Name, StatisticsPropertyType.CustomizeSettingsAutoCheck, customization.AutoCheckDataSource);
             if (!customization.SearchDepth.Equals(GetCustomizableAttribute(nameof(SearchDepth))))
-                Statistics.Statistics.UpdateValue(GetType(), StatisticsPropertyType.CustomizeSettingsSearchDepth, customization.SearchDepth);
+                StatisticsManager.SetValue(Name, StatisticsPropertyType.CustomizeSettingsSearchDepth, customization.SearchDepth);
             if (!customization.SearchFolderConnections.Equals(GetCustomizableAttribute(nameof(SearchFolderConnections))))
-                Statistics.Statistics.UpdateValue(GetType(), StatisticsPropertyType.CustomizeSettingsFolderConnections, customization.SearchFolderConnections);
+                StatisticsManager.SetValue(Name, StatisticsPropertyType.CustomizeSettingsFolderConnections, customization.SearchFolderConnections);
             if (!customization.SearchInSiblingsFolders.Equals(GetCustomizableAttribute(nameof(SearchInSiblingsFolders))))
-                Statistics.Statistics.UpdateValue(GetType(), StatisticsPropertyType.CustomizeSettingsSiblings, customization.SearchInSiblingsFolders);
+                StatisticsManager.SetValue(Name, StatisticsPropertyType.CustomizeSettingsSiblings, customization.SearchInSiblingsFolders);
             if (!customization.StartDirectory.Equals(GetCustomizableAttribute(nameof(StartDirectory))))
-                Statistics.Statistics.UpdateValue(GetType(), StatisticsPropertyType.CustomizeSettingsPriorityFolder, customization.StartDirectory);
+                StatisticsManager.SetValue(Name, StatisticsPropertyType.CustomizeSettingsPriorityFolder, customization.StartDirectory);
 
             object GetCustomizableAttribute(string memberName) =>
                 ((CustomizablePropertyAttribute)Attribute.GetCustomAttribute(type.GetProperty(memberName), typeof(CustomizablePropertyAttribute))).DefaultValue;
@@ -261,23 +261,23 @@ namespace SoldeVik.TelroDor.Tools.DataSourceManager {
         /// <param name="tocElements">Elements to change</param>
         /// <returns>Number of changes</returns>
         public async Task<int> ApplyScheme(string schemeFilePath, IReadOnlyList<SearchableLayer> tocElements) {
-            if (!LicenseManager.Instance.IsFeatureEnabled(Core.Res.Get().DataSourceManagerSchemeFeature, false))
+            if (!LicenseManager.Instance.IsFeatureEnabled(Resources.Resource.DataSourceManagerSchemeFeature, false))
                 return -1;
-            Statistics.Statistics.IncreaseByOne(GetType(), StatisticsPropertyType.SchemeLoaded);
+            StatisticsManager.IncreaseValue(Name, StatisticsPropertyType.SchemeLoaded);
 
             var count = (uint)tocElements.Count;
 
             // Read scheme file
-            var scheme = SchemeFile.Read(schemeFilePath).ToList();
+            var scheme = DatasourceNode.EnumerateDatasources(DatasourceNode.LoadDatasources(schemeFilePath)).ToList();
             if (scheme.Count <= 0)
                 return -1;
 
             // Build dictionary
             var schemeHash = scheme.Distinct()
-                .GroupBy(x => x.OldPath).Select(x => x.First())
-                .ToDictionary(x => x.OldPath, x => x.NewPath, StringComparer.OrdinalIgnoreCase);
+                .GroupBy(x => x.CurrentDatasource).Select(x => x.First())
+                .ToDictionary(x => x.CurrentDatasource, x => x.Datasource, StringComparer.OrdinalIgnoreCase);
 
-            var dlg = new ProgressDialog(Core.Res.Get().DataSourceManagerApply, Core.Res.Get().DataSourceManagerApplyMessage, count, false);
+            var dlg = new ProgressDialog(Resources.Resource.DataSourceManagerApply, Resources.Resource.DataSourceManagerApplyMessage, count, false);
             var source = new CancelableProgressorSource(dlg);
             source.Progressor.Max = count;
             dlg.Show();
@@ -286,18 +286,18 @@ namespace SoldeVik.TelroDor.Tools.DataSourceManager {
             try {
                 try {
                     foreach (var tocElement in tocElements) {
-                        if (!schemeHash.TryGetValue(tocElement.DataSource?.Path ?? string.Empty, out var newPath))
+                        if (!schemeHash.TryGetValue(tocElement.Path?.FullPath ?? string.Empty, out var newPath))
                             continue;
                         source.Status = tocElement.Name;
 
                         await SetFullPath(tocElement, newPath, source.CancellationTokenSource.Token);
-                        tocElement.SetChangeType(SearchMode.Manual);
+                        tocElement.SearchMode = SearchMode.Manual;
                         System.Windows.Application.Current.Dispatcher.Invoke(new Action(tocElement.RefreshSearch));
 
                         searchedElementCount++;
                     }
                 } catch (Exception e) {
-                    Logger.Instance.LogError(Core.Res.Get().DataSourceManagerSchemeError + e);
+                    Log.Error(Resources.Resource.DataSourceManagerSchemeError + e);
                     return searchedElementCount;
                 }
             } finally {
@@ -309,39 +309,39 @@ namespace SoldeVik.TelroDor.Tools.DataSourceManager {
         }
 
         private void BeforeSearch(SearchableLayer tocElement, LayerSourceInfo? searchParams) {
-            Logger.Instance.LogDebug(Core.Res.Get().DataSourceManagerBeforeSearch);
+            Log.Debug("{0}", Resources.Resource.DataSourceManagerBeforeSearch);
             if (tocElement == null)
                 return;
 
-            tocElement.ResetSearch();
-            tocElement.SetResultCount(0);
-            tocElement.MarkSearch(true);
+            tocElement.BeginSearch();
+            tocElement.ResultCount = 0;
+            tocElement.IsSearching = true;
 
             if (tocElement.SearchTask == null)
                 return;
 
-            tocElement.SearchTask.SetSearchParams(searchParams);
-            tocElement.SearchTask.SetSearching(true);
-            tocElement.SearchTask.ClearResults();
+            tocElement.SearchTask.Handler = searchParams;
+            tocElement.SearchTask.IsActive = true;
+            tocElement.SearchTask.ClearItems();
         }
 
         private async Task AfterSearch(SearchableLayer tocElement, bool setNewAutoDataSource) {
-            Logger.Instance.LogDebug(Core.Res.Get().DataSourceManagerLogChanged);
+            Log.Debug("{0}", Resources.Resource.DataSourceManagerLogChanged);
             if (tocElement == null)
                 return;
 
-            tocElement.MarkSearch(false);
-            tocElement.SetResultCount(0);
+            tocElement.IsSearching = false;
+            tocElement.ResultCount = 0;
 
             if (!setNewAutoDataSource)
                 return;
 
-            var newDataSource = tocElement.FoundDataSources.FirstOrDefault();
+            var newDataSource = tocElement.SearchTask.Siblings.FirstOrDefault();
             if (newDataSource == null)
                 return;
 
-            await SetFullPath(tocElement, newDataSource.FullPath, tocElement.CancellationToken);
-            tocElement.SetChangeType(SearchMode.Search);
+            await SetFullPath(tocElement, newDataSource.FullPath, tocElement.SearchToken);
+            tocElement.SearchMode = SearchMode.Search;
             System.Windows.Application.Current.Dispatcher.Invoke(new Action(tocElement.RefreshSearch));
         }
 
@@ -349,13 +349,13 @@ namespace SoldeVik.TelroDor.Tools.DataSourceManager {
         /// <param name="forceSearch">User ForceSearch flag</param>
         /// <param name="searchParams">Search params</param>
         public async Task Search(SearchableLayer tocElement, bool forceSearch, LayerSourceInfo? searchParams = null, IEnumerable<MapMemberItem3>? searchTasks = null) {
-            Logger.Instance.LogDebug(Core.Res.Get().DataSourceManagerSearch);
+            Log.Debug("{0}", Resources.Resource.DataSourceManagerSearch);
 
             try {
                 BeforeSearch(tocElement, searchParams);
-                await RunSearch(tocElement.SearchTask, tocElement.CancellationToken);
+                await RunSearch(tocElement.SearchTask, tocElement.SearchToken);
             } finally {
-                Statistics.Statistics.IncreaseByOne(GetType(), StatisticsPropertyType.DatasourceSearchTime);
+                StatisticsManager.IncreaseValue(Name, StatisticsPropertyType.DatasourceSearchTime);
                 await AfterSearch(tocElement, forceSearch);
             }
         }
@@ -368,16 +368,16 @@ namespace SoldeVik.TelroDor.Tools.DataSourceManager {
                 cancelToken.ThrowIfCancellationRequested();
 
                 var databaseName = string.Empty;
-                var exists = fullPath.TryGetTupleFromFullPath(out var dataStore, out var featureDatasetDef, out var datasetName);
+                var exists = DatasetUtilities.TryGetDatasetSource(fullPath, out var dataStore, out var featureDatasetDef, out var datasetName);
                 cancelToken.ThrowIfCancellationRequested();
 
                 string directory;
                 Severity workspaceType;
                 if (exists) {
-                    workspaceType = dataStore.GetDataConnectionType();
-                    databaseName = dataStore.GetDatabaseProfile().Name;
+                    workspaceType = dataStore.GetDatastoreKind();
+                    databaseName = dataStore.GetDatastorePath();
                     directory = PathSplitter.Split(fullPath).Item1;
-                    exists = tocElement.Element.TryGetDataset(fullPath, out var dataset, true);
+                    exists = DatasetHelpers.TryGetDataset(tocElement.Layer, fullPath, out var dataset, true);
                     cancelToken.ThrowIfCancellationRequested();
 
                     if (exists) {
@@ -390,17 +390,17 @@ namespace SoldeVik.TelroDor.Tools.DataSourceManager {
                             datasetName = dataset.GetName();
                     }
 
-                    if (workspaceType == Severity.File && tocElement.Element is FeatureLayer &&
-                        !datasetName.EndsWith(Core.Res.Get().ShapefileExtension))
-                        datasetName = string.Concat(datasetName, Core.Res.Get().ShapefileExtension);
+                    if (workspaceType == Severity.FileSystem && tocElement.Layer is FeatureLayer &&
+                        !datasetName.EndsWith(DatasetHelpers.ShpExtension))
+                        datasetName = string.Concat(datasetName, DatasetHelpers.ShpExtension);
                 } else {
                     (directory, datasetName) = PathSplitter.Split(fullPath);
-                    workspaceType = directory.GetWorkspacePathType();
+                    workspaceType = DatasetHelpers.ClassifyPath(directory);
                 }
 
                 var dataSource = new DataSourcePath(directory, datasetName, databaseName, workspaceType, exists);
                 cancelToken.ThrowIfCancellationRequested();
-                tocElement.SetDataSource(dataSource);
+                tocElement.Path = dataSource;
             });
         }
 
@@ -413,14 +413,14 @@ namespace SoldeVik.TelroDor.Tools.DataSourceManager {
         public Task<bool> ChangeMapMemberWorkspace(MapMember mapMember, string workspacePath, CancelableProgressor progressor) =>
             QueuedTask.Run(() => {
                 var dataConnection = mapMember.GetDataConnection();
-                var workspaceName = dataConnection.GetWorkspaceConnectionString();
-                var dataset = dataConnection.GetDataset();
+                var workspaceName = FileTools.GetWorkspaceLocation(dataConnection);
+                var dataset = FileTools.GetDatasetName(dataConnection);
 
-                if (workspaceName.GetWorkspacePathType() != Severity.File ||
-                    workspacePath.GetWorkspacePathType() != Severity.File)
-                    dataset = Path.Combine(workspaceName, dataset).GetDatasetName();
+                if (DatasetHelpers.ClassifyPath(workspaceName) != Severity.FileSystem ||
+                    DatasetHelpers.ClassifyPath(workspacePath) != Severity.FileSystem)
+                    dataset = DatasetHelpers.GetDatasetBaseName(Path.Combine(workspaceName, dataset));
 
-                if (!mapMember.TryGetDataset(Path.Combine(workspacePath, dataset), out var newDataset, true))
+                if (!DatasetHelpers.TryGetDataset(mapMember, Path.Combine(workspacePath, dataset), out var newDataset, true))
                     return false;
 
                 return ChangeMapMemberDataSource(mapMember, newDataset.GetPath().LocalPath);
@@ -430,17 +430,17 @@ namespace SoldeVik.TelroDor.Tools.DataSourceManager {
         /// <param name="dataSourcePath">The new data source</param>
         public bool ChangeMapMemberDataSource(MapMember mapMember, string dataSourcePath) {
             try {
-                if (!dataSourcePath.TryGetTupleFromFullPath(out var datastore, out var featureDatasetDef, out var datasetName))
+                if (!DatasetUtilities.TryGetDatasetSource(dataSourcePath, out var datastore, out var featureDatasetDef, out var datasetName))
                     return false;
                 if (string.IsNullOrEmpty(datasetName))
                     return false;
 
-                var datasetType = MapMemberConnectionResolver.GetConnection(mapMember).GetDatasetType();
-                var dataConnectionType = datastore.GetDataConnectionType();
+                var datasetType = MapMemberConnectionResolver.GetDataConnection(mapMember).GetDatasetType();
+                var dataConnectionType = datastore.GetDatastoreKind();
                 var workspaceFactory = WorkspaceFactory.Custom;
                 string workspace;
 
-                if (dataConnectionType == Severity.File) {
+                if (dataConnectionType == Severity.FileSystem) {
                     FileSystemDatastoreType fileDatastoreType;
                     if (mapMember is BasicFeatureLayer || mapMember is StandaloneTable) {
                         workspaceFactory = WorkspaceFactory.Shapefile;
@@ -452,9 +452,9 @@ namespace SoldeVik.TelroDor.Tools.DataSourceManager {
                     workspace = new FileSystemDatastore(new FileSystemConnectionPath(datastore.GetPath(), fileDatastoreType)).GetConnectionString();
                 } else {
                     // Database
-                    if (dataConnectionType == Severity.Database)
+                    if (dataConnectionType == Severity.Enterprise)
                         workspaceFactory = WorkspaceFactory.SDE;
-                    else if (dataConnectionType == Severity.FileGDB)
+                    else if (dataConnectionType == Severity.LocalDatabase)
                         workspaceFactory = WorkspaceFactory.FileGDB;
                     workspace = datastore.GetConnectionString();
                 }
@@ -484,7 +484,7 @@ namespace SoldeVik.TelroDor.Tools.DataSourceManager {
 
                 return true;
             } catch (Exception exc) {
-                Logger.Instance.LogError(exc);
+                Log.Error(exc);
                 return false;
             }
         }
@@ -503,18 +503,18 @@ namespace SoldeVik.TelroDor.Tools.DataSourceManager {
 
         /// <summary>File select dialog for replacement file.</summary>
         public string? ChangeDataSourceDialog() {
-            var returnElement = OpenChangeDataStoreDialog(IDE.FilterMapFile);
+            var returnElement = OpenChangeDataStoreDialog(ItemFilters.composite_addToMap);
             return returnElement?.Path;
         }
 
         public string? ChangeDataStoreDialog() {
-            var returnElement = OpenChangeDataStoreDialog(IDE.FilterMapManualFile);
+            var returnElement = OpenChangeDataStoreDialog(ItemFilters.workspaces_all);
             return returnElement?.Path;
         }
 
         public string? LoadSchemeDialog() {
             var dlg = new OpenItemDialog {
-                InitialLocation = Project.Current.HomeFolderPath, MultiSelect = false, Filter = Core.Res.Get().DataSourceMangerLoadScheme
+                InitialLocation = Project.Current.HomeFolderPath, MultiSelect = false, Filter = Resources.Resource.DataSourceMangerLoadScheme
             };
 
             if (dlg.ShowDialog() != true)
@@ -528,7 +528,7 @@ namespace SoldeVik.TelroDor.Tools.DataSourceManager {
                 fileDirectory = PathSplitter.Split(fileDirectory).Item1;
 
             var dlg = new OpenItemDialog {
-                InitialLocation = fileDirectory, MultiSelect = false, Filter = filter, Title = Core.Res.Get().DataSourceManagerChangeDataStore
+                InitialLocation = fileDirectory, MultiSelect = false, Filter = filter, Title = Resources.Resource.DataSourceManagerChangeDataStore
             };
 
             if (dlg.ShowDialog() != true) return null;
@@ -542,9 +542,9 @@ namespace SoldeVik.TelroDor.Tools.DataSourceManager {
                 AddExtension = true,
                 CheckFileExists = false,
                 RestoreDirectory = true,
-                Title = Core.Res.Get().DataSourceManagerSaveScheme,
-                DefaultExt = Core.Res.Get().SchemeFileExtension,
-                Filter = Core.Res.Get().SchemeFileFilter
+                Title = Resources.Resource.DataSourceManagerSaveScheme,
+                DefaultExt = Resources.Resource.SchemeFileExtension,
+                Filter = Resources.Resource.SchemeFileFilter
             };
             if (dialog.ShowDialog() != true)
                 return null;
