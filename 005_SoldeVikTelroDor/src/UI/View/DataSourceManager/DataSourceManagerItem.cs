@@ -25,7 +25,7 @@ namespace SoldeVik.TelroDor.UI.View.DataSourceManager
         {
             dataSourceManagerTool = XtSingleton<DataSourceManagerTool>.Instance;
 
-            dataSourceManagerTool.InteractiveSelectionSourceChanged += DataSourceManagerItem_InteractiveSelectionSourceChanged;
+            dataSourceManagerTool.StateChanged += DataSourceManagerItem_InteractiveSelectionSourceChanged;
 
             Caption = dataSourceManagerTool.Caption;
             TooltipHeading = dataSourceManagerTool.Caption;
@@ -39,7 +39,7 @@ namespace SoldeVik.TelroDor.UI.View.DataSourceManager
         #endregion Public Constructors
         #region Public Properties
 
-        public override bool IsEnabled => dataSourceManagerTool.IsEnabled;
+        public override bool IsEnabled => dataSourceManagerTool.IsAvailable;
         #endregion Public Properties
         #region Protected Methods
 
@@ -47,13 +47,13 @@ namespace SoldeVik.TelroDor.UI.View.DataSourceManager
         {
             try
             {
-                var list = await dataSourceManagerTool.GetDataSourceItemsInThread();
+                var list = await dataSourceManagerTool.GetTocElements();
 
                 if (list != null && list.Count > 0)
                 {
                     StatisticsService.RecordStart(Id, StatisticsPropertyType.Click);
 
-                    using (var vm = dataSourceManagerTool.BuildDataSourceManagerToolViewModel(list))
+                    using (var vm = new DSMToolViewModel(dataSourceManagerTool, list))
                     {
                         var window = new DataSourceManagerWindow { DataContext = vm };
 
@@ -84,7 +84,7 @@ namespace SoldeVik.TelroDor.UI.View.DataSourceManager
 
         protected sealed override void Dispose()
         {
-            dataSourceManagerTool.InteractiveSelectionSourceChanged -= DataSourceManagerItem_InteractiveSelectionSourceChanged;
+            dataSourceManagerTool.StateChanged -= DataSourceManagerItem_InteractiveSelectionSourceChanged;
 
             base.Dispose();
         }

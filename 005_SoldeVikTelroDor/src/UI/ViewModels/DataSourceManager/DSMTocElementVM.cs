@@ -446,7 +446,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                             }
                             ExecuteLongOperation(async () =>
                             {
-                                await Tool.ChangeDataSourceAsync(TocElement, newDataSourcePath, TocElement.CancellationToken);
+                                await Tool.SetFullPath(TocElement, newDataSourcePath, TocElement.SearchToken);
                                 TocElement.SearchMode = SearchMode.Replaced;
                                 Application.Current.Dispatcher.Invoke(new Action(TocElement.RefreshSearch));
                             }
@@ -496,7 +496,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                             }
                             ExecuteLongOperation(async () =>
                             {
-                                await Tool.ChangeDataSourceAsync(TocElement, newDataSourcePath, TocElement.CancellationToken);
+                                await Tool.SetFullPath(TocElement, newDataSourcePath, TocElement.SearchToken);
                                 TocElement.SearchMode = SearchMode.Replaced;
                                 Application.Current.Dispatcher.Invoke(new Action(TocElement.RefreshSearch));
                             }
@@ -545,7 +545,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                                 
                                 ExecuteLongOperation(async () =>
                                 {
-                                    await Tool.ChangeDataSourceAsync(TocElement, System.IO.Path.Combine(newWorkspacePath, datasetName), TocElement.CancellationToken);
+                                    await Tool.SetFullPath(TocElement, System.IO.Path.Combine(newWorkspacePath, datasetName), TocElement.SearchToken);
                                     TocElement.SearchMode = SearchMode.Replaced;
                                     Application.Current.Dispatcher.Invoke(new Action(TocElement.RefreshSearch));
                                 }
@@ -640,7 +640,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                             }
                             ExecuteLongOperation(async () =>
                             {
-                                await Tool.ChangeDataSourceAsync(TocElement, System.IO.Path.Combine(workspacePath, datasetName), TocElement.CancellationToken);
+                                await Tool.SetFullPath(TocElement, System.IO.Path.Combine(workspacePath, datasetName), TocElement.SearchToken);
                                 TocElement.SearchMode = SearchMode.Replaced;
                                 Application.Current.Dispatcher.Invoke(new Action(TocElement.RefreshSearch));
                             }
@@ -682,7 +682,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                             (
                                 async () =>
                                 {
-                                    await Tool.FindDataSources(TocElement, false, null, null);
+                                    await Tool.Search(TocElement, false, null, null);
                                     TocElement.StopSearch();
                                 }
                             );
@@ -720,7 +720,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                                     break;
                                 default: break;
                             }
-                            ExecuteLongOperation(() => Tool.FindDataSources(TocElement, true, null, null));
+                            ExecuteLongOperation(() => Tool.Search(TocElement, true, null, null));
                         },
                         (_) =>
                         {
@@ -891,7 +891,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
             (
                 async () =>
                 {
-                    await Tool.ChangeDataSourceAsync(TocElement, System.IO.Path.Combine(newWorkspacePath, datasetName), TocElement.CancellationToken);
+                    await Tool.SetFullPath(TocElement, System.IO.Path.Combine(newWorkspacePath, datasetName), TocElement.SearchToken);
                     TocElement.SearchMode = SearchMode.Replaced;
                     Application.Current.Dispatcher.Invoke(new Action(TocElement.RefreshSearch));
                 }
@@ -906,7 +906,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
             (
                 async () =>
                 {
-                    await Tool.ChangeDataSourceAsync(TocElement, value, default(CancellationToken));
+                    await Tool.SetFullPath(TocElement, value, default(CancellationToken));
                     TocElement.SearchMode = SearchMode.Replaced;
                     Application.Current.Dispatcher.Invoke(new Action(TocElement.RefreshSearch));
                 }

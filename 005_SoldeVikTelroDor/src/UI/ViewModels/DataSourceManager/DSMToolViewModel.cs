@@ -420,14 +420,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                         string path = p as string;
                         if (string.IsNullOrWhiteSpace(path))
                         {
-                            path = _tool.SavedScheme;
+                            path = _tool.LoadSchemeDialog();
                             if (string.IsNullOrWhiteSpace(path))
                                 return;
                         }
                         try
                         {
                             List<Internal.SearchableLayer> elements = Toc.FlatList.Where(x => !(x is DSMGroupElementVM)).Select(x => x.Layer).ToList();
-                            int missingLayers = await _tool.ReadScheme(path, elements);
+                            int missingLayers = await _tool.ApplyScheme(path, elements);
                             RecentSchemes.Add(new DataSourceItem() { Name = System.IO.Path.GetFileNameWithoutExtension(path), Source = path });
                             if (missingLayers > 0)
                             {
@@ -435,7 +435,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                                 MapHelper.RedrawActiveMap();
                             }
                             string sMissingLayers = (missingLayers == -1) ? BundleResources.FixScheme_MissingSchema_NoLayers : string.Format(BundleResources.FixScheme_MissingSchema, missingLayers);
-                            _tool.ShowMessage(sMissingLayers, _tool.LoadSchemeCommandText);
+                            _tool.ShowEsriMessage(sMissingLayers, _tool.LoadSchemeCommandText);
                         }
                         catch (Exception e)
                         {
@@ -455,14 +455,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                 {
                     _saveSchemeCommand = new RelayCommand((_) =>
                         {
-                            string path = _tool.SaveFileDialog();
+                            string path = _tool.SaveSchemeDialog();
                             if (string.IsNullOrEmpty(path))
                                 return;
                             try
                             {
                                 IEnumerable<Internal.DatasourceNode> schemes = Toc.GetDataSourceSchemes();
                                 IEnumerable<Internal.DatasourceNode> non_duplicates = schemes.GroupBy(elem => elem.Scheme).Select(group => group.First());
-                                DataSourceManagerTool.WriteScheme(path, non_duplicates);
+                                Internal.DatasourceNode.SaveDatasources(path, non_duplicates);
                                 Statistics.RecordMetric(_tool.Key, StatisticsPropertyType.SchemeSaved);
                                 RecentSchemes.Add(new DataSourceItem() { Name = System.IO.Path.GetFileNameWithoutExtension(path), Source = path });
                             }
@@ -503,7 +503,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
             List<Tuple<Internal.SearchableLayer, Internal.SearchMode?>> layers = Toc.SelectedElements.Where(x => x.Item2.HasValue).ToList();
             if (layers.Count == 0)
                 return;
-            await _tool.RunInternalAsync(layers);
+            await _tool.ExecuteApplyCommand(layers);
         }
 
         private void CloseToolWindow(Window window, bool closeAfterApplying = false)
