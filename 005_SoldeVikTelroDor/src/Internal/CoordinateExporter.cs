@@ -8,6 +8,7 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Enums;
 using SoldeVik.TelroDor.Properties;
 using SoldeVik.TelroDor.Utilities;
 
@@ -63,18 +64,18 @@ namespace SoldeVik.TelroDor.Internal
             bool[] valueFlags = null;
 
             Debug.WriteLine($"Export started, no tracker: {a == null}");
-            a.SetMessage(Resources.ExportPreparing);
-            PrepareExport();
-            a.SetMessage(Resources.ExportReadingFields);
-            IFieldDefinition[] fields = GetFieldDefinitions(FeatureClass, true).ToArray();
-            a.ThrowIfCancelled();
+            a.SetMessage(Resources.PreparingExport);
+            ValidateSettings();
+            a.SetMessage(Resources.ReadingFields);
+            IFieldDefinition[] fields = Source.GetFields(true).ToArray();
+            a.ThrowIfCancellationRequested();
 
-            using (RowCursor cursor = SearchFeatures(FeatureClass, ref count))
+            using (RowCursor cursor = Source.GetRowCursor(out count))
             {
-                a.ThrowIfCancelled();
-                a.SetProgressRange(0L, 100L, 1L);
-                Encoding encoding = OutputEncoding ?? Encoding.UTF8;
-                a.SetMessage(string.Format(Resources.ExportProgressFormat, 0, count));
+                a.ThrowIfCancellationRequested();
+                a.InitCancelTracker(0L, 100L, 1L);
+                Encoding encoding = Encoding ?? Encoding.UTF8;
+                a.SetMessage(string.Format(Resources.ExportingRows, 0, count));
 
                 using (StreamWriter writer = new StreamWriter(OutputPath, false, encoding))
                 {
@@ -83,15 +84,15 @@ namespace SoldeVik.TelroDor.Internal
                     string coordinateHeader = JoinValues(SelectedXYZ.Select(pair => pair.Value).ToArray(), true);
                     string fieldHeader = JoinValues(fieldNames.Skip(1).ToArray(), true);
                     writer.WriteLine(string.Concat(idHeader, coordinateHeader, fieldHeader));
-                    a.SetProgress(5L);
+                    a.SetPosition(5L);
 
-                    PointExportBase.FieldValueResolver resolver = new PointExportBase.FieldValueResolver(fields, ResolveDomains, FeatureClass);
+                    PointExportBase.FieldValueResolver resolver = new PointExportBase.FieldValueResolver(fields, ExportDomainDescriptions, Source);
                     int processed = 0;
                     DateTime lastUpdate = DateTime.Now;
                     object[] values = new object[fields.Length];
                     AngularUnit angularUnit = null;
 
-                    bool useAngles = AngleFormat != AngleFormat.DecimalDegrees && !SpatialReference.IsProjected;
+                    bool useAngles = ConvertMode != XyConvertMode.NONE && !SpatialReference.IsProjected;
                     if (useAngles)
                     {
                         angularUnit = (AngularUnit)SpatialReference.Unit;
@@ -101,7 +102,7 @@ namespace SoldeVik.TelroDor.Internal
                     {
                         using (feature)
                         {
-                            a.ThrowIfCancelled();
+                            a.ThrowIfCancellationRequested();
                             Geometry shape = feature.GetShape();
                             if (shape.IsEmpty)
                             {
@@ -110,7 +111,7 @@ namespace SoldeVik.TelroDor.Internal
 
                             if (SpatialReference != null && !shape.SpatialReference.IsUnknown)
                             {
-                                shape = GeometryExtensions.ProjectTo(shape, SpatialReference);
+                                shape = GeometryEngine.Instance.Project(shape, SpatialReference);
                             }
 
                             if (shape.IsEmpty)
@@ -118,11 +119,11 @@ namespace SoldeVik.TelroDor.Internal
                                 throw new InvalidOperationException(Resources.ProjectionFailed);
                             }
 
-                            resolver.Fill(values, feature, true, ref valueFlags);
+                            resolver.FillValues(values, feature, true, out valueFlags);
 
-                            foreach (MapPoint point in GetPoints(shape, a, PointOptions))
+                            foreach (MapPoint point in GetExportPoints(shape, a, PointType))
                             {
-                                a.ThrowIfCancelled();
+                                a.ThrowIfCancellationRequested();
                                 List<string> coordinates = FormatCoordinates(point, angularUnit, useAngles);
                                 string coordinateText = JoinValues(coordinates.ToArray(), true);
 
@@ -135,13 +136,13 @@ namespace SoldeVik.TelroDor.Internal
                             if ((DateTime.Now - lastUpdate).TotalMilliseconds > 100d)
                             {
                                 lastUpdate = DateTime.Now;
-                                a.SetMessage(string.Format(Resources.ExportProgressFormat, processed, count));
-                                a.SetProgress(5L + processed * 95 / count);
+                                a.SetMessage(string.Format(Resources.ExportingRows, processed, count));
+                                a.SetPosition(5L + processed * 95 / count);
                             }
                         }
                     }
 
-                    a.SetProgress(100L);
+                    a.SetPosition(100L);
                 }
             }
         }
@@ -153,7 +154,7 @@ namespace SoldeVik.TelroDor.Internal
             if (SelectedXYZ.ContainsKey(CoordinateParameter.X))
             {
                 string x = useAngles
-                    ? FormatAngle(point.X * unit.ConversionFactor, true)
+                    ? FormatCoordinate(point.X * unit.ConversionFactor, true)
                     : point.X.ToString();
                 coordinateBuffer.Add(x);
             }
@@ -161,7 +162,7 @@ namespace SoldeVik.TelroDor.Internal
             if (SelectedXYZ.ContainsKey(CoordinateParameter.Y))
             {
                 string y = useAngles
-                    ? FormatAngle(point.Y * unit.ConversionFactor, false)
+                    ? FormatCoordinate(point.Y * unit.ConversionFactor, false)
                     : point.Y.ToString();
                 coordinateBuffer.Add(y);
             }
@@ -173,6 +174,14 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             return coordinateBuffer;
+        }
+
+        private static IEnumerable<Feature> EnumerateFeatures(RowCursor cursor)
+        {
+            while (cursor.MoveNext())
+            {
+                yield return (Feature)cursor.Current;
+            }
         }
 
         public CoordinateExporter()

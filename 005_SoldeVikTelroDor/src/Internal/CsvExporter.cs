@@ -19,8 +19,6 @@ namespace SoldeVik.TelroDor.Internal
 
         private Encoding encoding;
 
-        private string filePath;
-
         private readonly Regex cleanupPattern = new Regex(@"((""][^.""]*"".|""""[^""""]*""""))(?:(?:\([^(]*\))|!important|(?:(?:@\S+|\[[^\]]+\]|(?:#?|\:*\.)[-\w]+|[^{,]+?:.+?|[^\s{}()]+)(?:\s*[>+~]\s*|\s+))*(?:(?:@\S+|\[[^\]]+\]|(?:#|\:*\.)[-\w]+|[^{,]+?|:[-\w]+(?:\([^)]+\))?)(?:\s*\{|\s*,))", RegexOptions.Compiled);
 
         /// <summary>
@@ -46,14 +44,16 @@ namespace SoldeVik.TelroDor.Internal
         {
             get
             {
-                return this.filePath;
+                return this.OutputPath;
             }
 
             set
             {
-                this.filePath = value;
+                this.OutputPath = value;
             }
         }
+
+        public string Delimiter { get; set; }
 
         protected override void ValidateSettings()
         {
@@ -74,14 +74,14 @@ namespace SoldeVik.TelroDor.Internal
             long rowCount = 0;
             bool[] flags = null;
             tracker.SetMessage(Resources.PreparingExport);
-            this.PrepareSource();
+            this.ValidateSettings();
             tracker.SetMessage(Resources.ReadingFields);
-            fields = this.Source.GetExportFields(false).ToArray();
-            tracker.ThrowIfCancelled();
-            using (RowCursor rowCursor = this.Source.OpenCursor(ref rowCount))
+            fields = this.Source.GetFields(false).ToArray();
+            tracker.ThrowIfCancellationRequested();
+            using (RowCursor rowCursor = this.Source.GetRowCursor(out rowCount))
             {
-                tracker.ThrowIfCancelled();
-                tracker.SetProgressRange(0L, 100L, 1L);
+                tracker.ThrowIfCancellationRequested();
+                tracker.InitCancelTracker(0L, 100L, 1L);
                 Encoding encoding = this.Encoding;
                 if (encoding == null)
                 {
@@ -89,18 +89,18 @@ namespace SoldeVik.TelroDor.Internal
                 }
                 tracker.SetMessage(string.Format(Resources.ExportingRows, 0, rowCount));
                 using StreamWriter streamWriter = new StreamWriter(this.FilePath, append: false, encoding);
-                string[] values = this.GetColumnNames(fields).ToArray();
+                string[] values = this.GetFieldNames(fields).ToArray();
                 string header = this.JoinValues(values, false);
                 streamWriter.WriteLine(header);
-                tracker.SetProgress(5L);
-                PointExportBase.FieldValueResolver resolver = new PointExportBase.FieldValueResolver(fields, this.ValueFormat, this.Source);
+                tracker.SetPosition(5L);
+                PointExportBase.FieldValueResolver resolver = new PointExportBase.FieldValueResolver(fields, this.ExportDomainDescriptions, this.Source);
                 int exported = 0;
                 DateTime lastUpdate = DateTime.Now;
-                foreach (Row current in rowCursor.EnumerateRows())
+                while (rowCursor.MoveNext())
                 {
-                    using Row row = current;
-                    tracker.ThrowIfCancelled();
-                    resolver.FillValues(values, row, true, ref flags);
+                    using Row row = rowCursor.Current;
+                    tracker.ThrowIfCancellationRequested();
+                    resolver.FillValues(values, row, true, out flags);
                     string line = this.JoinValues(values, false);
                     line = this.cleanupPattern.Replace(line, string.Empty);
                     streamWriter.WriteLine(line);
@@ -110,10 +110,10 @@ namespace SoldeVik.TelroDor.Internal
                     {
                         lastUpdate = DateTime.Now;
                         tracker.SetMessage(string.Format(Resources.ExportingRows, exported, rowCount));
-                        tracker.SetProgress(5L + exported * 95 / rowCount);
+                        tracker.SetPosition(5L + exported * 95 / rowCount);
                     }
                 }
-                tracker.SetProgress(100L);
+                tracker.SetPosition(100L);
             }
         }
 

@@ -16,10 +16,10 @@ namespace SoldeVik.TelroDor.Internal
     public LayerFieldSource(DataSource dataSource)
     {
       _dataSource = dataSource;            
-      _displayTable = ArcToolkit.GetDisplayTable(dataSource);
-      _table = FeatureClassLookup.GetFeatureClass(dataSource);
+      _displayTable = dataSource.DisplayTable;
+      _table = dataSource.GetTable();
       var query = new FeatureQuery();
-      query.DataSource = dataSource;
+      query.Source = dataSource;
       _query = query;
     }
 
@@ -37,7 +37,7 @@ namespace SoldeVik.TelroDor.Internal
       var layer = owner.Layer;
       if (fieldNames == null)
       {
-        foreach (var item in FeatureClassUtils.GetFields(layer).Where(IsDefaultField))
+        foreach (var item in layer.Fields.Where(IsDefaultField))
         {
           yield return item;
         }
@@ -45,7 +45,7 @@ namespace SoldeVik.TelroDor.Internal
       }
       if (includeAll)
       {
-        var oidField = FeatureClassUtils.GetObjectIdField(layer);
+        var oidField = layer.FindOidField();
         if (oidField != null && !(oidField.IsVisible && fieldNames.Contains(oidField.Name)))
         {
           yield return oidField;
@@ -57,7 +57,7 @@ namespace SoldeVik.TelroDor.Internal
         {
           continue;
         }
-        var item = FeatureClassUtils.FindField(layer, name);
+        var item = layer.GetField(name);
         if (!item.IsVisible)
         {
           continue;
@@ -74,7 +74,7 @@ namespace SoldeVik.TelroDor.Internal
     public RowCursor GetRowCursor(out long count)
     {
       _query.UseSelection = UseSelectionIfAny;
-      return _query.Search(null, out count);
+      return _query.OpenCursor(null, out count);
     }
   }
 }

@@ -22,17 +22,17 @@ namespace SoldeVik.TelroDor.Internal
 
         public IReadOnlyList<LayerFieldSource> Layers { get; set; }
 
-        public bool IncludeSubtypes { get; set; }
+        public bool ExportRelates { get; set; }
 
         public override string ExportName => StringResourceDecoder.Decrypt("", 62621);
 
         protected override void ValidateSettings()
         {
-            if (Layer == null && Layers == null)
+            if (Source == null && Layers == null)
                 throw new ArgumentException(StringResourceDecoder.Decrypt("", 61334));
 
-            IReadOnlyList<LayerFieldSource> layers = Layers ?? new LayerCollection<LayerFieldSource>(new[] { Layer });
-            int maxFieldCount = string.IsNullOrEmpty(OutputPath) ? MaxFieldCount : 16384;
+            IReadOnlyList<LayerFieldSource> layers = Layers ?? new[] { Source };
+            int maxFieldCount = string.IsNullOrEmpty(OutputPath) ? DefaultLimit : 16384;
             if (layers.Any(layer => layer.FieldNames != null && layer.FieldNames.Count > maxFieldCount))
                 throw new InvalidOperationException(string.Format(Properties.Resources.TooManyFieldsFormat, (object)maxFieldCount));
         }
@@ -40,18 +40,18 @@ namespace SoldeVik.TelroDor.Internal
         internal override void RunExport(ICancelTracker cancelTracker)
         {
             long rowCount = 0;
-            cancelTracker.SetMessage(Properties.Resources.PreparingExportMessage);
-            ResetOutput();
+            cancelTracker.SetMessage(Properties.Resources.PreparingExport);
+            ValidateSettings();
             if (Layers == null)
-                Layers = new LayerCollection<LayerFieldSource>(new[] { Layer });
+                Layers = new[] { Source };
 
             if (!string.IsNullOrEmpty(OutputPath) && File.Exists(OutputPath))
                 File.Delete(OutputPath);
 
             cancelTracker.SetMessage(Properties.Resources.ExportingTablesMessage);
-            cancelTracker.ThrowIfCancelled();
+            cancelTracker.ThrowIfCancellationRequested();
 
-            if (IncludeSubtypes)
+            if (ExportRelates)
             {
                 var layers = new List<LayerFieldSource>();
                 foreach (LayerFieldSource layer in Layers)
@@ -74,7 +74,7 @@ namespace SoldeVik.TelroDor.Internal
                     }
                     catch (Exception ex)
                     {
-                        Logger.LogException(ex, StringResourceDecoder.Decrypt("", 57514));
+                        SingletonHolder0275.LogException(ex);
                     }
                 }
                 Layers = layers;
@@ -84,17 +84,17 @@ namespace SoldeVik.TelroDor.Internal
             {
                 foreach (LayerFieldSource layer in Layers)
                 {
-                    Layer = layer;
+                    Source = layer;
                     cancelTracker.SetMessage(Properties.Resources.ExportingTablesMessage);
-                    outputName = MakeUniqueName(Layer.Name);
-                    using (RowCursor cursor = Layer.OpenCursor(ref rowCount))
+                    outputName = MakeUniqueName(Source.Name);
+                    using (RowCursor cursor = Source.GetRowCursor(out rowCount))
                     {
-                        cancelTracker.ThrowIfCancelled();
-                        cancelTracker.SetProgressRange(0L, 100L, 1L);
+                        cancelTracker.ThrowIfCancellationRequested();
+                        cancelTracker.InitCancelTracker(0L, 100L, 1L);
                         if (!string.IsNullOrEmpty(OutputPath))
                         {
                             IFieldDefinition[] fields = layer.GetFields(false).ToArray();
-                            exporter.Export(layer, outputName, fields, cancelTracker, UseFieldAliases, UseDomainDescriptions);
+                            exporter.WriteRows(layer, outputName, fields, cancelTracker, ExportFieldAliases, ExportDomainDescriptions);
                         }
                         usedNames.Add(outputName);
                     }

@@ -19,8 +19,8 @@ namespace SoldeVik.TelroDor.Internal
     {
         protected const int DefaultLimit = 100;
         private LayerFieldSource _table;
-        private bool _includePrefix;
-        private bool _useFullPrecision;
+        private bool _exportFieldAliases;
+        private bool _openFile;
         private string _positiveSuffix;
         private string _negativeSuffix;
         private bool _isCoordinateOrderSwapped;
@@ -29,11 +29,15 @@ namespace SoldeVik.TelroDor.Internal
 
         public abstract string ExportName { get; }
 
-        public LayerFieldSource Table { get => this._table; set => this._table = value; }
+        public LayerFieldSource Source { get => this._table; set => this._table = value; }
 
-        public bool IncludePrefix { get => this._includePrefix; set => this._includePrefix = value; }
+        public string OutputPath { get; set; }
 
-        public bool UseFullPrecision { get => this._useFullPrecision; set => this._useFullPrecision = value; }
+        public bool ExportDomainDescriptions { get; set; }
+
+        public bool ExportFieldAliases { get => this._exportFieldAliases; set => this._exportFieldAliases = value; }
+
+        public bool OpenFile { get => this._openFile; set => this._openFile = value; }
 
         public string PositiveSuffix { get => this._positiveSuffix; set => this._positiveSuffix = value; }
 
@@ -51,7 +55,7 @@ namespace SoldeVik.TelroDor.Internal
 
         protected IEnumerable<string> GetFieldNames(IFieldDefinition[] fields)
         {
-            if (!this.IncludePrefix)
+            if (!this.ExportFieldAliases)
                 return fields.Select(field => field.Name);
             else
                 return fields.Select(field => field.AliasName);
@@ -63,11 +67,11 @@ namespace SoldeVik.TelroDor.Internal
             {
                 await QueuedTask.Run(() => this.RunExport(cancelTracker));
 
-                if (this.UseFullPrecision && !cancelTracker.IsCancellationRequested && File.Exists(this.ExportName))
+                if (this.OpenFile && !cancelTracker.IsCancellationRequested && File.Exists(this.OutputPath))
                 {
                     var startInfo = new ProcessStartInfo
                     {
-                        FileName = this.ExportName,
+                        FileName = this.OutputPath,
                         UseShellExecute = true,
                     };
                     Process.Start(startInfo);
@@ -82,7 +86,7 @@ namespace SoldeVik.TelroDor.Internal
 
         protected virtual void ValidateSettings()
         {
-            if (this.Table == null)
+            if (this.Source == null)
                 throw new InvalidOperationException(StringResourceDecoder.Decrypt("", 57845));
 
             if (string.IsNullOrEmpty(this.ExportName))
@@ -104,7 +108,7 @@ namespace SoldeVik.TelroDor.Internal
             switch (category)
             {
                 case ExportPointCategory.ALL:
-                    return geometry.GetPoints().ToArray();
+                    return (multipart?.Points ?? (geometry as Multipoint)?.Points)?.ToArray() ?? new[] { (MapPoint)geometry };
 
                 case ExportPointCategory.START:
                     return new[] { multipart.Points.FirstOrDefault() };
@@ -179,7 +183,7 @@ namespace SoldeVik.TelroDor.Internal
         protected IEnumerable<MapPoint> EnumerateMidpoints(Geometry geometry)
         {
             if (geometry is Polyline polyline)
-                yield return GeometryEngine.Instance.MovePointAlongLine(polyline, 0.5, true, 0d, SegmentExtensionType.NoExtension);
+                yield return GeometryEngine.Instance.QueryPoint(polyline, SegmentExtensionType.NoExtension, 0.5, AsRatioOrLength.AsRatio);
             else
                 yield return GeometryEngine.Instance.LabelPoint(geometry);
         }
@@ -217,7 +221,7 @@ namespace SoldeVik.TelroDor.Internal
             if (multipart is null)
                 return null;
 
-            Segment[] segments = multipart.GetSegments().ToArray();
+            Segment[] segments = multipart.Segments.ToArray();
             Envelope[] envelopes = segments.Select(segment => segment.Get2DEnvelope()).ToArray();
 
             var result = new List<MapPoint>();
@@ -229,23 +233,23 @@ namespace SoldeVik.TelroDor.Internal
             {
                 for (int k = i + 1; k < segments.Length; k++)
                 {
-                    if (envelopes[i].IsDisjoint(envelopes[k]))
+                    if (GeometryEngine.Instance.Disjoint(envelopes[i], envelopes[k]))
                         continue;
 
-                    if (i + 1 == k && envelopes[i].Touches(envelopes[k]))
+                    if (i + 1 == k && GeometryEngine.Instance.Touches(envelopes[i], envelopes[k]))
                         continue;
 
-                    Polyline first = segments[i].ToPolyline(hasZ, false);
-                    Polyline second = segments[k].ToPolyline(hasZ, false);
+                    Polyline first = PolylineBuilderEx.CreatePolyline(new[] { segments[i] }, multipart.SpatialReference, hasZ, false);
+                    Polyline second = PolylineBuilderEx.CreatePolyline(new[] { segments[k] }, multipart.SpatialReference, hasZ, false);
 
-                    IEnumerable<MapPoint> intersections = first.GetIntersectionPoints(second);
+                    IEnumerable<MapPoint> intersections = (GeometryEngine.Instance.Intersection(first, second, GeometryDimensionType.EsriGeometry0Dimension) as Multipoint)?.Points;
                     if (intersections == null)
                         continue;
 
                     foreach (MapPoint point in intersections)
                     {
-                        MapPoint firstPoint = first.FindNearestPoint(point, xyTolerance);
-                        MapPoint secondPoint = second.FindNearestPoint(point, xyTolerance);
+                        MapPoint firstPoint = FindNearestPoint(first, point, xyTolerance);
+                        MapPoint secondPoint = FindNearestPoint(second, point, xyTolerance);
 
                         if (firstPoint is null || secondPoint is null)
                             continue;
@@ -260,6 +264,13 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             return result;
+        }
+
+        private static MapPoint FindNearestPoint(Polyline line, MapPoint point, double tolerance)
+        {
+            MapPoint nearest = GeometryEngine.Instance.QueryPointAndDistance(line, SegmentExtensionType.NoExtension, point, AsRatioOrLength.AsLength,
+                out _, out double distance, out _);
+            return distance <= tolerance ? nearest : null;
         }
 
         protected internal partial class FieldValueResolver
@@ -280,7 +291,7 @@ namespace SoldeVik.TelroDor.Internal
 
                 try
                 {
-                    using (TableDefinition definition = source.GetTable().GetDefinition())
+                    using (TableDefinition definition = source.Table.GetDefinition())
                     {
                         this._subtypeFieldIndex = definition.FindField(definition.GetSubtypeField());
                         this._subtypes = definition.GetSubtypes();
@@ -297,7 +308,7 @@ namespace SoldeVik.TelroDor.Internal
 
             private static int[] GetFieldIndexes(LayerFieldSource source, IFieldDefinition[] fields)
             {
-                DataSource dataSource = source.DataSource;
+                DataSource dataSource = source.Layer;
                 return fields.Select(field => dataSource.FindField(field.Name)).ToArray();
             }
 
@@ -403,11 +414,16 @@ namespace SoldeVik.TelroDor.Internal
                 }
             }
 
+            private static string FormatValue(IFieldDefinition field, object value)
+            {
+                return Convert.ToString(value, CultureInfo.InvariantCulture) ?? string.Empty;
+            }
+
             private static bool TryGetDomainDescription(IFieldDefinition field, object value, out string description)
             {
                 description = null;
 
-                if (!(field.Domain is CodedValueDomain3 domain))
+                if (!(field.DomainDefinition is CodedValueDomain3 domain))
                     return false;
 
                 Dictionary<object, string> codedValues = domain.CodedValues;

@@ -1,0 +1,14 @@
+// Members of the resource class that the table and file export workers read and no designer file of the part holds; the resources
+// are absent, so each returns what the part's resource manager gives for its name.
+namespace SoldeVik.TelroDor.Properties
+{
+    internal sealed partial class Resources
+    {
+        internal static string PreparingExport => ResourceLookup.GetString(nameof(PreparingExport), resourceCulture);
+        internal static string ReadingFields => ResourceLookup.GetString(nameof(ReadingFields), resourceCulture);
+        internal static string ExportingRows => ResourceLookup.GetString(nameof(ExportingRows), resourceCulture);
+        internal static string ExportingTablesMessage => ResourceLookup.GetString(nameof(ExportingTablesMessage), resourceCulture);
+        internal static string TooManyFieldsFormat => ResourceLookup.GetString(nameof(TooManyFieldsFormat), resourceCulture);
+        internal static string ProjectionFailed => ResourceLookup.GetString(nameof(ProjectionFailed), resourceCulture);
+    }
+}
