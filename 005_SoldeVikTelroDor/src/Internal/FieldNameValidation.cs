@@ -42,7 +42,7 @@ namespace SoldeVik.TelroDor.Internal
             if (!NameRules.TryGetValidName(location, name, out _)
                 || Path.GetFileNameWithoutExtension(name).Contains('.'))
             {
-                log.AddMessage(Strings.MSG_NAME_RefusedExtension, ErrorSeverity.Error);
+                log.AddError(Strings.MSG_NAME_RefusedExtension, ErrorSeverity.High);
             }
             else if (!NameRules.IsWithinLengthLimit(location, name))
             {
@@ -50,7 +50,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             else if (!NameRules.LocationExists(location))
             {
-                log.AddMessage(string.Format(Strings.MSG_LayerNamesNoDots, location), ErrorSeverity.Error);
+                log.AddError(string.Format(Strings.MSG_LayerNamesNoDots, location), ErrorSeverity.High);
             }
             else if (NameRules.NameExists(location, name))
             {
@@ -90,7 +90,7 @@ namespace SoldeVik.TelroDor.Internal
                 }
                 else
                 {
-                    log.AddMessage(Strings.MSG_NAME_RefusedExtension, ErrorSeverity.Error);
+                    log.AddError(Strings.MSG_NAME_RefusedExtension, ErrorSeverity.High);
                 }
                 return log;
             }

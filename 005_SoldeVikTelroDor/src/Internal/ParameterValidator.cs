@@ -118,11 +118,11 @@ namespace SoldeVik.TelroDor.Internal
                     return vpm.drfa(SingletonHolder3315.cofi(vtl.drmy(), path), ErrorSeverity.Confirmation);
                 case UpdateMode.MobileGeodatabase:
                     if (DatasetTypeProvider.cutw(vtn.drnc(sourceList)) == XtDatasetType.File)
-                        return vpm.drfa(vtr.drnk(), ErrorSeverity.Error);
+                        return vpm.drfa(vtr.drnk(), ErrorSeverity.High);
                     if (DatasetTypeProvider.cutw(vtn.drnc(sourceList)) == XtDatasetType.Container)
-                        return vpm.drfa(vtp.drng(), ErrorSeverity.Error);
+                        return vpm.drfa(vtp.drng(), ErrorSeverity.High);
                     if (DatasetTypeProvider.cutw(vtn.drnc(sourceList)) == XtDatasetType.RasterDataset)
-                        return vpm.drfa(vtq.drni(), ErrorSeverity.Error);
+                        return vpm.drfa(vtq.drni(), ErrorSeverity.High);
                     return vpm.drfa(vtm.drna(), ErrorSeverity.Info);
                 default:
                     return StaticHolder326.cwws();
@@ -415,7 +415,7 @@ namespace SoldeVik.TelroDor.Internal
                 var param = descriptions[entry.Key];
                 if (!dict.Contains(entry.Key))
                 {
-                    StaticHolder057.cwby(results[entry.Key], vuw.drpu(), ErrorSeverity.Error);
+                    StaticHolder057.cwby(results[entry.Key], vuw.drpu(), ErrorSeverity.High);
                     continue;
                 }
 
@@ -465,7 +465,7 @@ namespace SoldeVik.TelroDor.Internal
                 var value = vvh.drqq(fd, isExisting);
                 if (Slot260.cpca(value))
                     continue;
-                StaticHolder057.cwby(control, value, ErrorSeverity.Error);
+                StaticHolder057.cwby(control, value, ErrorSeverity.High);
             }
         }
 
@@ -584,7 +584,7 @@ namespace SoldeVik.TelroDor.Internal
                 }
                 catch (System.Exception)
                 {
-                    StaticHolder057.cwby(param, vuw.drpu(), ErrorSeverity.Error);
+                    StaticHolder057.cwby(param, vuw.drpu(), ErrorSeverity.High);
                 }
             }
 
@@ -665,7 +665,7 @@ namespace SoldeVik.TelroDor.Internal
                 var param = options[f.Key];
                 if (!dict.Contains(f.Key))
                 {
-                    StaticHolder057.cwby(res[f.Key], vuw.drpu(), ErrorSeverity.Error);
+                    StaticHolder057.cwby(res[f.Key], vuw.drpu(), ErrorSeverity.High);
                     continue;
                 }
 
@@ -707,7 +707,7 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     StaticHolder057.cwby(control,
                         SingletonHolder3315.cofi(vvr.drrk(), InstanceHolder0939.cteo(vvs.drrm(fl))),
-                        ErrorSeverity.Error);
+                        ErrorSeverity.High);
                     continue;
                 }
 
@@ -717,7 +717,7 @@ namespace SoldeVik.TelroDor.Internal
                 var value = vvh.drqq(fl, true);
                 if (Slot260.cpca(value))
                     continue;
-                StaticHolder057.cwby(control, value, ErrorSeverity.Error);
+                StaticHolder057.cwby(control, value, ErrorSeverity.High);
             }
 
             return res;
@@ -845,7 +845,7 @@ namespace SoldeVik.TelroDor.Internal
                 return;
 
             if (!vvx.drrw(l))
-                StaticHolder057.cwby(messages, StaticInstanceHolder094.cqcw(vvy.drry(), Array.Empty<object>()), ErrorSeverity.Error);
+                StaticHolder057.cwby(messages, StaticInstanceHolder094.cqcw(vvy.drry(), Array.Empty<object>()), ErrorSeverity.High);
 
             var dt = vvw.drru(koi.cvgm(target));
             if (dt == null)
@@ -952,7 +952,7 @@ namespace SoldeVik.TelroDor.Internal
             var message = vvh.drqq(buildField, checkExisting);
             if (!SingletonHolder2215.cnwv(message))
             {
-                StaticHolder057.cwby(messages, message, ErrorSeverity.Error);
+                StaticHolder057.cwby(messages, message, ErrorSeverity.High);
                 return;
             }
 

@@ -150,7 +150,7 @@ namespace SoldeVik.TelroDor.Internal
             if (name == NameInputPointFeatures)
             {
                 if (!((IDataSourceCollection2)changedParameter).IsEditable)
-                    messages.Add(TelroDor.Resources.ErrorTargetNotEditable, ErrorSeverity.Error);
+                    messages.AddError(TelroDor.Resources.ErrorTargetNotEditable, ErrorSeverity.High);
             }
             else if (name == NameNameVariations)
             {

@@ -60,7 +60,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 if (!SingletonHolder15212.HasItems((IDataSourceCollection2)cancelTracker_))
                 {
-                    StaticHolder057.AddMessage(parameters, SingletonHolder15312.GetMessage(), ErrorSeverity.Error);
+                    StaticHolder057.AddMessage(parameters, SingletonHolder15312.GetMessage(), ErrorSeverity.High);
                 }
             }
             else if (SingletonHolder2835.AreEqual(name, StringResourceDecoder.Decode("", 60416)))

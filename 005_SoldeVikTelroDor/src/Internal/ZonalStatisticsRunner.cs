@@ -109,7 +109,7 @@ internal sealed class ZonalStatisticsRunner : RasterZonalStatisticsBaseTool
             if (!await IsOutputCompatibleAsync(parameters[StringResourceDecoder.Decrypt("", 62470)], parameter)
                 || !await IsOutputCompatibleAsync(parameters[StringResourceDecoder.Decrypt("", 63719)], parameter))
             {
-                messages.AddMessage(Resources.IncompatibleOutputMessage, ErrorSeverity.Error);
+                messages.AddError(Resources.IncompatibleOutputMessage, ErrorSeverity.High);
             }
         }
 

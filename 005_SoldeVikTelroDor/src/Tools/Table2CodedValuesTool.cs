@@ -77,12 +77,12 @@ namespace SoldeVik.TelroDor.Tools
                         {
                             if (!fields.Any(field => FieldTypeSets.CodedValue.Contains(field.FieldType)))
                             {
-                                result.SetError(Strings.ErrorInvalidInputField, ErrorSeverity.Error);
+                                result.AddError(Strings.ErrorInvalidInputField, ErrorSeverity.High);
                             }
                         }
                         else
                         {
-                            result.SetError(Strings.ErrorInvalidInputField, ErrorSeverity.Error);
+                            result.AddError(Strings.ErrorInvalidInputField, ErrorSeverity.High);
                         }
                     }
                 }

@@ -96,9 +96,9 @@ internal sealed class Table2DomainTool : ToolBase
             {
                 var fields = InstanceHolder04910.GetFields(ft);
                 if (fields is null || fields.Length == 0)
-                    StaticHolder057.AddMessage(result, Table2DomainMessages.NoSuitableField(), ErrorSeverity.Error);
+                    StaticHolder057.AddMessage(result, Table2DomainMessages.NoSuitableField(), ErrorSeverity.High);
                 else if (!fields.Any(f => validFieldTypes.Contains(InstanceHolder0629.GetFieldType(f))))
-                    StaticHolder057.AddMessage(result, Table2DomainMessages.NoSuitableField(), ErrorSeverity.Error);
+                    StaticHolder057.AddMessage(result, Table2DomainMessages.NoSuitableField(), ErrorSeverity.High);
             }
         }
         else if (parameterName == StringResourceDecoder.Decrypt("", 62255))
@@ -108,12 +108,12 @@ internal sealed class Table2DomainTool : ToolBase
                 var domainName = InstanceHolder0709.GetValue((FieldParameter)param);
                 if (!SingletonHolder3865.IsValidName(SingletonHolder1836.GetWorkspace(_domainManager), domainName))
                 {
-                    StaticHolder057.AddMessage(result, SingletonHolder3315.Format(Table2DomainMessages.InvalidDomainName(), SingletonHolder3885.GetValidName(SingletonHolder1836.GetWorkspace(_domainManager), domainName)), ErrorSeverity.Error);
+                    StaticHolder057.AddMessage(result, SingletonHolder3315.Format(Table2DomainMessages.InvalidDomainName(), SingletonHolder3885.GetValidName(SingletonHolder1836.GetWorkspace(_domainManager), domainName)), ErrorSeverity.High);
                 }
                 else if (DomainFinder.Find(_domainManager, domainName) != null)
                 {
                     // don't replace existing domains
-                    StaticHolder057.AddMessage(result, SingletonHolder3315.Format(Table2DomainMessages.DomainExists(), SingletonHolder2326.GetUniqueName(_domainManager, domainName)), ErrorSeverity.Error);
+                    StaticHolder057.AddMessage(result, SingletonHolder3315.Format(Table2DomainMessages.DomainExists(), SingletonHolder2326.GetUniqueName(_domainManager, domainName)), ErrorSeverity.High);
                 }
             }
         }
@@ -146,13 +146,13 @@ internal sealed class Table2DomainTool : ToolBase
         var field = fields.FirstOrDefault(f => string.Equals(InstanceHolder0599.GetName(f), fieldName, StringComparison.OrdinalIgnoreCase));
         if (field == null)
         {
-            StaticHolder057.AddMessage(result, Table2DomainMessages.FieldNotFound(), ErrorSeverity.Error);
+            StaticHolder057.AddMessage(result, Table2DomainMessages.FieldNotFound(), ErrorSeverity.High);
             return;
         }
 
         if (!validFieldTypes.Contains(InstanceHolder0629.GetFieldType(field)))
         {
-            StaticHolder057.AddMessage(result, Table2DomainMessages.InvalidFieldType(), ErrorSeverity.Error);
+            StaticHolder057.AddMessage(result, Table2DomainMessages.InvalidFieldType(), ErrorSeverity.High);
         }
     }
 

@@ -63,13 +63,13 @@ namespace SoldeVik.TelroDor.Tools
 				if (fields == null ||
 					fields.Length == 0)
 				{
-					result.SetError(ToolMessages.NoSuitableFields, Internal.ErrorSeverity.Error);
+					result.AddError(ToolMessages.NoSuitableFields, Internal.ErrorSeverity.High);
 					return Task.FromResult(result);
 				}
 				if (fields.Any(x => DomainUtils.RangeFieldTypes.Contains(x.FieldType)))
 					return Task.FromResult(result);
 
-				result.SetError(ToolMessages.NoSuitableFields, Internal.ErrorSeverity.Error);
+				result.AddError(ToolMessages.NoSuitableFields, Internal.ErrorSeverity.High);
 			}
 			else if (name == ParameterNames.ValueField)
 			{

@@ -75,7 +75,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
       {
         case InputFeaturesParamName:
           if (!((IDataSourceCollection2)param).IsValid)
-            result.AddMessage(Resources.InputFeaturesAreInvalid, ErrorSeverity.Error);
+            result.AddError(Resources.InputFeaturesAreInvalid, ErrorSeverity.High);
 
           break;
 
@@ -102,7 +102,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
           var outputSpatialReference = outputSpatialReferenceParameter.Value?.Cast<SpatialReference>();
 
           if (inputDataSourceParameter.GetSpatialReference().IsNotGeographic() ^ outputSpatialReference.IsNotGeographic())
-            result.AddMessage(Resources.SpatialReferenceTypeMismatch, ErrorSeverity.Error);
+            result.AddError(Resources.SpatialReferenceTypeMismatch, ErrorSeverity.High);
 
           break;
         }
@@ -126,7 +126,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
 
           // Angular formats apply to geographic coordinates only.
           if (spatialReference.IsNotGeographic() && angularParameter.Value != XyConvertMode.NONE)
-            result.AddMessage(Resources.AngularFormatRequiresGeographicReference, ErrorSeverity.Error);
+            result.AddError(Resources.AngularFormatRequiresGeographicReference, ErrorSeverity.High);
 
           break;
         }

@@ -174,7 +174,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                         !await _ixParams[ParameterNames.InputFeatures].DiffersFrom(param) ||
                         !await _ixParams[ParameterNames.BaselineFeatures].DiffersFrom(param);
                     if (isSameAsSource)
-                        result.AddMessage(ArcGISPro.Properties.Resources.MsgOutputSameAsInput, ErrorSeverity.Error);
+                        result.AddError(ArcGISPro.Properties.Resources.MsgOutputSameAsInput, ErrorSeverity.High);
                     break;
                 }
 
@@ -193,7 +193,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                     if (maxDistanceParam.IsEmpty) break;
                     double? maxDistance = maxDistanceParam.Value;
                     if (maxDistance.HasValue && maxDistance < 0)
-                        result.AddMessage(ArcGISPro.Properties.Resources.MsgInvalidMaxDistance, ErrorSeverity.Error);
+                        result.AddError(ArcGISPro.Properties.Resources.MsgInvalidMaxDistance, ErrorSeverity.High);
                     break;
                 }
 

@@ -134,7 +134,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
                     if (!await SelfHolder0683.IsDifferentDatasetAsync(Parameters[ParameterNames.InputFeatures], param)
                         || !await SelfHolder0683.IsDifferentDatasetAsync(Parameters[ParameterNames.BaselineFeatures], param))
                     {
-                        StaticHolder057.AddMessage(result, SelfHolder0693.GetOutputConflictMessage(), ErrorSeverity.Error);
+                        StaticHolder057.AddMessage(result, SelfHolder0693.GetOutputConflictMessage(), ErrorSeverity.High);
                     }
 
                     break;
@@ -155,7 +155,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
                             var v = maxDistanceValue;
                             if (v < 0)
                             {
-                                StaticHolder057.AddMessage(result, InstanceHolder2844.GetNegativeMaxDistanceMessage(), ErrorSeverity.Error);
+                                StaticHolder057.AddMessage(result, InstanceHolder2844.GetNegativeMaxDistanceMessage(), ErrorSeverity.High);
                             }
                         }
                     }

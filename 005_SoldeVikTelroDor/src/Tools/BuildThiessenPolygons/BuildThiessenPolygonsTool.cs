@@ -105,7 +105,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                         break;
                     }
                     var inputDataset = await ValidateInputDataset();
-                    result.SetMessage(inputDataset, ErrorSeverity.Error);
+                    result.SetMessage(inputDataset, ErrorSeverity.High);
                     break;
 
                 case ParameterNames.Extent:
@@ -113,7 +113,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                     var tolerance = envelope?.SpatialReference?.XYTolerance ?? 1e-10;
                     if (envelope == null || envelope.IsEmpty || envelope.Width < tolerance || envelope.Height < tolerance)
                     {
-                        result.SetMessage(Properties.Resources.ErrorInvalidExtent, ErrorSeverity.Error);
+                        result.SetMessage(Properties.Resources.ErrorInvalidExtent, ErrorSeverity.High);
                     }
                     break;
 
@@ -121,7 +121,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                     var isOutputValid = await ArcGISHelper.ValidateOutputAgainstInputAsync(Params.GetField(ParameterNames.InputFeatures), param);
                     if (!isOutputValid)
                     {
-                        result.SetMessage(Properties.Resources.ErrorOutputFeatureClassIsInvalid, ErrorSeverity.Error);
+                        result.SetMessage(Properties.Resources.ErrorOutputFeatureClassIsInvalid, ErrorSeverity.High);
                     }
                     break;
 

@@ -14,7 +14,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             {
                 case InputFeaturesParamName:
                     if (!((IDataSourceCollection2) param).IsValid())
-                        result.AddMessage(TelroDor.Core.Properties.Resources.MsgInputFeaturesInvalid, ErrorSeverity.Error);
+                        result.AddError(TelroDor.Core.Properties.Resources.MsgInputFeaturesInvalid, ErrorSeverity.High);
                     break;
                 case FieldsParamName:
                     var fieldsParam = (IParameterSet<GeometryParameter>) param;
@@ -27,7 +27,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
                     {
                         var spatialReference = spatialReferenceParam.SpatialReference;
                         if (spatialReference != null && spatialReference.IsUnknown())
-                            result.AddMessage(TelroDor.Core.Properties.Resources.MsgOutputSRCannotBeUnknown, ErrorSeverity.Error);
+                            result.AddError(TelroDor.Core.Properties.Resources.MsgOutputSRCannotBeUnknown, ErrorSeverity.High);
                     }
                     break;
             }

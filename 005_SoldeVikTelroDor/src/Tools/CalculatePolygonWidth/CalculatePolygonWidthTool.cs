@@ -152,7 +152,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 				case Tool_Output_Features:
 					if (!await Parameters[Tool_Input_Features].IsCompatibleWith(param))
 					{
-						result.AddMessage(SelfHolder0693.GetIncompatibleOutputMessage(), ErrorSeverity.Error);
+						result.AddError(SelfHolder0693.GetIncompatibleOutputMessage(), ErrorSeverity.High);
 					}
 					break;
 				case Tool_Output_Width_Field:

@@ -111,7 +111,7 @@ public sealed class ConvertPolygonsToCenterLinesTool : ToolBase
         if (name == ParameterNames.OutputFeatures)
         {
             if (!await ParameterValidation.IsValidOutputAsync(Parameters[ParameterNames.InputFeatures], param))
-                result.AddMessage(ValidationMessages.InvalidOutput, ErrorSeverity.Error);
+                result.AddError(ValidationMessages.InvalidOutput, ErrorSeverity.High);
         }
         else if (name == ParameterNames.IdFieldName)
         {

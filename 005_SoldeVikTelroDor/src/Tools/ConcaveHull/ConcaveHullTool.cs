@@ -73,14 +73,14 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
             {
                 case ParameterNames.InputFeatures:
                     if (!(await ValidationHelper.IsValidInput(Parameters[ParameterNames.OutputFeatures], param)))
-                        result.Invalidate(WARNING_SELECT_POLYGON, ErrorSeverity.Error);
+                        result.Invalidate(WARNING_SELECT_POLYGON, ErrorSeverity.High);
                     break;
 
                 case ParameterNames.LevelOfDetail:
                     var lodParameter = (IntValueParameter) param;
                     if (lodParameter.GetNullableEsriValue() < MinLevelOfDetail
                         || lodParameter.GetNullableEsriValue() > MaxLevelOfDetail)
-                        result.Invalidate(LOD_INVALID_MESSAGE, ErrorSeverity.Error);
+                        result.Invalidate(LOD_INVALID_MESSAGE, ErrorSeverity.High);
                     break;
             }
 

@@ -95,11 +95,11 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 			var name = param.Name;
 			if (name == ParameterNames.InputFeatures)
 			{
-				if (!result.HasMessages(ErrorSeverity.Error) && !result.HasMessages(ErrorSeverity.Warning))
-					result.Add(await ValidateInputDataset(), ErrorSeverity.Default);
+				if (!result.HasMessages(ErrorSeverity.High) && !result.HasMessages(ErrorSeverity.Warning))
+					result.AddError(await ValidateInputDataset(), ErrorSeverity.Unspecified);
 			}
 			else if (name == ParameterNames.OutputFeatureClass)
-				result.Add(await ValidateOutputDataset(), ErrorSeverity.Default);
+				result.AddError(await ValidateOutputDataset(), ErrorSeverity.Unspecified);
 			else if (name == ParameterNames.IdFieldName)
 				result.ValidateField((FieldParameter)param, (IDataSourceCollection2)parameters[ParameterNames.InputFeatures], (IDatasetSource)parameters[ParameterNames.OutputFeatureClass], null, true);
 

@@ -85,7 +85,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             {
                 if (!await Parameters[ParameterNames.Buffer].ValidateNonNegativeValueAsync(param))
                 {
-                    result.AddMessage(ValidationStrings.BufferDistanceNoNegativeValues, ErrorSeverity.Error);
+                    result.AddError(ValidationStrings.BufferDistanceNoNegativeValues, ErrorSeverity.High);
                 }
             }
 

@@ -96,7 +96,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                 {
                     if (!await this.GetParameter(ParameterNames.InputFeatures).IsValidOutputAsync(param))
                     {
-                        result.AddMessage(ValidationMessages.InvalidOutput, ErrorSeverity.Error);
+                        result.AddError(ValidationMessages.InvalidOutput, ErrorSeverity.High);
                     }
                     break;
                 }
@@ -104,7 +104,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                 {
                     if (((LinearUnitParameter)param).Value < 0)
                     {
-                        result.AddMessage(ValidationMessages.NegativeTolerance, ErrorSeverity.Error);
+                        result.AddError(ValidationMessages.NegativeTolerance, ErrorSeverity.High);
                     }
                     break;
                 }
@@ -114,7 +114,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                     var radiusParam = (LinearUnitParameter)param;
                     if (radiusParam.Value <= 0 || !CheckToleranceRadius(toleranceParam, radiusParam))
                     {
-                        result.AddMessage(ValidationMessages.InvalidRadius, ErrorSeverity.Error);
+                        result.AddError(ValidationMessages.InvalidRadius, ErrorSeverity.High);
                     }
                     break;
                 }
@@ -122,14 +122,14 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                 {
                     if (!await this.GetParameter(ParameterNames.InputFeatures).IsValidOutputAsync(param))
                     {
-                        result.AddMessage(ValidationMessages.InvalidOutput, ErrorSeverity.Error);
+                        result.AddError(ValidationMessages.InvalidOutput, ErrorSeverity.High);
                     }
 
                     var outLinesPath = ((IDatasetSource)param).Path;
                     var outputPath = ((IDatasetSource)this.GetParameter(ParameterNames.OutputFeatures)).Path;
                     if (!string.IsNullOrEmpty(outLinesPath) && string.Compare(outLinesPath, outputPath, true) == 0)
                     {
-                        result.AddMessage(ValidationMessages.SameOutputPaths, ErrorSeverity.Error);
+                        result.AddError(ValidationMessages.SameOutputPaths, ErrorSeverity.High);
                     }
                     break;
                 }

@@ -79,7 +79,7 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
             case "out_feature_class":
                 if (!await GeometryUtils.HasPolygonGeometry(Parameters["in_features"], param))
                 {
-                    result.AddMessage(ToolResources.MustBePolygon, ErrorSeverity.Error);
+                    result.AddError(ToolResources.MustBePolygon, ErrorSeverity.High);
                 }
 
                 break;

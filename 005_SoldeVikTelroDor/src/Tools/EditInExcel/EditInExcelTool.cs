@@ -67,7 +67,7 @@ namespace SoldeVik.TelroDor.Tools.EditInExcel
                 {
                     if (!ExcelExportHelper.Instance.CanExport(inputTable))
                     {
-                        result.SetError(Messages.TypeMismatch, ErrorSeverity.Error);
+                        result.AddError(Messages.TypeMismatch, ErrorSeverity.High);
                         return Task.FromResult(result);
                     }
 
@@ -75,7 +75,7 @@ namespace SoldeVik.TelroDor.Tools.EditInExcel
 
                     if (fields == null || fields.Length == 0)
                     {
-                        result.SetError(Messages.NoFields, ErrorSeverity.Error);
+                        result.AddError(Messages.NoFields, ErrorSeverity.High);
                         return Task.FromResult(result);
                     }
                 }
@@ -91,7 +91,7 @@ namespace SoldeVik.TelroDor.Tools.EditInExcel
 
                     if (count > limit)
                     {
-                        result.SetError(string.Format(Messages.FieldsLimitExceeded, limit), ErrorSeverity.Error);
+                        result.AddError(string.Format(Messages.FieldsLimitExceeded, limit), ErrorSeverity.High);
                     }
                 }
             }

@@ -156,7 +156,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
             bool isValidOutput = await parameters[@"in_features"].IsValidOutputAsync(outputFeatureClassParameter);
             if (!isValidOutput)
             {
-                result.AddError(Resources.Tools.EliminateSlivers.Validation.Error_OutputSameAsInput, ErrorSeverity.Default);
+                result.AddError(Resources.Tools.EliminateSlivers.Validation.Error_OutputSameAsInput, ErrorSeverity.Unspecified);
             }
             return result;
         }
@@ -186,7 +186,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
             var originModificationType = ((EnumValueParameter<SliverModificationType>)parameters["modification_type"]).Value;
             if (originModificationType == SliverModificationType.SnapToArea && originFieldNameParameter.IsEmpty)
             {
-                result.AddError(Resources.Tools.EliminateSlivers.Validation.Error_PercentageAreaOriginOrNoIdField, ErrorSeverity.Default);
+                result.AddError(Resources.Tools.EliminateSlivers.Validation.Error_PercentageAreaOriginOrNoIdField, ErrorSeverity.Unspecified);
                 return;
             }
             var inputFeaturesParameter = (IDataSourceCollection2)parameters[@"in_features"];
@@ -210,7 +210,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
         {
             var maxFactor = shapeFactorMaxParameter.Value.GetValueOrDefault();
             if (maxFactor > shapeFactorMaxParameter.MaximumValue || maxFactor < shapeFactorMaxParameter.MinimumValue)
-                result.AddError(Resources.Tools.EliminateSlivers.Validation.Error_ShapeFactorOutOfRange, ErrorSeverity.Default);
+                result.AddError(Resources.Tools.EliminateSlivers.Validation.Error_ShapeFactorOutOfRange, ErrorSeverity.Unspecified);
             return Task.FromResult(result);
         }
         private static Task<IMessageLog> ValidateMaxArea(IMessageLog result, NumericParameter maxAreaParameter, IParameterCollection parameters)

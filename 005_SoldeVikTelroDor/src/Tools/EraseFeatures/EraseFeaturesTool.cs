@@ -141,7 +141,7 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
                     var inputDataSourceParameter = (SourceItemList)Parameters["in_features"];
                     if (!await ParameterQC.AreDifferentAsync(inputDataSourceParameter, param))
                     {
-                        result.AddMessage(Messages.InputAndEraseFeaturesMustDiffer, ErrorSeverity.Error);
+                        result.AddError(Messages.InputAndEraseFeaturesMustDiffer, ErrorSeverity.High);
                     }
                     else
                     {
@@ -157,24 +157,24 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
 
                         if (inputGeometryType != GeometryType.Unknown && eraseGeometryType != GeometryType.Unknown && eraseGeometryType < inputGeometryType)
                         {
-                            result.AddMessage(Messages.ThatGeometryTypeIsNotSupp, ErrorSeverity.Error);
+                            result.AddError(Messages.ThatGeometryTypeIsNotSupp, ErrorSeverity.High);
                         }
                     }
                     break;
                 case "out_feature_class":
                     if (!await ParameterQC.AreDifferentAsync(Parameters["in_features"], param))
                     {
-                        result.AddMessage(Messages.OutputMustDifferFromInput, ErrorSeverity.Error);
+                        result.AddError(Messages.OutputMustDifferFromInput, ErrorSeverity.High);
                     }
                     if (!await ParameterQC.AreDifferentAsync(Parameters["erase_features"], param))
                     {
-                        result.AddMessage(Messages.OutputMustDifferFromErase, ErrorSeverity.Error);
+                        result.AddError(Messages.OutputMustDifferFromErase, ErrorSeverity.High);
                     }
                     break;
                 case "erase_tolerance_units":
                     if (((LinearUnitParameter)param).Value < 0)
                     {
-                        result.AddMessage(Messages.NegativeValuesAreNotVali, ErrorSeverity.Error);
+                        result.AddError(Messages.NegativeValuesAreNotVali, ErrorSeverity.High);
                     }
                     break;
             }

@@ -282,12 +282,12 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 
 					if (DatastoreExtensions.GetDataset<ArcGIS.Core.Data.Table>(dataSource) == null)
 					{
-						result.Add(Resources.InputDatasetNotFound, ErrorSeverity.Error);
+						result.AddError(Resources.InputDatasetNotFound, ErrorSeverity.High);
 						break;
 					}
 
 					if (dataSource is IFieldSource fieldSource && !fieldSource.HasFields)
-						result.Add(Resources.InputHasNoFields, ErrorSeverity.Error);
+						result.AddError(Resources.InputHasNoFields, ErrorSeverity.High);
 					break;
 				}
 				case "OutputFile":
@@ -303,7 +303,7 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 
 					string extension = Path.GetExtension(path);
 					if (!extensions.Any(ext => ext.EndsWith(extension)))
-						result.Add(Resources.UnsupportedOutputFileExtension, ErrorSeverity.Warning);
+						result.AddWarning(Resources.UnsupportedOutputFileExtension);
 					break;
 				}
 				case "xyConvertMode":
@@ -326,7 +326,7 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 					if (convertModeParam.Value == default(XyConvertMode))
 						break;
 
-					result.Add(Resources.AngularFormatRequiresGeographicCoordinates, ErrorSeverity.Error);
+					result.AddError(Resources.AngularFormatRequiresGeographicCoordinates, ErrorSeverity.High);
 					break;
 				}
 				case "OutputCoordinateSystem":
@@ -337,7 +337,7 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 
 					SpatialReference spatialReference = spatialRefParam.Value?.ToNative<SpatialReference>();
 					if (spatialReference?.IsUnknown == true)
-						result.Add(Resources.UnknownOutputSpatialReference, ErrorSeverity.Error);
+						result.AddError(Resources.UnknownOutputSpatialReference, ErrorSeverity.High);
 					break;
 				}
 			}

@@ -214,12 +214,12 @@ public sealed class Export2FileTool : ToolBase
 
             if (tableDataSource.GetDataset<Table>() == null)
             {
-                result.AddMessage(LocalizableStrings.InputTableError, ErrorSeverity.Error);
+                result.AddError(LocalizableStrings.InputTableError, ErrorSeverity.High);
                 return Task.FromResult(result);
             }
 
             if (tableDataSource.GetFields() is not { } fields || fields.Length == 0)
-                result.AddMessage(LocalizableStrings.NoFieldsError, ErrorSeverity.Error);
+                result.AddError(LocalizableStrings.NoFieldsError, ErrorSeverity.High);
         }
 
         return Task.FromResult(result);

@@ -171,12 +171,12 @@ namespace SoldeVik.TelroDor.Tools.ExtractRasterZonalStatistics
                 var rasterLayer = rasterSource.Layer as BasicRasterLayer;
                 bool isRasterMissing = await QueuedTask.Run(() => rasterLayer.GetRaster() == null);
                 if (isRasterMissing)
-                    result.AddMessage(Resources.RasterZonalStatisticsBaseTool_ValidateInputRaster_InvalidRaster, ErrorSeverity.Error);
+                    result.AddError(Resources.RasterZonalStatisticsBaseTool_ValidateInputRaster_InvalidRaster, ErrorSeverity.High);
             }
             else if (dataSource is RasterDataSource rasterDataSource)
             {
                 if (rasterDataSource.Raster == null)
-                    result.AddMessage(Resources.RasterZonalStatisticsBaseTool_ValidateInputRaster_InvalidRaster, ErrorSeverity.Error);
+                    result.AddError(Resources.RasterZonalStatisticsBaseTool_ValidateInputRaster_InvalidRaster, ErrorSeverity.High);
             }
 
             return result;

@@ -74,7 +74,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 	        {
 		        case nameof(ParameterNames.OutputFeatures):
 			        if (!await Parameters[nameof(ParameterNames.InputFeatures)].ValidateAgainst(param))
-				        result.AddMessage(ValidationMessages.InvalidOutput, ErrorSeverity.Error);
+				        result.AddError(ValidationMessages.InvalidOutput, ErrorSeverity.High);
 			        break;
 		        case nameof(ParameterNames.IdFieldName):
 			        result.ValidateField((FieldParameter)param,

@@ -72,7 +72,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                 case ParameterNames.OutputFeatures:
                     if (!await DatasetUtils.IsOutputDifferentFromInputAsync(Parameters[ParameterNames.InputFeatures], param))
                     {
-                        result.Add(Resources.OutputMatchesInputMessage, ErrorSeverity.Error);
+                        result.AddError(Resources.OutputMatchesInputMessage, ErrorSeverity.High);
                     }
                     break;
                 case ParameterNames.IdFieldName:
@@ -81,7 +81,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                 case ParameterNames.Interval:
                     if (((LinearUnitParameter)param).Value <= 0)
                     {
-                        result.Add(string.Format(Resources.ValueMustBeGreaterThanMessage, 0), ErrorSeverity.Error);
+                        result.AddError(string.Format(Resources.ValueMustBeGreaterThanMessage, 0), ErrorSeverity.High);
                     }
                     break;
             }

@@ -88,7 +88,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                         bool isOutputValid = await ParameterUtils.ValidateOutput(Parameters.FindBy(ParameterNames.InputFeatures), param);
                         if (!isOutputValid)
                         {
-                            result.AddMessage(Texts.FeatureToPointsTool.EqPointsNumber_OutputText, ErrorSeverity.Error);
+                            result.AddError(Texts.FeatureToPointsTool.EqPointsNumber_OutputText, ErrorSeverity.High);
                         }
                         break;
                     }
@@ -108,7 +108,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                         double distance = ((IRangeParameter)param).GetValue().GetValueOrDefault(DefaultPointsNumber);
                         if (distance < MinPointsNumber || distance > MaxPointsNumber)
                         {
-                            result.AddMessage(string.Format(Texts.FeatureToPointsTool.PointsNumberOutOfRange, MinPointsNumber, MaxPointsNumber), ErrorSeverity.Error);
+                            result.AddError(string.Format(Texts.FeatureToPointsTool.PointsNumberOutOfRange, MinPointsNumber, MaxPointsNumber), ErrorSeverity.High);
                         }
                         break;
                     }

@@ -145,8 +145,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                 case ParameterNames.OutputFeatures:
                     if (!await ParameterHelper.CheckOutputFeatureClass(Parameters[ParameterNames.InputFeatures], param))
                     {
-                        result.AddMessage(Resources.RCC.TextResources.FeaturesToPointsOutputFeatureClassInvalid,
-                                          ErrorSeverity.Error);
+                        result.AddError(Resources.RCC.TextResources.FeaturesToPointsOutputFeatureClassInvalid, ErrorSeverity.High);
                     }
                     break;
 
@@ -161,8 +160,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                     if (((EnumValueParameter<PointCategory>) Parameters[ParameterNames.PointType]).Value == PointCategory.EQUIDISTANT_INTERVAL
                         && ((LinearUnitParameter) param).Value <= 0d)
                     {
-                        result.AddMessage(string.Format(Resources.RCC.TextResources.FeaturesToPointsIntervalMustBeGreaterThan, 0),
-                                          ErrorSeverity.Error);
+                        result.AddError(string.Format(Resources.RCC.TextResources.FeaturesToPointsIntervalMustBeGreaterThan, 0), ErrorSeverity.High);
                     }
                     break;
 
@@ -172,9 +170,8 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                         var pointsNumber = ((IRangeParameter) param).Value.GetValueOrDefault(DefaultPointsNumber);
                         if (pointsNumber < MinPointsNumber || pointsNumber > MaxPointsNumber)
                         {
-                            result.AddMessage(string.Format(Resources.RCC.TextResources.FeaturesToPointsPointsNumberOutOfRange,
-                                                            MinPointsNumber, MaxPointsNumber),
-                                              ErrorSeverity.Error);
+                            result.AddError(string.Format(Resources.RCC.TextResources.FeaturesToPointsPointsNumberOutOfRange,
+                                                            MinPointsNumber, MaxPointsNumber), ErrorSeverity.High);
                         }
                     }
                     break;

@@ -288,25 +288,25 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
 
             if (fieldSource.GetDataset<ArcGIS.Core.Data.Table>() == null)
             {
-              result.AddMessage(Strings.FindDuplicatesInputMustBeTableErrorMessage, ErrorSeverity.Error);
+              result.AddError(Strings.FindDuplicatesInputMustBeTableErrorMessage, ErrorSeverity.High);
               break;
             }
 
             var fields = fieldSource.Fields;
             if (fields == null || fields.Length == 0)
             {
-              result.AddMessage(Strings.FindDuplicatesNoFieldsErrorMessage, ErrorSeverity.Error);
+              result.AddError(Strings.FindDuplicatesNoFieldsErrorMessage, ErrorSeverity.High);
               break;
             }
 
             if (!fieldSource.IsSupported())
-              result.AddMessage(Strings.FindDuplicatesInputCannotBeRFcubeOrMosaicDatasetErrorMessage, ErrorSeverity.Error);
+              result.AddError(Strings.FindDuplicatesInputCannotBeRFcubeOrMosaicDatasetErrorMessage, ErrorSeverity.High);
             break;
           }
 
         case ParameterNames.OutputDataset:
           if (!await Parameters[ParameterNames.InputDataset].ValidateOutputAsync(param))
-            result.AddMessage(Strings.FindDuplicatesInvalidOutputErrorMessage, ErrorSeverity.Error);
+            result.AddError(Strings.FindDuplicatesInvalidOutputErrorMessage, ErrorSeverity.High);
           break;
 
         case ParameterNames.IdFieldName:
@@ -355,13 +355,13 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
             {
               var zTolerance = ((DoubleValueParameter)param).Value;
               if (zTolerance.HasValue && zTolerance.Value < 0d)
-                result.AddMessage(Strings.FindDuplicatesNegativeToleranceErrorMessage, ErrorSeverity.Error);
+                result.AddError(Strings.FindDuplicatesNegativeToleranceErrorMessage, ErrorSeverity.High);
             }
             else if (param.Name == ParameterNames.XYTolerance)
             {
               var xyTolerance = ((LinearUnitParameter)param).Distance;
               if (xyTolerance.HasValue && xyTolerance.Value < 0d)
-                result.AddMessage(Strings.FindDuplicatesNegativeToleranceErrorMessage, ErrorSeverity.Error);
+                result.AddError(Strings.FindDuplicatesNegativeToleranceErrorMessage, ErrorSeverity.High);
             }
             break;
           }

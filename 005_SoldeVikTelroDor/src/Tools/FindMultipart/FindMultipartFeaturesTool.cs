@@ -88,7 +88,7 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
             {
                 case InputFeaturesParamName:
                     if (!((IDataSourceCollection2)param).HasPolygonGeometry)
-                        result.Add(Properties.Resources.FindMultipartInvalidInputMessage, ErrorSeverity.Error);
+                        result.AddError(Properties.Resources.FindMultipartInvalidInputMessage, ErrorSeverity.High);
                     break;
                 case MultipartsFieldParamName:
                     result.ValidateField((FieldParameter)param, (IDataSourceCollection2)Parameters[InputFeaturesParamName]);
@@ -98,7 +98,7 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
                     var minSize = envelope?.SpatialReference?.LinearUnitFactor ?? 1e-10;
 
                     if (envelope == null || envelope.IsEmpty || envelope.Width < minSize || envelope.Height < minSize)
-                        result.Add(Properties.Resources.FindMultipartInvalidExtentMessage, ErrorSeverity.Error);
+                        result.AddError(Properties.Resources.FindMultipartInvalidExtentMessage, ErrorSeverity.High);
                     break;
             }
 

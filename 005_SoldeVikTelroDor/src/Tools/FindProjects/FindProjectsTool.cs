@@ -142,7 +142,7 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
 
         if (!isFile && !isFolder && value != @"")
         {
-          messages.For(value).Add(Resources.FindProjects_PathNotFound, ErrorSeverity.Error);
+          messages.For(value).Add(Resources.FindProjects_PathNotFound, ErrorSeverity.High);
         }
       }
 
@@ -199,7 +199,7 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
           comment = null;
         }
 
-        messages.For(value).Add(comment, ErrorSeverity.Error);
+        messages.For(value).Add(comment, ErrorSeverity.High);
       }
 
       return Task.FromResult<IMessageLog>(messages);

@@ -208,7 +208,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			var inputSpatialReference = inputDataset.GetSpatialReference();
 			if (inputSpatialReference is null || inputSpatialReference.IsGeographic)
 			{
-				result.AddIssue(GeoProcessing.ToolValidateErrorInputSpatialReferenceProjectedRequired(), ErrorSeverity.Error);
+				result.AddIssue(GeoProcessing.ToolValidateErrorInputSpatialReferenceProjectedRequired(), ErrorSeverity.High);
 			}
 
 			return result;
@@ -230,7 +230,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			var valueFieldName = valueField.Name;
 			if (inputFieldSource.Fields.FirstOrDefault(field => string.Equals(field.Name, valueFieldName)) is null)
 			{
-				result.AddIssue(GeoProcessing.ToolValidateErrorValueFieldNotFound(), ErrorSeverity.Error);
+				result.AddIssue(GeoProcessing.ToolValidateErrorValueFieldNotFound(), ErrorSeverity.High);
 			}
 
 			if (!(inputDatasetParameter.Value.GetFeatureSource() is FeatureSource inputFeatureSource))
@@ -240,7 +240,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 
 			if (valueField.FieldType == FieldType.Geometry && !inputFeatureSource.HasZ)
 			{
-				result.AddIssue(GeoProcessing.ToolValidateErrorValueFieldNotShapeField(), ErrorSeverity.Error);
+				result.AddIssue(GeoProcessing.ToolValidateErrorValueFieldNotShapeField(), ErrorSeverity.High);
 			}
 
 			return result;
@@ -251,7 +251,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			if (!await SpatialReferenceExtensions.IsEqualAsync(parameters.GetElementByName("InputFeatures"), outputRasterParameter)
 				|| !await SpatialReferenceExtensions.IsEqualAsync(parameters.GetElementByName("MaskFeatures"), outputRasterParameter))
 			{
-				result.AddIssue(ValidationStrings.ValidateErrorSpatialReferenceMismatch, ErrorSeverity.Error);
+				result.AddIssue(ValidationStrings.ValidateErrorSpatialReferenceMismatch, ErrorSeverity.High);
 			}
 
 			return result;
@@ -266,7 +266,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 
 			if (cellSizeParameter.Value is double cellSize && cellSize <= 0d)
 			{
-				result.AddIssue(ValidationStrings.ValidateErrorNonZero, ErrorSeverity.Error);
+				result.AddIssue(ValidationStrings.ValidateErrorNonZero, ErrorSeverity.High);
 			}
 
 			return Task.FromResult(result);

@@ -328,7 +328,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
             ISpatialReference spatialReference = dataSource.SpatialReference;
             if (spatialReference != null && spatialReference.IsUnknown)
             {
-                result.AddMessage(Strings.ErrorUnknownSpatialReference, ErrorSeverity.Error);
+                result.AddError(Strings.ErrorUnknownSpatialReference, ErrorSeverity.High);
                 return result;
             }
 
@@ -341,7 +341,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
 
             if (count < 2)
             {
-                result.AddMessage(Strings.GridFromPointsToolContainsLessThan2Points, ErrorSeverity.Error);
+                result.AddError(Strings.GridFromPointsToolContainsLessThan2Points, ErrorSeverity.High);
             }
 
             return result;
@@ -364,7 +364,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
 
             if (fieldSource.Fields.FirstOrDefault(f => f.Name == valueFieldName) == null)
             {
-                result.AddMessage(Strings.GridFromPointsToolOverOtherFieldGeometry, ErrorSeverity.Error);
+                result.AddError(Strings.GridFromPointsToolOverOtherFieldGeometry, ErrorSeverity.High);
             }
 
             FeatureSource featureSource = inputFeaturesParameter.DataSource.FeatureSource;
@@ -376,7 +376,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
 
             if (field.FieldType == FieldType.Geometry && !featureSource.HasZ)
             {
-                result.AddMessage(Strings.GridFromPointsToolOverOtherFieldRaster, ErrorSeverity.Error);
+                result.AddError(Strings.GridFromPointsToolOverOtherFieldRaster, ErrorSeverity.High);
             }
 
             return result;
@@ -390,7 +390,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
             if (!await ParameterHelper.IsOutputValidAsync(parameters["Input"], outputRasterParameter)
                 || !await ParameterHelper.IsOutputValidAsync(parameters["MaskFeatures"], outputRasterParameter))
             {
-                result.AddMessage(Strings.GridFromPointsToolInvalidOutput, ErrorSeverity.Error);
+                result.AddError(Strings.GridFromPointsToolInvalidOutput, ErrorSeverity.High);
             }
 
             return result;
@@ -407,7 +407,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
             double? cellSize = cellSizeParameter.CurrentValue;
 
             if (cellSize.HasValue && cellSize.Value <= 0d) {
-                result.AddMessage(Strings.GridFromPointsToolCellSizeIsInvalid, ErrorSeverity.Error);
+                result.AddError(Strings.GridFromPointsToolCellSizeIsInvalid, ErrorSeverity.High);
             }
 
             return Task.FromResult(result);

@@ -164,9 +164,8 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
                 if (totalBytes <= highWaterMarkBytes)
                     return result;
 
-                result.SetError(
-                    Strings.ValidateErrorDatasetIsTooLargeToProcess,
-                    ErrorSeverity.Warning);
+                result.AddWarning(
+                    Strings.ValidateErrorDatasetIsTooLargeToProcess);
 
                 return result;
             });
@@ -202,9 +201,8 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
 
                 if (rasterBand < 0 ||
                     rasterBand >= bands)
-                    result.SetError(
-                        Strings.ValidateErrorBadBand,
-                        ErrorSeverity.Warning);
+                    result.AddWarning(
+                        Strings.ValidateErrorBadBand);
 
                 return result;
             });
@@ -213,9 +211,8 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
         private static async Task<IMessageLog> ValidateOutputDataset(IMessageLog result, IDatasetSource outputFeatureClassParameter, IParameterCollection parameters)
         {
             if (!await parameters[Strings.ParameterNameInputRaster].IsValidOutputAsync(outputFeatureClassParameter))
-                result.SetError(
-                    Strings.ValidateErrorBadOutputDataset,
-                    ErrorSeverity.Warning);
+                result.AddWarning(
+                    Strings.ValidateErrorBadOutputDataset);
 
             return result;
         }
@@ -289,9 +286,8 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
                 return Task.FromResult(result);
 
             if (zFactorParameter.Value.Value <= 0)
-                result.SetError(
-                    Strings.ValidateErrorZFactorValueIsInvalid,
-                    ErrorSeverity.Warning);
+                result.AddWarning(
+                    Strings.ValidateErrorZFactorValueIsInvalid);
 
             return Task.FromResult(result);
         }
@@ -303,9 +299,8 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
                 return Task.FromResult(result);
 
             if (contourIntervalParameter.Value.Value <= 0)
-                result.SetError(
-                    Strings.ValidateErrorContourIntervalValueIsInvalid,
-                    ErrorSeverity.Warning);
+                result.AddWarning(
+                    Strings.ValidateErrorContourIntervalValueIsInvalid);
 
             return Task.FromResult(result);
         }

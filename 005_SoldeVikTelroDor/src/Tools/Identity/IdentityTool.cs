@@ -79,7 +79,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
                     var inputFeaturesParameter = (SourceItemList)Parameters.ValueFor("InputFeatures");
                     if (!await inputFeaturesParameter.IsCompatibleWith(param))
                     {
-                        result.Add(ToolErrors.overlayFeaturesInvalid, ErrorSeverity.Error);
+                        result.AddError(ToolErrors.overlayFeaturesInvalid, ErrorSeverity.High);
                     }
                     else
                     {
@@ -89,7 +89,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
                         var overlayGeometryType = overlaySource == null ? GeometryType.Unknown : overlaySource.GetShapeType().ToGeometryType();
                         if (inputGeometryType != default && overlayGeometryType != default && overlayGeometryType < inputGeometryType)
                         {
-                            result.Add(ToolErrors.overlayGeometryTypeInvalid, ErrorSeverity.Error);
+                            result.AddError(ToolErrors.overlayGeometryTypeInvalid, ErrorSeverity.High);
                         }
                     }
                     break;
@@ -97,18 +97,18 @@ namespace SoldeVik.TelroDor.Tools.Identity
                 case "OutputFeatureClass":
                     if (!await Parameters.ValueFor("InputFeatures").IsCompatibleWith(param))
                     {
-                        result.Add(ToolErrors.outputFeatureClassInputInvalid, ErrorSeverity.Error);
+                        result.AddError(ToolErrors.outputFeatureClassInputInvalid, ErrorSeverity.High);
                     }
                     if (!await Parameters.ValueFor("OverlayFeatures").IsCompatibleWith(param))
                     {
-                        result.Add(ToolErrors.outputFeatureClassOverlayInvalid, ErrorSeverity.Error);
+                        result.AddError(ToolErrors.outputFeatureClassOverlayInvalid, ErrorSeverity.High);
                     }
                     break;
 
                 case "xyTolerance":
                     if (((LinearUnitParameter)param).Value < 0d)
                     {
-                        result.Add(ToolErrors.xyToleranceInvalid, ErrorSeverity.Error);
+                        result.AddError(ToolErrors.xyToleranceInvalid, ErrorSeverity.High);
                     }
                     break;
 
@@ -193,7 +193,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
                             var supportedFieldTypes = fieldTypeProfile.SupportedFieldTypes;
                             foreach (var field in selectedFields.Where(f => !supportedFieldTypes.Contains(f.FieldType)))
                             {
-                                result.Add(ToolErrors.genFormattable(field.Name, "Invalid input id field name '{0}'", ToolErrors.fieldTypeNotSupported), ErrorSeverity.Error);
+                                result.AddError(ToolErrors.genFormattable(field.Name, "Invalid input id field name '{0}'", ToolErrors.fieldTypeNotSupported), ErrorSeverity.High);
                             }
                         }
 
@@ -205,7 +205,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
                             {
                                 if (overlayFieldsParameter.SelectedFields.Any(f => f.FieldType == FieldType.Raster))
                                 {
-                                    result.Add(ToolErrors.multipleRasterFields, ErrorSeverity.Error);
+                                    result.AddError(ToolErrors.multipleRasterFields, ErrorSeverity.High);
                                 }
                             }
                         }

@@ -73,7 +73,7 @@ public sealed class IntersectionPointsTool : ToolBase
         {
             if (!await InputFeaturesParameter.ValidateAsync(param) || !await OverlayFeaturesParameter.ValidateAsync(param))
             {
-                result.AddMessage(LocalizationManager.IntersectionPointsValidationError, ErrorSeverity.Error);
+                result.AddError(LocalizationManager.IntersectionPointsValidationError, ErrorSeverity.High);
             }
         }
         return result;

@@ -450,7 +450,7 @@ namespace SoldeVik.TelroDor.Tools.KML
                                 var featureLayer = layer == null ? null : MapMemberExtensions.ToMapMember<FeatureLayer>(layer);
                                 var spatialRef = featureLayer?.GetSpatialReference();
                                 if (spatialRef.IsNullOrUnknown())
-                                    validationResults[ds.DataSourcePath].AddMessage(Strings.ErrorKmlMissingSpatialReference, ErrorSeverity.Error);
+                                    validationResults[ds.DataSourcePath].AddMessage(Strings.ErrorKmlMissingSpatialReference, ErrorSeverity.High);
                                 break;
                             }
                             case IFeatureSource layerSource:
@@ -462,21 +462,21 @@ namespace SoldeVik.TelroDor.Tools.KML
                                     spatialRef = SpatialReferenceBuilder.FromXml(xml);
 
                                 if (spatialRef.IsNullOrUnknown())
-                                    validationResults[ds.DataSourcePath].AddMessage(Strings.ErrorKmlMissingSpatialReference, ErrorSeverity.Error);
+                                    validationResults[ds.DataSourcePath].AddMessage(Strings.ErrorKmlMissingSpatialReference, ErrorSeverity.High);
                                 break;
                             }
                             case TableDataSource tableSource:
                             {
                                 if (tableSource.Dataset is FeatureClass featureClass &&
                                     featureClass.GetDefinition().GetSpatialReference().IsNullOrUnknown())
-                                    validationResults[ds.DataSourcePath].AddMessage(Strings.ErrorKmlMissingSpatialReference, ErrorSeverity.Error);
+                                    validationResults[ds.DataSourcePath].AddMessage(Strings.ErrorKmlMissingSpatialReference, ErrorSeverity.High);
                                 break;
                             }
                             case DatasetDataSource datasetSource:
                             {
                                 if (datasetSource.Dataset is BasicRasterDataset rasterDataset &&
                                     rasterDataset.GetDefinition().GetSpatialReference().IsNullOrUnknown())
-                                    validationResults[ds.DataSourcePath].AddMessage(Strings.ErrorKmlMissingSpatialReference, ErrorSeverity.Error);
+                                    validationResults[ds.DataSourcePath].AddMessage(Strings.ErrorKmlMissingSpatialReference, ErrorSeverity.High);
                                 break;
                             }
                         }
@@ -492,7 +492,7 @@ namespace SoldeVik.TelroDor.Tools.KML
                     double? tolerance = mapExtent?.SpatialReference?.XYTolerance;
                     var minSize = tolerance.GetValueOrDefault(1E-10);
                     if (mapExtent is null || mapExtent.IsEmpty || mapExtent.Width < minSize || mapExtent.Height < minSize)
-                        result.AddMessage(Strings.ErrorUnparsableMapExtent, ErrorSeverity.Error);
+                        result.AddError(Strings.ErrorUnparsableMapExtent, ErrorSeverity.High);
                 }
             }
 

@@ -161,7 +161,7 @@ public sealed class ImportFromKmlTool : ToolBase
                         }
                         catch
                         {
-                            result.AddMessage(ToolResources.Messages_InvalidInputKml, ErrorSeverity.Error);
+                            result.AddError(ToolResources.Messages_InvalidInputKml, ErrorSeverity.High);
                         }
                     }
 
@@ -170,7 +170,7 @@ public sealed class ImportFromKmlTool : ToolBase
                 }
             case OUT_DATASET:
                 {
-                    result.AddMessage(ValidateOutputDataset(Parameters), ErrorSeverity.Error);
+                    result.AddError(ValidateOutputDataset(Parameters), ErrorSeverity.High);
                     break;
                 }
             case FIXED_PARAMETERS:
@@ -198,7 +198,7 @@ public sealed class ImportFromKmlTool : ToolBase
                     if (envelope != null
                         && (envelope.IsEmpty || envelope.Width < tolerance || envelope.Height < tolerance))
                     {
-                        result.AddMessage(ErrorMessages.NonEmptyEnvelopeRequired, ErrorSeverity.Error);
+                        result.AddError(ErrorMessages.NonEmptyEnvelopeRequired, ErrorSeverity.High);
                     }
                     break;
                 }

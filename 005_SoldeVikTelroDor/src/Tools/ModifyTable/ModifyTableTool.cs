@@ -427,7 +427,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                 var isValid = await DatasetValidation.CanCopyAsync(InputDatasetParameter, OutputDatasetParameter);
                 if (!isValid)
                 {
-                    result.AddMessage(Strings.WarningSubtypesNotSupported, ErrorSeverity.Error);
+                    result.AddError(Strings.WarningSubtypesNotSupported, ErrorSeverity.High);
                 }
             }
 

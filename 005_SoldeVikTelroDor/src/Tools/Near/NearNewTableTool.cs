@@ -44,7 +44,7 @@ internal sealed class NearNewTableTool : NearBaseTool
                 if (!await GetParameter(GetToolInfo().Parameters, NearParameterName._IN_FEATURES).IsDifferentFromAsync(param) ||
                     !await GetParameter(GetToolInfo().Parameters, NearParameterName._CANDIDATE_FEATURES).IsDifferentFromAsync(param))
                 {
-                    result.AddMessage(Resources.OutputSameAsInput, ErrorSeverity.Error);
+                    result.AddError(Resources.OutputSameAsInput, ErrorSeverity.High);
                 }
 
                 break;

@@ -43,7 +43,7 @@ internal sealed class NearSpiderDiagramTool : NearBaseTool
             case Constants.PARAM_OUTPUT:
                 if (!await Parameters.GetByName(Constants.PARAM_IN_FEATURES).IsDifferentFromAsync(param)
                     || !await Parameters.GetByName(Constants.PARAM_NEAR_FEATURES).IsDifferentFromAsync(param))
-                    result.AddMessage(InvalidOutputFeatureClass, ErrorSeverity.Error);
+                    result.AddError(InvalidOutputFeatureClass, ErrorSeverity.High);
                 break;
 
             case Constants.PARAM_NEAR_FIELDS:

@@ -42,7 +42,7 @@ internal sealed class NearUpdateTool : NearBaseTool
             case IParameterCollection.InFeaturesName:
                 if (!((IDataSourceCollection2)param).HasValidSources())
                 {
-                    result.AddMessage(Resources.Strings.InvalidInputFeaturesText, ErrorSeverity.Error);
+                    result.AddError(Resources.Strings.InvalidInputFeaturesText, ErrorSeverity.High);
                 }
                 break;
             case ParametersParameterName:

@@ -157,7 +157,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
             {
                 case ParameterNames.OutputFeatures:
                     if (!await StandardParameters.ValidateOutputFeatureClassAsync(Parameters[ParameterNames.InputFeatures], param))
-                        result.AddMessage(Properties.Resources.OutputFeatureClassIsInvalid, ErrorSeverity.Error);
+                        result.AddError(Properties.Resources.OutputFeatureClassIsInvalid, ErrorSeverity.High);
                     break;
 
                 case ParameterNames.CutOffDistanceMin:
@@ -185,16 +185,16 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
                         {
                             if (cutoffDistanceParameterMin.GetValue().GetValueOrDefault() < 0d
                                 || !cutoffDistanceParameterMin.GetValue().HasValue)
-                                result.AddMessage(Properties.Resources.CutOffDistanceIsInvalid, ErrorSeverity.Error);
+                                result.AddError(Properties.Resources.CutOffDistanceIsInvalid, ErrorSeverity.High);
                         }
                         else
-                            result.AddMessage(Properties.Resources.CutOffDistanceUnitsAreIncompatible, ErrorSeverity.Error);
+                            result.AddError(Properties.Resources.CutOffDistanceUnitsAreIncompatible, ErrorSeverity.High);
 
                         if (inputDataSunit != null)
                         {
                             double cutOffDistanceMin = StandardParameters.GetValueInUnits(cutoffDistanceParameterMin.GetValue().Value, cutoffDistanceParameterMin.GetUnit().GetUnit(), inputDataSunit);
                             if (StandardParameters.GetValueInUnits(cutoffDistanceParameterMax.GetValue().Value, cutoffDistanceParameterMax.GetUnit().GetUnit(), inputDataSunit) <= cutOffDistanceMin)
-                                result.AddMessage(Properties.Resources.CutOffDistanceMaxMustBeGreaterThanMin, ErrorSeverity.Error);
+                                result.AddError(Properties.Resources.CutOffDistanceMaxMustBeGreaterThanMin, ErrorSeverity.High);
                         }
                     }
                     catch
@@ -228,16 +228,16 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
                         {
                             if (cutoffDistanceParameterMax.GetValue().GetValueOrDefault() <= 0d
                                 || !cutoffDistanceParameterMax.GetValue().HasValue)
-                                result.AddMessage(Properties.Resources.CutOffDistanceIsInvalid, ErrorSeverity.Error);
+                                result.AddError(Properties.Resources.CutOffDistanceIsInvalid, ErrorSeverity.High);
                         }
                         else
-                            result.AddMessage(Properties.Resources.CutOffDistanceUnitsAreIncompatible, ErrorSeverity.Error);
+                            result.AddError(Properties.Resources.CutOffDistanceUnitsAreIncompatible, ErrorSeverity.High);
 
                         if (inputDataSunit != null)
                         {
                             double cutOffDistanceMin = StandardParameters.GetValueInUnits(cutoffDistanceParameterMin.GetValue().Value, cutoffDistanceParameterMin.GetUnit().GetUnit(), inputDataSunit);
                             if (StandardParameters.GetValueInUnits(cutoffDistanceParameterMax.GetValue().Value, cutoffDistanceParameterMax.GetUnit().GetUnit(), inputDataSunit) <= cutOffDistanceMin)
-                                result.AddMessage(Properties.Resources.CutOffDistanceMaxMustBeGreaterThanMin, ErrorSeverity.Error);
+                                result.AddError(Properties.Resources.CutOffDistanceMaxMustBeGreaterThanMin, ErrorSeverity.High);
                         }
                     }
                     catch

@@ -95,7 +95,7 @@ public sealed class Points2PolygonsTool : ToolBase
                 Parameters[ParameterNames.OutputFeatures],
                 param))
         {
-            result.AddMessage(Resources.InvalidOutputFeatureClass, ErrorSeverity.Error);
+            result.AddError(Resources.InvalidOutputFeatureClass, ErrorSeverity.High);
         }
 
         return result;

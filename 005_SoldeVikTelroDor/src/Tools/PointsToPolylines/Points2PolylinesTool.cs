@@ -113,7 +113,7 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
                 bool isValid = await Parameters[ParameterNames.OutputFeatures].ValidateAgainst(param);
                 if (!isValid)
                 {
-                    result.AddMessage(Resources.MessageOutputNotValid, ErrorSeverity.Error);
+                    result.AddError(Resources.MessageOutputNotValid, ErrorSeverity.High);
                 }
             }
 

@@ -97,7 +97,7 @@ namespace SoldeVik.TelroDor.Tools.PolygonsToPolylines
 			if (name == ParameterNames.OutputFeatureClass)
 			{
 				if (!await Parameters[ParameterNames.InputFeatures].ValidateOutputAsync(param))
-					result.AddMessage(ToolMessages.GetOutputValidationMessage(), ErrorSeverity.Error);
+					result.AddError(ToolMessages.GetOutputValidationMessage(), ErrorSeverity.High);
 			}
 			else if (name == ParameterNames.IdField)
 			{

@@ -106,7 +106,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
                     {
                         if (!await Parameters[ParameterNames.InputFeatures].ContainsFieldAsync(param)
                             || !await Parameters[ParameterNames.LabelPointFeatures].ContainsFieldAsync(param))
-                            result.SetError(Resources.PolylinesToPolygonsToolParameter_ErrorLabelPointsMustBeAssociatedWithPopulatedLabelField, ErrorSeverity.Default);
+                            result.AddError(Resources.PolylinesToPolygonsToolParameter_ErrorLabelPointsMustBeAssociatedWithPopulatedLabelField, ErrorSeverity.Unspecified);
                         break;
                     }
                 case ParameterNames.LabelPointFeatures:

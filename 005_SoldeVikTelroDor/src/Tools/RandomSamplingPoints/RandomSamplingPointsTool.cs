@@ -123,7 +123,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 					invalid = !await Parameters[StringResourceDecoder.Decrypt("", 60630)].IsDifferentFromAsync(param);
 
 				if (invalid)
-					result.Add(Resources.OutputMatchesInputMessage, ErrorSeverity.Error);
+					result.AddError(Resources.OutputMatchesInputMessage, ErrorSeverity.High);
 			}
 			else if (name == StringResourceDecoder.Decrypt("", 58789))
 			{
@@ -132,7 +132,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 				Envelope envelope = extent == null ? null : extent.ToNative<Envelope>();
 
 				string message = await ValidateExtent(envelope);
-				result.Add(message, ErrorSeverity.Error);
+				result.AddError(message, ErrorSeverity.High);
 			}
 			else if (name == StringResourceDecoder.Decrypt("", 59425))
 			{
@@ -144,7 +144,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 					Envelope envelope = extent == null ? null : extent.ToNative<Envelope>();
 
 					string message = await ValidateExtent(envelope);
-					result.Add(message, ErrorSeverity.Error);
+					result.AddError(message, ErrorSeverity.High);
 				}
 			}
 			else if (name == StringResourceDecoder.Decrypt("", 60673))
@@ -161,11 +161,11 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 
 						if (pointsNumber < min || pointsNumber > max)
 						{
-							result.Add(Resources.PointsNumberOutOfRangeMessage, ErrorSeverity.Error);
+							result.AddError(Resources.PointsNumberOutOfRangeMessage, ErrorSeverity.High);
 						}
 						else if (!GetAllowedPointsNumberTypes((SourceItemList)Parameters[StringResourceDecoder.Decrypt("", 58532)]).Contains(pointsNumberType.Value))
 						{
-							result.Add(Resources.PointsNumberTypeNotSupportedMessage, ErrorSeverity.Error);
+							result.AddError(Resources.PointsNumberTypeNotSupportedMessage, ErrorSeverity.High);
 						}
 					}
 				}
@@ -177,14 +177,14 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 				{
 					double? minDistance = ((LinearUnitParameter)param).Value;
 					if (minDistance.GetValueOrDefault() < 0d)
-						result.Add(Resources.NegativeMinDistanceMessage, ErrorSeverity.Error);
+						result.AddError(Resources.NegativeMinDistanceMessage, ErrorSeverity.High);
 				}
 			}
 			else if (name == StringResourceDecoder.Decrypt("", 59759))
 			{
 				double? level = ((IntValueParameter)param).Value;
 				if (level.HasValue && (level < MinRandomizationLevel || level > MaxRandomizationLevel))
-					result.Add(Resources.RandomizationLevelOutOfRangeMessage, ErrorSeverity.Error);
+					result.AddError(Resources.RandomizationLevelOutOfRangeMessage, ErrorSeverity.High);
 			}
 
 			return result;

@@ -96,20 +96,20 @@ namespace SoldeVik.TelroDor.Tools.SortFeatures
 
                         if (inputDataSource.GetDataset<ArcGIS.Core.Data.Table>() == null)
                         {
-                            result.AddMessage(Strings.UnableToOpenInputDataset, ErrorSeverity.Error);
+                            result.AddError(Strings.UnableToOpenInputDataset, ErrorSeverity.High);
                             break;
                         }
 
                         var fields = inputDataSource.GetFields();
                         if (fields == null || fields.Length == 0)
                         {
-                            result.AddMessage(Strings.InputDatasetHasNoFields, ErrorSeverity.Error);
+                            result.AddError(Strings.InputDatasetHasNoFields, ErrorSeverity.High);
                             break;
                         }
 
                         if (!inputDataSource.IsSortable())
                         {
-                            result.AddMessage(Strings.InputDatasetCannotBeSorted, ErrorSeverity.Error);
+                            result.AddError(Strings.InputDatasetCannotBeSorted, ErrorSeverity.High);
                         }
 
                         break;
@@ -119,7 +119,7 @@ namespace SoldeVik.TelroDor.Tools.SortFeatures
                         var inputDatasetParameter = this.Parameters.GetByName(ParameterNames.InputDataset);
                         if (!await inputDatasetParameter.CanWriteOutputAsync(param))
                         {
-                            result.AddMessage(Strings.OutputDatasetIsInvalid, ErrorSeverity.Error);
+                            result.AddError(Strings.OutputDatasetIsInvalid, ErrorSeverity.High);
                         }
 
                         break;

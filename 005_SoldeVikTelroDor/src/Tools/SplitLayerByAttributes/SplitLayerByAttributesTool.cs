@@ -158,21 +158,21 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
             if (string.IsNullOrEmpty(geodatabaseName))
             {
                 if (string.IsNullOrEmpty(featureDatasetName))
-                    result.AddError(Messages.OutputStorageNotFound, ErrorSeverity.Default);
+                    result.AddError(Messages.OutputStorageNotFound, ErrorSeverity.Unspecified);
             }
             else if (!string.IsNullOrEmpty(featureDatasetName))
             {
                 if (string.IsNullOrWhiteSpace(workspacePath))
-                    result.AddError(Messages.OutputStorageNotFound, ErrorSeverity.Default);
+                    result.AddError(Messages.OutputStorageNotFound, ErrorSeverity.Unspecified);
                 using (var geodatabase = Utils.OpenGeodatabase(workspacePath))
                 {
                     if (geodatabase != null && geodatabase.GetDefinitions<FeatureDatasetDefinition>()
                             .FirstOrDefault(d => string.Equals(d.GetName(), featureDatasetName, StringComparison.OrdinalIgnoreCase)) == null)
-                        result.AddError(Messages.OutputStorageNotFound, ErrorSeverity.Default);
+                        result.AddError(Messages.OutputStorageNotFound, ErrorSeverity.Unspecified);
                 }
             }
             else if (!Directory.Exists(workspacePath) && !string.IsNullOrWhiteSpace(workspacePath))
-                result.AddError(Messages.OutputStorageNotFound, ErrorSeverity.Default);
+                result.AddError(Messages.OutputStorageNotFound, ErrorSeverity.Unspecified);
 
             return result;
         }
@@ -195,7 +195,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
             var validation = await QueuedTask.Run(() => FieldNameValidation.ValidateName(datastore, template, 0));
             if (!validation.IsValid)
             {
-                result.AddError(Messages.InvalidTemplateName, ErrorSeverity.Default);
+                result.AddError(Messages.InvalidTemplateName, ErrorSeverity.Unspecified);
                 return result;
             }
             if (!UseDatasetNameValidation)
@@ -244,14 +244,14 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
                 {
                     if (!ValidateInputNotOutput(inputPath, storageDataSource, datasetName))
                     {
-                        result.AddError(datasetName + Utils.MessageSeparator + Messages.InputMatchesOutput, ErrorSeverity.Default);
+                        result.AddError(datasetName + Utils.MessageSeparator + Messages.InputMatchesOutput, ErrorSeverity.Unspecified);
                         continue;
                     }
 
                     var log = Utils.ValidateDatasetPath(Path.Combine(storagePath, datasetName));
                     if (log.HasErrors)
                         foreach (var error in log.Errors)
-                            result.AddError(datasetName + Utils.MessageSeparator + error, ErrorSeverity.Default);
+                            result.AddError(datasetName + Utils.MessageSeparator + error, ErrorSeverity.Unspecified);
                     if (log.HasWarnings)
                         foreach (var warning in log.Warnings)
                             result.AddWarning(datasetName + Utils.MessageSeparator + warning, WarningLevel.Default);

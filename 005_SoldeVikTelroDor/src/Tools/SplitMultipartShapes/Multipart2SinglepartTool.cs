@@ -132,7 +132,7 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
             {
                 case ParameterNames.OutputFeatures:
                     if (!await InputFeaturesParameter.IsOutputSupported(param))
-                        result.AddError(Internal.OutputFeatureClassParameter.OutputPathDerivedFromSelectionNotYetSupported, Internal.ErrorSeverity.Error);
+                        result.AddError(Internal.OutputFeatureClassParameter.OutputPathDerivedFromSelectionNotYetSupported, Internal.ErrorSeverity.High);
                     break;
                 case ParameterNames.IdField:
                     result.ValidateField((Internal.FieldParameter)param, InputFeaturesParameter, OutputFeaturesParameter, null, true);

@@ -68,7 +68,7 @@ public sealed class SplitPolylinesTool : ToolBase {
 
         var value = ((LinearUnitParameter)param).Value;
         if (value <= 0) {
-            result.Error(Resources.SegmentDistanceTooSmall, ErrorSeverity.Error);
+            result.Error(Resources.SegmentDistanceTooSmall, ErrorSeverity.High);
         }
 
         return result;
@@ -80,19 +80,19 @@ public sealed class SplitPolylinesTool : ToolBase {
 
         if (name == Parameters[1].Name) {
             if (!await Parameters[0].DiffersFromAsync(param) || !await Parameters[9].DiffersFromAsync(param)) {
-                result.Error(Resources.OutputSameAsInput, ErrorSeverity.Error);
+                result.Error(Resources.OutputSameAsInput, ErrorSeverity.High);
             }
         } else if (name == "m_segmentLength") {
             if (method == SplitPolylineMethod.INTO_SPECIFIED_SEGMENTS && ((LinearUnitParameter)param).Value <= 0) {
-                result.Error(Resources.SegmentDistanceTooSmall, ErrorSeverity.Error);
+                result.Error(Resources.SegmentDistanceTooSmall, ErrorSeverity.High);
             }
         } else if (name == "m_segmentCount") {
             if (method == SplitPolylineMethod.INTO_EQUAL_SEGMENTS && ((IntValueParameter)param).Value <= 1) {
-                result.Error(Resources.SegmentCountTooSmall, ErrorSeverity.Error);
+                result.Error(Resources.SegmentCountTooSmall, ErrorSeverity.High);
             }
         } else if (name == "m_splitDataSource") {
             if (method == SplitPolylineMethod.BY_ANOTHER_LAYER && !await Parameters[0].DiffersFromAsync(param)) {
-                result.Error(Resources.SplitLayerSameAsInput, ErrorSeverity.Error);
+                result.Error(Resources.SplitLayerSameAsInput, ErrorSeverity.High);
             }
         } else if (name == Parameters[5].Name) {
             if (method != SplitPolylineMethod.BY_ANOTHER_LAYER) {
@@ -106,7 +106,7 @@ public sealed class SplitPolylinesTool : ToolBase {
 
             var geometryType = splitSource.GeometryType();
             if ((geometryType == GeometryType.Point || geometryType == GeometryType.Multipoint) && ((LinearUnitParameter)param).Value < 0) {
-                result.Error(Resources.ToleranceNegative, ErrorSeverity.Error);
+                result.Error(Resources.ToleranceNegative, ErrorSeverity.High);
             }
         } else if (name == Parameters[7].Name) {
             result.ValidateIdField((FieldParameter)param, (IDataSourceCollection2)Parameters[0], (IDatasetSource)Parameters[1], null, true);

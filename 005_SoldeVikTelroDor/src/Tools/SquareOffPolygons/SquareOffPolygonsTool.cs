@@ -125,7 +125,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
         if (parameterName == ParameterNames.OutputFeatures)
         {
             if (!await GPToolHelpers.IsOutputValidAsync(Parameters[ParameterNames.InputFeatures], param))
-                result.AddMessage(Resources.OutputMatchesInputMessage, ErrorSeverity.Error);
+                result.AddError(Resources.OutputMatchesInputMessage, ErrorSeverity.High);
         }
         else if (parameterName == ParameterNames.IdFieldName)
         {
@@ -144,9 +144,8 @@ public sealed class SquareOffPolygonsTool : ToolBase
                 maxDeviationParameter.Value.HasValue &&
                 (maxDeviationParameter.Value < MinimumMaxDeviation || maxDeviationParameter.Value > MaximumMaxDeviation))
             {
-                result.AddMessage(
-                    string.Format(Resources.ValueOutOfRangeFormat, MinimumMaxDeviation, MaximumMaxDeviation),
-                    ErrorSeverity.Error);
+                result.AddError(
+                    string.Format(Resources.ValueOutOfRangeFormat, MinimumMaxDeviation, MaximumMaxDeviation), ErrorSeverity.High);
             }
         }
 

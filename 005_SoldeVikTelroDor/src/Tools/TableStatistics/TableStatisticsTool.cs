@@ -361,19 +361,19 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
                     return result;
                 if (fieldSource.GetDataset<ArcGIS.Core.Data.Table>() == null)
                 {
-                    result.AddMessage(Strings.ErrorInvalidInputTable, ErrorSeverity.Error);
+                    result.AddError(Strings.ErrorInvalidInputTable, ErrorSeverity.High);
                     return result;
                 }
                 var fields = fieldSource.GetFields();
                 if (fields == null || fields.Length == 0)
-                    result.AddMessage(Strings.ErrorInputTableHasNoFields, ErrorSeverity.Error);
+                    result.AddError(Strings.ErrorInputTableHasNoFields, ErrorSeverity.High);
                 else if (!fieldSource.HasSupportedFields())
-                    result.AddMessage(Strings.ErrorInputTableNoSupportedFields, ErrorSeverity.Error);
+                    result.AddError(Strings.ErrorInputTableNoSupportedFields, ErrorSeverity.High);
             }
             else if (name == Strings.OutputDataSourceParameterName)
             {
                 if (!await Utils.IsOutputDatasetValidAsync(Parameters[Strings.InputDataSourceParameterName], param))
-                    result.AddMessage(Strings.ErrorInvalidOutputTable, ErrorSeverity.Error);
+                    result.AddError(Strings.ErrorInvalidOutputTable, ErrorSeverity.High);
             }
             else if (name == Strings.StatisticsParameterName)
             {

@@ -183,13 +183,13 @@ namespace SoldeVik.TelroDor.Tools.TableToExcel
                     var dataset = dataSource.GetDataset<Table>();
                     if (dataset == null)
                     {
-                        result.AddMessage(Messages.ERROR_DATASOURCE_NOT_DETERMINABLE, ErrorSeverity.Error);
+                        result.AddError(Messages.ERROR_DATASOURCE_NOT_DETERMINABLE, ErrorSeverity.High);
                         break;
                     }
 
                     var fs = dataSource.GetFields();
                     if (fs != null && fs.Length != 0) break;
-                    result.AddMessage(Messages.ERROR_NO_FIELDS, ErrorSeverity.Error);
+                    result.AddError(Messages.ERROR_NO_FIELDS, ErrorSeverity.High);
                     break;
                 }
 
@@ -204,7 +204,7 @@ namespace SoldeVik.TelroDor.Tools.TableToExcel
                         var nMax = Environment.ExcelLimits.MaxFieldCount;
                         if (nSelected > nMax)
                         {
-                            result.AddMessage(string.Format(Messages.EXCEL_TOO_MANY_FIELDS, nMax), ErrorSeverity.Error);
+                            result.AddError(string.Format(Messages.EXCEL_TOO_MANY_FIELDS, nMax), ErrorSeverity.High);
                         }
                     }
 

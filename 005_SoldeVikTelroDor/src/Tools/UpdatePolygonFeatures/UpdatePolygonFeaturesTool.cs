@@ -156,19 +156,19 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
             {
                 case ParameterNames.OverlayFeatures:
                     if (!await ((SourceItemList)Parameters[ParameterNames.InputFeatures]).IsDifferentFrom(param))
-                        result.AddMessage(Resources.OverlayFeaturesSameAsInput, ErrorSeverity.Error);
+                        result.AddError(Resources.OverlayFeaturesSameAsInput, ErrorSeverity.High);
                     break;
 
                 case ParameterNames.OutputFeatureClass:
                     if (!await ((SourceItemList)Parameters[ParameterNames.InputFeatures]).IsDifferentFrom(param))
-                        result.AddMessage(Resources.OutputSameAsInput, ErrorSeverity.Error);
+                        result.AddError(Resources.OutputSameAsInput, ErrorSeverity.High);
                     if (!await ((SourceItemList)Parameters[ParameterNames.OverlayFeatures]).IsDifferentFrom(param))
-                        result.AddMessage(Resources.OutputSameAsOverlay, ErrorSeverity.Error);
+                        result.AddError(Resources.OutputSameAsOverlay, ErrorSeverity.High);
                     break;
 
                 case ParameterNames.Tolerance:
                     if (((LinearUnitParameter)param).GetDoubleValue() < 0)
-                        result.AddMessage(Resources.InvalidTolerance, ErrorSeverity.Error);
+                        result.AddError(Resources.InvalidTolerance, ErrorSeverity.High);
                     break;
             }
 

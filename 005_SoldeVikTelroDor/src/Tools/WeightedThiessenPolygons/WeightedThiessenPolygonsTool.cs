@@ -144,10 +144,10 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
             #region Input Features
             if (name == ParameterNames.InputFeatures)
             {
-                if (result.HasMessages(ErrorSeverity.Error) || result.HasMessages(ErrorSeverity.Critical))
+                if (result.HasMessages(ErrorSeverity.High) || result.HasMessages(ErrorSeverity.Critical))
                     return result;
 
-                result.AddMessage(await ValidateInputDataset(), ErrorSeverity.Default);
+                result.AddError(await ValidateInputDataset(), ErrorSeverity.Unspecified);
             }
             #endregion
             #region Extent
@@ -159,7 +159,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
             #region Output Feature Class
             else if (name == ParameterNames.OutputFeatureClass)
             {
-                result.AddMessage(await ValidateOutputDataset(), ErrorSeverity.Default);
+                result.AddError(await ValidateOutputDataset(), ErrorSeverity.Unspecified);
             }
             #endregion
             #region Id Field
@@ -342,7 +342,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
             IEnvelope envelope = ((EnvelopeParameter)param).Value;
             double tolerance = envelope?.SpatialReference?.XYTolerance ?? 1e-10;
             if (envelope == null || envelope.IsEmpty || envelope.Width < tolerance || envelope.Height < tolerance)
-                result.AddMessage(Resources.ToolMessages.InvalidWeightedThiessenPolygonsToolParameterValueExtent, ErrorSeverity.Default);
+                result.AddError(Resources.ToolMessages.InvalidWeightedThiessenPolygonsToolParameterValueExtent, ErrorSeverity.Unspecified);
         }
         #endregion
 

@@ -130,7 +130,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                         ? Resources.ErrorInvalidFieldsMessage
                         : string.Format(Resources.ErrorInvalidFieldMessage, fieldName);
 
-                    validationResult.AddMessage(errorMessage, ErrorSeverity.Error);
+                    validationResult.AddError(errorMessage, ErrorSeverity.High);
                 }
             }
 

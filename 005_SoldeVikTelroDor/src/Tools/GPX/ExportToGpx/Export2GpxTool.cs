@@ -145,13 +145,13 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
                         var layer = featureSource.MapMember.As<FeatureLayer>();
                         if (layer.IsFileBased() && layer.GetFileExtension() == ".shp")
                         {
-                            result.AddMessage(Names.Warning_File_Shapefile, ErrorSeverity.Warning);
+                            result.AddWarning(Names.Warning_File_Shapefile);
                         }
                     }
 
                     if (inputParameter.DefinitionQuery.IsDefined())
                     {
-                        result.AddMessage(Names.Warning_Attributes_DefinitionQuery, ErrorSeverity.Warning);
+                        result.AddWarning(Names.Warning_Attributes_DefinitionQuery);
                     }
                     break;
                 case ParameterNames.Attributes:

@@ -341,17 +341,17 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
             var filePath = fileParameter.ValueAsText;
             if (!File.Exists(filePath))
             {
-                result.AddMessage(Resources.Validation_InvalidGpxFile, ErrorSeverity.Error);
+                result.AddError(Resources.Validation_InvalidGpxFile, ErrorSeverity.High);
                 return;
             }
             if (!GeometryUtilities.GPXValidation(ServiceLocator.Current, filePath, out IGpxSource gpxSource))
             {
-                result.AddMessage(Resources.Validation_InvalidGpxFile, ErrorSeverity.Error);
+                result.AddError(Resources.Validation_InvalidGpxFile, ErrorSeverity.High);
                 return;
             }
             if (!gpxSource.FeatureTypes.Any())
             {
-                result.AddMessage(Resources.Validation_GPXDoesNotContainGeometry, ErrorSeverity.Error);
+                result.AddError(Resources.Validation_GPXDoesNotContainGeometry, ErrorSeverity.High);
             }
         }
 
