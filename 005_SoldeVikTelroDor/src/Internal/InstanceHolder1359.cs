@@ -6,4 +6,10 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class InstanceHolder1359
 {
     public static IParameter GetItem(IParameterCollection collection, string name) => collection[name];
+
+    public static IParameter GetParameter(IParameterCollection collection, string name) => collection[name];
+
+    public static IParameter Find(IParameterCollection collection, string name) => collection[name];
+
+    public static IParameter cthu(IParameterCollection collection, string name) => collection[name];
 }

@@ -46,14 +46,14 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
             inputOptions.GeometryTypes = new[] { GeometryType.Point, GeometryType.Multipoint };
 
             var inputFeatures = new SourceItemList(
-                ToolName,
+                Name,
                 ParameterNames.InputFeatures,
                 inputOptions,
                 ParameterType.Required,
                 false);
 
             var extent = new EnvelopeParameter(
-                ToolName,
+                Name,
                 ParameterNames.Extent,
                 ParameterType.Optional,
                 ParameterDirection.Input);
@@ -61,7 +61,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
             inputFeatures.AddDependency(extent);
 
             var outputFeatureClass = new OutputFeatureClassParameter(
-                ToolName,
+                Name,
                 ParameterNames.OutputFeatureClass,
                 ParameterType.Required);
             outputFeatureClass.GeometryType = GeometryType.Polygon;
@@ -70,7 +70,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
             outputFeatureClass.AddUpdateHandler(UpdateOutputFeatureClass);
 
             var idField = new FieldParameter(
-                ToolName,
+                Name,
                 ParameterNames.IdFieldName,
                 ParameterType.Optional,
                 ParameterDirection.Input);
@@ -161,9 +161,9 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.CollectStatistics(ToolName);
-                inputDataSourceParameter.CollectSelectionStatistics(ToolName, useInputSelection);
-                outputFeatureClass.CollectStatistics(ToolName);
+                inputDataSourceParameter.CollectStatistics(Name);
+                inputDataSourceParameter.CollectSelectionStatistics(Name, useInputSelection);
+                outputFeatureClass.CollectStatistics(Name);
             });
 
             var idField = (FieldParameter)parameters.GetField(ParameterNames.IdFieldName);

@@ -29,7 +29,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 		public override IParameterCollection ConstructParameters()
 		{
 			SourceItemList inputDataSourceParameter = new SourceItemList(
-				ToolName, Catalog_old.Tool_Input_Features,
+				Name, Catalog_old.Tool_Input_Features,
 					new DatasetOptions
 					{
 						DatasetType = XtDatasetType.FeatureClass,
@@ -38,7 +38,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 					ParameterType.Required, false);
 
 			OutputFeatureClassParameter outputFeatureClassParameter = new OutputFeatureClassParameter(
-				ToolName, Catalog_old.Tool_Output_Features, ParameterType.Required);
+				Name, Catalog_old.Tool_Output_Features, ParameterType.Required);
 
 			outputFeatureClassParameter.GeometryType = GeometryType.Point;
 			outputFeatureClassParameter.AddDependency(inputDataSourceParameter);
@@ -46,7 +46,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 			outputFeatureClassParameter.Updated += UpdateOutputFeatureClass;
 
 			FieldParameter widthFieldNameParameter = new FieldParameter(
-				ToolName, Tool_Output_Width_Field, ParameterType.Required, ParameterDirection.Input)
+				Name, Tool_Output_Width_Field, ParameterType.Required, ParameterDirection.Input)
 			{
 				Value = _defaultWidthFieldName,
 				FieldType = FieldType.Double,
@@ -55,7 +55,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 			widthFieldNameParameter.AddDependency(outputFeatureClassParameter);
 
 			FieldParameter polygonIdFieldNameParameter = new FieldParameter(
-				ToolName, Tool_Output_Polygon_ID_Field, ParameterType.Optional, ParameterDirection.Input)
+				Name, Tool_Output_Polygon_ID_Field, ParameterType.Optional, ParameterDirection.Input)
 			{
 				Value = _defaultOrigIdFieldName,
 				FieldType = FieldType.Integer,
@@ -64,7 +64,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 			polygonIdFieldNameParameter.AddDependency(outputFeatureClassParameter);
 
 			FieldParameter partIdFieldNameParameter = new FieldParameter(
-				ToolName, Tool_Output_Part_ID_Field, ParameterType.Optional, ParameterDirection.Input)
+				Name, Tool_Output_Part_ID_Field, ParameterType.Optional, ParameterDirection.Input)
 			{
 				Value = _defaultPartIdFieldName,
 				FieldType = FieldType.Integer,
@@ -105,25 +105,25 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 
 			await QueuedTask.Run(() =>
 			{
-				inputDataSourceParameter.SetStatistics(ToolName);
-				inputDataSourceParameter.SetSelectionStatistics(ToolName, useInputSelection);
-				outputFeatureClassParameter.SetStatistics(ToolName);
+				inputDataSourceParameter.SetStatistics(Name);
+				inputDataSourceParameter.SetSelectionStatistics(Name, useInputSelection);
+				outputFeatureClassParameter.SetStatistics(Name);
 
 				ArcGIS.Core.Geometry.SpatialReference spatialReference = inputFeatureSource.GetSpatialReference();
 				ArcGIS.Core.Geometry.Unit outputUnit = spatialReference?.Unit;
 
 				if (outputUnit != null)
 				{
-					SingletonHolder2475.SetStatisticsProperty(ToolName, StatisticsPropertyType.OutputUnits, outputUnit.AsEnum());
+					SingletonHolder2475.SetStatisticsProperty(Name, StatisticsPropertyType.OutputUnits, outputUnit.AsEnum());
 				}
 			});
 
 			string widthFieldName = ((FieldParameter)parameters[Tool_Output_Width_Field]).Value;
-			SingletonHolder2475.SetStatisticsProperty(ToolName, StatisticsPropertyType.AddWidthField, true);
+			SingletonHolder2475.SetStatisticsProperty(Name, StatisticsPropertyType.AddWidthField, true);
 			string origOidFieldName = ((FieldParameter)parameters[Tool_Output_Polygon_ID_Field]).Value;
-			SingletonHolder2475.SetStatisticsProperty(ToolName, StatisticsPropertyType.AddInputIdField, true);
+			SingletonHolder2475.SetStatisticsProperty(Name, StatisticsPropertyType.AddInputIdField, true);
 			string partIdFieldName = ((FieldParameter)parameters[Tool_Output_Part_ID_Field]).Value;
-			SingletonHolder2475.SetStatisticsProperty(ToolName, StatisticsPropertyType.AddPartIdField, true);
+			SingletonHolder2475.SetStatisticsProperty(Name, StatisticsPropertyType.AddPartIdField, true);
 
 			AddFieldsParameters processParameters = new AddFieldsParameters
 			{
@@ -209,7 +209,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 			IParameter inputDataSourceParameter = Parameters[Tool_Input_Features];
 
 			return GeoprocessingRunner2.UpdateOutputParameter(
-				ToolName, inputDataSourceParameter, outputFeatureClassParameter, false, false);
+				Name, inputDataSourceParameter, outputFeatureClassParameter, false, false);
 		}
 
 		private static void ValidateWidthFieldName(IMessageLog result,

@@ -20,7 +20,7 @@ public sealed class ConvertPolygonsToCenterLinesTool : ToolBase
 
     public override IParameterCollection ConstructParameters()
     {
-        var inputDataSourceParameter = new SourceItemList(ToolName,
+        var inputDataSourceParameter = new SourceItemList(Name,
             ParameterNames.InputFeatures,
             new DatasetOptions
             {
@@ -30,7 +30,7 @@ public sealed class ConvertPolygonsToCenterLinesTool : ToolBase
             ParameterType.Required,
             false);
 
-        var outputFeatureClassParameter = new OutputFeatureClassParameter(ToolName,
+        var outputFeatureClassParameter = new OutputFeatureClassParameter(Name,
             ParameterNames.OutputFeatures,
             ParameterType.Required)
         {
@@ -40,7 +40,7 @@ public sealed class ConvertPolygonsToCenterLinesTool : ToolBase
         outputFeatureClassParameter.AddDependency(inputDataSourceParameter);
         outputFeatureClassParameter.RegisterUpdateCallback(UpdateOutputFeatureClass);
 
-        var optionalIdFieldNameParameter = new FieldParameter(ToolName, ParameterNames.IdFieldName, ParameterType.Optional, ParameterDirection.Input);
+        var optionalIdFieldNameParameter = new FieldParameter(Name, ParameterNames.IdFieldName, ParameterType.Optional, ParameterDirection.Input);
 
         optionalIdFieldNameParameter.AddDependency(inputDataSourceParameter);
         optionalIdFieldNameParameter.AddDependency(outputFeatureClassParameter);
@@ -69,9 +69,9 @@ public sealed class ConvertPolygonsToCenterLinesTool : ToolBase
 
         await QueuedTask.Run(() =>
         {
-            inputDataSourceParameter.Update(ToolName);
-            inputDataSourceParameter.UpdateSelection(ToolName, useSelection);
-            outputFeatureClassParameter.Update(ToolName);
+            inputDataSourceParameter.Update(Name);
+            inputDataSourceParameter.UpdateSelection(Name, useSelection);
+            outputFeatureClassParameter.Update(Name);
         });
 
         var workspacePath = outputFeatureClassParameter.WorkspacePath;
@@ -82,7 +82,7 @@ public sealed class ConvertPolygonsToCenterLinesTool : ToolBase
         var idFieldName = idFieldParameter.FieldName;
         var addInputIdField = idFieldParameter.IsEnabled && !string.IsNullOrEmpty(idFieldName);
 
-        ToolStatistics.SetProperty(ToolName, StatisticsPropertyType.AddInputIdField, addInputIdField);
+        ToolStatistics.SetProperty(Name, StatisticsPropertyType.AddInputIdField, addInputIdField);
 
         var args = new PolylineEditArgs
         {
@@ -131,7 +131,7 @@ public sealed class ConvertPolygonsToCenterLinesTool : ToolBase
         IParameter outputDataSource = Parameters[ParameterNames.OutputFeatures];
         IParameter inputDataSource = Parameters[ParameterNames.InputFeatures];
 
-        return ParameterUpdate.AutoUpdateOutputDataSourceParam(ToolName, inputDataSource, outputDataSource, false, false);
+        return ParameterUpdate.AutoUpdateOutputDataSourceParam(Name, inputDataSource, outputDataSource, false, false);
     }
 
 

@@ -23,29 +23,29 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
 
         public override IParameterCollection ConstructParameters()
         {
-            var inputDataSourceParameter = new SourceItemList(this.GetDisplayName(), "Input Features",
+            var inputDataSourceParameter = new SourceItemList(this.DisplayName, "Input Features",
                 new DatasetOptions
                 {
                     DatasetType = XtDatasetType.FeatureClass,
                     GeometryTypes = new[] { GeometryType.Point }
                 }, ParameterType.Required, false);
 
-            var outputFeatureClassParameter = new OutputFeatureClassParameter(this.GetDisplayName(), "Output Feature Class", ParameterType.Required);
+            var outputFeatureClassParameter = new OutputFeatureClassParameter(this.DisplayName, "Output Feature Class", ParameterType.Required);
             outputFeatureClassParameter.AddGeometryFilter(GeometryType.Point);
             outputFeatureClassParameter.DependsOn(inputDataSourceParameter);
             outputFeatureClassParameter.InvokeOnUpdateDisplayNameDoSomething(this.UpdateOutputFeatureClass);
 
-            var toleranceParameter = new LinearUnitParameter(this.GetDisplayName(), "Radius (Tolerance parameter)", ParameterType.Required, ParameterDirection.Input) { Value = 0.0d };
+            var toleranceParameter = new LinearUnitParameter(this.DisplayName, "Radius (Tolerance parameter)", ParameterType.Required, ParameterDirection.Input) { Value = 0.0d };
             toleranceParameter.DependsOn(inputDataSourceParameter);
             toleranceParameter.InvokeOnUpdateDisplayNameDoSomething(this.UpdateUnits);
 
-            var radiusParameter = new LinearUnitParameter(this.GetDisplayName(), "Distance (Radius parameter)", ParameterType.Required, ParameterDirection.Input) { Value = 1.0d };
+            var radiusParameter = new LinearUnitParameter(this.DisplayName, "Distance (Radius parameter)", ParameterType.Required, ParameterDirection.Input) { Value = 1.0d };
             radiusParameter.DependsOn(inputDataSourceParameter);
             radiusParameter.DependsOn(toleranceParameter);
             radiusParameter.InvokeOnUpdateDisplayNameDoSomething(this.UpdateUnits);
 
-            var disperseMethod = new EnumValueParameter<DispersePointsMethod>(this.GetDisplayName(), "Method", ParameterType.Required, ParameterDirection.Input, null);
-            var disperseParameter = new EnumValueParameter<DispersePointsPattern>(this.GetDisplayName(), "Pattern", ParameterType.Required, ParameterDirection.Input, null);
+            var disperseMethod = new EnumValueParameter<DispersePointsMethod>(this.DisplayName, "Method", ParameterType.Required, ParameterDirection.Input, null);
+            var disperseParameter = new EnumValueParameter<DispersePointsPattern>(this.DisplayName, "Pattern", ParameterType.Required, ParameterDirection.Input, null);
 
             // Fields
             var descriptions = ParametersProperties.ToDictionary(x => x.Key, x => new ParameterDescription
@@ -56,14 +56,14 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                 DataType = x.Value.FieldType
             });
 
-            var disperseFieldsParameter = new EnumChoiceParameter<DispersePointsParameter>(this.GetDisplayName(), "Additional Output Fields", ParameterType.Optional, descriptions, null);
+            var disperseFieldsParameter = new EnumChoiceParameter<DispersePointsParameter>(this.DisplayName, "Additional Output Fields", ParameterType.Optional, descriptions, null);
             disperseFieldsParameter.WithStringValues(ParametersProperties.Keys.ToArray());
             disperseFieldsParameter.WithSuggestedValues(ParametersProperties.Keys.ToArray());
             disperseFieldsParameter.DependsOn(inputDataSourceParameter);
             disperseFieldsParameter.DependsOn(outputFeatureClassParameter);
             disperseFieldsParameter.InvokeOnUpdateDisplayNameDoSomething(this.UpdateFields);
 
-            var outLinesParameter = new OutputFeatureClassParameter(this.GetDisplayName(), "Output Lines", ParameterType.Optional);
+            var outLinesParameter = new OutputFeatureClassParameter(this.DisplayName, "Output Lines", ParameterType.Optional);
             outLinesParameter.AddGeometryFilter(GeometryType.Polyline);
             outLinesParameter.DependsOn(inputDataSourceParameter);
             outLinesParameter.DependsOn(outputFeatureClassParameter);
@@ -179,15 +179,15 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
 
             var disperseMethodParam = (EnumValueParameter<DispersePointsMethod>)parameters.GetParameter(ParameterNames.DisperseMethodParam);
             var disperseMethod = disperseMethodParam.Value;
-            ParameterStatistics.SetEnumValue(disperseMethodParam, this.GetDisplayName(), StatisticsPropertyType.Method);
+            ParameterStatistics.SetEnumValue(disperseMethodParam, this.DisplayName, StatisticsPropertyType.Method);
 
             var disperseParameter = (EnumValueParameter<DispersePointsPattern>)parameters.GetParameter(ParameterNames.DispersePatternParam);
             var disperseValue = disperseParameter.Value;
-            ParameterStatistics.SetEnumValue(disperseParameter, this.GetDisplayName(), StatisticsPropertyType.DispersePattern);
+            ParameterStatistics.SetEnumValue(disperseParameter, this.DisplayName, StatisticsPropertyType.DispersePattern);
 
             var toleranceParameter = (LinearUnitParameter)parameters.GetParameter(ParameterNames.Tolerance);
             var toleranceUnits = toleranceParameter.Units();
-            ToolStatistics.SetValue(this.GetDisplayName(), StatisticsPropertyType.ToleranceUnits, toleranceUnits);
+            ToolStatistics.SetValue(this.DisplayName, StatisticsPropertyType.ToleranceUnits, toleranceUnits);
             Distance toleranceConfig = null;
             if (!toleranceParameter.IsEmpty && toleranceParameter.Value.HasValue)
             {
@@ -197,18 +197,18 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                     Units = toleranceUnits != default ? toleranceParameter.Units().GetUnit() : null
                 };
             }
-            ToolStatistics.SetValue(this.GetDisplayName(), toleranceConfig.Value, 0d, StatisticsPropertyType.Tolerance);
+            ToolStatistics.SetValue(this.DisplayName, toleranceConfig.Value, 0d, StatisticsPropertyType.Tolerance);
             toleranceConfig.Value = ConversionUtils.Convert(toleranceConfig.Value, toleranceUnits, spatialReference);
 
             var radiusParameter = (LinearUnitParameter)parameters.GetParameter(ParameterNames.Radius);
             var radiusUnits = radiusParameter.Units();
             var mapRadius = ConversionUtils.Convert(radiusParameter.Value.GetValueOrDefault(), radiusUnits, spatialReference);
-            ToolStatistics.SetValue(this.GetDisplayName(), StatisticsPropertyType.RadiusUnits, radiusUnits);
-            ToolStatistics.SetValue(this.GetDisplayName(), radiusParameter.Value.GetValueOrDefault(), 1d, StatisticsPropertyType.Radius);
+            ToolStatistics.SetValue(this.DisplayName, StatisticsPropertyType.RadiusUnits, radiusUnits);
+            ToolStatistics.SetValue(this.DisplayName, radiusParameter.Value.GetValueOrDefault(), 1d, StatisticsPropertyType.Radius);
 
             var disperseFields = (EnumChoiceParameter<DispersePointsParameter>)parameters.GetParameter(ParameterNames.DisperseParameter);
             var selectedDisperse = disperseFields.DisplayNames;
-            ParameterStatistics.SetSelectedParameters(disperseFields, this.GetDisplayName(), ParametersProperties);
+            ParameterStatistics.SetSelectedParameters(disperseFields, this.DisplayName, ParametersProperties);
 
             var settings = new DispersePointsSettings
             {
@@ -236,12 +236,12 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.SetDataSourceStatistics(this.GetDisplayName());
-                inputDataSourceParameter.SetSelectionStatistics(this.GetDisplayName(), useSelection);
-                outputFeatureClassParameter.SetOutputStatistics(this.GetDisplayName());
+                inputDataSourceParameter.SetDataSourceStatistics(this.DisplayName);
+                inputDataSourceParameter.SetSelectionStatistics(this.DisplayName, useSelection);
+                outputFeatureClassParameter.SetOutputStatistics(this.DisplayName);
                 if (!outLinesParameter.IsEmpty)
                 {
-                    outLinesParameter.SetOutputStatistics(this.GetDisplayName(), StatisticsPropertyType.OutputLinesDataType, StatisticsPropertyType.OutputLinesDataDBMSType);
+                    outLinesParameter.SetOutputStatistics(this.DisplayName, StatisticsPropertyType.OutputLinesDataType, StatisticsPropertyType.OutputLinesDataDBMSType);
                 }
             });
 
@@ -488,7 +488,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
             var inputDataSourceParameter = this.GetParameter(ParameterNames.InputFeatures);
             var outputFeatureClassParameter = this.GetParameter(ParameterNames.OutputFeatures);
 
-            return DatasetParameterSynchronizer.SynchronizeDatasetPattern(this.GetDisplayName(), outputFeatureClassParameter, inputDataSourceParameter, false, false);
+            return DatasetParameterSynchronizer.SynchronizeDatasetPattern(this.DisplayName, outputFeatureClassParameter, inputDataSourceParameter, false, false);
         }
 
         private Task UpdateUnits()

@@ -76,38 +76,38 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
             var inputDatasetOptions = new DatasetOptions();
             inputDatasetOptions.DatasetType = XtDatasetType.FeatureClass;
             inputDatasetOptions.GeometryTypes = new[] { Objects.Geometry.GeometryType.Polygon };
-            var inputFeaturesParameter = new SourceItemList(ToolId, ParameterNames.InputFeatures, inputDatasetOptions, ParameterType.Required, false);
+            var inputFeaturesParameter = new SourceItemList(Name, ParameterNames.InputFeatures, inputDatasetOptions, ParameterType.Required, false);
 
-            var outputFeatureClassParameter = new OutputFeatureClassParameter(ToolId, @"out_feature_class", ParameterType.Required);
+            var outputFeatureClassParameter = new OutputFeatureClassParameter(Name, @"out_feature_class", ParameterType.Required);
             outputFeatureClassParameter.AddDependency(inputFeaturesParameter);
             outputFeatureClassParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
-            var shapeFactorTypeParameter = new EnumValueParameter<ShapeFactorType>(ToolId, @"sliver_type", ParameterType.Required, ParameterDirection.Input, null);
+            var shapeFactorTypeParameter = new EnumValueParameter<ShapeFactorType>(Name, @"sliver_type", ParameterType.Required, ParameterDirection.Input, null);
 
-            var shapeFactorMaxParameter = new DoubleValueParameter(ToolId, @"sliver_max_size", ParameterType.Required, ParameterDirection.Input);
+            var shapeFactorMaxParameter = new DoubleValueParameter(Name, @"sliver_max_size", ParameterType.Required, ParameterDirection.Input);
             shapeFactorMaxParameter.MinimumValue = 0d;
             shapeFactorMaxParameter.MaximumValue = 1d;
             shapeFactorMaxParameter.Increment = 0.01;
             shapeFactorMaxParameter.HelpKey = @"XTools_EliminateSlivers_ShapeFactorMax_Help";
 
-            var measurementSpatialReferenceParameter = new SpatialReferenceParameter(ToolId, @"measurement_spatial_reference", ParameterType.Optional, ParameterDirection.Input);
+            var measurementSpatialReferenceParameter = new SpatialReferenceParameter(Name, @"measurement_spatial_reference", ParameterType.Optional, ParameterDirection.Input);
             measurementSpatialReferenceParameter.AddDependency(inputFeaturesParameter);
             measurementSpatialReferenceParameter.AddUpdateHandler(UpdateMeasurementSpatialReference);
 
-            var maxAreaParameter = new NumericParameter(ToolId, @"max_area", ParameterType.Optional, ParameterDirection.Input);
+            var maxAreaParameter = new NumericParameter(Name, @"max_area", ParameterType.Optional, ParameterDirection.Input);
             maxAreaParameter.MinimumValue = 0d;
             maxAreaParameter.AvailableUnits = UnitCatalog.AreaUnits.Union(UnitCatalog.MiscAreaUnits);
             maxAreaParameter.AddDependency(inputFeaturesParameter);
             maxAreaParameter.AddDependency(measurementSpatialReferenceParameter);
             maxAreaParameter.AddUpdateHandler(UpdateMaxArea);
 
-            var sliverModificationType = new EnumValueParameter<SliverModificationType>(@"modification_type" == null ? null : ToolId, @"modification_type", ParameterType.Required, ParameterDirection.Input, null);
+            var sliverModificationType = new EnumValueParameter<SliverModificationType>(@"modification_type" == null ? null : Name, @"modification_type", ParameterType.Required, ParameterDirection.Input, null);
 
-            var idFieldNameParameter = new FieldParameter(ToolId, ParameterNames.IdFieldName, ParameterType.Optional, ParameterDirection.Input);
+            var idFieldNameParameter = new FieldParameter(Name, ParameterNames.IdFieldName, ParameterType.Optional, ParameterDirection.Input);
             idFieldNameParameter.AddDependency(inputFeaturesParameter);
             idFieldNameParameter.AddDependency(outputFeatureClassParameter);
 
-            var originFieldNameParameter = new FieldParameter(ToolId, "origin_field_name", ParameterType.Optional, ParameterDirection.Input);
+            var originFieldNameParameter = new FieldParameter(Name, "origin_field_name", ParameterType.Optional, ParameterDirection.Input);
             originFieldNameParameter.FieldType = FieldType.String;
             originFieldNameParameter.AddDependency(inputFeaturesParameter);
             originFieldNameParameter.AddDependency(outputFeatureClassParameter);
@@ -276,21 +276,21 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
             string originFieldName = originFieldNameParameter.Value;
             bool addOriginField = originFieldNameParameter.IsChecked && !string.IsNullOrEmpty(originFieldName);
 
-            ParameterStatistics.SetEnumValue(sliverModificationType, ToolId, StatisticsPropertyType.SliverModification);
-            ParameterStatistics.SetEnumValue(shapeFactorTypeParameter, ToolId, StatisticsPropertyType.ShapeFactor);
-            ParameterStatistics.SetDoubleValue(ToolId, shapeFactorMax, 1d, StatisticsPropertyType.ShapeFactorMaxValue);
-            ParameterStatistics.SetDoubleValue(ToolId, maxArea.GetValueOrDefault(), 0d, StatisticsPropertyType.SliverMaxArea);
-            ParameterStatistics.SetValue(ToolId, StatisticsPropertyType.SliverMaxAreaUnits, maxAreaParameter.Unit);
-            ParameterStatistics.SetValue(ToolId, StatisticsPropertyType.MeasurementSpatialReferenceType, spatialRefType);
-            ParameterStatistics.SetValue(ToolId, StatisticsPropertyType.MeasurementSpatialReferenceAsInput, measurementSpatialReferenceParameter.IsAsInput);
-            ParameterStatistics.SetValue(ToolId, StatisticsPropertyType.AddInputIdField, addIdField);
-            ParameterStatistics.SetValue(ToolId, StatisticsPropertyType.AddOriginField, addOriginField);
+            ParameterStatistics.SetEnumValue(sliverModificationType, Name, StatisticsPropertyType.SliverModification);
+            ParameterStatistics.SetEnumValue(shapeFactorTypeParameter, Name, StatisticsPropertyType.ShapeFactor);
+            ParameterStatistics.SetDoubleValue(Name, shapeFactorMax, 1d, StatisticsPropertyType.ShapeFactorMaxValue);
+            ParameterStatistics.SetDoubleValue(Name, maxArea.GetValueOrDefault(), 0d, StatisticsPropertyType.SliverMaxArea);
+            ParameterStatistics.SetValue(Name, StatisticsPropertyType.SliverMaxAreaUnits, maxAreaParameter.Unit);
+            ParameterStatistics.SetValue(Name, StatisticsPropertyType.MeasurementSpatialReferenceType, spatialRefType);
+            ParameterStatistics.SetValue(Name, StatisticsPropertyType.MeasurementSpatialReferenceAsInput, measurementSpatialReferenceParameter.IsAsInput);
+            ParameterStatistics.SetValue(Name, StatisticsPropertyType.AddInputIdField, addIdField);
+            ParameterStatistics.SetValue(Name, StatisticsPropertyType.AddOriginField, addOriginField);
 
             await QueuedTask.Run(() =>
             {
-                inputFeaturesParameter.InitializeDataSource(ToolId);
-                inputFeaturesParameter.ApplySelection(ToolId, useInputSelection);
-                outputFeatureClassParameter.PrepareOutput(ToolId);
+                inputFeaturesParameter.InitializeDataSource(Name);
+                inputFeaturesParameter.ApplySelection(Name, useInputSelection);
+                outputFeatureClassParameter.PrepareOutput(Name);
             });
 
             FeatureSource inputFeatureSource = inputDataSource.GetFeatureSource();
@@ -380,7 +380,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
         {
             var inputFeaturesParameter = (SourceItemList)Parameters[ParameterNames.InputFeatures];
             var outputFeatureClassParameter = (OutputFeatureClassParameter)Parameters[ParameterNames.OutputFeatures];
-            await GeoprocessingRunner2.UpdateOutputAsync(ToolId, outputFeatureClassParameter, inputFeaturesParameter, false, false);
+            await GeoprocessingRunner2.UpdateOutputAsync(Name, outputFeatureClassParameter, inputFeaturesParameter, false, false);
         }
 
         private Task UpdateMeasurementSpatialReference()

@@ -49,7 +49,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
         public override IParameterCollection ConstructParameters()
         {
             var inputDatasetParam = new SourceItemList(
-                ToolName,
+                Name,
                 ParameterNames.InputDataset,
                 new DatasetOptions
                 {
@@ -58,40 +58,40 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                 ParameterType.Required,
                 false);
 
-            var outputDatasetParam = new DatasetParameter(ToolName, ParameterNames.OutputDataset);
+            var outputDatasetParam = new DatasetParameter(Name, ParameterNames.OutputDataset);
             outputDatasetParam.DependsOn(inputDatasetParam);
             outputDatasetParam.OnUpdate(UpdateOutputDataset);
 
-            var schemaParam = new TableDescriptor(ToolName, ParameterNames.Schema);
+            var schemaParam = new TableDescriptor(Name, ParameterNames.Schema);
             schemaParam.RegisterProperty("", new[] { "" });
             schemaParam.DependsOn(outputDatasetParam);
             outputDatasetParam.DependsOn(schemaParam);
 
-            var outputDatasetAliasParam = new FieldParameter(ToolName, ParameterNames.OutputDatasetAlias, ParameterType.Optional, ParameterDirection.Input);
+            var outputDatasetAliasParam = new FieldParameter(Name, ParameterNames.OutputDatasetAlias, ParameterType.Optional, ParameterDirection.Input);
             outputDatasetAliasParam.DependsOn(outputDatasetParam);
             outputDatasetAliasParam.OnUpdate(UpdateAlias);
 
-            var outputDatasetConfigKeywordParam = new DictionaryParameter(ToolName, ParameterNames.OutputDatasetConfigKeyword, ParameterType.Optional, ParameterDirection.Input);
+            var outputDatasetConfigKeywordParam = new DictionaryParameter(Name, ParameterNames.OutputDatasetConfigKeyword, ParameterType.Optional, ParameterDirection.Input);
             outputDatasetConfigKeywordParam.DependsOn(outputDatasetParam);
             outputDatasetConfigKeywordParam.OnUpdate(UpdateConfigKeyword);
 
-            var outputDatasetSpatialReferenceParam = new SpatialReferenceParameter(ToolName, ParameterNames.OutputDatasetSpatialReference, ParameterType.Optional, ParameterDirection.Input);
+            var outputDatasetSpatialReferenceParam = new SpatialReferenceParameter(Name, ParameterNames.OutputDatasetSpatialReference, ParameterType.Optional, ParameterDirection.Input);
             outputDatasetSpatialReferenceParam.DependsOn(outputDatasetParam);
             outputDatasetSpatialReferenceParam.OnUpdate(UpdateCoordinateSystem);
 
-            var copyDomainsParam = new BooleanParameter(ToolName, ParameterNames.CopyDomains, ParameterType.Optional, ParameterDirection.Input);
+            var copyDomainsParam = new BooleanParameter(Name, ParameterNames.CopyDomains, ParameterType.Optional, ParameterDirection.Input);
             copyDomainsParam.DependsOn(inputDatasetParam);
             copyDomainsParam.DependsOn(outputDatasetParam);
             copyDomainsParam.DependsOn(schemaParam);
             copyDomainsParam.OnUpdate(UpdateCopyDomains);
 
-            var copySubtypesParam = new BooleanParameter(ToolName, ParameterNames.CopySubtypes, ParameterType.Optional, ParameterDirection.Input);
+            var copySubtypesParam = new BooleanParameter(Name, ParameterNames.CopySubtypes, ParameterType.Optional, ParameterDirection.Input);
             copySubtypesParam.DependsOn(inputDatasetParam);
             copySubtypesParam.DependsOn(outputDatasetParam);
             copySubtypesParam.DependsOn(schemaParam);
             copySubtypesParam.OnUpdate(UpdateCopySubtypes);
 
-            var copyAttachmentsParam = new BooleanParameter(ToolName, ParameterNames.CopyAttachments, ParameterType.Optional, ParameterDirection.Input);
+            var copyAttachmentsParam = new BooleanParameter(Name, ParameterNames.CopyAttachments, ParameterType.Optional, ParameterDirection.Input);
             copyAttachmentsParam.DependsOn(inputDatasetParam);
             copyAttachmentsParam.DependsOn(outputDatasetParam);
             copyAttachmentsParam.OnUpdate(UpdateCopyAttachments);
@@ -121,7 +121,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
 
             var inputSource = InputDatasetParameter.Value;
             OutputDatasetParameter.HasGeometry = inputSource is IGeometryDataSource || inputSource is FeatureSource2;
-            return OutputPathGenerator.UpdateDefaultPathAsync(ToolName, OutputDatasetParameter, InputDatasetParameter, false, false);
+            return OutputPathGenerator.UpdateDefaultPathAsync(Name, OutputDatasetParameter, InputDatasetParameter, false, false);
         }
 
         private async Task UpdateAlias()
@@ -367,13 +367,13 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
 
             await QueuedTask.Run(() =>
             {
-                InputDatasetParameter.LogInputStatistics(ToolName);
-                InputDatasetParameter.LogSelectionStatistics(ToolName, useInputSelection);
-                OutputDatasetParameter.LogOutputStatistics(ToolName);
+                InputDatasetParameter.LogInputStatistics(Name);
+                InputDatasetParameter.LogSelectionStatistics(Name, useInputSelection);
+                OutputDatasetParameter.LogOutputStatistics(Name);
             });
 
             var fields = SchemaParameter.Value.OfType<FieldDescriptorEx>().ToArray();
-            StatisticsReport.Current.Log(ToolName, StatisticsPropertyType.FieldsCount, fields?.Length ?? 0);
+            StatisticsReport.Current.Log(Name, StatisticsPropertyType.FieldsCount, fields?.Length ?? 0);
             var shapeField = fields.FirstOrDefault(f => f.FieldType == FieldType.Geometry);
 
             var alias = OutputDatasetAliasParameter.Value;
@@ -384,14 +384,14 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
             var attachments = CopyAttachmentsParameter.Value;
             try
             {
-                StatisticsReport.Current.Log(ToolName, StatisticsPropertyType.NumberOfFields, fields.Length);
+                StatisticsReport.Current.Log(Name, StatisticsPropertyType.NumberOfFields, fields.Length);
                 var srSource = spatialReference == null
                     ? SpatialReferenceSource.None
                     : OutputDatasetSpatialReferenceParameter.IsModified ? SpatialReferenceSource.Custom : SpatialReferenceSource.Default;
-                StatisticsReport.Current.Log(ToolName, StatisticsPropertyType.OutputSpatialReferenceSource, srSource);
-                StatisticsReport.Current.Log(ToolName, StatisticsPropertyType.CopyDomains, domains);
-                StatisticsReport.Current.Log(ToolName, StatisticsPropertyType.CopySubtypes, subtypes);
-                StatisticsReport.Current.Log(ToolName, StatisticsPropertyType.CopyAttachments, attachments);
+                StatisticsReport.Current.Log(Name, StatisticsPropertyType.OutputSpatialReferenceSource, srSource);
+                StatisticsReport.Current.Log(Name, StatisticsPropertyType.CopyDomains, domains);
+                StatisticsReport.Current.Log(Name, StatisticsPropertyType.CopySubtypes, subtypes);
+                StatisticsReport.Current.Log(Name, StatisticsPropertyType.CopyAttachments, attachments);
             }
             catch { }
 

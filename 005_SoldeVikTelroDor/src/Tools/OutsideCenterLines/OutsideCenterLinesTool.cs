@@ -48,7 +48,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
         {
             // inFeaturesParameter
             var inFeaturesParameter = StandardParameters.CreateInputFeaturesParameter(
-                ToolName,
+                Name,
                 ParameterNames.InputFeatures, 
                 new DatasetOptions
                 {
@@ -60,7 +60,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
 
             // Output parameters
             var outputFeatureClassParameter = StandardParameters.CreateOutputFeatureClassParameter(
-                ToolName,
+                Name,
                 ParameterNames.OutputFeatures, 
                 ParameterType.Required);
             outputFeatureClassParameter.GeometryType = GeometryType.Polyline;
@@ -71,7 +71,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
 
             // cutoff distance parameters
             var cutoffDistanceParameterMin = new LinearUnitParameter(
-                ToolName,
+                Name,
                 ParameterNames.CutOffDistanceMin, 
                 ParameterType.Required, 
                 ParameterDirection.Input)
@@ -101,7 +101,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
             });
 
             var cutoffDistanceParameterMax = new LinearUnitParameter(
-                ToolName,
+                Name,
                 ParameterNames.CutOffDistanceMax, 
                 ParameterType.Required, 
                 ParameterDirection.Input)
@@ -144,7 +144,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
         {
             var inputDataSourceParameter = (SourceItemList)Parameters[ParameterNames.InputFeatures];
             var outputFeatureClassParameter = (OutputFeatureClassParameter)Parameters[ParameterNames.OutputFeatures];
-            return StandardParameters.UpdateOutputFeatureClass(ToolName, outputFeatureClassParameter, inputDataSourceParameter, false, false);
+            return StandardParameters.UpdateOutputFeatureClass(Name, outputFeatureClassParameter, inputDataSourceParameter, false, false);
         }
 
         #endregion parameter notifications
@@ -265,9 +265,9 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.StoreValue(ToolName);
-                inputDataSourceParameter.Prepare(ToolName, useInputSelection);
-                outputFeatureClassParameter.StoreValue(ToolName);
+                inputDataSourceParameter.StoreValue(Name);
+                inputDataSourceParameter.Prepare(Name, useInputSelection);
+                outputFeatureClassParameter.StoreValue(Name);
             });
 
             var cutoffDistanceParameterMin = (LinearUnitParameter)parameters[ParameterNames.CutOffDistanceMin];

@@ -36,7 +36,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
         public override IParameterCollection ConstructParameters()
         {
             var featureClassParameter =
-                new SourceItemList(ToolId, ParameterNames.InputFeatures,
+                new SourceItemList(Name, ParameterNames.InputFeatures,
                     new DatasetOptions
                     {
                         DatasetType = XtDatasetType.FeatureClass,
@@ -44,23 +44,23 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
                     },
                     ParameterType.Required, false);
 
-            var outputFCParameter = new OutputFeatureClassParameter(ToolId, ParameterNames.OutputFeatures, ParameterType.Required);
+            var outputFCParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
             outputFCParameter.GeometryType = GeometryType.Polygon;
             outputFCParameter.AddDependency(featureClassParameter);
             outputFCParameter.AddValueChangedHandler(UpdateOutputFeatureClass);
 
             var inputFieldParameter =
-                new FieldSelector(ToolId, ParameterNames.GroupByField, ParameterType.Optional, ParameterDirection.Input);
+                new FieldSelector(Name, ParameterNames.GroupByField, ParameterType.Optional, ParameterDirection.Input);
             inputFieldParameter.Filter = FieldFilter.Default;
             inputFieldParameter.ExcludeFieldType(FieldType.OID);
             inputFieldParameter.AddDependency(featureClassParameter);
 
-            var pbaChoice = new EnumValueParameter<PolygonBuildingAlgorithm>(ToolId, ParameterNames.Algorithm,
+            var pbaChoice = new EnumValueParameter<PolygonBuildingAlgorithm>(Name, ParameterNames.Algorithm,
                 ParameterType.Required, ParameterDirection.Input, null)
             { Value = PolygonBuildingAlgorithm.SIMPLE };
 
             var orderByFieldParameter =
-                new FieldSelector(ToolId, ParameterNames.OrderByField, ParameterType.Optional, ParameterDirection.Input);
+                new FieldSelector(Name, ParameterNames.OrderByField, ParameterType.Optional, ParameterDirection.Input);
             orderByFieldParameter.Filter = FieldFilter.Default;
             orderByFieldParameter.ExcludeFieldType(FieldType.OID);
             orderByFieldParameter.AddDependency(featureClassParameter);
@@ -68,13 +68,13 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
             orderByFieldParameter.AddValueChangedHandler(UpdateOrderByField);
 
             var toleranceParameter =
-                new LinearUnitParameter(ToolId, ParameterNames.Tolerance, ParameterType.Optional, ParameterDirection.Input);
+                new LinearUnitParameter(Name, ParameterNames.Tolerance, ParameterType.Optional, ParameterDirection.Input);
             toleranceParameter.AddDependency(featureClassParameter);
             toleranceParameter.AddDependency(pbaChoice);
             toleranceParameter.AddValueChangedHandler(UpdateUnits);
 
             var labelPointFCParameter =
-                new SourceItemList(ToolId, ParameterNames.LabelPointFeatures,
+                new SourceItemList(Name, ParameterNames.LabelPointFeatures,
                     new DatasetOptions
                     {
                         DatasetType = XtDatasetType.FeatureClass,
@@ -140,9 +140,9 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.WriteStatistics(ToolId);
-                inputDataSourceParameter.WriteSelectionStatistics(ToolId, useSelection);
-                outputFeatureClassParameter.WriteStatistics(ToolId);
+                inputDataSourceParameter.WriteStatistics(Name);
+                inputDataSourceParameter.WriteSelectionStatistics(Name, useSelection);
+                outputFeatureClassParameter.WriteStatistics(Name);
             });
 
             var path = outputFeatureClassParameter.GetFilePath();
@@ -152,7 +152,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
             var groupByField = ((FieldSelector)parameters[ParameterNames.GroupByField]).GetFieldName();
             var orderByField = ((FieldSelector)parameters[ParameterNames.OrderByField]).GetFieldName();
             var tolerance = (LinearUnitParameter)parameters[ParameterNames.Tolerance];
-            ToolStatistics.SetProperty(ToolId, StatisticsPropertyType.ToleranceUnits, tolerance.Units);
+            ToolStatistics.SetProperty(Name, StatisticsPropertyType.ToleranceUnits, tolerance.Units);
 
             var labelPointDataSourceParameter = (SourceItemList)parameters[ParameterNames.LabelPointFeatures];
             var labelPointFeatureSource = labelPointDataSourceParameter.GetDataSource().AsFeatureSource();
@@ -164,8 +164,8 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
                 await QueuedTask.Run(() =>
                 {
                     labelFieldIndex = GetLabelFieldIndex(labelPointFeatureSource);
-                    labelPointDataSourceParameter.WriteOptionalStatistics(ToolId);
-                    labelPointDataSourceParameter.WriteOptionalSelectionStatistics(ToolId, useLabelPointSelection);
+                    labelPointDataSourceParameter.WriteOptionalStatistics(Name);
+                    labelPointDataSourceParameter.WriteOptionalSelectionStatistics(Name, useLabelPointSelection);
                 });
 
             var pba = (EnumValueParameter<PolygonBuildingAlgorithm>)parameters[ParameterNames.Algorithm];

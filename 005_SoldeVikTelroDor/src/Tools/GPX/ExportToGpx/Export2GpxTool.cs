@@ -34,9 +34,9 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
         public override IParameterCollection ConstructParameters()
         {
             var inputOptions = new DatasetOptions { DatasetTypes = XtDatasetType.FeatureClass };
-            var inputParameter = new SourceItemList(ToolName, ParameterNames.InputFeatures, inputOptions, ParameterType.Required, false);
+            var inputParameter = new SourceItemList(Name, ParameterNames.InputFeatures, inputOptions, ParameterType.Required, false);
 
-            var outputFileParameter = new OutputFileParameter(ToolName, ParameterNames.OutputFile, ParameterType.Required, ParameterDirection.Output)
+            var outputFileParameter = new OutputFileParameter(Name, ParameterNames.OutputFile, ParameterType.Required, ParameterDirection.Output)
             {
                 CheckOverwrite = true,
                 DefaultExtension = GeometryUtilities.FILE_GPX_EXTENSION,
@@ -45,21 +45,21 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
             ParameterHelper.AddDependency(outputFileParameter, inputParameter);
             ParameterHelper.AddParameterChanged(outputFileParameter, UpdateOutputFile);
 
-            var geometryTypeParameter = new EnumValueParameter<GpxObjectType>(ToolName, ParameterNames.GeometryType, ParameterType.Required, ParameterDirection.Input, null);
+            var geometryTypeParameter = new EnumValueParameter<GpxObjectType>(Name, ParameterNames.GeometryType, ParameterType.Required, ParameterDirection.Input, null);
             ParameterHelper.AddDependency(geometryTypeParameter, inputParameter);
             ParameterHelper.AddParameterChanged(geometryTypeParameter, UpdateGeometryType);
 
             var attributeDescriptions = EnumHelper.GetValues<GPXAttributeTypes>().ToDictionary(parameter => parameter, GetParameter);
-            var attributesParameter = new EnumChoiceParameter<GPXAttributeTypes>(ToolName, ParameterNames.Attributes, ParameterType.Optional, attributeDescriptions, null);
+            var attributesParameter = new EnumChoiceParameter<GPXAttributeTypes>(Name, ParameterNames.Attributes, ParameterType.Optional, attributeDescriptions, null);
             ParameterHelper.AddDependency(attributesParameter, inputParameter);
             ParameterHelper.AddParameterChanged(attributesParameter, UpdateFieldsParameter);
 
-            var keepAdditionalParameter = new BooleanParameter(ToolName, ParameterNames.KeepAdditionalAttributes, ParameterType.Optional, ParameterDirection.Input);
+            var keepAdditionalParameter = new BooleanParameter(Name, ParameterNames.KeepAdditionalAttributes, ParameterType.Optional, ParameterDirection.Input);
             ParameterHelper.AddDependency(keepAdditionalParameter, inputParameter);
             ParameterHelper.AddDependency(keepAdditionalParameter, geometryTypeParameter);
             ParameterHelper.AddParameterChanged(keepAdditionalParameter, UpdateKeepAdditionalParameter);
 
-            var timeZoneParameter = new DictionaryParameter(ToolName, ParameterNames.TimeZone, ParameterType.Optional, ParameterDirection.Input);
+            var timeZoneParameter = new DictionaryParameter(Name, ParameterNames.TimeZone, ParameterType.Optional, ParameterDirection.Input);
             foreach (var zone in TimeZoneInfo.GetSystemTimeZones())
             {
                 timeZoneParameter.Add(zone.GetUtcOffsetString(), zone.DisplayName);
@@ -68,7 +68,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
             ParameterHelper.AddDependency(timeZoneParameter, attributesParameter);
             ParameterHelper.AddParameterChanged(timeZoneParameter, UpdateTimeZoneParameter);
 
-            var zeroDateParameter = new BooleanParameter(ToolName, ParameterNames.ZeroDate, ParameterType.Optional, ParameterDirection.Input);
+            var zeroDateParameter = new BooleanParameter(Name, ParameterNames.ZeroDate, ParameterType.Optional, ParameterDirection.Input);
             ParameterHelper.AddDependency(zeroDateParameter, attributesParameter);
             ParameterHelper.AddParameterChanged(zeroDateParameter, UpdateZeroDateParameter);
 

@@ -54,11 +54,11 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
                 DatasetType = XtDatasetType.File,
                 Filters = new[] { new FileTypeFilter(GeometryUtilities.FILE_GPX_FILTER_NAME, new[] { GeometryUtilities.FILE_GPX_EXTENSION }) }
             };
-            var inputFileParameter = new SourceItemList(ToolName, Label.PARAMETER_GPX_NAME, fileOptions, ParameterType.Required, false);
+            var inputFileParameter = new SourceItemList(Name, Label.PARAMETER_GPX_NAME, fileOptions, ParameterType.Required, false);
 
             // Parameter FileStorage
             var storageOptions = new DatasetOptions { DatasetType = XtDatasetType.Container };
-            var outputStorageParameter = new SourceItemList(ToolName, Label.PARAMETER_OUTPUT_STORAGE_NAME, storageOptions, ParameterType.Required, false);
+            var outputStorageParameter = new SourceItemList(Name, Label.PARAMETER_OUTPUT_STORAGE_NAME, storageOptions, ParameterType.Required, false);
 
             // Ensure correct result data when dynamic changes are made
             ParameterHelper.AddDependency(outputStorageParameter, inputFileParameter);
@@ -76,7 +76,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
                     FieldType = FieldType.String,
                     EditingType = XtParameterEditingType.New
                 });
-            var geometryTypesParameter = new EnumChoiceParameter<GPXGeometryTypes>(ToolName, Label.PARAMETER_GEOMETRY_TYPES_NAME, ParameterType.Required, geometryTypeDescriptions, null);
+            var geometryTypesParameter = new EnumChoiceParameter<GPXGeometryTypes>(Name, Label.PARAMETER_GEOMETRY_TYPES_NAME, ParameterType.Required, geometryTypeDescriptions, null);
             var geometryKinds = DatasetKinds.Geometry;
             geometryTypesParameter.FieldKinds = FeatureFieldKind.AllKinds
                 .Where(f => (f.DatasetKinds & geometryKinds) == geometryKinds)
@@ -102,7 +102,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
                     FieldType = FieldType.String,
                     EditingType = XtParameterEditingType.New
                 });
-            var attributeTypesParameter = new EnumChoiceParameter<GPXAttributeTypes>(ToolName, Label.PARAMETER_ATTRIBUTE_TYPES_NAME, ParameterType.Optional, attributeTypeDescriptions, null);
+            var attributeTypesParameter = new EnumChoiceParameter<GPXAttributeTypes>(Name, Label.PARAMETER_ATTRIBUTE_TYPES_NAME, ParameterType.Optional, attributeTypeDescriptions, null);
             var attributeKinds = DatasetKinds.Geometry;
             attributeTypesParameter.FieldKinds = FeatureFieldKind.AllKinds
                 .Where(f => (f.DatasetKinds & attributeKinds) == attributeKinds)
@@ -118,12 +118,12 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
 
             //
             // Parameter: Keep Additional Attributes
-            var keepAttributesParameter = new BooleanParameter(ToolName, Label.PARAMETER_KEEP_ADDITIONAL_ATTRIBUTES_NAME, ParameterType.Optional, ParameterDirection.Input);
+            var keepAttributesParameter = new BooleanParameter(Name, Label.PARAMETER_KEEP_ADDITIONAL_ATTRIBUTES_NAME, ParameterType.Optional, ParameterDirection.Input);
 
 
             //
             // Parameter: Spatial Reference
-            var spatialReferenceParameter = new SpatialReferenceParameter(ToolName, Label.PARAMETER_COORD_SYS_NAME, ParameterType.Optional, ParameterDirection.Input);
+            var spatialReferenceParameter = new SpatialReferenceParameter(Name, Label.PARAMETER_COORD_SYS_NAME, ParameterType.Optional, ParameterDirection.Input);
 
             // Ensure correct result data when dynamic changes are made
             ParameterHelper.AddDependency(spatialReferenceParameter, outputStorageParameter);
@@ -131,7 +131,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
 
             //
             // Parameter: Timezone
-            var timeZoneList = new DictionaryParameter(ToolName, Label.PARAMETER_TIMEZONE_NAME, ParameterType.Optional, ParameterDirection.Input);
+            var timeZoneList = new DictionaryParameter(Name, Label.PARAMETER_TIMEZONE_NAME, ParameterType.Optional, ParameterDirection.Input);
             foreach (var tz in TimeZoneInfo.GetSystemTimeZones())
             {
                 timeZoneList.Add(tz.Id, tz.DisplayName);
@@ -192,7 +192,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
             }));
 
             var outputDatastore = outputStorageParameter.DataSource is DatastoreSource outputStorage ? outputStorage.OpenDatastore() : null;
-            allGeometryTypesParameter.SetDescriptions(await GPXHelper.GetGeometryTypeDescriptionsAsync(ToolName, outputDatastore, filePath, allGeometryTypesParameter, gpxGeometryDefaultFieldNames));
+            allGeometryTypesParameter.SetDescriptions(await GPXHelper.GetGeometryTypeDescriptionsAsync(Name, outputDatastore, filePath, allGeometryTypesParameter, gpxGeometryDefaultFieldNames));
         }
 
         private Task UpdateOutputFeatureLayer()
@@ -256,11 +256,11 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
             var outputStorageParameter = (SourceItemList)parameters[Label.PARAMETER_OUTPUT_STORAGE_NAME];
             var outputStoragePath = outputStorageParameter.DataSource.Path;
 
-            await QueuedTask.Run(() => outputStorageParameter.StoreValue(ToolName));
+            await QueuedTask.Run(() => outputStorageParameter.StoreValue(Name));
 
             var geometryTypeParameter = (EnumChoiceParameter<GPXGeometryTypes>)Parameters[Label.PARAMETER_GEOMETRY_TYPES_NAME];
             var fieldNames = ((EnumChoiceParameter<GPXAttributeTypes>)Parameters[Label.PARAMETER_ATTRIBUTE_TYPES_NAME]).DisplayNames;
-            ToolStatistics.SetProperty(ToolName, StatisticsPropertyType.Attributes, fieldNames.Count);
+            ToolStatistics.SetProperty(Name, StatisticsPropertyType.Attributes, fieldNames.Count);
             var keepAttributesParameter = (BooleanParameter)Parameters[Label.PARAMETER_KEEP_ADDITIONAL_ATTRIBUTES_NAME];
 
             var xtSpatialReference = ((SpatialReferenceParameter)Parameters[Label.PARAMETER_COORD_SYS_NAME]).Value;
@@ -272,7 +272,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
                 ? TimeZoneInfo.GetSystemTimeZones().FirstOrDefault(tz => tz.Id == selectedTimeZoneId)
                 : null;
 
-            ToolStatistics.SetProperty(ToolName, StatisticsPropertyType.KeepAdditionalAttributes, keepAttributesParameter.Value);
+            ToolStatistics.SetProperty(Name, StatisticsPropertyType.KeepAdditionalAttributes, keepAttributesParameter.Value);
 
             var readOptions = new GpxReadOptions
             {
@@ -287,7 +287,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
 
             // Resulting data
             var dataCount = await new GpxImporter(readOptions).ImportAsync(trackCancel);
-            ToolStatistics.SetProperty(ToolName, StatisticsPropertyType.InputDataCount, dataCount);
+            ToolStatistics.SetProperty(Name, StatisticsPropertyType.InputDataCount, dataCount);
         }
 
         protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
