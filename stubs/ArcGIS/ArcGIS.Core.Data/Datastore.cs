@@ -40,7 +40,7 @@ namespace ArcGIS.Core.Data {
 
 		public T OpenDataset<T>(string name) where T : Dataset => _datasets.OfType<T>().FirstOrDefault(dataset => string.Equals(dataset.GetName(), name, StringComparison.OrdinalIgnoreCase)) ?? throw new InvalidOperationException($"No dataset named {name}.");
 
-		public void Dispose() {
+		public virtual void Dispose() {
 		}
 	}
 }

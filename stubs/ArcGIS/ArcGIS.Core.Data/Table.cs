@@ -67,6 +67,14 @@ namespace ArcGIS.Core.Data {
 			return row;
 		}
 
+		// A row read as it is (object id included), as from a plug-in datasource.
+		internal void Load(object[] values) {
+			_rows.Add(NewRow(values));
+			var oidIndex = _definition.GetFields().ToList().FindIndex(field => field.FieldType == FieldType.OID);
+			if(oidIndex >= 0 && values[oidIndex] is System.IConvertible oid)
+				_nextObjectID = System.Math.Max(_nextObjectID, System.Convert.ToInt64(oid) + 1);
+		}
+
 		internal void Store(Row row) {
 			if(!_rows.Contains(row))
 				_rows.Add(row);

@@ -1,6 +1,7 @@
 // Stand-in for the GIS host's SDK: the host application (theme, title, states, panes, dock panes, loaded modules, current tool).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml.Linq;
 using ArcGIS.Desktop.Framework.Contracts;
 
@@ -34,7 +35,8 @@ namespace ArcGIS.Desktop.Framework {
 		/// <summary>
 		/// The host's side of loading an add-in or configuration: creates, from the add-in's assembly, the modules
 		/// its Config.daml inserts (registered under their ids) and its configuration manager, which is handed back;
-		/// the dock panes and panes it declares are created when first found or created.
+		/// the dock panes and panes it declares are created when first found or created, its plug-in datasources when a
+		/// PluginDatastore is made with their id.
 		/// </summary>
 		public static ConfigurationManager LoadAddIn(XDocument daml, System.Reflection.Assembly assembly) {
 			var ns = daml.Root.Name.Namespace;
@@ -52,6 +54,9 @@ namespace ArcGIS.Desktop.Framework {
 				var className = (string)pane.Attribute("className");
 				Panes.Declare((string)pane.Attribute("id"), assembly.GetType(className) ?? assembly.GetType($"{defaultNamespace}.{className}", true));
 			}
+			foreach(var datasource in daml.Root.Descendants(ns + "updateCategory").Where(category => (string)category.Attribute("refID") == "esri_customDatasource")
+				.Elements(ns + "insertComponent"))
+				ArcGIS.Core.Data.PluginDatastore.PluginDatastore.Declare((string)datasource.Attribute("id"), () => (ArcGIS.Core.Data.PluginDatastore.PluginDatasourceTemplate)Create(datasource));
 			var manager = daml.Root.Element(ns + "Configuration")?.Element(ns + "ConfigurationManager");
 			return manager == null ? null : (ConfigurationManager)Create(manager);
 		}
