@@ -1,4 +1,4 @@
-// Stand-in for the GIS host's SDK: the schema of a table: its fields, object id field and alias, held and handed back.
+// Stand-in for the GIS host's SDK: the schema of a table: its fields, object id field, alias and subtypes, held and handed back.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -20,6 +20,15 @@ namespace ArcGIS.Core.Data {
 		public IReadOnlyList<Field> GetFields() => _fields;
 
 		public int FindField(string name) => _fields.FindIndex(field => string.Equals(field.Name, name, System.StringComparison.OrdinalIgnoreCase));
+
+		// The subtype field and subtypes set on it (none unless set).
+		public string SubtypeField { get; set; }
+
+		public IReadOnlyList<Subtype> Subtypes { get; set; }
+
+		public string GetSubtypeField() => SubtypeField ?? string.Empty;
+
+		public IReadOnlyList<Subtype> GetSubtypes() => Subtypes ?? new Subtype[0];
 
 		public string GetObjectIDField() => _fields.FirstOrDefault(field => field.FieldType == FieldType.OID)?.Name;
 	}

@@ -1,7 +1,8 @@
 // Stand-in for the GIS host's SDK: the geometry engine is not rebuilt. Intersects, Contains and Within answer in 2D for
 // points, polylines (their segments) and envelopes (boxes); Generalize, IsSimpleAsFeature, SimplifyAsFeature, Buffer, Boundary,
-// Cut, Centroid, Disjoint, Equals, Intersection, Union, DensifyByLength and SimplifyPolyline are handed to NetTopologySuite (2D,
-// straight segments), and so are WKB import and export; QueryPoint, QueryPointAndDistance and SplitAtPoint walk the straight
+// Cut, Centroid, LabelPoint, Disjoint, Touches, Equals, Intersection, Union, DensifyByLength and SimplifyPolyline are handed to
+// NetTopologySuite (2D, straight segments), and so are WKB import and export; QueryPoint, MovePointAlongLine (no offset),
+// QueryPointAndDistance and SplitAtPoint walk the straight
 // segments (LinearReferencing); geometry JSON is read and written by GeometryJson; Project only hands back a geometry already in
 // the spatial reference asked for; the other operations are not stood in and throw.
 using System;
@@ -30,7 +31,8 @@ namespace ArcGIS.Core.Geometry {
 		public bool Within(Geometry inner, Geometry outer) => Contains(outer, inner);
 		public bool Crosses(Geometry geometry1, Geometry geometry2) => throw new NotSupportedException("Crosses is not stood in.");
 		public bool Overlaps(Geometry geometry1, Geometry geometry2) => throw new NotSupportedException("Overlaps is not stood in.");
-		public bool Touches(Geometry geometry1, Geometry geometry2) => throw new NotSupportedException("Touches is not stood in.");
+		// Their boundaries meet and their interiors don't (2D).
+		public bool Touches(Geometry geometry1, Geometry geometry2) => !geometry1.IsEmpty && !geometry2.IsEmpty && TopologyBridge.ToNts(geometry1).Touches(TopologyBridge.ToNts(geometry2));
 		public Geometry ImportFromJSON(JsonImportFlags flags, string jsonString) => GeometryJson.Read(jsonString);
 		public Geometry ImportFromJson(JsonImportFlags flags, string jsonString) => ImportFromJSON(flags, jsonString);
 		public string ExportToJSON(JsonExportFlags flags, Geometry geometry) => GeometryJson.Write(geometry);
@@ -41,6 +43,16 @@ namespace ArcGIS.Core.Geometry {
 			var centroid = TopologyBridge.ToNts(geometry).Centroid;
 			return centroid.IsEmpty ? MapPointBuilderEx.CreateMapPoint(geometry.SpatialReference) : new MapPoint(centroid.X, centroid.Y, 0, false, geometry.SpatialReference);
 		}
+		// A point inside the geometry (a point is its own); empty for an empty geometry.
+		public MapPoint LabelPoint(Geometry geometry) {
+			if (geometry is MapPoint point) return point;
+			var inside = TopologyBridge.ToNts(geometry).InteriorPoint;
+			return inside.IsEmpty ? MapPointBuilderEx.CreateMapPoint(geometry.SpatialReference) : new MapPoint(inside.X, inside.Y, 0, false, geometry.SpatialReference);
+		}
+		// The point at that distance (or ratio) along the segments, as QueryPoint; a point set off the line is not stood in.
+		public MapPoint MovePointAlongLine(Multipart multipart, double distanceAlong, bool asRatio, double offset, SegmentExtensionType extensionType) =>
+			offset != 0 ? throw new NotSupportedException("Offsetting a point from the line is not stood in.")
+				: LinearReferencing.QueryPoint(multipart, extensionType, distanceAlong, asRatio ? AsRatioOrLength.AsRatio : AsRatioOrLength.AsLength);
 		public MapPoint QueryPointAndDistance(Multipart multipart, SegmentExtensionType extensionType, MapPoint inPoint, AsRatioOrLength asRatioOrLength,
 			out double distanceAlongCurve, out double distanceFromCurve, out LeftOrRightSide whichSide) =>
 			LinearReferencing.QueryPointAndDistance(multipart, extensionType, inPoint, asRatioOrLength, out distanceAlongCurve, out distanceFromCurve, out whichSide);

@@ -16,6 +16,8 @@ namespace ArcGIS.Core.Geometry {
 		Geometry ImportFromWKB(WkbImportFlags flags, byte[] buffer, SpatialReference spatialReference);
 		byte[] ExportToWKB(WkbExportFlags flags, Geometry geometry);
 		MapPoint Centroid(Geometry geometry);
+		MapPoint LabelPoint(Geometry geometry);
+		MapPoint MovePointAlongLine(Multipart multipart, double distanceAlong, bool asRatio, double offset, SegmentExtensionType extensionType);
 		MapPoint QueryPointAndDistance(Multipart multipart, SegmentExtensionType extensionType, MapPoint inPoint, AsRatioOrLength asRatioOrLength,
 			out double distanceAlongCurve, out double distanceFromCurve, out LeftOrRightSide whichSide);
 		Geometry Boundary(Geometry geometry);

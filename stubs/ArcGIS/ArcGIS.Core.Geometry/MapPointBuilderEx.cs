@@ -4,6 +4,12 @@ namespace ArcGIS.Core.Geometry {
 	public sealed class MapPointBuilderEx {
 		public MapPointBuilderEx(double x, double y, SpatialReference spatialReference = null) { X = x; Y = y; SpatialReference = spatialReference; }
 		public MapPointBuilderEx(SpatialReference spatialReference) : this(double.NaN, double.NaN, spatialReference) { }
+		public MapPointBuilderEx(MapPoint point) : this(point.X, point.Y, point.SpatialReference) {
+			z = point.Z; m = point.M; HasZ = point.HasZ; HasM = point.HasM;
+		}
+		// NaN coordinates; z- and m-awareness are kept.
+		public void SetEmpty() { X = Y = z = m = double.NaN; }
+		public void SetValues(double x, double y) { X = x; Y = y; }
 		public SpatialReference SpatialReference { get; set; }
 		public double X { get; set; }
 		public double Y { get; set; }

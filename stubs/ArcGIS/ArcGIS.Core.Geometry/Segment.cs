@@ -14,5 +14,8 @@ namespace ArcGIS.Core.Geometry {
 		public abstract SegmentType SegmentType { get; }
 		public bool IsCurve => SegmentType != SegmentType.Line;
 		public abstract double Length { get; }
+		// The box of its start and end points, in 2D.
+		public Envelope Get2DEnvelope() => EnvelopeBuilderEx.CreateEnvelope(System.Math.Min(StartPoint.X, EndPoint.X), System.Math.Min(StartPoint.Y, EndPoint.Y),
+			System.Math.Max(StartPoint.X, EndPoint.X), System.Math.Max(StartPoint.Y, EndPoint.Y), SpatialReference);
 	}
 }
