@@ -4,6 +4,7 @@ namespace ArcGIS.Core.Geometry {
 		internal AngularUnit(int factoryCode, string name, double conversionFactor) : base(factoryCode, name, conversionFactor) { }
 		public double ConvertTo(double value, AngularUnit target) => value * ConversionFactor / target.ConversionFactor;
 		public override UnitType UnitType => UnitType.Angular;
+		public double RadiansPerUnit => ConversionFactor;
 		public static AngularUnit Degrees { get; } = new AngularUnit(9102, "Degree", 0.017453292519943295);
 	}
 }

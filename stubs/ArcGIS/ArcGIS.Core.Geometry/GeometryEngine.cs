@@ -49,6 +49,21 @@ namespace ArcGIS.Core.Geometry {
 			var inside = TopologyBridge.ToNts(geometry).InteriorPoint;
 			return inside.IsEmpty ? MapPointBuilderEx.CreateMapPoint(geometry.SpatialReference) : new MapPoint(inside.X, inside.Y, 0, false, geometry.SpatialReference);
 		}
+		// One geometry per part: a polyline's parts, a multipoint's points, a polygon's outer rings each with its holes (NetTopologySuite,
+		// 2D; a polygon of one outer ring is handed back as it is); a point or a single part is handed back in a list.
+		public IReadOnlyList<Geometry> MultipartToSinglePart(Geometry multipartGeometry) {
+			switch (multipartGeometry) {
+				case Polyline line when line.Parts.Count > 1:
+					return line.Parts.Select(p => (Geometry)new Polyline(new[] { p }, line.HasZ, line.HasM, line.SpatialReference)).ToList();
+				case Multipoint multipoint:
+					return multipoint.Points.Cast<Geometry>().ToList();
+				case Polygon polygon when polygon.Parts.Count > 1:
+					var pieces = TopologyBridge.Components(TopologyBridge.ToNts(polygon)).Where(g => !g.IsEmpty).ToList();
+					return pieces.Count <= 1 ? new[] { multipartGeometry } : pieces.Select(g => TopologyBridge.FromNts(g, polygon)).ToList();
+				default:
+					return new[] { multipartGeometry };
+			}
+		}
 		// The point at that distance (or ratio) along the segments, as QueryPoint; a point set off the line is not stood in.
 		public MapPoint MovePointAlongLine(Multipart multipart, double distanceAlong, bool asRatio, double offset, SegmentExtensionType extensionType) =>
 			offset != 0 ? throw new NotSupportedException("Offsetting a point from the line is not stood in.")

@@ -17,6 +17,7 @@ namespace ArcGIS.Core.Geometry {
 		byte[] ExportToWKB(WkbExportFlags flags, Geometry geometry);
 		MapPoint Centroid(Geometry geometry);
 		MapPoint LabelPoint(Geometry geometry);
+		IReadOnlyList<Geometry> MultipartToSinglePart(Geometry multipartGeometry);
 		MapPoint MovePointAlongLine(Multipart multipart, double distanceAlong, bool asRatio, double offset, SegmentExtensionType extensionType);
 		MapPoint QueryPointAndDistance(Multipart multipart, SegmentExtensionType extensionType, MapPoint inPoint, AsRatioOrLength asRatioOrLength,
 			out double distanceAlongCurve, out double distanceFromCurve, out LeftOrRightSide whichSide);

@@ -20,5 +20,7 @@ namespace ArcGIS.Core.Geometry {
 		public SpatialReference Gcs => IsGeographic ? this : null;
 		public double XYTolerance => IsGeographic ? 8.983152841195215E-09 : 0.001;
 		public double ZTolerance => 0.001;
+		// A tenth of the xy tolerance.
+		public double XYResolution => XYTolerance / 10;
 	}
 }
