@@ -38,6 +38,23 @@ namespace ArcGIS.Core.Data {
 
 		internal IEnumerable<Dataset> Datasets => _datasets;
 
+		// The dataset at a path: one of that name (or that name less its extension) added to a datastore made on the folder above
+		// it, or on a folder further up (a feature dataset's feature class); null when none was added.
+		internal static Dataset Find(string path) {
+			string full = System.IO.Path.TrimEndingDirectorySeparator(System.IO.Path.GetFullPath(path));
+			string name = System.IO.Path.GetFileName(full);
+			lock (_byPath) {
+				for (string folder = System.IO.Path.GetDirectoryName(full); !string.IsNullOrEmpty(folder); folder = System.IO.Path.GetDirectoryName(folder)) {
+					if (_byPath.TryGetValue(folder, out var datasets)) {
+						var found = datasets.FirstOrDefault(dataset => string.Equals(dataset.GetName(), name, StringComparison.OrdinalIgnoreCase))
+							?? datasets.FirstOrDefault(dataset => string.Equals(dataset.GetName(), System.IO.Path.GetFileNameWithoutExtension(name), StringComparison.OrdinalIgnoreCase));
+						if (found != null) return found;
+					}
+				}
+			}
+			return null;
+		}
+
 		public T OpenDataset<T>(string name) where T : Dataset => _datasets.OfType<T>().FirstOrDefault(dataset => string.Equals(dataset.GetName(), name, StringComparison.OrdinalIgnoreCase)) ?? throw new InvalidOperationException($"No dataset named {name}.");
 
 		public virtual void Dispose() {

@@ -1,9 +1,10 @@
-// Stand-in for the GIS host's SDK: a layer made of sublayers, held in order.
+// Stand-in for the GIS host's SDK: a layer made of sublayers, held in order (a collection that tells of its changes).
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 
 namespace ArcGIS.Desktop.Mapping {
 	public abstract class CompositeLayer : Layer, ILayerContainer {
-		protected readonly List<Layer> _layers = new List<Layer>();
+		protected readonly ObservableCollection<Layer> _layers = new ObservableCollection<Layer>();
 
 		public IReadOnlyList<Layer> Layers => _layers;
 

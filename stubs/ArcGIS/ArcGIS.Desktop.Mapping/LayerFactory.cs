@@ -1,4 +1,5 @@
-// Stand-in for the GIS host's SDK: creates layers and puts them in a map or group layer (on top, or at the index given).
+// Stand-in for the GIS host's SDK: creates layers and puts them in a map or group layer (on top, or at the index given); a layer
+// made from a path is over the dataset added at that path to a stand-in datastore (no file is read).
 using System;
 
 namespace ArcGIS.Desktop.Mapping {
@@ -12,6 +13,20 @@ namespace ArcGIS.Desktop.Mapping {
 			};
 			Insert(container, 0, layer);
 			return (T)layer;
+		}
+
+		// A feature layer over the feature class at the path, or a raster layer over the raster dataset's raster.
+		public Layer CreateLayer(Uri dataUri, ILayerContainerEdit container, int index = 0, string layerName = "") {
+			var dataset = ArcGIS.Core.Data.Datastore.Find(dataUri.IsAbsoluteUri ? dataUri.LocalPath : dataUri.OriginalString);
+			Layer layer = dataset switch {
+				ArcGIS.Core.Data.FeatureClass featureClass => new FeatureLayer(featureClass),
+				ArcGIS.Core.Data.Raster.RasterDataset rasterDataset => new RasterLayer(rasterDataset.CreateFullRaster()),
+				null => throw new ArgumentException($"No data at {dataUri}.", nameof(dataUri)),
+				_ => throw new ArgumentException($"{dataset.GetName()} can't be drawn as a layer.", nameof(dataUri))
+			};
+			layer.Name = string.IsNullOrEmpty(layerName) ? dataset.GetName() : layerName;
+			Insert(container, index, layer);
+			return layer;
 		}
 
 		public GroupLayer CreateGroupLayer(ILayerContainerEdit container, int index, string name) {

@@ -1,13 +1,15 @@
-// Stand-in for the GIS host's SDK: a map: its layers and tables as they were added, listed flat on request; nothing is drawn.
+// Stand-in for the GIS host's SDK: a map: its layers and tables as they were added (collections that tell of their changes), listed
+// flat on request; nothing is drawn.
 // The maps made are remembered (weakly) so that a layer or table can name the map and container that hold it.
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using ArcGIS.Core.Geometry;
 using ArcGIS.Desktop.Framework;
 
 namespace ArcGIS.Desktop.Mapping {
-	public class Map : ILayerContainerEdit, IStandaloneTableContainer {
+	public class Map : ILayerContainerEdit, IStandaloneTableContainerEdit {
 		private static readonly ConditionalWeakTable<Map, object> _maps = new ConditionalWeakTable<Map, object>();
 
 		public Map() {
@@ -18,13 +20,32 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public string Name { get; set; }
 
-		public List<Layer> Layers { get; } = new List<Layer>();
+		public ObservableCollection<Layer> Layers { get; } = new ObservableCollection<Layer>();
 
 		IReadOnlyList<Layer> ILayerContainer.Layers => Layers;
 
 		public void RemoveLayer(Layer layer) => Layers.Remove(layer);
 
+		public void RemoveLayers(IEnumerable<Layer> layers) {
+			foreach (var layer in layers.ToList()) RemoveLayer(layer);
+		}
+
+		// Moves one of its own layers to the index (kept within its layers).
+		public void MoveLayer(Layer layer, int index) {
+			int from = Layers.IndexOf(layer);
+			if (from >= 0) Layers.Move(from, System.Math.Clamp(index, 0, Layers.Count - 1));
+		}
+
+		// The layer of that URI: its own, or at all levels when recursive; else null.
+		public Layer FindLayer(string uri, bool recursive) => Flatten(Layers, recursive).FirstOrDefault(layer => layer.URI == uri);
+
 		public void RemoveStandaloneTable(StandaloneTable table) => Tables.Remove(table);
+
+		public void RemoveStandaloneTables(IEnumerable<StandaloneTable> tables) {
+			foreach (var table in tables.ToList()) RemoveStandaloneTable(table);
+		}
+
+		public StandaloneTable FindStandaloneTable(string uri) => Tables.FirstOrDefault(table => table.URI == uri);
 
 		// The layers of that name: the map's own, or at all levels when recursive.
 		public IReadOnlyList<Layer> FindLayers(string name, bool recursive = false) =>
@@ -32,7 +53,7 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public IReadOnlyList<StandaloneTable> FindStandaloneTables(string name) => Tables.Where(table => table.Name == name).ToList();
 
-		public List<StandaloneTable> Tables { get; } = new List<StandaloneTable>();
+		public ObservableCollection<StandaloneTable> Tables { get; } = new ObservableCollection<StandaloneTable>();
 
 		public IReadOnlyList<StandaloneTable> StandaloneTables => Tables;
 
@@ -48,6 +69,8 @@ namespace ArcGIS.Desktop.Mapping {
 			Tables.Concat(Flatten(Layers).OfType<GroupLayer>().SelectMany(group => group.StandaloneTables)).ToList();
 
 		public IReadOnlyList<MapMember> GetMapMembersAsFlattenedList() => Flatten(Layers).Cast<MapMember>().Concat(GetStandaloneTablesAsFlattenedList()).ToList();
+
+		internal static IEnumerable<Layer> Flatten(IEnumerable<Layer> layers, bool recursive) => recursive ? Flatten(layers) : layers;
 
 		private static IEnumerable<Layer> Flatten(IEnumerable<Layer> layers) =>
 			layers.SelectMany(layer => new[] { layer }.Concat(layer is CompositeLayer composite ? Flatten(composite.Layers) : Enumerable.Empty<Layer>()));
