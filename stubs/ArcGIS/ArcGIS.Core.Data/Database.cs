@@ -3,5 +3,8 @@ namespace ArcGIS.Core.Data {
 	public class Database : Datastore {
 		public Database(string path) : base(path) {
 		}
+
+		public Database(SQLiteConnectionPath connectionPath) : base(connectionPath.Path.LocalPath, connectionPath) {
+		}
 	}
 }

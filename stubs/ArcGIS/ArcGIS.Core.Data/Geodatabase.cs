@@ -15,6 +15,9 @@ namespace ArcGIS.Core.Data {
 		public Geodatabase(FileGeodatabaseConnectionPath connectionPath) : base(connectionPath.Path.LocalPath, connectionPath) {
 		}
 
+		public Geodatabase(MobileGeodatabaseConnectionPath connectionPath) : base(connectionPath.Path.LocalPath, connectionPath) {
+		}
+
 		public Geodatabase(DatabaseConnectionFile connectionFile) : base(connectionFile.Path.LocalPath, connectionFile) {
 			_type = GeodatabaseType.RemoteDatabase;
 		}

@@ -17,6 +17,21 @@ namespace ArcGIS.Core.Data {
 
 		public int GetCount() => _objectIDs.Count;
 
+		// The ids not selected yet join it.
+		public void Add(IEnumerable<long> objectIDs) {
+			foreach (long id in objectIDs)
+				if (!_objectIDs.Contains(id)) _objectIDs.Add(id);
+		}
+
+		// A new selection of the same table: the ids of both, of both at once, of this one only, or of either one only.
+		public Selection Combine(Selection other, SetOperation setOperation) => new Selection(_table, setOperation switch {
+			SetOperation.Union => _objectIDs.Union(other._objectIDs),
+			SetOperation.Intersection => _objectIDs.Intersect(other._objectIDs),
+			SetOperation.Difference => _objectIDs.Except(other._objectIDs),
+			SetOperation.SymmetricDifference => _objectIDs.Except(other._objectIDs).Concat(other._objectIDs.Except(_objectIDs)),
+			_ => throw new ArgumentOutOfRangeException(nameof(setOperation))
+		});
+
 		public RowCursor Search(QueryFilter queryFilter = null, bool useRecyclingCursor = true) => new RowCursor(_table.Rows.Where(row => _objectIDs.Contains(row.GetObjectID())));
 
 		// The ids of this selection that the filter's ids keep (all of them without ids); Empty and OnlyOne as the table's Select.

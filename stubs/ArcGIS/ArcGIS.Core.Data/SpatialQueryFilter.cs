@@ -3,5 +3,7 @@ namespace ArcGIS.Core.Data {
 	public class SpatialQueryFilter : QueryFilter {
 		public ArcGIS.Core.Geometry.Geometry FilterGeometry { get; set; }
 		public SpatialRelationship SpatialRelationship { get; set; } = SpatialRelationship.Intersects;
+		// Held; the stand-in's searches don't depend on it.
+		public SearchOrder SearchOrder { get; set; }
 	}
 }

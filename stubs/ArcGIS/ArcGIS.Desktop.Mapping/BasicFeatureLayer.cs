@@ -74,6 +74,11 @@ namespace ArcGIS.Desktop.Mapping {
 			return _rows.Select(queryFilter, method);
 		}
 
+		public void ClearSelection() => _rows.SetSelection(null);
+
+		// Its selection becomes the selection's ids.
+		public void SetSelection(Selection selection) => _rows.SetSelection(selection);
+
 		public IReadOnlyList<FieldDescription> GetFieldDescriptions() => _rows.GetFieldDescriptions();
 
 		public IReadOnlyList<DefinitionQuery> GetDefinitionQueries() => _definitionQueries;

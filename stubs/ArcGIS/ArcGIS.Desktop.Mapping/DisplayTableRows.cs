@@ -31,6 +31,8 @@ namespace ArcGIS.Desktop.Mapping {
 			return GetSelection();
 		}
 
+		public void SetSelection(Selection selection) => _selected = selection == null ? new List<long>() : selection.GetObjectIDs().ToList();
+
 		public IReadOnlyList<FieldDescription> GetFieldDescriptions() =>
 			_table == null ? new List<FieldDescription>() : _table.GetDefinition().GetFields().Select(field => new FieldDescription(field)).ToList();
 	}

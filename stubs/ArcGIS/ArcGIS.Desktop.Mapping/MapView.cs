@@ -25,6 +25,12 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public Camera Camera { get; set; } = new Camera();
 
+		// The view's extent becomes the geometry's (no screen: nothing moves).
+		public bool ZoomTo(Geometry geometry, TimeSpan? duration = null, bool maintainViewDirection = false) {
+			Extent = geometry.Extent;
+			return true;
+		}
+
 		public double FieldOfView { get; set; }
 
 		public IReadOnlyList<Layer> GetSelectedLayers() => _selectedLayers;
