@@ -5,7 +5,8 @@ namespace ArcGIS.Core.Data {
 	public class CodedValueDomain : Domain {
 		private readonly SortedList<object, string> _codedValuePairs;
 
-		public CodedValueDomain(string name, FieldType fieldType, IEnumerable<KeyValuePair<object, string>> codedValuePairs, string description = null) : base(name, fieldType, description) {
+		public CodedValueDomain(string name, FieldType fieldType, IEnumerable<KeyValuePair<object, string>> codedValuePairs, string description = null,
+			SplitPolicy splitPolicy = SplitPolicy.DefaultValue, MergePolicy mergePolicy = MergePolicy.DefaultValue) : base(name, fieldType, description, splitPolicy, mergePolicy) {
 			_codedValuePairs = new SortedList<object, string>();
 			foreach(var pair in codedValuePairs)
 				_codedValuePairs.Add(pair.Key, pair.Value);

@@ -1,5 +1,5 @@
 // Stand-in for the GIS host's SDK: a geodatabase at a path (a file geodatabase, a connection file): its datasets are the ones
-// added to it (to any geodatabase made on that path), and their definitions are listed by kind.
+// added to it (to any geodatabase made on that path), and their definitions are listed by kind; its domains are its fields'.
 using System.Collections.Generic;
 using System.Linq;
 using ArcGIS.Core.Data.Exceptions;
@@ -28,6 +28,11 @@ namespace ArcGIS.Core.Data {
 		public bool DatasetExists(string name) => Datasets.Any(dataset => string.Equals(dataset.GetName(), name, System.StringComparison.OrdinalIgnoreCase));
 
 		public SQLSyntax GetSQLSyntax() => new SQLSyntax();
+
+		// The domains of its tables' fields, once each by name.
+		public IReadOnlyList<Domain> GetDomains() => Datasets.OfType<Table>().SelectMany(table => table.GetDefinition().GetFields())
+			.Select(field => field.GetDomain()).Where(domain => domain != null)
+			.GroupBy(domain => domain.GetName(), System.StringComparer.OrdinalIgnoreCase).Select(group => group.First()).ToList();
 
 		// The definitions of exactly the kind asked for (tables' definitions don't list feature classes').
 		public IReadOnlyList<T> GetDefinitions<T>() where T : Definition => Datasets.Select(dataset => dataset switch {
