@@ -22,7 +22,9 @@ namespace ArcGIS.Core.Data.Raster {
 		public override System.Uri GetPath() => _rasterDataset == null ? base.GetPath()
 			: new System.Uri(System.IO.Path.Combine(_rasterDataset.GetPath().OriginalString, GetName()), System.UriKind.RelativeOrAbsolute);
 
-		public override Definition GetDefinition() => new Definition(GetName(), DatasetType.RasterBand);
+		// Its dataset's raster, at the band's index (Band_<n>).
+		public override RasterBandDefinition GetDefinition() => new RasterBandDefinition(GetName(), _rasterDataset?.CreateFullRaster(),
+			int.TryParse(GetName().StartsWith("Band_") ? GetName().Substring(5) : null, out int number) ? number - 1 : -1);
 
 		public Envelope GetExtent() => _rasterDataset?.GetExtent();
 

@@ -16,7 +16,7 @@ namespace ArcGIS.Core.Data.Raster {
 
 		public Raster CreateFullRaster() => _raster;
 
-		public override RasterDatasetDefinition GetDefinition() => new RasterDatasetDefinition(GetName(), _format);
+		public override RasterDatasetDefinition GetDefinition() => new RasterDatasetDefinition(GetName(), _format, _raster);
 
 		public Envelope GetExtent() => _raster?.GetExtent();
 
