@@ -1,7 +1,8 @@
 // Stand-in for the GIS host's SDK: the geometry engine is not rebuilt. Intersects, Contains and Within answer in 2D for
 // points, polylines (their segments) and envelopes (boxes); Generalize, IsSimpleAsFeature, SimplifyAsFeature, Buffer, Boundary,
-// Cut, Centroid, LabelPoint, Disjoint, Touches, Equals, Intersection, Union, DensifyByLength and SimplifyPolyline are handed to
-// NetTopologySuite (2D, straight segments), and so are WKB import and export; QueryPoint, MovePointAlongLine (no offset),
+// Cut, Centroid, LabelPoint, Disjoint, Touches, Relate, Equals, Intersection, Difference, Union, Area, NearestPoint, DensifyByLength
+// and SimplifyPolyline are handed to NetTopologySuite (2D, straight segments), and so are WKB import and export; Move and Rotate move
+// each vertex (z and m kept); QueryPoint, MovePointAlongLine (no offset),
 // QueryPointAndDistance and SplitAtPoint walk the straight
 // segments (LinearReferencing); geometry JSON is read and written by GeometryJson; Project only hands back a geometry already in
 // the spatial reference asked for; the other operations are not stood in and throw.
@@ -98,6 +99,65 @@ namespace ArcGIS.Core.Geometry {
 			resultDimension == GeometryDimensionType.EsriGeometry3Dimension
 				? throw new NotSupportedException("3D intersections are not stood in.")
 				: TopologyBridge.Intersection(geometry1, geometry2, (int)resultDimension);
+		// What of the first geometry the second doesn't cover, of the first one's kind (NetTopologySuite, 2D).
+		public Geometry Difference(Geometry geometry1, Geometry geometry2) {
+			var result = TopologyBridge.ToNts(geometry1).Difference(TopologyBridge.ToNts(geometry2));
+			var sr = geometry1.SpatialReference;
+			switch (geometry1) {
+				case MapPoint point: return result.IsEmpty ? MapPointBuilderEx.CreateMapPoint(sr) : point;
+				case Multipoint: return new Multipoint(result.Coordinates.Select(c => new MapPoint(c.X, c.Y, 0, false, sr)).ToList(), false, false, sr);
+				case Polyline: return TopologyBridge.FromNts(result, sr, true);
+				default: return result.IsEmpty ? new Polygon(new IReadOnlyList<Segment>[0], false, false, sr) : TopologyBridge.FromNts(result, sr, false);
+			}
+		}
+		// Planar area of a polygon or envelope; 0 for points and lines.
+		public double Area(Geometry geometry) => geometry.IsEmpty ? 0 : TopologyBridge.ToNts(geometry).Area;
+		public bool IsSimple(Geometry geometry) => IsSimpleAsFeature(geometry, false);
+		// The DE-9IM relation the pattern gives ("T*****FF*" ...), NetTopologySuite.
+		public bool Relate(Geometry geometry1, Geometry geometry2, string relateString) =>
+			TopologyBridge.ToNts(geometry1).Relate(TopologyBridge.ToNts(geometry2), relateString);
+		// The geometry's nearest point to the point (2D) and its distance.
+		public ProximityResult NearestPoint(Geometry geometry, MapPoint point) {
+			var nts = TopologyBridge.ToNts(geometry);
+			var target = TopologyBridge.ToNts(point);
+			var nearest = NetTopologySuite.Operation.Distance.DistanceOp.NearestPoints(nts, target)[0];
+			return new ProximityResult(new MapPoint(nearest.X, nearest.Y, 0, false, geometry.SpatialReference), nts.Distance(target));
+		}
+		public Geometry Move(Geometry geometry, double dx, double dy) => geometry is Envelope e
+			? (e.IsEmpty ? e : EnvelopeBuilderEx.CreateEnvelope(new Coordinate3D(e.XMin + dx, e.YMin + dy, e.ZMin), new Coordinate3D(e.XMax + dx, e.YMax + dy, e.ZMax), e.SpatialReference))
+			: Transform(geometry, (x, y) => (x + dx, y + dy));
+		// Turned about the origin by the angle (radians, counter-clockwise).
+		public Geometry Rotate(Geometry geometry, MapPoint origin, double rotationAngle) {
+			if (geometry is Envelope) throw new NotSupportedException("Rotating an envelope is not stood in.");
+			double cos = Math.Cos(rotationAngle), sin = Math.Sin(rotationAngle);
+			return Transform(geometry, (x, y) => (origin.X + (x - origin.X) * cos - (y - origin.Y) * sin, origin.Y + (x - origin.X) * sin + (y - origin.Y) * cos));
+		}
+		public Geometry Densify(Geometry geometry, double maxSegmentLength) => DensifyByLength(geometry, maxSegmentLength);
+		// Only curves are densified by deviation: a geometry of straight segments is handed back; curves are not stood in.
+		public Geometry DensifyByDeviation(Geometry geometry, double maxDeviation) =>
+			geometry is Multipart multipart && multipart.HasCurves ? throw new NotSupportedException("Engine operations on curves are not stood in.") : geometry;
+		public Geometry ProjectEx(Geometry geometry, ProjectionTransformation projectionTransformation) => Project(geometry, projectionTransformation.OutputSpatialReference);
+
+		// Each vertex moved by the function, z and m kept; straight segments only.
+		private static Geometry Transform(Geometry geometry, Func<double, double, (double, double)> move) {
+			MapPoint At(MapPoint p) {
+				if (double.IsNaN(p.X)) return p;
+				var (x, y) = move(p.X, p.Y);
+				return new MapPoint(x, y, p.Z, p.HasZ, p.M, p.HasM, p.SpatialReference);
+			}
+			switch (geometry) {
+				case MapPoint point: return At(point);
+				case Multipoint multipoint: return new Multipoint(multipoint.Points.Select(At).ToList(), multipoint.HasZ, multipoint.HasM, multipoint.SpatialReference);
+				case Multipart multipart:
+					var parts = multipart.Parts.Select(part => (IReadOnlyList<Segment>)part.Select(s => s is LineSegment
+						? (Segment)new LineSegment(At(s.StartPoint), At(s.EndPoint), s.SpatialReference)
+						: throw new NotSupportedException("Engine operations on curves are not stood in.")).ToList()).ToList();
+					return multipart is Polygon
+						? new Polygon(parts, multipart.HasZ, multipart.HasM, multipart.SpatialReference)
+						: new Polyline(parts, multipart.HasZ, multipart.HasM, multipart.SpatialReference);
+				default: throw new NotSupportedException($"{geometry.GeometryType} is not stood in for engine operations.");
+			}
+		}
 		public Geometry Union(IEnumerable<Geometry> geometries) {
 			var list = geometries.ToList();
 			if (list.Count == 0) throw new ArgumentException("No geometry to union.", nameof(geometries));

@@ -33,6 +33,16 @@ namespace ArcGIS.Core.Geometry {
 		bool Equals(Geometry geometry1, Geometry geometry2);
 		Geometry Intersection(Geometry geometry1, Geometry geometry2);
 		Geometry Intersection(Geometry geometry1, Geometry geometry2, GeometryDimensionType resultDimension);
+		Geometry Difference(Geometry geometry1, Geometry geometry2);
+		double Area(Geometry geometry);
+		bool IsSimple(Geometry geometry);
+		bool Relate(Geometry geometry1, Geometry geometry2, string relateString);
+		ProximityResult NearestPoint(Geometry geometry, MapPoint point);
+		Geometry Move(Geometry geometry, double dx, double dy);
+		Geometry Rotate(Geometry geometry, MapPoint origin, double rotationAngle);
+		Geometry Densify(Geometry geometry, double maxSegmentLength);
+		Geometry DensifyByDeviation(Geometry geometry, double maxDeviation);
+		Geometry ProjectEx(Geometry geometry, ProjectionTransformation projectionTransformation);
 		Geometry Union(IEnumerable<Geometry> geometries);
 		Geometry Union(Geometry geometry1, Geometry geometry2);
 		Geometry DensifyByLength(Geometry geometry, double maxSegmentLength);
