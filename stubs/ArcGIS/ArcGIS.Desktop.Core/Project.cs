@@ -82,6 +82,9 @@ namespace ArcGIS.Desktop.Core {
 		// Set by an edit operation that succeeded; saving the edits clears it.
 		public bool HasEdits { get; internal set; }
 
+		// Editing is on in a project unless the host turns it off (nothing here does).
+		public bool IsEditingEnabled { get; internal set; } = true;
+
 		public Task<bool> SaveEditsAsync() {
 			HasEdits = false;
 			return Task.FromResult(true);

@@ -16,5 +16,7 @@ namespace ArcGIS.Desktop.Mapping {
 		public CIMColor GreyRGB => CreateRGBColor(128, 128, 128);
 
 		public CIMColor BlackRGB => CreateRGBColor(0, 0, 0);
+
+		public CIMColor YellowRGB => CreateRGBColor(255, 255, 0);
 	}
 }

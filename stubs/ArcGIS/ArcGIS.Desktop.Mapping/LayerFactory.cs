@@ -29,6 +29,15 @@ namespace ArcGIS.Desktop.Mapping {
 			return layer;
 		}
 
+		// A feature layer over the feature class at the path; the renderer given is kept in its definition.
+		public FeatureLayer CreateFeatureLayer(Uri dataUri, ILayerContainerEdit container, int index = 0, string layerName = "", ArcGIS.Core.CIM.CIMRenderer renderer = null) {
+			if (ArcGIS.Core.Data.Datastore.Find(dataUri.IsAbsoluteUri ? dataUri.LocalPath : dataUri.OriginalString) is not ArcGIS.Core.Data.FeatureClass)
+				throw new ArgumentException($"No feature class at {dataUri}.", nameof(dataUri));
+			var layer = (FeatureLayer)CreateLayer(dataUri, container, index, layerName);
+			if (renderer != null) layer.SetDefinition(new ArcGIS.Core.CIM.CIMFeatureLayer { Name = layer.Name, Renderer = renderer });
+			return layer;
+		}
+
 		public GroupLayer CreateGroupLayer(ILayerContainerEdit container, int index, string name) {
 			var layer = new GroupLayer { Name = name };
 			Insert(container, index, layer);
