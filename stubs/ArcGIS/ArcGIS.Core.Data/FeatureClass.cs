@@ -4,6 +4,7 @@ using System.Linq;
 namespace ArcGIS.Core.Data {
 	public class FeatureClass : Table {
 		public FeatureClass(Datastore datastore, FeatureClassDefinition definition) : base(datastore, definition) {
+			if (definition != null) definition.FeatureClass ??= this;
 		}
 
 		public override FeatureClassDefinition GetDefinition() => (FeatureClassDefinition)base.GetDefinition();

@@ -16,6 +16,11 @@ namespace ArcGIS.Core.Data {
 			_hasM = hasM;
 		}
 
+		// The feature class made on it (the first one), whose features' extent it hands on.
+		internal FeatureClass FeatureClass { get; set; }
+
+		public Envelope GetExtent() => FeatureClass?.GetExtent() ?? EnvelopeBuilderEx.CreateEnvelope(SpatialReference);
+
 		public bool HasZ() => _hasZ;
 
 		public bool HasM() => _hasM;

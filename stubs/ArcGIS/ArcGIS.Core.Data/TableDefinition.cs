@@ -26,6 +26,11 @@ namespace ArcGIS.Core.Data {
 
 		public IReadOnlyList<Subtype> Subtypes { get; set; }
 
+		// The model name given, else the table's name.
+		public string ModelName { get; set; }
+
+		public string GetModelName() => ModelName ?? GetName();
+
 		public string GetSubtypeField() => SubtypeField ?? string.Empty;
 
 		public IReadOnlyList<Subtype> GetSubtypes() => Subtypes ?? new Subtype[0];
