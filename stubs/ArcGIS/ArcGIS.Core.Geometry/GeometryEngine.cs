@@ -1,7 +1,9 @@
 // Stand-in for the GIS host's SDK: the geometry engine is not rebuilt. Intersects, Contains and Within answer in 2D for
 // points, polylines (their segments) and envelopes (boxes); Generalize, IsSimpleAsFeature, SimplifyAsFeature, Buffer, Boundary,
-// Cut, Centroid, Disjoint, Equals, Intersection, Union, DensifyByLength and SimplifyPolyline are handed to NetTopologySuite (2D,
-// straight segments), and so are WKB import and export; QueryPoint, QueryPointAndDistance and SplitAtPoint walk the straight
+// Cut, Centroid, LabelPoint, Disjoint, Touches, Relate, Equals, Intersection, Difference, Union, Area, NearestPoint, DensifyByLength
+// and SimplifyPolyline are handed to NetTopologySuite (2D, straight segments), and so are WKB import and export; Move and Rotate move
+// each vertex (z and m kept); QueryPoint, MovePointAlongLine (no offset),
+// QueryPointAndDistance and SplitAtPoint walk the straight
 // segments (LinearReferencing); geometry JSON is read and written by GeometryJson; Project only hands back a geometry already in
 // the spatial reference asked for; the other operations are not stood in and throw.
 using System;
@@ -30,7 +32,8 @@ namespace ArcGIS.Core.Geometry {
 		public bool Within(Geometry inner, Geometry outer) => Contains(outer, inner);
 		public bool Crosses(Geometry geometry1, Geometry geometry2) => throw new NotSupportedException("Crosses is not stood in.");
 		public bool Overlaps(Geometry geometry1, Geometry geometry2) => throw new NotSupportedException("Overlaps is not stood in.");
-		public bool Touches(Geometry geometry1, Geometry geometry2) => throw new NotSupportedException("Touches is not stood in.");
+		// Their boundaries meet and their interiors don't (2D).
+		public bool Touches(Geometry geometry1, Geometry geometry2) => !geometry1.IsEmpty && !geometry2.IsEmpty && TopologyBridge.ToNts(geometry1).Touches(TopologyBridge.ToNts(geometry2));
 		public Geometry ImportFromJSON(JsonImportFlags flags, string jsonString) => GeometryJson.Read(jsonString);
 		public Geometry ImportFromJson(JsonImportFlags flags, string jsonString) => ImportFromJSON(flags, jsonString);
 		public string ExportToJSON(JsonExportFlags flags, Geometry geometry) => GeometryJson.Write(geometry);
@@ -41,6 +44,31 @@ namespace ArcGIS.Core.Geometry {
 			var centroid = TopologyBridge.ToNts(geometry).Centroid;
 			return centroid.IsEmpty ? MapPointBuilderEx.CreateMapPoint(geometry.SpatialReference) : new MapPoint(centroid.X, centroid.Y, 0, false, geometry.SpatialReference);
 		}
+		// A point inside the geometry (a point is its own); empty for an empty geometry.
+		public MapPoint LabelPoint(Geometry geometry) {
+			if (geometry is MapPoint point) return point;
+			var inside = TopologyBridge.ToNts(geometry).InteriorPoint;
+			return inside.IsEmpty ? MapPointBuilderEx.CreateMapPoint(geometry.SpatialReference) : new MapPoint(inside.X, inside.Y, 0, false, geometry.SpatialReference);
+		}
+		// One geometry per part: a polyline's parts, a multipoint's points, a polygon's outer rings each with its holes (NetTopologySuite,
+		// 2D; a polygon of one outer ring is handed back as it is); a point or a single part is handed back in a list.
+		public IReadOnlyList<Geometry> MultipartToSinglePart(Geometry multipartGeometry) {
+			switch (multipartGeometry) {
+				case Polyline line when line.Parts.Count > 1:
+					return line.Parts.Select(p => (Geometry)new Polyline(new[] { p }, line.HasZ, line.HasM, line.SpatialReference)).ToList();
+				case Multipoint multipoint:
+					return multipoint.Points.Cast<Geometry>().ToList();
+				case Polygon polygon when polygon.Parts.Count > 1:
+					var pieces = TopologyBridge.Components(TopologyBridge.ToNts(polygon)).Where(g => !g.IsEmpty).ToList();
+					return pieces.Count <= 1 ? new[] { multipartGeometry } : pieces.Select(g => TopologyBridge.FromNts(g, polygon)).ToList();
+				default:
+					return new[] { multipartGeometry };
+			}
+		}
+		// The point at that distance (or ratio) along the segments, as QueryPoint; a point set off the line is not stood in.
+		public MapPoint MovePointAlongLine(Multipart multipart, double distanceAlong, bool asRatio, double offset, SegmentExtensionType extensionType) =>
+			offset != 0 ? throw new NotSupportedException("Offsetting a point from the line is not stood in.")
+				: LinearReferencing.QueryPoint(multipart, extensionType, distanceAlong, asRatio ? AsRatioOrLength.AsRatio : AsRatioOrLength.AsLength);
 		public MapPoint QueryPointAndDistance(Multipart multipart, SegmentExtensionType extensionType, MapPoint inPoint, AsRatioOrLength asRatioOrLength,
 			out double distanceAlongCurve, out double distanceFromCurve, out LeftOrRightSide whichSide) =>
 			LinearReferencing.QueryPointAndDistance(multipart, extensionType, inPoint, asRatioOrLength, out distanceAlongCurve, out distanceFromCurve, out whichSide);
@@ -71,6 +99,65 @@ namespace ArcGIS.Core.Geometry {
 			resultDimension == GeometryDimensionType.EsriGeometry3Dimension
 				? throw new NotSupportedException("3D intersections are not stood in.")
 				: TopologyBridge.Intersection(geometry1, geometry2, (int)resultDimension);
+		// What of the first geometry the second doesn't cover, of the first one's kind (NetTopologySuite, 2D).
+		public Geometry Difference(Geometry geometry1, Geometry geometry2) {
+			var result = TopologyBridge.ToNts(geometry1).Difference(TopologyBridge.ToNts(geometry2));
+			var sr = geometry1.SpatialReference;
+			switch (geometry1) {
+				case MapPoint point: return result.IsEmpty ? MapPointBuilderEx.CreateMapPoint(sr) : point;
+				case Multipoint: return new Multipoint(result.Coordinates.Select(c => new MapPoint(c.X, c.Y, 0, false, sr)).ToList(), false, false, sr);
+				case Polyline: return TopologyBridge.FromNts(result, sr, true);
+				default: return result.IsEmpty ? new Polygon(new IReadOnlyList<Segment>[0], false, false, sr) : TopologyBridge.FromNts(result, sr, false);
+			}
+		}
+		// Planar area of a polygon or envelope; 0 for points and lines.
+		public double Area(Geometry geometry) => geometry.IsEmpty ? 0 : TopologyBridge.ToNts(geometry).Area;
+		public bool IsSimple(Geometry geometry) => IsSimpleAsFeature(geometry, false);
+		// The DE-9IM relation the pattern gives ("T*****FF*" ...), NetTopologySuite.
+		public bool Relate(Geometry geometry1, Geometry geometry2, string relateString) =>
+			TopologyBridge.ToNts(geometry1).Relate(TopologyBridge.ToNts(geometry2), relateString);
+		// The geometry's nearest point to the point (2D) and its distance.
+		public ProximityResult NearestPoint(Geometry geometry, MapPoint point) {
+			var nts = TopologyBridge.ToNts(geometry);
+			var target = TopologyBridge.ToNts(point);
+			var nearest = NetTopologySuite.Operation.Distance.DistanceOp.NearestPoints(nts, target)[0];
+			return new ProximityResult(new MapPoint(nearest.X, nearest.Y, 0, false, geometry.SpatialReference), nts.Distance(target));
+		}
+		public Geometry Move(Geometry geometry, double dx, double dy) => geometry is Envelope e
+			? (e.IsEmpty ? e : EnvelopeBuilderEx.CreateEnvelope(new Coordinate3D(e.XMin + dx, e.YMin + dy, e.ZMin), new Coordinate3D(e.XMax + dx, e.YMax + dy, e.ZMax), e.SpatialReference))
+			: Transform(geometry, (x, y) => (x + dx, y + dy));
+		// Turned about the origin by the angle (radians, counter-clockwise).
+		public Geometry Rotate(Geometry geometry, MapPoint origin, double rotationAngle) {
+			if (geometry is Envelope) throw new NotSupportedException("Rotating an envelope is not stood in.");
+			double cos = Math.Cos(rotationAngle), sin = Math.Sin(rotationAngle);
+			return Transform(geometry, (x, y) => (origin.X + (x - origin.X) * cos - (y - origin.Y) * sin, origin.Y + (x - origin.X) * sin + (y - origin.Y) * cos));
+		}
+		public Geometry Densify(Geometry geometry, double maxSegmentLength) => DensifyByLength(geometry, maxSegmentLength);
+		// Only curves are densified by deviation: a geometry of straight segments is handed back; curves are not stood in.
+		public Geometry DensifyByDeviation(Geometry geometry, double maxDeviation) =>
+			geometry is Multipart multipart && multipart.HasCurves ? throw new NotSupportedException("Engine operations on curves are not stood in.") : geometry;
+		public Geometry ProjectEx(Geometry geometry, ProjectionTransformation projectionTransformation) => Project(geometry, projectionTransformation.OutputSpatialReference);
+
+		// Each vertex moved by the function, z and m kept; straight segments only.
+		private static Geometry Transform(Geometry geometry, Func<double, double, (double, double)> move) {
+			MapPoint At(MapPoint p) {
+				if (double.IsNaN(p.X)) return p;
+				var (x, y) = move(p.X, p.Y);
+				return new MapPoint(x, y, p.Z, p.HasZ, p.M, p.HasM, p.SpatialReference);
+			}
+			switch (geometry) {
+				case MapPoint point: return At(point);
+				case Multipoint multipoint: return new Multipoint(multipoint.Points.Select(At).ToList(), multipoint.HasZ, multipoint.HasM, multipoint.SpatialReference);
+				case Multipart multipart:
+					var parts = multipart.Parts.Select(part => (IReadOnlyList<Segment>)part.Select(s => s is LineSegment
+						? (Segment)new LineSegment(At(s.StartPoint), At(s.EndPoint), s.SpatialReference)
+						: throw new NotSupportedException("Engine operations on curves are not stood in.")).ToList()).ToList();
+					return multipart is Polygon
+						? new Polygon(parts, multipart.HasZ, multipart.HasM, multipart.SpatialReference)
+						: new Polyline(parts, multipart.HasZ, multipart.HasM, multipart.SpatialReference);
+				default: throw new NotSupportedException($"{geometry.GeometryType} is not stood in for engine operations.");
+			}
+		}
 		public Geometry Union(IEnumerable<Geometry> geometries) {
 			var list = geometries.ToList();
 			if (list.Count == 0) throw new ArgumentException("No geometry to union.", nameof(geometries));

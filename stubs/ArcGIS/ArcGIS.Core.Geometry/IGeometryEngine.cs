@@ -16,6 +16,9 @@ namespace ArcGIS.Core.Geometry {
 		Geometry ImportFromWKB(WkbImportFlags flags, byte[] buffer, SpatialReference spatialReference);
 		byte[] ExportToWKB(WkbExportFlags flags, Geometry geometry);
 		MapPoint Centroid(Geometry geometry);
+		MapPoint LabelPoint(Geometry geometry);
+		IReadOnlyList<Geometry> MultipartToSinglePart(Geometry multipartGeometry);
+		MapPoint MovePointAlongLine(Multipart multipart, double distanceAlong, bool asRatio, double offset, SegmentExtensionType extensionType);
 		MapPoint QueryPointAndDistance(Multipart multipart, SegmentExtensionType extensionType, MapPoint inPoint, AsRatioOrLength asRatioOrLength,
 			out double distanceAlongCurve, out double distanceFromCurve, out LeftOrRightSide whichSide);
 		Geometry Boundary(Geometry geometry);
@@ -30,6 +33,16 @@ namespace ArcGIS.Core.Geometry {
 		bool Equals(Geometry geometry1, Geometry geometry2);
 		Geometry Intersection(Geometry geometry1, Geometry geometry2);
 		Geometry Intersection(Geometry geometry1, Geometry geometry2, GeometryDimensionType resultDimension);
+		Geometry Difference(Geometry geometry1, Geometry geometry2);
+		double Area(Geometry geometry);
+		bool IsSimple(Geometry geometry);
+		bool Relate(Geometry geometry1, Geometry geometry2, string relateString);
+		ProximityResult NearestPoint(Geometry geometry, MapPoint point);
+		Geometry Move(Geometry geometry, double dx, double dy);
+		Geometry Rotate(Geometry geometry, MapPoint origin, double rotationAngle);
+		Geometry Densify(Geometry geometry, double maxSegmentLength);
+		Geometry DensifyByDeviation(Geometry geometry, double maxDeviation);
+		Geometry ProjectEx(Geometry geometry, ProjectionTransformation projectionTransformation);
 		Geometry Union(IEnumerable<Geometry> geometries);
 		Geometry Union(Geometry geometry1, Geometry geometry2);
 		Geometry DensifyByLength(Geometry geometry, double maxSegmentLength);
