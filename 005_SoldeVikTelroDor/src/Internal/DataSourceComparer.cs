@@ -32,7 +32,7 @@ namespace SoldeVik.TelroDor.Internal
             LayerName = examplar.FullPath;
 
             // A folder is its own folder; anything else is represented by its parent folder
-            if (examplar.PathKind != Severity.Folder)
+            if (examplar.PathKind != Severity.FileSystem)
                 LayerName = Path.GetDirectoryName(Path.TrimEndingDirectorySeparator(LayerName));
 
             knownFolders = new HashSet<string> { ProjectName, ProjectPath, LayerName };

@@ -54,14 +54,14 @@ namespace SoldeVik.TelroDor.Internal
             CIMKMLDataConnection cimkmldataConnection = a as CIMKMLDataConnection;
             if (cimkmldataConnection != null)
             {
-                return PathSplitter.Split(cimkmldataConnection.KMLFile).Item1;
+                return PathSplitter.Split(cimkmldataConnection.KMLURI).Item1;
             }
             ValueTuple<WorkspaceFactory, string> workspace = DataConnectionExtensions.GetWorkspaceInfo(a);
             WorkspaceFactory item = workspace.Item1;
             DataConnectionExtensions.ConnectionInfo connection = DataConnectionExtensions.ParseConnectionInfo(workspace.Item2);
             if (item != default(WorkspaceFactory))
             {
-                return string.Concat(connection.Path, StringResourceDecoder.Decrypt("", 60632));
+                return string.Concat(connection.ToString(), StringResourceDecoder.Decrypt("", 60632));
             }
             string database = connection.Database;
             if (database == null)
@@ -107,7 +107,7 @@ namespace SoldeVik.TelroDor.Internal
             Datastore datastore;
             FeatureDatasetDefinition featureDatasetDefinition;
             string text;
-            DatasetPathResolver.TryResolve(a, out datastore, out featureDatasetDefinition, out text);
+            DatasetUtilities.TryGetDatasetSource(a, out datastore, out featureDatasetDefinition, out text);
             if (datastore == null)
             {
                 return Severity.Unknown;
@@ -146,14 +146,14 @@ namespace SoldeVik.TelroDor.Internal
 
         public static string GetDatasetBaseName(string a)
         {
-            if (!CommonBP.HasValue(a))
+            if (!StringHasValueExtensions.HasValue(a))
             {
                 return string.Empty;
             }
-            Tuple<string, string> tuple = PathSplitter.Split(a);
+            var tuple = PathSplitter.Split(a);
             string text = tuple.Item1;
             string text2 = tuple.Item2;
-            if (!CommonBP.HasValue(text2))
+            if (!StringHasValueExtensions.HasValue(text2))
             {
                 return string.Empty;
             }
@@ -163,7 +163,7 @@ namespace SoldeVik.TelroDor.Internal
                 int num2 = text2.IndexOf('.', num + 1);
                 text2 = text2.Substring(num2 + 1);
             }
-            return CommonFS.GetNameWithoutExtension(text2);
+            return Path.GetFileNameWithoutExtension(text2);
         }
 
         public static bool TryGetDataset(MapMember a, string b, out Dataset c, bool d = false)
@@ -172,7 +172,7 @@ namespace SoldeVik.TelroDor.Internal
             Datastore datastore;
             FeatureDatasetDefinition featureDatasetDefinition;
             string text;
-            if (!DatasetPathResolver.TryResolve(b, out datastore, out featureDatasetDefinition, out text))
+            if (!DatasetUtilities.TryGetDatasetSource(b, out datastore, out featureDatasetDefinition, out text))
             {
                 return false;
             }
@@ -218,12 +218,12 @@ namespace SoldeVik.TelroDor.Internal
                 string text2 = uri.LocalPath;
                 if (flag && Directory.Exists(text2))
                 {
-                    string text3 = string.Concat(CommonFS.GetNameWithoutExtension(text), "*.*");
+                    string text3 = string.Concat(Path.GetFileNameWithoutExtension(text), "*.*");
                     string[] array = Directory.GetFiles(text2, text3, SearchOption.TopDirectoryOnly);
                     for (int i = 0; i < array.Length; i++)
                     {
                         string text4 = array[i];
-                        if (DatasetUtilities.TryOpenDataset<RasterDataset>(datastore, text4.RemovePathDep(), out rasterDataset))
+                        if (DatasetUtilities.TryOpenDataset<RasterDataset>(datastore, Path.GetFileName(text4), out rasterDataset))
                         {
                             c = rasterDataset;
                             return true;

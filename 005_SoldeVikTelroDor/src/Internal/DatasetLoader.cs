@@ -13,7 +13,7 @@ internal abstract class DatasetLoader<TDataset> : LoaderBase2
 
     public override async Task<IDataSource?> ExecuteAsync(string path)
     {
-        var (itemName, datasetName) = path.TryDestructureCatalogUri();
+        var (itemName, datasetName) = path.SplitDatasetPath();
 
         if (string.IsNullOrEmpty(itemName))
         {
@@ -27,7 +27,7 @@ internal abstract class DatasetLoader<TDataset> : LoaderBase2
             return null;
         }
 
-        var (datastore, _) = await opener.OpenDatastoreAsync(itemName);
+        var (datastore, _) = await opener.TryReopen(itemName);
 
         if (datastore is null)
         {
@@ -55,7 +55,7 @@ internal abstract class DatasetLoader<TDataset> : LoaderBase2
 
         if (!isValidDataset)
         {
-            return ExportOrOpenFileGalleryItemAction.CreateError(path, UpdateMode.Unsupported);
+            return FailedDataSource.Create(path, UpdateMode.Unsupported);
         }
 
         var item2 = await QueuedTask.Run<DatasetDataSource>(() =>

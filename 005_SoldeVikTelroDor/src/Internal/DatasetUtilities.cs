@@ -587,7 +587,7 @@ static class DatasetUtilities {
     }
 
     [System.Diagnostics.DebuggerHidden]
-    public static bool TryOpenDataset<T>(this Geodatabase geodatabase, string path, out T result) where T : Dataset {
+    public static bool TryOpenDataset<T>(this Datastore geodatabase, string path, out T result) where T : Dataset {
         try {
             Dataset dataset = geodatabase.OpenDataset<T>(path);
             result = (!(dataset is T)) ? default(T) : (T) dataset;

@@ -25,7 +25,7 @@ internal class FeatureClassLoader : DatasetLoader<FeatureClass>
         => this._requiredItems;
 
     protected override bool Accepts(FeatureClass dataset)
-        => this.IsGeometryAllowed(dataset.GetDefinition().GetGeometryType());
+        => this.IsGeometryAllowed(dataset.GetDefinition().GetShapeType().ToGeometryType());
 
     public bool IsGeometryAllowed(GeometryType geometryType)
     {

@@ -19,24 +19,24 @@ namespace SoldeVik.TelroDor.Internal
         {
             if (string.IsNullOrEmpty(path))
             {
-                return ValidationResult.ErrorFormat(path, UpdateMode.NotFound);
+                return FailedDataSource.Create(path, UpdateMode.NotFound);
             }
 
             IDatastoreOpener opener = ItemFilters?.FirstOrDefault(o => o.CanOpen(path));
 
             if (opener is null)
             {
-                return ValidationResult.ErrorFormat(path, UpdateMode.Format);
+                return FailedDataSource.Create(path, UpdateMode.Format);
             }
 
-            (Datastore datastore, FeatureDatasetDefinition featureDataset) = await opener.GetDatastoreAndFeatureDatasetAsync(path);
+            (Datastore datastore, FeatureDatasetDefinition featureDataset) = await opener.TryReopen(path);
 
             if (datastore == null)
             {
-                return ValidationResult.ErrorFormat(path, UpdateMode.NotFound);
+                return FailedDataSource.Create(path, UpdateMode.NotFound);
             }
 
-            return new DatasetDataSource(path, datastore, featureDataset);
+            return new DatastoreSource(path, datastore, featureDataset);
         }
     }
 }

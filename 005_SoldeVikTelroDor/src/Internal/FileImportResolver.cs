@@ -18,15 +18,15 @@ namespace SoldeVik.TelroDor.Internal
         {
             if (!File.Exists(path))
             {
-                return Task.FromResult<IDataSource>(ValidationResult.ErrorFormat(path, UpdateMode.NotFound));
+                return Task.FromResult<IDataSource>(FailedDataSource.Create(path, UpdateMode.NotFound));
             }
 
             if (!IsSupported(path))
             {
-                return Task.FromResult<IDataSource>(ValidationResult.ErrorFormat(path, UpdateMode.FormatIssue));
+                return Task.FromResult<IDataSource>(FailedDataSource.Create(path, UpdateMode.FormatIssue));
             }
 
-            return Task.FromResult<IDataSource>(ValidationResult.Ok(path));
+            return Task.FromResult<IDataSource>(new FileDataSource(path));
         }
 
         protected bool IsSupported(string path)

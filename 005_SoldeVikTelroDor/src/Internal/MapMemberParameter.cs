@@ -334,21 +334,21 @@ public sealed partial class MapMemberParameter : ToolParameter2, IDatasetCollect
 		if (member is FeatureLayer)
 		{
 			IFeatureDataLayer featureLayer = MapMemberExtensions.ToLayer<IFeatureDataLayer>(member);
-			result = DatasetItemFactory.CreateFeatureItem(featureLayer, path, resolvedPath, featureLayer.Map);
+			result = new FeatureClassDataSource2(featureLayer, path, resolvedPath, new MapLayerInfo(featureLayer));
 		}
 		else if (member is StandaloneTable)
 		{
 			IRasterLayer table = MapMemberExtensions.ToLayer<IRasterLayer>(member);
-			result = DatasetItemFactory.CreateTableItem(table, path, resolvedPath, table.Map);
+			result = new DatasetAdapter(table, path, resolvedPath, new MapLayerInfo(table));
 		}
 		else if (member is BasicRasterLayer)
 		{
 			RasterDataset2 raster = MapMemberExtensions.ToLayer<RasterDataset2>(member);
-			result = DatasetItemFactory.CreateRasterItem(raster, path, resolvedPath, raster.Map);
+			result = new RasterDataSource2(raster, path, resolvedPath, new MapLayerInfo(raster));
 		}
 		else
 		{
-			result = DatasetItemFactory.CreateFeatureItem(null, path, resolvedPath, null);
+			result = new FeatureClassDataSource2(null, path, resolvedPath);
 		}
 		return Task.FromResult<IDatasetItem>(result);
 	}

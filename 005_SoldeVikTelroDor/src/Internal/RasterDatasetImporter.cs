@@ -24,7 +24,7 @@ namespace SoldeVik.TelroDor.Internal
         public override async Task<IDataSource> LoadAsync(string path)
         {
             string bandName = null;
-            (string workspace, string rasterName) = path.SplitByLast();
+            (string workspace, string rasterName) = path.SplitDatasetPath();
 
             if (string.IsNullOrEmpty(workspace))
             {
@@ -34,7 +34,7 @@ namespace SoldeVik.TelroDor.Internal
             if (bandPattern.Match(rasterName).Success)
             {
                 bandName = rasterName;
-                (workspace, rasterName) = workspace.SplitByLast();
+                (workspace, rasterName) = workspace.SplitDatasetPath();
             }
 
             if (string.IsNullOrEmpty(workspace))
@@ -49,7 +49,7 @@ namespace SoldeVik.TelroDor.Internal
                 return null;
             }
 
-            (Datastore datastore, FeatureDatasetDefinition _) = await opener.GetDatastoreAndFeatureDatasetAsync(workspace);
+            (Datastore datastore, FeatureDatasetDefinition _) = await opener.TryReopen(workspace);
 
             if (datastore is null)
             {
@@ -72,7 +72,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             else
             {
-                basicRaster = await QueuedTask.Run(() => rasterDataset.GetBandByName(bandName));
+                basicRaster = await QueuedTask.Run(() => rasterDataset.GetBand(bandName));
             }
 
             if (basicRaster is null)
@@ -82,7 +82,7 @@ namespace SoldeVik.TelroDor.Internal
 
             if (!await QueuedTask.Run(() => Accepts(rasterDataset)))
             {
-                return ValidationResult.ErrorFormat(path, UpdateMode.FormatIssue);
+                return FailedDataSource.Create(path, UpdateMode.FormatIssue);
             }
 
             return await QueuedTask.Run(() => new RasterDataSource(basicRaster, path));

@@ -42,7 +42,7 @@ namespace SoldeVik.TelroDor.Internal
 		public static string GetBandSourceName(this RasterBand r)
 		{
 			var name = DatasetNameResolver.GetBandName(r);
-			var path = r.GetPath();
+			var path = r.GetPath().OriginalString;
 			if (!path.Contains(StringResourceDecoder.Decrypt("", 59955)))
 				return Path.GetFileNameWithoutExtension(path).Replace(StringResourceDecoder.Decrypt("", 57843) + name + StringResourceDecoder.Decrypt("", 58318), "");
 			return string.Join(StringResourceDecoder.Decrypt("", 59916), path.Split('.').TakeWhile(e => e != StringResourceDecoder.Decrypt("", 57908)));
@@ -114,11 +114,11 @@ namespace SoldeVik.TelroDor.Internal
 		public static RasterType ParseRasterType(string fileName)
 		{
 			string extension = fileName.TrimStart('.');
-			if (extension.EqualsCI(StringResourceDecoder.Decrypt("", 63098)))
+			if (extension.EqualsIgnoreCase(StringResourceDecoder.Decrypt("", 63098)))
 			{
 				return RasterType.ERDAS_IMAGINE;
 			}
-			if (extension.EqualsCI(StringResourceDecoder.Decrypt("", 60558)) || extension.EqualsCI(StringResourceDecoder.Decrypt("", 59840)))
+			if (extension.EqualsIgnoreCase(StringResourceDecoder.Decrypt("", 60558)) || extension.EqualsIgnoreCase(StringResourceDecoder.Decrypt("", 59840)))
 			{
 				return RasterType.TIFF;
 			}

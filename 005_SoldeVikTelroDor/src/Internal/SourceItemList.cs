@@ -266,9 +266,9 @@ namespace SoldeVik.TelroDor.Internal
                 return false;
             }
 
-            if (node.IsGroup2)
+            if (node.IsGroup)
             {
-                return node.Children.Any(IsSelectable);
+                return node.ChildMembers.Any(IsSelectable);
             }
 
             return CanBeSelected(node);

@@ -1,0 +1,9 @@
+using ArcGIS.Core.Data.Raster;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class DatasetNameResolver
+    {
+        public static string GetBandName(RasterBand band) => band.GetName();
+    }
+}
