@@ -20,7 +20,7 @@ internal static class CollectionChangeExtensions
         switch (eventArgs.Action) {
             case NotifyCollectionChangedAction.Add:
                 action = eventArgs.Action;
-                var tasks = eventArgs.NewItems is null ? null : await selector.Invoke(eventArgs.NewItems, ListChangeKind.Add);
+                var tasks = eventArgs.NewItems is null ? null : await selector.Invoke(eventArgs.NewItems, ListChangeKind.Added);
                 return new NotifyCollectionChangedEventArgs(
                     action,
                     tasks,
@@ -37,16 +37,16 @@ internal static class CollectionChangeExtensions
                 action = eventArgs.Action;
                 return new NotifyCollectionChangedEventArgs(
                     action,
-                    await selector.Invoke(eventArgs.NewItems, ListChangeKind.Add));
+                    await selector.Invoke(eventArgs.NewItems, ListChangeKind.Added));
             case NotifyCollectionChangedAction.Replace:
                 action = eventArgs.Action;
                 return new NotifyCollectionChangedEventArgs(
                     action,
-                    eventArgs.NewItems is null ? null : await selector.Invoke(eventArgs.NewItems, ListChangeKind.Add),
+                    eventArgs.NewItems is null ? null : await selector.Invoke(eventArgs.NewItems, ListChangeKind.Added),
                     eventArgs.OldItems is null ? null : await selector.Invoke(eventArgs.OldItems, ListChangeKind.Remove));
             case NotifyCollectionChangedAction.Move:
                 action = eventArgs.Action;
-                tasks = await selector.Invoke(eventArgs.NewItems, ListChangeKind.Move);
+                tasks = await selector.Invoke(eventArgs.NewItems, ListChangeKind.Replaced);
                 return new NotifyCollectionChangedEventArgs(
                     action,
                     tasks,

@@ -172,11 +172,11 @@ internal static class ContainerExtensions
             var list = collection.Cast<MapMember>();
 
             switch( which ) {
-                case ListChangeKind.Load:
+                case ListChangeKind.Added:
                     return this.CreateProxies(list);
                 case ListChangeKind.Remove:
                     return AsyncSequenceHelpers.ToAsyncSequence<T>(this.EnumerateProxies(list), false);
-                case ListChangeKind.Select:
+                case ListChangeKind.Replaced:
                     return AsyncSequenceHelpers.ToAsyncSequence<T>(list.Select(mapMember => this.FindProxy(mapMember)), false);
                 default:
                     throw new ArgumentOutOfRangeException(nameof(which));

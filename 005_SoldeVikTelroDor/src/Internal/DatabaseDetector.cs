@@ -30,7 +30,7 @@ namespace SoldeVik.TelroDor.Internal
             return path.EndsWith(@".gdb", StringComparison.InvariantCultureIgnoreCase) && Directory.Exists(path);
         }
 
-        public async Task<Tuple<Datastore?, FeatureDatasetDefinition?>> OpenDatasetAsync(string path)
+        public async Task<Tuple<Datastore?, FeatureDatasetDefinition?>> TryReopen(string path)
         {
             if (!CanOpen(path))
                 return Tuple.Create((Datastore?)null, (FeatureDatasetDefinition?)null);

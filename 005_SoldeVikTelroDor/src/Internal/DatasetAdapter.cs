@@ -20,21 +20,21 @@ namespace SoldeVik.TelroDor.Internal;
 
 		public DatasetAdapter([NotNull][DisallowNull] IRasterLayer dataSource, [DisallowNull] string label, string category, IRecordProperties recordProperties = null)
 		{
-			this.Label = label;
-			this.Category = category;
+			this.ItemPath = label;
+			this.ItemAlias = category;
 			this.dataSource = dataSource;
 			this.DatasetInfo = recordProperties;
 		}
 
 		public override IValueAsync<DataSourceDescriptor> DataSources => DeferredFactory.AsyncAspectFor<DataSourceDescriptor>(new Func<Task<DataSourceDescriptor>>(this.GetDataSourcesAsync), false);
 
-		public string Label
+		public string ItemPath
 		{
 			get => this.label;
 			set => this.label = value;
 		}
 
-		public string Category
+		public string ItemAlias
 		{
 			get => this.category;
 			set => this.category = value;
@@ -46,13 +46,13 @@ namespace SoldeVik.TelroDor.Internal;
 			set => this.recordProperties = value;
 		}
 
-		public IValueAsync<bool> HasRows => DeferredFactory.AsyncAspectFor<bool>(new Func<Task<bool>>(this.HasRowsAsync), false);
+		public IValueAsync<bool> HasGeometry => DeferredFactory.AsyncAspectFor<bool>(new Func<Task<bool>>(this.HasRowsAsync), false);
 
-		public IValueAsync<long> RowCount4 => this.dataSource != null ? this.dataSource.RowCount : DeferredFactory.AsyncAspectFor<long>(() => Task.FromResult(0L), false);
+		public IValueAsync<long> RowCount => this.dataSource != null ? this.dataSource.RowCount : DeferredFactory.AsyncAspectFor<long>(() => Task.FromResult(0L), false);
 
-		public IValueAsync<long> FeatureCount4 => this.dataSource != null ? this.dataSource.FeatureCount : DeferredFactory.AsyncAspectFor<long>(() => Task.FromResult(0L), false);
+		public IValueAsync<long> FeatureCount => this.dataSource != null ? this.dataSource.FeatureCount : DeferredFactory.AsyncAspectFor<long>(() => Task.FromResult(0L), false);
 
-		public string DisplayPath => this.dataSource?.GetFilesystemPath() ?? string.Empty;
+		public string ItemId => this.dataSource?.GetFilesystemPath() ?? string.Empty;
 
 		public string DatasetName => throw new NotSupportedException();
 
@@ -77,7 +77,7 @@ namespace SoldeVik.TelroDor.Internal;
 
 		private async Task<bool> HasRowsAsync()
 		{
-			long num = await this.RowCount4;
+			long num = await this.RowCount;
 
 			var result = num > 0L;
 			return result;

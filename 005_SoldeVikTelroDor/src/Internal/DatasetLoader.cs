@@ -1,5 +1,6 @@
 namespace SoldeVik.TelroDor.Internal;
 
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;

@@ -8,7 +8,7 @@ internal class FeatureClassLoader : DatasetLoader<FeatureClass>
 {
     private readonly HashSet<GeometryType> _geometryTypes = [];
 
-    private readonly IReadOnlyList<IDatastoreOpener> _requiredItems = [InspectionTableDefinition.Value, DomainTableDefinition.Value, MapToolboxTableDefinition.Value, SchematicTableDefinition.Value];
+    private readonly IReadOnlyList<IDatastoreOpener> _requiredItems = [new GdbDatastoreOpener(), new FileGeodatabaseProvider(), new FileSystemDatastoreProbe(), new GeodatabaseFileOpener()];
 
     public FeatureClassLoader(IEnumerable<GeometryType>? geometryTypes)
     {

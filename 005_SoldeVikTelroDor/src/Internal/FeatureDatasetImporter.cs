@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -10,9 +11,9 @@ namespace SoldeVik.TelroDor.Internal
         protected IReadOnlyList<IDatastoreOpener> ItemFilters { get; }
             = new IDatastoreOpener[]
             {
-                Workspace.RegardedAs<Geodatabase>(),
-                Workspace.RegardedAs<FileGeodatabase>(),
-                Workspace.RegardedAs<TableDataset>()
+                new GdbDatastoreOpener(),
+                new FileGeodatabaseProvider(),
+                new GeodatabaseFileOpener()
             };
 
         public override async Task<IDataSource> LoadAsync(string path)

@@ -31,8 +31,8 @@ namespace SoldeVik.TelroDor.Internal
 
         protected bool IsSupported(string path)
         {
-            string extension = path.GetExtension().TrimStart('.');
-            return formats.Any(f => f.Extensions.Contains(extension));
+            string extension = Path.GetExtension(path).TrimStart('.');
+            return formats.Any(f => f.Extensions2.Contains(extension));
         }
     }
 }

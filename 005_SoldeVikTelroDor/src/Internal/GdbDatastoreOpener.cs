@@ -11,7 +11,7 @@ namespace SoldeVik.TelroDor.Internal
 	{
 		private const string GeodatabaseFileExtension = ".sde";
 
-		public async Task<Tuple<Datastore, FeatureDatasetDefinition>> TryGetDatastoreFeatureDatasetDefinitionAsync(string path)
+		public async Task<Tuple<Datastore, FeatureDatasetDefinition>> TryReopen(string path)
 		{
 			if (CanOpen(path) == false)
 				return Tuple.Create<Datastore, FeatureDatasetDefinition>(null, null);

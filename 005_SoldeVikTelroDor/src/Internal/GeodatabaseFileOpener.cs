@@ -22,7 +22,7 @@ namespace SoldeVik.TelroDor.Internal
             return false;
         }
 
-        async public Task<Tuple<Datastore, FeatureDatasetDefinition>> OpenDatasetAsync(string path)
+        async public Task<Tuple<Datastore, FeatureDatasetDefinition>> TryReopen(string path)
         {
             if (!CanOpen(path))
                 return new Tuple<Datastore, FeatureDatasetDefinition>(null, null);

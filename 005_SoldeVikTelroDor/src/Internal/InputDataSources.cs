@@ -14,8 +14,8 @@ namespace SoldeVik.TelroDor.Internal
 
         public FeatureClassDataSource2(IFeatureDataLayer dataElement, string workspacePath, string datasetName, IRecordProperties? datasetInfo = null)
         {
-            _ = this.SourcePath = workspacePath;
-            _ = this.DisplayName = datasetName;
+            _ = this.ItemPath = workspacePath;
+            _ = this.ItemAlias = datasetName;
             DataElement2 = dataElement;
             _ = this.DatasetInfo = datasetInfo;
         }
@@ -25,13 +25,13 @@ namespace SoldeVik.TelroDor.Internal
         public override IValueAsync<DataSourceDescriptor> DataSources
             => TaskRunner.Run<DataSourceDescriptor>(GetDatasetDescriptor, false);
 
-        public string DisplayName
+        public string ItemAlias
         {
             get => _DisplayName;
             set => _DisplayName = value;
         }
 
-        public string SourcePath
+        public string ItemPath
         {
             get => _SourcePath;
             set => _SourcePath = value;
@@ -43,10 +43,10 @@ namespace SoldeVik.TelroDor.Internal
             set => _DatasetInfo = value;
         }
 
-        public IValueAsync<bool> HasRows
+        public IValueAsync<bool> HasGeometry
             => TaskRunner.Run<bool>(CheckHasRowsAsync, false);
 
-        public IValueAsync<long> RowCount2
+        public IValueAsync<long> RowCount
         {
             get
             {
@@ -56,7 +56,7 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
-        public IValueAsync<long> FeatureCount2
+        public IValueAsync<long> FeatureCount
         {
             get
             {
@@ -66,10 +66,10 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
-        public string Path
+        public string ItemId
             => DataElement2?.GetPath() ?? string.Empty;
 
-        public string DatasetName => DisplayName;
+        public string DatasetName => ItemAlias;
 
         public object DataElement => DataElement2;
 
@@ -88,7 +88,7 @@ namespace SoldeVik.TelroDor.Internal
 
         private async Task<bool> CheckHasRowsAsync()
         {
-            return (await FeatureCount2) > 0;
+            return (await FeatureCount) > 0;
         }
     }
 
@@ -101,8 +101,8 @@ namespace SoldeVik.TelroDor.Internal
 
         public RasterDataSource2(RasterDataset2 dataElement, string workspacePath, string datasetName, IRecordProperties? datasetInfo = null)
         {
-            _ = this.SourcePath = workspacePath;
-            _ = this.DisplayName = datasetName;
+            _ = this.ItemPath = workspacePath;
+            _ = this.ItemAlias = datasetName;
             DataElement2 = dataElement;
             _ = this.DatasetInfo = datasetInfo;
         }
@@ -112,13 +112,13 @@ namespace SoldeVik.TelroDor.Internal
         public override IValueAsync<DataSourceDescriptor> DataSources
             => TaskRunner.Run<DataSourceDescriptor>(GetDatasetDescriptor, false);
 
-        public string DisplayName
+        public string ItemAlias
         {
             get => _DisplayName;
             set => _DisplayName = value;
         }
 
-        public string SourcePath
+        public string ItemPath
         {
             get => _SourcePath;
             set => _SourcePath = value;
@@ -130,19 +130,19 @@ namespace SoldeVik.TelroDor.Internal
             set => _DatasetInfo = value;
         }
 
-        public IValueAsync<bool> HasRows
+        public IValueAsync<bool> HasGeometry
             => TaskRunner.Run<bool>(() => Task.FromResult(false), false);
 
-        public IValueAsync<long> RowCount3
+        public IValueAsync<long> RowCount
             => TaskRunner.Run<long>(() => Task.FromResult(0L), false);
 
-        public IValueAsync<long> FeatureCount3
+        public IValueAsync<long> FeatureCount
             => TaskRunner.Run<long>(() => Task.FromResult(0L), false);
 
-        public string Path
+        public string ItemId
             => DataElement2?.GetPath() ?? string.Empty;
 
-        public string DatasetName => DisplayName;
+        public string DatasetName => ItemAlias;
 
         public object DataElement => DataElement2;
 

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -13,10 +14,10 @@ namespace SoldeVik.TelroDor.Internal
         protected override IReadOnlyList<IDatastoreOpener> RequiredItems { get; }
             = new IDatastoreOpener[]
             {
-                Workspace.RegardedAs<Geodatabase>(),
-                Workspace.RegardedAs<FileGeodatabase>(),
-                Workspace.RegardedAs<FileSystemDatastore>(),
-                Workspace.RegardedAs<RasterDataset>()
+                new GdbDatastoreOpener(),
+                new FileGeodatabaseProvider(),
+                new FileSystemDatastoreProbe(),
+                new DirectoryDatastoreOpener()
             };
 
         private Regex bandPattern = new Regex("", RegexOptions.IgnoreCase | RegexOptions.Compiled);

@@ -10,7 +10,7 @@ namespace SoldeVik.TelroDor.Internal
 	{
 		private readonly string[] SQLiteExtensions = new string[] { ".sqlite", ".gpkg" };
 
-		public async Task<Tuple<Datastore, FeatureDatasetDefinition>> TryGetDatastoreFeatureDatasetDefinitionAsync(string path)
+		public async Task<Tuple<Datastore, FeatureDatasetDefinition>> TryReopen(string path)
 		{
 			if (CanOpen(path) == false)
 				return Tuple.Create<Datastore, FeatureDatasetDefinition>(null, null);

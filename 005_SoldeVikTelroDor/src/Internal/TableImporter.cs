@@ -8,10 +8,10 @@ namespace SoldeVik.TelroDor.Internal
         protected override IReadOnlyList<IDatastoreOpener> RequiredItems { get; }
             = new IDatastoreOpener[]
             {
-                Workspace.RegardedAs<Geodatabase>(),
-                Workspace.RegardedAs<FileGeodatabase>(),
-                Workspace.RegardedAs<FileSystemDatastore>(),
-                Workspace.RegardedAs<TableDataset>()
+                new GdbDatastoreOpener(),
+                new FileGeodatabaseProvider(),
+                new FileSystemDatastoreProbe(),
+                new GeodatabaseFileOpener()
             };
     }
 }

@@ -15,7 +15,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             datastoreType = type;
         }
-        async public Task<Tuple<Datastore, FeatureDatasetDefinition>> OpenDatasetAsync(string path)
+        async public Task<Tuple<Datastore, FeatureDatasetDefinition>> TryReopen(string path)
         {
             if (!CanOpen(path))
                 return new Tuple<Datastore, FeatureDatasetDefinition>(null, null);
