@@ -26,7 +26,7 @@ namespace SoldeVik.TelroDor.Internal;
 			this.DatasetInfo = recordProperties;
 		}
 
-		public override IValueAsync<DataSourceDescriptor> DataSources => DeferredFactory.AsyncAspectFor<DataSourceDescriptor>(new Func<Task<DataSourceDescriptor>>(this.GetDataSourcesAsync), false);
+		public override IValueAsync<DataSourceDescriptor> DataSources => DeferredFactory.Create<DataSourceDescriptor>(new Func<Task<DataSourceDescriptor>>(this.GetDataSourcesAsync), false);
 
 		public string ItemPath
 		{
@@ -46,13 +46,13 @@ namespace SoldeVik.TelroDor.Internal;
 			set => this.recordProperties = value;
 		}
 
-		public IValueAsync<bool> HasGeometry => DeferredFactory.AsyncAspectFor<bool>(new Func<Task<bool>>(this.HasRowsAsync), false);
+		public IValueAsync<bool> HasGeometry => DeferredFactory.Create<bool>(new Func<Task<bool>>(this.HasRowsAsync), false);
 
-		public IValueAsync<long> RowCount => this.dataSource != null ? this.dataSource.RowCount : DeferredFactory.AsyncAspectFor<long>(() => Task.FromResult(0L), false);
+		public IValueAsync<long> RowCount => this.dataSource != null ? this.dataSource.RowsCount : DeferredFactory.Create<long>(() => Task.FromResult(0L), false);
 
-		public IValueAsync<long> FeatureCount => this.dataSource != null ? this.dataSource.FeatureCount : DeferredFactory.AsyncAspectFor<long>(() => Task.FromResult(0L), false);
+		public IValueAsync<long> FeatureCount => this.dataSource != null ? this.dataSource.SelectionCount : DeferredFactory.Create<long>(() => Task.FromResult(0L), false);
 
-		public string ItemId => this.dataSource?.GetFilesystemPath() ?? string.Empty;
+		public string ItemId => this.dataSource?.MapPath ?? string.Empty;
 
 		public string DatasetName => throw new NotSupportedException();
 
@@ -71,7 +71,7 @@ namespace SoldeVik.TelroDor.Internal;
 			}
 
 			var descriptor = new DataSourceDescriptor();
-			descriptor.AndIsOfType(XtDatasetType.Table);
+			descriptor.Type = XtDatasetType.Table;
 			return Task.FromResult(descriptor);
 		}
 

@@ -23,7 +23,7 @@ namespace SoldeVik.TelroDor.Internal
         public IFeatureDataLayer FeatureClass => DataElement2;
 
         public override IValueAsync<DataSourceDescriptor> DataSources
-            => TaskRunner.Run<DataSourceDescriptor>(GetDatasetDescriptor, false);
+            => DeferredFactory.Create<DataSourceDescriptor>(GetDatasetDescriptor, false);
 
         public string ItemAlias
         {
@@ -44,15 +44,15 @@ namespace SoldeVik.TelroDor.Internal
         }
 
         public IValueAsync<bool> HasGeometry
-            => TaskRunner.Run<bool>(CheckHasRowsAsync, false);
+            => DeferredFactory.Create<bool>(CheckHasRowsAsync, false);
 
         public IValueAsync<long> RowCount
         {
             get
             {
                 return DataElement2 == null
-                    ? TaskRunner.Run<long>(() => Task.FromResult(0L), false)
-                    : DataElement2.GetCountAsync();
+                    ? DeferredFactory.Create<long>(() => Task.FromResult(0L), false)
+                    : DataElement2.RowsCount;
             }
         }
 
@@ -61,13 +61,13 @@ namespace SoldeVik.TelroDor.Internal
             get
             {
                 return DataElement2 == null
-                    ? TaskRunner.Run<long>(() => Task.FromResult(0L), false)
-                    : DataElement2.GetSelectCountAsync();
+                    ? DeferredFactory.Create<long>(() => Task.FromResult(0L), false)
+                    : DataElement2.SelectionCount;
             }
         }
 
         public string ItemId
-            => DataElement2?.GetPath() ?? string.Empty;
+            => DataElement2?.MapPath ?? string.Empty;
 
         public string DatasetName => ItemAlias;
 
@@ -81,8 +81,8 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             var descriptor = new DataSourceDescriptor();
-            descriptor.InputDatasetType = XtDatasetType.FeatureClass;
-            descriptor.Subtypes.Add(DataSourceSubtype.GeometryType, (int)DataElement2.GetShapeType());
+            descriptor.Type = XtDatasetType.FeatureClass;
+            descriptor.Subtypes.Add(DataSourceSubtype.GeometryType, (int)DataElement2.ShapeType);
             return Task.FromResult<DataSourceDescriptor?>(descriptor);
         }
 
@@ -110,7 +110,7 @@ namespace SoldeVik.TelroDor.Internal
         public RasterDataset2 Raster => DataElement2;
 
         public override IValueAsync<DataSourceDescriptor> DataSources
-            => TaskRunner.Run<DataSourceDescriptor>(GetDatasetDescriptor, false);
+            => DeferredFactory.Create<DataSourceDescriptor>(GetDatasetDescriptor, false);
 
         public string ItemAlias
         {
@@ -131,16 +131,16 @@ namespace SoldeVik.TelroDor.Internal
         }
 
         public IValueAsync<bool> HasGeometry
-            => TaskRunner.Run<bool>(() => Task.FromResult(false), false);
+            => DeferredFactory.Create<bool>(() => Task.FromResult(false), false);
 
         public IValueAsync<long> RowCount
-            => TaskRunner.Run<long>(() => Task.FromResult(0L), false);
+            => DeferredFactory.Create<long>(() => Task.FromResult(0L), false);
 
         public IValueAsync<long> FeatureCount
-            => TaskRunner.Run<long>(() => Task.FromResult(0L), false);
+            => DeferredFactory.Create<long>(() => Task.FromResult(0L), false);
 
         public string ItemId
-            => DataElement2?.GetPath() ?? string.Empty;
+            => DataElement2?.MapPath ?? string.Empty;
 
         public string DatasetName => ItemAlias;
 
@@ -157,11 +157,11 @@ namespace SoldeVik.TelroDor.Internal
             var data = await (await DataElement2.GetDatasetAsync()).GetDataOrDefaultAsync();
             if (data is IRasterBandWrapper)
             {
-                descriptor.InputDatasetType = XtDatasetType.RasterBand;
+                descriptor.Type = XtDatasetType.RasterBand;
             }
             else
             {
-                descriptor.InputDatasetType = XtDatasetType.RasterDataset;
+                descriptor.Type = XtDatasetType.RasterDataset;
             }
 
             return descriptor;
