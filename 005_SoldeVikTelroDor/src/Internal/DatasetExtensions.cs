@@ -3,6 +3,7 @@ using ArcGIS.Core.Data.Raster;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using SoldeVik.TelroDor.Objects.Geometry;
@@ -109,9 +110,9 @@ namespace SoldeVik.TelroDor.Internal
 
             #region Properties
 
-            public IValueAsync<IEnvelope> Fields => _fields;
+            public IValueAsync<IEnvelope> ExtentValue => _fields;
 
-            public IValueAsync<ISpatialReference> SpatialReference => _spatialReference;
+            public IValueAsync<ISpatialReference> SpatialRefValue => _spatialReference;
 
             public IValueAsync<GeometryType> ShapeType => _shapeType;
 
@@ -157,11 +158,11 @@ namespace SoldeVik.TelroDor.Internal
 
             #region Properties
 
-            public IValueAsync<int> BlockWidth => _blockWidth;
+            public IValueAsync<int> Width => _blockWidth;
 
-            public IValueAsync<int> BlockHeight => _blockHeight;
+            public IValueAsync<int> Height => _blockHeight;
 
-            public IValueAsync<Tuple<double, double>> ValueRange => _valueRange;
+            public IValueAsync<Tuple<double, double>> CellSize => _valueRange;
 
             #endregion Properties
 
@@ -216,9 +217,9 @@ namespace SoldeVik.TelroDor.Internal
 
             public IValueAsync<int> BandCount => _bandCount;
 
-            public IValueAsync<string> Path => _path;
+            public IValueAsync<string> BandNames => _path;
 
-            public IValueAsync<string> FormatName => _formatName;
+            public IValueAsync<string> PixelTypes => _formatName;
 
             #endregion Properties
 
@@ -231,12 +232,12 @@ namespace SoldeVik.TelroDor.Internal
 
             private string ReadPath()
             {
-                return Definition.FilePath();
+                return string.Join(",", Enumerable.Range(0, Definition.GetBandCount()).Select(i => Definition.GetBand(i).GetName()));
             }
 
             private string ReadFormatName()
             {
-                return Definition.Format();
+                return string.Join(",", Enumerable.Range(0, Definition.GetBandCount()).Select(i => Definition.GetBand(i).GetPixelType()));
             }
 
             #endregion Private Methods
@@ -304,7 +305,7 @@ namespace SoldeVik.TelroDor.Internal
                 _source = PropertyFactory3.Create<T1>(dataDefinitionFunc, true);
                 _metadata = PropertyFactory3.CreateAsync<IDatasetSource2>(
                     () => MetadataFactory.CreateAsync(DatasetMetadataSource.Read(dataset)), true);
-                _name = TaskRunner.Create<string>(async () => await (await Source).Name, false);
+                _name = DeferredFactory.Create<string>(async () => await (await Source).Name, false);
             }
 
             #endregion Constructors
@@ -315,7 +316,7 @@ namespace SoldeVik.TelroDor.Internal
 
             public IValueAsync<string> Name => _name;
 
-            public IValueAsync<IDatasetSource2> Metadata => _metadata;
+            public IValueAsync<IDatasetSource2> Fields => _metadata;
 
             #endregion Properties
         }
@@ -352,9 +353,9 @@ namespace SoldeVik.TelroDor.Internal
                 return Features.SelectAsync(settings);
             }
 
-            public IValueAsync<IEnvelope> Fields2 => _fields;
+            public IValueAsync<IEnvelope> ExtentValue => _fields;
 
-            public IValueAsync<ISpatialReference> SpatialReference => _spatialReference;
+            public IValueAsync<ISpatialReference> SpatialRefValue => _spatialReference;
 
             public IValueAsync<GeometryType> ShapeType => _shapeType;
         }
@@ -380,8 +381,8 @@ namespace SoldeVik.TelroDor.Internal
                 TableDefinitionPrimer.Prime(table.GetDefinition);
                 _rows = QueryableFactory.CreateRowQueryable<ITableRow>(table.Search,
                     (queryFilter, option) => table.Select(queryFilter, SelectionType.ObjectID, option));
-                _aliasName = TaskRunner.Create<string>(async () => await (await Source).AliasName, false);
-                _modelName = TaskRunner.Create<string>(async () => await (await Source).ModelName, false);
+                _aliasName = DeferredFactory.Create<string>(async () => await (await Source).AliasName, false);
+                _modelName = DeferredFactory.Create<string>(async () => await (await Source).ModelName, false);
             }
 
             #endregion Constructors
@@ -454,7 +455,7 @@ namespace SoldeVik.TelroDor.Internal
         internal sealed class RasterWrapper : ValueHolder<Raster>, IHasGeometryType
         {
             private readonly Raster _raster;
-            private readonly IValueAsync<IBasicRasterDatasetWrapper> _basicRasterDataset;
+            private readonly IValueAsync<IFieldGroup> _basicRasterDataset;
 
             #region Constructors
 
@@ -462,22 +463,22 @@ namespace SoldeVik.TelroDor.Internal
                 : base(raster)
             {
                 _raster = raster;
-                _basicRasterDataset = TaskRunner.Create<IBasicRasterDatasetWrapper>(LoadBasicRasterDatasetAsync, false);
+                _basicRasterDataset = DeferredFactory.Create<IFieldGroup>(LoadBasicRasterDatasetAsync, false);
             }
 
             #endregion Constructors
 
             #region Properties
 
-            public IValueAsync<IBasicRasterDatasetWrapper> BasicRasterDataset => _basicRasterDataset;
+            public IValueAsync<IFieldGroup> GeometryType => _basicRasterDataset;
 
             #endregion Properties
 
             #region Private Methods
 
-            private Task<IBasicRasterDatasetWrapper> LoadBasicRasterDatasetAsync()
+            private Task<IFieldGroup> LoadBasicRasterDatasetAsync()
             {
-                return QueuedTask.Run<IBasicRasterDatasetWrapper>(LoadBasicRasterDataset, TaskCreationOptions.None);
+                return QueuedTask.Run<IFieldGroup>(LoadBasicRasterDataset, TaskCreationOptions.None);
             }
 
             private IBasicRasterDatasetWrapper LoadBasicRasterDataset()

@@ -154,7 +154,7 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             var descriptor = new DataSourceDescriptor();
-            var data = await (await DataElement2.GetDatasetAsync()).GetDataOrDefaultAsync();
+            var data = await (await DataElement2.RasterInfo).GeometryType;
             if (data is IRasterBandWrapper)
             {
                 descriptor.Type = XtDatasetType.RasterBand;

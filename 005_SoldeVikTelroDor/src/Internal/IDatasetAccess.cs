@@ -1,0 +1,8 @@
+namespace SoldeVik.TelroDor.Internal;
+
+/// <summary>
+/// A dataset wrapper: its fields and name (DatasetExtensions).
+/// </summary>
+internal interface IDatasetAccess : IFieldContainer, INamedValue
+{
+}
