@@ -39,7 +39,7 @@ internal static class ContainerExtensions
         public Task<ISpatialLayer> LoadAsync(Uri uri) {
             return QueuedTask.Run(() => AsyncSequenceHelpers.FirstOrDefaultAsync<ISpatialLayer>(
                 this.CreateProxies(ObjectExtensions.ToSingleSequence<Layer>(LayerFactory.Instance.CreateLayer(uri, this._container, 0, ""))),
-                null));
+                (Func<ISpatialLayer, bool>)null));
         }
 
         public Task Remove(ISpatialLayer item) {
@@ -78,7 +78,7 @@ internal static class ContainerExtensions
         public Task<IRasterLayer> LoadAsync(Uri uri) {
             return QueuedTask.Run(() => AsyncSequenceHelpers.FirstOrDefaultAsync<IRasterLayer>(
                 this.CreateProxies(ObjectExtensions.ToSingleSequence<StandaloneTable>(StandaloneTableFactory.Instance.CreateStandaloneTable(uri, this._container, 0, ""))),
-                null));
+                (Func<IRasterLayer, bool>)null));
         }
 
         public Task Remove(IRasterLayer item) {
@@ -208,7 +208,7 @@ internal static class ContainerExtensions
         private T FindProxy(MapMember mapMember) {
             if( this._proxyList is null )
                 return null;
-            return this._proxyList.OfType<IMapMemberWrapper<MapMember>>().FirstOrDefault(proxy => EnvelopeExtractor.IsFor(proxy, mapMember)) as T;
+            return this._proxyList.OfType<IValueWrapper<MapMember>>().FirstOrDefault(proxy => proxy.Value == mapMember) as T;
         }
     }
 }
