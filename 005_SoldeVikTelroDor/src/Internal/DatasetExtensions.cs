@@ -122,17 +122,17 @@ namespace SoldeVik.TelroDor.Internal
 
             private IEnvelope ReadFields()
             {
-                return EnvelopeJsonSerializer.Convert(Definition.GetFields());
+                return Definition.GetExtent().CreateIExtent();
             }
 
             private ISpatialReference ReadSpatialReference()
             {
-                return Definition.GetSpatialReference().GetISpatialReference();
+                return Definition.GetSpatialReference().AsSpatialReference();
             }
 
             private GeometryType ReadShapeType()
             {
-                return Definition.GetShapeType().GetIGeometryType();
+                return Definition.GetShapeType().ToGeometryType();
             }
 
             #endregion Private Methods
@@ -304,7 +304,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 _source = PropertyFactory3.Create<T1>(dataDefinitionFunc, true);
                 _metadata = PropertyFactory3.CreateAsync<IDatasetSource2>(
-                    () => MetadataFactory.CreateAsync(DatasetMetadataSource.Read(dataset)), true);
+                    () => dataset.GetDatastore().ToItemAsync(), true);
                 _name = DeferredFactory.Create<string>(async () => await (await Source).Name, false);
             }
 
@@ -334,6 +334,16 @@ namespace SoldeVik.TelroDor.Internal
             private readonly IValueAsync<ISpatialReference> _spatialReference;
             private readonly IValueAsync<GeometryType> _shapeType;
 
+            public FeatureClassWrapper(FeatureClass featureClass)
+                : base(featureClass, () => new FeatureClassInfo(featureClass.GetDefinition))
+            {
+                _features = QueryableFactory.CreateRowQueryable<IShapedRecord>(featureClass.Search,
+                    (queryFilter, option) => featureClass.Select(queryFilter, SelectionType.ObjectID, option));
+                _fields = DeferredFactory.Create<IEnvelope>(async () => await (await Source).ExtentValue, false);
+                _spatialReference = DeferredFactory.Create<ISpatialReference>(async () => await (await Source).SpatialRefValue, false);
+                _shapeType = DeferredFactory.Create<GeometryType>(async () => await (await Source).ShapeType, false);
+            }
+
             private ISelectableTable<IShapedRecord> Features => _features;
 
             public new TaskAwaiter<IEnumerable<Task<IShapedRecord>>> GetAwaiter2()
@@ -341,7 +351,7 @@ namespace SoldeVik.TelroDor.Internal
                 return Features.GetAwaiter2();
             }
 
-            public IValueAsync<long> RowsCount => RowCountReader.GetRowsCount(Features);
+            public IValueAsync<long> RowsCount => Features.RowsCount;
 
             public IAwaitableQuery<IShapedRecord> GetItems(ISourceSettings settings = null)
             {
@@ -407,7 +417,7 @@ namespace SoldeVik.TelroDor.Internal
                 return Rows.OfType<TResult>();
             }
 
-            IValueAsync<long> IRowCount.RowsCount => RowCountReader.GetRowsCount(Rows);
+            IValueAsync<long> IRowCount.RowsCount => Rows.RowsCount;
 
             IAwaitableQuery<ITableRow> ISelectableTable<ITableRow>.GetItems(ISourceSettings settings)
             {

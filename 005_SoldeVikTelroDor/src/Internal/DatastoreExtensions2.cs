@@ -31,15 +31,15 @@ namespace SoldeVik.TelroDor.Internal
                 return QueuedTask.Run(() =>
             {
                 var item = new DatastoreItem(datastore);
-                item.DisplayName = SelfHolder1282.dusw(datastore);
+                item.Name = DatastoreNameReader.drui(datastore);
                 item.Path = datastore.GetPath()?.LocalPath;
-                item.Domains = (datastore as Geodatabase)?.GetDomains().Select(a => a.ToDomainDescription()).ToArray();
+                item.Fields = (datastore as Geodatabase)?.GetDomains().Select(a => a.ToDomainDescription()).ToArray();
 
                 return (IDatasetSource2)item;
             }, TaskCreationOptions.None);
             }
 
-            public string DisplayName
+            public string Name
             {
                 get
                 {
@@ -65,7 +65,7 @@ namespace SoldeVik.TelroDor.Internal
                 }
             }
 
-            public IReadOnlyList<FieldDomain> Domains
+            public IReadOnlyList<FieldDomain> Fields
             {
                 get
                 {
