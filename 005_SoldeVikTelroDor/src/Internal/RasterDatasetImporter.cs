@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -13,10 +14,10 @@ namespace SoldeVik.TelroDor.Internal
         protected override IReadOnlyList<IDatastoreOpener> RequiredItems { get; }
             = new IDatastoreOpener[]
             {
-                Workspace.RegardedAs<Geodatabase>(),
-                Workspace.RegardedAs<FileGeodatabase>(),
-                Workspace.RegardedAs<FileSystemDatastore>(),
-                Workspace.RegardedAs<RasterDataset>()
+                new GdbDatastoreOpener(),
+                new FileGeodatabaseProvider(),
+                new FileSystemDatastoreProbe(),
+                new DirectoryDatastoreOpener()
             };
 
         private Regex bandPattern = new Regex("", RegexOptions.IgnoreCase | RegexOptions.Compiled);
@@ -24,7 +25,7 @@ namespace SoldeVik.TelroDor.Internal
         public override async Task<IDataSource> LoadAsync(string path)
         {
             string bandName = null;
-            (string workspace, string rasterName) = path.SplitByLast();
+            (string workspace, string rasterName) = path.SplitDatasetPath();
 
             if (string.IsNullOrEmpty(workspace))
             {
@@ -34,7 +35,7 @@ namespace SoldeVik.TelroDor.Internal
             if (bandPattern.Match(rasterName).Success)
             {
                 bandName = rasterName;
-                (workspace, rasterName) = workspace.SplitByLast();
+                (workspace, rasterName) = workspace.SplitDatasetPath();
             }
 
             if (string.IsNullOrEmpty(workspace))
@@ -49,7 +50,7 @@ namespace SoldeVik.TelroDor.Internal
                 return null;
             }
 
-            (Datastore datastore, FeatureDatasetDefinition _) = await opener.GetDatastoreAndFeatureDatasetAsync(workspace);
+            (Datastore datastore, FeatureDatasetDefinition _) = await opener.TryReopen(workspace);
 
             if (datastore is null)
             {
@@ -72,7 +73,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             else
             {
-                basicRaster = await QueuedTask.Run(() => rasterDataset.GetBandByName(bandName));
+                basicRaster = await QueuedTask.Run(() => rasterDataset.GetBand(bandName));
             }
 
             if (basicRaster is null)
@@ -82,7 +83,7 @@ namespace SoldeVik.TelroDor.Internal
 
             if (!await QueuedTask.Run(() => Accepts(rasterDataset)))
             {
-                return ValidationResult.ErrorFormat(path, UpdateMode.FormatIssue);
+                return FailedDataSource.Create(path, UpdateMode.FormatIssue);
             }
 
             return await QueuedTask.Run(() => new RasterDataSource(basicRaster, path));
