@@ -1,7 +1,7 @@
 using ArcGIS.Core.CIM;
 using ArcGIS.Desktop.Mapping;
 using System.Threading.Tasks;
-using WorkspaceFactory = SoldeVik.TelroDor.Core.Data.WorkspaceFactory;
+using WorkspaceFactory = ArcGIS.Core.CIM.WorkspaceFactory;
 
 namespace SoldeVik.TelroDor.Tools.DataSourceManager.Model
 {
