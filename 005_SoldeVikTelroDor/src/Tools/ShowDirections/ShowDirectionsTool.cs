@@ -2,13 +2,14 @@ using ArcGIS.Core.CIM;
 using ArcGIS.Desktop.Mapping;
 using System.Drawing;
 using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.Tools.ShowDirections
 {
    [Customizable(
       CustomizableAttribute.CustomizationGroup.Components,
       IsHidden = false)]
-   internal sealed class ShowDirectionsTool : SimpleToolBase
+   internal sealed class ShowDirectionsTool : CategorizedComponent
    {
       public CIMSymbol ConstructSymbol(esriGeometryType geometryType)
       {

@@ -2,13 +2,14 @@ using ArcGIS.Core.CIM;
 using ArcGIS.Desktop.Mapping;
 using System.Drawing;
 using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.Tools.ShowNodes
 {
    [Customizable(
       CustomizableAttribute.CustomizationGroup.Components,
       IsHidden = false)]
-   internal sealed class ShowNodesTool : SimpleToolBase
+   internal sealed class ShowNodesTool : CategorizedComponent
    {
       public CIMSymbol ConstructSymbol(esriGeometryType geometryType)
       {
