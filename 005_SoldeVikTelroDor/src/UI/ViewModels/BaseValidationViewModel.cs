@@ -11,7 +11,7 @@ public abstract class BaseValidationViewModel : BaseViewModel, INotifyDataErrorI
 	protected BaseValidationViewModel()
 	{
         Messages = new ViewModelMessages();
-		Messages.PropertyChanged += Messages_Changed;
+		Messages.Changed += Messages_Changed;
 	}
     public ViewModelMessages Messages { get; }
 
@@ -46,9 +46,9 @@ public abstract class BaseValidationViewModel : BaseViewModel, INotifyDataErrorI
         OnErrorsChanged(propertyName);
     }
 
-    public virtual bool HasErrors { get { return Messages.Errors().Any(); } }
+    public virtual bool HasErrors { get { return Messages.GetErrors().Any(); } }
 
-    public virtual bool HasWarnings { get { return Messages.Warnings().Any(); } }
+    public virtual bool HasWarnings { get { return Messages.GetWarnings().Any(); } }
 
     #region INotifyDataErrorInfo
 

@@ -55,6 +55,9 @@ public abstract class BaseViewModel : INotifyPropertyChanged, INotifyPropertyCha
         return true;
     }
 
+    protected bool SetProperty<TValue>(ref TValue? field, TValue? newValue, Expression<Func<TValue>> propertyExpression) =>
+        SetProperty(ref field, newValue, ReflectionNameHelper.GetMemberNameFromGetter(propertyExpression));
+
     #region INPC
 
     public event PropertyChangedEventHandler? PropertyChanged;

@@ -62,7 +62,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             get
             {
-                return string.Join(Environment.NewLine, GetValidationMessages().Select(x => x.Message));
+                return string.Join(Environment.NewLine, Messages.GetErrors().Select(x => x.Message));
             }
         }
 
@@ -71,13 +71,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             get
             {
                 if (!ShowWarnings) return string.Empty;
-                return string.Join(Environment.NewLine, GetValidationMessages(MessageTypes.Warning).Select(w => w.Message));
+                return string.Join(Environment.NewLine, Messages.GetWarnings().Select(w => w.Message));
             }
         }
 
         protected void SetMessages(string propertyName, IMessageLog validationResult, bool notifyMessagesChanged = true)
         {
-            SetMessages(() => this[propertyName], validationResult);
+            Messages.SetMessages(propertyName, validationResult);
 
             OnPropertyChanged(() => Warning);
             OnPropertyChanged(() => Error);

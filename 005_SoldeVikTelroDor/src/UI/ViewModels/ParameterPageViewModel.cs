@@ -6,6 +6,7 @@ using System.Windows.Input;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Common;
+using RelayCommand = SoldeVik.TelroDor.Internal.RelayCommand2;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
 {
@@ -47,15 +48,10 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 		{
 			get
 			{
-				string text = Tooltip;
-				if (StringUtility.NotEmpty(text))
+				string text = PrimaryParam?.Tooltip;
+				if (!string.IsNullOrEmpty(text))
 				{
 					return text;
-				}
-				string text2 = base.ParentConduit?.Tooltip;
-				if (StringUtility.NotEmpty(text2))
-				{
-					return text2;
 				}
 				return null;
 			}
@@ -95,9 +91,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 		{
 			_parameters = parameters;
 			PrimaryParam = _parameters.FirstOrDefault();
-			if (Caption != null)
+			if (PrimaryParam?.DisplayName != null)
 			{
-				_title = LocalizationHelper.Translate(Caption);
+				_title = PrimaryParam.DisplayName;
 			}
 			foreach (ToolParameter2 parameter in _parameters.OfType<ToolParameter2>())
 			{
@@ -137,7 +133,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
 		public override async Task SaveToHistory()
 		{
-			foreach (ControlViewModelBase childControl in ChildControls)
+			foreach (ControlViewModelBase childControl in ControlViewModels)
 			{
 				await childControl.SaveToHistory();
 			}
@@ -147,7 +143,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 		{
 			if (_parameterPropertyMapping.TryGetValue(parameter, out var value))
 			{
-				this.NotifyPropertyVerification(value, validationResult, true);
+				SetMessages(value, validationResult, true);
 			}
 			OnParameterValidated(parameter, validationResult);
 		}
@@ -183,7 +179,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 			{
 				if (value)
 				{
-					this.TrackUsage(StatisticsPropertyType.HelpContext, null);
+					InvokeStatisticsPropertyChanged(StatisticsPropertyType.HelpContext, null);
 				}
 				SetProperty(ref _isContextHelpPopupOpened, value, () => IsContextHelpPopupOpened);
 			}

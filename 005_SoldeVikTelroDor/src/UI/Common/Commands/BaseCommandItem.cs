@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.Statistics;
 
 namespace SoldeVik.TelroDor.UI.Common.Commands
 {
@@ -57,7 +58,7 @@ namespace SoldeVik.TelroDor.UI.Common.Commands
 
                     if (!IsService)
                     {
-                        UsageStatistics.Instance.RegisterCommand(ID, Name);
+                        StatisticsManager.IncreaseValue(ID ?? Name, StatisticsPropertyType.Click);
                     }
 
                     Log.Information($"Command '{Name}' executed");
@@ -75,7 +76,7 @@ namespace SoldeVik.TelroDor.UI.Common.Commands
 
         #region Properties
 
-        protected virtual bool IsLicensed => AppSettings.Current.GetValue("IsLicensed", false);
+        protected virtual bool IsLicensed => LicenseManager.IsLicensed();
 
         #endregion
 

@@ -40,12 +40,10 @@ public abstract class ToolItem<TTool> : BaseToolItem
         var tool = CreateTool();
 
         Caption = tool.Name;
-        TooltipHeading = tool.Name;
-        Tooltip = tool.Description;
-        LargeImage = tool.LargeImage;
-        SmallImage = tool.SmallImage;
-        DisabledTooltipHeading = tool.Name;
-        DisabledTooltip = tool.DisabledDescription;
+        Name = tool.Name;
+        ID = tool.Name;
+        Description = tool.Description;
+        Category = tool.Category;
     }
 
     protected override async Task Invoke()
@@ -63,21 +61,17 @@ public abstract class ToolItem<TTool> : BaseToolItem
 
         try
         {
-            Statistic.RecordStart(ID, StatisticsPropertyType.Click);
+            StatisticsManager.IncreaseValue(ID, StatisticsPropertyType.Click);
             if (!_mapping.TryGetValue(typeof(TTool), out Type? controlType))
             {
                 return;
             }
 
-            // Asegurarnos que es el tool activo.
-            await tool.ActivateAsync();
-
-            // Reubicamos la herramienta al primer lugar de la cola de activaciones.
-            tool.StartingNewActivation();
             tool.Parameters.OfType<IDataSourceCollection2>().FirstOrDefault(collection => collection.IsValid);
-            await tool.InitializeAsync(_values);
+            await tool.Initialize();
+            await tool.ApplyValues(_values);
 
-            var activeBookmarksPanel = DockpaneIdentificationViewModel.Instance;
+            var activeBookmarksPanel = MapContextProvider.Instance.ActiveContext;
             using ToolViewModel tvm = (ToolViewModel)Activator.CreateInstance(controlType, tool, activeBookmarksPanel)!;
 
             XtWizardForm xtWindow = new()
@@ -91,19 +85,19 @@ public abstract class ToolItem<TTool> : BaseToolItem
                 || false;
             if (showWithoutLeftPanel)
             {
-                Statistic.IncrementValue(ID, StatisticsPropertyType.ShowWithoutLeftPanel, showWithoutLeftPanel);
+                StatisticsManager.SetValue(ID, StatisticsPropertyType.ShowWithoutLeftPanel, showWithoutLeftPanel);
             }
 
             // Para poder saber la hora de apertura de una herramienta
             // para cuando cierre (y no tener que guardarla en memoria).
-            Statistic.GetAndStartTimer(ID, StatisticsPropertyType.OpenTime);
+            StatisticsManager.BeginSetElapsedTimeValue(ID, StatisticsPropertyType.OpenTime);
 
             // Abre la herramienta.
-            XtWindowManager.ShowDialog(ID, xtWindow);
+            WindowPersistence.ShowDialog(ID, xtWindow);
         }
         finally
         {
-            Statistic.RecordEnd(ID, false);
+            StatisticsManager.CommitProperties(ID, false);
         }
     }
 }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Text;
-using SoldeVik.TelroDor.Validation;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.Pages
 {
