@@ -2,7 +2,8 @@ using System.ComponentModel;
 
 namespace SoldeVik.TelroDor.Internal
 {
-    using Resource = SoldeVik.TelroDor.Configurator.Resource;
+    using Resource = SoldeVik.TelroDor.Tools.Resources.Resource;
+    using Resources = SoldeVik.TelroDor.Properties.Resources;
     using Configurator;
     using SoldeVik.TelroDor.Tools.Resources;
 
@@ -20,9 +21,9 @@ namespace SoldeVik.TelroDor.Internal
 
         public override ConfigGroup Group => ConfigGroup.Components;
 
-        public override string Name => Resources.UpdateNotificationConfigName;
+        public override string Name => Resource.UpdateNotificationConfig_Name;
 
-        public override int? GetSortOrder() => 10085;
+        public override int? GetOrder() => 10085;
 
         [RegistryValueName("CheckNewVersionEnabled")]
         [DefaultValue(true)]
