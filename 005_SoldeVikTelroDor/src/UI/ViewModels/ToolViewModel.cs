@@ -14,10 +14,12 @@ using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.History;
+using SoldeVik.TelroDor.Tools.Settings;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.UI.Common.Dialogs;
 using SoldeVik.TelroDor.UI.Common.Options;
+using SoldeVik.TelroDor.UI.Dialogs;
 using SoldeVik.TelroDor.UI.ViewModels.Pages;
 using SoldeVik.TelroDor.Utilities;
 using DialogCoordinator = SoldeVik.TelroDor.UI.Common.Dialogs.DialogCoordinator;
@@ -36,10 +38,10 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         protected ToolViewModel(IToolDefinition tool, IMapHolder mapSource) 
         {
             _tool = tool;
-            _params = _tool.GetParameters();
+            _params = _tool.Parameters;
             _mapSource = mapSource;
-            _title = _tool.GetTitle();
-            UIScale = DisplaySettings.Scale;
+            _title = _tool.DisplayName;
+            UIScale = XtSingleton<BehaviorSettings>.Instance.View.UIScale;
 
             foreach (var p in _params.OfType<INotifyPropertyChanged>())
             {
@@ -49,7 +51,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             Pages.CollectionChanged += PagesCollectionChanged;
 
             var options = new ObservableCollection<IOption>();
-            options.Add(new HelpOption(_tool.GetName()));
+            options.Add(new HelpOption(_tool.Name));
             Options = options;
 
             if (IsCustomizable)
@@ -57,7 +59,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 options.Add(new CustomizeOption(_tool));
             }
             
-            if (_tool.GetHelpTopic() != 0)
+            if (_tool.HelpId != 0)
             {
                 options.Add(new DocumentationOption());
             }
@@ -133,7 +135,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         public bool ShowLeftPanel
         {
-            get => ToolWindowSettings.ShowLeftPanel;
+            get => XtSingleton<BehaviorSettings>.Instance.View.ShowLeftPanelInDialogs;
             set
             {
                 if (value == ShowLeftPanel)
@@ -142,7 +144,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 }
 
                 OnPropertyChanging(nameof(ShowLeftPanel));
-                ToolWindowSettings.ShowLeftPanel = value;
+                XtSingleton<BehaviorSettings>.Instance.View.ShowLeftPanelInDialogs = value;
                 OnPropertyChanged(nameof(ShowLeftPanel));
             }
         }
@@ -195,7 +197,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
                 foreach (var page in Pages) 
                 {
-                    page.StatisticsChanged -= PageStatisticsPropertyChanged;
+                    page.StatisticsPropertyChanged -= PageStatisticsPropertyChanged;
 
                     page.Dispose();
                 }
@@ -240,7 +242,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             {
                 if (Pages != null)
                 {
-                    return !Pages.Any(x => !x.IsComplete);
+                    return !Pages.Any(x => !x.Complete);
                 }
 
                 return true;
@@ -264,14 +266,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         public void OnErrorPropertyChange() 
         {
-            RaisePropertyChanged(nameof(Complete));
-            RaisePropertyChanged(nameof(HasErrors));
+            OnPropertyChanged(nameof(Complete));
+            OnPropertyChanged(nameof(HasErrors));
         }
 
         public void OnWarningPropertyChange()
         {
-            RaisePropertyChanged(nameof(Warning));
-            RaisePropertyChanged(nameof(HasWarnings));
+            OnPropertyChanged(nameof(Warning));
+            OnPropertyChanged(nameof(HasWarnings));
         }
 
         public bool CloseToolWindowOnRun { get; set; }
@@ -405,20 +407,20 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
             foreach (IStatisticsViewModel page in e.OldItems) 
             {
-                page.StatisticsChanged -= PageStatisticsPropertyChanged;
+                page.StatisticsPropertyChanged -= PageStatisticsPropertyChanged;
                 page.Detach();
             }
         }
 
         protected virtual void PageStatisticsPropertyChanged(object sender, StatEventArgs e)
         {
-            if (e.PageObject != null)
+            if (e.PropertyValue != null)
             {
-                AnalyticsLogger.LogEventWithPageAsync(_tool.GetName(), e.StatisticsPropertyType, e.PageObject);
+                AnalyticsLogger.LogEventWithPageAsync(_tool.Name, e.PropertyType, e.PropertyValue);
             }
             else 
             {
-                AnalyticsLogger.LogEvent(_tool.GetName(), e.StatisticsPropertyType);
+                AnalyticsLogger.LogEvent(_tool.Name, e.PropertyType);
             }
         }
 
@@ -500,7 +502,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 {
                     if (RunWithProgress)
                     {
-                        progressController = await DialogCoordinator.Instance.ShowProgressAsync(this, string.Format(Strings.PleaseWaitAMomentMessage, Title), null);
+                        progressController = await DialogCoordinator.Instance.ShowProgressDialog(this, string.Format(Strings.PleaseWaitAMomentMessage, Title), null);
 
                         progressController.SetIndeterminate();
                         XtSingleton<StoreHolder>.Instance.CancellationSource = progressController.CancellationSource;
@@ -508,7 +510,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
                     var result = await ExecuteTool();
 
-                    if (result.Result == ToolResult.Success)
+                    if (result.Status == ToolResult.Success)
                     {
                         SaveUIValues();
                         HistoryManager.AddRecentTool(_tool);
@@ -528,7 +530,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             }
             catch (Exception ex)
             {
-                LogRepository.Log(ex, Strings.ErrorRunningTool, Title);
+                Log.Error(ex, Strings.ErrorRunningTool, Title);
                 errorMessage = ex.Message;
             }
 
@@ -537,7 +539,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 var title = Strings.ErrorTitle;
                 var message = string.Format(Strings.ToolExecutionFailedMessage, errorMessage);
 
-                await DialogCoordinator.Instance.ShowErrorAsync(this, title, message, ReportCommand, null);
+                await DialogCoordinator.Instance.ShowErrorMessageAsync(this, title, message, ReportCommand, null);
             }
 
             _isToolRunning = false;
@@ -578,11 +580,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
             var problemsText = new StringBuilder();
 
-            foreach (var page in Pages.Where(x => !x.IsComplete))
+            foreach (var page in Pages.Where(x => !x.Complete))
             {
                 if (page is OptionsPageViewModel optionsPage)
                 {
-                    foreach (var subPage in optionsPage.SubPages.Where(x => !x.IsComplete))
+                    foreach (var subPage in optionsPage.SubPages.Where(x => !x.Complete))
                     {
                         problemsText.AppendLine(subPage.Title);
                     }
@@ -613,16 +615,16 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 return true;
             }
 
-            var title = confirmation.Item2.Title;
+            var title = confirmation.Item2.Caption;
 
             if (title == null) 
             {
                 title = Title;
             }
 
-            var defaultRes = confirmation.Item2.AllowCancel ? MessageDialogResult.Affirmative : MessageDialogResult.Negative;
+            var defaultRes = confirmation.Item2.ContinueOnAffirmativeButtonClick ? MessageDialogResult.Affirmative : MessageDialogResult.Negative;
 
-            var res = await DialogCoordinator.Instance.ShowConfirmationAsync(this, title, confirmation.Item2);
+            var res = await DialogCoordinator.Instance.ShowConfirmationDialogAsync(this, title, confirmation.Item2);
 
             return res == defaultRes;
         }
@@ -648,11 +650,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             var messages = result.Messages;
             var elapsedTime = GetElapsedTimeMessage(result.Elapsed);
 
-            switch (result.Result)
+            switch (result.Status)
             {
                 case ToolResult.Success:
                     var successTitle = Strings.SuccessText;
-                    var successMessage = messages.HasWarnings ? messages.Warnings : messages.HasInformation ? messages.Information : "";
+                    var successMessage = messages.HasWarnings ? messages.BuildWarning() : messages.HasMessages ? messages.BuildMessage() : "";
 
                     if (!string.IsNullOrEmpty(successMessage))
                     {
@@ -660,11 +662,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                     }
 
                     successMessage = string.Concat(successMessage, elapsedTime);
-                    LogRepository.LogInfo(elapsedTime);
+                    Log.Info(elapsedTime);
 
                     if (ConfirmSuccess)
                     {
-                        await DialogCoordinator.Instance.ShowSuccessAsync(this, _tool.GetName(), successTitle, successMessage, RequestOpenOutputFolder, OpenOutputFolders);
+                        await DialogCoordinator.Instance.ShowToolSuccessDialogAsync(this, _tool.Name, successTitle, successMessage, RequestOpenOutputFolder, OpenOutputFolders);
                     }
 
                     RaiseRequestClose();
@@ -683,13 +685,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                     break;
 
                 case ToolResult.Failure:
-                    LogRepository.LogError("", Title);
-                    LogRepository.LogInfo(elapsedTime);
+                    Log.Error("", Title);
+                    Log.Info(elapsedTime);
 
                     var errorTitle = Strings.ErrorTitle;
-                    var errorMessage = string.Concat(messages.Errors, Environment.NewLine, Environment.NewLine, elapsedTime);
+                    var errorMessage = string.Concat(messages.BuildError(), Environment.NewLine, Environment.NewLine, elapsedTime);
 
-                    await DialogCoordinator.Instance.ShowErrorAsync(this, errorTitle, errorMessage, ReportCommand, null);
+                    await DialogCoordinator.Instance.ShowErrorMessageAsync(this, errorTitle, errorMessage, ReportCommand, null);
                     break;
 
                 default:
@@ -780,9 +782,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         public void ShowHelp()
         {
-            AnalyticsLogger.LogEvent(_tool.GetName(), StatisticsPropertyType.HelpGeneral);
+            AnalyticsLogger.LogEvent(_tool.Name, StatisticsPropertyType.HelpGeneral);
 
-            HelpProvider.Instance.ShowHelp(null, _tool.GetHelpTopic());
+            HelpProvider.Instance.ShowHelp(null, _tool.HelpId);
         }
     }
 }
