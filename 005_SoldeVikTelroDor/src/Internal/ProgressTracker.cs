@@ -127,7 +127,7 @@ internal sealed class ProgressTracker : ICancelTracker, ICancellationSource, IDi
         }
     }
 
-    public CancellationToken Token2
+    public CancellationToken Token
     {
         get
         {

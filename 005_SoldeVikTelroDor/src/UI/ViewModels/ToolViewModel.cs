@@ -378,14 +378,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         private void GetEffectiveToolAndParameters(out IToolDefinition tool, out IParameterCollection parameters)
         {
-            tool = _tool.GetEffectiveTool(GetUIOption());
+            tool = _tool.GetRealTool(_params);
 
             if (tool == null)
             {
                 tool = _tool;
             }
 
-            parameters = tool.GetParametersCopy(GetUIOption());
+            parameters = tool.FilterParameters(_params);
         }
 
         protected void AddPages(params ParameterPageViewModel[] pages)
@@ -416,11 +416,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             if (e.PropertyValue != null)
             {
-                AnalyticsLogger.LogEventWithPageAsync(_tool.Name, e.PropertyType, e.PropertyValue);
+                StatisticsManager.SetValue(_tool.Name, e.PropertyType, e.PropertyValue);
             }
             else 
             {
-                AnalyticsLogger.LogEvent(_tool.Name, e.PropertyType);
+                StatisticsManager.IncreaseValue(_tool.Name, e.PropertyType);
             }
         }
 
@@ -513,7 +513,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                     if (result.Status == ToolResult.Success)
                     {
                         SaveUIValues();
-                        HistoryManager.AddRecentTool(_tool);
+                        ExecutionResultLogger.SaveResult(result);
                     }
 
                     if (progressController != null && progressController.IsOpen)
@@ -782,9 +782,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         public void ShowHelp()
         {
-            AnalyticsLogger.LogEvent(_tool.Name, StatisticsPropertyType.HelpGeneral);
+            StatisticsManager.IncreaseValue(_tool.Name, StatisticsPropertyType.HelpGeneral);
 
-            HelpProvider.Instance.ShowHelp(null, _tool.HelpId);
+            LocalizedHelpProvider.Instance.ShowHelp(null, _tool.HelpId);
         }
     }
 }
