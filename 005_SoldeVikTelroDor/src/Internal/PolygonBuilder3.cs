@@ -54,7 +54,7 @@ namespace SoldeVik.TelroDor.Internal
         /// </summary>
         public void Flush()
         {
-            _soap.CommitPointInput(_inputPointsWithOid);
+            _soap.SetFeatures(_inputPointsWithOid);
         }
 
         /// <summary>
@@ -66,18 +66,18 @@ namespace SoldeVik.TelroDor.Internal
         /// <returns></returns>
         public int BuildPolygons(Envelope envelope, Segment[] polygon, IEnumerable<Segment[]> holes)
         {
-            _soap.SetExtent(GeometryConversions.ToEnvelope2D(envelope));
+            _soap.SetParameters(GeometryConversions.ToEnvelopeData2D(envelope));
             var shell = new Polyline2(polygon.Select(GeometryConversions.ToSegment2D).ToArray());
 
             if (holes != null)
             {
                 foreach (var hole in holes)
                 {
-                    shell.AddHole(hole.Select(GeometryConversions.ToSegment2D).ToArray());
+                    shell.AddPart(hole.Select(GeometryConversions.ToSegment2D).ToArray());
                 }
             }
 
-            return _soap.AddPolygon(shell);
+            return _soap.WriteFeature(shell);
         }
 
         /// <summary>
@@ -86,10 +86,10 @@ namespace SoldeVik.TelroDor.Internal
         /// <returns></returns>
         public IEnumerable<(Polygon polygon, long oid)> GetResult()
         {
-            foreach (var (shell, oid) in _soap.GetResults())
+            foreach (var (shell, oid) in _soap.GetResult())
             {
                 var polygon = GeometryConversions.ToPolygon(shell);
-                yield return (GeometryConversions.WithSpatialReference(polygon, _queryCrs), oid);
+                yield return (PolygonBuilderEx.CreatePolygon(polygon, _queryCrs), oid);
             }
         }
 

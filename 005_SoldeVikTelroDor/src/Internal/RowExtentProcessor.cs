@@ -52,10 +52,10 @@ namespace SoldeVik.TelroDor.Internal
                 settings.Extent = _zoomToSelected ? _extent.Expand(1.1, 1.1, true) : _extent;
                 settings.Tolerance = Tolerance;
 
-                _polygon.Initialize(settings);
+                _polygon.LoadSpatialReference(settings);
                 _cursor = CursorFactory.Create(Query, cancelTracker, out rowCount);
                 records = ReadRecords(_cursor);
-                _polygon.AddRange(records);
+                _polygon.AddRecords(records);
             }
             catch (EngineException e)
             {
@@ -138,7 +138,7 @@ namespace SoldeVik.TelroDor.Internal
 
             private Polygon GetPolygon()
             {
-                return _tool._polygon.CreatePolygon();
+                return _tool._polygon.BuildPolygon();
             }
         }
 

@@ -23,7 +23,7 @@ namespace SoldeVik.TelroDor.Internal {
 			using (PolygonBuilder3 builder = new PolygonBuilder3(OnProgress)) {
 				SpatialReferenceSource3 referenceSource = new SpatialReferenceSource3();
 				referenceSource.SpatialReference = spatialReference;
-				builder.SetSpatialReferenceSource(referenceSource);
+				builder.SetSpatialReference(referenceSource);
 
 				SpatialQueryFilter filter = null;
 				if (!GeometryUtilities.IsNullOrEmpty(Source.AreaOfInterest)) {

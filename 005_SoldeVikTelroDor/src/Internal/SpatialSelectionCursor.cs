@@ -44,7 +44,7 @@ namespace SoldeVik.TelroDor.Internal
             set => _useSelection = value;
         }
 
-        protected override LayerProcessorBase.RowProcessor CreateCursor(RowCursor cursor)
+        protected override LayerProcessorBase.RowProcessor CreateItem(RowCursor cursor)
         {
             return new SpatialRowEnumerator(this);
         }

@@ -1,0 +1,8 @@
+using ArcGIS.Core.Geometry;
+
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class InstanceHolder33811
+{
+    public static ReadOnlyPartCollection dtwg(Polygon polygon) => polygon.Parts;
+}

@@ -1,0 +1,105 @@
+using System.Collections.Generic;
+using System;
+using System.Reflection;
+using System.Linq;
+using ArcGIS.Core.Geometry;
+using SoldeVik.TelroDor.Internal;
+using Xunit;
+
+namespace TelroDor.Tests.AddIn
+{
+    // The polygon tools' workers hand the host's geometries to the engine and read the host's polygons back through these
+    // bridges; each is called here as its worker calls it.
+    public class PolygonToolTests
+    {
+        private static readonly SpatialReference Sr = SpatialReferenceBuilder.CreateSpatialReference(3857);
+
+        private static MapPoint P(double x, double y) => MapPointBuilderEx.CreateMapPoint(x, y, Sr);
+
+        private static Polygon Square(double x0, double y0, double x1, double y1) =>
+            PolygonBuilderEx.CreatePolygon(new[] { P(x0, y0), P(x0, y1), P(x1, y1), P(x1, y0) }, Sr);
+
+        // 006 holds classes of the same names (PolygonBuilder2, PolygonWriter): the add-in's are taken from its assembly.
+        private static dynamic AddIn(string name, params object[] args) =>
+            Activator.CreateInstance(typeof(PolygonAssembler2).Assembly.GetType("SoldeVik.TelroDor.Internal." + name, true),
+                BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args, null);
+
+        [Fact]
+        public void Convex_hull_of_a_group_is_one_polygon_in_the_layer_spatial_reference()
+        {
+            // GeometryBuffer (convex hull worker): SetSource, then the group's geometries, then polygons until none is left.
+            using IDisposable owner = AddIn("PolygonBuilder2");
+            dynamic builder = owner;
+            builder.SetSource(new LayerSource { SpatialReference = Sr });
+
+            Assert.True((bool)builder.ConvertGeometries(new Geometry[] { P(0, 0), P(4, 0), P(2, 1), P(4, 4), P(0, 4) }));
+            Polygon hull = builder.GetPolygon();
+            Assert.Equal(16, hull.Area, 6);
+            Assert.Same(Sr, hull.SpatialReference);
+            Assert.Null((object)builder.GetPolygon());
+        }
+
+        [Fact]
+        public void Concave_hull_of_an_L_of_points_leaves_the_notch_out()
+        {
+            // GeometryProcessor (concave hull worker's row reader): Open with the query, Accumulate a group, read the polygon.
+            using var hull = new GeometryAccumulator2();
+            hull.Open(new GeometryQuery { SpatialReference = Sr, GeometryType = GeometryType.Point, Relation = SoldeVik.TelroDor.Internal.SeekOrigin.Begin, Tolerance = 1.2, Extent = EnvelopeBuilderEx.CreateEnvelope(0, 0, 4, 4, Sr) });
+
+            Assert.True(hull.Accumulate(Enumerable.Range(0, 25).Where(i => i % 5 <= 2 || i / 5 <= 2).Select(i => P(i % 5, i / 5))));
+            var polygon = hull.GetResultPolygon();
+            Assert.Equal(12, polygon.Area, 6);
+            Assert.Same(Sr, polygon.SpatialReference);
+        }
+
+        [Fact]
+        public void Weighted_Thiessen_cells_are_read_until_none_is_left()
+        {
+            // RowExtentProcessor (weighted Thiessen worker): the extent and tolerance, the weighted points, then a cell per call.
+            using var assembler = new PolygonAssembler2();
+            assembler.LoadSpatialReference(new ExtentSettings { SpatialReference = Sr, Extent = EnvelopeBuilderEx.CreateEnvelope(-10, -10, 10, 10, Sr), Tolerance = 0 });
+            assembler.AddRecords(new[] { new RecordEntry(P(0, 0), 1, 1), new RecordEntry(P(3, 0), 2, 2) });
+
+            var cells = new List<Polygon>();
+            for (Polygon cell; (cell = assembler.BuildPolygon()) != null;)
+                cells.Add(cell);
+            Assert.Equal(2, cells.Count);
+            // |x - (0,0)| / 1 <= |x - (3,0)| / 2: the disk of centre (-1, 0) and radius 2.
+            Assert.Equal(4 * Math.PI, cells[0].Area, 0.05);
+            Assert.Equal(400, cells.Sum(c => c.Area), 0);
+        }
+
+        [Fact]
+        public void Constrained_Thiessen_cells_divide_the_constraining_polygon_by_point_ids()
+        {
+            // FeatureProcessor (constrained Thiessen worker): the points with their ids, then each constraining polygon.
+            using var builder = new PolygonBuilder3(_ => true);
+            builder.SetSpatialReference(new SpatialReferenceSource3 { SpatialReference = Sr });
+            builder.AddGeometry(7, P(1, 1));
+            builder.AddGeometry(8, MultipointBuilderEx.CreateMultipoint(new[] { P(3, 1) }, Sr));
+            builder.Flush();
+            var square = Square(0, 0, 4, 2);
+
+            Assert.Equal(0, builder.BuildPolygons(square.Extent, square.Parts[0].ToArray(), Enumerable.Empty<Segment[]>()));
+            var cells = builder.GetResult().ToDictionary(c => c.oid, c => c.polygon);
+            Assert.Equal(new long[] { 7, 8 }, cells.Keys.OrderBy(id => id));
+            Assert.Equal(4, cells[7].Area, 6);
+            Assert.Same(Sr, cells[8].SpatialReference);
+        }
+
+        [Fact]
+        public void Divide_overlapping_polygons_shares_the_overlap_and_keeps_the_ids()
+        {
+            // SelectionExtentTask (divide overlapping polygons worker): settings, the input polygons with their object ids, the pieces.
+            using IDisposable owner = AddIn("PolygonWriter", (ProgressCallbackOptional)(_ => true));
+            dynamic writer = owner;
+            writer.WriteSettings(new ExportOptions4 { SpatialReference = Sr, Extent = EnvelopeBuilderEx.CreateEnvelope(0, 0, 6, 4, Sr) });
+            writer.WritePolygons(new[] { (Square(0, 0, 4, 4), 1L), (Square(2, 0, 6, 4), 2L) });
+
+            var pieces = ((IEnumerable<(Polygon Polygon, long Id)>)writer.EnumeratePolygons()).ToList();
+            Assert.Equal(new long[] { 1, 2 }, pieces.Select(p => p.Id));
+            Assert.All(pieces, p => Assert.Equal(12, p.Polygon.Area, 6));
+            Assert.Same(Sr, pieces[0].Polygon.SpatialReference);
+        }
+    }
+}
