@@ -20,22 +20,22 @@ namespace SoldeVik.TelroDor.Internal
 
         protected override LayerProcessorBase.RowProcessor CreateItem ( RowCursor rowCursor )
         {
-            var inAtts = Schema.AttributeFieldIndexes
+            var inAtts = Data.FieldIndexes
                 .Select( CreateAccumulator )
                 .ToList<FieldAccumulator>( );
 
             var source = (FeatureSource)Source;
             var layerSource = new LayerSource( );
-            layerSource.Layer = source.Layer;
+            layerSource.SpatialReference = source.SpatialReference;
 
             var buffer = new GeometryBuffer( Tolerance, layerSource );
-            return new LayerProcessorBase.RowProcessor( this, buffer, inAtts );
+            return new RowGeometryProcessor( this, buffer, inAtts );
         }
 
         private FirstValueAccumulator CreateAccumulator ( int fieldIndex )
         {
             return new FirstValueAccumulator( fieldIndex
-                , ListFinder.FindIndex( Schema.FieldIndexes, index => index == fieldIndex ) );
+                , Data.ObjectIds.FindIndex( index => index == fieldIndex ) );
         }
     }
 
@@ -46,7 +46,7 @@ namespace SoldeVik.TelroDor.Internal
 
         protected override async Task ProcessAsync ( SoldeVik.TelroDor.Core.ICancelTracker nic )
         {
-            var featureClass = GetFeatureClass( );
+            var featureClass = GetTargetFeatureClass( );
             var grouping = CreateGroupingOptions( true );
 
             var cursor = new ObjectIdSelectionCursor( Source.FeatureSource, Source.UseSelection
@@ -58,7 +58,7 @@ namespace SoldeVik.TelroDor.Internal
             op.Callback( contex =>
             {
                 contex.Invalidate( featureClass );
-                cursor.Run( nic, null );
+                cursor.Execute( nic, null );
                 contex.Invalidate( featureClass );
             }, featureClass );
 
@@ -96,19 +96,19 @@ namespace SoldeVik.TelroDor.Internal
 
         protected override IEnumerable<Geometry> ApplyFilter ( IEnumerable<Geometry> geometries )
         {
-            if ( !builder.Load( geometries ) )
+            if ( !builder.ConvertGeometries( geometries ) )
                 yield break;
 
             if ( distance == 0d )
             {
                 Polygon polygon;
-                while ( ( polygon = builder.Next( ) ) != null )
+                while ( ( polygon = builder.GetPolygon( ) ) != null )
                     yield return polygon;
                 yield break;
             }
 
             Polygon part;
-            while ( ( part = builder.Next( ) ) != null )
+            while ( ( part = builder.GetPolygon( ) ) != null )
             {
                 Geometry buffered = null;
                 try
@@ -125,7 +125,7 @@ namespace SoldeVik.TelroDor.Internal
 
         protected override void OnClear ( )
         {
-            builder.Clear( );
+            builder.Dispose( );
             base.OnClear( );
         }
     }

@@ -27,7 +27,7 @@ namespace SoldeVik.TelroDor.Internal
 
             var operation = this.CreateEditOperation("Extract Polygon Features");
             operation.Callback(context => table.Run(cancelTracker, null), this.TargetTable);
-            await operation.ExecuteAsync().EnsureSucceededAsync(true);
+            await operation.ExecuteAsync().EnsureSucceeded(true);
 
             this.MetNullGeometry = table.MetNullGeometry;
             this.MetEmptyGeometry = table.MetInvalidGeometry;

@@ -92,7 +92,7 @@ namespace SoldeVik.TelroDor.Internal
                 context.Invalidate(featureClass);
             }, featureClass);
 
-            await operation.ExecuteAsync().EnsureSuccessAsync(true);
+            await operation.ExecuteAsync().EnsureSucceeded(true);
         }
 
         private static bool CheckCancelled(int value)

@@ -22,6 +22,14 @@ namespace SoldeVik.TelroDor.Internal
 
         #endregion
 
+        public RowExtentProcessor(FeatureSource source, string weightFieldName, QueryFilter filter, Envelope extent, bool useSelection, bool zoomToSelected)
+            : base(source, useSelection, true, filter)
+        {
+            _sketchStyle = weightFieldName;
+            _extent = extent;
+            _zoomToSelected = zoomToSelected;
+        }
+
         #region Public Properties
         private string _sketchStyle
         {

@@ -26,7 +26,7 @@ namespace SoldeVik.TelroDor.Internal {
 				builder.SetSpatialReference(referenceSource);
 
 				SpatialQueryFilter filter = null;
-				if (!GeometryUtilities.IsNullOrEmpty(Source.AreaOfInterest)) {
+				if (!GeometryExtensions5.IsNullOrEmpty(Source.Extent)) {
 					featureSource.EnsureOpen();
 					SpatialQueryFilter spatialFilter = new SpatialQueryFilter();
 					spatialFilter.SpatialRelationship = SpatialRelationship.Intersects;
@@ -35,10 +35,10 @@ namespace SoldeVik.TelroDor.Internal {
 				}
 
 				FieldCapitalizationSettings[] capitalizations = ObjectIds
-					.Select(index => FieldCapitalizationSettings.FromIndex(index))
+					.Select(index => new FieldCapitalizationSettings(index))
 					.ToArray();
 
-				state.DestinationFeatureClass = GetDestinationFeatureClass();
+				state.DestinationFeatureClass = GetTargetFeatureClass();
 
 				FeatureProcessor processor = new FeatureProcessor(
 					Source.FeatureSource,
@@ -69,7 +69,7 @@ namespace SoldeVik.TelroDor.Internal {
 
 			internal void OnEditContext(EditOperation.IEditContext context) {
 				context.Invalidate(DestinationFeatureClass);
-				Processor.Process(CancelTracker, null);
+				Processor.Execute(CancelTracker, null);
 				context.Invalidate(DestinationFeatureClass);
 			}
 		}

@@ -27,10 +27,10 @@ internal sealed class SpatialFeatureExporter : FeatureImporter<WeightSettings>
         }
         var items = ObjectIds.Select(id => new FieldCapitalizationSettings(id)).ToArray();
         var fc = GetTargetFeatureClass();
-        var processor = new RowExtentProcessor(Source.FeatureSource, Source.WeightFieldName, tileFq, tileRect, Source.UseSelection, Source.Selection);
-        processor.FeatureClass = fc;
-        processor.Items = items;
-        processor.Mode = Source.Mode;
+        var processor = new RowExtentProcessor(Source.FeatureSource, Source.WeightFieldName, tileFq, tileRect, Source.UseSelection, Source.FilterEnabled);
+        processor.Target = fc;
+        processor.Buffer = items;
+        processor.Tolerance = Source.Weight;
         var op = CreateEditOperation("UpdateFeceFromKmlID");
         op.Callback(ed =>
         {
@@ -38,6 +38,6 @@ internal sealed class SpatialFeatureExporter : FeatureImporter<WeightSettings>
             processor.Execute(cancelTracker, null);
             ed.Invalidate(fc);
         }, fc);
-        await op.ExecuteAsync().EnsureCompleted(true);
+        await op.ExecuteAsync().EnsureSucceeded(true);
     }
 }
