@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace SoldeVik.TelroDor.Internal
 {
-    using Resource = SoldeVik.TelroDor.Configurator.Resource;
+    using Resource = SoldeVik.TelroDor.Tools.Resources.Resource;
     using Configurator;
     using SoldeVik.TelroDor.Configurator.Configs;
     using SoldeVik.TelroDor.Tools.Resources;
@@ -37,13 +37,13 @@ namespace SoldeVik.TelroDor.Internal
 
         public override ConfigGroup Group => ConfigGroup.Components;
 
-        public override string Name => Resources.ExportData2KMLConfigName;
+        public override string Name => Resource.ExportData2KMLConfig_Name;
 
-        public override string ToolTip => Resources.ExportData2KMLConfigDescription;
+        public override string ToolTip => Resource.ExportData2KMLConfig_Description;
 
-        public override string Message => Resources.ExportData2KMLConfigMessage;
+        public override string Message => Resource.ExportData2KMLConfig_Message;
 
-        public override int? GetSortOrder() => 10053;
+        public override int? GetOrder() => 10053;
 
         [RegistryValueName("imageFormat")]
         [DefaultValue(KmlImgFormat.Png)]

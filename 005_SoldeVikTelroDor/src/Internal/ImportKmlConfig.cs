@@ -2,7 +2,7 @@ using System.ComponentModel;
 
 namespace SoldeVik.TelroDor.Internal
 {
-    using Resource = SoldeVik.TelroDor.Configurator.Resource;
+    using Resource = SoldeVik.TelroDor.Tools.Resources.Resource;
     using Configurator;
     using SoldeVik.TelroDor.Tools.Resources;
 
@@ -29,13 +29,13 @@ namespace SoldeVik.TelroDor.Internal
 
         public override ConfigGroup Group => ConfigGroup.Components;
 
-        public override string Name => Resources.ImportDataFromKMLConfigName;
+        public override string Name => Resource.ImportDataFromKMLConfig_Name;
 
-        public override string ToolTip => Resources.ImportDataFromKMLConfigDescription;
+        public override string ToolTip => Resource.ImportDataFromKMLConfig_Description;
 
-        public override string Message => Resources.ImportDataFromKMLConfigMessage;
+        public override string Message => Resource.ImportDataFromKMLConfig_Message;
 
-        public override int? GetSortOrder() => 10079;
+        public override int? GetOrder() => 10079;
 
         [RegistryValueName("addDataToCurMap")]
         [DefaultValue(true)]
