@@ -144,7 +144,7 @@ namespace SoldeVik.TelroDor.Internal
             protected override void PreProcessRow(Row row, ICancelTracker cancelTracker)
             {
                 Polygon polygon = GeometryExtensions.GetShape<Polygon>((Feature)row);
-                IEnumerator<IEnumerable<Tuple<MapPoint, int, double>>> parts = _extractor.ExtractPoints(polygon).GetEnumerator();
+                IEnumerator<IEnumerable<Tuple<MapPoint, int, double>>> parts = _extractor.CreateGeometry(polygon).GetEnumerator();
                 _pointBuffer.Clear();
                 while (parts.MoveNext())
                 {

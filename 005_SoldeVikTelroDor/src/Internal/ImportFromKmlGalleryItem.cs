@@ -74,9 +74,9 @@ namespace SoldeVik.TelroDor.Internal
 
             var options = new DefaultOptions();
             options.SpatialReference = featureSource.SpatialReference;
-            extractor.Initialize(options);
+            extractor.UpdateSpatialReference(options);
 
-            var featureWriter = new WidthPointCursor(featureSource, Source.Filter, null, extractor);
+            var featureWriter = new WidthPointCursor(featureSource, Source.UseSelection, null, extractor);
             featureWriter.FeatureClass = FeatureClass;
             featureWriter.ObjectIds = ObjectIds;
             featureWriter.PartIdFieldName = Source.PartIdFieldName;
@@ -88,7 +88,7 @@ namespace SoldeVik.TelroDor.Internal
             operation.Callback(context =>
             {
                 context.Invalidate(featureClass);
-                featureWriter.Run(cancelTracker, null);
+                featureWriter.Execute(cancelTracker, null);
                 context.Invalidate(featureClass);
             }, featureClass);
 
@@ -97,7 +97,7 @@ namespace SoldeVik.TelroDor.Internal
 
         private static bool CheckCancelled(int value)
         {
-            s_cancelTracker.CheckCancelled();
+            s_cancelTracker.ThrowIfCancellationRequested();
             return true;
         }
     }

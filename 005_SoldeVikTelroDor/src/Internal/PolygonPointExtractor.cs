@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 using ArcGIS.Core.Geometry;
 
@@ -13,13 +14,13 @@ namespace SoldeVik.TelroDor.Internal
 
     public PolygonPointExtractor(ProgressCallbackOptional spatialReference)
     {
-      _spatialReferenceInside = RotationHelper.Create(spatialReference);
+      _spatialReferenceInside = new PolygonAligner3(spatialReference);
 
     }
 
     public void UpdateSpatialReference(DefaultOptions spatialReference)
     {
-      _outputSpatialReference = SpatialReferenceHelper.Create(spatialReference);
+      _outputSpatialReference = spatialReference.SpatialReference;
     }
 
     public IEnumerable<IEnumerable<Tuple<MapPoint, int, double>>> CreateGeometry(Polygon polygon)
@@ -33,7 +34,7 @@ namespace SoldeVik.TelroDor.Internal
       }
       else
       {
-        var simple = MultipartShapeUtils.Create(polygon).CreatePolygonsFromMultipart();
+        var simple = GeometryEngine.Instance.MultipartToSinglePart(polygon).Cast<Polygon>();
 
         foreach (var part in simple)
         {
@@ -47,11 +48,11 @@ namespace SoldeVik.TelroDor.Internal
 
     IEnumerable<Tuple<MapPoint, int, double>> CreateGeometryInt(Polygon polygon)
     {
-      foreach (var p in _spatialReferenceInside.Densify(polygon))
+      foreach (var p in _spatialReferenceInside.Run(polygon.ToPolygonData2D()))
       {
 
-        yield return Tuple.Create(RotationHelper.Create(p.Geometry).ProjectToAndCreateV2(_outputSpatialReference),
-          (int)p.GeometrySegmentIndex, p.Fraction);
+        yield return Tuple.Create((MapPoint)GeometryEngine.Instance.Project(MapPointBuilderEx.CreateMapPoint(p.Geometry.X, p.Geometry.Y, polygon.SpatialReference), _outputSpatialReference),
+          (int)p.Id, p.Weight);
       }
     }
 
