@@ -254,13 +254,13 @@ internal sealed class PointMeasureBuilder : IDisposable
     public void AddRecord(QueryOptions options)
     {
         GeometryOptions record = SingletonHolder3004.Create();
-        SingletonHolder3024.SetObjectId(record, options.ObjectId);
-        SingletonHolder3044.SetHasZ(record, options.HasZ);
-        SingletonHolder3064.SetHasM(record, options.HasM);
-        SingletonHolder3084.SetBounds(record, SingletonHolder91.FromEnvelope(options.Bounds));
-        SingletonHolder3104.SetIndex(record, options.Index);
-        SingletonHolder3124.SetCount(record, options.Count);
-        SingletonHolder3144.SetLevel(record, options.Level);
+        SingletonHolder3024.SetObjectId(record, options.PointCount);
+        SingletonHolder3044.SetHasZ(record, options.AllowLinearInterpolation);
+        SingletonHolder3064.SetHasM(record, options.AllowLinearApproximation);
+        SingletonHolder3084.SetBounds(record, SingletonHolder91.FromEnvelope(options.Extent));
+        SingletonHolder3104.SetIndex(record, options.Power);
+        SingletonHolder3124.SetCount(record, options.Width);
+        SingletonHolder3144.SetLevel(record, options.Height);
         SingletonHolder3154.Add(this.session, record);
     }
 
@@ -289,19 +289,19 @@ internal sealed class PointMeasureBuilder : IDisposable
 
 internal sealed class QueryOptions
 {
-    private long objectId;
-    private bool hasZ;
-    private bool hasM;
-    private Envelope bounds;
-    private int index;
-    private int count;
-    private int level;
+    private long pointCount;
+    private bool allowLinearApproximation;
+    private bool allowLinearInterpolation;
+    private Envelope extent;
+    private int power;
+    private int width;
+    private int height;
 
-    public long ObjectId { get { return objectId; } set { objectId = value; } }
-    public bool HasZ { get { return hasZ; } set { hasZ = value; } }
-    public bool HasM { get { return hasM; } set { hasM = value; } }
-    public Envelope Bounds { get { return bounds; } set { bounds = value; } }
-    public int Index { get { return index; } set { index = value; } }
-    public int Count { get { return count; } set { count = value; } }
-    public int Level { get { return level; } set { level = value; } }
+    public long PointCount { get { return pointCount; } set { pointCount = value; } }
+    public bool AllowLinearApproximation { get { return allowLinearApproximation; } set { allowLinearApproximation = value; } }
+    public bool AllowLinearInterpolation { get { return allowLinearInterpolation; } set { allowLinearInterpolation = value; } }
+    public Envelope Extent { get { return extent; } set { extent = value; } }
+    public int Power { get { return power; } set { power = value; } }
+    public int Width { get { return width; } set { width = value; } }
+    public int Height { get { return height; } set { height = value; } }
 }

@@ -61,15 +61,13 @@ namespace SoldeVik.TelroDor.Internal
 
             var options = new ExportOptions5
             {
-                Relation = query.Relation,
-                Tolerance = query.Tolerance,
-                ExcludeEmpty = query.ExcludeEmpty,
-                ReturnZ = query.ReturnZ,
+                Mode = query.Relation,
+                Scale = query.Tolerance,
             };
 
             _geometryEngine.SetOptions(options);
-            _geometryEngine.SetGeometryKind(GeometryConversions.ToGeometryKind(query.GeometryType));
-            _geometryEngine.SetExtent(GeometryConversions.ToEnvelope2D(query.Extent));
+            _geometryEngine.SetGeometryType(GeometryConversions.ToShapeKind(query.GeometryType));
+            _geometryEngine.SetEnvelope(GeometryConversions.ToEnvelopeData2D(query.Extent));
         }
 
         /// <summary>
@@ -78,8 +76,8 @@ namespace SoldeVik.TelroDor.Internal
         /// <param name="envelope">The envelope.</param>
         public void SetExtent(Envelope envelope)
         {
-            var env = GeometryConversions.ToEnvelope2D(envelope);
-            _geometryEngine.SetExtent(env);
+            var env = GeometryConversions.ToEnvelopeData2D(envelope);
+            _geometryEngine.SetEnvelope(env);
         }
 
         /// <summary>
@@ -89,9 +87,9 @@ namespace SoldeVik.TelroDor.Internal
         /// <returns></returns>
         public bool Accumulate(IEnumerable<Geometry> geometries)
         {
-            _geometryEngine.Consolidate(geometries.Select(GeometryConversions.ToCoreGeometry2D));
+            _geometryEngine.SetGeometries(geometries.Select(GeometryConversions.ToCoreGeometry2D));
 
-            return _geometryEngine.HasResult;
+            return _geometryEngine.TryExport();
         }
 
         /// <summary>
@@ -100,8 +98,8 @@ namespace SoldeVik.TelroDor.Internal
         /// <returns></returns>
         public Polygon GetResultPolygon()
         {
-            var shell = _geometryEngine.GetConsolidatedGeometry();
-            return shell == null ? null : GeometryConversions.WithSpatialReference(GeometryConversions.ToPolygon(shell), _spatialReference);
+            var shell = _geometryEngine.GetSingleResult();
+            return shell == null ? null : PolygonBuilderEx.CreatePolygon(GeometryConversions.ToPolygon(shell), _spatialReference);
         }
 
         private void Dispose(bool disposing)

@@ -247,7 +247,7 @@ namespace SoldeVik.TelroDor.Internal
                   Width = width,
                   Height = height
                };
-               builder.Initialize(options);
+               builder.AddRecord(options);
                System.Collections.Generic.IEnumerable<System.ValueTuple<ArcGIS.Core.Geometry.MapPoint, double>> points = System.Linq.Enumerable.Select<ArcGIS.Core.Data.Feature, System.ValueTuple<ArcGIS.Core.Geometry.MapPoint, double>>(
                   System.Linq.Enumerable.Where<ArcGIS.Core.Data.Feature>(cursor.AsFeatures(), new System.Func<ArcGIS.Core.Data.Feature, bool>((ArcGIS.Core.Data.Feature feature) =>
                   {
@@ -260,17 +260,17 @@ namespace SoldeVik.TelroDor.Internal
                long totalCells = width * height;
                long processedCells = 0L;
                RasterInfo block;
-               while ((block = builder.GetNextBlock()) != null)
+               while ((block = builder.GetResult()) != null)
                {
                   IdwRasterProcessor.PixelSegment segment = new IdwRasterProcessor.PixelSegment();
                   context.CancelTracker.ThrowIfCancellationRequested();
-                  int blockRows = block.Rows;
-                  int blockColumns = block.Columns;
+                  int blockRows = block.Height;
+                  int blockColumns = block.Width;
                   ArcGIS.Core.Data.Raster.PixelBlock pixelBlock = raster.CreatePixelBlock(blockColumns, blockRows);
                   System.Array pixels = pixelBlock.GetPixelData(0, true);
-                  segment.StartColumn = block.Left;
+                  segment.StartColumn = block.OffsetX;
                   segment.EndColumn = segment.StartColumn + blockColumns - 1;
-                  int topRow = height - block.Top - block.Rows;
+                  int topRow = height - block.OffsetY - block.Height;
                   for (int row = 0; row < blockRows; row++)
                   {
                      context.CancelTracker.ThrowIfCancellationRequested();

@@ -29,10 +29,10 @@ namespace SoldeVik.TelroDor.Internal
 
             var options = new RingOptions { SpatialReference = _spatialReference };
             using var builder = new PolygonBuilder(new ProgressCallbackOptional(OnProgress));
-            builder.SetOptions(options);
+            builder.BuildRing(options);
             builder.AddPoints(vertices);
 
-            var segments = GeometryExtensions5.CastTo<Polygon>(builder.Build(), true).GetSegments().ToArray();
+            var segments = GeometryExtensions5.CastTo<Polygon>(builder.ToPolygon(), true).GetSegments().ToArray();
             if (segments.Length != 0)
                 _polygonBuilder.AddSegments(segments);
 

@@ -168,10 +168,10 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
             }).Where(line => line != null);
 
             cancelTracker.SetMessage(Res.MsgSelectTargetFeatures);
-            bridge.SetExtent(_targetExtent);
+            bridge.AddExtent(_targetExtent);
             try
             {
-                bridge.AddPolylines(lines);
+                bridge.AddGeometries(lines);
             }
             catch (EngineException)
             {
@@ -278,7 +278,7 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
 
     private object? FindValue(GeometryBridge bridge, double x, double y)
     {
-        var neighbours = bridge.FindNearest(x, y);
+        var neighbours = bridge.Locate(x, y);
         if (neighbours == null || neighbours.Any(neighbour => neighbour.Id < 0L)) return null;
 
         var points = neighbours.Select(ToPoint).ToList();

@@ -37,7 +37,7 @@ namespace SoldeVik.TelroDor.Internal
                 IsClosed = IsClosed,
             };
             using PolylineBuilder builder = new PolylineBuilder(new ProgressCallbackOptional(Tick));
-            builder.Initialize(options);
+            builder.BuildPath(options);
             builder.AddPoints(points);
             Polyline line = builder.ToPolyline();
             line = GeometryEngine.Instance.SimplifyPolyline(line, SimplifyType.Network, true);

@@ -298,7 +298,7 @@ namespace SoldeVik.TelroDor.Internal
 
         protected override Geometry DoNextGeometry()
         {
-            return splitter_.NextGeometry();
+            return splitter_.NextPart();
         }
     }
 

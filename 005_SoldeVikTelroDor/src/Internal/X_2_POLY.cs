@@ -23,8 +23,8 @@ namespace SoldeVik.TelroDor.Internal
 
         protected override IEnumerable<Geometry> ApplyFilter(IEnumerable<Geometry> geometries)
         {
-            _border.AddGeometries(geometries.OfType<Polyline>());
-            return _border.Execute();
+            _border.ProcessPolylines(geometries.OfType<Polyline>());
+            return _border.EnumeratePolygons();
         }
 
         protected override void OnClear()

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using ArcGIS.Core.Data.Raster;
+using ArcGIS.Core.Geometry;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Internal;
 using Xunit;
@@ -55,6 +56,26 @@ namespace TelroDor.Tests.AddIn
         public void Grid_to_contours_refuses_an_interval_that_is_not_positive()
         {
             Assert.Throws<ArgumentOutOfRangeException>(() => new ContourBuilder(Peak(), 0, 0, 0).Build(new Tracker()));
+        }
+            [Fact]
+        public void Grid_from_points_gives_a_cell_on_a_point_its_value()
+        {
+            using var idw = new PointMeasureBuilder(null);
+            idw.AddRecord(new() { PointCount = 2, Power = 2, Width = 2, Height = 1, Extent = EnvelopeBuilderEx.CreateEnvelope(0, 0, 2, 1) });
+
+            Assert.True(idw.AddMeasuredPoints(new[] { (MapPointBuilderEx.CreateMapPoint(0.5, 0.5), 1d), (MapPointBuilderEx.CreateMapPoint(1.5, 0.5), 3d) }));
+            var grid = idw.GetResult();
+            Assert.Equal(new float[] { 1, 3 }, new[] { grid.Values[0, 0], grid.Values[0, 1] });
+        }
+
+        [Fact]
+        public void Grid_from_contours_finds_the_contour_vertices_around_a_cell()
+        {
+            using var tin = new GeometryBridge(null);
+            tin.AddExtent(EnvelopeBuilderEx.CreateEnvelope(0, 0, 4, 4));
+            tin.AddGeometries(new Geometry[] { MapPointBuilderEx.CreateMapPoint(0, 0), MapPointBuilderEx.CreateMapPoint(4, 0), MapPointBuilderEx.CreateMapPoint(0, 4) });
+
+            Assert.Equal(new long[] { 0, 1, 2 }, tin.Locate(1, 1).Select(v => v.Id).OrderBy(id => id));
         }
     }
 }

@@ -1,0 +1,11 @@
+using ArcGIS.Core.Geometry;
+
+namespace SoldeVik.TelroDor.Internal;
+
+/// <summary>
+/// Turns the host's polygon into the engine's area.
+/// </summary>
+internal static class SingletonHolder90
+{
+    public static Polyline2 FromPolygon(Polygon polygon) => polygon.ToPolygonData2D();
+}
