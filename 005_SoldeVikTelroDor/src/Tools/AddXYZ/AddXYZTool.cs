@@ -62,6 +62,40 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
     [CustomizableProperty(typeof(PointLocation), 1)]
     public PointLocation SourcePointLocation { get; set; }
 
+    public override IParameterCollection ConstructParameters()
+    {
+      var inputParameter = new SourceItemList(Name, InputFeaturesParamName, new DatasetOptions { DatasetType = XtDatasetType.FeatureClass }, ParameterType.Required, false);
+
+      var spatialReferenceParameter = new SpatialReferenceParameter(Name, OutputSpatialReferenceParamName, ParameterType.Optional);
+
+      var angularParameter = new EnumValueParameter<XyConvertMode>(Name, AngularUnitsFormatParamName, ParameterType.Optional, ParameterDirection.Input, null);
+      angularParameter.AddDependency(inputParameter);
+      angularParameter.AddDependency(spatialReferenceParameter);
+      angularParameter.AddUpdateHandler(UpdateAngularParameter);
+
+      var fieldsParameter = new EnumChoiceParameter<CoordinateParameter>(Name, FieldsParamName, ParameterType.Required,
+        new Dictionary<CoordinateParameter, ParameterDescription>
+        {
+          [CoordinateParameter.X] = new ParameterDescription { DefaultFieldName = XDefaultFieldName },
+          [CoordinateParameter.Y] = new ParameterDescription { DefaultFieldName = YDefaultFieldName },
+          [CoordinateParameter.Z] = new ParameterDescription { DefaultFieldName = ZDefaultFieldName },
+        });
+      fieldsParameter.AddDependency(inputParameter);
+      fieldsParameter.AddDependency(spatialReferenceParameter);
+      fieldsParameter.AddDependency(angularParameter);
+      fieldsParameter.AddUpdateHandler(UpdateFieldsParameter);
+
+      var pointLocationParameter = new EnumValueParameter<PointLocation>(Name, PointLocationParamName, ParameterType.Required, ParameterDirection.Input, null);
+      pointLocationParameter.AddDependency(inputParameter);
+      pointLocationParameter.AddUpdateHandler(UpdatePointLocationParameter);
+
+      var outputParameter = new OutputFeatureClassParameter(Name, OutputFeaturesParamName, ParameterType.Derived);
+      outputParameter.AddDependency(inputParameter);
+      outputParameter.AddUpdateHandler(UpdateOutput);
+
+      return new NamedItemCollection { inputParameter, fieldsParameter, pointLocationParameter, spatialReferenceParameter, angularParameter, outputParameter };
+    }
+
     protected override async Task OnInitialize()
     {
       await base.OnInitialize();

@@ -6,7 +6,6 @@ using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Parameters;
 using System.Threading.Tasks;
 using SoldeVik.TelroDor.Tools.Statistics;
-using Parameter = SoldeVik.TelroDor.Parameters.Parameter;
 using System;
 
 namespace SoldeVik.TelroDor.Tools.PolygonsToPolylines

@@ -8,6 +8,7 @@ using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Properties;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
@@ -77,6 +78,77 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 				{ RandomPointsNumberType.TOTAL, Tuple.Create(1d, double.MaxValue) },
 				{ RandomPointsNumberType.PERCENTAGE, Tuple.Create(0.01, 100d) },
 				{ RandomPointsNumberType.MAX_PER_FEATURE, Tuple.Create(1d, double.MaxValue) }
+			};
+		}
+
+		public override IParameterCollection ConstructParameters()
+		{
+			var featureClassOptions = new DatasetOptions { DatasetType = XtDatasetType.FeatureClass };
+
+			var outputParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatureClass, ParameterType.Required);
+			outputParameter.SetGeometryType(GeometryType.Point);
+
+			var inputTypeParameter = new EnumValueParameter<RandomInputType>(Name, ParameterNames.InputType, ParameterType.Required, ParameterDirection.Input, null);
+
+			var extentParameter = new EnvelopeParameter(Name, ParameterNames.Extent, ParameterType.Optional, ParameterDirection.Input);
+			extentParameter.AddDependency(inputTypeParameter);
+			extentParameter.AddUpdateHandler(UpdateExtentParameter);
+
+			var referenceParameter = new SourceItemList(Name, ParameterNames.ReferenceFeatures, featureClassOptions, ParameterType.Optional, false);
+			referenceParameter.AddDependency(inputTypeParameter);
+			referenceParameter.AddUpdateHandler(UpdateReferenceFeaturesParameter);
+
+			var randomizationTypeParameter = new EnumValueParameter<RandomizationType>(Name, ParameterNames.RandomizationType, ParameterType.Required, ParameterDirection.Input, null);
+
+			var randomizationLevelParameter = new IntValueParameter(Name, ParameterNames.RandomizationLevel, ParameterType.Optional);
+			randomizationLevelParameter.AddDependency(randomizationTypeParameter);
+			randomizationLevelParameter.AddDependency(inputTypeParameter);
+			randomizationLevelParameter.AddDependency(referenceParameter);
+			randomizationLevelParameter.AddUpdateHandler(UpdateRandomizationLevelParameter);
+
+			var pointsNumberTypeParameter = new EnumValueParameter<RandomPointsNumberType>(Name, ParameterNames.PointsNumberType, ParameterType.Required, ParameterDirection.Input, null);
+			pointsNumberTypeParameter.AddDependency(inputTypeParameter);
+			pointsNumberTypeParameter.AddDependency(referenceParameter);
+			pointsNumberTypeParameter.AddUpdateHandler(UpdatePointsNumberTypeParameter);
+
+			var pointsNumberSourceParameter = new EnumValueParameter<RandomPointsNumberSource>(Name, ParameterNames.PointsNumberSource, ParameterType.Required, ParameterDirection.Input, null);
+
+			var pointsNumberParameter = new DoubleValueParameter(Name, ParameterNames.PointsNumber, ParameterType.Optional);
+			pointsNumberParameter.AddDependency(pointsNumberTypeParameter);
+			pointsNumberParameter.AddDependency(pointsNumberSourceParameter);
+			pointsNumberParameter.AddUpdateHandler(UpdatePointsNumberParameter);
+
+			var pointsNumberFieldParameter = new FieldSelector(Name, ParameterNames.PointsNumberField, ParameterType.Optional, ParameterDirection.Input);
+			pointsNumberFieldParameter.AddDependency(referenceParameter);
+			pointsNumberFieldParameter.AddDependency(pointsNumberSourceParameter);
+			pointsNumberFieldParameter.AddUpdateHandler(UpdatePointsNumberFieldParameter);
+
+			var minDistanceSourceParameter = new EnumValueParameter<ToleranceSource>(Name, ParameterNames.MinimumDistanceSource, ParameterType.Required, ParameterDirection.Input, null);
+			minDistanceSourceParameter.AddDependency(inputTypeParameter);
+			minDistanceSourceParameter.AddDependency(extentParameter);
+			minDistanceSourceParameter.AddDependency(referenceParameter);
+			minDistanceSourceParameter.AddUpdateHandler(UpdateMinDistanceSourceParameter);
+
+			var minDistanceParameter = new LinearUnitParameter(Name, ParameterNames.MinimumDistance, ParameterType.Optional);
+			minDistanceParameter.AddDependency(minDistanceSourceParameter);
+			minDistanceParameter.AddUpdateHandler(UpdateMinDistanceParameter);
+
+			var minDistanceFieldParameter = new FieldSelector(Name, ParameterNames.MinimumDistanceField, ParameterType.Optional, ParameterDirection.Input);
+			minDistanceFieldParameter.AddDependency(referenceParameter);
+			minDistanceFieldParameter.AddDependency(minDistanceSourceParameter);
+
+			var minDistanceUnitsParameter = new EnumValueParameter<Units>(Name, ParameterNames.MinimumDistanceFieldUnits, ParameterType.Optional, ParameterDirection.Input, null);
+			minDistanceUnitsParameter.AddDependency(minDistanceFieldParameter);
+			minDistanceUnitsParameter.AddDependency(minDistanceSourceParameter);
+			minDistanceUnitsParameter.AddUpdateHandler(UpdateMinDistanceFieldUnitsParameter);
+
+			var excludingParameter = new SourceItemList(Name, ParameterNames.ExcludingFeatures, featureClassOptions, ParameterType.Optional, true);
+
+			return new NamedItemCollection
+			{
+				outputParameter, inputTypeParameter, extentParameter, referenceParameter, randomizationTypeParameter, randomizationLevelParameter,
+				pointsNumberTypeParameter, pointsNumberSourceParameter, pointsNumberParameter, pointsNumberFieldParameter,
+				minDistanceSourceParameter, minDistanceParameter, minDistanceFieldParameter, minDistanceUnitsParameter, excludingParameter,
 			};
 		}
 

@@ -6,6 +6,7 @@ using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
 
 namespace SoldeVik.TelroDor.Tools.ShapesToCentroids;
@@ -29,6 +30,31 @@ public sealed class ShapesToCentroidsTool : ToolBase
 		 { GeometryType.Line, [CentroidLocation.CENTER, CentroidLocation.ENDPOINTS, CentroidLocation.ARITHMETIC_MEAN] },
 		 { GeometryType.Point, [CentroidLocation.CENTER] },
 	};
+
+	public override IParameterCollection ConstructParameters()
+	{
+		var inputParameter = new SourceItemList(Name, ParameterNames.InputFeatures, new DatasetOptions { DatasetType = XtDatasetType.FeatureClass }, ParameterType.Required, false);
+
+		var outputParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatureClass, ParameterType.Required);
+		outputParameter.SetGeometryType(GeometryType.Point);
+		outputParameter.AddDependency(inputParameter);
+		outputParameter.AddUpdateHandler(UpdateOutputFeatureClass);
+
+		var groupByParameter = new FieldListParameter(Name, ParameterNames.GroupByField, ParameterType.Optional);
+		groupByParameter.AddDependency(inputParameter);
+
+		var weightByParameter = new FieldSelector(Name, ParameterNames.WeightByField, ParameterType.Optional, ParameterDirection.Input);
+		weightByParameter.AddDependency(inputParameter);
+		weightByParameter.AddDependency(groupByParameter);
+		weightByParameter.AddUpdateHandler(UpdateWeightByField);
+
+		var locationParameter = new EnumValueParameter<CentroidLocation>(Name, ParameterNames.CentroidLocation, ParameterType.Required, ParameterDirection.Input, null) { Value = CentroidLocation.CENTER };
+		locationParameter.AddDependency(inputParameter);
+		locationParameter.AddDependency(groupByParameter);
+		locationParameter.AddUpdateHandler(UpdateCentroidLocationParameter);
+
+		return new NamedItemCollection { inputParameter, outputParameter, groupByParameter, weightByParameter, locationParameter };
+	}
 
 	protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
 	{

@@ -6,6 +6,7 @@ using ArcGIS.Desktop.Editing;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Parameters;
 using GeometryType = ArcGIS.Core.Geometry.GeometryType;
 
 namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
@@ -56,6 +57,25 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
         #endregion
 
         #region ToolBase methods
+
+        public override Internal.IParameterCollection ConstructParameters()
+        {
+            var inputParameter = new Internal.SourceItemList(Name, ParameterNames.InputFeatures, new Internal.DatasetOptions { DatasetType = XtDatasetType.FeatureClass }, ParameterType.Required, false);
+
+            var outputParameter = new Internal.OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
+            outputParameter.AddDependency(inputParameter);
+            outputParameter.AddUpdateHandler(UpdateOutputDataset);
+
+            var splitMethodParameter = new Internal.EnumValueParameter<SplitMultipartMethod>(Name, ParameterNames.SplitMethod, ParameterType.Required, ParameterDirection.Input, null) { Value = SplitMultipartMethod.SPLIT_INTO_PARTS };
+            splitMethodParameter.AddDependency(inputParameter);
+            splitMethodParameter.AddUpdateHandler(UpdateSplitMethodParameter);
+
+            var idFieldParameter = new Internal.FieldParameter(Name, ParameterNames.IdField, ParameterType.Optional, ParameterDirection.Input);
+            idFieldParameter.AddDependency(inputParameter);
+            idFieldParameter.AddDependency(outputParameter);
+
+            return new Internal.NamedItemCollection { inputParameter, outputParameter, splitMethodParameter, idFieldParameter };
+        }
 
         public override async Task Execute(Internal.IParameterCollection parameters,
             Core.ICancelTracker trackCancel = null,
