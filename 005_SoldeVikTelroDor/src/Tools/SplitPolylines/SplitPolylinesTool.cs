@@ -5,6 +5,7 @@ using ArcGIS.Desktop.Framework.Threading.Tasks;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.Utilities;
@@ -35,6 +36,49 @@ public sealed class SplitPolylinesTool : ToolBase {
 
     [CustomizableProperty(null, IsHidden = true)]
     public IdField IdField { get; private set; }
+
+    public override IParameterCollection ConstructParameters() {
+        var polylineOptions = new DatasetOptions { DatasetType = XtDatasetType.FeatureClass, GeometryTypes = new[] { GeometryType.Polyline } };
+
+        var inputParameter = new SourceItemList(Name, "in_features", polylineOptions, ParameterType.Required, false);
+
+        var outputParameter = new OutputFeatureClassParameter(Name, "out_feature_class", ParameterType.Required);
+        outputParameter.SetGeometryType(GeometryType.Polyline);
+        outputParameter.AddDependency(inputParameter);
+        outputParameter.AddUpdateHandler(UpdateOutputFeatureClass);
+
+        var methodParameter = new EnumValueParameter<SplitPolylineMethod>(Name, "method", ParameterType.Required, ParameterDirection.Input, null) { Value = SplitPolylineMethod.INTO_EQUAL_SEGMENTS };
+
+        var includeRemainderParameter = new BooleanParameter(Name, "include_remainder", ParameterType.Optional);
+
+        var segmentLengthParameter = new LinearUnitParameter(Name, "segment_length", ParameterType.Optional);
+        segmentLengthParameter.AddDependency(inputParameter);
+        segmentLengthParameter.AddDependency(methodParameter);
+        segmentLengthParameter.AddUpdateHandler(UpdateSegmentLengthUnits);
+        segmentLengthParameter.AddValidationRule(() => Task.FromResult(ValidateSegmentLength(segmentLengthParameter)));
+
+        var toleranceParameter = new LinearUnitParameter(Name, "tolerance", ParameterType.Optional);
+
+        var segmentCountParameter = new IntValueParameter(Name, "segment_count", ParameterType.Optional);
+
+        var idFieldParameter = new FieldParameter(Name, "id_field_name", ParameterType.Optional, ParameterDirection.Input);
+        idFieldParameter.AddDependency(inputParameter);
+        idFieldParameter.AddDependency(outputParameter);
+
+        var splitFeaturesParameter = new SourceItemList(Name, "split_features", new DatasetOptions { DatasetType = XtDatasetType.FeatureClass }, ParameterType.Optional, false);
+
+        var splitFieldParameter = new FieldSelector(Name, "split_field", ParameterType.Optional, ParameterDirection.Input);
+        splitFieldParameter.AddDependency(splitFeaturesParameter);
+
+        toleranceParameter.AddDependency(methodParameter);
+        toleranceParameter.AddDependency(splitFeaturesParameter);
+        toleranceParameter.AddUpdateHandler(UpdateToleranceUnits);
+
+        return new NamedItemCollection {
+            inputParameter, outputParameter, methodParameter, includeRemainderParameter, segmentLengthParameter,
+            toleranceParameter, segmentCountParameter, idFieldParameter, splitFieldParameter, splitFeaturesParameter,
+        };
+    }
 
     private Task UpdateOutputFeatureClass() {
         var input = Parameters[0];
