@@ -25,23 +25,23 @@ namespace SoldeVik.TelroDor.Internal
 
                 SpatialOptions options = new SpatialOptions();
                 options.SpatialReference = source.SpatialReference;
-                converter.Configure(options);
+                converter.SetOptions(options);
 
-                FeatureClass outputClass = CreateOutputClass();
+                FeatureClass outputClass = GetTargetFeatureClass();
 
                 PolylineCursor cursor = new PolylineCursor(source, Source.UseSelection, null, converter);
-                cursor.OutputClass = outputClass;
+                cursor.FeatureClass = outputClass;
                 cursor.ObjectIds = ObjectIds;
 
                 EditOperation operation = CreateEditOperation(StringResourceDecoder.Decrypt("", 61853));
                 operation.Callback(context =>
                 {
                     context.Invalidate(outputClass);
-                    cursor.Run(cancelTracker, null);
+                    cursor.Execute(cancelTracker, null);
                     context.Invalidate(outputClass);
                 }, outputClass);
 
-                await operation.ExecuteAsync().ThrowIfFailed(true);
+                await operation.ExecuteAsync().EnsureSucceeded(true);
             }
         }
 
@@ -119,12 +119,12 @@ namespace SoldeVik.TelroDor.Internal
             {
                 _owner = owner;
                 _extractor = extractor;
-                using (TableDefinition definition = owner.OutputClass.GetDefinition())
+                using (TableDefinition definition = owner.FeatureClass.GetDefinition())
                 {
                     if (!string.IsNullOrEmpty(owner.PartIdFieldName))
                     {
                         _partIdFieldIndex = definition.FindField(owner.PartIdFieldName);
-                        if (_partIdFieldIndex >= 0 && !OutputDefinition.GetFields()[_partIdFieldIndex].IsNullable)
+                        if (_partIdFieldIndex >= 0 && !Fields[_partIdFieldIndex].IsNullable)
                         {
                             _partIdFieldIndex = -1;
                         }
@@ -133,7 +133,7 @@ namespace SoldeVik.TelroDor.Internal
                     if (!string.IsNullOrEmpty(owner.WidthFieldName))
                     {
                         _widthFieldIndex = definition.FindField(owner.WidthFieldName);
-                        if (_widthFieldIndex >= 0 && !OutputDefinition.GetFields()[_widthFieldIndex].IsNullable)
+                        if (_widthFieldIndex >= 0 && !Fields[_widthFieldIndex].IsNullable)
                         {
                             _widthFieldIndex = -1;
                         }
@@ -164,8 +164,8 @@ namespace SoldeVik.TelroDor.Internal
                     return false;
                 }
                 Tuple<MapPoint, int, double> point = _points.Current;
-                Shape = point.Item1;
-                CopyAttributes(_owner.FieldMapping, row);
+                SetShape(point.Item1);
+                FillAttributes(_owner.ObjectIds, row);
                 if (_partIdFieldIndex > -1)
                 {
                     SetValue(_partIdFieldIndex, point.Item2);

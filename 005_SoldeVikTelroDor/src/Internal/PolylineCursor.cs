@@ -37,7 +37,7 @@ namespace SoldeVik.TelroDor.Internal
             protected override void PreProcessRow(Row row, ICancelTracker cancelTracker)
             {
                 Geometry shape = ((Feature)row).GetShape();
-                _polylines = _converter.Convert(shape).GetEnumerator();
+                _polylines = _converter.ProjectPolygons(shape).GetEnumerator();
             }
 
             protected override bool ShouldProcessRow(Row row, ICancelTracker cancelTracker)
@@ -46,8 +46,8 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     return false;
                 }
-                Shape = _polylines.Current;
-                CopyAttributes(_owner.FieldMapping, row);
+                SetShape(_polylines.Current);
+                FillAttributes(_owner.ObjectIds, row);
                 return true;
             }
 

@@ -117,5 +117,34 @@ namespace TelroDor.Tests.AddIn
             Assert.True(parts[1].Max(p => p.Item3) > parts[0].Max(p => p.Item3));
             Assert.Same(Sr, parts[0][0].Item1.SpatialReference);
         }
+
+        [Fact]
+        public void Centre_lines_of_a_long_rectangle_run_down_its_middle()
+        {
+            // PolylineCursor (centre lines worker): the layer's spatial reference, then each feature's lines.
+            using IDisposable owner = AddIn("PolygonToPolylineConverter", (ProgressCallbackOptional)(_ => true));
+            dynamic converter = owner;
+            converter.SetOptions(new SpatialOptions { SpatialReference = Sr });
+
+            var lines = ((IEnumerable<Polyline>)converter.ProjectPolygons(Square(0, 0, 10, 2))).ToList();
+            Assert.NotEmpty(lines);
+            Assert.All(lines.SelectMany(l => l.Points), p => Assert.Equal(1, p.Y, 6));
+            Assert.Same(Sr, lines[0].SpatialReference);
+        }
+
+        [Fact]
+        public void Outside_centre_lines_run_down_the_gap_between_two_polygons()
+        {
+            // SelectionEnvelopeTask (outside centre lines worker): extent and half-widths, the polygons, then lines until none is left.
+            using var builder = new PolygonSetBuilder(_ => true);
+            builder.SetExtent(new ExtentSettings2 { SpatialReference = Sr, Extent = EnvelopeBuilderEx.CreateEnvelope(-10, -10, 16, 12, Sr), MaxValue = 1.5 });
+            builder.AddPolygons(new[] { Square(0, 0, 2, 2), Square(4, 0, 6, 2) });
+
+            var lines = new List<Polyline>();
+            for (Polyline line; (line = builder.ToPolyline()) != null;)
+                lines.Add(line);
+            Assert.NotEmpty(lines);
+            Assert.All(lines.SelectMany(l => l.Points), p => Assert.Equal(3, p.X, 6));
+        }
     }
 }
