@@ -135,7 +135,7 @@ namespace SoldeVik.TelroDor.Internal
 
         protected virtual Task LoadDataAsync(string path)
         {
-            return MapLayerLoader.AddLayerAsync(path, null);
+            return MapHelpers.AddLayerAsync(path, null);
         }
 
         protected virtual Geometry BuildAlignedGeometry(SpatialIndex<SegmentItem> index, Geometry geometry, SpatialReference spatialReference)

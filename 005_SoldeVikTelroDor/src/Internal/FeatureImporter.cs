@@ -104,7 +104,7 @@ namespace SoldeVik.TelroDor.Internal
 
     protected virtual Task PrepareOutputPathAsync(string path)
     {
-      return MapUtilities.AddLayerAsync(path, null);
+      return MapHelpers.AddLayerAsync(path, null);
     }
 
     protected virtual bool ShouldRun(ICancelTracker cancelTracker)

@@ -15,7 +15,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public IList<SortSpecification> FieldDescriptors { get; set; }
 
-        internal class InsertWriter : ProcessorContracts.RowProcessorBase
+        internal abstract class InsertWriter : ProcessorContracts.RowProcessorBase
         {
             public InsertCursor RowInserter { get; set; }
 

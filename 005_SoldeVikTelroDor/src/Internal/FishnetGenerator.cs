@@ -13,7 +13,7 @@ using System.Threading.Tasks;
 using SoldeVik.TelroDor.Configurator.Configs;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Enums;
-using SoldeVik.TelroDor.Tools.CreateFishnet;
+//TMPVIEW using SoldeVik.TelroDor.Tools.CreateFishnet;
 using Polyline = ArcGIS.Core.Geometry.Polyline;
 
 namespace SoldeVik.TelroDor.Internal
@@ -195,7 +195,7 @@ namespace SoldeVik.TelroDor.Internal
                     }
                 });
 
-                await MapUtilities.AddLayerAsync(outputPath, null);
+                await MapHelpers.AddLayerAsync(outputPath, null);
 
                 if (!hadEdits && Project.Current.HasEdits)
                     await Project.Current.SaveEditsAsync();

@@ -35,6 +35,7 @@ public sealed class
     public string FeatureDatasetName { get; private set; }
     public string DatasetName { get; private set; }
     public string Location => GetCimPath();
+    public string SourcePath => Location; public string Extension => DesiredExtension; //TMPVIEW
 
     /// <summary>
     /// Opens the output dataset at the specified path and updates the workspace and dataset names.

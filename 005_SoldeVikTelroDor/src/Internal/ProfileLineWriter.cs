@@ -85,7 +85,7 @@ internal sealed class ProfileLineWriter
             await GeoprocessingHelpers.AddSpatialIndexAsync(_outputPath);
         }
 
-        await LayerHelpers.AddLayerAsync(_outputPath, null);
+        await MapHelpers.AddLayerAsync(_outputPath, null);
 
         if (!hadLayers && MapHelpers.HasLayers(MapView.Active))
         {

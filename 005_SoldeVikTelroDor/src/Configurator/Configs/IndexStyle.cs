@@ -6,11 +6,11 @@ namespace SoldeVik.TelroDor.Configurator.Configs
     [Serializable]
     public enum IndexStyle
     {
-        [SoldeVik.TelroDor.Internal.LocalizedDescriptionAttribute(typeof(SoldeVik.TelroDor.Configurator.Resource), "IndexStyle_NumberStartingWithZero")]
+        [SoldeVik.TelroDor.Internal.LocalizedDescriptionAttribute(typeof(SoldeVik.TelroDor.Tools.Resources.Resource), "IndexStyle_NumberStartingWithZero")]
         NumberStartingWithZero = 1,
-        [SoldeVik.TelroDor.Internal.LocalizedDescriptionAttribute(typeof(SoldeVik.TelroDor.Configurator.Resource), "IndexStyle_CapitalLetter")]
+        [SoldeVik.TelroDor.Internal.LocalizedDescriptionAttribute(typeof(SoldeVik.TelroDor.Tools.Resources.Resource), "IndexStyle_CapitalLetter")]
         CapitalLetter = 2,
-        [SoldeVik.TelroDor.Internal.LocalizedDescriptionAttribute(typeof(SoldeVik.TelroDor.Configurator.Resource), "IndexStyle_NumberStartingWithOne")]
+        [SoldeVik.TelroDor.Internal.LocalizedDescriptionAttribute(typeof(SoldeVik.TelroDor.Tools.Resources.Resource), "IndexStyle_NumberStartingWithOne")]
         NumberStartingWithOne = 3
     }
 }
