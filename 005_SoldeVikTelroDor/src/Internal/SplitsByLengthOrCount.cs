@@ -6,14 +6,14 @@ namespace SoldeVik.TelroDor.Internal
 {
     internal sealed class GroupingOptions
     {
-        public List<int> GroupFieldIndexes { get; set; }
-        public string[] GroupFieldNames { get; set; }
-        public string OrderFieldName { get; set; }
-        public bool HasSelection => GroupFieldNames != null;
-        public List<int> OrderFieldIndexes { get; set; }
-        public bool HasItems => OrderFieldIndexes != null && OrderFieldIndexes.Count > 0;
-        public SpatialReference OutputSpatialReference { get; set; }
-        public double Tolerance { get; set; }
+        public List<int> FieldIndexes { get; set; }
+        public string[] FieldNames { get; set; }
+        public string ValueField { get; set; }
+        public bool HasSelection => FieldNames != null;
+        public List<int> ObjectIds { get; set; }
+        public bool HasItems => ObjectIds != null && ObjectIds.Count > 0;
+        public SpatialReference SpatialReference { get; set; }
+        public double Length { get; set; }
     }
 
     internal abstract class GeometrySplitQueueBase

@@ -17,7 +17,7 @@ namespace SoldeVik.TelroDor.Internal
             var fields = data.FieldNames;
             if (fields != null)
                 Query.AddFields(fields);
-            Query.AddFields(new[] { data.Select });
+            Query.AddFields(new[] { data.ValueField });
 
             Target = table;
         }
@@ -50,7 +50,7 @@ namespace SoldeVik.TelroDor.Internal
                 : base(cursor)
             {
                 this.cursor = cursor;
-                rows = new RowAccumulator(cursor.Data.GroupFieldIndexes);
+                rows = new RowAccumulator(cursor.Data.FieldIndexes);
                 this.mapper = mapper;
                 valueSources = new AccumulatorSet(accumulators);
                 SpatialReference? sourceSr = ((FeatureSource)cursor.Source).SpatialReference;
@@ -114,7 +114,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 if (mapper == null)
                     return;
-                IEnumerable<Geometry>? geometries = mapper.GetGeometries(cursor.Data.GeometryMode);
+                IEnumerable<Geometry>? geometries = mapper.GetGeometries(cursor.Data.HasSelection);
                 foreach (Geometry geometry in geometries ?? new Geometry[1])
                 {
                     Geometry? projected = targetSr != null
@@ -175,7 +175,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 if (mapper == null)
                     return;
-                IEnumerable<Geometry>? geometries = mapper.GetGeometries(cursor.Data.GeometryMode);
+                IEnumerable<Geometry>? geometries = mapper.GetGeometries(cursor.Data.HasSelection);
                 if (_groupFieldIndex >= 0)
                 {
                     List<RowAccumulator.AccumulatorEntry> buckets = rows.Buckets;
@@ -214,7 +214,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 if (mapper == null)
                     return;
-                IEnumerable<Geometry>? geometries = mapper.GetGeometries(cursor.Data.GeometryMode);
+                IEnumerable<Geometry>? geometries = mapper.GetGeometries(cursor.Data.HasSelection);
                 foreach (Geometry geometry in geometries ?? new Geometry[1])
                 {
                     Geometry? projected = targetSr != null
