@@ -25,7 +25,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             await base.ValidateAsync(cancelTracker);
 
-            var fieldNames = Source.FieldNames;
+            var fieldNames = Source.GroupFieldNames;
             if (fieldNames != null && fieldNames.Any())
             {
                 var featureSource = Source.FeatureSource;
@@ -50,7 +50,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             var featureSource = Source.FeatureSource;
             var fd_extraFieldIndexes = new List<int>();
-            var list_param_fieldNames = Source.FieldNames;
+            var list_param_fieldNames = Source.GroupFieldNames;
             if (list_param_fieldNames != null && list_param_fieldNames.Any())
             {
                 foreach (var fieldName in list_param_fieldNames)
@@ -66,16 +66,16 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             var spatialReference = featureSource.SpatialReference;
-            if (applyDistanceToSpatialReference && Source.SearchDistance.HasValue)
+            if (applyDistanceToSpatialReference && Source.Tolerance.HasValue)
             {
-                var distance = Source.SearchDistance.Value;
+                var distance = Source.Tolerance.Value;
                 if (spatialReference.IsUnknown)
                 {
-                    spatialReference = GeometryHelpers.ApplyDistance(spatialReference, distance);
+                    spatialReference = spatialReference.WithFalseNorthing(distance);
                 }
                 else
                 {
-                    var distanceUnit = Source.SearchDistance.Unit;
+                    var distanceUnit = Source.Tolerance.Units;
                     if (distanceUnit != null)
                     {
                         var spatialReferenceUnit = spatialReference.Unit;
@@ -84,7 +84,7 @@ namespace SoldeVik.TelroDor.Internal
                         {
                             var convertedDistance =
                                 GeometryHelpers.ConvertDistance(distance, distanceUnit, spatialReferenceUnit);
-                            spatialReference = GeometryHelpers.ApplyDistance(spatialReference, convertedDistance);
+                            spatialReference = spatialReference.WithFalseNorthing(convertedDistance);
                         }
                     }
                 }
@@ -93,13 +93,13 @@ namespace SoldeVik.TelroDor.Internal
             var result = new GroupingOptions
             {
                 FieldIndexes = fd_extraFieldIndexes,
-                FieldNames = Source.FieldNames?.ToArray(),
+                FieldNames = Source.GroupFieldNames?.ToArray(),
                 ObjectIds = ObjectIds,
-                ValueField = Source.HasValueField ? Source.ValueField : null,
+                ValueField = Source.UseOrderField ? Source.OrderFieldName : null,
                 SpatialReference = spatialReference,
                 Length = applyDistanceToSpatialReference
                     ? 0d
-                    : GetDistanceInSpatialReferenceUnits(Source.SearchDistance, spatialReference)
+                    : GetDistanceInSpatialReferenceUnits(Source.Tolerance, spatialReference)
             };
 
             return result;
@@ -113,7 +113,7 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             var value = distance.Value;
-            var distanceUnit = distance.Unit;
+            var distanceUnit = distance.Units;
             if (distanceUnit == null || spatialReference.IsUnknown)
             {
                 return value;

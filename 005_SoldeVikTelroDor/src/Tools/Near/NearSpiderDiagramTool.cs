@@ -22,17 +22,17 @@ internal sealed class NearSpiderDiagramTool : NearBaseTool
     public override IParameterCollection FilterParameters(IParameterCollection parameters)
     {
         NamedItemCollection newParameters = [];
-        newParameters.Add(parameters.GetByName(Constants.PARAM_IN_FEATURES));
-        newParameters.Add(parameters.GetByName(Constants.PARAM_OUTPUT));
+        newParameters.Add(parameters.GetByName(NearParameterName._IN_FEATURES));
+        newParameters.Add(parameters.GetByName(NearParameterName._OUTPUT_FEATURE_CLASS));
 
-        newParameters.Add(parameters.GetByName(Constants.PARAM_NEAR_FEATURES));
-        newParameters.Add(parameters.GetByName(Constants.PARAM_SEARCH_RADIUS));
-        newParameters.Add(parameters.GetByName(Constants.PARAM_SEARCH_RADIUS_UNITS));
+        newParameters.Add(parameters.GetByName(NearParameterName._CANDIDATE_FEATURES));
+        newParameters.Add(parameters.GetByName(NearParameterName._SEARCH_RADIUS));
+        newParameters.Add(parameters.GetByName(NearParameterName._DISTANCE_UNIT));
 
-        newParameters.Add(parameters.GetByName(Constants.PARAM_NUMBER_NEAR));
+        newParameters.Add(parameters.GetByName(NearParameterName._CLOSEST_COUNT));
 
-        newParameters.Add(parameters.GetByName(Constants.PARAM_NEAR_FIELDS));
-        newParameters.Add(parameters.GetByName(Constants.PARAM_METHOD));
+        newParameters.Add(parameters.GetByName(NearParameterName._EXT_PROPERTIES));
+        newParameters.Add(parameters.GetByName(NearParameterName._METHOD));
         return newParameters;
     }
 
@@ -40,17 +40,17 @@ internal sealed class NearSpiderDiagramTool : NearBaseTool
     {
         switch (param.Name)
         {
-            case Constants.PARAM_OUTPUT:
-                if (!await Parameters.GetByName(Constants.PARAM_IN_FEATURES).IsDifferentFromAsync(param)
-                    || !await Parameters.GetByName(Constants.PARAM_NEAR_FEATURES).IsDifferentFromAsync(param))
+            case NearParameterName._OUTPUT_FEATURE_CLASS:
+                if (!await Parameters.GetByName(NearParameterName._IN_FEATURES).IsDifferentFromAsync(param)
+                    || !await Parameters.GetByName(NearParameterName._CANDIDATE_FEATURES).IsDifferentFromAsync(param))
                     result.AddMessage(InvalidOutputFeatureClass, ErrorSeverity.Error);
                 break;
 
-            case Constants.PARAM_NEAR_FIELDS:
+            case NearParameterName._EXT_PROPERTIES:
                 var nearFieldsParam = (EnumChoiceParameter<NearParameter>)param;
                 var selectedFields = nearFieldsParam.DisplayNames;
                 if (selectedFields == null || selectedFields.Count == 0) break;
-                var outputParam = (OutputFeatureClassParameter)Parameters.GetByName(Constants.PARAM_OUTPUT);
+                var outputParam = (OutputFeatureClassParameter)Parameters.GetByName(NearParameterName._OUTPUT_FEATURE_CLASS);
                 if (outputParam.IsEmpty) break;
                 var fieldTypeProfile = outputParam.GetWorkspaceKind().GetFieldTypeProfile();
                 if (fieldTypeProfile == null) break;
@@ -62,19 +62,19 @@ internal sealed class NearSpiderDiagramTool : NearBaseTool
 
     public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
     {
-        var inFeaturesParameter = (SourceItemList)parameters.GetByName(Constants.PARAM_IN_FEATURES);
+        var inFeaturesParameter = (SourceItemList)parameters.GetByName(NearParameterName._IN_FEATURES);
         var useInputLayerSelection = inFeaturesParameter != null && await inFeaturesParameter.IsSelectionActiveAsync();
-        var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters.GetByName(Constants.PARAM_OUTPUT);
-        var candidateFeaturesParameter = (SourceItemList)parameters.GetByName(Constants.PARAM_NEAR_FEATURES);
+        var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters.GetByName(NearParameterName._OUTPUT_FEATURE_CLASS);
+        var candidateFeaturesParameter = (SourceItemList)parameters.GetByName(NearParameterName._CANDIDATE_FEATURES);
         var useCandidateLayersSelection = candidateFeaturesParameter != null && await candidateFeaturesParameter.IsSelectionActiveAsync();
         ParameterStatistics.SetValue(StatisticsGroupsType.GENERAL, StatisticsPropertyType.OutputType, NearOutputType.CREATE_SPIDER_DIAGRAM);
-        var methodType = (EnumValueParameter<NearMethodType>)parameters.GetByName(Constants.PARAM_METHOD);
-        var distanceUnits = (EnumValueParameter<Units>)parameters.GetByName(Constants.PARAM_SEARCH_RADIUS_UNITS);
-        var searchRadiusParam = (EnumChoiceParameter<NearParameter>)parameters.GetByName(Constants.PARAM_NEAR_FIELDS);
+        var methodType = (EnumValueParameter<NearMethodType>)parameters.GetByName(NearParameterName._METHOD);
+        var distanceUnits = (EnumValueParameter<Units>)parameters.GetByName(NearParameterName._DISTANCE_UNIT);
+        var searchRadiusParam = (EnumChoiceParameter<NearParameter>)parameters.GetByName(NearParameterName._EXT_PROPERTIES);
         var nearUnits = searchRadiusParam.DisplayNames;
-        var numberNearParam = (IntValueParameter)parameters.GetByName(Constants.PARAM_NUMBER_NEAR);
+        var numberNearParam = (IntValueParameter)parameters.GetByName(NearParameterName._CLOSEST_COUNT);
         int? nearLimit = (int?)numberNearParam.ValueAsDouble;
-        var searchRadiusValueParam = (LinearUnitParameter)parameters.GetByName(Constants.PARAM_SEARCH_RADIUS);
+        var searchRadiusValueParam = (LinearUnitParameter)parameters.GetByName(NearParameterName._SEARCH_RADIUS);
         double searchRadius = searchRadiusValueParam.ValueAsDouble.Value;
 
         await QueuedTask.Run(() =>

@@ -224,6 +224,61 @@ public sealed class NearUITool :
     NearParameter.DATASET_PATH,
   ];
 
+  public override IParameterCollection ConstructParameters()
+  {
+    var featureClassOptions = new DatasetOptions { DatasetType = XtDatasetType.FeatureClass };
+
+    var inputParameter = new SourceItemList(Name, NearParameterName._IN_FEATURES, featureClassOptions, ParameterType.Required, false);
+    var nearParameter = new SourceItemList(Name, NearParameterName._CANDIDATE_FEATURES, featureClassOptions, ParameterType.Required, true);
+
+    var outputTypeParameter = new EnumValueParameter<NearOutputType>(Name, NearParameterName.OUTPUT_TYPE, ParameterType.Required, ParameterDirection.Input, null) { Value = NearOutputType.ADD };
+
+    var methodParameter = new EnumValueParameter<NearMethodType>(Name, NearParameterName._METHOD, ParameterType.Required, ParameterDirection.Input, null);
+    methodParameter.AddDependency(inputParameter);
+    methodParameter.AddDependency(nearParameter);
+    methodParameter.AddUpdateHandler(UpdateMethodParameter);
+
+    var searchRadiusParameter = new LinearUnitParameter(Name, NearParameterName._SEARCH_RADIUS, ParameterType.Optional);
+    searchRadiusParameter.AddDependency(inputParameter);
+    searchRadiusParameter.AddDependency(methodParameter);
+    searchRadiusParameter.AddUpdateHandler(UpdateSearchRadiusParameter);
+
+    var unitsParameter = new EnumValueParameter<Units>(Name, NearParameterName._DISTANCE_UNIT, ParameterType.Optional, ParameterDirection.Input, null);
+    unitsParameter.AddDependency(inputParameter);
+    unitsParameter.AddDependency(methodParameter);
+    unitsParameter.AddUpdateHandler(UpdateUnitsParameter);
+
+    var countParameter = new IntValueParameter(Name, NearParameterName._CLOSEST_COUNT, ParameterType.Optional);
+    countParameter.AddDependency(outputTypeParameter);
+    countParameter.AddUpdateHandler(UpdateNearestFeaturesCountParameter);
+
+    var fieldsParameter = new EnumChoiceParameter<NearParameter>(Name, NearParameterName._EXT_PROPERTIES, ParameterType.Optional,
+      AllAdditionalFields.ToDictionary(p => p, p => new ParameterDescription
+      {
+        DefaultFieldName = p == NearParameter.DISTANCE ? NearBaseTool.NearDistanceDefaultFieldName : null,
+      }));
+    fieldsParameter.AddDependency(inputParameter);
+    fieldsParameter.AddDependency(nearParameter);
+    fieldsParameter.AddDependency(outputTypeParameter);
+    fieldsParameter.AddUpdateHandler(UpdateParametersParameter);
+
+    var outputFeatureClassParameter = new OutputFeatureClassParameter(Name, NearParameterName._OUTPUT_FEATURE_CLASS, ParameterType.Optional);
+    outputFeatureClassParameter.AddDependency(inputParameter);
+    outputFeatureClassParameter.AddDependency(outputTypeParameter);
+    outputFeatureClassParameter.AddUpdateHandler(UpdateOutputFeatureClass);
+
+    var outputTableParameter = new OutputFileParameter2(Name, NearParameterName._OUTPUT_TABLE_PATH, ParameterType.Optional);
+    outputTableParameter.AddDependency(inputParameter);
+    outputTableParameter.AddDependency(outputTypeParameter);
+    outputTableParameter.AddUpdateHandler(UpdateOutputTable);
+
+    return new NamedItemCollection
+    {
+      inputParameter, nearParameter, outputTypeParameter, methodParameter, searchRadiusParameter, unitsParameter, countParameter,
+      fieldsParameter, outputFeatureClassParameter, outputTableParameter,
+    };
+  }
+
   public override IToolDefinition GetRealTool(IParameterCollection parameters)
   {
     switch (((EnumValueParameter<NearOutputType>)parameters.Get(StringResourceDecoder.Decrypt("", 59092))).Value)

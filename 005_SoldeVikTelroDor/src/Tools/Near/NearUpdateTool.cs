@@ -24,12 +24,12 @@ internal sealed class NearUpdateTool : NearBaseTool
     {
         NamedItemCollection newParameters = new();
 
-        newParameters.Add(parameters[IParameterCollection.InFeaturesName]);
-        newParameters.Add(parameters[IParameterCollection.CandidateFeaturesName]);
-        newParameters.Add(parameters[MethodParameterName]);
-        newParameters.Add(parameters[DistanceUnitParameterName]);
-        newParameters.Add(parameters[ParametersParameterName]);
-        newParameters.Add(parameters[SearchRadiusParameterName]);
+        newParameters.Add(parameters[NearParameterName._IN_FEATURES]);
+        newParameters.Add(parameters[NearParameterName._CANDIDATE_FEATURES]);
+        newParameters.Add(parameters[NearParameterName._METHOD]);
+        newParameters.Add(parameters[NearParameterName._DISTANCE_UNIT]);
+        newParameters.Add(parameters[NearParameterName._EXT_PROPERTIES]);
+        newParameters.Add(parameters[NearParameterName._SEARCH_RADIUS]);
 
         return newParameters;
     }
@@ -39,15 +39,15 @@ internal sealed class NearUpdateTool : NearBaseTool
         string name = param.Name;
         switch (name)
         {
-            case IParameterCollection.InFeaturesName:
+            case NearParameterName._IN_FEATURES:
                 if (!((IDataSourceCollection2)param).HasValidSources())
                 {
                     result.AddMessage(Resources.Strings.InvalidInputFeaturesText, ErrorSeverity.Error);
                 }
                 break;
-            case ParametersParameterName:
+            case NearParameterName._EXT_PROPERTIES:
                 IParameterSet<NearParameter> methodParameter = (IParameterSet<NearParameter>)param;
-                IDataSourceCollection2 inFeaturesParameter = (IDataSourceCollection2)Parameters[IParameterCollection.InFeaturesName];
+                IDataSourceCollection2 inFeaturesParameter = (IDataSourceCollection2)Parameters[NearParameterName._IN_FEATURES];
                 ParameterValidator.ValidateTableFields(result, methodParameter, inFeaturesParameter);
                 break;
         }
@@ -64,20 +64,20 @@ internal sealed class NearUpdateTool : NearBaseTool
     /// <param name="messages">Tool process message helper.</param>
     public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
     {
-        SourceItemList inFeaturesParameter = (SourceItemList)parameters[IParameterCollection.InFeaturesName];
+        SourceItemList inFeaturesParameter = (SourceItemList)parameters[NearParameterName._IN_FEATURES];
         bool useInputLayerSelection = inFeaturesParameter.IsLayer && await inFeaturesParameter.UseSelectionAsync();
 
-        SourceItemList candidateFeaturesParameter = (SourceItemList)parameters[IParameterCollection.CandidateFeaturesName];
+        SourceItemList candidateFeaturesParameter = (SourceItemList)parameters[NearParameterName._CANDIDATE_FEATURES];
         bool useCandidateLayersSelection = candidateFeaturesParameter.IsLayer && await candidateFeaturesParameter.UseSelectionAsync();
 
         Statistic(nameof(NearTool), StatisticsPropertyType.OutputType, NearOutputType.ADD);
 
-        EnumValueParameter<NearMethodType> methodParameter = (EnumValueParameter<NearMethodType>)parameters[MethodParameterName];
-        EnumValueParameter<Units> unitsParameter = (EnumValueParameter<Units>)parameters[DistanceUnitParameterName];
-        EnumChoiceParameter<NearParameter> parametersParameter = (EnumChoiceParameter<NearParameter>)parameters[ParametersParameterName];
+        EnumValueParameter<NearMethodType> methodParameter = (EnumValueParameter<NearMethodType>)parameters[NearParameterName._METHOD];
+        EnumValueParameter<Units> unitsParameter = (EnumValueParameter<Units>)parameters[NearParameterName._DISTANCE_UNIT];
+        EnumChoiceParameter<NearParameter> parametersParameter = (EnumChoiceParameter<NearParameter>)parameters[NearParameterName._EXT_PROPERTIES];
         IReadOnlyDictionary<NearParameter, string> parametersParameterList = parametersParameter.DisplayNames;
 
-        LinearUnitParameter radiusParameter = (LinearUnitParameter)parameters[SearchRadiusParameterName];
+        LinearUnitParameter radiusParameter = (LinearUnitParameter)parameters[NearParameterName._SEARCH_RADIUS];
         double radius = radiusParameter.Value ?? 0.0;
 
         await QueuedTask.Run(() =>
