@@ -98,7 +98,7 @@ namespace SoldeVik.TelroDor.Internal
                         angularUnit = (AngularUnit)SpatialReference.Unit;
                     }
 
-                    foreach (Feature feature in EnumerateFeatures(cursor))
+                    foreach (Feature feature in cursor.AsFeatures())
                     {
                         using (feature)
                         {
@@ -174,14 +174,6 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             return coordinateBuffer;
-        }
-
-        private static IEnumerable<Feature> EnumerateFeatures(RowCursor cursor)
-        {
-            while (cursor.MoveNext())
-            {
-                yield return (Feature)cursor.Current;
-            }
         }
 
         public CoordinateExporter()

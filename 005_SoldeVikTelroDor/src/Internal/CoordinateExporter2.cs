@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Enums;
 using SoldeVik.TelroDor.Tools.TableToExcel.ClosedXML;
 
 namespace SoldeVik.TelroDor.Internal
@@ -21,51 +22,51 @@ namespace SoldeVik.TelroDor.Internal
 
         internal override void RunExport(ICancelTracker cancelTracker)
         {
-            cancelTracker.Status = "Calculating Count";
-            Initialize();
+            cancelTracker.Message = "Calculating Count";
+            ValidateSettings();
 
-            if (Sources == null)
-                Sources = new LayerCollection<LayerFieldSource>(new[] { CurrentSource });
+            if (Layers == null)
+                Layers = new[] { Source };
 
-            if (!string.IsNullOrEmpty(FileName) && File.Exists(FileName))
-                File.Delete(FileName);
+            if (!string.IsNullOrEmpty(OutputPath) && File.Exists(OutputPath))
+                File.Delete(OutputPath);
 
-            cancelTracker.Status = "Reading features";
-            cancelTracker.ThrowIfCanceled();
+            cancelTracker.Message = "Reading features";
+            cancelTracker.ThrowIfCancellationRequested();
 
-            foreach (LayerFieldSource source in Sources)
+            foreach (LayerFieldSource source in Layers)
             {
-                CurrentSource = source;
-                cancelTracker.Status = "Reading features";
-                sheetName = GetUniqueName(CurrentSource.Name);
+                Source = source;
+                cancelTracker.Message = "Reading features";
+                outputName = MakeUniqueName(Source.Name);
 
-                using (RowCursor results = CurrentSource.Search(out long count))
+                using (RowCursor results = Source.GetRowCursor(out long count))
                 {
-                    cancelTracker.ThrowIfCanceled();
-                    cancelTracker.SetRange(0L, 100L, 1L);
-                    if (!string.IsNullOrEmpty(FileName))
+                    cancelTracker.ThrowIfCancellationRequested();
+                    cancelTracker.InitCancelTracker(0L, 100L, 1L);
+                    if (!string.IsNullOrEmpty(OutputPath))
                         ExportRows(cancelTracker, results, count);
-                    usedNames.Add(sheetName);
+                    usedNames.Add(outputName);
                 }
             }
         }
 
         internal void ExportRows(ICancelTracker progressor, RowCursor results, long rowCount)
         {
-            IFieldDefinition[] fields = CurrentSource.GetFields(true).ToArray();
+            IFieldDefinition[] fields = Source.GetFields(true).ToArray();
             long ticksMax = Math.Min(MaxExcelRows, rowCount);
-            progressor.Status = string.Format("Loading {0} from {1}", 0, ticksMax);
+            progressor.Message = string.Format("Loading {0} from {1}", 0, ticksMax);
 
-            using (var xls = new ClosedXmlHelper(FileName, ClosedXmlHelper.WorkSheetName))
+            using (var xls = new ClosedXmlHelper(OutputPath, outputName, true))
             {
                 int rowId = 1;
                 int columnCount = WriteHeader(xls, rowId++, fields);
-                var resolver = new PointExportBase.FieldValueResolver(fields, ExportSettings, CurrentSource);
-                var geomValues = new object[columnCount + 1];
+                var resolver = new PointExportBase.FieldValueResolver(fields, ExportDomainDescriptions, Source);
+                var geomValues = new object[fields.Length];
                 DateTime lastUpdate = DateTime.Now;
                 AngularUnit angularUnit = null;
 
-                bool asAngles = AngleFormat != AngleFormat.Decimal && !SpatialReference.IsProjected;
+                bool asAngles = ConvertMode != XyConvertMode.NONE && !SpatialReference.IsProjected;
                 if (asAngles)
                     angularUnit = (AngularUnit)SpatialReference.Unit;
 
@@ -78,23 +79,23 @@ namespace SoldeVik.TelroDor.Internal
                         if (featureIndex >= ticksMax)
                             break;
                         featureIndex++;
-                        progressor.ThrowIfCanceled();
+                        progressor.ThrowIfCancellationRequested();
 
                         Geometry shape = feature.GetShape();
                         if (shape.IsEmpty)
                             continue;
 
                         if (SpatialReference != null && !shape.SpatialReference.IsUnknown)
-                            shape = shape.ProjectTo(SpatialReference);
+                            shape = GeometryEngine.Instance.Project(shape, SpatialReference);
 
                         if (shape.IsEmpty)
                             throw new InvalidOperationException("Geometries without coordinates are not supported yet");
 
-                        resolver.ExtractData(geomValues, feature, true, out insertedHeaderLists);
+                        resolver.FillValues(geomValues, feature, true, out insertedHeaderLists);
 
-                        foreach (MapPoint item in GetPoints(shape, progressor, PointOptions))
+                        foreach (MapPoint item in GetExportPoints(shape, progressor, PointType))
                         {
-                            progressor.ThrowIfCanceled();
+                            progressor.ThrowIfCancellationRequested();
                             List<string> attributeList = GetAttributeValuesString(item, angularUnit, asAngles);
                             WriteRow(xls, rowId, attributeList, geomValues);
                             rowId++;
@@ -104,15 +105,15 @@ namespace SoldeVik.TelroDor.Internal
                         if (elapsed.TotalMilliseconds > 100d)
                         {
                             lastUpdate = DateTime.Now;
-                            progressor.Status = string.Format("Loading {0} from {1}", featureIndex, ticksMax);
-                            progressor.Progress = 100 * featureIndex / ticksMax;
+                            progressor.Message = string.Format("Loading {0} from {1}", featureIndex, ticksMax);
+                            progressor.SetPosition(100 * featureIndex / ticksMax);
                         }
                     }
                 }
 
-                progressor.Status = string.Format("Loading {0} from {1}", featureIndex, ticksMax);
-                progressor.Progress = 100L;
-                xls.Done();
+                progressor.Message = string.Format("Loading {0} from {1}", featureIndex, ticksMax);
+                progressor.SetPosition(100L);
+                xls.Save();
             }
         }
 
@@ -129,7 +130,7 @@ namespace SoldeVik.TelroDor.Internal
                 }
                 else
                 {
-                    text = FormatAngle(item.X * unit.ConversionFactor, true);
+                    text = FormatCoordinate(item.X * unit.ConversionFactor, true);
                 }
                 attributeValues.Add(text);
             }
@@ -143,7 +144,7 @@ namespace SoldeVik.TelroDor.Internal
                 }
                 else
                 {
-                    text = FormatAngle(item.Y * unit.ConversionFactor, false);
+                    text = FormatCoordinate(item.Y * unit.ConversionFactor, false);
                 }
                 attributeValues.Add(text);
             }
@@ -160,19 +161,19 @@ namespace SoldeVik.TelroDor.Internal
         {
             int columnId = 1;
             string attr = "";
-            xls.AddCell(row, columnId++, attr, true);
+            xls.SetCellValue(row, columnId++, attr, true);
 
             string[] coordinateNames = SelectedXYZ.Select(pair => pair.Value).ToArray();
             for (int fieldId = 0; fieldId < coordinateNames.Length; fieldId++)
             {
-                xls.AddCell(row, columnId++, coordinateNames[fieldId], true);
+                xls.SetCellValue(row, columnId++, coordinateNames[fieldId], true);
             }
 
-            IEnumerable<string> headers = GetHeaderNames(fieldsToExport);
+            IEnumerable<string> headers = GetFieldNames(fieldsToExport);
             int count = Math.Min(MaxExcelColumns - columnId + 1, fieldsToExport.Length);
             foreach (string header in headers.Skip(1).Take(count))
             {
-                xls.AddCell(row, columnId++, header, true);
+                xls.SetCellValue(row, columnId++, header, true);
             }
             return count;
         }
@@ -180,14 +181,14 @@ namespace SoldeVik.TelroDor.Internal
         private static void WriteRow(ClosedXmlHelper xls, int row, List<string> attributeList, object[] geomValues)
         {
             int columnId = 1;
-            xls.AddCell(row, columnId++, geomValues[0], false);
+            xls.SetCellValue(row, columnId++, geomValues[0], false);
             foreach (string text in attributeList)
             {
-                xls.AddCell(row, columnId++, text, false);
+                xls.SetCellValue(row, columnId++, text, false);
             }
             foreach (object value in geomValues.Skip(1))
             {
-                xls.AddCell(row, columnId++, value, false);
+                xls.SetCellValue(row, columnId++, value, false);
             }
         }
     }

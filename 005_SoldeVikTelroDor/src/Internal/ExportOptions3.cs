@@ -19,6 +19,7 @@ internal sealed class ExportOptions3 {
     public ExportPointCategory PointType { get; }
     public IReadOnlyDictionary<CoordinateParameter, string> SelectedXYZ { get; }
     public bool SkipEmpty { get; }
+    public bool UseSelection { get; }
 
     public ExportOptions3(ExportOptionsBuilder paramsBuilder) {
         ConvertMode = paramsBuilder.ConvertMode;
@@ -30,37 +31,33 @@ internal sealed class ExportOptions3 {
         PointType = paramsBuilder.PointType;
         SelectedXYZ = paramsBuilder.SelectedXYZ;
         SkipEmpty = paramsBuilder.SkipEmpty;
+        UseSelection = paramsBuilder.UseSelection;
     }
 
     public async Task ExportAsync(ICancelTracker tracker) {
-        string layerName = OutputLayer.Name;
-        string extension = GetFileExtension(ExportDestinationProperty.Path);
+        string extension = GetFileExtension(ExportDestinationProperty.FullName);
         LayerFieldSource fieldSource = await QueuedTask.Run(CreateFieldSource);
 
         if (extension == "") {
             var exporter = new CoordinateExporter2();
-            exporter.FieldSource = fieldSource;
-            exporter.LayerName = layerName;
-            exporter.OutputPath = ExportDestinationProperty.Path;
+            exporter.Source = fieldSource;
+            exporter.OutputPath = ExportDestinationProperty.FullName;
             exporter.ConvertMode = ConvertMode;
-            exporter.IncludeZ = IncludeZ;
             exporter.SpatialReference = SpatialReference;
             exporter.PointType = PointType;
-            exporter.SkipEmpty = SkipEmpty;
+            exporter.SelectedXYZ = SelectedXYZ;
             await exporter.ExportAsync(tracker);
         }
         else if (extension == "") {
             var exporter = new CoordinateExporter();
-            exporter.FieldSource = fieldSource;
-            exporter.LayerName = layerName;
-            exporter.OutputPath = ExportDestinationProperty.ResolvedPath;
+            exporter.Source = fieldSource;
+            exporter.OutputPath = ExportDestinationProperty.FullName;
             exporter.ConvertMode = ConvertMode;
-            exporter.IncludeZ = IncludeZ;
             exporter.SpatialReference = SpatialReference;
             exporter.PointType = PointType;
-            exporter.SkipEmpty = SkipEmpty;
+            exporter.SelectedXYZ = SelectedXYZ;
             exporter.Encoding = Encoding.UTF8;
-            exporter.Separator = "";
+            exporter.Delimiter = "";
             await exporter.ExportAsync(tracker);
         }
     }
@@ -83,7 +80,7 @@ internal sealed class ExportOptions3 {
     private LayerFieldSource CreateFieldSource() {
         var fieldSource = new LayerFieldSource(OutputLayer);
         fieldSource.FieldNames = FieldNames;
-        fieldSource.SelectedFields = SelectedXYZ;
+        fieldSource.UseSelectionIfAny = UseSelection;
         return fieldSource;
     }
 }

@@ -14,4 +14,5 @@ internal sealed class ExportOptionsBuilder {
     public ExportPointCategory PointType { get; set; }
     public IReadOnlyDictionary<CoordinateParameter, string> SelectedXYZ { get; internal set; }
     public bool SkipEmpty { get; set; }
+    public bool UseSelection { get; set; }
 }

@@ -9,6 +9,8 @@ using ArcGIS.Desktop.Editing;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Logging;
+using SoldeVik.TelroDor.Properties;
 
 #nullable enable
 
@@ -129,7 +131,7 @@ namespace SoldeVik.TelroDor.Internal
 
 			FeatureClass featureClass = await QueuedTask.Run(() => layer.GetFeatureClass(), TaskCreationOptions.None);
 
-			tracker.SetStatus(Resources.StatusPreparing);
+			tracker.SetMessage(Resources.StatusPreparing);
 
 			bool hadEdits = Project.Current.HasEdits;
 			bool setFieldValues = !string.IsNullOrEmpty(FieldName);
@@ -139,7 +141,7 @@ namespace SoldeVik.TelroDor.Internal
 				await QueuedTask.Run(() => PrepareFieldAsync(featureClass, tracker), TaskCreationOptions.None);
 			}
 
-			tracker.SetStatus(Resources.StatusSearching);
+			tracker.SetMessage(Resources.StatusSearching);
 
 			long[]? selectedIds = null;
 			Envelope? extent = null;
@@ -165,10 +167,8 @@ namespace SoldeVik.TelroDor.Internal
 						context.Invalidate(featureClass);
 					}, featureClass);
 
-					EditOperationSaver saveTarget = new EditOperationSaver(editOperation);
-
 					// Execute the operation (asynchronously).
-					await QueuedTask.Run(() => saveTarget.ExecuteAsync(true), TaskCreationOptions.None);
+					await editOperation.ExecuteAsync();
 
 					if (!editOperation.IsSucceeded)
 					{
@@ -198,7 +198,7 @@ namespace SoldeVik.TelroDor.Internal
 					ZoomToExtent(map, extent, 1.2);
 				}
 
-				FeatureLayer? targetLayer = await layer.GetFeatureLayerAsync();
+				FeatureLayer? targetLayer = layer.FeatureLayer;
 
 				if (ZoomToResult && targetLayer != null && selectedIds != null)
 				{
@@ -209,7 +209,7 @@ namespace SoldeVik.TelroDor.Internal
 
 			if (!hadEdits && Project.Current.HasEdits)
 			{
-				tracker.SetStatus("Saving edits");
+				tracker.SetMessage("Saving edits");
 				await Project.Current.SaveEditsAsync();
 			}
 
@@ -221,15 +221,15 @@ namespace SoldeVik.TelroDor.Internal
 		/// <param name="tracker">The tracker.</param>
 		private async Task PrepareFieldAsync(FeatureClass featureClass, ICancelTracker tracker)
 		{
-			tracker.SetStatus(Resources.StatusAddingField);
+			tracker.SetMessage(Resources.StatusAddingField);
 
 			string name = FieldName;
 			int fieldIndex = featureClass.GetDefinition().FindField(name);
 
 			if (fieldIndex < 0)
 			{
-				IGPResult addResult = await GeoprocessingHelpers.AddFieldAsync(featureClass, name, FieldType.Integer, 9, 0, 255, string.Empty, true, false, string.Empty, null);
-				GeoprocessingHelpers.HandleResult(addResult, GeoprocessingHelpers.ToolNames.AddField);
+				IGPResult addResult = await GeoprocessingHelpers.AddField(featureClass, name, FieldType.Integer, 9, 0, 255, string.Empty, true, false, string.Empty, null);
+				GeoprocessingHelpers.LogResult(addResult, GeoprocessingHelpers.ToolNames.AddField);
 
 				if (!addResult.IsFailed)
 				{
@@ -265,7 +265,7 @@ namespace SoldeVik.TelroDor.Internal
 			List<long>? foundIds = new List<long>();
 			Selection featureSelection;
 			Selection controlSelection;
-			FeatureLayer? layer = source.Layer;
+			FeatureLayer? layer = source.FeatureLayer;
 			FeatureClass featureClass = source.GetFeatureClass();
 
 			if (layer != null)
@@ -287,7 +287,7 @@ namespace SoldeVik.TelroDor.Internal
 					throw new Exception("Unable to get row cursor");
 				}
 
-				tracker.SetProgressRange(0L, total, 1L);
+				tracker.InitCancelTracker(0L, total, 1L);
 
 				ProcessFeatures(cursor, AppendSelection, ref foundExtent, ZoomToResult, ref foundIds, tracker, feature =>
 				{
@@ -380,11 +380,11 @@ namespace SoldeVik.TelroDor.Internal
 					if (elapsed.TotalMilliseconds > 250d)
 					{
 						lastUpdate = DateTime.Now;
-						tracker.SetProgress(processedCount);
-						tracker.SetStatus(string.Format(Resources.StatusProcessedFormat, processedCount, tracker.ProgressMaximum));
+						tracker.SetPosition(processedCount);
+						tracker.SetMessage(string.Format(Resources.StatusProcessedFormat, processedCount, tracker.MaxRange));
 					}
 
-					tracker.ThrowIfCancelled();
+					tracker.ThrowIfCancellationRequested();
 				}
 			}
 
@@ -435,7 +435,7 @@ namespace SoldeVik.TelroDor.Internal
 
 				if (spatialReference != null)
 				{
-					extent = GeometryExtensions.ProjectTo<Envelope>(extent, spatialReference);
+					extent = (Envelope)GeometryEngine.Instance.Project(extent, spatialReference);
 				}
 
 				if (extent.IsEmpty)
@@ -474,7 +474,7 @@ namespace SoldeVik.TelroDor.Internal
 				if (extent != null && !extent.IsEmpty)
 				{
 					SpatialReference spatialReference = featureClass.GetDefinition().GetSpatialReference();
-					Envelope projected = GeometryExtensions.ProjectTo<Envelope>((Envelope)extent.Clone(), spatialReference);
+					Envelope projected = (Envelope)GeometryEngine.Instance.Project((Envelope)extent.Clone(), spatialReference);
 					layerSelection = FilterByExtent(layerSelection, featureClass.GetDefinition().GetObjectIDField(), projected);
 				}
 
@@ -496,7 +496,7 @@ namespace SoldeVik.TelroDor.Internal
 				if (extent != null && !extent.IsEmpty)
 				{
 					SpatialReference spatialReference = featureClass.GetDefinition().GetSpatialReference();
-					Envelope projected = GeometryExtensions.ProjectTo<Envelope>((Envelope)extent.Clone(), spatialReference);
+					Envelope projected = (Envelope)GeometryEngine.Instance.Project((Envelope)extent.Clone(), spatialReference);
 					featureSelection = FilterByExtent(featureSelection, featureClass.GetDefinition().GetObjectIDField(), projected);
 				}
 			}
@@ -516,7 +516,7 @@ namespace SoldeVik.TelroDor.Internal
 			if (extent != null && !extent.IsEmpty)
 			{
 				SpatialReference spatialReference = featureClass.GetDefinition().GetSpatialReference();
-				Envelope projected = GeometryExtensions.ProjectTo<Envelope>((Envelope)extent.Clone(), spatialReference);
+				Envelope projected = (Envelope)GeometryEngine.Instance.Project((Envelope)extent.Clone(), spatialReference);
 				featureSelection = FilterByExtent(allFeatures, featureClass.GetDefinition().GetObjectIDField(), projected);
 				controlSelection = allFeatures.Combine(featureSelection, SetOperation.Difference);
 				return;

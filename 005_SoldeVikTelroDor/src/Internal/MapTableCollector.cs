@@ -66,11 +66,11 @@ namespace SoldeVik.TelroDor.Internal
                             if (displayTable != null)
                             {
                                 IEnumerable<IDisplayTable> related = displayTable.GetRelatedDisplayTables(map, true).Reverse();
-                                layers.AddRange(related.Select(table => new LayerFieldSource(table.ToDataSource())));
+                                layers.AddRange(related.Select(table => new LayerFieldSource(new DisplayTableSource(table))));
                             }
                         }
                         IEnumerable<Table> joined = layer.Table.GetJoinedTables();
-                        layers.AddRange(joined.Select(table => new LayerFieldSource(table.ToDataSource())));
+                        layers.AddRange(joined.Select(table => new LayerFieldSource(new TableSource(table))));
                     }
                     catch (Exception ex)
                     {

@@ -4,7 +4,7 @@ using ArcGIS.Core.Data;
 namespace SoldeVik.TelroDor.Internal;
 
 /// <summary>
-/// The rows of a cursor, one by one.
+/// The rows (or features) of a cursor, one by one.
 /// </summary>
 internal static class RowCursorExtensions
 {
@@ -12,5 +12,11 @@ internal static class RowCursorExtensions
     {
         while (cursor.MoveNext())
             yield return cursor.Current;
+    }
+
+    public static IEnumerable<Feature> AsFeatures(this RowCursor cursor)
+    {
+        while (cursor.MoveNext())
+            yield return (Feature)cursor.Current;
     }
 }

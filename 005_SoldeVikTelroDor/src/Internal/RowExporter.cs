@@ -35,8 +35,8 @@ namespace SoldeVik.TelroDor.Internal
 
             if (_spreadsheetDocument != null)
             {
-                _spreadsheetDocument.Close();
-                _spreadsheetDocument.Dispose();
+                _spreadsheetDocument.Finish();
+                ((IDisposable)_spreadsheetDocument).Dispose();
                 _spreadsheetDocument = null;
             }
 
@@ -78,7 +78,7 @@ namespace SoldeVik.TelroDor.Internal
         /// <param name="fileName"></param>
         public RowExporter(string fileName)
         {
-            _spreadsheetDocument = OpenXmlHelper.Factory(fileName);
+            _spreadsheetDocument = new OpenXmlHelper(fileName);
         }
 
         #endregion Construction
@@ -92,9 +92,7 @@ namespace SoldeVik.TelroDor.Internal
             IFieldDefinition[] tableFields, ICancelTracker cancelTracker,
             bool useEnglishWithNoCache, bool useCsvQuotedTextDates)
         {
-            long rowCount = table.GetCount();
-
-            using RowCursor rowCursor = table.Search();
+            using RowCursor rowCursor = table.GetRowCursor(out long rowCount);
 
             // Track when to split next XLSX file
             int rowSplitLimit = 1_000_000 * 1; // <-- Excel goes up to 1048576 rows
@@ -105,7 +103,7 @@ namespace SoldeVik.TelroDor.Internal
             object[] rowValues = new object[setLimit];
 
             var excelTypes = tableFields.Select(ex =>
-                excelType(ex.fieldType)
+                excelType(ex.FieldType)
             );
             string[] excelTypesStr = excelTypes.Select(fs =>
                 ((EnumValue<CellValues>)fs).InnerText
@@ -119,6 +117,8 @@ namespace SoldeVik.TelroDor.Internal
                     useCsvQuotedTextDates,
                     table);
 
+            var resolver = new PointExportBase.FieldValueResolver(tableFields, useCsvQuotedTextDates, table);
+
             DateTime firstAttempt = DateTime.Now;
 
             int masterRowCursor = 0;
@@ -127,7 +127,7 @@ namespace SoldeVik.TelroDor.Internal
                 if (masterRowCursor >= rowSplitLimit * splitSuffix)
                 {
                     splitSuffix++;
-                    _spreadsheetDocument.Save();
+                    _spreadsheetDocument.FinishSheet();
 
                     string filePathCurrent = $"{filePath}{splitSuffix}";
                     CreateNewExcelFile(filePathCurrent, tableFields, useEnglishWithNoCache, setLimit);
@@ -137,10 +137,10 @@ namespace SoldeVik.TelroDor.Internal
 
                 // Shift all the new data in. 
                 const bool applyNullBcp = false;
-                object[] rowValueSet = FeatureReadSchema.ExtractRow(rowValues, null,
-                    loadedRow, applyNullBcp, out bool[] isDbNull);
+                resolver.FillValues(rowValues, loadedRow, applyNullBcp, out bool[] isDbNull);
+                object[] rowValueSet = rowValues;
 
-                _spreadsheetDocument.OpenRow();
+                _spreadsheetDocument.StartRow();
 
                 for (int iu = 0; iu < rowValues.Length; iu++)
                 {
@@ -149,10 +149,10 @@ namespace SoldeVik.TelroDor.Internal
                     string usingType = isDbNull[iu]
                         ? _nullCellType
                         : excelTypesStr[iu];
-                    _spreadsheetDocument.OpenCell(valueResult, usingType, nextConductIndex);
+                    _spreadsheetDocument.WriteRowValue(valueResult, usingType, nextConductIndex);
                 }
 
-                _spreadsheetDocument.CloseRow(); // <-- Always!
+                _spreadsheetDocument.FinishRow(); // <-- Always!
                 masterRowCursor++;
                 {
                     TimeSpan et = DateTime.Now - firstAttempt;
@@ -160,14 +160,15 @@ namespace SoldeVik.TelroDor.Internal
                     {
                         CheckCancelled(cancelTracker);
                         firstAttempt = DateTime.Now;
-                        cancelTracker.ProgTick($"Exported {masterRowCursor} of {rowCount} rows",
-                            (100 * masterRowCursor) / rowCount);
+                        cancelTracker.SetMessage($"Exported {masterRowCursor} of {rowCount} rows");
+                        cancelTracker.SetPosition((100 * masterRowCursor) / rowCount);
                     }
                 }
             }
 
-            _spreadsheetDocument.Save();
-            cancelTracker.ProgTick($"Exported {masterRowCursor} of {rowCount} rows", 100L);
+            _spreadsheetDocument.FinishSheet();
+            cancelTracker.SetMessage($"Exported {masterRowCursor} of {rowCount} rows");
+            cancelTracker.SetPosition(100L);
         }
 
         private static CellValues excelType(FieldType ft)
@@ -194,27 +195,27 @@ namespace SoldeVik.TelroDor.Internal
         private void CreateNewExcelFile(string xlsxPath, IFieldDefinition[] tableFields, bool useFieldAlias, int limit)
         {
             OpenXmlHelper sw = _spreadsheetDocument;
-            sw.OpenFile(xlsxPath);
+            sw.StartSheet(xlsxPath);
 
             // Header should be 1-based (row 1, column 1->1+N)
-            _spreadsheetDocument.OpenRow();
+            _spreadsheetDocument.StartRow();
             bool visibleIfAlias = useFieldAlias;
             IEnumerable<string> lineItem =
                 (visibleIfAlias
-                    ? tableFields.Select(ft => ft.aliasOrSimple)
-                    : tableFields.Select(ft => ft.fieldName)
+                    ? tableFields.Select(ft => ft.AliasName)
+                    : tableFields.Select(ft => ft.Name)
                 ).Take(limit);
             foreach (string item in lineItem)
             {
-                _spreadsheetDocument.Row0Items(item);
+                _spreadsheetDocument.WriteHeaderValue(item);
             }
 
-            _spreadsheetDocument.CloseRow(); // <-- Always!
+            _spreadsheetDocument.FinishRow(); // <-- Always!
         }
 
         internal static void CheckCancelled(ICancelTracker cancelTracker)
         {
-            cancelTracker.CancelOp();
+            cancelTracker.ThrowIfCancellationRequested();
         }
 
         #endregion Methods

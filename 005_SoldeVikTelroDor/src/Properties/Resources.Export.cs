@@ -1,4 +1,4 @@
-// Members of the resource class that the table and file export workers read and no designer file of the part holds; the resources
+// Members of the resource class that the table and file workers (exports, find multipart) read and no designer file of the part holds; the resources
 // are absent, so each returns what the part's resource manager gives for its name.
 namespace SoldeVik.TelroDor.Properties
 {
@@ -10,5 +10,9 @@ namespace SoldeVik.TelroDor.Properties
         internal static string ExportingTablesMessage => ResourceLookup.GetString(nameof(ExportingTablesMessage), resourceCulture);
         internal static string TooManyFieldsFormat => ResourceLookup.GetString(nameof(TooManyFieldsFormat), resourceCulture);
         internal static string ProjectionFailed => ResourceLookup.GetString(nameof(ProjectionFailed), resourceCulture);
+        internal static string StatusPreparing => ResourceLookup.GetString(nameof(StatusPreparing), resourceCulture);
+        internal static string StatusSearching => ResourceLookup.GetString(nameof(StatusSearching), resourceCulture);
+        internal static string StatusAddingField => ResourceLookup.GetString(nameof(StatusAddingField), resourceCulture);
+        internal static string StatusProcessedFormat => ResourceLookup.GetString(nameof(StatusProcessedFormat), resourceCulture);
     }
 }
