@@ -154,7 +154,7 @@ namespace SoldeVik.TelroDor.Internal
 
         private GroupLayer GetOrCreateGroupLayer(Map map)
         {
-            string name = options.Source.Name + " Lyrz";
+            string name = options.FeatureSource.Name + " Lyrz";
 
             GroupLayer existingLayer = map.FindLayers(name, true).OfType<GroupLayer>().FirstOrDefault();
             if (existingLayer != null)
@@ -174,8 +174,7 @@ namespace SoldeVik.TelroDor.Internal
             context.Group = groupLayer;
             context.Builder = this;
             context.CancelTracker = cancelTracker;
-            context.CancelTracker.CancellationTokenSource = new CancellationTokenSource();
-            context.Input = options.Source;
+            context.Input = options.FeatureSource;
             context.OutputType = options.OutputType;
             ICancellationSource cancellationSource = context.CancelTracker as ICancellationSource;
             context.CancellationToken = cancellationSource == null ? default(CancellationToken?) : cancellationSource.Token;

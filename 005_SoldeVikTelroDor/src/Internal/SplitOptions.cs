@@ -17,8 +17,6 @@ namespace SoldeVik.TelroDor.Internal
 
         public DatasetNamePostfixType DatasetNamePostfixType { get; set; }
 
-        public bool UseSelection { get; set; }
-
         public string OutputPath { get; set; }
 
         public string Template { get; set; }

@@ -312,7 +312,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
 
             var splitOptions = new SplitOptions
             {
-                Source = featureSource,
+                FeatureSource = featureSource,
                 UseSelection = useInputSelection,
                 OutputPath = outputPath,
                 OutputName = outputName,
