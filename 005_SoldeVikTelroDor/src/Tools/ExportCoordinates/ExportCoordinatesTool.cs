@@ -179,15 +179,14 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 			{
 				var builder = new ExportOptionsBuilder
 				{
-					FeatureSource = featureSource,
+					OutputLayer = featureSource,
 					UseSelection = useSelection,
 					SpatialReference = outputSpatialReference,
 					PointType = pointTypeParam.Value,
-					TextEncoding = TextEncoding,
-					OutputFile = outputFileParam,
+					ExportDestinationProperty = outputFileParam,
 					FieldNames = fieldNames,
-					Coordinates = selectedParameters,
-					XyConvertMode = angularUnitsMode.Value
+					SelectedXYZ = selectedParameters,
+					ConvertMode = angularUnitsMode.Value
 				};
 				await new ExportOptions3(builder).ExportAsync(trackCancel);
 			});

@@ -121,8 +121,7 @@ public sealed class Export2FileTool : ToolBase
     public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
     {
         var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputTable];
-        var tableDataSource = inputDataSourceParameter.ToDataSource();
-        var inputRowSource = tableDataSource.ToRowSource();
+        var tableDataSource = inputDataSourceParameter.FirstEntry.ToSource();
         var useSelection = options?.UseSelection() == true || inputDataSourceParameter.HasSelection();
         if (useSelection)
             useSelection = await inputDataSourceParameter.HasSelectedRowsAsync();
@@ -132,10 +131,10 @@ public sealed class Export2FileTool : ToolBase
 
         var result = await QueuedTask.Run(() =>
         {
-            var rowToStringConverter = inputRowSource.ToRowToStringConverter();
-            rowToStringConverter.SetFieldNames(fieldNames);
-            rowToStringConverter.SetUseSelection(useSelection);
-            return rowToStringConverter;
+            var fieldSource = new LayerFieldSource(tableDataSource);
+            fieldSource.FieldNames = fieldNames;
+            fieldSource.UseSelectionIfAny = useSelection;
+            return fieldSource;
         });
 
         await QueuedTask.Run(() =>
@@ -169,7 +168,6 @@ public sealed class Export2FileTool : ToolBase
         await new CsvExporter
         {
             Source = result,
-            SourceName = (await tableDataSource.GetNameAsync()).ToDisplayName(),
             FilePath = outputFile,
             OpenFile = openFileParameter.Value,
             ExportDomainDescriptions = domainDescriptionsParameter.Value,

@@ -148,7 +148,7 @@ internal sealed class Table2ExcelMultipleTool : ToolBase
 		List<LayerFieldSource> dataSources = await QueuedTask.Run(() => inputDataSources.Select((IDataSource inputDataSource) =>
 		{
 			LayerFieldSource dataSource = new LayerFieldSource(inputDataSource.GetSource());
-			dataSource.UseSelection = useSelection;
+			dataSource.UseSelectionIfAny = useSelection;
 			return dataSource;
 		}).ToList());
 
@@ -170,7 +170,7 @@ internal sealed class Table2ExcelMultipleTool : ToolBase
 		ToolStatistics.SetProperty(Name, StatisticsPropertyType.OpenAfterExecution, openFile.Value);
 
 		MapTableCollector exporter = new MapTableCollector();
-		exporter.DataSources = dataSources;
+		exporter.Layers = dataSources;
 		exporter.OpenFile = openFile.Value && openFile.IsEnabled;
 		exporter.OutputPath = outputPath;
 		exporter.ExportDomainDescriptions = domainDescriptions.Value;

@@ -106,8 +106,8 @@ namespace SoldeVik.TelroDor.Tools.TableToExcel
             var fieldSource = await QueuedTask.Run(() =>
             {
                 var rsp = new LayerFieldSource(inputRowSource);
-                rsp.Fields = fieldNames;
-                rsp.UseSelection = useSelection;
+                rsp.FieldNames = fieldNames;
+                rsp.UseSelectionIfAny = useSelection;
                 return rsp;
             }, System.Threading.Tasks.TaskCreationOptions.None
             );
@@ -141,9 +141,8 @@ namespace SoldeVik.TelroDor.Tools.TableToExcel
 
             await new MapTableCollector
             {
-                FieldSource = fieldSource,
-                SheetName = ExcelSheetName.FromTableName(await dataSource.GetNameAsync()),
-                OutputFile = outputFilePath,
+                Source = fieldSource,
+                OutputPath = outputFilePath,
                 OpenFile = openFileParameter.Value && openFileParameter.IsEnabled,
                 ExportDomainDescriptions = exportDomainsParameter.Value,
                 ExportFieldAliases = exportFieldAliasesParameter.Value,
