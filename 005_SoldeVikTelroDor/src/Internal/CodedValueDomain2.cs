@@ -22,7 +22,7 @@ namespace SoldeVik.TelroDor.Internal {
             CaseSensitive = false;
         }
 
-        public CodedValueDomain2 (CodedValueDomain domain) : this () {
+        public CodedValueDomain2 (ArcGIS.Core.Data.CodedValueDomain domain) : this () {
             CaseSensitive = true;
             Name = Natural (domain.GetName ());
             OriginalDescription = domain.GetDescription ();

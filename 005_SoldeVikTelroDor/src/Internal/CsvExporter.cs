@@ -19,7 +19,7 @@ namespace SoldeVik.TelroDor.Internal
 
         private Encoding encoding;
 
-        private readonly Regex cleanupPattern = new Regex(@"((""][^.""]*"".|""""[^""""]*""""))(?:(?:\([^(]*\))|!important|(?:(?:@\S+|\[[^\]]+\]|(?:#?|\:*\.)[-\w]+|[^{,]+?:.+?|[^\s{}()]+)(?:\s*[>+~]\s*|\s+))*(?:(?:@\S+|\[[^\]]+\]|(?:#|\:*\.)[-\w]+|[^{,]+?|:[-\w]+(?:\([^)]+\))?)(?:\s*\{|\s*,))", RegexOptions.Compiled);
+        private readonly Regex cleanupPattern = new Regex(@"[\r\n]+", RegexOptions.Compiled);
 
         /// <summary>
         /// Gets the name of the export format.
