@@ -1291,6 +1291,13 @@ namespace SoldeVik.TelroDor.Internal
         Default = 0,
         Append = 1,
         Replace = 2,
+        None,
+        NotFound,
+        BrokenRef,
+        FormatIssue,
+        Format,
+        Unsupported,
+        Path,
     }
 
     internal interface IMapOverlay

@@ -41,7 +41,7 @@ namespace SoldeVik.TelroDor.Internal
                 .ToList();
             fields.Values = fields.Descriptions.Keys.ToList();
             fields.Keys = fields.Values;
-            fields.AddDependency(inputRasters);
+            fields.AddHostParameter(inputRasters);
             fields.RegisterUpdateHandler(UpdateFieldsAsync);
 
             var pointOptions = new DatasetOptions();
@@ -49,10 +49,10 @@ namespace SoldeVik.TelroDor.Internal
             pointOptions.GeometryTypes = new[] { GeometryType.Point };
             var targetFeatures = new SourceItemList(Name, NameInputPointFeatures, pointOptions,
                 ParameterType.Required, false);
-            fields.AddDependency(targetFeatures);
+            fields.AddHostParameter(targetFeatures);
 
             var output = new OutputFeatureClassParameter(Name, NameOutputFeatures, ParameterType.Derived);
-            output.AddDependency(targetFeatures);
+            output.AddHostParameter(targetFeatures);
             output.RegisterUpdateHandler(UpdateOutputAsync);
 
             var parameters = new NamedItemCollection();

@@ -311,6 +311,11 @@ namespace SoldeVik.TelroDor.Internal
             hostParameters.Add(param);
             param.ValueChanged += OnHostParameterChanged;
         }
+
+        public void AddUpdateHandler(Func<Task> handler)
+        {
+            HostChanged += _ => handler();
+        }
         private void OnHostParameterChanged(IParameter parm)
         {
             try

@@ -28,8 +28,8 @@ internal sealed class ZonalStatisticsRunner : RasterZonalStatisticsBaseTool
                                           ParameterType.Required,
                                           ParameterDirection.Input);
         fieldSelector.Filter = new FieldTypeSetXtC();
-        fieldSelector.AddDependency(definitionParameter);
-        statisticsTypeParameter.AddDependency(fieldSelector);
+        fieldSelector.AddHostParameter(definitionParameter);
+        statisticsTypeParameter.AddHostParameter(fieldSelector);
         parameters.Insert(2, fieldSelector);
 
         OutputFileParameter2 zoneDatasetParameter = new(ParameterProperties, "Zone Geometries", ParameterType.Required);
@@ -37,7 +37,7 @@ internal sealed class ZonalStatisticsRunner : RasterZonalStatisticsBaseTool
         zoneDatasetParameter.AddDependency(definitionParameter);
         zoneDatasetParameter.SetCallback(
             () => GeoprocessingRunner2.RunAsync(ParameterProperties, zoneDatasetParameter, definitionParameter, false, false));
-        statisticsTypeParameter.AddDependency(zoneDatasetParameter);
+        statisticsTypeParameter.AddHostParameter(zoneDatasetParameter);
 
         parameters.Add(zoneDatasetParameter);
 

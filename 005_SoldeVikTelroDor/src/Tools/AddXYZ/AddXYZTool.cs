@@ -69,8 +69,8 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
       var spatialReferenceParameter = new SpatialReferenceParameter(Name, OutputSpatialReferenceParamName, ParameterType.Optional);
 
       var angularParameter = new EnumValueParameter<XyConvertMode>(Name, AngularUnitsFormatParamName, ParameterType.Optional, ParameterDirection.Input, null);
-      angularParameter.AddDependency(inputParameter);
-      angularParameter.AddDependency(spatialReferenceParameter);
+      angularParameter.AddHostParameter(inputParameter);
+      angularParameter.AddHostParameter(spatialReferenceParameter);
       angularParameter.AddUpdateHandler(UpdateAngularParameter);
 
       var fieldsParameter = new EnumChoiceParameter<CoordinateParameter>(Name, FieldsParamName, ParameterType.Required,
@@ -80,17 +80,17 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
           [CoordinateParameter.Y] = new ParameterDescription { DefaultFieldName = YDefaultFieldName },
           [CoordinateParameter.Z] = new ParameterDescription { DefaultFieldName = ZDefaultFieldName },
         });
-      fieldsParameter.AddDependency(inputParameter);
-      fieldsParameter.AddDependency(spatialReferenceParameter);
-      fieldsParameter.AddDependency(angularParameter);
+      fieldsParameter.AddHostParameter(inputParameter);
+      fieldsParameter.AddHostParameter(spatialReferenceParameter);
+      fieldsParameter.AddHostParameter(angularParameter);
       fieldsParameter.AddUpdateHandler(UpdateFieldsParameter);
 
       var pointLocationParameter = new EnumValueParameter<PointLocation>(Name, PointLocationParamName, ParameterType.Required, ParameterDirection.Input, null);
-      pointLocationParameter.AddDependency(inputParameter);
+      pointLocationParameter.AddHostParameter(inputParameter);
       pointLocationParameter.AddUpdateHandler(UpdatePointLocationParameter);
 
       var outputParameter = new OutputFeatureClassParameter(Name, OutputFeaturesParamName, ParameterType.Derived);
-      outputParameter.AddDependency(inputParameter);
+      outputParameter.AddHostParameter(inputParameter);
       outputParameter.AddUpdateHandler(UpdateOutput);
 
       return new NamedItemCollection { inputParameter, fieldsParameter, pointLocationParameter, spatialReferenceParameter, angularParameter, outputParameter };

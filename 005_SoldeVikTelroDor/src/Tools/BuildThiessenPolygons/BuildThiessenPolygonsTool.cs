@@ -58,7 +58,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                 ParameterType.Optional,
                 ParameterDirection.Input);
 
-            inputFeatures.AddDependency(extent);
+            inputFeatures.AddHostParameter(extent);
 
             var outputFeatureClass = new OutputFeatureClassParameter(
                 Name,
@@ -66,7 +66,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                 ParameterType.Required);
             outputFeatureClass.GeometryType = GeometryType.Polygon;
 
-            outputFeatureClass.AddDependency(inputFeatures);
+            outputFeatureClass.AddHostParameter(inputFeatures);
             outputFeatureClass.AddUpdateHandler(UpdateOutputFeatureClass);
 
             var idField = new FieldParameter(
@@ -75,8 +75,8 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                 ParameterType.Optional,
                 ParameterDirection.Input);
 
-            idField.AddDependency(inputFeatures);
-            idField.AddDependency(outputFeatureClass);
+            idField.AddHostParameter(inputFeatures);
+            idField.AddHostParameter(outputFeatureClass);
 
             var parameters = new NamedItemCollection();
             parameters.Add(inputFeatures);

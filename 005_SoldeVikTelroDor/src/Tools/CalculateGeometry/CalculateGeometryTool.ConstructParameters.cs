@@ -26,13 +26,13 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
                 ToolHelper.GetDisplayName(this), UnknownSpatialRefUnitsParamName, ParameterType.Optional, ParameterDirection.Input, null
             );
             unknownSpatialRefUnitsParameter.DependsOn(inputFeaturesParam);
-            unknownSpatialRefUnitsParameter.SetUpdateHandler(UpdateUnknownSRUnitsParameter);
+            unknownSpatialRefUnitsParameter.AddUpdateHandler(UpdateUnknownSRUnitsParameter);
 
             var outputSpatialReferenceParameter = new SpatialReferenceParameter(
                 ToolHelper.GetDisplayName(this), OutputSpatialReferenceParamName, ParameterType.Optional, ParameterDirection.Input
             );
             outputSpatialReferenceParameter.DependsOn(inputFeaturesParam);
-            outputSpatialReferenceParameter.SetUpdateHandler(UpdateOutputSRparameter);
+            outputSpatialReferenceParameter.AddUpdateHandler(UpdateOutputSRparameter);
 
             var outputUnitsParameter = new EnumValueParameter<Units>(
                 ToolHelper.GetDisplayName(this), OutputUnitsParamName, ParameterType.Optional, ParameterDirection.Input, u => u == Units.Unknown
@@ -40,7 +40,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             outputUnitsParameter.DependsOn(inputFeaturesParam);
             outputUnitsParameter.DependsOn(unknownSpatialRefUnitsParameter);
             outputUnitsParameter.DependsOn(outputSpatialReferenceParameter);
-            outputUnitsParameter.SetUpdateHandler(UpdateOutputUnits);
+            outputUnitsParameter.AddUpdateHandler(UpdateOutputUnits);
 
             var fieldDescriptions = ParametersStatisticsProperties.ToDictionary(
                 x => x.Key,
@@ -69,14 +69,14 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             fieldsParam.DependsOn(inputFeaturesParam);
             fieldsParam.DependsOn(outputSpatialReferenceParameter);
             fieldsParam.DependsOn(outputUnitsParameter);
-            fieldsParam.SetUpdateHandler(UpdateFieldsParameter);
+            fieldsParam.AddUpdateHandler(UpdateFieldsParameter);
 
             var measurementTypeParameter = new EnumValueParameter<MeasurementType>(
                 ToolHelper.GetDisplayName(this), MeasurementTypeParamName, ParameterType.Optional, ParameterDirection.Input, null
             );
             measurementTypeParameter.DependsOn(inputFeaturesParam);
             measurementTypeParameter.DependsOn(outputSpatialReferenceParameter);
-            measurementTypeParameter.SetUpdateHandler(UpdateMeasurement);
+            measurementTypeParameter.AddUpdateHandler(UpdateMeasurement);
 
             outputUnitsParameter.DependsOn(measurementTypeParameter);
 
@@ -84,7 +84,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
                 ToolHelper.GetDisplayName(this), OutputFeaturesParamName, ParameterType.Derived
             );
             outputFeaturesParameter.DependsOn(inputFeaturesParam);
-            outputFeaturesParameter.SetUpdateHandler(UpdateOutput);
+            outputFeaturesParameter.AddUpdateHandler(UpdateOutput);
 
             return new NamedItemCollection
             {

@@ -41,7 +41,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 				Name, Catalog_old.Tool_Output_Features, ParameterType.Required);
 
 			outputFeatureClassParameter.GeometryType = GeometryType.Point;
-			outputFeatureClassParameter.AddDependency(inputDataSourceParameter);
+			outputFeatureClassParameter.AddHostParameter(inputDataSourceParameter);
 
 			outputFeatureClassParameter.Updated += UpdateOutputFeatureClass;
 
@@ -51,8 +51,8 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 				Value = _defaultWidthFieldName,
 				FieldType = FieldType.Double,
 			};
-			widthFieldNameParameter.AddDependency(inputDataSourceParameter);
-			widthFieldNameParameter.AddDependency(outputFeatureClassParameter);
+			widthFieldNameParameter.AddHostParameter(inputDataSourceParameter);
+			widthFieldNameParameter.AddHostParameter(outputFeatureClassParameter);
 
 			FieldParameter polygonIdFieldNameParameter = new FieldParameter(
 				Name, Tool_Output_Polygon_ID_Field, ParameterType.Optional, ParameterDirection.Input)
@@ -60,8 +60,8 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 				Value = _defaultOrigIdFieldName,
 				FieldType = FieldType.Integer,
 			};
-			polygonIdFieldNameParameter.AddDependency(inputDataSourceParameter);
-			polygonIdFieldNameParameter.AddDependency(outputFeatureClassParameter);
+			polygonIdFieldNameParameter.AddHostParameter(inputDataSourceParameter);
+			polygonIdFieldNameParameter.AddHostParameter(outputFeatureClassParameter);
 
 			FieldParameter partIdFieldNameParameter = new FieldParameter(
 				Name, Tool_Output_Part_ID_Field, ParameterType.Optional, ParameterDirection.Input)
@@ -69,15 +69,15 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 				Value = _defaultPartIdFieldName,
 				FieldType = FieldType.Integer,
 			};
-			partIdFieldNameParameter.AddDependency(inputDataSourceParameter);
-			partIdFieldNameParameter.AddDependency(outputFeatureClassParameter);
+			partIdFieldNameParameter.AddHostParameter(inputDataSourceParameter);
+			partIdFieldNameParameter.AddHostParameter(outputFeatureClassParameter);
 
-			widthFieldNameParameter.AddDependency(polygonIdFieldNameParameter);
-			widthFieldNameParameter.AddDependency(partIdFieldNameParameter);
-			polygonIdFieldNameParameter.AddDependency(widthFieldNameParameter);
-			polygonIdFieldNameParameter.AddDependency(partIdFieldNameParameter);
-			partIdFieldNameParameter.AddDependency(widthFieldNameParameter);
-			partIdFieldNameParameter.AddDependency(polygonIdFieldNameParameter);
+			widthFieldNameParameter.AddHostParameter(polygonIdFieldNameParameter);
+			widthFieldNameParameter.AddHostParameter(partIdFieldNameParameter);
+			polygonIdFieldNameParameter.AddHostParameter(widthFieldNameParameter);
+			polygonIdFieldNameParameter.AddHostParameter(partIdFieldNameParameter);
+			partIdFieldNameParameter.AddHostParameter(widthFieldNameParameter);
+			partIdFieldNameParameter.AddHostParameter(polygonIdFieldNameParameter);
 
 			return new NamedItemCollection
 			{

@@ -37,13 +37,13 @@ public sealed class ConvertPolygonsToCenterLinesTool : ToolBase
             GeometryType = GeometryType.Polyline
         };
 
-        outputFeatureClassParameter.AddDependency(inputDataSourceParameter);
-        outputFeatureClassParameter.RegisterUpdateCallback(UpdateOutputFeatureClass);
+        outputFeatureClassParameter.AddHostParameter(inputDataSourceParameter);
+        outputFeatureClassParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
         var optionalIdFieldNameParameter = new FieldParameter(Name, ParameterNames.IdFieldName, ParameterType.Optional, ParameterDirection.Input);
 
-        optionalIdFieldNameParameter.AddDependency(inputDataSourceParameter);
-        optionalIdFieldNameParameter.AddDependency(outputFeatureClassParameter);
+        optionalIdFieldNameParameter.AddHostParameter(inputDataSourceParameter);
+        optionalIdFieldNameParameter.AddHostParameter(outputFeatureClassParameter);
 
         var parameters = new NamedItemCollection
         {

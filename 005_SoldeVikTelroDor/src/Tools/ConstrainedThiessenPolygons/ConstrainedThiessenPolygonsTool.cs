@@ -73,14 +73,14 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 			);
 			outputDatasetParameter.AddFilter(GeometryType.Polygon); //must be a polygon feature class type
 
-			outputDatasetParameter.AddDependency(inputLayerParameter);
-			outputDatasetParameter.AddDependency(inputLinesLayerParameter);
+			outputDatasetParameter.AddHostParameter(inputLayerParameter);
+			outputDatasetParameter.AddHostParameter(inputLinesLayerParameter);
 			outputDatasetParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
 			idFieldParameter = new FieldParameter(Name, ParameterNames.IdFieldName, ParameterType.Optional, ParameterDirection.Input);
 
-			idFieldParameter.AddDependency(inputLayerParameter);
-			idFieldParameter.AddDependency(outputDatasetParameter);
+			idFieldParameter.AddHostParameter(inputLayerParameter);
+			idFieldParameter.AddHostParameter(outputDatasetParameter);
 
 			return new NamedItemCollection {
 				inputLayerParameter,

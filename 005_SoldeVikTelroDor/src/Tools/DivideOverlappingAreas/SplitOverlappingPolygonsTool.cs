@@ -44,7 +44,7 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
             ParameterNames.OutputFeatures,
             ParameterType.Required);
 
-        outputFeatureClassParameter.AddDependency(inputDataSourceParameter);
+        outputFeatureClassParameter.AddHostParameter(inputDataSourceParameter);
         
         outputFeatureClassParameter.Initialize = new Func<Task>(UpdateOutputFeatureClass);
 
@@ -54,8 +54,8 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
             ParameterType.Optional,
             ParameterDirection.Input);
 
-        idFieldName.AddDependency(inputDataSourceParameter);
-        idFieldName.AddDependency(outputFeatureClassParameter);
+        idFieldName.AddHostParameter(inputDataSourceParameter);
+        idFieldName.AddHostParameter(outputFeatureClassParameter);
 
         return new NamedItemCollection {
             inputDataSourceParameter,

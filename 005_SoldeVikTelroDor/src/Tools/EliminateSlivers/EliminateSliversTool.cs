@@ -79,7 +79,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
             var inputFeaturesParameter = new SourceItemList(Name, ParameterNames.InputFeatures, inputDatasetOptions, ParameterType.Required, false);
 
             var outputFeatureClassParameter = new OutputFeatureClassParameter(Name, @"out_feature_class", ParameterType.Required);
-            outputFeatureClassParameter.AddDependency(inputFeaturesParameter);
+            outputFeatureClassParameter.AddHostParameter(inputFeaturesParameter);
             outputFeatureClassParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             var shapeFactorTypeParameter = new EnumValueParameter<ShapeFactorType>(Name, @"sliver_type", ParameterType.Required, ParameterDirection.Input, null);
@@ -91,29 +91,29 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
             shapeFactorMaxParameter.HelpKey = @"XTools_EliminateSlivers_ShapeFactorMax_Help";
 
             var measurementSpatialReferenceParameter = new SpatialReferenceParameter(Name, @"measurement_spatial_reference", ParameterType.Optional, ParameterDirection.Input);
-            measurementSpatialReferenceParameter.AddDependency(inputFeaturesParameter);
+            measurementSpatialReferenceParameter.AddHostParameter(inputFeaturesParameter);
             measurementSpatialReferenceParameter.AddUpdateHandler(UpdateMeasurementSpatialReference);
 
             var maxAreaParameter = new NumericParameter(Name, @"max_area", ParameterType.Optional, ParameterDirection.Input);
             maxAreaParameter.MinimumValue = 0d;
             maxAreaParameter.AvailableUnits = UnitCatalog.AreaUnits.Union(UnitCatalog.MiscAreaUnits);
-            maxAreaParameter.AddDependency(inputFeaturesParameter);
-            maxAreaParameter.AddDependency(measurementSpatialReferenceParameter);
+            maxAreaParameter.AddHostParameter(inputFeaturesParameter);
+            maxAreaParameter.AddHostParameter(measurementSpatialReferenceParameter);
             maxAreaParameter.AddUpdateHandler(UpdateMaxArea);
 
             var sliverModificationType = new EnumValueParameter<SliverModificationType>(@"modification_type" == null ? null : Name, @"modification_type", ParameterType.Required, ParameterDirection.Input, null);
 
             var idFieldNameParameter = new FieldParameter(Name, ParameterNames.IdFieldName, ParameterType.Optional, ParameterDirection.Input);
-            idFieldNameParameter.AddDependency(inputFeaturesParameter);
-            idFieldNameParameter.AddDependency(outputFeatureClassParameter);
+            idFieldNameParameter.AddHostParameter(inputFeaturesParameter);
+            idFieldNameParameter.AddHostParameter(outputFeatureClassParameter);
 
             var originFieldNameParameter = new FieldParameter(Name, "origin_field_name", ParameterType.Optional, ParameterDirection.Input);
             originFieldNameParameter.FieldType = FieldType.String;
-            originFieldNameParameter.AddDependency(inputFeaturesParameter);
-            originFieldNameParameter.AddDependency(outputFeatureClassParameter);
-            originFieldNameParameter.AddDependency(sliverModificationType);
-            idFieldNameParameter.AddDependency(originFieldNameParameter);
-            originFieldNameParameter.AddDependency(idFieldNameParameter);
+            originFieldNameParameter.AddHostParameter(inputFeaturesParameter);
+            originFieldNameParameter.AddHostParameter(outputFeatureClassParameter);
+            originFieldNameParameter.AddHostParameter(sliverModificationType);
+            idFieldNameParameter.AddHostParameter(originFieldNameParameter);
+            originFieldNameParameter.AddHostParameter(idFieldNameParameter);
 
             return new NamedItemCollection
             {

@@ -90,8 +90,8 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 				DefaultExtension = "csv",
 			};
 			outputFileParam.AddFileType(LocalizableStrings.CSVFileType, ["csv"]);
-			outputFileParam.AddDependency(inFeaturesParam);
-			outputFileParam.SetUpdateHandler(UpdateOutput);
+			outputFileParam.AddHostParameter(inFeaturesParam);
+			outputFileParam.AddUpdateHandler(UpdateOutput);
 
 			var coordinateDescriptions = FieldsDescriptions.ToDictionary(
 				item => item.Key,
@@ -104,24 +104,24 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 					EditingType = XtParameterEditingType.New
 				});
 			var coordinatesParam = new EnumChoiceParameter<CoordinateParameter>(Name, "Coordinates", ParameterType.Required, coordinateDescriptions, null);
-			coordinatesParam.AddDependency(inFeaturesParam);
+			coordinatesParam.AddHostParameter(inFeaturesParam);
 
 			var pointTypeParam = new EnumValueParameter<ExportPointCategory>(Name, "PointType", ParameterType.Required, ParameterDirection.Input, null);
-			pointTypeParam.AddDependency(inFeaturesParam);
-			pointTypeParam.SetUpdateHandler(UpdatePointTypeParameter);
+			pointTypeParam.AddHostParameter(inFeaturesParam);
+			pointTypeParam.AddUpdateHandler(UpdatePointTypeParameter);
 
 			var outFieldsParam = new FieldListParameter(Name, "OutFields", ParameterType.Optional);
-			outFieldsParam.AddDependency(inFeaturesParam);
+			outFieldsParam.AddHostParameter(inFeaturesParam);
 
 			var outputCoordinateSystemParam = new SpatialReferenceParameter(Name, "OutputCoordinateSystem", ParameterType.Optional, ParameterDirection.Input);
-			outputCoordinateSystemParam.AddDependency(inFeaturesParam);
+			outputCoordinateSystemParam.AddHostParameter(inFeaturesParam);
 
 			var convertModeParam = new EnumValueParameter<XyConvertMode>(Name, "xyConvertMode", ParameterType.Optional, ParameterDirection.Input, null);
-			convertModeParam.AddDependency(outputCoordinateSystemParam);
-			convertModeParam.SetUpdateHandler(UpdateAngularParameter);
+			convertModeParam.AddHostParameter(outputCoordinateSystemParam);
+			convertModeParam.AddUpdateHandler(UpdateAngularParameter);
 
-			coordinatesParam.AddDependency(convertModeParam);
-			coordinatesParam.SetUpdateHandler(UpdateFieldsParameter);
+			coordinatesParam.AddHostParameter(convertModeParam);
+			coordinatesParam.AddUpdateHandler(UpdateFieldsParameter);
 
 			return new NamedItemCollection
 			{

@@ -67,14 +67,14 @@ public sealed class Export2FileTool : ToolBase
             DefaultExtension = "csv",
         };
         outputFileParameter.AddFileType(LocalizableStrings.CSVFileType, ["csv"]);
-        outputFileParameter.AddDependency(inputTableParameter);
-        outputFileParameter.SetUpdateHandler(UpdateOutputFile);
+        outputFileParameter.AddHostParameter(inputTableParameter);
+        outputFileParameter.AddUpdateHandler(UpdateOutputFile);
 
         var fieldsParameter = new FieldListParameter(Name, ParameterNames.Fields, ParameterType.Required)
         {
             Filter = FieldTypeSetXtC.Get(),
         };
-        fieldsParameter.AddDependency(inputTableParameter);
+        fieldsParameter.AddHostParameter(inputTableParameter);
 
         var delimiterParameter = new EnumValueParameter<DelimiterType>(Name, ParameterNames.Delimiter, ParameterType.Required, ParameterDirection.Input, null)
         {
@@ -82,16 +82,16 @@ public sealed class Export2FileTool : ToolBase
         };
 
         var customDelimiterParameter = new FieldParameter(Name, ParameterNames.CustomDelimiter, ParameterType.Optional, ParameterDirection.Input);
-        customDelimiterParameter.AddDependency(delimiterParameter);
-        customDelimiterParameter.SetUpdateHandler(UpdateCustomDelimiter);
+        customDelimiterParameter.AddHostParameter(delimiterParameter);
+        customDelimiterParameter.AddUpdateHandler(UpdateCustomDelimiter);
         customDelimiterParameter.IsEnabled = false;
 
         var domainDescriptionsParameter = new BooleanParameter(Name, ParameterNames.DomainSubtypeDescriptions, ParameterType.Optional, ParameterDirection.Input)
         {
             Value = false,
         };
-        domainDescriptionsParameter.AddDependency(inputTableParameter);
-        domainDescriptionsParameter.SetUpdateHandler(UpdateDomainDescription);
+        domainDescriptionsParameter.AddHostParameter(inputTableParameter);
+        domainDescriptionsParameter.AddUpdateHandler(UpdateDomainDescription);
 
         var fieldAliasesParameter = new BooleanParameter(Name, ParameterNames.FieldAliases, ParameterType.Optional, ParameterDirection.Input)
         {

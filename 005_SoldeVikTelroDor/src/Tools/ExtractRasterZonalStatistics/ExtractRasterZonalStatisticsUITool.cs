@@ -31,14 +31,14 @@ public sealed class ExtractRasterZonalStatisticsUITool : ToolBase
                 ParameterDirection.Input);
         rasterStatisticsOutputParam.SetSilentValue(RasterStatisticsOutputType.InputTable);
 
-        rasterStatisticsOutputParam.AddDependency(inputTableParam);
+        rasterStatisticsOutputParam.AddHostParameter(inputTableParam);
 
         SubordinateParameter<RasterStatisticsOutputType>.AddDependency(inputTableParam, rasterStatisticsOutputParam);
 
         parameters.Add(rasterStatisticsOutputParam);
 
         ((EnumChoiceParameter<StatisticsParameter>)parameters["StatisticsParameters"])
-            .AddDependency(rasterStatisticsOutputParam);
+            .AddHostParameter(rasterStatisticsOutputParam);
 
         return parameters;
     }

@@ -39,8 +39,8 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                                                                               nameof(ParameterNames.OutputFeatures),
                                                                               ParameterType.Required);
             outputFeatureClassParameter.SetGeometryType(GeometryType.Point);
-            outputFeatureClassParameter.AddDependency(inputDataSourceParameter);
-            outputFeatureClassParameter.SetUpdateHandler(UpdateOutputFeatureClass);
+            outputFeatureClassParameter.AddHostParameter(inputDataSourceParameter);
+            outputFeatureClassParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             var choiceParameter = new EnumValueParameter<PointCategory>(GetUniqueId(),
                                                                         nameof(ParameterNames.PointType),
@@ -53,8 +53,8 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                                                  nameof(ParameterNames.IdFieldName),
                                                  ParameterType.Optional,
                                                  ParameterDirection.Input);
-            idParameter.AddDependency(inputDataSourceParameter);
-            idParameter.AddDependency(outputFeatureClassParameter);
+            idParameter.AddHostParameter(inputDataSourceParameter);
+            idParameter.AddHostParameter(outputFeatureClassParameter);
 
             var resultParameters = new NamedItemCollection();
             resultParameters.Add(inputDataSourceParameter);

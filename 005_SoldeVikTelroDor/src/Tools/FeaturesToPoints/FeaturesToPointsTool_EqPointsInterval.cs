@@ -40,7 +40,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 
             var outputFeatureClassParameter = new OutputFeatureClassParameter(NAME, ParameterNames.OutputFeatures, ParameterType.Required);
             outputFeatureClassParameter.GeometryType = GeometryType.Point;
-            outputFeatureClassParameter.AddDependency(inputDataSourceParameter);
+            outputFeatureClassParameter.AddHostParameter(inputDataSourceParameter);
             outputFeatureClassParameter.CalculateValues = () => this.UpdateOutputFeatureClass();
 
             var pointDirectionParameter = new EnumValueParameter<PointDirection>(NAME, ParameterNames.PointDirection, ParameterType.Required, ParameterDirection.Input, null);
@@ -48,12 +48,12 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 
             var pointsIntervalParameter = new LinearUnitParameter(NAME, ParameterNames.Interval, ParameterType.Required, ParameterDirection.Input);
             pointsIntervalParameter.Minimum = 1;
-            pointsIntervalParameter.AddDependency(inputDataSourceParameter);
+            pointsIntervalParameter.AddHostParameter(inputDataSourceParameter);
             pointsIntervalParameter.CalculateValues = () => this.UpdateUnits();
 
             var outputInputIdFieldParameter = new FieldParameter(NAME, ParameterNames.IdFieldName, ParameterType.Optional, ParameterDirection.Input);
-            outputInputIdFieldParameter.AddDependency(inputDataSourceParameter);
-            outputInputIdFieldParameter.AddDependency(outputFeatureClassParameter);
+            outputInputIdFieldParameter.AddHostParameter(inputDataSourceParameter);
+            outputInputIdFieldParameter.AddHostParameter(outputFeatureClassParameter);
 
             return new NamedItemCollection()
             {

@@ -48,7 +48,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             {
                 GeometryType = GeometryType.Point,
             };
-            outputFeatureClassParameter.AddDependency(inputFeaturesParameter);
+            outputFeatureClassParameter.AddHostParameter(inputFeaturesParameter);
             outputFeatureClassParameter.OnValueChanged(UpdateOutputFeatureClass);
 
             IntValueParameter pointsNumberParameter = new IntValueParameter(
@@ -68,8 +68,8 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                 ParameterNames.IdFieldName,
                 ParameterType.Optional,
                 ParameterDirection.Input);
-            idFieldNameParameter.AddDependency(inputFeaturesParameter);
-            idFieldNameParameter.AddDependency(outputFeatureClassParameter);
+            idFieldNameParameter.AddHostParameter(inputFeaturesParameter);
+            idFieldNameParameter.AddHostParameter(outputFeatureClassParameter);
 
             NamedItemCollection parameters = new NamedItemCollection();
             parameters.Add(inputFeaturesParameter);

@@ -93,7 +93,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
 
       var outputDatasetParameter = new DatasetParameter(Name, ParameterNames.OutputDataset);
       outputDatasetParameter.DependsOn(inputDataSourceParameter);
-      outputDatasetParameter.SetUpdateHandler(UpdateOutputDataset);
+      outputDatasetParameter.AddUpdateHandler(UpdateOutputDataset);
 
       var compareFieldsParameter = new FieldListParameter(Name, ParameterNames.CompareFields, ParameterType.Required);
       compareFieldsParameter.FieldFilter = new DefaultFieldFilter();
@@ -117,7 +117,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
 
       var indexTypeParameter = new EnumValueParameter<GroupingIndexType>(Name, ParameterNames.IndexType, ParameterType.Required, ParameterDirection.Input, null);
       indexTypeParameter.DependsOn(outputRecordsParameter);
-      indexTypeParameter.SetUpdateHandler(UpdateIndexType);
+      indexTypeParameter.AddUpdateHandler(UpdateIndexType);
 
       var indexFieldNameParameter = new FieldParameter(Name, ParameterNames.IndexFieldName, ParameterType.Required, ParameterDirection.Input)
       {
@@ -129,30 +129,30 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
       var zCompareParameter = new EnumValueParameter<ZMComparison>(Name, ParameterNames.CompareZ, ParameterType.Required, ParameterDirection.Input, null);
       zCompareParameter.DependsOn(inputDataSourceParameter);
       zCompareParameter.DependsOn(compareFieldsParameter);
-      zCompareParameter.SetUpdateHandler(UpdateGeometryOptions);
+      zCompareParameter.AddUpdateHandler(UpdateGeometryOptions);
 
       var mCompareParameter = new EnumValueParameter<ZMComparison>(Name, ParameterNames.CompareM, ParameterType.Required, ParameterDirection.Input, null);
 
       var xyToleranceParameter = new LinearUnitParameter(Name, ParameterNames.XYTolerance, ParameterType.Required, ParameterDirection.Input);
       xyToleranceParameter.DependsOn(inputDataSourceParameter);
       xyToleranceParameter.DependsOn(compareFieldsParameter);
-      xyToleranceParameter.SetUpdateHandler(UpdateXYTolerance);
+      xyToleranceParameter.AddUpdateHandler(UpdateXYTolerance);
 
       var zToleranceParameter = new DoubleValueParameter(Name, ParameterNames.ZTolerance, ParameterType.Required, ParameterDirection.Input);
       zToleranceParameter.DependsOn(inputDataSourceParameter);
       zToleranceParameter.DependsOn(compareFieldsParameter);
       zToleranceParameter.DependsOn(zCompareParameter);
-      zToleranceParameter.SetUpdateHandler(UpdateZTolerance);
+      zToleranceParameter.AddUpdateHandler(UpdateZTolerance);
 
       var idFieldNameParameter = new FieldParameter(Name, ParameterNames.IdFieldName, ParameterType.Required, ParameterDirection.Input);
       idFieldNameParameter.DependsOn(inputDataSourceParameter);
       idFieldNameParameter.DependsOn(outputDatasetParameter);
       idFieldNameParameter.DependsOn(indexFieldNameParameter);
       idFieldNameParameter.DependsOn(removeDuplicatesParameter);
-      idFieldNameParameter.SetUpdateHandler(UpdateIdFieldName);
+      idFieldNameParameter.AddUpdateHandler(UpdateIdFieldName);
 
       indexFieldNameParameter.DependsOn(removeDuplicatesParameter);
-      indexFieldNameParameter.SetUpdateHandler(UpdateOptionsPageParameters);
+      indexFieldNameParameter.AddUpdateHandler(UpdateOptionsPageParameters);
 
       var groups = new NamedItemCollection();
       groups.Add(inputDataSourceParameter);

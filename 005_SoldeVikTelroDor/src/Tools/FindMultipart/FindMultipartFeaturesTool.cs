@@ -43,7 +43,7 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
             {
                 IsEnabled = UseExtent,
             };
-            extentParameter.AddDependency(inputParameter);
+            extentParameter.AddHostParameter(inputParameter);
 
             var selectParameter = new BooleanParameter(Name, SelectMultipartsParamName, ParameterType.Optional, ParameterDirection.Input)
             {
@@ -54,14 +54,14 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
             {
                 Value = ZoomToOutput,
             };
-            zoomParameter.AddDependency(selectParameter);
-            zoomParameter.SetUpdateHandler(UpdateZoomToParameter);
+            zoomParameter.AddHostParameter(selectParameter);
+            zoomParameter.AddUpdateHandler(UpdateZoomToParameter);
 
             var fieldParameter = new FieldParameter(Name, MultipartsFieldParamName, ParameterType.Optional, ParameterDirection.Input)
             {
                 RequiredFieldType = FieldType.Integer,
             };
-            fieldParameter.AddDependency(inputParameter);
+            fieldParameter.AddHostParameter(inputParameter);
 
             return new NamedItemCollection { inputParameter, extentParameter, selectParameter, zoomParameter, fieldParameter };
         }

@@ -46,7 +46,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 				ParameterType.Required,
 				ParameterDirection.Input);
 			valueFieldParameter.Filter = new NumericFieldFilter();
-			valueFieldParameter.AddDependency(inputFeaturesParameter);
+			valueFieldParameter.AddHostParameter(inputFeaturesParameter);
 
 			const string maskFeaturesParameterName = "MaskFeatures";
 			var maskFeaturesOptions = new DatasetOptions
@@ -71,8 +71,8 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			{
 				MinValue = double.MinValue
 			};
-			cellSizeParameter.AddDependency(inputFeaturesParameter);
-			cellSizeParameter.AddDependency(maskFeaturesParameter);
+			cellSizeParameter.AddHostParameter(inputFeaturesParameter);
+			cellSizeParameter.AddHostParameter(maskFeaturesParameter);
 			cellSizeParameter.RegisterUpdateHandler(UpdateCellSizeParameter);
 
 			const string outputRasterParameterName = "OutputRaster";

@@ -68,7 +68,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
                 ParameterType.Required,
                 ParameterDirection.Input);
             valueFieldParameter.Filter = FieldFilterBase.Numeric;
-            valueFieldParameter.AddDependency(inputFeaturesParameter);
+            valueFieldParameter.AddHostParameter(inputFeaturesParameter);
 
             // Output raster
             DatasetOutputParameter outputRasterParameter = new DatasetOutputParameter(
@@ -126,8 +126,8 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
                 "CellSizeParameter",
                 ParameterType.Required,
                 ParameterDirection.Input) { MinValue = double.MinValue };
-            cellSizeParameter.AddDependency(inputFeaturesParameter);
-            cellSizeParameter.AddDependency(maskFeaturesParameter);
+            cellSizeParameter.AddHostParameter(inputFeaturesParameter);
+            cellSizeParameter.AddHostParameter(maskFeaturesParameter);
             cellSizeParameter.AddUpdateHandler(UpdateCellSizeParameter);
 
             return new NamedItemCollection {

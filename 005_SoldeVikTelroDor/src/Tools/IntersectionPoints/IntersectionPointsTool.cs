@@ -49,8 +49,8 @@ public sealed class IntersectionPointsTool : ToolBase
         // output
         var output = new OutputFeatureClassParameter(Id, ParameterNames.OutputFeatures, ParameterType.Required);
         output.AddGeometryTypeFilter(GeometryType.Point);
-        output.AddDependency(input);
-        output.AddDependency(overlay);
+        output.AddHostParameter(input);
+        output.AddHostParameter(overlay);
         output.UpdateOutputFeatureClassFunc = UpdateOutputFeatureClass;
 
         // remove duplicates

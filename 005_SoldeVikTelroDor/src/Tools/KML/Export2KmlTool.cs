@@ -81,7 +81,7 @@ namespace SoldeVik.TelroDor.Tools.KML
                 DefaultExtension = StringResourceDecoder.Decrypt("", 58588)
             };
             outputFileParameter.SetFileFilter(Strings.KmlFileFilter, new[] { StringResourceDecoder.Decrypt("", 58076), StringResourceDecoder.Decrypt("", 58588) });
-            outputFileParameter.AddDependency(inputDataSourceParameter);
+            outputFileParameter.AddHostParameter(inputDataSourceParameter);
             outputFileParameter.RegisterParameterUpdated(UpdateOutputFile);
 
             var imageFormatParameter = new EnumValueParameter<KmlImageType>(Name, StringResourceDecoder.Decrypt("", 58489), ParameterType.Optional, ParameterDirection.Input, null)
@@ -93,7 +93,7 @@ namespace SoldeVik.TelroDor.Tools.KML
             {
                 Value = KmlLabelByType.DONT_LABEL
             };
-            labelByParameter.AddDependency(inputDataSourceParameter);
+            labelByParameter.AddHostParameter(inputDataSourceParameter);
             labelByParameter.RegisterParameterUpdated(UpdateLabelBy);
 
             var labelFieldParameter = new FieldSelector(Name, StringResourceDecoder.Decrypt("", 57924), ParameterType.Optional, ParameterDirection.Input)
@@ -101,8 +101,8 @@ namespace SoldeVik.TelroDor.Tools.KML
                 Enabled = false
             };
             labelFieldParameter.AllowedFieldTypes = FieldTypes.All;
-            labelFieldParameter.AddDependency(inputDataSourceParameter);
-            labelFieldParameter.AddDependency(labelByParameter);
+            labelFieldParameter.AddHostParameter(inputDataSourceParameter);
+            labelFieldParameter.AddHostParameter(labelByParameter);
             labelFieldParameter.RegisterParameterUpdated(UpdateLabelField);
 
             var labelPointLocationParameter = new EnumValueParameter<KmlLabelPointLocation>(Name, StringResourceDecoder.Decrypt("", 58778), ParameterType.Optional, ParameterDirection.Input, null)
@@ -110,15 +110,15 @@ namespace SoldeVik.TelroDor.Tools.KML
                 Value = KmlLabelPointLocation.FILE,
                 Enabled = false
             };
-            labelPointLocationParameter.AddDependency(inputDataSourceParameter);
-            labelPointLocationParameter.AddDependency(labelByParameter);
+            labelPointLocationParameter.AddHostParameter(inputDataSourceParameter);
+            labelPointLocationParameter.AddHostParameter(labelByParameter);
             labelPointLocationParameter.RegisterParameterUpdated(UpdateLabelPointsLocation);
 
             var foldersTypeParameter = new EnumValueParameter<KmlFoldersType>(Name, StringResourceDecoder.Decrypt("", 60972), ParameterType.Required, ParameterDirection.Input, null)
             {
                 Value = KmlFoldersType.DONT_CREATE_FOLDERS
             };
-            foldersTypeParameter.AddDependency(inputDataSourceParameter);
+            foldersTypeParameter.AddHostParameter(inputDataSourceParameter);
             foldersTypeParameter.RegisterParameterUpdated(UpdateFoldersType);
 
             var classFieldParameter = new FieldSelector(Name, StringResourceDecoder.Decrypt("", 60696), ParameterType.Optional, ParameterDirection.Input)
@@ -126,8 +126,8 @@ namespace SoldeVik.TelroDor.Tools.KML
                 Enabled = false
             };
             classFieldParameter.AllowedFieldTypes = FieldTypes.All;
-            classFieldParameter.AddDependency(inputDataSourceParameter);
-            classFieldParameter.AddDependency(foldersTypeParameter);
+            classFieldParameter.AddHostParameter(inputDataSourceParameter);
+            classFieldParameter.AddHostParameter(foldersTypeParameter);
             classFieldParameter.RegisterParameterUpdated(UpdateClassField);
 
             var extractionBoundariesParameter = new EnumValueParameter<KmlExtractionBoundariesType>(Name, StringResourceDecoder.Decrypt("", 62682), ParameterType.Required, ParameterDirection.Input, null)
@@ -139,7 +139,7 @@ namespace SoldeVik.TelroDor.Tools.KML
             {
                 Enabled = false
             };
-            boundariesParameter.AddDependency(extractionBoundariesParameter);
+            boundariesParameter.AddHostParameter(extractionBoundariesParameter);
             boundariesParameter.RegisterParameterUpdated(UpdateExtent);
 
             var maskDatasetOptions = new DatasetOptions
@@ -151,14 +151,14 @@ namespace SoldeVik.TelroDor.Tools.KML
             {
                 Enabled = false
             };
-            boundarySourceDataSourceParameter.AddDependency(extractionBoundariesParameter);
+            boundarySourceDataSourceParameter.AddHostParameter(extractionBoundariesParameter);
             boundarySourceDataSourceParameter.RegisterParameterUpdated(UpdateMask);
 
             var altitudeParameter = new EnumValueParameter<KmlAltitudeType>(Name, StringResourceDecoder.Decrypt("", 63199), ParameterType.Required, ParameterDirection.Input, null)
             {
                 Value = KmlAltitudeType.NO_ALTITUDE
             };
-            altitudeParameter.AddDependency(inputDataSourceParameter);
+            altitudeParameter.AddHostParameter(inputDataSourceParameter);
             altitudeParameter.RegisterParameterUpdated(UpdateAltitude);
 
             var altitudeFieldParameter = new FieldSelector(Name, StringResourceDecoder.Decrypt("", 60831), ParameterType.Optional, ParameterDirection.Input)
@@ -166,8 +166,8 @@ namespace SoldeVik.TelroDor.Tools.KML
                 Enabled = false
             };
             altitudeFieldParameter.AllowedFieldTypes = FieldTypes.Numeric;
-            altitudeFieldParameter.AddDependency(inputDataSourceParameter);
-            altitudeFieldParameter.AddDependency(altitudeParameter);
+            altitudeFieldParameter.AddHostParameter(inputDataSourceParameter);
+            altitudeFieldParameter.AddHostParameter(altitudeParameter);
             altitudeFieldParameter.RegisterParameterUpdated(UpdateAltitudeField);
 
             var altitudeValueParameter = new DoubleValueParameter(Name, StringResourceDecoder.Decrypt("", 62176), ParameterType.Optional, ParameterDirection.Input)
@@ -175,31 +175,31 @@ namespace SoldeVik.TelroDor.Tools.KML
                 MinValue = MinAltitudeValue,
                 Enabled = false
             };
-            altitudeValueParameter.AddDependency(altitudeParameter);
+            altitudeValueParameter.AddHostParameter(altitudeParameter);
             altitudeValueParameter.RegisterParameterUpdated(UpdateAltitudeValue);
 
             var altitudeModeParameter = new EnumValueParameter<KmlAltitudeModeType>(Name, StringResourceDecoder.Decrypt("", 58415), ParameterType.Optional, ParameterDirection.Input, null)
             {
                 Value = KmlAltitudeModeType.RELATIVE_TO_GROUND
             };
-            altitudeModeParameter.AddDependency(altitudeParameter);
+            altitudeModeParameter.AddHostParameter(altitudeParameter);
             altitudeModeParameter.RegisterParameterUpdated(UpdateAltitudeMode);
 
             var altitudeUnitsParameter = new EnumValueParameter<KmlAltitudeUnitsType>(Name, StringResourceDecoder.Decrypt("", 60013), ParameterType.Optional, ParameterDirection.Input, null)
             {
                 Value = KmlAltitudeUnitsType.METERS
             };
-            altitudeUnitsParameter.AddDependency(altitudeParameter);
+            altitudeUnitsParameter.AddHostParameter(altitudeParameter);
             altitudeUnitsParameter.RegisterParameterUpdated(UpdateAltitudeUnits);
 
             var extrudeParameter = new EnumValueParameter<KmlExtrudeType>(Name, StringResourceDecoder.Decrypt("", 60763), ParameterType.Optional, ParameterDirection.Input, null)
             {
                 Value = KmlExtrudeType.EXTRUDE
             };
-            extrudeParameter.AddDependency(altitudeParameter);
+            extrudeParameter.AddHostParameter(altitudeParameter);
 
             var timeTypeParameter = new EnumValueParameter<KmlTimeType>(Name, StringResourceDecoder.Decrypt("", 57641), ParameterType.Optional, ParameterDirection.Input, null);
-            timeTypeParameter.AddDependency(inputDataSourceParameter);
+            timeTypeParameter.AddHostParameter(inputDataSourceParameter);
             timeTypeParameter.RegisterParameterUpdated(UpdateTimeType);
 
             var startFieldParameter = new FieldSelector(Name, StringResourceDecoder.Decrypt("", 59193), ParameterType.Optional, ParameterDirection.Input)
@@ -207,8 +207,8 @@ namespace SoldeVik.TelroDor.Tools.KML
                 Enabled = false
             };
             startFieldParameter.AllowedFieldTypes = FieldTypes.DateTime.Except(new[] { Objects.Data.FieldType.TimeOnly });
-            startFieldParameter.AddDependency(inputDataSourceParameter);
-            startFieldParameter.AddDependency(timeTypeParameter);
+            startFieldParameter.AddHostParameter(inputDataSourceParameter);
+            startFieldParameter.AddHostParameter(timeTypeParameter);
             startFieldParameter.RegisterParameterUpdated(UpdateStartField);
 
             var endFieldParameter = new FieldSelector(Name, StringResourceDecoder.Decrypt("", 58015), ParameterType.Optional, ParameterDirection.Input)
@@ -216,8 +216,8 @@ namespace SoldeVik.TelroDor.Tools.KML
                 Enabled = false
             };
             endFieldParameter.AllowedFieldTypes = FieldTypes.DateTime.Except(new[] { Objects.Data.FieldType.TimeOnly });
-            endFieldParameter.AddDependency(inputDataSourceParameter);
-            endFieldParameter.AddDependency(timeTypeParameter);
+            endFieldParameter.AddHostParameter(inputDataSourceParameter);
+            endFieldParameter.AddHostParameter(timeTypeParameter);
             endFieldParameter.RegisterParameterUpdated(UpdateEndField);
 
             return new NamedItemCollection

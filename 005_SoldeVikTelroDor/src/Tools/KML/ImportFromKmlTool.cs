@@ -73,7 +73,7 @@ public sealed class ImportFromKmlTool : ToolBase
 
         // OUTPUT DATASET
         var outputDatasetParameter = new OutputFeatureClassParameter(Name, OUT_DATASET, ParameterType.Required);
-        outputDatasetParameter.AddDependency(inputKmlParameter);
+        outputDatasetParameter.AddHostParameter(inputKmlParameter);
         outputDatasetParameter.SetUpdateCallback(UpdateOutputFeatureClass);
 
         // OUTPUT LAYER
@@ -84,7 +84,7 @@ public sealed class ImportFromKmlTool : ToolBase
             IsEnabled = MapView.Active?.Map != null,
         };
         outputLayerParameter.SetFileFilter(ToolResources.fmts_LYRX, ["lyrx"]);
-        outputLayerParameter.AddDependency(inputKmlParameter);
+        outputLayerParameter.AddHostParameter(inputKmlParameter);
         outputLayerParameter.SetUpdateCallback(UpdateOutputLayer);
 
         // FIXED ATTRIBUTES
@@ -104,7 +104,7 @@ public sealed class ImportFromKmlTool : ToolBase
             .ToList();
         fixedAttributesParameter.AllowedValues = EnumHelper.GetValues<KmlFixedParameterType>().ToArray();
         fixedAttributesParameter.SelectedValues = fixedAttributesParameter.Values;
-        fixedAttributesParameter.AddDependency(outputDatasetParameter);
+        fixedAttributesParameter.AddHostParameter(outputDatasetParameter);
 
         // ADDITIONAL OPTIONS
         var keepAdditionalAttributesParameter = new EnumValueParameter<KmlAddAdditionalAttributesType>(Name, KEEP_ADD_ATTRS, ParameterType.Optional, ParameterDirection.Input, null)

@@ -234,22 +234,22 @@ public sealed class NearUITool :
     var outputTypeParameter = new EnumValueParameter<NearOutputType>(Name, NearParameterName.OUTPUT_TYPE, ParameterType.Required, ParameterDirection.Input, null) { Value = NearOutputType.ADD };
 
     var methodParameter = new EnumValueParameter<NearMethodType>(Name, NearParameterName._METHOD, ParameterType.Required, ParameterDirection.Input, null);
-    methodParameter.AddDependency(inputParameter);
-    methodParameter.AddDependency(nearParameter);
+    methodParameter.AddHostParameter(inputParameter);
+    methodParameter.AddHostParameter(nearParameter);
     methodParameter.AddUpdateHandler(UpdateMethodParameter);
 
     var searchRadiusParameter = new LinearUnitParameter(Name, NearParameterName._SEARCH_RADIUS, ParameterType.Optional);
-    searchRadiusParameter.AddDependency(inputParameter);
-    searchRadiusParameter.AddDependency(methodParameter);
+    searchRadiusParameter.AddHostParameter(inputParameter);
+    searchRadiusParameter.AddHostParameter(methodParameter);
     searchRadiusParameter.AddUpdateHandler(UpdateSearchRadiusParameter);
 
     var unitsParameter = new EnumValueParameter<Units>(Name, NearParameterName._DISTANCE_UNIT, ParameterType.Optional, ParameterDirection.Input, null);
-    unitsParameter.AddDependency(inputParameter);
-    unitsParameter.AddDependency(methodParameter);
+    unitsParameter.AddHostParameter(inputParameter);
+    unitsParameter.AddHostParameter(methodParameter);
     unitsParameter.AddUpdateHandler(UpdateUnitsParameter);
 
     var countParameter = new IntValueParameter(Name, NearParameterName._CLOSEST_COUNT, ParameterType.Optional);
-    countParameter.AddDependency(outputTypeParameter);
+    countParameter.AddHostParameter(outputTypeParameter);
     countParameter.AddUpdateHandler(UpdateNearestFeaturesCountParameter);
 
     var fieldsParameter = new EnumChoiceParameter<NearParameter>(Name, NearParameterName._EXT_PROPERTIES, ParameterType.Optional,
@@ -257,14 +257,14 @@ public sealed class NearUITool :
       {
         DefaultFieldName = p == NearParameter.DISTANCE ? NearBaseTool.NearDistanceDefaultFieldName : null,
       }));
-    fieldsParameter.AddDependency(inputParameter);
-    fieldsParameter.AddDependency(nearParameter);
-    fieldsParameter.AddDependency(outputTypeParameter);
+    fieldsParameter.AddHostParameter(inputParameter);
+    fieldsParameter.AddHostParameter(nearParameter);
+    fieldsParameter.AddHostParameter(outputTypeParameter);
     fieldsParameter.AddUpdateHandler(UpdateParametersParameter);
 
     var outputFeatureClassParameter = new OutputFeatureClassParameter(Name, NearParameterName._OUTPUT_FEATURE_CLASS, ParameterType.Optional);
-    outputFeatureClassParameter.AddDependency(inputParameter);
-    outputFeatureClassParameter.AddDependency(outputTypeParameter);
+    outputFeatureClassParameter.AddHostParameter(inputParameter);
+    outputFeatureClassParameter.AddHostParameter(outputTypeParameter);
     outputFeatureClassParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
     var outputTableParameter = new OutputFileParameter2(Name, NearParameterName._OUTPUT_TABLE_PATH, ParameterType.Optional);

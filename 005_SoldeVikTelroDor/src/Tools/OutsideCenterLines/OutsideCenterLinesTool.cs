@@ -79,7 +79,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
                 MinValue = -1d,
                 MaxValue = 1000000
             };
-            cutoffDistanceParameterMin.AddDependency(inFeaturesParameter);
+            cutoffDistanceParameterMin.AddHostParameter(inFeaturesParameter);
             cutoffDistanceParameterMin.SetSpatialReference(MapView.Active?.Map?.SpatialReference);
             cutoffDistanceParameterMin.OnValueChanged(() =>
             {
@@ -109,7 +109,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
                 MinValue = 0d,
                 MaxValue = 1000000
             };
-            cutoffDistanceParameterMax.AddDependency(inFeaturesParameter);
+            cutoffDistanceParameterMax.AddHostParameter(inFeaturesParameter);
             cutoffDistanceParameterMax.SetSpatialReference(MapView.Active?.Map?.SpatialReference);
             cutoffDistanceParameterMax.OnValueChanged(() =>
             {

@@ -52,8 +52,8 @@ namespace SoldeVik.TelroDor.Tools.PolygonsToPolylines
 				GeometryType = GeometryType.Polyline,
 			};
 
-			pOutputFC.AttachToParameter(pInputFC);
-			pOutputFC.RegisterUpdateCallback(UpdateOutputFeatureClass);
+			pOutputFC.AddHostParameter(pInputFC);
+			pOutputFC.AddUpdateHandler(UpdateOutputFeatureClass);
 
 			// parameter for method to split adjacent polylines
 			var pSplitMethod = new EnumValueParameter<SplitAdjacentPolylinesMethod>(StatisticsKey,
@@ -73,10 +73,10 @@ namespace SoldeVik.TelroDor.Tools.PolygonsToPolylines
 			{
 				IsChecked = IdField.Enabled
 			};
-			pIdField.AttachToParameter(pInputFC);
-			pIdField.AttachToParameter(pOutputFC);
-			pIdField.AttachToParameter(pSplitMethod);
-			pIdField.RegisterUpdateCallback(UpdateIdField);
+			pIdField.AddHostParameter(pInputFC);
+			pIdField.AddHostParameter(pOutputFC);
+			pIdField.AddHostParameter(pSplitMethod);
+			pIdField.AddUpdateHandler(UpdateIdField);
 
 			// return all input parameters
 			var parameters = new NamedItemCollection();

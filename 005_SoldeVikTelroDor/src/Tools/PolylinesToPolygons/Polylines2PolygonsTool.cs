@@ -46,14 +46,14 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
 
             var outputFCParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
             outputFCParameter.GeometryType = GeometryType.Polygon;
-            outputFCParameter.AddDependency(featureClassParameter);
+            outputFCParameter.AddHostParameter(featureClassParameter);
             outputFCParameter.AddValueChangedHandler(UpdateOutputFeatureClass);
 
             var inputFieldParameter =
                 new FieldSelector(Name, ParameterNames.GroupByField, ParameterType.Optional, ParameterDirection.Input);
             inputFieldParameter.Filter = FieldFilter.Default;
             inputFieldParameter.ExcludeFieldType(FieldType.OID);
-            inputFieldParameter.AddDependency(featureClassParameter);
+            inputFieldParameter.AddHostParameter(featureClassParameter);
 
             var pbaChoice = new EnumValueParameter<PolygonBuildingAlgorithm>(Name, ParameterNames.Algorithm,
                 ParameterType.Required, ParameterDirection.Input, null)
@@ -63,14 +63,14 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
                 new FieldSelector(Name, ParameterNames.OrderByField, ParameterType.Optional, ParameterDirection.Input);
             orderByFieldParameter.Filter = FieldFilter.Default;
             orderByFieldParameter.ExcludeFieldType(FieldType.OID);
-            orderByFieldParameter.AddDependency(featureClassParameter);
-            orderByFieldParameter.AddDependency(pbaChoice);
+            orderByFieldParameter.AddHostParameter(featureClassParameter);
+            orderByFieldParameter.AddHostParameter(pbaChoice);
             orderByFieldParameter.AddValueChangedHandler(UpdateOrderByField);
 
             var toleranceParameter =
                 new LinearUnitParameter(Name, ParameterNames.Tolerance, ParameterType.Optional, ParameterDirection.Input);
-            toleranceParameter.AddDependency(featureClassParameter);
-            toleranceParameter.AddDependency(pbaChoice);
+            toleranceParameter.AddHostParameter(featureClassParameter);
+            toleranceParameter.AddHostParameter(pbaChoice);
             toleranceParameter.AddValueChangedHandler(UpdateUnits);
 
             var labelPointFCParameter =
@@ -82,7 +82,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
                     },
                     ParameterType.Optional, false);
 
-            outputFCParameter.AddDependency(labelPointFCParameter);
+            outputFCParameter.AddHostParameter(labelPointFCParameter);
 
             return new NamedItemCollection
             {

@@ -91,55 +91,55 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			var inputTypeParameter = new EnumValueParameter<RandomInputType>(Name, ParameterNames.InputType, ParameterType.Required, ParameterDirection.Input, null);
 
 			var extentParameter = new EnvelopeParameter(Name, ParameterNames.Extent, ParameterType.Optional, ParameterDirection.Input);
-			extentParameter.AddDependency(inputTypeParameter);
+			extentParameter.AddHostParameter(inputTypeParameter);
 			extentParameter.AddUpdateHandler(UpdateExtentParameter);
 
 			var referenceParameter = new SourceItemList(Name, ParameterNames.ReferenceFeatures, featureClassOptions, ParameterType.Optional, false);
-			referenceParameter.AddDependency(inputTypeParameter);
+			referenceParameter.AddHostParameter(inputTypeParameter);
 			referenceParameter.AddUpdateHandler(UpdateReferenceFeaturesParameter);
 
 			var randomizationTypeParameter = new EnumValueParameter<RandomizationType>(Name, ParameterNames.RandomizationType, ParameterType.Required, ParameterDirection.Input, null);
 
 			var randomizationLevelParameter = new IntValueParameter(Name, ParameterNames.RandomizationLevel, ParameterType.Optional);
-			randomizationLevelParameter.AddDependency(randomizationTypeParameter);
-			randomizationLevelParameter.AddDependency(inputTypeParameter);
-			randomizationLevelParameter.AddDependency(referenceParameter);
+			randomizationLevelParameter.AddHostParameter(randomizationTypeParameter);
+			randomizationLevelParameter.AddHostParameter(inputTypeParameter);
+			randomizationLevelParameter.AddHostParameter(referenceParameter);
 			randomizationLevelParameter.AddUpdateHandler(UpdateRandomizationLevelParameter);
 
 			var pointsNumberTypeParameter = new EnumValueParameter<RandomPointsNumberType>(Name, ParameterNames.PointsNumberType, ParameterType.Required, ParameterDirection.Input, null);
-			pointsNumberTypeParameter.AddDependency(inputTypeParameter);
-			pointsNumberTypeParameter.AddDependency(referenceParameter);
+			pointsNumberTypeParameter.AddHostParameter(inputTypeParameter);
+			pointsNumberTypeParameter.AddHostParameter(referenceParameter);
 			pointsNumberTypeParameter.AddUpdateHandler(UpdatePointsNumberTypeParameter);
 
 			var pointsNumberSourceParameter = new EnumValueParameter<RandomPointsNumberSource>(Name, ParameterNames.PointsNumberSource, ParameterType.Required, ParameterDirection.Input, null);
 
 			var pointsNumberParameter = new DoubleValueParameter(Name, ParameterNames.PointsNumber, ParameterType.Optional);
-			pointsNumberParameter.AddDependency(pointsNumberTypeParameter);
-			pointsNumberParameter.AddDependency(pointsNumberSourceParameter);
+			pointsNumberParameter.AddHostParameter(pointsNumberTypeParameter);
+			pointsNumberParameter.AddHostParameter(pointsNumberSourceParameter);
 			pointsNumberParameter.AddUpdateHandler(UpdatePointsNumberParameter);
 
 			var pointsNumberFieldParameter = new FieldSelector(Name, ParameterNames.PointsNumberField, ParameterType.Optional, ParameterDirection.Input);
-			pointsNumberFieldParameter.AddDependency(referenceParameter);
-			pointsNumberFieldParameter.AddDependency(pointsNumberSourceParameter);
+			pointsNumberFieldParameter.AddHostParameter(referenceParameter);
+			pointsNumberFieldParameter.AddHostParameter(pointsNumberSourceParameter);
 			pointsNumberFieldParameter.AddUpdateHandler(UpdatePointsNumberFieldParameter);
 
 			var minDistanceSourceParameter = new EnumValueParameter<ToleranceSource>(Name, ParameterNames.MinimumDistanceSource, ParameterType.Required, ParameterDirection.Input, null);
-			minDistanceSourceParameter.AddDependency(inputTypeParameter);
-			minDistanceSourceParameter.AddDependency(extentParameter);
-			minDistanceSourceParameter.AddDependency(referenceParameter);
+			minDistanceSourceParameter.AddHostParameter(inputTypeParameter);
+			minDistanceSourceParameter.AddHostParameter(extentParameter);
+			minDistanceSourceParameter.AddHostParameter(referenceParameter);
 			minDistanceSourceParameter.AddUpdateHandler(UpdateMinDistanceSourceParameter);
 
 			var minDistanceParameter = new LinearUnitParameter(Name, ParameterNames.MinimumDistance, ParameterType.Optional);
-			minDistanceParameter.AddDependency(minDistanceSourceParameter);
+			minDistanceParameter.AddHostParameter(minDistanceSourceParameter);
 			minDistanceParameter.AddUpdateHandler(UpdateMinDistanceParameter);
 
 			var minDistanceFieldParameter = new FieldSelector(Name, ParameterNames.MinimumDistanceField, ParameterType.Optional, ParameterDirection.Input);
-			minDistanceFieldParameter.AddDependency(referenceParameter);
-			minDistanceFieldParameter.AddDependency(minDistanceSourceParameter);
+			minDistanceFieldParameter.AddHostParameter(referenceParameter);
+			minDistanceFieldParameter.AddHostParameter(minDistanceSourceParameter);
 
 			var minDistanceUnitsParameter = new EnumValueParameter<Units>(Name, ParameterNames.MinimumDistanceFieldUnits, ParameterType.Optional, ParameterDirection.Input, null);
-			minDistanceUnitsParameter.AddDependency(minDistanceFieldParameter);
-			minDistanceUnitsParameter.AddDependency(minDistanceSourceParameter);
+			minDistanceUnitsParameter.AddHostParameter(minDistanceFieldParameter);
+			minDistanceUnitsParameter.AddHostParameter(minDistanceSourceParameter);
 			minDistanceUnitsParameter.AddUpdateHandler(UpdateMinDistanceFieldUnitsParameter);
 
 			var excludingParameter = new SourceItemList(Name, ParameterNames.ExcludingFeatures, featureClassOptions, ParameterType.Optional, true);

@@ -37,20 +37,20 @@ public sealed class ShapesToCentroidsTool : ToolBase
 
 		var outputParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatureClass, ParameterType.Required);
 		outputParameter.SetGeometryType(GeometryType.Point);
-		outputParameter.AddDependency(inputParameter);
+		outputParameter.AddHostParameter(inputParameter);
 		outputParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
 		var groupByParameter = new FieldListParameter(Name, ParameterNames.GroupByField, ParameterType.Optional);
-		groupByParameter.AddDependency(inputParameter);
+		groupByParameter.AddHostParameter(inputParameter);
 
 		var weightByParameter = new FieldSelector(Name, ParameterNames.WeightByField, ParameterType.Optional, ParameterDirection.Input);
-		weightByParameter.AddDependency(inputParameter);
-		weightByParameter.AddDependency(groupByParameter);
+		weightByParameter.AddHostParameter(inputParameter);
+		weightByParameter.AddHostParameter(groupByParameter);
 		weightByParameter.AddUpdateHandler(UpdateWeightByField);
 
 		var locationParameter = new EnumValueParameter<CentroidLocation>(Name, ParameterNames.CentroidLocation, ParameterType.Required, ParameterDirection.Input, null) { Value = CentroidLocation.CENTER };
-		locationParameter.AddDependency(inputParameter);
-		locationParameter.AddDependency(groupByParameter);
+		locationParameter.AddHostParameter(inputParameter);
+		locationParameter.AddHostParameter(groupByParameter);
 		locationParameter.AddUpdateHandler(UpdateCentroidLocationParameter);
 
 		return new NamedItemCollection { inputParameter, outputParameter, groupByParameter, weightByParameter, locationParameter };

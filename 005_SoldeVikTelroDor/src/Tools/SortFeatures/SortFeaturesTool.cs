@@ -42,7 +42,7 @@ namespace SoldeVik.TelroDor.Tools.SortFeatures
                                                            false);
 
             var outputDatasetParameter = new DatasetParameter(this.GetToolDisplayName(), ParameterNames.OutputDataset);
-            outputDatasetParameter.AddDependency(inputDatasetParameter);
+            outputDatasetParameter.AddHostParameter(inputDatasetParameter);
             outputDatasetParameter.AddUpdateHandler(this.UpdateOutputDataset);
 
             var sortFieldsParameter = new DatasetQuery<SortOrder>(this.GetToolDisplayName(),
@@ -53,15 +53,15 @@ namespace SoldeVik.TelroDor.Tools.SortFeatures
             sortFieldsParameter.FieldFilter = new FieldTypeFilter();
             sortFieldsParameter.ExcludeFieldType(FieldType.OID);
             sortFieldsParameter.ExcludeFieldType(FieldType.Geometry);
-            sortFieldsParameter.AddDependency(inputDatasetParameter);
+            sortFieldsParameter.AddHostParameter(inputDatasetParameter);
 
             var spatialSortOrderParameter = new EnumValueParameter<SpatialSortOrder>(this.GetToolDisplayName(),
                                                                                      ParameterNames.SpatialSortOrder,
                                                                                      ParameterType.Required,
                                                                                      ParameterDirection.Input,
                                                                                      null);
-            spatialSortOrderParameter.AddDependency(inputDatasetParameter);
-            spatialSortOrderParameter.AddDependency(sortFieldsParameter);
+            spatialSortOrderParameter.AddHostParameter(inputDatasetParameter);
+            spatialSortOrderParameter.AddHostParameter(sortFieldsParameter);
             spatialSortOrderParameter.AddUpdateHandler(this.UpdateSpatialSortOrder);
 
             var idFieldParameter = new FieldParameter(this.GetToolDisplayName(),
@@ -69,8 +69,8 @@ namespace SoldeVik.TelroDor.Tools.SortFeatures
                                                       ParameterType.Required,
                                                       ParameterDirection.Input);
             idFieldParameter.AddField = this.IdField.AddField;
-            idFieldParameter.AddDependency(inputDatasetParameter);
-            idFieldParameter.AddDependency(outputDatasetParameter);
+            idFieldParameter.AddHostParameter(inputDatasetParameter);
+            idFieldParameter.AddHostParameter(outputDatasetParameter);
 
             var parameters = new NamedItemCollection();
             parameters.Add(inputDatasetParameter);

@@ -61,31 +61,31 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
             var inputParameter = new SourceItemList(Name, ParameterNames.InputFeatures, datasetOptions, ParameterType.Required, false);
 
             var splitByFieldParameter = new FieldListParameter(Name, ParameterNames.SplitByField, ParameterType.Required);
-            splitByFieldParameter.AddDependency(inputParameter);
+            splitByFieldParameter.AddHostParameter(inputParameter);
 
             var outTypeParameter = new EnumValueParameter<SplitByAttributesOutputType>(Name, ParameterNames.OutType, ParameterType.Required, ParameterDirection.Input, null)
             {
                 Value = SplitByAttributesOutputType.FEATURE_CLASSES,
             };
-            outTypeParameter.AddDependency(inputParameter);
-            outTypeParameter.SetUpdateHandler(UpdateOutputType);
+            outTypeParameter.AddHostParameter(inputParameter);
+            outTypeParameter.AddUpdateHandler(UpdateOutputType);
 
             var storageOptions = new DatasetOptions { DatasetTypes = XtDatasetType.Container };
             var outputStorageParameter = new SourceItemList(Name, ParameterNames.OutputStorage, storageOptions, ParameterType.Required, false);
-            outputStorageParameter.AddDependency(inputParameter);
-            outputStorageParameter.AddDependency(outTypeParameter);
-            outputStorageParameter.SetUpdateHandler(UpdateOutputStorage);
+            outputStorageParameter.AddHostParameter(inputParameter);
+            outputStorageParameter.AddHostParameter(outTypeParameter);
+            outputStorageParameter.AddUpdateHandler(UpdateOutputStorage);
 
             var templateParameter = new FieldParameter(Name, ParameterNames.Template, ParameterType.Optional, ParameterDirection.Input);
-            templateParameter.AddDependency(outputStorageParameter);
+            templateParameter.AddHostParameter(outputStorageParameter);
             templateParameter.AddValidator(ValidateTemplate);
 
             var appendValueParameter = new EnumValueParameter<DatasetNamePostfixType>(Name, ParameterNames.AppendValue, ParameterType.Required, ParameterDirection.Input, null)
             {
                 Value = DatasetNamePostfixType.ORDER_NUMBER,
             };
-            appendValueParameter.AddDependency(splitByFieldParameter);
-            appendValueParameter.SetUpdateHandler(UpdatePostfixType);
+            appendValueParameter.AddHostParameter(splitByFieldParameter);
+            appendValueParameter.AddUpdateHandler(UpdatePostfixType);
 
             return new NamedItemCollection
             {

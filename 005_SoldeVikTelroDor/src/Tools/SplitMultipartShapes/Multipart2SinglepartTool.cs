@@ -63,16 +63,16 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
             var inputParameter = new Internal.SourceItemList(Name, ParameterNames.InputFeatures, new Internal.DatasetOptions { DatasetType = XtDatasetType.FeatureClass }, ParameterType.Required, false);
 
             var outputParameter = new Internal.OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
-            outputParameter.AddDependency(inputParameter);
+            outputParameter.AddHostParameter(inputParameter);
             outputParameter.AddUpdateHandler(UpdateOutputDataset);
 
             var splitMethodParameter = new Internal.EnumValueParameter<SplitMultipartMethod>(Name, ParameterNames.SplitMethod, ParameterType.Required, ParameterDirection.Input, null) { Value = SplitMultipartMethod.SPLIT_INTO_PARTS };
-            splitMethodParameter.AddDependency(inputParameter);
+            splitMethodParameter.AddHostParameter(inputParameter);
             splitMethodParameter.AddUpdateHandler(UpdateSplitMethodParameter);
 
             var idFieldParameter = new Internal.FieldParameter(Name, ParameterNames.IdField, ParameterType.Optional, ParameterDirection.Input);
-            idFieldParameter.AddDependency(inputParameter);
-            idFieldParameter.AddDependency(outputParameter);
+            idFieldParameter.AddHostParameter(inputParameter);
+            idFieldParameter.AddHostParameter(outputParameter);
 
             return new Internal.NamedItemCollection { inputParameter, outputParameter, splitMethodParameter, idFieldParameter };
         }

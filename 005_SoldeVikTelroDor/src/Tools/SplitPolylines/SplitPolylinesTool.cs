@@ -44,7 +44,7 @@ public sealed class SplitPolylinesTool : ToolBase {
 
         var outputParameter = new OutputFeatureClassParameter(Name, "out_feature_class", ParameterType.Required);
         outputParameter.SetGeometryType(GeometryType.Polyline);
-        outputParameter.AddDependency(inputParameter);
+        outputParameter.AddHostParameter(inputParameter);
         outputParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
         var methodParameter = new EnumValueParameter<SplitPolylineMethod>(Name, "method", ParameterType.Required, ParameterDirection.Input, null) { Value = SplitPolylineMethod.INTO_EQUAL_SEGMENTS };
@@ -52,8 +52,8 @@ public sealed class SplitPolylinesTool : ToolBase {
         var includeRemainderParameter = new BooleanParameter(Name, "include_remainder", ParameterType.Optional);
 
         var segmentLengthParameter = new LinearUnitParameter(Name, "segment_length", ParameterType.Optional);
-        segmentLengthParameter.AddDependency(inputParameter);
-        segmentLengthParameter.AddDependency(methodParameter);
+        segmentLengthParameter.AddHostParameter(inputParameter);
+        segmentLengthParameter.AddHostParameter(methodParameter);
         segmentLengthParameter.AddUpdateHandler(UpdateSegmentLengthUnits);
         segmentLengthParameter.AddValidationRule(() => Task.FromResult(ValidateSegmentLength(segmentLengthParameter)));
 
@@ -62,16 +62,16 @@ public sealed class SplitPolylinesTool : ToolBase {
         var segmentCountParameter = new IntValueParameter(Name, "segment_count", ParameterType.Optional);
 
         var idFieldParameter = new FieldParameter(Name, "id_field_name", ParameterType.Optional, ParameterDirection.Input);
-        idFieldParameter.AddDependency(inputParameter);
-        idFieldParameter.AddDependency(outputParameter);
+        idFieldParameter.AddHostParameter(inputParameter);
+        idFieldParameter.AddHostParameter(outputParameter);
 
         var splitFeaturesParameter = new SourceItemList(Name, "split_features", new DatasetOptions { DatasetType = XtDatasetType.FeatureClass }, ParameterType.Optional, false);
 
         var splitFieldParameter = new FieldSelector(Name, "split_field", ParameterType.Optional, ParameterDirection.Input);
-        splitFieldParameter.AddDependency(splitFeaturesParameter);
+        splitFieldParameter.AddHostParameter(splitFeaturesParameter);
 
-        toleranceParameter.AddDependency(methodParameter);
-        toleranceParameter.AddDependency(splitFeaturesParameter);
+        toleranceParameter.AddHostParameter(methodParameter);
+        toleranceParameter.AddHostParameter(splitFeaturesParameter);
         toleranceParameter.AddUpdateHandler(UpdateToleranceUnits);
 
         return new NamedItemCollection {

@@ -43,7 +43,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
 
         OutputFeatureClassParameter outputFeatures = new (Name, ParameterNames.OutputFeatures, ParameterType.Required);
         outputFeatures.GeometryType = GeometryType.Polygon;
-        outputFeatures.AddDependency(inputFeatures);
+        outputFeatures.AddHostParameter(inputFeatures);
         outputFeatures.ValueChanged = UpdateOutputFeatureClass;
 
         _currentOutputCSSource = OutputCSSource.AS_INPUT;
@@ -58,8 +58,8 @@ public sealed class SquareOffPolygonsTool : ToolBase
             {
                 Enabled = false
             };
-        outputCSParameter.AddDependency(inputFeatures);
-        outputCSParameter.AddDependency(outputCSOptionParameter);
+        outputCSParameter.AddHostParameter(inputFeatures);
+        outputCSParameter.AddHostParameter(outputCSOptionParameter);
         outputCSParameter.ValueChanged = UpdateOutputCS;
 
         IntValueParameter maxDeviationParameter = new (Name, ParameterNames.MaxDeviation, ParameterType.Required, ParameterDirection.Input)
@@ -71,8 +71,8 @@ public sealed class SquareOffPolygonsTool : ToolBase
             };
 
         FieldParameter idFieldParameter = new(Name, ParameterNames.IdFieldName, ParameterType.Optional, ParameterDirection.Input);
-        idFieldParameter.AddDependency(inputFeatures);
-        idFieldParameter.AddDependency(outputFeatures);
+        idFieldParameter.AddHostParameter(inputFeatures);
+        idFieldParameter.AddHostParameter(outputFeatures);
 
         NamedItemCollection parameters = new NamedItemCollection();
         parameters.Add(inputFeatures);

@@ -258,7 +258,7 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
 
             var outFieldTypeParameter = new FieldListParameter(Utils.FullName(this), Strings.OutputFieldTypeParameterName, ParameterType.Required);
             outFieldTypeParameter.RestrictToValues = EnumHelper.GetValues<FieldType>().Where(x => x != FieldType.Raster);
-            outFieldTypeParameter.AddDependency(inTableParameter);
+            outFieldTypeParameter.AddHostParameter(inTableParameter);
 
             var statisticsDescriptions = StatisticsParametersProperties.ToDictionary(x => x.Key, x => new ParameterDescription
             {
@@ -271,7 +271,7 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
 
             var statisticsParameters = new EnumChoiceParameter<FieldStatistics>(Utils.FullName(this), Strings.StatisticsParameterName, ParameterType.Required, statisticsDescriptions, null);
             statisticsParameters.UpdateValues(StatisticsParametersProperties.Keys.ToArray());
-            statisticsParameters.AddDependency(outTableParameter);
+            statisticsParameters.AddHostParameter(outTableParameter);
 
             var propertiesDescriptions = PropertiesParametersProperties.ToDictionary(x => x.Key, x => new ParameterDescription
             {
@@ -284,7 +284,7 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
 
             var fieldProperties = new EnumChoiceParameter<FieldProperties>(Utils.FullName(this), Strings.FieldPropertiesParameterName, ParameterType.Optional, propertiesDescriptions, null);
             fieldProperties.UpdateValues(PropertiesParametersProperties.Keys.ToArray());
-            fieldProperties.AddDependency(outTableParameter);
+            fieldProperties.AddHostParameter(outTableParameter);
 
             var parameters = new NamedItemCollection();
             parameters.Add(inTableParameter);

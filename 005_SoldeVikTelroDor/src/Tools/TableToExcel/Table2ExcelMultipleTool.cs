@@ -49,12 +49,12 @@ internal sealed class Table2ExcelMultipleTool : ToolBase
 		outputFile.IsDirectory = true;
 		outputFile.DefaultExtension = "";
 		outputFile.AddFilter(FileFilters.Excel, new string[] { "" });
-		outputFile.AddDependency(inputTables);
+		outputFile.AddHostParameter(inputTables);
 		outputFile.AddUpdateCallback(UpdateOutputFile);
 
 		BooleanParameter domainDescriptions = new BooleanParameter(Name, ParameterNames.DomainSubtypeDescriptions, ParameterType.Optional, ParameterDirection.Input);
 		domainDescriptions.Value = false;
-		domainDescriptions.AddDependency(inputTables);
+		domainDescriptions.AddHostParameter(inputTables);
 		domainDescriptions.AddUpdateCallback(UpdateDomainDescription);
 
 		BooleanParameter fieldAliases = new BooleanParameter(Name, ParameterNames.FieldAliases, ParameterType.Optional, ParameterDirection.Input);

@@ -54,18 +54,18 @@ namespace SoldeVik.TelroDor.Tools.TableToExcel
                 DefaultExtension = StringResourceDecoder.Decrypt("", 60848)
             };
             outputFileParameter.AddFileFilter(Messages.EXCEL_FILE_FILTER, new string[] { StringResourceDecoder.Decrypt("", 60848) });
-            outputFileParameter.AddDependency(inputTableParameter);
+            outputFileParameter.AddHostParameter(inputTableParameter);
             outputFileParameter.OnDependencyChanged(UpdateOutputFile);
 
             var fieldsParameter = new FieldListParameter(Name, ParameterNames.Fields, ParameterType.Required);
             fieldsParameter.FieldFilter = FieldTypeSet.All;
-            fieldsParameter.AddDependency(inputTableParameter);
+            fieldsParameter.AddHostParameter(inputTableParameter);
 
             var exportDomainsDescriptionsParameter = new BooleanParameter(Name, ParameterNames.DomainSubtypeDescriptions, ParameterType.Optional, ParameterDirection.Input)
             {
                 Value = false
             };
-            exportDomainsDescriptionsParameter.AddDependency(inputTableParameter);
+            exportDomainsDescriptionsParameter.AddHostParameter(inputTableParameter);
             exportDomainsDescriptionsParameter.OnDependencyChanged(UpdateDomainDescription);
 
             var exportFieldAliasesParameter = new BooleanParameter(Name, ParameterNames.FieldAliases, ParameterType.Optional, ParameterDirection.Input)
@@ -77,7 +77,7 @@ namespace SoldeVik.TelroDor.Tools.TableToExcel
             {
                 Value = false
             };
-            exportRelatesParameter.AddDependency(inputTableParameter);
+            exportRelatesParameter.AddHostParameter(inputTableParameter);
             exportRelatesParameter.OnDependencyChanged(UpdateExportRelatesParameter);
 
             var openParameter = new BooleanParameter(Name, ParameterNames.OpenFile, ParameterType.Optional, ParameterDirection.Input)

@@ -39,7 +39,7 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
                 false
             );
 
-            overlayDataSourceParameter.AddDependency(inputDataSourceParameter);
+            overlayDataSourceParameter.AddHostParameter(inputDataSourceParameter);
 
             OutputFeatureClassParameter outputFeatureClassParameter = new OutputFeatureClassParameter(
                 this.LocalizedName(),
@@ -48,7 +48,7 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
             );
 
             outputFeatureClassParameter.SetGeometryType(Objects.Geometry.GeometryType.Polygon);
-            outputFeatureClassParameter.AddDependency(inputDataSourceParameter);
+            outputFeatureClassParameter.AddHostParameter(inputDataSourceParameter);
             outputFeatureClassParameter.AddCallbackMethodOnValidate(UpdateOutputFeatureClass);
 
             LinearUnitParameter toleranceParameter = new LinearUnitParameter(
@@ -58,7 +58,7 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
                 ParameterDirection.Input
             );
 
-            toleranceParameter.AddDependency(inputDataSourceParameter);
+            toleranceParameter.AddHostParameter(inputDataSourceParameter);
             toleranceParameter.AddCallbackMethodOnValidate(UpdateUnits);
 
             return new NamedItemCollection

@@ -88,29 +88,29 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
             {
                 GeometryType = GeometryType.Polygon
             };
-            outputFeatureClassParameter.AddDependency(inputFeaturesParameter);
+            outputFeatureClassParameter.AddHostParameter(inputFeaturesParameter);
             outputFeatureClassParameter.Validator = UpdateOutputFeatureClass;
 
             EnvelopeParameter extentParameter = new EnvelopeParameter(this.Name, ParameterNames.Extent, ParameterType.Optional, ParameterDirection.Input);
-            inputFeaturesParameter.AddDependency(extentParameter);
+            inputFeaturesParameter.AddHostParameter(extentParameter);
 
             FieldSelector weightByFieldParameter = new FieldSelector(this.Name, ParameterNames.WeightByField, ParameterType.Required, ParameterDirection.Input)
             {
                 Filter = new NumericFieldFilter()
             };
-            weightByFieldParameter.AddDependency(inputFeaturesParameter);
+            weightByFieldParameter.AddHostParameter(inputFeaturesParameter);
 
             LinearUnitParameter densifyValueParameter = new LinearUnitParameter(this.Name, ParameterNames.Densify, ParameterType.Optional, ParameterDirection.Input)
             {
                 Value = 0d
             };
-            densifyValueParameter.AddDependency(inputFeaturesParameter);
-            densifyValueParameter.AddDependency(outputFeatureClassParameter);
+            densifyValueParameter.AddHostParameter(inputFeaturesParameter);
+            densifyValueParameter.AddHostParameter(outputFeatureClassParameter);
             densifyValueParameter.Validator = UpdateUnits;
 
             FieldParameter idFieldParameter = new FieldParameter(this.Name, ParameterNames.IdFieldName, ParameterType.Optional, ParameterDirection.Input);
-            idFieldParameter.AddDependency(inputFeaturesParameter);
-            idFieldParameter.AddDependency(outputFeatureClassParameter);
+            idFieldParameter.AddHostParameter(inputFeaturesParameter);
+            idFieldParameter.AddHostParameter(outputFeatureClassParameter);
 
             return new NamedItemCollection()
             {
