@@ -4,6 +4,7 @@ using ArcGIS.Core.Data;
 using ArcGIS.Core.Geometry;
 
 using SoldeVik.TelroDor.Core;
+using ArcGIS.Desktop.Core;
 
 namespace SoldeVik.TelroDor.Internal
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Logging;
 
 namespace SoldeVik.TelroDor.Internal
 {

@@ -5,6 +5,7 @@ using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Framework.Contracts;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Tools.History;
 
 namespace SoldeVik.TelroDor.Tools
 {

@@ -11,6 +11,7 @@ using SoldeVik.TelroDor.UI.ViewModels;
 using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Framework;
 using ArcGIS.Desktop.Mapping;
+using SoldeVik.TelroDor.Parameters;
 
 namespace SoldeVik.TelroDor.Tools.AttractFeatures
 {

@@ -9,6 +9,7 @@ using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.Logging;
 using Envelope = ArcGIS.Core.Geometry.Envelope;
 using GeometryType = SoldeVik.TelroDor.Objects.Geometry.GeometryType;
 

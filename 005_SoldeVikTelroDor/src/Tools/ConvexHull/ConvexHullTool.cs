@@ -18,6 +18,7 @@ using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Parameters;
 
 namespace SoldeVik.TelroDor.Tools.ConvexHull
 {

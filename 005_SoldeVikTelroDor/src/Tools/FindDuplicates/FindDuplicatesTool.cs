@@ -12,6 +12,7 @@ using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.UI.Dialogs;
 
 namespace SoldeVik.TelroDor.Tools.FindDuplicates
 {

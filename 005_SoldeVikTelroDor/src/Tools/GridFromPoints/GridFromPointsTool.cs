@@ -14,6 +14,7 @@ using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Utilities;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.UI.Dialogs;
 
 namespace SoldeVik.TelroDor.Tools.GridFromPoints
 {

@@ -16,6 +16,7 @@ using ArcGIS.Core.Data.Raster;
 using SoldeVik.TelroDor.Tools.Statistics;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.UI.Dialogs;
 
 namespace SoldeVik.TelroDor.Tools.GridToContours
 {

@@ -9,6 +9,7 @@ using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.Parameters;
 using ShapeType = ArcGIS.Core.Geometry.GeometryType;
 
 namespace SoldeVik.TelroDor.Tools.Identity

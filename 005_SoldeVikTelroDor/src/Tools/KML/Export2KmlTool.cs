@@ -15,6 +15,7 @@ using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.UI.Dialogs;
 using KmlAltitudeMode = SoldeVik.KML.AltitudeMode;
 
 namespace SoldeVik.TelroDor.Tools.KML

@@ -12,6 +12,7 @@ using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.Logging;
 
 namespace SoldeVik.TelroDor.Tools.KML;
 

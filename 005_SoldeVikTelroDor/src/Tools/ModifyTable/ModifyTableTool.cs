@@ -10,6 +10,7 @@ using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.UI.Dialogs;
 using FieldType = SoldeVik.TelroDor.Objects.Data.FieldType;
 using ParameterDirection = SoldeVik.TelroDor.Parameters.ParameterDirection;
 using ParameterType = SoldeVik.TelroDor.Parameters.ParameterType;

@@ -16,6 +16,7 @@ using AG = ArcGIS.Core.Geometry;
 namespace SoldeVik.TelroDor.Tools.Near;
 
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.History;
 
 [Customizable(
   CustomizableAttribute.CustomizationGroup.Components,

@@ -17,6 +17,7 @@ namespace SoldeVik.TelroDor.Tools.SortFeatures
     using SoldeVik.TelroDor.Objects.Data;
     using SoldeVik.TelroDor.Parameters;
     using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.UI.Dialogs;
 
     #endregion
 

@@ -13,6 +13,7 @@ using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Settings;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.Utilities;
+using SoldeVik.TelroDor.Parameters;
 
 namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
 {

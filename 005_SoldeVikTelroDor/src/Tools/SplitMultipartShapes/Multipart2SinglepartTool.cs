@@ -7,6 +7,7 @@ using ArcGIS.Desktop.Framework.Threading.Tasks;
 using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Tools.Statistics;
 using GeometryType = ArcGIS.Core.Geometry.GeometryType;
 
 namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes

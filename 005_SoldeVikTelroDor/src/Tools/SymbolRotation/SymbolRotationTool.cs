@@ -12,6 +12,7 @@ using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Parameters;
+using SoldeVik.TelroDor.Logging;
 
 namespace SoldeVik.TelroDor.Tools.SymbolRotation
 {

@@ -13,6 +13,8 @@ using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.Utilities;
+using SoldeVik.TelroDor.Fields;
+using SoldeVik.TelroDor.UI.Dialogs;
 
 
 namespace SoldeVik.TelroDor.Tools.TableStatistics
