@@ -74,9 +74,9 @@ namespace SoldeVik.TelroDor.Internal
 
             var options = new DefaultOptions();
             options.SpatialReference = featureSource.SpatialReference;
-            extractor.Initialize(options);
+            extractor.UpdateSpatialReference(options);
 
-            var featureWriter = new WidthPointCursor(featureSource, Source.Filter, null, extractor);
+            var featureWriter = new WidthPointCursor(featureSource, Source.UseSelection, null, extractor);
             featureWriter.FeatureClass = FeatureClass;
             featureWriter.ObjectIds = ObjectIds;
             featureWriter.PartIdFieldName = Source.PartIdFieldName;
@@ -88,16 +88,16 @@ namespace SoldeVik.TelroDor.Internal
             operation.Callback(context =>
             {
                 context.Invalidate(featureClass);
-                featureWriter.Run(cancelTracker, null);
+                featureWriter.Execute(cancelTracker, null);
                 context.Invalidate(featureClass);
             }, featureClass);
 
-            await operation.ExecuteAsync().EnsureSuccessAsync(true);
+            await operation.ExecuteAsync().EnsureSucceeded(true);
         }
 
         private static bool CheckCancelled(int value)
         {
-            s_cancelTracker.CheckCancelled();
+            s_cancelTracker.ThrowIfCancellationRequested();
             return true;
         }
     }

@@ -62,6 +62,40 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
     [CustomizableProperty(typeof(PointLocation), 1)]
     public PointLocation SourcePointLocation { get; set; }
 
+    public override IParameterCollection ConstructParameters()
+    {
+      var inputParameter = new SourceItemList(Name, InputFeaturesParamName, new DatasetOptions { DatasetType = XtDatasetType.FeatureClass }, ParameterType.Required, false);
+
+      var spatialReferenceParameter = new SpatialReferenceParameter(Name, OutputSpatialReferenceParamName, ParameterType.Optional);
+
+      var angularParameter = new EnumValueParameter<XyConvertMode>(Name, AngularUnitsFormatParamName, ParameterType.Optional, ParameterDirection.Input, null);
+      angularParameter.AddDependency(inputParameter);
+      angularParameter.AddDependency(spatialReferenceParameter);
+      angularParameter.AddUpdateHandler(UpdateAngularParameter);
+
+      var fieldsParameter = new EnumChoiceParameter<CoordinateParameter>(Name, FieldsParamName, ParameterType.Required,
+        new Dictionary<CoordinateParameter, ParameterDescription>
+        {
+          [CoordinateParameter.X] = new ParameterDescription { DefaultFieldName = XDefaultFieldName },
+          [CoordinateParameter.Y] = new ParameterDescription { DefaultFieldName = YDefaultFieldName },
+          [CoordinateParameter.Z] = new ParameterDescription { DefaultFieldName = ZDefaultFieldName },
+        });
+      fieldsParameter.AddDependency(inputParameter);
+      fieldsParameter.AddDependency(spatialReferenceParameter);
+      fieldsParameter.AddDependency(angularParameter);
+      fieldsParameter.AddUpdateHandler(UpdateFieldsParameter);
+
+      var pointLocationParameter = new EnumValueParameter<PointLocation>(Name, PointLocationParamName, ParameterType.Required, ParameterDirection.Input, null);
+      pointLocationParameter.AddDependency(inputParameter);
+      pointLocationParameter.AddUpdateHandler(UpdatePointLocationParameter);
+
+      var outputParameter = new OutputFeatureClassParameter(Name, OutputFeaturesParamName, ParameterType.Derived);
+      outputParameter.AddDependency(inputParameter);
+      outputParameter.AddUpdateHandler(UpdateOutput);
+
+      return new NamedItemCollection { inputParameter, fieldsParameter, pointLocationParameter, spatialReferenceParameter, angularParameter, outputParameter };
+    }
+
     protected override async Task OnInitialize()
     {
       await base.OnInitialize();
@@ -75,7 +109,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
       {
         case InputFeaturesParamName:
           if (!((IDataSourceCollection2)param).IsValid)
-            result.AddMessage(Resources.InputFeaturesAreInvalid, ErrorSeverity.Error);
+            result.AddError(Resources.InputFeaturesAreInvalid, ErrorSeverity.High);
 
           break;
 
@@ -102,7 +136,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
           var outputSpatialReference = outputSpatialReferenceParameter.Value?.Cast<SpatialReference>();
 
           if (inputDataSourceParameter.GetSpatialReference().IsNotGeographic() ^ outputSpatialReference.IsNotGeographic())
-            result.AddMessage(Resources.SpatialReferenceTypeMismatch, ErrorSeverity.Error);
+            result.AddError(Resources.SpatialReferenceTypeMismatch, ErrorSeverity.High);
 
           break;
         }
@@ -126,7 +160,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
 
           // Angular formats apply to geographic coordinates only.
           if (spatialReference.IsNotGeographic() && angularParameter.Value != XyConvertMode.NONE)
-            result.AddMessage(Resources.AngularFormatRequiresGeographicReference, ErrorSeverity.Error);
+            result.AddError(Resources.AngularFormatRequiresGeographicReference, ErrorSeverity.High);
 
           break;
         }

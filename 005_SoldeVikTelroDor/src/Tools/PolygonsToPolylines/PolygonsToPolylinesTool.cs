@@ -6,7 +6,6 @@ using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Parameters;
 using System.Threading.Tasks;
 using SoldeVik.TelroDor.Tools.Statistics;
-using Parameter = SoldeVik.TelroDor.Parameters.Parameter;
 using System;
 
 namespace SoldeVik.TelroDor.Tools.PolygonsToPolylines
@@ -97,7 +96,7 @@ namespace SoldeVik.TelroDor.Tools.PolygonsToPolylines
 			if (name == ParameterNames.OutputFeatureClass)
 			{
 				if (!await Parameters[ParameterNames.InputFeatures].ValidateOutputAsync(param))
-					result.AddMessage(ToolMessages.GetOutputValidationMessage(), ErrorSeverity.Error);
+					result.AddError(ToolMessages.GetOutputValidationMessage(), ErrorSeverity.High);
 			}
 			else if (name == ParameterNames.IdField)
 			{

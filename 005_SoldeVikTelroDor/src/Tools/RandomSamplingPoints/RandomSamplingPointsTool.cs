@@ -8,6 +8,7 @@ using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Properties;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
@@ -80,6 +81,77 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			};
 		}
 
+		public override IParameterCollection ConstructParameters()
+		{
+			var featureClassOptions = new DatasetOptions { DatasetType = XtDatasetType.FeatureClass };
+
+			var outputParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatureClass, ParameterType.Required);
+			outputParameter.SetGeometryType(GeometryType.Point);
+
+			var inputTypeParameter = new EnumValueParameter<RandomInputType>(Name, ParameterNames.InputType, ParameterType.Required, ParameterDirection.Input, null);
+
+			var extentParameter = new EnvelopeParameter(Name, ParameterNames.Extent, ParameterType.Optional, ParameterDirection.Input);
+			extentParameter.AddDependency(inputTypeParameter);
+			extentParameter.AddUpdateHandler(UpdateExtentParameter);
+
+			var referenceParameter = new SourceItemList(Name, ParameterNames.ReferenceFeatures, featureClassOptions, ParameterType.Optional, false);
+			referenceParameter.AddDependency(inputTypeParameter);
+			referenceParameter.AddUpdateHandler(UpdateReferenceFeaturesParameter);
+
+			var randomizationTypeParameter = new EnumValueParameter<RandomizationType>(Name, ParameterNames.RandomizationType, ParameterType.Required, ParameterDirection.Input, null);
+
+			var randomizationLevelParameter = new IntValueParameter(Name, ParameterNames.RandomizationLevel, ParameterType.Optional);
+			randomizationLevelParameter.AddDependency(randomizationTypeParameter);
+			randomizationLevelParameter.AddDependency(inputTypeParameter);
+			randomizationLevelParameter.AddDependency(referenceParameter);
+			randomizationLevelParameter.AddUpdateHandler(UpdateRandomizationLevelParameter);
+
+			var pointsNumberTypeParameter = new EnumValueParameter<RandomPointsNumberType>(Name, ParameterNames.PointsNumberType, ParameterType.Required, ParameterDirection.Input, null);
+			pointsNumberTypeParameter.AddDependency(inputTypeParameter);
+			pointsNumberTypeParameter.AddDependency(referenceParameter);
+			pointsNumberTypeParameter.AddUpdateHandler(UpdatePointsNumberTypeParameter);
+
+			var pointsNumberSourceParameter = new EnumValueParameter<RandomPointsNumberSource>(Name, ParameterNames.PointsNumberSource, ParameterType.Required, ParameterDirection.Input, null);
+
+			var pointsNumberParameter = new DoubleValueParameter(Name, ParameterNames.PointsNumber, ParameterType.Optional);
+			pointsNumberParameter.AddDependency(pointsNumberTypeParameter);
+			pointsNumberParameter.AddDependency(pointsNumberSourceParameter);
+			pointsNumberParameter.AddUpdateHandler(UpdatePointsNumberParameter);
+
+			var pointsNumberFieldParameter = new FieldSelector(Name, ParameterNames.PointsNumberField, ParameterType.Optional, ParameterDirection.Input);
+			pointsNumberFieldParameter.AddDependency(referenceParameter);
+			pointsNumberFieldParameter.AddDependency(pointsNumberSourceParameter);
+			pointsNumberFieldParameter.AddUpdateHandler(UpdatePointsNumberFieldParameter);
+
+			var minDistanceSourceParameter = new EnumValueParameter<ToleranceSource>(Name, ParameterNames.MinimumDistanceSource, ParameterType.Required, ParameterDirection.Input, null);
+			minDistanceSourceParameter.AddDependency(inputTypeParameter);
+			minDistanceSourceParameter.AddDependency(extentParameter);
+			minDistanceSourceParameter.AddDependency(referenceParameter);
+			minDistanceSourceParameter.AddUpdateHandler(UpdateMinDistanceSourceParameter);
+
+			var minDistanceParameter = new LinearUnitParameter(Name, ParameterNames.MinimumDistance, ParameterType.Optional);
+			minDistanceParameter.AddDependency(minDistanceSourceParameter);
+			minDistanceParameter.AddUpdateHandler(UpdateMinDistanceParameter);
+
+			var minDistanceFieldParameter = new FieldSelector(Name, ParameterNames.MinimumDistanceField, ParameterType.Optional, ParameterDirection.Input);
+			minDistanceFieldParameter.AddDependency(referenceParameter);
+			minDistanceFieldParameter.AddDependency(minDistanceSourceParameter);
+
+			var minDistanceUnitsParameter = new EnumValueParameter<Units>(Name, ParameterNames.MinimumDistanceFieldUnits, ParameterType.Optional, ParameterDirection.Input, null);
+			minDistanceUnitsParameter.AddDependency(minDistanceFieldParameter);
+			minDistanceUnitsParameter.AddDependency(minDistanceSourceParameter);
+			minDistanceUnitsParameter.AddUpdateHandler(UpdateMinDistanceFieldUnitsParameter);
+
+			var excludingParameter = new SourceItemList(Name, ParameterNames.ExcludingFeatures, featureClassOptions, ParameterType.Optional, true);
+
+			return new NamedItemCollection
+			{
+				outputParameter, inputTypeParameter, extentParameter, referenceParameter, randomizationTypeParameter, randomizationLevelParameter,
+				pointsNumberTypeParameter, pointsNumberSourceParameter, pointsNumberParameter, pointsNumberFieldParameter,
+				minDistanceSourceParameter, minDistanceParameter, minDistanceFieldParameter, minDistanceUnitsParameter, excludingParameter,
+			};
+		}
+
 		protected override Task OnInitialize()
 		{
 			((SourceItemList)Parameters[StringResourceDecoder.Decrypt("", 57943)]).IsRequired = false;
@@ -123,7 +195,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 					invalid = !await Parameters[StringResourceDecoder.Decrypt("", 60630)].IsDifferentFromAsync(param);
 
 				if (invalid)
-					result.Add(Resources.OutputMatchesInputMessage, ErrorSeverity.Error);
+					result.AddError(Resources.OutputMatchesInputMessage, ErrorSeverity.High);
 			}
 			else if (name == StringResourceDecoder.Decrypt("", 58789))
 			{
@@ -132,7 +204,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 				Envelope envelope = extent == null ? null : extent.ToNative<Envelope>();
 
 				string message = await ValidateExtent(envelope);
-				result.Add(message, ErrorSeverity.Error);
+				result.AddError(message, ErrorSeverity.High);
 			}
 			else if (name == StringResourceDecoder.Decrypt("", 59425))
 			{
@@ -144,7 +216,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 					Envelope envelope = extent == null ? null : extent.ToNative<Envelope>();
 
 					string message = await ValidateExtent(envelope);
-					result.Add(message, ErrorSeverity.Error);
+					result.AddError(message, ErrorSeverity.High);
 				}
 			}
 			else if (name == StringResourceDecoder.Decrypt("", 60673))
@@ -161,11 +233,11 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 
 						if (pointsNumber < min || pointsNumber > max)
 						{
-							result.Add(Resources.PointsNumberOutOfRangeMessage, ErrorSeverity.Error);
+							result.AddError(Resources.PointsNumberOutOfRangeMessage, ErrorSeverity.High);
 						}
 						else if (!GetAllowedPointsNumberTypes((SourceItemList)Parameters[StringResourceDecoder.Decrypt("", 58532)]).Contains(pointsNumberType.Value))
 						{
-							result.Add(Resources.PointsNumberTypeNotSupportedMessage, ErrorSeverity.Error);
+							result.AddError(Resources.PointsNumberTypeNotSupportedMessage, ErrorSeverity.High);
 						}
 					}
 				}
@@ -177,14 +249,14 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 				{
 					double? minDistance = ((LinearUnitParameter)param).Value;
 					if (minDistance.GetValueOrDefault() < 0d)
-						result.Add(Resources.NegativeMinDistanceMessage, ErrorSeverity.Error);
+						result.AddError(Resources.NegativeMinDistanceMessage, ErrorSeverity.High);
 				}
 			}
 			else if (name == StringResourceDecoder.Decrypt("", 59759))
 			{
 				double? level = ((IntValueParameter)param).Value;
 				if (level.HasValue && (level < MinRandomizationLevel || level > MaxRandomizationLevel))
-					result.Add(Resources.RandomizationLevelOutOfRangeMessage, ErrorSeverity.Error);
+					result.AddError(Resources.RandomizationLevelOutOfRangeMessage, ErrorSeverity.High);
 			}
 
 			return result;
