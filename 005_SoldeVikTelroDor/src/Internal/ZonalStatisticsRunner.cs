@@ -162,7 +162,7 @@ internal sealed class ZonalStatisticsRunner : RasterZonalStatisticsBaseTool
         statisticsProperties.IsProjectedOnTheFly = isProjectedOnTheFly;
         statisticsProperties.OutputLocation = outputParameter.Location;
         statisticsProperties.OutputName = outputParameter.OutputName;
-        statisticsProperties.ZoneField = zoneFieldSelector.FieldName;
+        statisticsProperties.ZoneField = zoneFieldSelector.SelectedFieldName;
         statisticsProperties.Statistics = selectedStatisticsParameters.ToDictionary(
             a => a.Key,
             a => new FieldDefinition(a.Value, StatisticsParametersProperties[a.Key].FieldType));

@@ -125,7 +125,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
         case OutputSpatialReferenceParamName:
         {
           var outputSpatialReferenceParameter = (SpatialReferenceParameter)param;
-          if (outputSpatialReferenceParameter.IsEmpty)
+          if (outputSpatialReferenceParameter.IsEmpty2)
             return result;
 
           var inputDataSourceParameter = (SourceItemList)Parameters[InputFeaturesParamName];
@@ -133,7 +133,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
           if (inputDataSource == null || inputDataSource is FailedDataSource)
             return result;
 
-          var outputSpatialReference = outputSpatialReferenceParameter.Value?.Cast<SpatialReference>();
+          var outputSpatialReference = outputSpatialReferenceParameter.SpatialReference?.Cast<SpatialReference>();
 
           if (inputDataSourceParameter.GetSpatialReference().IsNotGeographic() ^ outputSpatialReference.IsNotGeographic())
             result.AddError(Resources.SpatialReferenceTypeMismatch, ErrorSeverity.High);
@@ -144,7 +144,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
         case AngularUnitsFormatParamName:
         {
           var angularParameter = (EnumValueParameter<XyConvertMode>)param;
-          if (angularParameter.IsEmpty)
+          if (angularParameter.IsEmpty2)
             return result;
 
           var inputDataSourceParameter = (SourceItemList)Parameters[InputFeaturesParamName];
@@ -154,8 +154,8 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
 
           var outputSpatialReferenceParameter = (SpatialReferenceParameter)Parameters[OutputSpatialReferenceParamName];
 
-          var spatialReference = !outputSpatialReferenceParameter.IsEmpty
-            ? outputSpatialReferenceParameter.Value?.Cast<SpatialReference>()
+          var spatialReference = !outputSpatialReferenceParameter.IsEmpty2
+            ? outputSpatialReferenceParameter.SpatialReference?.Cast<SpatialReference>()
             : inputDataSourceParameter.GetSpatialReference();
 
           // Angular formats apply to geographic coordinates only.
@@ -196,14 +196,14 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
 
       var pAngularParameter = (EnumValueParameter<XyConvertMode>)parameters[AngularUnitsFormatParamName];
 
-      var mode = pAngularParameter.IsEmpty ? XyConvertMode.NONE : pAngularParameter.Value;
+      var mode = pAngularParameter.IsEmpty2 ? XyConvertMode.NONE : pAngularParameter.Value;
       ParameterStatistics.SetEnumValue(pAngularParameter, Log, StatisticsPropertyType.AngularUnitsFormat);
 
       var pSrParameter = (SpatialReferenceParameter)parameters[OutputSpatialReferenceParamName];
 
       #region Validate
 
-      var spatialReference = pSrParameter.Value?.Cast<SpatialReference>();
+      var spatialReference = pSrParameter.SpatialReference?.Cast<SpatialReference>();
       if (spatialReference.IsNotGeographic())
         spatialReference = null;
 
@@ -341,9 +341,9 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
       var inputDataSourceParameter = (SourceItemList)Parameters[InputFeaturesParamName];
       var outputSpatialReferenceParameter = (SpatialReferenceParameter)Parameters[OutputSpatialReferenceParamName];
 
-      return outputSpatialReferenceParameter.IsEmpty
+      return outputSpatialReferenceParameter.IsEmpty2
         ? Task.FromResult(inputDataSourceParameter.GetSpatialReference())
-        : Task.FromResult(outputSpatialReferenceParameter.Value?.Cast<SpatialReference>());
+        : Task.FromResult(outputSpatialReferenceParameter.SpatialReference?.Cast<SpatialReference>());
     }
 
     private async Task UpdateOutput()
@@ -366,7 +366,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
 
       var pAngularParameter = (EnumValueParameter<XyConvertMode>)Parameters[AngularUnitsFormatParamName];
 
-      var mode = pAngularParameter.IsEmpty ? XyConvertMode.NONE : pAngularParameter.Value;
+      var mode = pAngularParameter.IsEmpty2 ? XyConvertMode.NONE : pAngularParameter.Value;
       if (mode != XyConvertMode.NONE && sr.IsNotGeographic())
         mode = XyConvertMode.NONE;
 
@@ -425,7 +425,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
 
       var parameter = (EnumValueParameter<XyConvertMode>)Parameters[AngularUnitsFormatParamName];
 
-      parameter.IsEnabled = isGeographic;
+      parameter.Enabled = isGeographic;
 
       parameter.SetAvailableValues(modes, parameter.Value);
     }

@@ -87,7 +87,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 Name,
                 ParameterNames.OutputFeatures,
                 ParameterType.Required);
-            outputFCParameter.GeometryType = GeometryType.Polygon;
+            outputFCParameter.SetGeometryType(GeometryType.Polygon);
 
             inFeaturesParameter.LinkTo(outputFCParameter);
             baselineParameter.LinkTo(outputFCParameter);
@@ -190,7 +190,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 case ParameterNames.MaxDistance:
                 {
                     var maxDistanceParam = (LinearUnitParameter)param;
-                    if (maxDistanceParam.IsEmpty) break;
+                    if (maxDistanceParam.IsEmpty2) break;
                     double? maxDistance = maxDistanceParam.Value;
                     if (maxDistance.HasValue && maxDistance < 0)
                         result.AddError(ArcGISPro.Properties.Resources.MsgInvalidMaxDistance, ErrorSeverity.High);
@@ -234,12 +234,12 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
             });
 
             var outputCSParameter = (SpatialReferenceParameter)parameters[ParameterNames.OutputCS];
-            SpatialReference outputCS = outputCSParameter.IsEmpty ?
-                null : outputCSParameter.Value.ToSpatialReference();
+            SpatialReference outputCS = outputCSParameter.IsEmpty2 ?
+                null : outputCSParameter.SpatialReference.ToSpatialReference();
 
             var addInputIdField = (FieldParameter)parameters[ParameterNames.IdFieldName];
             string inputIdFieldName = addInputIdField.Value;
-            bool useInputFieldName = addInputIdField.IsChecked &&
+            bool useInputFieldName = addInputIdField.AddField &&
                 !string.IsNullOrWhiteSpace(inputIdFieldName);
             ToolStatistics.SetProperty(Name, StatisticsPropertyType.AddInputIdField, useInputFieldName);
 
@@ -247,7 +247,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
             double? maxDistance = null;
             if (maxDistanceParam.Value.HasValue)
                 maxDistance = UnitConversion.ToSpatialReferenceUnits(
-                    maxDistanceParam.Value.Value, maxDistanceParam.Units, outputCS);
+                    maxDistanceParam.Value.Value, maxDistanceParam.SelectedUnits, outputCS);
 
             var aligner = new FeatureAligner
             {
@@ -285,14 +285,14 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                      (sr.IsProjected && UnitCatalog.LinearUnits.Contains(MaxDistance.Units))))
                 {
                     maxDistanceParam.Value = MaxDistance.Value;
-                    maxDistanceParam.Units = MaxDistance.Units;
+                    maxDistanceParam.SelectedUnits = MaxDistance.Units;
                 }
             }
             
             if (IdField is not null)
             {
                 var idFieldParam = (FieldParameter)_ixParams[ParameterNames.IdFieldName];
-                idFieldParam.IsChecked = IdField.IsChecked;
+                idFieldParam.AddField = IdField.IsChecked;
                 idFieldParam.Value = IdField.Value;
             }
             if (OutputCSSourceValue == OutputCSSource.OTHER)
@@ -316,18 +316,18 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
             }
             var maxDistanceParam = (LinearUnitParameter)_ixParams[ParameterNames.MaxDistance];
             MaxDistance.Value = maxDistanceParam.Value;
-            MaxDistance.Units = maxDistanceParam.Units;
+            MaxDistance.Units = maxDistanceParam.SelectedUnits;
             if (IdField == null)
             {
                 IdField = new IdField();
             }
             var idFieldParam = (FieldParameter)_ixParams[ParameterNames.IdFieldName];
-            IdField.IsChecked = idFieldParam.IsChecked;
+            IdField.IsChecked = idFieldParam.AddField;
             IdField.Value = idFieldParam.Value;
             if (OutputCSSourceValue == OutputCSSource.OTHER)
             {
                 var outputCSParam = (SpatialReferenceParameter)_ixParams[ParameterNames.OutputCS];
-                WellKnownText = outputCSParam.Value.ToSpatialReference().Wkt;
+                WellKnownText = outputCSParam.SpatialReference.ToSpatialReference().Wkt;
             }
             else
                 WellKnownText = string.Empty;
@@ -384,7 +384,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 case OutputCSSource.AS_INPUT:
                     outputCSParameter.Enabled = false;
                     SpatialReference sr = ((SourceItemList)_ixParams[ParameterNames.InputFeatures]).GetSpatialReference();
-                    outputCSParameter.Value = sr.ToXtSpatialReference();
+                    outputCSParameter.SpatialReference = sr.ToXtSpatialReference();
                     break;
                 case OutputCSSource.OTHER:
                     outputCSParameter.Enabled = true;
@@ -410,7 +410,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                     mapView.Map.SpatialReference;
                 sr = (mapSR is null) ? null : mapSR.ToXtSpatialReference();
             }
-            outputCSParameter.Value = sr;
+            outputCSParameter.SpatialReference = sr;
         }
         #endregion
 

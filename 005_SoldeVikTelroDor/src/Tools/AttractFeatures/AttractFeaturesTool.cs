@@ -204,7 +204,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
             {
                 var maxDistanceBuildValue = maxDistanceParameter.Value;
                 var inputSR = inputDataSourceParameter.SpatialReference;
-                double calcMaxDistValue = maxDistanceBuildValue.Value.ConvertToSpatialReferenceUnits(maxDistanceParameter.Units, inputSR);
+                double calcMaxDistValue = maxDistanceBuildValue.Value.ConvertToSpatialReferenceUnits(maxDistanceParameter.SelectedUnits, inputSR);
                 maxDistValue = calcMaxDistValue;
             }
 
@@ -245,7 +245,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
                         || (sr.IsProjected && UnitCatalog.LinearUnits.Contains(MaxDistance.Units)))
                     {
                         maxDistanceParameter.Value = MaxDistance.Value;
-                        maxDistanceParameter.Units = MaxDistance.Units;
+                        maxDistanceParameter.SelectedUnits = MaxDistance.Units;
                     }
                 }
             }
@@ -271,7 +271,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
 
             var maxDistanceParameter = (LinearUnitParameter)Parameters[ParameterNames.MaxDistance];
             MaxDistance.Value = maxDistanceParameter.Value;
-            MaxDistance.Units = maxDistanceParameter.Units;
+            MaxDistance.Units = maxDistanceParameter.SelectedUnits;
 
             var crossingParameter = (EnumValueParameter<BaselineCrossingOption>)Parameters[ParameterNames.BaselineCrossingOption];
             BaselineCrossing = crossingParameter.Value;

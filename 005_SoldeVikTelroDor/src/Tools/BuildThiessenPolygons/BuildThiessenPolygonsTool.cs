@@ -65,7 +65,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                 Name,
                 ParameterNames.OutputFeatureClass,
                 ParameterType.Required);
-            outputFeatureClass.GeometryType = GeometryType.Polygon;
+            outputFeatureClass.SetGeometryType(GeometryType.Polygon);
 
             outputFeatureClass.AddHostParameter(inputFeatures);
             outputFeatureClass.AddUpdateHandler(UpdateOutputFeatureClass);
@@ -141,7 +141,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
 
         public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
         {
-            var inputDataSourceParameter = (SourceItemList)parameters.GetField(ParameterNames.InputFeatures);
+            var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
             var inputDataSource = inputDataSourceParameter.DataSource;
             var inputFeatureSource = inputDataSource.FeatureSource;
 
@@ -152,7 +152,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                 useInputSelection = await inputDataSourceParameter.HasSelectedFeaturesAsync();
             }
 
-            var outputFeatureClass = (OutputFeatureClassParameter)parameters.GetField(ParameterNames.OutputFeatureClass);
+            var outputFeatureClass = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatureClass];
 
             var outputFeatureClassWorkspace = outputFeatureClass.WorkspacePath;
 
@@ -167,9 +167,9 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                 outputFeatureClass.CollectStatistics(Name);
             });
 
-            var idField = (FieldParameter)parameters.GetField(ParameterNames.IdFieldName);
-            var idFieldName = idField.FieldName;
-            var useNonZeroBasedIds = idField.IsEnabled && !string.IsNullOrEmpty(idFieldName);
+            var idField = (FieldParameter)parameters[ParameterNames.IdFieldName];
+            var idFieldName = idField.Value;
+            var useNonZeroBasedIds = idField.Enabled && !string.IsNullOrEmpty(idFieldName);
 
             SetStatistic(StatisticsPropertyType.AddInputIdField, useNonZeroBasedIds);
 
@@ -202,16 +202,16 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
         {
             base.SaveParametersState();
             var idFieldParameter = (FieldParameter)Params.GetField(ParameterNames.IdFieldName);
-            IdField.IsEnabled = idFieldParameter.IsEnabled;
-            IdField.Name = idFieldParameter.FieldName;
+            IdField.IsEnabled = idFieldParameter.Enabled;
+            IdField.Name = idFieldParameter.Value;
         }
 
         public override void LoadParametersState()
         {
             base.LoadParametersState();
             var idFieldParameter = (FieldParameter)Params.GetField(ParameterNames.IdFieldName);
-            idFieldParameter.FieldName = IdField.Name;
-            idFieldParameter.IsEnabled = IdField.IsEnabled;
+            idFieldParameter.Value = IdField.Name;
+            idFieldParameter.Enabled = IdField.IsEnabled;
         }
 
         private Task UpdateOutputFeatureClass()

@@ -40,7 +40,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 			OutputFeatureClassParameter outputFeatureClassParameter = new OutputFeatureClassParameter(
 				Name, Catalog_old.Tool_Output_Features, ParameterType.Required);
 
-			outputFeatureClassParameter.GeometryType = GeometryType.Point;
+			outputFeatureClassParameter.SetGeometryType(GeometryType.Point);
 			outputFeatureClassParameter.AddHostParameter(inputDataSourceParameter);
 
 			outputFeatureClassParameter.Updated += UpdateOutputFeatureClass;
@@ -221,7 +221,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 
 			FieldParameter polygonIdFieldNameParameter = (FieldParameter)parameters[Tool_Output_Polygon_ID_Field];
 
-			if (polygonIdFieldNameParameter.IsEnabled && !polygonIdFieldNameParameter.IsEmpty)
+			if (polygonIdFieldNameParameter.Enabled && !polygonIdFieldNameParameter.IsEmpty2)
 			{
 				additionalFields.Add(new FieldDescriptor
 				{
@@ -232,7 +232,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 
 			FieldParameter partIdFieldNameParameter = (FieldParameter)parameters[Tool_Output_Part_ID_Field];
 
-			if (partIdFieldNameParameter.IsEnabled && !partIdFieldNameParameter.IsEmpty)
+			if (partIdFieldNameParameter.Enabled && !partIdFieldNameParameter.IsEmpty2)
 			{
 				additionalFields.Add(new FieldDescriptor
 				{
@@ -253,7 +253,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 
 			FieldParameter widthFieldNameParameter = (FieldParameter)parameters[Tool_Output_Width_Field];
 
-			if (widthFieldNameParameter.IsEnabled && !widthFieldNameParameter.IsEmpty)
+			if (widthFieldNameParameter.Enabled && !widthFieldNameParameter.IsEmpty2)
 			{
 				additionalFields.Add(new FieldDescriptor
 				{
@@ -264,7 +264,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 
 			FieldParameter partIdFieldNameParameter = (FieldParameter)parameters[Tool_Output_Part_ID_Field];
 
-			if (partIdFieldNameParameter.IsEnabled && !partIdFieldNameParameter.IsEmpty)
+			if (partIdFieldNameParameter.Enabled && !partIdFieldNameParameter.IsEmpty2)
 			{
 				additionalFields.Add(new FieldDescriptor
 				{
@@ -285,7 +285,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 
 			FieldParameter widthFieldNameParameter = (FieldParameter)parameters[Tool_Output_Width_Field];
 
-			if (widthFieldNameParameter.IsEnabled && !widthFieldNameParameter.IsEmpty)
+			if (widthFieldNameParameter.Enabled && !widthFieldNameParameter.IsEmpty2)
 			{
 				additionalFields.Add(new FieldDescriptor
 				{
@@ -296,7 +296,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 
 			FieldParameter polygonIdFieldNameParameter = (FieldParameter)parameters[Tool_Output_Polygon_ID_Field];
 
-			if (polygonIdFieldNameParameter.IsEnabled && !polygonIdFieldNameParameter.IsEmpty)
+			if (polygonIdFieldNameParameter.Enabled && !polygonIdFieldNameParameter.IsEmpty2)
 			{
 				additionalFields.Add(new FieldDescriptor
 				{

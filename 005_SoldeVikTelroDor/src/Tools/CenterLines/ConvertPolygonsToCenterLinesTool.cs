@@ -79,8 +79,8 @@ public sealed class ConvertPolygonsToCenterLinesTool : ToolBase
         var name = outputFeatureClassParameter.Name;
 
         var idFieldParameter = (FieldParameter)parameters[ParameterNames.IdFieldName];
-        var idFieldName = idFieldParameter.FieldName;
-        var addInputIdField = idFieldParameter.IsEnabled && !string.IsNullOrEmpty(idFieldName);
+        var idFieldName = idFieldParameter.Value;
+        var addInputIdField = idFieldParameter.Enabled && !string.IsNullOrEmpty(idFieldName);
 
         ToolStatistics.SetProperty(Name, StatisticsPropertyType.AddInputIdField, addInputIdField);
 
@@ -143,8 +143,8 @@ public sealed class ConvertPolygonsToCenterLinesTool : ToolBase
             IdField = new IdField();
 
         var param = (FieldParameter)Parameters[ParameterNames.IdFieldName];
-        IdField.IsEnabled = param.IsEnabled;
-        IdField.FieldName = param.FieldName;
+        IdField.IsEnabled = param.Enabled;
+        IdField.FieldName = param.Value;
     }
 
     public override void LoadParametersState()
@@ -155,8 +155,8 @@ public sealed class ConvertPolygonsToCenterLinesTool : ToolBase
             return;
         
         var param = (FieldParameter)Parameters[ParameterNames.IdFieldName];
-        param.IsEnabled = IdField.IsEnabled;
-        param.FieldName = IdField.FieldName;
+        param.Enabled = IdField.IsEnabled;
+        param.Value = IdField.FieldName;
     }
 
     public static class ParameterNames

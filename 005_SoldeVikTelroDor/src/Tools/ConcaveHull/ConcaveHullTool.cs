@@ -46,7 +46,7 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
                 ParameterType.Required, false);
 
             var outputFCParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
-            outputFCParameter.GeometryType = Objects.Geometry.GeometryType.Polygon;
+            outputFCParameter.SetGeometryType(Objects.Geometry.GeometryType.Polygon);
             inFeaturesParameter.LinkTo(outputFCParameter);
             outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
 

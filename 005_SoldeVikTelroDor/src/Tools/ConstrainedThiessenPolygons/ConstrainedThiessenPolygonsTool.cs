@@ -138,7 +138,7 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 
 			var idFieldParameter = (FieldParameter)parameters["IdField"];
 			var idField = idFieldParameter.Value;
-			var addIdField = idFieldParameter.IsEnabled && !string.IsNullOrWhiteSpace(idField);
+			var addIdField = idFieldParameter.Enabled && !string.IsNullOrWhiteSpace(idField);
 
 			StatisticsProperties.Set(Name, StatisticsPropertyType.AddInputIdField, addIdField);
 
@@ -162,7 +162,7 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 
 			// Save the settings ID field parameter
 			var idFieldParameter = (FieldParameter)parameters["IdField"];
-			ToolState.AddIdField = idFieldParameter.IsEnabled;
+			ToolState.AddIdField = idFieldParameter.Enabled;
 			ToolState.IdField = idFieldParameter.Value;
 		}
 
@@ -171,7 +171,7 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 			base.LoadParametersState();
 			var idFieldParameter = (FieldParameter)parameters["IdField"];
 			idFieldParameter.Value = ToolState.IdField;
-			idFieldParameter.IsEnabled = ToolState.AddIdField;
+			idFieldParameter.Enabled = ToolState.AddIdField;
 		}
 
 		#endregion

@@ -60,7 +60,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
                 ParameterType.Required, false);
 
             var outputFCParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
-            outputFCParameter.GeometryType = Objects.Geometry.GeometryType.Polygon;
+            outputFCParameter.SetGeometryType(Objects.Geometry.GeometryType.Polygon);
             inFeaturesParameter.LinkTo(outputFCParameter);
             outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
 

@@ -47,7 +47,7 @@ public sealed partial class CreateFishnetTool : ToolBase
         var rowsParameter = (LinearUnitParameter)parameters[ParameterName.ROWS];
         fishnet.Grid.NumberRows = Convert.ToInt32(((IntValueParameter)parameters[ParameterName.NUMBER_ROWS]).Value.GetValueOrDefault());
         fishnet.Grid.RowHeight = rowsParameter.Value.GetValueOrDefault();
-        fishnet.Grid.RowHeightUnit = rowsParameter.Unit;
+        fishnet.Grid.RowHeightUnit = rowsParameter.SelectedUnits;
 
         var rowIndexType = ((EnumValueParameter<IndexType>)parameters[ParameterName.ROW_INDEX_NAME]).Value;
         if (rowIndexType != IndexType.NO_INDEX)
@@ -87,7 +87,7 @@ public sealed partial class CreateFishnetTool : ToolBase
         var columnsParameter = (LinearUnitParameter)parameters[ParameterName.COLUMNS];
         fishnet.Grid.NumberColumns = Convert.ToInt32(((IntValueParameter)parameters[ParameterName.NUMBER_COLUMNS]).Value.GetValueOrDefault());
         fishnet.Grid.ColumnWidth = columnsParameter.Value.GetValueOrDefault();
-        fishnet.Grid.ColumnWidthUnit = columnsParameter.Unit;
+        fishnet.Grid.ColumnWidthUnit = columnsParameter.SelectedUnits;
 
         var columnIndexType = ((EnumValueParameter<IndexType>)parameters[ParameterName.INDEX_NAME]).Value;
         if (columnIndexType != IndexType.NO_INDEX)

@@ -43,7 +43,7 @@ namespace SoldeVik.TelroDor.Tools.CreateFishnet
             if (!hexagonParameter.IsVisible || envelope == null || envelope.IsEmpty)
                 return;
 
-            bool noSize = width.Value.GetValueOrDefault() == 0 && height.Value.GetValueOrDefault() == 0 && (area.IsEmpty || area.Value <= 0);
+            bool noSize = width.Value.GetValueOrDefault() == 0 && height.Value.GetValueOrDefault() == 0 && (area.IsEmpty2 || area.Value <= 0);
 
             // Default size
             if (hexagonParameter.Value == HexagonParameter.EDGE_LENGTH)
@@ -51,18 +51,18 @@ namespace SoldeVik.TelroDor.Tools.CreateFishnet
                 if (noSize)
                 {
                     double cellSize = Math.Max(envelope.Width, envelope.Height) / 15;
-                    width.Value = cellSize.ValueFromTo(spatialReference, width.LinearUnit);
+                    width.Value = cellSize.ValueFromTo(spatialReference, width.SelectedUnits);
                 }
                 else
                 {
                     double edge = width.Value.GetValueOrDefault();
                     if (edge > 0)
                     {
-                        double edgeInHeightUnits = edge.ValueFromTo(width.LinearUnit, height.LinearUnit);
+                        double edgeInHeightUnits = edge.ValueFromTo(width.SelectedUnits, height.SelectedUnits);
                         height.Value = edgeInHeightUnits * Math.Sqrt(3) / 2;
                         if (spatialReference.IsGeographic)
                         {
-                            double radius = edge.ValueFromTo(width.LinearUnit, Units.Meters);
+                            double radius = edge.ValueFromTo(width.SelectedUnits, Units.Meters);
                             double cellArea = 1.5 * Math.Sqrt(3) * (radius * radius);
                             area.Value = cellArea.AreaFromTo(XtAreaUnits.SquareMeters, area.AreaUnits);
                         }
@@ -77,18 +77,18 @@ namespace SoldeVik.TelroDor.Tools.CreateFishnet
                 if (noSize)
                 {
                     double cellSize = Math.Max(envelope.Width, envelope.Height) * Math.Sqrt(3) / 30;
-                    height.Value = cellSize.ValueFromTo(spatialReference, height.LinearUnit);
+                    height.Value = cellSize.ValueFromTo(spatialReference, height.SelectedUnits);
                 }
                 else
                 {
                     double radius = height.Value.GetValueOrDefault();
                     if (radius > 0)
                     {
-                        double radiusInWidthUnits = radius.ValueFromTo(height.LinearUnit, width.LinearUnit);
+                        double radiusInWidthUnits = radius.ValueFromTo(height.SelectedUnits, width.SelectedUnits);
                         width.Value = 2 * radiusInWidthUnits / Math.Sqrt(3);
                         if (spatialReference.IsGeographic)
                         {
-                            double radiusInMeters = radius.ValueFromTo(height.LinearUnit, Units.Meters);
+                            double radiusInMeters = radius.ValueFromTo(height.SelectedUnits, Units.Meters);
                             double cellArea = 2 * Math.Sqrt(3) * (radiusInMeters * radiusInMeters);
                             area.Value = cellArea.AreaFromTo(XtAreaUnits.SquareMeters, area.AreaUnits);
                         }
@@ -115,9 +115,9 @@ namespace SoldeVik.TelroDor.Tools.CreateFishnet
                         {
                             double areaInMeters = cellArea.AreaFromTo(area.AreaUnits, XtAreaUnits.SquareMeters);
                             double edge = Math.Sqrt(2 * areaInMeters / (3 * Math.Sqrt(3)));
-                            width.Value = edge.ValueFromTo(Units.Meters, width.LinearUnit);
+                            width.Value = edge.ValueFromTo(Units.Meters, width.SelectedUnits);
                             double radius = Math.Sqrt(areaInMeters / (2 * Math.Sqrt(3)));
-                            height.Value = radius.ValueFromTo(Units.Meters, height.LinearUnit);
+                            height.Value = radius.ValueFromTo(Units.Meters, height.SelectedUnits);
                         }
                         else
                         {
@@ -133,7 +133,7 @@ namespace SoldeVik.TelroDor.Tools.CreateFishnet
         {
             await Slot047.Invoke();
             var index = (Parameters["Index"] as EnumValueParameter<IndexType>).Value;
-            Parameters["IndexCLK"].IsEnabled = index != IndexType.NO_INDEX;
+            Parameters["IndexCLK"].Enabled = index != IndexType.NO_INDEX;
         }
     }
 }

@@ -22,9 +22,9 @@ namespace SoldeVik.TelroDor.Tools.CreateFishnet
                     if (((EnumValueParameter<HexagonParameter>)Parameters[HexagonOrientation]).Value == default(HexagonParameter))
                     {
                         var sideLength = (LinearUnitParameter)param;
-                        if (sideLength.IsEnabled && sideLength.IsAltered && (sideLength.IsEmpty || sideLength.Value <= 0))
+                        if (sideLength.IsEnabled && sideLength.IsAltered && (sideLength.IsEmpty2 || sideLength.Value <= 0))
                             result.AddError(Constants.XFishnet_HEXAGON_ANGLE_ERROR);
-                        Units sideUnits = sideLength.Unit;
+                        Units sideUnits = sideLength.SelectedUnits;
                         if (IsGeographic && sideUnits < Units.UnitLinear && sideUnits != Units.UnitNaUnit)
                             result.AddWarning(Constants.XFISHNET_INSCRIBED_CIRCLE_4_PLANAR);
                     }
@@ -33,9 +33,9 @@ namespace SoldeVik.TelroDor.Tools.CreateFishnet
                     if (((EnumValueParameter<HexagonParameter>)Parameters[HexagonOrientation]).Value == HexagonParameter.INSCRIBED_CIRCLE_RADIUS)
                     {
                         var radius = (LinearUnitParameter)param;
-                        if (radius.IsEnabled && radius.IsAltered && (radius.IsEmpty || radius.Value <= 0))
+                        if (radius.IsEnabled && radius.IsAltered && (radius.IsEmpty2 || radius.Value <= 0))
                             result.AddError(Constants.XFISHNET_RADIUS_INVALID);
-                        Units radiusUnits = radius.Unit;
+                        Units radiusUnits = radius.SelectedUnits;
                         if (IsGeographic && radiusUnits < Units.UnitLinear && radiusUnits != Units.UnitNaUnit)
                             result.AddWarning(Constants.XFISHNET_INSCRIBED_CIRCLE_4_PLANAR);
                     }
@@ -44,7 +44,7 @@ namespace SoldeVik.TelroDor.Tools.CreateFishnet
                     if (((EnumValueParameter<HexagonParameter>)Parameters[HexagonOrientation]).Value == HexagonParameter.AREA)
                     {
                         var area = (NumericParameter)param;
-                        if (area.IsEnabled && area.IsAltered && (area.IsEmpty || area.Value <= 0))
+                        if (area.IsEnabled && area.IsAltered && (area.IsEmpty2 || area.Value <= 0))
                             result.AddError(Constants.XFISHNET_AREA_INVALID);
                     }
                     break;

@@ -94,7 +94,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
             {
                 case ParameterNames.OutputFeatures:
                 {
-                    if (!await this.GetParameter(ParameterNames.InputFeatures).IsValidOutputAsync(param))
+                    if (!await this.Parameters[ParameterNames.InputFeatures].IsValidOutputAsync(param))
                     {
                         result.AddError(ValidationMessages.InvalidOutput, ErrorSeverity.High);
                     }
@@ -110,7 +110,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                 }
                 case ParameterNames.Radius:
                 {
-                    var toleranceParam = (LinearUnitParameter)this.GetParameter(ParameterNames.Tolerance);
+                    var toleranceParam = (LinearUnitParameter)this.Parameters[ParameterNames.Tolerance];
                     var radiusParam = (LinearUnitParameter)param;
                     if (radiusParam.Value <= 0 || !CheckToleranceRadius(toleranceParam, radiusParam))
                     {
@@ -120,13 +120,13 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                 }
                 case ParameterNames.OutLines:
                 {
-                    if (!await this.GetParameter(ParameterNames.InputFeatures).IsValidOutputAsync(param))
+                    if (!await this.Parameters[ParameterNames.InputFeatures].IsValidOutputAsync(param))
                     {
                         result.AddError(ValidationMessages.InvalidOutput, ErrorSeverity.High);
                     }
 
                     var outLinesPath = ((IDatasetSource)param).Path;
-                    var outputPath = ((IDatasetSource)this.GetParameter(ParameterNames.OutputFeatures)).Path;
+                    var outputPath = ((IDatasetSource)this.Parameters[ParameterNames.OutputFeatures]).Path;
                     if (!string.IsNullOrEmpty(outLinesPath) && string.Compare(outLinesPath, outputPath, true) == 0)
                     {
                         result.AddError(ValidationMessages.SameOutputPaths, ErrorSeverity.High);
@@ -139,12 +139,12 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                     var selectedDisperse = disperseFields.DisplayNames;
                     if (selectedDisperse != null && selectedDisperse.Count != 0)
                     {
-                        var outputFeatureClassParameter = (OutputFeatureClassParameter)this.GetParameter(ParameterNames.OutputFeatures);
-                        if (!outputFeatureClassParameter.IsEmpty)
+                        var outputFeatureClassParameter = (OutputFeatureClassParameter)this.Parameters[ParameterNames.OutputFeatures];
+                        if (!outputFeatureClassParameter.IsEmpty2)
                         {
                             var fieldProfile = FieldTypeProfile.FromWorkspaceType(outputFeatureClassParameter.GetWorkspaceFactoryType());
                             if (fieldProfile != null
-                                && ((SourceItemList)this.GetParameter(ParameterNames.InputFeatures)).Value is IGeometryDataSource inputSource)
+                                && ((SourceItemList)this.Parameters[ParameterNames.InputFeatures]).Value is IGeometryDataSource inputSource)
                             {
                                 var inputFields = inputSource.GetFields().Select(f => new FieldDescriptor
                                 {
@@ -164,49 +164,49 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
 
         public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
         {
-            var inputDataSourceParameter = (SourceItemList)parameters.GetParameter(ParameterNames.InputFeatures);
+            var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
             var inputDataSource = inputDataSourceParameter.Value;
             var useSelection = ((options?.UseSelection ?? false) || inputDataSourceParameter.HasSelection())
                 && await inputDataSourceParameter.HasSelectedFeaturesAsync();
             var inputFeatureSource = inputDataSource.GetFeatureSource();
 
-            var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters.GetParameter(ParameterNames.OutputFeatures);
+            var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
             var outputPath = outputFeatureClassParameter.GetPath();
             var outputFeatureClassName = outputFeatureClassParameter.GetName();
             var outputFolderPath = outputFeatureClassParameter.GetFolderPath();
 
             var spatialReference = inputDataSourceParameter.GetSpatialReference();
 
-            var disperseMethodParam = (EnumValueParameter<DispersePointsMethod>)parameters.GetParameter(ParameterNames.DisperseMethodParam);
+            var disperseMethodParam = (EnumValueParameter<DispersePointsMethod>)parameters[ParameterNames.DisperseMethodParam];
             var disperseMethod = disperseMethodParam.Value;
             ParameterStatistics.SetEnumValue(disperseMethodParam, this.DisplayName, StatisticsPropertyType.Method);
 
-            var disperseParameter = (EnumValueParameter<DispersePointsPattern>)parameters.GetParameter(ParameterNames.DispersePatternParam);
+            var disperseParameter = (EnumValueParameter<DispersePointsPattern>)parameters[ParameterNames.DispersePatternParam];
             var disperseValue = disperseParameter.Value;
             ParameterStatistics.SetEnumValue(disperseParameter, this.DisplayName, StatisticsPropertyType.DispersePattern);
 
-            var toleranceParameter = (LinearUnitParameter)parameters.GetParameter(ParameterNames.Tolerance);
-            var toleranceUnits = toleranceParameter.Units();
+            var toleranceParameter = (LinearUnitParameter)parameters[ParameterNames.Tolerance];
+            var toleranceUnits = toleranceParameter.SelectedUnits();
             ToolStatistics.SetValue(this.DisplayName, StatisticsPropertyType.ToleranceUnits, toleranceUnits);
             Distance toleranceConfig = null;
-            if (!toleranceParameter.IsEmpty && toleranceParameter.Value.HasValue)
+            if (!toleranceParameter.IsEmpty2 && toleranceParameter.Value.HasValue)
             {
                 toleranceConfig = new Distance()
                 {
                     Value = toleranceParameter.Value.Value,
-                    Units = toleranceUnits != default ? toleranceParameter.Units().GetUnit() : null
+                    Units = toleranceUnits != default ? toleranceParameter.SelectedUnits().GetUnit() : null
                 };
             }
             ToolStatistics.SetValue(this.DisplayName, toleranceConfig.Value, 0d, StatisticsPropertyType.Tolerance);
             toleranceConfig.Value = ConversionUtils.Convert(toleranceConfig.Value, toleranceUnits, spatialReference);
 
-            var radiusParameter = (LinearUnitParameter)parameters.GetParameter(ParameterNames.Radius);
-            var radiusUnits = radiusParameter.Units();
+            var radiusParameter = (LinearUnitParameter)parameters[ParameterNames.Radius];
+            var radiusUnits = radiusParameter.SelectedUnits();
             var mapRadius = ConversionUtils.Convert(radiusParameter.Value.GetValueOrDefault(), radiusUnits, spatialReference);
             ToolStatistics.SetValue(this.DisplayName, StatisticsPropertyType.RadiusUnits, radiusUnits);
             ToolStatistics.SetValue(this.DisplayName, radiusParameter.Value.GetValueOrDefault(), 1d, StatisticsPropertyType.Radius);
 
-            var disperseFields = (EnumChoiceParameter<DispersePointsParameter>)parameters.GetParameter(ParameterNames.DisperseParameter);
+            var disperseFields = (EnumChoiceParameter<DispersePointsParameter>)parameters[ParameterNames.DisperseParameter];
             var selectedDisperse = disperseFields.DisplayNames;
             ParameterStatistics.SetSelectedParameters(disperseFields, this.DisplayName, ParametersProperties);
 
@@ -225,8 +225,8 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                 DisperseParameter = selectedDisperse,
             };
 
-            var outLinesParameter = (OutputFeatureClassParameter)parameters.GetParameter(ParameterNames.OutLines);
-            if (!outLinesParameter.IsEmpty)
+            var outLinesParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutLines];
+            if (!outLinesParameter.IsEmpty2)
             {
                 settings.IsOutLines = true;
                 settings.OutLinesFeatureClass = outLinesParameter.GetPath();
@@ -239,7 +239,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                 inputDataSourceParameter.SetDataSourceStatistics(this.DisplayName);
                 inputDataSourceParameter.SetSelectionStatistics(this.DisplayName, useSelection);
                 outputFeatureClassParameter.SetOutputStatistics(this.DisplayName);
-                if (!outLinesParameter.IsEmpty)
+                if (!outLinesParameter.IsEmpty2)
                 {
                     outLinesParameter.SetOutputStatistics(this.DisplayName, StatisticsPropertyType.OutputLinesDataType, StatisticsPropertyType.OutputLinesDataDBMSType);
                 }
@@ -266,27 +266,27 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
         {
             base.SaveParametersState();
 
-            this.DisperseMethod = ((EnumValueParameter<DispersePointsMethod>)this.GetParameter(ParameterNames.DisperseMethodParam)).Value;
-            this.DispersePattern = ((EnumValueParameter<DispersePointsPattern>)this.GetParameter(ParameterNames.DispersePatternParam)).Value;
+            this.DisperseMethod = ((EnumValueParameter<DispersePointsMethod>)this.Parameters[ParameterNames.DisperseMethodParam]).Value;
+            this.DispersePattern = ((EnumValueParameter<DispersePointsPattern>)this.Parameters[ParameterNames.DispersePatternParam]).Value;
 
             if (ToleranceConf == null)
             {
                 ToleranceConf = new ToleranceConfig();
             }
-            var toleranceParam = (LinearUnitParameter)this.GetParameter(ParameterNames.Tolerance);
+            var toleranceParam = (LinearUnitParameter)this.Parameters[ParameterNames.Tolerance];
             ToleranceConf.Value = toleranceParam.Value.GetValueOrDefault();
-            ToleranceConf.Units = toleranceParam.Units();
+            ToleranceConf.Units = toleranceParam.SelectedUnits();
 
             if (RadiusConf == null)
             {
                 RadiusConf = new RadiusConfig();
             }
-            var radiusParam = (LinearUnitParameter)this.GetParameter(ParameterNames.Radius);
+            var radiusParam = (LinearUnitParameter)this.Parameters[ParameterNames.Radius];
             RadiusConf.Value = radiusParam.Value.GetValueOrDefault();
-            RadiusConf.Units = radiusParam.Units();
+            RadiusConf.Units = radiusParam.SelectedUnits();
 
 
-            var disperse = (EnumChoiceParameter<DispersePointsParameter>)this.GetParameter(ParameterNames.DisperseParameter);
+            var disperse = (EnumChoiceParameter<DispersePointsParameter>)this.Parameters[ParameterNames.DisperseParameter];
             var selectedDisperse = disperse.DisplayNames;
 
             if (Fid == null)
@@ -334,26 +334,26 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
         {
             base.LoadParametersState();
 
-            ((EnumValueParameter<DispersePointsMethod>)this.GetParameter(ParameterNames.DisperseMethodParam)).WithInitialValue(this.DisperseMethod);
-            ((EnumValueParameter<DispersePointsPattern>)this.GetParameter(ParameterNames.DispersePatternParam)).WithInitialValue(this.DispersePattern);
+            ((EnumValueParameter<DispersePointsMethod>)this.Parameters[ParameterNames.DisperseMethodParam]).WithInitialValue(this.DisperseMethod);
+            ((EnumValueParameter<DispersePointsPattern>)this.Parameters[ParameterNames.DispersePatternParam]).WithInitialValue(this.DispersePattern);
 
             if (this.ToleranceConf is not null)
             {
-                var toleranceParam = (LinearUnitParameter)this.GetParameter(ParameterNames.Tolerance);
+                var toleranceParam = (LinearUnitParameter)this.Parameters[ParameterNames.Tolerance];
                 toleranceParam.Value = ToleranceConf.Value;
                 toleranceParam.WithUnits(ToleranceConf.Units);
             }
 
             if (this.RadiusConf is not null)
             {
-                var radiusParam = (LinearUnitParameter)this.GetParameter(ParameterNames.Radius);
+                var radiusParam = (LinearUnitParameter)this.Parameters[ParameterNames.Radius];
                 radiusParam.Value = RadiusConf.Value;
                 radiusParam.WithUnits(RadiusConf.Units);
             }
 
             if (this.Fid == null || this.OriginalPoint == null)
                 return;
-            var disperseFieldsParam = (EnumChoiceParameter<DispersePointsParameter>)this.GetParameter(ParameterNames.DisperseParameter);
+            var disperseFieldsParam = (EnumChoiceParameter<DispersePointsParameter>)this.Parameters[ParameterNames.DisperseParameter];
             var descriptions = disperseFieldsParam.Descriptions;
             var selectedDisperse = new Dictionary<DispersePointsParameter, string>
             {
@@ -473,8 +473,8 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
             }
 
             var radius = radiusValue.Value;
-            var radiusUnit = radiusParam.Units();
-            var toleranceUnit = toleranceParam.Units();
+            var radiusUnit = radiusParam.SelectedUnits();
+            var toleranceUnit = toleranceParam.SelectedUnits();
             if (toleranceUnit != radiusUnit)
             {
                 radius = ConversionUtils.Convert(radius, radiusUnit, toleranceUnit);
@@ -485,18 +485,18 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
 
         private Task UpdateOutputFeatureClass()
         {
-            var inputDataSourceParameter = this.GetParameter(ParameterNames.InputFeatures);
-            var outputFeatureClassParameter = this.GetParameter(ParameterNames.OutputFeatures);
+            var inputDataSourceParameter = this.Parameters[ParameterNames.InputFeatures];
+            var outputFeatureClassParameter = this.Parameters[ParameterNames.OutputFeatures];
 
             return DatasetParameterSynchronizer.SynchronizeDatasetPattern(this.DisplayName, outputFeatureClassParameter, inputDataSourceParameter, false, false);
         }
 
         private Task UpdateUnits()
         {
-            var toleranceParam = (LinearUnitParameter)this.GetParameter(ParameterNames.Tolerance);
-            var radiusParam = (LinearUnitParameter)this.GetParameter(ParameterNames.Radius);
+            var toleranceParam = (LinearUnitParameter)this.Parameters[ParameterNames.Tolerance];
+            var radiusParam = (LinearUnitParameter)this.Parameters[ParameterNames.Radius];
 
-            var spatialReference = ((SourceItemList)this.GetParameter(ParameterNames.InputFeatures)).GetSpatialReference();
+            var spatialReference = ((SourceItemList)this.Parameters[ParameterNames.InputFeatures]).GetSpatialReference();
 
             toleranceParam.WithSpatialReferenceUnits(spatialReference);
             radiusParam.WithSpatialReferenceUnits(spatialReference);
@@ -506,11 +506,11 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
 
         private Task UpdateFields()
         {
-            var inputFeatureSource = ((IDataSourceCollection2)this.GetParameter(ParameterNames.InputFeatures)).Value;
+            var inputFeatureSource = ((IDataSourceCollection2)this.Parameters[ParameterNames.InputFeatures]).Value;
             var inputFields = Enum.GetValues<DispersePointsParameter>();
             if (inputFeatureSource is IFieldSource fieldSource && !fieldSource.HasObjectIdField())
                 inputFields = new[] { DispersePointsParameter.POINT_X, DispersePointsParameter.POINT_Y };
-            ((EnumChoiceParameter<DispersePointsParameter>)this.GetParameter(ParameterNames.DisperseParameter)).WithStringValues(inputFields);
+            ((EnumChoiceParameter<DispersePointsParameter>)this.Parameters[ParameterNames.DisperseParameter]).WithStringValues(inputFields);
 
             return Task.CompletedTask;
         }

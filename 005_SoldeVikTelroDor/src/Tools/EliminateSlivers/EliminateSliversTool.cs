@@ -166,7 +166,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
             var outputFeatureClassParameter = (IDatasetSource)parameters[@"out_feature_class"];
             var originFieldNameParameter = (FieldParameter)parameters["origin_field_name"];
             FieldDescriptor[] fieldDescriptors = null;
-            if (originFieldNameParameter.IsChecked && !originFieldNameParameter.IsEmpty)
+            if (originFieldNameParameter.AddField && !originFieldNameParameter.IsEmpty2)
             {
                 fieldDescriptors = new[]
                 {
@@ -181,10 +181,10 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
         }
         private static void ValidateOriginFieldName(IMessageLog result, FieldParameter originFieldNameParameter, IParameterCollection parameters)
         {
-            if (!originFieldNameParameter.IsChecked || originFieldNameParameter.IsEmpty)
+            if (!originFieldNameParameter.AddField || originFieldNameParameter.IsEmpty2)
                 return;
             var originModificationType = ((EnumValueParameter<SliverModificationType>)parameters["modification_type"]).Value;
-            if (originModificationType == SliverModificationType.SnapToArea && originFieldNameParameter.IsEmpty)
+            if (originModificationType == SliverModificationType.SnapToArea && originFieldNameParameter.IsEmpty2)
             {
                 result.AddError(Resources.Tools.EliminateSlivers.Validation.Error_PercentageAreaOriginOrNoIdField, ErrorSeverity.Unspecified);
                 return;
@@ -193,7 +193,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
             var outputFeatureClassParameter = (IDatasetSource)parameters[@"out_feature_class"];
             var idFieldNameParameter = (FieldParameter)parameters["id_field_name"];
             FieldDescriptor[] fieldDescriptors = null;
-            if (idFieldNameParameter.IsChecked && !idFieldNameParameter.IsEmpty)
+            if (idFieldNameParameter.AddField && !idFieldNameParameter.IsEmpty2)
             {
                 fieldDescriptors = new[]
                 {
@@ -217,7 +217,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
         {
             var measurementSpatialReferenceParameter =
                 (SpatialReferenceParameter)parameters[@"measurement_spatial_reference"];
-            var spatialReference = measurementSpatialReferenceParameter.Value.ToSpatialReference();
+            var spatialReference = measurementSpatialReferenceParameter.SpatialReference.ToSpatialReference();
             if (spatialReference != null && spatialReference.IsGeographic)
             {
                 if (maxAreaParameter.Value > 0d)
@@ -251,7 +251,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
             double shapeFactorMax = shapeFactorMaxParameter.Value.GetValueOrDefault();
 
             var measurementSpatialReferenceParameter = (SpatialReferenceParameter)Parameters[@"measurement_spatial_reference"];
-            SpatialReference measurementSpatialReference = measurementSpatialReferenceParameter.Value.As<SpatialReference>();
+            SpatialReference measurementSpatialReference = measurementSpatialReferenceParameter.SpatialReference.As<SpatialReference>();
             SpatialReferenceType spatialRefType = measurementSpatialReference?.IsProjected == true
                 ? SpatialReferenceType.Projected
                 : measurementSpatialReference?.IsGeographic == true
@@ -270,11 +270,11 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
 
             var idFieldNameParameter = (FieldParameter)parameters[ParameterNames.IdFieldName];
             string idFieldName = idFieldNameParameter.Value;
-            bool addIdField = idFieldNameParameter.IsChecked && !string.IsNullOrEmpty(idFieldName);
+            bool addIdField = idFieldNameParameter.AddField && !string.IsNullOrEmpty(idFieldName);
 
             var originFieldNameParameter = (FieldParameter)parameters["origin_field_name"];
             string originFieldName = originFieldNameParameter.Value;
-            bool addOriginField = originFieldNameParameter.IsChecked && !string.IsNullOrEmpty(originFieldName);
+            bool addOriginField = originFieldNameParameter.AddField && !string.IsNullOrEmpty(originFieldName);
 
             ParameterStatistics.SetEnumValue(sliverModificationType, Name, StatisticsPropertyType.SliverModification);
             ParameterStatistics.SetEnumValue(shapeFactorTypeParameter, Name, StatisticsPropertyType.ShapeFactor);
@@ -338,7 +338,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
                 IdField = new IdFieldConfig();
             }
             var idFieldNameParameter = (FieldParameter)Parameters[ParameterNames.IdFieldName];
-            IdField.Add = idFieldNameParameter.IsChecked;
+            IdField.Add = idFieldNameParameter.AddField;
             IdField.FieldName = idFieldNameParameter.Value;
 
             if (OriginField == null)
@@ -346,7 +346,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
                 OriginField = new OriginFieldConfig();
             }
             var originFieldNameParameter = (FieldParameter)Parameters["origin_field_name"];
-            OriginField.Add = originFieldNameParameter.IsChecked;
+            OriginField.Add = originFieldNameParameter.AddField;
             OriginField.FieldName = originFieldNameParameter.Value;
         }
 
@@ -365,13 +365,13 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
             if (IdField != null)
             {
                 var idFieldNameParameter = (FieldParameter)Parameters[ParameterNames.IdFieldName];
-                idFieldNameParameter.IsChecked = IdField.Add;
+                idFieldNameParameter.AddField = IdField.Add;
                 idFieldNameParameter.Value = IdField.FieldName;
             }
             if (OriginField != null)
             {
                 var originFieldNameParameter = (FieldParameter)Parameters["origin_field_name"];
-                originFieldNameParameter.IsChecked = OriginField.Add;
+                originFieldNameParameter.AddField = OriginField.Add;
                 originFieldNameParameter.Value = OriginField.FieldName;
             }
         }
@@ -389,9 +389,9 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
             var measurementSpatialReference = (SpatialReferenceParameter)Parameters[@"measurement_spatial_reference"];
             SpatialReference spatialReference = inputFeaturesParameter.GetSpatialReference();
             measurementSpatialReference.DefaultValue = spatialReference.ToParameterValue();
-            measurementSpatialReference.IsEnabled = inputFeaturesParameter.IsEmpty || !spatialReference.IsProjected;
-            if (!measurementSpatialReference.IsEnabled)
-                measurementSpatialReference.Value = null;
+            measurementSpatialReference.Enabled = inputFeaturesParameter.IsEmpty || !spatialReference.IsProjected;
+            if (!measurementSpatialReference.Enabled)
+                measurementSpatialReference.SpatialReference = null;
 
             return Task.CompletedTask;
         }
@@ -399,7 +399,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
         private async Task UpdateMaxArea()
         {
             var maxAreaParameter = (NumericParameter)Parameters[@"max_area"];
-            SpatialReference spatialReference = ((SpatialReferenceParameter)Parameters[@"measurement_spatial_reference"]).Value.ToSpatialReference();
+            SpatialReference spatialReference = ((SpatialReferenceParameter)Parameters[@"measurement_spatial_reference"]).SpatialReference.ToSpatialReference();
             if (spatialReference == null)
             {
                 maxAreaParameter.AvailableUnits = UnitCatalog.AreaUnits.Union(UnitCatalog.MiscAreaUnits);

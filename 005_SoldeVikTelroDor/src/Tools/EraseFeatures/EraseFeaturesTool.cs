@@ -70,10 +70,10 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
             });
 
             var eraseToleranceUnitsParam = (LinearUnitParameter)parameters["erase_tolerance_units"];
-            _gpTool.SetProperty(StatisticsPropertyType.ToleranceUnits, eraseToleranceUnitsParam.Unit);
+            _gpTool.SetProperty(StatisticsPropertyType.ToleranceUnits, eraseToleranceUnitsParam.SelectedUnits);
 
             Distance eraseTolerance = null;
-            if (!eraseToleranceUnitsParam.IsEmpty)
+            if (!eraseToleranceUnitsParam.IsEmpty2)
             {
                 double? eraseToleranceValue = eraseToleranceUnitsParam.Value;
                 if (eraseToleranceValue.HasValue)
@@ -81,7 +81,7 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
                     eraseTolerance = new Distance
                     {
                         Value = eraseToleranceValue.Value,
-                        Unit = eraseToleranceUnitsParam.Unit != default ? StatsUtils.GetLinearUnit(eraseToleranceUnitsParam.Unit) : null
+                        Unit = eraseToleranceUnitsParam.SelectedUnits != default ? StatsUtils.GetLinearUnit(eraseToleranceUnitsParam.SelectedUnits) : null
                     };
                 }
             }

@@ -171,9 +171,9 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 			if (fieldsCount > 0)
 				ParameterStatistics.SetPropertyValue(GetType(), StatisticsPropertyType.FieldsCount, fieldsCount);
 
-			SpatialReference outputSpatialReference = outputCoordinateSystemParam.IsEmpty()
+			SpatialReference outputSpatialReference = outputCoordinateSystemParam.IsEmpty2()
 				? await QueuedTask.Run(featureSource.GetSpatialReference)
-				: outputCoordinateSystemParam.Value?.ToNative<SpatialReference>();
+				: outputCoordinateSystemParam.SpatialReference?.ToNative<SpatialReference>();
 
 			await QueuedTask.Run(async () =>
 			{
@@ -308,15 +308,15 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 				case "xyConvertMode":
 				{
 					var convertModeParam = (EnumValueParameter<XyConvertMode>)param;
-					if (convertModeParam.IsEmpty())
+					if (convertModeParam.IsEmpty2())
 						break;
 
 					if (!(((SourceItemList)Parameters["inFeatures"]).DataSource is IGeometryDataSource geometrySource))
 						break;
 
 					var spatialRefParam = (SpatialReferenceParameter)Parameters["OutputCoordinateSystem"];
-					SpatialReference spatialReference = !spatialRefParam.IsEmpty()
-						? spatialRefParam.Value?.ToNative<SpatialReference>()
+					SpatialReference spatialReference = !spatialRefParam.IsEmpty2()
+						? spatialRefParam.SpatialReference?.ToNative<SpatialReference>()
 						: geometrySource.SpatialReference.ToNative<SpatialReference>();
 
 					if (spatialReference?.IsProjected != true)
@@ -331,10 +331,10 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 				case "OutputCoordinateSystem":
 				{
 					var spatialRefParam = (SpatialReferenceParameter)param;
-					if (spatialRefParam.IsEmpty())
+					if (spatialRefParam.IsEmpty2())
 						break;
 
-					SpatialReference spatialReference = spatialRefParam.Value?.ToNative<SpatialReference>();
+					SpatialReference spatialReference = spatialRefParam.SpatialReference?.ToNative<SpatialReference>();
 					if (spatialReference?.IsUnknown == true)
 						result.AddError(Resources.UnknownOutputSpatialReference, ErrorSeverity.High);
 					break;
@@ -349,9 +349,9 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 			var inFeaturesParam = (SourceItemList)Parameters["inFeatures"];
 			var spatialRefParam = (SpatialReferenceParameter)Parameters["OutputCoordinateSystem"];
 
-			SpatialReference spatialReference = spatialRefParam.IsEmpty()
+			SpatialReference spatialReference = spatialRefParam.IsEmpty2()
 				? inFeaturesParam.GetSpatialReference()
-				: spatialRefParam.Value?.ToNative<SpatialReference>();
+				: spatialRefParam.SpatialReference?.ToNative<SpatialReference>();
 			return Task.FromResult(spatialReference);
 		}
 
@@ -367,7 +367,7 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 			SpatialReference spatialReference = await GetOutputSpatialReference();
 
 			var convertModeParam = (EnumValueParameter<XyConvertMode>)Parameters["xyConvertMode"];
-			XyConvertMode convertMode = convertModeParam.IsEmpty() ? XyConvertMode.NONE : convertModeParam.Value;
+			XyConvertMode convertMode = convertModeParam.IsEmpty2() ? XyConvertMode.NONE : convertModeParam.Value;
 			if (convertMode != default(XyConvertMode) && spatialReference?.IsProjected == true)
 				convertMode = XyConvertMode.NONE;
 
@@ -414,7 +414,7 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 			XyConvertMode[] allowedItems = isGeographic ? Enum.GetValues<XyConvertMode>() : new[] { default(XyConvertMode) };
 
 			var param = (EnumValueParameter<XyConvertMode>)Parameters["xyConvertMode"];
-			param.IsEnabled = isGeographic;
+			param.Enabled = isGeographic;
 			param.SetItems(allowedItems, param.Value);
 		}
 	}

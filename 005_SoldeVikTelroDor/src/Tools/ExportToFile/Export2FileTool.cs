@@ -84,7 +84,7 @@ public sealed class Export2FileTool : ToolBase
         var customDelimiterParameter = new FieldParameter(Name, ParameterNames.CustomDelimiter, ParameterType.Optional, ParameterDirection.Input);
         customDelimiterParameter.AddHostParameter(delimiterParameter);
         customDelimiterParameter.AddUpdateHandler(UpdateCustomDelimiter);
-        customDelimiterParameter.IsEnabled = false;
+        customDelimiterParameter.Enabled = false;
 
         var domainDescriptionsParameter = new BooleanParameter(Name, ParameterNames.DomainSubtypeDescriptions, ParameterType.Optional, ParameterDirection.Input)
         {
@@ -251,7 +251,7 @@ public sealed class Export2FileTool : ToolBase
     private Task UpdateCustomDelimiter()
     {
         var delimiterParameter = (EnumValueParameter<DelimiterType>)Parameters[ParameterNames.Delimiter];
-        ((FieldParameter)Parameters[ParameterNames.CustomDelimiter]).IsEnabled = delimiterParameter.Value == DelimiterType.CUSTOM;
+        ((FieldParameter)Parameters[ParameterNames.CustomDelimiter]).Enabled = delimiterParameter.Value == DelimiterType.CUSTOM;
         return Task.CompletedTask;
     }
 

@@ -39,7 +39,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             SourceItemList inputDataSourceParameter = new SourceItemList(NAME, ParameterNames.InputFeatures, datasetOptions, ParameterType.Required, false);
 
             var outputFeatureClassParameter = new OutputFeatureClassParameter(NAME, ParameterNames.OutputFeatures, ParameterType.Required);
-            outputFeatureClassParameter.GeometryType = GeometryType.Point;
+            outputFeatureClassParameter.SetGeometryType(GeometryType.Point);
             outputFeatureClassParameter.AddHostParameter(inputDataSourceParameter);
             outputFeatureClassParameter.CalculateValues = () => this.UpdateOutputFeatureClass();
 
@@ -113,9 +113,9 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             double interval = intervalParameter.Value.GetValueOrDefault();
 
             // Convert the interval into the linear unit of the input's spatial reference
-            if (!intervalParameter.IsEmpty && intervalParameter.IsValid && intervalParameter.Value.HasValue)
+            if (!intervalParameter.IsEmpty2 && intervalParameter.IsValid && intervalParameter.Value.HasValue)
             {
-                ArcGIS.Core.Geometry.Unit intervalUnit = intervalParameter.Units != default ? UnitConvertionUtils.ToArcGISUnit(intervalParameter.Units) : null;
+                ArcGIS.Core.Geometry.Unit intervalUnit = intervalParameter.SelectedUnits != default ? UnitConvertionUtils.ToArcGISUnit(intervalParameter.SelectedUnits) : null;
                 if (intervalUnit != null)
                 {
                     ArcGIS.Core.Geometry.SpatialReference spatialReference = inputDataSourceParameter.GetValueAsSpatialReference();
@@ -136,8 +136,8 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             ParameterStatistics.SetEnumValue(pointDirectionParameter, NAME, StatisticsPropertyType.PointDirection);
 
             var idFieldParameter = (FieldParameter)parameters[ParameterNames.IdFieldName];
-            string idFieldName = idFieldParameter.FieldName;
-            bool addInputIdField = idFieldParameter.IsEnabled && !String.IsNullOrEmpty(idFieldName);
+            string idFieldName = idFieldParameter.Value;
+            bool addInputIdField = idFieldParameter.Enabled && !String.IsNullOrEmpty(idFieldName);
             ParameterStatistics.SetValue(NAME, StatisticsPropertyType.AddInputIdField, addInputIdField);
 
             var pointCreationOptions = new PointCreationOptions();

@@ -85,7 +85,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             {
                 case ParameterNames.OutputFeatures:
                     {
-                        bool isOutputValid = await ParameterUtils.ValidateOutput(Parameters.FindBy(ParameterNames.InputFeatures), param);
+                        bool isOutputValid = await ParameterUtils.ValidateOutput(Parameters[ParameterNames.InputFeatures], param);
                         if (!isOutputValid)
                         {
                             result.AddError(Texts.FeatureToPointsTool.EqPointsNumber_OutputText, ErrorSeverity.High);
@@ -97,8 +97,8 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                         ParameterUtils.ValidateFieldParameter(
                             result,
                             (FieldParameter)param,
-                            (IDataSourceCollection2)Parameters.FindBy(ParameterNames.InputFeatures),
-                            (IDatasetSource)Parameters.FindBy(ParameterNames.OutputFeatures),
+                            (IDataSourceCollection2)Parameters[ParameterNames.InputFeatures],
+                            (IDatasetSource)Parameters[ParameterNames.OutputFeatures],
                             null,
                             true);
                         break;
@@ -118,12 +118,12 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 
         public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
         {
-            SourceItemList inputDataSourceParameter = (SourceItemList)parameters.FindBy(ParameterNames.InputFeatures);
+            SourceItemList inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
 
             IDataSource inputDataSource = inputDataSourceParameter.GetDataSource();
             bool useSelection = options?.AcceptsSelection == true || inputDataSourceParameter.IsSelectionOnly() || await inputDataSourceParameter.HasSelection();
 
-            OutputFeatureClassParameter outputFeatureClassParameter = (OutputFeatureClassParameter)parameters.FindBy(ParameterNames.OutputFeatures);
+            OutputFeatureClassParameter outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
             string outputFeatureClass = outputFeatureClassParameter.GetPath();
             string name = outputFeatureClassParameter.GetName();
             string workspace = outputFeatureClassParameter.GetWorkspace();
@@ -135,11 +135,11 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                 outputFeatureClassParameter.UpdateStatistics(Name);
             });
 
-            IntValueParameter distanceParameter = (IntValueParameter)parameters.FindBy(ParameterNames.PointsNumber);
+            IntValueParameter distanceParameter = (IntValueParameter)parameters[ParameterNames.PointsNumber];
 
             double distance = DefaultPointsNumber;
 
-            if (!distanceParameter.ParameterIsNullOrEmpty() && distanceParameter.IsEnabled())
+            if (!distanceParameter.ParameterIsNullOrEmpty() && distanceParameter.Enabled())
             {
                 double? nullableDistance = distanceParameter.GetValue();
 
@@ -149,7 +149,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 
             ParameterStatistics.SetEnumValue<PointCategory>(PointCategory.EQUIDISTANT_NUMBER, Name, StatisticsPropertyType.PointType);
 
-            FieldParameter idFieldNameParameter = (FieldParameter)parameters.FindBy(ParameterNames.IdFieldName);
+            FieldParameter idFieldNameParameter = (FieldParameter)parameters[ParameterNames.IdFieldName];
 
             string idFieldName = idFieldNameParameter.GetFieldName();
 
@@ -176,8 +176,8 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 
         private Task UpdateOutputFeatureClass()
         {
-            IParameter outputParameter = Parameters.FindBy(ParameterNames.OutputFeatures);
-            IParameter inputParameter = Parameters.FindBy(ParameterNames.InputFeatures);
+            IParameter outputParameter = Parameters[ParameterNames.OutputFeatures];
+            IParameter inputParameter = Parameters[ParameterNames.InputFeatures];
             return ParameterUtils.UpdateDefaultOutputPath(ToolNameToGenerateDefaultPath, inputParameter, outputParameter, false, false);
         }
     }

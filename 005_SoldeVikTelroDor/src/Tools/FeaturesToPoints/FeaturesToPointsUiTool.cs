@@ -208,8 +208,8 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             if (!intervalUnitsParameter.HasError && intervalUnitsParameter.Enabled &&
                 intervalUnitsParameter.Value.HasValue)
             {
-                var so = intervalUnitsParameter.Units != Units.Unknown
-                    ? intervalUnitsParameter.Units.ToLinearUnit()
+                var so = intervalUnitsParameter.SelectedUnits != Units.Unknown
+                    ? intervalUnitsParameter.SelectedUnits.ToLinearUnit()
                     : null;
                 if (so != null)
                 {
@@ -243,7 +243,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 
             var id = (FieldParameter) parameters["id_field_name"];
             var idFieldName = id.Value;
-            var hasIdField = id.IsChecked && !string.IsNullOrWhiteSpace(idFieldName);
+            var hasIdField = id.AddField && !string.IsNullOrWhiteSpace(idFieldName);
 
             SetStatistic(Name, StatisticsPropertyType.AddInputIdField, (object) hasIdField);
 
@@ -295,7 +295,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 
             var intervalParameter = (LinearUnitParameter) Parameters["interval"];
             Interval.Value = intervalParameter.Value.GetValueOrDefault();
-            Interval.Units = intervalParameter.Units;
+            Interval.Units = intervalParameter.SelectedUnits;
 
             var pointCountParameter = (IntValueParameter) Parameters["points_number"];
             PointCount = Convert.ToInt32(pointCountParameter.Value.GetValueOrDefault());
@@ -306,7 +306,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             }
 
             var idField = (FieldParameter) Parameters["id_field_name"];
-            IdField.IsChecked = idField.IsChecked;
+            IdField.IsChecked = idField.AddField;
             IdField.Value = idField.Value;
         }
 
@@ -323,7 +323,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             {
                 var intervalParameter = (LinearUnitParameter) Parameters["interval"];
                 intervalParameter.Value = intervalConfig.Value;
-                intervalParameter.Units = intervalConfig.Units;
+                intervalParameter.SelectedUnits = intervalConfig.Units;
             }
 
             ((IntValueParameter) Parameters["points_number"]).Value = PointCount;
@@ -331,7 +331,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             if (IdField is not null)
             {
                 var idField = (FieldParameter) Parameters["id_field_name"];
-                idField.IsChecked = IdField.IsChecked;
+                idField.AddField = IdField.IsChecked;
                 idField.Value = IdField.Value;
             }
         }

@@ -195,7 +195,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
 
       var idFieldNameParameter = (FieldParameter)Parameters[ParameterNames.IdFieldName];
       var idFieldName = idFieldNameParameter.SelectedFieldName;
-      var addIdField = idFieldNameParameter.IsChecked;
+      var addIdField = idFieldNameParameter.AddField;
 
       var inputFeatureSource = GdbTools.GetAsFeatureSource(inputDataSource);
       DataSource inputRowSource = null;
@@ -239,7 +239,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
       findDuplicatesParameters.CompareZ = ZCompareParameter.Value == ZMComparison.COMPARE;
       findDuplicatesParameters.CompareM = MCompareParameter.Value == ZMComparison.COMPARE;
       findDuplicatesParameters.XYTolerance = XYToleranceParameter.Value;
-      findDuplicatesParameters.XYToleranceUnits = XYToleranceParameter.Units;
+      findDuplicatesParameters.XYToleranceUnits = XYToleranceParameter.SelectedUnits;
       findDuplicatesParameters.ZTolerance = ZToleranceParameter.Value;
 
       var sortFieldValues = SortFieldsParameter.FieldValues;
@@ -265,10 +265,10 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
       ToolStatistics.Set(Name, StatisticsPropertyType.CompareM, MCompareParameter.Value == ZMComparison.COMPARE);
       var xyTolerance = XYToleranceParameter.Value;
       ToolStatistics.SetNumber(Name, xyTolerance.GetValueOrDefault(), 0d, StatisticsPropertyType.XYTolerance);
-      ToolStatistics.Set(Name, StatisticsPropertyType.XYToleranceUnits, XYToleranceParameter.Units);
+      ToolStatistics.Set(Name, StatisticsPropertyType.XYToleranceUnits, XYToleranceParameter.SelectedUnits);
       var zTolerance = ZToleranceParameter.Value;
       ToolStatistics.SetNumber(Name, zTolerance.GetValueOrDefault(), 0d, StatisticsPropertyType.ZTolerance);
-      ToolStatistics.Set(Name, StatisticsPropertyType.AddInputIdField, IdFieldNameParameter.IsChecked);
+      ToolStatistics.Set(Name, StatisticsPropertyType.AddInputIdField, IdFieldNameParameter.AddField);
 
       var action = new CreateFeatureClassTask(geometryType, findDuplicatesParameters);
       action.HasM = hasM;
@@ -318,7 +318,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
             var outputParameter = (IDatasetSource)Parameters[ParameterNames.OutputDataset];
             var indexFieldParameter = (FieldParameter)Parameters[ParameterNames.IndexFieldName];
 
-            var reservedFields = RemoveDuplicatesParameter.Value == ActionType.DO_NOT_REMOVE && !indexFieldParameter.IsEmpty
+            var reservedFields = RemoveDuplicatesParameter.Value == ActionType.DO_NOT_REMOVE && !indexFieldParameter.IsEmpty2
               ? new FieldDescriptor[] { new FieldDescriptor { Name = indexFieldParameter.Value, FieldType = indexFieldParameter.SelectedFieldType } }
               : null;
 
@@ -328,7 +328,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
 
         case ParameterNames.IndexFieldName:
           {
-            if (RemoveDuplicatesParameter.Value == 0 || IndexFieldNameParameter.IsEmpty)
+            if (RemoveDuplicatesParameter.Value == 0 || IndexFieldNameParameter.IsEmpty2)
               break;
 
             var inputParameter = (IDataSourceCollection2)Parameters[ParameterNames.InputDataset];
@@ -336,7 +336,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
             var indexFieldParameter = (FieldParameter)Parameters[ParameterNames.IndexFieldName];
             var idFieldParameter = (FieldParameter)Parameters[ParameterNames.IdFieldName];
 
-            var reservedFields = idFieldParameter.IsChecked && !idFieldParameter.IsEmpty
+            var reservedFields = idFieldParameter.AddField && !idFieldParameter.IsEmpty2
               ? new FieldDescriptor[] { new FieldDescriptor { Name = idFieldParameter.Value, FieldType = FieldType.Integer } }
               : null;
 
@@ -414,10 +414,10 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
       var inputDataSourceParameter = (SourceItemList)Parameters[ParameterNames.InputDataset];
       if (inputDataSourceParameter.IsEmpty)
       {
-        ZCompareParameter.IsEnabled = true;
-        MCompareParameter.IsEnabled = true;
+        ZCompareParameter.Enabled = true;
+        MCompareParameter.Enabled = true;
         XYToleranceParameter.IsEnabled = true;
-        ZToleranceParameter.IsEnabled = true;
+        ZToleranceParameter.Enabled = true;
         return;
       }
 
@@ -435,8 +435,8 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
         }
       }
 
-      ZCompareParameter.IsEnabled = hasZ & hasGeometryField;
-      MCompareParameter.IsEnabled = hasM;
+      ZCompareParameter.Enabled = hasZ & hasGeometryField;
+      MCompareParameter.Enabled = hasM;
       XYToleranceParameter.IsEnabled = hasGeometryField;
     }
 
@@ -455,7 +455,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
     {
       await Task.Yield();
 
-      ZToleranceParameter.IsEnabled = ZCompareParameter.IsEnabled && ZCompareParameter.Value == ZMComparison.COMPARE;
+      ZToleranceParameter.Enabled = ZCompareParameter.Enabled && ZCompareParameter.Value == ZMComparison.COMPARE;
     }
 
 
@@ -464,9 +464,9 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
       await Task.Yield();
 
       var isEnabled = RemoveDuplicatesParameter.Value == ActionType.DO_NOT_REMOVE;
-      IndexFieldNameParameter.IsEnabled = isEnabled;
-      IndexTypeParameter.IsEnabled = isEnabled;
-      OutputRecordsParameter.IsEnabled = isEnabled;
+      IndexFieldNameParameter.Enabled = isEnabled;
+      IndexTypeParameter.Enabled = isEnabled;
+      OutputRecordsParameter.Enabled = isEnabled;
     }
 
 
@@ -478,7 +478,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
 
       if (IdField == null)
         IdField = new IdField();
-      IdField.Enabled = IdFieldNameParameter.IsChecked;
+      IdField.Enabled = IdFieldNameParameter.AddField;
       IdField.Name = IdFieldNameParameter.Value;
 
       OutputRecordsOption = OutputRecordsParameter.Value;
@@ -490,7 +490,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
       base.LoadParametersState();
 
       IndexFieldNameParameter.Value = IndexField;
-      IdFieldNameParameter.IsChecked = IdField.Enabled;
+      IdFieldNameParameter.AddField = IdField.Enabled;
       IdFieldNameParameter.Value = IdField.Name;
       OutputRecordsParameter.Value = OutputRecordsOption;
     }

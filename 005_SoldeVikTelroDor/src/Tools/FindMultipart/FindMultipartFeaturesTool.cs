@@ -42,7 +42,7 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
 
             var extentParameter = new EnvelopeParameter(Name, ExtentParamName, ParameterType.Optional, ParameterDirection.Input)
             {
-                IsEnabled = UseExtent,
+                Enabled = UseExtent,
             };
             extentParameter.AddHostParameter(inputParameter);
 
@@ -73,7 +73,7 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
 
             Map map = MapView.Active?.Map;
             if (map != null)
-                Parameters[ZoomToMultipartsParamName].IsEnabled = doSelectOutput;
+                Parameters[ZoomToMultipartsParamName].Enabled = doSelectOutput;
 
             if (!doSelectOutput)
                 ((BooleanParameter)Parameters[ZoomToMultipartsParamName]).Value = false;
@@ -136,7 +136,7 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
             Context.SetStatistic(StatisticsPropertyType.ZoomToMultipart, zoomToOutput);
 
             var fieldParameter = (FieldParameter)parameters[MultipartsFieldParamName];
-            var addField = fieldParameter.IsComplete && fieldParameter.IsChecked && !string.IsNullOrEmpty(fieldParameter.Value);
+            var addField = fieldParameter.IsComplete && fieldParameter.AddField && !string.IsNullOrEmpty(fieldParameter.Value);
 
             Context.SetStatistic(StatisticsPropertyType.AddPartsField, addField);
 
@@ -170,7 +170,7 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
             if (MultipartCountField != null)
             {
                 var fieldParameter = (FieldParameter)Parameters[MultipartsFieldParamName];
-                fieldParameter.IsChecked = MultipartCountField.Add;
+                fieldParameter.AddField = MultipartCountField.Add;
                 fieldParameter.Value = MultipartCountField.FieldName;
             }
         }
@@ -186,7 +186,7 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
                 MultipartCountField = new MultipartCountFieldName();
 
             var fieldParameter = (FieldParameter)Parameters[MultipartsFieldParamName];
-            MultipartCountField.Add = fieldParameter.IsChecked;
+            MultipartCountField.Add = fieldParameter.AddField;
             MultipartCountField.FieldName = fieldParameter.Value;
         }
 

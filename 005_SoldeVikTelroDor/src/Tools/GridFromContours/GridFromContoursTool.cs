@@ -105,8 +105,8 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 
 		private Task UpdateOutputRasterParameter()
 		{
-			var inputFeaturesParameter = Parameters.GetElementByName("InputFeatures");
-			var outputRasterParameter = Parameters.GetElementByName("OutputRaster");
+			var inputFeaturesParameter = Parameters["InputFeatures"];
+			var outputRasterParameter = Parameters["OutputRaster"];
 			if (RasterType == RasterType.ESRI_GRID)
 			{
 				return OutputNameHelper.UpdateGridName("", outputRasterParameter, inputFeaturesParameter, false, false, false);
@@ -117,13 +117,13 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 
 		private async Task UpdateCellSizeParameter()
 		{
-			var inputFeaturesParameter = (SourceItemList)Parameters.GetElementByName("InputFeatures");
+			var inputFeaturesParameter = (SourceItemList)Parameters["InputFeatures"];
 			if (inputFeaturesParameter.IsEmpty)
 			{
 				return;
 			}
 
-			var cellSizeParameter = (DoubleValueParameter)Parameters.GetElementByName("CellSize");
+			var cellSizeParameter = (DoubleValueParameter)Parameters["CellSize"];
 			var cellSize = 0d;
 
 			if (inputFeaturesParameter.Value.GetFeatureSource() is null)
@@ -131,7 +131,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 				return;
 			}
 
-			var extent = await inputFeaturesParameter.GetExtentAsync((SourceItemList)Parameters.GetElementByName("MaskFeatures"));
+			var extent = await inputFeaturesParameter.GetExtentAsync((SourceItemList)Parameters["MaskFeatures"]);
 			if (!(extent is null) && !extent.IsEmpty)
 			{
 				var gridSize = Math.Max(MinGridSize, 2);
@@ -221,7 +221,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 				return result;
 			}
 
-			var inputDatasetParameter = (SourceItemList)parameters.GetElementByName("InputFeatures");
+			var inputDatasetParameter = (SourceItemList)parameters["InputFeatures"];
 			if (!(inputDatasetParameter.Value is IFieldSource inputFieldSource))
 			{
 				return result;
@@ -248,8 +248,8 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 
 		private static async Task<IMessageLog> ValidateOutputDataset(IMessageLog result, IDatasetSource outputRasterParameter, IParameterCollection parameters)
 		{
-			if (!await SpatialReferenceExtensions.IsEqualAsync(parameters.GetElementByName("InputFeatures"), outputRasterParameter)
-				|| !await SpatialReferenceExtensions.IsEqualAsync(parameters.GetElementByName("MaskFeatures"), outputRasterParameter))
+			if (!await SpatialReferenceExtensions.IsEqualAsync(parameters["InputFeatures"], outputRasterParameter)
+				|| !await SpatialReferenceExtensions.IsEqualAsync(parameters["MaskFeatures"], outputRasterParameter))
 			{
 				result.AddIssue(ValidationStrings.ValidateErrorSpatialReferenceMismatch, ErrorSeverity.High);
 			}
@@ -259,7 +259,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 
 		private static Task<IMessageLog> ValidateCellSize(IMessageLog result, IRangeParameter cellSizeParameter, IParameterCollection parameters)
 		{
-			if (parameters.GetElementByName("InputFeatures").IsEmpty)
+			if (parameters["InputFeatures"].IsEmpty)
 			{
 				return Task.FromResult(result);
 			}
@@ -310,19 +310,19 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 
 		public override async Task Execute(IParameterCollection parameters, ICancelTracker cancelTracker = null, OptionSet options = null, IToolMessages messages = null)
 		{
-			var inputFeaturesParameter = (SourceItemList)parameters.GetElementByName("InputFeatures");
+			var inputFeaturesParameter = (SourceItemList)parameters["InputFeatures"];
 			var inputDataset = inputFeaturesParameter.Value.GetFeatureSource();
 
 			var useInputSelection = (options?.UseSelection == true || inputFeaturesParameter.UseSelection)
 				&& await inputFeaturesParameter.HasSelectionAsync();
 
-			var valueFieldParameter = (FieldSelector)parameters.GetElementByName("ValueField");
-			var valueFieldName = valueFieldParameter.FieldName;
+			var valueFieldParameter = (FieldSelector)parameters["ValueField"];
+			var valueFieldName = valueFieldParameter.SelectedFieldName;
 
-			var cellSizeParameter = (DoubleValueParameter)parameters.GetElementByName("CellSize");
+			var cellSizeParameter = (DoubleValueParameter)parameters["CellSize"];
 			var cellSize = cellSizeParameter.Value.GetValueOrDefault();
 
-			var maskFeaturesParameter = (SourceItemList)parameters.GetElementByName("MaskFeatures");
+			var maskFeaturesParameter = (SourceItemList)parameters["MaskFeatures"];
 			var maskDataset = maskFeaturesParameter.Value.GetFeatureSource();
 
 			var useMaskSelection = (options?.UseSelection == true || maskFeaturesParameter.UseSelection)
@@ -330,7 +330,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 
 			ToolStatistics.SetProperty(Name, StatisticsPropertyType.UseMaskLayer, !(maskDataset is null));
 
-			var outputRasterParameter = (DatasetOutputParameter)parameters.GetElementByName("OutputRaster");
+			var outputRasterParameter = (DatasetOutputParameter)parameters["OutputRaster"];
 			var outputRasterExtension = Path.GetExtension(outputRasterParameter.Path);
 			var outputRasterType = RasterTypeHelper.FromExtension(outputRasterExtension);
 

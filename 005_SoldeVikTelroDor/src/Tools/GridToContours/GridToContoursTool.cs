@@ -44,7 +44,7 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
 
             var outputFeatureClassParameter =
                 new OutputFeatureClassParameter(HintGroup, Strings.ParameterNameOutputFeatureClass, ParameterType.Required);
-            outputFeatureClassParameter.GeometryType = GeometryType.Polyline;
+            outputFeatureClassParameter.SetGeometryType(GeometryType.Polyline);
             outputFeatureClassParameter.AttachedValueParameter = inputRasterParameter;
             outputFeatureClassParameter.ParameterValueChangedEvent += UpdateOutputFeatureClass;
 

@@ -77,7 +77,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
             switch (param.Name)
             {
                 case "OverlayFeatures":
-                    var inputFeaturesParameter = (SourceItemList)Parameters.ValueFor("InputFeatures");
+                    var inputFeaturesParameter = (SourceItemList)Parameters["InputFeatures"];
                     if (!await inputFeaturesParameter.IsCompatibleWith(param))
                     {
                         result.AddError(ToolErrors.overlayFeaturesInvalid, ErrorSeverity.High);
@@ -96,11 +96,11 @@ namespace SoldeVik.TelroDor.Tools.Identity
                     break;
 
                 case "OutputFeatureClass":
-                    if (!await Parameters.ValueFor("InputFeatures").IsCompatibleWith(param))
+                    if (!await Parameters["InputFeatures"].IsCompatibleWith(param))
                     {
                         result.AddError(ToolErrors.outputFeatureClassInputInvalid, ErrorSeverity.High);
                     }
-                    if (!await Parameters.ValueFor("OverlayFeatures").IsCompatibleWith(param))
+                    if (!await Parameters["OverlayFeatures"].IsCompatibleWith(param))
                     {
                         result.AddError(ToolErrors.outputFeatureClassOverlayInvalid, ErrorSeverity.High);
                     }
@@ -115,10 +115,10 @@ namespace SoldeVik.TelroDor.Tools.Identity
 
                 case "inputIdField":
                     var inputIdFieldParameter = (FieldParameter)param;
-                    var inputIdOutputParameter = (OutputFeatureClassParameter)Parameters.ValueFor("OutputFeatureClass");
+                    var inputIdOutputParameter = (OutputFeatureClassParameter)Parameters["OutputFeatureClass"];
                     var inputIdAdditionalFields = new List<FieldDescriptor>();
 
-                    var inputIdOverlayFields = (FieldListParameter)Parameters.ValueFor("OverlayFields");
+                    var inputIdOverlayFields = (FieldListParameter)Parameters["OverlayFields"];
                     if (inputIdOverlayFields.SelectedFields != null)
                     {
                         inputIdAdditionalFields.AddRange(inputIdOverlayFields.SelectedFields.Select(f => new FieldDescriptor
@@ -128,7 +128,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
                         }));
                     }
 
-                    var inputIdInputFields = (FieldListParameter)Parameters.ValueFor("InputFields");
+                    var inputIdInputFields = (FieldListParameter)Parameters["InputFields"];
                     if (inputIdInputFields.SelectedFields != null)
                     {
                         inputIdAdditionalFields.AddRange(inputIdInputFields.SelectedFields.Select(f => new FieldDescriptor
@@ -138,8 +138,8 @@ namespace SoldeVik.TelroDor.Tools.Identity
                         }));
                     }
 
-                    var otherOverlayIdField = (FieldParameter)Parameters.ValueFor("overlayIdField");
-                    if (otherOverlayIdField.IsChecked && !otherOverlayIdField.IsEmpty)
+                    var otherOverlayIdField = (FieldParameter)Parameters["overlayIdField"];
+                    if (otherOverlayIdField.AddField && !otherOverlayIdField.IsEmpty2)
                     {
                         inputIdAdditionalFields.Add(new FieldDescriptor { Name = otherOverlayIdField.Value, FieldType = FieldType.String });
                     }
@@ -149,10 +149,10 @@ namespace SoldeVik.TelroDor.Tools.Identity
 
                 case "overlayIdField":
                     var overlayIdFieldParameter = (FieldParameter)param;
-                    var overlayIdOutputParameter = (OutputFeatureClassParameter)Parameters.ValueFor("OutputFeatureClass");
+                    var overlayIdOutputParameter = (OutputFeatureClassParameter)Parameters["OutputFeatureClass"];
                     var overlayIdAdditionalFields = new List<FieldDescriptor>();
 
-                    var overlayIdOverlayFields = ((FieldListParameter)Parameters.ValueFor("OverlayFields")).SelectedFields;
+                    var overlayIdOverlayFields = ((FieldListParameter)Parameters["OverlayFields"]).SelectedFields;
                     if (null != overlayIdOverlayFields)
                     {
                         overlayIdAdditionalFields.AddRange(overlayIdOverlayFields.Select(f => new FieldDescriptor
@@ -162,7 +162,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
                         }));
                     }
 
-                    var overlayIdInputFields = ((FieldListParameter)Parameters.ValueFor("InputFields")).SelectedFields;
+                    var overlayIdInputFields = ((FieldListParameter)Parameters["InputFields"]).SelectedFields;
                     if (null != overlayIdInputFields)
                     {
                         overlayIdAdditionalFields.AddRange(overlayIdInputFields.Select(f => new FieldDescriptor
@@ -172,8 +172,8 @@ namespace SoldeVik.TelroDor.Tools.Identity
                         }));
                     }
 
-                    var otherInputIdField = (FieldParameter)Parameters.ValueFor("inputIdField");
-                    if (otherInputIdField.IsChecked && !otherInputIdField.IsEmpty)
+                    var otherInputIdField = (FieldParameter)Parameters["inputIdField"];
+                    if (otherInputIdField.AddField && !otherInputIdField.IsEmpty2)
                     {
                         overlayIdAdditionalFields.Add(new FieldDescriptor { Name = otherInputIdField.Value, FieldType = FieldType.String });
                     }
@@ -187,7 +187,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
                     var selectedFields = fieldsParameter.SelectedFields;
                     if (fieldsParameter.SelectedFields != null && fieldsParameter.SelectedFields.Any())
                     {
-                        var outputWorkspace = ((OutputFeatureClassParameter)Parameters.ValueFor("OutputFeatureClass")).Workspace();
+                        var outputWorkspace = ((OutputFeatureClassParameter)Parameters["OutputFeatureClass"]).Workspace();
                         var fieldTypeProfile = !string.IsNullOrEmpty(outputWorkspace) ? FieldTypeProfile.ForWorkspace(outputWorkspace) : null;
                         if (fieldTypeProfile != null)
                         {
@@ -201,7 +201,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
                         var rasterSupported = fieldTypeProfile != null ? fieldTypeProfile.SupportedFieldTypes.Contains(FieldType.Raster) : true;
                         if (param.Name == "InputFields" && rasterSupported)
                         {
-                            var overlayFieldsParameter = (FieldListParameter)Parameters.ValueFor("OverlayFields");
+                            var overlayFieldsParameter = (FieldListParameter)Parameters["OverlayFields"];
                             if (fieldsParameter.SelectedFields.Any(f => f.FieldType == FieldType.Raster))
                             {
                                 if (overlayFieldsParameter.SelectedFields.Any(f => f.FieldType == FieldType.Raster))
@@ -219,19 +219,19 @@ namespace SoldeVik.TelroDor.Tools.Identity
 
         public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
         {
-            var inputDataSourceParameter = (SourceItemList)parameters.ValueFor("InputFeatures");
+            var inputDataSourceParameter = (SourceItemList)parameters["InputFeatures"];
             var inputDataSource = inputDataSourceParameter.GetDataSource();
             var useInputSelection = ((options is not null && options.SkipFastValidations)
                 || inputDataSourceParameter.UseSelectedFeatures)
                 && await inputDataSourceParameter.HasSelectionAsync();
 
-            var overlayDataSourceParameter = (SourceItemList)parameters.ValueFor("OverlayFeatures");
+            var overlayDataSourceParameter = (SourceItemList)parameters["OverlayFeatures"];
             var overlayDataSource = overlayDataSourceParameter.GetDataSource();
             var useOverlaySelection = ((options is not null && options.SkipFastValidations)
                 || overlayDataSourceParameter.UseSelectedFeatures)
                 && await overlayDataSourceParameter.HasSelectionAsync();
 
-            var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters.ValueFor("OutputFeatureClass");
+            var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters["OutputFeatureClass"];
             var outputPath = outputFeatureClassParameter.Path();
 
             var outputWorkspace = outputFeatureClassParameter.Workspace();
@@ -246,37 +246,37 @@ namespace SoldeVik.TelroDor.Tools.Identity
                 outputFeatureClassParameter.PrepareOutput(Context);
             });
 
-            var inputFieldDescriptors = ((ISelectedFieldsParameter)parameters.ValueFor("InputFields")).SelectedFields;
+            var inputFieldDescriptors = ((ISelectedFieldsParameter)parameters["InputFields"]).SelectedFields;
 
             if (inputFieldDescriptors?.Count() is int inputFieldsCount && inputFieldsCount > 0)
             {
                 Context.AddStatistics(StatisticsPropertyType.InputFieldsCount, inputFieldsCount);
             }
 
-            var addInputIdFieldValue = (FieldParameter)parameters.ValueFor("inputIdField");
+            var addInputIdFieldValue = (FieldParameter)parameters["inputIdField"];
             var addInputIdFieldName = addInputIdFieldValue.Value;
-            var addInputIdField = (addInputIdFieldValue.IsChecked && !string.IsNullOrEmpty(addInputIdFieldName));
+            var addInputIdField = (addInputIdFieldValue.AddField && !string.IsNullOrEmpty(addInputIdFieldName));
             Context.AddStatistics(StatisticsPropertyType.AddInputIdField, addInputIdField);
 
 
-            var overlayFieldDescriptors = ((ISelectedFieldsParameter)parameters.ValueFor("OverlayFields")).SelectedFields;
+            var overlayFieldDescriptors = ((ISelectedFieldsParameter)parameters["OverlayFields"]).SelectedFields;
 
             if (overlayFieldDescriptors?.Count() is int overlayFieldsCount && overlayFieldsCount > 0)
             {
                 Context.AddStatistics(StatisticsPropertyType.OverlayFieldsCount, overlayFieldsCount);
             }
 
-            var addOverlayIdFieldValue = (FieldParameter)parameters.ValueFor("overlayIdField");
+            var addOverlayIdFieldValue = (FieldParameter)parameters["overlayIdField"];
             var addOverlayIdFieldName = addOverlayIdFieldValue.Value;
-            var addOverlayIdField = (addOverlayIdFieldValue.IsChecked && !string.IsNullOrEmpty(addOverlayIdFieldName));
+            var addOverlayIdField = (addOverlayIdFieldValue.AddField && !string.IsNullOrEmpty(addOverlayIdFieldName));
             Context.AddStatistics(StatisticsPropertyType.AddOverlayIdField, addOverlayIdField);
 
 
-            var xytoleranceValue = (LinearUnitParameter)parameters.ValueFor("xyTolerance");
-            Context.AddStatistics(StatisticsPropertyType.ToleranceUnits, xytoleranceValue.Unit);
+            var xytoleranceValue = (LinearUnitParameter)parameters["xyTolerance"];
+            Context.AddStatistics(StatisticsPropertyType.ToleranceUnits, xytoleranceValue.SelectedUnits);
             var xyTolerance = new Distance
             {
-                Unit = xytoleranceValue.Unit != default ? xytoleranceValue.Unit.ToLinearUnit() : null,
+                Unit = xytoleranceValue.SelectedUnits != default ? xytoleranceValue.SelectedUnits.ToLinearUnit() : null,
                 Value = xytoleranceValue.Value.GetValueOrDefault()
             };
 
@@ -322,16 +322,16 @@ namespace SoldeVik.TelroDor.Tools.Identity
             {
                 InputIdField = new InputIdFieldConfig();
             }
-            var inputIdField = (FieldParameter)Parameters.ValueFor("inputIdField");
-            InputIdField.Add = inputIdField.IsChecked;
+            var inputIdField = (FieldParameter)Parameters["inputIdField"];
+            InputIdField.Add = inputIdField.AddField;
             InputIdField.FieldName = inputIdField.Value;
 
             if (OverlayIdField is null)
             {
                 OverlayIdField = new OverlayIdFieldConfig();
             }
-            var overlayIdField = (FieldParameter)Parameters.ValueFor("overlayIdField");
-            OverlayIdField.Add = overlayIdField.IsChecked;
+            var overlayIdField = (FieldParameter)Parameters["overlayIdField"];
+            OverlayIdField.Add = overlayIdField.AddField;
             OverlayIdField.FieldName = overlayIdField.Value;
         }
 
@@ -342,31 +342,31 @@ namespace SoldeVik.TelroDor.Tools.Identity
             var inputIdFieldValue = InputIdField;
             if (inputIdFieldValue is not null)
             {
-                var inputIdField = (FieldParameter)Parameters.ValueFor("inputIdField");
-                inputIdField.IsChecked = inputIdFieldValue.Add;
+                var inputIdField = (FieldParameter)Parameters["inputIdField"];
+                inputIdField.AddField = inputIdFieldValue.Add;
                 inputIdField.Value = inputIdFieldValue.FieldName;
             }
 
             var overlayIdFieldValue = OverlayIdField;
             if (overlayIdFieldValue is not null)
             {
-                var overlayIdField = (FieldParameter)Parameters.ValueFor("overlayIdField");
-                overlayIdField.IsChecked = overlayIdFieldValue.Add;
+                var overlayIdField = (FieldParameter)Parameters["overlayIdField"];
+                overlayIdField.AddField = overlayIdFieldValue.Add;
                 overlayIdField.Value = overlayIdFieldValue.FieldName;
             }
         }
 
         private Task UpdateOutputFeatureClass()
         {
-            var overlayFeatures = Parameters.ValueFor("OverlayFeatures");
-            var inputFeatures = Parameters.ValueFor("InputFeatures");
+            var overlayFeatures = Parameters["OverlayFeatures"];
+            var inputFeatures = Parameters["InputFeatures"];
             return Context.UpdateOutputFeatureClass(inputFeatures, overlayFeatures, false, false);
         }
 
         private Task UpdateUnits()
         {
-            var spatialReference = ((SourceItemList)Parameters.ValueFor("InputFeatures")).GetSpatialReference();
-            ((LinearUnitParameter)Parameters.ValueFor("xyTolerance")).SetFormatters(spatialReference);
+            var spatialReference = ((SourceItemList)Parameters["InputFeatures"]).GetSpatialReference();
+            ((LinearUnitParameter)Parameters["xyTolerance"]).SetFormatters(spatialReference);
             return Task.CompletedTask;
         }
     }

@@ -21,10 +21,10 @@ public sealed class IntersectionPointsTool : ToolBase
         public const string RemoveDuplicate = "remove_duplicates";
     }
 
-    private SourceItemList InputFeaturesParameter => (SourceItemList)Parameters.GetParameter(ParameterNames.InputFeatures);
-    private OutputFeatureClassParameter OutputFeatureClassParameter => (OutputFeatureClassParameter)Parameters.GetParameter(ParameterNames.OutputFeatures);
-    private SourceItemList OverlayFeaturesParameter => (SourceItemList)Parameters.GetParameter(ParameterNames.OverlayFeatures);
-    private EnumValueParameter<RemoveDuplicatesType> RemoveDuplicateParameter => (EnumValueParameter<RemoveDuplicatesType>)Parameters.GetParameter(ParameterNames.RemoveDuplicate);
+    private SourceItemList InputFeaturesParameter => (SourceItemList)Parameters[ParameterNames.InputFeatures];
+    private OutputFeatureClassParameter OutputFeatureClassParameter => (OutputFeatureClassParameter)Parameters[ParameterNames.OutputFeatures];
+    private SourceItemList OverlayFeaturesParameter => (SourceItemList)Parameters[ParameterNames.OverlayFeatures];
+    private EnumValueParameter<RemoveDuplicatesType> RemoveDuplicateParameter => (EnumValueParameter<RemoveDuplicatesType>)Parameters[ParameterNames.RemoveDuplicate];
 
     [CustomizableProperty(true, IsHidden = true)]
     public bool RemoveDuplicates { get; private set; }
@@ -62,8 +62,8 @@ public sealed class IntersectionPointsTool : ToolBase
 
     private Task UpdateOutputFeatureClass()
     {
-        var outputAsParameter = Parameters.GetParameter(ParameterNames.OutputFeatures);
-        var inputAsParameter = Parameters.GetParameter(ParameterNames.InputFeatures);
+        var outputAsParameter = Parameters[ParameterNames.OutputFeatures];
+        var inputAsParameter = Parameters[ParameterNames.InputFeatures];
         return SetValueWithInputFieldsAsync(Id, inputAsParameter, outputAsParameter, false, false);
     }
 
@@ -83,7 +83,7 @@ public sealed class IntersectionPointsTool : ToolBase
     {
         await WriteStatistics();
 
-        var inputRows = (SourceItemList)parameters.GetParameter(ParameterNames.InputFeatures);
+        var inputRows = (SourceItemList)parameters[ParameterNames.InputFeatures];
         var inputDataSource = inputRows.GetDataSource();
 
         bool inputHasZ = false;
@@ -92,7 +92,7 @@ public sealed class IntersectionPointsTool : ToolBase
             inputHasZ = await inputRows.HasZAsync();
         }
 
-        var overlayRows = (SourceItemList)parameters.GetParameter(ParameterNames.OverlayFeatures);
+        var overlayRows = (SourceItemList)parameters[ParameterNames.OverlayFeatures];
         var overlayDataSource = overlayRows.GetDataSource();
 
         bool overlayHasZ = false;

@@ -606,17 +606,17 @@ namespace SoldeVik.TelroDor.Tools.KML
                     AltitudeType = altitude,
                     UseLabels = labelBy != KmlLabelByType.DONT_LABEL,
                     LabelSource = labelBy == KmlLabelByType.LABEL_BY_FIELD ? SortBy.Field : SortBy.Layer,
-                    CreateFoldersByField = foldersType == KmlFoldersType.BY_FIELD && !string.IsNullOrEmpty(classFieldParameter.FieldName),
+                    CreateFoldersByField = foldersType == KmlFoldersType.BY_FIELD && !string.IsNullOrEmpty(classFieldParameter.SelectedFieldName),
                     UseBoundaries = boundariesType != KmlExtractionBoundariesType.NO_BOUNDARIES,
                     UseSelection = useSelection,
-                    LabelField = labelFieldParameter.FieldName,
-                    FolderField = classFieldParameter.FieldName,
+                    LabelField = labelFieldParameter.SelectedFieldName,
+                    FolderField = classFieldParameter.SelectedFieldName,
                     ImageFormat = imageType == KmlImageType.PNG ? KmlImgFormat.PNG : KmlImgFormat.JPEG
                 },
                 Altitude = new AltitudeOptions
                 {
                     AltitudeType = altitude,
-                    Field = altitudeFieldParameter.FieldName,
+                    Field = altitudeFieldParameter.SelectedFieldName,
                     Value = altitudeValueParameter.Value.GetValueOrDefault(),
                     Units = altitudeUnits == KmlAltitudeUnitsType.METERS ? LinearUnit.Meters : LinearUnit.Feet,
                     Mode = altitudeMode switch
@@ -635,8 +635,8 @@ namespace SoldeVik.TelroDor.Tools.KML
                 Time = new TimeOptions
                 {
                     TimeType = timeTypeParameter.Value,
-                    StartField = startFieldParameter.FieldName,
-                    EndField = endFieldParameter.FieldName
+                    StartField = startFieldParameter.SelectedFieldName,
+                    EndField = endFieldParameter.SelectedFieldName
                 }
             };
 

@@ -82,7 +82,7 @@ public sealed class ImportFromKmlTool : ToolBase
         {
             CheckFileExists = false,
             DefaultExtension = "lyrx",
-            IsEnabled = MapView.Active?.Map != null,
+            Enabled = MapView.Active?.Map != null,
         };
         outputLayerParameter.SetFileFilter(ToolResources.fmts_LYRX, ["lyrx"]);
         outputLayerParameter.AddHostParameter(inputKmlParameter);
@@ -181,7 +181,7 @@ public sealed class ImportFromKmlTool : ToolBase
                     if (fieldNames != null && fieldNames.Count != 0)
                     {
                         var outputDatasetParameter = (OutputFeatureClassParameter)Parameters[OUT_DATASET];
-                        if (!outputDatasetParameter.IsEmpty)
+                        if (!outputDatasetParameter.IsEmpty2)
                         {
                             var datastoreInfo = DatastoreUtils.GetDatastoreInfo(outputDatasetParameter.Workspace);
                             if (datastoreInfo != null)
@@ -317,7 +317,7 @@ public sealed class ImportFromKmlTool : ToolBase
     private Task UpdateOutputLayer()
     {
         var param = Parameters[OUT_LAYER];
-        param.IsEnabled = MapView.Active?.Map != null;
+        param.Enabled = MapView.Active?.Map != null;
 
         return Task.CompletedTask;
     }

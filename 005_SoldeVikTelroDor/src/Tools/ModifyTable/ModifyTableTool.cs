@@ -96,7 +96,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
             copyAttachmentsParam.DependsOn(inputDatasetParam);
             copyAttachmentsParam.DependsOn(outputDatasetParam);
             copyAttachmentsParam.OnUpdate(UpdateCopyAttachments);
-            copyAttachmentsParam.IsEnabled = AttachmentsSupport.IsAvailable;
+            copyAttachmentsParam.Enabled = AttachmentsSupport.IsAvailable;
 
             var parameters = new NamedItemCollection();
             parameters.Add(inputDatasetParam);
@@ -128,7 +128,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
         private async Task UpdateAlias()
         {
             var enabled = true;
-            if (!OutputDatasetParameter.IsEmpty)
+            if (!OutputDatasetParameter.IsEmpty2)
             {
                 await QueuedTask.Run(() =>
                 {
@@ -140,14 +140,14 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                 });
             }
 
-            OutputDatasetAliasParameter.IsEnabled = enabled;
+            OutputDatasetAliasParameter.Enabled = enabled;
         }
 
         private async Task UpdateConfigKeyword()
         {
             var enabled = true;
             OutputDatasetConfigKeywordParameter.ClearItems();
-            if (!OutputDatasetParameter.IsEmpty)
+            if (!OutputDatasetParameter.IsEmpty2)
             {
                 await QueuedTask.Run(() =>
                 {
@@ -169,7 +169,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
         private async Task UpdateCoordinateSystem()
         {
             var enabled = true;
-            if (!OutputDatasetParameter.IsEmpty)
+            if (!OutputDatasetParameter.IsEmpty2)
             {
                 await QueuedTask.Run(() =>
                 {
@@ -180,12 +180,12 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                     enabled = featureDataset == null;
                     if (featureDataset != null)
                     {
-                        OutputDatasetSpatialReferenceParameter.Value = featureDataset.GetSpatialReference().ToXtSpatialReference();
+                        OutputDatasetSpatialReferenceParameter.SpatialReference = featureDataset.GetSpatialReference().ToXtSpatialReference();
                     }
                 });
             }
 
-            OutputDatasetSpatialReferenceParameter.IsEnabled = enabled;
+            OutputDatasetSpatialReferenceParameter.Enabled = enabled;
         }
 
         private async Task UpdateCopyDomains()
@@ -225,7 +225,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                     });
                 }
 
-                if (!OutputDatasetParameter.IsEmpty)
+                if (!OutputDatasetParameter.IsEmpty2)
                 {
                     var outputDataset = await OutputDatasetParameter.GetDatasetAsync();
                     var datastore = outputDataset?.GetCoreObject<Datastore>();
@@ -239,7 +239,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
             {
             }
 
-            CopyDomainsParameter.IsEnabled = enabled;
+            CopyDomainsParameter.Enabled = enabled;
             if (!enabled)
             {
                 CopyDomainsParameter.Value = false;
@@ -286,7 +286,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                     });
                 }
 
-                if (!OutputDatasetParameter.IsEmpty)
+                if (!OutputDatasetParameter.IsEmpty2)
                 {
                     var outputDataset = await OutputDatasetParameter.GetDatasetAsync();
                     var datastore = outputDataset?.GetCoreObject<Datastore>();
@@ -300,7 +300,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
             {
             }
 
-            CopySubtypesParameter.IsEnabled = enabled;
+            CopySubtypesParameter.Enabled = enabled;
             if (!enabled)
             {
                 CopySubtypesParameter.Value = false;
@@ -334,7 +334,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                         });
                     }
 
-                    if (!OutputDatasetParameter.IsEmpty)
+                    if (!OutputDatasetParameter.IsEmpty2)
                     {
                         var outputDataset = await OutputDatasetParameter.GetDatasetAsync();
                         var datastore = outputDataset?.GetCoreObject<Datastore>();
@@ -349,7 +349,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
             {
             }
 
-            CopyAttachmentsParameter.IsEnabled = enabled;
+            CopyAttachmentsParameter.Enabled = enabled;
             if (!enabled)
             {
                 CopyAttachmentsParameter.Value = false;
@@ -379,7 +379,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
 
             var alias = OutputDatasetAliasParameter.Value;
             var config = OutputDatasetConfigKeywordParameter.Value;
-            var spatialReference = OutputDatasetSpatialReferenceParameter.Value.ToSystemSpatialReference();
+            var spatialReference = OutputDatasetSpatialReferenceParameter.SpatialReference.ToSystemSpatialReference();
             var domains = CopyDomainsParameter.Value;
             var subtypes = CopySubtypesParameter.Value;
             var attachments = CopyAttachmentsParameter.Value;
@@ -437,9 +437,9 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
 
         public static bool IsUnknownSpatialReference(SpatialReferenceParameter spatialReferenceParameter, FieldDescriptorEx shapeField)
         {
-            if (!spatialReferenceParameter.IsEmpty)
+            if (!spatialReferenceParameter.IsEmpty2)
             {
-                return spatialReferenceParameter.Value.IsUnknown;
+                return spatialReferenceParameter.SpatialReference.IsUnknown;
             }
 
             if (shapeField == null) { return false; }

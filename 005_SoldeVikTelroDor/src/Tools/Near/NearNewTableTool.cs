@@ -116,7 +116,7 @@ internal sealed class NearNewTableTool : NearBaseTool
         ParameterStatistics.SetSelectedParameters(extendedProperties, NearParameterName.OUTPUT_TYPE, NearBaseTool.ParametersProperties);
         ParameterStatistics.SetValue(NearParameterName.OUTPUT_TYPE, limitClosestCount ?? int.MaxValue, 1, StatisticsPropertyType.FeaturesMaxCount);
         ParameterStatistics.SetValue(NearParameterName.OUTPUT_TYPE, limitSearchRadius, 0, StatisticsPropertyType.Radius);
-        ParameterStatistics.SetValue(NearParameterName.OUTPUT_TYPE, StatisticsPropertyType.RadiusUnits, searchRadius.Unit);
+        ParameterStatistics.SetValue(NearParameterName.OUTPUT_TYPE, StatisticsPropertyType.RadiusUnits, searchRadius.SelectedUnits);
 
         var exportOptions = new ExportOptions
         {
@@ -124,7 +124,7 @@ internal sealed class NearNewTableTool : NearBaseTool
             UseCandidateLayersSelection = useCandidateLayersSelection,
             FeaturesMaxCount = limitClosestCount,
             SearchRadius = searchRadius.ToMeters(),
-            SearchRadiusUnits = searchRadius.Unit,
+            SearchRadiusUnits = searchRadius.SelectedUnits,
             DistanceInclude = NearParameter.DISTANCE.GetValue(extPropsDict),
             DistanceRule = NearParameter.DISTANCE.GetRule(extPropsDict),
             Method = method.Value == NearMethodType.GEODESIC ? LengthMeasurementType.GEODETIC : LengthMeasurementType.PLANAR,

@@ -22,17 +22,17 @@ internal sealed class NearSpiderDiagramTool : NearBaseTool
     public override IParameterCollection FilterParameters(IParameterCollection parameters)
     {
         NamedItemCollection newParameters = [];
-        newParameters.Add(parameters.GetByName(NearParameterName._IN_FEATURES));
-        newParameters.Add(parameters.GetByName(NearParameterName._OUTPUT_FEATURE_CLASS));
+        newParameters.Add(parameters[NearParameterName._IN_FEATURES]);
+        newParameters.Add(parameters[NearParameterName._OUTPUT_FEATURE_CLASS]);
 
-        newParameters.Add(parameters.GetByName(NearParameterName._CANDIDATE_FEATURES));
-        newParameters.Add(parameters.GetByName(NearParameterName._SEARCH_RADIUS));
-        newParameters.Add(parameters.GetByName(NearParameterName._DISTANCE_UNIT));
+        newParameters.Add(parameters[NearParameterName._CANDIDATE_FEATURES]);
+        newParameters.Add(parameters[NearParameterName._SEARCH_RADIUS]);
+        newParameters.Add(parameters[NearParameterName._DISTANCE_UNIT]);
 
-        newParameters.Add(parameters.GetByName(NearParameterName._CLOSEST_COUNT));
+        newParameters.Add(parameters[NearParameterName._CLOSEST_COUNT]);
 
-        newParameters.Add(parameters.GetByName(NearParameterName._EXT_PROPERTIES));
-        newParameters.Add(parameters.GetByName(NearParameterName._METHOD));
+        newParameters.Add(parameters[NearParameterName._EXT_PROPERTIES]);
+        newParameters.Add(parameters[NearParameterName._METHOD]);
         return newParameters;
     }
 
@@ -41,8 +41,8 @@ internal sealed class NearSpiderDiagramTool : NearBaseTool
         switch (param.Name)
         {
             case NearParameterName._OUTPUT_FEATURE_CLASS:
-                if (!await Parameters.GetByName(NearParameterName._IN_FEATURES).IsDifferentFromAsync(param)
-                    || !await Parameters.GetByName(NearParameterName._CANDIDATE_FEATURES).IsDifferentFromAsync(param))
+                if (!await Parameters[NearParameterName._IN_FEATURES].IsDifferentFromAsync(param)
+                    || !await Parameters[NearParameterName._CANDIDATE_FEATURES].IsDifferentFromAsync(param))
                     result.AddError(InvalidOutputFeatureClass, ErrorSeverity.High);
                 break;
 
@@ -50,8 +50,8 @@ internal sealed class NearSpiderDiagramTool : NearBaseTool
                 var nearFieldsParam = (EnumChoiceParameter<NearParameter>)param;
                 var selectedFields = nearFieldsParam.DisplayNames;
                 if (selectedFields == null || selectedFields.Count == 0) break;
-                var outputParam = (OutputFeatureClassParameter)Parameters.GetByName(NearParameterName._OUTPUT_FEATURE_CLASS);
-                if (outputParam.IsEmpty) break;
+                var outputParam = (OutputFeatureClassParameter)Parameters[NearParameterName._OUTPUT_FEATURE_CLASS];
+                if (outputParam.IsEmpty2) break;
                 var fieldTypeProfile = outputParam.GetWorkspaceKind().GetFieldTypeProfile();
                 if (fieldTypeProfile == null) break;
                 return ParameterValidator.CreateFieldCollection<NearParameter>(nearFieldsParam, fieldTypeProfile, null, ValidationDatasetType.FeatureClass, null);
@@ -62,19 +62,19 @@ internal sealed class NearSpiderDiagramTool : NearBaseTool
 
     public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
     {
-        var inFeaturesParameter = (SourceItemList)parameters.GetByName(NearParameterName._IN_FEATURES);
+        var inFeaturesParameter = (SourceItemList)parameters[NearParameterName._IN_FEATURES];
         var useInputLayerSelection = inFeaturesParameter != null && await inFeaturesParameter.IsSelectionActiveAsync();
-        var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters.GetByName(NearParameterName._OUTPUT_FEATURE_CLASS);
-        var candidateFeaturesParameter = (SourceItemList)parameters.GetByName(NearParameterName._CANDIDATE_FEATURES);
+        var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[NearParameterName._OUTPUT_FEATURE_CLASS];
+        var candidateFeaturesParameter = (SourceItemList)parameters[NearParameterName._CANDIDATE_FEATURES];
         var useCandidateLayersSelection = candidateFeaturesParameter != null && await candidateFeaturesParameter.IsSelectionActiveAsync();
         ParameterStatistics.SetValue(StatisticsGroupsType.GENERAL, StatisticsPropertyType.OutputType, NearOutputType.CREATE_SPIDER_DIAGRAM);
-        var methodType = (EnumValueParameter<NearMethodType>)parameters.GetByName(NearParameterName._METHOD);
-        var distanceUnits = (EnumValueParameter<Units>)parameters.GetByName(NearParameterName._DISTANCE_UNIT);
-        var searchRadiusParam = (EnumChoiceParameter<NearParameter>)parameters.GetByName(NearParameterName._EXT_PROPERTIES);
+        var methodType = (EnumValueParameter<NearMethodType>)parameters[NearParameterName._METHOD];
+        var distanceUnits = (EnumValueParameter<Units>)parameters[NearParameterName._DISTANCE_UNIT];
+        var searchRadiusParam = (EnumChoiceParameter<NearParameter>)parameters[NearParameterName._EXT_PROPERTIES];
         var nearUnits = searchRadiusParam.DisplayNames;
-        var numberNearParam = (IntValueParameter)parameters.GetByName(NearParameterName._CLOSEST_COUNT);
+        var numberNearParam = (IntValueParameter)parameters[NearParameterName._CLOSEST_COUNT];
         int? nearLimit = (int?)numberNearParam.ValueAsDouble;
-        var searchRadiusValueParam = (LinearUnitParameter)parameters.GetByName(NearParameterName._SEARCH_RADIUS);
+        var searchRadiusValueParam = (LinearUnitParameter)parameters[NearParameterName._SEARCH_RADIUS];
         double searchRadius = searchRadiusValueParam.ValueAsDouble.Value;
 
         await QueuedTask.Run(() =>
@@ -94,14 +94,14 @@ internal sealed class NearSpiderDiagramTool : NearBaseTool
         ParameterStatistics.SetSelectedParameters(searchRadiusParam, StatisticsGroupsType.GENERAL, ParametersProperties);
         ParameterStatistics.SetDoubleValue(StatisticsGroupsType.GENERAL, nearLimit.GetValueOrDefault(int.MaxValue), 1d, StatisticsPropertyType.FeaturesMaxCount);
         ParameterStatistics.SetDoubleValue(StatisticsGroupsType.GENERAL, searchRadius, 0d, StatisticsPropertyType.Radius);
-        ParameterStatistics.SetValue(StatisticsGroupsType.GENERAL, StatisticsPropertyType.RadiusUnits, searchRadiusValueParam.Units);
+        ParameterStatistics.SetValue(StatisticsGroupsType.GENERAL, StatisticsPropertyType.RadiusUnits, searchRadiusValueParam.SelectedUnits);
         var exportOptions = new ExportOptions
         {
             UseOnlySelectedMainSource = useInputLayerSelection,
             UseOnlySelectedCandidateSources = useCandidateLayersSelection,
             NearLimit = nearLimit,
             SearchRadius = searchRadiusValueParam.SearchRadius,
-            SearchRadiusUnits = searchRadiusValueParam.Units,
+            SearchRadiusUnits = searchRadiusValueParam.SelectedUnits,
             NearLocations = NearParameter.DISTANCE.IsSelected(nearUnits),
             NearLocationsDisplayName = NearParameter.DISTANCE.GetDisplayName(nearUnits),
             LengthType = methodType.Value == NearMethodType.GEODESIC ? LengthMeasurementType.GEODESIC : LengthMeasurementType.PLANAR,

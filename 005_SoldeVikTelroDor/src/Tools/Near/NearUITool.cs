@@ -328,7 +328,7 @@ public sealed class NearUITool :
     else
     {
       SearchRadius.Value = searchRadiusParameter.Value;
-      SearchRadius.Units = searchRadiusParameter.Units;
+      SearchRadius.Units = searchRadiusParameter.SelectedUnits;
     }
 
     EnumChoiceParameter<NearParameter> nearsParam =
@@ -449,7 +449,7 @@ public sealed class NearUITool :
     {
       LinearUnitParameter searchRadiusParameter =
         (LinearUnitParameter)Parameters.Get(StringResourceDecoder.Decrypt("", 63656));
-      searchRadiusParameter.Units = SearchRadius.Units;
+      searchRadiusParameter.SelectedUnits = SearchRadius.Units;
       searchRadiusParameter.Value = SearchRadius.Value;
     }
 
@@ -506,7 +506,7 @@ public sealed class NearUITool :
     EnumValueParameter<NearOutputType> nearOut =
       (EnumValueParameter<NearOutputType>)Parameters.Get(StringResourceDecoder.Decrypt("", 62204));
 
-    featureClassOut.IsEnabled = nearOut.Value == NearOutputType.CREATE_SPIDER_DIAGRAM;
+    featureClassOut.Enabled = nearOut.Value == NearOutputType.CREATE_SPIDER_DIAGRAM;
 
     return ToolParameters.UpdateOutputParameter(
       featureClassOut,
@@ -524,7 +524,7 @@ public sealed class NearUITool :
     EnumValueParameter<NearOutputType> nearOut =
       (EnumValueParameter<NearOutputType>)Parameters.Get(StringResourceDecoder.Decrypt("", 58129));
 
-    tableOut.IsEnabled = nearOut.Value == NearOutputType.CREATE_NEW_TABLE;
+    tableOut.Enabled = nearOut.Value == NearOutputType.CREATE_NEW_TABLE;
 
     return ToolParameters.UpdateOutputParameter(
       tableOut,
@@ -660,7 +660,7 @@ public sealed class NearUITool :
     AG.SpatialReference sr =
       ((SourceItemList)Parameters.Get(StringResourceDecoder.Decrypt("", 62286))).SpatialReference;
     NearMethodType valueMethod = methodParameter.Value;
-    Units unitsValue = searRadParam.Units;
+    Units unitsValue = searRadParam.SelectedUnits;
     Units[] unitsSet = GetUnitsSet(sr, valueMethod);
 
     searRadParam.SetAvailableUnits(unitsSet);
@@ -669,11 +669,11 @@ public sealed class NearUITool :
       return Task.CompletedTask;
 
     if (unitsSet.Contains(Units.Meters))
-      searRadParam.Units = Units.Meters;
+      searRadParam.SelectedUnits = Units.Meters;
     else if (unitsSet.Contains(Units.Degree))
-      searRadParam.Units = Units.Degree;
+      searRadParam.SelectedUnits = Units.Degree;
     else
-      searRadParam.Units = Units.Unknown;
+      searRadParam.SelectedUnits = Units.Unknown;
     return Task.CompletedTask;
   }
 

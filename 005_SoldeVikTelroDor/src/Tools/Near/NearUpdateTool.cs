@@ -100,14 +100,14 @@ internal sealed class NearUpdateTool : NearBaseTool
         ParameterStatistics.SetEnumValue(unitsParameter, nameof(NearTool), StatisticsPropertyType.DistanceUnits);
         ParameterStatistics.SetSelectedParameters(parametersParameter, nameof(NearTool), ParametersProperties);
         Statistic(nameof(NearTool), StatisticsPropertyType.Radius, radius, 0d);
-        Statistic(nameof(NearTool), StatisticsPropertyType.RadiusUnits, radiusParameter.Unit);
+        Statistic(nameof(NearTool), StatisticsPropertyType.RadiusUnits, radiusParameter.SelectedUnits);
 
         ExportOptions dataStatistics = new()
         {
             UseInputSelection = useInputLayerSelection,
             UseCandidateSelection = useCandidateLayersSelection,
             IsRadiusSpecified = radiusParameter.IsSpecified,
-            RadiusUnits = radiusParameter.Unit,
+            RadiusUnits = radiusParameter.SelectedUnits,
             Distance = new ToolParameterStatistic(
                 NearParameter.DISTANCE,
                 parametersParameterList),

@@ -127,13 +127,13 @@ public sealed class Points2PolygonsTool : ToolBase
         string outputWorkspace = outputFeatureClassParameter.WorkspacePath;
         string outputName = outputFeatureClassParameter.FeatureClassName;
 
-        string groupByFieldName = ((FieldSelector)parameters[ParameterNames.GroupByField]).FieldName;
+        string groupByFieldName = ((FieldSelector)parameters[ParameterNames.GroupByField]).SelectedFieldName;
 
-        string orderByFieldName = ((FieldSelector)parameters[ParameterNames.OrderByField]).FieldName;
+        string orderByFieldName = ((FieldSelector)parameters[ParameterNames.OrderByField]).SelectedFieldName;
 
         LinearUnitParameter tolerance = (LinearUnitParameter)parameters[ParameterNames.Tolerance];
 
-        StatisticsManager.SetProperty(ToolCaption, StatisticsPropertyType.ToleranceUnits, tolerance.Units);
+        StatisticsManager.SetProperty(ToolCaption, StatisticsPropertyType.ToleranceUnits, tolerance.SelectedUnits);
 
         FeatureSource inputFeatureSource = dataSource.OpenFeatureSource();
 
@@ -151,7 +151,7 @@ public sealed class Points2PolygonsTool : ToolBase
             OrderFieldName = orderByFieldName,
             Tolerance = new Distance
             {
-                Units = tolerance.Units != default ? tolerance.Units.ToLinearUnit() : null,
+                Units = tolerance.SelectedUnits != default ? tolerance.SelectedUnits.ToLinearUnit() : null,
                 Value = tolerance.Value ?? 0
             }
         };

@@ -57,7 +57,7 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
             OutputFeatureClassParameter pOutFeatureClass
                 = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures,
                                                   ParameterType.Required);
-            pOutFeatureClass.GeometryType = GeometryType.Polyline;
+            pOutFeatureClass.SetGeometryType(GeometryType.Polyline);
             pOutFeatureClass.DependsOn = pInFeatures;
             pOutFeatureClass.UpdateCallback = UpdateOutputFeatureClass;
 
@@ -154,10 +154,10 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
             string outputWorkspace = outputFeatureClassParameter.WorkspacePath;
             string outputFeatureDataset = outputFeatureClassParameter.FeatureDatasetName;
             string out_featureclass = outputFeatureClassParameter.DatasetName;
-            string groupBy = ((FieldSelector)parameters[ParameterNames.GroupByField]).FieldName;
-            string orderBy = ((FieldSelector)parameters[ParameterNames.OrderByField]).FieldName;
+            string groupBy = ((FieldSelector)parameters[ParameterNames.GroupByField]).SelectedFieldName;
+            string orderBy = ((FieldSelector)parameters[ParameterNames.OrderByField]).SelectedFieldName;
             LinearUnitParameter toleranceParameter = (LinearUnitParameter)parameters[ParameterNames.Tolerance];
-            ToolStatistics.SetProperty(Name, StatisticsPropertyType.ToleranceUnits, toleranceParameter.Units);
+            ToolStatistics.SetProperty(Name, StatisticsPropertyType.ToleranceUnits, toleranceParameter.SelectedUnits);
             EnumValueParameter<CloseLineOption> closeLineParameter
                 = (EnumValueParameter<CloseLineOption>)parameters[ParameterNames.CloseLine];
             ToolStatistics.SetProperty(Name, StatisticsPropertyType.CloseLine, closeLineParameter.Value);
@@ -177,7 +177,7 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
                 OrderFieldName = orderBy,
                 Tolerance = new Distance
                 {
-                    Units = toleranceParameter.Units == default ? null : toleranceParameter.Units.ToLinearUnit(),
+                    Units = toleranceParameter.SelectedUnits == default ? null : toleranceParameter.SelectedUnits.ToLinearUnit(),
                     Value = (toleranceValue = toleranceParameter.Value).GetValueOrDefault()
                 }
             };

@@ -71,7 +71,7 @@ namespace SoldeVik.TelroDor.Tools.PolygonsToPolylines
 				ParameterType.Optional,
 				ParameterDirection.Input)
 			{
-				IsChecked = IdField.Enabled
+				AddField = IdField.Enabled
 			};
 			pIdField.AddHostParameter(pInputFC);
 			pIdField.AddHostParameter(pOutputFC);
@@ -138,11 +138,11 @@ namespace SoldeVik.TelroDor.Tools.PolygonsToPolylines
 			var idFieldParameter = (FieldParameter)parameters[ParameterNames.IdField];
 			string idFieldName = idFieldParameter.Value;
 
-			bool addIdField = idFieldParameter.IsChecked && !string.IsNullOrEmpty(idFieldName);
+			bool addIdField = idFieldParameter.AddField && !string.IsNullOrEmpty(idFieldName);
 			ParameterStatistics.SetValue(StatisticsKey, StatisticsPropertyType.AddInputIdField, addIdField);
 
 			bool writeIdField = method != SplitAdjacentPolylinesMethod.CREATE_ONE
-				&& idFieldParameter.IsChecked
+				&& idFieldParameter.AddField
 				&& !string.IsNullOrEmpty(idFieldName);
 
 			FeatureSource inputFeatureSource = dataSource.FeatureSource;
@@ -177,7 +177,7 @@ namespace SoldeVik.TelroDor.Tools.PolygonsToPolylines
 				IdField = new IdField();
 
 			var pIdField = (FieldParameter)Parameters[ParameterNames.IdField];
-			IdField.Enabled = pIdField.IsChecked;
+			IdField.Enabled = pIdField.AddField;
 			IdField.Name = pIdField.Value;
 		}
 
@@ -190,7 +190,7 @@ namespace SoldeVik.TelroDor.Tools.PolygonsToPolylines
 			if (IdField != null)
 			{
 				var pIdField = (FieldParameter)Parameters[ParameterNames.IdField];
-				pIdField.IsChecked = IdField.Enabled;
+				pIdField.AddField = IdField.Enabled;
 				pIdField.Value = IdField.Name;
 			}
 		}
@@ -214,13 +214,13 @@ namespace SoldeVik.TelroDor.Tools.PolygonsToPolylines
 			var pSplitMethod = (EnumValueParameter<SplitAdjacentPolylinesMethod>)Parameters[ParameterNames.SplitMethod];
 			if (pSplitMethod.Value != SplitAdjacentPolylinesMethod.CREATE_ONE)
 			{
-				p.IsEnabled = true;
+				p.Enabled = true;
 				return;
 			}
 
-			p.IsChecked = false;
+			p.AddField = false;
 			p.Value = string.Empty;
-			p.IsEnabled = false;
+			p.Enabled = false;
 		}
 	}
 }

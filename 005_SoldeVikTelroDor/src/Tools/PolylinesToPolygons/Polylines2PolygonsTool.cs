@@ -45,7 +45,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
                     ParameterType.Required, false);
 
             var outputFCParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
-            outputFCParameter.GeometryType = GeometryType.Polygon;
+            outputFCParameter.SetGeometryType(GeometryType.Polygon);
             outputFCParameter.AddHostParameter(featureClassParameter);
             outputFCParameter.AddValueChangedHandler(UpdateOutputFeatureClass);
 
@@ -152,7 +152,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
             var groupByField = ((FieldSelector)parameters[ParameterNames.GroupByField]).GetFieldName();
             var orderByField = ((FieldSelector)parameters[ParameterNames.OrderByField]).GetFieldName();
             var tolerance = (LinearUnitParameter)parameters[ParameterNames.Tolerance];
-            ToolStatistics.SetProperty(Name, StatisticsPropertyType.ToleranceUnits, tolerance.Units);
+            ToolStatistics.SetProperty(Name, StatisticsPropertyType.ToleranceUnits, tolerance.SelectedUnits);
 
             var labelPointDataSourceParameter = (SourceItemList)parameters[ParameterNames.LabelPointFeatures];
             var labelPointFeatureSource = labelPointDataSourceParameter.GetDataSource().AsFeatureSource();
@@ -182,7 +182,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
                 OrderFieldName = orderByField,
                 Tolerance = new Distance
                 {
-                    Units = tolerance.Units != 0 ? tolerance.Units.ToLinearUnit() : null,
+                    Units = tolerance.SelectedUnits != 0 ? tolerance.SelectedUnits.ToLinearUnit() : null,
                     Value = tolerance.GetRawValue().GetValueOrDefault()
                 },
                 PolygonBuildingAlgorithm = pba.Value,
@@ -237,8 +237,8 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
             var pbaChoice = (EnumValueParameter<PolygonBuildingAlgorithm>)Parameters[ParameterNames.Algorithm];
             var orderByField = (FieldSelector)Parameters[ParameterNames.OrderByField];
 
-            orderByField.IsEnabled = pbaChoice.Value == PolygonBuildingAlgorithm.SIMPLE;
-            if (!orderByField.IsEnabled)
+            orderByField.Enabled = pbaChoice.Value == PolygonBuildingAlgorithm.SIMPLE;
+            if (!orderByField.Enabled)
                 orderByField.Value = string.Empty;
         }
 

@@ -226,7 +226,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 				{
 					var pointsNumberParameter = (DoubleValueParameter)param;
 					double? pointsNumber = pointsNumberParameter.Value;
-					if (!pointsNumberParameter.IsEmpty && pointsNumber.HasValue)
+					if (!pointsNumberParameter.IsEmpty2 && pointsNumber.HasValue)
 					{
 						var pointsNumberType = (EnumValueParameter<RandomPointsNumberType>)Parameters[StringResourceDecoder.Decrypt("", 60250)];
 						(double min, double max) = PointNumberLimits[pointsNumberType.Value];
@@ -303,13 +303,13 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			var pointsNumberTypeParameter = (EnumValueParameter<RandomPointsNumberType>)parameters[StringResourceDecoder.Decrypt("", 59414)];
 			RandomPointsNumberType pointsNumberType = pointsNumberTypeParameter.Value;
 			double? pointsNumber = ((DoubleValueParameter)parameters[StringResourceDecoder.Decrypt("", 63686)]).Value;
-			string pointsNumberField = ((FieldSelector)parameters[StringResourceDecoder.Decrypt("", 57827)]).FieldName;
+			string pointsNumberField = ((FieldSelector)parameters[StringResourceDecoder.Decrypt("", 57827)]).SelectedFieldName;
 			var minDistanceSourceParameter = (EnumValueParameter<ToleranceSource>)parameters[StringResourceDecoder.Decrypt("", 59008)];
 			ToleranceSource minDistanceSource = minDistanceSourceParameter.Value;
 			var minDistanceParameter = (LinearUnitParameter)parameters[StringResourceDecoder.Decrypt("", 57930)];
 			var minDistanceUnitsParameter = (EnumValueParameter<Units>)parameters[StringResourceDecoder.Decrypt("", 61370)];
 			Units minDistanceFieldUnits = minDistanceUnitsParameter.Value;
-			string minDistanceField = ((FieldSelector)parameters[StringResourceDecoder.Decrypt("", 59397)]).FieldName;
+			string minDistanceField = ((FieldSelector)parameters[StringResourceDecoder.Decrypt("", 59397)]).SelectedFieldName;
 
 			ParameterStatistics.SetEnumValue(randomizationTypeParameter, Statistics, StatisticsPropertyType.SamplingType);
 			ParameterStatistics.SetEnumValue(pointsNumberSourceParameter, Statistics, StatisticsPropertyType.PointsNumberSource);
@@ -338,7 +338,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			{
 				case ToleranceSource.CONSTANT:
 					settings.MinDistance = minDistanceParameter.Value.GetValueOrDefault();
-					settings.MinDistanceUnits = minDistanceParameter.Units;
+					settings.MinDistanceUnits = minDistanceParameter.SelectedUnits;
 					ParameterStatistics.SetEnumValue(minDistanceParameter, Statistics, StatisticsPropertyType.MinDistanceConstantUnits);
 					break;
 				case ToleranceSource.FIELD:
@@ -382,7 +382,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 				MinDistance = new BufferConfig();
 
 			MinDistance.Distance = minDistance.Value.GetValueOrDefault();
-			MinDistance.Units = minDistance.Units;
+			MinDistance.Units = minDistance.SelectedUnits;
 		}
 
 		public override void LoadParametersState()
@@ -400,7 +400,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			if (MinDistance != null)
 			{
 				var minDistance = (LinearUnitParameter)Parameters[StringResourceDecoder.Decrypt("", 60356)];
-				minDistance.Units = MinDistance.Units;
+				minDistance.SelectedUnits = MinDistance.Units;
 				minDistance.Value = MinDistance.Distance;
 			}
 		}

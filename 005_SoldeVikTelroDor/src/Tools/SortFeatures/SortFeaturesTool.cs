@@ -36,17 +36,17 @@ using SoldeVik.TelroDor.UI.Dialogs;
         {
             var datasetOptions = new DatasetOptions();
             datasetOptions.DatasetTypes = XtDatasetType.FeatureClass | XtDatasetType.Table;
-            var inputDatasetParameter = new SourceItemList(this.GetToolDisplayName(),
+            var inputDatasetParameter = new SourceItemList(this.Name,
                                                            ParameterNames.InputDataset,
                                                            datasetOptions,
                                                            ParameterType.Required,
                                                            false);
 
-            var outputDatasetParameter = new DatasetParameter(this.GetToolDisplayName(), ParameterNames.OutputDataset);
+            var outputDatasetParameter = new DatasetParameter(this.Name, ParameterNames.OutputDataset);
             outputDatasetParameter.AddHostParameter(inputDatasetParameter);
             outputDatasetParameter.AddUpdateHandler(this.UpdateOutputDataset);
 
-            var sortFieldsParameter = new DatasetQuery<SortOrder>(this.GetToolDisplayName(),
+            var sortFieldsParameter = new DatasetQuery<SortOrder>(this.Name,
                                                                   ParameterNames.SortFields,
                                                                   ParameterType.Required,
                                                                   ParameterDirection.Input);
@@ -56,7 +56,7 @@ using SoldeVik.TelroDor.UI.Dialogs;
             sortFieldsParameter.ExcludeFieldType(FieldType.Geometry);
             sortFieldsParameter.AddHostParameter(inputDatasetParameter);
 
-            var spatialSortOrderParameter = new EnumValueParameter<SpatialSortOrder>(this.GetToolDisplayName(),
+            var spatialSortOrderParameter = new EnumValueParameter<SpatialSortOrder>(this.Name,
                                                                                      ParameterNames.SpatialSortOrder,
                                                                                      ParameterType.Required,
                                                                                      ParameterDirection.Input,
@@ -65,7 +65,7 @@ using SoldeVik.TelroDor.UI.Dialogs;
             spatialSortOrderParameter.AddHostParameter(sortFieldsParameter);
             spatialSortOrderParameter.AddUpdateHandler(this.UpdateSpatialSortOrder);
 
-            var idFieldParameter = new FieldParameter(this.GetToolDisplayName(),
+            var idFieldParameter = new FieldParameter(this.Name,
                                                       ParameterNames.IdField,
                                                       ParameterType.Required,
                                                       ParameterDirection.Input);
@@ -117,7 +117,7 @@ using SoldeVik.TelroDor.UI.Dialogs;
                     }
                 case ParameterNames.OutputDataset:
                     {
-                        var inputDatasetParameter = this.Parameters.GetByName(ParameterNames.InputDataset);
+                        var inputDatasetParameter = this.Parameters[ParameterNames.InputDataset];
                         if (!await inputDatasetParameter.CanWriteOutputAsync(param))
                         {
                             result.AddError(Strings.OutputDatasetIsInvalid, ErrorSeverity.High);
@@ -128,8 +128,8 @@ using SoldeVik.TelroDor.UI.Dialogs;
                 case ParameterNames.IdField:
                     {
                         result.ValidateNewField((FieldParameter)param,
-                                                (IDataSourceCollection2)this.Parameters.GetByName(ParameterNames.InputDataset),
-                                                (IDatasetSource)this.Parameters.GetByName(ParameterNames.OutputDataset),
+                                                (IDataSourceCollection2)this.Parameters[ParameterNames.InputDataset],
+                                                (IDatasetSource)this.Parameters[ParameterNames.OutputDataset],
                                                 null,
                                                 true);
                         break;
@@ -141,7 +141,7 @@ using SoldeVik.TelroDor.UI.Dialogs;
 
         public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
         {
-            var inputDataSourceParameter = (SourceItemList)parameters.GetByName(ParameterNames.InputDataset);
+            var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputDataset];
             var inputDataSource = inputDataSourceParameter.GetDataSource();
             var useInputSelection = options?.UseInputSelection() == true || inputDataSourceParameter.CanUseSelection();
             if (useInputSelection && !await inputDataSourceParameter.IsSelectionPresentAsync())
@@ -149,25 +149,25 @@ using SoldeVik.TelroDor.UI.Dialogs;
                 useInputSelection = false;
             }
 
-            var outputDatasetParameter = (DatasetParameter)this.Parameters.GetByName(ParameterNames.OutputDataset);
+            var outputDatasetParameter = (DatasetParameter)this.Parameters[ParameterNames.OutputDataset];
             var outputDatasetPath = outputDatasetParameter.GetFolderpathValue();
             var outputDatasetName = outputDatasetParameter.GetNameValue();
             var outputContainer = outputDatasetParameter.GetContainerValue();
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.ConfigureDataSource(this.GetToolDisplayName());
-                inputDataSourceParameter.ApplySelection(this.GetToolDisplayName(), useInputSelection);
-                outputDatasetParameter.ConfigureOutput(this.GetToolDisplayName());
+                inputDataSourceParameter.ConfigureDataSource(this.Name);
+                inputDataSourceParameter.ApplySelection(this.Name, useInputSelection);
+                outputDatasetParameter.ConfigureOutput(this.Name);
             });
 
-            var sortFieldsParameter = (DatasetQuery<SortOrder>)this.Parameters.GetByName(ParameterNames.SortFields);
+            var sortFieldsParameter = (DatasetQuery<SortOrder>)this.Parameters[ParameterNames.SortFields];
             var sortFieldValues = sortFieldsParameter.FieldValues;
 
-            var spatialSortOrderParameter = (EnumValueParameter<SpatialSortOrder>)this.Parameters.GetByName(ParameterNames.SpatialSortOrder);
+            var spatialSortOrderParameter = (EnumValueParameter<SpatialSortOrder>)this.Parameters[ParameterNames.SpatialSortOrder];
             var spatialSortOrderValue = spatialSortOrderParameter.Value;
 
-            var idFieldParameter = (FieldParameter)this.Parameters.GetByName(ParameterNames.IdField);
+            var idFieldParameter = (FieldParameter)this.Parameters[ParameterNames.IdField];
             var idFieldName = idFieldParameter.Value;
             var addIdField = idFieldParameter.AddField;
 
@@ -187,9 +187,9 @@ using SoldeVik.TelroDor.UI.Dialogs;
 
             await QueuedTask.Run(() => sortFeaturesParameters.SortFields.ApplySortOrder(inputRowSource, selectedFieldNames, spatialSortOrderValue));
 
-            XToolsApiDirect.Statistics(this.GetToolDisplayName(), StatisticsPropertyType.FieldsToSortCount, sortFieldsParameter.SelectedFields.Count());
-            ParameterStatistics.SetEnumValue(spatialSortOrderParameter, this.GetToolDisplayName(), StatisticsPropertyType.SpatialSortOrder);
-            XToolsApiDirect.Statistics(this.GetToolDisplayName(), StatisticsPropertyType.AddInputIdField, idFieldParameter.AddField);
+            XToolsApiDirect.Statistics(this.Name, StatisticsPropertyType.FieldsToSortCount, sortFieldsParameter.SelectedFields.Count());
+            ParameterStatistics.SetEnumValue(spatialSortOrderParameter, this.Name, StatisticsPropertyType.SpatialSortOrder);
+            XToolsApiDirect.Statistics(this.Name, StatisticsPropertyType.AddInputIdField, idFieldParameter.AddField);
 
             bool? hasM = null, hasZ = null;
             GeometryType? geometryType = null;
@@ -212,21 +212,21 @@ using SoldeVik.TelroDor.UI.Dialogs;
 
         private Task UpdateOutputDataset()
         {
-            var inputDatasetParameter = (SourceItemList)this.Parameters.GetByName(ParameterNames.InputDataset);
-            var outputDatasetParameter = (DatasetParameter)this.Parameters.GetByName(ParameterNames.OutputDataset);
+            var inputDatasetParameter = (SourceItemList)this.Parameters[ParameterNames.InputDataset];
+            var outputDatasetParameter = (DatasetParameter)this.Parameters[ParameterNames.OutputDataset];
             var inputDataSource = inputDatasetParameter.GetDataSource();
 
             InputContainer.SetAutoVisibility(outputDatasetParameter,
                                              inputDataSource == null || inputDataSource is IGeometryDataSource || inputDataSource is FeatureSource2);
-            return InputContainer.AddOutputAsync(this.GetToolDisplayName(), outputDatasetParameter, inputDatasetParameter, false, false);
+            return InputContainer.AddOutputAsync(this.Name, outputDatasetParameter, inputDatasetParameter, false, false);
         }
 
         private async Task UpdateSpatialSortOrder()
         {
             await Task.Yield();
 
-            var sortFieldsParameter = (DatasetQuery<SortOrder>)this.Parameters.GetByName(ParameterNames.SortFields);
-            var spatialSortOrderParameter = (EnumValueParameter<SpatialSortOrder>)this.Parameters.GetByName(ParameterNames.SpatialSortOrder);
+            var sortFieldsParameter = (DatasetQuery<SortOrder>)this.Parameters[ParameterNames.SortFields];
+            var spatialSortOrderParameter = (EnumValueParameter<SpatialSortOrder>)this.Parameters[ParameterNames.SpatialSortOrder];
             var hasSortFields = sortFieldsParameter.HasValue();
             var hasGeometryField = sortFieldsParameter.HasGeometryField();
 
@@ -252,7 +252,7 @@ using SoldeVik.TelroDor.UI.Dialogs;
         {
             XToolsApiDirect.SaveParameterState(this);
 
-            var spatialSortOrderParameter = (EnumValueParameter<SpatialSortOrder>)this.Parameters.GetByName(ParameterNames.SpatialSortOrder);
+            var spatialSortOrderParameter = (EnumValueParameter<SpatialSortOrder>)this.Parameters[ParameterNames.SpatialSortOrder];
             this.SpatialSortOrder = spatialSortOrderParameter.Value;
 
             if (this.IdField == null)
@@ -260,21 +260,21 @@ using SoldeVik.TelroDor.UI.Dialogs;
                 this.IdField = new IdField();
             }
 
-            var idFieldParameter = (FieldParameter)this.Parameters.GetByName(ParameterNames.IdField);
+            var idFieldParameter = (FieldParameter)this.Parameters[ParameterNames.IdField];
             this.IdField.AddField = idFieldParameter.AddField;
-            this.IdField.FieldName = idFieldParameter.FieldName;
+            this.IdField.FieldName = idFieldParameter.Value;
         }
 
         public override void LoadParametersState()
         {
             XToolsApiDirect.LoadParameterState(this);
 
-            var spatialSortOrderParameter = (EnumValueParameter<SpatialSortOrder>)this.Parameters.GetByName(ParameterNames.SpatialSortOrder);
+            var spatialSortOrderParameter = (EnumValueParameter<SpatialSortOrder>)this.Parameters[ParameterNames.SpatialSortOrder];
             spatialSortOrderParameter.SetValue(this.SpatialSortOrder);
 
-            var idFieldParameter = (FieldParameter)this.Parameters.GetByName(ParameterNames.IdField);
+            var idFieldParameter = (FieldParameter)this.Parameters[ParameterNames.IdField];
             idFieldParameter.AddField = this.IdField.AddField;
-            idFieldParameter.FieldName = this.IdField.FieldName;
+            idFieldParameter.Value = this.IdField.FieldName;
         }
 
         /// <summary>

@@ -147,7 +147,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
                 return result;
 
             var outParam = (EnumValueParameter<SplitByAttributesOutputType>)Parameters[ParameterNames.OutType];
-            if (outParam.IsEmpty || outParam.Value != SplitByAttributesOutputType.FEATURE_CLASSES || param.HasError)
+            if (outParam.IsEmpty2 || outParam.Value != SplitByAttributesOutputType.FEATURE_CLASSES || param.HasError)
                 return result;
 
             var path = param.ValueAsText;

@@ -103,8 +103,8 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
             var name = outputFeatureClassParameter.Name;
 
             var idFieldParameter = IdFieldParameter;
-            var idFieldString = idFieldParameter.FieldName;
-            var appendId = idFieldParameter.IsEnabled && !string.IsNullOrEmpty(idFieldString);
+            var idFieldString = idFieldParameter.Value;
+            var appendId = idFieldParameter.Enabled && !string.IsNullOrEmpty(idFieldString);
 
             ToolStatistics.SetValue(Statistics.StatisticsPropertyType.AddInputIdField, appendId);
             var method = SplitMethodParameter.Value;
@@ -173,8 +173,8 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
                 IdField = new IdField();
 
             var idFieldParameter = (Internal.FieldParameter)Parameters[ParameterNames.IdField];
-            IdField.IsEnabled = idFieldParameter.IsEnabled;
-            IdField.FieldName = idFieldParameter.FieldName;
+            IdField.IsEnabled = idFieldParameter.Enabled;
+            IdField.FieldName = idFieldParameter.Value;
         }
 
         public override void LoadParametersState()
@@ -182,8 +182,8 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
             base.LoadParametersState();
             SplitMethodParameter.Value = SplitMethod;
             var idFieldParameter = (Internal.FieldParameter)Parameters[ParameterNames.IdField];
-            idFieldParameter.IsEnabled = IdField.IsEnabled;
-            idFieldParameter.FieldName = IdField.FieldName;
+            idFieldParameter.Enabled = IdField.IsEnabled;
+            idFieldParameter.Value = IdField.FieldName;
         }
         #region State properties
 

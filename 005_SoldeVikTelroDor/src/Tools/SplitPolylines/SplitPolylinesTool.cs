@@ -189,7 +189,7 @@ public sealed class SplitPolylinesTool : ToolBase {
         Unit segmentUnits = null;
         if (!parameters[4].IsEmpty && segmentLengthParameter.Value is double dlen) {
             segmentValue = dlen;
-            segmentUnits = segmentLengthParameter.Units != default ? segmentLengthParameter.Units.ToUnit() : null;
+            segmentUnits = segmentLengthParameter.SelectedUnits != default ? segmentLengthParameter.SelectedUnits.ToUnit() : null;
         }
         var segmentCountParameter = (IntValueParameter)parameters[6];
         var toleranceParameter = (LinearUnitParameter)parameters[5];
@@ -197,12 +197,12 @@ public sealed class SplitPolylinesTool : ToolBase {
         Unit toleranceUnits = null;
         if (!parameters[5].IsEmpty && toleranceParameter.Value is double tval) {
             toleranceValue = tval;
-            toleranceUnits = toleranceParameter.Units != default ? toleranceParameter.Units.ToUnit() : null;
+            toleranceUnits = toleranceParameter.SelectedUnits != default ? toleranceParameter.SelectedUnits.ToUnit() : null;
         }
 
         var idFieldParameter = (FieldParameter)parameters[7];
         var idField = idFieldParameter.Value;
-        var addInputIdField = idFieldParameter.IsChecked &&
+        var addInputIdField = idFieldParameter.AddField &&
             !string.IsNullOrWhiteSpace(idField);
 
         ParameterStatistics.CollectValue(GP, StatisticsPropertyType.AddInputIdField, addInputIdField);
@@ -217,7 +217,7 @@ public sealed class SplitPolylinesTool : ToolBase {
             SplitMethod = method.Value,
             SegmentValue = segmentValue,
             SegmentUnits = segmentUnits,
-            SegmentCount = !segmentCountParameter.IsEmpty ? Convert.ToInt32(segmentCountParameter.Value) : 0,
+            SegmentCount = !segmentCountParameter.IsEmpty2 ? Convert.ToInt32(segmentCountParameter.Value) : 0,
             IsToleranceDefined = (toleranceValue > 0),
             ToleranceValue = toleranceValue,
             ToleranceUnits = toleranceUnits,
@@ -255,7 +255,7 @@ public sealed class SplitPolylinesTool : ToolBase {
 
         var segmentLengthParameter = (LinearUnitParameter)Parameters[4];
         SegmentLength.Value = segmentLengthParameter.Value.GetValueOrDefault();
-        SegmentLength.Units = segmentLengthParameter.Units;
+        SegmentLength.Units = segmentLengthParameter.SelectedUnits;
 
         var segmentCountParameter = (IntValueParameter)Parameters[6];
         SegmentCount = segmentCountParameter.Value.HasValue ? Convert.ToInt32(segmentCountParameter.Value.Value) : 0;
@@ -265,7 +265,7 @@ public sealed class SplitPolylinesTool : ToolBase {
         }
 
         var idFieldParameter = (FieldParameter)Parameters[7];
-        IdField.Enabled = idFieldParameter.IsChecked;
+        IdField.Enabled = idFieldParameter.AddField;
         IdField.Name = idFieldParameter.Value;
     }
 
@@ -279,7 +279,7 @@ public sealed class SplitPolylinesTool : ToolBase {
         if (SegmentLength != null) {
             var segmentLengthParameter = (LinearUnitParameter)Parameters[4];
             segmentLengthParameter.Value = SegmentLength.Value;
-            segmentLengthParameter.Units = SegmentLength.Units;
+            segmentLengthParameter.SelectedUnits = SegmentLength.Units;
         }
 
         var segmentCountParameter = (IntValueParameter)Parameters[6];
@@ -287,7 +287,7 @@ public sealed class SplitPolylinesTool : ToolBase {
 
         if (IdField != null) {
             var idFieldParameter = (FieldParameter)Parameters[7];
-            idFieldParameter.IsChecked = IdField.Enabled;
+            idFieldParameter.AddField = IdField.Enabled;
             idFieldParameter.Value = IdField.Name;
         }
     }

@@ -42,7 +42,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
         SourceItemList inputFeatures = new (Name, ParameterNames.InputFeatures, inputOptions, ParameterType.Required, false);
 
         OutputFeatureClassParameter outputFeatures = new (Name, ParameterNames.OutputFeatures, ParameterType.Required);
-        outputFeatures.GeometryType = GeometryType.Polygon;
+        outputFeatures.SetGeometryType(GeometryType.Polygon);
         outputFeatures.AddHostParameter(inputFeatures);
         outputFeatures.ValueChanged = UpdateOutputFeatureClass;
 
@@ -108,7 +108,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
         {
             outputCSParameter.Enabled = false;
             var inputSpatialReference = await GetInputFeatureClassCS();
-            outputCSParameter.Value = inputSpatialReference.CreateWrapper();
+            outputCSParameter.SpatialReference = inputSpatialReference.CreateWrapper();
         }
         else if (outputCSOptionValue == OutputCSSource.OTHER)
         {
@@ -140,7 +140,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
         else if (parameterName == ParameterNames.MaxDeviation)
         {
             var maxDeviationParameter = (IntValueParameter)param;
-            if (!maxDeviationParameter.IsEmpty &&
+            if (!maxDeviationParameter.IsEmpty2 &&
                 maxDeviationParameter.Value.HasValue &&
                 (maxDeviationParameter.Value < MinimumMaxDeviation || maxDeviationParameter.Value > MaximumMaxDeviation))
             {
@@ -172,7 +172,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
         string outputName = outputFeatureClassParameter.FeatureClassName;
 
         var outputCS = (SpatialReferenceParameter)parameters["output_cs"];
-        SpatialReference outputCSValue = outputCS.IsEmpty ? null : outputCS.Value.SpatialReference;
+        SpatialReference outputCSValue = outputCS.IsEmpty2 ? null : outputCS.SpatialReference.SpatialReference;
 
         var idFieldParameter = (FieldParameter)parameters["id_field_name"];
         string idFieldValue = idFieldParameter.Value;
@@ -215,7 +215,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
     }
 
     private void SetOutputCoordinateSystem(SpatialReferenceParameter outputCSParameter) =>
-        outputCSParameter.Value = !string.IsNullOrEmpty(WellKnownText)
+        outputCSParameter.SpatialReference = !string.IsNullOrEmpty(WellKnownText)
                                                 ? SpatialReferenceUtils.Instance.FromSpatialReferenceString(WellKnownText)
                                                 : MapView.Active?.Map?.SpatialReference?.CreateWrapper();
 
@@ -259,7 +259,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
         if (OutputCSSourceValue == OutputCSSource.OTHER)
         {
             var outputCS = (SpatialReferenceParameter)Parameters["output_cs"];
-            WellKnownText = outputCS.Value?.SpatialReference?.Wkt ?? string.Empty;
+            WellKnownText = outputCS.SpatialReference?.SpatialReference?.Wkt ?? string.Empty;
         }
         else
         {

@@ -213,7 +213,7 @@ namespace SoldeVik.TelroDor.Tools.SymbolRotation
             var inputSR = inputParameter.GetSpatialReference();
             var bufferParameter = (LinearUnitParameter)parameters[ParameterNames.Buffer];
             var buffer = bufferParameter.Value.HasValue
-                ? LinearUnitConverter.ToSpatialReferenceUnits(bufferParameter.Value.Value, bufferParameter.Units, inputSR)
+                ? LinearUnitConverter.ToSpatialReferenceUnits(bufferParameter.Value.Value, bufferParameter.SelectedUnits, inputSR)
                 : bufferParameter.Value;
 
             var angleCorrection = ((DoubleValueParameter)parameters[ParameterNames.AngleCorrection]).GetValue().GetValueOrDefault();

@@ -171,7 +171,7 @@ internal sealed class Table2ExcelMultipleTool : ToolBase
 
 		MapTableCollector exporter = new MapTableCollector();
 		exporter.Layers = dataSources;
-		exporter.OpenFile = openFile.Value && openFile.IsEnabled;
+		exporter.OpenFile = openFile.Value && openFile.Enabled;
 		exporter.OutputPath = outputPath;
 		exporter.ExportDomainDescriptions = domainDescriptions.Value;
 		exporter.ExportFieldAliases = fieldAliases.Value;

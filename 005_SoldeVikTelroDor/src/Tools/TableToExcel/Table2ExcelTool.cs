@@ -143,7 +143,7 @@ namespace SoldeVik.TelroDor.Tools.TableToExcel
             {
                 Source = fieldSource,
                 OutputPath = outputFilePath,
-                OpenFile = openFileParameter.Value && openFileParameter.IsEnabled,
+                OpenFile = openFileParameter.Value && openFileParameter.Enabled,
                 ExportDomainDescriptions = exportDomainsParameter.Value,
                 ExportFieldAliases = exportFieldAliasesParameter.Value,
                 ExportRelates = exportRelatesParameter.Value

@@ -16,7 +16,7 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
         public override IParameterCollection ConstructParameters()
         {
             SourceItemList inputDataSourceParameter = new SourceItemList(
-                this.LocalizedName(),
+                this.Name,
                 Resources.InputFeaturesDisplayName,
                 new DatasetOptions
                 {
@@ -28,7 +28,7 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
             );
 
             SourceItemList overlayDataSourceParameter = new SourceItemList(
-                this.LocalizedName(),
+                this.Name,
                 Resources.OverlayFeaturesDisplayName,
                 new DatasetOptions
                 {
@@ -42,7 +42,7 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
             overlayDataSourceParameter.AddHostParameter(inputDataSourceParameter);
 
             OutputFeatureClassParameter outputFeatureClassParameter = new OutputFeatureClassParameter(
-                this.LocalizedName(),
+                this.Name,
                 Resources.OutputFeatureClassDisplayName,
                 ParameterType.Required
             );
@@ -52,7 +52,7 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
             outputFeatureClassParameter.AddCallbackMethodOnValidate(UpdateOutputFeatureClass);
 
             LinearUnitParameter toleranceParameter = new LinearUnitParameter(
-                this.LocalizedName(),
+                this.Name,
                 Resources.FuzzyTableMatchingToleranceDisplayName,
                 ParameterType.Optional,
                 ParameterDirection.Input
@@ -91,26 +91,26 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
             string outputFeatureClassGeodatabasePath = outputFeatureClassParameter.GetGeodatabasePath();
 
             await QueuedTask.Run(() => {
-                inputDataSourceParameter.Initialize(this.LocalizedName());
-                inputDataSourceParameter.ApplySelection(this.LocalizedName(), useInputSelection);
-                overlayDataSourceParameter.Initialize(this.LocalizedName());
-                overlayDataSourceParameter.ApplySelection(this.LocalizedName(), useOverlaySelection);
-                outputFeatureClassParameter.Initialize(this.LocalizedName());
+                inputDataSourceParameter.Initialize(this.Name);
+                inputDataSourceParameter.ApplySelection(this.Name, useInputSelection);
+                overlayDataSourceParameter.Initialize(this.Name);
+                overlayDataSourceParameter.ApplySelection(this.Name, useOverlaySelection);
+                outputFeatureClassParameter.Initialize(this.Name);
             });
 
             // Get the optional inputs parameters:
             var toleranceParameter = (LinearUnitParameter)parameters[ParameterNames.Tolerance];
-            ToolPropertyContainer.Set(this.LocalizedName(), StatisticsPropertyType.ToleranceUnits, toleranceParameter.Units);
+            ToolPropertyContainer.Set(this.Name, StatisticsPropertyType.ToleranceUnits, toleranceParameter.SelectedUnits);
 
             Distance? tolerance = null;
-            if (!toleranceParameter.IsEmpty)
+            if (!toleranceParameter.IsEmpty2)
             {
                 double? toleranceValue = toleranceParameter.GetDoubleValue();
                 if (toleranceValue.HasValue)
                 {
                     Distance distance = new Distance();
                     distance.Value = toleranceValue.Value;
-                    distance.UnitLabel = toleranceParameter.Units != default ? toleranceParameter.Units.GetAbbreviation() : null;
+                    distance.UnitLabel = toleranceParameter.SelectedUnits != default ? toleranceParameter.SelectedUnits.GetAbbreviation() : null;
                     tolerance = distance;
                 }
             }

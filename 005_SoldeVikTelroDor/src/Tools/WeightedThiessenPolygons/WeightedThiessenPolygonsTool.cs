@@ -197,7 +197,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
                 outputFeatureClassParameter.Prepare(this.Name);
             });
 
-            string weightFieldName = ((FieldSelector)parameters[ParameterNames.WeightByField]).FieldName;
+            string weightFieldName = ((FieldSelector)parameters[ParameterNames.WeightByField]).SelectedFieldName;
             FieldParameter idFieldParameter = (FieldParameter)parameters[ParameterNames.IdFieldName];
             string idFieldName = idFieldParameter.ValueAsText;
             bool addInputIdField = idFieldParameter.Enabled && !string.IsNullOrEmpty(idFieldName);

@@ -232,13 +232,13 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
                 var spatialReference = await QueuedTask.Run(() => featureDatsetDef?.GetSpatialReference());
                 if (spatialReference is not null)
                 {
-                    spatialReferenceParameter.Value = spatialReference.ToXtSpatialReference();
-                    spatialReferenceParameter.IsEnabled = false;
+                    spatialReferenceParameter.SpatialReference = spatialReference.ToXtSpatialReference();
+                    spatialReferenceParameter.Enabled = false;
                     return;
                 }
             }
 
-            spatialReferenceParameter.IsEnabled = true;
+            spatialReferenceParameter.Enabled = true;
         }
 
         /// <summary>
