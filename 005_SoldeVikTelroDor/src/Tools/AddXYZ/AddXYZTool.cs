@@ -174,7 +174,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
       var pInputDataSourceParameter = (SourceItemList)parameters[InputFeaturesParamName];
       var pInputDataSource = pInputDataSourceParameter.DataSource;
 
-      var useSelection = (options != null && options.UseSelection) || pInputDataSourceParameter.HasSelection;
+      var useSelection = (options != null && options.Enabled) || pInputDataSourceParameter.HasSelection;
       if (useSelection)
         useSelection = await pInputDataSourceParameter.ConfirmUseSelectionAsync();
 

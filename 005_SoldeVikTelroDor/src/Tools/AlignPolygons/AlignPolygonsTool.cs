@@ -209,13 +209,13 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
 
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
             var inputDataSource = inputDataSourceParameter.DataSource;
-            bool useInputSelection = (options?.UseSelection == true ||
+            bool useInputSelection = (options?.Enabled == true ||
                 inputDataSourceParameter.IsLayer) &&
                 await inputDataSourceParameter.SourceHasSelection();
 
             var baselineDataSourceParameter = (SourceItemList)parameters[ParameterNames.BaselineFeatures];
             var baselineDataSource = baselineDataSourceParameter.DataSource;
-            bool useBaselineSelection = (options?.UseSelection == true ||
+            bool useBaselineSelection = (options?.Enabled == true ||
                 baselineDataSourceParameter.IsLayer) &&
                 await baselineDataSourceParameter.SourceHasSelection();
 

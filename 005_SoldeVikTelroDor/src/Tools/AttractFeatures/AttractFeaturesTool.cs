@@ -171,11 +171,11 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
         {
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
             var inputDataSource = inputDataSourceParameter.DataSource;
-            var useInputSelection = (options != null && options.UseSelectedFeatures) || inputDataSourceParameter.UseSelection || await inputDataSourceParameter.HasSelectionAsync();
+            var useInputSelection = (options != null && options.Enabled) || inputDataSourceParameter.UseSelection || await inputDataSourceParameter.HasSelectionAsync();
 
             var baselineDataSourceParameter = (SourceItemList)parameters[ParameterNames.BaselineFeatures];
             var baselineDataSource = baselineDataSourceParameter.DataSource;
-            var useBaselineSelection = (options != null && options.UseSelectedFeatures) || baselineDataSourceParameter.UseSelection || await baselineDataSourceParameter.HasSelectionAsync();
+            var useBaselineSelection = (options != null && options.Enabled) || baselineDataSourceParameter.UseSelection || await baselineDataSourceParameter.HasSelectionAsync();
 
             var outputPathParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
             var outputFeatureClass = outputPathParameter.FeatureClassName;

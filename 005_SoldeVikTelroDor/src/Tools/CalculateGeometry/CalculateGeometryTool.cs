@@ -44,11 +44,11 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
 
         private static readonly Dictionary<GeometryParameter, StatisticsFieldSettings> ParametersStatisticsProperties = new()
         {
-            {GeometryParameter.LENGTH, new StatisticsFieldSettings { DefaultFieldName = LengthDefaultFieldName, FieldType = FieldType.Double, SelectedProperty = StatisticsPropertyType.LengthSelected, FieldNameChangedProperty = StatisticsPropertyType.LengthFieldNameChanged }},
-            {GeometryParameter.PERIMETER, new StatisticsFieldSettings { DefaultFieldName = PerimeterDefaultFieldName, FieldType = FieldType.Double, SelectedProperty = StatisticsPropertyType.PerimeterSelected, FieldNameChangedProperty = StatisticsPropertyType.PerimeterFieldNameChanged }},
-            {GeometryParameter.AREA, new StatisticsFieldSettings { DefaultFieldName = AreaDefaultFieldName, FieldType = FieldType.Double, SelectedProperty = StatisticsPropertyType.AreaSelected, FieldNameChangedProperty = StatisticsPropertyType.AreaFieldNameChanged }},
-            {GeometryParameter.ACRES, new StatisticsFieldSettings { DefaultFieldName = AcresDefaultFieldName, FieldType = FieldType.Double, SelectedProperty = StatisticsPropertyType.AcresSelected, FieldNameChangedProperty = StatisticsPropertyType.AcresFieldNameChanged }},
-            {GeometryParameter.HECTARES, new StatisticsFieldSettings { DefaultFieldName = HectaresDefaultFieldName, FieldType = FieldType.Double, SelectedProperty = StatisticsPropertyType.HectaresSelected, FieldNameChangedProperty = StatisticsPropertyType.HectaresFieldNameChanged }},
+            {GeometryParameter.LENGTH, new StatisticsFieldSettings { DefaultFieldName = LengthDefaultFieldName, FieldType = FieldType.Double, FirstStatisticsType = StatisticsPropertyType.LengthSelected, SecondStatisticsType = StatisticsPropertyType.LengthFieldNameChanged }},
+            {GeometryParameter.PERIMETER, new StatisticsFieldSettings { DefaultFieldName = PerimeterDefaultFieldName, FieldType = FieldType.Double, FirstStatisticsType = StatisticsPropertyType.PerimeterSelected, SecondStatisticsType = StatisticsPropertyType.PerimeterFieldNameChanged }},
+            {GeometryParameter.AREA, new StatisticsFieldSettings { DefaultFieldName = AreaDefaultFieldName, FieldType = FieldType.Double, FirstStatisticsType = StatisticsPropertyType.AreaSelected, SecondStatisticsType = StatisticsPropertyType.AreaFieldNameChanged }},
+            {GeometryParameter.ACRES, new StatisticsFieldSettings { DefaultFieldName = AcresDefaultFieldName, FieldType = FieldType.Double, FirstStatisticsType = StatisticsPropertyType.AcresSelected, SecondStatisticsType = StatisticsPropertyType.AcresFieldNameChanged }},
+            {GeometryParameter.HECTARES, new StatisticsFieldSettings { DefaultFieldName = HectaresDefaultFieldName, FieldType = FieldType.Double, FirstStatisticsType = StatisticsPropertyType.HectaresSelected, SecondStatisticsType = StatisticsPropertyType.HectaresFieldNameChanged }},
         };
 
         private const string LengthDefaultFieldName = "Length";

@@ -98,7 +98,7 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
                 = (SourceItemList) parameters[ParameterNames.InputFeatures];
             IDataSource inputDataSource = inputDataSourceParameter.DataSource;
 
-            bool useSelection = ((options != null && options.UseSelection) || inputDataSourceParameter.IsSelectionSupported)
+            bool useSelection = ((options != null && options.Enabled) || inputDataSourceParameter.IsSelectionSupported)
                 && await inputDataSourceParameter.QueryHasSelectedRows();
 
             var outputFeatureClassParameter

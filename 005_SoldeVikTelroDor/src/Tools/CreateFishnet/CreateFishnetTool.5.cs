@@ -38,12 +38,12 @@ namespace SoldeVik.TelroDor.Tools.CreateFishnet
                 var dataSource = overlayDataSourceParameter.DataSource;
                 var featureSource = dataSource.FeatureSource;
 
-                bool selectedOnly = (options != null && options.SelectedOnly || overlayDataSourceParameter.SelectedOnly) && await overlayDataSourceParameter.HasSelectedFeaturesAsync();
+                bool selectedOnly = (options != null && options.Enabled || overlayDataSourceParameter.SelectedOnly) && await overlayDataSourceParameter.HasSelectedFeaturesAsync();
 
                 generator.Source = featureSource;
                 generator.SelectedFeaturesOnly = selectedOnly;
 
-                useSelection = (options != null && options.SelectedOnly || overlayDataSourceParameter.SelectedOnly) && await overlayDataSourceParameter.HasSelectedFeaturesAsync();
+                useSelection = (options != null && options.Enabled || overlayDataSourceParameter.SelectedOnly) && await overlayDataSourceParameter.HasSelectedFeaturesAsync();
 
                 await QueuedTask.Run(() => UpdateOverlayCount(overlayDataSourceParameter, useSelection));
             }

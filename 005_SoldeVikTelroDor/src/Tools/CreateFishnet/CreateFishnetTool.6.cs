@@ -37,10 +37,10 @@ public sealed partial class CreateFishnetTool : ToolBase
         {
             IDataSource overlayDataSource = overlayDataSourceParameter.FirstDataSource();
             FeatureSource overlaySource = overlayDataSource.FeatureSource;
-            bool useOverlaySelection = (options is not null && options.IsForced || overlayDataSourceParameter.LayerHasSelection()) && await overlayDataSourceParameter.AskUseSelectionAsync();
+            bool useOverlaySelection = (options is not null && options.Enabled || overlayDataSourceParameter.LayerHasSelection()) && await overlayDataSourceParameter.AskUseSelectionAsync();
             fishnet.OverlaySource = overlaySource;
             fishnet.UseSelection = useOverlaySelection;
-            useSelection = (options is not null && options.IsForced || overlayDataSourceParameter.LayerHasSelection()) && await overlayDataSourceParameter.AskUseSelectionAsync();
+            useSelection = (options is not null && options.Enabled || overlayDataSourceParameter.LayerHasSelection()) && await overlayDataSourceParameter.AskUseSelectionAsync();
             await QueuedTask.Run(() => UpdateOverlayCount(overlayDataSourceParameter, useSelection));
         }
 

@@ -52,7 +52,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
             {
                 DisplayName = ReflectionNameHelper.GetEnumDisplayName(x.Key),
                 Description = ReflectionNameHelper.GetEnumDescription(x.Key),
-                FieldName = x.Value.DisplayName,
+                FieldName = x.Value.DefaultFieldName,
                 DataType = x.Value.FieldType
             });
 
@@ -166,7 +166,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
         {
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
             var inputDataSource = inputDataSourceParameter.Value;
-            var useSelection = ((options?.UseSelection ?? false) || inputDataSourceParameter.HasSelection())
+            var useSelection = ((options?.Enabled ?? false) || inputDataSourceParameter.HasSelection())
                 && await inputDataSourceParameter.HasSelectedFeaturesAsync();
             var inputFeatureSource = inputDataSource.GetFeatureSource();
 
@@ -442,24 +442,24 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
         {
             [DispersePointsParameter.FID] = new()
             {
-                DisplayName = "ORIG_FID",
+                DefaultFieldName = "ORIG_FID",
                 FieldType = FieldType.Integer,
-                PropertyType = StatisticsPropertyType.FIDSelected,
-                FieldNameType = StatisticsPropertyType.FIDFieldNameChanged,
+                FirstStatisticsType = StatisticsPropertyType.FIDSelected,
+                SecondStatisticsType = StatisticsPropertyType.FIDFieldNameChanged,
             },
             [DispersePointsParameter.POINT_X] = new()
             {
-                DisplayName = "ORIG_X",
+                DefaultFieldName = "ORIG_X",
                 FieldType = FieldType.Double,
-                PropertyType = StatisticsPropertyType.XSelected,
-                FieldNameType = StatisticsPropertyType.XFieldNameChanged,
+                FirstStatisticsType = StatisticsPropertyType.XSelected,
+                SecondStatisticsType = StatisticsPropertyType.XFieldNameChanged,
             },
             [DispersePointsParameter.POINT_Y] = new()
             {
-                DisplayName = "ORIG_Y",
+                DefaultFieldName = "ORIG_Y",
                 FieldType = FieldType.Double,
-                PropertyType = StatisticsPropertyType.YSelected,
-                FieldNameType = StatisticsPropertyType.YFieldNameChanged,
+                FirstStatisticsType = StatisticsPropertyType.YSelected,
+                SecondStatisticsType = StatisticsPropertyType.YFieldNameChanged,
             },
         };
 

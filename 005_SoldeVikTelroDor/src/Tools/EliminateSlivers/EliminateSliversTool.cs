@@ -234,7 +234,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
         {
             var inputFeaturesParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
             IDataSource inputDataSource = inputFeaturesParameter.DataSource;
-            bool useInputSelection = (options != null && options.UseSelection) || inputFeaturesParameter.UseSelectedFeatures;
+            bool useInputSelection = (options != null && options.Enabled) || inputFeaturesParameter.UseSelectedFeatures;
             if (useInputSelection)
             {
                 useInputSelection = await inputFeaturesParameter.HasSelectedFeaturesAsync();

@@ -39,7 +39,7 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
             var inputDataSourceParameter = (SourceItemList)parameters["in_features"];
             var inputDataSourceDesc = DataSourceDescription.GetInstance(inputDataSourceParameter);
 
-            bool useInputSelection = options != null && options.UseSelection || inputDataSourceParameter.HasDefinitionQuery;
+            bool useInputSelection = options != null && options.Enabled || inputDataSourceParameter.HasDefinitionQuery;
             if (!useInputSelection)
             {
                 useInputSelection = await inputDataSourceParameter.HasSelectionAsync();
@@ -48,7 +48,7 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
             var overlayDataSourceParameter = (SourceItemList)parameters["erase_features"];
             var overlayDataSourceDesc = DataSourceDescription.GetInstance(overlayDataSourceParameter);
 
-            bool useOverlaySelection = options != null && options.UseSelection || overlayDataSourceParameter.HasDefinitionQuery;
+            bool useOverlaySelection = options != null && options.Enabled || overlayDataSourceParameter.HasDefinitionQuery;
             if (!useOverlaySelection)
             {
                 useOverlaySelection = await overlayDataSourceParameter.HasSelectionAsync();

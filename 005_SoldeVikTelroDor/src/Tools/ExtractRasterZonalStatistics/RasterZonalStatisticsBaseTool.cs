@@ -31,70 +31,70 @@ namespace SoldeVik.TelroDor.Tools.ExtractRasterZonalStatistics
                 StatisticsParameter.Count ,
                 new StatisticsFieldSettings()
                 {
-                    FieldName = CountDefaultFieldName,
+                    DefaultFieldName = CountDefaultFieldName,
                     FieldType = FieldType.Integer,
-                    IsSelectedPropertyType = StatisticsPropertyType.CountSelected,
-                    FieldNamePropertyType = StatisticsPropertyType.CountFieldNameChanged
+                    FirstStatisticsType = StatisticsPropertyType.CountSelected,
+                    SecondStatisticsType = StatisticsPropertyType.CountFieldNameChanged
                 }
             },
             {
                 StatisticsParameter.Maximum,
                 new StatisticsFieldSettings()
                 {
-                    FieldName = MaxDefaultFieldName,
+                    DefaultFieldName = MaxDefaultFieldName,
                     FieldType = FieldType.Double,
-                    IsSelectedPropertyType = StatisticsPropertyType.MaxSelected,
-                    FieldNamePropertyType = StatisticsPropertyType.MaxFieldNameChanged
+                    FirstStatisticsType = StatisticsPropertyType.MaxSelected,
+                    SecondStatisticsType = StatisticsPropertyType.MaxFieldNameChanged
                 }
             },
             {
                 StatisticsParameter.Minimum,
                 new StatisticsFieldSettings()
                 {
-                    FieldName = MinDefaultFieldName,
+                    DefaultFieldName = MinDefaultFieldName,
                     FieldType = FieldType.Double,
-                    IsSelectedPropertyType = StatisticsPropertyType.MinSelected,
-                    FieldNamePropertyType = StatisticsPropertyType.MinFieldNameChanged
+                    FirstStatisticsType = StatisticsPropertyType.MinSelected,
+                    SecondStatisticsType = StatisticsPropertyType.MinFieldNameChanged
                 }
             },
             {
                 StatisticsParameter.Mean,
                 new StatisticsFieldSettings()
                 {
-                    FieldName = MeanDefaultFieldName,
+                    DefaultFieldName = MeanDefaultFieldName,
                     FieldType = FieldType.Double,
-                    IsSelectedPropertyType = StatisticsPropertyType.MeanSelected,
-                    FieldNamePropertyType = StatisticsPropertyType.MeanFieldNameChanged
+                    FirstStatisticsType = StatisticsPropertyType.MeanSelected,
+                    SecondStatisticsType = StatisticsPropertyType.MeanFieldNameChanged
                 }
             },
             {
                 StatisticsParameter.Range,
                 new StatisticsFieldSettings()
                 {
-                    FieldName =RangeDefaultFieldName ,
+                    DefaultFieldName =RangeDefaultFieldName ,
                     FieldType = FieldType.Double,
-                    IsSelectedPropertyType = StatisticsPropertyType.RangeSelected,
-                    FieldNamePropertyType = StatisticsPropertyType.RangeFieldNameChanged
+                    FirstStatisticsType = StatisticsPropertyType.RangeSelected,
+                    SecondStatisticsType = StatisticsPropertyType.RangeFieldNameChanged
                 }
             },
             {
                 StatisticsParameter.StandardDeviation,
                 new StatisticsFieldSettings()
                 {
-                    FieldName =StdDevDefaultFieldName ,
+                    DefaultFieldName =StdDevDefaultFieldName ,
                     FieldType = FieldType.Double,
-                    IsSelectedPropertyType = StatisticsPropertyType.StDevSelected,
-                    FieldNamePropertyType = StatisticsPropertyType.StDevFieldNameChanged
+                    FirstStatisticsType = StatisticsPropertyType.StDevSelected,
+                    SecondStatisticsType = StatisticsPropertyType.StDevFieldNameChanged
                 }
             },
             {
                 StatisticsParameter.Sum,
                 new StatisticsFieldSettings()
                 {
-                    FieldName =SumDefaultFieldName ,
+                    DefaultFieldName =SumDefaultFieldName ,
                     FieldType = FieldType.Double,
-                    IsSelectedPropertyType = StatisticsPropertyType.SumSelected,
-                    FieldNamePropertyType = StatisticsPropertyType.SumFieldNameChanged
+                    FirstStatisticsType = StatisticsPropertyType.SumSelected,
+                    SecondStatisticsType = StatisticsPropertyType.SumFieldNameChanged
                 }
             },
         };
@@ -134,7 +134,7 @@ namespace SoldeVik.TelroDor.Tools.ExtractRasterZonalStatistics
                 {
                     DisplayName = ReflectionNameHelper.GetEnumDisplayName(x.Key),
                     Description = ReflectionNameHelper.GetEnumDescription(x.Key),
-                    FieldName = x.Value.FieldName,
+                    FieldName = x.Value.DefaultFieldName,
                     FieldType = x.Value.FieldType,
                     EditingType = XtParameterEditingType.New
                 });

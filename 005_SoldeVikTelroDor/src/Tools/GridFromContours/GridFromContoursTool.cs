@@ -313,7 +313,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			var inputFeaturesParameter = (SourceItemList)parameters["InputFeatures"];
 			var inputDataset = inputFeaturesParameter.Value.GetFeatureSource();
 
-			var useInputSelection = (options?.UseSelection == true || inputFeaturesParameter.UseSelection)
+			var useInputSelection = (options?.Enabled == true || inputFeaturesParameter.UseSelection)
 				&& await inputFeaturesParameter.HasSelectionAsync();
 
 			var valueFieldParameter = (FieldSelector)parameters["ValueField"];
@@ -325,7 +325,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			var maskFeaturesParameter = (SourceItemList)parameters["MaskFeatures"];
 			var maskDataset = maskFeaturesParameter.Value.GetFeatureSource();
 
-			var useMaskSelection = (options?.UseSelection == true || maskFeaturesParameter.UseSelection)
+			var useMaskSelection = (options?.Enabled == true || maskFeaturesParameter.UseSelection)
 				&& await maskFeaturesParameter.HasSelectionAsync();
 
 			ToolStatistics.SetProperty(Name, StatisticsPropertyType.UseMaskLayer, !(maskDataset is null));

@@ -167,7 +167,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
             // Input
             SourceItemList inputFeaturesParameter = (SourceItemList)parameters["Input"];
             FeatureSource inputFeatureSource = inputFeaturesParameter.DataSource.FeatureSource;
-            bool useInputSelection = (options != null && options.UseSelection || inputFeaturesParameter.UseSelection)
+            bool useInputSelection = (options != null && options.Enabled || inputFeaturesParameter.UseSelection)
                                      && await inputFeaturesParameter.HasSelectionAsync();
 
             // Value field
@@ -193,7 +193,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
             // Mask layers
             SourceItemList maskFeaturesParameter = (SourceItemList)parameters["MaskFeatures"];
             FeatureSource maskSource = maskFeaturesParameter.DataSource.FeatureSource;
-            bool useMaskSelection = (options != null && options.UseSelection || maskFeaturesParameter.UseSelection)
+            bool useMaskSelection = (options != null && options.Enabled || maskFeaturesParameter.UseSelection)
                                     && await maskFeaturesParameter.HasSelectionAsync();
 
             ParameterStatistics.SetEnumValue<IDWAlgorithmType>(algorithmTypeParameter, Name, StatisticsPropertyType.IDWMethod);

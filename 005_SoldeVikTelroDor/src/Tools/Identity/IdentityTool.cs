@@ -221,13 +221,13 @@ namespace SoldeVik.TelroDor.Tools.Identity
         {
             var inputDataSourceParameter = (SourceItemList)parameters["InputFeatures"];
             var inputDataSource = inputDataSourceParameter.GetDataSource();
-            var useInputSelection = ((options is not null && options.SkipFastValidations)
+            var useInputSelection = ((options is not null && options.Enabled)
                 || inputDataSourceParameter.UseSelectedFeatures)
                 && await inputDataSourceParameter.HasSelectionAsync();
 
             var overlayDataSourceParameter = (SourceItemList)parameters["OverlayFeatures"];
             var overlayDataSource = overlayDataSourceParameter.GetDataSource();
-            var useOverlaySelection = ((options is not null && options.SkipFastValidations)
+            var useOverlaySelection = ((options is not null && options.Enabled)
                 || overlayDataSourceParameter.UseSelectedFeatures)
                 && await overlayDataSourceParameter.HasSelectionAsync();
 

@@ -535,7 +535,7 @@ namespace SoldeVik.TelroDor.Tools.KML
                 return null;
             }).Where(x => x != null).ToArray());
 
-            var useSelection = (options?.UseSelection ?? false) || inputDataSourceParameter.UseSelectedFeatures;
+            var useSelection = (options?.Enabled ?? false) || inputDataSourceParameter.UseSelectedFeatures;
             if (useSelection)
                 useSelection = await inputDataSourceParameter.HasSelectedFeaturesAsync();
 
@@ -558,7 +558,7 @@ namespace SoldeVik.TelroDor.Tools.KML
             var extractionBoundariesParameter = (EnumValueParameter<KmlExtractionBoundariesType>)parameters[StringResourceDecoder.Decrypt("", 60168)];
             var boundariesType = extractionBoundariesParameter.Value;
             var maskDataSourceParameter = (SourceItemList)parameters[StringResourceDecoder.Decrypt("", 62120)];
-            var useMaskSelection = (options?.UseSelection ?? false) || maskDataSourceParameter.UseSelectedFeatures;
+            var useMaskSelection = (options?.Enabled ?? false) || maskDataSourceParameter.UseSelectedFeatures;
             if (useMaskSelection)
                 useMaskSelection = await maskDataSourceParameter.HasSelectedFeaturesAsync();
             var timeTypeParameter = (EnumValueParameter<KmlTimeType>)parameters[StringResourceDecoder.Decrypt("", 59830)];

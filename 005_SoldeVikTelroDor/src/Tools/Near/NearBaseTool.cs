@@ -29,89 +29,89 @@ namespace SoldeVik.TelroDor.Tools.Near
             {
                 NearParameter.NearDistance, new()
                 {
-                    FieldName = "", FieldType = FieldType.Double,
-                    PropertyOn = StatisticsPropertyType.DistanceSelected,
-                    PropertyChange = StatisticsPropertyType.DistanceFieldNameChanged
+                    DefaultFieldName = "", FieldType = FieldType.Double,
+                    FirstStatisticsType = StatisticsPropertyType.DistanceSelected,
+                    SecondStatisticsType = StatisticsPropertyType.DistanceFieldNameChanged
                 }
             },
             {
                 NearParameter.DistanceAlong, new()
                 {
-                    FieldName = "", FieldType = FieldType.Double,
-                    PropertyOn = StatisticsPropertyType.DistanceAlongSelected,
-                    PropertyChange = StatisticsPropertyType.DistanceAlongFieldNameChanged
+                    DefaultFieldName = "", FieldType = FieldType.Double,
+                    FirstStatisticsType = StatisticsPropertyType.DistanceAlongSelected,
+                    SecondStatisticsType = StatisticsPropertyType.DistanceAlongFieldNameChanged
                 }
             },
             {
                 NearParameter.NearId, new()
                 {
-                    FieldName = "", FieldType = FieldType.Integer,
-                    PropertyOn = StatisticsPropertyType.NearIdSelected,
-                    PropertyChange = StatisticsPropertyType.NearIdFieldNameChanged
+                    DefaultFieldName = "", FieldType = FieldType.Integer,
+                    FirstStatisticsType = StatisticsPropertyType.NearIdSelected,
+                    SecondStatisticsType = StatisticsPropertyType.NearIdFieldNameChanged
                 }
             },
             {
                 NearParameter.DatasetPath, new()
                 {
-                    FieldName = "", FieldType = FieldType.String,
-                    PropertyOn = StatisticsPropertyType.DatasetPathSelected,
-                    PropertyChange = StatisticsPropertyType.DatasetPathFieldNameChanged
+                    DefaultFieldName = "", FieldType = FieldType.String,
+                    FirstStatisticsType = StatisticsPropertyType.DatasetPathSelected,
+                    SecondStatisticsType = StatisticsPropertyType.DatasetPathFieldNameChanged
                 }
             },
             {
                 NearParameter.PointX, new()
                 {
-                    FieldName = "", FieldType = FieldType.Double,
-                    PropertyOn = StatisticsPropertyType.PointXSelected,
-                    PropertyChange = StatisticsPropertyType.PointXFieldNameChanged
+                    DefaultFieldName = "", FieldType = FieldType.Double,
+                    FirstStatisticsType = StatisticsPropertyType.PointXSelected,
+                    SecondStatisticsType = StatisticsPropertyType.PointXFieldNameChanged
                 }
             },
             {
                 NearParameter.PointY, new()
                 {
-                    FieldName = "", FieldType = FieldType.Double,
-                    PropertyOn = StatisticsPropertyType.PointYSelected,
-                    PropertyChange = StatisticsPropertyType.PointYFieldNameChanged
+                    DefaultFieldName = "", FieldType = FieldType.Double,
+                    FirstStatisticsType = StatisticsPropertyType.PointYSelected,
+                    SecondStatisticsType = StatisticsPropertyType.PointYFieldNameChanged
                 }
             },
             {
                 NearParameter.Angle, new()
                 {
-                    FieldName = "", FieldType = FieldType.Double,
-                    PropertyOn = StatisticsPropertyType.AngleSelected,
-                    PropertyChange = StatisticsPropertyType.AngleFieldNameChanged
+                    DefaultFieldName = "", FieldType = FieldType.Double,
+                    FirstStatisticsType = StatisticsPropertyType.AngleSelected,
+                    SecondStatisticsType = StatisticsPropertyType.AngleFieldNameChanged
                 }
             },
             {
                 NearParameter.LineSide, new()
                 {
-                    FieldName = "", FieldType = FieldType.SmallInteger,
-                    PropertyOn = StatisticsPropertyType.LineSideSelected,
-                    PropertyChange = StatisticsPropertyType.LineSideFieldNameChanged
+                    DefaultFieldName = "", FieldType = FieldType.SmallInteger,
+                    FirstStatisticsType = StatisticsPropertyType.LineSideSelected,
+                    SecondStatisticsType = StatisticsPropertyType.LineSideFieldNameChanged
                 }
             },
             {
                 NearParameter.InputId, new()
                 {
-                    FieldName = "", FieldType = FieldType.Integer,
-                    PropertyOn = StatisticsPropertyType.InputIdSelected,
-                    PropertyChange = StatisticsPropertyType.InputIdFieldNameChanged
+                    DefaultFieldName = "", FieldType = FieldType.Integer,
+                    FirstStatisticsType = StatisticsPropertyType.InputIdSelected,
+                    SecondStatisticsType = StatisticsPropertyType.InputIdFieldNameChanged
                 }
             },
             {
                 NearParameter.InputX, new()
                 {
-                    FieldName = "", FieldType = FieldType.Double,
-                    PropertyOn = StatisticsPropertyType.InputXSelected,
-                    PropertyChange = StatisticsPropertyType.InputXFieldNameChanged
+                    DefaultFieldName = "", FieldType = FieldType.Double,
+                    FirstStatisticsType = StatisticsPropertyType.InputXSelected,
+                    SecondStatisticsType = StatisticsPropertyType.InputXFieldNameChanged
                 }
             },
             {
                 NearParameter.InputY, new()
                 {
-                    FieldName = "", FieldType = FieldType.Double,
-                    PropertyOn = StatisticsPropertyType.InputYSelected,
-                    PropertyChange = StatisticsPropertyType.InputYFieldNameChanged
+                    DefaultFieldName = "", FieldType = FieldType.Double,
+                    FirstStatisticsType = StatisticsPropertyType.InputYSelected,
+                    SecondStatisticsType = StatisticsPropertyType.InputYFieldNameChanged
                 }
             }
         };

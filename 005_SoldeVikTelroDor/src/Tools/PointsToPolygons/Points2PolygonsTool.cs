@@ -110,7 +110,7 @@ public sealed class Points2PolygonsTool : ToolBase
         SourceItemList inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
         IDataSource dataSource = inputDataSourceParameter.CreateDataSource();
 
-        bool useSelection = (options?.UseSelectedFeatures == true || inputDataSourceParameter.IsLayer) &&
+        bool useSelection = (options?.Enabled == true || inputDataSourceParameter.IsLayer) &&
                             await inputDataSourceParameter.HasSelectedFeaturesAsync();
 
         OutputFeatureClassParameter outputFeatureClassParameter =

@@ -115,7 +115,7 @@ namespace SoldeVik.TelroDor.Tools.PolygonsToPolylines
 			var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
 			IDataSource dataSource = inputDataSourceParameter.DataSource;
 
-			bool useSelection = ((options != null && options.UseSelection) || inputDataSourceParameter.IsSelectionEnabled)
+			bool useSelection = ((options != null && options.Enabled) || inputDataSourceParameter.IsSelectionEnabled)
 				&& await inputDataSourceParameter.HasSelectionAsync();
 
 			var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatureClass];

@@ -133,7 +133,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
 
             var inputDataSource = inputDataSourceParameter.GetDataSource();
-            var useSelection = (options?.useSelectedFeatures == true || inputDataSourceParameter.UseSelectedFeatures)
+            var useSelection = (options?.Enabled == true || inputDataSourceParameter.UseSelectedFeatures)
                 && await inputDataSourceParameter.IsSelected();
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
@@ -156,7 +156,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
 
             var labelPointDataSourceParameter = (SourceItemList)parameters[ParameterNames.LabelPointFeatures];
             var labelPointFeatureSource = labelPointDataSourceParameter.GetDataSource().AsFeatureSource();
-            var useLabelPointSelection = (options?.useSelectedFeatures == true || labelPointDataSourceParameter.UseSelectedFeatures)
+            var useLabelPointSelection = (options?.Enabled == true || labelPointDataSourceParameter.UseSelectedFeatures)
                 && await labelPointDataSourceParameter.IsSelected();
 
             var labelFieldIndex = -1;

@@ -278,7 +278,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
             var inDataSrc = (SourceItemList)parameters[ParameterNames.InputFeatures];
             var inDataSource = inDataSrc.Value;
 
-            var useInputSelection = (options != null && options.UseSelection) || inDataSrc.UseSelection;
+            var useInputSelection = (options != null && options.Enabled) || inDataSrc.UseSelection;
             if (!useInputSelection)
                 useInputSelection = await inDataSrc.HasSelectionAsync();
 

@@ -85,7 +85,7 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
         {
             var inputDataSourceParameter = InputFeaturesParameter;
             var inputDataSource = inputDataSourceParameter.Value;
-            var useSelection = options != null && options.UseSelectedFeatures
+            var useSelection = options != null && options.Enabled
                              || inputDataSourceParameter.HasSelectedFeatures()
                              || await inputDataSourceParameter.UseSelection();
 

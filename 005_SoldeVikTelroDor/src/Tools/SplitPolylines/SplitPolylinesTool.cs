@@ -167,7 +167,7 @@ public sealed class SplitPolylinesTool : ToolBase {
     ) {
         var inputDataSource = (SourceItemList)parameters[0];
         var inputSource = inputDataSource.Value;
-        var useSelection = (options?.UseSelection == true || inputDataSource.UseSelection) && await inputDataSource.HasSelectionAsync();
+        var useSelection = (options?.Enabled == true || inputDataSource.UseSelection) && await inputDataSource.HasSelectionAsync();
         var outputFeatureClass = (OutputFeatureClassParameter)parameters[1];
 
         await QueuedTask.Run(() => {
@@ -228,7 +228,7 @@ public sealed class SplitPolylinesTool : ToolBase {
         var splitDataSourceParameter = (SourceItemList)parameters[9];
         if (method.Value == SplitPolylineMethod.BY_ANOTHER_LAYER && !parameters[9].IsEmpty) {
             var splitSource = splitDataSourceParameter.Value;
-            var splitUseSelection = (options?.UseSelection == true || splitDataSourceParameter.UseSelection) && await splitDataSourceParameter.HasSelectionAsync();
+            var splitUseSelection = (options?.Enabled == true || splitDataSourceParameter.UseSelection) && await splitDataSourceParameter.HasSelectionAsync();
             toolParams.SplitFeatureSource = splitSource.FeatureSource;
             toolParams.SplitUseSelection = splitUseSelection;
             await QueuedTask.Run(() => {

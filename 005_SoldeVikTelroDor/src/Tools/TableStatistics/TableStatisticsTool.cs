@@ -92,87 +92,87 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
         {
             { FieldStatistics.FIRST, new StatisticsFieldSettings
             {
-                AssociatedFieldName = FirstDefaultFieldName,
-                AssociatedFieldType = FieldType.String,
-                AssociatedSelectedModelProperty = StatisticsPropertyType.FirstSelected,
-                AssociatedFieldModelProperty = StatisticsPropertyType.FirstFieldNameChanged
+                DefaultFieldName = FirstDefaultFieldName,
+                FieldType = FieldType.String,
+                FirstStatisticsType = StatisticsPropertyType.FirstSelected,
+                SecondStatisticsType = StatisticsPropertyType.FirstFieldNameChanged
             }},
             { FieldStatistics.LAST, new StatisticsFieldSettings
             {
-                AssociatedFieldName = LastDefaultFieldName,
-                AssociatedFieldType = FieldType.String,
-                AssociatedSelectedModelProperty = StatisticsPropertyType.LastSelected,
-                AssociatedFieldModelProperty = StatisticsPropertyType.LastFieldNameChanged
+                DefaultFieldName = LastDefaultFieldName,
+                FieldType = FieldType.String,
+                FirstStatisticsType = StatisticsPropertyType.LastSelected,
+                SecondStatisticsType = StatisticsPropertyType.LastFieldNameChanged
             }},
             { FieldStatistics.NULLS, new StatisticsFieldSettings
             {
-                AssociatedFieldName = NullsDefaultFieldName,
-                AssociatedFieldType = FieldType.Integer,
-                AssociatedSelectedModelProperty = StatisticsPropertyType.NullsSelected,
-                AssociatedFieldModelProperty = StatisticsPropertyType.NullsFieldNameChanged
+                DefaultFieldName = NullsDefaultFieldName,
+                FieldType = FieldType.Integer,
+                FirstStatisticsType = StatisticsPropertyType.NullsSelected,
+                SecondStatisticsType = StatisticsPropertyType.NullsFieldNameChanged
             }},
             { FieldStatistics.MIN, new StatisticsFieldSettings
             {
-                AssociatedFieldName = MinDefaultFieldName,
-                AssociatedFieldType = FieldType.String,
-                AssociatedSelectedModelProperty = StatisticsPropertyType.MinSelected,
-                AssociatedFieldModelProperty = StatisticsPropertyType.MinFieldNameChanged
+                DefaultFieldName = MinDefaultFieldName,
+                FieldType = FieldType.String,
+                FirstStatisticsType = StatisticsPropertyType.MinSelected,
+                SecondStatisticsType = StatisticsPropertyType.MinFieldNameChanged
             }},
             { FieldStatistics.MAX, new StatisticsFieldSettings
             {
-                AssociatedFieldName = MaxDefaultFieldName,
-                AssociatedFieldType = FieldType.String,
-                AssociatedSelectedModelProperty = StatisticsPropertyType.MaxSelected,
-                AssociatedFieldModelProperty = StatisticsPropertyType.MaxFieldNameChanged
+                DefaultFieldName = MaxDefaultFieldName,
+                FieldType = FieldType.String,
+                FirstStatisticsType = StatisticsPropertyType.MaxSelected,
+                SecondStatisticsType = StatisticsPropertyType.MaxFieldNameChanged
             }},
             { FieldStatistics.RANGE, new StatisticsFieldSettings
             {
-                AssociatedFieldName = RangeDefaultFieldName,
-                AssociatedFieldType = FieldType.Double,
-                AssociatedSelectedModelProperty = StatisticsPropertyType.RangeSelected,
-                AssociatedFieldModelProperty = StatisticsPropertyType.RangeFieldNameChanged
+                DefaultFieldName = RangeDefaultFieldName,
+                FieldType = FieldType.Double,
+                FirstStatisticsType = StatisticsPropertyType.RangeSelected,
+                SecondStatisticsType = StatisticsPropertyType.RangeFieldNameChanged
             }},
             { FieldStatistics.SUM, new StatisticsFieldSettings
             {
-                AssociatedFieldName = SumDefaultFieldName,
-                AssociatedFieldType = FieldType.Double,
-                AssociatedSelectedModelProperty = StatisticsPropertyType.SumSelected,
-                AssociatedFieldModelProperty = StatisticsPropertyType.SumSelected
+                DefaultFieldName = SumDefaultFieldName,
+                FieldType = FieldType.Double,
+                FirstStatisticsType = StatisticsPropertyType.SumSelected,
+                SecondStatisticsType = StatisticsPropertyType.SumSelected
             }},
             { FieldStatistics.AVERAGE, new StatisticsFieldSettings
             {
-                AssociatedFieldName = AverageDefaultFieldName,
-                AssociatedFieldType = FieldType.Double,
-                AssociatedSelectedModelProperty = StatisticsPropertyType.AvgSelected,
-                AssociatedFieldModelProperty = StatisticsPropertyType.AvgFieldNameChanged
+                DefaultFieldName = AverageDefaultFieldName,
+                FieldType = FieldType.Double,
+                FirstStatisticsType = StatisticsPropertyType.AvgSelected,
+                SecondStatisticsType = StatisticsPropertyType.AvgFieldNameChanged
             }},
             { FieldStatistics.STDEV, new StatisticsFieldSettings
             {
-                AssociatedFieldName = StDevDefaultFieldName,
-                AssociatedFieldType = FieldType.Double,
-                AssociatedSelectedModelProperty = StatisticsPropertyType.StDevSelected,
-                AssociatedFieldModelProperty = StatisticsPropertyType.StDevFieldNameChanged
+                DefaultFieldName = StDevDefaultFieldName,
+                FieldType = FieldType.Double,
+                FirstStatisticsType = StatisticsPropertyType.StDevSelected,
+                SecondStatisticsType = StatisticsPropertyType.StDevFieldNameChanged
             }},
             { FieldStatistics.COUNT, new StatisticsFieldSettings
             {
-                AssociatedFieldName = CountDefaultFieldName,
-                AssociatedFieldType = FieldType.Integer,
-                AssociatedSelectedModelProperty = StatisticsPropertyType.CountSelected,
-                AssociatedFieldModelProperty = StatisticsPropertyType.CountFieldNameChanged
+                DefaultFieldName = CountDefaultFieldName,
+                FieldType = FieldType.Integer,
+                FirstStatisticsType = StatisticsPropertyType.CountSelected,
+                SecondStatisticsType = StatisticsPropertyType.CountFieldNameChanged
             }},
             { FieldStatistics.VARIANCE, new StatisticsFieldSettings
             {
-                AssociatedFieldName = VarianceDefaultFieldName,
-                AssociatedFieldType = FieldType.Double,
-                AssociatedSelectedModelProperty = StatisticsPropertyType.VarSelected,
-                AssociatedFieldModelProperty = StatisticsPropertyType.VarFieldNameChanged
+                DefaultFieldName = VarianceDefaultFieldName,
+                FieldType = FieldType.Double,
+                FirstStatisticsType = StatisticsPropertyType.VarSelected,
+                SecondStatisticsType = StatisticsPropertyType.VarFieldNameChanged
             }},
             { FieldStatistics.DUPLICATES, new StatisticsFieldSettings
             {
-                AssociatedFieldName = DuplicatesDefaultFieldName,
-                AssociatedFieldType = FieldType.String,
-                AssociatedSelectedModelProperty = StatisticsPropertyType.DupsSelected,
-                AssociatedFieldModelProperty = StatisticsPropertyType.DupsFieldNameChanged
+                DefaultFieldName = DuplicatesDefaultFieldName,
+                FieldType = FieldType.String,
+                FirstStatisticsType = StatisticsPropertyType.DupsSelected,
+                SecondStatisticsType = StatisticsPropertyType.DupsFieldNameChanged
             }}
         };
 
@@ -180,66 +180,66 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
         {
             { FieldProperties.ALIAS, new StatisticsFieldSettings
             {
-                AssociatedFieldName = AliasDefaultFieldName,
-                AssociatedFieldType = FieldType.String,
-                AssociatedSelectedModelProperty = StatisticsPropertyType.AliasSelected,
-                AssociatedFieldModelProperty = StatisticsPropertyType.AliasFieldNameChanged
+                DefaultFieldName = AliasDefaultFieldName,
+                FieldType = FieldType.String,
+                FirstStatisticsType = StatisticsPropertyType.AliasSelected,
+                SecondStatisticsType = StatisticsPropertyType.AliasFieldNameChanged
             }},
             { FieldProperties.TYPE, new StatisticsFieldSettings
             {
-                AssociatedFieldName = TypeDefaultFieldName,
-                AssociatedFieldType = FieldType.String,
-                AssociatedSelectedModelProperty = StatisticsPropertyType.TypeSelected,
-                AssociatedFieldModelProperty = StatisticsPropertyType.TypeFieldNameChanged
+                DefaultFieldName = TypeDefaultFieldName,
+                FieldType = FieldType.String,
+                FirstStatisticsType = StatisticsPropertyType.TypeSelected,
+                SecondStatisticsType = StatisticsPropertyType.TypeFieldNameChanged
             }},
             { FieldProperties.LENGTH, new StatisticsFieldSettings
             {
-                AssociatedFieldName = LengthDefaultFieldName,
-                AssociatedFieldType = FieldType.Integer,
-                AssociatedSelectedModelProperty = StatisticsPropertyType.LengthSelected,
-                AssociatedFieldModelProperty = StatisticsPropertyType.LengthFieldNameChanged
+                DefaultFieldName = LengthDefaultFieldName,
+                FieldType = FieldType.Integer,
+                FirstStatisticsType = StatisticsPropertyType.LengthSelected,
+                SecondStatisticsType = StatisticsPropertyType.LengthFieldNameChanged
             }},
             { FieldProperties.PRECISION, new StatisticsFieldSettings
             {
-                AssociatedFieldName = PrecisionDefaultFieldName,
-                AssociatedFieldType = FieldType.Integer,
-                AssociatedSelectedModelProperty = StatisticsPropertyType.PrecisionSelected,
-                AssociatedFieldModelProperty = StatisticsPropertyType.PrecisionFieldNameChanged
+                DefaultFieldName = PrecisionDefaultFieldName,
+                FieldType = FieldType.Integer,
+                FirstStatisticsType = StatisticsPropertyType.PrecisionSelected,
+                SecondStatisticsType = StatisticsPropertyType.PrecisionFieldNameChanged
             }},
             { FieldProperties.SCALE, new StatisticsFieldSettings
             {
-                AssociatedFieldName = ScaleDefaultFieldName,
-                AssociatedFieldType = FieldType.Integer,
-                AssociatedSelectedModelProperty = StatisticsPropertyType.ScaleSelected,
-                AssociatedFieldModelProperty = StatisticsPropertyType.ScaleFieldNameChanged
+                DefaultFieldName = ScaleDefaultFieldName,
+                FieldType = FieldType.Integer,
+                FirstStatisticsType = StatisticsPropertyType.ScaleSelected,
+                SecondStatisticsType = StatisticsPropertyType.ScaleFieldNameChanged
             }},
             { FieldProperties.DEFAULT, new StatisticsFieldSettings
             {
-                AssociatedFieldName = DefaultDefaultFieldName,
-                AssociatedFieldType = FieldType.String,
-                AssociatedSelectedModelProperty = StatisticsPropertyType.DefaultSelected,
-                AssociatedFieldModelProperty = StatisticsPropertyType.DefaultFieldNameChanged
+                DefaultFieldName = DefaultDefaultFieldName,
+                FieldType = FieldType.String,
+                FirstStatisticsType = StatisticsPropertyType.DefaultSelected,
+                SecondStatisticsType = StatisticsPropertyType.DefaultFieldNameChanged
             }},
             { FieldProperties.EDITABLE, new StatisticsFieldSettings
             {
-                AssociatedFieldName = EditableDefaultFieldName,
-                AssociatedFieldType = FieldType.String,
-                AssociatedSelectedModelProperty = StatisticsPropertyType.EditableSelected,
-                AssociatedFieldModelProperty = StatisticsPropertyType.EditableFieldNameChanged
+                DefaultFieldName = EditableDefaultFieldName,
+                FieldType = FieldType.String,
+                FirstStatisticsType = StatisticsPropertyType.EditableSelected,
+                SecondStatisticsType = StatisticsPropertyType.EditableFieldNameChanged
             }},
             { FieldProperties.REQUIRED, new StatisticsFieldSettings
             {
-                AssociatedFieldName = RequiredDefaultFieldName,
-                AssociatedFieldType = FieldType.String,
-                AssociatedSelectedModelProperty = StatisticsPropertyType.RequiredSelected,
-                AssociatedFieldModelProperty = StatisticsPropertyType.RequiredFieldNameChanged
+                DefaultFieldName = RequiredDefaultFieldName,
+                FieldType = FieldType.String,
+                FirstStatisticsType = StatisticsPropertyType.RequiredSelected,
+                SecondStatisticsType = StatisticsPropertyType.RequiredFieldNameChanged
             }},
             { FieldProperties.NULLABLE, new StatisticsFieldSettings
             {
-                AssociatedFieldName = NullableDefaultFieldName,
-                AssociatedFieldType = FieldType.String,
-                AssociatedSelectedModelProperty = StatisticsPropertyType.NullableSelected,
-                AssociatedFieldModelProperty = StatisticsPropertyType.NullableFieldNameChanged
+                DefaultFieldName = NullableDefaultFieldName,
+                FieldType = FieldType.String,
+                FirstStatisticsType = StatisticsPropertyType.NullableSelected,
+                SecondStatisticsType = StatisticsPropertyType.NullableFieldNameChanged
             }}
         };
 
@@ -266,8 +266,8 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
             {
                 DisplayName = ReflectionNameHelper.GetEnumDisplayName(x.Key),
                 Description = ReflectionNameHelper.GetEnumDescription(x.Key),
-                FieldName = x.Value.AssociatedFieldName,
-                NeededFieldType = x.Value.AssociatedFieldType,
+                FieldName = x.Value.DefaultFieldName,
+                NeededFieldType = x.Value.FieldType,
                 AllowEdit = false
             });
 
@@ -279,8 +279,8 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
             {
                 DisplayName = ReflectionNameHelper.GetEnumDisplayName(x.Key),
                 Description = ReflectionNameHelper.GetEnumDescription(x.Key),
-                FieldName = x.Value.AssociatedFieldName,
-                NeededFieldType = x.Value.AssociatedFieldType,
+                FieldName = x.Value.DefaultFieldName,
+                NeededFieldType = x.Value.FieldType,
                 AllowEdit = false
             });
 
@@ -307,7 +307,7 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
         public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
         {
             var inputDataSourceParameter = (SourceItemList)parameters[Strings.InputDataSourceParameterName];
-            var useSelection = ((options != null && options.UseSelection) || inputDataSourceParameter.IsLayer) && await inputDataSourceParameter.HasSelectedFeatures();
+            var useSelection = ((options != null && options.Enabled) || inputDataSourceParameter.IsLayer) && await inputDataSourceParameter.HasSelectedFeatures();
             var outTableParameter = (OutputFileParameter2)parameters[Strings.OutputDataSourceParameterName];
 
             var outFieldName = outTableParameter.GetValueFieldName();
@@ -326,7 +326,7 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
             var statisticsParameter = (IParameterSet<FieldStatistics>)parameters[Strings.StatisticsParameterName];
             var outProperties =
                 statisticsParameter.Lookup.ToDictionary(x => x.Key, 
-                    x => new FieldDefinition(x.Value, StatisticsParametersProperties[x.Key].AssociatedFieldType));
+                    x => new FieldDefinition(x.Value, StatisticsParametersProperties[x.Key].FieldType));
             ParameterStatistics.SetSelectedParameters<FieldStatistics>(statisticsParameter, Utils.FullName(this), StatisticsParametersProperties);
 
             var propertiesParameter = (IParameterSet<FieldProperties>)parameters[Strings.FieldPropertiesParameterName];
@@ -337,7 +337,7 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
             };
 
             foreach (var item in outPropertyFields)
-                outPropertiesFields.Add(item.Key, new FieldDefinition(item.Value, PropertiesParametersProperties[item.Key].AssociatedFieldType));
+                outPropertiesFields.Add(item.Key, new FieldDefinition(item.Value, PropertiesParametersProperties[item.Key].FieldType));
             ParameterStatistics.SetSelectedParameters<FieldProperties>(propertiesParameter, Utils.FullName(this), PropertiesParametersProperties);
 
             var publisher = new FieldSchemaOptions

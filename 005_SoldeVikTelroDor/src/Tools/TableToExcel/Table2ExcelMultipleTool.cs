@@ -139,7 +139,7 @@ internal sealed class Table2ExcelMultipleTool : ToolBase
 		SourceItemList inputTables = (SourceItemList)parameters[ParameterNames.InputTables];
 		IReadOnlyList<IDataSource> inputDataSources = inputTables.GetDataSources();
 
-		bool useSelection = (options != null && options.UseSelection) || inputTables.HasSelection();
+		bool useSelection = (options != null && options.Enabled) || inputTables.HasSelection();
 		if (useSelection)
 		{
 			useSelection = await inputTables.ConfirmUseSelectionAsync();

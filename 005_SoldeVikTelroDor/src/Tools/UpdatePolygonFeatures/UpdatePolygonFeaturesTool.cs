@@ -75,13 +75,13 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
             IDataSource inputDataSource = inputDataSourceParameter.GetDataSource();
 
-            bool useInputSelection = (options?.SelectedOnly == true || inputDataSourceParameter.UseSelection) &&
+            bool useInputSelection = (options?.Enabled == true || inputDataSourceParameter.UseSelection) &&
                 await inputDataSourceParameter.HasSelection();
 
             var overlayDataSourceParameter = (SourceItemList)parameters[ParameterNames.OverlayFeatures];
             IDataSource overlayDataSource = overlayDataSourceParameter.GetDataSource();
 
-            bool useOverlaySelection = (options?.SelectedOnly == true || overlayDataSourceParameter.UseSelection) &&
+            bool useOverlaySelection = (options?.Enabled == true || overlayDataSourceParameter.UseSelection) &&
                 await overlayDataSourceParameter.HasSelection();
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatureClass];
