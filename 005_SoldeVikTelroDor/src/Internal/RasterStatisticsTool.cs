@@ -42,7 +42,7 @@ namespace SoldeVik.TelroDor.Internal
             fields.Values = fields.Descriptions.Keys.ToList();
             fields.Keys = fields.Values;
             fields.AddHostParameter(inputRasters);
-            fields.RegisterUpdateHandler(UpdateFieldsAsync);
+            fields.AddUpdateHandler(UpdateFieldsAsync);
 
             var pointOptions = new DatasetOptions();
             pointOptions.DatasetType = XtDatasetType.FeatureClass;
@@ -53,7 +53,7 @@ namespace SoldeVik.TelroDor.Internal
 
             var output = new OutputFeatureClassParameter(Name, NameOutputFeatures, ParameterType.Derived);
             output.AddHostParameter(targetFeatures);
-            output.RegisterUpdateHandler(UpdateOutputAsync);
+            output.AddUpdateHandler(UpdateOutputAsync);
 
             var parameters = new NamedItemCollection();
             parameters.Add(inputRasters);

@@ -394,7 +394,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
       if (!hasZ || geometryType == GeometryType.Polygon)
         parameters = new[] { CoordinateParameter.X, CoordinateParameter.Y };
 
-      fieldsParameter.SetAvailableValues(parameters);
+      fieldsParameter.Values = parameters;
     }
 
     private Task UpdatePointLocationParameter()
@@ -408,7 +408,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
 
       var parameter = (EnumValueParameter<PointLocation>)Parameters[PointLocationParamName];
 
-      parameter.SetAvailableValues(locations, parameter.Value);
+      parameter.SetValues(locations, parameter.Value);
 
       return Task.CompletedTask;
     }
@@ -427,7 +427,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
 
       parameter.Enabled = isGeographic;
 
-      parameter.SetAvailableValues(modes, parameter.Value);
+      parameter.SetValues(modes, parameter.Value);
     }
 
     #endregion Tool method overrides

@@ -119,8 +119,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 ParameterType.Optional,
                 ParameterDirection.Input)
                 {
-                    MinValue = 0,
-                    MaxValue = 1000000
+                    Minimum = 0,
+                    Maximum = 1000000
                 };
 
             inFeaturesParameter.LinkTo(maxDistanceParameter);
@@ -279,7 +279,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 SpatialReference sr = (mapView is null) ? null :
                     (mapView.Map is null) ? null :
                     mapView.Map.SpatialReference;
-                maxDistanceParam.SpatialReference = sr;
+                maxDistanceParam.ApplySpatialReference(sr);
                 if (sr is not null &&
                     ((sr.IsGeographic && UnitCatalog.AngularUnits.Contains(MaxDistance.Units)) ||
                      (sr.IsProjected && UnitCatalog.LinearUnits.Contains(MaxDistance.Units))))

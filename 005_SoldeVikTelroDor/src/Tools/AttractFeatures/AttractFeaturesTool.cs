@@ -78,7 +78,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
 
             var maxDistanceParameter = new LinearUnitParameter(Name, ParameterNames.MaxDistance, ParameterType.Optional, ParameterDirection.Input)
             {
-                MinValue = 0
+                Minimum = 0
             };
             inFeaturesParameter.LinkTo(maxDistanceParameter);
 
@@ -238,7 +238,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
                     ? mapView.Map.SpatialReference
                     : null;
 
-                maxDistanceParameter.SpatialReference = sr;
+                maxDistanceParameter.ApplySpatialReference(sr);
                 if (sr is not null)
                 {
                     if ((sr.IsGeographic && UnitCatalog.AngularUnits.Contains(MaxDistance.Units))

@@ -110,7 +110,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                     break;
 
                 case ParameterNames.Extent:
-                    var envelope = ((EnvelopeParameter)param).Envelope;
+                    var envelope = ((EnvelopeParameter)param).Extent;
                     var tolerance = envelope?.SpatialReference?.XYTolerance ?? 1e-10;
                     if (envelope == null || envelope.IsEmpty || envelope.Width < tolerance || envelope.Height < tolerance)
                     {
@@ -173,7 +173,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
 
             SetStatistic(StatisticsPropertyType.AddInputIdField, useNonZeroBasedIds);
 
-            var tempExtent = ExtentParameter.Envelope;
+            var tempExtent = ExtentParameter.Extent;
             var extent = tempExtent?.ToNative<Envelope>();
             var useExtent = !extent.IsNullOrEmpty();
 
@@ -243,7 +243,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
             {
                 useInputSelection = await d.HasSelectedFeaturesAsync();
             }
-            var tempExtent = this.ExtentParameter.Envelope;
+            var tempExtent = this.ExtentParameter.Extent;
             var extent = tempExtent?.ToNative<Envelope>();
             SpatialQueryFilter spatialFilter = null;
             if (!extent.IsNullOrEmpty() && extent.Width > 0.0 && extent.Height > 0.0)

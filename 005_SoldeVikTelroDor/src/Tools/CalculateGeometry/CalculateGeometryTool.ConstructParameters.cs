@@ -25,21 +25,21 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             var unknownSpatialRefUnitsParameter = new EnumValueParameter<Units>(
                 ToolHelper.GetDisplayName(this), UnknownSpatialRefUnitsParamName, ParameterType.Optional, ParameterDirection.Input, null
             );
-            unknownSpatialRefUnitsParameter.DependsOn(inputFeaturesParam);
+            unknownSpatialRefUnitsParameter.AddHostParameter(inputFeaturesParam);
             unknownSpatialRefUnitsParameter.AddUpdateHandler(UpdateUnknownSRUnitsParameter);
 
             var outputSpatialReferenceParameter = new SpatialReferenceParameter(
                 ToolHelper.GetDisplayName(this), OutputSpatialReferenceParamName, ParameterType.Optional, ParameterDirection.Input
             );
-            outputSpatialReferenceParameter.DependsOn(inputFeaturesParam);
+            outputSpatialReferenceParameter.AddHostParameter(inputFeaturesParam);
             outputSpatialReferenceParameter.AddUpdateHandler(UpdateOutputSRparameter);
 
             var outputUnitsParameter = new EnumValueParameter<Units>(
                 ToolHelper.GetDisplayName(this), OutputUnitsParamName, ParameterType.Optional, ParameterDirection.Input, u => u == Units.Unknown
             );
-            outputUnitsParameter.DependsOn(inputFeaturesParam);
-            outputUnitsParameter.DependsOn(unknownSpatialRefUnitsParameter);
-            outputUnitsParameter.DependsOn(outputSpatialReferenceParameter);
+            outputUnitsParameter.AddHostParameter(inputFeaturesParam);
+            outputUnitsParameter.AddHostParameter(unknownSpatialRefUnitsParameter);
+            outputUnitsParameter.AddHostParameter(outputSpatialReferenceParameter);
             outputUnitsParameter.AddUpdateHandler(UpdateOutputUnits);
 
             var fieldDescriptions = ParametersStatisticsProperties.ToDictionary(
@@ -62,28 +62,28 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
                 null
             )
             {
-                AvailableValues = fields,
-                SelectedValues = fields
+                Values = fields,
+                Keys = fields
             };
 
-            fieldsParam.DependsOn(inputFeaturesParam);
-            fieldsParam.DependsOn(outputSpatialReferenceParameter);
-            fieldsParam.DependsOn(outputUnitsParameter);
+            fieldsParam.AddHostParameter(inputFeaturesParam);
+            fieldsParam.AddHostParameter(outputSpatialReferenceParameter);
+            fieldsParam.AddHostParameter(outputUnitsParameter);
             fieldsParam.AddUpdateHandler(UpdateFieldsParameter);
 
             var measurementTypeParameter = new EnumValueParameter<MeasurementType>(
                 ToolHelper.GetDisplayName(this), MeasurementTypeParamName, ParameterType.Optional, ParameterDirection.Input, null
             );
-            measurementTypeParameter.DependsOn(inputFeaturesParam);
-            measurementTypeParameter.DependsOn(outputSpatialReferenceParameter);
+            measurementTypeParameter.AddHostParameter(inputFeaturesParam);
+            measurementTypeParameter.AddHostParameter(outputSpatialReferenceParameter);
             measurementTypeParameter.AddUpdateHandler(UpdateMeasurement);
 
-            outputUnitsParameter.DependsOn(measurementTypeParameter);
+            outputUnitsParameter.AddHostParameter(measurementTypeParameter);
 
             var outputFeaturesParameter = new OutputFeatureClassParameter(
                 ToolHelper.GetDisplayName(this), OutputFeaturesParamName, ParameterType.Derived
             );
-            outputFeaturesParameter.DependsOn(inputFeaturesParam);
+            outputFeaturesParameter.AddHostParameter(inputFeaturesParam);
             outputFeaturesParameter.AddUpdateHandler(UpdateOutput);
 
             return new NamedItemCollection

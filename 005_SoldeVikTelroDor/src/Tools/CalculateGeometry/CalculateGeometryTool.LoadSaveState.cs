@@ -95,7 +95,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
                 originalDictionary[item.Key].FieldName = item.Value;
             }
 
-            fieldsAndTypesParam.SetDisplayNames(properties);
+            fieldsAndTypesParam.DisplayNames = properties;
 
             Dictionary<GeometryParameter, bool> selection = new()
             {
@@ -110,7 +110,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
                 .Where(p => p.Value)
                 .Select(p => p.Key);
 
-            fieldsAndTypesParam.SelectedValues = selectedFields;
+            fieldsAndTypesParam.Keys = selectedFields;
         }
     }
 }

@@ -14,7 +14,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             var inputDataSourceParameter = (SourceItemList) Parameters[InputFeaturesParamName];
             var isSRUnknown = inputDataSourceParameter.GetSpatialReference().IsUnknown();
             var p = (SpatialReferenceParameter) Parameters[OutputSpatialReferenceParamName];
-            p.SetEnabled(inputDataSourceParameter.IsEmpty() || !isSRUnknown);
+            p.Enabled = inputDataSourceParameter.IsEmpty() || !isSRUnknown;
             return Task.WhenAll();
         }
 
@@ -23,7 +23,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             var isSRUnknown = ((SourceItemList) Parameters[InputFeaturesParamName]).GetSpatialReference().IsUnknown();
             var p = (EnumValueParameter<Units>) Parameters[UnknownSpatialRefUnitsParamName];
 
-            p.SetEnabled(isSRUnknown);
+            p.Enabled = isSRUnknown;
 
             if (isSRUnknown)
                 p.SetDependencies(null, p.Value);
@@ -85,7 +85,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             }
 
             unitsParameter.SetDependencies(options, units);
-            unitsParameter.SetEnabled(enabled);
+            unitsParameter.Enabled = enabled;
 
             return Task.WhenAll();
         }

@@ -52,8 +52,8 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
 
             var lodParameter = new IntValueParameter(Name, ParameterNames.LevelOfDetail, ParameterType.Required, ParameterDirection.Input)
             {
-                MinValue = MinLevelOfDetail,
-                MaxValue = MaxLevelOfDetail
+                Minimum = MinLevelOfDetail,
+                Maximum = MaxLevelOfDetail
             };
 
             var groupByParameter = new FieldListParameter(Name, ParameterNames.GroupByFields, ParameterType.Optional);
@@ -79,8 +79,8 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
 
                 case ParameterNames.LevelOfDetail:
                     var lodParameter = (IntValueParameter) param;
-                    if (lodParameter.GetNullableEsriValue() < MinLevelOfDetail
-                        || lodParameter.GetNullableEsriValue() > MaxLevelOfDetail)
+                    if (lodParameter.Value < MinLevelOfDetail
+                        || lodParameter.Value > MaxLevelOfDetail)
                         result.Invalidate(LOD_INVALID_MESSAGE, ErrorSeverity.High);
                     break;
             }
@@ -112,7 +112,7 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
             });
 
             string storageFormat = outputFeatureClassParameter.FeatureType;
-            string storageType = outputFeatureClassParameter.GeometryType;
+            string storageType = outputFeatureClassParameter.Geometry;
             string storageFields = outputFeatureClassParameter.Fields;
 
             var groupByFieldNames = ((FieldListParameter) parameters[ParameterNames.GroupByFields])
@@ -122,7 +122,7 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
 
             Context.SetStatistics(StatisticsPropertyType.GroupByFieldsCount, groupByFieldNames.Count);
 
-            double lod = ((IntValueParameter) parameters[ParameterNames.LevelOfDetail]).GetNullableEsriValue().GetValueOrDefault();
+            double lod = ((IntValueParameter) parameters[ParameterNames.LevelOfDetail]).Value.GetValueOrDefault();
             var allowHoles = (EnumValueParameter<HolesPolicy>) parameters[ParameterNames.AllowHoles];
 
             ParameterStatistics.SetEnumValue<HolesPolicy>(allowHoles, Context, StatisticsPropertyType.AllowHoles);
@@ -146,7 +146,7 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
             base.SaveParametersState();
 
             var lod = (IntValueParameter) Parameters[ParameterNames.LevelOfDetail];
-            LevelOfDetail = (int) lod.GetNullableEsriValue().GetValueOrDefault();
+            LevelOfDetail = (int) lod.Value.GetValueOrDefault();
 
             var allowHoles = (EnumValueParameter<HolesPolicy>) Parameters[ParameterNames.AllowHoles];
             AllowHoles = (allowHoles.Value == HolesPolicy.ALLOW_HOLES);
@@ -157,10 +157,10 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
             base.LoadParametersState();
 
             var lod = (IntValueParameter) Parameters[ParameterNames.LevelOfDetail];
-            lod.SetValue((double?) LevelOfDetail);
+            lod.Value = (double?) LevelOfDetail;
 
             var allowHoles = (EnumValueParameter<HolesPolicy>) Parameters[ParameterNames.AllowHoles];
-            allowHoles.SetValue(AllowHoles ? HolesPolicy.ALLOW_HOLES : HolesPolicy.DENY_HOLES);
+            allowHoles.Value = AllowHoles ? HolesPolicy.ALLOW_HOLES : HolesPolicy.DENY_HOLES;
         }
 
         private Task UpdateOutputFeatureClass()

@@ -69,7 +69,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
 
             var bufferParameter = new LinearUnitParameter(Name, ParameterNames.Buffer, ParameterType.Optional, ParameterDirection.Input)
             {
-                MinValue = 0
+                Minimum = 0
             };
             inFeaturesParameter.LinkTo(bufferParameter);
             bufferParameter.OnValueSet(UpdateUnits);
@@ -127,9 +127,9 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             var buffer = (LinearUnitParameter)parameters[ParameterNames.Buffer];
             double? inputBuffer = buffer.GetValue();
             double bufferValue = inputBuffer.GetValueOrDefault();
-            Units bufferUnits = buffer.GetUnits();
+            Units bufferUnits = buffer.SelectedUnits;
 
-            Context.SetValue(StatisticsPropertyType.BufferUnits, buffer.GetUnits());
+            Context.SetValue(StatisticsPropertyType.BufferUnits, buffer.SelectedUnits);
 
             var convexHullOptions = new BufferOptions();
             convexHullOptions.FeatureSource = dataSource.GetFeatureSource();
@@ -156,7 +156,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             var buffer = (LinearUnitParameter)Parameters[ParameterNames.Buffer];
             SpatialReference sr = ((SourceItemList)Parameters[ParameterNames.InputFeatures]).GetSpatialReference();
 
-            buffer.SetSpatialReference(sr);
+            buffer.ApplySpatialReference(sr);
 
             return Task.CompletedTask;
         }
@@ -170,7 +170,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             }
             var buffer = (LinearUnitParameter)Parameters[ParameterNames.Buffer];
             this.Buffer.Distance = buffer.GetValue().GetValueOrDefault(0d);
-            this.Buffer.Units = buffer.GetUnits();
+            this.Buffer.Units = buffer.SelectedUnits;
         }
 
         public override void LoadParametersState()
@@ -179,8 +179,8 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             if (this.Buffer != null)
             {
                 var buffer = (LinearUnitParameter)Parameters[ParameterNames.Buffer];
-                buffer.SetValue(this.Buffer.Distance);
-                buffer.SetUnits(this.Buffer.Units);
+                buffer.Value = this.Buffer.Distance;
+                buffer.SelectedUnits = this.Buffer.Units;
             }
         }
     }

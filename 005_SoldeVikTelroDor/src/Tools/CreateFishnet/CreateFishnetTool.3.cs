@@ -107,25 +107,25 @@ public sealed partial class CreateFishnetTool : ToolBase
             SpatialReference sr = extent?.SpatialReference;
             if (extent is { })
             {
-                if (!rowsHeightParameter.SerializableValue.HasValue && rowsCountParameter.SerializableValue.HasValue)
+                if (!rowsHeightParameter.Value.HasValue && rowsCountParameter.Value.HasValue)
                 {
                     double mapExtentHeight = extent.Height;
-                    double dXtoLinUnit = (double)(rowsCountParameter.SerializableValue is { } ? mapExtentHeight / rowsCountParameter.SerializableValue : null);
+                    double dXtoLinUnit = (double)(rowsCountParameter.Value is { } ? mapExtentHeight / rowsCountParameter.Value : null);
                     if (sr is { })
                     {
-                        dXtoLinUnit = dXtoLinUnit * sr.Unit.ConversionFactor / rowsHeightParameter.GetLinearUnit().ConversionFactor;
+                        dXtoLinUnit = dXtoLinUnit * sr.Unit.ConversionFactor / rowsHeightParameter.SelectedUnits.ConversionFactor;
                     }
-                    rowsHeightParameter.SerializableValue = dXtoLinUnit;
+                    rowsHeightParameter.Value = dXtoLinUnit;
                 }
-                else if (rowsHeightParameter.SerializableValue > 0)
+                else if (rowsHeightParameter.Value > 0)
                 {
-                    double rowHeight = (double)rowsHeightParameter.SerializableValue;
+                    double rowHeight = (double)rowsHeightParameter.Value;
                     if (sr is { })
                     {
-                        rowHeight = rowHeight * rowsHeightParameter.GetLinearUnit().ConversionFactor / sr.Unit.ConversionFactor;
+                        rowHeight = rowHeight * rowsHeightParameter.SelectedUnits.ConversionFactor / sr.Unit.ConversionFactor;
                     }
 
-                    rowsCountParameter.SerializableValue = rowHeight > extent.Height ? 1 : (int)(extent.Height / rowHeight);
+                    rowsCountParameter.Value = rowHeight > extent.Height ? 1 : (int)(extent.Height / rowHeight);
                 }
             }
 
@@ -144,20 +144,20 @@ public sealed partial class CreateFishnetTool : ToolBase
             RowsSizeExtentFunc ??= GetRowsSizeExtent;
             var extent = await QueuedTask.Run(RowsSizeExtentFunc);
             SpatialReference sr = extent?.SpatialReference;
-            rowsHeightParameter.SpatialReference = sr;
+            rowsHeightParameter.ApplySpatialReference(sr);
 
             bool measureSize = rowsMeasureParameter.Value == RectangleSideParameter.SIZE;
-            if (measureSize && rowsHeightParameter.HasUserValue && rowsHeightParameter.SerializableValue.HasValue)
+            if (measureSize && rowsHeightParameter.HasUserValue && rowsHeightParameter.Value.HasValue)
             {
                 return;
             }
 
-            if (extent is { } && rowsCountParameter.SerializableValue > 0)
+            if (extent is { } && rowsCountParameter.Value > 0)
             {
                 double mapExtentHeight = extent.Height;
-                double rowHeight = (double)(rowsCountParameter.SerializableValue is { } ? mapExtentHeight / rowsCountParameter.SerializableValue : null);
-                rowsHeightParameter.SerializableValue = sr is { }
-                    ? rowHeight * sr.Unit.ConversionFactor / rowsHeightParameter.GetLinearUnit().ConversionFactor
+                double rowHeight = (double)(rowsCountParameter.Value is { } ? mapExtentHeight / rowsCountParameter.Value : null);
+                rowsHeightParameter.Value = sr is { }
+                    ? rowHeight * sr.Unit.ConversionFactor / rowsHeightParameter.SelectedUnits.ConversionFactor
                     : rowHeight;
             }
 

@@ -33,8 +33,8 @@ namespace SoldeVik.TelroDor.Tools.CreateFishnet
             var width = (LinearUnitParameter)Parameters["WidthInDefaultUnits"];
             var height = (LinearUnitParameter)Parameters["HeightInDefaultUnits"];
             var area = (NumericParameter)Parameters["AreaInDefaultUnits"];
-            width.SpatialReference = spatialReference;
-            height.SpatialReference = spatialReference;
+            width.ApplySpatialReference(spatialReference);
+            height.ApplySpatialReference(spatialReference);
             if (hexagonParameter.Value != HexagonParameter.AREA) area.AreaUnits = XtAreaUnits.UnknownAreaUnits;
             width.IsVisible = cellShape.Value == FishnetCellShape.HEXAGONAL && hexagonParameter.Value == HexagonParameter.EDGE_LENGTH;
             height.IsVisible = cellShape.Value == FishnetCellShape.HEXAGONAL && hexagonParameter.Value == HexagonParameter.INSCRIBED_CIRCLE_RADIUS;

@@ -22,7 +22,7 @@ namespace SoldeVik.TelroDor.Tools.CreateFishnet
                     if (((EnumValueParameter<HexagonParameter>)Parameters[HexagonOrientation]).Value == default(HexagonParameter))
                     {
                         var sideLength = (LinearUnitParameter)param;
-                        if (sideLength.IsEnabled && sideLength.IsAltered && (sideLength.IsEmpty2 || sideLength.Value <= 0))
+                        if (sideLength.IsEnabled && sideLength.IsChanged && (sideLength.IsEmpty2 || sideLength.Value <= 0))
                             result.AddError(Constants.XFishnet_HEXAGON_ANGLE_ERROR);
                         Units sideUnits = sideLength.SelectedUnits;
                         if (IsGeographic && sideUnits < Units.UnitLinear && sideUnits != Units.UnitNaUnit)
@@ -33,7 +33,7 @@ namespace SoldeVik.TelroDor.Tools.CreateFishnet
                     if (((EnumValueParameter<HexagonParameter>)Parameters[HexagonOrientation]).Value == HexagonParameter.INSCRIBED_CIRCLE_RADIUS)
                     {
                         var radius = (LinearUnitParameter)param;
-                        if (radius.IsEnabled && radius.IsAltered && (radius.IsEmpty2 || radius.Value <= 0))
+                        if (radius.IsEnabled && radius.IsChanged && (radius.IsEmpty2 || radius.Value <= 0))
                             result.AddError(Constants.XFISHNET_RADIUS_INVALID);
                         Units radiusUnits = radius.SelectedUnits;
                         if (IsGeographic && radiusUnits < Units.UnitLinear && radiusUnits != Units.UnitNaUnit)
@@ -44,7 +44,7 @@ namespace SoldeVik.TelroDor.Tools.CreateFishnet
                     if (((EnumValueParameter<HexagonParameter>)Parameters[HexagonOrientation]).Value == HexagonParameter.AREA)
                     {
                         var area = (NumericParameter)param;
-                        if (area.IsEnabled && area.IsAltered && (area.IsEmpty2 || area.Value <= 0))
+                        if (area.IsEnabled && area.IsChanged && (area.IsEmpty2 || area.Value <= 0))
                             result.AddError(Constants.XFISHNET_AREA_INVALID);
                     }
                     break;

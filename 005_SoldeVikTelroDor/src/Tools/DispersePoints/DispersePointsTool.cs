@@ -32,17 +32,17 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
 
             var outputFeatureClassParameter = new OutputFeatureClassParameter(this.DisplayName, "Output Feature Class", ParameterType.Required);
             outputFeatureClassParameter.AddGeometryFilter(GeometryType.Point);
-            outputFeatureClassParameter.DependsOn(inputDataSourceParameter);
-            outputFeatureClassParameter.InvokeOnUpdateDisplayNameDoSomething(this.UpdateOutputFeatureClass);
+            outputFeatureClassParameter.AddHostParameter(inputDataSourceParameter);
+            outputFeatureClassParameter.AddUpdateHandler(this.UpdateOutputFeatureClass);
 
             var toleranceParameter = new LinearUnitParameter(this.DisplayName, "Radius (Tolerance parameter)", ParameterType.Required, ParameterDirection.Input) { Value = 0.0d };
-            toleranceParameter.DependsOn(inputDataSourceParameter);
-            toleranceParameter.InvokeOnUpdateDisplayNameDoSomething(this.UpdateUnits);
+            toleranceParameter.AddHostParameter(inputDataSourceParameter);
+            toleranceParameter.AddUpdateHandler(this.UpdateUnits);
 
             var radiusParameter = new LinearUnitParameter(this.DisplayName, "Distance (Radius parameter)", ParameterType.Required, ParameterDirection.Input) { Value = 1.0d };
-            radiusParameter.DependsOn(inputDataSourceParameter);
-            radiusParameter.DependsOn(toleranceParameter);
-            radiusParameter.InvokeOnUpdateDisplayNameDoSomething(this.UpdateUnits);
+            radiusParameter.AddHostParameter(inputDataSourceParameter);
+            radiusParameter.AddHostParameter(toleranceParameter);
+            radiusParameter.AddUpdateHandler(this.UpdateUnits);
 
             var disperseMethod = new EnumValueParameter<DispersePointsMethod>(this.DisplayName, "Method", ParameterType.Required, ParameterDirection.Input, null);
             var disperseParameter = new EnumValueParameter<DispersePointsPattern>(this.DisplayName, "Pattern", ParameterType.Required, ParameterDirection.Input, null);
@@ -57,16 +57,16 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
             });
 
             var disperseFieldsParameter = new EnumChoiceParameter<DispersePointsParameter>(this.DisplayName, "Additional Output Fields", ParameterType.Optional, descriptions, null);
-            disperseFieldsParameter.WithStringValues(ParametersProperties.Keys.ToArray());
-            disperseFieldsParameter.WithSuggestedValues(ParametersProperties.Keys.ToArray());
-            disperseFieldsParameter.DependsOn(inputDataSourceParameter);
-            disperseFieldsParameter.DependsOn(outputFeatureClassParameter);
-            disperseFieldsParameter.InvokeOnUpdateDisplayNameDoSomething(this.UpdateFields);
+            disperseFieldsParameter.Values = ParametersProperties.Keys.ToArray();
+            disperseFieldsParameter.Keys = ParametersProperties.Keys.ToArray();
+            disperseFieldsParameter.AddHostParameter(inputDataSourceParameter);
+            disperseFieldsParameter.AddHostParameter(outputFeatureClassParameter);
+            disperseFieldsParameter.AddUpdateHandler(this.UpdateFields);
 
             var outLinesParameter = new OutputFeatureClassParameter(this.DisplayName, "Output Lines", ParameterType.Optional);
             outLinesParameter.AddGeometryFilter(GeometryType.Polyline);
-            outLinesParameter.DependsOn(inputDataSourceParameter);
-            outLinesParameter.DependsOn(outputFeatureClassParameter);
+            outLinesParameter.AddHostParameter(inputDataSourceParameter);
+            outLinesParameter.AddHostParameter(outputFeatureClassParameter);
 
             return new NamedItemCollection
             {
@@ -341,14 +341,14 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
             {
                 var toleranceParam = (LinearUnitParameter)this.Parameters[ParameterNames.Tolerance];
                 toleranceParam.Value = ToleranceConf.Value;
-                toleranceParam.WithUnits(ToleranceConf.Units);
+                toleranceParam.SelectedUnits = ToleranceConf.Units;
             }
 
             if (this.RadiusConf is not null)
             {
                 var radiusParam = (LinearUnitParameter)this.Parameters[ParameterNames.Radius];
                 radiusParam.Value = RadiusConf.Value;
-                radiusParam.WithUnits(RadiusConf.Units);
+                radiusParam.SelectedUnits = RadiusConf.Units;
             }
 
             if (this.Fid == null || this.OriginalPoint == null)
@@ -366,7 +366,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
             {
                 descriptions[pair.Key].FieldName = pair.Value;
             }
-            disperseFieldsParam.WithDisplayNames(selectedDisperse);
+            disperseFieldsParam.DisplayNames = selectedDisperse;
 
             var _selectedDisperseFields = new Dictionary<DispersePointsParameter, bool>
             {
@@ -375,7 +375,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                 { DispersePointsParameter.POINT_Y, OriginalPoint.AddY },
             };
 
-            disperseFieldsParam.WithSuggestedValues(_selectedDisperseFields.Where(p => p.Value).Select(p => p.Key));
+            disperseFieldsParam.Keys = _selectedDisperseFields.Where(p => p.Value).Select(p => p.Key);
         }
 
         [CustomizableProperty(DispersePointsMethod.RANDOMLY)]
@@ -498,8 +498,8 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
 
             var spatialReference = ((SourceItemList)this.Parameters[ParameterNames.InputFeatures]).GetSpatialReference();
 
-            toleranceParam.WithSpatialReferenceUnits(spatialReference);
-            radiusParam.WithSpatialReferenceUnits(spatialReference);
+            toleranceParam.ApplySpatialReference(spatialReference);
+            radiusParam.ApplySpatialReference(spatialReference);
 
             return Task.CompletedTask;
         }
@@ -510,7 +510,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
             var inputFields = Enum.GetValues<DispersePointsParameter>();
             if (inputFeatureSource is IFieldSource fieldSource && !fieldSource.HasObjectIdField())
                 inputFields = new[] { DispersePointsParameter.POINT_X, DispersePointsParameter.POINT_Y };
-            ((EnumChoiceParameter<DispersePointsParameter>)this.Parameters[ParameterNames.DisperseParameter]).WithStringValues(inputFields);
+            ((EnumChoiceParameter<DispersePointsParameter>)this.Parameters[ParameterNames.DisperseParameter]).Values = inputFields;
 
             return Task.CompletedTask;
         }

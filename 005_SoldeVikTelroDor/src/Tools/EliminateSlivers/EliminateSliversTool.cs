@@ -85,9 +85,9 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
             var shapeFactorTypeParameter = new EnumValueParameter<ShapeFactorType>(Name, @"sliver_type", ParameterType.Required, ParameterDirection.Input, null);
 
             var shapeFactorMaxParameter = new DoubleValueParameter(Name, @"sliver_max_size", ParameterType.Required, ParameterDirection.Input);
-            shapeFactorMaxParameter.MinimumValue = 0d;
-            shapeFactorMaxParameter.MaximumValue = 1d;
-            shapeFactorMaxParameter.Increment = 0.01;
+            shapeFactorMaxParameter.Minimum = 0d;
+            shapeFactorMaxParameter.Maximum = 1d;
+            shapeFactorMaxParameter.Interval = 0.01;
             shapeFactorMaxParameter.HelpKey = @"XTools_EliminateSlivers_ShapeFactorMax_Help";
 
             var measurementSpatialReferenceParameter = new SpatialReferenceParameter(Name, @"measurement_spatial_reference", ParameterType.Optional, ParameterDirection.Input);
@@ -95,7 +95,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
             measurementSpatialReferenceParameter.AddUpdateHandler(UpdateMeasurementSpatialReference);
 
             var maxAreaParameter = new NumericParameter(Name, @"max_area", ParameterType.Optional, ParameterDirection.Input);
-            maxAreaParameter.MinimumValue = 0d;
+            maxAreaParameter.Minimum = 0d;
             maxAreaParameter.AvailableUnits = UnitCatalog.AreaUnits.Union(UnitCatalog.MiscAreaUnits);
             maxAreaParameter.AddHostParameter(inputFeaturesParameter);
             maxAreaParameter.AddHostParameter(measurementSpatialReferenceParameter);
@@ -262,7 +262,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
             double? maxArea = maxAreaParameter.Value;
             if (maxArea > 0d && measurementSpatialReference?.IsProjected == true)
             {
-                maxArea = maxArea.Value.ConvertToStandardUnit(maxAreaParameter.Unit, measurementSpatialReference);
+                maxArea = maxArea.Value.ConvertToStandardUnit(maxAreaParameter.AreaUnits, measurementSpatialReference);
             }
 
             var sliverModificationType = (EnumValueParameter<SliverModificationType>)parameters[@"modification_type"];
@@ -280,7 +280,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
             ParameterStatistics.SetEnumValue(shapeFactorTypeParameter, Name, StatisticsPropertyType.ShapeFactor);
             ParameterStatistics.SetDoubleValue(Name, shapeFactorMax, 1d, StatisticsPropertyType.ShapeFactorMaxValue);
             ParameterStatistics.SetDoubleValue(Name, maxArea.GetValueOrDefault(), 0d, StatisticsPropertyType.SliverMaxArea);
-            ParameterStatistics.SetValue(Name, StatisticsPropertyType.SliverMaxAreaUnits, maxAreaParameter.Unit);
+            ParameterStatistics.SetValue(Name, StatisticsPropertyType.SliverMaxAreaUnits, maxAreaParameter.AreaUnits);
             ParameterStatistics.SetValue(Name, StatisticsPropertyType.MeasurementSpatialReferenceType, spatialRefType);
             ParameterStatistics.SetValue(Name, StatisticsPropertyType.MeasurementSpatialReferenceAsInput, measurementSpatialReferenceParameter.IsAsInput);
             ParameterStatistics.SetValue(Name, StatisticsPropertyType.AddInputIdField, addIdField);
@@ -325,7 +325,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
             }
             var maxAreaParameter = (NumericParameter)Parameters[@"max_area"];
             SelectionCriteria.MaxArea = maxAreaParameter.Value.GetValueOrDefault();
-            SelectionCriteria.MaxAreaUnits = maxAreaParameter.Unit;
+            SelectionCriteria.MaxAreaUnits = maxAreaParameter.AreaUnits;
             var shapeFactorType = (EnumValueParameter<ShapeFactorType>)Parameters[@"sliver_type"];
             SelectionCriteria.ShapeFactor = shapeFactorType.Value;
             var shapeFactorMaxParameter = (DoubleValueParameter)Parameters[@"sliver_max_size"];
@@ -357,7 +357,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
             {
                 var maxAreaParameter = (NumericParameter)Parameters[@"max_area"];
                 maxAreaParameter.Value = SelectionCriteria.MaxArea;
-                maxAreaParameter.Unit = SelectionCriteria.MaxAreaUnits;
+                maxAreaParameter.AreaUnits = SelectionCriteria.MaxAreaUnits;
                 ((EnumValueParameter<ShapeFactorType>)Parameters[@"sliver_type"]).Value = SelectionCriteria.ShapeFactor;
                 ((DoubleValueParameter)Parameters[@"sliver_max_size"]).Value = SelectionCriteria.MaxShapeFactor;
             }
@@ -406,7 +406,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
                 return;
             }
             maxAreaParameter.UseProjectedUnits = !spatialReference.IsGeographic;
-            maxAreaParameter.SpatialReference = spatialReference;
+            maxAreaParameter.UpdateUnitsFromSpatialReference(spatialReference);
             await maxAreaParameter.RefreshUnitsAsync();
         }
     }

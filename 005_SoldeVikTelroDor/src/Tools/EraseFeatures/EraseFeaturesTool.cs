@@ -25,7 +25,7 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
 
             var toleranceParameter = new LinearUnitParameter(Name, "erase_tolerance_units", ParameterType.Optional, ParameterDirection.Input)
             {
-                MinValue = 0
+                Minimum = 0
             };
             inFeaturesParameter.LinkTo(toleranceParameter);
 
@@ -195,7 +195,7 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
             ArcGIS.Core.Geometry.SpatialReference spatialReference;
             spatialReference = ((SourceItemList)Parameters["in_features"]).SpatialReference;
             LinearUnitParameter eraseToleranceUnitsParam = (LinearUnitParameter)Parameters["erase_tolerance_units"];
-            eraseToleranceUnitsParam.SpatialReference = spatialReference;
+            eraseToleranceUnitsParam.ApplySpatialReference(spatialReference);
             return Task.CompletedTask;
         }
     }

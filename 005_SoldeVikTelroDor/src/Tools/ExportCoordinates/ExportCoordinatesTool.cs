@@ -198,8 +198,8 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 		{
 			base.LoadParametersState();
 
-			((EnumValueParameter<ExportPointCategory>)Parameters["PointType"]).SetValue(this.SourcePointLocation);
-			((EnumValueParameter<XyConvertMode>)Parameters["xyConvertMode"]).SetValue(this.XYCoordFormat);
+			((EnumValueParameter<ExportPointCategory>)Parameters["PointType"]).Value = this.SourcePointLocation;
+			((EnumValueParameter<XyConvertMode>)Parameters["xyConvertMode"]).Value = this.XYCoordFormat;
 
 			var param = (EnumChoiceParameter<CoordinateParameter>)Parameters["Coordinates"];
 			IDictionary<CoordinateParameter, ParameterDescription> descriptions = param.Descriptions;
@@ -403,7 +403,7 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 				: new[] { ExportPointCategory.CENTER };
 
 			var param = (EnumValueParameter<ExportPointCategory>)Parameters["PointType"];
-			param.SetItems(pointCategories, param.Value);
+			param.SetValues(pointCategories, param.Value);
 			return Task.CompletedTask;
 		}
 
@@ -415,7 +415,7 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 
 			var param = (EnumValueParameter<XyConvertMode>)Parameters["xyConvertMode"];
 			param.Enabled = isGeographic;
-			param.SetItems(allowedItems, param.Value);
+			param.SetValues(allowedItems, param.Value);
 		}
 	}
 }

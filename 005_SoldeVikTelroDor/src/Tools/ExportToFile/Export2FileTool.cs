@@ -188,7 +188,7 @@ public sealed class Export2FileTool : ToolBase
         delimiterParameter.Value = Delimiter;
         var customDelimiter = (FieldParameter)Parameters[ParameterNames.CustomDelimiter];
         customDelimiter.Value = CustomDelimiter ?? string.Empty;
-        delimiterParameter.EnsureValue(null, DelimiterType.COMMA);
+        delimiterParameter.ApplyFilter(null, DelimiterType.COMMA);
     }
 
     /// <inheritdoc />

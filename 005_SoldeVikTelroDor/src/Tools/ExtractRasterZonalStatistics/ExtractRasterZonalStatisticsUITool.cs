@@ -29,7 +29,7 @@ public sealed class ExtractRasterZonalStatisticsUITool : ToolBase
                 "RasterStatisticsOutput",
                 ParameterType.Required,
                 ParameterDirection.Input);
-        rasterStatisticsOutputParam.SetSilentValue(RasterStatisticsOutputType.InputTable);
+        rasterStatisticsOutputParam.Value = RasterStatisticsOutputType.InputTable;
 
         rasterStatisticsOutputParam.AddHostParameter(inputTableParam);
 

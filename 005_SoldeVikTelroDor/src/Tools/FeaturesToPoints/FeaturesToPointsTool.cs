@@ -47,7 +47,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                                                                         ParameterType.Required,
                                                                         ParameterDirection.Input,
                                                                         x => x != PointCategory.EQUIDISTANT_INTERVAL && x != PointCategory.EQUIDISTANT_NUMBER);
-            choiceParameter.DefaultValue(PointCategory.ALL);
+            choiceParameter.Value = PointCategory.ALL;
 
             var idParameter = new FieldParameter(GetUniqueId(),
                                                  nameof(ParameterNames.IdFieldName),

@@ -169,7 +169,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             var outputLayer = (LinearUnitParameter)Parameters[ParameterNames.Interval];
 
             var inputSpatRef = inputLayer.GetValueAsSpatialReference();
-            outputLayer.SpatialReference = inputSpatRef;
+            outputLayer.ApplySpatialReference(inputSpatRef);
             return Task.CompletedTask;
         }
     }

@@ -57,8 +57,8 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                 ParameterType.Required,
                 ParameterDirection.Input)
             {
-                MinValue = MinPointsNumber,
-                MaxValue = MaxPointsNumber,
+                Minimum = MinPointsNumber,
+                Maximum = MaxPointsNumber,
                 DefaultValue = DefaultPointsNumber,
                 ParameterInfo = Texts.FeatureToPointsTool.EqPointsNumberHelpMessage,
             };

@@ -346,7 +346,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
         private Task UpdateUnits()
         {
             var si = ((SourceItemList) Parameters[ParameterNames.InputFeatures]).GetSpatialReference();
-            ((LinearUnitParameter) Parameters[ParameterNames.Interval]).SpatialReference = si;
+            ((LinearUnitParameter) Parameters[ParameterNames.Interval]).ApplySpatialReference(si);
             return Task.CompletedTask;
         }
     }

@@ -93,13 +93,13 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
       var inputDataSourceParameter = new SourceItemList(Name, ParameterNames.InputDataset, datasetOptions, ParameterType.Required, false);
 
       var outputDatasetParameter = new DatasetParameter(Name, ParameterNames.OutputDataset);
-      outputDatasetParameter.DependsOn(inputDataSourceParameter);
+      outputDatasetParameter.AddHostParameter(inputDataSourceParameter);
       outputDatasetParameter.AddUpdateHandler(UpdateOutputDataset);
 
       var compareFieldsParameter = new FieldListParameter(Name, ParameterNames.CompareFields, ParameterType.Required);
       compareFieldsParameter.FieldFilter = new DefaultFieldFilter();
       compareFieldsParameter.IncludeFieldType(FieldType.Geometry);
-      compareFieldsParameter.DependsOn(inputDataSourceParameter);
+      compareFieldsParameter.AddHostParameter(inputDataSourceParameter);
 
       var sortFieldsParameter = new DatasetQuery<SortOrder>(Name, ParameterNames.SortFields, ParameterType.Optional, ParameterDirection.Input)
       {
@@ -117,42 +117,42 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
       var outputRecordsParameter = new EnumValueParameter<OutputRecordsOption>(Name, ParameterNames.OutputRecords, ParameterType.Required, ParameterDirection.Input, null);
 
       var indexTypeParameter = new EnumValueParameter<GroupingIndexType>(Name, ParameterNames.IndexType, ParameterType.Required, ParameterDirection.Input, null);
-      indexTypeParameter.DependsOn(outputRecordsParameter);
+      indexTypeParameter.AddHostParameter(outputRecordsParameter);
       indexTypeParameter.AddUpdateHandler(UpdateIndexType);
 
       var indexFieldNameParameter = new FieldParameter(Name, ParameterNames.IndexFieldName, ParameterType.Required, ParameterDirection.Input)
       {
         RequiredFieldType = FieldType.Integer
       };
-      indexFieldNameParameter.DependsOn(inputDataSourceParameter);
+      indexFieldNameParameter.AddHostParameter(inputDataSourceParameter);
 
       // geometry:
       var zCompareParameter = new EnumValueParameter<ZMComparison>(Name, ParameterNames.CompareZ, ParameterType.Required, ParameterDirection.Input, null);
-      zCompareParameter.DependsOn(inputDataSourceParameter);
-      zCompareParameter.DependsOn(compareFieldsParameter);
+      zCompareParameter.AddHostParameter(inputDataSourceParameter);
+      zCompareParameter.AddHostParameter(compareFieldsParameter);
       zCompareParameter.AddUpdateHandler(UpdateGeometryOptions);
 
       var mCompareParameter = new EnumValueParameter<ZMComparison>(Name, ParameterNames.CompareM, ParameterType.Required, ParameterDirection.Input, null);
 
       var xyToleranceParameter = new LinearUnitParameter(Name, ParameterNames.XYTolerance, ParameterType.Required, ParameterDirection.Input);
-      xyToleranceParameter.DependsOn(inputDataSourceParameter);
-      xyToleranceParameter.DependsOn(compareFieldsParameter);
+      xyToleranceParameter.AddHostParameter(inputDataSourceParameter);
+      xyToleranceParameter.AddHostParameter(compareFieldsParameter);
       xyToleranceParameter.AddUpdateHandler(UpdateXYTolerance);
 
       var zToleranceParameter = new DoubleValueParameter(Name, ParameterNames.ZTolerance, ParameterType.Required, ParameterDirection.Input);
-      zToleranceParameter.DependsOn(inputDataSourceParameter);
-      zToleranceParameter.DependsOn(compareFieldsParameter);
-      zToleranceParameter.DependsOn(zCompareParameter);
+      zToleranceParameter.AddHostParameter(inputDataSourceParameter);
+      zToleranceParameter.AddHostParameter(compareFieldsParameter);
+      zToleranceParameter.AddHostParameter(zCompareParameter);
       zToleranceParameter.AddUpdateHandler(UpdateZTolerance);
 
       var idFieldNameParameter = new FieldParameter(Name, ParameterNames.IdFieldName, ParameterType.Required, ParameterDirection.Input);
-      idFieldNameParameter.DependsOn(inputDataSourceParameter);
-      idFieldNameParameter.DependsOn(outputDatasetParameter);
-      idFieldNameParameter.DependsOn(indexFieldNameParameter);
-      idFieldNameParameter.DependsOn(removeDuplicatesParameter);
+      idFieldNameParameter.AddHostParameter(inputDataSourceParameter);
+      idFieldNameParameter.AddHostParameter(outputDatasetParameter);
+      idFieldNameParameter.AddHostParameter(indexFieldNameParameter);
+      idFieldNameParameter.AddHostParameter(removeDuplicatesParameter);
       idFieldNameParameter.AddUpdateHandler(UpdateIdFieldName);
 
-      indexFieldNameParameter.DependsOn(removeDuplicatesParameter);
+      indexFieldNameParameter.AddHostParameter(removeDuplicatesParameter);
       indexFieldNameParameter.AddUpdateHandler(UpdateOptionsPageParameters);
 
       var groups = new NamedItemCollection();
@@ -397,12 +397,12 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
       if (OutputRecordsParameter.Value == OutputRecordsOption.DUPLICATES)
       {
         IndexTypeBufferedValue = IndexTypeParameter.Value;
-        IndexTypeParameter.SetAllowedValues(new[] { GroupingIndexType.GROUPS_INDEXES }, GroupingIndexType.DISTINCTS_AND_OTHERS);
+        IndexTypeParameter.SetValues(new[] { GroupingIndexType.GROUPS_INDEXES }, GroupingIndexType.DISTINCTS_AND_OTHERS);
         IndexTypeParameter.Value = GroupingIndexType.GROUPS_INDEXES;
         return;
       }
 
-      IndexTypeParameter.SetAllowedValues(Enum.GetValues(typeof(GroupingIndexType)).Cast<GroupingIndexType>().ToArray(), GroupingIndexType.DISTINCTS_AND_OTHERS);
+      IndexTypeParameter.SetValues(Enum.GetValues(typeof(GroupingIndexType)).Cast<GroupingIndexType>().ToArray(), GroupingIndexType.DISTINCTS_AND_OTHERS);
       IndexTypeParameter.Value = IndexTypeBufferedValue;
     }
 
@@ -445,7 +445,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
     {
       var spatialReference = ((SourceItemList)Parameters[ParameterNames.InputDataset]).SpatialReference;
       if (spatialReference != null)
-        XYToleranceParameter.SpatialReference = spatialReference;
+        XYToleranceParameter.ApplySpatialReference(spatialReference);
 
       return Task.CompletedTask;
     }

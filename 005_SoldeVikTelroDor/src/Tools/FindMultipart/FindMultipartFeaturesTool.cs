@@ -95,7 +95,7 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
                     result.ValidateField((FieldParameter)param, (IDataSourceCollection2)Parameters[InputFeaturesParamName]);
                     break;
                 case ExtentParamName:
-                    var envelope = ((EnvelopeParameter)param).Value;
+                    var envelope = ((EnvelopeParameter)param).Extent;
                     var minSize = envelope?.SpatialReference?.LinearUnitFactor ?? 1e-10;
 
                     if (envelope == null || envelope.IsEmpty || envelope.Width < minSize || envelope.Height < minSize)
@@ -123,7 +123,7 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
 
             await task;
 
-            var extentValue = ((EnvelopeParameter)parameters[ExtentParamName]).Value;
+            var extentValue = ((EnvelopeParameter)parameters[ExtentParamName]).Extent;
 
             var extent = extentValue?.ToGeometry<Envelope>();
 

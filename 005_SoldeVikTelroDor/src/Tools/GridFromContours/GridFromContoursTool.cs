@@ -69,11 +69,11 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 				ParameterType.Required,
 				ParameterDirection.Input)
 			{
-				MinValue = double.MinValue
+				Minimum = double.MinValue
 			};
 			cellSizeParameter.AddHostParameter(inputFeaturesParameter);
 			cellSizeParameter.AddHostParameter(maskFeaturesParameter);
-			cellSizeParameter.RegisterUpdateHandler(UpdateCellSizeParameter);
+			cellSizeParameter.AddUpdateHandler(UpdateCellSizeParameter);
 
 			const string outputRasterParameterName = "OutputRaster";
 			var outputRasterParameter = new DatasetOutputParameter(
@@ -136,8 +136,8 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			{
 				var gridSize = Math.Max(MinGridSize, 2);
 				cellSize = Math.Min(extent.Width, extent.Height) / gridSize;
-				cellSize = Math.Max(cellSize, cellSizeParameter.MinValue);
-				cellSize = Math.Min(cellSize, cellSizeParameter.MaxValue);
+				cellSize = Math.Max(cellSize, cellSizeParameter.Minimum);
+				cellSize = Math.Min(cellSize, cellSizeParameter.Maximum);
 			}
 
 			cellSizeParameter.Value = cellSize;

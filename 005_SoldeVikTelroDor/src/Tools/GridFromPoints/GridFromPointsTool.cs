@@ -93,7 +93,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
                 Name,
                 "NeighborsNumberParameter",
                 ParameterType.Required,
-                ParameterDirection.Input) { MinValue = 2 };
+                ParameterDirection.Input) { Minimum = 2 };
 
             // Mask layers
             DatasetOptions maskOptions = new DatasetOptions {
@@ -126,7 +126,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
                 Name,
                 "CellSizeParameter",
                 ParameterType.Required,
-                ParameterDirection.Input) { MinValue = double.MinValue };
+                ParameterDirection.Input) { Minimum = double.MinValue };
             cellSizeParameter.AddHostParameter(inputFeaturesParameter);
             cellSizeParameter.AddHostParameter(maskFeaturesParameter);
             cellSizeParameter.AddUpdateHandler(UpdateCellSizeParameter);
@@ -181,14 +181,14 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
 
             // Cell size
             DoubleValueParameter cellSizeParameter = (DoubleValueParameter)parameters["CellSizeParameter"];
-            double cellSize = cellSizeParameter.CurrentValue.GetValueOrDefault();
+            double cellSize = cellSizeParameter.Value.GetValueOrDefault();
 
             // IDW algorithm
             EnumValueParameter<IDWAlgorithmType> algorithmTypeParameter = (EnumValueParameter<IDWAlgorithmType>)parameters["AlgorithmType"];
             IDWAlgorithmType algorithmType = algorithmTypeParameter.Value;
 
             IntValueParameter neighborsNumberParameter = (IntValueParameter)parameters["NeighborsNumberParameter"];
-            int neighborsNumber = (int)neighborsNumberParameter.CurrentValue.GetValueOrDefault();
+            int neighborsNumber = (int)neighborsNumberParameter.Value.GetValueOrDefault();
 
             // Mask layers
             SourceItemList maskFeaturesParameter = (SourceItemList)parameters["MaskFeatures"];
@@ -248,7 +248,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
             base.LoadParametersState();
 
             IntValueParameter neighborsNumberParameter = (IntValueParameter)Parameters["NeighborsNumberParameter"];
-            neighborsNumberParameter.CurrentValue = NeighborsNumber;
+            neighborsNumberParameter.Value = NeighborsNumber;
 
             EnumValueParameter<IDWAlgorithmType> algorithmTypeParameter = (EnumValueParameter<IDWAlgorithmType>)Parameters["AlgorithmType"];
             algorithmTypeParameter.Value = AlgorithmType;
@@ -259,7 +259,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
             base.SaveParametersState();
 
             IntValueParameter neighborsNumberParameter = (IntValueParameter)Parameters["NeighborsNumberParameter"];
-            NeighborsNumber = (int)neighborsNumberParameter.CurrentValue.GetValueOrDefault();
+            NeighborsNumber = (int)neighborsNumberParameter.Value.GetValueOrDefault();
 
             EnumValueParameter<IDWAlgorithmType> algorithmTypeParameter = (EnumValueParameter<IDWAlgorithmType>)Parameters["AlgorithmType"];
             AlgorithmType = algorithmTypeParameter.Value;
@@ -296,20 +296,20 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
             {
                 int divider = Math.Max(MinGridSize, 2);
                 cellSize = Math.Min(extent.Width, extent.Height) / divider;
-                cellSize = Math.Max(cellSize, cellSizeParameter.MinValue);
-                cellSize = Math.Min(cellSize, cellSizeParameter.MaxValue);
+                cellSize = Math.Max(cellSize, cellSizeParameter.Minimum);
+                cellSize = Math.Min(cellSize, cellSizeParameter.Maximum);
             }
 
-            cellSizeParameter.CurrentValue = cellSize;
+            cellSizeParameter.Value = cellSize;
 
             if (cellSize > 1) {
-                cellSizeParameter.SetPracticalValue(1);
+                cellSizeParameter.Value = 1;
             } else if (cellSize > 0.1) {
-                cellSizeParameter.SetPracticalValue(0.1);
+                cellSizeParameter.Value = 0.1;
             } else if (cellSize > 0.01) {
-                cellSizeParameter.SetPracticalValue(0.01);
+                cellSizeParameter.Value = 0.01;
             } else {
-                cellSizeParameter.SetPracticalValue(0.001);
+                cellSizeParameter.Value = 0.001;
             }
         }
 

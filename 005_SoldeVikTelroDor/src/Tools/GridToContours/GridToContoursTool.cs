@@ -57,13 +57,13 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
 
             var baseContourParameter =
                 new DoubleValueParameter(HintGroup, Strings.ParameterNameBaseContour, ParameterType.Optional, ParameterDirection.Input)
-                { MinValue = double.MinValue };
+                { Minimum = double.MinValue };
             baseContourParameter.AttachedValueParameter = inputRasterParameter;
             baseContourParameter.ParameterValueChangedEvent += UpdateBaseContour;
 
             var zFactorParameter =
                 new DoubleValueParameter(HintGroup, Strings.ParameterNameZFactor, ParameterType.Optional, ParameterDirection.Input)
-                { Value = 1d, MinValue = 0.1 };
+                { Value = 1d, Minimum = 0.1 };
 
             var contourIntervalParameter =
                 new DoubleValueParameter(HintGroup, Strings.ParameterNameContourInterval, ParameterType.Optional, ParameterDirection.Input);

@@ -60,7 +60,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
 
             var toleranceParameter = new LinearUnitParameter(Name, "xyTolerance", ParameterType.Optional, ParameterDirection.Input)
             {
-                MinValue = 0
+                Minimum = 0
             };
             inFeaturesParameter.LinkTo(toleranceParameter);
             toleranceParameter.OnValueSet(UpdateUnits);

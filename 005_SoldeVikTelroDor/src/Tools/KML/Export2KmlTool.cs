@@ -83,7 +83,7 @@ namespace SoldeVik.TelroDor.Tools.KML
             };
             outputFileParameter.SetFileFilter(Strings.KmlFileFilter, new[] { StringResourceDecoder.Decrypt("", 58076), StringResourceDecoder.Decrypt("", 58588) });
             outputFileParameter.AddHostParameter(inputDataSourceParameter);
-            outputFileParameter.RegisterParameterUpdated(UpdateOutputFile);
+            outputFileParameter.AddUpdateHandler(UpdateOutputFile);
 
             var imageFormatParameter = new EnumValueParameter<KmlImageType>(Name, StringResourceDecoder.Decrypt("", 58489), ParameterType.Optional, ParameterDirection.Input, null)
             {
@@ -95,7 +95,7 @@ namespace SoldeVik.TelroDor.Tools.KML
                 Value = KmlLabelByType.DONT_LABEL
             };
             labelByParameter.AddHostParameter(inputDataSourceParameter);
-            labelByParameter.RegisterParameterUpdated(UpdateLabelBy);
+            labelByParameter.AddUpdateHandler(UpdateLabelBy);
 
             var labelFieldParameter = new FieldSelector(Name, StringResourceDecoder.Decrypt("", 57924), ParameterType.Optional, ParameterDirection.Input)
             {
@@ -104,7 +104,7 @@ namespace SoldeVik.TelroDor.Tools.KML
             labelFieldParameter.AllowedFieldTypes = FieldTypes.All;
             labelFieldParameter.AddHostParameter(inputDataSourceParameter);
             labelFieldParameter.AddHostParameter(labelByParameter);
-            labelFieldParameter.RegisterParameterUpdated(UpdateLabelField);
+            labelFieldParameter.AddUpdateHandler(UpdateLabelField);
 
             var labelPointLocationParameter = new EnumValueParameter<KmlLabelPointLocation>(Name, StringResourceDecoder.Decrypt("", 58778), ParameterType.Optional, ParameterDirection.Input, null)
             {
@@ -113,14 +113,14 @@ namespace SoldeVik.TelroDor.Tools.KML
             };
             labelPointLocationParameter.AddHostParameter(inputDataSourceParameter);
             labelPointLocationParameter.AddHostParameter(labelByParameter);
-            labelPointLocationParameter.RegisterParameterUpdated(UpdateLabelPointsLocation);
+            labelPointLocationParameter.AddUpdateHandler(UpdateLabelPointsLocation);
 
             var foldersTypeParameter = new EnumValueParameter<KmlFoldersType>(Name, StringResourceDecoder.Decrypt("", 60972), ParameterType.Required, ParameterDirection.Input, null)
             {
                 Value = KmlFoldersType.DONT_CREATE_FOLDERS
             };
             foldersTypeParameter.AddHostParameter(inputDataSourceParameter);
-            foldersTypeParameter.RegisterParameterUpdated(UpdateFoldersType);
+            foldersTypeParameter.AddUpdateHandler(UpdateFoldersType);
 
             var classFieldParameter = new FieldSelector(Name, StringResourceDecoder.Decrypt("", 60696), ParameterType.Optional, ParameterDirection.Input)
             {
@@ -129,7 +129,7 @@ namespace SoldeVik.TelroDor.Tools.KML
             classFieldParameter.AllowedFieldTypes = FieldTypes.All;
             classFieldParameter.AddHostParameter(inputDataSourceParameter);
             classFieldParameter.AddHostParameter(foldersTypeParameter);
-            classFieldParameter.RegisterParameterUpdated(UpdateClassField);
+            classFieldParameter.AddUpdateHandler(UpdateClassField);
 
             var extractionBoundariesParameter = new EnumValueParameter<KmlExtractionBoundariesType>(Name, StringResourceDecoder.Decrypt("", 62682), ParameterType.Required, ParameterDirection.Input, null)
             {
@@ -141,7 +141,7 @@ namespace SoldeVik.TelroDor.Tools.KML
                 Enabled = false
             };
             boundariesParameter.AddHostParameter(extractionBoundariesParameter);
-            boundariesParameter.RegisterParameterUpdated(UpdateExtent);
+            boundariesParameter.AddUpdateHandler(UpdateExtent);
 
             var maskDatasetOptions = new DatasetOptions
             {
@@ -160,7 +160,7 @@ namespace SoldeVik.TelroDor.Tools.KML
                 Value = KmlAltitudeType.NO_ALTITUDE
             };
             altitudeParameter.AddHostParameter(inputDataSourceParameter);
-            altitudeParameter.RegisterParameterUpdated(UpdateAltitude);
+            altitudeParameter.AddUpdateHandler(UpdateAltitude);
 
             var altitudeFieldParameter = new FieldSelector(Name, StringResourceDecoder.Decrypt("", 60831), ParameterType.Optional, ParameterDirection.Input)
             {
@@ -169,29 +169,29 @@ namespace SoldeVik.TelroDor.Tools.KML
             altitudeFieldParameter.AllowedFieldTypes = FieldTypes.Numeric;
             altitudeFieldParameter.AddHostParameter(inputDataSourceParameter);
             altitudeFieldParameter.AddHostParameter(altitudeParameter);
-            altitudeFieldParameter.RegisterParameterUpdated(UpdateAltitudeField);
+            altitudeFieldParameter.AddUpdateHandler(UpdateAltitudeField);
 
             var altitudeValueParameter = new DoubleValueParameter(Name, StringResourceDecoder.Decrypt("", 62176), ParameterType.Optional, ParameterDirection.Input)
             {
-                MinValue = MinAltitudeValue,
+                Minimum = MinAltitudeValue,
                 Enabled = false
             };
             altitudeValueParameter.AddHostParameter(altitudeParameter);
-            altitudeValueParameter.RegisterParameterUpdated(UpdateAltitudeValue);
+            altitudeValueParameter.AddUpdateHandler(UpdateAltitudeValue);
 
             var altitudeModeParameter = new EnumValueParameter<KmlAltitudeModeType>(Name, StringResourceDecoder.Decrypt("", 58415), ParameterType.Optional, ParameterDirection.Input, null)
             {
                 Value = KmlAltitudeModeType.RELATIVE_TO_GROUND
             };
             altitudeModeParameter.AddHostParameter(altitudeParameter);
-            altitudeModeParameter.RegisterParameterUpdated(UpdateAltitudeMode);
+            altitudeModeParameter.AddUpdateHandler(UpdateAltitudeMode);
 
             var altitudeUnitsParameter = new EnumValueParameter<KmlAltitudeUnitsType>(Name, StringResourceDecoder.Decrypt("", 60013), ParameterType.Optional, ParameterDirection.Input, null)
             {
                 Value = KmlAltitudeUnitsType.METERS
             };
             altitudeUnitsParameter.AddHostParameter(altitudeParameter);
-            altitudeUnitsParameter.RegisterParameterUpdated(UpdateAltitudeUnits);
+            altitudeUnitsParameter.AddUpdateHandler(UpdateAltitudeUnits);
 
             var extrudeParameter = new EnumValueParameter<KmlExtrudeType>(Name, StringResourceDecoder.Decrypt("", 60763), ParameterType.Optional, ParameterDirection.Input, null)
             {
@@ -201,7 +201,7 @@ namespace SoldeVik.TelroDor.Tools.KML
 
             var timeTypeParameter = new EnumValueParameter<KmlTimeType>(Name, StringResourceDecoder.Decrypt("", 57641), ParameterType.Optional, ParameterDirection.Input, null);
             timeTypeParameter.AddHostParameter(inputDataSourceParameter);
-            timeTypeParameter.RegisterParameterUpdated(UpdateTimeType);
+            timeTypeParameter.AddUpdateHandler(UpdateTimeType);
 
             var startFieldParameter = new FieldSelector(Name, StringResourceDecoder.Decrypt("", 59193), ParameterType.Optional, ParameterDirection.Input)
             {
@@ -210,7 +210,7 @@ namespace SoldeVik.TelroDor.Tools.KML
             startFieldParameter.AllowedFieldTypes = FieldTypes.DateTime.Except(new[] { Objects.Data.FieldType.TimeOnly });
             startFieldParameter.AddHostParameter(inputDataSourceParameter);
             startFieldParameter.AddHostParameter(timeTypeParameter);
-            startFieldParameter.RegisterParameterUpdated(UpdateStartField);
+            startFieldParameter.AddUpdateHandler(UpdateStartField);
 
             var endFieldParameter = new FieldSelector(Name, StringResourceDecoder.Decrypt("", 58015), ParameterType.Optional, ParameterDirection.Input)
             {
@@ -219,7 +219,7 @@ namespace SoldeVik.TelroDor.Tools.KML
             endFieldParameter.AllowedFieldTypes = FieldTypes.DateTime.Except(new[] { Objects.Data.FieldType.TimeOnly });
             endFieldParameter.AddHostParameter(inputDataSourceParameter);
             endFieldParameter.AddHostParameter(timeTypeParameter);
-            endFieldParameter.RegisterParameterUpdated(UpdateEndField);
+            endFieldParameter.AddUpdateHandler(UpdateEndField);
 
             return new NamedItemCollection
             {
@@ -489,7 +489,7 @@ namespace SoldeVik.TelroDor.Tools.KML
                 var boundariesType = ((EnumValueParameter<KmlExtractionBoundariesType>)Parameters[StringResourceDecoder.Decrypt("", 61941)]).Value;
                 if (boundariesType == KmlExtractionBoundariesType.EXTENT)
                 {
-                    var mapExtent = ((EnvelopeParameter)param).Envelope;
+                    var mapExtent = ((EnvelopeParameter)param).Extent;
                     double? tolerance = mapExtent?.SpatialReference?.XYTolerance;
                     var minSize = tolerance.GetValueOrDefault(1E-10);
                     if (mapExtent is null || mapExtent.IsEmpty || mapExtent.Width < minSize || mapExtent.Height < minSize)
@@ -694,7 +694,7 @@ namespace SoldeVik.TelroDor.Tools.KML
                     return null;
 
                 case KmlExtractionBoundariesType.EXTENT:
-                    var envelope = ((EnvelopeParameter)parameters[StringResourceDecoder.Decrypt("", 60056)]).Envelope;
+                    var envelope = ((EnvelopeParameter)parameters[StringResourceDecoder.Decrypt("", 60056)]).Extent;
                     return envelope == null ? null : EnvelopeExtractor.GetNative<Envelope>(envelope);
 
                 case KmlExtractionBoundariesType.SELECTED_FEATURES:

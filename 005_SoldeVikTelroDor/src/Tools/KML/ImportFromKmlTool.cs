@@ -75,7 +75,7 @@ public sealed class ImportFromKmlTool : ToolBase
         // OUTPUT DATASET
         var outputDatasetParameter = new OutputFeatureClassParameter(Name, OUT_DATASET, ParameterType.Required);
         outputDatasetParameter.AddHostParameter(inputKmlParameter);
-        outputDatasetParameter.SetUpdateCallback(UpdateOutputFeatureClass);
+        outputDatasetParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
         // OUTPUT LAYER
         var outputLayerParameter = new OutputFileParameter(Name, OUT_LAYER, ParameterType.Optional, ParameterDirection.Output)
@@ -86,7 +86,7 @@ public sealed class ImportFromKmlTool : ToolBase
         };
         outputLayerParameter.SetFileFilter(ToolResources.fmts_LYRX, ["lyrx"]);
         outputLayerParameter.AddHostParameter(inputKmlParameter);
-        outputLayerParameter.SetUpdateCallback(UpdateOutputLayer);
+        outputLayerParameter.AddUpdateHandler(UpdateOutputLayer);
 
         // FIXED ATTRIBUTES
         var fixedParameters = EnumHelper.GetValues<KmlFixedParameterType>()
@@ -103,8 +103,8 @@ public sealed class ImportFromKmlTool : ToolBase
             .Where(f => (f.Owner & owner) == owner)
             .Select(f => f.Name)
             .ToList();
-        fixedAttributesParameter.AllowedValues = EnumHelper.GetValues<KmlFixedParameterType>().ToArray();
-        fixedAttributesParameter.SelectedValues = fixedAttributesParameter.Values;
+        fixedAttributesParameter.Values = EnumHelper.GetValues<KmlFixedParameterType>().ToArray();
+        fixedAttributesParameter.Keys = fixedAttributesParameter.Values;
         fixedAttributesParameter.AddHostParameter(outputDatasetParameter);
 
         // ADDITIONAL OPTIONS
@@ -194,7 +194,7 @@ public sealed class ImportFromKmlTool : ToolBase
                 }
             case EXTENT_OF_INPUT:
                 {
-                    var envelope = (param as EnvelopeParameter)?.Value;
+                    var envelope = (param as EnvelopeParameter)?.Extent;
                     var tolerance = envelope?.SpatialReference?.XYTolerance ?? 1e-10;
                     if (envelope != null
                         && (envelope.IsEmpty || envelope.Width < tolerance || envelope.Height < tolerance))
@@ -390,7 +390,7 @@ public sealed class ImportFromKmlTool : ToolBase
         {
             fixedParams[param.Key].Value = param.Value;
         }
-        fixedAttributesParameter.SetDisplayNames(values);
+        fixedAttributesParameter.DisplayNames = values;
 
         var selected = new Dictionary<KmlFixedParameterType, bool>
         {
@@ -403,7 +403,7 @@ public sealed class ImportFromKmlTool : ToolBase
                 Attributes.AddDescription
             },
         };
-        fixedAttributesParameter.SelectedValues = selected.Where(p => p.Value).Select(p => p.Key);
+        fixedAttributesParameter.Keys = selected.Where(p => p.Value).Select(p => p.Key);
 
         // ADD ADDITIONAL ATTRIBUTES
         ((EnumValueParameter<KmlAddAdditionalAttributesType>)Parameters[KEEP_ADD_ATTRS]).Value = Attributes.AddAdditionalAttributes ? KmlAddAdditionalAttributesType.ADD_ADDITIONAL_ATTRIBUTES : KmlAddAdditionalAttributesType.DONT_ADD_ADDITIONAL_ATTRIBUTES;

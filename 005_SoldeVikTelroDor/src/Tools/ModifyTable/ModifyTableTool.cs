@@ -60,41 +60,41 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                 false);
 
             var outputDatasetParam = new DatasetParameter(Name, ParameterNames.OutputDataset);
-            outputDatasetParam.DependsOn(inputDatasetParam);
+            outputDatasetParam.AddHostParameter(inputDatasetParam);
             outputDatasetParam.OnUpdate(UpdateOutputDataset);
 
             var schemaParam = new TableDescriptor(Name, ParameterNames.Schema);
             schemaParam.RegisterProperty("", new[] { "" });
             schemaParam.DependsOn(outputDatasetParam);
-            outputDatasetParam.DependsOn(schemaParam);
+            outputDatasetParam.AddHostParameter(schemaParam);
 
             var outputDatasetAliasParam = new FieldParameter(Name, ParameterNames.OutputDatasetAlias, ParameterType.Optional, ParameterDirection.Input);
-            outputDatasetAliasParam.DependsOn(outputDatasetParam);
+            outputDatasetAliasParam.AddHostParameter(outputDatasetParam);
             outputDatasetAliasParam.OnUpdate(UpdateAlias);
 
             var outputDatasetConfigKeywordParam = new DictionaryParameter(Name, ParameterNames.OutputDatasetConfigKeyword, ParameterType.Optional, ParameterDirection.Input);
-            outputDatasetConfigKeywordParam.DependsOn(outputDatasetParam);
+            outputDatasetConfigKeywordParam.AddHostParameter(outputDatasetParam);
             outputDatasetConfigKeywordParam.OnUpdate(UpdateConfigKeyword);
 
             var outputDatasetSpatialReferenceParam = new SpatialReferenceParameter(Name, ParameterNames.OutputDatasetSpatialReference, ParameterType.Optional, ParameterDirection.Input);
-            outputDatasetSpatialReferenceParam.DependsOn(outputDatasetParam);
+            outputDatasetSpatialReferenceParam.AddHostParameter(outputDatasetParam);
             outputDatasetSpatialReferenceParam.OnUpdate(UpdateCoordinateSystem);
 
             var copyDomainsParam = new BooleanParameter(Name, ParameterNames.CopyDomains, ParameterType.Optional, ParameterDirection.Input);
-            copyDomainsParam.DependsOn(inputDatasetParam);
-            copyDomainsParam.DependsOn(outputDatasetParam);
-            copyDomainsParam.DependsOn(schemaParam);
+            copyDomainsParam.AddHostParameter(inputDatasetParam);
+            copyDomainsParam.AddHostParameter(outputDatasetParam);
+            copyDomainsParam.AddHostParameter(schemaParam);
             copyDomainsParam.OnUpdate(UpdateCopyDomains);
 
             var copySubtypesParam = new BooleanParameter(Name, ParameterNames.CopySubtypes, ParameterType.Optional, ParameterDirection.Input);
-            copySubtypesParam.DependsOn(inputDatasetParam);
-            copySubtypesParam.DependsOn(outputDatasetParam);
-            copySubtypesParam.DependsOn(schemaParam);
+            copySubtypesParam.AddHostParameter(inputDatasetParam);
+            copySubtypesParam.AddHostParameter(outputDatasetParam);
+            copySubtypesParam.AddHostParameter(schemaParam);
             copySubtypesParam.OnUpdate(UpdateCopySubtypes);
 
             var copyAttachmentsParam = new BooleanParameter(Name, ParameterNames.CopyAttachments, ParameterType.Optional, ParameterDirection.Input);
-            copyAttachmentsParam.DependsOn(inputDatasetParam);
-            copyAttachmentsParam.DependsOn(outputDatasetParam);
+            copyAttachmentsParam.AddHostParameter(inputDatasetParam);
+            copyAttachmentsParam.AddHostParameter(outputDatasetParam);
             copyAttachmentsParam.OnUpdate(UpdateCopyAttachments);
             copyAttachmentsParam.Enabled = AttachmentsSupport.IsAvailable;
 

@@ -73,9 +73,9 @@ internal sealed class NearSpiderDiagramTool : NearBaseTool
         var searchRadiusParam = (EnumChoiceParameter<NearParameter>)parameters[NearParameterName._EXT_PROPERTIES];
         var nearUnits = searchRadiusParam.DisplayNames;
         var numberNearParam = (IntValueParameter)parameters[NearParameterName._CLOSEST_COUNT];
-        int? nearLimit = (int?)numberNearParam.ValueAsDouble;
+        int? nearLimit = (int?)numberNearParam.Value;
         var searchRadiusValueParam = (LinearUnitParameter)parameters[NearParameterName._SEARCH_RADIUS];
-        double searchRadius = searchRadiusValueParam.ValueAsDouble.Value;
+        double searchRadius = searchRadiusValueParam.Value.Value;
 
         await QueuedTask.Run(() =>
         {

@@ -475,7 +475,7 @@ public sealed class NearUITool :
     foreach (var pair in dictionary)
       descriptions[pair.Key].FieldName = pair.Value;
 
-    parms2.SetDisplayNames(dictionary);
+    parms2.DisplayNames = dictionary;
 
     Dictionary<NearParameter, bool> addedByParameter = new()
     {
@@ -492,9 +492,9 @@ public sealed class NearUITool :
       [NearParameter.LINE_SIDE] = DistanceAlongLine.AddLineSide,
     };
 
-    parms2.SetValues(addedByParameter
+    parms2.Values = addedByParameter
       .Where(p => p.Value)
-      .Select(p => p.Key));
+      .Select(p => p.Key);
   }
 
   protected Task UpdateOutputFeatureClass()
@@ -546,7 +546,7 @@ public sealed class NearUITool :
     Units unitsInPanel = dkdUnits.Value;
     Units[] unitsSet = GetUnitsSet(sr, value);
 
-    dkdUnits.SetAvailableValues(unitsSet, Units.Unknown);
+    dkdUnits.SetValues(unitsSet, Units.Unknown);
     if (!unitsSet.Contains(unitsInPanel))
       dkdUnits.Value =
         unitsSet.Contains(Units.Meters)
@@ -599,7 +599,7 @@ public sealed class NearUITool :
         ? [NearMethodType.PLANAR]
         : [NearMethodType.GEODESIC, NearMethodType.PLANAR];
 
-    methodParameterClone.SetAvailableValues(
+    methodParameterClone.SetValues(
       nearMethodTypes,
       methodParameterClone.Value);
   }
@@ -633,7 +633,7 @@ public sealed class NearUITool :
         allAdditionalNearParameters.Except(NewDatasetAdditionalFields);
     }
 
-    parametersParameter.SetAvailableValues(allAdditionalNearParameters);
+    parametersParameter.Values = allAdditionalNearParameters;
 
     return Task.CompletedTask;
   }
@@ -663,7 +663,7 @@ public sealed class NearUITool :
     Units unitsValue = searRadParam.SelectedUnits;
     Units[] unitsSet = GetUnitsSet(sr, valueMethod);
 
-    searRadParam.SetAvailableUnits(unitsSet);
+    searRadParam.AvailableUnits = unitsSet;
 
     if (unitsSet.Contains(unitsValue))
       return Task.CompletedTask;

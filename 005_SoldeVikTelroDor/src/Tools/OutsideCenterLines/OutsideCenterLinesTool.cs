@@ -76,11 +76,11 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
                 ParameterType.Required, 
                 ParameterDirection.Input)
             {
-                MinValue = -1d,
-                MaxValue = 1000000
+                Minimum = -1d,
+                Maximum = 1000000
             };
             cutoffDistanceParameterMin.AddHostParameter(inFeaturesParameter);
-            cutoffDistanceParameterMin.SetSpatialReference(MapView.Active?.Map?.SpatialReference);
+            cutoffDistanceParameterMin.ApplySpatialReference(MapView.Active?.Map?.SpatialReference);
             cutoffDistanceParameterMin.OnValueChanged(() =>
             {
                 if (ParameterHelper.IsEmpty(inFeaturesParameter) || inFeaturesParameter.GetDataSource() == null)
@@ -106,11 +106,11 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
                 ParameterType.Required, 
                 ParameterDirection.Input)
             {
-                MinValue = 0d,
-                MaxValue = 1000000
+                Minimum = 0d,
+                Maximum = 1000000
             };
             cutoffDistanceParameterMax.AddHostParameter(inFeaturesParameter);
-            cutoffDistanceParameterMax.SetSpatialReference(MapView.Active?.Map?.SpatialReference);
+            cutoffDistanceParameterMax.ApplySpatialReference(MapView.Active?.Map?.SpatialReference);
             cutoffDistanceParameterMax.OnValueChanged(() =>
             {
                 if (ParameterHelper.IsEmpty(inFeaturesParameter) || inFeaturesParameter.GetDataSource() == null)
@@ -175,7 +175,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
                     try
                     {
                         var inputDataSunit = inputDataSourceParameter.GetSpatialReference().Unit;
-                        var unitCutOffDistanceMin = cutoffDistanceParameterMin.GetUnit();
+                        var unitCutOffDistanceMin = cutoffDistanceParameterMin.SelectedUnits;
                         if (unitCutOffDistanceMin == Units.Unknown)
                             break;
                         var distanceUnit = unitCutOffDistanceMin.GetUnit();
@@ -192,8 +192,8 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
 
                         if (inputDataSunit != null)
                         {
-                            double cutOffDistanceMin = StandardParameters.GetValueInUnits(cutoffDistanceParameterMin.GetValue().Value, cutoffDistanceParameterMin.GetUnit().GetUnit(), inputDataSunit);
-                            if (StandardParameters.GetValueInUnits(cutoffDistanceParameterMax.GetValue().Value, cutoffDistanceParameterMax.GetUnit().GetUnit(), inputDataSunit) <= cutOffDistanceMin)
+                            double cutOffDistanceMin = StandardParameters.GetValueInUnits(cutoffDistanceParameterMin.GetValue().Value, cutoffDistanceParameterMin.SelectedUnits.GetUnit(), inputDataSunit);
+                            if (StandardParameters.GetValueInUnits(cutoffDistanceParameterMax.GetValue().Value, cutoffDistanceParameterMax.SelectedUnits.GetUnit(), inputDataSunit) <= cutOffDistanceMin)
                                 result.AddError(Properties.Resources.CutOffDistanceMaxMustBeGreaterThanMin, ErrorSeverity.High);
                         }
                     }
@@ -218,7 +218,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
                     try
                     {
                         var inputDataSunit = inputDataSourceParameter.GetSpatialReference().Unit;
-                        var unitCutOffDistanceMax = cutoffDistanceParameterMax.GetUnit();
+                        var unitCutOffDistanceMax = cutoffDistanceParameterMax.SelectedUnits;
                         if (unitCutOffDistanceMax == Units.Unknown)
                             break;
                         var distanceUnit = unitCutOffDistanceMax.GetUnit();
@@ -235,8 +235,8 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
 
                         if (inputDataSunit != null)
                         {
-                            double cutOffDistanceMin = StandardParameters.GetValueInUnits(cutoffDistanceParameterMin.GetValue().Value, cutoffDistanceParameterMin.GetUnit().GetUnit(), inputDataSunit);
-                            if (StandardParameters.GetValueInUnits(cutoffDistanceParameterMax.GetValue().Value, cutoffDistanceParameterMax.GetUnit().GetUnit(), inputDataSunit) <= cutOffDistanceMin)
+                            double cutOffDistanceMin = StandardParameters.GetValueInUnits(cutoffDistanceParameterMin.GetValue().Value, cutoffDistanceParameterMin.SelectedUnits.GetUnit(), inputDataSunit);
+                            if (StandardParameters.GetValueInUnits(cutoffDistanceParameterMax.GetValue().Value, cutoffDistanceParameterMax.SelectedUnits.GetUnit(), inputDataSunit) <= cutOffDistanceMin)
                                 result.AddError(Properties.Resources.CutOffDistanceMaxMustBeGreaterThanMin, ErrorSeverity.High);
                         }
                     }
@@ -274,8 +274,8 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
             var cutoffDistanceParameterMax = (LinearUnitParameter)parameters[ParameterNames.CutOffDistanceMax];
             double cutOffDistanceMin = cutoffDistanceParameterMin.GetValue().GetValueOrDefault();
             double cutOffDistanceMax = cutoffDistanceParameterMax.GetValue().GetValueOrDefault();
-            var unitCutOffDistanceMin = cutoffDistanceParameterMin.GetUnit();
-            var unitCutOffDistanceMax = cutoffDistanceParameterMax.GetUnit();
+            var unitCutOffDistanceMin = cutoffDistanceParameterMin.SelectedUnits;
+            var unitCutOffDistanceMax = cutoffDistanceParameterMax.SelectedUnits;
 
             var inputDataSunitSR = inputDataSourceParameter.GetSpatialReference();
             var inputDataSunit = inputDataSunitSR?.Unit;
@@ -313,12 +313,12 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
             var cutOffDistanceMinParameter = (LinearUnitParameter)Parameters[ParameterNames.CutOffDistanceMin];
             var cutOffDistanceMaxParameter = (LinearUnitParameter)Parameters[ParameterNames.CutOffDistanceMax];
 
-            cutOffDistanceMaxParameter.SetValue(CutOffDistanceMax);
-            cutOffDistanceMaxParameter.SetUnit(DistanceUnitsMax);
+            cutOffDistanceMaxParameter.Value = CutOffDistanceMax;
+            cutOffDistanceMaxParameter.SelectedUnits = DistanceUnitsMax;
             cutOffDistanceMaxParameter.RaiseValueChanged(ParameterNames.CutOffDistanceMax);
 
-            cutOffDistanceMinParameter.SetValue(CutOffDistanceMin);
-            cutOffDistanceMinParameter.SetUnit(DistanceUnitsMin);
+            cutOffDistanceMinParameter.Value = CutOffDistanceMin;
+            cutOffDistanceMinParameter.SelectedUnits = DistanceUnitsMin;
             cutOffDistanceMinParameter.RaiseValueChanged(ParameterNames.CutOffDistanceMin);
         }
 
@@ -329,8 +329,8 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
             var cutoffDistanceParameterMin = (LinearUnitParameter)Parameters[ParameterNames.CutOffDistanceMin];
             var cutoffDistanceParameterMax = (LinearUnitParameter)Parameters[ParameterNames.CutOffDistanceMax];
 
-            DistanceUnitsMin = cutoffDistanceParameterMin.GetUnit();
-            DistanceUnitsMax = cutoffDistanceParameterMax.GetUnit();
+            DistanceUnitsMin = cutoffDistanceParameterMin.SelectedUnits;
+            DistanceUnitsMax = cutoffDistanceParameterMax.SelectedUnits;
 
             CutOffDistanceMin = cutoffDistanceParameterMin.GetValue().GetValueOrDefault();
             CutOffDistanceMax = cutoffDistanceParameterMax.GetValue().GetValueOrDefault();

@@ -61,7 +61,7 @@ public sealed class Points2PolygonsTool : ToolBase
         };
 
         orderByFieldParameter.IncludeFieldType(FieldType.OID);
-        orderByFieldParameter.DependsOn = inputDataSourceParameter;
+        orderByFieldParameter.AddHostParameter(inputDataSourceParameter);
 
         LinearUnitParameter searchToleranceParameter = new LinearUnitParameter(
             ToolCaption,
@@ -189,7 +189,7 @@ public sealed class Points2PolygonsTool : ToolBase
     {
         var tolParam = (LinearUnitParameter)Parameters[ParameterNames.Tolerance];
         var value = ((SourceItemList)Parameters[ParameterNames.InputFeatures]).GetSpatialReference();
-        tolParam.SetAvailableUnitsForSpatialReference(value);
+        tolParam.ApplySpatialReference(value);
 
         return Task.CompletedTask;
     }

@@ -58,7 +58,7 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
                 = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures,
                                                   ParameterType.Required);
             pOutFeatureClass.SetGeometryType(GeometryType.Polyline);
-            pOutFeatureClass.DependsOn = pInFeatures;
+            pOutFeatureClass.AddHostParameter(pInFeatures);
             pOutFeatureClass.UpdateCallback = UpdateOutputFeatureClass;
 
             FieldSelector pGroupByFieldParam
@@ -66,7 +66,7 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
                                     ParameterType.Optional,
                                     ParameterDirection.Input);
             pGroupByFieldParam.Filter = new FieldFilter();
-            pGroupByFieldParam.DependsOn = pInFeatures;
+            pGroupByFieldParam.AddHostParameter(pInFeatures);
 
             FieldSelector pOrderByFieldParam
                 = new FieldSelector(Name, ParameterNames.OrderByField,
@@ -74,13 +74,13 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
                                     ParameterDirection.Input);
             pOrderByFieldParam.Filter = new FieldFilter();
             pOrderByFieldParam.DefaultFieldType = FieldType.OID;
-            pOrderByFieldParam.DependsOn = pInFeatures;
+            pOrderByFieldParam.AddHostParameter(pInFeatures);
 
             LinearUnitParameter ptoleranceParam
                 = new LinearUnitParameter(Name, ParameterNames.Tolerance,
                                           ParameterType.Optional,
                                           ParameterDirection.Input);
-            ptoleranceParam.DependsOn = pInFeatures;
+            ptoleranceParam.AddHostParameter(pInFeatures);
             ptoleranceParam.UpdateCallback = UpdateUnits;
 
             EnumValueParameter<CloseLineOption> pCloseLineParam

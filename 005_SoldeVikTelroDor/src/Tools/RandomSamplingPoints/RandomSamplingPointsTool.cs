@@ -200,7 +200,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			else if (name == StringResourceDecoder.Decrypt("", 58789))
 			{
 				var extentParameter = (EnvelopeParameter)param;
-				IEnvelope extent = extentParameter.Value;
+				IEnvelope extent = extentParameter.Extent;
 				Envelope envelope = extent == null ? null : extent.ToNative<Envelope>();
 
 				string message = await ValidateExtent(envelope);
@@ -278,7 +278,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			if (inputType == RandomInputType.FEATURES)
 				envelope = await referenceFeatures.GetExtentAsync(referenceFeaturesUseSelection, null);
 			else
-				envelope = extentParameter.Value.ToNative<Envelope>();
+				envelope = extentParameter.Extent.ToNative<Envelope>();
 
 			var excludingFeaturesParameter = (SourceItemList)parameters[StringResourceDecoder.Decrypt("", 61150)];
 			FeatureSource[] excludingFeatures = excludingFeaturesParameter.DataSources
@@ -319,7 +319,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			var settings = new RandomSamplingSettings
 			{
 				OutputPath = outputPath,
-				OutputGeometryType = outputFeatureClassParameter.GeometryType,
+				OutputGeometryType = outputFeatureClassParameter.Geometry,
 				OutputSpatialReference = outputFeatureClassParameter.SpatialReference,
 				OutputHasZ = outputFeatureClassParameter.HasZ,
 				SampledArea = envelope,
@@ -470,7 +470,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 
 			var randomizationLevel = (IntValueParameter)Parameters[StringResourceDecoder.Decrypt("", 62263)];
 			var randomizationType = (EnumValueParameter<RandomizationType>)Parameters[StringResourceDecoder.Decrypt("", 63205)];
-			randomizationLevel.SetEnabled(randomizationType.Value == RandomizationType.QUASI_RANDOM);
+			randomizationLevel.Enabled = randomizationType.Value == RandomizationType.QUASI_RANDOM;
 
 			var inputType = (EnumValueParameter<RandomInputType>)Parameters[StringResourceDecoder.Decrypt("", 59501)];
 			var referenceFeatures = (SourceItemList)Parameters[StringResourceDecoder.Decrypt("", 61784)];
@@ -478,7 +478,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 				return;
 
 			if (!referenceFeatures.IsEmpty && referenceFeatures.DataSource.GeometryType == GeometryType.Point)
-				randomizationLevel.SetEnabled(false);
+				randomizationLevel.Enabled = false;
 		}
 
 		private async Task UpdatePointsNumberTypeParameter()
@@ -492,7 +492,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			RandomPointsNumberType[] types = inputType.Value == RandomInputType.FEATURES
 				? GetAllowedPointsNumberTypes(referenceFeatures)
 				: new[] { RandomPointsNumberType.TOTAL };
-			pointsNumberType.SetDomain(types, pointsNumberType.Value);
+			pointsNumberType.SetValues(types, pointsNumberType.Value);
 
 			bool enabled = inputType.Value != RandomInputType.FEATURES;
 			if (!enabled)
@@ -501,7 +501,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 				enabled = dataSource == null || dataSource is FailedDataSource;
 			}
 
-			pointsNumberType.SetEnabled(enabled);
+			pointsNumberType.Enabled = enabled;
 		}
 
 		private async Task UpdatePointsNumberParameter()
@@ -514,7 +514,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			RandomPointsNumberType type = pointsNumberType.Value;
 			RandomPointsNumberSource source = pointsNumberSource.Value;
 
-			pointsNumber.SetEnabled(type != RandomPointsNumberType.MAX_PER_FEATURE || source == RandomPointsNumberSource.CONSTANT);
+			pointsNumber.Enabled = type != RandomPointsNumberType.MAX_PER_FEATURE || source == RandomPointsNumberSource.CONSTANT;
 
 			(double min, double max) = PointNumberLimits[type];
 			pointsNumber.Minimum = min;
@@ -527,7 +527,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 
 			var pointsNumberField = (FieldSelector)Parameters[StringResourceDecoder.Decrypt("", 59132)];
 			var pointsNumberSource = (EnumValueParameter<RandomPointsNumberSource>)Parameters[StringResourceDecoder.Decrypt("", 62742)];
-			pointsNumberField.SetEnabled(pointsNumberSource.Value == RandomPointsNumberSource.FIELD);
+			pointsNumberField.Enabled = pointsNumberSource.Value == RandomPointsNumberSource.FIELD;
 		}
 
 		private async Task UpdateMinDistanceSourceParameter()
@@ -545,12 +545,12 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			ToleranceSource[] sources = inputType.Value == RandomInputType.FEATURES
 				? AllToleranceSources
 				: new[] { ToleranceSource.CONSTANT };
-			minDistanceSource.SetDomain(sources, minDistanceSource.Value);
+			minDistanceSource.SetValues(sources, minDistanceSource.Value);
 
 			SpatialReference spatialReference;
 			if (inputType.Value != RandomInputType.FEATURES)
 			{
-				IEnvelope extentValue = extent.Value;
+				IEnvelope extentValue = extent.Extent;
 				Envelope envelope = extentValue == null ? null : extentValue.ToNative<Envelope>();
 				spatialReference = envelope == null ? null : envelope.SpatialReference;
 			}
@@ -559,8 +559,8 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 				spatialReference = referenceFeatures.SpatialReference;
 			}
 
-			minDistance.SpatialReference = spatialReference;
-			minDistance.SetEnabled(minDistanceSource.Value == ToleranceSource.CONSTANT);
+			minDistance.ApplySpatialReference(spatialReference);
+			minDistance.Enabled = minDistanceSource.Value == ToleranceSource.CONSTANT;
 
 			Units[] units = GetUnits(spatialReference);
 			Units unit = minDistanceFieldUnits.Value;
@@ -571,11 +571,11 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 					: units.Contains(Units.Degree) ? Units.Degree : default(Units);
 			}
 
-			minDistanceFieldUnits.SetDomain(units, unit);
+			minDistanceFieldUnits.SetValues(units, unit);
 
 			bool isField = minDistanceSource.Value == ToleranceSource.FIELD;
-			minDistanceFieldUnits.SetEnabled(isField);
-			minDistanceField.SetEnabled(isField);
+			minDistanceFieldUnits.Enabled = isField;
+			minDistanceField.Enabled = isField;
 		}
 
 		private async Task UpdateMinDistanceParameter()
@@ -596,8 +596,8 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			var minDistanceSource = (EnumValueParameter<ToleranceSource>)Parameters[StringResourceDecoder.Decrypt("", 59345)];
 
 			bool isField = minDistanceSource.Value == ToleranceSource.FIELD;
-			minDistanceFieldUnits.SetEnabled(isField);
-			minDistanceField.SetEnabled(isField);
+			minDistanceFieldUnits.Enabled = isField;
+			minDistanceField.Enabled = isField;
 		}
 
 		private static Units[] GetUnits(SpatialReference spatialReference)

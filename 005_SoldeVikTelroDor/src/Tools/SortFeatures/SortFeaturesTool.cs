@@ -244,8 +244,8 @@ using SoldeVik.TelroDor.UI.Dialogs;
                 spatialSortOrders = new SpatialSortOrder[1];
             }
 
-            spatialSortOrderParameter.SetValueOptions(spatialSortOrders, SpatialSortOrder.NONE);
-            spatialSortOrderParameter.SetEnabled(hasSortFields || hasGeometryField);
+            spatialSortOrderParameter.SetValues(spatialSortOrders, SpatialSortOrder.NONE);
+            spatialSortOrderParameter.Enabled = hasSortFields || hasGeometryField;
         }
 
         public override void SaveParametersState()
@@ -270,7 +270,7 @@ using SoldeVik.TelroDor.UI.Dialogs;
             XToolsApiDirect.LoadParameterState(this);
 
             var spatialSortOrderParameter = (EnumValueParameter<SpatialSortOrder>)this.Parameters[ParameterNames.SpatialSortOrder];
-            spatialSortOrderParameter.SetValue(this.SpatialSortOrder);
+            spatialSortOrderParameter.Value = this.SpatialSortOrder;
 
             var idFieldParameter = (FieldParameter)this.Parameters[ParameterNames.IdField];
             idFieldParameter.AddField = this.IdField.AddField;

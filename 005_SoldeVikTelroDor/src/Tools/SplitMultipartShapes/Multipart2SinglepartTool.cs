@@ -51,7 +51,7 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
             if (InputFeaturesParameter.Value.GetGeometryType() != SoldeVik.TelroDor.Objects.Geometry.GeometryType.Multipoint)
                 splitMethods.Add(SplitMultipartMethod.SPLIT_INTO_COMPONENTS);
 
-            SplitMethodParameter.Update(splitMethods.ToArray(), SplitMultipartMethod.SPLIT_INTO_PARTS);
+            SplitMethodParameter.SetValues(splitMethods.ToArray(), SplitMultipartMethod.SPLIT_INTO_PARTS);
 
             return Task.CompletedTask;
         }

@@ -92,7 +92,7 @@ public sealed class SplitPolylinesTool : ToolBase {
         var geometryType = splitDataSource.Value.GeometryType();
 
         var toleranceParameter = (LinearUnitParameter)Parameters[5];
-        toleranceParameter.SpatialReference = splitDataSource.SpatialReference;
+        toleranceParameter.ApplySpatialReference(splitDataSource.SpatialReference);
         var methodParameter = (EnumValueParameter<SplitPolylineMethod>)Parameters[2];
         toleranceParameter.IsEnabled = (methodParameter.Value == SplitPolylineMethod.BY_ANOTHER_LAYER && geometryType == GeometryType.Point);
         return Task.CompletedTask;
@@ -101,7 +101,7 @@ public sealed class SplitPolylinesTool : ToolBase {
     private Task UpdateSegmentLengthUnits() {
         var spatialReference = ((SourceItemList)Parameters[0]).SpatialReference;
         var segmentLengthParameter = (LinearUnitParameter)Parameters[4];
-        segmentLengthParameter.SpatialReference = spatialReference;
+        segmentLengthParameter.ApplySpatialReference(spatialReference);
         segmentLengthParameter.IsEnabled = ((EnumValueParameter<SplitPolylineMethod>)Parameters[2]).Value == SplitPolylineMethod.INTO_SPECIFIED_SEGMENTS;
 
         return Task.CompletedTask;

@@ -54,7 +54,7 @@ namespace SoldeVik.TelroDor.Tools.SymbolRotation
             var angleFieldParameter = new FieldParameter(Name, ParameterNames.AngleField, ParameterType.Required, ParameterDirection.Input);
             angleFieldParameter.Value = "Angle";
             angleFieldParameter.AddFieldType(FieldType.Double);
-            angleFieldParameter.DependsOn = inputParameter;
+            angleFieldParameter.AddHostParameter(inputParameter);
 
             //rotation style
             var rotationStyleParameter = new EnumValueParameter<RotationStyle>(Name, ParameterNames.RotationStyle, ParameterType.Required, ParameterDirection.Input, null);
@@ -62,15 +62,15 @@ namespace SoldeVik.TelroDor.Tools.SymbolRotation
 
             //buffer
             var bufferParameter = new LinearUnitParameter(Name, ParameterNames.Buffer, ParameterType.Optional, ParameterDirection.Input);
-            bufferParameter.MinValue = 0;
-            bufferParameter.DependsOn = inputParameter;
+            bufferParameter.Minimum = 0;
+            bufferParameter.AddHostParameter(inputParameter);
             bufferParameter.UpdateFunc = UpdateUnits;
 
             //angle correction
             var angleCorrectionParameter = new DoubleValueParameter(Name, ParameterNames.AngleCorrection, ParameterType.Optional, ParameterDirection.Input);
             angleCorrectionParameter.Value = 0;
-            angleCorrectionParameter.MinValue = -360;
-            angleCorrectionParameter.MaxValue = 360;
+            angleCorrectionParameter.Minimum = -360;
+            angleCorrectionParameter.Maximum = 360;
 
 
             return new NamedItemCollection
@@ -89,7 +89,7 @@ namespace SoldeVik.TelroDor.Tools.SymbolRotation
             var pointSR = ((SourceItemList)Parameters[ParameterNames.InputFeatures]).GetSpatialReference();
             var toolSR = pointSR;
 
-            ((LinearUnitParameter)Parameters[ParameterNames.Buffer]).SpatialReference = toolSR;
+            ((LinearUnitParameter)Parameters[ParameterNames.Buffer]).ApplySpatialReference(toolSR);
 
             return Task.CompletedTask;
         }
@@ -137,7 +137,7 @@ namespace SoldeVik.TelroDor.Tools.SymbolRotation
                 return;
             }
 
-            var baselineMaxBuffer = bufferParameter.MaxValue;
+            var baselineMaxBuffer = bufferParameter.Maximum;
             if (bufferParameter.Value.Value > baselineMaxBuffer)
             {
                 result.SetError("Buffer size exceeds the maximum allowed value");

@@ -272,7 +272,7 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
             });
 
             var statisticsParameters = new EnumChoiceParameter<FieldStatistics>(Utils.FullName(this), Strings.StatisticsParameterName, ParameterType.Required, statisticsDescriptions, null);
-            statisticsParameters.UpdateValues(StatisticsParametersProperties.Keys.ToArray());
+            statisticsParameters.Values = StatisticsParametersProperties.Keys.ToArray();
             statisticsParameters.AddHostParameter(outTableParameter);
 
             var propertiesDescriptions = PropertiesParametersProperties.ToDictionary(x => x.Key, x => new ParameterDescription
@@ -285,7 +285,7 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
             });
 
             var fieldProperties = new EnumChoiceParameter<FieldProperties>(Utils.FullName(this), Strings.FieldPropertiesParameterName, ParameterType.Optional, propertiesDescriptions, null);
-            fieldProperties.UpdateValues(PropertiesParametersProperties.Keys.ToArray());
+            fieldProperties.Values = PropertiesParametersProperties.Keys.ToArray();
             fieldProperties.AddHostParameter(outTableParameter);
 
             var parameters = new NamedItemCollection();
@@ -777,7 +777,7 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
                 { FieldStatistics.VARIANCE, Variance.Add }
             };
 
-            statisticsParameter.ClearAndSetSelectedIDs(values2.Where(x => x.Value).Select(x => x.Key));
+            statisticsParameter.Keys = values2.Where(x => x.Value).Select(x => x.Key);
 
             var fieldPropertiesParameter = (EnumChoiceParameter<FieldProperties>)Parameters[Strings.FieldPropertiesParameterName];
             var descriptions2 = fieldPropertiesParameter.Descriptions;
@@ -812,7 +812,7 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
                 { FieldProperties.SCALE, ScaleProperty.Add }
             };
 
-            fieldPropertiesParameter.ClearAndSetSelectedIDs(values4.Where(x => x.Value).Select(x => x.Key));
+            fieldPropertiesParameter.Keys = values4.Where(x => x.Value).Select(x => x.Key);
         }
     }
 }

@@ -50,12 +50,12 @@ internal sealed class Table2ExcelMultipleTool : ToolBase
 		outputFile.DefaultExtension = "";
 		outputFile.AddFilter(FileFilters.Excel, new string[] { "" });
 		outputFile.AddHostParameter(inputTables);
-		outputFile.AddUpdateCallback(UpdateOutputFile);
+		outputFile.AddUpdateHandler(UpdateOutputFile);
 
 		BooleanParameter domainDescriptions = new BooleanParameter(Name, ParameterNames.DomainSubtypeDescriptions, ParameterType.Optional, ParameterDirection.Input);
 		domainDescriptions.Value = false;
 		domainDescriptions.AddHostParameter(inputTables);
-		domainDescriptions.AddUpdateCallback(UpdateDomainDescription);
+		domainDescriptions.AddUpdateHandler(UpdateDomainDescription);
 
 		BooleanParameter fieldAliases = new BooleanParameter(Name, ParameterNames.FieldAliases, ParameterType.Optional, ParameterDirection.Input);
 		fieldAliases.Value = false;

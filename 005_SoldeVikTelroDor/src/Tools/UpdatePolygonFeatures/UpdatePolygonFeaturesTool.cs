@@ -192,7 +192,7 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
             SpatialReference spatialReference = inputParameter.GetSpatialReference();
 
             var toleranceParameter = (LinearUnitParameter)Parameters[ParameterNames.Tolerance];
-            toleranceParameter.SetSpatialReference(spatialReference);
+            toleranceParameter.ApplySpatialReference(spatialReference);
             return Task.CompletedTask;
         }
 

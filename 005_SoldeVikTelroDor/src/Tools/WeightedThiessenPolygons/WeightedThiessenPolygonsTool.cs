@@ -134,7 +134,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
         {
             LinearUnitParameter parameter = (LinearUnitParameter)this.Parameters[ParameterNames.Densify];
             SpatialReference spatialReferenceValue = ((SourceItemList)this.Parameters[ParameterNames.InputFeatures]).SpatialReference;
-            parameter.SpatialReference = spatialReferenceValue;
+            parameter.ApplySpatialReference(spatialReferenceValue);
             return Task.CompletedTask;
         }
 
@@ -203,7 +203,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
             bool addInputIdField = idFieldParameter.Enabled && !string.IsNullOrEmpty(idFieldName);
             StatisticsProperties.SetValue(this.Name, StatisticsPropertyType.AddInputIdField, addInputIdField);
 
-            IEnvelope extentValue = ((EnvelopeParameter)this.Parameters[ParameterNames.Extent]).Value;
+            IEnvelope extentValue = ((EnvelopeParameter)this.Parameters[ParameterNames.Extent]).Extent;
             Envelope extent = extentValue == null ? null : extentValue.ToNative<Envelope>();
             bool useExtent = !extent.IsNullOrEmpty();
             if (!useExtent)
@@ -266,7 +266,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
 
             bool useSelection = inputFeatures.SupportsSelection && await inputFeatures.HasSelectionAsync();
 
-            IEnvelope extentValue = ((EnvelopeParameter)this.Parameters[ParameterNames.Extent]).Value;
+            IEnvelope extentValue = ((EnvelopeParameter)this.Parameters[ParameterNames.Extent]).Extent;
             Envelope extent = extentValue == null ? null : extentValue.ToNative<Envelope>();
             SpatialQueryFilter filter = null;
             if (!extent.IsNullOrEmpty() && extent.Width > 0d && extent.Height > 0d)
@@ -339,7 +339,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
         #region Validate Extent
         private void ValidateExtent(IMessageLog result, IParameter param)
         {
-            IEnvelope envelope = ((EnvelopeParameter)param).Value;
+            IEnvelope envelope = ((EnvelopeParameter)param).Extent;
             double tolerance = envelope?.SpatialReference?.XYTolerance ?? 1e-10;
             if (envelope == null || envelope.IsEmpty || envelope.Width < tolerance || envelope.Height < tolerance)
                 result.AddError(Resources.ToolMessages.InvalidWeightedThiessenPolygonsToolParameterValueExtent, ErrorSeverity.Unspecified);

@@ -178,7 +178,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
         private async Task UpdateOutputFile()
         {
             IParameter outputParameter = Parameters[ParameterNames.OutputFile];
-            if (outputParameter.IsAltered)
+            if (outputParameter.IsChanged)
             {
                 return;
             }
@@ -195,8 +195,8 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
             if (inputParameter.IsEmpty)
             {
                 GpxObjectType currentType = gpxTypeParameter.Value;
-                gpxTypeParameter.SetFilter(null, currentType);
-                gpxTypeParameter.SetDefaultValue(currentType);
+                gpxTypeParameter.ApplyFilter(null, currentType);
+                gpxTypeParameter.Value = currentType;
                 return;
             }
 
@@ -210,7 +210,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
 
             if (shapeType == GeometryType.Polyline || shapeType == GeometryType.Polygon)
             {
-                gpxTypeParameter.SetFilter(x => x != GpxObjectType.WAYPOINT, GpxObjectType.TRACK);
+                gpxTypeParameter.ApplyFilter(x => x != GpxObjectType.WAYPOINT, GpxObjectType.TRACK);
             }
             else if (shapeType == GeometryType.Point)
             {
@@ -229,8 +229,8 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
                     return GpxObjectType.WAYPOINT;
                 });
 
-                gpxTypeParameter.SetFilter(null, gpxType);
-                gpxTypeParameter.SetDefaultValue(gpxType);
+                gpxTypeParameter.ApplyFilter(null, gpxType);
+                gpxTypeParameter.Value = gpxType;
             }
         }
         

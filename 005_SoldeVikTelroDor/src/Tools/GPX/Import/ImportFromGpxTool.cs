@@ -82,7 +82,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
                 .Where(f => (f.DatasetKinds & geometryKinds) == geometryKinds)
                 .Select(f => f.Name)
                 .ToList();
-            geometryTypesParameter.SetKeys(EnumHelper.GetValues<GPXGeometryTypes>().ToArray());
+            geometryTypesParameter.Keys = EnumHelper.GetValues<GPXGeometryTypes>().ToArray();
 
             // Ensure correct result data when dynamic changes are made
             ParameterHelper.AddDependency(geometryTypesParameter, inputFileParameter);
@@ -108,7 +108,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
                 .Where(f => (f.DatasetKinds & attributeKinds) == attributeKinds)
                 .Select(f => f.Name)
                 .ToList();
-            attributeTypesParameter.SetKeys(EnumHelper.GetValues<GPXAttributeTypes>().ToArray());
+            attributeTypesParameter.Keys = EnumHelper.GetValues<GPXAttributeTypes>().ToArray();
 
             // Ensure correct result data when dynamic changes are made
             ParameterHelper.AddDependency(attributeTypesParameter, geometryTypesParameter);
@@ -149,7 +149,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
             }
 
             var outputStorageParameter = Parameters[Label.PARAMETER_OUTPUT_STORAGE_NAME];
-            if (outputStorageParameter.IsAltered)
+            if (outputStorageParameter.IsChanged)
             {
                 return;
             }
@@ -169,14 +169,14 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
             var filePath = inputFileParameter.DataSource?.Path;
             if (string.IsNullOrEmpty(filePath))
             {
-                allGeometryTypesParameter.SetKeys(gpxGeometryDefaultFieldNames.Keys);
+                allGeometryTypesParameter.Keys = gpxGeometryDefaultFieldNames.Keys;
                 return;
             }
 
             GPXHelper.CheckFile(filePath);
 
             // Ensure list with all geometry types
-            allGeometryTypesParameter.SetKeys(await QueuedTask.Run(() =>
+            allGeometryTypesParameter.Keys = await QueuedTask.Run(() =>
             {
                 var geometryTypes = new List<GPXGeometryTypes>();
                 using (var pluginDatastore = PluginDatastoreFactory.GetDatastore(filePath))
@@ -189,10 +189,10 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
                 }
 
                 return geometryTypes;
-            }));
+            });
 
             var outputDatastore = outputStorageParameter.DataSource is DatastoreSource outputStorage ? outputStorage.OpenDatastore() : null;
-            allGeometryTypesParameter.SetDescriptions(await GPXHelper.GetGeometryTypeDescriptionsAsync(Name, outputDatastore, filePath, allGeometryTypesParameter, gpxGeometryDefaultFieldNames));
+            allGeometryTypesParameter.Descriptions = await GPXHelper.GetGeometryTypeDescriptionsAsync(Name, outputDatastore, filePath, allGeometryTypesParameter, gpxGeometryDefaultFieldNames);
         }
 
         private Task UpdateOutputFeatureLayer()
@@ -206,16 +206,16 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
                 !geometryTypes.Contains(GPXGeometryTypes.ROUTEPOINT) &&
                 !geometryTypes.Contains(GPXGeometryTypes.TRACKPOINT))
             {
-                attributeFieldNameParameter.SetKeys(new List<GPXAttributeTypes>
+                attributeFieldNameParameter.Keys = new List<GPXAttributeTypes>
                 {
                     GPXAttributeTypes.Name,
                     GPXAttributeTypes.Descr,
                     GPXAttributeTypes.Comment
-                });
+                };
             }
             else
             {
-                attributeFieldNameParameter.SetKeys(gpxAttributeDefaultFieldNames.Keys);
+                attributeFieldNameParameter.Keys = gpxAttributeDefaultFieldNames.Keys;
             }
 
             return Task.CompletedTask;
