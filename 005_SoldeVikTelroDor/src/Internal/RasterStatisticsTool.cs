@@ -105,7 +105,7 @@ namespace SoldeVik.TelroDor.Internal
                         descr = new ParameterDescription();
                         descr.Name = name;
                         descr.FieldType = FieldType.Double;
-                        descr.EditingType = XtParameterEditingType.New;
+                        descr.EditingTypes = XtParameterEditingType.New;
                         existingKeys.Add(elem);
                         needsUpdate = true;
                     }

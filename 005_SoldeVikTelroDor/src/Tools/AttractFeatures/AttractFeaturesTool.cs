@@ -178,9 +178,9 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
             var useBaselineSelection = (options != null && options.Enabled) || baselineDataSourceParameter.UseSelection || await baselineDataSourceParameter.HasSelectionAsync();
 
             var outputPathParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
-            var outputFeatureClass = outputPathParameter.FeatureClassName;
+            var outputFeatureClass = outputPathParameter.DatasetName;
             var outputPath = outputPathParameter.OutputPath;
-            var outFeatureClassSubDir = outputPathParameter.SubDirectory;
+            var outFeatureClassSubDir = outputPathParameter.FeatureDatasetName;
 
             await SingletonHolder3035.Run(() =>
             {

@@ -154,9 +154,9 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
 
             var outputFeatureClass = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatureClass];
 
-            var outputFeatureClassWorkspace = outputFeatureClass.WorkspacePath;
+            var outputFeatureClassWorkspace = outputFeatureClass.Workspace;
 
-            var outputFeatureClassName = outputFeatureClass.FeatureClassName;
+            var outputFeatureClassName = outputFeatureClass.DatasetName;
 
             var outputFeatureClassPath = outputFeatureClass.FullPath;
 

@@ -48,7 +48,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
                 {
                     Name = x.Key.GetEnumDisplayName(),
                     Description = x.Key.GetEnumDescription(),
-                    FieldName = x.Value.DefaultFieldName,
+                    DefaultFieldName = x.Value.DefaultFieldName,
                     FieldType = x.Value.FieldType
                 });
 

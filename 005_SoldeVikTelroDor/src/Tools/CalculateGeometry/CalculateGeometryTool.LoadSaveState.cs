@@ -92,7 +92,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
 
             foreach (var item in properties)
             {
-                originalDictionary[item.Key].FieldName = item.Value;
+                originalDictionary[item.Key].DefaultFieldName = item.Value;
             }
 
             fieldsAndTypesParam.DisplayNames = properties;

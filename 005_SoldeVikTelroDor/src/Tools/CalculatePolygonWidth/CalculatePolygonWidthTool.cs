@@ -100,8 +100,8 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 
 			OutputFeatureClassParameter outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[Tool_Output_Features];
 			string outputFeatureClassPath = outputFeatureClassParameter.GetFilePath();
-			string outputFeatureClassGdb = outputFeatureClassParameter.GetFileGeodatabasePath();
-			string outputFeatureClassFeatureClass = outputFeatureClassParameter.GetFeatureClassName();
+			string outputFeatureClassGdb = outputFeatureClassParameter.Workspace;
+			string outputFeatureClassFeatureClass = outputFeatureClassParameter.DatasetName;
 
 			await QueuedTask.Run(() =>
 			{

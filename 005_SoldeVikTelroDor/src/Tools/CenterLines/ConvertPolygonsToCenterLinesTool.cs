@@ -74,7 +74,7 @@ public sealed class ConvertPolygonsToCenterLinesTool : ToolBase
             outputFeatureClassParameter.Update(Name);
         });
 
-        var workspacePath = outputFeatureClassParameter.WorkspacePath;
+        var workspacePath = outputFeatureClassParameter.Workspace;
         var featureDatasetName = outputFeatureClassParameter.FeatureDatasetName;
         var name = outputFeatureClassParameter.Name;
 

@@ -115,8 +115,8 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             }, TaskCreationOptions.None);
 
             string workspaceFactoryProgID = outputFeatureClassParameter.GetWorkspaceFactoryProgID();
-            string workspacePath = outputFeatureClassParameter.GetWorkspacePath();
-            string outFeaturesName = outputFeatureClassParameter.GetName();
+            string workspacePath = outputFeatureClassParameter.Workspace;
+            string outFeaturesName = outputFeatureClassParameter.DatasetName;
 
             IEnumerable<IFieldDefinition> eds = ((FieldListParameter)parameters[ParameterNames.GroupByFields]).GetFields();
             List<string> strs = Enumerable.ToList<string>(Enumerable.Select<IFieldDefinition, string>(eds, f => f.Name));

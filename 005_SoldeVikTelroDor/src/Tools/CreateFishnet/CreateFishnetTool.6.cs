@@ -23,7 +23,7 @@ public sealed partial class CreateFishnetTool : ToolBase
 
         var outputParameter = (OutputFeatureClassParameter)parameters[ParameterName.OUTPUT_FEATURE_CLASS];
         fishnet.OutputWorkspace = outputParameter.Workspace;
-        fishnet.OutputName = outputParameter.FeatureClassName;
+        fishnet.OutputName = outputParameter.DatasetName;
         fishnet.OutputSpatialReference = outputParameter.SpatialReference;
         fishnet.GeometryType = ((EnumValueParameter<FishnetGeometryType>)parameters[ParameterName.FISHNET_TYPE]).Value;
         fishnet.CellType = CellType.Rectangular;

@@ -52,7 +52,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
             {
                 DisplayName = ReflectionNameHelper.GetEnumDisplayName(x.Key),
                 Description = ReflectionNameHelper.GetEnumDescription(x.Key),
-                FieldName = x.Value.DefaultFieldName,
+                DefaultFieldName = x.Value.DefaultFieldName,
                 DataType = x.Value.FieldType
             });
 
@@ -172,8 +172,8 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
             var outputPath = outputFeatureClassParameter.GetPath();
-            var outputFeatureClassName = outputFeatureClassParameter.GetName();
-            var outputFolderPath = outputFeatureClassParameter.GetFolderPath();
+            var outputFeatureClassName = outputFeatureClassParameter.DatasetName;
+            var outputFolderPath = outputFeatureClassParameter.Workspace;
 
             var spatialReference = inputDataSourceParameter.GetSpatialReference();
 
@@ -230,8 +230,8 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
             {
                 settings.IsOutLines = true;
                 settings.OutLinesFeatureClass = outLinesParameter.GetPath();
-                settings.OutLinesFeatureClassName = outLinesParameter.GetName();
-                settings.OutLinesFolderPath = outLinesParameter.GetFolderPath();
+                settings.OutLinesFeatureClassName = outLinesParameter.DatasetName;
+                settings.OutLinesFolderPath = outLinesParameter.Workspace;
             }
 
             await QueuedTask.Run(() =>
@@ -364,7 +364,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
 
             foreach (var pair in selectedDisperse)
             {
-                descriptions[pair.Key].FieldName = pair.Value;
+                descriptions[pair.Key].DefaultFieldName = pair.Value;
             }
             disperseFieldsParam.DisplayNames = selectedDisperse;
 

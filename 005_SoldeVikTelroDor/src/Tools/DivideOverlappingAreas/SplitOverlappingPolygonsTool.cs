@@ -126,7 +126,7 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
         var outputPath = outputFeatureClassParameter.CatalogPath;
 
         var p = (FieldParameter)parameters["id_field_name"];
-        var idFieldName = p.Field;
+        var idFieldName = p.Value;
         var addIdField = p.Enabled && !string.IsNullOrEmpty(idFieldName);
 
         StatisticsManager.AddProperty(Category, StatisticsPropertyType.AddInputIdField, addIdField);
@@ -151,7 +151,7 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
         if (IdField != null)
         {
             var p = (FieldParameter)Parameters["id_field_name"];
-            p.Field = IdField.FieldName;
+            p.Value = IdField.FieldName;
             p.Enabled = IdField.Enabled;
         }
     }
@@ -167,6 +167,6 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
 
         var p = (FieldParameter)Parameters["id_field_name"];
         IdField.Enabled = p.Enabled;
-        IdField.FieldName = p.Field;
+        IdField.FieldName = p.Value;
     }
 }

@@ -241,9 +241,9 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
             }
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
-            string outputWorkspace = outputFeatureClassParameter.WorkspacePath;
+            string outputWorkspace = outputFeatureClassParameter.Workspace;
             string outputFeatureDataset = outputFeatureClassParameter.FeatureDatasetName;
-            string outputName = outputFeatureClassParameter.FeatureClassName;
+            string outputName = outputFeatureClassParameter.DatasetName;
 
             var shapeFactorTypeParameter = (EnumValueParameter<ShapeFactorType>)parameters[@"sliver_type"];
             ShapeFactorType shapeFactor = shapeFactorTypeParameter.Value;

@@ -56,7 +56,7 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters["out_feature_class"];
 
-            var outputWorkspace = outputFeatureClassParameter.WorkspacePath;
+            var outputWorkspace = outputFeatureClassParameter.Workspace;
             var outputDataset = outputFeatureClassParameter.DatasetName;
             var outputName = outputFeatureClassParameter.Name;
 

@@ -87,9 +87,9 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 			var outputFileParam = new OutputFileParameter(Name, "OutputFile", ParameterType.Required, ParameterDirection.Output)
 			{
 				CheckOverwrite = true,
-				DefaultExtension = "csv",
+				DesiredExtension = "csv",
 			};
-			outputFileParam.AddFileType(LocalizableStrings.CSVFileType, ["csv"]);
+			outputFileParam.AddFileFilter(LocalizableStrings.CSVFileType, ["csv"]);
 			outputFileParam.AddHostParameter(inFeaturesParam);
 			outputFileParam.AddUpdateHandler(UpdateOutput);
 
@@ -99,9 +99,9 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 				{
 					DisplayName = item.Key.GetEnumDisplayName(),
 					DefaultValue = item.Value.Item1,
-					FieldName = item.Value.Item1,
+					DefaultFieldName = item.Value.Item1,
 					FieldType = item.Value.Item2,
-					EditingType = XtParameterEditingType.New
+					EditingTypes = XtParameterEditingType.New
 				});
 			var coordinatesParam = new EnumChoiceParameter<CoordinateParameter>(Name, "Coordinates", ParameterType.Required, coordinateDescriptions, null);
 			coordinatesParam.AddHostParameter(inFeaturesParam);
@@ -215,7 +215,7 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 			};
 			foreach (var kvp in values)
 			{
-				descriptions[kvp.Key].FieldName = kvp.Value;
+				descriptions[kvp.Key].DefaultFieldName = kvp.Value;
 			}
 			param.SetValue(values);
 

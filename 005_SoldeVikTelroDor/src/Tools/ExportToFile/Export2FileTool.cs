@@ -64,9 +64,9 @@ public sealed class Export2FileTool : ToolBase
         var outputFileParameter = new OutputFileParameter(Name, ParameterNames.OutputFile, ParameterType.Required, ParameterDirection.Output)
         {
             CheckOverwrite = true,
-            DefaultExtension = "csv",
+            DesiredExtension = "csv",
         };
-        outputFileParameter.AddFileType(LocalizableStrings.CSVFileType, ["csv"]);
+        outputFileParameter.AddFileFilter(LocalizableStrings.CSVFileType, ["csv"]);
         outputFileParameter.AddHostParameter(inputTableParameter);
         outputFileParameter.AddUpdateHandler(UpdateOutputFile);
 

@@ -134,9 +134,9 @@ namespace SoldeVik.TelroDor.Tools.ExtractRasterZonalStatistics
                 {
                     DisplayName = ReflectionNameHelper.GetEnumDisplayName(x.Key),
                     Description = ReflectionNameHelper.GetEnumDescription(x.Key),
-                    FieldName = x.Value.DefaultFieldName,
+                    DefaultFieldName = x.Value.DefaultFieldName,
                     FieldType = x.Value.FieldType,
-                    EditingType = XtParameterEditingType.New
+                    EditingTypes = XtParameterEditingType.New
                 });
 
             var statisticsParameter = new EnumChoiceParameter<StatisticsParameter>(Name,

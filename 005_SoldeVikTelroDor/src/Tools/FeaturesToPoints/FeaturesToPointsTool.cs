@@ -102,9 +102,9 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                 useSelection = await inputDataSourceParameter.HasSelectionAsync();
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[nameof(ParameterNames.OutputFeatures)];
-            var outputWorkspace = outputFeatureClassParameter.GetWorkspacePath();
-            var outputFeatureClassName = outputFeatureClassParameter.GetFeatureClassName();
-            var outputFeatureDatasetName = outputFeatureClassParameter.GetFeatureDatasetName();
+            var outputWorkspace = outputFeatureClassParameter.Workspace;
+            var outputFeatureClassName = outputFeatureClassParameter.DatasetName;
+            var outputFeatureDatasetName = outputFeatureClassParameter.FeatureDatasetName;
 
             await QueuedTask.Run(() =>
             {

@@ -125,8 +125,8 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 
             OutputFeatureClassParameter outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
             string outputFeatureClass = outputFeatureClassParameter.GetPath();
-            string name = outputFeatureClassParameter.GetName();
-            string workspace = outputFeatureClassParameter.GetWorkspace();
+            string name = outputFeatureClassParameter.DatasetName;
+            string workspace = outputFeatureClassParameter.Workspace;
 
             await QueuedTask.Run(() =>
             {
@@ -151,7 +151,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 
             FieldParameter idFieldNameParameter = (FieldParameter)parameters[ParameterNames.IdFieldName];
 
-            string idFieldName = idFieldNameParameter.GetFieldName();
+            string idFieldName = idFieldNameParameter.Value;
 
             bool addIdField = idFieldNameParameter.HasValue() && !string.IsNullOrEmpty(idFieldName);
 

@@ -194,7 +194,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
       });
 
       var idFieldNameParameter = (FieldParameter)Parameters[ParameterNames.IdFieldName];
-      var idFieldName = idFieldNameParameter.SelectedFieldName;
+      var idFieldName = idFieldNameParameter.Value;
       var addIdField = idFieldNameParameter.AddField;
 
       var inputFeatureSource = GdbTools.GetAsFeatureSource(inputDataSource);

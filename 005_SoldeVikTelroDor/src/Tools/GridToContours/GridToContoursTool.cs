@@ -368,7 +368,7 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
             var rasterBand = (int)rasterBandParameter.Value.GetValueOrDefault();
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[Strings.ParameterNameOutputFeatureClass];
-            var workspacePath = outputFeatureClassParameter.WorkspacePath;
+            var workspacePath = outputFeatureClassParameter.Workspace;
             var featureDatasetName = outputFeatureClassParameter.FeatureDatasetName;
             var datasetName = outputFeatureClassParameter.DatasetName;
 

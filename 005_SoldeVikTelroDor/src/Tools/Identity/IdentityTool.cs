@@ -235,7 +235,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
             var outputPath = outputFeatureClassParameter.Path();
 
             var outputWorkspace = outputFeatureClassParameter.Workspace();
-            var outputFeatureClassName = outputFeatureClassParameter.FeatureClassName();
+            var outputFeatureClassName = outputFeatureClassParameter.DatasetName;
 
             await QueuedTask.Run(() =>
             {

@@ -108,7 +108,7 @@ public sealed class IntersectionPointsTool : ToolBase
             OverlayRows = overlayDataSource.Source,
             OverlayHasZ = overlayHasZ,
             OutputPath = OutputFeatureClassParameter.ToGPString(),
-            OutputName = OutputFeatureClassParameter.GetName(),
+            OutputName = OutputFeatureClassParameter.DatasetName,
             OutputSpatialReference = OutputFeatureClassParameter.GetSpatialReference(),
             RemoveDuplicates = RemoveDuplicateParameter.Value == RemoveDuplicatesType.REMOVE_DUPLICATES
         };

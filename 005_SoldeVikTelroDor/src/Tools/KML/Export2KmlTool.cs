@@ -79,9 +79,9 @@ namespace SoldeVik.TelroDor.Tools.KML
             var outputFileParameter = new OutputFileParameter(Name, StringResourceDecoder.Decrypt("", 58468), ParameterType.Required, ParameterDirection.Output)
             {
                 ShowOverwritePrompt = true,
-                DefaultExtension = StringResourceDecoder.Decrypt("", 58588)
+                DesiredExtension = StringResourceDecoder.Decrypt("", 58588)
             };
-            outputFileParameter.SetFileFilter(Strings.KmlFileFilter, new[] { StringResourceDecoder.Decrypt("", 58076), StringResourceDecoder.Decrypt("", 58588) });
+            outputFileParameter.AddFileFilter(Strings.KmlFileFilter, new[] { StringResourceDecoder.Decrypt("", 58076), StringResourceDecoder.Decrypt("", 58588) });
             outputFileParameter.AddHostParameter(inputDataSourceParameter);
             outputFileParameter.AddUpdateHandler(UpdateOutputFile);
 
@@ -600,7 +600,7 @@ namespace SoldeVik.TelroDor.Tools.KML
             var hasNonPointSources = dataSources.OfType<IGeometryDataSource>().Any(ds => !IsPoint(ds.GeometryType));
             var kmlOptions = new ExportOptions2
             {
-                OutputPath = outputFileParameter.FilePath,
+                OutputPath = outputFileParameter.FullName,
                 Settings = new KmlExportSettings
                 {
                     AltitudeType = altitude,

@@ -81,10 +81,10 @@ public sealed class ImportFromKmlTool : ToolBase
         var outputLayerParameter = new OutputFileParameter(Name, OUT_LAYER, ParameterType.Optional, ParameterDirection.Output)
         {
             CheckFileExists = false,
-            DefaultExtension = "lyrx",
+            DesiredExtension = "lyrx",
             Enabled = MapView.Active?.Map != null,
         };
-        outputLayerParameter.SetFileFilter(ToolResources.fmts_LYRX, ["lyrx"]);
+        outputLayerParameter.AddFileFilter(ToolResources.fmts_LYRX, ["lyrx"]);
         outputLayerParameter.AddHostParameter(inputKmlParameter);
         outputLayerParameter.AddUpdateHandler(UpdateOutputLayer);
 
@@ -96,7 +96,7 @@ public sealed class ImportFromKmlTool : ToolBase
                 Alias = ReflectionNameHelper.GetEnumDescription(parameter),
                 Value = ParametersDefaultFieldNames.GetValueOrDefault(parameter),
                 FieldType = FieldType.String,
-                EditingType = XtParameterEditingType.New,
+                EditingTypes = XtParameterEditingType.New,
             });
         var fixedAttributesParameter = new EnumChoiceParameter<KmlFixedParameterType>(Name, FIXED_PARAMETERS, ParameterType.Optional, fixedParameters, null);
         fixedAttributesParameter.ReservedFieldNames = FeatureFieldKind.AllKinds

@@ -133,8 +133,8 @@ internal sealed class NearSpiderDiagramTool : NearBaseTool
             UseOnlySelectedMainSource = exportOptions.UseOnlySelectedMainSource,
             CandidateSources = candidateSources,
             UseOnlySelectedCandidateSources = exportOptions.UseOnlySelectedCandidateSources,
-            OutputWorkspace = outputFeatureClassParameter.GetWorkspace(),
-            OutputName = outputFeatureClassParameter.GetName(),
+            OutputWorkspace = outputFeatureClassParameter.Workspace,
+            OutputName = outputFeatureClassParameter.DatasetName,
             OutputWorkspacePath = outputFeatureClassParameter.GetFullName(),
             Overwrite = false,
             Options = exportOptions

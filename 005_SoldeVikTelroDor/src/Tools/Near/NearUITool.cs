@@ -473,7 +473,7 @@ public sealed class NearUITool :
     };
 
     foreach (var pair in dictionary)
-      descriptions[pair.Key].FieldName = pair.Value;
+      descriptions[pair.Key].DefaultFieldName = pair.Value;
 
     parms2.DisplayNames = dictionary;
 

@@ -286,9 +286,9 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
             }
 
             // Output
-            var outputWorkspaceString = outputFeatureClassParameter.GetWorkspace();
+            var outputWorkspaceString = outputFeatureClassParameter.Workspace;
             var outputFeatureClassName = outputFeatureClassParameter.GetFeatureClassNameString();
-            var outputFeatureDatasetName = outputFeatureClassParameter.GetFeatureDatasetName();
+            var outputFeatureDatasetName = outputFeatureClassParameter.FeatureDatasetName;
 
             var centerLinesOptions = new EnvelopeOptions
             {

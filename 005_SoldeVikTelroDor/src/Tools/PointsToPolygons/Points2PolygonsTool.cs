@@ -124,8 +124,8 @@ public sealed class Points2PolygonsTool : ToolBase
         });
 
         string outputFeatureClass = outputFeatureClassParameter.ValidateFeatureClassPath();
-        string outputWorkspace = outputFeatureClassParameter.WorkspacePath;
-        string outputName = outputFeatureClassParameter.FeatureClassName;
+        string outputWorkspace = outputFeatureClassParameter.Workspace;
+        string outputName = outputFeatureClassParameter.DatasetName;
 
         string groupByFieldName = ((FieldSelector)parameters[ParameterNames.GroupByField]).SelectedFieldName;
 

@@ -151,7 +151,7 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
                 outputFeatureClassParameter.UpdateTableWorkspace(Name);
             });
 
-            string outputWorkspace = outputFeatureClassParameter.WorkspacePath;
+            string outputWorkspace = outputFeatureClassParameter.Workspace;
             string outputFeatureDataset = outputFeatureClassParameter.FeatureDatasetName;
             string out_featureclass = outputFeatureClassParameter.DatasetName;
             string groupBy = ((FieldSelector)parameters[ParameterNames.GroupByField]).SelectedFieldName;

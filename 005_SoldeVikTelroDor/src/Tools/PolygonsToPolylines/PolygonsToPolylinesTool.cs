@@ -127,7 +127,7 @@ namespace SoldeVik.TelroDor.Tools.PolygonsToPolylines
 				outputFeatureClassParameter.SaveStatistics(StatisticsKey);
 			});
 
-			string outputWorkspace = outputFeatureClassParameter.WorkspacePath;
+			string outputWorkspace = outputFeatureClassParameter.Workspace;
 			string outputFeatureDataset = outputFeatureClassParameter.FeatureDatasetName;
 			string outputName = outputFeatureClassParameter.DatasetName;
 

@@ -146,11 +146,11 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
             });
 
             var path = outputFeatureClassParameter.GetFilePath();
-            var name = outputFeatureClassParameter.GetName();
+            var name = outputFeatureClassParameter.DatasetName;
             var originalToolName = outputFeatureClassParameter.GetToolName();
 
-            var groupByField = ((FieldSelector)parameters[ParameterNames.GroupByField]).GetFieldName();
-            var orderByField = ((FieldSelector)parameters[ParameterNames.OrderByField]).GetFieldName();
+            var groupByField = ((FieldSelector)parameters[ParameterNames.GroupByField]).SelectedFieldName;
+            var orderByField = ((FieldSelector)parameters[ParameterNames.OrderByField]).SelectedFieldName;
             var tolerance = (LinearUnitParameter)parameters[ParameterNames.Tolerance];
             ToolStatistics.SetProperty(Name, StatisticsPropertyType.ToleranceUnits, tolerance.SelectedUnits);
 

@@ -98,8 +98,8 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
                 outputFeatureClassParameter.UpdateDefaultValueFromInputDataset(ToolStatistics);
             });
 
-            var path = outputFeatureClassParameter.GetWorkspacePath();
-            var featureDataset = outputFeatureClassParameter.GetFeatureDatasetName();
+            var path = outputFeatureClassParameter.Workspace;
+            var featureDataset = outputFeatureClassParameter.FeatureDatasetName;
             var name = outputFeatureClassParameter.Name;
 
             var idFieldParameter = IdFieldParameter;

@@ -167,16 +167,16 @@ public sealed class SquareOffPolygonsTool : ToolBase
             outputFeatureClassParameter.SetDefaultCaseSensitivity(Name);
         });
 
-        string outputWorkspace = outputFeatureClassParameter.WorkspacePath;
+        string outputWorkspace = outputFeatureClassParameter.Workspace;
         string outputDataset = outputFeatureClassParameter.DatasetName;
-        string outputName = outputFeatureClassParameter.FeatureClassName;
+        string outputName = outputFeatureClassParameter.DatasetName;
 
         var outputCS = (SpatialReferenceParameter)parameters["output_cs"];
         SpatialReference outputCSValue = outputCS.IsEmpty2 ? null : outputCS.SpatialReference.SpatialReference;
 
         var idFieldParameter = (FieldParameter)parameters["id_field_name"];
         string idFieldValue = idFieldParameter.Value;
-        bool addIdField = idFieldParameter.IsNewField && !string.IsNullOrEmpty(idFieldValue);
+        bool addIdField = idFieldParameter.AddField && !string.IsNullOrEmpty(idFieldValue);
 
         StatisticsExpertUtils.SetProperty(Name, StatisticsPropertyType.AddInputIdField, (object)addIdField);
 
@@ -229,7 +229,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
 
         if (IdField != null) {
             var idFieldParameter = (FieldParameter)Parameters["id_field_name"];
-            idFieldParameter.IsNewField = IdField.IsNewField;
+            idFieldParameter.AddField = IdField.IsNewField;
             idFieldParameter.Value = IdField.FieldName;
         }
 
@@ -253,7 +253,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
         }
 
         var idField = (FieldParameter)Parameters["id_field_name"];
-        IdField.IsNewField = idField.IsNewField;
+        IdField.IsNewField = idField.AddField;
         IdField.FieldName = idField.Value;
 
         if (OutputCSSourceValue == OutputCSSource.OTHER)

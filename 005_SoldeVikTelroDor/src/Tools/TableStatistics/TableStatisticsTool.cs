@@ -266,7 +266,7 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
             {
                 DisplayName = ReflectionNameHelper.GetEnumDisplayName(x.Key),
                 Description = ReflectionNameHelper.GetEnumDescription(x.Key),
-                FieldName = x.Value.DefaultFieldName,
+                DefaultFieldName = x.Value.DefaultFieldName,
                 NeededFieldType = x.Value.FieldType,
                 AllowEdit = false
             });
@@ -279,7 +279,7 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
             {
                 DisplayName = ReflectionNameHelper.GetEnumDisplayName(x.Key),
                 Description = ReflectionNameHelper.GetEnumDescription(x.Key),
-                FieldName = x.Value.DefaultFieldName,
+                DefaultFieldName = x.Value.DefaultFieldName,
                 NeededFieldType = x.Value.FieldType,
                 AllowEdit = false
             });
@@ -758,7 +758,7 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
             };
 
             foreach (var item in values)
-                descriptions[item.Key].FieldName = item.Value;
+                descriptions[item.Key].DefaultFieldName = item.Value;
             statisticsParameter.SetSelectedValues(values);
 
             var values2 = new Dictionary<FieldStatistics, bool>
@@ -796,7 +796,7 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
             };
 
             foreach (var item in values3)
-                descriptions2[item.Key].FieldName = item.Value;
+                descriptions2[item.Key].DefaultFieldName = item.Value;
             fieldPropertiesParameter.SetSelectedValues(values3);
 
             var values4 = new Dictionary<FieldProperties, bool>

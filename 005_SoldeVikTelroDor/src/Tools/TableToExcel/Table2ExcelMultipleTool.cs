@@ -47,8 +47,8 @@ internal sealed class Table2ExcelMultipleTool : ToolBase
 
 		OutputFileParameter outputFile = new OutputFileParameter(Name, ParameterNames.OutputFile, ParameterType.Required, ParameterDirection.Output);
 		outputFile.IsDirectory = true;
-		outputFile.DefaultExtension = "";
-		outputFile.AddFilter(FileFilters.Excel, new string[] { "" });
+		outputFile.DesiredExtension = "";
+		outputFile.AddFileFilter(FileFilters.Excel, new string[] { "" });
 		outputFile.AddHostParameter(inputTables);
 		outputFile.AddUpdateHandler(UpdateOutputFile);
 

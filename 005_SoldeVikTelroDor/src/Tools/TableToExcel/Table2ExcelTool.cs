@@ -51,7 +51,7 @@ namespace SoldeVik.TelroDor.Tools.TableToExcel
             var outputFileParameter = new OutputFileParameter(Name, ParameterNames.OutputFile, ParameterType.Required, ParameterDirection.Output)
             {
                 AllowOverwrite = true,
-                DefaultExtension = StringResourceDecoder.Decrypt("", 60848)
+                DesiredExtension = StringResourceDecoder.Decrypt("", 60848)
             };
             outputFileParameter.AddFileFilter(Messages.EXCEL_FILE_FILTER, new string[] { StringResourceDecoder.Decrypt("", 60848) });
             outputFileParameter.AddHostParameter(inputTableParameter);

@@ -87,7 +87,7 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatureClass];
             // Set properties for the output
             string outputFeatureClassPath = outputFeatureClassParameter.GetFeatureClassPath();
-            string outputFeatureClassName = outputFeatureClassParameter.GetName();
+            string outputFeatureClassName = outputFeatureClassParameter.DatasetName;
             string outputFeatureClassGeodatabasePath = outputFeatureClassParameter.GetGeodatabasePath();
 
             await QueuedTask.Run(() => {

@@ -186,7 +186,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
             bool useSelection = inputDataSourceParameter.SupportsSelection && await inputDataSourceParameter.HasSelectionAsync();
 
             OutputFeatureClassParameter outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatureClass];
-            string outputWorkspacePath = outputFeatureClassParameter.WorkspacePath;
+            string outputWorkspacePath = outputFeatureClassParameter.Workspace;
             string outputDatasetName = outputFeatureClassParameter.DatasetName;
             string outputFeatureDatasetName = outputFeatureClassParameter.FeatureDatasetName;
 

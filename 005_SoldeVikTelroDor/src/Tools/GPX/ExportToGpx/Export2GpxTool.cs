@@ -39,9 +39,9 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
             var outputFileParameter = new OutputFileParameter(Name, ParameterNames.OutputFile, ParameterType.Required, ParameterDirection.Output)
             {
                 CheckOverwrite = true,
-                DefaultExtension = GeometryUtilities.FILE_GPX_EXTENSION,
+                DesiredExtension = GeometryUtilities.FILE_GPX_EXTENSION,
             };
-            outputFileParameter.AddFileType(GeometryUtilities.FILE_GPX_FILTER_NAME, [GeometryUtilities.FILE_GPX_EXTENSION]);
+            outputFileParameter.AddFileFilter(GeometryUtilities.FILE_GPX_FILTER_NAME, [GeometryUtilities.FILE_GPX_EXTENSION]);
             ParameterHelper.AddDependency(outputFileParameter, inputParameter);
             ParameterHelper.AddParameterChanged(outputFileParameter, UpdateOutputFile);
 
@@ -115,7 +115,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
             {
                 Source = inputDataSourceParameter.DataSource.Source,
                 UseSelection = useSelection,
-                DocumentName = outputFileParameter.FilePath,
+                DocumentName = outputFileParameter.FullName,
                 FeatureType = gpxOutputFeatureType,
                 AttributeNames = attributesParameter,
                 IncludeAllFeatures = keepAdditionalAttributes,
@@ -351,7 +351,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
                 Description = parameter.GetEnumDescription(),
                 DefaultValue = field.Item2,
                 FieldType = field.Item3,
-                EditingType = XtParameterEditingType.Existing
+                EditingTypes = XtParameterEditingType.Existing
             };
             return result;
         }

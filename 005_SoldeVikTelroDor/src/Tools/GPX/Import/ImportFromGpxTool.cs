@@ -74,7 +74,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
                     DisplayDescription = parameter.GetEnumDescription(),
                     DefaultValue = gpxGeometryDefaultFieldNames[parameter],
                     FieldType = FieldType.String,
-                    EditingType = XtParameterEditingType.New
+                    EditingTypes = XtParameterEditingType.New
                 });
             var geometryTypesParameter = new EnumChoiceParameter<GPXGeometryTypes>(Name, Label.PARAMETER_GEOMETRY_TYPES_NAME, ParameterType.Required, geometryTypeDescriptions, null);
             var geometryKinds = DatasetKinds.Geometry;
@@ -100,7 +100,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
                     DisplayDescription = parameter.GetEnumDescription(),
                     DefaultValue = gpxAttributeDefaultFieldNames[parameter],
                     FieldType = FieldType.String,
-                    EditingType = XtParameterEditingType.New
+                    EditingTypes = XtParameterEditingType.New
                 });
             var attributeTypesParameter = new EnumChoiceParameter<GPXAttributeTypes>(Name, Label.PARAMETER_ATTRIBUTE_TYPES_NAME, ParameterType.Optional, attributeTypeDescriptions, null);
             var attributeKinds = DatasetKinds.Geometry;
