@@ -91,7 +91,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
 
             inFeaturesParameter.LinkTo(outputFCParameter);
             baselineParameter.LinkTo(outputFCParameter);
-            outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
+            outputFCParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             _currentOutputCSSource = OutputCSSource.AS_INPUT;
 
@@ -110,8 +110,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 ParameterDirection.Input);
 
             inFeaturesParameter.LinkTo(outputCSParameter);
-            outputCSSourceParameter.LinkTo(outputCSParameter);
-            outputCSParameter.OnValueSet(UpdateOutputCS);
+            outputCSParameter.AddHostParameter(outputCSSourceParameter);
+            outputCSParameter.AddUpdateHandler(UpdateOutputCS);
 
             var maxDistanceParameter = new LinearUnitParameter(
                 Name,
@@ -124,9 +124,9 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 };
 
             inFeaturesParameter.LinkTo(maxDistanceParameter);
-            outputFCParameter.LinkTo(maxDistanceParameter);
+            maxDistanceParameter.AddHostParameter(outputFCParameter);
             baselineParameter.LinkTo(maxDistanceParameter);
-            maxDistanceParameter.OnValueSet(() =>
+            maxDistanceParameter.AddUpdateHandler(() =>
             {
                 ArcGIS.Desktop.Mapping.MapView mapView = MapView.Active;
                 var map = (mapView is null) ? null : mapView.Map;
@@ -144,7 +144,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 ParameterDirection.Input);
 
             inFeaturesParameter.LinkTo(idFieldParameter);
-            outputFCParameter.LinkTo(idFieldParameter);
+            idFieldParameter.AddHostParameter(outputFCParameter);
 
             return new NamedItemCollection
             {

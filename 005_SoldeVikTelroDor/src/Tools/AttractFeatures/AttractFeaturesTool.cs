@@ -69,12 +69,12 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
             var outputFCParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
             inFeaturesParameter.LinkTo(outputFCParameter);
             baselineParameter.LinkTo(outputFCParameter);
-            outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
+            outputFCParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             var crossingParameter = new EnumValueParameter<BaselineCrossingOption>(Name, ParameterNames.BaselineCrossingOption,
                 ParameterType.Required, ParameterDirection.Input, null) { Value = DefaultBaselineCrossing };
             baselineParameter.LinkTo(crossingParameter);
-            crossingParameter.OnValueSet(UpdateCrossingOption);
+            crossingParameter.AddUpdateHandler(UpdateCrossingOption);
 
             var maxDistanceParameter = new LinearUnitParameter(Name, ParameterNames.MaxDistance, ParameterType.Optional, ParameterDirection.Input)
             {
@@ -84,7 +84,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
 
             var idFieldParameter = new FieldParameter(Name, ParameterNames.IdFieldName, ParameterType.Optional, ParameterDirection.Input);
             inFeaturesParameter.LinkTo(idFieldParameter);
-            outputFCParameter.LinkTo(idFieldParameter);
+            idFieldParameter.AddHostParameter(outputFCParameter);
 
             return new NamedItemCollection
             {

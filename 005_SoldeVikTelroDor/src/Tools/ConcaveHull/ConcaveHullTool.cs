@@ -48,7 +48,7 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
             var outputFCParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
             outputFCParameter.SetGeometryType(Objects.Geometry.GeometryType.Polygon);
             inFeaturesParameter.LinkTo(outputFCParameter);
-            outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
+            outputFCParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             var lodParameter = new IntValueParameter(Name, ParameterNames.LevelOfDetail, ParameterType.Required, ParameterDirection.Input)
             {

@@ -62,7 +62,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             var outputFCParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
             outputFCParameter.SetGeometryType(Objects.Geometry.GeometryType.Polygon);
             inFeaturesParameter.LinkTo(outputFCParameter);
-            outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
+            outputFCParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             var groupByParameter = new FieldListParameter(Name, ParameterNames.GroupByFields, ParameterType.Optional);
             inFeaturesParameter.LinkTo(groupByParameter);
@@ -72,7 +72,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
                 Minimum = 0
             };
             inFeaturesParameter.LinkTo(bufferParameter);
-            bufferParameter.OnValueSet(UpdateUnits);
+            bufferParameter.AddUpdateHandler(UpdateUnits);
 
             return new NamedItemCollection { inFeaturesParameter, outputFCParameter, groupByParameter, bufferParameter };
         }
@@ -125,7 +125,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
 
             SpatialReference sr = inputDataSourceParameter.GetSpatialReference();
             var buffer = (LinearUnitParameter)parameters[ParameterNames.Buffer];
-            double? inputBuffer = buffer.GetValue();
+            double? inputBuffer = buffer.Value;
             double bufferValue = inputBuffer.GetValueOrDefault();
             Units bufferUnits = buffer.SelectedUnits;
 
@@ -169,7 +169,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
                 this.Buffer = new BufferConfig();
             }
             var buffer = (LinearUnitParameter)Parameters[ParameterNames.Buffer];
-            this.Buffer.Distance = buffer.GetValue().GetValueOrDefault(0d);
+            this.Buffer.Distance = buffer.Value.GetValueOrDefault(0d);
             this.Buffer.Units = buffer.SelectedUnits;
         }
 

@@ -21,7 +21,7 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
 
             var outputFCParameter = new OutputFeatureClassParameter(Name, "out_feature_class", ParameterType.Required);
             inFeaturesParameter.LinkTo(outputFCParameter);
-            outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
+            outputFCParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             var toleranceParameter = new LinearUnitParameter(Name, "erase_tolerance_units", ParameterType.Optional, ParameterDirection.Input)
             {

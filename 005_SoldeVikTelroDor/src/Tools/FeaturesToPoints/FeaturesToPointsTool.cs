@@ -120,7 +120,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                                                               Tools.Statistics.StatisticsPropertyType.PointType);
 
             var idField = (FieldParameter)parameters[nameof(ParameterNames.IdFieldName)];
-            var idFieldName = idField.GetValue();
+            var idFieldName = idField.Value;
             var hasIdField = idField.Enabled() && !string.IsNullOrEmpty(idFieldName);
             Tools.Statistics.ParameterStatistics.SetValue(GetUniqueId(),
                                                           Tools.Statistics.StatisticsPropertyType.AddInputIdField,

@@ -49,7 +49,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                 GeometryType = GeometryType.Point,
             };
             outputFeatureClassParameter.AddHostParameter(inputFeaturesParameter);
-            outputFeatureClassParameter.OnValueChanged(UpdateOutputFeatureClass);
+            outputFeatureClassParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             IntValueParameter pointsNumberParameter = new IntValueParameter(
                 Name,
@@ -105,7 +105,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                     }
                 case ParameterNames.PointsNumber:
                     {
-                        double distance = ((IRangeParameter)param).GetValue().GetValueOrDefault(DefaultPointsNumber);
+                        double distance = ((IRangeParameter)param).Value.GetValueOrDefault(DefaultPointsNumber);
                         if (distance < MinPointsNumber || distance > MaxPointsNumber)
                         {
                             result.AddError(string.Format(Texts.FeatureToPointsTool.PointsNumberOutOfRange, MinPointsNumber, MaxPointsNumber), ErrorSeverity.High);
@@ -141,10 +141,10 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 
             if (!distanceParameter.ParameterIsNullOrEmpty() && distanceParameter.Enabled())
             {
-                double? nullableDistance = distanceParameter.GetValue();
+                double? nullableDistance = distanceParameter.Value;
 
                 if (nullableDistance != null)
-                    distance = distanceParameter.GetValue().Value;
+                    distance = distanceParameter.Value.Value;
             }
 
             ParameterStatistics.SetEnumValue<PointCategory>(PointCategory.EQUIDISTANT_NUMBER, Name, StatisticsPropertyType.PointType);

@@ -36,19 +36,19 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
             var datasetOptions = new DatasetOptions();
             datasetOptions.DatasetType = XtDatasetType.RasterDataset;
             var inputRasterParameter =
-                new SourceItemList(HintGroup, Strings.ParameterNameInputRaster, datasetOptions, ParameterType.Required, false);
+                new SourceItemList(Name, Strings.ParameterNameInputRaster, datasetOptions, ParameterType.Required, false);
 
             var rasterBandParameter =
-                new IntValueParameter(HintGroup, Strings.ParameterNameRasterBand, ParameterType.Optional, ParameterDirection.Input);
+                new IntValueParameter(Name, Strings.ParameterNameRasterBand, ParameterType.Optional, ParameterDirection.Input);
             rasterBandParameter.AttachedValueParameter = inputRasterParameter;
 
             var outputFeatureClassParameter =
-                new OutputFeatureClassParameter(HintGroup, Strings.ParameterNameOutputFeatureClass, ParameterType.Required);
+                new OutputFeatureClassParameter(Name, Strings.ParameterNameOutputFeatureClass, ParameterType.Required);
             outputFeatureClassParameter.SetGeometryType(GeometryType.Polyline);
             outputFeatureClassParameter.AttachedValueParameter = inputRasterParameter;
             outputFeatureClassParameter.ParameterValueChangedEvent += UpdateOutputFeatureClass;
 
-            var zFieldParameter = new FieldParameter(HintGroup, Strings.ParameterNameZField, ParameterType.Required, ParameterDirection.Input)
+            var zFieldParameter = new FieldParameter(Name, Strings.ParameterNameZField, ParameterType.Required, ParameterDirection.Input)
             {
                 Value = DefaultZFieldName,
             };
@@ -56,22 +56,22 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
             zFieldParameter.AttachedValueParameter = outputFeatureClassParameter;
 
             var baseContourParameter =
-                new DoubleValueParameter(HintGroup, Strings.ParameterNameBaseContour, ParameterType.Optional, ParameterDirection.Input)
+                new DoubleValueParameter(Name, Strings.ParameterNameBaseContour, ParameterType.Optional, ParameterDirection.Input)
                 { Minimum = double.MinValue };
             baseContourParameter.AttachedValueParameter = inputRasterParameter;
             baseContourParameter.ParameterValueChangedEvent += UpdateBaseContour;
 
             var zFactorParameter =
-                new DoubleValueParameter(HintGroup, Strings.ParameterNameZFactor, ParameterType.Optional, ParameterDirection.Input)
+                new DoubleValueParameter(Name, Strings.ParameterNameZFactor, ParameterType.Optional, ParameterDirection.Input)
                 { Value = 1d, Minimum = 0.1 };
 
             var contourIntervalParameter =
-                new DoubleValueParameter(HintGroup, Strings.ParameterNameContourInterval, ParameterType.Optional, ParameterDirection.Input);
+                new DoubleValueParameter(Name, Strings.ParameterNameContourInterval, ParameterType.Optional, ParameterDirection.Input);
             contourIntervalParameter.AttachedValueParameter = inputRasterParameter;
             contourIntervalParameter.ParameterValueChangedEvent += UpdateContourInterval;
 
             var dropBoundingContoursParameter =
-                new BooleanParameter(HintGroup, Strings.ParameterNameDropBoundingContours, ParameterType.Optional, ParameterDirection.Input);
+                new BooleanParameter(Name, Strings.ParameterNameDropBoundingContours, ParameterType.Optional, ParameterDirection.Input);
 
             var result =
                 new NamedItemCollection
@@ -389,18 +389,18 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
             var dropBoundingContoursParameter = (BooleanParameter)parameters[Strings.ParameterNameDropBoundingContours];
             var dropBoundingContours = dropBoundingContoursParameter.Value;
 
-            Geoprocessing.UpdateProperty(HintGroup, StatisticsPropertyType.ZFieldChanged, !string.Equals(field, DefaultZFieldName, StringComparison.Ordinal));
+            Geoprocessing.UpdateProperty(Name, StatisticsPropertyType.ZFieldChanged, !string.Equals(field, DefaultZFieldName, StringComparison.Ordinal));
 
             await QueuedTask.Run(() =>
             {
-                inputRasterParameter.UpdateInputStatistics(HintGroup);
-                inputRasterParameter.UpdateRasterStatistics(HintGroup);
-                outputFeatureClassParameter.UpdateOutputStatistics(HintGroup);
-                Geoprocessing.UpdateProperty(HintGroup, StatisticsPropertyType.RasterBandsCount, raster.GetBandCount());
+                inputRasterParameter.UpdateInputStatistics(Name);
+                inputRasterParameter.UpdateRasterStatistics(Name);
+                outputFeatureClassParameter.UpdateOutputStatistics(Name);
+                Geoprocessing.UpdateProperty(Name, StatisticsPropertyType.RasterBandsCount, raster.GetBandCount());
             });
 
-            Geoprocessing.UpdatePropertyIfChanged(HintGroup, verticalFactor, 1d, StatisticsPropertyType.ZFactor);
-            Geoprocessing.UpdateProperty(HintGroup, StatisticsPropertyType.DropBoundingContours, dropBoundingContours);
+            Geoprocessing.UpdatePropertyIfChanged(Name, verticalFactor, 1d, StatisticsPropertyType.ZFactor);
+            Geoprocessing.UpdateProperty(Name, StatisticsPropertyType.DropBoundingContours, dropBoundingContours);
 
             var sourceInfo = new RasterSourceInfo2
             {

@@ -46,24 +46,24 @@ namespace SoldeVik.TelroDor.Tools.Identity
             var outputFCParameter = new OutputFeatureClassParameter(Name, "OutputFeatureClass", ParameterType.Required);
             inFeaturesParameter.LinkTo(outputFCParameter);
             overlayFeaturesParameter.LinkTo(outputFCParameter);
-            outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
+            outputFCParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             var inputFieldsParameter = new FieldListParameter(Name, "InputFields", ParameterType.Optional);
             inFeaturesParameter.LinkTo(inputFieldsParameter);
             var inputIdFieldParameter = new FieldParameter(Name, "inputIdField", ParameterType.Optional, ParameterDirection.Input);
-            outputFCParameter.LinkTo(inputIdFieldParameter);
+            inputIdFieldParameter.AddHostParameter(outputFCParameter);
 
             var overlayFieldsParameter = new FieldListParameter(Name, "OverlayFields", ParameterType.Optional);
             overlayFeaturesParameter.LinkTo(overlayFieldsParameter);
             var overlayIdFieldParameter = new FieldParameter(Name, "overlayIdField", ParameterType.Optional, ParameterDirection.Input);
-            outputFCParameter.LinkTo(overlayIdFieldParameter);
+            overlayIdFieldParameter.AddHostParameter(outputFCParameter);
 
             var toleranceParameter = new LinearUnitParameter(Name, "xyTolerance", ParameterType.Optional, ParameterDirection.Input)
             {
                 Minimum = 0
             };
             inFeaturesParameter.LinkTo(toleranceParameter);
-            toleranceParameter.OnValueSet(UpdateUnits);
+            toleranceParameter.AddUpdateHandler(UpdateUnits);
 
             return new NamedItemCollection
             {

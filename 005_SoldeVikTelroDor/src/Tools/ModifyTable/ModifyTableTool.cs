@@ -61,7 +61,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
 
             var outputDatasetParam = new DatasetParameter(Name, ParameterNames.OutputDataset);
             outputDatasetParam.AddHostParameter(inputDatasetParam);
-            outputDatasetParam.OnUpdate(UpdateOutputDataset);
+            outputDatasetParam.AddUpdateHandler(UpdateOutputDataset);
 
             var schemaParam = new TableDescriptor(Name, ParameterNames.Schema);
             schemaParam.RegisterProperty("", new[] { "" });
@@ -70,32 +70,32 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
 
             var outputDatasetAliasParam = new FieldParameter(Name, ParameterNames.OutputDatasetAlias, ParameterType.Optional, ParameterDirection.Input);
             outputDatasetAliasParam.AddHostParameter(outputDatasetParam);
-            outputDatasetAliasParam.OnUpdate(UpdateAlias);
+            outputDatasetAliasParam.AddUpdateHandler(UpdateAlias);
 
             var outputDatasetConfigKeywordParam = new DictionaryParameter(Name, ParameterNames.OutputDatasetConfigKeyword, ParameterType.Optional, ParameterDirection.Input);
             outputDatasetConfigKeywordParam.AddHostParameter(outputDatasetParam);
-            outputDatasetConfigKeywordParam.OnUpdate(UpdateConfigKeyword);
+            outputDatasetConfigKeywordParam.AddUpdateHandler(UpdateConfigKeyword);
 
             var outputDatasetSpatialReferenceParam = new SpatialReferenceParameter(Name, ParameterNames.OutputDatasetSpatialReference, ParameterType.Optional, ParameterDirection.Input);
             outputDatasetSpatialReferenceParam.AddHostParameter(outputDatasetParam);
-            outputDatasetSpatialReferenceParam.OnUpdate(UpdateCoordinateSystem);
+            outputDatasetSpatialReferenceParam.AddUpdateHandler(UpdateCoordinateSystem);
 
             var copyDomainsParam = new BooleanParameter(Name, ParameterNames.CopyDomains, ParameterType.Optional, ParameterDirection.Input);
             copyDomainsParam.AddHostParameter(inputDatasetParam);
             copyDomainsParam.AddHostParameter(outputDatasetParam);
             copyDomainsParam.AddHostParameter(schemaParam);
-            copyDomainsParam.OnUpdate(UpdateCopyDomains);
+            copyDomainsParam.AddUpdateHandler(UpdateCopyDomains);
 
             var copySubtypesParam = new BooleanParameter(Name, ParameterNames.CopySubtypes, ParameterType.Optional, ParameterDirection.Input);
             copySubtypesParam.AddHostParameter(inputDatasetParam);
             copySubtypesParam.AddHostParameter(outputDatasetParam);
             copySubtypesParam.AddHostParameter(schemaParam);
-            copySubtypesParam.OnUpdate(UpdateCopySubtypes);
+            copySubtypesParam.AddUpdateHandler(UpdateCopySubtypes);
 
             var copyAttachmentsParam = new BooleanParameter(Name, ParameterNames.CopyAttachments, ParameterType.Optional, ParameterDirection.Input);
             copyAttachmentsParam.AddHostParameter(inputDatasetParam);
             copyAttachmentsParam.AddHostParameter(outputDatasetParam);
-            copyAttachmentsParam.OnUpdate(UpdateCopyAttachments);
+            copyAttachmentsParam.AddUpdateHandler(UpdateCopyAttachments);
             copyAttachmentsParam.Enabled = AttachmentsSupport.IsAvailable;
 
             var parameters = new NamedItemCollection();

@@ -81,7 +81,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
             };
             cutoffDistanceParameterMin.AddHostParameter(inFeaturesParameter);
             cutoffDistanceParameterMin.ApplySpatialReference(MapView.Active?.Map?.SpatialReference);
-            cutoffDistanceParameterMin.OnValueChanged(() =>
+            cutoffDistanceParameterMin.AddUpdateHandler(() =>
             {
                 if (ParameterHelper.IsEmpty(inFeaturesParameter) || inFeaturesParameter.GetDataSource() == null)
                 {
@@ -111,7 +111,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
             };
             cutoffDistanceParameterMax.AddHostParameter(inFeaturesParameter);
             cutoffDistanceParameterMax.ApplySpatialReference(MapView.Active?.Map?.SpatialReference);
-            cutoffDistanceParameterMax.OnValueChanged(() =>
+            cutoffDistanceParameterMax.AddUpdateHandler(() =>
             {
                 if (ParameterHelper.IsEmpty(inFeaturesParameter) || inFeaturesParameter.GetDataSource() == null)
                 {
@@ -168,8 +168,8 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
 
                     if (ParameterHelper.IsEmpty(inputDataSourceParameter)
                         || inputDataSourceParameter.GetDataSource() == null
-                        || !cutoffDistanceParameterMin.GetValue().HasValue
-                        || !cutoffDistanceParameterMax.GetValue().HasValue)
+                        || !cutoffDistanceParameterMin.Value.HasValue
+                        || !cutoffDistanceParameterMax.Value.HasValue)
                         break;
 
                     try
@@ -183,8 +183,8 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
                         if ((inputDataSunit is LinearUnit && distanceUnit is LinearUnit)
                             || (inputDataSunit is AngularUnit && distanceUnit is AngularUnit))
                         {
-                            if (cutoffDistanceParameterMin.GetValue().GetValueOrDefault() < 0d
-                                || !cutoffDistanceParameterMin.GetValue().HasValue)
+                            if (cutoffDistanceParameterMin.Value.GetValueOrDefault() < 0d
+                                || !cutoffDistanceParameterMin.Value.HasValue)
                                 result.AddError(Properties.Resources.CutOffDistanceIsInvalid, ErrorSeverity.High);
                         }
                         else
@@ -192,8 +192,8 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
 
                         if (inputDataSunit != null)
                         {
-                            double cutOffDistanceMin = StandardParameters.GetValueInUnits(cutoffDistanceParameterMin.GetValue().Value, cutoffDistanceParameterMin.SelectedUnits.GetUnit(), inputDataSunit);
-                            if (StandardParameters.GetValueInUnits(cutoffDistanceParameterMax.GetValue().Value, cutoffDistanceParameterMax.SelectedUnits.GetUnit(), inputDataSunit) <= cutOffDistanceMin)
+                            double cutOffDistanceMin = StandardParameters.GetValueInUnits(cutoffDistanceParameterMin.Value.Value, cutoffDistanceParameterMin.SelectedUnits.GetUnit(), inputDataSunit);
+                            if (StandardParameters.GetValueInUnits(cutoffDistanceParameterMax.Value.Value, cutoffDistanceParameterMax.SelectedUnits.GetUnit(), inputDataSunit) <= cutOffDistanceMin)
                                 result.AddError(Properties.Resources.CutOffDistanceMaxMustBeGreaterThanMin, ErrorSeverity.High);
                         }
                     }
@@ -211,8 +211,8 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
 
                     if (ParameterHelper.IsEmpty(inputDataSourceParameter)
                         || inputDataSourceParameter.GetDataSource() == null
-                        || !cutoffDistanceParameterMin.GetValue().HasValue
-                        || !cutoffDistanceParameterMax.GetValue().HasValue)
+                        || !cutoffDistanceParameterMin.Value.HasValue
+                        || !cutoffDistanceParameterMax.Value.HasValue)
                         break;
 
                     try
@@ -226,8 +226,8 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
                         if ((inputDataSunit is LinearUnit && distanceUnit is LinearUnit)
                             || (inputDataSunit is AngularUnit && distanceUnit is AngularUnit))
                         {
-                            if (cutoffDistanceParameterMax.GetValue().GetValueOrDefault() <= 0d
-                                || !cutoffDistanceParameterMax.GetValue().HasValue)
+                            if (cutoffDistanceParameterMax.Value.GetValueOrDefault() <= 0d
+                                || !cutoffDistanceParameterMax.Value.HasValue)
                                 result.AddError(Properties.Resources.CutOffDistanceIsInvalid, ErrorSeverity.High);
                         }
                         else
@@ -235,8 +235,8 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
 
                         if (inputDataSunit != null)
                         {
-                            double cutOffDistanceMin = StandardParameters.GetValueInUnits(cutoffDistanceParameterMin.GetValue().Value, cutoffDistanceParameterMin.SelectedUnits.GetUnit(), inputDataSunit);
-                            if (StandardParameters.GetValueInUnits(cutoffDistanceParameterMax.GetValue().Value, cutoffDistanceParameterMax.SelectedUnits.GetUnit(), inputDataSunit) <= cutOffDistanceMin)
+                            double cutOffDistanceMin = StandardParameters.GetValueInUnits(cutoffDistanceParameterMin.Value.Value, cutoffDistanceParameterMin.SelectedUnits.GetUnit(), inputDataSunit);
+                            if (StandardParameters.GetValueInUnits(cutoffDistanceParameterMax.Value.Value, cutoffDistanceParameterMax.SelectedUnits.GetUnit(), inputDataSunit) <= cutOffDistanceMin)
                                 result.AddError(Properties.Resources.CutOffDistanceMaxMustBeGreaterThanMin, ErrorSeverity.High);
                         }
                     }
@@ -272,8 +272,8 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
 
             var cutoffDistanceParameterMin = (LinearUnitParameter)parameters[ParameterNames.CutOffDistanceMin];
             var cutoffDistanceParameterMax = (LinearUnitParameter)parameters[ParameterNames.CutOffDistanceMax];
-            double cutOffDistanceMin = cutoffDistanceParameterMin.GetValue().GetValueOrDefault();
-            double cutOffDistanceMax = cutoffDistanceParameterMax.GetValue().GetValueOrDefault();
+            double cutOffDistanceMin = cutoffDistanceParameterMin.Value.GetValueOrDefault();
+            double cutOffDistanceMax = cutoffDistanceParameterMax.Value.GetValueOrDefault();
             var unitCutOffDistanceMin = cutoffDistanceParameterMin.SelectedUnits;
             var unitCutOffDistanceMax = cutoffDistanceParameterMax.SelectedUnits;
 
@@ -332,8 +332,8 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
             DistanceUnitsMin = cutoffDistanceParameterMin.SelectedUnits;
             DistanceUnitsMax = cutoffDistanceParameterMax.SelectedUnits;
 
-            CutOffDistanceMin = cutoffDistanceParameterMin.GetValue().GetValueOrDefault();
-            CutOffDistanceMax = cutoffDistanceParameterMax.GetValue().GetValueOrDefault();
+            CutOffDistanceMin = cutoffDistanceParameterMin.Value.GetValueOrDefault();
+            CutOffDistanceMax = cutoffDistanceParameterMax.Value.GetValueOrDefault();
         }
 
         #endregion Storage

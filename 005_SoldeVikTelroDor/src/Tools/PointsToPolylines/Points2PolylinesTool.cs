@@ -59,7 +59,7 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
                                                   ParameterType.Required);
             pOutFeatureClass.SetGeometryType(GeometryType.Polyline);
             pOutFeatureClass.AddHostParameter(pInFeatures);
-            pOutFeatureClass.UpdateCallback = UpdateOutputFeatureClass;
+            pOutFeatureClass.AddUpdateHandler(UpdateOutputFeatureClass);
 
             FieldSelector pGroupByFieldParam
                 = new FieldSelector(Name, ParameterNames.GroupByField,
@@ -81,7 +81,7 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
                                           ParameterType.Optional,
                                           ParameterDirection.Input);
             ptoleranceParam.AddHostParameter(pInFeatures);
-            ptoleranceParam.UpdateCallback = UpdateUnits;
+            ptoleranceParam.AddUpdateHandler(UpdateUnits);
 
             EnumValueParameter<CloseLineOption> pCloseLineParam
                 = new EnumValueParameter<CloseLineOption>(Name, ParameterNames.CloseLine,

@@ -47,7 +47,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
             var outputFCParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
             outputFCParameter.SetGeometryType(GeometryType.Polygon);
             outputFCParameter.AddHostParameter(featureClassParameter);
-            outputFCParameter.AddValueChangedHandler(UpdateOutputFeatureClass);
+            outputFCParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             var inputFieldParameter =
                 new FieldSelector(Name, ParameterNames.GroupByField, ParameterType.Optional, ParameterDirection.Input);
@@ -65,13 +65,13 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
             orderByFieldParameter.ExcludeFieldType(FieldType.OID);
             orderByFieldParameter.AddHostParameter(featureClassParameter);
             orderByFieldParameter.AddHostParameter(pbaChoice);
-            orderByFieldParameter.AddValueChangedHandler(UpdateOrderByField);
+            orderByFieldParameter.AddUpdateHandler(UpdateOrderByField);
 
             var toleranceParameter =
                 new LinearUnitParameter(Name, ParameterNames.Tolerance, ParameterType.Optional, ParameterDirection.Input);
             toleranceParameter.AddHostParameter(featureClassParameter);
             toleranceParameter.AddHostParameter(pbaChoice);
-            toleranceParameter.AddValueChangedHandler(UpdateUnits);
+            toleranceParameter.AddUpdateHandler(UpdateUnits);
 
             var labelPointFCParameter =
                 new SourceItemList(Name, ParameterNames.LabelPointFeatures,

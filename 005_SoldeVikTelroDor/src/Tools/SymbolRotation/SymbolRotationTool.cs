@@ -64,7 +64,7 @@ namespace SoldeVik.TelroDor.Tools.SymbolRotation
             var bufferParameter = new LinearUnitParameter(Name, ParameterNames.Buffer, ParameterType.Optional, ParameterDirection.Input);
             bufferParameter.Minimum = 0;
             bufferParameter.AddHostParameter(inputParameter);
-            bufferParameter.UpdateFunc = UpdateUnits;
+            bufferParameter.AddUpdateHandler(UpdateUnits);
 
             //angle correction
             var angleCorrectionParameter = new DoubleValueParameter(Name, ParameterNames.AngleCorrection, ParameterType.Optional, ParameterDirection.Input);
@@ -152,7 +152,7 @@ namespace SoldeVik.TelroDor.Tools.SymbolRotation
                 angleCorrectionParameter.Hidden)
                 return;
 
-            var angleCorrectionValue = angleCorrectionParameter.GetValue();
+            var angleCorrectionValue = angleCorrectionParameter.Value;
             if (!angleCorrectionValue.HasValue)
                 return;
 
@@ -191,7 +191,7 @@ namespace SoldeVik.TelroDor.Tools.SymbolRotation
             AngleFieldName = angleFieldParameter.Value;
 
             var angleCorrectionParameter = (DoubleValueParameter)Parameters[ParameterNames.AngleCorrection];
-            AngleCorretion = angleCorrectionParameter.GetValue().GetValueOrDefault(0);
+            AngleCorretion = angleCorrectionParameter.Value.GetValueOrDefault(0);
         }
 
         public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
@@ -216,7 +216,7 @@ namespace SoldeVik.TelroDor.Tools.SymbolRotation
                 ? LinearUnitConverter.ToSpatialReferenceUnits(bufferParameter.Value.Value, bufferParameter.SelectedUnits, inputSR)
                 : bufferParameter.Value;
 
-            var angleCorrection = ((DoubleValueParameter)parameters[ParameterNames.AngleCorrection]).GetValue().GetValueOrDefault();
+            var angleCorrection = ((DoubleValueParameter)parameters[ParameterNames.AngleCorrection]).Value.GetValueOrDefault();
 
             var inputFeatures = inputSource.ToFeatureSource();
 

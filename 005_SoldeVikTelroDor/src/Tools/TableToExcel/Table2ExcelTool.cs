@@ -55,7 +55,7 @@ namespace SoldeVik.TelroDor.Tools.TableToExcel
             };
             outputFileParameter.AddFileFilter(Messages.EXCEL_FILE_FILTER, new string[] { StringResourceDecoder.Decrypt("", 60848) });
             outputFileParameter.AddHostParameter(inputTableParameter);
-            outputFileParameter.OnDependencyChanged(UpdateOutputFile);
+            outputFileParameter.AddUpdateHandler(UpdateOutputFile);
 
             var fieldsParameter = new FieldListParameter(Name, ParameterNames.Fields, ParameterType.Required);
             fieldsParameter.FieldFilter = FieldTypeSet.All;
@@ -66,7 +66,7 @@ namespace SoldeVik.TelroDor.Tools.TableToExcel
                 Value = false
             };
             exportDomainsDescriptionsParameter.AddHostParameter(inputTableParameter);
-            exportDomainsDescriptionsParameter.OnDependencyChanged(UpdateDomainDescription);
+            exportDomainsDescriptionsParameter.AddUpdateHandler(UpdateDomainDescription);
 
             var exportFieldAliasesParameter = new BooleanParameter(Name, ParameterNames.FieldAliases, ParameterType.Optional, ParameterDirection.Input)
             {
@@ -78,7 +78,7 @@ namespace SoldeVik.TelroDor.Tools.TableToExcel
                 Value = false
             };
             exportRelatesParameter.AddHostParameter(inputTableParameter);
-            exportRelatesParameter.OnDependencyChanged(UpdateExportRelatesParameter);
+            exportRelatesParameter.AddUpdateHandler(UpdateExportRelatesParameter);
 
             var openParameter = new BooleanParameter(Name, ParameterNames.OpenFile, ParameterType.Optional, ParameterDirection.Input)
             {
