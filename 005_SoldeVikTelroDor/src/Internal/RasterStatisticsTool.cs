@@ -103,7 +103,7 @@ namespace SoldeVik.TelroDor.Internal
                     if (!descriptions.TryGetValue(elem, out var descr))
                     {
                         descr = new ParameterDescription();
-                        descr.Name = name;
+                        descr.DisplayName = name;
                         descr.FieldType = FieldType.Double;
                         descr.EditingTypes = XtParameterEditingType.New;
                         existingKeys.Add(elem);

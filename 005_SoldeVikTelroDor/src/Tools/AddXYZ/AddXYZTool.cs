@@ -291,7 +291,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
 
       foreach (var pair in value)
       {
-        pDescriptions[pair.Key].Value = pair.Value;
+        pDescriptions[pair.Key].DefaultFieldName = pair.Value;
       }
 
       pParameterValue.Assign(value);

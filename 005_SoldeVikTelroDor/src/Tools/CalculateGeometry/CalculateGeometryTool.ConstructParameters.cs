@@ -46,7 +46,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
                 x => x.Key,
                 x => new ParameterDescription
                 {
-                    Name = x.Key.GetEnumDisplayName(),
+                    DisplayName = x.Key.GetEnumDisplayName(),
                     Description = x.Key.GetEnumDescription(),
                     DefaultFieldName = x.Value.DefaultFieldName,
                     FieldType = x.Value.FieldType

@@ -82,7 +82,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
         protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
         {
             await Task.Yield();
-            if (param.GetName() == ParameterNames.OutputFeatures)
+            if (param.Name == ParameterNames.OutputFeatures)
             {
                 if (!await Parameters[ParameterNames.Buffer].ValidateNonNegativeValueAsync(param))
                 {

@@ -57,7 +57,7 @@ namespace SoldeVik.TelroDor.Tools.EditInExcel
 
         protected override Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
         {
-            var paramName = param.ParameterName();
+            var paramName = param.Name;
 
             if (paramName == ParameterNames.InputTable)
             {

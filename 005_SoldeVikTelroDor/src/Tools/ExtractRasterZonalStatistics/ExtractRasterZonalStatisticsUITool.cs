@@ -196,7 +196,7 @@ public sealed class ExtractRasterZonalStatisticsUITool : ToolBase
             state.selectedParametersKeys.Add(parameter);
         }
 
-        state.statisticsParameter.Descriptions[parameter].Value = fieldName;
+        state.statisticsParameter.Descriptions[parameter].DefaultFieldName = fieldName;
         state.statisticsParameter.DefaultFieldNames[parameter] = fieldName;
     }
 

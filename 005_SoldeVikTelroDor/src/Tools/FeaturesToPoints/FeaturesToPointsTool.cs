@@ -68,7 +68,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
         protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result,
                                                                              IParameter param)
         {
-	        var parameterName = param.GetParameterName();
+	        var parameterName = param.Name;
 
 	        switch (parameterName)
 	        {

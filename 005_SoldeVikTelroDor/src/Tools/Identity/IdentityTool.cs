@@ -232,7 +232,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
                 && await overlayDataSourceParameter.HasSelectionAsync();
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters["OutputFeatureClass"];
-            var outputPath = outputFeatureClassParameter.Path();
+            var outputPath = outputFeatureClassParameter.Location;
 
             var outputWorkspace = outputFeatureClassParameter.Workspace();
             var outputFeatureClassName = outputFeatureClassParameter.DatasetName;

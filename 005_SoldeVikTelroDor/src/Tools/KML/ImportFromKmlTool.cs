@@ -92,9 +92,9 @@ public sealed class ImportFromKmlTool : ToolBase
         var fixedParameters = EnumHelper.GetValues<KmlFixedParameterType>()
             .ToDictionary(parameter => parameter, parameter => new ParameterDescription
             {
-                Name = ReflectionNameHelper.GetEnumDisplayName(parameter),
+                DisplayName = ReflectionNameHelper.GetEnumDisplayName(parameter),
                 Alias = ReflectionNameHelper.GetEnumDescription(parameter),
-                Value = ParametersDefaultFieldNames.GetValueOrDefault(parameter),
+                DefaultFieldName = ParametersDefaultFieldNames.GetValueOrDefault(parameter),
                 FieldType = FieldType.String,
                 EditingTypes = XtParameterEditingType.New,
             });
@@ -214,7 +214,7 @@ public sealed class ImportFromKmlTool : ToolBase
         var inputKmlParameter = (SourceItemList)parameters[IN_KML_FILE];
         var inputKmlPath = inputKmlParameter.Value.ToString();
         var outputDatasetParameter = (OutputFeatureClassParameter)parameters[OUT_DATASET];
-        var outputPath = outputDatasetParameter.Path;
+        var outputPath = outputDatasetParameter.Location;
         var outputName = outputDatasetParameter.DatasetName;
         var outputFieldName = outputDatasetParameter.FieldName;
         await QueuedTask.Run(() => outputDatasetParameter.PrepareOutput(Name));
@@ -388,7 +388,7 @@ public sealed class ImportFromKmlTool : ToolBase
         };
         foreach (var param in values)
         {
-            fixedParams[param.Key].Value = param.Value;
+            fixedParams[param.Key].DefaultFieldName = param.Value;
         }
         fixedAttributesParameter.DisplayNames = values;
 

@@ -153,7 +153,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
 
         protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
         {
-            switch (param.GetName())
+            switch (param.Name)
             {
                 case ParameterNames.OutputFeatures:
                     if (!await StandardParameters.ValidateOutputFeatureClassAsync(Parameters[ParameterNames.InputFeatures], param))

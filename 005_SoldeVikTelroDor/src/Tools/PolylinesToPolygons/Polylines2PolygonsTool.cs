@@ -100,7 +100,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
         {
             await Task.Yield();
 
-            switch (param.GetName())
+            switch (param.Name)
             {
                 case ParameterNames.GroupByField:
                     {

@@ -265,7 +265,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 		public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
 		{
 			var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[StringResourceDecoder.Decrypt("", 58298)];
-			string outputPath = outputFeatureClassParameter.Value;
+			string outputPath = outputFeatureClassParameter.Location;
 
 			RandomInputType inputType = ((EnumValueParameter<RandomInputType>)parameters[StringResourceDecoder.Decrypt("", 60970)]).Value;
 

@@ -58,7 +58,7 @@ public sealed class ShapesToCentroidsTool : ToolBase
 
 	protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
 	{
-		if (param.Tag.OrdinalIgnoreCaseEquals(ParameterNames.InputFeatures))
+		if (param.Name.OrdinalIgnoreCaseEquals(ParameterNames.InputFeatures))
 			if (!await SelfHolder0683.CheckCompatibility(InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.OutputFeatureClass), param))
 				StaticHolder057.AddMessage(result, SelfHolder0693.GetMessage(), ErrorSeverity.Warning);
 		return result;

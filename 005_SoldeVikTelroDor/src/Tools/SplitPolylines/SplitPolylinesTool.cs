@@ -182,7 +182,7 @@ public sealed class SplitPolylinesTool : ToolBase {
 
         var outputDataSource = outputFeatureClass.DataSource;
         var outputName = outputFeatureClass.Name;
-        var outputPath = outputFeatureClass.Path;
+        var outputPath = outputFeatureClass.Location;
 
         var segmentLengthParameter = (LinearUnitParameter)parameters[4];
         var segmentValue = 0.0;

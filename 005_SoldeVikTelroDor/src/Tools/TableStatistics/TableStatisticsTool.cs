@@ -267,7 +267,7 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
                 DisplayName = ReflectionNameHelper.GetEnumDisplayName(x.Key),
                 Description = ReflectionNameHelper.GetEnumDescription(x.Key),
                 DefaultFieldName = x.Value.DefaultFieldName,
-                NeededFieldType = x.Value.FieldType,
+                FieldType = x.Value.FieldType,
                 AllowEdit = false
             });
 
@@ -280,7 +280,7 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
                 DisplayName = ReflectionNameHelper.GetEnumDisplayName(x.Key),
                 Description = ReflectionNameHelper.GetEnumDescription(x.Key),
                 DefaultFieldName = x.Value.DefaultFieldName,
-                NeededFieldType = x.Value.FieldType,
+                FieldType = x.Value.FieldType,
                 AllowEdit = false
             });
 
@@ -355,7 +355,7 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
 
         protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
         {
-            var name = param.ParameterName;
+            var name = param.Name;
             if (name == Strings.InputDataSourceParameterName)
             {
                 var fieldSource = ((IDataSourceCollection2)param).GetDataSource() as IFieldSource;

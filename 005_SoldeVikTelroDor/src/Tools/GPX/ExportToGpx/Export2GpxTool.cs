@@ -349,7 +349,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
             {
                 DisplayName = parameter.GetEnumDisplayName(),
                 Description = parameter.GetEnumDescription(),
-                DefaultValue = field.Item2,
+                DefaultFieldName = field.Item2,
                 FieldType = field.Item3,
                 EditingTypes = XtParameterEditingType.Existing
             };

@@ -71,8 +71,8 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
                 parameter => new ParameterDescription
                 {
                     DisplayName = parameter.GetEnumDisplayName(),
-                    DisplayDescription = parameter.GetEnumDescription(),
-                    DefaultValue = gpxGeometryDefaultFieldNames[parameter],
+                    Description = parameter.GetEnumDescription(),
+                    DefaultFieldName = gpxGeometryDefaultFieldNames[parameter],
                     FieldType = FieldType.String,
                     EditingTypes = XtParameterEditingType.New
                 });
@@ -97,8 +97,8 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
                 parameter => new ParameterDescription
                 {
                     DisplayName = parameter.GetEnumDisplayName(),
-                    DisplayDescription = parameter.GetEnumDescription(),
-                    DefaultValue = gpxAttributeDefaultFieldNames[parameter],
+                    Description = parameter.GetEnumDescription(),
+                    DefaultFieldName = gpxAttributeDefaultFieldNames[parameter],
                     FieldType = FieldType.String,
                     EditingTypes = XtParameterEditingType.New
                 });
