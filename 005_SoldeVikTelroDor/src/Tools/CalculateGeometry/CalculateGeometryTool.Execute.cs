@@ -39,13 +39,13 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             var measurementTypeParam = (EnumValueParameter<MeasurementType>) parameters[MeasurementTypeParamName];
 
             var fieldNames = fieldsAndTypesParam.DisplayNames;
-            var lengthMeasurementType = (LengthMeasurementType) (measurementTypeParam.IsEmpty2() ? MeasurementType.PLANAR : measurementTypeParam.Value);
+            var lengthMeasurementType = (LengthMeasurementType) (measurementTypeParam.IsEmpty2 ? MeasurementType.PLANAR : measurementTypeParam.Value);
 
             Unit inputUnit = null;
             Unit outputUnit = null;
             Unit selectedOutputUnit = null;
 
-            if (!outputUnitsParam.IsEmpty2() && outputUnitsParam.Value != 0)
+            if (!outputUnitsParam.IsEmpty2 && outputUnitsParam.Value != 0)
                 selectedOutputUnit = outputUnitsParam.Value.ToUnit();
 
             ParameterStatistics.SetSelectedParameters(fieldsAndTypesParam, ToolHelper.GetDisplayName(this), ParametersStatisticsProperties);
@@ -55,7 +55,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             SpatialReference inputSpatialReference = inputDataSourceParam.GetSpatialReference();
 
             SpatialReference outputSatialReference =
-                outputSatialReferenceParameter.IsEmpty2()
+                outputSatialReferenceParameter.IsEmpty2
                     ? null
                     : outputSatialReferenceParameter.SpatialReference.ToNative<SpatialReference>();
 

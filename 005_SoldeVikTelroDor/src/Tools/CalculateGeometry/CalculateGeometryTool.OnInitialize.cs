@@ -41,7 +41,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             SpatialReference outputSpatialReference = null;
             var outputSpatialReferenceParameter = (SpatialReferenceParameter) Parameters[OutputSpatialReferenceParamName];
 
-            if (!outputSpatialReferenceParameter.IsEmpty2())
+            if (!outputSpatialReferenceParameter.IsEmpty2)
                 outputSpatialReference = outputSpatialReferenceParameter.SpatialReference.ToNative<SpatialReference>();
 
             var outputSpatialRef = !isSRUnknown ? outputSpatialReference ?? inputSpatialReference : outputSpatialReference;
@@ -99,7 +99,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             SpatialReference outputSpatialReference = null;
             var outputSpatialReferenceParameter = (SpatialReferenceParameter) Parameters[OutputSpatialReferenceParamName];
 
-            if (!outputSpatialReferenceParameter.IsEmpty2())
+            if (!outputSpatialReferenceParameter.IsEmpty2)
                 outputSpatialReference = outputSpatialReferenceParameter.SpatialReference.ToNative<SpatialReference>();
 
             var outputSpatialRef = !isSRUnknown ? outputSpatialReference ?? inputSpatialReference : outputSpatialReference;

@@ -23,7 +23,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
                     break;
                 case OutputSpatialReferenceParamName:
                     var spatialReferenceParam = (SpatialReferenceParameter) param;
-                    if (!spatialReferenceParam.IsEmpty2())
+                    if (!spatialReferenceParam.IsEmpty2)
                     {
                         var spatialReference = spatialReferenceParam.SpatialReference;
                         if (spatialReference != null && spatialReference.IsUnknown())

@@ -186,7 +186,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
             ParameterStatistics.SetEnumValue(disperseParameter, this.DisplayName, StatisticsPropertyType.DispersePattern);
 
             var toleranceParameter = (LinearUnitParameter)parameters[ParameterNames.Tolerance];
-            var toleranceUnits = toleranceParameter.SelectedUnits();
+            var toleranceUnits = toleranceParameter.SelectedUnits;
             ToolStatistics.SetValue(this.DisplayName, StatisticsPropertyType.ToleranceUnits, toleranceUnits);
             Distance toleranceConfig = null;
             if (!toleranceParameter.IsEmpty2 && toleranceParameter.Value.HasValue)
@@ -194,14 +194,14 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                 toleranceConfig = new Distance()
                 {
                     Value = toleranceParameter.Value.Value,
-                    Units = toleranceUnits != default ? toleranceParameter.SelectedUnits().GetUnit() : null
+                    Units = toleranceUnits != default ? toleranceParameter.SelectedUnits.GetUnit() : null
                 };
             }
             ToolStatistics.SetValue(this.DisplayName, toleranceConfig.Value, 0d, StatisticsPropertyType.Tolerance);
             toleranceConfig.Value = ConversionUtils.Convert(toleranceConfig.Value, toleranceUnits, spatialReference);
 
             var radiusParameter = (LinearUnitParameter)parameters[ParameterNames.Radius];
-            var radiusUnits = radiusParameter.SelectedUnits();
+            var radiusUnits = radiusParameter.SelectedUnits;
             var mapRadius = ConversionUtils.Convert(radiusParameter.Value.GetValueOrDefault(), radiusUnits, spatialReference);
             ToolStatistics.SetValue(this.DisplayName, StatisticsPropertyType.RadiusUnits, radiusUnits);
             ToolStatistics.SetValue(this.DisplayName, radiusParameter.Value.GetValueOrDefault(), 1d, StatisticsPropertyType.Radius);
@@ -275,7 +275,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
             }
             var toleranceParam = (LinearUnitParameter)this.Parameters[ParameterNames.Tolerance];
             ToleranceConf.Value = toleranceParam.Value.GetValueOrDefault();
-            ToleranceConf.Units = toleranceParam.SelectedUnits();
+            ToleranceConf.Units = toleranceParam.SelectedUnits;
 
             if (RadiusConf == null)
             {
@@ -283,7 +283,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
             }
             var radiusParam = (LinearUnitParameter)this.Parameters[ParameterNames.Radius];
             RadiusConf.Value = radiusParam.Value.GetValueOrDefault();
-            RadiusConf.Units = radiusParam.SelectedUnits();
+            RadiusConf.Units = radiusParam.SelectedUnits;
 
 
             var disperse = (EnumChoiceParameter<DispersePointsParameter>)this.Parameters[ParameterNames.DisperseParameter];
@@ -473,8 +473,8 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
             }
 
             var radius = radiusValue.Value;
-            var radiusUnit = radiusParam.SelectedUnits();
-            var toleranceUnit = toleranceParam.SelectedUnits();
+            var radiusUnit = radiusParam.SelectedUnits;
+            var toleranceUnit = toleranceParam.SelectedUnits;
             if (toleranceUnit != radiusUnit)
             {
                 radius = ConversionUtils.Convert(radius, radiusUnit, toleranceUnit);

@@ -171,7 +171,7 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 			if (fieldsCount > 0)
 				ParameterStatistics.SetPropertyValue(GetType(), StatisticsPropertyType.FieldsCount, fieldsCount);
 
-			SpatialReference outputSpatialReference = outputCoordinateSystemParam.IsEmpty2()
+			SpatialReference outputSpatialReference = outputCoordinateSystemParam.IsEmpty2
 				? await QueuedTask.Run(featureSource.GetSpatialReference)
 				: outputCoordinateSystemParam.SpatialReference?.ToNative<SpatialReference>();
 
@@ -308,14 +308,14 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 				case "xyConvertMode":
 				{
 					var convertModeParam = (EnumValueParameter<XyConvertMode>)param;
-					if (convertModeParam.IsEmpty2())
+					if (convertModeParam.IsEmpty2)
 						break;
 
 					if (!(((SourceItemList)Parameters["inFeatures"]).DataSource is IGeometryDataSource geometrySource))
 						break;
 
 					var spatialRefParam = (SpatialReferenceParameter)Parameters["OutputCoordinateSystem"];
-					SpatialReference spatialReference = !spatialRefParam.IsEmpty2()
+					SpatialReference spatialReference = !spatialRefParam.IsEmpty2
 						? spatialRefParam.SpatialReference?.ToNative<SpatialReference>()
 						: geometrySource.SpatialReference.ToNative<SpatialReference>();
 
@@ -331,7 +331,7 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 				case "OutputCoordinateSystem":
 				{
 					var spatialRefParam = (SpatialReferenceParameter)param;
-					if (spatialRefParam.IsEmpty2())
+					if (spatialRefParam.IsEmpty2)
 						break;
 
 					SpatialReference spatialReference = spatialRefParam.SpatialReference?.ToNative<SpatialReference>();
@@ -349,7 +349,7 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 			var inFeaturesParam = (SourceItemList)Parameters["inFeatures"];
 			var spatialRefParam = (SpatialReferenceParameter)Parameters["OutputCoordinateSystem"];
 
-			SpatialReference spatialReference = spatialRefParam.IsEmpty2()
+			SpatialReference spatialReference = spatialRefParam.IsEmpty2
 				? inFeaturesParam.GetSpatialReference()
 				: spatialRefParam.SpatialReference?.ToNative<SpatialReference>();
 			return Task.FromResult(spatialReference);
@@ -367,7 +367,7 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 			SpatialReference spatialReference = await GetOutputSpatialReference();
 
 			var convertModeParam = (EnumValueParameter<XyConvertMode>)Parameters["xyConvertMode"];
-			XyConvertMode convertMode = convertModeParam.IsEmpty2() ? XyConvertMode.NONE : convertModeParam.Value;
+			XyConvertMode convertMode = convertModeParam.IsEmpty2 ? XyConvertMode.NONE : convertModeParam.Value;
 			if (convertMode != default(XyConvertMode) && spatialReference?.IsProjected == true)
 				convertMode = XyConvertMode.NONE;
 

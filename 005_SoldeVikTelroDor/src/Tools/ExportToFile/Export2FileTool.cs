@@ -122,7 +122,7 @@ public sealed class Export2FileTool : ToolBase
     {
         var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputTable];
         var tableDataSource = inputDataSourceParameter.FirstEntry.ToSource();
-        var useSelection = options?.Enabled() == true || inputDataSourceParameter.HasSelection();
+        var useSelection = options?.Enabled == true || inputDataSourceParameter.HasSelection();
         if (useSelection)
             useSelection = await inputDataSourceParameter.HasSelectedRowsAsync();
 

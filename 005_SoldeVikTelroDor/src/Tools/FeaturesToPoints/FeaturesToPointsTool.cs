@@ -121,7 +121,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 
             var idField = (FieldParameter)parameters[nameof(ParameterNames.IdFieldName)];
             var idFieldName = idField.Value;
-            var hasIdField = idField.Enabled() && !string.IsNullOrEmpty(idFieldName);
+            var hasIdField = idField.Enabled && !string.IsNullOrEmpty(idFieldName);
             Tools.Statistics.ParameterStatistics.SetValue(GetUniqueId(),
                                                           Tools.Statistics.StatisticsPropertyType.AddInputIdField,
                                                           hasIdField);

@@ -139,7 +139,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 
             double distance = DefaultPointsNumber;
 
-            if (!distanceParameter.ParameterIsNullOrEmpty() && distanceParameter.Enabled())
+            if (!distanceParameter.ParameterIsNullOrEmpty() && distanceParameter.Enabled)
             {
                 double? nullableDistance = distanceParameter.Value;
 

@@ -187,7 +187,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
                     var selectedFields = fieldsParameter.SelectedFields;
                     if (fieldsParameter.SelectedFields != null && fieldsParameter.SelectedFields.Any())
                     {
-                        var outputWorkspace = ((OutputFeatureClassParameter)Parameters["OutputFeatureClass"]).Workspace();
+                        var outputWorkspace = ((OutputFeatureClassParameter)Parameters["OutputFeatureClass"]).Workspace;
                         var fieldTypeProfile = !string.IsNullOrEmpty(outputWorkspace) ? FieldTypeProfile.ForWorkspace(outputWorkspace) : null;
                         if (fieldTypeProfile != null)
                         {
@@ -234,7 +234,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters["OutputFeatureClass"];
             var outputPath = outputFeatureClassParameter.Location;
 
-            var outputWorkspace = outputFeatureClassParameter.Workspace();
+            var outputWorkspace = outputFeatureClassParameter.Workspace;
             var outputFeatureClassName = outputFeatureClassParameter.DatasetName;
 
             await QueuedTask.Run(() =>
