@@ -87,6 +87,10 @@ public sealed class DatasetParameter :
     }
     public string ParameterValue => DescriptionProvider.evcv(this);
 
+    string IDatasetSource.SourcePath => ParameterValue;
+
+    string IDatasetSource.Extension => DesiredExtension;
+
     public async Task OpenAsync(string path)
     {
         if (path == null)

@@ -13,7 +13,7 @@ using System.Threading.Tasks;
 using SoldeVik.TelroDor.Configurator.Configs;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Enums;
-//TMPVIEW using SoldeVik.TelroDor.Tools.CreateFishnet;
+using SoldeVik.TelroDor.Tools.CreateFishnet;
 using Polyline = ArcGIS.Core.Geometry.Polyline;
 
 namespace SoldeVik.TelroDor.Internal

@@ -35,7 +35,8 @@ public sealed class
     public string FeatureDatasetName { get; private set; }
     public string DatasetName { get; private set; }
     public string Location => GetCimPath();
-    public string SourcePath => Location; public string Extension => DesiredExtension; //TMPVIEW
+    string IDatasetSource.SourcePath => Location;
+    string IDatasetSource.Extension => DesiredExtension;
 
     /// <summary>
     /// Opens the output dataset at the specified path and updates the workspace and dataset names.

@@ -9,4 +9,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class SingletonHolder0304
 {
     public static Assembly cnid(Type type) => type.Assembly;
+
+    public static Assembly GetAssembly(Type type) => type.Assembly;
 }

@@ -9,4 +9,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class SingletonHolder3615
 {
     public static ResourceManager cohq(string baseName, Assembly assembly) => new global::SoldeVik.TelroDor.Internal.AbsentResourceManager(baseName, assembly);
+
+    public static ResourceManager CreateResourceManager(string baseName, Assembly assembly) => cohq(baseName, assembly);
 }
