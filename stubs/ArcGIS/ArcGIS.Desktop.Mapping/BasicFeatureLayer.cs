@@ -81,6 +81,8 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public IReadOnlyList<FieldDescription> GetFieldDescriptions() => _rows.GetFieldDescriptions();
 
+		public void SetFieldDescriptions(IEnumerable<FieldDescription> fieldDescriptions) => _rows.SetFieldDescriptions(fieldDescriptions);
+
 		public IReadOnlyList<DefinitionQuery> GetDefinitionQueries() => _definitionQueries;
 
 		public DefinitionQuery GetDefinitionQuery() => ActiveDefinitionQuery;

@@ -33,7 +33,12 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public void SetSelection(Selection selection) => _selected = selection == null ? new List<long>() : selection.GetObjectIDs().ToList();
 
-		public IReadOnlyList<FieldDescription> GetFieldDescriptions() =>
-			_table == null ? new List<FieldDescription>() : _table.GetDefinition().GetFields().Select(field => new FieldDescription(field)).ToList();
+		private List<FieldDescription> _fieldDescriptions;
+
+		// The descriptions set, else one per field of its table.
+		public IReadOnlyList<FieldDescription> GetFieldDescriptions() => _fieldDescriptions?.ToList() ??
+			(_table == null ? new List<FieldDescription>() : _table.GetDefinition().GetFields().Select(field => new FieldDescription(field)).ToList());
+
+		public void SetFieldDescriptions(IEnumerable<FieldDescription> fieldDescriptions) => _fieldDescriptions = fieldDescriptions.ToList();
 	}
 }

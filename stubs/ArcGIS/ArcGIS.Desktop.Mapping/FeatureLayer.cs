@@ -1,4 +1,5 @@
-// Stand-in for the GIS host's SDK: a layer of point, line or polygon features.
+// Stand-in for the GIS host's SDK: a layer of point, line or polygon features; its renderer is kept in its definition.
+using ArcGIS.Core.CIM;
 using ArcGIS.Core.Data;
 
 namespace ArcGIS.Desktop.Mapping {
@@ -7,6 +8,15 @@ namespace ArcGIS.Desktop.Mapping {
 		}
 
 		public FeatureClass GetFeatureClass() => (FeatureClass)GetTable();
+
+		// The renderer kept in its definition (none until set).
+		public CIMRenderer GetRenderer() => (GetDefinition() as CIMFeatureLayer)?.Renderer;
+
+		public void SetRenderer(CIMRenderer renderer) {
+			var definition = GetDefinition() as CIMFeatureLayer ?? new CIMFeatureLayer { Name = Name };
+			definition.Renderer = renderer;
+			SetDefinition(definition);
+		}
 
 		public bool IsLabelVisible { get; private set; }
 

@@ -1,5 +1,5 @@
 // Stand-in for the GIS host's SDK: a layer or table of a map that shows the rows of a table: editable or not, the rows selected
-// in it, its field descriptions; a search is its table's (time, range and floor filters aren't evaluated).
+// in it, its field descriptions (its table's fields', until set); a search is its table's (time, range and floor filters aren't evaluated).
 using System.Collections.Generic;
 using ArcGIS.Core.CIM;
 using ArcGIS.Core.Data;
@@ -19,5 +19,7 @@ namespace ArcGIS.Desktop.Mapping {
 		Selection Select(QueryFilter queryFilter = null, SelectionCombinationMethod method = SelectionCombinationMethod.New);
 
 		IReadOnlyList<FieldDescription> GetFieldDescriptions();
+
+		void SetFieldDescriptions(IEnumerable<FieldDescription> fieldDescriptions);
 	}
 }

@@ -34,7 +34,7 @@ namespace ArcGIS.Desktop.Mapping {
 			if (ArcGIS.Core.Data.Datastore.Find(dataUri.IsAbsoluteUri ? dataUri.LocalPath : dataUri.OriginalString) is not ArcGIS.Core.Data.FeatureClass)
 				throw new ArgumentException($"No feature class at {dataUri}.", nameof(dataUri));
 			var layer = (FeatureLayer)CreateLayer(dataUri, container, index, layerName);
-			if (renderer != null) layer.SetDefinition(new ArcGIS.Core.CIM.CIMFeatureLayer { Name = layer.Name, Renderer = renderer });
+			if (renderer != null) layer.SetRenderer(renderer);
 			return layer;
 		}
 

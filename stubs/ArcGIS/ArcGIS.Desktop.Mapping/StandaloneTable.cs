@@ -60,6 +60,8 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public IReadOnlyList<FieldDescription> GetFieldDescriptions() => _rows.GetFieldDescriptions();
 
+		public void SetFieldDescriptions(IEnumerable<FieldDescription> fieldDescriptions) => _rows.SetFieldDescriptions(fieldDescriptions);
+
 		public IReadOnlyList<DefinitionQuery> GetDefinitionQueries() => _definitionQueries;
 
 		public void SetDefinitionQueries(IEnumerable<DefinitionQuery> definitionQueries) {
