@@ -63,6 +63,16 @@ namespace ArcGIS.Core.Data.Raster {
 			return Tuple.Create((int)Math.Floor((x - extent.XMin) / cellWidth), (int)Math.Floor((extent.YMax - y) / cellHeight));
 		}
 
+		// A raster of that one band: its cells, extent, spatial reference and no-data value.
+		internal Raster CopyBand(int bandIndex) {
+			var copy = new Raster(GetWidth(), GetHeight(), 1) { _extent = _extent, _spatialReference = _spatialReference,
+				_noDataValue = _noDataValue is Array noData && bandIndex < noData.Length ? new[] { noData.GetValue(bandIndex) } : _noDataValue };
+			for (int row = 0; row < GetHeight(); row++)
+				for (int column = 0; column < GetWidth(); column++)
+					copy._values[0, row, column] = _values[bandIndex, row, column];
+			return copy;
+		}
+
 		public PixelBlock CreatePixelBlock(int width, int height) => new PixelBlock(width, height, GetBandCount());
 
 		// The block's values go into the cells from (column, row); a value its mask marks as no data leaves the cell empty.

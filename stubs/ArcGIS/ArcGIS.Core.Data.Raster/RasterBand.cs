@@ -28,6 +28,13 @@ namespace ArcGIS.Core.Data.Raster {
 
 		public Envelope GetExtent() => _rasterDataset?.GetExtent();
 
+		// A one-band raster of its dataset's cells of this band (null when it belongs to no dataset with a raster).
+		public Raster CreateDefaultRaster() {
+			var raster = _rasterDataset?.CreateFullRaster();
+			int index = int.TryParse(GetName().StartsWith("Band_") ? GetName().Substring(5) : null, out int number) ? number - 1 : -1;
+			return raster == null || index < 0 || index >= raster.GetBandCount() ? null : raster.CopyBand(index);
+		}
+
 		public SpatialReference GetSpatialReference() => _rasterDataset?.GetSpatialReference();
 	}
 }

@@ -18,6 +18,9 @@ namespace ArcGIS.Core.Data {
 
 		public override TableDefinition GetDefinition() => _definition;
 
+		// The stand-in's datastores hold no relationship classes.
+		public IReadOnlyList<RelationshipClassDefinition> GetRelationshipClassDefinitions() => new RelationshipClassDefinition[0];
+
 		// The stand-in joins no tables.
 		public bool IsJoinedTable() => false;
 

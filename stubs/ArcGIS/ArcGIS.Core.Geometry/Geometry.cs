@@ -13,6 +13,7 @@ namespace ArcGIS.Core.Geometry {
 		public abstract GeometryType GeometryType { get; }
 		internal abstract IReadOnlyList<MapPoint> Vertices { get; }
 		public bool IsEmpty => Vertices.Count == 0;
+		public int PointCount => Vertices.Count;
 		public Geometry Clone() => (Geometry)MemberwiseClone();
 		public virtual Envelope Extent => IsEmpty ? new Envelope(SpatialReference) : new Envelope(
 			Vertices.Min(p => p.X), Vertices.Min(p => p.Y), Vertices.Min(p => p.Z),

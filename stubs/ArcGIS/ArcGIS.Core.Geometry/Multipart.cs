@@ -19,7 +19,6 @@ namespace ArcGIS.Core.Geometry {
 		public ReadOnlyPartCollection Parts { get; }
 		public ReadOnlyPointCollection Points { get; }
 		public IEnumerable<Segment> Segments => Parts.SelectMany(p => p);
-		public int PointCount => Points.Count;
 		public int PartCount => Parts.Count;
 		public bool HasCurves => Parts.Any(p => p.Any(s => s.SegmentType != SegmentType.Line));
 		public double Length => Parts.Sum(p => p.Sum(s => s.Length));

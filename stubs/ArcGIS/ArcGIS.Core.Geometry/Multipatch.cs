@@ -9,7 +9,6 @@ namespace ArcGIS.Core.Geometry {
 			this.patchStarts = patchStarts;
 		}
 		public ReadOnlyPointCollection Points { get; }
-		public int PointCount => Points.Count;
 		public int PatchCount => patchStarts.Count;
 		public int GetPatchStartPointIndex(int patchIndex) => patchStarts[patchIndex];
 		public int GetPatchPointCount(int patchIndex) => (patchIndex + 1 < patchStarts.Count ? patchStarts[patchIndex + 1] : Points.Count) - patchStarts[patchIndex];

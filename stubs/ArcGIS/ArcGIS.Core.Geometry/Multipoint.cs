@@ -7,7 +7,6 @@ namespace ArcGIS.Core.Geometry {
 			Points = new ReadOnlyPointCollection(points);
 		}
 		public ReadOnlyPointCollection Points { get; }
-		public int PointCount => Points.Count;
 		public override GeometryType GeometryType => GeometryType.Multipoint;
 		internal override IReadOnlyList<MapPoint> Vertices => Points;
 	}

@@ -15,6 +15,11 @@ namespace ArcGIS.Core.Geometry {
 			if (parts.Count == 0) parts.Add(new List<Segment>());
 			parts[parts.Count - 1].AddRange(segments);
 		}
+		// The segment is added to the last part, or starts a new one.
+		public void AddSegment(Segment segment, bool startNewPart = false) {
+			if (startNewPart || parts.Count == 0) parts.Add(new List<Segment>());
+			parts[parts.Count - 1].Add(segment);
+		}
 		public void AddPart(IEnumerable<Segment> segments) => parts.Add(segments.ToList());
 		public void AddPart(IEnumerable<MapPoint> points) => parts.Add(Multipart.Lines(points.ToList(), SpatialReference).ToList());
 		public void AddParts(IEnumerable<IEnumerable<Segment>> parts) { foreach (var part in parts) AddPart(part); }

@@ -20,6 +20,8 @@ namespace ArcGIS.Core.Geometry {
 		public SpatialReference Gcs => IsGeographic ? this : null;
 		public double XYTolerance => IsGeographic ? 8.983152841195215E-09 : 0.001;
 		public double ZTolerance => 0.001;
+		// The datum its WKT names (none without a WKT).
+		public Datum Datum => Wkt != null && Regex.Match(Wkt, "DATUM\\[\"([^\"]*)\"") is { Success: true } d ? new Datum(d.Groups[1].Value) : null;
 		// A tenth of the xy tolerance.
 		public double XYResolution => XYTolerance / 10;
 	}

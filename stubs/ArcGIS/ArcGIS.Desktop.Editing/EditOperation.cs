@@ -29,6 +29,9 @@ namespace ArcGIS.Desktop.Editing {
 
 		public bool ShowProgressor { get; set; }
 
+		// Held; no message is shown here.
+		public bool ShowModalMessageAfterFailure { get; set; } = true;
+
 		public bool SelectNewFeatures { get; set; }
 
 		public bool SelectModifiedFeatures { get; set; }

@@ -13,6 +13,9 @@ namespace ArcGIS.Desktop.Framework {
 
 		public static string Title { get; set; }
 
+		// The host program's WPF application (none runs here: null).
+		public static System.Windows.Application Current => System.Windows.Application.Current;
+
 		public static FrameworkState State { get; } = new FrameworkState();
 
 		public static DockPaneManager DockPaneManager { get; } = new DockPaneManager();
