@@ -22,6 +22,9 @@ namespace ArcGIS.Core.Geometry {
 		public double ZTolerance => 0.001;
 		// The datum its WKT names (none without a WKT).
 		public Datum Datum => Wkt != null && Regex.Match(Wkt, "DATUM\\[\"([^\"]*)\"") is { Success: true } d ? new Datum(d.Groups[1].Value) : null;
+		// The stand-in's XML of a spatial reference: its well-known id and text (SpatialReferenceBuilder.FromXml reads it).
+		public string ToXml() => new System.Xml.Linq.XElement("SpatialReference",
+			Wkid != 0 ? new System.Xml.Linq.XElement("WKID", Wkid) : null, Wkt != null ? new System.Xml.Linq.XElement("WKT", Wkt) : null).ToString();
 		// A tenth of the xy tolerance.
 		public double XYResolution => XYTolerance / 10;
 	}

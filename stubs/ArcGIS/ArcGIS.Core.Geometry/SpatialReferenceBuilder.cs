@@ -20,7 +20,15 @@ namespace ArcGIS.Core.Geometry {
 		}
 
 		public static SpatialReference CreateSpatialReference(int wkid) =>
-			wkid == SpatialReferences.WGS84.Wkid ? SpatialReferences.WGS84 : new SpatialReference(wkid);
+			wkid == SpatialReferences.WGS84.Wkid ? SpatialReferences.WGS84 : wkid == SpatialReferences.WebMercator.Wkid ? SpatialReferences.WebMercator : new SpatialReference(wkid);
+
+		// Reads what SpatialReference.ToXml writes (its well-known id, else its text).
+		public static SpatialReference FromXml(string xml) {
+			var element = System.Xml.Linq.XElement.Parse(xml);
+			var wkid = (int?)element.Element("WKID") ?? 0;
+			var wkt = (string)element.Element("WKT");
+			return wkid != 0 ? CreateSpatialReference(wkid) : CreateSpatialReference(wkt);
+		}
 
 		public static SpatialReference CreateSpatialReference(string wkt) => new SpatialReference(0, null, wkt);
 	}

@@ -5,7 +5,9 @@ using System.IO;
 using System.Threading.Tasks;
 
 namespace ArcGIS.Desktop.Core {
-	public class Project {
+	public class Project : System.ComponentModel.INotifyPropertyChanged {
+		public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
 		private static readonly List<string> _recentProjects = new List<string>();
 		private readonly List<Item> _items = new List<Item>();
 
@@ -79,8 +81,17 @@ namespace ArcGIS.Desktop.Core {
 
 		public Task<bool> SaveAsync() => Task.FromResult(true);
 
-		// Set by an edit operation that succeeded; saving the edits clears it.
-		public bool HasEdits { get; internal set; }
+		private bool _hasEdits;
+
+		// Set by an edit operation that succeeded; saving the edits clears it (PropertyChanged tells of the change).
+		public bool HasEdits {
+			get => _hasEdits;
+			internal set {
+				if (_hasEdits == value) return;
+				_hasEdits = value;
+				PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(nameof(HasEdits)));
+			}
+		}
 
 		// Editing is on in a project unless the host turns it off (nothing here does).
 		public bool IsEditingEnabled { get; internal set; } = true;
