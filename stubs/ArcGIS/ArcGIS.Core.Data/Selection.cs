@@ -32,7 +32,7 @@ namespace ArcGIS.Core.Data {
 			_ => throw new ArgumentOutOfRangeException(nameof(setOperation))
 		});
 
-		public RowCursor Search(QueryFilter queryFilter = null, bool useRecyclingCursor = true) => new RowCursor(_table.Rows.Where(row => _objectIDs.Contains(row.GetObjectID())));
+		public RowCursor Search(QueryFilter queryFilter = null, bool useRecyclingCursor = true) => new RowCursor(_table.Rows.Where(row => _objectIDs.Contains(row.GetObjectID())), _table);
 
 		// The ids of this selection that the filter's ids keep (all of them without ids); Empty and OnlyOne as the table's Select.
 		public Selection Select(QueryFilter queryFilter = null, SelectionOption selectionOption = SelectionOption.Normal) {

@@ -38,14 +38,14 @@ namespace ArcGIS.Core.Data {
 					? (descending ? rows.OrderByDescending(key) : rows.OrderBy(key))
 					: (descending ? sorted.ThenByDescending(key) : sorted.ThenBy(key));
 			}
-			return new RowCursor((sorted ?? rows).ToList());
+			return new RowCursor((sorted ?? rows).ToList(), this);
 		}
 
 		protected virtual Row NewRow(object[] values) => new Row(this, values);
 
 		private IEnumerable<Row> Filter(QueryFilter queryFilter) => queryFilter == null || queryFilter.ObjectIDs == null || queryFilter.ObjectIDs.Count == 0 ? _rows : _rows.Where(row => queryFilter.ObjectIDs.Contains(row.GetObjectID()));
 
-		public RowCursor Search(QueryFilter queryFilter = null, bool useRecyclingCursor = true) => new RowCursor(Filter(queryFilter).ToList());
+		public RowCursor Search(QueryFilter queryFilter = null, bool useRecyclingCursor = true) => new RowCursor(Filter(queryFilter).ToList(), this);
 
 		public long GetCount(QueryFilter queryFilter = null) => Filter(queryFilter).Count();
 
