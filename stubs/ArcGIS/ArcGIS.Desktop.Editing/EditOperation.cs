@@ -44,6 +44,13 @@ namespace ArcGIS.Desktop.Editing {
 
 		public void Callback(Action<IEditContext> action, params Dataset[] datasetsToEdit) => _callbacks.Add(action);
 
+		// On execution, the rows of the set's ids are deleted from the tables of its layers and standalone tables.
+		public void Delete(ArcGIS.Desktop.Mapping.SelectionSet selectionSet) => _callbacks.Add(context => {
+			foreach (var pair in selectionSet.Ids)
+				if (pair.Key is ArcGIS.Desktop.Mapping.IDisplayTable displayTable && displayTable.GetTable() is Table table)
+					foreach (var row in ArcGIS.Desktop.Mapping.SelectionSet.Rows(table, pair.Value)) row.Delete();
+		});
+
 		public void Abort(string errorMessage = null) {
 			_aborted = true;
 			ErrorMessage = errorMessage ?? ErrorMessage;

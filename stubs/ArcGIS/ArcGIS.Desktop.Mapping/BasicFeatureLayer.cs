@@ -26,6 +26,14 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public void SetSelectable(bool selectable) => IsSelectable = selectable;
 
+		// Visible, in a visible group at every level, in the view's map (no scale range is drawn against here).
+		public bool IsVisibleInView(MapView mapView) {
+			if (mapView?.Map == null || !mapView.Map.GetLayersAsFlattenedList().Contains(this)) return false;
+			for (Layer layer = this; layer != null; layer = layer.Parent as Layer)
+				if (!layer.IsVisible) return false;
+			return true;
+		}
+
 		// The shape type of the layer's feature class (null geometry for a table without shapes).
 		public esriGeometryType ShapeType => (_table?.GetDefinition() as FeatureClassDefinition)?.GetShapeType() switch {
 			GeometryType.Point => esriGeometryType.esriGeometryPoint,

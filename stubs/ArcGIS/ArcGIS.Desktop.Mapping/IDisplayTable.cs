@@ -10,6 +10,8 @@ namespace ArcGIS.Desktop.Mapping {
 
 		bool IsEditable { get; }
 
+		bool IsSelectable { get; }
+
 		void SetEditable(bool editable);
 
 		RowCursor Search(QueryFilter queryFilter = null, TimeRange timeRange = null, RangeExtent rangeExtent = null, CIMFloorFilterSettings floorFilterSettings = null);

@@ -59,6 +59,16 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public SpatialReference SpatialReference { get; set; }
 
+		private readonly List<Bookmark> _bookmarks = new List<Bookmark>();
+
+		public IReadOnlyList<Bookmark> GetBookmarks() => _bookmarks.ToList();
+
+		public Bookmark AddBookmark(ArcGIS.Core.CIM.CIMBookmark cimBookmark) {
+			var bookmark = new Bookmark(cimBookmark);
+			_bookmarks.Add(bookmark);
+			return bookmark;
+		}
+
 		public OperationManager OperationManager { get; } = new OperationManager();
 
 		// Each layer, then the layers of a group (composite) layer after it.

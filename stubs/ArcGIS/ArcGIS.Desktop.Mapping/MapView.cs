@@ -25,6 +25,53 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public Camera Camera { get; set; } = new Camera();
 
+		// The time and range the view shows (none unless set).
+		public TimeRange Time { get; set; }
+
+		public RangeExtent Range { get; set; }
+
+		// No screen: a client point has no map point.
+		public MapPoint ClientToMap(System.Windows.Point clientPoint) => throw new NotSupportedException("The stand-in has no screen.");
+
+		// Nothing is drawn: there is nothing to flash.
+		public void FlashFeature(SelectionSet selectionSet) {
+		}
+
+		// The extent becomes the selected features' extent (false when they have no shape).
+		public Task<bool> ZoomToAsync(SelectionSet selectionSet, TimeSpan? duration = null) {
+			var extent = Union(selectionSet.Shapes.Select(shape => shape.Extent));
+			if (extent == null) return Task.FromResult(false);
+			Extent = extent;
+			return Task.FromResult(true);
+		}
+
+		// The extent, as large as it is, is centred on the selected features (their extent when the view has none).
+		public Task<bool> PanToAsync(SelectionSet selectionSet, TimeSpan? duration = null) {
+			var extent = Union(selectionSet.Shapes.Select(shape => shape.Extent));
+			if (extent == null) return Task.FromResult(false);
+			Extent = Extent == null || Extent.IsEmpty ? extent : GeometryEngine.Instance.Move(Extent, extent.Center.X - Extent.Center.X, extent.Center.Y - Extent.Center.Y) as Envelope;
+			return Task.FromResult(true);
+		}
+
+		// The extent becomes that of the map's feature and raster layers.
+		public Task<bool> ZoomToFullExtentAsync(TimeSpan? duration = null) {
+			var extent = Union(Map?.GetLayersAsFlattenedList().Select(layer => layer switch {
+				BasicFeatureLayer featureLayer => featureLayer.QueryExtent(),
+				BasicRasterLayer rasterLayer => rasterLayer.QueryExtent(),
+				_ => null
+			}) ?? Enumerable.Empty<Envelope>());
+			if (extent == null) return Task.FromResult(false);
+			Extent = extent;
+			return Task.FromResult(true);
+		}
+
+		private static Envelope Union(IEnumerable<Envelope> extents) {
+			Envelope union = null;
+			foreach (var extent in extents.Where(extent => extent != null && !extent.IsEmpty))
+				union = union == null ? extent : union.Union(extent);
+			return union;
+		}
+
 		// The view's extent becomes the geometry's (no screen: nothing moves).
 		public bool ZoomTo(Geometry geometry, TimeSpan? duration = null, bool maintainViewDirection = false) {
 			Extent = geometry.Extent;
