@@ -6,6 +6,8 @@ namespace ArcGIS.Core.Data {
 		public IReadOnlyList<long> ObjectIDs { get; set; } = new List<long>();
 		public string WhereClause { get; set; } = "";
 		public string SubFields { get; set; } = "*";
+		// Held; shapes come back as stored (no projection engine).
+		public ArcGIS.Core.Geometry.SpatialReference OutputSpatialReference { get; set; }
 		public QueryFilter Clone() => (QueryFilter)MemberwiseClone();
 	}
 }
