@@ -2,5 +2,6 @@
 namespace ArcGIS.Core.CIM {
 	public class CIMSimpleRenderer : CIMRenderer {
 		public CIMSymbolReference Symbol { get; set; }
+		public CIMVisualVariable[] VisualVariables { get; set; }
 	}
 }
