@@ -22,6 +22,14 @@ namespace SoldeVik.TelroDor.Internal
 
         #endregion
 
+        public RowExtentProcessor(FeatureSource source, string weightFieldName, QueryFilter filter, Envelope extent, bool useSelection, bool zoomToSelected)
+            : base(source, useSelection, true, filter)
+        {
+            _sketchStyle = weightFieldName;
+            _extent = extent;
+            _zoomToSelected = zoomToSelected;
+        }
+
         #region Public Properties
         private string _sketchStyle
         {
@@ -52,10 +60,10 @@ namespace SoldeVik.TelroDor.Internal
                 settings.Extent = _zoomToSelected ? _extent.Expand(1.1, 1.1, true) : _extent;
                 settings.Tolerance = Tolerance;
 
-                _polygon.Initialize(settings);
+                _polygon.LoadSpatialReference(settings);
                 _cursor = CursorFactory.Create(Query, cancelTracker, out rowCount);
                 records = ReadRecords(_cursor);
-                _polygon.AddRange(records);
+                _polygon.AddRecords(records);
             }
             catch (EngineException e)
             {
@@ -138,7 +146,7 @@ namespace SoldeVik.TelroDor.Internal
 
             private Polygon GetPolygon()
             {
-                return _tool._polygon.CreatePolygon();
+                return _tool._polygon.BuildPolygon();
             }
         }
 

@@ -46,37 +46,37 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
             inputOptions.GeometryTypes = new[] { GeometryType.Point, GeometryType.Multipoint };
 
             var inputFeatures = new SourceItemList(
-                ToolName,
+                Name,
                 ParameterNames.InputFeatures,
                 inputOptions,
                 ParameterType.Required,
                 false);
 
             var extent = new EnvelopeParameter(
-                ToolName,
+                Name,
                 ParameterNames.Extent,
                 ParameterType.Optional,
                 ParameterDirection.Input);
 
-            inputFeatures.AddDependency(extent);
+            inputFeatures.AddHostParameter(extent);
 
             var outputFeatureClass = new OutputFeatureClassParameter(
-                ToolName,
+                Name,
                 ParameterNames.OutputFeatureClass,
                 ParameterType.Required);
             outputFeatureClass.GeometryType = GeometryType.Polygon;
 
-            outputFeatureClass.AddDependency(inputFeatures);
+            outputFeatureClass.AddHostParameter(inputFeatures);
             outputFeatureClass.AddUpdateHandler(UpdateOutputFeatureClass);
 
             var idField = new FieldParameter(
-                ToolName,
+                Name,
                 ParameterNames.IdFieldName,
                 ParameterType.Optional,
                 ParameterDirection.Input);
 
-            idField.AddDependency(inputFeatures);
-            idField.AddDependency(outputFeatureClass);
+            idField.AddHostParameter(inputFeatures);
+            idField.AddHostParameter(outputFeatureClass);
 
             var parameters = new NamedItemCollection();
             parameters.Add(inputFeatures);
@@ -161,9 +161,9 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.CollectStatistics(ToolName);
-                inputDataSourceParameter.CollectSelectionStatistics(ToolName, useInputSelection);
-                outputFeatureClass.CollectStatistics(ToolName);
+                inputDataSourceParameter.CollectStatistics(Name);
+                inputDataSourceParameter.CollectSelectionStatistics(Name, useInputSelection);
+                outputFeatureClass.CollectStatistics(Name);
             });
 
             var idField = (FieldParameter)parameters.GetField(ParameterNames.IdFieldName);

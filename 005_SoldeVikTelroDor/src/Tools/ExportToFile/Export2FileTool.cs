@@ -67,14 +67,14 @@ public sealed class Export2FileTool : ToolBase
             DefaultExtension = "csv",
         };
         outputFileParameter.AddFileType(LocalizableStrings.CSVFileType, ["csv"]);
-        outputFileParameter.AddDependency(inputTableParameter);
-        outputFileParameter.SetUpdateHandler(UpdateOutputFile);
+        outputFileParameter.AddHostParameter(inputTableParameter);
+        outputFileParameter.AddUpdateHandler(UpdateOutputFile);
 
         var fieldsParameter = new FieldListParameter(Name, ParameterNames.Fields, ParameterType.Required)
         {
             Filter = FieldTypeSetXtC.Get(),
         };
-        fieldsParameter.AddDependency(inputTableParameter);
+        fieldsParameter.AddHostParameter(inputTableParameter);
 
         var delimiterParameter = new EnumValueParameter<DelimiterType>(Name, ParameterNames.Delimiter, ParameterType.Required, ParameterDirection.Input, null)
         {
@@ -82,16 +82,16 @@ public sealed class Export2FileTool : ToolBase
         };
 
         var customDelimiterParameter = new FieldParameter(Name, ParameterNames.CustomDelimiter, ParameterType.Optional, ParameterDirection.Input);
-        customDelimiterParameter.AddDependency(delimiterParameter);
-        customDelimiterParameter.SetUpdateHandler(UpdateCustomDelimiter);
+        customDelimiterParameter.AddHostParameter(delimiterParameter);
+        customDelimiterParameter.AddUpdateHandler(UpdateCustomDelimiter);
         customDelimiterParameter.IsEnabled = false;
 
         var domainDescriptionsParameter = new BooleanParameter(Name, ParameterNames.DomainSubtypeDescriptions, ParameterType.Optional, ParameterDirection.Input)
         {
             Value = false,
         };
-        domainDescriptionsParameter.AddDependency(inputTableParameter);
-        domainDescriptionsParameter.SetUpdateHandler(UpdateDomainDescription);
+        domainDescriptionsParameter.AddHostParameter(inputTableParameter);
+        domainDescriptionsParameter.AddUpdateHandler(UpdateDomainDescription);
 
         var fieldAliasesParameter = new BooleanParameter(Name, ParameterNames.FieldAliases, ParameterType.Optional, ParameterDirection.Input)
         {
@@ -121,8 +121,7 @@ public sealed class Export2FileTool : ToolBase
     public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
     {
         var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputTable];
-        var tableDataSource = inputDataSourceParameter.ToDataSource();
-        var inputRowSource = tableDataSource.ToRowSource();
+        var tableDataSource = inputDataSourceParameter.FirstEntry.ToSource();
         var useSelection = options?.UseSelection() == true || inputDataSourceParameter.HasSelection();
         if (useSelection)
             useSelection = await inputDataSourceParameter.HasSelectedRowsAsync();
@@ -132,10 +131,10 @@ public sealed class Export2FileTool : ToolBase
 
         var result = await QueuedTask.Run(() =>
         {
-            var rowToStringConverter = inputRowSource.ToRowToStringConverter();
-            rowToStringConverter.SetFieldNames(fieldNames);
-            rowToStringConverter.SetUseSelection(useSelection);
-            return rowToStringConverter;
+            var fieldSource = new LayerFieldSource(tableDataSource);
+            fieldSource.FieldNames = fieldNames;
+            fieldSource.UseSelectionIfAny = useSelection;
+            return fieldSource;
         });
 
         await QueuedTask.Run(() =>
@@ -169,7 +168,6 @@ public sealed class Export2FileTool : ToolBase
         await new CsvExporter
         {
             Source = result,
-            SourceName = (await tableDataSource.GetNameAsync()).ToDisplayName(),
             FilePath = outputFile,
             OpenFile = openFileParameter.Value,
             ExportDomainDescriptions = domainDescriptionsParameter.Value,
