@@ -6,6 +6,9 @@ namespace SoldeVik.TelroDor.Internal
 {
     internal static class WeakReferenceExtensions
     {
+        public static WeakReference<TTarget> AsWeakRef<TTarget>(this TTarget target)
+            where TTarget : class => new WeakReference<TTarget>(target);
+
         public static TTarget GetTarget<TTarget>(this WeakReference<TTarget> @this)
             where TTarget : class
         {

@@ -619,7 +619,7 @@ namespace SoldeVik.Mvvm.Commands
             protected set
             {
                 SetProperty(ref _lastFailureException, value);
-                RaisePropertyChanged(() => IsFailed);
+                OnPropertyChanged(() => IsFailed);
             }
         }
 
@@ -632,7 +632,7 @@ namespace SoldeVik.Mvvm.Commands
 
         internal class RelayCommand0Async : RelayCommand, IAsyncCommand
         {
-            private static readonly Func<Task<bool>> _trueAsyncCanExecuteFunc = () => true.AsTask();
+            private static readonly Func<Task<bool>> _trueAsyncCanExecuteFunc = () => Task.FromResult(true);
 
             private readonly Func<Task> _executeFunc;
             private readonly Func<Task<bool>> _canExecuteFunc;
@@ -1053,7 +1053,7 @@ namespace SoldeVik.Mvvm.Commands
             public async Task<CancellationFinishState> TryCancelAsync(TimeSpan timeout = default)
             {
                 if (IsBeingCanceled)
-                    return await CancellationFinishState.WasAlreadyCanceled.AsTask();
+                    return CancellationFinishState.WasAlreadyCanceled;
 
                 _cancellationFinishSource = new TaskCompletionSource<CancellationFinishState>();
                 _isTryCancelling = true;
