@@ -67,7 +67,6 @@ public abstract class ToolItem<TTool> : BaseToolItem
                 return;
             }
 
-            tool.Parameters.OfType<IDataSourceCollection2>().FirstOrDefault(collection => collection.IsValid);
             await tool.Initialize();
             await tool.ApplyValues(_values);
 
@@ -79,7 +78,7 @@ public abstract class ToolItem<TTool> : BaseToolItem
                 DataContext = tvm,
                 Owner = FrameworkApplication.Current.MainWindow
             };
-            xtWindow.ToolId = ID;
+            xtWindow.LoadResources(ID);
 
             var showWithoutLeftPanel = !ApplicationCatalog.Get().HasAppEntryPointMetadataProperty(APEntryPointMetadataProperty.CanShowLeftPanel)
                 || false;
