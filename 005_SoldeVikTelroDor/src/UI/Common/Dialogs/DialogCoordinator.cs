@@ -47,21 +47,20 @@ public class DialogCoordinator : IDialogCoordinator
             return false;
         }
 
-        OpenFileDialog openFileDialog = new OpenFileDialog();
+        Microsoft.Win32.OpenFileDialog openFileDialog = new Microsoft.Win32.OpenFileDialog();
         openFileDialog.Title = title;
         openFileDialog.Filter = settings.Filter;
         openFileDialog.InitialDirectory = settings.InitialDirectory;
-        openFileDialog.DefaultExt = settings.DefaultExtension;
         openFileDialog.AddExtension = true;
         openFileDialog.CheckPathExists = true;
-        bool? dialogResult = openFileDialog.TryInvokeDialog(metroWindow);
+        bool? dialogResult = openFileDialog.ShowDialog(metroWindow);
         if (dialogResult != true)
         {
             return false;
         }
 
-        settings.SelectedFile = openFileDialog.FileName;
-        settings.SelectedFiles = openFileDialog.FileNames;
+        settings.FileName = openFileDialog.FileName;
+        settings.FileNames = openFileDialog.FileNames;
         return true;
     }
 
@@ -75,24 +74,23 @@ public class DialogCoordinator : IDialogCoordinator
     public bool ShowSaveFileDialog(object context, string title, FileDialogSettings settings)
     {
         MetroWindow metroWindow = GetMetroWindow(context);
-        SaveFileDialog saveFileDialog = new SaveFileDialog();
+        Microsoft.Win32.SaveFileDialog saveFileDialog = new Microsoft.Win32.SaveFileDialog();
         saveFileDialog.Title = title;
         saveFileDialog.Filter = settings.Filter;
         saveFileDialog.InitialDirectory = settings.InitialDirectory;
-        saveFileDialog.DefaultExt = settings.DefaultExtension;
         saveFileDialog.AddExtension = true;
         saveFileDialog.CheckPathExists = true;
         saveFileDialog.CreatePrompt = false;
         saveFileDialog.OverwritePrompt = false;
         saveFileDialog.ValidateNames = true;
-        bool? dialogResult = saveFileDialog.TryInvokeDialog(metroWindow);
+        bool? dialogResult = saveFileDialog.ShowDialog(metroWindow);
         if (dialogResult != true)
         {
             return false;
         }
 
-        settings.SelectedFile = saveFileDialog.FileName;
-        settings.SelectedFiles = saveFileDialog.FileNames;
+        settings.FileName = saveFileDialog.FileName;
+        settings.FileNames = saveFileDialog.FileNames;
         return true;
     }
 
@@ -142,10 +140,10 @@ public class DialogCoordinator : IDialogCoordinator
         MetroWindow metroWindow = GetMetroWindow(context);
         MetroDialogSettings settings = new MetroDialogSettings();
         settings.ColorScheme = MetroDialogColorScheme.Accented;
-        settings.AffirmativeButtonText = confirmationSettings.Affirmative;
-        settings.NegativeButtonText = confirmationSettings.Negative;
+        settings.AffirmativeButtonText = confirmationSettings.AffirmativeButtonText;
+        settings.NegativeButtonText = confirmationSettings.NegativeButtonText;
         MetroDialogSettings metroDialogSettings = settings;
-        return metroWindow.ShowMessageAsync(title, confirmationSettings.Message, MessageDialogStyle.AffirmativeAndNegative, metroDialogSettings);
+        return ShowMessageAsync(metroWindow, title, confirmationSettings.Question, MessageDialogStyle.AffirmativeAndNegative, metroDialogSettings);
     }
 
     /// <summary>
@@ -190,38 +188,38 @@ public class DialogCoordinator : IDialogCoordinator
     {
         MetroWindow metroWindow = GetMetroWindow(context);
         BehaviorSettings behaviorSettings = XtSingleton<BehaviorSettings>.Instance;
-        ToolSuccessDialog toolSuccessDialog = new ToolSuccessDialog(metroWindow);
+        ToolSuccessDialog toolSuccessDialog = new ToolSuccessDialog(metroWindow, null);
         toolSuccessDialog.Title = title;
-        toolSuccessDialog.MpResultMessage.DocumentRtf = message;
-        toolSuccessDialog.ButtonYesNoPanel.Visibility = (requestOpenOutputFolder ? Visibility.Visible : Visibility.Collapsed);
+        toolSuccessDialog.Message = message;
+        toolSuccessDialog.OpenOutputFolderVisibility = (requestOpenOutputFolder ? Visibility.Visible : Visibility.Collapsed);
         ToolSuccessDialog dialog = toolSuccessDialog;
         switch (behaviorSettings.OpenOutputFolderOption)
         {
             case OpenOutputFolderOption.Save:
-                dialog.ToggleShowOpenOutputFolder.IsChecked = behaviorSettings.ShowOpenOutputFolder;
+                dialog.OpenOutputFolder = behaviorSettings.OpenOutputFolder;
                 break;
             case OpenOutputFolderOption.AlwaysOn:
-                dialog.ToggleShowOpenOutputFolder.IsChecked = true;
+                dialog.OpenOutputFolder = true;
                 break;
             case OpenOutputFolderOption.AlwaysOff:
-                dialog.ToggleShowOpenOutputFolder.IsChecked = false;
+                dialog.OpenOutputFolder = false;
                 break;
             default:
                 throw new ArgumentOutOfRangeException();
         }
 
         await metroWindow.ShowMetroDialogAsync(dialog);
-        MessageDialogResult result = await dialog.ResultCompletion;
+        MessageDialogResult result = await dialog.WaitForButtonPressAsync();
         if (requestOpenOutputFolder && result == MessageDialogResult.Affirmative)
         {
-            bool showOpenOutputFolder = dialog.ToggleShowOpenOutputFolder.IsChecked == true;
-            StatisticsTrackerManager.Instance.TrackProperty(toolName, StatisticsPropertyType.OpenOutputFolder, showOpenOutputFolder);
+            bool showOpenOutputFolder = dialog.OpenOutputFolder;
+            StatisticsManager.SetValue(toolName, StatisticsPropertyType.OpenOutputFolder, showOpenOutputFolder);
             if (showOpenOutputFolder && openAction != null)
             {
                 await openAction();
             }
 
-            behaviorSettings.ShowOpenOutputFolder = showOpenOutputFolder;
+            behaviorSettings.OpenOutputFolder = showOpenOutputFolder;
         }
 
         await metroWindow.HideMetroDialogAsync(dialog);
@@ -246,7 +244,7 @@ public class DialogCoordinator : IDialogCoordinator
         ErrorDialog errorDialog = new ErrorDialog(metroWindow, settings);
         errorDialog.Title = title;
         errorDialog.Message = message;
-        errorDialog.OkCommand = command;
+        errorDialog.ReportCommand = command;
         ErrorDialog dialog = errorDialog;
         return metroWindow.ShowMetroDialogAsync(dialog);
     }
@@ -287,13 +285,13 @@ public class DialogCoordinator : IDialogCoordinator
             throw new ArgumentNullException("context");
         }
 
-        if (!context.IsDependencyObject())
+        if (!(context is DependencyObject))
         {
             throw new ArgumentException("context must be a DependencyObject");
         }
 
         DependencyObject target = context as DependencyObject;
-        MetroWindow metroWindow = target.Invoke(() => DependencyObjectExtensions.FindVisualAnchestor(target) as MetroWindow);
+        MetroWindow metroWindow = target.Invoke(() => Window.GetWindow(target) as MetroWindow);
         if (metroWindow == null)
         {
             throw new ArgumentException("context must be a MetroWindow or have a Parent this returns a MetroWindow View");
