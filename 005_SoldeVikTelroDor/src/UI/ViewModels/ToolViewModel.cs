@@ -51,7 +51,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             Pages.CollectionChanged += PagesCollectionChanged;
 
             var options = new ObservableCollection<IOption>();
-            options.Add(new HelpOption(_tool.Name));
+            options.Add(new HelpOption());
             Options = options;
 
             if (IsCustomizable)
