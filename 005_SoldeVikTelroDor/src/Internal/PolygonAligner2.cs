@@ -30,7 +30,7 @@ namespace SoldeVik.TelroDor.Internal
             for (var part = 0; part < partCount; part++)
             {
                 ReportProgress(0);
-                var points = polygon.Parts[part];
+                var points = polygon.PointParts[part];
                 var subParts = GetSubParts(points);
                 var count = subParts.Count;
                 var orientation = part == 0 ? 1 : -1;
@@ -77,7 +77,7 @@ namespace SoldeVik.TelroDor.Internal
                 var ring = subParts.ToArray();
                 if (fixedAngles == null)
                 {
-                    result.AddPart(subParts.ToArray());
+                    result.SetPoints(subParts.ToArray());
                     continue;
                 }
 
@@ -114,7 +114,7 @@ namespace SoldeVik.TelroDor.Internal
                 LeftRight(lower, diagonal, upper, rightSide, offsets);
                 LeftRightLes(lower, diagonal, upper, offsets);
                 var alignedPoints = GetPoints(ring, tangents, offsets);
-                result.AddPart(alignedPoints);
+                result.SetPoints(alignedPoints);
             }
 
             return result;
@@ -196,7 +196,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 var x = points[j].X;
                 var y = points[j].Y;
-                if (!(new Vector2D2(x - lastX, y - lastY).Length >= minDistance))
+                if (!(new Vector2D2(x - lastX, y - lastY).Length() >= minDistance))
                     continue;
 
                 points2.Add(new MapPoint2(x, y));
@@ -250,24 +250,24 @@ namespace SoldeVik.TelroDor.Internal
             var len = b.Length - 1;
             var segment = new Vector2D2(0.0, 0.0);
             var normal = new Vector2D2(-vk[1].Y, vk[1].X);
-            var coeff = normal.Dot(vk[2]);
+            var coeff = (normal * vk[2]);
             b[0] = 2.0;
             c[0] = coeff;
             for (var index = 1; index <= len; index++)
             {
                 segment.X = points[index + 1].X - points[index].X;
                 segment.Y = points[index + 1].Y - points[index].Y;
-                d[index - 1] = segment.Dot(vk[index]);
+                d[index - 1] = (segment * vk[index]);
                 a[index] = c[index - 1];
-                normal.SetPerpendicular(vk[index + 1]);
-                coeff = normal.Dot(vk[index + 2]);
+                normal.Rotate90(vk[index + 1]);
+                coeff = (normal * vk[index + 2]);
                 b[index] = 2.0;
                 c[index] = coeff;
             }
 
             segment.X = points[1].X - points[0].X;
             segment.Y = points[1].Y - points[0].Y;
-            d[len] = segment.Dot(vk[len + 1]);
+            d[len] = (segment * vk[len + 1]);
             a[0] = c[len];
         }
 
@@ -279,9 +279,9 @@ namespace SoldeVik.TelroDor.Internal
             var normal = new Vector2D2(0.0, 0.0);
             for (var index = 0; index <= last; index++)
             {
-                normal.SetPerpendicular(tangents[index]);
-                previous += normal.Dot(tangents[index + 1]) * offsets[index];
-                var along = offsets[index] * tangents[index].Dot(tangents[index + 1]);
+                normal.Rotate90(tangents[index]);
+                previous += (normal * tangents[index + 1]) * offsets[index];
+                var along = offsets[index] * (tangents[index] * tangents[index + 1]);
                 var shift = normal * previous + tangents[index] * along;
                 resultPolygon[index + 1] = new MapPoint2(points[index + 1].X + shift.X, points[index + 1].Y + shift.Y);
                 previous = offsets[index];

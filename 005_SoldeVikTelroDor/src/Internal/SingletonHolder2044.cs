@@ -10,4 +10,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class SingletonHolder2044
 {
     public static IEnumerable<Polygon> SplitParts(Polygon polygon, SpatialReference spatialReference) => GeometryEngine.Instance.MultipartToSinglePart(polygon).Cast<Polygon>().Select(part => PolygonBuilderEx.CreatePolygon(part, spatialReference));
+
+    public static IEnumerable<Polygon> ffak(Polygon polygon, SpatialReference spatialReference) => SplitParts(polygon, spatialReference);
 }

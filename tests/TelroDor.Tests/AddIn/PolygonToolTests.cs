@@ -146,5 +146,25 @@ namespace TelroDor.Tests.AddIn
             Assert.NotEmpty(lines);
             Assert.All(lines.SelectMany(l => l.Points), p => Assert.Equal(3, p.X, 6));
         }
+
+        [Fact]
+        public void Square_off_turns_a_skewed_quadrilateral_into_a_rectangle()
+        {
+            // PolygonAlignmentOperation (square off worker): the factory set with the spatial reference's resolution and the largest
+            // deviation (radians), then each polygon.
+            var factory = new PolygonFactory(_ => true);
+            factory.Configure(new Origin { SpatialReference = Sr, X = Sr.XYResolution, Y = 10 / 180.0 * Math.PI });
+            var skewed = PolygonBuilderEx.CreatePolygon(new[] { P(0, 0), P(0.05, 2), P(4, 2.02), P(4, 0) }, Sr);
+
+            var squared = factory.CreateGeometry(skewed);
+            var corners = squared.Points.Take(squared.PointCount - 1).ToList();
+            Assert.Equal(4, corners.Count);
+            for (int i = 0; i < 4; i++)
+            {
+                MapPoint a = corners[i], b = corners[(i + 1) % 4], c = corners[(i + 2) % 4];
+                Assert.Equal(0, (b.X - a.X) * (c.X - b.X) + (b.Y - a.Y) * (c.Y - b.Y), 6);
+            }
+            Assert.Equal(skewed.Area, squared.Area, 0.2);
+        }
     }
 }
