@@ -89,9 +89,9 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 ParameterType.Required);
             outputFCParameter.GeometryType = GeometryType.Polygon;
 
-            inFeaturesParameter.LinkTo(outputFCParameter);
-            baselineParameter.LinkTo(outputFCParameter);
-            outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
+            outputFCParameter.AddDependency(inFeaturesParameter);
+            outputFCParameter.AddDependency(baselineParameter);
+            outputFCParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             _currentOutputCSSource = OutputCSSource.AS_INPUT;
 
@@ -109,9 +109,9 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 ParameterType.Required,
                 ParameterDirection.Input);
 
-            inFeaturesParameter.LinkTo(outputCSParameter);
-            outputCSSourceParameter.LinkTo(outputCSParameter);
-            outputCSParameter.OnValueSet(UpdateOutputCS);
+            outputCSParameter.AddDependency(inFeaturesParameter);
+            outputCSParameter.AddDependency(outputCSSourceParameter);
+            outputCSParameter.AddUpdateHandler(UpdateOutputCS);
 
             var maxDistanceParameter = new LinearUnitParameter(
                 Name,
@@ -123,10 +123,10 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                     MaxValue = 1000000
                 };
 
-            inFeaturesParameter.LinkTo(maxDistanceParameter);
-            outputFCParameter.LinkTo(maxDistanceParameter);
-            baselineParameter.LinkTo(maxDistanceParameter);
-            maxDistanceParameter.OnValueSet(() =>
+            maxDistanceParameter.AddDependency(inFeaturesParameter);
+            maxDistanceParameter.AddDependency(outputFCParameter);
+            maxDistanceParameter.AddDependency(baselineParameter);
+            maxDistanceParameter.AddUpdateHandler(() =>
             {
                 ArcGIS.Desktop.Mapping.MapView mapView = MapView.Active;
                 var map = (mapView is null) ? null : mapView.Map;
@@ -143,8 +143,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 ParameterType.Optional,
                 ParameterDirection.Input);
 
-            inFeaturesParameter.LinkTo(idFieldParameter);
-            outputFCParameter.LinkTo(idFieldParameter);
+            idFieldParameter.AddDependency(inFeaturesParameter);
+            idFieldParameter.AddDependency(outputFCParameter);
 
             return new NamedItemCollection
             {

@@ -1,3 +1,4 @@
+using SoldeVik.TelroDor.Parameters;
 using System;
 using System.Linq;
 using System.Reflection.Metadata;
@@ -66,24 +67,24 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
                 ParameterType.Required, false);
 
             var outputFCParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
-            inFeaturesParameter.LinkTo(outputFCParameter);
-            baselineParameter.LinkTo(outputFCParameter);
-            outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
+            outputFCParameter.AddDependency(inFeaturesParameter);
+            outputFCParameter.AddDependency(baselineParameter);
+            outputFCParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             var crossingParameter = new EnumValueParameter<BaselineCrossingOption>(Name, ParameterNames.BaselineCrossingOption,
                 ParameterType.Required, ParameterDirection.Input, null) { Value = DefaultBaselineCrossing };
-            baselineParameter.LinkTo(crossingParameter);
-            crossingParameter.OnValueSet(UpdateCrossingOption);
+            crossingParameter.AddDependency(baselineParameter);
+            crossingParameter.AddUpdateHandler(UpdateCrossingOption);
 
             var maxDistanceParameter = new LinearUnitParameter(Name, ParameterNames.MaxDistance, ParameterType.Optional, ParameterDirection.Input)
             {
                 MinValue = 0
             };
-            inFeaturesParameter.LinkTo(maxDistanceParameter);
+            maxDistanceParameter.AddDependency(inFeaturesParameter);
 
             var idFieldParameter = new FieldParameter(Name, ParameterNames.IdFieldName, ParameterType.Optional, ParameterDirection.Input);
-            inFeaturesParameter.LinkTo(idFieldParameter);
-            outputFCParameter.LinkTo(idFieldParameter);
+            idFieldParameter.AddDependency(inFeaturesParameter);
+            idFieldParameter.AddDependency(outputFCParameter);
 
             return new NamedItemCollection
             {

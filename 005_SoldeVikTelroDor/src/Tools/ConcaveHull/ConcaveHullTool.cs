@@ -1,3 +1,4 @@
+using SoldeVik.TelroDor.Parameters;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -46,8 +47,8 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
 
             var outputFCParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
             outputFCParameter.GeometryType = Objects.Geometry.GeometryType.Polygon;
-            inFeaturesParameter.LinkTo(outputFCParameter);
-            outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
+            outputFCParameter.AddDependency(inFeaturesParameter);
+            outputFCParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             var lodParameter = new IntValueParameter(Name, ParameterNames.LevelOfDetail, ParameterType.Required, ParameterDirection.Input)
             {
@@ -56,7 +57,7 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
             };
 
             var groupByParameter = new FieldListParameter(Name, ParameterNames.GroupByFields, ParameterType.Optional);
-            inFeaturesParameter.LinkTo(groupByParameter);
+            groupByParameter.AddDependency(inFeaturesParameter);
 
             var allowHolesParameter = new EnumValueParameter<HolesPolicy>(Name, ParameterNames.AllowHoles, ParameterType.Required, ParameterDirection.Input, null);
 

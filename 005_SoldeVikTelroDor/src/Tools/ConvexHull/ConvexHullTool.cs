@@ -1,3 +1,4 @@
+using SoldeVik.TelroDor.Parameters;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -60,18 +61,18 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
 
             var outputFCParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
             outputFCParameter.GeometryType = Objects.Geometry.GeometryType.Polygon;
-            inFeaturesParameter.LinkTo(outputFCParameter);
-            outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
+            outputFCParameter.AddDependency(inFeaturesParameter);
+            outputFCParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             var groupByParameter = new FieldListParameter(Name, ParameterNames.GroupByFields, ParameterType.Optional);
-            inFeaturesParameter.LinkTo(groupByParameter);
+            groupByParameter.AddDependency(inFeaturesParameter);
 
             var bufferParameter = new LinearUnitParameter(Name, ParameterNames.Buffer, ParameterType.Optional, ParameterDirection.Input)
             {
                 MinValue = 0
             };
-            inFeaturesParameter.LinkTo(bufferParameter);
-            bufferParameter.OnValueSet(UpdateUnits);
+            bufferParameter.AddDependency(inFeaturesParameter);
+            bufferParameter.AddUpdateHandler(UpdateUnits);
 
             return new NamedItemCollection { inFeaturesParameter, outputFCParameter, groupByParameter, bufferParameter };
         }

@@ -1,3 +1,4 @@
+using SoldeVik.TelroDor.Parameters;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using System;
 using System.Threading.Tasks;
@@ -19,14 +20,14 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
                 new DatasetOptions { DatasetType = XtDatasetType.FeatureClass, GeometryTypes = allTypes }, ParameterType.Required, false);
 
             var outputFCParameter = new OutputFeatureClassParameter(Name, "out_feature_class", ParameterType.Required);
-            inFeaturesParameter.LinkTo(outputFCParameter);
-            outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
+            outputFCParameter.AddDependency(inFeaturesParameter);
+            outputFCParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             var toleranceParameter = new LinearUnitParameter(Name, "erase_tolerance_units", ParameterType.Optional, ParameterDirection.Input)
             {
                 MinValue = 0
             };
-            inFeaturesParameter.LinkTo(toleranceParameter);
+            toleranceParameter.AddDependency(inFeaturesParameter);
 
             return new NamedItemCollection { inFeaturesParameter, eraseFeaturesParameter, outputFCParameter, toleranceParameter };
         }

@@ -1,3 +1,4 @@
+using SoldeVik.TelroDor.Parameters;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -43,26 +44,26 @@ namespace SoldeVik.TelroDor.Tools.Identity
                 new DatasetOptions { DatasetType = XtDatasetType.FeatureClass, GeometryTypes = allTypes }, ParameterType.Required, false);
 
             var outputFCParameter = new OutputFeatureClassParameter(Name, "OutputFeatureClass", ParameterType.Required);
-            inFeaturesParameter.LinkTo(outputFCParameter);
-            overlayFeaturesParameter.LinkTo(outputFCParameter);
-            outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
+            outputFCParameter.AddDependency(inFeaturesParameter);
+            outputFCParameter.AddDependency(overlayFeaturesParameter);
+            outputFCParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             var inputFieldsParameter = new FieldListParameter(Name, "InputFields", ParameterType.Optional);
-            inFeaturesParameter.LinkTo(inputFieldsParameter);
+            inputFieldsParameter.AddDependency(inFeaturesParameter);
             var inputIdFieldParameter = new FieldParameter(Name, "inputIdField", ParameterType.Optional, ParameterDirection.Input);
-            outputFCParameter.LinkTo(inputIdFieldParameter);
+            inputIdFieldParameter.AddDependency(outputFCParameter);
 
             var overlayFieldsParameter = new FieldListParameter(Name, "OverlayFields", ParameterType.Optional);
-            overlayFeaturesParameter.LinkTo(overlayFieldsParameter);
+            overlayFieldsParameter.AddDependency(overlayFeaturesParameter);
             var overlayIdFieldParameter = new FieldParameter(Name, "overlayIdField", ParameterType.Optional, ParameterDirection.Input);
-            outputFCParameter.LinkTo(overlayIdFieldParameter);
+            overlayIdFieldParameter.AddDependency(outputFCParameter);
 
             var toleranceParameter = new LinearUnitParameter(Name, "xyTolerance", ParameterType.Optional, ParameterDirection.Input)
             {
                 MinValue = 0
             };
-            inFeaturesParameter.LinkTo(toleranceParameter);
-            toleranceParameter.OnValueSet(UpdateUnits);
+            toleranceParameter.AddDependency(inFeaturesParameter);
+            toleranceParameter.AddUpdateHandler(UpdateUnits);
 
             return new NamedItemCollection
             {
