@@ -52,10 +52,10 @@ namespace SoldeVik.TelroDor.Internal
               : base(parent)
             {
                 ParentCursor = parent;
-                splitter_ = GeometrySplitterFactory.CreateSplitter(ParentCursor.SplitMethod, parent.Definition.GetShapeType());
+                splitter_ = GeometrySplitterFactory.CreateSplitter(ParentCursor.SplitMethod, ((FeatureSource)parent.Source).GetGeometryType());
                 FeatureSource source = (FeatureSource)ParentCursor.Source;
                 shapeIsGeography_ = source.SpatialReference.IsGeographic;
-                sr_ = ParentCursor.Definition.GetSpatialReference();
+                sr_ = source.GetSpatialReference();
             }
 
             public bool IsFinished
@@ -102,10 +102,10 @@ namespace SoldeVik.TelroDor.Internal
                 Geometry geometry = this.splitter_.NextGeometry();
                 if (geometry == null || geometry.IsEmpty)
                     return false;
-                RowBuffer buffer = this.CurrentBuffer;
+                RowBuffer buffer = this.Buffer;
                 string shapeFieldName = this.ShapeFieldName;
-                CFClassUtils.SetEditingShape(buffer, geometry, shapeFieldName, (nextGeometry, progressiveUpdate) => nextGeometry);
-                this.SaveRow(this.ParentCursor.Table, row);
+                RowBufferExtensions.SetGeometry(buffer, geometry, shapeFieldName, (nextGeometry, progressiveUpdate) => nextGeometry);
+                this.InsertRow();
                 this._count++;
                 return true;
             }
@@ -165,10 +165,10 @@ namespace SoldeVik.TelroDor.Internal
 
         protected override Task ProcessAsync(ICancelTracker cancelTracker)
         {
-            SplitFeatureCursor input = new SplitFeatureCursor(Source.FeatureSource, Source.Recycling, null, Source.SplitMethod);
-            input.Progressor = this.Progressor;
+            SplitFeatureCursor input = new SplitFeatureCursor(Source.FeatureSource, Source.UseSelection, null, Source.SplitMethod);
+            input.FeatureClass = FeatureClass;
             input.ObjectIds = ObjectIds;
-            RowsProcessor.Process(input, cancelTracker, null);
+            input.Execute(cancelTracker, null);
             return Task.CompletedTask;
         }
     }

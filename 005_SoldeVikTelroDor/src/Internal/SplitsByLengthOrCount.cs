@@ -18,25 +18,25 @@ namespace SoldeVik.TelroDor.Internal
 
     internal abstract class GeometrySplitQueueBase
     {
-        protected Geometry InputGeometry { get; private set; }
-        protected Queue<Geometry> splitQueue = new Queue<Geometry>();
+        protected Geometry SourceGeometry { get; private set; }
+        protected Queue<Geometry> edited_ = new Queue<Geometry>();
 
         public void SplitGeometry(Geometry geometry)
         {
-            InputGeometry = geometry;
+            SourceGeometry = geometry;
             DoSplitGeometry();
         }
 
         public Geometry NextGeometry()
         {
-            if (InputGeometry == null)
+            if (SourceGeometry == null)
                 return null;
             return DoNextGeometry();
         }
 
-        public void ClearQueue()
+        public void Clear()
         {
-            splitQueue.Clear();
+            edited_.Clear();
         }
 
         protected abstract void DoSplitGeometry();

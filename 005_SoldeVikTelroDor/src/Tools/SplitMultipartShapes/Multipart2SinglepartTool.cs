@@ -112,14 +112,14 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
             var inputFeatureSource = inputDataSource.GetFeatureSource();
             var splitParameters = new Internal.SplitMultipartParameters
             {
-                InputFeatureSource = inputFeatureSource,
+                FeatureSource = inputFeatureSource,
                 UseSelection = useSelection,
-                OutputWorkspace = path,
-                OutputFeatureDataset = featureDataset,
-                OutputName = name,
-                Method = method,
-                AddInputIdField = appendId,
-                IdFieldName = idFieldString
+                WorkspacePath = path,
+                FeatureDatasetName = featureDataset,
+                Name = name,
+                SplitMethod = method,
+                AddSourceIdField = appendId,
+                SourceIdFieldName = idFieldString
             };
 
             var hasZ = false;
