@@ -47,7 +47,7 @@ namespace SoldeVik.TelroDor.Internal {
                 context.Invalidate(featureClass);
             }, featureClass);
 
-            await editOperation.ExecuteAsync().EnsureSuccessAsync(true);
+            await editOperation.ExecuteAsync().EnsureSucceeded(true);
         }
     }
 }

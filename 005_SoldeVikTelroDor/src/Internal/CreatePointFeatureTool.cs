@@ -30,7 +30,7 @@ namespace SoldeVik.TelroDor.Internal
                 context.Invalidate(this.TargetFeatureClass);
             }, this.TargetFeatureClass);
 
-            await editOp.ToRunner().RunAsync(true);
+            await editOp.ExecuteAsync().EnsureSucceeded(true);
         }
     }
 }

@@ -16,7 +16,7 @@ namespace SoldeVik.TelroDor.Internal
         public PointCollector(double tolerance)
         {
             if (tolerance > 0.0)
-                _mapPointComparer = new MapPointComparerBase(tolerance);
+                _mapPointComparer = new PointDistanceComparer(tolerance);
         }
 
         protected override GeometryType GeometryType => GeometryType.Polygon;
@@ -44,7 +44,7 @@ namespace SoldeVik.TelroDor.Internal
                 vertices.Add(first);
 
             var pb = new PolygonBuilderEx { SpatialReference = first.SpatialReference, HasZ = first.HasZ, HasM = first.HasM };
-            pb.AddPoints(vertices);
+            pb.AddPart(vertices);
 
             return [pb.ToGeometry()];
         }

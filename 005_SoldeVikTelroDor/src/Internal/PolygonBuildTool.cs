@@ -46,7 +46,7 @@ namespace SoldeVik.TelroDor.Internal
             var cancelTracker = CancelTracker;
             if (cancelTracker == null)
                 return true;
-            cancelTracker.ThrowIfCancelled();
+            cancelTracker.ThrowIfCancellationRequested();
             return true;
         }
     }

@@ -78,7 +78,7 @@ internal sealed class ProfileLineWriter
             context.Invalidate(_featureClass);
         }, _featureClass);
 
-        await EditOperationHelpers.ExecuteCheckedAsync(editOp.ExecuteAsync(), true);
+        await editOp.ExecuteAsync().EnsureSucceeded(true);
 
         if (DatasetUtilities.RequiresSpatialIndex(_featureClass))
         {

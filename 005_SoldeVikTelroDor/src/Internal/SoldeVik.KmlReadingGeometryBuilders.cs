@@ -52,7 +52,7 @@ namespace SoldeVik.TelroDor.Internal
             ICancelTracker tracker = CancelTracker;
             if (tracker == null)
                 return true;
-            tracker.CheckCancelled();
+            tracker.ThrowIfCancellationRequested();
             return true;
         }
     }
@@ -67,7 +67,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             IsClosed = close;
             if (chord > 0)
-                _chordComparer = new MapPointComparerBase(chord);
+                _chordComparer = new PointDistanceComparer(chord);
         }
 
         public ICancelTracker CancelTracker { get => _cancelTracker; set => _cancelTracker = value; }

@@ -67,7 +67,7 @@ namespace SoldeVik.TelroDor.Internal
             var op = CreateEditOperation("Split Polylines Into Other");
             op.Callback(worker.ApplyEdit, worker.TargetClass);
 
-            await op.ExecuteAsync().HandleErrors(true);
+            await op.ExecuteAsync().EnsureSucceeded(true);
         }
 
         internal sealed class EditOperationWorker
