@@ -25,14 +25,14 @@ namespace SoldeVik.TelroDor.Internal {
 
             var descriptor = new FieldDescriptor(source.GetField(fieldIndex));
 
-            if (await FieldManager.AddFieldAsync(TargetFeatureClass, descriptor)) {
+            if (await FieldManager.AddFieldAsync(FeatureClass, descriptor)) {
                 ObjectIds.Add(fieldIndex);
             }
         }
 
         protected override async Task ProcessAsync(ICancelTracker cancelTracker) {
             var source = Source.InputSource;
-            var featureClass = TargetFeatureClass;
+            var featureClass = FeatureClass;
             var grouping = CreateGroupingOptions(true);
 
             var cursor = new PolygonCentroidCursor(source, Source.LogChanges, featureClass, grouping, Source.WeightFieldName, Source.PointLocation);

@@ -15,7 +15,7 @@ namespace SoldeVik.TelroDor.Internal
         protected override async Task ProcessAsync(ICancelTracker cancelTracker)
         {
             var feature = new SampledPointCursor(this.Source.Geometry, this.Source.SpatialReference, null);
-            feature.TargetFeatureClass = this.TargetFeatureClass;
+            feature.TargetFeatureClass = this.FeatureClass;
             feature.ObjectIds = this.ObjectIds;
             feature.Category = this.Source.PointType;
             feature.Direction = this.Source.Direction;
@@ -25,10 +25,10 @@ namespace SoldeVik.TelroDor.Internal
             var editOp = this.CreateEditOperation("Get xy");
             editOp.Callback(context =>
             {
-                context.Invalidate(this.TargetFeatureClass);
+                context.Invalidate(this.FeatureClass);
                 feature.Execute(cancelTracker, null);
-                context.Invalidate(this.TargetFeatureClass);
-            }, this.TargetFeatureClass);
+                context.Invalidate(this.FeatureClass);
+            }, this.FeatureClass);
 
             await editOp.ExecuteAsync().EnsureSucceeded(true);
         }

@@ -13,18 +13,18 @@ namespace SoldeVik.TelroDor.Internal
         /// <inheritdoc/>
         protected override LayerProcessorBase.RowProcessor CreateItem(RowCursor @this)
         {
-            List<FieldAccumulator> accumulators = Options.FieldIndices.Select(CreateAccumulator).ToList<FieldAccumulator>();
+            List<FieldAccumulator> accumulators = Data.FieldIndexes.Select(CreateAccumulator).ToList<FieldAccumulator>();
 
             var featureSource = (FeatureSource)Source;
-            var hasZ = featureSource.HasZ;
-            var hasM = featureSource.HasM;
+            var hasZ = featureSource.GetHasZ();
+            var hasM = featureSource.HasMeasures();
 
-            PointCollector collector = Options.UsePointOrder
-                ? new PointCollector(Options.Tolerance)
-                : new PolygonBuildTool(Options.SpatialReference, Options.Tolerance, hasZ, hasM);
+            PointCollector collector = Data.ValueField != null
+                ? new PointCollector(Data.Length)
+                : new PolygonBuildTool(Data.SpatialReference, Data.Length, hasZ, hasM);
             collector.CancelTracker = CancelTracker;
 
-            return CreateRowProcessor(collector, accumulators);
+            return new RowGeometryProcessor(this, collector, accumulators);
         }
 
         /// <summary>
@@ -33,7 +33,7 @@ namespace SoldeVik.TelroDor.Internal
         /// <param name="id">the field to accumulate</param>
         private FirstValueAccumulator CreateAccumulator(int id)
         {
-            return new FirstValueAccumulator(id, Options.ValueIds.Find(value => value == id));
+            return new FirstValueAccumulator(id, Data.ObjectIds.FindIndex(value => value == id));
         }
     }
 }

@@ -119,22 +119,22 @@ namespace SoldeVik.TelroDor.Internal
 
         protected override LayerProcessorBase.RowProcessor CreateItem(RowCursor rowCursor)
         {
-            List<FieldAccumulator> accumulators = Options.GroupFieldIndices
+            List<FieldAccumulator> accumulators = Data.FieldIndexes
                 .Select<int, FirstValueAccumulator>(CreateAccumulator)
                 .ToList<FieldAccumulator>();
             FeatureSource source = (FeatureSource)Source;
-            bool hasZ = source.HasZ;
-            bool hasM = source.HasM;
-            GeometryOperationBase geomProcessor = Options.UseSimpleBuild
-                ? new GeometryOperationBase(Options.Tolerance, _closePolygons)
-                : new PolylineBuildOperation(Options.SpatialReference, Options.Tolerance, _closePolygons, hasZ, hasM);
+            bool hasZ = source.GetHasZ();
+            bool hasM = source.HasMeasures();
+            GeometryOperationBase geomProcessor = Data.ValueField != null
+                ? new GeometryOperationBase(Data.Length, _closePolygons)
+                : new PolylineBuildOperation(Data.SpatialReference, Data.Length, _closePolygons, hasZ, hasM);
             geomProcessor.CancelTracker = CancelTracker;
-            return new LayerProcessorBase.RowProcessor(this, geomProcessor, accumulators);
+            return new RowGeometryProcessor(this, geomProcessor, accumulators);
         }
 
         private FirstValueAccumulator CreateAccumulator(int fieldIndex)
         {
-            return new FirstValueAccumulator(fieldIndex, Options.SourceFieldIndices.FindIndex(index => index == fieldIndex));
+            return new FirstValueAccumulator(fieldIndex, Data.ObjectIds.FindIndex(index => index == fieldIndex));
         }
     }
 
@@ -150,7 +150,7 @@ namespace SoldeVik.TelroDor.Internal
 
         protected override async Task ProcessAsync(ICancelTracker cancelTracker)
         {
-            FeatureClass targetClass = TargetFeatureClass;
+            FeatureClass targetClass = FeatureClass;
             GroupingOptions options = CreateGroupingOptions(false);
             FeatureSelectionCursor selection = new FeatureSelectionCursor(
                 Source.FeatureSource,
@@ -165,7 +165,7 @@ namespace SoldeVik.TelroDor.Internal
                 context.Invalidate(targetClass);
                 selection.Execute(cancelTracker, null);
                 context.Invalidate(targetClass);
-            }, TargetFeatureClass);
+            }, FeatureClass);
             await operation.ExecuteAsync().EnsureSucceeded(true);
         }
     }
