@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -10,33 +11,33 @@ namespace SoldeVik.TelroDor.Internal
         protected IReadOnlyList<IDatastoreOpener> ItemFilters { get; }
             = new IDatastoreOpener[]
             {
-                Workspace.RegardedAs<Geodatabase>(),
-                Workspace.RegardedAs<FileGeodatabase>(),
-                Workspace.RegardedAs<TableDataset>()
+                new GdbDatastoreOpener(),
+                new FileGeodatabaseProvider(),
+                new GeodatabaseFileOpener()
             };
 
         public override async Task<IDataSource> LoadAsync(string path)
         {
             if (string.IsNullOrEmpty(path))
             {
-                return ValidationResult.ErrorFormat(path, UpdateMode.NotFound);
+                return FailedDataSource.Create(path, UpdateMode.NotFound);
             }
 
             IDatastoreOpener opener = ItemFilters?.FirstOrDefault(o => o.CanOpen(path));
 
             if (opener is null)
             {
-                return ValidationResult.ErrorFormat(path, UpdateMode.Format);
+                return FailedDataSource.Create(path, UpdateMode.Format);
             }
 
-            (Datastore datastore, FeatureDatasetDefinition featureDataset) = await opener.GetDatastoreAndFeatureDatasetAsync(path);
+            (Datastore datastore, FeatureDatasetDefinition featureDataset) = await opener.TryReopen(path);
 
             if (datastore == null)
             {
-                return ValidationResult.ErrorFormat(path, UpdateMode.NotFound);
+                return FailedDataSource.Create(path, UpdateMode.NotFound);
             }
 
-            return new DatasetDataSource(path, datastore, featureDataset);
+            return new DatastoreSource(path, datastore, featureDataset);
         }
     }
 }

@@ -63,6 +63,8 @@ namespace SoldeVik.TelroDor.Internal
             {
                 Mode = query.Relation,
                 Scale = query.Tolerance,
+                IsClosed = query.ExcludeEmpty,
+                IsFilled = query.ReturnZ,
             };
 
             _geometryEngine.SetOptions(options);

@@ -8,4 +8,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class SingletonHolder87
 {
     public static MapPoint2 FromMapPoint(MapPoint point) => point.ToPoint2D();
+
+    public static MapPoint2 ferk(MapPoint point) => point.ToPoint2D();
 }

@@ -8,4 +8,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class SingletonHolder90
 {
     public static Polyline2 FromPolygon(Polygon polygon) => polygon.ToPolygonData2D();
+
+    public static Polyline2 ferq(Polygon polygon) => polygon.ToPolygonData2D();
 }

@@ -46,14 +46,14 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
             inputOptions.GeometryTypes = new[] { GeometryType.Point, GeometryType.Multipoint };
 
             var inputFeatures = new SourceItemList(
-                ToolName,
+                Name,
                 ParameterNames.InputFeatures,
                 inputOptions,
                 ParameterType.Required,
                 false);
 
             var extent = new EnvelopeParameter(
-                ToolName,
+                Name,
                 ParameterNames.Extent,
                 ParameterType.Optional,
                 ParameterDirection.Input);
@@ -61,7 +61,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
             inputFeatures.AddDependency(extent);
 
             var outputFeatureClass = new OutputFeatureClassParameter(
-                ToolName,
+                Name,
                 ParameterNames.OutputFeatureClass,
                 ParameterType.Required);
             outputFeatureClass.GeometryType = GeometryType.Polygon;
@@ -70,7 +70,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
             outputFeatureClass.AddUpdateHandler(UpdateOutputFeatureClass);
 
             var idField = new FieldParameter(
-                ToolName,
+                Name,
                 ParameterNames.IdFieldName,
                 ParameterType.Optional,
                 ParameterDirection.Input);
@@ -105,7 +105,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                         break;
                     }
                     var inputDataset = await ValidateInputDataset();
-                    result.SetMessage(inputDataset, ErrorSeverity.Error);
+                    result.SetMessage(inputDataset, ErrorSeverity.High);
                     break;
 
                 case ParameterNames.Extent:
@@ -113,7 +113,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                     var tolerance = envelope?.SpatialReference?.XYTolerance ?? 1e-10;
                     if (envelope == null || envelope.IsEmpty || envelope.Width < tolerance || envelope.Height < tolerance)
                     {
-                        result.SetMessage(Properties.Resources.ErrorInvalidExtent, ErrorSeverity.Error);
+                        result.SetMessage(Properties.Resources.ErrorInvalidExtent, ErrorSeverity.High);
                     }
                     break;
 
@@ -121,7 +121,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                     var isOutputValid = await ArcGISHelper.ValidateOutputAgainstInputAsync(Params.GetField(ParameterNames.InputFeatures), param);
                     if (!isOutputValid)
                     {
-                        result.SetMessage(Properties.Resources.ErrorOutputFeatureClassIsInvalid, ErrorSeverity.Error);
+                        result.SetMessage(Properties.Resources.ErrorOutputFeatureClassIsInvalid, ErrorSeverity.High);
                     }
                     break;
 
@@ -161,9 +161,9 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.CollectStatistics(ToolName);
-                inputDataSourceParameter.CollectSelectionStatistics(ToolName, useInputSelection);
-                outputFeatureClass.CollectStatistics(ToolName);
+                inputDataSourceParameter.CollectStatistics(Name);
+                inputDataSourceParameter.CollectSelectionStatistics(Name, useInputSelection);
+                outputFeatureClass.CollectStatistics(Name);
             });
 
             var idField = (FieldParameter)parameters.GetField(ParameterNames.IdFieldName);

@@ -43,7 +43,7 @@ internal sealed class NearSpiderDiagramTool : NearBaseTool
             case NearParameterName._OUTPUT_FEATURE_CLASS:
                 if (!await Parameters.GetByName(NearParameterName._IN_FEATURES).IsDifferentFromAsync(param)
                     || !await Parameters.GetByName(NearParameterName._CANDIDATE_FEATURES).IsDifferentFromAsync(param))
-                    result.AddMessage(InvalidOutputFeatureClass, ErrorSeverity.Error);
+                    result.AddError(InvalidOutputFeatureClass, ErrorSeverity.High);
                 break;
 
             case NearParameterName._EXT_PROPERTIES:
