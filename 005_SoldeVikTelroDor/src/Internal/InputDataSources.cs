@@ -14,8 +14,8 @@ namespace SoldeVik.TelroDor.Internal
 
         public FeatureClassDataSource2(IFeatureDataLayer dataElement, string workspacePath, string datasetName, IRecordProperties? datasetInfo = null)
         {
-            _ = this.SourcePath = workspacePath;
-            _ = this.DisplayName = datasetName;
+            _ = this.ItemPath = workspacePath;
+            _ = this.ItemAlias = datasetName;
             DataElement2 = dataElement;
             _ = this.DatasetInfo = datasetInfo;
         }
@@ -23,15 +23,15 @@ namespace SoldeVik.TelroDor.Internal
         public IFeatureDataLayer FeatureClass => DataElement2;
 
         public override IValueAsync<DataSourceDescriptor> DataSources
-            => TaskRunner.Run<DataSourceDescriptor>(GetDatasetDescriptor, false);
+            => DeferredFactory.Create<DataSourceDescriptor>(GetDatasetDescriptor, false);
 
-        public string DisplayName
+        public string ItemAlias
         {
             get => _DisplayName;
             set => _DisplayName = value;
         }
 
-        public string SourcePath
+        public string ItemPath
         {
             get => _SourcePath;
             set => _SourcePath = value;
@@ -43,33 +43,33 @@ namespace SoldeVik.TelroDor.Internal
             set => _DatasetInfo = value;
         }
 
-        public IValueAsync<bool> HasRows
-            => TaskRunner.Run<bool>(CheckHasRowsAsync, false);
+        public IValueAsync<bool> HasGeometry
+            => DeferredFactory.Create<bool>(CheckHasRowsAsync, false);
 
-        public IValueAsync<long> RowCount2
+        public IValueAsync<long> RowCount
         {
             get
             {
                 return DataElement2 == null
-                    ? TaskRunner.Run<long>(() => Task.FromResult(0L), false)
-                    : DataElement2.GetCountAsync();
+                    ? DeferredFactory.Create<long>(() => Task.FromResult(0L), false)
+                    : DataElement2.RowsCount;
             }
         }
 
-        public IValueAsync<long> FeatureCount2
+        public IValueAsync<long> FeatureCount
         {
             get
             {
                 return DataElement2 == null
-                    ? TaskRunner.Run<long>(() => Task.FromResult(0L), false)
-                    : DataElement2.GetSelectCountAsync();
+                    ? DeferredFactory.Create<long>(() => Task.FromResult(0L), false)
+                    : DataElement2.SelectionCount;
             }
         }
 
-        public string Path
-            => DataElement2?.GetPath() ?? string.Empty;
+        public string ItemId
+            => DataElement2?.MapPath ?? string.Empty;
 
-        public string DatasetName => DisplayName;
+        public string DatasetName => ItemAlias;
 
         public object DataElement => DataElement2;
 
@@ -81,14 +81,14 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             var descriptor = new DataSourceDescriptor();
-            descriptor.InputDatasetType = XtDatasetType.FeatureClass;
-            descriptor.Subtypes.Add(DataSourceSubtype.GeometryType, (int)DataElement2.GetShapeType());
+            descriptor.Type = XtDatasetType.FeatureClass;
+            descriptor.Subtypes.Add(DataSourceSubtype.GeometryType, (int)DataElement2.ShapeType);
             return Task.FromResult<DataSourceDescriptor?>(descriptor);
         }
 
         private async Task<bool> CheckHasRowsAsync()
         {
-            return (await FeatureCount2) > 0;
+            return (await FeatureCount) > 0;
         }
     }
 
@@ -101,8 +101,8 @@ namespace SoldeVik.TelroDor.Internal
 
         public RasterDataSource2(RasterDataset2 dataElement, string workspacePath, string datasetName, IRecordProperties? datasetInfo = null)
         {
-            _ = this.SourcePath = workspacePath;
-            _ = this.DisplayName = datasetName;
+            _ = this.ItemPath = workspacePath;
+            _ = this.ItemAlias = datasetName;
             DataElement2 = dataElement;
             _ = this.DatasetInfo = datasetInfo;
         }
@@ -110,15 +110,15 @@ namespace SoldeVik.TelroDor.Internal
         public RasterDataset2 Raster => DataElement2;
 
         public override IValueAsync<DataSourceDescriptor> DataSources
-            => TaskRunner.Run<DataSourceDescriptor>(GetDatasetDescriptor, false);
+            => DeferredFactory.Create<DataSourceDescriptor>(GetDatasetDescriptor, false);
 
-        public string DisplayName
+        public string ItemAlias
         {
             get => _DisplayName;
             set => _DisplayName = value;
         }
 
-        public string SourcePath
+        public string ItemPath
         {
             get => _SourcePath;
             set => _SourcePath = value;
@@ -130,19 +130,19 @@ namespace SoldeVik.TelroDor.Internal
             set => _DatasetInfo = value;
         }
 
-        public IValueAsync<bool> HasRows
-            => TaskRunner.Run<bool>(() => Task.FromResult(false), false);
+        public IValueAsync<bool> HasGeometry
+            => DeferredFactory.Create<bool>(() => Task.FromResult(false), false);
 
-        public IValueAsync<long> RowCount3
-            => TaskRunner.Run<long>(() => Task.FromResult(0L), false);
+        public IValueAsync<long> RowCount
+            => DeferredFactory.Create<long>(() => Task.FromResult(0L), false);
 
-        public IValueAsync<long> FeatureCount3
-            => TaskRunner.Run<long>(() => Task.FromResult(0L), false);
+        public IValueAsync<long> FeatureCount
+            => DeferredFactory.Create<long>(() => Task.FromResult(0L), false);
 
-        public string Path
-            => DataElement2?.GetPath() ?? string.Empty;
+        public string ItemId
+            => DataElement2?.MapPath ?? string.Empty;
 
-        public string DatasetName => DisplayName;
+        public string DatasetName => ItemAlias;
 
         public object DataElement => DataElement2;
 
@@ -154,14 +154,14 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             var descriptor = new DataSourceDescriptor();
-            var data = await (await DataElement2.GetDatasetAsync()).GetDataOrDefaultAsync();
+            var data = await (await DataElement2.RasterInfo).GeometryType;
             if (data is IRasterBandWrapper)
             {
-                descriptor.InputDatasetType = XtDatasetType.RasterBand;
+                descriptor.Type = XtDatasetType.RasterBand;
             }
             else
             {
-                descriptor.InputDatasetType = XtDatasetType.RasterDataset;
+                descriptor.Type = XtDatasetType.RasterDataset;
             }
 
             return descriptor;

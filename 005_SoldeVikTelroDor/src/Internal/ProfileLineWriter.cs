@@ -78,14 +78,14 @@ internal sealed class ProfileLineWriter
             context.Invalidate(_featureClass);
         }, _featureClass);
 
-        await EditOperationHelpers.ExecuteCheckedAsync(editOp.ExecuteAsync(), true);
+        await editOp.ExecuteAsync().EnsureSucceeded(true);
 
         if (DatasetUtilities.RequiresSpatialIndex(_featureClass))
         {
             await GeoprocessingHelpers.AddSpatialIndexAsync(_outputPath);
         }
 
-        await LayerHelpers.AddLayerAsync(_outputPath, null);
+        await MapHelpers.AddLayerAsync(_outputPath, null);
 
         if (!hadLayers && MapHelpers.HasLayers(MapView.Active))
         {

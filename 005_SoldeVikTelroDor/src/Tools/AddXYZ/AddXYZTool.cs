@@ -109,7 +109,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
       {
         case InputFeaturesParamName:
           if (!((IDataSourceCollection2)param).IsValid)
-            result.AddMessage(Resources.InputFeaturesAreInvalid, ErrorSeverity.Error);
+            result.AddError(Resources.InputFeaturesAreInvalid, ErrorSeverity.High);
 
           break;
 
@@ -136,7 +136,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
           var outputSpatialReference = outputSpatialReferenceParameter.Value?.Cast<SpatialReference>();
 
           if (inputDataSourceParameter.GetSpatialReference().IsNotGeographic() ^ outputSpatialReference.IsNotGeographic())
-            result.AddMessage(Resources.SpatialReferenceTypeMismatch, ErrorSeverity.Error);
+            result.AddError(Resources.SpatialReferenceTypeMismatch, ErrorSeverity.High);
 
           break;
         }
@@ -160,7 +160,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
 
           // Angular formats apply to geographic coordinates only.
           if (spatialReference.IsNotGeographic() && angularParameter.Value != XyConvertMode.NONE)
-            result.AddMessage(Resources.AngularFormatRequiresGeographicReference, ErrorSeverity.Error);
+            result.AddError(Resources.AngularFormatRequiresGeographicReference, ErrorSeverity.High);
 
           break;
         }
