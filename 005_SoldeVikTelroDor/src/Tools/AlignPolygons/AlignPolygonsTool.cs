@@ -171,8 +171,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 case ParameterNames.OutputFeatures:
                 {
                     bool isSameAsSource =
-                        !await _ixParams[ParameterNames.InputFeatures].DiffersFrom(param) ||
-                        !await _ixParams[ParameterNames.BaselineFeatures].DiffersFrom(param);
+                        !await Parameters[ParameterNames.InputFeatures].DiffersFrom(param) ||
+                        !await Parameters[ParameterNames.BaselineFeatures].DiffersFrom(param);
                     if (isSameAsSource)
                         result.AddError(ArcGISPro.Properties.Resources.MsgOutputSameAsInput, ErrorSeverity.High);
                     break;
@@ -181,8 +181,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 case ParameterNames.IdFieldName:
                     result.ValidateField(
                         (FieldParameter)param,
-                        (IDataSourceCollection2)_ixParams[ParameterNames.InputFeatures],
-                        (IDatasetSource)_ixParams[ParameterNames.OutputFeatures],
+                        (IDataSourceCollection2)Parameters[ParameterNames.InputFeatures],
+                        (IDatasetSource)Parameters[ParameterNames.OutputFeatures],
                         null,
                         true);
                     break;
@@ -270,11 +270,11 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
         {
 
             base.LoadParametersState();
-            ((EnumValueParameter<OutputCSSource>)_ixParams[ParameterNames.OutputCSSource]).Value = OutputCSSourceValue;
+            ((EnumValueParameter<OutputCSSource>)Parameters[ParameterNames.OutputCSSource]).Value = OutputCSSourceValue;
             _currentOutputCSSource = OutputCSSourceValue;
             if (MaxDistance != null)
             {
-                var maxDistanceParam = (LinearUnitParameter)_ixParams[ParameterNames.MaxDistance];
+                var maxDistanceParam = (LinearUnitParameter)Parameters[ParameterNames.MaxDistance];
                 ArcGIS.Desktop.Mapping.MapView mapView = MapView.Active;
                 SpatialReference sr = (mapView is null) ? null :
                     (mapView.Map is null) ? null :
@@ -291,13 +291,13 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
             
             if (IdField is not null)
             {
-                var idFieldParam = (FieldParameter)_ixParams[ParameterNames.IdFieldName];
+                var idFieldParam = (FieldParameter)Parameters[ParameterNames.IdFieldName];
                 idFieldParam.IsChecked = IdField.IsChecked;
                 idFieldParam.Value = IdField.Value;
             }
             if (OutputCSSourceValue == OutputCSSource.OTHER)
             {
-                var outCS = (SpatialReferenceParameter)_ixParams[ParameterNames.OutputCS];
+                var outCS = (SpatialReferenceParameter)Parameters[ParameterNames.OutputCS];
                 SetOutputCoordinateSystem(outCS);
             }
 
@@ -308,25 +308,25 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
 
             base.SaveParametersState();
 
-            var value = (EnumValueParameter<OutputCSSource>)_ixParams[ParameterNames.OutputCSSource];
+            var value = (EnumValueParameter<OutputCSSource>)Parameters[ParameterNames.OutputCSSource];
             OutputCSSourceValue = value.Value;
             if (MaxDistance == null)
             {
                 MaxDistance = new MaxDistanceConfig();
             }
-            var maxDistanceParam = (LinearUnitParameter)_ixParams[ParameterNames.MaxDistance];
+            var maxDistanceParam = (LinearUnitParameter)Parameters[ParameterNames.MaxDistance];
             MaxDistance.Value = maxDistanceParam.Value;
             MaxDistance.Units = maxDistanceParam.Units;
             if (IdField == null)
             {
                 IdField = new IdField();
             }
-            var idFieldParam = (FieldParameter)_ixParams[ParameterNames.IdFieldName];
+            var idFieldParam = (FieldParameter)Parameters[ParameterNames.IdFieldName];
             IdField.IsChecked = idFieldParam.IsChecked;
             IdField.Value = idFieldParam.Value;
             if (OutputCSSourceValue == OutputCSSource.OTHER)
             {
-                var outputCSParam = (SpatialReferenceParameter)_ixParams[ParameterNames.OutputCS];
+                var outputCSParam = (SpatialReferenceParameter)Parameters[ParameterNames.OutputCS];
                 WellKnownText = outputCSParam.Value.ToSpatialReference().Wkt;
             }
             else
@@ -358,8 +358,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
 
         private Task UpdateOutputFeatureClass()
         {
-            var inFeaturesParameter = _ixParams[ParameterNames.InputFeatures];
-            var outputFCParameter = _ixParams[ParameterNames.OutputFeatures];
+            var inFeaturesParameter = Parameters[ParameterNames.InputFeatures];
+            var outputFCParameter = Parameters[ParameterNames.OutputFeatures];
             return FeatureClassExtensions.UpdateFeatureClassParameterValue(
                 Name,
                 outputFCParameter,
@@ -371,8 +371,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
         private Task UpdateOutputCS()
         {
 
-            var outputCSSourceParameter = (EnumValueParameter<OutputCSSource>)_ixParams[ParameterNames.OutputCSSource];
-            var outputCSParameter = (SpatialReferenceParameter)_ixParams[ParameterNames.OutputCS];
+            var outputCSSourceParameter = (EnumValueParameter<OutputCSSource>)Parameters[ParameterNames.OutputCSSource];
+            var outputCSParameter = (SpatialReferenceParameter)Parameters[ParameterNames.OutputCS];
 
             if (_currentOutputCSSource != outputCSSourceParameter.Value)
             {
@@ -383,7 +383,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
             {
                 case OutputCSSource.AS_INPUT:
                     outputCSParameter.Enabled = false;
-                    SpatialReference sr = ((SourceItemList)_ixParams[ParameterNames.InputFeatures]).GetSpatialReference();
+                    SpatialReference sr = ((SourceItemList)Parameters[ParameterNames.InputFeatures]).GetSpatialReference();
                     outputCSParameter.Value = sr.ToXtSpatialReference();
                     break;
                 case OutputCSSource.OTHER:
