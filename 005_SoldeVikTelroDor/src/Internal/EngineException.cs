@@ -8,6 +8,8 @@ internal sealed class EngineException : Exception
 
     private string message = string.Empty;
 
+    public const string UnknownErrorMessage = "Unknown engine error";
+
     public int ErrorCode => errorCode;
 
     public override string Message => message;

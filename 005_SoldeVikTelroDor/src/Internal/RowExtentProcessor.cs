@@ -61,7 +61,7 @@ namespace SoldeVik.TelroDor.Internal
                 settings.Tolerance = Tolerance;
 
                 _polygon.LoadSpatialReference(settings);
-                _cursor = CursorFactory.Create(Query, cancelTracker, out rowCount);
+                _cursor = Query.OpenCursor(cancelTracker, out rowCount);
                 records = ReadRecords(_cursor);
                 _polygon.AddRecords(records);
             }
@@ -72,7 +72,7 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     fieldName = EngineException.UnknownErrorMessage;
                 }
-                e.SetMessage(fieldName);
+                e.UpdateMessage(fieldName);
                 throw;
             }
         }
@@ -109,7 +109,7 @@ namespace SoldeVik.TelroDor.Internal
                 if (geom == null || geom.IsEmpty)
                     return;
 
-                MapPoint[] pts = geom.GetPoints().ToArray();
+                MapPoint[] pts = geom.GetMapPoints().ToArray();
                 for (int n = 0; n < pts.Length; n++)
                 {
                     if (n == 0)
@@ -117,28 +117,28 @@ namespace SoldeVik.TelroDor.Internal
                         // copy the attributes of the source row once
                         for (int i = 0; i < Fields.Length; i++)
                         {
-                            if (Fields[i].SourceIndex >= 0 && i != GeometryIndex)
+                            if (Fields[i].ColumnIndex >= 0 && i != GeometryIndex)
                             {
                                 try
                                 {
-                                    object value = RowValueReader2.GetValue(r, Fields[i].SourceIndex);
+                                    object value = r[Fields[i].ColumnIndex];
                                     SetValue(i, value);
                                 }
                                 catch
                                 {
-                                    SetValue(i, Fields[i].DefaultValue);
+                                    SetValue(i, Fields[i].OriginalValue);
                                 }
                             }
-                            else if (Fields[i].SourceIndex < -1)
+                            else if (Fields[i].ColumnIndex < -1)
                             {
-                                SetValue(i, Fields[i].DefaultValue);
+                                SetValue(i, Fields[i].OriginalValue);
                             }
                         }
                     }
 
                     Polygon polygon = GetPolygon();
                     SetShape(polygon);
-                    Output.InsertCursor.Insert(Buffer);
+                    InsertRow();
                 }
 
                 RowCount++;
