@@ -25,14 +25,14 @@ namespace SoldeVik.TelroDor.Internal {
 
             var descriptor = new FieldDescriptor(source.GetField(fieldIndex));
 
-            if (await FieldManager.AddFieldAsync(TargetFeatureClass, descriptor)) {
+            if (await FieldManager.AddFieldAsync(FeatureClass, descriptor)) {
                 ObjectIds.Add(fieldIndex);
             }
         }
 
         protected override async Task ProcessAsync(ICancelTracker cancelTracker) {
             var source = Source.InputSource;
-            var featureClass = TargetFeatureClass;
+            var featureClass = FeatureClass;
             var grouping = CreateGroupingOptions(true);
 
             var cursor = new PolygonCentroidCursor(source, Source.LogChanges, featureClass, grouping, Source.WeightFieldName, Source.PointLocation);
@@ -47,7 +47,7 @@ namespace SoldeVik.TelroDor.Internal {
                 context.Invalidate(featureClass);
             }, featureClass);
 
-            await editOperation.ExecuteAsync().EnsureSuccessAsync(true);
+            await editOperation.ExecuteAsync().EnsureSucceeded(true);
         }
     }
 }
