@@ -14,6 +14,7 @@ using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Enums;
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Parameters;
 
 namespace SoldeVik.TelroDor.Tools.CreateFishnet;
@@ -43,6 +44,46 @@ public sealed partial class CreateFishnetTool : ToolBase
 
     [CustomizableProperty(typeof(FishnetDirection), 1)]
     public FishnetDirection CellsGenerationOrigin { get; set; }
+
+    public override IParameterCollection ConstructParameters()
+    {
+        var outputParameter = new OutputFeatureClassParameter(Name, "OutputFeatureClass", ParameterType.Required);
+        var maskParameter = new SourceItemList(Name, "MaskLayer", new DatasetOptions { DatasetType = XtDatasetType.FeatureClass }, ParameterType.Optional, false);
+        var extentParameter = new EnvelopeParameter(Name, "Extent", ParameterType.Required, ParameterDirection.Input);
+        extentParameter.AddDependency(maskParameter);
+
+        var cellShapeParameter = new EnumValueParameter<FishnetCellShape>(Name, "CellShape", ParameterType.Required, ParameterDirection.Input, null) { Value = FishnetCellShape.RECTANGULAR };
+        var geometryTypeParameter = new EnumValueParameter<FishnetGeometryType>(Name, "FishnetGeometryType", ParameterType.Required, ParameterDirection.Input, null);
+        var hexagonParameter = new EnumValueParameter<HexagonParameter>(Name, "HexagonParameter", ParameterType.Optional, ParameterDirection.Input, null);
+
+        var cellWidthParameter = new LinearUnitParameter(Name, "CellWidth", ParameterType.Optional);
+        var cellHeightParameter = new LinearUnitParameter(Name, "CellHeight", ParameterType.Optional);
+        var cellAreaParameter = new NumericParameter(Name, "CellArea", ParameterType.Optional);
+
+        var rowsSideParameter = new EnumValueParameter<RectangleSideParameter>(Name, "xtRowsWidthHidden", ParameterType.Optional, ParameterDirection.Input, null);
+        var rowsWidthParameter = new LinearUnitParameter(Name, "xtRowsWidth", ParameterType.Optional);
+        var rowsParameter = new IntValueParameter(Name, "xtRows", ParameterType.Optional);
+        var rowsIndexTypeParameter = new EnumValueParameter<IndexType>(Name, "xtRowsIndexTypeHidden", ParameterType.Optional, ParameterDirection.Input, null);
+        var rowsIndexFieldParameter = new FieldParameter(Name, "xtRowsLeftDepStrHidden", ParameterType.Optional, ParameterDirection.Input);
+
+        var columnsSideParameter = new EnumValueParameter<RectangleSideParameter>(Name, "xtColumnsWidthHidden", ParameterType.Optional, ParameterDirection.Input, null);
+        var columnsWidthParameter = new LinearUnitParameter(Name, "xtColumnsWidth", ParameterType.Optional);
+        var columnsParameter = new IntValueParameter(Name, "xtColumns", ParameterType.Optional);
+        var columnsIndexTypeParameter = new EnumValueParameter<IndexType>(Name, "xtColumnsIndexTypeHidden", ParameterType.Optional, ParameterDirection.Input, null);
+        var columnsIndexFieldParameter = new FieldParameter(Name, "xtColumnsLeftDepStrHidden", ParameterType.Optional, ParameterDirection.Input);
+
+        var cellAngleParameter = new DoubleValueParameter(Name, "xtCellAngleHidden", ParameterType.Optional);
+        var fishnetAngleParameter = new DoubleValueParameter(Name, "xtFishnetAngleHidden", ParameterType.Optional);
+
+        return new NamedItemCollection
+        {
+            outputParameter, maskParameter, extentParameter, cellShapeParameter, geometryTypeParameter, hexagonParameter,
+            cellWidthParameter, cellHeightParameter, cellAreaParameter,
+            rowsSideParameter, rowsWidthParameter, rowsParameter, rowsIndexTypeParameter, rowsIndexFieldParameter,
+            columnsSideParameter, columnsWidthParameter, columnsParameter, columnsIndexTypeParameter, columnsIndexFieldParameter,
+            cellAngleParameter, fishnetAngleParameter,
+        };
+    }
 
     public override void SaveParametersState()
     {
