@@ -9,7 +9,7 @@ namespace SoldeVik.TelroDor.Internal {
         public CentroidOperation(CentroidOptions options) : base(GeometryType.Point, options) {
         }
 
-        public override bool RequiresSpatialReference => !Source.KeepSourceSpatialReference;
+        public override bool RequiresSpatialReference => Source.Crs != null;
 
         protected override async Task ValidateAsync(ICancelTracker cancelTracker) {
             await base.ValidateAsync(cancelTracker);
@@ -18,7 +18,7 @@ namespace SoldeVik.TelroDor.Internal {
 
             if (string.IsNullOrEmpty(fieldName)) return;
 
-            var source = Source.InputSource;
+            var source = Source.FeatureSource;
             var fieldIndex = source.FindField(fieldName);
 
             if (fieldIndex < 0) return;
@@ -31,11 +31,11 @@ namespace SoldeVik.TelroDor.Internal {
         }
 
         protected override async Task ProcessAsync(ICancelTracker cancelTracker) {
-            var source = Source.InputSource;
+            var source = Source.FeatureSource;
             var featureClass = FeatureClass;
             var grouping = CreateGroupingOptions(true);
 
-            var cursor = new PolygonCentroidCursor(source, Source.LogChanges, featureClass, grouping, Source.WeightFieldName, Source.PointLocation);
+            var cursor = new PolygonCentroidCursor(source, Source.UseSelection, featureClass, grouping, Source.WeightFieldName, Source.PointLocation);
             cursor.HasZ = source.HasZ;
             cursor.IncludeAllParts = source.HasM;
 

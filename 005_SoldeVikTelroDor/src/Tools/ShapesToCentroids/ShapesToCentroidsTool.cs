@@ -77,9 +77,6 @@ public sealed class ShapesToCentroidsTool : ToolBase
 			OutputParameterSetter.Apply(outputFeatureClassParameter, StatisticsKeyResolver.GetKey(this));
 		}, TaskCreationOptions.None);
 
-		string outputFeatureClass = SelfHolder0343.GetPath(outputFeatureClassParameter);
-		string inputOIDName = SelfHolder0353.GetOIDFieldName(outputFeatureClassParameter);
-		string outputShapeName = SingletonHolder2818.GetShapeFieldName(outputFeatureClassParameter);
 		string[] groupBy = InstanceHolder0729.GetFields((FieldListParameter) InstanceHolder1359.GetParameter(parameters, "group_by_field")).Select(x => InstanceHolder0599.GetName(x)).ToArray();
 		string weightByField = FieldNameReader2.GetFieldName((FieldSelector) InstanceHolder1359.GetParameter(parameters, "weight_by_field"));
 		var centroidLocation = ((EnumValueParameter<CentroidLocation>) InstanceHolder1359.GetParameter(parameters, "point_location")).Value;
@@ -89,11 +86,11 @@ public sealed class ShapesToCentroidsTool : ToolBase
 		FeatureSource inputFeatureSource = SelfHolder0333.GetFeatureSource(inputDataSource);
 
 		CentroidOptions centroidOptions = ExecutionResultFactory2.Create();
-		centroidOptions.InputFeatures = inputFeatureSource;
+		centroidOptions.FeatureSource = inputFeatureSource;
 		centroidOptions.UseSelection = useSelection;
-		centroidOptions.InputOIDName = inputOIDName;
-		centroidOptions.OutputShapeName = outputShapeName;
-		centroidOptions.OutputFeatureClass = outputFeatureClass;
+		centroidOptions.WorkspacePath = outputFeatureClassParameter.Workspace;
+		centroidOptions.FeatureDatasetName = outputFeatureClassParameter.FeatureDatasetName;
+		centroidOptions.Name = outputFeatureClassParameter.DatasetName;
 		centroidOptions.GroupFieldNames = groupBy;
 		centroidOptions.WeightFieldName = weightByField;
 		centroidOptions.PointLocation = centroidLocation;
