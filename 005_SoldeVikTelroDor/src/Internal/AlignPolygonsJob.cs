@@ -44,7 +44,7 @@ namespace SoldeVik.TelroDor.Internal
                 ? DistanceConverter.ToMapUnits(gridOffset.Value, gridOffset.Units, xProj)
                 : xProj.XYTolerance;
 
-            var builder = new PolygonBuildingCursor(Source.FeatureSource, Source.IsSelected, Source.PolygonBuildingAlgorithm, null,
+            var builder = new PolygonBuildingCursor(Source.FeatureSource, Source.UseSelection, Source.PolygonBuildingAlgorithm, null,
                                                     featureClass, grouping, tolerance, new QueryParameters
                                                     {
                                                         IsEnabled = Source.UseLabelPoints,

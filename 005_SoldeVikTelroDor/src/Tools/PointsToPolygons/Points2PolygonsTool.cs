@@ -139,11 +139,11 @@ public sealed class Points2PolygonsTool : ToolBase
 
         GroupingSettings processingParameters = new GroupingSettings
         {
-            InputFeatureSource = inputFeatureSource,
+            FeatureSource = inputFeatureSource,
             UseSelection = useSelection,
-            OutputFeatureClassPath = outputFeatureClass,
-            OutputWorkspacePath = outputWorkspace,
-            OutputFeatureClassName = outputName,
+            WorkspacePath = outputWorkspace,
+            FeatureDatasetName = outputFeatureClassParameter.FeatureDatasetName,
+            Name = outputName,
             GroupFieldNames = string.IsNullOrWhiteSpace(groupByFieldName)
                 ? null
                 : new List<string> { groupByFieldName },

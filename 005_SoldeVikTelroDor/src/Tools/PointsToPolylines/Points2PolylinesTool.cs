@@ -167,11 +167,11 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
             double? toleranceValue;
             GroupingSettings settings = new GroupingSettings
             {
-                InputFeatureSource = inputFeatureSource,
+                FeatureSource = inputFeatureSource,
                 UseSelection = useSelection,
-                OutputWorkspace = outputWorkspace,
-                OutputFeatureDataset = outputFeatureDataset,
-                OutputName = out_featureclass,
+                WorkspacePath = outputWorkspace,
+                FeatureDatasetName = outputFeatureDataset,
+                Name = out_featureclass,
                 GroupFieldNames = string.IsNullOrEmpty(groupBy) ? null : new List<string> { groupBy },
                 UseOrderField = !string.IsNullOrEmpty(orderBy),
                 OrderFieldName = orderBy,

@@ -147,7 +147,6 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
 
             var path = outputFeatureClassParameter.GetFilePath();
             var name = outputFeatureClassParameter.GetName();
-            var originalToolName = outputFeatureClassParameter.GetToolName();
 
             var groupByField = ((FieldSelector)parameters[ParameterNames.GroupByField]).GetFieldName();
             var orderByField = ((FieldSelector)parameters[ParameterNames.OrderByField]).GetFieldName();
@@ -172,11 +171,10 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
 
             var newOptions = new PolygonBuildOptions()
             {
-                InputFeatures = inputDataSource.AsFeatureSource(),
-                IsSelected = useSelection,
-                OutputFeatureClassPath = path,
-                OutputFeatureClassName = name,
-                OutputToolName = originalToolName,
+                FeatureSource = inputDataSource.AsFeatureSource(),
+                UseSelection = useSelection,
+                WorkspacePath = path,
+                Name = name,
                 GroupFieldNames = string.IsNullOrEmpty(groupByField) ? null : new List<string> { groupByField },
                 UseOrderField = !string.IsNullOrEmpty(orderByField),
                 OrderFieldName = orderByField,
