@@ -126,7 +126,6 @@ namespace SoldeVik.TelroDor.Internal
     {
         public PolygonBuildingAlgorithm PolygonBuildingAlgorithm { get; set; }
 
-
         public bool UseLabelPoints { get; set; }
 
         public int LabelFieldIndex { get; set; }
