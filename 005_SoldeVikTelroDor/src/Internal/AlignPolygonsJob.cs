@@ -23,10 +23,10 @@ namespace SoldeVik.TelroDor.Internal
             await base.ValidateAsync(cancelTracker);
             if (Source.UseLabelPoints)
             {
-                var labelField = FieldDescriptorFactory.FromField(FieldReader.GetField(Source.LabelPointFeatureClass, Source.LabelFieldIndex));
+                var labelField = FieldDescriptor.Create(Source.LabelPointFeatureClass.GetField(Source.LabelFieldIndex));
                 labelField.Name = StringResourceDecoder.Decrypt("", 58486);
-                labelField.AliasName = StringResourceDecoder.Decrypt("", 58486);
-                if (await OutputDatastore.AddFieldAsync(createdFeatureClass, labelField))
+                labelField.Alias = StringResourceDecoder.Decrypt("", 58486);
+                if (await AddField(OutputName, FeatureClass, labelField))
                 {
                     ObjectIds.Add(-1);
                     lastLabel = ObjectIds.Count - 1;
@@ -36,12 +36,12 @@ namespace SoldeVik.TelroDor.Internal
 
         protected override async Task ProcessAsync(ICancelTracker cancelTracker)
         {
-            var featureClass = createdFeatureClass;
-            var grouping = GetGroupingOptions(true);
+            var featureClass = FeatureClass;
+            var grouping = CreateGroupingOptions(true);
             var xProj = Source.FeatureSource.GetSpatialReference();
             var gridOffset = Source.Tolerance;
             double tolerance = gridOffset.Value != 0d
-                ? DistanceConverter.ToMapUnits(gridOffset.Value, gridOffset.Units, xProj)
+                ? GeometryHelpers.ToMapUnits(gridOffset.Value, gridOffset.Units, xProj)
                 : xProj.XYTolerance;
 
             var builder = new PolygonBuildingCursor(Source.FeatureSource, Source.UseSelection, Source.PolygonBuildingAlgorithm, null,

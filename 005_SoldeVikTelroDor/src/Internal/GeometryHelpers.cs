@@ -17,4 +17,13 @@ internal static class GeometryHelpers
         (AngularUnit from, AngularUnit to) => from.ConvertTo(distance, to),
         _ => throw new ArgumentException($"Cannot convert {inputUnit?.Name} to {targetUnit?.Name}.")
     };
+
+    /// <summary>
+    /// The distance in the units of the spatial reference, where the unit is of their kind; else the value as it is.
+    /// </summary>
+    public static double ToMapUnits(double distance, Unit unit, SpatialReference spatialReference)
+    {
+        Unit mapUnit = spatialReference?.Unit;
+        return unit != null && mapUnit != null && unit.UnitType == mapUnit.UnitType ? ConvertDistance(distance, unit, mapUnit) : distance;
+    }
 }
