@@ -50,7 +50,7 @@ public sealed partial class CreateFishnetTool : ToolBase
         var outputParameter = new OutputFeatureClassParameter(Name, "OutputFeatureClass", ParameterType.Required);
         var maskParameter = new SourceItemList(Name, "MaskLayer", new DatasetOptions { DatasetType = XtDatasetType.FeatureClass }, ParameterType.Optional, false);
         var extentParameter = new EnvelopeParameter(Name, "Extent", ParameterType.Required, ParameterDirection.Input);
-        extentParameter.AddDependency(maskParameter);
+        extentParameter.AddHostParameter(maskParameter);
 
         var cellShapeParameter = new EnumValueParameter<FishnetCellShape>(Name, "CellShape", ParameterType.Required, ParameterDirection.Input, null) { Value = FishnetCellShape.RECTANGULAR };
         var geometryTypeParameter = new EnumValueParameter<FishnetGeometryType>(Name, "FishnetGeometryType", ParameterType.Required, ParameterDirection.Input, null);

@@ -268,8 +268,8 @@ public sealed class NearUITool :
     outputFeatureClassParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
     var outputTableParameter = new OutputFileParameter2(Name, NearParameterName._OUTPUT_TABLE_PATH, ParameterType.Optional);
-    outputTableParameter.AddDependency(inputParameter);
-    outputTableParameter.AddDependency(outputTypeParameter);
+    outputTableParameter.AddHostParameter(inputParameter);
+    outputTableParameter.AddHostParameter(outputTypeParameter);
     outputTableParameter.AddUpdateHandler(UpdateOutputTable);
 
     return new NamedItemCollection
