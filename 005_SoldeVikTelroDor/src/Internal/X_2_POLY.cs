@@ -50,10 +50,10 @@ namespace SoldeVik.TelroDor.Internal
             string fieldName = source.GetField(parameters.Offset).Name;
             List<string> subFields = new List<string>();
             subFields.Add(fieldName);
-            _useLowestObjectId = source.HasObjectIdField;
+            _useLowestObjectId = source.HasOidField();
             if (_useLowestObjectId)
             {
-                subFields.Add(source.ObjectIdFieldName);
+                subFields.Add(source.GetOidFieldName());
             }
             SpatialQueryFilter filter = new SpatialQueryFilter();
             filter.SubFields = string.Join(",", subFields);
@@ -81,7 +81,7 @@ namespace SoldeVik.TelroDor.Internal
             query.UseSelection = _params.IsReversed;
             query.Filter = _filter;
             query.Recycling = false;
-            using (RowCursor cursor = query.Execute(null, out long count))
+            using (RowCursor cursor = query.OpenCursor(null, out long count))
             {
                 if (cursor == null || count == 0)
                 {
@@ -104,7 +104,7 @@ namespace SoldeVik.TelroDor.Internal
                         break;
                     }
                 }
-                SetValue(value);
+                Value = value;
             }
         }
     }
@@ -161,7 +161,7 @@ namespace SoldeVik.TelroDor.Internal
         protected override LayerProcessorBase.RowProcessor CreateItem(RowCursor polyCursor)
         {
             List<FieldAccumulator> customFields = new List<FieldAccumulator>(
-                FieldMap.SourceIndexes.Select(i => new FirstValueAccumulator(i, FieldMap.TargetIndexes.FindIndex(j => j == i))));
+                Data.FieldIndexes.Select(i => new FirstValueAccumulator(i, Data.ObjectIds.FindIndex(j => j == i))));
             if (_params.IsEnabled)
             {
                 customFields.Add(new NearestFeatureSearch(_params));
@@ -170,19 +170,19 @@ namespace SoldeVik.TelroDor.Internal
             switch (_algo)
             {
                 case PolygonBuildingAlgorithm.SIMPLE:
-                    border = new SimplePolygonBuilder();
+                    border = new PolylineToPolygon();
                     break;
                 case PolygonBuildingAlgorithm.ADVANCED:
                     border = new PolylineBuffer(_width, _mapSR);
                     break;
             }
-            List<int> oids = FieldMap.SourceIndexes;
+            List<int> oids = Data.FieldIndexes;
             int keepID = -1;
             if (oids.Count > 0)
             {
-                keepID = FieldMap.TargetIndexes.FindIndex(i => i == oids[0]);
+                keepID = Data.ObjectIds.FindIndex(i => i == oids[0]);
             }
-            return new LayerProcessorBase.RowProcessor(this, border, keepID, customFields);
+            return new RowGeometryProcessor(this, border, customFields);
         }
     }
 }
