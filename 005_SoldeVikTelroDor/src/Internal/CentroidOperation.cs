@@ -23,9 +23,9 @@ namespace SoldeVik.TelroDor.Internal {
 
             if (fieldIndex < 0) return;
 
-            var descriptor = new FieldDescriptor(source.GetField(fieldIndex));
+            var descriptor = FieldDescriptor.Create(source.GetField(fieldIndex));
 
-            if (await FieldManager.AddFieldAsync(FeatureClass, descriptor)) {
+            if (await AddField(OutputName, FeatureClass, descriptor)) {
                 ObjectIds.Add(fieldIndex);
             }
         }
@@ -36,14 +36,14 @@ namespace SoldeVik.TelroDor.Internal {
             var grouping = CreateGroupingOptions(true);
 
             var cursor = new PolygonCentroidCursor(source, Source.UseSelection, featureClass, grouping, Source.WeightFieldName, Source.PointLocation);
-            cursor.HasZ = source.HasZ;
-            cursor.IncludeAllParts = source.HasM;
+            cursor.HasZ = source.GetHasZ();
+            cursor.IncludeAllParts = source.HasMeasures();
 
             var editOperation = CreateEditOperation("");
 
             editOperation.Callback(context => {
                 context.Invalidate(featureClass);
-                cursor.Run(cancelTracker, null);
+                cursor.Execute(cancelTracker, null);
                 context.Invalidate(featureClass);
             }, featureClass);
 

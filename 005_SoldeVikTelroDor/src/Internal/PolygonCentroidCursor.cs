@@ -28,15 +28,15 @@ namespace SoldeVik.TelroDor.Internal {
 
         protected override LayerProcessorBase.RowProcessor CreateItem(RowCursor rowCursor) {
             var accumulators = new List<FieldAccumulator>();
-            var objectIds = Grouping.ObjectIds;
+            var objectIds = Data.ObjectIds;
 
-            if (Grouping.SelectedIds.Count > 0) { // use the selected group values
+            if (Data.FieldIndexes.Count > 0) { // use the selected group values
 
-                accumulators.AddRange(Grouping.SelectedIds.Select(id => new FirstValueAccumulator(id, objectIds.FindIndex(x => x == id))));
+                accumulators.AddRange(Data.FieldIndexes.Select(id => new FirstValueAccumulator(id, objectIds.FindIndex(x => x == id))));
 
-                var targetId = DefaultId;
+                var targetId = PartIndex;
 
-                if (targetId > -1 && !Grouping.SelectedIds.Contains(targetId)) {
+                if (targetId > -1 && !Data.FieldIndexes.Contains(targetId)) {
 
                     accumulators.Add(new FirstValueAccumulator(targetId, objectIds.FindIndex(x => x == targetId)));
 
@@ -48,26 +48,25 @@ namespace SoldeVik.TelroDor.Internal {
 
             }
 
-            return CreateProcessor(accumulators);
+            var calculator = new WeightedCentroidCalculator { HasZ = HasZ, SpatialReference = Data.SpatialReference, CentroidLocation = Location };
+            return new CentroidRowProcessor(this, calculator, accumulators);
 
         }
 
         public class CentroidRowProcessor : TableQueryCursor.RowGeometryProcessor {
 
-            protected override void OnRowVisited(Row row) {
-                if (Cursor.GroupFieldName.Trim().Length == 0) {
-                    Accumulator.Increment();
-                }
+            public CentroidRowProcessor(PolygonCentroidCursor cursor, WeightedCentroidCalculator calculator, List<FieldAccumulator> accumulators)
+                : base(cursor, calculator, accumulators) {
             }
 
             protected override void OnGeometryRow(Geometry geometry, Row row)
             {
-                var calculator = (WeightedCentroidCalculator)Calculator;
-                var cursor = (PolygonCentroidCursor)Cursor;
+                var calculator = (WeightedCentroidCalculator)mapper;
+                var cursor = (PolygonCentroidCursor)this.cursor;
 
                 if (cursor.PartIndex <= -1) { // no weight field, every feature counts once
 
-                    calculator.Add(geometry, 1d);
+                    calculator.AddWeightedPoint(geometry, 1d);
 
                     return;
 
@@ -81,7 +80,7 @@ namespace SoldeVik.TelroDor.Internal {
 
                 if (weight > 0d) {
 
-                    calculator.Add(geometry, weight);
+                    calculator.AddWeightedPoint(geometry, weight);
 
                 }
             }
