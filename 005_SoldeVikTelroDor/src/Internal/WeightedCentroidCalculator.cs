@@ -26,6 +26,12 @@ namespace SoldeVik.TelroDor.Internal
             _geomsAndWeights.Add(Tuple.Create(geom, w));
         }
 
+        private static void ThrowInvalidGeometryIfNullOrEmpty(Geometry geometry)
+        {
+            if (geometry == null || geometry.IsEmpty)
+                throw new ArgumentException("The geometry is null or empty.", nameof(geometry));
+        }
+
         protected override IEnumerable<Geometry> ApplyFilter(IEnumerable<Geometry> inputs)
         {
             double sumOfWeights = 0, weightedSumX = 0, weightedSumY = 0;
