@@ -142,7 +142,7 @@ internal abstract class DataLoaderBase<T>
 
     protected virtual async Task ProcessFeaturesAsync(ICancelTracker cancellable)
     {
-        if (Source.KeepSourceIds) await AddOutputFieldAsync(Source.SourceIdFieldName, Source.DataSource, ObjectIds);
+        if (Source.KeepSourceIds) await AddOutputFieldAsync(Source.IdFieldName, Source.DataSource, ObjectIds);
     }
 
     protected async Task AddOutputFieldAsync(string fieldName, DataSource inputDataset, List<int> objectIds)

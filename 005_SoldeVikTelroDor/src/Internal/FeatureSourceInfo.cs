@@ -28,4 +28,13 @@ internal abstract class FeatureSourceInfo
     public SpatialReference SpatialReference { get => spatialReference; set => spatialReference = value; }
     public bool IsVisible { get => isVisible; set => isVisible = value; }
     public string IdFieldName { get => idFieldName; set => idFieldName = value; }
+
+    public bool UseSelection { get; set; }
+
+    /// <summary>The output's workspace, feature dataset (or none) and whether the source ids go into <see cref="IdFieldName"/>.</summary>
+    public string Path { get; set; }
+
+    public string FeatureDatasetName { get; set; }
+
+    public bool KeepSourceIds { get; set; }
     }

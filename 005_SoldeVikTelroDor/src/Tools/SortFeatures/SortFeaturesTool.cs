@@ -174,18 +174,18 @@ using SoldeVik.TelroDor.UI.Dialogs;
             var inputRowSource = inputDataSource.Source();
 
             var sortFeaturesParameters = new SortState();
-            sortFeaturesParameters.InputRowSource = inputRowSource;
-            sortFeaturesParameters.UseInputSelection = useInputSelection;
-            sortFeaturesParameters.OutputDatasetPath = outputDatasetPath;
-            sortFeaturesParameters.OutputDatasetName = outputDatasetName;
-            sortFeaturesParameters.OutputContainer = outputContainer;
-            sortFeaturesParameters.AddIdField = addIdField && !string.IsNullOrEmpty(idFieldName);
+            sortFeaturesParameters.DataSource = inputRowSource;
+            sortFeaturesParameters.UseSelection = useInputSelection;
+            sortFeaturesParameters.Path = outputDatasetPath;
+            sortFeaturesParameters.Name = outputDatasetName;
+            sortFeaturesParameters.FeatureDatasetName = outputContainer;
+            sortFeaturesParameters.KeepSourceIds = addIdField && !string.IsNullOrEmpty(idFieldName);
             sortFeaturesParameters.IdFieldName = idFieldName;
 
             var selectedFieldNames = sortFieldValues
                                          .Select(v => new KeyValuePair<string, SortOrder>(v.Item1.FieldName, v.Item2.GetValueOrDefault()));
 
-            await QueuedTask.Run(() => sortFeaturesParameters.SortFields.ApplySortOrder(inputRowSource, selectedFieldNames, spatialSortOrderValue));
+            await QueuedTask.Run(() => sortFeaturesParameters.SortCollection.ApplySortOrder(inputRowSource, selectedFieldNames, spatialSortOrderValue));
 
             XToolsApiDirect.Statistics(this.GetToolDisplayName(), StatisticsPropertyType.FieldsToSortCount, sortFieldsParameter.SelectedFields.Count());
             ParameterStatistics.SetEnumValue(spatialSortOrderParameter, this.GetToolDisplayName(), StatisticsPropertyType.SpatialSortOrder);
