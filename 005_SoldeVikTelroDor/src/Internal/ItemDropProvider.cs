@@ -49,11 +49,11 @@ namespace SoldeVik.TelroDor.Internal
 
 internal class ItemDropHandler : DropHandlerBase, IDataSourceDropTarget
         {
-        private readonly ItemDropProvider _provider;
+        private readonly ItemSourceBase _provider;
 
         public event DataSourcesDroppedHandler DataSourcesDropped;
 
-        public ItemDropHandler(ItemDropProvider provider)
+        public ItemDropHandler(ItemSourceBase provider)
         {
         _provider = provider;
         }

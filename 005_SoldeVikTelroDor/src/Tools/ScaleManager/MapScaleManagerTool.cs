@@ -12,6 +12,7 @@ using ArcGIS.Desktop.Mapping.Events;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Internal;
+using ILabelClass = SoldeVik.TelroDor.Objects.ILabelClass;
 
 namespace SoldeVik.TelroDor.Tools.ScaleManager
 {
