@@ -21,10 +21,10 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
         [DataMember(Name = "capitalization", EmitDefaultValue = false, Order = 101)]
         public string CapitaliationStr
         {
-            get => Type == FieldType.Text ? Capitalization.ToString() : null;
+            get => Type == FieldType.String ? Capitalization.ToString() : null;
             set
             {
-                if (Type == FieldType.Text)
+                if (Type == FieldType.String)
                 {
                     if (Enum.TryParse(value, out CapitalizationType c))
                     {
