@@ -176,7 +176,7 @@ namespace SoldeVik.TelroDor.Tools
                 UseSelection = useSelection
             };
             long rowCount = 0;
-            using var rowCursor = query.OpenCursor(tracker, ref rowCount);
+            using var rowCursor = query.OpenCursor(tracker, out rowCount);
             {
                 if (rowCursor is null)
                 {
@@ -185,7 +185,7 @@ namespace SoldeVik.TelroDor.Tools
 
                 if (tracker is not null)
                 {
-                    tracker.ThrowIfCancelled();
+                    tracker.ThrowIfCancellationRequested();
                 }
                 var codeFieldIndex = rowCursor.FindField(codeField.Name);
                 var descriptionFieldIndex = -1;
@@ -200,7 +200,7 @@ namespace SoldeVik.TelroDor.Tools
                 {
                     if (tracker is not null)
                     {
-                        tracker.ThrowIfCancelled();
+                        tracker.ThrowIfCancellationRequested();
                     }
                     var r = rowCursor.Current;
                     var code = r[codeFieldIndex];
@@ -249,9 +249,9 @@ namespace SoldeVik.TelroDor.Tools
                 {
                     if (tracker is not null)
                     {
-                        tracker.ThrowIfCancelled();
+                        tracker.ThrowIfCancellationRequested();
                     }
-                    domain.Add(entry.Code, entry.Description);
+                    domain.AddEntry(entry.Code, entry.Description);
                 }
 
             }

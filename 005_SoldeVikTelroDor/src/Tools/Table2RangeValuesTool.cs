@@ -120,23 +120,23 @@ namespace SoldeVik.TelroDor.Tools
 			query.Filter = ray;
 			query.UseSelection = useSelection;
 			long rowCount = 0;
-			using RowCursor cursor = query.Search(tracker, ref rowCount);
+			using RowCursor cursor = query.OpenCursor(tracker, out rowCount);
 			if (cursor is null)
 				return;
 
 			if (tracker is not null)
-				tracker?.CheckCancel();
+				tracker?.ThrowIfCancellationRequested();
 
 			var fieldIndex = cursor.FindField(valueField.Name);
 
 			object minValue = null;
 			object maxValue = null;
-			var comparer = domain.GetComparer();
+			var comparer = domain.Comparer;
 
 			while (cursor.MoveNext())
 			{
 				if (tracker is not null)
-					tracker?.CheckCancel();
+					tracker?.ThrowIfCancellationRequested();
 
 				var value = cursor.Current.GetOriginalValue(fieldIndex);
 				if (null == value || DBNull.Value == value)
@@ -152,11 +152,11 @@ namespace SoldeVik.TelroDor.Tools
 				}
 			}
 
-			minValue = minValue ?? domain.DefaultRangeValue();
-			maxValue = maxValue ?? domain.DefaultRangeValue();
+			minValue = minValue ?? domain.GetDefaultValue();
+			maxValue = maxValue ?? domain.GetDefaultValue();
 
-			domain.SetMinValue(minValue);
-			domain.SetMaxValue(maxValue);
+			domain.MinValue = minValue;
+			domain.MaxValue = maxValue;
 		}
 
 		public static class ParameterNames
