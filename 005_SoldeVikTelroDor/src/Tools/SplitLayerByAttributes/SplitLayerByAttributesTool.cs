@@ -397,7 +397,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
             query.Fields = new[] { field };
             var fieldValues = new HashSet<object>();
             long count = 0;
-            using (var cursor = query.CreateCursor(null, ref count))
+            using (var cursor = query.OpenCursor(null, out count))
             using (var features = cursor.AsFeatures().GetEnumerator())
                 while (features.MoveNext())
                     using (var curFeature = features.Current)
@@ -420,7 +420,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
             query.Fields = fields;
             var hashSet = new HashSet<List<object>>(new ListEqualityComparer());
             long count = 0;
-            using (var cursor = query.CreateCursor(null, ref count))
+            using (var cursor = query.OpenCursor(null, out count))
             using (var features = cursor.AsFeatures().GetEnumerator())
                 while (features.MoveNext())
                     using (var curFeature = features.Current)
