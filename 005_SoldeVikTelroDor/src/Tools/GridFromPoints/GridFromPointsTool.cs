@@ -14,6 +14,7 @@ using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Utilities;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.UI.Dialogs;
 
 namespace SoldeVik.TelroDor.Tools.GridFromPoints
 {
@@ -68,7 +69,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
                 ParameterType.Required,
                 ParameterDirection.Input);
             valueFieldParameter.Filter = FieldFilterBase.Numeric;
-            valueFieldParameter.AddDependency(inputFeaturesParameter);
+            valueFieldParameter.AddHostParameter(inputFeaturesParameter);
 
             // Output raster
             DatasetOutputParameter outputRasterParameter = new DatasetOutputParameter(
@@ -126,8 +127,8 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
                 "CellSizeParameter",
                 ParameterType.Required,
                 ParameterDirection.Input) { MinValue = double.MinValue };
-            cellSizeParameter.AddDependency(inputFeaturesParameter);
-            cellSizeParameter.AddDependency(maskFeaturesParameter);
+            cellSizeParameter.AddHostParameter(inputFeaturesParameter);
+            cellSizeParameter.AddHostParameter(maskFeaturesParameter);
             cellSizeParameter.AddUpdateHandler(UpdateCellSizeParameter);
 
             return new NamedItemCollection {
