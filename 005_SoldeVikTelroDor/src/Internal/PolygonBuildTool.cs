@@ -32,7 +32,8 @@ namespace SoldeVik.TelroDor.Internal
             builder.BuildRing(options);
             builder.AddPoints(vertices);
 
-            var segments = GeometryExtensions5.CastTo<Polygon>(builder.ToPolygon(), true).GetSegments().ToArray();
+            var ring = builder.ToPolygon();
+            var segments = ring == null ? System.Array.Empty<Segment>() : ring.GetSegments().ToArray();
             if (segments.Length != 0)
                 _polygonBuilder.AddSegments(segments);
 

@@ -212,7 +212,7 @@ namespace SoldeVik.TelroDor.Internal
                         return;
                     }
                     if (!GeometryEngine.Instance.IsSimpleAsFeature(polygon, true))
-                        polygon = GeometryExtensions5.SimplifyAsFeature(polygon, true);
+                        polygon = (Polygon)GeometryEngine.Instance.SimplifyAsFeature(polygon, true);
                     PolygonBuilderEx polygonBuilder = new PolygonBuilderEx((SpatialReference)null);
                     polygonBuilder.SpatialReference = geometry.SpatialReference;
                     polygonBuilder.HasZ = geometry.HasZ;
