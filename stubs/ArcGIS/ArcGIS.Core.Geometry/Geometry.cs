@@ -10,6 +10,8 @@ namespace ArcGIS.Core.Geometry {
 		public SpatialReference SpatialReference { get; }
 		public bool HasZ { get; }
 		public bool HasM { get; }
+		// Whether its vertices carry ids (set by the builder that made it; the stand-in keeps no ids).
+		public bool HasID { get; internal set; }
 		public abstract GeometryType GeometryType { get; }
 		internal abstract IReadOnlyList<MapPoint> Vertices { get; }
 		public bool IsEmpty => Vertices.Count == 0;

@@ -33,6 +33,8 @@ namespace ArcGIS.Core.Geometry {
 			if (ring.Count > 1 && !ring[0].IsEqual(ring[ring.Count - 1])) ring.Add(ring[0]);
 			return Multipart.Lines(ring, spatialReference);
 		}
+		// An empty polygon in the spatial reference.
+		public static Polygon CreatePolygon(SpatialReference spatialReference) => new Polygon(new IReadOnlyList<Segment>[0], false, false, spatialReference);
 		public static Polygon CreatePolygon(IEnumerable<MapPoint> points, SpatialReference spatialReference = null) {
 			var list = points.ToList();
 			return new Polygon(new[] { Ring(list, spatialReference) }, list.Any(p => p.HasZ), list.Any(p => p.HasM), spatialReference);

@@ -10,6 +10,7 @@ namespace ArcGIS.Core.Geometry {
 		public SpatialReference SpatialReference { get; set; }
 		public bool HasZ { get; set; }
 		public bool HasM { get; set; }
+		public bool HasID { get; set; }
 		public void AddPoints(IEnumerable<MapPoint> points) => this.points.AddRange(points);
 		public void AddSegments(IEnumerable<Segment> segments) {
 			if (parts.Count == 0) parts.Add(new List<Segment>());
@@ -24,9 +25,15 @@ namespace ArcGIS.Core.Geometry {
 		public void AddPart(IEnumerable<MapPoint> points) => parts.Add(Multipart.Lines(points.ToList(), SpatialReference).ToList());
 		public void AddParts(IEnumerable<IEnumerable<Segment>> parts) { foreach (var part in parts) AddPart(part); }
 		public void SetEmpty() { points.Clear(); parts.Clear(); }
-		public Polyline ToGeometry() => parts.Count > 0
-			? new Polyline(parts.Select(p => (IReadOnlyList<Segment>)p.ToList()).ToList(), HasZ, HasM, SpatialReference)
-			: new Polyline(points.ToList(), HasZ, SpatialReference);
+		public Polyline ToGeometry() {
+			var polyline = parts.Count > 0
+				? new Polyline(parts.Select(p => (IReadOnlyList<Segment>)p.ToList()).ToList(), HasZ, HasM, SpatialReference)
+				: new Polyline(points.ToList(), HasZ, SpatialReference);
+			polyline.HasID = HasID;
+			return polyline;
+		}
+		// An empty polyline in the spatial reference.
+		public static Polyline CreatePolyline(SpatialReference spatialReference) => new Polyline(new IReadOnlyList<Segment>[0], false, false, spatialReference);
 		public static Polyline CreatePolyline(IEnumerable<MapPoint> points, SpatialReference spatialReference = null) {
 			var list = points.ToList();
 			return new Polyline(list, list.Any(p => p.HasZ), spatialReference);
