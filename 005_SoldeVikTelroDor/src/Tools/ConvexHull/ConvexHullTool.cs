@@ -1,3 +1,4 @@
+using SoldeVik.TelroDor.Parameters;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,6 +19,7 @@ using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Parameters;
 
 namespace SoldeVik.TelroDor.Tools.ConvexHull
 {
@@ -60,18 +62,18 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
 
             var outputFCParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
             outputFCParameter.GeometryType = Objects.Geometry.GeometryType.Polygon;
-            inFeaturesParameter.LinkTo(outputFCParameter);
-            outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
+            outputFCParameter.AddDependency(inFeaturesParameter);
+            outputFCParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             var groupByParameter = new FieldListParameter(Name, ParameterNames.GroupByFields, ParameterType.Optional);
-            inFeaturesParameter.LinkTo(groupByParameter);
+            groupByParameter.AddDependency(inFeaturesParameter);
 
             var bufferParameter = new LinearUnitParameter(Name, ParameterNames.Buffer, ParameterType.Optional, ParameterDirection.Input)
             {
                 MinValue = 0
             };
-            inFeaturesParameter.LinkTo(bufferParameter);
-            bufferParameter.OnValueSet(UpdateUnits);
+            bufferParameter.AddDependency(inFeaturesParameter);
+            bufferParameter.AddUpdateHandler(UpdateUnits);
 
             return new NamedItemCollection { inFeaturesParameter, outputFCParameter, groupByParameter, bufferParameter };
         }
