@@ -87,11 +87,11 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 Name,
                 ParameterNames.OutputFeatures,
                 ParameterType.Required);
-            outputFCParameter.GeometryType = GeometryType.Polygon;
+            outputFCParameter.SetGeometryType(GeometryType.Polygon);
 
-            outputFCParameter.AddDependency(inFeaturesParameter);
-            outputFCParameter.AddDependency(baselineParameter);
-            outputFCParameter.AddUpdateHandler(UpdateOutputFeatureClass);
+            inFeaturesParameter.LinkTo(outputFCParameter);
+            baselineParameter.LinkTo(outputFCParameter);
+            outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
 
             _currentOutputCSSource = OutputCSSource.AS_INPUT;
 
@@ -109,9 +109,9 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 ParameterType.Required,
                 ParameterDirection.Input);
 
-            outputCSParameter.AddDependency(inFeaturesParameter);
-            outputCSParameter.AddDependency(outputCSSourceParameter);
-            outputCSParameter.AddUpdateHandler(UpdateOutputCS);
+            inFeaturesParameter.LinkTo(outputCSParameter);
+            outputCSSourceParameter.LinkTo(outputCSParameter);
+            outputCSParameter.OnValueSet(UpdateOutputCS);
 
             var maxDistanceParameter = new LinearUnitParameter(
                 Name,
@@ -119,14 +119,14 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 ParameterType.Optional,
                 ParameterDirection.Input)
                 {
-                    MinValue = 0,
-                    MaxValue = 1000000
+                    Minimum = 0,
+                    Maximum = 1000000
                 };
 
-            maxDistanceParameter.AddDependency(inFeaturesParameter);
-            maxDistanceParameter.AddDependency(outputFCParameter);
-            maxDistanceParameter.AddDependency(baselineParameter);
-            maxDistanceParameter.AddUpdateHandler(() =>
+            inFeaturesParameter.LinkTo(maxDistanceParameter);
+            outputFCParameter.LinkTo(maxDistanceParameter);
+            baselineParameter.LinkTo(maxDistanceParameter);
+            maxDistanceParameter.OnValueSet(() =>
             {
                 ArcGIS.Desktop.Mapping.MapView mapView = MapView.Active;
                 var map = (mapView is null) ? null : mapView.Map;
@@ -143,8 +143,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 ParameterType.Optional,
                 ParameterDirection.Input);
 
-            idFieldParameter.AddDependency(inFeaturesParameter);
-            idFieldParameter.AddDependency(outputFCParameter);
+            inFeaturesParameter.LinkTo(idFieldParameter);
+            outputFCParameter.LinkTo(idFieldParameter);
 
             return new NamedItemCollection
             {
@@ -171,8 +171,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 case ParameterNames.OutputFeatures:
                 {
                     bool isSameAsSource =
-                        !await Parameters[ParameterNames.InputFeatures].DiffersFrom(param) ||
-                        !await Parameters[ParameterNames.BaselineFeatures].DiffersFrom(param);
+                        !await _ixParams[ParameterNames.InputFeatures].DiffersFrom(param) ||
+                        !await _ixParams[ParameterNames.BaselineFeatures].DiffersFrom(param);
                     if (isSameAsSource)
                         result.AddError(ArcGISPro.Properties.Resources.MsgOutputSameAsInput, ErrorSeverity.High);
                     break;
@@ -181,8 +181,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 case ParameterNames.IdFieldName:
                     result.ValidateField(
                         (FieldParameter)param,
-                        (IDataSourceCollection2)Parameters[ParameterNames.InputFeatures],
-                        (IDatasetSource)Parameters[ParameterNames.OutputFeatures],
+                        (IDataSourceCollection2)_ixParams[ParameterNames.InputFeatures],
+                        (IDatasetSource)_ixParams[ParameterNames.OutputFeatures],
                         null,
                         true);
                     break;
@@ -190,7 +190,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 case ParameterNames.MaxDistance:
                 {
                     var maxDistanceParam = (LinearUnitParameter)param;
-                    if (maxDistanceParam.IsEmpty) break;
+                    if (maxDistanceParam.IsEmpty2) break;
                     double? maxDistance = maxDistanceParam.Value;
                     if (maxDistance.HasValue && maxDistance < 0)
                         result.AddError(ArcGISPro.Properties.Resources.MsgInvalidMaxDistance, ErrorSeverity.High);
@@ -209,13 +209,13 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
 
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
             var inputDataSource = inputDataSourceParameter.DataSource;
-            bool useInputSelection = (options?.UseSelection == true ||
+            bool useInputSelection = (options?.Enabled == true ||
                 inputDataSourceParameter.IsLayer) &&
                 await inputDataSourceParameter.SourceHasSelection();
 
             var baselineDataSourceParameter = (SourceItemList)parameters[ParameterNames.BaselineFeatures];
             var baselineDataSource = baselineDataSourceParameter.DataSource;
-            bool useBaselineSelection = (options?.UseSelection == true ||
+            bool useBaselineSelection = (options?.Enabled == true ||
                 baselineDataSourceParameter.IsLayer) &&
                 await baselineDataSourceParameter.SourceHasSelection();
 
@@ -234,12 +234,12 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
             });
 
             var outputCSParameter = (SpatialReferenceParameter)parameters[ParameterNames.OutputCS];
-            SpatialReference outputCS = outputCSParameter.IsEmpty ?
-                null : outputCSParameter.Value.ToSpatialReference();
+            SpatialReference outputCS = outputCSParameter.IsEmpty2 ?
+                null : outputCSParameter.SpatialReference.ToSpatialReference();
 
             var addInputIdField = (FieldParameter)parameters[ParameterNames.IdFieldName];
             string inputIdFieldName = addInputIdField.Value;
-            bool useInputFieldName = addInputIdField.IsChecked &&
+            bool useInputFieldName = addInputIdField.AddField &&
                 !string.IsNullOrWhiteSpace(inputIdFieldName);
             ToolStatistics.SetProperty(Name, StatisticsPropertyType.AddInputIdField, useInputFieldName);
 
@@ -247,7 +247,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
             double? maxDistance = null;
             if (maxDistanceParam.Value.HasValue)
                 maxDistance = UnitConversion.ToSpatialReferenceUnits(
-                    maxDistanceParam.Value.Value, maxDistanceParam.Units, outputCS);
+                    maxDistanceParam.Value.Value, maxDistanceParam.SelectedUnits, outputCS);
 
             var aligner = new FeatureAligner
             {
@@ -270,34 +270,34 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
         {
 
             base.LoadParametersState();
-            ((EnumValueParameter<OutputCSSource>)Parameters[ParameterNames.OutputCSSource]).Value = OutputCSSourceValue;
+            ((EnumValueParameter<OutputCSSource>)_ixParams[ParameterNames.OutputCSSource]).Value = OutputCSSourceValue;
             _currentOutputCSSource = OutputCSSourceValue;
             if (MaxDistance != null)
             {
-                var maxDistanceParam = (LinearUnitParameter)Parameters[ParameterNames.MaxDistance];
+                var maxDistanceParam = (LinearUnitParameter)_ixParams[ParameterNames.MaxDistance];
                 ArcGIS.Desktop.Mapping.MapView mapView = MapView.Active;
                 SpatialReference sr = (mapView is null) ? null :
                     (mapView.Map is null) ? null :
                     mapView.Map.SpatialReference;
-                maxDistanceParam.SpatialReference = sr;
+                maxDistanceParam.ApplySpatialReference(sr);
                 if (sr is not null &&
                     ((sr.IsGeographic && UnitCatalog.AngularUnits.Contains(MaxDistance.Units)) ||
                      (sr.IsProjected && UnitCatalog.LinearUnits.Contains(MaxDistance.Units))))
                 {
                     maxDistanceParam.Value = MaxDistance.Value;
-                    maxDistanceParam.Units = MaxDistance.Units;
+                    maxDistanceParam.SelectedUnits = MaxDistance.Units;
                 }
             }
             
             if (IdField is not null)
             {
-                var idFieldParam = (FieldParameter)Parameters[ParameterNames.IdFieldName];
-                idFieldParam.IsChecked = IdField.IsChecked;
+                var idFieldParam = (FieldParameter)_ixParams[ParameterNames.IdFieldName];
+                idFieldParam.AddField = IdField.IsChecked;
                 idFieldParam.Value = IdField.Value;
             }
             if (OutputCSSourceValue == OutputCSSource.OTHER)
             {
-                var outCS = (SpatialReferenceParameter)Parameters[ParameterNames.OutputCS];
+                var outCS = (SpatialReferenceParameter)_ixParams[ParameterNames.OutputCS];
                 SetOutputCoordinateSystem(outCS);
             }
 
@@ -308,26 +308,26 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
 
             base.SaveParametersState();
 
-            var value = (EnumValueParameter<OutputCSSource>)Parameters[ParameterNames.OutputCSSource];
+            var value = (EnumValueParameter<OutputCSSource>)_ixParams[ParameterNames.OutputCSSource];
             OutputCSSourceValue = value.Value;
             if (MaxDistance == null)
             {
                 MaxDistance = new MaxDistanceConfig();
             }
-            var maxDistanceParam = (LinearUnitParameter)Parameters[ParameterNames.MaxDistance];
+            var maxDistanceParam = (LinearUnitParameter)_ixParams[ParameterNames.MaxDistance];
             MaxDistance.Value = maxDistanceParam.Value;
-            MaxDistance.Units = maxDistanceParam.Units;
+            MaxDistance.Units = maxDistanceParam.SelectedUnits;
             if (IdField == null)
             {
                 IdField = new IdField();
             }
-            var idFieldParam = (FieldParameter)Parameters[ParameterNames.IdFieldName];
-            IdField.IsChecked = idFieldParam.IsChecked;
+            var idFieldParam = (FieldParameter)_ixParams[ParameterNames.IdFieldName];
+            IdField.IsChecked = idFieldParam.AddField;
             IdField.Value = idFieldParam.Value;
             if (OutputCSSourceValue == OutputCSSource.OTHER)
             {
-                var outputCSParam = (SpatialReferenceParameter)Parameters[ParameterNames.OutputCS];
-                WellKnownText = outputCSParam.Value.ToSpatialReference().Wkt;
+                var outputCSParam = (SpatialReferenceParameter)_ixParams[ParameterNames.OutputCS];
+                WellKnownText = outputCSParam.SpatialReference.ToSpatialReference().Wkt;
             }
             else
                 WellKnownText = string.Empty;
@@ -358,8 +358,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
 
         private Task UpdateOutputFeatureClass()
         {
-            var inFeaturesParameter = Parameters[ParameterNames.InputFeatures];
-            var outputFCParameter = Parameters[ParameterNames.OutputFeatures];
+            var inFeaturesParameter = _ixParams[ParameterNames.InputFeatures];
+            var outputFCParameter = _ixParams[ParameterNames.OutputFeatures];
             return FeatureClassExtensions.UpdateFeatureClassParameterValue(
                 Name,
                 outputFCParameter,
@@ -371,8 +371,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
         private Task UpdateOutputCS()
         {
 
-            var outputCSSourceParameter = (EnumValueParameter<OutputCSSource>)Parameters[ParameterNames.OutputCSSource];
-            var outputCSParameter = (SpatialReferenceParameter)Parameters[ParameterNames.OutputCS];
+            var outputCSSourceParameter = (EnumValueParameter<OutputCSSource>)_ixParams[ParameterNames.OutputCSSource];
+            var outputCSParameter = (SpatialReferenceParameter)_ixParams[ParameterNames.OutputCS];
 
             if (_currentOutputCSSource != outputCSSourceParameter.Value)
             {
@@ -383,8 +383,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
             {
                 case OutputCSSource.AS_INPUT:
                     outputCSParameter.Enabled = false;
-                    SpatialReference sr = ((SourceItemList)Parameters[ParameterNames.InputFeatures]).GetSpatialReference();
-                    outputCSParameter.Value = sr.ToXtSpatialReference();
+                    SpatialReference sr = ((SourceItemList)_ixParams[ParameterNames.InputFeatures]).GetSpatialReference();
+                    outputCSParameter.SpatialReference = sr.ToXtSpatialReference();
                     break;
                 case OutputCSSource.OTHER:
                     outputCSParameter.Enabled = true;
@@ -410,7 +410,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                     mapView.Map.SpatialReference;
                 sr = (mapSR is null) ? null : mapSR.ToXtSpatialReference();
             }
-            outputCSParameter.Value = sr;
+            outputCSParameter.SpatialReference = sr;
         }
         #endregion
 

@@ -79,7 +79,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
 
             var maxDistanceParameter = new LinearUnitParameter(Name, ParameterNames.MaxDistance, ParameterType.Optional, ParameterDirection.Input)
             {
-                MinValue = 0
+                Minimum = 0
             };
             maxDistanceParameter.AddDependency(inFeaturesParameter);
 
@@ -172,11 +172,11 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
         {
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
             var inputDataSource = inputDataSourceParameter.DataSource;
-            var useInputSelection = (options != null && options.UseSelectedFeatures) || inputDataSourceParameter.UseSelection || await inputDataSourceParameter.HasSelectionAsync();
+            var useInputSelection = (options != null && options.Enabled) || inputDataSourceParameter.UseSelection || await inputDataSourceParameter.HasSelectionAsync();
 
             var baselineDataSourceParameter = (SourceItemList)parameters[ParameterNames.BaselineFeatures];
             var baselineDataSource = baselineDataSourceParameter.DataSource;
-            var useBaselineSelection = (options != null && options.UseSelectedFeatures) || baselineDataSourceParameter.UseSelection || await baselineDataSourceParameter.HasSelectionAsync();
+            var useBaselineSelection = (options != null && options.Enabled) || baselineDataSourceParameter.UseSelection || await baselineDataSourceParameter.HasSelectionAsync();
 
             var outputPathParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
             var outputFeatureClass = outputPathParameter.FeatureClassName;
@@ -205,7 +205,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
             {
                 var maxDistanceBuildValue = maxDistanceParameter.Value;
                 var inputSR = inputDataSourceParameter.SpatialReference;
-                double calcMaxDistValue = maxDistanceBuildValue.Value.ConvertToSpatialReferenceUnits(maxDistanceParameter.Units, inputSR);
+                double calcMaxDistValue = maxDistanceBuildValue.Value.ConvertToSpatialReferenceUnits(maxDistanceParameter.SelectedUnits, inputSR);
                 maxDistValue = calcMaxDistValue;
             }
 
@@ -239,14 +239,14 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
                     ? mapView.Map.SpatialReference
                     : null;
 
-                maxDistanceParameter.SpatialReference = sr;
+                maxDistanceParameter.ApplySpatialReference(sr);
                 if (sr is not null)
                 {
                     if ((sr.IsGeographic && UnitCatalog.AngularUnits.Contains(MaxDistance.Units))
                         || (sr.IsProjected && UnitCatalog.LinearUnits.Contains(MaxDistance.Units)))
                     {
                         maxDistanceParameter.Value = MaxDistance.Value;
-                        maxDistanceParameter.Units = MaxDistance.Units;
+                        maxDistanceParameter.SelectedUnits = MaxDistance.Units;
                     }
                 }
             }
@@ -272,7 +272,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
 
             var maxDistanceParameter = (LinearUnitParameter)Parameters[ParameterNames.MaxDistance];
             MaxDistance.Value = maxDistanceParameter.Value;
-            MaxDistance.Units = maxDistanceParameter.Units;
+            MaxDistance.Units = maxDistanceParameter.SelectedUnits;
 
             var crossingParameter = (EnumValueParameter<BaselineCrossingOption>)Parameters[ParameterNames.BaselineCrossingOption];
             BaselineCrossing = crossingParameter.Value;

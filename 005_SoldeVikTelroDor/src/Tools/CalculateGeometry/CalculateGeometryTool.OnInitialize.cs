@@ -14,7 +14,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             var inputDataSourceParameter = (SourceItemList) Parameters[InputFeaturesParamName];
             var isSRUnknown = inputDataSourceParameter.GetSpatialReference().IsUnknown();
             var p = (SpatialReferenceParameter) Parameters[OutputSpatialReferenceParamName];
-            p.SetEnabled(inputDataSourceParameter.IsEmpty() || !isSRUnknown);
+            p.Enabled = inputDataSourceParameter.IsEmpty() || !isSRUnknown;
             return Task.WhenAll();
         }
 
@@ -23,7 +23,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             var isSRUnknown = ((SourceItemList) Parameters[InputFeaturesParamName]).GetSpatialReference().IsUnknown();
             var p = (EnumValueParameter<Units>) Parameters[UnknownSpatialRefUnitsParamName];
 
-            p.SetEnabled(isSRUnknown);
+            p.Enabled = isSRUnknown;
 
             if (isSRUnknown)
                 p.SetDependencies(null, p.Value);
@@ -41,7 +41,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             SpatialReference outputSpatialReference = null;
             var outputSpatialReferenceParameter = (SpatialReferenceParameter) Parameters[OutputSpatialReferenceParamName];
 
-            if (!outputSpatialReferenceParameter.IsEmpty())
+            if (!outputSpatialReferenceParameter.IsEmpty2())
                 outputSpatialReference = outputSpatialReferenceParameter.SpatialReference.ToNative<SpatialReference>();
 
             var outputSpatialRef = !isSRUnknown ? outputSpatialReference ?? inputSpatialReference : outputSpatialReference;
@@ -85,7 +85,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             }
 
             unitsParameter.SetDependencies(options, units);
-            unitsParameter.SetEnabled(enabled);
+            unitsParameter.Enabled = enabled;
 
             return Task.WhenAll();
         }
@@ -99,7 +99,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             SpatialReference outputSpatialReference = null;
             var outputSpatialReferenceParameter = (SpatialReferenceParameter) Parameters[OutputSpatialReferenceParamName];
 
-            if (!outputSpatialReferenceParameter.IsEmpty())
+            if (!outputSpatialReferenceParameter.IsEmpty2())
                 outputSpatialReference = outputSpatialReferenceParameter.SpatialReference.ToNative<SpatialReference>();
 
             var outputSpatialRef = !isSRUnknown ? outputSpatialReference ?? inputSpatialReference : outputSpatialReference;

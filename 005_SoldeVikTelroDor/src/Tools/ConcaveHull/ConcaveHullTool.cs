@@ -1,4 +1,3 @@
-using SoldeVik.TelroDor.Parameters;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -47,18 +46,18 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
                 ParameterType.Required, false);
 
             var outputFCParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
-            outputFCParameter.GeometryType = Objects.Geometry.GeometryType.Polygon;
-            outputFCParameter.AddDependency(inFeaturesParameter);
-            outputFCParameter.AddUpdateHandler(UpdateOutputFeatureClass);
+            outputFCParameter.SetGeometryType(Objects.Geometry.GeometryType.Polygon);
+            inFeaturesParameter.LinkTo(outputFCParameter);
+            outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
 
             var lodParameter = new IntValueParameter(Name, ParameterNames.LevelOfDetail, ParameterType.Required, ParameterDirection.Input)
             {
-                MinValue = MinLevelOfDetail,
-                MaxValue = MaxLevelOfDetail
+                Minimum = MinLevelOfDetail,
+                Maximum = MaxLevelOfDetail
             };
 
             var groupByParameter = new FieldListParameter(Name, ParameterNames.GroupByFields, ParameterType.Optional);
-            groupByParameter.AddDependency(inFeaturesParameter);
+            inFeaturesParameter.LinkTo(groupByParameter);
 
             var allowHolesParameter = new EnumValueParameter<HolesPolicy>(Name, ParameterNames.AllowHoles, ParameterType.Required, ParameterDirection.Input, null);
 
@@ -80,8 +79,8 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
 
                 case ParameterNames.LevelOfDetail:
                     var lodParameter = (IntValueParameter) param;
-                    if (lodParameter.GetNullableEsriValue() < MinLevelOfDetail
-                        || lodParameter.GetNullableEsriValue() > MaxLevelOfDetail)
+                    if (lodParameter.Value < MinLevelOfDetail
+                        || lodParameter.Value > MaxLevelOfDetail)
                         result.Invalidate(LOD_INVALID_MESSAGE, ErrorSeverity.High);
                     break;
             }
@@ -99,7 +98,7 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
                 = (SourceItemList) parameters[ParameterNames.InputFeatures];
             IDataSource inputDataSource = inputDataSourceParameter.DataSource;
 
-            bool useSelection = ((options != null && options.UseSelection) || inputDataSourceParameter.IsSelectionSupported)
+            bool useSelection = ((options != null && options.Enabled) || inputDataSourceParameter.IsSelectionSupported)
                 && await inputDataSourceParameter.QueryHasSelectedRows();
 
             var outputFeatureClassParameter
@@ -113,7 +112,7 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
             });
 
             string storageFormat = outputFeatureClassParameter.FeatureType;
-            string storageType = outputFeatureClassParameter.GeometryType;
+            string storageType = outputFeatureClassParameter.Geometry;
             string storageFields = outputFeatureClassParameter.Fields;
 
             var groupByFieldNames = ((FieldListParameter) parameters[ParameterNames.GroupByFields])
@@ -123,7 +122,7 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
 
             Context.SetStatistics(StatisticsPropertyType.GroupByFieldsCount, groupByFieldNames.Count);
 
-            double lod = ((IntValueParameter) parameters[ParameterNames.LevelOfDetail]).GetNullableEsriValue().GetValueOrDefault();
+            double lod = ((IntValueParameter) parameters[ParameterNames.LevelOfDetail]).Value.GetValueOrDefault();
             var allowHoles = (EnumValueParameter<HolesPolicy>) parameters[ParameterNames.AllowHoles];
 
             ParameterStatistics.SetEnumValue<HolesPolicy>(allowHoles, Context, StatisticsPropertyType.AllowHoles);
@@ -147,7 +146,7 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
             base.SaveParametersState();
 
             var lod = (IntValueParameter) Parameters[ParameterNames.LevelOfDetail];
-            LevelOfDetail = (int) lod.GetNullableEsriValue().GetValueOrDefault();
+            LevelOfDetail = (int) lod.Value.GetValueOrDefault();
 
             var allowHoles = (EnumValueParameter<HolesPolicy>) Parameters[ParameterNames.AllowHoles];
             AllowHoles = (allowHoles.Value == HolesPolicy.ALLOW_HOLES);
@@ -158,10 +157,10 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
             base.LoadParametersState();
 
             var lod = (IntValueParameter) Parameters[ParameterNames.LevelOfDetail];
-            lod.SetValue((double?) LevelOfDetail);
+            lod.Value = (double?) LevelOfDetail;
 
             var allowHoles = (EnumValueParameter<HolesPolicy>) Parameters[ParameterNames.AllowHoles];
-            allowHoles.SetValue(AllowHoles ? HolesPolicy.ALLOW_HOLES : HolesPolicy.DENY_HOLES);
+            allowHoles.Value = AllowHoles ? HolesPolicy.ALLOW_HOLES : HolesPolicy.DENY_HOLES;
         }
 
         private Task UpdateOutputFeatureClass()

@@ -1,4 +1,3 @@
-using SoldeVik.TelroDor.Parameters;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -61,19 +60,19 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
                 ParameterType.Required, false);
 
             var outputFCParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
-            outputFCParameter.GeometryType = Objects.Geometry.GeometryType.Polygon;
-            outputFCParameter.AddDependency(inFeaturesParameter);
-            outputFCParameter.AddUpdateHandler(UpdateOutputFeatureClass);
+            outputFCParameter.SetGeometryType(Objects.Geometry.GeometryType.Polygon);
+            inFeaturesParameter.LinkTo(outputFCParameter);
+            outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
 
             var groupByParameter = new FieldListParameter(Name, ParameterNames.GroupByFields, ParameterType.Optional);
-            groupByParameter.AddDependency(inFeaturesParameter);
+            inFeaturesParameter.LinkTo(groupByParameter);
 
             var bufferParameter = new LinearUnitParameter(Name, ParameterNames.Buffer, ParameterType.Optional, ParameterDirection.Input)
             {
-                MinValue = 0
+                Minimum = 0
             };
-            bufferParameter.AddDependency(inFeaturesParameter);
-            bufferParameter.AddUpdateHandler(UpdateUnits);
+            inFeaturesParameter.LinkTo(bufferParameter);
+            bufferParameter.OnValueSet(UpdateUnits);
 
             return new NamedItemCollection { inFeaturesParameter, outputFCParameter, groupByParameter, bufferParameter };
         }
@@ -128,9 +127,9 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             var buffer = (LinearUnitParameter)parameters[ParameterNames.Buffer];
             double? inputBuffer = buffer.GetValue();
             double bufferValue = inputBuffer.GetValueOrDefault();
-            Units bufferUnits = buffer.GetUnits();
+            Units bufferUnits = buffer.SelectedUnits;
 
-            Context.SetValue(StatisticsPropertyType.BufferUnits, buffer.GetUnits());
+            Context.SetValue(StatisticsPropertyType.BufferUnits, buffer.SelectedUnits);
 
             var convexHullOptions = new BufferOptions();
             convexHullOptions.FeatureSource = dataSource.GetFeatureSource();
@@ -157,7 +156,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             var buffer = (LinearUnitParameter)Parameters[ParameterNames.Buffer];
             SpatialReference sr = ((SourceItemList)Parameters[ParameterNames.InputFeatures]).GetSpatialReference();
 
-            buffer.SetSpatialReference(sr);
+            buffer.ApplySpatialReference(sr);
 
             return Task.CompletedTask;
         }
@@ -171,7 +170,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             }
             var buffer = (LinearUnitParameter)Parameters[ParameterNames.Buffer];
             this.Buffer.Distance = buffer.GetValue().GetValueOrDefault(0d);
-            this.Buffer.Units = buffer.GetUnits();
+            this.Buffer.Units = buffer.SelectedUnits;
         }
 
         public override void LoadParametersState()
@@ -180,8 +179,8 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             if (this.Buffer != null)
             {
                 var buffer = (LinearUnitParameter)Parameters[ParameterNames.Buffer];
-                buffer.SetValue(this.Buffer.Distance);
-                buffer.SetUnits(this.Buffer.Units);
+                buffer.Value = this.Buffer.Distance;
+                buffer.SelectedUnits = this.Buffer.Units;
             }
         }
     }

@@ -57,8 +57,8 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
             OutputFeatureClassParameter pOutFeatureClass
                 = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures,
                                                   ParameterType.Required);
-            pOutFeatureClass.GeometryType = GeometryType.Polyline;
-            pOutFeatureClass.DependsOn = pInFeatures;
+            pOutFeatureClass.SetGeometryType(GeometryType.Polyline);
+            pOutFeatureClass.AddHostParameter(pInFeatures);
             pOutFeatureClass.UpdateCallback = UpdateOutputFeatureClass;
 
             FieldSelector pGroupByFieldParam
@@ -66,7 +66,7 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
                                     ParameterType.Optional,
                                     ParameterDirection.Input);
             pGroupByFieldParam.Filter = new FieldFilter();
-            pGroupByFieldParam.DependsOn = pInFeatures;
+            pGroupByFieldParam.AddHostParameter(pInFeatures);
 
             FieldSelector pOrderByFieldParam
                 = new FieldSelector(Name, ParameterNames.OrderByField,
@@ -74,13 +74,13 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
                                     ParameterDirection.Input);
             pOrderByFieldParam.Filter = new FieldFilter();
             pOrderByFieldParam.DefaultFieldType = FieldType.OID;
-            pOrderByFieldParam.DependsOn = pInFeatures;
+            pOrderByFieldParam.AddHostParameter(pInFeatures);
 
             LinearUnitParameter ptoleranceParam
                 = new LinearUnitParameter(Name, ParameterNames.Tolerance,
                                           ParameterType.Optional,
                                           ParameterDirection.Input);
-            ptoleranceParam.DependsOn = pInFeatures;
+            ptoleranceParam.AddHostParameter(pInFeatures);
             ptoleranceParam.UpdateCallback = UpdateUnits;
 
             EnumValueParameter<CloseLineOption> pCloseLineParam
@@ -154,10 +154,10 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
             string outputWorkspace = outputFeatureClassParameter.WorkspacePath;
             string outputFeatureDataset = outputFeatureClassParameter.FeatureDatasetName;
             string out_featureclass = outputFeatureClassParameter.DatasetName;
-            string groupBy = ((FieldSelector)parameters[ParameterNames.GroupByField]).FieldName;
-            string orderBy = ((FieldSelector)parameters[ParameterNames.OrderByField]).FieldName;
+            string groupBy = ((FieldSelector)parameters[ParameterNames.GroupByField]).SelectedFieldName;
+            string orderBy = ((FieldSelector)parameters[ParameterNames.OrderByField]).SelectedFieldName;
             LinearUnitParameter toleranceParameter = (LinearUnitParameter)parameters[ParameterNames.Tolerance];
-            ToolStatistics.SetProperty(Name, StatisticsPropertyType.ToleranceUnits, toleranceParameter.Units);
+            ToolStatistics.SetProperty(Name, StatisticsPropertyType.ToleranceUnits, toleranceParameter.SelectedUnits);
             EnumValueParameter<CloseLineOption> closeLineParameter
                 = (EnumValueParameter<CloseLineOption>)parameters[ParameterNames.CloseLine];
             ToolStatistics.SetProperty(Name, StatisticsPropertyType.CloseLine, closeLineParameter.Value);
@@ -177,7 +177,7 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
                 OrderFieldName = orderBy,
                 Tolerance = new Distance
                 {
-                    Units = toleranceParameter.Units == default ? null : toleranceParameter.Units.ToLinearUnit(),
+                    Units = toleranceParameter.SelectedUnits == default ? null : toleranceParameter.SelectedUnits.ToLinearUnit(),
                     Value = (toleranceValue = toleranceParameter.Value).GetValueOrDefault()
                 }
             };
