@@ -1,0 +1,8 @@
+using ArcGIS.Core.Data;
+
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class SelfHolder460
+{
+    public static void dvsk(ThiessenPolygonBuilder builder, FeatureClass featureClass) => builder.FeatureClass = featureClass;
+}

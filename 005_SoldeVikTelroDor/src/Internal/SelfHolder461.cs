@@ -1,0 +1,6 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class SelfHolder461
+{
+    public static void dvsm(ThiessenPolygonBuilder builder, FieldCapitalizationSettings[] fields) => builder.Fields = fields;
+}
