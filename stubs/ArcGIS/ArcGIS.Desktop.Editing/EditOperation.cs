@@ -29,6 +29,9 @@ namespace ArcGIS.Desktop.Editing {
 
 		public bool ShowProgressor { get; set; }
 
+		// Held; no message is shown here.
+		public bool ShowModalMessageAfterFailure { get; set; } = true;
+
 		public bool SelectNewFeatures { get; set; }
 
 		public bool SelectModifiedFeatures { get; set; }
@@ -40,6 +43,13 @@ namespace ArcGIS.Desktop.Editing {
 		public bool IsSucceeded { get; private set; }
 
 		public void Callback(Action<IEditContext> action, params Dataset[] datasetsToEdit) => _callbacks.Add(action);
+
+		// On execution, the rows of the set's ids are deleted from the tables of its layers and standalone tables.
+		public void Delete(ArcGIS.Desktop.Mapping.SelectionSet selectionSet) => _callbacks.Add(context => {
+			foreach (var pair in selectionSet.Ids)
+				if (pair.Key is ArcGIS.Desktop.Mapping.IDisplayTable displayTable && displayTable.GetTable() is Table table)
+					foreach (var row in ArcGIS.Desktop.Mapping.SelectionSet.Rows(table, pair.Value)) row.Delete();
+		});
 
 		public void Abort(string errorMessage = null) {
 			_aborted = true;

@@ -9,6 +9,7 @@ using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.Logging;
 using Envelope = ArcGIS.Core.Geometry.Envelope;
 using GeometryType = SoldeVik.TelroDor.Objects.Geometry.GeometryType;
 
@@ -58,7 +59,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                 ParameterType.Optional,
                 ParameterDirection.Input);
 
-            inputFeatures.AddDependency(extent);
+            inputFeatures.AddHostParameter(extent);
 
             var outputFeatureClass = new OutputFeatureClassParameter(
                 Name,
@@ -66,7 +67,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                 ParameterType.Required);
             outputFeatureClass.GeometryType = GeometryType.Polygon;
 
-            outputFeatureClass.AddDependency(inputFeatures);
+            outputFeatureClass.AddHostParameter(inputFeatures);
             outputFeatureClass.AddUpdateHandler(UpdateOutputFeatureClass);
 
             var idField = new FieldParameter(
@@ -75,8 +76,8 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                 ParameterType.Optional,
                 ParameterDirection.Input);
 
-            idField.AddDependency(inputFeatures);
-            idField.AddDependency(outputFeatureClass);
+            idField.AddHostParameter(inputFeatures);
+            idField.AddHostParameter(outputFeatureClass);
 
             var parameters = new NamedItemCollection();
             parameters.Add(inputFeatures);

@@ -8,6 +8,7 @@ using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.Parameters;
 
 namespace SoldeVik.TelroDor.Tools.FindMultipart
 {
@@ -43,7 +44,7 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
             {
                 IsEnabled = UseExtent,
             };
-            extentParameter.AddDependency(inputParameter);
+            extentParameter.AddHostParameter(inputParameter);
 
             var selectParameter = new BooleanParameter(Name, SelectMultipartsParamName, ParameterType.Optional, ParameterDirection.Input)
             {
@@ -54,14 +55,14 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
             {
                 Value = ZoomToOutput,
             };
-            zoomParameter.AddDependency(selectParameter);
-            zoomParameter.SetUpdateHandler(UpdateZoomToParameter);
+            zoomParameter.AddHostParameter(selectParameter);
+            zoomParameter.AddUpdateHandler(UpdateZoomToParameter);
 
             var fieldParameter = new FieldParameter(Name, MultipartsFieldParamName, ParameterType.Optional, ParameterDirection.Input)
             {
                 RequiredFieldType = FieldType.Integer,
             };
-            fieldParameter.AddDependency(inputParameter);
+            fieldParameter.AddHostParameter(inputParameter);
 
             return new NamedItemCollection { inputParameter, extentParameter, selectParameter, zoomParameter, fieldParameter };
         }

@@ -46,14 +46,14 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
 
             var outputFCParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
             outputFCParameter.GeometryType = GeometryType.Polygon;
-            outputFCParameter.AddDependency(featureClassParameter);
+            outputFCParameter.AddHostParameter(featureClassParameter);
             outputFCParameter.AddValueChangedHandler(UpdateOutputFeatureClass);
 
             var inputFieldParameter =
                 new FieldSelector(Name, ParameterNames.GroupByField, ParameterType.Optional, ParameterDirection.Input);
             inputFieldParameter.Filter = FieldFilter.Default;
             inputFieldParameter.ExcludeFieldType(FieldType.OID);
-            inputFieldParameter.AddDependency(featureClassParameter);
+            inputFieldParameter.AddHostParameter(featureClassParameter);
 
             var pbaChoice = new EnumValueParameter<PolygonBuildingAlgorithm>(Name, ParameterNames.Algorithm,
                 ParameterType.Required, ParameterDirection.Input, null)
@@ -63,14 +63,14 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
                 new FieldSelector(Name, ParameterNames.OrderByField, ParameterType.Optional, ParameterDirection.Input);
             orderByFieldParameter.Filter = FieldFilter.Default;
             orderByFieldParameter.ExcludeFieldType(FieldType.OID);
-            orderByFieldParameter.AddDependency(featureClassParameter);
-            orderByFieldParameter.AddDependency(pbaChoice);
+            orderByFieldParameter.AddHostParameter(featureClassParameter);
+            orderByFieldParameter.AddHostParameter(pbaChoice);
             orderByFieldParameter.AddValueChangedHandler(UpdateOrderByField);
 
             var toleranceParameter =
                 new LinearUnitParameter(Name, ParameterNames.Tolerance, ParameterType.Optional, ParameterDirection.Input);
-            toleranceParameter.AddDependency(featureClassParameter);
-            toleranceParameter.AddDependency(pbaChoice);
+            toleranceParameter.AddHostParameter(featureClassParameter);
+            toleranceParameter.AddHostParameter(pbaChoice);
             toleranceParameter.AddValueChangedHandler(UpdateUnits);
 
             var labelPointFCParameter =
@@ -82,7 +82,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
                     },
                     ParameterType.Optional, false);
 
-            outputFCParameter.AddDependency(labelPointFCParameter);
+            outputFCParameter.AddHostParameter(labelPointFCParameter);
 
             return new NamedItemCollection
             {
@@ -147,7 +147,6 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
 
             var path = outputFeatureClassParameter.GetFilePath();
             var name = outputFeatureClassParameter.GetName();
-            var originalToolName = outputFeatureClassParameter.GetToolName();
 
             var groupByField = ((FieldSelector)parameters[ParameterNames.GroupByField]).GetFieldName();
             var orderByField = ((FieldSelector)parameters[ParameterNames.OrderByField]).GetFieldName();
@@ -172,11 +171,10 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
 
             var newOptions = new PolygonBuildOptions()
             {
-                InputFeatures = inputDataSource.AsFeatureSource(),
-                IsSelected = useSelection,
-                OutputFeatureClassPath = path,
-                OutputFeatureClassName = name,
-                OutputToolName = originalToolName,
+                FeatureSource = inputDataSource.AsFeatureSource(),
+                UseSelection = useSelection,
+                WorkspacePath = path,
+                Name = name,
                 GroupFieldNames = string.IsNullOrEmpty(groupByField) ? null : new List<string> { groupByField },
                 UseOrderField = !string.IsNullOrEmpty(orderByField),
                 OrderFieldName = orderByField,

@@ -37,20 +37,20 @@ public sealed class ShapesToCentroidsTool : ToolBase
 
 		var outputParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatureClass, ParameterType.Required);
 		outputParameter.SetGeometryType(GeometryType.Point);
-		outputParameter.AddDependency(inputParameter);
+		outputParameter.AddHostParameter(inputParameter);
 		outputParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
 		var groupByParameter = new FieldListParameter(Name, ParameterNames.GroupByField, ParameterType.Optional);
-		groupByParameter.AddDependency(inputParameter);
+		groupByParameter.AddHostParameter(inputParameter);
 
 		var weightByParameter = new FieldSelector(Name, ParameterNames.WeightByField, ParameterType.Optional, ParameterDirection.Input);
-		weightByParameter.AddDependency(inputParameter);
-		weightByParameter.AddDependency(groupByParameter);
+		weightByParameter.AddHostParameter(inputParameter);
+		weightByParameter.AddHostParameter(groupByParameter);
 		weightByParameter.AddUpdateHandler(UpdateWeightByField);
 
 		var locationParameter = new EnumValueParameter<CentroidLocation>(Name, ParameterNames.CentroidLocation, ParameterType.Required, ParameterDirection.Input, null) { Value = CentroidLocation.CENTER };
-		locationParameter.AddDependency(inputParameter);
-		locationParameter.AddDependency(groupByParameter);
+		locationParameter.AddHostParameter(inputParameter);
+		locationParameter.AddHostParameter(groupByParameter);
 		locationParameter.AddUpdateHandler(UpdateCentroidLocationParameter);
 
 		return new NamedItemCollection { inputParameter, outputParameter, groupByParameter, weightByParameter, locationParameter };
@@ -77,9 +77,6 @@ public sealed class ShapesToCentroidsTool : ToolBase
 			OutputParameterSetter.Apply(outputFeatureClassParameter, StatisticsKeyResolver.GetKey(this));
 		}, TaskCreationOptions.None);
 
-		string outputFeatureClass = SelfHolder0343.GetPath(outputFeatureClassParameter);
-		string inputOIDName = SelfHolder0353.GetOIDFieldName(outputFeatureClassParameter);
-		string outputShapeName = SingletonHolder2818.GetShapeFieldName(outputFeatureClassParameter);
 		string[] groupBy = InstanceHolder0729.GetFields((FieldListParameter) InstanceHolder1359.GetParameter(parameters, "group_by_field")).Select(x => InstanceHolder0599.GetName(x)).ToArray();
 		string weightByField = FieldNameReader2.GetFieldName((FieldSelector) InstanceHolder1359.GetParameter(parameters, "weight_by_field"));
 		var centroidLocation = ((EnumValueParameter<CentroidLocation>) InstanceHolder1359.GetParameter(parameters, "point_location")).Value;
@@ -89,11 +86,11 @@ public sealed class ShapesToCentroidsTool : ToolBase
 		FeatureSource inputFeatureSource = SelfHolder0333.GetFeatureSource(inputDataSource);
 
 		CentroidOptions centroidOptions = ExecutionResultFactory2.Create();
-		centroidOptions.InputFeatures = inputFeatureSource;
+		centroidOptions.FeatureSource = inputFeatureSource;
 		centroidOptions.UseSelection = useSelection;
-		centroidOptions.InputOIDName = inputOIDName;
-		centroidOptions.OutputShapeName = outputShapeName;
-		centroidOptions.OutputFeatureClass = outputFeatureClass;
+		centroidOptions.WorkspacePath = outputFeatureClassParameter.Workspace;
+		centroidOptions.FeatureDatasetName = outputFeatureClassParameter.FeatureDatasetName;
+		centroidOptions.Name = outputFeatureClassParameter.DatasetName;
 		centroidOptions.GroupFieldNames = groupBy;
 		centroidOptions.WeightFieldName = weightByField;
 		centroidOptions.PointLocation = centroidLocation;

@@ -17,6 +17,7 @@ namespace SoldeVik.TelroDor.Tools.SortFeatures
     using SoldeVik.TelroDor.Objects.Data;
     using SoldeVik.TelroDor.Parameters;
     using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.UI.Dialogs;
 
     #endregion
 
@@ -42,7 +43,7 @@ namespace SoldeVik.TelroDor.Tools.SortFeatures
                                                            false);
 
             var outputDatasetParameter = new DatasetParameter(this.GetToolDisplayName(), ParameterNames.OutputDataset);
-            outputDatasetParameter.AddDependency(inputDatasetParameter);
+            outputDatasetParameter.AddHostParameter(inputDatasetParameter);
             outputDatasetParameter.AddUpdateHandler(this.UpdateOutputDataset);
 
             var sortFieldsParameter = new DatasetQuery<SortOrder>(this.GetToolDisplayName(),
@@ -53,15 +54,15 @@ namespace SoldeVik.TelroDor.Tools.SortFeatures
             sortFieldsParameter.FieldFilter = new FieldTypeFilter();
             sortFieldsParameter.ExcludeFieldType(FieldType.OID);
             sortFieldsParameter.ExcludeFieldType(FieldType.Geometry);
-            sortFieldsParameter.AddDependency(inputDatasetParameter);
+            sortFieldsParameter.AddHostParameter(inputDatasetParameter);
 
             var spatialSortOrderParameter = new EnumValueParameter<SpatialSortOrder>(this.GetToolDisplayName(),
                                                                                      ParameterNames.SpatialSortOrder,
                                                                                      ParameterType.Required,
                                                                                      ParameterDirection.Input,
                                                                                      null);
-            spatialSortOrderParameter.AddDependency(inputDatasetParameter);
-            spatialSortOrderParameter.AddDependency(sortFieldsParameter);
+            spatialSortOrderParameter.AddHostParameter(inputDatasetParameter);
+            spatialSortOrderParameter.AddHostParameter(sortFieldsParameter);
             spatialSortOrderParameter.AddUpdateHandler(this.UpdateSpatialSortOrder);
 
             var idFieldParameter = new FieldParameter(this.GetToolDisplayName(),
@@ -69,8 +70,8 @@ namespace SoldeVik.TelroDor.Tools.SortFeatures
                                                       ParameterType.Required,
                                                       ParameterDirection.Input);
             idFieldParameter.AddField = this.IdField.AddField;
-            idFieldParameter.AddDependency(inputDatasetParameter);
-            idFieldParameter.AddDependency(outputDatasetParameter);
+            idFieldParameter.AddHostParameter(inputDatasetParameter);
+            idFieldParameter.AddHostParameter(outputDatasetParameter);
 
             var parameters = new NamedItemCollection();
             parameters.Add(inputDatasetParameter);
@@ -173,18 +174,18 @@ namespace SoldeVik.TelroDor.Tools.SortFeatures
             var inputRowSource = inputDataSource.Source();
 
             var sortFeaturesParameters = new SortState();
-            sortFeaturesParameters.InputRowSource = inputRowSource;
-            sortFeaturesParameters.UseInputSelection = useInputSelection;
-            sortFeaturesParameters.OutputDatasetPath = outputDatasetPath;
-            sortFeaturesParameters.OutputDatasetName = outputDatasetName;
-            sortFeaturesParameters.OutputContainer = outputContainer;
-            sortFeaturesParameters.AddIdField = addIdField && !string.IsNullOrEmpty(idFieldName);
+            sortFeaturesParameters.DataSource = inputRowSource;
+            sortFeaturesParameters.UseSelection = useInputSelection;
+            sortFeaturesParameters.Path = outputDatasetPath;
+            sortFeaturesParameters.Name = outputDatasetName;
+            sortFeaturesParameters.FeatureDatasetName = outputContainer;
+            sortFeaturesParameters.KeepSourceIds = addIdField && !string.IsNullOrEmpty(idFieldName);
             sortFeaturesParameters.IdFieldName = idFieldName;
 
             var selectedFieldNames = sortFieldValues
                                          .Select(v => new KeyValuePair<string, SortOrder>(v.Item1.FieldName, v.Item2.GetValueOrDefault()));
 
-            await QueuedTask.Run(() => sortFeaturesParameters.SortFields.ApplySortOrder(inputRowSource, selectedFieldNames, spatialSortOrderValue));
+            await QueuedTask.Run(() => sortFeaturesParameters.SortCollection.ApplySortOrder(inputRowSource, selectedFieldNames, spatialSortOrderValue));
 
             XToolsApiDirect.Statistics(this.GetToolDisplayName(), StatisticsPropertyType.FieldsToSortCount, sortFieldsParameter.SelectedFields.Count());
             ParameterStatistics.SetEnumValue(spatialSortOrderParameter, this.GetToolDisplayName(), StatisticsPropertyType.SpatialSortOrder);

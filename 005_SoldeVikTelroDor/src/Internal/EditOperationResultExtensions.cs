@@ -4,13 +4,10 @@ using System.Threading.Tasks;
 namespace SoldeVik.TelroDor.Internal;
 
 /// <summary>
-/// Checks the outcome of an edit operation.
+/// Checks the outcome of an edit operation's <c>ExecuteAsync</c> (true when the edits were made).
 /// </summary>
-internal static class EditOperationExtensions
+internal static class EditOperationResultExtensions
 {
-    /// <summary>
-    /// Waits for the edit operation; where it failed and the caller asks for it, the failure is raised.
-    /// </summary>
     public static async Task EnsureSucceeded(this Task<bool> execution, bool throwOnFailure)
     {
         if (!await execution && throwOnFailure)
