@@ -89,9 +89,9 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 ParameterType.Required);
             outputFCParameter.SetGeometryType(GeometryType.Polygon);
 
-            inFeaturesParameter.LinkTo(outputFCParameter);
-            baselineParameter.LinkTo(outputFCParameter);
-            outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
+            outputFCParameter.AddDependency(inFeaturesParameter);
+            outputFCParameter.AddDependency(baselineParameter);
+            outputFCParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             _currentOutputCSSource = OutputCSSource.AS_INPUT;
 
@@ -109,9 +109,9 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 ParameterType.Required,
                 ParameterDirection.Input);
 
-            inFeaturesParameter.LinkTo(outputCSParameter);
-            outputCSSourceParameter.LinkTo(outputCSParameter);
-            outputCSParameter.OnValueSet(UpdateOutputCS);
+            outputCSParameter.AddDependency(inFeaturesParameter);
+            outputCSParameter.AddDependency(outputCSSourceParameter);
+            outputCSParameter.AddUpdateHandler(UpdateOutputCS);
 
             var maxDistanceParameter = new LinearUnitParameter(
                 Name,
@@ -123,10 +123,10 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                     Maximum = 1000000
                 };
 
-            inFeaturesParameter.LinkTo(maxDistanceParameter);
-            outputFCParameter.LinkTo(maxDistanceParameter);
-            baselineParameter.LinkTo(maxDistanceParameter);
-            maxDistanceParameter.OnValueSet(() =>
+            maxDistanceParameter.AddDependency(inFeaturesParameter);
+            maxDistanceParameter.AddDependency(outputFCParameter);
+            maxDistanceParameter.AddDependency(baselineParameter);
+            maxDistanceParameter.AddUpdateHandler(() =>
             {
                 ArcGIS.Desktop.Mapping.MapView mapView = MapView.Active;
                 var map = (mapView is null) ? null : mapView.Map;
@@ -143,8 +143,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 ParameterType.Optional,
                 ParameterDirection.Input);
 
-            inFeaturesParameter.LinkTo(idFieldParameter);
-            outputFCParameter.LinkTo(idFieldParameter);
+            idFieldParameter.AddDependency(inFeaturesParameter);
+            idFieldParameter.AddDependency(outputFCParameter);
 
             return new NamedItemCollection
             {
@@ -171,8 +171,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 case ParameterNames.OutputFeatures:
                 {
                     bool isSameAsSource =
-                        !await _ixParams[ParameterNames.InputFeatures].DiffersFrom(param) ||
-                        !await _ixParams[ParameterNames.BaselineFeatures].DiffersFrom(param);
+                        !await Parameters[ParameterNames.InputFeatures].DiffersFrom(param) ||
+                        !await Parameters[ParameterNames.BaselineFeatures].DiffersFrom(param);
                     if (isSameAsSource)
                         result.AddError(ArcGISPro.Properties.Resources.MsgOutputSameAsInput, ErrorSeverity.High);
                     break;
@@ -181,8 +181,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 case ParameterNames.IdFieldName:
                     result.ValidateField(
                         (FieldParameter)param,
-                        (IDataSourceCollection2)_ixParams[ParameterNames.InputFeatures],
-                        (IDatasetSource)_ixParams[ParameterNames.OutputFeatures],
+                        (IDataSourceCollection2)Parameters[ParameterNames.InputFeatures],
+                        (IDatasetSource)Parameters[ParameterNames.OutputFeatures],
                         null,
                         true);
                     break;
@@ -270,11 +270,11 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
         {
 
             base.LoadParametersState();
-            ((EnumValueParameter<OutputCSSource>)_ixParams[ParameterNames.OutputCSSource]).Value = OutputCSSourceValue;
+            ((EnumValueParameter<OutputCSSource>)Parameters[ParameterNames.OutputCSSource]).Value = OutputCSSourceValue;
             _currentOutputCSSource = OutputCSSourceValue;
             if (MaxDistance != null)
             {
-                var maxDistanceParam = (LinearUnitParameter)_ixParams[ParameterNames.MaxDistance];
+                var maxDistanceParam = (LinearUnitParameter)Parameters[ParameterNames.MaxDistance];
                 ArcGIS.Desktop.Mapping.MapView mapView = MapView.Active;
                 SpatialReference sr = (mapView is null) ? null :
                     (mapView.Map is null) ? null :
@@ -297,7 +297,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
             }
             if (OutputCSSourceValue == OutputCSSource.OTHER)
             {
-                var outCS = (SpatialReferenceParameter)_ixParams[ParameterNames.OutputCS];
+                var outCS = (SpatialReferenceParameter)Parameters[ParameterNames.OutputCS];
                 SetOutputCoordinateSystem(outCS);
             }
 
@@ -308,13 +308,13 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
 
             base.SaveParametersState();
 
-            var value = (EnumValueParameter<OutputCSSource>)_ixParams[ParameterNames.OutputCSSource];
+            var value = (EnumValueParameter<OutputCSSource>)Parameters[ParameterNames.OutputCSSource];
             OutputCSSourceValue = value.Value;
             if (MaxDistance == null)
             {
                 MaxDistance = new MaxDistanceConfig();
             }
-            var maxDistanceParam = (LinearUnitParameter)_ixParams[ParameterNames.MaxDistance];
+            var maxDistanceParam = (LinearUnitParameter)Parameters[ParameterNames.MaxDistance];
             MaxDistance.Value = maxDistanceParam.Value;
             MaxDistance.Units = maxDistanceParam.SelectedUnits;
             if (IdField == null)
@@ -358,8 +358,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
 
         private Task UpdateOutputFeatureClass()
         {
-            var inFeaturesParameter = _ixParams[ParameterNames.InputFeatures];
-            var outputFCParameter = _ixParams[ParameterNames.OutputFeatures];
+            var inFeaturesParameter = Parameters[ParameterNames.InputFeatures];
+            var outputFCParameter = Parameters[ParameterNames.OutputFeatures];
             return FeatureClassExtensions.UpdateFeatureClassParameterValue(
                 Name,
                 outputFCParameter,
@@ -371,8 +371,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
         private Task UpdateOutputCS()
         {
 
-            var outputCSSourceParameter = (EnumValueParameter<OutputCSSource>)_ixParams[ParameterNames.OutputCSSource];
-            var outputCSParameter = (SpatialReferenceParameter)_ixParams[ParameterNames.OutputCS];
+            var outputCSSourceParameter = (EnumValueParameter<OutputCSSource>)Parameters[ParameterNames.OutputCSSource];
+            var outputCSParameter = (SpatialReferenceParameter)Parameters[ParameterNames.OutputCS];
 
             if (_currentOutputCSSource != outputCSSourceParameter.Value)
             {

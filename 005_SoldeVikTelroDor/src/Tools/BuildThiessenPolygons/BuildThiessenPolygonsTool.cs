@@ -27,16 +27,16 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
         }
 
         public SourceItemList InputFeaturesParameter =>
-            (SourceItemList)Params.GetField(ParameterNames.InputFeatures);
+            (SourceItemList)Parameters[ParameterNames.InputFeatures];
 
         public OutputFeatureClassParameter OutputFeatureClassParameter =>
-            (OutputFeatureClassParameter)Params.GetField(ParameterNames.OutputFeatureClass);
+            (OutputFeatureClassParameter)Parameters[ParameterNames.OutputFeatureClass];
 
         public EnvelopeParameter ExtentParameter =>
-            (EnvelopeParameter)Params.GetField(ParameterNames.Extent);
+            (EnvelopeParameter)Parameters[ParameterNames.Extent];
 
         public FieldParameter IdFieldParameter =>
-            (FieldParameter)Params.GetField(ParameterNames.IdFieldName);
+            (FieldParameter)Parameters[ParameterNames.IdFieldName];
 
         public const string ToolNameToGenerateDefaultPath = "ThiessenPolygons";
 
@@ -119,7 +119,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                     break;
 
                 case ParameterNames.OutputFeatureClass:
-                    var isOutputValid = await ArcGISHelper.ValidateOutputAgainstInputAsync(Params.GetField(ParameterNames.InputFeatures), param);
+                    var isOutputValid = await ArcGISHelper.ValidateOutputAgainstInputAsync(Parameters[ParameterNames.InputFeatures], param);
                     if (!isOutputValid)
                     {
                         result.SetMessage(Properties.Resources.ErrorOutputFeatureClassIsInvalid, ErrorSeverity.High);
@@ -130,8 +130,8 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                     ArcGISHelper.ValidateIdField(
                         result,
                         (FieldParameter)param,
-                        (IDataSourceCollection2)Params.GetField(ParameterNames.InputFeatures),
-                        (IDatasetSource)Params.GetField(ParameterNames.OutputFeatureClass),
+                        (IDataSourceCollection2)Parameters[ParameterNames.InputFeatures],
+                        (IDatasetSource)Parameters[ParameterNames.OutputFeatureClass],
                         null,
                         true);
                     break;
@@ -216,8 +216,8 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
 
         private Task UpdateOutputFeatureClass()
         {
-            var inputFeatures = Params.GetField(ParameterNames.InputFeatures);
-            var outputFeatureClass = Params.GetField(ParameterNames.OutputFeatureClass);
+            var inputFeatures = Parameters[ParameterNames.InputFeatures];
+            var outputFeatureClass = Parameters[ParameterNames.OutputFeatureClass];
             return ArcGISHelper.UpdateDefaultOutputPathAsync(ToolNameToGenerateDefaultPath, outputFeatureClass, inputFeatures, false, false);
         }
 

@@ -1,3 +1,4 @@
+using SoldeVik.TelroDor.Parameters;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -57,7 +58,7 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
             };
 
             var groupByParameter = new FieldListParameter(Name, ParameterNames.GroupByFields, ParameterType.Optional);
-            inFeaturesParameter.LinkTo(groupByParameter);
+            groupByParameter.AddDependency(inFeaturesParameter);
 
             var allowHolesParameter = new EnumValueParameter<HolesPolicy>(Name, ParameterNames.AllowHoles, ParameterType.Required, ParameterDirection.Input, null);
 

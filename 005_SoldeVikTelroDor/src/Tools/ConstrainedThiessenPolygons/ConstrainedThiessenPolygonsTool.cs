@@ -34,11 +34,11 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 			public const string IdFieldName = "id_field_name";
 		}
 
-		public SourceItemList InputFeaturesParameter => (SourceItemList)parameters["InputPoints"];
-		public SourceItemList InputConstrainFeatureLayerParameter => (SourceItemList)parameters["InputLines"];
+		public SourceItemList InputFeaturesParameter => (SourceItemList)Parameters["InputPoints"];
+		public SourceItemList InputConstrainFeatureLayerParameter => (SourceItemList)Parameters["InputLines"];
 
-		public OutputFeatureClassParameter OutputFeatureClassParameter => (OutputFeatureClassParameter)parameters["OutputFeatures"];
-		public FieldParameter IdFieldParameter => (FieldParameter)parameters["IdField"];
+		public OutputFeatureClassParameter OutputFeatureClassParameter => (OutputFeatureClassParameter)Parameters["OutputFeatures"];
+		public FieldParameter IdFieldParameter => (FieldParameter)Parameters["IdField"];
 
 		public override IParameterCollection ConstructParameters()
 		{
@@ -101,7 +101,7 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 			else if (name == ParameterNames.OutputFeatureClass)
 				result.AddError(await ValidateOutputDataset(), ErrorSeverity.Unspecified);
 			else if (name == ParameterNames.IdFieldName)
-				result.ValidateField((FieldParameter)param, (IDataSourceCollection2)parameters[ParameterNames.InputFeatures], (IDatasetSource)parameters[ParameterNames.OutputFeatureClass], null, true);
+				result.ValidateField((FieldParameter)param, (IDataSourceCollection2)Parameters[ParameterNames.InputFeatures], (IDatasetSource)Parameters[ParameterNames.OutputFeatureClass], null, true);
 
 			return result;
 		}
@@ -169,7 +169,7 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 		public override void LoadParametersState()
 		{
 			base.LoadParametersState();
-			var idFieldParameter = (FieldParameter)parameters["IdField"];
+			var idFieldParameter = (FieldParameter)Parameters["IdField"];
 			idFieldParameter.Value = ToolState.IdField;
 			idFieldParameter.Enabled = ToolState.AddIdField;
 		}

@@ -1,3 +1,4 @@
+using SoldeVik.TelroDor.Parameters;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -65,14 +66,14 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
 
             var groupByParameter = new FieldListParameter(Name, ParameterNames.GroupByFields, ParameterType.Optional);
-            inFeaturesParameter.LinkTo(groupByParameter);
+            groupByParameter.AddDependency(inFeaturesParameter);
 
             var bufferParameter = new LinearUnitParameter(Name, ParameterNames.Buffer, ParameterType.Optional, ParameterDirection.Input)
             {
                 Minimum = 0
             };
-            inFeaturesParameter.LinkTo(bufferParameter);
-            bufferParameter.OnValueSet(UpdateUnits);
+            bufferParameter.AddDependency(inFeaturesParameter);
+            bufferParameter.AddUpdateHandler(UpdateUnits);
 
             return new NamedItemCollection { inFeaturesParameter, outputFCParameter, groupByParameter, bufferParameter };
         }
