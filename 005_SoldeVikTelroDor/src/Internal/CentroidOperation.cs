@@ -9,7 +9,7 @@ namespace SoldeVik.TelroDor.Internal {
         public CentroidOperation(CentroidOptions options) : base(GeometryType.Point, options) {
         }
 
-        public override bool RequiresSpatialReference => !Source.KeepSourceSpatialReference;
+        public override bool RequiresSpatialReference => Source.Crs != null;
 
         protected override async Task ValidateAsync(ICancelTracker cancelTracker) {
             await base.ValidateAsync(cancelTracker);
@@ -18,36 +18,36 @@ namespace SoldeVik.TelroDor.Internal {
 
             if (string.IsNullOrEmpty(fieldName)) return;
 
-            var source = Source.InputSource;
+            var source = Source.FeatureSource;
             var fieldIndex = source.FindField(fieldName);
 
             if (fieldIndex < 0) return;
 
-            var descriptor = new FieldDescriptor(source.GetField(fieldIndex));
+            var descriptor = FieldDescriptor.Create(source.GetField(fieldIndex));
 
-            if (await FieldManager.AddFieldAsync(TargetFeatureClass, descriptor)) {
+            if (await AddField(OutputName, FeatureClass, descriptor)) {
                 ObjectIds.Add(fieldIndex);
             }
         }
 
         protected override async Task ProcessAsync(ICancelTracker cancelTracker) {
-            var source = Source.InputSource;
-            var featureClass = TargetFeatureClass;
+            var source = Source.FeatureSource;
+            var featureClass = FeatureClass;
             var grouping = CreateGroupingOptions(true);
 
-            var cursor = new PolygonCentroidCursor(source, Source.LogChanges, featureClass, grouping, Source.WeightFieldName, Source.PointLocation);
-            cursor.HasZ = source.HasZ;
-            cursor.IncludeAllParts = source.HasM;
+            var cursor = new PolygonCentroidCursor(source, Source.UseSelection, featureClass, grouping, Source.WeightFieldName, Source.PointLocation);
+            cursor.HasZ = source.GetHasZ();
+            cursor.IncludeAllParts = source.HasMeasures();
 
             var editOperation = CreateEditOperation("");
 
             editOperation.Callback(context => {
                 context.Invalidate(featureClass);
-                cursor.Run(cancelTracker, null);
+                cursor.Execute(cancelTracker, null);
                 context.Invalidate(featureClass);
             }, featureClass);
 
-            await editOperation.ExecuteAsync().EnsureSuccessAsync(true);
+            await editOperation.ExecuteAsync().EnsureSucceeded(true);
         }
     }
 }

@@ -33,8 +33,8 @@ internal sealed class ZonalStatisticsRunner : RasterZonalStatisticsBaseTool
         parameters.Insert(2, fieldSelector);
 
         OutputFileParameter2 zoneDatasetParameter = new(ParameterProperties, "Zone Geometries", ParameterType.Required);
-        zoneDatasetParameter.AddDependency(zoneParameter);
-        zoneDatasetParameter.AddDependency(definitionParameter);
+        zoneDatasetParameter.AddHostParameter(zoneParameter);
+        zoneDatasetParameter.AddHostParameter(definitionParameter);
         zoneDatasetParameter.SetCallback(
             () => GeoprocessingRunner2.RunAsync(ParameterProperties, zoneDatasetParameter, definitionParameter, false, false));
         statisticsTypeParameter.AddHostParameter(zoneDatasetParameter);

@@ -48,14 +48,14 @@ internal sealed class Table2DomainTool : ToolBase
 
         var valueFieldParam = FieldParameterFactory.Create(StatisticsKeyResolver.GetKey(this), StringResourceDecoder.Decrypt("", 60121), ParameterType.Required, ParameterDirection.Input);
         ParameterFilterSetter.SetFieldTypes(valueFieldParam, FieldTypeSets.ForCodedValueDomain());
-        ParameterValueSetter.AddDependency(valueFieldParam, inputTableParameter);
-        ParameterValueSetter.AddDependency(valueFieldParam, domainTypeParam);
+        ParameterValueSetter.AddHostParameter(valueFieldParam, inputTableParameter);
+        ParameterValueSetter.AddHostParameter(valueFieldParam, domainTypeParam);
         ParameterCallbackRegistrar.Register(valueFieldParam, new Func<Task>(valueFieldParam.Validate));
 
         var descriptionFieldParam = FieldParameterFactory.Create(StatisticsKeyResolver.GetKey(this), StringResourceDecoder.Decrypt("", 60577), ParameterType.Optional, ParameterDirection.Input);
         ParameterFilterSetter.SetFieldTypes(descriptionFieldParam, FieldTypeSetXtC.GetAll());
-        ParameterValueSetter.AddDependency(descriptionFieldParam, inputTableParameter);
-        ParameterValueSetter.AddDependency(descriptionFieldParam, domainTypeParam);
+        ParameterValueSetter.AddHostParameter(descriptionFieldParam, inputTableParameter);
+        ParameterValueSetter.AddHostParameter(descriptionFieldParam, domainTypeParam);
         ParameterCallbackRegistrar.Register(descriptionFieldParam, new Func<Task>(UpdateDescriptionFieldParameter));
 
         var domainNameParam = ParameterCreator.Create(StatisticsKeyResolver.GetKey(this), StringResourceDecoder.Decrypt("", 59583), ParameterType.Required, ParameterDirection.Input);

@@ -89,8 +89,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 ParameterType.Required);
             outputFCParameter.SetGeometryType(GeometryType.Polygon);
 
-            inFeaturesParameter.LinkTo(outputFCParameter);
-            baselineParameter.LinkTo(outputFCParameter);
+            outputFCParameter.AddHostParameter(inFeaturesParameter);
+            outputFCParameter.AddHostParameter(baselineParameter);
             outputFCParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             _currentOutputCSSource = OutputCSSource.AS_INPUT;
@@ -109,7 +109,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 ParameterType.Required,
                 ParameterDirection.Input);
 
-            inFeaturesParameter.LinkTo(outputCSParameter);
+            outputCSParameter.AddHostParameter(inFeaturesParameter);
             outputCSParameter.AddHostParameter(outputCSSourceParameter);
             outputCSParameter.AddUpdateHandler(UpdateOutputCS);
 
@@ -123,9 +123,9 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                     Maximum = 1000000
                 };
 
-            inFeaturesParameter.LinkTo(maxDistanceParameter);
+            maxDistanceParameter.AddHostParameter(inFeaturesParameter);
             maxDistanceParameter.AddHostParameter(outputFCParameter);
-            baselineParameter.LinkTo(maxDistanceParameter);
+            maxDistanceParameter.AddHostParameter(baselineParameter);
             maxDistanceParameter.AddUpdateHandler(() =>
             {
                 ArcGIS.Desktop.Mapping.MapView mapView = MapView.Active;
@@ -143,7 +143,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 ParameterType.Optional,
                 ParameterDirection.Input);
 
-            inFeaturesParameter.LinkTo(idFieldParameter);
+            idFieldParameter.AddHostParameter(inFeaturesParameter);
             idFieldParameter.AddHostParameter(outputFCParameter);
 
             return new NamedItemCollection
@@ -171,8 +171,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 case ParameterNames.OutputFeatures:
                 {
                     bool isSameAsSource =
-                        !await _ixParams[ParameterNames.InputFeatures].DiffersFrom(param) ||
-                        !await _ixParams[ParameterNames.BaselineFeatures].DiffersFrom(param);
+                        !await Parameters[ParameterNames.InputFeatures].DiffersFrom(param) ||
+                        !await Parameters[ParameterNames.BaselineFeatures].DiffersFrom(param);
                     if (isSameAsSource)
                         result.AddError(ArcGISPro.Properties.Resources.MsgOutputSameAsInput, ErrorSeverity.High);
                     break;
@@ -181,8 +181,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 case ParameterNames.IdFieldName:
                     result.ValidateField(
                         (FieldParameter)param,
-                        (IDataSourceCollection2)_ixParams[ParameterNames.InputFeatures],
-                        (IDatasetSource)_ixParams[ParameterNames.OutputFeatures],
+                        (IDataSourceCollection2)Parameters[ParameterNames.InputFeatures],
+                        (IDatasetSource)Parameters[ParameterNames.OutputFeatures],
                         null,
                         true);
                     break;
@@ -270,11 +270,11 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
         {
 
             base.LoadParametersState();
-            ((EnumValueParameter<OutputCSSource>)_ixParams[ParameterNames.OutputCSSource]).Value = OutputCSSourceValue;
+            ((EnumValueParameter<OutputCSSource>)Parameters[ParameterNames.OutputCSSource]).Value = OutputCSSourceValue;
             _currentOutputCSSource = OutputCSSourceValue;
             if (MaxDistance != null)
             {
-                var maxDistanceParam = (LinearUnitParameter)_ixParams[ParameterNames.MaxDistance];
+                var maxDistanceParam = (LinearUnitParameter)Parameters[ParameterNames.MaxDistance];
                 ArcGIS.Desktop.Mapping.MapView mapView = MapView.Active;
                 SpatialReference sr = (mapView is null) ? null :
                     (mapView.Map is null) ? null :
@@ -297,7 +297,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
             }
             if (OutputCSSourceValue == OutputCSSource.OTHER)
             {
-                var outCS = (SpatialReferenceParameter)_ixParams[ParameterNames.OutputCS];
+                var outCS = (SpatialReferenceParameter)Parameters[ParameterNames.OutputCS];
                 SetOutputCoordinateSystem(outCS);
             }
 
@@ -308,13 +308,13 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
 
             base.SaveParametersState();
 
-            var value = (EnumValueParameter<OutputCSSource>)_ixParams[ParameterNames.OutputCSSource];
+            var value = (EnumValueParameter<OutputCSSource>)Parameters[ParameterNames.OutputCSSource];
             OutputCSSourceValue = value.Value;
             if (MaxDistance == null)
             {
                 MaxDistance = new MaxDistanceConfig();
             }
-            var maxDistanceParam = (LinearUnitParameter)_ixParams[ParameterNames.MaxDistance];
+            var maxDistanceParam = (LinearUnitParameter)Parameters[ParameterNames.MaxDistance];
             MaxDistance.Value = maxDistanceParam.Value;
             MaxDistance.Units = maxDistanceParam.SelectedUnits;
             if (IdField == null)
@@ -358,8 +358,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
 
         private Task UpdateOutputFeatureClass()
         {
-            var inFeaturesParameter = _ixParams[ParameterNames.InputFeatures];
-            var outputFCParameter = _ixParams[ParameterNames.OutputFeatures];
+            var inFeaturesParameter = Parameters[ParameterNames.InputFeatures];
+            var outputFCParameter = Parameters[ParameterNames.OutputFeatures];
             return FeatureClassExtensions.UpdateFeatureClassParameterValue(
                 Name,
                 outputFCParameter,
@@ -371,8 +371,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
         private Task UpdateOutputCS()
         {
 
-            var outputCSSourceParameter = (EnumValueParameter<OutputCSSource>)_ixParams[ParameterNames.OutputCSSource];
-            var outputCSParameter = (SpatialReferenceParameter)_ixParams[ParameterNames.OutputCS];
+            var outputCSSourceParameter = (EnumValueParameter<OutputCSSource>)Parameters[ParameterNames.OutputCSSource];
+            var outputCSParameter = (SpatialReferenceParameter)Parameters[ParameterNames.OutputCS];
 
             if (_currentOutputCSSource != outputCSSourceParameter.Value)
             {

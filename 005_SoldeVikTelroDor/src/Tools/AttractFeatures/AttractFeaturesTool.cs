@@ -1,3 +1,4 @@
+using SoldeVik.TelroDor.Parameters;
 using System;
 using System.Linq;
 using System.Reflection.Metadata;
@@ -67,23 +68,23 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
                 ParameterType.Required, false);
 
             var outputFCParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
-            inFeaturesParameter.LinkTo(outputFCParameter);
-            baselineParameter.LinkTo(outputFCParameter);
+            outputFCParameter.AddHostParameter(inFeaturesParameter);
+            outputFCParameter.AddHostParameter(baselineParameter);
             outputFCParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             var crossingParameter = new EnumValueParameter<BaselineCrossingOption>(Name, ParameterNames.BaselineCrossingOption,
                 ParameterType.Required, ParameterDirection.Input, null) { Value = DefaultBaselineCrossing };
-            baselineParameter.LinkTo(crossingParameter);
+            crossingParameter.AddHostParameter(baselineParameter);
             crossingParameter.AddUpdateHandler(UpdateCrossingOption);
 
             var maxDistanceParameter = new LinearUnitParameter(Name, ParameterNames.MaxDistance, ParameterType.Optional, ParameterDirection.Input)
             {
                 Minimum = 0
             };
-            inFeaturesParameter.LinkTo(maxDistanceParameter);
+            maxDistanceParameter.AddHostParameter(inFeaturesParameter);
 
             var idFieldParameter = new FieldParameter(Name, ParameterNames.IdFieldName, ParameterType.Optional, ParameterDirection.Input);
-            inFeaturesParameter.LinkTo(idFieldParameter);
+            idFieldParameter.AddHostParameter(inFeaturesParameter);
             idFieldParameter.AddHostParameter(outputFCParameter);
 
             return new NamedItemCollection

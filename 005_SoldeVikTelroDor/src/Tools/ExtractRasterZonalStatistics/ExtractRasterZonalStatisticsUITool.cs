@@ -33,7 +33,7 @@ public sealed class ExtractRasterZonalStatisticsUITool : ToolBase
 
         rasterStatisticsOutputParam.AddHostParameter(inputTableParam);
 
-        SubordinateParameter<RasterStatisticsOutputType>.AddDependency(inputTableParam, rasterStatisticsOutputParam);
+        SubordinateParameter<RasterStatisticsOutputType>.AddHostParameter(inputTableParam, rasterStatisticsOutputParam);
 
         parameters.Add(rasterStatisticsOutputParam);
 

@@ -69,7 +69,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                                                                           ParameterType.Required);
             outputFeatureClassParameter.GeometryType = GeometryType.Point;
             outputFeatureClassParameter.AddInput(inputDataSourceParameter);
-            outputFeatureClassParameter.AddDependency(UpdateOutputFeatureClass);
+            outputFeatureClassParameter.AddHostParameter(UpdateOutputFeatureClass);
 
             var PointTypeParameter = EnumParameter<PointCategory>(Name, ParameterNames.PointType,
                                                                   ParameterType.Required, ParameterDirection.Input, null);
@@ -84,7 +84,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                                                              ParameterType.Required, ParameterDirection.Input);
             intervalUnitsParameter.AddInput(inputDataSourceParameter);
             intervalUnitsParameter.AddInput(PointTypeParameter);
-            intervalUnitsParameter.AddDependency(UpdateUnits);
+            intervalUnitsParameter.AddHostParameter(UpdateUnits);
 
             var pointCountParameter = IntParameter(Name, ParameterNames.PointsNumber,
                                                    ParameterType.Required, ParameterDirection.Input);

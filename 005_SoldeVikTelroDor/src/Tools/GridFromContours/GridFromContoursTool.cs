@@ -81,8 +81,8 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 				outputRasterParameterName,
 				this,
 				ParameterType.Required);
-			outputRasterParameter.AddDependency(inputFeaturesParameter);
-			outputRasterParameter.AddDependency(maskFeaturesParameter);
+			outputRasterParameter.AddHostParameter(inputFeaturesParameter);
+			outputRasterParameter.AddHostParameter(maskFeaturesParameter);
 			outputRasterParameter.RegisterUpdateHandler(UpdateOutputRasterParameter);
 
 			var parameters = new NamedItemCollection

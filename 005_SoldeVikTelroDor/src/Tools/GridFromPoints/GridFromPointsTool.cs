@@ -77,7 +77,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
                 "OutputRaster",
                 this,
                 ParameterType.Required);
-            outputRasterParameter.AddDependency(inputFeaturesParameter);
+            outputRasterParameter.AddHostParameter(inputFeaturesParameter);
             outputRasterParameter.AddUpdateHandler(UpdateOutputRasterParameter);
 
             // IDW algorithm
@@ -119,7 +119,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
                 {
                 }
             };
-            outputRasterParameter.AddDependency(maskFeaturesParameter);
+            outputRasterParameter.AddHostParameter(maskFeaturesParameter);
 
             // Cell size
             DoubleValueParameter cellSizeParameter = new DoubleValueParameter(

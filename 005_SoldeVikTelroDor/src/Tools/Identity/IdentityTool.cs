@@ -1,3 +1,4 @@
+using SoldeVik.TelroDor.Parameters;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -44,17 +45,17 @@ namespace SoldeVik.TelroDor.Tools.Identity
                 new DatasetOptions { DatasetType = XtDatasetType.FeatureClass, GeometryTypes = allTypes }, ParameterType.Required, false);
 
             var outputFCParameter = new OutputFeatureClassParameter(Name, "OutputFeatureClass", ParameterType.Required);
-            inFeaturesParameter.LinkTo(outputFCParameter);
-            overlayFeaturesParameter.LinkTo(outputFCParameter);
+            outputFCParameter.AddHostParameter(inFeaturesParameter);
+            outputFCParameter.AddHostParameter(overlayFeaturesParameter);
             outputFCParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             var inputFieldsParameter = new FieldListParameter(Name, "InputFields", ParameterType.Optional);
-            inFeaturesParameter.LinkTo(inputFieldsParameter);
+            inputFieldsParameter.AddHostParameter(inFeaturesParameter);
             var inputIdFieldParameter = new FieldParameter(Name, "inputIdField", ParameterType.Optional, ParameterDirection.Input);
             inputIdFieldParameter.AddHostParameter(outputFCParameter);
 
             var overlayFieldsParameter = new FieldListParameter(Name, "OverlayFields", ParameterType.Optional);
-            overlayFeaturesParameter.LinkTo(overlayFieldsParameter);
+            overlayFieldsParameter.AddHostParameter(overlayFeaturesParameter);
             var overlayIdFieldParameter = new FieldParameter(Name, "overlayIdField", ParameterType.Optional, ParameterDirection.Input);
             overlayIdFieldParameter.AddHostParameter(outputFCParameter);
 
@@ -62,7 +63,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
             {
                 Minimum = 0
             };
-            inFeaturesParameter.LinkTo(toleranceParameter);
+            toleranceParameter.AddHostParameter(inFeaturesParameter);
             toleranceParameter.AddUpdateHandler(UpdateUnits);
 
             return new NamedItemCollection

@@ -64,7 +64,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
                 ParameterNames.OutputFeatures, 
                 ParameterType.Required);
             outputFeatureClassParameter.GeometryType = GeometryType.Polyline;
-            outputFeatureClassParameter.AddDependency(inFeaturesParameter);
+            outputFeatureClassParameter.AddHostParameter(inFeaturesParameter);
 
             // set up the notification (update output parameter to match input parameter)
             outputFeatureClassParameter.OnValueChanged(UpdateOutputFeatureClass);

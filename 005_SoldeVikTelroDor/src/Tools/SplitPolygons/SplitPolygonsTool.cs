@@ -41,32 +41,32 @@ namespace SoldeVik.TelroDor.Tools.SplitPolygons
 
             var outputFeaturesParameter = SelfHolder0173.CreateOutputFeatureClass(StatisticsKeyResolver.GetKey(this), StringResourceDecoder.Decode("", 57752), ParameterType.Required);
             SelfHolder0183.SetGeometryType(outputFeaturesParameter, GeometryType.Polygon);
-            ParameterValueSetter.AddDependency(outputFeaturesParameter, inputFeaturesParameter);
+            ParameterValueSetter.AddHostParameter(outputFeaturesParameter, inputFeaturesParameter);
             ParameterCallbackRegistrar.Register(outputFeaturesParameter, UpdateOutputFeatureClass);
 
             var divideFilter = DatasetFilterFactory.Create();
             DatasetTypeAssigner.SetDatasetType(divideFilter, XtDatasetType.FeatureClass);
             SelfHolder0153.SetGeometryTypes(divideFilter, new[] { GeometryType.Polyline, GeometryType.Polygon });
             var divideFeaturesParameter = FeatureClassParameterFactory.Create(StatisticsKeyResolver.GetKey(this), StringResourceDecoder.Decode("", 58104), divideFilter, ParameterType.Required, false);
-            ParameterValueSetter.AddDependency(outputFeaturesParameter, divideFeaturesParameter);
+            ParameterValueSetter.AddHostParameter(outputFeaturesParameter, divideFeaturesParameter);
 
             var idFieldParameter = ParameterCreator.CreateField(StatisticsKeyResolver.GetKey(this), StringResourceDecoder.Decode("", 57399), ParameterType.Optional, ParameterDirection.Input);
-            ParameterValueSetter.AddDependency(idFieldParameter, inputFeaturesParameter);
-            ParameterValueSetter.AddDependency(idFieldParameter, outputFeaturesParameter);
+            ParameterValueSetter.AddHostParameter(idFieldParameter, inputFeaturesParameter);
+            ParameterValueSetter.AddHostParameter(idFieldParameter, outputFeaturesParameter);
 
             var bufferTypeParameter = SingletonHolder42311.CreateEnumParameter(StatisticsKeyResolver.GetKey(this), StringResourceDecoder.Decode("", 60454), ParameterType.Required, ParameterDirection.Input, null);
             StaticHolder2722.SetValue(bufferTypeParameter, BufferType.NO_BUFFER);
 
             var bufferFieldParameter = FieldParameterFactory.CreateFieldSelector(StatisticsKeyResolver.GetKey(this), StringResourceDecoder.Decode("", 63483), ParameterType.Optional, ParameterDirection.Input);
             ParameterFilterSetter.SetFilter(bufferFieldParameter, StaticHolder023.CreateFilter());
-            ParameterValueSetter.AddDependency(bufferFieldParameter, divideFeaturesParameter);
-            ParameterValueSetter.AddDependency(bufferFieldParameter, bufferTypeParameter);
+            ParameterValueSetter.AddHostParameter(bufferFieldParameter, divideFeaturesParameter);
+            ParameterValueSetter.AddHostParameter(bufferFieldParameter, bufferTypeParameter);
             ParameterCallbackRegistrar.Register(bufferFieldParameter, UpdateBufferParameter);
             ParameterResetter.Reset(bufferFieldParameter, false);
 
             var bufferValueParameter = SelfHolder0193.CreateLinearUnit(StatisticsKeyResolver.GetKey(this), StringResourceDecoder.Decode("", 62633), ParameterType.Optional, ParameterDirection.Input);
-            ParameterValueSetter.AddDependency(bufferValueParameter, divideFeaturesParameter);
-            ParameterValueSetter.AddDependency(bufferValueParameter, bufferTypeParameter);
+            ParameterValueSetter.AddHostParameter(bufferValueParameter, divideFeaturesParameter);
+            ParameterValueSetter.AddHostParameter(bufferValueParameter, bufferTypeParameter);
             ParameterCallbackRegistrar.Register(bufferValueParameter, (Func<Task>)Slot127.Combine(ParameterCallbackReader.GetCallback(bufferValueParameter), new Func<Task>(UpdateBufferValueParameter)));
             ParameterResetter.Reset(bufferValueParameter, false);
 

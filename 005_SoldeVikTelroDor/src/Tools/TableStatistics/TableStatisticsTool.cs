@@ -255,7 +255,7 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
                 false);
 
             var outTableParameter = new OutputFileParameter2(Utils.FullName(this), Strings.OutputDataSourceParameterName, ParameterType.Required);
-            outTableParameter.AddDependency(inTableParameter);
+            outTableParameter.AddHostParameter(inTableParameter);
             outTableParameter.AddUpdateHandler(UpdateOutputDataset);
 
             var outFieldTypeParameter = new FieldListParameter(Utils.FullName(this), Strings.OutputFieldTypeParameterName, ParameterType.Required);

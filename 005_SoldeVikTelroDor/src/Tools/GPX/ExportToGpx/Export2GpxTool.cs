@@ -42,21 +42,21 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
                 DesiredExtension = GeometryUtilities.FILE_GPX_EXTENSION,
             };
             outputFileParameter.AddFileFilter(GeometryUtilities.FILE_GPX_FILTER_NAME, [GeometryUtilities.FILE_GPX_EXTENSION]);
-            ParameterHelper.AddDependency(outputFileParameter, inputParameter);
+            ParameterHelper.AddHostParameter(outputFileParameter, inputParameter);
             ParameterHelper.AddParameterChanged(outputFileParameter, UpdateOutputFile);
 
             var geometryTypeParameter = new EnumValueParameter<GpxObjectType>(Name, ParameterNames.GeometryType, ParameterType.Required, ParameterDirection.Input, null);
-            ParameterHelper.AddDependency(geometryTypeParameter, inputParameter);
+            ParameterHelper.AddHostParameter(geometryTypeParameter, inputParameter);
             ParameterHelper.AddParameterChanged(geometryTypeParameter, UpdateGeometryType);
 
             var attributeDescriptions = EnumHelper.GetValues<GPXAttributeTypes>().ToDictionary(parameter => parameter, GetParameter);
             var attributesParameter = new EnumChoiceParameter<GPXAttributeTypes>(Name, ParameterNames.Attributes, ParameterType.Optional, attributeDescriptions, null);
-            ParameterHelper.AddDependency(attributesParameter, inputParameter);
+            ParameterHelper.AddHostParameter(attributesParameter, inputParameter);
             ParameterHelper.AddParameterChanged(attributesParameter, UpdateFieldsParameter);
 
             var keepAdditionalParameter = new BooleanParameter(Name, ParameterNames.KeepAdditionalAttributes, ParameterType.Optional, ParameterDirection.Input);
-            ParameterHelper.AddDependency(keepAdditionalParameter, inputParameter);
-            ParameterHelper.AddDependency(keepAdditionalParameter, geometryTypeParameter);
+            ParameterHelper.AddHostParameter(keepAdditionalParameter, inputParameter);
+            ParameterHelper.AddHostParameter(keepAdditionalParameter, geometryTypeParameter);
             ParameterHelper.AddParameterChanged(keepAdditionalParameter, UpdateKeepAdditionalParameter);
 
             var timeZoneParameter = new DictionaryParameter(Name, ParameterNames.TimeZone, ParameterType.Optional, ParameterDirection.Input);
@@ -65,11 +65,11 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
                 timeZoneParameter.Add(zone.GetUtcOffsetString(), zone.DisplayName);
             }
             timeZoneParameter.Value = TimeZoneInfo.Local.GetUtcOffsetString();
-            ParameterHelper.AddDependency(timeZoneParameter, attributesParameter);
+            ParameterHelper.AddHostParameter(timeZoneParameter, attributesParameter);
             ParameterHelper.AddParameterChanged(timeZoneParameter, UpdateTimeZoneParameter);
 
             var zeroDateParameter = new BooleanParameter(Name, ParameterNames.ZeroDate, ParameterType.Optional, ParameterDirection.Input);
-            ParameterHelper.AddDependency(zeroDateParameter, attributesParameter);
+            ParameterHelper.AddHostParameter(zeroDateParameter, attributesParameter);
             ParameterHelper.AddParameterChanged(zeroDateParameter, UpdateZeroDateParameter);
 
             return new NamedItemCollection { inputParameter, outputFileParameter, geometryTypeParameter, attributesParameter, keepAdditionalParameter, timeZoneParameter, zeroDateParameter };

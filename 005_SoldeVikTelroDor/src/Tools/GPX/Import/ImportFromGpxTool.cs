@@ -61,7 +61,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
             var outputStorageParameter = new SourceItemList(Name, Label.PARAMETER_OUTPUT_STORAGE_NAME, storageOptions, ParameterType.Required, false);
 
             // Ensure correct result data when dynamic changes are made
-            ParameterHelper.AddDependency(outputStorageParameter, inputFileParameter);
+            ParameterHelper.AddHostParameter(outputStorageParameter, inputFileParameter);
             ParameterHelper.AddParameterChanged(outputStorageParameter, UpdateOutputStorage);
 
 
@@ -85,8 +85,8 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
             geometryTypesParameter.Keys = EnumHelper.GetValues<GPXGeometryTypes>().ToArray();
 
             // Ensure correct result data when dynamic changes are made
-            ParameterHelper.AddDependency(geometryTypesParameter, inputFileParameter);
-            ParameterHelper.AddDependency(geometryTypesParameter, outputStorageParameter);
+            ParameterHelper.AddHostParameter(geometryTypesParameter, inputFileParameter);
+            ParameterHelper.AddHostParameter(geometryTypesParameter, outputStorageParameter);
             ParameterHelper.AddParameterChanged(geometryTypesParameter, UpdateFeatureClassName);
 
 
@@ -111,8 +111,8 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
             attributeTypesParameter.Keys = EnumHelper.GetValues<GPXAttributeTypes>().ToArray();
 
             // Ensure correct result data when dynamic changes are made
-            ParameterHelper.AddDependency(attributeTypesParameter, geometryTypesParameter);
-            ParameterHelper.AddDependency(attributeTypesParameter, outputStorageParameter);
+            ParameterHelper.AddHostParameter(attributeTypesParameter, geometryTypesParameter);
+            ParameterHelper.AddHostParameter(attributeTypesParameter, outputStorageParameter);
             ParameterHelper.AddParameterChanged(attributeTypesParameter, UpdateOutputFeatureLayer);
 
 
@@ -126,7 +126,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
             var spatialReferenceParameter = new SpatialReferenceParameter(Name, Label.PARAMETER_COORD_SYS_NAME, ParameterType.Optional, ParameterDirection.Input);
 
             // Ensure correct result data when dynamic changes are made
-            ParameterHelper.AddDependency(spatialReferenceParameter, outputStorageParameter);
+            ParameterHelper.AddHostParameter(spatialReferenceParameter, outputStorageParameter);
             ParameterHelper.AddParameterChanged(spatialReferenceParameter, UpdateSpatialReferenceParameter);
 
             //
