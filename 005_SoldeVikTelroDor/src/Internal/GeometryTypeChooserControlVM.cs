@@ -17,7 +17,9 @@ using DataSourceDescriptor = SoldeVik.TelroDor.Parameters.DataSourceDescriptor;
 public sealed class
     OutputFeatureClassParameter : ToolParameter2, IDatasetSource, IParameter, IParameterEvents, IDisposable
 {
-    public GeometryType Geometry { get; private set; }
+    private GeometryType _geometry;
+
+    public GeometryType Geometry { get => _geometry; set => SetGeometryType(value); }
 
     private readonly string _desiredExtension = ".gdb";
 
@@ -101,7 +103,7 @@ public sealed class
 
     public void SetGeometryType(GeometryType value)
     {
-        Geometry = value switch
+        _geometry = value switch
         {
             GeometryType.Unknown => throw new ArgumentOutOfRangeException(nameof(value)),
             GeometryType.Null => throw new ArgumentOutOfRangeException(nameof(value)),

@@ -133,7 +133,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 SpatialReference sr = (map is not null) ?
                     map.GetSpatialReference() :
                     inFeaturesParameter.GetSpatialReference();
-                maxDistanceParameter.SpatialReference = sr;
+                maxDistanceParameter.ApplySpatialReference(sr);
                 return Task.CompletedTask;
             });
 

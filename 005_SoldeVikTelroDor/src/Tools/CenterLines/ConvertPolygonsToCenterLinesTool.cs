@@ -34,7 +34,7 @@ public sealed class ConvertPolygonsToCenterLinesTool : ToolBase
             ParameterNames.OutputFeatures,
             ParameterType.Required)
         {
-            GeometryType = GeometryType.Polyline
+            Geometry = GeometryType.Polyline
         };
 
         outputFeatureClassParameter.AddHostParameter(inputDataSourceParameter);

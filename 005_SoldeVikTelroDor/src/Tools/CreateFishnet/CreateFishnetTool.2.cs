@@ -89,36 +89,36 @@ public sealed partial class CreateFishnetTool : ToolBase
     {
         base.SaveParametersState();
 
-        CellShape = ((EnumValueParameter<FishnetCellShape>)this.GetParameter("CellShape")).Value;
-        FishnetGeometryType = ((EnumValueParameter<FishnetGeometryType>)this.GetParameter("FishnetGeometryType")).Value;
-        HexagonParameter = ((EnumValueParameter<HexagonParameter>)this.GetParameter("HexagonParameter")).Value;
+        CellShape = ((EnumValueParameter<FishnetCellShape>)this.Parameters["CellShape"]).Value;
+        FishnetGeometryType = ((EnumValueParameter<FishnetGeometryType>)this.Parameters["FishnetGeometryType"]).Value;
+        HexagonParameter = ((EnumValueParameter<HexagonParameter>)this.Parameters["HexagonParameter"]).Value;
 
         if (Rows == null)
             Rows = new RowsConfig();
-        EnumValueParameter<RectangleSideParameter> rowsWidthHidden = (EnumValueParameter<RectangleSideParameter>)this.GetParameter("xtRowsWidthHidden");
+        EnumValueParameter<RectangleSideParameter> rowsWidthHidden = (EnumValueParameter<RectangleSideParameter>)this.Parameters["xtRowsWidthHidden"];
         Rows.SideRectangle = rowsWidthHidden.Value;
-        IntValueParameter rows = (IntValueParameter)this.GetParameter("xtRows");
+        IntValueParameter rows = (IntValueParameter)this.Parameters["xtRows"];
         Rows.NumberOf = Convert.ToInt32(rows.Value ?? 0);
-        EnumValueParameter<IndexType> rowsIndexTypeHidden = (EnumValueParameter<IndexType>)this.GetParameter("xtRowsIndexTypeHidden");
+        EnumValueParameter<IndexType> rowsIndexTypeHidden = (EnumValueParameter<IndexType>)this.Parameters["xtRowsIndexTypeHidden"];
         Rows.IndexType = rowsIndexTypeHidden.Value;
-        FieldParameter rowsLeftDepStrHidden = (FieldParameter)this.GetParameter("xtRowsLeftDepStrHidden");
+        FieldParameter rowsLeftDepStrHidden = (FieldParameter)this.Parameters["xtRowsLeftDepStrHidden"];
         Rows.ExtentSide = rowsLeftDepStrHidden.Value;
 
         if (Columns == null)
             Columns = new ColumnsConfig();
-        EnumValueParameter<RectangleSideParameter> columnsWidthHidden = (EnumValueParameter<RectangleSideParameter>)this.GetParameter("xtColumnsWidthHidden");
+        EnumValueParameter<RectangleSideParameter> columnsWidthHidden = (EnumValueParameter<RectangleSideParameter>)this.Parameters["xtColumnsWidthHidden"];
         Columns.SideRectangle = columnsWidthHidden.Value;
-        IntValueParameter columns = (IntValueParameter)this.GetParameter("xtColumns");
+        IntValueParameter columns = (IntValueParameter)this.Parameters["xtColumns"];
         Columns.NumberOf = Convert.ToInt32(columns.Value ?? 0);
-        EnumValueParameter<IndexType> columnsIndexTypeHidden = (EnumValueParameter<IndexType>)this.GetParameter("xtColumnsIndexTypeHidden");
+        EnumValueParameter<IndexType> columnsIndexTypeHidden = (EnumValueParameter<IndexType>)this.Parameters["xtColumnsIndexTypeHidden"];
         Columns.IndexType = columnsIndexTypeHidden.Value;
-        FieldParameter columnsLeftDepStrHidden = (FieldParameter)this.GetParameter("xtColumnsLeftDepStrHidden");
+        FieldParameter columnsLeftDepStrHidden = (FieldParameter)this.Parameters["xtColumnsLeftDepStrHidden"];
         Columns.ExtentSide = columnsLeftDepStrHidden.Value;
 
-        DoubleValueParameter cellAngleHidden = (DoubleValueParameter)this.GetParameter("xtCellAngleHidden");
+        DoubleValueParameter cellAngleHidden = (DoubleValueParameter)this.Parameters["xtCellAngleHidden"];
         CellAngle = cellAngleHidden.Value ?? 0;
 
-        DoubleValueParameter fishnetAngleHidden = (DoubleValueParameter)this.GetParameter("xtFishnetAngleHidden");
+        DoubleValueParameter fishnetAngleHidden = (DoubleValueParameter)this.Parameters["xtFishnetAngleHidden"];
         FishnetAngle = fishnetAngleHidden.Value ?? 0;
     }
 
@@ -130,49 +130,49 @@ public sealed partial class CreateFishnetTool : ToolBase
         Map map = mv?.Map;
         SpatialReference spatialReference = map?.SpatialReference;
 
-        ((LinearUnitParameter)this.GetParameter("xtRowsWidth")).SpatialReference = spatialReference;
-        ((LinearUnitParameter)this.GetParameter("xtColumnsWidth")).SpatialReference = spatialReference;
-        ((LinearUnitParameter)this.GetParameter("CellWidth")).SpatialReference = spatialReference;
-        ((LinearUnitParameter)this.GetParameter("CellHeight")).SpatialReference = spatialReference;
+        ((LinearUnitParameter)this.Parameters["xtRowsWidth"]).SpatialReference = spatialReference;
+        ((LinearUnitParameter)this.Parameters["xtColumnsWidth"]).SpatialReference = spatialReference;
+        ((LinearUnitParameter)this.Parameters["CellWidth"]).SpatialReference = spatialReference;
+        ((LinearUnitParameter)this.Parameters["CellHeight"]).SpatialReference = spatialReference;
 
-        NumericParameter cellArea = (NumericParameter)this.GetParameter("CellArea");
+        NumericParameter cellArea = (NumericParameter)this.Parameters["CellArea"];
         if (spatialReference == null || spatialReference.IsGeographic)
             cellArea.AreaUnits = XtAreaUnits.UnknownAreaUnits;
 
-        ((EnumValueParameter<FishnetCellShape>)this.GetParameter("CellShape")).Value = CellShape;
-        ((EnumValueParameter<FishnetGeometryType>)this.GetParameter("FishnetGeometryType")).Value = FishnetGeometryType;
-        ((EnumValueParameter<HexagonParameter>)this.GetParameter("HexagonParameter")).Value = HexagonParameter;
+        ((EnumValueParameter<FishnetCellShape>)this.Parameters["CellShape"]).Value = CellShape;
+        ((EnumValueParameter<FishnetGeometryType>)this.Parameters["FishnetGeometryType"]).Value = FishnetGeometryType;
+        ((EnumValueParameter<HexagonParameter>)this.Parameters["HexagonParameter"]).Value = HexagonParameter;
 
         if (Rows != null)
         {
-            ((EnumValueParameter<RectangleSideParameter>)this.GetParameter("xtRowsWidthHidden")).Value = Rows.SideRectangle;
-            ((IntValueParameter)this.GetParameter("xtRows")).Value = (double)Rows.NumberOf;
-            ((EnumValueParameter<IndexType>)this.GetParameter("xtRowsIndexTypeHidden")).Value = Rows.IndexType;
-            ((FieldParameter)this.GetParameter("xtRowsLeftDepStrHidden")).Value = Rows.ExtentSide;
+            ((EnumValueParameter<RectangleSideParameter>)this.Parameters["xtRowsWidthHidden"]).Value = Rows.SideRectangle;
+            ((IntValueParameter)this.Parameters["xtRows"]).Value = (double)Rows.NumberOf;
+            ((EnumValueParameter<IndexType>)this.Parameters["xtRowsIndexTypeHidden"]).Value = Rows.IndexType;
+            ((FieldParameter)this.Parameters["xtRowsLeftDepStrHidden"]).Value = Rows.ExtentSide;
         }
 
         if (Columns != null)
         {
-            ((EnumValueParameter<RectangleSideParameter>)this.GetParameter("xtColumnsWidthHidden")).Value = Columns.SideRectangle;
-            ((IntValueParameter)this.GetParameter("xtColumns")).Value = (double)Columns.NumberOf;
-            ((EnumValueParameter<IndexType>)this.GetParameter("xtColumnsIndexTypeHidden")).Value = Columns.IndexType;
-            ((FieldParameter)this.GetParameter("xtColumnsLeftDepStrHidden")).Value = Columns.ExtentSide;
+            ((EnumValueParameter<RectangleSideParameter>)this.Parameters["xtColumnsWidthHidden"]).Value = Columns.SideRectangle;
+            ((IntValueParameter)this.Parameters["xtColumns"]).Value = (double)Columns.NumberOf;
+            ((EnumValueParameter<IndexType>)this.Parameters["xtColumnsIndexTypeHidden"]).Value = Columns.IndexType;
+            ((FieldParameter)this.Parameters["xtColumnsLeftDepStrHidden"]).Value = Columns.ExtentSide;
         }
 
-        ((DoubleValueParameter)this.GetParameter("xtCellAngleHidden")).Value = CellAngle;
-        ((DoubleValueParameter)this.GetParameter("xtFishnetAngleHidden")).Value = FishnetAngle;
+        ((DoubleValueParameter)this.Parameters["xtCellAngleHidden"]).Value = CellAngle;
+        ((DoubleValueParameter)this.Parameters["xtFishnetAngleHidden"]).Value = FishnetAngle;
     }
 
     private Envelope GetExtent()
     {
-        IEnvelope selectedEnvelope = ((EnvelopeParameter)this.GetParameter("Extent")).SelectedEnvelope;
+        IEnvelope selectedEnvelope = ((EnvelopeParameter)this.Parameters["Extent"]).SelectedEnvelope;
         Envelope extent = selectedEnvelope != null ? selectedEnvelope.GetGeometry<Envelope>() : null;
 
-        OutputFeatureClassParameter outputFeatureClass = (OutputFeatureClassParameter)this.GetParameter("OutputFeatureClass");
-        if (outputFeatureClass.IsEmpty)
+        OutputFeatureClassParameter outputFeatureClass = (OutputFeatureClassParameter)this.Parameters["OutputFeatureClass"];
+        if (outputFeatureClass.IsEmpty2)
             return extent;
 
-        var (isOpened, _, featureDatasetDefinition, _) = DatastoreOpener.OpenFeatureDataset(outputFeatureClass.Value, null);
+        var (isOpened, _, featureDatasetDefinition, _) = DatastoreOpener.OpenFeatureDataset(outputFeatureClass.Location, null);
         if (!isOpened || featureDatasetDefinition == null)
             return extent;
 
@@ -196,7 +196,7 @@ public sealed partial class CreateFishnetTool : ToolBase
         return QueuedTask.Run(
             () =>
             {
-                Envelope extent = extentParameter?.SelectedEnvelope?.GetGeometry<Envelope>();
+                Envelope extent = extentParameter?.Extent?.GetGeometry<Envelope>();
 
                 if (extent == null)
                 {

@@ -59,7 +59,7 @@ namespace SoldeVik.TelroDor.Tools.CreateFishnet
         {
             var geometryTypeSelection = (EnumValueParameter<FishnetGeometryType>)Parameters[@"FishnetGeometryType"];
             OutputFeatureClassParameter outputFeatureClassParameter = (OutputFeatureClassParameter)Parameters[@"OutputFeatureClass"];
-            outputFeatureClassParameter.GeometryType = geometryTypeSelection.Value switch
+            outputFeatureClassParameter.Geometry = geometryTypeSelection.Value switch
             {
                 FishnetGeometryType.POLYGON => Objects.Geometry.GeometryType.Polygon,
                 _ => Objects.Geometry.GeometryType.Polyline,

@@ -46,7 +46,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                 ParameterNames.OutputFeatures,
                 ParameterType.Required)
             {
-                GeometryType = GeometryType.Point,
+                Geometry = GeometryType.Point,
             };
             outputFeatureClassParameter.AddHostParameter(inputFeaturesParameter);
             outputFeatureClassParameter.AddUpdateHandler(UpdateOutputFeatureClass);

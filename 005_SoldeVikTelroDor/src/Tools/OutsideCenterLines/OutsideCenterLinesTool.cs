@@ -85,17 +85,17 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
             {
                 if (ParameterHelper.IsEmpty(inFeaturesParameter) || inFeaturesParameter.GetDataSource() == null)
                 {
-                    cutoffDistanceParameterMin.SetSpatialReference(MapView.Active?.Map?.SpatialReference);
+                    cutoffDistanceParameterMin.ApplySpatialReference(MapView.Active?.Map?.SpatialReference);
                     return Task.CompletedTask;
                 }
 
                 // Get the spatial reference of the input dataset
                 var sr = inFeaturesParameter.GetSpatialReference();
-                cutoffDistanceParameterMin.SetSpatialReference(sr);
+                cutoffDistanceParameterMin.ApplySpatialReference(sr);
 
                 var distanceUnits = cutoffDistanceParameterMin.GetDistanceUnits().ToList();
                 if (distanceUnits != null && distanceUnits.Contains(DistanceUnitsMin))
-                    cutoffDistanceParameterMin.SetUnit(DistanceUnitsMin);
+                    cutoffDistanceParameterMin.SelectedUnits = DistanceUnitsMin;
 
                 return Task.CompletedTask;
             });
@@ -115,17 +115,17 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
             {
                 if (ParameterHelper.IsEmpty(inFeaturesParameter) || inFeaturesParameter.GetDataSource() == null)
                 {
-                    cutoffDistanceParameterMax.SetSpatialReference(MapView.Active?.Map?.SpatialReference);
+                    cutoffDistanceParameterMax.ApplySpatialReference(MapView.Active?.Map?.SpatialReference);
                     return Task.CompletedTask;
                 }
 
                 // Get the spatial reference of the input dataset
                 var sr = inFeaturesParameter.GetSpatialReference();
-                cutoffDistanceParameterMax.SetSpatialReference(sr);
+                cutoffDistanceParameterMax.ApplySpatialReference(sr);
 
                 var distanceUnits = cutoffDistanceParameterMax.GetDistanceUnits().ToList();
                 if (distanceUnits != null && distanceUnits.Contains(DistanceUnitsMax))
-                    cutoffDistanceParameterMax.SetUnit(DistanceUnitsMax);
+                    cutoffDistanceParameterMax.SelectedUnits = DistanceUnitsMax;
 
                 return Task.CompletedTask;
             });

@@ -35,7 +35,7 @@ public sealed class Points2PolygonsTool : ToolBase
             ParameterNames.OutputFeatures,
             ParameterType.Required)
         {
-            GeometryType = GeometryType.Polygon,
+            Geometry = GeometryType.Polygon,
             DependsOn = inputDataSourceParameter
         };
 

@@ -49,7 +49,7 @@ namespace SoldeVik.TelroDor.Tools.PolygonsToPolylines
 				ParameterNames.OutputFeatureClass,
 				ParameterType.Required)
 			{
-				GeometryType = GeometryType.Polyline,
+				Geometry = GeometryType.Polyline,
 			};
 
 			pOutputFC.AddHostParameter(pInputFC);

@@ -146,7 +146,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
             });
 
             var path = outputFeatureClassParameter.GetFilePath();
-            var name = outputFeatureClassParameter.GetName();
+            var name = outputFeatureClassParameter.DatasetName;
 
             var groupByField = ((FieldSelector)parameters[ParameterNames.GroupByField]).SelectedFieldName;
             var orderByField = ((FieldSelector)parameters[ParameterNames.OrderByField]).SelectedFieldName;

@@ -86,7 +86,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
 
             OutputFeatureClassParameter outputFeatureClassParameter = new OutputFeatureClassParameter(this.Name, ParameterNames.OutputFeatureClass, ParameterType.Required)
             {
-                GeometryType = GeometryType.Polygon
+                Geometry = GeometryType.Polygon
             };
             outputFeatureClassParameter.AddHostParameter(inputFeaturesParameter);
             outputFeatureClassParameter.Validator = UpdateOutputFeatureClass;
