@@ -23,10 +23,10 @@ public sealed class EnvelopeParameter(
             }
 
             extent = value;
-            Value = extent == null
+            ValueAsText = extent == null
                 ? string.Empty
                 : $"{extent.XMin} {extent.YMin} {extent.XMax} {extent.YMax}";
-            NotifyPropertyChanged(() => Extent);
+            RaisePropertyChanged(() => Extent);
             this.UpdateFieldType();
         }
     }

@@ -35,7 +35,7 @@ namespace SoldeVik.TelroDor.Internal
         public FieldFilterBase(string displayName, string name, ParameterType type = ParameterType.Required, ParameterDirection direction = ParameterDirection.Input)
             : base(displayName, name, type, direction)
         {
-            ParameterChanged += OnDependencyChanged;
+            HostChanged += OnDependencyChanged;
         }
 
         #region Validations and Selection 
@@ -128,7 +128,7 @@ namespace SoldeVik.TelroDor.Internal
                 if (f is not null && fields is not null && f.SequenceEqual(fields))
                     return;
                 fields = f;
-                NotifyPropertyChanged(PropertyNames2.FieldProperties2.Fields);
+                RaisePropertyChanged(PropertyNames2.FieldProperties2.Fields);
                 OnFieldsReset();
             }
         }
@@ -203,7 +203,7 @@ namespace SoldeVik.TelroDor.Internal
             if (disposed)
                 return;
             if (disposing)
-                ParameterChanged -= OnDependencyChanged;
+                HostChanged -= OnDependencyChanged;
             base.Dispose(disposing);
         }
 

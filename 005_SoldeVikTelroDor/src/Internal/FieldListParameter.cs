@@ -32,7 +32,7 @@ public sealed class FieldListParameter : FieldFilterBase, ISelectedFieldsParamet
         {
             if (context is IDataSourceCollection2)
             {
-                this.SetValueText(string.Empty);
+                this.ValueAsText = string.Empty;
                 return;
             }
 
@@ -60,9 +60,9 @@ public sealed class FieldListParameter : FieldFilterBase, ISelectedFieldsParamet
         set
         {
             this._fields = value;
-            this.SetValueText(this._fields == null ? string.Empty : string.Join(";", this._fields.Select(f => f.Name)));
-            this.NotifyPropertyChanged(PropertyNames2.FieldProperties2.SelectedFields);
-            this.NotifyPropertyChanged(PropertyNames2.Parameter.DisplayValue);
+            this.ValueAsText = this._fields == null ? string.Empty : string.Join(";", this._fields.Select(f => f.Name));
+            this.RaisePropertyChanged(PropertyNames2.FieldProperties2.SelectedFields);
+            this.RaisePropertyChanged(PropertyNames2.Parameter.DisplayValue);
         }
     }
 

@@ -24,7 +24,7 @@ namespace SoldeVik.TelroDor.Internal
         public FieldSelector(string displayName, string name, ParameterType type = ParameterType.Required, ParameterDirection direction = ParameterDirection.Input)
             : base(displayName, name, type, direction)
         {
-            ParameterChanged += FieldSelector_ParameterChanged;
+            HostChanged += FieldSelector_ParameterChanged;
         }
 
         private async void FieldSelector_ParameterChanged(IParameter parameter)
@@ -33,7 +33,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 if (parameter is IDataSourceCollection2)
                 {
-                    Value = string.Empty;
+                    ValueAsText = string.Empty;
                     return;
                 }
 
@@ -53,9 +53,9 @@ namespace SoldeVik.TelroDor.Internal
             set
             {
                 selectedField = value;
-                Value = selectedField?.Name;
-                NotifyPropertyChanged(PropertyNames2.FieldProperties2.SelectedField);
-                NotifyPropertyChanged(PropertyNames2.Parameter.DisplayValue);
+                ValueAsText = selectedField?.Name;
+                RaisePropertyChanged(PropertyNames2.FieldProperties2.SelectedField);
+                RaisePropertyChanged(PropertyNames2.Parameter.DisplayValue);
             }
         }
 
@@ -67,7 +67,7 @@ namespace SoldeVik.TelroDor.Internal
         /// <summary>
         /// The name of the currently selected field
         /// </summary>
-        public string SelectedFieldName => Value;
+        public string SelectedFieldName => ValueAsText;
 
         /// <summary>
         /// Includes only fields of the specified type in the associated UI control's dropdown list.

@@ -95,7 +95,7 @@ public sealed class
         Workspace = workspace;
         FeatureDatasetName = featureDatasetName;
         DatasetName = datasetName;
-        NotifyPropertyChanged(PropertyNames2.DatasetProperties.Caption);
+        RaisePropertyChanged(PropertyNames2.DatasetProperties.Caption);
         await Task.Yield();
     }
 

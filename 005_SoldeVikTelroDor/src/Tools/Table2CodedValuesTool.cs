@@ -115,9 +115,9 @@ namespace SoldeVik.TelroDor.Tools
             var dataSource = inputDataSourceParameter.Value;
 
             var codeFieldParameter = (FieldSelector)parameters["code_field"];
-            var codeField = codeFieldParameter.Value;
+            var codeField = codeFieldParameter.SelectedFieldName;
             var descriptionFieldParameter = (FieldSelector)parameters["desc_field"];
-            var descriptionField = descriptionFieldParameter.Value;
+            var descriptionField = descriptionFieldParameter.SelectedFieldName;
 
             var updateOptionParam = (EnumValueParameter<DomainUpdateOption>)parameters["domain_update_option"];
 

@@ -183,7 +183,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
 
       var outputDatasetParameter = (DatasetParameter)Parameters[ParameterNames.OutputDataset];
       var outputPath = outputDatasetParameter.GetPath();
-      var outputDatabase = outputDatasetParameter.ParentWorkspaceParameterName;
+      var outputDatabase = outputDatasetParameter.WorkspaceName;
       string outputSchema = outputDatasetParameter.SchemaParameterName;
 
       await QueuedTask.Run(() =>

@@ -172,7 +172,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
 
             // Value field
             FieldSelector valueFieldParameter = (FieldSelector)parameters["ValueField"];
-            string valueField = valueFieldParameter.Value;
+            string valueField = valueFieldParameter.SelectedFieldName;
 
             // Output raster
             DatasetOutputParameter outputRasterParameter = (DatasetOutputParameter)parameters["OutputRaster"];

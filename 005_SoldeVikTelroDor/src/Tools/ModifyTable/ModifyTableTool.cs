@@ -113,7 +113,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
 
         private Task UpdateOutputDataset()
         {
-            var fields = SchemaParameter.Value;
+            var fields = SchemaParameter.Fields;
             if (fields != null)
             {
                 OutputDatasetParameter.HasGeometry = fields.Any(x => x.FieldType == FieldType.Geometry);
@@ -135,7 +135,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                     Datastore datastore = null;
                     FeatureDatasetDefinition featureDataset = null;
                     string name = null;
-                    DatasetPath.TryParse(OutputDatasetParameter.Value, ref datastore, ref featureDataset, ref name);
+                    DatasetPath.TryParse(OutputDatasetParameter.ParameterValue, ref datastore, ref featureDataset, ref name);
                     enabled = datastore is Geodatabase;
                 });
             }
@@ -154,7 +154,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                     Datastore datastore = null;
                     FeatureDatasetDefinition featureDataset = null;
                     string name = null;
-                    DatasetPath.TryParse(OutputDatasetParameter.Value, ref datastore, ref featureDataset, ref name);
+                    DatasetPath.TryParse(OutputDatasetParameter.ParameterValue, ref datastore, ref featureDataset, ref name);
                     enabled = datastore is Geodatabase;
 
                     var profile = datastore != null ? datastore.GetFieldTypeProfile() : null;
@@ -176,7 +176,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                     Datastore datastore = null;
                     FeatureDatasetDefinition featureDataset = null;
                     string name = null;
-                    DatasetPath.TryParse(OutputDatasetParameter.Value, ref datastore, ref featureDataset, ref name);
+                    DatasetPath.TryParse(OutputDatasetParameter.ParameterValue, ref datastore, ref featureDataset, ref name);
                     enabled = featureDataset == null;
                     if (featureDataset != null)
                     {
@@ -211,7 +211,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                         }
 
                         var inputFields = fieldSource.Fields;
-                        var outputFieldNames = SchemaParameter.Value?.OfType<FieldDescriptorEx>().Select(x => x.Name);
+                        var outputFieldNames = SchemaParameter.Fields?.OfType<FieldDescriptorEx>().Select(x => x.Name);
                         if (outputFieldNames == null)
                         {
                             return;
@@ -272,7 +272,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                                 return;
                             }
 
-                            var outputFieldNames = SchemaParameter.Value?.OfType<FieldDescriptorEx>().Select(x => x.Name);
+                            var outputFieldNames = SchemaParameter.Fields?.OfType<FieldDescriptorEx>().Select(x => x.Name);
                             if (table.IsJoinedTable())
                             {
                                 subtypeField = string.Concat(definition.GetName(), "", subtypeField);
@@ -373,7 +373,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                 OutputDatasetParameter.LogOutputStatistics(Name);
             });
 
-            var fields = SchemaParameter.Value.OfType<FieldDescriptorEx>().ToArray();
+            var fields = SchemaParameter.Fields.OfType<FieldDescriptorEx>().ToArray();
             StatisticsReport.Current.Log(Name, StatisticsPropertyType.FieldsCount, fields?.Length ?? 0);
             var shapeField = fields.FirstOrDefault(f => f.FieldType == FieldType.Geometry);
 
@@ -400,9 +400,9 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
             {
                 InputTable = inputSource.GetTable(),
                 UseInputSelection = useInputSelection,
-                OutputWorkspace = OutputDatasetParameter.Workspace,
+                OutputWorkspace = OutputDatasetParameter.WorkspaceName,
                 OutputName = OutputDatasetParameter.DatasetName,
-                OutputFeatureDataset = OutputDatasetParameter.FeatureDataset,
+                OutputFeatureDataset = OutputDatasetParameter.DatasetFolder,
                 Fields = fields,
                 Alias = alias,
                 ConfigKeyword = config,

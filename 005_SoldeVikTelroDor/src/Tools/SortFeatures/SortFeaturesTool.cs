@@ -150,9 +150,9 @@ using SoldeVik.TelroDor.UI.Dialogs;
             }
 
             var outputDatasetParameter = (DatasetParameter)this.Parameters[ParameterNames.OutputDataset];
-            var outputDatasetPath = outputDatasetParameter.GetFolderpathValue();
-            var outputDatasetName = outputDatasetParameter.GetNameValue();
-            var outputContainer = outputDatasetParameter.GetContainerValue();
+            var outputDatasetPath = outputDatasetParameter.WorkspaceName;
+            var outputDatasetName = outputDatasetParameter.DatasetName;
+            var outputContainer = outputDatasetParameter.DatasetFolder;
 
             await QueuedTask.Run(() =>
             {
