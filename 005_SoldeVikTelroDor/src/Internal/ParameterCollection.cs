@@ -93,6 +93,11 @@ namespace SoldeVik.TelroDor.Internal
 
         bool IsChanged { get; set; }
 
+        /// <summary>
+        /// Gets a value indicating whether the parameter holds no value.
+        /// </summary>
+        bool IsEmpty2 { get; }
+
         string Category { get; }
     }
 }

@@ -130,10 +130,10 @@ public sealed partial class CreateFishnetTool : ToolBase
         Map map = mv?.Map;
         SpatialReference spatialReference = map?.SpatialReference;
 
-        ((LinearUnitParameter)this.Parameters["xtRowsWidth"]).SpatialReference = spatialReference;
-        ((LinearUnitParameter)this.Parameters["xtColumnsWidth"]).SpatialReference = spatialReference;
-        ((LinearUnitParameter)this.Parameters["CellWidth"]).SpatialReference = spatialReference;
-        ((LinearUnitParameter)this.Parameters["CellHeight"]).SpatialReference = spatialReference;
+        ((LinearUnitParameter)this.Parameters["xtRowsWidth"]).ApplySpatialReference(spatialReference);
+        ((LinearUnitParameter)this.Parameters["xtColumnsWidth"]).ApplySpatialReference(spatialReference);
+        ((LinearUnitParameter)this.Parameters["CellWidth"]).ApplySpatialReference(spatialReference);
+        ((LinearUnitParameter)this.Parameters["CellHeight"]).ApplySpatialReference(spatialReference);
 
         NumericParameter cellArea = (NumericParameter)this.Parameters["CellArea"];
         if (spatialReference == null || spatialReference.IsGeographic)

@@ -360,7 +360,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
             }
             else if (param.Name == ParameterNames.XYTolerance)
             {
-              var xyTolerance = ((LinearUnitParameter)param).Distance;
+              var xyTolerance = ((LinearUnitParameter)param).Value;
               if (xyTolerance.HasValue && xyTolerance.Value < 0d)
                 result.AddError(Strings.FindDuplicatesNegativeToleranceErrorMessage, ErrorSeverity.High);
             }

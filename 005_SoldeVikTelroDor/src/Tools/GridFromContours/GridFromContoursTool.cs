@@ -259,7 +259,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 
 		private static Task<IMessageLog> ValidateCellSize(IMessageLog result, IRangeParameter cellSizeParameter, IParameterCollection parameters)
 		{
-			if (parameters["InputFeatures"].IsEmpty)
+			if (parameters["InputFeatures"].IsEmpty2)
 			{
 				return Task.FromResult(result);
 			}

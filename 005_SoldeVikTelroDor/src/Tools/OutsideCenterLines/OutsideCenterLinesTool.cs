@@ -93,7 +93,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
                 var sr = inFeaturesParameter.GetSpatialReference();
                 cutoffDistanceParameterMin.ApplySpatialReference(sr);
 
-                var distanceUnits = cutoffDistanceParameterMin.GetDistanceUnits().ToList();
+                var distanceUnits = cutoffDistanceParameterMin.AvailableUnits.ToList();
                 if (distanceUnits != null && distanceUnits.Contains(DistanceUnitsMin))
                     cutoffDistanceParameterMin.SelectedUnits = DistanceUnitsMin;
 
@@ -123,7 +123,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
                 var sr = inFeaturesParameter.GetSpatialReference();
                 cutoffDistanceParameterMax.ApplySpatialReference(sr);
 
-                var distanceUnits = cutoffDistanceParameterMax.GetDistanceUnits().ToList();
+                var distanceUnits = cutoffDistanceParameterMax.AvailableUnits.ToList();
                 if (distanceUnits != null && distanceUnits.Contains(DistanceUnitsMax))
                     cutoffDistanceParameterMax.SelectedUnits = DistanceUnitsMax;
 

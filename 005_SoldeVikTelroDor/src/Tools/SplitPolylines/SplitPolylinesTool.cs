@@ -187,7 +187,7 @@ public sealed class SplitPolylinesTool : ToolBase {
         var segmentLengthParameter = (LinearUnitParameter)parameters[4];
         var segmentValue = 0.0;
         Unit segmentUnits = null;
-        if (!parameters[4].IsEmpty && segmentLengthParameter.Value is double dlen) {
+        if (!parameters[4].IsEmpty2 && segmentLengthParameter.Value is double dlen) {
             segmentValue = dlen;
             segmentUnits = segmentLengthParameter.SelectedUnits != default ? segmentLengthParameter.SelectedUnits.ToUnit() : null;
         }
@@ -195,7 +195,7 @@ public sealed class SplitPolylinesTool : ToolBase {
         var toleranceParameter = (LinearUnitParameter)parameters[5];
         var toleranceValue = 0.0;
         Unit toleranceUnits = null;
-        if (!parameters[5].IsEmpty && toleranceParameter.Value is double tval) {
+        if (!parameters[5].IsEmpty2 && toleranceParameter.Value is double tval) {
             toleranceValue = tval;
             toleranceUnits = toleranceParameter.SelectedUnits != default ? toleranceParameter.SelectedUnits.ToUnit() : null;
         }
@@ -226,7 +226,7 @@ public sealed class SplitPolylinesTool : ToolBase {
         };
 
         var splitDataSourceParameter = (SourceItemList)parameters[9];
-        if (method.Value == SplitPolylineMethod.BY_ANOTHER_LAYER && !parameters[9].IsEmpty) {
+        if (method.Value == SplitPolylineMethod.BY_ANOTHER_LAYER && !parameters[9].IsEmpty2) {
             var splitSource = splitDataSourceParameter.Value;
             var splitUseSelection = (options?.Enabled == true || splitDataSourceParameter.UseSelection) && await splitDataSourceParameter.HasSelectionAsync();
             toolParams.SplitFeatureSource = splitSource.FeatureSource;

@@ -105,7 +105,7 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
             Distance? tolerance = null;
             if (!toleranceParameter.IsEmpty2)
             {
-                double? toleranceValue = toleranceParameter.GetDoubleValue();
+                double? toleranceValue = toleranceParameter.Value;
                 if (toleranceValue.HasValue)
                 {
                     Distance distance = new Distance();
@@ -167,7 +167,7 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
                     break;
 
                 case ParameterNames.Tolerance:
-                    if (((LinearUnitParameter)param).GetDoubleValue() < 0)
+                    if (((LinearUnitParameter)param).Value < 0)
                         result.AddError(Resources.InvalidTolerance, ErrorSeverity.High);
                     break;
             }

@@ -210,7 +210,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
                 extent = await featureSource.GetExtentAsync(useSelection, null);
             StatisticsProperties.SetValue(this.Name, StatisticsPropertyType.UseExtent, useExtent);
 
-            double? densifyValue = ((LinearUnitParameter)parameters[ParameterNames.Densify]).Distance;
+            double? densifyValue = ((LinearUnitParameter)parameters[ParameterNames.Densify]).Value;
 
             WeightSettings settings = new WeightSettings
             {
