@@ -26,7 +26,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             p.Enabled = isSRUnknown;
 
             if (isSRUnknown)
-                p.SetDependencies(null, p.Value);
+                p.ApplyFilter(null, p.Value);
 
             return Task.WhenAll();
         }
@@ -84,7 +84,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
                 units = Units.Meters;
             }
 
-            unitsParameter.SetDependencies(options, units);
+            unitsParameter.SetValues(options, units);
             unitsParameter.Enabled = enabled;
 
             return Task.WhenAll();
@@ -114,7 +114,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             if (!isSRUnknown && (outputSpatialRef is null || outputSpatialRef.IsGeographic()))
                 options = AllMeasurementTypes;
 
-            measurementTypeParameter.SetDependencies(options, measurementTypeParameter.Value);
+            measurementTypeParameter.SetValues(options, measurementTypeParameter.Value);
 
             return Task.WhenAll();
         }

@@ -127,7 +127,7 @@ public sealed class Export2FileTool : ToolBase
             useSelection = await inputDataSourceParameter.HasSelectedRowsAsync();
 
         var fieldsParameter = parameters.GetValue<FieldListParameter>(ParameterNames.Fields);
-        var fieldNames = fieldsParameter.GetSelectedFields().Select(f => f.Name).ToArray();
+        var fieldNames = fieldsParameter.SelectedFields.Select(f => f.Name).ToArray();
 
         var result = await QueuedTask.Run(() =>
         {

@@ -227,7 +227,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
       findDuplicatesParameters.OutputDataset = outputPath;
       findDuplicatesParameters.OutputDatabase = outputDatabase;
       findDuplicatesParameters.OutputSchema = outputSchema;
-      findDuplicatesParameters.SelectedFieldsNames = CompareFieldsParameter.GetSelectedFields().Select(f => f.Name).ToArray();
+      findDuplicatesParameters.SelectedFieldsNames = CompareFieldsParameter.SelectedFields.Select(f => f.Name).ToArray();
       findDuplicatesParameters.RemoveDuplicates = RemoveDuplicatesParameter.Value == ActionType.REMOVE;
       findDuplicatesParameters.OutputOnlyDuplicates = OutputRecordsParameter.Value == OutputRecordsOption.DUPLICATES;
       findDuplicatesParameters.AddIndex = IndexTypeParameter.Value == GroupingIndexType.GROUPS_INDEXES;
@@ -253,7 +253,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
       });
 
       // update statistics:
-      ToolStatistics.Set(Name, StatisticsPropertyType.FieldsToCompareCount, CompareFieldsParameter.GetSelectedFields().Count());
+      ToolStatistics.Set(Name, StatisticsPropertyType.FieldsToCompareCount, CompareFieldsParameter.SelectedFields.Count());
 
       var sortFields = SortFieldsParameter.GetSelectedFields();
       ToolStatistics.Set(Name, StatisticsPropertyType.SortFieldsCount, sortFields == null ? 0 : sortFields.Count());
@@ -421,7 +421,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
         return;
       }
 
-      var hasGeometryField = CompareFieldsParameter.GetSelectedFields().Any(f => f.FieldType == FieldType.Geometry);
+      var hasGeometryField = CompareFieldsParameter.SelectedFields.Any(f => f.FieldType == FieldType.Geometry);
       var hasZ = false;
       var hasM = false;
 
