@@ -21,12 +21,12 @@ namespace SoldeVik.TelroDor.Internal
 
         protected override void OnFilterAdded(Objects.Data.FieldType t)
         {
-            InstanceHolder21.evjb(this, t);
+            AddFilter(t);
         }
 
         protected override void OnFilterRemoved(Objects.Data.FieldType t)
         {
-            InstanceHolder22.evjd(this, t);
+            RemoveFilter(t);
         }
 
         protected override void OnFieldsReset()
@@ -87,7 +87,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             set
             {
-                this.bvfa(value);
+                this.selected = value;
                 this.fields = (this.selected == null ? null : this.selected.Select((a) => { return a.Item1; }));
                 this.IsModified = (this.fields != null && this.fields.Any((a) => { return InstanceHolder0629.ctce(a) == Objects.Data.FieldType.Geometry; }));
                 DatasetWriter.evbx(this, this.fields == null ? string.Empty : Slot087.coos("];[", this.fields.Select((a) => { return InstanceHolder0599.ctby(a); })));

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using SoldeVik.TelroDor.Logging;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Parameters;
 
@@ -34,7 +35,7 @@ namespace SoldeVik.TelroDor.Internal
         public FieldFilterBase(string displayName, string name, ParameterType type = ParameterType.Required, ParameterDirection direction = ParameterDirection.Input)
             : base(displayName, name, type, direction)
         {
-            ParameterChanged += OnDependencyChanged;
+            HostChanged += OnDependencyChanged;
         }
 
         #region Validations and Selection 
@@ -77,7 +78,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             typeFlags &= ~GetFlag(dataType);
             filterFieldTypes.Remove(dataType);
-            UpdateFilter(dataType);
+            Fields = fields;
         }
 
         /// <summary>
@@ -105,10 +106,10 @@ namespace SoldeVik.TelroDor.Internal
         /// <returns><see langword="true"/> if the field is to be in the list of fields.</returns>
         public bool ContainsField(IFieldDefinition f)
         {
-            if (f.Type == FieldType.Unknown)
+            if (f.FieldType == FieldType.Unknown)
                 return false;
-            var objectTypeFilter = (typeFlags == FieldTypeFlags.None) || typeFlags.HasFlag(GetFlag(f.Type));
-            var fieldTypeFilter = filterFieldTypes is null || !filterFieldTypes.Any() || filterFieldTypes.Contains(f.Type);
+            var objectTypeFilter = (typeFlags == FieldTypeFlags.None) || typeFlags.HasFlag(GetFlag(f.FieldType));
+            var fieldTypeFilter = filterFieldTypes is null || !filterFieldTypes.Any() || filterFieldTypes.Contains(f.FieldType);
             var userFilter = predicates is null || !predicates.Any() || predicates.All(test => test(f));
             return objectTypeFilter && fieldTypeFilter && userFilter;
         }
@@ -127,7 +128,7 @@ namespace SoldeVik.TelroDor.Internal
                 if (f is not null && fields is not null && f.SequenceEqual(fields))
                     return;
                 fields = f;
-                NotifyPropertyChanged(PropertyNames2.FieldProperties2.Fields);
+                RaisePropertyChanged(PropertyNames2.FieldProperties2.Fields);
                 OnFieldsReset();
             }
         }
@@ -179,7 +180,7 @@ namespace SoldeVik.TelroDor.Internal
 
         private void OnDependencyChanged(IParameter parameter)
         {
-            IEnumerable<IParameter> dependencies = DependsOn;
+            IEnumerable<IParameter> dependencies = HostParameters;
             if (dependencies is null || !dependencies.Contains(parameter))
                 return;
 
@@ -187,7 +188,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 if (parameter is IDataSourceCollection2 collection)
                 {
-                    IFieldSource source = collection.Items.OfType<IFieldSource>().FirstOrDefault();
+                    IFieldSource source = collection.Sources.OfType<IFieldSource>().FirstOrDefault();
                     Fields = source is not null ? source.Fields : Array.Empty<IFieldDefinition>();
                 }
             }
@@ -202,7 +203,7 @@ namespace SoldeVik.TelroDor.Internal
             if (disposed)
                 return;
             if (disposing)
-                ParameterChanged -= OnDependencyChanged;
+                HostChanged -= OnDependencyChanged;
             base.Dispose(disposing);
         }
 

@@ -26,7 +26,7 @@ namespace SoldeVik.TelroDor.Internal {
 
             // existing layer names
             var existingLayerNames = new HashSet<string>(
-                ReadOnlyItems.Select(x => x.Name.ToLower())
+                ReadOnlyItems.Select(x => x.Identifier.ToLower())
             );
 
             foreach (var p in paths) {
@@ -119,7 +119,7 @@ namespace SoldeVik.TelroDor.Internal {
                 }
             }
 
-            return MessageLog.Empty;
+            return ValidationHelpers.CreateEmpty();
         }
     }
 }
