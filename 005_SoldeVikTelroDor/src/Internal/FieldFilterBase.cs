@@ -4,6 +4,7 @@ using System.Linq;
 using SoldeVik.TelroDor.Logging;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Logging;
 
 namespace SoldeVik.TelroDor.Internal
 {

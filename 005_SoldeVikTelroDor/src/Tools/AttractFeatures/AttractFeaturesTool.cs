@@ -1,3 +1,4 @@
+using SoldeVik.TelroDor.Parameters;
 using System;
 using System.Linq;
 using System.Reflection.Metadata;
@@ -11,6 +12,7 @@ using SoldeVik.TelroDor.UI.ViewModels;
 using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Framework;
 using ArcGIS.Desktop.Mapping;
+using SoldeVik.TelroDor.Parameters;
 
 namespace SoldeVik.TelroDor.Tools.AttractFeatures
 {
@@ -66,24 +68,24 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
                 ParameterType.Required, false);
 
             var outputFCParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
-            inFeaturesParameter.LinkTo(outputFCParameter);
-            baselineParameter.LinkTo(outputFCParameter);
-            outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
+            outputFCParameter.AddDependency(inFeaturesParameter);
+            outputFCParameter.AddDependency(baselineParameter);
+            outputFCParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             var crossingParameter = new EnumValueParameter<BaselineCrossingOption>(Name, ParameterNames.BaselineCrossingOption,
                 ParameterType.Required, ParameterDirection.Input, null) { Value = DefaultBaselineCrossing };
-            baselineParameter.LinkTo(crossingParameter);
-            crossingParameter.OnValueSet(UpdateCrossingOption);
+            crossingParameter.AddDependency(baselineParameter);
+            crossingParameter.AddUpdateHandler(UpdateCrossingOption);
 
             var maxDistanceParameter = new LinearUnitParameter(Name, ParameterNames.MaxDistance, ParameterType.Optional, ParameterDirection.Input)
             {
-                MinValue = 0
+                Minimum = 0
             };
-            inFeaturesParameter.LinkTo(maxDistanceParameter);
+            maxDistanceParameter.AddDependency(inFeaturesParameter);
 
             var idFieldParameter = new FieldParameter(Name, ParameterNames.IdFieldName, ParameterType.Optional, ParameterDirection.Input);
-            inFeaturesParameter.LinkTo(idFieldParameter);
-            outputFCParameter.LinkTo(idFieldParameter);
+            idFieldParameter.AddDependency(inFeaturesParameter);
+            idFieldParameter.AddDependency(outputFCParameter);
 
             return new NamedItemCollection
             {
@@ -170,11 +172,11 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
         {
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
             var inputDataSource = inputDataSourceParameter.DataSource;
-            var useInputSelection = (options != null && options.UseSelectedFeatures) || inputDataSourceParameter.UseSelection || await inputDataSourceParameter.HasSelectionAsync();
+            var useInputSelection = (options != null && options.Enabled) || inputDataSourceParameter.UseSelection || await inputDataSourceParameter.HasSelectionAsync();
 
             var baselineDataSourceParameter = (SourceItemList)parameters[ParameterNames.BaselineFeatures];
             var baselineDataSource = baselineDataSourceParameter.DataSource;
-            var useBaselineSelection = (options != null && options.UseSelectedFeatures) || baselineDataSourceParameter.UseSelection || await baselineDataSourceParameter.HasSelectionAsync();
+            var useBaselineSelection = (options != null && options.Enabled) || baselineDataSourceParameter.UseSelection || await baselineDataSourceParameter.HasSelectionAsync();
 
             var outputPathParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
             var outputFeatureClass = outputPathParameter.FeatureClassName;
@@ -203,7 +205,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
             {
                 var maxDistanceBuildValue = maxDistanceParameter.Value;
                 var inputSR = inputDataSourceParameter.SpatialReference;
-                double calcMaxDistValue = maxDistanceBuildValue.Value.ConvertToSpatialReferenceUnits(maxDistanceParameter.Units, inputSR);
+                double calcMaxDistValue = maxDistanceBuildValue.Value.ConvertToSpatialReferenceUnits(maxDistanceParameter.SelectedUnits, inputSR);
                 maxDistValue = calcMaxDistValue;
             }
 
@@ -237,14 +239,14 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
                     ? mapView.Map.SpatialReference
                     : null;
 
-                maxDistanceParameter.SpatialReference = sr;
+                maxDistanceParameter.ApplySpatialReference(sr);
                 if (sr is not null)
                 {
                     if ((sr.IsGeographic && UnitCatalog.AngularUnits.Contains(MaxDistance.Units))
                         || (sr.IsProjected && UnitCatalog.LinearUnits.Contains(MaxDistance.Units)))
                     {
                         maxDistanceParameter.Value = MaxDistance.Value;
-                        maxDistanceParameter.Units = MaxDistance.Units;
+                        maxDistanceParameter.SelectedUnits = MaxDistance.Units;
                     }
                 }
             }
@@ -270,7 +272,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
 
             var maxDistanceParameter = (LinearUnitParameter)Parameters[ParameterNames.MaxDistance];
             MaxDistance.Value = maxDistanceParameter.Value;
-            MaxDistance.Units = maxDistanceParameter.Units;
+            MaxDistance.Units = maxDistanceParameter.SelectedUnits;
 
             var crossingParameter = (EnumValueParameter<BaselineCrossingOption>)Parameters[ParameterNames.BaselineCrossingOption];
             BaselineCrossing = crossingParameter.Value;

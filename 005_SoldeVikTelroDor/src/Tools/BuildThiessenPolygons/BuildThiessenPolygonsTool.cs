@@ -9,6 +9,7 @@ using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.Logging;
 using Envelope = ArcGIS.Core.Geometry.Envelope;
 using GeometryType = SoldeVik.TelroDor.Objects.Geometry.GeometryType;
 
@@ -26,16 +27,16 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
         }
 
         public SourceItemList InputFeaturesParameter =>
-            (SourceItemList)Params.GetField(ParameterNames.InputFeatures);
+            (SourceItemList)Parameters[ParameterNames.InputFeatures];
 
         public OutputFeatureClassParameter OutputFeatureClassParameter =>
-            (OutputFeatureClassParameter)Params.GetField(ParameterNames.OutputFeatureClass);
+            (OutputFeatureClassParameter)Parameters[ParameterNames.OutputFeatureClass];
 
         public EnvelopeParameter ExtentParameter =>
-            (EnvelopeParameter)Params.GetField(ParameterNames.Extent);
+            (EnvelopeParameter)Parameters[ParameterNames.Extent];
 
         public FieldParameter IdFieldParameter =>
-            (FieldParameter)Params.GetField(ParameterNames.IdFieldName);
+            (FieldParameter)Parameters[ParameterNames.IdFieldName];
 
         public const string ToolNameToGenerateDefaultPath = "ThiessenPolygons";
 
@@ -64,7 +65,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                 Name,
                 ParameterNames.OutputFeatureClass,
                 ParameterType.Required);
-            outputFeatureClass.GeometryType = GeometryType.Polygon;
+            outputFeatureClass.SetGeometryType(GeometryType.Polygon);
 
             outputFeatureClass.AddHostParameter(inputFeatures);
             outputFeatureClass.AddUpdateHandler(UpdateOutputFeatureClass);
@@ -109,7 +110,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                     break;
 
                 case ParameterNames.Extent:
-                    var envelope = ((EnvelopeParameter)param).Envelope;
+                    var envelope = ((EnvelopeParameter)param).Extent;
                     var tolerance = envelope?.SpatialReference?.XYTolerance ?? 1e-10;
                     if (envelope == null || envelope.IsEmpty || envelope.Width < tolerance || envelope.Height < tolerance)
                     {
@@ -118,7 +119,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                     break;
 
                 case ParameterNames.OutputFeatureClass:
-                    var isOutputValid = await ArcGISHelper.ValidateOutputAgainstInputAsync(Params.GetField(ParameterNames.InputFeatures), param);
+                    var isOutputValid = await ArcGISHelper.ValidateOutputAgainstInputAsync(Parameters[ParameterNames.InputFeatures], param);
                     if (!isOutputValid)
                     {
                         result.SetMessage(Properties.Resources.ErrorOutputFeatureClassIsInvalid, ErrorSeverity.High);
@@ -129,8 +130,8 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                     ArcGISHelper.ValidateIdField(
                         result,
                         (FieldParameter)param,
-                        (IDataSourceCollection2)Params.GetField(ParameterNames.InputFeatures),
-                        (IDatasetSource)Params.GetField(ParameterNames.OutputFeatureClass),
+                        (IDataSourceCollection2)Parameters[ParameterNames.InputFeatures],
+                        (IDatasetSource)Parameters[ParameterNames.OutputFeatureClass],
                         null,
                         true);
                     break;
@@ -140,7 +141,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
 
         public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
         {
-            var inputDataSourceParameter = (SourceItemList)parameters.GetField(ParameterNames.InputFeatures);
+            var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
             var inputDataSource = inputDataSourceParameter.DataSource;
             var inputFeatureSource = inputDataSource.FeatureSource;
 
@@ -151,7 +152,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                 useInputSelection = await inputDataSourceParameter.HasSelectedFeaturesAsync();
             }
 
-            var outputFeatureClass = (OutputFeatureClassParameter)parameters.GetField(ParameterNames.OutputFeatureClass);
+            var outputFeatureClass = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatureClass];
 
             var outputFeatureClassWorkspace = outputFeatureClass.WorkspacePath;
 
@@ -166,13 +167,13 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                 outputFeatureClass.CollectStatistics(Name);
             });
 
-            var idField = (FieldParameter)parameters.GetField(ParameterNames.IdFieldName);
-            var idFieldName = idField.FieldName;
-            var useNonZeroBasedIds = idField.IsEnabled && !string.IsNullOrEmpty(idFieldName);
+            var idField = (FieldParameter)parameters[ParameterNames.IdFieldName];
+            var idFieldName = idField.Value;
+            var useNonZeroBasedIds = idField.Enabled && !string.IsNullOrEmpty(idFieldName);
 
             SetStatistic(StatisticsPropertyType.AddInputIdField, useNonZeroBasedIds);
 
-            var tempExtent = ExtentParameter.Envelope;
+            var tempExtent = ExtentParameter.Extent;
             var extent = tempExtent?.ToNative<Envelope>();
             var useExtent = !extent.IsNullOrEmpty();
 
@@ -201,22 +202,22 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
         {
             base.SaveParametersState();
             var idFieldParameter = (FieldParameter)Params.GetField(ParameterNames.IdFieldName);
-            IdField.IsEnabled = idFieldParameter.IsEnabled;
-            IdField.Name = idFieldParameter.FieldName;
+            IdField.IsEnabled = idFieldParameter.Enabled;
+            IdField.Name = idFieldParameter.Value;
         }
 
         public override void LoadParametersState()
         {
             base.LoadParametersState();
             var idFieldParameter = (FieldParameter)Params.GetField(ParameterNames.IdFieldName);
-            idFieldParameter.FieldName = IdField.Name;
-            idFieldParameter.IsEnabled = IdField.IsEnabled;
+            idFieldParameter.Value = IdField.Name;
+            idFieldParameter.Enabled = IdField.IsEnabled;
         }
 
         private Task UpdateOutputFeatureClass()
         {
-            var inputFeatures = Params.GetField(ParameterNames.InputFeatures);
-            var outputFeatureClass = Params.GetField(ParameterNames.OutputFeatureClass);
+            var inputFeatures = Parameters[ParameterNames.InputFeatures];
+            var outputFeatureClass = Parameters[ParameterNames.OutputFeatureClass];
             return ArcGISHelper.UpdateDefaultOutputPathAsync(ToolNameToGenerateDefaultPath, outputFeatureClass, inputFeatures, false, false);
         }
 
@@ -242,7 +243,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
             {
                 useInputSelection = await d.HasSelectedFeaturesAsync();
             }
-            var tempExtent = this.ExtentParameter.Envelope;
+            var tempExtent = this.ExtentParameter.Extent;
             var extent = tempExtent?.ToNative<Envelope>();
             SpatialQueryFilter spatialFilter = null;
             if (!extent.IsNullOrEmpty() && extent.Width > 0.0 && extent.Height > 0.0)

@@ -1,3 +1,4 @@
+using SoldeVik.TelroDor.Parameters;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using System;
 using System.Threading.Tasks;
@@ -5,6 +6,7 @@ using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.Parameters;
 
 namespace SoldeVik.TelroDor.Tools.EraseFeatures
 {
@@ -19,14 +21,14 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
                 new DatasetOptions { DatasetType = XtDatasetType.FeatureClass, GeometryTypes = allTypes }, ParameterType.Required, false);
 
             var outputFCParameter = new OutputFeatureClassParameter(Name, "out_feature_class", ParameterType.Required);
-            inFeaturesParameter.LinkTo(outputFCParameter);
-            outputFCParameter.OnValueSet(UpdateOutputFeatureClass);
+            outputFCParameter.AddDependency(inFeaturesParameter);
+            outputFCParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             var toleranceParameter = new LinearUnitParameter(Name, "erase_tolerance_units", ParameterType.Optional, ParameterDirection.Input)
             {
-                MinValue = 0
+                Minimum = 0
             };
-            inFeaturesParameter.LinkTo(toleranceParameter);
+            toleranceParameter.AddDependency(inFeaturesParameter);
 
             return new NamedItemCollection { inFeaturesParameter, eraseFeaturesParameter, outputFCParameter, toleranceParameter };
         }
@@ -38,7 +40,7 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
             var inputDataSourceParameter = (SourceItemList)parameters["in_features"];
             var inputDataSourceDesc = DataSourceDescription.GetInstance(inputDataSourceParameter);
 
-            bool useInputSelection = options != null && options.UseSelection || inputDataSourceParameter.HasDefinitionQuery;
+            bool useInputSelection = options != null && options.Enabled || inputDataSourceParameter.HasDefinitionQuery;
             if (!useInputSelection)
             {
                 useInputSelection = await inputDataSourceParameter.HasSelectionAsync();
@@ -47,7 +49,7 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
             var overlayDataSourceParameter = (SourceItemList)parameters["erase_features"];
             var overlayDataSourceDesc = DataSourceDescription.GetInstance(overlayDataSourceParameter);
 
-            bool useOverlaySelection = options != null && options.UseSelection || overlayDataSourceParameter.HasDefinitionQuery;
+            bool useOverlaySelection = options != null && options.Enabled || overlayDataSourceParameter.HasDefinitionQuery;
             if (!useOverlaySelection)
             {
                 useOverlaySelection = await overlayDataSourceParameter.HasSelectionAsync();
@@ -69,10 +71,10 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
             });
 
             var eraseToleranceUnitsParam = (LinearUnitParameter)parameters["erase_tolerance_units"];
-            _gpTool.SetProperty(StatisticsPropertyType.ToleranceUnits, eraseToleranceUnitsParam.Unit);
+            _gpTool.SetProperty(StatisticsPropertyType.ToleranceUnits, eraseToleranceUnitsParam.SelectedUnits);
 
             Distance eraseTolerance = null;
-            if (!eraseToleranceUnitsParam.IsEmpty)
+            if (!eraseToleranceUnitsParam.IsEmpty2)
             {
                 double? eraseToleranceValue = eraseToleranceUnitsParam.Value;
                 if (eraseToleranceValue.HasValue)
@@ -80,7 +82,7 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
                     eraseTolerance = new Distance
                     {
                         Value = eraseToleranceValue.Value,
-                        Unit = eraseToleranceUnitsParam.Unit != default ? StatsUtils.GetLinearUnit(eraseToleranceUnitsParam.Unit) : null
+                        Unit = eraseToleranceUnitsParam.SelectedUnits != default ? StatsUtils.GetLinearUnit(eraseToleranceUnitsParam.SelectedUnits) : null
                     };
                 }
             }
@@ -194,7 +196,7 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
             ArcGIS.Core.Geometry.SpatialReference spatialReference;
             spatialReference = ((SourceItemList)Parameters["in_features"]).SpatialReference;
             LinearUnitParameter eraseToleranceUnitsParam = (LinearUnitParameter)Parameters["erase_tolerance_units"];
-            eraseToleranceUnitsParam.SpatialReference = spatialReference;
+            eraseToleranceUnitsParam.ApplySpatialReference(spatialReference);
             return Task.CompletedTask;
         }
     }

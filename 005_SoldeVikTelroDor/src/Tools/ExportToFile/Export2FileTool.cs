@@ -84,7 +84,7 @@ public sealed class Export2FileTool : ToolBase
         var customDelimiterParameter = new FieldParameter(Name, ParameterNames.CustomDelimiter, ParameterType.Optional, ParameterDirection.Input);
         customDelimiterParameter.AddHostParameter(delimiterParameter);
         customDelimiterParameter.AddUpdateHandler(UpdateCustomDelimiter);
-        customDelimiterParameter.IsEnabled = false;
+        customDelimiterParameter.Enabled = false;
 
         var domainDescriptionsParameter = new BooleanParameter(Name, ParameterNames.DomainSubtypeDescriptions, ParameterType.Optional, ParameterDirection.Input)
         {
@@ -122,7 +122,7 @@ public sealed class Export2FileTool : ToolBase
     {
         var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputTable];
         var tableDataSource = inputDataSourceParameter.FirstEntry.ToSource();
-        var useSelection = options?.UseSelection() == true || inputDataSourceParameter.HasSelection();
+        var useSelection = options?.Enabled() == true || inputDataSourceParameter.HasSelection();
         if (useSelection)
             useSelection = await inputDataSourceParameter.HasSelectedRowsAsync();
 
@@ -188,7 +188,7 @@ public sealed class Export2FileTool : ToolBase
         delimiterParameter.Value = Delimiter;
         var customDelimiter = (FieldParameter)Parameters[ParameterNames.CustomDelimiter];
         customDelimiter.Value = CustomDelimiter ?? string.Empty;
-        delimiterParameter.EnsureValue(null, DelimiterType.COMMA);
+        delimiterParameter.ApplyFilter(null, DelimiterType.COMMA);
     }
 
     /// <inheritdoc />
@@ -251,7 +251,7 @@ public sealed class Export2FileTool : ToolBase
     private Task UpdateCustomDelimiter()
     {
         var delimiterParameter = (EnumValueParameter<DelimiterType>)Parameters[ParameterNames.Delimiter];
-        ((FieldParameter)Parameters[ParameterNames.CustomDelimiter]).IsEnabled = delimiterParameter.Value == DelimiterType.CUSTOM;
+        ((FieldParameter)Parameters[ParameterNames.CustomDelimiter]).Enabled = delimiterParameter.Value == DelimiterType.CUSTOM;
         return Task.CompletedTask;
     }
 

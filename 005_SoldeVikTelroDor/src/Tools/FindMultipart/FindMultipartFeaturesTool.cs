@@ -8,6 +8,7 @@ using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.Parameters;
 
 namespace SoldeVik.TelroDor.Tools.FindMultipart
 {
@@ -41,7 +42,7 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
 
             var extentParameter = new EnvelopeParameter(Name, ExtentParamName, ParameterType.Optional, ParameterDirection.Input)
             {
-                IsEnabled = UseExtent,
+                Enabled = UseExtent,
             };
             extentParameter.AddHostParameter(inputParameter);
 
@@ -72,7 +73,7 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
 
             Map map = MapView.Active?.Map;
             if (map != null)
-                Parameters[ZoomToMultipartsParamName].IsEnabled = doSelectOutput;
+                Parameters[ZoomToMultipartsParamName].Enabled = doSelectOutput;
 
             if (!doSelectOutput)
                 ((BooleanParameter)Parameters[ZoomToMultipartsParamName]).Value = false;
@@ -94,7 +95,7 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
                     result.ValidateField((FieldParameter)param, (IDataSourceCollection2)Parameters[InputFeaturesParamName]);
                     break;
                 case ExtentParamName:
-                    var envelope = ((EnvelopeParameter)param).Value;
+                    var envelope = ((EnvelopeParameter)param).Extent;
                     var minSize = envelope?.SpatialReference?.LinearUnitFactor ?? 1e-10;
 
                     if (envelope == null || envelope.IsEmpty || envelope.Width < minSize || envelope.Height < minSize)
@@ -122,7 +123,7 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
 
             await task;
 
-            var extentValue = ((EnvelopeParameter)parameters[ExtentParamName]).Value;
+            var extentValue = ((EnvelopeParameter)parameters[ExtentParamName]).Extent;
 
             var extent = extentValue?.ToGeometry<Envelope>();
 
@@ -135,7 +136,7 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
             Context.SetStatistic(StatisticsPropertyType.ZoomToMultipart, zoomToOutput);
 
             var fieldParameter = (FieldParameter)parameters[MultipartsFieldParamName];
-            var addField = fieldParameter.IsComplete && fieldParameter.IsChecked && !string.IsNullOrEmpty(fieldParameter.Value);
+            var addField = fieldParameter.IsComplete && fieldParameter.AddField && !string.IsNullOrEmpty(fieldParameter.Value);
 
             Context.SetStatistic(StatisticsPropertyType.AddPartsField, addField);
 
@@ -169,7 +170,7 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
             if (MultipartCountField != null)
             {
                 var fieldParameter = (FieldParameter)Parameters[MultipartsFieldParamName];
-                fieldParameter.IsChecked = MultipartCountField.Add;
+                fieldParameter.AddField = MultipartCountField.Add;
                 fieldParameter.Value = MultipartCountField.FieldName;
             }
         }
@@ -185,7 +186,7 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
                 MultipartCountField = new MultipartCountFieldName();
 
             var fieldParameter = (FieldParameter)Parameters[MultipartsFieldParamName];
-            MultipartCountField.Add = fieldParameter.IsChecked;
+            MultipartCountField.Add = fieldParameter.AddField;
             MultipartCountField.FieldName = fieldParameter.Value;
         }
 

@@ -14,6 +14,7 @@ using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Utilities;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.UI.Dialogs;
 
 namespace SoldeVik.TelroDor.Tools.GridFromPoints
 {
@@ -92,7 +93,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
                 Name,
                 "NeighborsNumberParameter",
                 ParameterType.Required,
-                ParameterDirection.Input) { MinValue = 2 };
+                ParameterDirection.Input) { Minimum = 2 };
 
             // Mask layers
             DatasetOptions maskOptions = new DatasetOptions {
@@ -125,7 +126,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
                 Name,
                 "CellSizeParameter",
                 ParameterType.Required,
-                ParameterDirection.Input) { MinValue = double.MinValue };
+                ParameterDirection.Input) { Minimum = double.MinValue };
             cellSizeParameter.AddHostParameter(inputFeaturesParameter);
             cellSizeParameter.AddHostParameter(maskFeaturesParameter);
             cellSizeParameter.AddUpdateHandler(UpdateCellSizeParameter);
@@ -166,7 +167,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
             // Input
             SourceItemList inputFeaturesParameter = (SourceItemList)parameters["Input"];
             FeatureSource inputFeatureSource = inputFeaturesParameter.DataSource.FeatureSource;
-            bool useInputSelection = (options != null && options.UseSelection || inputFeaturesParameter.UseSelection)
+            bool useInputSelection = (options != null && options.Enabled || inputFeaturesParameter.UseSelection)
                                      && await inputFeaturesParameter.HasSelectionAsync();
 
             // Value field
@@ -180,19 +181,19 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
 
             // Cell size
             DoubleValueParameter cellSizeParameter = (DoubleValueParameter)parameters["CellSizeParameter"];
-            double cellSize = cellSizeParameter.CurrentValue.GetValueOrDefault();
+            double cellSize = cellSizeParameter.Value.GetValueOrDefault();
 
             // IDW algorithm
             EnumValueParameter<IDWAlgorithmType> algorithmTypeParameter = (EnumValueParameter<IDWAlgorithmType>)parameters["AlgorithmType"];
             IDWAlgorithmType algorithmType = algorithmTypeParameter.Value;
 
             IntValueParameter neighborsNumberParameter = (IntValueParameter)parameters["NeighborsNumberParameter"];
-            int neighborsNumber = (int)neighborsNumberParameter.CurrentValue.GetValueOrDefault();
+            int neighborsNumber = (int)neighborsNumberParameter.Value.GetValueOrDefault();
 
             // Mask layers
             SourceItemList maskFeaturesParameter = (SourceItemList)parameters["MaskFeatures"];
             FeatureSource maskSource = maskFeaturesParameter.DataSource.FeatureSource;
-            bool useMaskSelection = (options != null && options.UseSelection || maskFeaturesParameter.UseSelection)
+            bool useMaskSelection = (options != null && options.Enabled || maskFeaturesParameter.UseSelection)
                                     && await maskFeaturesParameter.HasSelectionAsync();
 
             ParameterStatistics.SetEnumValue<IDWAlgorithmType>(algorithmTypeParameter, Name, StatisticsPropertyType.IDWMethod);
@@ -247,7 +248,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
             base.LoadParametersState();
 
             IntValueParameter neighborsNumberParameter = (IntValueParameter)Parameters["NeighborsNumberParameter"];
-            neighborsNumberParameter.CurrentValue = NeighborsNumber;
+            neighborsNumberParameter.Value = NeighborsNumber;
 
             EnumValueParameter<IDWAlgorithmType> algorithmTypeParameter = (EnumValueParameter<IDWAlgorithmType>)Parameters["AlgorithmType"];
             algorithmTypeParameter.Value = AlgorithmType;
@@ -258,7 +259,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
             base.SaveParametersState();
 
             IntValueParameter neighborsNumberParameter = (IntValueParameter)Parameters["NeighborsNumberParameter"];
-            NeighborsNumber = (int)neighborsNumberParameter.CurrentValue.GetValueOrDefault();
+            NeighborsNumber = (int)neighborsNumberParameter.Value.GetValueOrDefault();
 
             EnumValueParameter<IDWAlgorithmType> algorithmTypeParameter = (EnumValueParameter<IDWAlgorithmType>)Parameters["AlgorithmType"];
             AlgorithmType = algorithmTypeParameter.Value;
@@ -295,20 +296,20 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
             {
                 int divider = Math.Max(MinGridSize, 2);
                 cellSize = Math.Min(extent.Width, extent.Height) / divider;
-                cellSize = Math.Max(cellSize, cellSizeParameter.MinValue);
-                cellSize = Math.Min(cellSize, cellSizeParameter.MaxValue);
+                cellSize = Math.Max(cellSize, cellSizeParameter.Minimum);
+                cellSize = Math.Min(cellSize, cellSizeParameter.Maximum);
             }
 
-            cellSizeParameter.CurrentValue = cellSize;
+            cellSizeParameter.Value = cellSize;
 
             if (cellSize > 1) {
-                cellSizeParameter.SetPracticalValue(1);
+                cellSizeParameter.Value = 1;
             } else if (cellSize > 0.1) {
-                cellSizeParameter.SetPracticalValue(0.1);
+                cellSizeParameter.Value = 0.1;
             } else if (cellSize > 0.01) {
-                cellSizeParameter.SetPracticalValue(0.01);
+                cellSizeParameter.Value = 0.01;
             } else {
-                cellSizeParameter.SetPracticalValue(0.001);
+                cellSizeParameter.Value = 0.001;
             }
         }
 

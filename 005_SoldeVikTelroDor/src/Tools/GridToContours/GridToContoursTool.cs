@@ -16,6 +16,7 @@ using ArcGIS.Core.Data.Raster;
 using SoldeVik.TelroDor.Tools.Statistics;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.UI.Dialogs;
 
 namespace SoldeVik.TelroDor.Tools.GridToContours
 {
@@ -43,7 +44,7 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
 
             var outputFeatureClassParameter =
                 new OutputFeatureClassParameter(HintGroup, Strings.ParameterNameOutputFeatureClass, ParameterType.Required);
-            outputFeatureClassParameter.GeometryType = GeometryType.Polyline;
+            outputFeatureClassParameter.SetGeometryType(GeometryType.Polyline);
             outputFeatureClassParameter.AttachedValueParameter = inputRasterParameter;
             outputFeatureClassParameter.ParameterValueChangedEvent += UpdateOutputFeatureClass;
 
@@ -56,13 +57,13 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
 
             var baseContourParameter =
                 new DoubleValueParameter(HintGroup, Strings.ParameterNameBaseContour, ParameterType.Optional, ParameterDirection.Input)
-                { MinValue = double.MinValue };
+                { Minimum = double.MinValue };
             baseContourParameter.AttachedValueParameter = inputRasterParameter;
             baseContourParameter.ParameterValueChangedEvent += UpdateBaseContour;
 
             var zFactorParameter =
                 new DoubleValueParameter(HintGroup, Strings.ParameterNameZFactor, ParameterType.Optional, ParameterDirection.Input)
-                { Value = 1d, MinValue = 0.1 };
+                { Value = 1d, Minimum = 0.1 };
 
             var contourIntervalParameter =
                 new DoubleValueParameter(HintGroup, Strings.ParameterNameContourInterval, ParameterType.Optional, ParameterDirection.Input);

@@ -16,6 +16,7 @@ using AG = ArcGIS.Core.Geometry;
 namespace SoldeVik.TelroDor.Tools.Near;
 
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.History;
 
 [Customizable(
   CustomizableAttribute.CustomizationGroup.Components,
@@ -268,8 +269,8 @@ public sealed class NearUITool :
     outputFeatureClassParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
     var outputTableParameter = new OutputFileParameter2(Name, NearParameterName._OUTPUT_TABLE_PATH, ParameterType.Optional);
-    outputTableParameter.AddDependency(inputParameter);
-    outputTableParameter.AddDependency(outputTypeParameter);
+    outputTableParameter.AddHostParameter(inputParameter);
+    outputTableParameter.AddHostParameter(outputTypeParameter);
     outputTableParameter.AddUpdateHandler(UpdateOutputTable);
 
     return new NamedItemCollection
@@ -327,7 +328,7 @@ public sealed class NearUITool :
     else
     {
       SearchRadius.Value = searchRadiusParameter.Value;
-      SearchRadius.Units = searchRadiusParameter.Units;
+      SearchRadius.Units = searchRadiusParameter.SelectedUnits;
     }
 
     EnumChoiceParameter<NearParameter> nearsParam =
@@ -448,7 +449,7 @@ public sealed class NearUITool :
     {
       LinearUnitParameter searchRadiusParameter =
         (LinearUnitParameter)Parameters.Get(StringResourceDecoder.Decrypt("", 63656));
-      searchRadiusParameter.Units = SearchRadius.Units;
+      searchRadiusParameter.SelectedUnits = SearchRadius.Units;
       searchRadiusParameter.Value = SearchRadius.Value;
     }
 
@@ -474,7 +475,7 @@ public sealed class NearUITool :
     foreach (var pair in dictionary)
       descriptions[pair.Key].FieldName = pair.Value;
 
-    parms2.SetDisplayNames(dictionary);
+    parms2.DisplayNames = dictionary;
 
     Dictionary<NearParameter, bool> addedByParameter = new()
     {
@@ -491,9 +492,9 @@ public sealed class NearUITool :
       [NearParameter.LINE_SIDE] = DistanceAlongLine.AddLineSide,
     };
 
-    parms2.SetValues(addedByParameter
+    parms2.Values = addedByParameter
       .Where(p => p.Value)
-      .Select(p => p.Key));
+      .Select(p => p.Key);
   }
 
   protected Task UpdateOutputFeatureClass()
@@ -505,7 +506,7 @@ public sealed class NearUITool :
     EnumValueParameter<NearOutputType> nearOut =
       (EnumValueParameter<NearOutputType>)Parameters.Get(StringResourceDecoder.Decrypt("", 62204));
 
-    featureClassOut.IsEnabled = nearOut.Value == NearOutputType.CREATE_SPIDER_DIAGRAM;
+    featureClassOut.Enabled = nearOut.Value == NearOutputType.CREATE_SPIDER_DIAGRAM;
 
     return ToolParameters.UpdateOutputParameter(
       featureClassOut,
@@ -523,7 +524,7 @@ public sealed class NearUITool :
     EnumValueParameter<NearOutputType> nearOut =
       (EnumValueParameter<NearOutputType>)Parameters.Get(StringResourceDecoder.Decrypt("", 58129));
 
-    tableOut.IsEnabled = nearOut.Value == NearOutputType.CREATE_NEW_TABLE;
+    tableOut.Enabled = nearOut.Value == NearOutputType.CREATE_NEW_TABLE;
 
     return ToolParameters.UpdateOutputParameter(
       tableOut,
@@ -545,7 +546,7 @@ public sealed class NearUITool :
     Units unitsInPanel = dkdUnits.Value;
     Units[] unitsSet = GetUnitsSet(sr, value);
 
-    dkdUnits.SetAvailableValues(unitsSet, Units.Unknown);
+    dkdUnits.SetValues(unitsSet, Units.Unknown);
     if (!unitsSet.Contains(unitsInPanel))
       dkdUnits.Value =
         unitsSet.Contains(Units.Meters)
@@ -598,7 +599,7 @@ public sealed class NearUITool :
         ? [NearMethodType.PLANAR]
         : [NearMethodType.GEODESIC, NearMethodType.PLANAR];
 
-    methodParameterClone.SetAvailableValues(
+    methodParameterClone.SetValues(
       nearMethodTypes,
       methodParameterClone.Value);
   }
@@ -632,7 +633,7 @@ public sealed class NearUITool :
         allAdditionalNearParameters.Except(NewDatasetAdditionalFields);
     }
 
-    parametersParameter.SetAvailableValues(allAdditionalNearParameters);
+    parametersParameter.Values = allAdditionalNearParameters;
 
     return Task.CompletedTask;
   }
@@ -659,20 +660,20 @@ public sealed class NearUITool :
     AG.SpatialReference sr =
       ((SourceItemList)Parameters.Get(StringResourceDecoder.Decrypt("", 62286))).SpatialReference;
     NearMethodType valueMethod = methodParameter.Value;
-    Units unitsValue = searRadParam.Units;
+    Units unitsValue = searRadParam.SelectedUnits;
     Units[] unitsSet = GetUnitsSet(sr, valueMethod);
 
-    searRadParam.SetAvailableUnits(unitsSet);
+    searRadParam.AvailableUnits = unitsSet;
 
     if (unitsSet.Contains(unitsValue))
       return Task.CompletedTask;
 
     if (unitsSet.Contains(Units.Meters))
-      searRadParam.Units = Units.Meters;
+      searRadParam.SelectedUnits = Units.Meters;
     else if (unitsSet.Contains(Units.Degree))
-      searRadParam.Units = Units.Degree;
+      searRadParam.SelectedUnits = Units.Degree;
     else
-      searRadParam.Units = Units.Unknown;
+      searRadParam.SelectedUnits = Units.Unknown;
     return Task.CompletedTask;
   }
 

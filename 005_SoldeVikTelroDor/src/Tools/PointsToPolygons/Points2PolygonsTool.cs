@@ -61,7 +61,7 @@ public sealed class Points2PolygonsTool : ToolBase
         };
 
         orderByFieldParameter.IncludeFieldType(FieldType.OID);
-        orderByFieldParameter.DependsOn = inputDataSourceParameter;
+        orderByFieldParameter.AddHostParameter(inputDataSourceParameter);
 
         LinearUnitParameter searchToleranceParameter = new LinearUnitParameter(
             ToolCaption,
@@ -110,7 +110,7 @@ public sealed class Points2PolygonsTool : ToolBase
         SourceItemList inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
         IDataSource dataSource = inputDataSourceParameter.CreateDataSource();
 
-        bool useSelection = (options?.UseSelectedFeatures == true || inputDataSourceParameter.IsLayer) &&
+        bool useSelection = (options?.Enabled == true || inputDataSourceParameter.IsLayer) &&
                             await inputDataSourceParameter.HasSelectedFeaturesAsync();
 
         OutputFeatureClassParameter outputFeatureClassParameter =
@@ -127,23 +127,23 @@ public sealed class Points2PolygonsTool : ToolBase
         string outputWorkspace = outputFeatureClassParameter.WorkspacePath;
         string outputName = outputFeatureClassParameter.FeatureClassName;
 
-        string groupByFieldName = ((FieldSelector)parameters[ParameterNames.GroupByField]).FieldName;
+        string groupByFieldName = ((FieldSelector)parameters[ParameterNames.GroupByField]).SelectedFieldName;
 
-        string orderByFieldName = ((FieldSelector)parameters[ParameterNames.OrderByField]).FieldName;
+        string orderByFieldName = ((FieldSelector)parameters[ParameterNames.OrderByField]).SelectedFieldName;
 
         LinearUnitParameter tolerance = (LinearUnitParameter)parameters[ParameterNames.Tolerance];
 
-        StatisticsManager.SetProperty(ToolCaption, StatisticsPropertyType.ToleranceUnits, tolerance.Units);
+        StatisticsManager.SetProperty(ToolCaption, StatisticsPropertyType.ToleranceUnits, tolerance.SelectedUnits);
 
         FeatureSource inputFeatureSource = dataSource.OpenFeatureSource();
 
         GroupingSettings processingParameters = new GroupingSettings
         {
-            InputFeatureSource = inputFeatureSource,
+            FeatureSource = inputFeatureSource,
             UseSelection = useSelection,
-            OutputFeatureClassPath = outputFeatureClass,
-            OutputWorkspacePath = outputWorkspace,
-            OutputFeatureClassName = outputName,
+            WorkspacePath = outputWorkspace,
+            FeatureDatasetName = outputFeatureClassParameter.FeatureDatasetName,
+            Name = outputName,
             GroupFieldNames = string.IsNullOrWhiteSpace(groupByFieldName)
                 ? null
                 : new List<string> { groupByFieldName },
@@ -151,7 +151,7 @@ public sealed class Points2PolygonsTool : ToolBase
             OrderFieldName = orderByFieldName,
             Tolerance = new Distance
             {
-                Units = tolerance.Units != default ? tolerance.Units.ToLinearUnit() : null,
+                Units = tolerance.SelectedUnits != default ? tolerance.SelectedUnits.ToLinearUnit() : null,
                 Value = tolerance.Value ?? 0
             }
         };
@@ -189,7 +189,7 @@ public sealed class Points2PolygonsTool : ToolBase
     {
         var tolParam = (LinearUnitParameter)Parameters[ParameterNames.Tolerance];
         var value = ((SourceItemList)Parameters[ParameterNames.InputFeatures]).GetSpatialReference();
-        tolParam.SetAvailableUnitsForSpatialReference(value);
+        tolParam.ApplySpatialReference(value);
 
         return Task.CompletedTask;
     }

@@ -45,7 +45,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
                     ParameterType.Required, false);
 
             var outputFCParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
-            outputFCParameter.GeometryType = GeometryType.Polygon;
+            outputFCParameter.SetGeometryType(GeometryType.Polygon);
             outputFCParameter.AddHostParameter(featureClassParameter);
             outputFCParameter.AddValueChangedHandler(UpdateOutputFeatureClass);
 
@@ -133,7 +133,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
 
             var inputDataSource = inputDataSourceParameter.GetDataSource();
-            var useSelection = (options?.useSelectedFeatures == true || inputDataSourceParameter.UseSelectedFeatures)
+            var useSelection = (options?.Enabled == true || inputDataSourceParameter.UseSelectedFeatures)
                 && await inputDataSourceParameter.IsSelected();
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
@@ -147,16 +147,15 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
 
             var path = outputFeatureClassParameter.GetFilePath();
             var name = outputFeatureClassParameter.GetName();
-            var originalToolName = outputFeatureClassParameter.GetToolName();
 
             var groupByField = ((FieldSelector)parameters[ParameterNames.GroupByField]).GetFieldName();
             var orderByField = ((FieldSelector)parameters[ParameterNames.OrderByField]).GetFieldName();
             var tolerance = (LinearUnitParameter)parameters[ParameterNames.Tolerance];
-            ToolStatistics.SetProperty(Name, StatisticsPropertyType.ToleranceUnits, tolerance.Units);
+            ToolStatistics.SetProperty(Name, StatisticsPropertyType.ToleranceUnits, tolerance.SelectedUnits);
 
             var labelPointDataSourceParameter = (SourceItemList)parameters[ParameterNames.LabelPointFeatures];
             var labelPointFeatureSource = labelPointDataSourceParameter.GetDataSource().AsFeatureSource();
-            var useLabelPointSelection = (options?.useSelectedFeatures == true || labelPointDataSourceParameter.UseSelectedFeatures)
+            var useLabelPointSelection = (options?.Enabled == true || labelPointDataSourceParameter.UseSelectedFeatures)
                 && await labelPointDataSourceParameter.IsSelected();
 
             var labelFieldIndex = -1;
@@ -172,17 +171,16 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
 
             var newOptions = new PolygonBuildOptions()
             {
-                InputFeatures = inputDataSource.AsFeatureSource(),
-                IsSelected = useSelection,
-                OutputFeatureClassPath = path,
-                OutputFeatureClassName = name,
-                OutputToolName = originalToolName,
+                FeatureSource = inputDataSource.AsFeatureSource(),
+                UseSelection = useSelection,
+                WorkspacePath = path,
+                Name = name,
                 GroupFieldNames = string.IsNullOrEmpty(groupByField) ? null : new List<string> { groupByField },
                 UseOrderField = !string.IsNullOrEmpty(orderByField),
                 OrderFieldName = orderByField,
                 Tolerance = new Distance
                 {
-                    Units = tolerance.Units != 0 ? tolerance.Units.ToLinearUnit() : null,
+                    Units = tolerance.SelectedUnits != 0 ? tolerance.SelectedUnits.ToLinearUnit() : null,
                     Value = tolerance.GetRawValue().GetValueOrDefault()
                 },
                 PolygonBuildingAlgorithm = pba.Value,
@@ -237,8 +235,8 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
             var pbaChoice = (EnumValueParameter<PolygonBuildingAlgorithm>)Parameters[ParameterNames.Algorithm];
             var orderByField = (FieldSelector)Parameters[ParameterNames.OrderByField];
 
-            orderByField.IsEnabled = pbaChoice.Value == PolygonBuildingAlgorithm.SIMPLE;
-            if (!orderByField.IsEnabled)
+            orderByField.Enabled = pbaChoice.Value == PolygonBuildingAlgorithm.SIMPLE;
+            if (!orderByField.Enabled)
                 orderByField.Value = string.Empty;
         }
 

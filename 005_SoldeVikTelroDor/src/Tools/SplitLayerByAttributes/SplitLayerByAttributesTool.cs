@@ -13,6 +13,7 @@ using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Settings;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.Utilities;
+using SoldeVik.TelroDor.Parameters;
 
 namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
 {
@@ -146,7 +147,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
                 return result;
 
             var outParam = (EnumValueParameter<SplitByAttributesOutputType>)Parameters[ParameterNames.OutType];
-            if (outParam.IsEmpty || outParam.Value != SplitByAttributesOutputType.FEATURE_CLASSES || param.HasError)
+            if (outParam.IsEmpty2 || outParam.Value != SplitByAttributesOutputType.FEATURE_CLASSES || param.HasError)
                 return result;
 
             var path = param.ValueAsText;
@@ -277,7 +278,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
             var inDataSrc = (SourceItemList)parameters[ParameterNames.InputFeatures];
             var inDataSource = inDataSrc.Value;
 
-            var useInputSelection = (options != null && options.UseSelection) || inDataSrc.UseSelection;
+            var useInputSelection = (options != null && options.Enabled) || inDataSrc.UseSelection;
             if (!useInputSelection)
                 useInputSelection = await inDataSrc.HasSelectionAsync();
 
@@ -397,7 +398,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
             query.Fields = new[] { field };
             var fieldValues = new HashSet<object>();
             long count = 0;
-            using (var cursor = query.CreateCursor(null, ref count))
+            using (var cursor = query.OpenCursor(null, out count))
             using (var features = cursor.AsFeatures().GetEnumerator())
                 while (features.MoveNext())
                     using (var curFeature = features.Current)
@@ -420,7 +421,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
             query.Fields = fields;
             var hashSet = new HashSet<List<object>>(new ListEqualityComparer());
             long count = 0;
-            using (var cursor = query.CreateCursor(null, ref count))
+            using (var cursor = query.OpenCursor(null, out count))
             using (var features = cursor.AsFeatures().GetEnumerator())
                 while (features.MoveNext())
                     using (var curFeature = features.Current)

@@ -7,6 +7,7 @@ using ArcGIS.Desktop.Framework.Threading.Tasks;
 using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Tools.Statistics;
 using GeometryType = ArcGIS.Core.Geometry.GeometryType;
 
 namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
@@ -50,7 +51,7 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
             if (InputFeaturesParameter.Value.GetGeometryType() != SoldeVik.TelroDor.Objects.Geometry.GeometryType.Multipoint)
                 splitMethods.Add(SplitMultipartMethod.SPLIT_INTO_COMPONENTS);
 
-            SplitMethodParameter.Update(splitMethods.ToArray(), SplitMultipartMethod.SPLIT_INTO_PARTS);
+            SplitMethodParameter.SetValues(splitMethods.ToArray(), SplitMultipartMethod.SPLIT_INTO_PARTS);
 
             return Task.CompletedTask;
         }
@@ -84,7 +85,7 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
         {
             var inputDataSourceParameter = InputFeaturesParameter;
             var inputDataSource = inputDataSourceParameter.Value;
-            var useSelection = options != null && options.UseSelectedFeatures
+            var useSelection = options != null && options.Enabled
                              || inputDataSourceParameter.HasSelectedFeatures()
                              || await inputDataSourceParameter.UseSelection();
 
@@ -102,8 +103,8 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
             var name = outputFeatureClassParameter.Name;
 
             var idFieldParameter = IdFieldParameter;
-            var idFieldString = idFieldParameter.FieldName;
-            var appendId = idFieldParameter.IsEnabled && !string.IsNullOrEmpty(idFieldString);
+            var idFieldString = idFieldParameter.Value;
+            var appendId = idFieldParameter.Enabled && !string.IsNullOrEmpty(idFieldString);
 
             ToolStatistics.SetValue(Statistics.StatisticsPropertyType.AddInputIdField, appendId);
             var method = SplitMethodParameter.Value;
@@ -112,14 +113,14 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
             var inputFeatureSource = inputDataSource.GetFeatureSource();
             var splitParameters = new Internal.SplitMultipartParameters
             {
-                InputFeatureSource = inputFeatureSource,
+                FeatureSource = inputFeatureSource,
                 UseSelection = useSelection,
-                OutputWorkspace = path,
-                OutputFeatureDataset = featureDataset,
-                OutputName = name,
-                Method = method,
-                AddInputIdField = appendId,
-                IdFieldName = idFieldString
+                WorkspacePath = path,
+                FeatureDatasetName = featureDataset,
+                Name = name,
+                SplitMethod = method,
+                AddSourceIdField = appendId,
+                SourceIdFieldName = idFieldString
             };
 
             var hasZ = false;
@@ -172,8 +173,8 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
                 IdField = new IdField();
 
             var idFieldParameter = (Internal.FieldParameter)Parameters[ParameterNames.IdField];
-            IdField.IsEnabled = idFieldParameter.IsEnabled;
-            IdField.FieldName = idFieldParameter.FieldName;
+            IdField.IsEnabled = idFieldParameter.Enabled;
+            IdField.FieldName = idFieldParameter.Value;
         }
 
         public override void LoadParametersState()
@@ -181,8 +182,8 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
             base.LoadParametersState();
             SplitMethodParameter.Value = SplitMethod;
             var idFieldParameter = (Internal.FieldParameter)Parameters[ParameterNames.IdField];
-            idFieldParameter.IsEnabled = IdField.IsEnabled;
-            idFieldParameter.FieldName = IdField.FieldName;
+            idFieldParameter.Enabled = IdField.IsEnabled;
+            idFieldParameter.Value = IdField.FieldName;
         }
         #region State properties
 

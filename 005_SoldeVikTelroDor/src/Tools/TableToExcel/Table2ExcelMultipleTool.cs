@@ -50,12 +50,12 @@ internal sealed class Table2ExcelMultipleTool : ToolBase
 		outputFile.DefaultExtension = "";
 		outputFile.AddFilter(FileFilters.Excel, new string[] { "" });
 		outputFile.AddHostParameter(inputTables);
-		outputFile.AddUpdateCallback(UpdateOutputFile);
+		outputFile.AddUpdateHandler(UpdateOutputFile);
 
 		BooleanParameter domainDescriptions = new BooleanParameter(Name, ParameterNames.DomainSubtypeDescriptions, ParameterType.Optional, ParameterDirection.Input);
 		domainDescriptions.Value = false;
 		domainDescriptions.AddHostParameter(inputTables);
-		domainDescriptions.AddUpdateCallback(UpdateDomainDescription);
+		domainDescriptions.AddUpdateHandler(UpdateDomainDescription);
 
 		BooleanParameter fieldAliases = new BooleanParameter(Name, ParameterNames.FieldAliases, ParameterType.Optional, ParameterDirection.Input);
 		fieldAliases.Value = false;
@@ -139,7 +139,7 @@ internal sealed class Table2ExcelMultipleTool : ToolBase
 		SourceItemList inputTables = (SourceItemList)parameters[ParameterNames.InputTables];
 		IReadOnlyList<IDataSource> inputDataSources = inputTables.GetDataSources();
 
-		bool useSelection = (options != null && options.UseSelection) || inputTables.HasSelection();
+		bool useSelection = (options != null && options.Enabled) || inputTables.HasSelection();
 		if (useSelection)
 		{
 			useSelection = await inputTables.ConfirmUseSelectionAsync();
@@ -171,7 +171,7 @@ internal sealed class Table2ExcelMultipleTool : ToolBase
 
 		MapTableCollector exporter = new MapTableCollector();
 		exporter.Layers = dataSources;
-		exporter.OpenFile = openFile.Value && openFile.IsEnabled;
+		exporter.OpenFile = openFile.Value && openFile.Enabled;
 		exporter.OutputPath = outputPath;
 		exporter.ExportDomainDescriptions = domainDescriptions.Value;
 		exporter.ExportFieldAliases = fieldAliases.Value;
