@@ -31,6 +31,8 @@ namespace ArcGIS.Core.Data {
 
 		public Uri GetPath() => Path == null ? null : new Uri(Path, UriKind.RelativeOrAbsolute);
 
+		public SQLSyntax GetSQLSyntax() => new SQLSyntax();
+
 		// The path the datastore was made on.
 		public string GetConnectionString() => Path;
 

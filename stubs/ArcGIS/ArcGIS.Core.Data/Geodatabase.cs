@@ -27,8 +27,6 @@ namespace ArcGIS.Core.Data {
 		// Whether a dataset of that name was added to it.
 		public bool DatasetExists(string name) => Datasets.Any(dataset => string.Equals(dataset.GetName(), name, System.StringComparison.OrdinalIgnoreCase));
 
-		public SQLSyntax GetSQLSyntax() => new SQLSyntax();
-
 		// The domains of its tables' fields, once each by name.
 		public IReadOnlyList<Domain> GetDomains() => Datasets.OfType<Table>().SelectMany(table => table.GetDefinition().GetFields())
 			.Select(field => field.GetDomain()).Where(domain => domain != null)
