@@ -21,6 +21,10 @@ namespace ArcGIS.Core.Geometry {
 		public static Envelope CreateEnvelope(Envelope envelope) => envelope;
 		public static Envelope CreateEnvelope(double xMin, double yMin, double xMax, double yMax, SpatialReference spatialReference = null) =>
 			new Envelope(xMin, yMin, 0, xMax, yMax, 0, spatialReference);
+		// The box of two corner points, in any order.
+		public static Envelope CreateEnvelope(MapPoint point1, MapPoint point2, SpatialReference spatialReference = null) =>
+			new Envelope(Math.Min(point1.X, point2.X), Math.Min(point1.Y, point2.Y), Math.Min(point1.Z, point2.Z),
+				Math.Max(point1.X, point2.X), Math.Max(point1.Y, point2.Y), Math.Max(point1.Z, point2.Z), spatialReference ?? point1.SpatialReference);
 		public static Envelope CreateEnvelope(Coordinate3D min, Coordinate3D max, SpatialReference spatialReference = null) =>
 			new Envelope(min.X, min.Y, min.Z, max.X, max.Y, max.Z, spatialReference);
 	}
