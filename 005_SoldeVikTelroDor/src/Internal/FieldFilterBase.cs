@@ -4,7 +4,6 @@ using System.Linq;
 using SoldeVik.TelroDor.Logging;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Parameters;
-using SoldeVik.TelroDor.Logging;
 
 namespace SoldeVik.TelroDor.Internal
 {
