@@ -1298,6 +1298,10 @@ namespace SoldeVik.TelroDor.Internal
         Format,
         Unsupported,
         Path,
+        File,
+        Folder,
+        FileGDB,
+        SDEDBIR,
     }
 
     internal interface IMapOverlay
