@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using SoldeVik.TelroDor.Logging;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Parameters;
-using SoldeVik.TelroDor.Logging;
 
 namespace SoldeVik.TelroDor.Internal
 {
@@ -78,7 +78,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             typeFlags &= ~GetFlag(dataType);
             filterFieldTypes.Remove(dataType);
-            UpdateFilter(dataType);
+            Fields = fields;
         }
 
         /// <summary>
@@ -106,10 +106,10 @@ namespace SoldeVik.TelroDor.Internal
         /// <returns><see langword="true"/> if the field is to be in the list of fields.</returns>
         public bool ContainsField(IFieldDefinition f)
         {
-            if (f.Type == FieldType.Unknown)
+            if (f.FieldType == FieldType.Unknown)
                 return false;
-            var objectTypeFilter = (typeFlags == FieldTypeFlags.None) || typeFlags.HasFlag(GetFlag(f.Type));
-            var fieldTypeFilter = filterFieldTypes is null || !filterFieldTypes.Any() || filterFieldTypes.Contains(f.Type);
+            var objectTypeFilter = (typeFlags == FieldTypeFlags.None) || typeFlags.HasFlag(GetFlag(f.FieldType));
+            var fieldTypeFilter = filterFieldTypes is null || !filterFieldTypes.Any() || filterFieldTypes.Contains(f.FieldType);
             var userFilter = predicates is null || !predicates.Any() || predicates.All(test => test(f));
             return objectTypeFilter && fieldTypeFilter && userFilter;
         }
@@ -180,7 +180,7 @@ namespace SoldeVik.TelroDor.Internal
 
         private void OnDependencyChanged(IParameter parameter)
         {
-            IEnumerable<IParameter> dependencies = DependsOn;
+            IEnumerable<IParameter> dependencies = HostParameters;
             if (dependencies is null || !dependencies.Contains(parameter))
                 return;
 
@@ -188,7 +188,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 if (parameter is IDataSourceCollection2 collection)
                 {
-                    IFieldSource source = collection.Items.OfType<IFieldSource>().FirstOrDefault();
+                    IFieldSource source = collection.Sources.OfType<IFieldSource>().FirstOrDefault();
                     Fields = source is not null ? source.Fields : Array.Empty<IFieldDefinition>();
                 }
             }
