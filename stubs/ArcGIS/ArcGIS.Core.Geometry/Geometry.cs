@@ -17,6 +17,9 @@ namespace ArcGIS.Core.Geometry {
 		public bool IsEmpty => Vertices.Count == 0;
 		public int PointCount => Vertices.Count;
 		public Geometry Clone() => (Geometry)MemberwiseClone();
+		// The same kind, z-awareness and vertices (x, y, z), in the same order.
+		public virtual bool IsEqual(Geometry other) => other != null && other.GeometryType == GeometryType && other.HasZ == HasZ
+			&& other.Vertices.Count == Vertices.Count && Vertices.Zip(other.Vertices, (a, b) => a.X == b.X && a.Y == b.Y && a.Z == b.Z).All(same => same);
 		public virtual Envelope Extent => IsEmpty ? new Envelope(SpatialReference) : new Envelope(
 			Vertices.Min(p => p.X), Vertices.Min(p => p.Y), Vertices.Min(p => p.Z),
 			Vertices.Max(p => p.X), Vertices.Max(p => p.Y), Vertices.Max(p => p.Z), SpatialReference);

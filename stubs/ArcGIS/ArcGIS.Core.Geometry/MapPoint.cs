@@ -17,6 +17,6 @@ namespace ArcGIS.Core.Geometry {
 		public Coordinate3D Coordinate3D => new Coordinate3D(X, Y, Z);
 		public override GeometryType GeometryType => GeometryType.Point;
 		internal override IReadOnlyList<MapPoint> Vertices => double.IsNaN(X) ? new MapPoint[0] : new[] { this };
-		public bool IsEqual(Geometry other) => other is MapPoint p && p.X == X && p.Y == Y && p.Z == Z && p.HasZ == HasZ;
+		public override bool IsEqual(Geometry other) => other is MapPoint p && p.X == X && p.Y == Y && p.Z == Z && p.HasZ == HasZ;
 	}
 }

@@ -23,5 +23,8 @@ namespace ArcGIS.Core.Geometry {
 		public bool HasCurves => Parts.Any(p => p.Any(s => s.SegmentType != SegmentType.Line));
 		public double Length => Parts.Sum(p => p.Sum(s => s.Length));
 		internal override IReadOnlyList<MapPoint> Vertices => Points;
+		// As Geometry.IsEqual, part by part.
+		public override bool IsEqual(Geometry other) => base.IsEqual(other) && other is Multipart multipart
+			&& multipart.Parts.Count == Parts.Count && Parts.Zip(multipart.Parts, (a, b) => a.Count == b.Count).All(same => same);
 	}
 }

@@ -25,6 +25,12 @@ namespace ArcGIS.Core.Geometry {
 		// The stand-in's XML of a spatial reference: its well-known id and text (SpatialReferenceBuilder.FromXml reads it).
 		public string ToXml() => new System.Xml.Linq.XElement("SpatialReference",
 			Wkid != 0 ? new System.Xml.Linq.XElement("WKID", Wkid) : null, Wkt != null ? new System.Xml.Linq.XElement("WKT", Wkt) : null).ToString();
+		// The same well-known id, or (with none) the same text; both null are equal. The stand-in holds no vertical coordinate system
+		// and no tolerances of its own, so the flags change nothing.
+		public static bool AreEqual(SpatialReference spatialReference1, SpatialReference spatialReference2, bool compareVerticalCoordinateSystems = false, bool compareTolerances = false) =>
+			spatialReference1 == null || spatialReference2 == null ? spatialReference1 == spatialReference2
+				: spatialReference1.Wkid != 0 || spatialReference2.Wkid != 0 ? spatialReference1.Wkid == spatialReference2.Wkid
+				: spatialReference1.Wkt == spatialReference2.Wkt;
 		// A tenth of the xy tolerance.
 		public double XYResolution => XYTolerance / 10;
 	}
