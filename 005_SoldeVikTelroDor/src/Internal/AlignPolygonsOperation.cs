@@ -19,14 +19,14 @@ namespace SoldeVik.TelroDor.Internal
         {
             var table = new PolygonFeatureTable(this.Source.FeatureSource, this.Source.UseSelection, null)
             {
-                TargetTable = this.TargetTable,
+                FeatureClass = this.FeatureClass,
                 ObjectIds = this.ObjectIds,
                 OutputSpatialReference = this.Source.OutputSpatialReference,
                 Tolerance = this.Source.Tolerance
             };
 
             var operation = this.CreateEditOperation("Extract Polygon Features");
-            operation.Callback(context => table.Run(cancelTracker, null), this.TargetTable);
+            operation.Callback(context => table.Execute(cancelTracker, null), this.FeatureClass);
             await operation.ExecuteAsync().EnsureSucceeded(true);
 
             this.MetNullGeometry = table.MetNullGeometry;
