@@ -26,7 +26,7 @@ namespace SoldeVik.TelroDor.Internal
             if (destinationDataset == null)
                 return null;
 
-            var Datastore = new PluginDatastore(new PluginDatasourceConnectionPath("GPX_Datasource", new Uri(path)));
+            var Datastore = new PluginDatastore(new PluginDatasourceConnectionPath(GpxDatasource.PluginDatasourceID, new Uri(path)));
             #endregion
 
             string _type;
