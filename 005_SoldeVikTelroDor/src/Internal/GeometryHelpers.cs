@@ -1,4 +1,3 @@
-using System;
 using ArcGIS.Core.Geometry;
 
 namespace SoldeVik.TelroDor.Internal;
@@ -9,14 +8,9 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class GeometryHelpers
 {
     /// <summary>
-    /// The distance given in one unit expressed in another unit of the same kind (linear or angular).
+    /// The distance given in one unit expressed in another unit of the same kind (the clipper's conversion).
     /// </summary>
-    public static double ConvertDistance(double distance, Unit inputUnit, Unit targetUnit) => (inputUnit, targetUnit) switch
-    {
-        (LinearUnit from, LinearUnit to) => from.ConvertTo(distance, to),
-        (AngularUnit from, AngularUnit to) => from.ConvertTo(distance, to),
-        _ => throw new ArgumentException($"Cannot convert {inputUnit?.Name} to {targetUnit?.Name}.")
-    };
+    public static double ConvertDistance(double distance, Unit inputUnit, Unit targetUnit) => PolylineClipper.ConvertDistance(distance, inputUnit, targetUnit);
 
     /// <summary>
     /// The distance in the units of the spatial reference, where the unit is of their kind; else the value as it is.

@@ -172,7 +172,7 @@ internal sealed class PolylineClipper : System.IDisposable
     /// <exception cref="System.ArgumentException">
     /// Throws if target or source unit not recognized
     /// </exception>
-    private static double ConvertDistance(double distance, ArcGIS.Core.Geometry.Unit inputUnits, ArcGIS.Core.Geometry.Unit targetUnits)
+    internal static double ConvertDistance(double distance, ArcGIS.Core.Geometry.Unit inputUnits, ArcGIS.Core.Geometry.Unit targetUnits)
     {
         if (inputUnits is null)
         {
