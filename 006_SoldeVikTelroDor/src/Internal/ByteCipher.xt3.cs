@@ -31,7 +31,7 @@ namespace SoldeVik.TelroDor.Internal
 				return SingletonHolder2342.shk(output);
 		  }
 
-		  private static byte[] TransformBlock(byte[] block, HexKeyProbe exponent, HexKeyProbe modulus)
+		  internal static byte[] TransformBlock(byte[] block, HexKeyProbe exponent, HexKeyProbe modulus)
 		  {
 				HexKeyProbe value = SingletonHolder2292.sha(block, true);
 				HexKeyProbe result = SingletonHolder2352.shm(value, exponent, modulus);
@@ -46,7 +46,7 @@ namespace SoldeVik.TelroDor.Internal
 				return payload;
 		  }
 
-		  private static HexKeyProbe ToNumber(byte[] bytes, bool reverse)
+		  internal static HexKeyProbe ToNumber(byte[] bytes, bool reverse)
 		  {
 				if (reverse)
 				{

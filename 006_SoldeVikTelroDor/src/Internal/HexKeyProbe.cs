@@ -1,4 +1,5 @@
 using System;
+using System.Numerics;
 
 #pragma warning disable 1591
 
@@ -6,6 +7,23 @@ namespace SoldeVik.TelroDor.Internal
 {
     internal sealed class HexKeyProbe
     {
+        // The number's value (non-negative); the arithmetic the callers use is in the proxies.
+        internal BigInteger Value;
+
+        // The digits of the radixes a number is read and written in.
+        internal const string Digits = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ";
+
+        public HexKeyProbe() : this(BigInteger.Zero)
+        {
+        }
+
+        internal HexKeyProbe(BigInteger value)
+        {
+            Value = value;
+        }
+
+        public override string ToString() => Value.ToString();
+
         public static void GenerateKey(int count)
         {
             Random random = SingletonHolder3072.sna(1);

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class IntRefReader
+    {
+        public static string ngh(ref int value) => value.ToString();
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder2382
+    {
+        public static Random shs() => new Random();
+    }
+}
