@@ -218,7 +218,7 @@ public static class DelegateBridge
 		}
 	}
 
-	private static Type GetNativeType(Type type)
+	internal static Type GetNativeType(Type type)
 	{
 		if (SingletonHolder4902.tbc(type) || SingletonHolder3802.ssq(type, typeof(void)) || SingletonHolder4912.tbe(type))
 		{
@@ -231,7 +231,7 @@ public static class DelegateBridge
 		return typeof(IntPtr);
 	}
 
-	private static CustomAttributeBuilder GetMarshalAttribute(Type type)
+	internal static CustomAttributeBuilder GetMarshalAttribute(Type type)
 	{
 		if (!SingletonHolder3802.ssq(type, typeof(bool)))
 		{
@@ -241,7 +241,7 @@ public static class DelegateBridge
 		return SingletonHolder4462.sxs(constructor, new object[] { (object)UnmanagedType.Bool });
 	}
 
-	private static bool EmitArgumentConversion(this ILGenerator il, Type type)
+	internal static bool EmitArgumentConversion(this ILGenerator il, Type type)
 	{
 		if (SingletonHolder4902.tbc(type) || SingletonHolder4912.tbe(type))
 		{
@@ -269,7 +269,7 @@ public static class DelegateBridge
 		return true;
 	}
 
-	private static void EmitResultConversion(this ILGenerator il, Type type)
+	internal static void EmitResultConversion(this ILGenerator il, Type type)
 	{
 		if (SingletonHolder4902.tbc(type) || SingletonHolder3802.ssq(type, typeof(void)) || SingletonHolder4912.tbe(type))
 		{
@@ -296,7 +296,7 @@ public static class DelegateBridge
 		SingletonHolder4602.syu(il, OpCodes.Call, conversion);
 	}
 
-	private static void EmitRelease(this ILGenerator il, LocalBuilder local, Type type)
+	internal static void EmitRelease(this ILGenerator il, LocalBuilder local, Type type)
 	{
 		if (SingletonHolder4902.tbc(type) || SingletonHolder3802.ssq(type, typeof(void)) || SingletonHolder4912.tbe(type) || SingletonHolder3802.ssq(type, typeof(DateTime)) || SingletonHolder4822.tam(type))
 		{
@@ -308,7 +308,7 @@ public static class DelegateBridge
 		SingletonHolder4602.syu(il, OpCodes.Call, closedRelease);
 	}
 
-	private static void EmitLoadInt32(this ILGenerator il, int value)
+	internal static void EmitLoadInt32(this ILGenerator il, int value)
 	{
 		switch (value)
 		{
@@ -345,7 +345,7 @@ public static class DelegateBridge
 		}
 	}
 
-	private static void EmitLoadArgument(this ILGenerator il, int index)
+	internal static void EmitLoadArgument(this ILGenerator il, int index)
 	{
 		if (index < 4)
 		{

@@ -24,19 +24,19 @@ namespace SoldeVik.TelroDor.Internal
         private HandleFactory factory;
 
         [DllImport("libc", EntryPoint = "chmod", SetLastError = true)]
-        private static extern int Chmod(string path, int mode);
+        internal static extern int Chmod(string path, int mode);
 
         [DllImport("libdl.so.2", EntryPoint = "dlopen")]
-        private static extern nint DlOpen(string fileName, int flags);
+        internal static extern nint DlOpen(string fileName, int flags);
 
         [DllImport("libdl.so.2", EntryPoint = "dlsym")]
-        private static extern nint DlSym(nint libraryHandle, string symbol);
+        internal static extern nint DlSym(nint libraryHandle, string symbol);
 
         [DllImport("libdl.so.2", EntryPoint = "dlclose")]
-        private static extern int DlClose(nint libraryHandle);
+        internal static extern int DlClose(nint libraryHandle);
 
         [DllImport("libdl.so.2", EntryPoint = "dlerror")]
-        private static extern nint DlError();
+        internal static extern nint DlError();
 
         public NativeLibraryLoader(string path)
         {

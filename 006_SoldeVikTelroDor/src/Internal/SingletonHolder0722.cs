@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder0722
+    {
+        public static IConnection rux() => LicenseEngine.NativeEngine.Load<IConnection>();
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder1292
+    {
+        public static DateTime rzh(ref DateTime value) => value.ToUniversalTime();
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder3162
+    {
+        public static TimeoutException sns() => new TimeoutException();
+    }
+}

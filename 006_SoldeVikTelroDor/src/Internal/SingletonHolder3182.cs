@@ -1,0 +1,9 @@
+using System.Runtime.InteropServices;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder3182
+    {
+        public static ExternalException snw() => new ExternalException();
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder3212
+    {
+        public static bool soc(IntPtr left, IntPtr right) => left == right;
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder4902
+    {
+        public static bool tbc(Type type) => type.IsPrimitive;
+    }
+}
