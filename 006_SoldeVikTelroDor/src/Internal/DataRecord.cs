@@ -183,7 +183,7 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
-        private TimeSpan? CalculatedRemaining
+        internal TimeSpan? CalculatedRemaining
         {
             get
             {
@@ -324,7 +324,7 @@ namespace SoldeVik.TelroDor.Internal
             return SingletonHolder1432.Invoke(this);
         }
 
-        private void ProcessRelated()
+        internal void ProcessRelated()
         {
             if (SingletonHolder1452.Invoke(SingletonHolder1442.Invoke(this)))
                 return;
@@ -348,7 +348,7 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
-        private bool TryInvalidate()
+        internal bool TryInvalidate()
         {
             try
             {
@@ -386,7 +386,7 @@ namespace SoldeVik.TelroDor.Internal
             state = value;
         }
 
-        private bool IsMatching()
+        internal bool IsMatching()
         {
             if (!SingletonHolder1542.Invoke(this))
                 return true;
@@ -458,7 +458,7 @@ namespace SoldeVik.TelroDor.Internal
             return TimeSpan.Zero;
         }
 
-        private TimeSpan Elapsed
+        internal TimeSpan Elapsed
         {
             get
             {

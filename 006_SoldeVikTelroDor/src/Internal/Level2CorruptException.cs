@@ -27,12 +27,12 @@ namespace SoldeVik.TelroDor.Internal
         }
         protected internal override void SerializeFields(BinaryWriter writer)
         {
-            // Reading mirrors this order: base fields, Label, then Content only when Id is above
+            // Reading mirrors this order: base fields, Label, then Content only when Flags is above
             // zero, so both methods must change together. BinaryWriter.Write throws on a null
-            // string, so Label, and Content when Id is positive, must be set first.
+            // string, so Label, and Content when Flags is positive, must be set first.
             base.SerializeFields(writer);
             writer.Write(this.Label);
-            bool hasContent = this.Id > 0;
+            bool hasContent = this.Flags > 0;
             if (hasContent)
             {
                 writer.Write(this.Content);
@@ -42,9 +42,9 @@ namespace SoldeVik.TelroDor.Internal
         {
             base.DeserializeFields(reader);
             this.Label = reader.ReadString();
-            // Id is restored by the base read above, so this check matches the one used when
+            // Flags is restored by the base read above, so this check matches the one used when
             // writing.
-            bool hasContent = this.Id > 0;
+            bool hasContent = this.Flags > 0;
             if (hasContent)
             {
                 this.Content = reader.ReadString();

@@ -250,12 +250,12 @@ namespace SoldeVik.TelroDor.Internal
 			}
 		}
 
-		private LicenseChecker2(ExpiryChecker checker)
+		internal LicenseChecker2(ExpiryChecker checker)
 		{
 			expiryChecker = checker;
 		}
 
-		private static bool IsValidRecord(DataRecord record)
+		internal static bool IsValidRecord(DataRecord record)
 		{
 			if (record == null)
 			{
@@ -278,7 +278,7 @@ namespace SoldeVik.TelroDor.Internal
 			return SingletonHolder1232.ryv(ref value) == SingletonHolder0832.rvt();
 		}
 
-		private void ClearCache()
+		internal void ClearCache()
 		{
 			lastRefresh = DateTime.MinValue;
 			if (cachedLicense != null)
@@ -324,7 +324,7 @@ namespace SoldeVik.TelroDor.Internal
 			return SharedInstanceHolder020.tgk(this, key, true);
 		}
 
-		private static bool QueryStatus(ErrorCode code)
+		internal static bool QueryStatus(ErrorCode code)
 		{
 			try
 			{
@@ -347,7 +347,7 @@ namespace SoldeVik.TelroDor.Internal
 			return false;
 		}
 
-		private static Process CreateManagerProcess(bool interactive, string arguments)
+		internal static Process CreateManagerProcess(bool interactive, string arguments)
 		{
 			string path;
 			RegistryKey registryKey = SharedInstanceHolder028.tha(RegistryHive.LocalMachine, RegistryView.Registry32);
@@ -378,7 +378,7 @@ namespace SoldeVik.TelroDor.Internal
 			return process;
 		}
 
-		private void WatchProcess(Process process, Action<bool> callback, int expectedCode)
+		internal void WatchProcess(Process process, Action<bool> callback, int expectedCode)
 		{
 			SynchronizationContext context = SharedInstanceHolder043.tie();
 
@@ -452,7 +452,7 @@ namespace SoldeVik.TelroDor.Internal
 			return SharedInstanceHolder053.tja(SingletonHolder5232.tea(this));
 		}
 
-		private static bool IsNotNull(DataRecord record)
+		internal static bool IsNotNull(DataRecord record)
 		{
 			return record != null;
 		}
@@ -476,7 +476,7 @@ namespace SoldeVik.TelroDor.Internal
 			SharedInstanceHolder052.tiy(this, process, b, value);
 		}
 
-		private bool IsManagerEnabled()
+		internal bool IsManagerEnabled()
 		{
 			try
 			{
@@ -534,52 +534,52 @@ namespace SoldeVik.TelroDor.Internal
 			return default(T0);
 		}
 
-		private static bool IsKindFour(DataRecord record)
+		internal static bool IsKindFour(DataRecord record)
 		{
 			return GetOrDefault(record, (DataRecord item) => SharedInstanceHolder066.tka(item) == FieldKind.KindFour);
 		}
 
-		private static bool IsKindThree(DataRecord record)
+		internal static bool IsKindThree(DataRecord record)
 		{
 			return GetOrDefault(record, (DataRecord item) => SharedInstanceHolder066.tka(item) == FieldKind.KindThree);
 		}
 
-		private static bool IsKindOne(DataRecord record)
+		internal static bool IsKindOne(DataRecord record)
 		{
 			return GetOrDefault(record, (DataRecord item) => SharedInstanceHolder066.tka(item) == FieldKind.KindOne);
 		}
 
-		private static bool IsKindTwo(DataRecord record)
+		internal static bool IsKindTwo(DataRecord record)
 		{
 			return GetOrDefault(record, (DataRecord item) => SharedInstanceHolder066.tka(item) == FieldKind.KindTwo);
 		}
 
-		private static bool IsActivatedOnline(DataRecord record)
+		internal static bool IsActivatedOnline(DataRecord record)
 		{
 			return SharedInstanceHolder007.tfk(record) && !SharedInstanceHolder008.tfm(record);
 		}
 
-		private static bool IsStateOne(DataRecord record)
+		internal static bool IsStateOne(DataRecord record)
 		{
 			return GetOrDefault(record, (DataRecord item) => SharedInstanceHolder067.tkc(item) == ProcessingMode.StateOne);
 		}
 
-		private static bool IsStateTwo(DataRecord record)
+		internal static bool IsStateTwo(DataRecord record)
 		{
 			return GetOrDefault(record, (DataRecord item) => SharedInstanceHolder067.tkc(item) == ProcessingMode.StateTwo);
 		}
 
-		private static string GetName(DataRecord record)
+		internal static string GetName(DataRecord record)
 		{
 			return GetOrDefault(record, (DataRecord item) => SharedInstanceHolder068.tke(item));
 		}
 
-		private static string GetProduct(DataRecord record)
+		internal static string GetProduct(DataRecord record)
 		{
 			return GetOrDefault(record, (DataRecord item) => SharedInstanceHolder069.tkg(item));
 		}
 
-		private static string GetDuration(DataRecord record)
+		internal static string GetDuration(DataRecord record)
 		{
 			return GetOrDefault(record, delegate(DataRecord item)
 			{
@@ -598,12 +598,12 @@ namespace SoldeVik.TelroDor.Internal
 			});
 		}
 
-		private static string GetValue(DataRecord record)
+		internal static string GetValue(DataRecord record)
 		{
 			return GetOrDefault(record, (DataRecord item) => SharedInstanceHolder073.tko(item));
 		}
 
-		private static int GetSecondsOrMax(DataRecord record)
+		internal static int GetSecondsOrMax(DataRecord record)
 		{
 			return GetOrDefault(record, delegate(DataRecord item)
 			{
@@ -618,7 +618,7 @@ namespace SoldeVik.TelroDor.Internal
 			});
 		}
 
-		private static int GetSeconds(DataRecord record)
+		internal static int GetSeconds(DataRecord record)
 		{
 			return GetOrDefault(record, delegate(DataRecord item)
 			{
@@ -627,7 +627,7 @@ namespace SoldeVik.TelroDor.Internal
 			});
 		}
 
-		private static TimeSpan GetTimeSpan(DataRecord record)
+		internal static TimeSpan GetTimeSpan(DataRecord record)
 		{
 			return GetOrDefault(record, delegate(DataRecord item)
 			{
@@ -636,7 +636,7 @@ namespace SoldeVik.TelroDor.Internal
 			});
 		}
 
-		private static int GetInt(DataRecord record)
+		internal static int GetInt(DataRecord record)
 		{
 			return GetOrDefault(record, delegate(DataRecord item)
 			{
@@ -645,42 +645,42 @@ namespace SoldeVik.TelroDor.Internal
 			});
 		}
 
-		private static bool HasFeatureA(DataRecord record)
+		internal static bool HasFeatureA(DataRecord record)
 		{
 			return GetOrDefault(record, (DataRecord item) => SharedInstanceHolder081.tle(SharedInstanceHolder080.tlc(item, FeatureACode)));
 		}
 
-		private static bool HasFeatureB(DataRecord record)
+		internal static bool HasFeatureB(DataRecord record)
 		{
 			return GetOrDefault(record, (DataRecord item) => SharedInstanceHolder081.tle(SharedInstanceHolder080.tlc(item, FeatureBCode)));
 		}
 
-		private static int GetSeats(DataRecord record)
+		internal static int GetSeats(DataRecord record)
 		{
 			return GetOrDefault(record, (DataRecord item) => asb.oez(item));
 		}
 
-		private static Guid GetGuid(DataRecord record)
+		internal static Guid GetGuid(DataRecord record)
 		{
 			return GetOrDefault(record, (DataRecord item) => SingletonHolder1672.scf(item));
 		}
 
-		private static DateTime? GetActivationDate(DataRecord record)
+		internal static DateTime? GetActivationDate(DataRecord record)
 		{
 			return GetOrDefault(record, (DataRecord item) => SharedInstanceHolder082.tlg(item));
 		}
 
-		private static DateTime? GetExpiryDate(DataRecord record)
+		internal static DateTime? GetExpiryDate(DataRecord record)
 		{
 			return GetOrDefault(record, (DataRecord item) => SharedInstanceHolder083.tli(item));
 		}
 
-		private static int HighWord(int value)
+		internal static int HighWord(int value)
 		{
 			return (value >> 16) & 0xFFFF;
 		}
 
-		private static int LowWord(int value)
+		internal static int LowWord(int value)
 		{
 			return value & 0xFFFF;
 		}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SharedInstanceHolder001
+    {
+        public static int tey(DataRecord record) => LicenseChecker2.GetSecondsOrMax(record);
+    }
+}

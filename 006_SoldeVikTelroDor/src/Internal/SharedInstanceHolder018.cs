@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SharedInstanceHolder018
+    {
+        public static void tgg(DataRecord record) => record.Dispose();
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SharedInstanceHolder019
+    {
+        public static bool tgi(ErrorCode code) => LicenseChecker2.QueryStatus(code);
+    }
+}

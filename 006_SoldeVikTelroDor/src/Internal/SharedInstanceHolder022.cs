@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SharedInstanceHolder022
+    {
+        public static ErrorCode tgo(LicenseChecker2 checker) => DateRules.GetDateStatus(checker);
+    }
+}

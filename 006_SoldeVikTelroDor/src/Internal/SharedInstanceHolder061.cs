@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SharedInstanceHolder061
+    {
+        public static DataRecord tjq(DataRecord record) => record.Clone();
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SharedInstanceHolder085
+    {
+        public static bool tlm(DataRecord record) => LicenseChecker2.IsValidRecord(record);
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder1102
+    {
+        public static Guid Invoke(DataRecord record) => record.Identifier;
+    }
+}

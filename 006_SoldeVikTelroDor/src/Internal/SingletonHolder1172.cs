@@ -1,0 +1,9 @@
+using System;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder1172
+    {
+        public static bool Invoke(DateTime left, DateTime right) => left < right;
+    }
+}

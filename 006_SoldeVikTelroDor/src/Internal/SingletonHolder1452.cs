@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder1452
+    {
+        public static bool Invoke(string text) => string.IsNullOrEmpty(text);
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder1582
+    {
+        public static ProtectedCredential Invoke(DataRecord record) => record.Parent;
+    }
+}

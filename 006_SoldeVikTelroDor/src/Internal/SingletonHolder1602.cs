@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder1602
+    {
+        public static string Invoke(string text) => text.Trim();
+    }
+}

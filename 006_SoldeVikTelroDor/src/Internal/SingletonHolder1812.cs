@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder1812
+    {
+        public static int Invoke(DataSource source) => source.GetFlags();
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder1882
+    {
+        public static string Invoke(DataRecord record) => record.Note;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder3592
+    {
+        public static void sra(LicenseInfo2 info, string value) => info.ActivationKey = value;
+    }
+}

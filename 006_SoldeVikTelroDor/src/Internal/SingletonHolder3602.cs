@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder3602
+    {
+        public static void src(LicenseInfo2 info, string value) => info.HostId = value;
+    }
+}

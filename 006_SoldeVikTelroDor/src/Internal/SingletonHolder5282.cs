@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder5282
+    {
+        public static bool tek(DataRecord record) => LicenseChecker2.IsActivatedOnline(record);
+    }
+}

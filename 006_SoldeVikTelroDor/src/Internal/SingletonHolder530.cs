@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class SingletonHolder530
+    {
+        public static bool teo(DataRecord record) => LicenseChecker2.IsStateTwo(record);
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    internal static class caw
+    {
+        public static double qws(double value) => Math.Floor(value);
+    }
+}
