@@ -10,5 +10,8 @@ namespace ArcGIS.Core.Data.Raster {
 		}
 
 		public override string GetName() => _name;
+
+		// The definition of the dataset or band (RasterDataset and RasterBand hand back their own kinds).
+		public abstract override BasicRasterDatasetDefinition GetDefinition();
 	}
 }

@@ -6,11 +6,11 @@ using ArcGIS.Core.Data;
 using ArcGIS.Core.Geometry;
 
 namespace ArcGIS.Core.Data.Raster {
-	public class RasterBandDefinition : Definition {
+	public class RasterBandDefinition : BasicRasterDatasetDefinition {
 		private readonly Raster _raster;
 		private readonly int _bandIndex;
 
-		internal RasterBandDefinition(string name, Raster raster, int bandIndex) : base(name, DatasetType.RasterBand) {
+		internal RasterBandDefinition(string name, Raster raster, int bandIndex) : base(name, DatasetType.RasterBand, raster) {
 			_raster = raster;
 			_bandIndex = bandIndex;
 		}
@@ -20,8 +20,6 @@ namespace ArcGIS.Core.Data.Raster {
 		public int GetHeight() => _raster?.GetHeight() ?? 0;
 
 		public Tuple<double, double> GetMeanCellSize() => _raster?.GetMeanCellSize();
-
-		public SpatialReference GetSpatialReference() => _raster?.GetSpatialReference();
 
 		public RasterPixelType GetPixelType() {
 			if (_raster == null || _bandIndex < 0 || _bandIndex >= _raster.GetBandCount()) return RasterPixelType.UNKNOWN;

@@ -4,7 +4,7 @@ using ArcGIS.Core.Data;
 using ArcGIS.Core.Geometry;
 
 namespace ArcGIS.Core.Data.Raster {
-	public class RasterDatasetDefinition : Definition {
+	public class RasterDatasetDefinition : BasicRasterDatasetDefinition {
 		public override DatasetType GetDatasetType() => DatasetType.RasterDataset;
 
 		private readonly string _format;
@@ -13,14 +13,12 @@ namespace ArcGIS.Core.Data.Raster {
 		public RasterDatasetDefinition(string name, string format = null) : this(name, format, null) {
 		}
 
-		internal RasterDatasetDefinition(string name, string format, Raster raster) : base(name) {
+		internal RasterDatasetDefinition(string name, string format, Raster raster) : base(name, DatasetType.RasterDataset, raster) {
 			_format = format;
 			_raster = raster;
 		}
 
 		public string GetFormat() => _format;
-
-		public SpatialReference GetSpatialReference() => _raster?.GetSpatialReference();
 
 		public int GetBandCount() => _raster?.GetBandCount() ?? 0;
 

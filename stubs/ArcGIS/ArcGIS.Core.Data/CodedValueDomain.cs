@@ -14,6 +14,8 @@ namespace ArcGIS.Core.Data {
 
 		public SortedList<object, string> GetCodedValuePairs() => _codedValuePairs;
 
+		public int GetCount() => _codedValuePairs.Count;
+
 		public string GetName(object code) => _codedValuePairs.TryGetValue(code, out var name) ? name : null;
 	}
 }

@@ -80,6 +80,11 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public IReadOnlyList<MapMember> GetMapMembersAsFlattenedList() => Flatten(Layers).Cast<MapMember>().Concat(GetStandaloneTablesAsFlattenedList()).ToList();
 
+		// The selected rows of the map's layers and tables (those with a selection), by member.
+		public SelectionSet GetSelection() => SelectionSet.FromDictionary(GetMapMembersAsFlattenedList().OfType<IDisplayTable>()
+			.Select(table => (Member: (MapMember)table, Ids: table.GetSelection()?.GetObjectIDs().ToList() ?? new List<long>()))
+			.Where(entry => entry.Ids.Count > 0).ToDictionary(entry => entry.Member, entry => entry.Ids));
+
 		internal static IEnumerable<Layer> Flatten(IEnumerable<Layer> layers, bool recursive) => recursive ? Flatten(layers) : layers;
 
 		private static IEnumerable<Layer> Flatten(IEnumerable<Layer> layers) =>

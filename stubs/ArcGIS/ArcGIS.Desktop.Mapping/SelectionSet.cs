@@ -15,6 +15,12 @@ namespace ArcGIS.Desktop.Mapping {
 
 		internal IReadOnlyDictionary<MapMember, List<long>> Ids => _ids;
 
+		// The member has ids in the set.
+		public bool Contains(MapMember mapMember) => mapMember != null && _ids.ContainsKey(mapMember);
+
+		// The member's ids (KeyNotFoundException when it has none in the set).
+		public IList<long> this[MapMember mapMember] => _ids[mapMember];
+
 		// The shapes of the selected features (of feature layers).
 		internal IEnumerable<ArcGIS.Core.Geometry.Geometry> Shapes => _ids.SelectMany(pair => {
 			if (pair.Key is not BasicFeatureLayer layer || layer.GetTable() is not ArcGIS.Core.Data.FeatureClass featureClass)
