@@ -6,5 +6,6 @@ namespace ArcGIS.Core.Geometry {
 		public double X { get; set; }
 		public double Y { get; set; }
 		public MapPoint ToMapPoint() => new MapPoint(X, Y, 0, false, null);
+		public bool IsEqual(Coordinate2D other) => X == other.X && Y == other.Y;
 	}
 }

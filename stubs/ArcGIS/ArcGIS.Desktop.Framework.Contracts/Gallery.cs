@@ -17,7 +17,7 @@ namespace ArcGIS.Desktop.Framework.Contracts {
 
 		public void Add(GalleryItem item) => _items.Add(item);
 
-		protected virtual void OnClick(GalleryItem item) {
+		protected internal virtual void OnClick(GalleryItem item) {
 		}
 
 		protected virtual void OnDropDownOpened() {

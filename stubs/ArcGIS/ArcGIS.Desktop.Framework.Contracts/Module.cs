@@ -4,6 +4,9 @@ using System.Threading.Tasks;
 
 namespace ArcGIS.Desktop.Framework.Contracts {
 	public abstract class Module {
+		// Called by the host once, when it loads the module (FrameworkApplication.LoadAddIn).
+		protected internal virtual bool Initialize() => true;
+
 		protected virtual bool CanUnload() => true;
 
 		protected virtual void Uninitialize() {

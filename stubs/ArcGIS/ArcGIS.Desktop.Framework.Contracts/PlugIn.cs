@@ -22,7 +22,7 @@ namespace ArcGIS.Desktop.Framework.Contracts {
 
 		public ICommand Command { get; set; }
 
-		protected virtual void OnUpdate() {
+		protected internal virtual void OnUpdate() {
 		}
 	}
 }

@@ -35,10 +35,16 @@ namespace ArcGIS.Desktop.Framework {
 
 		public static Module FindModule(string id) => _modules.TryGetValue(id, out var module) ? module : null;
 
+		private static readonly Dictionary<string, PlugInWrapper> _plugIns = new Dictionary<string, PlugInWrapper>();
+
+		// The declared button, tool or gallery of that id, else null.
+		public static IPlugInWrapper GetPlugInWrapper(string id) => id != null && _plugIns.TryGetValue(id, out var wrapper) ? wrapper : null;
+
 		/// <summary>
 		/// The host's side of loading an add-in or configuration: creates, from the add-in's assembly, the modules
-		/// its Config.daml inserts (registered under their ids) and its configuration manager, which is handed back;
-		/// the dock panes and panes it declares are created when first found or created, its plug-in datasources when a
+		/// its Config.daml inserts (registered under their ids, each initialized once created) and its configuration manager,
+		/// which is handed back; the dock panes and panes it declares are created when first found or created, its buttons,
+		/// tools and galleries (under controls) on first use of their GetPlugInWrapper, its plug-in datasources when a
 		/// PluginDatastore is made with their id.
 		/// </summary>
 		public static ConfigurationManager LoadAddIn(XDocument daml, System.Reflection.Assembly assembly) {
@@ -49,8 +55,16 @@ namespace ArcGIS.Desktop.Framework {
 				var type = assembly.GetType(className) ?? assembly.GetType($"{defaultNamespace}.{className}", true);
 				return Activator.CreateInstance(type, true);
 			}
-			foreach(var module in daml.Root.Descendants(ns + "insertModule"))
-				_modules[(string)module.Attribute("id")] = (Module)Create(module);
+			foreach(var module in daml.Root.Descendants(ns + "insertModule")) {
+				var created = (Module)Create(module);
+				_modules[(string)module.Attribute("id")] = created;
+				created.Initialize();
+			}
+			foreach(var control in daml.Root.Descendants(ns + "controls").Elements()
+				.Where(element => element.Attribute("className") != null && (element.Name == ns + "button" || element.Name == ns + "tool" || element.Name == ns + "gallery"))) {
+				var id = (string)control.Attribute("id");
+				_plugIns[id] = new PlugInWrapper(id, (string)control.Attribute("caption"), () => (PlugIn)Create(control));
+			}
 			foreach(var dockPane in daml.Root.Descendants(ns + "dockPane"))
 				DockPaneManager.Declare((string)dockPane.Attribute("id"), () => (DockPane)Create(dockPane));
 			foreach(var pane in daml.Root.Descendants(ns + "pane")) {
