@@ -1,9 +1,15 @@
-// Stand-in for the GIS host's SDK: a text symbol: its font, height and the polygon symbols its glyphs and halo are filled with (held, not drawn).
+// Stand-in for the GIS host's SDK: a text symbol: its font, height, the polygon symbols its glyphs and halo are filled with and the
+// halo's size (held, not drawn); its colour is its glyphs' symbol's.
 namespace ArcGIS.Core.CIM {
 	public class CIMTextSymbol : CIMSymbol {
 		public double Height { get; set; }
 		public string FontFamilyName { get; set; }
 		public CIMPolygonSymbol Symbol { get; set; }
 		public CIMPolygonSymbol HaloSymbol { get; set; }
+		public double HaloSize { get; set; }
+
+		public override CIMColor GetColor() => Symbol?.GetColor();
+
+		public override void SetColor(CIMColor color) => Symbol?.SetColor(color);
 	}
 }

@@ -22,9 +22,16 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public void SetLabelVisibility(bool visibility) => IsLabelVisible = visibility;
 
-		// Its label classes (none unless the stand-in is given some).
-		public System.Collections.ObjectModel.ReadOnlyObservableCollection<LabelClass> LabelClasses { get; } =
-			new System.Collections.ObjectModel.ReadOnlyObservableCollection<LabelClass>(new System.Collections.ObjectModel.ObservableCollection<LabelClass>());
+		private readonly System.Collections.ObjectModel.ObservableCollection<LabelClass> _labelClasses = new System.Collections.ObjectModel.ObservableCollection<LabelClass>();
+
+		// Its label classes (none until added).
+		private System.Collections.ObjectModel.ReadOnlyObservableCollection<LabelClass> _readOnlyLabelClasses;
+
+		public System.Collections.ObjectModel.ReadOnlyObservableCollection<LabelClass> LabelClasses =>
+			_readOnlyLabelClasses ??= new System.Collections.ObjectModel.ReadOnlyObservableCollection<LabelClass>(_labelClasses);
+
+		// A new visible label class of that name, after the others.
+		public void AddLabelClass(string name) => _labelClasses.Add(new LabelClass { Name = name, Visibility = true });
 
 		// Nothing is drawn, so nothing is cached.
 		public void ClearDisplayCache() {
