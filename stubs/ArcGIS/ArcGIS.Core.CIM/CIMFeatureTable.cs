@@ -1,4 +1,4 @@
-// Stand-in for the GIS host's SDK: a feature layer's table definition: its data connection, definition expression, display field or expression and time definitions (held).
+// Stand-in for the GIS host's SDK: a feature layer's table definition: its data connection, definition expression, display field or expression, time definitions and relates (held).
 namespace ArcGIS.Core.CIM {
 	public class CIMFeatureTable : CIMObject {
 		public CIMDataConnection DataConnection { get; set; }
@@ -7,5 +7,6 @@ namespace ArcGIS.Core.CIM {
 		public CIMExpressionInfo DisplayExpressionInfo { get; set; }
 		public CIMTimeDataDefinition TimeDataDefinition { get; set; }
 		public CIMTimeTableDefinition TimeTableDefinition { get; set; }
+		public CIMRelateInfoBase[] Relates { get; set; }
 	}
 }

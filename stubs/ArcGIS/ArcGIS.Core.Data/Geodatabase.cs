@@ -38,6 +38,7 @@ namespace ArcGIS.Core.Data {
 			FeatureDataset featureDataset => featureDataset.GetDefinition(),
 			MosaicDataset mosaicDataset => mosaicDataset.GetDefinition(),
 			RasterDataset rasterDataset => rasterDataset.GetDefinition(),
+			RelationshipClass relationshipClass => relationshipClass.GetDefinition(),
 			_ => null
 		}).OfType<T>().Where(definition => definition.GetType() == typeof(T)).ToList();
 

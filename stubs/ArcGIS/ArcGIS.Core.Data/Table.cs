@@ -18,8 +18,11 @@ namespace ArcGIS.Core.Data {
 
 		public override TableDefinition GetDefinition() => _definition;
 
-		// The stand-in's datastores hold no relationship classes.
-		public IReadOnlyList<RelationshipClassDefinition> GetRelationshipClassDefinitions() => new RelationshipClassDefinition[0];
+		// The definitions of the relationship classes added to its datastore whose origin or destination it is.
+		public IReadOnlyList<RelationshipClassDefinition> GetRelationshipClassDefinitions() =>
+			(Datastore?.Datasets ?? Enumerable.Empty<Dataset>()).OfType<RelationshipClass>().Select(relationshipClass => relationshipClass.GetDefinition())
+				.Where(definition => string.Equals(definition.GetOriginClass(), GetName(), System.StringComparison.OrdinalIgnoreCase)
+					|| string.Equals(definition.GetDestinationClass(), GetName(), System.StringComparison.OrdinalIgnoreCase)).ToList();
 
 		// The stand-in joins no tables.
 		public bool IsJoinedTable() => false;
@@ -46,6 +49,9 @@ namespace ArcGIS.Core.Data {
 		private IEnumerable<Row> Filter(QueryFilter queryFilter) => queryFilter == null || queryFilter.ObjectIDs == null || queryFilter.ObjectIDs.Count == 0 ? _rows : _rows.Where(row => queryFilter.ObjectIDs.Contains(row.GetObjectID()));
 
 		public RowCursor Search(QueryFilter queryFilter = null, bool useRecyclingCursor = true) => new RowCursor(Filter(queryFilter).ToList(), this);
+
+		// The row of that object id, else null.
+		public Row GetRow(long objectID) => _rows.FirstOrDefault(row => row.GetObjectID() == objectID);
 
 		public long GetCount(QueryFilter queryFilter = null) => Filter(queryFilter).Count();
 

@@ -35,6 +35,11 @@ namespace ArcGIS.Core.Data {
 
 		public IReadOnlyList<Subtype> GetSubtypes() => Subtypes ?? new Subtype[0];
 
+		// The default subtype code set on it, else the first subtype's code, else 0 (no subtypes).
+		public int? DefaultSubtypeCode { get; set; }
+
+		public int GetDefaultSubtypeCode() => DefaultSubtypeCode ?? GetSubtypes().FirstOrDefault()?.GetCode() ?? 0;
+
 		public string GetObjectIDField() => _fields.FirstOrDefault(field => field.FieldType == FieldType.OID)?.Name;
 	}
 }

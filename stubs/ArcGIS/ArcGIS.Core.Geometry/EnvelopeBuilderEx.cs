@@ -14,6 +14,9 @@ namespace ArcGIS.Core.Geometry {
 				Math.Max(envelope.XMax, other.XMax), Math.Max(envelope.YMax, other.YMax), Math.Max(envelope.ZMax, other.ZMax), spatialReference);
 		}
 		// Grows (or shrinks) the envelope it builds about its centre, as Envelope.Expand.
+		// The envelope becomes the box of the two corners (in any order).
+		public void SetXYCoords(Coordinate2D minCoord, Coordinate2D maxCoord) => envelope = CreateEnvelope(Math.Min(minCoord.X, maxCoord.X), Math.Min(minCoord.Y, maxCoord.Y),
+			Math.Max(minCoord.X, maxCoord.X), Math.Max(minCoord.Y, maxCoord.Y), spatialReference);
 		public void Expand(double dx, double dy, bool asRatio) => envelope = envelope.Expand(dx, dy, asRatio);
 		public Envelope ToGeometry() => envelope;
 		public static Envelope FromJson(string jsonString) => (Envelope)GeometryEngine.Instance.ImportFromJson(JsonImportFlags.jsonImportDefaults, jsonString);

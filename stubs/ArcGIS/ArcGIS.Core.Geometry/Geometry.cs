@@ -13,6 +13,15 @@ namespace ArcGIS.Core.Geometry {
 		// Whether its vertices carry ids (set by the builder that made it; the stand-in keeps no ids).
 		public bool HasID { get; internal set; }
 		public abstract GeometryType GeometryType { get; }
+
+		// 0 for points, 1 for lines, 2 for areas, 3 for a multipatch.
+		public GeometryDimensionType GetDimensionType() => GeometryType switch {
+			GeometryType.Point or GeometryType.Multipoint => GeometryDimensionType.EsriGeometry0Dimension,
+			GeometryType.Polyline => GeometryDimensionType.EsriGeometry1Dimension,
+			GeometryType.Polygon or GeometryType.Envelope => GeometryDimensionType.EsriGeometry2Dimension,
+			GeometryType.Multipatch => GeometryDimensionType.EsriGeometry3Dimension,
+			_ => throw new System.NotSupportedException("The stand-in knows no dimension for a " + GeometryType + "."),
+		};
 		internal abstract IReadOnlyList<MapPoint> Vertices { get; }
 		public bool IsEmpty => Vertices.Count == 0;
 		public int PointCount => Vertices.Count;

@@ -8,6 +8,8 @@ namespace ArcGIS.Core.Geometry {
 		internal ReadOnlySegmentCollection(IReadOnlyList<Segment> segments) { this.segments = segments; }
 		public Segment this[int index] => segments[index];
 		public int Count => segments.Count;
+		// The part's points: each segment's start, then the last one's end (none for no segment).
+		public int PointCount => segments.Count == 0 ? 0 : segments.Count + 1;
 		public IEnumerator<Segment> GetEnumerator() => segments.GetEnumerator();
 		IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 	}

@@ -1,5 +1,5 @@
 // Stand-in for the GIS host's SDK: builds a spatial reference from its well-known id or text, or from another spatial reference
-// (its id, unit and text kept); no projection engine stands behind it.
+// (its id, unit and text kept), with the xy tolerance set on it; no projection engine stands behind it.
 using System;
 
 namespace ArcGIS.Core.Geometry {
@@ -14,7 +14,15 @@ namespace ArcGIS.Core.Geometry {
 			_spatialReference = spatialReference;
 		}
 
-		public SpatialReference ToSpatialReference() => _spatialReference;
+		private double? _xyTolerance;
+
+		public double XYTolerance {
+			get => _xyTolerance ?? _spatialReference.XYTolerance;
+			set => _xyTolerance = value;
+		}
+
+		public SpatialReference ToSpatialReference() =>
+			_xyTolerance is double tolerance && tolerance != _spatialReference.XYTolerance ? _spatialReference.WithXYTolerance(tolerance) : _spatialReference;
 
 		public void Dispose() {
 		}

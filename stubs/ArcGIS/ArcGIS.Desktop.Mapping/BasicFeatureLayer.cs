@@ -46,7 +46,7 @@ namespace ArcGIS.Desktop.Mapping {
 		};
 
 		// The envelope of its features' shapes (only the selected ones when asked).
-		public Envelope QueryExtent(bool selectionOnly = false) {
+		public override Envelope QueryExtent(bool selectionOnly = false) {
 			var builder = new EnvelopeBuilderEx(GetSpatialReference());
 			if (_table == null) return builder.ToGeometry();
 			var cursor = _table.Search(selectionOnly ? new QueryFilter { ObjectIDs = GetSelection().GetObjectIDs() } : null);

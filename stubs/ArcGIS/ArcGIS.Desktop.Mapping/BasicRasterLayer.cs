@@ -25,7 +25,7 @@ namespace ArcGIS.Desktop.Mapping {
 			SetDefinition(definition);
 		}
 
-		public Envelope QueryExtent(bool selectionOnly = false) => _raster?.GetExtent();
+		public override Envelope QueryExtent(bool selectionOnly = false) => _raster?.GetExtent();
 
 		public override SpatialReference GetSpatialReference() => _raster?.GetSpatialReference();
 	}

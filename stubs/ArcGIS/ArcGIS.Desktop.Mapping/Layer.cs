@@ -18,6 +18,9 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public CIMBaseLayer GetDefinition() => _definition;
 
+		// The extent of what the layer shows (none for a plain layer; a composite layer's: its sublayers' together).
+		public virtual ArcGIS.Core.Geometry.Envelope QueryExtent(bool selectionOnly = false) => null;
+
 		// The spatial reference of what the layer shows (none for a plain layer).
 		public virtual ArcGIS.Core.Geometry.SpatialReference GetSpatialReference() => null;
 

@@ -12,6 +12,8 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public string Name { get; set; }
 
+		public void SetName(string name) => Name = name;
+
 		// One value per member unless a test sets it.
 		public string URI { get; set; } = $"CIMPATH=member{System.Threading.Interlocked.Increment(ref _lastMember)}.xml";
 

@@ -14,6 +14,11 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public CIMFill ConstructSolidFill(CIMColor color) => new CIMSolidFill { Color = color };
 
+		// A picture marker whose URL holds the file's picture (a data URL of its bytes, typed by its extension).
+		public CIMMarker ConstructMarkerFromFile(string filePath) => new CIMPictureMarker {
+			URL = $"data:image/{System.IO.Path.GetExtension(filePath).TrimStart('.').ToLowerInvariant()};base64,{System.Convert.ToBase64String(System.IO.File.ReadAllBytes(filePath))}",
+		};
+
 		public CIMMarker ConstructMarker(CIMColor color, double size, SimpleMarkerStyle markerStyle) => new CIMVectorMarker {
 			Size = size,
 			MarkerGraphics = new[] { new CIMMarkerGraphic { Symbol = new CIMPolygonSymbol { SymbolLayers = new CIMSymbolLayer[] { ConstructSolidFill(color) } } } }
