@@ -73,7 +73,7 @@ public sealed class EnumChoiceParameter<T> : ToolParameter2, IParameterSet<T>, I
     {
       this.choiceNamesByValue = value;
       string text = this.choiceNamesByValue.Count != 0
-        ? string.Join("FieldNames cannot be changed once set.", this.choiceNamesByValue.Select<KeyValuePair<T, string>, string>((Func<KeyValuePair<T, string>, string>) (a => $"{a.Key} \"{a.Value}\"")))
+        ? string.Join(";", this.choiceNamesByValue.Select<KeyValuePair<T, string>, string>((Func<KeyValuePair<T, string>, string>) (a => $"{a.Key} \"{a.Value}\"")))
         : null;
       this.ValueAsText = text;
       this.RaisePropertyChanged(IParameterSet<T>.FieldNames.Values);

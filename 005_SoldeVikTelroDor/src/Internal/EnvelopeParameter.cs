@@ -27,14 +27,13 @@ public sealed class EnvelopeParameter(
                 ? string.Empty
                 : $"{extent.XMin} {extent.YMin} {extent.XMax} {extent.YMax}";
             RaisePropertyChanged(() => Extent);
-            this.UpdateFieldType();
         }
     }
 
     public override bool IsEmpty2 => Extent == null;
 
     public override Task SetAsText(string value) {
-        if (!value.Has()) {
+        if (!value.HasValue()) {
             return Task.CompletedTask;
         }
 
@@ -52,7 +51,7 @@ public sealed class EnvelopeParameter(
             SpatialReference sr = null;
             if (parts.Length > 4) {
                 try {
-                    sr = parts[4].ParseWKT();
+                    sr = SpatialReferenceBuilder.CreateSpatialReference(parts[4]);
                 } catch (Exception) { }
             }
 

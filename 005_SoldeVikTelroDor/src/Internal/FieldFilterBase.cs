@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using SoldeVik.TelroDor.Logging;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Parameters;
@@ -24,6 +25,12 @@ namespace SoldeVik.TelroDor.Internal
         private HashSet<FieldType> filterFieldTypes = [];
 
         private List<Predicate<IFieldDefinition>> predicates = [];
+
+        /// <summary>
+        /// The numeric field types, for <see cref="AddFilters"/>.
+        /// </summary>
+        public static IReadOnlyList<FieldType> Numeric { get; } =
+            [FieldType.SmallInteger, FieldType.Integer, FieldType.BigInteger, FieldType.Single, FieldType.Double];
 
         /// <summary>
         /// Base class for a parameter selecting one or more fields from a layer
@@ -177,6 +184,17 @@ namespace SoldeVik.TelroDor.Internal
             FieldType.Integer => FieldTypeFlags.Integer,
             _ => FieldTypeFlags.None
         };
+
+        /// <summary>
+        /// Reloads <see cref="Fields"/> from the first host data source.
+        /// </summary>
+        protected Task RefreshAsync()
+        {
+            IFieldSource source = HostParameters.OfType<IDataSourceCollection2>()
+                .SelectMany(collection => collection.Sources).OfType<IFieldSource>().FirstOrDefault();
+            Fields = source is not null ? source.Fields : Array.Empty<IFieldDefinition>();
+            return Task.CompletedTask;
+        }
 
         private void OnDependencyChanged(IParameter parameter)
         {

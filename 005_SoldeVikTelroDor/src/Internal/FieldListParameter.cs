@@ -23,7 +23,7 @@ public sealed class FieldListParameter : FieldFilterBase, ISelectedFieldsParamet
     public FieldListParameter(string dataType, string label, ParameterType type = ParameterType.Required) :
         base(dataType, label, type, ParameterDirection.Input)
     {
-        this.OnQueryReceiveDragDrop(this.RefreshFields);
+        this.HostChanged += this.RefreshFields;
     }
 
     private async void RefreshFields(IParameter context)
@@ -36,7 +36,7 @@ public sealed class FieldListParameter : FieldFilterBase, ISelectedFieldsParamet
                 return;
             }
 
-            await this.LoadFieldsAsync();
+            await this.RefreshAsync();
         }
         catch
         {
@@ -67,10 +67,10 @@ public sealed class FieldListParameter : FieldFilterBase, ISelectedFieldsParamet
     }
 
     /// <inheritdoc />
-    protected override void OnFilterAdded(FieldType allowedFieldTypes) => this.AllowedFieldTypes = allowedFieldTypes;
+    protected override void OnFilterAdded(FieldType allowedFieldTypes) => this.AddFilter(allowedFieldTypes);
 
     /// <inheritdoc />
-    protected override void OnFilterRemoved(FieldType excludedFieldTypes) => this.ExcludedFieldTypes = excludedFieldTypes;
+    protected override void OnFilterRemoved(FieldType excludedFieldTypes) => this.RemoveFilter(excludedFieldTypes);
 
     /// <summary>
     /// Sets the field parameter from a string value.
@@ -87,7 +87,7 @@ public sealed class FieldListParameter : FieldFilterBase, ISelectedFieldsParamet
     {
         if (string.IsNullOrEmpty(asText)) return null;
         if (this.hostParameters.OfType<IDataSourceCollection2>().FirstOrDefault() is not { } source) return null;
-        if (ParameterResolver.Resolve(source) is not IFieldSource fieldSource) return null;
+        if (source.Sources.OfType<IFieldSource>().FirstOrDefault() is not { } fieldSource) return null;
 
         var fields = fieldSource.Fields;
 

@@ -200,6 +200,11 @@ namespace SoldeVik.TelroDor.Internal
 
         public bool HasBeenValidated { get; set; }
 
+        /// <summary>
+        /// Whether the last <see cref="Validate"/> gave errors.
+        /// </summary>
+        public bool HasError { get; private set; }
+
         ParameterType IToolParameter.ParamType => Kind;
 
         bool IToolParameter.Altered { get => IsChanged; set => IsChanged = value; }
@@ -410,6 +415,7 @@ namespace SoldeVik.TelroDor.Internal
             try
             {
                 IMessageLog errorObject = await ValidateParameter();
+                HasError = errorObject != null && errorObject.HasErrors;
                 if (Validated != null)
                 {
                     Validated(this, errorObject);
