@@ -13,6 +13,9 @@ namespace SoldeVik.TelroDor.Internal
         public static readonly IReadOnlyCollection<Units> GeographicUnits = Enum.GetValues<Units>().Where(u => u != Units.Unknown).ToArray();
         public static readonly IReadOnlyCollection<Units> AllUnits = Enum.GetValues<Units>();
 
+        /// <summary>The angular units: those of a geographic coordinate system that aren't linear.</summary>
+        public static readonly IReadOnlyCollection<Units> AngularUnits = GeographicUnits.Except(LinearUnits).ToArray();
+
         public static readonly IReadOnlyCollection<XtAreaUnits> AreaUnits = Enum.GetValues<XtAreaUnits>().Where(u => u != XtAreaUnits.UnknownAreaUnits).ToArray();
         public static readonly IReadOnlyCollection<XtAreaUnits> ExtendedAreaUnits;
 
