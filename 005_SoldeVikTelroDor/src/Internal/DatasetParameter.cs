@@ -26,6 +26,11 @@ public sealed class DatasetParameter :
     {
     }
 
+    /// <summary>
+    /// Whether the output holds geometry: a file-system output is then a shapefile, else a table file.
+    /// </summary>
+    public bool HasGeometry { get; set; }
+
     public bool IsAutoNamed
     {
         get => this.isAutoNamed;
@@ -38,7 +43,7 @@ public sealed class DatasetParameter :
 
             this.isAutoNamed = value;
 
-            if (InstanceHolder1.evhn(this) != SoldeVik.TelroDor.Parameters.ParameterDirection.Output)
+            if (InstanceHolder1.GetDirection(this) != SoldeVik.TelroDor.Parameters.ParameterDirection.Output)
             {
                 return;
             }
@@ -48,7 +53,7 @@ public sealed class DatasetParameter :
                 return;
             }
 
-            var text = akzp.evyv(this);
+            var text = this.ValueAsText;
             if (Slot260.cpca(text))
             {
                 return;
@@ -60,12 +65,12 @@ public sealed class DatasetParameter :
                 extension = StringResourceDecoder.Decrypt("", 57466);
             }
 
-            if (SingletonHolder1029.dijm(Slot271.cpcw(text), extension))
+            if (SingletonHolder1029.Matches(Slot271.GetValue(text), extension))
             {
                 return;
             }
 
-            DatasetWriter.evbx(this, Slot224.cozg(text, extension));
+            DatasetWriter.evbx(this, Slot224.Append(text, extension));
             ChangeNotifier2.evbz(this, PropertyNames2.DatasetProperties.Caption);
             ChangeNotifier2.evbz(this, PropertyNames2.Parameter.ValueAsText);
         }
@@ -75,7 +80,7 @@ public sealed class DatasetParameter :
     {
         get
         {
-            if (!akzq.evyx(this))
+            if (!this.HasGeometry)
             {
                 return StringResourceDecoder.Decrypt("", 60698);
             }
@@ -106,7 +111,7 @@ public sealed class DatasetParameter :
         {
             await SingletonHolder3035.codd(() =>
             {
-                var (succeeded, datastore, featureDataset, name) = DatastoreOpener.drno(path, null);
+                var (succeeded, datastore, featureDataset, name) = DatasetUtilities.ResolveDatasetSource(path, null);
                 if (!succeeded)
                 {
                     return;
@@ -117,19 +122,19 @@ public sealed class DatasetParameter :
                 this.isFileSystemDatastore = isFileSystem = datastore is FileSystemDatastore;
                 if (isFileSystem)
                 {
-                    if (!SingletonHolder1029.dijm(Slot271.cpcw(path), extension))
+                    if (!SingletonHolder1029.Matches(Slot271.GetValue(path), extension))
                     {
-                        name = Slot224.cozg(name, extension);
+                        name = Slot224.Append(name, extension);
                     }
                 }
                 else
                 {
-                    name = InstanceHolder6.evhx(name, SingletonHolder1515.cnrl(StringResourceDecoder.Decrypt("", 60344), extension));
+                    name = InstanceHolder6.Prepend(name, SingletonHolder1515.cnrl(StringResourceDecoder.Decrypt("", 60344), extension));
                 }
 
-                path = Slot153.cotu(InstanceHolder07612.dtcc(PathSplitter.cviq(path)), name);
+                path = Slot153.cotu(InstanceHolder07612.Resolve(PathSplitter.Split(path)), name);
                 resolvedWorkspace = datastore != null ? DatastoreNameReader.drui(datastore) : null;
-                resolvedFolder = featureDataset != null ? SelfHolder1532.duuu(featureDataset) : null;
+                resolvedFolder = featureDataset != null ? featureDataset.GetName() : null;
                 resolvedName = name;
             }, TaskCreationOptions.None);
         }
@@ -202,10 +207,10 @@ public sealed class DatasetParameter :
             Task<DataSourceDescriptor> task = null;
             if (collection != null)
             {
-                var dataSource = ParameterResolver.cvoq(collection);
+                var dataSource = collection.Selected;
                 if (dataSource != null)
                 {
-                    task = DescriptorSourceProvider.cuyw(dataSource);
+                    task = dataSource.DescribeAsync();
                 }
             }
 
@@ -214,11 +219,10 @@ public sealed class DatasetParameter :
 
         if (source != null)
         {
-            InstanceHolder7.evhz(descriptor, InstanceHolder2.evhp(source));
-            object geometryType = null;
-            if (InstanceHolder3.evhr(source) != null && InstanceHolder4.evht(InstanceHolder3.evhr(source), DataSourceSubtype.GeometryType, ref geometryType))
+            InstanceHolder7.evhz(descriptor, InstanceHolder2.GetDatasetType(source));
+            if (source.Subtypes != null && source.Subtypes.TryGetValue(DataSourceSubtype.GeometryType, out object geometryType))
             {
-                InstanceHolder8.evib(InstanceHolder3.evhr(descriptor), DataSourceSubtype.GeometryType, geometryType);
+                descriptor.Subtypes[DataSourceSubtype.GeometryType] = geometryType;
             }
         }
 
@@ -227,23 +231,23 @@ public sealed class DatasetParameter :
 
     public bool IsCompatible(DataSourceDescriptor descriptor)
     {
-        if (InstanceHolder1.evhn(this) == SoldeVik.TelroDor.Parameters.ParameterDirection.Output)
+        if (InstanceHolder1.GetDirection(this) == SoldeVik.TelroDor.Parameters.ParameterDirection.Output)
         {
             return true;
         }
 
-        if (InstanceHolder2.evhp(descriptor) == XtDatasetType.Any)
+        if (InstanceHolder2.GetDatasetType(descriptor) == XtDatasetType.Any)
         {
             return true;
         }
 
         return new XtDatasetType[2]
-        { XtDatasetType.FeatureClass, XtDatasetType.Table }.Any(datasetType => (datasetType & InstanceHolder2.evhp(descriptor)) != 0);
+        { XtDatasetType.FeatureClass, XtDatasetType.Table }.Any(datasetType => (datasetType & InstanceHolder2.GetDatasetType(descriptor)) != 0);
     }
 
     public override Task SetAsText(string path)
     {
-        return akzs.evzb(this, path);
+        return this.OpenAsync(path);
     }
 
     public async Task<IDatasetSource2> LoadDatastoreAsync()
@@ -258,10 +262,10 @@ public sealed class DatasetParameter :
         {
             var datastore = await QueuedTask.Run<Datastore>(() =>
             {
-                var (_, opened, _, _) = DatastoreOpener.drno(path, null);
+                var (_, opened, _, _) = DatasetUtilities.ResolveDatasetSource(path, null);
                 return opened;
             }, TaskCreationOptions.None);
-            return await MetadataFactory.evzn(datastore);
+            return await datastore.ToItemAsync();
         }
         catch
         {

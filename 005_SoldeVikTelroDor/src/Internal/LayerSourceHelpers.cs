@@ -11,6 +11,7 @@ using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.Core.Data.Fields;
 using SoldeVik.TelroDor.Tools.Settings;
+using SoldeVik.TelroDor.Logging;
 using SoldeVik.TelroDor.Utilities;
 
 namespace SoldeVik.TelroDor.Internal;
@@ -45,6 +46,13 @@ internal static class LayerSourceHelpers
     }
 
     /// <summary>
+    /// <para>Whether a field of the given type takes a value from a source field: the object id and global id, which the datastore
+    /// fills itself, and raster fields don't.</para>
+    /// </summary>
+    private static bool IsSupported(this FieldType fieldType) =>
+        fieldType is not (FieldType.OID or FieldType.GlobalID or FieldType.Raster);
+
+    /// <summary>
     /// <para>Gets, for every field of the given <paramref name="destinationTable">destination table</paramref>, the source index
     /// found in the given <paramref name="fieldNameMappings">field name mappings</paramref>, or -1 if there is none. A geometry
     /// field without a mapping is matched to the shape field of a feature source.</para>
@@ -52,7 +60,7 @@ internal static class LayerSourceHelpers
     internal static List<int> CollectMappedFieldIndexes(DataSource source, Table destinationTable, IDictionary<string, int> fieldNameMappings)
     {
         var indexes = new List<int>();
-        foreach (var field in destinationTable.GetStructuredFields())
+        foreach (var field in destinationTable.GetDefinition().GetFields())
         {
             int sourceIndex;
 
@@ -65,7 +73,7 @@ internal static class LayerSourceHelpers
                 sourceIndex = -1;
 
                 if (fieldType == FieldType.Geometry && source is FeatureSource featureSource)
-                    sourceIndex = source.FindField(featureSource.ShapeFieldName);
+                    sourceIndex = source.FindField(featureSource.FindGeometryField()?.Name);
             }
 
             indexes.Add(sourceIndex);
@@ -110,17 +118,17 @@ internal static class LayerSourceHelpers
     /// </summary>
     public static async Task ProcessPathAsync(string path, string suffix, IParameter target, IParameter source, bool allowOverwrite = false, bool allowNoSource = true, bool forceUpdate = false)
     {
-        if (!XtSingleton<BehaviorSettings>.Instance.AutoNameOutputs && !forceUpdate)
+        if (!XtSingleton<BehaviorSettings>.Instance.GenerateDefaultOutputValue && !forceUpdate)
             return;
 
-        if (target.IsAltered && !allowOverwrite)
+        if (target.IsChanged && !allowOverwrite)
             return;
 
         var sourcePath = await GetPath(source);
         if (string.IsNullOrWhiteSpace(sourcePath) && !allowNoSource)
             return;
 
-        if (target.IsAltered && !allowOverwrite)
+        if (target.IsChanged && !allowOverwrite)
             return;
 
         Datastore datastore = null;
@@ -128,13 +136,13 @@ internal static class LayerSourceHelpers
         await QueuedTask.Run(() =>
         {
             FeatureDatasetDefinition featureDataset = null;
-            return DatasetUtilities.TryOpenDatastore(sourcePath, ref datastore, ref featureDataset, ref datasetName);
+            return DatasetUtilities.TryGetDatasetSource(sourcePath, out datastore, out featureDataset, out datasetName);
         });
 
         if (string.IsNullOrWhiteSpace(datasetName) && string.IsNullOrWhiteSpace(suffix))
             return;
 
-        if (target.IsAltered && !allowOverwrite)
+        if (target.IsChanged && !allowOverwrite)
             return;
 
         var name = datasetName;
@@ -166,14 +174,14 @@ internal static class LayerSourceHelpers
                 name = string.Concat(name, StringResourceDecoder.Decrypt("", 60609), suffix);
         }
 
-        if (target.IsAltered && !allowOverwrite)
+        if (target.IsChanged && !allowOverwrite)
             return;
 
-        var isGeodatabase = await path.IsGeodatabaseAsync();
+        var isGeodatabase = DatasetUtilities.IsValidGeodatabasePath(path);
         if (target is IFileParameter && isGeodatabase)
             path = Path.GetDirectoryName(path);
 
-        if (target.IsAltered && !allowOverwrite)
+        if (target.IsChanged && !allowOverwrite)
             return;
 
         var builder = new StringBuilder(name);
@@ -188,8 +196,7 @@ internal static class LayerSourceHelpers
                 builder.Insert(0, StringResourceDecoder.Decrypt("", 58333));
         }
 
-        var profile = await QueuedTask.Run(() => path.GetWorkspaceProfile());
-        var invalidCharacters = profile?.InvalidCharacters.ToHashSet();
+        var invalidCharacters = Path.GetInvalidFileNameChars().ToHashSet();
         if (invalidCharacters != null && invalidCharacters.Count > 0)
         {
             for (int i = 0; i < builder.Length; i++)
@@ -205,7 +212,7 @@ internal static class LayerSourceHelpers
         // Find the first name that isn't taken in the workspace
         await QueuedTask.Run(() =>
         {
-            var (outputDatastore, _) = DatasetUtilities.GetDatastore(path, null);
+            var (outputDatastore, _) = DatasetUtilities.FindDatastoreDataset(path, null);
             if (outputDatastore == null)
                 return;
 
@@ -215,22 +222,22 @@ internal static class LayerSourceHelpers
                 {
                     name = new[] { name }
                         .Concat(Enumerable.Range(1, int.MaxValue).Select(i => $"{name}{i}"))
-                        .FirstOrDefault(candidate => !geodatabase.TableExists(candidate));
+                        .FirstOrDefault(candidate => !DatasetUtilities.DatasetExists(path, candidate));
                     return;
                 }
 
                 name = new[] { name + extension }
                     .Concat(Enumerable.Range(1, int.MaxValue).Select(i => $"{name}{i}{extension}"))
-                    .FirstOrDefault(candidate => !path.ContainsItem(candidate));
+                    .FirstOrDefault(candidate => !File.Exists(Path.Combine(path, candidate)) && !Directory.Exists(Path.Combine(path, candidate)));
             }
         });
 
-        if (target.IsAltered && !allowOverwrite)
+        if (target.IsChanged && !allowOverwrite)
             return;
 
-        await target.SetValueAsync(Path.Combine(path, name));
-        target.NotifyPropertyChanged(PropertyNames2.Parameter.ValueAsText);
-        target.NotifyPropertyChanged(PropertyNames2.Parameter.DisplayValue);
+        await target.SetAsText(Path.Combine(path, name));
+        target.SetValueFromText(PropertyNames2.Parameter.ValueAsText);
+        target.SetValueFromText(PropertyNames2.Parameter.DisplayValue);
     }
 
     /// <summary>
@@ -246,12 +253,12 @@ internal static class LayerSourceHelpers
             if (source == null)
                 return path;
 
-            path = await source.GetPathAsync();
+            path = source.Identifier;
         }
         else if (parameter is IDatasetSource datasetSource)
-            path = datasetSource.DatasetPath;
+            path = datasetSource.SourcePath;
         else if (parameter is IFileParameter fileParameter)
-            path = fileParameter.FilePath;
+            path = fileParameter.FullName;
 
         return path;
     }
@@ -264,12 +271,12 @@ internal static class LayerSourceHelpers
         if (parameter is IFileParameter fileParameter)
         {
             if (!string.IsNullOrEmpty(extension) &&
-                fileParameter.Filters.Any(filter => filter.Extensions.Any(candidate => candidate.EqualsIgnoreCase(candidate))))
+                fileParameter.FileFilters.Any(filter => filter.Extensions2.Any(candidate => candidate.EqualsIgnoreCase(candidate))))
             {
                 return extension;
             }
 
-            return string.Concat(StringResourceDecoder.Decrypt("", 60314), fileParameter.DefaultExtension);
+            return string.Concat(StringResourceDecoder.Decrypt("", 60314), fileParameter.DesiredExtension);
         }
 
         if (parameter is OutputFeatureClassParameter)
@@ -281,7 +288,7 @@ internal static class LayerSourceHelpers
         if (parameter is DatasetParameter datasetParameter)
         {
             return string.Concat(StringResourceDecoder.Decrypt("", 60314),
-                                 datasetParameter.IsRaster ? StringResourceDecoder.Decrypt("", 57776) : StringResourceDecoder.Decrypt("", 59346));
+                                 datasetParameter.HasGeometry ? StringResourceDecoder.Decrypt("", 57776) : StringResourceDecoder.Decrypt("", 59346));
         }
 
         return extension;
@@ -293,7 +300,7 @@ internal static class LayerSourceHelpers
     /// </summary>
     public static async Task<bool> AreSourcesCompatibleAsync(IParameter first, IParameter second)
     {
-        if (first == null || first.IsDisabled() || second == null || second.IsDisabled())
+        if (first == null || !first.Enabled || second == null || !second.Enabled)
             return true;
 
         var sourcePaths = new List<string>();
@@ -312,7 +319,7 @@ internal static class LayerSourceHelpers
 
         string targetPath;
         if (second is IDataSourceCollection2 targetCollection)
-            targetPath = await GetPath(targetCollection.SelectedSource);
+            targetPath = await GetPath(targetCollection.Selected);
         else if (second is IDatasetSource datasetSource)
             targetPath = await GetPath(datasetSource);
         else
@@ -322,7 +329,7 @@ internal static class LayerSourceHelpers
             return true;
 
         return sourcePaths.All(sourcePath =>
-            string.Compare(sourcePath.NormalizePath(), targetPath.NormalizePath(), StringComparison.InvariantCultureIgnoreCase) != 0);
+            string.Compare(PathUtilities.NormalizePath(sourcePath), PathUtilities.NormalizePath(targetPath), StringComparison.InvariantCultureIgnoreCase) != 0);
     }
 
     /// <summary>
@@ -330,12 +337,12 @@ internal static class LayerSourceHelpers
     /// </summary>
     public static bool IsNonSqlQueryLayer(IDataSourceCollection2 collection)
     {
-        if (collection.SelectedSource is not FeatureSource2 featureSource)
+        if (collection.Selected is not FeatureSource2 featureSource)
             return true;
 
         var layer = MapViewResolver.Resolve<FeatureLayer>(featureSource.Layer);
         CIMDataConnection connection = layer != null
-            ? MapMemberConnectionResolver.GetDataConnection(layer).GetBaseConnection()
+            ? MapMemberConnectionResolver.GetDataConnection(layer).UnwrapConnection()
             : null;
 
         return connection is not CIMSqlQueryDataConnection;
@@ -353,7 +360,7 @@ internal static class LayerSourceHelpers
             var layer = mapSource.Layer;
             MapMember member = layer == null ? null : MapViewResolver.Resolve<MapMember>(layer);
             var connection = await QueuedTask.Run(() => member == null ? null : MapMemberConnectionResolver.GetDataConnection(member));
-            path = connection != null ? connection.ToPath(null) : null;
+            path = connection != null ? connection.GetDataSourcePath(null) : null;
         }
         else if (source is DatasetDataSource datasetSource)
         {
@@ -361,13 +368,13 @@ internal static class LayerSourceHelpers
             await QueuedTask.Run(() =>
             {
                 using var datastore = dataset.GetDatastore();
-                if (datastore.IsGeodatabase())
-                    path = dataset.GetDataConnection().ToPath(path);
+                if (datastore is Geodatabase)
+                    path = dataset.GetDatasetFilePath();
             });
         }
 
         if (string.IsNullOrWhiteSpace(path))
-            path = await source.GetPathAsync();
+            path = source.Identifier;
 
         return path;
     }
@@ -377,18 +384,18 @@ internal static class LayerSourceHelpers
     /// </summary>
     internal static async Task<string> GetPath(IDatasetSource source)
     {
-        var datasetPath = source.DatasetPath;
+        var datasetPath = source.SourcePath;
         string path = null;
 
         await QueuedTask.Run(() =>
         {
-            var dataset = DatasetUtilities.GetDataset<Dataset>(datasetPath);
-            if (dataset == null)
+            var (found, datastoreOfPath, _, datasetName) = DatasetUtilities.ResolveDatasetSource(datasetPath, null);
+            if (!found || datastoreOfPath == null || !datastoreOfPath.TryOpenDataset<Dataset>(datasetName, out var dataset))
                 return;
 
             using var datastore = dataset.GetDatastore();
-            if (datastore.IsGeodatabase())
-                path = dataset.GetDataConnection().ToPath(path);
+            if (datastore is Geodatabase)
+                path = dataset.GetDatasetFilePath();
         });
 
         return path ?? datasetPath;
@@ -405,19 +412,18 @@ internal static class LayerSourceHelpers
 
         try
         {
-            if (!XtSingleton<BehaviorSettings>.Instance.AddOutputsToMap)
+            if (!XtSingleton<BehaviorSettings>.Instance.AddOutputToMap)
                 return null;
 
             container ??= MapView.Active?.Map;
             if (container == null)
                 return null;
 
-            var creationParams = new FeatureLayerCreationParams(new Uri(path));
-            return await QueuedTask.Run(() => LayerFactory.Instance.CreateLayer<FeatureLayer>(creationParams, container));
+            return await QueuedTask.Run(() => LayerFactory.Instance.CreateLayer(new Uri(path), container) as FeatureLayer);
         }
         catch (Exception ex)
         {
-            ex.Log(StringResourceDecoder.Decrypt("", 59952));
+            Logger.Error(ex, StringResourceDecoder.Decrypt("", 59952));
             throw;
         }
     }
@@ -432,19 +438,18 @@ internal static class LayerSourceHelpers
 
         try
         {
-            if (!XtSingleton<BehaviorSettings>.Instance.AddOutputsToMap)
+            if (!XtSingleton<BehaviorSettings>.Instance.AddOutputToMap)
                 return null;
 
             var map = MapView.Active?.Map;
             if (map == null)
                 return null;
 
-            var creationParams = new StandaloneTableCreationParams(new Uri(path));
-            return await QueuedTask.Run(() => StandaloneTableFactory.Instance.CreateStandaloneTable(creationParams, map));
+            return await QueuedTask.Run(() => StandaloneTableFactory.Instance.CreateStandaloneTable(new Uri(path), map));
         }
         catch (Exception ex)
         {
-            ex.Log(StringResourceDecoder.Decrypt("", 57403));
+            Logger.Error(ex, StringResourceDecoder.Decrypt("", 57403));
             throw;
         }
     }
@@ -459,19 +464,18 @@ internal static class LayerSourceHelpers
 
         try
         {
-            if (!XtSingleton<BehaviorSettings>.Instance.AddOutputsToMap)
+            if (!XtSingleton<BehaviorSettings>.Instance.AddOutputToMap)
                 return null;
 
             var map = MapView.Active?.Map;
             if (map == null)
                 return null;
 
-            var creationParams = new RasterLayerCreationParams(new Uri(path));
-            return await QueuedTask.Run(() => LayerFactory.Instance.CreateLayer<RasterLayer>(creationParams, map));
+            return await QueuedTask.Run(() => LayerFactory.Instance.CreateLayer(new Uri(path), map) as RasterLayer);
         }
         catch (Exception ex)
         {
-            ex.Log(StringResourceDecoder.Decrypt("", 62623));
+            Logger.Error(ex, StringResourceDecoder.Decrypt("", 62623));
             throw;
         }
     }
@@ -485,23 +489,17 @@ internal static class LayerSourceHelpers
         var descriptors = existingFields.Select(field => new FieldDescriptor
         {
             Name = field.Name,
-            Type = FieldTypeConverter.Convert(field.FieldType)
+            Type = FieldTypeConverter.drsi(field.FieldType)
         }).ToList();
         int existingCount = descriptors.Count;
 
         descriptors.Add(new FieldDescriptor
         {
             Name = name,
-            Type = FieldTypeConverter.Convert(fieldType)
+            Type = FieldTypeConverter.drsi(fieldType)
         });
 
-        var validation = descriptors.ValidateFields(workspacePath.GetWorkspaceType(), null, existingCount, null, null)
-            .Skip(existingCount)
-            .FirstOrDefault();
-        if (validation == null)
-            return null;
-
-        return validation.ValidName;
+        return FieldNameValidator.MakeUniqueName(name, descriptors.Take(existingCount).Select(descriptor => descriptor.Name), comparer: StringComparer.OrdinalIgnoreCase);
     }
 
     #endregion
