@@ -27,7 +27,7 @@ namespace SoldeVik.TelroDor.Tools.Near
         internal static readonly Dictionary<NearParameter, StatisticsFieldSettings> ParametersProperties = new()
         {
             {
-                NearParameter.NearDistance, new()
+                NearParameter.DISTANCE, new()
                 {
                     DefaultFieldName = "", FieldType = FieldType.Double,
                     FirstStatisticsType = StatisticsPropertyType.DistanceSelected,
@@ -35,7 +35,7 @@ namespace SoldeVik.TelroDor.Tools.Near
                 }
             },
             {
-                NearParameter.DistanceAlong, new()
+                NearParameter.DISTANCE_ALONG, new()
                 {
                     DefaultFieldName = "", FieldType = FieldType.Double,
                     FirstStatisticsType = StatisticsPropertyType.DistanceAlongSelected,
@@ -43,7 +43,7 @@ namespace SoldeVik.TelroDor.Tools.Near
                 }
             },
             {
-                NearParameter.NearId, new()
+                NearParameter.FID, new()
                 {
                     DefaultFieldName = "", FieldType = FieldType.Integer,
                     FirstStatisticsType = StatisticsPropertyType.NearIdSelected,
@@ -51,7 +51,7 @@ namespace SoldeVik.TelroDor.Tools.Near
                 }
             },
             {
-                NearParameter.DatasetPath, new()
+                NearParameter.DATASET_PATH, new()
                 {
                     DefaultFieldName = "", FieldType = FieldType.String,
                     FirstStatisticsType = StatisticsPropertyType.DatasetPathSelected,
@@ -59,7 +59,7 @@ namespace SoldeVik.TelroDor.Tools.Near
                 }
             },
             {
-                NearParameter.PointX, new()
+                NearParameter.POINT_X, new()
                 {
                     DefaultFieldName = "", FieldType = FieldType.Double,
                     FirstStatisticsType = StatisticsPropertyType.PointXSelected,
@@ -67,7 +67,7 @@ namespace SoldeVik.TelroDor.Tools.Near
                 }
             },
             {
-                NearParameter.PointY, new()
+                NearParameter.POINT_Y, new()
                 {
                     DefaultFieldName = "", FieldType = FieldType.Double,
                     FirstStatisticsType = StatisticsPropertyType.PointYSelected,
@@ -75,7 +75,7 @@ namespace SoldeVik.TelroDor.Tools.Near
                 }
             },
             {
-                NearParameter.Angle, new()
+                NearParameter.ANGLE, new()
                 {
                     DefaultFieldName = "", FieldType = FieldType.Double,
                     FirstStatisticsType = StatisticsPropertyType.AngleSelected,
@@ -83,7 +83,7 @@ namespace SoldeVik.TelroDor.Tools.Near
                 }
             },
             {
-                NearParameter.LineSide, new()
+                NearParameter.LINE_SIDE, new()
                 {
                     DefaultFieldName = "", FieldType = FieldType.SmallInteger,
                     FirstStatisticsType = StatisticsPropertyType.LineSideSelected,
@@ -91,7 +91,7 @@ namespace SoldeVik.TelroDor.Tools.Near
                 }
             },
             {
-                NearParameter.InputId, new()
+                NearParameter.INPUT_ID, new()
                 {
                     DefaultFieldName = "", FieldType = FieldType.Integer,
                     FirstStatisticsType = StatisticsPropertyType.InputIdSelected,
@@ -99,7 +99,7 @@ namespace SoldeVik.TelroDor.Tools.Near
                 }
             },
             {
-                NearParameter.InputX, new()
+                NearParameter.INPUT_X, new()
                 {
                     DefaultFieldName = "", FieldType = FieldType.Double,
                     FirstStatisticsType = StatisticsPropertyType.InputXSelected,
@@ -107,7 +107,7 @@ namespace SoldeVik.TelroDor.Tools.Near
                 }
             },
             {
-                NearParameter.InputY, new()
+                NearParameter.INPUT_Y, new()
                 {
                     DefaultFieldName = "", FieldType = FieldType.Double,
                     FirstStatisticsType = StatisticsPropertyType.InputYSelected,
@@ -126,7 +126,7 @@ namespace SoldeVik.TelroDor.Tools.Near
         public Task<IMessageLog> ValidateParameter(
             IMessageLog result, IParameter param)
         {
-            return ParameterValidator2.Validate(this, result, param);
+            return ValidateParameterInternal(result, param);
         }
 
         protected static bool GetAddParameter(

@@ -127,7 +127,6 @@ public sealed class NearUITool :
 
   public static readonly Dictionary<NearParameter, FieldType> ParametersFieldTypes = new()
   {
-    [NearParameter.SEARCH_RADIUS] = FieldType.String,
     [NearParameter.FID] = FieldType.Integer,
     [NearParameter.INPUT_ID] = FieldType.Integer,
     [NearParameter.DATASET_PATH] = FieldType.String,
@@ -135,10 +134,9 @@ public sealed class NearUITool :
     [NearParameter.POINT_Y] = FieldType.Double,
     [NearParameter.INPUT_X] = FieldType.Double,
     [NearParameter.INPUT_Y] = FieldType.Double,
-    [NearParameter.NEAR_FEATURES_COUNT] = FieldType.Integer,
     [NearParameter.ANGLE] = FieldType.Double,
     [NearParameter.DISTANCE_ALONG] = FieldType.Double,
-    [NearParameter.LINE_SIDE] = FieldType.Short,
+    [NearParameter.LINE_SIDE] = FieldType.SmallInteger,
   };
 
   [CustomizableProperty(1)]
@@ -180,19 +178,16 @@ public sealed class NearUITool :
   protected static readonly Units[] AllUnits =
   [
     Units.Meters,
-    Units.CentimeterPerMeters,
-    Units.CentimeterPerKilometers,
-    Units.DecimeterPerMeters,
-    Units.DecimeterPerKilometers,
+    Units.Centimeters,
+    Units.Decimeters,
     Units.Kilometers,
-    Units.MillimeterPerMeters,
-    Units.MillimeterPerKilometers,
-    Units.UsSurveyFoot,
+    Units.Millimeters,
+    Units.FeetUS,
     Units.Degree,
-    Units.Gradians,
+    Units.Grad,
     Units.Miles,
     Units.NauticalMiles,
-    Units.Radians,
+    Units.Radian,
   ];
 
   public static readonly NearParameter[] AllAdditionalFields =
@@ -282,7 +277,7 @@ public sealed class NearUITool :
 
   public override IToolDefinition GetRealTool(IParameterCollection parameters)
   {
-    switch (((EnumValueParameter<NearOutputType>)parameters.Get(StringResourceDecoder.Decrypt("", 59092))).Value)
+    switch (((EnumValueParameter<NearOutputType>)parameters[StringResourceDecoder.Decrypt("", 59092)]).Value)
     {
       case NearOutputType.ADD:
         return _nearUpdateTool;
@@ -311,7 +306,7 @@ public sealed class NearUITool :
   public override void SaveParametersState()
   {
     double? nearFeaturesCountInPanel =
-      ((IntValueParameter)Parameters.Get(StringResourceDecoder.Decrypt("", 58475))).Value;
+      ((IntValueParameter)Parameters[StringResourceDecoder.Decrypt("", 58475)]).Value;
     int? nearFeaturesCount = (int?)nearFeaturesCountInPanel;
     NearFeaturesCount = nearFeaturesCount.GetValueOrDefault();
 
@@ -319,7 +314,7 @@ public sealed class NearUITool :
       SearchRadius = new SearchRadiusConfig();
 
     LinearUnitParameter searchRadiusParameter =
-      (LinearUnitParameter)Parameters.Get(StringResourceDecoder.Decrypt("", 61814));
+      (LinearUnitParameter)Parameters[StringResourceDecoder.Decrypt("", 61814)];
     if (!searchRadiusParameter.Value.HasValue)
     {
       SearchRadius.Value = null;
@@ -332,7 +327,7 @@ public sealed class NearUITool :
     }
 
     EnumChoiceParameter<NearParameter> nearsParam =
-      (EnumChoiceParameter<NearParameter>)Parameters.Get(StringResourceDecoder.Decrypt("", 58297));
+      (EnumChoiceParameter<NearParameter>)Parameters[StringResourceDecoder.Decrypt("", 58297)];
     List<NearParameter> selectedParameters = nearsParam.Values.ToList();
     IReadOnlyDictionary<NearParameter, string> fieldNames = nearsParam.DisplayNames;
 
@@ -439,7 +434,7 @@ public sealed class NearUITool :
   {
     if (NearFeaturesCount.HasValue)
     {
-      ((IntValueParameter)Parameters.Get(StringResourceDecoder.Decrypt("", 59466))).Value =
+      ((IntValueParameter)Parameters[StringResourceDecoder.Decrypt("", 59466)]).Value =
         NearFeaturesCount != 0
           ? NearFeaturesCount
           : null;
@@ -448,13 +443,13 @@ public sealed class NearUITool :
     if (SearchRadius != null)
     {
       LinearUnitParameter searchRadiusParameter =
-        (LinearUnitParameter)Parameters.Get(StringResourceDecoder.Decrypt("", 63656));
+        (LinearUnitParameter)Parameters[StringResourceDecoder.Decrypt("", 63656)];
       searchRadiusParameter.SelectedUnits = SearchRadius.Units;
       searchRadiusParameter.Value = SearchRadius.Value;
     }
 
     EnumChoiceParameter<NearParameter> parms2 =
-      (EnumChoiceParameter<NearParameter>)Parameters.Get(StringResourceDecoder.Decrypt("", 63677));
+      (EnumChoiceParameter<NearParameter>)Parameters[StringResourceDecoder.Decrypt("", 63677)];
     IDictionary<NearParameter, ParameterDescription> descriptions = parms2.Descriptions;
 
     Dictionary<NearParameter, string> dictionary = new()
@@ -500,15 +495,16 @@ public sealed class NearUITool :
   protected Task UpdateOutputFeatureClass()
   {
     IParameter outputFeatureClassParameter =
-      Parameters.Get(StringResourceDecoder.Decrypt("", 59199));
+      Parameters[StringResourceDecoder.Decrypt("", 59199)];
     IParameter featureClassOut =
-      Parameters.Get(StringResourceDecoder.Decrypt("", 60366));
+      Parameters[StringResourceDecoder.Decrypt("", 60366)];
     EnumValueParameter<NearOutputType> nearOut =
-      (EnumValueParameter<NearOutputType>)Parameters.Get(StringResourceDecoder.Decrypt("", 62204));
+      (EnumValueParameter<NearOutputType>)Parameters[StringResourceDecoder.Decrypt("", 62204)];
 
     featureClassOut.Enabled = nearOut.Value == NearOutputType.CREATE_SPIDER_DIAGRAM;
 
-    return ToolParameters.UpdateOutputParameter(
+    return LayerSourceHelpers.DispatchAsync(
+      ToolNameToGenerateDefaultPath,
       featureClassOut,
       outputFeatureClassParameter,
       false,
@@ -518,15 +514,16 @@ public sealed class NearUITool :
   private Task UpdateOutputTable()
   {
     IParameter outputTableParameter =
-      Parameters.Get(StringResourceDecoder.Decrypt("", 59059));
+      Parameters[StringResourceDecoder.Decrypt("", 59059)];
     IParameter tableOut =
-      Parameters.Get(StringResourceDecoder.Decrypt("", 60863));
+      Parameters[StringResourceDecoder.Decrypt("", 60863)];
     EnumValueParameter<NearOutputType> nearOut =
-      (EnumValueParameter<NearOutputType>)Parameters.Get(StringResourceDecoder.Decrypt("", 58129));
+      (EnumValueParameter<NearOutputType>)Parameters[StringResourceDecoder.Decrypt("", 58129)];
 
     tableOut.Enabled = nearOut.Value == NearOutputType.CREATE_NEW_TABLE;
 
-    return ToolParameters.UpdateOutputParameter(
+    return LayerSourceHelpers.DispatchAsync(
+      ToolNameToGenerateDefaultPath,
       tableOut,
       outputTableParameter,
       false,
@@ -536,12 +533,12 @@ public sealed class NearUITool :
   protected Task UpdateUnitsParameter()
   {
     EnumValueParameter<Units> dkdUnits =
-      (EnumValueParameter<Units>)Parameters.Get(StringResourceDecoder.Decrypt("", 60737));
+      (EnumValueParameter<Units>)Parameters[StringResourceDecoder.Decrypt("", 60737)];
     EnumValueParameter<NearMethodType> paramMethodType =
-      (EnumValueParameter<NearMethodType>)Parameters.Get(StringResourceDecoder.Decrypt("", 62263));
+      (EnumValueParameter<NearMethodType>)Parameters[StringResourceDecoder.Decrypt("", 62263)];
 
     AG.SpatialReference sr =
-      ((SourceItemList)Parameters.Get(StringResourceDecoder.Decrypt("", 59857))).SpatialReference;
+      ((SourceItemList)Parameters[StringResourceDecoder.Decrypt("", 59857)]).GetSpatialReference();
     NearMethodType value = paramMethodType.Value;
     Units unitsInPanel = dkdUnits.Value;
     Units[] unitsSet = GetUnitsSet(sr, value);
@@ -566,16 +563,16 @@ public sealed class NearUITool :
   protected async Task UpdateMethodParameter()
   {
     EnumValueParameter<NearMethodType> methodParameterClone =
-      (EnumValueParameter<NearMethodType>)Parameters.Get(StringResourceDecoder.Decrypt("", 58446));
+      (EnumValueParameter<NearMethodType>)Parameters[StringResourceDecoder.Decrypt("", 58446)];
     SourceItemList inputFeaturesParameterClone =
-      (SourceItemList)Parameters.Get(StringResourceDecoder.Decrypt("", 62018));
+      (SourceItemList)Parameters[StringResourceDecoder.Decrypt("", 62018)];
     SourceItemList nearFeaturesParameterClone =
-      (SourceItemList)Parameters.Get(StringResourceDecoder.Decrypt("", 59939));
-    AG.SpatialReference inputSpatialReference = inputFeaturesParameterClone.SpatialReference;
+      (SourceItemList)Parameters[StringResourceDecoder.Decrypt("", 59939)];
+    AG.SpatialReference inputSpatialReference = inputFeaturesParameterClone.GetSpatialReference();
     bool hasUnknownSpatialReference =
       inputSpatialReference != null && inputSpatialReference.IsUnknown;
 
-    foreach (IDataSource source in nearFeaturesParameterClone.Items)
+    foreach (IDataSource source in nearFeaturesParameterClone.Entries)
     {
       if (hasUnknownSpatialReference)
         break;
@@ -583,7 +580,7 @@ public sealed class NearUITool :
       if (source is FeatureSource2 featureSource)
       {
         ISpatialReference spatialReference =
-          await featureSource.Dataset.GetSpatialReferenceAsync();
+          featureSource.SpatialReference;
         if (spatialReference.IsUnknown)
           hasUnknownSpatialReference = true;
       }
@@ -607,26 +604,26 @@ public sealed class NearUITool :
   protected Task UpdateParametersParameter()
   {
     EnumChoiceParameter<NearParameter> parametersParameter =
-      (EnumChoiceParameter<NearParameter>)Parameters.Get(StringResourceDecoder.Decrypt("", 61299));
+      (EnumChoiceParameter<NearParameter>)Parameters[StringResourceDecoder.Decrypt("", 61299)];
 
     IEnumerable<NearParameter> allAdditionalNearParameters =
       AllAdditionalFields;
     IDataSource[] array =
-      ((SourceItemList)Parameters.Get(StringResourceDecoder.Decrypt("", 63543))).Items
+      ((SourceItemList)Parameters[StringResourceDecoder.Decrypt("", 63543)]).Entries
       .Where(x => x is FeatureSource2 || x is FeatureClassDataSource)
       .ToArray();
     if (array.Length != 0)
     {
       IDataSource[] entries = array;
 
-      if (!entries.Any(ds => ds.GeometryType == GeometryType.Polyline))
+      if (!entries.Any(ds => ds is IGeometryDataSource geometrySource && geometrySource.ShapeType == GeometryType.Polyline))
       {
         allAdditionalNearParameters =
           allAdditionalNearParameters.Except(LineAdditionalFields);
       }
     }
 
-    if (((EnumValueParameter<NearOutputType>)Parameters.Get(StringResourceDecoder.Decrypt("", 59351))).Value ==
+    if (((EnumValueParameter<NearOutputType>)Parameters[StringResourceDecoder.Decrypt("", 59351)]).Value ==
         NearOutputType.ADD)
     {
       allAdditionalNearParameters =
@@ -641,9 +638,9 @@ public sealed class NearUITool :
   protected Task UpdateNearestFeaturesCountParameter()
   {
     EnumValueParameter<NearOutputType> outputType =
-      (EnumValueParameter<NearOutputType>)Parameters.Get(StringResourceDecoder.Decrypt("", 57740));
+      (EnumValueParameter<NearOutputType>)Parameters[StringResourceDecoder.Decrypt("", 57740)];
 
-    ((IntValueParameter)Parameters.Get(StringResourceDecoder.Decrypt("", 61269))).IsVisible =
+    ((IntValueParameter)Parameters[StringResourceDecoder.Decrypt("", 61269)]).IsVisible =
       outputType.Value != NearOutputType.ADD;
 
     return Task.CompletedTask;
@@ -652,13 +649,13 @@ public sealed class NearUITool :
   protected Task UpdateSearchRadiusParameter()
   {
     LinearUnitParameter searRadParam =
-      (LinearUnitParameter)Parameters.Get(StringResourceDecoder.Decrypt("", 62251));
+      (LinearUnitParameter)Parameters[StringResourceDecoder.Decrypt("", 62251)];
 
     EnumValueParameter<NearMethodType> methodParameter =
-      (EnumValueParameter<NearMethodType>)Parameters.Get(StringResourceDecoder.Decrypt("", 57775));
+      (EnumValueParameter<NearMethodType>)Parameters[StringResourceDecoder.Decrypt("", 57775)];
 
     AG.SpatialReference sr =
-      ((SourceItemList)Parameters.Get(StringResourceDecoder.Decrypt("", 62286))).SpatialReference;
+      ((SourceItemList)Parameters[StringResourceDecoder.Decrypt("", 62286)]).GetSpatialReference();
     NearMethodType valueMethod = methodParameter.Value;
     Units unitsValue = searRadParam.SelectedUnits;
     Units[] unitsSet = GetUnitsSet(sr, valueMethod);
@@ -679,24 +676,24 @@ public sealed class NearUITool :
 
   public async Task<bool> IsConfirmationNeeded()
   {
-    if (((IDataSourceCollection2)Parameters.Get(StringResourceDecoder.Decrypt("", 62681))).Value
+    if (((IDataSourceCollection2)Parameters[StringResourceDecoder.Decrypt("", 62681)]).Selected
         is not IFieldSource fieldSource)
       return false;
 
-    ((IParameterSet<NearParameter>)Parameters.Get(StringResourceDecoder.Decrypt("", 62906))).Lookup
+    ((IParameterSet<NearParameter>)Parameters[StringResourceDecoder.Decrypt("", 62906)]).Lookup
       .TryGetValue(NearParameter.DATASET_PATH, out string datasetPathFieldName);
     if (string.IsNullOrEmpty(datasetPathFieldName))
       return false;
 
     IReadOnlyList<IDataSource> parameterEntries =
-      ((IDataSourceCollection2)Parameters.Get(StringResourceDecoder.Decrypt("", 61867))).Items;
+      ((IDataSourceCollection2)Parameters[StringResourceDecoder.Decrypt("", 61867)]).Sources;
     if (parameterEntries.Count == 0)
       return false;
     List<string> dataStores = new(parameterEntries.Count);
     dataStores.Add(string.Empty);
     foreach (IDataSource entry in parameterEntries)
     {
-      string path = await entry.GetPathAsync();
+      string path = entry.Identifier;
       if (!string.IsNullOrEmpty(path))
         dataStores.Add(path);
     }
@@ -706,9 +703,9 @@ public sealed class NearUITool :
       return false;
 
     IFieldDefinition field = fieldSource.Fields.FirstOrDefault(x =>
-      !x.IsReadOnly &&
+      x.IsEditable &&
       string.Compare(x.Name, datasetPathFieldName, StringComparison.OrdinalIgnoreCase) == 0);
-    if (field == null || field.Type != FieldType.String)
+    if (field == null || field.FieldType != FieldType.String)
       return false;
 
     return field.Length < num;
@@ -721,11 +718,11 @@ public sealed class NearUITool :
     if (inputSpatialReference == null)
       return AllUnits;
     if (inputSpatialReference.IsGeographic)
-      return UnitCatalog.GeodesicUnits.ToArray();
+      return UnitCatalog.LinearUnits.ToArray();
     if (inputSpatialReference.IsProjected && measurementMethod == NearMethodType.GEODESIC)
-      return UnitCatalog.GeodesicUnits.ToArray();
+      return UnitCatalog.LinearUnits.ToArray();
     if (inputSpatialReference.IsProjected && measurementMethod == NearMethodType.PLANAR)
-      return UnitCatalog.PlanarUnits.ToArray();
-    return UnitCatalog.OtherUnits.ToArray();
+      return UnitCatalog.ProjectedUnits.ToArray();
+    return UnitCatalog.AllUnits.ToArray();
   }
 }
