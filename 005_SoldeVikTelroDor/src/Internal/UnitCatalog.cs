@@ -25,6 +25,10 @@ namespace SoldeVik.TelroDor.Internal
         /// <summary>The area units offered while the coordinate system is unknown: all, the unknown unit among them.</summary>
         public static readonly IReadOnlyCollection<XtAreaUnits> DefaultAreaUnits = Enum.GetValues<XtAreaUnits>();
 
+        /// <summary>The unit's factor to meters (linear units) or radians (angular units).</summary>
+        public static double GetConversionFactor(Units unit) =>
+            typeof(Units).GetField(unit.ToString()).GetCustomAttribute<ConversionFactorAttribute>().Factor;
+
         /// <summary>The member of <see cref="Units"/> whose conversion factor is the unit's, of the unit's kind; <see cref="Units.Unknown"/> if none.</summary>
         public static Units FromUnit(Unit unit)
         {

@@ -96,24 +96,24 @@ public sealed partial class CreateFishnetTool : ToolBase
         if (Rows == null)
             Rows = new RowsConfig();
         EnumValueParameter<RectangleSideParameter> rowsWidthHidden = (EnumValueParameter<RectangleSideParameter>)this.Parameters["xtRowsWidthHidden"];
-        Rows.SideRectangle = rowsWidthHidden.Value;
+        Rows.Parameter = rowsWidthHidden.Value;
         IntValueParameter rows = (IntValueParameter)this.Parameters["xtRows"];
-        Rows.NumberOf = Convert.ToInt32(rows.Value ?? 0);
+        Rows.Count = Convert.ToInt32(rows.Value ?? 0);
         EnumValueParameter<IndexType> rowsIndexTypeHidden = (EnumValueParameter<IndexType>)this.Parameters["xtRowsIndexTypeHidden"];
         Rows.IndexType = rowsIndexTypeHidden.Value;
         FieldParameter rowsLeftDepStrHidden = (FieldParameter)this.Parameters["xtRowsLeftDepStrHidden"];
-        Rows.ExtentSide = rowsLeftDepStrHidden.Value;
+        Rows.IndexFieldName = rowsLeftDepStrHidden.Value;
 
         if (Columns == null)
             Columns = new ColumnsConfig();
         EnumValueParameter<RectangleSideParameter> columnsWidthHidden = (EnumValueParameter<RectangleSideParameter>)this.Parameters["xtColumnsWidthHidden"];
-        Columns.SideRectangle = columnsWidthHidden.Value;
+        Columns.Parameter = columnsWidthHidden.Value;
         IntValueParameter columns = (IntValueParameter)this.Parameters["xtColumns"];
-        Columns.NumberOf = Convert.ToInt32(columns.Value ?? 0);
+        Columns.Count = Convert.ToInt32(columns.Value ?? 0);
         EnumValueParameter<IndexType> columnsIndexTypeHidden = (EnumValueParameter<IndexType>)this.Parameters["xtColumnsIndexTypeHidden"];
         Columns.IndexType = columnsIndexTypeHidden.Value;
         FieldParameter columnsLeftDepStrHidden = (FieldParameter)this.Parameters["xtColumnsLeftDepStrHidden"];
-        Columns.ExtentSide = columnsLeftDepStrHidden.Value;
+        Columns.IndexFieldName = columnsLeftDepStrHidden.Value;
 
         DoubleValueParameter cellAngleHidden = (DoubleValueParameter)this.Parameters["xtCellAngleHidden"];
         CellAngle = cellAngleHidden.Value ?? 0;
@@ -145,18 +145,18 @@ public sealed partial class CreateFishnetTool : ToolBase
 
         if (Rows != null)
         {
-            ((EnumValueParameter<RectangleSideParameter>)this.Parameters["xtRowsWidthHidden"]).Value = Rows.SideRectangle;
-            ((IntValueParameter)this.Parameters["xtRows"]).Value = (double)Rows.NumberOf;
+            ((EnumValueParameter<RectangleSideParameter>)this.Parameters["xtRowsWidthHidden"]).Value = Rows.Parameter;
+            ((IntValueParameter)this.Parameters["xtRows"]).Value = (double)Rows.Count;
             ((EnumValueParameter<IndexType>)this.Parameters["xtRowsIndexTypeHidden"]).Value = Rows.IndexType;
-            ((FieldParameter)this.Parameters["xtRowsLeftDepStrHidden"]).Value = Rows.ExtentSide;
+            ((FieldParameter)this.Parameters["xtRowsLeftDepStrHidden"]).Value = Rows.IndexFieldName;
         }
 
         if (Columns != null)
         {
-            ((EnumValueParameter<RectangleSideParameter>)this.Parameters["xtColumnsWidthHidden"]).Value = Columns.SideRectangle;
-            ((IntValueParameter)this.Parameters["xtColumns"]).Value = (double)Columns.NumberOf;
+            ((EnumValueParameter<RectangleSideParameter>)this.Parameters["xtColumnsWidthHidden"]).Value = Columns.Parameter;
+            ((IntValueParameter)this.Parameters["xtColumns"]).Value = (double)Columns.Count;
             ((EnumValueParameter<IndexType>)this.Parameters["xtColumnsIndexTypeHidden"]).Value = Columns.IndexType;
-            ((FieldParameter)this.Parameters["xtColumnsLeftDepStrHidden"]).Value = Columns.ExtentSide;
+            ((FieldParameter)this.Parameters["xtColumnsLeftDepStrHidden"]).Value = Columns.IndexFieldName;
         }
 
         ((DoubleValueParameter)this.Parameters["xtCellAngleHidden"]).Value = CellAngle;
@@ -165,19 +165,19 @@ public sealed partial class CreateFishnetTool : ToolBase
 
     private Envelope GetExtent()
     {
-        IEnvelope selectedEnvelope = ((EnvelopeParameter)this.Parameters["Extent"]).SelectedEnvelope;
-        Envelope extent = selectedEnvelope != null ? selectedEnvelope.GetGeometry<Envelope>() : null;
+        IEnvelope selectedEnvelope = ((EnvelopeParameter)this.Parameters["Extent"]).Extent;
+        Envelope extent = selectedEnvelope != null ? EnvelopeExtractor.Unwrap<Envelope>(selectedEnvelope) : null;
 
         OutputFeatureClassParameter outputFeatureClass = (OutputFeatureClassParameter)this.Parameters["OutputFeatureClass"];
         if (outputFeatureClass.IsEmpty2)
             return extent;
 
-        var (isOpened, _, featureDatasetDefinition, _) = DatastoreOpener.OpenFeatureDataset(outputFeatureClass.Location, null);
+        var (isOpened, _, featureDatasetDefinition, _) = DatasetUtilities.ResolveDatasetSource(outputFeatureClass.Location, null);
         if (!isOpened || featureDatasetDefinition == null)
             return extent;
 
         SpatialReference spatialReference = featureDatasetDefinition.GetSpatialReference();
-        return extent != null ? extent.Project<Envelope>(spatialReference) : null;
+        return extent != null ? extent.ProjectTo(spatialReference) : null;
     }
 
     private bool IsExtentGeographic()
@@ -196,7 +196,7 @@ public sealed partial class CreateFishnetTool : ToolBase
         return QueuedTask.Run(
             () =>
             {
-                Envelope extent = extentParameter?.Extent?.GetGeometry<Envelope>();
+                Envelope extent = EnvelopeExtractor.Unwrap<Envelope>(extentParameter?.Extent);
 
                 if (extent == null)
                 {
@@ -210,10 +210,10 @@ public sealed partial class CreateFishnetTool : ToolBase
 
                 if (extent.IsEmpty)
                 {
-                    return $"XMin: {extent.Min.X:F6} | YMin: {extent.Min.Y:F6} | XMax: {extent.Max.X:F6} | YMax: {extent.Max.Y:F6} | Empty extent";
+                    return $"XMin: {extent.XMin:F6} | YMin: {extent.YMin:F6} | XMax: {extent.XMax:F6} | YMax: {extent.YMax:F6} | Empty extent";
                 }
 
-                return $"XMin: {extent.Min.X:F6} | YMin: {extent.Min.Y:F6} | XMax: {extent.Max.X:F6} | YMax: {extent.Max.Y:F6}";
+                return $"XMin: {extent.XMin:F6} | YMin: {extent.YMin:F6} | XMax: {extent.XMax:F6} | YMax: {extent.YMax:F6}";
             });
     }
 }

@@ -49,7 +49,7 @@ public sealed partial class CreateFishnetTool : ToolBase
 
         internal void WriteOutput()
         {
-            outputFeatureClassParameter.UpdateStatistics(Tool.Statistics);
+            ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Tool.Name);
         }
     }
 
@@ -61,8 +61,8 @@ public sealed partial class CreateFishnetTool : ToolBase
 
         internal void UpdateOverlayCount()
         {
-            overlayDataSourceParameter.UpdateStatistics(Tool.Statistics, StatisticsPropertyType.OverlayDataType, StatisticsPropertyType.OverlayDataDBMSType);
-            overlayDataSourceParameter.UpdateCountStatistics(Tool.Statistics, StatisticsPropertyType.OverlayDataCount, useSelection);
+            ParameterStatistics.SetOverlayDatastoreType(overlayDataSourceParameter, Tool.Name);
+            ParameterStatistics.SetOverlayRowsCount(overlayDataSourceParameter, Tool.Name, useSelection);
         }
     }
 
@@ -74,8 +74,8 @@ public sealed partial class CreateFishnetTool : ToolBase
 
         internal void UpdateOverlayCount()
         {
-            overlayDataSourceParameter.UpdateStatistics(Tool.Statistics, StatisticsPropertyType.OverlayDataType, StatisticsPropertyType.OverlayDataDBMSType);
-            overlayDataSourceParameter.UpdateCountStatistics(Tool.Statistics, StatisticsPropertyType.OverlayDataCount, useSelection);
+            ParameterStatistics.SetOverlayDatastoreType(overlayDataSourceParameter, Tool.Name);
+            ParameterStatistics.SetOverlayRowsCount(overlayDataSourceParameter, Tool.Name, useSelection);
         }
     }
 
@@ -113,7 +113,7 @@ public sealed partial class CreateFishnetTool : ToolBase
                     double dXtoLinUnit = (double)(rowsCountParameter.Value is { } ? mapExtentHeight / rowsCountParameter.Value : null);
                     if (sr is { })
                     {
-                        dXtoLinUnit = dXtoLinUnit * sr.Unit.ConversionFactor / rowsHeightParameter.SelectedUnits.ConversionFactor;
+                        dXtoLinUnit = dXtoLinUnit * sr.Unit.ConversionFactor / UnitCatalog.GetConversionFactor(rowsHeightParameter.SelectedUnits);
                     }
                     rowsHeightParameter.Value = dXtoLinUnit;
                 }
@@ -122,7 +122,7 @@ public sealed partial class CreateFishnetTool : ToolBase
                     double rowHeight = (double)rowsHeightParameter.Value;
                     if (sr is { })
                     {
-                        rowHeight = rowHeight * rowsHeightParameter.SelectedUnits.ConversionFactor / sr.Unit.ConversionFactor;
+                        rowHeight = rowHeight * UnitCatalog.GetConversionFactor(rowsHeightParameter.SelectedUnits) / sr.Unit.ConversionFactor;
                     }
 
                     rowsCountParameter.Value = rowHeight > extent.Height ? 1 : (int)(extent.Height / rowHeight);
@@ -135,7 +135,7 @@ public sealed partial class CreateFishnetTool : ToolBase
 
         internal Envelope GetRowsCountExtent()
         {
-            return Tool._getExtent();
+            return Tool.GetExtent();
         }
 
         internal async Task UpdateRowsBySizeAsync()
@@ -147,7 +147,7 @@ public sealed partial class CreateFishnetTool : ToolBase
             rowsHeightParameter.ApplySpatialReference(sr);
 
             bool measureSize = rowsMeasureParameter.Value == RectangleSideParameter.SIZE;
-            if (measureSize && rowsHeightParameter.HasUserValue && rowsHeightParameter.Value.HasValue)
+            if (measureSize && rowsHeightParameter.IsChanged && rowsHeightParameter.Value.HasValue)
             {
                 return;
             }
@@ -157,7 +157,7 @@ public sealed partial class CreateFishnetTool : ToolBase
                 double mapExtentHeight = extent.Height;
                 double rowHeight = (double)(rowsCountParameter.Value is { } ? mapExtentHeight / rowsCountParameter.Value : null);
                 rowsHeightParameter.Value = sr is { }
-                    ? rowHeight * sr.Unit.ConversionFactor / rowsHeightParameter.SelectedUnits.ConversionFactor
+                    ? rowHeight * sr.Unit.ConversionFactor / UnitCatalog.GetConversionFactor(rowsHeightParameter.SelectedUnits)
                     : rowHeight;
             }
 
@@ -167,17 +167,17 @@ public sealed partial class CreateFishnetTool : ToolBase
 
         internal Envelope GetRowsSizeExtent()
         {
-            return Tool._getExtent();
+            return Tool.GetExtent();
         }
 
         internal Envelope GetColumnsCountExtent()
         {
-            return Tool._getExtent();
+            return Tool.GetExtent();
         }
 
         internal Envelope GetColumnsSizeExtent()
         {
-            return Tool._getExtent();
+            return Tool.GetExtent();
         }
     }
 }

@@ -98,7 +98,7 @@ public sealed partial class CreateFishnetTool : ToolBase
     }
     #endregion Parameters preview
 
-    private async Task ExecuteAsync(IParameterCollection parameters, ICancelTracker trackCancel, OptionSet options)
+    public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
     {
         FishnetWorkItem workItem = new FishnetWorkItem();
         workItem.Tool = this;
@@ -109,11 +109,11 @@ public sealed partial class CreateFishnetTool : ToolBase
         ParameterStatistics.SetEnumValue(cellShape, StatisticsKeyResolver.drdc(this), StatisticsPropertyType.CellShape);
         if (cellShape == default(FishnetCellShape))
         {
-            await SingletonHolder2353.ermf(this, parameters, trackCancel, options);
+            await CreateHexagonFishnetAsync(parameters, options, trackCancel);
         }
         else if (cellShape == FishnetCellShape.RECTANGULAR)
         {
-            await SingletonHolder2363.ermh(this, parameters, trackCancel, options);
+            await RunToolAsync(parameters, options, trackCancel);
         }
     }
 }

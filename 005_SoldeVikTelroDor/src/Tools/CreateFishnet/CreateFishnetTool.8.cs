@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Threading.Tasks;
 using SoldeVik.TelroDor.Internal;
 
@@ -9,60 +10,60 @@ namespace SoldeVik.TelroDor.Tools.CreateFishnet
         {
             switch (param.Name)
             {
-                case "externalPath":
-                    if (!await ValidateFactoryAsync(Parameters[FactoryConstructor], param))
+                case "OutputFeatureClass":
+                    if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters["MaskLayer"], param))
                     {
-                        result.AddError(Constants.XFISHNET_FACTORY_INVALID);
+                        result.AddError(SoldeVik.TelroDor.Tools.Properties.Resources.XFISHNET_FACTORY_INVALID);
                     }
                     break;
-                case "external":
-                    result.AddError(await ValidateExtentAsync((EnvelopeParameter)param));
+                case "Extent":
+                    result.AddError(new ExtentTextBuilder { extentParameter = (EnvelopeParameter)param }.BuildExtentText());
                     break;
-                case "open":
-                    if (((EnumValueParameter<HexagonParameter>)Parameters[HexagonOrientation]).Value == default(HexagonParameter))
+                case "CellWidth":
+                    if (((EnumValueParameter<HexagonParameter>)Parameters["HexagonParameter"]).Value == default(HexagonParameter))
                     {
                         var sideLength = (LinearUnitParameter)param;
                         if (sideLength.IsEnabled && sideLength.IsChanged && (sideLength.IsEmpty2 || sideLength.Value <= 0))
-                            result.AddError(Constants.XFishnet_HEXAGON_ANGLE_ERROR);
+                            result.AddError(SoldeVik.TelroDor.Tools.Properties.Resources.XFishnet_HEXAGON_ANGLE_ERROR);
                         Units sideUnits = sideLength.SelectedUnits;
-                        if (IsGeographic && sideUnits < Units.UnitLinear && sideUnits != Units.UnitNaUnit)
-                            result.AddWarning(Constants.XFISHNET_INSCRIBED_CIRCLE_4_PLANAR);
+                        if (IsExtentGeographic() && UnitCatalog.LinearUnits.Contains(sideUnits))
+                            result.AddWarning(SoldeVik.TelroDor.Tools.Properties.Resources.XFISHNET_INSCRIBED_CIRCLE_4_PLANAR);
                     }
                     break;
-                case "create":
-                    if (((EnumValueParameter<HexagonParameter>)Parameters[HexagonOrientation]).Value == HexagonParameter.INSCRIBED_CIRCLE_RADIUS)
+                case "CellHeight":
+                    if (((EnumValueParameter<HexagonParameter>)Parameters["HexagonParameter"]).Value == HexagonParameter.INSCRIBED_CIRCLE_RADIUS)
                     {
                         var radius = (LinearUnitParameter)param;
                         if (radius.IsEnabled && radius.IsChanged && (radius.IsEmpty2 || radius.Value <= 0))
-                            result.AddError(Constants.XFISHNET_RADIUS_INVALID);
+                            result.AddError(SoldeVik.TelroDor.Tools.Properties.Resources.XFISHNET_RADIUS_INVALID);
                         Units radiusUnits = radius.SelectedUnits;
-                        if (IsGeographic && radiusUnits < Units.UnitLinear && radiusUnits != Units.UnitNaUnit)
-                            result.AddWarning(Constants.XFISHNET_INSCRIBED_CIRCLE_4_PLANAR);
+                        if (IsExtentGeographic() && UnitCatalog.LinearUnits.Contains(radiusUnits))
+                            result.AddWarning(SoldeVik.TelroDor.Tools.Properties.Resources.XFISHNET_INSCRIBED_CIRCLE_4_PLANAR);
                     }
                     break;
-                case "execute":
-                    if (((EnumValueParameter<HexagonParameter>)Parameters[HexagonOrientation]).Value == HexagonParameter.AREA)
+                case "CellArea":
+                    if (((EnumValueParameter<HexagonParameter>)Parameters["HexagonParameter"]).Value == HexagonParameter.AREA)
                     {
                         var area = (NumericParameter)param;
                         if (area.IsEnabled && area.IsChanged && (area.IsEmpty2 || area.Value <= 0))
-                            result.AddError(Constants.XFISHNET_AREA_INVALID);
+                            result.AddError(SoldeVik.TelroDor.Tools.Properties.Resources.XFISHNET_AREA_INVALID);
                     }
                     break;
             }
             return await Task.FromResult(result);
         }
 
-        private async Task<IMessageLog> CreateCellsAsync(IMessageLog result, IParameter param)
+        protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
         {
             await Task.Yield();
-            FishnetCellShape cellShape = ((EnumValueParameter<FishnetCellShape>)Parameters[CreateShape]).Value;
+            FishnetCellShape cellShape = ((EnumValueParameter<FishnetCellShape>)Parameters["CellShape"]).Value;
             if (cellShape == default(FishnetCellShape))
             {
-                return await RunCreateShape(result, param);
+                return await ValidateParameterAsync(param, result);
             }
             if (cellShape == FishnetCellShape.RECTANGULAR)
             {
-                return await RunGPCreateFishnet(result, param);
+                return await ValidateParameterAsync(param, result);
             }
             return result;
         }

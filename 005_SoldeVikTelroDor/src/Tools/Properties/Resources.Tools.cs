@@ -16,5 +16,10 @@ namespace SoldeVik.TelroDor.Tools.Properties
         public static string CutOffDistanceMaxMustBeGreaterThanMin => ResourceManager.GetString(nameof(CutOffDistanceMaxMustBeGreaterThanMin), resourceCulture);
         public static string CutOffDistanceUnitsAreIncompatible => ResourceManager.GetString(nameof(CutOffDistanceUnitsAreIncompatible), resourceCulture);
         public static string OutputFeatureClassIsInvalid => ResourceManager.GetString(nameof(OutputFeatureClassIsInvalid), resourceCulture);
+        public static string XFISHNET_FACTORY_INVALID => ResourceManager.GetString(nameof(XFISHNET_FACTORY_INVALID), resourceCulture);
+        public static string XFishnet_HEXAGON_ANGLE_ERROR => ResourceManager.GetString(nameof(XFishnet_HEXAGON_ANGLE_ERROR), resourceCulture);
+        public static string XFISHNET_INSCRIBED_CIRCLE_4_PLANAR => ResourceManager.GetString(nameof(XFISHNET_INSCRIBED_CIRCLE_4_PLANAR), resourceCulture);
+        public static string XFISHNET_RADIUS_INVALID => ResourceManager.GetString(nameof(XFISHNET_RADIUS_INVALID), resourceCulture);
+        public static string XFISHNET_AREA_INVALID => ResourceManager.GetString(nameof(XFISHNET_AREA_INVALID), resourceCulture);
     }
 }

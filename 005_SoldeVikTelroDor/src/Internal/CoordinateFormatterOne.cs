@@ -1,0 +1,6 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class CoordinateFormatterOne
+{
+    public static double cvty(IEnvelope envelope) => envelope.XMin;
+}

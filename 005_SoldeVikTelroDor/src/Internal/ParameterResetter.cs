@@ -1,0 +1,8 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class ParameterResetter
+{
+    public static void cunq(IParameter parameter, bool enabled) => parameter.Enabled = enabled;
+
+    public static void Reset(IParameter parameter, bool enabled) => parameter.Enabled = enabled;
+}

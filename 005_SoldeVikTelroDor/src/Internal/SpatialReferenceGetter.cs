@@ -1,0 +1,8 @@
+using SoldeVik.TelroDor.Objects.Geometry;
+
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class SpatialReferenceGetter
+{
+    public static ISpatialReference cvuc(IEnvelope envelope) => envelope.SpatialRef;
+}
