@@ -35,7 +35,7 @@ namespace SoldeVik.TelroDor.Internal
             private set => bfl = value;
         }
 
-        public override ITableItem Owner
+        public override ITableItem Source
         {
             get => Context;
             set

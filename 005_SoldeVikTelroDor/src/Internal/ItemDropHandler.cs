@@ -8,7 +8,6 @@ using SoldeVik.TelroDor.UI.ViewModels;
 using ArcGIS.Core.CIM;
 using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Core;
-using ArcGIS.Desktop.Core.Storage;
 using ArcGIS.Desktop.Framework.Contracts;
 using ArcGIS.Desktop.Catalog;
 using ArcGIS.Desktop.Editing;
