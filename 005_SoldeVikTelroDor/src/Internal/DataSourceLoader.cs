@@ -14,7 +14,7 @@ namespace SoldeVik.TelroDor.Internal
     /// </summary>
     public sealed class DataSourceLoader : ItemSourceBase
     {
-        public override IDataSourceDropTarget GetDropTarget() => new ItemDropHandler(this);
+        public override IDataSourceDropTarget GetDropTarget() => new ItemDropProvider.ItemDropHandler(this);
 
         public override string GetTitle() => UI.Tools.FindProjects.Resources.Datasets_Caption;
 

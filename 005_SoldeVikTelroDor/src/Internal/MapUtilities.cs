@@ -148,7 +148,7 @@ internal sealed partial class MapUtilities
         }
         catch (Exception ex)
         {
-            _ = ex.Log($"Error in Method: GetRegistryApplication for program {executable}");
+            ex.Report($"Error in Method: GetRegistryApplication for program {executable}");
         }
         return null;
     }

@@ -5,23 +5,23 @@ namespace SoldeVik.TelroDor.Internal {
         public NullArgumentException() {}
         
         public NullArgumentException(string parameter) {
-            ArgumentGuard.ThrowIfNull(parameter, StringResourceDecoder.Decrypt("", 59658));
+            ArgumentGuard.NotNull(parameter, StringResourceDecoder.Decrypt("", 59658));
             SelfInstanceHolder429.SetParameter(this, parameter);
         }
         
         public NullArgumentException(string parameter, string message): base(message) {
-            ArgumentGuard.ThrowIfNull(parameter, StringResourceDecoder.Decrypt("", 57384));
+            ArgumentGuard.NotNull(parameter, StringResourceDecoder.Decrypt("", 57384));
             SelfInstanceHolder429.SetParameter(this, parameter);
         }
         
         public NullArgumentException(string parameter, string message, System.Exception innerException): base(message, innerException) {
-            ArgumentGuard.ThrowIfNull(parameter, StringResourceDecoder.Decrypt("", 59649));
+            ArgumentGuard.NotNull(parameter, StringResourceDecoder.Decrypt("", 59649));
             SelfInstanceHolder429.SetParameter(this, parameter);
         }
         
         public string Parameter {
             get => _parameter;
-            private set => _parameter = value;
+            internal set => _parameter = value;
         }
     }
     
@@ -35,19 +35,19 @@ namespace SoldeVik.TelroDor.Internal {
         public ParameterException(string parameter, string message): this(parameter, message, null) {}
         
         public ParameterException(string parameter, string message, System.Exception innerException): base(message, innerException) {
-            ArgumentGuard.ThrowIfNull(parameter, StringResourceDecoder.Decrypt("", 61391));
+            ArgumentGuard.NotNull(parameter, StringResourceDecoder.Decrypt("", 61391));
             SelfInstanceHolder435.SetParameter(this, parameter);
         }
         
         public string Parameter {
             get => _parameter;
-            private set => _parameter = value;
+            internal set => _parameter = value;
         }
         
         public override string Message {
             get {
-                string message = SingletonHolder44811.GetBaseMessage(this);
-                if (SingletonHolder2215.IsNullOrEmpty(SelfInstanceHolder436.GetParameter(this))) {
+                string message = base.Message;
+                if (SingletonHolder2215.cnwv(SelfInstanceHolder436.GetParameter(this))) {
                     return message;
                 }
                 return SingletonHolder1305.Join2(message, SingletonHolder1805.GetSeparator(), SelfInstanceHolder436.GetParameter(this));

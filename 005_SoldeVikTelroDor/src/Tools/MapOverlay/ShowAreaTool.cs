@@ -40,7 +40,7 @@ namespace SoldeVik.TelroDor.Tools.MapOverlay
 
         protected override bool IsAcceptable(FeatureLayer layer)
         {
-            return layer.GetGeometryType() == esriGeometryType.esriGeometryPolygon;
+            return layer.ShapeType == esriGeometryType.esriGeometryPolygon;
         }
         protected override Task<(string, IEnumerable<FeatureLayer>)> Validate(IEnumerable<FeatureLayer> layers)
         {

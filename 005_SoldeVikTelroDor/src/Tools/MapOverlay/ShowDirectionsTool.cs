@@ -16,7 +16,7 @@ namespace SoldeVik.TelroDor.Tools.MapOverlay
 
         protected override bool IsAcceptable(ArcGIS.Desktop.Mapping.FeatureLayer layer)
         {
-            esriGeometryType shapeType = FeatureGeometryInspector.GetShapeType(layer);
+            esriGeometryType shapeType = layer.ShapeType;
             return shapeType == esriGeometryType.esriGeometryPolyline || shapeType == esriGeometryType.esriGeometryPolygon;
         }
 

@@ -63,7 +63,7 @@ namespace SoldeVik.TelroDor.Tools.ToolsNavigator
             {
                 pane.Activate();
 
-                this.Show(StatisticsPropertyType.Open);
+                StatisticsManager.IncreaseValue(Name, StatisticsPropertyType.Open);
             }
            
         }
