@@ -31,12 +31,12 @@ public sealed class
     {
     }
 
-    public bool HasDatastore => DataSource != null;
+    public bool HasDatastore => !string.IsNullOrEmpty(Workspace);
     public FeatureDataset CurrentFeatureDataset => null;
     public string Workspace { get; private set; }
     public string FeatureDatasetName { get; private set; }
     public string DatasetName { get; private set; }
-    public string Location => GetCimPath();
+    public string Location => ValueAsText;
     string IDatasetSource.SourcePath => Location;
     string IDatasetSource.Extension => DesiredExtension;
 
@@ -61,7 +61,7 @@ public sealed class
                 () =>
                 {
                     var (result, datastore, featureDatasetDefinition, fileName) =
-                        GpPath5.SplitPathToParts(path, null);
+                        DatasetUtilities.ResolveDatasetSource(path, null);
 
                     if (!result)
                         return;
@@ -80,8 +80,8 @@ public sealed class
                         fileName = $"{fileName}.{desiredExtension}";
                     }
 
-                    path = PathTools.GetFolderPath(new DirectoryInfo(path).FullName);
-                    path = StringTools.Concatenate(path, fileName);
+                    path = Path.GetDirectoryName(new DirectoryInfo(path).FullName);
+                    path = Path.Combine(path, fileName);
 
                     workspace = datastore != null ? datastore.SafeAbsolutePath() : null;
                     featureDatasetName = featureDatasetDefinition != null
@@ -91,7 +91,7 @@ public sealed class
                 }, TaskCreationOptions.None);
         }
 
-        Info(path);
+        ValueAsText = path;
         Workspace = workspace;
         FeatureDatasetName = featureDatasetName;
         DatasetName = datasetName;
@@ -118,13 +118,13 @@ public sealed class
     /// <returns>A descriptor of the output feature class.</returns>
     public async Task<DataSourceDescriptor> DescribeAsync()
     {
-        var dataSourceDescriptor = DataSourceDescriptor.Create();
-        dataSourceDescriptor.SetDatasetType(XtDatasetType.FeatureClass);
+        var dataSourceDescriptor = DataSourceDescriptorFactory.Create();
+        InstanceHolder7.SetDatasetType(dataSourceDescriptor, XtDatasetType.FeatureClass);
 
         var geometryType = Geometry;
         if (geometryType != GeometryType.Unknown && geometryType != GeometryType.Null)
         {
-            dataSourceDescriptor.Contracts.SetObject(DataSourceSubtype.GeometryType, (int)Geometry);
+            dataSourceDescriptor.Subtypes[DataSourceSubtype.GeometryType] = (int)Geometry;
             return dataSourceDescriptor;
         }
 
@@ -138,19 +138,19 @@ public sealed class
         }
         else
         {
-            var cimStandardDataset = firstOrDefault1?.Products.FirstOrDefault();
-            var dataSourceDescriptorTask = cimStandardDataset?.GetDataSourceDescriptorAsync();
+            var cimStandardDataset = firstOrDefault1?.Selected;
+            var dataSourceDescriptorTask = cimStandardDataset?.DescribeAsync();
 
             dataSourceDescriptorTask ??= Task.FromResult<DataSourceDescriptor>(null);
 
             dataSourceDescriptor1 = await dataSourceDescriptorTask;
         }
 
-        if (dataSourceDescriptor1?.Contracts != null &&
-            dataSourceDescriptor1.Contracts.GetObject(
+        if (dataSourceDescriptor1?.Subtypes != null &&
+            dataSourceDescriptor1.Subtypes.TryGetValue(
                 DataSourceSubtype.GeometryType, out var geometryTypeObject))
         {
-            dataSourceDescriptor.Contracts.SetObject(DataSourceSubtype.GeometryType, geometryTypeObject);
+            dataSourceDescriptor.Subtypes[DataSourceSubtype.GeometryType] = geometryTypeObject;
         }
 
         return dataSourceDescriptor;
@@ -159,9 +159,9 @@ public sealed class
     /// <inheritdoc />
     public async override Task SetAsText(string text)
     {
-        if (ParameterType == ParameterType.Derived)
+        if (Kind == ParameterType.Derived)
         {
-            Info(text);
+            ValueAsText = text;
         }
         else
         {
@@ -176,16 +176,16 @@ public sealed class
     /// <returns><see langword="true"/> if the data source is compatible; otherwise, <see langword="false"/>.</returns>
     public bool IsCompatible(DataSourceDescriptor candidateDataSource)
     {
-        if (ParameterDirection == ParameterDirection.Output)
+        if (Direction == ParameterDirection.Output)
             return true;
 
-        if (candidateDataSource.GetDatasetType() == XtDatasetType.All)
+        if (candidateDataSource.Type == XtDatasetType.Any)
             return true;
 
-        if ((candidateDataSource.GetDatasetType() & XtDatasetType.FileSystemDataset) == 0)
+        if ((candidateDataSource.Type & XtDatasetType.FeatureClass) == 0)
             return false;
 
-        if (!candidateDataSource.Contracts.GetObject(
+        if (!candidateDataSource.Subtypes.TryGetValue(
                 DataSourceSubtype.GeometryType, out var geometryTypeObject))
             return true;
 

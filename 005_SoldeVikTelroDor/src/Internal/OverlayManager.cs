@@ -172,12 +172,12 @@ namespace SoldeVik.TelroDor.Internal {
         }
 
         public bool CanHandle(IMapHolder holder) {
-            var mapView = holder is not null ? holder.ToMapView() : null;
+            var mapView = holder is not null ? EnvelopeExtractor.Unwrap<MapView>(holder) : null;
             return mapView is not null && HasItems(mapView);
         }
 
         public void RemoveOverlays(IMapHolder holder) {
-            var mapView = holder is not null ? holder.ToMapView() : null;
+            var mapView = holder is not null ? EnvelopeExtractor.Unwrap<MapView>(holder) : null;
             RemoveForMapView(mapView);
         }
 

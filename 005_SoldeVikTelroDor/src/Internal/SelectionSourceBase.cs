@@ -12,7 +12,7 @@ internal abstract class SelectionSourceBase
 
     protected SelectionSourceBase() { }
 
-    public FeatureSource Selection { get => selection; set => selection = value; }
+    public FeatureSource FeatureSource { get => selection; set => selection = value; }
     public bool UseSelection { get => useSelection; set => useSelection = value; }
     public SpatialReference SpatialReference { get => spatialReference; set => spatialReference = value; }
     private SpatialReference spatialReference;

@@ -28,7 +28,7 @@ namespace SoldeVik.TelroDor.Internal
 
         protected override async Task PrepareAsync(ICancelTracker cancelTracker)
         {
-            FeatureClass featureClass = this.OpenFeatureClass();
+            FeatureClass featureClass = this.TargetFeatureClass;
             Dictionary<CoordinateParameter, FieldType> fieldTypes = CoordinateFieldTypes.ForConvertMode(this.source.ConvertMode);
             var fields = new List<GeoprocessingHelpers.FieldDefinition>();
 
@@ -46,8 +46,8 @@ namespace SoldeVik.TelroDor.Internal
 
             if (fields.Count > 0)
             {
-                IGPResult result = await GeoprocessingHelpers.AddFieldsAsync(featureClass, null, fields.ToArray());
-                GeoprocessingHelpers.EnsureSucceeded(result, GeoprocessingHelpers.ToolNames.AddFields);
+                IGPResult result = await GeoprocessingHelpers.AddFields(featureClass, null, fields.ToArray());
+                GeoprocessingHelpers.CheckResult(result, GeoprocessingHelpers.ToolNames.AddFields);
             }
         }
 
@@ -81,11 +81,11 @@ namespace SoldeVik.TelroDor.Internal
             if (this.source.CoordinateValues.TryGetValue(CoordinateParameter.Z, out fieldName))
                 workItem.EditDraft.ZFieldName = fieldName;
 
-            workItem.FeatureClass = this.OpenFeatureClass();
+            workItem.FeatureClass = this.TargetFeatureClass;
 
             EditOperation editOperation = this.CreateEditOperation(StringResourceDecoder.Decrypt("", 62779));
             editOperation.Callback(new Action<EditOperation.IEditContext>(workItem.ApplyEdit), workItem.FeatureClass);
-            await editOperation.ExecuteAsync().EnsureSucceededAsync(true);
+            await editOperation.ExecuteAsync().EnsureSucceeded(true);
         }
     }
 
