@@ -136,7 +136,7 @@ namespace SoldeVik.TelroDor.Internal
 
         private static Geometry GetLocation(Polygon polygon, MapView mapView)
         {
-            polygon = MapExtensions.ProjectToMap(mapView, polygon);
+            polygon = (Polygon)mapView.ToMapSpatialReference(polygon);
             if (polygon.IsEmpty)
                 return polygon;
             return GeometryEngine.Instance.Centroid(polygon);
@@ -145,7 +145,7 @@ namespace SoldeVik.TelroDor.Internal
         private static string GetLabel(Polygon polygon, SpatialReference sr, DisplayAreaUnits units, int decimals)
         {
             if (sr is not null)
-                polygon = GeometryExtensions.Project(polygon, sr);
+                polygon = polygon.ProjectTo(sr);
 
             string format = new StringBuilder().Append('0').Append('.').Append('#', decimals).ToString();
 
@@ -157,7 +157,7 @@ namespace SoldeVik.TelroDor.Internal
                 return area.ToString(format);
 
             DisplayAreaUnits mapUnits = sr.Unit.ToDisplayAreaUnits();
-            if (units == DisplayAreaUnits.MapUnits)
+            if (units == DisplayAreaUnits.Source)
                 return DisplayText(area, format, mapUnits);
             // Dynamic: decided on best fit unit
             if (units == DisplayAreaUnits.DynamicMetric)

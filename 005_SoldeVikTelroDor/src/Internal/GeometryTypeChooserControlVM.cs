@@ -83,7 +83,7 @@ public sealed class
                     path = Path.GetDirectoryName(new DirectoryInfo(path).FullName);
                     path = Path.Combine(path, fileName);
 
-                    workspace = datastore != null ? datastore.SafeAbsolutePath() : null;
+                    workspace = datastore != null ? datastore.GetDatastorePath() : null;
                     featureDatasetName = featureDatasetDefinition != null
                         ? featureDatasetDefinition.GetName()
                         : null;

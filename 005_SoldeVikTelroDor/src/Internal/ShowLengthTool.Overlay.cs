@@ -115,7 +115,7 @@ internal sealed class LengthLabelOverlay : IMapOverlay
 			try
 			{
 				CIMTextGraphic graphic = CreateTextGraphic(mapView, geometry2, spatialReference, displayLengthUnits, decimals);
-				IDisposable overlay = mapView.AddOverlay(graphic, -1.0, 0.0);
+				IDisposable overlay = mapView.AddOverlay(graphic, -1.0);
 				disposables.Add(overlay);
 			}
 			catch (Exception exception)
@@ -173,18 +173,18 @@ internal sealed class LengthLabelOverlay : IMapOverlay
 			return num.ToString(numFormat);
 		}
 		DisplayLengthUnits displayLengthUnits2 = sr.Unit.ToDisplayLengthUnits();
-		if (displayLengthUnits == DisplayLengthUnits.MapUnits)
+		if (displayLengthUnits == DisplayLengthUnits.Source)
 		{
 			return ConvertDistance(num, numFormat, displayLengthUnits2);
 		}
 		if (displayLengthUnits == DisplayLengthUnits.DynamicMetric)
 		{
-			num = num.FromSpatialReferenceUnit(sr, Units.Meters);
+			num = num.FromSpatialReferenceUnit(sr, DisplayLengthUnits.Meters.ToUnits());
 			return FormatLength(num, decimals);
 		}
 		if (displayLengthUnits == DisplayLengthUnits.DynamicImperial)
 		{
-			num = num.FromSpatialReferenceUnit(sr, Units.Feet);
+			num = num.FromSpatialReferenceUnit(sr, DisplayLengthUnits.Feet.ToUnits());
 			return FormatImperialLength(num, numFormat);
 		}
 		num = num.FromSpatialReferenceUnit(sr, displayLengthUnits.ToUnits());

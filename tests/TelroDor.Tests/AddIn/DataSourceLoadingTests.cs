@@ -1,4 +1,4 @@
-#if DATA_LAYER_LANDED // the data layer (Internal/DatasetLoader, TableImporter, the datastore openers) is still out of 005's build; drop this line and the #endif when it lands
+#if TOOLS_VIEW_LANDED // the tools view (ToolRegistry, the foundation, the data layer and every tool class) lands in one step; drop this line and the #endif when it does
 using System;
 using System.IO;
 using System.Threading.Tasks;

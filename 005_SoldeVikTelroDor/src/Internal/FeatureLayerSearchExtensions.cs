@@ -1,0 +1,12 @@
+using ArcGIS.Desktop.Mapping;
+
+namespace SoldeVik.TelroDor.Internal;
+
+/// <summary>
+/// Whether a layer's features may be read from its feature class directly: it filters none of them (no active definition query),
+/// so the class holds the same rows as the layer.
+/// </summary>
+internal static class FeatureLayerSearchExtensions
+{
+    public static bool UsesDirectSearch(this FeatureLayer layer) => layer.GetFeatureClass() != null && string.IsNullOrEmpty(layer.DefinitionQuery);
+}

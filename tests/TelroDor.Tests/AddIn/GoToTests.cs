@@ -1,0 +1,65 @@
+#if TOOLS_VIEW_LANDED // the tools view (ToolRegistry, the foundation, the data layer and every tool class) lands in one step; drop this line and the #endif when it does
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Mapping;
+using SoldeVik.TelroDor.Tools.GoTo;
+using Xunit;
+
+namespace TelroDor.Tests.AddIn
+{
+    // The Go To commands: behind the licence check their Items call the tool's Go, which builds the address of the view's centre
+    // and scale and hands it to the machine's browser (here a stand-in program on the PATH that writes down what it was given).
+    [Collection("MapView.Active")]
+    public class GoToTests : IDisposable
+    {
+        private readonly string _bin = Directory.CreateTempSubdirectory("t17-goto").FullName;
+        private readonly string _path = Environment.GetEnvironmentVariable("PATH");
+
+        public GoToTests()
+        {
+            string opener = Path.Combine(_bin, "xdg-open");
+            File.WriteAllText(opener, "#!/bin/sh\necho \"$@\" > \"$(dirname \"$0\")/opened.txt\"\n");
+            File.SetUnixFileMode(opener, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
+            Environment.SetEnvironmentVariable("PATH", _bin + Path.PathSeparator + _path);
+            var view = new MapView(new Map { SpatialReference = SpatialReferences.WGS84 })
+            {
+                Extent = EnvelopeBuilderEx.CreateEnvelope(new Coordinate3D(10, 59, 0), new Coordinate3D(12, 61, 0), SpatialReferences.WGS84),
+                Camera = new Camera { X = 11, Y = 60, Scale = 500000, Pitch = -90 },
+            };
+            MapView.Active = view;
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("PATH", _path);
+            Directory.Delete(_bin, true);
+        }
+
+        private async Task<string> Opened()
+        {
+            string file = Path.Combine(_bin, "opened.txt");
+            for (int i = 0; i < 100 && !File.Exists(file); i++)
+                await Task.Delay(50);
+            return File.ReadAllText(file).Trim();
+        }
+
+        [Fact]
+        public async Task OpenStreetMap_opens_the_browser_on_the_centre_and_zoom_level_of_the_view()
+        {
+            await new GoToOpenStreetMapTool().Go();
+
+            Assert.Equal("https://www.openstreetmap.org/#map=60/11/10", await Opened());
+        }
+
+        [Fact]
+        public async Task Google_Earth_refuses_when_the_program_is_not_installed()
+        {
+            var refused = await Assert.ThrowsAsync<Exception>(() => new GoToGoogleEarthTool().Go());
+
+            Assert.Contains("does not appear to be installed", refused.Message);
+        }
+    }
+}
+#endif
