@@ -29,12 +29,12 @@ internal sealed class EditableField : IFieldInfo, IInfoItem
 		try
 		{
 			ArcGIS.Core.Data.Field field = this.attribute.GetField();
-			domain = DomainFactory.Create(field.GetDomain(null));
+			domain = field.GetDomain(null).ToDomainDescription();
 			scale = field.Scale;
 		}
 		catch (Exception ex)
 		{
-			SingletonHolder0384.Error(ex, StringResourceDecoder.Decrypt("", 58239));
+			SingletonHolder0384.LogError(ex, StringResourceDecoder.Decrypt("", 58239));
 		}
 	}
 
@@ -42,7 +42,7 @@ internal sealed class EditableField : IFieldInfo, IInfoItem
 
 	public string Name => attribute.FieldName;
 
-	public SoldeVik.TelroDor.Objects.Data.FieldType Type => FieldTypeConverter.ToFieldType(attribute.FieldType);
+	public SoldeVik.TelroDor.Objects.Data.FieldType Type => FieldTypeConverter.drsi(attribute.FieldType);
 
 	public int Length => attribute.Length;
 
@@ -89,24 +89,7 @@ internal sealed class EditableField : IFieldInfo, IInfoItem
 			{
 				return domain;
 			}
-			if (attributeDomain is CodedValueDomain codedValueDomain)
-			{
-				CodedValueDomain3 codedResult = new CodedValueDomain3();
-				codedResult.Type = attributeDomain.Type;
-				codedResult.SplitPolicy = attributeDomain.SplitPolicy;
-				codedResult.CodedValues = codedValueDomain.CodedValues.ToDictionary<CodedValueDomain.CodedValue, object, string>((CodedValueDomain.CodedValue a) => a.Code, (CodedValueDomain.CodedValue a) => a.Name);
-				return codedResult;
-			}
-			if (attributeDomain is RangeDomain rangeDomain)
-			{
-				FeatureLayer2 rangeResult = new FeatureLayer2();
-				rangeResult.Type = attributeDomain.Type;
-				rangeResult.SplitPolicy = attributeDomain.SplitPolicy;
-				rangeResult.MinValue = rangeDomain.MinValue;
-				rangeResult.MaxValue = rangeDomain.MaxValue;
-				return rangeResult;
-			}
-			return null;
+			return attributeDomain.ToDomainDescription();
 		}
 	}
 
@@ -116,7 +99,7 @@ internal sealed class EditableField : IFieldInfo, IInfoItem
 	{
 		get
 		{
-			return attribute.Subtypes.Select((Subtype a) => new FieldSubtype(a.Code, a.Name)).ToArray<FieldSubtype>();
+			return attribute.Subtypes.Select((ArcGIS.Core.Data.Subtype a) => new FieldSubtype(a.GetCode(), a.GetName())).ToArray<FieldSubtype>();
 		}
 	}
 
@@ -143,7 +126,8 @@ internal sealed class EditableField : IFieldInfo, IInfoItem
 	{
 		if (IsSubtype && !SingletonHolder4236.IsNull(value))
 		{
-			return inspector.ChangeSubtype(Convert.ToInt32(value), true);
+			inspector.ChangeSubtype(Convert.ToInt32(value), true);
+			return true;
 		}
 		return attribute.SetValue(value);
 	}

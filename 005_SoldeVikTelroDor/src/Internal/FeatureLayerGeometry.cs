@@ -18,15 +18,15 @@ namespace SoldeVik.TelroDor.Internal
         internal FeatureLayerGeometry(BasicFeatureLayerItem2 item, Int64 oid)
         {
             Context = item;
-            OID = oid;
-            Initialize(item);
-            FeatureLayer = item.Layer;
+            ObjectId = oid;
+            InitializeInspector(item);
+            FeatureLayer = item.BasicFeatureLayer;
         }
 
         internal FeatureLayerGeometry(FeatureClassItem item, Int64 oid)
         {
             Context = item;
-            OID = oid;
+            ObjectId = oid;
         }
 
         internal BasicFeatureLayer FeatureLayer
@@ -42,8 +42,8 @@ namespace SoldeVik.TelroDor.Internal
             {
                 Context = value;
                 var item = (BasicFeatureLayerItem2)Context;
-                Initialize(item);
-                FeatureLayer = item.Layer;
+                InitializeInspector(item);
+                FeatureLayer = item.BasicFeatureLayer;
             }
         }
 
@@ -79,7 +79,7 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             var list = new List<IInfoItem>();
-            list.Add(new CoordinateValue(InfoType.General_Type, shape.GetTypeName()));
+            list.Add(new CoordinateValue(InfoType.General_Type, shape.GeometryType.ToString()));
             if (FeatureLayer is ArcGIS.Desktop.Mapping.FeatureLayer)
             {
                 switch (shape)
@@ -159,13 +159,13 @@ namespace SoldeVik.TelroDor.Internal
                         var rings = new List<IInfoItem>();
                         foreach (var part in polygon.Parts)
                         {
-                            var ply = part.GetRing(sr, shape.HasZ, shape.HasM);
+                            var ply = part.ToPolygon(sr, shape.HasZ, shape.HasM);
                             if (ply.Area >= 0)
                             {
                                 exteriorPartsCnt++;
                                 if (partsCnt > 1)
                                 {
-                                    rings.Add(new CoordinateValue(string.Format(InfoType.General_RingExterior, exteriorPartsCnt), new PolygonInfoList(ply, format)));
+                                    rings.Add(new CoordinateValue(string.Format(InfoType.General_RingExterior, exteriorPartsCnt), new PolygonEntryList(ply, format)));
                                 }
                             }
                             else
@@ -173,7 +173,7 @@ namespace SoldeVik.TelroDor.Internal
                                 interiorPartsCnt++;
                                 if (partsCnt > 1)
                                 {
-                                    rings.Add(new CoordinateValue(string.Format(InfoType.General_RingInterior, interiorPartsCnt), new PolygonInfoList(ply, format)));
+                                    rings.Add(new CoordinateValue(string.Format(InfoType.General_RingInterior, interiorPartsCnt), new PolygonEntryList(ply, format)));
                                 }
                             }
                         }
@@ -207,7 +207,7 @@ namespace SoldeVik.TelroDor.Internal
                     case Multipatch multipatch:
                         var ptCount3 = multipatch.PointCount;
                         list.Add(new CoordinateValue(InfoType.General_PointCount, ptCount3));
-                        var patchCount = multipatch.PartCount;
+                        var patchCount = multipatch.PatchCount;
                         list.Add(new CoordinateValue(InfoType.General_PartCount, patchCount));
                         list.Add(new CoordinateValue(InfoType.General_XYUnit, xyUnit));
                         env = shape.Extent;
@@ -231,7 +231,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public override Task<IFeatureRecord[]> GetRelatedRecordsAsync() => QueuedTask.Run(() =>
         {
-            if (MapMember == null)
+            if (Source4 == null)
                 return null;
 
             var activeMap = MapView.Active?.Map;
@@ -243,7 +243,7 @@ namespace SoldeVik.TelroDor.Internal
             var layers = activeMap.GetLayersAsFlattenedList().OfType<BasicFeatureLayer>().ToArray();
             var tables = activeMap.StandaloneTables;
             var cimFeatureLayer = (CIMBasicFeatureLayer)FeatureLayer.GetDefinition();
-            var connection = MapMemberConnectionResolver.Resolve(FeatureLayer).ToString();
+            var connection = SingletonHolder220.eils(MapMemberConnectionResolver.dssk(FeatureLayer));
             var relates = cimFeatureLayer.FeatureTable.Relates;
             var list = new List<IFeatureRecord>();
             for (int idx = 0; idx < layers.Length; idx++)
@@ -251,17 +251,17 @@ namespace SoldeVik.TelroDor.Internal
                 var mLyr = layers[idx];
                 if (mLyr == FeatureLayer)
                     continue;
-                list.AddRange(GetLayerRecords(mLyr, relates, connection));
+                list.AddRange(GetRelatedFeatureItems(mLyr, relates, connection));
             }
 
             foreach (var lyr in tables)
             {
-                list.AddRange(GetTableRecords(lyr, relates, connection));
+                list.AddRange(GetRelatedTableItems(lyr, relates, connection));
             }
 
             using (var joinTable = FeatureLayer.GetTable())
             {
-                list.AddRange(GetFeatureRecords(joinTable, OID, layers, tables));
+                list.AddRange(GetRelatedItems(joinTable, ObjectId, layers, tables));
             }
 
             return list.ToArray();
@@ -272,7 +272,7 @@ namespace SoldeVik.TelroDor.Internal
             try
             {
                 using var table = FeatureLayer.GetTable();
-                using var row = table.GetRow(OID);
+                using var row = SingletonHolder181.eiis(table, ObjectId);
                 if (row is Feature feature)
                 {
                     var shape = feature.GetShape();

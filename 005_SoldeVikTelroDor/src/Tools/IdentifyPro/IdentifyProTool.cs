@@ -108,7 +108,7 @@ public sealed class IdentifyProTool : ComponentBase, IItemSource {
         Dictionary<BasicFeatureLayer, List<long>> features = null;
         IReadOnlyList<IFeatureRecord> identifyResult = null;
         try {
-            Statistics.AddMeasure(StatisticsPropertyType.Identify);
+            StatisticsManager.IncreaseValue(Name, StatisticsPropertyType.Identify);
             if (isNew) {
                 _envelops.Clear();
                 _objects.Clear();
@@ -118,7 +118,7 @@ public sealed class IdentifyProTool : ComponentBase, IItemSource {
 
             if (envelope.Width == 0d) {
                 var point = envelope.Center;
-                var pixelSize = IdentifyOptions.PixelTolerance;
+                var pixelSize = SelectionEnvironment.SelectionTolerance;
                 var p1 = new Point(point.X - pixelSize, point.Y + pixelSize);
                 var p2 = new Point(point.X + pixelSize, point.Y - pixelSize);
                 envelope = await GetEnvelope(p1, p2, mapView, map.SpatialReference);
@@ -129,9 +129,9 @@ public sealed class IdentifyProTool : ComponentBase, IItemSource {
             
             _envelops.Add(envelope);
 
-            var layers = GetLayers(mapView, identifyType, tocItems.OfType<BasicFeatureLayerItem2>().Select(x => x.Layer));
+            var layers = GetLayers(mapView, identifyType, tocItems.OfType<BasicFeatureLayerItem2>().Select(x => x.BasicFeatureLayer));
             if (layers is null || !layers.Any()) return;
-            Statistics.StartWatch(StatisticsPropertyType.IdentifyTime);
+            StatisticsManager.BeginSetElapsedTimeValue(Name, StatisticsPropertyType.IdentifyTime);
             await QueuedTask.Run(() => {
                 var selection = inSelection ? map.GetSelection() : null;
                 var found = new Dictionary<BasicFeatureLayer, List<long>>();
@@ -164,20 +164,20 @@ public sealed class IdentifyProTool : ComponentBase, IItemSource {
                     }
 
                     if (oids.Count is 0) continue;
-                    var oldLayerObjects = _objects.Where(x => x.TocItem.Equals(tocItem));
-                    result.AddRange(oids.Select(oid => oldLayerObjects.FirstOrDefault(x => x.ObjectId == oid) ?? tocItem.CreateRecord(oid)));
+                    var oldLayerObjects = _objects.Where(x => x is RelatedItem item && tocItem.Equals(item.Source));
+                    result.AddRange(oids.Select(oid => oldLayerObjects.FirstOrDefault(x => x.ObjectId == oid) ?? new FeatureLayerGeometry(tocItem, oid)));
                     found.Add(layer, oids);
                     if (topmost) break;
                 }
 
                 if (found.Count > 0) features = found;
                 identifyResult = result;
-                Statistics.SetValue(StatisticsPropertyType.IdentifyCount, identifyResult.Count);
+                StatisticsManager.SetValue(Name, StatisticsPropertyType.IdentifyCount, identifyResult.Count);
             }, TaskCreationOptions.None);
             _objects.AddRange(identifyResult);
         } finally {
-            Statistics.StopWatch(StatisticsPropertyType.IdentifyTime);
-            Statistics.Stop(false);
+            StatisticsManager.EndSetElapsedTimeValue(Name, StatisticsPropertyType.IdentifyTime);
+            StatisticsManager.CommitProperties(Name);
             if (features is not null) {
                 var set = SelectionSet.FromDictionary(features);
                 mapView.FlashFeature(set);
@@ -282,13 +282,13 @@ public sealed class IdentifyProTool : ComponentBase, IItemSource {
             if (map is null) return null;
             switch (opt.tocItem) {
                 case FeatureClassItem layer: {
-                    var createParam = new FeatureLayerCreationParams(layer.GetDataConnection());
+                    var createParam = new FeatureLayerCreationParams(layer.FeatureClass);
                     var tocLayer = LayerFactory.Instance.CreateLayer<FeatureLayer>(createParam, map.Map);
                     if (tocLayer is null) return null;
                     return MakeTocItem(tocLayer);
                 }
                 case TableItem table: {
-                    var createParam = new StandaloneTableCreationParams(table.GetDataConnection());
+                    var createParam = table.Table.GetPath();
                     var tocLayer = StandaloneTableFactory.Instance.CreateStandaloneTable(createParam, map.Map);
                     if (tocLayer is null) return null;
                     return MakeTocItem(tocLayer);
@@ -324,23 +324,23 @@ public sealed class IdentifyProTool : ComponentBase, IItemSource {
                 case PointInfoList points:
                     flashGeom = points.Geometry;
                     symbol = _pointSymbol ??= await QueuedTask.Run(() => SymbolFactory.Instance.ConstructPointSymbol(ColorFactory.Instance.RedRGB), TaskCreationOptions.None);
-                    Statistics.AddMeasure(StatisticsPropertyType.FlashPoint);
+                    StatisticsManager.IncreaseValue(Name, StatisticsPropertyType.FlashPoint);
                     break;
                 case PolylineInfoList polylines:
                     flashGeom = polylines.Geometry;
                     symbol = _polylineSymbol ??= await QueuedTask.Run(() => SymbolFactory.Instance.ConstructLineSymbol(ColorFactory.Instance.RedRGB, 2.0), TaskCreationOptions.None);
-                    Statistics.AddMeasure(StatisticsPropertyType.FlashPolylinePart);
+                    StatisticsManager.IncreaseValue(Name, StatisticsPropertyType.FlashPolylinePart);
                     break;
                 case PolygonEntryList polygons:
                     flashGeom = polygons.Geometry;
                     symbol = _polygonSymbol ??= await QueuedTask.Run(() => SymbolFactory.Instance.ConstructPolygonSymbol(
                         SymbolFactory.Instance.ConstructSolidFill(ColorFactory.Instance.CreateColor(System.Windows.Media.Colors.Transparent)),
                         SymbolFactory.Instance.ConstructStroke(ColorFactory.Instance.RedRGB, 2.0)), TaskCreationOptions.None);
-                    Statistics.AddMeasure(StatisticsPropertyType.FlashPolygonPart);
+                    StatisticsManager.IncreaseValue(Name, StatisticsPropertyType.FlashPolygonPart);
                     break;
             }
         } finally {
-            Statistics.Stop(false);
+            StatisticsManager.CommitProperties(Name);
         }
 
         if (flashGeom is null || symbol is null) return;
@@ -421,7 +421,7 @@ public sealed class IdentifyProTool : ComponentBase, IItemSource {
         var featureIdentifyObjects = objects.OfType<FeatureLayerGeometry>().ToArray();
         if (!featureIdentifyObjects.Any()) return Task.CompletedTask;
         return QueuedTask.Run(() => {
-            var envelopes = featureIdentifyObjects.Select(x => x.Extent)
+            var envelopes = featureIdentifyObjects.Select(x => x.GetFeatureExtent())
                 .Where(x => !x.IsEmpty).ToArray();
 
             if (envelopes.Any() is false) return;
@@ -469,7 +469,7 @@ public sealed class IdentifyProTool : ComponentBase, IItemSource {
         if (!items.Any()) return null;
         var dictionary = new Dictionary<BasicFeatureLayer, IList<long>>();
         foreach (var item in items) {
-            var layer = item.Layer;
+            var layer = item.FeatureLayer;
             if (layer is null) continue;
             if (!dictionary.ContainsKey(layer)) {
                 dictionary.Add(layer, new List<long>());
@@ -531,7 +531,7 @@ public sealed class IdentifyProTool : ComponentBase, IItemSource {
 
     #region Static
 
-    public static bool IsAvailable() => GetAddIn() is not null;
+    public static bool IsAvailable() => FrameworkApplication.GetPlugInWrapper(ToolID) is not null;
 
     public static bool IsActive() => string.Equals(FrameworkApplication.CurrentTool, ToolID);
 

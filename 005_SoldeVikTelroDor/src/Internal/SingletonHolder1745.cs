@@ -1,0 +1,11 @@
+using System;
+
+namespace SoldeVik.TelroDor.Internal;
+
+/// <summary>
+/// A field value as text.
+/// </summary>
+internal static class SingletonHolder1745
+{
+    public static string ToText(object value) => Convert.ToString(value);
+}
