@@ -20,15 +20,15 @@ namespace SoldeVik.TelroDor.Internal
         internal RelatedItem(SoldeVik.TelroDor.Internal.StandaloneTableItem2 item, long id)
         {
             Context = item;
-            SoldeVik.TelroDor.Internal.SingletonHolder174.eiie(this, id);
-            SoldeVik.TelroDor.Internal.SingletonHolder175.eiig(this, item);
-            SoldeVik.TelroDor.Internal.SingletonHolder353.eivy(this, SoldeVik.TelroDor.Internal.SingletonHolder352.eivw(item));
+            this.ObjectId = id;
+            this.InitializeInspector(item);
+            this.SourceTable = item.StandaloneTable;
         }
 
         internal RelatedItem(SoldeVik.TelroDor.Internal.TableItem item, long id)
         {
             Context = item;
-            SoldeVik.TelroDor.Internal.SingletonHolder174.eiie(this, id);
+            this.ObjectId = id;
         }
 
         #endregion Protected variables
@@ -42,8 +42,8 @@ namespace SoldeVik.TelroDor.Internal
         protected void InitializeInspector(SoldeVik.TelroDor.Internal.MapMemberItem2 item)
         {
             Inspector = new ArcGIS.Desktop.Editing.Attributes.Inspector();
-            SoldeVik.TelroDor.Internal.SingletonHolder355.eiwc(this, SoldeVik.TelroDor.Internal.SingletonHolder354.eiwa(item));
-            SoldeVik.TelroDor.Internal.SingletonHolder356.eiwe(this, SoldeVik.TelroDor.Internal.SingletonHolder218.eilo(this) as ArcGIS.Desktop.Mapping.IDisplayTable);
+            this.Source4 = item.MapMember;
+            this.DisplayTable = this.Source4 as ArcGIS.Desktop.Mapping.IDisplayTable;
         }
 
         private ArcGIS.Desktop.Mapping.StandaloneTable SourceTable
@@ -66,8 +66,8 @@ namespace SoldeVik.TelroDor.Internal
                 Context = value;
 
                 var tableItem = (SoldeVik.TelroDor.Internal.StandaloneTableItem2)Context;
-                SoldeVik.TelroDor.Internal.SingletonHolder175.eiig(this, tableItem);
-                SoldeVik.TelroDor.Internal.SingletonHolder353.eivy(this, SoldeVik.TelroDor.Internal.SingletonHolder352.eivw(tableItem));
+                this.InitializeInspector(tableItem);
+                this.SourceTable = tableItem.StandaloneTable;
             }
         }
 
@@ -77,7 +77,7 @@ namespace SoldeVik.TelroDor.Internal
             protected set { objectId = value; }
         }
 
-        public string Label => $"{SoldeVik.TelroDor.Internal.StringResourceDecoder.Decrypt("", 60871)}{SoldeVik.TelroDor.Internal.SingletonHolder180.eiiq(this)}{SoldeVik.TelroDor.Internal.StringResourceDecoder.Decrypt("", 59899)}";
+        public string Label => $"{SoldeVik.TelroDor.Internal.StringResourceDecoder.Decrypt("", 60871)}{this.ObjectId}{SoldeVik.TelroDor.Internal.StringResourceDecoder.Decrypt("", 59899)}";
 
         public System.Threading.Tasks.Task<string> GetDisplayNameAsync()
         {
@@ -108,12 +108,12 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             var attribute = System.Linq.Enumerable.FirstOrDefault(attributes, field =>
-                SoldeVik.TelroDor.Internal.CaseInsensitiveComparer.cvbq(name, SoldeVik.TelroDor.Internal.SharedHolder416.GetName(field), System.StringComparison.OrdinalIgnoreCase) == 0
-                || SoldeVik.TelroDor.Internal.CaseInsensitiveComparer.cvbq(name, System.Linq.Enumerable.Last(SoldeVik.TelroDor.Internal.StaticInstanceHolder095.cqcy(SoldeVik.TelroDor.Internal.SharedHolder416.GetName(field), '.', System.StringSplitOptions.None)), System.StringComparison.OrdinalIgnoreCase) == 0);
+                string.Compare(name, field.Name, System.StringComparison.OrdinalIgnoreCase) == 0
+                || string.Compare(name, System.Linq.Enumerable.Last(field.Name.Split('.', System.StringSplitOptions.None)), System.StringComparison.OrdinalIgnoreCase) == 0);
 
             if (attribute != null)
             {
-                SoldeVik.TelroDor.Internal.SingletonHolder358.eiwi(attribute, true);
+                attribute.IsHidden = true;
             }
         }
 
@@ -121,7 +121,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public virtual bool HasGeometry()
         {
-            return abpc.edds();
+            return false;
         }
 
         public virtual System.Threading.Tasks.Task<bool> ValidateAsync()
@@ -131,7 +131,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public virtual async System.Threading.Tasks.Task SaveAsync()
         {
-            if (SoldeVik.TelroDor.Internal.SingletonHolder366.eiwy(this) == null)
+            if (this.DisplayTable == null)
             {
                 return;
             }
@@ -143,9 +143,9 @@ namespace SoldeVik.TelroDor.Internal
                 return;
             }
 
-            var result = await aboc.edbs(parameter, null);
+            var result = await SoldeVik.TelroDor.Internal.GeoprocessingHelpers.RunSingleItemTool(parameter, null);
 
-            SoldeVik.TelroDor.Internal.FieldResultHandler.dshq(result, SoldeVik.TelroDor.Internal.GeoprocessingHelpers.ToolNames.ToolParameterKey14);
+            SoldeVik.TelroDor.Internal.GeoprocessingHelpers.CheckResult(result, SoldeVik.TelroDor.Internal.GeoprocessingHelpers.ToolNames.ToolParameterKey14);
         }
 
         public virtual System.Threading.Tasks.Task SetVisibleFieldsAsync(string[] fields)
@@ -159,10 +159,10 @@ namespace SoldeVik.TelroDor.Internal
 
             foreach (var field in fields)
             {
-                SoldeVik.TelroDor.Internal.SingletonHolder359.eiwk(edit, SoldeVik.TelroDor.Internal.SingletonHolder218.eilo(this), SoldeVik.TelroDor.Internal.SingletonHolder180.eiiq(this), field);
+                edit.Modify(this.Source4, this.ObjectId, field, null);
             }
 
-            return SoldeVik.TelroDor.Internal.SingletonHolder265.eipe(edit);
+            return edit.ExecuteAsync();
         }
 
         public virtual System.Threading.Tasks.Task<bool> HasChangesAsync()
@@ -180,14 +180,14 @@ namespace SoldeVik.TelroDor.Internal
             try
             {
                 const string sql = "INSERT INTO ATTACHETUS(LONESOME) VALUES(0)";
-                var path = SoldeVik.TelroDor.Internal.Slot153.cotu(SoldeVik.TelroDor.Internal.SharedHolder331.dcyd(), SoldeVik.TelroDor.Internal.SharedHolder313.dcwt(choice));
-                SoldeVik.TelroDor.Internal.SharedHolder315.dcwx(choice, path);
+                var path = SoldeVik.TelroDor.Internal.Slot153.cotu(SoldeVik.TelroDor.Internal.SharedHolder331.dcyd(), choice.Name);
+                choice.SaveToFile(path);
 
                 var edit = new ArcGIS.Desktop.Editing.EditOperation();
                 edit.Name = sql;
-                SoldeVik.TelroDor.Internal.SingletonHolder361.eiwo(edit, SoldeVik.TelroDor.Internal.SingletonHolder218.eilo(this), SoldeVik.TelroDor.Internal.SingletonHolder180.eiiq(this), SoldeVik.TelroDor.Internal.SingletonHolder360.eiwm(choice), path);
+                edit.UpdateAttachment(this.Source4, this.ObjectId, choice.ObjectId, path);
 
-                return SoldeVik.TelroDor.Internal.SingletonHolder265.eipe(edit);
+                return edit.ExecuteAsync();
             }
             catch
             {
@@ -197,9 +197,9 @@ namespace SoldeVik.TelroDor.Internal
 
         public virtual System.Threading.Tasks.Task SetChoicesAsync(SoldeVik.TelroDor.Internal.AttachmentContent[] choices)
         {
-            if (SoldeVik.TelroDor.Internal.SingletonHolder218.eilo(this) == null)
+            if (this.Source4 == null)
             {
-                return SoldeVik.TelroDor.Internal.Slot047.colq();
+                return SoldeVik.TelroDor.Internal.Slot047.GetCompletedTask();
             }
 
             var operationName = choices.Length > 1
@@ -211,29 +211,29 @@ namespace SoldeVik.TelroDor.Internal
 
             foreach (var choice in choices)
             {
-                SoldeVik.TelroDor.Internal.SingletonHolder362.eiwq(edit, SoldeVik.TelroDor.Internal.SingletonHolder218.eilo(this), SoldeVik.TelroDor.Internal.SingletonHolder180.eiiq(this), SoldeVik.TelroDor.Internal.SingletonHolder360.eiwm(choice));
+                edit.RemoveAttachment(this.Source4, this.ObjectId, choice.ObjectId);
             }
 
-            return SoldeVik.TelroDor.Internal.SingletonHolder265.eipe(edit);
+            return edit.ExecuteAsync();
         }
 
         protected void LoadInspector()
         {
-            if (SoldeVik.TelroDor.Internal.SingletonHolder364.eiwu(SoldeVik.TelroDor.Internal.SingletonHolder363.eiws(Inspector)) == 0)
+            if (System.Linq.Enumerable.Count(Inspector) == 0)
             {
-                SoldeVik.TelroDor.Internal.SingletonHolder365.eiww(Inspector, SoldeVik.TelroDor.Internal.SingletonHolder218.eilo(this), SoldeVik.TelroDor.Internal.SingletonHolder180.eiiq(this));
+                Inspector.Load(this.Source4, this.ObjectId);
             }
         }
 
-        public bool IsEditable => SoldeVik.TelroDor.Internal.SingletonHolder366.eiwy(this) != null && SoldeVik.TelroDor.Internal.SingletonHolder292.eirg(SoldeVik.TelroDor.Internal.SingletonHolder366.eiwy(this));
+        public bool IsEditable => this.DisplayTable != null && this.DisplayTable.IsEditable;
 
-        public bool IsDirty => Inspector != null && SoldeVik.TelroDor.Internal.SingletonHolder367.eixa(Inspector);
+        public bool IsDirty => Inspector != null && Inspector.IsDirty;
 
         public System.Threading.Tasks.Task<bool> CommitAsync()
         {
-            var dirty = SoldeVik.TelroDor.Internal.SingletonHolder367.eixa(Inspector);
+            var dirty = Inspector.IsDirty;
 
-            if (!dirty || !SoldeVik.TelroDor.Internal.SingletonHolder368.eixc(Inspector))
+            if (!dirty || !Inspector.HasAttributes)
             {
                 return System.Threading.Tasks.Task.FromResult(false);
             }
@@ -242,7 +242,7 @@ namespace SoldeVik.TelroDor.Internal
 
             edit.Name = "PendingEdits";
             edit.Modify(Inspector);
-            return SoldeVik.TelroDor.Internal.SingletonHolder265.eipe(edit);
+            return edit.ExecuteAsync();
         }
 
         public void Reset()
@@ -254,29 +254,29 @@ namespace SoldeVik.TelroDor.Internal
                 return;
             }
 
-            SoldeVik.TelroDor.Internal.SingletonHolder370.eixg(inspector);
+            inspector.Cancel();
         }
 
         protected System.Collections.Generic.IList<SoldeVik.TelroDor.Internal.IFeatureRecord> GetRelatedFeatureItems(ArcGIS.Desktop.Mapping.BasicFeatureLayer layer, ArcGIS.Core.CIM.CIMRelateInfoBase[] sourceRelationships, string dataconnection)
         {
             var dataconnectionDestination = SoldeVik.TelroDor.Internal.SingletonHolder220.eils(SoldeVik.TelroDor.Internal.MapMemberConnectionResolver.dssk(layer));
-            var layerRelationships = SoldeVik.TelroDor.Internal.SingletonHolder221.eilu(SoldeVik.TelroDor.Internal.FeatureLayerDefinitionAccessor.dsvc((ArcGIS.Core.CIM.CIMBasicFeatureLayer)SoldeVik.TelroDor.Internal.SingletonHolder01612.drju(layer)));
+            var layerRelationships = ((ArcGIS.Core.CIM.CIMBasicFeatureLayer)layer.GetDefinition()).FeatureTable.Relates;
 
-            var retVal = SoldeVik.TelroDor.Internal.SingletonHolder222.eilw();
+            var retVal = new System.Collections.Generic.List<SoldeVik.TelroDor.Internal.IFeatureRecord>();
 
             if (layerRelationships != null)
             {
-                var link = System.Linq.Enumerable.FirstOrDefault(layerRelationships, rel => SoldeVik.TelroDor.Internal.SingletonHolder2835.cobp(SoldeVik.TelroDor.Internal.SingletonHolder220.eils(SoldeVik.TelroDor.Internal.SelfHolder2822.dves(rel)), dataconnection));
+                var link = System.Linq.Enumerable.FirstOrDefault(layerRelationships, rel => string.Equals(SoldeVik.TelroDor.Internal.SingletonHolder220.eils(((ArcGIS.Core.CIM.CIMRelateInfo)rel).DataConnection), dataconnection, System.StringComparison.OrdinalIgnoreCase));
 
                 if (link != null)
                 {
-                    var relationshipLabel = SoldeVik.TelroDor.Internal.SingletonHolder372.eixk(link);
-                    SoldeVik.TelroDor.Internal.SingletonHolder373.eixm(this, relationshipLabel);
+                    var relationshipLabel = ((ArcGIS.Core.CIM.CIMRelateInfo)link).ForeignKey;
+                    this.IgnoreAttribute(relationshipLabel);
 
-                    var lyrable = SoldeVik.TelroDor.Internal.SingletonHolder375.eixq(this, layer, relationshipLabel, SoldeVik.TelroDor.Internal.SingletonHolder374.eixo(link));
+                    var lyrable = this.GetSourceLayers(layer, relationshipLabel, ((ArcGIS.Core.CIM.CIMRelateInfo)link).PrimaryKey);
                     if (lyrable != null)
                     {
-                        SoldeVik.TelroDor.Internal.SingletonHolder224.eima(retVal, lyrable);
+                        retVal.AddRange(lyrable);
                     }
                 }
             }
@@ -286,20 +286,20 @@ namespace SoldeVik.TelroDor.Internal
                 return retVal;
             }
 
-            var destinationLink = System.Linq.Enumerable.FirstOrDefault(sourceRelationships, rel => SoldeVik.TelroDor.Internal.SingletonHolder2835.cobp(SoldeVik.TelroDor.Internal.SingletonHolder220.eils(SoldeVik.TelroDor.Internal.SelfHolder2822.dves(rel)), dataconnectionDestination));
+            var destinationLink = System.Linq.Enumerable.FirstOrDefault(sourceRelationships, rel => string.Equals(SoldeVik.TelroDor.Internal.SingletonHolder220.eils(((ArcGIS.Core.CIM.CIMRelateInfo)rel).DataConnection), dataconnectionDestination, System.StringComparison.OrdinalIgnoreCase));
 
             if (destinationLink == null)
             {
                 return retVal;
             }
 
-            var destinationName = SoldeVik.TelroDor.Internal.SingletonHolder374.eixo(destinationLink);
-            SoldeVik.TelroDor.Internal.SingletonHolder373.eixm(this, destinationName);
+            var destinationName = ((ArcGIS.Core.CIM.CIMRelateInfo)destinationLink).PrimaryKey;
+            this.IgnoreAttribute(destinationName);
 
-            var commonLyrable = SoldeVik.TelroDor.Internal.SingletonHolder375.eixq(this, layer, destinationName, SoldeVik.TelroDor.Internal.SingletonHolder372.eixk(destinationLink));
+            var commonLyrable = this.GetSourceLayers(layer, destinationName, ((ArcGIS.Core.CIM.CIMRelateInfo)destinationLink).ForeignKey);
             if (commonLyrable != null)
             {
-                SoldeVik.TelroDor.Internal.SingletonHolder224.eima(retVal, commonLyrable);
+                retVal.AddRange(commonLyrable);
             }
 
             return retVal;
@@ -308,23 +308,23 @@ namespace SoldeVik.TelroDor.Internal
         protected System.Collections.Generic.IList<SoldeVik.TelroDor.Internal.IFeatureRecord> GetRelatedTableItems(ArcGIS.Desktop.Mapping.StandaloneTable table, ArcGIS.Core.CIM.CIMRelateInfoBase[] sourceRelationships, string dataconnection)
         {
             var dataconnectionDestination = SoldeVik.TelroDor.Internal.SingletonHolder220.eils(SoldeVik.TelroDor.Internal.MapMemberConnectionResolver.dssk(table));
-            var tableRelationships = SoldeVik.TelroDor.Internal.SingletonHolder377.eixu(SoldeVik.TelroDor.Internal.SingletonHolder02112.drke(table));
+            var tableRelationships = ((ArcGIS.Core.CIM.CIMStandaloneTable)table.GetDefinition()).Relates;
 
-            var retVal = SoldeVik.TelroDor.Internal.SingletonHolder222.eilw();
+            var retVal = new System.Collections.Generic.List<SoldeVik.TelroDor.Internal.IFeatureRecord>();
 
             if (tableRelationships != null)
             {
-                var link = System.Linq.Enumerable.FirstOrDefault(tableRelationships, rel => SoldeVik.TelroDor.Internal.SingletonHolder2835.cobp(SoldeVik.TelroDor.Internal.SingletonHolder220.eils(SoldeVik.TelroDor.Internal.SelfHolder2822.dves(rel)), dataconnection));
+                var link = System.Linq.Enumerable.FirstOrDefault(tableRelationships, rel => string.Equals(SoldeVik.TelroDor.Internal.SingletonHolder220.eils(((ArcGIS.Core.CIM.CIMRelateInfo)rel).DataConnection), dataconnection, System.StringComparison.OrdinalIgnoreCase));
 
                 if (link != null)
                 {
-                    var relationshipLabel = SoldeVik.TelroDor.Internal.SingletonHolder372.eixk(link);
-                    SoldeVik.TelroDor.Internal.SingletonHolder373.eixm(this, relationshipLabel);
+                    var relationshipLabel = ((ArcGIS.Core.CIM.CIMRelateInfo)link).ForeignKey;
+                    this.IgnoreAttribute(relationshipLabel);
 
-                    var lyrable = SoldeVik.TelroDor.Internal.SingletonHolder378.eixw(this, table, relationshipLabel, SoldeVik.TelroDor.Internal.SingletonHolder374.eixo(link));
+                    var lyrable = this.GetSourceTables(table, relationshipLabel, ((ArcGIS.Core.CIM.CIMRelateInfo)link).PrimaryKey);
                     if (lyrable != null)
                     {
-                        SoldeVik.TelroDor.Internal.SingletonHolder224.eima(retVal, lyrable);
+                        retVal.AddRange(lyrable);
                     }
                 }
             }
@@ -334,20 +334,20 @@ namespace SoldeVik.TelroDor.Internal
                 return retVal;
             }
 
-            var destinationLink = System.Linq.Enumerable.FirstOrDefault(sourceRelationships, rel => SoldeVik.TelroDor.Internal.SingletonHolder2835.cobp(SoldeVik.TelroDor.Internal.SingletonHolder220.eils(SoldeVik.TelroDor.Internal.SelfHolder2822.dves(rel)), dataconnectionDestination));
+            var destinationLink = System.Linq.Enumerable.FirstOrDefault(sourceRelationships, rel => string.Equals(SoldeVik.TelroDor.Internal.SingletonHolder220.eils(((ArcGIS.Core.CIM.CIMRelateInfo)rel).DataConnection), dataconnectionDestination, System.StringComparison.OrdinalIgnoreCase));
 
             if (destinationLink == null)
             {
                 return retVal;
             }
 
-            var destinationName = SoldeVik.TelroDor.Internal.SingletonHolder374.eixo(destinationLink);
-            SoldeVik.TelroDor.Internal.SingletonHolder373.eixm(this, destinationName);
+            var destinationName = ((ArcGIS.Core.CIM.CIMRelateInfo)destinationLink).PrimaryKey;
+            this.IgnoreAttribute(destinationName);
 
-            var commonLyrable = SoldeVik.TelroDor.Internal.SingletonHolder378.eixw(this, table, destinationName, SoldeVik.TelroDor.Internal.SingletonHolder372.eixk(destinationLink));
+            var commonLyrable = this.GetSourceTables(table, destinationName, ((ArcGIS.Core.CIM.CIMRelateInfo)destinationLink).ForeignKey);
             if (commonLyrable != null)
             {
-                SoldeVik.TelroDor.Internal.SingletonHolder224.eima(retVal, commonLyrable);
+                retVal.AddRange(commonLyrable);
             }
 
             return retVal;
@@ -355,9 +355,9 @@ namespace SoldeVik.TelroDor.Internal
 
         protected System.Collections.Generic.IList<SoldeVik.TelroDor.Internal.IFeatureRecord> GetRelatedItems(ArcGIS.Core.Data.Table table, long featureId, System.Collections.Generic.IReadOnlyList<ArcGIS.Desktop.Mapping.BasicFeatureLayer> layers, System.Collections.Generic.IReadOnlyList<ArcGIS.Desktop.Mapping.StandaloneTable> tables)
         {
-            var retVal = SoldeVik.TelroDor.Internal.SingletonHolder222.eilw();
-            var baseTable = SoldeVik.TelroDor.Internal.MapTableResolver.drqy(table);
-            var datastore = SoldeVik.TelroDor.Internal.DatasetMetadataSource.drro(baseTable);
+            var retVal = new System.Collections.Generic.List<SoldeVik.TelroDor.Internal.IFeatureRecord>();
+            var baseTable = table;
+            var datastore = baseTable.GetDatastore();
 
             using (datastore)
             {
@@ -366,51 +366,51 @@ namespace SoldeVik.TelroDor.Internal
                     return retVal;
                 }
 
-                using (var tableDefinition = SoldeVik.TelroDor.Internal.TableDefinitionFactory.dsqa(baseTable))
+                using (var tableDefinition = baseTable.GetDefinition())
                 {
-                    var tableName = SoldeVik.TelroDor.Internal.SelfHolder1602.duvi(tableDefinition);
+                    var tableName = tableDefinition.GetName();
 
                     var relationships = System.Linq.Enumerable.Where(
                         System.Linq.Enumerable.Where(
                             System.Linq.Enumerable.Union<ArcGIS.Core.Data.RelationshipClassDefinition>(
                                 geodatabase.GetDefinitions<ArcGIS.Core.Data.RelationshipClassDefinition>(),
                                 geodatabase.GetDefinitions<ArcGIS.Core.Data.AttributedRelationshipClassDefinition>()),
-                            rel => SoldeVik.TelroDor.Internal.SingletonHolder2835.cobp(SoldeVik.TelroDor.Internal.SelfHolder2852.dvey(rel), tableName)
-                                   || SoldeVik.TelroDor.Internal.SingletonHolder2835.cobp(SoldeVik.TelroDor.Internal.SelfHolder2862.dvfa(rel), tableName)),
-                        rel => !SoldeVik.TelroDor.Internal.SelfHolder2832.dveu(rel));
+                            rel => string.Equals(rel.GetOriginClass(), tableName, System.StringComparison.OrdinalIgnoreCase)
+                                   || string.Equals(rel.GetDestinationClass(), tableName, System.StringComparison.OrdinalIgnoreCase)),
+                        rel => !rel.GetName().EndsWith("__ATTACHREL", System.StringComparison.OrdinalIgnoreCase));
 
                     foreach (var relationship in relationships)
                     {
-                        var relationshipClass = geodatabase.OpenDataset<ArcGIS.Core.Data.RelationshipClass>(SoldeVik.TelroDor.Internal.SelfHolder1602.duvi(relationship));
-                        var originName = SoldeVik.TelroDor.Internal.SelfHolder2852.dvey(relationship);
-                        var destinationName = SoldeVik.TelroDor.Internal.SelfHolder2862.dvfa(relationship);
-                        var isOrigin = SoldeVik.TelroDor.Internal.SingletonHolder2835.cobp(originName, tableName);
+                        var relationshipClass = geodatabase.OpenDataset<ArcGIS.Core.Data.RelationshipClass>(relationship.GetName());
+                        var originName = relationship.GetOriginClass();
+                        var destinationName = relationship.GetDestinationClass();
+                        var isOrigin = string.Equals(originName, tableName, System.StringComparison.OrdinalIgnoreCase);
                         var relatedName = isOrigin ? destinationName : originName;
-                        var keyName = isOrigin ? SoldeVik.TelroDor.Internal.SingletonHolder381.eiyc(relationship) : SoldeVik.TelroDor.Internal.SingletonHolder380.eiya(relationship);
+                        var keyName = isOrigin ? relationship.GetOriginKeyField() : relationship.GetOriginForeignKeyField();
 
-                        SoldeVik.TelroDor.Internal.SingletonHolder373.eixm(this, keyName);
+                        this.IgnoreAttribute(keyName);
                         var found = false;
 
                         foreach (var layer in layers)
                         {
-                            var layerTable = SoldeVik.TelroDor.Internal.SingletonHolder179.eiio(layer);
+                            var layerTable = layer.GetTable();
 
                             if (layerTable != null
-                                && SoldeVik.TelroDor.Internal.SingletonHolder382.eiye(SoldeVik.TelroDor.Internal.DatasetMetadataSource.drro(layerTable)) == SoldeVik.TelroDor.Internal.SingletonHolder382.eiye(datastore)
-                                && SoldeVik.TelroDor.Internal.SingletonHolder2835.cobp(SoldeVik.TelroDor.Internal.SelfHolder1602.duvi(SoldeVik.TelroDor.Internal.TableDefinitionProvider.dspw(layerTable)), relatedName))
+                                && layerTable.GetDatastore()?.GetPath() == datastore?.GetPath()
+                                && string.Equals(layerTable.GetDefinition().GetName(), relatedName, System.StringComparison.OrdinalIgnoreCase))
                             {
                                 var rows = isOrigin
-                                    ? SoldeVik.TelroDor.Internal.SingletonHolder384.eiyi(relationshipClass, whv.dspq(new long[] { featureId }))
-                                    : SoldeVik.TelroDor.Internal.SingletonHolder383.eiyg(relationshipClass, whv.dspq(new long[] { featureId }));
+                                    ? relationshipClass.GetRowsRelatedToOriginRows(new long[] { featureId })
+                                    : relationshipClass.GetRowsRelatedToDestinationRows(new long[] { featureId });
 
-                                if (SoldeVik.TelroDor.Internal.SingletonHolder385.eiyk(rows) != 0)
+                                if (rows.Count != 0)
                                 {
                                     found = true;
-                                    var layerItem = SoldeVik.TelroDor.Internal.Slot496.cpue(layer);
+                                    var layerItem = SoldeVik.TelroDor.Tools.IdentifyPro.IdentifyProTool.MakeTocItem(layer);
 
-                                    foreach (var relatedId in System.Linq.Enumerable.OrderBy(System.Linq.Enumerable.Select(rows, row => SoldeVik.TelroDor.Internal.SelfHolder0063.dvwg(row)), id => id))
+                                    foreach (var relatedId in System.Linq.Enumerable.OrderBy(System.Linq.Enumerable.Select(rows, row => row.GetObjectID()), id => id))
                                     {
-                                        SoldeVik.TelroDor.Internal.SingletonHolder386.eiym(retVal, SoldeVik.TelroDor.Internal.SingletonHolder307.eisk(layerItem, relatedId));
+                                        retVal.Add(new SoldeVik.TelroDor.Internal.FeatureLayerGeometry(layerItem, relatedId));
                                     }
                                 }
                             }
@@ -418,24 +418,24 @@ namespace SoldeVik.TelroDor.Internal
 
                         foreach (var standaloneTable in tables)
                         {
-                            var standaloneTableSource = SoldeVik.TelroDor.Internal.SingletonHolder388.eiyq(standaloneTable);
+                            var standaloneTableSource = standaloneTable.GetTable();
 
                             if (standaloneTableSource != null
-                                && SoldeVik.TelroDor.Internal.SingletonHolder382.eiye(SoldeVik.TelroDor.Internal.DatasetMetadataSource.drro(standaloneTableSource)) == SoldeVik.TelroDor.Internal.SingletonHolder382.eiye(datastore)
-                                && SoldeVik.TelroDor.Internal.SingletonHolder2835.cobp(SoldeVik.TelroDor.Internal.SelfHolder1602.duvi(SoldeVik.TelroDor.Internal.TableDefinitionProvider.dspw(standaloneTableSource)), relatedName))
+                                && standaloneTableSource.GetDatastore()?.GetPath() == datastore?.GetPath()
+                                && string.Equals(standaloneTableSource.GetDefinition().GetName(), relatedName, System.StringComparison.OrdinalIgnoreCase))
                             {
                                 var rows = isOrigin
-                                    ? SoldeVik.TelroDor.Internal.SingletonHolder384.eiyi(relationshipClass, whv.dspq(new long[] { featureId }))
-                                    : SoldeVik.TelroDor.Internal.SingletonHolder383.eiyg(relationshipClass, whv.dspq(new long[] { featureId }));
+                                    ? relationshipClass.GetRowsRelatedToOriginRows(new long[] { featureId })
+                                    : relationshipClass.GetRowsRelatedToDestinationRows(new long[] { featureId });
 
-                                if (SoldeVik.TelroDor.Internal.SingletonHolder385.eiyk(rows) != 0)
+                                if (rows.Count != 0)
                                 {
                                     found = true;
-                                    var tableItem = SoldeVik.TelroDor.Internal.SingletonHolder312.eisu(standaloneTable);
+                                    var tableItem = new SoldeVik.TelroDor.Internal.StandaloneTableItem2(standaloneTable);
 
-                                    foreach (var relatedId in System.Linq.Enumerable.OrderBy(System.Linq.Enumerable.Select(rows, row => SoldeVik.TelroDor.Internal.SelfHolder0063.dvwg(row)), id => id))
+                                    foreach (var relatedId in System.Linq.Enumerable.OrderBy(System.Linq.Enumerable.Select(rows, row => row.GetObjectID()), id => id))
                                     {
-                                        SoldeVik.TelroDor.Internal.SingletonHolder386.eiym(retVal, SoldeVik.TelroDor.Internal.SingletonHolder389.eiys(tableItem, relatedId));
+                                        retVal.Add(new SoldeVik.TelroDor.Internal.RelatedItem(tableItem, relatedId));
                                     }
                                 }
                             }
@@ -447,10 +447,10 @@ namespace SoldeVik.TelroDor.Internal
                         }
 
                         var relatedRows = isOrigin
-                            ? SoldeVik.TelroDor.Internal.SingletonHolder384.eiyi(relationshipClass, whv.dspq(new long[] { featureId }))
-                            : SoldeVik.TelroDor.Internal.SingletonHolder383.eiyg(relationshipClass, whv.dspq(new long[] { featureId }));
+                            ? relationshipClass.GetRowsRelatedToOriginRows(new long[] { featureId })
+                            : relationshipClass.GetRowsRelatedToDestinationRows(new long[] { featureId });
 
-                        if (SoldeVik.TelroDor.Internal.SingletonHolder385.eiyk(relatedRows) == 0)
+                        if (relatedRows.Count == 0)
                         {
                             continue;
                         }
@@ -459,28 +459,28 @@ namespace SoldeVik.TelroDor.Internal
 
                         if (relatedTable is ArcGIS.Core.Data.FeatureClass featureClass)
                         {
-                            SoldeVik.TelroDor.Internal.FeatureClassItem classItem = SoldeVik.TelroDor.Internal.SingletonHolder390.eiyu(featureClass)
-                                ? SoldeVik.TelroDor.Internal.SingletonHolder394.eizc(featureClass)
-                                : (SoldeVik.TelroDor.Internal.SingletonHolder391.eiyw(featureClass) ? SoldeVik.TelroDor.Internal.SingletonHolder393.eiza(featureClass) : SoldeVik.TelroDor.Internal.SingletonHolder392.eiyy(featureClass));
+                            SoldeVik.TelroDor.Internal.FeatureClassItem classItem = (featureClass is ArcGIS.Core.Data.Mapping.AnnotationFeatureClass)
+                                ? new SoldeVik.TelroDor.Internal.SealedFeatureClassItem(featureClass)
+                                : ((featureClass.GetDefinition() is ArcGIS.Core.Data.Mapping.DimensionFeatureClassDefinition) ? new SoldeVik.TelroDor.Internal.SecondFeatureClassItem(featureClass) : new SoldeVik.TelroDor.Internal.FeatureClassItem(featureClass));
 
-                            foreach (var relatedId in System.Linq.Enumerable.OrderBy(System.Linq.Enumerable.Select(relatedRows, row => SoldeVik.TelroDor.Internal.SelfHolder0063.dvwg(row)), id => id))
+                            foreach (var relatedId in System.Linq.Enumerable.OrderBy(System.Linq.Enumerable.Select(relatedRows, row => row.GetObjectID()), id => id))
                             {
-                                SoldeVik.TelroDor.Internal.SingletonHolder386.eiym(retVal, SoldeVik.TelroDor.Internal.SingletonHolder395.eize(classItem, relatedId));
+                                retVal.Add(new SoldeVik.TelroDor.Internal.FeatureLayerGeometry(classItem, relatedId));
                             }
 
                             continue;
                         }
 
-                        if (SoldeVik.TelroDor.Internal.InstanceHolder02414.dsyc(relatedTable) != ArcGIS.Core.Data.DatasetType.Table)
+                        if (relatedTable.GetDefinition().GetDatasetType() != ArcGIS.Core.Data.DatasetType.Table)
                         {
                             continue;
                         }
 
-                        var relatedTableItem = SoldeVik.TelroDor.Internal.SingletonHolder396.eizg(relatedTable);
+                        var relatedTableItem = new SoldeVik.TelroDor.Internal.TableItem(relatedTable);
 
-                        foreach (var relatedId in System.Linq.Enumerable.OrderBy(System.Linq.Enumerable.Select(relatedRows, row => SoldeVik.TelroDor.Internal.SelfHolder0063.dvwg(row)), id => id))
+                        foreach (var relatedId in System.Linq.Enumerable.OrderBy(System.Linq.Enumerable.Select(relatedRows, row => row.GetObjectID()), id => id))
                         {
-                            SoldeVik.TelroDor.Internal.SingletonHolder386.eiym(retVal, SoldeVik.TelroDor.Internal.SingletonHolder397.eizi(relatedTableItem, relatedId));
+                            retVal.Add(new SoldeVik.TelroDor.Internal.RelatedItem(relatedTableItem, relatedId));
                         }
                     }
                 }
@@ -500,14 +500,14 @@ namespace SoldeVik.TelroDor.Internal
                         return null;
                     }
 
-                    var parent = SoldeVik.TelroDor.Internal.Slot496.cpue(layer);
-                    var retVal = SoldeVik.TelroDor.Internal.SingletonHolder222.eilw();
+                    var parent = SoldeVik.TelroDor.Tools.IdentifyPro.IdentifyProTool.MakeTocItem(layer);
+                    var retVal = new System.Collections.Generic.List<SoldeVik.TelroDor.Internal.IFeatureRecord>();
 
-                    foreach (var feature in wht.dspm(dataconnectionSource))
+                    foreach (var feature in dataconnectionSource.AsEnumerable())
                     {
                         using (feature)
                         {
-                            SoldeVik.TelroDor.Internal.SingletonHolder386.eiym(retVal, SoldeVik.TelroDor.Internal.SingletonHolder307.eisk(parent, SoldeVik.TelroDor.Internal.SelfHolder0063.dvwg(feature)));
+                            retVal.Add(new SoldeVik.TelroDor.Internal.FeatureLayerGeometry(parent, feature.GetObjectID()));
                         }
                     }
 
@@ -531,14 +531,14 @@ namespace SoldeVik.TelroDor.Internal
                         return null;
                     }
 
-                    var parent = SoldeVik.TelroDor.Internal.SingletonHolder312.eisu(table);
-                    var retVal = SoldeVik.TelroDor.Internal.SingletonHolder222.eilw();
+                    var parent = new SoldeVik.TelroDor.Internal.StandaloneTableItem2(table);
+                    var retVal = new System.Collections.Generic.List<SoldeVik.TelroDor.Internal.IFeatureRecord>();
 
-                    foreach (var feature in wht.dspm(dataconnectionSource))
+                    foreach (var feature in dataconnectionSource.AsEnumerable())
                     {
                         using (feature)
                         {
-                            SoldeVik.TelroDor.Internal.SingletonHolder386.eiym(retVal, SoldeVik.TelroDor.Internal.SingletonHolder389.eiys(parent, SoldeVik.TelroDor.Internal.SelfHolder0063.dvwg(feature)));
+                            retVal.Add(new SoldeVik.TelroDor.Internal.RelatedItem(parent, feature.GetObjectID()));
                         }
                     }
 
@@ -555,8 +555,8 @@ namespace SoldeVik.TelroDor.Internal
         {
             try
             {
-                var fields = global::FieldsProvider.drgy(table);
-                ArcGIS.Core.Data.Field field = fields == null ? null : System.Linq.Enumerable.FirstOrDefault(fields, arg => SoldeVik.TelroDor.Internal.SingletonHolder2835.cobp(SoldeVik.TelroDor.Internal.FieldNameFactory.drse(arg), targetFeatureDataset));
+                var fields = table.GetTable()?.GetDefinition().GetFields();
+                ArcGIS.Core.Data.Field field = fields == null ? null : System.Linq.Enumerable.FirstOrDefault(fields, arg => string.Equals(arg.Name, targetFeatureDataset, System.StringComparison.OrdinalIgnoreCase));
 
                 if (field == null)
                 {
@@ -564,17 +564,17 @@ namespace SoldeVik.TelroDor.Internal
                 }
 
                 var inspector = new ArcGIS.Desktop.Editing.Attributes.Inspector();
-                SoldeVik.TelroDor.Internal.SingletonHolder365.eiww(inspector, SoldeVik.TelroDor.Internal.SingletonHolder218.eilo(this), SoldeVik.TelroDor.Internal.SingletonHolder180.eiiq(this));
-                var isString = SoldeVik.TelroDor.Internal.FieldDefinitionResolver.drsg(field) == ArcGIS.Core.Data.FieldType.String;
+                inspector.Load(this.Source4, this.ObjectId);
+                var isString = field.FieldType == ArcGIS.Core.Data.FieldType.String;
                 var columnPrefix = isString ? "{" : string.Empty;
-                object value = SoldeVik.TelroDor.Internal.SingletonHolder400.eizo(inspector, featureDataset);
+                object value = inspector[featureDataset];
 
                 if (isString && value is string text)
                 {
                     value = text.Replace("'", "''");
                 }
 
-                return whs.dspk(table, new ArcGIS.Core.Data.QueryFilter
+                return table.Search(new ArcGIS.Core.Data.QueryFilter
                 {
                     WhereClause = $"{targetFeatureDataset}={columnPrefix}{value}{columnPrefix}"
                 }, null, null, null);
@@ -587,19 +587,19 @@ namespace SoldeVik.TelroDor.Internal
 
         private string GetDisplayName()
         {
-            var layer = SoldeVik.TelroDor.Internal.SingletonHolder366.eiwy(this);
+            var layer = this.DisplayTable;
 
             if (layer is null)
             {
                 return null;
             }
 
-            return SoldeVik.TelroDor.Internal.Slot336.cphw(SoldeVik.TelroDor.Internal.SingletonHolder401.eizq(layer, whv.dspq(new[] { SoldeVik.TelroDor.Internal.SingletonHolder180.eiiq(this) })), 0);
+            return layer.GetDisplayExpressions(new[] { this.ObjectId })[0];
         }
 
         private bool mapMemberSelectionContainsObject()
         {
-            var layer = SoldeVik.TelroDor.Internal.SingletonHolder366.eiwy(this);
+            var layer = this.DisplayTable;
 
             if (layer is null)
             {
@@ -608,52 +608,52 @@ namespace SoldeVik.TelroDor.Internal
 
             using var selection = SoldeVik.TelroDor.Internal.InstanceHolder06312.dtbc(layer);
 
-            return selection is not null && System.Linq.Enumerable.Contains(SoldeVik.TelroDor.Internal.InstanceHolder337.ebhu(selection), SoldeVik.TelroDor.Internal.SingletonHolder180.eiiq(this));
+            return selection is not null && System.Linq.Enumerable.Contains(SoldeVik.TelroDor.Internal.InstanceHolder337.ebhu(selection), this.ObjectId);
         }
 
         private SoldeVik.TelroDor.Internal.IFeatureRecord[] GetRelatedRecords()
         {
-            if (SoldeVik.TelroDor.Internal.SingletonHolder218.eilo(this) == null)
+            if (this.Source4 == null)
             {
                 return null;
             }
 
-            var mapView = SoldeVik.TelroDor.Internal.SingletonHolder1075.cnob();
-            var map = mapView == null ? null : SoldeVik.TelroDor.Internal.SingletonHolder1085.cnod(mapView);
+            var mapView = ArcGIS.Desktop.Mapping.MapView.Active;
+            var map = mapView == null ? null : mapView.Map;
 
             if (map == null)
             {
                 return null;
             }
 
-            SoldeVik.TelroDor.Internal.SingletonHolder219.eilq(IgnoredNames);
+            IgnoredNames.Clear();
 
-            var layers = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<ArcGIS.Desktop.Mapping.BasicFeatureLayer>(SoldeVik.TelroDor.Internal.SingletonHolder1435.cnqv(map)));
-            var tables = SoldeVik.TelroDor.Internal.SingletonHolder1445.cnqx(map);
-            var tableDefinition = SoldeVik.TelroDor.Internal.SingletonHolder02112.drke(SoldeVik.TelroDor.Internal.SingletonHolder402.eizs(this));
-            var dataconnection = SoldeVik.TelroDor.Internal.SingletonHolder220.eils(SoldeVik.TelroDor.Internal.MapMemberConnectionResolver.dssk(SoldeVik.TelroDor.Internal.SingletonHolder402.eizs(this)));
-            var sourceRelationships = SoldeVik.TelroDor.Internal.SingletonHolder377.eixu(tableDefinition);
-            var retVal = SoldeVik.TelroDor.Internal.SingletonHolder222.eilw();
+            var layers = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<ArcGIS.Desktop.Mapping.BasicFeatureLayer>(map.GetLayersAsFlattenedList()));
+            var tables = map.StandaloneTables;
+            var tableDefinition = ((ArcGIS.Core.CIM.CIMStandaloneTable)this.SourceTable.GetDefinition());
+            var dataconnection = SoldeVik.TelroDor.Internal.SingletonHolder220.eils(SoldeVik.TelroDor.Internal.MapMemberConnectionResolver.dssk(this.SourceTable));
+            var sourceRelationships = tableDefinition.Relates;
+            var retVal = new System.Collections.Generic.List<SoldeVik.TelroDor.Internal.IFeatureRecord>();
 
             foreach (var layer in layers)
             {
-                SoldeVik.TelroDor.Internal.SingletonHolder224.eima(retVal, SoldeVik.TelroDor.Internal.SingletonHolder223.eily(this, layer, sourceRelationships, dataconnection));
+                retVal.AddRange(this.GetRelatedFeatureItems(layer, sourceRelationships, dataconnection));
             }
 
             foreach (var table in tables)
             {
-                if ((object)table != SoldeVik.TelroDor.Internal.SingletonHolder402.eizs(this))
+                if ((object)table != this.SourceTable)
                 {
-                    SoldeVik.TelroDor.Internal.SingletonHolder224.eima(retVal, SoldeVik.TelroDor.Internal.SingletonHolder227.eimg(this, table, sourceRelationships, dataconnection));
+                    retVal.AddRange(this.GetRelatedTableItems(table, sourceRelationships, dataconnection));
                 }
             }
 
-            using (var table = SoldeVik.TelroDor.Internal.SingletonHolder388.eiyq(SoldeVik.TelroDor.Internal.SingletonHolder402.eizs(this)))
+            using (var table = this.SourceTable.GetTable())
             {
-                SoldeVik.TelroDor.Internal.SingletonHolder224.eima(retVal, SoldeVik.TelroDor.Internal.SingletonHolder228.eimi(this, table, SoldeVik.TelroDor.Internal.SingletonHolder180.eiiq(this), layers, tables));
+                retVal.AddRange(this.GetRelatedItems(table, this.ObjectId, layers, tables));
             }
 
-            return SoldeVik.TelroDor.Internal.SingletonHolder229.eimk(retVal);
+            return retVal.ToArray();
         }
 
         #region Get Attributes
@@ -668,7 +668,7 @@ namespace SoldeVik.TelroDor.Internal
             try
             {
                 attributes = null;
-                SoldeVik.TelroDor.Internal.SingletonHolder183.eiiw(this);
+                this.LoadInspector();
                 attributes = System.Linq.Enumerable.ToArray<SoldeVik.TelroDor.Internal.IFieldInfo>(System.Linq.Enumerable.Select(Inspector, attribute => createWrapper(attribute)));
             }
             catch
@@ -681,10 +681,10 @@ namespace SoldeVik.TelroDor.Internal
 
         private SoldeVik.TelroDor.Internal.EditableField createWrapper(ArcGIS.Desktop.Editing.Attributes.Attribute attribute)
         {
-            var field = SoldeVik.TelroDor.Internal.SingletonHolder404.eizw(this, Inspector, attribute);
-            SoldeVik.TelroDor.Internal.SingletonHolder405.eizy(field, System.Linq.Enumerable.Any(IgnoredNames, exception =>
-                SoldeVik.TelroDor.Internal.CaseInsensitiveComparer.cvbq(exception, SoldeVik.TelroDor.Internal.SingletonHolder129.eies(attribute), System.StringComparison.OrdinalIgnoreCase) == 0
-                || SoldeVik.TelroDor.Internal.CaseInsensitiveComparer.cvbq(exception, System.Linq.Enumerable.Last(SoldeVik.TelroDor.Internal.StaticInstanceHolder095.cqcy(SoldeVik.TelroDor.Internal.SingletonHolder129.eies(attribute), '.', System.StringSplitOptions.None)), System.StringComparison.OrdinalIgnoreCase) == 0));
+            var field = new SoldeVik.TelroDor.Internal.EditableField(this, Inspector, attribute);
+            field.IsHidden = System.Linq.Enumerable.Any(IgnoredNames, exception =>
+                string.Compare(exception, attribute.FieldName, System.StringComparison.OrdinalIgnoreCase) == 0
+                || string.Compare(exception, System.Linq.Enumerable.Last(attribute.FieldName.Split('.', System.StringSplitOptions.None)), System.StringComparison.OrdinalIgnoreCase) == 0);
             return field;
         }
 
@@ -694,22 +694,22 @@ namespace SoldeVik.TelroDor.Internal
 
         private bool Validate()
         {
-            if (SoldeVik.TelroDor.Internal.SingletonHolder366.eiwy(this) == null)
+            if (this.DisplayTable == null)
             {
                 return false;
             }
 
             try
             {
-                var displayTableSource = global::DisplayTableHelper.drig(SoldeVik.TelroDor.Internal.SingletonHolder366.eiwy(this));
-                using var table = displayTableSource == null ? null : SoldeVik.TelroDor.Internal.MapTableResolver.drqy(displayTableSource);
+                var displayTableSource = SoldeVik.TelroDor.Internal.DisplayTableHelper.drig(this.DisplayTable);
+                using var table = displayTableSource == null ? null : displayTableSource;
 
                 if (table == null)
                 {
                     return false;
                 }
 
-                return abpl.edek(table);
+                return table.IsAttachmentEnabled();
             }
             catch
             {
@@ -719,11 +719,11 @@ namespace SoldeVik.TelroDor.Internal
 
         private string GetSaveParameter()
         {
-            var displayTableSource = global::DisplayTableHelper.drig(SoldeVik.TelroDor.Internal.SingletonHolder366.eiwy(this));
-            using var table = displayTableSource == null ? null : SoldeVik.TelroDor.Internal.MapTableResolver.drqy(displayTableSource);
+            var displayTableSource = SoldeVik.TelroDor.Internal.DisplayTableHelper.drig(this.DisplayTable);
+            using var table = displayTableSource == null ? null : displayTableSource;
 
-            var parameter = table is not null && !abpl.edek(table)
-                ? SoldeVik.TelroDor.Internal.InstanceHolder13812.dtgw(table)
+            var parameter = table is not null && !table.IsAttachmentEnabled()
+                ? table.GetPath().LocalPath
                 : null;
 
             return parameter;
@@ -731,34 +731,34 @@ namespace SoldeVik.TelroDor.Internal
 
         private bool HasChanges()
         {
-            if (SoldeVik.TelroDor.Internal.SingletonHolder366.eiwy(this) == null)
+            if (this.DisplayTable == null)
             {
                 return false;
             }
 
             try
             {
-                var displayTableSource = global::DisplayTableHelper.drig(SoldeVik.TelroDor.Internal.SingletonHolder366.eiwy(this));
-                using var table = displayTableSource == null ? null : SoldeVik.TelroDor.Internal.MapTableResolver.drqy(displayTableSource);
+                var displayTableSource = SoldeVik.TelroDor.Internal.DisplayTableHelper.drig(this.DisplayTable);
+                using var table = displayTableSource == null ? null : displayTableSource;
 
                 if (table == null)
                 {
                     return false;
                 }
 
-                if (!abpl.edek(table))
+                if (!table.IsAttachmentEnabled())
                 {
                     return false;
                 }
 
-                using var row = SoldeVik.TelroDor.Internal.SingletonHolder181.eiis(table, SoldeVik.TelroDor.Internal.SingletonHolder180.eiiq(this));
+                using var row = SoldeVik.TelroDor.Internal.SingletonHolder181.eiis(table, this.ObjectId);
 
                 if (row == null)
                 {
                     return false;
                 }
 
-                return SoldeVik.TelroDor.Internal.SingletonHolder406.ejaa(ablc.ecvs(row, null, true)) > 0;
+                return row.GetAttachments(null, true).Count > 0;
             }
             catch
             {
@@ -768,45 +768,45 @@ namespace SoldeVik.TelroDor.Internal
 
         private SoldeVik.TelroDor.Internal.AttachmentContent[] GetChoices()
         {
-            if (SoldeVik.TelroDor.Internal.SingletonHolder366.eiwy(this) == null)
+            if (this.DisplayTable == null)
             {
                 return null;
             }
 
             try
             {
-                var displayTableSource = global::DisplayTableHelper.drig(SoldeVik.TelroDor.Internal.SingletonHolder366.eiwy(this));
-                using var table = displayTableSource == null ? null : SoldeVik.TelroDor.Internal.MapTableResolver.drqy(displayTableSource);
+                var displayTableSource = SoldeVik.TelroDor.Internal.DisplayTableHelper.drig(this.DisplayTable);
+                using var table = displayTableSource == null ? null : displayTableSource;
 
                 if (table == null)
                 {
                     return null;
                 }
 
-                if (!abpl.edek(table))
+                if (!table.IsAttachmentEnabled())
                 {
                     return null;
                 }
 
-                using var row = SoldeVik.TelroDor.Internal.SingletonHolder181.eiis(table, SoldeVik.TelroDor.Internal.SingletonHolder180.eiiq(this));
+                using var row = SoldeVik.TelroDor.Internal.SingletonHolder181.eiis(table, this.ObjectId);
 
                 if (row == null)
                 {
                     return null;
                 }
 
-                var rowAttachments = ablc.ecvs(row, null, false);
-                var attachments = SoldeVik.TelroDor.Internal.SingletonHolder407.ejac(SoldeVik.TelroDor.Internal.SingletonHolder406.ejaa(rowAttachments));
+                var rowAttachments = row.GetAttachments(null, false);
+                var attachments = new System.Collections.Generic.List<SoldeVik.TelroDor.Internal.AttachmentContent>(rowAttachments.Count);
 
                 foreach (var attachment in rowAttachments)
                 {
                     using (attachment)
                     {
-                        SoldeVik.TelroDor.Internal.SingletonHolder409.ejag(attachments, SoldeVik.TelroDor.Internal.SingletonHolder408.ejae(attachment));
+                        attachments.Add(new SoldeVik.TelroDor.Internal.AttachmentContent(attachment));
                     }
                 }
 
-                return SoldeVik.TelroDor.Internal.SingletonHolder410.ejai(attachments);
+                return attachments.ToArray();
             }
             catch
             {
