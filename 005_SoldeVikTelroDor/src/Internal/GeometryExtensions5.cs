@@ -15,7 +15,7 @@ namespace SoldeVik.TelroDor.Internal
 
     public static Polyline ToPolyline(this IEnumerable<Segment> segments, SpatialReference spatialReference, bool hasZ = false, bool hasM = false)
     {
-      ArgumentGuard.drqw(segments, nameof (segments));
+      ArgumentGuard.NotNull(segments, nameof (segments));
       PolylineBuilderEx polylineBuilderEx = new PolylineBuilderEx((SpatialReference) null);
       InstanceHolder37711.dtzg(polylineBuilderEx, spatialReference);
       InstanceHolder26411.dtqo(polylineBuilderEx, hasZ);
@@ -26,7 +26,7 @@ namespace SoldeVik.TelroDor.Internal
 
     public static Polygon ToPolygon(this IEnumerable<Segment> segments, SpatialReference spatialReference, bool hasZ = false, bool hasM = false)
     {
-      ArgumentGuard.drqw(segments, nameof (segments));
+      ArgumentGuard.NotNull(segments, nameof (segments));
       PolygonBuilderEx polygonBuilderEx = new PolygonBuilderEx((SpatialReference) null);
       InstanceHolder37711.dtzg(polygonBuilderEx, spatialReference);
       InstanceHolder26411.dtqo(polygonBuilderEx, hasZ);
@@ -64,7 +64,7 @@ namespace SoldeVik.TelroDor.Internal
 
     public static IEnumerable<Segment> GetSegments(this Multipart multipart)
     {
-      ArgumentGuard.drqw(multipart, nameof (multipart));
+      ArgumentGuard.NotNull(multipart, nameof (multipart));
       ICollection<Segment> tempList = null;
       InstanceHolder4436.fhfs(multipart, ref tempList);
       return tempList;
@@ -72,7 +72,7 @@ namespace SoldeVik.TelroDor.Internal
 
     public static Polyline SimplifyPolyline(this Polyline polyline, SimplifyType simplifyType, bool forceSimplify = true)
     {
-      ArgumentGuard.drqw(polyline, nameof (polyline));
+      ArgumentGuard.NotNull(polyline, nameof (polyline));
       try
       {
         return SingletonHolder27612.dydm(InstanceHolder26211.dtqk(), polyline, simplifyType, forceSimplify);
@@ -86,7 +86,7 @@ namespace SoldeVik.TelroDor.Internal
 
     public static bool HasCurveSegment(this Multipart multipart)
     {
-      ArgumentGuard.drqw(multipart, nameof (multipart));
+      ArgumentGuard.NotNull(multipart, nameof (multipart));
       return InstanceHolder33811.dtwg(multipart).SelectMany<ReadOnlySegmentCollection, Segment>(c => c).Any<Segment>(f => SingletonHolder1494.fewe(f));
     }
 

@@ -4,5 +4,5 @@ namespace SoldeVik.TelroDor.Internal;
 
 internal static class InstanceHolder33811
 {
-    public static ReadOnlyPartCollection dtwg(Polygon polygon) => polygon.Parts;
+    public static ReadOnlyPartCollection dtwg(Multipart polygon) => polygon.Parts;
 }
