@@ -360,7 +360,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
         {
             var inFeaturesParameter = Parameters[ParameterNames.InputFeatures];
             var outputFCParameter = Parameters[ParameterNames.OutputFeatures];
-            return FeatureClassExtensions.UpdateFeatureClassParameterValue(
+            return ArcGISHelper.UpdateDefaultOutputPathAsync(
                 Name,
                 outputFCParameter,
                 inFeaturesParameter,
