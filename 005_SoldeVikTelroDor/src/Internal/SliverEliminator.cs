@@ -89,9 +89,9 @@ namespace SoldeVik.TelroDor.Internal
 		/// <remarks>
 		/// Executed by background thread
 		/// </remarks>
-		protected override void ExecuteOperation (ICancelTracker cancelTracker)
+		protected override void BeforeProcess (ICancelTracker cancelTracker)
 			{
-			base.ExecuteOperation(cancelTracker);
+			base.BeforeProcess(cancelTracker);
 
 			_shapeFilter = new ShapeFilter {
 				SpatialReference = OutputSpatialReference,
@@ -111,7 +111,7 @@ namespace SoldeVik.TelroDor.Internal
 			_mergeTargets = FindMergeTargets(cancelTracker, sliverParts, neighborOids);
 			}
 
-		protected override LayerProcessorBase.RowProcessor CreateSplitCursor (RowCursor sourceCursor) => new EliminationWorker(this, _source, _mergeTargets, _shapeFilter);
+		protected override LayerProcessorBase.RowProcessor CreateItem (RowCursor sourceCursor) => new EliminationWorker(this, _source, _mergeTargets, _shapeFilter);
 
 		/// <remarks>
 		/// Executed by background thread
