@@ -87,7 +87,7 @@ namespace SoldeVik.TelroDor.Internal
                     , geometry.SpatialReference.XYTolerance, true, false );
 
                 if ( !GeometryEngine.Instance.IsSimpleAsFeature( geometry, false ) )
-                    geometry = GeometryExtensions5.EnsureSimple<Geometry>( geometry, true );
+                    geometry = (Geometry)GeometryEngine.Instance.SimplifyAsFeature(geometry, true );
             }
             base.Add( geometry );
         }
@@ -113,7 +113,7 @@ namespace SoldeVik.TelroDor.Internal
                 Geometry buffered = null;
                 try
                 {
-                    part = GeometryExtensions5.EnsureSimple<Polygon>( part, true );
+                    part = (Polygon)GeometryEngine.Instance.SimplifyAsFeature(part, true );
                     buffered = GeometryEngine.Instance.Buffer( part, distance );
                 }
                 catch

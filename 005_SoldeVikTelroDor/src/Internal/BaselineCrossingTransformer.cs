@@ -63,7 +63,7 @@ namespace SoldeVik.TelroDor.Internal
             SpatialReference spatialReference
         )
         {
-            var polygon = GeometryExtensions5.Simplify(GeometryExtensions5.Copy(candidate), true);
+            var polygon = GeometryEngine.Instance.SimplifyAsFeature(candidate.Clone(), true);
 
             GetMultipartSnappedDeltaXY(baseSegments, polygon, out var dx, out var dy);
 
@@ -84,7 +84,7 @@ namespace SoldeVik.TelroDor.Internal
             SpatialReference spatialReference
         )
         {
-            var polyline = GeometryExtensions5.Simplify(GeometryExtensions5.Copy(candidate), true);
+            var polyline = GeometryEngine.Instance.SimplifyAsFeature(candidate.Clone(), true);
 
             GetMultipartSnappedDeltaXY(baseSegments, polyline, out var dx, out var dy);
 
@@ -154,7 +154,7 @@ namespace SoldeVik.TelroDor.Internal
                 accumulator.Initialize(query);
                 accumulator.Add(new Geometry[] { geometry });
 
-                return GeometryExtensions5.Simplify(accumulator.ToPolygon(), true);
+                return GeometryEngine.Instance.SimplifyAsFeature(accumulator.ToPolygon(), true);
             }
         }
 

@@ -19,7 +19,7 @@ internal sealed class EnvelopeSelectionTool : FeatureImporter<SelectionParameter
             selection.Extent = null;
             if (!InstanceHolder27611.dtrm(SelfHolder4542.dvry(Source)))
             {
-                selection.Extent = GeometryExtensions.bdeq<ArcGIS.Core.Geometry.Envelope>(SelfHolder4542.dvry(Source), spatialReference);
+                selection.Extent = GeometryExtensions.ProjectTo<ArcGIS.Core.Geometry.Envelope>(SelfHolder4542.dvry(Source), spatialReference);
                 SelfHolder3252.dvia(featureSource);
                 var filter = new ArcGIS.Core.Data.SpatialQueryFilter();
                 SelfHolder1722.duwg(filter, selection.Extent);

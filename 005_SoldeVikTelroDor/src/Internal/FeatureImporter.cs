@@ -240,7 +240,7 @@ namespace SoldeVik.TelroDor.Internal
       return result.OutputPath;
     }
 
-    protected EditOperation CreateEditOperation(string name)
+    protected internal EditOperation CreateEditOperation(string name)
     {
       if (String.IsNullOrWhiteSpace(name))
         throw new ArgumentException("", "");

@@ -143,7 +143,7 @@ namespace SoldeVik.TelroDor.Internal
 
             protected override void PreProcessRow(Row row, ICancelTracker cancelTracker)
             {
-                Polygon polygon = GeometryExtensions.GetShape<Polygon>((Feature)row);
+                Polygon polygon = (Polygon)((Feature)row).GetShape();
                 IEnumerator<IEnumerable<Tuple<MapPoint, int, double>>> parts = _extractor.CreateGeometry(polygon).GetEnumerator();
                 _pointBuffer.Clear();
                 while (parts.MoveNext())

@@ -26,7 +26,7 @@ namespace SoldeVik.TelroDor.Internal
             if (sourceType == ArcGIS.Core.Geometry.GeometryType.Envelope || sourceType == ArcGIS.Core.Geometry.GeometryType.Polygon)
             {
                 if (!InstanceHolder27511.Invoke(InstanceHolder26211.Invoke(), a, false))
-                    a = GeometryExtensions5.Simplify<ArcGIS.Core.Geometry.Geometry>(a, true);
+                    a = (ArcGIS.Core.Geometry.Geometry)GeometryEngine.Instance.SimplifyAsFeature(a, true);
             }
 
             InstanceHolder0035.Invoke(this.extentBuilder, InstanceHolder27711.Invoke(a));

@@ -437,7 +437,7 @@ namespace SoldeVik.TelroDor.Internal
 			/// </remarks>
 			private ArcGIS.Core.Geometry.Geometry MergeSlivers (long oid, ArcGIS.Core.Geometry.Geometry geometry, ICancelTracker cancelTracker)
 				{
-				ArcGIS.Core.Geometry.Geometry result = GeometryExtensions5.Simplify(geometry, true);
+				ArcGIS.Core.Geometry.Geometry result = GeometryEngine.Instance.SimplifyAsFeature(geometry, true);
 				IReadOnlyList<PartKey> slivers;
 				if (!_mergeTargets.TryGetValue(oid, out slivers) || slivers.Count <= 0)
 					return result;
@@ -458,7 +458,7 @@ namespace SoldeVik.TelroDor.Internal
 						Dictionary<int, Polygon> parts = split.Slivers;
 						foreach (Polygon sliver in slivers.Where(p => p.FeatureId == sliverOid).Select(p => parts[p.PartIndex]))
 							{
-							result = GeometryEngine.Instance.Union(result, GeometryExtensions5.Simplify(sliver, true));
+							result = GeometryEngine.Instance.Union(result, GeometryEngine.Instance.SimplifyAsFeature(sliver, true));
 							_unionCount += 2;
 							if (_unionCount % MemoryCheckInterval == 0)
 								CollectGarbageAbove(1024);

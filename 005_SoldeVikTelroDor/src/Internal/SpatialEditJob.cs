@@ -26,8 +26,8 @@ namespace SoldeVik.TelroDor.Internal {
 				builder.SetSpatialReference(referenceSource);
 
 				SpatialQueryFilter filter = null;
-				if (!GeometryExtensions5.IsNullOrEmpty(Source.Extent)) {
-					featureSource.EnsureOpen();
+				if (!InstanceHolder27611.IsNullOrEmpty(Source.Extent)) {
+					featureSource.GetTable();
 					SpatialQueryFilter spatialFilter = new SpatialQueryFilter();
 					spatialFilter.SpatialRelationship = SpatialRelationship.Intersects;
 					spatialFilter.OutputSpatialReference = spatialReference;

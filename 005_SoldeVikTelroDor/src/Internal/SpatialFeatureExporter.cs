@@ -19,7 +19,7 @@ internal sealed class SpatialFeatureExporter : FeatureImporter<WeightSettings>
         SpatialQueryFilter tileFq = null;
         if (!Source.Extent.IsEmpty)
         {
-            tileRect = GeometryExtensions.ProjectAs<Envelope>(Source.Extent, sr);
+            tileRect = GeometryExtensions.ProjectTo<Envelope>(Source.Extent, sr);
             tileFq = new SpatialQueryFilter();
             tileFq.FilterGeometry = tileRect;
             tileFq.SpatialRelationship = SpatialRelationship.Intersects;

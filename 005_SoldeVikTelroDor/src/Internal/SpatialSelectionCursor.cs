@@ -200,9 +200,9 @@ namespace SoldeVik.TelroDor.Internal
                 Geometry geometry = SelfHolder0993.dwdk(source, useSelection, null);
                 if (outSr != null)
                 {
-                    geometry = GeometryExtensions.bdeq<Geometry>(geometry, outSr);
+                    geometry = GeometryExtensions.ProjectTo<Geometry>(geometry, outSr);
                 }
-                return GeometryExtensions5.claq<Geometry>(geometry, true);
+                return (Geometry)GeometryEngine.Instance.SimplifyAsFeature(geometry, true);
             }
 
             private Geometry GetShape(Row row, SpatialReference outSr)
@@ -210,15 +210,15 @@ namespace SoldeVik.TelroDor.Internal
                 Geometry geometry = InstanceHolder27111.dtrc((Feature)row);
                 if (outSr != null)
                 {
-                    geometry = GeometryExtensions.bdeq<Geometry>(geometry, outSr);
+                    geometry = GeometryExtensions.ProjectTo<Geometry>(geometry, outSr);
                 }
-                return GeometryExtensions5.claq<Geometry>(geometry, true);
+                return (Geometry)GeometryEngine.Instance.SimplifyAsFeature(geometry, true);
             }
 
             private RowCursor CreateRowCursor(ICancelTracker cancelTracker, Geometry shape)
             {
                 long count = 0;
-                Geometry geom = GeometryExtensions.bdeq<Geometry>(shape, _overlaySR);
+                Geometry geom = GeometryExtensions.ProjectTo<Geometry>(shape, _overlaySR);
 
                 if (InstanceHolder32411.dtve(SingletonHolder053.ehyw(_op)))
                 {
@@ -250,11 +250,11 @@ namespace SoldeVik.TelroDor.Internal
                     try
                     {
                         SpatialReference originalSR = InstanceHolder28411.dtsc(other);
-                        Geometry projectedOther = GeometryExtensions5.claq<Geometry>(GeometryExtensions.bdeq<Geometry>(other, _geographicSR), true);
-                        Geometry projectedShape = GeometryExtensions.bdeq<Geometry>(shape, _geographicSR);
-                        projectedShape = GeometryExtensions5.claq<Geometry>(projectedShape, true);
+                        Geometry projectedOther = (Geometry)GeometryEngine.Instance.SimplifyAsFeature(GeometryExtensions.ProjectTo<Geometry>(other, _geographicSR), true);
+                        Geometry projectedShape = GeometryExtensions.ProjectTo<Geometry>(shape, _geographicSR);
+                        projectedShape = (Geometry)GeometryEngine.Instance.SimplifyAsFeature(projectedShape, true);
                         result = InstanceHolder183.eavo(projectedOther, projectedShape, dimension);
-                        result = GeometryExtensions.bdeq<Geometry>(result, originalSR);
+                        result = GeometryExtensions.ProjectTo<Geometry>(result, originalSR);
                     }
                     catch (Exception)
                     {
@@ -275,10 +275,10 @@ namespace SoldeVik.TelroDor.Internal
                         result = Intersect(shape, overlay, acmf.eexy(shape));
                         if (!ReferenceEquals(InstanceHolder28411.dtsc(shape), InstanceHolder28411.dtsc(result)))
                         {
-                            result = GeometryExtensions.bdeq<Geometry>(result, InstanceHolder28411.dtsc(shape));
+                            result = GeometryExtensions.ProjectTo<Geometry>(result, InstanceHolder28411.dtsc(shape));
                         }
                         result = InstanceHolder33611.dtwc(InstanceHolder26211.dtqk(), shape, result);
-                        result = GeometryExtensions5.claq<Geometry>(result, true);
+                        result = (Geometry)GeometryEngine.Instance.SimplifyAsFeature(result, true);
                     }
                 }
                 catch (Exception ex)

@@ -28,7 +28,7 @@ namespace SoldeVik.TelroDor.Internal {
 			}
 			protected override bool ShouldProcessRow(Row a, ICancelTracker b) {
 				if(processed) return false;
-				Polygon polygon=GeometryExtensions.GetShape<Polygon>((Feature)a);
+				Polygon polygon=(Polygon)((Feature)a).GetShape();
 				if(!InstanceHolder27611.IsEmpty(polygon)) polygon=SingletonHolder19812.Transform(factory,polygon);
 				SelfHolder498.SetShape(this,polygon);
 				SingletonHolder20012.AddRow(this,SingletonHolder19912.GetTarget(owner),a);

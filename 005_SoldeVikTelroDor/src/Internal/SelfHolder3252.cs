@@ -1,0 +1,6 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class SelfHolder3252
+{
+    public static void dvia(FeatureSource source) => source.GetTable();
+}
