@@ -16,7 +16,7 @@ namespace SoldeVik.TelroDor.Internal
             handler.CancelTracker = a;
             handler.Table = SingletonHolder4923.Invoke(this);
 
-            GroupingOptions options = SingletonHolder4933.Invoke(this, true);
+            GroupingOptions options = CreateGroupingOptions(true);
 
             RowCursorReader reader = new RowCursorReader(SelfHolder4532.Invoke(this.Source), SelfHolder456.Invoke(this.Source), null, handler.Table, options);
             SingletonHolder4962.Invoke(reader, SingletonHolder4953.Invoke(this.Source));

@@ -65,7 +65,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             if (SingletonHolder43811.dypy(Source))
             {
-                await SingletonHolder069.eiac(this, SingletonHolder068.eiaa(Source), primarySource, ObjectIds);
+                await AddFieldsAsync(SingletonHolder068.eiaa(Source), primarySource, ObjectIds);
             }
             secondaryFieldMap = Enumerable.ToList<int>(Enumerable.Repeat<int>(-1, SingletonHolder29912.dyfg(ObjectIds)));
             FeatureSource secondarySource = SingletonHolder070.eiae(Source);
@@ -87,7 +87,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             if (SingletonHolder072.eiai(Source))
             {
-                await SingletonHolder069.eiac(this, SingletonHolder073.eiak(Source), secondarySource, secondaryFieldMap);
+                await AddFieldsAsync(SingletonHolder073.eiak(Source), secondarySource, secondaryFieldMap);
             }
         }
         internal sealed class EditContextHandler

@@ -20,13 +20,13 @@ namespace SoldeVik.TelroDor.Internal
             ArcGIS.Core.Geometry.GeometryType sourceType = InstanceHolder33711.Invoke(a);
             if (sourceType == ArcGIS.Core.Geometry.GeometryType.Envelope)
             {
-                a = SingletonHolder4133.Invoke(InstanceHolder26211.Invoke(), a, InstanceHolder39111.Invoke(InstanceHolder28411.Invoke(a)), true, false);
+                a = SingletonHolder4133.Invoke(InstanceHolder26211.dtqk(), a, InstanceHolder39111.duai(InstanceHolder28411.Invoke(a)), true, false);
             }
 
             if (sourceType == ArcGIS.Core.Geometry.GeometryType.Envelope || sourceType == ArcGIS.Core.Geometry.GeometryType.Polygon)
             {
-                if (!InstanceHolder27511.Invoke(InstanceHolder26211.Invoke(), a, false))
-                    a = (ArcGIS.Core.Geometry.Geometry)GeometryEngine.Instance.SimplifyAsFeature(a, true);
+                if (!InstanceHolder27511.Invoke(InstanceHolder26211.dtqk(), a, false))
+                    a = (ArcGIS.Core.Geometry.Geometry)ArcGIS.Core.Geometry.GeometryEngine.Instance.SimplifyAsFeature(a, true);
             }
 
             InstanceHolder0035.Invoke(this.extentBuilder, InstanceHolder27711.Invoke(a));

@@ -30,8 +30,8 @@ namespace SoldeVik.TelroDor.Internal {
 				if(processed) return false;
 				Polygon polygon=(Polygon)((Feature)a).GetShape();
 				if(!InstanceHolder27611.IsEmpty(polygon)) polygon=SingletonHolder19812.Transform(factory,polygon);
-				SelfHolder498.SetShape(this,polygon);
-				SingletonHolder20012.AddRow(this,SingletonHolder19912.GetTarget(owner),a);
+				SetShape(polygon);
+				FillAttributes(SingletonHolder19912.GetTarget(owner),a);
 				processed=true;
 				return true;
 			}
@@ -51,7 +51,7 @@ namespace SoldeVik.TelroDor.Internal {
 			double angle=SingletonHolder20612.GetAngle(Source)/180.0*Math.PI;
 			var origin=SingletonHolder20712.CreateOrigin();
 			SelfHolder480.SetSpatialReference(origin,spatialReference);
-			SingletonHolder20812.SetBasePoint(origin,InstanceHolder39111.GetBasePoint(spatialReference));
+			SingletonHolder20812.SetBasePoint(origin,InstanceHolder39111.duai(spatialReference));
 			SingletonHolder20912.SetAngle(origin,angle);
 			SingletonHolder21012.SetOrigin(factory,origin);
 			FilteredRowSource source=new FilteredRowSource(SelfHolder4532.GetDataSource(Source),SelfHolder456.GetUseSelection(Source),null,factory);

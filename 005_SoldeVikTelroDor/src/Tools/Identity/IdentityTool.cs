@@ -284,20 +284,19 @@ namespace SoldeVik.TelroDor.Tools.Identity
             var inputFeatureSource = inputDataSource.GetFeatureSource();
             var identityOptions = new SyncOptions
             {
-                InputFeatures = inputFeatureSource,
-                InputSelection = useInputSelection,
+                FeatureSource = inputFeatureSource,
+                UseSelection = useInputSelection,
                 InputFields = inputFieldDescriptors?.ToList(),
-                OverlayFeatures = overlayDataSource.GetFeatureSource(),
-                OverlaySelection = useOverlaySelection,
-                OverlayFields = overlayFieldDescriptors?.ToList(),
-                OutputPath = outputPath,
-                OutputWorkspace = outputWorkspace,
-                OutputFeatureClassName = outputFeatureClassName,
-                AddInputIdField = addInputIdField,
-                AddInputIdName = addInputIdFieldName,
-                AddOverlayIdField = addOverlayIdField,
-                AddOverlayIdName = addOverlayIdFieldName,
-                XYTolerance = xyTolerance
+                Destination = overlayDataSource.GetFeatureSource(),
+                SkipInvalid = useOverlaySelection,
+                ExtraFields = overlayFieldDescriptors?.ToList(),
+                WorkspacePath = outputWorkspace,
+                Name = outputFeatureClassName,
+                AddSourceIdField = addInputIdField,
+                SourceIdFieldName = addInputIdFieldName,
+                Overwrite = addOverlayIdField,
+                OutputName = addOverlayIdFieldName,
+                Mapping = xyTolerance
             };
 
             ShapeType geomType = default;

@@ -1,0 +1,6 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class SingletonHolder072
+{
+    public static bool eiai(SyncOptions options) => options.Overwrite;
+}

@@ -1,0 +1,6 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class SingletonHolder078
+{
+    public static void eiau(SpatialSelectionCursor cursor, FeatureSource overlay) => cursor.Table = overlay;
+}

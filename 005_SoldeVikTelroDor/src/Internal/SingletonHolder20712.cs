@@ -1,0 +1,6 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class SingletonHolder20712
+{
+    public static Origin CreateOrigin() => new Origin();
+}

@@ -1,0 +1,6 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class SingletonHolder43811
+{
+    public static bool dypy(SourceProperties options) => options.AddSourceIdField;
+}
