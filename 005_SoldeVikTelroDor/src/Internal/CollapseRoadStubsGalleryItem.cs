@@ -59,7 +59,7 @@ internal sealed class SliverOperation : FeatureImporter<SliverOptions>
       var field = new FieldDescriptor
       {
          Name = fieldName,
-         FieldType = SoldeVik.TelroDor.Objects.Data.FieldType.String
+         Type = SoldeVik.TelroDor.Objects.Data.FieldType.String
       };
       await FieldTools.AddFieldAsync(Layer, FeatureClass, field);
    }

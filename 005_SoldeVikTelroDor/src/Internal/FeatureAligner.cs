@@ -73,8 +73,8 @@ namespace SoldeVik.TelroDor.Internal
 
             FieldDescriptor descriptor = new FieldDescriptor();
             descriptor.Name = fieldName;
-            descriptor.AliasName = fieldName;
-            descriptor.FieldType = idField.FieldType;
+            descriptor.Alias = fieldName;
+            descriptor.Type = idField.FieldType;
             descriptor.Length = FieldMetadataReader.GetLength(idField);
 
             if (await FieldHelper.AddFieldAsync(outputPath, outputClass, descriptor))

@@ -176,7 +176,7 @@ namespace SoldeVik.TelroDor.Internal
       fd.Name = fieldName;
       fd.Alias = fieldName;
       fd.Type = sourceField.FieldType;
-      fd.IsBigInteger = sourceField.IsBigInteger;
+      fd.IsHighPrecision = sourceField.Length > 4;
 
       if (await AddField(OutputName, FeatureClass, fd))
       {
@@ -190,7 +190,7 @@ namespace SoldeVik.TelroDor.Internal
 
       if (fieldType == FieldType.OID)
       {
-        fieldType = fd.IsBigInteger ? FieldType.BigInteger : FieldType.Integer;
+        fieldType = fd.IsHighPrecision ? FieldType.BigInteger : FieldType.Integer;
       }
       else if (fieldType == FieldType.GlobalID)
       {

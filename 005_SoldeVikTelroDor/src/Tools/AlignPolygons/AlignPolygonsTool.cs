@@ -208,16 +208,16 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
         {
 
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
-            var inputDataSource = inputDataSourceParameter.DataSource;
+            var inputDataSource = inputDataSourceParameter.FirstEntry;
             bool useInputSelection = (options?.Enabled == true ||
                 inputDataSourceParameter.IsLayer) &&
-                await inputDataSourceParameter.SourceHasSelection();
+                await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             var baselineDataSourceParameter = (SourceItemList)parameters[ParameterNames.BaselineFeatures];
-            var baselineDataSource = baselineDataSourceParameter.DataSource;
+            var baselineDataSource = baselineDataSourceParameter.FirstEntry;
             bool useBaselineSelection = (options?.Enabled == true ||
                 baselineDataSourceParameter.IsLayer) &&
-                await baselineDataSourceParameter.SourceHasSelection();
+                await baselineDataSourceParameter.HasSelection.GetValueAsync();
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
             string outFeatureClass = outputFeatureClassParameter.OutputPath;

@@ -171,12 +171,12 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
         public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
         {
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
-            var inputDataSource = inputDataSourceParameter.DataSource;
-            var useInputSelection = (options != null && options.Enabled) || inputDataSourceParameter.UseSelection || await inputDataSourceParameter.HasSelectionAsync();
+            var inputDataSource = inputDataSourceParameter.FirstEntry;
+            var useInputSelection = (options != null && options.Enabled) || inputDataSourceParameter.UseSelection || await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             var baselineDataSourceParameter = (SourceItemList)parameters[ParameterNames.BaselineFeatures];
-            var baselineDataSource = baselineDataSourceParameter.DataSource;
-            var useBaselineSelection = (options != null && options.Enabled) || baselineDataSourceParameter.UseSelection || await baselineDataSourceParameter.HasSelectionAsync();
+            var baselineDataSource = baselineDataSourceParameter.FirstEntry;
+            var useBaselineSelection = (options != null && options.Enabled) || baselineDataSourceParameter.UseSelection || await baselineDataSourceParameter.HasSelection.GetValueAsync();
 
             var outputPathParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
             var outputFeatureClass = outputPathParameter.DatasetName;
@@ -204,7 +204,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
             if (maxDistanceParameter.Value.HasValue)
             {
                 var maxDistanceBuildValue = maxDistanceParameter.Value;
-                var inputSR = inputDataSourceParameter.SpatialReference;
+                var inputSR = inputDataSourceParameter.GetSpatialReference();
                 double calcMaxDistValue = maxDistanceBuildValue.Value.ConvertToSpatialReferenceUnits(maxDistanceParameter.SelectedUnits, inputSR);
                 maxDistValue = calcMaxDistValue;
             }

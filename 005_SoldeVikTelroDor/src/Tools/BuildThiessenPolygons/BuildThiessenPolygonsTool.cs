@@ -142,14 +142,14 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
         public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
         {
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
-            var inputDataSource = inputDataSourceParameter.DataSource;
+            var inputDataSource = inputDataSourceParameter.FirstEntry;
             var inputFeatureSource = inputDataSource.FeatureSource;
 
             var useInputSelection = options != null && options.IsWithinModelGroupingContext ||
                                     inputDataSourceParameter.IsTableViewOrLayerFeatureSelected();
             if (useInputSelection)
             {
-                useInputSelection = await inputDataSourceParameter.HasSelectedFeaturesAsync();
+                useInputSelection = await inputDataSourceParameter.HasSelection.GetValueAsync();
             }
 
             var outputFeatureClass = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatureClass];
@@ -224,11 +224,11 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
         private async Task<string> ValidateInputDataset()
         {
             var d = InputFeaturesParameter;
-            if (d.IsEmpty)
+            if (d.IsEmpty2)
             {
                 return string.Empty;
             }
-            var inputDataSource = d.DataSource;
+            var inputDataSource = d.FirstEntry;
             if (inputDataSource == null || inputDataSource is FailedDataSource)
             {
                 return string.Empty;
@@ -241,7 +241,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
             var useInputSelection = d.IsTableViewOrLayerFeatureSelected();
             if (useInputSelection)
             {
-                useInputSelection = await d.HasSelectedFeaturesAsync();
+                useInputSelection = await d.HasSelection.GetValueAsync();
             }
             var tempExtent = this.ExtentParameter.Extent;
             var extent = tempExtent?.ToNative<Envelope>();

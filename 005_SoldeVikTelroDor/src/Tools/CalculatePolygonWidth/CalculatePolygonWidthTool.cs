@@ -92,11 +92,11 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 		public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
 		{
 			SourceItemList inputDataSourceParameter = (SourceItemList)parameters[Tool_Input_Features];
-			IDataSource inputDataSource = inputDataSourceParameter.GetDataSource();
+			IDataSource inputDataSource = inputDataSourceParameter.FirstEntry;
 			FeatureSource inputFeatureSource = inputDataSource.GetFeatureSource();
 
-			bool useInputSelection = ((options?.UseModelSelectionOIDs ?? false) || inputDataSourceParameter.UseSelectedFeatures)
-				&& await inputDataSourceParameter.HasSelection();
+			bool useInputSelection = ((options?.UseModelSelectionOIDs ?? false) || inputDataSourceParameter.UseSelection)
+				&& await inputDataSourceParameter.HasSelection.GetValueAsync();
 
 			OutputFeatureClassParameter outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[Tool_Output_Features];
 			string outputFeatureClassPath = outputFeatureClassParameter.GetFilePath();

@@ -61,9 +61,9 @@ public sealed class ConvertPolygonsToCenterLinesTool : ToolBase
         IToolMessages messages = null)
     {
         var inputDataSourceParameter = (SourceItemList)(parameters[ParameterNames.InputFeatures]);
-        var inputDataSource = inputDataSourceParameter.DataSource;
+        var inputDataSource = inputDataSourceParameter.FirstEntry;
 
-        var useSelection = options?.IsValidating == true || inputDataSourceParameter.UseSelection || await inputDataSourceParameter.HasSelection();
+        var useSelection = options?.IsValidating == true || inputDataSourceParameter.UseSelection || await inputDataSourceParameter.HasSelection.GetValueAsync();
 
         var outputFeatureClassParameter = (OutputFeatureClassParameter)(parameters[ParameterNames.OutputFeatures]);
 

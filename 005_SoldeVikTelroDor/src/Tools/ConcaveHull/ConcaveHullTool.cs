@@ -48,7 +48,7 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
 
             var outputFCParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
             outputFCParameter.SetGeometryType(Objects.Geometry.GeometryType.Polygon);
-            inFeaturesParameter.LinkTo(outputFCParameter);
+            outputFCParameter.AddHostParameter(inFeaturesParameter);
             outputFCParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             var lodParameter = new IntValueParameter(Name, ParameterNames.LevelOfDetail, ParameterType.Required, ParameterDirection.Input)
@@ -97,10 +97,10 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
         {
             var inputDataSourceParameter
                 = (SourceItemList) parameters[ParameterNames.InputFeatures];
-            IDataSource inputDataSource = inputDataSourceParameter.DataSource;
+            IDataSource inputDataSource = inputDataSourceParameter.FirstEntry;
 
             bool useSelection = ((options != null && options.Enabled) || inputDataSourceParameter.IsSelectionSupported)
-                && await inputDataSourceParameter.QueryHasSelectedRows();
+                && await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             var outputFeatureClassParameter
                 = (OutputFeatureClassParameter) parameters[ParameterNames.OutputFeatures];

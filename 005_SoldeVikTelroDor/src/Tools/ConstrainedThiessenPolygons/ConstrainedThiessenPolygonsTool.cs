@@ -114,12 +114,12 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 		public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
 		{
 			var inputLayerParameter = (SourceItemList)parameters["InputPoints"];
-			var inputSource = inputLayerParameter.GetDataSource();
-			var useSelection = inputLayerParameter.LayerIsFeature() && await inputLayerParameter.IsPartiallySelectedAsync();
+			var inputSource = inputLayerParameter.FirstEntry;
+			var useSelection = inputLayerParameter.LayerIsFeature() && await inputLayerParameter.HasSelection.GetValueAsync();
 
 			var inputLinesLayerParameter = (SourceItemList)parameters["InputLines"];
-			var clipSource = inputLinesLayerParameter.GetDataSource();
-			var useSelectionLines = inputLinesLayerParameter.LayerIsFeature() && await inputLinesLayerParameter.IsPartiallySelectedAsync();
+			var clipSource = inputLinesLayerParameter.FirstEntry;
+			var useSelectionLines = inputLinesLayerParameter.LayerIsFeature() && await inputLinesLayerParameter.HasSelection.GetValueAsync();
 
 			var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters["OutputFeatures"];
 			var outPath = outputFeatureClassParameter.ValuePathString();
@@ -183,18 +183,18 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 
 		private async Task<string> ValidateInputDataset()
 		{
-			if (InputFeaturesParameter.IsEmpty)
+			if (InputFeaturesParameter.IsEmpty2)
 				return string.Empty;
 
 			var p = InputFeaturesParameter;
-			var dataSource = p.GetDataSource();
+			var dataSource = p.FirstEntry;
 			if (dataSource == null || dataSource is FailedDataSource)
 				return string.Empty;
 
 			if (!(dataSource is IFieldSource))
 				return StatisticsViewModel.Resources.InvalidInputTypeMsg;
 
-			var useSelection = p.LayerIsFeature() && await p.IsPartiallySelectedAsync();
+			var useSelection = p.LayerIsFeature() && await p.HasSelection.GetValueAsync();
 
 			//we need to check for rows with a valid geometry only
 			var source = dataSource.ToSource();

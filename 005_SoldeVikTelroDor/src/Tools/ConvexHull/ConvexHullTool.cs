@@ -62,7 +62,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
 
             var outputFCParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
             outputFCParameter.SetGeometryType(Objects.Geometry.GeometryType.Polygon);
-            inFeaturesParameter.LinkTo(outputFCParameter);
+            outputFCParameter.AddHostParameter(inFeaturesParameter);
             outputFCParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             var groupByParameter = new FieldListParameter(Name, ParameterNames.GroupByFields, ParameterType.Optional);
@@ -103,7 +103,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             bool flag = (options != null && options.UpdateOnly) || inputDataSourceParameter.IsBackingStore();
             if (flag)
             {
-                flag = await inputDataSourceParameter.HasSelectionAsync();
+                flag = await inputDataSourceParameter.HasSelection.GetValueAsync();
             }
             bool useSelection = flag;
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];

@@ -106,10 +106,10 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
         IToolMessages? messages = null)
     {
         var inputDataSourceParameter = (SourceItemList)parameters["in_features"];
-        var dataSource = inputDataSourceParameter.GetDataSource();
+        var dataSource = inputDataSourceParameter.FirstEntry;
 
         var useSelection = options?.ExecutedFromButton == true || 
-                           inputDataSourceParameter.HasSelection() ||
+                           inputDataSourceParameter.HasSelection.GetValueAsync() ||
                            await inputDataSourceParameter.IsSelectionUsedAsync();
 
         var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters["out_feature_class"];

@@ -233,11 +233,11 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
         public override async Task Execute(IParameterCollection parameters, ICancelTracker cancelTracker = null, OptionSet options = null, IToolMessages messages = null)
         {
             var inputFeaturesParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
-            IDataSource inputDataSource = inputFeaturesParameter.DataSource;
-            bool useInputSelection = (options != null && options.Enabled) || inputFeaturesParameter.UseSelectedFeatures;
+            IDataSource inputDataSource = inputFeaturesParameter.FirstEntry;
+            bool useInputSelection = (options != null && options.Enabled) || inputFeaturesParameter.UseSelection;
             if (useInputSelection)
             {
-                useInputSelection = await inputFeaturesParameter.HasSelectedFeaturesAsync();
+                useInputSelection = await inputFeaturesParameter.HasSelection.GetValueAsync();
             }
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
@@ -389,7 +389,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
             var measurementSpatialReference = (SpatialReferenceParameter)Parameters[@"measurement_spatial_reference"];
             SpatialReference spatialReference = inputFeaturesParameter.GetSpatialReference();
             measurementSpatialReference.DefaultValue = spatialReference.ToParameterValue();
-            measurementSpatialReference.Enabled = inputFeaturesParameter.IsEmpty || !spatialReference.IsProjected;
+            measurementSpatialReference.Enabled = inputFeaturesParameter.IsEmpty2 || !spatialReference.IsProjected;
             if (!measurementSpatialReference.Enabled)
                 measurementSpatialReference.SpatialReference = null;
 

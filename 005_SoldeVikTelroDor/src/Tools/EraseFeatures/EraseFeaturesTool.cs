@@ -43,7 +43,7 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
             bool useInputSelection = options != null && options.Enabled || inputDataSourceParameter.HasDefinitionQuery;
             if (!useInputSelection)
             {
-                useInputSelection = await inputDataSourceParameter.HasSelectionAsync();
+                useInputSelection = await inputDataSourceParameter.HasSelection.GetValueAsync();
             }
 
             var overlayDataSourceParameter = (SourceItemList)parameters["erase_features"];
@@ -52,7 +52,7 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
             bool useOverlaySelection = options != null && options.Enabled || overlayDataSourceParameter.HasDefinitionQuery;
             if (!useOverlaySelection)
             {
-                useOverlaySelection = await overlayDataSourceParameter.HasSelectionAsync();
+                useOverlaySelection = await overlayDataSourceParameter.HasSelection.GetValueAsync();
             }
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters["out_feature_class"];
@@ -194,7 +194,7 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
         private Task UpdateUnits()
         {
             ArcGIS.Core.Geometry.SpatialReference spatialReference;
-            spatialReference = ((SourceItemList)Parameters["in_features"]).SpatialReference;
+            spatialReference = ((SourceItemList)Parameters["in_features"]).GetSpatialReference();
             LinearUnitParameter eraseToleranceUnitsParam = (LinearUnitParameter)Parameters["erase_tolerance_units"];
             eraseToleranceUnitsParam.ApplySpatialReference(spatialReference);
             return Task.CompletedTask;

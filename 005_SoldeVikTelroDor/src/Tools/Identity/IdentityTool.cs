@@ -85,9 +85,9 @@ namespace SoldeVik.TelroDor.Tools.Identity
                     }
                     else
                     {
-                        var inputSource = inputFeaturesParameter.GetDataSource().GetFeatureSource();
+                        var inputSource = inputFeaturesParameter.FirstEntry.GetFeatureSource();
                         var inputGeometryType = inputSource == null ? GeometryType.Unknown : inputSource.GetShapeType().ToGeometryType();
-                        var overlaySource = ((SourceItemList)param).GetDataSource().GetFeatureSource();
+                        var overlaySource = ((SourceItemList)param).FirstEntry.GetFeatureSource();
                         var overlayGeometryType = overlaySource == null ? GeometryType.Unknown : overlaySource.GetShapeType().ToGeometryType();
                         if (inputGeometryType != default && overlayGeometryType != default && overlayGeometryType < inputGeometryType)
                         {
@@ -221,16 +221,16 @@ namespace SoldeVik.TelroDor.Tools.Identity
         public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
         {
             var inputDataSourceParameter = (SourceItemList)parameters["InputFeatures"];
-            var inputDataSource = inputDataSourceParameter.GetDataSource();
+            var inputDataSource = inputDataSourceParameter.FirstEntry;
             var useInputSelection = ((options is not null && options.Enabled)
-                || inputDataSourceParameter.UseSelectedFeatures)
-                && await inputDataSourceParameter.HasSelectionAsync();
+                || inputDataSourceParameter.UseSelection)
+                && await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             var overlayDataSourceParameter = (SourceItemList)parameters["OverlayFeatures"];
-            var overlayDataSource = overlayDataSourceParameter.GetDataSource();
+            var overlayDataSource = overlayDataSourceParameter.FirstEntry;
             var useOverlaySelection = ((options is not null && options.Enabled)
-                || overlayDataSourceParameter.UseSelectedFeatures)
-                && await overlayDataSourceParameter.HasSelectionAsync();
+                || overlayDataSourceParameter.UseSelection)
+                && await overlayDataSourceParameter.HasSelection.GetValueAsync();
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters["OutputFeatureClass"];
             var outputPath = outputFeatureClassParameter.Location;

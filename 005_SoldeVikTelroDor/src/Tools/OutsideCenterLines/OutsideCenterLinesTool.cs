@@ -167,7 +167,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
                     var cutoffDistanceParameterMax = (LinearUnitParameter)Parameters[ParameterNames.CutOffDistanceMax];
 
                     if (ParameterHelper.IsEmpty(inputDataSourceParameter)
-                        || inputDataSourceParameter.GetDataSource() == null
+                        || inputDataSourceParameter.FirstEntry == null
                         || !cutoffDistanceParameterMin.Value.HasValue
                         || !cutoffDistanceParameterMax.Value.HasValue)
                         break;
@@ -210,7 +210,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
                     var cutoffDistanceParameterMax = (LinearUnitParameter)Parameters[ParameterNames.CutOffDistanceMax];
 
                     if (ParameterHelper.IsEmpty(inputDataSourceParameter)
-                        || inputDataSourceParameter.GetDataSource() == null
+                        || inputDataSourceParameter.FirstEntry == null
                         || !cutoffDistanceParameterMin.Value.HasValue
                         || !cutoffDistanceParameterMax.Value.HasValue)
                         break;
@@ -256,10 +256,10 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
         public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
         {
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
-            var inputDataSource = inputDataSourceParameter.GetDataSource();
+            var inputDataSource = inputDataSourceParameter.FirstEntry;
             var useInputSelection = (options != null && options.IsBackgroundTask)
-                || inputDataSourceParameter.IsSelectionOnly()
-                || await inputDataSourceParameter.UseInputSelection();
+                || inputDataSourceParameter.UseSelection()
+                || await inputDataSourceParameter.UseSelection();
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
 

@@ -155,7 +155,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
     public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
     {
         var inputDataSourceParameter = (SourceItemList)parameters["in_features"];
-        var inputDataSource = inputDataSourceParameter.GetDataSource();
+        var inputDataSource = inputDataSourceParameter.FirstEntry;
         var checkInputSelection = (options != null && options.IsDisplayed) || inputDataSourceParameter.IsLayer;
         var useInputSelection = checkInputSelection && await inputDataSourceParameter.GetUseInputSelectionAsync();
         var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters["out_feature_class"];
@@ -203,10 +203,10 @@ public sealed class SquareOffPolygonsTool : ToolBase
     private async Task<SpatialReference> GetInputFeatureClassCS()
     {
         var param = (SourceItemList)Parameters[ParameterNames.InputFeatures];
-        if (param.IsEmpty)
+        if (param.IsEmpty2)
             return null;
 
-        var inputDataSource = param.GetDataSource();
+        var inputDataSource = param.FirstEntry;
         var inputFeatrueSource = inputDataSource.FeatureSource;
         if (inputFeatrueSource == null)
             return null;

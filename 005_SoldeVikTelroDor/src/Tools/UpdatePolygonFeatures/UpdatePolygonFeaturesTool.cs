@@ -73,16 +73,16 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
         public async override Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
         {
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
-            IDataSource inputDataSource = inputDataSourceParameter.GetDataSource();
+            IDataSource inputDataSource = inputDataSourceParameter.FirstEntry;
 
             bool useInputSelection = (options?.Enabled == true || inputDataSourceParameter.UseSelection) &&
-                await inputDataSourceParameter.HasSelection();
+                await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             var overlayDataSourceParameter = (SourceItemList)parameters[ParameterNames.OverlayFeatures];
-            IDataSource overlayDataSource = overlayDataSourceParameter.GetDataSource();
+            IDataSource overlayDataSource = overlayDataSourceParameter.FirstEntry;
 
             bool useOverlaySelection = (options?.Enabled == true || overlayDataSourceParameter.UseSelection) &&
-                await overlayDataSourceParameter.HasSelection();
+                await overlayDataSourceParameter.HasSelection.GetValueAsync();
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatureClass];
             // Set properties for the output

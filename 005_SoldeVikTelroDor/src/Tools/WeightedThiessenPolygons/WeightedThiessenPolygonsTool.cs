@@ -133,7 +133,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
         private Task UpdateUnits()
         {
             LinearUnitParameter parameter = (LinearUnitParameter)this.Parameters[ParameterNames.Densify];
-            SpatialReference spatialReferenceValue = ((SourceItemList)this.Parameters[ParameterNames.InputFeatures]).SpatialReference;
+            SpatialReference spatialReferenceValue = ((SourceItemList)this.Parameters[ParameterNames.InputFeatures]).GetSpatialReference();
             parameter.ApplySpatialReference(spatialReferenceValue);
             return Task.CompletedTask;
         }
@@ -181,9 +181,9 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
         public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
         {
             SourceItemList inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
-            IDataSource inputDataSource = inputDataSourceParameter.DataSource;
+            IDataSource inputDataSource = inputDataSourceParameter.FirstEntry;
             FeatureSource featureSource = inputDataSource.GetFeatureSource();
-            bool useSelection = inputDataSourceParameter.SupportsSelection && await inputDataSourceParameter.HasSelectionAsync();
+            bool useSelection = inputDataSourceParameter.SupportsSelection && await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             OutputFeatureClassParameter outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatureClass];
             string outputWorkspacePath = outputFeatureClassParameter.Workspace;
@@ -249,12 +249,12 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
         private async Task<string> ValidateInputDataset()
         {
             SourceItemList inputFeatures = (SourceItemList)this.Parameters[ParameterNames.InputFeatures];
-            if (inputFeatures.IsEmpty)
+            if (inputFeatures.IsEmpty2)
             {
                 return string.Empty;
             }
 
-            IDataSource dataSource = inputFeatures.DataSource;
+            IDataSource dataSource = inputFeatures.FirstEntry;
             if (dataSource == null || dataSource is FailedDataSource)
             {
                 return string.Empty;
@@ -264,7 +264,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
             if (featureSource == null)
                 return Resources.ToolMessages.FailedToReadWeightedThiessenPolygonsToolInputFeatures;
 
-            bool useSelection = inputFeatures.SupportsSelection && await inputFeatures.HasSelectionAsync();
+            bool useSelection = inputFeatures.SupportsSelection && await inputFeatures.HasSelection.GetValueAsync();
 
             IEnvelope extentValue = ((EnvelopeParameter)this.Parameters[ParameterNames.Extent]).Extent;
             Envelope extent = extentValue == null ? null : extentValue.ToNative<Envelope>();
