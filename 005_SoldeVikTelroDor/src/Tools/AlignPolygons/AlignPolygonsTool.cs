@@ -292,8 +292,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
             if (IdField is not null)
             {
                 var idFieldParam = (FieldParameter)_ixParams[ParameterNames.IdFieldName];
-                idFieldParam.AddField = IdField.IsChecked;
-                idFieldParam.Value = IdField.Value;
+                idFieldParam.AddField = IdField.Add;
+                idFieldParam.Value = IdField.FieldName;
             }
             if (OutputCSSourceValue == OutputCSSource.OTHER)
             {
@@ -322,8 +322,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 IdField = new IdField();
             }
             var idFieldParam = (FieldParameter)_ixParams[ParameterNames.IdFieldName];
-            IdField.IsChecked = idFieldParam.AddField;
-            IdField.Value = idFieldParam.Value;
+            IdField.Add = idFieldParam.AddField;
+            IdField.FieldName = idFieldParam.Value;
             if (OutputCSSourceValue == OutputCSSource.OTHER)
             {
                 var outputCSParam = (SpatialReferenceParameter)_ixParams[ParameterNames.OutputCS];

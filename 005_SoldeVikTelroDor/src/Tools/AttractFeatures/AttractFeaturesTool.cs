@@ -256,8 +256,8 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
             if (IdField != default)
             {
                 var idFieldParameter = (FieldParameter)Parameters[ParameterNames.IdFieldName];
-                idFieldParameter.Value = IdField.Name;
-                idFieldParameter.Enabled = IdField.Enabled;
+                idFieldParameter.Value = IdField.FieldName;
+                idFieldParameter.Enabled = IdField.Add;
             }
         }
 
@@ -283,8 +283,8 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
             }
 
             var idFieldParameter = (FieldParameter)Parameters[ParameterNames.IdFieldName];
-            IdField.Enabled = idFieldParameter.Enabled;
-            IdField.Name = idFieldParameter.Value;
+            IdField.Add = idFieldParameter.Enabled;
+            IdField.FieldName = idFieldParameter.Value;
         }
     }
 }

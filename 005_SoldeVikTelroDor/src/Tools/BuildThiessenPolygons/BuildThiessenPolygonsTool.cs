@@ -101,12 +101,12 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
             switch (param.Name)
             {
                 case ParameterNames.InputFeatures:
-                    if (result.HasMessages(ErrorSeverity.Critical) || result.HasMessages(ErrorSeverity.Fatal))
+                    if (result.HasError(ErrorSeverity.Critical) || result.HasError(ErrorSeverity.Critical))
                     {
                         break;
                     }
                     var inputDataset = await ValidateInputDataset();
-                    result.SetMessage(inputDataset, ErrorSeverity.High);
+                    result.AddError(inputDataset, ErrorSeverity.High);
                     break;
 
                 case ParameterNames.Extent:
@@ -114,7 +114,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                     var tolerance = envelope?.SpatialReference?.XYTolerance ?? 1e-10;
                     if (envelope == null || envelope.IsEmpty || envelope.Width < tolerance || envelope.Height < tolerance)
                     {
-                        result.SetMessage(Properties.Resources.ErrorInvalidExtent, ErrorSeverity.High);
+                        result.AddError(Properties.Resources.ErrorInvalidExtent, ErrorSeverity.High);
                     }
                     break;
 
@@ -122,7 +122,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                     var isOutputValid = await ArcGISHelper.ValidateOutputAgainstInputAsync(Parameters[ParameterNames.InputFeatures], param);
                     if (!isOutputValid)
                     {
-                        result.SetMessage(Properties.Resources.ErrorOutputFeatureClassIsInvalid, ErrorSeverity.High);
+                        result.AddError(Properties.Resources.ErrorOutputFeatureClassIsInvalid, ErrorSeverity.High);
                     }
                     break;
 
@@ -145,7 +145,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
             var inputDataSource = inputDataSourceParameter.FirstEntry;
             var inputFeatureSource = inputDataSource.FeatureSource;
 
-            var useInputSelection = options != null && options.IsWithinModelGroupingContext ||
+            var useInputSelection = options != null && options.Enabled ||
                                     inputDataSourceParameter.IsTableViewOrLayerFeatureSelected();
             if (useInputSelection)
             {
@@ -202,16 +202,16 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
         {
             base.SaveParametersState();
             var idFieldParameter = (FieldParameter)Params.GetField(ParameterNames.IdFieldName);
-            IdField.IsEnabled = idFieldParameter.Enabled;
-            IdField.Name = idFieldParameter.Value;
+            IdField.Add = idFieldParameter.Enabled;
+            IdField.FieldName = idFieldParameter.Value;
         }
 
         public override void LoadParametersState()
         {
             base.LoadParametersState();
             var idFieldParameter = (FieldParameter)Params.GetField(ParameterNames.IdFieldName);
-            idFieldParameter.Value = IdField.Name;
-            idFieldParameter.Enabled = IdField.IsEnabled;
+            idFieldParameter.Value = IdField.FieldName;
+            idFieldParameter.Enabled = IdField.Add;
         }
 
         private Task UpdateOutputFeatureClass()

@@ -95,7 +95,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 			IDataSource inputDataSource = inputDataSourceParameter.FirstEntry;
 			FeatureSource inputFeatureSource = inputDataSource.GetFeatureSource();
 
-			bool useInputSelection = ((options?.UseModelSelectionOIDs ?? false) || inputDataSourceParameter.UseSelection)
+			bool useInputSelection = ((options?.Enabled ?? false) || inputDataSourceParameter.UseSelection)
 				&& await inputDataSourceParameter.HasSelection.GetValueAsync();
 
 			OutputFeatureClassParameter outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[Tool_Output_Features];

@@ -63,7 +63,7 @@ public sealed class ConvertPolygonsToCenterLinesTool : ToolBase
         var inputDataSourceParameter = (SourceItemList)(parameters[ParameterNames.InputFeatures]);
         var inputDataSource = inputDataSourceParameter.FirstEntry;
 
-        var useSelection = options?.IsValidating == true || inputDataSourceParameter.UseSelection || await inputDataSourceParameter.HasSelection.GetValueAsync();
+        var useSelection = options?.Enabled == true || inputDataSourceParameter.UseSelection || await inputDataSourceParameter.HasSelection.GetValueAsync();
 
         var outputFeatureClassParameter = (OutputFeatureClassParameter)(parameters[ParameterNames.OutputFeatures]);
 
@@ -143,7 +143,7 @@ public sealed class ConvertPolygonsToCenterLinesTool : ToolBase
             IdField = new IdField();
 
         var param = (FieldParameter)Parameters[ParameterNames.IdFieldName];
-        IdField.IsEnabled = param.Enabled;
+        IdField.Add = param.Enabled;
         IdField.FieldName = param.Value;
     }
 
@@ -155,7 +155,7 @@ public sealed class ConvertPolygonsToCenterLinesTool : ToolBase
             return;
         
         var param = (FieldParameter)Parameters[ParameterNames.IdFieldName];
-        param.Enabled = IdField.IsEnabled;
+        param.Enabled = IdField.Add;
         param.Value = IdField.FieldName;
     }
 

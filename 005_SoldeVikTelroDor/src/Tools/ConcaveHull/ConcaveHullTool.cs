@@ -75,14 +75,14 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
             {
                 case ParameterNames.InputFeatures:
                     if (!(await ValidationHelper.IsValidInput(Parameters[ParameterNames.OutputFeatures], param)))
-                        result.Invalidate(WARNING_SELECT_POLYGON, ErrorSeverity.High);
+                        result.AddError(WARNING_SELECT_POLYGON, ErrorSeverity.High);
                     break;
 
                 case ParameterNames.LevelOfDetail:
                     var lodParameter = (IntValueParameter) param;
                     if (lodParameter.Value < MinLevelOfDetail
                         || lodParameter.Value > MaxLevelOfDetail)
-                        result.Invalidate(LOD_INVALID_MESSAGE, ErrorSeverity.High);
+                        result.AddError(LOD_INVALID_MESSAGE, ErrorSeverity.High);
                     break;
             }
 

@@ -95,7 +95,7 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 			var name = param.Name;
 			if (name == ParameterNames.InputFeatures)
 			{
-				if (!result.HasMessages(ErrorSeverity.High) && !result.HasMessages(ErrorSeverity.Warning))
+				if (!result.HasError(ErrorSeverity.High) && !result.HasWarnings)
 					result.AddError(await ValidateInputDataset(), ErrorSeverity.Unspecified);
 			}
 			else if (name == ParameterNames.OutputFeatureClass)

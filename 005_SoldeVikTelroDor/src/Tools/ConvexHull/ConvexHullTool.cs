@@ -100,7 +100,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
             IDataSource dataSource = CachedDataSource.Create(inputDataSourceParameter);
 
-            bool flag = (options != null && options.UpdateOnly) || inputDataSourceParameter.IsBackingStore();
+            bool flag = (options != null && options.Enabled) || inputDataSourceParameter.IsBackingStore();
             if (flag)
             {
                 flag = await inputDataSourceParameter.HasSelection.GetValueAsync();

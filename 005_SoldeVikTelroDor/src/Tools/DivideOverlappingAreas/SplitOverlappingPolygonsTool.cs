@@ -108,7 +108,7 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
         var inputDataSourceParameter = (SourceItemList)parameters["in_features"];
         var dataSource = inputDataSourceParameter.FirstEntry;
 
-        var useSelection = options?.ExecutedFromButton == true || 
+        var useSelection = options?.Enabled == true || 
                            inputDataSourceParameter.HasSelection.GetValueAsync() ||
                            await inputDataSourceParameter.IsSelectionUsedAsync();
 
@@ -152,7 +152,7 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
         {
             var p = (FieldParameter)Parameters["id_field_name"];
             p.Value = IdField.FieldName;
-            p.Enabled = IdField.Enabled;
+            p.Enabled = IdField.Add;
         }
     }
 
@@ -166,7 +166,7 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
         }
 
         var p = (FieldParameter)Parameters["id_field_name"];
-        IdField.Enabled = p.Enabled;
+        IdField.Add = p.Enabled;
         IdField.FieldName = p.Value;
     }
 }

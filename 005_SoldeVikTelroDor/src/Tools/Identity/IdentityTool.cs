@@ -277,7 +277,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
             Context.AddStatistics(StatisticsPropertyType.ToleranceUnits, xytoleranceValue.SelectedUnits);
             var xyTolerance = new Distance
             {
-                Unit = xytoleranceValue.SelectedUnits != default ? xytoleranceValue.SelectedUnits.ToLinearUnit() : null,
+                Units = xytoleranceValue.SelectedUnits != default ? xytoleranceValue.SelectedUnits.ToLinearUnit() : null,
                 Value = xytoleranceValue.Value.GetValueOrDefault()
             };
 

@@ -257,7 +257,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
         {
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
             var inputDataSource = inputDataSourceParameter.FirstEntry;
-            var useInputSelection = (options != null && options.IsBackgroundTask)
+            var useInputSelection = (options != null && options.Enabled)
                 || inputDataSourceParameter.UseSelection()
                 || await inputDataSourceParameter.UseSelection();
 

@@ -156,7 +156,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
     {
         var inputDataSourceParameter = (SourceItemList)parameters["in_features"];
         var inputDataSource = inputDataSourceParameter.FirstEntry;
-        var checkInputSelection = (options != null && options.IsDisplayed) || inputDataSourceParameter.IsLayer;
+        var checkInputSelection = (options != null && options.Enabled) || inputDataSourceParameter.IsLayer;
         var useInputSelection = checkInputSelection && await inputDataSourceParameter.GetUseInputSelectionAsync();
         var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters["out_feature_class"];
 
@@ -229,7 +229,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
 
         if (IdField != null) {
             var idFieldParameter = (FieldParameter)Parameters["id_field_name"];
-            idFieldParameter.AddField = IdField.IsNewField;
+            idFieldParameter.AddField = IdField.Add;
             idFieldParameter.Value = IdField.FieldName;
         }
 
@@ -253,7 +253,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
         }
 
         var idField = (FieldParameter)Parameters["id_field_name"];
-        IdField.IsNewField = idField.AddField;
+        IdField.Add = idField.AddField;
         IdField.FieldName = idField.Value;
 
         if (OutputCSSourceValue == OutputCSSource.OTHER)

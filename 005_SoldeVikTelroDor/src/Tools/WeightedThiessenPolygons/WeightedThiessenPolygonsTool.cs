@@ -144,7 +144,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
             #region Input Features
             if (name == ParameterNames.InputFeatures)
             {
-                if (result.HasMessages(ErrorSeverity.High) || result.HasMessages(ErrorSeverity.Critical))
+                if (result.HasError(ErrorSeverity.High) || result.HasError(ErrorSeverity.Critical))
                     return result;
 
                 result.AddError(await ValidateInputDataset(), ErrorSeverity.Unspecified);
