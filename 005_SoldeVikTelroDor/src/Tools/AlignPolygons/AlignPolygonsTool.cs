@@ -220,8 +220,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 await baselineDataSourceParameter.HasSelection.GetValueAsync();
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
-            string outFeatureClass = outputFeatureClassParameter.OutputPath;
-            string outTableName = outputFeatureClassParameter.TableName;
+            string outFeatureClass = outputFeatureClassParameter.Location;
+            string outTableName = outputFeatureClassParameter.DatasetName;
             string outputWorkspace = outputFeatureClassParameter.Workspace;
 
             await QueuedTask.Run(() =>

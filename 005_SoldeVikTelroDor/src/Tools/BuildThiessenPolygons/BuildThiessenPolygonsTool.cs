@@ -158,7 +158,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
 
             var outputFeatureClassName = outputFeatureClass.DatasetName;
 
-            var outputFeatureClassPath = outputFeatureClass.FullPath;
+            var outputFeatureClassPath = outputFeatureClass.Location;
 
             await QueuedTask.Run(() =>
             {

@@ -99,7 +99,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 				&& await inputDataSourceParameter.HasSelection.GetValueAsync();
 
 			OutputFeatureClassParameter outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[Tool_Output_Features];
-			string outputFeatureClassPath = outputFeatureClassParameter.GetFilePath();
+			string outputFeatureClassPath = outputFeatureClassParameter.Location;
 			string outputFeatureClassGdb = outputFeatureClassParameter.Workspace;
 			string outputFeatureClassFeatureClass = outputFeatureClassParameter.DatasetName;
 

@@ -123,7 +123,7 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
 
         var outputWorkspace = outputFeatureClassParameter.Workspace;
         var outputName = outputFeatureClassParameter.DatasetName;
-        var outputPath = outputFeatureClassParameter.CatalogPath;
+        var outputPath = outputFeatureClassParameter.Location;
 
         var p = (FieldParameter)parameters["id_field_name"];
         var idFieldName = p.Value;

@@ -287,7 +287,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
 
             // Output
             var outputWorkspaceString = outputFeatureClassParameter.Workspace;
-            var outputFeatureClassName = outputFeatureClassParameter.GetFeatureClassNameString();
+            var outputFeatureClassName = outputFeatureClassParameter.DatasetName;
             var outputFeatureDatasetName = outputFeatureClassParameter.FeatureDatasetName;
 
             var centerLinesOptions = new EnvelopeOptions

@@ -86,9 +86,9 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatureClass];
             // Set properties for the output
-            string outputFeatureClassPath = outputFeatureClassParameter.GetFeatureClassPath();
+            string outputFeatureClassPath = outputFeatureClassParameter.Location;
             string outputFeatureClassName = outputFeatureClassParameter.DatasetName;
-            string outputFeatureClassGeodatabasePath = outputFeatureClassParameter.GetGeodatabasePath();
+            string outputFeatureClassGeodatabasePath = outputFeatureClassParameter.Workspace;
 
             await QueuedTask.Run(() => {
                 inputDataSourceParameter.Initialize(this.Name);
