@@ -23,8 +23,8 @@ namespace SoldeVik.TelroDor.Internal
 
     public FeatureGeometryReader(FeatureSource source, SpatialReference spatialReference, bool unjoinedFeatureClass = false)
     {
-      _featureClass = source.OpenFeatureClass();
-      _objectIdField = source.GetObjectIdFieldName();
+      _featureClass = source.GetFeatureClass();
+      _objectIdField = source.GetOidFieldName();
       _spatialReference = spatialReference;
       _unjoinedFeatureClass = unjoinedFeatureClass;
     }
@@ -48,7 +48,7 @@ namespace SoldeVik.TelroDor.Internal
         {
           if (value != null)
           {
-            value = value.ProjectToLike(_spatialReference);
+            value = value.ProjectTo(_spatialReference);
           }
         }
 

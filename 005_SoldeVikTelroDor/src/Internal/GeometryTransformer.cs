@@ -35,7 +35,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 ReadOnlySegmentCollection polygonPart = polygonParts.Current;
 
-                List<MapPoint> polygonVertices = new List<MapPoint>(polygonPart.PointCount + 1);
+                List<MapPoint> polygonVertices = new List<MapPoint>(polygonPart.Count + 1);
                 polygonVertices.Add(polygonPart[0].StartPoint);
 
                 using IEnumerator<Segment> polygonSegments = polygonPart.GetEnumerator();
@@ -103,7 +103,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 ReadOnlySegmentCollection polygonPart = polygonParts.Current;
 
-                List<MapPoint> polygonVertices = new List<MapPoint>(polygonPart.PointCount + 1);
+                List<MapPoint> polygonVertices = new List<MapPoint>(polygonPart.Count + 1);
                 polygonVertices.Add(polygonPart[0].StartPoint);
 
                 using IEnumerator<Segment> polygonSegments = polygonPart.GetEnumerator();
