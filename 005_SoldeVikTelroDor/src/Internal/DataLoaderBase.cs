@@ -120,7 +120,7 @@ internal abstract class DataLoaderBase<T>
             : Path.Combine(Source.Path, Source.FeatureDatasetName, Source.Name);
 
         IGPResult result = await GeoprocessingHelpers.DeleteAsync(path, null);
-        GeoprocessingHelpers.ReportMessages(result, GeoprocessingHelpers.ToolNames.DissolveTool);
+        GeoprocessingHelpers.LogResult(result, GeoprocessingHelpers.ToolNames.DissolveTool);
         if (!result.IsFailed) return;
         if (!result.Messages.Any(m => m.Type == GPMessageType.Warning && m.ErrorCode == 110)) return;
         if (await Source.Path.IsGeodatabaseAsync()) return;
@@ -137,7 +137,7 @@ internal abstract class DataLoaderBase<T>
             path = separator + StringResourceDecoder.Decrypt("", 60680);
         }
         result = await GeoprocessingHelpers.DeleteAsync(path, null);
-        GeoprocessingHelpers.ReportMessages(result, GeoprocessingHelpers.ToolNames.DissolveTool);
+        GeoprocessingHelpers.LogResult(result, GeoprocessingHelpers.ToolNames.DissolveTool);
     }
 
     protected virtual async Task ProcessFeaturesAsync(ICancelTracker cancellable)
@@ -194,8 +194,8 @@ internal abstract class DataLoaderBase<T>
         IReadOnlyList<Field> fields = table.GetDefinition().GetFields();
         string fieldName = FieldNames.GetUniqueName(field.Name, fieldType, fields, path);
 
-        IGPResult r = await GeoprocessingHelpers.AddFieldAsync(path, fieldName, fieldType, field.Precision, field.Scale, field.Length, field.AliasName, field.IsNullable, false, String.Empty, default);
-        GeoprocessingHelpers.ReportMessages(r, GeoprocessingHelpers.ToolNames.AddField);
+        IGPResult r = await GeoprocessingHelpers.AddField(path, fieldName, fieldType, field.Precision, field.Scale, field.Length, field.AliasName, field.IsNullable, false, String.Empty, default);
+        GeoprocessingHelpers.LogResult(r, GeoprocessingHelpers.ToolNames.AddField);
         return !r.IsCanceled && !r.IsFailed;
     }
 

@@ -92,7 +92,7 @@ namespace SoldeVik.TelroDor.Internal
 
             if (fields.Count > 0)
             {
-                IGPResult result = await GeoprocessingHelpers.AddFieldsAsync(TargetFeatureClass, null, fields.ToArray());
+                IGPResult result = await GeoprocessingHelpers.AddFields(TargetFeatureClass, null, fields.ToArray());
                 GeoprocessingHelpers.CheckResult(result, GeoprocessingHelpers.ToolNames.AddFields);
             }
         }
@@ -190,7 +190,7 @@ namespace SoldeVik.TelroDor.Internal
                 ? (CancellationToken?)null
                 : cancellationSource.Token;
             FieldType oidType = Source.FeatureSource.ObjectIdFieldType;
-            IGPResult result = await GeoprocessingHelpers.AddFieldsAsync(OutputFeatureClass,
+            IGPResult result = await GeoprocessingHelpers.AddFields(OutputFeatureClass,
                                                                          cancellationToken,
                                                                          new GeoprocessingHelpers.FieldDefinition[]
                                                                          {

@@ -157,7 +157,7 @@ internal class FeatureQuery : IRowSource, ITimeFilteredSource
                 QueryFilterHelper.AddObjectIds(countFilter, oidFieldName, oids);
             }
 
-            Table dataTable = DisplayTableHelper.GetTable(table);
+            Table dataTable = DisplayTableHelper.drig(table);
             count = dataTable.GetCount(countFilter);
             Filter = countFilter;
             return table.Search(qf, Time, Extent, null);
@@ -169,10 +169,10 @@ internal class FeatureQuery : IRowSource, ITimeFilteredSource
             Filter = QueryFilterHelper.AddWhereClause(qf, tableDefinitionQueries.DefinitionQuery);
         }
 
-        Table sourceTable = FeatureClassLookup.GetTable(Source);
+        Table sourceTable = Source.Table;
         if (ApplyFilter == true)
         {
-            sourceTable = MapTableResolver.Resolve(sourceTable);
+            sourceTable = DisplayTableHelper.drig(table) ?? sourceTable;
         }
         return SearchTable(sourceTable, out count);
     }

@@ -55,7 +55,7 @@ internal sealed class GeometryFieldsOperation : FeatureClassTaskBase<GeometryMea
 
 		if (fields.Count > 0)
 		{
-			IGPResult result = await GeoprocessingHelpers.AddFieldsAsync(featureClass, null, fields.ToArray());
+			IGPResult result = await GeoprocessingHelpers.AddFields(featureClass, null, fields.ToArray());
 			GeoprocessingHelpers.CheckResult(result, GeoprocessingHelpers.ToolNames.AddFields);
 		}
 	}

@@ -9,6 +9,7 @@ using ArcGIS.Desktop.Mapping;
 
 namespace SoldeVik.TelroDor.Internal
 {
+    using Geoprocessing = ArcGIS.Desktop.Core.Geoprocessing.Geoprocessing;
     /// <summary>
     /// Static public methods to simplify use of geoprocessing and to avoid deadlocks.
     /// </summary>
@@ -25,10 +26,10 @@ namespace SoldeVik.TelroDor.Internal
             if (oResult != null)
             {
                 if (oResult.IsFailed)
-                    NetUtil.LogError("Error in {0} geoprocessing function", aoProcessName);
+                    SoldeVik.TelroDor.Logging.Logger.Error("Error in {0} geoprocessing function", aoProcessName);
                 else
                     foreach (var oMsg in oResult.Messages)
-                        NetUtil.LogInfo("{0} returned", aoProcessName, oMsg.Type, oMsg.Text);
+                        SoldeVik.TelroDor.Logging.Logger.Info("{0} returned", aoProcessName, oMsg.Type, oMsg.Text);
             }
             return oResult;
         }
@@ -37,7 +38,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             if (aoDataset == null)
                 throw new ArgumentNullException(nameof(aoDataset));
-            var oParams = Geoprocessing.MakeValueArray((object)aoDataset.Layer ?? aoDataset.Path);
+            var oParams = Geoprocessing.MakeValueArray((object)aoDataset.MapMember ?? aoDataset.GetFullPath());
             return await ExecuteToolAsync(ToolNames.GetCount, oParams, aoCancelToken, aoFlag, null);
         }
 

@@ -72,7 +72,7 @@ namespace SoldeVik.TelroDor.Internal
             foreach (var addField in addFields)
             {
                 if (!first) fieldsString += ";"; 
-                fieldsString += $"{addField.FieldName} {addField.FieldType} # {addField.FieldPrecision} {addField.FieldScale} {addField.FieldLength} {addField.FieldAlias} {addField.NullableField} {addField.FieldRequired} {addField.Domain}"; first = false;
+                fieldsString += $"{addField.FieldName} {addField.FieldType.ToDisplayName(addField.FieldPrecision)} # {addField.FieldPrecision} {addField.FieldScale} {addField.FieldLength} {addField.FieldAlias} {addField.NullableField} {addField.FieldRequired} {addField.Domain}"; first = false;
             }
             var toolParams = Geoprocessing.MakeValueArray(inputTablePath, fieldsString);
             return await Geoprocessing.ExecuteToolAsync(ToolNames.AddFields, toolParams);
@@ -89,7 +89,7 @@ namespace SoldeVik.TelroDor.Internal
                 tablePath = await QueuedTask.Run(() => inputFeatureLayer.GetTable().GetName());
             else
                 tablePath = gdbPath + "\\" + inputFeatureLayer.Name;
-            return await AddFields(gdbPath, cancelToken, new FieldDefinition(fieldName, fieldType.ToDisplayName(), 
+            return await AddFields(gdbPath, cancelToken, new FieldDefinition(fieldName, fieldType, 
                 precision, scale, length, alias, nullable, required, domain));
         }
 
@@ -141,21 +141,21 @@ namespace SoldeVik.TelroDor.Internal
         {
             string optionText = option ? StringResourceDecoder.Decrypt("", 60343) : StringResourceDecoder.Decrypt("", 59495);
             var toolParams = Geoprocessing.MakeValueArray(inputPath, outputPath, optionText);
-            return Geoprocessing.ExecuteToolAsync(ToolNames.CopyFieldPairTool, toolParams, cancelToken: cancelToken, flags: flags);
+            return Geoprocessing.ExecuteToolAsync(ToolNames.CopyFieldPairTool, toolParams, cancellationToken: cancelToken, flags: flags);
         }
 
         public static Task<IGPResult> RunNamedToolAsync(string inputPath, long value, string text,
             CancellationToken? cancelToken = null, GPExecuteToolFlags flags = GPExecuteToolFlags.None)
         {
             var toolParams = Geoprocessing.MakeValueArray(inputPath, value, text);
-            return Geoprocessing.ExecuteToolAsync(ToolNames.AddFieldWithLengthTool, toolParams, cancelToken: cancelToken, flags: flags);
+            return Geoprocessing.ExecuteToolAsync(ToolNames.AddFieldWithLengthTool, toolParams, cancellationToken: cancelToken, flags: flags);
         }
 
         public static Task<IGPResult> RunCountToolAsync(string inputPath, long value,
             CancellationToken? cancelToken = null, GPExecuteToolFlags flags = GPExecuteToolFlags.None)
         {
             var toolParams = Geoprocessing.MakeValueArray(inputPath, value);
-            return Geoprocessing.ExecuteToolAsync(ToolNames.AddCountFieldTool, toolParams, cancelToken: cancelToken, flags: flags);
+            return Geoprocessing.ExecuteToolAsync(ToolNames.AddCountFieldTool, toolParams, cancellationToken: cancelToken, flags: flags);
         }
 
         internal static string GetSplitPolicyName(DomainSplitPolicy domainSplitPolicy)

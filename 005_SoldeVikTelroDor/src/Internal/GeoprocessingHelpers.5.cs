@@ -74,11 +74,28 @@ namespace SoldeVik.TelroDor.Internal
 			public string FieldDescription { get => fieldDescription; set => fieldDescription = value; }
 			public string FieldDomain { get => fieldDomain; set => fieldDomain = value; }
 
+			// The Add Fields tool's names of the same values (GeoprocessingHelpers.4/.6).
+			public FieldDefinition(string name, FieldType type, int precision, int scale, int length, string alias, bool nullable, bool required, string domain)
+				: this(name, type, alias)
+			{
+				Length = length; FieldPrecision = precision; FieldScale = scale; NullableField = nullable; FieldRequired = required; FieldDomain = domain;
+			}
+			public string FieldName => Name;
+			public FieldType FieldType => Type;
+			public string FieldAlias => Alias;
+			public int? FieldLength => Length;
+			public string Domain => FieldDomain;
+			public int FieldPrecision { get; set; }
+			public int FieldScale { get; set; }
+			public bool NullableField { get; set; } = true;
+			public bool FieldRequired { get; set; }
+			public static explicit operator string(FieldDefinition definition) => definition.BuildDefinitionString();
+
 			public string BuildDefinitionString()
 			{
 				return string.Format(StringResourceDecoder.Decrypt("", 62456),
 					this.Name,
-					InstanceHolder42011.duco(this.Type, 0),
+					this.Type.ToDisplayName(0),
 					string.IsNullOrEmpty(this.Alias) ? StringResourceDecoder.Decrypt("", 57947) : this.Alias,
 					!this.Length.HasValue ? StringResourceDecoder.Decrypt("", 57947) : this.Length.Value.ToString(),
 					string.IsNullOrEmpty(this.FieldDomain) ? StringResourceDecoder.Decrypt("", 57947) : this.FieldDomain,

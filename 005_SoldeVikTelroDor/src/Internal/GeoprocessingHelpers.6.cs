@@ -92,14 +92,14 @@ namespace SoldeVik.TelroDor.Internal
             string Tool = ToolNames.AddField;
             ArgumentGuard.NotNull(name, nameof(name));
             if (name.Length == 0)
-                throw new XToolsException(Resources.ExParameterNotSet, nameof(name));
+                throw new System.ArgumentException(Resources.ExParameterNotSet, nameof(name));
             IReadOnlyList<string> parameters;
             switch (type)
             {
                 case FieldType.OID:
                 case FieldType.Geometry:
                 case FieldType.XML:
-                    throw new XToolsException(Resources.ExTypeNotSupported, nameof(type));
+                    throw new System.ArgumentException(Resources.ExTypeNotSupported, nameof(type));
                 case FieldType.GlobalID:
                     parameters = Geoprocessing.MakeValueArray(table);
                     return await Geoprocessing.ExecuteToolAsync(
@@ -124,12 +124,12 @@ namespace SoldeVik.TelroDor.Internal
                 case FieldType.TimestampOffset:
                     break;
                 default:
-                    throw new XToolsException(Resources.ExTypeNotSupported, nameof(type));
+                    throw new System.ArgumentException(Resources.ExTypeNotSupported, nameof(type));
             }
             parameters = Geoprocessing.MakeValueArray(
               table,
               name,
-              GetFieldTypeKeyword(type, precision),
+              type.ToDisplayName(precision),
               precision.ToString(),
               scale.ToString(),
               length.ToString(),
@@ -182,7 +182,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             string tool = ToolNames.ImportDomainTool;
             if (featureLayer == null)
-                throw new XToolsException($"{nameof(featureLayer)}");
+                throw new GPException($"{nameof(featureLayer)}");
             return await Geoprocessing.ExecuteToolAsync(tool, Geoprocessing.MakeValueArray(featureLayer), null, null, null, GPExecuteToolFlags.None);
         }
 
@@ -195,7 +195,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             string tool = ToolNames.ImportDomainTool;
             if (featureClass == null)
-                throw new XToolsException($"{nameof(featureClass)}");
+                throw new GPException($"{nameof(featureClass)}");
             return await Geoprocessing.ExecuteToolAsync(tool, Geoprocessing.MakeValueArray(featureClass), null, null, null, GPExecuteToolFlags.None);
         }
     }

@@ -9,6 +9,7 @@ using System.Threading.Tasks;
 
 namespace SoldeVik.TelroDor.Internal
 {
+    using Geoprocessing = ArcGIS.Desktop.Core.Geoprocessing.Geoprocessing;
     internal static partial class GeoprocessingHelpers
     {
         public static async Task<IGPResult> ExecuteListFieldsAsync(string inputPath, string outputPath, IEnumerable<string> items, CancellationToken? cancelToken = null, GPExecuteToolFlags executeFlags = GPExecuteToolFlags.None)
@@ -76,6 +77,13 @@ namespace SoldeVik.TelroDor.Internal
             IReadOnlyList<string> parameters = Geoprocessing.MakeValueArray(new object[2] { datasetName, null });
             IGPResult result = await ExecuteToolAsync(ToolNames.DissolveTool, parameters, cancelToken, GPExecuteToolFlags.None, null);
             return result;
+        }
+    
+        // The closure of ExecuteDissolveInGeodatabaseAsync: the geodatabase's folder path, the dataset name appended to it.
+        private sealed class GeodatabaseHolder
+        {
+            public Geodatabase Geodatabase;
+            public string ResolvePath() => Geodatabase.GetPath().LocalPath + System.IO.Path.DirectorySeparatorChar;
         }
     }
 }

@@ -5,6 +5,7 @@ using ArcGIS.Desktop.Core.Geoprocessing;
 
 namespace SoldeVik.TelroDor.Internal
 {
+    using Geoprocessing = ArcGIS.Desktop.Core.Geoprocessing.Geoprocessing;
     internal static partial class GeoprocessingHelpers
     {
         /// <summary>

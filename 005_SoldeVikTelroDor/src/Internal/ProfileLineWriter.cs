@@ -168,7 +168,7 @@ internal sealed class ProfileLineWriter
         string zFieldName = DatasetUtilities.GetUniqueFieldName(_source.ZFieldName, FieldType.Double, fields, _outputPath);
         GeoprocessingHelpers.FieldDefinition zField = new GeoprocessingHelpers.FieldDefinition(zFieldName, FieldType.Double, null);
 
-        IGPResult result = await GeoprocessingHelpers.AddFieldsAsync(_featureClass, null, zField);
+        IGPResult result = await GeoprocessingHelpers.AddFields(_featureClass, null, zField);
         FieldResultHandler.EnsureSucceeded(result, GeoprocessingHelpers.ToolNames.AddFields);
         return FieldIndexFinder.FindField(_featureClass, zFieldName);
     }
