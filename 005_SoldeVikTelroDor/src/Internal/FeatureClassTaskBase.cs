@@ -28,7 +28,7 @@ namespace SoldeVik.TelroDor.Internal
         protected EditOperation CreateEditOperation(string title)
         {
             if (string.IsNullOrEmpty(title))
-                throw new XToolsException("title", "title may not be empty.");
+                throw new System.ArgumentException("title may not be empty.", "title");
             var operation = new EditOperation();
             operation.Name = title;
             operation.ShowModalMessageAfterFailure = false;
@@ -42,7 +42,7 @@ namespace SoldeVik.TelroDor.Internal
 
         #region Properties
 
-        protected FeatureClass TargetFeatureClass => source.FeatureSource.Layer.GetFeatureClass();
+        protected FeatureClass TargetFeatureClass => source.Selection.GetFeatureClass();
         #endregion
 
         #region Public Methods
@@ -53,24 +53,24 @@ namespace SoldeVik.TelroDor.Internal
 
         public async Task ExecuteAsync(ICancelTracker cancelTracker)
         {
-            var tool = source.FeatureSource;
+            var tool = source.Selection;
             if (tool == null)
-                throw new TelroDorException("Feature Layer is not set.");
+                throw new GPException("Feature Layer is not set.");
             if (!CanExecute(cancelTracker))
-                throw new TelroDorException("Operation cancelled.");
+                throw new GPException("Operation cancelled.");
             bool hadEdits = Project.Current.HasEdits;
-            var gpResult = await QueuedTask.Run<IGPResult>(() => tool.ExecuteAsync(null, GPExecuteToolFlags.None));
+            var gpResult = await GeoprocessingHelpers.GetCount(tool, null, GPExecuteToolFlags.None);
             if (!gpResult.IsFailed)
             {
                 if (int.TryParse(gpResult.ReturnValue, out var count))
-                    cancelTracker.SetProgress(0L, count, 1L);
+                    cancelTracker.InitCancelTracker(0L, count, 1L);
             }
             await QueuedTask.Run(async () =>
             {
                 await PrepareAsync(cancelTracker);
                 await FinalizeAsync(cancelTracker);
             });
-            await tool.GetFeatureLayerAsync();
+            await tool.CreateLayerAsync();
             if (!hadEdits && Project.Current.HasEdits)
                 await Project.Current.SaveEditsAsync();
         }

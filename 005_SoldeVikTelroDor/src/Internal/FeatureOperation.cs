@@ -23,13 +23,13 @@ namespace SoldeVik.TelroDor.Internal
 
         protected FeatureOperation(DataSource req, bool poly) : base(req, poly, true, null)
         {
-            Query.ThrottleGISLoad = true;
-            Query.Geodatabase = false;
+            Query.Recycling = true;
+            Query.ApplyFilter = false;
         }
 
         protected override Table GetTable()
         {
-            return _table ??= Item.ExtractTable(Extent);
+            return _table ??= Layer.Table;
         }
 
         protected override void BeforeProcess(ICancelTracker cancelTracker)
@@ -107,7 +107,7 @@ namespace SoldeVik.TelroDor.Internal
                 }
             }
 
-            protected virtual string LogTitle => LocalisableStrings.ProcessFeatureAt;
+            protected virtual string LogTitle => LocalizableStrings.ProcessFeatureAt;
 
             protected abstract void ApplyGeometry(Feature feature, int featureType, Geometry output);
 
@@ -131,9 +131,9 @@ namespace SoldeVik.TelroDor.Internal
                 }
 
                 if (!geometryOut.IsEmpty)
-                        geometryOut = geometryOut.Simplify(true);
+                        geometryOut = GeometryEngine.Instance.SimplifyAsFeature(geometryOut, true);
 
-                ApplyGeometry(feature, (int) feature.GetFeatureType(), geometryOut);
+                ApplyGeometry(feature, (int) geometryOut.GeometryType, geometryOut);
 
                 ReportProgress(cancelTracker);
             }
@@ -143,7 +143,7 @@ namespace SoldeVik.TelroDor.Internal
                 _id++;
                 if (_id % ItemModulus == 0)
                 {
-                    QualifiedTasks.SetStatus(cancelTracker, string.Format(LogTitle, _id, _total));
+                    cancelTracker?.SetMessage(string.Format(LogTitle, _id, _total));
                 }
             }
 
@@ -154,12 +154,12 @@ namespace SoldeVik.TelroDor.Internal
 
             protected virtual string DoDescription(long nextIndex)
             {
-                return string.Format(LocalisableStrings.IndexItem, nextIndex);
+                return string.Format(LocalizableStrings.IndexItem, nextIndex);
             }
 
             protected virtual Geometry GetGeometry(Feature feature)
             {
-                return Geometries.Spatial.GetShapeFeature(feature);
+                return feature.GetShape();
             }
         }
 

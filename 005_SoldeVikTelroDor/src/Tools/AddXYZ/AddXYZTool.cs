@@ -108,7 +108,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
       switch (param.Name)
       {
         case InputFeaturesParamName:
-          if (!((IDataSourceCollection2)param).IsValid)
+          if (((IDataSourceCollection2)param).IsEmpty2)
             result.AddError(Resources.InputFeaturesAreInvalid, ErrorSeverity.High);
 
           break;
@@ -129,7 +129,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
             return result;
 
           var inputDataSourceParameter = (SourceItemList)Parameters[InputFeaturesParamName];
-          var inputDataSource = inputDataSourceParameter.DataSource;
+          var inputDataSource = inputDataSourceParameter.FirstEntry;
           if (inputDataSource == null || inputDataSource is FailedDataSource)
             return result;
 
@@ -148,7 +148,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
             return result;
 
           var inputDataSourceParameter = (SourceItemList)Parameters[InputFeaturesParamName];
-          var inputDataSource = inputDataSourceParameter.DataSource;
+          var inputDataSource = inputDataSourceParameter.FirstEntry;
           if (inputDataSource == null || inputDataSource is FailedDataSource)
             return result;
 
@@ -172,7 +172,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
     public override async Task Execute(IParameterCollection parameters, ICancelTracker tracker = null, OptionSet options = null, IToolMessages messages = null)
     {
       var pInputDataSourceParameter = (SourceItemList)parameters[InputFeaturesParamName];
-      var pInputDataSource = pInputDataSourceParameter.DataSource;
+      var pInputDataSource = pInputDataSourceParameter.FirstEntry;
 
       var useSelection = (options != null && options.Enabled) || pInputDataSourceParameter.HasSelection;
       if (useSelection)
@@ -180,24 +180,24 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
 
       await QueuedTask.Run(() =>
       {
-        pInputDataSourceParameter.WriteStatistics(Log);
-        pInputDataSourceParameter.WriteSelectionStatistics(Log, useSelection);
+        ParameterStatistics.SetInputDatastoreType(pInputDataSourceParameter, Name);
+        ParameterStatistics.SetInputRowsCount(pInputDataSourceParameter, Name, useSelection);
       });
 
       var pFieldsParameter = (EnumChoiceParameter<CoordinateParameter>)parameters[FieldsParamName];
       var coordinateValues = pFieldsParameter.DisplayNames;
 
-      ParameterStatistics.SetSelectedParameters(pFieldsParameter, Log, ParametersProperties);
+      ParameterStatistics.SetSelectedParameters(pFieldsParameter, Name, ParametersProperties);
 
       var pPointLocation = (EnumValueParameter<PointLocation>)parameters[PointLocationParamName];
 
       var loadingPoint = pPointLocation.Value;
-      ParameterStatistics.SetEnumValue(pPointLocation, Log, StatisticsPropertyType.PointLocation);
+      ParameterStatistics.SetEnumValue(pPointLocation, Name, StatisticsPropertyType.PointLocation);
 
       var pAngularParameter = (EnumValueParameter<XyConvertMode>)parameters[AngularUnitsFormatParamName];
 
       var mode = pAngularParameter.IsEmpty2 ? XyConvertMode.NONE : pAngularParameter.Value;
-      ParameterStatistics.SetEnumValue(pAngularParameter, Log, StatisticsPropertyType.AngularUnitsFormat);
+      ParameterStatistics.SetEnumValue(pAngularParameter, Name, StatisticsPropertyType.AngularUnitsFormat);
 
       var pSrParameter = (SpatialReferenceParameter)parameters[OutputSpatialReferenceParamName];
 
@@ -351,7 +351,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
       var pInputDataSource = (SourceItemList)Parameters[InputFeaturesParamName];
       var pOutput = (OutputFeatureClassParameter)Parameters[OutputFeaturesParamName];
 
-      var inputDataSource = pInputDataSource.DataSource;
+      var inputDataSource = pInputDataSource.FirstEntry;
 
       var outputName = inputDataSource != null
         ? await inputDataSource.GetNameAsync()
@@ -379,7 +379,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
         description.Value.TypeName = FieldTypeConverter.ToDisplayName(fieldTypes[description.Key]);
       }
 
-      var inputDataSource = ((IDataSourceCollection2)Parameters[InputFeaturesParamName]).DataSource;
+      var inputDataSource = ((IDataSourceCollection2)Parameters[InputFeaturesParamName]).Selected;
 
       var geometryType = GeometryType.Unknown;
       var hasZ = true;
@@ -400,7 +400,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
     private Task UpdatePointLocationParameter()
     {
       var geometryType =
-        ((IDataSourceCollection2)Parameters[InputFeaturesParamName]).DataSource.GetGeometryType();
+        ((IDataSourceCollection2)Parameters[InputFeaturesParamName]).Selected.GetGeometryType();
 
       var locations = PointLocations.TryGetValue(geometryType, out var available)
         ? available

@@ -11,7 +11,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
         public override IParameterCollection ConstructParameters()
         {
             var inputFeaturesParam = new SourceItemList(
-                ToolHelper.GetDisplayName(this),
+                Name,
                 "in_features",
                 new DatasetOptions
                 {
@@ -23,19 +23,19 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             );
 
             var unknownSpatialRefUnitsParameter = new EnumValueParameter<Units>(
-                ToolHelper.GetDisplayName(this), UnknownSpatialRefUnitsParamName, ParameterType.Optional, ParameterDirection.Input, null
+                Name, UnknownSpatialRefUnitsParamName, ParameterType.Optional, ParameterDirection.Input, null
             );
             unknownSpatialRefUnitsParameter.AddHostParameter(inputFeaturesParam);
             unknownSpatialRefUnitsParameter.AddUpdateHandler(UpdateUnknownSRUnitsParameter);
 
             var outputSpatialReferenceParameter = new SpatialReferenceParameter(
-                ToolHelper.GetDisplayName(this), OutputSpatialReferenceParamName, ParameterType.Optional, ParameterDirection.Input
+                Name, OutputSpatialReferenceParamName, ParameterType.Optional, ParameterDirection.Input
             );
             outputSpatialReferenceParameter.AddHostParameter(inputFeaturesParam);
             outputSpatialReferenceParameter.AddUpdateHandler(UpdateOutputSRparameter);
 
             var outputUnitsParameter = new EnumValueParameter<Units>(
-                ToolHelper.GetDisplayName(this), OutputUnitsParamName, ParameterType.Optional, ParameterDirection.Input, u => u == Units.Unknown
+                Name, OutputUnitsParamName, ParameterType.Optional, ParameterDirection.Input, u => u == Units.Unknown
             );
             outputUnitsParameter.AddHostParameter(inputFeaturesParam);
             outputUnitsParameter.AddHostParameter(unknownSpatialRefUnitsParameter);
@@ -55,7 +55,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             var fields = ParametersStatisticsProperties.Keys.ToArray();
 
             var fieldsParam = new EnumChoiceParameter<GeometryParameter>(
-                ToolHelper.GetDisplayName(this),
+                Name,
                 "fields",
                 ParameterType.Required,
                 fieldDescriptions,
@@ -72,7 +72,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             fieldsParam.AddUpdateHandler(UpdateFieldsParameter);
 
             var measurementTypeParameter = new EnumValueParameter<MeasurementType>(
-                ToolHelper.GetDisplayName(this), MeasurementTypeParamName, ParameterType.Optional, ParameterDirection.Input, null
+                Name, MeasurementTypeParamName, ParameterType.Optional, ParameterDirection.Input, null
             );
             measurementTypeParameter.AddHostParameter(inputFeaturesParam);
             measurementTypeParameter.AddHostParameter(outputSpatialReferenceParameter);
@@ -81,7 +81,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             outputUnitsParameter.AddHostParameter(measurementTypeParameter);
 
             var outputFeaturesParameter = new OutputFeatureClassParameter(
-                ToolHelper.GetDisplayName(this), OutputFeaturesParamName, ParameterType.Derived
+                Name, OutputFeaturesParamName, ParameterType.Derived
             );
             outputFeaturesParameter.AddHostParameter(inputFeaturesParam);
             outputFeaturesParameter.AddUpdateHandler(UpdateOutput);

@@ -17,19 +17,19 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             IToolMessages messages = null)
         {
             var inputDataSourceParam = (SourceItemList) parameters[InputFeaturesParamName];
-            var inputDataSource = inputDataSourceParam.DataSource;
+            var inputDataSource = inputDataSourceParam.FirstEntry;
 
             var useSelection = options?.CurrentTaskIsRunningFromUI() == true || inputDataSourceParam.UseSelection();
 
             if (!useSelection)
             {
-                useSelection = await inputDataSourceParam.HasSelectedFeaturesAsync();
+                useSelection = await inputDataSourceParam.HasSelection.GetValueAsync();
             }
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParam.Open(ToolHelper.GetDisplayName(this));
-                inputDataSourceParam.ApplySelection(ToolHelper.GetDisplayName(this), useSelection);
+                inputDataSourceParam.Open(Name);
+                inputDataSourceParam.ApplySelection(Name, useSelection);
             }, TaskCreationOptions.None);
 
             var fieldsAndTypesParam = (EnumChoiceParameter<GeometryParameter>) parameters[FieldsParamName];
@@ -48,9 +48,9 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             if (!outputUnitsParam.IsEmpty2 && outputUnitsParam.Value != 0)
                 selectedOutputUnit = outputUnitsParam.Value.ToUnit();
 
-            ParameterStatistics.SetSelectedParameters(fieldsAndTypesParam, ToolHelper.GetDisplayName(this), ParametersStatisticsProperties);
-            ParameterStatistics.SetEnumValue(measurementTypeParam, ToolHelper.GetDisplayName(this), StatisticsPropertyType.MeasurementType);
-            ParameterStatistics.SetEnumValue(outputUnitsParam, ToolHelper.GetDisplayName(this), StatisticsPropertyType.OutputUnits);
+            ParameterStatistics.SetSelectedParameters(fieldsAndTypesParam, Name, ParametersStatisticsProperties);
+            ParameterStatistics.SetEnumValue(measurementTypeParam, Name, StatisticsPropertyType.MeasurementType);
+            ParameterStatistics.SetEnumValue(outputUnitsParam, Name, StatisticsPropertyType.OutputUnits);
 
             SpatialReference inputSpatialReference = inputDataSourceParam.GetSpatialReference();
 

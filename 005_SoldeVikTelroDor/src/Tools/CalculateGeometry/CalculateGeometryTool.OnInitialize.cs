@@ -14,7 +14,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             var inputDataSourceParameter = (SourceItemList) Parameters[InputFeaturesParamName];
             var isSRUnknown = inputDataSourceParameter.GetSpatialReference().IsUnknown();
             var p = (SpatialReferenceParameter) Parameters[OutputSpatialReferenceParamName];
-            p.Enabled = inputDataSourceParameter.IsEmpty() || !isSRUnknown;
+            p.Enabled = inputDataSourceParameter.IsEmpty2 || !isSRUnknown;
             return Task.WhenAll();
         }
 
@@ -61,7 +61,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
                 if (unknownSpatialRefUnits == 0)
                 {
                     options = UnknownUnits;
-                    enabled = dataSourceParameter.IsEmpty();
+                    enabled = dataSourceParameter.IsEmpty2;
                 }
                 else if ((int) unknownSpatialRefUnits >= 9102 && (int) unknownSpatialRefUnits <= 9105)
                 {
@@ -108,7 +108,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
 
             MeasurementType[] options = new MeasurementType[1];
 
-            if (inputDataSourceParameter.IsEmpty())
+            if (inputDataSourceParameter.IsEmpty2)
                 options = AllMeasurementTypes;
 
             if (!isSRUnknown && (outputSpatialRef is null || outputSpatialRef.IsGeographic()))
@@ -125,7 +125,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
 
             var outputParameter = (OutputFeatureClassParameter) Parameters[OutputFeaturesParamName];
 
-            var dataSource = inputDataSource.DataSource;
+            var dataSource = inputDataSource.FirstEntry;
             var outputPath = dataSource != null ? await dataSource.GetPathAsync() : null;
 
             await outputParameter.SetValueAsync(outputPath);

@@ -13,7 +13,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             switch (param.Name)
             {
                 case InputFeaturesParamName:
-                    if (!((IDataSourceCollection2) param).IsValid())
+                    if (((IDataSourceCollection2) param).IsEmpty2)
                         result.AddError(TelroDor.Core.Properties.Resources.MsgInputFeaturesInvalid, ErrorSeverity.High);
                     break;
                 case FieldsParamName:

@@ -167,7 +167,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
             var inputDataSource = inputDataSourceParameter.Value;
             var useSelection = ((options?.Enabled ?? false) || inputDataSourceParameter.HasSelection())
-                && await inputDataSourceParameter.HasSelectedFeaturesAsync();
+                && await inputDataSourceParameter.HasSelection.GetValueAsync();
             var inputFeatureSource = inputDataSource.GetFeatureSource();
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
@@ -187,7 +187,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
 
             var toleranceParameter = (LinearUnitParameter)parameters[ParameterNames.Tolerance];
             var toleranceUnits = toleranceParameter.SelectedUnits;
-            ToolStatistics.SetValue(this.DisplayName, StatisticsPropertyType.ToleranceUnits, toleranceUnits);
+            StatisticsManager.SetValue(this.DisplayName, StatisticsPropertyType.ToleranceUnits, toleranceUnits);
             Distance toleranceConfig = null;
             if (!toleranceParameter.IsEmpty2 && toleranceParameter.Value.HasValue)
             {
@@ -197,14 +197,14 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                     Units = toleranceUnits != default ? toleranceParameter.SelectedUnits.GetUnit() : null
                 };
             }
-            ToolStatistics.SetValue(this.DisplayName, toleranceConfig.Value, 0d, StatisticsPropertyType.Tolerance);
+            StatisticsManager.SetValue(this.DisplayName, toleranceConfig.Value, 0d, StatisticsPropertyType.Tolerance);
             toleranceConfig.Value = ConversionUtils.Convert(toleranceConfig.Value, toleranceUnits, spatialReference);
 
             var radiusParameter = (LinearUnitParameter)parameters[ParameterNames.Radius];
             var radiusUnits = radiusParameter.SelectedUnits;
             var mapRadius = ConversionUtils.Convert(radiusParameter.Value.GetValueOrDefault(), radiusUnits, spatialReference);
-            ToolStatistics.SetValue(this.DisplayName, StatisticsPropertyType.RadiusUnits, radiusUnits);
-            ToolStatistics.SetValue(this.DisplayName, radiusParameter.Value.GetValueOrDefault(), 1d, StatisticsPropertyType.Radius);
+            StatisticsManager.SetValue(this.DisplayName, StatisticsPropertyType.RadiusUnits, radiusUnits);
+            StatisticsManager.SetValue(this.DisplayName, radiusParameter.Value.GetValueOrDefault(), 1d, StatisticsPropertyType.Radius);
 
             var disperseFields = (EnumChoiceParameter<DispersePointsParameter>)parameters[ParameterNames.DisperseParameter];
             var selectedDisperse = disperseFields.DisplayNames;
@@ -236,8 +236,8 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.SetDataSourceStatistics(this.DisplayName);
-                inputDataSourceParameter.SetSelectionStatistics(this.DisplayName, useSelection);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, this.DisplayName);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, this.DisplayName, useSelection);
                 outputFeatureClassParameter.SetOutputStatistics(this.DisplayName);
                 if (!outLinesParameter.IsEmpty2)
                 {

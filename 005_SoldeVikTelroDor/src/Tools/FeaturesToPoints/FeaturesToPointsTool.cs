@@ -1,3 +1,4 @@
+using SoldeVik.TelroDor.Tools.Statistics;
 using System.Threading.Tasks;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using SoldeVik.TelroDor.Core;
@@ -29,27 +30,27 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             datasetOptions.DatasetType = XtDatasetType.FeatureClass;
             datasetOptions.SetGeometryTypes(new[] { GeometryType.Polygon, GeometryType.Polyline });
 
-            var inputDataSourceParameter = new SourceItemList(GetUniqueId(),
+            var inputDataSourceParameter = new SourceItemList(Name,
                                                               nameof(ParameterNames.InputFeatures),
                                                               datasetOptions,
                                                               ParameterType.Required,
                                                               false);
 
-            var outputFeatureClassParameter = new OutputFeatureClassParameter(GetUniqueId(),
+            var outputFeatureClassParameter = new OutputFeatureClassParameter(Name,
                                                                               nameof(ParameterNames.OutputFeatures),
                                                                               ParameterType.Required);
             outputFeatureClassParameter.SetGeometryType(GeometryType.Point);
             outputFeatureClassParameter.AddHostParameter(inputDataSourceParameter);
             outputFeatureClassParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
-            var choiceParameter = new EnumValueParameter<PointCategory>(GetUniqueId(),
+            var choiceParameter = new EnumValueParameter<PointCategory>(Name,
                                                                         nameof(ParameterNames.PointType),
                                                                         ParameterType.Required,
                                                                         ParameterDirection.Input,
                                                                         x => x != PointCategory.EQUIDISTANT_INTERVAL && x != PointCategory.EQUIDISTANT_NUMBER);
             choiceParameter.Value = PointCategory.ALL;
 
-            var idParameter = new FieldParameter(GetUniqueId(),
+            var idParameter = new FieldParameter(Name,
                                                  nameof(ParameterNames.IdFieldName),
                                                  ParameterType.Optional,
                                                  ParameterDirection.Input);
@@ -96,10 +97,10 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             var inputDataSourceParameter = (SourceItemList)parameters[nameof(ParameterNames.InputFeatures)];
             var datasource = EnterpriseDatasource.Create(inputDataSourceParameter);
 
-            var useSelection = options?.ConsiderSelected() == true || inputDataSourceParameter.ConsiderSelection();
+            var useSelection = options?.Enabled == true || inputDataSourceParameter.UseSelection;
 
             if (useSelection)
-                useSelection = await inputDataSourceParameter.HasSelectionAsync();
+                useSelection = await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[nameof(ParameterNames.OutputFeatures)];
             var outputWorkspace = outputFeatureClassParameter.Workspace;
@@ -108,22 +109,22 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.WriteStatistics(GetUniqueId());
-                inputDataSourceParameter.WriteSelectionStatistics(GetUniqueId(), useSelection);
-                outputFeatureClassParameter.WriteStatistics(GetUniqueId());
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useSelection);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             });
 
             var pointPlacementChoice = (EnumValueParameter<PointCategory>)parameters[nameof(ParameterNames.PointType)];
             var maxOffscreenDistance = pointPlacementChoice.Value;
-            Tools.Statistics.ParameterStatistics.SetEnumValue(pointPlacementChoice,
-                                                              GetUniqueId(),
-                                                              Tools.Statistics.StatisticsPropertyType.PointType);
+            SoldeVik.TelroDor.Tools.Statistics.ParameterStatistics.SetEnumValue(pointPlacementChoice,
+                                                              Name,
+                                                              SoldeVik.TelroDor.Tools.Statistics.StatisticsPropertyType.PointType);
 
             var idField = (FieldParameter)parameters[nameof(ParameterNames.IdFieldName)];
             var idFieldName = idField.Value;
             var hasIdField = idField.Enabled && !string.IsNullOrEmpty(idFieldName);
-            Tools.Statistics.ParameterStatistics.SetValue(GetUniqueId(),
-                                                          Tools.Statistics.StatisticsPropertyType.AddInputIdField,
+            StatisticsManager.SetValue(Name,
+                                                          SoldeVik.TelroDor.Tools.Statistics.StatisticsPropertyType.AddInputIdField,
                                                           hasIdField);
 
             var inputFeatureSource = EnterpriseDatasource.GetFeatureSource(datasource);

@@ -36,22 +36,22 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             var datasetOptions = new DatasetOptions();
             datasetOptions.DatasetType = XtDatasetType.FeatureClass;
             datasetOptions.GeometryTypes = new[] { GeometryType.Polygon, GeometryType.Polyline };
-            SourceItemList inputDataSourceParameter = new SourceItemList(NAME, ParameterNames.InputFeatures, datasetOptions, ParameterType.Required, false);
+            SourceItemList inputDataSourceParameter = new SourceItemList(Name, ParameterNames.InputFeatures, datasetOptions, ParameterType.Required, false);
 
-            var outputFeatureClassParameter = new OutputFeatureClassParameter(NAME, ParameterNames.OutputFeatures, ParameterType.Required);
+            var outputFeatureClassParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
             outputFeatureClassParameter.SetGeometryType(GeometryType.Point);
             outputFeatureClassParameter.AddHostParameter(inputDataSourceParameter);
             outputFeatureClassParameter.CalculateValues = () => this.UpdateOutputFeatureClass();
 
-            var pointDirectionParameter = new EnumValueParameter<PointDirection>(NAME, ParameterNames.PointDirection, ParameterType.Required, ParameterDirection.Input, null);
+            var pointDirectionParameter = new EnumValueParameter<PointDirection>(Name, ParameterNames.PointDirection, ParameterType.Required, ParameterDirection.Input, null);
             pointDirectionParameter.Value = PointDirection.START_TO_END;
 
-            var pointsIntervalParameter = new LinearUnitParameter(NAME, ParameterNames.Interval, ParameterType.Required, ParameterDirection.Input);
+            var pointsIntervalParameter = new LinearUnitParameter(Name, ParameterNames.Interval, ParameterType.Required, ParameterDirection.Input);
             pointsIntervalParameter.Minimum = 1;
             pointsIntervalParameter.AddHostParameter(inputDataSourceParameter);
             pointsIntervalParameter.CalculateValues = () => this.UpdateUnits();
 
-            var outputInputIdFieldParameter = new FieldParameter(NAME, ParameterNames.IdFieldName, ParameterType.Optional, ParameterDirection.Input);
+            var outputInputIdFieldParameter = new FieldParameter(Name, ParameterNames.IdFieldName, ParameterType.Optional, ParameterDirection.Input);
             outputInputIdFieldParameter.AddHostParameter(inputDataSourceParameter);
             outputInputIdFieldParameter.AddHostParameter(outputFeatureClassParameter);
 
@@ -92,10 +92,10 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
         {
             // getting parameters values
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
-            IDataSource inputDataSource = inputDataSourceParameter.DataSource;
+            IDataSource inputDataSource = inputDataSourceParameter.FirstEntry;
 
-            bool useSelection = ((options != null && options.ValidateOptions) || inputDataSourceParameter.IsLayer)
-                && await inputDataSourceParameter.HasSelectionAsync();
+            bool useSelection = ((options != null && options.Enabled) || inputDataSourceParameter.UseSelection)
+                && await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
             string outputFeatureClassPath = DatasetUtils.GetDataSoucePath(outputFeatureClassParameter);
@@ -104,9 +104,9 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 
             await QueuedTask.Run(() =>
             {
-                ParameterStatistics.SetDataSource(inputDataSourceParameter, NAME);
-                ParameterStatistics.SetUseSelection(inputDataSourceParameter, NAME, useSelection);
-                ParameterStatistics.SetOutputFeatureClass(outputFeatureClassParameter, NAME);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useSelection);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             });
 
             var intervalParameter = (LinearUnitParameter)parameters[ParameterNames.Interval];
@@ -118,7 +118,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                 ArcGIS.Core.Geometry.Unit intervalUnit = intervalParameter.SelectedUnits != default ? UnitConvertionUtils.ToArcGISUnit(intervalParameter.SelectedUnits) : null;
                 if (intervalUnit != null)
                 {
-                    ArcGIS.Core.Geometry.SpatialReference spatialReference = inputDataSourceParameter.GetValueAsSpatialReference();
+                    ArcGIS.Core.Geometry.SpatialReference spatialReference = inputDataSourceParameter.GetSpatialReference();
                     if (!MapUtils.IsCoordinateSystemUndefined(spatialReference))
                     {
                         ArcGIS.Core.Geometry.Unit spatialReferenceUnit = spatialReference.Unit;
@@ -133,12 +133,12 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             PointCategory pointCategory = PointCategory.EQUIDISTANT_INTERVAL;
             var pointDirectionParameter = (EnumValueParameter<PointDirection>)parameters[ParameterNames.PointDirection];
             var pointDirection = pointDirectionParameter.Value;
-            ParameterStatistics.SetEnumValue(pointDirectionParameter, NAME, StatisticsPropertyType.PointDirection);
+            ParameterStatistics.SetEnumValue(pointDirectionParameter, Name, StatisticsPropertyType.PointDirection);
 
             var idFieldParameter = (FieldParameter)parameters[ParameterNames.IdFieldName];
             string idFieldName = idFieldParameter.Value;
             bool addInputIdField = idFieldParameter.Enabled && !String.IsNullOrEmpty(idFieldName);
-            ParameterStatistics.SetValue(NAME, StatisticsPropertyType.AddInputIdField, addInputIdField);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.AddInputIdField, addInputIdField);
 
             var pointCreationOptions = new PointCreationOptions();
             pointCreationOptions.InputDataSource = inputDataSource.Path;
@@ -168,7 +168,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             var inputLayer = (SourceItemList)Parameters[ParameterNames.InputFeatures];
             var outputLayer = (LinearUnitParameter)Parameters[ParameterNames.Interval];
 
-            var inputSpatRef = inputLayer.GetValueAsSpatialReference();
+            var inputSpatRef = inputLayer.GetSpatialReference();
             outputLayer.ApplySpatialReference(inputSpatRef);
             return Task.CompletedTask;
         }

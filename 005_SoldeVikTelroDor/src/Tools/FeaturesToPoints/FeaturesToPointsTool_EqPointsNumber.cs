@@ -120,8 +120,8 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
         {
             SourceItemList inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
 
-            IDataSource inputDataSource = inputDataSourceParameter.GetDataSource();
-            bool useSelection = options?.AcceptsSelection == true || inputDataSourceParameter.IsSelectionOnly() || await inputDataSourceParameter.HasSelection();
+            IDataSource inputDataSource = inputDataSourceParameter.FirstEntry;
+            bool useSelection = options?.Enabled == true || inputDataSourceParameter.UseSelection || await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             OutputFeatureClassParameter outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
             string outputFeatureClass = outputFeatureClassParameter.GetPath();
@@ -130,9 +130,9 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.UpdateStatistics(Name);
-                inputDataSourceParameter.UpdateSelectionStatistics(Name, useSelection);
-                outputFeatureClassParameter.UpdateStatistics(Name);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useSelection);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             });
 
             IntValueParameter distanceParameter = (IntValueParameter)parameters[ParameterNames.PointsNumber];
@@ -155,7 +155,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 
             bool addIdField = idFieldNameParameter.HasValue() && !string.IsNullOrEmpty(idFieldName);
 
-            ParameterStatistics.SetValue(Name, StatisticsPropertyType.AddInputIdField, addIdField);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.AddInputIdField, addIdField);
 
             PointCreationOptions pointCreationOptions = new PointCreationOptions
             {

@@ -185,9 +185,9 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
         {
             var inputDataSourceParameter = (SourceItemList) parameters["in_features"];
 
-            var inputSource  = inputDataSourceParameter.GetSource();
+            var inputSource  = inputDataSourceParameter.FirstEntry;
             var useSelection = (options != null && options.IsRepeat || inputDataSourceParameter.HasSelection())
-                               && await inputDataSourceParameter.IsUseSelection();
+                               && await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter) parameters["out_feature_class"];
 
@@ -197,9 +197,9 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.SetStatistics(Name);
-                inputDataSourceParameter.SetSelectionStatistics(Name, useSelection);
-                outputFeatureClassParameter.SetStatistics(Name);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useSelection);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             });
 
             var intervalUnitsParameter = (LinearUnitParameter) parameters["interval"];

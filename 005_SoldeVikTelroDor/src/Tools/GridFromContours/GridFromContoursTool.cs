@@ -118,7 +118,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 		private async Task UpdateCellSizeParameter()
 		{
 			var inputFeaturesParameter = (SourceItemList)Parameters["InputFeatures"];
-			if (inputFeaturesParameter.IsEmpty)
+			if (inputFeaturesParameter.IsEmpty2)
 			{
 				return;
 			}
@@ -314,7 +314,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			var inputDataset = inputFeaturesParameter.Value.GetFeatureSource();
 
 			var useInputSelection = (options?.Enabled == true || inputFeaturesParameter.UseSelection)
-				&& await inputFeaturesParameter.HasSelectionAsync();
+				&& await inputFeaturesParameter.HasSelection.GetValueAsync();
 
 			var valueFieldParameter = (FieldSelector)parameters["ValueField"];
 			var valueFieldName = valueFieldParameter.SelectedFieldName;
@@ -326,9 +326,9 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			var maskDataset = maskFeaturesParameter.Value.GetFeatureSource();
 
 			var useMaskSelection = (options?.Enabled == true || maskFeaturesParameter.UseSelection)
-				&& await maskFeaturesParameter.HasSelectionAsync();
+				&& await maskFeaturesParameter.HasSelection.GetValueAsync();
 
-			ToolStatistics.SetProperty(Name, StatisticsPropertyType.UseMaskLayer, !(maskDataset is null));
+			StatisticsManager.SetValue(Name, StatisticsPropertyType.UseMaskLayer, !(maskDataset is null));
 
 			var outputRasterParameter = (DatasetOutputParameter)parameters["OutputRaster"];
 			var outputRasterExtension = Path.GetExtension(outputRasterParameter.Path);
@@ -336,8 +336,8 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 
 			await QueuedTask.Run(() =>
 			{
-				inputFeaturesParameter.WriteStatistics(Name);
-				inputFeaturesParameter.WriteSelectionStatistics(Name, useInputSelection);
+				ParameterStatistics.SetInputDatastoreType(inputFeaturesParameter, Name);
+				ParameterStatistics.SetInputRowsCount(inputFeaturesParameter, Name, useInputSelection);
 				maskFeaturesParameter.WriteMaskStatistics(Name);
 				maskFeaturesParameter.WriteMaskSelectionStatistics(Name, useMaskSelection);
 			});
@@ -364,14 +364,14 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			{
 				if (outputRasterDataset.IsValid())
 				{
-					outputRasterType.WriteStatistics(Name);
+					ParameterStatistics.SetOutputDatastoreType(outputRasterType, Name);
 				}
 				else
 				{
-					ToolStatistics.SetProperty(Name, StatisticsPropertyType.OutputDataType, "FLOAT");
+					StatisticsManager.SetValue(Name, StatisticsPropertyType.OutputDataType, "FLOAT");
 				}
 
-				outputRasterDataset.WriteStatistics(Name);
+				ParameterStatistics.SetOutputDatastoreType(outputRasterDataset, Name);
 			});
 		}
 	}

@@ -166,9 +166,9 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
         {
             // Input
             SourceItemList inputFeaturesParameter = (SourceItemList)parameters["Input"];
-            FeatureSource inputFeatureSource = inputFeaturesParameter.DataSource.FeatureSource;
+            FeatureSource inputFeatureSource = inputFeaturesParameter.FirstEntry.ToFeatureSource();
             bool useInputSelection = (options != null && options.Enabled || inputFeaturesParameter.UseSelection)
-                                     && await inputFeaturesParameter.HasSelectionAsync();
+                                     && await inputFeaturesParameter.HasSelection.GetValueAsync();
 
             // Value field
             FieldSelector valueFieldParameter = (FieldSelector)parameters["ValueField"];
@@ -192,18 +192,18 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
 
             // Mask layers
             SourceItemList maskFeaturesParameter = (SourceItemList)parameters["MaskFeatures"];
-            FeatureSource maskSource = maskFeaturesParameter.DataSource.FeatureSource;
+            FeatureSource maskSource = maskFeaturesParameter.FirstEntry.ToFeatureSource();
             bool useMaskSelection = (options != null && options.Enabled || maskFeaturesParameter.UseSelection)
-                                    && await maskFeaturesParameter.HasSelectionAsync();
+                                    && await maskFeaturesParameter.HasSelection.GetValueAsync();
 
             ParameterStatistics.SetEnumValue<IDWAlgorithmType>(algorithmTypeParameter, Name, StatisticsPropertyType.IDWMethod);
-            ParameterStatistics.SetValue(Name, StatisticsPropertyType.UseMaskLayer, maskSource != null);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.UseMaskLayer, maskSource != null);
 
             await QueuedTask.Run(() => {
-                ParameterStatistics.SetDataSource(inputFeaturesParameter, Name);
-                ParameterStatistics.SetUseSelection(inputFeaturesParameter, Name, useInputSelection);
-                ParameterStatistics.SetDataSource(maskFeaturesParameter, Name);
-                ParameterStatistics.SetUseSelection(maskFeaturesParameter, Name, useMaskSelection);
+                ParameterStatistics.SetInputDatastoreType(inputFeaturesParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputFeaturesParameter, Name, useInputSelection);
+                ParameterStatistics.SetInputDatastoreType(maskFeaturesParameter, Name);
+                ParameterStatistics.SetInputRowsCount(maskFeaturesParameter, Name, useMaskSelection);
             });
 
             InterpolationSettings outputParameters = new InterpolationSettings {
@@ -236,7 +236,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
                 }
                 else
                 {
-                    ParameterStatistics.SetValue(Name, StatisticsPropertyType.OutputDataType, "Unknown");
+                    StatisticsManager.SetValue(Name, StatisticsPropertyType.OutputDataType, "Unknown");
                 }
 
                 ParameterStatistics.SetOutputRaster(outputRasterDataset, Name);
@@ -279,13 +279,13 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
         private async Task UpdateCellSizeParameter()
         {
             SourceItemList inputFeaturesParameter = (SourceItemList)Parameters["Input"];
-            if (inputFeaturesParameter.IsEmpty)
+            if (inputFeaturesParameter.IsEmpty2)
                 return;
 
             DoubleValueParameter cellSizeParameter = (DoubleValueParameter)Parameters["CellSizeParameter"];
             double cellSize = 0d;
 
-            if (inputFeaturesParameter.DataSource.FeatureSource == null)
+            if (inputFeaturesParameter.FirstEntry.ToFeatureSource() == null)
                 return;
 
             IEnvelope extent = await ParameterHelper.GetExtentAsync(
@@ -322,7 +322,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
                 return result;
             }
 
-            IGeometryDataSource dataSource = parameter.DataSource as IGeometryDataSource;
+            IGeometryDataSource dataSource = parameter.Selected as IGeometryDataSource;
             if (dataSource == null)
                 return result;
 
@@ -356,7 +356,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
                 return result;
 
             SourceItemList inputFeaturesParameter = (SourceItemList)parameters["Input"];
-            IFieldSource fieldSource = inputFeaturesParameter.DataSource as IFieldSource;
+            IFieldSource fieldSource = inputFeaturesParameter.FirstEntry as IFieldSource;
 
             if (fieldSource == null)
                 return result;
@@ -368,7 +368,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
                 result.AddError(Strings.GridFromPointsToolOverOtherFieldGeometry, ErrorSeverity.High);
             }
 
-            FeatureSource featureSource = inputFeaturesParameter.DataSource.FeatureSource;
+            FeatureSource featureSource = inputFeaturesParameter.FirstEntry.ToFeatureSource();
 
             if (featureSource == null)
             {

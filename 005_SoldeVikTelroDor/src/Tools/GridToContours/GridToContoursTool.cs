@@ -150,10 +150,10 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
 
             return QueuedTask.Run(() =>
             {
-                var raster = (inputRasterParameter.DataSource is RasterDataSource source
+                var raster = (inputRasterParameter.Selected is RasterDataSource source
                                  ? source.Dataset.ToRaster()
                                  : null)
-                             ?? (inputRasterParameter.DataSource is RasterSource basicRaster
+                             ?? (inputRasterParameter.Selected is RasterSource basicRaster
                                  ? basicRaster.Layer.GetLayer<BasicRasterLayer>().GetRaster()
                                  : null);
                 if (raster is null)
@@ -176,7 +176,7 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
         {
             var inputRasterParameter = (SourceItemList)parameters[Strings.ParameterNameInputRaster];
 
-            if (inputRasterParameter.HasNoValue())
+            if (inputRasterParameter.IsEmpty2)
                 return Task.FromResult(result);
 
             var band = rasterBandParameter.Value;
@@ -187,10 +187,10 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
 
             return QueuedTask.Run(() =>
             {
-                var raster = (inputRasterParameter.DataSource is RasterDataSource source
+                var raster = (inputRasterParameter.FirstEntry is RasterDataSource source
                                  ? source.Dataset.ToRaster()
                                  : null)
-                             ?? (inputRasterParameter.DataSource is RasterSource basicRaster
+                             ?? (inputRasterParameter.FirstEntry is RasterSource basicRaster
                                  ? basicRaster.Layer.GetLayer<BasicRasterLayer>().GetRaster()
                                  : null);
                 if (raster is null)
@@ -252,7 +252,7 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
         {
             var inputRasterParameter = (SourceItemList)parameters[Strings.ParameterNameInputRaster];
 
-            if (inputRasterParameter.HasNoValue())
+            if (inputRasterParameter.IsEmpty2)
                 return Task.FromResult(result);
 
             var rasterBandParameter = (IntValueParameter)parameters[Strings.ParameterNameRasterBand];
@@ -265,10 +265,10 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
 
             return QueuedTask.Run(() =>
             {
-                var raster = (inputRasterParameter.DataSource is RasterDataSource source
+                var raster = (inputRasterParameter.FirstEntry is RasterDataSource source
                                  ? source.Dataset.ToRaster()
                                  : null)
-                             ?? (inputRasterParameter.DataSource is RasterSource basicRaster
+                             ?? (inputRasterParameter.FirstEntry is RasterSource basicRaster
                                  ? basicRaster.Layer.GetLayer<BasicRasterLayer>().GetRaster()
                                  : null);
                 if (raster is null)
@@ -352,7 +352,7 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
 
             var raster = await QueuedTask.Run(() =>
             {
-                var source = inputRasterParameter.DataSource;
+                var source = inputRasterParameter.FirstEntry;
                 if (source is RasterSource basicRaster)
                     return basicRaster.Layer.GetLayer<BasicRasterLayer>().GetRaster();
 
@@ -393,7 +393,7 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
 
             await QueuedTask.Run(() =>
             {
-                inputRasterParameter.UpdateInputStatistics(Name);
+                ParameterStatistics.SetInputDatastoreType(inputRasterParameter, Name);
                 inputRasterParameter.UpdateRasterStatistics(Name);
                 outputFeatureClassParameter.UpdateOutputStatistics(Name);
                 Geoprocessing.UpdateProperty(Name, StatisticsPropertyType.RasterBandsCount, raster.GetBandCount());

@@ -38,23 +38,23 @@ public sealed class IntersectionPointsTool : ToolBase
         var inputOptions = new DatasetOptions();
         inputOptions.AddDatasetTypesFilter(XtDatasetType.FeatureClass);
         inputOptions.AddGeometryTypeFilter(new[] { GeometryType.Polyline, GeometryType.Polygon });
-        var input = new SourceItemList(Id, ParameterNames.InputFeatures, inputOptions, ParameterType.Required, false);
+        var input = new SourceItemList(Name, ParameterNames.InputFeatures, inputOptions, ParameterType.Required, false);
 
         // overlay features
         var overlayOptions = new DatasetOptions();
         overlayOptions.AddDatasetTypesFilter(XtDatasetType.FeatureClass);
         overlayOptions.AddGeometryTypeFilter(new[] { GeometryType.Polyline, GeometryType.Polygon });
-        var overlay = new SourceItemList(Id, ParameterNames.OverlayFeatures, overlayOptions, ParameterType.Required, false);
+        var overlay = new SourceItemList(Name, ParameterNames.OverlayFeatures, overlayOptions, ParameterType.Required, false);
 
         // output
-        var output = new OutputFeatureClassParameter(Id, ParameterNames.OutputFeatures, ParameterType.Required);
+        var output = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
         output.AddGeometryTypeFilter(GeometryType.Point);
         output.AddHostParameter(input);
         output.AddHostParameter(overlay);
         output.UpdateOutputFeatureClassFunc = UpdateOutputFeatureClass;
 
         // remove duplicates
-        var removeDuplicates = new EnumValueParameter<RemoveDuplicatesType>(Id, ParameterNames.RemoveDuplicate, ParameterType.Required, ParameterDirection.Input, null);
+        var removeDuplicates = new EnumValueParameter<RemoveDuplicatesType>(Name, ParameterNames.RemoveDuplicate, ParameterType.Required, ParameterDirection.Input, null);
 
         var parameters = new NamedItemCollection { input, output, overlay, removeDuplicates };
         return parameters;
@@ -64,7 +64,7 @@ public sealed class IntersectionPointsTool : ToolBase
     {
         var outputAsParameter = Parameters[ParameterNames.OutputFeatures];
         var inputAsParameter = Parameters[ParameterNames.InputFeatures];
-        return SetValueWithInputFieldsAsync(Id, inputAsParameter, outputAsParameter, false, false);
+        return SetValueWithInputFieldsAsync(Name, inputAsParameter, outputAsParameter, false, false);
     }
 
     protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
@@ -84,7 +84,7 @@ public sealed class IntersectionPointsTool : ToolBase
         await WriteStatistics();
 
         var inputRows = (SourceItemList)parameters[ParameterNames.InputFeatures];
-        var inputDataSource = inputRows.GetDataSource();
+        var inputDataSource = inputRows.FirstEntry;
 
         bool inputHasZ = false;
         if ((options is not null && options.HasZ) || inputRows.UseZ)
@@ -93,7 +93,7 @@ public sealed class IntersectionPointsTool : ToolBase
         }
 
         var overlayRows = (SourceItemList)parameters[ParameterNames.OverlayFeatures];
-        var overlayDataSource = overlayRows.GetDataSource();
+        var overlayDataSource = overlayRows.FirstEntry;
 
         bool overlayHasZ = false;
         if ((options is not null && options.HasZ) || overlayRows.UseZ)
@@ -126,13 +126,13 @@ public sealed class IntersectionPointsTool : ToolBase
     {
         await QueuedTask.Run(() =>
         {
-            InputFeaturesParameter.WriteStatistics(Id);
-            InputFeaturesParameter.WriteZStatistics(Id, InputFeaturesParameter.UseZ);
-            OverlayFeaturesParameter.WriteStatistics(Id);
-            OverlayFeaturesParameter.WriteZStatistics(Id, OverlayFeaturesParameter.UseZ);
-            OutputFeatureClassParameter.WriteStatistics(Id);
+            ParameterStatistics.SetInputDatastoreType(InputFeaturesParameter, Name);
+            InputFeaturesParameter.WriteZStatistics(Name, InputFeaturesParameter.UseZ);
+            ParameterStatistics.SetOverlayDatastoreType(OverlayFeaturesParameter, Name);
+            OverlayFeaturesParameter.WriteZStatistics(Name, OverlayFeaturesParameter.UseZ);
+            ParameterStatistics.SetOutputDatastoreType(OutputFeatureClassParameter, Name);
         });
-        StatisticsManager.WriteTo(Id, StatisticsPropertyType.RemoveDuplicates, RemoveDuplicateParameter.Value == RemoveDuplicatesType.REMOVE_DUPLICATES);
+        StatisticsManager.SetValue(Name, StatisticsPropertyType.RemoveDuplicates, RemoveDuplicateParameter.Value == RemoveDuplicatesType.REMOVE_DUPLICATES);
     }
 
     public override void SaveParametersState()

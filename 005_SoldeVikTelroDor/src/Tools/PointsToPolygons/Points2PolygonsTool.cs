@@ -20,7 +20,7 @@ public sealed class Points2PolygonsTool : ToolBase
     public override IParameterCollection ConstructParameters()
     {
         SourceItemList inputDataSourceParameter = new SourceItemList(
-            ToolCaption,
+            Name,
             ParameterNames.InputFeatures,
             new DatasetOptions
             {
@@ -31,7 +31,7 @@ public sealed class Points2PolygonsTool : ToolBase
             false);
 
         OutputFeatureClassParameter outputFeatureClassParameter = new OutputFeatureClassParameter(
-            ToolCaption,
+            Name,
             ParameterNames.OutputFeatures,
             ParameterType.Required)
         {
@@ -42,7 +42,7 @@ public sealed class Points2PolygonsTool : ToolBase
         outputFeatureClassParameter.ValueChangedAsync += UpdateOutputFeatureClass;
 
         FieldSelector groupByFieldParameter = new FieldSelector(
-            ToolCaption,
+            Name,
             ParameterNames.GroupByField,
             ParameterType.Optional,
             ParameterDirection.Input)
@@ -52,7 +52,7 @@ public sealed class Points2PolygonsTool : ToolBase
         };
 
         FieldSelector orderByFieldParameter = new FieldSelector(
-            ToolCaption,
+            Name,
             ParameterNames.OrderByField,
             ParameterType.Optional,
             ParameterDirection.Input)
@@ -64,7 +64,7 @@ public sealed class Points2PolygonsTool : ToolBase
         orderByFieldParameter.AddHostParameter(inputDataSourceParameter);
 
         LinearUnitParameter searchToleranceParameter = new LinearUnitParameter(
-            ToolCaption,
+            Name,
             ParameterNames.Tolerance,
             ParameterType.Optional,
             ParameterDirection.Input)
@@ -108,19 +108,19 @@ public sealed class Points2PolygonsTool : ToolBase
         IToolMessages messages = null)
     {
         SourceItemList inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
-        IDataSource dataSource = inputDataSourceParameter.CreateDataSource();
+        IDataSource dataSource = inputDataSourceParameter.FirstEntry;
 
-        bool useSelection = (options?.Enabled == true || inputDataSourceParameter.IsLayer) &&
-                            await inputDataSourceParameter.HasSelectedFeaturesAsync();
+        bool useSelection = (options?.Enabled == true || inputDataSourceParameter.UseSelection) &&
+                            await inputDataSourceParameter.HasSelection.GetValueAsync();
 
         OutputFeatureClassParameter outputFeatureClassParameter =
             (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
 
         await QueuedTask.Run(() =>
         {
-            inputDataSourceParameter.AddStatistics(ToolCaption);
-            inputDataSourceParameter.AddSelectionStatistics(ToolCaption, useSelection);
-            outputFeatureClassParameter.AddStatistics(ToolCaption);
+            ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+            ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useSelection);
+            ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
         });
 
         string outputFeatureClass = outputFeatureClassParameter.ValidateFeatureClassPath();
@@ -133,7 +133,7 @@ public sealed class Points2PolygonsTool : ToolBase
 
         LinearUnitParameter tolerance = (LinearUnitParameter)parameters[ParameterNames.Tolerance];
 
-        StatisticsManager.SetProperty(ToolCaption, StatisticsPropertyType.ToleranceUnits, tolerance.SelectedUnits);
+        StatisticsManager.SetValue(Name, StatisticsPropertyType.ToleranceUnits, tolerance.SelectedUnits);
 
         FeatureSource inputFeatureSource = dataSource.OpenFeatureSource();
 

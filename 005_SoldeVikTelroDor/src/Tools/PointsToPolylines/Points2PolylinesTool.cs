@@ -127,8 +127,8 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
 
             IDataSource inputDatasetInfo = DatasetInfo.FromParameter(inputDataSourceParameter);
 
-            bool useSelection = options?.UseSelectedRows() == true ||
-                                inputDataSourceParameter.IsReadFromSelection() == true;
+            bool useSelection = options?.Enabled == true ||
+                                inputDataSourceParameter.UseSelection == true;
 
             if (!useSelection)
             {
@@ -146,8 +146,8 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
 
             await QueuedTask.Run(delegate
             {
-                inputDataSourceParameter.UpdateDataSource(Name);
-                inputDataSourceParameter.UpdateSelection(Name, useSelection);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useSelection);
                 outputFeatureClassParameter.UpdateTableWorkspace(Name);
             });
 
@@ -157,10 +157,10 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
             string groupBy = ((FieldSelector)parameters[ParameterNames.GroupByField]).SelectedFieldName;
             string orderBy = ((FieldSelector)parameters[ParameterNames.OrderByField]).SelectedFieldName;
             LinearUnitParameter toleranceParameter = (LinearUnitParameter)parameters[ParameterNames.Tolerance];
-            ToolStatistics.SetProperty(Name, StatisticsPropertyType.ToleranceUnits, toleranceParameter.SelectedUnits);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.ToleranceUnits, toleranceParameter.SelectedUnits);
             EnumValueParameter<CloseLineOption> closeLineParameter
                 = (EnumValueParameter<CloseLineOption>)parameters[ParameterNames.CloseLine];
-            ToolStatistics.SetProperty(Name, StatisticsPropertyType.CloseLine, closeLineParameter.Value);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.CloseLine, closeLineParameter.Value);
 
             FeatureSource inputFeatureSource = inputDatasetInfo.AsFeatureSource();
 

@@ -39,13 +39,13 @@ namespace SoldeVik.TelroDor.Tools.PolygonsToPolylines
 				GeometryTypes = new[] { GeometryType.Polygon },
 			};
 
-			var pInputFC = new SourceItemList(StatisticsKey,
+			var pInputFC = new SourceItemList(Name,
 				ParameterNames.InputFeatures,
 				inputOptions,
 				ParameterType.Required,
 				false);
 
-			var pOutputFC = new OutputFeatureClassParameter(StatisticsKey,
+			var pOutputFC = new OutputFeatureClassParameter(Name,
 				ParameterNames.OutputFeatureClass,
 				ParameterType.Required)
 			{
@@ -56,7 +56,7 @@ namespace SoldeVik.TelroDor.Tools.PolygonsToPolylines
 			pOutputFC.AddUpdateHandler(UpdateOutputFeatureClass);
 
 			// parameter for method to split adjacent polylines
-			var pSplitMethod = new EnumValueParameter<SplitAdjacentPolylinesMethod>(StatisticsKey,
+			var pSplitMethod = new EnumValueParameter<SplitAdjacentPolylinesMethod>(Name,
 				ParameterNames.SplitMethod,
 				ParameterType.Required,
 				ParameterDirection.Input,
@@ -66,7 +66,7 @@ namespace SoldeVik.TelroDor.Tools.PolygonsToPolylines
 			};
 
 			// parameter for naming of optional id field
-			var pIdField = new FieldParameter(StatisticsKey,
+			var pIdField = new FieldParameter(Name,
 				ParameterNames.IdField,
 				ParameterType.Optional,
 				ParameterDirection.Input)
@@ -113,18 +113,18 @@ namespace SoldeVik.TelroDor.Tools.PolygonsToPolylines
 		public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
 		{
 			var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
-			IDataSource dataSource = inputDataSourceParameter.DataSource;
+			IDataSource dataSource = inputDataSourceParameter.FirstEntry;
 
-			bool useSelection = ((options != null && options.Enabled) || inputDataSourceParameter.IsSelectionEnabled)
-				&& await inputDataSourceParameter.HasSelectionAsync();
+			bool useSelection = ((options != null && options.Enabled) || inputDataSourceParameter.UseSelection)
+				&& await inputDataSourceParameter.HasSelection.GetValueAsync();
 
 			var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatureClass];
 
 			await QueuedTask.Run(() =>
 			{
-				inputDataSourceParameter.SaveStatistics(StatisticsKey);
-				inputDataSourceParameter.SaveSelectionStatistics(StatisticsKey, useSelection);
-				outputFeatureClassParameter.SaveStatistics(StatisticsKey);
+				ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+				ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useSelection);
+				ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
 			});
 
 			string outputWorkspace = outputFeatureClassParameter.Workspace;
@@ -133,13 +133,13 @@ namespace SoldeVik.TelroDor.Tools.PolygonsToPolylines
 
 			var methodParameter = (EnumValueParameter<SplitAdjacentPolylinesMethod>)parameters[ParameterNames.SplitMethod];
 			SplitAdjacentPolylinesMethod method = methodParameter.Value;
-			ParameterStatistics.SetEnumValue<SplitAdjacentPolylinesMethod>(methodParameter, StatisticsKey, StatisticsPropertyType.SplitAdjacentPolylinesMethod);
+			ParameterStatistics.SetEnumValue<SplitAdjacentPolylinesMethod>(methodParameter, Name, StatisticsPropertyType.SplitAdjacentPolylinesMethod);
 
 			var idFieldParameter = (FieldParameter)parameters[ParameterNames.IdField];
 			string idFieldName = idFieldParameter.Value;
 
 			bool addIdField = idFieldParameter.AddField && !string.IsNullOrEmpty(idFieldName);
-			ParameterStatistics.SetValue(StatisticsKey, StatisticsPropertyType.AddInputIdField, addIdField);
+			StatisticsManager.SetValue(Name, StatisticsPropertyType.AddInputIdField, addIdField);
 
 			bool writeIdField = method != SplitAdjacentPolylinesMethod.CREATE_ONE
 				&& idFieldParameter.AddField

@@ -111,7 +111,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
                     }
                 case ParameterNames.LabelPointFeatures:
                     {
-                        var labelPointFeatureSource = ((SourceItemList)param).GetDataSource().AsFeatureSource();
+                        var labelPointFeatureSource = ((SourceItemList)param).FirstEntry.ToFeatureSource();
                         if (labelPointFeatureSource != null && GetLabelFieldIndex(labelPointFeatureSource) < 0)
                             result.SetWarning(Resources.PolylinesToPolygonsToolParameter_ErrorInvalidSelectedInputLabelPointFeatures, WarningLevel.Default);
                         break;
@@ -132,17 +132,17 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
         {
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
 
-            var inputDataSource = inputDataSourceParameter.GetDataSource();
-            var useSelection = (options?.Enabled == true || inputDataSourceParameter.UseSelectedFeatures)
-                && await inputDataSourceParameter.IsSelected();
+            var inputDataSource = inputDataSourceParameter.FirstEntry;
+            var useSelection = (options?.Enabled == true || inputDataSourceParameter.UseSelection)
+                && await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.WriteStatistics(Name);
-                inputDataSourceParameter.WriteSelectionStatistics(Name, useSelection);
-                outputFeatureClassParameter.WriteStatistics(Name);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useSelection);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             });
 
             var path = outputFeatureClassParameter.GetFilePath();
@@ -151,12 +151,12 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
             var groupByField = ((FieldSelector)parameters[ParameterNames.GroupByField]).SelectedFieldName;
             var orderByField = ((FieldSelector)parameters[ParameterNames.OrderByField]).SelectedFieldName;
             var tolerance = (LinearUnitParameter)parameters[ParameterNames.Tolerance];
-            ToolStatistics.SetProperty(Name, StatisticsPropertyType.ToleranceUnits, tolerance.SelectedUnits);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.ToleranceUnits, tolerance.SelectedUnits);
 
             var labelPointDataSourceParameter = (SourceItemList)parameters[ParameterNames.LabelPointFeatures];
-            var labelPointFeatureSource = labelPointDataSourceParameter.GetDataSource().AsFeatureSource();
-            var useLabelPointSelection = (options?.Enabled == true || labelPointDataSourceParameter.UseSelectedFeatures)
-                && await labelPointDataSourceParameter.IsSelected();
+            var labelPointFeatureSource = labelPointDataSourceParameter.FirstEntry.ToFeatureSource();
+            var useLabelPointSelection = (options?.Enabled == true || labelPointDataSourceParameter.UseSelection)
+                && await labelPointDataSourceParameter.HasSelection.GetValueAsync();
 
             var labelFieldIndex = -1;
             if (labelPointFeatureSource != null)

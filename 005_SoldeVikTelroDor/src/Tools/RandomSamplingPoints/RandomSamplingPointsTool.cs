@@ -210,7 +210,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			{
 				var inputType = (EnumValueParameter<RandomInputType>)param;
 				var referenceFeatures = (SourceItemList)Parameters[StringResourceDecoder.Decrypt("", 58532)];
-				if (inputType.Value == RandomInputType.FEATURES && !referenceFeatures.IsEmpty)
+				if (inputType.Value == RandomInputType.FEATURES && !referenceFeatures.IsEmpty2)
 				{
 					IEnvelope extent = await referenceFeatures.GetExtentAsync();
 					Envelope envelope = extent == null ? null : extent.ToNative<Envelope>();
@@ -270,8 +270,8 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			RandomInputType inputType = ((EnumValueParameter<RandomInputType>)parameters[StringResourceDecoder.Decrypt("", 60970)]).Value;
 
 			var referenceFeaturesParameter = (SourceItemList)parameters[StringResourceDecoder.Decrypt("", 60107)];
-			FeatureSource referenceFeatures = referenceFeaturesParameter.DataSource.GetFeatureSource();
-			bool referenceFeaturesUseSelection = referenceFeaturesParameter.UseSelectedFeatures && await referenceFeaturesParameter.HasSelectedFeaturesAsync();
+			FeatureSource referenceFeatures = referenceFeaturesParameter.FirstEntry.ToFeatureSource();
+			bool referenceFeaturesUseSelection = referenceFeaturesParameter.UseSelection && await referenceFeaturesParameter.HasSelection.GetValueAsync();
 
 			var extentParameter = (EnvelopeParameter)parameters[StringResourceDecoder.Decrypt("", 59805)];
 			Envelope envelope;
@@ -281,19 +281,19 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 				envelope = extentParameter.Extent.ToNative<Envelope>();
 
 			var excludingFeaturesParameter = (SourceItemList)parameters[StringResourceDecoder.Decrypt("", 61150)];
-			FeatureSource[] excludingFeatures = excludingFeaturesParameter.DataSources
+			FeatureSource[] excludingFeatures = excludingFeaturesParameter.Entries
 				.Select(x => x.GetFeatureSource())
 				.Where(x => x != null)
 				.ToArray();
-			bool excludingFeaturesUseSelection = excludingFeaturesParameter.UseSelectedFeatures && await excludingFeaturesParameter.HasSelectedFeaturesAsync();
+			bool excludingFeaturesUseSelection = excludingFeaturesParameter.UseSelection && await excludingFeaturesParameter.HasSelection.GetValueAsync();
 
 			await QueuedTask.Run(() =>
 			{
-				ParameterStatistics.SetDataSourceInformation(referenceFeaturesParameter, Statistics);
-				ParameterStatistics.SetUseSelection(referenceFeaturesParameter, Statistics, referenceFeaturesUseSelection);
-				ParameterStatistics.SetDataSourceInformation(excludingFeaturesParameter, Statistics);
-				ParameterStatistics.SetUseSelection(excludingFeaturesParameter, Statistics, excludingFeaturesUseSelection);
-				ParameterStatistics.SetFeatureClassInformation(outputFeatureClassParameter, Statistics);
+				ParameterStatistics.SetInputDatastoreType(referenceFeaturesParameter, Name);
+				ParameterStatistics.SetInputRowsCount(referenceFeaturesParameter, Name, referenceFeaturesUseSelection);
+				ParameterStatistics.SetInputDatastoreType(excludingFeaturesParameter, Name);
+				ParameterStatistics.SetInputRowsCount(excludingFeaturesParameter, Name, excludingFeaturesUseSelection);
+				ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
 			});
 
 			var randomizationTypeParameter = (EnumValueParameter<RandomizationType>)parameters[StringResourceDecoder.Decrypt("", 61962)];
@@ -311,10 +311,10 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			Units minDistanceFieldUnits = minDistanceUnitsParameter.Value;
 			string minDistanceField = ((FieldSelector)parameters[StringResourceDecoder.Decrypt("", 59397)]).SelectedFieldName;
 
-			ParameterStatistics.SetEnumValue(randomizationTypeParameter, Statistics, StatisticsPropertyType.SamplingType);
-			ParameterStatistics.SetEnumValue(pointsNumberSourceParameter, Statistics, StatisticsPropertyType.PointsNumberSource);
-			ParameterStatistics.SetEnumValue(pointsNumberTypeParameter, Statistics, StatisticsPropertyType.PointsNumberType);
-			ParameterStatistics.SetEnumValue(minDistanceSourceParameter, Statistics, StatisticsPropertyType.MinDistanceSource);
+			ParameterStatistics.SetEnumValue(randomizationTypeParameter, Name, StatisticsPropertyType.SamplingType);
+			ParameterStatistics.SetEnumValue(pointsNumberSourceParameter, Name, StatisticsPropertyType.PointsNumberSource);
+			ParameterStatistics.SetEnumValue(pointsNumberTypeParameter, Name, StatisticsPropertyType.PointsNumberType);
+			ParameterStatistics.SetEnumValue(minDistanceSourceParameter, Name, StatisticsPropertyType.MinDistanceSource);
 
 			var settings = new RandomSamplingSettings
 			{
@@ -339,12 +339,12 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 				case ToleranceSource.CONSTANT:
 					settings.MinDistance = minDistanceParameter.Value.GetValueOrDefault();
 					settings.MinDistanceUnits = minDistanceParameter.SelectedUnits;
-					ParameterStatistics.SetEnumValue(minDistanceParameter, Statistics, StatisticsPropertyType.MinDistanceConstantUnits);
+					ParameterStatistics.SetEnumValue(minDistanceParameter, Name, StatisticsPropertyType.MinDistanceConstantUnits);
 					break;
 				case ToleranceSource.FIELD:
 					settings.MinDistanceField = minDistanceField;
 					settings.MinDistanceUnits = minDistanceFieldUnits;
-					ParameterStatistics.SetEnumValue(minDistanceUnitsParameter, Statistics, StatisticsPropertyType.MinDistanceFromFieldUnits);
+					ParameterStatistics.SetEnumValue(minDistanceUnitsParameter, Name, StatisticsPropertyType.MinDistanceFromFieldUnits);
 					break;
 			}
 
@@ -435,7 +435,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			if (dataSourceParameter.IsEmpty)
 				return EnumHelper.GetValues<RandomPointsNumberType>().ToArray();
 
-			IDataSource dataSource = dataSourceParameter.DataSource;
+			IDataSource dataSource = dataSourceParameter.Selected;
 			if (dataSource == null || dataSource is FailedDataSource)
 				return EnumHelper.GetValues<RandomPointsNumberType>().ToArray();
 
@@ -477,7 +477,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			if (inputType.Value != RandomInputType.FEATURES)
 				return;
 
-			if (!referenceFeatures.IsEmpty && referenceFeatures.DataSource.GeometryType == GeometryType.Point)
+			if (!referenceFeatures.IsEmpty2 && referenceFeatures.FirstEntry.GeometryType == GeometryType.Point)
 				randomizationLevel.Enabled = false;
 		}
 
@@ -497,7 +497,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			bool enabled = inputType.Value != RandomInputType.FEATURES;
 			if (!enabled)
 			{
-				IDataSource dataSource = referenceFeatures.DataSource;
+				IDataSource dataSource = referenceFeatures.FirstEntry;
 				enabled = dataSource == null || dataSource is FailedDataSource;
 			}
 
@@ -556,7 +556,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			}
 			else
 			{
-				spatialReference = referenceFeatures.SpatialReference;
+				spatialReference = referenceFeatures.GetSpatialReference();
 			}
 
 			minDistance.ApplySpatialReference(spatialReference);

@@ -89,7 +89,7 @@ using SoldeVik.TelroDor.UI.Dialogs;
             {
                 case ParameterNames.InputDataset:
                     {
-                        var inputDataSource = ((IDataSourceCollection2)param).GetSelectedDataSource() as IFieldSource;
+                        var inputDataSource = ((IDataSourceCollection2)param).Selected as IFieldSource;
                         if (inputDataSource == null)
                         {
                             break;
@@ -142,9 +142,9 @@ using SoldeVik.TelroDor.UI.Dialogs;
         public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
         {
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputDataset];
-            var inputDataSource = inputDataSourceParameter.GetDataSource();
-            var useInputSelection = options?.UseInputSelection() == true || inputDataSourceParameter.CanUseSelection();
-            if (useInputSelection && !await inputDataSourceParameter.IsSelectionPresentAsync())
+            var inputDataSource = inputDataSourceParameter.FirstEntry;
+            var useInputSelection = options?.Enabled == true || inputDataSourceParameter.UseSelection;
+            if (useInputSelection && !await inputDataSourceParameter.HasSelection.GetValueAsync())
             {
                 useInputSelection = false;
             }
@@ -214,7 +214,7 @@ using SoldeVik.TelroDor.UI.Dialogs;
         {
             var inputDatasetParameter = (SourceItemList)this.Parameters[ParameterNames.InputDataset];
             var outputDatasetParameter = (DatasetParameter)this.Parameters[ParameterNames.OutputDataset];
-            var inputDataSource = inputDatasetParameter.GetDataSource();
+            var inputDataSource = inputDatasetParameter.FirstEntry;
 
             InputContainer.SetAutoVisibility(outputDatasetParameter,
                                              inputDataSource == null || inputDataSource is IGeometryDataSource || inputDataSource is FeatureSource2);

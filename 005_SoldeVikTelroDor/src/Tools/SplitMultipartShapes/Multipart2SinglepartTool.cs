@@ -93,8 +93,8 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.UpdateDataSource(ToolStatistics);
-                inputDataSourceParameter.UpdateUseSelectedFeatures(ToolStatistics, useSelection);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, ToolStatistics);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, ToolStatistics, useSelection);
                 outputFeatureClassParameter.UpdateDefaultValueFromInputDataset(ToolStatistics);
             });
 
@@ -106,9 +106,9 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
             var idFieldString = idFieldParameter.Value;
             var appendId = idFieldParameter.Enabled && !string.IsNullOrEmpty(idFieldString);
 
-            ToolStatistics.SetValue(Statistics.StatisticsPropertyType.AddInputIdField, appendId);
+            StatisticsManager.SetValue(Statistics.StatisticsPropertyType.AddInputIdField, appendId);
             var method = SplitMethodParameter.Value;
-            ToolStatistics.SetValue(Statistics.StatisticsPropertyType.Method, method);
+            StatisticsManager.SetValue(Statistics.StatisticsPropertyType.Method, method);
 
             var inputFeatureSource = inputDataSource.GetFeatureSource();
             var splitParameters = new Internal.SplitMultipartParameters

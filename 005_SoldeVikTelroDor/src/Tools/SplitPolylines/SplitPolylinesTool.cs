@@ -92,14 +92,14 @@ public sealed class SplitPolylinesTool : ToolBase {
         var geometryType = splitDataSource.Value.GeometryType();
 
         var toleranceParameter = (LinearUnitParameter)Parameters[5];
-        toleranceParameter.ApplySpatialReference(splitDataSource.SpatialReference);
+        toleranceParameter.ApplySpatialReference(splitDataSource.GetSpatialReference());
         var methodParameter = (EnumValueParameter<SplitPolylineMethod>)Parameters[2];
         toleranceParameter.IsEnabled = (methodParameter.Value == SplitPolylineMethod.BY_ANOTHER_LAYER && geometryType == GeometryType.Point);
         return Task.CompletedTask;
     }
 
     private Task UpdateSegmentLengthUnits() {
-        var spatialReference = ((SourceItemList)Parameters[0]).SpatialReference;
+        var spatialReference = ((SourceItemList)Parameters[0]).GetSpatialReference();
         var segmentLengthParameter = (LinearUnitParameter)Parameters[4];
         segmentLengthParameter.ApplySpatialReference(spatialReference);
         segmentLengthParameter.IsEnabled = ((EnumValueParameter<SplitPolylineMethod>)Parameters[2]).Value == SplitPolylineMethod.INTO_SPECIFIED_SEGMENTS;
@@ -167,7 +167,7 @@ public sealed class SplitPolylinesTool : ToolBase {
     ) {
         var inputDataSource = (SourceItemList)parameters[0];
         var inputSource = inputDataSource.Value;
-        var useSelection = (options?.Enabled == true || inputDataSource.UseSelection) && await inputDataSource.HasSelectionAsync();
+        var useSelection = (options?.Enabled == true || inputDataSource.UseSelection) && await inputDataSource.HasSelection.GetValueAsync();
         var outputFeatureClass = (OutputFeatureClassParameter)parameters[1];
 
         await QueuedTask.Run(() => {
@@ -228,7 +228,7 @@ public sealed class SplitPolylinesTool : ToolBase {
         var splitDataSourceParameter = (SourceItemList)parameters[9];
         if (method.Value == SplitPolylineMethod.BY_ANOTHER_LAYER && !parameters[9].IsEmpty2) {
             var splitSource = splitDataSourceParameter.Value;
-            var splitUseSelection = (options?.Enabled == true || splitDataSourceParameter.UseSelection) && await splitDataSourceParameter.HasSelectionAsync();
+            var splitUseSelection = (options?.Enabled == true || splitDataSourceParameter.UseSelection) && await splitDataSourceParameter.HasSelection.GetValueAsync();
             toolParams.SplitFeatureSource = splitSource.FeatureSource;
             toolParams.SplitUseSelection = splitUseSelection;
             await QueuedTask.Run(() => {

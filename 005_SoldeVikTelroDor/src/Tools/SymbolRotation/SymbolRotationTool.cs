@@ -99,7 +99,7 @@ namespace SoldeVik.TelroDor.Tools.SymbolRotation
             switch (param.Name)
             {
                 case ParameterNames.InputFeatures:
-                    if (!((IDataSourceCollection2)param).IsValid)
+                    if (((IDataSourceCollection2)param).IsEmpty2)
                         result.SetError("Input point layer is not valid");
                     break;
                 case ParameterNames.Buffer:
@@ -198,13 +198,13 @@ namespace SoldeVik.TelroDor.Tools.SymbolRotation
         {
             //input points
             var inputParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
-            var inputSource = inputParameter.GetDataSource();
-            var inputSelectionOnly = inputParameter.IsLayer && await inputParameter.HasSelectionAsync();
+            var inputSource = inputParameter.FirstEntry;
+            var inputSelectionOnly = inputParameter.UseSelection && await inputParameter.HasSelection.GetValueAsync();
 
             //baseline features
             var baselineParameter = (SourceItemList)parameters[ParameterNames.BaselineFeatures];
-            var baselineSource = baselineParameter.GetDataSource();
-            var baselineSelectionOnly = baselineParameter.IsLayer && await baselineParameter.HasSelectionAsync();
+            var baselineSource = baselineParameter.FirstEntry;
+            var baselineSelectionOnly = baselineParameter.UseSelection && await baselineParameter.HasSelection.GetValueAsync();
 
             var angleFieldName = ((FieldParameter)parameters[ParameterNames.AngleField]).Value;
             var rotationStyle = ((EnumValueParameter<RotationStyle>)parameters[ParameterNames.RotationStyle]).Value;
