@@ -42,7 +42,7 @@ namespace SoldeVik.TelroDor.Internal
 		/// <returns>The distance between the polylines.</returns>
 		public override double DistanceToPolyline(GeodesicMeasurer doubledispatchercls, PolylineMeasure otherPolyline)
 		{
-			return doubledispatchercls.PolylineToPolyline(this, otherPolyline);
+			return doubledispatchercls.MeasureMultipartDistance(this, otherPolyline);
 		}
 
 		/// <summary>

@@ -46,19 +46,19 @@ namespace SoldeVik.TelroDor.Internal
             {
                 case GeometryType.Point:
                     {
-                        return a.MeasureToPoint(this, b);
+                        return a.DistanceToShape(this, b);
                     }
                 case GeometryType.Multipoint:
                     {
-                        return a.MeasureToMultipoint(this, b as MultipointMeasure);
+                        return a.DistanceToMultipoint(this, b as MultipointMeasure);
                     }
                 case GeometryType.Polyline:
                     {
-                        return a.MeasureToPolyline(this, b as PolylineMeasure);
+                        return a.DistanceToPolyline(this, b as PolylineMeasure);
                     }
                 case GeometryType.Polygon:
                     {
-                        return a.MeasureToPolygon(this, b as PolygonMeasure);
+                        return a.DistanceToPolygon(this, b as PolygonMeasure);
                     }
                 default:
                     {
@@ -80,10 +80,10 @@ namespace SoldeVik.TelroDor.Internal
                 distance = IsGeodesic
                     ? SegmentDistance.MeasureEllipsoidal(firstSegments, secondSegments, ref firstPoint, ref secondPoint, _semiMajorAxis, _semiMinorAxis, _flattening, _meanRadius)
                     : SegmentDistance.MeasurePlanar(firstSegments, secondSegments, ref firstPoint, ref secondPoint, ref firstIndex, ref secondIndex);
-                a.X = firstPoint.X;
-                a.Y = firstPoint.Y;
-                b.X = secondPoint.X;
-                b.Y = secondPoint.Y;
+                a.Tolerance = firstPoint.X;
+                a.Resolution = firstPoint.Y;
+                b.Tolerance = secondPoint.X;
+                b.Resolution = secondPoint.Y;
             }
             else
             {
@@ -104,17 +104,17 @@ namespace SoldeVik.TelroDor.Internal
             double result = SegmentDistance.MeasurePlanar(list, list2, ref firstPoint, ref secondPoint, ref value, ref value2);
             c = value.Value;
             d = value2.Value;
-            a.X = firstPoint.X;
-            a.Y = firstPoint.Y;
-            b.X = secondPoint.X;
-            b.Y = secondPoint.Y;
+            a.Tolerance = firstPoint.X;
+            a.Resolution = firstPoint.Y;
+            b.Tolerance = secondPoint.X;
+            b.Resolution = secondPoint.Y;
             return result;
         }
         private GeometryMeasure GetMidpoint(GeometryMeasure a, GeometryMeasure b)
         {
             GeometryMeasure result = new GeometryMeasure();
-            result.X = (a.X + b.X) / 2.0;
-            result.Y = (a.Y + b.Y) / 2.0;
+            result.Tolerance = (a.Tolerance + b.Tolerance) / 2.0;
+            result.Resolution = (a.Resolution + b.Resolution) / 2.0;
             return result;
         }
         public double FindNearestPointDistance(MapPoint a, Geometry b, ref double c, ref double d)
@@ -154,18 +154,18 @@ namespace SoldeVik.TelroDor.Internal
             if (_projectToGeographic)
             {
                 GeometryMeasure projectedStart = CreatePointMeasure(b, c);
-                b = projectedStart.X;
-                c = projectedStart.Y;
+                b = projectedStart.Tolerance;
+                c = projectedStart.Resolution;
                 GeometryMeasure projectedEnd = CreatePointMeasure(d, e);
-                d = projectedEnd.X;
-                e = projectedEnd.Y;
+                d = projectedEnd.Tolerance;
+                e = projectedEnd.Resolution;
             }
             GeometryMeasure start = new GeometryMeasure();
-            start.X = b;
-            start.Y = c;
+            start.Tolerance = b;
+            start.Resolution = c;
             GeometryMeasure end = new GeometryMeasure();
-            end.X = d;
-            end.Y = e;
+            end.Tolerance = d;
+            end.Resolution = e;
             GeometryMeasure middle = GetMidpoint(start, end);
             double startDistance = MeasurePointDistance(a, start);
             double endDistance = MeasurePointDistance(a, end);
@@ -190,14 +190,14 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     if (startDistance <= endDistance && endDistance <= middleDistance)
                     {
-                        f = start.X;
-                        g = start.Y;
+                        f = start.Tolerance;
+                        g = start.Resolution;
                         return startDistance;
                     }
                     if (endDistance <= startDistance && startDistance <= middleDistance)
                     {
-                        f = end.X;
-                        g = end.Y;
+                        f = end.Tolerance;
+                        g = end.Resolution;
                         return endDistance;
                     }
                     GeometryMeasure firstQuarter = GetMidpoint(start, middle);
@@ -227,8 +227,8 @@ namespace SoldeVik.TelroDor.Internal
                     }
                 }
             }
-            f = middle.X;
-            g = middle.Y;
+            f = middle.Tolerance;
+            g = middle.Resolution;
             return middleDistance;
         }
         public GeometryMeasure ToGeodesicGeometry(Geometry a, bool b)
@@ -265,8 +265,8 @@ namespace SoldeVik.TelroDor.Internal
                 a = GeometryEngine.Instance.Project(a, _spatialReference.Gcs) as MapPoint;
             }
             GeometryMeasure x = new GeometryMeasure();
-            x.X = a.X;
-            x.Y = a.Y;
+            x.Tolerance = a.X;
+            x.Resolution = a.Y;
             x.Geometry = a;
             return x;
         }
@@ -280,8 +280,8 @@ namespace SoldeVik.TelroDor.Internal
                 b = point.Y;
             }
             GeometryMeasure x = new GeometryMeasure();
-            x.X = a;
-            x.Y = b;
+            x.Tolerance = a;
+            x.Resolution = b;
             return x;
         }
         private GeometryMeasure CreateMultipointMeasure(Geometry a)
@@ -306,10 +306,10 @@ namespace SoldeVik.TelroDor.Internal
         {
             if (IsGeodesic)
             {
-                return ComputeEllipsoidalArc(a.Y, a.X, b.Y, b.X);
+                return ComputeEllipsoidalArc(a.Resolution, a.Tolerance, b.Resolution, b.Tolerance);
             }
-            double num = b.X - a.X;
-            double num2 = b.Y - a.Y;
+            double num = b.Tolerance - a.Tolerance;
+            double num2 = b.Resolution - a.Resolution;
             return Math.Sqrt(num * num + num2 * num2);
         }
         public double ComputeEllipsoidalArc(double a, double b, double c, double d)

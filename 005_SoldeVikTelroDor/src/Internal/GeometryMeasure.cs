@@ -68,7 +68,7 @@ namespace SoldeVik.TelroDor.Internal
 		/// <returns>Returns the nearest distance from itself to the other geometry.</returns>
 		public virtual double DistanceToShape(GeodesicMeasurer doubledispatchercls, GeometryMeasure otherShape)
 		{
-			return doubledispatchercls.Distance(this, otherShape);
+			return doubledispatchercls.MeasurePointDistance(this, otherShape);
 		}
 
 		/// <summary>Gets the distance from itself to a multipoint.</summary>
@@ -95,7 +95,7 @@ namespace SoldeVik.TelroDor.Internal
 			{
 				double x = 0d;
 				double y = 0d;
-				double result = doubledispatchercls.PointToGeometry(this.Geometry as MapPoint, otherPolyline.Geometry, ref x, ref y);
+				double result = doubledispatchercls.FindNearestPointDistance(this.Geometry as MapPoint, otherPolyline.Geometry, ref x, ref y);
 				otherPolyline.Tolerance = x;
 				otherPolyline.Resolution = y;
 				return result;

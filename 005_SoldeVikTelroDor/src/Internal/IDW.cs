@@ -135,7 +135,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                FeatureQuery maskQuery = new FeatureQuery();
                maskQuery.Source = maskLayer;
-               maskQuery.SelectedOnly = this.Tool.UseMask;
+               maskQuery.UseSelection = this.Tool.UseMask;
                ArcGIS.Core.Data.SpatialQueryFilter maskFilter = new ArcGIS.Core.Data.SpatialQueryFilter();
                maskFilter.FilterGeometry = this.extent;
                maskFilter.SpatialRelationship = ArcGIS.Core.Data.SpatialRelationship.Intersects;
@@ -190,7 +190,7 @@ namespace SoldeVik.TelroDor.Internal
          context.CancelTracker.ThrowIfCancellationRequested();
          FeatureQuery query = new FeatureQuery();
          query.Source = pointLayer;
-         query.SelectedOnly = this.Tool.HasExtentFilter;
+         query.UseSelection = this.Tool.HasExtentFilter;
          query.Recycling = false;
          RasterRowCoverage.RowSpans coverage = null;
          FeatureSource maskLayer = this.Tool.MaskLayer;
@@ -256,7 +256,7 @@ namespace SoldeVik.TelroDor.Internal
                   new System.Func<ArcGIS.Core.Data.Feature, System.ValueTuple<ArcGIS.Core.Geometry.MapPoint, double>>(context.ExtractPointValue));
                builder.AddPoints(points);
                context.CancelTracker.ThrowIfCancellationRequested();
-               context.CancelTracker.SetProgress(0L);
+               context.CancelTracker.InitCancelTracker(0L);
                long totalCells = width * height;
                long processedCells = 0L;
                RasterInfo block;
@@ -292,7 +292,7 @@ namespace SoldeVik.TelroDor.Internal
                      }
                      for (int row = 0; row < blockRows; row++)
                      {
-                        context.CancelTracker.SetProgress((int)(100L * processedCells / totalCells));
+                        context.CancelTracker.InitCancelTracker((int)(100L * processedCells / totalCells));
                         context.CancelTracker.ThrowIfCancellationRequested();
                         System.Collections.Generic.IReadOnlyList<System.Tuple<int, int>> rowSpans = coverage.Outlines[topRow + blockRows - 1 - row];
                         System.Collections.Generic.IEnumerator<System.Tuple<int, int>> spans = rowSpans == null ? null : System.Linq.Enumerable.TakeWhile<System.Tuple<int, int>>(
@@ -342,7 +342,7 @@ namespace SoldeVik.TelroDor.Internal
                         pixelBlock.SetNoDataMask(0, System.Linq.Enumerable.ToArray<bool>(System.Linq.Enumerable.Cast<bool>(noDataMask)));
                      }
                   }
-                  context.CancelTracker.SetProgress((int)(100L * processedCells / totalCells));
+                  context.CancelTracker.InitCancelTracker((int)(100L * processedCells / totalCells));
                   context.CancelTracker.ThrowIfCancellationRequested();
                   pixelBlock.SetPixelData(0, pixels);
                   raster.Write(segment.StartColumn, topRow, pixelBlock);

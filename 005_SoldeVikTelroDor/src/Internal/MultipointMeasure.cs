@@ -22,7 +22,7 @@ namespace SoldeVik.TelroDor.Internal
 			double num = double.MaxValue;
 			foreach (MapPoint toCoordPt in tojectsbyins)
 			{
-				GeometryMeasure deriveddby = EquidistanceExtensions.ConvertPointToDerivedDoubleDispachableGeometry(doubledispatchercls, toCoordPt, false);
+				GeometryMeasure deriveddby = doubledispatchercls.ToGeodesicGeometry(toCoordPt, false);
 				double num2 = deriveddby.DistanceToShape(doubledispatchercls, otherShape);
 				if (num2 < num)
 				{
@@ -49,10 +49,10 @@ namespace SoldeVik.TelroDor.Internal
 			{
 				// compute distance to each point in the other geometry for their individual 
 				// closest approach.
-				GeometryMeasure deriveddby = EquidistanceExtensions.ConvertPointToDerivedDoubleDispachableGeometry(doubledispatchercls, toCoordPt, false);
+				GeometryMeasure deriveddby = doubledispatchercls.ToGeodesicGeometry(toCoordPt, false);
 				foreach (MapPoint mapPoint in otherPoints)
 				{
-					GeometryMeasure b = EquidistanceExtensions.ConvertPointToDerivedDoubleDispachableGeometry(doubledispatchercls, mapPoint, false);
+					GeometryMeasure b = doubledispatchercls.ToGeodesicGeometry(mapPoint, false);
 					double num2 = deriveddby.DistanceToShape(doubledispatchercls, b);
 					if (num2 < num)
 					{
@@ -83,7 +83,7 @@ namespace SoldeVik.TelroDor.Internal
 			int nearestIndex = -1;
 			for (int i = 0; i < multipoint.PointCount; i++)
 			{
-				double dDistance = EquidistanceExtensions.ConvertPointToDerivedDoubleDispachableGeometry(doubledispatchercls, points[i], false).DistanceToPolyline(doubledispatchercls, otherPolyline);
+				double dDistance = doubledispatchercls.ToGeodesicGeometry(points[i], false).DistanceToPolyline(doubledispatchercls, otherPolyline);
 				if (dDistance < dMinimumDistance)
 				{
 					otherTolerance = otherPolyline.Tolerance;
@@ -118,7 +118,7 @@ namespace SoldeVik.TelroDor.Internal
 			int nearestIndex = -1;
 			for (int i = 0; i < multipoint.PointCount; i++)
 			{
-				double dDistance = EquidistanceExtensions.ConvertPointToDerivedDoubleDispachableGeometry(doubledispatchercls, points[i], false).DistanceToPolygon(doubledispatchercls, otherPolygon);
+				double dDistance = doubledispatchercls.ToGeodesicGeometry(points[i], false).DistanceToPolygon(doubledispatchercls, otherPolygon);
 				if (dDistance < dMinimumDistance)
 				{
 					otherTolerance = otherPolygon.Tolerance;

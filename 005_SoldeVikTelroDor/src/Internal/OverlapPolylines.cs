@@ -85,7 +85,7 @@ namespace SoldeVik.TelroDor.Internal
 
         private static int QueryLaneSegments(SpatialIndex<SegmentItem> index, GeodesicMeasurer measurer, MapPoint[] overlappingPoints, int part, double dist, HashSet<int> queriedParts, out double distance)
         {
-            var queryMeasure = measurer.Measure(overlappingPoints[part], false);
+            var queryMeasure = measurer.ToGeodesicGeometry(overlappingPoints[part], false);
             var searchEnv = overlappingPoints[part].CreateEnvelope(dist);
             double queryRadius = 2;
             var shortestPoint = -1;
@@ -106,8 +106,8 @@ namespace SoldeVik.TelroDor.Internal
             {
                 var segment = result[i];
 
-                var segmentMeasure = measurer.Measure(overlappingPoints[segment.Index], false);
-                double nextDistance = measurer.Distance(queryMeasure, segmentMeasure);
+                var segmentMeasure = measurer.ToGeodesicGeometry(overlappingPoints[segment.Index], false);
+                double nextDistance = measurer.MeasurePointDistance(queryMeasure, segmentMeasure);
                 if (distance > nextDistance)
                 {
                     distance = nextDistance;

@@ -116,8 +116,8 @@ namespace SoldeVik.TelroDor.Internal
             }
             FeatureQuery query = new FeatureQuery();
             query.Source = source;
-            query.AllFields = allFields;
-            using RowCursor cursor = query.Search(null, out long numFeatures);
+            query.Fields = allFields ? null : new[] { source.GetOidFieldName(), source.GetGeometryFieldName() };
+            using RowCursor cursor = query.OpenCursor(null, out long numFeatures);
             List<SegmentItem> list = new List<SegmentItem>();
             Envelope extent = EnvelopeBuilderEx.CreateEnvelope((SpatialReference)null);
             while (cursor.MoveNext() && cursor.Current is Feature feature)

@@ -99,7 +99,7 @@ namespace SoldeVik.TelroDor.Internal
             query.UseSelection = _useSelection;
             query.Filter = filter;
             long count = default(long);
-            RowCursor cursor = query.Execute(null, ref count);
+            RowCursor cursor = query.OpenCursor(null, out count);
             try
             {
                 return count;
@@ -120,7 +120,7 @@ namespace SoldeVik.TelroDor.Internal
             query.UseSelection = _useSelection;
             query.Filter = filter;
             long count = default(long);
-            return query.Execute(null, ref count);
+            return query.OpenCursor(null, out count);
         }
 
         public IReadOnlyDictionary<long, int> GetWeightedCounts(QueryFilter filter, int count)

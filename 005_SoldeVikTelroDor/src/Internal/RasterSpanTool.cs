@@ -48,9 +48,9 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
                 if (_targetExtent != null) origin = _targetExtent.GetCoord2D();
                 if (_targetExtent.IsNullOrEmpty()) throw new ArcInputException(Res.ErrEmptyExtent2Polygo);
 
-                var query = new FeatureQuery { Source = clipSource, Selection = Tool.ClipSelection };
+                var query = new FeatureQuery { Source = clipSource, UseSelection = Tool.ClipSelection };
                 query.Filter = new SpatialQueryFilter { FilterGeometry = _targetExtent, SpatialRelationship = SpatialRelationship.Intersects };
-                using (var cursor = query.Search(cancelTracker, out var count))
+                using (var cursor = query.OpenCursor(cancelTracker, out var count))
                 {
                     if (count <= 0L) throw new ArcInputException(Res.ErrEmptyExtent2Polygo);
                 }
@@ -84,7 +84,7 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
         var noData = noDataValues?.GetValue(0);
 
         cancelTracker.ThrowIfCancellationRequested();
-        var query = new FeatureQuery { Source = source, Selection = Tool.SourceSelection, Recycling = false };
+        var query = new FeatureQuery { Source = source, UseSelection = Tool.SourceSelection, Recycling = false };
         ArcGIS.Core.Geometry.Geometry? clipGeometry = null;
         RasterRowCoverage.RowSpans? rowSpans = null;
         var clipSource = Tool.ClipSource;
@@ -98,8 +98,8 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
 
             if (Tool.BufferPercent > 0d)
             {
-                var bufferQuery = new FeatureQuery { Source = clipSource, Selection = Tool.ClipSelection };
-                var buffered = RowCursorExtensions.EnumRows(bufferQuery.Search(cancelTracker, out _)).Select(feature =>
+                var bufferQuery = new FeatureQuery { Source = clipSource, UseSelection = Tool.ClipSelection };
+                var buffered = RowCursorExtensions.EnumRows(bufferQuery.OpenCursor(cancelTracker, out _)).Select(feature =>
                 {
                     using (feature)
                     {
@@ -119,7 +119,7 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
                 clipGeometry = clipShape;
 
             query.Filter = new SpatialQueryFilter { FilterGeometry = clipGeometry, SpatialRelationship = SpatialRelationship.Intersects };
-            using (var cursor = query.Search(cancelTracker, out var count))
+            using (var cursor = query.OpenCursor(cancelTracker, out var count))
             {
                 if (count <= 0L) throw new ArcInputException(Res.ErrEmptyExtent2Polygo);
             }
@@ -136,7 +136,7 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
 
         cancelTracker.ThrowIfCancellationRequested();
         query.Filter = (query.Filter ?? new QueryFilter()).WithWhereClause(valueField + "");
-        using (var cursor = query.Search(cancelTracker, out var count))
+        using (var cursor = query.OpenCursor(cancelTracker, out var count))
         {
             if (count <= 0L) throw new ArcInputException(Res.ErrTargetMustNotBeEmpty);
 
@@ -191,7 +191,7 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
         var blockTop = 0;
 
         cancelTracker.ThrowIfCancellationRequested();
-        cancelTracker.SetProgress(0L);
+        cancelTracker.InitCancelTracker(0L);
         cancelTracker.SetMessage(Res.MsgBuildingRaster);
         for (var row = 0; row < height; row++)
         {
@@ -255,13 +255,13 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
             }
 
             cancelTracker.ThrowIfCancellationRequested();
-            cancelTracker.SetProgress(100 * row / height);
+            cancelTracker.InitCancelTracker(100 * row / height);
         }
 
         pixelBlock!.SetPixelData(0, pixels);
         if (mask != null) pixelBlock.SetNoDataMask(0, mask.ToNoDataMask());
         raster.Write(0, blockTop, pixelBlock);
-        cancelTracker.SetProgress(100L);
+        cancelTracker.InitCancelTracker(100L);
         #endregion Build Raster
     }
 

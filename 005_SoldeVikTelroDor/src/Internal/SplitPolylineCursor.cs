@@ -96,7 +96,7 @@ namespace SoldeVik.TelroDor.Internal
 
                 var query = new FeatureQuery();
                 query.Source = ParentCursor.Source;
-                query.SubFields = ParentCursor.Query.SubFields;
+                query.Fields = ParentCursor.Query.Fields;
                 query.Filter = filter;
                 query.Recycling = false;
 
@@ -104,7 +104,7 @@ namespace SoldeVik.TelroDor.Internal
                 SplitPolylineInto(geomsAtStack, geom);
 
                 long numRows = 0;
-                using (var cursor = query.Search(cancelTracker, ref numRows))
+                using (var cursor = query.OpenCursor(cancelTracker, out numRows))
                 {
                     while (cursor.MoveNext())
                     {
@@ -277,7 +277,7 @@ namespace SoldeVik.TelroDor.Internal
 
                 var query = new FeatureQuery();
                 query.Source = sourceLayer;
-                query.SubFields = ParentCursor.SourceLayerFields;
+                query.Fields = ParentCursor.SourceLayerFields;
                 query.Filter = filter;
                 query.Recycling = false;
 
@@ -285,7 +285,7 @@ namespace SoldeVik.TelroDor.Internal
                 SplitPolylineInto(geometries, geometry);
 
                 long numRows = 0;
-                using (var cursor = query.Search(cancelTracker, ref numRows))
+                using (var cursor = query.OpenCursor(cancelTracker, out numRows))
                 {
                     while (cursor.MoveNext())
                     {
@@ -378,7 +378,7 @@ namespace SoldeVik.TelroDor.Internal
 
                     var query = new FeatureQuery();
                     query.Source = ParentCursor.SourceLayer;
-                    query.SubFields = ParentCursor.SourceLayerFields;
+                    query.Fields = ParentCursor.SourceLayerFields;
                     query.Filter = filter;
                     query.Recycling = false;
 
@@ -386,7 +386,7 @@ namespace SoldeVik.TelroDor.Internal
 
                     long numRows = 0;
 
-                    using (var cursor = query.Search(cancelTracker, ref numRows))
+                    using (var cursor = query.OpenCursor(cancelTracker, out numRows))
                     {
                         foreach (var feature_ in cursor.AsFeatures())
                         {

@@ -133,7 +133,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
           if (inputDataSource == null || inputDataSource is FailedDataSource)
             return result;
 
-          var outputSpatialReference = outputSpatialReferenceParameter.SpatialReference?.Cast<SpatialReference>();
+          var outputSpatialReference = EnvelopeExtractor.Unwrap<SpatialReference>(outputSpatialReferenceParameter.SpatialReference);
 
           if (inputDataSourceParameter.GetSpatialReference().IsNotGeographic() ^ outputSpatialReference.IsNotGeographic())
             result.AddError(Resources.SpatialReferenceTypeMismatch, ErrorSeverity.High);
@@ -155,7 +155,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
           var outputSpatialReferenceParameter = (SpatialReferenceParameter)Parameters[OutputSpatialReferenceParamName];
 
           var spatialReference = !outputSpatialReferenceParameter.IsEmpty2
-            ? outputSpatialReferenceParameter.SpatialReference?.Cast<SpatialReference>()
+            ? EnvelopeExtractor.Unwrap<SpatialReference>(outputSpatialReferenceParameter.SpatialReference)
             : inputDataSourceParameter.GetSpatialReference();
 
           // Angular formats apply to geographic coordinates only.
@@ -203,7 +203,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
 
       #region Validate
 
-      var spatialReference = pSrParameter.SpatialReference?.Cast<SpatialReference>();
+      var spatialReference = EnvelopeExtractor.Unwrap<SpatialReference>(pSrParameter.SpatialReference);
       if (spatialReference.IsNotGeographic())
         spatialReference = null;
 
@@ -343,7 +343,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
 
       return outputSpatialReferenceParameter.IsEmpty2
         ? Task.FromResult(inputDataSourceParameter.GetSpatialReference())
-        : Task.FromResult(outputSpatialReferenceParameter.SpatialReference?.Cast<SpatialReference>());
+        : Task.FromResult(EnvelopeExtractor.Unwrap<SpatialReference>(outputSpatialReferenceParameter.SpatialReference));
     }
 
     private async Task UpdateOutput()

@@ -19,7 +19,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             var inputDataSourceParam = (SourceItemList) parameters[InputFeaturesParamName];
             var inputDataSource = inputDataSourceParam.FirstEntry;
 
-            var useSelection = options?.CurrentTaskIsRunningFromUI() == true || inputDataSourceParam.UseSelection();
+            var useSelection = options?.CurrentTaskIsRunningFromUI() == true || inputDataSourceParam.UseSelection;
 
             if (!useSelection)
             {
@@ -59,7 +59,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
                     ? null
                     : outputSatialReferenceParameter.SpatialReference.ToNative<SpatialReference>();
 
-            if (inputSpatialReference.IsGeographic() || inputSpatialReference.IsProjected())
+            if (inputSpatialReference.IsGeographic || inputSpatialReference.IsProjected)
             {
                 var spatialReferenceUnit = (outputSatialReference.IsUnknown() ? inputSpatialReference : outputSatialReference).Unit;
 

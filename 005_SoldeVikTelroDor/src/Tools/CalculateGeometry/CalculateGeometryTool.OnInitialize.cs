@@ -74,7 +74,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             }
             else if (((EnumValueParameter<MeasurementType>) Parameters[MeasurementTypeParamName]).Value == MeasurementType.GEODESIC)
                 options = LinearUnits;
-            else if (outputSpatialRef.IsGeographic())
+            else if (outputSpatialRef.IsGeographic)
                 options = AngularUnits;
             else
                 options = LinearUnits;
@@ -111,7 +111,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             if (inputDataSourceParameter.IsEmpty2)
                 options = AllMeasurementTypes;
 
-            if (!isSRUnknown && (outputSpatialRef is null || outputSpatialRef.IsGeographic()))
+            if (!isSRUnknown && (outputSpatialRef is null || outputSpatialRef.IsGeographic))
                 options = AllMeasurementTypes;
 
             measurementTypeParameter.SetValues(options, measurementTypeParameter.Value);
@@ -133,9 +133,9 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
         
         private static SpatialReferenceType GetSpatialReferenceType(SpatialReference spatialReference)
         {
-            return spatialReference.IsProjected()
+            return spatialReference.IsProjected
                 ? SpatialReferenceType.Projected
-                : spatialReference.IsGeographic()
+                : spatialReference.IsGeographic
                     ? SpatialReferenceType.Geographic
                     : SpatialReferenceType.Unknown;
         }

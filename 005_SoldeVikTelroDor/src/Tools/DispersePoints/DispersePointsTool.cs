@@ -144,7 +144,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                         {
                             var fieldProfile = FieldTypeProfile.FromWorkspaceType(outputFeatureClassParameter.GetWorkspaceFactoryType());
                             if (fieldProfile != null
-                                && ((SourceItemList)this.Parameters[ParameterNames.InputFeatures]).Value is IGeometryDataSource inputSource)
+                                && ((SourceItemList)this.Parameters[ParameterNames.InputFeatures]).FirstEntry is IGeometryDataSource inputSource)
                             {
                                 var inputFields = inputSource.GetFields().Select(f => new FieldDescriptor
                                 {
@@ -165,8 +165,8 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
         public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
         {
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
-            var inputDataSource = inputDataSourceParameter.Value;
-            var useSelection = ((options?.Enabled ?? false) || inputDataSourceParameter.HasSelection())
+            var inputDataSource = inputDataSourceParameter.FirstEntry;
+            var useSelection = ((options?.Enabled ?? false) || inputDataSourceParameter.HasSelection)
                 && await inputDataSourceParameter.HasSelection.GetValueAsync();
             var inputFeatureSource = inputDataSource.GetFeatureSource();
 

@@ -186,7 +186,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             var inputDataSourceParameter = (SourceItemList) parameters["in_features"];
 
             var inputSource  = inputDataSourceParameter.FirstEntry;
-            var useSelection = (options != null && options.IsRepeat || inputDataSourceParameter.HasSelection())
+            var useSelection = (options != null && options.IsRepeat || inputDataSourceParameter.HasSelection)
                                && await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter) parameters["out_feature_class"];

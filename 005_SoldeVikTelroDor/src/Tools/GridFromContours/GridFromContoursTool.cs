@@ -126,7 +126,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			var cellSizeParameter = (DoubleValueParameter)Parameters["CellSize"];
 			var cellSize = 0d;
 
-			if (inputFeaturesParameter.Value.GetFeatureSource() is null)
+			if (inputFeaturesParameter.FirstEntry.ToFeatureSource() is null)
 			{
 				return;
 			}
@@ -208,7 +208,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			var inputSpatialReference = inputDataset.GetSpatialReference();
 			if (inputSpatialReference is null || inputSpatialReference.IsGeographic)
 			{
-				result.AddIssue(GeoProcessing.ToolValidateErrorInputSpatialReferenceProjectedRequired(), ErrorSeverity.High);
+				result.AddError(GeoProcessing.ToolValidateErrorInputSpatialReferenceProjectedRequired(), ErrorSeverity.High);
 			}
 
 			return result;
@@ -216,13 +216,13 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 
 		private static IMessageLog ValidateValueField(IMessageLog result, IFieldParameter valueFieldParameter, IParameterCollection parameters)
 		{
-			if (!(valueFieldParameter.SelectedField() is IFieldDefinition valueField))
+			if (!(valueFieldParameter.SelectedField is IFieldDefinition valueField))
 			{
 				return result;
 			}
 
 			var inputDatasetParameter = (SourceItemList)parameters["InputFeatures"];
-			if (!(inputDatasetParameter.Value is IFieldSource inputFieldSource))
+			if (!(inputDatasetParameter.FirstEntry is IFieldSource inputFieldSource))
 			{
 				return result;
 			}
@@ -230,17 +230,17 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			var valueFieldName = valueField.Name;
 			if (inputFieldSource.Fields.FirstOrDefault(field => string.Equals(field.Name, valueFieldName)) is null)
 			{
-				result.AddIssue(GeoProcessing.ToolValidateErrorValueFieldNotFound(), ErrorSeverity.High);
+				result.AddError(GeoProcessing.ToolValidateErrorValueFieldNotFound(), ErrorSeverity.High);
 			}
 
-			if (!(inputDatasetParameter.Value.GetFeatureSource() is FeatureSource inputFeatureSource))
+			if (!(inputDatasetParameter.FirstEntry.ToFeatureSource() is FeatureSource inputFeatureSource))
 			{
 				return result;
 			}
 
 			if (valueField.FieldType == FieldType.Geometry && !inputFeatureSource.HasZ)
 			{
-				result.AddIssue(GeoProcessing.ToolValidateErrorValueFieldNotShapeField(), ErrorSeverity.High);
+				result.AddError(GeoProcessing.ToolValidateErrorValueFieldNotShapeField(), ErrorSeverity.High);
 			}
 
 			return result;
@@ -251,7 +251,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			if (!await SpatialReferenceExtensions.IsEqualAsync(parameters["InputFeatures"], outputRasterParameter)
 				|| !await SpatialReferenceExtensions.IsEqualAsync(parameters["MaskFeatures"], outputRasterParameter))
 			{
-				result.AddIssue(ValidationStrings.ValidateErrorSpatialReferenceMismatch, ErrorSeverity.High);
+				result.AddError(ValidationStrings.ValidateErrorSpatialReferenceMismatch, ErrorSeverity.High);
 			}
 
 			return result;
@@ -266,7 +266,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 
 			if (cellSizeParameter.Value is double cellSize && cellSize <= 0d)
 			{
-				result.AddIssue(ValidationStrings.ValidateErrorNonZero, ErrorSeverity.High);
+				result.AddError(ValidationStrings.ValidateErrorNonZero, ErrorSeverity.High);
 			}
 
 			return Task.FromResult(result);
@@ -311,7 +311,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 		public override async Task Execute(IParameterCollection parameters, ICancelTracker cancelTracker = null, OptionSet options = null, IToolMessages messages = null)
 		{
 			var inputFeaturesParameter = (SourceItemList)parameters["InputFeatures"];
-			var inputDataset = inputFeaturesParameter.Value.GetFeatureSource();
+			var inputDataset = inputFeaturesParameter.FirstEntry.ToFeatureSource();
 
 			var useInputSelection = (options?.Enabled == true || inputFeaturesParameter.UseSelection)
 				&& await inputFeaturesParameter.HasSelection.GetValueAsync();
@@ -323,7 +323,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			var cellSize = cellSizeParameter.Value.GetValueOrDefault();
 
 			var maskFeaturesParameter = (SourceItemList)parameters["MaskFeatures"];
-			var maskDataset = maskFeaturesParameter.Value.GetFeatureSource();
+			var maskDataset = maskFeaturesParameter.FirstEntry.ToFeatureSource();
 
 			var useMaskSelection = (options?.Enabled == true || maskFeaturesParameter.UseSelection)
 				&& await maskFeaturesParameter.HasSelection.GetValueAsync();

@@ -113,7 +113,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
                     {
                         var labelPointFeatureSource = ((SourceItemList)param).FirstEntry.ToFeatureSource();
                         if (labelPointFeatureSource != null && GetLabelFieldIndex(labelPointFeatureSource) < 0)
-                            result.SetWarning(Resources.PolylinesToPolygonsToolParameter_ErrorInvalidSelectedInputLabelPointFeatures, WarningLevel.Default);
+                            result.AddWarning(Resources.PolylinesToPolygonsToolParameter_ErrorInvalidSelectedInputLabelPointFeatures, WarningLevel.Default);
                         break;
                     }
                 default:

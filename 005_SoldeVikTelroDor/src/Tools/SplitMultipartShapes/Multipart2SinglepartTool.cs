@@ -48,7 +48,7 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
             {
                 SplitMultipartMethod.SPLIT_INTO_PARTS
             };
-            if (InputFeaturesParameter.Value.GetGeometryType() != SoldeVik.TelroDor.Objects.Geometry.GeometryType.Multipoint)
+            if (InputFeaturesParameter.FirstEntry.GetGeometryType() != SoldeVik.TelroDor.Objects.Geometry.GeometryType.Multipoint)
                 splitMethods.Add(SplitMultipartMethod.SPLIT_INTO_COMPONENTS);
 
             SplitMethodParameter.SetValues(splitMethods.ToArray(), SplitMultipartMethod.SPLIT_INTO_PARTS);
@@ -84,10 +84,10 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
             IToolMessages messages = null)
         {
             var inputDataSourceParameter = InputFeaturesParameter;
-            var inputDataSource = inputDataSourceParameter.Value;
+            var inputDataSource = inputDataSourceParameter.FirstEntry;
             var useSelection = options != null && options.Enabled
                              || inputDataSourceParameter.HasSelectedFeatures()
-                             || await inputDataSourceParameter.UseSelection();
+                             || await inputDataSourceParameter.UseSelection;
 
             var outputFeatureClassParameter = OutputFeaturesParameter;
 

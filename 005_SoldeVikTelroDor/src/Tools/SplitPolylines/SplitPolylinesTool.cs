@@ -89,7 +89,7 @@ public sealed class SplitPolylinesTool : ToolBase {
 
     private Task UpdateToleranceUnits() {
         var splitDataSource = (SourceItemList)Parameters[9];
-        var geometryType = splitDataSource.Value.GeometryType();
+        var geometryType = splitDataSource.FirstEntry.GeometryType();
 
         var toleranceParameter = (LinearUnitParameter)Parameters[5];
         toleranceParameter.ApplySpatialReference(splitDataSource.GetSpatialReference());
@@ -124,33 +124,33 @@ public sealed class SplitPolylinesTool : ToolBase {
 
         if (name == Parameters[1].Name) {
             if (!await Parameters[0].DiffersFromAsync(param) || !await Parameters[9].DiffersFromAsync(param)) {
-                result.Error(Resources.OutputSameAsInput, ErrorSeverity.High);
+                result.AddError(Resources.OutputSameAsInput, ErrorSeverity.High);
             }
         } else if (name == "m_segmentLength") {
             if (method == SplitPolylineMethod.INTO_SPECIFIED_SEGMENTS && ((LinearUnitParameter)param).Value <= 0) {
-                result.Error(Resources.SegmentDistanceTooSmall, ErrorSeverity.High);
+                result.AddError(Resources.SegmentDistanceTooSmall, ErrorSeverity.High);
             }
         } else if (name == "m_segmentCount") {
             if (method == SplitPolylineMethod.INTO_EQUAL_SEGMENTS && ((IntValueParameter)param).Value <= 1) {
-                result.Error(Resources.SegmentCountTooSmall, ErrorSeverity.High);
+                result.AddError(Resources.SegmentCountTooSmall, ErrorSeverity.High);
             }
         } else if (name == "m_splitDataSource") {
             if (method == SplitPolylineMethod.BY_ANOTHER_LAYER && !await Parameters[0].DiffersFromAsync(param)) {
-                result.Error(Resources.SplitLayerSameAsInput, ErrorSeverity.High);
+                result.AddError(Resources.SplitLayerSameAsInput, ErrorSeverity.High);
             }
         } else if (name == Parameters[5].Name) {
             if (method != SplitPolylineMethod.BY_ANOTHER_LAYER) {
                 return result;
             }
 
-            var splitSource = ((SourceItemList)Parameters[9]).Value;
+            var splitSource = ((SourceItemList)Parameters[9]).FirstEntry;
             if (splitSource == null || splitSource is FailedDataSource) {
                 return result;
             }
 
             var geometryType = splitSource.GeometryType();
             if ((geometryType == GeometryType.Point || geometryType == GeometryType.Multipoint) && ((LinearUnitParameter)param).Value < 0) {
-                result.Error(Resources.ToleranceNegative, ErrorSeverity.High);
+                result.AddError(Resources.ToleranceNegative, ErrorSeverity.High);
             }
         } else if (name == Parameters[7].Name) {
             result.ValidateIdField((FieldParameter)param, (IDataSourceCollection2)Parameters[0], (IDatasetSource)Parameters[1], null, true);
@@ -166,7 +166,7 @@ public sealed class SplitPolylinesTool : ToolBase {
         IToolMessages messages = null
     ) {
         var inputDataSource = (SourceItemList)parameters[0];
-        var inputSource = inputDataSource.Value;
+        var inputSource = inputDataSource.FirstEntry;
         var useSelection = (options?.Enabled == true || inputDataSource.UseSelection) && await inputDataSource.HasSelection.GetValueAsync();
         var outputFeatureClass = (OutputFeatureClassParameter)parameters[1];
 
@@ -227,7 +227,7 @@ public sealed class SplitPolylinesTool : ToolBase {
 
         var splitDataSourceParameter = (SourceItemList)parameters[9];
         if (method.Value == SplitPolylineMethod.BY_ANOTHER_LAYER && !parameters[9].IsEmpty2) {
-            var splitSource = splitDataSourceParameter.Value;
+            var splitSource = splitDataSourceParameter.FirstEntry;
             var splitUseSelection = (options?.Enabled == true || splitDataSourceParameter.UseSelection) && await splitDataSourceParameter.HasSelection.GetValueAsync();
             toolParams.SplitFeatureSource = splitSource.FeatureSource;
             toolParams.SplitUseSelection = splitUseSelection;

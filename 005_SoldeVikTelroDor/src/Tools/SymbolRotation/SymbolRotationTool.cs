@@ -100,7 +100,7 @@ namespace SoldeVik.TelroDor.Tools.SymbolRotation
             {
                 case ParameterNames.InputFeatures:
                     if (((IDataSourceCollection2)param).IsEmpty2)
-                        result.SetError("Input point layer is not valid");
+                        result.AddError("Input point layer is not valid");
                     break;
                 case ParameterNames.Buffer:
                     ValidateBuffer(result, (LinearUnitParameter)param);
@@ -133,14 +133,14 @@ namespace SoldeVik.TelroDor.Tools.SymbolRotation
 
             if (bufferParameter.Value.Value < 0)
             {
-                result.SetError($"Buffer must be a positive value");
+                result.AddError($"Buffer must be a positive value");
                 return;
             }
 
             var baselineMaxBuffer = bufferParameter.Maximum;
             if (bufferParameter.Value.Value > baselineMaxBuffer)
             {
-                result.SetError("Buffer size exceeds the maximum allowed value");
+                result.AddError("Buffer size exceeds the maximum allowed value");
             }
         }
 
@@ -161,7 +161,7 @@ namespace SoldeVik.TelroDor.Tools.SymbolRotation
 
             if (Math.Abs(angleCorrectionValue.Value) > 360)
             {
-                result.SetError($"Angle correction must be within {360} degrees");
+                result.AddError($"Angle correction must be within {360} degrees");
             }
         }
 
