@@ -83,7 +83,7 @@ internal abstract class DataLoaderBase<T>
         if (Table is null) Trace.TraceWarning(StringResourceDecoder.Decrypt("", 61356) + DatasetName + StringResourceDecoder.Decrypt("", 59318));
 
         IGPResult result = await QueuedTask.Run(() => Source.DataSource.GetCountAsync(null, GPExecuteToolFlags.None));
-        if (!result.IsFailed && int.TryParse(result.ReturnValue, out int count)) cancellable.SetProgressRange(0L, count, 1L);
+        if (!result.IsFailed && int.TryParse(result.ReturnValue, out int count)) cancellable.InitCancelTracker(0L, count, 1L);
 
         ObjectIds = await QueuedTask.Run(() => LoadObjectIds());
         await QueuedTask.Run(() => ProcessFeaturesAsync(cancellable));

@@ -51,7 +51,7 @@ namespace SoldeVik.TelroDor.Internal
                     break;
 
                 case SplitPolylineMethod.BY_ANOTHER_LAYER:
-                    if (SourceLayer.GeometryType == GeometryType.Point)
+                    if (SourceLayer.GetGeometryType() == GeometryType.Point)
                         return new ToleranceSplitStep(this);
                     return new LayerSplitStep(this);
             }

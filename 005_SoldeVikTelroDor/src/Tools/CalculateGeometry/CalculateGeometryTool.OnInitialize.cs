@@ -12,7 +12,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
         private Task UpdateOutputSRparameter()
         {
             var inputDataSourceParameter = (SourceItemList) Parameters[InputFeaturesParamName];
-            var isSRUnknown = inputDataSourceParameter.GetSpatialReference().IsUnknown();
+            var isSRUnknown = inputDataSourceParameter.GetSpatialReference().IsUnknown;
             var p = (SpatialReferenceParameter) Parameters[OutputSpatialReferenceParamName];
             p.Enabled = inputDataSourceParameter.IsEmpty2 || !isSRUnknown;
             return Task.WhenAll();
@@ -20,7 +20,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
 
         private Task UpdateUnknownSRUnitsParameter()
         {
-            var isSRUnknown = ((SourceItemList) Parameters[InputFeaturesParamName]).GetSpatialReference().IsUnknown();
+            var isSRUnknown = ((SourceItemList) Parameters[InputFeaturesParamName]).GetSpatialReference().IsUnknown;
             var p = (EnumValueParameter<Units>) Parameters[UnknownSpatialRefUnitsParamName];
 
             p.Enabled = isSRUnknown;
@@ -36,7 +36,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             var dataSourceParameter = (SourceItemList) Parameters[InputFeaturesParamName];
 
             var inputSpatialReference = dataSourceParameter.GetSpatialReference();
-            var isSRUnknown = inputSpatialReference.IsUnknown();
+            var isSRUnknown = inputSpatialReference.IsUnknown;
 
             SpatialReference outputSpatialReference = null;
             var outputSpatialReferenceParameter = (SpatialReferenceParameter) Parameters[OutputSpatialReferenceParamName];
@@ -94,7 +94,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
         {
             var inputDataSourceParameter = (SourceItemList) Parameters[InputFeaturesParamName];
             var inputSpatialReference = inputDataSourceParameter.GetSpatialReference();
-            var isSRUnknown = inputSpatialReference.IsUnknown();
+            var isSRUnknown = inputSpatialReference.IsUnknown;
 
             SpatialReference outputSpatialReference = null;
             var outputSpatialReferenceParameter = (SpatialReferenceParameter) Parameters[OutputSpatialReferenceParamName];

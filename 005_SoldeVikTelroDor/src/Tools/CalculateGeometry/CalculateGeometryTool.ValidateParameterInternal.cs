@@ -26,7 +26,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
                     if (!spatialReferenceParam.IsEmpty2)
                     {
                         var spatialReference = spatialReferenceParam.SpatialReference;
-                        if (spatialReference != null && spatialReference.IsUnknown())
+                        if (spatialReference != null && spatialReference.IsUnknown)
                             result.AddError(TelroDor.Core.Properties.Resources.MsgOutputSRCannotBeUnknown, ErrorSeverity.High);
                     }
                     break;

@@ -168,7 +168,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
             var inputDataSource = inputDataSourceParameter.FirstEntry;
             var useSelection = ((options?.Enabled ?? false) || inputDataSourceParameter.HasSelection)
                 && await inputDataSourceParameter.HasSelection.GetValueAsync();
-            var inputFeatureSource = inputDataSource.GetFeatureSource();
+            var inputFeatureSource = inputDataSource.ToFeatureSource();
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
             var outputPath = outputFeatureClassParameter.GetPath();

@@ -247,7 +247,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 
             SetStatistic(Name, StatisticsPropertyType.AddInputIdField, (object) hasIdField);
 
-            var inputFeatureSource = inputSource.GetFeatureSource();
+            var inputFeatureSource = inputSource.ToFeatureSource();
 
             var cofn = new PointCreationOptions
             {

@@ -238,7 +238,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 				return result;
 			}
 
-			if (valueField.FieldType == FieldType.Geometry && !inputFeatureSource.HasZ)
+			if (valueField.FieldType == FieldType.Geometry && !inputFeatureSource.GetHasZ())
 			{
 				result.AddError(GeoProcessing.ToolValidateErrorValueFieldNotShapeField(), ErrorSeverity.High);
 			}

@@ -375,7 +375,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
                 return result;
             }
 
-            if (field.FieldType == FieldType.Geometry && !featureSource.HasZ)
+            if (field.FieldType == FieldType.Geometry && !featureSource.GetHasZ())
             {
                 result.AddError(Strings.GridFromPointsToolOverOtherFieldRaster, ErrorSeverity.High);
             }

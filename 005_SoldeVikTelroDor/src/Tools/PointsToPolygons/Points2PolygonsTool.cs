@@ -161,8 +161,8 @@ public sealed class Points2PolygonsTool : ToolBase
 
         await QueuedTask.Run(() =>
         {
-            hasM = inputFeatureSource.HasM();
-            hasZ = inputFeatureSource.HasZ();
+            hasM = inputFeatureSource.HasMeasures();
+            hasZ = inputFeatureSource.GetHasZ();
         });
 
         FeatureEditTask2 task = new FeatureEditTask2(processingParameters)

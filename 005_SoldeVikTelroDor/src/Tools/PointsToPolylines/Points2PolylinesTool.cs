@@ -125,7 +125,7 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
             SourceItemList inputDataSourceParameter
                 = (SourceItemList)parameters[ParameterNames.InputFeatures];
 
-            IDataSource inputDatasetInfo = DatasetInfo.FromParameter(inputDataSourceParameter);
+            IDataSource inputDatasetInfo = inputDataSourceParameter.FirstEntry;
 
             bool useSelection = options?.Enabled == true ||
                                 inputDataSourceParameter.UseSelection == true;
@@ -162,7 +162,7 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
                 = (EnumValueParameter<CloseLineOption>)parameters[ParameterNames.CloseLine];
             StatisticsManager.SetValue(Name, StatisticsPropertyType.CloseLine, closeLineParameter.Value);
 
-            FeatureSource inputFeatureSource = inputDatasetInfo.AsFeatureSource();
+            FeatureSource inputFeatureSource = inputDatasetInfo.ToFeatureSource();
 
             double? toleranceValue;
             GroupingSettings settings = new GroupingSettings
@@ -187,8 +187,8 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
 
             await QueuedTask.Run(delegate ()
             {
-                hasM = inputFeatureSource.HasM();
-                hasZ = inputFeatureSource.HasZ();
+                hasM = inputFeatureSource.HasMeasures();
+                hasZ = inputFeatureSource.GetHasZ();
             });
 
             var args = new FeatureEditTask(settings, closeLineParameter.Value == CloseLineOption.CLOSE_LINE)

@@ -145,7 +145,7 @@ namespace SoldeVik.TelroDor.Tools.PolygonsToPolylines
 				&& idFieldParameter.AddField
 				&& !string.IsNullOrEmpty(idFieldName);
 
-			FeatureSource inputFeatureSource = dataSource.FeatureSource;
+			FeatureSource inputFeatureSource = dataSource.ToFeatureSource();
 
 			var splitTool = new SplitAdjacentPolylinesTool(new SplitToolSettings
 			{

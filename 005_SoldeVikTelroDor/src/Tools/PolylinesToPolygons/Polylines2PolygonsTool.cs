@@ -171,7 +171,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
 
             var newOptions = new PolygonBuildOptions()
             {
-                FeatureSource = inputDataSource.AsFeatureSource(),
+                FeatureSource = inputDataSource.ToFeatureSource(),
                 UseSelection = useSelection,
                 WorkspacePath = path,
                 Name = name,

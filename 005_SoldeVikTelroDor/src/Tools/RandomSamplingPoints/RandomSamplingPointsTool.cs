@@ -282,7 +282,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 
 			var excludingFeaturesParameter = (SourceItemList)parameters[StringResourceDecoder.Decrypt("", 61150)];
 			FeatureSource[] excludingFeatures = excludingFeaturesParameter.Entries
-				.Select(x => x.GetFeatureSource())
+				.Select(x => x.ToFeatureSource())
 				.Where(x => x != null)
 				.ToArray();
 			bool excludingFeaturesUseSelection = excludingFeaturesParameter.UseSelection && await excludingFeaturesParameter.HasSelection.GetValueAsync();

@@ -198,8 +198,8 @@ using SoldeVik.TelroDor.UI.Dialogs;
             {
                 await QueuedTask.Run(() =>
                 {
-                    hasM = featureSource.HasM();
-                    hasZ = featureSource.HasZ();
+                    hasM = featureSource.HasMeasures();
+                    hasZ = featureSource.GetHasZ();
                     geometryType = featureSource.GetGeometryType();
                 });
             }

@@ -48,7 +48,7 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
             {
                 SplitMultipartMethod.SPLIT_INTO_PARTS
             };
-            if (InputFeaturesParameter.FirstEntry.GetGeometryType() != SoldeVik.TelroDor.Objects.Geometry.GeometryType.Multipoint)
+            if (InputFeaturesParameter.FirstEntry.ToFeatureSource().GetGeometryType() != SoldeVik.TelroDor.Objects.Geometry.GeometryType.Multipoint)
                 splitMethods.Add(SplitMultipartMethod.SPLIT_INTO_COMPONENTS);
 
             SplitMethodParameter.SetValues(splitMethods.ToArray(), SplitMultipartMethod.SPLIT_INTO_PARTS);
@@ -110,7 +110,7 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
             var method = SplitMethodParameter.Value;
             StatisticsManager.SetValue(Statistics.StatisticsPropertyType.Method, method);
 
-            var inputFeatureSource = inputDataSource.GetFeatureSource();
+            var inputFeatureSource = inputDataSource.ToFeatureSource();
             var splitParameters = new Internal.SplitMultipartParameters
             {
                 FeatureSource = inputFeatureSource,

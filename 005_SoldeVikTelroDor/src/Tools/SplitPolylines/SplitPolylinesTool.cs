@@ -207,7 +207,7 @@ public sealed class SplitPolylinesTool : ToolBase {
 
         ParameterStatistics.CollectValue(GP, StatisticsPropertyType.AddInputIdField, addInputIdField);
 
-        var inputFeatureSource = inputSource.FeatureSource;
+        var inputFeatureSource = inputSource.ToFeatureSource();
         var toolParams = new SplitPolylineParameters() {
             InputFeatureSource = inputFeatureSource,
             UseSelection = useSelection,
@@ -229,7 +229,7 @@ public sealed class SplitPolylinesTool : ToolBase {
         if (method.Value == SplitPolylineMethod.BY_ANOTHER_LAYER && !parameters[9].IsEmpty2) {
             var splitSource = splitDataSourceParameter.FirstEntry;
             var splitUseSelection = (options?.Enabled == true || splitDataSourceParameter.UseSelection) && await splitDataSourceParameter.HasSelection.GetValueAsync();
-            toolParams.SplitFeatureSource = splitSource.FeatureSource;
+            toolParams.SplitFeatureSource = splitSource.ToFeatureSource();
             toolParams.SplitUseSelection = splitUseSelection;
             await QueuedTask.Run(() => {
                 splitDataSourceParameter.SetToActiveMapIfUndefined(GP);
