@@ -135,7 +135,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
 
           var outputSpatialReference = EnvelopeExtractor.Unwrap<SpatialReference>(outputSpatialReferenceParameter.SpatialReference);
 
-          if (inputDataSourceParameter.GetSpatialReference().IsNotGeographic() ^ outputSpatialReference.IsNotGeographic())
+          if (!(inputDataSourceParameter.GetSpatialReference()?.IsGeographic ?? false) ^ !(outputSpatialReference?.IsGeographic ?? false))
             result.AddError(Resources.SpatialReferenceTypeMismatch, ErrorSeverity.High);
 
           break;
@@ -159,7 +159,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
             : inputDataSourceParameter.GetSpatialReference();
 
           // Angular formats apply to geographic coordinates only.
-          if (spatialReference.IsNotGeographic() && angularParameter.Value != XyConvertMode.NONE)
+          if (!(spatialReference?.IsGeographic ?? false) && angularParameter.Value != XyConvertMode.NONE)
             result.AddError(Resources.AngularFormatRequiresGeographicReference, ErrorSeverity.High);
 
           break;
@@ -204,7 +204,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
       #region Validate
 
       var spatialReference = EnvelopeExtractor.Unwrap<SpatialReference>(pSrParameter.SpatialReference);
-      if (spatialReference.IsNotGeographic())
+      if (!(spatialReference?.IsGeographic ?? false))
         spatialReference = null;
 
       if (mode != XyConvertMode.NONE)
@@ -367,7 +367,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
       var pAngularParameter = (EnumValueParameter<XyConvertMode>)Parameters[AngularUnitsFormatParamName];
 
       var mode = pAngularParameter.IsEmpty2 ? XyConvertMode.NONE : pAngularParameter.Value;
-      if (mode != XyConvertMode.NONE && sr.IsNotGeographic())
+      if (mode != XyConvertMode.NONE && !(sr?.IsGeographic ?? false))
         mode = XyConvertMode.NONE;
 
       var fieldsParameter = (EnumChoiceParameter<CoordinateParameter>)Parameters[FieldsParamName];

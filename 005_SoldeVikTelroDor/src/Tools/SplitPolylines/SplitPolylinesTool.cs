@@ -84,7 +84,7 @@ public sealed class SplitPolylinesTool : ToolBase {
         var input = Parameters[0];
         var output = Parameters[1];
 
-        return SyncOutputFeatureClassValues.Execute(GP, input, output, false, false);
+        return SyncOutputFeatureClassValues.Execute(Name, input, output, false, false);
     }
 
     private Task UpdateToleranceUnits() {
@@ -171,14 +171,14 @@ public sealed class SplitPolylinesTool : ToolBase {
         var outputFeatureClass = (OutputFeatureClassParameter)parameters[1];
 
         await QueuedTask.Run(() => {
-            inputDataSource.SetToActiveMapIfUndefined(GP);
-            inputDataSource.PrepareDataSource(GP, useSelection);
-            outputFeatureClass.SetToDefaultGeodatabaseIfUndefined(GP);
+            inputDataSource.SetToActiveMapIfUndefined(Name);
+            inputDataSource.PrepareDataSource(Name, useSelection);
+            outputFeatureClass.SetToDefaultGeodatabaseIfUndefined(Name);
         });
 
         var method = (EnumValueParameter<SplitPolylineMethod>)parameters[2];
 
-        ParameterStatistics.SetEnumValue(method, GP, StatisticsPropertyType.SplitMethod);
+        ParameterStatistics.SetEnumValue(method, Name, StatisticsPropertyType.SplitMethod);
 
         var outputDataSource = outputFeatureClass.DataSource;
         var outputName = outputFeatureClass.Name;
@@ -205,7 +205,7 @@ public sealed class SplitPolylinesTool : ToolBase {
         var addInputIdField = idFieldParameter.AddField &&
             !string.IsNullOrWhiteSpace(idField);
 
-        ParameterStatistics.CollectValue(GP, StatisticsPropertyType.AddInputIdField, addInputIdField);
+        ParameterStatistics.CollectValue(Name, StatisticsPropertyType.AddInputIdField, addInputIdField);
 
         var inputFeatureSource = inputSource.ToFeatureSource();
         var toolParams = new SplitPolylineParameters() {
@@ -232,8 +232,8 @@ public sealed class SplitPolylinesTool : ToolBase {
             toolParams.SplitFeatureSource = splitSource.ToFeatureSource();
             toolParams.SplitUseSelection = splitUseSelection;
             await QueuedTask.Run(() => {
-                splitDataSourceParameter.SetToActiveMapIfUndefined(GP);
-                splitDataSourceParameter.PrepareDataSource(GP, splitUseSelection);
+                splitDataSourceParameter.SetToActiveMapIfUndefined(Name);
+                splitDataSourceParameter.PrepareDataSource(Name, splitUseSelection);
             });
         }
 
