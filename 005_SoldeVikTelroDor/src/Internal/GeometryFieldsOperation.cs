@@ -19,10 +19,10 @@ internal sealed class GeometryFieldsOperation : FeatureClassTaskBase<GeometryMea
 
 	protected override async Task PrepareAsync(ICancelTracker cancelTracker)
 	{
-		FeatureClass featureClass = OpenFeatureClass();
+		FeatureClass featureClass = TargetFeatureClass;
 		List<GeoprocessingHelpers.FieldDefinition> fields = new List<GeoprocessingHelpers.FieldDefinition>();
 		FeatureClassDefinition definition = featureClass.GetDefinition();
-		GeometryType geometryType = ClassDefinitionFactory.ToGeometryType(definition.GetShapeType());
+		GeometryType geometryType = definition.GetShapeType();
 
 		GeometryParameter[] parameters;
 		if (geometryType == GeometryType.Polyline)
@@ -62,14 +62,14 @@ internal sealed class GeometryFieldsOperation : FeatureClassTaskBase<GeometryMea
 
 	protected override async Task FinalizeAsync(ICancelTracker cancelTracker)
 	{
-		FeatureSource featureSource = source.FeatureSource;
+		FeatureSource featureSource = source.Selection;
 		bool selectedOnly = source.UseSelection;
 		IReadOnlyDictionary<GeometryParameter, string> fieldNames = source.FieldNames;
 		SpatialReference sourceReference = featureSource.SpatialReference;
 		SpatialReference outputReference = source.SpatialReference;
 		GeometryTarget target = null;
-		ProjectionTransformation transformation = ProjectionTransformation.Create(sourceReference, outputReference, featureSource.GetExtent(false, null, false));
-		GeometryType geometryType = ClassDefinitionFactory.ToGeometryType(featureSource.ShapeType);
+		ProjectionTransformation transformation = ProjectionTransformation.Create(sourceReference, outputReference, featureSource.GetFeatureClass().GetExtent());
+		GeometryType geometryType = featureSource.GetGeometryType();
 		string fieldName;
 
 		if (geometryType == GeometryType.Polyline)
@@ -111,7 +111,7 @@ internal sealed class GeometryFieldsOperation : FeatureClassTaskBase<GeometryMea
 		target.MeasurementType = source.LengthMeasurementType;
 		target.OutputSpatialReference = sourceReference != null && outputReference != null ? outputReference : null;
 
-		FeatureClass featureClass = OpenFeatureClass();
+		FeatureClass featureClass = TargetFeatureClass;
 		EditOperation editOperation = CreateEditOperation("");
 		editOperation.Callback(context =>
 		{
@@ -119,6 +119,7 @@ internal sealed class GeometryFieldsOperation : FeatureClassTaskBase<GeometryMea
 			target.Execute(cancelTracker, null);
 			context.Invalidate(featureClass);
 		}, featureClass);
-		await editOperation.ExecuteAsync().ThrowOnFailure(true);
+		if (!await editOperation.ExecuteAsync())
+			throw new GPException(editOperation.ErrorMessage);
 	}
 }

@@ -174,9 +174,9 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
       var pInputDataSourceParameter = (SourceItemList)parameters[InputFeaturesParamName];
       var pInputDataSource = pInputDataSourceParameter.FirstEntry;
 
-      var useSelection = (options != null && options.Enabled) || pInputDataSourceParameter.HasSelection;
+      var useSelection = (options != null && options.Enabled) || pInputDataSourceParameter.UseSelection;
       if (useSelection)
-        useSelection = await pInputDataSourceParameter.ConfirmUseSelectionAsync();
+        useSelection = await pInputDataSourceParameter.HasSelection.GetValueAsync();
 
       await QueuedTask.Run(() =>
       {
@@ -386,7 +386,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
 
       if (inputDataSource is IGeometryDataSource geometryDataSource)
       {
-        geometryType = geometryDataSource.GeometryType;
+        geometryType = geometryDataSource.ShapeType;
         hasZ = geometryDataSource.HasZ;
       }
 

@@ -46,8 +46,8 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
                 x => x.Key,
                 x => new ParameterDescription
                 {
-                    DisplayName = x.Key.GetEnumDisplayName(),
-                    Description = x.Key.GetEnumDescription(),
+                    DisplayName = ReflectionNameHelper.GetEnumDisplayName(x.Key),
+                    Description = ReflectionNameHelper.GetEnumDescription(x.Key),
                     DefaultFieldName = x.Value.DefaultFieldName,
                     FieldType = x.Value.FieldType
                 });

@@ -19,7 +19,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             var inputDataSourceParam = (SourceItemList) parameters[InputFeaturesParamName];
             var inputDataSource = inputDataSourceParam.FirstEntry;
 
-            var useSelection = options?.CurrentTaskIsRunningFromUI() == true || inputDataSourceParam.UseSelection;
+            var useSelection = options?.Enabled == true || inputDataSourceParam.UseSelection;
 
             if (!useSelection)
             {
@@ -28,8 +28,8 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParam.Open(Name);
-                inputDataSourceParam.ApplySelection(Name, useSelection);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParam, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParam, Name, useSelection);
             }, TaskCreationOptions.None);
 
             var fieldsAndTypesParam = (EnumChoiceParameter<GeometryParameter>) parameters[FieldsParamName];
@@ -57,7 +57,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             SpatialReference outputSatialReference =
                 outputSatialReferenceParameter.IsEmpty2
                     ? null
-                    : outputSatialReferenceParameter.SpatialReference.ToNative<SpatialReference>();
+                    : EnvelopeExtractor.Unwrap<SpatialReference>(outputSatialReferenceParameter.SpatialReference);
 
             if (inputSpatialReference.IsGeographic || inputSpatialReference.IsProjected)
             {
@@ -80,7 +80,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
 
             var settings = new GeometryMeasurementSettings
             {
-                Dataset = inputDataSource.Dataset,
+                Selection = inputDataSource.ToFeatureSource(),
                 UseSelection = useSelection,
                 FieldNames = fieldNames,
                 SpatialReference = outputSatialReference,

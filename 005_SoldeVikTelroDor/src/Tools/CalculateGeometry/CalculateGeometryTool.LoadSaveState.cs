@@ -8,7 +8,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
     {
         public override void SaveParametersState()
         {
-            this.Save();
+            base.SaveParametersState();
 
             var outputUnitsParam = (EnumValueParameter<Units>) Parameters[OutputUnitsParamName];
             DefaultOutputUnits = outputUnitsParam.Value;
@@ -62,7 +62,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
         // Load settings from last use
         public override void LoadParametersState()
         {
-            this.Load();
+            base.LoadParametersState();
 
             var measurementTypeParam = (EnumValueParameter<MeasurementType>) Parameters[MeasurementTypeParamName];
             measurementTypeParam.Value = MeasurementType;

@@ -18,6 +18,19 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             return Task.WhenAll();
         }
 
+        // The measures that fit the input's geometry: length for lines, perimeter and areas for polygons (GeometryFieldsOperation).
+        private Task UpdateFieldsParameter()
+        {
+            var fieldsParam = (EnumChoiceParameter<GeometryParameter>) Parameters["fields"];
+            var geometryType = ((IDataSourceCollection2) Parameters[InputFeaturesParamName]).Selected?.ToFeatureSource()?.GetGeometryType();
+            fieldsParam.Values = geometryType == ArcGIS.Core.Geometry.GeometryType.Polyline
+                ? new[] { GeometryParameter.LENGTH }
+                : geometryType == ArcGIS.Core.Geometry.GeometryType.Polygon
+                    ? new[] { GeometryParameter.PERIMETER, GeometryParameter.AREA, GeometryParameter.ACRES, GeometryParameter.HECTARES }
+                    : ParametersStatisticsProperties.Keys.ToArray();
+            return Task.WhenAll();
+        }
+
         private Task UpdateUnknownSRUnitsParameter()
         {
             var isSRUnknown = ((SourceItemList) Parameters[InputFeaturesParamName]).GetSpatialReference().IsUnknown;
@@ -42,7 +55,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             var outputSpatialReferenceParameter = (SpatialReferenceParameter) Parameters[OutputSpatialReferenceParamName];
 
             if (!outputSpatialReferenceParameter.IsEmpty2)
-                outputSpatialReference = outputSpatialReferenceParameter.SpatialReference.ToNative<SpatialReference>();
+                outputSpatialReference = EnvelopeExtractor.Unwrap<SpatialReference>(outputSpatialReferenceParameter.SpatialReference);
 
             var outputSpatialRef = !isSRUnknown ? outputSpatialReference ?? inputSpatialReference : outputSpatialReference;
 
@@ -100,7 +113,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             var outputSpatialReferenceParameter = (SpatialReferenceParameter) Parameters[OutputSpatialReferenceParamName];
 
             if (!outputSpatialReferenceParameter.IsEmpty2)
-                outputSpatialReference = outputSpatialReferenceParameter.SpatialReference.ToNative<SpatialReference>();
+                outputSpatialReference = EnvelopeExtractor.Unwrap<SpatialReference>(outputSpatialReferenceParameter.SpatialReference);
 
             var outputSpatialRef = !isSRUnknown ? outputSpatialReference ?? inputSpatialReference : outputSpatialReference;
 
