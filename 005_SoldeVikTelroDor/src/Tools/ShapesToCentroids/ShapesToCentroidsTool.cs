@@ -26,8 +26,9 @@ public sealed class ShapesToCentroidsTool : ToolBase
 	}
 
 	private static readonly Dictionary<GeometryType, CentroidLocation[]> PointLocations = new() {
-		 { GeometryType.Polygon, [CentroidLocation.CENTER, CentroidLocation.BOUNDS_CENTER, CentroidLocation.INSIDE] },
-		 { GeometryType.Line, [CentroidLocation.CENTER, CentroidLocation.ENDPOINTS, CentroidLocation.ARITHMETIC_MEAN] },
+		 { GeometryType.Polygon, [CentroidLocation.CENTER, CentroidLocation.LABEL] },
+		 { GeometryType.Polyline, [CentroidLocation.CENTER, CentroidLocation.START, CentroidLocation.END] },
+		 { GeometryType.Multipoint, [CentroidLocation.CENTER, CentroidLocation.NEAREST_TO_CENTER] },
 		 { GeometryType.Point, [CentroidLocation.CENTER] },
 	};
 
@@ -58,9 +59,9 @@ public sealed class ShapesToCentroidsTool : ToolBase
 
 	protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
 	{
-		if (param.Name.OrdinalIgnoreCaseEquals(ParameterNames.InputFeatures))
+		if (string.Equals(param.Name, ParameterNames.InputFeatures, StringComparison.OrdinalIgnoreCase))
 			if (!await SelfHolder0683.CheckCompatibility(InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.OutputFeatureClass), param))
-				StaticHolder057.AddMessage(result, SelfHolder0693.GetMessage(), ErrorSeverity.Warning);
+				result.AddWarning(SelfHolder0693.GetMessage());
 		return result;
 	}
 
@@ -70,18 +71,18 @@ public sealed class ShapesToCentroidsTool : ToolBase
 		IDataSource inputDataSource = InstanceHolder4628.GetDataSource(inputDataSourceParameter);
 		bool useSelection = (options != null && SelfHolder0783.GetUseSelection(options) || DataSourceChecker.HasSelection(inputDataSourceParameter)) && await DataSourceNameReader.CheckSelectionAsync(inputDataSourceParameter);
 		OutputFeatureClassParameter outputFeatureClassParameter = (OutputFeatureClassParameter) InstanceHolder1359.GetParameter(parameters, "out_feature_class");
-		await SingletonHolder3035.Run(() =>
+		await SingletonHolder3035.codd(() =>
 		{
 			DataSourceParameterSetter.Apply(inputDataSourceParameter, StatisticsKeyResolver.GetKey(this));
 			SelfHolder0313.ApplySelection(inputDataSourceParameter, StatisticsKeyResolver.GetKey(this), useSelection);
 			OutputParameterSetter.Apply(outputFeatureClassParameter, StatisticsKeyResolver.GetKey(this));
 		}, TaskCreationOptions.None);
 
-		string[] groupBy = InstanceHolder0729.GetFields((FieldListParameter) InstanceHolder1359.GetParameter(parameters, "group_by_field")).Select(x => InstanceHolder0599.GetName(x)).ToArray();
+		string[] groupBy = InstanceHolder0729.GetFields((FieldListParameter) InstanceHolder1359.GetParameter(parameters, "group_by_field")).Select(x => InstanceHolder0599.ctby(x)).ToArray();
 		string weightByField = FieldNameReader2.GetFieldName((FieldSelector) InstanceHolder1359.GetParameter(parameters, "weight_by_field"));
 		var centroidLocation = ((EnumValueParameter<CentroidLocation>) InstanceHolder1359.GetParameter(parameters, "point_location")).Value;
 		ParameterStatistics.SetEnumValue<CentroidLocation>(((EnumValueParameter<CentroidLocation>) InstanceHolder1359.GetParameter(parameters, "point_location")), StatisticsKeyResolver.GetKey(this), StatisticsPropertyType.CentroidLocation);
-		SingletonHolder2475.SetStatistic(StatisticsKeyResolver.GetKey(this), StatisticsPropertyType.UseWeightField, !Slot260.IsNullOrEmpty(weightByField));
+		SingletonHolder2475.SetStatistic(StatisticsKeyResolver.GetKey(this), StatisticsPropertyType.UseWeightField, !Slot260.cpca(weightByField));
 		SingletonHolder2475.SetStatistic(StatisticsKeyResolver.GetKey(this), StatisticsPropertyType.GroupByFieldsCount, groupBy.Length);
 		FeatureSource inputFeatureSource = SelfHolder0333.GetFeatureSource(inputDataSource);
 
@@ -96,12 +97,7 @@ public sealed class ShapesToCentroidsTool : ToolBase
 		centroidOptions.PointLocation = centroidLocation;
 		CentroidOperation executor = new CentroidOperation(centroidOptions);
 
-		await SingletonHolder3035.Run(() =>
-		{
-			executor.InputDefinition = SelfHolder0763.CheckDefinition(inputFeatureSource);
-			executor.InputGeometryType = SelfHolder0753.CheckGeometryType(inputFeatureSource);
-		}, TaskCreationOptions.None);
-
+		// The worker reads the input's z-awareness and measures from the feature source itself (CentroidOperation.ProcessAsync).
 		await executor.ExecuteAsync(trackCancel);
 	}
 
