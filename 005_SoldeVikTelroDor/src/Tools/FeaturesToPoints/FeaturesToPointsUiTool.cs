@@ -306,8 +306,8 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             }
 
             var idField = (FieldParameter) Parameters["id_field_name"];
-            IdField.IsChecked = idField.AddField;
-            IdField.Value = idField.Value;
+            IdField.Add = idField.AddField;
+            IdField.FieldName = idField.Value;
         }
 
         public override void LoadParametersState()
@@ -331,8 +331,8 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             if (IdField is not null)
             {
                 var idField = (FieldParameter) Parameters["id_field_name"];
-                idField.AddField = IdField.IsChecked;
-                idField.Value = IdField.Value;
+                idField.AddField = IdField.Add;
+                idField.Value = IdField.FieldName;
             }
         }
 

@@ -71,7 +71,7 @@ namespace SoldeVik.TelroDor.Tools.PolygonsToPolylines
 				ParameterType.Optional,
 				ParameterDirection.Input)
 			{
-				AddField = IdField.Enabled
+				AddField = IdField.Add
 			};
 			pIdField.AddHostParameter(pInputFC);
 			pIdField.AddHostParameter(pOutputFC);
@@ -177,8 +177,8 @@ namespace SoldeVik.TelroDor.Tools.PolygonsToPolylines
 				IdField = new IdField();
 
 			var pIdField = (FieldParameter)Parameters[ParameterNames.IdField];
-			IdField.Enabled = pIdField.AddField;
-			IdField.Name = pIdField.Value;
+			IdField.Add = pIdField.AddField;
+			IdField.FieldName = pIdField.Value;
 		}
 
 		public override void LoadParametersState()
@@ -190,8 +190,8 @@ namespace SoldeVik.TelroDor.Tools.PolygonsToPolylines
 			if (IdField != null)
 			{
 				var pIdField = (FieldParameter)Parameters[ParameterNames.IdField];
-				pIdField.AddField = IdField.Enabled;
-				pIdField.Value = IdField.Name;
+				pIdField.AddField = IdField.Add;
+				pIdField.Value = IdField.FieldName;
 			}
 		}
 

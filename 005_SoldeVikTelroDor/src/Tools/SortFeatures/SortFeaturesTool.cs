@@ -69,7 +69,7 @@ using SoldeVik.TelroDor.UI.Dialogs;
                                                       ParameterNames.IdField,
                                                       ParameterType.Required,
                                                       ParameterDirection.Input);
-            idFieldParameter.AddField = this.IdField.AddField;
+            idFieldParameter.AddField = this.IdField.Add;
             idFieldParameter.AddHostParameter(inputDatasetParameter);
             idFieldParameter.AddHostParameter(outputDatasetParameter);
 
@@ -261,7 +261,7 @@ using SoldeVik.TelroDor.UI.Dialogs;
             }
 
             var idFieldParameter = (FieldParameter)this.Parameters[ParameterNames.IdField];
-            this.IdField.AddField = idFieldParameter.AddField;
+            this.IdField.Add = idFieldParameter.AddField;
             this.IdField.FieldName = idFieldParameter.Value;
         }
 
@@ -273,7 +273,7 @@ using SoldeVik.TelroDor.UI.Dialogs;
             spatialSortOrderParameter.Value = this.SpatialSortOrder;
 
             var idFieldParameter = (FieldParameter)this.Parameters[ParameterNames.IdField];
-            idFieldParameter.AddField = this.IdField.AddField;
+            idFieldParameter.AddField = this.IdField.Add;
             idFieldParameter.Value = this.IdField.FieldName;
         }
 

@@ -10,6 +10,7 @@ using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
 using GeometryType = ArcGIS.Core.Geometry.GeometryType;
 
+using SoldeVik.TelroDor.Internal;
 namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
 {
     [Customizable(CustomizableAttribute.CustomizationGroup.Components, IsHidden = true)]
@@ -85,17 +86,17 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
         {
             var inputDataSourceParameter = InputFeaturesParameter;
             var inputDataSource = inputDataSourceParameter.FirstEntry;
-            var useSelection = options != null && options.Enabled
-                             || inputDataSourceParameter.HasSelectedFeatures()
-                             || await inputDataSourceParameter.UseSelection;
+            var useSelection = (options != null && options.Enabled
+                             || inputDataSourceParameter.UseSelection)
+                             && await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             var outputFeatureClassParameter = OutputFeaturesParameter;
 
             await QueuedTask.Run(() =>
             {
-                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, ToolStatistics);
-                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, ToolStatistics, useSelection);
-                outputFeatureClassParameter.UpdateDefaultValueFromInputDataset(ToolStatistics);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useSelection);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             });
 
             var path = outputFeatureClassParameter.Workspace;
@@ -106,9 +107,9 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
             var idFieldString = idFieldParameter.Value;
             var appendId = idFieldParameter.Enabled && !string.IsNullOrEmpty(idFieldString);
 
-            StatisticsManager.SetValue(Statistics.StatisticsPropertyType.AddInputIdField, appendId);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.AddInputIdField, appendId);
             var method = SplitMethodParameter.Value;
-            StatisticsManager.SetValue(Statistics.StatisticsPropertyType.Method, method);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.Method, method);
 
             var inputFeatureSource = inputDataSource.ToFeatureSource();
             var splitParameters = new Internal.SplitMultipartParameters
@@ -127,7 +128,7 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
             var outputGeometryType = GeometryType.Unknown;
             await QueuedTask.Run(() =>
             {
-                hasZ = inputFeatureSource.HasZ();
+                hasZ = inputFeatureSource.GetHasZ();
                 var geometryType = inputFeatureSource.GetGeometryType();
                 outputGeometryType = geometryType == GeometryType.Multipoint ? GeometryType.Point : geometryType;
             });
@@ -138,11 +139,11 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
             };
             try
             {
-                await task.RunAsync(trackCancel);
+                await task.ExecuteAsync(trackCancel);
             }
             catch (Internal.CodedException exception)
             {
-                messages.LogError(exception.Message);
+                messages.AddError(exception.Message);
             }
         }
 
@@ -173,7 +174,7 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
                 IdField = new IdField();
 
             var idFieldParameter = (Internal.FieldParameter)Parameters[ParameterNames.IdField];
-            IdField.IsEnabled = idFieldParameter.Enabled;
+            IdField.Add = idFieldParameter.Enabled;
             IdField.FieldName = idFieldParameter.Value;
         }
 
@@ -182,7 +183,7 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
             base.LoadParametersState();
             SplitMethodParameter.Value = SplitMethod;
             var idFieldParameter = (Internal.FieldParameter)Parameters[ParameterNames.IdField];
-            idFieldParameter.Enabled = IdField.IsEnabled;
+            idFieldParameter.Enabled = IdField.Add;
             idFieldParameter.Value = IdField.FieldName;
         }
         #region State properties

@@ -265,8 +265,8 @@ public sealed class SplitPolylinesTool : ToolBase {
         }
 
         var idFieldParameter = (FieldParameter)Parameters[7];
-        IdField.Enabled = idFieldParameter.AddField;
-        IdField.Name = idFieldParameter.Value;
+        IdField.Add = idFieldParameter.AddField;
+        IdField.FieldName = idFieldParameter.Value;
     }
 
     public override void LoadParametersState() {
@@ -287,8 +287,8 @@ public sealed class SplitPolylinesTool : ToolBase {
 
         if (IdField != null) {
             var idFieldParameter = (FieldParameter)Parameters[7];
-            idFieldParameter.AddField = IdField.Enabled;
-            idFieldParameter.Value = IdField.Name;
+            idFieldParameter.AddField = IdField.Add;
+            idFieldParameter.Value = IdField.FieldName;
         }
     }
 }
