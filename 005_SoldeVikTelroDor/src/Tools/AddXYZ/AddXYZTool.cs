@@ -294,9 +294,9 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
         pDescriptions[pair.Key].DefaultFieldName = pair.Value;
       }
 
-      pParameterValue.Assign(value);
+      pParameterValue.DefaultFieldNames = value;
 
-      pParameterValue.Set(
+      pParameterValue.Keys = (
         from x in new Dictionary<CoordinateParameter, bool>
         {
           [CoordinateParameter.X] = XCoordField.Add,
@@ -376,7 +376,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
 
       foreach (var description in fieldsParameter.Descriptions)
       {
-        description.Value.TypeName = FieldTypeConverter.ToDisplayName(fieldTypes[description.Key]);
+        description.Value.FieldType = fieldTypes[description.Key];
       }
 
       var inputDataSource = ((IDataSourceCollection2)Parameters[InputFeaturesParamName]).Selected;

@@ -141,7 +141,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             var dataSource = inputDataSource.FirstEntry;
             var outputPath = dataSource != null ? await dataSource.GetPathAsync() : null;
 
-            await outputParameter.SetValueAsync(outputPath);
+            await outputParameter.SetAsText(outputPath);
         }
         
         private static SpatialReferenceType GetSpatialReferenceType(SpatialReference spatialReference)

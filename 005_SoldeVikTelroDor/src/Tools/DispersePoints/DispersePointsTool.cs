@@ -31,7 +31,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                 }, ParameterType.Required, false);
 
             var outputFeatureClassParameter = new OutputFeatureClassParameter(this.DisplayName, "Output Feature Class", ParameterType.Required);
-            outputFeatureClassParameter.AddGeometryFilter(GeometryType.Point);
+            outputFeatureClassParameter.Geometry = GeometryType.Point;
             outputFeatureClassParameter.AddHostParameter(inputDataSourceParameter);
             outputFeatureClassParameter.AddUpdateHandler(this.UpdateOutputFeatureClass);
 
@@ -64,7 +64,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
             disperseFieldsParameter.AddUpdateHandler(this.UpdateFields);
 
             var outLinesParameter = new OutputFeatureClassParameter(this.DisplayName, "Output Lines", ParameterType.Optional);
-            outLinesParameter.AddGeometryFilter(GeometryType.Polyline);
+            outLinesParameter.Geometry = GeometryType.Polyline;
             outLinesParameter.AddHostParameter(inputDataSourceParameter);
             outLinesParameter.AddHostParameter(outputFeatureClassParameter);
 
@@ -94,7 +94,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
             {
                 case ParameterNames.OutputFeatures:
                 {
-                    if (!await this.Parameters[ParameterNames.InputFeatures].IsValidOutputAsync(param))
+                    if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(this.Parameters[ParameterNames.InputFeatures], param))
                     {
                         result.AddError(ValidationMessages.InvalidOutput, ErrorSeverity.High);
                     }
@@ -120,7 +120,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                 }
                 case ParameterNames.OutLines:
                 {
-                    if (!await this.Parameters[ParameterNames.InputFeatures].IsValidOutputAsync(param))
+                    if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(this.Parameters[ParameterNames.InputFeatures], param))
                     {
                         result.AddError(ValidationMessages.InvalidOutput, ErrorSeverity.High);
                     }
@@ -238,10 +238,10 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
             {
                 ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, this.DisplayName);
                 ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, this.DisplayName, useSelection);
-                outputFeatureClassParameter.SetOutputStatistics(this.DisplayName);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, this.DisplayName);
                 if (!outLinesParameter.IsEmpty2)
                 {
-                    outLinesParameter.SetOutputStatistics(this.DisplayName, StatisticsPropertyType.OutputLinesDataType, StatisticsPropertyType.OutputLinesDataDBMSType);
+                    ParameterStatistics.SetDatastoreType(outLinesParameter, this.DisplayName, StatisticsPropertyType.OutputLinesDataType, StatisticsPropertyType.OutputLinesDataDBMSType);
                 }
             });
 

@@ -74,7 +74,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 	        switch (parameterName)
 	        {
 		        case nameof(ParameterNames.OutputFeatures):
-			        if (!await Parameters[nameof(ParameterNames.InputFeatures)].ValidateAgainst(param))
+			        if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[nameof(ParameterNames.InputFeatures)], param))
 				        result.AddError(ValidationMessages.InvalidOutput, ErrorSeverity.High);
 			        break;
 		        case nameof(ParameterNames.IdFieldName):

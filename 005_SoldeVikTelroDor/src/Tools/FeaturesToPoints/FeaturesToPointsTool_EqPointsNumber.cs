@@ -59,8 +59,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             {
                 Minimum = MinPointsNumber,
                 Maximum = MaxPointsNumber,
-                DefaultValue = DefaultPointsNumber,
-                ParameterInfo = Texts.FeatureToPointsTool.EqPointsNumberHelpMessage,
+                Value = DefaultPointsNumber,
             };
 
             FieldParameter idFieldNameParameter = new FieldParameter(
@@ -85,7 +84,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             {
                 case ParameterNames.OutputFeatures:
                     {
-                        bool isOutputValid = await ParameterUtils.ValidateOutput(Parameters[ParameterNames.InputFeatures], param);
+                        bool isOutputValid = await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[ParameterNames.InputFeatures], param);
                         if (!isOutputValid)
                         {
                             result.AddError(Texts.FeatureToPointsTool.EqPointsNumber_OutputText, ErrorSeverity.High);
@@ -139,7 +138,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 
             double distance = DefaultPointsNumber;
 
-            if (!distanceParameter.ParameterIsNullOrEmpty() && distanceParameter.Enabled)
+            if (!distanceParameter.IsEmpty2 && distanceParameter.Enabled)
             {
                 double? nullableDistance = distanceParameter.Value;
 
@@ -178,7 +177,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
         {
             IParameter outputParameter = Parameters[ParameterNames.OutputFeatures];
             IParameter inputParameter = Parameters[ParameterNames.InputFeatures];
-            return ParameterUtils.UpdateDefaultOutputPath(ToolNameToGenerateDefaultPath, inputParameter, outputParameter, false, false);
+            return LayerSourceHelpers.DispatchAsync(ToolNameToGenerateDefaultPath, outputParameter, inputParameter, false, false);
         }
     }
 }

@@ -143,7 +143,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             switch (param.Name)
             {
                 case ParameterNames.OutputFeatures:
-                    if (!await ParameterHelper.CheckOutputFeatureClass(Parameters[ParameterNames.InputFeatures], param))
+                    if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[ParameterNames.InputFeatures], param))
                     {
                         result.AddError(Resources.RCC.TextResources.FeaturesToPointsOutputFeatureClassInvalid, ErrorSeverity.High);
                     }
@@ -340,7 +340,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
         {
             var outputParameter = Parameters[ParameterNames.OutputFeatures];
             var inputParameter = Parameters[ParameterNames.InputFeatures];
-            return ParameterHelper.SyncFeatureClasses("out_feature_class", inputParameter, outputParameter, false, false);
+            return LayerSourceHelpers.DispatchAsync("out_feature_class", outputParameter, inputParameter, false, false);
         }
 
         private Task UpdateUnits()

@@ -45,7 +45,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 				valueFieldParameterName,
 				ParameterType.Required,
 				ParameterDirection.Input);
-			valueFieldParameter.Filter = new NumericFieldFilter();
+			valueFieldParameter.AddFilters(FieldFilterBase.Numeric);
 			valueFieldParameter.AddHostParameter(inputFeaturesParameter);
 
 			const string maskFeaturesParameterName = "MaskFeatures";
@@ -109,10 +109,10 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			var outputRasterParameter = Parameters["OutputRaster"];
 			if (RasterType == RasterType.ESRI_GRID)
 			{
-				return OutputNameHelper.UpdateGridName("", outputRasterParameter, inputFeaturesParameter, false, false, false);
+				return LayerSourceHelpers.DispatchAsync("", outputRasterParameter, inputFeaturesParameter, false, false);
 			}
 
-			return OutputNameHelper.UpdateRasterName("", outputRasterParameter, inputFeaturesParameter, false, false, false);
+			return LayerSourceHelpers.DispatchAsync("", outputRasterParameter, inputFeaturesParameter, false, false);
 		}
 
 		private async Task UpdateCellSizeParameter()
@@ -143,19 +143,19 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			cellSizeParameter.Value = cellSize;
 			if (cellSize > 1d)
 			{
-				cellSizeParameter.SetConstraint(1d);
+				cellSizeParameter.Minimum = 1d;
 			}
 			else if (cellSize > 0.1d)
 			{
-				cellSizeParameter.SetConstraint(0.1d);
+				cellSizeParameter.Minimum = 0.1d;
 			}
 			else if (cellSize > 0.01d)
 			{
-				cellSizeParameter.SetConstraint(0.01d);
+				cellSizeParameter.Minimum = 0.01d;
 			}
 			else
 			{
-				cellSizeParameter.SetConstraint(0.001d);
+				cellSizeParameter.Minimum = 0.001d;
 			}
 		}
 

@@ -68,7 +68,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
                 "ValueField",
                 ParameterType.Required,
                 ParameterDirection.Input);
-            valueFieldParameter.Filter = FieldFilterBase.Numeric;
+            valueFieldParameter.AddFilters(FieldFilterBase.Numeric);
             valueFieldParameter.AddHostParameter(inputFeaturesParameter);
 
             // Output raster
@@ -271,9 +271,9 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
             IParameter inputFeaturesParameter = Parameters["Input"];
 
             if (RasterType != RasterType.ESRI_GRID)
-                return ParameterHelper.UpdateOutputRasterAsync("_gridpoints", inputFeaturesParameter, outputRasterParameter, false, false, false);
+                return LayerSourceHelpers.DispatchAsync("_gridpoints", outputRasterParameter, inputFeaturesParameter, false, false);
 
-            return ParameterHelper.UpdateOutputGridAsync("_gridpoints", inputFeaturesParameter, outputRasterParameter, false, false, false);
+            return LayerSourceHelpers.DispatchAsync("_gridpoints", outputRasterParameter, inputFeaturesParameter, false, false);
         }
 
         private async Task UpdateCellSizeParameter()
@@ -388,8 +388,8 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
             IDatasetSource outputRasterParameter,
             IParameterCollection parameters)
         {
-            if (!await ParameterHelper.IsOutputValidAsync(parameters["Input"], outputRasterParameter)
-                || !await ParameterHelper.IsOutputValidAsync(parameters["MaskFeatures"], outputRasterParameter))
+            if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(parameters["Input"], outputRasterParameter)
+                || !await LayerSourceHelpers.AreSourcesCompatibleAsync(parameters["MaskFeatures"], outputRasterParameter))
             {
                 result.AddError(Strings.GridFromPointsToolInvalidOutput, ErrorSeverity.High);
             }

@@ -40,26 +40,26 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
 
             var rasterBandParameter =
                 new IntValueParameter(Name, Strings.ParameterNameRasterBand, ParameterType.Optional, ParameterDirection.Input);
-            rasterBandParameter.AttachedValueParameter = inputRasterParameter;
+            rasterBandParameter.AddHostParameter(inputRasterParameter);
 
             var outputFeatureClassParameter =
                 new OutputFeatureClassParameter(Name, Strings.ParameterNameOutputFeatureClass, ParameterType.Required);
             outputFeatureClassParameter.SetGeometryType(GeometryType.Polyline);
-            outputFeatureClassParameter.AttachedValueParameter = inputRasterParameter;
-            outputFeatureClassParameter.ParameterValueChangedEvent += UpdateOutputFeatureClass;
+            outputFeatureClassParameter.AddHostParameter(inputRasterParameter);
+            outputFeatureClassParameter.ValueChanged += _ => UpdateOutputFeatureClass();
 
             var zFieldParameter = new FieldParameter(Name, Strings.ParameterNameZField, ParameterType.Required, ParameterDirection.Input)
             {
                 Value = DefaultZFieldName,
             };
             zFieldParameter.SelectionFilter.Add(FieldType.Double);
-            zFieldParameter.AttachedValueParameter = outputFeatureClassParameter;
+            zFieldParameter.AddHostParameter(outputFeatureClassParameter);
 
             var baseContourParameter =
                 new DoubleValueParameter(Name, Strings.ParameterNameBaseContour, ParameterType.Optional, ParameterDirection.Input)
                 { Minimum = double.MinValue };
-            baseContourParameter.AttachedValueParameter = inputRasterParameter;
-            baseContourParameter.ParameterValueChangedEvent += UpdateBaseContour;
+            baseContourParameter.AddHostParameter(inputRasterParameter);
+            baseContourParameter.ValueChanged += _ => UpdateBaseContour();
 
             var zFactorParameter =
                 new DoubleValueParameter(Name, Strings.ParameterNameZFactor, ParameterType.Optional, ParameterDirection.Input)
@@ -67,8 +67,8 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
 
             var contourIntervalParameter =
                 new DoubleValueParameter(Name, Strings.ParameterNameContourInterval, ParameterType.Optional, ParameterDirection.Input);
-            contourIntervalParameter.AttachedValueParameter = inputRasterParameter;
-            contourIntervalParameter.ParameterValueChangedEvent += UpdateContourInterval;
+            contourIntervalParameter.AddHostParameter(inputRasterParameter);
+            contourIntervalParameter.ValueChanged += _ => UpdateContourInterval();
 
             var dropBoundingContoursParameter =
                 new BooleanParameter(Name, Strings.ParameterNameDropBoundingContours, ParameterType.Optional, ParameterDirection.Input);
@@ -211,7 +211,7 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
 
         private static async Task<IMessageLog> ValidateOutputDataset(IMessageLog result, IDatasetSource outputFeatureClassParameter, IParameterCollection parameters)
         {
-            if (!await parameters[Strings.ParameterNameInputRaster].IsValidOutputAsync(outputFeatureClassParameter))
+            if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(parameters[Strings.ParameterNameInputRaster], outputFeatureClassParameter))
                 result.AddWarning(
                     Strings.ValidateErrorBadOutputDataset);
 
@@ -223,7 +223,7 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
             var inputRasterParameter = (SourceItemList)Parameters[Strings.ParameterNameInputRaster];
             var outputFeatureClassParameter = (OutputFeatureClassParameter)Parameters[Strings.ParameterNameOutputFeatureClass];
 
-            await GeoprocessingRunner2.UpdateOutputPathAsync("Contours", outputFeatureClassParameter, inputRasterParameter, false, false);
+            await LayerSourceHelpers.DispatchAsync("Contours", outputFeatureClassParameter, inputRasterParameter, false, false);
         }
 
         private Task UpdateBaseContour()

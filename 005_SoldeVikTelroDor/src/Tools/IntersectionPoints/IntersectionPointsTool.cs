@@ -48,7 +48,7 @@ public sealed class IntersectionPointsTool : ToolBase
 
         // output
         var output = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
-        output.AddGeometryTypeFilter(GeometryType.Point);
+        output.Geometry = GeometryType.Point;
         output.AddHostParameter(input);
         output.AddHostParameter(overlay);
         output.UpdateOutputFeatureClassFunc = UpdateOutputFeatureClass;
@@ -64,7 +64,7 @@ public sealed class IntersectionPointsTool : ToolBase
     {
         var outputAsParameter = Parameters[ParameterNames.OutputFeatures];
         var inputAsParameter = Parameters[ParameterNames.InputFeatures];
-        return SetValueWithInputFieldsAsync(Name, inputAsParameter, outputAsParameter, false, false);
+        return LayerSourceHelpers.DispatchAsync(Name, outputAsParameter, inputAsParameter, false, false);
     }
 
     protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
@@ -87,7 +87,7 @@ public sealed class IntersectionPointsTool : ToolBase
         var inputDataSource = inputRows.FirstEntry;
 
         bool inputHasZ = false;
-        if ((options is not null && options.HasZ) || inputRows.UseZ)
+        if (inputRows.UseZ)
         {
             inputHasZ = await inputRows.HasZAsync();
         }
@@ -96,7 +96,7 @@ public sealed class IntersectionPointsTool : ToolBase
         var overlayDataSource = overlayRows.FirstEntry;
 
         bool overlayHasZ = false;
-        if ((options is not null && options.HasZ) || overlayRows.UseZ)
+        if (overlayRows.UseZ)
         {
             overlayHasZ = await overlayRows.HasZAsync();
         }

@@ -35,11 +35,11 @@ public sealed class Points2PolygonsTool : ToolBase
             ParameterNames.OutputFeatures,
             ParameterType.Required)
         {
-            Geometry = GeometryType.Polygon,
-            DependsOn = inputDataSourceParameter
+            Geometry = GeometryType.Polygon
         };
+        outputFeatureClassParameter.AddHostParameter(inputDataSourceParameter);
 
-        outputFeatureClassParameter.ValueChangedAsync += UpdateOutputFeatureClass;
+        outputFeatureClassParameter.ValueChanged += _ => UpdateOutputFeatureClass();
 
         FieldSelector groupByFieldParameter = new FieldSelector(
             Name,
@@ -47,9 +47,8 @@ public sealed class Points2PolygonsTool : ToolBase
             ParameterType.Optional,
             ParameterDirection.Input)
         {
-            Filter = FieldFilter.CreateDefault(),
-            DependsOn = inputDataSourceParameter
         };
+        groupByFieldParameter.AddHostParameter(inputDataSourceParameter);
 
         FieldSelector orderByFieldParameter = new FieldSelector(
             Name,
@@ -57,10 +56,8 @@ public sealed class Points2PolygonsTool : ToolBase
             ParameterType.Optional,
             ParameterDirection.Input)
         {
-            Filter = FieldFilter.CreateDefault()
         };
 
-        orderByFieldParameter.IncludeFieldType(FieldType.OID);
         orderByFieldParameter.AddHostParameter(inputDataSourceParameter);
 
         LinearUnitParameter searchToleranceParameter = new LinearUnitParameter(
@@ -69,10 +66,10 @@ public sealed class Points2PolygonsTool : ToolBase
             ParameterType.Optional,
             ParameterDirection.Input)
         {
-            DependsOn = inputDataSourceParameter
         };
+        searchToleranceParameter.AddHostParameter(inputDataSourceParameter);
 
-        searchToleranceParameter.ValueChangedAsync += UpdateUnits;
+        searchToleranceParameter.ValueChanged += _ => UpdateUnits();
 
         return new NamedItemCollection
         {
@@ -91,9 +88,9 @@ public sealed class Points2PolygonsTool : ToolBase
         await Task.Yield();
 
         if (param.Name == ParameterNames.InputFeatures &&
-            !await GeoprocessingTool.ValidateOutputFeatureClass(
-                Parameters[ParameterNames.OutputFeatures],
-                param))
+            !await LayerSourceHelpers.AreSourcesCompatibleAsync(
+                param,
+                Parameters[ParameterNames.OutputFeatures]))
         {
             result.AddError(Resources.InvalidOutputFeatureClass, ErrorSeverity.High);
         }
@@ -181,8 +178,8 @@ public sealed class Points2PolygonsTool : ToolBase
         var value1 = Parameters[ParameterNames.InputFeatures];
         var value2 = Parameters[ParameterNames.OutputFeatures];
 
-        return GeoprocessingTool.UpdateOutputFeatureClassNameToDefault(
-            "PolygonsFromPoints", value2, value1, isFeatureClassPassedAsDataset: false, addDefaultSuffix: false);
+        return LayerSourceHelpers.DispatchAsync(
+            "PolygonsFromPoints", value2, value1, false, false);
     }
 
     private Task UpdateUnits()

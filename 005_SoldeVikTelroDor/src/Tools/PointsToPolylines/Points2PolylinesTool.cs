@@ -65,15 +65,12 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
                 = new FieldSelector(Name, ParameterNames.GroupByField,
                                     ParameterType.Optional,
                                     ParameterDirection.Input);
-            pGroupByFieldParam.Filter = new FieldFilter();
             pGroupByFieldParam.AddHostParameter(pInFeatures);
 
             FieldSelector pOrderByFieldParam
                 = new FieldSelector(Name, ParameterNames.OrderByField,
                                     ParameterType.Optional,
                                     ParameterDirection.Input);
-            pOrderByFieldParam.Filter = new FieldFilter();
-            pOrderByFieldParam.DefaultFieldType = FieldType.OID;
             pOrderByFieldParam.AddHostParameter(pInFeatures);
 
             LinearUnitParameter ptoleranceParam
@@ -110,7 +107,7 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
 
             if (param.Name == ParameterNames.InputFeatures)
             {
-                bool isValid = await Parameters[ParameterNames.OutputFeatures].ValidateAgainst(param);
+                bool isValid = await LayerSourceHelpers.AreSourcesCompatibleAsync(param, Parameters[ParameterNames.OutputFeatures]);
                 if (!isValid)
                 {
                     result.AddError(Resources.MessageOutputNotValid, ErrorSeverity.High);
@@ -221,9 +218,9 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
             IParameter tolerance = Parameters[ParameterNames.Tolerance];
             IParameter inputDataSourceParameter = Parameters[ParameterNames.InputFeatures];
 
-            return GeoprocessingRunner2.EnsureGPTool_Async("Copy features",
+            return LayerSourceHelpers.DispatchAsync("Copy features",
+                                                          Parameters[ParameterNames.OutputFeatures],
                                                           inputDataSourceParameter,
-                                                          tolerance,
                                                           false,
                                                           false);
         }
@@ -233,7 +230,7 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
             LinearUnitParameter unitsParameter = (LinearUnitParameter)Parameters[ParameterNames.Tolerance];
             ArcGIS.Core.Geometry.SpatialReference spatialReference
                 = ((SourceItemList)Parameters[ParameterNames.InputFeatures]).GetSpatialReference();
-            unitsParameter.Update(spatialReference);
+            unitsParameter.ApplySpatialReference(spatialReference);
 
             return Task.CompletedTask;
         }

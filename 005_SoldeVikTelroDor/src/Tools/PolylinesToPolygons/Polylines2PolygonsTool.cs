@@ -51,8 +51,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
 
             var inputFieldParameter =
                 new FieldSelector(Name, ParameterNames.GroupByField, ParameterType.Optional, ParameterDirection.Input);
-            inputFieldParameter.Filter = FieldFilter.Default;
-            inputFieldParameter.ExcludeFieldType(FieldType.OID);
+            inputFieldParameter.AddFilter(f => f.FieldType != FieldType.OID);
             inputFieldParameter.AddHostParameter(featureClassParameter);
 
             var pbaChoice = new EnumValueParameter<PolygonBuildingAlgorithm>(Name, ParameterNames.Algorithm,
@@ -61,8 +60,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
 
             var orderByFieldParameter =
                 new FieldSelector(Name, ParameterNames.OrderByField, ParameterType.Optional, ParameterDirection.Input);
-            orderByFieldParameter.Filter = FieldFilter.Default;
-            orderByFieldParameter.ExcludeFieldType(FieldType.OID);
+            orderByFieldParameter.AddFilter(f => f.FieldType != FieldType.OID);
             orderByFieldParameter.AddHostParameter(featureClassParameter);
             orderByFieldParameter.AddHostParameter(pbaChoice);
             orderByFieldParameter.AddUpdateHandler(UpdateOrderByField);

@@ -190,9 +190,9 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 
 			if (name == StringResourceDecoder.Decrypt("", 62240))
 			{
-				bool invalid = !await Parameters[StringResourceDecoder.Decrypt("", 58532)].IsDifferentFromAsync(param);
+				bool invalid = !await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[StringResourceDecoder.Decrypt("", 58532)], param);
 				if (!invalid)
-					invalid = !await Parameters[StringResourceDecoder.Decrypt("", 60630)].IsDifferentFromAsync(param);
+					invalid = !await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[StringResourceDecoder.Decrypt("", 60630)], param);
 
 				if (invalid)
 					result.AddError(Resources.OutputMatchesInputMessage, ErrorSeverity.High);

@@ -106,7 +106,7 @@ public sealed class ShapesToCentroidsTool : ToolBase
 		IParameter outputFC = InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), "out_feature_class");
 		IParameter inputDataSourceParameter = InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), "in_features");
 
-		return GeoprocessingRunner2.UpdateOutputPath(ToolNameToGenerateDefaultPath, inputDataSourceParameter, outputFC, false, false);
+		return LayerSourceHelpers.DispatchAsync(ToolNameToGenerateDefaultPath, outputFC, inputDataSourceParameter, false, false);
 	}
 
 	private Task UpdateWeightByField()

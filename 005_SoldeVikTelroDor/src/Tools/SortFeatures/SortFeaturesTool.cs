@@ -51,9 +51,8 @@ using SoldeVik.TelroDor.UI.Dialogs;
                                                                   ParameterType.Required,
                                                                   ParameterDirection.Input);
             sortFieldsParameter.SetValueOptions(new[] { SortOrder.ASCENDING, SortOrder.DESCENDING });
-            sortFieldsParameter.FieldFilter = new FieldTypeFilter();
-            sortFieldsParameter.ExcludeFieldType(FieldType.OID);
-            sortFieldsParameter.ExcludeFieldType(FieldType.Geometry);
+            sortFieldsParameter.AddFilter(f => f.FieldType != FieldType.OID);
+            sortFieldsParameter.AddFilter(f => f.FieldType != FieldType.Geometry);
             sortFieldsParameter.AddHostParameter(inputDatasetParameter);
 
             var spatialSortOrderParameter = new EnumValueParameter<SpatialSortOrder>(this.Name,

@@ -35,7 +35,7 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
 
         private Task UpdateOutputDataset()
         {
-            return RunCoreFunctionAsync("SoldeVik_UpdateCalculatedParameters",
+            return LayerSourceHelpers.DispatchAsync(Name,
                                  OutputFeaturesParameter,
                                  InputFeaturesParameter,
                                  false,

@@ -84,7 +84,7 @@ public sealed class SplitPolylinesTool : ToolBase {
         var input = Parameters[0];
         var output = Parameters[1];
 
-        return SyncOutputFeatureClassValues.Execute(Name, input, output, false, false);
+        return LayerSourceHelpers.DispatchAsync(Name, output, input, false, false);
     }
 
     private Task UpdateToleranceUnits() {
@@ -123,7 +123,7 @@ public sealed class SplitPolylinesTool : ToolBase {
         var name = param.Name;
 
         if (name == Parameters[1].Name) {
-            if (!await Parameters[0].DiffersFromAsync(param) || !await Parameters[9].DiffersFromAsync(param)) {
+            if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[0], param) || !await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[9], param)) {
                 result.AddError(Resources.OutputSameAsInput, ErrorSeverity.High);
             }
         } else if (name == "m_segmentLength") {
@@ -135,7 +135,7 @@ public sealed class SplitPolylinesTool : ToolBase {
                 result.AddError(Resources.SegmentCountTooSmall, ErrorSeverity.High);
             }
         } else if (name == "m_splitDataSource") {
-            if (method == SplitPolylineMethod.BY_ANOTHER_LAYER && !await Parameters[0].DiffersFromAsync(param)) {
+            if (method == SplitPolylineMethod.BY_ANOTHER_LAYER && !await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[0], param)) {
                 result.AddError(Resources.SplitLayerSameAsInput, ErrorSeverity.High);
             }
         } else if (name == Parameters[5].Name) {

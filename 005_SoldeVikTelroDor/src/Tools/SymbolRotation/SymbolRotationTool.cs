@@ -124,8 +124,8 @@ namespace SoldeVik.TelroDor.Tools.SymbolRotation
                 return;
             if (!bufferParameter.Enabled)
                 return;
-            if (bufferParameter.Hidden ||
-                bufferParameter.Hidden)
+            if (!bufferParameter.IsVisible ||
+                !bufferParameter.IsVisible)
                 return;
 
             if (!bufferParameter.Value.HasValue)
@@ -148,8 +148,8 @@ namespace SoldeVik.TelroDor.Tools.SymbolRotation
         {
             if (angleCorrectionParameter == null)
                 return;
-            if (angleCorrectionParameter.Hidden ||
-                angleCorrectionParameter.Hidden)
+            if (!angleCorrectionParameter.IsVisible ||
+                !angleCorrectionParameter.IsVisible)
                 return;
 
             var angleCorrectionValue = angleCorrectionParameter.Value;
