@@ -65,15 +65,12 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
                 = new FieldSelector(Name, ParameterNames.GroupByField,
                                     ParameterType.Optional,
                                     ParameterDirection.Input);
-            pGroupByFieldParam.Filter = new FieldFilter();
             pGroupByFieldParam.AddHostParameter(pInFeatures);
 
             FieldSelector pOrderByFieldParam
                 = new FieldSelector(Name, ParameterNames.OrderByField,
                                     ParameterType.Optional,
                                     ParameterDirection.Input);
-            pOrderByFieldParam.Filter = new FieldFilter();
-            pOrderByFieldParam.DefaultFieldType = FieldType.OID;
             pOrderByFieldParam.AddHostParameter(pInFeatures);
 
             LinearUnitParameter ptoleranceParam
@@ -110,7 +107,7 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
 
             if (param.Name == ParameterNames.InputFeatures)
             {
-                bool isValid = await Parameters[ParameterNames.OutputFeatures].ValidateAgainst(param);
+                bool isValid = await LayerSourceHelpers.AreSourcesCompatibleAsync(param, Parameters[ParameterNames.OutputFeatures]);
                 if (!isValid)
                 {
                     result.AddError(Resources.MessageOutputNotValid, ErrorSeverity.High);
@@ -125,10 +122,10 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
             SourceItemList inputDataSourceParameter
                 = (SourceItemList)parameters[ParameterNames.InputFeatures];
 
-            IDataSource inputDatasetInfo = DatasetInfo.FromParameter(inputDataSourceParameter);
+            IDataSource inputDatasetInfo = inputDataSourceParameter.FirstEntry;
 
-            bool useSelection = options?.UseSelectedRows() == true ||
-                                inputDataSourceParameter.IsReadFromSelection() == true;
+            bool useSelection = options?.Enabled == true ||
+                                inputDataSourceParameter.UseSelection == true;
 
             if (!useSelection)
             {
@@ -146,8 +143,8 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
 
             await QueuedTask.Run(delegate
             {
-                inputDataSourceParameter.UpdateDataSource(Name);
-                inputDataSourceParameter.UpdateSelection(Name, useSelection);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useSelection);
                 outputFeatureClassParameter.UpdateTableWorkspace(Name);
             });
 
@@ -157,12 +154,12 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
             string groupBy = ((FieldSelector)parameters[ParameterNames.GroupByField]).SelectedFieldName;
             string orderBy = ((FieldSelector)parameters[ParameterNames.OrderByField]).SelectedFieldName;
             LinearUnitParameter toleranceParameter = (LinearUnitParameter)parameters[ParameterNames.Tolerance];
-            ToolStatistics.SetProperty(Name, StatisticsPropertyType.ToleranceUnits, toleranceParameter.SelectedUnits);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.ToleranceUnits, toleranceParameter.SelectedUnits);
             EnumValueParameter<CloseLineOption> closeLineParameter
                 = (EnumValueParameter<CloseLineOption>)parameters[ParameterNames.CloseLine];
-            ToolStatistics.SetProperty(Name, StatisticsPropertyType.CloseLine, closeLineParameter.Value);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.CloseLine, closeLineParameter.Value);
 
-            FeatureSource inputFeatureSource = inputDatasetInfo.AsFeatureSource();
+            FeatureSource inputFeatureSource = inputDatasetInfo.ToFeatureSource();
 
             double? toleranceValue;
             GroupingSettings settings = new GroupingSettings
@@ -187,8 +184,8 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
 
             await QueuedTask.Run(delegate ()
             {
-                hasM = inputFeatureSource.HasM();
-                hasZ = inputFeatureSource.HasZ();
+                hasM = inputFeatureSource.HasMeasures();
+                hasZ = inputFeatureSource.GetHasZ();
             });
 
             var args = new FeatureEditTask(settings, closeLineParameter.Value == CloseLineOption.CLOSE_LINE)
@@ -221,9 +218,9 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
             IParameter tolerance = Parameters[ParameterNames.Tolerance];
             IParameter inputDataSourceParameter = Parameters[ParameterNames.InputFeatures];
 
-            return GeoprocessingRunner2.EnsureGPTool_Async("Copy features",
+            return LayerSourceHelpers.DispatchAsync("Copy features",
+                                                          Parameters[ParameterNames.OutputFeatures],
                                                           inputDataSourceParameter,
-                                                          tolerance,
                                                           false,
                                                           false);
         }
@@ -233,7 +230,7 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
             LinearUnitParameter unitsParameter = (LinearUnitParameter)Parameters[ParameterNames.Tolerance];
             ArcGIS.Core.Geometry.SpatialReference spatialReference
                 = ((SourceItemList)Parameters[ParameterNames.InputFeatures]).GetSpatialReference();
-            unitsParameter.Update(spatialReference);
+            unitsParameter.ApplySpatialReference(spatialReference);
 
             return Task.CompletedTask;
         }
