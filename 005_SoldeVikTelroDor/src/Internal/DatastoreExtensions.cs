@@ -10,7 +10,7 @@ using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Core.Events;
 using ArcGIS.Core.CIM;
 using ArcGIS.Desktop.Editing.Events;
-using static SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Objects.Geometry;
 
 namespace SoldeVik.TelroDor.Internal
 {

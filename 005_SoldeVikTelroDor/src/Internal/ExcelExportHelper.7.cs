@@ -288,10 +288,10 @@ internal sealed partial class ExcelExportHelper
 	}
 
 	[StructLayout(LayoutKind.Auto)]
-	private partial struct AsyncLoadStateMachine : IAsyncStateMachine
+	private partial struct AsyncLoadStateMachine
 	{
 		[DebuggerHidden]
-		void IAsyncStateMachine.SetStateMachine(IAsyncStateMachine stateMachine)
+		void SetStateMachine(IAsyncStateMachine stateMachine)
 		{
 			this.builder.SetStateMachine(stateMachine);
 		}

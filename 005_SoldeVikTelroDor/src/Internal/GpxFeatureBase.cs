@@ -83,6 +83,7 @@ namespace SoldeVik.TelroDor.Internal
         }
 
         public int Position { get { return position; } set { position = value; } }
+        int IGpxFeatureRecord.ObjectId { get => Position; set => Position = value; }
 
         public virtual IReadOnlyList<object> Values
         {
@@ -117,6 +118,8 @@ namespace SoldeVik.TelroDor.Internal
                 return result;
             }
         }
+
+        IReadOnlyList<AttributeDescriptor> IGpxFeatureRecord.ExtendedFields => ExtensionFields;
 
         public string Name { get { return name; } set { name = value; } }
         public string Description { get { return description; } set { description = value; } }

@@ -16,7 +16,7 @@ using SoldeVik.GPX;
 
 
 
-using static SoldeVik.GPX.Constants;
+using static SoldeVik.TelroDor.Internal.GalleryItem2.Constants;
 
 
 
@@ -85,6 +85,10 @@ namespace SoldeVik.TelroDor.Internal
         /// <inheritdoc/>
 
         public double? Elevation { get; set; }
+
+        double IPoint2D.X => Longitude;
+        double IPoint2D.Y => Latitude;
+        double? IPoint2D.Z => Elevation;
 
 
 

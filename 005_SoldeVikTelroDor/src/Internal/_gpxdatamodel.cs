@@ -33,6 +33,8 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
         
+        System.Collections.Generic.IList<IPoint2D> IPointListHolder.Points => RoutePoints;
+
         public System.Collections.Generic.IList<IPoint2D> RoutePoints
         {
             get

@@ -33,6 +33,8 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
         
+        System.Collections.Generic.IList<IPart> IPartListHolder.Parts => TrackSegments;
+
         public System.Collections.Generic.IList<IPart> TrackSegments
         {
             get
@@ -199,6 +201,8 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
     
+        System.Collections.Generic.IList<IPoint2D> IPart.Points => TrackPoints;
+
         public System.Collections.Generic.IList<IPoint2D> TrackPoints
         {
             get
