@@ -15,6 +15,7 @@ using SoldeVik.TelroDor.Properties;
 using SoldeVik.TelroDor.Tools.AddXYZ;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SpatialReference = ArcGIS.Core.Geometry.SpatialReference;
+using IFileParameter = SoldeVik.TelroDor.Internal.IFileParameter;
 
 namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 {
@@ -35,23 +36,23 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 		private static readonly Dictionary<GeometryType, ExportPointCategory[]> PointLocations = new Dictionary<GeometryType, ExportPointCategory[]>
 		{
 			{ GeometryType.Point, new[] { ExportPointCategory.CENTER }},
-			{ GeometryType.Polygon, new[] { ExportPointCategory.CENTER, ExportPointCategory.CENTROID, ExportPointCategory.INSIDE, ExportPointCategory.BOUNDARY, ExportPointCategory.VERTICES }},
-			{ GeometryType.Polyline, new[] { ExportPointCategory.CENTER, ExportPointCategory.VERTICES }}
+			{ GeometryType.Polygon, new[] { ExportPointCategory.CENTER, ExportPointCategory.LABEL, ExportPointCategory.ALL }},
+			{ GeometryType.Polyline, new[] { ExportPointCategory.CENTER, ExportPointCategory.ALL }}
 		};
 
 		private static readonly Dictionary<CoordinateParameter, StatisticsFieldSettings> ParametersStatisticsProperties = new Dictionary<CoordinateParameter, StatisticsFieldSettings>
 		{
 			{
 				CoordinateParameter.X,
-				new StatisticsFieldSettings(StatisticsPropertyType.XOutput, StatisticsPropertyType.XFieldUpd)
+				new StatisticsFieldSettings { FirstStatisticsType = StatisticsPropertyType.XSelected, SecondStatisticsType = StatisticsPropertyType.XFieldNameChanged }
 			},
 			{
 				CoordinateParameter.Y,
-				new StatisticsFieldSettings(StatisticsPropertyType.YOutput, StatisticsPropertyType.YFieldUpd)
+				new StatisticsFieldSettings { FirstStatisticsType = StatisticsPropertyType.YSelected, SecondStatisticsType = StatisticsPropertyType.YFieldNameChanged }
 			},
 			{
 				CoordinateParameter.Z,
-				new StatisticsFieldSettings(StatisticsPropertyType.ZOutput, StatisticsPropertyType.ZFieldUpd)
+				new StatisticsFieldSettings { FirstStatisticsType = StatisticsPropertyType.ZSelected, SecondStatisticsType = StatisticsPropertyType.ZFieldNameChanged }
 			}
 		};
 
@@ -81,15 +82,14 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 
 		public override IParameterCollection ConstructParameters()
 		{
-			var datasetOptions = new DatasetOptions { DatasetTypes = XtDatasetType.FeatureClass };
+			var datasetOptions = new DatasetOptions { DatasetType = XtDatasetType.FeatureClass };
 			var inFeaturesParam = new SourceItemList(Name, "inFeatures", datasetOptions, ParameterType.Required, false);
 
 			var outputFileParam = new OutputFileParameter(Name, "OutputFile", ParameterType.Required, ParameterDirection.Output)
 			{
-				CheckOverwrite = true,
 				DesiredExtension = "csv",
 			};
-			outputFileParam.AddFileFilter(LocalizableStrings.CSVFileType, ["csv"]);
+			outputFileParam.AddFileFilter(Properties.Resources.CSVFileType, ["csv"]);
 			outputFileParam.AddHostParameter(inFeaturesParam);
 			outputFileParam.AddUpdateHandler(UpdateOutput);
 
@@ -97,8 +97,7 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 				item => item.Key,
 				item => new ParameterDescription
 				{
-					DisplayName = item.Key.GetEnumDisplayName(),
-					DefaultValue = item.Value.Item1,
+					DisplayName = ReflectionNameHelper.GetEnumDisplayName(item.Key),
 					DefaultFieldName = item.Value.Item1,
 					FieldType = item.Value.Item2,
 					EditingTypes = XtParameterEditingType.New
@@ -142,38 +141,38 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 			IToolMessages messages = null)
 		{
 			var inFeaturesParam = (SourceItemList)parameters["inFeatures"];
-			bool useSelection = inFeaturesParam.HasSelection && await inFeaturesParam.ConfirmUseSelectionAsync();
+			bool useSelection = inFeaturesParam.UseSelection && await inFeaturesParam.HasSelection.GetValueAsync();
 
 			await QueuedTask.Run(() =>
 			{
-				inFeaturesParam.SetUseSelection(GetType(), useSelection);
-				inFeaturesParam.SaveHistory(GetType());
+				ParameterStatistics.SetInputRowsCount(inFeaturesParam, Name, useSelection);
+				ParameterStatistics.SetInputDatastoreType(inFeaturesParam, Name);
 			});
 
 			var coordinatesParam = (EnumChoiceParameter<CoordinateParameter>)parameters["Coordinates"];
-			ParameterStatistics.SetSelectedParameters(coordinatesParam, GetType(), ParametersStatisticsProperties);
+			ParameterStatistics.SetSelectedParameters(coordinatesParam, Name, ParametersStatisticsProperties);
 
 			var pointTypeParam = (EnumValueParameter<ExportPointCategory>)parameters["PointType"];
-			ParameterStatistics.SetEnumValue(pointTypeParam, GetType(), StatisticsPropertyType.PointType);
+			ParameterStatistics.SetEnumValue(pointTypeParam, Name, StatisticsPropertyType.PointType);
 
 			var outputFileParam = (OutputFileParameter)parameters["OutputFile"];
 			IEnumerable<IFieldDefinition> fields = ((ISelectedFieldsParameter)parameters["OutFields"]).SelectedFields;
 			var angularUnitsMode = (EnumValueParameter<XyConvertMode>)parameters["xyConvertMode"];
 			var outputCoordinateSystemParam = (SpatialReferenceParameter)parameters["OutputCoordinateSystem"];
 
-			IDataSource dataSource = inFeaturesParam.DataSource;
-			FeatureSource featureSource = new FeatureSource(dataSource);
+			IDataSource dataSource = inFeaturesParam.FirstEntry;
+			FeatureSource featureSource = dataSource.ToFeatureSource();
 			IReadOnlyDictionary<CoordinateParameter, string> selectedParameters = coordinatesParam.DisplayNames;
 
 			// Save settings for statistics
 			var fieldNames = fields.Select(f => f.Name).ToArray();
 			var fieldsCount = fieldNames.Length;
 			if (fieldsCount > 0)
-				ParameterStatistics.SetPropertyValue(GetType(), StatisticsPropertyType.FieldsCount, fieldsCount);
+				StatisticsManager.SetValue(Name, StatisticsPropertyType.FieldsCount, fieldsCount);
 
 			SpatialReference outputSpatialReference = outputCoordinateSystemParam.IsEmpty2
 				? await QueuedTask.Run(featureSource.GetSpatialReference)
-				: outputCoordinateSystemParam.SpatialReference?.ToNative<SpatialReference>();
+				: outputCoordinateSystemParam.SpatialReference?.GetOrigin();
 
 			await QueuedTask.Run(async () =>
 			{
@@ -191,7 +190,7 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 				await new ExportOptions3(builder).ExportAsync(trackCancel);
 			});
 
-			ParameterStatistics.SetPropertyValue(GetType(), StatisticsPropertyType.ExportAdditionalFields, fields.Any());
+			StatisticsManager.SetValue(Name, StatisticsPropertyType.ExportAdditionalFields, fields.Any());
 		}
 
 		public override void LoadParametersState()
@@ -209,17 +208,17 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 
 			var values = new Dictionary<CoordinateParameter, string>
 			{
-				{ CoordinateParameter.X, XCoordField.X },
-				{ CoordinateParameter.Y, YCoordField.Y },
-				{ CoordinateParameter.Z, ZCoordField.Z }
+				{ CoordinateParameter.X, XCoordField.FieldName },
+				{ CoordinateParameter.Y, YCoordField.FieldName },
+				{ CoordinateParameter.Z, ZCoordField.FieldName }
 			};
 			foreach (var kvp in values)
 			{
 				descriptions[kvp.Key].DefaultFieldName = kvp.Value;
 			}
-			param.SetValue(values);
+			param.DisplayNames = values;
 
-			param.SetSelectedItems(new Dictionary<CoordinateParameter, bool>
+			param.Keys = (new Dictionary<CoordinateParameter, bool>
 			{
 				{ CoordinateParameter.X, true },
 				{ CoordinateParameter.Y, true },
@@ -244,23 +243,23 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 			if (XCoordField == null)
 				XCoordField = new AddXYZTool.XCoordConfig();
 
-			XCoordField.Enabled = found = selectedDict.TryGetValue(CoordinateParameter.X, out s);
+			XCoordField.Add = found = selectedDict.TryGetValue(CoordinateParameter.X, out s);
 			if (found)
-				XCoordField.X = s;
+				XCoordField.FieldName = s;
 
 			if (YCoordField == null)
 				YCoordField = new AddXYZTool.YCoordConfig();
 
-			YCoordField.Enabled = found = selectedDict.TryGetValue(CoordinateParameter.Y, out s);
+			YCoordField.Add = found = selectedDict.TryGetValue(CoordinateParameter.Y, out s);
 			if (found)
-				YCoordField.Y = s;
+				YCoordField.FieldName = s;
 
 			if (ZCoordField == null)
 				ZCoordField = new AddXYZTool.ZCoordConfig();
 
-			ZCoordField.Enabled = found = selectedDict.TryGetValue(CoordinateParameter.Z, out s);
+			ZCoordField.Add = found = selectedDict.TryGetValue(CoordinateParameter.Z, out s);
 			if (found)
-				ZCoordField.Z = s;
+				ZCoordField.FieldName = s;
 		}
 
 		protected override async Task OnInitialize()
@@ -275,34 +274,34 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 			{
 				case "inFeatures":
 				{
-					IDataSource dataSource = ((IDataSourceCollection2)param).DataSource;
+					IDataSource dataSource = ((IDataSourceCollection2)param).Selected;
 					if (dataSource == null || dataSource is FailedDataSource)
 						break;
 
-					if (DatastoreExtensions.GetDataset<ArcGIS.Core.Data.Table>(dataSource) == null)
+					if (dataSource.ToSource()?.GetTable() == null)
 					{
-						result.AddError(Resources.InputDatasetNotFound, ErrorSeverity.High);
+						result.AddError(Properties.Resources.InputDatasetNotFound, ErrorSeverity.High);
 						break;
 					}
 
-					if (dataSource is IFieldSource fieldSource && !fieldSource.HasFields)
-						result.AddError(Resources.InputHasNoFields, ErrorSeverity.High);
+					if (dataSource is IFieldSource fieldSource && fieldSource.Fields.Length == 0)
+						result.AddError(Properties.Resources.InputHasNoFields, ErrorSeverity.High);
 					break;
 				}
 				case "OutputFile":
 				{
 					var fileParam = (IFileParameter)param;
-					string path = fileParam.Value;
+					string path = fileParam.FullName;
 					if (string.IsNullOrEmpty(path))
 						break;
 
-					IEnumerable<string> extensions = fileParam.Filters.SelectMany(filter => filter.Extensions);
+					IEnumerable<string> extensions = fileParam.FileFilters.SelectMany(filter => filter.Extensions2);
 					if (!extensions.Any())
 						break;
 
 					string extension = Path.GetExtension(path);
 					if (!extensions.Any(ext => ext.EndsWith(extension)))
-						result.AddWarning(Resources.UnsupportedOutputFileExtension);
+						result.AddWarning(Properties.Resources.UnsupportedOutputFileExtension);
 					break;
 				}
 				case "xyConvertMode":
@@ -311,13 +310,13 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 					if (convertModeParam.IsEmpty2)
 						break;
 
-					if (!(((SourceItemList)Parameters["inFeatures"]).DataSource is IGeometryDataSource geometrySource))
+					if (!(((SourceItemList)Parameters["inFeatures"]).FirstEntry is IGeometryDataSource geometrySource))
 						break;
 
 					var spatialRefParam = (SpatialReferenceParameter)Parameters["OutputCoordinateSystem"];
 					SpatialReference spatialReference = !spatialRefParam.IsEmpty2
-						? spatialRefParam.SpatialReference?.ToNative<SpatialReference>()
-						: geometrySource.SpatialReference.ToNative<SpatialReference>();
+						? spatialRefParam.SpatialReference?.GetOrigin()
+						: geometrySource.SpatialReference.GetOrigin();
 
 					if (spatialReference?.IsProjected != true)
 						break;
@@ -325,7 +324,7 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 					if (convertModeParam.Value == default(XyConvertMode))
 						break;
 
-					result.AddError(Resources.AngularFormatRequiresGeographicCoordinates, ErrorSeverity.High);
+					result.AddError(Properties.Resources.AngularFormatRequiresGeographicCoordinates, ErrorSeverity.High);
 					break;
 				}
 				case "OutputCoordinateSystem":
@@ -334,9 +333,9 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 					if (spatialRefParam.IsEmpty2)
 						break;
 
-					SpatialReference spatialReference = spatialRefParam.SpatialReference?.ToNative<SpatialReference>();
+					SpatialReference spatialReference = spatialRefParam.SpatialReference?.GetOrigin();
 					if (spatialReference?.IsUnknown == true)
-						result.AddError(Resources.UnknownOutputSpatialReference, ErrorSeverity.High);
+						result.AddError(Properties.Resources.UnknownOutputSpatialReference, ErrorSeverity.High);
 					break;
 				}
 			}
@@ -351,7 +350,7 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 
 			SpatialReference spatialReference = spatialRefParam.IsEmpty2
 				? inFeaturesParam.GetSpatialReference()
-				: spatialRefParam.SpatialReference?.ToNative<SpatialReference>();
+				: spatialRefParam.SpatialReference?.GetOrigin();
 			return Task.FromResult(spatialReference);
 		}
 
@@ -372,18 +371,18 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 				convertMode = XyConvertMode.NONE;
 
 			var coordinatesParam = (EnumChoiceParameter<CoordinateParameter>)Parameters["Coordinates"];
-			Dictionary<CoordinateParameter, ArcGIS.Core.Data.FieldType> fieldTypes = convertMode.GetFieldTypes();
+			Dictionary<CoordinateParameter, ArcGIS.Core.Data.FieldType> fieldTypes = CoordinateFieldTypes.ForConvertMode(convertMode);
 			foreach (var item in coordinatesParam.Descriptions)
 			{
-				item.Value.FieldType = FieldTypeConverter.ToFieldType(fieldTypes[item.Key]);
+				item.Value.FieldType = FieldTypeConverter.drsi(fieldTypes[item.Key]);
 			}
 
-			IDataSource dataSource = ((IDataSourceCollection2)Parameters["inFeatures"]).DataSource;
+			IDataSource dataSource = ((IDataSourceCollection2)Parameters["inFeatures"]).Selected;
 			var geometryType = GeometryType.Unknown;
 			bool hasZ = true;
 			if (dataSource is IGeometryDataSource geometrySource)
 			{
-				geometryType = geometrySource.GeometryType;
+				geometryType = geometrySource.ShapeType;
 				hasZ = geometrySource.HasZ;
 			}
 
@@ -391,12 +390,12 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 			if (!hasZ || geometryType == GeometryType.Polygon)
 				coordinates = new[] { CoordinateParameter.X, CoordinateParameter.Y };
 
-			coordinatesParam.SetItems(coordinates);
+			coordinatesParam.Values = coordinates;
 		}
 
 		private Task UpdatePointTypeParameter()
 		{
-			GeometryType geometryType = ((IDataSourceCollection2)Parameters["inFeatures"]).DataSource.GetGeometryType();
+			GeometryType geometryType = (((IDataSourceCollection2)Parameters["inFeatures"]).Selected as IGeometryDataSource)?.ShapeType ?? GeometryType.Unknown;
 
 			ExportPointCategory[] pointCategories = PointLocations.TryGetValue(geometryType, out var points)
 				? points

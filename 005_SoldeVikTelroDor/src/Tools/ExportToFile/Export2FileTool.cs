@@ -57,23 +57,19 @@ public sealed class Export2FileTool : ToolBase
     {
         var datasetOptions = new DatasetOptions
         {
-            DatasetTypes = XtDatasetType.FeatureClass | XtDatasetType.Table,
+            DatasetType = XtDatasetType.FeatureClass | XtDatasetType.Table,
         };
         var inputTableParameter = new SourceItemList(Name, ParameterNames.InputTable, datasetOptions, ParameterType.Required, false);
 
         var outputFileParameter = new OutputFileParameter(Name, ParameterNames.OutputFile, ParameterType.Required, ParameterDirection.Output)
         {
-            CheckOverwrite = true,
             DesiredExtension = "csv",
         };
-        outputFileParameter.AddFileFilter(LocalizableStrings.CSVFileType, ["csv"]);
+        outputFileParameter.AddFileFilter(Properties.Resources.CSVFileType, ["csv"]);
         outputFileParameter.AddHostParameter(inputTableParameter);
         outputFileParameter.AddUpdateHandler(UpdateOutputFile);
 
-        var fieldsParameter = new FieldListParameter(Name, ParameterNames.Fields, ParameterType.Required)
-        {
-            Filter = FieldTypeSetXtC.Get(),
-        };
+        var fieldsParameter = new FieldListParameter(Name, ParameterNames.Fields, ParameterType.Required);
         fieldsParameter.AddHostParameter(inputTableParameter);
 
         var delimiterParameter = new EnumValueParameter<DelimiterType>(Name, ParameterNames.Delimiter, ParameterType.Required, ParameterDirection.Input, null)
@@ -122,9 +118,9 @@ public sealed class Export2FileTool : ToolBase
     {
         var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputTable];
         var tableDataSource = inputDataSourceParameter.FirstEntry.ToSource();
-        var useSelection = options?.Enabled == true || inputDataSourceParameter.HasSelection();
+        var useSelection = options?.Enabled == true || inputDataSourceParameter.UseSelection;
         if (useSelection)
-            useSelection = await inputDataSourceParameter.HasSelectedRowsAsync();
+            useSelection = await inputDataSourceParameter.HasSelection.GetValueAsync();
 
         var fieldsParameter = parameters.GetValue<FieldListParameter>(ParameterNames.Fields);
         var fieldNames = fieldsParameter.SelectedFields.Select(f => f.Name).ToArray();
@@ -139,21 +135,21 @@ public sealed class Export2FileTool : ToolBase
 
         await QueuedTask.Run(() =>
         {
-            inputDataSourceParameter.SetResultParameter(Name);
-            inputDataSourceParameter.SetSelectionStatistics(Name, useSelection);
-            ParameterStatistics.SetParameterValue(Name, StatisticsPropertyType.FieldsCount, fieldNames);
+            ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+            ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useSelection);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.FieldsCount, fieldNames);
         });
 
-        var outputFile = ((IFileParameter)parameters[ParameterNames.OutputFile]).FilePath;
+        var outputFile = ((SoldeVik.TelroDor.Internal.IFileParameter)parameters[ParameterNames.OutputFile]).FullName;
         var extension = GetFileExtension(outputFile);
-        ParameterStatistics.SetParameterValue(Name, StatisticsPropertyType.OutputFileExtension, extension);
+        StatisticsManager.SetValue(Name, StatisticsPropertyType.OutputFileExtension, extension);
 
-        var domainDescriptionsParameter = (IBooleanParameter)parameters[ParameterNames.DomainSubtypeDescriptions];
-        var fieldAliasesParameter = (IBooleanParameter)parameters[ParameterNames.FieldAliases];
+        var domainDescriptionsParameter = (SoldeVik.TelroDor.Internal.IBooleanParameter)parameters[ParameterNames.DomainSubtypeDescriptions];
+        var fieldAliasesParameter = (SoldeVik.TelroDor.Internal.IBooleanParameter)parameters[ParameterNames.FieldAliases];
         var openFileParameter = (BooleanParameter)parameters[ParameterNames.OpenFile];
-        ParameterStatistics.SetParameterValue(Name, StatisticsPropertyType.ExportDomainSubtypeDescriptions, domainDescriptionsParameter.Value);
-        ParameterStatistics.SetParameterValue(Name, StatisticsPropertyType.ExportFieldAliases, fieldAliasesParameter.Value);
-        ParameterStatistics.SetParameterValue(Name, StatisticsPropertyType.OpenAfterExecution, openFileParameter.Value);
+        StatisticsManager.SetValue(Name, StatisticsPropertyType.ExportDomainSubtypeDescriptions, domainDescriptionsParameter.Value);
+        StatisticsManager.SetValue(Name, StatisticsPropertyType.ExportFieldAliases, fieldAliasesParameter.Value);
+        StatisticsManager.SetValue(Name, StatisticsPropertyType.OpenAfterExecution, openFileParameter.Value);
 
         var delimiterType = ((EnumValueParameter<DelimiterType>)parameters[ParameterNames.Delimiter]).Value;
         ParameterStatistics.SetEnumValue(delimiterType, Name, StatisticsPropertyType.TextDelimiter);
@@ -207,17 +203,17 @@ public sealed class Export2FileTool : ToolBase
     {
         if (param.Name == ParameterNames.InputTable)
         {
-            if (((IDataSourceCollection2)param).Value is not IFieldSource tableDataSource)
+            if (((IDataSourceCollection2)param).Selected is not IFieldSource tableDataSource)
                 return Task.FromResult(result);
 
-            if (tableDataSource.GetDataset<Table>() == null)
+            if (tableDataSource.ToSource()?.GetTable() == null)
             {
-                result.AddError(LocalizableStrings.InputTableError, ErrorSeverity.High);
+                result.AddError(Properties.Resources.InputTableError, ErrorSeverity.High);
                 return Task.FromResult(result);
             }
 
-            if (tableDataSource.GetFields() is not { } fields || fields.Length == 0)
-                result.AddError(LocalizableStrings.NoFieldsError, ErrorSeverity.High);
+            if (tableDataSource.Fields is not { } fields || fields.Length == 0)
+                result.AddError(Properties.Resources.NoFieldsError, ErrorSeverity.High);
         }
 
         return Task.FromResult(result);
@@ -259,7 +255,7 @@ public sealed class Export2FileTool : ToolBase
     {
         var inputTableParameter = (SourceItemList)Parameters[ParameterNames.InputTable];
         var isEnabled = true;
-        var dataSource = inputTableParameter.ToDataSource();
+        var dataSource = inputTableParameter.FirstEntry;
         var tableDataSource = dataSource as IFieldSource;
 
         if (tableDataSource != null)
@@ -268,7 +264,7 @@ public sealed class Export2FileTool : ToolBase
             {
                 try
                 {
-                    var table = tableDataSource.GetDataset<Table>();
+                    var table = tableDataSource.ToSource()?.GetTable();
                     var definition = table?.GetDefinition();
                     if (definition == null)
                         return true;
@@ -276,9 +272,9 @@ public sealed class Export2FileTool : ToolBase
                     if (definition.GetSubtypes().Any())
                         return true;
 
-                    var fieldInfos = tableDataSource.GetFields();
+                    var fieldInfos = tableDataSource.Fields;
                     return fieldInfos
-                        .Select(f => f.Domain)
+                        .Select(f => f.DomainDefinition)
                         .OfType<CodedValueDomain3>()
                         .Any(d => d.CodedValues.Count > 0);
                 }
@@ -294,10 +290,10 @@ public sealed class Export2FileTool : ToolBase
             });
         }
 
-        var outputDomainDescriptionParameter = (IBooleanParameter)Parameters[ParameterNames.DomainSubtypeDescriptions];
-        outputDomainDescriptionParameter.IsEnabled = isEnabled;
+        var outputDomainDescriptionParameter = (BooleanParameter)Parameters[ParameterNames.DomainSubtypeDescriptions];
+        outputDomainDescriptionParameter.Enabled = isEnabled;
 
-        if (!outputDomainDescriptionParameter.IsEnabled)
+        if (!outputDomainDescriptionParameter.Enabled)
             outputDomainDescriptionParameter.Value = false;
     }
 

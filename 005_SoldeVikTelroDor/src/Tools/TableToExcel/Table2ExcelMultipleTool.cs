@@ -9,6 +9,8 @@ using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Parameters;
+using IBooleanParameter = SoldeVik.TelroDor.Internal.IBooleanParameter;
+using IFileParameter = SoldeVik.TelroDor.Internal.IFileParameter;
 
 namespace SoldeVik.TelroDor.Tools.TableToExcel;
 
@@ -42,13 +44,12 @@ internal sealed class Table2ExcelMultipleTool : ToolBase
 	public override IParameterCollection ConstructParameters()
 	{
 		DatasetOptions datasetOptions = new DatasetOptions();
-		datasetOptions.DatasetTypes = XtDatasetType.FeatureClass | XtDatasetType.Table;
+		datasetOptions.DatasetType = XtDatasetType.FeatureClass | XtDatasetType.Table;
 		SourceItemList inputTables = new SourceItemList(Name, ParameterNames.InputTables, datasetOptions, ParameterType.Required, true);
 
 		OutputFileParameter outputFile = new OutputFileParameter(Name, ParameterNames.OutputFile, ParameterType.Required, ParameterDirection.Output);
-		outputFile.IsDirectory = true;
 		outputFile.DesiredExtension = "";
-		outputFile.AddFileFilter(FileFilters.Excel, new string[] { "" });
+		outputFile.AddFileFilter(Properties.Resources.ExcelFileFilter, new string[] { "" });
 		outputFile.AddHostParameter(inputTables);
 		outputFile.AddUpdateHandler(UpdateOutputFile);
 
@@ -62,7 +63,7 @@ internal sealed class Table2ExcelMultipleTool : ToolBase
 
 		BooleanParameter openFile = new BooleanParameter(Name, ParameterNames.OpenFile, ParameterType.Optional, ParameterDirection.Input);
 		openFile.Value = false;
-		openFile.Reset(LicenseChecker2.IsLicensed());
+		openFile.Value = LicenseManager.IsLicensed();
 
 		return new NamedItemCollection { inputTables, outputFile, domainDescriptions, fieldAliases, openFile };
 	}
@@ -78,14 +79,14 @@ internal sealed class Table2ExcelMultipleTool : ToolBase
 	{
 		SourceItemList inputTables = (SourceItemList)Parameters[ParameterNames.InputTables];
 		bool isEnabled = true;
-		IFieldSource[] tables = inputTables.GetDataSources().OfType<IFieldSource>().ToArray();
+		IFieldSource[] tables = inputTables.Entries.OfType<IFieldSource>().ToArray();
 		if (tables.Length != 0)
 		{
 			isEnabled = await QueuedTask.Run(() => HasExportableTables(tables));
 		}
-		IBooleanParameter domainDescriptions = ProviderExtensions.GetValue<IBooleanParameter>(Parameters, ParameterNames.DomainSubtypeDescriptions);
-		domainDescriptions.IsEnabled = isEnabled;
-		if (!domainDescriptions.IsEnabled)
+		BooleanParameter domainDescriptions = ProviderExtensions.GetValue<BooleanParameter>(Parameters, ParameterNames.DomainSubtypeDescriptions);
+		domainDescriptions.Enabled = isEnabled;
+		if (!domainDescriptions.Enabled)
 		{
 			domainDescriptions.Value = false;
 		}
@@ -97,7 +98,7 @@ internal sealed class Table2ExcelMultipleTool : ToolBase
 		{
 			return tables.Select((IFieldSource t) =>
 			{
-				Table table = DatastoreExtensions.GetDataset<Table>(t);
+				Table table = t.ToSource()?.GetTable();
 				TableDefinition definition = table == null ? null : table.GetDefinition();
 				return (Source: t, Definition: definition);
 			}).Any(x =>
@@ -112,8 +113,8 @@ internal sealed class Table2ExcelMultipleTool : ToolBase
 					{
 						return true;
 					}
-					return x.Source.GetFields()
-						.Select((IFieldDefinition f) => f.Domain)
+					return x.Source.Fields
+						.Select((IFieldDefinition f) => f.DomainDefinition)
 						.OfType<CodedValueDomain3>()
 						.Any((CodedValueDomain3 d) => d.CodedValues.Count > 0);
 				}
@@ -137,37 +138,37 @@ internal sealed class Table2ExcelMultipleTool : ToolBase
 	public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
 	{
 		SourceItemList inputTables = (SourceItemList)parameters[ParameterNames.InputTables];
-		IReadOnlyList<IDataSource> inputDataSources = inputTables.GetDataSources();
+		IReadOnlyList<IDataSource> inputDataSources = inputTables.Entries;
 
-		bool useSelection = (options != null && options.Enabled) || inputTables.HasSelection();
+		bool useSelection = (options != null && options.Enabled) || inputTables.UseSelection;
 		if (useSelection)
 		{
-			useSelection = await inputTables.ConfirmUseSelectionAsync();
+			useSelection = await inputTables.HasSelection.GetValueAsync();
 		}
 
 		List<LayerFieldSource> dataSources = await QueuedTask.Run(() => inputDataSources.Select((IDataSource inputDataSource) =>
 		{
-			LayerFieldSource dataSource = new LayerFieldSource(inputDataSource.GetSource());
+			LayerFieldSource dataSource = new LayerFieldSource(inputDataSource.ToSource());
 			dataSource.UseSelectionIfAny = useSelection;
 			return dataSource;
 		}).ToList());
 
 		await QueuedTask.Run(() =>
 		{
-			inputTables.WriteStatistics(Name);
-			inputTables.WriteSelectionStatistics(Name, useSelection);
+			ParameterStatistics.SetInputDatastoreType(inputTables, Name);
+			ParameterStatistics.SetInputRowsCount(inputTables, Name, useSelection);
 			int fieldsCount = dataSources.Sum((LayerFieldSource x) => x.GetFields(false).ToArray().Length);
-			ToolStatistics.SetProperty(Name, StatisticsPropertyType.FieldsCount, fieldsCount);
+			StatisticsManager.SetValue(Name, StatisticsPropertyType.FieldsCount, fieldsCount);
 		});
 
-		string outputPath = ((IFileParameter)parameters[ParameterNames.OutputFile]).FilePath;
+		string outputPath = ((IFileParameter)parameters[ParameterNames.OutputFile]).FullName;
 		IBooleanParameter domainDescriptions = ProviderExtensions.GetValue<IBooleanParameter>(parameters, ParameterNames.DomainSubtypeDescriptions);
 		IBooleanParameter fieldAliases = ProviderExtensions.GetValue<IBooleanParameter>(parameters, ParameterNames.FieldAliases);
 		BooleanParameter openFile = (BooleanParameter)parameters[ParameterNames.OpenFile];
 
-		ToolStatistics.SetProperty(Name, StatisticsPropertyType.ExportDomainSubtypeDescriptions, domainDescriptions.Value);
-		ToolStatistics.SetProperty(Name, StatisticsPropertyType.ExportFieldAliases, fieldAliases.Value);
-		ToolStatistics.SetProperty(Name, StatisticsPropertyType.OpenAfterExecution, openFile.Value);
+		StatisticsManager.SetValue(Name, StatisticsPropertyType.ExportDomainSubtypeDescriptions, domainDescriptions.Value);
+		StatisticsManager.SetValue(Name, StatisticsPropertyType.ExportFieldAliases, fieldAliases.Value);
+		StatisticsManager.SetValue(Name, StatisticsPropertyType.OpenAfterExecution, openFile.Value);
 
 		MapTableCollector exporter = new MapTableCollector();
 		exporter.Layers = dataSources;

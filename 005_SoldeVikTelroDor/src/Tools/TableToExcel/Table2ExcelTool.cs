@@ -9,6 +9,8 @@ using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
+using IBooleanParameter = SoldeVik.TelroDor.Internal.IBooleanParameter;
+using IFileParameter = SoldeVik.TelroDor.Internal.IFileParameter;
 
 namespace SoldeVik.TelroDor.Tools.TableToExcel
 {
@@ -50,15 +52,13 @@ namespace SoldeVik.TelroDor.Tools.TableToExcel
 
             var outputFileParameter = new OutputFileParameter(Name, ParameterNames.OutputFile, ParameterType.Required, ParameterDirection.Output)
             {
-                AllowOverwrite = true,
                 DesiredExtension = StringResourceDecoder.Decrypt("", 60848)
             };
-            outputFileParameter.AddFileFilter(Messages.EXCEL_FILE_FILTER, new string[] { StringResourceDecoder.Decrypt("", 60848) });
+            outputFileParameter.AddFileFilter(Properties.Resources.EXCEL_FILE_FILTER, new string[] { StringResourceDecoder.Decrypt("", 60848) });
             outputFileParameter.AddHostParameter(inputTableParameter);
             outputFileParameter.AddUpdateHandler(UpdateOutputFile);
 
             var fieldsParameter = new FieldListParameter(Name, ParameterNames.Fields, ParameterType.Required);
-            fieldsParameter.FieldFilter = FieldTypeSet.All;
             fieldsParameter.AddHostParameter(inputTableParameter);
 
             var exportDomainsDescriptionsParameter = new BooleanParameter(Name, ParameterNames.DomainSubtypeDescriptions, ParameterType.Optional, ParameterDirection.Input)
@@ -82,8 +82,7 @@ namespace SoldeVik.TelroDor.Tools.TableToExcel
 
             var openParameter = new BooleanParameter(Name, ParameterNames.OpenFile, ParameterType.Optional, ParameterDirection.Input)
             {
-                Value = false,
-                DefaultValue = LicenseChecker2.DefaultValue
+                Value = LicenseManager.IsLicensed(),
             };
 
             return new NamedItemCollection
@@ -96,12 +95,12 @@ namespace SoldeVik.TelroDor.Tools.TableToExcel
         public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
         {
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputTable];
-            var dataSource = inputDataSourceParameter.DataSource;
-            var inputRowSource = dataSource.GetRowSource();
-            bool useSelection = ((options is not null && options.IsBatchMode) || inputDataSourceParameter.UseSelection) && await inputDataSourceParameter.HasSelectedRowsAsync();
+            var dataSource = inputDataSourceParameter.FirstEntry;
+            var inputRowSource = dataSource.ToSource();
+            bool useSelection = ((options is not null && options.Enabled) || inputDataSourceParameter.UseSelection) && await inputDataSourceParameter.HasSelection.GetValueAsync();
             var fieldsParameterValue = parameters.GetValue<FieldListParameter>(ParameterNames.Fields);
             string[] fieldNames = fieldsParameterValue.SelectedFields.Select(f => f.Name).ToArray();
-            Statistic.Instance.Report(Name, StatisticsPropertyType.FieldsCount, fieldNames.Length);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.FieldsCount, fieldNames.Length);
 
             var fieldSource = await QueuedTask.Run(() =>
             {
@@ -114,29 +113,29 @@ namespace SoldeVik.TelroDor.Tools.TableToExcel
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.ReportDataSource(Name);
-                inputDataSourceParameter.ReportSelection(Name, useSelection);
-                Statistic.Instance.Report(Name, StatisticsPropertyType.FieldsCount, fieldNames.Length);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useSelection);
+                StatisticsManager.SetValue(Name, StatisticsPropertyType.FieldsCount, fieldNames.Length);
             }, System.Threading.Tasks.TaskCreationOptions.None
             );
 
             var outParameter = (IFileParameter)parameters[ParameterNames.OutputFile];
-            var outputFilePath = outParameter.GetFullPath();
+            var outputFilePath = outParameter.FullName;
             var exportDomainsParameter = parameters.GetValue<IBooleanParameter>(ParameterNames.DomainSubtypeDescriptions);
             var exportFieldAliasesParameter = parameters.GetValue<IBooleanParameter>(ParameterNames.FieldAliases);
             var openFileParameter = (BooleanParameter)parameters[ParameterNames.OpenFile];
             var exportRelatesParameter = (BooleanParameter)parameters[ParameterNames.ExportRelates];
 
-            Statistic.Instance.Report(Name, StatisticsPropertyType.ExportDomainSubtypeDescriptions,
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.ExportDomainSubtypeDescriptions,
                 exportDomainsParameter.Value);
 
-            Statistic.Instance.Report(Name, StatisticsPropertyType.ExportFieldAliases,
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.ExportFieldAliases,
                 exportFieldAliasesParameter.Value);
 
-            Statistic.Instance.Report(Name, StatisticsPropertyType.OpenAfterExecution,
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.OpenAfterExecution,
                 openFileParameter.Value);
 
-            Statistic.Instance.Report(Name, StatisticsPropertyType.ExportRelates,
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.ExportRelates,
                 exportRelatesParameter.Value);
 
             await new MapTableCollector
@@ -176,19 +175,19 @@ namespace SoldeVik.TelroDor.Tools.TableToExcel
             {
                 case ParameterNames.InputTable:
                 {
-                    var dataSource = ((IDataSourceCollection2)param).DataSource as IFieldSource;
+                    var dataSource = ((IDataSourceCollection2)param).Selected as IFieldSource;
                     if (dataSource == null) break;
 
-                    var dataset = dataSource.GetDataset<Table>();
+                    var dataset = dataSource.ToSource()?.GetTable();
                     if (dataset == null)
                     {
-                        result.AddError(Messages.ERROR_DATASOURCE_NOT_DETERMINABLE, ErrorSeverity.High);
+                        result.AddError(Properties.Resources.ERROR_DATASOURCE_NOT_DETERMINABLE, ErrorSeverity.High);
                         break;
                     }
 
-                    var fs = dataSource.GetFields();
+                    var fs = dataSource.Fields;
                     if (fs != null && fs.Length != 0) break;
-                    result.AddError(Messages.ERROR_NO_FIELDS, ErrorSeverity.High);
+                    result.AddError(Properties.Resources.ERROR_NO_FIELDS, ErrorSeverity.High);
                     break;
                 }
 
@@ -200,10 +199,10 @@ namespace SoldeVik.TelroDor.Tools.TableToExcel
 
                     if (nSelected > 0)
                     {
-                        var nMax = Environment.ExcelLimits.MaxFieldCount;
+                        var nMax = 16384;
                         if (nSelected > nMax)
                         {
-                            result.AddError(string.Format(Messages.EXCEL_TOO_MANY_FIELDS, nMax), ErrorSeverity.High);
+                            result.AddError(string.Format(Properties.Resources.EXCEL_TOO_MANY_FIELDS, nMax), ErrorSeverity.High);
                         }
                     }
 
@@ -226,7 +225,7 @@ namespace SoldeVik.TelroDor.Tools.TableToExcel
         {
             var inParameter = (SourceItemList)Parameters[ParameterNames.InputTable];
             var hasDomains = true;
-            var tableDataSource = inParameter.DataSource as IFieldSource;
+            var tableDataSource = inParameter.FirstEntry as IFieldSource;
 
             if (tableDataSource != null)
             {
@@ -234,14 +233,14 @@ namespace SoldeVik.TelroDor.Tools.TableToExcel
                 {
                     try
                     {
-                        var tableDefinition = tableDataSource.GetDataset<Table>()?.GetDefinition();
+                        var tableDefinition = tableDataSource.ToSource()?.GetTable()?.GetDefinition();
                         if (tableDefinition != null)
                         {
                             if (tableDefinition.GetSubtypes().Any())
                                 return true;
 
-                            var fields = tableDataSource.GetFields();
-                            return fields.Select(f => f.Domain).OfType<CodedValueDomain3>().Any(d => d.CodedValues.Count > 0);
+                            var fields = tableDataSource.Fields;
+                            return fields.Select(f => f.DomainDefinition).OfType<CodedValueDomain3>().Any(d => d.CodedValues.Count > 0);
                         }
                     }
                     catch (System.NotSupportedException)
@@ -256,9 +255,9 @@ namespace SoldeVik.TelroDor.Tools.TableToExcel
                 );
             }
 
-            var exportDomainsParameter = (IBooleanParameter)Parameters[ParameterNames.DomainSubtypeDescriptions];
-            exportDomainsParameter.IsEnabled = hasDomains;
-            if (!exportDomainsParameter.IsEnabled)
+            var exportDomainsParameter = (BooleanParameter)Parameters[ParameterNames.DomainSubtypeDescriptions];
+            exportDomainsParameter.Enabled = hasDomains;
+            if (!exportDomainsParameter.Enabled)
                 exportDomainsParameter.Value = false;
         }
 
@@ -267,24 +266,24 @@ namespace SoldeVik.TelroDor.Tools.TableToExcel
             var inputTableParameter = (SourceItemList)Parameters[ParameterNames.InputTable];
             var exportRelates = true;
 
-            if (!inputTableParameter.IsEmpty && !(inputTableParameter.DataSource is FailedDataSource))
+            if (!inputTableParameter.IsEmpty2 && !(inputTableParameter.FirstEntry is FailedDataSource))
             {
                 exportRelates = await QueuedTask.Run(() =>
                 {
                     try
                     {
-                        var dataSource = inputTableParameter.DataSource;
+                        var dataSource = inputTableParameter.FirstEntry;
                         var rowSource = dataSource as IRowSource2;
                         if (rowSource != null)
                         {
-                            var displayTable = rowSource.FeatureSource?.GetMapMember<IDisplayTable>();
+                            var displayTable = rowSource.Layer?.Unwrap<IDisplayTable>();
                             if (displayTable != null)
                             {
                                 var map = MapView.Active?.Map;
-                                if (map != null && displayTable.GetRelatedTables(map, true).Any())
+                                if (map != null && displayTable.GetRelatedDisplayTables(map, true).Any())
                                     return true;
 
-                                return displayTable.GetTable().ResolveTable().GetRelationshipClassDefinitions().Any();
+                                return MapTableResolver.Resolve(displayTable.GetTable()).GetRelationshipClassDefinitions().Any();
                             }
                         }
                         else if (dataSource is DatasetDataSource datasetDataSource)
@@ -305,9 +304,9 @@ namespace SoldeVik.TelroDor.Tools.TableToExcel
                 );
             }
 
-            var exportRelatedParameter = (IBooleanParameter)Parameters[ParameterNames.ExportRelates];
-            exportRelatedParameter.IsEnabled = exportRelates;
-            if (!exportRelatedParameter.IsEnabled)
+            var exportRelatedParameter = (BooleanParameter)Parameters[ParameterNames.ExportRelates];
+            exportRelatedParameter.Enabled = exportRelates;
+            if (!exportRelatedParameter.Enabled)
                 exportRelatedParameter.Value = false;
         }
     }

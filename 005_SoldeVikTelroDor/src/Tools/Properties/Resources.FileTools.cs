@@ -1,0 +1,21 @@
+// Members of the resource class that the file tools (export to file, export coordinates, table to Excel, edit in Excel, KML, GPX) read and no
+// designer file of the part holds; the resources are absent, so each returns what the part's resource manager gives for its name.
+namespace SoldeVik.TelroDor.Tools.Properties
+{
+    internal sealed partial class Resources
+    {
+        internal static string CSVFileType => ResourceManager.GetString(nameof(CSVFileType), resourceCulture);
+        internal static string InputTableError => ResourceManager.GetString(nameof(InputTableError), resourceCulture);
+        internal static string NoFieldsError => ResourceManager.GetString(nameof(NoFieldsError), resourceCulture);
+        internal static string InputDatasetNotFound => ResourceManager.GetString(nameof(InputDatasetNotFound), resourceCulture);
+        internal static string InputHasNoFields => ResourceManager.GetString(nameof(InputHasNoFields), resourceCulture);
+        internal static string UnsupportedOutputFileExtension => ResourceManager.GetString(nameof(UnsupportedOutputFileExtension), resourceCulture);
+        internal static string AngularFormatRequiresGeographicCoordinates => ResourceManager.GetString(nameof(AngularFormatRequiresGeographicCoordinates), resourceCulture);
+        internal static string UnknownOutputSpatialReference => ResourceManager.GetString(nameof(UnknownOutputSpatialReference), resourceCulture);
+        internal static string EXCEL_FILE_FILTER => ResourceManager.GetString(nameof(EXCEL_FILE_FILTER), resourceCulture);
+        internal static string ERROR_DATASOURCE_NOT_DETERMINABLE => ResourceManager.GetString(nameof(ERROR_DATASOURCE_NOT_DETERMINABLE), resourceCulture);
+        internal static string ERROR_NO_FIELDS => ResourceManager.GetString(nameof(ERROR_NO_FIELDS), resourceCulture);
+        internal static string EXCEL_TOO_MANY_FIELDS => ResourceManager.GetString(nameof(EXCEL_TOO_MANY_FIELDS), resourceCulture);
+        internal static string ExcelFileFilter => ResourceManager.GetString(nameof(ExcelFileFilter), resourceCulture);
+    }
+}
