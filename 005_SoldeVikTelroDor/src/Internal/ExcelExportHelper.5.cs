@@ -37,6 +37,9 @@ internal sealed partial class ExcelExportHelper
         };
     }
 
+    // The field types a worksheet column takes (those the export gives a width).
+    internal static bool IsSupportedFieldType(FieldType fieldType) => FieldTypeWidths.ContainsKey(fieldType);
+
     /// <summary>
     ///     Finishes the export in Excel and quits Excel when no other workbook is open.
     /// </summary>

@@ -17,7 +17,7 @@ namespace SoldeVik.TelroDor.Internal
         public Task RunAsync(ICancelTracker a_canceller = null)
         {
             ExcelExportHelper.ExportRequest l_request = new ExcelExportHelper.ExportRequest();
-            l_request.Layer = m_settings.Layer;
+            l_request.Definition = m_settings.Layer;
             l_request.UseSelection = m_settings.UseSelection;
             l_request.FieldNames = m_settings.FieldNames;
             ExcelExportHelper.ExportRequest l_active = l_request;

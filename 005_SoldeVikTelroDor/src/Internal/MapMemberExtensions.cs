@@ -56,7 +56,7 @@ internal static class MapMemberExtensions
         return Enumerable.Empty<CIMStandardDataConnection>();
     }
 
-    public static T0 ToLayer<T0>(MapMember a) where T0 : ILayer
+    public static T0 ToLayer<T0>(this MapMember a) where T0 : ILayer
     {
         return LayerWrapperFactory.GetWrapper<T0>(a);
     }

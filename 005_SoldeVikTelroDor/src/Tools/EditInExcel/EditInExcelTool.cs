@@ -40,13 +40,13 @@ namespace SoldeVik.TelroDor.Tools.EditInExcel
         public override IParameterCollection ConstructParameters()
         {
             DatasetOptions tableFilter = new DatasetOptions();
-            tableFilter.DatasetTypes = XtDatasetType.FeatureClass | XtDatasetType.Table;
-            SourceItemList inputTable = ParameterFactory.CreateInputDataSourceParameter(this.NameOf(), ParameterNames.InputTable, tableFilter, 
+            tableFilter.DatasetType = XtDatasetType.FeatureClass | XtDatasetType.Table;
+            SourceItemList inputTable = new SourceItemList(Name, ParameterNames.InputTable, tableFilter, 
                 ParameterType.Required, false);
 
-            FieldListParameter fieldsParameter = ParameterFactory.CreateFieldListParameter(this.NameOf(), ParameterNames.Fields, ParameterType.Required);
-            fieldsParameter.DataSourceParameter = inputTable;
-            fieldsParameter.FieldTypes = Enum.GetValues<FieldType>().Except(ExcelFacade.UnsupportedFieldTypes);
+            FieldListParameter fieldsParameter = new FieldListParameter(Name, ParameterNames.Fields, ParameterType.Required);
+            fieldsParameter.AddHostParameter(inputTable);
+            fieldsParameter.AddFilter(f => ExcelExportHelper.IsSupportedFieldType(f.FieldType));
 
             var parameters = new NamedItemCollection();
             parameters.Add(inputTable);
@@ -61,37 +61,37 @@ namespace SoldeVik.TelroDor.Tools.EditInExcel
 
             if (paramName == ParameterNames.InputTable)
             {
-                var inputTable = ((IDataSourceCollection2)param).Value as IFieldSource;
+                var inputTable = ((IDataSourceCollection2)param).Selected as IFieldSource;
 
                 if (inputTable != null)
                 {
                     if (!ExcelExportHelper.Instance.CanExport(inputTable))
                     {
-                        result.AddError(Messages.TypeMismatch, ErrorSeverity.High);
+                        result.AddError(Properties.Resources.TypeMismatch, ErrorSeverity.High);
                         return Task.FromResult(result);
                     }
 
-                    IFieldDefinition[] fields = inputTable.AllFields;
+                    IFieldDefinition[] fields = inputTable.Fields;
 
                     if (fields == null || fields.Length == 0)
                     {
-                        result.AddError(Messages.NoFields, ErrorSeverity.High);
+                        result.AddError(Properties.Resources.NoFields, ErrorSeverity.High);
                         return Task.FromResult(result);
                     }
                 }
             }
             else if (paramName == ParameterNames.Fields)
             {
-                var selectedFields = ((ISelectedFieldsParameter)param).GetEnumerable<IFieldDefinition>();
+                var selectedFields = ((ISelectedFieldsParameter)param).SelectedFields;
                 var count = selectedFields?.Count() ?? 0;
 
                 if (count > 0)
                 {
-                    int limit = Excel.MAXSELECTEDFIELDSCOUNT();
+                    int limit = 16384;
 
                     if (count > limit)
                     {
-                        result.AddError(string.Format(Messages.FieldsLimitExceeded, limit), ErrorSeverity.High);
+                        result.AddError(string.Format(Properties.Resources.FieldsLimitExceeded, limit), ErrorSeverity.High);
                     }
                 }
             }
@@ -113,27 +113,27 @@ namespace SoldeVik.TelroDor.Tools.EditInExcel
             OptionSet options = null, IToolMessages messages = null)
         {
             var inputDataSourceParameter = (SourceItemList)parameters["in_table"];
-            IDataSource dataSource = inputDataSourceParameter.DataSource;
-            bool useSelection = inputDataSourceParameter.HasSelected()
-                && await inputDataSourceParameter.ConfirmUseSelectionAsync();
+            IDataSource dataSource = inputDataSourceParameter.FirstEntry;
+            bool useSelection = inputDataSourceParameter.UseSelection
+                && await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             await QueuedTask.Run(() =>
             {
                 // add table to statistics
-                inputDataSourceParameter.AddPropertyStatistics(this.NameOf());
-                inputDataSourceParameter.AddSelectedStatistics(this.NameOf(), useSelection);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useSelection);
             });
 
             var fieldsParameter = parameters.GetValue<ISelectedFieldsParameter>(ParameterNames.Fields);
-            var fields = fieldsParameter.GetEnumerable<IFieldDefinition>();
+            var fields = fieldsParameter.SelectedFields;
             var selectedFields = fields?.Select(f => f.Name).ToList();
-            ParameterStatistics.SetValue(this.NameOf(), StatisticsPropertyType.FieldsCount, selectedFields?.Count ?? 0); 
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.FieldsCount, selectedFields?.Count ?? 0); 
 
             var xlParams = new AnalysisSettings
             {
-                DataSource = dataSource.GetSource(),
+                Layer = dataSource.ToSource(),
                 UseSelection = useSelection,
-                OutFields = selectedFields
+                FieldNames = selectedFields
             };
 
             await Export(cancelTracker, xlParams);
@@ -152,7 +152,7 @@ namespace SoldeVik.TelroDor.Tools.EditInExcel
                 return null;
             }
 
-            var layerList = mapView.GetLayers();
+            var layerList = mapView.Map.GetLayersAsFlattenedList();
             var layer = layerList.Where(l => l.ConnectionStatus == ConnectionStatus.Connected);
             var bfl = layer.FirstOrDefault() as BasicFeatureLayer;
 
@@ -161,7 +161,7 @@ namespace SoldeVik.TelroDor.Tools.EditInExcel
                 return bfl.ToLayer<IFeatureDataLayer>();
             }
 
-            var satList = mapView.GetStandaloneTables();
+            var satList = mapView.Map.GetStandaloneTablesAsFlattenedList();
             var sat = satList.Where(l => l.ConnectionStatus == ConnectionStatus.Connected).FirstOrDefault();
 
             if (sat != null)
@@ -185,7 +185,7 @@ namespace SoldeVik.TelroDor.Tools.EditInExcel
                 return null;
             }
 
-            var layerList = mapView.GetLayers();
+            var layerList = mapView.Map.GetLayersAsFlattenedList();
             var layer = layerList.Where(l => l.ConnectionStatus == ConnectionStatus.Connected).FirstOrDefault() as BasicFeatureLayer;
 
             if (layer != null)
@@ -198,7 +198,7 @@ namespace SoldeVik.TelroDor.Tools.EditInExcel
                 }
             }
 
-            var satList = mapView.GetStandaloneTables();
+            var satList = mapView.Map.GetStandaloneTablesAsFlattenedList();
             var sat = satList.Where(l => l.ConnectionStatus == ConnectionStatus.Connected).FirstOrDefault();
 
             if (sat != null)
@@ -236,7 +236,7 @@ namespace SoldeVik.TelroDor.Tools.EditInExcel
             catch (Exception e)
             {
                 CanExport = false;
-                e.Track();
+                SingletonHolder0275.LogException(e);
             }
         }
 
@@ -251,12 +251,12 @@ namespace SoldeVik.TelroDor.Tools.EditInExcel
 
             if (!ExcelExportHelper.Instance.CanExport(layerOrTable))
             {
-                throw new ExceptionFeedback(Messages.LayerNotFound);
+                throw new ToolException(Properties.Resources.LayerNotFound);
             }
 
             var xlParams = new AnalysisSettings
             {
-                DataSource = layerOrTable.GetSource()
+                Layer = layerOrTable.ToSource()
             };
 
             await Export(cancelTracker, xlParams);
@@ -264,11 +264,11 @@ namespace SoldeVik.TelroDor.Tools.EditInExcel
 
         private Task Export(ICancelTracker cancelTracker, AnalysisSettings parameters)
         {
-            ReadUISettings(CodedDomainExportFormat);
-            ReadExcelSettings(UseExcelValidation);
+            ExcelExportHelper.CodedDomainFormat = CodedDomainExportFormat;
+            ExcelExportHelper.UseExcelValidation = UseExcelValidation;
 
             ParameterStatistics.SetEnumValue<CodedDomainExportFormat>(CodedDomainExportFormat, 
-                this.NameOf(), StatisticsPropertyType.FieldsWithDomains);
+                Name, StatisticsPropertyType.FieldsWithDomains);
 
             var executor = new FeatureTaskRunner(parameters);
 
@@ -298,7 +298,7 @@ namespace SoldeVik.TelroDor.Tools.EditInExcel
             catch (Exception e)
             {
                 CanImport = false;
-                e.Track();
+                SingletonHolder0275.LogException(e);
             }
         }
 
@@ -392,7 +392,7 @@ namespace SoldeVik.TelroDor.Tools.EditInExcel
         {
             try
             {
-                if (args.PropertyName != XtPathConstants.GdbPath)
+                if (args.PropertyName != nameof(Project.DefaultGeodatabasePath))
                 {
                     return;
                 }
@@ -404,7 +404,7 @@ namespace SoldeVik.TelroDor.Tools.EditInExcel
             }
             catch (Exception e)
             {
-                e.Track();
+                SingletonHolder0275.LogException(e);
             }
         }
 

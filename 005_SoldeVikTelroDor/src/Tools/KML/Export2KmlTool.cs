@@ -72,16 +72,15 @@ namespace SoldeVik.TelroDor.Tools.KML
         {
             var inputDatasetOptions = new DatasetOptions
             {
-                DatasetTypes = XtDatasetType.FeatureClass | XtDatasetType.RasterDataset
+                DatasetType = XtDatasetType.FeatureClass | XtDatasetType.RasterDataset
             };
             var inputDataSourceParameter = new SourceItemList(Name, StringResourceDecoder.Decrypt("", 61181), inputDatasetOptions, ParameterType.Required, true);
 
             var outputFileParameter = new OutputFileParameter(Name, StringResourceDecoder.Decrypt("", 58468), ParameterType.Required, ParameterDirection.Output)
             {
-                ShowOverwritePrompt = true,
                 DesiredExtension = StringResourceDecoder.Decrypt("", 58588)
             };
-            outputFileParameter.AddFileFilter(Strings.KmlFileFilter, new[] { StringResourceDecoder.Decrypt("", 58076), StringResourceDecoder.Decrypt("", 58588) });
+            outputFileParameter.AddFileFilter(Properties.Resources.KmlFileFilter, new[] { StringResourceDecoder.Decrypt("", 58076), StringResourceDecoder.Decrypt("", 58588) });
             outputFileParameter.AddHostParameter(inputDataSourceParameter);
             outputFileParameter.AddUpdateHandler(UpdateOutputFile);
 
@@ -101,7 +100,6 @@ namespace SoldeVik.TelroDor.Tools.KML
             {
                 Enabled = false
             };
-            labelFieldParameter.AllowedFieldTypes = FieldTypes.All;
             labelFieldParameter.AddHostParameter(inputDataSourceParameter);
             labelFieldParameter.AddHostParameter(labelByParameter);
             labelFieldParameter.AddUpdateHandler(UpdateLabelField);
@@ -126,7 +124,6 @@ namespace SoldeVik.TelroDor.Tools.KML
             {
                 Enabled = false
             };
-            classFieldParameter.AllowedFieldTypes = FieldTypes.All;
             classFieldParameter.AddHostParameter(inputDataSourceParameter);
             classFieldParameter.AddHostParameter(foldersTypeParameter);
             classFieldParameter.AddUpdateHandler(UpdateClassField);
@@ -145,7 +142,7 @@ namespace SoldeVik.TelroDor.Tools.KML
 
             var maskDatasetOptions = new DatasetOptions
             {
-                DatasetTypes = XtDatasetType.FeatureClass,
+                DatasetType = XtDatasetType.FeatureClass,
                 GeometryTypes = new[] { Objects.Geometry.GeometryType.Polygon }
             };
             var boundarySourceDataSourceParameter = new SourceItemList(Name, StringResourceDecoder.Decrypt("", 57415), maskDatasetOptions, ParameterType.Optional, false)
@@ -153,7 +150,7 @@ namespace SoldeVik.TelroDor.Tools.KML
                 Enabled = false
             };
             boundarySourceDataSourceParameter.AddHostParameter(extractionBoundariesParameter);
-            boundarySourceDataSourceParameter.RegisterParameterUpdated(UpdateMask);
+            boundarySourceDataSourceParameter.ValueChanged += _ => UpdateMask();
 
             var altitudeParameter = new EnumValueParameter<KmlAltitudeType>(Name, StringResourceDecoder.Decrypt("", 63199), ParameterType.Required, ParameterDirection.Input, null)
             {
@@ -166,7 +163,7 @@ namespace SoldeVik.TelroDor.Tools.KML
             {
                 Enabled = false
             };
-            altitudeFieldParameter.AllowedFieldTypes = FieldTypes.Numeric;
+            altitudeFieldParameter.AddFilters(FieldFilterBase.Numeric);
             altitudeFieldParameter.AddHostParameter(inputDataSourceParameter);
             altitudeFieldParameter.AddHostParameter(altitudeParameter);
             altitudeFieldParameter.AddUpdateHandler(UpdateAltitudeField);
@@ -207,7 +204,7 @@ namespace SoldeVik.TelroDor.Tools.KML
             {
                 Enabled = false
             };
-            startFieldParameter.AllowedFieldTypes = FieldTypes.DateTime.Except(new[] { Objects.Data.FieldType.TimeOnly });
+            startFieldParameter.AddFilters(new[] { Objects.Data.FieldType.Date, Objects.Data.FieldType.DateOnly, Objects.Data.FieldType.TimestampOffset });
             startFieldParameter.AddHostParameter(inputDataSourceParameter);
             startFieldParameter.AddHostParameter(timeTypeParameter);
             startFieldParameter.AddUpdateHandler(UpdateStartField);
@@ -216,7 +213,7 @@ namespace SoldeVik.TelroDor.Tools.KML
             {
                 Enabled = false
             };
-            endFieldParameter.AllowedFieldTypes = FieldTypes.DateTime.Except(new[] { Objects.Data.FieldType.TimeOnly });
+            endFieldParameter.AddFilters(new[] { Objects.Data.FieldType.Date, Objects.Data.FieldType.DateOnly, Objects.Data.FieldType.TimestampOffset });
             endFieldParameter.AddHostParameter(inputDataSourceParameter);
             endFieldParameter.AddHostParameter(timeTypeParameter);
             endFieldParameter.AddUpdateHandler(UpdateEndField);
@@ -258,13 +255,13 @@ namespace SoldeVik.TelroDor.Tools.KML
             var inputLayersParameter = (SourceItemList)Parameters[StringResourceDecoder.Decrypt("", 58320)];
             var constants = new List<KmlAltitudeType> { KmlAltitudeType.NO_ALTITUDE, KmlAltitudeType.VALUE };
             var idx = 1;
-            if (inputLayersParameter.IsEmpty || inputLayersParameter.DataSources.OfType<IFeatureSource>().Any())
+            if (inputLayersParameter.IsEmpty2 || inputLayersParameter.Entries.OfType<IFeatureSource>().Any())
                 constants.Insert(idx++, KmlAltitudeType.LAYER);
 
             await QueuedTask.Run(() =>
             {
-                if (inputLayersParameter.IsEmpty ||
-                    inputLayersParameter.DataSources.Select(ds => ds.AsFeatureSource()).Where(fs => fs != null).Any(fs => fs.HasZ))
+                if (inputLayersParameter.IsEmpty2 ||
+                    inputLayersParameter.Entries.Select(ds => ds.AsFeatureSource()).Where(fs => fs != null).Any(fs => fs.HasZ))
                     constants.Insert(idx, KmlAltitudeType.Z_COORDINATE);
             });
 
@@ -296,11 +293,11 @@ namespace SoldeVik.TelroDor.Tools.KML
         {
             var inputLayers = (SourceItemList)Parameters[StringResourceDecoder.Decrypt("", 63608)];
             var constants = new List<KmlLabelByType> { KmlLabelByType.DONT_LABEL };
-            if (inputLayers.IsEmpty || inputLayers.DataSources.OfType<IRowSource2>().Any())
+            if (inputLayers.IsEmpty2 || inputLayers.Entries.OfType<IRowSource2>().Any())
                 constants.Add(KmlLabelByType.LABEL_BY_LAYER);
 
             ProcessEnumValueParameters(Parameters, StringResourceDecoder.Decrypt("", 63525), constants, KmlLabelByType.LABEL_BY_FIELD);
-            Parameters[StringResourceDecoder.Decrypt("", 63525)].Enabled = inputLayers.IsEmpty || inputLayers.DataSources.OfType<IFieldSource>().Any();
+            Parameters[StringResourceDecoder.Decrypt("", 63525)].Enabled = inputLayers.IsEmpty2 || inputLayers.Entries.OfType<IFieldSource>().Any();
             return Task.CompletedTask;
         }
 
@@ -332,7 +329,7 @@ namespace SoldeVik.TelroDor.Tools.KML
         {
             ProcessEnumValueParameters(Parameters, StringResourceDecoder.Decrypt("", 58742), new[] { KmlFoldersType.DONT_CREATE_FOLDERS }, KmlFoldersType.BY_FIELD);
             var inputDataSourceParameter = (SourceItemList)Parameters[StringResourceDecoder.Decrypt("", 60118)];
-            Parameters[StringResourceDecoder.Decrypt("", 58742)].Enabled = inputDataSourceParameter.DataSources.Count <= 1;
+            Parameters[StringResourceDecoder.Decrypt("", 58742)].Enabled = inputDataSourceParameter.Entries.Count <= 1;
             return Task.CompletedTask;
         }
 
@@ -341,11 +338,11 @@ namespace SoldeVik.TelroDor.Tools.KML
             var labelPointLocationParameter = Parameters[StringResourceDecoder.Decrypt("", 62918)];
             var inputDataSourceParameter = (SourceItemList)Parameters[StringResourceDecoder.Decrypt("", 58912)];
             var labelByParameter = (EnumValueParameter<KmlLabelByType>)Parameters[StringResourceDecoder.Decrypt("", 58442)];
-            var dataSources = inputDataSourceParameter.DataSources;
+            var dataSources = inputDataSourceParameter.Entries;
             bool isEnabled;
             if (labelByParameter.Value != KmlLabelByType.DONT_LABEL)
-                isEnabled = inputDataSourceParameter.IsEmpty ||
-                            dataSources.OfType<IGeometryDataSource>().Any(ds => !IsPoint(ds.GeometryType));
+                isEnabled = inputDataSourceParameter.IsEmpty2 ||
+                            dataSources.OfType<IGeometryDataSource>().Any(ds => !IsPoint(ds.ShapeType));
             else
                 isEnabled = false;
             labelPointLocationParameter.Enabled = isEnabled;
@@ -372,10 +369,10 @@ namespace SoldeVik.TelroDor.Tools.KML
         {
             var inputLayers = (SourceItemList)Parameters[StringResourceDecoder.Decrypt("", 62160)];
             var constants = new List<KmlTimeType> { KmlTimeType.NO_TIME };
-            if (inputLayers.IsEmpty || inputLayers.DataSources.OfType<FeatureSource2>().Any())
+            if (inputLayers.IsEmpty2 || inputLayers.Entries.OfType<FeatureSource2>().Any())
                 constants.Add(KmlTimeType.TIME_BY_LAYER);
-            if (inputLayers.IsEmpty ||
-                inputLayers.DataSources.Where(x => x is FeatureSource2 || x is FeatureClassDataSource).Count() == 1)
+            if (inputLayers.IsEmpty2 ||
+                inputLayers.Entries.Where(x => x is FeatureSource2 || x is FeatureClassDataSource).Count() == 1)
             {
                 constants.Add(KmlTimeType.ONE_TIME_FIELD);
                 constants.Add(KmlTimeType.TWO_TIME_FIELDS);
@@ -408,16 +405,16 @@ namespace SoldeVik.TelroDor.Tools.KML
             var inputDataSourceParameter = (SourceItemList)parameters[StringResourceDecoder.Decrypt("", 58486)];
             var optionsParameter = (EnumValueParameter<TEnum>)parameters[optionsParameterName];
             IEnumerable<TEnum> constants;
-            if (inputDataSourceParameter.IsEmpty)
+            if (inputDataSourceParameter.IsEmpty2)
             {
                 constants = Enum.GetValues(typeof(TEnum)).Cast<TEnum>().ToArray();
             }
             else
             {
-                var fieldSources = inputDataSourceParameter.DataSources.OfType<IFieldSource>().ToList();
+                var fieldSources = inputDataSourceParameter.Entries.OfType<IFieldSource>().ToList();
                 var fieldSource = fieldSources.FirstOrDefault();
                 var hasFields = fieldSources.Count == 1 &&
-                                (fieldSource is IRowSource2 rowSource && rowSource.ResolveLayer() is IFeatureDataLayer ||
+                                (fieldSource is IRowSource2 rowSource && rowSource.Layer is IFeatureDataLayer ||
                                  fieldSource is TableDataSource tableSource && tableSource.Dataset is FeatureClass);
                 constants = hasFields
                     ? constantList.Concat(ObjectExtensions.ToSingleSequence(fieldConstant))
@@ -434,10 +431,10 @@ namespace SoldeVik.TelroDor.Tools.KML
             if (name == StringResourceDecoder.Decrypt("", 62092))
             {
                 var inputParameter = (SourceItemList)param;
-                if (!inputParameter.IsEmpty)
+                if (!inputParameter.IsEmpty2)
                 {
                     var validationResults = result as IValidationResultSet<string>;
-                    var dsLayers = inputParameter.DataSources.ToArray();
+                    var dsLayers = inputParameter.Entries.ToArray();
                     foreach (var ds in dsLayers)
                     {
                         if (validationResults[ds.DataSourcePath].HasErrors)
@@ -447,37 +444,37 @@ namespace SoldeVik.TelroDor.Tools.KML
                         {
                             case IRowSource2 rowSource:
                             {
-                                var layer = rowSource.ResolveLayer();
+                                var layer = rowSource.Layer;
                                 var featureLayer = layer == null ? null : MapMemberExtensions.ToMapMember<FeatureLayer>(layer);
                                 var spatialRef = featureLayer?.GetSpatialReference();
-                                if (spatialRef.IsNullOrUnknown())
-                                    validationResults[ds.DataSourcePath].AddMessage(Strings.ErrorKmlMissingSpatialReference, ErrorSeverity.High);
+                                if ((spatialRef?.IsUnknown ?? true))
+                                    validationResults[ds.DataSourcePath].AddMessage(Properties.Resources.ErrorKmlMissingSpatialReference, ErrorSeverity.High);
                                 break;
                             }
                             case IFeatureSource layerSource:
                             {
-                                var spatialRef = EnvelopeExtractor.GetNative<BasicRasterLayer>(layerSource.GetLayer()).GetSpatialReference();
+                                var spatialRef = EnvelopeExtractor.Unwrap<BasicRasterLayer>(layerSource.Layer).GetSpatialReference();
                                 if (spatialRef != null)
                                     _dataSourcePathSpatialRefXml[ds.DataSourcePath] = spatialRef.ToXml();
                                 else if (_dataSourcePathSpatialRefXml.TryGetValue(ds.DataSourcePath, out var xml))
                                     spatialRef = SpatialReferenceBuilder.FromXml(xml);
 
-                                if (spatialRef.IsNullOrUnknown())
-                                    validationResults[ds.DataSourcePath].AddMessage(Strings.ErrorKmlMissingSpatialReference, ErrorSeverity.High);
+                                if ((spatialRef?.IsUnknown ?? true))
+                                    validationResults[ds.DataSourcePath].AddMessage(Properties.Resources.ErrorKmlMissingSpatialReference, ErrorSeverity.High);
                                 break;
                             }
                             case TableDataSource tableSource:
                             {
                                 if (tableSource.Dataset is FeatureClass featureClass &&
-                                    featureClass.GetDefinition().GetSpatialReference().IsNullOrUnknown())
-                                    validationResults[ds.DataSourcePath].AddMessage(Strings.ErrorKmlMissingSpatialReference, ErrorSeverity.High);
+                                    (featureClass.GetDefinition().GetSpatialReference()?.IsUnknown ?? true))
+                                    validationResults[ds.DataSourcePath].AddMessage(Properties.Resources.ErrorKmlMissingSpatialReference, ErrorSeverity.High);
                                 break;
                             }
                             case DatasetDataSource datasetSource:
                             {
-                                if (datasetSource.Dataset is BasicRasterDataset rasterDataset &&
-                                    rasterDataset.GetDefinition().GetSpatialReference().IsNullOrUnknown())
-                                    validationResults[ds.DataSourcePath].AddMessage(Strings.ErrorKmlMissingSpatialReference, ErrorSeverity.High);
+                                if (datasetSource.Dataset is RasterDataset rasterDataset &&
+                                    (rasterDataset.GetDefinition().GetSpatialReference()?.IsUnknown ?? true))
+                                    validationResults[ds.DataSourcePath].AddMessage(Properties.Resources.ErrorKmlMissingSpatialReference, ErrorSeverity.High);
                                 break;
                             }
                         }
@@ -489,11 +486,11 @@ namespace SoldeVik.TelroDor.Tools.KML
                 var boundariesType = ((EnumValueParameter<KmlExtractionBoundariesType>)Parameters[StringResourceDecoder.Decrypt("", 61941)]).Value;
                 if (boundariesType == KmlExtractionBoundariesType.EXTENT)
                 {
-                    var mapExtent = ((EnvelopeParameter)param).Extent;
+                    var mapExtent = EnvelopeExtractor.Unwrap<Envelope>(((EnvelopeParameter)param).Extent);
                     double? tolerance = mapExtent?.SpatialReference?.XYTolerance;
                     var minSize = tolerance.GetValueOrDefault(1E-10);
                     if (mapExtent is null || mapExtent.IsEmpty || mapExtent.Width < minSize || mapExtent.Height < minSize)
-                        result.AddError(Strings.ErrorUnparsableMapExtent, ErrorSeverity.High);
+                        result.AddError(Properties.Resources.ErrorUnparsableMapExtent, ErrorSeverity.High);
                 }
             }
 
@@ -515,14 +512,14 @@ namespace SoldeVik.TelroDor.Tools.KML
                                            IToolMessages messages = null)
         {
             var inputDataSourceParameter = (SourceItemList)parameters[StringResourceDecoder.Decrypt("", 58273)];
-            var dataSources = inputDataSourceParameter.DataSources;
+            var dataSources = inputDataSourceParameter.Entries;
             var objects = await QueuedTask.Run(() => dataSources.Select(ds =>
             {
                 switch (ds)
                 {
                     case IFeatureSource layerSource:
                     {
-                        var layer = EnvelopeExtractor.GetNative<Layer>(layerSource.GetLayer());
+                        var layer = EnvelopeExtractor.Unwrap<Layer>(layerSource.Layer);
                         return new LayerDatasetInfo { Name = layer.Name, Layer = layer };
                     }
                     case DatasetDataSource datasetSource:
@@ -535,9 +532,9 @@ namespace SoldeVik.TelroDor.Tools.KML
                 return null;
             }).Where(x => x != null).ToArray());
 
-            var useSelection = (options?.Enabled ?? false) || inputDataSourceParameter.UseSelectedFeatures;
+            var useSelection = (options?.Enabled ?? false) || inputDataSourceParameter.UseSelection;
             if (useSelection)
-                useSelection = await inputDataSourceParameter.HasSelectedFeaturesAsync();
+                useSelection = await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             var outputFileParameter = (OutputFileParameter)parameters[StringResourceDecoder.Decrypt("", 58475)];
             var altitudeParameter = (EnumValueParameter<KmlAltitudeType>)parameters[StringResourceDecoder.Decrypt("", 62436)];
@@ -549,18 +546,18 @@ namespace SoldeVik.TelroDor.Tools.KML
             var altitudeModeParameter = (EnumValueParameter<KmlAltitudeModeType>)parameters[StringResourceDecoder.Decrypt("", 61099)];
             var altitudeMode = altitudeModeParameter.Value;
             var labelByParameter = (EnumValueParameter<KmlLabelByType>)parameters[StringResourceDecoder.Decrypt("", 63118)];
-            var labelBy = labelByParameter.HasValue ? labelByParameter.Value : KmlLabelByType.DONT_LABEL;
+            var labelBy = !labelByParameter.IsEmpty2 ? labelByParameter.Value : KmlLabelByType.DONT_LABEL;
             var labelFieldParameter = (FieldSelector)parameters[StringResourceDecoder.Decrypt("", 57795)];
             var labelPointLocationParameter = (EnumValueParameter<KmlLabelPointLocation>)parameters[StringResourceDecoder.Decrypt("", 59436)];
             var foldersTypeParameter = (EnumValueParameter<KmlFoldersType>)parameters[StringResourceDecoder.Decrypt("", 60445)];
-            var foldersType = foldersTypeParameter.HasValue ? foldersTypeParameter.Value : KmlFoldersType.DONT_CREATE_FOLDERS;
+            var foldersType = !foldersTypeParameter.IsEmpty2 ? foldersTypeParameter.Value : KmlFoldersType.DONT_CREATE_FOLDERS;
             var classFieldParameter = (FieldSelector)parameters[StringResourceDecoder.Decrypt("", 63713)];
             var extractionBoundariesParameter = (EnumValueParameter<KmlExtractionBoundariesType>)parameters[StringResourceDecoder.Decrypt("", 60168)];
             var boundariesType = extractionBoundariesParameter.Value;
             var maskDataSourceParameter = (SourceItemList)parameters[StringResourceDecoder.Decrypt("", 62120)];
-            var useMaskSelection = (options?.Enabled ?? false) || maskDataSourceParameter.UseSelectedFeatures;
+            var useMaskSelection = (options?.Enabled ?? false) || maskDataSourceParameter.UseSelection;
             if (useMaskSelection)
-                useMaskSelection = await maskDataSourceParameter.HasSelectedFeaturesAsync();
+                useMaskSelection = await maskDataSourceParameter.HasSelection.GetValueAsync();
             var timeTypeParameter = (EnumValueParameter<KmlTimeType>)parameters[StringResourceDecoder.Decrypt("", 59830)];
             var startFieldParameter = (FieldSelector)parameters[StringResourceDecoder.Decrypt("", 62108)];
             var endFieldParameter = (FieldSelector)parameters[StringResourceDecoder.Decrypt("", 57819)];
@@ -584,8 +581,8 @@ namespace SoldeVik.TelroDor.Tools.KML
                 var commonExtent = EnvelopeBuilderEx.CreateEnvelope(0d, 0d, 0d, 0d, mapSpatialReference);
                 boundaries = await QueuedTask.Run(() =>
                 {
-                    foreach (var envelope in envelopes.Select(e => EnvelopeExtractor.GetNative<Envelope>(e))
-                                                      .Where(e => !e.IsEmpty && !e.SpatialReference.IsNullOrUnknown()))
+                    foreach (var envelope in envelopes.Select(e => EnvelopeExtractor.Unwrap<Envelope>(e))
+                                                      .Where(e => !e.IsEmpty && !(e.SpatialReference?.IsUnknown ?? true)))
                     {
                         var extent = envelope;
                         if (extent.SpatialReference != mapSpatialReference)
@@ -597,7 +594,7 @@ namespace SoldeVik.TelroDor.Tools.KML
                 });
             }
 
-            var hasNonPointSources = dataSources.OfType<IGeometryDataSource>().Any(ds => !IsPoint(ds.GeometryType));
+            var hasNonPointSources = dataSources.OfType<IGeometryDataSource>().Any(ds => !IsPoint(ds.ShapeType));
             var kmlOptions = new ExportOptions2
             {
                 OutputPath = outputFileParameter.FullName,
@@ -642,16 +639,16 @@ namespace SoldeVik.TelroDor.Tools.KML
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.SaveStatistics(Name);
-                inputDataSourceParameter.SaveSelectionStatistics(Name, useSelection);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useSelection);
                 if (boundariesType == KmlExtractionBoundariesType.SELECTED_FEATURES)
                 {
-                    maskDataSourceParameter.SaveStatistics(Name);
-                    inputDataSourceParameter.SaveSelectionStatistics(Name, useMaskSelection);
+                    ParameterStatistics.SetMaskDatastoreType(maskDataSourceParameter, Name);
+                    ParameterStatistics.SetMaskRowsCount(maskDataSourceParameter, Name, useMaskSelection);
                 }
             });
 
-            outputFileParameter.SaveStatistics(Name);
+            ParameterStatistics.SetOutputDatastoreType(outputFileParameter, Name);
             ParameterStatistics.SetEnumValue<KmlLabelByType>(labelByParameter, Name, StatisticsPropertyType.Labeling);
             ParameterStatistics.SetEnumValue<KmlLabelPointLocation>(labelPointLocationParameter, Name, StatisticsPropertyType.LabelPointsLocation);
             ParameterStatistics.SetEnumValue<KmlFoldersType>(foldersTypeParameter, Name, StatisticsPropertyType.Folders);
@@ -659,24 +656,24 @@ namespace SoldeVik.TelroDor.Tools.KML
             ParameterStatistics.SetEnumValue<KmlAltitudeType>(altitudeParameter, Name, StatisticsPropertyType.Altitude);
             ParameterStatistics.SetEnumValue<KmlAltitudeModeType>(altitudeModeParameter, Name, StatisticsPropertyType.AltitudeMode);
             ParameterStatistics.SetEnumValue<KmlAltitudeUnitsType>(altitudeUnitsParameter, Name, StatisticsPropertyType.AltitudeUnits);
-            ParameterStatistics.SetValue(Name, StatisticsPropertyType.Extrude, extrudeType == KmlExtrudeType.EXTRUDE);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.Extrude, extrudeType == KmlExtrudeType.EXTRUDE);
             ParameterStatistics.SetEnumValue<KmlTimeType>(timeTypeParameter, Name, StatisticsPropertyType.Time);
             ParameterStatistics.SetEnumValue<KmlImageType>(imageFormatParameter, Name, StatisticsPropertyType.RasterFormat);
 
             await QueuedTask.Run(async () =>
             {
                 using var exporter = new LayerCounter(kmlOptions, boundaries, objects);
-                await exporter.ExecuteAsync(trackCancel ?? CancelTracker.None);
+                await exporter.ExecuteAsync(trackCancel);
                 if (messages != null)
                 {
-                    if (dataSources.Count == exporter.SkippedLayers.Count)
+                    if (dataSources.Count == exporter.Messages.Count)
                     {
-                        messages.AddError(Strings.ErrorKmlNoLayersExported);
+                        messages.AddError(Properties.Resources.ErrorKmlNoLayersExported);
                     }
-                    else if (exporter.SkippedLayers.Count > 0)
+                    else if (exporter.Messages.Count > 0)
                     {
-                        foreach (var layerName in exporter.SkippedLayers)
-                            messages.AddWarning(string.Format(Strings.WarningKmlLayerNotExported, layerName));
+                        foreach (var layerName in exporter.Messages)
+                            messages.AddWarning(string.Format(Properties.Resources.WarningKmlLayerNotExported, layerName));
                     }
                 }
             });
@@ -695,7 +692,7 @@ namespace SoldeVik.TelroDor.Tools.KML
 
                 case KmlExtractionBoundariesType.EXTENT:
                     var envelope = ((EnvelopeParameter)parameters[StringResourceDecoder.Decrypt("", 60056)]).Extent;
-                    return envelope == null ? null : EnvelopeExtractor.GetNative<Envelope>(envelope);
+                    return envelope == null ? null : EnvelopeExtractor.Unwrap<Envelope>(envelope);
 
                 case KmlExtractionBoundariesType.SELECTED_FEATURES:
                     return await GetBoundariesByFeatures((SourceItemList)parameters[StringResourceDecoder.Decrypt("", 62820)],
@@ -714,7 +711,7 @@ namespace SoldeVik.TelroDor.Tools.KML
                                                                                         OptionSet options = null)
         {
             ArgumentNullException.ThrowIfNull(maskDataSourceParameter, StringResourceDecoder.Decrypt("", 57603));
-            var maskFeatureSource = maskDataSourceParameter.DataSource.AsFeatureSource();
+            var maskFeatureSource = maskDataSourceParameter.FirstEntry.ToFeatureSource();
             return await QueuedTask.Run(() => maskFeatureSource.GetUnionShape(useMaskSelection, null) as Polygon);
         }
 

@@ -17,5 +17,14 @@ namespace SoldeVik.TelroDor.Tools.Properties
         internal static string ERROR_NO_FIELDS => ResourceManager.GetString(nameof(ERROR_NO_FIELDS), resourceCulture);
         internal static string EXCEL_TOO_MANY_FIELDS => ResourceManager.GetString(nameof(EXCEL_TOO_MANY_FIELDS), resourceCulture);
         internal static string ExcelFileFilter => ResourceManager.GetString(nameof(ExcelFileFilter), resourceCulture);
+        internal static string TypeMismatch => ResourceManager.GetString(nameof(TypeMismatch), resourceCulture);
+        internal static string NoFields => ResourceManager.GetString(nameof(NoFields), resourceCulture);
+        internal static string FieldsLimitExceeded => ResourceManager.GetString(nameof(FieldsLimitExceeded), resourceCulture);
+        internal static string LayerNotFound => ResourceManager.GetString(nameof(LayerNotFound), resourceCulture);
+        internal static string KmlFileFilter => ResourceManager.GetString(nameof(KmlFileFilter), resourceCulture);
+        internal static string ErrorKmlMissingSpatialReference => ResourceManager.GetString(nameof(ErrorKmlMissingSpatialReference), resourceCulture);
+        internal static string ErrorUnparsableMapExtent => ResourceManager.GetString(nameof(ErrorUnparsableMapExtent), resourceCulture);
+        internal static string ErrorKmlNoLayersExported => ResourceManager.GetString(nameof(ErrorKmlNoLayersExported), resourceCulture);
+        internal static string WarningKmlLayerNotExported => ResourceManager.GetString(nameof(WarningKmlLayerNotExported), resourceCulture);
     }
 }
