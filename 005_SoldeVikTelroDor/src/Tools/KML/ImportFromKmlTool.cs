@@ -36,6 +36,16 @@ public sealed class ImportFromKmlTool : ToolBase
 
     private bool _isInputValid;
 
+    private const string IN_KML_FILE = "in_kml_file";
+    private const string OUT_DATASET = "out_dataset";
+    private const string OUT_LAYER = "out_layer";
+    private const string FIXED_PARAMETERS = "fixed_parameters";
+    private const string KEEP_ADD_ATTRS = "keep_additional_attributes";
+    private const string KEEP_Z = "keep_z";
+    private const string IMPORT_PMS = "import_placemarks";
+    private const string SPLIT_OUTPUT = "split_output";
+    private const string EXTENT_OF_INPUT = "extent_of_input";
+
     #region validation of output fields
 
     public static Task<IEnumerable<FieldValidation>> ValidateAsync(IReadOnlyList<FieldDescriptor> fields, FieldTypeProfile validateDatastoreInfo, int existingFieldsCount)
@@ -58,7 +68,7 @@ public sealed class ImportFromKmlTool : ToolBase
 
     public override IParameterCollection ConstructParameters()
     {
-        var owner = DatasetKinds.Point | DatasetKinds.Polyline | DatasetKinds.Polygon;
+        var owner = DatasetKinds.PointDataset | DatasetKinds.PolylineDataset | DatasetKinds.PolygonDataset;
 
         // INPUT KML
         var inputKmlParameter = new SourceItemList(
@@ -67,7 +77,7 @@ public sealed class ImportFromKmlTool : ToolBase
             new DatasetOptions
             {
                 DatasetType = XtDatasetType.File,
-                FileFilters = new List<IFileFilter>(new IFileFilter[] { new FileFilter(ToolResources.fmts_KML, [".kml", ".kmz"]) }),
+                FileFilters = new[] { new FileSelectionFilter(Properties.Resources.KmlFileFilter, ".kml", ".kmz") },
             },
             ParameterType.Required,
             false);
@@ -80,11 +90,10 @@ public sealed class ImportFromKmlTool : ToolBase
         // OUTPUT LAYER
         var outputLayerParameter = new OutputFileParameter(Name, OUT_LAYER, ParameterType.Optional, ParameterDirection.Output)
         {
-            CheckFileExists = false,
             DesiredExtension = "lyrx",
             Enabled = MapView.Active?.Map != null,
         };
-        outputLayerParameter.AddFileFilter(ToolResources.fmts_LYRX, ["lyrx"]);
+        outputLayerParameter.AddFileFilter(Properties.Resources.LyrxFileFilter, ["lyrx"]);
         outputLayerParameter.AddHostParameter(inputKmlParameter);
         outputLayerParameter.AddUpdateHandler(UpdateOutputLayer);
 
@@ -93,15 +102,15 @@ public sealed class ImportFromKmlTool : ToolBase
             .ToDictionary(parameter => parameter, parameter => new ParameterDescription
             {
                 DisplayName = ReflectionNameHelper.GetEnumDisplayName(parameter),
-                Alias = ReflectionNameHelper.GetEnumDescription(parameter),
+                Description = ReflectionNameHelper.GetEnumDescription(parameter),
                 DefaultFieldName = ParametersDefaultFieldNames.GetValueOrDefault(parameter),
                 FieldType = FieldType.String,
                 EditingTypes = XtParameterEditingType.New,
             });
         var fixedAttributesParameter = new EnumChoiceParameter<KmlFixedParameterType>(Name, FIXED_PARAMETERS, ParameterType.Optional, fixedParameters, null);
-        fixedAttributesParameter.ReservedFieldNames = FeatureFieldKind.AllKinds
-            .Where(f => (f.Owner & owner) == owner)
-            .Select(f => f.Name)
+        fixedAttributesParameter.AdditionalNames = FeatureFieldKind.AllKinds
+            .Where(f => (f.Scope & owner) == owner)
+            .Select(f => f.FieldName)
             .ToList();
         fixedAttributesParameter.Values = EnumHelper.GetValues<KmlFixedParameterType>().ToArray();
         fixedAttributesParameter.Keys = fixedAttributesParameter.Values;
@@ -153,16 +162,16 @@ public sealed class ImportFromKmlTool : ToolBase
             case IN_KML_FILE:
                 {
                     var inputKmlParameter = (SourceItemList)param;
-                    if (!inputKmlParameter.IsEmpty && !result.HasErrors)
+                    if (!inputKmlParameter.IsEmpty2 && !result.HasErrors)
                     {
-                        var inputKmlPath = inputKmlParameter.Value.ToString();
+                        var inputKmlPath = inputKmlParameter.ValueAsText;
                         try
                         {
                             using var kmlSource = KmlSource.Open(inputKmlPath, true);
                         }
                         catch
                         {
-                            result.AddError(ToolResources.Messages_InvalidInputKml, ErrorSeverity.High);
+                            result.AddError(Properties.Resources.Messages_InvalidInputKml, ErrorSeverity.High);
                         }
                     }
 
@@ -194,12 +203,12 @@ public sealed class ImportFromKmlTool : ToolBase
                 }
             case EXTENT_OF_INPUT:
                 {
-                    var envelope = (param as EnvelopeParameter)?.Extent;
+                    var envelope = EnvelopeExtractor.Unwrap<Envelope>((param as EnvelopeParameter)?.Extent);
                     var tolerance = envelope?.SpatialReference?.XYTolerance ?? 1e-10;
                     if (envelope != null
                         && (envelope.IsEmpty || envelope.Width < tolerance || envelope.Height < tolerance))
                     {
-                        result.AddError(ErrorMessages.NonEmptyEnvelopeRequired, ErrorSeverity.High);
+                        result.AddError(Properties.Resources.NonEmptyEnvelopeRequired, ErrorSeverity.High);
                     }
                     break;
                 }
@@ -212,20 +221,20 @@ public sealed class ImportFromKmlTool : ToolBase
     public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
     {
         var inputKmlParameter = (SourceItemList)parameters[IN_KML_FILE];
-        var inputKmlPath = inputKmlParameter.Value.ToString();
+        var inputKmlPath = inputKmlParameter.ValueAsText;
         var outputDatasetParameter = (OutputFeatureClassParameter)parameters[OUT_DATASET];
         var outputPath = outputDatasetParameter.Location;
         var outputName = outputDatasetParameter.DatasetName;
         var outputFieldName = outputDatasetParameter.FieldName;
-        await QueuedTask.Run(() => outputDatasetParameter.PrepareOutput(Name));
+        await QueuedTask.Run(() => ParameterStatistics.SetOutputDatastoreType(outputDatasetParameter, Name));
 
         var outputLayerPath = ((OutputFileParameter)parameters[OUT_LAYER]).ValueAsText;
         var keepZParameter = ((EnumValueParameter<KeepZType>)parameters[KEEP_Z]).Value == KeepZType.KEEP_Z;
         var importPMsParameter = ((EnumValueParameter<KmlImportPlacemarksType>)parameters[IMPORT_PMS]).Value == KmlImportPlacemarksType.VISIBLE_PLACEMARKS_ONLY;
 
-        var extent = ((EnvelopeParameter)parameters[EXTENT_OF_INPUT]).Value;
-        var clipSpatialFilter = extent == null ? null : EnvelopeExtractor.ToNative<Envelope>(extent);
-        var isExtentUsed = !clipSpatialFilter.IsNullOrEmpty();
+        var extent = ((EnvelopeParameter)parameters[EXTENT_OF_INPUT]).Extent;
+        var clipSpatialFilter = extent == null ? null : EnvelopeExtractor.Unwrap<Envelope>(extent);
+        var isExtentUsed = clipSpatialFilter is { IsEmpty: false };
 
         var keepFieldsConfig = new List<KmlFieldSpec>();
         var fixedFieldNames = ((EnumChoiceParameter<KmlFixedParameterType>)parameters[FIXED_PARAMETERS]).DisplayNames;
@@ -274,22 +283,22 @@ public sealed class ImportFromKmlTool : ToolBase
             SpatialFilter = clipSpatialFilter,
             VisiblePlacemarksOnly = importPMsParameter,
         };
-        ToolStatistics.SetFurtherParameter(Name, StatisticsPropertyType.CreateOutputLayer, !string.IsNullOrEmpty(outputLayerPath));
-        ToolStatistics.SetFurtherParameter(Name, StatisticsPropertyType.Attributes, KmlUtils.EncodeFieldsConfig(keepFieldsConfig));
-        ToolStatistics.SetFurtherParameter(Name, StatisticsPropertyType.KeepAdditionalAttributes, keepAddAttrsParameter == KmlAddAdditionalAttributesType.ADD_ADDITIONAL_ATTRIBUTES);
-        ToolStatistics.SetFurtherParameter(Name, StatisticsPropertyType.VisiblePlacemarksOnly, importPMsParameter);
-        ToolStatistics.SetFurtherParameter(Name, StatisticsPropertyType.SplitByFolders, splitOutputParameter == KmlSplitOutputType.SPLIT_BY_FOLDERS);
-        ToolStatistics.SetFurtherParameter(Name, StatisticsPropertyType.KeepZ, keepZParameter);
-        ToolStatistics.SetFurtherParameter(Name, StatisticsPropertyType.UseExtent, isExtentUsed);
+        StatisticsManager.SetValue(Name, StatisticsPropertyType.CreateOutputLayer, !string.IsNullOrEmpty(outputLayerPath));
+        StatisticsManager.SetValue(Name, StatisticsPropertyType.Attributes, KmlUtils.EncodeFieldsConfig(keepFieldsConfig));
+        StatisticsManager.SetValue(Name, StatisticsPropertyType.KeepAdditionalAttributes, keepAddAttrsParameter == KmlAddAdditionalAttributesType.ADD_ADDITIONAL_ATTRIBUTES);
+        StatisticsManager.SetValue(Name, StatisticsPropertyType.VisiblePlacemarksOnly, importPMsParameter);
+        StatisticsManager.SetValue(Name, StatisticsPropertyType.SplitByFolders, splitOutputParameter == KmlSplitOutputType.SPLIT_BY_FOLDERS);
+        StatisticsManager.SetValue(Name, StatisticsPropertyType.KeepZ, keepZParameter);
+        StatisticsManager.SetValue(Name, StatisticsPropertyType.UseExtent, isExtentUsed);
 
         using var reader = new KmlImportWorker(importOptions);
         if (await reader.ImportAsync(trackCancel) is var result)
         {
-            ToolStatistics.SetFurtherParameter(Name, StatisticsPropertyType.InputDataCount, result.FeatureCount);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.InputDataCount, result.FeatureCount);
             if (result.ImportedCount == 0)
             {
-                messages?.AddError(ToolResources.Messages_InputKmlNoPlacemarks);
-                Logger.Error(ToolResources.Messages_InputKmlNoPlacemarks);
+                messages?.AddError(Properties.Resources.Messages_InputKmlNoPlacemarks);
+                Logger.Error(Properties.Resources.Messages_InputKmlNoPlacemarks);
             }
         }
     }

@@ -26,5 +26,14 @@ namespace SoldeVik.TelroDor.Tools.Properties
         internal static string ErrorUnparsableMapExtent => ResourceManager.GetString(nameof(ErrorUnparsableMapExtent), resourceCulture);
         internal static string ErrorKmlNoLayersExported => ResourceManager.GetString(nameof(ErrorKmlNoLayersExported), resourceCulture);
         internal static string WarningKmlLayerNotExported => ResourceManager.GetString(nameof(WarningKmlLayerNotExported), resourceCulture);
+        internal static string GpxFileFilter => ResourceManager.GetString(nameof(GpxFileFilter), resourceCulture);
+        internal static string Warning_File_Shapefile => ResourceManager.GetString(nameof(Warning_File_Shapefile), resourceCulture);
+        internal static string Warning_Attributes_DefinitionQuery => ResourceManager.GetString(nameof(Warning_Attributes_DefinitionQuery), resourceCulture);
+        internal static string Validation_InvalidGpxFile => ResourceManager.GetString(nameof(Validation_InvalidGpxFile), resourceCulture);
+        internal static string Validation_GPXDoesNotContainGeometry => ResourceManager.GetString(nameof(Validation_GPXDoesNotContainGeometry), resourceCulture);
+        internal static string Messages_InputKmlNoPlacemarks => ResourceManager.GetString(nameof(Messages_InputKmlNoPlacemarks), resourceCulture);
+        internal static string Messages_InvalidInputKml => ResourceManager.GetString(nameof(Messages_InvalidInputKml), resourceCulture);
+        internal static string LyrxFileFilter => ResourceManager.GetString(nameof(LyrxFileFilter), resourceCulture);
+        internal static string NonEmptyEnvelopeRequired => ResourceManager.GetString(nameof(NonEmptyEnvelopeRequired), resourceCulture);
     }
 }

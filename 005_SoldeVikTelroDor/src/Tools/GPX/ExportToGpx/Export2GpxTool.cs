@@ -22,55 +22,54 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
         {
             gpxAttributeDefaultFieldNames = new List<Tuple<GPXAttributeTypes, string, FieldType>>
             {
-                Tuple.Create(GPXAttributeTypes.Name, GpxFieldNames.Name, FieldType.String),
-                Tuple.Create(GPXAttributeTypes.Descr, GpxFieldNames.Description, FieldType.String),
-                Tuple.Create(GPXAttributeTypes.Comment, GpxFieldNames.Comment, FieldType.String),
-                Tuple.Create(GPXAttributeTypes.Symbol, GpxFieldNames.Symbol, FieldType.String),
-                Tuple.Create(GPXAttributeTypes.Time, GpxFieldNames.Time, FieldType.Date),
-                Tuple.Create(GPXAttributeTypes.Elevation, GpxFieldNames.Elevation, FieldType.Double)
+                Tuple.Create(GPXAttributeTypes.Name, Core.Label.NAME, FieldType.String),
+                Tuple.Create(GPXAttributeTypes.Descr, Core.Label.DESCRIPTION, FieldType.String),
+                Tuple.Create(GPXAttributeTypes.Comment, Core.Label.COMMENT, FieldType.String),
+                Tuple.Create(GPXAttributeTypes.Symbol, Core.Label.SYMBOL, FieldType.String),
+                Tuple.Create(GPXAttributeTypes.Time, Core.Label.TIMESTAMP, FieldType.Date),
+                Tuple.Create(GPXAttributeTypes.Elevation, Core.Label.ELEVATION, FieldType.Double)
             };
         }
 
         public override IParameterCollection ConstructParameters()
         {
-            var inputOptions = new DatasetOptions { DatasetTypes = XtDatasetType.FeatureClass };
+            var inputOptions = new DatasetOptions { DatasetType = XtDatasetType.FeatureClass };
             var inputParameter = new SourceItemList(Name, ParameterNames.InputFeatures, inputOptions, ParameterType.Required, false);
 
             var outputFileParameter = new OutputFileParameter(Name, ParameterNames.OutputFile, ParameterType.Required, ParameterDirection.Output)
             {
-                CheckOverwrite = true,
-                DesiredExtension = GeometryUtilities.FILE_GPX_EXTENSION,
+                DesiredExtension = "gpx",
             };
-            outputFileParameter.AddFileFilter(GeometryUtilities.FILE_GPX_FILTER_NAME, [GeometryUtilities.FILE_GPX_EXTENSION]);
-            ParameterHelper.AddHostParameter(outputFileParameter, inputParameter);
-            ParameterHelper.AddParameterChanged(outputFileParameter, UpdateOutputFile);
+            outputFileParameter.AddFileFilter(Properties.Resources.GpxFileFilter, ["gpx"]);
+            outputFileParameter.AddHostParameter(inputParameter);
+            outputFileParameter.AddUpdateHandler(UpdateOutputFile);
 
             var geometryTypeParameter = new EnumValueParameter<GpxObjectType>(Name, ParameterNames.GeometryType, ParameterType.Required, ParameterDirection.Input, null);
-            ParameterHelper.AddHostParameter(geometryTypeParameter, inputParameter);
-            ParameterHelper.AddParameterChanged(geometryTypeParameter, UpdateGeometryType);
+            geometryTypeParameter.AddHostParameter(inputParameter);
+            geometryTypeParameter.AddUpdateHandler(UpdateGeometryType);
 
             var attributeDescriptions = EnumHelper.GetValues<GPXAttributeTypes>().ToDictionary(parameter => parameter, GetParameter);
             var attributesParameter = new EnumChoiceParameter<GPXAttributeTypes>(Name, ParameterNames.Attributes, ParameterType.Optional, attributeDescriptions, null);
-            ParameterHelper.AddHostParameter(attributesParameter, inputParameter);
-            ParameterHelper.AddParameterChanged(attributesParameter, UpdateFieldsParameter);
+            attributesParameter.AddHostParameter(inputParameter);
+            attributesParameter.AddUpdateHandler(UpdateFieldsParameter);
 
             var keepAdditionalParameter = new BooleanParameter(Name, ParameterNames.KeepAdditionalAttributes, ParameterType.Optional, ParameterDirection.Input);
-            ParameterHelper.AddHostParameter(keepAdditionalParameter, inputParameter);
-            ParameterHelper.AddHostParameter(keepAdditionalParameter, geometryTypeParameter);
-            ParameterHelper.AddParameterChanged(keepAdditionalParameter, UpdateKeepAdditionalParameter);
+            keepAdditionalParameter.AddHostParameter(inputParameter);
+            keepAdditionalParameter.AddHostParameter(geometryTypeParameter);
+            keepAdditionalParameter.AddUpdateHandler(UpdateKeepAdditionalParameter);
 
             var timeZoneParameter = new DictionaryParameter(Name, ParameterNames.TimeZone, ParameterType.Optional, ParameterDirection.Input);
             foreach (var zone in TimeZoneInfo.GetSystemTimeZones())
             {
-                timeZoneParameter.Add(zone.GetUtcOffsetString(), zone.DisplayName);
+                timeZoneParameter.AddValue(zone.GetUtcOffsetString(), zone.DisplayName);
             }
             timeZoneParameter.Value = TimeZoneInfo.Local.GetUtcOffsetString();
-            ParameterHelper.AddHostParameter(timeZoneParameter, attributesParameter);
-            ParameterHelper.AddParameterChanged(timeZoneParameter, UpdateTimeZoneParameter);
+            timeZoneParameter.AddHostParameter(attributesParameter);
+            timeZoneParameter.AddUpdateHandler(UpdateTimeZoneParameter);
 
             var zeroDateParameter = new BooleanParameter(Name, ParameterNames.ZeroDate, ParameterType.Optional, ParameterDirection.Input);
-            ParameterHelper.AddHostParameter(zeroDateParameter, attributesParameter);
-            ParameterHelper.AddParameterChanged(zeroDateParameter, UpdateZeroDateParameter);
+            zeroDateParameter.AddHostParameter(attributesParameter);
+            zeroDateParameter.AddUpdateHandler(UpdateZeroDateParameter);
 
             return new NamedItemCollection { inputParameter, outputFileParameter, geometryTypeParameter, attributesParameter, keepAdditionalParameter, timeZoneParameter, zeroDateParameter };
         }
@@ -79,28 +78,28 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
             OptionSet options = null, IToolMessages messages = null)
         {
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
-            bool useSelection = (options?.IsUseSelectionOptionSet() == true 
-                                 || inputDataSourceParameter.IsSelectable())
-                                && await inputDataSourceParameter.HasSelectionAsync();
+            bool useSelection = (options?.Enabled == true 
+                                 || inputDataSourceParameter.UseSelection)
+                                && await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.UpdateDataSource(Context);
-                inputDataSourceParameter.SetExportSource(Context, useSelection);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useSelection);
             });
 
             var outputFileParameter = (OutputFileParameter)Parameters[ParameterNames.OutputFile];
 
             var gpxTypeParameter = (EnumValueParameter<GpxObjectType>)Parameters[ParameterNames.GeometryType];
             GpxFeatureType gpxOutputFeatureType = gpxTypeParameter.Value.ToGpxFeatureType();
-            ParameterStatistics.SetEnumValue(gpxTypeParameter, Context, StatisticsPropertyType.OutputGpxFeatureType);
+            ParameterStatistics.SetEnumValue(gpxTypeParameter, Name, StatisticsPropertyType.OutputGpxFeatureType);
 
             IReadOnlyDictionary<GPXAttributeTypes, string> attributesParameter = 
                 ((EnumChoiceParameter<GPXAttributeTypes>)Parameters[ParameterNames.Attributes]).DisplayNames;
-            Context.SetStatistic(StatisticsPropertyType.Attributes, attributesParameter.ToStatisticsString());
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.Attributes, attributesParameter.ToStatisticsString());
             
             bool keepAdditionalAttributes = ((BooleanParameter)Parameters[ParameterNames.KeepAdditionalAttributes]).Value;
-            Context.SetStatistic(StatisticsPropertyType.KeepAdditionalAttributes, keepAdditionalAttributes);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.KeepAdditionalAttributes, keepAdditionalAttributes);
 
             var timeZoneParameter = (DictionaryParameter)Parameters[ParameterNames.TimeZone];
             TimeZoneInfo tz = timeZoneParameter.Enabled
@@ -109,11 +108,11 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
 
             var zeroDateParameter = (BooleanParameter)Parameters[ParameterNames.ZeroDate];
             bool useZeroDate = zeroDateParameter.Enabled && zeroDateParameter.Value;
-            Context.SetStatistic(StatisticsPropertyType.UseZeroDate, useZeroDate);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.UseZeroDate, useZeroDate);
 
             var exportOptions = new GpxExportOptions
             {
-                Source = inputDataSourceParameter.DataSource.Source,
+                Source = inputDataSourceParameter.FirstEntry.ToFeatureSource(),
                 UseSelection = useSelection,
                 DocumentName = outputFileParameter.FullName,
                 FeatureType = gpxOutputFeatureType,
@@ -134,7 +133,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
             {
                 case ParameterNames.InputFeatures:
                     var inputParameter = (SourceItemList)parameter;
-                    IDataSource dataSource = inputParameter.DataSource;
+                    IDataSource dataSource = inputParameter.FirstEntry;
                     if (dataSource == null || dataSource is FailedDataSource)
                     {
                         break;
@@ -142,29 +141,29 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
 
                     if (dataSource is FeatureSource2 featureSource)
                     {
-                        var layer = featureSource.MapMember.As<FeatureLayer>();
+                        var layer = featureSource.Item.Unwrap<FeatureLayer>();
                         if (layer.IsFileBased() && layer.GetFileExtension() == ".shp")
                         {
-                            result.AddWarning(Names.Warning_File_Shapefile);
+                            result.AddWarning(Properties.Resources.Warning_File_Shapefile);
                         }
                     }
 
-                    if (inputParameter.DefinitionQuery.IsDefined())
+                    if (!string.IsNullOrEmpty((dataSource as FeatureSource2)?.Item.Unwrap<FeatureLayer>()?.DefinitionQuery))
                     {
-                        result.AddWarning(Names.Warning_Attributes_DefinitionQuery);
+                        result.AddWarning(Properties.Resources.Warning_Attributes_DefinitionQuery);
                     }
                     break;
                 case ParameterNames.Attributes:
                     var attributesParameter = (EnumChoiceParameter<GPXAttributeTypes>)parameter;
                     var inputDataSourceParameter = (SourceItemList)Parameters[ParameterNames.InputFeatures];
-                    if (!attributesParameter.DisplayNames.Any() || inputDataSourceParameter.IsEmpty)
+                    if (!attributesParameter.DisplayNames.Any() || inputDataSourceParameter.IsEmpty2)
                     {
                         break;
                     }
 
                     await QueuedTask.Run(() =>
                     {
-                        if (inputDataSourceParameter.DataSource is IFieldSource fieldSource)
+                        if (inputDataSourceParameter.FirstEntry is IFieldSource fieldSource)
                         {
                             result = ParameterValidator.CreateDatasetFieldResult(attributesParameter, fieldSource, null);
                         }
@@ -192,7 +191,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
             var gpxTypeParameter = (EnumValueParameter<GpxObjectType>)Parameters[ParameterNames.GeometryType];
             var inputParameter = (SourceItemList)Parameters[ParameterNames.InputFeatures];
 
-            if (inputParameter.IsEmpty)
+            if (inputParameter.IsEmpty2)
             {
                 GpxObjectType currentType = gpxTypeParameter.Value;
                 gpxTypeParameter.ApplyFilter(null, currentType);
@@ -200,13 +199,13 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
                 return;
             }
 
-            if (!(inputParameter.DataSource is IGeometryDataSource geometryDataSource))
+            if (!(inputParameter.FirstEntry is IGeometryDataSource geometryDataSource))
             {
                 return;
             }
 
-            FeatureSource featureSource = geometryDataSource.Source;
-            GeometryType shapeType = geometryDataSource.GeometryType;
+            FeatureSource featureSource = geometryDataSource.ToFeatureSource();
+            GeometryType shapeType = geometryDataSource.ShapeType;
 
             if (shapeType == GeometryType.Polyline || shapeType == GeometryType.Polygon)
             {
@@ -216,12 +215,12 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
             {
                 GpxObjectType gpxType = await QueuedTask.Run(() =>
                 {
-                    if (GpxRoutePoint.ServiceFieldNames.All(f => featureSource.HasField(f)))
+                    if (GpxRoutePoint.ServiceFieldNames.All(f => featureSource.FindField(f) >= 0))
                     {
                         return GpxObjectType.ROUTE;
                     }
 
-                    if (GpxTrackPoint.ServiceFieldNames.All(f => featureSource.HasField(f)))
+                    if (GpxTrackPoint.ServiceFieldNames.All(f => featureSource.FindField(f) >= 0))
                     {
                         return GpxObjectType.TRACK;
                     }
@@ -236,12 +235,12 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
         
         private Task UpdateFieldsParameter()
         {
-            GeometryType shapeType = ((IDataSourceCollection2)Parameters[ParameterNames.InputFeatures]).GetDataSource().GetGeometryType();
+            GeometryType shapeType = (((IDataSourceCollection2)Parameters[ParameterNames.InputFeatures]).Selected as IGeometryDataSource)?.ShapeType ?? GeometryType.Unknown;
             var parameter = (EnumChoiceParameter<GPXAttributeTypes>)Parameters[ParameterNames.Attributes];
 
-            parameter.SetFields(shapeType != GeometryType.Polyline && shapeType != GeometryType.Polygon
+            parameter.Values = (shapeType != GeometryType.Polyline && shapeType != GeometryType.Polygon
                 ? Enum.GetValues(typeof(GPXAttributeTypes)).Cast<GPXAttributeTypes>()
-                : new[] {GPXAttributeTypes.Name, GPXAttributeTypes.Descr, GPXAttributeTypes.Comment});
+                : new[] {GPXAttributeTypes.Name, GPXAttributeTypes.Descr, GPXAttributeTypes.Comment}).ToArray();
             
             return Task.CompletedTask;
         }
@@ -250,22 +249,22 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
         {
             var inputParameter = (IDataSourceCollection2)Parameters[ParameterNames.InputFeatures];
             var keepAdditionalParameter = (BooleanParameter)Parameters[ParameterNames.KeepAdditionalAttributes];
-            IDataSource dataSource = inputParameter.GetDataSource();
+            IDataSource dataSource = inputParameter.Selected;
 
             var featureDataSource = dataSource as IGeometryDataSource;
             if (featureDataSource == null)
             {
-                keepAdditionalParameter.CustomLabel = null;
+                keepAdditionalParameter.Label = null;
                 return;
             }
 
-            GeometryType shapeType = featureDataSource.GeometryType;
+            GeometryType shapeType = featureDataSource.ShapeType;
             GpxObjectType gpxType = ((EnumValueParameter<GpxObjectType>)Parameters[ParameterNames.GeometryType]).Value;
             GpxFeatureType featureType = GetFeatureType(shapeType, gpxType);
 
-            int additionalColumnCount = await QueuedTask.Run(() => GetAdditionalAttributesCount(featureDataSource.Source, featureType));
+            int additionalColumnCount = await QueuedTask.Run(() => GetAdditionalAttributesCount(featureDataSource.ToFeatureSource(), featureType));
 
-            keepAdditionalParameter.CustomLabel = additionalColumnCount <= 0
+            keepAdditionalParameter.Label = additionalColumnCount <= 0
                 ? null
                 : $"{keepAdditionalParameter.DisplayName}{additionalColumnCount}";
         }
@@ -295,9 +294,9 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
         
         private static int GetAdditionalAttributesCount(DataSource rowSource, GpxFeatureType featureType)
         {
-            int[] matchedIndices = rowSource.GetMatchedAttributesIndices(featureType, GpxFlags.MatchByName, null);
-            int[] predefinedIndices = rowSource.GetPredefinedAttributesIndices();
-            int[] featureTypeIndices = rowSource.GetFeatureTypeAttributeIndices(featureType);
+            int[] matchedIndices = GpxAttributeMapper.MapAttributeIndexes(rowSource, featureType, GpxFlags.MatchByName, null);
+            int[] predefinedIndices = GpxAttributeMapper.CollectFieldIndexes(rowSource);
+            int[] featureTypeIndices = GpxAttributeMapper.MapFeatureAttributeIndexes(rowSource, featureType);
 
             return 
                 matchedIndices.Count(x => x >= 0) 
@@ -315,7 +314,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
             {
                 string selectedFieldName = input.DisplayNames[GPXAttributeTypes.Time];
 
-                if (((SourceItemList)Parameters[ParameterNames.InputFeatures]).DataSource is IFieldSource fieldSource)
+                if (((SourceItemList)Parameters[ParameterNames.InputFeatures]).FirstEntry is IFieldSource fieldSource)
                 {
                     var sourceField = fieldSource.Fields.FirstOrDefault(f => f.Name == selectedFieldName);
 
@@ -347,8 +346,8 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
 
             var result = new ParameterDescription
             {
-                DisplayName = parameter.GetEnumDisplayName(),
-                Description = parameter.GetEnumDescription(),
+                DisplayName = ReflectionNameHelper.GetEnumDisplayName(parameter),
+                Description = ReflectionNameHelper.GetEnumDescription(parameter),
                 DefaultFieldName = field.Item2,
                 FieldType = field.Item3,
                 EditingTypes = XtParameterEditingType.Existing

@@ -52,7 +52,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
             var fileOptions = new DatasetOptions
             {
                 DatasetType = XtDatasetType.File,
-                Filters = new[] { new FileTypeFilter(GeometryUtilities.FILE_GPX_FILTER_NAME, new[] { GeometryUtilities.FILE_GPX_EXTENSION }) }
+                FileFilters = new[] { new FileSelectionFilter(Properties.Resources.GpxFileFilter, ".gpx") }
             };
             var inputFileParameter = new SourceItemList(Name, Label.PARAMETER_GPX_NAME, fileOptions, ParameterType.Required, false);
 
@@ -61,8 +61,8 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
             var outputStorageParameter = new SourceItemList(Name, Label.PARAMETER_OUTPUT_STORAGE_NAME, storageOptions, ParameterType.Required, false);
 
             // Ensure correct result data when dynamic changes are made
-            ParameterHelper.AddHostParameter(outputStorageParameter, inputFileParameter);
-            ParameterHelper.AddParameterChanged(outputStorageParameter, UpdateOutputStorage);
+            outputStorageParameter.AddHostParameter(inputFileParameter);
+            outputStorageParameter.AddUpdateHandler(UpdateOutputStorage);
 
 
             // Parameter: Geometry Types
@@ -70,8 +70,8 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
                 parameter => parameter,
                 parameter => new ParameterDescription
                 {
-                    DisplayName = parameter.GetEnumDisplayName(),
-                    Description = parameter.GetEnumDescription(),
+                    DisplayName = ReflectionNameHelper.GetEnumDisplayName(parameter),
+                    Description = ReflectionNameHelper.GetEnumDescription(parameter),
                     DefaultFieldName = gpxGeometryDefaultFieldNames[parameter],
                     FieldType = FieldType.String,
                     EditingTypes = XtParameterEditingType.New
@@ -85,9 +85,9 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
             geometryTypesParameter.Keys = EnumHelper.GetValues<GPXGeometryTypes>().ToArray();
 
             // Ensure correct result data when dynamic changes are made
-            ParameterHelper.AddHostParameter(geometryTypesParameter, inputFileParameter);
-            ParameterHelper.AddHostParameter(geometryTypesParameter, outputStorageParameter);
-            ParameterHelper.AddParameterChanged(geometryTypesParameter, UpdateFeatureClassName);
+            geometryTypesParameter.AddHostParameter(inputFileParameter);
+            geometryTypesParameter.AddHostParameter(outputStorageParameter);
+            geometryTypesParameter.AddUpdateHandler(UpdateFeatureClassName);
 
 
             //
@@ -96,8 +96,8 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
                 parameter => parameter,
                 parameter => new ParameterDescription
                 {
-                    DisplayName = parameter.GetEnumDisplayName(),
-                    Description = parameter.GetEnumDescription(),
+                    DisplayName = ReflectionNameHelper.GetEnumDisplayName(parameter),
+                    Description = ReflectionNameHelper.GetEnumDescription(parameter),
                     DefaultFieldName = gpxAttributeDefaultFieldNames[parameter],
                     FieldType = FieldType.String,
                     EditingTypes = XtParameterEditingType.New
@@ -111,9 +111,9 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
             attributeTypesParameter.Keys = EnumHelper.GetValues<GPXAttributeTypes>().ToArray();
 
             // Ensure correct result data when dynamic changes are made
-            ParameterHelper.AddHostParameter(attributeTypesParameter, geometryTypesParameter);
-            ParameterHelper.AddHostParameter(attributeTypesParameter, outputStorageParameter);
-            ParameterHelper.AddParameterChanged(attributeTypesParameter, UpdateOutputFeatureLayer);
+            attributeTypesParameter.AddHostParameter(geometryTypesParameter);
+            attributeTypesParameter.AddHostParameter(outputStorageParameter);
+            attributeTypesParameter.AddUpdateHandler(UpdateOutputFeatureLayer);
 
 
             //
@@ -126,15 +126,15 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
             var spatialReferenceParameter = new SpatialReferenceParameter(Name, Label.PARAMETER_COORD_SYS_NAME, ParameterType.Optional, ParameterDirection.Input);
 
             // Ensure correct result data when dynamic changes are made
-            ParameterHelper.AddHostParameter(spatialReferenceParameter, outputStorageParameter);
-            ParameterHelper.AddParameterChanged(spatialReferenceParameter, UpdateSpatialReferenceParameter);
+            spatialReferenceParameter.AddHostParameter(outputStorageParameter);
+            spatialReferenceParameter.AddUpdateHandler(UpdateSpatialReferenceParameter);
 
             //
             // Parameter: Timezone
             var timeZoneList = new DictionaryParameter(Name, Label.PARAMETER_TIMEZONE_NAME, ParameterType.Optional, ParameterDirection.Input);
             foreach (var tz in TimeZoneInfo.GetSystemTimeZones())
             {
-                timeZoneList.Add(tz.Id, tz.DisplayName);
+                timeZoneList.AddValue(tz.Id, tz.DisplayName);
             }
             timeZoneList.Value = TimeZoneInfo.Local.Id;
 
@@ -166,7 +166,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
             var outputStorageParameter = (SourceItemList)Parameters[Label.PARAMETER_OUTPUT_STORAGE_NAME];
             var allGeometryTypesParameter = (EnumChoiceParameter<GPXGeometryTypes>)Parameters[Label.PARAMETER_GEOMETRY_TYPES_NAME];
 
-            var filePath = inputFileParameter.DataSource?.Path;
+            var filePath = inputFileParameter.ValueAsText;
             if (string.IsNullOrEmpty(filePath))
             {
                 allGeometryTypesParameter.Keys = gpxGeometryDefaultFieldNames.Keys;
@@ -191,7 +191,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
                 return geometryTypes;
             });
 
-            var outputDatastore = outputStorageParameter.DataSource is DatastoreSource outputStorage ? outputStorage.OpenDatastore() : null;
+            var outputDatastore = outputStorageParameter.FirstEntry is DatastoreSource outputStorage ? outputStorage.Datastore : null;
             allGeometryTypesParameter.Descriptions = await GPXHelper.GetGeometryTypeDescriptionsAsync(Name, outputDatastore, filePath, allGeometryTypesParameter, gpxGeometryDefaultFieldNames);
         }
 
@@ -226,9 +226,9 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
             var outputStorageParameter = (SourceItemList)Parameters[Label.PARAMETER_OUTPUT_STORAGE_NAME];
             var spatialReferenceParameter = (SpatialReferenceParameter)Parameters[Label.PARAMETER_COORD_SYS_NAME];
 
-            if (outputStorageParameter.DataSource is DatastoreSource outputStorage)
+            if (outputStorageParameter.FirstEntry is DatastoreSource outputStorage)
             {
-                var featureDatsetDef = outputStorage.FeatureDatasetDefinition;
+                var featureDatsetDef = outputStorage.DatasetDefinition;
                 var spatialReference = await QueuedTask.Run(() => featureDatsetDef?.GetSpatialReference());
                 if (spatialReference is not null)
                 {
@@ -252,27 +252,27 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
         {
             // Inputs
             var inputFileParameter = (SourceItemList)parameters[Label.PARAMETER_GPX_NAME];
-            var inputFilePath = inputFileParameter.DataSource.Path;
+            var inputFilePath = inputFileParameter.ValueAsText;
             var outputStorageParameter = (SourceItemList)parameters[Label.PARAMETER_OUTPUT_STORAGE_NAME];
-            var outputStoragePath = outputStorageParameter.DataSource.Path;
+            var outputStoragePath = outputStorageParameter.ValueAsText;
 
-            await QueuedTask.Run(() => outputStorageParameter.StoreValue(Name));
+            await QueuedTask.Run(() => ParameterStatistics.SetOutputDatastoreType(outputStorageParameter, Name));
 
             var geometryTypeParameter = (EnumChoiceParameter<GPXGeometryTypes>)Parameters[Label.PARAMETER_GEOMETRY_TYPES_NAME];
             var fieldNames = ((EnumChoiceParameter<GPXAttributeTypes>)Parameters[Label.PARAMETER_ATTRIBUTE_TYPES_NAME]).DisplayNames;
-            ToolStatistics.SetProperty(Name, StatisticsPropertyType.Attributes, fieldNames.Count);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.Attributes, fieldNames.Count);
             var keepAttributesParameter = (BooleanParameter)Parameters[Label.PARAMETER_KEEP_ADDITIONAL_ATTRIBUTES_NAME];
 
-            var xtSpatialReference = ((SpatialReferenceParameter)Parameters[Label.PARAMETER_COORD_SYS_NAME]).Value;
-            var spatialReference = xtSpatialReference?.ToNative<ArcGIS.Core.Geometry.SpatialReference>();
+            var xtSpatialReference = ((SpatialReferenceParameter)Parameters[Label.PARAMETER_COORD_SYS_NAME]).SpatialReference;
+            var spatialReference = xtSpatialReference?.GetOrigin();
 
             var timeZoneParameter = (DictionaryParameter)Parameters[Label.PARAMETER_TIMEZONE_NAME];
             var selectedTimeZoneId = timeZoneParameter.Value;
-            var timeZone = timeZoneParameter.HasValue
+            var timeZone = !timeZoneParameter.IsEmpty2
                 ? TimeZoneInfo.GetSystemTimeZones().FirstOrDefault(tz => tz.Id == selectedTimeZoneId)
                 : null;
 
-            ToolStatistics.SetProperty(Name, StatisticsPropertyType.KeepAdditionalAttributes, keepAttributesParameter.Value);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.KeepAdditionalAttributes, keepAttributesParameter.Value);
 
             var readOptions = new GpxReadOptions
             {
@@ -287,7 +287,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
 
             // Resulting data
             var dataCount = await new GpxImporter(readOptions).ImportAsync(trackCancel);
-            ToolStatistics.SetProperty(Name, StatisticsPropertyType.InputDataCount, dataCount);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.InputDataCount, dataCount);
         }
 
         protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
@@ -301,10 +301,10 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
                     break;
                 case Label.PARAMETER_GEOMETRY_TYPES_NAME:
                     var geometryTypes = (EnumChoiceParameter<GPXGeometryTypes>)Parameters[Label.PARAMETER_GEOMETRY_TYPES_NAME];
-                    if (((SourceItemList)Parameters[Label.PARAMETER_OUTPUT_STORAGE_NAME]).DataSource is DatastoreSource outputStorage)
+                    if (((SourceItemList)Parameters[Label.PARAMETER_OUTPUT_STORAGE_NAME]).FirstEntry is DatastoreSource outputStorage)
                     {
                         var geometryList = geometryTypes.DisplayNames;
-                        var datastore = outputStorage.OpenDatastore();
+                        var datastore = outputStorage.Datastore;
                         if (geometryList.Count > 0 && datastore is not null)
                         {
                             return ParameterValidator.CreateDatastoreResult<GPXGeometryTypes>(datastore, geometryTypes);
@@ -316,10 +316,10 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
                     var fieldNames = attributeTypes.DisplayNames;
                     if (fieldNames != null && fieldNames.Count != 0)
                     {
-                        var outputSource = ((SourceItemList)Parameters[Label.PARAMETER_OUTPUT_STORAGE_NAME]).DataSource;
+                        var outputSource = ((SourceItemList)Parameters[Label.PARAMETER_OUTPUT_STORAGE_NAME]).FirstEntry;
                         if (outputSource is not null and not FailedDataSource)
                         {
-                            var outputDatastore = outputSource.OpenDatastore();
+                            var outputDatastore = (outputSource as DatastoreSource)?.Datastore;
                             var fieldTypeProfile = outputDatastore is null ? null : outputDatastore.GetFieldTypeProfile();
                             if (fieldTypeProfile != null)
                             {
@@ -336,22 +336,22 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
 
         private static void ValidateGpx(IMessageLog result, SourceItemList fileParameter)
         {
-            if (fileParameter.IsEmpty) return;
+            if (fileParameter.IsEmpty2) return;
             if (result.HasErrors) return;
             var filePath = fileParameter.ValueAsText;
             if (!File.Exists(filePath))
             {
-                result.AddError(Resources.Validation_InvalidGpxFile, ErrorSeverity.High);
+                result.AddError(Properties.Resources.Validation_InvalidGpxFile, ErrorSeverity.High);
                 return;
             }
             if (!GeometryUtilities.GPXValidation(ServiceLocator.Current, filePath, out IGpxSource gpxSource))
             {
-                result.AddError(Resources.Validation_InvalidGpxFile, ErrorSeverity.High);
+                result.AddError(Properties.Resources.Validation_InvalidGpxFile, ErrorSeverity.High);
                 return;
             }
             if (!gpxSource.FeatureTypes.Any())
             {
-                result.AddError(Resources.Validation_GPXDoesNotContainGeometry, ErrorSeverity.High);
+                result.AddError(Properties.Resources.Validation_GPXDoesNotContainGeometry, ErrorSeverity.High);
             }
         }
 
