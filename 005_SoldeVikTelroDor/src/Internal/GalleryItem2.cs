@@ -42,15 +42,15 @@ internal abstract class GalleryItem2 : GpxFeatureBase
 
    args.Add(Description);
    
-   args.Add(Url);
+   args.Add(Summary);
 
-   args.Add(Aliases);
+   args.Add(Caption);
 
    args.Add(Priority);
 
-   args.Add(ItemType);
+   args.Add(Type);
 
-   IList<Link2> links = Links;
+   IList<Link2> links = Elements;
    if (links != null && links.Count > 0)
    {
     args.AddRange(links.Select(link => link == null ? null : link.ToString()));
@@ -75,7 +75,7 @@ internal abstract class GalleryItem2 : GpxFeatureBase
 
     if (value[2] is not null)
     {
-     Url = value[2].ToString();
+     Summary = value[2].ToString();
     }
    }
 
@@ -86,7 +86,7 @@ internal abstract class GalleryItem2 : GpxFeatureBase
    
    if (value[3] is not null)
    {
-    Aliases = value[3].ToString();
+    Caption = value[3].ToString();
    }
 
    try
@@ -104,7 +104,7 @@ internal abstract class GalleryItem2 : GpxFeatureBase
 
    if (value[5] is not null)
    {
-    ItemType = value[5].ToString();
+    Type = value[5].ToString();
    }
    
   }
@@ -122,9 +122,9 @@ internal abstract class GalleryItem2 : GpxFeatureBase
    element.Add(new XElement(xNamespace + GpxFeatureNames.Name, Name));
   }
 
-  if (string.IsNullOrEmpty(Url) == false)
+  if (string.IsNullOrEmpty(Summary) == false)
   {
-   element.Add(new XElement(xNamespace + GpxFeatureNames.StyleName, Url));
+   element.Add(new XElement(xNamespace + GpxFeatureNames.StyleName, Summary));
   }
 
   if (string.IsNullOrEmpty(Description) == false)
@@ -132,24 +132,24 @@ internal abstract class GalleryItem2 : GpxFeatureBase
    element.Add(new XElement(xNamespace + GpxFeatureNames.Description, Description));
   }
 
-  if (string.IsNullOrEmpty(Aliases) == false)
+  if (string.IsNullOrEmpty(Caption) == false)
   {
-   element.Add(new XElement(xNamespace + GpxFeatureNames.IconName, Aliases));
+   element.Add(new XElement(xNamespace + GpxFeatureNames.IconName, Caption));
   }
 
 
-  AddUserTagsToXML(element, xNamespace);
+  WriteChildElements(element, xNamespace);
   Nullable<int> temp = this.Priority;
   if (temp.HasValue)
   {
    element.Add(new XElement(xNamespace + Constants.ValueAttributeName, temp.Value));
   }
-  if (string.IsNullOrEmpty(this.ItemType) == false)
+  if (string.IsNullOrEmpty(this.Type) == false)
   {
-   element.Add(new XElement(xNamespace + GpxFeatureNames.Type, this.ItemType));
+   element.Add(new XElement(xNamespace + GpxFeatureNames.Type, this.Type));
   }
   
-  this.AddNodes(element);
+  this.ReadValues(element);
 
   return element;
  }
@@ -161,20 +161,20 @@ internal abstract class GalleryItem2 : GpxFeatureBase
       return;
   }
 
-  if (!mXmlElement.IsMatchForType(this.ExpectedXMLNodeName))
+  if (!mXmlElement.HasElementValue(this.ElementTag))
   {
    return;
   }
-  this.ReadNodes(mXmlElement);
-  this.Name = mXmlElement.ValueFromChildOrDefault<String>(GpxFeatureNames.Name);
-  this.Url = mXmlElement.ValueFromChildOrDefault<String>(GpxFeatureNames.StyleName);
-  this.Description = mXmlElement.ValueFromChildOrDefault<String>(GpxFeatureNames.Description);
-  this.Aliases = mXmlElement.ValueFromChildOrDefault<String>(GpxFeatureNames.IconName);
+  base.FromXml(mXmlElement);
+  this.Name = mXmlElement.GetStringValue(GpxFeatureNames.Name);
+  this.Summary = mXmlElement.GetStringValue(GpxFeatureNames.StyleName);
+  this.Description = mXmlElement.GetStringValue(GpxFeatureNames.Description);
+  this.Caption = mXmlElement.GetStringValue(GpxFeatureNames.IconName);
   
-  ReadUserTags(mXmlElement);
-  this.Priority = mXmlElement.ValueFromChildOrDefault<Nullable<int>>(Constants.ValueAttributeName);
-  this.ItemType = mXmlElement.ValueFromChildOrDefault<String>(GpxFeatureNames.Type);
-  this.ReadChildNodes(mXmlElement);
+  ReadLinkElements(mXmlElement);
+  this.Priority = mXmlElement.GetNullableInt(Constants.ValueAttributeName);
+  this.Type = mXmlElement.GetStringValue(GpxFeatureNames.Type);
+  this.ReadAttributes(mXmlElement);
  }
 
  public static class Constants

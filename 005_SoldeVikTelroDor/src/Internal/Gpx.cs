@@ -14,9 +14,11 @@ namespace SoldeVik.TelroDor.Internal
 	[Flags]
 	internal enum GpxFlags
 	{
-		Waypoints = 1,
-		Tracks = 2,
+		Standard = 1,
+		Basic = Standard,
+		Extended = 2,
 		All = 3,
+		MatchByName = 4,
 	}
 
 	internal interface IFieldFormatter<T> : IFormatter

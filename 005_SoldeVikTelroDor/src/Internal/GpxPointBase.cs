@@ -86,6 +86,8 @@ namespace SoldeVik.TelroDor.Internal
 
         public double? Elevation { get; set; }
 
+        public String Symbol { get; set; }
+
         double IPoint2D.X => Longitude;
         double IPoint2D.Y => Latitude;
         double? IPoint2D.Z => Elevation;
@@ -164,9 +166,9 @@ namespace SoldeVik.TelroDor.Internal
         {
             get
             {
-                var data = new List<Object> { Name, Description, Comment, Symbol, Time, Elevation, GeoidHeight, MagneticVariation, Source, Type, FixType2 == null ? null : EnumStrings[FixType2!.Value], SatelliteCount, Hdop, Vdop, Pdop, AgeOfDgpsData, DgpsStationId };
+                var data = new List<Object> { Name, Description, Summary, Symbol, Time, Elevation, GeoidHeight, MagneticVariation, Source, Type, FixType2 == null ? null : EnumStrings[FixType2!.Value], SatelliteCount, Hdop, Vdop, Pdop, AgeOfDgpsData, DgpsStationId };
 
-                var links = Links;
+                var links = Elements;
                 if (links != null && links.Count > 0) data.AddRange(links.Select(link => link?.ToString()));
 
                 return data.ToArray();
@@ -177,7 +179,7 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     if (value[0] != null) Name = Convert.ToString(value[0]);
                     if (value[1] != null) Description = Convert.ToString(value[1]);
-                    if (value[2] != null) Comment = Convert.ToString(value[2]);
+                    if (value[2] != null) Summary = Convert.ToString(value[2]);
                     if (value[3] != null) Symbol = Convert.ToString(value[3]);
                     try { if (value[4] != null) Time = Convert.ToDateTime(value[4]); } catch { }
                     try { if (value[5] != null) Elevation = Convert.ToDouble(value[5]); } catch { }
@@ -237,7 +239,7 @@ namespace SoldeVik.TelroDor.Internal
 
             if (!String.IsNullOrEmpty(Name)) xml.Add(new XElement(gpx! + GpxFeatureBase.GpxFeatureNames.Name, Name));
 
-            if (!String.IsNullOrEmpty(Comment)) xml.Add(new XElement(gpx! + GpxFeatureBase.GpxFeatureNames.StyleName, Comment));
+            if (!String.IsNullOrEmpty(Summary)) xml.Add(new XElement(gpx! + GpxFeatureBase.GpxFeatureNames.StyleName, Summary));
 
             if (!String.IsNullOrEmpty(Description)) xml.Add(new XElement(gpx! + GpxFeatureBase.GpxFeatureNames.Description, Description));
 
@@ -245,7 +247,7 @@ namespace SoldeVik.TelroDor.Internal
 
 
 
-            WriteLinks(xml, gpx);
+            WriteChildElements(xml, gpx);
 
 
 
@@ -269,7 +271,7 @@ namespace SoldeVik.TelroDor.Internal
 
 
 
-            WriteExtensions(xml);
+            ReadValues(xml);
 
 
 
@@ -289,11 +291,11 @@ namespace SoldeVik.TelroDor.Internal
 
 
 
-            if (!CanParseXml(xml, ObjectName)) return;
+            if (!xml.HasElementValue(ElementTag)) return;
 
 
 
-            ReadAttributes(xml);
+            base.FromXml(xml);
 
 
 
@@ -301,55 +303,55 @@ namespace SoldeVik.TelroDor.Internal
 
             Longitude = double.Parse(xml.Attribute(GpxElementNames.LongitudeElement)!.Value, CultureInfo.InvariantCulture);
 
-            if (null != xml.Element(gpx_ns + GpxFeatureBase.GpxFeatureNames.Name)) Name = Convert.ToString(xml.Element(gpx_ns + GpxFeatureBase.GpxFeatureNames.Name)!.Value);
+            if (null != xml.Element(GpxXmlHelpers.GpxNamespace + GpxFeatureBase.GpxFeatureNames.Name)) Name = Convert.ToString(xml.Element(GpxXmlHelpers.GpxNamespace + GpxFeatureBase.GpxFeatureNames.Name)!.Value);
 
-            if (null != xml.Element(gpx_ns + GpxFeatureBase.GpxFeatureNames.StyleName)) Comment = Convert.ToString(xml.Element(gpx_ns + GpxFeatureBase.GpxFeatureNames.StyleName)!.Value);
+            if (null != xml.Element(GpxXmlHelpers.GpxNamespace + GpxFeatureBase.GpxFeatureNames.StyleName)) Summary = Convert.ToString(xml.Element(GpxXmlHelpers.GpxNamespace + GpxFeatureBase.GpxFeatureNames.StyleName)!.Value);
 
-            if (null != xml.Element(gpx_ns + GpxFeatureBase.GpxFeatureNames.Description)) Description = Convert.ToString(xml.Element(gpx_ns + GpxFeatureBase.GpxFeatureNames.Description)!.Value);
+            if (null != xml.Element(GpxXmlHelpers.GpxNamespace + GpxFeatureBase.GpxFeatureNames.Description)) Description = Convert.ToString(xml.Element(GpxXmlHelpers.GpxNamespace + GpxFeatureBase.GpxFeatureNames.Description)!.Value);
 
-            if (null != xml.Element(gpx_ns + GpxFeatureBase.GpxFeatureNames.IconName)) Source = Convert.ToString(xml.Element(gpx_ns + GpxFeatureBase.GpxFeatureNames.IconName)!.Value);
-
-
-
-            ReadLinks(xml);
+            if (null != xml.Element(GpxXmlHelpers.GpxNamespace + GpxFeatureBase.GpxFeatureNames.IconName)) Source = Convert.ToString(xml.Element(GpxXmlHelpers.GpxNamespace + GpxFeatureBase.GpxFeatureNames.IconName)!.Value);
 
 
 
-            if (null != xml.Element(gpx_ns + GpxElementNames.ElevationElement)) Elevation = XmlConvert.ToDouble(xml.Element(gpx_ns + GpxElementNames.ElevationElement)!.Value);
-
-            if (null != xml.Element(gpx_ns + GpxElementNames.Time)) Time = XmlConvert.ToDateTime(xml.Element(gpx_ns + GpxElementNames.Time)!.Value, XmlDateTimeSerializationMode.RoundtripKind);
-
-            if (null != xml.Element(gpx_ns + GpxElementNames.GeoidHeightElement)) GeoidHeight = XmlConvert.ToDouble(xml.Element(gpx_ns + GpxElementNames.GeoidHeightElement)!.Value);
-
-            if (null != xml.Element(gpx_ns + GpxElementNames.MagneticVariationElement)) MagneticVariation = XmlConvert.ToDouble(xml.Element(gpx_ns + GpxElementNames.MagneticVariationElement)!.Value);
-
-            if (null != xml.Element(gpx_ns + GpxElementNames.SymbolElement)) Symbol = Convert.ToString(xml.Element(gpx_ns + GpxElementNames.SymbolElement)!.Value);
-
-            if (null != xml.Element(gpx_ns + GpxFeatureBase.GpxFeatureNames.Type)) Type = Convert.ToString(xml.Element(gpx_ns + GpxFeatureBase.GpxFeatureNames.Type)!.Value);
+            ReadLinkElements(xml);
 
 
 
-            var fixType = xml.Element(gpx_ns + GpxElementNames.FixType)?.Value;
+            if (null != xml.Element(GpxXmlHelpers.GpxNamespace + GpxElementNames.ElevationElement)) Elevation = XmlConvert.ToDouble(xml.Element(GpxXmlHelpers.GpxNamespace + GpxElementNames.ElevationElement)!.Value);
+
+            if (null != xml.Element(GpxXmlHelpers.GpxNamespace + GpxElementNames.Time)) Time = XmlConvert.ToDateTime(xml.Element(GpxXmlHelpers.GpxNamespace + GpxElementNames.Time)!.Value, XmlDateTimeSerializationMode.RoundtripKind);
+
+            if (null != xml.Element(GpxXmlHelpers.GpxNamespace + GpxElementNames.GeoidHeightElement)) GeoidHeight = XmlConvert.ToDouble(xml.Element(GpxXmlHelpers.GpxNamespace + GpxElementNames.GeoidHeightElement)!.Value);
+
+            if (null != xml.Element(GpxXmlHelpers.GpxNamespace + GpxElementNames.MagneticVariationElement)) MagneticVariation = XmlConvert.ToDouble(xml.Element(GpxXmlHelpers.GpxNamespace + GpxElementNames.MagneticVariationElement)!.Value);
+
+            if (null != xml.Element(GpxXmlHelpers.GpxNamespace + GpxElementNames.SymbolElement)) Symbol = Convert.ToString(xml.Element(GpxXmlHelpers.GpxNamespace + GpxElementNames.SymbolElement)!.Value);
+
+            if (null != xml.Element(GpxXmlHelpers.GpxNamespace + GpxFeatureBase.GpxFeatureNames.Type)) Type = Convert.ToString(xml.Element(GpxXmlHelpers.GpxNamespace + GpxFeatureBase.GpxFeatureNames.Type)!.Value);
+
+
+
+            var fixType = xml.Element(GpxXmlHelpers.GpxNamespace + GpxElementNames.FixType)?.Value;
 
             FixType2 = string.IsNullOrEmpty(fixType) ? null : XmlExtensions.LookupKeyByValue<FixType>(fixType!, EnumStrings, global::SoldeVik.GPX.FixType.None);
 
 
 
-            if (null != xml.Element(gpx_ns + GpxElementNames.SatellitesElement)) SatelliteCount = XmlConvert.ToInt32(xml.Element(gpx_ns + GpxElementNames.SatellitesElement)!.Value);
+            if (null != xml.Element(GpxXmlHelpers.GpxNamespace + GpxElementNames.SatellitesElement)) SatelliteCount = XmlConvert.ToInt32(xml.Element(GpxXmlHelpers.GpxNamespace + GpxElementNames.SatellitesElement)!.Value);
 
-            if (null != xml.Element(gpx_ns + GpxElementNames.HdopElement)) Hdop = XmlConvert.ToDouble(xml.Element(gpx_ns + GpxElementNames.HdopElement)!.Value);
+            if (null != xml.Element(GpxXmlHelpers.GpxNamespace + GpxElementNames.HdopElement)) Hdop = XmlConvert.ToDouble(xml.Element(GpxXmlHelpers.GpxNamespace + GpxElementNames.HdopElement)!.Value);
 
-            if (null != xml.Element(gpx_ns + GpxElementNames.VdopElement)) Vdop = XmlConvert.ToDouble(xml.Element(gpx_ns + GpxElementNames.VdopElement)!.Value);
+            if (null != xml.Element(GpxXmlHelpers.GpxNamespace + GpxElementNames.VdopElement)) Vdop = XmlConvert.ToDouble(xml.Element(GpxXmlHelpers.GpxNamespace + GpxElementNames.VdopElement)!.Value);
 
-            if (null != xml.Element(gpx_ns + GpxElementNames.PdopElement)) Pdop = XmlConvert.ToDouble(xml.Element(gpx_ns + GpxElementNames.PdopElement)!.Value);
+            if (null != xml.Element(GpxXmlHelpers.GpxNamespace + GpxElementNames.PdopElement)) Pdop = XmlConvert.ToDouble(xml.Element(GpxXmlHelpers.GpxNamespace + GpxElementNames.PdopElement)!.Value);
 
-            if (null != xml.Element(gpx_ns + GpxElementNames.AgeOfDgpsElement)) AgeOfDgpsData = XmlConvert.ToDouble(xml.Element(gpx_ns + GpxElementNames.AgeOfDgpsElement)!.Value);
+            if (null != xml.Element(GpxXmlHelpers.GpxNamespace + GpxElementNames.AgeOfDgpsElement)) AgeOfDgpsData = XmlConvert.ToDouble(xml.Element(GpxXmlHelpers.GpxNamespace + GpxElementNames.AgeOfDgpsElement)!.Value);
 
-            if (null != xml.Element(gpx_ns + GpxElementNames.DgpsStationElement)) DgpsStationId = XmlConvert.ToInt32(xml.Element(gpx_ns + GpxElementNames.DgpsStationElement)!.Value);
+            if (null != xml.Element(GpxXmlHelpers.GpxNamespace + GpxElementNames.DgpsStationElement)) DgpsStationId = XmlConvert.ToInt32(xml.Element(GpxXmlHelpers.GpxNamespace + GpxElementNames.DgpsStationElement)!.Value);
 
 
 
-            ReadExtensions(xml);
+            ReadAttributes(xml);
 
         }
 

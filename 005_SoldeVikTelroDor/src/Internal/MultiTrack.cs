@@ -62,9 +62,9 @@ namespace SoldeVik.TelroDor.Internal
                 throw new ArgumentNullException("元素解析器应当传入一个XElemenet");
             }
             base.Parse(elem);
-            string altitudeMode = elem.ParseElementText<string>(ElementTagAltitudeMode);
+            string altitudeMode = XmlExtensions2.GetString(elem, ElementTagAltitudeMode);
             this.AltitudeMode = XmlExtensions2.FindKeyByValue(AltitudeModeNames.AltitudeModeNames2, altitudeMode, DefaultAltitudeMode);
-            bool? interpolate = elem.ParseElementText<bool?>(ElementTagInterpolate);
+            bool? interpolate = elem.GetBool(ElementTagInterpolate);
             this.Interpolate = interpolate ?? DefaultInterpolate;
             // 初始化几何体
             this.Tracks = new List<Track2>();

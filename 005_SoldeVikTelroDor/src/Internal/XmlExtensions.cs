@@ -6,6 +6,8 @@ using System.Xml.Linq;
 
 namespace SoldeVik.TelroDor.Internal
 {
+    // Another version of XmlExtensions2 with the GPX model's helpers: the element and attribute lookups that XmlExtensions2 also declares
+    // are plain static methods here, so that calls in extension form reach XmlExtensions2's.
     internal static class XmlExtensions
     {
         public static bool HasElementValue(this XElement element, string name)
@@ -18,12 +20,12 @@ namespace SoldeVik.TelroDor.Internal
             return element.Name.LocalName == name;
         }
 
-        public static XAttribute FirstAttribute(this XElement element, Func<XAttribute, bool> action)
+        public static XAttribute FirstAttribute(XElement element, Func<XAttribute, bool> action)
         {
             return element.Attributes().FirstOrDefault(action);
         }
 
-        public static XElement FirstElement(this XElement element, Func<XElement, bool> action)
+        public static XElement FirstElement(XElement element, Func<XElement, bool> action)
         {
             return element.Elements().FirstOrDefault(action);
         }
@@ -33,7 +35,7 @@ namespace SoldeVik.TelroDor.Internal
             return element.FirstAttribute(x => x.HasAttributeValue(attributeName));
         }
 
-        public static XElement FirstElement(this XElement element, string elementName)
+        public static XElement FirstElement(XElement element, string elementName)
         {
             return element.FirstElement(x => x.HasElementValue(elementName));
         }
@@ -43,37 +45,37 @@ namespace SoldeVik.TelroDor.Internal
             return element.FirstAttribute(x => names.Contains(x.Name.LocalName));
         }
 
-        public static XElement FirstElement(this XElement element, List<string> names)
+        public static XElement FirstElement(XElement element, List<string> names)
         {
             return element.FirstElement(x => names.Contains(x.Name.LocalName));
         }
 
-        public static IEnumerable<XAttribute> AllAttributes(this XElement element, Func<XAttribute, bool> action)
+        public static IEnumerable<XAttribute> AllAttributes(XElement element, Func<XAttribute, bool> action)
         {
             return element.Attributes().Where(action);
         }
 
-        public static IEnumerable<XElement> AllElements(this XElement element, Func<XElement, bool> action)
+        public static IEnumerable<XElement> AllElements(XElement element, Func<XElement, bool> action)
         {
             return element.Elements().Where(action);
         }
 
-        public static IEnumerable<XAttribute> AllAttributes(this XElement element, string attributeName)
+        public static IEnumerable<XAttribute> AllAttributes(XElement element, string attributeName)
         {
             return element.Attributes().Where(x => x.HasAttributeValue(attributeName));
         }
 
-        public static IEnumerable<XElement> AllElements(this XElement element, string elementName)
+        public static IEnumerable<XElement> AllElements(XElement element, string elementName)
         {
             return element.AllElements(x => x.HasElementValue(elementName));
         }
 
-        public static IEnumerable<XAttribute> AllAttributes(this XElement element, List<string> names)
+        public static IEnumerable<XAttribute> AllAttributes(XElement element, List<string> names)
         {
             return element.AllAttributes(x => names.Contains(x.Name.LocalName));
         }
 
-        public static IEnumerable<XElement> AllElements(this XElement element, List<string> names)
+        public static IEnumerable<XElement> AllElements(XElement element, List<string> names)
         {
             return element.AllElements(x => names.Contains(x.Name.LocalName));
         }

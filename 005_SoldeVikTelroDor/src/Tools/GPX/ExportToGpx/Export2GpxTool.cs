@@ -141,8 +141,8 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
 
                     if (dataSource is FeatureSource2 featureSource)
                     {
-                        var layer = featureSource.Item.Unwrap<FeatureLayer>();
-                        if (layer.IsFileBased() && layer.GetFileExtension() == ".shp")
+                        var source = featureSource.ToSource();
+                        if (source?.IsFileBased == true && System.IO.Path.GetExtension(source.GetFullPath()) == ".shp")
                         {
                             result.AddWarning(Properties.Resources.Warning_File_Shapefile);
                         }

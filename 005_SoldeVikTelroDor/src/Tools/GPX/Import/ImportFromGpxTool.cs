@@ -73,14 +73,14 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
                     DisplayName = ReflectionNameHelper.GetEnumDisplayName(parameter),
                     Description = ReflectionNameHelper.GetEnumDescription(parameter),
                     DefaultFieldName = gpxGeometryDefaultFieldNames[parameter],
-                    FieldType = FieldType.String,
+                    FieldType = Objects.Data.FieldType.String,
                     EditingTypes = XtParameterEditingType.New
                 });
             var geometryTypesParameter = new EnumChoiceParameter<GPXGeometryTypes>(Name, Label.PARAMETER_GEOMETRY_TYPES_NAME, ParameterType.Required, geometryTypeDescriptions, null);
-            var geometryKinds = DatasetKinds.Geometry;
-            geometryTypesParameter.FieldKinds = FeatureFieldKind.AllKinds
-                .Where(f => (f.DatasetKinds & geometryKinds) == geometryKinds)
-                .Select(f => f.Name)
+            var geometryKinds = DatasetKinds.PointDataset | DatasetKinds.PolylineDataset | DatasetKinds.PolygonDataset;
+            geometryTypesParameter.AdditionalNames = FeatureFieldKind.AllKinds
+                .Where(f => (f.Scope & geometryKinds) == geometryKinds)
+                .Select(f => f.FieldName)
                 .ToList();
             geometryTypesParameter.Keys = EnumHelper.GetValues<GPXGeometryTypes>().ToArray();
 
@@ -99,14 +99,14 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
                     DisplayName = ReflectionNameHelper.GetEnumDisplayName(parameter),
                     Description = ReflectionNameHelper.GetEnumDescription(parameter),
                     DefaultFieldName = gpxAttributeDefaultFieldNames[parameter],
-                    FieldType = FieldType.String,
+                    FieldType = Objects.Data.FieldType.String,
                     EditingTypes = XtParameterEditingType.New
                 });
             var attributeTypesParameter = new EnumChoiceParameter<GPXAttributeTypes>(Name, Label.PARAMETER_ATTRIBUTE_TYPES_NAME, ParameterType.Optional, attributeTypeDescriptions, null);
-            var attributeKinds = DatasetKinds.Geometry;
-            attributeTypesParameter.FieldKinds = FeatureFieldKind.AllKinds
-                .Where(f => (f.DatasetKinds & attributeKinds) == attributeKinds)
-                .Select(f => f.Name)
+            var attributeKinds = DatasetKinds.PointDataset | DatasetKinds.PolylineDataset | DatasetKinds.PolygonDataset;
+            attributeTypesParameter.AdditionalNames = FeatureFieldKind.AllKinds
+                .Where(f => (f.Scope & attributeKinds) == attributeKinds)
+                .Select(f => f.FieldName)
                 .ToList();
             attributeTypesParameter.Keys = EnumHelper.GetValues<GPXAttributeTypes>().ToArray();
 
@@ -179,7 +179,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
             allGeometryTypesParameter.Keys = await QueuedTask.Run(() =>
             {
                 var geometryTypes = new List<GPXGeometryTypes>();
-                using (var pluginDatastore = PluginDatastoreFactory.GetDatastore(filePath))
+                using (var pluginDatastore = GpxDatasource.CreateGpxDatastore(filePath))
                 {
                     foreach (var tableName in pluginDatastore.GetTableNames().Reverse())
                     {
