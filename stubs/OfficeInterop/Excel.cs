@@ -98,6 +98,8 @@ namespace Microsoft.Office.Interop.Excel
     {
         public string Name { get; set; }
 
+        public string FullName { get; set; }
+
         public Sheets Worksheets { get; } = new Sheets();
 
         public Windows Windows { get; } = new Windows();
@@ -125,6 +127,22 @@ namespace Microsoft.Office.Interop.Excel
         public ListObjects ListObjects { get; } = new ListObjects();
 
         public Range UsedRange { get; }
+
+        private readonly Dictionary<string, Range> _ranges = new(StringComparer.OrdinalIgnoreCase);
+
+        // The range at an address (the same range each time it is asked for).
+        public Range get_Range(object Cell1, object Cell2 = null)
+        {
+            string address = Cell2 == null || Cell2 == Type.Missing ? $"{Cell1}" : $"{Cell1}:{Cell2}";
+            if (!_ranges.TryGetValue(address, out Range range))
+                _ranges[address] = range = new Range(this);
+            return range;
+        }
+
+        // No formula engine: the held values stay as they are.
+        public void Calculate()
+        {
+        }
     }
 
     public sealed class ListObjects : ItemCollection<ListObject>
@@ -238,6 +256,10 @@ namespace Microsoft.Office.Interop.Excel
         public object Value2 { get; set; }
 
         public object NumberFormat { get; set; }
+
+        public object NumberFormatLocal { get; set; }
+
+        public object FormulaR1C1Local { get; set; }
 
         public Interior Interior { get; } = new Interior();
 

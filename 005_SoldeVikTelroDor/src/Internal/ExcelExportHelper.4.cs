@@ -51,7 +51,7 @@ namespace SoldeVik.TelroDor.Internal
 
         private static string MakeUniqueSheetName(string name, string[] existingNames, ComInvoker invoker) {
             SheetNameState state = new SheetNameState();
-            if (Slot260.IsNullOrEmpty(name)) {
+            if (Slot260.cpca(name)) {
                 return null;
             }
             if (StaticInstanceHolder256.GetLength(name) > 31) {
@@ -82,9 +82,9 @@ namespace SoldeVik.TelroDor.Internal
         }
 
         private static void CaptureWorkbookInfo(Microsoft.Office.Interop.Excel.Application application, ComInvoker invoker) {
-            if (!SingletonHolder2215.IsNullOrEmpty(DataValidationWriter.CustomFormulaText)
-                && !SingletonHolder2215.IsNullOrEmpty(DataValidationWriter.DateFormulaText)
-                && !SingletonHolder2215.IsNullOrEmpty(DataValidationWriter.DateFormat)) {
+            if (!SingletonHolder2215.cnwv(DataValidationWriter.CustomFormulaText)
+                && !SingletonHolder2215.cnwv(DataValidationWriter.DateFormulaText)
+                && !SingletonHolder2215.cnwv(DataValidationWriter.DateFormat)) {
                 SingletonHolder1355.Debug(StringResourceDecoder.Decrypt("", 59981), Array.Empty<object>());
                 return;
             }
@@ -155,7 +155,7 @@ namespace SoldeVik.TelroDor.Internal
                 SelfHolder3293.Release(workbook);
                 SingletonHolder1355.Debug(StringResourceDecoder.Decrypt("", 61253), Array.Empty<object>());
             } catch (Exception ex) {
-                SingletonHolder0384.Error(ex, StringResourceDecoder.Decrypt("", 60757));
+                SingletonHolder0384.LogError(ex, StringResourceDecoder.Decrypt("", 60757));
             } finally {
                 if (Slot243.FileExists(tempPath)) {
                     SingletonHolder1355.Debug(StringResourceDecoder.Decrypt("", 61521), Array.Empty<object>());
@@ -163,7 +163,7 @@ namespace SoldeVik.TelroDor.Internal
                         StaticInstanceHolder323.DeleteFile(tempPath);
                         SingletonHolder1355.Debug(StringResourceDecoder.Decrypt("", 61433), Array.Empty<object>());
                     } catch (Exception ex) {
-                        SingletonHolder0384.Error(ex, StringResourceDecoder.Decrypt("", 62909));
+                        SingletonHolder0384.LogError(ex, StringResourceDecoder.Decrypt("", 62909));
                     }
                 }
             }

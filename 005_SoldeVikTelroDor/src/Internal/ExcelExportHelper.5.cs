@@ -142,7 +142,7 @@ internal sealed partial class ExcelExportHelper
             excelVersionCode = ReadExcelVersion(app);
         }
 
-        private CultureInfo ApplicationCulture =>
+        public CultureInfo Culture =>
             cachedCulture ??= new CultureInfo(localeId);
 
         public CultureInfo CurrentCulture => Thread.CurrentThread.CurrentCulture;
@@ -218,7 +218,7 @@ internal sealed partial class ExcelExportHelper
                 instance,
                 name, flags,
                 args, IsLocaleChanged
-                    ? ApplicationCulture
+                    ? Culture
                     : CurrentCulture);
         }
 

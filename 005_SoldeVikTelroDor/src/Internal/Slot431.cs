@@ -8,4 +8,5 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class Slot431
 {
     public static Type cppe(object value) => value.GetType();
+    public static TypeCode GetTypeCode(object value) => Convert.GetTypeCode(value);
 }
