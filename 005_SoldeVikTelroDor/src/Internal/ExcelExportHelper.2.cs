@@ -63,7 +63,7 @@ internal sealed partial class ExcelExportHelper
     {
         if (cancelTracker != null)
         {
-            cancelTracker.CheckCancelled();
+            cancelTracker.ThrowIfCancellationRequested();
         }
     }
 

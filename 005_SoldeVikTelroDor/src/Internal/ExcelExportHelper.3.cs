@@ -24,21 +24,21 @@ internal sealed partial class ExcelExportHelper
         recordset.CursorLocation = 3;
         var oids = new List<long>();
         var lastCheck = DateTime.Now;
-        var source = request.Source;
-        var selectedOnly = request.SelectedOnly;
+        var source = request.Definition;
+        var selectedOnly = request.UseSelection;
 
         var query = new FeatureQuery();
         query.Source = source;
-        query.SelectedOnly = selectedOnly;
+        query.UseSelection = selectedOnly;
         long rowCount = 0;
-        using var cursor = query.Search(cancelTracker, ref rowCount);
+        using var cursor = query.OpenCursor(cancelTracker, out rowCount);
 
         (object, List<long>) result;
         var step = rowCount / 100L;
         if (step == 0L)
             step = 1L;
         if (cancelTracker != null)
-            cancelTracker.InitializeProgress(0L, rowCount, step);
+            cancelTracker.InitCancelTracker(0L, rowCount, step);
         if (cancelTracker != null)
             cancelTracker.Message = ProgressMessage;
 
@@ -56,7 +56,7 @@ internal sealed partial class ExcelExportHelper
             {
                 if ((DateTime.Now - lastCheck).TotalMilliseconds > 100d)
                 {
-                    cancelTracker.ThrowIfCancelled();
+                    cancelTracker.ThrowIfCancellationRequested();
                     lastCheck = DateTime.Now;
                 }
 
@@ -91,7 +91,7 @@ internal sealed partial class ExcelExportHelper
 
                     if ((DateTime.Now - lastCheck).TotalMilliseconds > 100d)
                     {
-                        cancelTracker.ThrowIfCancelled();
+                        cancelTracker.ThrowIfCancellationRequested();
                         lastCheck = DateTime.Now;
                     }
 

@@ -141,7 +141,7 @@ internal sealed partial class ExcelExportHelper
 	{
 		internal void ImportRows(EditOperation.IEditContext editContext)
 		{
-			this.cancelTracker.ThrowIfCancelled();
+			this.cancelTracker.ThrowIfCancellationRequested();
 			bool isFeatureClass = false;
 			string shapeFieldName = null;
 			Geometry emptyShape = null;
@@ -152,8 +152,8 @@ internal sealed partial class ExcelExportHelper
 				shapeFieldName = TableNameResolver.GetShapeFieldName(featureClass);
 				emptyShape = GeometryExportExtensions.CreateEmptyGeometry(GeometryExportExtensions.APGgeom(featureClass), GeometryExportExtensions.CSGgeom(featureClass), GeometryExportExtensions.ZSGgeom(featureClass), GeometryExportExtensions.MSGgeom(featureClass));
 			}
-			HashSet<int> hashSet = (this.objectIds != null) ? new HashSet<int>(this.objectIds.Keys) : new HashSet<int>();
-			this.cancelTracker.Total = hashSet.Count;
+			HashSet<int> hashSet = (this.objectIds != null) ? new HashSet<int>(this.objectIds.PendingRowIndexes ?? new HashSet<int>()) : new HashSet<int>();
+			this.cancelTracker.MaxRange = hashSet.Count;
 			int objectId = 0;
 			using (RowBuffer rowBuffer = this.table.CreateRowBuffer())
 			{
@@ -164,8 +164,8 @@ internal sealed partial class ExcelExportHelper
 				}
 				foreach (int rowIndex in hashSet)
 				{
-					this.cancelTracker.ThrowIfCancelled();
-					this.cancelTracker.Increment();
+					this.cancelTracker.ThrowIfCancellationRequested();
+					this.cancelTracker.Step();
 					try
 					{
 						ListRow listRow = this.listObject.ListRows[rowIndex - 1];
@@ -206,7 +206,7 @@ internal sealed partial class ExcelExportHelper
 					{
 						if ((DateTime.Now - this.lastProgressTime).TotalMilliseconds > 100.0)
 						{
-							this.cancelTracker.Message($"{Resources.SavingEdits} (Row {this.cancelTracker.Current} of {this.cancelTracker.Total}");
+							this.cancelTracker.SetMessage($"{Resources.SavingEdits} (Row {this.cancelTracker.Position} of {this.cancelTracker.MaxRange}");
 							this.lastProgressTime = DateTime.Now;
 						}
 					}

@@ -208,7 +208,7 @@ namespace SoldeVik.TelroDor.Internal
             ExcelTableEntry entry;
             string key = GetLayerName(source);
             if (key != null && excelTableCache.TryGetValue(key, out entry))
-                return entry.IsChanged;
+                return entry.Changed;
             return false;
         }
 
@@ -254,7 +254,7 @@ namespace SoldeVik.TelroDor.Internal
             context.columnIndex = -1;
             int oidFieldIndex = -1;
             excelTableCache.TryGetValue(key, out context.objectIds);
-            string tableName = context.objectIds.TableName;
+            string tableName = context.objectIds.SheetName;
             context.listObject = worksheet.ListObjects[tableName];
 
             foreach (ListColumn column in context.listObject.ListColumns)
@@ -277,22 +277,22 @@ namespace SoldeVik.TelroDor.Internal
 
             if (oidFieldIndex >= 0 && context.columnIndex >= 1 && context.columnMap.Count > 0)
             {
-                context.cancelTracker.CheckCancel();
+                context.cancelTracker.ThrowIfCancellationRequested();
                 context.lastProgressTime = DateTime.Now;
-                context.cancelTracker.SetStatus(TelroDor.Properties.Resources.ExportReadingExcelRows);
+                context.cancelTracker.SetMessage(TelroDor.Properties.Resources.ExportReadingExcelRows);
 
                 Selection allRows;
-                if (context.objectIds.SelectedIds != null)
+                if (context.objectIds.ObjectIds != null)
                 {
                     allRows = displayTable.Select(SelectionType.ObjectID, SelectionOption.Empty, null);
-                    allRows.Add(context.objectIds.SelectedIds);
+                    allRows.Add(context.objectIds.ObjectIds);
                 }
                 else
                     allRows = displayTable.Select(SelectionType.ObjectID, SelectionOption.Normal, null);
                 Selection sheetRows = displayTable.Select(SelectionType.ObjectID, SelectionOption.Empty, null);
 
                 context.processedRows = new List<int>();
-                context.cancelTracker.CheckCancel();
+                context.cancelTracker.ThrowIfCancellationRequested();
                 int lastRow = context.listObject.ListRows.Count;
                 int objectId = 0;
 
@@ -312,7 +312,7 @@ namespace SoldeVik.TelroDor.Internal
                     TimeSpan timeSpan = DateTime.Now - context.lastProgressTime;
                     if (timeSpan.TotalSeconds > FlushThresholdSeconds)
                     {
-                        context.cancelTracker.CheckCancel();
+                        context.cancelTracker.ThrowIfCancellationRequested();
                         context.lastProgressTime = DateTime.Now;
                     }
                 }

@@ -254,7 +254,7 @@ namespace SoldeVik.TelroDor.Internal
             var countResult = await source.GetCountAsync(null, GPExecuteToolFlags.None);
             if (!countResult.IsFailed && int.TryParse(countResult.ReturnValue, out var count))
             {
-                cancelTracker.Maximum = count;
+                cancelTracker.MaxRange = count;
             }
 
             var fieldIndexes = source.GetFieldIndexes(table, fieldMapping);

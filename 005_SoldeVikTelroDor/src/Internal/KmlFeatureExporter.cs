@@ -144,7 +144,7 @@ internal sealed partial class KmlFeatureExporter
 
         string layerName = source.Name;
 
-        cancelTracker.Message = string.Format(UiStrings.KmlExportProgress, layerName, cancelTracker.Position, cancelTracker.Maximum);
+        cancelTracker.Message = string.Format(UiStrings.KmlExportProgress, layerName, cancelTracker.Position, cancelTracker.MaxRange);
 
         var rows = new FeatureRowEnumerable(_params.Settings, source, _selectionGeometry!);
 
@@ -186,7 +186,7 @@ internal sealed partial class KmlFeatureExporter
                         break;
                     }
 
-                    cancelTracker.CheckCancellation();
+                    cancelTracker.ThrowIfCancellationRequested();
 
                     IEnumerable<CIMLabelClass>? labelClasses = StyleBuilder.GetLabelClasses(layer, feature);
 
@@ -249,7 +249,7 @@ internal sealed partial class KmlFeatureExporter
                     }
 
                     cancelTracker.Step();
-                    cancelTracker.Message = string.Format(UiStrings.KmlExportProgress, layerName, cancelTracker.Position, cancelTracker.Maximum);
+                    cancelTracker.Message = string.Format(UiStrings.KmlExportProgress, layerName, cancelTracker.Position, cancelTracker.MaxRange);
                 }
 
                 if (placemarks.Count > 0)
@@ -1778,11 +1778,11 @@ internal sealed partial class KmlFeatureExporter
             var query = new FeatureQuery();
             query.Source = source;
             query.Filter = filter;
-            query.SelectionOnly = selectedOnly;
+            query.UseSelection = selectedOnly;
 
             long count = 0;
 
-            using (RowCursor cursor = query.Execute(null, ref count))
+            using (RowCursor cursor = query.OpenCursor(null, out count))
             {
                 return count;
             }
@@ -1793,11 +1793,11 @@ internal sealed partial class KmlFeatureExporter
             var query = new FeatureQuery();
             query.Source = source;
             query.Filter = filter;
-            query.SelectionOnly = selectedOnly;
+            query.UseSelection = selectedOnly;
 
             long count = 0;
 
-            return query.Execute(null, ref count);
+            return query.OpenCursor(null, out count);
         }
     }
 }

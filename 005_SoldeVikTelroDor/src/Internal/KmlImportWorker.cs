@@ -82,15 +82,15 @@ namespace SoldeVik.TelroDor.Internal
 
                 IKmlDocument document = KmlParser.Instance.Parse(content, true);
 
-                if (!cancelTracker.CanContinue())
+                if (cancelTracker.IsCancellationRequested)
                     throw new OperationCanceledException();
 
                 int total = CountFeatures(document.Features);
                 if (cancelTracker != null)
                 {
                     cancelTracker.SetMessage(string.Format(Resources.KmlImportProgress, 1, total));
-                    cancelTracker.SetProgress(0L, total, 1L);
-                    if (!cancelTracker.CanContinue())
+                    cancelTracker.InitCancelTracker(0L, total, 1L);
+                    if (cancelTracker.IsCancellationRequested)
                         throw new OperationCanceledException();
                 }
 
@@ -137,11 +137,11 @@ namespace SoldeVik.TelroDor.Internal
 
             foreach (KmlFeature feature in features)
             {
-                if (!cancelTracker.CanContinue())
+                if (cancelTracker.IsCancellationRequested)
                     throw new OperationCanceledException();
 
                 if (cancelTracker.Position % 20 == 0)
-                    cancelTracker.SetMessage(string.Format(Resources.KmlImportProgress, cancelTracker.Position, cancelTracker.Max));
+                    cancelTracker.SetMessage(string.Format(Resources.KmlImportProgress, cancelTracker.Position, cancelTracker.MaxRange));
 
                 if (feature is Document document)
                 {

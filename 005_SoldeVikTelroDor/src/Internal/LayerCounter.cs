@@ -70,7 +70,7 @@ namespace SoldeVik.TelroDor.Internal
                 if (tracker != null)
                 {
                     long total = _layers.Sum(layer => CountItems(layer));
-                    tracker.SetProgressor(0, total, 1);
+                    tracker.InitCancelTracker(0, total, 1);
                 }
 
                 foreach (LayerDatasetInfo layer in _layers)
