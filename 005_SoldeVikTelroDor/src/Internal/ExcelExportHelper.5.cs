@@ -37,6 +37,9 @@ internal sealed partial class ExcelExportHelper
         };
     }
 
+    // The field types a worksheet column takes (those the export gives a width).
+    internal static bool IsSupportedFieldType(FieldType fieldType) => FieldTypeWidths.ContainsKey(fieldType);
+
     /// <summary>
     ///     Finishes the export in Excel and quits Excel when no other workbook is open.
     /// </summary>
@@ -139,7 +142,7 @@ internal sealed partial class ExcelExportHelper
             excelVersionCode = ReadExcelVersion(app);
         }
 
-        private CultureInfo ApplicationCulture =>
+        public CultureInfo Culture =>
             cachedCulture ??= new CultureInfo(localeId);
 
         public CultureInfo CurrentCulture => Thread.CurrentThread.CurrentCulture;
@@ -215,7 +218,7 @@ internal sealed partial class ExcelExportHelper
                 instance,
                 name, flags,
                 args, IsLocaleChanged
-                    ? ApplicationCulture
+                    ? Culture
                     : CurrentCulture);
         }
 
