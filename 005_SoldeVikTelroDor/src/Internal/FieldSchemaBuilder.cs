@@ -36,7 +36,7 @@ namespace SoldeVik.TelroDor.Internal
       await ValidateFieldsAsync(parameterValues, cancellationToken);
     }
 
-    protected override Task FxnExecuteAsync(ICancelTracker cancelTracker)
+    protected override Task FinishAsync(ICancelTracker cancelTracker)
     {
       var accumulators = new List<FieldAccumulator>();
       var source = dataSource.Source;

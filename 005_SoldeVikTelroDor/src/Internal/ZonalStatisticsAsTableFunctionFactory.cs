@@ -84,7 +84,7 @@ namespace SoldeVik.TelroDor.Internal
     {
         public int Count { get; private set; }
         
-        public double Sum2 { get; private set; }
+        public double Sum { get; private set; }
         
         public double Min { get; private set; } = double.MaxValue;
         
@@ -92,25 +92,27 @@ namespace SoldeVik.TelroDor.Internal
 
         public double Range => Count == 0 ? 0 : Max - Min;
         
-        public double Mean2 => Count == 0 ? 0 : Sum2 / Count;
+        public double Mean => Count == 0 ? 0 : Sum / Count;
         
         private double sqSum;
 
         private double SquareMean => Count == 0 ? 0 : sqSum / Count;
         
-        public double StdDeviation
+        public double StandardDeviation => Math.Sqrt(Variance);
+
+        public double Variance
         {
             get
             {
-                double mean = Mean2;
-                return Math.Sqrt(Math.Max(SquareMean - mean * mean, 0.0));
+                double mean = Mean;
+                return Math.Max(SquareMean - mean * mean, 0.0);
             }
         }
         
         public void AddValue(double value)
         {
             Count++;
-            Sum2 += value;
+            Sum += value;
             Min = Math.Min(Min, value);
             Max = Math.Max(Max, value);
             sqSum += value * value;
