@@ -52,14 +52,14 @@ namespace SoldeVik.TelroDor.Internal
                 polygon = (Polygon)GeometryEngine.Instance.Project(polygon, _spatialReference);
             }
 
-            if (_envelope.IsDisjoint(polygon.Extent))
+            if (GeometryEngine.Instance.Disjoint(_envelope, polygon.Extent))
             {
                 return results;
             }
 
             var nodes = BuildNodes(polygon);
             var points = nodes.Count;
-            cancelTracker?.Check();
+            cancelTracker?.ThrowIfCancellationRequested();
 
             var index = 0;
             var active = new HashSet<int>();
@@ -68,7 +68,7 @@ namespace SoldeVik.TelroDor.Internal
             var edges = new List<EdgeSegment>();
             for (var j = _height - 1; j >= 0; j--)
             {
-                cancelTracker?.Check();
+                cancelTracker?.ThrowIfCancellationRequested();
                 y += _cellHeight;
 
                 var candidates = Enumerable.Range(index, points - index)
@@ -242,7 +242,7 @@ namespace SoldeVik.TelroDor.Internal
             var chains = new List<LinkedList<Coordinate2D>>();
             foreach (var part in multipart.Parts)
             {
-                cancelTracker?.Check();
+                cancelTracker?.ThrowIfCancellationRequested();
                 if (part.Count <= 2)
                 {
                     continue;

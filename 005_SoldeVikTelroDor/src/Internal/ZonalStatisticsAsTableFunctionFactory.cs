@@ -53,7 +53,7 @@ namespace SoldeVik.TelroDor.Internal
             zones.Read(startCol, startRow, block);
             var data = block.GetPixelData(plane, false);
 
-            IReadOnlyList<Tuple<int, int>>[] rowSpans = coverage.GetRowSpans(polygon, null);
+            IReadOnlyList<Tuple<int, int>>[] rowSpans = coverage.BuildRowSpans(polygon, null).Spans;
             if (rowSpans == null)
                 return statistics;
 
