@@ -117,25 +117,25 @@ internal sealed class ContentSearcher(IEnumerable<string> ids, IEnumerable<strin
     private static IEnumerable<DatasetMapping> GetDatasetMappings(
         IEnumerable<ArcGIS.Core.CIM.CIMObject> cims, FileDetails fileDetails, string mapName, string[] ids)
     {
-        Dictionary<string, string> remainingIds = ids.ToDictionary(id => NameFormatter.Normalize(id), id => id);
+        Dictionary<string, string> remainingIds = ids.ToDictionary(id => NameFormatter.Format(id), id => id);
 
-        string folderPath = fileDetails.FolderPath;
+        string folderPath = fileDetails.Location;
 
         foreach (ArcGIS.Core.CIM.CIMObject obj in cims)
         {
             if (remainingIds.Count is 0)
                 yield break;
 
-            ArcGIS.Core.CIM.CIMDataConnection? dataConnection = obj.GetDataConnection();
+            ArcGIS.Core.CIM.CIMDataConnection? dataConnection = obj.GetLayerDataConnection();
 
             if (dataConnection is null)
                 continue;
 
-            foreach (ArcGIS.Core.CIM.CIMDataConnection source in dataConnection.GetDataConnections())
+            foreach (ArcGIS.Core.CIM.CIMDataConnection source in dataConnection.EnumerateConnections())
             {
-                string? path = source.GetPath(folderPath);
+                string? path = source.GetDataSourcePath(folderPath);
 
-                string? key = path is null ? null : NameFormatter.Normalize(path);
+                string? key = path is null ? null : NameFormatter.Format(path);
 
                 Debug.WriteLine(string.Concat(StringResourceDecoder.Decrypt("", 60629), key));
 

@@ -28,11 +28,11 @@ namespace SoldeVik.TelroDor.Internal
             if (IsIndexInRange) return Task.CompletedTask;
             return QueuedTask.Run(() =>
             {
-                statusUpdate.Report(StringResourceDecoder.Decrypt("", 57981));
+                statusUpdate.Message = StringResourceDecoder.Decrypt("", 57981);
                 LoadDefinitions();
-                while (!IsIndexInRange && !statusUpdate.Cancelled())
+                while (!IsIndexInRange && !statusUpdate.IsCanceled)
                 {
-                    statusUpdate.Report($"{StringResourceDecoder.Decrypt("", 57651)}{_index}{StringResourceDecoder.Decrypt("", 58773)}{_tableDefinitions.Count}");
+                    statusUpdate.Message = $"{StringResourceDecoder.Decrypt("", 57651)}{_index}{StringResourceDecoder.Decrypt("", 58773)}{_tableDefinitions.Count}";
                     SearchMore();
                 }
             });
@@ -47,7 +47,7 @@ namespace SoldeVik.TelroDor.Internal
             return QueuedTask.Run(() =>
             {
                 LoadDefinitions();
-                while (!IsIndexInRange && !statusUpdate.Cancelled())
+                while (!IsIndexInRange && !statusUpdate.IsCanceled)
                 {
                     var res = FilterDatasetFor(SearchMore(), tableName);
                     if (res != null) return res;

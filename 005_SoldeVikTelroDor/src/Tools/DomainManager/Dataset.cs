@@ -11,7 +11,7 @@ namespace SoldeVik.TelroDor.Tools.DomainManager {
         public List<Field> Fields => fFields;
         public List<DomainInfo> Subtypes => fSubtypes;
 
-        public bool IsSimple => Fields.Count == 0 && Subtypes.Count == 0;
+        public bool IsEmpty => Fields.Count == 0 && Subtypes.Count == 0;
 
         readonly List<Field> fFields = [];
         readonly List<DomainInfo> fSubtypes = [];

@@ -41,14 +41,14 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
             get
             {
                 var s = SpatialReference;
-                return s == null ? null : s.ToCoreSpatialReference<ArcGIS.Core.Geometry.SpatialReference>().Wkt;
+                return s == null ? null : s.GetOrigin().Wkt;
             }
             set
             {
                 try
                 {
                     var sr = ArcGIS.Core.Geometry.SpatialReferenceBuilder.CreateSpatialReference(value);
-                    _spatialReference = sr == null ? null : sr.ToSpatialReference();
+                    _spatialReference = sr == null ? null : sr.ObtainProxy();
                 }
                 catch { }
             }
@@ -66,7 +66,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
         #region private
 
         private ISpatialReference _spatialReference;
-        private readonly ISpatialReference _defaultSpatialReference = ArcGIS.Core.Geometry.SpatialReferenceBuilder.CreateSpatialReference(4326).ToSpatialReference();
+        private readonly ISpatialReference _defaultSpatialReference = ArcGIS.Core.Geometry.SpatialReferenceBuilder.CreateSpatialReference(4326).ObtainProxy();
 
         #endregion
     }
