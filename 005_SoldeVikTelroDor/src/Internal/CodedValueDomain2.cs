@@ -16,23 +16,21 @@ namespace SoldeVik.TelroDor.Internal {
 
         public CodedValueDomain2 () : base (DomainType.CodedValue) {
             Description = null;
-            FieldType = null;
             MergePolicy = DomainMergePolicy.DefaultValue;
             SplitPolicy = DomainSplitPolicy.DefaultValue;
-            CaseSensitive = false;
+            IsEnabled = false;
         }
 
         public CodedValueDomain2 (ArcGIS.Core.Data.CodedValueDomain domain) : this () {
-            CaseSensitive = true;
-            Name = Natural (domain.GetName ());
+            IsEnabled = true;
+            Name = OriginalName = domain.GetName ();
             OriginalDescription = domain.GetDescription ();
             Description = OriginalDescription;
-            OriginalFieldType = domain.GetFieldType ();
-            FieldType = OriginalFieldType;
-            OriginalSplitPolicy = ToSplitPolicy (domain.GetSplitPolicy ());
-            SplitPolicy = OriginalSplitPolicy;
-            OriginalMergePolicy = ToMergePolicy (domain.GetMergePolicy ());
-            MergePolicy = OriginalMergePolicy;
+            FieldType = domain.GetFieldType ().FromArcGisFieldType ();
+            DefaultSplitPolicy = domain.GetSplitPolicy ().ToDomainSplitPolicy ();
+            SplitPolicy = DefaultSplitPolicy;
+            DefaultMergePolicy = domain.GetMergePolicy ().ToDomainMergePolicy ();
+            MergePolicy = DefaultMergePolicy;
             foreach (KeyValuePair<object, string> codedValue in domain.GetCodedValuePairs ())
                 AddEntry (codedValue.Key, codedValue.Value);
             initialValues = codedValues.Select (d => new CodedValue (d.Code, d.Name)).ToList ();
@@ -56,19 +54,19 @@ namespace SoldeVik.TelroDor.Internal {
         public int Count => codedValues.Count;
 
         public void AddEntry (object code, string name) {
-            ToCodeType (code, out object c);
+            TryConvertValue (code, out object c);
             codedValues.Add (new CodedValue (c, name));
         }
 
         public void InsertEntry (int index, object code, string name) {
             if (index < 0 || index >= codedValues.Count) throw new IndexOutOfRangeException ();
-            ToCodeType (code, out object c);
+            TryConvertValue (code, out object c);
             codedValues.Insert (index, new CodedValue (c, name));
         }
 
         public void RemoveByValue (object code) {
-            ToCodeType (code, out object c);
-            codedValues.RemoveAll (d => CodeComparer.Compare (d.Code, c) == 0);
+            TryConvertValue (code, out object c);
+            codedValues.RemoveAll (d => Comparer.Compare (d.Code, c) == 0);
         }
 
         public void RemoveAt (int index) {
@@ -100,7 +98,7 @@ namespace SoldeVik.TelroDor.Internal {
 
         public void SetValue (int index, object value) {
             if (index < 0 || index >= codedValues.Count) throw new IndexOutOfRangeException ();
-            ToCodeType (value, out object v);
+            TryConvertValue (value, out object v);
             codedValues [index].Code = v;
         }
 
@@ -116,13 +114,13 @@ namespace SoldeVik.TelroDor.Internal {
                 (descending ? -1 : 1) * (
                 StringComparer.Compare (x.Name, y.Name) is int c && (c == 0 ? 0 : 1) is int n && n != 0
                 ? c
-                : CodeComparer.Compare (x.Code, y.Code)));
+                : Comparer.Compare (x.Code, y.Code)));
         }
 
         public void SortByValue (bool descending) {
             codedValues.Sort ((x, y) =>
                 (descending ? -1 : 1) * (
-                CodeComparer.Compare (x.Code, y.Code) is int c && (c == 0 ? 0 : 1) is int n && n != 0
+                Comparer.Compare (x.Code, y.Code) is int c && (c == 0 ? 0 : 1) is int n && n != 0
                 ? c
                 : StringComparer.Compare (x.Name, y.Name)));
         }
@@ -131,7 +129,7 @@ namespace SoldeVik.TelroDor.Internal {
             if (base.IsModified () || initialValues is null || initialValues.Count != Count)
                 return true;
             for (int i = 0; i < Count; i++) {
-                if (!string.Equals (codedValues [i].Name, initialValues [i].Name) || CodeComparer.Compare (codedValues [i].Code, initialValues [i].Code) != 0) {
+                if (!string.Equals (codedValues [i].Name, initialValues [i].Name) || Comparer.Compare (codedValues [i].Code, initialValues [i].Code) != 0) {
                     return true;
                 }
             }
@@ -150,12 +148,12 @@ namespace SoldeVik.TelroDor.Internal {
             initialValues = null;
         }
         public override bool IsValidValue (object code) {
-            return ToCodeType (code, out object c) && codedValues.Any (d => CodeComparer.Compare (d.Code, c) == 0);
+            return TryConvertValue (code, out object c) && codedValues.Any (d => Comparer.Compare (d.Code, c) == 0);
         }
         protected override void InitializeDefaults () {
             base.InitializeDefaults ();
             foreach (CodedValue codedValue in codedValues)
-                codedValue.Code = ToCodeType (codedValue.Code, out object c) ? c : GetFieldDefaultCode ();
+                codedValue.Code = TryConvertValue (codedValue.Code, out object c) ? c : GetDefaultValue ();
         }
         public override bool IsValidMergePolicy (DomainMergePolicy policy) {
             return policy == DomainMergePolicy.DefaultValue;

@@ -200,7 +200,7 @@ namespace SoldeVik.TelroDor.Internal
 		}
 
 		///<summary>The type of values handled by this domain.</summary>
-		public DomainValueType ValueType => fieldType.flvm();
+		public DomainValueType ValueType => fieldType.ToDomainValueType();
 		#endregion
 
 		///<summary>Converts an ESRI <see cref="ArcGIS.Core.Data.Domain"/> instance to an open domain.</summary>
@@ -211,13 +211,13 @@ namespace SoldeVik.TelroDor.Internal
 			switch (domain)
 			{
 				case CodedValueDomain codedDomain:
-					return codedDomain.dlpm();
+					return new CodedValueDomain2(codedDomain);
 
 				case RangeDomain rangeDomain:
-					return rangeDomain.dlpn();
+					return new RangeDomainImpl(rangeDomain);
 
 				default:
-					throw SingletonHolder2776.cyfm(StringResourceDecoder.Decrypt("", 61005), StringResourceDecoder.Decrypt("", 58480));
+					throw SingletonHolder2776.CreateArgumentException(StringResourceDecoder.Decrypt("", 61005), StringResourceDecoder.Decrypt("", 58480));
 			}
 		}
 
@@ -374,7 +374,7 @@ namespace SoldeVik.TelroDor.Internal
 				return true;
 
 			// Determine type code.
-			TypeCode bCode = fieldType.clms();
+			TypeCode bCode = fieldType.ToTypeCode();
 
 			return aCode == bCode;
 		}
@@ -384,7 +384,7 @@ namespace SoldeVik.TelroDor.Internal
 		protected void VerifyValueType(object value)
 		{
 			if (!IsTypeCodeMatch(value))
-				throw SingletonHolder2776.cyfm(StringResourceDecoder.Decrypt("", 58503), StringResourceDecoder.Decrypt("", 59250));
+				throw SingletonHolder2776.CreateArgumentException(StringResourceDecoder.Decrypt("", 58503), StringResourceDecoder.Decrypt("", 59250));
 		}
 
 		///<summary>Returns the default value for this domain.</summary>
@@ -395,6 +395,29 @@ namespace SoldeVik.TelroDor.Internal
 				return null;
 
 			return o;
+		}
+
+		///<summary>Tries to convert the specified value to a value of the correct type for this domain.</summary>
+		///<param name="value">The value to convert.</param>
+		///<param name="newValue">The converted value, if the conversion succeeded.</param>
+		///<returns><see langword="true"/> if the value was succesfully converted, <see langword="false"/> if the value cannot be converted.</returns>
+		public bool TryConvertValue(object value, out object newValue)
+		{
+			switch (value)
+			{
+				case short v: return TryConvertFromInt16(v, out newValue);
+				case int v: return TryConvertFromInt32(v, out newValue);
+				case long v: return TryConvertFromInt64(v, out newValue);
+				case float v: return TryConvertFromSingle(v, out newValue);
+				case double v: return TryConvertFromDouble(v, out newValue);
+				case string v: return TryConvertFromString(v, out newValue);
+				case DateTime v: return TryConvertFromDateTime(v, out newValue);
+				case DateOnly v: return TryConvertFromDateOnly(v, out newValue);
+				case TimeOnly v: return TryConvertFromTimeOnly(v, out newValue);
+				default:
+					newValue = null;
+					return false;
+			}
 		}
 
 		///<summary>Tries to convert the specied value to a value of the correct type for this domain.</summary>
@@ -745,11 +768,11 @@ namespace SoldeVik.TelroDor.Internal
 					return true;
 
 				case DomainFieldType.DateOnly:
-					newValue = value.ToDateOnly();
+					newValue = DateOnly.FromDateTime(value);
 					return true;
 
 				case DomainFieldType.TimeOnly:
-					newValue = value.ToTimeOnly();
+					newValue = TimeOnly.FromDateTime(value);
 					return true;
 
 				case DomainFieldType.BigInteger:

@@ -66,6 +66,11 @@ namespace SoldeVik.TelroDor.Internal
   {
     private readonly char[] invalidChars;
 
+    public TextValidator(ArcGIS.Core.Data.Geodatabase geodatabase)
+    {
+      invalidChars = geodatabase is null ? Array.Empty<char>() : geodatabase.GetSQLSyntax().GetInvalidCharacters().ToCharArray();
+    }
+
     public bool IsValid(string a)
     {
       return !SingletonHolder2215.cnwv(a) && SingletonHolder4828.djnb(a, invalidChars) < 0;

@@ -106,7 +106,7 @@ public sealed class GeodatabaseDomainStore {
 	public Task LoadWorkspaceAsync(string path) => QueuedTask.Run(() => SetWorkspace(path));
 
 	public void SetWorkspace(string path) {
-		Geodatabase geodatabase = GeodatabaseUtilities.OpenGeodatabase(path);
+		Geodatabase geodatabase = DatasetUtilities.OpenGeodatabase(path);
 		string workspacePath = string.Empty;
 		if (geodatabase is not null)
 			workspacePath = path;
@@ -124,7 +124,7 @@ public sealed class GeodatabaseDomainStore {
 			return false;
 		if (_pendingNames.Count > 0)
 			return true;
-		return _domains.Keys.Any(static d => d.IsModified);
+		return _domains.Keys.Any(static d => d.IsModified());
 	}
 
 	public void AddDomain(DomainDefinition domain) {
@@ -156,10 +156,10 @@ public sealed class GeodatabaseDomainStore {
 			name = DefaultDomainName;
 
 		TextValidator validator = CurrentTable ?? new TextValidator(null);
-		string result = validator.MakeValid(name);
+		string result = validator.Validate(name);
 		int seq = 1;
 		while (FindDomainByName(result) is not null)
-			result = validator.MakeValid(string.Concat(name, StringResourceDecoder.Decrypt("", 58884), (seq++).ToString(CultureInfo.InvariantCulture)));
+			result = validator.Validate(string.Concat(name, StringResourceDecoder.Decrypt("", 58884), (seq++).ToString(CultureInfo.InvariantCulture)));
 		return result;
 	}
 
@@ -180,7 +180,7 @@ public sealed class GeodatabaseDomainStore {
 		if (!_domains.TryGetValue(domain, out _))
 			return;
 		_domains.Remove(domain);
-		if (domain.IsPersisted)
+		if (domain.IsEnabled)
 			_pendingNames.Add(domain.OriginalName);
 	}
 
@@ -229,7 +229,7 @@ public sealed class GeodatabaseDomainStore {
 	private static bool IsCancelled(IProgressReporter reporter) {
 		if (reporter is null)
 			return false;
-		return reporter.IsCancelled;
+		return reporter.IsCanceled;
 	}
 
 	private void ResetDomains() {
@@ -273,7 +273,7 @@ public sealed class GeodatabaseDomainStore {
 		ThrowIfCancelled(reporter);
 
 		Dictionary<string, DomainDefinition> persisted = _domains
-			.Where(static kv => kv.Key.IsPersisted)
+			.Where(static kv => kv.Key.IsEnabled)
 			.ToDictionary(static kv => kv.Value, static kv => kv.Key);
 		string gdbPath = Geodatabase.GetPath().LocalPath;
 
@@ -293,7 +293,7 @@ public sealed class GeodatabaseDomainStore {
 				try {
 					IGPResult result = await GeoprocessingHelpers.AlterDomainAsync(gdbPath, name, domain.Name, domain.Description, domain.SplitPolicy, domain.MergePolicy, null, GPExecuteToolFlags.None);
 					FieldResultHandler.ThrowIfFailed(result, GeoprocessingHelpers.ToolNames.AlterFieldTool);
-					domain.AcceptNameChange();
+					domain.OriginalName = domain.Name;
 					name = domain.Name;
 				} catch (Exception ex) {
 					failed = true;
@@ -343,11 +343,11 @@ public sealed class GeodatabaseDomainStore {
 					}
 
 					for (int i = 0; i < coded.Count; i++) {
-						(string code, string description) = coded.GetItemText(i);
+						(string code, string description) = coded.GetEntryAsStrings(i);
 						IGPResult result = await GeoprocessingHelpers.AddCodedValueToDomainAsync(gdbPath, domain.Name, code, description, null, GPExecuteToolFlags.None);
 						FieldResultHandler.ThrowIfFailed(result, GeoprocessingHelpers.ToolNames.CalculateFieldTool);
 					}
-					coded.AcceptChanges();
+					coded.RebuildSnapshot();
 				} catch (Exception ex) {
 					failed = true;
 					errors.Add(new GPException(string.Format(Properties.Resources.SetCodedValuesFailed, domain.Name, GetErrorMessage(ex))));
@@ -363,15 +363,15 @@ public sealed class GeodatabaseDomainStore {
 		ThrowIfCancelled(reporter);
 
 		string gdbPath = Geodatabase.GetPath().LocalPath;
-		List<DomainDefinition> newDomains = _domains.Keys.Where(static d => !d.IsPersisted).ToList();
+		List<DomainDefinition> newDomains = _domains.Keys.Where(static d => !d.IsEnabled).ToList();
 		foreach (DomainDefinition domain in newDomains) {
 			ThrowIfCancelled(reporter);
 			Exception failure = null;
 			try {
-				IGPResult result = await GeoprocessingHelpers.CreateDomainAsync(gdbPath, domain.Name, domain.Description, domain.FieldType, domain.DomainType, domain.SplitPolicy, domain.MergePolicy, null, GPExecuteToolFlags.None);
+				IGPResult result = await GeoprocessingHelpers.CreateDomainAsync(gdbPath, domain.Name, domain.Description, domain.FieldType, domain.Type, domain.SplitPolicy, domain.MergePolicy, null, GPExecuteToolFlags.None);
 				FieldResultHandler.ThrowIfFailed(result, GeoprocessingHelpers.ToolNames.ListDomainsTool);
-				domain.IsPersisted = true;
-				domain.AcceptNameChange();
+				domain.IsEnabled = true;
+				domain.OriginalName = domain.Name;
 
 				if (domain is RangeDomainImpl range) {
 					(string min, string max) = range.GetRangeText();
@@ -380,11 +380,11 @@ public sealed class GeodatabaseDomainStore {
 					range.AcceptChanges();
 				} else if (domain is CodedValueDomain2 coded) {
 					for (int i = 0; i < coded.Count; i++) {
-						(string code, string description) = coded.GetItemText(i);
+						(string code, string description) = coded.GetEntryAsStrings(i);
 						result = await GeoprocessingHelpers.AddCodedValueToDomainAsync(gdbPath, domain.Name, code, description, null, GPExecuteToolFlags.None);
 						FieldResultHandler.ThrowIfFailed(result, GeoprocessingHelpers.ToolNames.CalculateFieldTool);
 					}
-					coded.AcceptChanges();
+					coded.RebuildSnapshot();
 				}
 
 				RefreshDomain(domain);
@@ -396,8 +396,8 @@ public sealed class GeodatabaseDomainStore {
 				continue;
 
 			await GeoprocessingHelpers.DeleteDomainAsync(gdbPath, domain.Name, null, GPExecuteToolFlags.None);
-			domain.ResetOriginalName();
-			domain.IsPersisted = false;
+			domain.OriginalName = null;
+			domain.IsEnabled = false;
 			errors.Add(new GPException(string.Format(Properties.Resources.CreateDomainFailed, domain.Name, GetErrorMessage(failure))));
 		}
 	}
@@ -423,7 +423,7 @@ public sealed class GeodatabaseDomainStore {
 	}
 
 	private static bool CodedValuesEqual(CodedValueDomain2 domain, CodedValueDomain gdbDomain) {
-		int count = gdbDomain.GetCount();
+		int count = gdbDomain.GetCodedValuePairs().Count;
 		if (domain.Count != count)
 			return false;
 
@@ -431,8 +431,8 @@ public sealed class GeodatabaseDomainStore {
 		for (int i = 0; i < count; i++) {
 			if (!domain.TryConvertValue(pairs.Keys[i], out object code))
 				continue;
-			(object value, string name) = domain.GetItem(i);
-			if (domain.ValueComparer.Compare(value, code) != 0)
+			(object value, string name) = domain.GetCodeAndName(i);
+			if (domain.Comparer.Compare(value, code) != 0)
 				return false;
 			if (!string.Equals(name, pairs.Values[i], StringComparison.Ordinal))
 				return false;
@@ -445,14 +445,14 @@ public sealed class GeodatabaseDomainStore {
 
 	private static bool MinValueEquals(RangeDomainImpl domain, RangeDomain gdbDomain)
 		=> domain.TryConvertValue(gdbDomain.GetMinValue(), out object value)
-			&& domain.ValueComparer.Compare(domain.MinValue, value) == 0;
+			&& domain.Comparer.Compare(domain.MinValue, value) == 0;
 
 	private static bool MaxValueEquals(RangeDomainImpl domain, RangeDomain gdbDomain)
 		=> domain.TryConvertValue(gdbDomain.GetMaxValue(), out object value)
-			&& domain.ValueComparer.Compare(domain.MaxValue, value) == 0;
+			&& domain.Comparer.Compare(domain.MaxValue, value) == 0;
 
 	private static void ThrowIfCancelled(IProgressReporter reporter) {
-		if (reporter.IsCancelled)
+		if (reporter.IsCanceled)
 			throw new UserCancelException();
 	}
 

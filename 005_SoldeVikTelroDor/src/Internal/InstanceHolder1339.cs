@@ -6,4 +6,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class InstanceHolder1339
 {
     public static string cthq(IParameter parameter) => parameter.Name;
+
+    public static string GetName(IParameter parameter) => parameter.Name;
 }
