@@ -81,7 +81,7 @@ public sealed class GeodatabaseDomainStore {
 					return path;
 
 				// otherwise, try the connection of the map members
-				path = children.Select(static mm => MapMemberConnectionResolver.Resolve(mm).ToString()).FirstOrDefault();
+				path = children.Select(static mm => MapMemberConnectionResolver.GetDataConnection(mm).ToString()).FirstOrDefault();
 				return path;
 			}
 		} catch { }
@@ -368,7 +368,7 @@ public sealed class GeodatabaseDomainStore {
 			ThrowIfCancelled(reporter);
 			Exception failure = null;
 			try {
-				IGPResult result = await GeoprocessingHelpers.CreateDomainAsync(gdbPath, domain.Name, domain.Description, domain.FieldType, domain.Type, domain.SplitPolicy, domain.MergePolicy, null, GPExecuteToolFlags.None);
+				IGPResult result = await GeoprocessingHelpers.CreateDomainAsync(domain.SplitPolicy, domain.MergePolicy, domain.Type, domain.FieldType, gdbPath, domain.Name, domain.Description, null, GPExecuteToolFlags.None);
 				FieldResultHandler.ThrowIfFailed(result, GeoprocessingHelpers.ToolNames.ListDomainsTool);
 				domain.IsEnabled = true;
 				domain.OriginalName = domain.Name;
