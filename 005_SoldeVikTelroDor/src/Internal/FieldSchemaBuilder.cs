@@ -18,33 +18,32 @@ namespace SoldeVik.TelroDor.Internal
     protected override async Task EnsureReadyAsync(ICancelTracker cancelTracker)
     {
       var cancellationToken = cancelTracker is ICancellationSource cancellationSource
-        ? cancellationSource.CancellationToken
+        ? cancellationSource.Token
         : (CancellationToken?) null;
       var parameters = Enumerable.Empty<GeoprocessingHelpers.FieldDefinition>();
       var properties = dataSource.Properties;
       if (properties != null)
         parameters = parameters.Union(properties.Select(item => CreateField(item.Value,
-          item.Key == Internal.FieldProperties.SPATIAL_REFERENCE ? 1024 : -1)));
+          item.Key == FieldProperties.SPATIAL_REFERENCE ? 1024 : -1)));
       var statistics = dataSource.Statistics;
       if (statistics != null)
         parameters = parameters.Union(statistics.Select(item => CreateField(item.Value, -1)));
       var parameterValues = parameters.ToArray();
       if (parameterValues.Length == 0)
         return;
-      await GeoprocessingExecutor.ExecuteToolAsync(GeoprocessingHelpers.AddFields(OutputTable, parameterValues),
-        cancellationToken, GPExecuteToolFlags.None);
-      await ValidateFieldsAsync(parameterValues, cancellationToken);
+      await GeoprocessingHelpers.AddFields(DatasetName, cancellationToken, parameterValues);
+      await ProcessItemsAsync(parameterValues, cancellationToken);
     }
 
     protected override Task FinishAsync(ICancelTracker cancelTracker)
     {
       var accumulators = new List<FieldAccumulator>();
-      var source = dataSource.Source;
-      var table = OpenOutputTable();
+      var source = dataSource.InputLayer;
+      var table = Table;
       var results = new Dictionary<int, IList<Tuple<int, object>>>();
       foreach (var field in dataSource.InputFields)
       {
-        var fieldIndex = source.FindField(field.GetName());
+        var fieldIndex = source.FindField(field.Name);
         AddStatistics(accumulators, dataSource.Statistics, table, field, fieldIndex);
         AddProperties(results, dataSource.Properties, table, field, fieldIndex);
       }
@@ -55,7 +54,7 @@ namespace SoldeVik.TelroDor.Internal
 
     private static GeoprocessingHelpers.FieldDefinition CreateField(FieldDefinition definition, int length = -1)
     {
-      var field = new GeoprocessingHelpers.FieldDefinition(definition.Name, definition.FieldType.ToGPFieldType(),
+      var field = new GeoprocessingHelpers.FieldDefinition(definition.Name, definition.Type.ToGPFieldType(),
         null);
       if (length > 0)
         field.Length = length;
@@ -64,7 +63,7 @@ namespace SoldeVik.TelroDor.Internal
 
     private static bool IsValidField(IFieldDefinition field, FieldStatistics statistic)
     {
-      var fieldType = field.ToType();
+      var fieldType = field.FieldType;
       switch (fieldType)
       {
         case Objects.Data.FieldType.Geometry when (statistic == FieldStatistics.COUNT || statistic == FieldStatistics.NULLS):
@@ -81,7 +80,7 @@ namespace SoldeVik.TelroDor.Internal
         case FieldStatistics.COUNT:
           return true;
         case FieldStatistics.NULLS:
-          return field.IsNullable();
+          return field.IsNullable;
         case FieldStatistics.DUPLICATES:
           return fieldType != Objects.Data.FieldType.Blob && fieldType != Objects.Data.FieldType.Raster &&
                  fieldType != Objects.Data.FieldType.XML;
@@ -117,7 +116,7 @@ namespace SoldeVik.TelroDor.Internal
         var statistic = parameter.Key;
         var result = IsValidField(field, statistic)
           ? CreateAccumulator(statistic, fieldIndex, target)
-          : FieldAccumulator.CreateEmpty(fieldIndex, target);
+          : new NullAccumulator(fieldIndex, target);
         if (result != null)
           results.Add(result);
       }
@@ -190,35 +189,35 @@ namespace SoldeVik.TelroDor.Internal
       object value = null;
       switch (key)
       {
-        case Internal.FieldProperties.NAME:
-          value = field.GetName();
+        case FieldProperties.NAME:
+          value = field.Name;
           break;
-        case Internal.FieldProperties.TYPE:
-          value = field.ToType().ToString();
+        case FieldProperties.TYPE:
+          value = field.FieldType.ToString();
           break;
-        case Internal.FieldProperties.ALIAS:
-          value = field.GetAlias();
+        case FieldProperties.ALIAS:
+          value = field.AliasName;
           break;
-        case Internal.FieldProperties.PRECISION:
-          value = field.GetPrecision();
+        case FieldProperties.PRECISION:
+          value = field.Precision;
           break;
-        case Internal.FieldProperties.DEFAULT:
-          value = field.GetDefaultValue();
+        case FieldProperties.DEFAULT:
+          value = field.DefaultValue;
           break;
-        case Internal.FieldProperties.EDITABLE:
-          value = field.IsEditable();
+        case FieldProperties.EDITABLE:
+          value = field.IsEditable;
           break;
-        case Internal.FieldProperties.LENGTH:
-          value = field.GetLength();
+        case FieldProperties.LENGTH:
+          value = field.Length;
           break;
-        case Internal.FieldProperties.NULLABLE:
-          value = field.IsNullable();
+        case FieldProperties.NULLABLE:
+          value = field.IsNullable;
           break;
-        case Internal.FieldProperties.REQUIRED:
-          value = field.IsRequired();
+        case FieldProperties.REQUIRED:
+          value = field.IsRequired;
           break;
-        case Internal.FieldProperties.SCALE:
-          value = field.GetScale();
+        case FieldProperties.SCALE:
+          value = field.Scale;
           break;
       }
       if (!target.TryGetValue(fieldIndex, out var list))

@@ -308,10 +308,10 @@ public sealed class GeodatabaseDomainStore {
 				if (!RangeEquals(range, gdbRange)) {
 					refresh = true;
 					try {
-						(string min, string max) = range.GetRangeText();
+						(string min, string max) = range.GetDefaultStringPair();
 						IGPResult result = await GeoprocessingHelpers.SetValueForRangeDomainAsync(gdbPath, name, min, max, null, GPExecuteToolFlags.None);
 						FieldResultHandler.ThrowIfFailed(result, GeoprocessingHelpers.ToolNames.DeleteFieldTool);
-						range.AcceptChanges();
+						range.CaptureDefaults();
 					} catch (Exception ex) {
 						failed = true;
 						errors.Add(new GPException(string.Format(Properties.Resources.SetRangeFailed, domain.Name, GetErrorMessage(ex))));
@@ -374,10 +374,10 @@ public sealed class GeodatabaseDomainStore {
 				domain.OriginalName = domain.Name;
 
 				if (domain is RangeDomainImpl range) {
-					(string min, string max) = range.GetRangeText();
+					(string min, string max) = range.GetDefaultStringPair();
 					result = await GeoprocessingHelpers.SetValueForRangeDomainAsync(gdbPath, domain.Name, min, max, null, GPExecuteToolFlags.None);
 					FieldResultHandler.ThrowIfFailed(result, GeoprocessingHelpers.ToolNames.DeleteFieldTool);
-					range.AcceptChanges();
+					range.CaptureDefaults();
 				} else if (domain is CodedValueDomain2 coded) {
 					for (int i = 0; i < coded.Count; i++) {
 						(string code, string description) = coded.GetEntryAsStrings(i);

@@ -31,6 +31,10 @@ internal class ImportOptions
             fileFilter = value; 
         }
     }
+    public string OutputWorkspace { get; set; }
+
+    public string OutputName { get; set; }
+
     public string OutputPath {
         get { 
             return folderLabel; }

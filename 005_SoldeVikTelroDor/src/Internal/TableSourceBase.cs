@@ -42,7 +42,7 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             this.DatasetName = await QueuedTask.Run(() => this.ResolveNameAsync(cancelTracker));
-            cancelTracker?.ThrowIfCanceled();
+            cancelTracker?.ThrowIfCancellationRequested();
 
             bool hadEdits = Project.Current.HasEdits;
             this.Table = await DatasetUtilities.OpenDatasetAsync<Table>(this.DatasetName);
@@ -52,7 +52,7 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             await QueuedTask.Run(() => this.EnsureReadyAsync(cancelTracker));
-            cancelTracker?.ThrowIfCanceled();
+            cancelTracker?.ThrowIfCancellationRequested();
             await QueuedTask.Run(() => this.FinishAsync(cancelTracker));
             await this.ValidatePathAsync(this.DatasetName!);
 
@@ -64,7 +64,7 @@ namespace SoldeVik.TelroDor.Internal
 
         protected virtual void ValidateSource()
         {
-            DataSource? source = this.dataSource.DataSource;
+            DataSource? source = this.dataSource.InputLayer;
             if (source == null)
                 throw new Exception("No data source specified.");
 
@@ -97,11 +97,11 @@ namespace SoldeVik.TelroDor.Internal
             if (cancelTracker is not null)
             {
                 cancelTracker.Message = Resources.MsgDeletingOutput;
-                cancelTracker.ThrowIfCanceled();
+                cancelTracker.ThrowIfCancellationRequested();
             }
 
             var source = cancelTracker as ICancellationSource;
-            CancellationToken? token = source is null ? (CancellationToken?)null : source.CancellationToken;
+            CancellationToken? token = source is null ? (CancellationToken?)null : source.Token;
 
             string workspace = this.dataSource.OutputWorkspace;
             string name = this.dataSource.OutputName;
@@ -140,7 +140,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             if (cancelTracker is not null)
             {
-                cancelTracker.ThrowIfCanceled();
+                cancelTracker.ThrowIfCancellationRequested();
                 cancelTracker.Message = Resources.MsgCreatingOutput;
             }
 
