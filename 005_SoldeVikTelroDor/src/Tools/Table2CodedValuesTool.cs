@@ -41,12 +41,12 @@ namespace SoldeVik.TelroDor.Tools
             EnumValueParameter<DomainUpdateOption>? updateOption = default;
 
             codeField = new FieldSelector(Name, "code_field", ParameterType.Required, ParameterDirection.Input);
-            codeField.FieldFilter = _domain.FieldType.AsFilter();
-            codeField.SourceParameter = inputDataSource;
+            codeField.AddFilters(_domain.FieldType.GetFilters());
+            codeField.AddHostParameter(inputDataSource);
 
             descriptionField = new FieldSelector(Name, "desc_field", ParameterType.Optional, ParameterDirection.Input);
-            descriptionField.FieldFilter = FieldTypeSets.Text;
-            descriptionField.SourceParameter = inputDataSource;
+            descriptionField.AddFilter(SoldeVik.TelroDor.Objects.Data.FieldType.String);
+            descriptionField.AddHostParameter(inputDataSource);
 
             EnumValueParameter<DomainUpdateOption> inputUpdateOption = new EnumValueParameter<DomainUpdateOption>(Name, "domain_update_option", ParameterType.Optional, ParameterDirection.Input, null);
             inputUpdateOption.Value = DomainUpdateOption.Append;
@@ -68,15 +68,15 @@ namespace SoldeVik.TelroDor.Tools
 
             if (paramName == "in_table")
             {
-                if (!param.HasBeenValidated)
+                if (!((ToolParameter2)param).HasBeenValidated)
                 {
-                    IFieldSource? fieldSource = ((SourceItemList)param).Value as IFieldSource;
+                    IFieldSource? fieldSource = ((SourceItemList)param).FirstEntry as IFieldSource;
                     if (fieldSource is not null)
                     {
                         IFieldDefinition[]? fields = fieldSource.Fields;
                         if (fields is not null && fields.Length != 0)
                         {
-                            if (!fields.Any(field => FieldTypeSets.CodedValue.Contains(field.FieldType)))
+                            if (!fields.Any(field => _domain.FieldType.GetFilters().Contains(field.FieldType)))
                             {
                                 result.AddError(Strings.ErrorInvalidInputField, ErrorSeverity.High);
                             }
@@ -90,11 +90,11 @@ namespace SoldeVik.TelroDor.Tools
             }
             else if (paramName == "code_field")
             {
-                result.SetInputFields((FieldSelector)param, (SourceItemList)Parameters["in_table"], FieldTypeSets.CodedValue.ToArray());
+                Table2DomainTool.ValidateFieldParameter(result, (FieldSelector)param, (SourceItemList)Parameters["in_table"], _domain.FieldType.GetFilters().ToArray());
             }
             else if (paramName == "desc_field")
             {
-                result.SetInputFields((FieldSelector)param, (SourceItemList)Parameters["in_table"], FieldTypeSets.Text.ToArray());
+                Table2DomainTool.ValidateFieldParameter(result, (FieldSelector)param, (SourceItemList)Parameters["in_table"], new[] { SoldeVik.TelroDor.Objects.Data.FieldType.String });
             }
 
             return Task.FromResult(result);
@@ -112,7 +112,7 @@ namespace SoldeVik.TelroDor.Tools
                 useSelection = await inputDataSourceParameter.UseSelectionAsync();
             }
 
-            var dataSource = inputDataSourceParameter.Value;
+            var dataSource = inputDataSourceParameter.FirstEntry;
 
             var codeFieldParameter = (FieldSelector)parameters["code_field"];
             var codeField = codeFieldParameter.SelectedFieldName;
@@ -123,7 +123,7 @@ namespace SoldeVik.TelroDor.Tools
 
             await QueuedTask.Run(() =>
             {
-                ParameterStatistics.SetDataSource(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
                 ParameterStatistics.SetEnumValue(updateOptionParam, Name, StatisticsPropertyType.UpdateDomainValuesType);
 
                 UpdateCodedValueDomain(
@@ -207,7 +207,7 @@ namespace SoldeVik.TelroDor.Tools
                     var code = r[codeFieldIndex];
                     if (code is not null)
                     {
-                        if (domain.TryGetValue(code, out object? codedValueName))
+                        if (domain.TryConvertValue(code, out object? codedValueName))
                         {
                             if (codedValueName is not null)
                             {

@@ -26,21 +26,21 @@ namespace SoldeVik.TelroDor.Tools
 		public override Internal.IParameterCollection ConstructParameters()
 		{
 			var options = new Internal.DatasetOptions();
-			options.DatasetTypes = XtDatasetType.FeatureClass | XtDatasetType.Table;
-			var input = Internal.ParameterHelpers.CreateInputDatasetParameter(
+			options.DatasetType = XtDatasetType.FeatureClass | XtDatasetType.Table;
+			var input = new Internal.SourceItemList(
 				Name,
 				ParameterNames.InputTable,
 				options,
-				Parameters.ParameterType.Required,
+				SoldeVik.TelroDor.Parameters.ParameterType.Required,
 				false);
-			var target = Internal.ParameterHelpers.CreateFieldParameter(
+			var target = new Internal.FieldSelector(
 				Name,
 				ParameterNames.ValueField,
-				Parameters.ParameterType.Required,
-				Parameters.ParameterDirection.Input);
+				SoldeVik.TelroDor.Parameters.ParameterType.Required,
+				SoldeVik.TelroDor.Parameters.ParameterDirection.Input);
 
-			target.Filter = Internal.ParameterHelpers.CreateFieldTypeFilter(_domain.FieldType);
-			target.SetDependencies(input);
+			target.AddFilters(Internal.DomainFieldExtensions.GetFilters(_domain.FieldType));
+			target.AddHostParameter(input);
 			var @params = new Internal.NamedItemCollection();
 			@params.Add(input);
 			@params.Add(target);
@@ -49,14 +49,14 @@ namespace SoldeVik.TelroDor.Tools
 
 		protected override Task<Internal.IMessageLog> ValidateParameterInternal(Internal.IMessageLog result, Internal.IParameter param)
 		{
-			var name = Internal.ParameterHelpers.Name(param);
+			var name = param.Name;
 
 			if (name == ParameterNames.InputTable)
 			{
-				if (Internal.ParameterHelpers.HasError(param))
+				if (((Internal.ToolParameter2)param).HasError)
 					return Task.FromResult(result);
 
-				var de = ParameterUtils.GetValue((Internal.SourceItemList)param) as Internal.IFieldSource;
+				var de = ((Internal.SourceItemList)param).FirstEntry as Internal.IFieldSource;
 				if (de == null)
 					return Task.FromResult(result);
 
@@ -67,17 +67,17 @@ namespace SoldeVik.TelroDor.Tools
 					result.AddError(ToolMessages.NoSuitableFields, Internal.ErrorSeverity.High);
 					return Task.FromResult(result);
 				}
-				if (fields.Any(x => DomainUtils.RangeFieldTypes.Contains(x.FieldType)))
+				if (fields.Any(x => Internal.DomainFieldExtensions.GetFilters(_domain.FieldType).Contains(x.FieldType)))
 					return Task.FromResult(result);
 
 				result.AddError(ToolMessages.NoSuitableFields, Internal.ErrorSeverity.High);
 			}
 			else if (name == ParameterNames.ValueField)
 			{
-				ParameterUtils.ValidateFieldParameter(result,
+				Table2DomainTool.ValidateFieldParameter(result,
 								(Internal.FieldSelector)param,
-								(Internal.SourceItemList)ToolParameters[ParameterNames.InputTable],
-								DomainUtils.RangeFieldTypes);
+								(Internal.SourceItemList)Parameters[ParameterNames.InputTable],
+								Internal.DomainFieldExtensions.GetFilters(_domain.FieldType).ToArray());
 			}
 
 			return Task.FromResult(result);
@@ -86,19 +86,19 @@ namespace SoldeVik.TelroDor.Tools
 		public override async Task Execute(Internal.IParameterCollection parameters, ICancelTracker trackCancel = null, Internal.OptionSet options = null, IToolMessages messages = null)
 		{
 			var inputDataSourceParameter = parameters[ParameterNames.InputTable] as Internal.SourceItemList;
-			var useSelection = Internal.ParameterHelpers.HasData(inputDataSourceParameter)
-				&& await Internal.ParameterHelpers.HasSelectionAsync(inputDataSourceParameter);
+			var useSelection = !inputDataSourceParameter.IsEmpty2
+				&& await inputDataSourceParameter.HasSelection.GetValueAsync();
 
-			Internal.IDataSource dataSource = ParameterUtils.GetValue(inputDataSourceParameter);
+			Internal.IDataSource dataSource = inputDataSourceParameter.FirstEntry;
 			var target = parameters[ParameterNames.ValueField] as Internal.FieldSelector;
 			var valueField = target.SelectedField;
 
 			await QueuedTask.Run(() =>
 			{
-				Internal.ParameterHelpers.PrepareDataSource(inputDataSourceParameter, Name);
+				Statistics.ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
 				UpdateRangeDomain(
 					_domain,
-					DatasetUtils.GetRowSource(dataSource),
+					Internal.SourceExtensions.ToSource(dataSource),
 					valueField,
 					useSelection,
 					trackCancel);
@@ -143,7 +143,7 @@ namespace SoldeVik.TelroDor.Tools
 				if (null == value || DBNull.Value == value)
 					continue;
 
-				if (DomainUtils.TryConvert(domain, value, out object result1))
+				if (domain.TryConvertValue(value, out object result1))
 				{
 					if (minValue == null || comparer.Compare(minValue, result1) > 0)
 						minValue = result1;

@@ -58,7 +58,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
 
         public override IParameterCollection ConstructParameters()
         {
-            var datasetOptions = new DatasetOptions { DatasetTypes = XtDatasetType.FeatureClass };
+            var datasetOptions = new DatasetOptions { DatasetType = XtDatasetType.FeatureClass };
             var inputParameter = new SourceItemList(Name, ParameterNames.InputFeatures, datasetOptions, ParameterType.Required, false);
 
             var splitByFieldParameter = new FieldListParameter(Name, ParameterNames.SplitByField, ParameterType.Required);
@@ -71,7 +71,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
             outTypeParameter.AddHostParameter(inputParameter);
             outTypeParameter.AddUpdateHandler(UpdateOutputType);
 
-            var storageOptions = new DatasetOptions { DatasetTypes = XtDatasetType.Container };
+            var storageOptions = new DatasetOptions { DatasetType = XtDatasetType.Container };
             var outputStorageParameter = new SourceItemList(Name, ParameterNames.OutputStorage, storageOptions, ParameterType.Required, false);
             outputStorageParameter.AddHostParameter(inputParameter);
             outputStorageParameter.AddHostParameter(outTypeParameter);
@@ -79,7 +79,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
 
             var templateParameter = new FieldParameter(Name, ParameterNames.Template, ParameterType.Optional, ParameterDirection.Input);
             templateParameter.AddHostParameter(outputStorageParameter);
-            templateParameter.AddValidator(ValidateTemplate);
+            templateParameter.AddValidationRule(ValidateTemplate);
 
             var appendValueParameter = new EnumValueParameter<DatasetNamePostfixType>(Name, ParameterNames.AppendValue, ParameterType.Required, ParameterDirection.Input, null)
             {
@@ -129,15 +129,15 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
             var storageParam = Parameters[ParameterNames.OutputStorage];
             var outParam = (EnumValueParameter<SplitByAttributesOutputType>)Parameters[ParameterNames.OutType];
             storageParam.Enabled = outParam.Value == SplitByAttributesOutputType.FEATURE_CLASSES;
-            if (!XtSingleton<BehaviorSettings>.Instance.AutoFillOutputStorage || storageParam.HasValue)
+            if (!XtSingleton<BehaviorSettings>.Instance.AutoFillOutputStorage || !storageParam.IsEmpty2)
                 return;
 
             // Fill the output storage with the default location once an input is set
-            var inputDataSource = ((SourceItemList)Parameters[ParameterNames.InputFeatures]).Value;
+            var inputDataSource = ((SourceItemList)Parameters[ParameterNames.InputFeatures]).FirstEntry;
             if (inputDataSource == null || inputDataSource is FailedDataSource)
                 return;
             var path = Utils.GetDefaultWorkspacePath();
-            await storageParam.SetValueAsync(path);
+            await storageParam.SetAsText(path);
         }
         protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result,
             IParameter param)
@@ -147,7 +147,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
                 return result;
 
             var outParam = (EnumValueParameter<SplitByAttributesOutputType>)Parameters[ParameterNames.OutType];
-            if (outParam.IsEmpty2 || outParam.Value != SplitByAttributesOutputType.FEATURE_CLASSES || param.HasError)
+            if (outParam.IsEmpty2 || outParam.Value != SplitByAttributesOutputType.FEATURE_CLASSES || ((ToolParameter2)param).HasError)
                 return result;
 
             var path = param.ValueAsText;
@@ -165,7 +165,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
             {
                 if (string.IsNullOrWhiteSpace(workspacePath))
                     result.AddError(Messages.OutputStorageNotFound, ErrorSeverity.Unspecified);
-                using (var geodatabase = Utils.OpenGeodatabase(workspacePath))
+                using (var geodatabase = DatasetUtilities.OpenGeodatabase(workspacePath))
                 {
                     if (geodatabase != null && geodatabase.GetDefinitions<FeatureDatasetDefinition>()
                             .FirstOrDefault(d => string.Equals(d.GetName(), featureDatasetName, StringComparison.OrdinalIgnoreCase)) == null)
@@ -184,7 +184,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
             if (((EnumValueParameter<SplitByAttributesOutputType>)Parameters[ParameterNames.OutType]).Value == SplitByAttributesOutputType.FEATURE_LAYERS)
                 return result;
 
-            var storageDataSource = ((SourceItemList)Parameters[ParameterNames.OutputStorage]).Value as DatastoreSource;
+            var storageDataSource = ((SourceItemList)Parameters[ParameterNames.OutputStorage]).FirstEntry as DatastoreSource;
             if (storageDataSource == null)
                 return result;
 
@@ -203,7 +203,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
                 return result;
 
             var inDataSrc = (SourceItemList)Parameters[ParameterNames.InputFeatures];
-            var inDataSource = inDataSrc.Value;
+            var inDataSource = inDataSrc.FirstEntry;
             if (inDataSource == null || inDataSource is FailedDataSource)
                 return result;
 
@@ -214,7 +214,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
             var featureSource = inDataSource.GetFeatureSource();
             var useSelection = inDataSrc.UseSelection;
             if (!useSelection)
-                useSelection = await inDataSrc.HasSelectionAsync();
+                useSelection = await inDataSrc.HasSelection.GetValueAsync();
 
             var postfixType = ((EnumValueParameter<DatasetNamePostfixType>)Parameters[ParameterNames.AppendValue]).Value;
             var postfixes = await QueuedTask.Run(() =>
@@ -276,21 +276,21 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
             OptionSet options = null, IToolMessages messages = null)
         {
             var inDataSrc = (SourceItemList)parameters[ParameterNames.InputFeatures];
-            var inDataSource = inDataSrc.Value;
+            var inDataSource = inDataSrc.FirstEntry;
 
             var useInputSelection = (options != null && options.Enabled) || inDataSrc.UseSelection;
             if (!useInputSelection)
-                useInputSelection = await inDataSrc.HasSelectionAsync();
+                useInputSelection = await inDataSrc.HasSelection.GetValueAsync();
 
             var outputStorageParam = (SourceItemList)parameters[ParameterNames.OutputStorage];
-            var outputStorage = outputStorageParam.Value;
+            var outputStorage = outputStorageParam.FirstEntry;
             var outputPath = outputStorage == null ? null : outputStorage.ToPath();
 
             await QueuedTask.Run(() =>
             {
-                ParameterStatistics.SetDataSource(inDataSrc, StatisticsKey);
-                ParameterStatistics.SetSelection(inDataSrc, StatisticsKey, useInputSelection);
-                ParameterStatistics.SetOutputStorage(outputStorageParam, StatisticsKey);
+                ParameterStatistics.SetInputDatastoreType(inDataSrc, Name);
+                ParameterStatistics.SetInputRowsCount(inDataSrc, Name, useInputSelection);
+                ParameterStatistics.SetOutputDatastoreType(outputStorageParam, Name);
             });
 
             var template = ((FieldParameter)parameters[ParameterNames.Template]).Value;
@@ -298,15 +298,15 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
             if (ff == null)
                 ff = Array.Empty<IFieldDefinition>();
             var args = ff.Select(x => x.Name).ToList();
-            StatisticsManager.SetProperty(StatisticsKey, StatisticsPropertyType.SplitFieldsCount, args == null ? 0 : args.Count);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.SplitFieldsCount, args == null ? 0 : args.Count);
 
             var postfixParam = (EnumValueParameter<DatasetNamePostfixType>)parameters[ParameterNames.AppendValue];
             var postfixType = postfixParam.Value;
-            ParameterStatistics.SetEnumValue(postfixParam, StatisticsKey, StatisticsPropertyType.PostfixType);
+            ParameterStatistics.SetEnumValue(postfixParam, Name, StatisticsPropertyType.PostfixType);
             var featureSource = inDataSource.GetFeatureSource();
             var outTypeParam = (EnumValueParameter<SplitByAttributesOutputType>)parameters[ParameterNames.OutType];
             var outType = outTypeParam.Value;
-            ParameterStatistics.SetEnumValue(outTypeParam, StatisticsKey, StatisticsPropertyType.OutputType);
+            ParameterStatistics.SetEnumValue(outTypeParam, Name, StatisticsPropertyType.OutputType);
 
             var geometryType = await QueuedTask.Run(() => featureSource.GetGeometryType());
             var outputName = template ?? await QueuedTask.Run(() => featureSource.GetName());
@@ -346,7 +346,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
         {
             var templateParameter = (FieldParameter)Parameters[ParameterNames.Template];
             var inDataSrc = (SourceItemList)Parameters[ParameterNames.InputFeatures];
-            var dataSource = inDataSrc.Value;
+            var dataSource = inDataSrc.FirstEntry;
             if (dataSource == null || dataSource is FailedDataSource)
             {
                 templateParameter.Value = string.Empty;
@@ -381,7 +381,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
                 if (fields.Length != 0)
                     template = string.Join(TemplatePartsSplitter, new[] { template }.Concat(fields.Select(field => field.Name)));
 
-                var storageDataSource = ((SourceItemList)Parameters[ParameterNames.OutputStorage]).Value as DatastoreSource;
+                var storageDataSource = ((SourceItemList)Parameters[ParameterNames.OutputStorage]).FirstEntry as DatastoreSource;
                 if (storageDataSource != null)
                     template = FieldNameValidation.ValidateName(storageDataSource.GetDatastore(), template, 0).ValidName;
 

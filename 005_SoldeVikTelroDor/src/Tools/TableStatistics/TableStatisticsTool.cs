@@ -246,20 +246,20 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
         public override IParameterCollection ConstructParameters()
         {
             var datasetOptions = new DatasetOptions();
-            datasetOptions.DatasetTypes = XtDatasetType.FeatureClass | XtDatasetType.Table;
+            datasetOptions.DatasetType = XtDatasetType.FeatureClass | XtDatasetType.Table;
             var inTableParameter = new SourceItemList(
-                Utils.FullName(this),
+                Name,
                 Strings.InputDataSourceParameterName,
                 datasetOptions,
                 ParameterType.Required,
                 false);
 
-            var outTableParameter = new OutputFileParameter2(Utils.FullName(this), Strings.OutputDataSourceParameterName, ParameterType.Required);
+            var outTableParameter = new OutputFileParameter2(Name, Strings.OutputDataSourceParameterName, ParameterType.Required);
             outTableParameter.AddHostParameter(inTableParameter);
             outTableParameter.AddUpdateHandler(UpdateOutputDataset);
 
-            var outFieldTypeParameter = new FieldListParameter(Utils.FullName(this), Strings.OutputFieldTypeParameterName, ParameterType.Required);
-            outFieldTypeParameter.RestrictToValues = EnumHelper.GetValues<FieldType>().Where(x => x != FieldType.Raster);
+            var outFieldTypeParameter = new FieldListParameter(Name, Strings.OutputFieldTypeParameterName, ParameterType.Required);
+            outFieldTypeParameter.AddFilters(EnumHelper.GetValues<FieldType>().Where(x => x != FieldType.Raster));
             outFieldTypeParameter.AddHostParameter(inTableParameter);
 
             var statisticsDescriptions = StatisticsParametersProperties.ToDictionary(x => x.Key, x => new ParameterDescription
@@ -268,10 +268,10 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
                 Description = ReflectionNameHelper.GetEnumDescription(x.Key),
                 DefaultFieldName = x.Value.DefaultFieldName,
                 FieldType = x.Value.FieldType,
-                AllowEdit = false
+                EditingTypes = XtParameterEditingType.Readonly
             });
 
-            var statisticsParameters = new EnumChoiceParameter<FieldStatistics>(Utils.FullName(this), Strings.StatisticsParameterName, ParameterType.Required, statisticsDescriptions, null);
+            var statisticsParameters = new EnumChoiceParameter<FieldStatistics>(Name, Strings.StatisticsParameterName, ParameterType.Required, statisticsDescriptions, null);
             statisticsParameters.Values = StatisticsParametersProperties.Keys.ToArray();
             statisticsParameters.AddHostParameter(outTableParameter);
 
@@ -281,10 +281,10 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
                 Description = ReflectionNameHelper.GetEnumDescription(x.Key),
                 DefaultFieldName = x.Value.DefaultFieldName,
                 FieldType = x.Value.FieldType,
-                AllowEdit = false
+                EditingTypes = XtParameterEditingType.Readonly
             });
 
-            var fieldProperties = new EnumChoiceParameter<FieldProperties>(Utils.FullName(this), Strings.FieldPropertiesParameterName, ParameterType.Optional, propertiesDescriptions, null);
+            var fieldProperties = new EnumChoiceParameter<FieldProperties>(Name, Strings.FieldPropertiesParameterName, ParameterType.Optional, propertiesDescriptions, null);
             fieldProperties.Values = PropertiesParametersProperties.Keys.ToArray();
             fieldProperties.AddHostParameter(outTableParameter);
 
@@ -301,33 +301,33 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
         {
             var inDataSourceValue = Parameters[Strings.InputDataSourceParameterName];
             var outDataSourceValue = Parameters[Strings.OutputDataSourceParameterName];
-            return Utils.DatasetExistsAsync(Utils.FullName(this), outDataSourceValue, inDataSourceValue, false, false);
+            return LayerSourceHelpers.AreSourcesCompatibleAsync(inDataSourceValue, outDataSourceValue);
         }
 
         public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
         {
             var inputDataSourceParameter = (SourceItemList)parameters[Strings.InputDataSourceParameterName];
-            var useSelection = ((options != null && options.Enabled) || inputDataSourceParameter.IsLayer) && await inputDataSourceParameter.HasSelectedFeatures();
+            var useSelection = await inputDataSourceParameter.HasSelection.GetValueAsync();
             var outTableParameter = (OutputFileParameter2)parameters[Strings.OutputDataSourceParameterName];
 
-            var outFieldName = outTableParameter.GetValueFieldName();
-            var outTableName = outTableParameter.GetValueTableName();
+            var outFieldName = outTableParameter.TargetPath;
+            var outTableName = outTableParameter.DatasetName;
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.SetDefaultValue(Utils.FullName(this));
-                inputDataSourceParameter.SetSelectionMode(Utils.FullName(this), useSelection);
-                outTableParameter.SetDefaultValue(Utils.FullName(this));
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useSelection);
+                ParameterStatistics.SetOutputDatastoreType(outTableParameter, Name);
             });
 
             var fields = ((ISelectedFieldsParameter)parameters[Strings.OutputFieldTypeParameterName]).SelectedFields;
-            AddPropertyValue(Utils.FullName(this), StatisticsPropertyType.FieldsCount, fields != null ? fields.Count() : 0);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.FieldsCount, fields != null ? fields.Count() : 0);
 
             var statisticsParameter = (IParameterSet<FieldStatistics>)parameters[Strings.StatisticsParameterName];
             var outProperties =
                 statisticsParameter.Lookup.ToDictionary(x => x.Key, 
                     x => new FieldDefinition(x.Value, StatisticsParametersProperties[x.Key].FieldType));
-            ParameterStatistics.SetSelectedParameters<FieldStatistics>(statisticsParameter, Utils.FullName(this), StatisticsParametersProperties);
+            ParameterStatistics.SetSelectedParameters<FieldStatistics>(statisticsParameter, Name, StatisticsParametersProperties);
 
             var propertiesParameter = (IParameterSet<FieldProperties>)parameters[Strings.FieldPropertiesParameterName];
             var outPropertyFields = propertiesParameter.Lookup;
@@ -338,15 +338,15 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
 
             foreach (var item in outPropertyFields)
                 outPropertiesFields.Add(item.Key, new FieldDefinition(item.Value, PropertiesParametersProperties[item.Key].FieldType));
-            ParameterStatistics.SetSelectedParameters<FieldProperties>(propertiesParameter, Utils.FullName(this), PropertiesParametersProperties);
+            ParameterStatistics.SetSelectedParameters<FieldProperties>(propertiesParameter, Name, PropertiesParametersProperties);
 
             var publisher = new FieldSchemaOptions
             {
-                InputDataSource = inputDataSourceParameter.GetCatalogItem().GetPath(),
-                UseSelection = useSelection,
-                OutFieldPrefix = outFieldName,
-                OutTableName = outTableName,
-                Fields = fields,
+                InputLayer = inputDataSourceParameter.FirstEntry.ToSource(),
+                UseInputSelection = useSelection,
+                OutputWorkspace = outFieldName,
+                OutputName = outTableName,
+                InputFields = fields,
                 Statistics = outProperties,
                 Properties = outPropertiesFields,
             };
@@ -358,23 +358,23 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
             var name = param.Name;
             if (name == Strings.InputDataSourceParameterName)
             {
-                var fieldSource = ((IDataSourceCollection2)param).GetDataSource() as IFieldSource;
+                var fieldSource = ((IDataSourceCollection2)param).Selected as IFieldSource;
                 if (fieldSource == null)
                     return result;
-                if (fieldSource.GetDataset<ArcGIS.Core.Data.Table>() == null)
+                if (fieldSource.ToSource()?.GetTable() == null)
                 {
                     result.AddError(Strings.ErrorInvalidInputTable, ErrorSeverity.High);
                     return result;
                 }
-                var fields = fieldSource.GetFields();
+                var fields = fieldSource.Fields;
                 if (fields == null || fields.Length == 0)
                     result.AddError(Strings.ErrorInputTableHasNoFields, ErrorSeverity.High);
-                else if (!fieldSource.HasSupportedFields())
+                else if (!fields.Any(f => f.FieldType != FieldType.Raster))
                     result.AddError(Strings.ErrorInputTableNoSupportedFields, ErrorSeverity.High);
             }
             else if (name == Strings.OutputDataSourceParameterName)
             {
-                if (!await Utils.IsOutputDatasetValidAsync(Parameters[Strings.InputDataSourceParameterName], param))
+                if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[Strings.InputDataSourceParameterName], param))
                     result.AddError(Strings.ErrorInvalidOutputTable, ErrorSeverity.High);
             }
             else if (name == Strings.StatisticsParameterName)
@@ -392,18 +392,18 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
             where T : struct, Enum
             where U : struct, Enum
         {
-            if (((SourceItemList)Parameters[Strings.InputDataSourceParameterName]).IsEmpty())
-                return parametersParameter.ValidationResult;
+            if (((SourceItemList)Parameters[Strings.InputDataSourceParameterName]).IsEmpty2)
+                return ValidationHelpers.CreateForTarget(parametersParameter);
 
             var validator = new CustomValidator(new HashSet<string>(((IParameterSet<U>)Parameters[otherParamName]).Lookup.Values));
 
             var outTableParameter = (OutputFileParameter2)Parameters[Strings.OutputDataSourceParameterName];
-            if (outTableParameter.IsEmpty())
-                return parametersParameter.ValidationResult;
+            if (outTableParameter.IsEmpty2)
+                return ValidationHelpers.CreateForTarget(parametersParameter);
 
             var fieldTypeProfile = FieldTypeProfile.FromDataset(outTableParameter.GetValue());
             if (fieldTypeProfile == null)
-                return parametersParameter.ValidationResult;
+                return ValidationHelpers.CreateForTarget(parametersParameter);
 
             return ParameterValidator.CreateFieldCollection<T>(parametersParameter, fieldTypeProfile, null, ValidationDatasetType.Table, validator);
         }
@@ -421,10 +421,10 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
             {
                 foreach (var item in fieldValidationResults)
                 {
-                    if (!_usedFieldNames.Contains(item.Field))
+                    if (!_usedFieldNames.Contains(item.Field.Name))
                         continue;
 
-                    item.ErrorType = FieldValidationErrorType.DuplicatedName;
+                    item.Error = FieldValidationErrorType.DuplicatedName;
                     item.IsSelected = true;
                 }
             }
@@ -759,7 +759,7 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
 
             foreach (var item in values)
                 descriptions[item.Key].DefaultFieldName = item.Value;
-            statisticsParameter.SetSelectedValues(values);
+            statisticsParameter.Lookup = values;
 
             var values2 = new Dictionary<FieldStatistics, bool>
             {
@@ -797,7 +797,7 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
 
             foreach (var item in values3)
                 descriptions2[item.Key].DefaultFieldName = item.Value;
-            fieldPropertiesParameter.SetSelectedValues(values3);
+            fieldPropertiesParameter.Lookup = values3;
 
             var values4 = new Dictionary<FieldProperties, bool>
             {
