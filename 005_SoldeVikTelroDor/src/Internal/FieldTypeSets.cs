@@ -10,6 +10,10 @@ namespace SoldeVik.TelroDor.Internal
 {
     internal static class FieldTypeSets
     {
+        public static SoldeVik.TelroDor.Objects.Data.FieldType[] ForCodedValueDomain() => Enum.GetValues<SoldeVik.TelroDor.Enums.DomainFieldType>().Select(t => t.ToFieldType()).ToArray();
+
+        public static SoldeVik.TelroDor.Objects.Data.FieldType[] ForRangeDomain() => Enum.GetValues<SoldeVik.TelroDor.Enums.DomainFieldType>().Where(t => t != SoldeVik.TelroDor.Enums.DomainFieldType.String).Select(t => t.ToFieldType()).ToArray();
+
         public static IEnumerable<FieldType> Group1FieldTypes => _group1FieldTypes;
 
         private static readonly IEnumerable<FieldType> _group1FieldTypes = Utils.FieldsToBlack;

@@ -104,12 +104,12 @@ namespace SoldeVik.TelroDor.Tools
         {
             var inputDataSourceParameter = (SourceItemList)parameters["in_table"];
 
-            bool useSelection = inputDataSourceParameter.IsLayer;
+            bool useSelection = await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             if (useSelection)
             {
                 // Do we use selection if any?
-                useSelection = await inputDataSourceParameter.UseSelectionAsync();
+                useSelection = await inputDataSourceParameter.ConfirmUseSelectionAsync();
             }
 
             var dataSource = inputDataSourceParameter.FirstEntry;
@@ -128,7 +128,7 @@ namespace SoldeVik.TelroDor.Tools
 
                 UpdateCodedValueDomain(
                     _domain,
-                    dataSource.ValidDataSource(),
+                    dataSource.ToSource(),
                     codeField,
                     descriptionField,
                     useSelection,

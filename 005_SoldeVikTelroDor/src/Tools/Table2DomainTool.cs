@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Enums;
@@ -39,38 +40,37 @@ internal sealed class Table2DomainTool : ToolBase
 
     public override IParameterCollection ConstructParameters()
     {
-        var datasetOptions = DatasetFilterFactory.Create();
-        DatasetTypeAssigner.SetDatasetTypes(datasetOptions, XtDatasetType.FeatureClass | XtDatasetType.Table);
-        var inputTableParameter = FeatureClassParameterFactory.Create(StatisticsKeyResolver.GetKey(this), StringResourceDecoder.Decrypt("", 63008), datasetOptions, ParameterType.Required, false);
+        var datasetOptions = new DatasetOptions();
+        datasetOptions.DatasetType = XtDatasetType.FeatureClass | XtDatasetType.Table;
+        var inputTableParameter = new SourceItemList(StatisticsKeyResolver.GetKey(this), StringResourceDecoder.Decrypt("", 63008), datasetOptions, ParameterType.Required, false);
 
-        var domainTypeParam = DomainTypeParameterFactory.Create(StatisticsKeyResolver.GetKey(this), StringResourceDecoder.Decrypt("", 60874), ParameterType.Required, ParameterDirection.Input, null);
-        EnumValueSetter.SetValue(domainTypeParam, DomainType.CodedValue);
+        var domainTypeParam = new EnumValueParameter<DomainType>(StatisticsKeyResolver.GetKey(this), StringResourceDecoder.Decrypt("", 60874), ParameterType.Required, ParameterDirection.Input, null);
+        domainTypeParam.Value = DomainType.CodedValue;
 
-        var valueFieldParam = FieldParameterFactory.Create(StatisticsKeyResolver.GetKey(this), StringResourceDecoder.Decrypt("", 60121), ParameterType.Required, ParameterDirection.Input);
-        ParameterFilterSetter.SetFieldTypes(valueFieldParam, FieldTypeSets.ForCodedValueDomain());
-        ParameterValueSetter.AddHostParameter(valueFieldParam, inputTableParameter);
-        ParameterValueSetter.AddHostParameter(valueFieldParam, domainTypeParam);
-        ParameterCallbackRegistrar.Register(valueFieldParam, new Func<Task>(valueFieldParam.Validate));
+        var valueFieldParam = new FieldSelector(StatisticsKeyResolver.GetKey(this), StringResourceDecoder.Decrypt("", 60121), ParameterType.Required, ParameterDirection.Input);
+        valueFieldParam.AddFilters(FieldTypeSets.ForCodedValueDomain());
+        valueFieldParam.AddHostParameter(inputTableParameter);
+        valueFieldParam.AddHostParameter(domainTypeParam);
+        valueFieldParam.AddUpdateHandler(new Func<Task>(valueFieldParam.Validate));
 
-        var descriptionFieldParam = FieldParameterFactory.Create(StatisticsKeyResolver.GetKey(this), StringResourceDecoder.Decrypt("", 60577), ParameterType.Optional, ParameterDirection.Input);
-        ParameterFilterSetter.SetFieldTypes(descriptionFieldParam, FieldTypeSetXtC.GetAll());
-        ParameterValueSetter.AddHostParameter(descriptionFieldParam, inputTableParameter);
-        ParameterValueSetter.AddHostParameter(descriptionFieldParam, domainTypeParam);
-        ParameterCallbackRegistrar.Register(descriptionFieldParam, new Func<Task>(UpdateDescriptionFieldParameter));
+        var descriptionFieldParam = new FieldSelector(StatisticsKeyResolver.GetKey(this), StringResourceDecoder.Decrypt("", 60577), ParameterType.Optional, ParameterDirection.Input);
+        descriptionFieldParam.AddHostParameter(inputTableParameter);
+        descriptionFieldParam.AddHostParameter(domainTypeParam);
+        descriptionFieldParam.AddUpdateHandler(new Func<Task>(UpdateDescriptionFieldParameter));
 
-        var domainNameParam = ParameterCreator.Create(StatisticsKeyResolver.GetKey(this), StringResourceDecoder.Decrypt("", 59583), ParameterType.Required, ParameterDirection.Input);
+        var domainNameParam = new FieldParameter(StatisticsKeyResolver.GetKey(this), StringResourceDecoder.Decrypt("", 59583), ParameterType.Required, ParameterDirection.Input);
         if (_domainManager != null)
-            StaticHolder2842.SetValue(domainNameParam, SingletonHolder2326.GetUniqueName(_domainManager, null));
+            domainNameParam.Value = _domainManager.GenerateUniqueName(null);
 
-        var domainDescriptionParam = ParameterCreator.Create(StatisticsKeyResolver.GetKey(this), StringResourceDecoder.Decrypt("", 58637), ParameterType.Optional, ParameterDirection.Input);
+        var domainDescriptionParam = new FieldParameter(StatisticsKeyResolver.GetKey(this), StringResourceDecoder.Decrypt("", 58637), ParameterType.Optional, ParameterDirection.Input);
 
         var result = ParameterBuilderFactory.CreateCollection();
-        ParameterListBuilder.Add(result, inputTableParameter);
-        ParameterListBuilder.Add(result, domainTypeParam);
-        ParameterListBuilder.Add(result, valueFieldParam);
-        ParameterListBuilder.Add(result, descriptionFieldParam);
-        ParameterListBuilder.Add(result, domainNameParam);
-        ParameterListBuilder.Add(result, domainDescriptionParam);
+        result.Add(inputTableParameter);
+        result.Add(domainTypeParam);
+        result.Add(valueFieldParam);
+        result.Add(descriptionFieldParam);
+        result.Add(domainNameParam);
+        result.Add(domainDescriptionParam);
 
         return result;
     }
@@ -78,7 +78,7 @@ internal sealed class Table2DomainTool : ToolBase
     private Task UpdateDescriptionFieldParameter()
     {
         var domainTypeParam = (EnumValueParameter<DomainType>)InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decrypt("", 62013));
-        ParameterResetter.SetEnabled((FieldSelector)InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decrypt("", 63442)), domainTypeParam.Value == DomainType.CodedValue);
+        ((FieldSelector)InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decrypt("", 63442))).Enabled = domainTypeParam.Value == DomainType.CodedValue;
 
         return Task.CompletedTask;
     }
@@ -89,31 +89,31 @@ internal sealed class Table2DomainTool : ToolBase
         var domainType = ((EnumValueParameter<DomainType>)InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decrypt("", 59971))).Value;
         var validFieldTypes = domainType != DomainType.Range ? FieldTypeSets.ForCodedValueDomain() : FieldTypeSets.ForRangeDomain();
 
-        var parameterName = InstanceHolder1339.GetName(param);
+        var parameterName = param.Name;
         if (parameterName == StringResourceDecoder.Decrypt("", 63220))
         {
-            if (!ParameterEnabledChecker.IsDisabled(param) && InstanceHolder4628.GetDataSource((SourceItemList)param) is IFieldSource ft)
+            if (param.Enabled && ((SourceItemList)param).FirstEntry is IFieldSource ft)
             {
-                var fields = InstanceHolder04910.GetFields(ft);
+                var fields = ft.Fields;
                 if (fields is null || fields.Length == 0)
-                    StaticHolder057.AddMessage(result, Table2DomainMessages.NoSuitableField(), ErrorSeverity.High);
-                else if (!fields.Any(f => validFieldTypes.Contains(InstanceHolder0629.GetFieldType(f))))
-                    StaticHolder057.AddMessage(result, Table2DomainMessages.NoSuitableField(), ErrorSeverity.High);
+                    result.AddError(Table2DomainMessages.NoSuitableField(), ErrorSeverity.High);
+                else if (!fields.Any(f => validFieldTypes.Contains(f.FieldType)))
+                    result.AddError(Table2DomainMessages.NoSuitableField(), ErrorSeverity.High);
             }
         }
         else if (parameterName == StringResourceDecoder.Decrypt("", 62255))
         {
-            if (!ParameterEnabledChecker.IsDisabled(param))
+            if (param.Enabled)
             {
-                var domainName = InstanceHolder0709.GetValue((FieldParameter)param);
-                if (!SingletonHolder3865.IsValidName(SingletonHolder1836.GetWorkspace(_domainManager), domainName))
+                var domainName = ((FieldParameter)param).Value;
+                if (!_domainManager.CurrentTable.IsValid(domainName))
                 {
-                    StaticHolder057.AddMessage(result, SingletonHolder3315.Format(Table2DomainMessages.InvalidDomainName(), SingletonHolder3885.GetValidName(SingletonHolder1836.GetWorkspace(_domainManager), domainName)), ErrorSeverity.High);
+                    result.AddError(string.Format(Table2DomainMessages.InvalidDomainName(), _domainManager.CurrentTable.Validate(domainName)), ErrorSeverity.High);
                 }
-                else if (DomainFinder.Find(_domainManager, domainName) != null)
+                else if (_domainManager.FindDomainByName(domainName) != null)
                 {
                     // don't replace existing domains
-                    StaticHolder057.AddMessage(result, SingletonHolder3315.Format(Table2DomainMessages.DomainExists(), SingletonHolder2326.GetUniqueName(_domainManager, domainName)), ErrorSeverity.High);
+                    result.AddError(string.Format(Table2DomainMessages.DomainExists(), _domainManager.GenerateUniqueName(domainName)), ErrorSeverity.High);
                 }
             }
         }
@@ -123,7 +123,7 @@ internal sealed class Table2DomainTool : ToolBase
         }
         else if (parameterName == StringResourceDecoder.Decrypt("", 57830))
         {
-            ValidateFieldParameter(result, (FieldSelector)param, (SourceItemList)InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decrypt("", 63220)), FieldTypeSetXtC.GetAll().ToArray());
+            ValidateFieldParameter(result, (FieldSelector)param, (SourceItemList)InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decrypt("", 63220)), EnumHelper.GetValues<FieldType>().ToArray());
         }
 
         return Task.FromResult(result);
@@ -131,28 +131,27 @@ internal sealed class Table2DomainTool : ToolBase
 
     internal static void ValidateFieldParameter(IMessageLog result, FieldSelector param, SourceItemList inputDataSourceParameter, ICollection<FieldType> validFieldTypes)
     {
-        if (DataSourceEmptyChecker.IsEmpty(param)) return;
-        if (DataSourceEmptyChecker.IsEmpty(inputDataSourceParameter)) return;
+        if (param.IsEmpty2) return;
+        if (inputDataSourceParameter.IsEmpty2) return;
 
-        var dataSource = InstanceHolder4628.GetDataSource(inputDataSourceParameter);
+        var dataSource = inputDataSourceParameter.FirstEntry;
         if (!(dataSource is IFieldSource ft)) return;
 
-        var fields = InstanceHolder04910.GetFields(ft);
+        var fields = ft.Fields;
         if (fields is null || fields.Length == 0)
             return;
 
-        InstanceHolder05710.GetField(param);
-        var fieldName = FieldNameReader2.GetFieldName(param);
-        var field = fields.FirstOrDefault(f => string.Equals(InstanceHolder0599.GetName(f), fieldName, StringComparison.OrdinalIgnoreCase));
+        var fieldName = param.SelectedFieldName;
+        var field = fields.FirstOrDefault(f => string.Equals(f.Name, fieldName, StringComparison.OrdinalIgnoreCase));
         if (field == null)
         {
-            StaticHolder057.AddMessage(result, Table2DomainMessages.FieldNotFound(), ErrorSeverity.High);
+            result.AddError(Table2DomainMessages.FieldNotFound(), ErrorSeverity.High);
             return;
         }
 
-        if (!validFieldTypes.Contains(InstanceHolder0629.GetFieldType(field)))
+        if (!validFieldTypes.Contains(field.FieldType))
         {
-            StaticHolder057.AddMessage(result, Table2DomainMessages.InvalidFieldType(), ErrorSeverity.High);
+            result.AddError(Table2DomainMessages.InvalidFieldType(), ErrorSeverity.High);
         }
     }
 
@@ -161,43 +160,43 @@ internal sealed class Table2DomainTool : ToolBase
         ResultDomain = null;
 
         var inputDataSourceParameter = (SourceItemList)InstanceHolder1359.Find(parameters, StringResourceDecoder.Decrypt("", 63303));
-        var useSelection = DataSourceChecker.HasSelection(inputDataSourceParameter);
+        var useSelection = await inputDataSourceParameter.HasSelection.GetValueAsync();
         if (useSelection)
-            useSelection = await DataSourceNameReader.ConfirmUseSelectionAsync(inputDataSourceParameter);
+            useSelection = await inputDataSourceParameter.ConfirmUseSelectionAsync();
 
-        var dataSource = InstanceHolder4628.GetDataSource(inputDataSourceParameter);
+        var dataSource = inputDataSourceParameter.FirstEntry;
         var valueFieldParameter = (FieldSelector)InstanceHolder1359.Find(parameters, StringResourceDecoder.Decrypt("", 60071));
-        var valueField = InstanceHolder05710.GetField(valueFieldParameter);
+        var valueField = valueFieldParameter.SelectedField;
         var descriptionFieldParameter = (FieldSelector)InstanceHolder1359.Find(parameters, StringResourceDecoder.Decrypt("", 61466));
-        var descriptionField = InstanceHolder05710.GetField(descriptionFieldParameter);
-        var domainName = InstanceHolder0709.GetValue((FieldParameter)InstanceHolder1359.Find(parameters, StringResourceDecoder.Decrypt("", 60452)));
-        var domainDescription = InstanceHolder0709.GetValue((FieldParameter)InstanceHolder1359.Find(parameters, StringResourceDecoder.Decrypt("", 61171)));
+        var descriptionField = descriptionFieldParameter.SelectedField;
+        var domainName = ((FieldParameter)InstanceHolder1359.Find(parameters, StringResourceDecoder.Decrypt("", 60452))).Value;
+        var domainDescription = ((FieldParameter)InstanceHolder1359.Find(parameters, StringResourceDecoder.Decrypt("", 61171))).Value;
         var domainTypeParam = (EnumValueParameter<DomainType>)InstanceHolder1359.Find(parameters, StringResourceDecoder.Decrypt("", 62176));
         var domainType = domainTypeParam.Value;
 
-        var domain = SingletonHolder1646.CreateDomain(_domainManager, domainType, null);
-        SingletonHolder2336.SetName(domain, domainName);
-        SingletonHolder2926.SetDescription(domain, domainDescription);
-        SingletonHolder1676.SetFieldType(domain, FieldTypeConverter.ToDomainFieldType(InstanceHolder0629.GetFieldType(valueField)));
+        var domain = _domainManager.CreateDomain(domainType, null);
+        domain.Name = domainName;
+        domain.Description = domainDescription;
+        domain.FieldType = valueField.FieldType.ToDomainFieldType();
 
-        await SingletonHolder3035.Run(() =>
+        await QueuedTask.Run(() =>
         {
-            DataSourceParameterSetter.RecordStatistics(inputDataSourceParameter, StatisticsKeyResolver.GetKey(this));
+            ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, StatisticsKeyResolver.GetKey(this));
             ParameterStatistics.SetEnumValue(domainTypeParam, StatisticsKeyResolver.GetKey(this), StatisticsPropertyType.ImportDomainType);
 
             switch (domain)
             {
                 case CodedValueDomain2 codedValueDomain:
-                    CodedValueDomainImporter.Import(codedValueDomain, DataSourceTableReader.GetTable(dataSource), valueField, descriptionField, useSelection, DomainUpdateOption.Replace, trackCancel);
+                    Table2CodedValuesTool.UpdateCodedValueDomain(codedValueDomain, dataSource.ToSource(), valueField, descriptionField, useSelection, DomainUpdateOption.Replace, trackCancel);
 
                     break;
 
                 case RangeDomainImpl rangeDomain:
-                    RangeDomainImporter.Import(rangeDomain, DataSourceTableReader.GetTable(dataSource), valueField, useSelection, trackCancel);
+                    Table2RangeValuesTool.UpdateRangeDomain(rangeDomain, dataSource.ToSource(), valueField, useSelection, trackCancel);
 
                     break;
             }
-        }, TaskCreationOptions.None);
+        });
 
         ResultDomain = domain;
     }
