@@ -37,7 +37,7 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
 
         public override IParameterCollection ConstructParameters()
         {
-            var datasetOptions = new DatasetOptions { DatasetTypes = XtDatasetType.FeatureClass };
+            var datasetOptions = new DatasetOptions { DatasetType = XtDatasetType.FeatureClass };
             var inputParameter = new SourceItemList(Name, InputFeaturesParamName, datasetOptions, ParameterType.Required, false);
 
             var extentParameter = new EnvelopeParameter(Name, ExtentParamName, ParameterType.Optional, ParameterDirection.Input)
@@ -60,7 +60,7 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
 
             var fieldParameter = new FieldParameter(Name, MultipartsFieldParamName, ParameterType.Optional, ParameterDirection.Input)
             {
-                RequiredFieldType = FieldType.Integer,
+                FieldType = SoldeVik.TelroDor.Objects.Data.FieldType.Integer,
             };
             fieldParameter.AddHostParameter(inputParameter);
 
@@ -92,13 +92,13 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
                         result.AddError(Properties.Resources.FindMultipartInvalidInputMessage, ErrorSeverity.High);
                     break;
                 case MultipartsFieldParamName:
-                    result.ValidateField((FieldParameter)param, (IDataSourceCollection2)Parameters[InputFeaturesParamName]);
+                    ParameterValidator.ValidateDatasetFields(result, (FieldParameter)param, (IDataSourceCollection2)Parameters[InputFeaturesParamName]);
                     break;
                 case ExtentParamName:
                     var envelope = ((EnvelopeParameter)param).Extent;
-                    var minSize = envelope?.SpatialReference?.LinearUnitFactor ?? 1e-10;
+                    var minSize = envelope?.SpatialRef?.XYTolerance ?? 1e-10;
 
-                    if (envelope == null || envelope.IsEmpty || envelope.Width < minSize || envelope.Height < minSize)
+                    if (envelope == null || envelope.IsEmpty || envelope.ComputeExtentX() < minSize || envelope.ComputeExtentY() < minSize)
                         result.AddError(Properties.Resources.FindMultipartInvalidExtentMessage, ErrorSeverity.High);
                     break;
             }
@@ -109,7 +109,7 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
         public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
         {
             var inputDataSourceParameter = (SourceItemList)parameters[InputFeaturesParamName];
-            var inputDataSource = inputDataSourceParameter.DataSource;
+            var inputDataSource = inputDataSourceParameter.FirstEntry;
 
             var useInputSelection = (options?.IsGp ?? false) || inputDataSourceParameter.IsFile
                 ? await inputDataSourceParameter.ExistsAsync()
@@ -117,32 +117,32 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
 
             var task = QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.LoadFeatureClass(Context);
-                inputDataSourceParameter.LoadFeatureLayer(Context, useInputSelection);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useInputSelection);
             });
 
             await task;
 
             var extentValue = ((EnvelopeParameter)parameters[ExtentParamName]).Extent;
 
-            var extent = extentValue?.ToGeometry<Envelope>();
+            var extent = (extentValue as IValueWrapper<Envelope>)?.Value;
 
-            Context.SetStatistic(StatisticsPropertyType.UseExtent, !extent.IsNullOrEmpty());
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.UseExtent, !extent.IsNullOrEmpty());
 
             var selectOutput = ((BooleanParameter)parameters[SelectMultipartsParamName]).Value;
             var zoomToOutput = ((BooleanParameter)parameters[ZoomToMultipartsParamName]).Value;
 
-            Context.SetStatistic(StatisticsPropertyType.SelectMultipart, selectOutput);
-            Context.SetStatistic(StatisticsPropertyType.ZoomToMultipart, zoomToOutput);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.SelectMultipart, selectOutput);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.ZoomToMultipart, zoomToOutput);
 
             var fieldParameter = (FieldParameter)parameters[MultipartsFieldParamName];
-            var addField = fieldParameter.IsComplete && fieldParameter.AddField && !string.IsNullOrEmpty(fieldParameter.Value);
+            var addField = !fieldParameter.IsEmpty2 && fieldParameter.AddField && !string.IsNullOrEmpty(fieldParameter.Value);
 
-            Context.SetStatistic(StatisticsPropertyType.AddPartsField, addField);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.AddPartsField, addField);
 
             var findMultpartParameters = new LayerSelector()
             {
-                SourceLayer = inputDataSource.GetFeatureSource(),
+                SourceLayer = inputDataSource.ToFeatureSource(),
                 ClearExisting = useInputSelection,
                 SearchExtent = extent,
                 ZoomToResult = selectOutput,
@@ -156,7 +156,7 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
             {
                 var results = string.Format(Properties.Resources.FindMultipartResultMessage, featureCount);
 
-                messages.Message(results);
+                messages.AddMessage(results);
             }
         }
 

@@ -211,7 +211,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
             if (fields.Length == 0)
                 return result;
 
-            var featureSource = inDataSource.GetFeatureSource();
+            var featureSource = inDataSource.ToFeatureSource();
             var useSelection = inDataSrc.UseSelection;
             if (!useSelection)
                 useSelection = await inDataSrc.HasSelection.GetValueAsync();
@@ -303,7 +303,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
             var postfixParam = (EnumValueParameter<DatasetNamePostfixType>)parameters[ParameterNames.AppendValue];
             var postfixType = postfixParam.Value;
             ParameterStatistics.SetEnumValue(postfixParam, Name, StatisticsPropertyType.PostfixType);
-            var featureSource = inDataSource.GetFeatureSource();
+            var featureSource = inDataSource.ToFeatureSource();
             var outTypeParam = (EnumValueParameter<SplitByAttributesOutputType>)parameters[ParameterNames.OutType];
             var outType = outTypeParam.Value;
             ParameterStatistics.SetEnumValue(outTypeParam, Name, StatisticsPropertyType.OutputType);
