@@ -73,7 +73,7 @@ namespace SoldeVik.TelroDor.Internal
 
             var result = await QueuedTask.Run(() =>
             {
-                var rasterBands = inputRasters.Value.OfType<IRasterDataSource>().SelectMany(source =>
+                var rasterBands = inputRasters.Entries.OfType<IRasterDataSource>().SelectMany(source =>
                 {
                     if (source is RasterDataSource dataSource)
                     {
@@ -130,7 +130,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             var targetFeatures = (SourceItemList)Parameters[NameInputPointFeatures];
             var output = (OutputFeatureClassParameter)Parameters[NameOutputFeatures];
-            var dataSource = targetFeatures.DataSource;
+            var dataSource = targetFeatures.FirstEntry;
 
             string path = null;
             if (dataSource != null)
@@ -170,9 +170,9 @@ namespace SoldeVik.TelroDor.Internal
             OptionSet options = null, IToolMessages toolMessages = null)
         {
             var inputRasters = (SourceItemList)parameters[NameInputRasterDatasets];
-            var rasterItems = inputRasters.Value.OfType<IRasterDataSource>().ToArray();
+            var rasterItems = inputRasters.Entries.OfType<IRasterDataSource>().ToArray();
             var targetFeatures = (SourceItemList)parameters[NameInputPointFeatures];
-            var targetSource = targetFeatures.DataSource;
+            var targetSource = targetFeatures.FirstEntry;
 
             var includeEmpty = (options != null && options.IncludeEmpty) || targetFeatures.IsEmptyAllowed;
             if (includeEmpty)

@@ -161,10 +161,10 @@ namespace SoldeVik.TelroDor.Tools.ExtractRasterZonalStatistics
 
         protected virtual async Task<IMessageLog> ValidateInputRaster(IMessageLog result, SourceItemList rasterParameter)
         {
-            if (rasterParameter.IsEmpty)
+            if (rasterParameter.IsEmpty2)
                 return result;
 
-            IDataSource dataSource = rasterParameter.DataSource;
+            IDataSource dataSource = rasterParameter.FirstEntry;
 
             if (dataSource is RasterSource rasterSource)
             {

@@ -89,7 +89,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
     public override IParameterCollection ConstructParameters()
     {
       var datasetOptions = new DatasetOptions();
-      datasetOptions.DatasetTypes = XtDatasetType.FeatureClass | XtDatasetType.Table;
+      datasetOptions.DatasetType = XtDatasetType.FeatureClass | XtDatasetType.Table;
       var inputDataSourceParameter = new SourceItemList(Name, ParameterNames.InputDataset, datasetOptions, ParameterType.Required, false);
 
       var outputDatasetParameter = new DatasetParameter(Name, ParameterNames.OutputDataset);
@@ -176,7 +176,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
     public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
     {
       var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputDataset];
-      var inputDataSource = inputDataSourceParameter.DataSource;
+      var inputDataSource = inputDataSourceParameter.FirstEntry;
       var useInputSelection = (options != null && options.InputSelectionOnly) || inputDataSourceParameter.HasSelection();
       if (useInputSelection)
         useInputSelection = await inputDataSourceParameter.HasSelectedRowsAsync();
@@ -283,7 +283,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
       {
         case ParameterNames.InputDataset:
           {
-            var fieldSource = ((IDataSourceCollection2)param).DataSource as IFieldSource;
+            var fieldSource = ((IDataSourceCollection2)param).Selected as IFieldSource;
             if (fieldSource == null)
               break;
 
@@ -347,7 +347,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
         case ParameterNames.XYTolerance:
         case ParameterNames.ZTolerance:
           {
-            var geometrySource = ((SourceItemList)Parameters[ParameterNames.InputDataset]).DataSource as IGeometryDataSource;
+            var geometrySource = ((SourceItemList)Parameters[ParameterNames.InputDataset]).FirstEntry as IGeometryDataSource;
             if (geometrySource == null)
               break;
 
@@ -377,7 +377,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
       var inputDataSourceParameter = (SourceItemList)Parameters[ParameterNames.InputDataset];
       var outputParameter = (DatasetParameter)Parameters[ParameterNames.OutputDataset];
 
-      var inputDataSource = inputDataSourceParameter.DataSource;
+      var inputDataSource = inputDataSourceParameter.FirstEntry;
       outputParameter.IsSpatial = inputDataSource == null || inputDataSource is IGeometryDataSource || inputDataSource is FeatureSource2;
 
       return GeoprocessingRunner2.UpdateOutputName(Name, outputParameter, inputDataSourceParameter, false, false);
@@ -412,7 +412,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
       await Task.CompletedTask;
 
       var inputDataSourceParameter = (SourceItemList)Parameters[ParameterNames.InputDataset];
-      if (inputDataSourceParameter.IsEmpty)
+      if (inputDataSourceParameter.IsEmpty2)
       {
         ZCompareParameter.Enabled = true;
         MCompareParameter.Enabled = true;
@@ -427,7 +427,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
 
       if (hasGeometryField)
       {
-        var geometrySource = inputDataSourceParameter.DataSource as IGeometryDataSource;
+        var geometrySource = inputDataSourceParameter.FirstEntry as IGeometryDataSource;
         if (geometrySource != null)
         {
           hasZ = geometrySource.HasZ;

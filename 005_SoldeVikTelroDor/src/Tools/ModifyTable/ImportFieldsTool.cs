@@ -53,7 +53,7 @@ public sealed class ImportFieldsTool : ToolBase
         var fields = FieldsParameter.Values.Cast<FieldDescriptorEx>().ToArray();
         var geometryField = fields.FirstOrDefault(x => x.FieldType == FieldType.Geometry);
         if (geometryField != null) {
-            var geometryDescriptor = await VectorFormats.GetGeometryDescriptor(InputDatasetParameter.Value);
+            var geometryDescriptor = await VectorFormats.GetGeometryDescriptor(InputDatasetParameter.FirstEntry);
             geometryField.GeometryDescriptor = geometryDescriptor;
         }
 

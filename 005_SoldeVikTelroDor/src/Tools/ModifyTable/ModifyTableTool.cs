@@ -120,7 +120,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                 return Task.CompletedTask;
             }
 
-            var inputSource = InputDatasetParameter.Value;
+            var inputSource = InputDatasetParameter.FirstEntry;
             OutputDatasetParameter.HasGeometry = inputSource is IGeometryDataSource || inputSource is FeatureSource2;
             return OutputPathGenerator.UpdateDefaultPathAsync(Name, OutputDatasetParameter, InputDatasetParameter, false, false);
         }
@@ -193,11 +193,11 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
             var enabled = true;
             try
             {
-                if (!InputDatasetParameter.IsEmpty)
+                if (!InputDatasetParameter.IsEmpty2)
                 {
                     await QueuedTask.Run(() =>
                     {
-                        var fieldSource = InputDatasetParameter.Value as IFieldSource;
+                        var fieldSource = InputDatasetParameter.FirstEntry as IFieldSource;
                         if (fieldSource == null)
                         {
                             enabled = false;
@@ -251,11 +251,11 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
             var enabled = true;
             try
             {
-                if (!InputDatasetParameter.IsEmpty)
+                if (!InputDatasetParameter.IsEmpty2)
                 {
                     await QueuedTask.Run(() =>
                     {
-                        var inputSource = InputDatasetParameter.Value;
+                        var inputSource = InputDatasetParameter.FirstEntry;
                         if (!(inputSource.GetDatastore() is Geodatabase))
                         {
                             enabled = false;
@@ -318,11 +318,11 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                 }
                 else
                 {
-                    if (!InputDatasetParameter.IsEmpty)
+                    if (!InputDatasetParameter.IsEmpty2)
                     {
                         await QueuedTask.Run(() =>
                         {
-                            var inputSource = InputDatasetParameter.Value;
+                            var inputSource = InputDatasetParameter.FirstEntry;
                             if (!(inputSource.GetDatastore() is Geodatabase))
                             {
                                 enabled = false;
@@ -359,7 +359,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
         public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
         {
             var inputDataset = (SourceItemList)parameters[ParameterNames.InputDataset];
-            var inputSource = inputDataset.Value;
+            var inputSource = inputDataset.FirstEntry;
             var useInputSelection = options?.ExecutingFromGpTool == true || inputDataset.IsLayer;
             if (useInputSelection)
             {

@@ -343,7 +343,7 @@ namespace SoldeVik.TelroDor.Tools.Statistics
         {
             if (parameter is null)
                 throw new ArgumentNullException(nameof(parameter));
-            if (parameter.IsEmpty())
+            if (parameter.IsEmpty2)
                 return;
             try
             {
