@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SoldeVik.TelroDor.Core.Statistics;
+using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Utilities;
 
 namespace SoldeVik.TelroDor.Tools.Statistics;
@@ -126,36 +127,36 @@ public sealed class AggregationHolder
 
     private static readonly Dictionary<StatisticsPropertyType, Func<IStatisticsPropertyRules>> RulesCreators = new()
     {
-        [StatisticsPropertyType.BehaviorUiScaleFactorValue] = () => new CompositeStatisticsPropertyRules(
-            new StatisticsPropertyRule(Resources.Stats_UiScaleFactor, new FormattedValueStatisticsPropertyFormat())),
-        [StatisticsPropertyType.OpenTime] = () => new CompositeStatisticsPropertyRules(
-            new StatisticsPropertyRule(Resources.Stats_OpenTime, new TimeStatisticsPropertyFormat()),
-            new StatisticsPropertyRule(Resources.Stats_MaxOpenTime, new MaximumValueStatisticsPropertyFormat(false)),
-            new StatisticsPropertyRule(Resources.Stats_MinOpenTime, new MinimumValueStatisticsPropertyFormat(false))),
-        [StatisticsPropertyType.OutputSpatialReferenceSource] = () => new GroupStatisticsPropertyRules(Resources.Stats_OutputSpatialReferenceSource, null),
-        [StatisticsPropertyType.OutputSpatialReferenceChangedBy] = () => new GroupStatisticsPropertyRules(Resources.Stats_OutputSpatialReferenceChangedBy, null),
-        [StatisticsPropertyType.IdentifyTime] = () => new CompositeStatisticsPropertyRules(
-            new StatisticsPropertyRule(Resources.Stats_IdentifyTime, new TimeStatisticsPropertyFormat()),
-            new StatisticsPropertyRule(Resources.Stats_MaxIdentifyTime, new MaximumValueStatisticsPropertyFormat(false)),
-            new StatisticsPropertyRule(Resources.Stats_MinIdentifyTime, new MinimumValueStatisticsPropertyFormat(false))),
-        [StatisticsPropertyType.IdentifyCount] = () => new CompositeStatisticsPropertyRules(
-            new StatisticsPropertyRule(Resources.Stats_IdentifyCount, new SummariseValuesStatisticsPropertyFormat()),
-            new StatisticsPropertyRule(Resources.Stats_MaxIdentifyCount, new MaximumValueStatisticsPropertyFormat(false)),
-            new StatisticsPropertyRule(Resources.Stats_MinIdentifyCount, new MinimumValueStatisticsPropertyFormat(false))),
-        [StatisticsPropertyType.ProcessTime] = () => new CompositeStatisticsPropertyRules(
-            new StatisticsPropertyRule(Resources.Stats_ProcessTime, new TimeStatisticsPropertyFormat()),
-            new StatisticsPropertyRule(Resources.Stats_MaxProcessTime, new MaximumValueStatisticsPropertyFormat(false)),
-            new StatisticsPropertyRule(Resources.Stats_MinProcessTime, new MinimumValueStatisticsPropertyFormat(false))),
-        [StatisticsPropertyType.NumberOfFields] = () => new CompositeStatisticsPropertyRules(
-            new StatisticsPropertyRule(Resources.Stats_NumberOfFields, new TimeStatisticsPropertyFormat()),
-            new StatisticsPropertyRule(Resources.Stats_MaxNumberOfFields, new MaximumValueStatisticsPropertyFormat(false)),
-            new StatisticsPropertyRule(Resources.Stats_MinNumberOfFields, new MinimumValueStatisticsPropertyFormat(false))),
-        [StatisticsPropertyType.RasterWidth] = () => new CompositeStatisticsPropertyRules(
-            new StatisticsPropertyRule(Resources.Stats_MaxRasterWidth, new MaximumValueStatisticsPropertyFormat(true)),
-            new StatisticsPropertyRule(Resources.Stats_MinRasterWidth, new MinimumValueStatisticsPropertyFormat(true))),
-        [StatisticsPropertyType.RasterHeight] = () => new CompositeStatisticsPropertyRules(
-            new StatisticsPropertyRule(Resources.Stats_MaxRasterHeight, new MaximumValueStatisticsPropertyFormat(true)),
-            new StatisticsPropertyRule(Resources.Stats_MinRasterHeight, new MinimumValueStatisticsPropertyFormat(true)))
+        [StatisticsPropertyType.BehaviorUiScaleFactorValue] = () => new MultiplePropertyRules(
+            new StatisticsPropertyRule(Resources.Stats_UiScaleFactor, new LastAggregator())),
+        [StatisticsPropertyType.OpenTime] = () => new MultiplePropertyRules(
+            new StatisticsPropertyRule(Resources.Stats_OpenTime, new AverageAggregator()),
+            new StatisticsPropertyRule(Resources.Stats_MaxOpenTime, new MaxAggregator(false)),
+            new StatisticsPropertyRule(Resources.Stats_MinOpenTime, new MinAggregator())),
+        [StatisticsPropertyType.OutputSpatialReferenceSource] = () => new CountPropertyValuesRules(Resources.Stats_OutputSpatialReferenceSource, null),
+        [StatisticsPropertyType.OutputSpatialReferenceChangedBy] = () => new CountPropertyValuesRules(Resources.Stats_OutputSpatialReferenceChangedBy, null),
+        [StatisticsPropertyType.IdentifyTime] = () => new MultiplePropertyRules(
+            new StatisticsPropertyRule(Resources.Stats_IdentifyTime, new AverageAggregator()),
+            new StatisticsPropertyRule(Resources.Stats_MaxIdentifyTime, new MaxAggregator(false)),
+            new StatisticsPropertyRule(Resources.Stats_MinIdentifyTime, new MinAggregator())),
+        [StatisticsPropertyType.IdentifyCount] = () => new MultiplePropertyRules(
+            new StatisticsPropertyRule(Resources.Stats_IdentifyCount, new SumAggregator()),
+            new StatisticsPropertyRule(Resources.Stats_MaxIdentifyCount, new MaxAggregator(false)),
+            new StatisticsPropertyRule(Resources.Stats_MinIdentifyCount, new MinAggregator())),
+        [StatisticsPropertyType.ProcessTime] = () => new MultiplePropertyRules(
+            new StatisticsPropertyRule(Resources.Stats_ProcessTime, new AverageAggregator()),
+            new StatisticsPropertyRule(Resources.Stats_MaxProcessTime, new MaxAggregator(false)),
+            new StatisticsPropertyRule(Resources.Stats_MinProcessTime, new MinAggregator())),
+        [StatisticsPropertyType.NumberOfFields] = () => new MultiplePropertyRules(
+            new StatisticsPropertyRule(Resources.Stats_NumberOfFields, new AverageAggregator()),
+            new StatisticsPropertyRule(Resources.Stats_MaxNumberOfFields, new MaxAggregator(false)),
+            new StatisticsPropertyRule(Resources.Stats_MinNumberOfFields, new MinAggregator())),
+        [StatisticsPropertyType.RasterWidth] = () => new MultiplePropertyRules(
+            new StatisticsPropertyRule(Resources.Stats_MaxRasterWidth, new MaxAggregator(true)),
+            new StatisticsPropertyRule(Resources.Stats_MinRasterWidth, new MinAggregator())),
+        [StatisticsPropertyType.RasterHeight] = () => new MultiplePropertyRules(
+            new StatisticsPropertyRule(Resources.Stats_MaxRasterHeight, new MaxAggregator(true)),
+            new StatisticsPropertyRule(Resources.Stats_MinRasterHeight, new MinAggregator()))
     };
 
     static AggregationHolder()
@@ -228,20 +229,20 @@ public sealed class AggregationHolder
         foreach (KeyValuePair<StatisticsPropertyType, string> prop in BoolProperties)
         {
             string propertyName = prop.Value ?? prop.Key.ToString();
-            RulesCreators[prop.Key] = () => new GroupStatisticsPropertyRules(propertyName, _boolValuesAliases);
+            RulesCreators[prop.Key] = () => new CountPropertyValuesRules(propertyName, _boolValuesAliases);
         }
         foreach (KeyValuePair<StatisticsPropertyType, string> prop in EnumProperties)
         {
             string propertyName = prop.Value ?? prop.Key.ToString();
-            RulesCreators[prop.Key] = () => new GroupStatisticsPropertyRules(propertyName, null);
+            RulesCreators[prop.Key] = () => new CountPropertyValuesRules(propertyName, null);
         }
         foreach (KeyValuePair<StatisticsPropertyType, string> prop in CountProperties)
         {
             string propertyName = prop.Value ?? prop.Key.ToString();
-            RulesCreators[prop.Key] = () => new CompositeStatisticsPropertyRules(
-                new StatisticsPropertyRule(propertyName + Resources.Stats_MinCountSuffix, new MinimumValueStatisticsPropertyFormat(false)),
-                new StatisticsPropertyRule(propertyName + Resources.Stats_MaxCountSuffix, new MaximumValueStatisticsPropertyFormat(false)),
-                new StatisticsPropertyRule(propertyName + Resources.Stats_TotalCountSuffix, new SummariseValuesStatisticsPropertyFormat()));
+            RulesCreators[prop.Key] = () => new MultiplePropertyRules(
+                new StatisticsPropertyRule(propertyName + Resources.Stats_MinCountSuffix, new MinAggregator()),
+                new StatisticsPropertyRule(propertyName + Resources.Stats_MaxCountSuffix, new MaxAggregator(false)),
+                new StatisticsPropertyRule(propertyName + Resources.Stats_TotalCountSuffix, new SumAggregator()));
         }
     }
 
@@ -250,28 +251,28 @@ public sealed class AggregationHolder
     private static void AddInputDataRulesCreators(Dictionary<StatisticsPropertyType, Func<IStatisticsPropertyRules>> rulesCreators, string propertyName,
         StatisticsPropertyType count, StatisticsPropertyType type, StatisticsPropertyType dbmsType, StatisticsPropertyType pathChangedBy)
     {
-        rulesCreators.Add(count, () => new CompositeStatisticsPropertyRules(
-            new StatisticsPropertyRule(propertyName + Resources.Stats_MaxInputCountSuffix, new MaximumValueStatisticsPropertyFormat(false)),
-            new StatisticsPropertyRule(propertyName + Resources.Stats_TotalInputCountSuffix, new SummariseValuesStatisticsPropertyFormat())));
+        rulesCreators.Add(count, () => new MultiplePropertyRules(
+            new StatisticsPropertyRule(propertyName + Resources.Stats_MaxInputCountSuffix, new MaxAggregator(false)),
+            new StatisticsPropertyRule(propertyName + Resources.Stats_TotalInputCountSuffix, new SumAggregator())));
         AddDataRulesCreators(rulesCreators, propertyName, type, dbmsType, pathChangedBy);
     }
     
     private static void AddDataRulesCreators(Dictionary<StatisticsPropertyType, Func<IStatisticsPropertyRules>> rulesCreators, string propertyName,
         StatisticsPropertyType type, StatisticsPropertyType dbmsType, StatisticsPropertyType pathChangedBy)
     {
-        rulesCreators.Add(type, () => new GroupStatisticsPropertyRules(propertyName + Resources.Stats_DataTypeSuffix, null));
-        rulesCreators.Add(dbmsType, () => new GroupStatisticsPropertyRules(propertyName + Resources.Stats_DataDbmsTypeSuffix, null));
-        rulesCreators.Add(pathChangedBy, () => new GroupStatisticsPropertyRules(propertyName + Resources.Stats_DataPathChangedBySuffix, null));
+        rulesCreators.Add(type, () => new CountPropertyValuesRules(propertyName + Resources.Stats_DataTypeSuffix, null));
+        rulesCreators.Add(dbmsType, () => new CountPropertyValuesRules(propertyName + Resources.Stats_DataDbmsTypeSuffix, null));
+        rulesCreators.Add(pathChangedBy, () => new CountPropertyValuesRules(propertyName + Resources.Stats_DataPathChangedBySuffix, null));
     }
 
     private static void AddFieldsRulesCreators(Dictionary<StatisticsPropertyType, Func<IStatisticsPropertyRules>> rulesCreators, string propertyName, StatisticsPropertyType changedBy)
     {
-        rulesCreators.Add(changedBy, () => new GroupStatisticsPropertyRules(propertyName + Resources.Stats_FieldsChangedBySuffix, null));
+        rulesCreators.Add(changedBy, () => new CountPropertyValuesRules(propertyName + Resources.Stats_FieldsChangedBySuffix, null));
     }
 
     private static void AddUnitsRulesCreators(Dictionary<StatisticsPropertyType, Func<IStatisticsPropertyRules>> rulesCreators, string propertyName, StatisticsPropertyType property)
     {
-        rulesCreators.Add(property, () => new GroupStatisticsPropertyRules(propertyName, null));
+        rulesCreators.Add(property, () => new CountPropertyValuesRules(propertyName, null));
     }
 
     private static void AddParametersRulesCreators<TEnum>(Dictionary<StatisticsPropertyType, Func<IStatisticsPropertyRules>> rulesCreators,
@@ -286,9 +287,9 @@ public sealed class AggregationHolder
         {
             string targetName = parameterProperties.Value.TargetName;
             StatisticsPropertyType? property = parameterProperties.Value.SelectedProperty ?? Enum.Parse<StatisticsPropertyType>(targetName + Resources.Stats_ParametersGroupType);
-            rulesCreators.Add(property.Value, () => new ParameterStatisticsPropertyRules(targetName + Resources.Stats_ParameterSelectedSuffix));
+            rulesCreators.Add(property.Value, () => new CountPropertyValuesRules(targetName + Resources.Stats_ParameterSelectedSuffix));
             StatisticsPropertyType? fieldNameChangedProperty = parameterProperties.Value.FieldNameChangedProperty ?? Enum.Parse<StatisticsPropertyType>(targetName + Resources.Stats_ParameterFieldChanged);
-            rulesCreators.Add(fieldNameChangedProperty.Value, () => new ParameterStatisticsPropertyRules(targetName + Resources.Stats_ParameterFieldNameChangedSuffix));
+            rulesCreators.Add(fieldNameChangedProperty.Value, () => new CountPropertyValuesRules(targetName + Resources.Stats_ParameterFieldNameChangedSuffix));
         }
     }
 
@@ -306,7 +307,7 @@ public sealed class AggregationHolder
         if (value == null) throw new ArgumentNullException(nameof(value));
         try
         {
-            StatisticsPropertyType property = Enum.Parse<StatisticsPropertyType>(value.Property);
+            StatisticsPropertyType property = Enum.Parse<StatisticsPropertyType>(value.PropertyName);
             object propertyValue = value.Value;
             string toolName = value.ToolName;
             if (!_rules.TryGetValue(toolName, out Dictionary<StatisticsPropertyType, IStatisticsPropertyRules> toolRules))
@@ -317,21 +318,21 @@ public sealed class AggregationHolder
             {
                 if (!RulesCreators.TryGetValue(property, out Func<IStatisticsPropertyRules> creator))
                 {
-                    creator = () => new DefaultStatisticsPropertyRules(property);
+                    creator = () => new DirectSumPropertyRules(property);
                 }
                 toolRules.Add(property, rules = creator());
             }
-            rules?.Aggregate(propertyValue);
+            rules?.Apply(propertyValue);
         }
         catch (Exception ex)
         {
-            ex.LogError(Resources.Aggregation_Failed);
+            SingletonHolder0384.LogError(ex, Resources.Aggregation_Failed);
         }
     }
 
     public StatisticsPropertiesDictionary<string, object> GetData()
     {
-        StatisticsPropertiesDictionary<string, object> source = [];
+        StatisticsPropertiesDictionary<string, object> source = new();
         foreach (KeyValuePair<string, Dictionary<StatisticsPropertyType, IStatisticsPropertyRules>> rules in _rules)
         {
             Dictionary<StatisticsPropertyType, IStatisticsPropertyRules> toolRules = rules.Value;
@@ -348,10 +349,10 @@ public sealed class AggregationHolder
     private static StatisticsPropertiesDictionary<string, object> GetGroupData(Dictionary<StatisticsPropertyType, IStatisticsPropertyRules> componentRules,
         StatisticsPropertiesGroupType groupType)
     {
-        StatisticsPropertiesDictionary<string, object> data = [];
+        StatisticsPropertiesDictionary<string, object> data = new();
         foreach (KeyValuePair<StatisticsPropertyType, IStatisticsPropertyRules> rules in componentRules.Where(r => r.Key.GetGroupType() == groupType))
         {
-            foreach (KeyValuePair<string, object> item in rules.Value.GetValues())
+            foreach (KeyValuePair<string, object> item in rules.Value.GetData())
             {
                 data.Add(item.Key, item.Value);
             }

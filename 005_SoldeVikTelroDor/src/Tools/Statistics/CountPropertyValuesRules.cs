@@ -29,7 +29,7 @@ namespace SoldeVik.TelroDor.Tools.Statistics
 
             if (!_rules.TryGetValue(valueAlias, out countValueRule))
             {
-                _rules[valueAlias] = countValueRule = new StatisticsPropertyRule($"{_property}.{valueAlias}", new DirectSumValueAggregator());
+                _rules[valueAlias] = countValueRule = new StatisticsPropertyRule($"{_property}.{valueAlias}", new SumAggregator());
             }
 
             countValueRule.Apply(value);

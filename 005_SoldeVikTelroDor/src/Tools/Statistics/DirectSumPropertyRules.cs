@@ -4,12 +4,12 @@ namespace SoldeVik.TelroDor.Tools.Statistics
     {
 
         public DirectSumPropertyRules(StatisticsPropertyType property)
-            : base(new StatisticsPropertyRule(property.ToString(), new DirectSumValueAggregator()))
+            : base(new StatisticsPropertyRule(property.ToString(), new SumAggregator()))
         {
         }
 
         public DirectSumPropertyRules(string propertyName)
-            : base(new StatisticsPropertyRule(propertyName, new DirectSumValueAggregator()))
+            : base(new StatisticsPropertyRule(propertyName, new SumAggregator()))
         {
         }
 
