@@ -30,7 +30,7 @@ namespace SoldeVik.TelroDor.Tools.Statistics
                         return DatastoreType.Other;
                 }
             if (datastore is FileSystemDatastore fileSystemDatastore)
-                switch ((fileSystemDatastore.GetConnectionPath() as FileSystemConnectionPath)?.Type ?? default)
+                switch ((fileSystemDatastore.GetConnector() as FileSystemConnectionPath)?.Type ?? default)
                 {
                     case FileSystemDatastoreType.Shapefile:
                         return DatastoreType.Shapefile;
@@ -57,12 +57,12 @@ namespace SoldeVik.TelroDor.Tools.Statistics
                 throw new ArgumentNullException(nameof(datastore));
             try
             {
-                StatisticsExtension.SetProperty(componentName, datastoreTypeProperty,
+                StatisticsManager.SetValue(componentName, datastoreTypeProperty,
                     ParameterStatistics.GetDatastoreType(datastore));
             }
             catch (Exception ex)
             {
-                MessageUtils.ExceptionLog(ex, Resources.CannotSetParameterByComponent);
+                SingletonHolder0384.LogError(ex, Resources.CannotSetParameterByComponent);
             }
         }
 
@@ -96,16 +96,16 @@ namespace SoldeVik.TelroDor.Tools.Statistics
                 var strW = string.Empty;
                 var w = string.Join(strW, lstWidth.Select(w => $"w{w}"));
                 if (!string.IsNullOrEmpty(w))
-                    StatisticsExtension.SetProperty(componentName, widthProperty, w);
+                    StatisticsManager.SetValue(componentName, widthProperty, w);
 
                 var strH = string.Empty;
                 var h = string.Join(strH, lstHeight.Select(h => $"h{h}"));
                 if (!string.IsNullOrEmpty(h))
-                    StatisticsExtension.SetProperty(componentName, heightProperty, h);
+                    StatisticsManager.SetValue(componentName, heightProperty, h);
             }
             catch (Exception ex)
             {
-                MessageUtils.ExceptionLog(ex, Resources.CannotSetRasterSizeForComponent);
+                SingletonHolder0384.LogError(ex, Resources.CannotSetRasterSizeForComponent);
             }
         }
 
@@ -129,15 +129,15 @@ namespace SoldeVik.TelroDor.Tools.Statistics
                     // Lấy Display của item check với Value của Param để đánh giá item được chọn.
                     if (!parameterProperties.TryGetValue(item.Key, out var statisticsPropertyType))
                         continue;
-                    StatisticsExtension.SetProperty(componentName, statisticsPropertyType.GetExistenceProperty(), true);
+                    StatisticsManager.SetValue(componentName, statisticsPropertyType.GetExistenceProperty(), true);
                     if (!string.Equals(item.Value, statisticsPropertyType.GetDescription(), StringComparison.OrdinalIgnoreCase))
-                        StatisticsExtension.SetProperty(componentName,
+                        StatisticsManager.SetValue(componentName,
                             statisticsPropertyType.GetSelectionProperty(), true);
                 }
             }
             catch (Exception ex)
             {
-                MessageUtils.ExceptionLog(ex, Resources.CannotSetParameterByComponent);
+                SingletonHolder0384.LogError(ex, Resources.CannotSetParameterByComponent);
             }
         }
 
@@ -147,13 +147,13 @@ namespace SoldeVik.TelroDor.Tools.Statistics
         {
             if (parameter is null)
                 throw new ArgumentNullException(nameof(parameter));
-            StatisticsExtension.SetProperty(componentName, property, parameter.Value);
+            StatisticsManager.SetValue(componentName, property, parameter.Value);
         }
 
         public static void SetEnumValue<TEnum>(TEnum value, string componentName, StatisticsPropertyType property)
             where TEnum : struct
         {
-            StatisticsExtension.SetProperty(componentName, property, value);
+            StatisticsManager.SetValue(componentName, property, value);
         }
 
         public static void SetDatastoreType(IDatasetSource parameter, string componentName,
@@ -192,7 +192,7 @@ namespace SoldeVik.TelroDor.Tools.Statistics
             }
             catch (Exception ex)
             {
-                MessageUtils.ExceptionLog(ex, Resources.CannotSetParameterByComponent);
+                SingletonHolder0384.LogError(ex, Resources.CannotSetParameterByComponent);
             }
             finally
             {
@@ -212,11 +212,11 @@ namespace SoldeVik.TelroDor.Tools.Statistics
         {
             try
             {
-                StatisticsExtension.SetProperty(componentName, StatisticsPropertyType.OutputDataType, rasterType);
+                StatisticsManager.SetValue(componentName, StatisticsPropertyType.OutputDataType, rasterType);
             }
             catch (Exception ex)
             {
-                MessageUtils.ExceptionLog(ex, Resources.CannotSetParameterByComponent);
+                SingletonHolder0384.LogError(ex, Resources.CannotSetParameterByComponent);
             }
         }
 
@@ -238,7 +238,7 @@ namespace SoldeVik.TelroDor.Tools.Statistics
             else if (value > defaultValue)
                 position = ValuePositionType.Greater;
 
-            StatisticsExtension.SetProperty(componentName, property, position);
+            StatisticsManager.SetValue(componentName, property, position);
         }
 
         /// <summary>
@@ -259,7 +259,7 @@ namespace SoldeVik.TelroDor.Tools.Statistics
             else if (value > defaultValue)
                 position = ValuePositionType.Greater;
 
-            StatisticsExtension.SetProperty(componentName, property, position, 1);
+            StatisticsManager.SetValue(componentName, property, position, 1);
         }
 
         public static void SetInputDatastoreType(SourceItemList parameter, string componentName)
@@ -347,17 +347,17 @@ namespace SoldeVik.TelroDor.Tools.Statistics
                 return;
             try
             {
-                var datasets = parameter.GetDatasetParameters();
+                var datasets = parameter.Entries;
                 var dsList = datasets
                     .Select(ds => ds.LoadDatastore()).Where(ds => ds is not null)
                     .Select(GetDatastoreType).Distinct();
                 var datastoreType = string.Join("; ", dsList);
                 if (!string.IsNullOrEmpty(datastoreType))
-                    StatisticsExtension.SetProperty(componentName, property, datastoreType);
+                    StatisticsManager.SetValue(componentName, property, datastoreType);
             }
             catch (Exception ex)
             {
-                MessageUtils.ExceptionLog(ex, Resources.CannotSetParameterByComponent);
+                SingletonHolder0384.LogError(ex, Resources.CannotSetParameterByComponent);
             }
         }
 
@@ -429,7 +429,7 @@ namespace SoldeVik.TelroDor.Tools.Statistics
             {
                 // Get Total count
                 long total = 0;
-                foreach (var item in parameter.GetDatasetParameters())
+                foreach (var item in parameter.Entries)
                 {
                     long count = 0;
                     // Đây là các item ở dạng nguyên thủy
@@ -444,17 +444,17 @@ namespace SoldeVik.TelroDor.Tools.Statistics
                         count = tableDataSource.GetTable().GetCount();
                     total += count;
                 }
-                StatisticsExtension.SetProperty(componentName, property, total);
+                StatisticsManager.SetValue(componentName, property, total);
             }
             catch (Exception ex)
             {
-                MessageUtils.ExceptionLog(ex, Resources.CannotSetParameterByComponent);
+                SingletonHolder0384.LogError(ex, Resources.CannotSetParameterByComponent);
             }
         }
 
         public static void SetInputRasterSize(SourceItemList parameter, string componentName)
         {
-            var rasterBands = parameter.GetDatasetParameters().OfType<IRasterDataSource>().SelectMany<IRasterDataSource, RasterBand>(x =>
+            var rasterBands = parameter.Entries.OfType<IRasterDataSource>().SelectMany<IRasterDataSource, RasterBand>(x =>
             {
                 if (x is RasterDataSource rasterDataSource)
                 {
@@ -503,12 +503,12 @@ namespace SoldeVik.TelroDor.Tools.Statistics
                 var datasetPath = parameter.GetDatasetPath();
                 var extension = string.IsNullOrEmpty(datasetPath) ? null : Path.GetExtension(datasetPath);
                 if (!string.IsNullOrEmpty(extension))
-                    StatisticsExtension.SetProperty(componentName, property,
+                    StatisticsManager.SetValue(componentName, property,
                         DatastoreExtension.GetDatastoreType(extension));
             }
             catch (Exception ex)
             {
-                MessageUtils.ExceptionLog(ex, Resources.CannotSetParameterByComponent);
+                SingletonHolder0384.LogError(ex, Resources.CannotSetParameterByComponent);
             }
         }
 
@@ -519,7 +519,7 @@ namespace SoldeVik.TelroDor.Tools.Statistics
                 throw new ArgumentNullException(nameof(parameter));
             if (string.IsNullOrEmpty(componentName))
                 throw new ArgumentException(Resources.NoComponentNameProvided, nameof(componentName));
-            StatisticsExtension.SetProperty(componentName, unitsProperty, parameter.GetUnitsType());
+            StatisticsManager.SetValue(componentName, unitsProperty, parameter.GetUnitsType());
         }
     }
 }
