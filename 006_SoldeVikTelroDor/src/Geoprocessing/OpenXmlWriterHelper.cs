@@ -224,7 +224,7 @@ namespace SoldeVik.TelroDor.Geoprocessing
         case Spreadsheet.CellValues.SharedString:
           if (attributes == null)
             attributes = new List<OpenXmlAttribute>();
-          attributes.Add(new OpenXmlAttribute("t", (string) null, "b"));
+          attributes.Add(new OpenXmlAttribute("t", (string) null, "s"));
           writer.WriteStartElement(new Spreadsheet.Cell(), attributes);
           int result;
           if (!sharedStrings.TryGetValue(cellValue, out result))
@@ -239,7 +239,7 @@ namespace SoldeVik.TelroDor.Geoprocessing
         case Spreadsheet.CellValues.InlineString:
           if (attributes == null)
             attributes = new List<OpenXmlAttribute>();
-          attributes.Add(new OpenXmlAttribute("t", (string) null, "str"));
+          attributes.Add(new OpenXmlAttribute("t", (string) null, "inlineStr"));
           writer.WriteStartElement(new Spreadsheet.Cell(), attributes);
           writer.WriteElement((OpenXmlElement) new Spreadsheet.InlineString(new OpenXmlElement[1]
           {

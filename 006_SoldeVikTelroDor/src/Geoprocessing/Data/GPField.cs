@@ -28,6 +28,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Data
         public string Alias { get; set; }
         public string Domain { get; set; }
         public int Precision { get; set; }
+        public string Format { get; set; }
         internal Objects.Data.FieldType ObjectFieldType { get; set; }
     }
 }
