@@ -1,4 +1,8 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using Geodatabase = ArcGIS.Core.Data.Geodatabase;
+using GeodatabaseType = ArcGIS.Core.Data.GeodatabaseType;
 using SoldeVik.TelroDor.Objects.Data;
 
 namespace SoldeVik.TelroDor.Internal;
@@ -60,4 +64,54 @@ public sealed class FieldTypeProfile
     public IEnumerable<string> SuffixNames { get; private set; }
 
     public IEnumerable<FieldType> CompatibleTypes { get; private set; }
+
+    // The naming rules of a workspace, which the field name validators and the output tools read from the same profile
+    // (written from their calls: ForWorkspace/FromOutput/FromDataset/FromWorkspace take a workspace or dataset path).
+    private static readonly string[] SqlReservedWords =
+    {
+        "ADD", "ALTER", "AND", "BETWEEN", "BY", "COLUMN", "CREATE", "DELETE", "DROP", "EXISTS", "FOR", "FROM", "GROUP", "IN",
+        "INSERT", "INTO", "IS", "LIKE", "NOT", "NULL", "OR", "ORDER", "SELECT", "SET", "TABLE", "UPDATE", "VALUES", "WHERE",
+    };
+
+    public bool IsCaseSensitive { get; private set; }
+
+    public IEnumerable<string> ReservedFieldNames { get; private set; } = Array.Empty<string>();
+
+    public IEnumerable<string> ReservedWords { get; private set; } = Array.Empty<string>();
+
+    public int? MaxFieldNameLength { get; private set; }
+
+    public IEnumerable<char> InvalidCharacters { get; private set; } = Array.Empty<char>();
+
+    private static FieldTypeProfile Workspace(int maxFieldNameLength, params string[] reservedFieldNames) => new FieldTypeProfile
+    {
+        MaxFieldNameLength = maxFieldNameLength,
+        ReservedFieldNames = reservedFieldNames,
+        ReservedNames = reservedFieldNames,
+        ReservedWords = SqlReservedWords,
+        InvalidCharacters = Enumerable.Range(32, 95).Select(c => (char)c).Where(c => !char.IsLetterOrDigit(c) && c != '_').ToArray(),
+    };
+
+    public static FieldTypeProfile FileGeodatabase { get; } = Workspace(64, "OBJECTID", "SHAPE", "SHAPE_Length", "SHAPE_Area");
+
+    public static FieldTypeProfile EnterpriseGeodatabase { get; } = Workspace(30, "OBJECTID", "SHAPE", "SHAPE_Length", "SHAPE_Area");
+
+    public static FieldTypeProfile FileSystem { get; } = Workspace(10, "FID", "Shape");
+
+    public static FieldTypeProfile ForWorkspace(string path)
+    {
+        var p = (path ?? string.Empty).ToLowerInvariant();
+        if (p.Contains(".gdb") || p.Contains(".geodatabase") || p.Contains(".sqlite"))
+            return FileGeodatabase;
+        return p.Contains(".sde") ? EnterpriseGeodatabase : FileSystem;
+    }
+
+    public static FieldTypeProfile FromOutput(string path) => ForWorkspace(path);
+
+    public static FieldTypeProfile FromDataset(string path) => ForWorkspace(path);
+
+    public static FieldTypeProfile FromWorkspace(string path) => ForWorkspace(path);
+
+    public static FieldTypeProfile FromGeodatabase(Geodatabase geodatabase) =>
+        geodatabase.GetGeodatabaseType() == GeodatabaseType.RemoteDatabase ? EnterpriseGeodatabase : FileGeodatabase;
 }

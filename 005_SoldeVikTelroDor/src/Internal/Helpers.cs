@@ -1302,6 +1302,9 @@ namespace SoldeVik.TelroDor.Internal
         Folder,
         FileGDB,
         SDEDBIR,
+        FileGeodatabase,
+        EnterpriseGeodatabase,
+        MobileGeodatabase,
     }
 
     internal interface IMapOverlay
