@@ -1,5 +1,5 @@
 // Stand-in for the GIS host's SDK: a text symbol: its font, height, the polygon symbols its glyphs and halo are filled with and the
-// halo's size (held, not drawn); its colour is its glyphs' symbol's.
+// halo's size and the text's alignment (held, not drawn); its colour is its glyphs' symbol's.
 namespace ArcGIS.Core.CIM {
 	public class CIMTextSymbol : CIMSymbol {
 		public double Height { get; set; }
@@ -7,6 +7,8 @@ namespace ArcGIS.Core.CIM {
 		public CIMPolygonSymbol Symbol { get; set; }
 		public CIMPolygonSymbol HaloSymbol { get; set; }
 		public double HaloSize { get; set; }
+		public HorizontalAlignment HorizontalAlignment { get; set; }
+		public VerticalAlignment VerticalAlignment { get; set; }
 
 		public override CIMColor GetColor() => Symbol?.GetColor();
 

@@ -1,8 +1,8 @@
-// Stand-in for the GIS host's SDK: an attachment of a row: its id, name, content type and data, as given.
+// Stand-in for the GIS host's SDK: an attachment of a row: its id (given when added to a row), name, content type and data, as given.
 using System.IO;
 
 namespace ArcGIS.Core.Data {
-	public sealed class Attachment {
+	public sealed class Attachment : System.IDisposable {
 		private readonly long attachmentId;
 		private readonly string name;
 		private readonly string contentType;
@@ -16,5 +16,7 @@ namespace ArcGIS.Core.Data {
 		public string GetContentType() => contentType;
 		public MemoryStream GetData() => data;
 		public long GetDataSize() => data?.Length ?? 0;
+		public void Dispose() {
+		}
 	}
 }

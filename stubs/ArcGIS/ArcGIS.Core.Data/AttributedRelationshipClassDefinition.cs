@@ -2,7 +2,8 @@
 // between the two): what any relationship class definition holds.
 namespace ArcGIS.Core.Data {
 	public class AttributedRelationshipClassDefinition : RelationshipClassDefinition {
-		public AttributedRelationshipClassDefinition(string name, string originClass = null, string destinationClass = null) : base(name, originClass, destinationClass) {
+		public AttributedRelationshipClassDefinition(string name, string originClass = null, string destinationClass = null, string originKeyField = null,
+			string originForeignKeyField = null) : base(name, originClass, destinationClass, originKeyField, originForeignKeyField) {
 		}
 	}
 }

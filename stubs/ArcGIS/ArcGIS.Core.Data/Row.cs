@@ -1,5 +1,5 @@
 // Stand-in for the GIS host's SDK: a row of a table: its values, by field name or index, held and handed back; its original values
-// are those it had when made or last stored.
+// are those it had when made or last stored; attachments added are held.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -45,6 +45,31 @@ namespace ArcGIS.Core.Data {
 		}
 
 		public void Delete() => _table.Delete(this);
+
+		private readonly List<Attachment> _attachments = new List<Attachment>();
+
+		// The attachment is added with an id of its table's; that id is handed back.
+		public long AddAttachment(Attachment attachment) {
+			var added = new Attachment(_table.NextAttachmentID(), attachment.GetName(), attachment.GetContentType(), attachment.GetData());
+			_attachments.Add(added);
+			return added.GetAttachmentID();
+		}
+
+		// Its attachments (only those of the ids given, when given; without their data when asked).
+		public IReadOnlyList<Attachment> GetAttachments(IEnumerable<long> attachmentIDs = null, bool omitAttachmentData = false) {
+			var ids = attachmentIDs?.ToList();
+			return _attachments.Where(attachment => ids == null || ids.Contains(attachment.GetAttachmentID()))
+				.Select(attachment => omitAttachmentData ? new Attachment(attachment.GetAttachmentID(), attachment.GetName(), attachment.GetContentType(), null) : attachment)
+				.ToList();
+		}
+
+		internal void RemoveAttachment(long attachmentID) => _attachments.RemoveAll(attachment => attachment.GetAttachmentID() == attachmentID);
+
+		internal void ReplaceAttachment(long attachmentID, Attachment replacement) {
+			int index = _attachments.FindIndex(attachment => attachment.GetAttachmentID() == attachmentID);
+			if (index < 0) throw new InvalidOperationException($"The row has no attachment {attachmentID}.");
+			_attachments[index] = new Attachment(attachmentID, replacement.GetName(), replacement.GetContentType(), replacement.GetData());
+		}
 
 		public void Dispose() {
 		}

@@ -50,6 +50,15 @@ namespace ArcGIS.Core.Data {
 
 		public RowCursor Search(QueryFilter queryFilter = null, bool useRecyclingCursor = true) => new RowCursor(Filter(queryFilter).ToList(), this);
 
+		private long _nextAttachmentID = 1;
+
+		internal long NextAttachmentID() => _nextAttachmentID++;
+
+		// Attachments are enabled when set so (the stand-in adds them to rows whatever the flag says).
+		public bool AttachmentsEnabled { get; set; }
+
+		public bool IsAttachmentEnabled() => AttachmentsEnabled;
+
 		// The row of that object id, else null.
 		public Row GetRow(long objectID) => _rows.FirstOrDefault(row => row.GetObjectID() == objectID);
 

@@ -14,6 +14,9 @@ namespace ArcGIS.Core.Geometry {
 		public bool HasID { get; internal set; }
 		public abstract GeometryType GeometryType { get; }
 
+		// The geometry's JSON, as GeometryEngine.ExportToJson writes it.
+		public string ToJson() => GeometryJson.Write(this);
+
 		// 0 for points, 1 for lines, 2 for areas, 3 for a multipatch.
 		public GeometryDimensionType GetDimensionType() => GeometryType switch {
 			GeometryType.Point or GeometryType.Multipoint => GeometryDimensionType.EsriGeometry0Dimension,

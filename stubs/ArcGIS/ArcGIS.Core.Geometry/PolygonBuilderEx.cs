@@ -16,9 +16,9 @@ namespace ArcGIS.Core.Geometry {
 		public void SetEmpty() => parts.Clear();
 		public void AddPart(IEnumerable<Segment> segments) => parts.Add(segments.ToList());
 		public void AddPart(IEnumerable<MapPoint> points) => parts.Add(Ring(points.ToList(), SpatialReference).ToList());
-		// The segments are added to the last part (a first part where there is none).
-		public void AddSegments(IEnumerable<Segment> segments) {
-			if (parts.Count == 0) parts.Add(new List<Segment>());
+		// The segments are added to the last part (a first part where there is none), or start a new one.
+		public void AddSegments(IEnumerable<Segment> segments, bool startNewPart = false) {
+			if (startNewPart || parts.Count == 0) parts.Add(new List<Segment>());
 			parts[parts.Count - 1].AddRange(segments);
 		}
 		// The segment is added to the last part, or starts a new one.

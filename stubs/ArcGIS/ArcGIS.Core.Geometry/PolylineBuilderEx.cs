@@ -12,8 +12,9 @@ namespace ArcGIS.Core.Geometry {
 		public bool HasM { get; set; }
 		public bool HasID { get; set; }
 		public void AddPoints(IEnumerable<MapPoint> points) => this.points.AddRange(points);
-		public void AddSegments(IEnumerable<Segment> segments) {
-			if (parts.Count == 0) parts.Add(new List<Segment>());
+		// The segments are added to the last part, or start a new one.
+		public void AddSegments(IEnumerable<Segment> segments, bool startNewPart = false) {
+			if (startNewPart || parts.Count == 0) parts.Add(new List<Segment>());
 			parts[parts.Count - 1].AddRange(segments);
 		}
 		// The segment is added to the last part, or starts a new one.

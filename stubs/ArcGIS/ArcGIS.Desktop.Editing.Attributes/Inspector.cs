@@ -35,6 +35,8 @@ namespace ArcGIS.Desktop.Editing.Attributes {
 
 		// The row of the layer's or table's table with that object id: its fields and values (none where there is no such row).
 		public void Load(MapMember member, long oid) {
+			MapMember = member;
+			ObjectID = oid;
 			_attributes.Clear();
 			Shape = null;
 			var cursor = (member as IDisplayTable)?.GetTable()?.Search(new QueryFilter { ObjectIDs = new[] { oid } });
@@ -45,6 +47,16 @@ namespace ArcGIS.Desktop.Editing.Attributes {
 				_attributes.Add(new Attribute(fields[i], row[i]));
 				if (fields[i].FieldType == FieldType.Geometry) Shape = row[i] as ArcGIS.Core.Geometry.Geometry;
 			}
+		}
+
+		// The member and object id loaded last (EditOperation.Modify writes to that row).
+		public MapMember MapMember { get; private set; }
+
+		public long ObjectID { get; private set; } = -1;
+
+		// Drops the unsaved edits: every attribute back to the value it was loaded with.
+		public void Cancel() {
+			foreach (var attribute in _attributes) attribute.Reset();
 		}
 
 		// The subtype asked for is held (the stand-in's tables have no subtype field to set).

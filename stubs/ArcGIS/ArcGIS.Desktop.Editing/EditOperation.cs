@@ -1,7 +1,9 @@
-// Stand-in for the GIS host's SDK: an edit operation: the callbacks queued are run, in order, when it executes; a
+// Stand-in for the GIS host's SDK: an edit operation: the callbacks and edits (deletes, modifications, attachment changes) queued
+// are run, in order, when it executes; a
 // successful one leaves the current project with edits to save.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using ArcGIS.Core.Data;
 
@@ -50,6 +52,37 @@ namespace ArcGIS.Desktop.Editing {
 				if (pair.Key is ArcGIS.Desktop.Mapping.IDisplayTable displayTable && displayTable.GetTable() is Table table)
 					foreach (var row in ArcGIS.Desktop.Mapping.SelectionSet.Rows(table, pair.Value)) row.Delete();
 		});
+
+		// On execution, the field of the member's row of that object id takes the value, and the row is stored.
+		public void Modify(ArcGIS.Desktop.Mapping.MapMember mapMember, long objectId, string fieldName, object value) => _callbacks.Add(context => {
+			var row = RowOf(mapMember, objectId);
+			row[fieldName] = value;
+			row.Store();
+		});
+
+		// On execution, the inspector's changed attributes are written to the row it was loaded from, and the row is stored.
+		public void Modify(ArcGIS.Desktop.Editing.Attributes.Inspector inspector) => _callbacks.Add(context => {
+			var row = RowOf(inspector.MapMember, inspector.ObjectID);
+			foreach (var attribute in inspector.Where(attribute => attribute.IsDirty))
+				row[attribute.FieldName] = attribute.CurrentValue;
+			row.Store();
+		});
+
+		// On execution, the attachment is removed from the member's row.
+		public void RemoveAttachment(ArcGIS.Desktop.Mapping.MapMember mapMember, long objectId, long attachmentId) =>
+			_callbacks.Add(context => RowOf(mapMember, objectId).RemoveAttachment(attachmentId));
+
+		// On execution, the attachment's name and data become the file's (its content type is kept).
+		public void UpdateAttachment(ArcGIS.Desktop.Mapping.MapMember mapMember, long objectId, long attachmentId, string filePath) => _callbacks.Add(context => {
+			var row = RowOf(mapMember, objectId);
+			var old = row.GetAttachments(new[] { attachmentId }, true).FirstOrDefault()
+				?? throw new InvalidOperationException($"The row has no attachment {attachmentId}.");
+			row.ReplaceAttachment(attachmentId, new Attachment(System.IO.Path.GetFileName(filePath), old.GetContentType(), new System.IO.MemoryStream(System.IO.File.ReadAllBytes(filePath))));
+		});
+
+		private static Row RowOf(ArcGIS.Desktop.Mapping.MapMember mapMember, long objectId) =>
+			((mapMember as ArcGIS.Desktop.Mapping.IDisplayTable)?.GetTable() ?? throw new InvalidOperationException("The member shows no table."))
+				.GetRow(objectId) ?? throw new InvalidOperationException($"No row {objectId}.");
 
 		public void Abort(string errorMessage = null) {
 			_aborted = true;

@@ -28,8 +28,12 @@ namespace ArcGIS.Desktop.Framework {
 
 		public static string CurrentTool { get; private set; }
 
+		// The tool becomes the current one; ActiveToolChangedEvent tells of a change.
 		public static System.Threading.Tasks.Task<bool> SetCurrentToolAsync(string id) {
+			var previous = CurrentTool;
 			CurrentTool = id;
+			if (previous != id)
+				ArcGIS.Desktop.Framework.Events.ActiveToolChangedEvent.Publish(new ArcGIS.Desktop.Framework.Events.ToolEventArgs(previous, id));
 			return System.Threading.Tasks.Task.FromResult(true);
 		}
 

@@ -91,6 +91,9 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public void SetFieldDescriptions(IEnumerable<FieldDescription> fieldDescriptions) => _rows.SetFieldDescriptions(fieldDescriptions);
 
+		public IReadOnlyList<string> GetDisplayExpressions(IEnumerable<long> oids) =>
+			_rows.GetDisplayExpressions(oids, (GetDefinition() as CIMBasicFeatureLayer)?.FeatureTable?.DisplayField);
+
 		public IReadOnlyList<DefinitionQuery> GetDefinitionQueries() => _definitionQueries;
 
 		public DefinitionQuery GetDefinitionQuery() => ActiveDefinitionQuery;

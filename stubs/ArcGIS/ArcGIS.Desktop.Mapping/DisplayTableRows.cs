@@ -40,5 +40,13 @@ namespace ArcGIS.Desktop.Mapping {
 			(_table == null ? new List<FieldDescription>() : _table.GetDefinition().GetFields().Select(field => new FieldDescription(field)).ToList());
 
 		public void SetFieldDescriptions(IEnumerable<FieldDescription> fieldDescriptions) => _fieldDescriptions = fieldDescriptions.ToList();
+
+		// Each row's display field value as text (the object id where no display field is named or the row has none).
+		public IReadOnlyList<string> GetDisplayExpressions(IEnumerable<long> oids, string displayField) => oids.Select(oid => {
+			var row = _table?.GetRow(oid);
+			int index = row == null || string.IsNullOrEmpty(displayField) ? -1 : row.FindField(displayField);
+			return index >= 0 ? System.Convert.ToString(row[index], System.Globalization.CultureInfo.InvariantCulture) ?? string.Empty
+				: oid.ToString(System.Globalization.CultureInfo.InvariantCulture);
+		}).ToList();
 	}
 }

@@ -23,5 +23,8 @@ namespace ArcGIS.Desktop.Mapping {
 		IReadOnlyList<FieldDescription> GetFieldDescriptions();
 
 		void SetFieldDescriptions(IEnumerable<FieldDescription> fieldDescriptions);
+
+		// Each row's display field value as text (a layer's definition names the field; else the object id).
+		IReadOnlyList<string> GetDisplayExpressions(IEnumerable<long> oids);
 	}
 }

@@ -103,6 +103,16 @@ namespace ArcGIS.Desktop.Mapping {
 			return Task.FromResult<IDisposable>(overlay);
 		}
 
+		// A graphic overlay (a text graphic's shape and symbol held as its geometry and symbol).
+		public Task<IDisposable> AddOverlayAsync(CIMGraphic graphic, double referenceScale = -1) => Task.FromResult(AddOverlay(graphic, referenceScale));
+
+		public IDisposable AddOverlay(CIMGraphic graphic, double referenceScale = -1) {
+			var text = graphic as CIMTextGraphic;
+			var overlay = new Overlay(this, text?.Shape, text?.Symbol) { Graphic = graphic };
+			_overlays.Add(overlay);
+			return overlay;
+		}
+
 		public void UpdateOverlay(IDisposable overlay, Geometry geometry, CIMSymbolReference symbol, double referenceScale = -1) {
 			if (overlay is Overlay held && _overlays.Contains(held)) {
 				held.Geometry = geometry;
@@ -122,6 +132,8 @@ namespace ArcGIS.Desktop.Mapping {
 			public Geometry Geometry { get; set; }
 
 			public CIMSymbolReference Symbol { get; set; }
+
+			public CIMGraphic Graphic { get; set; }
 
 			public void Dispose() => _view._overlays.Remove(this);
 		}

@@ -1,4 +1,4 @@
-// Stand-in for the GIS host's SDK: a table of a map: its table, definition queries, selection count and editable flag are held.
+// Stand-in for the GIS host's SDK: a table of a map: its table, definition, definition queries, selection count and editable flag are held.
 using System.Collections.Generic;
 using System.Linq;
 using ArcGIS.Core.CIM;
@@ -31,6 +31,13 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public Table GetTable() => _table;
 
+		private CIMStandaloneTable _definition;
+
+		// Its definition (null until set).
+		public CIMStandaloneTable GetDefinition() => _definition;
+
+		public void SetDefinition(CIMStandaloneTable definition) => _definition = definition;
+
 		public bool IsEditable { get; private set; } = true;
 
 		public void SetEditable(bool editable) => IsEditable = editable;
@@ -61,6 +68,8 @@ namespace ArcGIS.Desktop.Mapping {
 		public IReadOnlyList<FieldDescription> GetFieldDescriptions() => _rows.GetFieldDescriptions();
 
 		public void SetFieldDescriptions(IEnumerable<FieldDescription> fieldDescriptions) => _rows.SetFieldDescriptions(fieldDescriptions);
+
+		public IReadOnlyList<string> GetDisplayExpressions(IEnumerable<long> oids) => _rows.GetDisplayExpressions(oids, null);
 
 		public IReadOnlyList<DefinitionQuery> GetDefinitionQueries() => _definitionQueries;
 
