@@ -208,20 +208,20 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
         {
 
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
-            var inputDataSource = inputDataSourceParameter.DataSource;
+            var inputDataSource = inputDataSourceParameter.FirstEntry;
             bool useInputSelection = (options?.Enabled == true ||
                 inputDataSourceParameter.IsLayer) &&
-                await inputDataSourceParameter.SourceHasSelection();
+                await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             var baselineDataSourceParameter = (SourceItemList)parameters[ParameterNames.BaselineFeatures];
-            var baselineDataSource = baselineDataSourceParameter.DataSource;
+            var baselineDataSource = baselineDataSourceParameter.FirstEntry;
             bool useBaselineSelection = (options?.Enabled == true ||
                 baselineDataSourceParameter.IsLayer) &&
-                await baselineDataSourceParameter.SourceHasSelection();
+                await baselineDataSourceParameter.HasSelection.GetValueAsync();
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
-            string outFeatureClass = outputFeatureClassParameter.OutputPath;
-            string outTableName = outputFeatureClassParameter.TableName;
+            string outFeatureClass = outputFeatureClassParameter.Location;
+            string outTableName = outputFeatureClassParameter.DatasetName;
             string outputWorkspace = outputFeatureClassParameter.Workspace;
 
             await QueuedTask.Run(() =>
@@ -292,8 +292,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
             if (IdField is not null)
             {
                 var idFieldParam = (FieldParameter)_ixParams[ParameterNames.IdFieldName];
-                idFieldParam.AddField = IdField.IsChecked;
-                idFieldParam.Value = IdField.Value;
+                idFieldParam.AddField = IdField.Add;
+                idFieldParam.Value = IdField.FieldName;
             }
             if (OutputCSSourceValue == OutputCSSource.OTHER)
             {
@@ -322,8 +322,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 IdField = new IdField();
             }
             var idFieldParam = (FieldParameter)_ixParams[ParameterNames.IdFieldName];
-            IdField.IsChecked = idFieldParam.AddField;
-            IdField.Value = idFieldParam.Value;
+            IdField.Add = idFieldParam.AddField;
+            IdField.FieldName = idFieldParam.Value;
             if (OutputCSSourceValue == OutputCSSource.OTHER)
             {
                 var outputCSParam = (SpatialReferenceParameter)_ixParams[ParameterNames.OutputCS];
@@ -360,7 +360,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
         {
             var inFeaturesParameter = Parameters[ParameterNames.InputFeatures];
             var outputFCParameter = Parameters[ParameterNames.OutputFeatures];
-            return FeatureClassExtensions.UpdateFeatureClassParameterValue(
+            return ArcGISHelper.UpdateDefaultOutputPathAsync(
                 Name,
                 outputFCParameter,
                 inFeaturesParameter,

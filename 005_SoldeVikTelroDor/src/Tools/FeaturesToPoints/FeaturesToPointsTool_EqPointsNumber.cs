@@ -59,8 +59,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             {
                 Minimum = MinPointsNumber,
                 Maximum = MaxPointsNumber,
-                DefaultValue = DefaultPointsNumber,
-                ParameterInfo = Texts.FeatureToPointsTool.EqPointsNumberHelpMessage,
+                Value = DefaultPointsNumber,
             };
 
             FieldParameter idFieldNameParameter = new FieldParameter(
@@ -85,7 +84,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             {
                 case ParameterNames.OutputFeatures:
                     {
-                        bool isOutputValid = await ParameterUtils.ValidateOutput(Parameters[ParameterNames.InputFeatures], param);
+                        bool isOutputValid = await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[ParameterNames.InputFeatures], param);
                         if (!isOutputValid)
                         {
                             result.AddError(Texts.FeatureToPointsTool.EqPointsNumber_OutputText, ErrorSeverity.High);
@@ -120,8 +119,8 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
         {
             SourceItemList inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
 
-            IDataSource inputDataSource = inputDataSourceParameter.GetDataSource();
-            bool useSelection = options?.AcceptsSelection == true || inputDataSourceParameter.IsSelectionOnly() || await inputDataSourceParameter.HasSelection();
+            IDataSource inputDataSource = inputDataSourceParameter.FirstEntry;
+            bool useSelection = options?.Enabled == true || inputDataSourceParameter.UseSelection || await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             OutputFeatureClassParameter outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
             string outputFeatureClass = outputFeatureClassParameter.GetPath();
@@ -130,16 +129,16 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.UpdateStatistics(Name);
-                inputDataSourceParameter.UpdateSelectionStatistics(Name, useSelection);
-                outputFeatureClassParameter.UpdateStatistics(Name);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useSelection);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             });
 
             IntValueParameter distanceParameter = (IntValueParameter)parameters[ParameterNames.PointsNumber];
 
             double distance = DefaultPointsNumber;
 
-            if (!distanceParameter.ParameterIsNullOrEmpty() && distanceParameter.Enabled)
+            if (!distanceParameter.IsEmpty2 && distanceParameter.Enabled)
             {
                 double? nullableDistance = distanceParameter.Value;
 
@@ -155,7 +154,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 
             bool addIdField = idFieldNameParameter.HasValue() && !string.IsNullOrEmpty(idFieldName);
 
-            ParameterStatistics.SetValue(Name, StatisticsPropertyType.AddInputIdField, addIdField);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.AddInputIdField, addIdField);
 
             PointCreationOptions pointCreationOptions = new PointCreationOptions
             {
@@ -178,7 +177,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
         {
             IParameter outputParameter = Parameters[ParameterNames.OutputFeatures];
             IParameter inputParameter = Parameters[ParameterNames.InputFeatures];
-            return ParameterUtils.UpdateDefaultOutputPath(ToolNameToGenerateDefaultPath, inputParameter, outputParameter, false, false);
+            return LayerSourceHelpers.DispatchAsync(ToolNameToGenerateDefaultPath, outputParameter, inputParameter, false, false);
         }
     }
 }

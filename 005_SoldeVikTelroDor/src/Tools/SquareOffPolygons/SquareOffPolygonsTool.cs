@@ -155,8 +155,8 @@ public sealed class SquareOffPolygonsTool : ToolBase
     public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
     {
         var inputDataSourceParameter = (SourceItemList)parameters["in_features"];
-        var inputDataSource = inputDataSourceParameter.GetDataSource();
-        var checkInputSelection = (options != null && options.IsDisplayed) || inputDataSourceParameter.IsLayer;
+        var inputDataSource = inputDataSourceParameter.FirstEntry;
+        var checkInputSelection = (options != null && options.Enabled) || inputDataSourceParameter.IsLayer;
         var useInputSelection = checkInputSelection && await inputDataSourceParameter.GetUseInputSelectionAsync();
         var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters["out_feature_class"];
 
@@ -203,10 +203,10 @@ public sealed class SquareOffPolygonsTool : ToolBase
     private async Task<SpatialReference> GetInputFeatureClassCS()
     {
         var param = (SourceItemList)Parameters[ParameterNames.InputFeatures];
-        if (param.IsEmpty)
+        if (param.IsEmpty2)
             return null;
 
-        var inputDataSource = param.GetDataSource();
+        var inputDataSource = param.FirstEntry;
         var inputFeatrueSource = inputDataSource.FeatureSource;
         if (inputFeatrueSource == null)
             return null;
@@ -229,7 +229,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
 
         if (IdField != null) {
             var idFieldParameter = (FieldParameter)Parameters["id_field_name"];
-            idFieldParameter.AddField = IdField.IsNewField;
+            idFieldParameter.AddField = IdField.Add;
             idFieldParameter.Value = IdField.FieldName;
         }
 
@@ -253,7 +253,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
         }
 
         var idField = (FieldParameter)Parameters["id_field_name"];
-        IdField.IsNewField = idField.AddField;
+        IdField.Add = idField.AddField;
         IdField.FieldName = idField.Value;
 
         if (OutputCSSourceValue == OutputCSSource.OTHER)
