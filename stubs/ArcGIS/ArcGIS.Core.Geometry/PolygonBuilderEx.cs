@@ -52,6 +52,16 @@ namespace ArcGIS.Core.Geometry {
 			var list = parts.Select(p => (IReadOnlyList<Segment>)p.ToList()).ToList();
 			return new Polygon(list, list.Any(p => p.Any(s => s.HasZ)), list.Any(p => p.Any(s => s.HasM)), spatialReference);
 		}
+		public static Polygon CreatePolygon(IEnumerable<Segment> segments, AttributeFlags attributeFlags, SpatialReference spatialReference = null) =>
+			new Polygon(new[] { segments.ToList() }, attributeFlags.HasFlag(AttributeFlags.HasZ), attributeFlags.HasFlag(AttributeFlags.HasM), spatialReference);
+		// The envelope's rectangle, clockwise from its lower left corner (an empty envelope: an empty polygon).
+		public static Polygon CreatePolygon(Envelope envelope, SpatialReference spatialReference = null) {
+			var sr = spatialReference ?? envelope.SpatialReference;
+			if (envelope.IsEmpty) return CreatePolygon(sr);
+			MapPoint Corner(double x, double y) => new MapPoint(x, y, 0, false, sr);
+			return CreatePolygon(new[] { Corner(envelope.XMin, envelope.YMin), Corner(envelope.XMin, envelope.YMax), Corner(envelope.XMax, envelope.YMax),
+				Corner(envelope.XMax, envelope.YMin) }, sr);
+		}
 		public static Polygon CreatePolygon(Polygon polygon, SpatialReference spatialReference = null) =>
 			new Polygon(polygon.Parts.Select(p => (IReadOnlyList<Segment>)p.ToList()).ToList(), polygon.HasZ, polygon.HasM, spatialReference ?? polygon.SpatialReference);
 	}

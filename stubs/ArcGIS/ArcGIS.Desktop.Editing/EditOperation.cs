@@ -11,10 +11,16 @@ namespace ArcGIS.Desktop.Editing {
 	public sealed class EditOperation {
 		public interface IEditContext {
 			void Invalidate(Dataset dataset);
+
+			void Invalidate(Row row);
 		}
 
+		// Nothing is drawn, so there is nothing to redraw.
 		private sealed class EditContext : IEditContext {
 			public void Invalidate(Dataset dataset) {
+			}
+
+			public void Invalidate(Row row) {
 			}
 		}
 
@@ -52,6 +58,9 @@ namespace ArcGIS.Desktop.Editing {
 				if (pair.Key is ArcGIS.Desktop.Mapping.IDisplayTable displayTable && displayTable.GetTable() is Table table)
 					foreach (var row in ArcGIS.Desktop.Mapping.SelectionSet.Rows(table, pair.Value)) row.Delete();
 		});
+
+		// On execution, the row is deleted from its table.
+		public void Delete(Row row) => _callbacks.Add(context => row.Delete());
 
 		// On execution, the field of the member's row of that object id takes the value, and the row is stored.
 		public void Modify(ArcGIS.Desktop.Mapping.MapMember mapMember, long objectId, string fieldName, object value) => _callbacks.Add(context => {
