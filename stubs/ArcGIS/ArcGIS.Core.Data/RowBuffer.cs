@@ -24,6 +24,9 @@ namespace ArcGIS.Core.Data {
 
 		public int FindField(string fieldName) => _definition.FindField(fieldName);
 
+		// The fields of the table the buffer was made for.
+		public System.Collections.Generic.IReadOnlyList<Field> GetFields() => _definition.GetFields();
+
 		public void Dispose() {
 		}
 	}
