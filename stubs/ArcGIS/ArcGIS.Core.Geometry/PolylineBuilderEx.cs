@@ -24,6 +24,7 @@ namespace ArcGIS.Core.Geometry {
 		}
 		public void AddPart(IEnumerable<Segment> segments) => parts.Add(segments.ToList());
 		public void AddPart(IEnumerable<MapPoint> points) => parts.Add(Multipart.Lines(points.ToList(), SpatialReference).ToList());
+		public void AddPart(IEnumerable<Coordinate2D> coordinates) => AddPart(coordinates.Select(coordinate => new MapPoint(coordinate.X, coordinate.Y, 0, false, SpatialReference)));
 		public void AddParts(IEnumerable<IEnumerable<Segment>> parts) { foreach (var part in parts) AddPart(part); }
 		public void SetEmpty() { points.Clear(); parts.Clear(); }
 		public Polyline ToGeometry() {
