@@ -6,5 +6,9 @@ namespace ArcGIS.Core.Data {
 
 		public Database(SQLiteConnectionPath connectionPath) : base(connectionPath.Path.LocalPath, connectionPath) {
 		}
+
+		// The host stores a feature class's extent and recomputes it here; the stand-in computes extents from the rows when asked, so there is nothing to do.
+		public void RefreshExtent(FeatureClass featureClass) {
+		}
 	}
 }

@@ -4,9 +4,10 @@ using System.Collections.Generic;
 
 namespace ArcGIS.Core.Geometry {
 	public sealed class Envelope : Geometry {
-		internal Envelope(SpatialReference spatialReference) : base(spatialReference) { }
-		internal Envelope(double xMin, double yMin, double zMin, double xMax, double yMax, double zMax, SpatialReference spatialReference) : base(spatialReference) {
-			XMin = xMin; YMin = yMin; ZMin = zMin; XMax = xMax; YMax = yMax; ZMax = zMax; empty = false;
+		internal Envelope(SpatialReference spatialReference, bool hasZ = false, bool hasM = false) : base(spatialReference, hasZ, hasM) { }
+		internal Envelope(double xMin, double yMin, double zMin, double xMax, double yMax, double zMax, SpatialReference spatialReference,
+			bool hasZ = false, bool hasM = false, double mMin = double.NaN, double mMax = double.NaN) : base(spatialReference, hasZ, hasM) {
+			XMin = xMin; YMin = yMin; ZMin = zMin; XMax = xMax; YMax = yMax; ZMax = zMax; MMin = mMin; MMax = mMax; empty = false;
 		}
 		private readonly bool empty = true;
 		public double XMin { get; } = double.NaN;
@@ -15,10 +16,13 @@ namespace ArcGIS.Core.Geometry {
 		public double XMax { get; } = double.NaN;
 		public double YMax { get; } = double.NaN;
 		public double ZMax { get; } = double.NaN;
+		// The range of m values (NaN without m).
+		public double MMin { get; } = double.NaN;
+		public double MMax { get; } = double.NaN;
 		public Envelope Expand(double dx, double dy, bool asRatio) {
 			if (empty) return this;
 			if (asRatio) { dx = Width * (dx - 1) / 2; dy = Height * (dy - 1) / 2; }
-			return new Envelope(XMin - dx, YMin - dy, ZMin, XMax + dx, YMax + dy, ZMax, SpatialReference);
+			return new Envelope(XMin - dx, YMin - dy, ZMin, XMax + dx, YMax + dy, ZMax, SpatialReference, HasZ, HasM, MMin, MMax);
 		}
 		public MapPoint Center => new MapPoint((XMin + XMax) / 2, (YMin + YMax) / 2, (ZMin + ZMax) / 2, HasZ, SpatialReference);
 		// The box both cover; empty where they don't overlap.

@@ -82,7 +82,7 @@ namespace ArcGIS.Core.Geometry {
 			var nts = TopologyBridge.ToNts(geometry);
 			return geometry is Polygon || geometry is Envelope ? nts.IsValid : nts.IsSimple;
 		}
-		public Geometry SimplifyAsFeature(Geometry geometry, bool forceSimplify) =>
+		public Geometry SimplifyAsFeature(Geometry geometry, bool forceSimplify = false) =>
 			TopologyBridge.FromNts(NetTopologySuite.Geometries.Utilities.GeometryFixer.Fix(TopologyBridge.ToNts(geometry)), geometry);
 		public Geometry Buffer(Geometry geometry, double distance) => TopologyBridge.FromNts(TopologyBridge.ToNts(geometry).Buffer(distance), geometry.SpatialReference, false);
 		public Geometry SplitAtPoint(Multipart multipart, MapPoint splitPoint, bool projectOnto, bool createPart, out bool splitOccurred, out int partIndex, out int segmentIndex) =>

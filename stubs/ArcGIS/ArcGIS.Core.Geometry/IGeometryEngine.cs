@@ -27,7 +27,7 @@ namespace ArcGIS.Core.Geometry {
 		MapPoint QueryPoint(Multipart multipart, SegmentExtensionType extensionType, double distanceAlongCurve, AsRatioOrLength asRatioOrLength);
 		Geometry Generalize(Geometry geometry, double maxDeviation, bool removeDegenerateParts, bool preserveCurves);
 		bool IsSimpleAsFeature(Geometry geometry, bool forceIsSimple);
-		Geometry SimplifyAsFeature(Geometry geometry, bool forceSimplify);
+		Geometry SimplifyAsFeature(Geometry geometry, bool forceSimplify = false);
 		Geometry Buffer(Geometry geometry, double distance);
 		bool Disjoint(Geometry geometry1, Geometry geometry2);
 		bool Equals(Geometry geometry1, Geometry geometry2);

@@ -7,5 +7,10 @@ namespace ArcGIS.Core.Geometry {
 		public double MetersPerUnit => ConversionFactor;
 		public static LinearUnit Meters { get; } = new LinearUnit(9001, "Meter", 1.0);
 		public static LinearUnit Feet { get; } = new LinearUnit(9002, "Foot", 0.3048);
+		// UNIT["<name>",<metres per unit>] (an AUTHORITY part gives the factory code).
+		public static LinearUnit CreateLinearUnit(string unitWkt) {
+			var (name, factor, code) = ParseWkt(unitWkt);
+			return new LinearUnit(code, name, factor);
+		}
 	}
 }

@@ -8,7 +8,7 @@ namespace ArcGIS.Core.Geometry {
 			: this(parts, parts.SelectMany(PartPoints).ToList(), hasZ, hasM, spatialReference) { }
 		internal Multipart(IReadOnlyList<IReadOnlyList<Segment>> parts, IReadOnlyList<MapPoint> points, bool hasZ, bool hasM, SpatialReference spatialReference)
 			: base(spatialReference, hasZ, hasM) {
-			Parts = new ReadOnlyPartCollection(parts.Select(p => new ReadOnlySegmentCollection(p)).ToList());
+			Parts = new ReadOnlyPartCollection(parts.Select(p => new ReadOnlySegmentCollection(p, spatialReference)).ToList());
 			Points = new ReadOnlyPointCollection(points);
 		}
 		// A part's vertices: the first segment's start, then each segment's end.

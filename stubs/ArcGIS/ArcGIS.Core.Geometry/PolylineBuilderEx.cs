@@ -7,6 +7,10 @@ namespace ArcGIS.Core.Geometry {
 		private readonly List<MapPoint> points = new List<MapPoint>();
 		private readonly List<List<Segment>> parts = new List<List<Segment>>();
 		public PolylineBuilderEx(SpatialReference spatialReference = null) { SpatialReference = spatialReference; }
+		public PolylineBuilderEx(Polyline polyline) {
+			SpatialReference = polyline.SpatialReference; HasZ = polyline.HasZ; HasM = polyline.HasM; HasID = polyline.HasID;
+			foreach (var part in polyline.Parts) parts.Add(part.ToList());
+		}
 		public SpatialReference SpatialReference { get; set; }
 		public bool HasZ { get; set; }
 		public bool HasM { get; set; }

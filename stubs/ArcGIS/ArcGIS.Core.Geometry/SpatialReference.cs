@@ -1,5 +1,5 @@
 // Stand-in for the GIS host's SDK: a spatial reference, known by its well-known id or text, the unit and name it was given (else
-// the name its text gives, else "Unknown"); its tolerances are the host's defaults unless a builder set the xy tolerance.
+// the name its text gives, else "Unknown"); its tolerance and resolutions are the host's defaults unless a builder set them.
 using System.Text.RegularExpressions;
 
 namespace ArcGIS.Core.Geometry {
@@ -20,10 +20,11 @@ namespace ArcGIS.Core.Geometry {
 		public bool IsUnknown => Wkid == 0 && string.IsNullOrEmpty(Wkt);
 		// The geographic coordinate system: a geographic spatial reference is its own; the stand-in knows no other's (null).
 		public SpatialReference Gcs => IsGeographic ? this : null;
-		private double? _xyTolerance;
+		private double? _xyTolerance, _xyResolution, _mResolution;
 		public double XYTolerance => _xyTolerance ?? (IsGeographic ? 8.983152841195215E-09 : 0.001);
-		// A copy with another xy tolerance (SpatialReferenceBuilder).
-		internal SpatialReference WithXYTolerance(double xyTolerance) => new SpatialReference(Wkid, Unit, Wkt, _name) { _xyTolerance = xyTolerance };
+		// A copy with other tolerance and resolutions (SpatialReferenceBuilder).
+		internal SpatialReference With(double xyTolerance, double xyResolution, double mResolution) =>
+			new SpatialReference(Wkid, Unit, Wkt, _name) { _xyTolerance = xyTolerance, _xyResolution = xyResolution, _mResolution = mResolution };
 		public double ZTolerance => 0.001;
 		// The datum its WKT names (none without a WKT).
 		public Datum Datum => Wkt != null && Regex.Match(Wkt, "DATUM\\[\"([^\"]*)\"") is { Success: true } d ? new Datum(d.Groups[1].Value) : null;
@@ -37,7 +38,9 @@ namespace ArcGIS.Core.Geometry {
 				: (spatialReference1.Wkid != 0 || spatialReference2.Wkid != 0 ? spatialReference1.Wkid == spatialReference2.Wkid
 				: spatialReference1.Wkt == spatialReference2.Wkt)
 				&& (!compareTolerances || spatialReference1.XYTolerance == spatialReference2.XYTolerance);
-		// A tenth of the xy tolerance.
-		public double XYResolution => XYTolerance / 10;
+		// A tenth of the xy tolerance, unless a builder set it.
+		public double XYResolution => _xyResolution ?? XYTolerance / 10;
+		// The resolution of m values: the host's default (0.0001) unless a builder set it.
+		public double MResolution => _mResolution ?? 0.0001;
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for the GIS host's SDK: builds a spatial reference from its well-known id or text, or from another spatial reference
-// (its id, unit and text kept), with the xy tolerance set on it; no projection engine stands behind it.
+// (its id, unit and text kept), with the xy tolerance and resolutions set on it; no projection engine stands behind it.
 using System;
 
 namespace ArcGIS.Core.Geometry {
@@ -14,15 +14,26 @@ namespace ArcGIS.Core.Geometry {
 			_spatialReference = spatialReference;
 		}
 
-		private double? _xyTolerance;
+		private double? _xyTolerance, _xyResolution, _mResolution;
 
 		public double XYTolerance {
 			get => _xyTolerance ?? _spatialReference.XYTolerance;
 			set => _xyTolerance = value;
 		}
 
+		public double XYResolution {
+			get => _xyResolution ?? _spatialReference.XYResolution;
+			set => _xyResolution = value;
+		}
+
+		public double MResolution {
+			get => _mResolution ?? _spatialReference.MResolution;
+			set => _mResolution = value;
+		}
+
 		public SpatialReference ToSpatialReference() =>
-			_xyTolerance is double tolerance && tolerance != _spatialReference.XYTolerance ? _spatialReference.WithXYTolerance(tolerance) : _spatialReference;
+			XYTolerance != _spatialReference.XYTolerance || XYResolution != _spatialReference.XYResolution || MResolution != _spatialReference.MResolution
+				? _spatialReference.With(XYTolerance, XYResolution, MResolution) : _spatialReference;
 
 		public void Dispose() {
 		}

@@ -1,6 +1,6 @@
 // Stand-in for the GIS host's SDK: runs the host's geoprocessing tools. The host's tools (management.*, analysis.*, ...) are
 // not rebuilt: a run changes nothing and hands back a result with no return value and a message that says so; no tool dialog
-// is shown. Values are made into the strings a tool takes.
+// is shown. Values are made into the strings a tool takes. GPExecuteToolEvent is raised as a run starts and ends.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,8 +13,12 @@ using ArcGIS.Core.Geometry;
 namespace ArcGIS.Desktop.Core.Geoprocessing {
 	public static class Geoprocessing {
 		public static Task<IGPResult> ExecuteToolAsync(string toolPath, IEnumerable<string> values, IEnumerable<KeyValuePair<string, string>> environments = null,
-			CancellationToken? cancellationToken = null, GPToolExecuteEventHandler callback = null, GPExecuteToolFlags flags = GPExecuteToolFlags.Default) =>
-			Task.FromResult<IGPResult>(new NotRunResult(toolPath));
+			CancellationToken? cancellationToken = null, GPToolExecuteEventHandler callback = null, GPExecuteToolFlags flags = GPExecuteToolFlags.Default) {
+			ArcGIS.Desktop.Core.Events.GPExecuteToolEvent.Publish(new GPExecuteToolEventArgs(toolPath, true, null));
+			IGPResult result = new NotRunResult(toolPath);
+			ArcGIS.Desktop.Core.Events.GPExecuteToolEvent.Publish(new GPExecuteToolEventArgs(toolPath, false, result));
+			return Task.FromResult(result);
+		}
 
 		public static void OpenToolDialog(string toolPath, IEnumerable<string> values, IEnumerable<KeyValuePair<string, string>> environments = null,
 			bool newWindow = false, GPToolExecuteEventHandler callback = null) {
