@@ -94,6 +94,13 @@ namespace ArcGIS.Desktop.Mapping {
 			_selectedTables.AddRange(tables);
 		}
 
+		private DataSourceMember _selectedDataSourceMember;
+
+		// The data-source node selected in the contents (none unless selected).
+		public DataSourceMember GetSelectedDataSourceMember() => _selectedDataSourceMember;
+
+		public void SelectDataSourceMember(DataSourceMember dataSourceMember) => _selectedDataSourceMember = dataSourceMember;
+
 		// The overlays the view holds; disposing one removes it.
 		public IReadOnlyList<IDisposable> Overlays => _overlays;
 

@@ -1,0 +1,6 @@
+// Stand-in for the GIS host's SDK: a namespace of the host's that the parts name in a using only; none of its types is called,
+// so it holds no public type.
+namespace ArcGIS.Desktop.Internal.Layouts.Model.Graphics {
+	internal static class NamespaceDoc {
+	}
+}
