@@ -16,9 +16,9 @@ namespace ArcGIS.Core.Geometry {
 		public void SetEmpty() => parts.Clear();
 		public void AddPart(IEnumerable<Segment> segments) => parts.Add(segments.ToList());
 		public void AddPart(IEnumerable<MapPoint> points) => parts.Add(Ring(points.ToList(), SpatialReference).ToList());
-		// The segments are added to the last part (a first part where there is none).
-		public void AddSegments(IEnumerable<Segment> segments) {
-			if (parts.Count == 0) parts.Add(new List<Segment>());
+		// The segments are added to the last part (a first part where there is none), or start a new one.
+		public void AddSegments(IEnumerable<Segment> segments, bool startNewPart = false) {
+			if (startNewPart || parts.Count == 0) parts.Add(new List<Segment>());
 			parts[parts.Count - 1].AddRange(segments);
 		}
 		// The segment is added to the last part, or starts a new one.
@@ -51,6 +51,16 @@ namespace ArcGIS.Core.Geometry {
 		public static Polygon CreatePolygon(IEnumerable<IEnumerable<Segment>> parts, SpatialReference spatialReference = null) {
 			var list = parts.Select(p => (IReadOnlyList<Segment>)p.ToList()).ToList();
 			return new Polygon(list, list.Any(p => p.Any(s => s.HasZ)), list.Any(p => p.Any(s => s.HasM)), spatialReference);
+		}
+		public static Polygon CreatePolygon(IEnumerable<Segment> segments, AttributeFlags attributeFlags, SpatialReference spatialReference = null) =>
+			new Polygon(new[] { segments.ToList() }, attributeFlags.HasFlag(AttributeFlags.HasZ), attributeFlags.HasFlag(AttributeFlags.HasM), spatialReference);
+		// The envelope's rectangle, clockwise from its lower left corner (an empty envelope: an empty polygon).
+		public static Polygon CreatePolygon(Envelope envelope, SpatialReference spatialReference = null) {
+			var sr = spatialReference ?? envelope.SpatialReference;
+			if (envelope.IsEmpty) return CreatePolygon(sr);
+			MapPoint Corner(double x, double y) => new MapPoint(x, y, 0, false, sr);
+			return CreatePolygon(new[] { Corner(envelope.XMin, envelope.YMin), Corner(envelope.XMin, envelope.YMax), Corner(envelope.XMax, envelope.YMax),
+				Corner(envelope.XMax, envelope.YMin) }, sr);
 		}
 		public static Polygon CreatePolygon(Polygon polygon, SpatialReference spatialReference = null) =>
 			new Polygon(polygon.Parts.Select(p => (IReadOnlyList<Segment>)p.ToList()).ToList(), polygon.HasZ, polygon.HasM, spatialReference ?? polygon.SpatialReference);
