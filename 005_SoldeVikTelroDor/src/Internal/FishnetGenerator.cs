@@ -14,6 +14,8 @@ using SoldeVik.TelroDor.Configurator.Configs;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Enums;
 using SoldeVik.TelroDor.Tools.CreateFishnet;
+using SoldeVik.TelroDor.Logging;
+using ArcGIS.Desktop.Core.Geoprocessing;
 using Polyline = ArcGIS.Core.Geometry.Polyline;
 
 namespace SoldeVik.TelroDor.Internal
@@ -67,6 +69,16 @@ namespace SoldeVik.TelroDor.Internal
             get => _outputName;
             set => _outputName = value;
         }
+
+        /// <summary>
+        /// Gets or sets the workspace where the feature class is created.
+        /// </summary>
+        public string OutputWorkspace { get; set; }
+
+        /// <summary>
+        /// Gets or sets whether the new feature class is added to the active map.
+        /// </summary>
+        public bool AddToMap { get; set; }
 
         /// <summary>
         /// Gets or sets the geometry type of the new feature class.
@@ -156,7 +168,7 @@ namespace SoldeVik.TelroDor.Internal
 
             try
             {
-                _ = Settings.SpatialReference;
+                _ = Settings.SpatialRef;
 
                 int rowIndexField = -1;
                 int columnIndexField = -1;
@@ -181,7 +193,7 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     using (CellBuilder builder = new CellBuilder(featureClass, CellType)
                     {
-                        Extent = EnvelopeExtractor.GetGeometry<Envelope>(Settings),
+                        Extent = EnvelopeExtractor.GetValue<Envelope>(Settings),
                         RectParameters = RectParameters,
                         HexParameters = HexParameters,
                         ColumnTotal = columnIndexField,
@@ -195,16 +207,32 @@ namespace SoldeVik.TelroDor.Internal
                     }
                 });
 
-                await MapHelpers.AddLayerAsync(outputPath, null);
+                if (AddToMap)
+                    await MapHelpers.AddLayerAsync(outputPath, null);
 
                 if (!hadEdits && Project.Current.HasEdits)
                     await Project.Current.SaveEditsAsync();
             }
             catch (Exception ex)
             {
-                Logger.LogException(ex);
+                Logger.Error(ex, string.Empty);
                 throw;
             }
+        }
+
+        /// <summary>
+        /// Creates the output feature class, of the fishnet's geometry type in the extent's spatial reference, and gives its path.
+        /// </summary>
+        async Task<string> ResolveOutputPathAsync(ICancelTracker cancelTracker)
+        {
+            ArcGIS.Core.Geometry.GeometryType shapeType = GeometryType == esriGeometryType.esriGeometryPolygon
+                ? ArcGIS.Core.Geometry.GeometryType.Polygon
+                : ArcGIS.Core.Geometry.GeometryType.Polyline;
+            string outputPath = string.IsNullOrEmpty(OutputWorkspace) ? OutputName : System.IO.Path.Combine(OutputWorkspace, OutputName);
+            IGPResult result = await GeoprocessingHelpers.CreateFeatureClassAsync(outputPath, OutputName, shapeType, null, false, false,
+                EnvelopeExtractor.GetValue<Envelope>(Settings)?.SpatialReference, null, null);
+            GeoprocessingHelpers.CheckResult(result, outputPath);
+            return outputPath;
         }
 
         void Validate()
@@ -217,7 +245,7 @@ namespace SoldeVik.TelroDor.Internal
 
             if (GeometryType != esriGeometryType.esriGeometryPolygon &&
                 GeometryType != esriGeometryType.esriGeometryPolyline)
-                throw new ArgumentException("Output feature class type is required for the selected XY fishnet style.", Messages.NotSupported);
+                throw new ArgumentException("Output feature class type is required for the selected XY fishnet style.", Properties.Resources.NotSupported);
 
             if (Settings == null)
                 throw new ArgumentNullException("Extent parameter is required");
@@ -335,14 +363,14 @@ namespace SoldeVik.TelroDor.Internal
                     return;
                 }
 
-                _sourceFeatureClass = _featureSource.FeatureClass;
+                _sourceFeatureClass = _featureSource.GetFeatureClass();
                 if (_sourceFeatureClass == null)
                     return;
 
                 _sourceSpatialReference = _featureSource.SpatialReference;
                 _spatialFilter = new SpatialQueryFilter
                 {
-                    WhereClause = _featureSource.WhereClause,
+                    WhereClause = _featureSource.FeatureLayer?.DefinitionQuery,
                     SpatialRelationship = SpatialRelationship.Intersects
                 };
 
@@ -369,18 +397,9 @@ namespace SoldeVik.TelroDor.Internal
 
                 SpatialReference targetSpatialReference = _featureClass.GetDefinition().GetSpatialReference();
                 SpatialReference extentSpatialReference = Extent.SpatialReference;
-                if (!extentSpatialReference.IsEqual(targetSpatialReference))
+                if (!extentSpatialReference.IsEqualTo(targetSpatialReference, false))
                 {
-                    DatumTransforms.DirectedTransform transform = DatumTransforms.Find(extentSpatialReference, targetSpatialReference);
-                    if (transform != null)
-                    {
-                        ProjectionTransformation projection = ProjectionTransformation.Create(extentSpatialReference, targetSpatialReference, transform.Transformation);
-                        Extent = GeometryEngine.Instance.ProjectEx(Extent, projection) as Envelope;
-                    }
-                    else
-                    {
-                        Extent = GeometryExtensions.ProjectTo<Envelope>(Extent, targetSpatialReference);
-                    }
+                    Extent = GeometryExtensions.ProjectTo<Envelope>(Extent, targetSpatialReference);
                 }
 
                 MapPoint center = Extent.Center;
@@ -410,7 +429,7 @@ namespace SoldeVik.TelroDor.Internal
                     return;
                 }
 
-                throw new NotSupportedException(Messages.NotSupported);
+                throw new NotSupportedException(Properties.Resources.NotSupported);
             }
 
             void CreateRectangles(ICancelTracker cancelTracker, MapPoint center, double angle)
@@ -418,12 +437,12 @@ namespace SoldeVik.TelroDor.Internal
                 int rows = RectParameters.RowCount;
                 int columns = RectParameters.ColumnCount;
                 SpatialReference spatialReference = _featureClass.GetDefinition().GetSpatialReference();
-                double cellWidth = UnitConversion.ToMapUnits(RectParameters.Width, RectParameters.WidthUnits, spatialReference);
-                double cellHeight = UnitConversion.ToMapUnits(RectParameters.Height, RectParameters.HeightUnits, spatialReference);
+                double cellWidth = SelfHolder4212.dvpk(RectParameters.Width, RectParameters.WidthUnits, spatialReference);
+                double cellHeight = SelfHolder4212.dvpk(RectParameters.Height, RectParameters.HeightUnits, spatialReference);
                 Envelope extent = GeometryExtensions.ProjectTo<Geometry>(Extent.Clone(), spatialReference) as Envelope;
 
-                cancelTracker.SetMessage(Messages.CreatingRectangles);
-                cancelTracker.SetProgress(0L, rows * columns, 1L);
+                cancelTracker.Message = Properties.Resources.CreatingRectangles;
+                cancelTracker.InitCancelTracker(0L, rows * columns, 1L);
 
                 GetOrigin(extent, out double originX, out double originY, out int xDirection, out int yDirection);
                 CreateRowBuffer();
@@ -432,14 +451,14 @@ namespace SoldeVik.TelroDor.Internal
                 double yMin = originY;
                 for (int row = 0; row < rows; row++)
                 {
-                    if (cancelTracker.IsCancelled)
+                    if (cancelTracker.IsCancellationRequested)
                         throw new OperationCanceledException();
 
                     double yMax = originY + yDirection * (row + 1) * cellHeight;
                     double xMin = originX;
                     for (int column = 0; column < columns; column++)
                     {
-                        if (cancelTracker.IsCancelled)
+                        if (cancelTracker.IsCancellationRequested)
                             throw new OperationCanceledException();
 
                         double xMax = originX + xDirection * (column + 1) * cellWidth;
@@ -464,8 +483,8 @@ namespace SoldeVik.TelroDor.Internal
                 if (extent == null || extent.IsEmpty)
                     return;
 
-                double edge = UnitConversion.ToMapUnits(HexParameters.Offset, HexParameters.EdgeUnits, spatialReference);
-                double spacing = UnitConversion.ToMapUnits(HexParameters.Spacing, HexParameters.SpacingUnits, spatialReference);
+                double edge = SelfHolder4212.dvpk(HexParameters.Offset, HexParameters.EdgeUnits, spatialReference);
+                double spacing = SelfHolder4212.dvpk(HexParameters.Spacing, HexParameters.SpacingUnits, spatialReference);
                 double hexAngle = HexParameters.Angle % 60d;
                 double radians = ToRadians(hexAngle);
 
@@ -494,15 +513,15 @@ namespace SoldeVik.TelroDor.Internal
                     firstColumn *= -1;
                 }
 
-                cancelTracker.SetMessage(Messages.CreatingHexagons);
-                cancelTracker.SetProgress(0L, (Math.Abs(firstRow) + Math.Abs(lastRow)) * (Math.Abs(firstColumn) + Math.Abs(lastColumn)), 1L);
+                cancelTracker.Message = Properties.Resources.CreatingHexagons;
+                cancelTracker.InitCancelTracker(0L, (Math.Abs(firstRow) + Math.Abs(lastRow)) * (Math.Abs(firstColumn) + Math.Abs(lastColumn)), 1L);
                 CreateRowBuffer();
 
                 double shift = Math.Sign(hexAngle) * sin;
                 int line = 0;
                 for (int row = firstRow; row < lastRow; row++)
                 {
-                    if (cancelTracker.IsCancelled)
+                    if (cancelTracker.IsCancellationRequested)
                         throw new OperationCanceledException();
 
                     Polygon rowHexagon = hexagon.Clone() as Polygon;
@@ -517,7 +536,7 @@ namespace SoldeVik.TelroDor.Internal
 
                     for (int column = firstColumn; column < lastColumn; column++)
                     {
-                        if (cancelTracker.IsCancelled)
+                        if (cancelTracker.IsCancellationRequested)
                             throw new OperationCanceledException();
 
                         Polygon cell = rowHexagon.Clone() as Polygon;
@@ -555,7 +574,7 @@ namespace SoldeVik.TelroDor.Internal
                     points.Add(point);
                 }
 
-                return GeometryExtensions5.Simplify<Polygon>(PolygonBuilderEx.CreatePolygon(points, spatialReference), true);
+                return (Polygon)GeometryEngine.Instance.SimplifyAsFeature(PolygonBuilderEx.CreatePolygon(points, spatialReference), true);
             }
 
             void GetOrigin(Envelope extent, out double x, out double y, out int xDirection, out int yDirection)
@@ -682,7 +701,7 @@ namespace SoldeVik.TelroDor.Internal
                 }
                 catch (Exception ex)
                 {
-                    Logger.LogException(ex, "Failed to set the field value.");
+                    Logger.Error(ex, "Failed to set the field value.");
                     throw;
                 }
             }
@@ -691,7 +710,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 _rowBuffer[_shapeFieldName] = null;
                 if (geometry != null)
-                    GeometryExtensions5.Simplify<Geometry>(geometry, true);
+                    GeometryEngine.Instance.SimplifyAsFeature(geometry, true);
 
                 try
                 {
@@ -699,11 +718,11 @@ namespace SoldeVik.TelroDor.Internal
                 }
                 catch (GeodatabaseException ex)
                 {
-                    Logger.LogException(ex, "Failed to set the cell shape.");
+                    Logger.Error(ex, "Failed to set the cell shape.");
                 }
                 catch (COMException ex)
                 {
-                    Logger.LogException(ex, "Failed to write the cell shape.");
+                    Logger.Error(ex, "Failed to write the cell shape.");
 
                     if (ex.ErrorCode == -2147219199)
                     {
@@ -785,8 +804,8 @@ namespace SoldeVik.TelroDor.Internal
                     _owner.GetOrigin(extent, out _originX, out _originY, out _xDirection, out _yDirection);
                     _rows = _owner.RectParameters.RowCount;
                     _columns = _owner.RectParameters.ColumnCount;
-                    _cellWidth = UnitConversion.ToMapUnits(_owner.RectParameters.Width, _owner.RectParameters.WidthUnits, _spatialReference);
-                    _cellHeight = UnitConversion.ToMapUnits(_owner.RectParameters.Height, _owner.RectParameters.HeightUnits, _spatialReference);
+                    _cellWidth = SelfHolder4212.dvpk(_owner.RectParameters.Width, _owner.RectParameters.WidthUnits, _spatialReference);
+                    _cellHeight = SelfHolder4212.dvpk(_owner.RectParameters.Height, _owner.RectParameters.HeightUnits, _spatialReference);
 
                     int columnSize = _columns + 1;
                     int rowSize = _rows + 1;
@@ -812,8 +831,8 @@ namespace SoldeVik.TelroDor.Internal
 
                 void StartProgress()
                 {
-                    CancelTracker.SetMessage(Messages.CreatingLines);
-                    CancelTracker.SetProgress(0, _rows + _columns + 2, 1);
+                    CancelTracker.Message = Properties.Resources.CreatingLines;
+                    CancelTracker.InitCancelTracker(0, _rows + _columns + 2, 1);
                 }
 
                 void ApplyDirection()
@@ -853,7 +872,7 @@ namespace SoldeVik.TelroDor.Internal
                     double y = _originY;
                     for (int column = 0; column < _columns; column++)
                     {
-                        CancelTracker.ThrowIfCancelled();
+                        CancelTracker.ThrowIfCancellationRequested();
                         y = _originY;
                         for (int row = 0; row < _rows; row++)
                         {
@@ -870,7 +889,7 @@ namespace SoldeVik.TelroDor.Internal
                     y = _originY;
                     for (int row = 0; row < _rows; row++)
                     {
-                        CancelTracker.ThrowIfCancelled();
+                        CancelTracker.ThrowIfCancellationRequested();
                         x = _originX;
                         for (int column = 0; column < _columns; column++)
                         {
@@ -921,7 +940,7 @@ namespace SoldeVik.TelroDor.Internal
 
                     for (int column = 0; column < _columns + 1; column++)
                     {
-                        CancelTracker.ThrowIfCancelled();
+                        CancelTracker.ThrowIfCancellationRequested();
                         points.Clear();
                         builder.X = _originX + _cellWidth * column;
 
@@ -958,7 +977,7 @@ namespace SoldeVik.TelroDor.Internal
 
                     for (int row = 0; row < _rows + 1; row++)
                     {
-                        CancelTracker.ThrowIfCancelled();
+                        CancelTracker.ThrowIfCancellationRequested();
                         points.Clear();
                         builder.Y = _originY + _cellHeight * row;
 

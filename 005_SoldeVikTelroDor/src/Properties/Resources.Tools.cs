@@ -50,5 +50,9 @@ namespace SoldeVik.TelroDor.Properties
         internal static string ExTypeNotSupported => ResourceLookup.GetString(nameof(ExTypeNotSupported), resourceCulture);
         internal static string True => ResourceLookup.GetString(nameof(True), resourceCulture);
         internal static string False => ResourceLookup.GetString(nameof(False), resourceCulture);
+        internal static string NotSupported => ResourceLookup.GetString(nameof(NotSupported), resourceCulture);
+        internal static string CreatingRectangles => ResourceLookup.GetString(nameof(CreatingRectangles), resourceCulture);
+        internal static string CreatingHexagons => ResourceLookup.GetString(nameof(CreatingHexagons), resourceCulture);
+        internal static string CreatingLines => ResourceLookup.GetString(nameof(CreatingLines), resourceCulture);
     }
 }

@@ -18,64 +18,63 @@ namespace SoldeVik.TelroDor.Tools.CreateFishnet
         private async Task CreateHexagonFishnetAsync(IParameterCollection parameters, OptionSet options, ICancelTracker trackCancel)
         {
             var generator = new FishnetGenerator();
-            generator.Caption = Caption;
+            generator.Title = Name;
 
-            var outputPathParameter = Parameters.GetParameter<OutputFeatureClassParameter>("0012", parameters);
+            var outputPathParameter = ((OutputFeatureClassParameter)parameters["OutputFeatureClass"]);
             generator.OutputWorkspace = outputPathParameter.Workspace;
-            generator.OutputName = outputPathParameter.Name;
-            generator.OutputSpatialReference = outputPathParameter.SpatialReference;
+            generator.OutputName = outputPathParameter.DatasetName;
             generator.GeometryType = esriGeometryType.esriGeometryPolygon;
             generator.CellType = CellType.Hexagonal;
-            generator.Extent = Parameters.GetParameter<EnvelopeParameter>("0005", parameters).Envelope;
+            generator.Settings = ((EnvelopeParameter)parameters["Extent"]).Extent;
             generator.AddToMap = true;
-            generator.RotationAngle = Parameters.GetParameter<DoubleValueParameter>("0010", parameters).Value.GetValueOrDefault();
+            generator.CellSize = ((DoubleValueParameter)parameters["xtFishnetAngleHidden"]).Value.GetValueOrDefault();
 
-            var overlayDataSourceParameter = Parameters.GetParameter<SourceItemList>("0000", parameters);
+            var overlayDataSourceParameter = ((SourceItemList)parameters["MaskLayer"]);
             bool useSelection;
 
-            if (!overlayDataSourceParameter.IsEmpty)
+            if (!overlayDataSourceParameter.IsEmpty2)
             {
-                var dataSource = overlayDataSourceParameter.DataSource;
-                var featureSource = dataSource.FeatureSource;
+                var dataSource = overlayDataSourceParameter.FirstEntry;
+                var featureSource = dataSource.ToFeatureSource();
 
-                bool selectedOnly = (options != null && options.Enabled || overlayDataSourceParameter.SelectedOnly) && await overlayDataSourceParameter.HasSelectedFeaturesAsync();
+                bool selectedOnly = (options != null && options.Enabled || overlayDataSourceParameter.UseSelection) && await overlayDataSourceParameter.HasSelection.GetValueAsync();
 
-                generator.Source = featureSource;
-                generator.SelectedFeaturesOnly = selectedOnly;
+                generator.LayerSource = featureSource;
+                generator.ClipToBoundary = selectedOnly;
 
-                useSelection = (options != null && options.Enabled || overlayDataSourceParameter.SelectedOnly) && await overlayDataSourceParameter.HasSelectedFeaturesAsync();
+                useSelection = (options != null && options.Enabled || overlayDataSourceParameter.UseSelection) && await overlayDataSourceParameter.HasSelection.GetValueAsync();
 
-                await QueuedTask.Run(() => UpdateOverlayCount(overlayDataSourceParameter, useSelection));
+                await QueuedTask.Run(() => new FishnetCancelContext { Tool = this, overlayDataSourceParameter = overlayDataSourceParameter, useSelection = useSelection }.UpdateOverlayCount());
             }
 
-            var cellSizeParameter = Parameters.GetParameter<LinearUnitParameter>("0007", parameters);
-            generator.HexGrid.SideLength = cellSizeParameter.Value.GetValueOrDefault();
-            generator.HexGrid.SideLengthUnits = cellSizeParameter.Units;
+            var cellSizeParameter = ((LinearUnitParameter)parameters["CellWidth"]);
+            generator.HexParameters.Offset = cellSizeParameter.Value.GetValueOrDefault();
+            generator.HexParameters.EdgeUnits = cellSizeParameter.SelectedUnits;
 
-            var insCircleRadiusParameter = Parameters.GetParameter<LinearUnitParameter>("0003", parameters);
-            generator.HexGrid.InscribedCircleRadius = insCircleRadiusParameter.Value.GetValueOrDefault();
-            generator.HexGrid.InscribedCircleRadiusUnits = insCircleRadiusParameter.Units;
+            var insCircleRadiusParameter = ((LinearUnitParameter)parameters["CellHeight"]);
+            generator.HexParameters.Spacing = insCircleRadiusParameter.Value.GetValueOrDefault();
+            generator.HexParameters.SpacingUnits = insCircleRadiusParameter.SelectedUnits;
 
-            var areaParameter = Parameters.GetParameter<NumericParameter>("0004", parameters);
-            generator.HexGrid.Area = areaParameter.Value.GetValueOrDefault();
-            generator.HexGrid.AreaUnits = areaParameter.Units;
+            var areaParameter = ((NumericParameter)parameters["CellArea"]);
+            generator.HexParameters.Size = areaParameter.Value.GetValueOrDefault();
+            generator.HexParameters.AreaUnits = areaParameter.AreaUnits;
 
-            generator.HexGrid.CellAngle = Parameters.GetParameter<DoubleValueParameter>("0008", parameters).Value.GetValueOrDefault();
+            generator.HexParameters.Angle = ((DoubleValueParameter)parameters["xtCellAngleHidden"]).Value.GetValueOrDefault();
 
-            var hexagonParameter = Parameters.GetParameter<EnumValueParameter<HexagonParameter>>("0002", parameters);
-            ParameterStatistics.SetEnumValue(hexagonParameter, StatisticsKey, StatisticsPropertyType.HexagonParameter);
+            var hexagonParameter = ((EnumValueParameter<HexagonParameter>)parameters["HexagonParameter"]);
+            ParameterStatistics.SetEnumValue(hexagonParameter, Name, StatisticsPropertyType.HexagonParameter);
 
-            if (hexagonParameter.Value == HexagonParameter.SIDE_LENGTH) ParameterStatistics.SetEnumValue(cellSizeParameter, StatisticsKey, StatisticsPropertyType.HexagonUnits);
-            else if (hexagonParameter.Value == HexagonParameter.INSCRIBED_CIRCLE_RADIUS) ParameterStatistics.SetEnumValue(insCircleRadiusParameter, StatisticsKey, StatisticsPropertyType.HexagonUnits);
-            else if (hexagonParameter.Value == HexagonParameter.AREA) ParameterStatistics.SetEnumValue(areaParameter.Units, StatisticsKey, StatisticsPropertyType.HexagonUnits);
+            if (hexagonParameter.Value == HexagonParameter.EDGE_LENGTH) ParameterStatistics.SetEnumValue(cellSizeParameter.SelectedUnits, Name, StatisticsPropertyType.HexagonUnits);
+            else if (hexagonParameter.Value == HexagonParameter.INSCRIBED_CIRCLE_RADIUS) ParameterStatistics.SetEnumValue(insCircleRadiusParameter.SelectedUnits, Name, StatisticsPropertyType.HexagonUnits);
+            else if (hexagonParameter.Value == HexagonParameter.AREA) ParameterStatistics.SetEnumValue(areaParameter.AreaUnits, Name, StatisticsPropertyType.HexagonUnits);
 
-            var angle = generator.HexGrid.CellAngle;
-            ParameterStatistics.SetEnumValue(angle != 0, StatisticsKey, StatisticsPropertyType.UsedCellAngle);
-            ParameterStatistics.SetEnumValue(Parameters.GetParameter<EnumValueParameter<FishnetGeometryType>>("0001", parameters), StatisticsKey, StatisticsPropertyType.FishnetGeometryType);
-            angle = generator.RotationAngle;
-            ParameterStatistics.SetEnumValue(angle != 0, StatisticsKey, StatisticsPropertyType.UsedRotationAngle);
+            var angle = generator.HexParameters.Angle;
+            ParameterStatistics.SetEnumValue(angle != 0, Name, StatisticsPropertyType.UsedCellAngle);
+            ParameterStatistics.SetEnumValue(((EnumValueParameter<FishnetGeometryType>)parameters["FishnetGeometryType"]), Name, StatisticsPropertyType.FishnetGeometryType);
+            angle = generator.CellSize;
+            ParameterStatistics.SetEnumValue(angle != 0, Name, StatisticsPropertyType.UsedRotationAngle);
 
-            await generator.CreateAsync(trackCancel);
+            await generator.GenerateAsync(trackCancel);
         }
     }
 }

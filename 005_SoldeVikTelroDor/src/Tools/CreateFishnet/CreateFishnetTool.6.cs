@@ -1,3 +1,4 @@
+using ArcGIS.Core.CIM;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using System;
 using System.Threading.Tasks;
@@ -18,140 +19,141 @@ public sealed partial class CreateFishnetTool : ToolBase
     {
         FishnetGenerator fishnet = new()
         {
-            OperationName = Caption
+            Title = Name
         };
 
-        var outputParameter = (OutputFeatureClassParameter)parameters[ParameterName.OUTPUT_FEATURE_CLASS];
+        var outputParameter = (OutputFeatureClassParameter)parameters["OutputFeatureClass"];
         fishnet.OutputWorkspace = outputParameter.Workspace;
         fishnet.OutputName = outputParameter.DatasetName;
-        fishnet.OutputSpatialReference = outputParameter.SpatialReference;
-        fishnet.GeometryType = ((EnumValueParameter<FishnetGeometryType>)parameters[ParameterName.FISHNET_TYPE]).Value;
+        fishnet.GeometryType = ((EnumValueParameter<FishnetGeometryType>)parameters["FishnetGeometryType"]).Value == FishnetGeometryType.POLYGON
+            ? esriGeometryType.esriGeometryPolygon
+            : esriGeometryType.esriGeometryPolyline;
         fishnet.CellType = CellType.Rectangular;
-        fishnet.Extent = ((EnvelopeParameter)parameters[ParameterName.EXTENT]).Envelope;
+        fishnet.Settings = ((EnvelopeParameter)parameters["Extent"]).Extent;
         fishnet.AddToMap = true;
-        fishnet.RotationAngle = ((DoubleValueParameter)parameters[ParameterName.ROTATION]).Value.GetValueOrDefault();
+        fishnet.CellSize = ((DoubleValueParameter)parameters["xtFishnetAngleHidden"]).Value.GetValueOrDefault();
 
-        var overlayDataSourceParameter = (SourceItemList)parameters[ParameterName.OVERLAY_FEATURE_LAYER];
+        var overlayDataSourceParameter = (SourceItemList)parameters["MaskLayer"];
         bool useSelection;
-        if (!overlayDataSourceParameter.IsEmpty())
+        if (!overlayDataSourceParameter.IsEmpty2)
         {
-            IDataSource overlayDataSource = overlayDataSourceParameter.FirstDataSource();
-            FeatureSource overlaySource = overlayDataSource.FeatureSource;
-            bool useOverlaySelection = (options is not null && options.Enabled || overlayDataSourceParameter.LayerHasSelection()) && await overlayDataSourceParameter.AskUseSelectionAsync();
-            fishnet.OverlaySource = overlaySource;
-            fishnet.UseSelection = useOverlaySelection;
-            useSelection = (options is not null && options.Enabled || overlayDataSourceParameter.LayerHasSelection()) && await overlayDataSourceParameter.AskUseSelectionAsync();
-            await QueuedTask.Run(() => UpdateOverlayCount(overlayDataSourceParameter, useSelection));
+            IDataSource overlayDataSource = overlayDataSourceParameter.FirstEntry;
+            FeatureSource overlaySource = overlayDataSource.ToFeatureSource();
+            bool useOverlaySelection = (options is not null && options.Enabled || overlayDataSourceParameter.UseSelection) && await overlayDataSourceParameter.HasSelection.GetValueAsync();
+            fishnet.LayerSource = overlaySource;
+            fishnet.ClipToBoundary = useOverlaySelection;
+            useSelection = (options is not null && options.Enabled || overlayDataSourceParameter.UseSelection) && await overlayDataSourceParameter.HasSelection.GetValueAsync();
+            await QueuedTask.Run(() => new FishnetCancelContext { Tool = this, overlayDataSourceParameter = overlayDataSourceParameter, useSelection = useSelection }.UpdateOverlayCount());
         }
 
-        var rowsParameter = (LinearUnitParameter)parameters[ParameterName.ROWS];
-        fishnet.Grid.NumberRows = Convert.ToInt32(((IntValueParameter)parameters[ParameterName.NUMBER_ROWS]).Value.GetValueOrDefault());
-        fishnet.Grid.RowHeight = rowsParameter.Value.GetValueOrDefault();
-        fishnet.Grid.RowHeightUnit = rowsParameter.SelectedUnits;
+        var rowsParameter = (LinearUnitParameter)parameters["xtRowsWidth"];
+        fishnet.RectParameters.RowCount = Convert.ToInt32(((IntValueParameter)parameters["xtRows"]).Value.GetValueOrDefault());
+        fishnet.RectParameters.Height = rowsParameter.Value.GetValueOrDefault();
+        fishnet.RectParameters.HeightUnits = rowsParameter.SelectedUnits;
 
-        var rowIndexType = ((EnumValueParameter<IndexType>)parameters[ParameterName.ROW_INDEX_NAME]).Value;
+        var rowIndexType = ((EnumValueParameter<IndexType>)parameters["xtRowsIndexTypeHidden"]).Value;
         if (rowIndexType != IndexType.NO_INDEX)
         {
-            fishnet.Grid.RowLabels = ((FieldParameter)parameters[ParameterName.ROW_LABELS]).ToStringList();
+            fishnet.RectParameters.RowIndexFieldName = ((FieldParameter)parameters["xtRowsLeftDepStrHidden"]).Value;
             switch (rowIndexType)
             {
                 case (IndexType.ASCENDING_ZERO_BASED):
-                    fishnet.Grid.RowIndexStyle = IndexStyle.NumberStartingWithZero;
-                    fishnet.Grid.ReverseRows = false;
+                    fishnet.RectParameters.RowIndexStyle = IndexStyle.NumberStartingWithZero;
+                    fishnet.RectParameters.IncludeRowIndex = false;
                     break;
                 case IndexType.ASCENDING_ONE_BASED:
-                    fishnet.Grid.RowIndexStyle = IndexStyle.NumberStartingWithOne;
-                    fishnet.Grid.ReverseRows = false;
+                    fishnet.RectParameters.RowIndexStyle = IndexStyle.NumberStartingWithOne;
+                    fishnet.RectParameters.IncludeRowIndex = false;
                     break;
                 case IndexType.ASCENDING_LETTER_BASED:
-                    fishnet.Grid.RowIndexStyle = IndexStyle.CapitalLetter;
-                    fishnet.Grid.ReverseRows = false;
+                    fishnet.RectParameters.RowIndexStyle = IndexStyle.CapitalLetter;
+                    fishnet.RectParameters.IncludeRowIndex = false;
                     break;
                 case IndexType.DESCENDING_ZERO_BASED:
-                    fishnet.Grid.RowIndexStyle = IndexStyle.NumberStartingWithZero;
-                    fishnet.Grid.ReverseRows = true;
+                    fishnet.RectParameters.RowIndexStyle = IndexStyle.NumberStartingWithZero;
+                    fishnet.RectParameters.IncludeRowIndex = true;
                     break;
                 case IndexType.DESCENDING_ONE_BASED:
-                    fishnet.Grid.RowIndexStyle = IndexStyle.NumberStartingWithOne;
-                    fishnet.Grid.ReverseRows = true;
+                    fishnet.RectParameters.RowIndexStyle = IndexStyle.NumberStartingWithOne;
+                    fishnet.RectParameters.IncludeRowIndex = true;
                     break;
                 case IndexType.DESCENDING_LETTER_BASED:
-                    fishnet.Grid.RowIndexStyle = IndexStyle.CapitalLetter;
-                    fishnet.Grid.ReverseRows = true;
+                    fishnet.RectParameters.RowIndexStyle = IndexStyle.CapitalLetter;
+                    fishnet.RectParameters.IncludeRowIndex = true;
                     break;
                 default:
                     break;
             }
         }
 
-        var columnsParameter = (LinearUnitParameter)parameters[ParameterName.COLUMNS];
-        fishnet.Grid.NumberColumns = Convert.ToInt32(((IntValueParameter)parameters[ParameterName.NUMBER_COLUMNS]).Value.GetValueOrDefault());
-        fishnet.Grid.ColumnWidth = columnsParameter.Value.GetValueOrDefault();
-        fishnet.Grid.ColumnWidthUnit = columnsParameter.SelectedUnits;
+        var columnsParameter = (LinearUnitParameter)parameters["xtColumnsWidth"];
+        fishnet.RectParameters.ColumnCount = Convert.ToInt32(((IntValueParameter)parameters["xtColumns"]).Value.GetValueOrDefault());
+        fishnet.RectParameters.Width = columnsParameter.Value.GetValueOrDefault();
+        fishnet.RectParameters.WidthUnits = columnsParameter.SelectedUnits;
 
-        var columnIndexType = ((EnumValueParameter<IndexType>)parameters[ParameterName.INDEX_NAME]).Value;
+        var columnIndexType = ((EnumValueParameter<IndexType>)parameters["xtColumnsIndexTypeHidden"]).Value;
         if (columnIndexType != IndexType.NO_INDEX)
         {
-            fishnet.Grid.ColumnLabels = ((FieldParameter)parameters[ParameterName.COLUMN_LABELS]).ToStringList();
+            fishnet.RectParameters.ColumnIndexFieldName = ((FieldParameter)parameters["xtColumnsLeftDepStrHidden"]).Value;
             switch (columnIndexType)
             {
                 case (IndexType.ASCENDING_ZERO_BASED):
-                    fishnet.Grid.ColumnIndexStyle = IndexStyle.NumberStartingWithZero;
-                    fishnet.Grid.ReverseColumns = false;
+                    fishnet.RectParameters.ColumnIndexStyle = IndexStyle.NumberStartingWithZero;
+                    fishnet.RectParameters.IncludeColumnIndex = false;
                     break;
                 case IndexType.ASCENDING_ONE_BASED:
-                    fishnet.Grid.ColumnIndexStyle = IndexStyle.NumberStartingWithOne;
-                    fishnet.Grid.ReverseColumns = false;
+                    fishnet.RectParameters.ColumnIndexStyle = IndexStyle.NumberStartingWithOne;
+                    fishnet.RectParameters.IncludeColumnIndex = false;
                     break;
                 case IndexType.ASCENDING_LETTER_BASED:
-                    fishnet.Grid.ColumnIndexStyle = IndexStyle.CapitalLetter;
-                    fishnet.Grid.ReverseColumns = false;
+                    fishnet.RectParameters.ColumnIndexStyle = IndexStyle.CapitalLetter;
+                    fishnet.RectParameters.IncludeColumnIndex = false;
                     break;
                 case IndexType.DESCENDING_ZERO_BASED:
-                    fishnet.Grid.ColumnIndexStyle = IndexStyle.NumberStartingWithZero;
-                    fishnet.Grid.ReverseColumns = true;
+                    fishnet.RectParameters.ColumnIndexStyle = IndexStyle.NumberStartingWithZero;
+                    fishnet.RectParameters.IncludeColumnIndex = true;
                     break;
                 case IndexType.DESCENDING_ONE_BASED:
-                    fishnet.Grid.ColumnIndexStyle = IndexStyle.NumberStartingWithOne;
-                    fishnet.Grid.ReverseColumns = true;
+                    fishnet.RectParameters.ColumnIndexStyle = IndexStyle.NumberStartingWithOne;
+                    fishnet.RectParameters.IncludeColumnIndex = true;
                     break;
                 case IndexType.DESCENDING_LETTER_BASED:
-                    fishnet.Grid.ColumnIndexStyle = IndexStyle.CapitalLetter;
-                    fishnet.Grid.ReverseColumns = true;
+                    fishnet.RectParameters.ColumnIndexStyle = IndexStyle.CapitalLetter;
+                    fishnet.RectParameters.IncludeColumnIndex = true;
                     break;
                 default:
                     break;
             }
         }
 
-        var rowSizeParameter = (EnumValueParameter<RectangleSideParameter>)parameters[ParameterName.ROWS_SIZE];
-        rowSizeParameter.SetEnumValue(StatisticsKey, StatisticsPropertyType.RowsParameter);
-        var columnSizeParameter = (EnumValueParameter<RectangleSideParameter>)parameters[ParameterName.COLUMNS_SIZE];
-        columnSizeParameter.SetEnumValue(StatisticsKey, StatisticsPropertyType.ColumnsParameter);
+        var rowSizeParameter = (EnumValueParameter<RectangleSideParameter>)parameters["xtRowsWidthHidden"];
+        ParameterStatistics.SetEnumValue(rowSizeParameter, Name, StatisticsPropertyType.RowsParameter);
+        var columnSizeParameter = (EnumValueParameter<RectangleSideParameter>)parameters["xtColumnsWidthHidden"];
+        ParameterStatistics.SetEnumValue(columnSizeParameter, Name, StatisticsPropertyType.ColumnsParameter);
         if (rowSizeParameter.Value == RectangleSideParameter.SIZE)
         {
-            rowsParameter.SetUnitValue(StatisticsKey, StatisticsPropertyType.RowsHeightUnits);
+            ParameterStatistics.SetEnumValue(rowsParameter.SelectedUnits, Name, StatisticsPropertyType.RowsHeightUnits);
         }
 
         if (columnSizeParameter.Value == RectangleSideParameter.SIZE)
         {
-            columnsParameter.SetUnitValue(StatisticsKey, StatisticsPropertyType.ColumnsWidthUnits);
+            ParameterStatistics.SetEnumValue(columnsParameter.SelectedUnits, Name, StatisticsPropertyType.ColumnsWidthUnits);
         }
 
-        rowIndexType.SetEnumValue(StatisticsKey, StatisticsPropertyType.RowIndexType);
-        columnIndexType.SetEnumValue(StatisticsKey, StatisticsPropertyType.ColumnIndexType);
-        ((EnumValueParameter<FishnetGeometryType>)parameters[ParameterName.FISHNET_TYPE]).SetEnumValue(StatisticsKey, StatisticsPropertyType.FishnetGeometryType);
-        bool usedRotationAngle = fishnet.RotationAngle != 0;
-        usedRotationAngle.SetEnumValue(StatisticsKey, StatisticsPropertyType.UsedRotationAngle);
+        ParameterStatistics.SetEnumValue(rowIndexType, Name, StatisticsPropertyType.RowIndexType);
+        ParameterStatistics.SetEnumValue(columnIndexType, Name, StatisticsPropertyType.ColumnIndexType);
+        ParameterStatistics.SetEnumValue((EnumValueParameter<FishnetGeometryType>)parameters["FishnetGeometryType"], Name, StatisticsPropertyType.FishnetGeometryType);
+        bool usedRotationAngle = fishnet.CellSize != 0;
+        ParameterStatistics.SetEnumValue(usedRotationAngle, Name, StatisticsPropertyType.UsedRotationAngle);
 
-        await fishnet.CreateAsync(trackCancel);
+        await fishnet.GenerateAsync(trackCancel);
     }
 
     private async Task UpdateLabelFieldAsync()
     {
-        await WaitForIdleAsync();
-        IndexType labelIndexType = (Parameters[ParameterName.LABEL_INDEX_NAME] as EnumValueParameter<IndexType>).Value;
-        Parameters[ParameterName.LABEL_FIELD].IsEnabled = labelIndexType != IndexType.NO_INDEX;
-        await ((FieldParameter)Parameters[ParameterName.LABEL_FIELD]).LoadFieldsAsync();
+        await Task.Yield();
+        IndexType labelIndexType = (Parameters["xtRowsIndexTypeHidden"] as EnumValueParameter<IndexType>).Value;
+        Parameters["xtRowsLeftDepStrHidden"].Enabled = labelIndexType != IndexType.NO_INDEX;
+        
     }
 }
