@@ -99,8 +99,8 @@ namespace SoldeVik.TelroDor.Tools.SymbolRotation
             switch (param.Name)
             {
                 case ParameterNames.InputFeatures:
-                    if (!((IDataSourceCollection2)param).IsValid)
-                        result.SetError("Input point layer is not valid");
+                    if (((IDataSourceCollection2)param).IsEmpty2)
+                        result.AddError("Input point layer is not valid");
                     break;
                 case ParameterNames.Buffer:
                     ValidateBuffer(result, (LinearUnitParameter)param);
@@ -124,8 +124,8 @@ namespace SoldeVik.TelroDor.Tools.SymbolRotation
                 return;
             if (!bufferParameter.Enabled)
                 return;
-            if (bufferParameter.Hidden ||
-                bufferParameter.Hidden)
+            if (!bufferParameter.IsVisible ||
+                !bufferParameter.IsVisible)
                 return;
 
             if (!bufferParameter.Value.HasValue)
@@ -133,14 +133,14 @@ namespace SoldeVik.TelroDor.Tools.SymbolRotation
 
             if (bufferParameter.Value.Value < 0)
             {
-                result.SetError($"Buffer must be a positive value");
+                result.AddError($"Buffer must be a positive value");
                 return;
             }
 
             var baselineMaxBuffer = bufferParameter.Maximum;
             if (bufferParameter.Value.Value > baselineMaxBuffer)
             {
-                result.SetError("Buffer size exceeds the maximum allowed value");
+                result.AddError("Buffer size exceeds the maximum allowed value");
             }
         }
 
@@ -148,8 +148,8 @@ namespace SoldeVik.TelroDor.Tools.SymbolRotation
         {
             if (angleCorrectionParameter == null)
                 return;
-            if (angleCorrectionParameter.Hidden ||
-                angleCorrectionParameter.Hidden)
+            if (!angleCorrectionParameter.IsVisible ||
+                !angleCorrectionParameter.IsVisible)
                 return;
 
             var angleCorrectionValue = angleCorrectionParameter.Value;
@@ -161,7 +161,7 @@ namespace SoldeVik.TelroDor.Tools.SymbolRotation
 
             if (Math.Abs(angleCorrectionValue.Value) > 360)
             {
-                result.SetError($"Angle correction must be within {360} degrees");
+                result.AddError($"Angle correction must be within {360} degrees");
             }
         }
 
@@ -198,13 +198,13 @@ namespace SoldeVik.TelroDor.Tools.SymbolRotation
         {
             //input points
             var inputParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
-            var inputSource = inputParameter.GetDataSource();
-            var inputSelectionOnly = inputParameter.IsLayer && await inputParameter.HasSelectionAsync();
+            var inputSource = inputParameter.FirstEntry;
+            var inputSelectionOnly = inputParameter.UseSelection && await inputParameter.HasSelection.GetValueAsync();
 
             //baseline features
             var baselineParameter = (SourceItemList)parameters[ParameterNames.BaselineFeatures];
-            var baselineSource = baselineParameter.GetDataSource();
-            var baselineSelectionOnly = baselineParameter.IsLayer && await baselineParameter.HasSelectionAsync();
+            var baselineSource = baselineParameter.FirstEntry;
+            var baselineSelectionOnly = baselineParameter.UseSelection && await baselineParameter.HasSelection.GetValueAsync();
 
             var angleFieldName = ((FieldParameter)parameters[ParameterNames.AngleField]).Value;
             var rotationStyle = ((EnumValueParameter<RotationStyle>)parameters[ParameterNames.RotationStyle]).Value;
