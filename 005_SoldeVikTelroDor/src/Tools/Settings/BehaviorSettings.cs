@@ -46,6 +46,10 @@ namespace SoldeVik.TelroDor.Tools.Settings
       [CustomizableProperty(false, IsHidden = true)]
       public bool OpenOutputFolder { get; set; }
 
+      /// <summary>Whether an output name that differs from an existing one only in case is taken as that name (a warning) rather than reported.</summary>
+      [CustomizableProperty(false, IsHidden = true)]
+      public bool AutoFixCase { get; set; }
+
       public bool UseOnlineHelp { get; set; }
 
       #region EnableLog
