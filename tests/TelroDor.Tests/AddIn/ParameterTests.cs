@@ -1,4 +1,4 @@
-#if FC_PARAMETERS_LANDED // the parameter classes are still out of 005's build (they stand on the foundation's Helpers/Configurator); drop this line and the #endif when they land
+#if TOOLS_VIEW_LANDED // the parameter classes come into 005's build with the tools view (PHASE3); drop this line and the #endif when it lands
 using System.Threading.Tasks;
 using SoldeVik.TelroDor;
 using SoldeVik.TelroDor.Internal;
@@ -22,9 +22,13 @@ namespace TelroDor.Tests.AddIn
             Assert.True(p.IsRequired);
             Assert.True(refused.HasErrors);
             Assert.True(p.HasBeenValidated);
+            await p.Validate();
+            Assert.True(p.HasError);
 
             await p.SetAsText("12.5");
             Assert.False((await p.ValidateParameter()).HasErrors);
+            await p.Validate();
+            Assert.False(p.HasError);
         }
 
         [Fact]
