@@ -21,5 +21,28 @@ namespace SoldeVik.TelroDor.Tools.Properties
         public static string XFISHNET_INSCRIBED_CIRCLE_4_PLANAR => ResourceManager.GetString(nameof(XFISHNET_INSCRIBED_CIRCLE_4_PLANAR), resourceCulture);
         public static string XFISHNET_RADIUS_INVALID => ResourceManager.GetString(nameof(XFISHNET_RADIUS_INVALID), resourceCulture);
         public static string XFISHNET_AREA_INVALID => ResourceManager.GetString(nameof(XFISHNET_AREA_INVALID), resourceCulture);
+        public static string AngularFormatRequiresGeographicReference => ResourceManager.GetString(nameof(AngularFormatRequiresGeographicReference), resourceCulture);
+        public static string InputFeaturesAreInvalid => ResourceManager.GetString(nameof(InputFeaturesAreInvalid), resourceCulture);
+        public static string InvalidExtentMessage => ResourceManager.GetString(nameof(InvalidExtentMessage), resourceCulture);
+        public static string InvalidOutputFeatureClass => ResourceManager.GetString(nameof(InvalidOutputFeatureClass), resourceCulture);
+        public static string MessageOutputNotValid => ResourceManager.GetString(nameof(MessageOutputNotValid), resourceCulture);
+        public static string MsgInputFeaturesInvalid => ResourceManager.GetString(nameof(MsgInputFeaturesInvalid), resourceCulture);
+        public static string MsgOutputSRCannotBeUnknown => ResourceManager.GetString(nameof(MsgOutputSRCannotBeUnknown), resourceCulture);
+        public static string NegativeMinDistanceMessage => ResourceManager.GetString(nameof(NegativeMinDistanceMessage), resourceCulture);
+        public static string OutputMatchesInputMessage => ResourceManager.GetString(nameof(OutputMatchesInputMessage), resourceCulture);
+        public static string OutputSameAsInput => ResourceManager.GetString(nameof(OutputSameAsInput), resourceCulture);
+        public static string PointsNumberOutOfRangeMessage => ResourceManager.GetString(nameof(PointsNumberOutOfRangeMessage), resourceCulture);
+        public static string PointsNumberTypeNotSupportedMessage => ResourceManager.GetString(nameof(PointsNumberTypeNotSupportedMessage), resourceCulture);
+        public static string Polylines2polygonsTool_ErrorTryingToGetLabelFieldForFeatureSource => ResourceManager.GetString(nameof(Polylines2polygonsTool_ErrorTryingToGetLabelFieldForFeatureSource), resourceCulture);
+        public static string PolylinesToPolygonsToolParameter_ErrorInvalidSelectedInputLabelPointFeatures => ResourceManager.GetString(nameof(PolylinesToPolygonsToolParameter_ErrorInvalidSelectedInputLabelPointFeatures), resourceCulture);
+        public static string PolylinesToPolygonsToolParameter_ErrorLabelPointsMustBeAssociatedWithPopulatedLabelField => ResourceManager.GetString(nameof(PolylinesToPolygonsToolParameter_ErrorLabelPointsMustBeAssociatedWithPopulatedLabelField), resourceCulture);
+        public static string RandomSamplingPoints_Running => ResourceManager.GetString(nameof(RandomSamplingPoints_Running), resourceCulture);
+        public static string RandomizationLevelOutOfRangeMessage => ResourceManager.GetString(nameof(RandomizationLevelOutOfRangeMessage), resourceCulture);
+        public static string SegmentCountTooSmall => ResourceManager.GetString(nameof(SegmentCountTooSmall), resourceCulture);
+        public static string SegmentDistanceTooSmall => ResourceManager.GetString(nameof(SegmentDistanceTooSmall), resourceCulture);
+        public static string SpatialReferenceTypeMismatch => ResourceManager.GetString(nameof(SpatialReferenceTypeMismatch), resourceCulture);
+        public static string SplitLayerSameAsInput => ResourceManager.GetString(nameof(SplitLayerSameAsInput), resourceCulture);
+        public static string ToleranceNegative => ResourceManager.GetString(nameof(ToleranceNegative), resourceCulture);
+        public static string ValueMustBeGreaterThanMessage => ResourceManager.GetString(nameof(ValueMustBeGreaterThanMessage), resourceCulture);
     }
 }
