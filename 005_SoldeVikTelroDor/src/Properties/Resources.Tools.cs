@@ -54,5 +54,13 @@ namespace SoldeVik.TelroDor.Properties
         internal static string CreatingRectangles => ResourceLookup.GetString(nameof(CreatingRectangles), resourceCulture);
         internal static string CreatingHexagons => ResourceLookup.GetString(nameof(CreatingHexagons), resourceCulture);
         internal static string CreatingLines => ResourceLookup.GetString(nameof(CreatingLines), resourceCulture);
+        internal static string ErrEmptyExtent2Polygo => ResourceLookup.GetString(nameof(ErrEmptyExtent2Polygo), resourceCulture);
+        internal static string ErrNoTarget => ResourceLookup.GetString(nameof(ErrNoTarget), resourceCulture);
+        internal static string ErrTargetMustNotBeEmpty => ResourceLookup.GetString(nameof(ErrTargetMustNotBeEmpty), resourceCulture);
+        internal static string ErrValueFieldNotFound => ResourceLookup.GetString(nameof(ErrValueFieldNotFound), resourceCulture);
+        internal static string MsgBuildingRaster => ResourceLookup.GetString(nameof(MsgBuildingRaster), resourceCulture);
+        internal static string MsgCalculatingExtent => ResourceLookup.GetString(nameof(MsgCalculatingExtent), resourceCulture);
+        internal static string MsgSelectTargetFeatures => ResourceLookup.GetString(nameof(MsgSelectTargetFeatures), resourceCulture);
+        internal static string MsgSelectTargetFeatures2 => ResourceLookup.GetString(nameof(MsgSelectTargetFeatures2), resourceCulture);
     }
 }
