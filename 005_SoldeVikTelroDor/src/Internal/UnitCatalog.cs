@@ -29,6 +29,15 @@ namespace SoldeVik.TelroDor.Internal
         public static double GetConversionFactor(Units unit) =>
             typeof(Units).GetField(unit.ToString()).GetCustomAttribute<ConversionFactorAttribute>().Factor;
 
+        /// <summary>The host's unit for a member of <see cref="Units"/> (angular for the angular members, else linear); null for <see cref="Units.Unknown"/>.</summary>
+        public static Unit ToUnit(Units unit)
+        {
+            if (unit == Units.Unknown)
+                return null;
+            string wkt = $"UNIT[\"{unit}\",{GetConversionFactor(unit).ToString(System.Globalization.CultureInfo.InvariantCulture)}]";
+            return AngularUnits.Contains(unit) ? AngularUnit.CreateAngularUnit(wkt) : LinearUnit.CreateLinearUnit(wkt);
+        }
+
         /// <summary>The member of <see cref="Units"/> whose conversion factor is the unit's, of the unit's kind; <see cref="Units.Unknown"/> if none.</summary>
         public static Units FromUnit(Unit unit)
         {
