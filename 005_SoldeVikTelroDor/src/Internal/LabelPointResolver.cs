@@ -7,5 +7,5 @@ namespace SoldeVik.TelroDor.Internal;
 /// </summary>
 internal static class LabelPointResolver
 {
-    public static MapPoint dzoq(GeometryEngine engine, Geometry geometry) => engine.LabelPoint(geometry);
+    public static MapPoint dzoq(IGeometryEngine engine, Geometry geometry) => engine.LabelPoint(geometry);
 }

@@ -7,5 +7,5 @@ namespace SoldeVik.TelroDor.Internal;
 /// </summary>
 internal static class PolygonCentroidResolver
 {
-    public static MapPoint dzpa(GeometryEngine engine, Geometry geometry) => engine.Centroid(geometry);
+    public static MapPoint dzpa(IGeometryEngine engine, Geometry geometry) => engine.Centroid(geometry);
 }

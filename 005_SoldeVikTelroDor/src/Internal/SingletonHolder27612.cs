@@ -7,5 +7,5 @@ namespace SoldeVik.TelroDor.Internal;
 /// </summary>
 internal static class SingletonHolder27612
 {
-    public static Polyline dydm(GeometryEngine engine, Polyline polyline, SimplifyType simplifyType, bool forceSimplify) => engine.SimplifyPolyline(polyline, simplifyType, forceSimplify);
+    public static Polyline dydm(IGeometryEngine engine, Polyline polyline, SimplifyType simplifyType, bool forceSimplify) => engine.SimplifyPolyline(polyline, simplifyType, forceSimplify);
 }
