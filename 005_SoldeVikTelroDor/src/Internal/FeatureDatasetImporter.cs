@@ -16,7 +16,7 @@ namespace SoldeVik.TelroDor.Internal
                 new GeodatabaseFileOpener()
             };
 
-        public override async Task<IDataSource> LoadAsync(string path)
+        public override async Task<IDataSource> ExecuteAsync(string path)
         {
             if (string.IsNullOrEmpty(path))
             {

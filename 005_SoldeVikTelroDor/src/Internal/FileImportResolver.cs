@@ -14,7 +14,7 @@ namespace SoldeVik.TelroDor.Internal
             this.formats = formats;
         }
 
-        public override Task<IDataSource> LoadAsync(string path)
+        public override Task<IDataSource> ExecuteAsync(string path)
         {
             if (!File.Exists(path))
             {

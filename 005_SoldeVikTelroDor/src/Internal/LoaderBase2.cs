@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 
 internal abstract class LoaderBase2 : IDataSourceLoader
 {
-    public virtual Task<IDataSource?> ExecuteAsync(string path) => this.LoadAsync(path)!;
+    public abstract Task<IDataSource?> ExecuteAsync(string path);
 
-    public virtual Task<IDataSource> LoadAsync(string path) => this.ExecuteAsync(path)!;
+    public Task<IDataSource> LoadAsync(string path) => this.ExecuteAsync(path)!;
 }

@@ -22,7 +22,7 @@ namespace SoldeVik.TelroDor.Internal
 
         private Regex bandPattern = new Regex("", RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
-        public override async Task<IDataSource> LoadAsync(string path)
+        public override async Task<IDataSource> ExecuteAsync(string path)
         {
             string bandName = null;
             (string workspace, string rasterName) = path.SplitDatasetPath();
