@@ -108,7 +108,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
       switch (param.Name)
       {
         case InputFeaturesParamName:
-          if (!((IDataSourceCollection2)param).IsValid)
+          if (((IDataSourceCollection2)param).IsEmpty2)
             result.AddError(Resources.InputFeaturesAreInvalid, ErrorSeverity.High);
 
           break;
@@ -129,13 +129,13 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
             return result;
 
           var inputDataSourceParameter = (SourceItemList)Parameters[InputFeaturesParamName];
-          var inputDataSource = inputDataSourceParameter.DataSource;
+          var inputDataSource = inputDataSourceParameter.FirstEntry;
           if (inputDataSource == null || inputDataSource is FailedDataSource)
             return result;
 
-          var outputSpatialReference = outputSpatialReferenceParameter.SpatialReference?.Cast<SpatialReference>();
+          var outputSpatialReference = EnvelopeExtractor.Unwrap<SpatialReference>(outputSpatialReferenceParameter.SpatialReference);
 
-          if (inputDataSourceParameter.GetSpatialReference().IsNotGeographic() ^ outputSpatialReference.IsNotGeographic())
+          if (!(inputDataSourceParameter.GetSpatialReference()?.IsGeographic ?? false) ^ !(outputSpatialReference?.IsGeographic ?? false))
             result.AddError(Resources.SpatialReferenceTypeMismatch, ErrorSeverity.High);
 
           break;
@@ -148,18 +148,18 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
             return result;
 
           var inputDataSourceParameter = (SourceItemList)Parameters[InputFeaturesParamName];
-          var inputDataSource = inputDataSourceParameter.DataSource;
+          var inputDataSource = inputDataSourceParameter.FirstEntry;
           if (inputDataSource == null || inputDataSource is FailedDataSource)
             return result;
 
           var outputSpatialReferenceParameter = (SpatialReferenceParameter)Parameters[OutputSpatialReferenceParamName];
 
           var spatialReference = !outputSpatialReferenceParameter.IsEmpty2
-            ? outputSpatialReferenceParameter.SpatialReference?.Cast<SpatialReference>()
+            ? EnvelopeExtractor.Unwrap<SpatialReference>(outputSpatialReferenceParameter.SpatialReference)
             : inputDataSourceParameter.GetSpatialReference();
 
           // Angular formats apply to geographic coordinates only.
-          if (spatialReference.IsNotGeographic() && angularParameter.Value != XyConvertMode.NONE)
+          if (!(spatialReference?.IsGeographic ?? false) && angularParameter.Value != XyConvertMode.NONE)
             result.AddError(Resources.AngularFormatRequiresGeographicReference, ErrorSeverity.High);
 
           break;
@@ -172,39 +172,39 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
     public override async Task Execute(IParameterCollection parameters, ICancelTracker tracker = null, OptionSet options = null, IToolMessages messages = null)
     {
       var pInputDataSourceParameter = (SourceItemList)parameters[InputFeaturesParamName];
-      var pInputDataSource = pInputDataSourceParameter.DataSource;
+      var pInputDataSource = pInputDataSourceParameter.FirstEntry;
 
-      var useSelection = (options != null && options.Enabled) || pInputDataSourceParameter.HasSelection;
+      var useSelection = (options != null && options.Enabled) || pInputDataSourceParameter.UseSelection;
       if (useSelection)
-        useSelection = await pInputDataSourceParameter.ConfirmUseSelectionAsync();
+        useSelection = await pInputDataSourceParameter.HasSelection.GetValueAsync();
 
       await QueuedTask.Run(() =>
       {
-        pInputDataSourceParameter.WriteStatistics(Log);
-        pInputDataSourceParameter.WriteSelectionStatistics(Log, useSelection);
+        ParameterStatistics.SetInputDatastoreType(pInputDataSourceParameter, Name);
+        ParameterStatistics.SetInputRowsCount(pInputDataSourceParameter, Name, useSelection);
       });
 
       var pFieldsParameter = (EnumChoiceParameter<CoordinateParameter>)parameters[FieldsParamName];
       var coordinateValues = pFieldsParameter.DisplayNames;
 
-      ParameterStatistics.SetSelectedParameters(pFieldsParameter, Log, ParametersProperties);
+      ParameterStatistics.SetSelectedParameters(pFieldsParameter, Name, ParametersProperties);
 
       var pPointLocation = (EnumValueParameter<PointLocation>)parameters[PointLocationParamName];
 
       var loadingPoint = pPointLocation.Value;
-      ParameterStatistics.SetEnumValue(pPointLocation, Log, StatisticsPropertyType.PointLocation);
+      ParameterStatistics.SetEnumValue(pPointLocation, Name, StatisticsPropertyType.PointLocation);
 
       var pAngularParameter = (EnumValueParameter<XyConvertMode>)parameters[AngularUnitsFormatParamName];
 
       var mode = pAngularParameter.IsEmpty2 ? XyConvertMode.NONE : pAngularParameter.Value;
-      ParameterStatistics.SetEnumValue(pAngularParameter, Log, StatisticsPropertyType.AngularUnitsFormat);
+      ParameterStatistics.SetEnumValue(pAngularParameter, Name, StatisticsPropertyType.AngularUnitsFormat);
 
       var pSrParameter = (SpatialReferenceParameter)parameters[OutputSpatialReferenceParamName];
 
       #region Validate
 
-      var spatialReference = pSrParameter.SpatialReference?.Cast<SpatialReference>();
-      if (spatialReference.IsNotGeographic())
+      var spatialReference = EnvelopeExtractor.Unwrap<SpatialReference>(pSrParameter.SpatialReference);
+      if (!(spatialReference?.IsGeographic ?? false))
         spatialReference = null;
 
       if (mode != XyConvertMode.NONE)
@@ -294,9 +294,9 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
         pDescriptions[pair.Key].DefaultFieldName = pair.Value;
       }
 
-      pParameterValue.Assign(value);
+      pParameterValue.DefaultFieldNames = value;
 
-      pParameterValue.Set(
+      pParameterValue.Keys = (
         from x in new Dictionary<CoordinateParameter, bool>
         {
           [CoordinateParameter.X] = XCoordField.Add,
@@ -343,7 +343,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
 
       return outputSpatialReferenceParameter.IsEmpty2
         ? Task.FromResult(inputDataSourceParameter.GetSpatialReference())
-        : Task.FromResult(outputSpatialReferenceParameter.SpatialReference?.Cast<SpatialReference>());
+        : Task.FromResult(EnvelopeExtractor.Unwrap<SpatialReference>(outputSpatialReferenceParameter.SpatialReference));
     }
 
     private async Task UpdateOutput()
@@ -351,7 +351,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
       var pInputDataSource = (SourceItemList)Parameters[InputFeaturesParamName];
       var pOutput = (OutputFeatureClassParameter)Parameters[OutputFeaturesParamName];
 
-      var inputDataSource = pInputDataSource.DataSource;
+      var inputDataSource = pInputDataSource.FirstEntry;
 
       var outputName = inputDataSource != null
         ? await inputDataSource.GetNameAsync()
@@ -367,7 +367,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
       var pAngularParameter = (EnumValueParameter<XyConvertMode>)Parameters[AngularUnitsFormatParamName];
 
       var mode = pAngularParameter.IsEmpty2 ? XyConvertMode.NONE : pAngularParameter.Value;
-      if (mode != XyConvertMode.NONE && sr.IsNotGeographic())
+      if (mode != XyConvertMode.NONE && !(sr?.IsGeographic ?? false))
         mode = XyConvertMode.NONE;
 
       var fieldsParameter = (EnumChoiceParameter<CoordinateParameter>)Parameters[FieldsParamName];
@@ -376,17 +376,17 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
 
       foreach (var description in fieldsParameter.Descriptions)
       {
-        description.Value.TypeName = FieldTypeConverter.ToDisplayName(fieldTypes[description.Key]);
+        description.Value.FieldType = fieldTypes[description.Key];
       }
 
-      var inputDataSource = ((IDataSourceCollection2)Parameters[InputFeaturesParamName]).DataSource;
+      var inputDataSource = ((IDataSourceCollection2)Parameters[InputFeaturesParamName]).Selected;
 
       var geometryType = GeometryType.Unknown;
       var hasZ = true;
 
       if (inputDataSource is IGeometryDataSource geometryDataSource)
       {
-        geometryType = geometryDataSource.GeometryType;
+        geometryType = geometryDataSource.ShapeType;
         hasZ = geometryDataSource.HasZ;
       }
 
@@ -400,7 +400,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
     private Task UpdatePointLocationParameter()
     {
       var geometryType =
-        ((IDataSourceCollection2)Parameters[InputFeaturesParamName]).DataSource.GetGeometryType();
+        ((IDataSourceCollection2)Parameters[InputFeaturesParamName]).Selected.GetGeometryType();
 
       var locations = PointLocations.TryGetValue(geometryType, out var available)
         ? available

@@ -31,7 +31,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                 }, ParameterType.Required, false);
 
             var outputFeatureClassParameter = new OutputFeatureClassParameter(this.DisplayName, "Output Feature Class", ParameterType.Required);
-            outputFeatureClassParameter.AddGeometryFilter(GeometryType.Point);
+            outputFeatureClassParameter.Geometry = GeometryType.Point;
             outputFeatureClassParameter.AddHostParameter(inputDataSourceParameter);
             outputFeatureClassParameter.AddUpdateHandler(this.UpdateOutputFeatureClass);
 
@@ -64,7 +64,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
             disperseFieldsParameter.AddUpdateHandler(this.UpdateFields);
 
             var outLinesParameter = new OutputFeatureClassParameter(this.DisplayName, "Output Lines", ParameterType.Optional);
-            outLinesParameter.AddGeometryFilter(GeometryType.Polyline);
+            outLinesParameter.Geometry = GeometryType.Polyline;
             outLinesParameter.AddHostParameter(inputDataSourceParameter);
             outLinesParameter.AddHostParameter(outputFeatureClassParameter);
 
@@ -94,7 +94,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
             {
                 case ParameterNames.OutputFeatures:
                 {
-                    if (!await this.Parameters[ParameterNames.InputFeatures].IsValidOutputAsync(param))
+                    if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(this.Parameters[ParameterNames.InputFeatures], param))
                     {
                         result.AddError(ValidationMessages.InvalidOutput, ErrorSeverity.High);
                     }
@@ -120,7 +120,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                 }
                 case ParameterNames.OutLines:
                 {
-                    if (!await this.Parameters[ParameterNames.InputFeatures].IsValidOutputAsync(param))
+                    if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(this.Parameters[ParameterNames.InputFeatures], param))
                     {
                         result.AddError(ValidationMessages.InvalidOutput, ErrorSeverity.High);
                     }
@@ -144,7 +144,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                         {
                             var fieldProfile = FieldTypeProfile.FromWorkspaceType(outputFeatureClassParameter.GetWorkspaceFactoryType());
                             if (fieldProfile != null
-                                && ((SourceItemList)this.Parameters[ParameterNames.InputFeatures]).Value is IGeometryDataSource inputSource)
+                                && ((SourceItemList)this.Parameters[ParameterNames.InputFeatures]).FirstEntry is IGeometryDataSource inputSource)
                             {
                                 var inputFields = inputSource.GetFields().Select(f => new FieldDescriptor
                                 {
@@ -165,10 +165,10 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
         public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
         {
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
-            var inputDataSource = inputDataSourceParameter.Value;
-            var useSelection = ((options?.Enabled ?? false) || inputDataSourceParameter.HasSelection())
-                && await inputDataSourceParameter.HasSelectedFeaturesAsync();
-            var inputFeatureSource = inputDataSource.GetFeatureSource();
+            var inputDataSource = inputDataSourceParameter.FirstEntry;
+            var useSelection = ((options?.Enabled ?? false) || inputDataSourceParameter.HasSelection)
+                && await inputDataSourceParameter.HasSelection.GetValueAsync();
+            var inputFeatureSource = inputDataSource.ToFeatureSource();
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
             var outputPath = outputFeatureClassParameter.GetPath();
@@ -187,7 +187,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
 
             var toleranceParameter = (LinearUnitParameter)parameters[ParameterNames.Tolerance];
             var toleranceUnits = toleranceParameter.SelectedUnits;
-            ToolStatistics.SetValue(this.DisplayName, StatisticsPropertyType.ToleranceUnits, toleranceUnits);
+            StatisticsManager.SetValue(this.DisplayName, StatisticsPropertyType.ToleranceUnits, toleranceUnits);
             Distance toleranceConfig = null;
             if (!toleranceParameter.IsEmpty2 && toleranceParameter.Value.HasValue)
             {
@@ -197,14 +197,14 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                     Units = toleranceUnits != default ? toleranceParameter.SelectedUnits.GetUnit() : null
                 };
             }
-            ToolStatistics.SetValue(this.DisplayName, toleranceConfig.Value, 0d, StatisticsPropertyType.Tolerance);
+            StatisticsManager.SetValue(this.DisplayName, toleranceConfig.Value, 0d, StatisticsPropertyType.Tolerance);
             toleranceConfig.Value = ConversionUtils.Convert(toleranceConfig.Value, toleranceUnits, spatialReference);
 
             var radiusParameter = (LinearUnitParameter)parameters[ParameterNames.Radius];
             var radiusUnits = radiusParameter.SelectedUnits;
             var mapRadius = ConversionUtils.Convert(radiusParameter.Value.GetValueOrDefault(), radiusUnits, spatialReference);
-            ToolStatistics.SetValue(this.DisplayName, StatisticsPropertyType.RadiusUnits, radiusUnits);
-            ToolStatistics.SetValue(this.DisplayName, radiusParameter.Value.GetValueOrDefault(), 1d, StatisticsPropertyType.Radius);
+            StatisticsManager.SetValue(this.DisplayName, StatisticsPropertyType.RadiusUnits, radiusUnits);
+            StatisticsManager.SetValue(this.DisplayName, radiusParameter.Value.GetValueOrDefault(), 1d, StatisticsPropertyType.Radius);
 
             var disperseFields = (EnumChoiceParameter<DispersePointsParameter>)parameters[ParameterNames.DisperseParameter];
             var selectedDisperse = disperseFields.DisplayNames;
@@ -236,12 +236,12 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.SetDataSourceStatistics(this.DisplayName);
-                inputDataSourceParameter.SetSelectionStatistics(this.DisplayName, useSelection);
-                outputFeatureClassParameter.SetOutputStatistics(this.DisplayName);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, this.DisplayName);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, this.DisplayName, useSelection);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, this.DisplayName);
                 if (!outLinesParameter.IsEmpty2)
                 {
-                    outLinesParameter.SetOutputStatistics(this.DisplayName, StatisticsPropertyType.OutputLinesDataType, StatisticsPropertyType.OutputLinesDataDBMSType);
+                    ParameterStatistics.SetDatastoreType(outLinesParameter, this.DisplayName, StatisticsPropertyType.OutputLinesDataType, StatisticsPropertyType.OutputLinesDataDBMSType);
                 }
             });
 

@@ -85,9 +85,9 @@ namespace SoldeVik.TelroDor.Tools.Identity
                     }
                     else
                     {
-                        var inputSource = inputFeaturesParameter.GetDataSource().GetFeatureSource();
+                        var inputSource = inputFeaturesParameter.FirstEntry.GetFeatureSource();
                         var inputGeometryType = inputSource == null ? GeometryType.Unknown : inputSource.GetShapeType().ToGeometryType();
-                        var overlaySource = ((SourceItemList)param).GetDataSource().GetFeatureSource();
+                        var overlaySource = ((SourceItemList)param).FirstEntry.GetFeatureSource();
                         var overlayGeometryType = overlaySource == null ? GeometryType.Unknown : overlaySource.GetShapeType().ToGeometryType();
                         if (inputGeometryType != default && overlayGeometryType != default && overlayGeometryType < inputGeometryType)
                         {
@@ -221,16 +221,16 @@ namespace SoldeVik.TelroDor.Tools.Identity
         public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
         {
             var inputDataSourceParameter = (SourceItemList)parameters["InputFeatures"];
-            var inputDataSource = inputDataSourceParameter.GetDataSource();
+            var inputDataSource = inputDataSourceParameter.FirstEntry;
             var useInputSelection = ((options is not null && options.Enabled)
-                || inputDataSourceParameter.UseSelectedFeatures)
-                && await inputDataSourceParameter.HasSelectionAsync();
+                || inputDataSourceParameter.UseSelection)
+                && await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             var overlayDataSourceParameter = (SourceItemList)parameters["OverlayFeatures"];
-            var overlayDataSource = overlayDataSourceParameter.GetDataSource();
+            var overlayDataSource = overlayDataSourceParameter.FirstEntry;
             var useOverlaySelection = ((options is not null && options.Enabled)
-                || overlayDataSourceParameter.UseSelectedFeatures)
-                && await overlayDataSourceParameter.HasSelectionAsync();
+                || overlayDataSourceParameter.UseSelection)
+                && await overlayDataSourceParameter.HasSelection.GetValueAsync();
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters["OutputFeatureClass"];
             var outputPath = outputFeatureClassParameter.Location;
@@ -277,27 +277,26 @@ namespace SoldeVik.TelroDor.Tools.Identity
             Context.AddStatistics(StatisticsPropertyType.ToleranceUnits, xytoleranceValue.SelectedUnits);
             var xyTolerance = new Distance
             {
-                Unit = xytoleranceValue.SelectedUnits != default ? xytoleranceValue.SelectedUnits.ToLinearUnit() : null,
+                Units = xytoleranceValue.SelectedUnits != default ? xytoleranceValue.SelectedUnits.ToLinearUnit() : null,
                 Value = xytoleranceValue.Value.GetValueOrDefault()
             };
 
             var inputFeatureSource = inputDataSource.GetFeatureSource();
             var identityOptions = new SyncOptions
             {
-                InputFeatures = inputFeatureSource,
-                InputSelection = useInputSelection,
+                FeatureSource = inputFeatureSource,
+                UseSelection = useInputSelection,
                 InputFields = inputFieldDescriptors?.ToList(),
-                OverlayFeatures = overlayDataSource.GetFeatureSource(),
-                OverlaySelection = useOverlaySelection,
-                OverlayFields = overlayFieldDescriptors?.ToList(),
-                OutputPath = outputPath,
-                OutputWorkspace = outputWorkspace,
-                OutputFeatureClassName = outputFeatureClassName,
-                AddInputIdField = addInputIdField,
-                AddInputIdName = addInputIdFieldName,
-                AddOverlayIdField = addOverlayIdField,
-                AddOverlayIdName = addOverlayIdFieldName,
-                XYTolerance = xyTolerance
+                Destination = overlayDataSource.GetFeatureSource(),
+                SkipInvalid = useOverlaySelection,
+                ExtraFields = overlayFieldDescriptors?.ToList(),
+                WorkspacePath = outputWorkspace,
+                Name = outputFeatureClassName,
+                AddSourceIdField = addInputIdField,
+                SourceIdFieldName = addInputIdFieldName,
+                Overwrite = addOverlayIdField,
+                OutputName = addOverlayIdFieldName,
+                Mapping = xyTolerance
             };
 
             ShapeType geomType = default;

@@ -10,6 +10,7 @@ using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
 using GeometryType = ArcGIS.Core.Geometry.GeometryType;
 
+using SoldeVik.TelroDor.Internal;
 namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
 {
     [Customizable(CustomizableAttribute.CustomizationGroup.Components, IsHidden = true)]
@@ -34,7 +35,7 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
 
         private Task UpdateOutputDataset()
         {
-            return RunCoreFunctionAsync("SoldeVik_UpdateCalculatedParameters",
+            return LayerSourceHelpers.DispatchAsync(Name,
                                  OutputFeaturesParameter,
                                  InputFeaturesParameter,
                                  false,
@@ -48,7 +49,7 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
             {
                 SplitMultipartMethod.SPLIT_INTO_PARTS
             };
-            if (InputFeaturesParameter.Value.GetGeometryType() != SoldeVik.TelroDor.Objects.Geometry.GeometryType.Multipoint)
+            if (InputFeaturesParameter.FirstEntry.ToFeatureSource().GetGeometryType() != SoldeVik.TelroDor.Objects.Geometry.GeometryType.Multipoint)
                 splitMethods.Add(SplitMultipartMethod.SPLIT_INTO_COMPONENTS);
 
             SplitMethodParameter.SetValues(splitMethods.ToArray(), SplitMultipartMethod.SPLIT_INTO_PARTS);
@@ -84,18 +85,18 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
             IToolMessages messages = null)
         {
             var inputDataSourceParameter = InputFeaturesParameter;
-            var inputDataSource = inputDataSourceParameter.Value;
-            var useSelection = options != null && options.Enabled
-                             || inputDataSourceParameter.HasSelectedFeatures()
-                             || await inputDataSourceParameter.UseSelection();
+            var inputDataSource = inputDataSourceParameter.FirstEntry;
+            var useSelection = (options != null && options.Enabled
+                             || inputDataSourceParameter.UseSelection)
+                             && await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             var outputFeatureClassParameter = OutputFeaturesParameter;
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.UpdateDataSource(ToolStatistics);
-                inputDataSourceParameter.UpdateUseSelectedFeatures(ToolStatistics, useSelection);
-                outputFeatureClassParameter.UpdateDefaultValueFromInputDataset(ToolStatistics);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useSelection);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             });
 
             var path = outputFeatureClassParameter.Workspace;
@@ -106,11 +107,11 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
             var idFieldString = idFieldParameter.Value;
             var appendId = idFieldParameter.Enabled && !string.IsNullOrEmpty(idFieldString);
 
-            ToolStatistics.SetValue(Statistics.StatisticsPropertyType.AddInputIdField, appendId);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.AddInputIdField, appendId);
             var method = SplitMethodParameter.Value;
-            ToolStatistics.SetValue(Statistics.StatisticsPropertyType.Method, method);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.Method, method);
 
-            var inputFeatureSource = inputDataSource.GetFeatureSource();
+            var inputFeatureSource = inputDataSource.ToFeatureSource();
             var splitParameters = new Internal.SplitMultipartParameters
             {
                 FeatureSource = inputFeatureSource,
@@ -127,7 +128,7 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
             var outputGeometryType = GeometryType.Unknown;
             await QueuedTask.Run(() =>
             {
-                hasZ = inputFeatureSource.HasZ();
+                hasZ = inputFeatureSource.GetHasZ();
                 var geometryType = inputFeatureSource.GetGeometryType();
                 outputGeometryType = geometryType == GeometryType.Multipoint ? GeometryType.Point : geometryType;
             });
@@ -138,11 +139,11 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
             };
             try
             {
-                await task.RunAsync(trackCancel);
+                await task.ExecuteAsync(trackCancel);
             }
             catch (Internal.CodedException exception)
             {
-                messages.LogError(exception.Message);
+                messages.AddError(exception.Message);
             }
         }
 
@@ -173,7 +174,7 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
                 IdField = new IdField();
 
             var idFieldParameter = (Internal.FieldParameter)Parameters[ParameterNames.IdField];
-            IdField.IsEnabled = idFieldParameter.Enabled;
+            IdField.Add = idFieldParameter.Enabled;
             IdField.FieldName = idFieldParameter.Value;
         }
 
@@ -182,7 +183,7 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
             base.LoadParametersState();
             SplitMethodParameter.Value = SplitMethod;
             var idFieldParameter = (Internal.FieldParameter)Parameters[ParameterNames.IdField];
-            idFieldParameter.Enabled = IdField.IsEnabled;
+            idFieldParameter.Enabled = IdField.Add;
             idFieldParameter.Value = IdField.FieldName;
         }
         #region State properties
