@@ -143,7 +143,7 @@ namespace SoldeVik.TelroDor.Internal
                 return;
             }
 
-            var result = await SoldeVik.TelroDor.Internal.GeoprocessingHelpers.RunSingleItemTool(parameter, null);
+            var result = await SoldeVik.TelroDor.Internal.GeoprocessingHelpers.ExecuteToolAsync(SoldeVik.TelroDor.Internal.GeoprocessingHelpers.ToolNames.ToolParameterKey14, new[] { parameter }, null);
 
             SoldeVik.TelroDor.Internal.GeoprocessingHelpers.CheckResult(result, SoldeVik.TelroDor.Internal.GeoprocessingHelpers.ToolNames.ToolParameterKey14);
         }
