@@ -64,7 +64,7 @@ namespace SoldeVik.TelroDor.Internal
             ProjectionTransformation transformation = ProjectionTransformation.Create(
                 featureSource.SpatialReference,
                 spatialReference,
-                featureSource.GetExtent(false, null, false));
+                InstanceHolder37411.GetExtent(featureSource, false, null, false));
 
             var draft = new CoordinateFieldGeometry(featureSource, selectedOnly);
             draft.ConvertCoordinates = convertMode != default;
