@@ -15,11 +15,13 @@ namespace SoldeVik.TelroDor.Internal;
 internal static partial class GeometryExtensions {
     #region Shape
 
+    public static T GetShape<T>(Feature feature) where T : Geometry => (T)feature.GetShape();
+
     public static Geometry QueryGeometry(FeatureSource source, bool clip, QueryFilter filter) {
-        if (source.Layer is null) {
-            return UnionFeatureClassGeometry(source.FeatureClass, filter);
+        if (source.FeatureLayer is null) {
+            return UnionFeatureClassGeometry(source.GetFeatureClass(), filter);
         }
-        return UnionLayerGeometry(source.Layer, clip, filter);
+        return UnionLayerGeometry(source.FeatureLayer, clip, filter);
     }
 
     public static Geometry UnionLayerGeometry(FeatureLayer layer, bool clip, QueryFilter filter) {
@@ -156,6 +158,9 @@ internal static partial class GeometryExtensions {
         return a.WithFalseNorthing(linearUnits);
     }
 
+    public static double ConvertToSpatialReferenceUnits(this double value, Unit unit, SpatialReference spatialReference) =>
+        spatialReference is { IsUnknown: false, Unit: Unit target } ? GeometryHelpers.ConvertDistance(value, unit, target) : value;
+
     public static SpatialReference WithFalseNorthing(this SpatialReference a, double resolution) {
         if (a is null) {
             throw new ArgumentNullException(nameof(a));
@@ -186,7 +191,7 @@ internal static partial class GeometryExtensions {
         return b.ToGeometry();
     }
 
-    public static GeometryType ToGeometryType(this esriGeometryType a) =>
+    public static GeometryType ToGeometryType(esriGeometryType a) =>
         a switch {
             esriGeometryType.esriGeometryPoint => GeometryType.Point,
             esriGeometryType.esriGeometryEnvelope => GeometryType.Envelope,
@@ -351,7 +356,7 @@ internal static partial class GeometryExtensions {
             throw new ArgumentNullException(nameof(b));
         }
 
-        Geometry projected = Project<Geometry>(b, a.SpatialReference);
+        Geometry projected = ProjectTo(b, a.SpatialReference);
         if (!a.IsRelated(projected, crossesOnly)) {
             return null;
         }
@@ -486,20 +491,20 @@ internal static partial class GeometryExtensions {
     /// <returns>The <see cref="Envelope"/> of the features, or an empty envelope when there are none.</returns>
     public static Envelope GetExtent(this FeatureSource a, bool clip, QueryFilter filter = null, bool simplify = false) {
         if (a is FeatureClassSource source && filter is null) {
-            FeatureClass featureClass = source.FeatureClass;
+            FeatureClass featureClass = source.GetFeatureClass();
             if (featureClass.GetDatastore() is Database database) {
                 database.RefreshExtent(featureClass);
             }
             return featureClass.GetExtent();
         }
 
-        FeatureQuery query = new FeatureQuery { Source = a, Filter = filter, Clip = clip };
+        FeatureQuery query = new FeatureQuery { Source = a, Filter = filter, UseSelection = clip };
         double xMin = double.MaxValue;
         double yMin = double.MaxValue;
         double xMax = double.MinValue;
         double yMax = double.MinValue;
         long count = 0;
-        using (RowCursor cursor = query.Execute(null, ref count)) {
+        using (RowCursor cursor = query.OpenCursor(null, out count)) {
             while (cursor.MoveNext()) {
                 Geometry shape = ((Feature) cursor.Current).GetShape();
                 if (simplify && shape is not null && !GeometryEngine.Instance.IsSimpleAsFeature(shape, true)) {

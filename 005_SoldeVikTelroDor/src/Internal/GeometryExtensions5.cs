@@ -8,6 +8,8 @@ namespace SoldeVik.TelroDor.Internal
 {
   internal static class GeometryExtensions5
   {
+    public static T SimplifyAsFeature<T>(T geometry, bool forceSimplify) where T : Geometry => (T)GeometryEngine.Instance.SimplifyAsFeature(geometry, forceSimplify);
+
     public static bool IsNullOrEmpty(this Geometry geometry)
     {
       return geometry == null || geometry.IsEmpty;
