@@ -48,8 +48,8 @@ namespace SoldeVik.TelroDor.Internal
             {
                 foreach (var clipboardItem in clipboardItems)
                 {
-                    layerNames = clipboardItem.Text;
-                    if (ItemFactory.Instance.Create(clipboardItem.Text, ItemFactory.ItemType.PathItem) == null)
+                    layerNames = clipboardItem.CatalogPath;
+                    if (ItemFactory.Instance.Create(clipboardItem.CatalogPath, ItemFactory.ItemType.PathItem) == null)
                         return;
 
                     this.ItemDropped?.Invoke((object)this, new PathEventArgs { Path = layerNames });
@@ -81,7 +81,7 @@ namespace SoldeVik.TelroDor.Internal
                                 continue;
                             await RaiseItemDroppedAsync(l);
                         }
-                        foreach (var sa in gl.FindStandaloneTables())
+                        foreach (var sa in gl.StandaloneTables)
                         {
                             if (sa == null)
                                 continue;
