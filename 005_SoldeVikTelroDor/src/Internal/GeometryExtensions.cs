@@ -149,7 +149,7 @@ internal static partial class GeometryExtensions {
             return a.WithFalseNorthing(s);
         }
 
-        Unit u0 = r.Unit;
+        Unit u0 = r.Units;
         if (u0 is null) {
             return a;
         }
