@@ -112,9 +112,9 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
                 outputFeatureClassParameter.SetOutputValue(Context);
             });
 
-            string storageFormat = outputFeatureClassParameter.FeatureType;
-            string storageType = outputFeatureClassParameter.Geometry;
-            string storageFields = outputFeatureClassParameter.Fields;
+            string storageFormat = outputFeatureClassParameter.Workspace;
+            string storageType = outputFeatureClassParameter.DatasetName;
+            string storageFields = outputFeatureClassParameter.FeatureDatasetName;
 
             var groupByFieldNames = ((FieldListParameter) parameters[ParameterNames.GroupByFields])
                 .SelectedFields
@@ -129,15 +129,15 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
             ParameterStatistics.SetEnumValue<HolesPolicy>(allowHoles, Context, StatisticsPropertyType.AllowHoles);
 
             var po = new TransformOptions();
-            po.InputDataSource = inputDataSource.Uri;
+            po.FeatureSource = inputDataSource.GetFeatureSource();
             po.UseSelection = useSelection;
-            po.StorageFormat = storageFormat;
-            po.StorageType = storageType;
-            po.StorageFields = storageFields;
-            po.GroupByFieldNames = groupByFieldNames;
-            po.LevelOfDetail = lod / 100.0;
-            po.AllowHoles = (allowHoles.Value == HolesPolicy.ALLOW_HOLES);
-            po.RepairGeometry = false;
+            po.WorkspacePath = storageFormat;
+            po.Name = storageType;
+            po.FeatureDatasetName = storageFields;
+            po.GroupFieldNames = groupByFieldNames;
+            po.Ratio = lod / 100.0;
+            po.IsClosed = (allowHoles.Value == HolesPolicy.ALLOW_HOLES);
+            po.IsReversed = false;
 
             await new AsyncFeatureEditor(po).ExecuteAsync(trackCancel);
         }
@@ -161,7 +161,7 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
             lod.Value = (double?) LevelOfDetail;
 
             var allowHoles = (EnumValueParameter<HolesPolicy>) Parameters[ParameterNames.AllowHoles];
-            allowHoles.Value = AllowHoles ? HolesPolicy.ALLOW_HOLES : HolesPolicy.DENY_HOLES;
+            allowHoles.Value = AllowHoles ? HolesPolicy.ALLOW_HOLES : HolesPolicy.PREVENT_HOLES;
         }
 
         private Task UpdateOutputFeatureClass()

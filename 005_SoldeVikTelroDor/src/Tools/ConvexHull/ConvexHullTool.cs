@@ -98,7 +98,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
         public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
         {
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
-            IDataSource dataSource = CachedDataSource.Create(inputDataSourceParameter);
+            IDataSource dataSource = inputDataSourceParameter.FirstEntry;
 
             bool flag = (options != null && options.Enabled) || inputDataSourceParameter.IsBackingStore();
             if (flag)
@@ -119,7 +119,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             string workspacePath = outputFeatureClassParameter.Workspace;
             string outFeaturesName = outputFeatureClassParameter.DatasetName;
 
-            IEnumerable<IFieldDefinition> eds = ((FieldListParameter)parameters[ParameterNames.GroupByFields]).GetFields();
+            IEnumerable<IFieldDefinition> eds = ((FieldListParameter)parameters[ParameterNames.GroupByFields]).SelectedFields;
             List<string> strs = Enumerable.ToList<string>(Enumerable.Select<IFieldDefinition, string>(eds, f => f.Name));
 
             Context.SetValue(StatisticsPropertyType.GroupByFieldsCount, strs.Count);
@@ -170,7 +170,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
                 this.Buffer = new BufferConfig();
             }
             var buffer = (LinearUnitParameter)Parameters[ParameterNames.Buffer];
-            this.Buffer.Distance = buffer.Value.GetValueOrDefault(0d);
+            this.Buffer.Value = buffer.Value.GetValueOrDefault(0d);
             this.Buffer.Units = buffer.SelectedUnits;
         }
 
@@ -180,7 +180,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             if (this.Buffer != null)
             {
                 var buffer = (LinearUnitParameter)Parameters[ParameterNames.Buffer];
-                buffer.Value = this.Buffer.Distance;
+                buffer.Value = this.Buffer.Value;
                 buffer.SelectedUnits = this.Buffer.Units;
             }
         }

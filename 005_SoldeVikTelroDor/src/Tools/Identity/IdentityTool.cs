@@ -125,7 +125,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
                         inputIdAdditionalFields.AddRange(inputIdOverlayFields.SelectedFields.Select(f => new FieldDescriptor
                         {
                             Name = f.Name,
-                            FieldType = f.FieldType
+                            Type = f.FieldType
                         }));
                     }
 
@@ -135,14 +135,14 @@ namespace SoldeVik.TelroDor.Tools.Identity
                         inputIdAdditionalFields.AddRange(inputIdInputFields.SelectedFields.Select(f => new FieldDescriptor
                         {
                             Name = f.Name,
-                            FieldType = f.FieldType
+                            Type = f.FieldType
                         }));
                     }
 
                     var otherOverlayIdField = (FieldParameter)Parameters["overlayIdField"];
                     if (otherOverlayIdField.AddField && !otherOverlayIdField.IsEmpty2)
                     {
-                        inputIdAdditionalFields.Add(new FieldDescriptor { Name = otherOverlayIdField.Value, FieldType = FieldType.String });
+                        inputIdAdditionalFields.Add(new FieldDescriptor { Name = otherOverlayIdField.Value, Type = FieldType.String });
                     }
 
                     ValidateNewFieldName(result, inputIdFieldParameter, inputIdOutputParameter, inputIdAdditionalFields, false);
@@ -159,7 +159,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
                         overlayIdAdditionalFields.AddRange(overlayIdOverlayFields.Select(f => new FieldDescriptor
                         {
                             Name = f.Name,
-                            FieldType = f.FieldType
+                            Type = f.FieldType
                         }));
                     }
 
@@ -169,14 +169,14 @@ namespace SoldeVik.TelroDor.Tools.Identity
                         overlayIdAdditionalFields.AddRange(overlayIdInputFields.Select(f => new FieldDescriptor
                         {
                             Name = f.Name,
-                            FieldType = f.FieldType
+                            Type = f.FieldType
                         }));
                     }
 
                     var otherInputIdField = (FieldParameter)Parameters["inputIdField"];
                     if (otherInputIdField.AddField && !otherInputIdField.IsEmpty2)
                     {
-                        overlayIdAdditionalFields.Add(new FieldDescriptor { Name = otherInputIdField.Value, FieldType = FieldType.String });
+                        overlayIdAdditionalFields.Add(new FieldDescriptor { Name = otherInputIdField.Value, Type = FieldType.String });
                     }
 
                     ValidateNewFieldName(result, overlayIdFieldParameter, overlayIdOutputParameter, overlayIdAdditionalFields, true);
