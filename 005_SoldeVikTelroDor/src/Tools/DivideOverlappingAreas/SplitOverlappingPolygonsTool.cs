@@ -46,7 +46,7 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
 
         outputFeatureClassParameter.AddHostParameter(inputDataSourceParameter);
         
-        outputFeatureClassParameter.Initialize = new Func<Task>(UpdateOutputFeatureClass);
+        outputFeatureClassParameter.AddUpdateHandler(new Func<Task>(UpdateOutputFeatureClass));
 
         var idFieldName = new FieldParameter(
             Category,
@@ -109,8 +109,8 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
         var dataSource = inputDataSourceParameter.FirstEntry;
 
         var useSelection = options?.Enabled == true || 
-                           inputDataSourceParameter.HasSelection.GetValueAsync() ||
-                           await inputDataSourceParameter.IsSelectionUsedAsync();
+                           inputDataSourceParameter.UseSelection ||
+                           await inputDataSourceParameter.HasSelection.GetValueAsync();
 
         var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters["out_feature_class"];
 
