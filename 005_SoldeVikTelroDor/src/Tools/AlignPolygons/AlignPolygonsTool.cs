@@ -360,7 +360,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
         {
             var inFeaturesParameter = Parameters[ParameterNames.InputFeatures];
             var outputFCParameter = Parameters[ParameterNames.OutputFeatures];
-            return ArcGISHelper.UpdateDefaultOutputPathAsync(
+            return LayerSourceHelpers.DispatchAsync(
                 Name,
                 outputFCParameter,
                 inFeaturesParameter,

@@ -98,7 +98,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
             var inFeaturesParameter = (SourceItemList)Parameters[ParameterNames.InputFeatures];
             var outFeaturesParameter = (OutputFeatureClassParameter)Parameters[ParameterNames.OutputFeatures];
             
-            return GeoprocessingRunner2.UpdateOutputPathAsync(StatisticsKey, inFeaturesParameter, outFeaturesParameter, false, false);
+            return LayerSourceHelpers.DispatchAsync(Name, outFeaturesParameter, inFeaturesParameter, false, false);
         }
 
         private Task UpdateCrossingOption()

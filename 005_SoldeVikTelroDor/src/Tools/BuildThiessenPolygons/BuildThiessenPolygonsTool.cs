@@ -218,7 +218,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
         {
             var inputFeatures = Parameters[ParameterNames.InputFeatures];
             var outputFeatureClass = Parameters[ParameterNames.OutputFeatureClass];
-            return ArcGISHelper.UpdateDefaultOutputPathAsync(ToolNameToGenerateDefaultPath, outputFeatureClass, inputFeatures, false, false);
+            return LayerSourceHelpers.DispatchAsync(ToolNameToGenerateDefaultPath, outputFeatureClass, inputFeatures, false, false);
         }
 
         private async Task<string> ValidateInputDataset()

@@ -208,8 +208,8 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 			IParameter outputFeatureClassParameter = Parameters[Tool_Output_Features];
 			IParameter inputDataSourceParameter = Parameters[Tool_Input_Features];
 
-			return GeoprocessingRunner2.UpdateOutputParameter(
-				Name, inputDataSourceParameter, outputFeatureClassParameter, false, false);
+			return LayerSourceHelpers.DispatchAsync(
+				Name, outputFeatureClassParameter, inputDataSourceParameter, false, false);
 		}
 
 		private static void ValidateWidthFieldName(IMessageLog result,

@@ -131,7 +131,7 @@ public sealed class ConvertPolygonsToCenterLinesTool : ToolBase
         IParameter outputDataSource = Parameters[ParameterNames.OutputFeatures];
         IParameter inputDataSource = Parameters[ParameterNames.InputFeatures];
 
-        return ParameterUpdate.AutoUpdateOutputDataSourceParam(Name, inputDataSource, outputDataSource, false, false);
+        return LayerSourceHelpers.DispatchAsync(Name, outputDataSource, inputDataSource, false, false);
     }
 
 

@@ -169,10 +169,10 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
             var outputFeaturesParameter = Parameters[ParameterNames.OutputFeatures];
             var inputFeaturesParameter = Parameters[ParameterNames.InputFeatures];
 
-            return SimplifyPolygon.UpdateOutputFeatureClass(
-                Context,
-                inputFeaturesParameter,
+            return LayerSourceHelpers.DispatchAsync(
+                Name,
                 outputFeaturesParameter,
+                inputFeaturesParameter,
                 false,
                 false);
         }

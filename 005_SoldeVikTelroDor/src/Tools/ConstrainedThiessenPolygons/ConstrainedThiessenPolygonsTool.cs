@@ -178,7 +178,7 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 
 		private Task UpdateOutputFeatureClass()
 		{
-			return OutputPathHelper.SetParameterDataPath("", OutputFeatureClassParameter, InputFeaturesParameter, false, false);
+			return LayerSourceHelpers.DispatchAsync("", OutputFeatureClassParameter, InputFeaturesParameter, false, false);
 		}
 
 		private async Task<string> ValidateInputDataset()

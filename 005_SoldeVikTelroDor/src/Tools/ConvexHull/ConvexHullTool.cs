@@ -149,7 +149,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             var outFC = Parameters[ParameterNames.OutputFeatures];
             var inputsParam = Parameters[ParameterNames.InputFeatures];
 
-            return UpdateOutputFeatureClassAsync(Context, inputsParam, outFC, false, false);
+            return LayerSourceHelpers.DispatchAsync(Name, outFC, inputsParam, false, false);
         }
 
         private Task UpdateUnits()

@@ -69,7 +69,7 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
         var outputFeatureClassParameter = Parameters["out_feature_class"];
         var inputDataSource = Parameters["in_features"];
 
-        return Geoprocessing.MakeValueTableFromNames(Category, inputDataSource, outputFeatureClassParameter, false, false);
+        return LayerSourceHelpers.DispatchAsync(Category, outputFeatureClassParameter, inputDataSource, false, false);
     }
 
     protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)

@@ -380,7 +380,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
         {
             var inputFeaturesParameter = (SourceItemList)Parameters[ParameterNames.InputFeatures];
             var outputFeatureClassParameter = (OutputFeatureClassParameter)Parameters[ParameterNames.OutputFeatures];
-            await GeoprocessingRunner2.UpdateOutputAsync(Name, outputFeatureClassParameter, inputFeaturesParameter, false, false);
+            await LayerSourceHelpers.DispatchAsync(Name, outputFeatureClassParameter, inputFeaturesParameter, false, false);
         }
 
         private Task UpdateMeasurementSpatialReference()

@@ -188,7 +188,7 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
         {
             IParameter optionalOutputFeatureClassParam = Parameters["out_feature_class"];
             IParameter inputDataSourceParam = Parameters["in_features"];
-            return ParameterQC.GetDefaultResizeOutputFeatureClass(_gpTool, inputDataSourceParam, optionalOutputFeatureClassParam, false, false);
+            return LayerSourceHelpers.DispatchAsync(Name, optionalOutputFeatureClassParam, inputDataSourceParam, false, false);
         }
 
         private Task UpdateUnits()

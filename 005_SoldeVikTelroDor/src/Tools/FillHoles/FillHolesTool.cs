@@ -77,7 +77,7 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
          var inputDataSourceParameter = (SourceItemList)InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.InputFeatures);
          var outFeatureClassParameter = (OutputFeatureClassParameter)InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.OutputFeatures);
 
-         await GeoprocessingRunner2.SetOutputFromInput(StatisticsKeyResolver.GetToolName(this), outFeatureClassParameter, inputDataSourceParameter, false, false);
+         await LayerSourceHelpers.DispatchAsync(StatisticsKeyResolver.GetToolName(this), outFeatureClassParameter, inputDataSourceParameter, false, false);
       }
 
       private async Task UpdateMaxArea()

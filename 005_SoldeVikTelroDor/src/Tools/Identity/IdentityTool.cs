@@ -360,7 +360,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
         {
             var overlayFeatures = Parameters["OverlayFeatures"];
             var inputFeatures = Parameters["InputFeatures"];
-            return Context.UpdateOutputFeatureClass(inputFeatures, overlayFeatures, false, false);
+            return LayerSourceHelpers.DispatchAsync(Name, Parameters["OutputFeatureClass"], inputFeatures, false, false);
         }
 
         private Task UpdateUnits()

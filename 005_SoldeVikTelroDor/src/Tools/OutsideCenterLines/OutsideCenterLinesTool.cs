@@ -144,7 +144,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
         {
             var inputDataSourceParameter = (SourceItemList)Parameters[ParameterNames.InputFeatures];
             var outputFeatureClassParameter = (OutputFeatureClassParameter)Parameters[ParameterNames.OutputFeatures];
-            return StandardParameters.UpdateOutputFeatureClass(Name, outputFeatureClassParameter, inputDataSourceParameter, false, false);
+            return LayerSourceHelpers.DispatchAsync(Name, outputFeatureClassParameter, inputDataSourceParameter, false, false);
         }
 
         #endregion parameter notifications

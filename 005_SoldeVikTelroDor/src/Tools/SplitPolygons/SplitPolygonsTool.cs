@@ -85,7 +85,7 @@ namespace SoldeVik.TelroDor.Tools.SplitPolygons
         {
             var outputParameter = InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decode("", 58632));
             var inputParameter = InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decode("", 58897));
-            return GeoprocessingRunner2.UpdateOutput(StatisticsKeyResolver.GetKey(this), inputParameter, outputParameter, false, false);
+            return LayerSourceHelpers.DispatchAsync(StatisticsKeyResolver.GetKey(this), outputParameter, inputParameter, false, false);
         }
 
         private Task UpdateBufferParameter()

@@ -86,10 +86,10 @@ public sealed class SquareOffPolygonsTool : ToolBase
 
     private Task UpdateOutputFeatureClass()
     {
-        return GPToolHelpers.TrySetDefaultOutputValuesForInputs(
+        return LayerSourceHelpers.DispatchAsync(
             Name,
-            Parameters[ParameterNames.InputFeatures],
             Parameters[ParameterNames.OutputFeatures],
+            Parameters[ParameterNames.InputFeatures],
             false,
             false);
     }

@@ -178,7 +178,7 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
         {
             IParameter geomTypeParameter = Parameters[ParameterNames.InputFeatures];
             IParameter outputParameter = Parameters[ParameterNames.OutputFeatureClass];
-            return OutputFeatureClassHelper.UpdateDefaultPath(
+            return LayerSourceHelpers.DispatchAsync(
                 ToolNameToGenerateDefaultPath,
                 outputParameter,
                 geomTypeParameter,

@@ -127,7 +127,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
         {
             IParameter outputFeatureClassParameter = this.Parameters[ParameterNames.OutputFeatureClass];
             IParameter inputFeaturesParameter = this.Parameters[ParameterNames.InputFeatures];
-            return DefaultOutputPath.UpdateAsync(ToolNameToGenerateDefaultPath, inputFeaturesParameter, outputFeatureClassParameter, false, false);
+            return LayerSourceHelpers.DispatchAsync(ToolNameToGenerateDefaultPath, outputFeatureClassParameter, inputFeaturesParameter, false, false);
         }
 
         private Task UpdateUnits()
