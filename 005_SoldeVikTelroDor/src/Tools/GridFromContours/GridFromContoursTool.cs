@@ -45,7 +45,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 				valueFieldParameterName,
 				ParameterType.Required,
 				ParameterDirection.Input);
-			valueFieldParameter.Filter = new NumericFieldFilter();
+			valueFieldParameter.AddFilters(FieldFilterBase.Numeric);
 			valueFieldParameter.AddHostParameter(inputFeaturesParameter);
 
 			const string maskFeaturesParameterName = "MaskFeatures";
@@ -109,16 +109,16 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			var outputRasterParameter = Parameters["OutputRaster"];
 			if (RasterType == RasterType.ESRI_GRID)
 			{
-				return OutputNameHelper.UpdateGridName("", outputRasterParameter, inputFeaturesParameter, false, false, false);
+				return LayerSourceHelpers.DispatchAsync("", outputRasterParameter, inputFeaturesParameter, false, false);
 			}
 
-			return OutputNameHelper.UpdateRasterName("", outputRasterParameter, inputFeaturesParameter, false, false, false);
+			return LayerSourceHelpers.DispatchAsync("", outputRasterParameter, inputFeaturesParameter, false, false);
 		}
 
 		private async Task UpdateCellSizeParameter()
 		{
 			var inputFeaturesParameter = (SourceItemList)Parameters["InputFeatures"];
-			if (inputFeaturesParameter.IsEmpty)
+			if (inputFeaturesParameter.IsEmpty2)
 			{
 				return;
 			}
@@ -126,7 +126,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			var cellSizeParameter = (DoubleValueParameter)Parameters["CellSize"];
 			var cellSize = 0d;
 
-			if (inputFeaturesParameter.Value.GetFeatureSource() is null)
+			if (inputFeaturesParameter.FirstEntry.ToFeatureSource() is null)
 			{
 				return;
 			}
@@ -143,19 +143,19 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			cellSizeParameter.Value = cellSize;
 			if (cellSize > 1d)
 			{
-				cellSizeParameter.SetConstraint(1d);
+				cellSizeParameter.Minimum = 1d;
 			}
 			else if (cellSize > 0.1d)
 			{
-				cellSizeParameter.SetConstraint(0.1d);
+				cellSizeParameter.Minimum = 0.1d;
 			}
 			else if (cellSize > 0.01d)
 			{
-				cellSizeParameter.SetConstraint(0.01d);
+				cellSizeParameter.Minimum = 0.01d;
 			}
 			else
 			{
-				cellSizeParameter.SetConstraint(0.001d);
+				cellSizeParameter.Minimum = 0.001d;
 			}
 		}
 
@@ -208,7 +208,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			var inputSpatialReference = inputDataset.GetSpatialReference();
 			if (inputSpatialReference is null || inputSpatialReference.IsGeographic)
 			{
-				result.AddIssue(GeoProcessing.ToolValidateErrorInputSpatialReferenceProjectedRequired(), ErrorSeverity.High);
+				result.AddError(GeoProcessing.ToolValidateErrorInputSpatialReferenceProjectedRequired(), ErrorSeverity.High);
 			}
 
 			return result;
@@ -216,13 +216,13 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 
 		private static IMessageLog ValidateValueField(IMessageLog result, IFieldParameter valueFieldParameter, IParameterCollection parameters)
 		{
-			if (!(valueFieldParameter.SelectedField() is IFieldDefinition valueField))
+			if (!(valueFieldParameter.SelectedField is IFieldDefinition valueField))
 			{
 				return result;
 			}
 
 			var inputDatasetParameter = (SourceItemList)parameters["InputFeatures"];
-			if (!(inputDatasetParameter.Value is IFieldSource inputFieldSource))
+			if (!(inputDatasetParameter.FirstEntry is IFieldSource inputFieldSource))
 			{
 				return result;
 			}
@@ -230,17 +230,17 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			var valueFieldName = valueField.Name;
 			if (inputFieldSource.Fields.FirstOrDefault(field => string.Equals(field.Name, valueFieldName)) is null)
 			{
-				result.AddIssue(GeoProcessing.ToolValidateErrorValueFieldNotFound(), ErrorSeverity.High);
+				result.AddError(GeoProcessing.ToolValidateErrorValueFieldNotFound(), ErrorSeverity.High);
 			}
 
-			if (!(inputDatasetParameter.Value.GetFeatureSource() is FeatureSource inputFeatureSource))
+			if (!(inputDatasetParameter.FirstEntry.ToFeatureSource() is FeatureSource inputFeatureSource))
 			{
 				return result;
 			}
 
-			if (valueField.FieldType == FieldType.Geometry && !inputFeatureSource.HasZ)
+			if (valueField.FieldType == FieldType.Geometry && !inputFeatureSource.GetHasZ())
 			{
-				result.AddIssue(GeoProcessing.ToolValidateErrorValueFieldNotShapeField(), ErrorSeverity.High);
+				result.AddError(GeoProcessing.ToolValidateErrorValueFieldNotShapeField(), ErrorSeverity.High);
 			}
 
 			return result;
@@ -251,7 +251,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			if (!await SpatialReferenceExtensions.IsEqualAsync(parameters["InputFeatures"], outputRasterParameter)
 				|| !await SpatialReferenceExtensions.IsEqualAsync(parameters["MaskFeatures"], outputRasterParameter))
 			{
-				result.AddIssue(ValidationStrings.ValidateErrorSpatialReferenceMismatch, ErrorSeverity.High);
+				result.AddError(ValidationStrings.ValidateErrorSpatialReferenceMismatch, ErrorSeverity.High);
 			}
 
 			return result;
@@ -266,7 +266,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 
 			if (cellSizeParameter.Value is double cellSize && cellSize <= 0d)
 			{
-				result.AddIssue(ValidationStrings.ValidateErrorNonZero, ErrorSeverity.High);
+				result.AddError(ValidationStrings.ValidateErrorNonZero, ErrorSeverity.High);
 			}
 
 			return Task.FromResult(result);
@@ -311,10 +311,10 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 		public override async Task Execute(IParameterCollection parameters, ICancelTracker cancelTracker = null, OptionSet options = null, IToolMessages messages = null)
 		{
 			var inputFeaturesParameter = (SourceItemList)parameters["InputFeatures"];
-			var inputDataset = inputFeaturesParameter.Value.GetFeatureSource();
+			var inputDataset = inputFeaturesParameter.FirstEntry.ToFeatureSource();
 
 			var useInputSelection = (options?.Enabled == true || inputFeaturesParameter.UseSelection)
-				&& await inputFeaturesParameter.HasSelectionAsync();
+				&& await inputFeaturesParameter.HasSelection.GetValueAsync();
 
 			var valueFieldParameter = (FieldSelector)parameters["ValueField"];
 			var valueFieldName = valueFieldParameter.SelectedFieldName;
@@ -323,12 +323,12 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			var cellSize = cellSizeParameter.Value.GetValueOrDefault();
 
 			var maskFeaturesParameter = (SourceItemList)parameters["MaskFeatures"];
-			var maskDataset = maskFeaturesParameter.Value.GetFeatureSource();
+			var maskDataset = maskFeaturesParameter.FirstEntry.ToFeatureSource();
 
 			var useMaskSelection = (options?.Enabled == true || maskFeaturesParameter.UseSelection)
-				&& await maskFeaturesParameter.HasSelectionAsync();
+				&& await maskFeaturesParameter.HasSelection.GetValueAsync();
 
-			ToolStatistics.SetProperty(Name, StatisticsPropertyType.UseMaskLayer, !(maskDataset is null));
+			StatisticsManager.SetValue(Name, StatisticsPropertyType.UseMaskLayer, !(maskDataset is null));
 
 			var outputRasterParameter = (DatasetOutputParameter)parameters["OutputRaster"];
 			var outputRasterExtension = Path.GetExtension(outputRasterParameter.Path);
@@ -336,8 +336,8 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 
 			await QueuedTask.Run(() =>
 			{
-				inputFeaturesParameter.WriteStatistics(Name);
-				inputFeaturesParameter.WriteSelectionStatistics(Name, useInputSelection);
+				ParameterStatistics.SetInputDatastoreType(inputFeaturesParameter, Name);
+				ParameterStatistics.SetInputRowsCount(inputFeaturesParameter, Name, useInputSelection);
 				maskFeaturesParameter.WriteMaskStatistics(Name);
 				maskFeaturesParameter.WriteMaskSelectionStatistics(Name, useMaskSelection);
 			});
@@ -364,14 +364,14 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			{
 				if (outputRasterDataset.IsValid())
 				{
-					outputRasterType.WriteStatistics(Name);
+					ParameterStatistics.SetOutputDatastoreType(outputRasterType, Name);
 				}
 				else
 				{
-					ToolStatistics.SetProperty(Name, StatisticsPropertyType.OutputDataType, "FLOAT");
+					StatisticsManager.SetValue(Name, StatisticsPropertyType.OutputDataType, "FLOAT");
 				}
 
-				outputRasterDataset.WriteStatistics(Name);
+				ParameterStatistics.SetOutputDatastoreType(outputRasterDataset, Name);
 			});
 		}
 	}

@@ -40,26 +40,26 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
 
             var rasterBandParameter =
                 new IntValueParameter(Name, Strings.ParameterNameRasterBand, ParameterType.Optional, ParameterDirection.Input);
-            rasterBandParameter.AttachedValueParameter = inputRasterParameter;
+            rasterBandParameter.AddHostParameter(inputRasterParameter);
 
             var outputFeatureClassParameter =
                 new OutputFeatureClassParameter(Name, Strings.ParameterNameOutputFeatureClass, ParameterType.Required);
             outputFeatureClassParameter.SetGeometryType(GeometryType.Polyline);
-            outputFeatureClassParameter.AttachedValueParameter = inputRasterParameter;
-            outputFeatureClassParameter.ParameterValueChangedEvent += UpdateOutputFeatureClass;
+            outputFeatureClassParameter.AddHostParameter(inputRasterParameter);
+            outputFeatureClassParameter.ValueChanged += _ => UpdateOutputFeatureClass();
 
             var zFieldParameter = new FieldParameter(Name, Strings.ParameterNameZField, ParameterType.Required, ParameterDirection.Input)
             {
                 Value = DefaultZFieldName,
             };
             zFieldParameter.SelectionFilter.Add(FieldType.Double);
-            zFieldParameter.AttachedValueParameter = outputFeatureClassParameter;
+            zFieldParameter.AddHostParameter(outputFeatureClassParameter);
 
             var baseContourParameter =
                 new DoubleValueParameter(Name, Strings.ParameterNameBaseContour, ParameterType.Optional, ParameterDirection.Input)
                 { Minimum = double.MinValue };
-            baseContourParameter.AttachedValueParameter = inputRasterParameter;
-            baseContourParameter.ParameterValueChangedEvent += UpdateBaseContour;
+            baseContourParameter.AddHostParameter(inputRasterParameter);
+            baseContourParameter.ValueChanged += _ => UpdateBaseContour();
 
             var zFactorParameter =
                 new DoubleValueParameter(Name, Strings.ParameterNameZFactor, ParameterType.Optional, ParameterDirection.Input)
@@ -67,8 +67,8 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
 
             var contourIntervalParameter =
                 new DoubleValueParameter(Name, Strings.ParameterNameContourInterval, ParameterType.Optional, ParameterDirection.Input);
-            contourIntervalParameter.AttachedValueParameter = inputRasterParameter;
-            contourIntervalParameter.ParameterValueChangedEvent += UpdateContourInterval;
+            contourIntervalParameter.AddHostParameter(inputRasterParameter);
+            contourIntervalParameter.ValueChanged += _ => UpdateContourInterval();
 
             var dropBoundingContoursParameter =
                 new BooleanParameter(Name, Strings.ParameterNameDropBoundingContours, ParameterType.Optional, ParameterDirection.Input);
@@ -150,10 +150,10 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
 
             return QueuedTask.Run(() =>
             {
-                var raster = (inputRasterParameter.DataSource is RasterDataSource source
+                var raster = (inputRasterParameter.Selected is RasterDataSource source
                                  ? source.Dataset.ToRaster()
                                  : null)
-                             ?? (inputRasterParameter.DataSource is RasterSource basicRaster
+                             ?? (inputRasterParameter.Selected is RasterSource basicRaster
                                  ? basicRaster.Layer.GetLayer<BasicRasterLayer>().GetRaster()
                                  : null);
                 if (raster is null)
@@ -176,7 +176,7 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
         {
             var inputRasterParameter = (SourceItemList)parameters[Strings.ParameterNameInputRaster];
 
-            if (inputRasterParameter.HasNoValue())
+            if (inputRasterParameter.IsEmpty2)
                 return Task.FromResult(result);
 
             var band = rasterBandParameter.Value;
@@ -187,10 +187,10 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
 
             return QueuedTask.Run(() =>
             {
-                var raster = (inputRasterParameter.DataSource is RasterDataSource source
+                var raster = (inputRasterParameter.FirstEntry is RasterDataSource source
                                  ? source.Dataset.ToRaster()
                                  : null)
-                             ?? (inputRasterParameter.DataSource is RasterSource basicRaster
+                             ?? (inputRasterParameter.FirstEntry is RasterSource basicRaster
                                  ? basicRaster.Layer.GetLayer<BasicRasterLayer>().GetRaster()
                                  : null);
                 if (raster is null)
@@ -211,7 +211,7 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
 
         private static async Task<IMessageLog> ValidateOutputDataset(IMessageLog result, IDatasetSource outputFeatureClassParameter, IParameterCollection parameters)
         {
-            if (!await parameters[Strings.ParameterNameInputRaster].IsValidOutputAsync(outputFeatureClassParameter))
+            if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(parameters[Strings.ParameterNameInputRaster], outputFeatureClassParameter))
                 result.AddWarning(
                     Strings.ValidateErrorBadOutputDataset);
 
@@ -223,7 +223,7 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
             var inputRasterParameter = (SourceItemList)Parameters[Strings.ParameterNameInputRaster];
             var outputFeatureClassParameter = (OutputFeatureClassParameter)Parameters[Strings.ParameterNameOutputFeatureClass];
 
-            await GeoprocessingRunner2.UpdateOutputPathAsync("Contours", outputFeatureClassParameter, inputRasterParameter, false, false);
+            await LayerSourceHelpers.DispatchAsync("Contours", outputFeatureClassParameter, inputRasterParameter, false, false);
         }
 
         private Task UpdateBaseContour()
@@ -252,7 +252,7 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
         {
             var inputRasterParameter = (SourceItemList)parameters[Strings.ParameterNameInputRaster];
 
-            if (inputRasterParameter.HasNoValue())
+            if (inputRasterParameter.IsEmpty2)
                 return Task.FromResult(result);
 
             var rasterBandParameter = (IntValueParameter)parameters[Strings.ParameterNameRasterBand];
@@ -265,10 +265,10 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
 
             return QueuedTask.Run(() =>
             {
-                var raster = (inputRasterParameter.DataSource is RasterDataSource source
+                var raster = (inputRasterParameter.FirstEntry is RasterDataSource source
                                  ? source.Dataset.ToRaster()
                                  : null)
-                             ?? (inputRasterParameter.DataSource is RasterSource basicRaster
+                             ?? (inputRasterParameter.FirstEntry is RasterSource basicRaster
                                  ? basicRaster.Layer.GetLayer<BasicRasterLayer>().GetRaster()
                                  : null);
                 if (raster is null)
@@ -352,7 +352,7 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
 
             var raster = await QueuedTask.Run(() =>
             {
-                var source = inputRasterParameter.DataSource;
+                var source = inputRasterParameter.FirstEntry;
                 if (source is RasterSource basicRaster)
                     return basicRaster.Layer.GetLayer<BasicRasterLayer>().GetRaster();
 
@@ -393,7 +393,7 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
 
             await QueuedTask.Run(() =>
             {
-                inputRasterParameter.UpdateInputStatistics(Name);
+                ParameterStatistics.SetInputDatastoreType(inputRasterParameter, Name);
                 inputRasterParameter.UpdateRasterStatistics(Name);
                 outputFeatureClassParameter.UpdateOutputStatistics(Name);
                 Geoprocessing.UpdateProperty(Name, StatisticsPropertyType.RasterBandsCount, raster.GetBandCount());

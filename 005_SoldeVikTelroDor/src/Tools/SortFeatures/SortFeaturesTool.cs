@@ -51,9 +51,8 @@ using SoldeVik.TelroDor.UI.Dialogs;
                                                                   ParameterType.Required,
                                                                   ParameterDirection.Input);
             sortFieldsParameter.SetValueOptions(new[] { SortOrder.ASCENDING, SortOrder.DESCENDING });
-            sortFieldsParameter.FieldFilter = new FieldTypeFilter();
-            sortFieldsParameter.ExcludeFieldType(FieldType.OID);
-            sortFieldsParameter.ExcludeFieldType(FieldType.Geometry);
+            sortFieldsParameter.AddFilter(f => f.FieldType != FieldType.OID);
+            sortFieldsParameter.AddFilter(f => f.FieldType != FieldType.Geometry);
             sortFieldsParameter.AddHostParameter(inputDatasetParameter);
 
             var spatialSortOrderParameter = new EnumValueParameter<SpatialSortOrder>(this.Name,
@@ -69,7 +68,7 @@ using SoldeVik.TelroDor.UI.Dialogs;
                                                       ParameterNames.IdField,
                                                       ParameterType.Required,
                                                       ParameterDirection.Input);
-            idFieldParameter.AddField = this.IdField.AddField;
+            idFieldParameter.AddField = this.IdField.Add;
             idFieldParameter.AddHostParameter(inputDatasetParameter);
             idFieldParameter.AddHostParameter(outputDatasetParameter);
 
@@ -89,7 +88,7 @@ using SoldeVik.TelroDor.UI.Dialogs;
             {
                 case ParameterNames.InputDataset:
                     {
-                        var inputDataSource = ((IDataSourceCollection2)param).GetSelectedDataSource() as IFieldSource;
+                        var inputDataSource = ((IDataSourceCollection2)param).Selected as IFieldSource;
                         if (inputDataSource == null)
                         {
                             break;
@@ -142,9 +141,9 @@ using SoldeVik.TelroDor.UI.Dialogs;
         public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
         {
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputDataset];
-            var inputDataSource = inputDataSourceParameter.GetDataSource();
-            var useInputSelection = options?.UseInputSelection() == true || inputDataSourceParameter.CanUseSelection();
-            if (useInputSelection && !await inputDataSourceParameter.IsSelectionPresentAsync())
+            var inputDataSource = inputDataSourceParameter.FirstEntry;
+            var useInputSelection = options?.Enabled == true || inputDataSourceParameter.UseSelection;
+            if (useInputSelection && !await inputDataSourceParameter.HasSelection.GetValueAsync())
             {
                 useInputSelection = false;
             }
@@ -198,8 +197,8 @@ using SoldeVik.TelroDor.UI.Dialogs;
             {
                 await QueuedTask.Run(() =>
                 {
-                    hasM = featureSource.HasM();
-                    hasZ = featureSource.HasZ();
+                    hasM = featureSource.HasMeasures();
+                    hasZ = featureSource.GetHasZ();
                     geometryType = featureSource.GetGeometryType();
                 });
             }
@@ -214,7 +213,7 @@ using SoldeVik.TelroDor.UI.Dialogs;
         {
             var inputDatasetParameter = (SourceItemList)this.Parameters[ParameterNames.InputDataset];
             var outputDatasetParameter = (DatasetParameter)this.Parameters[ParameterNames.OutputDataset];
-            var inputDataSource = inputDatasetParameter.GetDataSource();
+            var inputDataSource = inputDatasetParameter.FirstEntry;
 
             InputContainer.SetAutoVisibility(outputDatasetParameter,
                                              inputDataSource == null || inputDataSource is IGeometryDataSource || inputDataSource is FeatureSource2);
@@ -261,7 +260,7 @@ using SoldeVik.TelroDor.UI.Dialogs;
             }
 
             var idFieldParameter = (FieldParameter)this.Parameters[ParameterNames.IdField];
-            this.IdField.AddField = idFieldParameter.AddField;
+            this.IdField.Add = idFieldParameter.AddField;
             this.IdField.FieldName = idFieldParameter.Value;
         }
 
@@ -273,7 +272,7 @@ using SoldeVik.TelroDor.UI.Dialogs;
             spatialSortOrderParameter.Value = this.SpatialSortOrder;
 
             var idFieldParameter = (FieldParameter)this.Parameters[ParameterNames.IdField];
-            idFieldParameter.AddField = this.IdField.AddField;
+            idFieldParameter.AddField = this.IdField.Add;
             idFieldParameter.Value = this.IdField.FieldName;
         }
 

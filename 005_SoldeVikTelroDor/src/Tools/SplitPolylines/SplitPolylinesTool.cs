@@ -84,22 +84,22 @@ public sealed class SplitPolylinesTool : ToolBase {
         var input = Parameters[0];
         var output = Parameters[1];
 
-        return SyncOutputFeatureClassValues.Execute(GP, input, output, false, false);
+        return LayerSourceHelpers.DispatchAsync(Name, output, input, false, false);
     }
 
     private Task UpdateToleranceUnits() {
         var splitDataSource = (SourceItemList)Parameters[9];
-        var geometryType = splitDataSource.Value.GeometryType();
+        var geometryType = splitDataSource.FirstEntry.GeometryType();
 
         var toleranceParameter = (LinearUnitParameter)Parameters[5];
-        toleranceParameter.ApplySpatialReference(splitDataSource.SpatialReference);
+        toleranceParameter.ApplySpatialReference(splitDataSource.GetSpatialReference());
         var methodParameter = (EnumValueParameter<SplitPolylineMethod>)Parameters[2];
         toleranceParameter.IsEnabled = (methodParameter.Value == SplitPolylineMethod.BY_ANOTHER_LAYER && geometryType == GeometryType.Point);
         return Task.CompletedTask;
     }
 
     private Task UpdateSegmentLengthUnits() {
-        var spatialReference = ((SourceItemList)Parameters[0]).SpatialReference;
+        var spatialReference = ((SourceItemList)Parameters[0]).GetSpatialReference();
         var segmentLengthParameter = (LinearUnitParameter)Parameters[4];
         segmentLengthParameter.ApplySpatialReference(spatialReference);
         segmentLengthParameter.IsEnabled = ((EnumValueParameter<SplitPolylineMethod>)Parameters[2]).Value == SplitPolylineMethod.INTO_SPECIFIED_SEGMENTS;
@@ -123,34 +123,34 @@ public sealed class SplitPolylinesTool : ToolBase {
         var name = param.Name;
 
         if (name == Parameters[1].Name) {
-            if (!await Parameters[0].DiffersFromAsync(param) || !await Parameters[9].DiffersFromAsync(param)) {
-                result.Error(Resources.OutputSameAsInput, ErrorSeverity.High);
+            if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[0], param) || !await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[9], param)) {
+                result.AddError(Resources.OutputSameAsInput, ErrorSeverity.High);
             }
         } else if (name == "m_segmentLength") {
             if (method == SplitPolylineMethod.INTO_SPECIFIED_SEGMENTS && ((LinearUnitParameter)param).Value <= 0) {
-                result.Error(Resources.SegmentDistanceTooSmall, ErrorSeverity.High);
+                result.AddError(Resources.SegmentDistanceTooSmall, ErrorSeverity.High);
             }
         } else if (name == "m_segmentCount") {
             if (method == SplitPolylineMethod.INTO_EQUAL_SEGMENTS && ((IntValueParameter)param).Value <= 1) {
-                result.Error(Resources.SegmentCountTooSmall, ErrorSeverity.High);
+                result.AddError(Resources.SegmentCountTooSmall, ErrorSeverity.High);
             }
         } else if (name == "m_splitDataSource") {
-            if (method == SplitPolylineMethod.BY_ANOTHER_LAYER && !await Parameters[0].DiffersFromAsync(param)) {
-                result.Error(Resources.SplitLayerSameAsInput, ErrorSeverity.High);
+            if (method == SplitPolylineMethod.BY_ANOTHER_LAYER && !await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[0], param)) {
+                result.AddError(Resources.SplitLayerSameAsInput, ErrorSeverity.High);
             }
         } else if (name == Parameters[5].Name) {
             if (method != SplitPolylineMethod.BY_ANOTHER_LAYER) {
                 return result;
             }
 
-            var splitSource = ((SourceItemList)Parameters[9]).Value;
+            var splitSource = ((SourceItemList)Parameters[9]).FirstEntry;
             if (splitSource == null || splitSource is FailedDataSource) {
                 return result;
             }
 
             var geometryType = splitSource.GeometryType();
             if ((geometryType == GeometryType.Point || geometryType == GeometryType.Multipoint) && ((LinearUnitParameter)param).Value < 0) {
-                result.Error(Resources.ToleranceNegative, ErrorSeverity.High);
+                result.AddError(Resources.ToleranceNegative, ErrorSeverity.High);
             }
         } else if (name == Parameters[7].Name) {
             result.ValidateIdField((FieldParameter)param, (IDataSourceCollection2)Parameters[0], (IDatasetSource)Parameters[1], null, true);
@@ -166,19 +166,19 @@ public sealed class SplitPolylinesTool : ToolBase {
         IToolMessages messages = null
     ) {
         var inputDataSource = (SourceItemList)parameters[0];
-        var inputSource = inputDataSource.Value;
-        var useSelection = (options?.Enabled == true || inputDataSource.UseSelection) && await inputDataSource.HasSelectionAsync();
+        var inputSource = inputDataSource.FirstEntry;
+        var useSelection = (options?.Enabled == true || inputDataSource.UseSelection) && await inputDataSource.HasSelection.GetValueAsync();
         var outputFeatureClass = (OutputFeatureClassParameter)parameters[1];
 
         await QueuedTask.Run(() => {
-            inputDataSource.SetToActiveMapIfUndefined(GP);
-            inputDataSource.PrepareDataSource(GP, useSelection);
-            outputFeatureClass.SetToDefaultGeodatabaseIfUndefined(GP);
+            inputDataSource.SetToActiveMapIfUndefined(Name);
+            inputDataSource.PrepareDataSource(Name, useSelection);
+            outputFeatureClass.SetToDefaultGeodatabaseIfUndefined(Name);
         });
 
         var method = (EnumValueParameter<SplitPolylineMethod>)parameters[2];
 
-        ParameterStatistics.SetEnumValue(method, GP, StatisticsPropertyType.SplitMethod);
+        ParameterStatistics.SetEnumValue(method, Name, StatisticsPropertyType.SplitMethod);
 
         var outputDataSource = outputFeatureClass.DataSource;
         var outputName = outputFeatureClass.Name;
@@ -205,9 +205,9 @@ public sealed class SplitPolylinesTool : ToolBase {
         var addInputIdField = idFieldParameter.AddField &&
             !string.IsNullOrWhiteSpace(idField);
 
-        ParameterStatistics.CollectValue(GP, StatisticsPropertyType.AddInputIdField, addInputIdField);
+        ParameterStatistics.CollectValue(Name, StatisticsPropertyType.AddInputIdField, addInputIdField);
 
-        var inputFeatureSource = inputSource.FeatureSource;
+        var inputFeatureSource = inputSource.ToFeatureSource();
         var toolParams = new SplitPolylineParameters() {
             InputFeatureSource = inputFeatureSource,
             UseSelection = useSelection,
@@ -227,13 +227,13 @@ public sealed class SplitPolylinesTool : ToolBase {
 
         var splitDataSourceParameter = (SourceItemList)parameters[9];
         if (method.Value == SplitPolylineMethod.BY_ANOTHER_LAYER && !parameters[9].IsEmpty2) {
-            var splitSource = splitDataSourceParameter.Value;
-            var splitUseSelection = (options?.Enabled == true || splitDataSourceParameter.UseSelection) && await splitDataSourceParameter.HasSelectionAsync();
-            toolParams.SplitFeatureSource = splitSource.FeatureSource;
+            var splitSource = splitDataSourceParameter.FirstEntry;
+            var splitUseSelection = (options?.Enabled == true || splitDataSourceParameter.UseSelection) && await splitDataSourceParameter.HasSelection.GetValueAsync();
+            toolParams.SplitFeatureSource = splitSource.ToFeatureSource();
             toolParams.SplitUseSelection = splitUseSelection;
             await QueuedTask.Run(() => {
-                splitDataSourceParameter.SetToActiveMapIfUndefined(GP);
-                splitDataSourceParameter.PrepareDataSource(GP, splitUseSelection);
+                splitDataSourceParameter.SetToActiveMapIfUndefined(Name);
+                splitDataSourceParameter.PrepareDataSource(Name, splitUseSelection);
             });
         }
 
@@ -265,8 +265,8 @@ public sealed class SplitPolylinesTool : ToolBase {
         }
 
         var idFieldParameter = (FieldParameter)Parameters[7];
-        IdField.Enabled = idFieldParameter.AddField;
-        IdField.Name = idFieldParameter.Value;
+        IdField.Add = idFieldParameter.AddField;
+        IdField.FieldName = idFieldParameter.Value;
     }
 
     public override void LoadParametersState() {
@@ -287,8 +287,8 @@ public sealed class SplitPolylinesTool : ToolBase {
 
         if (IdField != null) {
             var idFieldParameter = (FieldParameter)Parameters[7];
-            idFieldParameter.AddField = IdField.Enabled;
-            idFieldParameter.Value = IdField.Name;
+            idFieldParameter.AddField = IdField.Add;
+            idFieldParameter.Value = IdField.FieldName;
         }
     }
 }
