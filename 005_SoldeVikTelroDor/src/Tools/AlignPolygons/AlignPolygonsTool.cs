@@ -226,11 +226,11 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.Prepare(Name);
-                inputDataSourceParameter.ApplySelection(Name, useInputSelection);
-                baselineDataSourceParameter.Prepare(Name);
-                baselineDataSourceParameter.ApplySelection(Name, useBaselineSelection);
-                outputFeatureClassParameter.Prepare(Name);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useInputSelection);
+                ParameterStatistics.SetBaselineDatastoreType(baselineDataSourceParameter, Name);
+                ParameterStatistics.SetBaselineRowsCount(baselineDataSourceParameter, Name, useBaselineSelection);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             });
 
             var outputCSParameter = (SpatialReferenceParameter)parameters[ParameterNames.OutputCS];
@@ -241,7 +241,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
             string inputIdFieldName = addInputIdField.Value;
             bool useInputFieldName = addInputIdField.AddField &&
                 !string.IsNullOrWhiteSpace(inputIdFieldName);
-            ToolStatistics.SetProperty(Name, StatisticsPropertyType.AddInputIdField, useInputFieldName);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.AddInputIdField, useInputFieldName);
 
             var maxDistanceParam = (LinearUnitParameter)parameters[ParameterNames.MaxDistance];
             double? maxDistance = null;
@@ -251,9 +251,9 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
 
             var aligner = new FeatureAligner
             {
-                SourceLayer = inputDataSource.GetFeatureSource(),
+                SourceLayer = inputDataSource.ToFeatureSource(),
                 UseSelectedOnly = useInputSelection,
-                TargetLayer = baselineDataSource.GetFeatureSource(),
+                TargetLayer = baselineDataSource.ToFeatureSource(),
                 TargetIsValid = useBaselineSelection,
                 SourceName = outTableName,
                 TargetName = outputWorkspace,

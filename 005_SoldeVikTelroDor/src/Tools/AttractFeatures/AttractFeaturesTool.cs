@@ -185,11 +185,11 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
 
             await SingletonHolder3035.Run(() =>
             {
-                DataSourceParameterSetter.RecordStatistics(inputDataSourceParameter, StatisticsKey);
-                SelfHolder0313.RecordSelectionStatistics(inputDataSourceParameter, StatisticsKey, useInputSelection);
-                InstanceHolder2684.RecordStatistics(baselineDataSourceParameter, StatisticsKey);
-                InstanceHolder2694.RecordSelectionStatistics(baselineDataSourceParameter, StatisticsKey, useBaselineSelection);
-                OutputParameterSetter.RecordStatistics(outputPathParameter, StatisticsKey);
+                DataSourceParameterSetter.RecordStatistics(inputDataSourceParameter, Name);
+                SelfHolder0313.RecordSelectionStatistics(inputDataSourceParameter, Name, useInputSelection);
+                InstanceHolder2684.RecordStatistics(baselineDataSourceParameter, Name);
+                InstanceHolder2694.RecordSelectionStatistics(baselineDataSourceParameter, Name, useBaselineSelection);
+                OutputParameterSetter.RecordStatistics(outputPathParameter, Name);
             }, TaskCreationOptions.None);
 
             var idFieldParameter = (FieldParameter)parameters[ParameterNames.IdFieldName];
@@ -197,7 +197,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
             
             bool addInputIdField = idFieldParameter.Enabled && !string.IsNullOrEmpty(idFieldName);
             
-            SingletonHolder2475.SetStatisticsProperty(StatisticsKey, StatisticsPropertyType.AddInputIdField, addInputIdField);
+            SingletonHolder2475.SetStatistic(Name, StatisticsPropertyType.AddInputIdField, addInputIdField);
 
             LinearUnitParameter maxDistanceParameter = (LinearUnitParameter)parameters[ParameterNames.MaxDistance];
             double? maxDistValue = default;
@@ -212,9 +212,9 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
             var crossingParameter = (EnumValueParameter<BaselineCrossingOption>)parameters[ParameterNames.BaselineCrossingOption];
             var transformer = new BaselineCrossingTransformer
             {
-                SourceLayer = inputDataSource.GetFeatureSource(),
+                SourceLayer = inputDataSource.ToFeatureSource(),
                 UseSelectedOnly = useInputSelection,
-                TargetLayer = baselineDataSource.GetFeatureSource(),
+                TargetLayer = baselineDataSource.ToFeatureSource(),
                 TargetIsValid = useBaselineSelection,
                 TargetName = outputPath,
                 SourceName = outputFeatureClass,

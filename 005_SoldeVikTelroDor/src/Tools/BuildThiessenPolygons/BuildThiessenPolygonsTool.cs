@@ -162,9 +162,9 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.CollectStatistics(Name);
-                inputDataSourceParameter.CollectSelectionStatistics(Name, useInputSelection);
-                outputFeatureClass.CollectStatistics(Name);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useInputSelection);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClass, Name);
             });
 
             var idField = (FieldParameter)parameters[ParameterNames.IdFieldName];

@@ -93,7 +93,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 		{
 			SourceItemList inputDataSourceParameter = (SourceItemList)parameters[Tool_Input_Features];
 			IDataSource inputDataSource = inputDataSourceParameter.FirstEntry;
-			FeatureSource inputFeatureSource = inputDataSource.GetFeatureSource();
+			FeatureSource inputFeatureSource = inputDataSource.ToFeatureSource();
 
 			bool useInputSelection = ((options?.Enabled ?? false) || inputDataSourceParameter.UseSelection)
 				&& await inputDataSourceParameter.HasSelection.GetValueAsync();
@@ -105,25 +105,25 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 
 			await QueuedTask.Run(() =>
 			{
-				inputDataSourceParameter.SetStatistics(Name);
-				inputDataSourceParameter.SetSelectionStatistics(Name, useInputSelection);
-				outputFeatureClassParameter.SetStatistics(Name);
+				ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+				ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useInputSelection);
+				ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
 
 				ArcGIS.Core.Geometry.SpatialReference spatialReference = inputFeatureSource.GetSpatialReference();
 				ArcGIS.Core.Geometry.Unit outputUnit = spatialReference?.Unit;
 
 				if (outputUnit != null)
 				{
-					SingletonHolder2475.SetStatisticsProperty(Name, StatisticsPropertyType.OutputUnits, outputUnit.AsEnum());
+					SingletonHolder2475.SetStatistic(Name, StatisticsPropertyType.OutputUnits, outputUnit.AsEnum());
 				}
 			});
 
 			string widthFieldName = ((FieldParameter)parameters[Tool_Output_Width_Field]).Value;
-			SingletonHolder2475.SetStatisticsProperty(Name, StatisticsPropertyType.AddWidthField, true);
+			SingletonHolder2475.SetStatistic(Name, StatisticsPropertyType.AddWidthField, true);
 			string origOidFieldName = ((FieldParameter)parameters[Tool_Output_Polygon_ID_Field]).Value;
-			SingletonHolder2475.SetStatisticsProperty(Name, StatisticsPropertyType.AddInputIdField, true);
+			SingletonHolder2475.SetStatistic(Name, StatisticsPropertyType.AddInputIdField, true);
 			string partIdFieldName = ((FieldParameter)parameters[Tool_Output_Part_ID_Field]).Value;
-			SingletonHolder2475.SetStatisticsProperty(Name, StatisticsPropertyType.AddPartIdField, true);
+			SingletonHolder2475.SetStatistic(Name, StatisticsPropertyType.AddPartIdField, true);
 
 			AddFieldsParameters processParameters = new AddFieldsParameters
 			{

@@ -69,9 +69,9 @@ public sealed class ConvertPolygonsToCenterLinesTool : ToolBase
 
         await QueuedTask.Run(() =>
         {
-            inputDataSourceParameter.Update(Name);
-            inputDataSourceParameter.UpdateSelection(Name, useSelection);
-            outputFeatureClassParameter.Update(Name);
+            ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+            ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useSelection);
+            ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
         });
 
         var workspacePath = outputFeatureClassParameter.Workspace;
@@ -82,11 +82,11 @@ public sealed class ConvertPolygonsToCenterLinesTool : ToolBase
         var idFieldName = idFieldParameter.Value;
         var addInputIdField = idFieldParameter.Enabled && !string.IsNullOrEmpty(idFieldName);
 
-        ToolStatistics.SetProperty(Name, StatisticsPropertyType.AddInputIdField, addInputIdField);
+        StatisticsManager.SetValue(Name, StatisticsPropertyType.AddInputIdField, addInputIdField);
 
         var args = new PolylineEditArgs
         {
-            FeatureSource = inputDataSource.GetFeatureSource(),
+            FeatureSource = inputDataSource.ToFeatureSource(),
             UseSelection = useSelection,
             WorkspacePath = workspacePath,
             FeatureDatasetName = featureDatasetName,

@@ -107,9 +107,9 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.SetOutputValue(Context);
-                inputDataSourceParameter.SetUseSelection(Context, useSelection);
-                outputFeatureClassParameter.SetOutputValue(Context);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useSelection);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             });
 
             string storageFormat = outputFeatureClassParameter.Workspace;
@@ -121,15 +121,15 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
                 .Select(f => f.Name)
                 .ToList();
 
-            Context.SetStatistics(StatisticsPropertyType.GroupByFieldsCount, groupByFieldNames.Count);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.GroupByFieldsCount, groupByFieldNames.Count);
 
             double lod = ((IntValueParameter) parameters[ParameterNames.LevelOfDetail]).Value.GetValueOrDefault();
             var allowHoles = (EnumValueParameter<HolesPolicy>) parameters[ParameterNames.AllowHoles];
 
-            ParameterStatistics.SetEnumValue<HolesPolicy>(allowHoles, Context, StatisticsPropertyType.AllowHoles);
+            ParameterStatistics.SetEnumValue<HolesPolicy>(allowHoles, Name, StatisticsPropertyType.AllowHoles);
 
             var po = new TransformOptions();
-            po.FeatureSource = inputDataSource.GetFeatureSource();
+            po.FeatureSource = inputDataSource.ToFeatureSource();
             po.UseSelection = useSelection;
             po.WorkspacePath = storageFormat;
             po.Name = storageType;

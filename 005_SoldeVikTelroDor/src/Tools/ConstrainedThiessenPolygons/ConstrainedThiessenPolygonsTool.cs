@@ -130,7 +130,7 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 				() => {
 					//update the field descriptions with any modified user selections before executing the tool
 					inputLayerParameter.UpdateFieldDescriptions(Name);
-					inputLayerParameter.SaveSelectionState(Name, useSelection);
+					ParameterStatistics.SetInputRowsCount(inputLayerParameter, Name, useSelection);
 
 					outputFeatureClassParameter.UpdateFieldDescriptions(Name);
 				}
@@ -140,13 +140,13 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 			var idField = idFieldParameter.Value;
 			var addIdField = idFieldParameter.Enabled && !string.IsNullOrWhiteSpace(idField);
 
-			StatisticsProperties.Set(Name, StatisticsPropertyType.AddInputIdField, addIdField);
+			StatisticsManager.SetValue(Name, StatisticsPropertyType.AddInputIdField, addIdField);
 
 			var sourceOptions = new SourceOptions
 			{
-				FeatureSource = inputSource.GetFeatureSource(),
+				FeatureSource = inputSource.ToFeatureSource(),
 				UseSelection = useSelection,
-				Target = clipSource.GetFeatureSource(),
+				Target = clipSource.ToFeatureSource(),
 				IsActive = useSelectionLines,
 				Name = outName,
 				WorkspacePath = outWS,

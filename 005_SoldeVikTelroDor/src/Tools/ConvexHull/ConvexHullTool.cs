@@ -110,9 +110,9 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.UpdateContext(Context);
-                inputDataSourceParameter.PrepareInput(Context, useSelection);
-                outputFeatureClassParameter.PrepareOutput(Context);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useSelection);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             }, TaskCreationOptions.None);
 
             string workspaceFactoryProgID = outputFeatureClassParameter.GetWorkspaceFactoryProgID();
@@ -122,7 +122,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             IEnumerable<IFieldDefinition> eds = ((FieldListParameter)parameters[ParameterNames.GroupByFields]).SelectedFields;
             List<string> strs = Enumerable.ToList<string>(Enumerable.Select<IFieldDefinition, string>(eds, f => f.Name));
 
-            Context.SetValue(StatisticsPropertyType.GroupByFieldsCount, strs.Count);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.GroupByFieldsCount, strs.Count);
 
             SpatialReference sr = inputDataSourceParameter.GetSpatialReference();
             var buffer = (LinearUnitParameter)parameters[ParameterNames.Buffer];
@@ -130,10 +130,10 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             double bufferValue = inputBuffer.GetValueOrDefault();
             Units bufferUnits = buffer.SelectedUnits;
 
-            Context.SetValue(StatisticsPropertyType.BufferUnits, buffer.SelectedUnits);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.BufferUnits, buffer.SelectedUnits);
 
             var convexHullOptions = new BufferOptions();
-            convexHullOptions.FeatureSource = dataSource.GetFeatureSource();
+            convexHullOptions.FeatureSource = dataSource.ToFeatureSource();
             convexHullOptions.UseSelection = useSelection;
             convexHullOptions.WorkspacePath = workspacePath;
             convexHullOptions.Name = outFeaturesName;

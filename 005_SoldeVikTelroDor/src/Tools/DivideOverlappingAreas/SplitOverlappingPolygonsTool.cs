@@ -129,11 +129,11 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
         var idFieldName = p.Value;
         var addIdField = p.Enabled && !string.IsNullOrEmpty(idFieldName);
 
-        StatisticsManager.AddProperty(Category, StatisticsPropertyType.AddInputIdField, addIdField);
+        StatisticsManager.SetValue(Category, StatisticsPropertyType.AddInputIdField, addIdField);
 
         var taskOptions = new TaskOptions
         {
-            FeatureSource = dataSource.GetFeatureSource(),
+            FeatureSource = dataSource.ToFeatureSource(),
             UseSelection = useSelection,
             WorkspacePath = outputWorkspace,
             Name = outputName,

@@ -278,22 +278,22 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
 
             ParameterStatistics.SetEnumValue(sliverModificationType, Name, StatisticsPropertyType.SliverModification);
             ParameterStatistics.SetEnumValue(shapeFactorTypeParameter, Name, StatisticsPropertyType.ShapeFactor);
-            ParameterStatistics.SetDoubleValue(Name, shapeFactorMax, 1d, StatisticsPropertyType.ShapeFactorMaxValue);
-            ParameterStatistics.SetDoubleValue(Name, maxArea.GetValueOrDefault(), 0d, StatisticsPropertyType.SliverMaxArea);
-            ParameterStatistics.SetValue(Name, StatisticsPropertyType.SliverMaxAreaUnits, maxAreaParameter.AreaUnits);
-            ParameterStatistics.SetValue(Name, StatisticsPropertyType.MeasurementSpatialReferenceType, spatialRefType);
-            ParameterStatistics.SetValue(Name, StatisticsPropertyType.MeasurementSpatialReferenceAsInput, measurementSpatialReferenceParameter.IsAsInput);
-            ParameterStatistics.SetValue(Name, StatisticsPropertyType.AddInputIdField, addIdField);
-            ParameterStatistics.SetValue(Name, StatisticsPropertyType.AddOriginField, addOriginField);
+            ParameterStatistics.SetValuePosition(Name, shapeFactorMax, 1d, StatisticsPropertyType.ShapeFactorMaxValue);
+            ParameterStatistics.SetValuePosition(Name, maxArea.GetValueOrDefault(), 0d, StatisticsPropertyType.SliverMaxArea);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.SliverMaxAreaUnits, maxAreaParameter.AreaUnits);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.MeasurementSpatialReferenceType, spatialRefType);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.MeasurementSpatialReferenceAsInput, measurementSpatialReferenceParameter.IsAsInput);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.AddInputIdField, addIdField);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.AddOriginField, addOriginField);
 
             await QueuedTask.Run(() =>
             {
-                inputFeaturesParameter.InitializeDataSource(Name);
-                inputFeaturesParameter.ApplySelection(Name, useInputSelection);
-                outputFeatureClassParameter.PrepareOutput(Name);
+                ParameterStatistics.SetInputDatastoreType(inputFeaturesParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputFeaturesParameter, Name, useInputSelection);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             });
 
-            FeatureSource inputFeatureSource = inputDataSource.GetFeatureSource();
+            FeatureSource inputFeatureSource = inputDataSource.ToFeatureSource();
             var sliverOptions = new SliverOptions
             {
                 FeatureSource = inputFeatureSource,

@@ -63,11 +63,11 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.Prepare(_gpTool);
-                inputDataSourceParameter.PrepareSelection(_gpTool, useInputSelection);
-                overlayDataSourceParameter.Prepare(_gpTool);
-                overlayDataSourceParameter.PrepareSelection(_gpTool, useOverlaySelection);
-                outputFeatureClassParameter.Prepare(_gpTool);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useInputSelection);
+                ParameterStatistics.SetOverlayDatastoreType(overlayDataSourceParameter, Name);
+                ParameterStatistics.SetOverlayRowsCount(overlayDataSourceParameter, Name, useOverlaySelection);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             });
 
             var eraseToleranceUnitsParam = (LinearUnitParameter)parameters["erase_tolerance_units"];

@@ -156,7 +156,7 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
          {
             DataSourceParameterSetter.OpenDataSource(inputDataSourceParameter, StatisticsKeyResolver.GetToolName(this));
             SelfHolder0313.ApplySelection(inputDataSourceParameter, StatisticsKeyResolver.GetToolName(this), useInputSelection);
-            OutputParameterSetter.PrepareOutput(outFeatureClassParameter, StatisticsKeyResolver.GetToolName(this));
+            OutputParameterSetter.Apply(outFeatureClassParameter, StatisticsKeyResolver.GetToolName(this));
          });
          var outFeatureClass = SingletonHolder2818.GetName(outFeatureClassParameter);
 

@@ -85,9 +85,9 @@ namespace SoldeVik.TelroDor.Tools.Identity
                     }
                     else
                     {
-                        var inputSource = inputFeaturesParameter.FirstEntry.GetFeatureSource();
+                        var inputSource = inputFeaturesParameter.FirstEntry.ToFeatureSource();
                         var inputGeometryType = inputSource == null ? GeometryType.Unknown : inputSource.GetShapeType().ToGeometryType();
-                        var overlaySource = ((SourceItemList)param).FirstEntry.GetFeatureSource();
+                        var overlaySource = ((SourceItemList)param).FirstEntry.ToFeatureSource();
                         var overlayGeometryType = overlaySource == null ? GeometryType.Unknown : overlaySource.GetShapeType().ToGeometryType();
                         if (inputGeometryType != default && overlayGeometryType != default && overlayGeometryType < inputGeometryType)
                         {
@@ -240,54 +240,54 @@ namespace SoldeVik.TelroDor.Tools.Identity
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.PrepareDataSource(Context);
-                inputDataSourceParameter.ApplySelection(Context, useInputSelection);
-                overlayDataSourceParameter.PrepareDataSource(Context);
-                overlayDataSourceParameter.ApplySelection(Context, useOverlaySelection);
-                outputFeatureClassParameter.PrepareOutput(Context);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useInputSelection);
+                ParameterStatistics.SetOverlayDatastoreType(overlayDataSourceParameter, Name);
+                ParameterStatistics.SetOverlayRowsCount(overlayDataSourceParameter, Name, useOverlaySelection);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             });
 
             var inputFieldDescriptors = ((ISelectedFieldsParameter)parameters["InputFields"]).SelectedFields;
 
             if (inputFieldDescriptors?.Count() is int inputFieldsCount && inputFieldsCount > 0)
             {
-                Context.AddStatistics(StatisticsPropertyType.InputFieldsCount, inputFieldsCount);
+                StatisticsManager.SetValue(Name, StatisticsPropertyType.InputFieldsCount, inputFieldsCount);
             }
 
             var addInputIdFieldValue = (FieldParameter)parameters["inputIdField"];
             var addInputIdFieldName = addInputIdFieldValue.Value;
             var addInputIdField = (addInputIdFieldValue.AddField && !string.IsNullOrEmpty(addInputIdFieldName));
-            Context.AddStatistics(StatisticsPropertyType.AddInputIdField, addInputIdField);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.AddInputIdField, addInputIdField);
 
 
             var overlayFieldDescriptors = ((ISelectedFieldsParameter)parameters["OverlayFields"]).SelectedFields;
 
             if (overlayFieldDescriptors?.Count() is int overlayFieldsCount && overlayFieldsCount > 0)
             {
-                Context.AddStatistics(StatisticsPropertyType.OverlayFieldsCount, overlayFieldsCount);
+                StatisticsManager.SetValue(Name, StatisticsPropertyType.OverlayFieldsCount, overlayFieldsCount);
             }
 
             var addOverlayIdFieldValue = (FieldParameter)parameters["overlayIdField"];
             var addOverlayIdFieldName = addOverlayIdFieldValue.Value;
             var addOverlayIdField = (addOverlayIdFieldValue.AddField && !string.IsNullOrEmpty(addOverlayIdFieldName));
-            Context.AddStatistics(StatisticsPropertyType.AddOverlayIdField, addOverlayIdField);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.AddOverlayIdField, addOverlayIdField);
 
 
             var xytoleranceValue = (LinearUnitParameter)parameters["xyTolerance"];
-            Context.AddStatistics(StatisticsPropertyType.ToleranceUnits, xytoleranceValue.SelectedUnits);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.ToleranceUnits, xytoleranceValue.SelectedUnits);
             var xyTolerance = new Distance
             {
                 Units = xytoleranceValue.SelectedUnits != default ? xytoleranceValue.SelectedUnits.ToLinearUnit() : null,
                 Value = xytoleranceValue.Value.GetValueOrDefault()
             };
 
-            var inputFeatureSource = inputDataSource.GetFeatureSource();
+            var inputFeatureSource = inputDataSource.ToFeatureSource();
             var identityOptions = new SyncOptions
             {
                 FeatureSource = inputFeatureSource,
                 UseSelection = useInputSelection,
                 InputFields = inputFieldDescriptors?.ToList(),
-                Destination = overlayDataSource.GetFeatureSource(),
+                Destination = overlayDataSource.ToFeatureSource(),
                 SkipInvalid = useOverlaySelection,
                 ExtraFields = overlayFieldDescriptors?.ToList(),
                 WorkspacePath = outputWorkspace,

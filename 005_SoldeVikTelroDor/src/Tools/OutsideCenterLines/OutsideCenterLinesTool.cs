@@ -265,9 +265,9 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.StoreValue(Name);
-                inputDataSourceParameter.Prepare(Name, useInputSelection);
-                outputFeatureClassParameter.StoreValue(Name);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useInputSelection);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             });
 
             var cutoffDistanceParameterMin = (LinearUnitParameter)parameters[ParameterNames.CutOffDistanceMin];
@@ -292,7 +292,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
 
             var centerLinesOptions = new EnvelopeOptions
             {
-                FeatureSource = inputDataSource.GetFeatureSource(),
+                FeatureSource = inputDataSource.ToFeatureSource(),
                 UseSelection = useInputSelection,
                 WorkspacePath = outputWorkspaceString,
                 Name = outputFeatureClassName,

@@ -148,9 +148,9 @@ namespace SoldeVik.TelroDor.Tools.SplitPolygons
             var outputFeatureClassParameter = (OutputFeatureClassParameter)InstanceHolder1359.Find(parameters, StringResourceDecoder.Decode("", 57521));
             await QueuedTask.Run(() =>
             {
-                DataSourceParameterSetter.Prepare(inputDataSourceParameter, StatisticsKeyResolver.GetKey(this));
+                DataSourceParameterSetter.Apply(inputDataSourceParameter, StatisticsKeyResolver.GetKey(this));
                 SelfHolder0313.ApplySelection(inputDataSourceParameter, StatisticsKeyResolver.GetKey(this), useInputSelection);
-                OutputParameterSetter.Prepare(outputFeatureClassParameter, StatisticsKeyResolver.GetKey(this));
+                OutputParameterSetter.Apply(outputFeatureClassParameter, StatisticsKeyResolver.GetKey(this));
             });
 
             string outputFeatureClassPath = SingletonHolder2818.GetCatalogPath(outputFeatureClassParameter);
@@ -180,15 +180,15 @@ namespace SoldeVik.TelroDor.Tools.SplitPolygons
                 SingletonHolder35812.SetUseSplitSelection(splitParameters, useDivideBySelection);
                 await QueuedTask.Run(() =>
                 {
-                    SingletonHolder34612.Prepare(divideByDataSourceParameter, StatisticsKeyResolver.GetKey(this));
-                    SingletonHolder34712.ApplySelection(divideByDataSourceParameter, StatisticsKeyResolver.GetKey(this), useInputSelection);
+                    ParameterStatistics.SetSplitDatastoreType(divideByDataSourceParameter, StatisticsKeyResolver.GetKey(this));
+                    ParameterStatistics.SetSplitRowsCount(divideByDataSourceParameter, StatisticsKeyResolver.GetKey(this), useInputSelection);
                 });
             }
 
             var idFieldParameter = (FieldParameter)InstanceHolder1359.Find(parameters, StringResourceDecoder.Decode("", 59094));
             string idFieldName = StaticHolder2792.GetFieldName(idFieldParameter);
             var addInputIdField = InstanceHolder0959.IsChecked(idFieldParameter) && !Slot260.IsBlank(idFieldName);
-            SingletonHolder2475.SetData(StatisticsKeyResolver.GetKey(this), StatisticsPropertyType.AddInputIdField, addInputIdField);
+            SingletonHolder2475.SetStatistic(StatisticsKeyResolver.GetKey(this), StatisticsPropertyType.AddInputIdField, addInputIdField);
             SelfHolder0513.SetAddInputIdField(splitParameters, addInputIdField);
             SelfHolder0523.SetInputIdFieldName(splitParameters, SingletonHolder43811.GetAddInputIdField(splitParameters) ? idFieldName : string.Empty);
 

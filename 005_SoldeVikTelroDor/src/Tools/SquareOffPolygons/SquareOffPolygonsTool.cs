@@ -162,7 +162,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
 
         await QueuedTask.Run(() =>
         {
-            inputDataSourceParameter.StoreValue(Name);
+            ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
             inputDataSourceParameter.SetUseInputSelection(Name, useInputSelection);
             outputFeatureClassParameter.SetDefaultCaseSensitivity(Name);
         });
@@ -186,7 +186,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
 
         AlignmentSettings settings = new ()
         {
-            FeatureSource = inputDataSource.GetFeatureSource(),
+            FeatureSource = inputDataSource.ToFeatureSource(),
             UseSelection = useInputSelection,
             WorkspacePath = outputWorkspace,
             FeatureDatasetName = outputDataset,

@@ -91,11 +91,11 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
             string outputFeatureClassGeodatabasePath = outputFeatureClassParameter.Workspace;
 
             await QueuedTask.Run(() => {
-                inputDataSourceParameter.Initialize(this.Name);
-                inputDataSourceParameter.ApplySelection(this.Name, useInputSelection);
-                overlayDataSourceParameter.Initialize(this.Name);
-                overlayDataSourceParameter.ApplySelection(this.Name, useOverlaySelection);
-                outputFeatureClassParameter.Initialize(this.Name);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useInputSelection);
+                ParameterStatistics.SetOverlayDatastoreType(overlayDataSourceParameter, Name);
+                ParameterStatistics.SetOverlayRowsCount(overlayDataSourceParameter, Name, useOverlaySelection);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             });
 
             // Get the optional inputs parameters:

@@ -182,7 +182,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
         {
             SourceItemList inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
             IDataSource inputDataSource = inputDataSourceParameter.FirstEntry;
-            FeatureSource featureSource = inputDataSource.GetFeatureSource();
+            FeatureSource featureSource = inputDataSource.ToFeatureSource();
             bool useSelection = inputDataSourceParameter.SupportsSelection && await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             OutputFeatureClassParameter outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatureClass];
@@ -192,23 +192,23 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.Prepare(this.Name);
-                inputDataSourceParameter.ApplySelection(this.Name, useSelection);
-                outputFeatureClassParameter.Prepare(this.Name);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useSelection);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             });
 
             string weightFieldName = ((FieldSelector)parameters[ParameterNames.WeightByField]).SelectedFieldName;
             FieldParameter idFieldParameter = (FieldParameter)parameters[ParameterNames.IdFieldName];
             string idFieldName = idFieldParameter.ValueAsText;
             bool addInputIdField = idFieldParameter.Enabled && !string.IsNullOrEmpty(idFieldName);
-            StatisticsProperties.SetValue(this.Name, StatisticsPropertyType.AddInputIdField, addInputIdField);
+            StatisticsManager.SetValue(this.Name, StatisticsPropertyType.AddInputIdField, addInputIdField);
 
             IEnvelope extentValue = ((EnvelopeParameter)this.Parameters[ParameterNames.Extent]).Extent;
             Envelope extent = extentValue == null ? null : extentValue.ToNative<Envelope>();
             bool useExtent = !extent.IsNullOrEmpty();
             if (!useExtent)
                 extent = await featureSource.GetExtentAsync(useSelection, null);
-            StatisticsProperties.SetValue(this.Name, StatisticsPropertyType.UseExtent, useExtent);
+            StatisticsManager.SetValue(this.Name, StatisticsPropertyType.UseExtent, useExtent);
 
             double? densifyValue = ((LinearUnitParameter)parameters[ParameterNames.Densify]).Value;
 
@@ -260,7 +260,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
                 return string.Empty;
             }
 
-            FeatureSource featureSource = dataSource.GetFeatureSource();
+            FeatureSource featureSource = dataSource.ToFeatureSource();
             if (featureSource == null)
                 return Resources.ToolMessages.FailedToReadWeightedThiessenPolygonsToolInputFeatures;
 
