@@ -171,8 +171,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 case ParameterNames.OutputFeatures:
                 {
                     bool isSameAsSource =
-                        !await Parameters[ParameterNames.InputFeatures].DiffersFrom(param) ||
-                        !await Parameters[ParameterNames.BaselineFeatures].DiffersFrom(param);
+                        !await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[ParameterNames.InputFeatures], param) ||
+                        !await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[ParameterNames.BaselineFeatures], param);
                     if (isSameAsSource)
                         result.AddError(ArcGISPro.Properties.Resources.MsgOutputSameAsInput, ErrorSeverity.High);
                     break;

@@ -119,7 +119,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                     break;
 
                 case ParameterNames.OutputFeatureClass:
-                    var isOutputValid = await ArcGISHelper.ValidateOutputAgainstInputAsync(Parameters[ParameterNames.InputFeatures], param);
+                    var isOutputValid = await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[ParameterNames.InputFeatures], param);
                     if (!isOutputValid)
                     {
                         result.AddError(Properties.Resources.ErrorOutputFeatureClassIsInvalid, ErrorSeverity.High);
@@ -171,7 +171,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
             var idFieldName = idField.Value;
             var useNonZeroBasedIds = idField.Enabled && !string.IsNullOrEmpty(idFieldName);
 
-            SetStatistic(StatisticsPropertyType.AddInputIdField, useNonZeroBasedIds);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.AddInputIdField, useNonZeroBasedIds);
 
             var tempExtent = ExtentParameter.Extent;
             var extent = tempExtent?.ToNative<Envelope>();
@@ -179,10 +179,10 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
 
             if (!useExtent)
             {
-                extent = await QueuedTask.Run(() => ArcGISHelper.GetFeatureDatasetExtent(inputFeatureSource, useInputSelection, null, false));
+                extent = await QueuedTask.Run(() => InstanceHolder37411.GetExtent(inputFeatureSource, useInputSelection, null, false));
             }
 
-            SetStatistic(StatisticsPropertyType.UseExtent, useExtent);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.UseExtent, useExtent);
             var arg = new SelectionParameters
             {
                 FeatureSource = inputFeatureSource,
@@ -248,8 +248,8 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
             SpatialQueryFilter spatialFilter = null;
             if (!extent.IsNullOrEmpty() && extent.Width > 0.0 && extent.Height > 0.0)
             {
-                var spatialReference = ArcGISHelper.TryGetSpatialReference(inputFeatureSource);
-                if (!ArcGISHelper.IsNullSpatialReference(spatialReference))
+                var spatialReference = inputFeatureSource.GetSpatialReference();
+                if (spatialReference != null)
                 {
                     extent = extent.ProjectTo(spatialReference);
                 }
@@ -257,17 +257,17 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                 {
                     FilterGeometry = extent,
                     SpatialRelationship = SpatialRelationship.Intersects,
-                    SubFields = inputFeatureSource.ShapeField
+                    SubFields = inputFeatureSource.GetGeometryFieldName()
                 };
             }
             try
             {
-                var tableDef = ArcGISHelper.CreateTableDefinition();
-                tableDef.InputDataSource = inputFeatureSource;
+                var tableDef = new FeatureQuery();
+                tableDef.Source = inputFeatureSource;
                 tableDef.Filter = spatialFilter;
-                tableDef.UseSelected = useInputSelection;
+                tableDef.UseSelection = useInputSelection;
                 long rowCount = 0L;
-                var featureCursor = ArcGISHelper.CreateRowCursor(tableDef, null, ref rowCount);
+                var featureCursor = tableDef.OpenCursor(null, out rowCount);
                 try
                 {
                     if (featureCursor == null)

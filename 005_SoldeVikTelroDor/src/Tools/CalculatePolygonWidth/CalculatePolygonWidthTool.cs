@@ -150,7 +150,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 				case Tool_Input_Features:
 					break;
 				case Tool_Output_Features:
-					if (!await Parameters[Tool_Input_Features].IsCompatibleWith(param))
+					if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[Tool_Input_Features], param))
 					{
 						result.AddError(SelfHolder0693.GetIncompatibleOutputMessage(), ErrorSeverity.High);
 					}

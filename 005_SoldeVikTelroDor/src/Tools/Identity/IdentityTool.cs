@@ -79,7 +79,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
             {
                 case "OverlayFeatures":
                     var inputFeaturesParameter = (SourceItemList)Parameters["InputFeatures"];
-                    if (!await inputFeaturesParameter.IsCompatibleWith(param))
+                    if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(inputFeaturesParameter, param))
                     {
                         result.AddError(ToolErrors.overlayFeaturesInvalid, ErrorSeverity.High);
                     }
@@ -97,11 +97,11 @@ namespace SoldeVik.TelroDor.Tools.Identity
                     break;
 
                 case "OutputFeatureClass":
-                    if (!await Parameters["InputFeatures"].IsCompatibleWith(param))
+                    if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters["InputFeatures"], param))
                     {
                         result.AddError(ToolErrors.outputFeatureClassInputInvalid, ErrorSeverity.High);
                     }
-                    if (!await Parameters["OverlayFeatures"].IsCompatibleWith(param))
+                    if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters["OverlayFeatures"], param))
                     {
                         result.AddError(ToolErrors.outputFeatureClassOverlayInvalid, ErrorSeverity.High);
                     }

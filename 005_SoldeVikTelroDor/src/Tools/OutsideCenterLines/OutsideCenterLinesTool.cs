@@ -9,6 +9,7 @@ using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Tools.Statistics;
 using GeometryType = SoldeVik.TelroDor.Objects.Geometry.GeometryType;
 
 namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
