@@ -131,7 +131,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 ArcGIS.Desktop.Mapping.MapView mapView = MapView.Active;
                 var map = (mapView is null) ? null : mapView.Map;
                 SpatialReference sr = (map is not null) ?
-                    map.GetSpatialReference() :
+                    map.SpatialReference :
                     inFeaturesParameter.GetSpatialReference();
                 maxDistanceParameter.ApplySpatialReference(sr);
                 return Task.CompletedTask;
@@ -291,7 +291,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
             
             if (IdField is not null)
             {
-                var idFieldParam = (FieldParameter)_ixParams[ParameterNames.IdFieldName];
+                var idFieldParam = (FieldParameter)Parameters[ParameterNames.IdFieldName];
                 idFieldParam.AddField = IdField.Add;
                 idFieldParam.Value = IdField.FieldName;
             }
@@ -321,12 +321,12 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
             {
                 IdField = new IdField();
             }
-            var idFieldParam = (FieldParameter)_ixParams[ParameterNames.IdFieldName];
+            var idFieldParam = (FieldParameter)Parameters[ParameterNames.IdFieldName];
             IdField.Add = idFieldParam.AddField;
             IdField.FieldName = idFieldParam.Value;
             if (OutputCSSourceValue == OutputCSSource.OTHER)
             {
-                var outputCSParam = (SpatialReferenceParameter)_ixParams[ParameterNames.OutputCS];
+                var outputCSParam = (SpatialReferenceParameter)Parameters[ParameterNames.OutputCS];
                 WellKnownText = outputCSParam.SpatialReference.ToSpatialReference().Wkt;
             }
             else
@@ -383,7 +383,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
             {
                 case OutputCSSource.AS_INPUT:
                     outputCSParameter.Enabled = false;
-                    SpatialReference sr = ((SourceItemList)_ixParams[ParameterNames.InputFeatures]).GetSpatialReference();
+                    SpatialReference sr = ((SourceItemList)Parameters[ParameterNames.InputFeatures]).GetSpatialReference();
                     outputCSParameter.SpatialReference = sr.ToXtSpatialReference();
                     break;
                 case OutputCSSource.OTHER:

@@ -105,7 +105,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
         {
             var crossingParameter = (EnumValueParameter<BaselineCrossingOption>)Parameters[ParameterNames.BaselineCrossingOption];
 
-            var baselineDataSource = ((IDataSourceCollection2)Parameters[ParameterNames.BaselineFeatures]).DataSource;
+            var baselineDataSource = ((IDataSourceCollection2)Parameters[ParameterNames.BaselineFeatures]).Selected;
             if (baselineDataSource == null || baselineDataSource is FailedDataSource)
             {
                 crossingParameter.Enabled = true;

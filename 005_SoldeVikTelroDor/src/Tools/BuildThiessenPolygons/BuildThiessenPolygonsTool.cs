@@ -143,7 +143,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
         {
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
             var inputDataSource = inputDataSourceParameter.FirstEntry;
-            var inputFeatureSource = inputDataSource.FeatureSource;
+            var inputFeatureSource = inputDataSource.ToFeatureSource();
 
             var useInputSelection = options != null && options.Enabled ||
                                     inputDataSourceParameter.IsTableViewOrLayerFeatureSelected();
@@ -201,7 +201,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
         public override void SaveParametersState()
         {
             base.SaveParametersState();
-            var idFieldParameter = (FieldParameter)Params.GetField(ParameterNames.IdFieldName);
+            var idFieldParameter = (FieldParameter)Parameters[ParameterNames.IdFieldName];
             IdField.Add = idFieldParameter.Enabled;
             IdField.FieldName = idFieldParameter.Value;
         }
@@ -209,7 +209,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
         public override void LoadParametersState()
         {
             base.LoadParametersState();
-            var idFieldParameter = (FieldParameter)Params.GetField(ParameterNames.IdFieldName);
+            var idFieldParameter = (FieldParameter)Parameters[ParameterNames.IdFieldName];
             idFieldParameter.Value = IdField.FieldName;
             idFieldParameter.Enabled = IdField.Add;
         }
@@ -233,7 +233,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
             {
                 return string.Empty;
             }
-            var inputFeatureSource = inputDataSource.FeatureSource;
+            var inputFeatureSource = inputDataSource.ToFeatureSource();
             if (inputFeatureSource == null)
             {
                 return Properties.Resources.ErrorCouldNotGetDataset;
@@ -315,7 +315,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
             }
             catch (Exception ex)
             {
-                Logger.LogError(ex, Properties.Resources.ErrorCouldNotGetDataset);
+                Log.Error(ex, Properties.Resources.ErrorCouldNotGetDataset);
                 return Properties.Resources.ErrorCouldNotGetDataset;
             }
             return string.Empty;

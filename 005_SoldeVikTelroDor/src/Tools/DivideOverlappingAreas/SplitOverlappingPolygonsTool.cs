@@ -116,9 +116,9 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
 
         await QueuedTask.Run(() =>
         {
-            inputDataSourceParameter.ApplyEnvironments(Category);
-            inputDataSourceParameter.ApplySelection(Category, useSelection);
-            outputFeatureClassParameter.ApplyEnvironments(Category);
+            ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Category);
+            ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Category, useSelection);
+            ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Category);
         }, TaskCreationOptions.None);
 
         var outputWorkspace = outputFeatureClassParameter.Workspace;

@@ -71,7 +71,7 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
             });
 
             var eraseToleranceUnitsParam = (LinearUnitParameter)parameters["erase_tolerance_units"];
-            _gpTool.SetProperty(StatisticsPropertyType.ToleranceUnits, eraseToleranceUnitsParam.SelectedUnits);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.ToleranceUnits, eraseToleranceUnitsParam.SelectedUnits);
 
             Distance eraseTolerance = null;
             if (!eraseToleranceUnitsParam.IsEmpty2)

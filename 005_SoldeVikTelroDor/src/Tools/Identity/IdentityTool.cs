@@ -304,9 +304,9 @@ namespace SoldeVik.TelroDor.Tools.Identity
             bool? hasZ = null;
             await QueuedTask.Run(() =>
             {
-                geomType = inputFeatureSource.GetShapeType();
-                hasM = inputFeatureSource.HasM();
-                hasZ = inputFeatureSource.HasZ();
+                geomType = inputFeatureSource.GetGeometryType();
+                hasM = inputFeatureSource.HasMeasures();
+                hasZ = inputFeatureSource.GetHasZ();
             });
 
             var job = new FieldSyncJob(identityOptions, geomType);
