@@ -51,7 +51,7 @@ namespace SoldeVik.TelroDor.Internal
 
         protected override void BeforeProcess(ICancelTracker cancelTracker)
         {
-            InstanceHolder168.eauc(this, cancelTracker);
+            base.BeforeProcess(cancelTracker);
             SingletonHolder051.ehys(this, SingletonHolder050.ehyq(this));
         }
 
@@ -81,7 +81,7 @@ namespace SoldeVik.TelroDor.Internal
                 _filter = filter;
                 _outSR = InstanceHolder09312.dtdk(SingletonHolder47311.dysq(_op));
                 _overlaySR = InstanceHolder13312.dtgm(SingletonHolder052.ehyu(_op));
-                _geographicSR = SpatialReferenceFactory.ects(4269);
+                _geographicSR = SpatialReferenceBuilder.CreateSpatialReference(4269);
                 Distance distance = SingletonHolder053.ehyw(_op);
                 if (InstanceHolder32411.dtve(distance))
                 {
@@ -103,10 +103,10 @@ namespace SoldeVik.TelroDor.Internal
 
                 if (InstanceHolder27611.dtrm(_shape))
                 {
-                    SelfHolder498.dvvk(this, _shape);
+                    SetShape(_shape);
                     FillAttributes(SingletonHolder19912.dxxo(_op), row);
                     FillAttributes(SingletonHolder059.ehzi(_op), null);
-                    weh.dsio(SelfHolder500.dvvo(SelfHolder499.dvvm(this)), SelfHolder501.dvvq(this));
+                    InsertRow();
                     return;
                 }
 
@@ -115,7 +115,7 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     while (ShouldProcessRow(row, cancelTracker))
                     {
-                        weh.dsio(SelfHolder500.dvvo(SelfHolder499.dvvm(this)), SelfHolder501.dvvq(this));
+                        InsertRow();
                     }
                 }
                 finally
@@ -150,7 +150,7 @@ namespace SoldeVik.TelroDor.Internal
                         continue;
                     }
 
-                    SelfHolder498.dvvk(this, restrictedGeom);
+                    SetShape(restrictedGeom);
                     FillAttributes(SingletonHolder19912.dxxo(_op), row);
                     FillAttributes(SingletonHolder059.ehzi(_op), overlayRow);
                     _matched = true;
@@ -168,7 +168,7 @@ namespace SoldeVik.TelroDor.Internal
                     return false;
                 }
 
-                SelfHolder498.dvvk(this, remainder);
+                SetShape(remainder);
                 FillAttributes(SingletonHolder19912.dxxo(_op), row);
                 FillAttributes(SingletonHolder059.ehzi(_op), null);
                 _finished = true;
@@ -186,12 +186,12 @@ namespace SoldeVik.TelroDor.Internal
                         continue;
                     }
 
-                    object value = row != null ? RowValueReader2.dsla(row, fieldIndex) : DBNull.Value;
+                    object value = row != null ? row[fieldIndex] : DBNull.Value;
                     if (_dbNullAsNull && value == DBNull.Value)
                     {
                         value = null;
                     }
-                    SelfHolder495.dvve(this, i, value);
+                    SetValue(i, value);
                 }
             }
 
@@ -207,7 +207,7 @@ namespace SoldeVik.TelroDor.Internal
 
             private Geometry GetShape(Row row, SpatialReference outSr)
             {
-                Geometry geometry = InstanceHolder27111.dtrc((Feature)row);
+                Geometry geometry = ((Feature)row).GetShape();
                 if (outSr != null)
                 {
                     geometry = GeometryExtensions.ProjectTo<Geometry>(geometry, outSr);
@@ -230,11 +230,11 @@ namespace SoldeVik.TelroDor.Internal
                     SelfHolder1722.duwg(_filter, geom);
                 }
 
-                FeatureQuery query = QueryContextFactory.dski();
-                QueryFilterBinder.dskk(query, SingletonHolder052.ehyu(_op));
-                QueryFieldsBinder.dsko(query, SingletonHolder055.ehza(_op));
-                QueryFilterSetter.dskm(query, _filter);
-                return CursorFactory.dskq(query, cancelTracker, ref count);
+                FeatureQuery query = new FeatureQuery();
+                query.Source = SingletonHolder052.ehyu(_op);
+                query.UseSelection = SingletonHolder055.ehza(_op);
+                query.Filter = _filter;
+                return query.OpenCursor(cancelTracker, out count);
             }
 
             private static Geometry Intersect(Geometry shape, Geometry other, GeometryDimensionType dimension)

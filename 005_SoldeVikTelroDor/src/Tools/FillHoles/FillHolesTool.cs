@@ -174,7 +174,7 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
 
          var idFieldParameter = (FieldParameter)InstanceHolder1359.GetParameter(parameters, ParameterNames.IdFieldName);
          var idFieldName = InstanceHolder0709.GetText(idFieldParameter);
-         var addIdField = InstanceHolder0959.IsChecked(idFieldParameter) && !SingletonHolder2215.IsNullOrEmpty(idFieldName);
+         var addIdField = InstanceHolder0959.ctes(idFieldParameter) && !SingletonHolder2215.IsNullOrEmpty(idFieldName);
 
          var toolName = StatisticsKeyResolver.GetToolName(this);
          SingletonHolder23712.AddStatistic(toolName, maxArea, 0d, StatisticsPropertyType.HoleMaxArea);
@@ -248,8 +248,8 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
             this.IdField = new IdField();
 
          FieldParameter idFieldParameter = (FieldParameter)InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.IdFieldName);
-         SelfHolder0233.SetAddField(IdField, InstanceHolder0959.IsChecked(idFieldParameter));
-         SelfHolder0243.SetFieldName(IdField, StaticHolder2792.GetFieldName(idFieldParameter));
+         SelfHolder0233.SetAddField(IdField, InstanceHolder0959.ctes(idFieldParameter));
+         SelfHolder0243.SetFieldName(IdField, StaticHolder2792.czsm(idFieldParameter));
       }
 
       public sealed class MaxAreaConfig

@@ -167,7 +167,7 @@ namespace SoldeVik.TelroDor.Tools.SplitPolygons
             SingletonHolder43711.SetMethod(splitParameters, SplitPolygonsMethod.BY_FEATURE_LAYER);
 
             var divideByDataSourceParameter = (SourceItemList)InstanceHolder1359.Find(parameters, StringResourceDecoder.Decode("", 62919));
-            if (!DataSourceEmptyChecker.IsEmpty(divideByDataSourceParameter))
+            if (!DataSourceEmptyChecker.cunu(divideByDataSourceParameter))
             {
                 var divideByDataSource = InstanceHolder4628.CreateDataSource(divideByDataSourceParameter);
                 var useDivideBySelection = (options != null && SelfHolder0783.UseSelection(options)) || DataSourceChecker.HasSelection(divideByDataSourceParameter);
@@ -186,8 +186,8 @@ namespace SoldeVik.TelroDor.Tools.SplitPolygons
             }
 
             var idFieldParameter = (FieldParameter)InstanceHolder1359.Find(parameters, StringResourceDecoder.Decode("", 59094));
-            string idFieldName = StaticHolder2792.GetFieldName(idFieldParameter);
-            var addInputIdField = InstanceHolder0959.IsChecked(idFieldParameter) && !Slot260.IsBlank(idFieldName);
+            string idFieldName = StaticHolder2792.czsm(idFieldParameter);
+            var addInputIdField = InstanceHolder0959.ctes(idFieldParameter) && !Slot260.IsBlank(idFieldName);
             SingletonHolder2475.SetStatistic(StatisticsKeyResolver.GetKey(this), StatisticsPropertyType.AddInputIdField, addInputIdField);
             SelfHolder0513.SetAddInputIdField(splitParameters, addInputIdField);
             SelfHolder0523.SetInputIdFieldName(splitParameters, SingletonHolder43811.GetAddInputIdField(splitParameters) ? idFieldName : string.Empty);
@@ -198,7 +198,7 @@ namespace SoldeVik.TelroDor.Tools.SplitPolygons
             ParameterStatistics.SetEnumValue(bufferTypeParameter, StatisticsKeyResolver.GetKey(this), StatisticsPropertyType.Buffer);
 
             var bufferValueParameter = (LinearUnitParameter)InstanceHolder1359.Find(parameters, StringResourceDecoder.Decode("", 60707));
-            if (!DataSourceEmptyChecker.IsEmpty(bufferValueParameter))
+            if (!DataSourceEmptyChecker.cunu(bufferValueParameter))
             {
                 if (ExtentQueryHelper.GetValue(bufferValueParameter).HasValue)
                 {
@@ -208,7 +208,7 @@ namespace SoldeVik.TelroDor.Tools.SplitPolygons
             }
 
             var bufferFieldParameter = (FieldSelector)InstanceHolder1359.Find(parameters, StringResourceDecoder.Decode("", 57806));
-            SingletonHolder44011.SetBufferField(splitParameters, DataSourceEmptyChecker.IsEmpty(bufferFieldParameter) ? string.Empty : FieldNameReader2.GetFieldName(bufferFieldParameter));
+            SingletonHolder44011.SetBufferField(splitParameters, DataSourceEmptyChecker.cunu(bufferFieldParameter) ? string.Empty : FieldNameReader2.GetFieldName(bufferFieldParameter));
 
             var operation = SingletonHolder44111.CreateOperation(splitParameters);
             SingletonHolder44211.SetInputFlag(operation, await QueuedTask.Run(() => SelfHolder0763.Test(inputFeatureSource)));
@@ -238,8 +238,8 @@ namespace SoldeVik.TelroDor.Tools.SplitPolygons
             }
 
             var idField = (FieldParameter)InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decode("", 61746));
-            SelfHolder0233.SetEnabled(IdField, InstanceHolder0959.IsChecked(idField));
-            SelfHolder0243.SetFieldName(IdField, StaticHolder2792.GetFieldName(idField));
+            SelfHolder0233.SetEnabled(IdField, InstanceHolder0959.ctes(idField));
+            SelfHolder0243.SetFieldName(IdField, StaticHolder2792.czsm(idField));
         }
 
         public override void LoadParametersState()
