@@ -147,14 +147,14 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
          var inputDataSourceParameter = (SourceItemList)InstanceHolder1359.GetParameter(parameters, ParameterNames.InputFeatures);
          var inputDataSource = InstanceHolder4628.GetDataSource(inputDataSourceParameter);
 
-         var useInputSelection = options != null && SelfHolder0783.GetUseSelection(options) || DataSourceChecker.IsSelectable(inputDataSourceParameter);
-         if (useInputSelection) useInputSelection = await DataSourceNameReader.HasSelectionAsync(inputDataSourceParameter);
+         var useInputSelection = options != null && SelfHolder0783.GetUseSelection(options) || DataSourceChecker.HasSelection(inputDataSourceParameter);
+         if (useInputSelection) useInputSelection = await DataSourceNameReader.CheckSelectionAsync(inputDataSourceParameter);
 
          var outFeatureClassParameter = (OutputFeatureClassParameter)InstanceHolder1359.GetParameter(parameters, ParameterNames.OutputFeatures);
 
          await QueuedTask.Run(() =>
          {
-            DataSourceParameterSetter.OpenDataSource(inputDataSourceParameter, StatisticsKeyResolver.GetToolName(this));
+            DataSourceParameterSetter.Apply(inputDataSourceParameter, StatisticsKeyResolver.GetToolName(this));
             SelfHolder0313.ApplySelection(inputDataSourceParameter, StatisticsKeyResolver.GetToolName(this), useInputSelection);
             OutputParameterSetter.Apply(outFeatureClassParameter, StatisticsKeyResolver.GetToolName(this));
          });
@@ -189,7 +189,7 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
          SingletonHolder2475.SetStatistic(toolName, StatisticsPropertyType.AddInputIdField, addIdField);
 
          var config = new AlignmentParameters2();
-         config.FeatureSource = SelfHolder0333.GetReference(inputDataSource);
+         config.FeatureSource = SelfHolder0333.GetFeatureSource(inputDataSource);
          config.UseSelection = useInputSelection;
          config.Name = outFeatureClassFilterDefinition;
          config.WorkspacePath = outInheritGeometryType;

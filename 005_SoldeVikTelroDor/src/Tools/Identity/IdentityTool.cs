@@ -86,9 +86,9 @@ namespace SoldeVik.TelroDor.Tools.Identity
                     else
                     {
                         var inputSource = inputFeaturesParameter.FirstEntry.ToFeatureSource();
-                        var inputGeometryType = inputSource == null ? GeometryType.Unknown : inputSource.GetShapeType().ToGeometryType();
+                        var inputGeometryType = inputSource == null ? GeometryType.Unknown : inputSource.GetGeometryType().ToGeometryType();
                         var overlaySource = ((SourceItemList)param).FirstEntry.ToFeatureSource();
-                        var overlayGeometryType = overlaySource == null ? GeometryType.Unknown : overlaySource.GetShapeType().ToGeometryType();
+                        var overlayGeometryType = overlaySource == null ? GeometryType.Unknown : overlaySource.GetGeometryType().ToGeometryType();
                         if (inputGeometryType != default && overlayGeometryType != default && overlayGeometryType < inputGeometryType)
                         {
                             result.AddError(ToolErrors.overlayGeometryTypeInvalid, ErrorSeverity.High);

@@ -138,11 +138,11 @@ namespace SoldeVik.TelroDor.Tools.SplitPolygons
             IToolMessages messages = null)
         {
             var inputDataSourceParameter = (SourceItemList)InstanceHolder1359.Find(parameters, StringResourceDecoder.Decode("", 60142));
-            var inputDataSource = InstanceHolder4628.CreateDataSource(inputDataSourceParameter);
-            var useInputSelection = (options != null && SelfHolder0783.UseSelection(options)) || DataSourceChecker.HasSelection(inputDataSourceParameter);
+            var inputDataSource = InstanceHolder4628.GetDataSource(inputDataSourceParameter);
+            var useInputSelection = (options != null && SelfHolder0783.GetUseSelection(options)) || DataSourceChecker.HasSelection(inputDataSourceParameter);
             if (useInputSelection)
             {
-                useInputSelection = await DataSourceNameReader.ConfirmSelectionAsync(inputDataSourceParameter);
+                useInputSelection = await DataSourceNameReader.CheckSelectionAsync(inputDataSourceParameter);
             }
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)InstanceHolder1359.Find(parameters, StringResourceDecoder.Decode("", 57521));
@@ -169,11 +169,11 @@ namespace SoldeVik.TelroDor.Tools.SplitPolygons
             var divideByDataSourceParameter = (SourceItemList)InstanceHolder1359.Find(parameters, StringResourceDecoder.Decode("", 62919));
             if (!DataSourceEmptyChecker.cunu(divideByDataSourceParameter))
             {
-                var divideByDataSource = InstanceHolder4628.CreateDataSource(divideByDataSourceParameter);
-                var useDivideBySelection = (options != null && SelfHolder0783.UseSelection(options)) || DataSourceChecker.HasSelection(divideByDataSourceParameter);
+                var divideByDataSource = InstanceHolder4628.GetDataSource(divideByDataSourceParameter);
+                var useDivideBySelection = (options != null && SelfHolder0783.GetUseSelection(options)) || DataSourceChecker.HasSelection(divideByDataSourceParameter);
                 if (useDivideBySelection)
                 {
-                    useDivideBySelection = await DataSourceNameReader.ConfirmSelectionAsync(divideByDataSourceParameter);
+                    useDivideBySelection = await DataSourceNameReader.CheckSelectionAsync(divideByDataSourceParameter);
                 }
 
                 SingletonHolder35712.SetSplitFeatureSource(splitParameters, SelfHolder0333.GetFeatureSource(divideByDataSource));
@@ -211,8 +211,8 @@ namespace SoldeVik.TelroDor.Tools.SplitPolygons
             SingletonHolder44011.SetBufferField(splitParameters, DataSourceEmptyChecker.cunu(bufferFieldParameter) ? string.Empty : FieldNameReader2.GetFieldName(bufferFieldParameter));
 
             var operation = SingletonHolder44111.CreateOperation(splitParameters);
-            SingletonHolder44211.SetInputFlag(operation, await QueuedTask.Run(() => SelfHolder0763.Test(inputFeatureSource)));
-            SingletonHolder44311.SetSplitFlag(operation, await QueuedTask.Run(() => SelfHolder0753.Test(inputFeatureSource)));
+            SingletonHolder44211.SetInputFlag(operation, await QueuedTask.Run(() => SelfHolder0763.HasZ(inputFeatureSource)));
+            SingletonHolder44311.SetSplitFlag(operation, await QueuedTask.Run(() => SelfHolder0753.HasM(inputFeatureSource)));
             await SingletonHolder44411.RunAsync(operation, trackCancel);
         }
 

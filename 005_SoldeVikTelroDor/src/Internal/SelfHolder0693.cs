@@ -1,0 +1,7 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class SelfHolder0693
+{
+    public static string GetMessage() => Messages.OutputMustDifferFromInput;
+    public static string CreateOutputErrorMessage() => Messages.OutputMustDifferFromInput;
+}
