@@ -112,7 +112,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
                 return Task.CompletedTask;
             }
 
-            if (baselineDataSource.GetGeometryTypeEnum() == GeometryType.Point)
+            if (baselineDataSource.ToFeatureSource().GetGeometryType().ToGeometryType() == GeometryType.Point)
             {
                 crossingParameter.Enabled = false;
                 crossingParameter.Value = BaselineCrossingOption.SKIP;
@@ -136,7 +136,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
                     if (!await SelfHolder0683.IsDifferentDatasetAsync(Parameters[ParameterNames.InputFeatures], param)
                         || !await SelfHolder0683.IsDifferentDatasetAsync(Parameters[ParameterNames.BaselineFeatures], param))
                     {
-                        StaticHolder057.AddMessage(result, SelfHolder0693.GetOutputConflictMessage(), ErrorSeverity.High);
+                        StaticHolder057.cwby(result, SelfHolder0693.GetOutputConflictMessage(), ErrorSeverity.High);
                     }
 
                     break;
@@ -157,7 +157,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
                             var v = maxDistanceValue;
                             if (v < 0)
                             {
-                                StaticHolder057.AddMessage(result, InstanceHolder2844.GetNegativeMaxDistanceMessage(), ErrorSeverity.High);
+                                StaticHolder057.cwby(result, InstanceHolder2844.GetNegativeMaxDistanceMessage(), ErrorSeverity.High);
                             }
                         }
                     }
@@ -183,13 +183,13 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
             var outputPath = outputPathParameter.Location;
             var outFeatureClassSubDir = outputPathParameter.FeatureDatasetName;
 
-            await SingletonHolder3035.Run(() =>
+            await SingletonHolder3035.codd(() =>
             {
-                DataSourceParameterSetter.RecordStatistics(inputDataSourceParameter, Name);
-                SelfHolder0313.RecordSelectionStatistics(inputDataSourceParameter, Name, useInputSelection);
-                InstanceHolder2684.RecordStatistics(baselineDataSourceParameter, Name);
-                InstanceHolder2694.RecordSelectionStatistics(baselineDataSourceParameter, Name, useBaselineSelection);
-                OutputParameterSetter.RecordStatistics(outputPathParameter, Name);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useInputSelection);
+                ParameterStatistics.SetBaselineDatastoreType(baselineDataSourceParameter, Name);
+                ParameterStatistics.SetBaselineRowsCount(baselineDataSourceParameter, Name, useBaselineSelection);
+                ParameterStatistics.SetOutputDatastoreType(outputPathParameter, Name);
             }, TaskCreationOptions.None);
 
             var idFieldParameter = (FieldParameter)parameters[ParameterNames.IdFieldName];

@@ -122,7 +122,7 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
          {
             case ParameterNames.OutputFeatures:
                if (!await SelfHolder0683.ValidateOutputAsync(InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.InputFeatures), param))
-                  StaticHolder057.AddError(result, SelfHolder0693.CreateOutputErrorMessage(), ErrorSeverity.Unspecified);
+                  StaticHolder057.cwby(result, SelfHolder0693.CreateOutputErrorMessage(), ErrorSeverity.Unspecified);
                break;
             case ParameterNames.MaxArea:
                NumericParameter maxAreaParameter = (NumericParameter)InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.MaxArea);

@@ -120,7 +120,7 @@ namespace SoldeVik.TelroDor.Tools.SplitPolygons
                 if (!await SelfHolder0683.IsCompatibleAsync(InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decode("", 61025)), param)
                     || !await SelfHolder0683.IsCompatibleAsync(InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decode("", 63399)), param))
                 {
-                    StaticHolder057.AddMessage(result, SelfHolder0693.GetMessage(), ErrorSeverity.Unspecified);
+                    StaticHolder057.cwby(result, SelfHolder0693.GetMessage(), ErrorSeverity.Unspecified);
                 }
             }
             else if (paramName == StringResourceDecoder.Decode("", 61409))
