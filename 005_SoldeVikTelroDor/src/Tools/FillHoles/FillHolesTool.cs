@@ -164,7 +164,7 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
          var outInheritGeometryType = SelfHolder0353.GetInheritGeometryType(outFeatureClassParameter);
 
          var measurementSpatialReferenceParameter = (SpatialReferenceParameter)InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.MeasurementSpatialReference);
-         var measurementSpatialReference = EnvelopeExtractor.Extract<SpatialReference>(InstanceHolder2708.GetValue(measurementSpatialReferenceParameter));
+         var measurementSpatialReference = EnvelopeExtractor.Unwrap<SpatialReference>(InstanceHolder2708.GetValue(measurementSpatialReferenceParameter));
 
          var maxAreaParameter = (NumericParameter)InstanceHolder1359.GetParameter(parameters, ParameterNames.MaxArea);
          var maxAreaValue = SharedInstanceHolder149.GetValue(maxAreaParameter);
@@ -216,7 +216,7 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
 
       public override void LoadParametersState()
       {
-         SelfHolder0253.LoadParametersState(this);
+         base.LoadParametersState();
 
          var config = MaxArea;
          if (config != null)
@@ -235,7 +235,7 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
 
       public override void SaveParametersState()
       {
-         SelfHolder0213.SaveParametersState(this);
+         base.SaveParametersState();
 
          if (MaxArea == null)
             MaxArea = new MaxAreaConfig();

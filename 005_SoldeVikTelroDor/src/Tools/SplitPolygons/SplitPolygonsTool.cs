@@ -187,7 +187,7 @@ namespace SoldeVik.TelroDor.Tools.SplitPolygons
 
             var idFieldParameter = (FieldParameter)InstanceHolder1359.Find(parameters, StringResourceDecoder.Decode("", 59094));
             string idFieldName = StaticHolder2792.czsm(idFieldParameter);
-            var addInputIdField = InstanceHolder0959.ctes(idFieldParameter) && !Slot260.IsBlank(idFieldName);
+            var addInputIdField = InstanceHolder0959.ctes(idFieldParameter) && !Slot260.cpca(idFieldName);
             SingletonHolder2475.SetStatistic(StatisticsKeyResolver.GetKey(this), StatisticsPropertyType.AddInputIdField, addInputIdField);
             SelfHolder0513.SetAddInputIdField(splitParameters, addInputIdField);
             SelfHolder0523.SetInputIdFieldName(splitParameters, SingletonHolder43811.GetAddInputIdField(splitParameters) ? idFieldName : string.Empty);
@@ -218,7 +218,7 @@ namespace SoldeVik.TelroDor.Tools.SplitPolygons
 
         public override void SaveParametersState()
         {
-            SelfHolder0213.SaveState(this);
+            base.SaveParametersState();
 
             var bufferTypeParameter = (EnumValueParameter<BufferType>)InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decode("", 60852));
             BufferType = bufferTypeParameter.Value;
@@ -244,7 +244,7 @@ namespace SoldeVik.TelroDor.Tools.SplitPolygons
 
         public override void LoadParametersState()
         {
-            SelfHolder0253.LoadState(this);
+            base.LoadParametersState();
 
             var bufferTypeParameter = (EnumValueParameter<BufferType>)InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decode("", 58449));
             BufferType selectedBufferType = BufferType;
