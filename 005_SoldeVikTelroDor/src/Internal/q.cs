@@ -30,7 +30,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             string fieldName = SingletonHolder26612.GetObjectIdFieldName(source);
             QueryFilter filter = new QueryFilter();
-            QueryFilterHelper.SetWhereClause(filter, $"{fieldName}{StringResourceDecoder.Decrypt("\uE36B\uE376\uE36B", 58114)}{objectId}");
+            QueryFilterHelper.AddWhereClause(filter, $"{fieldName}{StringResourceDecoder.Decrypt("\uE36B\uE376\uE36B", 58114)}{objectId}");
             using RowCursor cursor = TableSearchHelper.Search(FeatureClassResolver2.Resolve(source), filter, true);
             if (!RowCursorEndChecker.MoveNext(cursor))
             {
@@ -54,7 +54,7 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             Selection selection = SelfHolder0532.GetSelection(layer);
-            if (selection == null || InstanceHolder06412.GetCount(selection) == 0)
+            if (selection == null || InstanceHolder06412.dtbe(selection) == 0)
             {
                 return null;
             }
@@ -69,29 +69,29 @@ namespace SoldeVik.TelroDor.Internal
                 }
 
                 var env = InstanceHolder27711.GetExtent(geom);
-                if (SingletonHolder12212.IsEmpty(env))
+                if (SingletonHolder12212.IsEmptyGeometry(env))
                 {
                     continue;
                 }
 
-                if (InstanceHolder28011.GetXMin(env) < minx)
+                if (InstanceHolder28011.dtru(env) < minx)
                 {
-                    minx = InstanceHolder28011.GetXMin(env);
+                    minx = InstanceHolder28011.dtru(env);
                 }
 
-                if (InstanceHolder28111.GetYMin(env) < miny)
+                if (InstanceHolder28111.dtrw(env) < miny)
                 {
-                    miny = InstanceHolder28111.GetYMin(env);
+                    miny = InstanceHolder28111.dtrw(env);
                 }
 
-                if (maxx < InstanceHolder27811.GetXMax(env))
+                if (maxx < InstanceHolder27811.dtrq(env))
                 {
-                    maxx = InstanceHolder27811.GetXMax(env);
+                    maxx = InstanceHolder27811.dtrq(env);
                 }
 
-                if (maxy < InstanceHolder27911.GetYMax(env))
+                if (maxy < InstanceHolder27911.dtrs(env))
                 {
-                    maxy = InstanceHolder27911.GetYMax(env);
+                    maxy = InstanceHolder27911.dtrs(env);
                 }
             }
 
@@ -104,7 +104,7 @@ namespace SoldeVik.TelroDor.Internal
             foreach (Feature current in InstanceHolder26011.AsFeatures(rc))
             {
                 using Feature f = current;
-                var shape = GeometryExtensions.GetShape<Polygon>(f);
+                var shape = (Polygon)f.GetShape();
                 if (InstanceHolder27611.IsNullOrEmpty(shape))
                 {
                     continue;
@@ -113,8 +113,8 @@ namespace SoldeVik.TelroDor.Internal
                 var oid = SelfHolder0063.GetObjectId(f);
                 if (GeometryCheck.RequiresAdjustment(shape))
                 {
-                    shape = (Polygon)GeometryAdjuster.Adjust(InstanceHolder26211.GetEngine(), shape, 0d);
-                    shape = (Polygon)GeometrySimplifier.Simplify(InstanceHolder26211.GetEngine(), shape, true);
+                    shape = (Polygon)GeometryAdjuster.Adjust(InstanceHolder26211.dtqk(), shape, 0d);
+                    shape = (Polygon)GeometrySimplifier.Simplify(InstanceHolder26211.dtqk(), shape, true);
                 }
 
                 yield return (shape, oid);
@@ -146,7 +146,7 @@ namespace SoldeVik.TelroDor.Internal
                 context.Invalidate(featureClass);
                 int shapeIndex = featureClass.GetDefinition().FindField(featureClass.GetDefinition().GetShapeField());
                 using RowBuffer rowBuffer = featureClass.CreateRowBuffer();
-                IReadOnlyList<Field> fields = rowBuffer.GetFields();
+                IReadOnlyList<Field> fields = featureClass.GetDefinition().GetFields();
                 foreach (var (polygon, id) in writer.EnumeratePolygons())
                 {
                     using Row row = GetRowByObjectId(source, id);
@@ -163,7 +163,7 @@ namespace SoldeVik.TelroDor.Internal
         public override async Task
             ExecuteAsync(ICancelTracker cancelTracker)
         {
-            await SingletonHolder3035.Run(ReadSourceFlags, TaskCreationOptions.None);
+            await SingletonHolder3035.codd(ReadSourceFlags, TaskCreationOptions.None);
             await base.ExecuteAsync(cancelTracker);
         }
 
@@ -218,8 +218,8 @@ namespace SoldeVik.TelroDor.Internal
         private void ReadSourceFlags()
         {
             FeatureSource source = SelfHolder4532.GetFeatureSource(Source);
-            InstanceHolder1934.SetValue(this, SelfHolder0763.HasSelection(source));
-            InstanceHolder1944.SetValue(this, SelfHolder0753.HasFeatures(source));
+            InstanceHolder1934.SetValue(this, SelfHolder0763.HasZ(source));
+            InstanceHolder1944.SetValue(this, SelfHolder0753.HasM(source));
         }
     }
 

@@ -133,8 +133,8 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
             switch (param.Name)
             {
                 case ParameterNames.OutputFeatures:
-                    if (!await SelfHolder0683.IsDifferentDatasetAsync(Parameters[ParameterNames.InputFeatures], param)
-                        || !await SelfHolder0683.IsDifferentDatasetAsync(Parameters[ParameterNames.BaselineFeatures], param))
+                    if (!await SelfHolder0683.CheckCompatibility(param, Parameters[ParameterNames.InputFeatures])
+                        || !await SelfHolder0683.CheckCompatibility(param, Parameters[ParameterNames.BaselineFeatures]))
                     {
                         StaticHolder057.cwby(result, SelfHolder0693.GetOutputConflictMessage(), ErrorSeverity.High);
                     }

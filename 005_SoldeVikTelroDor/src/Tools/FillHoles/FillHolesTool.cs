@@ -121,7 +121,7 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
          switch (name)
          {
             case ParameterNames.OutputFeatures:
-               if (!await SelfHolder0683.ValidateOutputAsync(InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.InputFeatures), param))
+               if (!await SelfHolder0683.CheckCompatibility(param, InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.InputFeatures)))
                   StaticHolder057.cwby(result, SelfHolder0693.CreateOutputErrorMessage(), ErrorSeverity.Unspecified);
                break;
             case ParameterNames.MaxArea:

@@ -117,8 +117,8 @@ namespace SoldeVik.TelroDor.Tools.SplitPolygons
             var paramName = InstanceHolder1339.GetName(param);
             if (paramName == StringResourceDecoder.Decode("", 62575))
             {
-                if (!await SelfHolder0683.IsCompatibleAsync(InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decode("", 61025)), param)
-                    || !await SelfHolder0683.IsCompatibleAsync(InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decode("", 63399)), param))
+                if (!await SelfHolder0683.CheckCompatibility(param, InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decode("", 61025)))
+                    || !await SelfHolder0683.CheckCompatibility(param, InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decode("", 63399))))
                 {
                     StaticHolder057.cwby(result, SelfHolder0693.GetMessage(), ErrorSeverity.Unspecified);
                 }

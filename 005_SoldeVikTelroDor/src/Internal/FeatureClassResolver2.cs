@@ -1,0 +1,8 @@
+using ArcGIS.Core.Data;
+
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class FeatureClassResolver2
+{
+    public static FeatureClass Resolve(FeatureSource source) => source.GetFeatureClass();
+}
