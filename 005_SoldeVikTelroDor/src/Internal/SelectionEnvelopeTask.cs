@@ -23,10 +23,10 @@ namespace SoldeVik.TelroDor.Internal
 
             using (PolygonSetBuilder builder = InstanceHolder268.ebci(OnProgress))
             {
-                FeatureQuery query = QueryContextFactory.dski();
-                QueryFilterBinder.dskk(query, SelfHolder4532.dvrw(Source));
-                QueryFieldsBinder.dsko(query, SelfHolder456.dvsc(Source));
-                using (RowCursor rowCursor = CursorFactory.dskq(query, null, ref objectID))
+                FeatureQuery query = new FeatureQuery();
+                query.Source = SelfHolder4532.dvrw(Source);
+                query.UseSelection = SelfHolder456.dvsc(Source);
+                using (RowCursor rowCursor = query.OpenCursor(null, out objectID))
                 {
                     Envelope targetEnvelope = GetSelectionEnvelope(SingletonHolder26712.dycu(query));
                     ExtentSettings2 settings = InstanceHolder270.ebcm();
@@ -36,28 +36,28 @@ namespace SoldeVik.TelroDor.Internal
                     InstanceHolder275.ebcw(settings, InstanceHolder274.ebcu(Source));
                     InstanceHolder276.ebcy(builder, settings);
 
-                    IEnumerable<Polygon> polygons = InstanceHolder26011.dtqg(rowCursor)
+                    IEnumerable<Polygon> polygons = InstanceHolder26011.AsFeatures(rowCursor)
                         .Select(feature =>
                         {
                             using (feature)
                             {
-                                return GeometryExtensions.GetShape<Polygon>(feature);
+                                return (Polygon)feature.GetShape();
                             }
                         })
                         .Where(polygon => !InstanceHolder27611.dtrm(polygon));
                     InstanceHolder277.ebda(builder, polygons);
 
-                    using (RowBuffer rowBuffer = RowBufferFactory.dsik(InstanceHolder278.ebdc(this)))
+                    using (RowBuffer rowBuffer = InstanceHolder278.ebdc(this).CreateRowBuffer())
                     {
-                        string name = TableNameResolver.dyxk(InstanceHolder278.ebdc(this));
+                        string name = InstanceHolder278.ebdc(this).GetDefinition().GetShapeField();
                         Polyline polyline;
                         while ((polyline = InstanceHolder280.ebdg(builder)) != null)
                         {
                             InstanceHolder279.ebde(0);
-                            RowGeometryWriter.eadg(rowBuffer, name, polyline);
-                            RowStore.dyxo(InstanceHolder278.ebdc(this), rowBuffer);
+                            rowBuffer[name] = polyline;
+                            InstanceHolder278.ebdc(this).CreateRow(rowBuffer).Dispose();
                         }
-                        return Slot047.colq();
+                        return Slot047.GetCompletedTask();
                     }
                 }
             }
@@ -66,47 +66,47 @@ namespace SoldeVik.TelroDor.Internal
         private Envelope GetSelectionEnvelope(bool useSelection)
         {
             FeatureSource source = SelfHolder4532.dvrw(Source);
-            FeatureClass featureClass = FeatureClassResolver2.drgw(source);
+            FeatureClass featureClass = FeatureClassResolver2.Resolve(source);
             FeatureClassSource classSource = source as FeatureClassSource;
             if (classSource != null)
             {
-                return InstanceHolder27411.dtri(featureClass);
+                return InstanceHolder27411.GetExtent(featureClass);
             }
             FeatureLayerSource layerSource = source as FeatureLayerSource;
             if (layerSource == null)
             {
                 return null;
             }
-            FeatureLayer featureLayer = SingletonHolder00712.drjc(layerSource);
+            FeatureLayer featureLayer = SingletonHolder00712.FindLayer(layerSource);
             if (!useSelection)
             {
-                return InstanceHolder27411.dtri(featureClass);
+                return InstanceHolder27411.GetExtent(featureClass);
             }
-            Selection selection = SelfHolder0532.dunc(featureLayer);
+            Selection selection = SelfHolder0532.GetSelection(featureLayer);
             if (selection == null)
             {
                 return null;
             }
             SpatialReference spatialReference = InstanceHolder09312.dtdk(featureClass);
-            using (RowCursor rowCursor = InstanceHolder25911.dtqe(selection, null, false))
+            using (RowCursor rowCursor = InstanceHolder25911.Search(selection, null, false))
             {
                 double xMin = double.MaxValue;
                 double yMin = double.MaxValue;
                 double xMax = double.MinValue;
                 double yMax = double.MinValue;
-                string name = TableNameResolver.dyxk(featureClass);
-                FieldIndexFinder.dsii(featureClass, name);
-                using (IEnumerator<ArcGIS.Core.Data.Feature> enumerator = InstanceHolder26011.dtqg(rowCursor).GetEnumerator())
+                string name = featureClass.GetDefinition().GetShapeField();
+                FieldIndexFinder.FindField(featureClass, name);
+                using (IEnumerator<ArcGIS.Core.Data.Feature> enumerator = InstanceHolder26011.AsFeatures(rowCursor).GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {
                         using (ArcGIS.Core.Data.Feature feature = enumerator.Current)
                         {
-                            Geometry geometry = InstanceHolder27111.dtrc(feature);
+                            Geometry geometry = InstanceHolder27111.GetShape(feature);
                             if (!InstanceHolder27611.dtrm(geometry))
                             {
                                 Envelope envelope = InstanceHolder27711.dtro(geometry);
-                                if (!SingletonHolder12212.dxro(envelope))
+                                if (!SingletonHolder12212.IsEmptyGeometry(envelope))
                                 {
                                     if (InstanceHolder28011.dtru(envelope) < xMin)
                                     {
@@ -129,13 +129,13 @@ namespace SoldeVik.TelroDor.Internal
                         }
                     }
                 }
-                return InstanceHolder28311.dtsa(xMin, yMin, xMax, yMax, spatialReference);
+                return InstanceHolder28311.CreateEnvelope(xMin, yMin, xMax, yMax, spatialReference);
             }
         }
 
         private static bool OnProgress(int step)
         {
-            CancelTrackerCheck.dshc(cancelTracker);
+            CancelTrackerCheck.ThrowIfCancelled(cancelTracker);
             return true;
         }
     }
