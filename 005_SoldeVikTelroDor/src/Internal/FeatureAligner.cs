@@ -67,7 +67,7 @@ namespace SoldeVik.TelroDor.Internal
             if (string.IsNullOrEmpty(fieldName))
                 return;
 
-            IFieldDefinition idField = layer.GetIdField();
+            IFieldDefinition idField = layer.FindOidField();
             if (idField == null)
                 return;
 
@@ -75,9 +75,9 @@ namespace SoldeVik.TelroDor.Internal
             descriptor.Name = fieldName;
             descriptor.Alias = fieldName;
             descriptor.Type = idField.FieldType;
-            descriptor.Length = FieldMetadataReader.GetLength(idField);
+            descriptor.Length = idField.Length;
 
-            if (await FieldHelper.AddFieldAsync(outputPath, outputClass, descriptor))
+            if (await FeatureImporter<SourceProperties>.AddField(outputPath, outputClass, descriptor))
                 objectIds.Add(layer.FindField(idField.Name));
         }
 
@@ -88,11 +88,11 @@ namespace SoldeVik.TelroDor.Internal
 
             FeatureQuery query = new FeatureQuery();
             query.Source = SourceLayer;
-            query.SelectedOnly = UseSelectedOnly;
+            query.UseSelection = UseSelectedOnly;
 
-            using (RowCursor cursor = query.Search(cancelTracker, ref total))
+            using (RowCursor cursor = query.OpenCursor(cancelTracker, out total))
             {
-                cancelTracker.SetProgress(0L, total, 1L);
+                cancelTracker.InitCancelTracker(0L, total, 1L);
                 cancelTracker.SetMessage(string.Format(Resources.ProcessingFeatures, (object)total));
 
                 FeatureSource target = TargetLayer;
@@ -103,19 +103,19 @@ namespace SoldeVik.TelroDor.Internal
                 targetReader = new FeatureGeometryReader(target, projectTarget ? SpatialReference : null, false);
                 densityProvider = new FeatureDensityProvider(FeatureClassResolver2.GetFeatureClass(target), projectTarget ? SpatialReference : null);
 
-                cancelTracker.SetProgress(0L, total, 1L);
+                cancelTracker.InitCancelTracker(0L, total, 1L);
                 SpatialIndex<SegmentItem> index = densityProvider.BuildIndex(target, TargetIsValid);
                 FeatureClass featureClass = job.SourceFeatures2;
-                int shapeIndex = featureClass.GetDefinition().FindField(TableNameResolver.GetShapeFieldName(featureClass));
+                int shapeIndex = featureClass.GetDefinition().FindField(featureClass.GetDefinition().GetShapeField());
                 RowBuffer rowBuffer = featureClass.CreateRowBuffer();
-                IReadOnlyList<Field> fields = rowBuffer.GetFields();
+                IReadOnlyList<Field> fields = featureClass.GetDefinition().GetFields();
                 List<int> fieldIndexes = job.ObjectIds2;
 
                 foreach (Feature feature in cursor.AsFeatures())
                 {
                     using (feature)
                     {
-                        cancelTracker.ThrowIfCancelled();
+                        cancelTracker.ThrowIfCancellationRequested();
 
                         Geometry shape = feature.GetShape();
                         if (shape == null || shape.IsEmpty)
@@ -126,7 +126,7 @@ namespace SoldeVik.TelroDor.Internal
 
                         rowBuffer[shapeIndex] = BuildAlignedGeometry(index, shape, SpatialReference);
                         AttributeCopier.Copy(rowBuffer, fieldIndexes, feature, fields);
-                        RowStore.Insert(featureClass, rowBuffer);
+                        featureClass.CreateRow(rowBuffer).Dispose();
                         cancelTracker.Step();
                     }
                 }
@@ -436,9 +436,9 @@ namespace SoldeVik.TelroDor.Internal
                 if (DatasetHelper.Exists(owner.TargetName, owner.SourceName))
                     await owner.job.RunToolAsync(cancelTracker);
 
-                owner.geometryType = layer.GeometryType;
-                owner.hasM = layer.HasM;
-                owner.hasZ = layer.HasZ;
+                owner.geometryType = layer.GetGeometryType();
+                owner.hasM = layer.HasMeasures();
+                owner.hasZ = layer.GetHasZ();
 
                 if (owner.SpatialReference == null)
                     owner.SpatialReference = layer.SpatialReference;
