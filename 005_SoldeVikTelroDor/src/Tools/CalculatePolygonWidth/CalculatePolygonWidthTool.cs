@@ -24,12 +24,18 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 		private const string _defaultOrigIdFieldName = "ORIG_OID";
 		private const string _defaultPartIdFieldName = "PART_ID";
 
+		private const string Tool_Input_Features = "in_features";
+		private const string Tool_Output_Features = "out_feature_class";
+		private const string Tool_Output_Width_Field = "width_field";
+		private const string Tool_Output_Polygon_ID_Field = "polygon_id_field";
+		private const string Tool_Output_Part_ID_Field = "part_id_field";
+
 		#region Parameters
 
 		public override IParameterCollection ConstructParameters()
 		{
 			SourceItemList inputDataSourceParameter = new SourceItemList(
-				Name, Catalog_old.Tool_Input_Features,
+				Name, Tool_Input_Features,
 					new DatasetOptions
 					{
 						DatasetType = XtDatasetType.FeatureClass,
@@ -38,12 +44,12 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 					ParameterType.Required, false);
 
 			OutputFeatureClassParameter outputFeatureClassParameter = new OutputFeatureClassParameter(
-				Name, Catalog_old.Tool_Output_Features, ParameterType.Required);
+				Name, Tool_Output_Features, ParameterType.Required);
 
 			outputFeatureClassParameter.SetGeometryType(GeometryType.Point);
 			outputFeatureClassParameter.AddHostParameter(inputDataSourceParameter);
 
-			outputFeatureClassParameter.Updated += UpdateOutputFeatureClass;
+			outputFeatureClassParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
 			FieldParameter widthFieldNameParameter = new FieldParameter(
 				Name, Tool_Output_Width_Field, ParameterType.Required, ParameterDirection.Input)
@@ -114,7 +120,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 
 				if (outputUnit != null)
 				{
-					SingletonHolder2475.SetStatistic(Name, StatisticsPropertyType.OutputUnits, outputUnit.AsEnum());
+					SingletonHolder2475.SetStatistic(Name, StatisticsPropertyType.OutputUnits, UnitCatalog.FromUnit(outputUnit));
 				}
 			});
 
