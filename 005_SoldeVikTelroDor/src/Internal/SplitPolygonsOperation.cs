@@ -14,7 +14,7 @@ namespace SoldeVik.TelroDor.Internal
       if (splitMethod == SplitPolygonsMethod.BY_FEATURE_LAYER)
       {
         if (SingletonHolder30412.dyfq(arcGISProFeatureTool) == null)
-          throw SingletonHolder2776.cyfm(StringResourceDecoder.Decrypt("", 63742), StringResourceDecoder.Decrypt("", 61725));
+          throw SingletonHolder2776.CreateArgumentException(StringResourceDecoder.Decrypt("", 63742), StringResourceDecoder.Decrypt("", 61725));
       }
     }
 
@@ -28,9 +28,9 @@ namespace SoldeVik.TelroDor.Internal
         if (SingletonHolder40611.dynm(Source) == SplitPolygonsBufferSource.CONSTANT)
         {
           SpatialReference outputSpatialReference = InstanceHolder13312.dtgm(splitSource);
-          if (!InstanceHolder05713.dtaq(outputSpatialReference))
+          if (!InstanceHolder05713.IsUnknown(outputSpatialReference))
           {
-            Unit outputUnit = InstanceHolder05813.dtas(outputSpatialReference);
+            Unit outputUnit = InstanceHolder05813.GetAreaUnit(outputSpatialReference);
             UnitType? outputUnitType = (outputUnit == null) ? null : (UnitType?)SelfHolder3762.dvly(outputUnit);
             if (outputUnitType == SelfHolder3762.dvly(SingletonHolder40711.dyno(Source)))
             {

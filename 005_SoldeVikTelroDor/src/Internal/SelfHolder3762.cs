@@ -1,0 +1,8 @@
+using ArcGIS.Core.Geometry;
+
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class SelfHolder3762
+{
+    public static UnitType dvly(Unit unit) => unit.UnitType;
+}

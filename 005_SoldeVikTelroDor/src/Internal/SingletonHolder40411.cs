@@ -1,0 +1,6 @@
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class SingletonHolder40411
+{
+    public static SplitPolygonsMethod dyni(SplitPolygonsParameters parameters) => parameters.SplitMethod;
+}
