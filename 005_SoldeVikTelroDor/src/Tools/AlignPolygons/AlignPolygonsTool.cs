@@ -131,7 +131,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 ArcGIS.Desktop.Mapping.MapView mapView = MapView.Active;
                 var map = (mapView is null) ? null : mapView.Map;
                 SpatialReference sr = (map is not null) ?
-                    map.GetSpatialReference() :
+                    map.SpatialReference :
                     inFeaturesParameter.GetSpatialReference();
                 maxDistanceParameter.ApplySpatialReference(sr);
                 return Task.CompletedTask;
@@ -171,8 +171,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 case ParameterNames.OutputFeatures:
                 {
                     bool isSameAsSource =
-                        !await Parameters[ParameterNames.InputFeatures].DiffersFrom(param) ||
-                        !await Parameters[ParameterNames.BaselineFeatures].DiffersFrom(param);
+                        !await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[ParameterNames.InputFeatures], param) ||
+                        !await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[ParameterNames.BaselineFeatures], param);
                     if (isSameAsSource)
                         result.AddError(ArcGISPro.Properties.Resources.MsgOutputSameAsInput, ErrorSeverity.High);
                     break;
@@ -226,11 +226,11 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.Prepare(Name);
-                inputDataSourceParameter.ApplySelection(Name, useInputSelection);
-                baselineDataSourceParameter.Prepare(Name);
-                baselineDataSourceParameter.ApplySelection(Name, useBaselineSelection);
-                outputFeatureClassParameter.Prepare(Name);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useInputSelection);
+                ParameterStatistics.SetBaselineDatastoreType(baselineDataSourceParameter, Name);
+                ParameterStatistics.SetBaselineRowsCount(baselineDataSourceParameter, Name, useBaselineSelection);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             });
 
             var outputCSParameter = (SpatialReferenceParameter)parameters[ParameterNames.OutputCS];
@@ -241,7 +241,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
             string inputIdFieldName = addInputIdField.Value;
             bool useInputFieldName = addInputIdField.AddField &&
                 !string.IsNullOrWhiteSpace(inputIdFieldName);
-            ToolStatistics.SetProperty(Name, StatisticsPropertyType.AddInputIdField, useInputFieldName);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.AddInputIdField, useInputFieldName);
 
             var maxDistanceParam = (LinearUnitParameter)parameters[ParameterNames.MaxDistance];
             double? maxDistance = null;
@@ -251,9 +251,9 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
 
             var aligner = new FeatureAligner
             {
-                SourceLayer = inputDataSource.GetFeatureSource(),
+                SourceLayer = inputDataSource.ToFeatureSource(),
                 UseSelectedOnly = useInputSelection,
-                TargetLayer = baselineDataSource.GetFeatureSource(),
+                TargetLayer = baselineDataSource.ToFeatureSource(),
                 TargetIsValid = useBaselineSelection,
                 SourceName = outTableName,
                 TargetName = outputWorkspace,
@@ -291,7 +291,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
             
             if (IdField is not null)
             {
-                var idFieldParam = (FieldParameter)_ixParams[ParameterNames.IdFieldName];
+                var idFieldParam = (FieldParameter)Parameters[ParameterNames.IdFieldName];
                 idFieldParam.AddField = IdField.Add;
                 idFieldParam.Value = IdField.FieldName;
             }
@@ -321,12 +321,12 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
             {
                 IdField = new IdField();
             }
-            var idFieldParam = (FieldParameter)_ixParams[ParameterNames.IdFieldName];
+            var idFieldParam = (FieldParameter)Parameters[ParameterNames.IdFieldName];
             IdField.Add = idFieldParam.AddField;
             IdField.FieldName = idFieldParam.Value;
             if (OutputCSSourceValue == OutputCSSource.OTHER)
             {
-                var outputCSParam = (SpatialReferenceParameter)_ixParams[ParameterNames.OutputCS];
+                var outputCSParam = (SpatialReferenceParameter)Parameters[ParameterNames.OutputCS];
                 WellKnownText = outputCSParam.SpatialReference.ToSpatialReference().Wkt;
             }
             else
@@ -360,7 +360,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
         {
             var inFeaturesParameter = Parameters[ParameterNames.InputFeatures];
             var outputFCParameter = Parameters[ParameterNames.OutputFeatures];
-            return ArcGISHelper.UpdateDefaultOutputPathAsync(
+            return LayerSourceHelpers.DispatchAsync(
                 Name,
                 outputFCParameter,
                 inFeaturesParameter,
@@ -383,7 +383,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
             {
                 case OutputCSSource.AS_INPUT:
                     outputCSParameter.Enabled = false;
-                    SpatialReference sr = ((SourceItemList)_ixParams[ParameterNames.InputFeatures]).GetSpatialReference();
+                    SpatialReference sr = ((SourceItemList)Parameters[ParameterNames.InputFeatures]).GetSpatialReference();
                     outputCSParameter.SpatialReference = sr.ToXtSpatialReference();
                     break;
                 case OutputCSSource.OTHER:

@@ -24,12 +24,18 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 		private const string _defaultOrigIdFieldName = "ORIG_OID";
 		private const string _defaultPartIdFieldName = "PART_ID";
 
+		private const string Tool_Input_Features = "in_features";
+		private const string Tool_Output_Features = "out_feature_class";
+		private const string Tool_Output_Width_Field = "width_field";
+		private const string Tool_Output_Polygon_ID_Field = "polygon_id_field";
+		private const string Tool_Output_Part_ID_Field = "part_id_field";
+
 		#region Parameters
 
 		public override IParameterCollection ConstructParameters()
 		{
 			SourceItemList inputDataSourceParameter = new SourceItemList(
-				Name, Catalog_old.Tool_Input_Features,
+				Name, Tool_Input_Features,
 					new DatasetOptions
 					{
 						DatasetType = XtDatasetType.FeatureClass,
@@ -38,12 +44,12 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 					ParameterType.Required, false);
 
 			OutputFeatureClassParameter outputFeatureClassParameter = new OutputFeatureClassParameter(
-				Name, Catalog_old.Tool_Output_Features, ParameterType.Required);
+				Name, Tool_Output_Features, ParameterType.Required);
 
 			outputFeatureClassParameter.SetGeometryType(GeometryType.Point);
 			outputFeatureClassParameter.AddHostParameter(inputDataSourceParameter);
 
-			outputFeatureClassParameter.Updated += UpdateOutputFeatureClass;
+			outputFeatureClassParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
 			FieldParameter widthFieldNameParameter = new FieldParameter(
 				Name, Tool_Output_Width_Field, ParameterType.Required, ParameterDirection.Input)
@@ -93,7 +99,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 		{
 			SourceItemList inputDataSourceParameter = (SourceItemList)parameters[Tool_Input_Features];
 			IDataSource inputDataSource = inputDataSourceParameter.FirstEntry;
-			FeatureSource inputFeatureSource = inputDataSource.GetFeatureSource();
+			FeatureSource inputFeatureSource = inputDataSource.ToFeatureSource();
 
 			bool useInputSelection = ((options?.Enabled ?? false) || inputDataSourceParameter.UseSelection)
 				&& await inputDataSourceParameter.HasSelection.GetValueAsync();
@@ -105,25 +111,25 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 
 			await QueuedTask.Run(() =>
 			{
-				inputDataSourceParameter.SetStatistics(Name);
-				inputDataSourceParameter.SetSelectionStatistics(Name, useInputSelection);
-				outputFeatureClassParameter.SetStatistics(Name);
+				ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+				ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useInputSelection);
+				ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
 
 				ArcGIS.Core.Geometry.SpatialReference spatialReference = inputFeatureSource.GetSpatialReference();
 				ArcGIS.Core.Geometry.Unit outputUnit = spatialReference?.Unit;
 
 				if (outputUnit != null)
 				{
-					SingletonHolder2475.SetStatisticsProperty(Name, StatisticsPropertyType.OutputUnits, outputUnit.AsEnum());
+					SingletonHolder2475.SetStatistic(Name, StatisticsPropertyType.OutputUnits, UnitCatalog.FromUnit(outputUnit));
 				}
 			});
 
 			string widthFieldName = ((FieldParameter)parameters[Tool_Output_Width_Field]).Value;
-			SingletonHolder2475.SetStatisticsProperty(Name, StatisticsPropertyType.AddWidthField, true);
+			SingletonHolder2475.SetStatistic(Name, StatisticsPropertyType.AddWidthField, true);
 			string origOidFieldName = ((FieldParameter)parameters[Tool_Output_Polygon_ID_Field]).Value;
-			SingletonHolder2475.SetStatisticsProperty(Name, StatisticsPropertyType.AddInputIdField, true);
+			SingletonHolder2475.SetStatistic(Name, StatisticsPropertyType.AddInputIdField, true);
 			string partIdFieldName = ((FieldParameter)parameters[Tool_Output_Part_ID_Field]).Value;
-			SingletonHolder2475.SetStatisticsProperty(Name, StatisticsPropertyType.AddPartIdField, true);
+			SingletonHolder2475.SetStatistic(Name, StatisticsPropertyType.AddPartIdField, true);
 
 			AddFieldsParameters processParameters = new AddFieldsParameters
 			{
@@ -150,7 +156,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 				case Tool_Input_Features:
 					break;
 				case Tool_Output_Features:
-					if (!await Parameters[Tool_Input_Features].IsCompatibleWith(param))
+					if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[Tool_Input_Features], param))
 					{
 						result.AddError(SelfHolder0693.GetIncompatibleOutputMessage(), ErrorSeverity.High);
 					}
@@ -208,8 +214,8 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 			IParameter outputFeatureClassParameter = Parameters[Tool_Output_Features];
 			IParameter inputDataSourceParameter = Parameters[Tool_Input_Features];
 
-			return GeoprocessingRunner2.UpdateOutputParameter(
-				Name, inputDataSourceParameter, outputFeatureClassParameter, false, false);
+			return LayerSourceHelpers.DispatchAsync(
+				Name, outputFeatureClassParameter, inputDataSourceParameter, false, false);
 		}
 
 		private static void ValidateWidthFieldName(IMessageLog result,

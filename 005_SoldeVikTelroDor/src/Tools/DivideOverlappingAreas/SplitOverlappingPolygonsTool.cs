@@ -46,7 +46,7 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
 
         outputFeatureClassParameter.AddHostParameter(inputDataSourceParameter);
         
-        outputFeatureClassParameter.Initialize = new Func<Task>(UpdateOutputFeatureClass);
+        outputFeatureClassParameter.AddUpdateHandler(new Func<Task>(UpdateOutputFeatureClass));
 
         var idFieldName = new FieldParameter(
             Category,
@@ -69,7 +69,7 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
         var outputFeatureClassParameter = Parameters["out_feature_class"];
         var inputDataSource = Parameters["in_features"];
 
-        return Geoprocessing.MakeValueTableFromNames(Category, inputDataSource, outputFeatureClassParameter, false, false);
+        return LayerSourceHelpers.DispatchAsync(Category, outputFeatureClassParameter, inputDataSource, false, false);
     }
 
     protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
@@ -109,16 +109,16 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
         var dataSource = inputDataSourceParameter.FirstEntry;
 
         var useSelection = options?.Enabled == true || 
-                           inputDataSourceParameter.HasSelection.GetValueAsync() ||
-                           await inputDataSourceParameter.IsSelectionUsedAsync();
+                           inputDataSourceParameter.UseSelection ||
+                           await inputDataSourceParameter.HasSelection.GetValueAsync();
 
         var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters["out_feature_class"];
 
         await QueuedTask.Run(() =>
         {
-            inputDataSourceParameter.ApplyEnvironments(Category);
-            inputDataSourceParameter.ApplySelection(Category, useSelection);
-            outputFeatureClassParameter.ApplyEnvironments(Category);
+            ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Category);
+            ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Category, useSelection);
+            ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Category);
         }, TaskCreationOptions.None);
 
         var outputWorkspace = outputFeatureClassParameter.Workspace;
@@ -129,11 +129,11 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
         var idFieldName = p.Value;
         var addIdField = p.Enabled && !string.IsNullOrEmpty(idFieldName);
 
-        StatisticsManager.AddProperty(Category, StatisticsPropertyType.AddInputIdField, addIdField);
+        StatisticsManager.SetValue(Category, StatisticsPropertyType.AddInputIdField, addIdField);
 
         var taskOptions = new TaskOptions
         {
-            FeatureSource = dataSource.GetFeatureSource(),
+            FeatureSource = dataSource.ToFeatureSource(),
             UseSelection = useSelection,
             WorkspacePath = outputWorkspace,
             Name = outputName,

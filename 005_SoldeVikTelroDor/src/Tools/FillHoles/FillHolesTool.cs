@@ -77,7 +77,7 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
          var inputDataSourceParameter = (SourceItemList)InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.InputFeatures);
          var outFeatureClassParameter = (OutputFeatureClassParameter)InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.OutputFeatures);
 
-         await GeoprocessingRunner2.SetOutputFromInput(StatisticsKeyResolver.GetToolName(this), outFeatureClassParameter, inputDataSourceParameter, false, false);
+         await LayerSourceHelpers.DispatchAsync(StatisticsKeyResolver.GetToolName(this), outFeatureClassParameter, inputDataSourceParameter, false, false);
       }
 
       private async Task UpdateMaxArea()
@@ -121,8 +121,8 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
          switch (name)
          {
             case ParameterNames.OutputFeatures:
-               if (!await SelfHolder0683.ValidateOutputAsync(InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.InputFeatures), param))
-                  StaticHolder057.AddError(result, SelfHolder0693.CreateOutputErrorMessage(), ErrorSeverity.Unspecified);
+               if (!await SelfHolder0683.CheckCompatibility(param, InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.InputFeatures)))
+                  StaticHolder057.cwby(result, SelfHolder0693.CreateOutputErrorMessage(), ErrorSeverity.Unspecified);
                break;
             case ParameterNames.MaxArea:
                NumericParameter maxAreaParameter = (NumericParameter)InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.MaxArea);
@@ -147,16 +147,16 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
          var inputDataSourceParameter = (SourceItemList)InstanceHolder1359.GetParameter(parameters, ParameterNames.InputFeatures);
          var inputDataSource = InstanceHolder4628.GetDataSource(inputDataSourceParameter);
 
-         var useInputSelection = options != null && SelfHolder0783.GetUseSelection(options) || DataSourceChecker.IsSelectable(inputDataSourceParameter);
-         if (useInputSelection) useInputSelection = await DataSourceNameReader.HasSelectionAsync(inputDataSourceParameter);
+         var useInputSelection = options != null && SelfHolder0783.GetUseSelection(options) || DataSourceChecker.HasSelection(inputDataSourceParameter);
+         if (useInputSelection) useInputSelection = await DataSourceNameReader.CheckSelectionAsync(inputDataSourceParameter);
 
          var outFeatureClassParameter = (OutputFeatureClassParameter)InstanceHolder1359.GetParameter(parameters, ParameterNames.OutputFeatures);
 
          await QueuedTask.Run(() =>
          {
-            DataSourceParameterSetter.OpenDataSource(inputDataSourceParameter, StatisticsKeyResolver.GetToolName(this));
+            DataSourceParameterSetter.Apply(inputDataSourceParameter, StatisticsKeyResolver.GetToolName(this));
             SelfHolder0313.ApplySelection(inputDataSourceParameter, StatisticsKeyResolver.GetToolName(this), useInputSelection);
-            OutputParameterSetter.PrepareOutput(outFeatureClassParameter, StatisticsKeyResolver.GetToolName(this));
+            OutputParameterSetter.Apply(outFeatureClassParameter, StatisticsKeyResolver.GetToolName(this));
          });
          var outFeatureClass = SingletonHolder2818.GetName(outFeatureClassParameter);
 
@@ -164,7 +164,7 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
          var outInheritGeometryType = SelfHolder0353.GetInheritGeometryType(outFeatureClassParameter);
 
          var measurementSpatialReferenceParameter = (SpatialReferenceParameter)InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.MeasurementSpatialReference);
-         var measurementSpatialReference = EnvelopeExtractor.Extract<SpatialReference>(InstanceHolder2708.GetValue(measurementSpatialReferenceParameter));
+         var measurementSpatialReference = EnvelopeExtractor.Unwrap<SpatialReference>(InstanceHolder2708.GetValue(measurementSpatialReferenceParameter));
 
          var maxAreaParameter = (NumericParameter)InstanceHolder1359.GetParameter(parameters, ParameterNames.MaxArea);
          var maxAreaValue = SharedInstanceHolder149.GetValue(maxAreaParameter);
@@ -174,7 +174,7 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
 
          var idFieldParameter = (FieldParameter)InstanceHolder1359.GetParameter(parameters, ParameterNames.IdFieldName);
          var idFieldName = InstanceHolder0709.GetText(idFieldParameter);
-         var addIdField = InstanceHolder0959.IsChecked(idFieldParameter) && !SingletonHolder2215.IsNullOrEmpty(idFieldName);
+         var addIdField = InstanceHolder0959.ctes(idFieldParameter) && !SingletonHolder2215.IsNullOrEmpty(idFieldName);
 
          var toolName = StatisticsKeyResolver.GetToolName(this);
          SingletonHolder23712.AddStatistic(toolName, maxArea, 0d, StatisticsPropertyType.HoleMaxArea);
@@ -189,7 +189,7 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
          SingletonHolder2475.SetStatistic(toolName, StatisticsPropertyType.AddInputIdField, addIdField);
 
          var config = new AlignmentParameters2();
-         config.FeatureSource = SelfHolder0333.GetReference(inputDataSource);
+         config.FeatureSource = SelfHolder0333.GetFeatureSource(inputDataSource);
          config.UseSelection = useInputSelection;
          config.Name = outFeatureClassFilterDefinition;
          config.WorkspacePath = outInheritGeometryType;
@@ -216,7 +216,7 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
 
       public override void LoadParametersState()
       {
-         SelfHolder0253.LoadParametersState(this);
+         base.LoadParametersState();
 
          var config = MaxArea;
          if (config != null)
@@ -235,7 +235,7 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
 
       public override void SaveParametersState()
       {
-         SelfHolder0213.SaveParametersState(this);
+         base.SaveParametersState();
 
          if (MaxArea == null)
             MaxArea = new MaxAreaConfig();
@@ -248,8 +248,8 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
             this.IdField = new IdField();
 
          FieldParameter idFieldParameter = (FieldParameter)InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.IdFieldName);
-         SelfHolder0233.SetAddField(IdField, InstanceHolder0959.IsChecked(idFieldParameter));
-         SelfHolder0243.SetFieldName(IdField, StaticHolder2792.GetFieldName(idFieldParameter));
+         SelfHolder0233.SetAddField(IdField, InstanceHolder0959.ctes(idFieldParameter));
+         SelfHolder0243.SetFieldName(IdField, StaticHolder2792.czsm(idFieldParameter));
       }
 
       public sealed class MaxAreaConfig

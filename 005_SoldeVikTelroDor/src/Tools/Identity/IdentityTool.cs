@@ -79,16 +79,16 @@ namespace SoldeVik.TelroDor.Tools.Identity
             {
                 case "OverlayFeatures":
                     var inputFeaturesParameter = (SourceItemList)Parameters["InputFeatures"];
-                    if (!await inputFeaturesParameter.IsCompatibleWith(param))
+                    if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(inputFeaturesParameter, param))
                     {
                         result.AddError(ToolErrors.overlayFeaturesInvalid, ErrorSeverity.High);
                     }
                     else
                     {
-                        var inputSource = inputFeaturesParameter.FirstEntry.GetFeatureSource();
-                        var inputGeometryType = inputSource == null ? GeometryType.Unknown : inputSource.GetShapeType().ToGeometryType();
-                        var overlaySource = ((SourceItemList)param).FirstEntry.GetFeatureSource();
-                        var overlayGeometryType = overlaySource == null ? GeometryType.Unknown : overlaySource.GetShapeType().ToGeometryType();
+                        var inputSource = inputFeaturesParameter.FirstEntry.ToFeatureSource();
+                        var inputGeometryType = inputSource == null ? GeometryType.Unknown : inputSource.GetGeometryType().ToGeometryType();
+                        var overlaySource = ((SourceItemList)param).FirstEntry.ToFeatureSource();
+                        var overlayGeometryType = overlaySource == null ? GeometryType.Unknown : overlaySource.GetGeometryType().ToGeometryType();
                         if (inputGeometryType != default && overlayGeometryType != default && overlayGeometryType < inputGeometryType)
                         {
                             result.AddError(ToolErrors.overlayGeometryTypeInvalid, ErrorSeverity.High);
@@ -97,11 +97,11 @@ namespace SoldeVik.TelroDor.Tools.Identity
                     break;
 
                 case "OutputFeatureClass":
-                    if (!await Parameters["InputFeatures"].IsCompatibleWith(param))
+                    if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters["InputFeatures"], param))
                     {
                         result.AddError(ToolErrors.outputFeatureClassInputInvalid, ErrorSeverity.High);
                     }
-                    if (!await Parameters["OverlayFeatures"].IsCompatibleWith(param))
+                    if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters["OverlayFeatures"], param))
                     {
                         result.AddError(ToolErrors.outputFeatureClassOverlayInvalid, ErrorSeverity.High);
                     }
@@ -125,7 +125,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
                         inputIdAdditionalFields.AddRange(inputIdOverlayFields.SelectedFields.Select(f => new FieldDescriptor
                         {
                             Name = f.Name,
-                            FieldType = f.FieldType
+                            Type = f.FieldType
                         }));
                     }
 
@@ -135,14 +135,14 @@ namespace SoldeVik.TelroDor.Tools.Identity
                         inputIdAdditionalFields.AddRange(inputIdInputFields.SelectedFields.Select(f => new FieldDescriptor
                         {
                             Name = f.Name,
-                            FieldType = f.FieldType
+                            Type = f.FieldType
                         }));
                     }
 
                     var otherOverlayIdField = (FieldParameter)Parameters["overlayIdField"];
                     if (otherOverlayIdField.AddField && !otherOverlayIdField.IsEmpty2)
                     {
-                        inputIdAdditionalFields.Add(new FieldDescriptor { Name = otherOverlayIdField.Value, FieldType = FieldType.String });
+                        inputIdAdditionalFields.Add(new FieldDescriptor { Name = otherOverlayIdField.Value, Type = FieldType.String });
                     }
 
                     ValidateNewFieldName(result, inputIdFieldParameter, inputIdOutputParameter, inputIdAdditionalFields, false);
@@ -159,7 +159,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
                         overlayIdAdditionalFields.AddRange(overlayIdOverlayFields.Select(f => new FieldDescriptor
                         {
                             Name = f.Name,
-                            FieldType = f.FieldType
+                            Type = f.FieldType
                         }));
                     }
 
@@ -169,14 +169,14 @@ namespace SoldeVik.TelroDor.Tools.Identity
                         overlayIdAdditionalFields.AddRange(overlayIdInputFields.Select(f => new FieldDescriptor
                         {
                             Name = f.Name,
-                            FieldType = f.FieldType
+                            Type = f.FieldType
                         }));
                     }
 
                     var otherInputIdField = (FieldParameter)Parameters["inputIdField"];
                     if (otherInputIdField.AddField && !otherInputIdField.IsEmpty2)
                     {
-                        overlayIdAdditionalFields.Add(new FieldDescriptor { Name = otherInputIdField.Value, FieldType = FieldType.String });
+                        overlayIdAdditionalFields.Add(new FieldDescriptor { Name = otherInputIdField.Value, Type = FieldType.String });
                     }
 
                     ValidateNewFieldName(result, overlayIdFieldParameter, overlayIdOutputParameter, overlayIdAdditionalFields, true);
@@ -240,54 +240,54 @@ namespace SoldeVik.TelroDor.Tools.Identity
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.PrepareDataSource(Context);
-                inputDataSourceParameter.ApplySelection(Context, useInputSelection);
-                overlayDataSourceParameter.PrepareDataSource(Context);
-                overlayDataSourceParameter.ApplySelection(Context, useOverlaySelection);
-                outputFeatureClassParameter.PrepareOutput(Context);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useInputSelection);
+                ParameterStatistics.SetOverlayDatastoreType(overlayDataSourceParameter, Name);
+                ParameterStatistics.SetOverlayRowsCount(overlayDataSourceParameter, Name, useOverlaySelection);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             });
 
             var inputFieldDescriptors = ((ISelectedFieldsParameter)parameters["InputFields"]).SelectedFields;
 
             if (inputFieldDescriptors?.Count() is int inputFieldsCount && inputFieldsCount > 0)
             {
-                Context.AddStatistics(StatisticsPropertyType.InputFieldsCount, inputFieldsCount);
+                StatisticsManager.SetValue(Name, StatisticsPropertyType.InputFieldsCount, inputFieldsCount);
             }
 
             var addInputIdFieldValue = (FieldParameter)parameters["inputIdField"];
             var addInputIdFieldName = addInputIdFieldValue.Value;
             var addInputIdField = (addInputIdFieldValue.AddField && !string.IsNullOrEmpty(addInputIdFieldName));
-            Context.AddStatistics(StatisticsPropertyType.AddInputIdField, addInputIdField);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.AddInputIdField, addInputIdField);
 
 
             var overlayFieldDescriptors = ((ISelectedFieldsParameter)parameters["OverlayFields"]).SelectedFields;
 
             if (overlayFieldDescriptors?.Count() is int overlayFieldsCount && overlayFieldsCount > 0)
             {
-                Context.AddStatistics(StatisticsPropertyType.OverlayFieldsCount, overlayFieldsCount);
+                StatisticsManager.SetValue(Name, StatisticsPropertyType.OverlayFieldsCount, overlayFieldsCount);
             }
 
             var addOverlayIdFieldValue = (FieldParameter)parameters["overlayIdField"];
             var addOverlayIdFieldName = addOverlayIdFieldValue.Value;
             var addOverlayIdField = (addOverlayIdFieldValue.AddField && !string.IsNullOrEmpty(addOverlayIdFieldName));
-            Context.AddStatistics(StatisticsPropertyType.AddOverlayIdField, addOverlayIdField);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.AddOverlayIdField, addOverlayIdField);
 
 
             var xytoleranceValue = (LinearUnitParameter)parameters["xyTolerance"];
-            Context.AddStatistics(StatisticsPropertyType.ToleranceUnits, xytoleranceValue.SelectedUnits);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.ToleranceUnits, xytoleranceValue.SelectedUnits);
             var xyTolerance = new Distance
             {
                 Units = xytoleranceValue.SelectedUnits != default ? xytoleranceValue.SelectedUnits.ToLinearUnit() : null,
                 Value = xytoleranceValue.Value.GetValueOrDefault()
             };
 
-            var inputFeatureSource = inputDataSource.GetFeatureSource();
+            var inputFeatureSource = inputDataSource.ToFeatureSource();
             var identityOptions = new SyncOptions
             {
                 FeatureSource = inputFeatureSource,
                 UseSelection = useInputSelection,
                 InputFields = inputFieldDescriptors?.ToList(),
-                Destination = overlayDataSource.GetFeatureSource(),
+                Destination = overlayDataSource.ToFeatureSource(),
                 SkipInvalid = useOverlaySelection,
                 ExtraFields = overlayFieldDescriptors?.ToList(),
                 WorkspacePath = outputWorkspace,
@@ -304,9 +304,9 @@ namespace SoldeVik.TelroDor.Tools.Identity
             bool? hasZ = null;
             await QueuedTask.Run(() =>
             {
-                geomType = inputFeatureSource.GetShapeType();
-                hasM = inputFeatureSource.HasM();
-                hasZ = inputFeatureSource.HasZ();
+                geomType = inputFeatureSource.GetGeometryType();
+                hasM = inputFeatureSource.HasMeasures();
+                hasZ = inputFeatureSource.GetHasZ();
             });
 
             var job = new FieldSyncJob(identityOptions, geomType);
@@ -360,7 +360,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
         {
             var overlayFeatures = Parameters["OverlayFeatures"];
             var inputFeatures = Parameters["InputFeatures"];
-            return Context.UpdateOutputFeatureClass(inputFeatures, overlayFeatures, false, false);
+            return LayerSourceHelpers.DispatchAsync(Name, Parameters["OutputFeatureClass"], inputFeatures, false, false);
         }
 
         private Task UpdateUnits()
