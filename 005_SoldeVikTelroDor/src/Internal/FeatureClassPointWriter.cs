@@ -124,7 +124,7 @@ internal sealed class FeatureClassPointWriter
         SpatialReference sourceSpatialReference = InstanceHolder13312.dtgm(source);
         bool useZ = this.IsEnabled && SelfHolder0763.dwbq(source) & SelfHolder0763.dwbq(overlay);
         if (this.cancelTracker != null)
-            CancelTrackerCheck.dshc(this.cancelTracker);
+            CancelTrackerCheck.ThrowIfCancelled(this.cancelTracker);
         using (InsertCursor insertCursor = this.TargetFeatureClass.CreateInsertCursor())
         {
             using (RowBuffer rowBuffer = this.TargetFeatureClass.CreateRowBuffer())
@@ -159,7 +159,7 @@ internal sealed class FeatureClassPointWriter
                             ProfileBinder.ehuk(this.cancelTracker, string.Format(ProfileZone.ehui(), (object)this.processedCount, (object)this.totalCount));
                             SelfHolder3193.dwui(this.cancelTracker, this.processedCount);
                             if (this.cancelTracker != null)
-                                CancelTrackerCheck.dshc(this.cancelTracker);
+                                CancelTrackerCheck.ThrowIfCancelled(this.cancelTracker);
                         }
                     }
                 }
@@ -202,7 +202,7 @@ internal sealed class FeatureClassPointWriter
                 }
             }
             if (cancelTracker != null)
-                CancelTrackerCheck.dshc(cancelTracker);
+                CancelTrackerCheck.ThrowIfCancelled(cancelTracker);
         }
         return points;
     }
@@ -325,7 +325,7 @@ internal sealed class FeatureClassPointWriter
                 {
                     using (Feature feature = features.Current)
                     {
-                        yield return GeometryExtensions.GetShape<MapPoint>(feature);
+                        yield return ((MapPoint)feature.GetShape());
                     }
                 }
             }

@@ -251,12 +251,12 @@ namespace SoldeVik.TelroDor.Internal
                System.Collections.Generic.IEnumerable<System.ValueTuple<ArcGIS.Core.Geometry.MapPoint, double>> points = System.Linq.Enumerable.Select<ArcGIS.Core.Data.Feature, System.ValueTuple<ArcGIS.Core.Geometry.MapPoint, double>>(
                   System.Linq.Enumerable.Where<ArcGIS.Core.Data.Feature>(cursor.AsFeatures(), new System.Func<ArcGIS.Core.Data.Feature, bool>((ArcGIS.Core.Data.Feature feature) =>
                   {
-                     return !GeometryExtensions.GetShape<ArcGIS.Core.Geometry.MapPoint>(feature).IsEmpty;
+                     return !((ArcGIS.Core.Geometry.MapPoint)feature.GetShape()).IsEmpty;
                   })),
                   new System.Func<ArcGIS.Core.Data.Feature, System.ValueTuple<ArcGIS.Core.Geometry.MapPoint, double>>(context.ExtractPointValue));
                builder.AddPoints(points);
                context.CancelTracker.ThrowIfCancellationRequested();
-               context.CancelTracker.InitCancelTracker(0L);
+               context.CancelTracker.SetPosition(0L);
                long totalCells = width * height;
                long processedCells = 0L;
                RasterInfo block;
@@ -292,7 +292,7 @@ namespace SoldeVik.TelroDor.Internal
                      }
                      for (int row = 0; row < blockRows; row++)
                      {
-                        context.CancelTracker.InitCancelTracker((int)(100L * processedCells / totalCells));
+                        context.CancelTracker.SetPosition((int)(100L * processedCells / totalCells));
                         context.CancelTracker.ThrowIfCancellationRequested();
                         System.Collections.Generic.IReadOnlyList<System.Tuple<int, int>> rowSpans = coverage.Outlines[topRow + blockRows - 1 - row];
                         System.Collections.Generic.IEnumerator<System.Tuple<int, int>> spans = rowSpans == null ? null : System.Linq.Enumerable.TakeWhile<System.Tuple<int, int>>(
@@ -342,7 +342,7 @@ namespace SoldeVik.TelroDor.Internal
                         pixelBlock.SetNoDataMask(0, System.Linq.Enumerable.ToArray<bool>(System.Linq.Enumerable.Cast<bool>(noDataMask)));
                      }
                   }
-                  context.CancelTracker.InitCancelTracker((int)(100L * processedCells / totalCells));
+                  context.CancelTracker.SetPosition((int)(100L * processedCells / totalCells));
                   context.CancelTracker.ThrowIfCancellationRequested();
                   pixelBlock.SetPixelData(0, pixels);
                   raster.Write(segment.StartColumn, topRow, pixelBlock);
@@ -382,7 +382,7 @@ namespace SoldeVik.TelroDor.Internal
          {
             try
             {
-               ArcGIS.Core.Geometry.MapPoint point = GeometryExtensions.GetShape<ArcGIS.Core.Geometry.MapPoint>(feature);
+               ArcGIS.Core.Geometry.MapPoint point = ((ArcGIS.Core.Geometry.MapPoint)feature.GetShape());
                object value = feature[this.FieldIndex];
                double measure;
                if (value != null && !System.Convert.IsDBNull(value))

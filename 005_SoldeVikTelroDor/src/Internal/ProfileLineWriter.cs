@@ -146,7 +146,7 @@ internal sealed class ProfileLineWriter
             }
         }
 
-        ct.InitCancelTracker(100);
+        ct.SetPosition(100);
         ct.SetMessage(string.Format(Strings.MsgWritingContourLevel, levelCount, levelCount));
     }
 

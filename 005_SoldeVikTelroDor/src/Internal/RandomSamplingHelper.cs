@@ -42,17 +42,17 @@ namespace SoldeVik.TelroDor.Internal
 
         public async Task RunAsync(ICancelTracker tracker = null)
         {
-            tracker?.Progress(0, 100, 1);
+            tracker?.InitCancelTracker(0, 100, 1);
             RandomSamplingToolBase tool = _settings.FeatureClass != null
                 ? new RandomSamplingInFeaturesTool(_settings)
                 : new RandomSamplingInExtentTool(_settings);
             tracker?.SetMessage(Properties.Resources.RandomSamplingPoints_Running);
 
-            tracker?.Progress(5);
+            tracker?.SetPosition(5);
             await tool.ExecuteAsync(tracker);
 
             CheckCancellation(tracker);
-            tracker?.Progress(100);
+            tracker?.SetPosition(100);
         }
 
         internal static void CheckCancellation(ICancelTracker tracker)

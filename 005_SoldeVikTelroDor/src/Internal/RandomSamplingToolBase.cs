@@ -100,7 +100,7 @@ namespace SoldeVik.TelroDor.Internal
       OutputFeatureClass = await DatasetUtilities.OpenDatasetAsync<FeatureClass>(OutputPath);
       if (OutputFeatureClass == null)
         Log.Error(string.Concat(StringResourceDecoder.Decrypt("", 58094), OutputPath, StringResourceDecoder.Decrypt("", 61348)));
-      cancelTracker.Progress = 10L;
+      cancelTracker.SetPosition(10L);
       ThrowIfCancelled(cancelTracker);
       cancelTracker.Message = Properties.Resources.GeneratingRandomPoints;
       ProcessFeatureClass(OutputFeatureClass, cancelTracker);

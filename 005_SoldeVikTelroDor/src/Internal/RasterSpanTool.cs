@@ -148,7 +148,7 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
                     var value = feature[valueFieldIndex];
                     if (value is null or DBNull) return null;
 
-                    var line = GeometryExtensions.GetShape<Polyline>(feature);
+                    var line = ((Polyline)feature.GetShape());
                     if (line.IsNullOrEmpty()) return null;
 
                     line = GeometryExtensions5.Normalize<Polyline>(line);
@@ -191,7 +191,7 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
         var blockTop = 0;
 
         cancelTracker.ThrowIfCancellationRequested();
-        cancelTracker.InitCancelTracker(0L);
+        cancelTracker.SetPosition(0L);
         cancelTracker.SetMessage(Res.MsgBuildingRaster);
         for (var row = 0; row < height; row++)
         {
@@ -255,13 +255,13 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
             }
 
             cancelTracker.ThrowIfCancellationRequested();
-            cancelTracker.InitCancelTracker(100 * row / height);
+            cancelTracker.SetPosition(100 * row / height);
         }
 
         pixelBlock!.SetPixelData(0, pixels);
         if (mask != null) pixelBlock.SetNoDataMask(0, mask.ToNoDataMask());
         raster.Write(0, blockTop, pixelBlock);
-        cancelTracker.InitCancelTracker(100L);
+        cancelTracker.SetPosition(100L);
         #endregion Build Raster
     }
 

@@ -159,7 +159,7 @@ namespace SoldeVik.TelroDor.Internal
 				{
 					yield return LineMidpointResolver.dzos(InstanceHolder26211.dtqk(), polyline,
 						(double)index / (double)last, true, 0.0d, SegmentExtensionType.NoExtension);
-					CancelTrackerCheck.dshc(cancelTracker);
+					CancelTrackerCheck.ThrowIfCancelled(cancelTracker);
 					index++;
 				}
 			}
@@ -185,7 +185,7 @@ namespace SoldeVik.TelroDor.Internal
 						yield return LineMidpointResolver.dzos(InstanceHolder26211.dtqk(), polyline,
 							distance, false, 0.0d, SegmentExtensionType.NoExtension);
 						distance += this.owner.Spacing;
-						CancelTrackerCheck.dshc(cancelTracker);
+						CancelTrackerCheck.ThrowIfCancelled(cancelTracker);
 					}
 				}
 				else if(direction == PointDirection.END_TO_START)
@@ -196,7 +196,7 @@ namespace SoldeVik.TelroDor.Internal
 						yield return LineMidpointResolver.dzos(InstanceHolder26211.dtqk(), polyline,
 							distance, false, 0.0d, SegmentExtensionType.NoExtension);
 						distance -= this.owner.Spacing;
-						CancelTrackerCheck.dshc(cancelTracker);
+						CancelTrackerCheck.ThrowIfCancelled(cancelTracker);
 					}
 				}
 			}
@@ -283,7 +283,7 @@ namespace SoldeVik.TelroDor.Internal
 					}
 					if(cancelTracker != null)
 					{
-						CancelTrackerCheck.dshc(cancelTracker);
+						CancelTrackerCheck.ThrowIfCancelled(cancelTracker);
 					}
 				}
 				return result;

@@ -74,7 +74,7 @@ namespace SoldeVik.TelroDor.Internal
                 ParentCursor = component;
                 var source = (FeatureSource)ParentCursor.Source;
                 PendingGeometries = new Stack<Geometry>();
-                _shapeFieldName = source.ShapeFieldName;
+                _shapeFieldName = source.GetGeometryFieldName();
                 _oidFieldName = source.ObjectIdFieldName;
             }
 
@@ -266,7 +266,7 @@ namespace SoldeVik.TelroDor.Internal
 
                 var geometry = feature.GetShape();
                 var sourceLayer = ParentCursor.SourceLayer;
-                var shapeFieldName = sourceLayer.ShapeFieldName;
+                var shapeFieldName = sourceLayer.GetGeometryFieldName();
 
                 var filter = new SpatialQueryFilter()
                 {
@@ -341,7 +341,7 @@ namespace SoldeVik.TelroDor.Internal
 
                 var geometries = new Stack<Geometry>();
 
-                var shapeFieldName = ParentCursor.SourceLayer.ShapeFieldName;
+                var shapeFieldName = ParentCursor.SourceLayer.GetGeometryFieldName();
                 var hasZ = polyline.HasZ;
                 var hasM = polyline.HasM;
                 var builder = new PolylineBuilderEx(polyline.SpatialReference)
@@ -392,7 +392,7 @@ namespace SoldeVik.TelroDor.Internal
                         {
                             using (feature_)
                             {
-                                var point = GeometryExtensions.GetShape<MapPoint>(feature_);
+                                var point = ((MapPoint)feature_.GetShape());
                                 if (point.IsEmpty)
                                     continue;
 

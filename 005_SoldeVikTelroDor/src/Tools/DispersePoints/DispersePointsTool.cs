@@ -249,8 +249,8 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
             bool? hasZ = null;
             await QueuedTask.Run(() =>
             {
-                hasM = inputFeatureSource.HasM();
-                hasZ = inputFeatureSource.HasZ();
+                hasM = inputFeatureSource.HasMeasures();
+                hasZ = inputFeatureSource.GetHasZ();
             });
 
             var executor = new DispersePointsTool2(settings)

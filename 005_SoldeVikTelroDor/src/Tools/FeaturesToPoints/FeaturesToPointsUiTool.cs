@@ -268,8 +268,8 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             bool? hasZ = null;
             await QueuedTask.Run(() =>
             {
-                hasM = inputFeatureSource.HasM;
-                hasZ = inputFeatureSource.HasZ;
+                hasM = inputFeatureSource.HasMeasures();
+                hasZ = inputFeatureSource.GetHasZ();
             });
 
             var cco = new CreatePointFeatureTool(cofn);
