@@ -13,31 +13,32 @@ internal sealed class AddFieldCommand : FeatureClassTaskBase<AddFieldParameters>
     protected override async Task PrepareAsync(ICancelTracker cancelTracker)
     {
         string fieldName = source.FieldName;
-        FeatureClass featureClass = FeatureClass;
+        FeatureClass featureClass = TargetFeatureClass;
 
         if (string.IsNullOrEmpty(fieldName) || featureClass.GetDefinition().FindField(fieldName) >= 0)
             return;
 
         cancelTracker?.SetMessage(string.Format(Properties.Resources.AddingFieldMessage, fieldName));
 
-        IGPResult result = await GeoprocessingHelpers.AddFieldAsync(featureClass, fieldName, FieldType.Double, 0, 0, 255, "", true, false, "", null);
+        IGPResult result = await GeoprocessingHelpers.AddField(featureClass, fieldName, FieldType.Double, 0, 0, 255, "", true, false, "", null);
         GeoprocessingHelpers.CheckResult(result, GeoprocessingHelpers.ToolNames.AddField);
     }
 
     protected override async Task FinalizeAsync(ICancelTracker cancelTracker)
     {
-        FeatureClass featureClass = FeatureClass;
+        FeatureClass featureClass = TargetFeatureClass;
         int fieldIndex = featureClass.GetDefinition().FindField(source.FieldName);
 
-        FeatureLabelSource labelSource = new FeatureLabelSource(source.Layer, source.UseSelection, fieldIndex, source.Source, source.IsEnabled, source.Tolerance, source.Offset, source.Rotation);
+        FeatureLabelSource labelSource = new FeatureLabelSource(source.Selection, source.Source, fieldIndex, source.Tolerance, source.Offset, source.Rotation, source.UseSelection, source.IsEnabled);
 
         EditOperation editOperation = CreateEditOperation("");
         editOperation.Callback(delegate(EditOperation.IEditContext context)
         {
             context.Invalidate(featureClass);
-            labelSource.Apply(cancelTracker, null);
+            labelSource.Execute(cancelTracker, null);
         }, featureClass);
 
-        await editOperation.ExecuteAsync().ThrowIfFailed(true);
+        if (!await editOperation.ExecuteAsync())
+            throw new GPException(editOperation.ErrorMessage);
     }
 }

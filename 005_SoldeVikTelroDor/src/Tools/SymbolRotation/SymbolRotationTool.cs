@@ -53,7 +53,7 @@ namespace SoldeVik.TelroDor.Tools.SymbolRotation
             //angle field
             var angleFieldParameter = new FieldParameter(Name, ParameterNames.AngleField, ParameterType.Required, ParameterDirection.Input);
             angleFieldParameter.Value = "Angle";
-            angleFieldParameter.AddFieldType(FieldType.Double);
+            angleFieldParameter.FieldType = FieldType.Double;
             angleFieldParameter.AddHostParameter(inputParameter);
 
             //rotation style
@@ -223,19 +223,19 @@ namespace SoldeVik.TelroDor.Tools.SymbolRotation
             //calculate angles
             var addFieldParameters = new AddFieldParameters
             {
-                InputFeatures = inputFeatures,
-                InputSelectionOnly = inputSelectionOnly,
-                BaselineFeatures = baselineSource.ToFeatureSource(),
-                BaselineSelectionOnly = baselineSelectionOnly,
-                AngleFieldName = angleFieldName,
-                Buffer = buffer,
-                AngleCorrection = angleCorrection,
-                RotationStyle = rotationStyle
+                Selection = inputFeatures,
+                UseSelection = inputSelectionOnly,
+                Source = baselineSource.ToFeatureSource(),
+                IsEnabled = baselineSelectionOnly,
+                FieldName = angleFieldName,
+                Tolerance = buffer,
+                Offset = angleCorrection,
+                Rotation = rotationStyle
             };
-            await addFieldParameters.CreateProcessor().RunAsync(trackCancel);
+            await new AddFieldCommand(addFieldParameters).ExecuteAsync(trackCancel);
 
             //apply rotation to the layer of the input points
-            var outputFeatureLayer = await inputFeatures.GetFeatureLayerAsync();
+            var outputFeatureLayer = await inputFeatures.CreateLayerAsync();
             if (outputFeatureLayer != null)
             {
                 await QueuedTask.Run(() => ApplyRotationStyle(outputFeatureLayer, rotationStyle, angleFieldName));
@@ -252,7 +252,7 @@ namespace SoldeVik.TelroDor.Tools.SymbolRotation
                 var renderer = featureLayer.GetRenderer() as CIMSimpleRenderer;
                 if (renderer == null)
                 {
-                    Logger.Warn("Symbol rotation requires a single symbol renderer");
+                    Logger.Warning("Symbol rotation requires a single symbol renderer");
                     return;
                 }
                 //get visual variables
