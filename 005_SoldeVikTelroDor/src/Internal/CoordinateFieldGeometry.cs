@@ -108,7 +108,7 @@ namespace SoldeVik.TelroDor.Internal
 			{
 				try
 				{
-					var polygon = f.GetShape<Polygon>();
+					var polygon = ((Polygon)f.GetShape());
 					if (polygon.IsEmpty)
 						return null;
 					switch (this.PointLocation)
@@ -150,7 +150,7 @@ namespace SoldeVik.TelroDor.Internal
 			{
 				try
 				{
-					var l = f.GetShape<Polyline>();
+					var l = ((Polyline)f.GetShape());
 					if (l == null || l.IsEmpty)
 						return null;
 					switch (this.PointLocation)

@@ -82,7 +82,7 @@ internal abstract class DataLoaderBase<T>
             : await DatasetUtilities.OpenDatasetAsync<Table>(DatasetName);
         if (Table is null) Trace.TraceWarning(StringResourceDecoder.Decrypt("", 61356) + DatasetName + StringResourceDecoder.Decrypt("", 59318));
 
-        IGPResult result = await QueuedTask.Run(() => Source.DataSource.GetCountAsync(null, GPExecuteToolFlags.None));
+        IGPResult result = await GeoprocessingHelpers.GetCount(Source.DataSource, null, GPExecuteToolFlags.None);
         if (!result.IsFailed && int.TryParse(result.ReturnValue, out int count)) cancellable.InitCancelTracker(0L, count, 1L);
 
         ObjectIds = await QueuedTask.Run(() => LoadObjectIds());
@@ -102,7 +102,7 @@ internal abstract class DataLoaderBase<T>
 
     protected virtual Task PrepareOutputAsync(string path)
     {
-        return GeometryKind.HasValue ? path.AddLayerToMapAsync(null) : path.AddTableToMapAsync();
+        return GeometryKind.HasValue ? MapHelpers.AddLayerAsync(path, null) : path.AddTableToMapAsync();
     }
 
     protected virtual bool CanExecute(ICancelTracker cancellable)
@@ -110,7 +110,7 @@ internal abstract class DataLoaderBase<T>
         return true;
     }
 
-    protected virtual Task<bool> CheckSourceExistsAsync(ICancelTracker cancellable) => QueuedTask.Run(() => WorkspaceHelpers.DatasetExists(Source.Path, Source.Name));
+    protected virtual Task<bool> CheckSourceExistsAsync(ICancelTracker cancellable) => QueuedTask.Run(() => DatasetUtilities.DatasetExists(Source.Path, Source.Name));
 
     protected virtual async Task RunToolAsync(ICancelTracker cancellable)
     {
@@ -153,7 +153,7 @@ internal abstract class DataLoaderBase<T>
 
         FieldDescriptor field = new();
         field.Name = fieldName;
-        field.AliasName = fieldName;
+        field.Alias = fieldName;
         field.DataType = sourceField.DataType;
         field.IsBigInteger = sourceField.IsBigInteger;
         if (await AddField(DatasetName!, Table!, field))
@@ -194,7 +194,7 @@ internal abstract class DataLoaderBase<T>
         IReadOnlyList<Field> fields = table.GetDefinition().GetFields();
         string fieldName = FieldNames.GetUniqueName(field.Name, fieldType, fields, path);
 
-        IGPResult r = await GeoprocessingHelpers.AddField(path, fieldName, fieldType, field.Precision, field.Scale, field.Length, field.AliasName, field.IsNullable, false, String.Empty, default);
+        IGPResult r = await GeoprocessingHelpers.AddField(path, fieldName, fieldType, field.Precision, field.Scale, field.Length, field.Alias, field.IsNullable, false, String.Empty, default);
         GeoprocessingHelpers.LogResult(r, GeoprocessingHelpers.ToolNames.AddField);
         return !r.IsCanceled && !r.IsFailed;
     }
