@@ -13,6 +13,9 @@ namespace SoldeVik.TelroDor.Internal
         public static readonly IReadOnlyCollection<Units> GeographicUnits = Enum.GetValues<Units>().Where(u => u != Units.Unknown).ToArray();
         public static readonly IReadOnlyCollection<Units> AllUnits = Enum.GetValues<Units>();
 
+        /// <summary>The angular units: those of a geographic coordinate system that aren't linear.</summary>
+        public static readonly IReadOnlyCollection<Units> AngularUnits = GeographicUnits.Except(LinearUnits).ToArray();
+
         public static readonly IReadOnlyCollection<XtAreaUnits> AreaUnits = Enum.GetValues<XtAreaUnits>().Where(u => u != XtAreaUnits.UnknownAreaUnits).ToArray();
         public static readonly IReadOnlyCollection<XtAreaUnits> ExtendedAreaUnits;
 
@@ -21,6 +24,10 @@ namespace SoldeVik.TelroDor.Internal
 
         /// <summary>The area units offered while the coordinate system is unknown: all, the unknown unit among them.</summary>
         public static readonly IReadOnlyCollection<XtAreaUnits> DefaultAreaUnits = Enum.GetValues<XtAreaUnits>();
+
+        /// <summary>The unit's factor to meters (linear units) or radians (angular units).</summary>
+        public static double GetConversionFactor(Units unit) =>
+            typeof(Units).GetField(unit.ToString()).GetCustomAttribute<ConversionFactorAttribute>().Factor;
 
         /// <summary>The member of <see cref="Units"/> whose conversion factor is the unit's, of the unit's kind; <see cref="Units.Unknown"/> if none.</summary>
         public static Units FromUnit(Unit unit)

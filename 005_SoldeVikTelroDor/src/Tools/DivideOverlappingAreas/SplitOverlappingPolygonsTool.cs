@@ -106,10 +106,10 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
         IToolMessages? messages = null)
     {
         var inputDataSourceParameter = (SourceItemList)parameters["in_features"];
-        var dataSource = inputDataSourceParameter.GetDataSource();
+        var dataSource = inputDataSourceParameter.FirstEntry;
 
-        var useSelection = options?.ExecutedFromButton == true || 
-                           inputDataSourceParameter.HasSelection() ||
+        var useSelection = options?.Enabled == true || 
+                           inputDataSourceParameter.HasSelection.GetValueAsync() ||
                            await inputDataSourceParameter.IsSelectionUsedAsync();
 
         var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters["out_feature_class"];
@@ -123,7 +123,7 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
 
         var outputWorkspace = outputFeatureClassParameter.Workspace;
         var outputName = outputFeatureClassParameter.DatasetName;
-        var outputPath = outputFeatureClassParameter.CatalogPath;
+        var outputPath = outputFeatureClassParameter.Location;
 
         var p = (FieldParameter)parameters["id_field_name"];
         var idFieldName = p.Value;
@@ -152,7 +152,7 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
         {
             var p = (FieldParameter)Parameters["id_field_name"];
             p.Value = IdField.FieldName;
-            p.Enabled = IdField.Enabled;
+            p.Enabled = IdField.Add;
         }
     }
 
@@ -166,7 +166,7 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
         }
 
         var p = (FieldParameter)Parameters["id_field_name"];
-        IdField.Enabled = p.Enabled;
+        IdField.Add = p.Enabled;
         IdField.FieldName = p.Value;
     }
 }
