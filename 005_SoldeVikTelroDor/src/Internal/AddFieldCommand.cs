@@ -29,7 +29,7 @@ internal sealed class AddFieldCommand : FeatureClassTaskBase<AddFieldParameters>
         FeatureClass featureClass = TargetFeatureClass;
         int fieldIndex = featureClass.GetDefinition().FindField(source.FieldName);
 
-        FeatureLabelSource labelSource = new FeatureLabelSource(source.Selection, source.Source, fieldIndex, source.Tolerance, source.Offset, source.Rotation, source.UseSelection, source.IsEnabled);
+        FeatureLabelSource labelSource = new FeatureLabelSource(source.FeatureSource, source.Source, fieldIndex, source.Tolerance, source.Offset, source.Rotation, source.UseSelection, source.IsEnabled);
 
         EditOperation editOperation = CreateEditOperation("");
         editOperation.Callback(delegate(EditOperation.IEditContext context)

@@ -42,7 +42,7 @@ namespace SoldeVik.TelroDor.Internal
 
         #region Properties
 
-        protected FeatureClass TargetFeatureClass => source.Selection.GetFeatureClass();
+        protected FeatureClass TargetFeatureClass => source.FeatureSource.GetFeatureClass();
         #endregion
 
         #region Public Methods
@@ -53,7 +53,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public async Task ExecuteAsync(ICancelTracker cancelTracker)
         {
-            var tool = source.Selection;
+            var tool = source.FeatureSource;
             if (tool == null)
                 throw new GPException("Feature Layer is not set.");
             if (!CanExecute(cancelTracker))

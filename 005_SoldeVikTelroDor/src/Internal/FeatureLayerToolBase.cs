@@ -124,7 +124,7 @@ internal abstract class FeatureLayerToolBase : CategorizedComponent
             return;
 
         // Log tool click for statistics.
-        Statistics.Add(GetType(), StatisticsPropertyType.Click);
+        StatisticsManager.IncreaseValue(GetType().Name, StatisticsPropertyType.Click);
         try
         {
             var layers = this.GetLayers().ToList();
@@ -144,7 +144,7 @@ internal abstract class FeatureLayerToolBase : CategorizedComponent
         }
         finally
         {
-            Statistics.SetResult(GetType(), false);
+            StatisticsManager.CommitProperties(GetType().Name, false);
         }
     }
 
@@ -169,7 +169,7 @@ internal abstract class FeatureLayerToolBase : CategorizedComponent
             return;
 
         // Log tool click for statistics.
-        Statistics.Add(GetType(), StatisticsPropertyType.Click);
+        StatisticsManager.IncreaseValue(GetType().Name, StatisticsPropertyType.Click);
         try
         {
             await XtSingleton<OverlayManager>.Instance.RefreshAsync(mapView, this.overlay);
@@ -193,7 +193,7 @@ internal abstract class FeatureLayerToolBase : CategorizedComponent
         }
         finally
         {
-            Statistics.SetResult(GetType(), false);
+            StatisticsManager.CommitProperties(GetType().Name, false);
         }
     }
     protected virtual Task<(string Message, IEnumerable<FeatureLayer> layers)> Validate(IEnumerable<FeatureLayer> a)

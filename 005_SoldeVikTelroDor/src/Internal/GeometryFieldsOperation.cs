@@ -22,7 +22,7 @@ internal sealed class GeometryFieldsOperation : FeatureClassTaskBase<GeometryMea
 		FeatureClass featureClass = TargetFeatureClass;
 		List<GeoprocessingHelpers.FieldDefinition> fields = new List<GeoprocessingHelpers.FieldDefinition>();
 		FeatureClassDefinition definition = featureClass.GetDefinition();
-		GeometryType geometryType = definition.GetShapeType();
+		GeometryType geometryType = definition.GetShapeType().ToGeometryType();
 
 		GeometryParameter[] parameters;
 		if (geometryType == GeometryType.Polyline)
@@ -62,14 +62,14 @@ internal sealed class GeometryFieldsOperation : FeatureClassTaskBase<GeometryMea
 
 	protected override async Task FinalizeAsync(ICancelTracker cancelTracker)
 	{
-		FeatureSource featureSource = source.Selection;
+		FeatureSource featureSource = source.FeatureSource;
 		bool selectedOnly = source.UseSelection;
 		IReadOnlyDictionary<GeometryParameter, string> fieldNames = source.FieldNames;
 		SpatialReference sourceReference = featureSource.SpatialReference;
 		SpatialReference outputReference = source.SpatialReference;
 		GeometryTarget target = null;
 		ProjectionTransformation transformation = ProjectionTransformation.Create(sourceReference, outputReference, featureSource.GetFeatureClass().GetExtent());
-		GeometryType geometryType = featureSource.GetGeometryType();
+		GeometryType geometryType = featureSource.GetGeometryType().ToGeometryType();
 		string fieldName;
 
 		if (geometryType == GeometryType.Polyline)

@@ -354,7 +354,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
       var inputDataSource = pInputDataSource.FirstEntry;
 
       var outputName = inputDataSource != null
-        ? await inputDataSource.GetNameAsync()
+        ? inputDataSource.ToSource()?.Name
         : null;
 
       await pOutput.SetDefaultNameAsync(outputName);
@@ -376,7 +376,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
 
       foreach (var description in fieldsParameter.Descriptions)
       {
-        description.Value.FieldType = fieldTypes[description.Key];
+        description.Value.FieldType = fieldTypes[description.Key].ToToolsFieldType();
       }
 
       var inputDataSource = ((IDataSourceCollection2)Parameters[InputFeaturesParamName]).Selected;

@@ -80,7 +80,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
 
             var settings = new GeometryMeasurementSettings
             {
-                Selection = inputDataSource.ToFeatureSource(),
+                FeatureSource = inputDataSource.ToFeatureSource(),
                 UseSelection = useSelection,
                 FieldNames = fieldNames,
                 SpatialReference = outputSatialReference,

@@ -139,7 +139,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             var outputParameter = (OutputFeatureClassParameter) Parameters[OutputFeaturesParamName];
 
             var dataSource = inputDataSource.FirstEntry;
-            var outputPath = dataSource != null ? await dataSource.GetPathAsync() : null;
+            var outputPath = dataSource != null ? dataSource.ToSource()?.GetFullPath() : null;
 
             await outputParameter.SetAsText(outputPath);
         }

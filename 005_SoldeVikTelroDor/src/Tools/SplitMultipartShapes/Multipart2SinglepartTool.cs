@@ -49,7 +49,7 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
             {
                 SplitMultipartMethod.SPLIT_INTO_PARTS
             };
-            if (InputFeaturesParameter.FirstEntry.ToFeatureSource().GetGeometryType() != SoldeVik.TelroDor.Objects.Geometry.GeometryType.Multipoint)
+            if (InputFeaturesParameter.FirstEntry.ToFeatureSource().GetGeometryType().ToGeometryType() != SoldeVik.TelroDor.Objects.Geometry.GeometryType.Multipoint)
                 splitMethods.Add(SplitMultipartMethod.SPLIT_INTO_COMPONENTS);
 
             SplitMethodParameter.SetValues(splitMethods.ToArray(), SplitMultipartMethod.SPLIT_INTO_PARTS);

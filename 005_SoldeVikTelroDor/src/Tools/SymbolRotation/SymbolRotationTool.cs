@@ -223,7 +223,7 @@ namespace SoldeVik.TelroDor.Tools.SymbolRotation
             //calculate angles
             var addFieldParameters = new AddFieldParameters
             {
-                Selection = inputFeatures,
+                FeatureSource = inputFeatures,
                 UseSelection = inputSelectionOnly,
                 Source = baselineSource.ToFeatureSource(),
                 IsEnabled = baselineSelectionOnly,
