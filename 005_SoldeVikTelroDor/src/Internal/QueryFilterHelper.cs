@@ -21,6 +21,8 @@ internal static class QueryFilterHelper
             AddWhereClause(filter, oidFieldName + " < 0");
     }
 
+    public static void SetWhereClause(QueryFilter filter, string whereClause) => filter.WhereClause = whereClause;
+
     public static QueryFilter AddWhereClause(QueryFilter filter, string whereClause)
     {
         if (String.IsNullOrWhiteSpace(whereClause))

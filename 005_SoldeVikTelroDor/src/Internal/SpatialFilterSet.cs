@@ -87,7 +87,7 @@ namespace SoldeVik.TelroDor.Internal
       };
 
       long rowCount = 0;
-      using (RowCursor cursor = query.Search(null, ref rowCount))
+      using (RowCursor cursor = query.OpenCursor(null, out rowCount))
       {
         while (cursor.MoveNext())
         {
