@@ -33,7 +33,7 @@ namespace SoldeVik.TelroDor.Internal
             builder.AddPoints(vertices);
 
             var ring = builder.ToPolygon();
-            var segments = ring == null ? System.Array.Empty<Segment>() : ring.GetSegments().ToArray();
+            var segments = ring == null ? System.Array.Empty<Segment>() : ring.Parts.SelectMany(p => p).ToArray();
             if (segments.Length != 0)
                 _polygonBuilder.AddSegments(segments);
 

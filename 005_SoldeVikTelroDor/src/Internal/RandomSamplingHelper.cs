@@ -57,7 +57,7 @@ namespace SoldeVik.TelroDor.Internal
 
         internal static void CheckCancellation(ICancelTracker tracker)
         {
-            tracker?.CancelTest();
+            tracker?.ThrowIfCancellationRequested();
         }
     }
 

@@ -78,7 +78,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 				        result.AddError(ValidationMessages.InvalidOutput, ErrorSeverity.High);
 			        break;
 		        case nameof(ParameterNames.IdFieldName):
-			        result.ValidateField((FieldParameter)param,
+			        ParameterValidator.ValidateOidFields(result, (FieldParameter)param,
 			                             (IDataSourceCollection2)Parameters[nameof(ParameterNames.InputFeatures)],
 			                             (IDatasetSource)Parameters[nameof(ParameterNames.OutputFeatures)],
 			                             null,

@@ -76,7 +76,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                     }
                     break;
                 case ParameterNames.IdFieldName:
-                    ParameterUtils.ValidateIdField(result, (FieldParameter)param, (IDataSourceCollection2)Parameters[ParameterNames.InputFeatures], (IDatasetSource)Parameters[ParameterNames.OutputFeatures], null, true);
+                    ParameterValidator.ValidateOidFields(result, (FieldParameter)param, (IDataSourceCollection2)Parameters[ParameterNames.InputFeatures], (IDatasetSource)Parameters[ParameterNames.OutputFeatures], null, true);
                     break;
                 case ParameterNames.Interval:
                     if (((LinearUnitParameter)param).Value <= 0)

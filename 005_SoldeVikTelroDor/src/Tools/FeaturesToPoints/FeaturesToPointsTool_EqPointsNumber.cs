@@ -93,7 +93,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                     }
                 case ParameterNames.IdFieldName:
                     {
-                        ParameterUtils.ValidateFieldParameter(
+                        ParameterValidator.ValidateOidFields(
                             result,
                             (FieldParameter)param,
                             (IDataSourceCollection2)Parameters[ParameterNames.InputFeatures],

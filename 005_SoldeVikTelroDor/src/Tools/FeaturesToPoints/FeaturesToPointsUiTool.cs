@@ -150,7 +150,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                     break;
 
                 case ParameterNames.IdFieldName:
-                    ParameterHelper.ValidateFieldName(result, (FieldParameter) param,
+                    ParameterValidator.ValidateOidFields(result, (FieldParameter) param,
                                                       (IDataSourceCollection2) Parameters[ParameterNames.InputFeatures],
                                                       (IDatasetSource) Parameters[ParameterNames.OutputFeatures],
                                                       null, true);

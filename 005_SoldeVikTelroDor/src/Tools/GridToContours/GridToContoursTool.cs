@@ -243,7 +243,7 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
         private static Task<IMessageLog> ValidateZField(IMessageLog result, FieldParameter zFieldParameter, IParameterCollection parameters)
         {
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[Strings.ParameterNameOutputFeatureClass];
-            result.ValidateField(zFieldParameter, outputFeatureClassParameter, null, true);
+            ParameterValidator.ValidateFieldDescriptors(result, zFieldParameter, outputFeatureClassParameter, null, true);
 
             return Task.FromResult(result);
         }

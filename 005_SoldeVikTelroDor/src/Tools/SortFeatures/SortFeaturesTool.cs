@@ -126,7 +126,7 @@ using SoldeVik.TelroDor.UI.Dialogs;
                     }
                 case ParameterNames.IdField:
                     {
-                        result.ValidateNewField((FieldParameter)param,
+                        ParameterValidator.ValidateOidFields(result, (FieldParameter)param,
                                                 (IDataSourceCollection2)this.Parameters[ParameterNames.InputDataset],
                                                 (IDatasetSource)this.Parameters[ParameterNames.OutputDataset],
                                                 null,

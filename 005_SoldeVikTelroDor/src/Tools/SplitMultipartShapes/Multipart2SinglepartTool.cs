@@ -153,11 +153,11 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
             switch (name)
             {
                 case ParameterNames.OutputFeatures:
-                    if (!await InputFeaturesParameter.IsOutputSupported(param))
+                    if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(InputFeaturesParameter, param))
                         result.AddError(Internal.OutputFeatureClassParameter.OutputPathDerivedFromSelectionNotYetSupported, Internal.ErrorSeverity.High);
                     break;
                 case ParameterNames.IdField:
-                    result.ValidateField((Internal.FieldParameter)param, InputFeaturesParameter, OutputFeaturesParameter, null, true);
+                    ParameterValidator.ValidateOidFields(result, (Internal.FieldParameter)param, InputFeaturesParameter, OutputFeaturesParameter, null, true);
                     break;
                 default:
                     return result;                    

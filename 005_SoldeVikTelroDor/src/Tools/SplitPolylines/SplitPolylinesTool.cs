@@ -153,7 +153,7 @@ public sealed class SplitPolylinesTool : ToolBase {
                 result.AddError(Resources.ToleranceNegative, ErrorSeverity.High);
             }
         } else if (name == Parameters[7].Name) {
-            result.ValidateIdField((FieldParameter)param, (IDataSourceCollection2)Parameters[0], (IDatasetSource)Parameters[1], null, true);
+            ParameterValidator.ValidateOidFields(result, (FieldParameter)param, (IDataSourceCollection2)Parameters[0], (IDatasetSource)Parameters[1], null, true);
         }
 
         return result;
