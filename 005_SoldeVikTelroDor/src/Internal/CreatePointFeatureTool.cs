@@ -14,8 +14,8 @@ namespace SoldeVik.TelroDor.Internal
 
         protected override async Task ProcessAsync(ICancelTracker cancelTracker)
         {
-            var feature = new SampledPointCursor(this.Source.Geometry, this.Source.SpatialReference, null);
-            feature.TargetFeatureClass = this.FeatureClass;
+            var feature = new SampledPointCursor(this.Source.FeatureSource, this.Source.UseSelection, null);
+            feature.FeatureClass = this.FeatureClass;
             feature.ObjectIds = this.ObjectIds;
             feature.Category = this.Source.PointType;
             feature.Direction = this.Source.Direction;

@@ -95,7 +95,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                                        IToolMessages messages = null)
         {
             var inputDataSourceParameter = (SourceItemList)parameters[nameof(ParameterNames.InputFeatures)];
-            var datasource = EnterpriseDatasource.Create(inputDataSourceParameter);
+            var datasource = inputDataSourceParameter.FirstEntry;
 
             var useSelection = options?.Enabled == true || inputDataSourceParameter.UseSelection;
 
@@ -127,17 +127,17 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                                                           SoldeVik.TelroDor.Tools.Statistics.StatisticsPropertyType.AddInputIdField,
                                                           hasIdField);
 
-            var inputFeatureSource = EnterpriseDatasource.GetFeatureSource(datasource);
+            var inputFeatureSource = datasource.ToFeatureSource();
 
             var pointCreationOptions = new PointCreationOptions
             {
-                InputFeatureSource = inputFeatureSource,
+                FeatureSource = inputFeatureSource,
                 UseSelection = useSelection,
-                OutputWorkspace = outputWorkspace,
-                OutputFeatureClassName = outputFeatureClassName,
-                OutputFeatureDatasetName = outputFeatureDatasetName,
-                AddIdField = hasIdField,
-                IdFieldName = idFieldName,
+                WorkspacePath = outputWorkspace,
+                Name = outputFeatureClassName,
+                FeatureDatasetName = outputFeatureDatasetName,
+                AddSourceIdField = hasIdField,
+                SourceIdFieldName = idFieldName,
                 PointType = maxOffscreenDistance
             };
 

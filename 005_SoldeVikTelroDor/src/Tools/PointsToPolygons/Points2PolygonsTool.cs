@@ -120,7 +120,7 @@ public sealed class Points2PolygonsTool : ToolBase
             ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
         });
 
-        string outputFeatureClass = outputFeatureClassParameter.ValidateFeatureClassPath();
+        string outputFeatureClass = outputFeatureClassParameter.Location;
         string outputWorkspace = outputFeatureClassParameter.Workspace;
         string outputName = outputFeatureClassParameter.DatasetName;
 
@@ -132,7 +132,7 @@ public sealed class Points2PolygonsTool : ToolBase
 
         StatisticsManager.SetValue(Name, StatisticsPropertyType.ToleranceUnits, tolerance.SelectedUnits);
 
-        FeatureSource inputFeatureSource = dataSource.OpenFeatureSource();
+        FeatureSource inputFeatureSource = dataSource.ToFeatureSource();
 
         GroupingSettings processingParameters = new GroupingSettings
         {

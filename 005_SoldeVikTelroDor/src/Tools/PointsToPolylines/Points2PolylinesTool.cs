@@ -129,7 +129,7 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
 
             if (!useSelection)
             {
-                var selectionTask = inputDataSourceParameter.AddSelectedRowsParameter();
+                var selectionTask = inputDataSourceParameter.HasSelection.GetValueAsync();
                 if (!selectionTask.IsCompleted)
                 {
                     await selectionTask;
@@ -145,7 +145,7 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
             {
                 ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
                 ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useSelection);
-                outputFeatureClassParameter.UpdateTableWorkspace(Name);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             });
 
             string outputWorkspace = outputFeatureClassParameter.Workspace;
