@@ -62,43 +62,43 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                 DatasetType = XtDatasetType.FeatureClass,
                 GeometryTypes = new[] { GeometryType.Polygon, GeometryType.Polyline }
             };
-            var inputDataSourceParameter = FeatureClassParameter(Name, ParameterNames.InputFeatures, datasetOptions,
+            var inputDataSourceParameter = new SourceItemList(Name, ParameterNames.InputFeatures, datasetOptions,
                                                                  ParameterType.Required, false);
 
-            var outputFeatureClassParameter = OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures,
+            var outputFeatureClassParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures,
                                                                           ParameterType.Required);
-            outputFeatureClassParameter.GeometryType = GeometryType.Point;
-            outputFeatureClassParameter.AddInput(inputDataSourceParameter);
-            outputFeatureClassParameter.AddHostParameter(UpdateOutputFeatureClass);
+            outputFeatureClassParameter.Geometry = GeometryType.Point;
+            outputFeatureClassParameter.AddHostParameter(inputDataSourceParameter);
+            outputFeatureClassParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
-            var PointTypeParameter = EnumParameter<PointCategory>(Name, ParameterNames.PointType,
+            var PointTypeParameter = new EnumValueParameter<PointCategory>(Name, ParameterNames.PointType,
                                                                   ParameterType.Required, ParameterDirection.Input, null);
 
             PointTypeParameter.ValueChanged += PointTypeParameter_ValueChanged;
 
-            var PointDirectionParameter = EnumParameter<PointDirection>(Name, ParameterNames.PointDirection,
+            var PointDirectionParameter = new EnumValueParameter<PointDirection>(Name, ParameterNames.PointDirection,
                                                                         ParameterType.Required, ParameterDirection.Input, null);
             PointDirectionParameter.Value = PointDirection.START_TO_END;
 
-            var intervalUnitsParameter = LinearUnitParameter(Name, ParameterNames.Interval,
+            var intervalUnitsParameter = new LinearUnitParameter(Name, ParameterNames.Interval,
                                                              ParameterType.Required, ParameterDirection.Input);
-            intervalUnitsParameter.AddInput(inputDataSourceParameter);
-            intervalUnitsParameter.AddInput(PointTypeParameter);
-            intervalUnitsParameter.AddHostParameter(UpdateUnits);
+            intervalUnitsParameter.AddHostParameter(inputDataSourceParameter);
+            intervalUnitsParameter.AddHostParameter(PointTypeParameter);
+            intervalUnitsParameter.AddUpdateHandler(UpdateUnits);
 
-            var pointCountParameter = IntParameter(Name, ParameterNames.PointsNumber,
+            var pointCountParameter = new IntValueParameter(Name, ParameterNames.PointsNumber,
                                                    ParameterType.Required, ParameterDirection.Input);
 
             pointCountParameter.Min = MinPointsNumber;
             pointCountParameter.Max = MaxPointsNumber;
             pointCountParameter.Value = DefaultPointsNumber;
             pointCountParameter.DisplayName = null;
-            pointCountParameter.AddInput(PointTypeParameter);
+            pointCountParameter.AddHostParameter(PointTypeParameter);
 
-            var idFieldNameParameter = FieldParameter(Name, ParameterNames.IdFieldName,
+            var idFieldNameParameter = new FieldParameter(Name, ParameterNames.IdFieldName,
                                                       ParameterType.Optional, ParameterDirection.Input);
-            idFieldNameParameter.AddInput(inputDataSourceParameter);
-            idFieldNameParameter.AddInput(outputFeatureClassParameter);
+            idFieldNameParameter.AddHostParameter(inputDataSourceParameter);
+            idFieldNameParameter.AddHostParameter(outputFeatureClassParameter);
 
             var parameters = new NamedItemCollection
             {
@@ -186,14 +186,14 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             var inputDataSourceParameter = (SourceItemList) parameters["in_features"];
 
             var inputSource  = inputDataSourceParameter.FirstEntry;
-            var useSelection = (options != null && options.IsRepeat || inputDataSourceParameter.HasSelection)
+            var useSelection = (options != null && options.Enabled || inputDataSourceParameter.UseSelection)
                                && await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter) parameters["out_feature_class"];
 
-            var outputWorkspacePath   = outputFeatureClassParameter.GetGWorkspacePath();
-            var outputFeatureClass    = outputFeatureClassParameter.GetGFeatureClassName();
-            var outputFeatureDataset  = outputFeatureClassParameter.GetGFeatureDatasetName();
+            var outputWorkspacePath   = outputFeatureClassParameter.Workspace;
+            var outputFeatureClass    = outputFeatureClassParameter.DatasetName;
+            var outputFeatureDataset  = outputFeatureClassParameter.FeatureDatasetName;
 
             await QueuedTask.Run(() =>
             {
@@ -219,7 +219,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                         var vu = si.Unit;
                         if (vu?.UnitType == so.UnitType)
                         {
-                            radius = radius.ConvertLinearUnit(so, vu);
+                            radius = GeometryHelpers.ConvertDistance(radius, so, vu);
                         }
                     }
                 }
@@ -245,19 +245,19 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             var idFieldName = id.Value;
             var hasIdField = id.AddField && !string.IsNullOrWhiteSpace(idFieldName);
 
-            SetStatistic(Name, StatisticsPropertyType.AddInputIdField, (object) hasIdField);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.AddInputIdField, (object) hasIdField);
 
             var inputFeatureSource = inputSource.ToFeatureSource();
 
             var cofn = new PointCreationOptions
             {
-                InputFeatureSource       = inputFeatureSource,
+                FeatureSource            = inputFeatureSource,
                 UseSelection             = useSelection,
-                OutputWorkspacePath      = outputWorkspacePath,
-                OutputFeatureClassName   = outputFeatureClass,
-                OutputFeatureDatasetName = outputFeatureDataset,
-                AddIdField               = hasIdField,
-                IdFieldName              = idFieldName,
+                WorkspacePath            = outputWorkspacePath,
+                Name                     = outputFeatureClass,
+                FeatureDatasetName       = outputFeatureDataset,
+                AddSourceIdField         = hasIdField,
+                SourceIdFieldName        = idFieldName,
                 PointType                = pointType,
                 Size                     = radius,
                 Count                    = Convert.ToInt32(pointCount),
