@@ -41,7 +41,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             var outputFeatureClassParameter = new OutputFeatureClassParameter(Name, ParameterNames.OutputFeatures, ParameterType.Required);
             outputFeatureClassParameter.SetGeometryType(GeometryType.Point);
             outputFeatureClassParameter.AddHostParameter(inputDataSourceParameter);
-            outputFeatureClassParameter.CalculateValues = () => this.UpdateOutputFeatureClass();
+            outputFeatureClassParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             var pointDirectionParameter = new EnumValueParameter<PointDirection>(Name, ParameterNames.PointDirection, ParameterType.Required, ParameterDirection.Input, null);
             pointDirectionParameter.Value = PointDirection.START_TO_END;
@@ -49,7 +49,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             var pointsIntervalParameter = new LinearUnitParameter(Name, ParameterNames.Interval, ParameterType.Required, ParameterDirection.Input);
             pointsIntervalParameter.Minimum = 1;
             pointsIntervalParameter.AddHostParameter(inputDataSourceParameter);
-            pointsIntervalParameter.CalculateValues = () => this.UpdateUnits();
+            pointsIntervalParameter.AddUpdateHandler(UpdateUnits);
 
             var outputInputIdFieldParameter = new FieldParameter(Name, ParameterNames.IdFieldName, ParameterType.Optional, ParameterDirection.Input);
             outputInputIdFieldParameter.AddHostParameter(inputDataSourceParameter);
@@ -70,7 +70,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             switch (param.Name)
             {
                 case ParameterNames.OutputFeatures:
-                    if (!await DatasetUtils.IsOutputDifferentFromInputAsync(Parameters[ParameterNames.InputFeatures], param))
+                    if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[ParameterNames.InputFeatures], param))
                     {
                         result.AddError(Resources.OutputMatchesInputMessage, ErrorSeverity.High);
                     }
@@ -98,9 +98,9 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                 && await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
-            string outputFeatureClassPath = DatasetUtils.GetDataSoucePath(outputFeatureClassParameter);
-            string outputFeatureClassName = DatasetUtils.GetName(outputFeatureClassParameter);
-            string outputWorkspacePath = DatasetUtils.GetWorkspace(outputFeatureClassParameter);
+            string outputFeatureClassPath = outputFeatureClassParameter.Location;
+            string outputFeatureClassName = outputFeatureClassParameter.DatasetName;
+            string outputWorkspacePath = outputFeatureClassParameter.Workspace;
 
             await QueuedTask.Run(() =>
             {
@@ -119,12 +119,12 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                 if (intervalUnit != null)
                 {
                     ArcGIS.Core.Geometry.SpatialReference spatialReference = inputDataSourceParameter.GetSpatialReference();
-                    if (!MapUtils.IsCoordinateSystemUndefined(spatialReference))
+                    if (spatialReference != null && !spatialReference.IsUnknown)
                     {
                         ArcGIS.Core.Geometry.Unit spatialReferenceUnit = spatialReference.Unit;
                         if (spatialReferenceUnit?.UnitType == intervalUnit.UnitType)
                         {
-                            interval = UnitConvertionUtils.ConvertLinearValue(interval, intervalUnit, spatialReferenceUnit);
+                            interval = GeometryHelpers.ConvertDistance(interval, intervalUnit, spatialReferenceUnit);
                         }
                     }
                 }
@@ -141,13 +141,12 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             StatisticsManager.SetValue(Name, StatisticsPropertyType.AddInputIdField, addInputIdField);
 
             var pointCreationOptions = new PointCreationOptions();
-            pointCreationOptions.InputDataSource = inputDataSource.Path;
-            pointCreationOptions.InputDataSourceUseSelection = useSelection;
-            pointCreationOptions.OutputFeatureClassPath = outputFeatureClassPath;
-            pointCreationOptions.OutputFeatureClassName = outputFeatureClassName;
-            pointCreationOptions.OutputWorkspaceName = outputWorkspacePath;
-            pointCreationOptions.AddInputIdField = addInputIdField;
-            pointCreationOptions.IdFieldName = idFieldName;
+            pointCreationOptions.FeatureSource = inputDataSource.ToFeatureSource();
+            pointCreationOptions.UseSelection = useSelection;
+                        pointCreationOptions.Name = outputFeatureClassName;
+            pointCreationOptions.WorkspacePath = outputWorkspacePath;
+            pointCreationOptions.AddSourceIdField = addInputIdField;
+            pointCreationOptions.SourceIdFieldName = idFieldName;
             pointCreationOptions.PointType = pointCategory;
             pointCreationOptions.Size = interval;
             pointCreationOptions.Direction = pointDirection;
@@ -160,7 +159,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
         {
             var inputLayer = Parameters[ParameterNames.InputFeatures];
             var outputLayer = Parameters[ParameterNames.OutputFeatures];
-            return BasePointGenerationTool.BasicUpdateOutputFeatureClassWithName(nameof(FeaturesToPointsTool_EqPointsInterval), outputLayer, inputLayer, false, false);
+            return LayerSourceHelpers.DispatchAsync(nameof(FeaturesToPointsTool_EqPointsInterval), outputLayer, inputLayer, false, false);
         }
 
         private Task UpdateUnits()

@@ -123,7 +123,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             bool useSelection = options?.Enabled == true || inputDataSourceParameter.UseSelection || await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             OutputFeatureClassParameter outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
-            string outputFeatureClass = outputFeatureClassParameter.GetPath();
+            string outputFeatureClass = outputFeatureClassParameter.Location;
             string name = outputFeatureClassParameter.DatasetName;
             string workspace = outputFeatureClassParameter.Workspace;
 
@@ -152,19 +152,18 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 
             string idFieldName = idFieldNameParameter.Value;
 
-            bool addIdField = idFieldNameParameter.HasValue() && !string.IsNullOrEmpty(idFieldName);
+            bool addIdField = idFieldNameParameter.AddField && !string.IsNullOrEmpty(idFieldName);
 
             StatisticsManager.SetValue(Name, StatisticsPropertyType.AddInputIdField, addIdField);
 
             PointCreationOptions pointCreationOptions = new PointCreationOptions
             {
-                InputFeatures = inputDataSource.GetPath(),
+                FeatureSource = inputDataSource.ToFeatureSource(),
                 UseSelection = useSelection,
-                OutputFeatureClass = outputFeatureClass,
-                OutputName = name,
-                OutputWorkspace = workspace,
-                AddIdField = addIdField,
-                IdFieldName = idFieldName,
+                Name = name,
+                WorkspacePath = workspace,
+                AddSourceIdField = addIdField,
+                SourceIdFieldName = idFieldName,
                 PointType = PointCategory.EQUIDISTANT_NUMBER,
                 Count = Convert.ToInt32(distance),
                 Direction = PointDirection.START_TO_END,

@@ -89,10 +89,10 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             var pointCountParameter = new IntValueParameter(Name, ParameterNames.PointsNumber,
                                                    ParameterType.Required, ParameterDirection.Input);
 
-            pointCountParameter.Min = MinPointsNumber;
-            pointCountParameter.Max = MaxPointsNumber;
+            pointCountParameter.Minimum = MinPointsNumber;
+            pointCountParameter.Maximum = MaxPointsNumber;
             pointCountParameter.Value = DefaultPointsNumber;
-            pointCountParameter.DisplayName = null;
+            pointCountParameter.Label = null;
             pointCountParameter.AddHostParameter(PointTypeParameter);
 
             var idFieldNameParameter = new FieldParameter(Name, ParameterNames.IdFieldName,
