@@ -92,14 +92,14 @@ namespace SoldeVik.TelroDor.Internal
             string Tool = ToolNames.AddField;
             ArgumentGuard.NotNull(name, nameof(name));
             if (name.Length == 0)
-                throw new System.ArgumentException(Resources.ExParameterNotSet, nameof(name));
+                throw new System.ArgumentException(Properties.Resources.ExParameterNotSet, nameof(name));
             IReadOnlyList<string> parameters;
             switch (type)
             {
                 case FieldType.OID:
                 case FieldType.Geometry:
                 case FieldType.XML:
-                    throw new System.ArgumentException(Resources.ExTypeNotSupported, nameof(type));
+                    throw new System.ArgumentException(Properties.Resources.ExTypeNotSupported, nameof(type));
                 case FieldType.GlobalID:
                     parameters = Geoprocessing.MakeValueArray(table);
                     return await Geoprocessing.ExecuteToolAsync(
@@ -124,7 +124,7 @@ namespace SoldeVik.TelroDor.Internal
                 case FieldType.TimestampOffset:
                     break;
                 default:
-                    throw new System.ArgumentException(Resources.ExTypeNotSupported, nameof(type));
+                    throw new System.ArgumentException(Properties.Resources.ExTypeNotSupported, nameof(type));
             }
             parameters = Geoprocessing.MakeValueArray(
               table,
@@ -134,8 +134,8 @@ namespace SoldeVik.TelroDor.Internal
               scale.ToString(),
               length.ToString(),
               alias,
-              isNullable ? Resources.True : Resources.False,
-              isRequired ? Resources.True : Resources.False,
+              isNullable ? Properties.Resources.True : Properties.Resources.False,
+              isRequired ? Properties.Resources.True : Properties.Resources.False,
               domain);
             return await Geoprocessing.ExecuteToolAsync(
               Tool,

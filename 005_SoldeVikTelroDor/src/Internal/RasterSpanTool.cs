@@ -1,3 +1,4 @@
+using Res = global::SoldeVik.TelroDor.Properties.Resources;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -109,7 +109,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
       {
         case InputFeaturesParamName:
           if (((IDataSourceCollection2)param).IsEmpty2)
-            result.AddError(Resources.InputFeaturesAreInvalid, ErrorSeverity.High);
+            result.AddError(Properties.Resources.InputFeaturesAreInvalid, ErrorSeverity.High);
 
           break;
 
@@ -133,10 +133,10 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
           if (inputDataSource == null || inputDataSource is FailedDataSource)
             return result;
 
-          var outputSpatialReference = EnvelopeExtractor.Unwrap<SpatialReference>(outputSpatialReferenceParameter.SpatialReference);
+          var outputSpatialReference = outputSpatialReferenceParameter.SpatialReference?.ToArcGisSpatialReference();
 
           if (!(inputDataSourceParameter.GetSpatialReference()?.IsGeographic ?? false) ^ !(outputSpatialReference?.IsGeographic ?? false))
-            result.AddError(Resources.SpatialReferenceTypeMismatch, ErrorSeverity.High);
+            result.AddError(Properties.Resources.SpatialReferenceTypeMismatch, ErrorSeverity.High);
 
           break;
         }
@@ -155,12 +155,12 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
           var outputSpatialReferenceParameter = (SpatialReferenceParameter)Parameters[OutputSpatialReferenceParamName];
 
           var spatialReference = !outputSpatialReferenceParameter.IsEmpty2
-            ? EnvelopeExtractor.Unwrap<SpatialReference>(outputSpatialReferenceParameter.SpatialReference)
+            ? outputSpatialReferenceParameter.SpatialReference?.ToArcGisSpatialReference()
             : inputDataSourceParameter.GetSpatialReference();
 
           // Angular formats apply to geographic coordinates only.
           if (!(spatialReference?.IsGeographic ?? false) && angularParameter.Value != XyConvertMode.NONE)
-            result.AddError(Resources.AngularFormatRequiresGeographicReference, ErrorSeverity.High);
+            result.AddError(Properties.Resources.AngularFormatRequiresGeographicReference, ErrorSeverity.High);
 
           break;
         }
@@ -203,7 +203,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
 
       #region Validate
 
-      var spatialReference = EnvelopeExtractor.Unwrap<SpatialReference>(pSrParameter.SpatialReference);
+      var spatialReference = pSrParameter.SpatialReference?.ToArcGisSpatialReference();
       if (!(spatialReference?.IsGeographic ?? false))
         spatialReference = null;
 
@@ -343,7 +343,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
 
       return outputSpatialReferenceParameter.IsEmpty2
         ? Task.FromResult(inputDataSourceParameter.GetSpatialReference())
-        : Task.FromResult(EnvelopeExtractor.Unwrap<SpatialReference>(outputSpatialReferenceParameter.SpatialReference));
+        : Task.FromResult(outputSpatialReferenceParameter.SpatialReference?.ToArcGisSpatialReference());
     }
 
     private async Task UpdateOutput()

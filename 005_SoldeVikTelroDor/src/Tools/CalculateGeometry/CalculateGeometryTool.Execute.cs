@@ -57,7 +57,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             SpatialReference outputSatialReference =
                 outputSatialReferenceParameter.IsEmpty2
                     ? null
-                    : EnvelopeExtractor.Unwrap<SpatialReference>(outputSatialReferenceParameter.SpatialReference);
+                    : outputSatialReferenceParameter.SpatialReference?.ToArcGisSpatialReference();
 
             if (inputSpatialReference.IsGeographic || inputSpatialReference.IsProjected)
             {

@@ -55,7 +55,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             var outputSpatialReferenceParameter = (SpatialReferenceParameter) Parameters[OutputSpatialReferenceParamName];
 
             if (!outputSpatialReferenceParameter.IsEmpty2)
-                outputSpatialReference = EnvelopeExtractor.Unwrap<SpatialReference>(outputSpatialReferenceParameter.SpatialReference);
+                outputSpatialReference = outputSpatialReferenceParameter.SpatialReference?.ToArcGisSpatialReference();
 
             var outputSpatialRef = !isSRUnknown ? outputSpatialReference ?? inputSpatialReference : outputSpatialReference;
 
@@ -113,7 +113,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             var outputSpatialReferenceParameter = (SpatialReferenceParameter) Parameters[OutputSpatialReferenceParamName];
 
             if (!outputSpatialReferenceParameter.IsEmpty2)
-                outputSpatialReference = EnvelopeExtractor.Unwrap<SpatialReference>(outputSpatialReferenceParameter.SpatialReference);
+                outputSpatialReference = outputSpatialReferenceParameter.SpatialReference?.ToArcGisSpatialReference();
 
             var outputSpatialRef = !isSRUnknown ? outputSpatialReference ?? inputSpatialReference : outputSpatialReference;
 

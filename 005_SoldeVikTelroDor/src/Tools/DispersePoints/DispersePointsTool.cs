@@ -90,7 +90,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
         {
             await Task.Yield();
 
-            switch (param.GetDisplayName())
+            switch (param.DisplayName)
             {
                 case ParameterNames.OutputFeatures:
                 {

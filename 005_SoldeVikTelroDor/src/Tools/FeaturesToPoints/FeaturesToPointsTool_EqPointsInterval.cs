@@ -72,7 +72,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                 case ParameterNames.OutputFeatures:
                     if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[ParameterNames.InputFeatures], param))
                     {
-                        result.AddError(Resources.OutputMatchesInputMessage, ErrorSeverity.High);
+                        result.AddError(Properties.Resources.OutputMatchesInputMessage, ErrorSeverity.High);
                     }
                     break;
                 case ParameterNames.IdFieldName:
@@ -81,7 +81,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                 case ParameterNames.Interval:
                     if (((LinearUnitParameter)param).Value <= 0)
                     {
-                        result.AddError(string.Format(Resources.ValueMustBeGreaterThanMessage, 0), ErrorSeverity.High);
+                        result.AddError(string.Format(Properties.Resources.ValueMustBeGreaterThanMessage, 0), ErrorSeverity.High);
                     }
                     break;
             }

@@ -92,7 +92,7 @@ public sealed class Points2PolygonsTool : ToolBase
                 param,
                 Parameters[ParameterNames.OutputFeatures]))
         {
-            result.AddError(Resources.InvalidOutputFeatureClass, ErrorSeverity.High);
+            result.AddError(Properties.Resources.InvalidOutputFeatureClass, ErrorSeverity.High);
         }
 
         return result;

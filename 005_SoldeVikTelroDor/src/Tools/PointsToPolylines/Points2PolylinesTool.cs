@@ -110,7 +110,7 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
                 bool isValid = await LayerSourceHelpers.AreSourcesCompatibleAsync(param, Parameters[ParameterNames.OutputFeatures]);
                 if (!isValid)
                 {
-                    result.AddError(Resources.MessageOutputNotValid, ErrorSeverity.High);
+                    result.AddError(Properties.Resources.MessageOutputNotValid, ErrorSeverity.High);
                 }
             }
 

@@ -104,14 +104,14 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
                     {
                         if (!await Parameters[ParameterNames.InputFeatures].ContainsFieldAsync(param)
                             || !await Parameters[ParameterNames.LabelPointFeatures].ContainsFieldAsync(param))
-                            result.AddError(Resources.PolylinesToPolygonsToolParameter_ErrorLabelPointsMustBeAssociatedWithPopulatedLabelField, ErrorSeverity.Unspecified);
+                            result.AddError(Properties.Resources.PolylinesToPolygonsToolParameter_ErrorLabelPointsMustBeAssociatedWithPopulatedLabelField, ErrorSeverity.Unspecified);
                         break;
                     }
                 case ParameterNames.LabelPointFeatures:
                     {
                         var labelPointFeatureSource = ((SourceItemList)param).FirstEntry.ToFeatureSource();
                         if (labelPointFeatureSource != null && GetLabelFieldIndex(labelPointFeatureSource) < 0)
-                            result.AddWarning(Resources.PolylinesToPolygonsToolParameter_ErrorInvalidSelectedInputLabelPointFeatures, WarningLevel.Default);
+                            result.AddWarning(Properties.Resources.PolylinesToPolygonsToolParameter_ErrorInvalidSelectedInputLabelPointFeatures, WarningLevel.Default);
                         break;
                     }
                 default:
@@ -253,7 +253,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
             }
             catch (Exception ex)
             {
-                ExceptionHandler.Handle(ex, Resources.Polylines2polygonsTool_ErrorTryingToGetLabelFieldForFeatureSource);
+                ExceptionHandler.Handle(ex, Properties.Resources.Polylines2polygonsTool_ErrorTryingToGetLabelFieldForFeatureSource);
             }
 
             return -1;

@@ -195,7 +195,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 					invalid = !await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[StringResourceDecoder.Decrypt("", 60630)], param);
 
 				if (invalid)
-					result.AddError(Resources.OutputMatchesInputMessage, ErrorSeverity.High);
+					result.AddError(Properties.Resources.OutputMatchesInputMessage, ErrorSeverity.High);
 			}
 			else if (name == StringResourceDecoder.Decrypt("", 58789))
 			{
@@ -233,11 +233,11 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 
 						if (pointsNumber < min || pointsNumber > max)
 						{
-							result.AddError(Resources.PointsNumberOutOfRangeMessage, ErrorSeverity.High);
+							result.AddError(Properties.Resources.PointsNumberOutOfRangeMessage, ErrorSeverity.High);
 						}
 						else if (!GetAllowedPointsNumberTypes((SourceItemList)Parameters[StringResourceDecoder.Decrypt("", 58532)]).Contains(pointsNumberType.Value))
 						{
-							result.AddError(Resources.PointsNumberTypeNotSupportedMessage, ErrorSeverity.High);
+							result.AddError(Properties.Resources.PointsNumberTypeNotSupportedMessage, ErrorSeverity.High);
 						}
 					}
 				}
@@ -249,14 +249,14 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 				{
 					double? minDistance = ((LinearUnitParameter)param).Value;
 					if (minDistance.GetValueOrDefault() < 0d)
-						result.AddError(Resources.NegativeMinDistanceMessage, ErrorSeverity.High);
+						result.AddError(Properties.Resources.NegativeMinDistanceMessage, ErrorSeverity.High);
 				}
 			}
 			else if (name == StringResourceDecoder.Decrypt("", 59759))
 			{
 				double? level = ((IntValueParameter)param).Value;
 				if (level.HasValue && (level < MinRandomizationLevel || level > MaxRandomizationLevel))
-					result.AddError(Resources.RandomizationLevelOutOfRangeMessage, ErrorSeverity.High);
+					result.AddError(Properties.Resources.RandomizationLevelOutOfRangeMessage, ErrorSeverity.High);
 			}
 
 			return result;
@@ -410,7 +410,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			return QueuedTask.Run(() =>
 			{
 				if (envelope == null || envelope.IsEmpty)
-					return Resources.InvalidExtentMessage;
+					return Properties.Resources.InvalidExtentMessage;
 
 				SpatialReference spatialReference = envelope.SpatialReference;
 				double tolerance = spatialReference != null ? spatialReference.XYTolerance : 0d;
@@ -418,13 +418,13 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 				if (tolerance > 0d)
 				{
 					if (envelope.Width < tolerance || envelope.Height < tolerance)
-						return Resources.InvalidExtentMessage;
+						return Properties.Resources.InvalidExtentMessage;
 
 					return string.Empty;
 				}
 
 				if (envelope.XMax <= envelope.XMin || envelope.YMax <= envelope.YMin)
-					return Resources.InvalidExtentMessage;
+					return Properties.Resources.InvalidExtentMessage;
 
 				return string.Empty;
 			});

@@ -112,7 +112,7 @@ public sealed class SplitPolylinesTool : ToolBase {
 
         var value = ((LinearUnitParameter)param).Value;
         if (value <= 0) {
-            result.Error(Resources.SegmentDistanceTooSmall, ErrorSeverity.High);
+            result.Error(Properties.Resources.SegmentDistanceTooSmall, ErrorSeverity.High);
         }
 
         return result;
@@ -124,19 +124,19 @@ public sealed class SplitPolylinesTool : ToolBase {
 
         if (name == Parameters[1].Name) {
             if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[0], param) || !await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[9], param)) {
-                result.AddError(Resources.OutputSameAsInput, ErrorSeverity.High);
+                result.AddError(Properties.Resources.OutputSameAsInput, ErrorSeverity.High);
             }
         } else if (name == "m_segmentLength") {
             if (method == SplitPolylineMethod.INTO_SPECIFIED_SEGMENTS && ((LinearUnitParameter)param).Value <= 0) {
-                result.AddError(Resources.SegmentDistanceTooSmall, ErrorSeverity.High);
+                result.AddError(Properties.Resources.SegmentDistanceTooSmall, ErrorSeverity.High);
             }
         } else if (name == "m_segmentCount") {
             if (method == SplitPolylineMethod.INTO_EQUAL_SEGMENTS && ((IntValueParameter)param).Value <= 1) {
-                result.AddError(Resources.SegmentCountTooSmall, ErrorSeverity.High);
+                result.AddError(Properties.Resources.SegmentCountTooSmall, ErrorSeverity.High);
             }
         } else if (name == "m_splitDataSource") {
             if (method == SplitPolylineMethod.BY_ANOTHER_LAYER && !await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[0], param)) {
-                result.AddError(Resources.SplitLayerSameAsInput, ErrorSeverity.High);
+                result.AddError(Properties.Resources.SplitLayerSameAsInput, ErrorSeverity.High);
             }
         } else if (name == Parameters[5].Name) {
             if (method != SplitPolylineMethod.BY_ANOTHER_LAYER) {
@@ -150,7 +150,7 @@ public sealed class SplitPolylinesTool : ToolBase {
 
             var geometryType = splitSource.GeometryType();
             if ((geometryType == GeometryType.Point || geometryType == GeometryType.Multipoint) && ((LinearUnitParameter)param).Value < 0) {
-                result.AddError(Resources.ToleranceNegative, ErrorSeverity.High);
+                result.AddError(Properties.Resources.ToleranceNegative, ErrorSeverity.High);
             }
         } else if (name == Parameters[7].Name) {
             ParameterValidator.ValidateOidFields(result, (FieldParameter)param, (IDataSourceCollection2)Parameters[0], (IDatasetSource)Parameters[1], null, true);
