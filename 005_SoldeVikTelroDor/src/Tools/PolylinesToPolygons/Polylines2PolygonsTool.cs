@@ -102,8 +102,8 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
             {
                 case ParameterNames.GroupByField:
                     {
-                        if (!await Parameters[ParameterNames.InputFeatures].ContainsFieldAsync(param)
-                            || !await Parameters[ParameterNames.LabelPointFeatures].ContainsFieldAsync(param))
+                        if (!await ContainsFieldAsync(Parameters[ParameterNames.InputFeatures], param)
+                            || !await ContainsFieldAsync(Parameters[ParameterNames.LabelPointFeatures], param))
                             result.AddError(Properties.Resources.PolylinesToPolygonsToolParameter_ErrorLabelPointsMustBeAssociatedWithPopulatedLabelField, ErrorSeverity.Unspecified);
                         break;
                     }
@@ -111,7 +111,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
                     {
                         var labelPointFeatureSource = ((SourceItemList)param).FirstEntry.ToFeatureSource();
                         if (labelPointFeatureSource != null && GetLabelFieldIndex(labelPointFeatureSource) < 0)
-                            result.AddWarning(Properties.Resources.PolylinesToPolygonsToolParameter_ErrorInvalidSelectedInputLabelPointFeatures, WarningLevel.Default);
+                            result.AddWarning(Properties.Resources.PolylinesToPolygonsToolParameter_ErrorInvalidSelectedInputLabelPointFeatures, WarningLevel.Unspecified);
                         break;
                     }
                 default:
@@ -143,7 +143,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
                 ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             });
 
-            var path = outputFeatureClassParameter.GetFilePath();
+            var path = outputFeatureClassParameter.Location;
             var name = outputFeatureClassParameter.DatasetName;
 
             var groupByField = ((FieldSelector)parameters[ParameterNames.GroupByField]).SelectedFieldName;
@@ -161,8 +161,8 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
                 await QueuedTask.Run(() =>
                 {
                     labelFieldIndex = GetLabelFieldIndex(labelPointFeatureSource);
-                    labelPointDataSourceParameter.WriteOptionalStatistics(Name);
-                    labelPointDataSourceParameter.WriteOptionalSelectionStatistics(Name, useLabelPointSelection);
+                    ParameterStatistics.SetLabelDatastoreType(labelPointDataSourceParameter, Name);
+                    ParameterStatistics.SetLabelRowsCount(labelPointDataSourceParameter, Name, useLabelPointSelection);
                 });
 
             var pba = (EnumValueParameter<PolygonBuildingAlgorithm>)parameters[ParameterNames.Algorithm];
@@ -179,7 +179,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
                 Tolerance = new Distance
                 {
                     Units = tolerance.SelectedUnits != 0 ? tolerance.SelectedUnits.ToLinearUnit() : null,
-                    Value = tolerance.GetRawValue().GetValueOrDefault()
+                    Value = tolerance.Value.GetValueOrDefault()
                 },
                 PolygonBuildingAlgorithm = pba.Value,
                 UseLabelPoints = labelFieldIndex >= 0,
@@ -211,7 +211,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
             var param = Parameters[ParameterNames.OutputFeatures];
             var inputParam = Parameters[ParameterNames.InputFeatures];
 
-            return OutputFeatureClassHelper.UpdateOutputFeatureClass("out_layer", inputParam, param, false, false);
+            return LayerSourceHelpers.DispatchAsync("out_layer", param, inputParam, false, false);
         }
 
         private Task UpdateUnits()
@@ -221,7 +221,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
 
             var inputSr = ((SourceItemList)Parameters[ParameterNames.InputFeatures]).GetSpatialReference();
 
-            param.SetDistanceType(inputSr);
+            param.ApplySpatialReference(inputSr);
             param.IsEnabled = choiceParam.Value != 0;
             return Task.CompletedTask;
         }
@@ -235,8 +235,12 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
 
             orderByField.Enabled = pbaChoice.Value == PolygonBuildingAlgorithm.SIMPLE;
             if (!orderByField.Enabled)
-                orderByField.Value = string.Empty;
+                orderByField.ValueAsText = string.Empty;
         }
+
+        // The group-by field is one of the source's fields (no source: none).
+        private static Task<bool> ContainsFieldAsync(IParameter source, IParameter field) =>
+            Task.FromResult(((SourceItemList)source).FirstEntry?.ToSource()?.FindField(field.ValueAsText) >= 0);
 
         /// <summary>
         /// returns -1 if no label field is defined for the labelPointFC
@@ -249,11 +253,11 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
 
             try
             {
-                return featureSource.GetFeatureLayer().GetLabelFieldIndex();
+                return featureSource.FeatureLayer.GetLabelFieldIndex();
             }
             catch (Exception ex)
             {
-                ExceptionHandler.Handle(ex, Properties.Resources.Polylines2polygonsTool_ErrorTryingToGetLabelFieldForFeatureSource);
+                SoldeVik.TelroDor.Logging.Logger.Error(ex, Properties.Resources.Polylines2polygonsTool_ErrorTryingToGetLabelFieldForFeatureSource);
             }
 
             return -1;
