@@ -36,21 +36,21 @@ namespace SoldeVik.TelroDor.Internal
 
 		protected override async Task ProcessAsync(ICancelTracker cancel)
 		{
-			var cursor = new SplitAdjacentPolylinesCursor(Source.InputClass, Source.QueryFilter, null)
+			var cursor = new SplitAdjacentPolylinesCursor(Source.FeatureSource, Source.UseSelection, null)
 			{
-				OutputClass = OutputFeatureClass,
+				FeatureClass = FeatureClass,
 				ObjectIds = ObjectIds,
-				SplitMethod = Source.SplitMethod,
+				Method = Source.SplitMethod,
 				LeftFidFieldName = Source.LeftFidFieldName,
 				RightFidFieldName = Source.RightFidFieldName
 			};
-			FeatureClass targetClass = OutputFeatureClass;
+			FeatureClass targetClass = FeatureClass;
 
 			EditOperation editOperation = CreateEditOperation(StringResourceDecoder.Decode("", 59708));
 			editOperation.Callback(context =>
 			{
 				context.Invalidate(targetClass);
-				cursor.Run(cancel, null);
+				cursor.Execute(cancel, null);
 				context.Invalidate(targetClass);
 			}, targetClass);
 			await editOperation.ExecuteAsync().EnsureSucceeded(true);
@@ -65,10 +65,10 @@ namespace SoldeVik.TelroDor.Internal
 
 			FieldType fieldType = Source.InputClass.GetObjectIdFieldType();
 
-			IGPResult result = await FieldTools.AddFieldAsync(OutputPath, Source.LeftFidFieldName, fieldType, 9, 0, 255, "", true, false, "", null);
+			IGPResult result = await GeoprocessingHelpers.AddField(FeatureClass, Source.LeftFidFieldName, fieldType, 9, 0, 255, "", true, false, "", null);
 			GeoprocessingHelpers.CheckResult(result, GeoprocessingHelpers.ToolNames.AddField);
 
-			result = await FieldTools.AddFieldAsync(OutputPath, Source.RightFidFieldName, fieldType, 9, 0, 255, "", true, false, "", null);
+			result = await GeoprocessingHelpers.AddField(FeatureClass, Source.RightFidFieldName, fieldType, 9, 0, 255, "", true, false, "", null);
 			GeoprocessingHelpers.CheckResult(result, GeoprocessingHelpers.ToolNames.AddField);
 		}
 	}

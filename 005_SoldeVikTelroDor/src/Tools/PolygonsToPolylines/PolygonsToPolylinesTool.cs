@@ -95,12 +95,12 @@ namespace SoldeVik.TelroDor.Tools.PolygonsToPolylines
 			string name = param.Name;
 			if (name == ParameterNames.OutputFeatureClass)
 			{
-				if (!await Parameters[ParameterNames.InputFeatures].ValidateOutputAsync(param))
+				if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[ParameterNames.InputFeatures], param))
 					result.AddError(ToolMessages.GetOutputValidationMessage(), ErrorSeverity.High);
 			}
 			else if (name == ParameterNames.IdField)
 			{
-				FieldValidation.ValidateNewFieldName(result,
+				ParameterValidator.ValidateOidFields(result,
 					(FieldParameter)param,
 					(IDataSourceCollection2)Parameters[ParameterNames.InputFeatures],
 					(IDatasetSource)Parameters[ParameterNames.OutputFeatureClass],
@@ -149,21 +149,19 @@ namespace SoldeVik.TelroDor.Tools.PolygonsToPolylines
 
 			var splitTool = new SplitAdjacentPolylinesTool(new SplitToolSettings
 			{
-				InputFeatureSource = inputFeatureSource,
+				FeatureSource = inputFeatureSource,
 				UseSelection = useSelection,
-				OutputWorkspace = outputWorkspace,
-				OutputFeatureDataset = outputFeatureDataset,
-				OutputName = outputName,
-				Method = method,
-				AddIdField = writeIdField,
-				IdFieldName = idFieldName,
-				LeftIdFieldName = DefaultLeftFidFieldName,
-				RightIdFieldName = DefaultRightFidFieldName,
+				WorkspacePath = outputWorkspace,
+				FeatureDatasetName = outputFeatureDataset,
+				Name = outputName,
+				SplitMethod = method,
+				AddSourceIdField = writeIdField,
+				SourceIdFieldName = idFieldName,
+				LeftFidFieldName = DefaultLeftFidFieldName,
+				RightFidFieldName = DefaultRightFidFieldName,
 			});
 
-			splitTool.InputHasFeatures = await QueuedTask.Run(() => inputFeatureSource.HasFeatures());
-
-			await splitTool.Execute(trackCancel);
+			await splitTool.ExecuteAsync(trackCancel);
 		}
 
 		public override void SaveParametersState()
@@ -199,7 +197,7 @@ namespace SoldeVik.TelroDor.Tools.PolygonsToPolylines
 		{
 			var p = Parameters[ParameterNames.InputFeatures];
 			var pOutput = Parameters[ParameterNames.OutputFeatureClass];
-			return Parameter.SetValueToTimestampPathAsync("Contracts.Tools.PolygonsToPolylines.ToolName",
+			return LayerSourceHelpers.DispatchAsync(Name,
 				pOutput,
 				p,
 				false,
