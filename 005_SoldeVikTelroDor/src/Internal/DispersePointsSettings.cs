@@ -22,5 +22,14 @@ namespace SoldeVik.TelroDor.Internal
 		public string GroupField { get; set; }
 
 		public string SuffixField { get; set; }
+
+		// The lines output (from each dispersed point to its original place), when one is asked for.
+		public bool CreateOutput { get; set; }
+
+		public string Workspace { get; set; }
+
+		public string FeatureDataset { get; set; }
+
+		public string OutputName { get; set; }
 	}
 }

@@ -162,7 +162,7 @@ namespace SoldeVik.TelroDor.Internal
             string location = string.IsNullOrEmpty(Source.FeatureDataset)
                 ? Source.Workspace
                 : Path.Combine(Source.Workspace, Source.FeatureDataset);
-            SpatialReference spatialReference = Source.SpatialReference;
+            SpatialReference spatialReference = Source.Crs;
             if (spatialReference == null)
             {
                 spatialReference = featureSource.SpatialReference;

@@ -166,12 +166,12 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
         {
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
             var inputDataSource = inputDataSourceParameter.FirstEntry;
-            var useSelection = ((options?.Enabled ?? false) || inputDataSourceParameter.HasSelection)
+            var useSelection = ((options?.Enabled ?? false) || inputDataSourceParameter.UseSelection)
                 && await inputDataSourceParameter.HasSelection.GetValueAsync();
             var inputFeatureSource = inputDataSource.ToFeatureSource();
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
-            var outputPath = outputFeatureClassParameter.GetPath();
+            var outputPath = outputFeatureClassParameter.Location;
             var outputFeatureClassName = outputFeatureClassParameter.DatasetName;
             var outputFolderPath = outputFeatureClassParameter.Workspace;
 
@@ -197,14 +197,14 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                     Units = toleranceUnits != default ? toleranceParameter.SelectedUnits.GetUnit() : null
                 };
             }
-            StatisticsManager.SetValue(this.DisplayName, toleranceConfig.Value, 0d, StatisticsPropertyType.Tolerance);
+            ParameterStatistics.SetValuePosition(this.DisplayName, toleranceConfig.Value, 0d, StatisticsPropertyType.Tolerance);
             toleranceConfig.Value = ConversionUtils.Convert(toleranceConfig.Value, toleranceUnits, spatialReference);
 
             var radiusParameter = (LinearUnitParameter)parameters[ParameterNames.Radius];
             var radiusUnits = radiusParameter.SelectedUnits;
             var mapRadius = ConversionUtils.Convert(radiusParameter.Value.GetValueOrDefault(), radiusUnits, spatialReference);
             StatisticsManager.SetValue(this.DisplayName, StatisticsPropertyType.RadiusUnits, radiusUnits);
-            StatisticsManager.SetValue(this.DisplayName, radiusParameter.Value.GetValueOrDefault(), 1d, StatisticsPropertyType.Radius);
+            ParameterStatistics.SetValuePosition(this.DisplayName, radiusParameter.Value.GetValueOrDefault(), 1d, StatisticsPropertyType.Radius);
 
             var disperseFields = (EnumChoiceParameter<DispersePointsParameter>)parameters[ParameterNames.DisperseParameter];
             var selectedDisperse = disperseFields.DisplayNames;
@@ -212,26 +212,26 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
 
             var settings = new DispersePointsSettings
             {
-                InputFeatures = inputFeatureSource,
-                ClipFeatures = useSelection,
-                OutputFeatureClass = outputPath,
-                OutputFeatureClassName = outputFeatureClassName,
-                OutputFolderPath = outputFolderPath,
-                Sref = spatialReference,
-                MapTolerance = toleranceConfig,
-                MapRadius = mapRadius,
+                FeatureSource = inputFeatureSource,
+                UseSelection = useSelection,
+                Name = outputFeatureClassName,
+                WorkspacePath = outputFolderPath,
+                FeatureDatasetName = outputFeatureClassParameter.FeatureDatasetName,
+                Crs = spatialReference,
+                Layer = toleranceConfig,
+                MinimumSpacing = mapRadius,
                 Method = disperseMethod,
-                DispersePattern = disperseValue,
-                DisperseParameter = selectedDisperse,
+                Pattern = disperseValue,
+                Parameters = selectedDisperse,
             };
 
             var outLinesParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutLines];
             if (!outLinesParameter.IsEmpty2)
             {
-                settings.IsOutLines = true;
-                settings.OutLinesFeatureClass = outLinesParameter.GetPath();
-                settings.OutLinesFeatureClassName = outLinesParameter.DatasetName;
-                settings.OutLinesFolderPath = outLinesParameter.Workspace;
+                settings.CreateOutput = true;
+                settings.FeatureDataset = outLinesParameter.FeatureDatasetName;
+                settings.OutputName = outLinesParameter.DatasetName;
+                settings.Workspace = outLinesParameter.Workspace;
             }
 
             await QueuedTask.Run(() =>
@@ -259,7 +259,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                 HasZ = hasZ
             };
 
-            await QueuedTask.Run(() => executor.Execute(trackCancel));
+            await executor.ExecuteAsync(trackCancel);
         }
 
         public override void SaveParametersState()
