@@ -92,7 +92,7 @@ namespace SoldeVik.TelroDor.Internal
 
             if (fields.Count > 0)
             {
-                IGPResult result = await GeoprocessingHelpers.AddFields(TargetFeatureClass, null, fields.ToArray());
+                IGPResult result = await GeoprocessingHelpers.AddFields(FeatureClass, null, fields.ToArray());
                 GeoprocessingHelpers.CheckResult(result, GeoprocessingHelpers.ToolNames.AddFields);
             }
         }
@@ -100,47 +100,47 @@ namespace SoldeVik.TelroDor.Internal
         #region Execute
         protected override async Task ProcessAsync(ICancelTracker cancelTracker)
         {
-            FeatureClass featureClass = TargetFeatureClass;
+            FeatureClass featureClass = FeatureClass;
             DispersePointsMethod method = Source.Method;
             DispersePointsToolBase outputRows = null;
             if (method == DispersePointsMethod.RANDOMLY)
             {
-                outputRows = new DispersePointsRandomly(Source, ObjectIds);
+                outputRows = new DispersePointsTool3(Source, ObjectIds);
             }
             else if (method == DispersePointsMethod.BY_CLUSTERS)
             {
-                outputRows = new DispersePointsByClusters(Source, ObjectIds);
+                outputRows = new DispersePointsRunner(Source, ObjectIds);
             }
-            outputRows.FeatureClass = featureClass;
+            outputRows.InputClass = featureClass;
 
             string fid;
             string pointX;
             string pointY;
             if (Source.Parameters.TryGetValue(DispersePointsParameter.FID, out fid))
             {
-                outputRows.FidFieldName = fid;
+                outputRows.OidFieldName = fid;
             }
             if (Source.Parameters.TryGetValue(DispersePointsParameter.POINT_X, out pointX))
             {
-                outputRows.PointXFieldName = pointX;
+                outputRows.XFieldName = pointX;
             }
             if (Source.Parameters.TryGetValue(DispersePointsParameter.POINT_Y, out pointY))
             {
-                outputRows.PointYFieldName = pointY;
+                outputRows.YFieldName = pointY;
             }
 
             if (Source.CreateOutput)
             {
                 OutputName2 = await CreateOutputAsync(cancelTracker);
                 OutputFeatureClass = await DatasetUtilities.OpenDatasetAsync<FeatureClass>(OutputName2);
-                if (TargetFeatureClass == null)
+                if (FeatureClass == null)
                 {
                     Trace.TraceWarning(string.Concat("", OutputName2, ""));
                 }
 
                 // Add Fields
                 await AddFields(cancelTracker);
-                outputRows.OutputFeatureClass = OutputFeatureClass;
+                outputRows.OutputClass = OutputFeatureClass;
             }
 
             EditOperation editOperation = CreateEditOperation("");
@@ -150,7 +150,7 @@ namespace SoldeVik.TelroDor.Internal
                 outputRows.Execute(cancelTracker, null);
                 context.Invalidate(featureClass);
             }, featureClass);
-            await editOperation.ExecuteAsync().EnsureSuccess(true);
+            await editOperation.ExecuteAsync().EnsureSucceeded(true);
         }
         #endregion
         #endregion

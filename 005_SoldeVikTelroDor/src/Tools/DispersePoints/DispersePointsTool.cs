@@ -53,7 +53,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                 DisplayName = ReflectionNameHelper.GetEnumDisplayName(x.Key),
                 Description = ReflectionNameHelper.GetEnumDescription(x.Key),
                 DefaultFieldName = x.Value.DefaultFieldName,
-                DataType = x.Value.FieldType
+                FieldType = x.Value.FieldType
             });
 
             var disperseFieldsParameter = new EnumChoiceParameter<DispersePointsParameter>(this.DisplayName, "Additional Output Fields", ParameterType.Optional, descriptions, null);
@@ -334,8 +334,8 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
         {
             base.LoadParametersState();
 
-            ((EnumValueParameter<DispersePointsMethod>)this.Parameters[ParameterNames.DisperseMethodParam]).WithInitialValue(this.DisperseMethod);
-            ((EnumValueParameter<DispersePointsPattern>)this.Parameters[ParameterNames.DispersePatternParam]).WithInitialValue(this.DispersePattern);
+            ((EnumValueParameter<DispersePointsMethod>)this.Parameters[ParameterNames.DisperseMethodParam]).Value = this.DisperseMethod;
+            ((EnumValueParameter<DispersePointsPattern>)this.Parameters[ParameterNames.DispersePatternParam]).Value = this.DispersePattern;
 
             if (this.ToleranceConf is not null)
             {
@@ -488,7 +488,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
             var inputDataSourceParameter = this.Parameters[ParameterNames.InputFeatures];
             var outputFeatureClassParameter = this.Parameters[ParameterNames.OutputFeatures];
 
-            return DatasetParameterSynchronizer.SynchronizeDatasetPattern(this.DisplayName, outputFeatureClassParameter, inputDataSourceParameter, false, false);
+            return LayerSourceHelpers.DispatchAsync(this.DisplayName, outputFeatureClassParameter, inputDataSourceParameter, false, false);
         }
 
         private Task UpdateUnits()
@@ -506,7 +506,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
 
         private Task UpdateFields()
         {
-            var inputFeatureSource = ((IDataSourceCollection2)this.Parameters[ParameterNames.InputFeatures]).Value;
+            var inputFeatureSource = ((IDataSourceCollection2)this.Parameters[ParameterNames.InputFeatures]).Selected;
             var inputFields = Enum.GetValues<DispersePointsParameter>();
             if (inputFeatureSource is IFieldSource fieldSource && !fieldSource.HasObjectIdField())
                 inputFields = new[] { DispersePointsParameter.POINT_X, DispersePointsParameter.POINT_Y };
