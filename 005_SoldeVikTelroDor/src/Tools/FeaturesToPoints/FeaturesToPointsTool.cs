@@ -28,7 +28,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
         {
             var datasetOptions = new DatasetOptions();
             datasetOptions.DatasetType = XtDatasetType.FeatureClass;
-            datasetOptions.SetGeometryTypes(new[] { GeometryType.Polygon, GeometryType.Polyline });
+            datasetOptions.GeometryTypes = new[] { GeometryType.Polygon, GeometryType.Polyline };
 
             var inputDataSourceParameter = new SourceItemList(Name,
                                                               nameof(ParameterNames.InputFeatures),

@@ -36,14 +36,14 @@ public sealed class IntersectionPointsTool : ToolBase
     {
         // input features
         var inputOptions = new DatasetOptions();
-        inputOptions.AddDatasetTypesFilter(XtDatasetType.FeatureClass);
-        inputOptions.AddGeometryTypeFilter(new[] { GeometryType.Polyline, GeometryType.Polygon });
+        inputOptions.DatasetType = XtDatasetType.FeatureClass;
+        inputOptions.GeometryTypes = new[] { GeometryType.Polyline, GeometryType.Polygon };
         var input = new SourceItemList(Name, ParameterNames.InputFeatures, inputOptions, ParameterType.Required, false);
 
         // overlay features
         var overlayOptions = new DatasetOptions();
-        overlayOptions.AddDatasetTypesFilter(XtDatasetType.FeatureClass);
-        overlayOptions.AddGeometryTypeFilter(new[] { GeometryType.Polyline, GeometryType.Polygon });
+        overlayOptions.DatasetType = XtDatasetType.FeatureClass;
+        overlayOptions.GeometryTypes = new[] { GeometryType.Polyline, GeometryType.Polygon };
         var overlay = new SourceItemList(Name, ParameterNames.OverlayFeatures, overlayOptions, ParameterType.Required, false);
 
         // output
@@ -51,7 +51,7 @@ public sealed class IntersectionPointsTool : ToolBase
         output.Geometry = GeometryType.Point;
         output.AddHostParameter(input);
         output.AddHostParameter(overlay);
-        output.UpdateOutputFeatureClassFunc = UpdateOutputFeatureClass;
+        output.AddUpdateHandler(UpdateOutputFeatureClass);
 
         // remove duplicates
         var removeDuplicates = new EnumValueParameter<RemoveDuplicatesType>(Name, ParameterNames.RemoveDuplicate, ParameterType.Required, ParameterDirection.Input, null);
@@ -71,7 +71,7 @@ public sealed class IntersectionPointsTool : ToolBase
     {
         if (ParameterNames.OutputFeatures == param.Name)
         {
-            if (!await InputFeaturesParameter.ValidateAsync(param) || !await OverlayFeaturesParameter.ValidateAsync(param))
+            if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(InputFeaturesParameter, param) || !await LayerSourceHelpers.AreSourcesCompatibleAsync(OverlayFeaturesParameter, param))
             {
                 result.AddError(LocalizationManager.IntersectionPointsValidationError, ErrorSeverity.High);
             }

@@ -35,7 +35,7 @@ using SoldeVik.TelroDor.UI.Dialogs;
         public override IParameterCollection ConstructParameters()
         {
             var datasetOptions = new DatasetOptions();
-            datasetOptions.DatasetTypes = XtDatasetType.FeatureClass | XtDatasetType.Table;
+            datasetOptions.DatasetType = XtDatasetType.FeatureClass | XtDatasetType.Table;
             var inputDatasetParameter = new SourceItemList(this.Name,
                                                            ParameterNames.InputDataset,
                                                            datasetOptions,
