@@ -52,7 +52,7 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
             {
                 Value = DefaultZFieldName,
             };
-            zFieldParameter.SelectionFilter.Add(FieldType.Double);
+            zFieldParameter.FieldType = FieldType.Double;
             zFieldParameter.AddHostParameter(outputFeatureClassParameter);
 
             var baseContourParameter =
@@ -92,25 +92,25 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
         {
             switch (param.Name)
             {
-                case Strings.ParameterNameInputRaster:
+                case var name when name == Strings.ParameterNameInputRaster:
                     return ValidateInputRaster(result, (SourceItemList)param);
 
-                case Strings.ParameterNameRasterBand:
+                case var name when name == Strings.ParameterNameRasterBand:
                     return ValidateRasterBand(result, (IntValueParameter)param, Parameters);
 
-                case Strings.ParameterNameOutputFeatureClass:
+                case var name when name == Strings.ParameterNameOutputFeatureClass:
                     return ValidateOutputDataset(result, (OutputFeatureClassParameter)param, Parameters);
 
-                case Strings.ParameterNameZField:
+                case var name when name == Strings.ParameterNameZField:
                     return ValidateZField(result, (FieldParameter)param, Parameters);
 
-                case Strings.ParameterNameBaseContour:
+                case var name when name == Strings.ParameterNameBaseContour:
                     return ValidateBaseContour(result, (DoubleValueParameter)param, Parameters);
 
-                case Strings.ParameterNameZFactor:
+                case var name when name == Strings.ParameterNameZFactor:
                     return ValidateZFactor(result, (DoubleValueParameter)param);
 
-                case Strings.ParameterNameContourInterval:
+                case var name when name == Strings.ParameterNameContourInterval:
                     return ValidateContourInterval(result, (DoubleValueParameter)param);
 
                 default:
@@ -145,7 +145,7 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
             IMessageLog result,
             IDataSourceCollection2 inputRasterParameter)
         {
-            if (inputRasterParameter.HasNoValue())
+            if (inputRasterParameter.IsEmpty2)
                 return Task.FromResult(result);
 
             return QueuedTask.Run(() =>
@@ -389,18 +389,18 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
             var dropBoundingContoursParameter = (BooleanParameter)parameters[Strings.ParameterNameDropBoundingContours];
             var dropBoundingContours = dropBoundingContoursParameter.Value;
 
-            Geoprocessing.UpdateProperty(Name, StatisticsPropertyType.ZFieldChanged, !string.Equals(field, DefaultZFieldName, StringComparison.Ordinal));
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.ZFieldChanged, !string.Equals(field, DefaultZFieldName, StringComparison.Ordinal));
 
             await QueuedTask.Run(() =>
             {
                 ParameterStatistics.SetInputDatastoreType(inputRasterParameter, Name);
-                inputRasterParameter.UpdateRasterStatistics(Name);
-                outputFeatureClassParameter.UpdateOutputStatistics(Name);
-                Geoprocessing.UpdateProperty(Name, StatisticsPropertyType.RasterBandsCount, raster.GetBandCount());
+                ParameterStatistics.SetInputRasterSize(inputRasterParameter, Name);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
+                StatisticsManager.SetValue(Name, StatisticsPropertyType.RasterBandsCount, raster.GetBandCount());
             });
 
-            Geoprocessing.UpdatePropertyIfChanged(Name, verticalFactor, 1d, StatisticsPropertyType.ZFactor);
-            Geoprocessing.UpdateProperty(Name, StatisticsPropertyType.DropBoundingContours, dropBoundingContours);
+            ParameterStatistics.SetValuePosition(Name, verticalFactor, 1d, StatisticsPropertyType.ZFactor);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.DropBoundingContours, dropBoundingContours);
 
             var sourceInfo = new RasterSourceInfo2
             {
