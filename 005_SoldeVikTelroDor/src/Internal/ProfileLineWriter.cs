@@ -1,4 +1,5 @@
 using System;
+using SoldeVik.TelroDor.UI.Dialogs;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -37,12 +38,12 @@ internal sealed class ProfileLineWriter
 
     private async Task Process(ICancelTracker ct)
     {
-        if (DatasetUtilities.Exists(_source.WorkspacePath, _source.OutputName))
+        if (DatasetUtilities.DatasetExists(_source.WorkspacePath, _source.OutputName))
         {
             ct.ThrowIfCancellationRequested();
             ct.SetMessage(Strings.MsgDeletingExistingOutput);
-            IGPResult deleteResult = await ToolRequestBuilder.DeleteAsync(Path.Combine(_source.WorkspacePath, _source.OutputName), null, null);
-            FieldResultHandler.EnsureSucceeded(deleteResult, GeoprocessingHelpers.ToolNames.DeleteDomainTool);
+            IGPResult deleteResult = await GeoprocessingHelpers.DeleteAsync(Path.Combine(_source.WorkspacePath, _source.OutputName), null);
+            GeoprocessingHelpers.CheckResult(deleteResult, GeoprocessingHelpers.ToolNames.DeleteDomainTool);
         }
 
         ct.ThrowIfCancellationRequested();
@@ -51,7 +52,7 @@ internal sealed class ProfileLineWriter
         _outputPath = outputPath;
 
         // now open for further processing
-        _featureClass = DatasetUtilities.GetDataset<FeatureClass>(_outputPath);
+        _featureClass = await DatasetUtilities.OpenDatasetAsync<FeatureClass>(_outputPath);
 
         // add attribute fields now that featureclass exists
         _zFieldIndex = await AddZField();
@@ -123,7 +124,7 @@ internal sealed class ProfileLineWriter
         PolylineBuilderEx lineBuilder = new PolylineBuilderEx(_source.SpatialReference);
         double scaleX = spanX / (raster.GetWidth() - 1);
         double scaleY = spanY / (raster.GetHeight() - 1);
-        string shapeField = TableNameResolver.GetShapeFieldName(_featureClass);
+        string shapeField = _featureClass.GetDefinition().GetShapeField();
         int levelCount = builder.LevelCount;
         int levelIndex = 0;
 
@@ -142,7 +143,7 @@ internal sealed class ProfileLineWriter
                 {
                     rowBuffer[_zFieldIndex] = level;
                 }
-                RowStore.Insert(_featureClass, rowBuffer);
+                _featureClass.CreateRow(rowBuffer);
             }
         }
 
@@ -169,7 +170,7 @@ internal sealed class ProfileLineWriter
         GeoprocessingHelpers.FieldDefinition zField = new GeoprocessingHelpers.FieldDefinition(zFieldName, FieldType.Double, null);
 
         IGPResult result = await GeoprocessingHelpers.AddFields(_featureClass, null, zField);
-        FieldResultHandler.EnsureSucceeded(result, GeoprocessingHelpers.ToolNames.AddFields);
-        return FieldIndexFinder.FindField(_featureClass, zFieldName);
+        GeoprocessingHelpers.CheckResult(result, GeoprocessingHelpers.ToolNames.AddFields);
+        return _featureClass.GetDefinition().FindField(zFieldName);
     }
 }
