@@ -59,7 +59,7 @@ namespace SoldeVik.TelroDor.Internal
             await base.PostProcessAsync(cancelTracker);
             if (Source.CreateOutput)
             {
-                await OnOutputCreatedAsync(OutputName2);
+                await MapHelpers.AddLayerAsync(OutputName2, null);
             }
         }
 

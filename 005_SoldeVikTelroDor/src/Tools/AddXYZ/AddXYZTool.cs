@@ -220,7 +220,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
 
       var settings = new ImportSettings
       {
-        InputFeatures = FeatureClassInfo.GetOutputString(pInputDataSource),
+        FeatureSource = pInputDataSource.ToFeatureSource(),
         UseSelection = useSelection,
         CoordinateValues = coordinateValues,
         SpatialReference = spatialReference,
@@ -357,7 +357,7 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
         ? inputDataSource.ToSource()?.Name
         : null;
 
-      await pOutput.SetDefaultNameAsync(outputName);
+      await pOutput.SetAsText(outputName);
     }
 
     private async Task UpdateFieldsParameter()

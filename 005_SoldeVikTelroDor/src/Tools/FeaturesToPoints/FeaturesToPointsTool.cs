@@ -146,8 +146,8 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 
             await QueuedTask.Run(() =>
             {
-                hasM = inputFeatureSource.HasM();
-                hasZ = inputFeatureSource.HasZ();
+                hasM = inputFeatureSource.HasMeasures();
+                hasZ = inputFeatureSource.GetHasZ();
             });
 
             var tool = new CreatePointFeatureTool(pointCreationOptions);
