@@ -89,7 +89,7 @@ public sealed class SplitPolylinesTool : ToolBase {
 
     private Task UpdateToleranceUnits() {
         var splitDataSource = (SourceItemList)Parameters[9];
-        var geometryType = splitDataSource.FirstEntry.GeometryType();
+        var geometryType = splitDataSource.FirstEntry.ToFeatureSource().GetGeometryType();
 
         var toleranceParameter = (LinearUnitParameter)Parameters[5];
         toleranceParameter.ApplySpatialReference(splitDataSource.GetSpatialReference());
@@ -112,7 +112,7 @@ public sealed class SplitPolylinesTool : ToolBase {
 
         var value = ((LinearUnitParameter)param).Value;
         if (value <= 0) {
-            result.Error(Properties.Resources.SegmentDistanceTooSmall, ErrorSeverity.High);
+            result.AddError(Properties.Resources.SegmentDistanceTooSmall, ErrorSeverity.High);
         }
 
         return result;
@@ -148,7 +148,7 @@ public sealed class SplitPolylinesTool : ToolBase {
                 return result;
             }
 
-            var geometryType = splitSource.GeometryType();
+            var geometryType = splitSource.ToFeatureSource().GetGeometryType();
             if ((geometryType == GeometryType.Point || geometryType == GeometryType.Multipoint) && ((LinearUnitParameter)param).Value < 0) {
                 result.AddError(Properties.Resources.ToleranceNegative, ErrorSeverity.High);
             }
@@ -171,18 +171,18 @@ public sealed class SplitPolylinesTool : ToolBase {
         var outputFeatureClass = (OutputFeatureClassParameter)parameters[1];
 
         await QueuedTask.Run(() => {
-            inputDataSource.SetToActiveMapIfUndefined(Name);
-            inputDataSource.PrepareDataSource(Name, useSelection);
-            outputFeatureClass.SetToDefaultGeodatabaseIfUndefined(Name);
+            ParameterStatistics.SetInputDatastoreType(inputDataSource, Name);
+            ParameterStatistics.SetInputRowsCount(inputDataSource, Name, useSelection);
+            ParameterStatistics.SetOutputDatastoreType(outputFeatureClass, Name);
         });
 
         var method = (EnumValueParameter<SplitPolylineMethod>)parameters[2];
 
         ParameterStatistics.SetEnumValue(method, Name, StatisticsPropertyType.SplitMethod);
 
-        var outputDataSource = outputFeatureClass.DataSource;
-        var outputName = outputFeatureClass.Name;
-        var outputPath = outputFeatureClass.Location;
+        var outputDataSource = outputFeatureClass.FeatureDatasetName;
+        var outputName = outputFeatureClass.DatasetName;
+        var outputPath = outputFeatureClass.Workspace;
 
         var segmentLengthParameter = (LinearUnitParameter)parameters[4];
         var segmentValue = 0.0;
@@ -205,42 +205,40 @@ public sealed class SplitPolylinesTool : ToolBase {
         var addInputIdField = idFieldParameter.AddField &&
             !string.IsNullOrWhiteSpace(idField);
 
-        ParameterStatistics.CollectValue(Name, StatisticsPropertyType.AddInputIdField, addInputIdField);
+        StatisticsManager.SetValue(Name, StatisticsPropertyType.AddInputIdField, addInputIdField);
 
         var inputFeatureSource = inputSource.ToFeatureSource();
         var toolParams = new SplitPolylineParameters() {
-            InputFeatureSource = inputFeatureSource,
+            FeatureSource = inputFeatureSource,
             UseSelection = useSelection,
-            OutputDataSource = outputDataSource,
-            OutputName = outputName,
-            OutputPath = outputPath,
+            FeatureDatasetName = outputDataSource,
+            Name = outputName,
+            WorkspacePath = outputPath,
             SplitMethod = method.Value,
-            SegmentValue = segmentValue,
-            SegmentUnits = segmentUnits,
-            SegmentCount = !segmentCountParameter.IsEmpty2 ? Convert.ToInt32(segmentCountParameter.Value) : 0,
-            IsToleranceDefined = (toleranceValue > 0),
-            ToleranceValue = toleranceValue,
-            ToleranceUnits = toleranceUnits,
-            AddInputIdField = addInputIdField,
-            IdField = idField
+            // the worker converts the segment length as Tolerance (into segments) and the search tolerance as Distance (by another layer)
+            Tolerance = segmentValue,
+            ToleranceUnit = segmentUnits,
+            SegCount = !segmentCountParameter.IsEmpty2 ? Convert.ToInt32(segmentCountParameter.Value) : 0,
+            Distance = toleranceValue,
+            DistanceUnit = toleranceUnits,
+            AddSourceIdField = addInputIdField,
+            SourceIdFieldName = idField
         };
 
         var splitDataSourceParameter = (SourceItemList)parameters[9];
         if (method.Value == SplitPolylineMethod.BY_ANOTHER_LAYER && !parameters[9].IsEmpty2) {
             var splitSource = splitDataSourceParameter.FirstEntry;
             var splitUseSelection = (options?.Enabled == true || splitDataSourceParameter.UseSelection) && await splitDataSourceParameter.HasSelection.GetValueAsync();
-            toolParams.SplitFeatureSource = splitSource.ToFeatureSource();
-            toolParams.SplitUseSelection = splitUseSelection;
+            toolParams.Source2 = splitSource.ToFeatureSource();
+            toolParams.IsActive = splitUseSelection;
             await QueuedTask.Run(() => {
-                splitDataSourceParameter.SetToActiveMapIfUndefined(Name);
-                splitDataSourceParameter.PrepareDataSource(Name, splitUseSelection);
+                ParameterStatistics.SetSplitDatastoreType(splitDataSourceParameter, Name);
+                ParameterStatistics.SetSplitRowsCount(splitDataSourceParameter, Name, splitUseSelection);
             });
         }
 
-        var task = new SplitPolylineTask(toolParams) {
-            IsInputSelected = await QueuedTask.Run(() => inputFeatureSource.IsSelected())
-        };
-        await task.RunAsync(trackCancel);
+        var task = new SplitPolylineTask(toolParams);
+        await task.ExecuteAsync(trackCancel);
     }
 
     public override void SaveParametersState() {
