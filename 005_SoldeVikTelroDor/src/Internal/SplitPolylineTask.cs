@@ -18,8 +18,8 @@ namespace SoldeVik.TelroDor.Internal
             var worker = new EditOperationWorker();
             worker.CancelTracker = c;
 
-            var fc = Source.Layer;
-            var targetLayer = Source.TargetLayer;
+            var fc = Source.FeatureSource;
+            var targetLayer = Source.Source2;
             double tolerance = Source.Tolerance;
             double distance = Source.Distance;
 
@@ -51,15 +51,15 @@ namespace SoldeVik.TelroDor.Internal
                 }
             }
 
-            var cursor = new SplitPolylineCursor(fc, Source.QueryFilter, null);
-            cursor.TargetClass = FeatureClass;
+            var cursor = new SplitPolylineCursor(fc, Source.UseSelection, null);
+            cursor.FeatureClass = FeatureClass;
             cursor.ObjectIds = ObjectIds;
-            cursor.Tolerance = tolerance;
+            cursor.SegmentLength = tolerance;
             cursor.SplitMethod = Source.SplitMethod;
             cursor.SegCount = Source.SegCount;
-            cursor.TargetLayer = targetLayer;
+            cursor.SourceLayer = targetLayer;
             cursor.IncludeRemainder = Source.IncludeRemainder;
-            cursor.Distance = distance;
+            cursor.Ratio = distance;
             cursor.TargetFieldName = Source.TargetFieldName;
             worker.Feature = cursor;
 
@@ -79,7 +79,7 @@ namespace SoldeVik.TelroDor.Internal
             internal void ApplyEdit(EditOperation.IEditContext context)
             {
                 context.Invalidate(TargetClass);
-                Feature.Process(CancelTracker, null);
+                Feature.Execute(CancelTracker, null);
                 context.Invalidate(TargetClass);
             }
         }
