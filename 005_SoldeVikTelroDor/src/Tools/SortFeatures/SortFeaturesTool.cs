@@ -35,7 +35,7 @@ using SoldeVik.TelroDor.UI.Dialogs;
         public override IParameterCollection ConstructParameters()
         {
             var datasetOptions = new DatasetOptions();
-            datasetOptions.DatasetTypes = XtDatasetType.FeatureClass | XtDatasetType.Table;
+            datasetOptions.DatasetType = XtDatasetType.FeatureClass | XtDatasetType.Table;
             var inputDatasetParameter = new SourceItemList(this.Name,
                                                            ParameterNames.InputDataset,
                                                            datasetOptions,
@@ -126,7 +126,7 @@ using SoldeVik.TelroDor.UI.Dialogs;
                     }
                 case ParameterNames.IdField:
                     {
-                        result.ValidateNewField((FieldParameter)param,
+                        ParameterValidator.ValidateOidFields(result, (FieldParameter)param,
                                                 (IDataSourceCollection2)this.Parameters[ParameterNames.InputDataset],
                                                 (IDatasetSource)this.Parameters[ParameterNames.OutputDataset],
                                                 null,
