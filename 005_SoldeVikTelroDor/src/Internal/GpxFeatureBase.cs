@@ -85,6 +85,9 @@ namespace SoldeVik.TelroDor.Internal
         public int Position { get { return position; } set { position = value; } }
         int IGpxFeatureRecord.ObjectId { get => Position; set => Position = value; }
 
+        // The id of the route or track a point belongs to.
+        public int SourceId { get; set; }
+
         public virtual IReadOnlyList<object> Values
         {
             get

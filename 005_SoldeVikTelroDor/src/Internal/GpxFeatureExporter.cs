@@ -48,7 +48,7 @@ namespace SoldeVik.TelroDor.Internal
 				FeatureSource source = OptionsSourceGetter.GetSource(_options);
 				GpxFeatureType featureType = SingletonHolder0012.GetFeatureType(_options);
 				IGpxSource gpx = SingletonHolder0022.CreateGpxSource(ServiceLocator.Resolve());
-				await SingletonHolder3035.Run(new Action(() => RunExport(cancelTracker, featureType, source, gpx)), TaskCreationOptions.None);
+				await SingletonHolder3035.codd(new Action(() => RunExport(cancelTracker, featureType, source, gpx)), TaskCreationOptions.None);
 				SingletonHolder0042.Save(gpx, SingletonHolder0032.GetOutputPath(_options));
 			}
 			catch (Exception ex)
@@ -113,7 +113,7 @@ namespace SoldeVik.TelroDor.Internal
 			long count;
 			using (RowCursor cursor = Search(cancelTracker, source, null, out count))
 			{
-				InstanceHolder13512.SetMessage(cancelTracker, StringFormatter2.Format(InstanceHolder4562.GetProgressFormat(), LayerNameReader.GetName(source), 0, count));
+				InstanceHolder13512.SetMessage(cancelTracker, StringFormatter2.Format(InstanceHolder4562.GetProgressFormat(), source.Name, 0, count));
 				SelfHolder1363.SetRange(cancelTracker, 0L, count, 1L);
 				foreach (Feature feature in InstanceHolder26011.AsFeatures(cursor))
 				{
@@ -132,7 +132,7 @@ namespace SoldeVik.TelroDor.Internal
 						ProgressStepper.Step(cancelTracker);
 						if (ProgressCounter.GetPosition(cancelTracker) % 20 == 0)
 						{
-							InstanceHolder13512.SetMessage(cancelTracker, StringFormatter2.Format(InstanceHolder4562.GetProgressFormat(), LayerNameReader.GetName(source), ProgressCounter.GetPosition(cancelTracker), count));
+							InstanceHolder13512.SetMessage(cancelTracker, StringFormatter2.Format(InstanceHolder4562.GetProgressFormat(), source.Name, ProgressCounter.GetPosition(cancelTracker), count));
 						}
 					}
 				}
@@ -160,7 +160,7 @@ namespace SoldeVik.TelroDor.Internal
 			long count;
 			using (RowCursor cursor = Search(cancelTracker, source, filter, out count))
 			{
-				InstanceHolder13512.SetMessage(cancelTracker, StringFormatter2.Format(InstanceHolder4562.GetProgressFormat(), LayerNameReader.GetName(source), 0, count));
+				InstanceHolder13512.SetMessage(cancelTracker, StringFormatter2.Format(InstanceHolder4562.GetProgressFormat(), source.Name, 0, count));
 				SelfHolder1363.SetRange(cancelTracker, 0L, count, 1L);
 				foreach (Feature feature in InstanceHolder26011.AsFeatures(cursor))
 				{
@@ -179,7 +179,7 @@ namespace SoldeVik.TelroDor.Internal
 						ProgressStepper.Step(cancelTracker);
 						if (ProgressCounter.GetPosition(cancelTracker) % 20 == 0)
 						{
-							InstanceHolder13512.SetMessage(cancelTracker, StringFormatter2.Format(InstanceHolder4562.GetProgressFormat(), LayerNameReader.GetName(source), ProgressCounter.GetPosition(cancelTracker), count));
+							InstanceHolder13512.SetMessage(cancelTracker, StringFormatter2.Format(InstanceHolder4562.GetProgressFormat(), source.Name, ProgressCounter.GetPosition(cancelTracker), count));
 						}
 					}
 				}
@@ -214,7 +214,7 @@ namespace SoldeVik.TelroDor.Internal
 			long count;
 			using (RowCursor cursor = Search(cancelTracker, source, filter, out count))
 			{
-				InstanceHolder13512.SetMessage(cancelTracker, StringFormatter2.Format(InstanceHolder4562.GetProgressFormat(), LayerNameReader.GetName(source), 0, count));
+				InstanceHolder13512.SetMessage(cancelTracker, StringFormatter2.Format(InstanceHolder4562.GetProgressFormat(), source.Name, 0, count));
 				SelfHolder1363.SetRange(cancelTracker, 0L, count, 1L);
 				foreach (Feature feature in InstanceHolder26011.AsFeatures(cursor))
 				{
@@ -233,7 +233,7 @@ namespace SoldeVik.TelroDor.Internal
 						ProgressStepper.Step(cancelTracker);
 						if (ProgressCounter.GetPosition(cancelTracker) % 20 == 0)
 						{
-							InstanceHolder13512.SetMessage(cancelTracker, StringFormatter2.Format(InstanceHolder4562.GetProgressFormat(), LayerNameReader.GetName(source), ProgressCounter.GetPosition(cancelTracker), count));
+							InstanceHolder13512.SetMessage(cancelTracker, StringFormatter2.Format(InstanceHolder4562.GetProgressFormat(), source.Name, ProgressCounter.GetPosition(cancelTracker), count));
 						}
 					}
 				}
@@ -262,7 +262,7 @@ namespace SoldeVik.TelroDor.Internal
 			long count;
 			using (RowCursor cursor = Search(cancelTracker, source, null, out count))
 			{
-				InstanceHolder13512.SetMessage(cancelTracker, StringFormatter2.Format(InstanceHolder4562.GetProgressFormat(), LayerNameReader.GetName(source), 0, count));
+				InstanceHolder13512.SetMessage(cancelTracker, StringFormatter2.Format(InstanceHolder4562.GetProgressFormat(), source.Name, 0, count));
 				SelfHolder1363.SetRange(cancelTracker, 0L, count, 1L);
 				foreach (Feature feature in InstanceHolder26011.AsFeatures(cursor))
 				{
@@ -274,7 +274,7 @@ namespace SoldeVik.TelroDor.Internal
 						{
 							if (_useTransformation && _transformation != null)
 							{
-								shape = (Multipart)InstanceHolder4552.Project(InstanceHolder26211.GetGeometryEngine(), shape, _transformation);
+								shape = (Multipart)InstanceHolder4552.Project(InstanceHolder26211.dtqk(), shape, _transformation);
 							}
 							else
 							{
@@ -301,7 +301,7 @@ namespace SoldeVik.TelroDor.Internal
 						ProgressStepper.Step(cancelTracker);
 						if (ProgressCounter.GetPosition(cancelTracker) % 20 == 0)
 						{
-							InstanceHolder13512.SetMessage(cancelTracker, StringFormatter2.Format(InstanceHolder4562.GetProgressFormat(), LayerNameReader.GetName(source), ProgressCounter.GetPosition(cancelTracker), count));
+							InstanceHolder13512.SetMessage(cancelTracker, StringFormatter2.Format(InstanceHolder4562.GetProgressFormat(), source.Name, ProgressCounter.GetPosition(cancelTracker), count));
 						}
 					}
 				}
@@ -317,7 +317,7 @@ namespace SoldeVik.TelroDor.Internal
 			long count;
 			using (RowCursor cursor = Search(cancelTracker, source, null, out count))
 			{
-				InstanceHolder13512.SetMessage(cancelTracker, StringFormatter2.Format(InstanceHolder4562.GetProgressFormat(), LayerNameReader.GetName(source), 0, count));
+				InstanceHolder13512.SetMessage(cancelTracker, StringFormatter2.Format(InstanceHolder4562.GetProgressFormat(), source.Name, 0, count));
 				SelfHolder1363.SetRange(cancelTracker, 0L, count, 1L);
 				foreach (Feature feature in InstanceHolder26011.AsFeatures(cursor))
 				{
@@ -329,7 +329,7 @@ namespace SoldeVik.TelroDor.Internal
 						{
 							if (_useTransformation && _transformation != null)
 							{
-								shape = (Multipart)InstanceHolder4552.Project(InstanceHolder26211.GetGeometryEngine(), shape, _transformation);
+								shape = (Multipart)InstanceHolder4552.Project(InstanceHolder26211.dtqk(), shape, _transformation);
 							}
 							else
 							{
@@ -362,7 +362,7 @@ namespace SoldeVik.TelroDor.Internal
 						ProgressStepper.Step(cancelTracker);
 						if (ProgressCounter.GetPosition(cancelTracker) % 20 == 0)
 						{
-							InstanceHolder13512.SetMessage(cancelTracker, StringFormatter2.Format(InstanceHolder4562.GetProgressFormat(), LayerNameReader.GetName(source), ProgressCounter.GetPosition(cancelTracker), count));
+							InstanceHolder13512.SetMessage(cancelTracker, StringFormatter2.Format(InstanceHolder4562.GetProgressFormat(), source.Name, ProgressCounter.GetPosition(cancelTracker), count));
 						}
 					}
 				}
@@ -402,7 +402,7 @@ namespace SoldeVik.TelroDor.Internal
 			{
 				if (_useTransformation && _transformation != null)
 				{
-					projected = (MapPoint)InstanceHolder4552.Project(InstanceHolder26211.GetGeometryEngine(), projected, _transformation);
+					projected = (MapPoint)InstanceHolder4552.Project(InstanceHolder26211.dtqk(), projected, _transformation);
 				}
 				else
 				{

@@ -41,15 +41,15 @@ namespace SoldeVik.TelroDor.Internal
 		{
 			GpxContext context = new GpxContext();
 			context.DataType = dataType;
-			context.StandardAttributes = GpxFeatureHelpers.GetAttributes(dataType, GpxFlags.Standard);
-			context.ExtendedAttributes = GpxFeatureHelpers.GetAttributes(dataType, GpxFlags.Extended);
+			context.MainAttributes = GpxFeatureHelpers.GetAttributes(dataType, GpxFlags.Standard);
+			context.MetadataAttributes = GpxFeatureHelpers.GetAttributes(dataType, GpxFlags.Extended);
 			if (wptElement == null)
 			{
 				return context;
 			}
 			ElementFilter filter = new ElementFilter();
 			filter.Element = wptElement.Element(StringResourceDecoder.Decrypt("", 58140));
-			context.FieldMaps = GpxFeatureHelpers.GetFieldsForType(dataType).Where(filter.Matches).ToArray();
+			context.Extensions = GpxFeatureHelpers.GetFieldsForType(dataType).Where(filter.Matches).ToArray();
 			int rows = wptElement.Elements(StringResourceDecoder.Decrypt("", 59200)).Count();
 			if (rows == 0 && wptElement.Element(StringResourceDecoder.Decrypt("", 61642)) != null)
 			{
@@ -62,11 +62,11 @@ namespace SoldeVik.TelroDor.Internal
 				{
 					array[i] = new LayerInfo
 					{
-						ElementName = GpxFeatureBase.GpxFeatureNames.LinkElementName,
-						Attribute = new AttributeDescriptor($"{StringResourceDecoder.Decrypt("", 63622)}{i + 1}", $"{StringResourceDecoder.Decrypt("", 61767)}{i + 1}", GpxGeometryKind.String)
+						Name = GpxFeatureBase.GpxFeatureNames.LinkElementName,
+						Field = AttributeDescriptor.Create($"{StringResourceDecoder.Decrypt("", 63622)}{i + 1}", $"{StringResourceDecoder.Decrypt("", 61767)}{i + 1}", GpxGeometryKind.String)
 					};
 				}
-				context.SymbolsFields = array;
+				context.LinkAttributes = array;
 			}
 			return context;
 		}

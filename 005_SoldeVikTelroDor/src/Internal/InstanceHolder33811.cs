@@ -5,4 +5,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class InstanceHolder33811
 {
     public static ReadOnlyPartCollection dtwg(Polygon polygon) => polygon.Parts;
+
+    public static ReadOnlyPartCollection GetParts(Multipart shape) => shape.Parts;
 }

@@ -66,10 +66,10 @@ namespace SoldeVik.TelroDor.Internal
  if (source == null) return; if(!XmlAttributePresence.HasName(source, ElementTag)) return; 
     
             base.FromXml(source);
-            int firstId = ID+1;
+            int firstId = Position+1;
  pointElements = ElementSelector.SelectElements(source, "rtept").ToList(); System.Collections.Generic.List<GpxRoutePoint> points;if (Context==null)
     Context = GpxContextBuilder.FromElement(pointElements.FirstOrDefault(), GpxFeatureType.RoutePoint);
-    points = pointElements.Select((o, n) => { GpxRoutePoint wp = new GpxRoutePoint(Context); wp.ID = firstId + n; wp.SourceId = SourceId; wp.FromXml(o); return wp; }).ToList(); GpxRoutePoint first = points.FirstOrDefault(); if (first!= null) { string description = GpxFeatureBase.GpxFeatureNames.Description; first.SetAttributeValue(description, points.Max(o => o.ID)); }	RoutePoints = points.ToList<IPoint2D>();
+    points = pointElements.Select((o, n) => { GpxRoutePoint wp = new GpxRoutePoint(Context); wp.Position = firstId + n; wp.SourceId = SourceId; wp.FromXml(o); return wp; }).ToList(); GpxRoutePoint first = points.FirstOrDefault(); if (first!= null) { string description = GpxFeatureBase.GpxFeatureNames.Description; first.SetAttributeValue(description, points.Max(o => o.Position)); }	RoutePoints = points.ToList<IPoint2D>();
 }
         
         internal GpxContext Context

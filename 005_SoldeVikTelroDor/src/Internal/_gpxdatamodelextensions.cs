@@ -65,7 +65,7 @@ namespace SoldeVik.TelroDor.Internal
             if (source == null) return; if(!XmlAttributePresence.HasName(source, ElementTag)) return; 
     
             base.FromXml(source);
-            int nextId = ID;
+            int nextId = Position;
  System.Collections.Generic.IEnumerable<System.Xml.Linq.XElement> trksegs = ElementSelector.SelectElements(source, "trkseg");
     TrackSegments = trksegs.Select((o, n) => { GpxTrackSegment segment = new GpxTrackSegment(); segment.StartIndex = n + 1; segment.EndIndex = SourceId; segment.Offset = nextId; segment.Context = Context; segment.FromXml(o); nextId += segment.TrackPoints.Count; if (Context == null) Context = segment.Context; return segment; }).ToList<IPart>();
 }
@@ -85,6 +85,9 @@ namespace SoldeVik.TelroDor.Internal
     
     internal sealed class GpxTrackPoint : GpxPointBase
     {
+        // The number of the track segment the point belongs to.
+        public int SegmentId { get; set; }
+
         internal const string Tag = "trkpt";
         private int latitude2;
         private int longitude2;
@@ -234,7 +237,7 @@ namespace SoldeVik.TelroDor.Internal
             System.Collections.Generic.IEnumerable<System.Xml.Linq.XElement> trkpt = ElementSelector.SelectElements(source, "trkpt");
  if (Context==null)
     Context = GpxContextBuilder.FromElement(trkpt.FirstOrDefault(), GpxFeatureType.TrackPoint);
-    System.Collections.Generic.List<GpxTrackPoint> wpts = trkpt.Select((o, n) => { GpxTrackPoint wp = new GpxTrackPoint(Context); wp.ID = Offset+n+1; wp.SegmentId = StartIndex; wp.SourceId = EndIndex; wp.FromXml(o); return wp; }).ToList(); GpxTrackPoint first = wpts.FirstOrDefault(); if (first!= null) { string description = GpxFeatureBase.GpxFeatureNames.Description; first.SetAttributeValue(description, wpts.Max(o => o.ID)); }	TrackPoints = wpts.ToList<IPoint2D>();
+    System.Collections.Generic.List<GpxTrackPoint> wpts = trkpt.Select((o, n) => { GpxTrackPoint wp = new GpxTrackPoint(Context); wp.Position = Offset+n+1; wp.SegmentId = StartIndex; wp.SourceId = EndIndex; wp.FromXml(o); return wp; }).ToList(); GpxTrackPoint first = wpts.FirstOrDefault(); if (first!= null) { string description = GpxFeatureBase.GpxFeatureNames.Description; first.SetAttributeValue(description, wpts.Max(o => o.Position)); }	TrackPoints = wpts.ToList<IPoint2D>();
 }
         
         internal GpxContext Context
@@ -290,6 +293,9 @@ namespace SoldeVik.TelroDor.Internal
     
     internal sealed class GpxContext
     {	
+        // The GPX feature type whose features the context describes.
+        public GpxFeatureType DataType { get; set; }
+
         private AttributeDescriptor[] schemas;
         
         private LayerInfo[] mainAttributes;

@@ -14,5 +14,7 @@ namespace SoldeVik.TelroDor.Properties
         internal static string StatusSearching => ResourceLookup.GetString(nameof(StatusSearching), resourceCulture);
         internal static string StatusAddingField => ResourceLookup.GetString(nameof(StatusAddingField), resourceCulture);
         internal static string StatusProcessedFormat => ResourceLookup.GetString(nameof(StatusProcessedFormat), resourceCulture);
+        internal static string GpxExportProgressFormat => ResourceLookup.GetString(nameof(GpxExportProgressFormat), resourceCulture);
+        internal static string GpxInvalidGeometry => ResourceLookup.GetString(nameof(GpxInvalidGeometry), resourceCulture);
     }
 }

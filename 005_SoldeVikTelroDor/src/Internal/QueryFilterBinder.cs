@@ -1,0 +1,9 @@
+namespace SoldeVik.TelroDor.Internal;
+
+/// <summary>
+/// Sets the layer a feature query reads.
+/// </summary>
+internal static class QueryFilterBinder
+{
+    public static void SetSource(FeatureQuery query, FeatureSource source) => query.Source = source;
+}

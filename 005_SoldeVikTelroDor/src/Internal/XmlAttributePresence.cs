@@ -1,0 +1,11 @@
+using System.Xml.Linq;
+
+namespace SoldeVik.TelroDor.Internal;
+
+/// <summary>
+/// Tells whether an element has that name.
+/// </summary>
+internal static class XmlAttributePresence
+{
+    public static bool HasName(XElement element, string name) => element.ElementNameEquals(name);
+}
