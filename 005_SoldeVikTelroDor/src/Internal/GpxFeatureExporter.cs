@@ -432,7 +432,7 @@ namespace SoldeVik.TelroDor.Internal
 				IEnumerable<Link2> links = Enumerable.Select(elevations, new Func<int, Link2>((int index) =>
 				{
 					string text = RowValueReader2.GetValue(feature, index) as string;
-					if (Slot260.IsNullOrEmpty(text))
+					if (Slot260.cpca(text))
 					{
 						return null;
 					}
