@@ -171,16 +171,16 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
         public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
         {
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
-            var inputDataSource = inputDataSourceParameter.DataSource;
-            var useInputSelection = (options != null && options.Enabled) || inputDataSourceParameter.UseSelection || await inputDataSourceParameter.HasSelectionAsync();
+            var inputDataSource = inputDataSourceParameter.FirstEntry;
+            var useInputSelection = (options != null && options.Enabled) || inputDataSourceParameter.UseSelection || await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             var baselineDataSourceParameter = (SourceItemList)parameters[ParameterNames.BaselineFeatures];
-            var baselineDataSource = baselineDataSourceParameter.DataSource;
-            var useBaselineSelection = (options != null && options.Enabled) || baselineDataSourceParameter.UseSelection || await baselineDataSourceParameter.HasSelectionAsync();
+            var baselineDataSource = baselineDataSourceParameter.FirstEntry;
+            var useBaselineSelection = (options != null && options.Enabled) || baselineDataSourceParameter.UseSelection || await baselineDataSourceParameter.HasSelection.GetValueAsync();
 
             var outputPathParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
             var outputFeatureClass = outputPathParameter.DatasetName;
-            var outputPath = outputPathParameter.OutputPath;
+            var outputPath = outputPathParameter.Location;
             var outFeatureClassSubDir = outputPathParameter.FeatureDatasetName;
 
             await SingletonHolder3035.Run(() =>
@@ -204,7 +204,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
             if (maxDistanceParameter.Value.HasValue)
             {
                 var maxDistanceBuildValue = maxDistanceParameter.Value;
-                var inputSR = inputDataSourceParameter.SpatialReference;
+                var inputSR = inputDataSourceParameter.GetSpatialReference();
                 double calcMaxDistValue = maxDistanceBuildValue.Value.ConvertToSpatialReferenceUnits(maxDistanceParameter.SelectedUnits, inputSR);
                 maxDistValue = calcMaxDistValue;
             }
@@ -256,8 +256,8 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
             if (IdField != default)
             {
                 var idFieldParameter = (FieldParameter)Parameters[ParameterNames.IdFieldName];
-                idFieldParameter.Value = IdField.Name;
-                idFieldParameter.Enabled = IdField.Enabled;
+                idFieldParameter.Value = IdField.FieldName;
+                idFieldParameter.Enabled = IdField.Add;
             }
         }
 
@@ -283,8 +283,8 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
             }
 
             var idFieldParameter = (FieldParameter)Parameters[ParameterNames.IdFieldName];
-            IdField.Enabled = idFieldParameter.Enabled;
-            IdField.Name = idFieldParameter.Value;
+            IdField.Add = idFieldParameter.Enabled;
+            IdField.FieldName = idFieldParameter.Value;
         }
     }
 }

@@ -20,7 +20,7 @@ public sealed class Points2PolygonsTool : ToolBase
     public override IParameterCollection ConstructParameters()
     {
         SourceItemList inputDataSourceParameter = new SourceItemList(
-            ToolCaption,
+            Name,
             ParameterNames.InputFeatures,
             new DatasetOptions
             {
@@ -31,48 +31,45 @@ public sealed class Points2PolygonsTool : ToolBase
             false);
 
         OutputFeatureClassParameter outputFeatureClassParameter = new OutputFeatureClassParameter(
-            ToolCaption,
+            Name,
             ParameterNames.OutputFeatures,
             ParameterType.Required)
         {
-            Geometry = GeometryType.Polygon,
-            DependsOn = inputDataSourceParameter
+            Geometry = GeometryType.Polygon
         };
+        outputFeatureClassParameter.AddHostParameter(inputDataSourceParameter);
 
-        outputFeatureClassParameter.ValueChangedAsync += UpdateOutputFeatureClass;
+        outputFeatureClassParameter.ValueChanged += _ => UpdateOutputFeatureClass();
 
         FieldSelector groupByFieldParameter = new FieldSelector(
-            ToolCaption,
+            Name,
             ParameterNames.GroupByField,
             ParameterType.Optional,
             ParameterDirection.Input)
         {
-            Filter = FieldFilter.CreateDefault(),
-            DependsOn = inputDataSourceParameter
         };
+        groupByFieldParameter.AddHostParameter(inputDataSourceParameter);
 
         FieldSelector orderByFieldParameter = new FieldSelector(
-            ToolCaption,
+            Name,
             ParameterNames.OrderByField,
             ParameterType.Optional,
             ParameterDirection.Input)
         {
-            Filter = FieldFilter.CreateDefault()
         };
 
-        orderByFieldParameter.IncludeFieldType(FieldType.OID);
         orderByFieldParameter.AddHostParameter(inputDataSourceParameter);
 
         LinearUnitParameter searchToleranceParameter = new LinearUnitParameter(
-            ToolCaption,
+            Name,
             ParameterNames.Tolerance,
             ParameterType.Optional,
             ParameterDirection.Input)
         {
-            DependsOn = inputDataSourceParameter
         };
+        searchToleranceParameter.AddHostParameter(inputDataSourceParameter);
 
-        searchToleranceParameter.ValueChangedAsync += UpdateUnits;
+        searchToleranceParameter.ValueChanged += _ => UpdateUnits();
 
         return new NamedItemCollection
         {
@@ -91,9 +88,9 @@ public sealed class Points2PolygonsTool : ToolBase
         await Task.Yield();
 
         if (param.Name == ParameterNames.InputFeatures &&
-            !await GeoprocessingTool.ValidateOutputFeatureClass(
-                Parameters[ParameterNames.OutputFeatures],
-                param))
+            !await LayerSourceHelpers.AreSourcesCompatibleAsync(
+                param,
+                Parameters[ParameterNames.OutputFeatures]))
         {
             result.AddError(Resources.InvalidOutputFeatureClass, ErrorSeverity.High);
         }
@@ -108,19 +105,19 @@ public sealed class Points2PolygonsTool : ToolBase
         IToolMessages messages = null)
     {
         SourceItemList inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
-        IDataSource dataSource = inputDataSourceParameter.CreateDataSource();
+        IDataSource dataSource = inputDataSourceParameter.FirstEntry;
 
-        bool useSelection = (options?.Enabled == true || inputDataSourceParameter.IsLayer) &&
-                            await inputDataSourceParameter.HasSelectedFeaturesAsync();
+        bool useSelection = (options?.Enabled == true || inputDataSourceParameter.UseSelection) &&
+                            await inputDataSourceParameter.HasSelection.GetValueAsync();
 
         OutputFeatureClassParameter outputFeatureClassParameter =
             (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
 
         await QueuedTask.Run(() =>
         {
-            inputDataSourceParameter.AddStatistics(ToolCaption);
-            inputDataSourceParameter.AddSelectionStatistics(ToolCaption, useSelection);
-            outputFeatureClassParameter.AddStatistics(ToolCaption);
+            ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+            ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useSelection);
+            ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
         });
 
         string outputFeatureClass = outputFeatureClassParameter.ValidateFeatureClassPath();
@@ -133,7 +130,7 @@ public sealed class Points2PolygonsTool : ToolBase
 
         LinearUnitParameter tolerance = (LinearUnitParameter)parameters[ParameterNames.Tolerance];
 
-        StatisticsManager.SetProperty(ToolCaption, StatisticsPropertyType.ToleranceUnits, tolerance.SelectedUnits);
+        StatisticsManager.SetValue(Name, StatisticsPropertyType.ToleranceUnits, tolerance.SelectedUnits);
 
         FeatureSource inputFeatureSource = dataSource.OpenFeatureSource();
 
@@ -161,8 +158,8 @@ public sealed class Points2PolygonsTool : ToolBase
 
         await QueuedTask.Run(() =>
         {
-            hasM = inputFeatureSource.HasM();
-            hasZ = inputFeatureSource.HasZ();
+            hasM = inputFeatureSource.HasMeasures();
+            hasZ = inputFeatureSource.GetHasZ();
         });
 
         FeatureEditTask2 task = new FeatureEditTask2(processingParameters)
@@ -181,8 +178,8 @@ public sealed class Points2PolygonsTool : ToolBase
         var value1 = Parameters[ParameterNames.InputFeatures];
         var value2 = Parameters[ParameterNames.OutputFeatures];
 
-        return GeoprocessingTool.UpdateOutputFeatureClassNameToDefault(
-            "PolygonsFromPoints", value2, value1, isFeatureClassPassedAsDataset: false, addDefaultSuffix: false);
+        return LayerSourceHelpers.DispatchAsync(
+            "PolygonsFromPoints", value2, value1, false, false);
     }
 
     private Task UpdateUnits()
