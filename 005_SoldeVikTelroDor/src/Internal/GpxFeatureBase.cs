@@ -145,11 +145,11 @@ namespace SoldeVik.TelroDor.Internal
         }
 
         public List<object> ExtensionValues { get { return extensionValues; } set { extensionValues = value; } }
-        public List<ValueConverter> ExtensionAttributes { get { return extensionAttributes; } protected set { extensionAttributes = value; } }
+        public List<ValueConverter> ExtensionAttributes { get { return extensionAttributes; } set { extensionAttributes = value; } }
 
         public virtual object[] Metadata { get { return metadata; } set { metadata = value; } }
         public AttributeDescriptor[] Columns { get { return columns; } set { columns = value; } }
-        public virtual XElement ToXml(XNamespace ns = null) { return ElementFactory.fhya(ns, ElementValueSource.fiio(this)); }
+        public virtual XElement ToXml(XNamespace ns = null) { return ElementFactory.fhya(ns, ElementTag); }
         public virtual void FromXml(XElement node) { }
 
         protected void WriteChildElements(XElement element, XNamespace ns = null)

@@ -1,0 +1,9 @@
+namespace SoldeVik.TelroDor.Internal;
+
+/// <summary>
+/// Reads a GPX feature's fields.
+/// </summary>
+internal static class BasicFieldSource
+{
+    public static AttributeDescriptor[] fiie(GpxFeatureBase feature) => feature.Columns;
+}
