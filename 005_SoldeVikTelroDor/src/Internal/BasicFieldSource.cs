@@ -6,4 +6,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class BasicFieldSource
 {
     public static AttributeDescriptor[] fiie(GpxFeatureBase feature) => feature.Columns;
+
+    public static string[] GetFieldNames(GpxFeatureBase feature) => GpxFeatureHelpers.GetServiceFieldNames(feature.FeatureType);
 }

@@ -61,7 +61,7 @@ internal abstract class GalleryItem2 : GpxFeatureBase
   set
   {
    
-   if (value.Length >= BaseDataFields.Length)
+   if (value.Length >= Columns.Length)
    {
     if (value[0] is not null)
     {
@@ -79,7 +79,7 @@ internal abstract class GalleryItem2 : GpxFeatureBase
     }
    }
 
-   if (value.Length < DataFieldCount)
+   if (value.Length < AttributesLength)
    {
     return;
    }

@@ -24,7 +24,7 @@ namespace SoldeVik.TelroDor.Internal
 			public int TimeFieldIndex = -1;
 		}
 
-		private readonly GpxExportOptions _options;
+		internal readonly GpxExportOptions _options;
 
 		private readonly SpatialReference _targetSpatialReference;
 
@@ -47,7 +47,7 @@ namespace SoldeVik.TelroDor.Internal
 			{
 				FeatureSource source = OptionsSourceGetter.GetSource(_options);
 				GpxFeatureType featureType = SingletonHolder0012.GetFeatureType(_options);
-				IGpxSource gpx = SingletonHolder0022.CreateGpxSource(ServiceLocator.Resolve());
+				IGpxSource gpx = SingletonHolder0022.CreateGpxSource(ServiceLocator2.Instance);
 				await SingletonHolder3035.codd(new Action(() => RunExport(cancelTracker, featureType, source, gpx)), TaskCreationOptions.None);
 				SingletonHolder0042.Save(gpx, SingletonHolder0032.GetOutputPath(_options));
 			}

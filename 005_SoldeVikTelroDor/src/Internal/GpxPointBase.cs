@@ -175,7 +175,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             set
             {
-                if (value.Length >= DataPropertyNames.Length)
+                if (value.Length >= Columns.Length)
                 {
                     if (value[0] != null) Name = Convert.ToString(value[0]);
                     if (value[1] != null) Description = Convert.ToString(value[1]);
@@ -185,7 +185,7 @@ namespace SoldeVik.TelroDor.Internal
                     try { if (value[5] != null) Elevation = Convert.ToDouble(value[5]); } catch { }
                 }
 
-                if (value.Length < DataPropertyCount) return;
+                if (value.Length < AttributesLength) return;
 
                 try { if (value[6] != null) GeoidHeight = Convert.ToDouble(value[6]); } catch { }
                 try { if (value[7] != null) MagneticVariation = Convert.ToDouble(value[7]); } catch { }

@@ -8,4 +8,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class XmlAttributePresence
 {
     public static bool HasName(XElement element, string name) => element.ElementNameEquals(name);
+
+    public static bool fhos(XElement element, string name) => element.ElementNameEquals(name);
 }

@@ -344,7 +344,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
                 result.AddError(Properties.Resources.Validation_InvalidGpxFile, ErrorSeverity.High);
                 return;
             }
-            if (!GeometryUtilities.GPXValidation(ServiceLocator.Current, filePath, out IGpxSource gpxSource))
+            if (!GeometryUtilities.GPXValidation(ServiceLocator2.Instance, filePath, out IGpxSource gpxSource))
             {
                 result.AddError(Properties.Resources.Validation_InvalidGpxFile, ErrorSeverity.High);
                 return;
