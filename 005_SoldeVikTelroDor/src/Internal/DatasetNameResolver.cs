@@ -5,5 +5,7 @@ namespace SoldeVik.TelroDor.Internal
     internal static class DatasetNameResolver
     {
         public static string GetBandName(RasterBand band) => band.GetName();
+
+        public static string drgc(BasicRasterDataset dataset) => dataset.GetName();
     }
 }

@@ -8,4 +8,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class InstanceHolder13512
 {
     public static void SetMessage(ICancelTracker cancelTracker, string message) => cancelTracker.SetMessage(message);
+
+    public static void dtgq(ICancelTracker cancelTracker, string message) => cancelTracker.SetMessage(message);
 }

@@ -8,4 +8,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class InstanceHolder3382
 {
     public static SpatialReference GetSpatialReference() => SpatialReferences.WGS84;
+
+    public static SpatialReference eegk() => SpatialReferences.WGS84;
 }

@@ -49,7 +49,7 @@ internal sealed class RasterKmlExporter
 		{
 			return null;
 		}
-		string name = LayerNameReader.dqzk(layer);
+		string name = LayerNameReader.GetName(layer);
 		wei.dsiq(cancelTracker);
 		InstanceHolder13512.dtgq(cancelTracker, name);
 		if (InstanceHolder4392.eeoe(InstanceHolder3942.eeks(options)) == KmlAltitudeType.LAYER)
@@ -60,7 +60,7 @@ internal sealed class RasterKmlExporter
 		return acue.efnw(this, raster, name, cancelTracker);
 	}
 
-	private static AltitudeOptions CreateDefaultAltitudeOptions(CIMBaseLayer layer)
+	internal static AltitudeOptions CreateDefaultAltitudeOptions(CIMBaseLayer layer)
 	{
 		double height = InstanceHolder511.eets(InstanceHolder510.eetq(layer));
 		CIM3DLayerProperties properties = InstanceHolder512.eetu(layer);
@@ -99,7 +99,7 @@ internal sealed class RasterKmlExporter
 		}
 	}
 
-	private List<KmlFeature> ExportRaster(Raster raster, string name, ICancelTracker cancelTracker)
+	internal List<KmlFeature> ExportRaster(Raster raster, string name, ICancelTracker cancelTracker)
 	{
 		int width = SelfHolder2622.dvde(raster);
 		int height = SelfHolder1882.duxm(raster);
@@ -107,7 +107,7 @@ internal sealed class RasterKmlExporter
 		{
 			return null;
 		}
-		Envelope extent = GeometryExtensions.bdeq<Envelope>(SelfHolder1872.duxk(raster), spatialReference);
+		Envelope extent = GeometryExtensions.ProjectTo<Envelope>(SelfHolder1872.duxk(raster), spatialReference);
 		if (extent == null)
 		{
 			return null;
@@ -120,7 +120,7 @@ internal sealed class RasterKmlExporter
 		List<KmlFeature> features = InstanceHolder4162.eemk();
 		if (clipGeometry != null && InstanceHolder3952.eeku(InstanceHolder3942.eeks(options)))
 		{
-			extent = acrz.efjm(extent, GeometryExtensions.bdeq<Envelope>(InstanceHolder27711.dtro(clipGeometry), spatialReference));
+			extent = acrz.efjm(extent, GeometryExtensions.ProjectTo<Envelope>(InstanceHolder27711.dtro(clipGeometry), spatialReference));
 		}
 		var (minColumn, minRow) = acuk.efoi(grid, InstanceHolder28011.dtru(extent), InstanceHolder27911.dtrs(extent));
 		var (maxColumn, maxRow) = acuk.efoi(grid, InstanceHolder27811.dtrq(extent), InstanceHolder28111.dtrw(extent));
@@ -162,11 +162,11 @@ internal sealed class RasterKmlExporter
 		return features;
 	}
 
-	private IEnumerable<GroundOverlay> EnumerateTiles(PixelGrid grid, TileSpec spec, TileGrid tiles, ICancelTracker cancelTracker)
+	internal IEnumerable<GroundOverlay> EnumerateTiles(PixelGrid grid, TileSpec spec, TileGrid tiles, ICancelTracker cancelTracker)
 	{
 		string format = acvf.efpy(spec);
 		ImageFormat imageFormat = (SingletonHolder2835.cobp(format, StringResourceDecoder.Decrypt("", 57469)) ? ImageFormatDefaults.dqyg() : JpegFormatProvider.dqyi());
-		string extension = SingletonHolder1515.cnrl(StringResourceDecoder.Decrypt("", 63330), NameFormatter.cuxw(format));
+		string extension = SingletonHolder1515.cnrl(StringResourceDecoder.Decrypt("", 63330), NameFormatter.Format(format));
 		int width = acvg.efqa(spec);
 		int height = acvh.efqc(spec);
 		int offsetX = acvi.efqe(spec);
@@ -250,7 +250,7 @@ internal sealed class RasterKmlExporter
 		}
 	}
 
-	private static string CreateTempDirectory()
+	internal static string CreateTempDirectory()
 	{
 		string value = SharedHolder331.dcyd();
 		string value2 = actl.efmk();
@@ -259,12 +259,12 @@ internal sealed class RasterKmlExporter
 		return text;
 	}
 
-	private static string CreateTemporaryRaster(Raster raster, string path, string format)
+	internal static string CreateTemporaryRaster(Raster raster, string path, string format)
 	{
 		FileSystemDatastore fileSystemDatastore = new FileSystemDatastore(new FileSystemConnectionPath(SingletonHolder0774.cnlt(path), FileSystemDatastoreType.Raster));
 		try
 		{
-			string name = SingletonHolder1515.cnrl(StringResourceDecoder.Decrypt("", 59267), NameFormatter.cuxw(format));
+			string name = SingletonHolder1515.cnrl(StringResourceDecoder.Decrypt("", 59267), NameFormatter.Format(format));
 			RasterDataset dataset = RasterDatasetCreator.efpi(raster, name, fileSystemDatastore, format, null);
 			try
 			{

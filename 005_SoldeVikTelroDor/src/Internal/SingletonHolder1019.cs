@@ -8,4 +8,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class SingletonHolder1019
 {
     public static FileStream Create(string path) => File.Create(path);
+
+    public static FileStream dijk(string path) => File.Create(path);
 }

@@ -8,4 +8,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class SingletonHolder3345
 {
     public static string ToString(ref int value, IFormatProvider provider) => value.ToString(provider);
+
+    public static string cofo(ref int value, IFormatProvider provider) => value.ToString(provider);
 }
