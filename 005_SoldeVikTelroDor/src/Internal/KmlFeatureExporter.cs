@@ -81,11 +81,11 @@ internal sealed partial class KmlFeatureExporter
         FeatureLayer? layer = source.FeatureLayer;
         var layerDefinition = layer?.GetDefinition() as CIMFeatureLayer;
 
-        KmlAltitudeType altitudeType = _params.Settings.AltitudeType;
+        KmlAltitudeType altitudeType = _params.Options.AltitudeType;
         if (altitudeType == KmlAltitudeType.LAYER)
         {
             _overrideAltitudeParams = GetLayerAltitude(layerDefinition);
-            _overrideAltitudeParams!.Extrude = _params.Altitude.Extrude;
+            _overrideAltitudeParams!.Extrude = _params.Layout.Extrude;
         }
         else if (altitudeType == KmlAltitudeType.NO_ALTITUDE)
         {
@@ -93,20 +93,20 @@ internal sealed partial class KmlFeatureExporter
         }
         else
         {
-            _overrideAltitudeParams = _params.Altitude;
+            _overrideAltitudeParams = _params.Layout;
         }
 
         if (_overrideAltitudeParams is not null)
         {
-            Unit unit = _overrideAltitudeParams.Unit;
+            Unit unit = _overrideAltitudeParams.AltitudeUnit;
 
             if (altitudeType == KmlAltitudeType.VALUE)
             {
-                _pointConverter.Altitude = unit.ToMeters(_overrideAltitudeParams.Value);
+                _pointConverter.Altitude = unit.ToMeters(_overrideAltitudeParams.AltitudeValue);
             }
 
             _pointConverter.AltitudeMode = _overrideAltitudeParams.AltitudeMode;
-            _pointConverter.Offset = _overrideAltitudeParams.Offset;
+            _pointConverter.Offset = _overrideAltitudeParams.OffsetInMeters;
             _pointConverter.Extrude = _overrideAltitudeParams.Extrude;
             _pointConverter.Exaggeration = _overrideAltitudeParams.Exaggeration;
             _pointConverter.Unit = unit;
@@ -146,16 +146,16 @@ internal sealed partial class KmlFeatureExporter
 
         cancelTracker.Message = string.Format(UiStrings.KmlExportProgress, layerName, cancelTracker.Position, cancelTracker.MaxRange);
 
-        var rows = new FeatureRowEnumerable(_params.Settings, source, _selectionGeometry!);
+        var rows = new FeatureRowEnumerable(_params.Options, source, _selectionGeometry!);
 
         KmlFolder? labelsFolder = null;
-        PlacementOptions? placement = _params.Placement;
+        PlacementOptions? placement = _params.Resolution;
 
         if (placement is not null && placement.Enabled && placement.Kind == SortDirectionKind.Ascending)
         {
             string labelsFolderName = StringResourceDecoder.Decrypt("", 60564);
 
-            if (_params.Settings.GroupByField)
+            if (_params.Options.CreateFoldersByField)
             {
                 labelsFolderName = TextUtils.AppendValues(labelsFolderName, rows.OfType<FeatureRowEnumerable.LabelRow>().Select(r => r.Text), 255, null);
             }
@@ -200,7 +200,7 @@ internal sealed partial class KmlFeatureExporter
 
                             placemark.StyleUrl = StringResourceDecoder.Decrypt("", 63117) + styleUrl;
 
-                            bool showLayerLabels = _params.Settings.ShowLabels && _params.Settings.LabelSource == SortBy.Layer;
+                            bool showLayerLabels = _params.Options.CreateLabels && _params.Options.LabelingType == SortBy.ByValue;
 
                             styles.StyleMap.TryGetValue(styleUrl, out StyleSelector? selector);
 
@@ -254,7 +254,7 @@ internal sealed partial class KmlFeatureExporter
 
                 if (placemarks.Count > 0)
                 {
-                    if (_params.Settings.GroupByField)
+                    if (_params.Options.CreateFoldersByField)
                     {
                         var groupFolder = new KmlFolder { Name = row.Text };
                         groupFolder.Features = placemarks;
@@ -532,7 +532,7 @@ internal sealed partial class KmlFeatureExporter
             return string.Empty;
         }
 
-        KmlImgFormat imageFormat = options.Settings.ImageFormat;
+        KmlImgFormat imageFormat = options.Options.ImageFormat;
         ExportFormat? exportFormat = null;
 
         if (imageFormat == KmlImgFormat.Png)
@@ -544,7 +544,7 @@ internal sealed partial class KmlFeatureExporter
             exportFormat = new JPEGFormat();
         }
 
-        string directory = Path.GetDirectoryName(options.FileName)!;
+        string directory = Path.GetDirectoryName(options.ExportName)!;
         string imageFileName = GetUniqueFileName(directory, layer.Name, imageFormat.GetFileExtension());
 
         exportFormat!.OutputFileName = Path.Combine(directory, imageFileName);
@@ -671,7 +671,7 @@ internal sealed partial class KmlFeatureExporter
 
         double altitude = Convert.ToDouble(value);
 
-        return _overrideAltitudeParams.Unit.ToMeters(altitude);
+        return _overrideAltitudeParams.AltitudeUnit.ToMeters(altitude);
     }
 
     private KmlFeature? CreateLabelPlacemark(FeatureSource source, Feature feature, string schemaUrl, IEnumerable<CIMLabelClass>? labelClasses, NamedIndexItem[] fields)
@@ -708,9 +708,9 @@ internal sealed partial class KmlFeatureExporter
             int startIndex = -1;
             int endIndex = -1;
 
-            TimeOptions timeOptions = _params.Time;
+            TimeOptions timeOptions = _params.Destination;
 
-            switch (timeOptions.TimeType)
+            switch (timeOptions.Type)
             {
                 case KmlTimeType.TIME_BY_LAYER:
                     {
@@ -748,12 +748,12 @@ internal sealed partial class KmlFeatureExporter
                     }
 
                 case KmlTimeType.ONE_TIME_FIELD:
-                    startIndex = source.FindField(timeOptions.StartField);
+                    startIndex = source.FindField(timeOptions.BeginValue);
                     break;
 
                 case KmlTimeType.TWO_TIME_FIELDS:
-                    startIndex = source.FindField(timeOptions.StartField);
-                    endIndex = source.FindField(timeOptions.EndField);
+                    startIndex = source.FindField(timeOptions.BeginValue);
+                    endIndex = source.FindField(timeOptions.EndValue);
                     break;
             }
 
@@ -826,7 +826,7 @@ internal sealed partial class KmlFeatureExporter
             }
         }
 
-        if (_selectionWgs84 is not null && _params.Settings.ClipByGeometry)
+        if (_selectionWgs84 is not null && _params.Options.UseBound)
         {
             try
             {
@@ -1115,7 +1115,7 @@ internal sealed partial class KmlFeatureExporter
             return kmlGeometry;
         }
 
-        PlacementOptions placement = _params.Placement;
+        PlacementOptions placement = _params.Resolution;
 
         if (!placement.Enabled || geometry.GeometryType == GeometryType.Point || placement.Kind != SortDirectionKind.Descending)
         {
@@ -1203,11 +1203,11 @@ internal sealed partial class KmlFeatureExporter
 
             _balloonStyle = new BalloonStyle { Text = _transformer.Transform(schema) };
 
-            bool showLayerLabels = options.Settings.ShowLabels && options.Settings.LabelSource == SortBy.Layer;
+            bool showLayerLabels = options.Options.CreateLabels && options.Options.LabelingType == SortBy.ByValue;
 
             if (!showLayerLabels || layer is null)
             {
-                if (options.Settings.ShowLabels)
+                if (options.Options.CreateLabels)
                 {
                     _labelStyle = null;
                 }

@@ -37,15 +37,15 @@ namespace SoldeVik.TelroDor.Internal
             _extent = extent ?? throw new ArgumentNullException(nameof(extent));
             _layers = layers ?? throw new ArgumentNullException(nameof(layers));
 
-            _output = ExportItemBase.Create(options.OutputPath);
+            _output = ExportItemBase.Create(options.ExportName);
             _rasterExporter = new RasterKmlExporter(_options, _extent, _output);
             _featureExporter = new KmlFeatureExporter(_options, _extent);
             _styleBuilder = new KmlFeatureExporter.StyleBuilder(_output);
 
-            PlacementOptions placement = _options.Placement;
+            PlacementOptions placement = _options.Resolution;
             if (placement != null && !placement.IsEmbedded && placement.Target == PlacementTarget.SeparateDocument)
             {
-                string outputPath = options.OutputPath;
+                string outputPath = options.ExportName;
                 string folderPath = Path.GetDirectoryName(outputPath);
                 string fileName = Path.GetFileNameWithoutExtension(outputPath);
                 string extension = Path.GetExtension(outputPath);
@@ -64,7 +64,7 @@ namespace SoldeVik.TelroDor.Internal
             try
             {
                 _document = new Document { Id = KmlObject.NewId() };
-                if (_options.Settings.SeparateLabels)
+                if (_options.Options.SeparateLabels)
                     _secondaryDocument = new Document { Id = KmlObject.NewId() };
 
                 if (tracker != null)
@@ -128,8 +128,8 @@ namespace SoldeVik.TelroDor.Internal
 
                 SpatialReference spatialReference = featureLayer.GetSpatialReference();
                 QueryFilter filter = SpatialFilterFactory.Create(
-                    _extent, spatialReference, _options.Settings.SpatialRelationship, string.Empty);
-                return FeatureSource.FromLayer(featureLayer).GetCount(filter, _options.Settings.SelectedFeaturesOnly);
+                    _extent, spatialReference, _options.Options.SpatialRelationship, string.Empty);
+                return FeatureSource.FromLayer(featureLayer).GetCount(filter, _options.Options.BySelection);
             }
 
             if (layer is BasicRasterLayer rasterLayer)
@@ -143,8 +143,8 @@ namespace SoldeVik.TelroDor.Internal
             {
                 SpatialReference spatialReference = featureClass.GetDefinition().GetSpatialReference();
                 QueryFilter filter = SpatialFilterFactory.Create(
-                    _extent, spatialReference, _options.Settings.SpatialRelationship, string.Empty);
-                return FeatureSource.FromFeatureClass(featureClass).GetCount(filter, _options.Settings.SelectedFeaturesOnly);
+                    _extent, spatialReference, _options.Options.SpatialRelationship, string.Empty);
+                return FeatureSource.FromFeatureClass(featureClass).GetCount(filter, _options.Options.BySelection);
             }
 
             return dataset is BasicRasterDataset ? 1 : 0;
@@ -169,7 +169,7 @@ namespace SoldeVik.TelroDor.Internal
                 return;
             }
 
-            if (!_options.Settings.FlattenFolders)
+            if (!_options.Options.FlattenFolders)
             {
                 var folder = new KmlFolder { Name = info.Name };
                 container.Add(folder);
@@ -252,7 +252,7 @@ namespace SoldeVik.TelroDor.Internal
                     return;
                 }
 
-                List<KmlFeature> overlays = _rasterExporter.Export(rasterLayer, tracker);
+                List<KmlFeature> overlays = _rasterExporter.ExportLayer(rasterLayer, tracker);
                 if (overlays != null)
                     container.AddRange(overlays);
                 return;
@@ -285,7 +285,7 @@ namespace SoldeVik.TelroDor.Internal
 
             if (dataset is BasicRasterDataset rasterDataset)
             {
-                List<KmlFeature> rasterOverlays = _rasterExporter.Export(rasterDataset, tracker);
+                List<KmlFeature> rasterOverlays = _rasterExporter.ExportDataset(rasterDataset, tracker);
                 if (rasterOverlays != null)
                     container.AddRange(rasterOverlays);
             }

@@ -597,43 +597,42 @@ namespace SoldeVik.TelroDor.Tools.KML
             var hasNonPointSources = dataSources.OfType<IGeometryDataSource>().Any(ds => !IsPoint(ds.ShapeType));
             var kmlOptions = new ExportOptions2
             {
-                OutputPath = outputFileParameter.FullName,
-                Settings = new KmlExportSettings
+                ExportName = outputFileParameter.FullName,
+                Options = new KmlExportSettings
                 {
                     AltitudeType = altitude,
-                    UseLabels = labelBy != KmlLabelByType.DONT_LABEL,
-                    LabelSource = labelBy == KmlLabelByType.LABEL_BY_FIELD ? SortBy.Field : SortBy.Layer,
+                    CreateLabels = labelBy != KmlLabelByType.DONT_LABEL,
+                    LabelingType = labelBy == KmlLabelByType.LABEL_BY_FIELD ? SortBy.ByField : SortBy.ByValue,
                     CreateFoldersByField = foldersType == KmlFoldersType.BY_FIELD && !string.IsNullOrEmpty(classFieldParameter.SelectedFieldName),
-                    UseBoundaries = boundariesType != KmlExtractionBoundariesType.NO_BOUNDARIES,
-                    UseSelection = useSelection,
+                    UseBound = boundariesType != KmlExtractionBoundariesType.NO_BOUNDARIES,
+                    BySelection = useSelection,
                     LabelField = labelFieldParameter.SelectedFieldName,
-                    FolderField = classFieldParameter.SelectedFieldName,
-                    ImageFormat = imageType == KmlImageType.PNG ? KmlImgFormat.PNG : KmlImgFormat.JPEG
+                    ClassField = classFieldParameter.SelectedFieldName,
+                    ImageFormat = imageType == KmlImageType.PNG ? KmlImgFormat.Png : KmlImgFormat.Jpeg
                 },
-                Altitude = new AltitudeOptions
+                Layout = new AltitudeOptions
                 {
                     AltitudeType = altitude,
-                    Field = altitudeFieldParameter.SelectedFieldName,
-                    Value = altitudeValueParameter.Value.GetValueOrDefault(),
-                    Units = altitudeUnits == KmlAltitudeUnitsType.METERS ? LinearUnit.Meters : LinearUnit.Feet,
-                    Mode = altitudeMode switch
+                    AltitudeField = altitudeFieldParameter.SelectedFieldName,
+                    AltitudeValue = altitudeValueParameter.Value.GetValueOrDefault(),
+                    AltitudeUnit = altitudeUnits == KmlAltitudeUnitsType.METERS ? LinearUnit.Meters : LinearUnit.Feet,
+                    AltitudeMode = altitudeMode switch
                     {
-                        KmlAltitudeModeType.CLAMP_TO_GROUND => KmlAltitudeMode.CLAMP_TO_GROUND,
-                        KmlAltitudeModeType.RELATIVE_TO_GROUND => KmlAltitudeMode.RELATIVE_TO_GROUND,
-                        _ => KmlAltitudeMode.ABSOLUTE
+                        KmlAltitudeModeType.CLAMPED_TO_GROUND => KmlAltitudeMode.ClampToGround,
+                        KmlAltitudeModeType.RELATIVE_TO_GROUND => KmlAltitudeMode.RelativeToGround,
+                        _ => KmlAltitudeMode.Absolute
                     },
                     Extrude = extrudeType == KmlExtrudeType.EXTRUDE
                 },
-                Placement = new PlacementOptions
+                Resolution = new PlacementOptions
                 {
-                    UseLabelPoints = labelBy != KmlLabelByType.DONT_LABEL && hasNonPointSources,
-                    LabelPointLocation = (SortDirectionKind)labelPointLocationParameter.Value
+                    Location = (SortDirectionKind)labelPointLocationParameter.Value
                 },
-                Time = new TimeOptions
+                Destination = new TimeOptions
                 {
-                    TimeType = timeTypeParameter.Value,
-                    StartField = startFieldParameter.SelectedFieldName,
-                    EndField = endFieldParameter.SelectedFieldName
+                    Type = timeTypeParameter.Value,
+                    BeginValue = startFieldParameter.SelectedFieldName,
+                    EndValue = endFieldParameter.SelectedFieldName
                 }
             };
 
