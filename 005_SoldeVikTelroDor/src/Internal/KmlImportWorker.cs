@@ -36,12 +36,12 @@ namespace SoldeVik.TelroDor.Internal
         {
             _options = options;
             _importedCount = 0;
-            _source = KmlSources.Open(_options.InputPath, true);
+            _source = KmlSources.Open(_options.InputFileName, true);
             _styles = new List<StyleSelector>();
             _markerFactory = new PushpinMarkerFactory(_source.BasePath);
             _layers = new List<KmlLayerImporter>();
 
-            IReadOnlyList<KmlFieldSpec> fields = _options.Fields;
+            IReadOnlyList<KmlFieldSpec> fields = _options.CommonAttributes;
             KmlFieldSpec nameSpec = fields.FirstOrDefault(e => e.Field == KmlField.Name);
             _nameField = nameSpec?.FieldName;
         }
@@ -73,8 +73,8 @@ namespace SoldeVik.TelroDor.Internal
                 if (cancelTracker != null)
                     cancelTracker.SetMessage(Resources.KmlImportReading);
 
-                if (_options.Extent != null)
-                    _options.Extent = (Envelope)GeometryEngine.Instance.Project(_options.Extent, _spatialReference);
+                if (_options.DataFrame != null)
+                    _options.DataFrame = (Envelope)GeometryEngine.Instance.Project(_options.DataFrame, _spatialReference);
 
                 string content = _source.ReadContent();
                 if (string.IsNullOrEmpty(content))
@@ -99,7 +99,7 @@ namespace SoldeVik.TelroDor.Internal
 
                 GroupLayer groupLayer;
                 if (XtSingleton<BehaviorSettings>.Instance.AddResultsToMap && map != null)
-                    groupLayer = await QueuedTask.Run(() => LayerFactory.Instance.CreateGroupLayer(map, 0, _options.GroupLayerName));
+                    groupLayer = await QueuedTask.Run(() => LayerFactory.Instance.CreateGroupLayer(map, 0, _options.OutputDatasetBasename));
                 else
                     groupLayer = null;
 
@@ -113,8 +113,8 @@ namespace SoldeVik.TelroDor.Internal
 
                 await ImportFeaturesAsync(root?.Features, groupLayer, cancelTracker);
 
-                if (groupLayer != null && !string.IsNullOrWhiteSpace(_options.LayerFilePath))
-                    await groupLayer.SaveAsLayerFileAsync(_options.LayerFilePath, null, GPExecuteToolFlags.None);
+                if (groupLayer != null && !string.IsNullOrWhiteSpace(_options.OutputLayer))
+                    await groupLayer.SaveAsLayerFileAsync(_options.OutputLayer, null, GPExecuteToolFlags.None);
 
                 await QueuedTask.Run(ShowLayers);
 
@@ -175,7 +175,7 @@ namespace SoldeVik.TelroDor.Internal
                 return null;
 
             ILayerContainerEdit result = container;
-            if (_options.KeepFolderStructure)
+            if (_options.SplitByFolders)
             {
                 result = await QueuedTask.Run(() =>
                 {
@@ -192,7 +192,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             if (placemark.Geometry == null)
                 return;
-            if (_options.VisibleOnly && !placemark.IsVisible)
+            if (_options.ImportVisiblePlacemarksOnly && !placemark.IsVisible)
                 return;
 
             List<FeatureRecord> records = GetGeometry(placemark.Geometry);
@@ -201,7 +201,7 @@ namespace SoldeVik.TelroDor.Internal
 
             Style inlineStyle = placemark.Styles != null && placemark.Styles.Count > 0 ? ResolveStyle(placemark.Styles[0]) : null;
             Style sharedStyle = !string.IsNullOrEmpty(placemark.StyleUrl) ? ResolveStyleUrl(_styles, placemark.StyleUrl) : null;
-            string layerName = _options.KeepFolderStructure ? placemark.Parent.Name : null;
+            string layerName = _options.SplitByFolders ? placemark.Parent.Name : null;
 
             foreach (FeatureRecord record in records.Where(r => r != null && r.Geometry != null))
             {
@@ -603,12 +603,12 @@ namespace SoldeVik.TelroDor.Internal
 
         private FeatureRecord CreatePointRecord(Point2 point)
         {
-            MapPoint mapPoint = point.Coordinate.ToMapPoint(_options.UseAltitude);
+            MapPoint mapPoint = point.Coordinate.ToMapPoint(_options.KeepZCoordinate);
             if (mapPoint == null)
                 return null;
 
             mapPoint = mapPoint.WithSpatialReference(_spatialReference);
-            if (_options.ClipToExtent && _options.Extent != null && !GeometryEngine.Instance.Intersects(mapPoint, _options.Extent))
+            if (_options.WithinDataframe && _options.DataFrame != null && !GeometryEngine.Instance.Intersects(mapPoint, _options.DataFrame))
                 return null;
 
             var record = new FeatureRecord();
@@ -622,12 +622,12 @@ namespace SoldeVik.TelroDor.Internal
 
         private FeatureRecord CreateLineRecord(List<LineString> lines)
         {
-            Polyline polyline = lines.ToPolyline(_options.UseAltitude);
+            Polyline polyline = lines.ToPolyline(_options.KeepZCoordinate);
             if (polyline == null)
                 return null;
 
             polyline = polyline.WithSpatialReference(_spatialReference);
-            if (_options.ClipToExtent && _options.Extent != null && GeometryEngine.Instance.Disjoint(polyline, _options.Extent))
+            if (_options.WithinDataframe && _options.DataFrame != null && GeometryEngine.Instance.Disjoint(polyline, _options.DataFrame))
                 return null;
 
             var record = new FeatureRecord();
@@ -642,12 +642,12 @@ namespace SoldeVik.TelroDor.Internal
 
         private FeatureRecord CreateRingRecord(List<LinearRing> rings)
         {
-            Polyline polyline = rings.ToPolyline(_options.UseAltitude);
+            Polyline polyline = rings.ToPolyline(_options.KeepZCoordinate);
             if (polyline == null)
                 return null;
 
             polyline = polyline.WithSpatialReference(_spatialReference);
-            if (_options.ClipToExtent && _options.Extent != null && GeometryEngine.Instance.Disjoint(polyline, _options.Extent))
+            if (_options.WithinDataframe && _options.DataFrame != null && GeometryEngine.Instance.Disjoint(polyline, _options.DataFrame))
                 return null;
 
             var record = new FeatureRecord();
@@ -662,12 +662,12 @@ namespace SoldeVik.TelroDor.Internal
 
         private FeatureRecord CreatePolygonRecord(List<Polygon3> polygons)
         {
-            Polygon polygon = polygons.ToPolygon(_options.UseAltitude);
+            Polygon polygon = polygons.ToPolygon(_options.KeepZCoordinate);
             if (polygon == null)
                 return null;
 
             polygon = polygon.WithSpatialReference(_spatialReference);
-            if (_options.ClipToExtent && _options.Extent != null && GeometryEngine.Instance.Disjoint(polygon, _options.Extent))
+            if (_options.WithinDataframe && _options.DataFrame != null && GeometryEngine.Instance.Disjoint(polygon, _options.DataFrame))
                 return null;
 
             var record = new FeatureRecord();
@@ -684,12 +684,12 @@ namespace SoldeVik.TelroDor.Internal
         {
             var records = new List<FeatureRecord>();
 
-            Polyline polyline = track.ToPolyline(_options.UseAltitude);
+            Polyline polyline = track.ToPolyline(_options.KeepZCoordinate);
             if (polyline == null)
                 return records;
 
             polyline = polyline.WithSpatialReference(_spatialReference);
-            if (_options.ClipToExtent && _options.Extent != null && GeometryEngine.Instance.Disjoint(polyline, _options.Extent))
+            if (_options.WithinDataframe && _options.DataFrame != null && GeometryEngine.Instance.Disjoint(polyline, _options.DataFrame))
                 return records;
 
             var record = new FeatureRecord();
@@ -705,7 +705,7 @@ namespace SoldeVik.TelroDor.Internal
 
         private IEnumerable<FeatureRecord> GetTrackPointRecords(Track2 track)
         {
-            List<MapPoint> points = track.ToMapPoints(_options.UseAltitude);
+            List<MapPoint> points = track.ToMapPoints(_options.KeepZCoordinate);
             if (points == null)
                 return Enumerable.Empty<FeatureRecord>();
 
@@ -714,7 +714,7 @@ namespace SoldeVik.TelroDor.Internal
             foreach (MapPoint point in points)
             {
                 MapPoint projected = GeometryEngine.Instance.Project(point, _spatialReference) as MapPoint;
-                if (_options.ClipToExtent && _options.Extent != null && GeometryEngine.Instance.Disjoint(projected, _options.Extent))
+                if (_options.WithinDataframe && _options.DataFrame != null && GeometryEngine.Instance.Disjoint(projected, _options.DataFrame))
                     return Enumerable.Empty<FeatureRecord>();
 
                 var extendedData = new Dictionary<string, object>();
@@ -751,12 +751,12 @@ namespace SoldeVik.TelroDor.Internal
         {
             var records = new List<FeatureRecord>();
 
-            Polyline polyline = multiTrack.ToPolyline(_options.UseAltitude);
+            Polyline polyline = multiTrack.ToPolyline(_options.KeepZCoordinate);
             if (polyline == null)
                 return records;
 
             polyline = polyline.WithSpatialReference(_spatialReference);
-            if (_options.ClipToExtent && _options.Extent != null && GeometryEngine.Instance.Disjoint(polyline, _options.Extent))
+            if (_options.WithinDataframe && _options.DataFrame != null && GeometryEngine.Instance.Disjoint(polyline, _options.DataFrame))
                 return records;
 
             var record = new FeatureRecord();

@@ -223,9 +223,9 @@ public sealed class ImportFromKmlTool : ToolBase
         var inputKmlParameter = (SourceItemList)parameters[IN_KML_FILE];
         var inputKmlPath = inputKmlParameter.ValueAsText;
         var outputDatasetParameter = (OutputFeatureClassParameter)parameters[OUT_DATASET];
-        var outputPath = outputDatasetParameter.Location;
+        var outputPath = outputDatasetParameter.Workspace;
         var outputName = outputDatasetParameter.DatasetName;
-        var outputFieldName = outputDatasetParameter.FieldName;
+        var outputFieldName = outputDatasetParameter.FeatureDatasetName;
         await QueuedTask.Run(() => ParameterStatistics.SetOutputDatastoreType(outputDatasetParameter, Name));
 
         var outputLayerPath = ((OutputFileParameter)parameters[OUT_LAYER]).ValueAsText;
@@ -269,19 +269,18 @@ public sealed class ImportFromKmlTool : ToolBase
 
         var importOptions = new KmlImportOptions()
         {
-            InputKmlPath = inputKmlPath,
-            OutputPath = outputPath,
-            OutputName = outputName,
-            OutputFieldName = outputFieldName,
-            OutputLayerPath = outputLayerPath,
-            OverwriteOutput = false,
-            KeepFieldsConfig = keepFieldsConfig,
-            NamedSequences = namedSequences,
-            HasSubFolders = splitOutputParameter == KmlSplitOutputType.SPLIT_BY_FOLDERS,
-            IncludeZ = keepZParameter,
-            UseSpatialFilter = isExtentUsed,
-            SpatialFilter = clipSpatialFilter,
-            VisiblePlacemarksOnly = importPMsParameter,
+            InputFileName = inputKmlPath,
+            OutputGeodatabasePath = outputPath,
+            OutputDatasetBasename = outputName,
+            OutputFeatureDatasetName = outputFieldName,
+            OutputLayer = outputLayerPath,
+            CommonAttributes = keepFieldsConfig,
+            SplittedAttributes = namedSequences,
+            SplitByFolders = splitOutputParameter == KmlSplitOutputType.SPLIT_BY_FOLDERS,
+            KeepZCoordinate = keepZParameter,
+            WithinDataframe = isExtentUsed,
+            DataFrame = clipSpatialFilter,
+            ImportVisiblePlacemarksOnly = importPMsParameter,
         };
         StatisticsManager.SetValue(Name, StatisticsPropertyType.CreateOutputLayer, !string.IsNullOrEmpty(outputLayerPath));
         StatisticsManager.SetValue(Name, StatisticsPropertyType.Attributes, KmlUtils.EncodeFieldsConfig(keepFieldsConfig));
