@@ -455,7 +455,7 @@ internal sealed partial class KmlFeatureExporter
             {
                 if (value > 0d)
                 {
-                    altitude.Value = value;
+                    altitude.AltitudeValue = value;
                     altitudeType = KmlAltitudeType.VALUE;
                 }
             }
@@ -465,7 +465,7 @@ internal sealed partial class KmlFeatureExporter
 
                 if (!string.IsNullOrEmpty(fieldName))
                 {
-                    altitude.FieldName = fieldName;
+                    altitude.AltitudeField = fieldName;
                     altitudeType = KmlAltitudeType.FIELD;
                 }
             }
@@ -478,7 +478,7 @@ internal sealed partial class KmlFeatureExporter
             {
                 if (value > 0d)
                 {
-                    altitude.Value = value;
+                    altitude.AltitudeValue = value;
                     altitudeType = KmlAltitudeType.VALUE;
                 }
             }
@@ -488,7 +488,7 @@ internal sealed partial class KmlFeatureExporter
 
                 if (!string.IsNullOrEmpty(fieldName))
                 {
-                    altitude.FieldName = fieldName;
+                    altitude.AltitudeField = fieldName;
                     altitudeType = KmlAltitudeType.FIELD;
                 }
             }
@@ -612,7 +612,7 @@ internal sealed partial class KmlFeatureExporter
         var overlay = new GroundOverlay { Name = layer.Name };
         overlay.Icon = new Icon { Href = imageFileName };
         overlay.DrawOrder = 0;
-        overlay.LatLonBox = new LatLonBox
+        overlay.Box = new LatLonBox
         {
             North = north,
             South = south,
@@ -659,7 +659,7 @@ internal sealed partial class KmlFeatureExporter
 
     private double GetAltitude(Feature feature)
     {
-        string fieldName = _overrideAltitudeParams!.FieldName;
+        string fieldName = _overrideAltitudeParams!.AltitudeField;
 
         int index = feature.FindField(fieldName);
         object value = feature[index];
@@ -1597,12 +1597,12 @@ internal sealed partial class KmlFeatureExporter
 
         public FeatureRowEnumerable(KmlExportSettings settings, FeatureSource source, Geometry geometry)
         {
-            _groupByField = settings.GroupByField;
+            _groupByField = settings.CreateFoldersByField;
             _source = source;
-            _selectedOnly = settings.ExportSelectedOnly;
-            _clip = settings.ClipByGeometry;
+            _selectedOnly = settings.BySelection;
+            _clip = settings.UseBound;
             _geometry = geometry;
-            _groupFieldName = settings.GroupFieldName;
+            _groupFieldName = settings.ClassField;
             _spatialReference = _source.SpatialReference;
             _sourceName = _source.Name;
 

@@ -86,7 +86,7 @@ namespace SoldeVik.TelroDor.Internal
                     catch (Exception ex)
                     {
                         _messages.Add(layer.Name);
-                        ExceptionLogger.LogException(ex);
+                        SingletonHolder0275.LogException(ex);
                     }
                 }
 
@@ -103,7 +103,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             catch (Exception ex)
             {
-                ExceptionLogger.LogException(ex);
+                SingletonHolder0275.LogException(ex);
                 throw;
             }
         }
