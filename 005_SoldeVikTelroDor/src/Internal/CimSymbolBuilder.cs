@@ -11,7 +11,7 @@ internal sealed class CimSymbolBuilder
 {
   internal static SymbolResult CreateSolidStroke(KmlLineStyle lineStyle)
   {
-    ArgumentGuard.ThrowIfNull(lineStyle, StringResourceDecoder.Decrypt("", 60580));
+    ArgumentGuard.NotNull(lineStyle, StringResourceDecoder.Decrypt("", 60580));
     ColorStyle.KmlColor kmlColor = lineStyle.Color ?? new ColorStyle.KmlColor();
     CIMColor color = kmlColor.ToCimColor(true, false);
     float? width = lineStyle.Width;
@@ -86,7 +86,7 @@ internal sealed class CimSymbolBuilder
 
   internal static async Task<SymbolResult> CreatePictureMarkerAsync(KmlIconStyle iconStyle, PushpinMarkerFactory markerFactory)
   {
-    ArgumentGuard.ThrowIfNull(iconStyle, StringResourceDecoder.Decrypt("", 61267));
+    ArgumentGuard.NotNull(iconStyle, StringResourceDecoder.Decrypt("", 61267));
     float size = iconStyle.Scale.GetValueOrDefault(1f);
     float rotation = iconStyle.Heading.GetValueOrDefault();
     ColorStyle.KmlColor kmlColor = iconStyle.Color ?? new ColorStyle.KmlColor();
@@ -103,7 +103,7 @@ internal sealed class CimSymbolBuilder
 
   internal static async Task<SymbolResult> CreateTextSymbolAsync(KmlLabelStyle labelStyle)
   {
-    ArgumentGuard.ThrowIfNull(labelStyle, StringResourceDecoder.Decrypt("", 60507));
+    ArgumentGuard.NotNull(labelStyle, StringResourceDecoder.Decrypt("", 60507));
     ColorStyle.KmlColor kmlColor = labelStyle.Color ?? new ColorStyle.KmlColor();
     CIMColor color = kmlColor.ToCimColor(false, true);
     float scale = labelStyle.Scale.GetValueOrDefault(1f);
