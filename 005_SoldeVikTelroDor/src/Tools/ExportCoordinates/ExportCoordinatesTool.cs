@@ -358,7 +358,7 @@ namespace SoldeVik.TelroDor.Tools.ExportCoordinates
 		{
 			IParameter outputParam = Parameters["OutputFile"];
 			IParameter inFeaturesParam = Parameters["inFeatures"];
-			return GeoprocessingRunner2.UpdateOutputPath(GetType(), inFeaturesParam, outputParam, true, false);
+			return LayerSourceHelpers.DispatchAsync(GetType().Name, outputParam, inFeaturesParam, true, false);
 		}
 
 		private async Task UpdateFieldsParameter()

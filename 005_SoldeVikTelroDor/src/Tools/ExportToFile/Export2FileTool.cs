@@ -241,7 +241,7 @@ public sealed class Export2FileTool : ToolBase
     {
         var outputFile = Parameters[ParameterNames.OutputFile];
         var input = Parameters[ParameterNames.InputTable];
-        return UpdateParameterWhen(nameof(UpdateOutputFile), input, outputFile, true, false);
+        return LayerSourceHelpers.DispatchAsync(ToolNameToGenerateDefaultPath, outputFile, input, true, false);
     }
 
     private Task UpdateCustomDelimiter()

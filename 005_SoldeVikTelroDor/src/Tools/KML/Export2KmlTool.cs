@@ -247,7 +247,7 @@ namespace SoldeVik.TelroDor.Tools.KML
         {
             var inputParameter = Parameters[StringResourceDecoder.Decrypt("", 57807)];
             var outputParameter = Parameters[StringResourceDecoder.Decrypt("", 59654)];
-            return OutputFileHelper.SuggestOutputFile(Name, outputParameter, inputParameter, true, false);
+            return LayerSourceHelpers.DispatchAsync(Name, outputParameter, inputParameter, true, false);
         }
 
         private async Task UpdateAltitude()

@@ -308,7 +308,7 @@ public sealed class ImportFromKmlTool : ToolBase
     {
         if (_isInputValid)
         {
-            await ParameterUtils.SetDefaultOutputAsync(Name, Parameters[OUT_DATASET], Parameters[IN_KML_FILE], false, false);
+            await LayerSourceHelpers.DispatchAsync(Name, Parameters[OUT_DATASET], Parameters[IN_KML_FILE], false, false);
         }
 
         var outputName = Parameters[OUT_DATASET].ValueAsText;

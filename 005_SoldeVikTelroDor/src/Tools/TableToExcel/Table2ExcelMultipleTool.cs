@@ -72,7 +72,7 @@ internal sealed class Table2ExcelMultipleTool : ToolBase
 	{
 		IParameter inputTables = Parameters[ParameterNames.InputTables];
 		IParameter outputFile = Parameters[ParameterNames.OutputFile];
-		return GeoprocessingRunner2.UpdateDefaultOutputPath(ToolNameToGenerateDefaultPath, outputFile, inputTables, true, false);
+		return LayerSourceHelpers.DispatchAsync(ToolNameToGenerateDefaultPath, outputFile, inputTables, true, false);
 	}
 
 	private async Task UpdateDomainDescription()

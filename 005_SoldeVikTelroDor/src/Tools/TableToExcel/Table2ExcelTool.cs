@@ -218,7 +218,7 @@ namespace SoldeVik.TelroDor.Tools.TableToExcel
             var outParameter = Parameters[ParameterNames.OutputFile];
             var inParameter = Parameters[ParameterNames.InputTable];
 
-            return ParameterHelper.UpdateFileDefaultPath(ToolNameToGenerateDefaultPath, inParameter, outParameter, true, false);
+            return LayerSourceHelpers.DispatchAsync(ToolNameToGenerateDefaultPath, outParameter, inParameter, true, false);
         }
 
         private async Task UpdateDomainDescription()

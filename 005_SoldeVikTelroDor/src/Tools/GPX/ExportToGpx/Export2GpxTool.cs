@@ -183,7 +183,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.ExportToGpx
             }
 
             IParameter inputParameter = Parameters[ParameterNames.InputFeatures];
-            await Context.UpdateOutputPathAsync(inputParameter, outputParameter, true, false);
+            await LayerSourceHelpers.DispatchAsync(Name, outputParameter, inputParameter, true, false);
         }
 
         private async Task UpdateGeometryType()
