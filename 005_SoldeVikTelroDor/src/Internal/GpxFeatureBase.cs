@@ -85,6 +85,9 @@ namespace SoldeVik.TelroDor.Internal
         public int Position { get { return position; } set { position = value; } }
         int IGpxFeatureRecord.ObjectId { get => Position; set => Position = value; }
 
+        // The id of the route or track a point belongs to.
+        public int SourceId { get; set; }
+
         public virtual IReadOnlyList<object> Values
         {
             get
@@ -142,11 +145,11 @@ namespace SoldeVik.TelroDor.Internal
         }
 
         public List<object> ExtensionValues { get { return extensionValues; } set { extensionValues = value; } }
-        public List<ValueConverter> ExtensionAttributes { get { return extensionAttributes; } protected set { extensionAttributes = value; } }
+        public List<ValueConverter> ExtensionAttributes { get { return extensionAttributes; } set { extensionAttributes = value; } }
 
         public virtual object[] Metadata { get { return metadata; } set { metadata = value; } }
         public AttributeDescriptor[] Columns { get { return columns; } set { columns = value; } }
-        public virtual XElement ToXml(XNamespace ns = null) { return ElementFactory.fhya(ns, ElementValueSource.fiio(this)); }
+        public virtual XElement ToXml(XNamespace ns = null) { return ElementFactory.fhya(ns, ElementTag); }
         public virtual void FromXml(XElement node) { }
 
         protected void WriteChildElements(XElement element, XNamespace ns = null)
