@@ -21,11 +21,11 @@ public sealed class ExtractRasterZonalStatisticsUITool : ToolBase
 
     public override IParameterCollection ConstructParameters()
     {
-        IParameterCollection parameters = ConstructParameters(_newTableTool);
+        IParameterCollection parameters = _newTableTool.ConstructParameters();
         IParameter inputTableParam = parameters["InputTable"];
 
         EnumValueParameter<RasterStatisticsOutputType> rasterStatisticsOutputParam =
-            new EnumValueParameter<RasterStatisticsOutputType>(Messages,
+            new EnumValueParameter<RasterStatisticsOutputType>(Name,
                 "RasterStatisticsOutput",
                 ParameterType.Required,
                 ParameterDirection.Input);
@@ -33,7 +33,7 @@ public sealed class ExtractRasterZonalStatisticsUITool : ToolBase
 
         rasterStatisticsOutputParam.AddHostParameter(inputTableParam);
 
-        SubordinateParameter<RasterStatisticsOutputType>.AddHostParameter(inputTableParam, rasterStatisticsOutputParam);
+        ((ToolParameter2)inputTableParam).AddHostParameter(rasterStatisticsOutputParam);
 
         parameters.Add(rasterStatisticsOutputParam);
 
@@ -60,25 +60,25 @@ public sealed class ExtractRasterZonalStatisticsUITool : ToolBase
 
     protected override Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
     {
-        return ((RasterZonalStatisticsBaseTool)GetRealTool(CurrentParameters)).DoValidateParameterInternal(result,
-            param, CurrentParameters);
+        return ((RasterZonalStatisticsBaseTool)GetRealTool(Parameters)).DoValidateParameterInternal(result,
+            param, Parameters);
     }
 
     public override Task Execute(IParameterCollection parameters,
         ICancelTracker? trackCancel = default, OptionSet? options = default,
         IToolMessages? messages = default)
     {
-        throw NotSupported.ForToolUI();
+        throw new NotSupportedException();
     }
 
     public override void SaveParametersState()
     {
         EnumValueParameter<RasterStatisticsOutputType> parameter =
-            (EnumValueParameter<RasterStatisticsOutputType>)CurrentParameters["RasterStatisticsOutput"];
+            (EnumValueParameter<RasterStatisticsOutputType>)Parameters["RasterStatisticsOutput"];
         RasterStatisticsOutput = parameter.Value;
 
         EnumChoiceParameter<StatisticsParameter> statisticsChoiceParameter =
-            (EnumChoiceParameter<StatisticsParameter>)CurrentParameters["StatisticsParameters"];
+            (EnumChoiceParameter<StatisticsParameter>)Parameters["StatisticsParameters"];
         IReadOnlyDictionary<StatisticsParameter, string> statisticsParameters =
             statisticsChoiceParameter.DisplayNames;
 
@@ -122,12 +122,12 @@ public sealed class ExtractRasterZonalStatisticsUITool : ToolBase
     {
         ParametersState loadState = new ParametersState();
 
-        ((EnumValueParameter<RasterStatisticsOutputType>)CurrentParameters["RasterStatisticsOutput"])
-            .SetSilentValue(RasterStatisticsOutput);
+        ((EnumValueParameter<RasterStatisticsOutputType>)Parameters["RasterStatisticsOutput"])
+            .Value = RasterStatisticsOutput;
 
         loadState.selectedParametersKeys = new List<StatisticsParameter>();
         loadState.statisticsParameter =
-            (EnumChoiceParameter<StatisticsParameter>)CurrentParameters["StatisticsParameters"];
+            (EnumChoiceParameter<StatisticsParameter>)Parameters["StatisticsParameters"];
 
         if (Count is not null)
         {
@@ -186,7 +186,7 @@ public sealed class ExtractRasterZonalStatisticsUITool : ToolBase
                 ref loadState);
         }
 
-        loadState.statisticsParameter.SetSilentValue(loadState.selectedParametersKeys);
+        loadState.statisticsParameter.Keys = loadState.selectedParametersKeys;
     }
 
     internal static void ApplyStatisticParameter(StatisticsParameter parameter, bool add, string fieldName, ref ParametersState state)

@@ -28,7 +28,7 @@ namespace SoldeVik.TelroDor.Tools.ExtractRasterZonalStatistics
         protected static readonly Dictionary<StatisticsParameter, StatisticsFieldSettings> StatisticsParametersProperties = new Dictionary<StatisticsParameter, StatisticsFieldSettings>()
         {
             {
-                StatisticsParameter.Count ,
+                StatisticsParameter.COUNT,
                 new StatisticsFieldSettings()
                 {
                     DefaultFieldName = CountDefaultFieldName,
@@ -38,7 +38,7 @@ namespace SoldeVik.TelroDor.Tools.ExtractRasterZonalStatistics
                 }
             },
             {
-                StatisticsParameter.Maximum,
+                StatisticsParameter.MAX,
                 new StatisticsFieldSettings()
                 {
                     DefaultFieldName = MaxDefaultFieldName,
@@ -48,7 +48,7 @@ namespace SoldeVik.TelroDor.Tools.ExtractRasterZonalStatistics
                 }
             },
             {
-                StatisticsParameter.Minimum,
+                StatisticsParameter.MIN,
                 new StatisticsFieldSettings()
                 {
                     DefaultFieldName = MinDefaultFieldName,
@@ -58,7 +58,7 @@ namespace SoldeVik.TelroDor.Tools.ExtractRasterZonalStatistics
                 }
             },
             {
-                StatisticsParameter.Mean,
+                StatisticsParameter.MEAN,
                 new StatisticsFieldSettings()
                 {
                     DefaultFieldName = MeanDefaultFieldName,
@@ -68,7 +68,7 @@ namespace SoldeVik.TelroDor.Tools.ExtractRasterZonalStatistics
                 }
             },
             {
-                StatisticsParameter.Range,
+                StatisticsParameter.RANGE,
                 new StatisticsFieldSettings()
                 {
                     DefaultFieldName =RangeDefaultFieldName ,
@@ -78,7 +78,7 @@ namespace SoldeVik.TelroDor.Tools.ExtractRasterZonalStatistics
                 }
             },
             {
-                StatisticsParameter.StandardDeviation,
+                StatisticsParameter.STDEV,
                 new StatisticsFieldSettings()
                 {
                     DefaultFieldName =StdDevDefaultFieldName ,
@@ -88,7 +88,7 @@ namespace SoldeVik.TelroDor.Tools.ExtractRasterZonalStatistics
                 }
             },
             {
-                StatisticsParameter.Sum,
+                StatisticsParameter.SUM,
                 new StatisticsFieldSettings()
                 {
                     DefaultFieldName =SumDefaultFieldName ,
@@ -145,9 +145,7 @@ namespace SoldeVik.TelroDor.Tools.ExtractRasterZonalStatistics
                                                               statisticsPropertiesDictionary,
                                                               null);
 
-            statisticsParameter.CascadingParameters = StatisticsParametersProperties.Keys.ToArray();
-
-            statisticsParameter.DependencyParameter = inputFeaturesParameter;
+            statisticsParameter.AddHostParameter(inputFeaturesParameter);
 
             var parameters = new NamedItemCollection()
             {
@@ -175,7 +173,7 @@ namespace SoldeVik.TelroDor.Tools.ExtractRasterZonalStatistics
             }
             else if (dataSource is RasterDataSource rasterDataSource)
             {
-                if (rasterDataSource.Raster == null)
+                if (rasterDataSource.RasterDataset == null)
                     result.AddError(Resources.RasterZonalStatisticsBaseTool_ValidateInputRaster_InvalidRaster, ErrorSeverity.High);
             }
 
@@ -194,21 +192,21 @@ namespace SoldeVik.TelroDor.Tools.ExtractRasterZonalStatistics
             SourceItemList inputRasterParameter = (SourceItemList)parameters.Get(Resources.RasterZonalStatisticsBaseTool_InputRasterParameterDisplayName);
             SourceItemList inputFeaturesParameter = (SourceItemList)parameters.Get(Resources.RasterZonalStatisticsBaseTool_InputFeaturesParameterDisplayName);
 
-            bool useInputLayerSelection = (toolOptions != null && toolOptions.UseInputLayersSelection) || inputFeaturesParameter.HasSelection || await inputFeaturesParameter.HasSelectionAsync();
+            bool useInputLayerSelection = (toolOptions != null && toolOptions.Enabled) || await inputFeaturesParameter.HasSelection.GetValueAsync();
 
             var statisticsParameter = (EnumChoiceParameter<StatisticsParameter>)parameters.Get(Resources.RasterZonalStatisticsBaseTool_StatisticsParameterDisplayName);
 
             await QueuedTask.Run(() =>
             {
-                inputRasterParameter.InitializeProperties(Name);
+                ParameterStatistics.SetInputDatastoreType(inputRasterParameter, Name);
 
                 // Check for Input raster datatype and dbmstype
-                inputRasterParameter.SetPropertyValue(Name, StatisticsPropertyType.InputRasterDataType, StatisticsPropertyType.InputRasterDataDBMSType);
+                ParameterStatistics.SetDatastoreType(inputRasterParameter, Name, StatisticsPropertyType.InputRasterDataType, StatisticsPropertyType.InputRasterDataDBMSType);
 
-                inputFeaturesParameter.InitializeProperties(Name);
+                ParameterStatistics.SetInputDatastoreType(inputFeaturesParameter, Name);
 
                 // Check for use selected features.
-                inputFeaturesParameter.SetPropertyValue(Name, useInputLayerSelection);
+                ParameterStatistics.SetInputRowsCount(inputFeaturesParameter, Name, useInputLayerSelection);
             });
 
             ParameterStatistics.SetSelectedParameters(statisticsParameter, Name, StatisticsParametersProperties);

@@ -458,7 +458,7 @@ namespace SoldeVik.TelroDor.Tools.Statistics
             {
                 if (x is RasterDataSource rasterDataSource)
                 {
-                    var dataset = rasterDataSource.Value;
+                    var dataset = rasterDataSource.RasterDataset;
                     if (dataset is RasterBand rasterBand)
                         return rasterBand.ToSingleSequence();
                     if (dataset is RasterDataset rasterDataset)
