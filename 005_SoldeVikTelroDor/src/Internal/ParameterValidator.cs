@@ -56,7 +56,7 @@ namespace SoldeVik.TelroDor.Internal
                 throw StaticInstanceHolder220.cqmo(StringResourceDecoder.Decrypt("", 60656));
 
             if (!(parameter is SourceItemList sourceList))
-                throw SingletonHolder2776.cyfm(StringResourceDecoder.Decrypt("", 59623), StringResourceDecoder.Decrypt("", 60656));
+                throw SingletonHolder2776.CreateArgumentException(StringResourceDecoder.Decrypt("", 59623), StringResourceDecoder.Decrypt("", 60656));
 
             if (vtg.drmo(sourceList))
             {
@@ -76,10 +76,10 @@ namespace SoldeVik.TelroDor.Internal
                         {
                             case UpdateMode.FileGeodatabase:
                             case UpdateMode.EnterpriseGeodatabase:
-                                StaticHolder057.cwby(vtk.drmw(results, name), SingletonHolder3315.cofi(vtl.drmy(), name), ErrorSeverity.Confirmation);
+                                StaticHolder057.cwby(vtk.drmw(results, name), SingletonHolder3315.cofi(vtl.drmy(), name), ErrorSeverity.Medium);
                                 break;
                             case UpdateMode.MobileGeodatabase:
-                                StaticHolder057.cwby(vtk.drmw(results, name), vtm.drna(), ErrorSeverity.Info);
+                                StaticHolder057.cwby(vtk.drmw(results, name), vtm.drna(), ErrorSeverity.Low);
                                 break;
                         }
                     }
@@ -93,7 +93,7 @@ namespace SoldeVik.TelroDor.Internal
             string path = InstanceHolder05610.ctbs(parameter);
             IDataSource dataSource = InstanceHolder4628.cugy(sourceList);
             if (dataSource == null)
-                return vpm.drfa(SingletonHolder3315.cofi(vtl.drmy(), path), ErrorSeverity.Confirmation);
+                return vpm.drfa(SingletonHolder3315.cofi(vtl.drmy(), path), ErrorSeverity.Medium);
 
             if (!(dataSource is FailedDataSource source))
                 return StaticHolder326.cwws();
@@ -102,20 +102,20 @@ namespace SoldeVik.TelroDor.Internal
             {
                 case UpdateMode.FileGeodatabase:
                     if (DatasetTypeProvider.cutw(vtn.drnc(sourceList)) == XtDatasetType.File)
-                        return vpm.drfa(SingletonHolder3315.cofi(vto.drne(), path), ErrorSeverity.Confirmation);
+                        return vpm.drfa(SingletonHolder3315.cofi(vto.drne(), path), ErrorSeverity.Medium);
                     if (DatasetTypeProvider.cutw(vtn.drnc(sourceList)) == XtDatasetType.Container)
-                        return vpm.drfa(vtp.drng(), ErrorSeverity.Confirmation);
+                        return vpm.drfa(vtp.drng(), ErrorSeverity.Medium);
                     if (DatasetTypeProvider.cutw(vtn.drnc(sourceList)) == XtDatasetType.RasterDataset)
-                        return vpm.drfa(vtq.drni(), ErrorSeverity.Confirmation);
-                    return vpm.drfa(SingletonHolder3315.cofi(vtl.drmy(), path), ErrorSeverity.Confirmation);
+                        return vpm.drfa(vtq.drni(), ErrorSeverity.Medium);
+                    return vpm.drfa(SingletonHolder3315.cofi(vtl.drmy(), path), ErrorSeverity.Medium);
                 case UpdateMode.EnterpriseGeodatabase:
                     if (DatasetTypeProvider.cutw(vtn.drnc(sourceList)) == XtDatasetType.File)
-                        return vpm.drfa(SingletonHolder3315.cofi(vto.drne(), path), ErrorSeverity.Confirmation);
+                        return vpm.drfa(SingletonHolder3315.cofi(vto.drne(), path), ErrorSeverity.Medium);
                     if (DatasetTypeProvider.cutw(vtn.drnc(sourceList)) == XtDatasetType.Container)
-                        return vpm.drfa(vtp.drng(), ErrorSeverity.Confirmation);
+                        return vpm.drfa(vtp.drng(), ErrorSeverity.Medium);
                     if (DatasetTypeProvider.cutw(vtn.drnc(sourceList)) == XtDatasetType.RasterDataset)
-                        return vpm.drfa(vtq.drni(), ErrorSeverity.Confirmation);
-                    return vpm.drfa(SingletonHolder3315.cofi(vtl.drmy(), path), ErrorSeverity.Confirmation);
+                        return vpm.drfa(vtq.drni(), ErrorSeverity.Medium);
+                    return vpm.drfa(SingletonHolder3315.cofi(vtl.drmy(), path), ErrorSeverity.Medium);
                 case UpdateMode.MobileGeodatabase:
                     if (DatasetTypeProvider.cutw(vtn.drnc(sourceList)) == XtDatasetType.File)
                         return vpm.drfa(vtr.drnk(), ErrorSeverity.High);
@@ -123,7 +123,7 @@ namespace SoldeVik.TelroDor.Internal
                         return vpm.drfa(vtp.drng(), ErrorSeverity.High);
                     if (DatasetTypeProvider.cutw(vtn.drnc(sourceList)) == XtDatasetType.RasterDataset)
                         return vpm.drfa(vtq.drni(), ErrorSeverity.High);
-                    return vpm.drfa(vtm.drna(), ErrorSeverity.Info);
+                    return vpm.drfa(vtm.drna(), ErrorSeverity.Low);
                 default:
                     return StaticHolder326.cwws();
             }
@@ -142,13 +142,13 @@ namespace SoldeVik.TelroDor.Internal
             var (success, datastore, _, datasetName) = DatastoreOpener.drno(path, null);
 
             if (!success)
-                return vpm.drfa(message, ErrorSeverity.Confirmation);
+                return vpm.drfa(message, ErrorSeverity.Medium);
 
             try
             {
                 string datastorePath = vtv.drns(vtu.drnq(datastore));
                 if (InstanceHolder4717.cuhq(datastorePath) && Slot260.cpca(InstanceHolder0529.crni(datastorePath)))
-                    return vpm.drfa(message, ErrorSeverity.Confirmation);
+                    return vpm.drfa(message, ErrorSeverity.Medium);
 
                 if (datastore is FileSystemDatastore fs)
                 {
@@ -161,7 +161,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             catch
             {
-                return vpm.drfa(message, ErrorSeverity.Confirmation);
+                return vpm.drfa(message, ErrorSeverity.Medium);
             }
             finally
             {
@@ -183,7 +183,7 @@ namespace SoldeVik.TelroDor.Internal
                 throw StaticInstanceHolder220.cqmo(StringResourceDecoder.Decrypt("", 62194));
 
             if (!(parameter is OutputFeatureClassParameter dataset))
-                throw SingletonHolder2776.cyfm(StringResourceDecoder.Decrypt("", 62547), StringResourceDecoder.Decrypt("", 62194));
+                throw SingletonHolder2776.CreateArgumentException(StringResourceDecoder.Decrypt("", 62547), StringResourceDecoder.Decrypt("", 62194));
 
             return vua.droc(dataset);
         }
@@ -200,7 +200,7 @@ namespace SoldeVik.TelroDor.Internal
                 throw StaticInstanceHolder220.cqmo(StringResourceDecoder.Decrypt("", 62556));
 
             if (!(parameter is OutputFileParameter2 dataset))
-                throw SingletonHolder2776.cyfm(StringResourceDecoder.Decrypt("", 57840), StringResourceDecoder.Decrypt("", 62556));
+                throw SingletonHolder2776.CreateArgumentException(StringResourceDecoder.Decrypt("", 57840), StringResourceDecoder.Decrypt("", 62556));
 
             return vua.droc(dataset);
         }
@@ -217,7 +217,7 @@ namespace SoldeVik.TelroDor.Internal
                 throw StaticInstanceHolder220.cqmo(StringResourceDecoder.Decrypt("", 61303));
 
             if (!(parameter is DatasetParameter dataset))
-                throw SingletonHolder2776.cyfm(StringResourceDecoder.Decrypt("", 61152), StringResourceDecoder.Decrypt("", 61303));
+                throw SingletonHolder2776.CreateArgumentException(StringResourceDecoder.Decrypt("", 61152), StringResourceDecoder.Decrypt("", 61303));
 
             return vua.droc(dataset);
         }
@@ -234,12 +234,12 @@ namespace SoldeVik.TelroDor.Internal
                 throw StaticInstanceHolder220.cqmo(StringResourceDecoder.Decrypt("", 59013));
 
             if (!(parameter is DatasetOutputParameter))
-                throw SingletonHolder2776.cyfm(StringResourceDecoder.Decrypt("", 63714), StringResourceDecoder.Decrypt("", 59013));
+                throw SingletonHolder2776.CreateArgumentException(StringResourceDecoder.Decrypt("", 63714), StringResourceDecoder.Decrypt("", 59013));
 
             var t = InstanceHolder4477.csru(parameter);
 
             // return result if unevaluated
-            if (t == ParameterType.Generic)
+            if (t == ParameterType.Derived)
                 return StaticHolder326.cwws();
 
             if (ParameterEnabledChecker.cvhs(parameter))
@@ -251,16 +251,16 @@ namespace SoldeVik.TelroDor.Internal
             var (success, datastore, featureDataset, datasetName) = DatastoreOpener.drno(path, null);
 
             if (success == false)
-                return vpm.drfa(message, ErrorSeverity.Confirmation);
+                return vpm.drfa(message, ErrorSeverity.Medium);
 
             if (featureDataset != null)
-                return vpm.drfa(vub.droe(), ErrorSeverity.Confirmation);
+                return vpm.drfa(vub.droe(), ErrorSeverity.Medium);
 
             try
             {
                 var datastorePath = vtv.drns(vtu.drnq(datastore));
 
-                var outputName = Slot271.cpcw(path);
+                var outputName = Slot271.GetValue(path);
 
                 var valid = new[]
                 {
@@ -273,7 +273,7 @@ namespace SoldeVik.TelroDor.Internal
                 if (!valid)
                     return vpm.drfa(SingletonHolder3315.cofi(
                         vud.droi(), path),
-                        ErrorSeverity.Confirmation);
+                        ErrorSeverity.Medium);
 
                 if (SingletonHolder2215.cnwv(outputName) && !(datastore is Geodatabase))
                 {
@@ -282,7 +282,7 @@ namespace SoldeVik.TelroDor.Internal
                             ErrorSeverity.Critical);
 
                     if (!vuf.drom(datastorePath, datasetName))
-                        return vpm.drfa(message, ErrorSeverity.Confirmation);
+                        return vpm.drfa(message, ErrorSeverity.Medium);
                 }
 
                 //Check that string is valid for output storage type (test datastore)
@@ -294,10 +294,10 @@ namespace SoldeVik.TelroDor.Internal
                             return vpm.drfa(SingletonHolder3315.cofi(
                                 vuh.droq(),
                                 datasetName),
-                                ErrorSeverity.Confirmation);
+                                ErrorSeverity.Medium);
 
                         if (InstanceHolder4717.cuhq(datastorePath) && Slot260.cpca(InstanceHolder0529.crni(datastorePath)))
-                            return vpm.drfa(SingletonHolder3315.cofi(vuh.droq(), path), ErrorSeverity.Confirmation);
+                            return vpm.drfa(SingletonHolder3315.cofi(vuh.droq(), path), ErrorSeverity.Medium);
 
                         if (vtw.drnu(fs) is FileSystemConnectionPath c &&
                             vtx.drnw(c) == FileSystemDatastoreType.Shapefile)
@@ -311,7 +311,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             catch
             {
-                return vpm.drfa(message, ErrorSeverity.Confirmation);
+                return vpm.drfa(message, ErrorSeverity.Medium);
             }
 
             return StaticHolder326.cwws();
@@ -329,7 +329,7 @@ namespace SoldeVik.TelroDor.Internal
                 throw StaticInstanceHolder220.cqmo(StringResourceDecoder.Decrypt("", 60080));
 
             if (!(parameter is OutputFileParameter fileParameter))
-                throw SingletonHolder2776.cyfm(StringResourceDecoder.Decrypt("", 58949), StringResourceDecoder.Decrypt("", 60080));
+                throw SingletonHolder2776.CreateArgumentException(StringResourceDecoder.Decrypt("", 58949), StringResourceDecoder.Decrypt("", 60080));
 
             if (ParameterEnabledChecker.cvhs(parameter))
                 return StaticHolder326.cwws();
@@ -338,31 +338,31 @@ namespace SoldeVik.TelroDor.Internal
 
             var directory = InstanceHolder0529.crni(filePath);
             if (Slot260.cpca(directory))
-                return vpm.drfa(vuj.drou(), ErrorSeverity.Confirmation);
+                return vpm.drfa(vuj.drou(), ErrorSeverity.Medium);
 
             var fileName = InstanceHolder4649.dexh(filePath);
             if (Slot260.cpca(fileName))
-                return vpm.drfa(vuk.drow(), ErrorSeverity.Confirmation);
+                return vpm.drfa(vuk.drow(), ErrorSeverity.Medium);
 
             if (InstanceHolder4338.cues(parameter) == default)
             {
                 if (!Slot243.cpas(filePath))
-                    return vpm.drfa(SingletonHolder3315.cofi(vto.drne(), filePath), ErrorSeverity.Confirmation);
+                    return vpm.drfa(SingletonHolder3315.cofi(vto.drne(), filePath), ErrorSeverity.Medium);
 
                 var existFields = vul.droy(fileParameter).SelectMany(filter => ColumnValuesProvider.cuxo(filter)).ToArray();
                 if (existFields.Length == 0)
                     return StaticHolder326.cwws();
 
-                var fieldName = Slot271.cpcw(filePath);
-                if (!existFields.Any(f => SingletonHolder1029.dijm(f, fieldName)))
-                    return vpm.drfa(vtr.drnk(), ErrorSeverity.Confirmation);
+                var fieldName = Slot271.GetValue(filePath);
+                if (!existFields.Any(f => SingletonHolder1029.Matches(f, fieldName)))
+                    return vpm.drfa(vtr.drnk(), ErrorSeverity.Medium);
 
                 return StaticHolder326.cwws();
             }
 
             string validatedName = null;
             if (!vug.droo(directory, fileName, ref validatedName))
-                return vpm.drfa(vun.drpc(), ErrorSeverity.Confirmation);
+                return vpm.drfa(vun.drpc(), ErrorSeverity.Medium);
 
             if (!vuo.drpe(directory, fileName))
                 return vpm.drfa(vup.drpg(), ErrorSeverity.Critical);
@@ -370,15 +370,15 @@ namespace SoldeVik.TelroDor.Internal
             if (!InstanceHolder4717.cuhq(directory))
                 return vpm.drfa(SingletonHolder3315.cofi(
                     vuq.drpi(), directory),
-                    ErrorSeverity.Confirmation);
+                    ErrorSeverity.Medium);
 
             if (!vur.drpk(directory, fileName))
                 return StaticHolder326.cwws();
 
             if (StaticHolder0163.dois(XtSingleton<BehaviorSettings>.Instance))
-                return vut.drpo(vus.drpm(), WarningLevel.Warning);
+                return vut.drpo(vus.drpm(), WarningLevel.Medium);
 
-            return vpm.drfa(vuu.drpq(), ErrorSeverity.Warning);
+            return vpm.drfa(vuu.drpq(), ErrorSeverity.Low);
         }
 
         /// <summary>
@@ -454,11 +454,11 @@ namespace SoldeVik.TelroDor.Internal
                 if (param == null)
                     continue;
 
-                bool isExisting = SingletonHolder3535.coha(StaticHolder295.cwui(param), XtParameterEditingType.Existing);
+                bool isExisting = SingletonHolder3535.HasFlag(StaticHolder295.cwui(param), XtParameterEditingType.Existing);
                 if (!vvc.drqg(fd) && !vvd.drqi(fd) && !vve.drqk(fd) && isExisting &&
                     vvf.drqm(fd) && (!StaticHolder328.cwww(param) || vvg.drqo(fd)))
                 {
-                    vvj.drqu(control, vvi.drqs(), WarningLevel.Error);
+                    vvj.drqu(control, vvi.drqs(), WarningLevel.High);
                     continue;
                 }
 
@@ -480,8 +480,8 @@ namespace SoldeVik.TelroDor.Internal
             where TParam : struct
         {
             // Validate arguments
-            ArgumentGuard.drqw(sources, StringResourceDecoder.Decrypt("", 58677));
-            ArgumentGuard.drqw(parameters, StringResourceDecoder.Decrypt("", 59053));
+            ArgumentGuard.NotNull(sources, StringResourceDecoder.Decrypt("", 58677));
+            ArgumentGuard.NotNull(parameters, StringResourceDecoder.Decrypt("", 59053));
 
             var dictionary = parameters.Lookup;
             if (dictionary is null || dictionary.Count == 0)
@@ -491,7 +491,7 @@ namespace SoldeVik.TelroDor.Internal
                 return;
 
             //Check fields against table or feature layer
-            var dataset = DatastoreExtensions.GetDataset<ArcGIS.Core.Data.Table>(mapMember);
+            var dataset = mapMember.ToSource()?.GetTable();
             var table = dataset == null ? null : MapTableResolver.drqy(dataset);
             if (table == null)
                 return;
@@ -505,7 +505,7 @@ namespace SoldeVik.TelroDor.Internal
             var datastore = vvm.drra(mapMember);
             var profile = datastore != null ? vvo.drre(datastore) : vvn.drrc();
 
-            var datasetType = mapMember is IGeometryDataSource ? ValidationDatasetType.Table : ValidationDatasetType.Undefined;
+            var datasetType = mapMember is IGeometryDataSource ? ValidationDatasetType.FeatureClass : ValidationDatasetType.Table;
             ApplyFieldValidation((IValidationResultSet<TParam>)messages, parameters, profile, fields, datasetType, null);
         }
 
@@ -518,8 +518,8 @@ namespace SoldeVik.TelroDor.Internal
             where TParam : struct
         {
             // Validate arguments
-            ArgumentGuard.drqw(parameters, StringResourceDecoder.Decrypt("", 59953));
-            ArgumentGuard.drqw(profile, StringResourceDecoder.Decrypt("", 60973));
+            ArgumentGuard.NotNull(parameters, StringResourceDecoder.Decrypt("", 59953));
+            ArgumentGuard.NotNull(profile, StringResourceDecoder.Decrypt("", 60973));
 
             var type = SingletonHolder2868.dfxv();
             if (fields is not null)
@@ -560,7 +560,7 @@ namespace SoldeVik.TelroDor.Internal
                 if (pathDict.GroupBy(p => p.Value).Where(pa => pa.Count() > 1).
                     Select(p => p.Key).Where(v => Slot248.cpbc(v, name)).ToList().Count > 0)
                 {
-                    StaticHolder057.cwby(param, vvp.drrg(), ErrorSeverity.Warning);
+                    StaticHolder057.cwby(param, vvp.drrg(), ErrorSeverity.Low);
                     continue;
                 }
 
@@ -603,14 +603,14 @@ namespace SoldeVik.TelroDor.Internal
                 throw StaticInstanceHolder220.cqmo(StringResourceDecoder.Decrypt("", 61764));
 
             var res = new KeyedValidationResults<TParam>();
-            var temp = parameters.Lookup.Values.GroupBy(value => NameFormatter.cuxw(value));
+            var temp = parameters.Lookup.Values.GroupBy(value => NameFormatter.Format(value));
 
             foreach (var key in parameters.Lookup.Keys)
             {
                 var param = res[key];
                 var name = parameters.Lookup[key];
 
-                var group = temp.FirstOrDefault(g => SingletonHolder2835.cobp(vwe.drsk(g), NameFormatter.cuxw(name)));
+                var group = temp.FirstOrDefault(g => SingletonHolder2835.cobp(vwe.drsk(g), NameFormatter.Format(name)));
 
                 if (group is null)
                     continue;
@@ -618,7 +618,7 @@ namespace SoldeVik.TelroDor.Internal
                 if (!group.Skip(1).Any())
                     continue;
 
-                StaticHolder057.cwby(param, vvp.drrg(), ErrorSeverity.Warning);
+                StaticHolder057.cwby(param, vvp.drrg(), ErrorSeverity.Low);
             }
 
             return res;
@@ -738,8 +738,8 @@ namespace SoldeVik.TelroDor.Internal
         public static void ValidateDatasetFields(IMessageLog messages, FieldParameter field, IDataSourceCollection2 sources)
         {
             // Validate arguments
-            ArgumentGuard.drqw(field, StringResourceDecoder.Decrypt("", 63002));
-            ArgumentGuard.drqw(sources, StringResourceDecoder.Decrypt("", 60821));
+            ArgumentGuard.NotNull(field, StringResourceDecoder.Decrypt("", 63002));
+            ArgumentGuard.NotNull(sources, StringResourceDecoder.Decrypt("", 60821));
 
             // return if not apply existing
             if (!InstanceHolder0959.ctes(field) || DataSourceEmptyChecker.cunu(field))
@@ -752,7 +752,7 @@ namespace SoldeVik.TelroDor.Internal
                 return;
 
             // validate layer fields
-            var table = MapTableResolver.drqy(DatastoreExtensions.GetDataset<ArcGIS.Core.Data.Table>(featureLayer));
+            var table = MapTableResolver.drqy(featureLayer.ToSource()?.GetTable());
             if (table == null)
                 return;
 
@@ -787,9 +787,9 @@ namespace SoldeVik.TelroDor.Internal
         public static void ValidateFeatureFields(IMessageLog messages, FieldParameter field, IDataSourceCollection2 sources, IDatasetSource target, IEnumerable<FieldDescriptor> additionalFields = null, bool appendParentLast = true)
         {
             // Validate arguments
-            ArgumentGuard.drqw(field, StringResourceDecoder.Decrypt("", 61787));
-            ArgumentGuard.drqw(sources, StringResourceDecoder.Decrypt("", 61203));
-            ArgumentGuard.drqw(target, StringResourceDecoder.Decrypt("", 57493));
+            ArgumentGuard.NotNull(field, StringResourceDecoder.Decrypt("", 61787));
+            ArgumentGuard.NotNull(sources, StringResourceDecoder.Decrypt("", 61203));
+            ArgumentGuard.NotNull(target, StringResourceDecoder.Decrypt("", 57493));
 
             // return if not apply existing
             if (!InstanceHolder0959.ctes(field) || DataSourceEmptyChecker.cunu(field))
@@ -830,9 +830,9 @@ namespace SoldeVik.TelroDor.Internal
         public static void ValidateOidFields(IMessageLog messages, FieldParameter field, IDataSourceCollection2 sources, IDatasetSource target, IEnumerable<FieldDescriptor> additionalFields = null, bool appendParentLast = true)
         {
             // Validate arguments
-            ArgumentGuard.drqw(field, StringResourceDecoder.Decrypt("", 62126));
-            ArgumentGuard.drqw(sources, StringResourceDecoder.Decrypt("", 58010));
-            ArgumentGuard.drqw(target, StringResourceDecoder.Decrypt("", 60825));
+            ArgumentGuard.NotNull(field, StringResourceDecoder.Decrypt("", 62126));
+            ArgumentGuard.NotNull(sources, StringResourceDecoder.Decrypt("", 58010));
+            ArgumentGuard.NotNull(target, StringResourceDecoder.Decrypt("", 60825));
 
             // return if not apply existing
             if (!InstanceHolder0959.ctes(field) || DataSourceEmptyChecker.cunu(field))
@@ -876,8 +876,8 @@ namespace SoldeVik.TelroDor.Internal
         public static void ValidateFieldDescriptors(IMessageLog messages, FieldParameter field, IDatasetSource target, IEnumerable<FieldDescriptor> additionalFields = null, bool appendParentLast = true)
         {
             // Validate arguments
-            ArgumentGuard.drqw(field, StringResourceDecoder.Decrypt("", 62891));
-            ArgumentGuard.drqw(target, StringResourceDecoder.Decrypt("", 62987));
+            ArgumentGuard.NotNull(field, StringResourceDecoder.Decrypt("", 62891));
+            ArgumentGuard.NotNull(target, StringResourceDecoder.Decrypt("", 62987));
 
             // return if not apply existing
             if (!InstanceHolder0959.ctes(field) || DataSourceEmptyChecker.cunu(field))
@@ -963,7 +963,7 @@ namespace SoldeVik.TelroDor.Internal
                 return;
 
             if (vvf.drqm(buildField))
-                vvj.drqu(messages, vvi.drqs(), WarningLevel.Error);
+                vvj.drqu(messages, vvi.drqs(), WarningLevel.High);
         }
     }
 }

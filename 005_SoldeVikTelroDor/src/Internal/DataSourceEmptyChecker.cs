@@ -1,0 +1,9 @@
+namespace SoldeVik.TelroDor.Internal;
+
+/// <summary>
+/// Whether a parameter holds no value.
+/// </summary>
+internal static class DataSourceEmptyChecker
+{
+    public static bool cunu(IParameter parameter) => parameter.IsEmpty2;
+}

@@ -1,0 +1,11 @@
+using ArcGIS.Core.Data;
+
+namespace SoldeVik.TelroDor.Internal;
+
+/// <summary>
+/// The datastore of a table.
+/// </summary>
+internal static class DatasetMetadataSource
+{
+    public static Datastore drro(Table table) => table.GetDatastore();
+}

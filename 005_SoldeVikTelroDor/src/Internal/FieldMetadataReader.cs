@@ -1,0 +1,11 @@
+namespace SoldeVik.TelroDor.Internal;
+
+/// <summary>
+/// What the field definitions tell beyond their properties: whether an object id field holds 64-bit ids, the format a date field's values are written in.
+/// </summary>
+internal static class FieldMetadataReader
+{
+    public static bool dria(IFieldDefinition oidField) => oidField != null && oidField.Length > 4;
+
+    public static string GetDateFormat(IFieldDefinition field) => field.FieldType == SoldeVik.TelroDor.Objects.Data.FieldType.DateOnly ? "d" : "G";
+}
