@@ -1,9 +1,9 @@
 namespace SoldeVik.TelroDor.Internal;
 
 /// <summary>
-/// The data source a dataset list holds (its first entry).
+/// The data source an input parameter holds (its first entry).
 /// </summary>
 internal static class InstanceHolder4628
 {
-    public static IDataSource cugy(SourceItemList list) => list.FirstEntry;
+    public static IDataSource GetDataSource(SourceItemList parameter) => parameter.FirstEntry;
 }

@@ -91,7 +91,7 @@ namespace SoldeVik.TelroDor.Internal
                 return StaticHolder326.cwws();
 
             string path = InstanceHolder05610.ctbs(parameter);
-            IDataSource dataSource = InstanceHolder4628.cugy(sourceList);
+            IDataSource dataSource = InstanceHolder4628.GetDataSource(sourceList);
             if (dataSource == null)
                 return vpm.drfa(SingletonHolder3315.cofi(vtl.drmy(), path), ErrorSeverity.Medium);
 
@@ -277,7 +277,7 @@ namespace SoldeVik.TelroDor.Internal
 
                 if (SingletonHolder2215.cnwv(outputName) && !(datastore is Geodatabase))
                 {
-                    if (StaticInstanceHolder256.cqpi(datasetName) > 13 || StaticInstanceHolder256.cqpi(path) > 128)
+                    if (StaticInstanceHolder256.GetLength(datasetName) > 13 || StaticInstanceHolder256.GetLength(path) > 128)
                         return vpm.drfa(SingletonHolder3315.cofi(vue.drok(), path),
                             ErrorSeverity.Critical);
 
@@ -346,7 +346,7 @@ namespace SoldeVik.TelroDor.Internal
 
             if (InstanceHolder4338.cues(parameter) == default)
             {
-                if (!Slot243.cpas(filePath))
+                if (!Slot243.FileExists(filePath))
                     return vpm.drfa(SingletonHolder3315.cofi(vto.drne(), filePath), ErrorSeverity.Medium);
 
                 var existFields = vul.droy(fileParameter).SelectMany(filter => ColumnValuesProvider.cuxo(filter)).ToArray();

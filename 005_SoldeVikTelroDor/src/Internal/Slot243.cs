@@ -3,9 +3,9 @@ using System.IO;
 namespace SoldeVik.TelroDor.Internal;
 
 /// <summary>
-/// Whether a file exists.
+/// Tells whether a file exists.
 /// </summary>
 internal static class Slot243
 {
-    public static bool cpas(string path) => File.Exists(path);
+    public static bool FileExists(string path) => File.Exists(path);
 }

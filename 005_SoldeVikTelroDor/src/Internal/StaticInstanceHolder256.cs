@@ -1,9 +1,9 @@
 namespace SoldeVik.TelroDor.Internal;
 
 /// <summary>
-/// The length of a text (0 for none).
+/// Reads a text's length.
 /// </summary>
 internal static class StaticInstanceHolder256
 {
-    public static int cqpi(string text) => text?.Length ?? 0;
+    public static int GetLength(string text) => text.Length;
 }

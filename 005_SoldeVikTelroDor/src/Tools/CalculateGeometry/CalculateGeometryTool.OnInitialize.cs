@@ -12,15 +12,28 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
         private Task UpdateOutputSRparameter()
         {
             var inputDataSourceParameter = (SourceItemList) Parameters[InputFeaturesParamName];
-            var isSRUnknown = inputDataSourceParameter.GetSpatialReference().IsUnknown();
+            var isSRUnknown = inputDataSourceParameter.GetSpatialReference().IsUnknown;
             var p = (SpatialReferenceParameter) Parameters[OutputSpatialReferenceParamName];
-            p.Enabled = inputDataSourceParameter.IsEmpty() || !isSRUnknown;
+            p.Enabled = inputDataSourceParameter.IsEmpty2 || !isSRUnknown;
+            return Task.WhenAll();
+        }
+
+        // The measures that fit the input's geometry: length for lines, perimeter and areas for polygons (GeometryFieldsOperation).
+        private Task UpdateFieldsParameter()
+        {
+            var fieldsParam = (EnumChoiceParameter<GeometryParameter>) Parameters["fields"];
+            var geometryType = ((IDataSourceCollection2) Parameters[InputFeaturesParamName]).Selected?.ToFeatureSource()?.GetGeometryType();
+            fieldsParam.Values = geometryType == ArcGIS.Core.Geometry.GeometryType.Polyline
+                ? new[] { GeometryParameter.LENGTH }
+                : geometryType == ArcGIS.Core.Geometry.GeometryType.Polygon
+                    ? new[] { GeometryParameter.PERIMETER, GeometryParameter.AREA, GeometryParameter.ACRES, GeometryParameter.HECTARES }
+                    : ParametersStatisticsProperties.Keys.ToArray();
             return Task.WhenAll();
         }
 
         private Task UpdateUnknownSRUnitsParameter()
         {
-            var isSRUnknown = ((SourceItemList) Parameters[InputFeaturesParamName]).GetSpatialReference().IsUnknown();
+            var isSRUnknown = ((SourceItemList) Parameters[InputFeaturesParamName]).GetSpatialReference().IsUnknown;
             var p = (EnumValueParameter<Units>) Parameters[UnknownSpatialRefUnitsParamName];
 
             p.Enabled = isSRUnknown;
@@ -36,13 +49,13 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             var dataSourceParameter = (SourceItemList) Parameters[InputFeaturesParamName];
 
             var inputSpatialReference = dataSourceParameter.GetSpatialReference();
-            var isSRUnknown = inputSpatialReference.IsUnknown();
+            var isSRUnknown = inputSpatialReference.IsUnknown;
 
             SpatialReference outputSpatialReference = null;
             var outputSpatialReferenceParameter = (SpatialReferenceParameter) Parameters[OutputSpatialReferenceParamName];
 
             if (!outputSpatialReferenceParameter.IsEmpty2)
-                outputSpatialReference = outputSpatialReferenceParameter.SpatialReference.ToNative<SpatialReference>();
+                outputSpatialReference = EnvelopeExtractor.Unwrap<SpatialReference>(outputSpatialReferenceParameter.SpatialReference);
 
             var outputSpatialRef = !isSRUnknown ? outputSpatialReference ?? inputSpatialReference : outputSpatialReference;
 
@@ -61,7 +74,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
                 if (unknownSpatialRefUnits == 0)
                 {
                     options = UnknownUnits;
-                    enabled = dataSourceParameter.IsEmpty();
+                    enabled = dataSourceParameter.IsEmpty2;
                 }
                 else if ((int) unknownSpatialRefUnits >= 9102 && (int) unknownSpatialRefUnits <= 9105)
                 {
@@ -74,7 +87,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             }
             else if (((EnumValueParameter<MeasurementType>) Parameters[MeasurementTypeParamName]).Value == MeasurementType.GEODESIC)
                 options = LinearUnits;
-            else if (outputSpatialRef.IsGeographic())
+            else if (outputSpatialRef.IsGeographic)
                 options = AngularUnits;
             else
                 options = LinearUnits;
@@ -94,13 +107,13 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
         {
             var inputDataSourceParameter = (SourceItemList) Parameters[InputFeaturesParamName];
             var inputSpatialReference = inputDataSourceParameter.GetSpatialReference();
-            var isSRUnknown = inputSpatialReference.IsUnknown();
+            var isSRUnknown = inputSpatialReference.IsUnknown;
 
             SpatialReference outputSpatialReference = null;
             var outputSpatialReferenceParameter = (SpatialReferenceParameter) Parameters[OutputSpatialReferenceParamName];
 
             if (!outputSpatialReferenceParameter.IsEmpty2)
-                outputSpatialReference = outputSpatialReferenceParameter.SpatialReference.ToNative<SpatialReference>();
+                outputSpatialReference = EnvelopeExtractor.Unwrap<SpatialReference>(outputSpatialReferenceParameter.SpatialReference);
 
             var outputSpatialRef = !isSRUnknown ? outputSpatialReference ?? inputSpatialReference : outputSpatialReference;
 
@@ -108,10 +121,10 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
 
             MeasurementType[] options = new MeasurementType[1];
 
-            if (inputDataSourceParameter.IsEmpty())
+            if (inputDataSourceParameter.IsEmpty2)
                 options = AllMeasurementTypes;
 
-            if (!isSRUnknown && (outputSpatialRef is null || outputSpatialRef.IsGeographic()))
+            if (!isSRUnknown && (outputSpatialRef is null || outputSpatialRef.IsGeographic))
                 options = AllMeasurementTypes;
 
             measurementTypeParameter.SetValues(options, measurementTypeParameter.Value);
@@ -125,17 +138,17 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
 
             var outputParameter = (OutputFeatureClassParameter) Parameters[OutputFeaturesParamName];
 
-            var dataSource = inputDataSource.DataSource;
+            var dataSource = inputDataSource.FirstEntry;
             var outputPath = dataSource != null ? await dataSource.GetPathAsync() : null;
 
-            await outputParameter.SetValueAsync(outputPath);
+            await outputParameter.SetAsText(outputPath);
         }
         
         private static SpatialReferenceType GetSpatialReferenceType(SpatialReference spatialReference)
         {
-            return spatialReference.IsProjected()
+            return spatialReference.IsProjected
                 ? SpatialReferenceType.Projected
-                : spatialReference.IsGeographic()
+                : spatialReference.IsGeographic
                     ? SpatialReferenceType.Geographic
                     : SpatialReferenceType.Unknown;
         }

@@ -143,7 +143,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             switch (param.Name)
             {
                 case ParameterNames.OutputFeatures:
-                    if (!await ParameterHelper.CheckOutputFeatureClass(Parameters[ParameterNames.InputFeatures], param))
+                    if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[ParameterNames.InputFeatures], param))
                     {
                         result.AddError(Resources.RCC.TextResources.FeaturesToPointsOutputFeatureClassInvalid, ErrorSeverity.High);
                     }
@@ -185,9 +185,9 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
         {
             var inputDataSourceParameter = (SourceItemList) parameters["in_features"];
 
-            var inputSource  = inputDataSourceParameter.GetSource();
-            var useSelection = (options != null && options.IsRepeat || inputDataSourceParameter.HasSelection())
-                               && await inputDataSourceParameter.IsUseSelection();
+            var inputSource  = inputDataSourceParameter.FirstEntry;
+            var useSelection = (options != null && options.IsRepeat || inputDataSourceParameter.HasSelection)
+                               && await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter) parameters["out_feature_class"];
 
@@ -197,9 +197,9 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.SetStatistics(Name);
-                inputDataSourceParameter.SetSelectionStatistics(Name, useSelection);
-                outputFeatureClassParameter.SetStatistics(Name);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useSelection);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             });
 
             var intervalUnitsParameter = (LinearUnitParameter) parameters["interval"];
@@ -247,7 +247,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 
             SetStatistic(Name, StatisticsPropertyType.AddInputIdField, (object) hasIdField);
 
-            var inputFeatureSource = inputSource.GetFeatureSource();
+            var inputFeatureSource = inputSource.ToFeatureSource();
 
             var cofn = new PointCreationOptions
             {
@@ -306,8 +306,8 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             }
 
             var idField = (FieldParameter) Parameters["id_field_name"];
-            IdField.IsChecked = idField.AddField;
-            IdField.Value = idField.Value;
+            IdField.Add = idField.AddField;
+            IdField.FieldName = idField.Value;
         }
 
         public override void LoadParametersState()
@@ -331,8 +331,8 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             if (IdField is not null)
             {
                 var idField = (FieldParameter) Parameters["id_field_name"];
-                idField.AddField = IdField.IsChecked;
-                idField.Value = IdField.Value;
+                idField.AddField = IdField.Add;
+                idField.Value = IdField.FieldName;
             }
         }
 
@@ -340,7 +340,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
         {
             var outputParameter = Parameters[ParameterNames.OutputFeatures];
             var inputParameter = Parameters[ParameterNames.InputFeatures];
-            return ParameterHelper.SyncFeatureClasses("out_feature_class", inputParameter, outputParameter, false, false);
+            return LayerSourceHelpers.DispatchAsync("out_feature_class", outputParameter, inputParameter, false, false);
         }
 
         private Task UpdateUnits()
