@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
 using ArcGIS.Desktop.Core.Geoprocessing;
+using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Parameters;
 
@@ -57,8 +58,8 @@ internal sealed class DomainValues2TableTool : ToolBase
         fields.TryGetValue(DomainValueParameter.CODE, out var codeField);
         fields.TryGetValue(DomainValueParameter.DESCRIPTION, out var descriptionField);
 
-        var values = Geoprocessing.MakeValueArray(location.ResolvedPath, _domain.Name, Path.Combine(location.ResolvedPath, tableName), codeField, descriptionField);
-        var result = await Geoprocessing.ExecuteToolAsync("management.DomainToTable", values, null, (trackCancel as ICancellationSource)?.Token, null, GPExecuteToolFlags.None);
-        GeoprocessingHelpers.CheckResult(result, "management.DomainToTable");
+        var values = ArcGIS.Desktop.Core.Geoprocessing.Geoprocessing.MakeValueArray(location.ResolvedPath, _domain.Name, Path.Combine(location.ResolvedPath, tableName), codeField, descriptionField);
+        var result = await ArcGIS.Desktop.Core.Geoprocessing.Geoprocessing.ExecuteToolAsync("management.DomainToTable", values, null, (trackCancel as ICancellationSource)?.Token, null, GPExecuteToolFlags.None);
+        FieldResultHandler.ThrowIfFailed(result, "management.DomainToTable");
     }
 }
