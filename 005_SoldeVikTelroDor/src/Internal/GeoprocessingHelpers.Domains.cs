@@ -11,6 +11,8 @@ using DomainType = SoldeVik.TelroDor.Enums.DomainType;
 
 namespace SoldeVik.TelroDor.Internal
 {
+    using Geoprocessing = ArcGIS.Desktop.Core.Geoprocessing.Geoprocessing;
+
     internal static partial class GeoprocessingHelpers
     {
         /// <summary>
@@ -89,7 +91,58 @@ namespace SoldeVik.TelroDor.Internal
             if (geometryType != GeometryType.Point && geometryType != GeometryType.Polyline && geometryType != GeometryType.Polygon && geometryType != GeometryType.Multipoint && geometryType != GeometryType.Multipatch)
                 throw new ArgumentException(string.Format("Geometry type {0} is not supported.", (object)geometryType));
 
-            return await ExecuteCreateFeatureClassAsync(name, aliasName, geometryType.ToString(), defaultValue, hasZ, hasM, spatialReference, configuration, template, cancellationToken, flags);
+            return await CreateFeatureClass(name, aliasName, geometryType.ToString(), defaultValue, hasM, hasZ, spatialReference, configuration, template, cancellationToken, flags);
         }
+
+        /// <summary>Deletes a domain of a workspace.</summary>
+        internal static Task<IGPResult> DeleteDomainAsync(string workspace, string domainName, CancellationToken? cancellationToken = null, GPExecuteToolFlags flags = GPExecuteToolFlags.Default)
+            => ExecuteToolAsync(ToolNames.DeleteDomainTool, Geoprocessing.MakeValueArray(workspace, domainName), cancellationToken, flags, null);
+
+        /// <summary>Renames a domain and sets its description and policies.</summary>
+        internal static Task<IGPResult> AlterDomainAsync(string workspace, string domainName, string newName, string description, DomainSplitPolicy splitPolicy, DomainMergePolicy mergePolicy, CancellationToken? cancellationToken = null, GPExecuteToolFlags flags = GPExecuteToolFlags.Default)
+            => ExecuteToolAsync(ToolNames.AlterFieldTool, Geoprocessing.MakeValueArray(workspace, domainName, newName, description, ToGPValue(splitPolicy), ToGPValue(mergePolicy)), cancellationToken, flags, null);
+
+        /// <summary>Sets the minimum and maximum of a range domain.</summary>
+        internal static Task<IGPResult> SetValueForRangeDomainAsync(string workspace, string domainName, string minValue, string maxValue, CancellationToken? cancellationToken = null, GPExecuteToolFlags flags = GPExecuteToolFlags.Default)
+            => ExecuteToolAsync(ToolNames.SetRangeTool, Geoprocessing.MakeValueArray(workspace, domainName, minValue, maxValue), cancellationToken, flags, null);
+
+        /// <summary>Deletes codes of a coded value domain.</summary>
+        internal static Task<IGPResult> DeleteCodedValueFromDomainAsync(string workspace, string domainName, IEnumerable<string> codes, CancellationToken? cancellationToken = null, GPExecuteToolFlags flags = GPExecuteToolFlags.Default)
+            => ExecuteToolAsync(ToolNames.DeleteDomainTool, Geoprocessing.MakeValueArray(workspace, domainName, string.Join(";", codes)), cancellationToken, flags, null);
+
+        /// <summary>Adds a code and its description to a coded value domain.</summary>
+        internal static Task<IGPResult> AddCodedValueToDomainAsync(string workspace, string domainName, string code, string description, CancellationToken? cancellationToken = null, GPExecuteToolFlags flags = GPExecuteToolFlags.Default)
+            => ExecuteToolAsync(ToolNames.SetCodedValuesTool, Geoprocessing.MakeValueArray(workspace, domainName, code, description), cancellationToken, flags, null);
+
+        private static string ToGPValue(DomainSplitPolicy policy) => policy switch
+        {
+            DomainSplitPolicy.Duplicate => "DUPLICATE",
+            DomainSplitPolicy.GeometryRatio => "GEOMETRY_RATIO",
+            _ => "DEFAULT",
+        };
+
+        private static string ToGPValue(DomainMergePolicy policy) => policy switch
+        {
+            DomainMergePolicy.SumValues => "SUM_VALUES",
+            DomainMergePolicy.AreaWeighted => "AREA_WEIGHTED",
+            _ => "DEFAULT",
+        };
+
+        private static string ToGPValue(DomainType domainType) => domainType == DomainType.Range ? "RANGE" : "CODED";
+
+        private static string ToGPValue(DomainFieldType fieldType) => fieldType switch
+        {
+            DomainFieldType.SmallInteger => "SHORT",
+            DomainFieldType.Integer => "LONG",
+            DomainFieldType.BigInteger => "BIGINTEGER",
+            DomainFieldType.Single => "FLOAT",
+            DomainFieldType.Double => "DOUBLE",
+            DomainFieldType.Date => "DATE",
+            DomainFieldType.DateOnly => "DATEONLY",
+            DomainFieldType.TimeOnly => "TIMEONLY",
+            _ => "TEXT",
+        };
+
+        private static string ToGPValue(FieldType fieldType, int length) => ToGPValue(fieldType.FromArcGisFieldType());
     }
 }
