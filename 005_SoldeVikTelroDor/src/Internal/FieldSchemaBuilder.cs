@@ -54,7 +54,7 @@ namespace SoldeVik.TelroDor.Internal
 
     private static GeoprocessingHelpers.FieldDefinition CreateField(FieldDefinition definition, int length = -1)
     {
-      var field = new GeoprocessingHelpers.FieldDefinition(definition.Name, definition.Type.ToGPFieldType(),
+      var field = new GeoprocessingHelpers.FieldDefinition(definition.Name, SoldeVik.TelroDor.Objects.Data.FieldTypeProxy.GetOrigin(definition.Type),
         null);
       if (length > 0)
         field.Length = length;

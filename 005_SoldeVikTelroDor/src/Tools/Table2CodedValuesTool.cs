@@ -115,9 +115,9 @@ namespace SoldeVik.TelroDor.Tools
             var dataSource = inputDataSourceParameter.FirstEntry;
 
             var codeFieldParameter = (FieldSelector)parameters["code_field"];
-            var codeField = codeFieldParameter.SelectedFieldName;
+            var codeField = codeFieldParameter.SelectedField;
             var descriptionFieldParameter = (FieldSelector)parameters["desc_field"];
-            var descriptionField = descriptionFieldParameter.SelectedFieldName;
+            var descriptionField = descriptionFieldParameter.SelectedField;
 
             var updateOptionParam = (EnumValueParameter<DomainUpdateOption>)parameters["domain_update_option"];
 

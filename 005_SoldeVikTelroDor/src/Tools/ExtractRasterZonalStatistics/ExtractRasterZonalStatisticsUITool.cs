@@ -60,7 +60,7 @@ public sealed class ExtractRasterZonalStatisticsUITool : ToolBase
 
     protected override Task<IMessageLog> ValidateParameterInternal(IMessageLog result, IParameter param)
     {
-        return ((RasterZonalStatisticsBaseTool)GetRealTool(Parameters)).DoValidateParameterInternal(result,
+        return ((RasterZonalStatisticsBaseTool)GetRealTool(Parameters)).ValidateParameter(result,
             param, Parameters);
     }
 

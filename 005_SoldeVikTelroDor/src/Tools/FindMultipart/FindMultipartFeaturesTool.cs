@@ -127,7 +127,7 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
 
             var extent = (extentValue as IValueWrapper<Envelope>)?.Value;
 
-            StatisticsManager.SetValue(Name, StatisticsPropertyType.UseExtent, !extent.IsNullOrEmpty());
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.UseExtent, !(extent == null || extent.IsEmpty));
 
             var selectOutput = ((BooleanParameter)parameters[SelectMultipartsParamName]).Value;
             var zoomToOutput = ((BooleanParameter)parameters[ZoomToMultipartsParamName]).Value;

@@ -759,7 +759,7 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
 
             foreach (var item in values)
                 descriptions[item.Key].DefaultFieldName = item.Value;
-            statisticsParameter.Lookup = values;
+            ((IParameterSet<FieldStatistics>)statisticsParameter).Lookup = values;
 
             var values2 = new Dictionary<FieldStatistics, bool>
             {
@@ -797,7 +797,7 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
 
             foreach (var item in values3)
                 descriptions2[item.Key].DefaultFieldName = item.Value;
-            fieldPropertiesParameter.Lookup = values3;
+            ((IParameterSet<FieldProperties>)fieldPropertiesParameter).Lookup = values3;
 
             var values4 = new Dictionary<FieldProperties, bool>
             {
