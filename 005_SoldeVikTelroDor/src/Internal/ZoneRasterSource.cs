@@ -55,7 +55,7 @@ namespace SoldeVik.TelroDor.Internal
 			}
 
 			protected override string DoDescription(long count)
-				=> SingletonHolder3315.Format(InstanceHolder378.GetDescriptionFormat(), count);
+				=> SingletonHolder3315.cofi(InstanceHolder378.RowDescriptionFormat, count);
 
 			protected override void ProcessRow(Row source, ICancelTracker cancelTracker)
 			{
@@ -65,7 +65,7 @@ namespace SoldeVik.TelroDor.Internal
 				if (geometry is null)
 					return;
 
-				var polygon = GeometryExtensions5.Normalize(GeometryExtensions5.Prepare(geometry, true)) as Polygon;
+				var polygon = GeometryEngine.Instance.SimplifyAsFeature(geometry, true) as Polygon;
 				if (polygon is null)
 					return;
 
@@ -86,7 +86,7 @@ namespace SoldeVik.TelroDor.Internal
 					InstanceHolder384.SetValue(_rowBuffer, field, fieldValue, fields);
 				}
 
-				RowInserter.Insert(SharedInstanceHolder276.GetOutput(_owner), _rowBuffer);
+				SharedInstanceHolder276.GetOutput(_owner).CreateRow(_rowBuffer).Dispose();
 			}
 		}
 	}
