@@ -129,10 +129,10 @@ namespace SoldeVik.TelroDor.Tools.Statistics
                     // Lấy Display của item check với Value của Param để đánh giá item được chọn.
                     if (!parameterProperties.TryGetValue(item.Key, out var statisticsPropertyType))
                         continue;
-                    StatisticsManager.SetValue(componentName, statisticsPropertyType.GetExistenceProperty(), true);
-                    if (!string.Equals(item.Value, statisticsPropertyType.GetDescription(), StringComparison.OrdinalIgnoreCase))
+                    StatisticsManager.SetValue(componentName, statisticsPropertyType.FirstStatisticsType, true);
+                    if (!string.Equals(item.Value, statisticsPropertyType.DefaultFieldName, StringComparison.OrdinalIgnoreCase))
                         StatisticsManager.SetValue(componentName,
-                            statisticsPropertyType.GetSelectionProperty(), true);
+                            statisticsPropertyType.SecondStatisticsType, true);
                 }
             }
             catch (Exception ex)
@@ -167,13 +167,13 @@ namespace SoldeVik.TelroDor.Tools.Statistics
             Datastore datastore = null;
             try
             {
-                if (!ParameterHelpers.TryGetCatalogPath(parameter, out var catalogPath,
-                        out var datasetName, out var itemName))
+                string catalogPath = parameter.SourcePath;
+                if (string.IsNullOrEmpty(catalogPath))
                     return;
                 // Try to get datastore by catalogPath
                 try
                 {
-                    datastore = Catalog.GetDatastoreFromPath(catalogPath);
+                    datastore = DatasetUtilities.OpenGeodatabase(catalogPath);
                 }
                 // ignored
                 catch { }
@@ -259,7 +259,7 @@ namespace SoldeVik.TelroDor.Tools.Statistics
             else if (value > defaultValue)
                 position = ValuePositionType.Greater;
 
-            StatisticsManager.SetValue(componentName, property, position, 1);
+            StatisticsManager.IncreaseValue(componentName, property, position, 1);
         }
 
         public static void SetInputDatastoreType(SourceItemList parameter, string componentName)
@@ -349,7 +349,7 @@ namespace SoldeVik.TelroDor.Tools.Statistics
             {
                 var datasets = parameter.Entries;
                 var dsList = datasets
-                    .Select(ds => ds.LoadDatastore()).Where(ds => ds is not null)
+                    .Select(ds => ds.ToSource()?.GetTable()?.GetDatastore()).Where(ds => ds is not null)
                     .Select(GetDatastoreType).Distinct();
                 var datastoreType = string.Join("; ", dsList);
                 if (!string.IsNullOrEmpty(datastoreType))
@@ -436,12 +436,12 @@ namespace SoldeVik.TelroDor.Tools.Statistics
                     if (item is TableSource2 tableSource)
                     {
                         if (useSelection)
-                            count = tableSource.SelectedFeatureCount();
+                            count = tableSource.ComputeSelectedCount();
                         if (count == 0)
-                            count = tableSource.GetTable().GetCount();
+                            count = tableSource.ComputeRowCount();
                     }
                     else if (item is TableDataSource tableDataSource)
-                        count = tableDataSource.GetTable().GetCount();
+                        count = ((Table)tableDataSource.Dataset).GetCount();
                     total += count;
                 }
                 StatisticsManager.SetValue(componentName, property, total);
@@ -500,7 +500,7 @@ namespace SoldeVik.TelroDor.Tools.Statistics
                 throw new ArgumentException(Resources.NoComponentNameProvided, nameof(componentName));
             try
             {
-                var datasetPath = parameter.GetDatasetPath();
+                var datasetPath = parameter.FullName;
                 var extension = string.IsNullOrEmpty(datasetPath) ? null : Path.GetExtension(datasetPath);
                 if (!string.IsNullOrEmpty(extension))
                     StatisticsManager.SetValue(componentName, property,
