@@ -77,15 +77,16 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     if (source is RasterDataSource dataSource)
                     {
-                        var dataset = dataSource.UnwrapBasicRasterDataset();
+                        var dataset = dataSource.RasterDataset;
                         if (dataset is RasterBand band)
                             return band.ToSingleSequence();
                         if (dataset is RasterDataset rasterDataset)
-                            return rasterDataset.GetAllBands();
+                            return Enumerable.Range(0, rasterDataset.GetBandCount()).Select(rasterDataset.GetBand);
                     }
                     else if (source is RasterSource layer)
                     {
-                        return ((BasicRasterLayer)layer.MapMember).GetRaster().GetAllBands();
+                        var raster = ((BasicRasterLayer)layer.Layer).GetRaster();
+                        return Enumerable.Range(0, raster.GetBandCount()).Select(raster.GetBand);
                     }
 
                     return Enumerable.Empty<RasterBand>();
@@ -110,7 +111,7 @@ namespace SoldeVik.TelroDor.Internal
                         needsUpdate = true;
                     }
 
-                    descr.Label = string.Format(TelroDor.Resources.LabelAssignName, cnt++);
+                    descr.DisplayName = string.Format(TelroDor.Resources.LabelAssignName, cnt++);
                     dic.Add(elem, descr);
                 }
 
@@ -191,7 +192,7 @@ namespace SoldeVik.TelroDor.Internal
                     Raster raster = null;
                     if (item is RasterDataSource dataSource)
                     {
-                        var basic = dataSource.UnwrapBasicRasterDataset();
+                        var basic = dataSource.RasterDataset;
                         if (basic is RasterDataset rasterDataset)
                             raster = rasterDataset.CreateFullRaster();
                         else if (basic is RasterBand rasterBand)
@@ -199,7 +200,7 @@ namespace SoldeVik.TelroDor.Internal
                     }
                     else if (item is RasterSource layer)
                     {
-                        raster = ((BasicRasterLayer)layer.MapMember).GetRaster();
+                        raster = ((BasicRasterLayer)layer.Layer).GetRaster();
                     }
 
                     if (raster == null)
@@ -215,7 +216,7 @@ namespace SoldeVik.TelroDor.Internal
                         if (outputNames.TryGetValue(elem, out var fieldName))
                         {
                             names.Add(elem);
-                            bandSet.Add(index, fieldName);
+                            bandSet.AddBand(index, fieldName);
                         }
                     }
 
@@ -225,20 +226,20 @@ namespace SoldeVik.TelroDor.Internal
 
                 names.Clear();
 
-                inputRasters.EnsureAccessible(Name);
-                inputRasters.ApplySources(Name);
-                targetFeatures.EnsureAccessible(Name);
-                targetFeatures.EnsureEditable(Name, includeEmpty);
+                ParameterStatistics.SetInputDatastoreType(inputRasters, Name);
+                ParameterStatistics.SetInputRasterSize(inputRasters, Name);
+                ParameterStatistics.SetInputDatastoreType(targetFeatures, Name);
+                ParameterStatistics.SetInputRowsCount(targetFeatures, Name, includeEmpty);
             });
 
-            UsageStatistics.Set(Name, StatisticsPropertyType.OutputFieldsCount,
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.OutputFieldsCount,
                 outputNames == null ? 0 : outputNames.Count);
-            UsageStatistics.Set(Name, StatisticsPropertyType.InputRastersCount, rasterItems.Length);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.InputRastersCount, rasterItems.Length);
 
             var samplingParameters = new SamplingParameters();
-            samplingParameters.Target = targetSource.Dataset;
+            samplingParameters.FeatureSource = targetSource.ToFeatureSource();
             samplingParameters.IncludeEmpty = includeEmpty;
-            samplingParameters.BandSets = bandSets;
+            samplingParameters.Inputs = bandSets;
             await new SamplingTool(samplingParameters).ExecuteAsync(cancelTracker);
         }
 

@@ -81,7 +81,7 @@ namespace SoldeVik.TelroDor.Internal {
 
         protected override async Task FinalizeAsync( ICancelTracker cancelTracker ) {
             FeatureSource featureSource = source.FeatureSource;
-            bool selectedOnly = source.SelectedOnly;
+            bool selectedOnly = source.UseSelection;
             IReadOnlyList<RasterBandSet> inputs = source.Inputs;
             PointSamplingOperation sampler = new PointSamplingOperation( featureSource, selectedOnly, inputs );
             FeatureClass featureClass = GetFeatureClass();

@@ -593,6 +593,9 @@ namespace SoldeVik.TelroDor.Tools.Statistics
 		ProjectsCount,
 		ProcessTime,
 		InputFieldsCount,
-		OverlayFieldsCount
+		OverlayFieldsCount,
+		OutputFieldsCount,
+		SortFieldsCount,
+		SplitFieldsCount
 	}
 }
