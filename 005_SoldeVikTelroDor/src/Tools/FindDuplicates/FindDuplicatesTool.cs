@@ -97,17 +97,13 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
       outputDatasetParameter.AddUpdateHandler(UpdateOutputDataset);
 
       var compareFieldsParameter = new FieldListParameter(Name, ParameterNames.CompareFields, ParameterType.Required);
-      compareFieldsParameter.FieldFilter = new DefaultFieldFilter();
-      compareFieldsParameter.IncludeFieldType(FieldType.Geometry);
       compareFieldsParameter.AddHostParameter(inputDataSourceParameter);
 
       var sortFieldsParameter = new DatasetQuery<SortOrder>(Name, ParameterNames.SortFields, ParameterType.Optional, ParameterDirection.Input)
       {
         AllowedValues = Enum.GetValues(typeof(SortOrder)).Cast<SortOrder>().ToArray()
       };
-      sortFieldsParameter.FieldFilter = new DefaultFieldFilter();
-      sortFieldsParameter.IncludeFieldType(FieldType.OID);
-      sortFieldsParameter.DependsOn(inputDataSourceParameter);
+      sortFieldsParameter.AddHostParameter(inputDataSourceParameter);
 
       var removeDuplicatesParameter = new EnumValueParameter<ActionType>(Name, ParameterNames.RemoveDuplicates, ParameterType.Required, ParameterDirection.Input, null)
       {
@@ -122,7 +118,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
 
       var indexFieldNameParameter = new FieldParameter(Name, ParameterNames.IndexFieldName, ParameterType.Required, ParameterDirection.Input)
       {
-        RequiredFieldType = FieldType.Integer
+        FieldType = FieldType.Integer
       };
       indexFieldNameParameter.AddHostParameter(inputDataSourceParameter);
 
@@ -177,20 +173,18 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
     {
       var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputDataset];
       var inputDataSource = inputDataSourceParameter.FirstEntry;
-      var useInputSelection = (options != null && options.InputSelectionOnly) || inputDataSourceParameter.HasSelection();
-      if (useInputSelection)
-        useInputSelection = await inputDataSourceParameter.HasSelectedRowsAsync();
+      var useInputSelection = await inputDataSourceParameter.HasSelection.GetValueAsync();
 
       var outputDatasetParameter = (DatasetParameter)Parameters[ParameterNames.OutputDataset];
-      var outputPath = outputDatasetParameter.GetPath();
+      var outputPath = outputDatasetParameter.ValueAsText;
       var outputDatabase = outputDatasetParameter.WorkspaceName;
       string outputSchema = outputDatasetParameter.SchemaParameterName;
 
       await QueuedTask.Run(() =>
       {
-        inputDataSourceParameter.PrepareDataSource(Name);
-        inputDataSourceParameter.ApplySelection(Name, useInputSelection);
-        outputDatasetParameter.PrepareOutput(Name);
+        ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+        ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useInputSelection);
+        ParameterStatistics.SetOutputDatastoreType(outputDatasetParameter, Name);
       });
 
       var idFieldNameParameter = (FieldParameter)Parameters[ParameterNames.IdFieldName];
@@ -253,22 +247,22 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
       });
 
       // update statistics:
-      ToolStatistics.Set(Name, StatisticsPropertyType.FieldsToCompareCount, CompareFieldsParameter.SelectedFields.Count());
+      StatisticsManager.SetValue(Name, StatisticsPropertyType.FieldsToCompareCount, CompareFieldsParameter.SelectedFields.Count());
 
       var sortFields = SortFieldsParameter.GetSelectedFields();
-      ToolStatistics.Set(Name, StatisticsPropertyType.SortFieldsCount, sortFields == null ? 0 : sortFields.Count());
+      StatisticsManager.SetValue(Name, StatisticsPropertyType.SortFieldsCount, sortFields == null ? 0 : sortFields.Count());
 
-      ToolStatistics.Set(Name, StatisticsPropertyType.RemoveDuplicates, RemoveDuplicatesParameter.Value == ActionType.REMOVE);
-      ToolStatistics.Set(Name, StatisticsPropertyType.OutputOnlyDuplicates, OutputRecordsParameter.Value == OutputRecordsOption.DUPLICATES);
+      StatisticsManager.SetValue(Name, StatisticsPropertyType.RemoveDuplicates, RemoveDuplicatesParameter.Value == ActionType.REMOVE);
+      StatisticsManager.SetValue(Name, StatisticsPropertyType.OutputOnlyDuplicates, OutputRecordsParameter.Value == OutputRecordsOption.DUPLICATES);
       ParameterStatistics.SetEnumValue(IndexTypeParameter, Name, StatisticsPropertyType.IndexType);
-      ToolStatistics.Set(Name, StatisticsPropertyType.CompareZ, ZCompareParameter.Value == ZMComparison.COMPARE);
-      ToolStatistics.Set(Name, StatisticsPropertyType.CompareM, MCompareParameter.Value == ZMComparison.COMPARE);
+      StatisticsManager.SetValue(Name, StatisticsPropertyType.CompareZ, ZCompareParameter.Value == ZMComparison.COMPARE);
+      StatisticsManager.SetValue(Name, StatisticsPropertyType.CompareM, MCompareParameter.Value == ZMComparison.COMPARE);
       var xyTolerance = XYToleranceParameter.Value;
-      ToolStatistics.SetNumber(Name, xyTolerance.GetValueOrDefault(), 0d, StatisticsPropertyType.XYTolerance);
-      ToolStatistics.Set(Name, StatisticsPropertyType.XYToleranceUnits, XYToleranceParameter.SelectedUnits);
+      ParameterStatistics.SetValuePosition(Name, xyTolerance.GetValueOrDefault(), 0d, StatisticsPropertyType.XYTolerance);
+      StatisticsManager.SetValue(Name, StatisticsPropertyType.XYToleranceUnits, XYToleranceParameter.SelectedUnits);
       var zTolerance = ZToleranceParameter.Value;
-      ToolStatistics.SetNumber(Name, zTolerance.GetValueOrDefault(), 0d, StatisticsPropertyType.ZTolerance);
-      ToolStatistics.Set(Name, StatisticsPropertyType.AddInputIdField, IdFieldNameParameter.AddField);
+      ParameterStatistics.SetValuePosition(Name, zTolerance.GetValueOrDefault(), 0d, StatisticsPropertyType.ZTolerance);
+      StatisticsManager.SetValue(Name, StatisticsPropertyType.AddInputIdField, IdFieldNameParameter.AddField);
 
       var action = new CreateFeatureClassTask(geometryType, findDuplicatesParameters);
       action.HasM = hasM;
