@@ -129,7 +129,7 @@ internal static class FieldNameValidator
             }
 
             usedNames.Add(name);
-            validation.NewName = name;
+            validation.ValidFieldName = name;
             result.Add(validation);
         }
 
@@ -148,28 +148,19 @@ internal static class FieldNameValidator
                 if (existingField != null)
                 {
                     validation.ExistingField = existingField;
-                    var newType = validation.Field.FieldType;
-                    var existingType = existingField.FieldType;
-                    if (options.TypeCompatibility(newType, existingType))
-                    {
-                        validation.IsTypeCompatible = true;
-                    }
-
-                    if (newType == existingType)
-                    {
-                        validation.IsSameType = true;
-                    }
+                    var newType = validation.Field.Type;
+                    var existingType = existingField.Type;
+                    validation.IsTypeChanged = newType != existingType && !options.TypeCompatibility(newType, existingType);
                 }
 
                 if (isReserved)
                 {
-                    validation.IsReservedName = true;
+                    validation.SetError(FieldValidationErrorType.SqlReservedWord);
                 }
 
                 if (isDuplicated)
                 {
-                    validation.ErrorType = FieldValidationErrorType.DuplicatedName;
-                    validation.IsDuplicate = true;
+                    validation.Error = FieldValidationErrorType.DuplicatedName;
                 }
             }
         }
@@ -187,7 +178,7 @@ internal static class FieldNameValidator
         FieldValidationErrorType errorType)
     {
         if (validation.IsValid)
-            validation.ErrorType = errorType;
+            validation.Error = errorType;
     }
 
     public static string MakeUniqueName(
@@ -242,7 +233,7 @@ internal static class FieldNameValidator
         public Options()
         {
             ReservedNames = Array.Empty<string>();
-            TypeCompatibility = FieldTypeExtensions.IsCompatibleWith;
+            TypeCompatibility = FieldTypeRules.IsCompatibleWith;
         }
     }
 }
