@@ -233,7 +233,7 @@ internal static class FieldNameValidator
         public Options()
         {
             ReservedNames = Array.Empty<string>();
-            TypeCompatibility = FieldTypeRules.IsCompatibleWith;
+            TypeCompatibility = ParameterValidator.AreFieldTypesCompatible;
         }
     }
 }
