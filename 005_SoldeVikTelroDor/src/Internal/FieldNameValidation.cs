@@ -8,6 +8,7 @@ using SoldeVik.TelroDor.Utilities;
 using SoldeVik.TelroDor.Tools.Settings;
 using SoldeVik.Core.Data.Fields;
 using SoldeVik.TelroDor.Fields;
+using SoldeVik.TelroDor.UI.Dialogs;
 
 namespace SoldeVik.TelroDor.Internal
 {
@@ -46,7 +47,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             else if (!NameRules.IsWithinLengthLimit(location, name))
             {
-                log.AddMessage(Strings.CODE_EditorException_ModifyLayerName, ErrorSeverity.Recoverable);
+                log.AddError(Strings.CODE_EditorException_ModifyLayerName, ErrorSeverity.Medium);
             }
             else if (!NameRules.LocationExists(location))
             {
@@ -56,11 +57,11 @@ namespace SoldeVik.TelroDor.Internal
             {
                 if (XtSingleton<BehaviorSettings>.Instance.AutoFixCase)
                 {
-                    log.AddWarning(Strings.MSG_LayerCaseMismatch, WarningLevel.Default);
+                    log.AddWarning(Strings.MSG_LayerCaseMismatch, WarningLevel.Unspecified);
                 }
                 else
                 {
-                    log.AddMessage(Strings.MSG_LayerCaseMismatchRep, ErrorSeverity.Information);
+                    log.AddWarning(Strings.MSG_LayerCaseMismatchRep, WarningLevel.Low);
                 }
             }
 
@@ -86,7 +87,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 if (validation.Error == FieldValidationErrorType.InvalidNameLength)
                 {
-                    log.AddMessage(string.Format(Strings.CODE_EditorException_InvalidTableName, name), ErrorSeverity.Recoverable);
+                    log.AddError(string.Format(Strings.CODE_EditorException_InvalidTableName, name), ErrorSeverity.Medium);
                 }
                 else
                 {
@@ -99,11 +100,11 @@ namespace SoldeVik.TelroDor.Internal
             {
                 if (XtSingleton<BehaviorSettings>.Instance.AutoFixCase)
                 {
-                    log.AddWarning(Strings.MSG_LayerCaseMismatch, WarningLevel.Default);
+                    log.AddWarning(Strings.MSG_LayerCaseMismatch, WarningLevel.Unspecified);
                 }
                 else
                 {
-                    log.AddMessage(Strings.MSG_LayerCaseMismatchRep, ErrorSeverity.Information);
+                    log.AddWarning(Strings.MSG_LayerCaseMismatchRep, WarningLevel.Low);
                 }
             }
             return log;
