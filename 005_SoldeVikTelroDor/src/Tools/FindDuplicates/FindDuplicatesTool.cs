@@ -313,10 +313,10 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
             var indexFieldParameter = (FieldParameter)Parameters[ParameterNames.IndexFieldName];
 
             var reservedFields = RemoveDuplicatesParameter.Value == ActionType.DO_NOT_REMOVE && !indexFieldParameter.IsEmpty2
-              ? new FieldDescriptor[] { new FieldDescriptor { Name = indexFieldParameter.Value, FieldType = indexFieldParameter.SelectedFieldType } }
+              ? new FieldDescriptor[] { new FieldDescriptor { Name = indexFieldParameter.Value, Type = indexFieldParameter.FieldType } }
               : null;
 
-            FieldNameValidator.Validate(result, (FieldParameter)param, inputParameter, outputParameter, reservedFields, true);
+            ParameterValidator.ValidateFeatureFields(result, (FieldParameter)param, inputParameter, outputParameter, reservedFields, true);
             break;
           }
 
@@ -331,10 +331,10 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
             var idFieldParameter = (FieldParameter)Parameters[ParameterNames.IdFieldName];
 
             var reservedFields = idFieldParameter.AddField && !idFieldParameter.IsEmpty2
-              ? new FieldDescriptor[] { new FieldDescriptor { Name = idFieldParameter.Value, FieldType = FieldType.Integer } }
+              ? new FieldDescriptor[] { new FieldDescriptor { Name = idFieldParameter.Value, Type = FieldType.Integer } }
               : null;
 
-            FieldNameValidator.Validate(result, indexFieldParameter, inputParameter, outputParameter, reservedFields, true);
+            ParameterValidator.ValidateFeatureFields(result, indexFieldParameter, inputParameter, outputParameter, reservedFields, true);
             break;
           }
 

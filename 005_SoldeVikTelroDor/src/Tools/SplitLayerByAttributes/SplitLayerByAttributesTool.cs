@@ -193,7 +193,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
                 return result;
 
             var datastore = storageDataSource.GetDatastore();
-            var validation = await QueuedTask.Run(() => FieldNameValidation.ValidateName(datastore, template, 0));
+            var validation = await QueuedTask.Run(() => FieldNameValidation.ValidateDatastoreName(datastore, template, 0));
             if (!validation.IsValid)
             {
                 result.AddError(Messages.InvalidTemplateName, ErrorSeverity.Unspecified);
@@ -383,7 +383,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
 
                 var storageDataSource = ((SourceItemList)Parameters[ParameterNames.OutputStorage]).FirstEntry as DatastoreSource;
                 if (storageDataSource != null)
-                    template = FieldNameValidation.ValidateName(storageDataSource.GetDatastore(), template, 0).ValidName;
+                    template = FieldNameValidation.ValidateDatastoreName(storageDataSource.GetDatastore(), template, 0).ValidName;
 
                 templateParameter.Value = template;
             });
