@@ -281,7 +281,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
             if (fieldSource == null)
               break;
 
-            if (fieldSource.GetDataset<ArcGIS.Core.Data.Table>() == null)
+            if (fieldSource.ToSource()?.GetTable() == null)
             {
               result.AddError(Strings.FindDuplicatesInputMustBeTableErrorMessage, ErrorSeverity.High);
               break;
@@ -294,20 +294,18 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
               break;
             }
 
-            if (!fieldSource.IsSupported())
+            if (fieldSource is RasterSource || fieldSource is RasterDataSource)
               result.AddError(Strings.FindDuplicatesInputCannotBeRFcubeOrMosaicDatasetErrorMessage, ErrorSeverity.High);
             break;
           }
 
         case ParameterNames.OutputDataset:
-          if (!await Parameters[ParameterNames.InputDataset].ValidateOutputAsync(param))
+          if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[ParameterNames.InputDataset], param))
             result.AddError(Strings.FindDuplicatesInvalidOutputErrorMessage, ErrorSeverity.High);
           break;
 
         case ParameterNames.IdFieldName:
           {
-            await IndexFieldNameParameter.RefreshAsync();
-
             var inputParameter = (IDataSourceCollection2)Parameters[ParameterNames.InputDataset];
             var outputParameter = (IDatasetSource)Parameters[ParameterNames.OutputDataset];
             var indexFieldParameter = (FieldParameter)Parameters[ParameterNames.IndexFieldName];
@@ -380,7 +378,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
 
     private async Task UpdateIdFieldName()
     {
-      await IdFieldNameParameter.RefreshAsync();
+      await Task.CompletedTask;
     }
 
 
