@@ -116,7 +116,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
             var fields = SchemaParameter.Fields;
             if (fields != null)
             {
-                OutputDatasetParameter.HasGeometry = fields.Any(x => x.FieldType == FieldType.Geometry);
+                OutputDatasetParameter.HasGeometry = fields.Any(x => x.Type == FieldType.Geometry);
                 return Task.CompletedTask;
             }
 
@@ -146,7 +146,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
         private async Task UpdateConfigKeyword()
         {
             var enabled = true;
-            OutputDatasetConfigKeywordParameter.ClearItems();
+            OutputDatasetConfigKeywordParameter.Clear();
             if (!OutputDatasetParameter.IsEmpty2)
             {
                 await QueuedTask.Run(() =>
@@ -159,11 +159,11 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
 
                     var profile = datastore != null ? datastore.GetFieldTypeProfile() : null;
                     IEnumerable<string> availableKeywords = profile != null ? profile.ConfigKeywords : null;
-                    OutputDatasetConfigKeywordParameter.SetItems(availableKeywords ?? Array.Empty<string>());
+                    OutputDatasetConfigKeywordParameter.AddValues(availableKeywords ?? Array.Empty<string>());
                 });
             }
 
-            OutputDatasetConfigKeywordParameter.IsEnabled = enabled;
+            OutputDatasetConfigKeywordParameter.Enabled = enabled;
         }
 
         private async Task UpdateCoordinateSystem()
@@ -204,7 +204,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                             return;
                         }
 
-                        if (!(fieldSource.GetDataset<Table>().GetDatastore() is Geodatabase))
+                        if (!(fieldSource.ToSource()?.GetTable()?.GetDatastore() is Geodatabase))
                         {
                             enabled = false;
                             return;
@@ -227,7 +227,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
 
                 if (!OutputDatasetParameter.IsEmpty2)
                 {
-                    var outputDataset = await OutputDatasetParameter.GetDatasetAsync();
+                    var outputDataset = await OutputDatasetParameter.LoadDatastoreAsync();
                     var datastore = outputDataset?.GetCoreObject<Datastore>();
                     if (datastore is FileSystemDatastore)
                     {
@@ -262,7 +262,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                             return;
                         }
 
-                        var table = inputSource.GetDataset<Table>();
+                        var table = inputSource.ToSource()?.GetTable();
                         using (var definition = table.GetDefinition())
                         {
                             var subtypeField = definition.GetSubtypeField();
@@ -288,7 +288,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
 
                 if (!OutputDatasetParameter.IsEmpty2)
                 {
-                    var outputDataset = await OutputDatasetParameter.GetDatasetAsync();
+                    var outputDataset = await OutputDatasetParameter.LoadDatastoreAsync();
                     var datastore = outputDataset?.GetCoreObject<Datastore>();
                     if (datastore is FileSystemDatastore)
                     {
@@ -329,14 +329,14 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                                 return;
                             }
 
-                            var table = inputSource.GetDataset<Table>().GetSourceTable();
+                            var table = inputSource.ToSource()?.GetTable().GetSourceTable();
                             enabled = table.IsAttachmentEnabled();
                         });
                     }
 
                     if (!OutputDatasetParameter.IsEmpty2)
                     {
-                        var outputDataset = await OutputDatasetParameter.GetDatasetAsync();
+                        var outputDataset = await OutputDatasetParameter.LoadDatastoreAsync();
                         var datastore = outputDataset?.GetCoreObject<Datastore>();
                         if (datastore is FileSystemDatastore)
                         {
@@ -375,7 +375,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
 
             var fields = SchemaParameter.Fields.OfType<FieldDescriptorEx>().ToArray();
             StatisticsReport.Current.Log(Name, StatisticsPropertyType.FieldsCount, fields?.Length ?? 0);
-            var shapeField = fields.FirstOrDefault(f => f.FieldType == FieldType.Geometry);
+            var shapeField = fields.FirstOrDefault(f => f.Type == FieldType.Geometry);
 
             var alias = OutputDatasetAliasParameter.Value;
             var config = OutputDatasetConfigKeywordParameter.Value;
@@ -388,7 +388,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                 StatisticsReport.Current.Log(Name, StatisticsPropertyType.NumberOfFields, fields.Length);
                 var srSource = spatialReference == null
                     ? SpatialReferenceSource.None
-                    : OutputDatasetSpatialReferenceParameter.IsModified ? SpatialReferenceSource.Custom : SpatialReferenceSource.Default;
+                    : OutputDatasetSpatialReferenceParameter.IsChanged ? SpatialReferenceSource.Custom : SpatialReferenceSource.Default;
                 StatisticsReport.Current.Log(Name, StatisticsPropertyType.OutputSpatialReferenceSource, srSource);
                 StatisticsReport.Current.Log(Name, StatisticsPropertyType.CopyDomains, domains);
                 StatisticsReport.Current.Log(Name, StatisticsPropertyType.CopySubtypes, subtypes);
