@@ -28,7 +28,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public async Task ModifyTableAsync(ICancelTracker cancelTracker, IToolMessages msgs = null)
         {
-            DataSource source = _options.Source;
+            DataSource source = _options.Table;
             SpatialReference spatialReference = _options.SpatialReference;
             if (spatialReference == null && source is FeatureSource featureSource)
             {
@@ -37,7 +37,7 @@ namespace SoldeVik.TelroDor.Internal
 
             string workspace = _options.Workspace;
             string folder = _options.OutputFolder;
-            string outputName = _options.OutputName;
+            string outputName = _options.NameSuffix;
             string configKeyword = _options.ConfigKeyword;
             string alias = _options.Alias;
             string path = System.IO.Path.Combine(folder, outputName);
@@ -321,7 +321,7 @@ namespace SoldeVik.TelroDor.Internal
                     table = outputTable;
                 }
 
-                FieldCapitalizationSettings[] bindings = BuildFieldBindings(_options.Source, table, fieldDescriptors);
+                FieldCapitalizationSettings[] bindings = BuildFieldBindings(_options.Table, table, fieldDescriptors);
 
                 var editOperation = new EditOperation();
                 editOperation.Name = "";
@@ -333,7 +333,7 @@ namespace SoldeVik.TelroDor.Internal
                 editOperation.Callback(context =>
                 {
                     context.Invalidate(table);
-                    var copy = new FieldCopyOperation(_options.Source, _options.Filter);
+                    var copy = new FieldCopyOperation(_options.Table, _options.Filter);
                     copy.Table = table;
                     copy.Bindings = bindings;
                     copy.FinalizeOutput = _options.FinalizeOutput;

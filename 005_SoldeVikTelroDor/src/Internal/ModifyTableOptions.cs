@@ -32,5 +32,10 @@ namespace SoldeVik.TelroDor.Internal
         public bool CopyDomains { get => copyDomains; set => copyDomains = value; }
         public bool CopySubtypes { get => copySubtypes; set => copySubtypes = value; }
         public bool CopyDefaults { get => copyDefaults; set => copyDefaults = value; }
+        public string Workspace { get; set; }
+        public string ConfigKeyword { get; set; }
+        public ArcGIS.Core.Data.QueryFilter Filter { get; set; }
+        public bool FinalizeOutput { get; set; }
+        public bool CopyAttachments { get; set; }
     }
 }

@@ -398,11 +398,11 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
 
             var modifyOptions = new ModifyTableOptions
             {
-                InputTable = inputSource.GetTable(),
+                Table = inputSource.ToSource(),
                 UseInputSelection = useInputSelection,
-                OutputWorkspace = OutputDatasetParameter.WorkspaceName,
-                OutputName = OutputDatasetParameter.DatasetName,
-                OutputFeatureDataset = OutputDatasetParameter.DatasetFolder,
+                Workspace = OutputDatasetParameter.WorkspaceName,
+                NameSuffix = OutputDatasetParameter.DatasetName,
+                OutputFolder = OutputDatasetParameter.DatasetFolder,
                 Fields = fields,
                 Alias = alias,
                 ConfigKeyword = config,
