@@ -52,7 +52,7 @@ namespace SoldeVik.TelroDor.Internal
             });
 
             FieldDescriptorEx[] fields = _options.Fields;
-            FieldDescriptorEx geometryField = fields.FirstOrDefault(a => a.FieldType == Objects.Data.FieldType.Geometry);
+            FieldDescriptorEx geometryField = fields.FirstOrDefault(a => a.Type == Objects.Data.FieldType.Geometry);
             bool hasGeometry = geometryField != null;
 
             TableSchema schema = await TableSchema.CreateAsync(dataStore);
@@ -150,13 +150,13 @@ namespace SoldeVik.TelroDor.Internal
 
                 foreach (FieldDescriptorEx fieldDescriptor in fieldDescriptors)
                 {
-                    var fieldType = fieldDescriptor.FieldType;
-                    if (fieldDescriptor.FieldSource != FieldValueSourceType.Field) continue;
+                    var fieldType = fieldDescriptor.Type;
+                    if (fieldDescriptor.ValueSource != FieldValueSourceType.Field) continue;
                     if (fieldType == Objects.Data.FieldType.OID) continue;
                     if (fieldType == Objects.Data.FieldType.GlobalID) continue;
                     if (fieldType == Objects.Data.FieldType.Geometry) continue;
 
-                    string sourceName = fieldDescriptor.SourceField;
+                    string sourceName = fieldDescriptor.SourceFieldName;
                     IFieldDefinition sourceField = source.GetField(sourceName);
                     if (sourceField == null) continue;
 
@@ -174,7 +174,7 @@ namespace SoldeVik.TelroDor.Internal
 
             foreach (FieldDescriptorEx fieldDescriptor in fieldDescriptors)
             {
-                var fieldType = fieldDescriptor.FieldType;
+                var fieldType = fieldDescriptor.Type;
                 IGPResult result;
 
                 if (fieldType == Objects.Data.FieldType.OID || fieldType == Objects.Data.FieldType.Geometry)
@@ -184,15 +184,15 @@ namespace SoldeVik.TelroDor.Internal
                     {
                         await GeoprocessingHelpers.ExecuteAsync(GeoprocessingHelpers.MigrateObjectIdTo64Bit(path), token, GPExecuteToolFlags.None);
                     }
-                    result = await GeoprocessingHelpers.AlterFieldAsync(path, fieldDescriptor.FieldName, null, fieldDescriptor.AliasName,
+                    result = await GeoprocessingHelpers.AlterFieldAsync(path, fieldDescriptor.Name, null, fieldDescriptor.Alias,
                         null, 0L, fieldType != Objects.Data.FieldType.OID, false, token, GPExecuteToolFlags.None);
                     GeoprocessingHelpers.CheckResult(result, GeoprocessingHelpers.ToolNames.SortRowsTool);
                     continue;
                 }
 
-                string fieldName = fieldDescriptor.FieldName;
+                string fieldName = fieldDescriptor.Name;
                 result = await GeoprocessingHelpers.AddFieldAsync(path, fieldName, FieldTypeConverter.ToGpFieldType(fieldType),
-                    fieldDescriptor.Precision, fieldDescriptor.Scale, fieldDescriptor.Length, fieldDescriptor.AliasName,
+                    fieldDescriptor.Precision, fieldDescriptor.Scale, fieldDescriptor.Length, fieldDescriptor.Alias,
                     fieldDescriptor.IsNullable, fieldDescriptor.IsRequired,
                     _options.CopyDomains ? fieldDescriptor.DomainName : null, token);
                 GeoprocessingHelpers.CheckResult(result, GeoprocessingHelpers.ToolNames.AddField);
@@ -218,12 +218,12 @@ namespace SoldeVik.TelroDor.Internal
 
             if (hasGeometry)
             {
-                if (fieldDescriptors.Any(a => string.Compare(a.FieldName, "", StringComparison.InvariantCultureIgnoreCase) == 0)) return;
+                if (fieldDescriptors.Any(a => string.Compare(a.Name, "", StringComparison.InvariantCultureIgnoreCase) == 0)) return;
                 await GeoprocessingHelpers.ExecuteAsync(GeoprocessingHelpers.DeleteField(path, new[] { "" }), token, GPExecuteToolFlags.None);
             }
             else
             {
-                if (fieldDescriptors.Any(a => string.Compare(a.FieldName, "", StringComparison.InvariantCultureIgnoreCase) == 0)) return;
+                if (fieldDescriptors.Any(a => string.Compare(a.Name, "", StringComparison.InvariantCultureIgnoreCase) == 0)) return;
                 await GeoprocessingHelpers.ExecuteAsync(GeoprocessingHelpers.DeleteField(path, new[] { "" }), token, GPExecuteToolFlags.None);
             }
         }
@@ -243,7 +243,7 @@ namespace SoldeVik.TelroDor.Internal
                     string subtypeField = definition.GetSubtypeField();
                     IFieldDefinition sourceSubtypeField = source.GetField(subtypeField);
                     FieldDescriptorEx subtypeDescriptor = fieldDescriptors
-                        .Where(a => a.FieldSource == FieldValueSourceType.Field)
+                        .Where(a => a.ValueSource == FieldValueSourceType.Field)
                         .FirstOrDefault(a => string.Equals(a.SourceField.Split('.', StringSplitOptions.None)[0], subtypeField));
                     if (subtypeDescriptor?.FieldType != sourceSubtypeField.FieldType) return;
 
@@ -263,14 +263,14 @@ namespace SoldeVik.TelroDor.Internal
 
                         foreach (FieldDescriptorEx fieldDescriptor in fieldDescriptors)
                         {
-                            var fieldType = fieldDescriptor.FieldType;
-                            if (fieldDescriptor.FieldSource != FieldValueSourceType.Field ||
+                            var fieldType = fieldDescriptor.Type;
+                            if (fieldDescriptor.ValueSource != FieldValueSourceType.Field ||
                                 fieldType == Objects.Data.FieldType.OID ||
                                 fieldType == Objects.Data.FieldType.GlobalID ||
                                 fieldType == Objects.Data.FieldType.Geometry)
                                 continue;
 
-                            string sourceName = fieldDescriptor.SourceField;
+                            string sourceName = fieldDescriptor.SourceFieldName;
                             if (string.Equals(sourceName, subtypeField)) continue;
 
                             Field field = sourceFields[source.FindField(sourceName)];
@@ -310,7 +310,7 @@ namespace SoldeVik.TelroDor.Internal
             return QueuedTask.Run(async () =>
             {
                 Table table = null;
-                FieldDescriptorEx geometryField = fieldDescriptors.FirstOrDefault(a => a.FieldType == Objects.Data.FieldType.Geometry);
+                FieldDescriptorEx geometryField = fieldDescriptors.FirstOrDefault(a => a.Type == Objects.Data.FieldType.Geometry);
                 if (geometryField != null)
                 {
                     if (DatasetUtilities.TryOpenDataset<FeatureClass>(dataStore, tableName, out FeatureClass featureClass))
@@ -371,7 +371,7 @@ namespace SoldeVik.TelroDor.Internal
                     bindings.Add(binding);
                     if (!field.IsEditable) continue;
 
-                    var fieldDescriptor = fieldDescriptors.FirstOrDefault(a => string.Equals(a.FieldName, field.Name));
+                    var fieldDescriptor = fieldDescriptors.FirstOrDefault(a => string.Equals(a.Name, field.Name));
                     if (fieldDescriptor != null)
                     {
                         if (fieldDescriptor.FieldSource == FieldValueSourceType.Field)

@@ -132,11 +132,11 @@ internal sealed class TableSchema
         int attributeCount = 0;
         foreach (FieldDescriptor field in fields)
         {
-            if (field.FieldType == FieldType.OID)
+            if (field.Type == FieldType.OID)
             {
                 objectIdCount++;
             }
-            else if (field.FieldType != FieldType.Geometry)
+            else if (field.Type != FieldType.Geometry)
             {
                 attributeCount++;
             }
