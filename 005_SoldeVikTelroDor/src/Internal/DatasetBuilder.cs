@@ -244,8 +244,8 @@ namespace SoldeVik.TelroDor.Internal
                     IFieldDefinition sourceSubtypeField = source.GetField(subtypeField);
                     FieldDescriptorEx subtypeDescriptor = fieldDescriptors
                         .Where(a => a.ValueSource == FieldValueSourceType.Field)
-                        .FirstOrDefault(a => string.Equals(a.SourceField.Split('.', StringSplitOptions.None)[0], subtypeField));
-                    if (subtypeDescriptor?.FieldType != sourceSubtypeField.FieldType) return;
+                        .FirstOrDefault(a => string.Equals(a.SourceFieldName.Split('.', StringSplitOptions.None)[0], subtypeField));
+                    if (subtypeDescriptor?.Type != sourceSubtypeField.FieldType) return;
 
                     int defaultSubtypeCode = definition.GetDefaultSubtypeCode();
                     IGPResult result = await GeoprocessingHelpers.SetSubtypeFieldAsync(path, subtypeField, false, token, GPExecuteToolFlags.None);
