@@ -15,6 +15,33 @@ namespace SoldeVik.TelroDor.Internal
     private static readonly HashSet<SoldeVik.TelroDor.Objects.Data.FieldType> allowedFieldTypes;
     private static readonly HashSet<SoldeVik.TelroDor.Objects.Data.FieldType> disallowedFieldTypes;
 
+    static DomainFieldExtensions()
+    {
+      domainFieldTypes = Enum.GetValues<DomainFieldType>().ToList();
+      DateTime oleBase = fzr.OLEBase.ToDateTime(TimeOnly.MinValue);
+      defaultValues = new Dictionary<DomainFieldType, object>
+      {
+        [DomainFieldType.SmallInteger] = (short) 0, [DomainFieldType.Integer] = 0, [DomainFieldType.BigInteger] = 0L,
+        [DomainFieldType.Single] = 0f, [DomainFieldType.Double] = 0d, [DomainFieldType.String] = string.Empty,
+        [DomainFieldType.Date] = oleBase, [DomainFieldType.DateOnly] = fzr.OLEBase, [DomainFieldType.TimeOnly] = TimeOnly.MinValue,
+      };
+      minValues = new Dictionary<DomainFieldType, object>
+      {
+        [DomainFieldType.SmallInteger] = short.MinValue, [DomainFieldType.Integer] = int.MinValue, [DomainFieldType.BigInteger] = long.MinValue,
+        [DomainFieldType.Single] = float.MinValue, [DomainFieldType.Double] = double.MinValue,
+        [DomainFieldType.Date] = DateTime.MinValue, [DomainFieldType.DateOnly] = DateOnly.MinValue, [DomainFieldType.TimeOnly] = TimeOnly.MinValue,
+      };
+      maxValues = new Dictionary<DomainFieldType, object>
+      {
+        [DomainFieldType.SmallInteger] = short.MaxValue, [DomainFieldType.Integer] = int.MaxValue, [DomainFieldType.BigInteger] = long.MaxValue,
+        [DomainFieldType.Single] = float.MaxValue, [DomainFieldType.Double] = double.MaxValue,
+        [DomainFieldType.Date] = DateTime.MaxValue, [DomainFieldType.DateOnly] = DateOnly.MaxValue, [DomainFieldType.TimeOnly] = TimeOnly.MaxValue,
+      };
+      allowedFieldTypes = new HashSet<SoldeVik.TelroDor.Objects.Data.FieldType>(domainFieldTypes.Select(t => t.ToFieldType()));
+      disallowedFieldTypes = new HashSet<SoldeVik.TelroDor.Objects.Data.FieldType>(
+        Enum.GetValues<SoldeVik.TelroDor.Objects.Data.FieldType>().Where(t => !allowedFieldTypes.Contains(t)));
+    }
+
     public static IList<DomainFieldType> DomainFieldTypes => domainFieldTypes;
     public static Dictionary<DomainFieldType, object> DefaultValues => defaultValues;
     public static Dictionary<DomainFieldType, object> MinValues => minValues;
