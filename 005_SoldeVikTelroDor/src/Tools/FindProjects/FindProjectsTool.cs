@@ -104,13 +104,13 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
             return;
           }
 
-          var members = activeMapView.GetLayers().Union<MapMember>(activeMapView.GetStandaloneTables()).ToArray();
+          var members = activeMapView.Map.GetLayersAsFlattenedList().Union<MapMember>(activeMapView.Map.GetStandaloneTablesAsFlattenedList()).ToArray();
 
           await _datasets.AddAllAsync(members);
 
           break;
         case ExtentSource2.FromSelection:
-          var projectWindow = ProjectWindows.Active ?? ProjectWindows.Open(true);
+          var projectWindow = Project.GetCatalogPane(true);
           if (projectWindow is null)
           {
             return;
@@ -136,13 +136,13 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
       var failedDatasets = _datasets.Items.OfType<FailedDataSource>().ToArray();
       for (var i = 0; i < failedDatasets.Length; i++)
       {
-        var value = failedDatasets[i].Path;
+        var value = failedDatasets[i].DataSourcePath;
         var isFile = File.Exists(value);
         var isFolder = Directory.Exists(value);
 
         if (!isFile && !isFolder && value != @"")
         {
-          messages.For(value).Add(Resources.FindProjects_PathNotFound, ErrorSeverity.High);
+          messages[value].AddError(Resources.FindProjects_PathNotFound, ErrorSeverity.High);
         }
       }
 
@@ -182,8 +182,8 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
       {
         var item = documentPaths[i];
 
-        var value = item.Path;
-        var type = item.Type;
+        var value = item.DataSourcePath;
+        var type = item.Error;
 
         string comment;
         if (type is UpdateMode.File)
@@ -199,7 +199,7 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
           comment = null;
         }
 
-        messages.For(value).Add(comment, ErrorSeverity.High);
+        messages[value].AddError(comment, ErrorSeverity.High);
       }
 
       return Task.FromResult<IMessageLog>(messages);
