@@ -2,6 +2,7 @@ namespace SoldeVik.TelroDor.Internal;
 
 /// <summary>
 /// Makes a feature query.
+/// A new feature query.
 /// </summary>
 internal static class QueryContextFactory
 {

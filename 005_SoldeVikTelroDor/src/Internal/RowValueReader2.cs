@@ -4,6 +4,7 @@ namespace SoldeVik.TelroDor.Internal;
 
 /// <summary>
 /// Reads a row's value at a field index.
+/// A row's value.
 /// </summary>
 internal static class RowValueReader2
 {
