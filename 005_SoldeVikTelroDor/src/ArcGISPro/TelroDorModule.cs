@@ -17,6 +17,8 @@ using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Logging;
 using SoldeVik.TelroDor.Utilities;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Tools.History;
 // ReSharper disable InconsistentNaming
 
 namespace SoldeVik.TelroDor.ArcGISPro
@@ -136,9 +138,9 @@ namespace SoldeVik.TelroDor.ArcGISPro
 
       try
       {
-        if (Utilities.XtSingleton<NotificationsSettings>.Instance.Settings.SaveOnExit)
+        if (ToolCustomizer.IsCustomizable(Utilities.XtSingleton<NotificationsSettings>.Instance))
         {
-          SaveManager.SaveFile(SettingsBase.GetInstance<NotificationsSettings>());
+          ToolCustomizer.Save(Utilities.XtSingleton<NotificationsSettings>.Instance);
         }
       }
       catch (Exception ex) { Log.Error(ex, "Exception"); }
@@ -191,24 +193,24 @@ namespace SoldeVik.TelroDor.ArcGISPro
       {
         if (!LicenseManager.Current.IsFeatureEnabled("GpToolsNotifications", true)) return;
 
-        if (!Utilities.XtSingleton<NotificationsSettings>.Instance.Settings.IsCheckedGpToolsFinalizeNotificationRule) return;
+        if (!Utilities.XtSingleton<NotificationsSettings>.Instance.Show.ForGeoprocessingTools) return;
 
         if (!args.ToolName.Contains("SoldeVik") || args.IsStarting) return;
 
         var result = args.Result;
 
         var runInfo = new ToolRunInfo();
-        runInfo.Id = "GpTool_" + (result.ReturnValue ?? DateTime.UtcNow.Ticks.ToString());
-        runInfo.Output = result.ReturnValue;
-        runInfo.CategoryId = "SoldeVik";
+        runInfo.Name = "GpTool_" + (result.ReturnValue ?? DateTime.UtcNow.Ticks.ToString());
+        runInfo.Description = result.ReturnValue;
+        runInfo.ToolDisplayName = "SoldeVik";
         runInfo.Result = result.IsFailed
           ? ToolResult.Failure
-          : result.IsCanceled ? ToolResult.Canceled : ToolResult.Success;
+          : result.IsCanceled ? ToolResult.Cancel : ToolResult.Success;
         runInfo.Message = result.Messages.FirstOrDefault(m => m.Type == GPMessageType.ProcessStop)?.Text;
 
-        Statistics.RecordStart("GeoprocessingNotifications", StatisticsPropertyType.Click);
-        Statistics.IncrementProperty("GeoprocessingNotifications", StatisticsPropertyType.NotificationSource, "SoldeVik");
-        Statistics.IncrementProperty("GeoprocessingNotifications", StatisticsPropertyType.RunResult, runInfo.Result);
+        StatisticsManager.IncreaseValue("GeoprocessingNotifications", StatisticsPropertyType.Click);
+        StatisticsManager.IncreaseValue("GeoprocessingNotifications", StatisticsPropertyType.NotificationSource, "SoldeVik");
+        StatisticsManager.IncreaseValue("GeoprocessingNotifications", StatisticsPropertyType.RunResult, runInfo.Result);
 
         if (!result.IsCanceled)
         {
@@ -227,7 +229,7 @@ namespace SoldeVik.TelroDor.ArcGISPro
       {
         if (!LicenseManager.Current.IsFeatureEnabled("ToolsNotifications", true)) return;
 
-        if (!Utilities.XtSingleton<NotificationsSettings>.Instance.Settings.ShowNotifications) return;
+        if (!Utilities.XtSingleton<NotificationsSettings>.Instance.Show.ForXToolsProTools) return;
 
         var knownCategories = new HashSet<string>();
         knownCategories.Add(LocalResources.NotificationToolNameSurfaceMetersCaption);
@@ -236,27 +238,27 @@ namespace SoldeVik.TelroDor.ArcGISPro
         knownCategories.Add(LocalResources.NotificationToolNameProximityOverheadPowerLinesCaption);
         knownCategories.Add(LocalResources.NotificationToolNameProximityUndergroundPowerLinesCaption);
 
-        if (knownCategories.Contains(args.Run.Tool.Name)) return;
+        if (knownCategories.Contains(args.Result.Tool.Name)) return;
 
-        var toolName = args.Run.Tool.Name;
+        var toolName = args.Result.Tool.Name;
         var categoryId = toolName.EndsWith("(ClosedReport)")
             || toolName.EndsWith(LocalResources.NotificationToolNameProximityOverheadPowerLinesCaption)
             || toolName.EndsWith(LocalResources.NotificationToolNameProximityUndergroundPowerLinesCaption)
             ? "ProximityTools"
             : toolName;
 
-        Statistics.RecordStart("ToolNotifications", StatisticsPropertyType.Click);
-        Statistics.IncrementProperty("ToolNotifications", StatisticsPropertyType.NotificationSource, "Notifications");
-        Statistics.IncrementProperty("ToolNotifications", StatisticsPropertyType.RunResult, args.Run.Result);
+        StatisticsManager.IncreaseValue("ToolNotifications", StatisticsPropertyType.Click);
+        StatisticsManager.IncreaseValue("ToolNotifications", StatisticsPropertyType.NotificationSource, "Notifications");
+        StatisticsManager.IncreaseValue("ToolNotifications", StatisticsPropertyType.RunResult, args.Result.Status);
 
-        if (args.Run.Result == ToolResult.Success || args.Run.Result == ToolResult.Failure)
+        if (args.Result.Status == ToolResult.Success || args.Result.Status == ToolResult.Failure)
         {
           var runInfo = new ToolRunInfo();
-          runInfo.Id = args.Run.Tool.Name;
-          runInfo.Output = args.Run.Tool.Caption;
-          runInfo.CategoryId = categoryId;
-          runInfo.Result = args.Run.Result;
-          runInfo.Time = args.Run.Time;
+          runInfo.Name = args.Result.Tool.Name;
+          runInfo.Description = args.Result.Tool.DisplayName;
+          runInfo.ToolDisplayName = categoryId;
+          runInfo.Result = args.Result.Status;
+          runInfo.Duration = args.Result.Elapsed;
           runInfo.Show();
         }
       }
@@ -298,8 +300,8 @@ namespace SoldeVik.TelroDor.ArcGISPro
       {
         if (MapToolIDs.TryGetValue(currentTool, out var unprocessedlastTool))
         {
-          Statistics.RecordStart(unprocessedlastTool, StatisticsPropertyType.Click);
-          Statistics.RecordEnd(unprocessedlastTool, false);
+          StatisticsManager.IncreaseValue(unprocessedlastTool, StatisticsPropertyType.Click);
+          StatisticsManager.CommitProperties(unprocessedlastTool, false);
         }
       }
 

@@ -50,13 +50,18 @@ public static class ToolNotificationManager{
    }
 
    /// <summary>
+   /// Shows the notification of a tool run (TelroDorModule, when a tool or geoprocessing tool ends).
+   /// </summary>
+   public static void Show(this ToolRunInfo runInfo) => ShowToolNotification(runInfo);
+
+   /// <summary>
    /// Builds a Windows notification from the summary of a tool run.
    /// </summary>
    public static void ShowToolNotification(ToolRunInfo args) {
       NotificationsSettings settings = XtSingleton<NotificationsSettings>.Instance;
       ToastContentBuilder tcb = new();
 
-      tcb.AddHeader(args.ToolName, args.ToolDisplayName, new ToastArguments());
+      tcb.AddHeader(args.Name, args.ToolDisplayName, new ToastArguments());
 
       string title = args.Result switch {
                         _ when args.Result == ToolResult.Success => Properties.Resources.ToolResultSuccess,
@@ -73,10 +78,10 @@ public static class ToolNotificationManager{
                               _ => ""
                            };
 
-      TimeSpan? elapsed = args.ElapsedTime;
+      TimeSpan? elapsed = args.Duration;
       string elapsedTimeString = !elapsed.HasValue ? null :
                                     StringResourceDecoder.Decrypt("", 57529) +
-                                    args.ElapsedTime.Value.ToString(StringResourceDecoder.Decrypt("", 57807)) +
+                                    args.Duration.Value.ToString(StringResourceDecoder.Decrypt("", 57807)) +
                                     StringResourceDecoder.Decrypt("", 58498);
 
       string messageText = resultTitle + Properties.Resources.SCompletedAt +
@@ -88,7 +93,7 @@ public static class ToolNotificationManager{
       tcb.AddText(messageText);
 
       bool isDarkTheme = XtThemeEx.IsDarkTheme;
-      string logoPath = CreateLogoImage(args.ToolImage, isDarkTheme);
+      string logoPath = CreateLogoImage(args.Name, isDarkTheme);
 
       if (logoPath == null) {
          logoPath = CreateLogoImage(StringResourceDecoder.Decrypt("", 59624), isDarkTheme);
