@@ -16,11 +16,19 @@ using SoldeVik.TelroDor.UI.View.DataSourceManager;
 using ArcGIS.Desktop.Framework.Dialogs;
 using ArcGIS.Desktop.Framework;
 using ArcGIS.Desktop.Core;
+using SoldeVik.TelroDor.Core.Customization_old;
 
 namespace SoldeVik.TelroDor.ArcGISPro
 {
     public sealed class DSMAutoCheckerModule : Module
     {
+        // Called by the host once, when it loads the module; Uninitialize undoes the subscription.
+        protected override bool Initialize()
+        {
+            MapViewInitializedEvent.Subscribe(OnMapViewInitializedAsync);
+            return true;
+        }
+
         protected override void Uninitialize()
         {
             try
@@ -45,11 +53,11 @@ namespace SoldeVik.TelroDor.ArcGISPro
         {
             try
             {
-                if (!DSMAutoCheckSettings.IsDSMAutoCheckEnabled) return;
+                if (XtSingleton<DataSourceManagerTool>.Instance.AutoCheckDataSource != DocumentCheckOption.CheckOpenedDocument) return;
                 MapView? mapView = a?.MapView;
                 if (mapView?.Map == null) return;
                 var dataSourceManagerTool = XtSingleton<DataSourceManagerTool>.Instance;
-                if (dataSourceManagerTool.AutoFixDataSourcePreference == DocumentCheckOption.Never) return;
+                if (dataSourceManagerTool.AutoCheckDataSource == DocumentCheckOption.DontCheckDocument) return;
 
                 var dsmMapMembersToProcess = mapView.Map.Tables.Cast<MapMember>().Union(mapView.Map.Layers);
                 // If all layers/tables are valid, don't bother showing the window, just return
@@ -57,7 +65,7 @@ namespace SoldeVik.TelroDor.ArcGISPro
                     return;
 
                 bool show = false;
-                if (dataSourceManagerTool.AutoFixDataSourcePreference == DocumentCheckOption.Ask)
+                if (dataSourceManagerTool.AutoCheckDataSource == DocumentCheckOption.CheckOpenedDocument)
                 {
                     // Ensure the application's main window is valid
                     Window? subWindow = Application.Current?.MainWindow;
@@ -79,8 +87,8 @@ namespace SoldeVik.TelroDor.ArcGISPro
                     {
                         // Remember the user's answer for the next maps
                         result = autoFixDataSourceVM.DialogResult;
-                        dataSourceManagerTool.AutoFixDataSourcePreference = result.Value ? DocumentCheckOption.Ask : DocumentCheckOption.Never;
-                        dataSourceManagerTool.SaveSettings();
+                        dataSourceManagerTool.AutoCheckDataSource = result.Value ? DocumentCheckOption.CheckOpenedDocument : DocumentCheckOption.DontCheckDocument;
+                        ToolCustomizer.Save(dataSourceManagerTool);
                     }
 
                     result = autoFixDataSourceVM.DialogResult;

@@ -25,6 +25,15 @@ namespace SoldeVik.TelroDor.ArcGISPro
             public bool Debug => false;
         }
 
+        // Called by the host once, when it loads the module; Unregister (from Uninitialize) undoes it.
+        protected override bool Initialize()
+        {
+            ProjectOpenedEvent.Subscribe(module_ProjectFinalize);
+            return true;
+        }
+
+        private void Unregister() => ProjectOpenedEvent.Unsubscribe(module_ProjectFinalize);
+
         protected override void Uninitialize()
         {
             try
@@ -61,12 +70,12 @@ namespace SoldeVik.TelroDor.ArcGISPro
             LicenseManager manager = LicenseManager.Instance;
             if (manager?.LicenseInfo == null)
                 return;
-            if (manager.IsValidated)
+            if (manager.IsActivated)
                 return;
 
             try
             {
-                manager.Validate();
+                manager.Activate();
             }
             catch { }
         }
