@@ -23,7 +23,7 @@ namespace TelroDor.Examples.Start
     /// Starts one part the way its user or host does: `Start &lt;part&gt; &lt;input&gt;` (README, "Run each part").
     /// For a hosted part (001, 005, 007) it does the host's part and no more; for a library (002, 003, 006) it makes one call.
     /// </summary>
-    internal static class Program
+    internal static partial class Program
     {
         private static int Main(string[] args)
         {
@@ -34,6 +34,9 @@ namespace TelroDor.Examples.Start
                 case "003" when args.Length == 2: Algorithms(args[1]); break;
                 case "006" when args.Length == 2: Geoprocessing(args[1]); break;
                 case "007" when args.Length == 2: Gpx(args[1]); break;
+#if TOOLS_VIEW_LANDED
+                case "005" when args.Length == 2: AddIn(args[1]); break;
+#endif
                 default:
                     Console.Error.WriteLine("usage: Start 001 <ribbon database .xml> <command id> | 002 <line> | 003 <points file> | 006 <polyline .json> | 007 <.gpx file>");
                     return 1;
