@@ -94,6 +94,13 @@ namespace ArcGIS.Desktop.Mapping {
 			_selectedTables.AddRange(tables);
 		}
 
+		private DataSourceMember _selectedDataSourceMember;
+
+		// The data-source node selected in the contents (none unless selected).
+		public DataSourceMember GetSelectedDataSourceMember() => _selectedDataSourceMember;
+
+		public void SelectDataSourceMember(DataSourceMember dataSourceMember) => _selectedDataSourceMember = dataSourceMember;
+
 		// The overlays the view holds; disposing one removes it.
 		public IReadOnlyList<IDisposable> Overlays => _overlays;
 
@@ -101,6 +108,16 @@ namespace ArcGIS.Desktop.Mapping {
 			var overlay = new Overlay(this, geometry, symbol);
 			_overlays.Add(overlay);
 			return Task.FromResult<IDisposable>(overlay);
+		}
+
+		// A graphic overlay (a text graphic's shape and symbol held as its geometry and symbol).
+		public Task<IDisposable> AddOverlayAsync(CIMGraphic graphic, double referenceScale = -1) => Task.FromResult(AddOverlay(graphic, referenceScale));
+
+		public IDisposable AddOverlay(CIMGraphic graphic, double referenceScale = -1) {
+			var text = graphic as CIMTextGraphic;
+			var overlay = new Overlay(this, text?.Shape, text?.Symbol) { Graphic = graphic };
+			_overlays.Add(overlay);
+			return overlay;
 		}
 
 		public void UpdateOverlay(IDisposable overlay, Geometry geometry, CIMSymbolReference symbol, double referenceScale = -1) {
@@ -122,6 +139,8 @@ namespace ArcGIS.Desktop.Mapping {
 			public Geometry Geometry { get; set; }
 
 			public CIMSymbolReference Symbol { get; set; }
+
+			public CIMGraphic Graphic { get; set; }
 
 			public void Dispose() => _view._overlays.Remove(this);
 		}
