@@ -51,7 +51,7 @@ internal sealed class ChangeDatasourceMenu : DynamicMenu
                 return;
             }
 
-            var selectedDatasource = MapView.Active?.GetDataSourceMember();
+            var selectedDatasource = MapView.Active?.GetSelectedDataSourceMember();
             if (selectedDatasource == null)
             {
                 return;

@@ -35,7 +35,7 @@ public abstract class BaseGalleryItem : GalleryItem
 
                 if (theme == ApplicationTheme.Dark)
                 {
-                    cachedForeground = new SolidColorBrush((Color)ColorConverter.ConvertFromString(StringResourceDecoder.Decrypt("\uE0FC\uE099\uE099\uE099\uE0EE\uE099\uE0EE\uE099\uE0EE", 57541)));
+                    cachedForeground = new SolidColorBrush((Color)System.Windows.Media.ColorConverter.ConvertFromString(StringResourceDecoder.Decrypt("\uE0FC\uE099\uE099\uE099\uE0EE\uE099\uE0EE\uE099\uE0EE", 57541)));
                 }
 
                 if (FrameworkApplication.ApplicationTheme == ApplicationTheme.Default)
