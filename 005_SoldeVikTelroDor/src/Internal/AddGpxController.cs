@@ -77,7 +77,7 @@ namespace SoldeVik.TelroDor.Internal
                     try
                     {
                         factory.AddToMap(gpxFile, theMap, tracker);
-                        StatisticsManager.RecordStart(StringResourceDecoder.Decrypt("", 60990), StatisticsPropertyType.AddGpx);
+                        StatisticsManager.IncreaseValue(StringResourceDecoder.Decrypt("", 60990), StatisticsPropertyType.AddGpx);
                     }
                     catch (Exception exp)
                     {
@@ -89,7 +89,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             finally
             {
-                StatisticsManager.RecordEnd(StringResourceDecoder.Decrypt("", 60990), false);
+                StatisticsManager.CommitProperties(StringResourceDecoder.Decrypt("", 60990), false);
             }
         }
     }

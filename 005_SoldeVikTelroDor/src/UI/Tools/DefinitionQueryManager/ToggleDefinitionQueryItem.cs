@@ -62,7 +62,9 @@ namespace SoldeVik.TelroDor.UI.Tools.DefinitionQueryManager
 
         private void OnMonitorChanged(object sender, EventArgs e)
         {
-            NotifyPropertyChanged(nameof(IsEnabled), nameof(IsChecked), nameof(IconId));
+            OnPropertyChanged(nameof(IsEnabled));
+            OnPropertyChanged(nameof(IsChecked));
+            OnPropertyChanged(nameof(IconId));
         }
     }
 }

@@ -75,7 +75,7 @@ namespace SoldeVik.TelroDor.UI.Tools.EyeDropper
 
         private void OnPickerSelectionFinished(object a, System.EventArgs b)
         {
-            this.NotifyPropertyChanged("");
+            this.OnPropertyChanged("");
         }
 
         private void OnRestartRequested(object a, System.EventArgs b)

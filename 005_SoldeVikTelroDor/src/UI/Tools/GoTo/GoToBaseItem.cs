@@ -30,7 +30,7 @@ namespace SoldeVik.TelroDor.UI.Tools.GoTo
 
         protected async override Task Invoke()
         {
-            StatisticsHelper.RecordStart(ToolName, StatisticsPropertyType.Click);
+            StatisticsManager.IncreaseValue(ToolName, StatisticsPropertyType.Click);
 
             try
             {
@@ -42,7 +42,7 @@ namespace SoldeVik.TelroDor.UI.Tools.GoTo
             }
             finally
             {
-                StatisticsHelper.RecordEnd(ToolName, false);
+                StatisticsManager.CommitProperties(ToolName, false);
             }
         }
 
@@ -54,7 +54,7 @@ namespace SoldeVik.TelroDor.UI.Tools.GoTo
 
         private void OnEnabledChanged(object sender, System.EventArgs e)
         {
-            NotifyPropertyChanged(nameof(IsEnabled));
+            OnPropertyChanged(nameof(IsEnabled));
         }
     }
 }

@@ -50,8 +50,8 @@ namespace SoldeVik.TelroDor.UI.Tools.IdentifyPro
 
         private void OnToolPropertyChanged(object sender, EventArgs e)
         {
-            NotifyPropertyChanged("IsChecked");
-            NotifyPropertyChanged("IsEnabled");
+            OnPropertyChanged("IsChecked");
+            OnPropertyChanged("IsEnabled");
         }
     }
 }

@@ -23,7 +23,7 @@ public sealed class MakeAllSelectableItem : BaseCommandItem
         _model = XtSingleton<LayerEventTracker>.Instance;
         _model.StateChanged += (_, _) =>
         {
-            NotifyIsEnabledChanged();
+            OnPropertyChanged(nameof(IsEnabled));
         };
     }
 
@@ -37,14 +37,14 @@ public sealed class MakeAllSelectableItem : BaseCommandItem
     /// </summary>
     protected override async Task Invoke()
     {
-        SingletonHolder2255.RecordStart(Id, StatisticsPropertyType.Click);
+        SingletonHolder2255.RecordStart(ID, StatisticsPropertyType.Click);
         try
         {
             await _model.RefreshAsync();
         }
         finally
         {
-            SingletonHolder2265.RecordEnd(Id, false, Array.Empty<StatisticsPropertyType>());
+            SingletonHolder2265.RecordEnd(ID, false, Array.Empty<StatisticsPropertyType>());
         }
     }
 }

@@ -26,11 +26,11 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
 		public override bool IsEnabled => selectableCounter.IsActive;
 
 		private void OnSelectableCounterStateChanged(object sender, System.EventArgs e)
-			=> NotifyPropertyChanged(StringResourceDecoder.Decode("", 57881));
+			=> OnPropertyChanged(StringResourceDecoder.Decode("", 57881));
 
 		protected override async Task Invoke()
 		{
-			GlobalStatisticsPropertiesExtensions.RecordStart(StatisticsKey, StatisticsPropertyType.Click);
+			StatisticsManager.IncreaseValue(StatisticsKey, StatisticsPropertyType.Click);
 
 			try
 			{
@@ -38,7 +38,7 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
 			}
 			finally
 			{
-				GlobalStatisticsPropertiesExtensions.RecordEnd(StatisticsKey, false, System.Array.Empty<StatisticsPropertyType>());
+				StatisticsManager.CommitProperties(StatisticsKey, false, System.Array.Empty<StatisticsPropertyType>());
 			}
 		}
 	}

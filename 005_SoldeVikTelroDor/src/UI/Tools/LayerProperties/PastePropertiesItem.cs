@@ -31,7 +31,7 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
 
         private void CopyPasteService_EditSessionChanged(object sender, EventArgs e)
         {
-            NotifyPropertyChanged(nameof(IsEnabled));
+            OnPropertyChanged(nameof(IsEnabled));
         }
 
         /// <inheritdoc/>

@@ -67,8 +67,8 @@ namespace SoldeVik.TelroDor.UI.Tools.ScaleManager
 
         private void OnToolPropertyChanged(object sender, EventArgs e)
         {
-            NotifyPropertyChanged("IsChecked");
-            NotifyPropertyChanged("IsEnabled");
+            OnPropertyChanged("IsChecked");
+            OnPropertyChanged("IsEnabled");
         }
     }
 }

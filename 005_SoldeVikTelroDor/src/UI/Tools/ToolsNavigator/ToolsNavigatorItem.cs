@@ -49,7 +49,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ToolsNavigator
 
         private void OnToolIsCheckedChanged(object sender, EventArgs e)
         {
-            NotifyPropertyChanged("IsChecked");
+            OnPropertyChanged("IsChecked");
         }
     }
 }

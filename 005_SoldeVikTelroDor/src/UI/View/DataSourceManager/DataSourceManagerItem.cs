@@ -94,7 +94,7 @@ namespace SoldeVik.TelroDor.UI.View.DataSourceManager
 
         private void DataSourceManagerItem_InteractiveSelectionSourceChanged(object sender, System.EventArgs e)
         {
-            NotifyPropertyChanged(nameof(IsEnabled));
+            OnPropertyChanged(nameof(IsEnabled));
         }
 
         #endregion Private Methods
