@@ -2,7 +2,6 @@ namespace SoldeVik.TelroDor.Internal;
 
 /// <summary>
 /// Makes a feature query.
-/// A new feature query.
 /// </summary>
 internal static class QueryContextFactory
 {

@@ -6,6 +6,7 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class QueryFieldsBinder
 {
     public static void SetFields(FeatureQuery query, string[] fields) => query.Fields = fields;
-/// Whether a feature query reads the visible rows only (the progress shown while it runs is the processor's).
+
+    // Whether a feature query reads the visible rows only (the progress shown while it runs is the processor's).
     public static void WithShowProgressor(FeatureQuery query, bool showProgressor) => query.OnlyVisible = false;
 }

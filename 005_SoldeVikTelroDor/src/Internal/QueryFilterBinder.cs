@@ -6,6 +6,7 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class QueryFilterBinder
 {
     public static void SetSource(FeatureQuery query, FeatureSource source) => query.Source = source;
-/// The source a feature query reads.
+
+    // The source a feature query reads.
     public static void WithProcessorOptions(FeatureQuery query, DataSource source) => query.Source = source;
 }

@@ -4,7 +4,6 @@ namespace SoldeVik.TelroDor.Internal;
 
 /// <summary>
 /// Reads a row's value at a field index.
-/// A row's value.
 /// </summary>
 internal static class RowValueReader2
 {
