@@ -183,7 +183,7 @@ internal static partial class ToolCatalog
 			Type typeFromHandle73 = typeof(SoldeVik.TelroDor.Tools.TableStatistics.TableStatisticsTool);
 			obj[typeFromHandle73] = new CategorizedTool("soldevik_grpTab_tblStats_to", ToolCategory2.TableTools, 14800);
 			Type typeFromHandle74 = typeof(SoldeVik.TelroDor.Tools.RandomSamplingPoints.RandomSamplingPointsTool);
-			obj[typeFromHandle74] = new CategorizedTool("soldevik_fillholes_ribbon_LargeCallout", ToolCategory2.AnalysisTools, 16656);
+			obj[typeFromHandle74] = new CategorizedTool("soldevik_randomSamplingPoints_ribbon_LargeCallout", ToolCategory2.AnalysisTools, 16656);
 			Type typeFromHandle75 = typeof(SoldeVik.TelroDor.Tools.SmartCatalog.TotalCatalog);
 			obj[typeFromHandle75] = new CategorizedTool("soldevik_btn_totalCatalog", ToolCategory2.DataTools, 16717);
 			Type typeFromHandle76 = typeof(SoldeVik.TelroDor.Tools.DispersePoints.DispersePointsTool);
