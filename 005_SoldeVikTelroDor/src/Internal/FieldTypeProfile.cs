@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Linq;
 using Geodatabase = ArcGIS.Core.Data.Geodatabase;
@@ -83,6 +83,8 @@ public sealed class FieldTypeProfile
 
     public IEnumerable<char> InvalidCharacters { get; private set; } = Array.Empty<char>();
 
+    public IEnumerable<char> InvalidStartCharacters { get; private set; } = Array.Empty<char>();
+
     private static FieldTypeProfile Workspace(int maxFieldNameLength, params string[] reservedFieldNames) => new FieldTypeProfile
     {
         MaxFieldNameLength = maxFieldNameLength,
@@ -90,6 +92,7 @@ public sealed class FieldTypeProfile
         ReservedNames = reservedFieldNames,
         ReservedWords = SqlReservedWords,
         InvalidCharacters = Enumerable.Range(32, 95).Select(c => (char)c).Where(c => !char.IsLetterOrDigit(c) && c != '_').ToArray(),
+        InvalidStartCharacters = "0123456789_".ToCharArray(),
     };
 
     public static FieldTypeProfile FileGeodatabase { get; } = Workspace(64, "OBJECTID", "SHAPE", "SHAPE_Length", "SHAPE_Area");
