@@ -1,6 +1,8 @@
 // Stand-in for the GIS host's SDK: a raster: its size, extent, spatial reference, no-data values and cell values, held and handed
 // back; pixel blocks are written into and read from the cells (row 0 at the top of the extent). No raster engine stands behind it.
 using System;
+using System.Linq;
+using ArcGIS.Core.Data;
 using ArcGIS.Core.Geometry;
 
 namespace ArcGIS.Core.Data.Raster {
@@ -92,6 +94,15 @@ namespace ArcGIS.Core.Data.Raster {
 						bool inside = column + c < GetWidth() && row + r < GetHeight() && column + c >= 0 && row + r >= 0;
 						pixelBlock.SetCell(plane, c, r, inside ? _values[plane, row + r, column + c] : null);
 					}
+		}
+
+		// A raster dataset of that name and format over this raster, added to the datastore (no file is written; a name already there fails).
+		public RasterDataset SaveAs(string name, Datastore datastore, string format, RasterStorageDef storageDef = null) {
+			if (datastore.Datasets.Any(dataset => string.Equals(dataset.GetName(), name, StringComparison.OrdinalIgnoreCase)))
+				throw new InvalidOperationException($"A dataset named {name} is there already.");
+			var saved = new RasterDataset(datastore, name, this, format);
+			datastore.Add(saved);
+			return saved;
 		}
 
 		public void Dispose() {
