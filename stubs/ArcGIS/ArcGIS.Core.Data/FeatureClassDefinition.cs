@@ -31,6 +31,11 @@ namespace ArcGIS.Core.Data {
 
 		public GeometryType GetShapeType() => ShapeType;
 
+		// The field the geodatabase keeps each shape's length (area) in: its Shape_Length (Shape_Area) field when it has one, else "".
+		public string GetLengthField() => GetFields().FirstOrDefault(field => string.Equals(field.Name, "Shape_Length", System.StringComparison.OrdinalIgnoreCase))?.Name ?? string.Empty;
+
+		public string GetAreaField() => GetFields().FirstOrDefault(field => string.Equals(field.Name, "Shape_Area", System.StringComparison.OrdinalIgnoreCase))?.Name ?? string.Empty;
+
 		public SpatialReference GetSpatialReference() => SpatialReference;
 
 		public string GetShapeField() => GetFields().FirstOrDefault(field => field.FieldType == FieldType.Geometry)?.Name;

@@ -75,6 +75,8 @@ namespace ArcGIS.Core.Data {
 
 		public RowBuffer CreateRowBuffer() => new RowBuffer(_definition);
 
+		public InsertCursor CreateInsertCursor() => new InsertCursor(this);
+
 		public Row CreateRow(RowBuffer rowBuffer) {
 			var values = (object[])rowBuffer.Values.Clone();
 			var oidIndex = _definition.GetFields().ToList().FindIndex(field => field.FieldType == FieldType.OID);

@@ -13,6 +13,8 @@ namespace ArcGIS.Core.Geometry {
 		public SpatialReference SpatialReference { get; set; }
 		public bool HasZ { get; set; }
 		public bool HasM { get; set; }
+		public void AddPoints(IEnumerable<MapPoint> points) => _points.AddRange(points);
+		public void SetEmpty() => _points.Clear();
 		public Multipoint ToGeometry() => new Multipoint(_points.ToList(), HasZ, HasM, SpatialReference);
 		public static Multipoint CreateMultipoint(IEnumerable<MapPoint> points, SpatialReference spatialReference = null) {
 			var list = points.ToList();
