@@ -85,6 +85,8 @@ namespace ArcGIS.Core.Geometry {
 		public Geometry SimplifyAsFeature(Geometry geometry, bool forceSimplify = false) =>
 			TopologyBridge.FromNts(NetTopologySuite.Geometries.Utilities.GeometryFixer.Fix(TopologyBridge.ToNts(geometry)), geometry);
 		public Geometry Buffer(Geometry geometry, double distance) => TopologyBridge.FromNts(TopologyBridge.ToNts(geometry).Buffer(distance), geometry.SpatialReference, false);
+		// The union of the geometries' buffers.
+		public Geometry Buffer(IEnumerable<Geometry> geometries, double distance) => Union(geometries.Select(geometry => Buffer(geometry, distance)));
 		public Geometry SplitAtPoint(Multipart multipart, MapPoint splitPoint, bool projectOnto, bool createPart, out bool splitOccurred, out int partIndex, out int segmentIndex) =>
 			LinearReferencing.SplitAtPoint(multipart, splitPoint, projectOnto, createPart, out splitOccurred, out partIndex, out segmentIndex);
 

@@ -29,6 +29,7 @@ namespace ArcGIS.Core.Geometry {
 		bool IsSimpleAsFeature(Geometry geometry, bool forceIsSimple);
 		Geometry SimplifyAsFeature(Geometry geometry, bool forceSimplify = false);
 		Geometry Buffer(Geometry geometry, double distance);
+		Geometry Buffer(IEnumerable<Geometry> geometries, double distance);
 		bool Disjoint(Geometry geometry1, Geometry geometry2);
 		bool Equals(Geometry geometry1, Geometry geometry2);
 		Geometry Intersection(Geometry geometry1, Geometry geometry2);
