@@ -35,7 +35,7 @@ namespace SoldeVik.TelroDor.Internal
 
         protected override LayerProcessorBase.RowProcessor CreateItem(RowCursor cursor)
         {
-            Double xyTolerance = Layer.GetSpatialReference().XYTolerance;
+            Double xyTolerance = ((FeatureSource)Layer).GetSpatialReference().XYTolerance;
             var bufferParams = new SplitPolygonsCursorBase.BufferParameters
             {
                 BufferSource = BufferSource,
@@ -72,8 +72,8 @@ namespace SoldeVik.TelroDor.Internal
                     return;
                 }
 
-                polygon = GeometryExtensions5.SimplifyAsFeature(polygon, true);
-                foreach (Polygon part in polygon.ToSinglePartPolygons())
+                polygon = (Polygon)GeometryEngine.Instance.SimplifyAsFeature(polygon, true);
+                foreach (Polygon part in GeometryEngine.Instance.MultipartToSinglePart(polygon))
                 {
                     geometries.Push(part);
                 }
@@ -97,12 +97,12 @@ namespace SoldeVik.TelroDor.Internal
 
                     if (polygons.Count > 0)
                     {
-                        cutter = GeometryExtensions.Project(cutter, polygons.Peek().SpatialReference);
+                        cutter = (Polyline)GeometryExtensions.Project(cutter, polygons.Peek().SpatialReference);
                     }
-                    cutter = GeometryExtensions5.SimplifyAsFeature(cutter, true);
+                    cutter = (Polyline)GeometryEngine.Instance.SimplifyAsFeature(cutter, true);
                     while (polygons.Count > 0)
                     {
-                        var polygon = GeometryExtensions5.SimplifyAsFeature(polygons.Pop(), true);
+                        var polygon = GeometryEngine.Instance.SimplifyAsFeature(polygons.Pop(), true);
                         IEnumerable<Geometry> parts;
                         try
                         {
@@ -119,7 +119,7 @@ namespace SoldeVik.TelroDor.Internal
                         {
                             foreach (var part in parts)
                             {
-                                if (!GeometryUtils.IsNullOrEmpty(part))
+                                if (!InstanceHolder27611.IsNullOrEmpty(part))
                                 {
                                     unchanged = false;
                                     result.Push(part);
@@ -140,7 +140,7 @@ namespace SoldeVik.TelroDor.Internal
             protected static Stack<Geometry> AddIfNotEmpty(Stack<Geometry> polygons, Geometry splitter)
             {
                 var splitters = new Stack<Geometry>();
-                if (!GeometryUtils.IsNullOrEmpty(splitter))
+                if (!InstanceHolder27611.IsNullOrEmpty(splitter))
                 {
                     splitters.Push(splitter);
                 }
@@ -174,7 +174,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 _featureLayer = featureLayer;
                 _useSelection = useSelection;
-                _shapeFieldName = featureLayer.GetShapeFieldName();
+                _shapeFieldName = featureLayer.GetGeometryFieldName();
                 _spatialRef = featureLayer.GetSpatialReference();
             }
 
@@ -188,7 +188,7 @@ namespace SoldeVik.TelroDor.Internal
 
                 var geometries = new Stack<Geometry>();
                 AddPolygons(geometries, geometry);
-                if (GeometryUtils.IsNullOrEmpty(geometry))
+                if (InstanceHolder27611.IsNullOrEmpty(geometry))
                 {
                     return geometries;
                 }
@@ -199,9 +199,9 @@ namespace SoldeVik.TelroDor.Internal
                     SpatialRelationship = SpatialRelationship.Intersects,
                     SubFields = keyFieldName,
                 };
-                var rowsContext = new FeatureQuery(_featureLayer, _useSelection, spatialFilter, recycling: false);
+                var rowsContext = new FeatureQuery { Source = _featureLayer, UseSelection = _useSelection, Filter = spatialFilter, Recycling = false };
                 Int64 count = 0;
-                using var cursor = rowsContext.ExecuteCursor(cancelTracker, ref count);
+                using var cursor = rowsContext.OpenCursor(cancelTracker, out count);
                 var bufferFieldIndex = -1;
                 if (Parameters.BufferSource == Enums.SplitPolygonsBufferSource.FIELD)
                 {
@@ -215,7 +215,7 @@ namespace SoldeVik.TelroDor.Internal
                 while (cursor.MoveNext() && cursor.Current is Feature feature)
                 {
                     var geometry2 = feature.GetShape();
-                    if (!GeometryUtils.IsNullOrEmpty(geometry2))
+                    if (!InstanceHolder27611.IsNullOrEmpty(geometry2))
                     {
                         if (bufferFieldIndex >= 0)
                         {
@@ -223,7 +223,7 @@ namespace SoldeVik.TelroDor.Internal
                             if (value > Parameters.MinSize || (geometry2.GeometryType == GeometryType.Polygon && -value > Parameters.MinSize))
                             {
                                 geometry2 = GeometryEngine.Instance.Buffer(geometry2, value);
-                                if (GeometryUtils.IsNullOrEmpty(geometry2))
+                                if (InstanceHolder27611.IsNullOrEmpty(geometry2))
                                 {
                                     continue;
                                 }
@@ -237,7 +237,7 @@ namespace SoldeVik.TelroDor.Internal
                         {
                             polylines.Push(polyline2);
                         }
-                        cancelTracker.ThrowIfCancelled();
+                        cancelTracker.ThrowIfCancellationRequested();
                     }
                 }
                 Polyline? splitter = null;
@@ -291,7 +291,7 @@ namespace SoldeVik.TelroDor.Internal
                         }
                         if (polylines.Count > 0)
                         {
-                            var unit = SplitPolygonsBuffersRow.GetUnit(Parameters.BufferDistance, Parameters.Units, _spatialRef);
+                            var unit = SingletonHolder40111.dync(Parameters.BufferDistance, Parameters.Units, _spatialRef);
                             if (unit > Parameters.MinSize)
                             {
                                 var buffer = GeometryEngine.Instance.Buffer(polylines, unit);
@@ -304,7 +304,7 @@ namespace SoldeVik.TelroDor.Internal
                         }
                         break;
                 }
-                if (!GeometryUtils.IsNullOrEmpty(splitter))
+                if (!InstanceHolder27611.IsNullOrEmpty(splitter))
                 {
                     geometries = AddIfNotEmpty(geometries, splitter);
                 }
@@ -327,7 +327,7 @@ namespace SoldeVik.TelroDor.Internal
             protected override void PreProcessRow(Row row, ICancelTracker cancelTracker)
             {
                 var shape = ((Feature)row).GetShape();
-                if (GeometryUtils.IsNullOrEmpty(shape))
+                if (InstanceHolder27611.IsNullOrEmpty(shape))
                 {
                     _splitters = null;
                     return;
@@ -345,9 +345,9 @@ namespace SoldeVik.TelroDor.Internal
                 }
 
                 var shape = _splitters.Current;
-                shape = GeometryExtensions5.SimplifyAsFeature(shape, true);
+                shape = GeometryEngine.Instance.SimplifyAsFeature(shape, true);
                 SetShape(shape);
-                CopyAttributes(_splitPolygonsCursor.FieldMap, row);
+                FillAttributes(_splitPolygonsCursor.ObjectIds, row);
                 return true;
             }
         }
