@@ -7,13 +7,18 @@ namespace ArcGIS.Core.Geometry {
 		private readonly List<MapPoint> points = new List<MapPoint>();
 		private readonly List<List<Segment>> parts = new List<List<Segment>>();
 		public PolylineBuilderEx(SpatialReference spatialReference = null) { SpatialReference = spatialReference; }
+		public PolylineBuilderEx(Polyline polyline) {
+			SpatialReference = polyline.SpatialReference; HasZ = polyline.HasZ; HasM = polyline.HasM; HasID = polyline.HasID;
+			foreach (var part in polyline.Parts) parts.Add(part.ToList());
+		}
 		public SpatialReference SpatialReference { get; set; }
 		public bool HasZ { get; set; }
 		public bool HasM { get; set; }
 		public bool HasID { get; set; }
 		public void AddPoints(IEnumerable<MapPoint> points) => this.points.AddRange(points);
-		public void AddSegments(IEnumerable<Segment> segments) {
-			if (parts.Count == 0) parts.Add(new List<Segment>());
+		// The segments are added to the last part, or start a new one.
+		public void AddSegments(IEnumerable<Segment> segments, bool startNewPart = false) {
+			if (startNewPart || parts.Count == 0) parts.Add(new List<Segment>());
 			parts[parts.Count - 1].AddRange(segments);
 		}
 		// The segment is added to the last part, or starts a new one.
@@ -23,6 +28,7 @@ namespace ArcGIS.Core.Geometry {
 		}
 		public void AddPart(IEnumerable<Segment> segments) => parts.Add(segments.ToList());
 		public void AddPart(IEnumerable<MapPoint> points) => parts.Add(Multipart.Lines(points.ToList(), SpatialReference).ToList());
+		public void AddPart(IEnumerable<Coordinate2D> coordinates) => AddPart(coordinates.Select(coordinate => new MapPoint(coordinate.X, coordinate.Y, 0, false, SpatialReference)));
 		public void AddParts(IEnumerable<IEnumerable<Segment>> parts) { foreach (var part in parts) AddPart(part); }
 		public void SetEmpty() { points.Clear(); parts.Clear(); }
 		public Polyline ToGeometry() {
