@@ -179,7 +179,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 }
 
                 case ParameterNames.IdFieldName:
-                    result.ValidateField(
+                    ParameterValidator.ValidateFeatureFields(result, 
                         (FieldParameter)param,
                         (IDataSourceCollection2)Parameters[ParameterNames.InputFeatures],
                         (IDatasetSource)Parameters[ParameterNames.OutputFeatures],

@@ -142,7 +142,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
                     break;
 
                 case ParameterNames.IdFieldName:
-                    SelfHolder0593.ValidateIdField(result, (FieldParameter)param,
+                    ParameterValidator.ValidateOidFields(result, (FieldParameter)param,
                         (IDataSourceCollection2)Parameters[ParameterNames.InputFeatures],
                         (IDatasetSource)Parameters[ParameterNames.OutputFeatures], null, true);
                     break;

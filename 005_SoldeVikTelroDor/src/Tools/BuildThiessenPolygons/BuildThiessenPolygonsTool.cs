@@ -127,7 +127,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                     break;
 
                 case ParameterNames.IdFieldName:
-                    ArcGISHelper.ValidateIdField(
+                    ParameterValidator.ValidateOidFields(
                         result,
                         (FieldParameter)param,
                         (IDataSourceCollection2)Parameters[ParameterNames.InputFeatures],

@@ -247,7 +247,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 				});
 			}
 
-			result.ValidateInputFields(widthFieldNameParameter, outputFeaturesParameter, additionalFields, true);
+			ParameterValidator.ValidateFieldDescriptors(result, widthFieldNameParameter, outputFeaturesParameter, additionalFields, true);
 		}
 
 		private static void ValidatePolygonIdFieldName(IMessageLog result,
@@ -279,7 +279,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 				});
 			}
 
-			result.ValidateInputFields(polygonIdFieldNameParameter, outputFeaturesParameter, additionalFields, true);
+			ParameterValidator.ValidateFieldDescriptors(result, polygonIdFieldNameParameter, outputFeaturesParameter, additionalFields, true);
 		}
 
 		private static void ValidatePartIdFieldName(IMessageLog result,
@@ -311,7 +311,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 				});
 			}
 
-			result.ValidateInputFields(partIdFieldNameParameter, outputFeaturesParameter, additionalFields, true);
+			ParameterValidator.ValidateFieldDescriptors(result, partIdFieldNameParameter, outputFeaturesParameter, additionalFields, true);
 		}
 
 		public static class ParameterNames

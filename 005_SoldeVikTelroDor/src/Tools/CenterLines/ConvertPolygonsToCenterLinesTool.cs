@@ -115,7 +115,7 @@ public sealed class ConvertPolygonsToCenterLinesTool : ToolBase
         }
         else if (name == ParameterNames.IdFieldName)
         {
-            ParameterValidation.ValidateFieldParameter(result,
+            ParameterValidator.ValidateFeatureFields(result,
                 (FieldParameter)param,
                 (IDataSourceCollection2)Parameters[ParameterNames.InputFeatures],
                 (IDatasetSource)Parameters[ParameterNames.OutputFeatures],

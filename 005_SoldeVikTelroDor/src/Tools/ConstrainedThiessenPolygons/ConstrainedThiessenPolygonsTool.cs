@@ -101,7 +101,7 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 			else if (name == ParameterNames.OutputFeatureClass)
 				result.AddError(await ValidateOutputDataset(), ErrorSeverity.Unspecified);
 			else if (name == ParameterNames.IdFieldName)
-				result.ValidateField((FieldParameter)param, (IDataSourceCollection2)Parameters[ParameterNames.InputFeatures], (IDatasetSource)Parameters[ParameterNames.OutputFeatureClass], null, true);
+				ParameterValidator.ValidateFeatureFields(result, (FieldParameter)param, (IDataSourceCollection2)Parameters[ParameterNames.InputFeatures], (IDatasetSource)Parameters[ParameterNames.OutputFeatureClass], null, true);
 
 			return result;
 		}

@@ -85,7 +85,7 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
                 break;
 
             case "id_field_name":
-                FieldParameterValidator.Validate(
+                ParameterValidator.ValidateOidFields(
                     result,
                     (FieldParameter)param,
                     (IDataSourceCollection2)Parameters["in_features"],

@@ -177,7 +177,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
                     }
                 };
             }
-            result.EvaluateLogicalField(idFieldNameParameter, inputFeaturesParameter, outputFeatureClassParameter, fieldDescriptors, false);
+            ParameterValidator.ValidateFeatureFields(result, idFieldNameParameter, inputFeaturesParameter, outputFeatureClassParameter, fieldDescriptors, false);
         }
         private static void ValidateOriginFieldName(IMessageLog result, FieldParameter originFieldNameParameter, IParameterCollection parameters)
         {
@@ -204,7 +204,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
                     }
                 };
             }
-            result.EvaluateLogicalField(originFieldNameParameter, inputFeaturesParameter, outputFeatureClassParameter, fieldDescriptors, true);
+            ParameterValidator.ValidateFeatureFields(result, originFieldNameParameter, inputFeaturesParameter, outputFeatureClassParameter, fieldDescriptors, true);
         }
         private static Task<IMessageLog> ValidateShapeFactorMax(IMessageLog result, IRangeParameter shapeFactorMaxParameter, IParameterCollection parameters)
         {

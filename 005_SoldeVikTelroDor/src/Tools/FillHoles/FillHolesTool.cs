@@ -136,7 +136,7 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
                WarningMessageWriter.AddWarning(result, StaticHolder399.IsAsInput(spatialReferenceParameter) ? SharedInstanceHolder162.CreateGeographicInputWarning() : SharedInstanceHolder163.CreateGeographicWarning(), WarningLevel.Default);
                break;
             case ParameterNames.IdFieldName:
-               SelfHolder0593.ValidateIdField(result, (FieldParameter)param, (IDataSourceCollection2)InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.InputFeatures), (IDatasetSource)InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.OutputFeatures), null, true);
+               ParameterValidator.ValidateOidFields(result, (FieldParameter)param, (IDataSourceCollection2)InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.InputFeatures), (IDatasetSource)InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.OutputFeatures), null, true);
                break;
          }
          return result;

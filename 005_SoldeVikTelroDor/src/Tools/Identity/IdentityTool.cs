@@ -145,7 +145,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
                         inputIdAdditionalFields.Add(new FieldDescriptor { Name = otherOverlayIdField.Value, Type = FieldType.String });
                     }
 
-                    ValidateNewFieldName(result, inputIdFieldParameter, inputIdOutputParameter, inputIdAdditionalFields, false);
+                    ParameterValidator.ValidateFieldDescriptors(result, inputIdFieldParameter, inputIdOutputParameter, inputIdAdditionalFields, false);
                     break;
 
                 case "overlayIdField":
@@ -179,7 +179,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
                         overlayIdAdditionalFields.Add(new FieldDescriptor { Name = otherInputIdField.Value, Type = FieldType.String });
                     }
 
-                    ValidateNewFieldName(result, overlayIdFieldParameter, overlayIdOutputParameter, overlayIdAdditionalFields, true);
+                    ParameterValidator.ValidateFieldDescriptors(result, overlayIdFieldParameter, overlayIdOutputParameter, overlayIdAdditionalFields, true);
                     break;
 
                 case "InputFields":

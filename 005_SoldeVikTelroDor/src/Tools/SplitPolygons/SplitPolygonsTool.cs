@@ -125,7 +125,7 @@ namespace SoldeVik.TelroDor.Tools.SplitPolygons
             }
             else if (paramName == StringResourceDecoder.Decode("", 61409))
             {
-                SelfHolder0593.ValidateField(result, (FieldParameter)param, (IDataSourceCollection2)InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decode("", 61025)), (IDatasetSource)InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decode("", 62575)), null, true);
+                ParameterValidator.ValidateFeatureFields(result, (FieldParameter)param, (IDataSourceCollection2)InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decode("", 61025)), (IDatasetSource)InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decode("", 62575)), null, true);
             }
 
             return result;
