@@ -205,7 +205,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
             {
                 var maxDistanceBuildValue = maxDistanceParameter.Value;
                 var inputSR = inputDataSourceParameter.GetSpatialReference();
-                double calcMaxDistValue = maxDistanceBuildValue.Value.ConvertToSpatialReferenceUnits(maxDistanceParameter.SelectedUnits, inputSR);
+                double calcMaxDistValue = UnitConverter.ConvertUnitToSpatialReference(maxDistanceBuildValue.Value, UnitCatalog.ToUnit(maxDistanceParameter.SelectedUnits), inputSR);
                 maxDistValue = calcMaxDistValue;
             }
 

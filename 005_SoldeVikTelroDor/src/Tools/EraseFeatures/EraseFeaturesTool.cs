@@ -82,7 +82,7 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
                     eraseTolerance = new Distance
                     {
                         Value = eraseToleranceValue.Value,
-                        Units = eraseToleranceUnitsParam.SelectedUnits != default ? StatsUtils.GetLinearUnit(eraseToleranceUnitsParam.SelectedUnits) : null
+                        Units = eraseToleranceUnitsParam.SelectedUnits != default ? UnitCatalog.ToUnit(eraseToleranceUnitsParam.SelectedUnits) : null
                     };
                 }
             }

@@ -277,7 +277,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
             StatisticsManager.SetValue(Name, StatisticsPropertyType.ToleranceUnits, xytoleranceValue.SelectedUnits);
             var xyTolerance = new Distance
             {
-                Units = xytoleranceValue.SelectedUnits != default ? xytoleranceValue.SelectedUnits.ToLinearUnit() : null,
+                Units = xytoleranceValue.SelectedUnits != default ? UnitCatalog.ToUnit(xytoleranceValue.SelectedUnits) : null,
                 Value = xytoleranceValue.Value.GetValueOrDefault()
             };
 

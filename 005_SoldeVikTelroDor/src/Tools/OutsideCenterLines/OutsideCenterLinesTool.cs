@@ -179,7 +179,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
                         var unitCutOffDistanceMin = cutoffDistanceParameterMin.SelectedUnits;
                         if (unitCutOffDistanceMin == Units.Unknown)
                             break;
-                        var distanceUnit = unitCutOffDistanceMin.GetUnit();
+                        var distanceUnit = UnitCatalog.ToUnit(unitCutOffDistanceMin);
 
                         if ((inputDataSunit is LinearUnit && distanceUnit is LinearUnit)
                             || (inputDataSunit is AngularUnit && distanceUnit is AngularUnit))
@@ -193,8 +193,8 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
 
                         if (inputDataSunit != null)
                         {
-                            double cutOffDistanceMin = StandardParameters.GetValueInUnits(cutoffDistanceParameterMin.Value.Value, cutoffDistanceParameterMin.SelectedUnits.GetUnit(), inputDataSunit);
-                            if (StandardParameters.GetValueInUnits(cutoffDistanceParameterMax.Value.Value, cutoffDistanceParameterMax.SelectedUnits.GetUnit(), inputDataSunit) <= cutOffDistanceMin)
+                            double cutOffDistanceMin = UnitConverter.ConvertBetweenUnits(cutoffDistanceParameterMin.Value.Value, UnitCatalog.ToUnit(cutoffDistanceParameterMin.SelectedUnits), inputDataSunit);
+                            if (UnitConverter.ConvertBetweenUnits(cutoffDistanceParameterMax.Value.Value, UnitCatalog.ToUnit(cutoffDistanceParameterMax.SelectedUnits), inputDataSunit) <= cutOffDistanceMin)
                                 result.AddError(Properties.Resources.CutOffDistanceMaxMustBeGreaterThanMin, ErrorSeverity.High);
                         }
                     }
@@ -222,7 +222,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
                         var unitCutOffDistanceMax = cutoffDistanceParameterMax.SelectedUnits;
                         if (unitCutOffDistanceMax == Units.Unknown)
                             break;
-                        var distanceUnit = unitCutOffDistanceMax.GetUnit();
+                        var distanceUnit = UnitCatalog.ToUnit(unitCutOffDistanceMax);
 
                         if ((inputDataSunit is LinearUnit && distanceUnit is LinearUnit)
                             || (inputDataSunit is AngularUnit && distanceUnit is AngularUnit))
@@ -236,8 +236,8 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
 
                         if (inputDataSunit != null)
                         {
-                            double cutOffDistanceMin = StandardParameters.GetValueInUnits(cutoffDistanceParameterMin.Value.Value, cutoffDistanceParameterMin.SelectedUnits.GetUnit(), inputDataSunit);
-                            if (StandardParameters.GetValueInUnits(cutoffDistanceParameterMax.Value.Value, cutoffDistanceParameterMax.SelectedUnits.GetUnit(), inputDataSunit) <= cutOffDistanceMin)
+                            double cutOffDistanceMin = UnitConverter.ConvertBetweenUnits(cutoffDistanceParameterMin.Value.Value, UnitCatalog.ToUnit(cutoffDistanceParameterMin.SelectedUnits), inputDataSunit);
+                            if (UnitConverter.ConvertBetweenUnits(cutoffDistanceParameterMax.Value.Value, UnitCatalog.ToUnit(cutoffDistanceParameterMax.SelectedUnits), inputDataSunit) <= cutOffDistanceMin)
                                 result.AddError(Properties.Resources.CutOffDistanceMaxMustBeGreaterThanMin, ErrorSeverity.High);
                         }
                     }
@@ -259,8 +259,8 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
             var inputDataSource = inputDataSourceParameter.FirstEntry;
             var useInputSelection = (options != null && options.Enabled)
-                || inputDataSourceParameter.UseSelection()
-                || await inputDataSourceParameter.UseSelection();
+                || inputDataSourceParameter.UseSelection
+                || await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
 
@@ -282,8 +282,8 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
             var inputDataSunit = inputDataSunitSR?.Unit;
             if (inputDataSunit != null)
             {
-                cutOffDistanceMin = StandardParameters.GetValueInUnits(cutOffDistanceMin, unitCutOffDistanceMin.GetUnit(), inputDataSunit);
-                cutOffDistanceMax = StandardParameters.GetValueInUnits(cutOffDistanceMax, unitCutOffDistanceMax.GetUnit(), inputDataSunit);
+                cutOffDistanceMin = UnitConverter.ConvertBetweenUnits(cutOffDistanceMin, UnitCatalog.ToUnit(unitCutOffDistanceMin), inputDataSunit);
+                cutOffDistanceMax = UnitConverter.ConvertBetweenUnits(cutOffDistanceMax, UnitCatalog.ToUnit(unitCutOffDistanceMax), inputDataSunit);
             }
 
             // Output
@@ -310,22 +310,22 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
         public override void LoadParametersState()
         {
             // Get saved settings
-            this.LoadBaseParametersState();
+            base.LoadParametersState();
             var cutOffDistanceMinParameter = (LinearUnitParameter)Parameters[ParameterNames.CutOffDistanceMin];
             var cutOffDistanceMaxParameter = (LinearUnitParameter)Parameters[ParameterNames.CutOffDistanceMax];
 
             cutOffDistanceMaxParameter.Value = CutOffDistanceMax;
             cutOffDistanceMaxParameter.SelectedUnits = DistanceUnitsMax;
-            cutOffDistanceMaxParameter.RaiseValueChanged(ParameterNames.CutOffDistanceMax);
+            cutOffDistanceMaxParameter.RaiseValueChanged();
 
             cutOffDistanceMinParameter.Value = CutOffDistanceMin;
             cutOffDistanceMinParameter.SelectedUnits = DistanceUnitsMin;
-            cutOffDistanceMinParameter.RaiseValueChanged(ParameterNames.CutOffDistanceMin);
+            cutOffDistanceMinParameter.RaiseValueChanged();
         }
 
         public override void SaveParametersState()
         {
-            this.SaveBaseParametersState();
+            base.SaveParametersState();
 
             var cutoffDistanceParameterMin = (LinearUnitParameter)Parameters[ParameterNames.CutOffDistanceMin];
             var cutoffDistanceParameterMax = (LinearUnitParameter)Parameters[ParameterNames.CutOffDistanceMax];

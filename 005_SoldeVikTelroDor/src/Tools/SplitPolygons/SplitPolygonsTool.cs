@@ -203,7 +203,7 @@ namespace SoldeVik.TelroDor.Tools.SplitPolygons
                 if (ExtentQueryHelper.GetValue(bufferValueParameter).HasValue)
                 {
                     SingletonHolder40911.SetBufferValue(splitParameters, ExtentQueryHelper.GetValue(bufferValueParameter).Value);
-                    SingletonHolder41011.SetBufferUnit(splitParameters, StaticHolder237.GetUnits(bufferValueParameter) != default(Units) ? SelfHolder0793.ToLinearUnit(StaticHolder237.GetUnits(bufferValueParameter)) : null);
+                    SingletonHolder41011.SetBufferUnit(splitParameters, StaticHolder237.GetUnits(bufferValueParameter) != default(Units) ? UnitCatalog.ToUnit(StaticHolder237.GetUnits(bufferValueParameter)) : null);
                 }
             }
 
