@@ -110,7 +110,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                     break;
 
                 case ParameterNames.Extent:
-                    var envelope = ((EnvelopeParameter)param).Extent;
+                    var envelope = EnvelopeExtractor.Unwrap<Envelope>(((EnvelopeParameter)param).Extent);
                     var tolerance = envelope?.SpatialReference?.XYTolerance ?? 1e-10;
                     if (envelope == null || envelope.IsEmpty || envelope.Width < tolerance || envelope.Height < tolerance)
                     {
@@ -174,7 +174,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
             StatisticsManager.SetValue(Name, StatisticsPropertyType.AddInputIdField, useNonZeroBasedIds);
 
             var tempExtent = ExtentParameter.Extent;
-            var extent = tempExtent?.ToNative<Envelope>();
+            var extent = EnvelopeExtractor.Unwrap<Envelope>(tempExtent);
             var useExtent = !extent.IsNullOrEmpty();
 
             if (!useExtent)
@@ -244,7 +244,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                 useInputSelection = await d.HasSelection.GetValueAsync();
             }
             var tempExtent = this.ExtentParameter.Extent;
-            var extent = tempExtent?.ToNative<Envelope>();
+            var extent = EnvelopeExtractor.Unwrap<Envelope>(tempExtent);
             SpatialQueryFilter spatialFilter = null;
             if (!extent.IsNullOrEmpty() && extent.Width > 0.0 && extent.Height > 0.0)
             {

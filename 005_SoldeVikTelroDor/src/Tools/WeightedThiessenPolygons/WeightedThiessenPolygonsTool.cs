@@ -204,7 +204,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
             StatisticsManager.SetValue(this.Name, StatisticsPropertyType.AddInputIdField, addInputIdField);
 
             IEnvelope extentValue = ((EnvelopeParameter)this.Parameters[ParameterNames.Extent]).Extent;
-            Envelope extent = extentValue == null ? null : extentValue.ToNative<Envelope>();
+            Envelope extent = extentValue == null ? null : EnvelopeExtractor.Unwrap<Envelope>(extentValue);
             bool useExtent = !extent.IsNullOrEmpty();
             if (!useExtent)
                 extent = await featureSource.GetExtentAsync(useSelection, null);
@@ -267,7 +267,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
             bool useSelection = inputFeatures.SupportsSelection && await inputFeatures.HasSelection.GetValueAsync();
 
             IEnvelope extentValue = ((EnvelopeParameter)this.Parameters[ParameterNames.Extent]).Extent;
-            Envelope extent = extentValue == null ? null : extentValue.ToNative<Envelope>();
+            Envelope extent = extentValue == null ? null : EnvelopeExtractor.Unwrap<Envelope>(extentValue);
             SpatialQueryFilter filter = null;
             if (!extent.IsNullOrEmpty() && extent.Width > 0d && extent.Height > 0d)
             {
