@@ -165,7 +165,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
             #region Id Field
             else if (name == ParameterNames.IdFieldName)
             {
-                FieldValidation.ValidateIdField(result, (FieldParameter)param,
+                ParameterValidator.ValidateOidFields(result, (FieldParameter)param,
                     (IDataSourceCollection2)this.Parameters[ParameterNames.InputFeatures],
                     (IDatasetSource)this.Parameters[ParameterNames.OutputFeatureClass], null, true);
             }
@@ -203,11 +203,11 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
             bool addInputIdField = idFieldParameter.Enabled && !string.IsNullOrEmpty(idFieldName);
             StatisticsManager.SetValue(this.Name, StatisticsPropertyType.AddInputIdField, addInputIdField);
 
-            IEnvelope extentValue = ((EnvelopeParameter)this.Parameters[ParameterNames.Extent]).Extent;
+            var extentValue = ((EnvelopeParameter)this.Parameters[ParameterNames.Extent]).Extent;
             Envelope extent = extentValue == null ? null : EnvelopeExtractor.Unwrap<Envelope>(extentValue);
             bool useExtent = !extent.IsNullOrEmpty();
             if (!useExtent)
-                extent = await featureSource.GetExtentAsync(useSelection, null);
+                extent = await QueuedTask.Run(() => InstanceHolder37411.GetExtent(featureSource, useSelection, null, false));
             StatisticsManager.SetValue(this.Name, StatisticsPropertyType.UseExtent, useExtent);
 
             double? densifyValue = ((LinearUnitParameter)parameters[ParameterNames.Densify]).Value;
@@ -233,16 +233,17 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
         {
             base.SaveParametersState();
             FieldParameter idFieldParameter = (FieldParameter)this.Parameters[ParameterNames.IdFieldName];
-            this.Settings.IdFieldEnabled = idFieldParameter.Enabled;
-            this.Settings.IdFieldName = idFieldParameter.ValueAsText;
+            this.IdField ??= new IdField();
+            this.IdField.Add = idFieldParameter.Enabled;
+            this.IdField.FieldName = idFieldParameter.ValueAsText;
         }
 
         public override void LoadParametersState()
         {
             base.LoadParametersState();
             FieldParameter idFieldParameter = (FieldParameter)this.Parameters[ParameterNames.IdFieldName];
-            idFieldParameter.Enabled = this.Settings.IdFieldEnabled;
-            idFieldParameter.ValueAsText = this.Settings.IdFieldName;
+            idFieldParameter.Enabled = this.IdField?.Add ?? false;
+            idFieldParameter.ValueAsText = this.IdField?.FieldName;
         }
 
         #region Validate Input Dataset
@@ -266,20 +267,20 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
 
             bool useSelection = inputFeatures.SupportsSelection && await inputFeatures.HasSelection.GetValueAsync();
 
-            IEnvelope extentValue = ((EnvelopeParameter)this.Parameters[ParameterNames.Extent]).Extent;
+            var extentValue = ((EnvelopeParameter)this.Parameters[ParameterNames.Extent]).Extent;
             Envelope extent = extentValue == null ? null : EnvelopeExtractor.Unwrap<Envelope>(extentValue);
             SpatialQueryFilter filter = null;
             if (!extent.IsNullOrEmpty() && extent.Width > 0d && extent.Height > 0d)
             {
                 var spatialReference = featureSource.SpatialReference;
                 if (!spatialReference.IsUnknown)
-                    extent = extent.ProjectAs<Envelope>(spatialReference);
+                    extent = extent.ProjectTo(spatialReference);
 
                 filter = new SpatialQueryFilter
                 {
                     FilterGeometry = extent,
                     SpatialRelationship = SpatialRelationship.Intersects,
-                    SubFields = featureSource.ShapeFieldName
+                    SubFields = featureSource.GetGeometryFieldName()
                 };
             }
 
@@ -292,7 +293,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
                     Filter = filter
                 };
                 long count = 0;
-                using (RowCursor cursor = query.CreateCursor(null, ref count))
+                using (RowCursor cursor = query.OpenCursor(null, out count))
                 {
                     if (cursor == null)
                         return Resources.ToolMessages.FailedToReadWeightedThiessenPolygonsToolInputFeatures;
@@ -339,7 +340,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
         #region Validate Extent
         private void ValidateExtent(IMessageLog result, IParameter param)
         {
-            IEnvelope envelope = ((EnvelopeParameter)param).Extent;
+            var envelope = EnvelopeExtractor.Unwrap<Envelope>(((EnvelopeParameter)param).Extent);
             double tolerance = envelope?.SpatialReference?.XYTolerance ?? 1e-10;
             if (envelope == null || envelope.IsEmpty || envelope.Width < tolerance || envelope.Height < tolerance)
                 result.AddError(Resources.ToolMessages.InvalidWeightedThiessenPolygonsToolParameterValueExtent, ErrorSeverity.Unspecified);
