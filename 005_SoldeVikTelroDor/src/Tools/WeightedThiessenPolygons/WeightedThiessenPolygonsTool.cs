@@ -288,7 +288,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
             {
                 FeatureQuery query = new FeatureQuery
                 {
-                    FeatureSource = featureSource,
+                    Source = featureSource,
                     UseSelection = useSelection,
                     Filter = filter
                 };
