@@ -122,9 +122,9 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 			var useSelectionLines = inputLinesLayerParameter.LayerIsFeature() && await inputLinesLayerParameter.HasSelection.GetValueAsync();
 
 			var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters["OutputFeatures"];
-			var outPath = outputFeatureClassParameter.Location();
-			var outName = outputFeatureClassParameter.Location();
-			var outWS = outputFeatureClassParameter.Workspace();
+			var outPath = outputFeatureClassParameter.Location;
+			var outName = outputFeatureClassParameter.DatasetName;
+			var outWS = outputFeatureClassParameter.Workspace;
 
 			await QueuedTask.Run(
 				() => {

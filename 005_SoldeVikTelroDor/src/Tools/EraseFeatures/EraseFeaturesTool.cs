@@ -59,7 +59,7 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
 
             var outputWorkspace = outputFeatureClassParameter.Workspace;
             var outputDataset = outputFeatureClassParameter.DatasetName;
-            var outputName = outputFeatureClassParameter.Name;
+            var outputName = outputFeatureClassParameter.FeatureDatasetName;
 
             await QueuedTask.Run(() =>
             {
@@ -97,14 +97,14 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
             //Create erase features
             var createParameters = new CreateFeaturesParameters
             {
-                InputFeatures = inputFeatureSource,
-                UseInputSelection = useInputSelection,
-                EraseFeatures = overlayDataSourceDesc.MakeDataSource(),
-                UseEraseSelection = useOverlaySelection,
-                OutputWorkspace = outputWorkspace,
-                OutputDataset = outputDataset,
-                OutputName = outputName,
-                EraseTolerance = eraseTolerance
+                FeatureSource = inputFeatureSource,
+                UseSelection = useInputSelection,
+                Layer = overlayDataSourceDesc.MakeDataSource(),
+                IsEnabled = useOverlaySelection,
+                WorkspacePath = outputWorkspace,
+                Name = outputDataset,
+                FeatureDatasetName = outputName,
+                Options = eraseTolerance
             };
 
             #endregion Inputs

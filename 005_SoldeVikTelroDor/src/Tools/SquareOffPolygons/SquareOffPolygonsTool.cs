@@ -44,7 +44,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
         OutputFeatureClassParameter outputFeatures = new (Name, ParameterNames.OutputFeatures, ParameterType.Required);
         outputFeatures.SetGeometryType(GeometryType.Polygon);
         outputFeatures.AddHostParameter(inputFeatures);
-        outputFeatures.ValueChanged = UpdateOutputFeatureClass;
+        outputFeatures.AddUpdateHandler(UpdateOutputFeatureClass);
 
         _currentOutputCSSource = OutputCSSource.AS_INPUT;
 
@@ -60,7 +60,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
             };
         outputCSParameter.AddHostParameter(inputFeatures);
         outputCSParameter.AddHostParameter(outputCSOptionParameter);
-        outputCSParameter.ValueChanged = UpdateOutputCS;
+        outputCSParameter.AddUpdateHandler(UpdateOutputCS);
 
         IntValueParameter maxDeviationParameter = new (Name, ParameterNames.MaxDeviation, ParameterType.Required, ParameterDirection.Input)
             {
@@ -207,7 +207,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
             return null;
 
         var inputDataSource = param.FirstEntry;
-        var inputFeatrueSource = inputDataSource.FeatureSource;
+        var inputFeatrueSource = inputDataSource.ToFeatureSource();
         if (inputFeatrueSource == null)
             return null;
 
@@ -221,7 +221,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
 
     public override void LoadParametersState()
     {
-        LoadState(this);
+        base.LoadParametersState();
 
         ((EnumValueParameter<OutputCSSource>)Parameters["output_cs_source"]).Value = OutputCSSourceValue;
         _currentOutputCSSource = OutputCSSourceValue;
@@ -241,7 +241,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
     
     public override void SaveParametersState()
     {
-        SaveState(this);
+        base.SaveParametersState();
         var outputCSOptionParameter = (EnumValueParameter<OutputCSSource>)Parameters["output_cs_source"];
         OutputCSSourceValue = outputCSOptionParameter.Value;
         var maxDeviationParameter = (IntValueParameter)Parameters["max_deviation"];
