@@ -49,7 +49,7 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
 
             outputFeatureClassParameter.SetGeometryType(Objects.Geometry.GeometryType.Polygon);
             outputFeatureClassParameter.AddHostParameter(inputDataSourceParameter);
-            outputFeatureClassParameter.AddCallbackMethodOnValidate(UpdateOutputFeatureClass);
+            outputFeatureClassParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             LinearUnitParameter toleranceParameter = new LinearUnitParameter(
                 this.Name,
@@ -59,7 +59,7 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
             );
 
             toleranceParameter.AddHostParameter(inputDataSourceParameter);
-            toleranceParameter.AddCallbackMethodOnValidate(UpdateUnits);
+            toleranceParameter.AddUpdateHandler(UpdateUnits);
 
             return new NamedItemCollection
             {
@@ -115,20 +115,20 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
                 }
             }
 
-            FeatureSource inputFeatureSource = new FeatureSource(inputDataSource);
+            FeatureSource inputFeatureSource = inputDataSource.ToFeatureSource();
 
             var createFeaturesParameters = new CreateFeaturesParameters
             {
-                InputFeatureSource = inputFeatureSource,
-                UseInputSelection = useInputSelection,
+                FeatureSource = inputFeatureSource,
+                UseSelection = useInputSelection,
 
-                OverlayFeatureSource = new FeatureSource(overlayDataSource),
-                UseOverlaySelection = useOverlaySelection,
+                Layer = overlayDataSource.ToFeatureSource(),
+                IsEnabled = useOverlaySelection,
 
-                OutputFeatureClassPath = outputFeatureClassPath,
-                OutputFeatureClassName = outputFeatureClassName,
-                OutputFeatureClassGeodatabase = outputFeatureClassGeodatabasePath,
-                Tolerance = tolerance,
+                FeatureDatasetName = outputFeatureClassParameter.FeatureDatasetName,
+                Name = outputFeatureClassName,
+                WorkspacePath = outputFeatureClassGeodatabasePath,
+                Options = tolerance,
             };
 
             GeometryType geomType = GeometryType.Unknown;
@@ -136,9 +136,9 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
             bool? hasZ = null;
 
             await QueuedTask.Run(() => {
-                geomType = inputFeatureSource.GetShapeType();
-                hasM = inputFeatureSource.HasM();
-                hasZ = inputFeatureSource.HasZ();
+                geomType = inputFeatureSource.GetGeometryType();
+                hasM = inputFeatureSource.HasMeasures();
+                hasZ = inputFeatureSource.GetHasZ();
             });
 
             await new FieldMappingJob(geomType, createFeaturesParameters)
