@@ -107,7 +107,7 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
          SharedInstanceHolder137.SetInputSpatialReference(parameter, spatialReferenceObject);
 
          var noInputDataSource = inputDataSource == null || inputDataSource is FailedDataSource;
-         ParameterResetter.SetInputUnavailable(parameter, noInputDataSource || !InstanceHolder05713.IsValid(spatialReference));
+         ParameterResetter.Reset(parameter, !(noInputDataSource || InstanceHolder05713.IsUnknown(spatialReference)));
 
          if (!CompleteSelectorChecker.IsComplete(parameter))
             StaticHolder385.SetValue(parameter, null);

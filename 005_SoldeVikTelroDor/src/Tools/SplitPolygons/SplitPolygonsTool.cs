@@ -42,7 +42,7 @@ namespace SoldeVik.TelroDor.Tools.SplitPolygons
             var outputFeaturesParameter = SelfHolder0173.CreateOutputFeatureClass(StatisticsKeyResolver.GetKey(this), StringResourceDecoder.Decode("", 57752), ParameterType.Required);
             SelfHolder0183.SetGeometryType(outputFeaturesParameter, GeometryType.Polygon);
             ParameterValueSetter.AddHostParameter(outputFeaturesParameter, inputFeaturesParameter);
-            ParameterCallbackRegistrar.Register(outputFeaturesParameter, UpdateOutputFeatureClass);
+            ParameterCallbackRegistrar.RegisterUpdateCallback(outputFeaturesParameter, UpdateOutputFeatureClass);
 
             var divideFilter = DatasetFilterFactory.Create();
             DatasetTypeAssigner.SetDatasetType(divideFilter, XtDatasetType.FeatureClass);
@@ -61,13 +61,13 @@ namespace SoldeVik.TelroDor.Tools.SplitPolygons
             ParameterFilterSetter.SetFilter(bufferFieldParameter, StaticHolder023.CreateFilter());
             ParameterValueSetter.AddHostParameter(bufferFieldParameter, divideFeaturesParameter);
             ParameterValueSetter.AddHostParameter(bufferFieldParameter, bufferTypeParameter);
-            ParameterCallbackRegistrar.Register(bufferFieldParameter, UpdateBufferParameter);
+            ParameterCallbackRegistrar.RegisterUpdateCallback(bufferFieldParameter, UpdateBufferParameter);
             ParameterResetter.Reset(bufferFieldParameter, false);
 
             var bufferValueParameter = SelfHolder0193.CreateLinearUnit(StatisticsKeyResolver.GetKey(this), StringResourceDecoder.Decode("", 62633), ParameterType.Optional, ParameterDirection.Input);
             ParameterValueSetter.AddHostParameter(bufferValueParameter, divideFeaturesParameter);
             ParameterValueSetter.AddHostParameter(bufferValueParameter, bufferTypeParameter);
-            ParameterCallbackRegistrar.Register(bufferValueParameter, (Func<Task>)Slot127.Combine(ParameterCallbackReader.GetCallback(bufferValueParameter), new Func<Task>(UpdateBufferValueParameter)));
+            ParameterCallbackRegistrar.RegisterUpdateCallback(bufferValueParameter, (Func<Task>)Slot127.Combine(ParameterCallbackReader.GetCallback(bufferValueParameter), new Func<Task>(UpdateBufferValueParameter)));
             ParameterResetter.Reset(bufferValueParameter, false);
 
             var parameters = ParameterBuilderFactory.Create();
