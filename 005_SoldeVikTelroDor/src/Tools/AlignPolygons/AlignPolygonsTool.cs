@@ -235,7 +235,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
 
             var outputCSParameter = (SpatialReferenceParameter)parameters[ParameterNames.OutputCS];
             SpatialReference outputCS = outputCSParameter.IsEmpty2 ?
-                null : outputCSParameter.SpatialReference.ToSpatialReference();
+                null : EnvelopeExtractor.Unwrap<SpatialReference>(outputCSParameter.SpatialReference);
 
             var addInputIdField = (FieldParameter)parameters[ParameterNames.IdFieldName];
             string inputIdFieldName = addInputIdField.Value;
@@ -327,7 +327,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
             if (OutputCSSourceValue == OutputCSSource.OTHER)
             {
                 var outputCSParam = (SpatialReferenceParameter)Parameters[ParameterNames.OutputCS];
-                WellKnownText = outputCSParam.SpatialReference.ToSpatialReference().Wkt;
+                WellKnownText = EnvelopeExtractor.Unwrap<SpatialReference>(outputCSParam.SpatialReference).Wkt;
             }
             else
                 WellKnownText = string.Empty;
@@ -384,7 +384,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 case OutputCSSource.AS_INPUT:
                     outputCSParameter.Enabled = false;
                     SpatialReference sr = ((SourceItemList)Parameters[ParameterNames.InputFeatures]).GetSpatialReference();
-                    outputCSParameter.SpatialReference = sr.ToXtSpatialReference();
+                    outputCSParameter.SpatialReference = sr.ObtainProxy();
                     break;
                 case OutputCSSource.OTHER:
                     outputCSParameter.Enabled = true;
@@ -408,7 +408,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 SpatialReference mapSR = (mapView is null) ? null :
                     (mapView.Map is null) ? null :
                     mapView.Map.SpatialReference;
-                sr = (mapSR is null) ? null : mapSR.ToXtSpatialReference();
+                sr = (mapSR is null) ? null : mapSR.ObtainProxy();
             }
             outputCSParameter.SpatialReference = sr;
         }

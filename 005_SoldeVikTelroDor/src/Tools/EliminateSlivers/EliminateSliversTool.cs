@@ -217,7 +217,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
         {
             var measurementSpatialReferenceParameter =
                 (SpatialReferenceParameter)parameters[@"measurement_spatial_reference"];
-            var spatialReference = measurementSpatialReferenceParameter.SpatialReference.ToSpatialReference();
+            var spatialReference = EnvelopeExtractor.Unwrap<SpatialReference>(measurementSpatialReferenceParameter.SpatialReference);
             if (spatialReference != null && spatialReference.IsGeographic)
             {
                 if (maxAreaParameter.Value > 0d)
@@ -399,7 +399,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
         private async Task UpdateMaxArea()
         {
             var maxAreaParameter = (NumericParameter)Parameters[@"max_area"];
-            SpatialReference spatialReference = ((SpatialReferenceParameter)Parameters[@"measurement_spatial_reference"]).SpatialReference.ToSpatialReference();
+            SpatialReference spatialReference = ((SpatialReferenceParameter)Parameters[@"measurement_spatial_reference"]).EnvelopeExtractor.Unwrap<SpatialReference>(SpatialReference);
             if (spatialReference == null)
             {
                 maxAreaParameter.AvailableUnits = UnitCatalog.AreaUnits.Union(UnitCatalog.MiscAreaUnits);

@@ -108,7 +108,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
         {
             outputCSParameter.Enabled = false;
             var inputSpatialReference = await GetInputFeatureClassCS();
-            outputCSParameter.SpatialReference = inputSpatialReference.CreateWrapper();
+            outputCSParameter.SpatialReference = inputSpatialReference.ObtainProxy();
         }
         else if (outputCSOptionValue == OutputCSSource.OTHER)
         {
@@ -172,7 +172,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
         string outputName = outputFeatureClassParameter.DatasetName;
 
         var outputCS = (SpatialReferenceParameter)parameters["output_cs"];
-        SpatialReference outputCSValue = outputCS.IsEmpty2 ? null : outputCS.SpatialReference.SpatialReference;
+        SpatialReference outputCSValue = outputCS.IsEmpty2 ? null : EnvelopeExtractor.Unwrap<SpatialReference>(outputCS.SpatialReference);
 
         var idFieldParameter = (FieldParameter)parameters["id_field_name"];
         string idFieldValue = idFieldParameter.Value;
@@ -217,7 +217,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
     private void SetOutputCoordinateSystem(SpatialReferenceParameter outputCSParameter) =>
         outputCSParameter.SpatialReference = !string.IsNullOrEmpty(WellKnownText)
                                                 ? SpatialReferenceUtils.Instance.FromSpatialReferenceString(WellKnownText)
-                                                : MapView.Active?.Map?.SpatialReference?.CreateWrapper();
+                                                : MapView.Active?.Map?.SpatialReference?.ObtainProxy();
 
     public override void LoadParametersState()
     {
