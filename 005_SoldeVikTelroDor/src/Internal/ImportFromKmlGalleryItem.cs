@@ -42,7 +42,7 @@ namespace SoldeVik.TelroDor.Internal
             if (fields.Count <= 0)
                 return;
 
-            var result = await GeoprocessingHelpers.AddFieldsAsync(FeatureClass, default(CancellationToken?), fields.ToArray());
+            var result = await GeoprocessingHelpers.AddFields(FeatureClass, default(CancellationToken?), fields.ToArray());
             GeoprocessingHelpers.CheckResult(result, GeoprocessingHelpers.ToolNames.AddFields);
 
             if (!string.IsNullOrEmpty(partIdFieldName))

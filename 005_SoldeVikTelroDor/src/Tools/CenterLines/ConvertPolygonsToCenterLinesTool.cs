@@ -110,7 +110,7 @@ public sealed class ConvertPolygonsToCenterLinesTool : ToolBase
 
         if (name == ParameterNames.OutputFeatures)
         {
-            if (!await ParameterValidation.IsValidOutputAsync(Parameters[ParameterNames.InputFeatures], param))
+            if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[ParameterNames.InputFeatures], param))
                 result.AddError(ValidationMessages.InvalidOutput, ErrorSeverity.High);
         }
         else if (name == ParameterNames.IdFieldName)
