@@ -142,7 +142,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
                     break;
 
                 case ParameterNames.IdFieldName:
-                    SelfHolder0593.ValidateIdField(result, (FieldParameter)param,
+                    ParameterValidator.ValidateOidFields(result, (FieldParameter)param,
                         (IDataSourceCollection2)Parameters[ParameterNames.InputFeatures],
                         (IDatasetSource)Parameters[ParameterNames.OutputFeatures], null, true);
                     break;
@@ -205,7 +205,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
             {
                 var maxDistanceBuildValue = maxDistanceParameter.Value;
                 var inputSR = inputDataSourceParameter.GetSpatialReference();
-                double calcMaxDistValue = maxDistanceBuildValue.Value.ConvertToSpatialReferenceUnits(maxDistanceParameter.SelectedUnits, inputSR);
+                double calcMaxDistValue = UnitConverter.ConvertUnitToSpatialReference(maxDistanceBuildValue.Value, UnitCatalog.ToUnit(maxDistanceParameter.SelectedUnits), inputSR);
                 maxDistValue = calcMaxDistValue;
             }
 

@@ -110,12 +110,12 @@ public sealed class ConvertPolygonsToCenterLinesTool : ToolBase
 
         if (name == ParameterNames.OutputFeatures)
         {
-            if (!await ParameterValidation.IsValidOutputAsync(Parameters[ParameterNames.InputFeatures], param))
+            if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[ParameterNames.InputFeatures], param))
                 result.AddError(ValidationMessages.InvalidOutput, ErrorSeverity.High);
         }
         else if (name == ParameterNames.IdFieldName)
         {
-            ParameterValidation.ValidateFieldParameter(result,
+            ParameterValidator.ValidateFeatureFields(result,
                 (FieldParameter)param,
                 (IDataSourceCollection2)Parameters[ParameterNames.InputFeatures],
                 (IDatasetSource)Parameters[ParameterNames.OutputFeatures],

@@ -177,7 +177,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
                     }
                 };
             }
-            result.EvaluateLogicalField(idFieldNameParameter, inputFeaturesParameter, outputFeatureClassParameter, fieldDescriptors, false);
+            ParameterValidator.ValidateFeatureFields(result, idFieldNameParameter, inputFeaturesParameter, outputFeatureClassParameter, fieldDescriptors, false);
         }
         private static void ValidateOriginFieldName(IMessageLog result, FieldParameter originFieldNameParameter, IParameterCollection parameters)
         {
@@ -204,7 +204,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
                     }
                 };
             }
-            result.EvaluateLogicalField(originFieldNameParameter, inputFeaturesParameter, outputFeatureClassParameter, fieldDescriptors, true);
+            ParameterValidator.ValidateFeatureFields(result, originFieldNameParameter, inputFeaturesParameter, outputFeatureClassParameter, fieldDescriptors, true);
         }
         private static Task<IMessageLog> ValidateShapeFactorMax(IMessageLog result, IRangeParameter shapeFactorMaxParameter, IParameterCollection parameters)
         {
@@ -217,7 +217,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
         {
             var measurementSpatialReferenceParameter =
                 (SpatialReferenceParameter)parameters[@"measurement_spatial_reference"];
-            var spatialReference = measurementSpatialReferenceParameter.SpatialReference.ToSpatialReference();
+            var spatialReference = EnvelopeExtractor.Unwrap<SpatialReference>(measurementSpatialReferenceParameter.SpatialReference);
             if (spatialReference != null && spatialReference.IsGeographic)
             {
                 if (maxAreaParameter.Value > 0d)
@@ -399,7 +399,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
         private async Task UpdateMaxArea()
         {
             var maxAreaParameter = (NumericParameter)Parameters[@"max_area"];
-            SpatialReference spatialReference = ((SpatialReferenceParameter)Parameters[@"measurement_spatial_reference"]).SpatialReference.ToSpatialReference();
+            SpatialReference spatialReference = ((SpatialReferenceParameter)Parameters[@"measurement_spatial_reference"]).EnvelopeExtractor.Unwrap<SpatialReference>(SpatialReference);
             if (spatialReference == null)
             {
                 maxAreaParameter.AvailableUnits = UnitCatalog.AreaUnits.Union(UnitCatalog.MiscAreaUnits);

@@ -107,7 +107,7 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
          SharedInstanceHolder137.SetInputSpatialReference(parameter, spatialReferenceObject);
 
          var noInputDataSource = inputDataSource == null || inputDataSource is FailedDataSource;
-         ParameterResetter.SetInputUnavailable(parameter, noInputDataSource || !InstanceHolder05713.IsValid(spatialReference));
+         ParameterResetter.Reset(parameter, !(noInputDataSource || InstanceHolder05713.IsUnknown(spatialReference)));
 
          if (!CompleteSelectorChecker.IsComplete(parameter))
             StaticHolder385.SetValue(parameter, null);
@@ -136,7 +136,7 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
                WarningMessageWriter.AddWarning(result, StaticHolder399.IsAsInput(spatialReferenceParameter) ? SharedInstanceHolder162.CreateGeographicInputWarning() : SharedInstanceHolder163.CreateGeographicWarning(), WarningLevel.Default);
                break;
             case ParameterNames.IdFieldName:
-               SelfHolder0593.ValidateIdField(result, (FieldParameter)param, (IDataSourceCollection2)InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.InputFeatures), (IDatasetSource)InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.OutputFeatures), null, true);
+               ParameterValidator.ValidateOidFields(result, (FieldParameter)param, (IDataSourceCollection2)InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.InputFeatures), (IDatasetSource)InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.OutputFeatures), null, true);
                break;
          }
          return result;

@@ -145,7 +145,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
                         inputIdAdditionalFields.Add(new FieldDescriptor { Name = otherOverlayIdField.Value, Type = FieldType.String });
                     }
 
-                    ValidateNewFieldName(result, inputIdFieldParameter, inputIdOutputParameter, inputIdAdditionalFields, false);
+                    ParameterValidator.ValidateFieldDescriptors(result, inputIdFieldParameter, inputIdOutputParameter, inputIdAdditionalFields, false);
                     break;
 
                 case "overlayIdField":
@@ -179,7 +179,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
                         overlayIdAdditionalFields.Add(new FieldDescriptor { Name = otherInputIdField.Value, Type = FieldType.String });
                     }
 
-                    ValidateNewFieldName(result, overlayIdFieldParameter, overlayIdOutputParameter, overlayIdAdditionalFields, true);
+                    ParameterValidator.ValidateFieldDescriptors(result, overlayIdFieldParameter, overlayIdOutputParameter, overlayIdAdditionalFields, true);
                     break;
 
                 case "InputFields":
@@ -277,7 +277,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
             StatisticsManager.SetValue(Name, StatisticsPropertyType.ToleranceUnits, xytoleranceValue.SelectedUnits);
             var xyTolerance = new Distance
             {
-                Units = xytoleranceValue.SelectedUnits != default ? xytoleranceValue.SelectedUnits.ToLinearUnit() : null,
+                Units = xytoleranceValue.SelectedUnits != default ? UnitCatalog.ToUnit(xytoleranceValue.SelectedUnits) : null,
                 Value = xytoleranceValue.Value.GetValueOrDefault()
             };
 

@@ -44,7 +44,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
         OutputFeatureClassParameter outputFeatures = new (Name, ParameterNames.OutputFeatures, ParameterType.Required);
         outputFeatures.SetGeometryType(GeometryType.Polygon);
         outputFeatures.AddHostParameter(inputFeatures);
-        outputFeatures.ValueChanged = UpdateOutputFeatureClass;
+        outputFeatures.AddUpdateHandler(UpdateOutputFeatureClass);
 
         _currentOutputCSSource = OutputCSSource.AS_INPUT;
 
@@ -60,7 +60,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
             };
         outputCSParameter.AddHostParameter(inputFeatures);
         outputCSParameter.AddHostParameter(outputCSOptionParameter);
-        outputCSParameter.ValueChanged = UpdateOutputCS;
+        outputCSParameter.AddUpdateHandler(UpdateOutputCS);
 
         IntValueParameter maxDeviationParameter = new (Name, ParameterNames.MaxDeviation, ParameterType.Required, ParameterDirection.Input)
             {
@@ -108,7 +108,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
         {
             outputCSParameter.Enabled = false;
             var inputSpatialReference = await GetInputFeatureClassCS();
-            outputCSParameter.SpatialReference = inputSpatialReference.CreateWrapper();
+            outputCSParameter.SpatialReference = inputSpatialReference.ObtainProxy();
         }
         else if (outputCSOptionValue == OutputCSSource.OTHER)
         {
@@ -172,7 +172,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
         string outputName = outputFeatureClassParameter.DatasetName;
 
         var outputCS = (SpatialReferenceParameter)parameters["output_cs"];
-        SpatialReference outputCSValue = outputCS.IsEmpty2 ? null : outputCS.SpatialReference.SpatialReference;
+        SpatialReference outputCSValue = outputCS.IsEmpty2 ? null : EnvelopeExtractor.Unwrap<SpatialReference>(outputCS.SpatialReference);
 
         var idFieldParameter = (FieldParameter)parameters["id_field_name"];
         string idFieldValue = idFieldParameter.Value;
@@ -207,7 +207,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
             return null;
 
         var inputDataSource = param.FirstEntry;
-        var inputFeatrueSource = inputDataSource.FeatureSource;
+        var inputFeatrueSource = inputDataSource.ToFeatureSource();
         if (inputFeatrueSource == null)
             return null;
 
@@ -217,11 +217,11 @@ public sealed class SquareOffPolygonsTool : ToolBase
     private void SetOutputCoordinateSystem(SpatialReferenceParameter outputCSParameter) =>
         outputCSParameter.SpatialReference = !string.IsNullOrEmpty(WellKnownText)
                                                 ? SpatialReferenceUtils.Instance.FromSpatialReferenceString(WellKnownText)
-                                                : MapView.Active?.Map?.SpatialReference?.CreateWrapper();
+                                                : MapView.Active?.Map?.SpatialReference?.ObtainProxy();
 
     public override void LoadParametersState()
     {
-        LoadState(this);
+        base.LoadParametersState();
 
         ((EnumValueParameter<OutputCSSource>)Parameters["output_cs_source"]).Value = OutputCSSourceValue;
         _currentOutputCSSource = OutputCSSourceValue;
@@ -241,7 +241,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
     
     public override void SaveParametersState()
     {
-        SaveState(this);
+        base.SaveParametersState();
         var outputCSOptionParameter = (EnumValueParameter<OutputCSSource>)Parameters["output_cs_source"];
         OutputCSSourceValue = outputCSOptionParameter.Value;
         var maxDeviationParameter = (IntValueParameter)Parameters["max_deviation"];
