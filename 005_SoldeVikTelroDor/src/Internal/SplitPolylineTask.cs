@@ -33,7 +33,7 @@ namespace SoldeVik.TelroDor.Internal
                         var linearUnit = shapeSR.Unit;
                         if (linearUnit?.UnitType == Source.ToleranceUnit.UnitType)
                         {
-                            tolerance = Source.ToleranceUnit.ConvertTo(tolerance, linearUnit);
+                            tolerance = GeometryHelpers.ConvertDistance(tolerance, Source.ToleranceUnit, linearUnit);
                         }
                     }
                 }
@@ -46,7 +46,7 @@ namespace SoldeVik.TelroDor.Internal
                     var linearUnit = shapeSR.Unit;
                     if (linearUnit?.UnitType == Source.DistanceUnit.UnitType)
                     {
-                        distance = Source.DistanceUnit.ConvertTo(distance, linearUnit);
+                        distance = GeometryHelpers.ConvertDistance(distance, Source.DistanceUnit, linearUnit);
                     }
                 }
             }

@@ -89,7 +89,7 @@ public sealed class SplitPolylinesTool : ToolBase {
 
     private Task UpdateToleranceUnits() {
         var splitDataSource = (SourceItemList)Parameters[9];
-        var geometryType = splitDataSource.FirstEntry.ToFeatureSource().GetGeometryType();
+        var geometryType = splitDataSource.FirstEntry.ToFeatureSource().GetGeometryType().ToGeometryType();
 
         var toleranceParameter = (LinearUnitParameter)Parameters[5];
         toleranceParameter.ApplySpatialReference(splitDataSource.GetSpatialReference());
@@ -148,7 +148,7 @@ public sealed class SplitPolylinesTool : ToolBase {
                 return result;
             }
 
-            var geometryType = splitSource.ToFeatureSource().GetGeometryType();
+            var geometryType = splitSource.ToFeatureSource().GetGeometryType().ToGeometryType();
             if ((geometryType == GeometryType.Point || geometryType == GeometryType.Multipoint) && ((LinearUnitParameter)param).Value < 0) {
                 result.AddError(Properties.Resources.ToleranceNegative, ErrorSeverity.High);
             }
