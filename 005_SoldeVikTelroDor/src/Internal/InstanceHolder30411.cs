@@ -9,4 +9,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class InstanceHolder30411
 {
     public static IEnumerable<MapPoint> dttq(Multipart multipart) => multipart.Points;
+
+    public static IEnumerable<MapPoint> GetPoints(Multipart shape) => shape.Points;
 }

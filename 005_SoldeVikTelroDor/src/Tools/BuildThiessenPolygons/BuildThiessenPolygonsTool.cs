@@ -119,7 +119,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                     break;
 
                 case ParameterNames.OutputFeatureClass:
-                    var isOutputValid = await ArcGISHelper.ValidateOutputAgainstInputAsync(Parameters[ParameterNames.InputFeatures], param);
+                    var isOutputValid = await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[ParameterNames.InputFeatures], param);
                     if (!isOutputValid)
                     {
                         result.AddError(Properties.Resources.ErrorOutputFeatureClassIsInvalid, ErrorSeverity.High);
@@ -143,7 +143,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
         {
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
             var inputDataSource = inputDataSourceParameter.FirstEntry;
-            var inputFeatureSource = inputDataSource.FeatureSource;
+            var inputFeatureSource = inputDataSource.ToFeatureSource();
 
             var useInputSelection = options != null && options.Enabled ||
                                     inputDataSourceParameter.IsTableViewOrLayerFeatureSelected();
@@ -162,16 +162,16 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.CollectStatistics(Name);
-                inputDataSourceParameter.CollectSelectionStatistics(Name, useInputSelection);
-                outputFeatureClass.CollectStatistics(Name);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useInputSelection);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClass, Name);
             });
 
             var idField = (FieldParameter)parameters[ParameterNames.IdFieldName];
             var idFieldName = idField.Value;
             var useNonZeroBasedIds = idField.Enabled && !string.IsNullOrEmpty(idFieldName);
 
-            SetStatistic(StatisticsPropertyType.AddInputIdField, useNonZeroBasedIds);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.AddInputIdField, useNonZeroBasedIds);
 
             var tempExtent = ExtentParameter.Extent;
             var extent = tempExtent?.ToNative<Envelope>();
@@ -179,10 +179,10 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
 
             if (!useExtent)
             {
-                extent = await QueuedTask.Run(() => ArcGISHelper.GetFeatureDatasetExtent(inputFeatureSource, useInputSelection, null, false));
+                extent = await QueuedTask.Run(() => InstanceHolder37411.GetExtent(inputFeatureSource, useInputSelection, null, false));
             }
 
-            SetStatistic(StatisticsPropertyType.UseExtent, useExtent);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.UseExtent, useExtent);
             var arg = new SelectionParameters
             {
                 FeatureSource = inputFeatureSource,
@@ -201,7 +201,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
         public override void SaveParametersState()
         {
             base.SaveParametersState();
-            var idFieldParameter = (FieldParameter)Params.GetField(ParameterNames.IdFieldName);
+            var idFieldParameter = (FieldParameter)Parameters[ParameterNames.IdFieldName];
             IdField.Add = idFieldParameter.Enabled;
             IdField.FieldName = idFieldParameter.Value;
         }
@@ -209,7 +209,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
         public override void LoadParametersState()
         {
             base.LoadParametersState();
-            var idFieldParameter = (FieldParameter)Params.GetField(ParameterNames.IdFieldName);
+            var idFieldParameter = (FieldParameter)Parameters[ParameterNames.IdFieldName];
             idFieldParameter.Value = IdField.FieldName;
             idFieldParameter.Enabled = IdField.Add;
         }
@@ -218,7 +218,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
         {
             var inputFeatures = Parameters[ParameterNames.InputFeatures];
             var outputFeatureClass = Parameters[ParameterNames.OutputFeatureClass];
-            return ArcGISHelper.UpdateDefaultOutputPathAsync(ToolNameToGenerateDefaultPath, outputFeatureClass, inputFeatures, false, false);
+            return LayerSourceHelpers.DispatchAsync(ToolNameToGenerateDefaultPath, outputFeatureClass, inputFeatures, false, false);
         }
 
         private async Task<string> ValidateInputDataset()
@@ -233,7 +233,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
             {
                 return string.Empty;
             }
-            var inputFeatureSource = inputDataSource.FeatureSource;
+            var inputFeatureSource = inputDataSource.ToFeatureSource();
             if (inputFeatureSource == null)
             {
                 return Properties.Resources.ErrorCouldNotGetDataset;
@@ -248,8 +248,8 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
             SpatialQueryFilter spatialFilter = null;
             if (!extent.IsNullOrEmpty() && extent.Width > 0.0 && extent.Height > 0.0)
             {
-                var spatialReference = ArcGISHelper.TryGetSpatialReference(inputFeatureSource);
-                if (!ArcGISHelper.IsNullSpatialReference(spatialReference))
+                var spatialReference = inputFeatureSource.GetSpatialReference();
+                if (spatialReference != null)
                 {
                     extent = extent.ProjectTo(spatialReference);
                 }
@@ -257,17 +257,17 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                 {
                     FilterGeometry = extent,
                     SpatialRelationship = SpatialRelationship.Intersects,
-                    SubFields = inputFeatureSource.ShapeField
+                    SubFields = inputFeatureSource.GetGeometryFieldName()
                 };
             }
             try
             {
-                var tableDef = ArcGISHelper.CreateTableDefinition();
-                tableDef.InputDataSource = inputFeatureSource;
+                var tableDef = new FeatureQuery();
+                tableDef.Source = inputFeatureSource;
                 tableDef.Filter = spatialFilter;
-                tableDef.UseSelected = useInputSelection;
+                tableDef.UseSelection = useInputSelection;
                 long rowCount = 0L;
-                var featureCursor = ArcGISHelper.CreateRowCursor(tableDef, null, ref rowCount);
+                var featureCursor = tableDef.OpenCursor(null, out rowCount);
                 try
                 {
                     if (featureCursor == null)
@@ -315,7 +315,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
             }
             catch (Exception ex)
             {
-                Logger.LogError(ex, Properties.Resources.ErrorCouldNotGetDataset);
+                Log.Error(ex, Properties.Resources.ErrorCouldNotGetDataset);
                 return Properties.Resources.ErrorCouldNotGetDataset;
             }
             return string.Empty;

@@ -9,6 +9,7 @@ using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Parameters;
+using SoldeVik.TelroDor.Tools.Statistics;
 using GeometryType = SoldeVik.TelroDor.Objects.Geometry.GeometryType;
 
 namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
@@ -144,7 +145,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
         {
             var inputDataSourceParameter = (SourceItemList)Parameters[ParameterNames.InputFeatures];
             var outputFeatureClassParameter = (OutputFeatureClassParameter)Parameters[ParameterNames.OutputFeatures];
-            return StandardParameters.UpdateOutputFeatureClass(Name, outputFeatureClassParameter, inputDataSourceParameter, false, false);
+            return LayerSourceHelpers.DispatchAsync(Name, outputFeatureClassParameter, inputDataSourceParameter, false, false);
         }
 
         #endregion parameter notifications
@@ -265,9 +266,9 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.StoreValue(Name);
-                inputDataSourceParameter.Prepare(Name, useInputSelection);
-                outputFeatureClassParameter.StoreValue(Name);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useInputSelection);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             });
 
             var cutoffDistanceParameterMin = (LinearUnitParameter)parameters[ParameterNames.CutOffDistanceMin];
@@ -292,7 +293,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
 
             var centerLinesOptions = new EnvelopeOptions
             {
-                FeatureSource = inputDataSource.GetFeatureSource(),
+                FeatureSource = inputDataSource.ToFeatureSource(),
                 UseSelection = useInputSelection,
                 WorkspacePath = outputWorkspaceString,
                 Name = outputFeatureClassName,

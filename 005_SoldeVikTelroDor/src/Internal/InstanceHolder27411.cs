@@ -1,0 +1,10 @@
+using ArcGIS.Core.Data;
+using ArcGIS.Core.Geometry;
+
+namespace SoldeVik.TelroDor.Internal;
+
+internal static class InstanceHolder27411
+{
+    public static Envelope GetExtent(FeatureClass featureClass) => featureClass.GetExtent();
+    public static Envelope dtri(FeatureClass featureClass) => featureClass.GetExtent();
+}
