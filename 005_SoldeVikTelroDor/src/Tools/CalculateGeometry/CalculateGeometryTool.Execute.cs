@@ -46,7 +46,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             Unit selectedOutputUnit = null;
 
             if (!outputUnitsParam.IsEmpty2 && outputUnitsParam.Value != 0)
-                selectedOutputUnit = outputUnitsParam.Value.ToUnit();
+                selectedOutputUnit = UnitCatalog.ToUnit(outputUnitsParam.Value);
 
             ParameterStatistics.SetSelectedParameters(fieldsAndTypesParam, Name, ParametersStatisticsProperties);
             ParameterStatistics.SetEnumValue(measurementTypeParam, Name, StatisticsPropertyType.MeasurementType);
@@ -74,7 +74,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             else
             {
                 var unknownSpatialRefUnits = unknownSpatialRefUnitsParam.Value;
-                inputUnit = unknownSpatialRefUnits != 0 ? unknownSpatialRefUnits.ToCoreUnit() : null;
+                inputUnit = unknownSpatialRefUnits != 0 ? UnitCatalog.ToUnit(unknownSpatialRefUnits) : null;
                 outputUnit = selectedOutputUnit;
             }
 

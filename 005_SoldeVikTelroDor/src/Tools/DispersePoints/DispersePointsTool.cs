@@ -194,7 +194,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                 toleranceConfig = new Distance()
                 {
                     Value = toleranceParameter.Value.Value,
-                    Units = toleranceUnits != default ? toleranceParameter.SelectedUnits.GetUnit() : null
+                    Units = toleranceUnits != default ? UnitCatalog.ToUnit(toleranceParameter.SelectedUnits) : null
                 };
             }
             ParameterStatistics.SetValuePosition(this.DisplayName, toleranceConfig.Value, 0d, StatisticsPropertyType.Tolerance);

@@ -115,7 +115,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             // Convert the interval into the linear unit of the input's spatial reference
             if (!intervalParameter.IsEmpty2 && intervalParameter.IsValid && intervalParameter.Value.HasValue)
             {
-                ArcGIS.Core.Geometry.Unit intervalUnit = intervalParameter.SelectedUnits != default ? UnitConvertionUtils.ToArcGISUnit(intervalParameter.SelectedUnits) : null;
+                ArcGIS.Core.Geometry.Unit intervalUnit = intervalParameter.SelectedUnits != default ? UnitCatalog.ToUnit(intervalParameter.SelectedUnits) : null;
                 if (intervalUnit != null)
                 {
                     ArcGIS.Core.Geometry.SpatialReference spatialReference = inputDataSourceParameter.GetSpatialReference();

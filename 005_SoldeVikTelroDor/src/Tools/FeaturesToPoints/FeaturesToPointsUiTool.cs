@@ -209,7 +209,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                 intervalUnitsParameter.Value.HasValue)
             {
                 var so = intervalUnitsParameter.SelectedUnits != Units.Unknown
-                    ? intervalUnitsParameter.SelectedUnits.ToLinearUnit()
+                    ? UnitCatalog.ToUnit(intervalUnitsParameter.SelectedUnits)
                     : null;
                 if (so != null)
                 {

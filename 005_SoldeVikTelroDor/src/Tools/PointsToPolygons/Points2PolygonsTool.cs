@@ -148,7 +148,7 @@ public sealed class Points2PolygonsTool : ToolBase
             OrderFieldName = orderByFieldName,
             Tolerance = new Distance
             {
-                Units = tolerance.SelectedUnits != default ? tolerance.SelectedUnits.ToLinearUnit() : null,
+                Units = tolerance.SelectedUnits != default ? UnitCatalog.ToUnit(tolerance.SelectedUnits) : null,
                 Value = tolerance.Value ?? 0
             }
         };

@@ -174,7 +174,7 @@ namespace SoldeVik.TelroDor.Tools.PointsToPolylines
                 OrderFieldName = orderBy,
                 Tolerance = new Distance
                 {
-                    Units = toleranceParameter.SelectedUnits == default ? null : toleranceParameter.SelectedUnits.ToLinearUnit(),
+                    Units = toleranceParameter.SelectedUnits == default ? null : UnitCatalog.ToUnit(toleranceParameter.SelectedUnits),
                     Value = (toleranceValue = toleranceParameter.Value).GetValueOrDefault()
                 }
             };

@@ -178,7 +178,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
                 OrderFieldName = orderByField,
                 Tolerance = new Distance
                 {
-                    Units = tolerance.SelectedUnits != 0 ? tolerance.SelectedUnits.ToLinearUnit() : null,
+                    Units = tolerance.SelectedUnits != 0 ? UnitCatalog.ToUnit(tolerance.SelectedUnits) : null,
                     Value = tolerance.Value.GetValueOrDefault()
                 },
                 PolygonBuildingAlgorithm = pba.Value,

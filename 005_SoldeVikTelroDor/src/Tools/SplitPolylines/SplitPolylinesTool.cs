@@ -189,7 +189,7 @@ public sealed class SplitPolylinesTool : ToolBase {
         Unit segmentUnits = null;
         if (!parameters[4].IsEmpty2 && segmentLengthParameter.Value is double dlen) {
             segmentValue = dlen;
-            segmentUnits = segmentLengthParameter.SelectedUnits != default ? segmentLengthParameter.SelectedUnits.ToUnit() : null;
+            segmentUnits = segmentLengthParameter.SelectedUnits != default ? UnitCatalog.ToUnit(segmentLengthParameter.SelectedUnits) : null;
         }
         var segmentCountParameter = (IntValueParameter)parameters[6];
         var toleranceParameter = (LinearUnitParameter)parameters[5];
@@ -197,7 +197,7 @@ public sealed class SplitPolylinesTool : ToolBase {
         Unit toleranceUnits = null;
         if (!parameters[5].IsEmpty2 && toleranceParameter.Value is double tval) {
             toleranceValue = tval;
-            toleranceUnits = toleranceParameter.SelectedUnits != default ? toleranceParameter.SelectedUnits.ToUnit() : null;
+            toleranceUnits = toleranceParameter.SelectedUnits != default ? UnitCatalog.ToUnit(toleranceParameter.SelectedUnits) : null;
         }
 
         var idFieldParameter = (FieldParameter)parameters[7];
