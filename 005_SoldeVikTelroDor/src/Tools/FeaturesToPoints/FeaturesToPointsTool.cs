@@ -159,12 +159,13 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 
         private Task UpdateOutputFeatureClass()
         {
-	        var pointType = Parameters[nameof(ParameterNames.PointType)];
+	        var inputFeatures = Parameters[nameof(ParameterNames.InputFeatures)];
 	        var outputFeatureClass = Parameters[nameof(ParameterNames.OutputFeatures)];
 
-	        return SetPrimarySymbol("SimpleSymbol - Cross (Red)",
+	        // the default output is named after the input features (the point type names no dataset)
+	        return LayerSourceHelpers.DispatchAsync(Name,
 	                                outputFeatureClass,
-	                                pointType,
+	                                inputFeatures,
 	                                false,
 	                                false);
         }

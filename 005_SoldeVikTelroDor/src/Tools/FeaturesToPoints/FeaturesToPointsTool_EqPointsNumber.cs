@@ -87,7 +87,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                         bool isOutputValid = await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[ParameterNames.InputFeatures], param);
                         if (!isOutputValid)
                         {
-                            result.AddError(Texts.FeatureToPointsTool.EqPointsNumber_OutputText, ErrorSeverity.High);
+                            result.AddError(Properties.Resources.OutputMatchesInputMessage, ErrorSeverity.High);
                         }
                         break;
                     }
@@ -107,7 +107,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                         double distance = ((IRangeParameter)param).Value.GetValueOrDefault(DefaultPointsNumber);
                         if (distance < MinPointsNumber || distance > MaxPointsNumber)
                         {
-                            result.AddError(string.Format(Texts.FeatureToPointsTool.PointsNumberOutOfRange, MinPointsNumber, MaxPointsNumber), ErrorSeverity.High);
+                            result.AddError(string.Format(Properties.Resources.PointsNumberOutOfRangeMessage, MinPointsNumber, MaxPointsNumber), ErrorSeverity.High);
                         }
                         break;
                     }

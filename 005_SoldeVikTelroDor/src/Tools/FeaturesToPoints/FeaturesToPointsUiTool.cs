@@ -145,7 +145,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                 case ParameterNames.OutputFeatures:
                     if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[ParameterNames.InputFeatures], param))
                     {
-                        result.AddError(Resources.RCC.TextResources.FeaturesToPointsOutputFeatureClassInvalid, ErrorSeverity.High);
+                        result.AddError(Properties.Resources.InvalidOutputFeatureClass, ErrorSeverity.High);
                     }
                     break;
 
@@ -160,7 +160,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                     if (((EnumValueParameter<PointCategory>) Parameters[ParameterNames.PointType]).Value == PointCategory.EQUIDISTANT_INTERVAL
                         && ((LinearUnitParameter) param).Value <= 0d)
                     {
-                        result.AddError(string.Format(Resources.RCC.TextResources.FeaturesToPointsIntervalMustBeGreaterThan, 0), ErrorSeverity.High);
+                        result.AddError(string.Format(Properties.Resources.ValueMustBeGreaterThanMessage, 0), ErrorSeverity.High);
                     }
                     break;
 
@@ -170,7 +170,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                         var pointsNumber = ((IRangeParameter) param).Value.GetValueOrDefault(DefaultPointsNumber);
                         if (pointsNumber < MinPointsNumber || pointsNumber > MaxPointsNumber)
                         {
-                            result.AddError(string.Format(Resources.RCC.TextResources.FeaturesToPointsPointsNumberOutOfRange,
+                            result.AddError(string.Format(Properties.Resources.PointsNumberOutOfRangeMessage,
                                                             MinPointsNumber, MaxPointsNumber), ErrorSeverity.High);
                         }
                     }

@@ -106,7 +106,7 @@ namespace SoldeVik.TelroDor.Tools.SymbolRotation
                     ValidateBuffer(result, (LinearUnitParameter)param);
                     break;
                 case ParameterNames.AngleField:
-                    ValidateAngleField(result, (FieldParameter)param, (IDataSourceCollection2)Parameters[ParameterNames.InputFeatures]);
+                    ParameterValidator.ValidateDatasetFields(result, (FieldParameter)param, (IDataSourceCollection2)Parameters[ParameterNames.InputFeatures]);
                     break;
                 case ParameterNames.AngleCorrection:
                     ValidateAngleCorrection(result, (DoubleValueParameter)param);
@@ -213,7 +213,7 @@ namespace SoldeVik.TelroDor.Tools.SymbolRotation
             var inputSR = inputParameter.GetSpatialReference();
             var bufferParameter = (LinearUnitParameter)parameters[ParameterNames.Buffer];
             var buffer = bufferParameter.Value.HasValue
-                ? LinearUnitConverter.ToSpatialReferenceUnits(bufferParameter.Value.Value, bufferParameter.SelectedUnits, inputSR)
+                ? GeometryHelpers.ConvertDistance(bufferParameter.Value.Value, UnitCatalog.ToUnit(bufferParameter.SelectedUnits), inputSR.Unit)
                 : bufferParameter.Value;
 
             var angleCorrection = ((DoubleValueParameter)parameters[ParameterNames.AngleCorrection]).Value.GetValueOrDefault();
