@@ -125,8 +125,8 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                         result.AddError(ValidationMessages.InvalidOutput, ErrorSeverity.High);
                     }
 
-                    var outLinesPath = ((IDatasetSource)param).Path;
-                    var outputPath = ((IDatasetSource)this.Parameters[ParameterNames.OutputFeatures]).Path;
+                    var outLinesPath = ((IDatasetSource)param).SourcePath;
+                    var outputPath = ((IDatasetSource)this.Parameters[ParameterNames.OutputFeatures]).SourcePath;
                     if (!string.IsNullOrEmpty(outLinesPath) && string.Compare(outLinesPath, outputPath, true) == 0)
                     {
                         result.AddError(ValidationMessages.SameOutputPaths, ErrorSeverity.High);
@@ -142,14 +142,14 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                         var outputFeatureClassParameter = (OutputFeatureClassParameter)this.Parameters[ParameterNames.OutputFeatures];
                         if (!outputFeatureClassParameter.IsEmpty2)
                         {
-                            var fieldProfile = FieldTypeProfile.FromWorkspaceType(outputFeatureClassParameter.GetWorkspaceFactoryType());
+                            var fieldProfile = FieldTypeProfile.ForWorkspace(outputFeatureClassParameter.Workspace);
                             if (fieldProfile != null
                                 && ((SourceItemList)this.Parameters[ParameterNames.InputFeatures]).FirstEntry is IGeometryDataSource inputSource)
                             {
-                                var inputFields = inputSource.GetFields().Select(f => new FieldDescriptor
+                                var inputFields = inputSource.Fields.Select(f => new FieldDescriptor
                                 {
                                     Name = f.Name,
-                                    FieldType = f.FieldType
+                                    Type = f.FieldType
                                 });
                                 return ParameterValidator.CreateFieldCollection<DispersePointsParameter>(disperseFields, fieldProfile, inputFields, ValidationDatasetType.FeatureClass, null);
                             }
@@ -198,11 +198,11 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                 };
             }
             ParameterStatistics.SetValuePosition(this.DisplayName, toleranceConfig.Value, 0d, StatisticsPropertyType.Tolerance);
-            toleranceConfig.Value = ConversionUtils.Convert(toleranceConfig.Value, toleranceUnits, spatialReference);
+            toleranceConfig.Value = GeometryHelpers.ConvertDistance(toleranceConfig.Value, UnitCatalog.ToUnit(toleranceUnits), spatialReference.Unit);
 
             var radiusParameter = (LinearUnitParameter)parameters[ParameterNames.Radius];
             var radiusUnits = radiusParameter.SelectedUnits;
-            var mapRadius = ConversionUtils.Convert(radiusParameter.Value.GetValueOrDefault(), radiusUnits, spatialReference);
+            var mapRadius = GeometryHelpers.ConvertDistance(radiusParameter.Value.GetValueOrDefault(), UnitCatalog.ToUnit(radiusUnits), spatialReference.Unit);
             StatisticsManager.SetValue(this.DisplayName, StatisticsPropertyType.RadiusUnits, radiusUnits);
             ParameterStatistics.SetValuePosition(this.DisplayName, radiusParameter.Value.GetValueOrDefault(), 1d, StatisticsPropertyType.Radius);
 
@@ -477,7 +477,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
             var toleranceUnit = toleranceParam.SelectedUnits;
             if (toleranceUnit != radiusUnit)
             {
-                radius = ConversionUtils.Convert(radius, radiusUnit, toleranceUnit);
+                radius = GeometryHelpers.ConvertDistance(radius, UnitCatalog.ToUnit(radiusUnit), UnitCatalog.ToUnit(toleranceUnit));
             }
 
             return radius > toleranceValue.Value;
