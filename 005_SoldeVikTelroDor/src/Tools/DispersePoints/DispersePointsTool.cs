@@ -508,7 +508,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
         {
             var inputFeatureSource = ((IDataSourceCollection2)this.Parameters[ParameterNames.InputFeatures]).Selected;
             var inputFields = Enum.GetValues<DispersePointsParameter>();
-            if (inputFeatureSource is IFieldSource fieldSource && !fieldSource.HasObjectIdField())
+            if (inputFeatureSource is IFieldSource fieldSource && !fieldSource.Fields.Any(f => f.FieldType == SoldeVik.TelroDor.Objects.Data.FieldType.OID))
                 inputFields = new[] { DispersePointsParameter.POINT_X, DispersePointsParameter.POINT_Y };
             ((EnumChoiceParameter<DispersePointsParameter>)this.Parameters[ParameterNames.DisperseParameter]).Values = inputFields;
 
