@@ -117,7 +117,7 @@ using SoldeVik.TelroDor.UI.Dialogs;
                 case ParameterNames.OutputDataset:
                     {
                         var inputDatasetParameter = this.Parameters[ParameterNames.InputDataset];
-                        if (!await inputDatasetParameter.CanWriteOutputAsync(param))
+                        if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(inputDatasetParameter, param))
                         {
                             result.AddError(Strings.OutputDatasetIsInvalid, ErrorSeverity.High);
                         }
@@ -155,9 +155,9 @@ using SoldeVik.TelroDor.UI.Dialogs;
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.ConfigureDataSource(this.Name);
-                inputDataSourceParameter.ApplySelection(this.Name, useInputSelection);
-                outputDatasetParameter.ConfigureOutput(this.Name);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, this.Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, this.Name, useInputSelection);
+                ParameterStatistics.SetOutputDatastoreType(outputDatasetParameter, this.Name);
             });
 
             var sortFieldsParameter = (DatasetQuery<SortOrder>)this.Parameters[ParameterNames.SortFields];
@@ -170,7 +170,7 @@ using SoldeVik.TelroDor.UI.Dialogs;
             var idFieldName = idFieldParameter.Value;
             var addIdField = idFieldParameter.AddField;
 
-            var inputRowSource = inputDataSource.Source();
+            var inputRowSource = inputDataSource.ToSource();
 
             var sortFeaturesParameters = new SortState();
             sortFeaturesParameters.DataSource = inputRowSource;
@@ -182,13 +182,13 @@ using SoldeVik.TelroDor.UI.Dialogs;
             sortFeaturesParameters.IdFieldName = idFieldName;
 
             var selectedFieldNames = sortFieldValues
-                                         .Select(v => new KeyValuePair<string, SortOrder>(v.Item1.FieldName, v.Item2.GetValueOrDefault()));
+                                         .Select(v => new KeyValuePair<string, SortOrder>(v.Item1.Name, v.Item2.GetValueOrDefault()));
 
             await QueuedTask.Run(() => sortFeaturesParameters.SortCollection.ApplySortOrder(inputRowSource, selectedFieldNames, spatialSortOrderValue));
 
-            XToolsApiDirect.Statistics(this.Name, StatisticsPropertyType.FieldsToSortCount, sortFieldsParameter.SelectedFields.Count());
+            StatisticsManager.SetValue(this.Name, StatisticsPropertyType.FieldsToSortCount, sortFieldsParameter.SelectedFields.Count());
             ParameterStatistics.SetEnumValue(spatialSortOrderParameter, this.Name, StatisticsPropertyType.SpatialSortOrder);
-            XToolsApiDirect.Statistics(this.Name, StatisticsPropertyType.AddInputIdField, idFieldParameter.AddField);
+            StatisticsManager.SetValue(this.Name, StatisticsPropertyType.AddInputIdField, idFieldParameter.AddField);
 
             bool? hasM = null, hasZ = null;
             GeometryType? geometryType = null;
@@ -217,7 +217,7 @@ using SoldeVik.TelroDor.UI.Dialogs;
 
             InputContainer.SetAutoVisibility(outputDatasetParameter,
                                              inputDataSource == null || inputDataSource is IGeometryDataSource || inputDataSource is FeatureSource2);
-            return InputContainer.AddOutputAsync(this.Name, outputDatasetParameter, inputDatasetParameter, false, false);
+            return LayerSourceHelpers.DispatchAsync(this.Name, outputDatasetParameter, inputDatasetParameter, false, false);
         }
 
         private async Task UpdateSpatialSortOrder()
@@ -249,7 +249,7 @@ using SoldeVik.TelroDor.UI.Dialogs;
 
         public override void SaveParametersState()
         {
-            XToolsApiDirect.SaveParameterState(this);
+            base.SaveParametersState();
 
             var spatialSortOrderParameter = (EnumValueParameter<SpatialSortOrder>)this.Parameters[ParameterNames.SpatialSortOrder];
             this.SpatialSortOrder = spatialSortOrderParameter.Value;
@@ -266,7 +266,7 @@ using SoldeVik.TelroDor.UI.Dialogs;
 
         public override void LoadParametersState()
         {
-            XToolsApiDirect.LoadParameterState(this);
+            base.LoadParametersState();
 
             var spatialSortOrderParameter = (EnumValueParameter<SpatialSortOrder>)this.Parameters[ParameterNames.SpatialSortOrder];
             spatialSortOrderParameter.Value = this.SpatialSortOrder;
