@@ -200,7 +200,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			else if (name == StringResourceDecoder.Decrypt("", 58789))
 			{
 				var extentParameter = (EnvelopeParameter)param;
-				IEnvelope extent = extentParameter.Extent;
+				var extent = extentParameter.Extent;
 				Envelope envelope = extent == null ? null : extent.ToNative<Envelope>();
 
 				string message = await ValidateExtent(envelope);
@@ -212,7 +212,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 				var referenceFeatures = (SourceItemList)Parameters[StringResourceDecoder.Decrypt("", 58532)];
 				if (inputType.Value == RandomInputType.FEATURES && !referenceFeatures.IsEmpty2)
 				{
-					IEnvelope extent = await referenceFeatures.GetExtentAsync();
+					var extent = await referenceFeatures.GetExtentAsync();
 					Envelope envelope = extent == null ? null : extent.ToNative<Envelope>();
 
 					string message = await ValidateExtent(envelope);
@@ -339,7 +339,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 				case ToleranceSource.CONSTANT:
 					settings.MinDistance = minDistanceParameter.Value.GetValueOrDefault();
 					settings.MinDistanceUnits = minDistanceParameter.SelectedUnits;
-					ParameterStatistics.SetEnumValue(minDistanceParameter, Name, StatisticsPropertyType.MinDistanceConstantUnits);
+					ParameterStatistics.SetUnits(minDistanceParameter, Name, StatisticsPropertyType.MinDistanceConstantUnits);
 					break;
 				case ToleranceSource.FIELD:
 					settings.MinDistanceField = minDistanceField;
@@ -349,7 +349,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			}
 
 			var executor = new RandomSamplingJob(settings);
-			await QueuedTask.Run(() => executor.Execute(trackCancel));
+			await executor.RunAsync(trackCancel);
 		}
 
 		public override void SaveParametersState()
@@ -550,7 +550,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			SpatialReference spatialReference;
 			if (inputType.Value != RandomInputType.FEATURES)
 			{
-				IEnvelope extentValue = extent.Extent;
+				var extentValue = extent.Extent;
 				Envelope envelope = extentValue == null ? null : extentValue.ToNative<Envelope>();
 				spatialReference = envelope == null ? null : envelope.SpatialReference;
 			}
