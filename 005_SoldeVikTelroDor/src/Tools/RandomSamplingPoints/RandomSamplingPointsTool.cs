@@ -201,7 +201,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			{
 				var extentParameter = (EnvelopeParameter)param;
 				var extent = extentParameter.Extent;
-				Envelope envelope = extent == null ? null : extent.ToNative<Envelope>();
+				Envelope envelope = extent == null ? null : EnvelopeExtractor.Unwrap<Envelope>(extent);
 
 				string message = await ValidateExtent(envelope);
 				result.AddError(message, ErrorSeverity.High);
@@ -213,7 +213,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 				if (inputType.Value == RandomInputType.FEATURES && !referenceFeatures.IsEmpty2)
 				{
 					var extent = await referenceFeatures.GetExtentAsync();
-					Envelope envelope = extent == null ? null : extent.ToNative<Envelope>();
+					Envelope envelope = extent == null ? null : EnvelopeExtractor.Unwrap<Envelope>(extent);
 
 					string message = await ValidateExtent(envelope);
 					result.AddError(message, ErrorSeverity.High);
@@ -278,7 +278,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			if (inputType == RandomInputType.FEATURES)
 				envelope = await referenceFeatures.GetExtentAsync(referenceFeaturesUseSelection, null);
 			else
-				envelope = extentParameter.Extent.ToNative<Envelope>();
+				envelope = EnvelopeExtractor.Unwrap<Envelope>(extentParameter.Extent);
 
 			var excludingFeaturesParameter = (SourceItemList)parameters[StringResourceDecoder.Decrypt("", 61150)];
 			FeatureSource[] excludingFeatures = excludingFeaturesParameter.Entries
@@ -551,7 +551,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			if (inputType.Value != RandomInputType.FEATURES)
 			{
 				var extentValue = extent.Extent;
-				Envelope envelope = extentValue == null ? null : extentValue.ToNative<Envelope>();
+				Envelope envelope = extentValue == null ? null : EnvelopeExtractor.Unwrap<Envelope>(extentValue);
 				spatialReference = envelope == null ? null : envelope.SpatialReference;
 			}
 			else
