@@ -151,10 +151,10 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
             return QueuedTask.Run(() =>
             {
                 var raster = (inputRasterParameter.Selected is RasterDataSource source
-                                 ? source.Dataset.ToRaster()
+                                 ? (source.Dataset as RasterDataset)?.CreateFullRaster()
                                  : null)
                              ?? (inputRasterParameter.Selected is RasterSource basicRaster
-                                 ? basicRaster.Layer.GetLayer<BasicRasterLayer>().GetRaster()
+                                 ? basicRaster.Layer.Unwrap<BasicRasterLayer>().GetRaster()
                                  : null);
                 if (raster is null)
                     return result;
@@ -188,10 +188,10 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
             return QueuedTask.Run(() =>
             {
                 var raster = (inputRasterParameter.FirstEntry is RasterDataSource source
-                                 ? source.Dataset.ToRaster()
+                                 ? (source.Dataset as RasterDataset)?.CreateFullRaster()
                                  : null)
                              ?? (inputRasterParameter.FirstEntry is RasterSource basicRaster
-                                 ? basicRaster.Layer.GetLayer<BasicRasterLayer>().GetRaster()
+                                 ? basicRaster.Layer.Unwrap<BasicRasterLayer>().GetRaster()
                                  : null);
                 if (raster is null)
                     return result;
@@ -266,10 +266,10 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
             return QueuedTask.Run(() =>
             {
                 var raster = (inputRasterParameter.FirstEntry is RasterDataSource source
-                                 ? source.Dataset.ToRaster()
+                                 ? (source.Dataset as RasterDataset)?.CreateFullRaster()
                                  : null)
                              ?? (inputRasterParameter.FirstEntry is RasterSource basicRaster
-                                 ? basicRaster.Layer.GetLayer<BasicRasterLayer>().GetRaster()
+                                 ? basicRaster.Layer.Unwrap<BasicRasterLayer>().GetRaster()
                                  : null);
                 if (raster is null)
                     return result;
@@ -354,10 +354,10 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
             {
                 var source = inputRasterParameter.FirstEntry;
                 if (source is RasterSource basicRaster)
-                    return basicRaster.Layer.GetLayer<BasicRasterLayer>().GetRaster();
+                    return basicRaster.Layer.Unwrap<BasicRasterLayer>().GetRaster();
 
                 if (source is RasterDataSource rasterDataSource)
-                    return rasterDataSource.Dataset.ToRaster();
+                    return (rasterDataSource.Dataset as RasterDataset)?.CreateFullRaster();
 
                 return null;
             });
