@@ -200,8 +200,8 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			else if (name == StringResourceDecoder.Decrypt("", 58789))
 			{
 				var extentParameter = (EnvelopeParameter)param;
-				IEnvelope extent = extentParameter.Extent;
-				Envelope envelope = extent == null ? null : extent.ToNative<Envelope>();
+				var extent = extentParameter.Extent;
+				Envelope envelope = extent == null ? null : EnvelopeExtractor.Unwrap<Envelope>(extent);
 
 				string message = await ValidateExtent(envelope);
 				result.AddError(message, ErrorSeverity.High);
@@ -212,8 +212,8 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 				var referenceFeatures = (SourceItemList)Parameters[StringResourceDecoder.Decrypt("", 58532)];
 				if (inputType.Value == RandomInputType.FEATURES && !referenceFeatures.IsEmpty2)
 				{
-					IEnvelope extent = await referenceFeatures.GetExtentAsync();
-					Envelope envelope = extent == null ? null : extent.ToNative<Envelope>();
+					var extent = await referenceFeatures.GetExtentAsync();
+					Envelope envelope = extent == null ? null : EnvelopeExtractor.Unwrap<Envelope>(extent);
 
 					string message = await ValidateExtent(envelope);
 					result.AddError(message, ErrorSeverity.High);
@@ -278,7 +278,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			if (inputType == RandomInputType.FEATURES)
 				envelope = await referenceFeatures.GetExtentAsync(referenceFeaturesUseSelection, null);
 			else
-				envelope = extentParameter.Extent.ToNative<Envelope>();
+				envelope = EnvelopeExtractor.Unwrap<Envelope>(extentParameter.Extent);
 
 			var excludingFeaturesParameter = (SourceItemList)parameters[StringResourceDecoder.Decrypt("", 61150)];
 			FeatureSource[] excludingFeatures = excludingFeaturesParameter.Entries
@@ -339,7 +339,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 				case ToleranceSource.CONSTANT:
 					settings.MinDistance = minDistanceParameter.Value.GetValueOrDefault();
 					settings.MinDistanceUnits = minDistanceParameter.SelectedUnits;
-					ParameterStatistics.SetEnumValue(minDistanceParameter, Name, StatisticsPropertyType.MinDistanceConstantUnits);
+					ParameterStatistics.SetUnits(minDistanceParameter, Name, StatisticsPropertyType.MinDistanceConstantUnits);
 					break;
 				case ToleranceSource.FIELD:
 					settings.MinDistanceField = minDistanceField;
@@ -349,7 +349,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			}
 
 			var executor = new RandomSamplingJob(settings);
-			await QueuedTask.Run(() => executor.Execute(trackCancel));
+			await executor.RunAsync(trackCancel);
 		}
 
 		public override void SaveParametersState()
@@ -550,8 +550,8 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			SpatialReference spatialReference;
 			if (inputType.Value != RandomInputType.FEATURES)
 			{
-				IEnvelope extentValue = extent.Extent;
-				Envelope envelope = extentValue == null ? null : extentValue.ToNative<Envelope>();
+				var extentValue = extent.Extent;
+				Envelope envelope = extentValue == null ? null : EnvelopeExtractor.Unwrap<Envelope>(extentValue);
 				spatialReference = envelope == null ? null : envelope.SpatialReference;
 			}
 			else
