@@ -98,21 +98,21 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
             var inFeaturesParameter = (SourceItemList)Parameters[ParameterNames.InputFeatures];
             var outFeaturesParameter = (OutputFeatureClassParameter)Parameters[ParameterNames.OutputFeatures];
             
-            return GeoprocessingRunner2.UpdateOutputPathAsync(StatisticsKey, inFeaturesParameter, outFeaturesParameter, false, false);
+            return LayerSourceHelpers.DispatchAsync(Name, outFeaturesParameter, inFeaturesParameter, false, false);
         }
 
         private Task UpdateCrossingOption()
         {
             var crossingParameter = (EnumValueParameter<BaselineCrossingOption>)Parameters[ParameterNames.BaselineCrossingOption];
 
-            var baselineDataSource = ((IDataSourceCollection2)Parameters[ParameterNames.BaselineFeatures]).DataSource;
+            var baselineDataSource = ((IDataSourceCollection2)Parameters[ParameterNames.BaselineFeatures]).Selected;
             if (baselineDataSource == null || baselineDataSource is FailedDataSource)
             {
                 crossingParameter.Enabled = true;
                 return Task.CompletedTask;
             }
 
-            if (baselineDataSource.GetGeometryTypeEnum() == GeometryType.Point)
+            if (baselineDataSource.ToFeatureSource().GetGeometryType().ToGeometryType() == GeometryType.Point)
             {
                 crossingParameter.Enabled = false;
                 crossingParameter.Value = BaselineCrossingOption.SKIP;
@@ -133,10 +133,10 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
             switch (param.Name)
             {
                 case ParameterNames.OutputFeatures:
-                    if (!await SelfHolder0683.IsDifferentDatasetAsync(Parameters[ParameterNames.InputFeatures], param)
-                        || !await SelfHolder0683.IsDifferentDatasetAsync(Parameters[ParameterNames.BaselineFeatures], param))
+                    if (!await SelfHolder0683.CheckCompatibility(param, Parameters[ParameterNames.InputFeatures])
+                        || !await SelfHolder0683.CheckCompatibility(param, Parameters[ParameterNames.BaselineFeatures]))
                     {
-                        StaticHolder057.AddMessage(result, SelfHolder0693.GetOutputConflictMessage(), ErrorSeverity.High);
+                        StaticHolder057.cwby(result, SelfHolder0693.GetOutputConflictMessage(), ErrorSeverity.High);
                     }
 
                     break;
@@ -157,7 +157,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
                             var v = maxDistanceValue;
                             if (v < 0)
                             {
-                                StaticHolder057.AddMessage(result, InstanceHolder2844.GetNegativeMaxDistanceMessage(), ErrorSeverity.High);
+                                StaticHolder057.cwby(result, InstanceHolder2844.GetNegativeMaxDistanceMessage(), ErrorSeverity.High);
                             }
                         }
                     }
@@ -183,13 +183,13 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
             var outputPath = outputPathParameter.Location;
             var outFeatureClassSubDir = outputPathParameter.FeatureDatasetName;
 
-            await SingletonHolder3035.Run(() =>
+            await SingletonHolder3035.codd(() =>
             {
-                DataSourceParameterSetter.RecordStatistics(inputDataSourceParameter, StatisticsKey);
-                SelfHolder0313.RecordSelectionStatistics(inputDataSourceParameter, StatisticsKey, useInputSelection);
-                InstanceHolder2684.RecordStatistics(baselineDataSourceParameter, StatisticsKey);
-                InstanceHolder2694.RecordSelectionStatistics(baselineDataSourceParameter, StatisticsKey, useBaselineSelection);
-                OutputParameterSetter.RecordStatistics(outputPathParameter, StatisticsKey);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useInputSelection);
+                ParameterStatistics.SetBaselineDatastoreType(baselineDataSourceParameter, Name);
+                ParameterStatistics.SetBaselineRowsCount(baselineDataSourceParameter, Name, useBaselineSelection);
+                ParameterStatistics.SetOutputDatastoreType(outputPathParameter, Name);
             }, TaskCreationOptions.None);
 
             var idFieldParameter = (FieldParameter)parameters[ParameterNames.IdFieldName];
@@ -197,7 +197,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
             
             bool addInputIdField = idFieldParameter.Enabled && !string.IsNullOrEmpty(idFieldName);
             
-            SingletonHolder2475.SetStatisticsProperty(StatisticsKey, StatisticsPropertyType.AddInputIdField, addInputIdField);
+            SingletonHolder2475.SetStatistic(Name, StatisticsPropertyType.AddInputIdField, addInputIdField);
 
             LinearUnitParameter maxDistanceParameter = (LinearUnitParameter)parameters[ParameterNames.MaxDistance];
             double? maxDistValue = default;
@@ -212,9 +212,9 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
             var crossingParameter = (EnumValueParameter<BaselineCrossingOption>)parameters[ParameterNames.BaselineCrossingOption];
             var transformer = new BaselineCrossingTransformer
             {
-                SourceLayer = inputDataSource.GetFeatureSource(),
+                SourceLayer = inputDataSource.ToFeatureSource(),
                 UseSelectedOnly = useInputSelection,
-                TargetLayer = baselineDataSource.GetFeatureSource(),
+                TargetLayer = baselineDataSource.ToFeatureSource(),
                 TargetIsValid = useBaselineSelection,
                 TargetName = outputPath,
                 SourceName = outputFeatureClass,

@@ -57,7 +57,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             SpatialReference outputSatialReference =
                 outputSatialReferenceParameter.IsEmpty2
                     ? null
-                    : EnvelopeExtractor.Unwrap<SpatialReference>(outputSatialReferenceParameter.SpatialReference);
+                    : outputSatialReferenceParameter.SpatialReference?.ToArcGisSpatialReference();
 
             if (inputSpatialReference.IsGeographic || inputSpatialReference.IsProjected)
             {
@@ -80,7 +80,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
 
             var settings = new GeometryMeasurementSettings
             {
-                Selection = inputDataSource.ToFeatureSource(),
+                FeatureSource = inputDataSource.ToFeatureSource(),
                 UseSelection = useSelection,
                 FieldNames = fieldNames,
                 SpatialReference = outputSatialReference,

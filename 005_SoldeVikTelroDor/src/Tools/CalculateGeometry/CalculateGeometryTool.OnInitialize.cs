@@ -55,7 +55,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             var outputSpatialReferenceParameter = (SpatialReferenceParameter) Parameters[OutputSpatialReferenceParamName];
 
             if (!outputSpatialReferenceParameter.IsEmpty2)
-                outputSpatialReference = EnvelopeExtractor.Unwrap<SpatialReference>(outputSpatialReferenceParameter.SpatialReference);
+                outputSpatialReference = outputSpatialReferenceParameter.SpatialReference?.ToArcGisSpatialReference();
 
             var outputSpatialRef = !isSRUnknown ? outputSpatialReference ?? inputSpatialReference : outputSpatialReference;
 
@@ -113,7 +113,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             var outputSpatialReferenceParameter = (SpatialReferenceParameter) Parameters[OutputSpatialReferenceParamName];
 
             if (!outputSpatialReferenceParameter.IsEmpty2)
-                outputSpatialReference = EnvelopeExtractor.Unwrap<SpatialReference>(outputSpatialReferenceParameter.SpatialReference);
+                outputSpatialReference = outputSpatialReferenceParameter.SpatialReference?.ToArcGisSpatialReference();
 
             var outputSpatialRef = !isSRUnknown ? outputSpatialReference ?? inputSpatialReference : outputSpatialReference;
 
@@ -139,7 +139,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             var outputParameter = (OutputFeatureClassParameter) Parameters[OutputFeaturesParamName];
 
             var dataSource = inputDataSource.FirstEntry;
-            var outputPath = dataSource != null ? await dataSource.GetPathAsync() : null;
+            var outputPath = dataSource != null ? dataSource.ToSource()?.GetFullPath() : null;
 
             await outputParameter.SetAsText(outputPath);
         }

@@ -98,7 +98,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
         public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
         {
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
-            IDataSource dataSource = CachedDataSource.Create(inputDataSourceParameter);
+            IDataSource dataSource = inputDataSourceParameter.FirstEntry;
 
             bool flag = (options != null && options.Enabled) || inputDataSourceParameter.IsBackingStore();
             if (flag)
@@ -110,19 +110,19 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.UpdateContext(Context);
-                inputDataSourceParameter.PrepareInput(Context, useSelection);
-                outputFeatureClassParameter.PrepareOutput(Context);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useSelection);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             }, TaskCreationOptions.None);
 
             string workspaceFactoryProgID = outputFeatureClassParameter.GetWorkspaceFactoryProgID();
             string workspacePath = outputFeatureClassParameter.Workspace;
             string outFeaturesName = outputFeatureClassParameter.DatasetName;
 
-            IEnumerable<IFieldDefinition> eds = ((FieldListParameter)parameters[ParameterNames.GroupByFields]).GetFields();
+            IEnumerable<IFieldDefinition> eds = ((FieldListParameter)parameters[ParameterNames.GroupByFields]).SelectedFields;
             List<string> strs = Enumerable.ToList<string>(Enumerable.Select<IFieldDefinition, string>(eds, f => f.Name));
 
-            Context.SetValue(StatisticsPropertyType.GroupByFieldsCount, strs.Count);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.GroupByFieldsCount, strs.Count);
 
             SpatialReference sr = inputDataSourceParameter.GetSpatialReference();
             var buffer = (LinearUnitParameter)parameters[ParameterNames.Buffer];
@@ -130,10 +130,10 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             double bufferValue = inputBuffer.GetValueOrDefault();
             Units bufferUnits = buffer.SelectedUnits;
 
-            Context.SetValue(StatisticsPropertyType.BufferUnits, buffer.SelectedUnits);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.BufferUnits, buffer.SelectedUnits);
 
             var convexHullOptions = new BufferOptions();
-            convexHullOptions.FeatureSource = dataSource.GetFeatureSource();
+            convexHullOptions.FeatureSource = dataSource.ToFeatureSource();
             convexHullOptions.UseSelection = useSelection;
             convexHullOptions.WorkspacePath = workspacePath;
             convexHullOptions.Name = outFeaturesName;
@@ -149,7 +149,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             var outFC = Parameters[ParameterNames.OutputFeatures];
             var inputsParam = Parameters[ParameterNames.InputFeatures];
 
-            return UpdateOutputFeatureClassAsync(Context, inputsParam, outFC, false, false);
+            return LayerSourceHelpers.DispatchAsync(Name, outFC, inputsParam, false, false);
         }
 
         private Task UpdateUnits()
@@ -170,7 +170,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
                 this.Buffer = new BufferConfig();
             }
             var buffer = (LinearUnitParameter)Parameters[ParameterNames.Buffer];
-            this.Buffer.Distance = buffer.Value.GetValueOrDefault(0d);
+            this.Buffer.Value = buffer.Value.GetValueOrDefault(0d);
             this.Buffer.Units = buffer.SelectedUnits;
         }
 
@@ -180,7 +180,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             if (this.Buffer != null)
             {
                 var buffer = (LinearUnitParameter)Parameters[ParameterNames.Buffer];
-                buffer.Value = this.Buffer.Distance;
+                buffer.Value = this.Buffer.Value;
                 buffer.SelectedUnits = this.Buffer.Units;
             }
         }

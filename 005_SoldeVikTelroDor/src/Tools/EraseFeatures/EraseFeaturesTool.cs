@@ -63,15 +63,15 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.Prepare(_gpTool);
-                inputDataSourceParameter.PrepareSelection(_gpTool, useInputSelection);
-                overlayDataSourceParameter.Prepare(_gpTool);
-                overlayDataSourceParameter.PrepareSelection(_gpTool, useOverlaySelection);
-                outputFeatureClassParameter.Prepare(_gpTool);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useInputSelection);
+                ParameterStatistics.SetOverlayDatastoreType(overlayDataSourceParameter, Name);
+                ParameterStatistics.SetOverlayRowsCount(overlayDataSourceParameter, Name, useOverlaySelection);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             });
 
             var eraseToleranceUnitsParam = (LinearUnitParameter)parameters["erase_tolerance_units"];
-            _gpTool.SetProperty(StatisticsPropertyType.ToleranceUnits, eraseToleranceUnitsParam.SelectedUnits);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.ToleranceUnits, eraseToleranceUnitsParam.SelectedUnits);
 
             Distance eraseTolerance = null;
             if (!eraseToleranceUnitsParam.IsEmpty2)
@@ -188,7 +188,7 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
         {
             IParameter optionalOutputFeatureClassParam = Parameters["out_feature_class"];
             IParameter inputDataSourceParam = Parameters["in_features"];
-            return ParameterQC.GetDefaultResizeOutputFeatureClass(_gpTool, inputDataSourceParam, optionalOutputFeatureClassParam, false, false);
+            return LayerSourceHelpers.DispatchAsync(Name, optionalOutputFeatureClassParam, inputDataSourceParam, false, false);
         }
 
         private Task UpdateUnits()
