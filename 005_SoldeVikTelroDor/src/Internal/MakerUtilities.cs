@@ -36,17 +36,17 @@ namespace SoldeVik.TelroDor.Internal
             }
             try
             {
-                using (var downloader = new ResourceDownloader(resourceName, resourceAssemblyName))
+                using (var downloader = ResourceDownloader.Create(resourceName, resourceAssemblyName))
                 {
-                    var filePath = downloader.GetLocalFile();
+                    var filePath = downloader.FileName;
                     if (string.IsNullOrEmpty(filePath))
                     {
                         return null;
                     }
                     if (!File.Exists(filePath))
                     {
-                        using var fallbackDownloader = new ResourceDownloader(ResourceDownloader.GetFallbackUrl(resourceName), resourceAssemblyName);
-                        filePath = fallbackDownloader.GetLocalFile();
+                        using var fallbackDownloader = ResourceDownloader.Create(ResourceDownloader.GetFallbackUrl(resourceName), resourceAssemblyName);
+                        filePath = fallbackDownloader.FileName;
                         if (string.IsNullOrEmpty(filePath) || !File.Exists(filePath))
                         {
                             return null;

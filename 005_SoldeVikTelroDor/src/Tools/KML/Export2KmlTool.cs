@@ -261,7 +261,7 @@ namespace SoldeVik.TelroDor.Tools.KML
             await QueuedTask.Run(() =>
             {
                 if (inputLayersParameter.IsEmpty2 ||
-                    inputLayersParameter.Entries.Select(ds => ds.AsFeatureSource()).Where(fs => fs != null).Any(fs => fs.HasZ))
+                    inputLayersParameter.Entries.Select(ds => ds.ToFeatureSource()).Where(fs => fs != null).Any(fs => fs.HasZ))
                     constants.Insert(idx, KmlAltitudeType.Z_COORDINATE);
             });
 
@@ -437,7 +437,7 @@ namespace SoldeVik.TelroDor.Tools.KML
                     var dsLayers = inputParameter.Entries.ToArray();
                     foreach (var ds in dsLayers)
                     {
-                        if (validationResults[ds.DataSourcePath].HasErrors)
+                        if (validationResults[ds.Identifier].HasErrors)
                             continue;
 
                         switch (ds)
@@ -448,33 +448,33 @@ namespace SoldeVik.TelroDor.Tools.KML
                                 var featureLayer = layer == null ? null : MapMemberExtensions.ToMapMember<FeatureLayer>(layer);
                                 var spatialRef = featureLayer?.GetSpatialReference();
                                 if ((spatialRef?.IsUnknown ?? true))
-                                    validationResults[ds.DataSourcePath].AddMessage(Properties.Resources.ErrorKmlMissingSpatialReference, ErrorSeverity.High);
+                                    validationResults[ds.Identifier].AddMessage(Properties.Resources.ErrorKmlMissingSpatialReference, ErrorSeverity.High);
                                 break;
                             }
                             case IFeatureSource layerSource:
                             {
                                 var spatialRef = EnvelopeExtractor.Unwrap<BasicRasterLayer>(layerSource.Layer).GetSpatialReference();
                                 if (spatialRef != null)
-                                    _dataSourcePathSpatialRefXml[ds.DataSourcePath] = spatialRef.ToXml();
-                                else if (_dataSourcePathSpatialRefXml.TryGetValue(ds.DataSourcePath, out var xml))
+                                    _dataSourcePathSpatialRefXml[ds.Identifier] = spatialRef.ToXml();
+                                else if (_dataSourcePathSpatialRefXml.TryGetValue(ds.Identifier, out var xml))
                                     spatialRef = SpatialReferenceBuilder.FromXml(xml);
 
                                 if ((spatialRef?.IsUnknown ?? true))
-                                    validationResults[ds.DataSourcePath].AddMessage(Properties.Resources.ErrorKmlMissingSpatialReference, ErrorSeverity.High);
+                                    validationResults[ds.Identifier].AddMessage(Properties.Resources.ErrorKmlMissingSpatialReference, ErrorSeverity.High);
                                 break;
                             }
                             case TableDataSource tableSource:
                             {
                                 if (tableSource.Dataset is FeatureClass featureClass &&
                                     (featureClass.GetDefinition().GetSpatialReference()?.IsUnknown ?? true))
-                                    validationResults[ds.DataSourcePath].AddMessage(Properties.Resources.ErrorKmlMissingSpatialReference, ErrorSeverity.High);
+                                    validationResults[ds.Identifier].AddMessage(Properties.Resources.ErrorKmlMissingSpatialReference, ErrorSeverity.High);
                                 break;
                             }
                             case DatasetDataSource datasetSource:
                             {
                                 if (datasetSource.Dataset is RasterDataset rasterDataset &&
                                     (rasterDataset.GetDefinition().GetSpatialReference()?.IsUnknown ?? true))
-                                    validationResults[ds.DataSourcePath].AddMessage(Properties.Resources.ErrorKmlMissingSpatialReference, ErrorSeverity.High);
+                                    validationResults[ds.Identifier].AddMessage(Properties.Resources.ErrorKmlMissingSpatialReference, ErrorSeverity.High);
                                 break;
                             }
                         }
