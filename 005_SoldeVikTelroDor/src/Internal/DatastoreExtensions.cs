@@ -21,7 +21,7 @@ namespace SoldeVik.TelroDor.Internal
             // Get Datastore from the data source
             if (featurelayer is IRowSource2 rowSource)
                 return DatasetMetadataSource.GetDatastore(
-                    MapTableResolver.GetDataset(
+                    MapTableResolver.drqy(
                         DisplayTableHelper.GetTable(
                             EnvelopeExtractor.Cast<IDisplayTable>(FeatureSourceResolver.GetLayer(rowSource)))));
             if (featurelayer is IFeatureSource featureSource)

@@ -23,7 +23,7 @@ internal sealed partial class ExcelExportHelper
 		{
 			this.displayTable = displayTable;
 			Table sourceTable = displayTable.GetTable();
-			this.table = MapTableResolver.Resolve(sourceTable);
+			this.table = MapTableResolver.drqy(sourceTable);
 			this.isSpatial = DisplayTableAdapter.HasValidDefinition(sourceTable);
 			this.tableName = this.table.GetName();
 			this.tableDefinition = this.table.GetDefinition();

@@ -283,7 +283,7 @@ namespace SoldeVik.TelroDor.Tools.TableToExcel
                                 if (map != null && displayTable.GetRelatedDisplayTables(map, true).Any())
                                     return true;
 
-                                return MapTableResolver.Resolve(displayTable.GetTable()).GetRelationshipClassDefinitions().Any();
+                                return MapTableResolver.drqy(displayTable.GetTable()).GetRelationshipClassDefinitions().Any();
                             }
                         }
                         else if (dataSource is DatasetDataSource datasetDataSource)
