@@ -111,7 +111,7 @@ namespace SoldeVik.TelroDor.Internal {
             return new TypedValueConverter<T> {
                 Label = label,
                 category = category,
-                Descriptor = descriptor
+                Field = descriptor
             };
         }
     }
@@ -128,6 +128,9 @@ namespace SoldeVik.TelroDor.Internal {
     }
 
     internal sealed class TypedValueConverter<T> : ValueConverter {
+        // The namespace of the elements the value is written as.
+        public string? category;
+
         private static readonly System.Type BoolType;
 
         private static readonly System.Type DoubleType;
