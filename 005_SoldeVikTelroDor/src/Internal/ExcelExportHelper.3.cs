@@ -116,7 +116,7 @@ internal sealed partial class ExcelExportHelper
     private static object GetFieldWidth(IFieldDefinition field)
     {
         var width = 0;
-        if (CodedDomainFormat != CodedDomainExportFormat.CODES && field.Domain is CodedValueDomain3)
+        if (CodedDomainFormat != CodedDomainExportFormat.CODES && field.DomainDefinition is CodedValueDomain3)
             return 8;
 
         var type = field.FieldType;
@@ -143,7 +143,7 @@ internal sealed partial class ExcelExportHelper
             if (value != null)
             {
                 //Coded domains
-                if (field.Domain is CodedValueDomain3 domain)
+                if (field.DomainDefinition is CodedValueDomain3 domain)
                 {
                     var codedValues = domain.CodedValues;
                     var key = GetKey(value, codedValues);

@@ -206,7 +206,7 @@ internal sealed partial class ExcelExportHelper
 					{
 						if ((DateTime.Now - this.lastProgressTime).TotalMilliseconds > 100.0)
 						{
-							this.cancelTracker.SetMessage($"{Resources.SavingEdits} (Row {this.cancelTracker.Position} of {this.cancelTracker.MaxRange}");
+							this.cancelTracker.SetMessage($"{Properties.Resources.SavingEdits} (Row {this.cancelTracker.Position} of {this.cancelTracker.MaxRange}");
 							this.lastProgressTime = DateTime.Now;
 						}
 					}
@@ -259,7 +259,7 @@ internal sealed partial class ExcelExportHelper
 	{
 		internal int GetIndex(IFieldDefinition field)
 		{
-			return this.lookup.GetFieldIndex(field.Name);
+			return this.lookup.FindField(field.Name);
 		}
 
 		public DataSource lookup;
@@ -340,7 +340,7 @@ internal sealed partial class ExcelExportHelper
 					Application runningApplication = ExcelExportHelper.GetRunningApplication();
 					if (runningApplication != null && ExcelExportHelper.IsInEditMode(runningApplication))
 					{
-						throw new ToolException(Resources.ExcelIsInEditMode);
+						throw new ToolException(Properties.Resources.ExcelIsInEditMode);
 					}
 					string workbookName = Path.GetFileName(this.context.FilePath);
 					Application application;

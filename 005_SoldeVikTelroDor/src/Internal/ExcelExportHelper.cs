@@ -248,7 +248,7 @@ namespace SoldeVik.TelroDor.Internal
             comHelper.InvokeNamedMethod(workbook, StringResourceDecoder.Decode("", 59248), null);
             comHelper.InvokeNamedMethod(worksheet, StringResourceDecoder.Decode("", 59248), null);
 
-            DisplayTableAdapter displayTable = new DisplayTableAdapter(EnvelopeExtractor.As<IDisplayTable>(FeatureSourceResolver.GetSource(source)));
+            DisplayTableAdapter displayTable = new DisplayTableAdapter(EnvelopeExtractor.Unwrap<IDisplayTable>(FeatureSourceResolver.GetSource(source)));
             context.fields = displayTable.GetFields();
             context.columnMap = new Dictionary<int, int>(context.fields.Count);
             context.columnIndex = -1;
@@ -364,7 +364,7 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             List<IFieldDefinition> compatibleList = new List<IFieldDefinition>();
-            IFieldDefinition oidField = source.GetObjectIdField();
+            IFieldDefinition oidField = source.FindOidField();
             compatibleList.Add(oidField);
 
             foreach (string name in names)
