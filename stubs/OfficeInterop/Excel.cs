@@ -102,6 +102,9 @@ namespace Microsoft.Office.Interop.Excel
 
         public Sheets Worksheets { get; } = new Sheets();
 
+        // The sheet shown in the workbook's window (held as set).
+        public object ActiveSheet { get; set; }
+
         public Windows Windows { get; } = new Windows();
     }
 
