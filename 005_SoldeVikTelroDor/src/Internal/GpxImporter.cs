@@ -90,7 +90,7 @@ namespace SoldeVik.TelroDor.Internal
                             _dataSources.Add(path, name);
                         }
 
-                        using (var datastore = new PluginDatastore(XTPluginDataSources.GPXConnectionProperties(SourcePath)))
+                        using (var datastore = GpxDatasource.CreateGpxDatastore(SourcePath))
                         {
                             var tableNames = datastore.GetTableNames();
                             for (var i = 0; i < tableNames.Count; i++)
