@@ -79,10 +79,10 @@ namespace SoldeVik.TelroDor.Internal
         {
             string workspace = this.dataSource.OutputWorkspace;
             string name = this.dataSource.OutputName;
-            bool exists = PathHelper.DatasetExists(workspace, name);
+            bool exists = DatasetUtilities.DatasetExists(workspace, name);
             if (exists)
             {
-                if (!XtSingleton<BehaviorSettings>.Instance.AllowOverwriteOutput)
+                if (!XtSingleton<BehaviorSettings>.Instance.OverwriteExistingOutputDataset)
                 {
                     string path = Path.Combine(workspace, name);
                     string error = string.Format(Resources.MsgOutputExistsNoOverwrite, path);
@@ -115,7 +115,7 @@ namespace SoldeVik.TelroDor.Internal
             if (!result.Messages.Any(m => m.Type == GPMessageType.Warning && m.ErrorCode == 110))
                 return;
 
-            if (await PathHelper.IsGeodatabaseAsync(workspace))
+            if (await QueuedTask.Run(() => { using var geodatabase = DatasetUtilities.OpenGeodatabase(workspace); return geodatabase != null; }))
                 return;
 
             if (!Directory.Exists(workspace))
@@ -165,10 +165,7 @@ namespace SoldeVik.TelroDor.Internal
             if (items.Any(i => string.Compare(i.Name, DefaultFieldName, StringComparison.InvariantCultureIgnoreCase) == 0))
                 return;
 
-            await GeoprocessingHelpers.DeleteFieldsAsync(
-                GeoprocessingHelpers.MakeFieldArguments(name, new string[] { DefaultFieldName }),
-                token,
-                GPExecuteToolFlags.None);
+            await GeoprocessingHelpers.DeleteField(name, DefaultFieldName, null, null, token, GPExecuteToolFlags.None);
         }
 
         protected virtual Task FinishAsync(ICancelTracker cancelTracker)
