@@ -3,6 +3,7 @@ using ArcGIS.Core.Data;
 namespace SoldeVik.TelroDor.Internal;
 
 /// <summary>
+/// Reads a row's value at a field index.
 /// A row's value.
 /// </summary>
 internal static class RowValueReader2

@@ -107,37 +107,37 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
 
             await QueuedTask.Run(() =>
             {
-                inputDataSourceParameter.SetOutputValue(Context);
-                inputDataSourceParameter.SetUseSelection(Context, useSelection);
-                outputFeatureClassParameter.SetOutputValue(Context);
+                ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
+                ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useSelection);
+                ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             });
 
-            string storageFormat = outputFeatureClassParameter.FeatureType;
-            string storageType = outputFeatureClassParameter.Geometry;
-            string storageFields = outputFeatureClassParameter.Fields;
+            string storageFormat = outputFeatureClassParameter.Workspace;
+            string storageType = outputFeatureClassParameter.DatasetName;
+            string storageFields = outputFeatureClassParameter.FeatureDatasetName;
 
             var groupByFieldNames = ((FieldListParameter) parameters[ParameterNames.GroupByFields])
                 .SelectedFields
                 .Select(f => f.Name)
                 .ToList();
 
-            Context.SetStatistics(StatisticsPropertyType.GroupByFieldsCount, groupByFieldNames.Count);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.GroupByFieldsCount, groupByFieldNames.Count);
 
             double lod = ((IntValueParameter) parameters[ParameterNames.LevelOfDetail]).Value.GetValueOrDefault();
             var allowHoles = (EnumValueParameter<HolesPolicy>) parameters[ParameterNames.AllowHoles];
 
-            ParameterStatistics.SetEnumValue<HolesPolicy>(allowHoles, Context, StatisticsPropertyType.AllowHoles);
+            ParameterStatistics.SetEnumValue<HolesPolicy>(allowHoles, Name, StatisticsPropertyType.AllowHoles);
 
             var po = new TransformOptions();
-            po.InputDataSource = inputDataSource.Uri;
+            po.FeatureSource = inputDataSource.ToFeatureSource();
             po.UseSelection = useSelection;
-            po.StorageFormat = storageFormat;
-            po.StorageType = storageType;
-            po.StorageFields = storageFields;
-            po.GroupByFieldNames = groupByFieldNames;
-            po.LevelOfDetail = lod / 100.0;
-            po.AllowHoles = (allowHoles.Value == HolesPolicy.ALLOW_HOLES);
-            po.RepairGeometry = false;
+            po.WorkspacePath = storageFormat;
+            po.Name = storageType;
+            po.FeatureDatasetName = storageFields;
+            po.GroupFieldNames = groupByFieldNames;
+            po.Ratio = lod / 100.0;
+            po.IsClosed = (allowHoles.Value == HolesPolicy.ALLOW_HOLES);
+            po.IsReversed = false;
 
             await new AsyncFeatureEditor(po).ExecuteAsync(trackCancel);
         }
@@ -161,7 +161,7 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
             lod.Value = (double?) LevelOfDetail;
 
             var allowHoles = (EnumValueParameter<HolesPolicy>) Parameters[ParameterNames.AllowHoles];
-            allowHoles.Value = AllowHoles ? HolesPolicy.ALLOW_HOLES : HolesPolicy.DENY_HOLES;
+            allowHoles.Value = AllowHoles ? HolesPolicy.ALLOW_HOLES : HolesPolicy.PREVENT_HOLES;
         }
 
         private Task UpdateOutputFeatureClass()
@@ -169,10 +169,10 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
             var outputFeaturesParameter = Parameters[ParameterNames.OutputFeatures];
             var inputFeaturesParameter = Parameters[ParameterNames.InputFeatures];
 
-            return SimplifyPolygon.UpdateOutputFeatureClass(
-                Context,
-                inputFeaturesParameter,
+            return LayerSourceHelpers.DispatchAsync(
+                Name,
                 outputFeaturesParameter,
+                inputFeaturesParameter,
                 false,
                 false);
         }

@@ -28,7 +28,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
         {
             var datasetOptions = new DatasetOptions();
             datasetOptions.DatasetType = XtDatasetType.FeatureClass;
-            datasetOptions.SetGeometryTypes(new[] { GeometryType.Polygon, GeometryType.Polyline });
+            datasetOptions.GeometryTypes = new[] { GeometryType.Polygon, GeometryType.Polyline };
 
             var inputDataSourceParameter = new SourceItemList(Name,
                                                               nameof(ParameterNames.InputFeatures),
@@ -78,7 +78,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 				        result.AddError(ValidationMessages.InvalidOutput, ErrorSeverity.High);
 			        break;
 		        case nameof(ParameterNames.IdFieldName):
-			        result.ValidateField((FieldParameter)param,
+			        ParameterValidator.ValidateOidFields(result, (FieldParameter)param,
 			                             (IDataSourceCollection2)Parameters[nameof(ParameterNames.InputFeatures)],
 			                             (IDatasetSource)Parameters[nameof(ParameterNames.OutputFeatures)],
 			                             null,
@@ -95,7 +95,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                                        IToolMessages messages = null)
         {
             var inputDataSourceParameter = (SourceItemList)parameters[nameof(ParameterNames.InputFeatures)];
-            var datasource = EnterpriseDatasource.Create(inputDataSourceParameter);
+            var datasource = inputDataSourceParameter.FirstEntry;
 
             var useSelection = options?.Enabled == true || inputDataSourceParameter.UseSelection;
 
@@ -127,17 +127,17 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                                                           SoldeVik.TelroDor.Tools.Statistics.StatisticsPropertyType.AddInputIdField,
                                                           hasIdField);
 
-            var inputFeatureSource = EnterpriseDatasource.GetFeatureSource(datasource);
+            var inputFeatureSource = datasource.ToFeatureSource();
 
             var pointCreationOptions = new PointCreationOptions
             {
-                InputFeatureSource = inputFeatureSource,
+                FeatureSource = inputFeatureSource,
                 UseSelection = useSelection,
-                OutputWorkspace = outputWorkspace,
-                OutputFeatureClassName = outputFeatureClassName,
-                OutputFeatureDatasetName = outputFeatureDatasetName,
-                AddIdField = hasIdField,
-                IdFieldName = idFieldName,
+                WorkspacePath = outputWorkspace,
+                Name = outputFeatureClassName,
+                FeatureDatasetName = outputFeatureDatasetName,
+                AddSourceIdField = hasIdField,
+                SourceIdFieldName = idFieldName,
                 PointType = maxOffscreenDistance
             };
 
@@ -146,8 +146,8 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
 
             await QueuedTask.Run(() =>
             {
-                hasM = inputFeatureSource.HasM();
-                hasZ = inputFeatureSource.HasZ();
+                hasM = inputFeatureSource.HasMeasures();
+                hasZ = inputFeatureSource.GetHasZ();
             });
 
             var tool = new CreatePointFeatureTool(pointCreationOptions);

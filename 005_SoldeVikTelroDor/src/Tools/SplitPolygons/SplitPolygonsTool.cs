@@ -85,7 +85,7 @@ namespace SoldeVik.TelroDor.Tools.SplitPolygons
         {
             var outputParameter = InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decode("", 58632));
             var inputParameter = InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decode("", 58897));
-            return GeoprocessingRunner2.UpdateOutput(StatisticsKeyResolver.GetKey(this), inputParameter, outputParameter, false, false);
+            return LayerSourceHelpers.DispatchAsync(StatisticsKeyResolver.GetKey(this), outputParameter, inputParameter, false, false);
         }
 
         private Task UpdateBufferParameter()
@@ -117,10 +117,10 @@ namespace SoldeVik.TelroDor.Tools.SplitPolygons
             var paramName = InstanceHolder1339.GetName(param);
             if (paramName == StringResourceDecoder.Decode("", 62575))
             {
-                if (!await SelfHolder0683.IsCompatibleAsync(InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decode("", 61025)), param)
-                    || !await SelfHolder0683.IsCompatibleAsync(InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decode("", 63399)), param))
+                if (!await SelfHolder0683.CheckCompatibility(param, InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decode("", 61025)))
+                    || !await SelfHolder0683.CheckCompatibility(param, InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decode("", 63399))))
                 {
-                    StaticHolder057.AddMessage(result, SelfHolder0693.GetMessage(), ErrorSeverity.Unspecified);
+                    StaticHolder057.cwby(result, SelfHolder0693.GetMessage(), ErrorSeverity.Unspecified);
                 }
             }
             else if (paramName == StringResourceDecoder.Decode("", 61409))
@@ -138,19 +138,19 @@ namespace SoldeVik.TelroDor.Tools.SplitPolygons
             IToolMessages messages = null)
         {
             var inputDataSourceParameter = (SourceItemList)InstanceHolder1359.Find(parameters, StringResourceDecoder.Decode("", 60142));
-            var inputDataSource = InstanceHolder4628.CreateDataSource(inputDataSourceParameter);
-            var useInputSelection = (options != null && SelfHolder0783.UseSelection(options)) || DataSourceChecker.HasSelection(inputDataSourceParameter);
+            var inputDataSource = InstanceHolder4628.GetDataSource(inputDataSourceParameter);
+            var useInputSelection = (options != null && SelfHolder0783.GetUseSelection(options)) || DataSourceChecker.HasSelection(inputDataSourceParameter);
             if (useInputSelection)
             {
-                useInputSelection = await DataSourceNameReader.ConfirmSelectionAsync(inputDataSourceParameter);
+                useInputSelection = await DataSourceNameReader.CheckSelectionAsync(inputDataSourceParameter);
             }
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)InstanceHolder1359.Find(parameters, StringResourceDecoder.Decode("", 57521));
             await QueuedTask.Run(() =>
             {
-                DataSourceParameterSetter.Prepare(inputDataSourceParameter, StatisticsKeyResolver.GetKey(this));
+                DataSourceParameterSetter.Apply(inputDataSourceParameter, StatisticsKeyResolver.GetKey(this));
                 SelfHolder0313.ApplySelection(inputDataSourceParameter, StatisticsKeyResolver.GetKey(this), useInputSelection);
-                OutputParameterSetter.Prepare(outputFeatureClassParameter, StatisticsKeyResolver.GetKey(this));
+                OutputParameterSetter.Apply(outputFeatureClassParameter, StatisticsKeyResolver.GetKey(this));
             });
 
             string outputFeatureClassPath = SingletonHolder2818.GetCatalogPath(outputFeatureClassParameter);
@@ -167,28 +167,28 @@ namespace SoldeVik.TelroDor.Tools.SplitPolygons
             SingletonHolder43711.SetMethod(splitParameters, SplitPolygonsMethod.BY_FEATURE_LAYER);
 
             var divideByDataSourceParameter = (SourceItemList)InstanceHolder1359.Find(parameters, StringResourceDecoder.Decode("", 62919));
-            if (!DataSourceEmptyChecker.IsEmpty(divideByDataSourceParameter))
+            if (!DataSourceEmptyChecker.cunu(divideByDataSourceParameter))
             {
-                var divideByDataSource = InstanceHolder4628.CreateDataSource(divideByDataSourceParameter);
-                var useDivideBySelection = (options != null && SelfHolder0783.UseSelection(options)) || DataSourceChecker.HasSelection(divideByDataSourceParameter);
+                var divideByDataSource = InstanceHolder4628.GetDataSource(divideByDataSourceParameter);
+                var useDivideBySelection = (options != null && SelfHolder0783.GetUseSelection(options)) || DataSourceChecker.HasSelection(divideByDataSourceParameter);
                 if (useDivideBySelection)
                 {
-                    useDivideBySelection = await DataSourceNameReader.ConfirmSelectionAsync(divideByDataSourceParameter);
+                    useDivideBySelection = await DataSourceNameReader.CheckSelectionAsync(divideByDataSourceParameter);
                 }
 
                 SingletonHolder35712.SetSplitFeatureSource(splitParameters, SelfHolder0333.GetFeatureSource(divideByDataSource));
                 SingletonHolder35812.SetUseSplitSelection(splitParameters, useDivideBySelection);
                 await QueuedTask.Run(() =>
                 {
-                    SingletonHolder34612.Prepare(divideByDataSourceParameter, StatisticsKeyResolver.GetKey(this));
-                    SingletonHolder34712.ApplySelection(divideByDataSourceParameter, StatisticsKeyResolver.GetKey(this), useInputSelection);
+                    ParameterStatistics.SetSplitDatastoreType(divideByDataSourceParameter, StatisticsKeyResolver.GetKey(this));
+                    ParameterStatistics.SetSplitRowsCount(divideByDataSourceParameter, StatisticsKeyResolver.GetKey(this), useInputSelection);
                 });
             }
 
             var idFieldParameter = (FieldParameter)InstanceHolder1359.Find(parameters, StringResourceDecoder.Decode("", 59094));
-            string idFieldName = StaticHolder2792.GetFieldName(idFieldParameter);
-            var addInputIdField = InstanceHolder0959.IsChecked(idFieldParameter) && !Slot260.IsBlank(idFieldName);
-            SingletonHolder2475.SetData(StatisticsKeyResolver.GetKey(this), StatisticsPropertyType.AddInputIdField, addInputIdField);
+            string idFieldName = StaticHolder2792.czsm(idFieldParameter);
+            var addInputIdField = InstanceHolder0959.ctes(idFieldParameter) && !Slot260.cpca(idFieldName);
+            SingletonHolder2475.SetStatistic(StatisticsKeyResolver.GetKey(this), StatisticsPropertyType.AddInputIdField, addInputIdField);
             SelfHolder0513.SetAddInputIdField(splitParameters, addInputIdField);
             SelfHolder0523.SetInputIdFieldName(splitParameters, SingletonHolder43811.GetAddInputIdField(splitParameters) ? idFieldName : string.Empty);
 
@@ -198,7 +198,7 @@ namespace SoldeVik.TelroDor.Tools.SplitPolygons
             ParameterStatistics.SetEnumValue(bufferTypeParameter, StatisticsKeyResolver.GetKey(this), StatisticsPropertyType.Buffer);
 
             var bufferValueParameter = (LinearUnitParameter)InstanceHolder1359.Find(parameters, StringResourceDecoder.Decode("", 60707));
-            if (!DataSourceEmptyChecker.IsEmpty(bufferValueParameter))
+            if (!DataSourceEmptyChecker.cunu(bufferValueParameter))
             {
                 if (ExtentQueryHelper.GetValue(bufferValueParameter).HasValue)
                 {
@@ -208,17 +208,17 @@ namespace SoldeVik.TelroDor.Tools.SplitPolygons
             }
 
             var bufferFieldParameter = (FieldSelector)InstanceHolder1359.Find(parameters, StringResourceDecoder.Decode("", 57806));
-            SingletonHolder44011.SetBufferField(splitParameters, DataSourceEmptyChecker.IsEmpty(bufferFieldParameter) ? string.Empty : FieldNameReader2.GetFieldName(bufferFieldParameter));
+            SingletonHolder44011.SetBufferField(splitParameters, DataSourceEmptyChecker.cunu(bufferFieldParameter) ? string.Empty : FieldNameReader2.GetFieldName(bufferFieldParameter));
 
             var operation = SingletonHolder44111.CreateOperation(splitParameters);
-            SingletonHolder44211.SetInputFlag(operation, await QueuedTask.Run(() => SelfHolder0763.Test(inputFeatureSource)));
-            SingletonHolder44311.SetSplitFlag(operation, await QueuedTask.Run(() => SelfHolder0753.Test(inputFeatureSource)));
+            SingletonHolder44211.SetInputFlag(operation, await QueuedTask.Run(() => SelfHolder0763.HasZ(inputFeatureSource)));
+            SingletonHolder44311.SetSplitFlag(operation, await QueuedTask.Run(() => SelfHolder0753.HasM(inputFeatureSource)));
             await SingletonHolder44411.RunAsync(operation, trackCancel);
         }
 
         public override void SaveParametersState()
         {
-            SelfHolder0213.SaveState(this);
+            base.SaveParametersState();
 
             var bufferTypeParameter = (EnumValueParameter<BufferType>)InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decode("", 60852));
             BufferType = bufferTypeParameter.Value;
@@ -238,13 +238,13 @@ namespace SoldeVik.TelroDor.Tools.SplitPolygons
             }
 
             var idField = (FieldParameter)InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decode("", 61746));
-            SelfHolder0233.SetEnabled(IdField, InstanceHolder0959.IsChecked(idField));
-            SelfHolder0243.SetFieldName(IdField, StaticHolder2792.GetFieldName(idField));
+            SelfHolder0233.SetEnabled(IdField, InstanceHolder0959.ctes(idField));
+            SelfHolder0243.SetFieldName(IdField, StaticHolder2792.czsm(idField));
         }
 
         public override void LoadParametersState()
         {
-            SelfHolder0253.LoadState(this);
+            base.LoadParametersState();
 
             var bufferTypeParameter = (EnumValueParameter<BufferType>)InstanceHolder1359.Find(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decode("", 58449));
             BufferType selectedBufferType = BufferType;
