@@ -132,8 +132,8 @@ namespace SoldeVik.TelroDor.Internal
         internal static NameValidationResult ValidateGeodatabaseName(Geodatabase geodatabase, string name, int reservedLength = 0)
         {
             NameValidationResult validation = NameValidationResult.Create(name);
-            FieldTypeProfile profile = geodatabase.GetFieldTypeProfile();
-            HashSet<char> invalidCharacters = profile.GetInvalidCharacters().ToHashSet();
+            FieldTypeProfile profile = FieldTypeProfile.FromGeodatabase(geodatabase);
+            HashSet<char> invalidCharacters = profile.InvalidCharacters.ToHashSet();
             if (name.Length > 0)
             {
                 if (invalidCharacters.Contains(name[0]))
@@ -142,8 +142,8 @@ namespace SoldeVik.TelroDor.Internal
                     name = "_" + name;
                 }
             }
-            StringComparer comparer = ((!profile.IsCaseSensitive()) ? StringComparer.InvariantCultureIgnoreCase : StringComparer.InvariantCulture);
-            if (profile.GetInvalidWords().Contains(name, comparer))
+            StringComparer comparer = ((!profile.IsCaseSensitive) ? StringComparer.InvariantCultureIgnoreCase : StringComparer.InvariantCulture);
+            if (profile.ReservedWords.Contains(name, comparer))
             {
                 if (validation.IsValid)
                 {
@@ -151,7 +151,7 @@ namespace SoldeVik.TelroDor.Internal
                 }
                 name = "_" + name;
             }
-            IEnumerable<char> regexCharacters = profile.GetRegexCharacters();
+            IEnumerable<char> regexCharacters = profile.AllowedChars ?? Array.Empty<char>();
             Regex regex = ((!regexCharacters.Any()) ? null : new Regex("[^" + string.Join(string.Empty, regexCharacters.Select((char s) => (s == ']' || s == '-') ? "\\" + s : Regex.Escape(s.ToString()))) + "]", RegexOptions.IgnoreCase));
             if (regex != null && regex.IsMatch(name))
             {
@@ -161,7 +161,7 @@ namespace SoldeVik.TelroDor.Internal
                 }
                 name = regex.Replace(name, "_");
             }
-            int? maxSize = profile.GetMaxSize();
+            int? maxSize = profile.MaxFieldNameLength;
             int maxLength = maxSize.GetValueOrDefault(int.MaxValue) - reservedLength;
             if (name.Length <= 0 || name.Length > maxLength)
             {
