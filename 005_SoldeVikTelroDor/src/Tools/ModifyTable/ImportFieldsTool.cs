@@ -20,8 +20,8 @@ public sealed class ImportFieldsTool : ToolBase
         public const string Fields = "fields";
     }
 
-    public SourceItemList InputDatasetParameter => (SourceItemList) Parameters.Get(ParameterNames.InputDataset);
-    public FieldListParameter FieldsParameter => (FieldListParameter)Parameters.Get(ParameterNames.Fields);
+    public SourceItemList InputDatasetParameter => (SourceItemList) Parameters[ParameterNames.InputDataset];
+    public FieldListParameter FieldsParameter => (FieldListParameter)Parameters[ParameterNames.Fields];
     public FieldDescriptorEx[] Fields { get; private set; }
 
     public override bool AddToHistory => false;
@@ -29,14 +29,13 @@ public sealed class ImportFieldsTool : ToolBase
     public override IParameterCollection ConstructParameters()
     {
         FieldListParameter fieldsParameter = default;
-        var connection = GetConnectionWorkspace();
+        var connection = Name;
 
         var workspaceOptions = new DatasetOptions();
         workspaceOptions.DatasetType = XtDatasetType.FeatureClass | XtDatasetType.Table;
         var inputDatsetParamater = new SourceItemList(connection, ParameterNames.InputDataset, workspaceOptions, ParameterType.Required, false);
         fieldsParameter = new FieldListParameter(connection, ParameterNames.Fields, ParameterType.Required);
-        fieldsParameter.Filter = new FieldFilter();
-        fieldsParameter.Value = inputDatsetParamater;
+        fieldsParameter.AddHostParameter(inputDatsetParamater);
         
         var arguments = new NamedItemCollection() {
             inputDatsetParamater,
@@ -50,11 +49,11 @@ public sealed class ImportFieldsTool : ToolBase
     }
 
     public async override Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = default, OptionSet options = default, IToolMessages messages = default) {
-        var fields = FieldsParameter.Values.Cast<FieldDescriptorEx>().ToArray();
-        var geometryField = fields.FirstOrDefault(x => x.FieldType == FieldType.Geometry);
+        var fields = FieldsParameter.SelectedFields.Cast<FieldDescriptorEx>().ToArray();
+        var geometryField = fields.FirstOrDefault(x => x.Type == FieldType.Geometry);
         if (geometryField != null) {
             var geometryDescriptor = await VectorFormats.GetGeometryDescriptor(InputDatasetParameter.FirstEntry);
-            geometryField.GeometryDescriptor = geometryDescriptor;
+            geometryField.GeometryDef = geometryDescriptor;
         }
 
         Fields = fields;
