@@ -462,11 +462,14 @@ namespace SoldeVik.TelroDor.Tools.Statistics
                     if (dataset is RasterBand rasterBand)
                         return rasterBand.ToSingleSequence();
                     if (dataset is RasterDataset rasterDataset)
-                        return rasterDataset.GetRasterBands();
+                        return Enumerable.Range(0, rasterDataset.GetBandCount()).Select(rasterDataset.GetBand);
                     return Enumerable.Empty<RasterBand>();
                 }
                 if (x is RasterSource rasterSource)
-                    return rasterSource.Value.SmartCast<BasicRasterLayer>().GetRaster().GetRasterBands();
+                {
+                    var raster = ((BasicRasterLayer)rasterSource.Layer).GetRaster();
+                    return Enumerable.Range(0, raster.GetBandCount()).Select(raster.GetBand);
+                }
                 return Enumerable.Empty<RasterBand>();
             });
             ParameterStatistics.SetRasterSize(componentName, rasterBands, StatisticsPropertyType.RasterWidth,
