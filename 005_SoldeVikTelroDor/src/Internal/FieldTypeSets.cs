@@ -61,7 +61,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public static FieldType ToFieldType(DataSource dataSource)
         {
-            return dataSource.UsesBigInteger() ? FieldType.BigInteger : FieldType.Integer;
+            return FieldMetadataReader.dria(dataSource.Fields.FirstOrDefault(f => f.FieldType == SoldeVik.TelroDor.Objects.Data.FieldType.OID)) ? FieldType.BigInteger : FieldType.Integer;
         }
 
         public static int FindField(this Table table, string fieldName)
