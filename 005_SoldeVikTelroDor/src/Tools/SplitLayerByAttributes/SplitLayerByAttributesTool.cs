@@ -224,7 +224,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
                 {
                     var field = fields[0];
                     foreach (var value in GetValues(featureSource, useSelection, field.Name))
-                        names.Add(Utils.ValueToString(value, field));
+                        names.Add(SplitByAttributes.FormatValue(value, field));
                 }
                 else
                 {
@@ -234,12 +234,12 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
                 return names;
             });
 
-            var inputPath = await inDataSource.GetPathAsync();
+            var inputPath = await inDataSource.GetTextAsync();
             var prefix = string.IsNullOrEmpty(template) ? string.Empty : template + TemplatePartsSplitter;
 
             await QueuedTask.Run(() =>
             {
-                var storagePath = storageDataSource.Path;
+                var storagePath = storageDataSource.DataSourcePath;
                 var ext = datastore is FileSystemDatastore ? Utils.ShapefileExtension : "";
                 foreach (var datasetName in postfixes.Select(x => prefix + x + ext))
                 {
@@ -249,13 +249,13 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
                         continue;
                     }
 
-                    var log = Utils.ValidateDatasetPath(Path.Combine(storagePath, datasetName));
+                    var log = ParameterValidator.ResolveDatastorePath(Path.Combine(storagePath, datasetName));
                     if (log.HasErrors)
                         foreach (var error in log.Errors)
                             result.AddError(datasetName + Utils.MessageSeparator + error, ErrorSeverity.Unspecified);
                     if (log.HasWarnings)
                         foreach (var warning in log.Warnings)
-                            result.AddWarning(datasetName + Utils.MessageSeparator + warning, WarningLevel.Default);
+                            result.AddWarning(datasetName + Utils.MessageSeparator + warning, WarningLevel.Unspecified);
                 }
             });
 
@@ -264,11 +264,11 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
 
         private static bool ValidateInputNotOutput(string inputPath, IDataSource outputStorage, string datasetName)
         {
-            var storagePath = outputStorage.ToPath();
+            var storagePath = ((DatastoreSource)outputStorage).DataSourcePath;
             var datastore = ((DatastoreSource)outputStorage).GetDatastore();
             if (datastore is Geodatabase geodatabase)
                 storagePath = geodatabase.GetPath().LocalPath;
-            return string.Compare(Utils.NormalizePath(inputPath), Path.Combine(storagePath, datasetName),
+            return string.Compare(PathUtilities.NormalizePath(inputPath), Path.Combine(storagePath, datasetName),
                 StringComparison.InvariantCultureIgnoreCase) != 0;
         }
 
@@ -284,7 +284,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
 
             var outputStorageParam = (SourceItemList)parameters[ParameterNames.OutputStorage];
             var outputStorage = outputStorageParam.FirstEntry;
-            var outputPath = outputStorage == null ? null : outputStorage.ToPath();
+            var outputPath = (outputStorage as DatastoreSource)?.DataSourcePath;
 
             await QueuedTask.Run(() =>
             {
