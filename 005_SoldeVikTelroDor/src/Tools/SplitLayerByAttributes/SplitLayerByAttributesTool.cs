@@ -224,7 +224,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
                 {
                     var field = fields[0];
                     foreach (var value in GetValues(featureSource, useSelection, field.Name))
-                        names.Add(SplitByAttributes.FormatValue(value, field));
+                        names.Add(SqlValueFormatter.FormatValue(value, field));
                 }
                 else
                 {
