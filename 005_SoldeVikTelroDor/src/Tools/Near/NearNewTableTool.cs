@@ -23,28 +23,28 @@ internal sealed class NearNewTableTool : NearBaseTool
     public override IParameterCollection FilterParameters(IParameterCollection parameters)
     {
         var outputParameters = new NamedItemCollection();
-        outputParameters.Add(GetParameter(parameters, NearParameterName._IN_FEATURES));
-        outputParameters.Add(GetParameter(parameters, NearParameterName._OUTPUT_TABLE_PATH));
-        outputParameters.Add(GetParameter(parameters, NearParameterName._CANDIDATE_FEATURES));
-        outputParameters.Add(GetParameter(parameters, NearParameterName._SEARCH_RADIUS));
-        outputParameters.Add(GetParameter(parameters, NearParameterName._METHOD));
-        outputParameters.Add(GetParameter(parameters, NearParameterName._CLOSEST_COUNT));
-        outputParameters.Add(GetParameter(parameters, NearParameterName._DISTANCE_UNIT));
-        outputParameters.Add(GetParameter(parameters, NearParameterName._EXT_PROPERTIES));
+        outputParameters.Add(parameters[NearParameterName._IN_FEATURES]);
+        outputParameters.Add(parameters[NearParameterName._OUTPUT_TABLE_PATH]);
+        outputParameters.Add(parameters[NearParameterName._CANDIDATE_FEATURES]);
+        outputParameters.Add(parameters[NearParameterName._SEARCH_RADIUS]);
+        outputParameters.Add(parameters[NearParameterName._METHOD]);
+        outputParameters.Add(parameters[NearParameterName._CLOSEST_COUNT]);
+        outputParameters.Add(parameters[NearParameterName._DISTANCE_UNIT]);
+        outputParameters.Add(parameters[NearParameterName._EXT_PROPERTIES]);
         return outputParameters;
     }
 
     protected override async Task<IMessageLog> ValidateParameterInternal(
         IMessageLog result, IParameter param)
     {
-        switch (Utils.GetParameterNameFromParameter(param))
+        switch (param.Name)
         {
             case NearParameterName._OUTPUT_TABLE_PATH:
             {
-                if (!await GetParameter(GetToolInfo().Parameters, NearParameterName._IN_FEATURES).IsDifferentFromAsync(param) ||
-                    !await GetParameter(GetToolInfo().Parameters, NearParameterName._CANDIDATE_FEATURES).IsDifferentFromAsync(param))
+                if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[NearParameterName._IN_FEATURES], param) ||
+                    !await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[NearParameterName._CANDIDATE_FEATURES], param))
                 {
-                    result.AddError(Resources.OutputSameAsInput, ErrorSeverity.High);
+                    result.AddError(Properties.Resources.OutputSameAsInput, ErrorSeverity.High);
                 }
 
                 break;
@@ -56,10 +56,10 @@ internal sealed class NearNewTableTool : NearBaseTool
                 if (extPropsDict != null && extPropsDict.Count != 0)
                 {
                     var outputTableParameter =
-                        (OutputFileParameter2) GetParameter(GetToolInfo().Parameters, NearParameterName._OUTPUT_TABLE_PATH);
-                    if (!outputTableParameter.IsEmpty)
+                        (OutputFileParameter2) Parameters[NearParameterName._OUTPUT_TABLE_PATH];
+                    if (!outputTableParameter.IsEmpty2)
                     {
-                        var fieldTypeProfile = FieldTypeProfile.FromWorkspace(outputTableParameter.Workspace);
+                        var fieldTypeProfile = FieldTypeProfile.FromWorkspace(outputTableParameter.TargetPath);
                         if (fieldTypeProfile != null)
                         {
                             return ParameterValidator.CreateFieldCollection(extendedProperties, fieldTypeProfile, null,
@@ -80,43 +80,43 @@ internal sealed class NearNewTableTool : NearBaseTool
     public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null,
         OptionSet options = null, IToolMessages messages = null) 
     {
-        var inFeaturesParameter = (SourceItemList) GetParameter(parameters, NearParameterName._IN_FEATURES);
-        var useInputLayerSelection = inFeaturesParameter.HasDataSources ? await inFeaturesParameter.HasSelectionAsync() : false;
-        var outputTableParameter = (OutputFileParameter2) GetParameter(parameters, NearParameterName._OUTPUT_TABLE_PATH);
+        var inFeaturesParameter = (SourceItemList) parameters[NearParameterName._IN_FEATURES];
+        var useInputLayerSelection = !inFeaturesParameter.IsEmpty2 && await inFeaturesParameter.HasSelection.GetValueAsync();
+        var outputTableParameter = (OutputFileParameter2) parameters[NearParameterName._OUTPUT_TABLE_PATH];
         var candidateFeaturesParameter =
-            (SourceItemList) GetParameter(parameters, NearParameterName._CANDIDATE_FEATURES);
-        var useCandidateLayersSelection = candidateFeaturesParameter.HasDataSources ? await candidateFeaturesParameter.HasSelectionAsync() : false;
-        ParameterStatistics.SetValue(NearParameterName.OUTPUT_TYPE, StatisticsPropertyType.OutputType,
+            (SourceItemList) parameters[NearParameterName._CANDIDATE_FEATURES];
+        var useCandidateLayersSelection = !candidateFeaturesParameter.IsEmpty2 && await candidateFeaturesParameter.HasSelection.GetValueAsync();
+        StatisticsManager.SetValue(Name, StatisticsPropertyType.OutputType,
             NearOutputType.CREATE_NEW_TABLE);
-        var method = (EnumValueParameter<NearMethodType>)GetParameter(parameters, NearParameterName._METHOD);
-        var distanceUnits = (EnumValueParameter<Units>)GetParameter(parameters, NearParameterName._DISTANCE_UNIT);
-        var extendedProperties = (EnumChoiceParameter<NearParameter>)GetParameter(parameters, NearParameterName._EXT_PROPERTIES);
+        var method = (EnumValueParameter<NearMethodType>)parameters[NearParameterName._METHOD];
+        var distanceUnits = (EnumValueParameter<Units>)parameters[NearParameterName._DISTANCE_UNIT];
+        var extendedProperties = (EnumChoiceParameter<NearParameter>)parameters[NearParameterName._EXT_PROPERTIES];
         var extPropsDict = extendedProperties.DisplayNames;
-        var closestCount = (IntValueParameter)GetParameter(parameters, NearParameterName._CLOSEST_COUNT);
+        var closestCount = (IntValueParameter)parameters[NearParameterName._CLOSEST_COUNT];
         var limitClosestCount = closestCount.Value is not null ? (int?)((int)closestCount.Value) : null;
-        var searchRadius = (LinearUnitParameter)GetParameter(parameters, NearParameterName._SEARCH_RADIUS);
+        var searchRadius = (LinearUnitParameter)parameters[NearParameterName._SEARCH_RADIUS];
         var limitSearchRadius = (double)searchRadius.Value;
 
         await QueuedTask.Run(() =>
         {
-            ParameterStatistics.SetInputData(inFeaturesParameter, NearParameterName.OUTPUT_TYPE);
-            ParameterStatistics.SetUseSelection(inFeaturesParameter, NearParameterName.OUTPUT_TYPE, useInputLayerSelection);
-            ParameterStatistics.SetCandidateData(candidateFeaturesParameter, NearParameterName.OUTPUT_TYPE);
-            ParameterStatistics.SetUseSelection(candidateFeaturesParameter, NearParameterName.OUTPUT_TYPE, useCandidateLayersSelection);
-            ParameterStatistics.SetOutputData(outputTableParameter, NearParameterName.OUTPUT_TYPE);
+            ParameterStatistics.SetInputDatastoreType(inFeaturesParameter, Name);
+            ParameterStatistics.SetInputRowsCount(inFeaturesParameter, Name, useInputLayerSelection);
+            ParameterStatistics.SetCandidateDatastoreType(candidateFeaturesParameter, Name);
+            ParameterStatistics.SetCandidateRowsCount(candidateFeaturesParameter, Name, useCandidateLayersSelection);
+            ParameterStatistics.SetOutputDatastoreType(outputTableParameter, Name);
         });
 
-        var candidateSources = candidateFeaturesParameter.DataSources.Select(d => new FeatureSource(d)).ToArray();
+        var candidateSources = candidateFeaturesParameter.Entries.Select(d => d.ToFeatureSource()).ToArray();
         var candidateGeometryTypes = await QueuedTask.Run(() =>
-            candidateSources.Select(l => ClassDefinitionFactory.GetGeometryType(l.GetDefinition())).ToArray());
+            candidateSources.Select(l => l.GetGeometryType()).ToArray());
         var candidateTypes = string.Join(string.Empty, candidateGeometryTypes);
-        ParameterStatistics.SetValue(NearParameterName.OUTPUT_TYPE, StatisticsPropertyType.CandidateDataGeometryType, candidateTypes);
-        ParameterStatistics.SetEnumValue(method, NearParameterName.OUTPUT_TYPE, StatisticsPropertyType.Method);
-        ParameterStatistics.SetEnumValue(distanceUnits, NearParameterName.OUTPUT_TYPE, StatisticsPropertyType.DistanceUnits);
-        ParameterStatistics.SetSelectedParameters(extendedProperties, NearParameterName.OUTPUT_TYPE, NearBaseTool.ParametersProperties);
-        ParameterStatistics.SetValue(NearParameterName.OUTPUT_TYPE, limitClosestCount ?? int.MaxValue, 1, StatisticsPropertyType.FeaturesMaxCount);
-        ParameterStatistics.SetValue(NearParameterName.OUTPUT_TYPE, limitSearchRadius, 0, StatisticsPropertyType.Radius);
-        ParameterStatistics.SetValue(NearParameterName.OUTPUT_TYPE, StatisticsPropertyType.RadiusUnits, searchRadius.SelectedUnits);
+        StatisticsManager.SetValue(Name, StatisticsPropertyType.CandidateDataGeometryType, candidateTypes);
+        ParameterStatistics.SetEnumValue(method, Name, StatisticsPropertyType.Method);
+        ParameterStatistics.SetEnumValue(distanceUnits, Name, StatisticsPropertyType.DistanceUnits);
+        ParameterStatistics.SetSelectedParameters(extendedProperties, Name, NearBaseTool.ParametersProperties);
+        ParameterStatistics.SetValuePosition(Name, limitClosestCount ?? int.MaxValue, 1, StatisticsPropertyType.FeaturesMaxCount);
+        ParameterStatistics.SetValuePosition(Name, limitSearchRadius, 0, StatisticsPropertyType.Radius);
+        StatisticsManager.SetValue(Name, StatisticsPropertyType.RadiusUnits, searchRadius.SelectedUnits);
 
         var exportOptions = new ExportOptions
         {
@@ -125,46 +125,46 @@ internal sealed class NearNewTableTool : NearBaseTool
             FeaturesMaxCount = limitClosestCount,
             SearchRadius = searchRadius.ToMeters(),
             SearchRadiusUnits = searchRadius.SelectedUnits,
-            DistanceInclude = NearParameter.DISTANCE.GetValue(extPropsDict),
-            DistanceRule = NearParameter.DISTANCE.GetRule(extPropsDict),
-            Method = method.Value == NearMethodType.GEODESIC ? LengthMeasurementType.GEODETIC : LengthMeasurementType.PLANAR,
+            DistanceInclude = GetAddParameter(NearParameter.DISTANCE, extPropsDict),
+            DistanceRule = GetParameterFieldName(NearParameter.DISTANCE, extPropsDict),
+            Method = method.Value == NearMethodType.GEODESIC ? LengthMeasurementType.Geodesic : LengthMeasurementType.Planar,
             DistanceUnits = distanceUnits.Value,
-            FidInclude = NearParameter.FID.GetValue(extPropsDict),
-            FidRule = NearParameter.FID.GetRule(extPropsDict),
-            DatasetPathInclude = NearParameter.DATASET_PATH.GetValue(extPropsDict),
-            DatasetPathRule = NearParameter.DATASET_PATH.GetRule(extPropsDict),
-            PointXInclude = NearParameter.POINT_X.GetValue(extPropsDict),
-            PointXRule = NearParameter.POINT_X.GetRule(extPropsDict),
-            PointYInclude = NearParameter.POINT_Y.GetValue(extPropsDict),
-            PointYRule = NearParameter.POINT_Y.GetRule(extPropsDict),
-            AngleInclude = NearParameter.ANGLE.GetValue(extPropsDict),
-            AngleRule = NearParameter.ANGLE.GetRule(extPropsDict),
-            DistanceAlongInclude = NearParameter.DISTANCE_ALONG.GetValue(extPropsDict),
-            DistanceAlongRule = NearParameter.DISTANCE_ALONG.GetRule(extPropsDict),
-            LineSideInclude = NearParameter.LINE_SIDE.GetValue(extPropsDict),
-            LineSideRule = NearParameter.LINE_SIDE.GetRule(extPropsDict),
-            InputIdInclude = NearParameter.INPUT_ID.GetValue(extPropsDict),
-            InputIdRule = NearParameter.INPUT_ID.GetRule(extPropsDict),
-            InputXInclude = NearParameter.INPUT_X.GetValue(extPropsDict),
-            InputXRule = NearParameter.INPUT_X.GetRule(extPropsDict),
-            InputYInclude = NearParameter.INPUT_Y.GetValue(extPropsDict),
-            InputYRule = NearParameter.INPUT_Y.GetRule(extPropsDict)
+            FidInclude = GetAddParameter(NearParameter.FID, extPropsDict),
+            FidRule = GetParameterFieldName(NearParameter.FID, extPropsDict),
+            DatasetPathInclude = GetAddParameter(NearParameter.DATASET_PATH, extPropsDict),
+            DatasetPathRule = GetParameterFieldName(NearParameter.DATASET_PATH, extPropsDict),
+            PointXInclude = GetAddParameter(NearParameter.POINT_X, extPropsDict),
+            PointXRule = GetParameterFieldName(NearParameter.POINT_X, extPropsDict),
+            PointYInclude = GetAddParameter(NearParameter.POINT_Y, extPropsDict),
+            PointYRule = GetParameterFieldName(NearParameter.POINT_Y, extPropsDict),
+            AngleInclude = GetAddParameter(NearParameter.ANGLE, extPropsDict),
+            AngleRule = GetParameterFieldName(NearParameter.ANGLE, extPropsDict),
+            DistanceAlongInclude = GetAddParameter(NearParameter.DISTANCE_ALONG, extPropsDict),
+            DistanceAlongRule = GetParameterFieldName(NearParameter.DISTANCE_ALONG, extPropsDict),
+            LineSideInclude = GetAddParameter(NearParameter.LINE_SIDE, extPropsDict),
+            LineSideRule = GetParameterFieldName(NearParameter.LINE_SIDE, extPropsDict),
+            InputIdInclude = GetAddParameter(NearParameter.INPUT_ID, extPropsDict),
+            InputIdRule = GetParameterFieldName(NearParameter.INPUT_ID, extPropsDict),
+            InputXInclude = GetAddParameter(NearParameter.INPUT_X, extPropsDict),
+            InputXRule = GetParameterFieldName(NearParameter.INPUT_X, extPropsDict),
+            InputYInclude = GetAddParameter(NearParameter.INPUT_Y, extPropsDict),
+            InputYRule = GetParameterFieldName(NearParameter.INPUT_Y, extPropsDict)
         };
 
         var processingContext = new AlignmentParameters
         {
-            InputSource = new FeatureSource(inFeaturesParameter.DataSource),
+            InputSource = inFeaturesParameter.FirstEntry.ToFeatureSource(),
             UseInputLayerSelection = useInputLayerSelection,
             CandidateSources = candidateSources,
             UseCandidateLayersSelection = useCandidateLayersSelection,
-            OutputWorkspace = outputTableParameter.Workspace,
-            OutputTableName = outputTableParameter.TableName,
+            OutputWorkspace = outputTableParameter.TargetPath,
+            OutputTableName = outputTableParameter.DatasetName,
             Options = exportOptions
         };
 
         var tool = new SpatialTableImporter(processingContext);
-        await tool.Execute(trackCancel);
-        if (messages != null && tool.Cancelled)
+        await tool.StartImportAsync(trackCancel);
+        if (messages != null && tool.IsBusy)
         {
             messages.AddMessage(Resources.OperationCancelled);
         }

@@ -41,9 +41,9 @@ internal sealed class NearSpiderDiagramTool : NearBaseTool
         switch (param.Name)
         {
             case NearParameterName._OUTPUT_FEATURE_CLASS:
-                if (!await Parameters[NearParameterName._IN_FEATURES].IsDifferentFromAsync(param)
-                    || !await Parameters[NearParameterName._CANDIDATE_FEATURES].IsDifferentFromAsync(param))
-                    result.AddError(InvalidOutputFeatureClass, ErrorSeverity.High);
+                if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[NearParameterName._IN_FEATURES], param)
+                    || !await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[NearParameterName._CANDIDATE_FEATURES], param))
+                    result.AddError(Properties.Resources.InvalidOutputFeatureClass, ErrorSeverity.High);
                 break;
 
             case NearParameterName._EXT_PROPERTIES:
@@ -52,7 +52,7 @@ internal sealed class NearSpiderDiagramTool : NearBaseTool
                 if (selectedFields == null || selectedFields.Count == 0) break;
                 var outputParam = (OutputFeatureClassParameter)Parameters[NearParameterName._OUTPUT_FEATURE_CLASS];
                 if (outputParam.IsEmpty2) break;
-                var fieldTypeProfile = outputParam.GetWorkspaceKind().GetFieldTypeProfile();
+                var fieldTypeProfile = FieldTypeProfile.FromOutput(outputParam.Location);
                 if (fieldTypeProfile == null) break;
                 return ParameterValidator.CreateFieldCollection<NearParameter>(nearFieldsParam, fieldTypeProfile, null, ValidationDatasetType.FeatureClass, null);
         }
@@ -63,11 +63,11 @@ internal sealed class NearSpiderDiagramTool : NearBaseTool
     public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
     {
         var inFeaturesParameter = (SourceItemList)parameters[NearParameterName._IN_FEATURES];
-        var useInputLayerSelection = inFeaturesParameter != null && await inFeaturesParameter.IsSelectionActiveAsync();
+        var useInputLayerSelection = inFeaturesParameter != null && await inFeaturesParameter.HasSelection.GetValueAsync();
         var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[NearParameterName._OUTPUT_FEATURE_CLASS];
         var candidateFeaturesParameter = (SourceItemList)parameters[NearParameterName._CANDIDATE_FEATURES];
-        var useCandidateLayersSelection = candidateFeaturesParameter != null && await candidateFeaturesParameter.IsSelectionActiveAsync();
-        ParameterStatistics.SetValue(StatisticsGroupsType.GENERAL, StatisticsPropertyType.OutputType, NearOutputType.CREATE_SPIDER_DIAGRAM);
+        var useCandidateLayersSelection = candidateFeaturesParameter != null && await candidateFeaturesParameter.HasSelection.GetValueAsync();
+        StatisticsManager.SetValue(Name, StatisticsPropertyType.OutputType, NearOutputType.CREATE_SPIDER_DIAGRAM);
         var methodType = (EnumValueParameter<NearMethodType>)parameters[NearParameterName._METHOD];
         var distanceUnits = (EnumValueParameter<Units>)parameters[NearParameterName._DISTANCE_UNIT];
         var searchRadiusParam = (EnumChoiceParameter<NearParameter>)parameters[NearParameterName._EXT_PROPERTIES];
@@ -79,63 +79,63 @@ internal sealed class NearSpiderDiagramTool : NearBaseTool
 
         await QueuedTask.Run(() =>
         {
-            inFeaturesParameter.Prepare(Constants.TOOL_NEAR_SPIDER_DIAGRAM);
-            inFeaturesParameter.PrepareSelection(Constants.TOOL_NEAR_SPIDER_DIAGRAM, useInputLayerSelection);
-            candidateFeaturesParameter.Prepare(Constants.TOOL_NEAR_SPIDER_DIAGRAM);
-            candidateFeaturesParameter.PrepareSelection(Constants.TOOL_NEAR_SPIDER_DIAGRAM, useCandidateLayersSelection);
-            outputFeatureClassParameter.Prepare(Constants.TOOL_NEAR_SPIDER_DIAGRAM);
+            ParameterStatistics.SetInputDatastoreType(inFeaturesParameter, Name);
+            ParameterStatistics.SetInputRowsCount(inFeaturesParameter, Name, useInputLayerSelection);
+            ParameterStatistics.SetCandidateDatastoreType(candidateFeaturesParameter, Name);
+            ParameterStatistics.SetCandidateRowsCount(candidateFeaturesParameter, Name, useCandidateLayersSelection);
+            ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
         });
 
-        var candidateSources = candidateFeaturesParameter.Values.Select(d => d.GetDataSource()).ToArray();
-        var candidateGeometries = await QueuedTask.Run(() => candidateSources.Select(l => l.GetDefinition().GetGeometryType()).ToArray());
-        ParameterStatistics.SetValue(StatisticsGroupsType.GENERAL, StatisticsPropertyType.CandidateDataGeometryType, string.Join(string.Empty, candidateGeometries));
-        ParameterStatistics.SetEnumValue(methodType, StatisticsGroupsType.GENERAL, StatisticsPropertyType.Method);
-        ParameterStatistics.SetEnumValue(distanceUnits, StatisticsGroupsType.GENERAL, StatisticsPropertyType.DistanceUnits);
-        ParameterStatistics.SetSelectedParameters(searchRadiusParam, StatisticsGroupsType.GENERAL, ParametersProperties);
-        ParameterStatistics.SetDoubleValue(StatisticsGroupsType.GENERAL, nearLimit.GetValueOrDefault(int.MaxValue), 1d, StatisticsPropertyType.FeaturesMaxCount);
-        ParameterStatistics.SetDoubleValue(StatisticsGroupsType.GENERAL, searchRadius, 0d, StatisticsPropertyType.Radius);
-        ParameterStatistics.SetValue(StatisticsGroupsType.GENERAL, StatisticsPropertyType.RadiusUnits, searchRadiusValueParam.SelectedUnits);
+        var candidateSources = candidateFeaturesParameter.Entries.Select(d => d.ToFeatureSource()).ToArray();
+        var candidateGeometries = await QueuedTask.Run(() => candidateSources.Select(l => l.GetGeometryType()).ToArray());
+        StatisticsManager.SetValue(Name, StatisticsPropertyType.CandidateDataGeometryType, string.Join(string.Empty, candidateGeometries));
+        ParameterStatistics.SetEnumValue(methodType, Name, StatisticsPropertyType.Method);
+        ParameterStatistics.SetEnumValue(distanceUnits, Name, StatisticsPropertyType.DistanceUnits);
+        ParameterStatistics.SetSelectedParameters(searchRadiusParam, Name, ParametersProperties);
+        ParameterStatistics.SetValuePosition(Name, nearLimit.GetValueOrDefault(int.MaxValue), 1d, StatisticsPropertyType.FeaturesMaxCount);
+        ParameterStatistics.SetValuePosition(Name, searchRadius, 0d, StatisticsPropertyType.Radius);
+        StatisticsManager.SetValue(Name, StatisticsPropertyType.RadiusUnits, searchRadiusValueParam.SelectedUnits);
         var exportOptions = new ExportOptions
         {
             UseOnlySelectedMainSource = useInputLayerSelection,
             UseOnlySelectedCandidateSources = useCandidateLayersSelection,
             NearLimit = nearLimit,
-            SearchRadius = searchRadiusValueParam.SearchRadius,
+            SearchRadius = searchRadius,
             SearchRadiusUnits = searchRadiusValueParam.SelectedUnits,
-            NearLocations = NearParameter.DISTANCE.IsSelected(nearUnits),
-            NearLocationsDisplayName = NearParameter.DISTANCE.GetDisplayName(nearUnits),
-            LengthType = methodType.Value == NearMethodType.GEODESIC ? LengthMeasurementType.GEODESIC : LengthMeasurementType.PLANAR,
+            NearLocations = GetAddParameter(NearParameter.DISTANCE, nearUnits),
+            NearLocationsDisplayName = GetParameterFieldName(NearParameter.DISTANCE, nearUnits),
+            LengthType = methodType.Value == NearMethodType.GEODESIC ? LengthMeasurementType.Geodesic : LengthMeasurementType.Planar,
             LinearUnits = distanceUnits.Value,
-            NearIDs = NearParameter.FID.IsSelected(nearUnits),
-            NearIDsDisplayName = NearParameter.FID.GetDisplayName(nearUnits),
-            NearDatasetPaths = NearParameter.DATASET_PATH.IsSelected(nearUnits),
-            NearDatasetPathsDisplayName = NearParameter.DATASET_PATH.GetDisplayName(nearUnits),
-            NearPointXs = NearParameter.POINT_X.IsSelected(nearUnits),
-            NearPointXsDisplayName = NearParameter.POINT_X.GetDisplayName(nearUnits),
-            NearPointYs = NearParameter.POINT_Y.IsSelected(nearUnits),
-            NearPointYsDisplayName = NearParameter.POINT_Y.GetDisplayName(nearUnits),
-            NearAngle = NearParameter.ANGLE.IsSelected(nearUnits),
-            NearAngleDisplayName = NearParameter.ANGLE.GetDisplayName(nearUnits),
-            NearDistanceAlong = NearParameter.DISTANCE_ALONG.IsSelected(nearUnits),
-            NearDistanceAlongDisplayName = NearParameter.DISTANCE_ALONG.GetDisplayName(nearUnits),
-            NearLineSides = NearParameter.LINE_SIDE.IsSelected(nearUnits),
-            NearLineSidesDisplayName = NearParameter.LINE_SIDE.GetDisplayName(nearUnits),
-            NearInputIDs = NearParameter.INPUT_ID.IsSelected(nearUnits),
-            NearInputIDsDisplayName = NearParameter.INPUT_ID.GetDisplayName(nearUnits),
-            NearInputXs = NearParameter.INPUT_X.IsSelected(nearUnits),
-            NearInputXsDisplayName = NearParameter.INPUT_X.GetDisplayName(nearUnits),
-            NearInputYs = NearParameter.INPUT_Y.IsSelected(nearUnits),
-            NearInputYsDisplayName = NearParameter.INPUT_Y.GetDisplayName(nearUnits)
+            NearIDs = GetAddParameter(NearParameter.FID, nearUnits),
+            NearIDsDisplayName = GetParameterFieldName(NearParameter.FID, nearUnits),
+            NearDatasetPaths = GetAddParameter(NearParameter.DATASET_PATH, nearUnits),
+            NearDatasetPathsDisplayName = GetParameterFieldName(NearParameter.DATASET_PATH, nearUnits),
+            NearPointXs = GetAddParameter(NearParameter.POINT_X, nearUnits),
+            NearPointXsDisplayName = GetParameterFieldName(NearParameter.POINT_X, nearUnits),
+            NearPointYs = GetAddParameter(NearParameter.POINT_Y, nearUnits),
+            NearPointYsDisplayName = GetParameterFieldName(NearParameter.POINT_Y, nearUnits),
+            NearAngle = GetAddParameter(NearParameter.ANGLE, nearUnits),
+            NearAngleDisplayName = GetParameterFieldName(NearParameter.ANGLE, nearUnits),
+            NearDistanceAlong = GetAddParameter(NearParameter.DISTANCE_ALONG, nearUnits),
+            NearDistanceAlongDisplayName = GetParameterFieldName(NearParameter.DISTANCE_ALONG, nearUnits),
+            NearLineSides = GetAddParameter(NearParameter.LINE_SIDE, nearUnits),
+            NearLineSidesDisplayName = GetParameterFieldName(NearParameter.LINE_SIDE, nearUnits),
+            NearInputIDs = GetAddParameter(NearParameter.INPUT_ID, nearUnits),
+            NearInputIDsDisplayName = GetParameterFieldName(NearParameter.INPUT_ID, nearUnits),
+            NearInputXs = GetAddParameter(NearParameter.INPUT_X, nearUnits),
+            NearInputXsDisplayName = GetParameterFieldName(NearParameter.INPUT_X, nearUnits),
+            NearInputYs = GetAddParameter(NearParameter.INPUT_Y, nearUnits),
+            NearInputYsDisplayName = GetParameterFieldName(NearParameter.INPUT_Y, nearUnits)
         };
         var toolSettings = new SpiderDiagramSettings()
         {
-            MainSource = inFeaturesParameter.Value.GetDataSource(),
+            MainSource = inFeaturesParameter.FirstEntry.ToFeatureSource(),
             UseOnlySelectedMainSource = exportOptions.UseOnlySelectedMainSource,
             CandidateSources = candidateSources,
             UseOnlySelectedCandidateSources = exportOptions.UseOnlySelectedCandidateSources,
             OutputWorkspace = outputFeatureClassParameter.Workspace,
             OutputName = outputFeatureClassParameter.DatasetName,
-            OutputWorkspacePath = outputFeatureClassParameter.GetFullName(),
+            OutputWorkspacePath = outputFeatureClassParameter.Location,
             Overwrite = false,
             Options = exportOptions
         };

@@ -40,9 +40,9 @@ internal sealed class NearUpdateTool : NearBaseTool
         switch (name)
         {
             case NearParameterName._IN_FEATURES:
-                if (!((IDataSourceCollection2)param).HasValidSources())
+                if (((IDataSourceCollection2)param).IsEmpty2)
                 {
-                    result.AddError(Resources.Strings.InvalidInputFeaturesText, ErrorSeverity.High);
+                    result.AddError(Properties.Resources.InputFeaturesAreInvalid, ErrorSeverity.High);
                 }
                 break;
             case NearParameterName._EXT_PROPERTIES:
@@ -65,12 +65,12 @@ internal sealed class NearUpdateTool : NearBaseTool
     public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
     {
         SourceItemList inFeaturesParameter = (SourceItemList)parameters[NearParameterName._IN_FEATURES];
-        bool useInputLayerSelection = inFeaturesParameter.IsLayer && await inFeaturesParameter.UseSelectionAsync();
+        bool useInputLayerSelection = await inFeaturesParameter.HasSelection.GetValueAsync();
 
         SourceItemList candidateFeaturesParameter = (SourceItemList)parameters[NearParameterName._CANDIDATE_FEATURES];
-        bool useCandidateLayersSelection = candidateFeaturesParameter.IsLayer && await candidateFeaturesParameter.UseSelectionAsync();
+        bool useCandidateLayersSelection = await candidateFeaturesParameter.HasSelection.GetValueAsync();
 
-        Statistic(nameof(NearTool), StatisticsPropertyType.OutputType, NearOutputType.ADD);
+        StatisticsManager.SetValue(Name, StatisticsPropertyType.OutputType, NearOutputType.ADD);
 
         EnumValueParameter<NearMethodType> methodParameter = (EnumValueParameter<NearMethodType>)parameters[NearParameterName._METHOD];
         EnumValueParameter<Units> unitsParameter = (EnumValueParameter<Units>)parameters[NearParameterName._DISTANCE_UNIT];
@@ -82,31 +82,31 @@ internal sealed class NearUpdateTool : NearBaseTool
 
         await QueuedTask.Run(() =>
         {
-            inFeaturesParameter.SetToolName(nameof(NearTool));
-            inFeaturesParameter.ApplySelection(nameof(NearTool), useInputLayerSelection);
-            candidateFeaturesParameter.SetToolName(nameof(NearTool));
-            candidateFeaturesParameter.ApplySelection(nameof(NearTool), useCandidateLayersSelection);
+            ParameterStatistics.SetInputDatastoreType(inFeaturesParameter, Name);
+            ParameterStatistics.SetInputRowsCount(inFeaturesParameter, Name, useInputLayerSelection);
+            ParameterStatistics.SetCandidateDatastoreType(candidateFeaturesParameter, Name);
+            ParameterStatistics.SetCandidateRowsCount(candidateFeaturesParameter, Name, useCandidateLayersSelection);
         });
 
-        FeatureSource[] candidateSources = candidateFeaturesParameter.Sources.Select(d => d.FeatureSource).ToArray();
+        FeatureSource[] candidateSources = candidateFeaturesParameter.Entries.Select(d => d.ToFeatureSource()).ToArray();
 
-        GeometryType[] geometryTypes = await QueuedTask.Run(() =>
-            candidateSources.Select(l => l.GetDefinition().GetGeometryType()).ToArray());
+        var geometryTypes = await QueuedTask.Run(() =>
+            candidateSources.Select(l => l.GetGeometryType()).ToArray());
 
         string candidateFeatureGeometryType = string.Join(string.Empty, geometryTypes);
-        Statistic(nameof(NearTool), StatisticsPropertyType.CandidateDataGeometryType, candidateFeatureGeometryType);
+        StatisticsManager.SetValue(Name, StatisticsPropertyType.CandidateDataGeometryType, candidateFeatureGeometryType);
 
-        ParameterStatistics.SetEnumValue(methodParameter, nameof(NearTool), StatisticsPropertyType.Method);
-        ParameterStatistics.SetEnumValue(unitsParameter, nameof(NearTool), StatisticsPropertyType.DistanceUnits);
-        ParameterStatistics.SetSelectedParameters(parametersParameter, nameof(NearTool), ParametersProperties);
-        Statistic(nameof(NearTool), StatisticsPropertyType.Radius, radius, 0d);
-        Statistic(nameof(NearTool), StatisticsPropertyType.RadiusUnits, radiusParameter.SelectedUnits);
+        ParameterStatistics.SetEnumValue(methodParameter, Name, StatisticsPropertyType.Method);
+        ParameterStatistics.SetEnumValue(unitsParameter, Name, StatisticsPropertyType.DistanceUnits);
+        ParameterStatistics.SetSelectedParameters(parametersParameter, Name, ParametersProperties);
+        ParameterStatistics.SetValuePosition(Name, radius, 0d, StatisticsPropertyType.Radius);
+        StatisticsManager.SetValue(Name, StatisticsPropertyType.RadiusUnits, radiusParameter.SelectedUnits);
 
         ExportOptions dataStatistics = new()
         {
             UseInputSelection = useInputLayerSelection,
             UseCandidateSelection = useCandidateLayersSelection,
-            IsRadiusSpecified = radiusParameter.IsSpecified,
+            IsRadiusSpecified = radiusParameter.Value.HasValue,
             RadiusUnits = radiusParameter.SelectedUnits,
             Distance = new ToolParameterStatistic(
                 NearParameter.DISTANCE,
@@ -115,8 +115,8 @@ internal sealed class NearUpdateTool : NearBaseTool
                 NearParameter.DISTANCE,
                 parametersParameterList),
             MeasurementType = methodParameter.Value == NearMethodType.PLANAR
-                ? Enums.LengthMeasurementType.PLANAR
-                : Enums.LengthMeasurementType.GEODESIC,
+                ? Enums.LengthMeasurementType.Planar
+                : Enums.LengthMeasurementType.Geodesic,
             DistanceUnits = unitsParameter.Value,
             Fid = new ToolParameterStatistic(
                 NearParameter.FID,
@@ -164,7 +164,7 @@ internal sealed class NearUpdateTool : NearBaseTool
 
         OperationOptions toolData = new()
         {
-            InputSource = inFeaturesParameter.FirstSource.FeatureSource,
+            InputSource = inFeaturesParameter.FirstEntry.ToFeatureSource(),
             UseInputSelection = useInputLayerSelection,
             CandidateSources = candidateSources,
             UseCandidateSelection = useCandidateLayersSelection,
@@ -172,9 +172,9 @@ internal sealed class NearUpdateTool : NearBaseTool
         };
 
         FieldSetupOperation near = new(toolData);
-        await near.RunAsync(trackCancel);
+        await near.ExecuteAsync(trackCancel);
 
-        if (messages is not null && near.Warnings)
+        if (messages is not null && near.IsEnabled)
         {
             messages.AddWarning(Resources.Strings.ToolProcessWarningsText);
         }
