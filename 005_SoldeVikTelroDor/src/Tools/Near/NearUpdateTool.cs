@@ -104,24 +104,21 @@ internal sealed class NearUpdateTool : NearBaseTool
 
         ExportOptions dataStatistics = new()
         {
-            UseInputSelection = useInputLayerSelection,
-            UseCandidateSelection = useCandidateLayersSelection,
-            IsRadiusSpecified = radiusParameter.Value.HasValue,
-            RadiusUnits = radiusParameter.SelectedUnits,
-            Distance = new ToolParameterStatistic(
+            Tolerance = radiusParameter.Value.HasValue ? GeometryHelpers.ConvertDistance(radius, UnitCatalog.ToUnit(radiusParameter.SelectedUnits), ArcGIS.Core.Geometry.LinearUnit.Meters) : null,
+            ShowDistance = GetAddParameter(
                 NearParameter.DISTANCE,
                 parametersParameterList),
-            DistanceException = new ToolParameterExceptionStatistic(
+            DistanceFieldName = GetParameterFieldName(
                 NearParameter.DISTANCE,
                 parametersParameterList),
             MeasurementType = methodParameter.Value == NearMethodType.PLANAR
                 ? Enums.LengthMeasurementType.Planar
                 : Enums.LengthMeasurementType.Geodesic,
             DistanceUnits = unitsParameter.Value,
-            Fid = new ToolParameterStatistic(
+            ShowFid = GetAddParameter(
                 NearParameter.FID,
                 parametersParameterList),
-            FidException = new ToolParameterExceptionStatistic(
+            FidFieldName = GetParameterFieldName(
                 NearParameter.FID,
                 parametersParameterList),
             DatasetPath = new ToolParameterStatistic(
@@ -130,22 +127,22 @@ internal sealed class NearUpdateTool : NearBaseTool
             DatasetPathException = new ToolParameterExceptionStatistic(
                 NearParameter.DATASET_PATH,
                 parametersParameterList),
-            PointX = new ToolParameterStatistic(
+            AddXField = GetAddParameter(
                 NearParameter.POINT_X,
                 parametersParameterList),
-            PointXException = new ToolParameterExceptionStatistic(
+            XFieldName = GetParameterFieldName(
                 NearParameter.POINT_X,
                 parametersParameterList),
-            PointY = new ToolParameterStatistic(
+            AddYField = GetAddParameter(
                 NearParameter.POINT_Y,
                 parametersParameterList),
-            PointYException = new ToolParameterExceptionStatistic(
+            YFieldName = GetParameterFieldName(
                 NearParameter.POINT_Y,
                 parametersParameterList),
-            Angle = new ToolParameterStatistic(
+            AddAngle = GetAddParameter(
                 NearParameter.ANGLE,
                 parametersParameterList),
-            AngleException = new ToolParameterExceptionStatistic(
+            AngleFieldName = GetParameterFieldName(
                 NearParameter.ANGLE,
                 parametersParameterList),
             DistanceAlong = new ToolParameterStatistic(
@@ -154,10 +151,10 @@ internal sealed class NearUpdateTool : NearBaseTool
             DistanceAlongException = new ToolParameterExceptionStatistic(
                 NearParameter.DISTANCE_ALONG,
                 parametersParameterList),
-            LineSide = new ToolParameterStatistic(
+            AddLineSide = GetAddParameter(
                 NearParameter.LINE_SIDE,
                 parametersParameterList),
-            LineSideException = new ToolParameterExceptionStatistic(
+            LineSideFieldName = GetParameterFieldName(
                 NearParameter.LINE_SIDE,
                 parametersParameterList)
         };
