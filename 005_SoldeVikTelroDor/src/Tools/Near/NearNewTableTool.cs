@@ -128,16 +128,16 @@ internal sealed class NearNewTableTool : NearBaseTool
             DistanceUnits = distanceUnits.Value,
             ShowFid = GetAddParameter(NearParameter.FID, extPropsDict),
             FidFieldName = GetParameterFieldName(NearParameter.FID, extPropsDict),
-            DatasetPathInclude = GetAddParameter(NearParameter.DATASET_PATH, extPropsDict),
-            DatasetPathRule = GetParameterFieldName(NearParameter.DATASET_PATH, extPropsDict),
+            ShowDatasetPath = GetAddParameter(NearParameter.DATASET_PATH, extPropsDict),
+            DatasetPathFieldName = GetParameterFieldName(NearParameter.DATASET_PATH, extPropsDict),
             AddXField = GetAddParameter(NearParameter.POINT_X, extPropsDict),
             XFieldName = GetParameterFieldName(NearParameter.POINT_X, extPropsDict),
             AddYField = GetAddParameter(NearParameter.POINT_Y, extPropsDict),
             YFieldName = GetParameterFieldName(NearParameter.POINT_Y, extPropsDict),
             AddAngle = GetAddParameter(NearParameter.ANGLE, extPropsDict),
             AngleFieldName = GetParameterFieldName(NearParameter.ANGLE, extPropsDict),
-            DistanceAlongInclude = GetAddParameter(NearParameter.DISTANCE_ALONG, extPropsDict),
-            DistanceAlongRule = GetParameterFieldName(NearParameter.DISTANCE_ALONG, extPropsDict),
+            AddDistanceAlong = GetAddParameter(NearParameter.DISTANCE_ALONG, extPropsDict),
+            DistanceAlongFieldName = GetParameterFieldName(NearParameter.DISTANCE_ALONG, extPropsDict),
             AddLineSide = GetAddParameter(NearParameter.LINE_SIDE, extPropsDict),
             LineSideFieldName = GetParameterFieldName(NearParameter.LINE_SIDE, extPropsDict),
             AddInputId = GetAddParameter(NearParameter.INPUT_ID, extPropsDict),
@@ -163,7 +163,7 @@ internal sealed class NearNewTableTool : NearBaseTool
         await tool.StartImportAsync(trackCancel);
         if (messages != null && tool.IsBusy)
         {
-            messages.AddMessage(Resources.OperationCancelled);
+            messages.AddMessage(Properties.Resources.OperationCancelled);
         }
     }
 }

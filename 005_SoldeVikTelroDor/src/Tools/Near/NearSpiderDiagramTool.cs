@@ -105,16 +105,16 @@ internal sealed class NearSpiderDiagramTool : NearBaseTool
             DistanceUnits = distanceUnits.Value,
             ShowFid = GetAddParameter(NearParameter.FID, nearUnits),
             FidFieldName = GetParameterFieldName(NearParameter.FID, nearUnits),
-            NearDatasetPaths = GetAddParameter(NearParameter.DATASET_PATH, nearUnits),
-            NearDatasetPathsDisplayName = GetParameterFieldName(NearParameter.DATASET_PATH, nearUnits),
+            ShowDatasetPath = GetAddParameter(NearParameter.DATASET_PATH, nearUnits),
+            DatasetPathFieldName = GetParameterFieldName(NearParameter.DATASET_PATH, nearUnits),
             AddXField = GetAddParameter(NearParameter.POINT_X, nearUnits),
             XFieldName = GetParameterFieldName(NearParameter.POINT_X, nearUnits),
             AddYField = GetAddParameter(NearParameter.POINT_Y, nearUnits),
             YFieldName = GetParameterFieldName(NearParameter.POINT_Y, nearUnits),
             AddAngle = GetAddParameter(NearParameter.ANGLE, nearUnits),
             AngleFieldName = GetParameterFieldName(NearParameter.ANGLE, nearUnits),
-            NearDistanceAlong = GetAddParameter(NearParameter.DISTANCE_ALONG, nearUnits),
-            NearDistanceAlongDisplayName = GetParameterFieldName(NearParameter.DISTANCE_ALONG, nearUnits),
+            AddDistanceAlong = GetAddParameter(NearParameter.DISTANCE_ALONG, nearUnits),
+            DistanceAlongFieldName = GetParameterFieldName(NearParameter.DISTANCE_ALONG, nearUnits),
             AddLineSide = GetAddParameter(NearParameter.LINE_SIDE, nearUnits),
             LineSideFieldName = GetParameterFieldName(NearParameter.LINE_SIDE, nearUnits),
             AddInputId = GetAddParameter(NearParameter.INPUT_ID, nearUnits),
@@ -140,6 +140,6 @@ internal sealed class NearSpiderDiagramTool : NearBaseTool
         var builder = new SpiderDiagramBuilder(toolSettings);
         await builder.ExecuteAsync(trackCancel);
         if (messages != null && builder.HasWarnings)
-            messages.AddMessage(SkippedFeaturesMessage);
+            messages.AddMessage(Properties.Resources.SkippedFeaturesMessage);
     }
 }

@@ -121,10 +121,10 @@ internal sealed class NearUpdateTool : NearBaseTool
             FidFieldName = GetParameterFieldName(
                 NearParameter.FID,
                 parametersParameterList),
-            DatasetPath = new ToolParameterStatistic(
+            ShowDatasetPath = GetAddParameter(
                 NearParameter.DATASET_PATH,
                 parametersParameterList),
-            DatasetPathException = new ToolParameterExceptionStatistic(
+            DatasetPathFieldName = GetParameterFieldName(
                 NearParameter.DATASET_PATH,
                 parametersParameterList),
             AddXField = GetAddParameter(
@@ -145,10 +145,10 @@ internal sealed class NearUpdateTool : NearBaseTool
             AngleFieldName = GetParameterFieldName(
                 NearParameter.ANGLE,
                 parametersParameterList),
-            DistanceAlong = new ToolParameterStatistic(
+            AddDistanceAlong = GetAddParameter(
                 NearParameter.DISTANCE_ALONG,
                 parametersParameterList),
-            DistanceAlongException = new ToolParameterExceptionStatistic(
+            DistanceAlongFieldName = GetParameterFieldName(
                 NearParameter.DISTANCE_ALONG,
                 parametersParameterList),
             AddLineSide = GetAddParameter(
@@ -173,7 +173,7 @@ internal sealed class NearUpdateTool : NearBaseTool
 
         if (messages is not null && near.IsEnabled)
         {
-            messages.AddWarning(Resources.Strings.ToolProcessWarningsText);
+            messages.AddWarning(Properties.Resources.ToolProcessWarningsText);
         }
     }
 }
