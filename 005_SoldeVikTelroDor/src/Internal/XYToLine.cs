@@ -186,5 +186,9 @@ namespace SoldeVik.TelroDor.Internal
         public string InputXFieldName { get => inputXFieldName; set => inputXFieldName = value; }
         public bool AddInputY { get => addInputY; set => addInputY = value; }
         public string InputYFieldName { get => inputYFieldName; set => inputYFieldName = value; }
+        public bool ShowDatasetPath { get; set; }
+        public string DatasetPathFieldName { get; set; }
+        public bool AddDistanceAlong { get; set; }
+        public string DistanceAlongFieldName { get; set; }
     }
 }
