@@ -44,5 +44,8 @@ namespace SoldeVik.TelroDor.Tools.Properties
         public static string SplitLayerSameAsInput => ResourceManager.GetString(nameof(SplitLayerSameAsInput), resourceCulture);
         public static string ToleranceNegative => ResourceManager.GetString(nameof(ToleranceNegative), resourceCulture);
         public static string ValueMustBeGreaterThanMessage => ResourceManager.GetString(nameof(ValueMustBeGreaterThanMessage), resourceCulture);
+        public static string OperationCancelled => ResourceManager.GetString(nameof(OperationCancelled), resourceCulture);
+        public static string SkippedFeaturesMessage => ResourceManager.GetString(nameof(SkippedFeaturesMessage), resourceCulture);
+        public static string ToolProcessWarningsText => ResourceManager.GetString(nameof(ToolProcessWarningsText), resourceCulture);
     }
 }
