@@ -61,7 +61,7 @@ internal sealed class ChangeDatasourceMenu : DynamicMenu
         }
         catch (Exception exc)
         {
-            ErrorHandling.ReportError(exc, "ChangeDatasourceMenu.OnClick");
+            Log.HandleException(exc, "ChangeDatasourceMenu.OnClick");
         }
     }
 
@@ -118,7 +118,7 @@ internal sealed class ChangeDatasourceMenu : DynamicMenu
         }
         catch (Exception exc)
         {
-            ErrorHandling.ReportError(exc, "ChangeDatasourceMenu.OnPopup");
+            Log.HandleException(exc, "ChangeDatasourceMenu.OnPopup");
         }
     }
 
@@ -151,7 +151,7 @@ internal sealed class ChangeDatasourceMenu : DynamicMenu
         }
         catch (Exception ex)
         {
-            ErrorHandling.ReportError(ex, "ChangeDatasourceMenu.ChangeDatasource");
+            Log.HandleException(ex, "ChangeDatasourceMenu.ChangeDatasource");
         }
     }
 
@@ -184,7 +184,7 @@ internal sealed class ChangeDatasourceMenu : DynamicMenu
             }
             catch (Exception exc)
             {
-                ErrorHandling.ReportError(exc, "ChangeDatasourceMenu.ChangeLayerDataSource");
+                Log.HandleException(exc, "ChangeDatasourceMenu.ChangeLayerDataSource");
             }
         }
     }

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Statistics;
 
 namespace SoldeVik.TelroDor.ArcGISPro.Menus
@@ -51,7 +52,7 @@ namespace SoldeVik.TelroDor.ArcGISPro.Menus
             }
             catch (Exception ex)
             {
-                ErrorHandler.HandleException(ex, nameof(OnPopup));
+                Log.HandleException(ex, nameof(OnPopup));
             }
         }
 
@@ -89,7 +90,7 @@ namespace SoldeVik.TelroDor.ArcGISPro.Menus
             }
             catch (Exception ex)
             {
-                ErrorHandler.HandleException(ex, nameof(DoSynchronize));
+                Log.HandleException(ex, nameof(DoSynchronize));
             }
         }
 
@@ -127,7 +128,7 @@ namespace SoldeVik.TelroDor.ArcGISPro.Menus
             }
             catch (Exception ex)
             {
-                ErrorHandler.HandleException(ex, nameof(DoSynchronize));
+                Log.HandleException(ex, nameof(DoSynchronize));
             }
         }
 
@@ -275,7 +276,7 @@ namespace SoldeVik.TelroDor.ArcGISPro.Menus
                 {
                     try
                     {
-                        StatisticsTracker.RecordStart(statisticsName, StatisticsPropertyType.Click);
+                        StatisticsManager.IncreaseValue(statisticsName, StatisticsPropertyType.Click);
 
                         foreach (BasicFeatureLayer layer in layers)
                         {
@@ -295,13 +296,13 @@ namespace SoldeVik.TelroDor.ArcGISPro.Menus
                     }
                     finally
                     {
-                        StatisticsTracker.RecordEnd(statisticsName, false);
+                        StatisticsManager.CommitProperties(statisticsName, false);
                     }
                 });
             }
             catch (Exception ex)
             {
-                ErrorHandler.HandleException(ex, nameof(ApplyDefinitionQueryAsync));
+                Log.HandleException(ex, nameof(ApplyDefinitionQueryAsync));
             }
         }
 
@@ -325,7 +326,7 @@ namespace SoldeVik.TelroDor.ArcGISPro.Menus
                 {
                     try
                     {
-                        StatisticsTracker.RecordStart(statisticsName, StatisticsPropertyType.Click);
+                        StatisticsManager.IncreaseValue(statisticsName, StatisticsPropertyType.Click);
 
                         foreach (BasicFeatureLayer layer in layers)
                         {
@@ -347,13 +348,13 @@ namespace SoldeVik.TelroDor.ArcGISPro.Menus
                     }
                     finally
                     {
-                        StatisticsTracker.RecordEnd(statisticsName, false);
+                        StatisticsManager.CommitProperties(statisticsName, false);
                     }
                 });
             }
             catch (Exception ex)
             {
-                ErrorHandler.HandleException(ex, nameof(CreateQueryFromSelectionAsync));
+                Log.HandleException(ex, nameof(CreateQueryFromSelectionAsync));
             }
         }
 

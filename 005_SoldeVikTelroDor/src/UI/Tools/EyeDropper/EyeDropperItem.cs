@@ -45,7 +45,7 @@ namespace SoldeVik.TelroDor.UI.Tools.EyeDropper
         {
             if (this.IsChecked)
                 return Task.CompletedTask;
-            StatisticsTracker.RecordStart(this.Id, StatisticsPropertyType.Click);
+            StatisticsManager.IncreaseValue(this.ID, StatisticsPropertyType.Click);
             this.colorPicker.ColorSelected += new EventHandler<System.Drawing.Color>(this.OnColorSelected);
             this.viewModel = new EyeDropperViewModel(this.colorPicker);
             this.viewModel.RestartRequested += new EventHandler(this.OnRestartRequested);
@@ -208,7 +208,7 @@ namespace SoldeVik.TelroDor.UI.Tools.EyeDropper
             this.viewModel.ColorApplied -= new EventHandler<Color>(this.OnColorApplied);
             this.viewModel.SelectedColorChanged -= new EventHandler<Color>(this.OnSelectedColorChanged);
             this.IsActive = false;
-            StatisticsTracker.RecordEnd(this.Id, false, Array.Empty<StatisticsPropertyType>());
+            StatisticsManager.CommitProperties(this.ID, false, Array.Empty<StatisticsPropertyType>());
             this.viewModel = null;
             this.pickerWindow = null;
         }
