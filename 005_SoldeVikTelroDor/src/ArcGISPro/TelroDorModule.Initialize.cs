@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using ArcGIS.Desktop.Core.Events;
 using ArcGIS.Desktop.Framework.Events;
@@ -45,13 +46,26 @@ namespace SoldeVik.TelroDor.ArcGISPro
     // The Item (ToolItem<TTool>) whose ID is the id handed over: a tool Item's ID is its tool's registered name.
     private Func<Task> Run(string id)
     {
-      var itemType = typeof(TelroDorModule).Assembly.GetTypes().FirstOrDefault(type => !type.IsAbstract
+      var itemType = LoadableTypes().FirstOrDefault(type => !type.IsAbstract
         && type.BaseType is { IsGenericType: true } baseType && baseType.GetGenericTypeDefinition() == typeof(ToolItem<>)
         && RegisteredName(baseType.GetGenericArguments()[0]) == id);
       if (itemType == null) return null;
 
       var item = (ICommandDescriptor)Activator.CreateInstance(itemType);
       return item.Execute;
+    }
+
+    // The assembly's types that load (a type over a framework this machine lacks is left out, as ToolCustomizer.Init does).
+    private static IEnumerable<Type> LoadableTypes()
+    {
+      try
+      {
+        return typeof(TelroDorModule).Assembly.GetTypes();
+      }
+      catch (ReflectionTypeLoadException ex)
+      {
+        return ex.Types.Where(type => type != null);
+      }
     }
 
     private static string RegisteredName(Type toolType)
