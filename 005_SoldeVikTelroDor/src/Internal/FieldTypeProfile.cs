@@ -66,7 +66,7 @@ public sealed class FieldTypeProfile
     public IEnumerable<FieldType> CompatibleTypes { get; private set; }
 
     // The naming rules of a workspace, which the field name validators and the output tools read from the same profile
-    // (written from their calls: ForWorkspace/FromOutput/FromDataset/FromWorkspace take a workspace or dataset path).
+    // (written from their calls: ForWorkspace takes a workspace or dataset path).
     private static readonly string[] SqlReservedWords =
     {
         "ADD", "ALTER", "AND", "BETWEEN", "BY", "COLUMN", "CREATE", "DELETE", "DROP", "EXISTS", "FOR", "FROM", "GROUP", "IN",
@@ -108,12 +108,6 @@ public sealed class FieldTypeProfile
             return FileGeodatabase;
         return p.Contains(".sde") ? EnterpriseGeodatabase : FileSystem;
     }
-
-    public static FieldTypeProfile FromOutput(string path) => ForWorkspace(path);
-
-    public static FieldTypeProfile FromDataset(string path) => ForWorkspace(path);
-
-    public static FieldTypeProfile FromWorkspace(string path) => ForWorkspace(path);
 
     public static FieldTypeProfile FromGeodatabase(Geodatabase geodatabase) =>
         geodatabase.GetGeodatabaseType() == GeodatabaseType.RemoteDatabase ? EnterpriseGeodatabase : FileGeodatabase;

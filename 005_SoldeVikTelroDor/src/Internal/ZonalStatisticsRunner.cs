@@ -85,7 +85,7 @@ internal sealed class ZonalStatisticsRunner : RasterZonalStatisticsBaseTool
                 return messages;
             }
 
-            FieldTypeProfile? fieldTypeProfile = FieldTypeProfile.FromOutput(outputParameter.Value);
+            FieldTypeProfile? fieldTypeProfile = FieldTypeProfile.ForWorkspace(outputParameter.Value);
 
             if (fieldTypeProfile == null)
             {

@@ -59,7 +59,7 @@ internal sealed class NearNewTableTool : NearBaseTool
                         (OutputFileParameter2) Parameters[NearParameterName._OUTPUT_TABLE_PATH];
                     if (!outputTableParameter.IsEmpty2)
                     {
-                        var fieldTypeProfile = FieldTypeProfile.FromWorkspace(outputTableParameter.TargetPath);
+                        var fieldTypeProfile = FieldTypeProfile.ForWorkspace(outputTableParameter.TargetPath);
                         if (fieldTypeProfile != null)
                         {
                             return ParameterValidator.CreateFieldCollection(extendedProperties, fieldTypeProfile, null,

@@ -52,7 +52,7 @@ internal sealed class NearSpiderDiagramTool : NearBaseTool
                 if (selectedFields == null || selectedFields.Count == 0) break;
                 var outputParam = (OutputFeatureClassParameter)Parameters[NearParameterName._OUTPUT_FEATURE_CLASS];
                 if (outputParam.IsEmpty2) break;
-                var fieldTypeProfile = FieldTypeProfile.FromOutput(outputParam.Location);
+                var fieldTypeProfile = FieldTypeProfile.ForWorkspace(outputParam.Location);
                 if (fieldTypeProfile == null) break;
                 return ParameterValidator.CreateFieldCollection<NearParameter>(nearFieldsParam, fieldTypeProfile, null, ValidationDatasetType.FeatureClass, null);
         }

@@ -401,7 +401,7 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
             if (outTableParameter.IsEmpty2)
                 return ValidationHelpers.CreateForTarget(parametersParameter);
 
-            var fieldTypeProfile = FieldTypeProfile.FromDataset(outTableParameter.TargetPath);
+            var fieldTypeProfile = FieldTypeProfile.ForWorkspace(outTableParameter.TargetPath);
             if (fieldTypeProfile == null)
                 return ValidationHelpers.CreateForTarget(parametersParameter);
 
