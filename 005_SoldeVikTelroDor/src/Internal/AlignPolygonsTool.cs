@@ -44,9 +44,9 @@ internal sealed class RangeDomainImpl : DomainDefinition
         InstanceHolder1513.epbn(this, InstanceHolder1593.epcd(this));
         InstanceHolder1603.epcf(this, InstanceHolder0342.edja(rangeDomain));
         InstanceHolder1523.epbp(this, InstanceHolder1613.epch(this));
-        InstanceHolder1643.epcn(this, InstanceHolder1633.epcl(InstanceHolder1623.epcj(rangeDomain)));
+        DefaultSplitPolicy = InstanceHolder1633.epcl(InstanceHolder1623.epcj(rangeDomain));
         InstanceHolder1533.epbr(this, InstanceHolder1653.epcp(this));
-        InstanceHolder1683.epcv(this, InstanceHolder1673.epct(InstanceHolder1663.epcr(rangeDomain)));
+        DefaultMergePolicy = InstanceHolder1673.epct(InstanceHolder1663.epcr(rangeDomain));
         InstanceHolder1543.epbt(this, InstanceHolder1693.epcx(this));
         if (InstanceHolder1743.epdh(this, InstanceHolder0564.epnb(rangeDomain), ref converted))
         {
@@ -76,7 +76,7 @@ internal sealed class RangeDomainImpl : DomainDefinition
             }
             else
             {
-                InstanceHolder1634.epvh(this, value);
+                VerifyValueType(value);
             }
         }
     }
@@ -97,7 +97,7 @@ internal sealed class RangeDomainImpl : DomainDefinition
             }
             else
             {
-                InstanceHolder1634.epvh(this, value);
+                VerifyValueType(value);
             }
         }
     }
@@ -107,7 +107,7 @@ internal sealed class RangeDomainImpl : DomainDefinition
     {
         global::System.Object originalMin = null;
         global::System.Object originalMax = null;
-        if (InstanceHolder1823.epep(this))
+        if (base.IsModified())
         {
             return true;
         }
@@ -130,7 +130,7 @@ internal sealed class RangeDomainImpl : DomainDefinition
     {
         if (InstanceHolder1863.epez(this))
         {
-            InstanceHolder1873.epfb(this);
+            base.RestoreOriginals();
             InstanceHolder1594.epuz(this, originalMinValue);
             InstanceHolder1614.epvd(this, originalMaxValue);
         }
@@ -138,7 +138,7 @@ internal sealed class RangeDomainImpl : DomainDefinition
 
     public override void ResetState()
     {
-        InstanceHolder1883.epfh(this);
+        base.ResetState();
         originalMinValue = null;
         originalMaxValue = null;
     }
@@ -159,12 +159,12 @@ internal sealed class RangeDomainImpl : DomainDefinition
 
     protected override void InitializeDefaults()
     {
-        InstanceHolder1893.epfl(this);
-        if (!InstanceHolder0034.epiz(this, minValue))
+        base.InitializeDefaults();
+        if (!IsTypeCodeMatch(minValue))
         {
             minValue = InstanceHolder1903.epfr(this);
         }
-        if (!InstanceHolder0034.epiz(this, maxValue))
+        if (!IsTypeCodeMatch(maxValue))
         {
             maxValue = InstanceHolder1903.epfr(this);
         }
@@ -172,7 +172,7 @@ internal sealed class RangeDomainImpl : DomainDefinition
 
     public override global::System.Boolean IsValidFieldType(global::SoldeVik.TelroDor.Enums.DomainFieldType fieldType)
     {
-        return InstanceHolder1644.epvj(this, fieldType)
+        return base.IsValidFieldType(fieldType)
             && fieldType != global::SoldeVik.TelroDor.Enums.DomainFieldType.String;
     }
 
