@@ -186,8 +186,8 @@ namespace SoldeVik.TelroDor.Internal
                     return;
                 }
 
-                deltaX = targetPt.X - from.X;
-                deltaY = targetPt.Y - from.Y;
+                deltaX = targetPt.Tolerance - from.Tolerance;
+                deltaY = targetPt.Resolution - from.Resolution;
                 return;
             }
 
@@ -233,8 +233,8 @@ namespace SoldeVik.TelroDor.Internal
                 return;
             }
 
-            deltaX = targetPt.X - from.X;
-            deltaY = targetPt.Y - from.Y;
+            deltaX = targetPt.Tolerance - from.Tolerance;
+            deltaY = targetPt.Resolution - from.Resolution;
         }
 
         /// <summary>
@@ -295,8 +295,8 @@ namespace SoldeVik.TelroDor.Internal
                         break;
                     }
 
-                    var offsetX = targetPt.X - from.X;
-                    var offsetY = targetPt.Y - from.Y;
+                    var offsetX = targetPt.Tolerance - from.Tolerance;
+                    var offsetY = targetPt.Resolution - from.Resolution;
                     var squaredDistance = offsetX * offsetX + offsetY * offsetY;
 
                     if (!(squaredDistance < closestDistance))
@@ -579,8 +579,8 @@ namespace SoldeVik.TelroDor.Internal
             if (geometryType == GeometryType.Point)
             {
                 var point = (MapPoint) candidate;
-                measure.X = point.X;
-                measure.Y = point.Y;
+                measure.Tolerance = point.X;
+                measure.Resolution = point.Y;
             }
             else if (geometryType == GeometryType.Multipoint)
             {

@@ -30,10 +30,10 @@ internal sealed class SliverOperation : FeatureImporter<SliverOptions>
          FeatureClass = FeatureClass,
          ObjectIds = ObjectIds,
          OutputSpatialReference = Source.OutputSpatialReference,
-         Tolerance = Source.Tolerance,
+         MinimumArea = Source.Tolerance,
          ShapeFactor = Source.ShapeFactor,
-         SnapDistance = Source.SnapDistance,
-         MinimumWidth = Source.MinimumWidth,
+         ThinnessThreshold = Source.SnapDistance,
+         CircularityThreshold = Source.SnapDistance,
          ModificationType = Source.ModificationType,
          OriginFieldName = Source.PreserveOriginal ? _originFieldName : null
       };
@@ -54,13 +54,13 @@ internal sealed class SliverOperation : FeatureImporter<SliverOptions>
       if (string.IsNullOrEmpty(fieldName))
          return;
 
-      _originFieldName = FieldTools.GetUniqueFieldName(fieldName, ArcGIS.Core.Data.FieldType.String, FieldListReader.GetFieldNames(FeatureClass), Layer);
+      _originFieldName = LayerSourceHelpers.GetValidFieldName(fieldName, ArcGIS.Core.Data.FieldType.String, FeatureClass.GetDefinition().GetFields(), OutputName);
 
       var field = new FieldDescriptor
       {
          Name = fieldName,
          Type = SoldeVik.TelroDor.Objects.Data.FieldType.String
       };
-      await FieldTools.AddFieldAsync(Layer, FeatureClass, field);
+      await AddField(OutputName, FeatureClass, field);
    }
 }

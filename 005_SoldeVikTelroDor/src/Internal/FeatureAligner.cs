@@ -175,7 +175,7 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     List<MapPoint> points = polygon.Points.ToList();
                     ReadOnlyPointCollection nearestPoints = nearest.Points;
-                    MapPoint measuredPoint = MapPointBuilderEx.CreateMapPoint(nearestMeasure.X, nearestMeasure.Y, nearest.SpatialReference);
+                    MapPoint measuredPoint = MapPointBuilderEx.CreateMapPoint(nearestMeasure.Tolerance, nearestMeasure.Resolution, nearest.SpatialReference);
                     MapPoint first = nearestPoints[0];
                     MapPoint last = nearestPoints[nearestPoints.Count - 1];
 
@@ -316,8 +316,8 @@ namespace SoldeVik.TelroDor.Internal
                     segmentIndex = foundSegment;
                     nearestId = item.Id;
                     nearestMeasure = candidateMeasure;
-                    measuredX = measure.X;
-                    measuredY = measure.Y;
+                    measuredX = measure.Tolerance;
+                    measuredY = measure.Resolution;
                 }
             }
 
@@ -344,8 +344,8 @@ namespace SoldeVik.TelroDor.Internal
                     segmentIndex = foundSegment;
                     nearestId = item.Id;
                     nearestMeasure = candidateMeasure;
-                    measuredX = measure.X;
-                    measuredY = measure.Y;
+                    measuredX = measure.Tolerance;
+                    measuredY = measure.Resolution;
                 }
             }
 
@@ -356,8 +356,8 @@ namespace SoldeVik.TelroDor.Internal
                 return null;
 
             Polyline nearest = targetReader.GetGeometry(nearestId) as Polyline;
-            measure.X = measuredX;
-            measure.Y = measuredY;
+            measure.Tolerance = measuredX;
+            measure.Resolution = measuredY;
             return nearest;
         }
 
@@ -382,10 +382,10 @@ namespace SoldeVik.TelroDor.Internal
                 if (offset < distance)
                 {
                     distance = offset;
-                    measure.X = point.X;
-                    measure.Y = point.Y;
-                    nearestMeasure.X = nearestPoint.X;
-                    nearestMeasure.Y = nearestPoint.Y;
+                    measure.Tolerance = point.X;
+                    measure.Resolution = point.Y;
+                    nearestMeasure.Tolerance = nearestPoint.X;
+                    nearestMeasure.Resolution = nearestPoint.Y;
                 }
             }
 

@@ -9,7 +9,7 @@ namespace SoldeVik.TelroDor.Internal
     /// </summary>
     internal sealed class PolsbyPopperMetric : IGeometryMeasurer
     {
-        public double __n7defa14b70e5d431c9b24e6d(Geometry a_geometry)
+        public double CalculateSinuosity(Geometry a_geometry)
         {
             Polygon l_polygon = a_geometry as Polygon;
             if (l_polygon is null || l_polygon.IsEmpty)

@@ -10,7 +10,7 @@ namespace SoldeVik.TelroDor.Internal
         private const double m_minSector = 16D;
         private const double m_maxSect = 1.45399D;
 
-        public double __n7defa14b70e5d431c9b24e6d(Geometry a_geometry)
+        public double CalculateSinuosity(Geometry a_geometry)
         {
             Polygon l_polygon = a_geometry as Polygon;
             if (l_polygon is null || l_polygon.IsEmpty)

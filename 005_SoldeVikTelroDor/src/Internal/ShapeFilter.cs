@@ -39,7 +39,7 @@ namespace SoldeVik.TelroDor.Internal
             SplitResult l_result = new SplitResult();
             PolygonBuilderEx l_builder = new PolygonBuilderEx(l_context.Source.SpatialReference);
             l_builder.HasZ = l_context.Source.HasZ;
-            IList<Polygon> l_polygons = l_context.Source.SplitPartsToList(true); // Получить отдельные объекты
+            IList<Polygon> l_polygons = l_context.Source.SplitPolygon().ToList(); // Получить отдельные объекты
             l_context.Parts = l_context.Source.Parts;
             IEnumerable<ReadOnlySegmentCollection> l_holes = Enumerable.Range(0, l_context.Parts.Count)
                 .Where(l_context.IsRingIncluded)
@@ -48,9 +48,8 @@ namespace SoldeVik.TelroDor.Internal
             {
                 PolygonBuilderEx l_holeBuilder = new PolygonBuilderEx((SpatialReference)null);
                 l_holeBuilder.HasZ = l_context.Source.HasZ;
-                l_holeBuilder.AddPart(l_hole, false);
-                l_holeBuilder.ReverseOrientation();
-                Polygon l_holePolygon = l_holeBuilder.ToGeometry();
+                l_holeBuilder.AddPart(l_hole);
+                Polygon l_holePolygon = (Polygon)GeometryEngine.Instance.ReverseOrientation(l_holeBuilder.ToGeometry());
                 for (int l_counter = 0; l_counter < l_polygons.Count; l_counter++)
                 {
                     Polygon l_outer = l_polygons[l_counter];
@@ -96,7 +95,7 @@ namespace SoldeVik.TelroDor.Internal
                     return false;
                 }
             }
-            double l_score = Metric.__n7defa14b70e5d431c9b24e6d(a_polygon);
+            double l_score = Metric.CalculateSinuosity(a_polygon);
             if (l_score >= MinScore)
             {
                 return l_score <= MaxScore;

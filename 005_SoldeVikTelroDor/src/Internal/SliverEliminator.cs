@@ -33,8 +33,8 @@ namespace SoldeVik.TelroDor.Internal
 			: base (source, sourceFiltered, queryFilter, SplitMultipartMethod.SPLIT_INTO_COMPONENTS)
 			{
 			_measurers = new Dictionary<ShapeFactorType, IGeometryMeasurer> {
-				{ ShapeFactorType.THINNESS, new ShapeFactorUpgraderForThinness() },
-				{ ShapeFactorType.CIRCULARITY, new ShapeFactorUpgraderForCircularity() }
+				{ ShapeFactorType.THINNESS, new PowerCompactnessMetric() },
+				{ ShapeFactorType.CIRCULARITY, new PolsbyPopperMetric() }
 			};
 			_mergeTargets = new Dictionary<long, IReadOnlyList<PartKey>>();
 			_source = source;
@@ -94,16 +94,15 @@ namespace SoldeVik.TelroDor.Internal
 			base.BeforeProcess(cancelTracker);
 
 			_shapeFilter = new ShapeFilter {
-				SpatialReference = OutputSpatialReference,
+				ReferenceSystem = OutputSpatialReference,
 				MinimumArea = MinimumArea,
-				Measurer = _measurers[ShapeFactor],
-				ThinnessThreshold = ThinnessThreshold,
-				CircularityThreshold = CircularityThreshold
+				Metric = _measurers[ShapeFactor],
+				MaxScore = ShapeFactor == ShapeFactorType.THINNESS ? ThinnessThreshold : CircularityThreshold
 			};
 
 			if (ModificationType == SliverModificationType.DELETE)
 				return;
-			if (ModificationType == SliverModificationType.MARK)
+			if (ModificationType == SliverModificationType.LABEL)
 				return;
 
 			IReadOnlyList<long> neighborOids;
@@ -121,26 +120,26 @@ namespace SoldeVik.TelroDor.Internal
 			var result = new Dictionary<long, IReadOnlyCollection<int>>();
 			var oids = new List<long>();
 			long total = 0;
-			using (RowCursor cursor = GetSourceCursor(cancelTracker, ref total))
+			using (RowCursor cursor = OpenCursor(cancelTracker, out total))
 				{
 				int counter = 0;
 				while (cursor.MoveNext())
 					{
 					var feature = (Feature)cursor.Current;
 					long oid = feature.GetObjectID();
-					cancelTracker.ReportProgress(string.Format(ToolLocalization.EliminateSlivers_CollectingSlivers, counter++, total));
-					cancelTracker.CheckCancelled();
-					SplitResult split = _shapeFilter.Split((Polygon)feature.GetShape(), false);
+					cancelTracker.SetMessage(string.Format(Tools.Properties.Resources.EliminateSlivers_CollectingSlivers, counter++, total));
+					cancelTracker.ThrowIfCancellationRequested();
+					SplitResult split = _shapeFilter.FilterParts((Polygon)feature.GetShape(), false);
 					if (split == null)
 						continue;
 
-					if (!split.Remainder.IsEmpty)
+					if (!split.Outline.IsEmpty)
 						oids.Add(oid);
-					if (split.Slivers != null && split.Slivers.Any())
-						result.Add(oid, split.Slivers.Keys);
+					if (split.PartsByIndex != null && split.PartsByIndex.Any())
+						result.Add(oid, split.PartsByIndex.Keys);
 					}
-				cancelTracker.ReportProgress(string.Format(ToolLocalization.EliminateSlivers_CollectingSlivers, counter, total));
-				cancelTracker.CheckCancelled();
+				cancelTracker.SetMessage(string.Format(Tools.Properties.Resources.EliminateSlivers_CollectingSlivers, counter, total));
+				cancelTracker.ThrowIfCancellationRequested();
 				}
 
 			neighborOids = oids;
@@ -155,7 +154,7 @@ namespace SoldeVik.TelroDor.Internal
 			var result = new Dictionary<long, IReadOnlyList<PartKey>>();
 			if (ModificationType == SliverModificationType.DELETE)
 				return result;
-			if (ModificationType == SliverModificationType.MARK)
+			if (ModificationType == SliverModificationType.LABEL)
 				return result;
 
 			if (neighborOids.Count <= 0 || sliverParts.Count <= 0)
@@ -167,29 +166,29 @@ namespace SoldeVik.TelroDor.Internal
 
 			int partCount = sliverParts.SelectMany(p => p.Value).Count();
 			long rowCount = 0;
-			using (RowCursor sliverCursor = sliverQuery.Search(cancelTracker, ref rowCount))
+			using (RowCursor sliverCursor = sliverQuery.OpenCursor(cancelTracker, out rowCount))
 				{
 				while (sliverCursor.MoveNext())
 					{
 					var feature = (Feature)sliverCursor.Current;
 					long oid = feature.GetObjectID();
-					SplitResult split = _shapeFilter.Split((Polygon)feature.GetShape(), true);
+					SplitResult split = _shapeFilter.FilterParts((Polygon)feature.GetShape(), true);
 					if (split == null)
 						continue;
 
 					int counter = 0;
 					foreach (int partIndex in sliverParts[oid])
 						{
-						cancelTracker.ReportProgress(string.Format(ToolLocalization.EliminateSlivers_FindingNeighbors, counter++, partCount));
-						cancelTracker.CheckCancelled();
+						cancelTracker.SetMessage(string.Format(Tools.Properties.Resources.EliminateSlivers_FindingNeighbors, counter++, partCount));
+						cancelTracker.ThrowIfCancellationRequested();
 						var sliver = new PartKey(oid, partIndex);
-						Polygon sliverPolygon = split.Slivers[partIndex];
+						Polygon sliverPolygon = split.PartsByIndex[partIndex];
 						neighborQuery.Filter = new SpatialQueryFilter {
 							SpatialRelationship = SpatialRelationship.Intersects,
 							FilterGeometry = sliverPolygon,
 							ObjectIDs = neighborOids
 						};
-						using (RowCursor neighborCursor = neighborQuery.Search(cancelTracker, ref rowCount))
+						using (RowCursor neighborCursor = neighborQuery.OpenCursor(cancelTracker, out rowCount))
 							{
 							PartKey target = FindMergeTarget(sliver, sliverPolygon, neighborCursor);
 							if (target == null)
@@ -204,8 +203,8 @@ namespace SoldeVik.TelroDor.Internal
 							((List<PartKey>)targets).Add(sliver);
 							}
 						}
-					cancelTracker.ReportProgress(string.Format(ToolLocalization.EliminateSlivers_FindingNeighbors, counter, partCount));
-					cancelTracker.CheckCancelled();
+					cancelTracker.SetMessage(string.Format(Tools.Properties.Resources.EliminateSlivers_FindingNeighbors, counter, partCount));
+					cancelTracker.ThrowIfCancellationRequested();
 					}
 				}
 			return result;
@@ -222,13 +221,13 @@ namespace SoldeVik.TelroDor.Internal
 				{
 				var feature = (Feature)neighborCursor.Current;
 				long oid = feature.GetObjectID();
-				SplitResult split = _shapeFilter.Split((Polygon)feature.GetShape(), true);
+				SplitResult split = _shapeFilter.FilterParts((Polygon)feature.GetShape(), true);
 				if (split == null)
 					continue;
 
-				var parts = new Dictionary<int, Polygon>(split.Slivers);
-				if (!split.Remainder.IsEmpty)
-					parts.Add(-1, split.Remainder);
+				var parts = new Dictionary<int, Polygon>(split.PartsByIndex);
+				if (!split.Outline.IsEmpty)
+					parts.Add(-1, split.Outline);
 
 				foreach (KeyValuePair<int, Polygon> entry in parts)
 					{
@@ -236,7 +235,7 @@ namespace SoldeVik.TelroDor.Internal
 						continue;
 
 					Polygon part = entry.Value;
-					if (part.IsEmpty || part.IsDisjointFrom(sliverGeometry, false))
+					if (part.IsEmpty || GeometryEngine.Instance.Disjoint(part, sliverGeometry))
 						continue;
 
 					double? sliverArea = sliverGeometry is Polygon sliverPolygon ? sliverPolygon.Area : (double?)null;
@@ -345,7 +344,7 @@ namespace SoldeVik.TelroDor.Internal
 				_shapeFilter = shapeFilter;
 				_source = source;
 
-				using (FeatureClassDefinition definition = owner.OutputFeatureClass.GetDefinition())
+				using (FeatureClassDefinition definition = owner.FeatureClass.GetDefinition())
 					{
 					string originFieldName = owner.OriginFieldName;
 					if (!string.IsNullOrEmpty(originFieldName))
@@ -383,27 +382,27 @@ namespace SoldeVik.TelroDor.Internal
 				var feature = (Feature)row;
 				long oid = feature.GetObjectID();
 				_pendingParts.Clear();
-				SplitResult split = _shapeFilter.Split((Polygon)feature.GetShape(), true);
+				SplitResult split = _shapeFilter.FilterParts((Polygon)feature.GetShape(), true);
 				if (split == null)
 					{
 					SetOriginType(EliminateSliversOriginType.Intact);
 					return;
 					}
 
-				_pendingParts[-1] = split.Remainder;
-				SetOriginType(split.Slivers.Count > 0 ? EliminateSliversOriginType.Modified : EliminateSliversOriginType.Intact);
+				_pendingParts[-1] = split.Outline;
+				SetOriginType(split.PartsByIndex.Count > 0 ? EliminateSliversOriginType.Updated : EliminateSliversOriginType.Intact);
 				if (_owner.ModificationType == SliverModificationType.DELETE)
 					return;
 
 				int[] mergedParts;
 				_mergedPartsByFeature.TryGetValue(oid, out mergedParts);
-				foreach (KeyValuePair<int, Polygon> entry in split.Slivers)
+				foreach (KeyValuePair<int, Polygon> entry in split.PartsByIndex)
 					{
 					if (mergedParts == null || !mergedParts.Contains(entry.Key))
 						_pendingParts[entry.Key] = entry.Value;
 					}
-				cancelTracker.CheckCancelled();
-				cancelTracker.SetStatus(string.Format(ToolLocalization.EliminateSlivers_WritingFeatures, ++_outputCount, _currentOid));
+				cancelTracker.ThrowIfCancellationRequested();
+				cancelTracker.SetMessage(string.Format(Tools.Properties.Resources.EliminateSlivers_WritingFeatures, ++_outputCount, _currentOid));
 				}
 
 			/// <remarks>
@@ -427,7 +426,7 @@ namespace SoldeVik.TelroDor.Internal
 				_pendingParts.Remove(partIndex);
 
 				SetShape(geometry);
-				CopyAttributes(_owner.FieldMap, row);
+				FillAttributes(_owner.ObjectIds, row);
 				WriteMeasures(geometry);
 				return true;
 				}
@@ -445,24 +444,24 @@ namespace SoldeVik.TelroDor.Internal
 				var query = new FeatureQuery { Source = _source };
 				query.Filter = new QueryFilter { ObjectIDs = slivers.Select(p => p.FeatureId).Distinct().ToArray() };
 				long rowCount = 0;
-				using (RowCursor cursor = query.Search(cancelTracker, ref rowCount))
+				using (RowCursor cursor = query.OpenCursor(cancelTracker, out rowCount))
 					{
 					while (cursor.MoveNext())
 						{
 						var feature = (Feature)cursor.Current;
 						long sliverOid = feature.GetObjectID();
-						SplitResult split = _shapeFilter.Split((Polygon)feature.GetShape(), true);
+						SplitResult split = _shapeFilter.FilterParts((Polygon)feature.GetShape(), true);
 						if (split == null)
 							continue;
 
-						Dictionary<int, Polygon> parts = split.Slivers;
+						Dictionary<int, Polygon> parts = split.PartsByIndex;
 						foreach (Polygon sliver in slivers.Where(p => p.FeatureId == sliverOid).Select(p => parts[p.PartIndex]))
 							{
 							result = GeometryEngine.Instance.Union(result, GeometryEngine.Instance.SimplifyAsFeature(sliver, true));
 							_unionCount += 2;
 							if (_unionCount % MemoryCheckInterval == 0)
 								CollectGarbageAbove(1024);
-							cancelTracker.CheckCancelled();
+							cancelTracker.ThrowIfCancellationRequested();
 							}
 						}
 					}

@@ -156,7 +156,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
             bool isValidOutput = await parameters[@"in_features"].IsValidOutputAsync(outputFeatureClassParameter);
             if (!isValidOutput)
             {
-                result.AddError(Resources.Tools.EliminateSlivers.Validation.Error_OutputSameAsInput, ErrorSeverity.Unspecified);
+                result.AddError(Properties.Resources.EliminateSlivers_Validation_Error_OutputSameAsInput, ErrorSeverity.Unspecified);
             }
             return result;
         }
@@ -186,7 +186,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
             var originModificationType = ((EnumValueParameter<SliverModificationType>)parameters["modification_type"]).Value;
             if (originModificationType == SliverModificationType.SnapToArea && originFieldNameParameter.IsEmpty2)
             {
-                result.AddError(Resources.Tools.EliminateSlivers.Validation.Error_PercentageAreaOriginOrNoIdField, ErrorSeverity.Unspecified);
+                result.AddError(Properties.Resources.EliminateSlivers_Validation_Error_PercentageAreaOriginOrNoIdField, ErrorSeverity.Unspecified);
                 return;
             }
             var inputFeaturesParameter = (IDataSourceCollection2)parameters[@"in_features"];
@@ -210,7 +210,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
         {
             var maxFactor = shapeFactorMaxParameter.Value.GetValueOrDefault();
             if (maxFactor > shapeFactorMaxParameter.MaximumValue || maxFactor < shapeFactorMaxParameter.MinimumValue)
-                result.AddError(Resources.Tools.EliminateSlivers.Validation.Error_ShapeFactorOutOfRange, ErrorSeverity.Unspecified);
+                result.AddError(Properties.Resources.EliminateSlivers_Validation_Error_ShapeFactorOutOfRange, ErrorSeverity.Unspecified);
             return Task.FromResult(result);
         }
         private static Task<IMessageLog> ValidateMaxArea(IMessageLog result, NumericParameter maxAreaParameter, IParameterCollection parameters)
@@ -223,8 +223,8 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
                 if (maxAreaParameter.Value > 0d)
                 {
                     result.AddWarning(measurementSpatialReferenceParameter.IsAsInput
-                        ? Resources.Tools.EliminateSlivers.Validation.Warning_InputSpatialReferenceGeographic
-                        : Resources.Tools.EliminateSlivers.Validation.Warning_MetersProjection, WarningLevel.Default);
+                        ? Properties.Resources.EliminateSlivers_Validation_Warning_InputSpatialReferenceGeographic
+                        : Properties.Resources.EliminateSlivers_Validation_Warning_MetersProjection, WarningLevel.Default);
                 }
             }
             return Task.FromResult(result);

@@ -125,7 +125,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
         if (parameterName == ParameterNames.OutputFeatures)
         {
             if (!await GPToolHelpers.IsOutputValidAsync(Parameters[ParameterNames.InputFeatures], param))
-                result.AddError(Resources.OutputMatchesInputMessage, ErrorSeverity.High);
+                result.AddError(Properties.Resources.OutputMatchesInputMessage, ErrorSeverity.High);
         }
         else if (parameterName == ParameterNames.IdFieldName)
         {
@@ -145,7 +145,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
                 (maxDeviationParameter.Value < MinimumMaxDeviation || maxDeviationParameter.Value > MaximumMaxDeviation))
             {
                 result.AddError(
-                    string.Format(Resources.ValueOutOfRangeFormat, MinimumMaxDeviation, MaximumMaxDeviation), ErrorSeverity.High);
+                    string.Format(Properties.Resources.ValueOutOfRangeFormat, MinimumMaxDeviation, MaximumMaxDeviation), ErrorSeverity.High);
             }
         }
 

@@ -17,7 +17,7 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
         {
             SourceItemList inputDataSourceParameter = new SourceItemList(
                 this.Name,
-                Resources.InputFeaturesDisplayName,
+                Properties.Resources.InputFeaturesDisplayName,
                 new DatasetOptions
                 {
                     DatasetType = XtDatasetType.FeatureClass,
@@ -29,7 +29,7 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
 
             SourceItemList overlayDataSourceParameter = new SourceItemList(
                 this.Name,
-                Resources.OverlayFeaturesDisplayName,
+                Properties.Resources.OverlayFeaturesDisplayName,
                 new DatasetOptions
                 {
                     DatasetType = XtDatasetType.FeatureClass,
@@ -43,7 +43,7 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
 
             OutputFeatureClassParameter outputFeatureClassParameter = new OutputFeatureClassParameter(
                 this.Name,
-                Resources.OutputFeatureClassDisplayName,
+                Properties.Resources.OutputFeatureClassDisplayName,
                 ParameterType.Required
             );
 
@@ -53,7 +53,7 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
 
             LinearUnitParameter toleranceParameter = new LinearUnitParameter(
                 this.Name,
-                Resources.FuzzyTableMatchingToleranceDisplayName,
+                Properties.Resources.FuzzyTableMatchingToleranceDisplayName,
                 ParameterType.Optional,
                 ParameterDirection.Input
             );
@@ -156,19 +156,19 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
             {
                 case ParameterNames.OverlayFeatures:
                     if (!await ((SourceItemList)Parameters[ParameterNames.InputFeatures]).IsDifferentFrom(param))
-                        result.AddError(Resources.OverlayFeaturesSameAsInput, ErrorSeverity.High);
+                        result.AddError(Properties.Resources.OverlayFeaturesSameAsInput, ErrorSeverity.High);
                     break;
 
                 case ParameterNames.OutputFeatureClass:
                     if (!await ((SourceItemList)Parameters[ParameterNames.InputFeatures]).IsDifferentFrom(param))
-                        result.AddError(Resources.OutputSameAsInput, ErrorSeverity.High);
+                        result.AddError(Properties.Resources.OutputSameAsInput, ErrorSeverity.High);
                     if (!await ((SourceItemList)Parameters[ParameterNames.OverlayFeatures]).IsDifferentFrom(param))
-                        result.AddError(Resources.OutputSameAsOverlay, ErrorSeverity.High);
+                        result.AddError(Properties.Resources.OutputSameAsOverlay, ErrorSeverity.High);
                     break;
 
                 case ParameterNames.Tolerance:
                     if (((LinearUnitParameter)param).Value < 0)
-                        result.AddError(Resources.InvalidTolerance, ErrorSeverity.High);
+                        result.AddError(Properties.Resources.InvalidTolerance, ErrorSeverity.High);
                     break;
             }
 

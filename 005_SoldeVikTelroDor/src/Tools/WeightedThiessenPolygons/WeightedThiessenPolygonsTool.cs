@@ -263,7 +263,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
 
             FeatureSource featureSource = dataSource.ToFeatureSource();
             if (featureSource == null)
-                return Resources.ToolMessages.FailedToReadWeightedThiessenPolygonsToolInputFeatures;
+                return Properties.Resources.FailedToReadWeightedThiessenPolygonsToolInputFeatures;
 
             bool useSelection = inputFeatures.SupportsSelection && await inputFeatures.HasSelection.GetValueAsync();
 
@@ -296,7 +296,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
                 using (RowCursor cursor = query.OpenCursor(null, out count))
                 {
                     if (cursor == null)
-                        return Resources.ToolMessages.FailedToReadWeightedThiessenPolygonsToolInputFeatures;
+                        return Properties.Resources.FailedToReadWeightedThiessenPolygonsToolInputFeatures;
 
                     int pointCount = 0;
                     while (cursor.MoveNext())
@@ -323,14 +323,14 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
 
                     if (pointCount < 2)
                         return filter != null
-                            ? Resources.ToolMessages.WeightedThiessenPolygonsToolNotEnoughPointsInExtent
-                            : Resources.ToolMessages.WeightedThiessenPolygonsToolNotEnoughPoints;
+                            ? Properties.Resources.WeightedThiessenPolygonsToolNotEnoughPointsInExtent
+                            : Properties.Resources.WeightedThiessenPolygonsToolNotEnoughPoints;
                 }
             }
             catch (Exception ex)
             {
                 Log.Error(ex, nameof(ValidateInputDataset));
-                return Resources.ToolMessages.FailedToReadWeightedThiessenPolygonsToolInputFeatures;
+                return Properties.Resources.FailedToReadWeightedThiessenPolygonsToolInputFeatures;
             }
 
             return string.Empty;
@@ -343,7 +343,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
             var envelope = EnvelopeExtractor.Unwrap<Envelope>(((EnvelopeParameter)param).Extent);
             double tolerance = envelope?.SpatialReference?.XYTolerance ?? 1e-10;
             if (envelope == null || envelope.IsEmpty || envelope.Width < tolerance || envelope.Height < tolerance)
-                result.AddError(Resources.ToolMessages.InvalidWeightedThiessenPolygonsToolParameterValueExtent, ErrorSeverity.Unspecified);
+                result.AddError(Properties.Resources.InvalidWeightedThiessenPolygonsToolParameterValueExtent, ErrorSeverity.Unspecified);
         }
         #endregion
 
@@ -351,7 +351,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
         private async Task<string> ValidateOutputDataset()
         {
             if (!await this.OutputFeatureClassParameter.IsValidOutputAsync(this.InputFeaturesParameter))
-                return Resources.ToolMessages.InvalidWeightedThiessenPolygonsToolParameterValueOutputFeatureClass;
+                return Properties.Resources.InvalidWeightedThiessenPolygonsToolParameterValueOutputFeatureClass;
             return string.Empty;
         }
         #endregion

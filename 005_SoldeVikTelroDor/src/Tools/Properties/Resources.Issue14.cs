@@ -1,0 +1,29 @@
+// Members of the resource class that the issue-14 polygon and overlay tools and their workers read and no designer file of the part holds;
+// the resources are absent, so each returns what the part's resource manager gives for its name.
+namespace SoldeVik.TelroDor.Tools.Properties
+{
+    internal sealed partial class Resources
+    {
+        public static string EliminateSlivers_CollectingSlivers => ResourceManager.GetString(nameof(EliminateSlivers_CollectingSlivers), resourceCulture);
+        public static string EliminateSlivers_FindingNeighbors => ResourceManager.GetString(nameof(EliminateSlivers_FindingNeighbors), resourceCulture);
+        public static string EliminateSlivers_Validation_Error_OutputSameAsInput => ResourceManager.GetString(nameof(EliminateSlivers_Validation_Error_OutputSameAsInput), resourceCulture);
+        public static string EliminateSlivers_Validation_Error_PercentageAreaOriginOrNoIdField => ResourceManager.GetString(nameof(EliminateSlivers_Validation_Error_PercentageAreaOriginOrNoIdField), resourceCulture);
+        public static string EliminateSlivers_Validation_Error_ShapeFactorOutOfRange => ResourceManager.GetString(nameof(EliminateSlivers_Validation_Error_ShapeFactorOutOfRange), resourceCulture);
+        public static string EliminateSlivers_Validation_Warning_InputSpatialReferenceGeographic => ResourceManager.GetString(nameof(EliminateSlivers_Validation_Warning_InputSpatialReferenceGeographic), resourceCulture);
+        public static string EliminateSlivers_Validation_Warning_MetersProjection => ResourceManager.GetString(nameof(EliminateSlivers_Validation_Warning_MetersProjection), resourceCulture);
+        public static string EliminateSlivers_WritingFeatures => ResourceManager.GetString(nameof(EliminateSlivers_WritingFeatures), resourceCulture);
+        public static string FailedToReadWeightedThiessenPolygonsToolInputFeatures => ResourceManager.GetString(nameof(FailedToReadWeightedThiessenPolygonsToolInputFeatures), resourceCulture);
+        public static string FuzzyTableMatchingToleranceDisplayName => ResourceManager.GetString(nameof(FuzzyTableMatchingToleranceDisplayName), resourceCulture);
+        public static string InputFeaturesDisplayName => ResourceManager.GetString(nameof(InputFeaturesDisplayName), resourceCulture);
+        public static string InvalidTolerance => ResourceManager.GetString(nameof(InvalidTolerance), resourceCulture);
+        public static string InvalidWeightedThiessenPolygonsToolParameterValueExtent => ResourceManager.GetString(nameof(InvalidWeightedThiessenPolygonsToolParameterValueExtent), resourceCulture);
+        public static string InvalidWeightedThiessenPolygonsToolParameterValueOutputFeatureClass => ResourceManager.GetString(nameof(InvalidWeightedThiessenPolygonsToolParameterValueOutputFeatureClass), resourceCulture);
+        public static string OutputFeatureClassDisplayName => ResourceManager.GetString(nameof(OutputFeatureClassDisplayName), resourceCulture);
+        public static string OutputSameAsOverlay => ResourceManager.GetString(nameof(OutputSameAsOverlay), resourceCulture);
+        public static string OverlayFeaturesDisplayName => ResourceManager.GetString(nameof(OverlayFeaturesDisplayName), resourceCulture);
+        public static string OverlayFeaturesSameAsInput => ResourceManager.GetString(nameof(OverlayFeaturesSameAsInput), resourceCulture);
+        public static string ValueOutOfRangeFormat => ResourceManager.GetString(nameof(ValueOutOfRangeFormat), resourceCulture);
+        public static string WeightedThiessenPolygonsToolNotEnoughPoints => ResourceManager.GetString(nameof(WeightedThiessenPolygonsToolNotEnoughPoints), resourceCulture);
+        public static string WeightedThiessenPolygonsToolNotEnoughPointsInExtent => ResourceManager.GetString(nameof(WeightedThiessenPolygonsToolNotEnoughPointsInExtent), resourceCulture);
+    }
+}
