@@ -52,26 +52,26 @@ namespace SoldeVik.TelroDor.Internal
     public async Task RunAlignmentAsync(GeometryType geometryType, SpatialReference spatialReference, FeatureSource source,
       bool validate, bool overwrite, ICancelTracker cancelTracker)
     {
-      var path = string.IsNullOrEmpty(_uri) ? _name : Utilities.ConcatPath(_name, _uri);
-      var result = await QueuedTask.Run(() => UtilitiesGeodatabaseAGP.SpatialReferenceHelper.GetInputSpatialReference(
-        path, _type, geometryType, spatialReference, source, overwrite, validate, null, null, cancelTracker));
+      var path = string.IsNullOrEmpty(_uri) ? _name : Path.Combine(_name, _uri);
+      var result = await DatasetCreator.CreateFeatureClassAsync(
+        path, _type, geometryType, spatialReference, source, overwrite, validate, null, null, cancelTracker);
       Label2 = result.OutputPath;
       SourceFeatures2 = await DatasetUtilities.OpenDatasetAsync<FeatureClass>(Label2);
-      ObjectIds2 = await QueuedTask.Run(() => UtilitiesGeodatabaseAGP.SpatialReferenceHelper.GetInputFeatureClassOIDsT(source, SourceFeatures2, result.FieldMap));
+      ObjectIds2 = await QueuedTask.Run(() => source.CopyRowsTo(SourceFeatures2, result.FieldMap));
     }
 
     public async Task RunToolAsync(ICancelTracker cancelTracker)
     {
-      cancelTracker.SetStatusMessage(Resources.AlignPolygonsDissolveStatus);
+      cancelTracker.SetMessage(Resources.AlignPolygonsDissolveStatus);
       var outputPath = string.IsNullOrEmpty(_uri)
-        ? Utilities.ConcatPath(_name, _type)
-        : Utilities.ConcatPath(_name, _uri, _type);
+        ? Path.Combine(_name, _type)
+        : Path.Combine(_name, _uri, _type);
 
-      var result = await GeoprocessingHelpers.DissolveAsync(outputPath, null);
+      var result = await GeoprocessingHelpers.DeleteAsync(outputPath, null);
       GeoprocessingHelpers.CheckResult(result, GeoprocessingHelpers.ToolNames.DissolveTool);
       if (!result.IsFailed) return;
       if (!result.Messages.Any(m => m.Type == GPMessageType.Warning && m.ErrorCode == 110)) return;
-      if (await UtilitiesAGP.IsGeodatabaseAsync(_name)) return;
+      if (await DatasetUtilities.IsDatastorePathAsync(_name)) return;
       if (!Directory.Exists(_name)) return;
 
       var extension = Path.GetExtension(_type);
@@ -85,7 +85,7 @@ namespace SoldeVik.TelroDor.Internal
         outputPath = outputPath + separator + StringResourceDecoder.Decrypt("", 60318);
       }
 
-      result = await GeoprocessingHelpers.DissolveAsync(outputPath, null);
+      result = await GeoprocessingHelpers.DeleteAsync(outputPath, null);
       GeoprocessingHelpers.CheckResult(result, GeoprocessingHelpers.ToolNames.DissolveTool);
     }
   }

@@ -51,7 +51,25 @@ namespace SoldeVik.TelroDor.Internal
                 return candidate;
             }
 
-            return ToPolyline(candidate);
+            return GeometryEngine.Instance.Boundary(candidate);
+        }
+
+        /// <summary>
+        /// The vertices of a geometry.
+        /// </summary>
+        private static IEnumerable<MapPoint> GetPoints(Geometry geometry)
+        {
+            switch (geometry)
+            {
+                case MapPoint point:
+                    return new[] { point };
+                case Multipoint multipoint:
+                    return multipoint.Points;
+                case Multipart multipart:
+                    return multipart.Points;
+                default:
+                    return Enumerable.Empty<MapPoint>();
+            }
         }
 
         /// <summary>
@@ -72,7 +90,7 @@ namespace SoldeVik.TelroDor.Internal
                 return candidate.Clone();
             }
 
-            return Mover.Move((Polygon) polygon, dx, dy);
+            return GeometryEngine.Instance.Move((Polygon) polygon, dx, dy);
         }
 
         /// <summary>
@@ -93,7 +111,7 @@ namespace SoldeVik.TelroDor.Internal
                 return candidate.Clone();
             }
 
-            return Mover.Move((Polyline) polyline, dx, dy);
+            return GeometryEngine.Instance.Move((Polyline) polyline, dx, dy);
         }
 
         private bool IsMultiPart(Geometry geometry)
@@ -117,7 +135,7 @@ namespace SoldeVik.TelroDor.Internal
                 return candidate.Clone();
             }
 
-            return Mover.Move((MapPoint) candidate, dx, dy);
+            return GeometryEngine.Instance.Move((MapPoint) candidate, dx, dy);
         }
 
         /// <summary>
@@ -136,7 +154,7 @@ namespace SoldeVik.TelroDor.Internal
                 return candidate.Clone();
             }
 
-            return Mover.Move((Multipoint) candidate, dx, dy);
+            return GeometryEngine.Instance.Move((Multipoint) candidate, dx, dy);
         }
 
         private static Geometry BuildFootprint(Geometry geometry)
@@ -147,14 +165,14 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     GeometryType = geometry.GeometryType,
                     SpatialReference = geometry.SpatialReference,
-                    HasZ = geometry.HasZ,
+                    ReturnZ = geometry.HasZ,
                     Tolerance = 1d
                 };
 
-                accumulator.Initialize(query);
-                accumulator.Add(new Geometry[] { geometry });
+                accumulator.Open(query);
+                accumulator.Accumulate(new Geometry[] { geometry });
 
-                return GeometryEngine.Instance.SimplifyAsFeature(accumulator.ToPolygon(), true);
+                return GeometryEngine.Instance.SimplifyAsFeature(accumulator.GetResultPolygon(), true);
             }
         }
 
@@ -178,7 +196,7 @@ namespace SoldeVik.TelroDor.Internal
 
             if (candidate.GeometryType == GeometryType.Point)
             {
-                SimpleSnapTargetAPI(baseSegments, candidate, from, out targetPt, out targetSegmentIndex,
+                FindNearestPath(baseSegments, candidate, from, out targetPt, out targetSegmentIndex,
                     out bufferSize, out _);
 
                 if (bufferSize <= 0d || targetPt == null)
@@ -191,7 +209,7 @@ namespace SoldeVik.TelroDor.Internal
                 return;
             }
 
-            var baseline = SimpleSnapTargetAPI(baseSegments, candidate, from, out targetPt,
+            var baseline = FindNearestPath(baseSegments, candidate, from, out targetPt,
                 out targetSegmentIndex, out bufferSize, out _);
 
             if (bufferSize < 0d)
@@ -218,7 +236,7 @@ namespace SoldeVik.TelroDor.Internal
 
                 if (GeometryEngine.Instance.Crosses(attractFootprint, baseline))
                 {
-                    SnapBaselinePoints(candidate, baseline, from.Geometry.GetPoints().ToList(), out deltaX,
+                    SnapBaselinePoints(candidate, baseline, GetPoints(from.Geometry).ToList(), out deltaX,
                         out deltaY);
                 }
 
@@ -229,7 +247,7 @@ namespace SoldeVik.TelroDor.Internal
 
             if (GeometryEngine.Instance.Crosses(footprint, baseline))
             {
-                SnapBaselinePoints(candidate, baseline, from.Geometry.GetPoints().ToList(), out deltaX, out deltaY);
+                SnapBaselinePoints(candidate, baseline, GetPoints(from.Geometry).ToList(), out deltaX, out deltaY);
                 return;
             }
 
@@ -269,7 +287,7 @@ namespace SoldeVik.TelroDor.Internal
                     Geometry = partLine
                 };
 
-                var baseline = SimpleSnapTargetAPI(baseSegments, candidate, from, out var targetPt,
+                var baseline = FindNearestPath(baseSegments, candidate, from, out var targetPt,
                     out targetSegmentIndex, out var bufferSize, out _);
 
                 if (bufferSize < 0d && BaselineCrossing == default(BaselineCrossingOption))
@@ -327,7 +345,7 @@ namespace SoldeVik.TelroDor.Internal
                     snappables = BuildFootprint(candidate);
                 }
 
-                SnapBaselinePoints(snappables, (Polyline) closestBaseline, snappables.GetPoints().ToList(),
+                SnapBaselinePoints(snappables, (Polyline) closestBaseline, GetPoints(snappables).ToList(),
                     out deltaX, out deltaY);
                 return;
             }
@@ -338,7 +356,7 @@ namespace SoldeVik.TelroDor.Internal
 
                 if (GeometryEngine.Instance.Crosses(footprint, closestBaseline))
                 {
-                    SnapBaselinePoints(footprint, (Polyline) closestBaseline, footprint.GetPoints().ToList(),
+                    SnapBaselinePoints(footprint, (Polyline) closestBaseline, GetPoints(footprint).ToList(),
                         out deltaX, out deltaY);
                 }
             }
@@ -375,16 +393,15 @@ namespace SoldeVik.TelroDor.Internal
 
                 if (geometryType == GeometryType.Polyline)
                 {
-                    var movedPolyline = Mover.Move((Polyline) candidate, deltaX, deltaY);
+                    var movedPolyline = GeometryEngine.Instance.Move((Polyline) candidate, deltaX, deltaY);
 
                     if (!GeometryEngine.Instance.Intersects(movedPolyline, baseline))
                     {
                         return;
                     }
 
-                    if (GeometryEngine.Instance
-                            .Intersection(movedPolyline, baseline, GeometryDimensionType.EsriGeometry0Dimension)
-                            .GetPoints()
+                    if (GetPoints(GeometryEngine.Instance
+                            .Intersection(movedPolyline, baseline, GeometryDimensionType.EsriGeometry0Dimension))
                             .Count() == 1)
                     {
                         return;
@@ -392,7 +409,7 @@ namespace SoldeVik.TelroDor.Internal
                 }
                 else if (geometryType == GeometryType.Polygon)
                 {
-                    var movedPolygon = Mover.Move((Polygon) candidate, deltaX, deltaY);
+                    var movedPolygon = GeometryEngine.Instance.Move((Polygon) candidate, deltaX, deltaY);
 
                     if (!GeometryEngine.Instance.Crosses(movedPolygon, baseline))
                     {

@@ -93,7 +93,7 @@ namespace SoldeVik.TelroDor.Internal
             using (RowCursor cursor = query.OpenCursor(cancelTracker, out total))
             {
                 cancelTracker.InitCancelTracker(0L, total, 1L);
-                cancelTracker.SetMessage(string.Format(Resources.ProcessingFeatures, (object)total));
+                cancelTracker.SetMessage(string.Format(Properties.Resources.ProcessingFeatures, (object)total));
 
                 FeatureSource target = TargetLayer;
                 measurer = new GeodesicMeasurer(SpatialReference, false);
@@ -104,7 +104,7 @@ namespace SoldeVik.TelroDor.Internal
                 densityProvider = new FeatureDensityProvider(FeatureClassResolver2.GetFeatureClass(target), projectTarget ? SpatialReference : null);
 
                 cancelTracker.InitCancelTracker(0L, total, 1L);
-                SpatialIndex<SegmentItem> index = densityProvider.BuildIndex(target, TargetIsValid);
+                SpatialIndex<SegmentItem> index = densityProvider.QueryFeatureGrid(target, TargetIsValid);
                 FeatureClass featureClass = job.SourceFeatures2;
                 int shapeIndex = featureClass.GetDefinition().FindField(featureClass.GetDefinition().GetShapeField());
                 RowBuffer rowBuffer = featureClass.CreateRowBuffer();
@@ -133,6 +133,32 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
+        /// <summary>
+        /// Checks the aligned output before it is added to the map; the aligners here leave it as written.
+        /// </summary>
+        protected virtual Task ValidateAsync()
+        {
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// The index of the first segment of a line that meets a geometry; -1 where none does.
+        /// </summary>
+        private static int GetTouchingSegmentIndex(Geometry geometry, Polyline line)
+        {
+            int index = 0;
+            foreach (ReadOnlySegmentCollection part in line.Parts)
+            {
+                foreach (Segment segment in part)
+                {
+                    if (!GeometryEngine.Instance.Disjoint(geometry, PolylineBuilderEx.CreatePolyline(new[] { segment }, line.SpatialReference)))
+                        return index;
+                    index++;
+                }
+            }
+            return -1;
+        }
+
         protected virtual Task LoadDataAsync(string path)
         {
             return MapHelpers.AddLayerAsync(path, null);
@@ -143,12 +169,12 @@ namespace SoldeVik.TelroDor.Internal
             if (index == null)
                 return geometry.Clone();
 
-            Geometry prepared = geometry.Prepare().Simplify(true);
+            Geometry prepared = geometry.Simplify(true);
             double rotation = MeasureRotation(index, prepared);
             if (rotation == 0d)
                 return geometry.Clone();
 
-            return transformer.Rotate((Polygon)prepared, rotation);
+            return transformer.RotatePolygon((Polygon)prepared, rotation);
         }
 
         private double MeasureRotation(SpatialIndex<SegmentItem> index, Geometry geometry)
@@ -190,13 +216,13 @@ namespace SoldeVik.TelroDor.Internal
                     }
                 }
 
-                double angle = nearest.GetSegmentAngle(segmentIndex);
+                double angle = GeometryHelper.GetSegmentAngle(nearest, segmentIndex);
                 double inverse = angle >= Math.PI ? angle - Math.PI : angle + Math.PI;
 
                 int lastIndex = ring.PointCount - 1;
                 for (int i = 0; i < lastIndex; i++)
                 {
-                    double ringAngle = ring.GetSegmentAngle(i);
+                    double ringAngle = GeometryHelper.GetSegmentAngle(ring, i);
                     double ringInverse = ringAngle >= Math.PI ? ringAngle - Math.PI : ringAngle + Math.PI;
 
                     UpdateRotation(ref minDifference, ref rotation, angle, ringAngle);
@@ -231,8 +257,8 @@ namespace SoldeVik.TelroDor.Internal
             double measuredX = 0d;
             double measuredY = 0d;
 
-            Envelope searchExtent = geometry.GetSearchEnvelope(densityProvider.SearchDistance);
-            searchExtent = searchExtent.Normalized();
+            Envelope searchExtent = GeometryHelper.PadEnvelope(geometry, densityProvider.CellSize);
+            searchExtent = GeometryHelper.SquareEnvelope(searchExtent);
 
             List<SegmentItem> candidates;
             do
@@ -240,13 +266,13 @@ namespace SoldeVik.TelroDor.Internal
                 if (Tolerance.HasValue && Tolerance.Value >= 0d)
                 {
                     double tolerance = Tolerance.Value;
-                    searchExtent = geometry.Extent.Normalized();
+                    searchExtent = GeometryHelper.SquareEnvelope(geometry.Extent);
                     searchExtent = searchExtent.Expand(tolerance, tolerance, false);
                 }
                 else
                     searchExtent = searchExtent.Expand(growth, growth, true);
 
-                candidates = index.Query(searchExtent.ToIndexEnvelope());
+                candidates = index.Query(GeometryConverter.ToBoundingBox(searchExtent));
 
                 if (Tolerance.HasValue && Tolerance.Value >= 0d && candidates.Count == 0)
                     return null;
@@ -260,7 +286,7 @@ namespace SoldeVik.TelroDor.Internal
             for (int i = 0; i < candidates.Count; i++)
             {
                 SegmentItem item = candidates[i];
-                Polyline candidate = targetReader.GetGeometry(item.Id) as Polyline;
+                Polyline candidate = targetReader.GetGeometry(item.Index) as Polyline;
 
                 bool contains = false;
                 bool disjoint = true;
@@ -290,31 +316,31 @@ namespace SoldeVik.TelroDor.Internal
 
                     isTouching = true;
                     distance = contains ? 0 : -1;
-                    nearestId = item.Id;
+                    nearestId = item.Index;
 
                     if (!(geometry is Polygon))
                         return candidate;
 
-                    segmentIndex = geometry.GetTouchingSegmentIndex(candidate);
+                    segmentIndex = GetTouchingSegmentIndex(geometry, candidate);
                     if (segmentIndex >= 0)
                         break;
 
                     return null;
                 }
 
-                if (!visited.Contains(item.Id))
-                    visited.Add(item.Id);
+                if (!visited.Contains(item.Index))
+                    visited.Add(item.Index);
 
-                GeometryMeasure candidateMeasure = measurer.Measure(candidate, false);
+                GeometryMeasure candidateMeasure = measurer.ToGeodesicGeometry(candidate, false);
                 double candidateDistance = isPoint
-                    ? measure.DistanceTo(measurer, candidateMeasure as PolylineMeasure)
-                    : measure.DistanceTo(candidateMeasure, ref startIndex, ref foundSegment);
+                    ? measure.DistanceToPolyline(measurer, candidateMeasure as PolylineMeasure)
+                    : GeodesicMeasurer.ComputeNearestSegments(measure, candidateMeasure, ref startIndex, ref foundSegment);
 
                 if (distance > candidateDistance)
                 {
                     distance = candidateDistance;
                     segmentIndex = foundSegment;
-                    nearestId = item.Id;
+                    nearestId = item.Index;
                     nearestMeasure = candidateMeasure;
                     measuredX = measure.Tolerance;
                     measuredY = measure.Resolution;
@@ -322,27 +348,27 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             double searchDistance = distance;
-            searchExtent = geometry.Extent.Normalized();
+            searchExtent = GeometryHelper.SquareEnvelope(geometry.Extent);
             searchExtent = searchExtent.Expand(searchDistance, searchDistance, false);
-            candidates = index.Query(searchExtent.ToIndexEnvelope());
+            candidates = index.Query(GeometryConverter.ToBoundingBox(searchExtent));
 
             for (int i = 0; i < candidates.Count; i++)
             {
                 SegmentItem item = candidates[i];
-                if (visited.Contains(item.Id))
+                if (visited.Contains(item.Index))
                     continue;
 
-                Geometry candidate = targetReader.GetGeometry(item.Id);
-                GeometryMeasure candidateMeasure = measurer.Measure(candidate, false);
+                Geometry candidate = targetReader.GetGeometry(item.Index);
+                GeometryMeasure candidateMeasure = measurer.ToGeodesicGeometry(candidate, false);
                 double candidateDistance = isPoint
-                    ? measure.DistanceTo(measurer, candidateMeasure as PolylineMeasure)
-                    : measure.DistanceTo(candidateMeasure, ref startIndex, ref foundSegment);
+                    ? measure.DistanceToPolyline(measurer, candidateMeasure as PolylineMeasure)
+                    : GeodesicMeasurer.ComputeNearestSegments(measure, candidateMeasure, ref startIndex, ref foundSegment);
 
                 if (distance > candidateDistance)
                 {
                     distance = candidateDistance;
                     segmentIndex = foundSegment;
-                    nearestId = item.Id;
+                    nearestId = item.Index;
                     nearestMeasure = candidateMeasure;
                     measuredX = measure.Tolerance;
                     measuredY = measure.Resolution;
@@ -433,7 +459,7 @@ namespace SoldeVik.TelroDor.Internal
 
             internal async Task RunSetupAsync()
             {
-                if (DatasetHelper.Exists(owner.TargetName, owner.SourceName))
+                if (DatasetUtilities.DatasetExists(owner.TargetName, owner.SourceName))
                     await owner.job.RunToolAsync(cancelTracker);
 
                 owner.geometryType = layer.GetGeometryType();

@@ -19,17 +19,17 @@ namespace SoldeVik.TelroDor.Internal
 
         protected override async Task ProcessAsync(ICancelTracker cancelTracker)
         {
-            FeatureSource output = Source.Output;
-            bool useSelection = Source.UseSelection;
-            FeatureClass featureClass = TargetFeatureClass;
-            Geometry queryGeometry = output.GetQueryGeometry(useSelection, null);
+            FeatureSource output = Source.Layer;
+            bool useSelection = Source.IsEnabled;
+            FeatureClass featureClass = FeatureClass;
+            Geometry queryGeometry = SelfHolder0993.CreateGeometry(output, useSelection, null);
             FieldCapitalizationSettings[] insertFields = ObjectIds.Select(index => new FieldCapitalizationSettings(index)).ToArray();
-            var insertCursor = new GeometryBufferCursor(Source.Input, Source.SpatialReference, queryGeometry, null)
+            var insertCursor = new GeometryBufferCursor(Source.FeatureSource, Source.UseSelection, queryGeometry, null)
             {
-                TargetFeatureClass = featureClass,
-                FieldSettings = insertFields,
-                AreaCalculator = AreaCalculator.Create(Source.Units),
-                PerimeterCalculator = PerimeterCalculator.Create(Source.Units)
+                Target = featureClass,
+                Buffer = insertFields,
+                Distance = AreaCalculator.GetValue(Source.Options),
+                DistanceUnit = PerimeterCalculator.GetUnit(Source.Options)
             };
 
             EditOperation createOperation = CreateEditOperation("Import from KML");
@@ -39,13 +39,13 @@ namespace SoldeVik.TelroDor.Internal
                 insertCursor.Execute(cancelTracker, null);
                 editContext.Invalidate(featureClass);
             }, featureClass);
-            await createOperation.ExecuteAsync().HandleEditResultAsync(true);
+            await createOperation.ExecuteAsync().EnsureSucceeded(true);
 
             FieldCapitalizationSettings[] updateFields = GetUpdateFieldIndexes().Select(index => new FieldCapitalizationSettings(index)).ToArray();
             var updateCursor = new FeatureQueryCursor(output, useSelection, false, null)
             {
-                TargetFeatureClass = featureClass,
-                FieldSettings = updateFields
+                Target = featureClass,
+                Buffer = updateFields
             };
 
             EditOperation updateOperation = CreateEditOperation(StringResourceDecoder.Decrypt("", 58782));
@@ -55,13 +55,13 @@ namespace SoldeVik.TelroDor.Internal
                 updateCursor.Execute(cancelTracker, null);
                 editContext.Invalidate(featureClass);
             }, featureClass);
-            await updateOperation.ExecuteAsync().HandleEditResultAsync(true);
+            await updateOperation.ExecuteAsync().EnsureSucceeded(true);
         }
 
         private List<int> GetUpdateFieldIndexes()
         {
-            FeatureSource input = Source.Input;
-            FeatureSource output = Source.Output;
+            FeatureSource input = Source.FeatureSource;
+            FeatureSource output = Source.Layer;
             List<IFieldDefinition> inputFields = input.GetFields();
             List<IFieldDefinition> outputFields = output.GetFields();
             var mapping = new Dictionary<string, int>();
@@ -82,7 +82,7 @@ namespace SoldeVik.TelroDor.Internal
                         mapping[alias] = output.FindField(name);
                 }
             }
-            return output.GetFieldIndexes(TargetFeatureClass, mapping);
+            return FeatureClass.GetDefinition().GetFields().Select(field => mapping.TryGetValue(field.Name, out int index) ? index : -1).ToList();
         }
     }
 }

@@ -30,7 +30,7 @@ namespace SoldeVik.TelroDor.Internal
 		protected override LayerProcessorBase.RowProcessor CreateItem(RowCursor featureCursor)
 		{
 			return m_tolGeometry == null
-				? base.BuildResult(featureCursor)
+				? base.CreateItem(featureCursor)
 				: new GeometryEnumerator(this);
 		}
 
@@ -41,6 +41,23 @@ namespace SoldeVik.TelroDor.Internal
 			private readonly SpatialReference _4DRef;
 			private readonly SpatialReference m_mCoordSysToUse;
 			private readonly Geometry m_verificationGeometry;
+
+			public GeometryEnumerator(GeometryBufferCursor owner)
+				: base(owner)
+			{
+				m_spatialRef = SpatialReference;
+				m_mCoordSysToUse = m_spatialRef != null && owner.Distance > 0d ? CreateSpatialReferenceWith4Precision(m_spatialRef, owner.Distance) : m_spatialRef;
+				m_verificationGeometry = owner.m_tolGeometry;
+			}
+
+			/// <summary>
+			/// The part of a feature outside the cursor's geometry; none where nothing is left.
+			/// </summary>
+			protected override Geometry TransformGeometry(Geometry geometry)
+			{
+				Geometry rest = GeometryEngine.Instance.Difference(geometry, m_verificationGeometry);
+				return rest == null || rest.IsEmpty ? null : rest;
+			}
 
 			private static SpatialReference CreateSpatialReferenceWith4Precision(SpatialReference spatialRef, double tolerance)
 			{

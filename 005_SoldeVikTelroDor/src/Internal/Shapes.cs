@@ -74,6 +74,14 @@ namespace SoldeVik.TelroDor.Internal
 		NotSupported = -8,
 		Cancelled = -9,
 		Unknown = -10,
+		TableEmpty = -11,
+		NotAFeatureLayer = -12,
+		TooSmallGeometry = -13,
+		NoGeometry = -14,
+		NotAPolygon = -15,
+		BaseGeometryEmpty = -16,
+		GeometryNotProjectable = -17,
+		NoFeatures = -18,
 	}
 
 	internal enum SeekOrigin

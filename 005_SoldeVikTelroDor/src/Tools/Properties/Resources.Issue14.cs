@@ -25,5 +25,10 @@ namespace SoldeVik.TelroDor.Tools.Properties
         public static string ValueOutOfRangeFormat => ResourceManager.GetString(nameof(ValueOutOfRangeFormat), resourceCulture);
         public static string WeightedThiessenPolygonsToolNotEnoughPoints => ResourceManager.GetString(nameof(WeightedThiessenPolygonsToolNotEnoughPoints), resourceCulture);
         public static string WeightedThiessenPolygonsToolNotEnoughPointsInExtent => ResourceManager.GetString(nameof(WeightedThiessenPolygonsToolNotEnoughPointsInExtent), resourceCulture);
+        public static string SelectionExtentInvalidInputMessage => ResourceManager.GetString(nameof(SelectionExtentInvalidInputMessage), resourceCulture);
+        public static string SelectionExtentTooSmallGeometryMessage => ResourceManager.GetString(nameof(SelectionExtentTooSmallGeometryMessage), resourceCulture);
+        public static string SelectionExtentNotAPolygonMessage => ResourceManager.GetString(nameof(SelectionExtentNotAPolygonMessage), resourceCulture);
+        public static string SelectionExtentTooBigGeometryMessage => ResourceManager.GetString(nameof(SelectionExtentTooBigGeometryMessage), resourceCulture);
+        public static string SelectionExtentCancelledMessage => ResourceManager.GetString(nameof(SelectionExtentCancelledMessage), resourceCulture);
     }
 }

@@ -1,0 +1,9 @@
+namespace SoldeVik.TelroDor.Internal;
+
+/// <summary>
+/// Whether only the selected overlay features take part.
+/// </summary>
+internal static class SelfHolder0973
+{
+    public static bool GetSelectionOnly(CreateFeaturesParameters parameters) => parameters.IsEnabled;
+}
