@@ -23,6 +23,11 @@ internal sealed class SliverOperation : FeatureImporter<SliverOptions>
 
    public SliverOperation(SliverOptions options) : base(GeometryType.Polygon, options) { }
 
+   /// <summary>Whether the input's table could be opened; the run stops where it couldn't.</summary>
+   public bool HasValidInput { get; set; } = true;
+
+   protected override bool ShouldRun(ICancelTracker cancelTracker) => HasValidInput;
+
    protected override async Task ProcessAsync(ICancelTracker cancelTracker)
    {
       var eliminator = new SliverEliminator(Source.FeatureSource, Source.UseSelection, null)

@@ -210,13 +210,13 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
             var inputDataSource = inputDataSourceParameter.FirstEntry;
             bool useInputSelection = (options?.Enabled == true ||
-                inputDataSourceParameter.IsLayer) &&
+                inputDataSourceParameter.UseSelection) &&
                 await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             var baselineDataSourceParameter = (SourceItemList)parameters[ParameterNames.BaselineFeatures];
             var baselineDataSource = baselineDataSourceParameter.FirstEntry;
             bool useBaselineSelection = (options?.Enabled == true ||
-                baselineDataSourceParameter.IsLayer) &&
+                baselineDataSourceParameter.UseSelection) &&
                 await baselineDataSourceParameter.HasSelection.GetValueAsync();
 
             var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];

@@ -136,7 +136,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
                     if (!await SelfHolder0683.CheckCompatibility(param, Parameters[ParameterNames.InputFeatures])
                         || !await SelfHolder0683.CheckCompatibility(param, Parameters[ParameterNames.BaselineFeatures]))
                     {
-                        StaticHolder057.cwby(result, SelfHolder0693.GetOutputConflictMessage(), ErrorSeverity.High);
+                        StaticHolder057.cwby(result, SelfHolder0693.GetMessage(), ErrorSeverity.High);
                     }
 
                     break;

@@ -146,7 +146,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
             var inputFeatureSource = inputDataSource.ToFeatureSource();
 
             var useInputSelection = options != null && options.Enabled ||
-                                    inputDataSourceParameter.IsTableViewOrLayerFeatureSelected();
+                                    inputDataSourceParameter.UseSelection;
             if (useInputSelection)
             {
                 useInputSelection = await inputDataSourceParameter.HasSelection.GetValueAsync();
@@ -238,7 +238,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
             {
                 return Properties.Resources.ErrorCouldNotGetDataset;
             }
-            var useInputSelection = d.IsTableViewOrLayerFeatureSelected();
+            var useInputSelection = d.UseSelection;
             if (useInputSelection)
             {
                 useInputSelection = await d.HasSelection.GetValueAsync();

@@ -158,7 +158,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 				case Tool_Output_Features:
 					if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[Tool_Input_Features], param))
 					{
-						result.AddError(SelfHolder0693.GetIncompatibleOutputMessage(), ErrorSeverity.High);
+						result.AddError(SelfHolder0693.GetMessage(), ErrorSeverity.High);
 					}
 					break;
 				case Tool_Output_Width_Field:

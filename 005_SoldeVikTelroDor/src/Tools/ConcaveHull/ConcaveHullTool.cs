@@ -99,7 +99,7 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
                 = (SourceItemList) parameters[ParameterNames.InputFeatures];
             IDataSource inputDataSource = inputDataSourceParameter.FirstEntry;
 
-            bool useSelection = ((options != null && options.Enabled) || inputDataSourceParameter.IsSelectionSupported)
+            bool useSelection = ((options != null && options.Enabled) || inputDataSourceParameter.UseSelection)
                 && await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             var outputFeatureClassParameter

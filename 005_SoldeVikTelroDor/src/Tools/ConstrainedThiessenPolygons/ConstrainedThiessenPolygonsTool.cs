@@ -115,11 +115,11 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 		{
 			var inputLayerParameter = (SourceItemList)parameters["InputPoints"];
 			var inputSource = inputLayerParameter.FirstEntry;
-			var useSelection = inputLayerParameter.LayerIsFeature() && await inputLayerParameter.HasSelection.GetValueAsync();
+			var useSelection = inputLayerParameter.UseSelection && await inputLayerParameter.HasSelection.GetValueAsync();
 
 			var inputLinesLayerParameter = (SourceItemList)parameters["InputLines"];
 			var clipSource = inputLinesLayerParameter.FirstEntry;
-			var useSelectionLines = inputLinesLayerParameter.LayerIsFeature() && await inputLinesLayerParameter.HasSelection.GetValueAsync();
+			var useSelectionLines = inputLinesLayerParameter.UseSelection && await inputLinesLayerParameter.HasSelection.GetValueAsync();
 
 			var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters["OutputFeatures"];
 			var outPath = outputFeatureClassParameter.Location;
@@ -129,10 +129,10 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 			await QueuedTask.Run(
 				() => {
 					//update the field descriptions with any modified user selections before executing the tool
-					inputLayerParameter.UpdateFieldDescriptions(Name);
+					ParameterStatistics.SetInputDatastoreType(inputLayerParameter, Name);
 					ParameterStatistics.SetInputRowsCount(inputLayerParameter, Name, useSelection);
 
-					outputFeatureClassParameter.UpdateFieldDescriptions(Name);
+					ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
 				}
 			);
 
@@ -194,7 +194,7 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 			if (!(dataSource is IFieldSource))
 				return StatisticsViewModel.Resources.InvalidInputTypeMsg;
 
-			var useSelection = p.LayerIsFeature() && await p.HasSelection.GetValueAsync();
+			var useSelection = p.UseSelection && await p.HasSelection.GetValueAsync();
 
 			//we need to check for rows with a valid geometry only
 			var source = dataSource.ToSource();

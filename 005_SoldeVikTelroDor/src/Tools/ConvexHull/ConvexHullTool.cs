@@ -100,7 +100,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
             IDataSource dataSource = inputDataSourceParameter.FirstEntry;
 
-            bool flag = (options != null && options.Enabled) || inputDataSourceParameter.IsBackingStore();
+            bool flag = (options != null && options.Enabled) || inputDataSourceParameter.UseSelection;
             if (flag)
             {
                 flag = await inputDataSourceParameter.HasSelection.GetValueAsync();

@@ -88,7 +88,6 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
             shapeFactorMaxParameter.Minimum = 0d;
             shapeFactorMaxParameter.Maximum = 1d;
             shapeFactorMaxParameter.Interval = 0.01;
-            shapeFactorMaxParameter.HelpKey = @"XTools_EliminateSlivers_ShapeFactorMax_Help";
 
             var measurementSpatialReferenceParameter = new SpatialReferenceParameter(Name, @"measurement_spatial_reference", ParameterType.Optional, ParameterDirection.Input);
             measurementSpatialReferenceParameter.AddHostParameter(inputFeaturesParameter);
@@ -96,7 +95,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
 
             var maxAreaParameter = new NumericParameter(Name, @"max_area", ParameterType.Optional, ParameterDirection.Input);
             maxAreaParameter.Minimum = 0d;
-            maxAreaParameter.AvailableUnits = UnitCatalog.AreaUnits.Union(UnitCatalog.MiscAreaUnits);
+            maxAreaParameter.AvailableUnits = UnitCatalog.DefaultAreaUnits;
             maxAreaParameter.AddHostParameter(inputFeaturesParameter);
             maxAreaParameter.AddHostParameter(measurementSpatialReferenceParameter);
             maxAreaParameter.AddUpdateHandler(UpdateMaxArea);
@@ -153,7 +152,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
         }
         private static async Task<IMessageLog> ValidateOutputDataset(IMessageLog result, IDatasetSource outputFeatureClassParameter, IParameterCollection parameters)
         {
-            bool isValidOutput = await parameters[@"in_features"].IsValidOutputAsync(outputFeatureClassParameter);
+            bool isValidOutput = await LayerSourceHelpers.AreSourcesCompatibleAsync(parameters[@"in_features"], (IParameter)outputFeatureClassParameter);
             if (!isValidOutput)
             {
                 result.AddError(Properties.Resources.EliminateSlivers_Validation_Error_OutputSameAsInput, ErrorSeverity.Unspecified);
@@ -184,7 +183,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
             if (!originFieldNameParameter.AddField || originFieldNameParameter.IsEmpty2)
                 return;
             var originModificationType = ((EnumValueParameter<SliverModificationType>)parameters["modification_type"]).Value;
-            if (originModificationType == SliverModificationType.SnapToArea && originFieldNameParameter.IsEmpty2)
+            if (originModificationType == SliverModificationType.MERGE_BY_AREA && originFieldNameParameter.IsEmpty2)
             {
                 result.AddError(Properties.Resources.EliminateSlivers_Validation_Error_PercentageAreaOriginOrNoIdField, ErrorSeverity.Unspecified);
                 return;
@@ -209,7 +208,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
         private static Task<IMessageLog> ValidateShapeFactorMax(IMessageLog result, IRangeParameter shapeFactorMaxParameter, IParameterCollection parameters)
         {
             var maxFactor = shapeFactorMaxParameter.Value.GetValueOrDefault();
-            if (maxFactor > shapeFactorMaxParameter.MaximumValue || maxFactor < shapeFactorMaxParameter.MinimumValue)
+            if (maxFactor > shapeFactorMaxParameter.Maximum || maxFactor < shapeFactorMaxParameter.Minimum)
                 result.AddError(Properties.Resources.EliminateSlivers_Validation_Error_ShapeFactorOutOfRange, ErrorSeverity.Unspecified);
             return Task.FromResult(result);
         }
@@ -222,9 +221,9 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
             {
                 if (maxAreaParameter.Value > 0d)
                 {
-                    result.AddWarning(measurementSpatialReferenceParameter.IsAsInput
+                    result.AddWarning(measurementSpatialReferenceParameter.UsesFallbackSpatialReference
                         ? Properties.Resources.EliminateSlivers_Validation_Warning_InputSpatialReferenceGeographic
-                        : Properties.Resources.EliminateSlivers_Validation_Warning_MetersProjection, WarningLevel.Default);
+                        : Properties.Resources.EliminateSlivers_Validation_Warning_MetersProjection, WarningLevel.Unspecified);
                 }
             }
             return Task.FromResult(result);
@@ -251,18 +250,18 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
             double shapeFactorMax = shapeFactorMaxParameter.Value.GetValueOrDefault();
 
             var measurementSpatialReferenceParameter = (SpatialReferenceParameter)Parameters[@"measurement_spatial_reference"];
-            SpatialReference measurementSpatialReference = measurementSpatialReferenceParameter.SpatialReference.As<SpatialReference>();
+            SpatialReference measurementSpatialReference = EnvelopeExtractor.Unwrap<SpatialReference>(measurementSpatialReferenceParameter.SpatialReference);
             SpatialReferenceType spatialRefType = measurementSpatialReference?.IsProjected == true
                 ? SpatialReferenceType.Projected
                 : measurementSpatialReference?.IsGeographic == true
                     ? SpatialReferenceType.Geographic
-                    : SpatialReferenceType.None;
+                    : SpatialReferenceType.Unknown;
 
             var maxAreaParameter = (NumericParameter)parameters[@"max_area"];
             double? maxArea = maxAreaParameter.Value;
             if (maxArea > 0d && measurementSpatialReference?.IsProjected == true)
             {
-                maxArea = maxArea.Value.ConvertToStandardUnit(maxAreaParameter.AreaUnits, measurementSpatialReference);
+                maxArea = maxArea.Value / 1d.ConvertArea(measurementSpatialReference, maxAreaParameter.AreaUnits);
             }
 
             var sliverModificationType = (EnumValueParameter<SliverModificationType>)parameters[@"modification_type"];
@@ -282,7 +281,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
             ParameterStatistics.SetValuePosition(Name, maxArea.GetValueOrDefault(), 0d, StatisticsPropertyType.SliverMaxArea);
             StatisticsManager.SetValue(Name, StatisticsPropertyType.SliverMaxAreaUnits, maxAreaParameter.AreaUnits);
             StatisticsManager.SetValue(Name, StatisticsPropertyType.MeasurementSpatialReferenceType, spatialRefType);
-            StatisticsManager.SetValue(Name, StatisticsPropertyType.MeasurementSpatialReferenceAsInput, measurementSpatialReferenceParameter.IsAsInput);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.MeasurementSpatialReferenceAsInput, measurementSpatialReferenceParameter.UsesFallbackSpatialReference);
             StatisticsManager.SetValue(Name, StatisticsPropertyType.AddInputIdField, addIdField);
             StatisticsManager.SetValue(Name, StatisticsPropertyType.AddOriginField, addOriginField);
 
@@ -313,7 +312,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
                 OriginFieldName = originFieldName,
             };
             var operation = new SliverOperation(sliverOptions);
-            operation.HasValidInput = await QueuedTask.Run(() => inputFeatureSource.IsValid());
+            operation.HasValidInput = await QueuedTask.Run(() => inputFeatureSource.GetTable() != null);
             await operation.ExecuteAsync(cancelTracker);
         }
 
@@ -352,7 +351,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
 
         public override void LoadParametersState()
         {
-            EnsureParameters();
+            _ = Parameters;
             if (SelectionCriteria != null)
             {
                 var maxAreaParameter = (NumericParameter)Parameters[@"max_area"];
@@ -388,7 +387,7 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
             var inputFeaturesParameter = (SourceItemList)Parameters[ParameterNames.InputFeatures];
             var measurementSpatialReference = (SpatialReferenceParameter)Parameters[@"measurement_spatial_reference"];
             SpatialReference spatialReference = inputFeaturesParameter.GetSpatialReference();
-            measurementSpatialReference.DefaultValue = spatialReference.ToParameterValue();
+            measurementSpatialReference.FallbackSpatialReference = (spatialReference == null ? null : Objects.Geometry.SpatialReferenceProxy.ObtainProxy(spatialReference));
             measurementSpatialReference.Enabled = inputFeaturesParameter.IsEmpty2 || !spatialReference.IsProjected;
             if (!measurementSpatialReference.Enabled)
                 measurementSpatialReference.SpatialReference = null;
@@ -399,15 +398,13 @@ namespace SoldeVik.TelroDor.Tools.EliminateSlivers
         private async Task UpdateMaxArea()
         {
             var maxAreaParameter = (NumericParameter)Parameters[@"max_area"];
-            SpatialReference spatialReference = ((SpatialReferenceParameter)Parameters[@"measurement_spatial_reference"]).EnvelopeExtractor.Unwrap<SpatialReference>(SpatialReference);
+            SpatialReference spatialReference = EnvelopeExtractor.Unwrap<SpatialReference>(((SpatialReferenceParameter)Parameters[@"measurement_spatial_reference"]).SpatialReference);
             if (spatialReference == null)
             {
-                maxAreaParameter.AvailableUnits = UnitCatalog.AreaUnits.Union(UnitCatalog.MiscAreaUnits);
+                maxAreaParameter.AvailableUnits = UnitCatalog.DefaultAreaUnits;
                 return;
             }
-            maxAreaParameter.UseProjectedUnits = !spatialReference.IsGeographic;
             maxAreaParameter.UpdateUnitsFromSpatialReference(spatialReference);
-            await maxAreaParameter.RefreshUnitsAsync();
         }
     }
 }

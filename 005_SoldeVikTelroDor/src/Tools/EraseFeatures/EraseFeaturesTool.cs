@@ -40,7 +40,7 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
             var inputDataSourceParameter = (SourceItemList)parameters["in_features"];
             var inputDataSourceDesc = DataSourceDescription.GetInstance(inputDataSourceParameter);
 
-            bool useInputSelection = options != null && options.Enabled || inputDataSourceParameter.HasDefinitionQuery;
+            bool useInputSelection = options != null && options.Enabled || inputDataSourceParameter.UseSelection;
             if (!useInputSelection)
             {
                 useInputSelection = await inputDataSourceParameter.HasSelection.GetValueAsync();
@@ -49,7 +49,7 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
             var overlayDataSourceParameter = (SourceItemList)parameters["erase_features"];
             var overlayDataSourceDesc = DataSourceDescription.GetInstance(overlayDataSourceParameter);
 
-            bool useOverlaySelection = options != null && options.Enabled || overlayDataSourceParameter.HasDefinitionQuery;
+            bool useOverlaySelection = options != null && options.Enabled || overlayDataSourceParameter.UseSelection;
             if (!useOverlaySelection)
             {
                 useOverlaySelection = await overlayDataSourceParameter.HasSelection.GetValueAsync();

@@ -54,7 +54,7 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
 
          maxAreaParameter = SharedInstanceHolder134.CreateNumericParameter(toolName, ParameterNames.MaxArea, ParameterType.Optional, ParameterDirection.Input);
          SharedInstanceHolder135.SetDefaultValue(maxAreaParameter, 0d);
-         SharedInstanceHolder136.SetUnitsFilter(maxAreaParameter, UnitCatalog.AreaUnits.Union(UnitCatalog.AreaUnits_Others));
+         SharedInstanceHolder136.SetUnitsFilter(maxAreaParameter, UnitCatalog.DefaultAreaUnits);
          ParameterValueSetter.SetDependency(maxAreaParameter, inputDataSourceParameter);
          ParameterValueSetter.SetDependency(maxAreaParameter, spatialReferenceParameter);
          ParameterCallbackRegistrar.RegisterUpdateCallback(maxAreaParameter, UpdateMaxArea);
@@ -87,13 +87,11 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
          var spatialReference = SingletonHolder23012.ToSpatialReference(InstanceHolder2708.GetValue(spatialReferenceParameter));
          if (spatialReference == null)
          {
-            SharedInstanceHolder136.SetUnitsFilter(maxAreaParameter, UnitCatalog.AreaUnits.Union(UnitCatalog.AreaUnits_Others));
+            SharedInstanceHolder136.SetUnitsFilter(maxAreaParameter, UnitCatalog.DefaultAreaUnits);
             return;
          }
 
-         SharedInstanceHolder160.SetUseProjectedUnits(maxAreaParameter, !SelfHolder4152.IsGeographic(spatialReference));
          SharedInstanceHolder161.SetSpatialReference(maxAreaParameter, spatialReference);
-         await TaskProvider.RefreshAsync(maxAreaParameter);
       }
 
       private Task UpdateMeasurementSpatialReference()
@@ -103,7 +101,7 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
 
          var inputDataSource = InstanceHolder4628.GetDataSource(inputDataSourceParameter);
          var spatialReference = SelfHolder0273.GetSpatialReference(inputDataSourceParameter);
-         var spatialReferenceObject = SingletonHolder23412.ToSpatialReferenceObject(spatialReference);
+         var spatialReferenceObject = SingletonHolder23412.dyag(spatialReference);
          SharedInstanceHolder137.SetInputSpatialReference(parameter, spatialReferenceObject);
 
          var noInputDataSource = inputDataSource == null || inputDataSource is FailedDataSource;
@@ -122,7 +120,7 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
          {
             case ParameterNames.OutputFeatures:
                if (!await SelfHolder0683.CheckCompatibility(param, InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.InputFeatures)))
-                  StaticHolder057.cwby(result, SelfHolder0693.CreateOutputErrorMessage(), ErrorSeverity.Unspecified);
+                  StaticHolder057.cwby(result, SelfHolder0693.GetMessage(), ErrorSeverity.Unspecified);
                break;
             case ParameterNames.MaxArea:
                NumericParameter maxAreaParameter = (NumericParameter)InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.MaxArea);
@@ -133,7 +131,7 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
                double? maxArea = SharedInstanceHolder149.GetValue(maxAreaParameter);
                if (!(maxArea > 0d))
                   break;
-               WarningMessageWriter.AddWarning(result, StaticHolder399.IsAsInput(spatialReferenceParameter) ? SharedInstanceHolder162.CreateGeographicInputWarning() : SharedInstanceHolder163.CreateGeographicWarning(), WarningLevel.Default);
+               WarningMessageWriter.AddWarning(result, StaticHolder399.IsAsInput(spatialReferenceParameter) ? SharedInstanceHolder162.CreateGeographicInputWarning() : SharedInstanceHolder163.CreateGeographicWarning(), WarningLevel.Unspecified);
                break;
             case ParameterNames.IdFieldName:
                ParameterValidator.ValidateOidFields(result, (FieldParameter)param, (IDataSourceCollection2)InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.InputFeatures), (IDatasetSource)InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), ParameterNames.OutputFeatures), null, true);

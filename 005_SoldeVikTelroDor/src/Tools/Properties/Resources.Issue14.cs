@@ -30,5 +30,9 @@ namespace SoldeVik.TelroDor.Tools.Properties
         public static string SelectionExtentNotAPolygonMessage => ResourceManager.GetString(nameof(SelectionExtentNotAPolygonMessage), resourceCulture);
         public static string SelectionExtentTooBigGeometryMessage => ResourceManager.GetString(nameof(SelectionExtentTooBigGeometryMessage), resourceCulture);
         public static string SelectionExtentCancelledMessage => ResourceManager.GetString(nameof(SelectionExtentCancelledMessage), resourceCulture);
+        public static string FillHoles_NullGeometryMessage => ResourceManager.GetString(nameof(FillHoles_NullGeometryMessage), resourceCulture);
+        public static string FillHoles_EmptyGeometryMessage => ResourceManager.GetString(nameof(FillHoles_EmptyGeometryMessage), resourceCulture);
+        public static string FillHoles_Warning_InputSpatialReferenceGeographic => ResourceManager.GetString(nameof(FillHoles_Warning_InputSpatialReferenceGeographic), resourceCulture);
+        public static string FillHoles_Warning_MetersProjection => ResourceManager.GetString(nameof(FillHoles_Warning_MetersProjection), resourceCulture);
     }
 }

@@ -156,14 +156,14 @@ public sealed class SquareOffPolygonsTool : ToolBase
     {
         var inputDataSourceParameter = (SourceItemList)parameters["in_features"];
         var inputDataSource = inputDataSourceParameter.FirstEntry;
-        var checkInputSelection = (options != null && options.Enabled) || inputDataSourceParameter.IsLayer;
-        var useInputSelection = checkInputSelection && await inputDataSourceParameter.GetUseInputSelectionAsync();
+        var checkInputSelection = (options != null && options.Enabled) || inputDataSourceParameter.UseSelection;
+        var useInputSelection = checkInputSelection && await inputDataSourceParameter.HasSelection.GetValueAsync();
         var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters["out_feature_class"];
 
         await QueuedTask.Run(() =>
         {
             ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
-            inputDataSourceParameter.SetUseInputSelection(Name, useInputSelection);
+            ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useInputSelection);
             outputFeatureClassParameter.SetDefaultCaseSensitivity(Name);
         });
 

@@ -155,14 +155,14 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
             switch (param.Name)
             {
                 case ParameterNames.OverlayFeatures:
-                    if (!await ((SourceItemList)Parameters[ParameterNames.InputFeatures]).IsDifferentFrom(param))
+                    if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[ParameterNames.InputFeatures], param))
                         result.AddError(Properties.Resources.OverlayFeaturesSameAsInput, ErrorSeverity.High);
                     break;
 
                 case ParameterNames.OutputFeatureClass:
-                    if (!await ((SourceItemList)Parameters[ParameterNames.InputFeatures]).IsDifferentFrom(param))
+                    if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[ParameterNames.InputFeatures], param))
                         result.AddError(Properties.Resources.OutputSameAsInput, ErrorSeverity.High);
-                    if (!await ((SourceItemList)Parameters[ParameterNames.OverlayFeatures]).IsDifferentFrom(param))
+                    if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[ParameterNames.OverlayFeatures], param))
                         result.AddError(Properties.Resources.OutputSameAsOverlay, ErrorSeverity.High);
                     break;
 

@@ -183,7 +183,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
             SourceItemList inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
             IDataSource inputDataSource = inputDataSourceParameter.FirstEntry;
             FeatureSource featureSource = inputDataSource.ToFeatureSource();
-            bool useSelection = inputDataSourceParameter.SupportsSelection && await inputDataSourceParameter.HasSelection.GetValueAsync();
+            bool useSelection = inputDataSourceParameter.UseSelection && await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             OutputFeatureClassParameter outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatureClass];
             string outputWorkspacePath = outputFeatureClassParameter.Workspace;
@@ -265,7 +265,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
             if (featureSource == null)
                 return Properties.Resources.FailedToReadWeightedThiessenPolygonsToolInputFeatures;
 
-            bool useSelection = inputFeatures.SupportsSelection && await inputFeatures.HasSelection.GetValueAsync();
+            bool useSelection = inputFeatures.UseSelection && await inputFeatures.HasSelection.GetValueAsync();
 
             var extentValue = ((EnvelopeParameter)this.Parameters[ParameterNames.Extent]).Extent;
             Envelope extent = extentValue == null ? null : EnvelopeExtractor.Unwrap<Envelope>(extentValue);
