@@ -169,7 +169,7 @@ namespace SoldeVik.TelroDor.Internal
             if (index == null)
                 return geometry.Clone();
 
-            Geometry prepared = geometry.Simplify(true);
+            Geometry prepared = GeometryEngine.Instance.SimplifyAsFeature(geometry, true);
             double rotation = MeasureRotation(index, prepared);
             if (rotation == 0d)
                 return geometry.Clone();

@@ -54,7 +54,7 @@ namespace SoldeVik.TelroDor.Internal
 
         if (_unjoinedFeatureClass && value is Polygon polygon)
         {
-          value = polygon.Flatten();
+          value = PolygonBuilderEx.CreatePolygon(polygon.Parts, AttributeFlags.None, polygon.SpatialReference);
         }
 
         _geometryCache.Add(oid, value);

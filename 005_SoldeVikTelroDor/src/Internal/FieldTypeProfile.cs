@@ -101,6 +101,13 @@ public sealed class FieldTypeProfile
 
     public static FieldTypeProfile FileSystem { get; } = Workspace(10, "FID", "Shape");
 
+    /// <summary>
+    /// The field types a dataset of the workspace can hold: a file-system table (shapefile, dBASE) holds text, numbers and dates only.
+    /// </summary>
+    public IEnumerable<FieldType> SupportedFieldTypes => ReferenceEquals(this, FileSystem)
+        ? new[] { FieldType.OID, FieldType.Geometry, FieldType.SmallInteger, FieldType.Integer, FieldType.Single, FieldType.Double, FieldType.String, FieldType.Date }
+        : Enum.GetValues<FieldType>().Where(type => type != FieldType.Unknown);
+
     public static FieldTypeProfile ForWorkspace(string path)
     {
         var p = (path ?? string.Empty).ToLowerInvariant();

@@ -63,8 +63,8 @@ namespace SoldeVik.TelroDor.Internal
                     return false;
                 }
 
-                this.SetGeometry(result);
-                this.CopyAttributes(owner.Fields, cacheRow);
+                this.SetShape(result);
+                this.FillAttributes(owner.ObjectIds, cacheRow);
                 processed = true;
                 return true;
             }
@@ -89,8 +89,8 @@ namespace SoldeVik.TelroDor.Internal
                 }
 
                 var spatialReference = geom.SpatialReference;
-                bool hasZ = geom.HasZ && owner.Definition.HasZ();
-                bool hasM = geom.HasM && owner.Definition.HasM();
+                bool hasZ = geom.HasZ && owner.FeatureClass.GetDefinition().HasZ();
+                bool hasM = geom.HasM && owner.FeatureClass.GetDefinition().HasM();
 
                 SpatialReference srRef = owner.OutputSpatialReference;
                 double? tolerance = owner.Tolerance;
@@ -166,7 +166,7 @@ namespace SoldeVik.TelroDor.Internal
                     result = result.Select(p => (Polygon)GeometryEngine.Instance.Project(p, spatialReference)).ToList();
                 }
 
-                return GeometryHelper.BuildPolygon(result, null);
+                return PolygonBuilderEx.CreatePolygon(result.SelectMany(p => p.Parts), result.FirstOrDefault()?.SpatialReference);
             }
         }
     }

@@ -29,7 +29,7 @@ namespace SoldeVik.TelroDor.Internal
         protected override void BeforeProcess(ICancelTracker cancelTracker)
         {
             CancelTracker = cancelTracker;
-            TickStd(Log.Std);
+            Log.Debug("{0}: processing started", GetType().Name);
         }
 
         /// <summary>

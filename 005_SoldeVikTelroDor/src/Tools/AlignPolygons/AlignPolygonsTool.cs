@@ -174,7 +174,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                         !await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[ParameterNames.InputFeatures], param) ||
                         !await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[ParameterNames.BaselineFeatures], param);
                     if (isSameAsSource)
-                        result.AddError(ArcGISPro.Properties.Resources.MsgOutputSameAsInput, ErrorSeverity.High);
+                        result.AddError(Properties.Resources.MsgOutputSameAsInput, ErrorSeverity.High);
                     break;
                 }
 
@@ -193,7 +193,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                     if (maxDistanceParam.IsEmpty2) break;
                     double? maxDistance = maxDistanceParam.Value;
                     if (maxDistance.HasValue && maxDistance < 0)
-                        result.AddError(ArcGISPro.Properties.Resources.MsgInvalidMaxDistance, ErrorSeverity.High);
+                        result.AddError(Properties.Resources.MsgInvalidMaxDistance, ErrorSeverity.High);
                     break;
                 }
 
@@ -246,8 +246,8 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
             var maxDistanceParam = (LinearUnitParameter)parameters[ParameterNames.MaxDistance];
             double? maxDistance = null;
             if (maxDistanceParam.Value.HasValue)
-                maxDistance = UnitConversion.ToSpatialReferenceUnits(
-                    maxDistanceParam.Value.Value, maxDistanceParam.SelectedUnits, outputCS);
+                maxDistance = UnitConverter.ConvertUnitToSpatialReference(
+                    maxDistanceParam.Value.Value, UnitCatalog.ToUnit(maxDistanceParam.SelectedUnits), outputCS);
 
             var aligner = new FeatureAligner
             {

@@ -232,7 +232,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 				additionalFields.Add(new FieldDescriptor
 				{
 					Name = polygonIdFieldNameParameter.Value,
-					Alias = polygonIdFieldNameParameter.GetValueDescription(),
+					Alias = polygonIdFieldNameParameter.DisplayName,
 				});
 			}
 
@@ -243,7 +243,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 				additionalFields.Add(new FieldDescriptor
 				{
 					Name = partIdFieldNameParameter.Value,
-					Alias = partIdFieldNameParameter.GetValueDescription(),
+					Alias = partIdFieldNameParameter.DisplayName,
 				});
 			}
 
@@ -264,7 +264,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 				additionalFields.Add(new FieldDescriptor
 				{
 					Name = widthFieldNameParameter.Value,
-					Alias = widthFieldNameParameter.GetValueDescription(),
+					Alias = widthFieldNameParameter.DisplayName,
 				});
 			}
 
@@ -275,7 +275,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 				additionalFields.Add(new FieldDescriptor
 				{
 					Name = partIdFieldNameParameter.Value,
-					Alias = partIdFieldNameParameter.GetValueDescription(),
+					Alias = partIdFieldNameParameter.DisplayName,
 				});
 			}
 
@@ -296,7 +296,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 				additionalFields.Add(new FieldDescriptor
 				{
 					Name = widthFieldNameParameter.Value,
-					Alias = widthFieldNameParameter.GetValueDescription(),
+					Alias = widthFieldNameParameter.DisplayName,
 				});
 			}
 
@@ -307,7 +307,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 				additionalFields.Add(new FieldDescriptor
 				{
 					Name = polygonIdFieldNameParameter.Value,
-					Alias = polygonIdFieldNameParameter.GetValueDescription(),
+					Alias = polygonIdFieldNameParameter.DisplayName,
 				});
 			}
 

@@ -74,15 +74,15 @@ namespace SoldeVik.TelroDor.Tools.ConcaveHull
             switch (param.Name)
             {
                 case ParameterNames.InputFeatures:
-                    if (!(await ValidationHelper.IsValidInput(Parameters[ParameterNames.OutputFeatures], param)))
-                        result.AddError(WARNING_SELECT_POLYGON, ErrorSeverity.High);
+                    if (!(await LayerSourceHelpers.AreSourcesCompatibleAsync(param, Parameters[ParameterNames.OutputFeatures])))
+                        result.AddError(Properties.Resources.WARNING_SELECT_POLYGON, ErrorSeverity.High);
                     break;
 
                 case ParameterNames.LevelOfDetail:
                     var lodParameter = (IntValueParameter) param;
                     if (lodParameter.Value < MinLevelOfDetail
                         || lodParameter.Value > MaxLevelOfDetail)
-                        result.AddError(LOD_INVALID_MESSAGE, ErrorSeverity.High);
+                        result.AddError(Properties.Resources.LOD_INVALID_MESSAGE, ErrorSeverity.High);
                     break;
             }
 

@@ -71,7 +71,7 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 				ParameterNames.OutputFeatureClass,
 				ParameterType.Required
 			);
-			outputDatasetParameter.AddFilter(GeometryType.Polygon); //must be a polygon feature class type
+			outputDatasetParameter.Geometry = GeometryType.Polygon; //must be a polygon feature class type
 
 			outputDatasetParameter.AddHostParameter(inputLayerParameter);
 			outputDatasetParameter.AddHostParameter(inputLinesLayerParameter);
@@ -161,17 +161,18 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 			base.SaveParametersState();
 
 			// Save the settings ID field parameter
-			var idFieldParameter = (FieldParameter)parameters["IdField"];
-			ToolState.AddIdField = idFieldParameter.Enabled;
-			ToolState.IdField = idFieldParameter.Value;
+			var idFieldParameter = (FieldParameter)Parameters["IdField"];
+			IdField ??= new IdField();
+			IdField.Add = idFieldParameter.Enabled;
+			IdField.FieldName = idFieldParameter.Value;
 		}
 
 		public override void LoadParametersState()
 		{
 			base.LoadParametersState();
 			var idFieldParameter = (FieldParameter)Parameters["IdField"];
-			idFieldParameter.Value = ToolState.IdField;
-			idFieldParameter.Enabled = ToolState.AddIdField;
+			idFieldParameter.Value = IdField?.FieldName;
+			idFieldParameter.Enabled = IdField?.Add == true;
 		}
 
 		#endregion
@@ -192,22 +193,22 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 				return string.Empty;
 
 			if (!(dataSource is IFieldSource))
-				return StatisticsViewModel.Resources.InvalidInputTypeMsg;
+				return Properties.Resources.InvalidInputTypeMsg;
 
 			var useSelection = p.UseSelection && await p.HasSelection.GetValueAsync();
 
 			//we need to check for rows with a valid geometry only
 			var source = dataSource.ToSource();
-			if (!source.IsValid())
-				return StatisticsViewModel.Resources.NoSelectedInputMsg;
+			if (source.GetTable() == null)
+				return Properties.Resources.NoSelectedInputMsg;
 
 			return await QueuedTask.Run(
 				() => {
 					long rowCount = 0;
 					var query = new FeatureQuery { Source = source, UseSelection = useSelection };
-					var rowCursor = query.GetRowCursor(null, ref rowCount);
+					var rowCursor = query.OpenCursor(null, out rowCount);
 					if (rowCursor == null)
-						return StatisticsViewModel.Resources.InvalidInputTypeMsg;
+						return Properties.Resources.InvalidInputTypeMsg;
 
 					var moreThanOneUniqueValue = 0;
 					using (rowCursor)
@@ -247,10 +248,23 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 			var inputConstrainParameter = InputConstrainFeatureLayerParameter;
 
 			//input and output workspace must be the same
-			if (!await inputFeaturesParameter.IsInSameWorkspaceAsync(OutputFeatureClassParameter) || !await inputConstrainParameter.IsInSameWorkspaceAsync(OutputFeatureClassParameter))
-				return Exceptions.OutputMustBeInSameWorkspace;
+			if (!await IsInSameWorkspaceAsync(inputFeaturesParameter, OutputFeatureClassParameter) || !await IsInSameWorkspaceAsync(inputConstrainParameter, OutputFeatureClassParameter))
+				return Properties.Resources.OutputMustBeInSameWorkspace;
 
 			return string.Empty;
+		}
+
+		/// <summary>
+		/// Whether the input's dataset lies in the output's workspace (true while either is unknown).
+		/// </summary>
+		private static async Task<bool> IsInSameWorkspaceAsync(SourceItemList input, OutputFeatureClassParameter output)
+		{
+			var source = input.FirstEntry?.ToSource();
+			if (source == null || string.IsNullOrEmpty(output.Workspace))
+				return true;
+
+			string path = await QueuedTask.Run(source.GetFullPath);
+			return string.IsNullOrEmpty(path) || path.StartsWith(output.Workspace.TrimEnd('\\', '/'), StringComparison.OrdinalIgnoreCase);
 		}
 	}
 }

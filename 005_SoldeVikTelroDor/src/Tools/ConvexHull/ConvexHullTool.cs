@@ -85,7 +85,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             await Task.Yield();
             if (param.Name == ParameterNames.OutputFeatures)
             {
-                if (!await Parameters[ParameterNames.Buffer].ValidateNonNegativeValueAsync(param))
+                if (((LinearUnitParameter)Parameters[ParameterNames.Buffer]).Value < 0d)
                 {
                     result.AddError(ValidationStrings.BufferDistanceNoNegativeValues, ErrorSeverity.High);
                 }
@@ -115,7 +115,6 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
                 ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             }, TaskCreationOptions.None);
 
-            string workspaceFactoryProgID = outputFeatureClassParameter.GetWorkspaceFactoryProgID();
             string workspacePath = outputFeatureClassParameter.Workspace;
             string outFeaturesName = outputFeatureClassParameter.DatasetName;
 
@@ -138,7 +137,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             convexHullOptions.WorkspacePath = workspacePath;
             convexHullOptions.Name = outFeaturesName;
             convexHullOptions.GroupFieldNames = strs;
-            convexHullOptions.Distance = FormatLinearUnit(bufferValue, bufferUnits, sr);
+            convexHullOptions.Distance = sr == null ? bufferValue : UnitConverter.ConvertUnitToSpatialReference(bufferValue, UnitCatalog.ToUnit(bufferUnits), sr);
 
             await new GeometryEditTask(convexHullOptions).ExecuteAsync(trackCancel);
         }

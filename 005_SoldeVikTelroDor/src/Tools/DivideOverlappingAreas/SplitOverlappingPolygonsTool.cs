@@ -77,9 +77,9 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
         switch (param.Name)
         {
             case "out_feature_class":
-                if (!await GeometryUtils.HasPolygonGeometry(Parameters["in_features"], param))
+                if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters["in_features"], param))
                 {
-                    result.AddError(ToolResources.MustBePolygon, ErrorSeverity.High);
+                    result.AddError(Properties.Resources.MustBePolygon, ErrorSeverity.High);
                 }
 
                 break;

@@ -38,7 +38,7 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
             #region Settings
 
             var inputDataSourceParameter = (SourceItemList)parameters["in_features"];
-            var inputDataSourceDesc = DataSourceDescription.GetInstance(inputDataSourceParameter);
+            var inputDataSourceDesc = inputDataSourceParameter.FirstEntry;
 
             bool useInputSelection = options != null && options.Enabled || inputDataSourceParameter.UseSelection;
             if (!useInputSelection)
@@ -47,7 +47,7 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
             }
 
             var overlayDataSourceParameter = (SourceItemList)parameters["erase_features"];
-            var overlayDataSourceDesc = DataSourceDescription.GetInstance(overlayDataSourceParameter);
+            var overlayDataSourceDesc = overlayDataSourceParameter.FirstEntry;
 
             bool useOverlaySelection = options != null && options.Enabled || overlayDataSourceParameter.UseSelection;
             if (!useOverlaySelection)
@@ -92,14 +92,14 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
             #region Inputs
 
             //Create inputFeatureSource
-            var inputFeatureSource = inputDataSourceDesc.MakeDataSource();
+            var inputFeatureSource = inputDataSourceDesc?.ToFeatureSource();
 
             //Create erase features
             var createParameters = new CreateFeaturesParameters
             {
                 FeatureSource = inputFeatureSource,
                 UseSelection = useInputSelection,
-                Layer = overlayDataSourceDesc.MakeDataSource(),
+                Layer = overlayDataSourceDesc?.ToFeatureSource(),
                 IsEnabled = useOverlaySelection,
                 WorkspacePath = outputWorkspace,
                 Name = outputDataset,
@@ -141,21 +141,21 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
             {
                 case "erase_features":
                     var inputDataSourceParameter = (SourceItemList)Parameters["in_features"];
-                    if (!await ParameterQC.AreDifferentAsync(inputDataSourceParameter, param))
+                    if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(inputDataSourceParameter, param))
                     {
                         result.AddError(Messages.InputAndEraseFeaturesMustDiffer, ErrorSeverity.High);
                     }
                     else
                     {
-                        var inputFeatureSource = DataSourceDescription.GetInstance(inputDataSourceParameter).MakeDataSource();
+                        var inputFeatureSource = inputDataSourceParameter.FirstEntry?.ToFeatureSource();
                         GeometryType inputGeometryType = inputFeatureSource == null
                             ? GeometryType.Unknown
-                            : GeometryTypeConverter.FromArcGIS(inputFeatureSource.GeometryType);
+                            : inputFeatureSource.GetGeometryType().ObtainProxy();
 
-                        var eraseFeatureSource = DataSourceDescription.GetInstance((SourceItemList)param).MakeDataSource();
+                        var eraseFeatureSource = ((SourceItemList)param).FirstEntry?.ToFeatureSource();
                         GeometryType eraseGeometryType = eraseFeatureSource == null
                             ? GeometryType.Unknown
-                            : GeometryTypeConverter.FromArcGIS(eraseFeatureSource.GeometryType);
+                            : eraseFeatureSource.GetGeometryType().ObtainProxy();
 
                         if (inputGeometryType != GeometryType.Unknown && eraseGeometryType != GeometryType.Unknown && eraseGeometryType < inputGeometryType)
                         {
@@ -164,11 +164,11 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
                     }
                     break;
                 case "out_feature_class":
-                    if (!await ParameterQC.AreDifferentAsync(Parameters["in_features"], param))
+                    if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters["in_features"], param))
                     {
                         result.AddError(Messages.OutputMustDifferFromInput, ErrorSeverity.High);
                     }
-                    if (!await ParameterQC.AreDifferentAsync(Parameters["erase_features"], param))
+                    if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters["erase_features"], param))
                     {
                         result.AddError(Messages.OutputMustDifferFromErase, ErrorSeverity.High);
                     }

@@ -172,7 +172,7 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
 
          var idFieldParameter = (FieldParameter)InstanceHolder1359.GetParameter(parameters, ParameterNames.IdFieldName);
          var idFieldName = InstanceHolder0709.GetText(idFieldParameter);
-         var addIdField = InstanceHolder0959.ctes(idFieldParameter) && !SingletonHolder2215.IsNullOrEmpty(idFieldName);
+         var addIdField = InstanceHolder0959.ctes(idFieldParameter) && !SingletonHolder2215.cnwv(idFieldName);
 
          var toolName = StatisticsKeyResolver.GetToolName(this);
          SingletonHolder23712.AddStatistic(toolName, maxArea, 0d, StatisticsPropertyType.HoleMaxArea);

@@ -366,7 +366,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
         private Task UpdateUnits()
         {
             var spatialReference = ((SourceItemList)Parameters["InputFeatures"]).GetSpatialReference();
-            ((LinearUnitParameter)Parameters["xyTolerance"]).SetFormatters(spatialReference);
+            ((LinearUnitParameter)Parameters["xyTolerance"]).ApplySpatialReference(spatialReference);
             return Task.CompletedTask;
         }
     }

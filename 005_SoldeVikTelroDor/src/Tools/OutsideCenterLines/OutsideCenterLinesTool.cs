@@ -48,7 +48,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
         public override IParameterCollection ConstructParameters()
         {
             // inFeaturesParameter
-            var inFeaturesParameter = StandardParameters.CreateInputFeaturesParameter(
+            var inFeaturesParameter = new SourceItemList(
                 Name,
                 ParameterNames.InputFeatures, 
                 new DatasetOptions
@@ -60,7 +60,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
                 false);
 
             // Output parameters
-            var outputFeatureClassParameter = StandardParameters.CreateOutputFeatureClassParameter(
+            var outputFeatureClassParameter = new OutputFeatureClassParameter(
                 Name,
                 ParameterNames.OutputFeatures, 
                 ParameterType.Required);
@@ -84,7 +84,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
             cutoffDistanceParameterMin.ApplySpatialReference(MapView.Active?.Map?.SpatialReference);
             cutoffDistanceParameterMin.AddUpdateHandler(() =>
             {
-                if (ParameterHelper.IsEmpty(inFeaturesParameter) || inFeaturesParameter.GetDataSource() == null)
+                if (inFeaturesParameter.IsEmpty2 || inFeaturesParameter.GetDataSource() == null)
                 {
                     cutoffDistanceParameterMin.ApplySpatialReference(MapView.Active?.Map?.SpatialReference);
                     return Task.CompletedTask;
@@ -114,7 +114,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
             cutoffDistanceParameterMax.ApplySpatialReference(MapView.Active?.Map?.SpatialReference);
             cutoffDistanceParameterMax.AddUpdateHandler(() =>
             {
-                if (ParameterHelper.IsEmpty(inFeaturesParameter) || inFeaturesParameter.GetDataSource() == null)
+                if (inFeaturesParameter.IsEmpty2 || inFeaturesParameter.GetDataSource() == null)
                 {
                     cutoffDistanceParameterMax.ApplySpatialReference(MapView.Active?.Map?.SpatialReference);
                     return Task.CompletedTask;
@@ -157,7 +157,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
             switch (param.Name)
             {
                 case ParameterNames.OutputFeatures:
-                    if (!await StandardParameters.ValidateOutputFeatureClassAsync(Parameters[ParameterNames.InputFeatures], param))
+                    if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[ParameterNames.InputFeatures], param))
                         result.AddError(Properties.Resources.OutputFeatureClassIsInvalid, ErrorSeverity.High);
                     break;
 
@@ -167,7 +167,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
                     var cutoffDistanceParameterMin = (LinearUnitParameter)Parameters[ParameterNames.CutOffDistanceMin];
                     var cutoffDistanceParameterMax = (LinearUnitParameter)Parameters[ParameterNames.CutOffDistanceMax];
 
-                    if (ParameterHelper.IsEmpty(inputDataSourceParameter)
+                    if (inputDataSourceParameter.IsEmpty2
                         || inputDataSourceParameter.FirstEntry == null
                         || !cutoffDistanceParameterMin.Value.HasValue
                         || !cutoffDistanceParameterMax.Value.HasValue)
@@ -210,7 +210,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
                     var cutoffDistanceParameterMin = (LinearUnitParameter)Parameters[ParameterNames.CutOffDistanceMin];
                     var cutoffDistanceParameterMax = (LinearUnitParameter)Parameters[ParameterNames.CutOffDistanceMax];
 
-                    if (ParameterHelper.IsEmpty(inputDataSourceParameter)
+                    if (inputDataSourceParameter.IsEmpty2
                         || inputDataSourceParameter.FirstEntry == null
                         || !cutoffDistanceParameterMin.Value.HasValue
                         || !cutoffDistanceParameterMax.Value.HasValue)

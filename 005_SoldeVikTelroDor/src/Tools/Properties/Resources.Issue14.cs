@@ -34,5 +34,13 @@ namespace SoldeVik.TelroDor.Tools.Properties
         public static string FillHoles_EmptyGeometryMessage => ResourceManager.GetString(nameof(FillHoles_EmptyGeometryMessage), resourceCulture);
         public static string FillHoles_Warning_InputSpatialReferenceGeographic => ResourceManager.GetString(nameof(FillHoles_Warning_InputSpatialReferenceGeographic), resourceCulture);
         public static string FillHoles_Warning_MetersProjection => ResourceManager.GetString(nameof(FillHoles_Warning_MetersProjection), resourceCulture);
+        public static string MsgOutputSameAsInput => ResourceManager.GetString(nameof(MsgOutputSameAsInput), resourceCulture);
+        public static string MsgInvalidMaxDistance => ResourceManager.GetString(nameof(MsgInvalidMaxDistance), resourceCulture);
+        public static string WARNING_SELECT_POLYGON => ResourceManager.GetString(nameof(WARNING_SELECT_POLYGON), resourceCulture);
+        public static string LOD_INVALID_MESSAGE => ResourceManager.GetString(nameof(LOD_INVALID_MESSAGE), resourceCulture);
+        public static string InvalidInputTypeMsg => ResourceManager.GetString(nameof(InvalidInputTypeMsg), resourceCulture);
+        public static string NoSelectedInputMsg => ResourceManager.GetString(nameof(NoSelectedInputMsg), resourceCulture);
+        public static string OutputMustBeInSameWorkspace => ResourceManager.GetString(nameof(OutputMustBeInSameWorkspace), resourceCulture);
+        public static string MustBePolygon => ResourceManager.GetString(nameof(MustBePolygon), resourceCulture);
     }
 }

@@ -67,7 +67,6 @@ public sealed class SquareOffPolygonsTool : ToolBase
                 Minimum = MinimumMaxDeviation,
                 Maximum = MaximumMaxDeviation,
                 Value = DefaultMaxDeviation,
-                Description = "Maximum Deviation"
             };
 
         FieldParameter idFieldParameter = new(Name, ParameterNames.IdFieldName, ParameterType.Optional, ParameterDirection.Input);
@@ -124,12 +123,12 @@ public sealed class SquareOffPolygonsTool : ToolBase
 
         if (parameterName == ParameterNames.OutputFeatures)
         {
-            if (!await GPToolHelpers.IsOutputValidAsync(Parameters[ParameterNames.InputFeatures], param))
+            if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[ParameterNames.InputFeatures], param))
                 result.AddError(Properties.Resources.OutputMatchesInputMessage, ErrorSeverity.High);
         }
         else if (parameterName == ParameterNames.IdFieldName)
         {
-            GPToolHelpers.ValidateFieldParameter(
+            ParameterValidator.ValidateFeatureFields(
                 result,
                 (FieldParameter)param,
                 (IDataSourceCollection2)Parameters[ParameterNames.InputFeatures],
@@ -164,7 +163,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
         {
             ParameterStatistics.SetInputDatastoreType(inputDataSourceParameter, Name);
             ParameterStatistics.SetInputRowsCount(inputDataSourceParameter, Name, useInputSelection);
-            outputFeatureClassParameter.SetDefaultCaseSensitivity(Name);
+            ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
         });
 
         string outputWorkspace = outputFeatureClassParameter.Workspace;
@@ -178,11 +177,11 @@ public sealed class SquareOffPolygonsTool : ToolBase
         string idFieldValue = idFieldParameter.Value;
         bool addIdField = idFieldParameter.AddField && !string.IsNullOrEmpty(idFieldValue);
 
-        StatisticsExpertUtils.SetProperty(Name, StatisticsPropertyType.AddInputIdField, (object)addIdField);
+        StatisticsManager.SetValue(Name, StatisticsPropertyType.AddInputIdField, (object)addIdField);
 
         double? maxDeviationValue = ((IntValueParameter)parameters["max_deviation"]).Value;
         double maxDeviation = maxDeviationValue.Value;
-        StatisticsExpertUtils.SetProperty(Name, maxDeviation, DefaultMaxDeviation, StatisticsPropertyType.MaximumDeviation);
+        ParameterStatistics.SetValuePosition(Name, maxDeviation, DefaultMaxDeviation, StatisticsPropertyType.MaximumDeviation);
 
         AlignmentSettings settings = new ()
         {
@@ -211,12 +210,12 @@ public sealed class SquareOffPolygonsTool : ToolBase
         if (inputFeatrueSource == null)
             return null;
 
-        return await QueuedTask.Run(() => inputFeatrueSource.DefaultSpatialReference);
+        return await QueuedTask.Run(() => inputFeatrueSource.GetSpatialReference());
     }
 
     private void SetOutputCoordinateSystem(SpatialReferenceParameter outputCSParameter) =>
         outputCSParameter.SpatialReference = !string.IsNullOrEmpty(WellKnownText)
-                                                ? SpatialReferenceUtils.Instance.FromSpatialReferenceString(WellKnownText)
+                                                ? ArcGIS.Core.Geometry.SpatialReferenceBuilder.CreateSpatialReference(WellKnownText).ObtainProxy()
                                                 : MapView.Active?.Map?.SpatialReference?.ObtainProxy();
 
     public override void LoadParametersState()
@@ -259,7 +258,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
         if (OutputCSSourceValue == OutputCSSource.OTHER)
         {
             var outputCS = (SpatialReferenceParameter)Parameters["output_cs"];
-            WellKnownText = outputCS.SpatialReference?.SpatialReference?.Wkt ?? string.Empty;
+            WellKnownText = EnvelopeExtractor.Unwrap<SpatialReference>(outputCS.SpatialReference)?.Wkt ?? string.Empty;
         }
         else
         {

@@ -100,7 +100,7 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
 
             // Get the optional inputs parameters:
             var toleranceParameter = (LinearUnitParameter)parameters[ParameterNames.Tolerance];
-            ToolPropertyContainer.Set(this.Name, StatisticsPropertyType.ToleranceUnits, toleranceParameter.SelectedUnits);
+            StatisticsManager.SetValue(this.Name, StatisticsPropertyType.ToleranceUnits, toleranceParameter.SelectedUnits);
 
             Distance? tolerance = null;
             if (!toleranceParameter.IsEmpty2)
@@ -110,7 +110,7 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
                 {
                     Distance distance = new Distance();
                     distance.Value = toleranceValue.Value;
-                    distance.UnitLabel = toleranceParameter.SelectedUnits != default ? toleranceParameter.SelectedUnits.GetAbbreviation() : null;
+                    distance.Units = toleranceParameter.SelectedUnits != default ? UnitCatalog.ToUnit(toleranceParameter.SelectedUnits) : null;
                     tolerance = distance;
                 }
             }

@@ -89,15 +89,13 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
                 Geometry = GeometryType.Polygon
             };
             outputFeatureClassParameter.AddHostParameter(inputFeaturesParameter);
-            outputFeatureClassParameter.Validator = UpdateOutputFeatureClass;
+            outputFeatureClassParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             EnvelopeParameter extentParameter = new EnvelopeParameter(this.Name, ParameterNames.Extent, ParameterType.Optional, ParameterDirection.Input);
             inputFeaturesParameter.AddHostParameter(extentParameter);
 
-            FieldSelector weightByFieldParameter = new FieldSelector(this.Name, ParameterNames.WeightByField, ParameterType.Required, ParameterDirection.Input)
-            {
-                Filter = new NumericFieldFilter()
-            };
+            FieldSelector weightByFieldParameter = new FieldSelector(this.Name, ParameterNames.WeightByField, ParameterType.Required, ParameterDirection.Input);
+            weightByFieldParameter.AddFilters(FieldFilterBase.Numeric);
             weightByFieldParameter.AddHostParameter(inputFeaturesParameter);
 
             LinearUnitParameter densifyValueParameter = new LinearUnitParameter(this.Name, ParameterNames.Densify, ParameterType.Optional, ParameterDirection.Input)
@@ -106,7 +104,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
             };
             densifyValueParameter.AddHostParameter(inputFeaturesParameter);
             densifyValueParameter.AddHostParameter(outputFeatureClassParameter);
-            densifyValueParameter.Validator = UpdateUnits;
+            densifyValueParameter.AddUpdateHandler(UpdateUnits);
 
             FieldParameter idFieldParameter = new FieldParameter(this.Name, ParameterNames.IdFieldName, ParameterType.Optional, ParameterDirection.Input);
             idFieldParameter.AddHostParameter(inputFeaturesParameter);
@@ -350,7 +348,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
         #region Validate Output Dataset
         private async Task<string> ValidateOutputDataset()
         {
-            if (!await this.OutputFeatureClassParameter.IsValidOutputAsync(this.InputFeaturesParameter))
+            if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(this.InputFeaturesParameter, this.OutputFeatureClassParameter))
                 return Properties.Resources.InvalidWeightedThiessenPolygonsToolParameterValueOutputFeatureClass;
             return string.Empty;
         }
