@@ -1,9 +1,9 @@
 namespace SoldeVik.TelroDor.Internal;
 
 /// <summary>
-/// Whether only the selected overlay features take part.
+/// Whether only the selected input features take part.
 /// </summary>
 internal static class SelfHolder0973
 {
-    public static bool GetSelectionOnly(CreateFeaturesParameters parameters) => parameters.IsEnabled;
+    public static bool GetSelectionOnly(CreateFeaturesParameters parameters) => parameters.UseSelection;
 }

@@ -1,6 +1,6 @@
 namespace SoldeVik.TelroDor.Internal;
 
-internal static class SelfHolder4532
+internal static partial class SelfHolder4532
 {
     public static FeatureSource dvrw(SourceProperties source) => source.FeatureSource;
     public static FeatureSource GetFeatureSource(SourceProperties source) => source.FeatureSource;

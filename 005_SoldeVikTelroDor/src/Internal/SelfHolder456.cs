@@ -1,6 +1,6 @@
 namespace SoldeVik.TelroDor.Internal;
 
-internal static class SelfHolder456
+internal static partial class SelfHolder456
 {
     public static bool dvsc(SourceProperties source) => source.UseSelection;
     public static bool GetUseSelection(SourceProperties source) => source.UseSelection;

@@ -115,9 +115,9 @@ namespace SoldeVik.TelroDor.Tools.EraseFeatures
             bool? hasZ = null;
             await QueuedTask.Run(() =>
             {
-                geomType = inputFeatureSource.GeometryType;
-                hasM = inputFeatureSource.HasM;
-                hasZ = inputFeatureSource.HasZ;
+                geomType = inputFeatureSource.GetGeometryType();
+                hasM = inputFeatureSource.HasMeasures();
+                hasZ = inputFeatureSource.GetHasZ();
             });
 
             #region Setup and Execute Tool

@@ -64,11 +64,11 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
                 Name,
                 ParameterNames.OutputFeatures, 
                 ParameterType.Required);
-            outputFeatureClassParameter.GeometryType = GeometryType.Polyline;
+            outputFeatureClassParameter.Geometry = GeometryType.Polyline;
             outputFeatureClassParameter.AddHostParameter(inFeaturesParameter);
 
             // set up the notification (update output parameter to match input parameter)
-            outputFeatureClassParameter.OnValueChanged(UpdateOutputFeatureClass);
+            outputFeatureClassParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             // cutoff distance parameters
             var cutoffDistanceParameterMin = new LinearUnitParameter(
@@ -84,7 +84,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
             cutoffDistanceParameterMin.ApplySpatialReference(MapView.Active?.Map?.SpatialReference);
             cutoffDistanceParameterMin.AddUpdateHandler(() =>
             {
-                if (inFeaturesParameter.IsEmpty2 || inFeaturesParameter.GetDataSource() == null)
+                if (inFeaturesParameter.IsEmpty2 || inFeaturesParameter.FirstEntry == null)
                 {
                     cutoffDistanceParameterMin.ApplySpatialReference(MapView.Active?.Map?.SpatialReference);
                     return Task.CompletedTask;
@@ -114,7 +114,7 @@ namespace SoldeVik.TelroDor.Tools.OutsideCenterLines
             cutoffDistanceParameterMax.ApplySpatialReference(MapView.Active?.Map?.SpatialReference);
             cutoffDistanceParameterMax.AddUpdateHandler(() =>
             {
-                if (inFeaturesParameter.IsEmpty2 || inFeaturesParameter.GetDataSource() == null)
+                if (inFeaturesParameter.IsEmpty2 || inFeaturesParameter.FirstEntry == null)
                 {
                     cutoffDistanceParameterMax.ApplySpatialReference(MapView.Active?.Map?.SpatialReference);
                     return Task.CompletedTask;
