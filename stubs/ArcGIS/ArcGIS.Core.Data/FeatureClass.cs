@@ -25,5 +25,8 @@ namespace ArcGIS.Core.Data {
 		public FeatureDataset GetFeatureDataset() => FeatureDataset;
 
 		protected override Row NewRow(object[] values) => new Feature(this, values);
+
+		// A feature class creates features (its NewRow makes a Feature).
+		public new Feature CreateRow(RowBuffer rowBuffer) => (Feature)base.CreateRow(rowBuffer);
 	}
 }
