@@ -34,13 +34,13 @@ namespace SoldeVik.TelroDor.Internal
 		{
 			layer = featureLayer;
 
-			definitionQuery = featureLayer.DefinitionQuery;
+			definitionQuery = featureLayer.FeatureLayer?.DefinitionQuery;
 
 			featureClass = featureLayer.GetFeatureClass ();
 
 			SpatialReference layerSpatialReference = featureLayer.GetSpatialReference ();
 
-			objectIdField = featureClass.GetDefinition ().GetObjectIdFieldName ();
+			objectIdField = featureClass.GetDefinition ().GetObjectIDField ();
 			readOnly = bReadOnly;
 			spatialReferenceMismatch = !SpatialReference.AreEqual (layerSpatialReference, spatialReferenceCaching, false);
 			outputSpatialReference = spatialReferenceCaching;
@@ -86,15 +86,13 @@ namespace SoldeVik.TelroDor.Internal
 
 			FeatureQuery options = new ();
 
-			options.SetLayer (Layer2);
+			options.Source = Layer2;
 
-			options.SetRecycling (recycling);
+			options.Recycling = recycling;
 
-			options.SetFilter (where);
+			options.Filter = where;
 
-			long count = 0;
-
-			return options.Execute (null, ref count);
+			return options.OpenCursor (null, out long count);
 		}
 
 		/// <summary>

@@ -26,25 +26,25 @@ namespace SoldeVik.TelroDor.Internal
 
     protected override async Task PrepareAsync(ICancelTracker cancelTracker)
     {
-      FeatureClass targetFeatureClass = this.GetTargetFeatureClass();
+      FeatureClass targetFeatureClass = this.TargetFeatureClass;
       ExportOptions options = this.source.Options;
 
-      if (options.AddDistanceField)
+      if (options.ShowDistance)
       {
-        this._fieldMap.DistanceField = await this.AddField(targetFeatureClass, options.DistanceFieldName, FieldType.Double, 0, 0, 255);
+        this._fieldMap.LengthField = await this.AddField(targetFeatureClass, options.DistanceFieldName, FieldType.Double, 0, 0, 255);
       }
 
-      if (options.AddSourceIdField)
+      if (options.ShowFid)
       {
         FieldType idFieldType = this.source.CandidateSources
-          .Select(s => s.ObjectIdFieldType)
+          .Select(FieldTypeSets.ToFieldType)
           .Any(t => t == FieldType.BigInteger) ? FieldType.BigInteger : FieldType.Integer;
-        this._fieldMap.SourceIdField = await this.AddField(targetFeatureClass, options.SourceIdFieldName, idFieldType, 9, 0, 255);
+        this._fieldMap.IdField = await this.AddField(targetFeatureClass, options.FidFieldName, idFieldType, 9, 0, 255);
       }
 
-      if (options.AddSourceNameField)
+      if (options.ShowDatasetPath)
       {
-        this._fieldMap.SourceNameField = await this.AddField(targetFeatureClass, options.SourceNameFieldName, FieldType.String, 9, 0, FIELD_LENGTH);
+        this._fieldMap.DatasetPath = await this.AddField(targetFeatureClass, options.DatasetPathFieldName, FieldType.String, 9, 0, FIELD_LENGTH);
       }
 
       if (options.AddXField)
@@ -57,37 +57,38 @@ namespace SoldeVik.TelroDor.Internal
         this._fieldMap.YField = await this.AddField(targetFeatureClass, options.YFieldName, FieldType.Double, 0, 0, 255);
       }
 
-      if (options.AddZField)
+      if (options.AddAngle)
       {
-        this._fieldMap.ZField = await this.AddField(targetFeatureClass, options.ZFieldName, FieldType.Double, 0, 0, 255);
+        this._fieldMap.Angle = await this.AddField(targetFeatureClass, options.AngleFieldName, FieldType.Double, 0, 0, 255);
       }
 
-      if (options.AddMField)
+      if (options.AddDistanceAlong)
       {
-        this._fieldMap.MField = await this.AddField(targetFeatureClass, options.MFieldName, FieldType.Double, 0, 0, 255);
+        this._fieldMap.ShapeField = await this.AddField(targetFeatureClass, options.DistanceAlongFieldName, FieldType.Double, 0, 0, 255);
       }
 
-      if (options.AddPartField)
+      if (options.AddLineSide)
       {
-        this._fieldMap.PartField = await this.AddField(targetFeatureClass, options.PartFieldName, FieldType.SmallInteger, 9, 0, 255);
+        this._fieldMap.NoteField = await this.AddField(targetFeatureClass, options.LineSideFieldName, FieldType.SmallInteger, 9, 0, 255);
       }
     }
 
     protected override async Task FinalizeAsync(ICancelTracker cancelTracker)
     {
-      SelectionLayer layer = new SelectionLayer(this.source.InputSource, this.source.CandidateSources, this._fieldMap, this.source.Options);
-      FeatureClass targetFeatureClass = this.GetTargetFeatureClass();
+      SelectionLayer layer = new SelectionLayer(this.source.InputSource, this.source.CandidateSources, this._fieldMap, this.source.Options, this.source.UseInputSelection);
+      FeatureClass targetFeatureClass = this.TargetFeatureClass;
 
       EditOperation op = this.CreateEditOperation("Import From File Geodatabase");
       op.Callback(context =>
       {
         context.Invalidate(targetFeatureClass);
-        layer.Process(cancelTracker, null);
+        layer.Execute(cancelTracker, null);
         context.Invalidate(targetFeatureClass);
       }, targetFeatureClass);
-      await op.ExecuteAsync().ThrowOnFailure(true);
+      if (!await op.ExecuteAsync())
+        throw new GPException(op.ErrorMessage);
 
-      this.SetResult(layer.Result);
+      this.IsEnabled = layer.HasAttributeWriter;
     }
 
     private async Task<Field> AddField(
@@ -106,7 +107,7 @@ namespace SoldeVik.TelroDor.Internal
       if (index >= 0)
         return fields[index];
 
-      IGPResult result = await GeoprocessingHelpers.AddFieldAsync(fc, fieldName, fieldType, precision, scale, length, "", true, false, "", null);
+      IGPResult result = await GeoprocessingHelpers.AddField(fc, fieldName, fieldType, precision, scale, length, "", true, false, "", null);
       GeoprocessingHelpers.CheckResult(result, GeoprocessingHelpers.ToolNames.AddField);
 
       fields = fc.GetDefinition().GetFields();

@@ -21,4 +21,16 @@ internal sealed class MeasurementSettings
 	public double? Tolerance { get; set; }
 
 	public Units AreaUnits { get; set; }
+
+	public bool CalculateAngle { get; set; }
+
+	public bool MeasureAlongLine { get; set; }
+
+	public bool IncludeLocations { get; set; }
+
+	public double? SearchRadius { get; set; }
+
+	public Units SearchRadiusUnits { get; set; }
+
+	public ArcGIS.Core.Data.QueryFilter InputFilter { get; set; }
 }

@@ -6,9 +6,9 @@ namespace SoldeVik.TelroDor.Internal;
 /// </summary>
 internal sealed class OperationOptions : SelectionSourceBase
 {
-    public FeatureSource InputSource { get; set; }
+    public FeatureSource InputSource { get => FeatureSource; set => FeatureSource = value; }
 
-    public bool UseInputSelection { get; set; }
+    public bool UseInputSelection { get => UseSelection; set => UseSelection = value; }
 
     public FeatureSource[] CandidateSources { get; set; }
 

@@ -33,25 +33,25 @@ internal sealed class PolygonAligner
             _settings.IncludeLocations = true;
         }
 
-        bool isGeodesic = _settings.MeasurementType == LengthMeasurementType.Geodesic;
+        bool isGeodesic = _settings.MeasurementMode == LengthMeasurementType.Geodesic;
         SpatialReference sourceSpatialReference = _source.SpatialReference;
         _projectInput = sourceSpatialReference.IsGeographic & isGeodesic;
-        _spatialReference = _projectInput ? sourceSpatialReference.ToProjectedSpatialReference() : sourceSpatialReference;
+        _spatialReference = _projectInput ? ToProjectedSpatialReference(sourceSpatialReference) : sourceSpatialReference;
         _tolerance = isGeodesic ? 0.001 : SpatialReference.XYTolerance;
 
         _settings.SearchRadius = Math.Max(_settings.SearchRadius ?? double.MaxValue, _tolerance);
 
-        string inputPath = _source.DatasetPath;
+        string inputPath = _source.GetFullPath();
         _searchSources = searchSources
             .Select(searchSource => new FeatureClassQuery(
                 searchSource,
-                _settings.NearFilter,
-                string.Equals(searchSource.DatasetPath, inputPath, StringComparison.OrdinalIgnoreCase),
+                false,
+                string.Equals(searchSource.GetFullPath(), inputPath, StringComparison.OrdinalIgnoreCase),
                 SpatialReference))
             .ToArray();
 
         var measurer = new GeodesicMeasurer(SpatialReference, isGeodesic);
-        measurer.IncludeLocations = _settings.IncludeLocations;
+        measurer.IsCalibrated = _settings.IncludeLocations;
         _measurer = measurer;
 
         Initialize();
@@ -67,19 +67,19 @@ internal sealed class PolygonAligner
 
     private void Initialize()
     {
-        Envelope inputExtent = _source.GetExtent(_settings.InputFilter, null, false);
+        Envelope inputExtent = _source.GetExtent(false, _settings.InputFilter);
         if (_projectInput)
         {
             inputExtent = (Envelope)GeometryEngine.Instance.Project(inputExtent, SpatialReference);
         }
 
-        GeometryType inputType = _source.ShapeType;
+        GeometryType inputType = _source.GetGeometryType();
         if (inputType == GeometryType.Point || inputType == GeometryType.Multipoint)
         {
             var query = new FeatureQuery();
             query.Source = _source;
             query.Filter = _settings.InputFilter;
-            using (RowCursor cursor = query.Search(null, out long featureCount))
+            using (RowCursor cursor = query.OpenCursor(null, out long featureCount))
             {
                 _pointSearchSize = 4d * Math.Max(inputExtent.Width / featureCount, inputExtent.Height / featureCount);
                 if (_pointSearchSize <= 0d)
@@ -95,8 +95,8 @@ internal sealed class PolygonAligner
         for (int index = 0; index < sources.Length; index++)
         {
             FeatureClassQuery searchSource = sources[index];
-            Envelope extent = searchSource.FeatureClass.GetExtent();
-            if (searchSource.RequiresProjection)
+            Envelope extent = searchSource.Table2.GetExtent();
+            if (searchSource.HasSpatialReferenceMismatch2)
             {
                 extent = extent.ProjectTo<Envelope>(SpatialReference);
             }
@@ -122,7 +122,7 @@ internal sealed class PolygonAligner
             return;
         }
 
-        if (_searchSources.Length == 1 && _searchSources[0].IsInputSource)
+        if (_searchSources.Length == 1 && _searchSources[0].IsReadOnly2)
         {
             using (RowCursor cursor = _searchSources[0].Search(null))
             {
@@ -193,8 +193,8 @@ internal sealed class PolygonAligner
 
         foreach (FeatureClassQuery searchSource in _searchSources)
         {
-            IEnumerable<long> ids = searchSource.FindObjectIds(shape);
-            if (searchSource.IsInputSource)
+            IEnumerable<long> ids = searchSource.GetObjectIds(shape);
+            if (searchSource.IsReadOnly2)
             {
                 ids = ids.Where(id => id != featureId);
             }
@@ -218,31 +218,31 @@ internal sealed class PolygonAligner
                     continue;
                 }
 
-                var intersections = shape.GetIntersectionPoints(searchSource.FeatureClass, new long[] { id }, SpatialReference);
-                if (!intersections.TryGetFirst(out long _, out IReadOnlyList<Point2D> points))
+                List<MapPoint> points = shape.GetIntersectionPoints(searchSource.FindFeature(id).GetShape(), false)?.ToList();
+                if (points == null || points.Count == 0)
                 {
                     continue;
                 }
 
                 MapPoint location = null;
-                if (!_settings.MeasureAlongLine || searchSource.Source.ShapeType != GeometryType.Polyline)
+                if (!_settings.MeasureAlongLine || searchSource.Layer2.GetGeometryType() != GeometryType.Polyline)
                 {
                     location = CreatePoint(points[0].X, points[0].Y, SpatialReference);
                 }
                 else
                 {
-                    var line = (Polyline)searchSource.GetFeature(id).GetShape();
+                    var line = (Polyline)searchSource.FindFeature(id).GetShape();
                     double shortest = double.MaxValue;
-                    foreach (Point2D intersection in points)
+                    foreach (MapPoint intersection in points)
                     {
                         MapPoint candidate = CreatePoint(intersection.X, intersection.Y, SpatialReference);
                         GeometryEngine.Instance.QueryPointAndDistance(line, SegmentExtensionType.NoExtension, candidate, AsRatioOrLength.AsLength, out double along, out double _, out LeftOrRightSide _);
-                        if (_settings.MeasurementType == LengthMeasurementType.Geodesic)
+                        if (_settings.MeasurementMode == LengthMeasurementType.Geodesic)
                         {
                             along = GetGeodesicLengthAlong(line, along, candidate);
                         }
 
-                        along = ConvertDistance(along, _settings.OutputUnits);
+                        along = ConvertDistance(along, _settings.DistanceUnits);
                         if (!(along >= shortest))
                         {
                             point.Offset = shortest = along;
@@ -274,14 +274,14 @@ internal sealed class PolygonAligner
             shape = GeometryEngine.Instance.Project(shape, SpatialReference);
         }
 
-        GeometryMeasure featureMeasure = _measurer.Measure(shape, false);
+        GeometryMeasure featureMeasure = _measurer.ToGeodesicGeometry(shape, false);
 
         var excludedIds = new Dictionary<string, HashSet<long>>();
         foreach (FeatureClassQuery searchSource in _searchSources)
         {
             HashSet<long> sourceIds;
-            excludedIds.Add(searchSource.DatasetPath, sourceIds = new HashSet<long>());
-            if (searchSource.IsInputSource)
+            excludedIds.Add(searchSource.Layer2.GetFullPath(), sourceIds = new HashSet<long>());
+            if (searchSource.IsReadOnly2)
             {
                 sourceIds.Add(featureId);
             }
@@ -298,13 +298,13 @@ internal sealed class PolygonAligner
             }
         }
 
-        Envelope searchEnvelope = shape.GetSearchExtent(_pointSearchSize);
-        searchEnvelope = searchEnvelope.EnsureMinimumSize();
+        Envelope searchEnvelope = shape.Extent.Expand(_pointSearchSize, _pointSearchSize, false);
+        searchEnvelope = EnsureMinimumSize(searchEnvelope);
         double growFactor = 2d;
         if (!IsCompleted)
         {
-            searchEnvelope.GetOffsetTowards(_searchExtent, out double offsetX, out double offsetY);
-            searchEnvelope = searchEnvelope.CenterAt(searchEnvelope.Center.X + offsetX, searchEnvelope.Center.Y + offsetY);
+            GetOffsetTowards(searchEnvelope, _searchExtent, out double offsetX, out double offsetY);
+            searchEnvelope = EnvelopeBuilderEx.CreateEnvelope(searchEnvelope.XMin + offsetX, searchEnvelope.YMin + offsetY, searchEnvelope.XMax + offsetX, searchEnvelope.YMax + offsetY, SpatialReference);
             growFactor = 1.4;
         }
 
@@ -313,7 +313,7 @@ internal sealed class PolygonAligner
         {
             foreach (FeatureClassQuery searchSource in _searchSources)
             {
-                HashSet<long> ids = excludedIds[searchSource.DatasetPath];
+                HashSet<long> ids = excludedIds[searchSource.Layer2.GetFullPath()];
                 List<AlignedPoint> found = SelectCandidates(searchSource, ids, searchEnvelope).ToList();
                 candidates.AddRange(found);
                 foreach (AlignedPoint item in found)
@@ -333,25 +333,25 @@ internal sealed class PolygonAligner
         foreach (AlignedPoint candidate in candidates)
         {
             GeometryMeasure candidateMeasure = GetMeasure(candidate.Source, candidate.ObjectId);
-            double distance = _measurer.GetDistance(featureMeasure, candidateMeasure);
+            double distance = _measurer.MeasureGeometryDistance(featureMeasure, candidateMeasure);
             candidate.Distance = distance;
-            candidate.Location = CreatePoint(featureMeasure.X, featureMeasure.Y, SpatialReference);
-            candidate.TargetLocation = CreatePoint(candidateMeasure.X, candidateMeasure.Y, SpatialReference);
+            candidate.Location = CreatePoint(featureMeasure.Tolerance, featureMeasure.Resolution, SpatialReference);
+            candidate.TargetLocation = CreatePoint(candidateMeasure.Tolerance, candidateMeasure.Resolution, SpatialReference);
         }
 
         searchEnvelope = searchEnvelope.Expand(2d / Math.Sqrt(2d), 2d / Math.Sqrt(2d), true);
         foreach (FeatureClassQuery searchSource in _searchSources)
         {
-            HashSet<long> ids = excludedIds[searchSource.DatasetPath];
+            HashSet<long> ids = excludedIds[searchSource.Layer2.GetFullPath()];
             List<AlignedPoint> found = SelectCandidates(searchSource, ids, searchEnvelope).ToList();
             candidates.AddRange(found);
             foreach (AlignedPoint item in found)
             {
                 GeometryMeasure itemMeasure = GetMeasure(item.Source, item.ObjectId);
-                double distance = _measurer.GetDistance(featureMeasure, itemMeasure);
+                double distance = _measurer.MeasureGeometryDistance(featureMeasure, itemMeasure);
                 item.Distance = distance;
-                item.Location = CreatePoint(featureMeasure.X, featureMeasure.Y, SpatialReference);
-                item.TargetLocation = CreatePoint(itemMeasure.X, itemMeasure.Y, SpatialReference);
+                item.Location = CreatePoint(featureMeasure.Tolerance, featureMeasure.Resolution, SpatialReference);
+                item.TargetLocation = CreatePoint(itemMeasure.Tolerance, itemMeasure.Resolution, SpatialReference);
             }
         }
 
@@ -366,18 +366,18 @@ internal sealed class PolygonAligner
             }
 
             double distance = nearest.Distance;
-            if (_settings.MeasureAlongLine && nearest.Source.Source.ShapeType == GeometryType.Polyline)
+            if (_settings.MeasureAlongLine && nearest.Source.Layer2.GetGeometryType() == GeometryType.Polyline)
             {
-                var line = (Polyline)nearest.Source.GetFeature(nearest.ObjectId).GetShape();
+                var line = (Polyline)nearest.Source.FindFeature(nearest.ObjectId).GetShape();
                 var location = (MapPoint)nearest.Location.Clone();
                 MapPoint pointOnLine = GeometryEngine.Instance.QueryPointAndDistance(line, SegmentExtensionType.NoExtension, location, AsRatioOrLength.AsLength, out double along, out double fromLine, out LeftOrRightSide side);
-                if (_settings.MeasurementType == LengthMeasurementType.Geodesic)
+                if (_settings.MeasurementMode == LengthMeasurementType.Geodesic)
                 {
                     along = GetGeodesicLengthAlong(line, along, pointOnLine);
                 }
 
-                along = ConvertDistance(along, _settings.OutputUnits);
-                if (_settings.MeasurementType == LengthMeasurementType.Planar)
+                along = ConvertDistance(along, _settings.DistanceUnits);
+                if (_settings.MeasurementMode == LengthMeasurementType.Planar)
                 {
                     distance = fromLine;
                 }
@@ -392,7 +392,7 @@ internal sealed class PolygonAligner
                 nearest.Angle = GetAngle(nearest.Location, nearest.TargetLocation);
             }
 
-            distance = ConvertDistance(distance, _settings.OutputUnits);
+            distance = ConvertDistance(distance, _settings.DistanceUnits);
             nearest.Distance = distance;
             yield return nearest;
         }
@@ -400,7 +400,7 @@ internal sealed class PolygonAligner
 
     private static IEnumerable<AlignedPoint> SelectCandidates(FeatureClassQuery searchSource, ICollection<long> excludedIds, Geometry searchGeometry)
     {
-        return searchSource.FindObjectIds(searchGeometry)
+        return searchSource.GetObjectIds(searchGeometry)
             .Where(id => !excludedIds.Contains(id))
             .Select(id => new AlignedPoint(id, searchSource));
     }
@@ -411,7 +411,7 @@ internal sealed class PolygonAligner
         if (_shapeCache.TryGetValue(objectId, out Dictionary<FeatureClassQuery, Geometry> shapes)
             && shapes.TryGetValue(searchSource, out shape))
         {
-            return _measurer.Measure(shape, false);
+            return _measurer.ToGeodesicGeometry(shape, false);
         }
 
         if (shapes == null)
@@ -420,9 +420,9 @@ internal sealed class PolygonAligner
             _shapeCache[objectId] = shapes;
         }
 
-        shape = searchSource.GetFeature(objectId).GetShape();
+        shape = searchSource.FindFeature(objectId).GetShape();
         shapes[searchSource] = shape;
-        return _measurer.Measure(shape, false);
+        return _measurer.ToGeodesicGeometry(shape, false);
     }
 
     private double GetGeodesicLengthAlong(Polyline line, double distanceAlong, MapPoint point)
@@ -449,19 +449,19 @@ internal sealed class PolygonAligner
                 end = (MapPoint)point.Clone();
                 if (segment.SegmentType == SegmentType.Line)
                 {
-                    length += _measurer.GetDistance(start.Y, start.X, end.Y, end.X);
+                    length += _measurer.ComputeEllipsoidalArc(start.Y, start.X, end.Y, end.X);
                     return length;
                 }
 
                 double chordToPoint = Math.Sqrt(offsetX * offsetX + offsetY * offsetY);
                 double remaining = distanceAlong - traversed;
-                double partial = _measurer.GetDistance(start.Y, start.X, end.Y, end.X) * remaining / chordToPoint;
+                double partial = _measurer.ComputeEllipsoidalArc(start.Y, start.X, end.Y, end.X) * remaining / chordToPoint;
                 length += partial;
                 return length;
             }
 
             traversed += segment.Length;
-            double segmentDistance = _measurer.GetDistance(start.Y, start.X, end.Y, end.X);
+            double segmentDistance = _measurer.ComputeEllipsoidalArc(start.Y, start.X, end.Y, end.X);
             if (segment.SegmentType == SegmentType.Line)
             {
                 length += segmentDistance;
@@ -480,12 +480,12 @@ internal sealed class PolygonAligner
 
     private double GetAngle(MapPoint from, MapPoint to)
     {
-        if (_settings.MeasurementType == LengthMeasurementType.Geodesic)
+        if (_settings.MeasurementMode == LengthMeasurementType.Geodesic)
         {
-            return from.GetGeodesicAngle(to);
+            return GeodesicMeasurer.ComputeBearing(from, to);
         }
 
-        return new LineBuilderEx(from, to, (SpatialReference)null).ToSegment().Angle * 180d / Math.PI;
+        return LineBuilderEx.CreateLineSegment(from, to, null).Angle * 180d / Math.PI;
     }
 
     private bool IsWithinSearchRadius(double distance)
@@ -502,12 +502,31 @@ internal sealed class PolygonAligner
             return value;
         }
 
-        if (_settings.MeasurementType != LengthMeasurementType.Geodesic)
+        if (_settings.MeasurementMode != LengthMeasurementType.Geodesic)
         {
-            return value.ConvertUnits(SpatialReference, units);
+            return GeometryHelpers.ConvertDistance(value, SpatialReference.Unit, UnitCatalog.ToUnit(units));
         }
 
-        return value.ConvertUnits(Units.Meters, units);
+        return GeometryHelpers.ConvertDistance(value, LinearUnit.Meters, UnitCatalog.ToUnit(units));
+    }
+
+    // A projected system for searching features whose own system is geographic.
+    private static SpatialReference ToProjectedSpatialReference(SpatialReference spatialReference) =>
+        spatialReference.IsGeographic ? SpatialReferences.WebMercator : spatialReference;
+
+    // The envelope grown, where it has no width or height, to the search tolerance.
+    private Envelope EnsureMinimumSize(Envelope envelope)
+    {
+        double dx = envelope.Width > 0d ? 0d : _tolerance;
+        double dy = envelope.Height > 0d ? 0d : _tolerance;
+        return envelope.Expand(dx, dy, false);
+    }
+
+    // How far the envelope must move to reach the target envelope (0 on an axis where they overlap).
+    private static void GetOffsetTowards(Envelope envelope, Envelope target, out double offsetX, out double offsetY)
+    {
+        offsetX = target.XMin > envelope.XMax ? target.XMin - envelope.XMax : target.XMax < envelope.XMin ? target.XMax - envelope.XMin : 0d;
+        offsetY = target.YMin > envelope.YMax ? target.YMin - envelope.YMax : target.YMax < envelope.YMin ? target.YMax - envelope.YMin : 0d;
     }
 
     private static MapPoint CreatePoint(double x, double y, SpatialReference spatialReference)
@@ -544,9 +563,9 @@ internal sealed class PolygonAligner
 
         public FeatureClassQuery Source => _source;
 
-        public FeatureClass FeatureClass => Source.FeatureClass;
+        public FeatureClass FeatureClass => Source.Table2;
 
-        public string DatasetPath => Source.DatasetPath;
+        public string DatasetPath => Source.Layer2.GetFullPath();
 
         public long MatchId
         {

@@ -5,6 +5,7 @@ using System.Linq;
 
 using ArcGIS.Core.Data;
 using ArcGIS.Core.Geometry;
+using SoldeVik.TelroDor.Enums;
 
 namespace SoldeVik.TelroDor.Internal
 {
@@ -16,13 +17,17 @@ namespace SoldeVik.TelroDor.Internal
 		readonly ExportOptions options;
 		readonly IReadOnlyList<FeatureSource> targetLayers;
 		readonly FieldMap fieldMap;
+		readonly FeatureSource inputSource;
+		readonly bool useSelection;
 
 		AttributeWriter? writer;
 		PolygonAligner? aligner;
 
-		public SelectionLayer (FeatureSource layer, IReadOnlyList<FeatureSource> layers, FieldMap output, ExportOptions exportOptions)
-			: base (layer, exportOptions.UseSelection)
+		public SelectionLayer (FeatureSource layer, IReadOnlyList<FeatureSource> layers, FieldMap output, ExportOptions exportOptions, bool useInputSelection)
+			: base (layer, useInputSelection)
 		{
+			inputSource = layer;
+			useSelection = useInputSelection;
 			fieldMap = output;
 			targetLayers = layers;
 			options = exportOptions;
@@ -44,18 +49,17 @@ namespace SoldeVik.TelroDor.Internal
 		{
 			MeasurementSettings settings = new ()
 			{
-				UseSelection = options.UseSelection,
-				SearchRadius = options.SearchRadius,
-				ComputeNearPoint = options.WriteNearX || options.WriteNearY,
-				ComputeDistance = options.WriteDistance || options.WriteSide,
-				ComputeMeasure = options.WriteMeasure,
-				DistanceUnit = options.DistanceUnit,
-				AngleUnit = options.AngleUnit,
-				Tolerance = options.Tolerance,
-				IgnoreSelf = options.IgnoreSelf
+				UseInputSelection = useSelection,
+				SearchRadius = options.Tolerance,
+				SearchRadiusUnits = Units.Meters,
+				IncludeLocations = options.AddXField || options.AddYField,
+				MeasureAlongLine = options.AddDistanceAlong || options.AddLineSide,
+				CalculateAngle = options.AddAngle,
+				DistanceUnits = options.DistanceUnits,
+				MeasurementMode = options.MeasurementType
 			};
 
-			aligner = new PolygonAligner (Layer, targetLayers, settings);
+			aligner = new PolygonAligner (inputSource, targetLayers, settings);
 
 			writer = new AttributeWriter (this, options, fieldMap, aligner);
 
@@ -74,10 +78,10 @@ namespace SoldeVik.TelroDor.Internal
 		/// <returns>A <see cref="Selection" />, or <see langword="null" /> when the selection is not used or empty.</returns>
 		Selection? GetSelection ()
 		{
-			if (!options.UseSelection)
+			if (!useSelection)
 				return null;
 
-			using Selection selection = Layer.FeatureLayer.GetSelection ();
+			using Selection selection = inputSource.FeatureLayer.GetSelection ();
 
 			if (selection.GetCount () is 0)
 				return null;
@@ -123,49 +127,40 @@ namespace SoldeVik.TelroDor.Internal
 			/// <param name="geometry">The geometry.</param>
 			protected override void ApplyGeometry (Feature r, int recordNumber, Geometry geometry)
 			{
-				var points = aligner.FindAlignedPoints (r, 1);
+				var points = aligner.FindNearbyPoints (r, 1);
 
 				if (points.Count is 0)
 				{
-					r.ClearFields (fieldMap);
+					FieldDefaults.CopyFieldValues (r, fieldMap);
 
 					return;
 				}
 
 				var nearest = points[0];
 
-				if (options.WriteDistance)
-					WriteValue (r, fieldMap.DistanceField, nearest.Distance);
+				if (options.ShowDistance)
+					WriteValue (r, fieldMap.LengthField, nearest.Distance);
 
-				if (options.WriteSide)
-					WriteValue (r, fieldMap.SideField, nearest.Side == LeftOrRightSide.RightSide ? 1 : 0);
+				if (options.AddLineSide)
+					WriteValue (r, fieldMap.NoteField, nearest.Side == LeftOrRightSide.RightSide ? 1 : 0);
 
-				if (options.WriteAngle)
-					WriteValue (r, fieldMap.AngleField, nearest.Angle);
+				if (options.AddAngle)
+					WriteValue (r, fieldMap.Angle, nearest.Angle);
 
-				if (options.WriteRecordNumber)
-					WriteValue (r, fieldMap.RecordNumberField, recordNumber);
+				if (options.ShowFid)
+					WriteValue (r, fieldMap.IdField, nearest.ObjectId);
 
-				if (options.WriteTargetId)
-					WriteValue (r, fieldMap.TargetIdField, nearest.TargetId);
+				if (options.ShowDatasetPath)
+					WriteValue (r, fieldMap.DatasetPath, nearest.DatasetPath, trimSuffix: false);
 
-				if (options.WriteLabel)
-					WriteValue (r, fieldMap.LabelField, nearest.Label, trimSuffix: false);
+				if (options.AddXField)
+					WriteValue (r, fieldMap.XField, nearest.TargetLocation.X);
 
-				if (options.WriteNearX)
-					WriteValue (r, fieldMap.NearXField, nearest.NearPoint.X);
+				if (options.AddYField)
+					WriteValue (r, fieldMap.YField, nearest.TargetLocation.Y);
 
-				if (options.WriteNearY)
-					WriteValue (r, fieldMap.NearYField, nearest.NearPoint.Y);
-
-				if (options.WriteOriginX)
-					WriteValue (r, fieldMap.OriginXField, nearest.OriginPoint.X);
-
-				if (options.WriteOriginY)
-					WriteValue (r, fieldMap.OriginYField, nearest.OriginPoint.Y);
-
-				if (options.WriteMeasure)
-					WriteValue (r, fieldMap.MeasureField, nearest.Measure);
+				if (options.AddDistanceAlong)
+					WriteValue (r, fieldMap.ShapeField, nearest.Offset);
 			}
 
 			/// <summary>
@@ -225,26 +220,26 @@ namespace SoldeVik.TelroDor.Internal
 				if (selection is null || selection.GetCount () <= 0)
 					return;
 
-				tracker.ThrowIfCancelled ();
+				tracker.ThrowIfCancellationRequested ();
 
 				using RowCursor cursor = selection.Search (new QueryFilter (), false);
 
-				tracker.ThrowIfCancelled ();
+				tracker.ThrowIfCancellationRequested ();
 
 				while (cursor.MoveNext ())
 				{
 					var f = cursor.Current;
 
-					f.ClearFields (fieldMap);
+					FieldDefaults.CopyFieldValues (f, fieldMap);
 
 					f.Store ();
 
-					tracker.ThrowIfCancelled ();
+					tracker.ThrowIfCancellationRequested ();
 
-					tracker.Advance ();
+					tracker.Step ();
 				}
 
-				tracker.ThrowIfCancelled ();
+				tracker.ThrowIfCancellationRequested ();
 			}
 		}
 	}

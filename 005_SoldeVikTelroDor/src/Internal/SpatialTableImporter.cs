@@ -9,6 +9,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Tools.Settings;
+using SoldeVik.TelroDor.UI.Dialogs;
 using SoldeVik.TelroDor.Utilities;
 using Table = ArcGIS.Core.Data.Table;
 
@@ -45,7 +46,7 @@ namespace SoldeVik.TelroDor.Internal
                 await CreateOutputTableAsync(progress);
                 await AddOutputFieldsAsync(progress);
                 WriteFeatures(progress);
-                await MapHelpers.AddStandaloneTableAsync(_intermediateFileName);
+                await LayerSourceHelpers.AddStandaloneTableAsync(_intermediateFileName);
             }, TaskCreationOptions.None);
         }
 
@@ -68,25 +69,25 @@ namespace SoldeVik.TelroDor.Internal
             string path = Path.Combine(workspace, name);
 
             // An existing output is only replaced when overwriting is allowed
-            if (DatasetUtilities.Exists(workspace, name))
+            if (DatasetUtilities.DatasetExists(workspace, name))
             {
-                if (!XtSingleton<BehaviorSettings>.Instance.OverwriteOutput)
+                if (!XtSingleton<BehaviorSettings>.Instance.OverwriteExistingOutputDataset)
                 {
                     throw new InvalidOperationException(string.Format(Strings.OutputAlreadyExists, path));
                 }
 
-                IGPResult deleteResult = await GeoprocessingHelpers.DeleteAsync(path, null, null);
+                IGPResult deleteResult = await GeoprocessingHelpers.DeleteAsync(path, null);
                 GeoprocessingHelpers.CheckResult(deleteResult, GeoprocessingHelpers.ToolNames.DeleteDomainTool);
             }
 
-            if (progress != null && progress.IsCanceled)
+            if (progress != null && progress.IsCancellationRequested)
             {
                 return;
             }
 
-            DatasetCreator.DatasetResult result = await DatasetCreator.CreateAsync(workspace, name, null, null, null, progress);
+            DatasetCreator.DatasetResult result = await DatasetCreator.CreateTableAsync(workspace, name, null, null, null, progress);
             _intermediateFileName = result.OutputPath;
-            _inputTable = DatasetUtilities.GetDataset<Table>(_intermediateFileName);
+            _inputTable = await DatasetUtilities.OpenDatasetAsync<Table>(_intermediateFileName);
         }
 
         private async Task AddOutputFieldsAsync(ICancelTracker progress)
@@ -96,62 +97,62 @@ namespace SoldeVik.TelroDor.Internal
             // Container for any additional fields we need
             var additionalFields = new List<GeoprocessingHelpers.FieldDefinition>();
 
-            if (_options.AddMeasure)
+            if (_options.AddDistanceAlong)
             {
-                additionalFields.Add(new GeoprocessingHelpers.FieldDefinition(_options.MeasureFieldName, FieldType.Double, null));
+                additionalFields.Add(new GeoprocessingHelpers.FieldDefinition(_options.DistanceAlongFieldName, FieldType.Double, null));
             }
 
-            if (_options.AddSourceId)
+            if (_options.ShowFid)
             {
                 var inputFields = _parent.CandidateSources.Select(FieldTypeSets.ToFieldType);
                 FieldType idFieldType = inputFields.Any(a => a == FieldType.BigInteger) ? FieldType.BigInteger : FieldType.Integer;
-                additionalFields.Add(new GeoprocessingHelpers.FieldDefinition(_options.SourceIdFieldName, idFieldType, null));
+                additionalFields.Add(new GeoprocessingHelpers.FieldDefinition(_options.FidFieldName, idFieldType, null));
             }
 
-            if (_options.AddAlignmentId)
+            if (_options.AddInputId)
             {
-                FieldType alignmentIdFieldType = _parent.InputSource.IdFieldType;
-                additionalFields.Add(new GeoprocessingHelpers.FieldDefinition(_options.AlignmentIdFieldName, alignmentIdFieldType, null));
+                FieldType alignmentIdFieldType = FieldTypeSets.ToFieldType(_parent.InputSource);
+                additionalFields.Add(new GeoprocessingHelpers.FieldDefinition(_options.InputIDFieldName, alignmentIdFieldType, null));
             }
 
-            if (_options.AddDescription)
+            if (_options.ShowDatasetPath)
             {
-                var b = new GeoprocessingHelpers.FieldDefinition(_options.DescriptionFieldName, FieldType.String, null);
+                var b = new GeoprocessingHelpers.FieldDefinition(_options.DatasetPathFieldName, FieldType.String, null);
                 b.Length = DESCRIPTION_FIELD_LENGTH;
                 additionalFields.Add(b);
             }
-            if (_options.AddOffset)
+            if (_options.AddInputX)
             {
-                additionalFields.Add(new GeoprocessingHelpers.FieldDefinition(_options.OffsetFieldName, FieldType.Double, null));
+                additionalFields.Add(new GeoprocessingHelpers.FieldDefinition(_options.InputXFieldName, FieldType.Double, null));
             }
-            if (_options.AddDistance)
+            if (_options.ShowDistance)
             {
                 additionalFields.Add(new GeoprocessingHelpers.FieldDefinition(_options.DistanceFieldName, FieldType.Double, null));
             }
-            if (_options.AddX)
+            if (_options.AddXField)
             {
                 additionalFields.Add(new GeoprocessingHelpers.FieldDefinition(_options.XFieldName, FieldType.Double, null));
             }
-            if (_options.AddY)
+            if (_options.AddYField)
             {
                 additionalFields.Add(new GeoprocessingHelpers.FieldDefinition(_options.YFieldName, FieldType.Double, null));
             }
-            if (_options.AddZ)
+            if (_options.AddInputY)
             {
-                additionalFields.Add(new GeoprocessingHelpers.FieldDefinition(_options.ZFieldName, FieldType.Double, null));
+                additionalFields.Add(new GeoprocessingHelpers.FieldDefinition(_options.InputYFieldName, FieldType.Double, null));
             }
             if (_options.AddAngle)
             {
                 additionalFields.Add(new GeoprocessingHelpers.FieldDefinition(_options.AngleFieldName, FieldType.Double, null));
             }
-            if (_options.AddSide)
+            if (_options.AddLineSide)
             {
-                additionalFields.Add(new GeoprocessingHelpers.FieldDefinition(_options.SideFieldName, FieldType.SmallInteger, null));
+                additionalFields.Add(new GeoprocessingHelpers.FieldDefinition(_options.LineSideFieldName, FieldType.SmallInteger, null));
             }
 
             if (additionalFields.Count > 0)
             {
-                IGPResult result = await GeoprocessingHelpers.AddFieldsAsync(_inputTable, cancellationToken, additionalFields.ToArray());
+                IGPResult result = await GeoprocessingHelpers.AddFields(_inputTable, cancellationToken, additionalFields.ToArray());
                 GeoprocessingHelpers.CheckResult(result, GeoprocessingHelpers.ToolNames.AddFields);
             }
 
@@ -159,17 +160,17 @@ namespace SoldeVik.TelroDor.Internal
 
             using (TableDefinition definition = _inputTable.GetDefinition())
             {
-                _fieldIndexes.MeasureIndex = definition.FindField(_options.MeasureFieldName);
-                _fieldIndexes.SourceIdIndex = definition.FindField(_options.SourceIdFieldName);
-                _fieldIndexes.AlignmentIdIndex = definition.FindField(_options.AlignmentIdFieldName);
-                _fieldIndexes.DescriptionIndex = definition.FindField(_options.DescriptionFieldName);
-                _fieldIndexes.OffsetIndex = definition.FindField(_options.OffsetFieldName);
-                _fieldIndexes.DistanceIndex = definition.FindField(_options.DistanceFieldName);
-                _fieldIndexes.XIndex = definition.FindField(_options.XFieldName);
-                _fieldIndexes.YIndex = definition.FindField(_options.YFieldName);
-                _fieldIndexes.ZIndex = definition.FindField(_options.ZFieldName);
-                _fieldIndexes.AngleIndex = definition.FindField(_options.AngleFieldName);
-                _fieldIndexes.SideIndex = definition.FindField(_options.SideFieldName);
+                _fieldIndexes.PrimaryIndex = definition.FindField(_options.DistanceAlongFieldName);
+                _fieldIndexes.SecondaryIndex = definition.FindField(_options.FidFieldName);
+                _fieldIndexes.TertiaryIndex = definition.FindField(_options.InputIDFieldName);
+                _fieldIndexes.DatasetPath = definition.FindField(_options.DatasetPathFieldName);
+                _fieldIndexes.QuaternaryIndex = definition.FindField(_options.InputXFieldName);
+                _fieldIndexes.QuinaryIndex = definition.FindField(_options.DistanceFieldName);
+                _fieldIndexes.OffsetX = definition.FindField(_options.XFieldName);
+                _fieldIndexes.OffsetY = definition.FindField(_options.YFieldName);
+                _fieldIndexes.OffsetZ = definition.FindField(_options.InputYFieldName);
+                _fieldIndexes.Angle = definition.FindField(_options.AngleFieldName);
+                _fieldIndexes.SenaryIndex = definition.FindField(_options.LineSideFieldName);
             }
         }
 
@@ -178,8 +179,7 @@ namespace SoldeVik.TelroDor.Internal
             string path = _intermediateFileName;
             if (string.Equals(Path.GetExtension(path), StringResourceDecoder.Decrypt("", 62034)))
             {
-                await GeoprocessingHelpers.DeleteFieldsAsync(
-                    GeoprocessingHelpers.MakeDeleteFieldValues(path, new string[] { StringResourceDecoder.Decrypt("", 57982) }),
+                await GeoprocessingHelpers.DeleteField(path, StringResourceDecoder.Decrypt("", 57982), null, null,
                     cancellationToken,
                     GPExecuteToolFlags.None);
             }
