@@ -1,6 +1,6 @@
 // Stand-in for the GIS host's SDK: the definition of a feature layer: renderer, label classes, transparency and selection symbol (held, not drawn).
 namespace ArcGIS.Core.CIM {
-	public class CIMFeatureLayer : CIMBasicFeatureLayer {
+	public class CIMFeatureLayer : CIMGeoFeatureLayerBase {
 		public CIMRenderer Renderer { get; set; }
 		public CIMLabelClass[] LabelClasses { get; set; }
 		public bool LabelVisibility { get; set; }
@@ -8,5 +8,7 @@ namespace ArcGIS.Core.CIM {
 		public bool UseSelectionSymbol { get; set; }
 		public CIMSymbolReference SelectionSymbol { get; set; }
 		public CIMColor SelectionColor { get; set; }
+		// Its feature table's definition filters (none without a table).
+		public CIMDefinitionFilter[] DefinitionFilters => FeatureTable?.DefinitionFilters ?? new CIMDefinitionFilter[0];
 	}
 }

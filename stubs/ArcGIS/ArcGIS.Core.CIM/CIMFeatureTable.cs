@@ -8,5 +8,7 @@ namespace ArcGIS.Core.CIM {
 		public CIMTimeDataDefinition TimeDataDefinition { get; set; }
 		public CIMTimeTableDefinition TimeTableDefinition { get; set; }
 		public CIMRelateInfoBase[] Relates { get; set; }
+		public CIMDefinitionFilter[] DefinitionFilters { get; set; }
+		public string FeatureCacheDefinitionQuery { get; set; }
 	}
 }

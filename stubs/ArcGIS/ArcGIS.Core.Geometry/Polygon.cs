@@ -13,5 +13,7 @@ namespace ArcGIS.Core.Geometry {
 			if (ring.Any(s => s.SegmentType != SegmentType.Line)) throw new NotSupportedException("The area of curved rings is not stood in.");
 			return ring.Sum(s => s.StartPoint.Y * s.EndPoint.X - s.StartPoint.X * s.EndPoint.Y) / 2;
 		});
+		// An exterior ring is clockwise (its shoelace sum positive, as Area counts it).
+		public bool IsExteriorRing(int partIndex) => Parts[partIndex].Sum(s => s.StartPoint.Y * s.EndPoint.X - s.StartPoint.X * s.EndPoint.Y) > 0;
 	}
 }

@@ -26,6 +26,7 @@ namespace ArcGIS.Core.Geometry {
 		internal SpatialReference With(double xyTolerance, double xyResolution, double mResolution) =>
 			new SpatialReference(Wkid, Unit, Wkt, _name) { _xyTolerance = xyTolerance, _xyResolution = xyResolution, _mResolution = mResolution };
 		public double ZTolerance => 0.001;
+		public double MTolerance => 0.001;
 		// The datum its WKT names (none without a WKT).
 		public Datum Datum => Wkt != null && Regex.Match(Wkt, "DATUM\\[\"([^\"]*)\"") is { Success: true } d ? new Datum(d.Groups[1].Value) : null;
 		// The stand-in's XML of a spatial reference: its well-known id and text (SpatialReferenceBuilder.FromXml reads it).

@@ -114,6 +114,13 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public void SetActiveDefinitionQuery(string definitionQueryName) => ActiveDefinitionQuery = _definitionQueries.FirstOrDefault(query => query.Name == definitionQueryName);
 
+		// The active definition query becomes one with that where clause.
+		public void SetDefinitionQuery(string whereClause) => InsertDefinitionQuery(new DefinitionQuery { WhereClause = whereClause }, true);
+
+		// The definition filters of its definition's feature table (none when it has none).
+		public IReadOnlyList<CIMDefinitionFilter> GetDefinitionFilters() =>
+			(GetDefinition() as CIMBasicFeatureLayer)?.FeatureTable?.DefinitionFilters ?? new CIMDefinitionFilter[0];
+
 		public void InsertDefinitionQuery(DefinitionQuery definitionQuery, bool makeDefault = true) {
 			_definitionQueries.Add(definitionQuery);
 			if(makeDefault)

@@ -17,6 +17,9 @@ namespace ArcGIS.Desktop.Mapping {
 			_layers.Select(layer => layer.QueryExtent(selectionOnly)).Where(extent => extent != null && !extent.IsEmpty)
 				.Aggregate((ArcGIS.Core.Geometry.Envelope)null, (union, extent) => union == null ? extent : union.Union(extent));
 
+		// Whether it and each composite layer it stands in are visible.
+		public bool IsLayerVisible() => IsVisible && (Parent is not CompositeLayer parent || parent.IsLayerVisible());
+
 		internal void InsertLayer(int index, Layer layer) => _layers.Insert(System.Math.Min(index, _layers.Count), layer);
 	}
 }
