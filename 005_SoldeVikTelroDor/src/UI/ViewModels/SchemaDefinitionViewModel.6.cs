@@ -19,9 +19,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 
-using XTools;
-using XTools.Services;
-using XTools.Utils;
 using SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs;
 using SoldeVik.TelroDor.Objects;
 using SoldeVik.TelroDor.Objects.Data;
