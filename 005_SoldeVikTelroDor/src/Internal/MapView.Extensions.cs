@@ -29,6 +29,9 @@ internal static class MapViewExtensions
         public IEnvelope SpatialReference => EnvelopeJsonSerializer.ejwg(SelfHolder0642.duny(mapView));
         public ISpatialLayer[] SelectedLayers => selectedLayers;
         public IRasterLayer[] StandaloneTables => standaloneTables;
+        public double MapScale => CameraScale;
+        public IEnvelope ViewExtent => SpatialReference;
+        public IRasterLayer[] RasterLayerArray => StandaloneTables;
 
         #region Private methods
 

@@ -16,6 +16,7 @@ namespace SoldeVik.TelroDor.Internal
         private const string SizeHeightValue = "Size.Height";
         private const string SizeWidthValue = "Size.Width";
         private const string WindowStateValue = "WindowState";
+        private const string WindowsKey = @"Software\SoldeVik\TelroDor\Windows\";
 
         #region Public Methods
 
@@ -85,7 +86,7 @@ namespace SoldeVik.TelroDor.Internal
                     {
                         var dict = regKey.GetValueNames().ToDictionary(regKeyValueName => regKeyValueName, regKey.GetValue);
 
-                        SelfInstanceHolder398.fcre(settings, dict);
+                        settings.Deserialize(dict);
                     }
 
                     var rectangle = new Rect(x, y, w, h);
@@ -173,7 +174,7 @@ namespace SoldeVik.TelroDor.Internal
                     {
                         var dict = new Dictionary<string, object>();
 
-                        SelfInstanceHolder407.fcrw(settings, dict);
+                        settings.Serialize(dict);
 
                         foreach (var keyValuePair in dict)
                         {
@@ -194,7 +195,7 @@ namespace SoldeVik.TelroDor.Internal
         /// </summary>
         private static RegistryKey RegGetCreateWindowSubKey(string subKey, bool writable)
         {
-            return Registry.CurrentUser.CreateSubKeyEx(RegistryHive.Windows, subKey, writable);
+            return writable ? Registry.CurrentUser.CreateSubKey(WindowsKey + subKey) : Registry.CurrentUser.OpenSubKey(WindowsKey + subKey);
         }  
         
         #endregion // Private Methods  

@@ -57,6 +57,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 			}
 		}
 
+		public bool IsHistoryEnabled { get; set; } = true;
+
 		public bool FitToWindow
 		{
 			get;

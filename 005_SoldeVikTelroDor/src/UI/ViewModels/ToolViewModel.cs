@@ -10,6 +10,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
 using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs;
 using SoldeVik.TelroDor.Parameters;
@@ -105,7 +106,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
             if (!string.IsNullOrEmpty(message))
             {
-                e.Feedback = new Feedback(message);
+                e.Message = message;
             }
 
             await SendAppUsage(e);
@@ -131,7 +132,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         public IParameterCollection Parameters => _params;
 
-        public bool IsCustomizable => _tool.IsCustomizable();
+        public bool IsCustomizable => ToolCustomizer.IsCustomizable(_tool);
 
         public bool ShowLeftPanel
         {
@@ -263,6 +264,10 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 }
             }
         }
+
+        public string Warning => string.Join(Environment.NewLine, Pages.Select(x => x.Warning).Where(x => !string.IsNullOrEmpty(x)));
+
+        public override bool HasWarnings => Pages.Any(x => x.HasWarnings);
 
         public void OnErrorPropertyChange() 
         {
@@ -408,7 +413,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             foreach (IStatisticsViewModel page in e.OldItems) 
             {
                 page.StatisticsPropertyChanged -= PageStatisticsPropertyChanged;
-                page.Detach();
+                ((IDisposable)page).Dispose();
             }
         }
 
@@ -505,7 +510,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                         progressController = await DialogCoordinator.Instance.ShowProgressDialog(this, string.Format(Strings.PleaseWaitAMomentMessage, Title), null);
 
                         progressController.SetIndeterminate();
-                        XtSingleton<StoreHolder>.Instance.CancellationSource = progressController.CancellationSource;
+                        XtSingleton<StoreHolder>.Instance.Store = new MahappCancelTracker(progressController);
                     }
 
                     var result = await ExecuteTool();
@@ -525,7 +530,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 }
                 finally
                 {
-                    XtSingleton<StoreHolder>.Instance.CancellationSource = null;
+                    XtSingleton<StoreHolder>.Instance.Store = null;
                 }
             }
             catch (Exception ex)
@@ -705,43 +710,43 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             {
                 var folder = string.Empty;
 
-                if (_params.FirstOrDefault().DataType == "")
+                if (_params.FirstOrDefault().GetType().Name == "")
                 {
                     if (Directory.Exists(dataset) && !dataset.EndsWith("", StringComparison.OrdinalIgnoreCase))
                     {
                         var fileName = _params.Where(p => p.Name == "").FirstOrDefault().ValueAsText;
                         folder = Directory.GetFiles(dataset, fileName + "").FirstOrDefault();
-                        OutputPathHelper.OpenInExplorer(folder);
+                        SourceLoader.Load(folder);
                         continue;
                     }
                 }
 
-                if (_params.FirstOrDefault().DataType == "")
+                if (_params.FirstOrDefault().GetType().Name == "")
                 {
                     if (Path.GetExtension(dataset) == "")
                     {
                         var directory = Path.GetDirectoryName(dataset);
                         var name = Path.GetFileNameWithoutExtension(dataset);
                         folder = Directory.GetFiles(directory, name + "").FirstOrDefault();
-                        OutputPathHelper.OpenInExplorer(folder);
+                        SourceLoader.Load(folder);
                         continue;
                     }
                 }
 
-                if (_params.FirstOrDefault().DataType == "")
+                if (_params.FirstOrDefault().GetType().Name == "")
                 {
                     if (Directory.Exists(dataset) && !dataset.EndsWith("", StringComparison.OrdinalIgnoreCase))
                     {
                         var geometryParameter = _params.Where(p => p.Name == "").FirstOrDefault() as EnumChoiceParameter<GPXGeometryTypes>;
                         var geometryType = geometryParameter.DisplayNames.FirstOrDefault();
                         folder = Path.Combine(dataset, geometryType.Value + "");
-                        OutputPathHelper.OpenInExplorer(folder);
+                        SourceLoader.Load(folder);
                         continue;
                     }
                 }
 
-                folder = OutputPathHelper.GetLocation(dataset);
-                OutputPathHelper.OpenInExplorer(folder);
+                folder = dataset;
+                SourceLoader.Load(folder);
             }
         }
 
@@ -751,7 +756,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
             var outputParameters = _params
                 .Where(p => p.Direction == ParameterDirection.Output || p.Name == "")
-                .Where(p => p.HasValue);
+                .Where(p => !p.IsEmpty2);
 
             datasets.AddRange(outputParameters.Select(p => p.ValueAsText));
 
@@ -759,9 +764,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             {
                 var sourceList = _params.OfType<SourceItemList>().FirstOrDefault();
 
-                if (sourceList != null)
+                if (sourceList?.FirstEntry != null)
                 {
-                    datasets.Add(await OutputPathHelper.GetOutputPathAsync(sourceList.SourcePath));
+                    datasets.Add(await sourceList.FirstEntry.GetTextAsync());
                 }
             }
 

@@ -21,7 +21,7 @@ namespace SoldeVik.TelroDor.UI.Common.Options
 
         public System.Windows.Input.ICommand Command
         {
-            get { return SoldeVik.TelroDor.Internal.InstanceHolder32810.GetHelpCommand(); }
+            get { return ApplicationCommands.Help; }
         }
     }
 }
