@@ -31,12 +31,12 @@ namespace SoldeVik.TelroDor.UI.View
 
         public void WriteStatistics()
         {
-            StatisticsCollector.SaveProperty(_componentName, _property, true);
+            StatisticsManager.SetValue(_componentName, _property, true);
         }
 
         public void ClearStatistics()
         {
-            StatisticsCollector.SaveProperty(_componentName, _property, null);
+            StatisticsManager.SetValue(_componentName, _property, null);
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
@@ -73,7 +73,7 @@ namespace SoldeVik.TelroDor.UI.View
 
         private Button GetCloseButton()
         {
-            return TreeHelper.FindChild<Button>(_window, "MetroWindow_CloseWindowButton");
+            return _window.Template?.FindName("MetroWindow_CloseWindowButton", _window) as Button;
         }
     }
 }

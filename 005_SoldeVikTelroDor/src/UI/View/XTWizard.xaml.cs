@@ -8,6 +8,7 @@ using SoldeVik.TelroDor.UI.ViewModels;
 using SoldeVik.TelroDor.MahApps.Metro.Controls;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.UI.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -63,7 +64,7 @@ namespace SoldeVik.TelroDor.UI.View
     private async void XtWizard_Loaded(object sender, RoutedEventArgs e)
     {
       var viewModel = this.ToolViewModel;
-      var tool = viewModel.Tool;
+      var tool = viewModel.GetTool();
 
       MetroWindow parentWindow = this.ParentWindow;
       if (parentWindow == null)
@@ -71,7 +72,7 @@ namespace SoldeVik.TelroDor.UI.View
         await Dispatcher.BeginInvoke(new Action<ToolViewModel>(x =>
         {
           if (x != null)
-            x.Cleanup();
+            x.Dispose();
         }), DispatcherPriority.ContextIdle, viewModel);
       }
       else
@@ -84,11 +85,11 @@ namespace SoldeVik.TelroDor.UI.View
           await Dispatcher.BeginInvoke(new Action<ToolViewModel>(x =>
           {
             if (x != null)
-              x.Cleanup();
+              x.Dispose();
           }), DispatcherPriority.ContextIdle, viewModel).Task;
 
           if (tool != null)
-            await Dispatcher.BeginInvoke(DispatcherPriority.ContextIdle, new Action(() => tool.Statistics.RecordEnd(StatisticsPropertyType.OpenTime)));
+            await Dispatcher.BeginInvoke(DispatcherPriority.ContextIdle, new Action(() => StatisticsManager.EndSetElapsedTimeValue(tool.Name, StatisticsPropertyType.OpenTime)));
         };
         parentWindow.Closed += onClosed;
       }
@@ -98,7 +99,7 @@ namespace SoldeVik.TelroDor.UI.View
       await Dispatcher.BeginInvoke(DispatcherPriority.Input, new Action(() => this.runToolCommand.Focus()));
 
       if (tool != null)
-        tool.Statistics.RecordStart(StatisticsPropertyType.Open);
+        StatisticsManager.IncreaseValue(tool.Name, StatisticsPropertyType.Open);
     }
 
     void XtWizard_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
@@ -119,7 +120,7 @@ namespace SoldeVik.TelroDor.UI.View
 
     private void CollectionViewSource_Filter(object sender, FilterEventArgs e)
     {
-      e.Accepted = ModelHelper.IsParameterInfoCategory((ParameterPageViewModel)e.Item);
+      e.Accepted = ((ParameterPageViewModel)e.Item).Visible;
     }
 
     private void ScrollIntoPage(ListBox listBox, DependencyObject originalSource)
@@ -133,7 +134,7 @@ namespace SoldeVik.TelroDor.UI.View
         Dispatcher.BeginInvoke(new Action(() =>
         {
           double scrollTop = 0d;
-          IEnumerable<ParameterPageViewModel> pages = ToolViewModel.Pages.Where(x => ModelHelper.IsParameterInfoCategory(x));
+          IEnumerable<ParameterPageViewModel> pages = ToolViewModel.Pages.Where(x => x.Visible);
           foreach (ParameterPageViewModel item in pages)
           {
             if (item == selectedPage)
@@ -149,7 +150,7 @@ namespace SoldeVik.TelroDor.UI.View
               FrameworkElement tab = ListOfParams.ItemContainerGenerator.ContainerFromItem(selectedPage) as FrameworkElement;
               if (tab == null)
                 return;
-              HeaderedContentControl header = tab.FindChild<HeaderedContentControl>(null);
+              HeaderedContentControl header = tab.FindChildByType<HeaderedContentControl>();
               if (header != null && header.Focusable)
                 header.Focus();
             });
@@ -183,7 +184,7 @@ namespace SoldeVik.TelroDor.UI.View
         if (!(sender is Grid grid))
           return;
 
-        MetroContentControl parentGrid = grid.FindChild<MetroContentControl>("parentGrid");
+        MetroContentControl parentGrid = grid.FindChildByType<MetroContentControl>();
         if (parentGrid == null)
           return;
         
@@ -195,7 +196,7 @@ namespace SoldeVik.TelroDor.UI.View
         if (page == null)
           return;
 
-        viewModel.SelectedPage = page;
+        viewModel.CurrentPage = page;
       }
       catch { }
     }

@@ -18,6 +18,8 @@ using System.Linq;
 using System.Windows.Input;
 using Microsoft.Win32;
 using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.Tools.Settings;
+using SoldeVik.TelroDor.Utilities;
 
 namespace SoldeVik.TelroDor.UI.View
 {
@@ -27,6 +29,9 @@ namespace SoldeVik.TelroDor.UI.View
     public partial class XtWizardForm : MetroWindow, IScreenshotSource
     {
         private double _widthCorrection;
+        // Width of the left panel of the wizard dialogs
+        private const double DialogLeftPanelWidth = 232;
+        private static bool ShowLeftPanel => XtSingleton<BehaviorSettings>.Instance.View.ShowLeftPanelInDialogs;
         private WindowClosedByUserStatisticsHelper _closedByUserStatisticsHelper;
 
         public XtWizardForm()
@@ -35,9 +40,9 @@ namespace SoldeVik.TelroDor.UI.View
             InitializeComponent();
 
             this.MetroDialogOptions.ColorScheme = MetroDialogColorScheme.Accented;
-            if (UIManager.ShowLeftPanel == false)
+            if (ShowLeftPanel == false)
             {
-                _widthCorrection = -UIManager.DialogLeftPanelWidth;
+                _widthCorrection = -DialogLeftPanelWidth;
             }
 
             this.DataContextChanged += OnDataContextChanged;
@@ -56,10 +61,10 @@ namespace SoldeVik.TelroDor.UI.View
         void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             ToolViewModel newToolsModel = e.NewValue as ToolViewModel;
-            var tool = newToolsModel?.HostedTool;
+            var tool = newToolsModel?.GetTool();
             if (tool != null)
             {
-                _closedByUserStatisticsHelper = StatisticsHelper.WatchWindowClosedByUser(this, tool.LoggingName, StatisticsPropertyType.DialogClosedByUser);
+                _closedByUserStatisticsHelper = new WindowClosedByUserStatisticsHelper(this, tool.Name, StatisticsPropertyType.DialogClosedByUser);
             }
         }
 
@@ -70,22 +75,22 @@ namespace SoldeVik.TelroDor.UI.View
             if (e.Cancel)
                 return;
 
-            var dialog = await this.GetCurrentDialogAsync<BaseMetroDialog>();
+            var dialog = await DialogManager.GetCurrentDialogAsync<BaseMetroDialog>(this);
             if (dialog != null && dialog.IsVisible)
                 e.Cancel = true;
             if(!e.Cancel)
-                UIManager.CancelDialogProgress(this);
+                (DataContext as ToolViewModel)?.CancelToolExecution();
 
-            _widthCorrection = UIManager.ShowLeftPanel ? 0 : UIManager.DialogLeftPanelWidth;
+            _widthCorrection = ShowLeftPanel ? 0 : DialogLeftPanelWidth;
         }
 
         private void MetroWindow_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             ToolViewModel toolsModel = e.NewValue as ToolViewModel;
 
-            if(toolsModel != null && toolsModel.ParameterPagesModel.Count() > 0)
+            if(toolsModel != null && toolsModel.Pages.Count() > 0)
             {
-                System.Linq.Enumerable.Last(toolsModel.ParameterPagesModel).IsLastPage = true;
+                System.Linq.Enumerable.Last(toolsModel.Pages).IsLastPage = true;
             }
         }
 
@@ -100,7 +105,7 @@ namespace SoldeVik.TelroDor.UI.View
                 return;
             }
 
-            StatisticsHelper.Dispose(_closedByUserStatisticsHelper);
+            _closedByUserStatisticsHelper?.ClearStatistics();
             this.Close();
         }
 
@@ -123,10 +128,10 @@ namespace SoldeVik.TelroDor.UI.View
 
             if (this.DataContext is ToolViewModel toolViewModel)
             {
-                var tool = toolViewModel.HostedTool;
+                var tool = toolViewModel.GetTool();
                 if (tool != null)
                 {
-                    StatisticsHelper.WriteLog(tool.LoggingName, StatisticsPropertyType.ShowHideLeftPanel);
+                    StatisticsManager.IncreaseValue(tool.Name, StatisticsPropertyType.ShowHideLeftPanel);
                 }
             }
 
@@ -151,14 +156,14 @@ namespace SoldeVik.TelroDor.UI.View
             if (showLeftPanel == true)
             {
                 var actualDeltaX = this.ActualWidth - preChangeWidth;
-                if (actualDeltaX < UIManager.DialogLeftPanelWidth)
+                if (actualDeltaX < DialogLeftPanelWidth)
                 {
-                    correction = this.ActualWidth + UIManager.DialogLeftPanelWidth - actualDeltaX;
+                    correction = this.ActualWidth + DialogLeftPanelWidth - actualDeltaX;
                 }
             }
             else
             {// showLeftPanel == false
-                correction = this.ActualWidth - UIManager.DialogLeftPanelWidth;
+                correction = this.ActualWidth - DialogLeftPanelWidth;
             }
             if(!double.IsNaN(correction))
             {
@@ -177,7 +182,7 @@ namespace SoldeVik.TelroDor.UI.View
         {
             if (showLeftPanel == false)
             {
-                this.ContentGrid.SetBinding(MinWidthProperty, new Binding(nameof(this.ActualWidth)) { RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor, typeof(Grid), 1), Converter = new MathOperationConverter() { MathOperation = MathOperation.Addition }, Mode = BindingMode.OneWay, ConverterParameter = UIManager.DialogLeftPanelWidth });
+                this.ContentGrid.SetBinding(MinWidthProperty, new Binding(nameof(this.ActualWidth)) { RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor, typeof(Grid), 1), Converter = new MathOperationConverter() { Operation = MathOperation.Addition }, Mode = BindingMode.OneWay, ConverterParameter = DialogLeftPanelWidth });
             }
             else
             {
@@ -188,6 +193,12 @@ namespace SoldeVik.TelroDor.UI.View
             this.ContentGrid.SetBinding(WidthProperty, b);
         }
 
+        private void ToolViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == nameof(ToolViewModel.ShowLeftPanel))
+                this.XtUIManager_ShowLeftPanelChanged(sender, ((ToolViewModel)sender).ShowLeftPanel);
+        }
+
         private void XtUIManager_ShowLeftPanelChanged(object sender, bool e)
         {
             this.showLeftPanelButton.IsChecked = e;
@@ -196,16 +207,18 @@ namespace SoldeVik.TelroDor.UI.View
 
         private void MetroWindow_Loaded(object sender, RoutedEventArgs e)
         {
-            ((XtUIManager)UIManager.Instance).ShowLeftPanelChanged += this.XtUIManager_ShowLeftPanelChanged;
+            if (DataContext is ToolViewModel toolViewModel)
+                toolViewModel.PropertyChanged += this.ToolViewModel_PropertyChanged;
         }
         private void MetroWindow_Unloaded(object sender, RoutedEventArgs e)
         {
-            ((XtUIManager)UIManager.Instance).ShowLeftPanelChanged -= this.XtUIManager_ShowLeftPanelChanged;
+            if (DataContext is ToolViewModel toolViewModel)
+                toolViewModel.PropertyChanged -= this.ToolViewModel_PropertyChanged;
         }
 
         private void HideLeftPanelStoryboard_Completed(object sender, EventArgs e)
         {
-            if (UIManager.ShowLeftPanel == false)
+            if (ShowLeftPanel == false)
             {
                 Wizard.HideLeftPanel();
                 return;
@@ -218,7 +231,7 @@ namespace SoldeVik.TelroDor.UI.View
 
         #region Toturial screenshot support
 
-        public FrameworkElement ScreenshotElement => TreeHelper.FindChild<FrameworkElement>(this, "toolGrid");
+        public FrameworkElement ScreenshotElement => this.FindName("toolGrid") as FrameworkElement;
         public XtScreenshotDescriptor ScreenshotDescriptor => null;
 
         #endregion Toturial screenshot support

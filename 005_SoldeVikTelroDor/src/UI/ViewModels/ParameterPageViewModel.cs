@@ -59,6 +59,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
 		public bool IsHistoryEnabled { get; set; } = true;
 
+		public bool IsLastPage { get; set; }
+
 		public bool FitToWindow
 		{
 			get;
