@@ -30,7 +30,7 @@ namespace SoldeVik.TelroDor.UI.Common
                 throw new InvalidEnumArgumentException(nameof(value), Convert.ToInt32(value), typeof(TEnum));
             }
 
-            SetProperties(value, EnumHelpers.GetDisplayName(typeof(TEnum), value), EnumHelpers.GetDescription(typeof(TEnum), value));
+            SetProperties(value, ReflectionNameHelper.GetEnumDisplayName(typeof(TEnum), value), ReflectionNameHelper.GetEnumDescription(typeof(TEnum), value));
         }
         /// <summary>
         /// Constructs a new instance of an <see cref="EnumUIItem{TEnum}"/>

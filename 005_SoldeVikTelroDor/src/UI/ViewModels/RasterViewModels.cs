@@ -11,9 +11,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             var parameters = new ParameterPageViewModel[]
             {
-                new DataSourceMultipleSelectorViewModel(tool.ToolParameters.GetValue<IDataSourceCollection2>(RasterStatisticsTool.Parameters.InputPointLayersParamName), mapSource) { NotifyStatistics = StatisticsPropertyType.InputDataPathChangedBy },
-                new RasterValuesOutputFieldsSelectorViewModel(tool.ToolParameters.GetValue<IParameterSet<CaseInsensitiveKey>>(RasterStatisticsTool.Parameters.InputRasterCellValuesParamName), false),
-                new DataSourceSelectorViewModelEx(tool.ToolParameters.GetValue<IDataSourceCollection2>(RasterStatisticsTool.Parameters.OutputGeodatabaseParamName), mapSource, null) { NotifyStatistics = StatisticsPropertyType.OutputDataPathChangedBy }
+                new DataSourceMultipleSelectorViewModel(tool.ToolParameters.GetValue<IDataSourceCollection2>(RasterStatisticsTool.NameInputPointFeatures), mapSource) { NotifyStatistics = StatisticsPropertyType.InputDataPathChangedBy },
+                new RasterValuesOutputFieldsSelectorViewModel(tool.ToolParameters.GetValue<IParameterSet<CaseInsensitiveKey>>(RasterStatisticsTool.NameNameVariations), false),
+                new DataSourceSelectorViewModelEx(tool.ToolParameters.GetValue<IDataSourceCollection2>(RasterStatisticsTool.NameOutputFeatures), mapSource, null) { NotifyStatistics = StatisticsPropertyType.OutputDataPathChangedBy }
             };
             
             this.initiateParameterPages(parameters);
