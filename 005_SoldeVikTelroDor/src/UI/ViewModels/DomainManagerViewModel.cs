@@ -656,7 +656,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         public async Task CheckVideoOption(string id)
         {
-            var videoUrl = await Training.GetVideoUrlAsync(id);
+            var videoUrl = await VideoUrlCache.ResolveUrlAsync(id);
             if (string.IsNullOrEmpty(videoUrl))
                 return;
 

@@ -73,7 +73,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         public async Task CheckVideoOption(string id)
         {
-            var result = await TrainingProvider.GetB64Video(id);
+            var result = await VideoUrlCache.ResolveUrlAsync(id);
 
             if (!string.IsNullOrEmpty(result))
             {

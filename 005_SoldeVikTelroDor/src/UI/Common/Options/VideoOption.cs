@@ -16,20 +16,20 @@ namespace SoldeVik.TelroDor.UI.Common.Options
 
     public string Name
     {
-      get { return Resources.VideoItemEmpty; }
+      get { return Properties.Resources.VideoItemEmpty; }
     }
 
     public string Description
     {
-      get { return Resources.VideoItemEmpty; }
+      get { return Properties.Resources.VideoItemEmpty; }
     }
 
     public ICommand Command
     {
       get
       {
-        return _command ?? (_command = new RelayCommand(
-                 x => { if (!string.IsNullOrEmpty(_videoUrl)) BrowserUtility.Show(_videoUrl); },
+        return _command ?? (_command = new RelayCommand2(
+                 x => { if (!string.IsNullOrEmpty(_videoUrl)) ProcessLauncher.Start(_videoUrl); },
                  x => !string.IsNullOrEmpty(_videoUrl)));
       }
     }

@@ -1,5 +1,6 @@
 namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager;
 
+using SoldeVik.TelroDor.Internal;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -79,7 +80,7 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
 
    public async Task CheckVideoOption(string id)
    {
-      var videoUrl = await VideoOption.GetVideoUrlAsync(id);
+      var videoUrl = await VideoUrlCache.ResolveUrlAsync(id);
       if (string.IsNullOrEmpty(videoUrl)) return;
 
       this.Options.Add(new VideoOption(videoUrl));

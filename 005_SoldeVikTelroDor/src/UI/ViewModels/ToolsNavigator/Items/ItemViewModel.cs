@@ -171,7 +171,7 @@ public abstract class ItemViewModel : BaseViewModel, IDisposable
 
     protected async Task UpdateVideoUrl(string id)
     {
-        var value = await SettingsClient.GetVideoUrl(id);
+        var value = await VideoUrlCache.ResolveUrlAsync(id);
         _videoURL = value.HasAny() ? value : string.Empty;
 
         var dateTime = DateTime.Now;
