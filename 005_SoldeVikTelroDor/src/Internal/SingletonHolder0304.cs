@@ -11,4 +11,6 @@ internal static class SingletonHolder0304
     public static Assembly cnid(Type type) => type.Assembly;
 
     public static Assembly GetAssembly(Type type) => type.Assembly;
+
+    public static Assembly GetSettings(Type type) => type.Assembly;
 }

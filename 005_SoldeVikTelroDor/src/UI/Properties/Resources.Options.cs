@@ -6,5 +6,7 @@ namespace SoldeVik.TelroDor.UI.Properties
         public static string VideoItemEmpty => ResourceManager.GetString(nameof(VideoItemEmpty), Culture);
 
         public static string DocumentationOption => ResourceManager.GetString(nameof(DocumentationOption), Culture);
+
+        public static string CustomizeErrorFormat => ResourceManager.GetString(nameof(CustomizeErrorFormat), Culture);
     }
 }

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.UI.Service.Customize;
+
+namespace SoldeVik.TelroDor.Internal;
+
+/// <summary>
+/// The customize dialog's view model over the customizers, with one of them selected.
+/// </summary>
+internal static class SingletonHolder32111
+{
+    public static CustomizeViewModel CreateViewModel(IEnumerable<ToolCustomizer> customizers, ToolCustomizer selected) => new CustomizeViewModel(customizers, selected);
+}
