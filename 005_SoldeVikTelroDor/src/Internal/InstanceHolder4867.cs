@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using SoldeVik.TelroDor.MahApps.Metro.Controls;
 using SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs;
-using SoldeVik.TelroDor.UI.Common.Dialogs;
 
 namespace SoldeVik.TelroDor.Internal;
 
@@ -11,5 +10,5 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class InstanceHolder4867
 {
     public static Task<MessageDialogResult> ShowMessageAsync(MetroWindow window, string title, string message, MessageDialogStyle style, MetroDialogSettings settings)
-        => DialogCoordinator.Instance.ShowMessageAsync(window, title, message, style, settings);
+        => SoldeVik.TelroDor.UI.Common.Dialogs.DialogCoordinator.Instance.ShowMessageAsync(window, title, message, style, settings);
 }

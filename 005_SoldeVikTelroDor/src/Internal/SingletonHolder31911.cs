@@ -1,4 +1,4 @@
-using SoldeVik.TelroDor.UI.View;
+using System.Windows;
 
 namespace SoldeVik.TelroDor.Internal;
 
@@ -7,5 +7,5 @@ namespace SoldeVik.TelroDor.Internal;
 /// </summary>
 internal static class SingletonHolder31911
 {
-    public static CustomizeDialog CreateDialog() => new CustomizeDialog();
+    public static Window CreateDialog() => new SoldeVik.TelroDor.UI.View.CustomizeDialog();
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using SoldeVik.TelroDor.Core.Customization_old;
-using SoldeVik.TelroDor.UI.Service.Customize;
 
 namespace SoldeVik.TelroDor.Internal;
 
@@ -9,5 +8,6 @@ namespace SoldeVik.TelroDor.Internal;
 /// </summary>
 internal static class SingletonHolder32111
 {
-    public static CustomizeViewModel CreateViewModel(IEnumerable<ToolCustomizer> customizers, ToolCustomizer selected) => new CustomizeViewModel(customizers, selected);
+    public static object CreateViewModel(IEnumerable<ToolCustomizer> customizers, ToolCustomizer selected)
+        => new SoldeVik.TelroDor.UI.Service.Customize.CustomizeViewModel(customizers, selected);
 }
