@@ -91,4 +91,7 @@ public sealed class ToolMessages : IToolMessages
         }
         return sb.ToString().Trim();
     }
+
+    /// <summary>The message of an output that the input features can't be written to.</summary>
+    public static string GetOutputValidationMessage() => Tools.Properties.Resources.OutputSameAsInput;
 }

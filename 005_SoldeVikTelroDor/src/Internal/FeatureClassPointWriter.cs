@@ -32,12 +32,12 @@ internal sealed class FeatureClassPointWriter
     {
         this.options = options;
         this.targetFeatureClass = targetFeatureClass;
-        this.outputSpatialReference = InstanceHolder13312.dtgm((FeatureSource)(object)zqw.dzhg(this.options));
-        this.targetHasZ = vqn.drhc(this.TargetFeatureClass);
-        this.shapeFieldName = TableNameResolver.dyxk(this.TargetFeatureClass);
-        if (ProfileProvider.ehtq(this.options))
+        this.outputSpatialReference = InstanceHolder13312.dtgm((FeatureSource)(object)zqw.GetInput(this.options));
+        this.targetHasZ = vqn.HasZ(this.TargetFeatureClass);
+        this.shapeFieldName = TableNameResolver.GetShapeFieldName(this.TargetFeatureClass);
+        if (ProfileProvider.GetOverlayUseSelection(this.options))
         {
-            FeatureLayer layer = SingletonHolder00712.drjc(ProfileMapper.ehts(this.options));
+            FeatureLayer layer = SingletonHolder00712.FindLayer(ProfileMapper.GetOverlay(this.options));
             IReadOnlyList<long> objectIds;
             if (layer == null)
             {
@@ -50,8 +50,8 @@ internal sealed class FeatureClassPointWriter
             }
             this.selectedObjectIds = objectIds;
         }
-        this.overlayFieldName = SingletonHolder26612.dycs(ProfileMapper.ehts(this.options));
-        this.overlayFieldValue = SelfHolder3252.dvia(ProfileMapper.ehts(this.options));
+        this.overlayFieldName = SingletonHolder26612.GetObjectIdFieldName(ProfileMapper.GetOverlay(this.options));
+        this.overlayFieldValue = SelfHolder3252.GetName(ProfileMapper.GetOverlay(this.options));
     }
 
     public FeatureClass TargetFeatureClass => this.targetFeatureClass;
@@ -64,45 +64,45 @@ internal sealed class FeatureClassPointWriter
 
     private bool IsSameSource()
     {
-        string sourceName = aaau.eabc(zqw.dzhg(this.options));
-        string overlayName = aaau.eabc(ProfileMapper.ehts(this.options));
+        string sourceName = aaau.GetFullPath(zqw.GetInput(this.options));
+        string overlayName = aaau.GetFullPath(ProfileMapper.GetOverlay(this.options));
         return string.Equals(sourceName, overlayName, StringComparison.OrdinalIgnoreCase);
     }
 
     private RowCursor OpenSourceCursor(out long count)
     {
-        FeatureSource source = (FeatureSource)(object)zqw.dzhg(this.options);
-        string fieldName = SingletonHolder26612.dycs(source);
-        string fieldValue = SelfHolder3252.dvia(source);
-        FeatureQuery query = QueryContextFactory.dski();
-        QueryFilterBinder.dskk(query, zqw.dzhg(this.options));
-        QueryFieldsBinder.dsko(query, zqx.dzhi(this.options));
-        QueryFilter filter = ProfileSession.ehty(query);
+        FeatureSource source = (FeatureSource)(object)zqw.GetInput(this.options);
+        string fieldName = SingletonHolder26612.GetObjectIdFieldName(source);
+        string fieldValue = SelfHolder3252.GetName(source);
+        FeatureQuery query = QueryContextFactory.Create();
+        QueryFilterBinder.SetSource(query, zqw.GetInput(this.options));
+        QueryFieldsBinder.SetUseSelection(query, zqx.GetUseSelection(this.options));
+        QueryFilter filter = ProfileSession.GetFilter(query);
         if (filter == null)
             filter = new QueryFilter();
         filter.WhereClause = string.Format("{0} = '{1}'", fieldName, fieldValue?.Replace("'", "''"));
         count = 0L;
-        return CursorFactory.dskq(query, null, ref count);
+        return CursorFactory.Open(query, null, out count);
     }
 
     private IEnumerable<Geometry> GetOverlayShapes(Geometry shape)
     {
-        FeatureQuery query = QueryContextFactory.dski();
-        QueryFilterBinder.dskk(query, ProfileMapper.ehts(this.options));
-        QueryFieldsBinder.dsko(query, ProfileProvider.ehtq(this.options));
-        IReadOnlyList<long> objectIds = ProfileProvider.ehtq(this.options) ? this.selectedObjectIds : null;
-        SpatialReference sourceSpatialReference = InstanceHolder13312.dtgm((FeatureSource)(object)zqw.dzhg(this.options));
+        FeatureQuery query = QueryContextFactory.Create();
+        QueryFilterBinder.SetSource(query, ProfileMapper.GetOverlay(this.options));
+        QueryFieldsBinder.SetUseSelection(query, ProfileProvider.GetOverlayUseSelection(this.options));
+        IReadOnlyList<long> objectIds = ProfileProvider.GetOverlayUseSelection(this.options) ? this.selectedObjectIds : null;
+        SpatialReference sourceSpatialReference = InstanceHolder13312.dtgm((FeatureSource)(object)zqw.GetInput(this.options));
         SpatialQueryFilter filter = new SpatialQueryFilter();
         filter.FilterGeometry = shape;
         filter.OutputSpatialReference = sourceSpatialReference;
         filter.SpatialRelationship = SpatialRelationship.EnvelopeIntersects;
         filter.ObjectIDs = objectIds;
         filter.WhereClause = string.Format("ISGEOMETRYEMPTY = 0", this.overlayFieldName, this.overlayFieldValue?.Replace("'", "''"));
-        QueryFilterSetter.dskm(query, filter);
+        QueryFilterSetter.SetFilter(query, filter);
         long count = 0L;
-        using (RowCursor cursor = CursorFactory.dskq(query, this.cancelTracker, ref count))
+        using (RowCursor cursor = CursorFactory.Open(query, this.cancelTracker, out count))
         {
-            using (IEnumerator<Feature> features = InstanceHolder26011.dtqg(cursor).GetEnumerator())
+            using (IEnumerator<Feature> features = InstanceHolder26011.AsFeatures(cursor).GetEnumerator())
             {
                 while (features.MoveNext())
                 {
@@ -119,10 +119,10 @@ internal sealed class FeatureClassPointWriter
     {
         this.cancelTracker = cancelTracker;
         bool sameSource = this.IsSameSource();
-        FeatureSource source = (FeatureSource)(object)zqw.dzhg(this.options);
-        FeatureSource overlay = ProfileMapper.ehts(this.options);
+        FeatureSource source = (FeatureSource)(object)zqw.GetInput(this.options);
+        FeatureSource overlay = ProfileMapper.GetOverlay(this.options);
         SpatialReference sourceSpatialReference = InstanceHolder13312.dtgm(source);
-        bool useZ = this.IsEnabled && SelfHolder0763.dwbq(source) & SelfHolder0763.dwbq(overlay);
+        bool useZ = this.IsEnabled && SelfHolder0763.HasZ(source) & SelfHolder0763.HasZ(overlay);
         if (this.cancelTracker != null)
             CancelTrackerCheck.ThrowIfCancelled(this.cancelTracker);
         using (InsertCursor insertCursor = this.TargetFeatureClass.CreateInsertCursor())
@@ -131,8 +131,8 @@ internal sealed class FeatureClassPointWriter
             {
                 using (RowCursor cursor = this.OpenSourceCursor(out this.totalCount))
                 {
-                    SelfHolder1363.dwgg(this.cancelTracker, 0L, this.totalCount, 1L);
-                    ProfileBinder.ehuk(this.cancelTracker, string.Format(ProfileZone.ehui(), (object)this.processedCount, (object)this.totalCount));
+                    SelfHolder1363.SetRange(this.cancelTracker, 0L, this.totalCount, 1L);
+                    ProfileBinder.SetMessage(this.cancelTracker, string.Format(ProfileZone.GetProgressFormat(), (object)this.processedCount, (object)this.totalCount));
                     while (cursor.MoveNext())
                     {
                         Feature feature = (Feature)cursor.Current;
@@ -146,9 +146,9 @@ internal sealed class FeatureClassPointWriter
                         }
                         foreach (Geometry overlayShape in this.GetOverlayShapes(shape))
                         {
-                            IEnumerable<MapPoint> points = SingletonHolder002.ehuw(shape, overlayShape, useZ);
+                            IEnumerable<MapPoint> points = SingletonHolder002.GetIntersectionPoints(shape, overlayShape, useZ);
                             if (points != null && useZ)
-                                points = points.Where(point => !InstanceHolder35011.dtxe(shape, point, true) && !InstanceHolder35011.dtxe(overlayShape, point, true));
+                                points = points.Where(point => !InstanceHolder35011.IsOff(shape, point, true) && !InstanceHolder35011.IsOff(overlayShape, point, true));
                             this.WritePoints(insertCursor, rowBuffer, points, shape.SpatialReference);
                         }
                         ++this.processedCount;
@@ -156,16 +156,16 @@ internal sealed class FeatureClassPointWriter
                         if (elapsed.TotalMilliseconds > ProgressIntervalMs)
                         {
                             this.lastProgressTime = DateTime.Now;
-                            ProfileBinder.ehuk(this.cancelTracker, string.Format(ProfileZone.ehui(), (object)this.processedCount, (object)this.totalCount));
-                            SelfHolder3193.dwui(this.cancelTracker, this.processedCount);
+                            ProfileBinder.SetMessage(this.cancelTracker, string.Format(ProfileZone.GetProgressFormat(), (object)this.processedCount, (object)this.totalCount));
+                            SelfHolder3193.Report(this.cancelTracker, this.processedCount);
                             if (this.cancelTracker != null)
                                 CancelTrackerCheck.ThrowIfCancelled(this.cancelTracker);
                         }
                     }
                 }
                 this.FlushBuffer(rowBuffer, insertCursor, sourceSpatialReference);
-                ProfileBinder.ehuk(this.cancelTracker, string.Format(ProfileZone.ehui(), (object)this.processedCount, (object)this.totalCount));
-                SelfHolder3193.dwui(this.cancelTracker, this.totalCount);
+                ProfileBinder.SetMessage(this.cancelTracker, string.Format(ProfileZone.GetProgressFormat(), (object)this.processedCount, (object)this.totalCount));
+                SelfHolder3193.Report(this.cancelTracker, this.totalCount);
             }
         }
     }
@@ -174,8 +174,8 @@ internal sealed class FeatureClassPointWriter
     {
         if (shape == null)
             return null;
-        Segment[] segments = InstanceHolder224.eayy(shape).ToArray();
-        Envelope[] extents = segments.Select(segment => SingletonHolder015.ehvw(segment)).ToArray();
+        Segment[] segments = InstanceHolder224.GetSegments(shape).ToArray();
+        Envelope[] extents = segments.Select(segment => SingletonHolder015.GetExtent(segment)).ToArray();
         List<MapPoint> points = new List<MapPoint>();
         bool hasZ = shape.HasZ & compareZ;
         double xyTolerance = shape.SpatialReference.XYTolerance;
@@ -184,19 +184,19 @@ internal sealed class FeatureClassPointWriter
         {
             for (int second = first + 1; second < segments.Length; second++)
             {
-                if (InstanceHolder28711.dtsi(extents[first], extents[second]))
+                if (InstanceHolder28711.AreDisjoint(extents[first], extents[second]))
                     continue;
-                if (first + 1 == second && SingletonHolder004.ehva(extents[first], extents[second]))
+                if (first + 1 == second && SingletonHolder004.Touches(extents[first], extents[second]))
                     continue;
-                Polyline firstLine = InstanceHolder31111.dtue(segments[first], hasZ, false);
-                Polyline secondLine = InstanceHolder31111.dtue(segments[second], hasZ, false);
-                IEnumerable<MapPoint> intersections = SingletonHolder005.ehvc(firstLine, secondLine);
+                Polyline firstLine = InstanceHolder31111.ToPolyline(segments[first], hasZ, false);
+                Polyline secondLine = InstanceHolder31111.ToPolyline(segments[second], hasZ, false);
+                IEnumerable<MapPoint> intersections = SingletonHolder005.GetIntersectionPoints(firstLine, secondLine);
                 if (intersections == null)
                     continue;
                 foreach (MapPoint intersection in intersections)
                 {
-                    MapPoint firstPoint = SingletonHolder006.ehve(firstLine, intersection, xyTolerance);
-                    MapPoint secondPoint = SingletonHolder006.ehve(secondLine, intersection, xyTolerance);
+                    MapPoint firstPoint = SingletonHolder006.GetPointOnLine(firstLine, intersection, xyTolerance);
+                    MapPoint secondPoint = SingletonHolder006.GetPointOnLine(secondLine, intersection, xyTolerance);
                     if (firstPoint != null && secondPoint != null && (!compareZ || Math.Abs(firstPoint.Z - secondPoint.Z) < zTolerance))
                         points.Add(intersection);
                 }
@@ -216,7 +216,7 @@ internal sealed class FeatureClassPointWriter
         {
             if (point.IsEmpty)
                 continue;
-            if (SingletonHolder008.ehvi(this.options))
+            if (SingletonHolder008.GetRemoveDuplicates(this.options))
             {
                 if (this.pointBuffer.Count < BufferCapacity)
                 {
@@ -242,7 +242,7 @@ internal sealed class FeatureClassPointWriter
                             pointBuilder.HasZ = false;
                             shape = pointBuilder.ToGeometry();
                         }
-                        shape = GeometryExtensions.bdeq<Geometry>(shape, this.outputSpatialReference);
+                        shape = GeometryExtensions.ProjectTo<Geometry>(shape, this.outputSpatialReference);
                         rowBuffer[this.shapeFieldName] = shape;
                         insertCursor.Insert(rowBuffer);
                         insertCursor.Flush();
@@ -266,7 +266,7 @@ internal sealed class FeatureClassPointWriter
                     pointBuilder.HasZ = false;
                     shape = pointBuilder.ToGeometry();
                 }
-                shape = GeometryExtensions.bdeq<Geometry>(shape, this.outputSpatialReference);
+                shape = GeometryExtensions.ProjectTo<Geometry>(shape, this.outputSpatialReference);
                 rowBuffer[this.shapeFieldName] = shape;
                 insertCursor.Insert(rowBuffer);
             }
@@ -303,7 +303,7 @@ internal sealed class FeatureClassPointWriter
                     pointBuilder.HasZ = true;
                     shape = pointBuilder.ToGeometry();
                 }
-                shape = GeometryExtensions.bdeq<Geometry>(shape, this.outputSpatialReference);
+                shape = GeometryExtensions.ProjectTo<Geometry>(shape, this.outputSpatialReference);
                 rowBuffer[this.shapeFieldName] = shape;
                 insertCursor.Insert(rowBuffer);
                 insertCursor.Flush();
@@ -319,7 +319,7 @@ internal sealed class FeatureClassPointWriter
         filter.SpatialRelationship = SpatialRelationship.Intersects;
         using (RowCursor cursor = this.TargetFeatureClass.Search(filter, true))
         {
-            using (IEnumerator<Feature> features = InstanceHolder26011.dtqg(cursor).GetEnumerator())
+            using (IEnumerator<Feature> features = InstanceHolder26011.AsFeatures(cursor).GetEnumerator())
             {
                 while (features.MoveNext())
                 {

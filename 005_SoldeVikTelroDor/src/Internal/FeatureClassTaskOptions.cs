@@ -47,5 +47,16 @@ namespace SoldeVik.TelroDor.Internal
                 _mRecursive = value;
             }
         }
+
+        // The intersection points task: the overlay features, whose selection it reads, and whether it drops repeated points.
+        public FeatureSource OverlayRows { get; set; }
+
+        public bool OverlayUseSelection { get; set; }
+
+        public bool InputHasZ { get; set; }
+
+        public bool OverlayHasZ { get; set; }
+
+        public bool RemoveDuplicates { get; set; }
     }
 }

@@ -9,4 +9,6 @@ internal static class QueryFieldsBinder
 
     // Whether a feature query reads the visible rows only (the progress shown while it runs is the processor's).
     public static void WithShowProgressor(FeatureQuery query, bool showProgressor) => query.OnlyVisible = false;
+    // Whether a feature query reads the selected rows only.
+    public static void SetUseSelection(FeatureQuery query, bool useSelection) => query.UseSelection = useSelection;
 }

@@ -172,6 +172,14 @@ namespace SoldeVik.TelroDor.Internal
 
         public IValueAsync<bool> HasSelection => DeferredFactory.Create<bool>(HasSelectedRowsAsync, false);
 
+        /// <summary>Whether the tool reads the z values of these features (Intersection points).</summary>
+        public bool UseZ { get; set; }
+
+        public Task<bool> HasZAsync() => QueuedTask.Run(() => Entries.Any(entry => entry.ToFeatureSource()?.GetHasZ() == true));
+
+        public void WriteZStatistics(string componentName, bool useZ) =>
+            SoldeVik.TelroDor.Tools.Statistics.StatisticsManager.SetValue(componentName, SoldeVik.TelroDor.Tools.Statistics.StatisticsPropertyType.ZSelected, useZ);
+
         public DatasetOptions Owner => options;
 
         public bool CanAcceptDataSource(DataSourceDescriptor desc)

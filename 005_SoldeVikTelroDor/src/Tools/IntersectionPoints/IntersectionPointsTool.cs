@@ -73,7 +73,7 @@ public sealed class IntersectionPointsTool : ToolBase
         {
             if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(InputFeaturesParameter, param) || !await LayerSourceHelpers.AreSourcesCompatibleAsync(OverlayFeaturesParameter, param))
             {
-                result.AddError(LocalizationManager.IntersectionPointsValidationError, ErrorSeverity.High);
+                result.AddError(Properties.Resources.IntersectionPointsValidationError, ErrorSeverity.High);
             }
         }
         return result;
@@ -103,22 +103,23 @@ public sealed class IntersectionPointsTool : ToolBase
 
         var executorParameters = new FeatureClassTaskOptions
         {
-            InputRows = inputDataSource.Source,
+            DataSource = inputDataSource.ToFeatureSource(),
             InputHasZ = inputHasZ,
-            OverlayRows = overlayDataSource.Source,
+            OverlayRows = overlayDataSource.ToFeatureSource(),
             OverlayHasZ = overlayHasZ,
-            OutputPath = OutputFeatureClassParameter.ToGPString(),
-            OutputName = OutputFeatureClassParameter.DatasetName,
-            OutputSpatialReference = OutputFeatureClassParameter.GetSpatialReference(),
+            Path = OutputFeatureClassParameter.Workspace,
+            FeatureDatasetName = OutputFeatureClassParameter.FeatureDatasetName,
+            Name = OutputFeatureClassParameter.DatasetName,
+            SpatialReference = InputFeaturesParameter.GetSpatialReference(),
             RemoveDuplicates = RemoveDuplicateParameter.Value == RemoveDuplicatesType.REMOVE_DUPLICATES
         };
 
-        bool outputShouldHasZ = await QueuedTask.Run<bool>(() => ((FeatureSource)executorParameters.InputRows).HasZ && ZAware);
-        bool useOverlayZ = await QueuedTask.Run<bool>(() => outputShouldHasZ & executorParameters.OverlayRows.HasZ);
+        bool outputShouldHasZ = await QueuedTask.Run<bool>(() => ((FeatureSource)executorParameters.DataSource).GetHasZ() && ZAware);
+        bool useOverlayZ = await QueuedTask.Run<bool>(() => outputShouldHasZ & executorParameters.OverlayRows.GetHasZ());
 
         var executor = new FeatureClassTask(executorParameters);
-        executor.OutputHasZ = outputShouldHasZ;
-        executor.UseOverlayZ = useOverlayZ;
+        executor.HasZ = outputShouldHasZ;
+        executor.Enabled = useOverlayZ;
         await executor.ExecuteAsync(trackCancel);
     }
 
@@ -137,13 +138,13 @@ public sealed class IntersectionPointsTool : ToolBase
 
     public override void SaveParametersState()
     {
-        this.Write();
+        base.SaveParametersState();
         RemoveDuplicates = RemoveDuplicateParameter.Value == RemoveDuplicatesType.REMOVE_DUPLICATES;
     }
 
     public override void LoadParametersState()
     {
-        this.ReadFromXml();
-        RemoveDuplicateParameter.Value = RemoveDuplicates ? RemoveDuplicatesType.REMOVE_DUPLICATES : RemoveDuplicatesType.LEAVE_DUPLICATES;
+        base.LoadParametersState();
+        RemoveDuplicateParameter.Value = RemoveDuplicates ? RemoveDuplicatesType.REMOVE_DUPLICATES : RemoveDuplicatesType.KEEP_DUPLICATES;
     }
 }

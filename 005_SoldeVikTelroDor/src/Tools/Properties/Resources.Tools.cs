@@ -31,6 +31,7 @@ namespace SoldeVik.TelroDor.Tools.Properties
         public static string NegativeMinDistanceMessage => ResourceManager.GetString(nameof(NegativeMinDistanceMessage), resourceCulture);
         public static string OutputMatchesInputMessage => ResourceManager.GetString(nameof(OutputMatchesInputMessage), resourceCulture);
         public static string OutputSameAsInput => ResourceManager.GetString(nameof(OutputSameAsInput), resourceCulture);
+        public static string IntersectionPointsValidationError => ResourceManager.GetString(nameof(IntersectionPointsValidationError), resourceCulture);
         public static string PointsNumberOutOfRangeMessage => ResourceManager.GetString(nameof(PointsNumberOutOfRangeMessage), resourceCulture);
         public static string PointsNumberTypeNotSupportedMessage => ResourceManager.GetString(nameof(PointsNumberTypeNotSupportedMessage), resourceCulture);
         public static string Polylines2polygonsTool_ErrorTryingToGetLabelFieldForFeatureSource => ResourceManager.GetString(nameof(Polylines2polygonsTool_ErrorTryingToGetLabelFieldForFeatureSource), resourceCulture);
