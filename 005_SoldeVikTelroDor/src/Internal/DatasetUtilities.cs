@@ -61,6 +61,20 @@ static class DatasetUtilities {
     }
 
     /// <summary>
+    /// Whether a new feature class needs its spatial index added: a shapefile in a folder gets none of its own.
+    /// </summary>
+    public static bool RequiresSpatialIndex(FeatureClass featureClass) => featureClass.GetDatastore() is FileSystemDatastore;
+
+    /// <summary>
+    /// A field name that none of the fields holds (at most 10 characters in a shapefile or dBASE table at the path).
+    /// </summary>
+    public static string GetUniqueFieldName(string name, FieldType fieldType, System.Collections.Generic.IReadOnlyList<Field> fields, string path) {
+        string extension = System.IO.Path.GetExtension(path ?? string.Empty);
+        bool dbase = extension.Equals(".shp", StringComparison.OrdinalIgnoreCase) || extension.Equals(".dbf", StringComparison.OrdinalIgnoreCase);
+        return FieldNameValidator.MakeUniqueName(name, fields.Select(f => f.Name), dbase ? 10 : int.MaxValue, StringComparer.OrdinalIgnoreCase);
+    }
+
+    /// <summary>
     /// Check to see if the given dataset exists in the given container.
     /// </summary>
     /// <param name="workspace">Path or geodatabase containing the given dataset</param>

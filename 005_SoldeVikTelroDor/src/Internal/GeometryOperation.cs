@@ -12,11 +12,12 @@ internal sealed class GeometryOperation : DataLoaderBase<SortState>
 
     protected override void ExecuteSynchronously(ICancelTracker cancelTracker)
     {
-        FilteredRowWriter writer = new FilteredRowWriter(Source.Table, Source.Definition, null);
-        writer.SortFields = Source.SortCollection.ToFieldList();
-        writer.ObjectIds = ObjectIds;
+        FilteredRowWriter writer = new FilteredRowWriter(Source.DataSource, Source.UseSelection, null);
+        writer.Target = Table;
+        writer.FieldDescriptors = Source.SortCollection.ToFieldList();
+        writer.FieldIndexes = ObjectIds;
         writer.WhereClause = Source.WhereClause;
-        writer.SetGeometryType(GeometryType);
+        writer.SetGeometryType(GeometryKind);
         writer.Execute(cancelTracker, null);
     }
 }

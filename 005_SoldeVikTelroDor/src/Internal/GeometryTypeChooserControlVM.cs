@@ -101,6 +101,9 @@ public sealed class
 
     public string AliasName { get; set; }
 
+    /// <summary>The message of an output that can't be derived from the input's selection.</summary>
+    public static string OutputPathDerivedFromSelectionNotYetSupported => Properties.Resources.OutputPathDerivedFromSelectionNotYetSupported;
+
     public void SetGeometryType(GeometryType value)
     {
         _geometry = value switch

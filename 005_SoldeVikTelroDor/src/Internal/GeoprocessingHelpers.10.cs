@@ -34,6 +34,10 @@ namespace SoldeVik.TelroDor.Internal
             return oResult;
         }
 
+        // Adds a spatial index to the feature class at the path (the host's tool).
+        public static Task<IGPResult> AddSpatialIndexAsync(string path, CancellationToken? aoCancelToken = null, GPExecuteToolFlags aoFlag = GPExecuteToolFlags.None) =>
+            ExecuteToolAsync("management.AddSpatialIndex", Geoprocessing.MakeValueArray(path), aoCancelToken, aoFlag, null);
+
         public static async Task<IGPResult> CountRecords(DataSource aoDataset, CancellationToken? aoCancelToken = null, GPExecuteToolFlags aoFlag = GPExecuteToolFlags.Default)
         {
             if (aoDataset == null)

@@ -25,4 +25,9 @@ internal static class MapHelpers
     /// Tells whether the view's map holds a layer.
     /// </summary>
     public static bool HasLayers(MapView view) => view?.Map != null && view.Map.GetLayersAsFlattenedList().Any();
+
+    /// <summary>
+    /// Zooms the view to the extent of its map's layers.
+    /// </summary>
+    public static Task<bool> ZoomToLayersAsync(MapView view) => view.ZoomToFullExtentAsync();
 }

@@ -98,7 +98,7 @@ namespace SoldeVik.TelroDor.Internal
             do
             {
                 searchEnv = searchEnv.Expand(queryRadius, queryRadius, true);
-                result = index.Query(new Envelope2(searchEnv));
+                result = index.Query(new Envelope2(searchEnv.XMin, searchEnv.YMin, searchEnv.XMax, searchEnv.YMax));
                 result.RemoveAll(item => queriedParts.Contains(item.Index));
             } while (result.Count == 0);
 
@@ -120,12 +120,12 @@ namespace SoldeVik.TelroDor.Internal
 
         private static SpatialIndex<SegmentItem> CreateIndex(MapPoint[] points, Envelope searchEnv)
         {
-            var tree = new SpatialIndex<SegmentItem>(new Envelope2(searchEnv), 0.001);
+            var tree = new SpatialIndex<SegmentItem>(new Envelope2(searchEnv.XMin, searchEnv.YMin, searchEnv.XMax, searchEnv.YMax), 0.001);
             for (int i = 0; i < points.Length; i++)
             {
                 var quadData = new SegmentItem();
 
-                quadData.Geometry = new Envelope2(points[i].Extent);
+                quadData.Geometry = new Envelope2(points[i].Extent.XMin, points[i].Extent.YMin, points[i].Extent.XMax, points[i].Extent.YMax);
                 quadData.Index = i;
 
                 tree.Add(quadData);

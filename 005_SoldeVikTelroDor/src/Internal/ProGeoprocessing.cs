@@ -130,7 +130,7 @@ namespace SoldeVik.TelroDor.Internal
                 Envelope featureExtent = geometry.Extent;
                 if (_spatialReference is not null)
                 {
-                    featureExtent = GeometryExtensions.Project<Envelope>(featureExtent, _spatialReference);
+                    featureExtent = GeometryExtensions.ProjectTo<Envelope>(featureExtent, _spatialReference);
                     extent = extent.Union(featureExtent);
                 }
                 if (featureExtent.IsEmpty)
@@ -139,8 +139,8 @@ namespace SoldeVik.TelroDor.Internal
                 }
                 SegmentItem item = new SegmentItem
                 {
-                    Bounds = new BoundingBox(featureExtent),
-                    Id = (int)feature.GetObjectID()
+                    Geometry = new Envelope2(featureExtent.XMin, featureExtent.YMin, featureExtent.XMax, featureExtent.YMax),
+                    Index = (int)feature.GetObjectID()
                 };
                 list.Add(item);
             }
@@ -153,7 +153,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 _cellSize = 0.04;
             }
-            SpatialIndex<SegmentItem> index = new SpatialIndex<SegmentItem>(new BoundingBox(envelope), _featureClass.GetDefinition().GetSpatialReference());
+            SpatialIndex<SegmentItem> index = new SpatialIndex<SegmentItem>(new Envelope2(envelope.XMin, envelope.YMin, envelope.XMax, envelope.YMax), _featureClass.GetDefinition().GetSpatialReference().XYTolerance);
             foreach (SegmentItem item in list)
             {
                 index.Add(item);
@@ -167,16 +167,16 @@ namespace SoldeVik.TelroDor.Internal
     internal sealed class ExecutionResultMessenger : ActionRegistry<ExecutionResultEventArgs2>
     {
         public static ActionTokenBase Register(Action<ExecutionResultEventArgs2> action, bool once = false)
-            => Services.Current.Get<ExecutionResultMessenger>().AddHandler(action, once);
+            => Services.Current.Get<ExecutionResultMessenger>().Subscribe(action, once);
 
         public static void Subscribe(Action<ExecutionResultEventArgs2> action)
         {
-            Services.Current.Get<ExecutionResultMessenger>().RemoveHandler(action);
+            Services.Current.Get<ExecutionResultMessenger>().UnsubscribeCallback(action);
         }
 
         public static void Unsubscribe2(ActionTokenBase token)
         {
-            Services.Current.Get<ExecutionResultMessenger>().RemoveHandler(token);
+            Services.Current.Get<ExecutionResultMessenger>().Unsubscribe(token);
         }
 
         public static void Publish(ExecutionResultEventArgs2 eventArgs)

@@ -24,10 +24,10 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
         cancelTracker.SetMessage(Res.MsgCalculatingExtent);
 
         #region Validate input
-        var source = Tool.Source;
-        var spatialReference = Tool.SpatialReference;
+        var source = Tool.Extent;
+        var spatialReference = Tool.CoordinateSystem;
 
-        var sourceExtent = GeoprocessingUtils.GetEnvelope(source, Tool.SourceSelection, null, false);
+        var sourceExtent = GeoprocessingUtils.GetEnvelope(source, Tool.IsExtentEnabled, null, false);
         if (sourceExtent == null || sourceExtent.IsEmpty) throw new CoreException(Res.ErrNoTarget);
         _targetExtent = sourceExtent;
         #endregion Validate input
@@ -35,10 +35,10 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
         var origin = _targetExtent.GetCoord2D();
 
         #region Clip the target envelope with the maximum extent
-        var clipSource = Tool.ClipSource;
+        var clipSource = Tool.FallbackExtent;
         if (clipSource != null)
         {
-            var clipExtent = GeoprocessingUtils.GetEnvelope(clipSource, Tool.ClipSelection, null, true);
+            var clipExtent = GeoprocessingUtils.GetEnvelope(clipSource, Tool.IsFallbackEnabled, null, true);
             if (!SpatialReference.AreEqual(clipExtent.SpatialReference, spatialReference, false))
                 clipExtent = (Envelope)GeometryEngine.Instance.Project(clipExtent, spatialReference);
             if (clipExtent.IsEmpty)
@@ -49,7 +49,7 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
                 if (_targetExtent != null) origin = _targetExtent.GetCoord2D();
                 if (_targetExtent.IsNullOrEmpty()) throw new ArcInputException(Res.ErrEmptyExtent2Polygo);
 
-                var query = new FeatureQuery { Source = clipSource, UseSelection = Tool.ClipSelection };
+                var query = new FeatureQuery { Source = clipSource, UseSelection = Tool.IsFallbackEnabled };
                 query.Filter = new SpatialQueryFilter { FilterGeometry = _targetExtent, SpatialRelationship = SpatialRelationship.Intersects };
                 using (var cursor = query.OpenCursor(cancelTracker, out var count))
                 {
@@ -70,9 +70,9 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
 
     protected override void ProcessRaster(Raster raster, ICancelTracker cancelTracker, IToolMessages messages)
     {
-        var source = Tool.Source;
+        var source = Tool.Extent;
         var spatialReference = source.SpatialReference;
-        var valueField = Tool.ValueField;
+        var valueField = Tool.ValueFieldName;
         FeatureClassResolver2.Resolve(source);
         var valueFieldIndex = source.FindField(valueField);
         if (valueFieldIndex < 0) throw new ArgumentException(Res.ErrValueFieldNotFound, "");
@@ -85,21 +85,21 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
         var noData = noDataValues?.GetValue(0);
 
         cancelTracker.ThrowIfCancellationRequested();
-        var query = new FeatureQuery { Source = source, UseSelection = Tool.SourceSelection, Recycling = false };
+        var query = new FeatureQuery { Source = source, UseSelection = Tool.IsExtentEnabled, Recycling = false };
         ArcGIS.Core.Geometry.Geometry? clipGeometry = null;
         RasterRowCoverage.RowSpans? rowSpans = null;
-        var clipSource = Tool.ClipSource;
+        var clipSource = Tool.FallbackExtent;
         if (clipSource != null && !_ignoreClipSource)
         {
             cancelTracker.SetMessage(Res.MsgSelectTargetFeatures2);
             var clipShape = GeometryExtensions5.Normalize<ArcGIS.Core.Geometry.Geometry>(
-                GeometryExtensions5.Combine<ArcGIS.Core.Geometry.Geometry>(clipSource.GetShapes(Tool.ClipSelection, null), true));
+                GeometryExtensions5.Combine<ArcGIS.Core.Geometry.Geometry>(clipSource.GetShapes(Tool.IsFallbackEnabled, null), true));
             if (!SpatialReference.AreEqual(clipSource.SpatialReference, spatialReference, false))
                 clipShape = GeometryEngine.Instance.Project(clipShape, spatialReference);
 
-            if (Tool.BufferPercent > 0d)
+            if (Tool.Tolerance > 0d)
             {
-                var bufferQuery = new FeatureQuery { Source = clipSource, UseSelection = Tool.ClipSelection };
+                var bufferQuery = new FeatureQuery { Source = clipSource, UseSelection = Tool.IsFallbackEnabled };
                 var buffered = RowCursorExtensions.EnumRows(bufferQuery.OpenCursor(cancelTracker, out _)).Select(feature =>
                 {
                     using (feature)
@@ -109,7 +109,7 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
 
                         var shapeExtent = shape.Extent;
                         var diagonal = Math.Sqrt(shapeExtent.Width * shapeExtent.Width + shapeExtent.Height * shapeExtent.Height);
-                        return GeometryEngine.Instance.Buffer(shape, diagonal * Tool.BufferPercent / 100d);
+                        return GeometryEngine.Instance.Buffer(shape, diagonal * Tool.Tolerance / 100d);
                     }
                 });
                 clipGeometry = buffered.MergeAll();

@@ -102,7 +102,7 @@ namespace SoldeVik.TelroDor.Internal
       {
         ++this.processedCount;
         if (this.processedCount % ProgressInterval == 0L)
-          this.cancelTracker.ReportProgress(string.Format(Resources.SplitAdjacentPolylinesProgress, (object) this.processedCount, (object) this.totalCount));
+          this.cancelTracker.SetMessage(string.Format(Properties.Resources.SplitAdjacentPolylinesProgress, (object) this.processedCount, (object) this.totalCount));
         base.PostProcessRow(row, tracker);
       }
     }
@@ -132,7 +132,7 @@ namespace SoldeVik.TelroDor.Internal
           return false;
         Geometry geometry = this.pendingGeometries.Pop();
         this.SetShape(geometry);
-        this.CopyAttributes(this.ParentCursor.FieldMap, row);
+        this.FillAttributes(this.ParentCursor.ObjectIds, row);
         return true;
       }
 
@@ -156,15 +156,15 @@ namespace SoldeVik.TelroDor.Internal
       public SpatialQueryCursorBase(SplitAdjacentPolylinesCursor parent, SoldeVik.TelroDor.Core.ICancelTracker tracker)
         : base((SplitFeatureCursor) parent, tracker)
       {
-        FeatureSource featureSource = parent.FeatureSource;
-        this.oidFieldName = featureSource.ObjectIdFieldName;
-        this.shapeFieldName = featureSource.ShapeFieldName;
+        FeatureSource featureSource = (FeatureSource)parent.Source;
+        this.oidFieldName = featureSource.GetOidFieldName();
+        this.shapeFieldName = featureSource.GetGeometryFieldName();
         ArcGIS.Core.Data.SpatialQueryFilter queryFilter = new SpatialQueryFilter();
         queryFilter.SpatialRelationship = SpatialRelationship.Intersects;
         queryFilter.SubFields = string.Format(StringResourceDecoder.Decrypt("", 63294), this.oidFieldName, this.shapeFieldName);
         this.spatialFilter = queryFilter;
         FeatureQuery featureQuery = new FeatureQuery();
-        featureQuery.FeatureSource = this.ParentCursor.FeatureSource;
+        featureQuery.Source = this.ParentCursor.Source;
         featureQuery.Fields = this.ParentCursor.Query.Fields;
         featureQuery.Filter = this.spatialFilter;
         this.query = featureQuery;
@@ -181,7 +181,7 @@ namespace SoldeVik.TelroDor.Internal
         this.spatialFilter.FilterGeometry = geometry;
         this.spatialFilter.WhereClause = this.oidFieldName + StringResourceDecoder.Decrypt("", 62005) + objectId.ToString();
         this.query.Filter = this.spatialFilter;
-        return this.query.CreateCursor(tracker, ref rowCount);
+        return this.query.OpenCursor(tracker, out rowCount);
       }
     }
 
@@ -197,7 +197,7 @@ namespace SoldeVik.TelroDor.Internal
       {
         this.fidPairs = new Stack<SplitAdjacentPolylinesCursor.PolylineSplitCursor.FidPair>();
         this.extractedGeometries = new List<Geometry>();
-        ArcGIS.Core.Data.TableDefinition tableDefinition = this.ParentCursor.OutputTable.GetDefinition();
+        ArcGIS.Core.Data.TableDefinition tableDefinition = this.ParentCursor.Target.GetDefinition();
         try
         {
           this.leftFidFieldIndex = tableDefinition.FindField(parent.LeftFidFieldName);
@@ -217,14 +217,14 @@ namespace SoldeVik.TelroDor.Internal
         long objectId = row.GetObjectID();
         Geometry shape = ((ArcGIS.Core.Data.Feature) row).GetShape();
         Geometry boundary = GeometryEngine.Instance.Boundary(shape);
-        boundary = GeometryExtensions5.Simplify<Geometry>(boundary, true);
-        this.cancelTracker.CheckCancel();
+        boundary = GeometryExtensions5.SimplifyAsFeature<Geometry>(boundary, true);
+        CancelTrackerCheck.ThrowIfCancelled(this.cancelTracker);
         foreach (Geometry extracted in this.extractedGeometries)
         {
           if (!GeometryEngine.Instance.Disjoint(boundary, extracted))
           {
             boundary = GeometryEngine.Instance.Difference(boundary, extracted);
-            boundary = GeometryExtensions5.Simplify<Geometry>(boundary, true);
+            boundary = GeometryExtensions5.SimplifyAsFeature<Geometry>(boundary, true);
           }
         }
         using (ArcGIS.Core.Data.RowCursor rowCursor = this.QueryRows(objectId, boundary, tracker))
@@ -232,13 +232,13 @@ namespace SoldeVik.TelroDor.Internal
           while (rowCursor != null && rowCursor.MoveNext())
           {
             ArcGIS.Core.Data.Feature feature = (ArcGIS.Core.Data.Feature) rowCursor.Current;
-            this.cancelTracker.CheckCancel();
+            CancelTrackerCheck.ThrowIfCancelled(this.cancelTracker);
             long neighbourId = feature.GetObjectID();
             if (neighbourId < objectId)
               continue;
             Geometry neighbourLine = GeometryExtensions.ToPolyline(feature.GetShape());
             Polyline shared = GeometryEngine.Instance.Intersection(boundary, neighbourLine, GeometryDimensionType.EsriGeometry1Dimension) as Polyline;
-            neighbourLine = GeometryExtensions5.Simplify<Polyline>(shared, true);
+            neighbourLine = GeometryExtensions5.SimplifyAsFeature<Polyline>(shared, true);
             Polyline remainder = GeometryEngine.Instance.Difference(boundary, neighbourLine) as Polyline;
             if (!(shared == null || shared.IsEmpty))
             {
@@ -246,7 +246,7 @@ namespace SoldeVik.TelroDor.Internal
               this.extractedGeometries.Add(shared);
               this.fidPairs.Push(new SplitAdjacentPolylinesCursor.PolylineSplitCursor.FidPair(neighbourId, objectId));
             }
-            boundary = GeometryExtensions5.Simplify<Polyline>(remainder, true);
+            boundary = GeometryExtensions5.SimplifyAsFeature<Polyline>(remainder, true);
           }
         }
         if (boundary == null || boundary.IsEmpty)
@@ -321,17 +321,17 @@ namespace SoldeVik.TelroDor.Internal
       {
         long objectId = row.GetObjectID();
         Geometry shape = ((ArcGIS.Core.Data.Feature) row).GetShape();
-        shape = GeometryExtensions.ToPolyline(GeometryExtensions5.Simplify<Geometry>(shape, true));
+        shape = GeometryExtensions.ToPolyline(GeometryExtensions5.SimplifyAsFeature<Geometry>(shape, true));
         Stack<Geometry> stack = new Stack<Geometry>();
         stack.Push(shape);
         using (ArcGIS.Core.Data.RowCursor rowCursor = this.QueryRows(objectId, shape, tracker))
         {
           while (rowCursor != null && rowCursor.MoveNext())
           {
-            this.cancelTracker.CheckCancel();
+            CancelTrackerCheck.ThrowIfCancelled(this.cancelTracker);
             Geometry other = ((ArcGIS.Core.Data.Feature) rowCursor.Current).GetShape();
-            other = GeometryExtensions.ToPolyline(GeometryExtensions5.Simplify<Geometry>(other, true));
-            Geometry part = GeometryExtensions5.Simplify<Geometry>(stack.Pop(), true);
+            other = GeometryExtensions.ToPolyline(GeometryExtensions5.SimplifyAsFeature<Geometry>(other, true));
+            Geometry part = GeometryExtensions5.SimplifyAsFeature<Geometry>(stack.Pop(), true);
             Polyline shared = GeometryEngine.Instance.Intersection(part, other, GeometryDimensionType.EsriGeometry1Dimension) as Polyline;
             Polyline remainder = GeometryEngine.Instance.Difference(part, shared) as Polyline;
             if (!(shared == null || shared.IsEmpty))
@@ -351,7 +351,7 @@ namespace SoldeVik.TelroDor.Internal
           return false;
         Geometry geometry = this.pendingGeometries.Pop();
         this.SetShape(geometry);
-        this.CopyAttributes(this.ParentCursor.FieldMap, row);
+        this.FillAttributes(this.ParentCursor.ObjectIds, row);
         return true;
       }
     }

@@ -19,6 +19,8 @@ namespace SoldeVik.TelroDor.Internal
         public double Ratio { get; set; }
         public FeatureSource SourceLayer { get; set; }
         public bool KeepSourceGeometry { get; set; }
+        /// <summary>The fields read from the splitting layer (null: all).</summary>
+        public string[] SourceLayerFields { get; set; }
 
         protected override LayerProcessorBase.RowProcessor CreateItem(RowCursor cursor)
         {
@@ -28,26 +30,26 @@ namespace SoldeVik.TelroDor.Internal
             switch (splitMethod)
             {
                 case SplitPolylineMethod.AT_ALL_VERTICES:
-                    spleet = new SplitAtAllVertices();
+                    spleet = new MultipartExploder();
                     break;
 
                 case SplitPolylineMethod.INTO_SPECIFIED_SEGMENTS:
-                    spleet = new SplitIntoSpecifiedSegments(new SplitIntoConstantDistanceSegments(this));
+                    spleet = new IntervalPolylineSplitter(SegmentLength);
                     break;
 
                 case SplitPolylineMethod.INTO_EQUAL_SEGMENTS:
-                    spleet = new SplitIntoEqualSegments(new SplitIntoConstantSegmentsCount(this));
+                    spleet = new PolylineResampler(SegCount);
                     break;
 
                 case SplitPolylineMethod.AT_INTERSECTIONS:
-                    return new SplitCursorForUniqueValues(this);
+                    return new SplitStepBase(this);
 
                 case SplitPolylineMethod.AT_ALL_DIRECTIONS_CHANGE_POINTS:
-                    spleet = new SplitAtChangeDirection(ChangeDirectionMethod.Any);
+                    spleet = new DirectionChangeSplitter(ChangeDirectionMethod.Any);
                     break;
 
                 case SplitPolylineMethod.AT_SLOPE_CHANGE_POINTS:
-                    spleet = new SplitAtChangeDirection(ChangeDirectionMethod.Slope3D);
+                    spleet = new DirectionChangeSplitter(ChangeDirectionMethod.Slope3D);
                     break;
 
                 case SplitPolylineMethod.BY_ANOTHER_LAYER:
@@ -75,7 +77,7 @@ namespace SoldeVik.TelroDor.Internal
                 var source = (FeatureSource)ParentCursor.Source;
                 PendingGeometries = new Stack<Geometry>();
                 _shapeFieldName = source.GetGeometryFieldName();
-                _oidFieldName = source.ObjectIdFieldName;
+                _oidFieldName = source.GetOidFieldName();
             }
 
             protected override void PreProcessRow(Row row, ICancelTracker cancelTracker)
@@ -125,8 +127,8 @@ namespace SoldeVik.TelroDor.Internal
                     return false;
                 var geom = PendingGeometries.Pop();
 
-                AppendShape(geom);
-                AppendFieldValuesFromCurrent(ParentCursor.FieldMap, row);
+                SetShape(geom);
+                FillAttributes(ParentCursor.ObjectIds, row);
                 return true;
             }
 
@@ -136,7 +138,7 @@ namespace SoldeVik.TelroDor.Internal
 
             protected Geometry GetFeatureGeometry(Feature featureRow)
             {
-                return GeometryExtensions5.Simplify<Geometry>(featureRow.GetShape(), false);
+                return GeometryExtensions5.SimplifyAsFeature<Geometry>(featureRow.GetShape(), false);
             }
 
             internal void SplitPolylineInto(Stack<Geometry> stack, Geometry geometry)
@@ -145,7 +147,7 @@ namespace SoldeVik.TelroDor.Internal
                 if (geometry is Polyline polyline)
                     multipart = GeometryEngine.Instance.SimplifyPolyline(polyline, SimplifyType.Network, true);
                 else
-                    multipart = (Multipart)GeometryExtensions5.Simplify<Geometry>(geometry, true);
+                    multipart = (Multipart)GeometryExtensions5.SimplifyAsFeature<Geometry>(geometry, true);
 
                 if (multipart.PartCount <= 1)
                 {
@@ -160,7 +162,7 @@ namespace SoldeVik.TelroDor.Internal
                     builder.HasM = geometry.HasM;
                     builder.AddPart(multipart.Parts[i]);
                     var part = builder.ToGeometry();
-                    part = GeometryExtensions5.Simplify<Polyline>(part, true);
+                    part = GeometryExtensions5.SimplifyAsFeature<Polyline>(part, true);
                     stack.Push(part);
                 }
             }
@@ -324,7 +326,7 @@ namespace SoldeVik.TelroDor.Internal
                     return;
                 if (lu.UnitType != UnitType.Linear)
                     return;
-                _ClusterTolerance = GeometryExtensions.ConvertUnits(component.Ratio, lu, LinearUnit.Meters);
+                _ClusterTolerance = GeometryHelpers.ConvertDistance(component.Ratio, lu, LinearUnit.Meters);
             }
 
             protected override void PreProcessRow(Row row, ICancelTracker cancelTracker)
@@ -494,7 +496,7 @@ namespace SoldeVik.TelroDor.Internal
             protected override void PreProcessRow(Row row, ICancelTracker cancelTracker)
             {
                 var geometry = ((Feature)row).GetShape();
-                var parts = _Splitter.Split(geometry, cancelTracker);
+                var parts = _Splitter.EnumerateSplits(geometry, cancelTracker);
                 _parts = parts.GetEnumerator();
             }
 
@@ -504,8 +506,8 @@ namespace SoldeVik.TelroDor.Internal
                     return false;
                 var geometry = _parts.Current;
 
-                AppendShape(geometry);
-                AppendFieldValuesFromCurrent(_cursor.FieldMap, row);
+                SetShape(geometry);
+                FillAttributes(_cursor.ObjectIds, row);
                 return true;
             }
         }

@@ -58,9 +58,8 @@ namespace SoldeVik.TelroDor.Internal
             cursor.SplitMethod = Source.SplitMethod;
             cursor.SegCount = Source.SegCount;
             cursor.SourceLayer = targetLayer;
-            cursor.IncludeRemainder = Source.IncludeRemainder;
+            cursor.IncludeEndpoints = Source.IncludeRemainder;
             cursor.Ratio = distance;
-            cursor.TargetFieldName = Source.TargetFieldName;
             worker.Feature = cursor;
 
             worker.TargetClass = FeatureClass;

@@ -9,5 +9,8 @@ internal static class ValidationStrings
 
     public static string ValidateErrorNonZero => Properties.Resources.ResourceLookup.GetString(nameof(ValidateErrorNonZero), Properties.Resources.Culture);
 
+    public static string ToolValidateErrorInputSpatialReferenceProjectedRequired => Properties.Resources.ResourceLookup.GetString(nameof(ToolValidateErrorInputSpatialReferenceProjectedRequired), Properties.Resources.Culture);
+    public static string ToolValidateErrorValueFieldNotFound => Properties.Resources.ResourceLookup.GetString(nameof(ToolValidateErrorValueFieldNotFound), Properties.Resources.Culture);
+    public static string ToolValidateErrorValueFieldNotShapeField => Properties.Resources.ResourceLookup.GetString(nameof(ToolValidateErrorValueFieldNotShapeField), Properties.Resources.Culture);
     public static string ValidateErrorSpatialReferenceMismatch => Properties.Resources.ResourceLookup.GetString(nameof(ValidateErrorSpatialReferenceMismatch), Properties.Resources.Culture);
 }

@@ -8,6 +8,8 @@ namespace SoldeVik.TelroDor.Properties
         internal static string CreatingDatasetStatus => ResourceLookup.GetString(nameof(CreatingDatasetStatus), resourceCulture);
         internal static string DeletingDatasetStatus => ResourceLookup.GetString(nameof(DeletingDatasetStatus), resourceCulture);
         internal static string MsgDeletingExisting => ResourceLookup.GetString(nameof(MsgDeletingExisting), resourceCulture);
+        internal static string OutputPathDerivedFromSelectionNotYetSupported => ResourceLookup.GetString(nameof(OutputPathDerivedFromSelectionNotYetSupported), resourceCulture);
+        internal static string SplitAdjacentPolylinesProgress => ResourceLookup.GetString(nameof(SplitAdjacentPolylinesProgress), resourceCulture);
         internal static string CopyingDataset => ResourceLookup.GetString(nameof(CopyingDataset), resourceCulture);
         internal static string CreatingDataset => ResourceLookup.GetString(nameof(CreatingDataset), resourceCulture);
         internal static string RunFileFailed => ResourceLookup.GetString(nameof(RunFileFailed), resourceCulture);

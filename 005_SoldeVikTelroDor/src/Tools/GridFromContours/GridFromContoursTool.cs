@@ -32,7 +32,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 				inputFeaturesParameterName,
 				new DatasetOptions
 				{
-					Type = XtDatasetType.FeatureClass,
+					DatasetType = XtDatasetType.FeatureClass,
 					GeometryTypes = new[] { GeometryType.Polyline }
 				},
 				ParameterType.Required,
@@ -51,7 +51,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			const string maskFeaturesParameterName = "MaskFeatures";
 			var maskFeaturesOptions = new DatasetOptions
 			{
-				Type = XtDatasetType.FeatureClass,
+				DatasetType = XtDatasetType.FeatureClass,
 				GeometryTypes = new[] { GeometryType.Polygon }
 			};
 			var maskFeaturesParameter = new SourceItemList(
@@ -83,7 +83,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 				ParameterType.Required);
 			outputRasterParameter.AddHostParameter(inputFeaturesParameter);
 			outputRasterParameter.AddHostParameter(maskFeaturesParameter);
-			outputRasterParameter.RegisterUpdateHandler(UpdateOutputRasterParameter);
+			outputRasterParameter.AddUpdateHandler(UpdateOutputRasterParameter);
 
 			var parameters = new NamedItemCollection
 			{
@@ -131,7 +131,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 				return;
 			}
 
-			var extent = await inputFeaturesParameter.GetExtentAsync((SourceItemList)Parameters["MaskFeatures"]);
+			var extent = await EnvelopeCalculator.ComputeEnvelopeAsync(inputFeaturesParameter, (SourceItemList)Parameters["MaskFeatures"]);
 			if (!(extent is null) && !extent.IsEmpty)
 			{
 				var gridSize = Math.Max(MinGridSize, 2);
@@ -200,7 +200,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 				return result;
 			}
 
-			if (!(parameter.Value.GetFeatureSource() is FeatureSource inputDataset))
+			if (!(parameter.Selected?.ToFeatureSource() is FeatureSource inputDataset))
 			{
 				return result;
 			}
@@ -208,7 +208,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			var inputSpatialReference = inputDataset.GetSpatialReference();
 			if (inputSpatialReference is null || inputSpatialReference.IsGeographic)
 			{
-				result.AddError(GeoProcessing.ToolValidateErrorInputSpatialReferenceProjectedRequired(), ErrorSeverity.High);
+				result.AddError(ValidationStrings.ToolValidateErrorInputSpatialReferenceProjectedRequired, ErrorSeverity.High);
 			}
 
 			return result;
@@ -230,7 +230,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			var valueFieldName = valueField.Name;
 			if (inputFieldSource.Fields.FirstOrDefault(field => string.Equals(field.Name, valueFieldName)) is null)
 			{
-				result.AddError(GeoProcessing.ToolValidateErrorValueFieldNotFound(), ErrorSeverity.High);
+				result.AddError(ValidationStrings.ToolValidateErrorValueFieldNotFound, ErrorSeverity.High);
 			}
 
 			if (!(inputDatasetParameter.FirstEntry.ToFeatureSource() is FeatureSource inputFeatureSource))
@@ -240,7 +240,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 
 			if (valueField.FieldType == FieldType.Geometry && !inputFeatureSource.GetHasZ())
 			{
-				result.AddError(GeoProcessing.ToolValidateErrorValueFieldNotShapeField(), ErrorSeverity.High);
+				result.AddError(ValidationStrings.ToolValidateErrorValueFieldNotShapeField, ErrorSeverity.High);
 			}
 
 			return result;
@@ -248,8 +248,8 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 
 		private static async Task<IMessageLog> ValidateOutputDataset(IMessageLog result, IDatasetSource outputRasterParameter, IParameterCollection parameters)
 		{
-			if (!await SpatialReferenceExtensions.IsEqualAsync(parameters["InputFeatures"], outputRasterParameter)
-				|| !await SpatialReferenceExtensions.IsEqualAsync(parameters["MaskFeatures"], outputRasterParameter))
+			if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(parameters["InputFeatures"], outputRasterParameter)
+				|| !await LayerSourceHelpers.AreSourcesCompatibleAsync(parameters["MaskFeatures"], outputRasterParameter))
 			{
 				result.AddError(ValidationStrings.ValidateErrorSpatialReferenceMismatch, ErrorSeverity.High);
 			}
@@ -331,38 +331,37 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			StatisticsManager.SetValue(Name, StatisticsPropertyType.UseMaskLayer, !(maskDataset is null));
 
 			var outputRasterParameter = (DatasetOutputParameter)parameters["OutputRaster"];
-			var outputRasterExtension = Path.GetExtension(outputRasterParameter.Path);
-			var outputRasterType = RasterTypeHelper.FromExtension(outputRasterExtension);
+			var outputRasterExtension = Path.GetExtension(outputRasterParameter.ValueAsText);
+			var outputRasterType = RasterExtensions.ParseRasterType(outputRasterExtension);
 
 			await QueuedTask.Run(() =>
 			{
 				ParameterStatistics.SetInputDatastoreType(inputFeaturesParameter, Name);
 				ParameterStatistics.SetInputRowsCount(inputFeaturesParameter, Name, useInputSelection);
-				maskFeaturesParameter.WriteMaskStatistics(Name);
-				maskFeaturesParameter.WriteMaskSelectionStatistics(Name, useMaskSelection);
+				ParameterStatistics.SetInputDatastoreType(maskFeaturesParameter, Name);
+				ParameterStatistics.SetInputRowsCount(maskFeaturesParameter, Name, useMaskSelection);
 			});
 
 			var settings = new FieldMappingSettings
 			{
-				InputFeatures = inputDataset,
-				UseInputSelection = useInputSelection,
-				ValueField = valueFieldName,
-				MaskFeatures = maskDataset,
-				UseMaskSelection = useMaskSelection,
-				MaskBufferSize = MaskBufferSize,
+				Extent = inputDataset,
+				IsExtentEnabled = useInputSelection,
+				ValueFieldName = valueFieldName,
+				FallbackExtent = maskDataset,
+				IsFallbackEnabled = useMaskSelection,
+				Tolerance = MaskBufferSize,
 				CellSize = cellSize,
-				OutputPath = outputRasterParameter.Path,
-				OutputName = outputRasterParameter.DatasetName,
-				RasterType = outputRasterType,
+				Path = outputRasterParameter.ValueAsText,
+				DatasetType = outputRasterType,
 				PixelType = RasterPixelType.FLOAT,
-				SpatialReference = await QueuedTask.Run(inputDataset.GetSpatialReference)
+				CoordinateSystem = await QueuedTask.Run(inputDataset.GetSpatialReference)
 			};
 
 			var outputRasterDataset = await new RasterSpanTool(settings).CreateDatasetAsync(cancelTracker, messages);
 
 			await QueuedTask.Run(() =>
 			{
-				if (outputRasterDataset.IsValid())
+				if (outputRasterDataset != null)
 				{
 					ParameterStatistics.SetOutputDatastoreType(outputRasterType, Name);
 				}

@@ -176,8 +176,8 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
 
             // Output raster
             DatasetOutputParameter outputRasterParameter = (DatasetOutputParameter)parameters["OutputRaster"];
-            string extension = System.IO.Path.GetExtension(outputRasterParameter.Value);
-            RasterType outputRasterType = EnumHelper.Convert(extension);
+            string extension = System.IO.Path.GetExtension(outputRasterParameter.ValueAsText);
+            RasterType outputRasterType = RasterExtensions.ParseRasterType(extension);
 
             // Cell size
             DoubleValueParameter cellSizeParameter = (DoubleValueParameter)parameters["CellSizeParameter"];
@@ -207,39 +207,38 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
             });
 
             InterpolationSettings outputParameters = new InterpolationSettings {
-                InputFeatures = inputFeatureSource,
-                UseInputSelection = useInputSelection,
+                PointLayer = inputFeatureSource,
+                HasExtentFilter = useInputSelection,
 
-                ValueField = valueField,
+                ValueFieldName = valueField,
 
-                MaskFeatures = maskSource,
-                UseMaskSelection = useMaskSelection,
+                MaskLayer = maskSource,
+                UseMask = useMaskSelection,
 
-                Method = algorithmType,
-                NumberOfNeighbours = neighborsNumber,
+                Algorithm = algorithmType,
+                Power = neighborsNumber,
                 CellSize = cellSize,
-                OutputPath = outputRasterParameter.Value,
-                Extent = outputRasterParameter.Extent,
+                Path = outputRasterParameter.ValueAsText,
 
-                Type = outputRasterType,
+                DatasetType = outputRasterType,
                 PixelType = ArcGIS.Core.Data.Raster.RasterPixelType.FLOAT,
-                SpatialReference = await QueuedTask.Run(() => inputFeatureSource.GetSpatialReference())
+                CoordinateSystem = await QueuedTask.Run(() => inputFeatureSource.GetSpatialReference())
             };
 
             ArcGIS.Core.Data.Raster.RasterDataset outputRasterDataset =
                 await new IdwRasterProcessor(outputParameters).CreateDatasetAsync(cancelTracker, messages);
 
             await QueuedTask.Run(() => {
-                if (RasterDatasetHelper.IsValid(outputRasterDataset))
+                if (outputRasterDataset != null)
                 {
-                    ParameterStatistics.SetRasterType(outputRasterType, Name);
+                    ParameterStatistics.SetOutputDatastoreType(outputRasterType, Name);
                 }
                 else
                 {
                     StatisticsManager.SetValue(Name, StatisticsPropertyType.OutputDataType, "Unknown");
                 }
 
-                ParameterStatistics.SetOutputRaster(outputRasterDataset, Name);
+                ParameterStatistics.SetOutputDatastoreType(outputRasterDataset, Name);
             });
         }
 
@@ -288,7 +287,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
             if (inputFeaturesParameter.FirstEntry.ToFeatureSource() == null)
                 return;
 
-            IEnvelope extent = await ParameterHelper.GetExtentAsync(
+            var extent = await EnvelopeCalculator.ComputeEnvelopeAsync(
                 inputFeaturesParameter,
                 (SourceItemList)Parameters["MaskFeatures"]);
 
@@ -317,7 +316,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
            IMessageLog result,
            IDataSourceCollection2 parameter)
         {
-            if (parameter.HasError)
+            if (((ToolParameter2)parameter).HasError)
             {
                 return result;
             }
@@ -334,11 +333,11 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
             }
 
             IRowSource2 rowSource = parameter.UseSelection ? dataSource as IRowSource2 : null;
-            bool useSelection = rowSource != null && await rowSource.HasSelectionAsync();
+            bool useSelection = rowSource != null && await rowSource.HasSelectedRows.GetValueAsync();
 
             long count = useSelection
-                ? await rowSource.GetSelectionCountAsync()
-                : await dataSource.GetCountAsync();
+                ? await rowSource.SelectedCount.GetValueAsync()
+                : await QueuedTask.Run(() => dataSource.ToSource().GetTable().GetCount());
 
             if (count < 2)
             {
@@ -350,7 +349,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
 
         private static IMessageLog ValidateValueField(IMessageLog result, IFieldParameter valueFieldParameter, IParameterCollection parameters)
         {
-            IFieldDefinition field = valueFieldParameter.Field;
+            IFieldDefinition field = valueFieldParameter.SelectedField;
 
             if (field == null)
                 return result;
@@ -402,10 +401,10 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
             IRangeParameter cellSizeParameter,
             IParameterCollection parameters)
         {
-            if (parameters["Input"].HasError)
+            if (((ToolParameter2)parameters["Input"]).HasError)
                 return Task.FromResult(result);
 
-            double? cellSize = cellSizeParameter.CurrentValue;
+            double? cellSize = cellSizeParameter.Value;
 
             if (cellSize.HasValue && cellSize.Value <= 0d) {
                 result.AddError(Strings.GridFromPointsToolCellSizeIsInvalid, ErrorSeverity.High);

@@ -10,6 +10,25 @@ public class FieldDescriptor
 {
     public FieldDescriptor() {}
 
+    /// <summary>A field like the given one (name, alias, type, size, nullability, default value).</summary>
+    public static FieldDescriptor Create(SoldeVik.TelroDor.Internal.IFieldDefinition field) => new FieldDescriptor
+    {
+        Name = field.Name,
+        Alias = field.AliasName,
+        ModelName = field.ModelName,
+        Type = field.FieldType,
+        DomainFixed = field.IsDomainFixed,
+        IsNullable = field.IsNullable,
+        IsRequired = field.IsRequired,
+        HasDefaultValue = field.DefaultValue != null,
+        Length = field.Length,
+        Scale = field.Scale,
+        Precision = field.Precision,
+        IsEditable = field.IsEditable,
+        DefaultValue = field.DefaultValue,
+        Visible = field.IsVisible
+    };
+
     [DataMember(Name = "name", Order = 1, IsRequired = true)]
     public string Name { get; set; }
 
