@@ -21,7 +21,7 @@ namespace SoldeVik.TelroDor.Internal
                 ICancelTracker cancelTracker)
         {
             Multipart multipart = inputGeometry as Multipart;
-            Segment[] segments = InstanceHolder224.eayy(multipart).ToArray();
+            Segment[] segments = InstanceHolder224.GetSegments(multipart).ToArray();
             int segmentCount = segments.Length;
             SpatialReference spatialReference = InstanceHolder28411.dtsc(inputGeometry);
             bool hasZ = InstanceHolder29211.dtss(inputGeometry);
@@ -105,10 +105,10 @@ namespace SoldeVik.TelroDor.Internal
         {
             SpatialReference spatialReference = InstanceHolder33011.dtvq(segment);
 
-            double dx1 = InstanceHolder30811.dtty(InstanceHolder31011.dtuc(segment)) - InstanceHolder30811.dtty(InstanceHolder30711.dttw(segment));
-            double dy1 = InstanceHolder30911.dtua(InstanceHolder31011.dtuc(segment)) - InstanceHolder30911.dtua(InstanceHolder30711.dttw(segment));
-            double dx2 = InstanceHolder30811.dtty(InstanceHolder31011.dtuc(otherSegment)) - InstanceHolder30811.dtty(InstanceHolder30711.dttw(otherSegment));
-            double dy2 = InstanceHolder30911.dtua(InstanceHolder31011.dtuc(otherSegment)) - InstanceHolder30911.dtua(InstanceHolder30711.dttw(otherSegment));
+            double dx1 = InstanceHolder30811.GetX(InstanceHolder31011.dtuc(segment)) - InstanceHolder30811.GetX(InstanceHolder30711.dttw(segment));
+            double dy1 = InstanceHolder30911.GetY(InstanceHolder31011.dtuc(segment)) - InstanceHolder30911.GetY(InstanceHolder30711.dttw(segment));
+            double dx2 = InstanceHolder30811.GetX(InstanceHolder31011.dtuc(otherSegment)) - InstanceHolder30811.GetX(InstanceHolder30711.dttw(otherSegment));
+            double dy2 = InstanceHolder30911.GetY(InstanceHolder31011.dtuc(otherSegment)) - InstanceHolder30911.GetY(InstanceHolder30711.dttw(otherSegment));
 
             if ((dx1 == 0.0) != (dx2 == 0.0) || (dy1 == 0.0) != (dy2 == 0.0))
                 return false;
@@ -123,7 +123,7 @@ namespace SoldeVik.TelroDor.Internal
                 if ((dz1 == 0.0) != (dz2 == 0.0))
                     return false;
 
-                if (SelfHolder4152.dvoy(spatialReference))
+                if (SelfHolder4152.IsGeographic(spatialReference))
                 {
                     tolerance = double.Epsilon;
                 }

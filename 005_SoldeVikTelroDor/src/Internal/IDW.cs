@@ -110,14 +110,14 @@ namespace SoldeVik.TelroDor.Internal
       {
          cancelTracker.ThrowIfCancellationRequested();
          FeatureSource pointLayer = this.Tool.PointLayer;
-         ArcGIS.Core.Geometry.SpatialReference spatialReference = this.Tool.SpatialReference;
+         ArcGIS.Core.Geometry.SpatialReference spatialReference = this.Tool.CoordinateSystem;
          ArcGIS.Core.Geometry.Envelope pointExtent = pointLayer.GetExtent(this.Tool.HasExtentFilter, null, false);
          if (pointExtent == null || pointExtent.IsEmpty)
          {
             throw StaticInstanceHolder494.Create(InterpolationMessages.IDWTaskClippingPolyNotOverlap);
          }
          this.extent = pointExtent;
-         ArcGIS.Core.Geometry.Coordinate2D lowerLeft = this.extent.LowerLeft;
+         ArcGIS.Core.Geometry.Coordinate2D lowerLeft = this.extent.GetCoord2D();
          cancelTracker.ThrowIfCancellationRequested();
          FeatureSource maskLayer = this.Tool.MaskLayer;
          if (maskLayer != null)
@@ -141,17 +141,17 @@ namespace SoldeVik.TelroDor.Internal
                maskFilter.SpatialRelationship = ArcGIS.Core.Data.SpatialRelationship.Intersects;
                maskQuery.Filter = maskFilter;
                long maskCount = 0L;
-               using (ArcGIS.Core.Data.RowCursor maskCursor = maskQuery.OpenCursor(cancelTracker, ref maskCount))
+               using (ArcGIS.Core.Data.RowCursor maskCursor = maskQuery.OpenCursor(cancelTracker, out maskCount))
                {
                   if (maskCount <= 0L)
                   {
-                     throw StaticInstanceHolder322.Create(InterpolationMessages.NoFeatureFoundInTheMask);
+                     throw StaticInstanceHolder322.CreateException(InterpolationMessages.NoFeatureFoundInTheMask);
                   }
                }
                this.extent = !maskExtent.IsEmpty ? this.extent.Intersection(maskExtent) : null;
                if (this.extent != null)
                {
-                  lowerLeft = this.extent.LowerLeft;
+                  lowerLeft = this.extent.GetCoord2D();
                }
             }
          }
@@ -175,13 +175,13 @@ namespace SoldeVik.TelroDor.Internal
          context.Owner = this;
          context.CancelTracker = cancelTracker;
          FeatureSource pointLayer = this.Tool.PointLayer;
-         ArcGIS.Core.Geometry.SpatialReference spatialReference = this.Tool.SpatialReference;
+         ArcGIS.Core.Geometry.SpatialReference spatialReference = this.Tool.CoordinateSystem;
          string valueFieldName = this.Tool.ValueFieldName;
          FeatureClassResolver2.Resolve(pointLayer);
          context.FieldIndex = pointLayer.FindField(valueFieldName);
          if (context.FieldIndex < 0)
          {
-            throw SingletonHolder2776.Create(InterpolationMessages.Error_FieldDoesNotExists, InterpolationMessages.Error_FieldDoesNotExists_Spatial);
+            throw SingletonHolder2776.CreateArgumentException(InterpolationMessages.Error_FieldDoesNotExists, InterpolationMessages.Error_FieldDoesNotExists_Spatial);
          }
          int width = raster.GetWidth();
          int height = raster.GetHeight();
@@ -197,31 +197,31 @@ namespace SoldeVik.TelroDor.Internal
          if (maskLayer != null && !this.ignoreMask)
          {
             context.CancelTracker.SetMessage(InterpolationMessages.ReadingMaskFeatures);
-            ArcGIS.Core.Geometry.Geometry maskShape = maskLayer.GetUnionShape(this.Tool.UseMask, null);
+            ArcGIS.Core.Geometry.Geometry maskShape = GeometryExtensions.QueryGeometry(maskLayer, this.Tool.UseMask, null);
             if (!ArcGIS.Core.Geometry.SpatialReference.AreEqual(maskShape.SpatialReference, spatialReference, false))
             {
                maskShape = ArcGIS.Core.Geometry.GeometryEngine.Instance.Project(maskShape, spatialReference);
             }
             ArcGIS.Core.Data.SpatialQueryFilter maskFilter = new ArcGIS.Core.Data.SpatialQueryFilter();
-            maskFilter.FilterGeometry = GeometryExtensions5.ToSearchGeometry<ArcGIS.Core.Geometry.Geometry>(GeometryExtensions5.Simplify<ArcGIS.Core.Geometry.Geometry>(maskShape, true));
+            maskFilter.FilterGeometry = GeometryExtensions5.SimplifyAsFeature<ArcGIS.Core.Geometry.Geometry>(maskShape, true);
             maskFilter.SpatialRelationship = ArcGIS.Core.Data.SpatialRelationship.Intersects;
             query.Filter = maskFilter;
             long pointsInMask = 0L;
-            using (ArcGIS.Core.Data.RowCursor maskCursor = query.OpenCursor(context.CancelTracker, ref pointsInMask))
+            using (ArcGIS.Core.Data.RowCursor maskCursor = query.OpenCursor(context.CancelTracker, out pointsInMask))
             {
                if (pointsInMask <= 0L)
                {
-                  throw StaticInstanceHolder322.Create(InterpolationMessages.NoFeatureFoundInTheMask);
+                  throw StaticInstanceHolder322.CreateException(InterpolationMessages.NoFeatureFoundInTheMask);
                }
                if (pointsInMask == 1L)
                {
-                  throw StaticInstanceHolder322.Create(InterpolationMessages.OneFeatureFoundInTheMask);
+                  throw StaticInstanceHolder322.CreateException(InterpolationMessages.OneFeatureFoundInTheMask);
                }
             }
-            coverage = RasterRowCoverage.Build(raster.GetGridInfo(), (ArcGIS.Core.Geometry.Polygon)maskShape, context.CancelTracker);
+            coverage = new RasterRowCoverage(raster).BuildRowSpans((ArcGIS.Core.Geometry.Polygon)maskShape, context.CancelTracker);
          }
          context.CancelTracker.ThrowIfCancellationRequested();
-         context.CancelTracker.SetMessage(string.Format(InterpolationMessages.InterpolatingDataset, this.Tool.DatasetName));
+         context.CancelTracker.SetMessage(string.Format(InterpolationMessages.InterpolatingDataset, ToolDatasetNameProvider.GetDatasetName(this.Tool)));
          SoldeVik.TelroDor.Enums.IDWAlgorithmType algorithm = this.Tool.Algorithm;
          bool allowInterpolation = algorithm == SoldeVik.TelroDor.Enums.IDWAlgorithmType.IDW_LINEAR_INTERPOLATE;
          bool allowApproximation = algorithm == SoldeVik.TelroDor.Enums.IDWAlgorithmType.IDW_LINEAR_APPROXIMATE | allowInterpolation;
@@ -229,11 +229,11 @@ namespace SoldeVik.TelroDor.Internal
          valueFilter.WhereClause = string.Concat(valueFieldName, string.Empty);
          query.Filter = valueFilter;
          long pointCount = 0L;
-         using (ArcGIS.Core.Data.RowCursor cursor = query.OpenCursor(context.CancelTracker, ref pointCount))
+         using (ArcGIS.Core.Data.RowCursor cursor = query.OpenCursor(context.CancelTracker, out pointCount))
          {
             if (pointCount < 2L)
             {
-               throw StaticInstanceHolder322.Create(InterpolationMessages.NotEnoughPoints);
+               throw StaticInstanceHolder322.CreateException(InterpolationMessages.NotEnoughPoints);
             }
             using (PointMeasureBuilder builder = new PointMeasureBuilder(new ProgressCallbackOptional(context.ContinueProcessing)))
             {
@@ -254,7 +254,7 @@ namespace SoldeVik.TelroDor.Internal
                      return !((ArcGIS.Core.Geometry.MapPoint)feature.GetShape()).IsEmpty;
                   })),
                   new System.Func<ArcGIS.Core.Data.Feature, System.ValueTuple<ArcGIS.Core.Geometry.MapPoint, double>>(context.ExtractPointValue));
-               builder.AddPoints(points);
+               builder.AddMeasuredPoints(points);
                context.CancelTracker.ThrowIfCancellationRequested();
                context.CancelTracker.SetPosition(0L);
                long totalCells = width * height;
@@ -294,7 +294,7 @@ namespace SoldeVik.TelroDor.Internal
                      {
                         context.CancelTracker.SetPosition((int)(100L * processedCells / totalCells));
                         context.CancelTracker.ThrowIfCancellationRequested();
-                        System.Collections.Generic.IReadOnlyList<System.Tuple<int, int>> rowSpans = coverage.Outlines[topRow + blockRows - 1 - row];
+                        System.Collections.Generic.IReadOnlyList<System.Tuple<int, int>> rowSpans = coverage.Spans[topRow + blockRows - 1 - row];
                         System.Collections.Generic.IEnumerator<System.Tuple<int, int>> spans = rowSpans == null ? null : System.Linq.Enumerable.TakeWhile<System.Tuple<int, int>>(
                            System.Linq.Enumerable.SkipWhile<System.Tuple<int, int>>(rowSpans, segment.SkipPredicate ?? (segment.SkipPredicate = new System.Func<System.Tuple<int, int>, bool>(segment.StartsBeforeRange))),
                            segment.TakePredicate ?? (segment.TakePredicate = new System.Func<System.Tuple<int, int>, bool>(segment.EndsWithinRange))).GetEnumerator();

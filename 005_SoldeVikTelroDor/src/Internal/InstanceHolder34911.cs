@@ -8,4 +8,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class InstanceHolder34911
 {
     public static double GetValue(Polygon polygon) => polygon.Length;
+
+    public static double GetLength(Polyline polyline) => polyline.Length;
 }

@@ -18,17 +18,17 @@ namespace SoldeVik.TelroDor.Internal
                 Geometry       inputGeometry,
                 ICancelTracker cancelTracker)
         {
-            if (inputGeometry is not Polyline polyline || SingletonHolder12212.dxro(polyline))
+            if (inputGeometry is not Polyline polyline || SingletonHolder12212.IsEmptyGeometry(polyline))
                 return System.Linq.Enumerable.Empty<Geometry>();
 
             for (int index = 1; index < segmentCount; index++)
             {
                 double distance = (double)index / segmentCount;
-                MapPoint point = SingletonHolder29012.dyeo(InstanceHolder26211.dtqk(), polyline, SegmentExtensionType.NoExtension, distance, AsRatioOrLength.AsLength);
+                MapPoint point = SingletonHolder29012.dyeo(InstanceHolder26211.dtqk(), polyline, SegmentExtensionType.NoExtension, distance, AsRatioOrLength.AsRatio);
                 polyline = (Polyline)SingletonHolder29112.dyeq(InstanceHolder26211.dtqk(), polyline, point, false, true, out bool _, out int _, out int _);
             }
 
-            return PolylineResampleHelper.faaw(polyline, InstanceHolder34911.dtxc(polyline) / segmentCount);
+            return SplitPolyline(polyline, InstanceHolder34911.GetLength(polyline) / segmentCount);
         }
     }
 }

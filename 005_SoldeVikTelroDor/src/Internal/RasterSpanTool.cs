@@ -27,7 +27,7 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
         var source = Tool.Extent;
         var spatialReference = Tool.CoordinateSystem;
 
-        var sourceExtent = GeoprocessingUtils.GetEnvelope(source, Tool.IsExtentEnabled, null, false);
+        var sourceExtent = source.GetExtent(Tool.IsExtentEnabled, null, false);
         if (sourceExtent == null || sourceExtent.IsEmpty) throw new CoreException(Res.ErrNoTarget);
         _targetExtent = sourceExtent;
         #endregion Validate input
@@ -38,7 +38,7 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
         var clipSource = Tool.FallbackExtent;
         if (clipSource != null)
         {
-            var clipExtent = GeoprocessingUtils.GetEnvelope(clipSource, Tool.IsFallbackEnabled, null, true);
+            var clipExtent = clipSource.GetExtent(Tool.IsFallbackEnabled, null, true);
             if (!SpatialReference.AreEqual(clipExtent.SpatialReference, spatialReference, false))
                 clipExtent = (Envelope)GeometryEngine.Instance.Project(clipExtent, spatialReference);
             if (clipExtent.IsEmpty)
@@ -61,7 +61,7 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
 
         #region Set Raster dimension
         var extent = _targetExtent is { IsEmpty: false } ? _targetExtent : sourceExtent;
-        var (columns, rows) = MathUtils.GetRasterSize(extent.Width, extent.Height, Tool.CellSize, int.MaxValue);
+        var (columns, rows) = StaticHolder2972.GetGridSize(extent.Width, extent.Height, Tool.CellSize, int.MaxValue);
         raster.SetDimensions(columns, rows);
         #endregion Set Raster dimension
 
@@ -93,14 +93,14 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
         {
             cancelTracker.SetMessage(Res.MsgSelectTargetFeatures2);
             var clipShape = GeometryExtensions5.Normalize<ArcGIS.Core.Geometry.Geometry>(
-                GeometryExtensions5.Combine<ArcGIS.Core.Geometry.Geometry>(clipSource.GetShapes(Tool.IsFallbackEnabled, null), true));
+                GeometryExtensions.QueryGeometry(clipSource, Tool.IsFallbackEnabled, null));
             if (!SpatialReference.AreEqual(clipSource.SpatialReference, spatialReference, false))
                 clipShape = GeometryEngine.Instance.Project(clipShape, spatialReference);
 
             if (Tool.Tolerance > 0d)
             {
                 var bufferQuery = new FeatureQuery { Source = clipSource, UseSelection = Tool.IsFallbackEnabled };
-                var buffered = RowCursorExtensions.EnumRows(bufferQuery.OpenCursor(cancelTracker, out _)).Select(feature =>
+                var buffered = bufferQuery.OpenCursor(cancelTracker, out _).AsFeatures().Select(feature =>
                 {
                     using (feature)
                     {
@@ -112,7 +112,7 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
                         return GeometryEngine.Instance.Buffer(shape, diagonal * Tool.Tolerance / 100d);
                     }
                 });
-                clipGeometry = buffered.MergeAll();
+                clipGeometry = GeometryEngine.Instance.Union(buffered);
                 if (!SpatialReference.AreEqual(clipSource.SpatialReference, spatialReference, false))
                     clipGeometry = GeometryEngine.Instance.Project(clipGeometry, spatialReference);
             }
@@ -125,7 +125,7 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
                 if (count <= 0L) throw new ArcInputException(Res.ErrEmptyExtent2Polygo);
             }
 
-            rowSpans = RasterRowCoverage.Build(raster.GetGridInfo(), (Polygon)clipShape, cancelTracker);
+            rowSpans = new RasterRowCoverage(raster).BuildRowSpans((Polygon)clipShape, cancelTracker);
         }
 
         cancelTracker.ThrowIfCancellationRequested();
@@ -136,13 +136,15 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
         }));
 
         cancelTracker.ThrowIfCancellationRequested();
-        query.Filter = (query.Filter ?? new QueryFilter()).WithWhereClause(valueField + "");
+        var valueFilter = query.Filter ?? new QueryFilter();
+        valueFilter.WhereClause = valueField + "";
+        query.Filter = valueFilter;
         using (var cursor = query.OpenCursor(cancelTracker, out var count))
         {
             if (count <= 0L) throw new ArcInputException(Res.ErrTargetMustNotBeEmpty);
 
             _ranges = new List<ValueRange>();
-            var lines = RowCursorExtensions.EnumRows(cursor).Select(feature =>
+            var lines = cursor.AsFeatures().Select(feature =>
             {
                 using (feature)
                 {
@@ -154,7 +156,7 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
 
                     line = GeometryExtensions5.Normalize<Polyline>(line);
                     if (clipGeometry != null)
-                        line = (Polyline)GeometryEngine.Instance.Intersection(line.Simplify(SimplifyType.Planar, true), clipGeometry);
+                        line = (Polyline)GeometryEngine.Instance.Intersection(GeometryEngine.Instance.SimplifyPolyline(line, SimplifyType.Planar, true), clipGeometry);
                     if (line.PointCount < 2) return null;
 
                     var begin = _ranges.Count > 0 ? _ranges[_ranges.Count - 1].End + 1 : 0;
@@ -203,7 +205,7 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
                 if (pixelBlock != null)
                 {
                     pixelBlock.SetPixelData(0, pixels);
-                    if (mask != null) pixelBlock.SetNoDataMask(0, mask.ToNoDataMask());
+                    if (mask != null) pixelBlock.SetNoDataMask(0, mask.Cast<bool>().ToArray());
                     raster.Write(0, blockTop, pixelBlock);
                 }
 
@@ -226,7 +228,7 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
 
             if (rowSpans != null)
             {
-                var spans = rowSpans.Rows[row];
+                var spans = rowSpans.Spans[row];
                 if (spans == null || spans.Count <= 0) continue;
 
                 foreach (var (first, last) in spans)
@@ -260,7 +262,7 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
         }
 
         pixelBlock!.SetPixelData(0, pixels);
-        if (mask != null) pixelBlock.SetNoDataMask(0, mask.ToNoDataMask());
+        if (mask != null) pixelBlock.SetNoDataMask(0, mask.Cast<bool>().ToArray());
         raster.Write(0, blockTop, pixelBlock);
         cancelTracker.SetPosition(100L);
         #endregion Build Raster
@@ -284,7 +286,9 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
 
         var points = neighbours.Select(ToPoint).ToList();
         var location = new Point2D { X = x, Y = y };
-        return (float)points.Interpolate(location);
+        return (float)SoldeVik.Algorithms.Core.InterpolationUtilities.InterpolateZByTriangle(
+            points.Select(point => new SoldeVik.Algorithms.Core.Point3D { X = point.X, Y = point.Y, Z = point.Z }).ToList(),
+            new SoldeVik.Algorithms.Core.Point2D { X = location.X, Y = location.Y });
     }
 
     private Point3D ToPoint(GeometryRecord<MapPoint2> record)

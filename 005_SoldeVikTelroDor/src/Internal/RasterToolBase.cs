@@ -33,7 +33,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public virtual async Task<RasterDataset> CreateDatasetAsync(ICancelTracker cancelTracker, IToolMessages messages)
         {
-            CancelTrackerCheck.Check(cancelTracker);
+            CancelTrackerCheck.ThrowIfCancelled(cancelTracker);
 
             //remove an existing output dataset first
             if (await DatasetExistsAsync(cancelTracker))
@@ -46,7 +46,7 @@ namespace SoldeVik.TelroDor.Internal
                 var raster = RasterLoader.Load(outputRaster);
                 ProcessRaster(raster, cancelTracker, messages);
                 RasterDisposer.Dispose(raster);
-                return DatasetNamer.GetName(outputRaster);
+                return DatasetNamer.drge(outputRaster);
             });
 
             await LayerPathConverter.ConvertAsync(datasetName);
@@ -61,38 +61,38 @@ namespace SoldeVik.TelroDor.Internal
 
             var opener = SupportedFileTypes.FirstOrDefault(o => SelfHolder1612.Matches(o, formatName));
             if (opener == null)
-                throw SingletonHolder2776.CreateException(StringResourceDecoder.Decrypt("", 62734), StringResourceDecoder.Decrypt("", 60701));
+                throw SingletonHolder2776.CreateArgumentException(StringResourceDecoder.Decrypt("", 62734), StringResourceDecoder.Decrypt("", 60701));
 
             var (datastore, _) = await DatastoreLookup.OpenAsync(opener, formatName);
 
-            return await QueuedTask.Run(() => DatasetUtilities.TryOpen<RasterDataset>(datastore, datasetName, out _));
+            return await QueuedTask.Run(() => datastore.TryOpenDataset<RasterDataset>(datasetName, out _));
         }
 
         protected virtual async Task ValidateInputAsync(ICancelTracker cancelTracker)
         {
-            InstanceHolder13512.Apply(cancelTracker, ToolRequestProvider.Get());
+            InstanceHolder13512.SetMessage(cancelTracker, ToolRequestProvider.Get());
 
-            var values = Slot153.MakeValues(ToolFormatProvider.GetFormat(Tool), ToolDatasetNameProvider.GetDatasetName(Tool));
+            var values = Slot153.Combine(ToolFormatProvider.GetFormat(Tool), ToolDatasetNameProvider.GetDatasetName(Tool));
             var result = await ToolRequestBuilder.Build(values, StringResourceDecoder.Decrypt("", 58411), null);
 
-            FieldResultHandler.Handle(result, GeoprocessingHelpers.ToolNames.DeleteDomainTool);
+            FieldResultHandler.ThrowIfFailed(result, GeoprocessingHelpers.ToolNames.DeleteDomainTool);
         }
 
         protected virtual async Task<RasterDataset> BuildRasterAsync(ICancelTracker cancelTracker, IToolMessages messages)
         {
-            InstanceHolder13512.Apply(cancelTracker, CancelTokenProvider.Get());
+            InstanceHolder13512.SetMessage(cancelTracker, CancelTokenProvider.Get());
 
             var formatName = ToolFormatProvider.GetFormat(Tool);
             var outputName = ToolDatasetNameProvider.GetDatasetName(Tool);
 
             var opener = SupportedFileTypes.FirstOrDefault(o => SelfHolder1612.Matches(o, formatName));
             if (opener == null)
-                throw SingletonHolder2776.CreateException(StringResourceDecoder.Decrypt("", 60900), StringResourceDecoder.Decrypt("", 62140));
+                throw SingletonHolder2776.CreateArgumentException(StringResourceDecoder.Decrypt("", 60900), StringResourceDecoder.Decrypt("", 62140));
 
             var (targetDatastore, _) = await DatastoreLookup.OpenAsync(opener, formatName);
 
-            var folderPath = SharedHolder331.GetFolder();
-            var datasetName = InstanceHolder4747.Format(Slot223.Get());
+            var folderPath = SharedHolder331.dcyd();
+            var datasetName = InstanceHolder4747.cuhw(System.IO.Path.GetFileName(Slot223.GetTempFileName()));
 
             var result = await GpToolArgsBuilder.ExecuteAsync(
                 folderPath,
@@ -105,11 +105,11 @@ namespace SoldeVik.TelroDor.Internal
                 null,
                 GPExecuteToolFlags.None);
 
-            FieldResultHandler.Handle(result, GeoprocessingHelpers.ToolNames.ReadDomainTool);
+            FieldResultHandler.ThrowIfFailed(result, GeoprocessingHelpers.ToolNames.ReadDomainTool);
 
             return await QueuedTask.Run(() =>
             {
-                var sourceDatastore = new FileSystemDatastore(new FileSystemConnectionPath(SingletonHolder0774.ToUri(folderPath), FileSystemDatastoreType.Raster));
+                var sourceDatastore = new FileSystemDatastore(new FileSystemConnectionPath(SingletonHolder0774.cnlt(folderPath), FileSystemDatastoreType.Raster));
                 var raster = RasterLoader.Load(sourceDatastore.OpenDataset<RasterDataset>(datasetName));
 
                 SetRasterProperties(raster, cancelTracker, messages);

@@ -135,7 +135,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			if (!(extent is null) && !extent.IsEmpty)
 			{
 				var gridSize = Math.Max(MinGridSize, 2);
-				cellSize = Math.Min(extent.Width, extent.Height) / gridSize;
+				cellSize = Math.Min(extent.XMax - extent.XMin, extent.YMax - extent.YMin) / gridSize;
 				cellSize = Math.Max(cellSize, cellSizeParameter.Minimum);
 				cellSize = Math.Min(cellSize, cellSizeParameter.Maximum);
 			}

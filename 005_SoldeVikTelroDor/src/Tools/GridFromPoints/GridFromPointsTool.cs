@@ -294,7 +294,7 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
             if (extent != null && !extent.IsEmpty)
             {
                 int divider = Math.Max(MinGridSize, 2);
-                cellSize = Math.Min(extent.Width, extent.Height) / divider;
+                cellSize = Math.Min(extent.XMax - extent.XMin, extent.YMax - extent.YMin) / divider;
                 cellSize = Math.Max(cellSize, cellSizeParameter.Minimum);
                 cellSize = Math.Min(cellSize, cellSizeParameter.Maximum);
             }

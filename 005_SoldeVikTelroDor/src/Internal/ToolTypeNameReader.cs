@@ -1,0 +1,10 @@
+
+namespace SoldeVik.TelroDor.Internal;
+
+/// <summary>
+/// The format name a raster tool's output is saved in.
+/// </summary>
+internal static class ToolTypeNameReader
+{
+    public static string Read(RasterDatasetInfo info) => info.Format;
+}
