@@ -8,4 +8,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class InstanceHolder05813
 {
     public static Unit GetAreaUnit(SpatialReference spatialReference) => spatialReference.IsProjected ? spatialReference.Unit : null;
+
+    public static Unit GetUnit(SpatialReference spatialReference) => spatialReference.Unit;
 }
