@@ -83,11 +83,12 @@ internal sealed class AlignmentCursorSource
                 SetValue(buffer, FieldIndexes.OffsetZ, near.Location?.Y);
                 SetValue(buffer, FieldIndexes.Angle, near.Angle);
                 SetValue(buffer, FieldIndexes.SenaryIndex, near.Side == LeftOrRightSide.RightSide ? 1 : 0);
-                if (writesLines && near.Location != null && near.TargetLocation != null)
+                if (writesLines)
                 {
                     FeatureClassDefinition definition = ((FeatureClass)Table).GetDefinition();
-                    buffer[definition.GetShapeField()] = PolylineBuilderEx.CreatePolyline(new[] { near.Location, near.TargetLocation }, aligner.SpatialReference)
-                        .ProjectTo(definition.GetSpatialReference());
+                    buffer[definition.GetShapeField()] = near.Location == null || near.TargetLocation == null ? null
+                        : PolylineBuilderEx.CreatePolyline(new[] { near.Location, near.TargetLocation }, aligner.SpatialReference)
+                            .ProjectTo(definition.GetSpatialReference());
                 }
 
                 insert.Insert(buffer);

@@ -133,6 +133,8 @@ namespace SoldeVik.TelroDor.Internal
 				{
 					FieldDefaults.CopyFieldValues (r, fieldMap);
 
+					r.Store ();
+
 					return;
 				}
 
@@ -161,6 +163,8 @@ namespace SoldeVik.TelroDor.Internal
 
 				if (options.AddDistanceAlong)
 					WriteValue (r, fieldMap.ShapeField, nearest.Offset);
+
+				r.Store ();
 			}
 
 			/// <summary>
