@@ -93,8 +93,14 @@ namespace ArcGIS.Desktop.Core {
 			}
 		}
 
-		// Editing is on in a project unless the host turns it off (nothing here does).
+		// Editing is on in a project unless turned off.
 		public bool IsEditingEnabled { get; internal set; } = true;
+
+		// Turns editing on or off; true when done.
+		public Task<bool> SetIsEditingEnabledAsync(bool enable) {
+			IsEditingEnabled = enable;
+			return Task.FromResult(true);
+		}
 
 		public Task<bool> SaveEditsAsync() {
 			HasEdits = false;
