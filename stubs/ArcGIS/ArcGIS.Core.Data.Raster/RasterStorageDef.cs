@@ -1,6 +1,10 @@
 // Stand-in for the GIS host's SDK: how a raster saved as a dataset is stored (tiling, compression, pyramids): the stand-in writes no
-// raster file, so there is nothing to set yet.
+// raster file, so the settings are only held.
 namespace ArcGIS.Core.Data.Raster {
 	public class RasterStorageDef {
+		// The pyramid level asked for (held; no pyramids are built).
+		public int PyramidLevel { get; private set; } = -1;
+
+		public void SetPyramidLevel(int level) => PyramidLevel = level;
 	}
 }
