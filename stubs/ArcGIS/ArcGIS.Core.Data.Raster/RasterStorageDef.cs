@@ -3,8 +3,8 @@
 namespace ArcGIS.Core.Data.Raster {
 	public class RasterStorageDef {
 		// The pyramid level asked for (held; no pyramids are built).
-		public int PyramidLevel { get; private set; } = -1;
+		private int _pyramidLevel = -1;
 
-		public void SetPyramidLevel(int level) => PyramidLevel = level;
+		public void SetPyramidLevel(int level) => _pyramidLevel = level;
 	}
 }
