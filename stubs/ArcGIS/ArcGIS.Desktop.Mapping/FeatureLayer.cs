@@ -4,7 +4,9 @@ using ArcGIS.Core.Data;
 
 namespace ArcGIS.Desktop.Mapping {
 	public class FeatureLayer : BasicFeatureLayer {
+		// A new feature layer has one label class, as the host gives it.
 		public FeatureLayer(FeatureClass featureClass = null) : base(featureClass) {
+			_labelClasses.Add(new LabelClass { Name = "Default", Visibility = true });
 		}
 
 		public FeatureClass GetFeatureClass() => (FeatureClass)GetTable();
@@ -24,7 +26,7 @@ namespace ArcGIS.Desktop.Mapping {
 
 		private readonly System.Collections.ObjectModel.ObservableCollection<LabelClass> _labelClasses = new System.Collections.ObjectModel.ObservableCollection<LabelClass>();
 
-		// Its label classes (none until added).
+		// Its label classes (the first one it was made with, then those added).
 		private System.Collections.ObjectModel.ReadOnlyObservableCollection<LabelClass> _readOnlyLabelClasses;
 
 		public System.Collections.ObjectModel.ReadOnlyObservableCollection<LabelClass> LabelClasses =>

@@ -20,6 +20,17 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public string Name { get; set; }
 
+		private ArcGIS.Core.CIM.CIMMap _definition;
+
+		// Its definition, one held per map (what is set on it is kept), naming it and its layers' and tables' URIs as they stand.
+		public ArcGIS.Core.CIM.CIMMap GetDefinition() {
+			_definition ??= new ArcGIS.Core.CIM.CIMMap();
+			_definition.Name = Name;
+			_definition.Layers = Layers.Select(layer => layer.URI).ToArray();
+			_definition.StandaloneTables = Tables.Select(table => table.URI).ToArray();
+			return _definition;
+		}
+
 		public ObservableCollection<Layer> Layers { get; } = new ObservableCollection<Layer>();
 
 		IReadOnlyList<Layer> ILayerContainer.Layers => Layers;
