@@ -85,7 +85,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             await Task.Yield();
             if (param.Name == ParameterNames.OutputFeatures)
             {
-                if (!await Parameters[ParameterNames.Buffer].ValidateNonNegativeValueAsync(param))
+                if (((LinearUnitParameter)Parameters[ParameterNames.Buffer]).Value < 0d)
                 {
                     result.AddError(ValidationStrings.BufferDistanceNoNegativeValues, ErrorSeverity.High);
                 }
@@ -100,7 +100,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             var inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
             IDataSource dataSource = inputDataSourceParameter.FirstEntry;
 
-            bool flag = (options != null && options.Enabled) || inputDataSourceParameter.IsBackingStore();
+            bool flag = (options != null && options.Enabled) || inputDataSourceParameter.UseSelection;
             if (flag)
             {
                 flag = await inputDataSourceParameter.HasSelection.GetValueAsync();
@@ -115,7 +115,6 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
                 ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             }, TaskCreationOptions.None);
 
-            string workspaceFactoryProgID = outputFeatureClassParameter.GetWorkspaceFactoryProgID();
             string workspacePath = outputFeatureClassParameter.Workspace;
             string outFeaturesName = outputFeatureClassParameter.DatasetName;
 
@@ -138,7 +137,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             convexHullOptions.WorkspacePath = workspacePath;
             convexHullOptions.Name = outFeaturesName;
             convexHullOptions.GroupFieldNames = strs;
-            convexHullOptions.Distance = FormatLinearUnit(bufferValue, bufferUnits, sr);
+            convexHullOptions.Distance = sr == null ? bufferValue : UnitConverter.ConvertUnitToSpatialReference(bufferValue, UnitCatalog.ToUnit(bufferUnits), sr);
 
             await new GeometryEditTask(convexHullOptions).ExecuteAsync(trackCancel);
         }
