@@ -225,6 +225,8 @@ namespace SoldeVik.TelroDor.Internal
         public abstract void Accumulate(Row row);
         public int SourceIndex => _sourceIndex;
         public int TargetIndex => _targetIndex;
+        /// <summary>The object id of the source row whose field value the accumulator takes (related rows).</summary>
+        public int SourceId { get; set; }
         public object Value { get; protected set; }
 
         protected FieldAccumulator(int sourceIndex, int targetIndex)

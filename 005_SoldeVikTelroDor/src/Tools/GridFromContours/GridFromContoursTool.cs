@@ -363,14 +363,13 @@ namespace SoldeVik.TelroDor.Tools.GridFromContours
 			{
 				if (outputRasterDataset != null)
 				{
-					ParameterStatistics.SetOutputDatastoreType(outputRasterType, Name);
+					ParameterStatistics.SetOutputGridType(outputRasterType, Name);
+					ParameterStatistics.SetOutputRasterSize(outputRasterDataset, Name);
 				}
 				else
 				{
 					StatisticsManager.SetValue(Name, StatisticsPropertyType.OutputDataType, "FLOAT");
 				}
-
-				ParameterStatistics.SetOutputDatastoreType(outputRasterDataset, Name);
 			});
 		}
 	}

@@ -231,14 +231,13 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
             await QueuedTask.Run(() => {
                 if (outputRasterDataset != null)
                 {
-                    ParameterStatistics.SetOutputDatastoreType(outputRasterType, Name);
+                    ParameterStatistics.SetOutputGridType(outputRasterType, Name);
+                    ParameterStatistics.SetOutputRasterSize(outputRasterDataset, Name);
                 }
                 else
                 {
                     StatisticsManager.SetValue(Name, StatisticsPropertyType.OutputDataType, "Unknown");
                 }
-
-                ParameterStatistics.SetOutputDatastoreType(outputRasterDataset, Name);
             });
         }
 
