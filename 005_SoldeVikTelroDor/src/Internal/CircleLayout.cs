@@ -17,7 +17,7 @@ namespace SoldeVik.TelroDor.Internal
             i = 0;
             foreach (var point in points)
             {
-                point.Coordinate = new PointD
+                point.Point = new PointD
                 {
                     X = cen.X + cenX * Math.Cos(degInc * i),
                     Y = cen.Y + cenX * Math.Sin(degInc * i)

@@ -102,7 +102,7 @@ internal abstract class DataLoaderBase<T>
 
     protected virtual Task PrepareOutputAsync(string path)
     {
-        return GeometryKind.HasValue ? MapHelpers.AddLayerAsync(path, null) : path.AddTableToMapAsync();
+        return GeometryKind.HasValue ? MapHelpers.AddLayerAsync(path, null) : LayerSourceHelpers.AddStandaloneTableAsync(path);
     }
 
     protected virtual bool CanExecute(ICancelTracker cancellable)
@@ -123,7 +123,7 @@ internal abstract class DataLoaderBase<T>
         GeoprocessingHelpers.LogResult(result, GeoprocessingHelpers.ToolNames.DissolveTool);
         if (!result.IsFailed) return;
         if (!result.Messages.Any(m => m.Type == GPMessageType.Warning && m.ErrorCode == 110)) return;
-        if (await Source.Path.IsGeodatabaseAsync()) return;
+        if (await DatasetUtilities.IsDatastorePathAsync(Source.Path)) return;
         if (!Directory.Exists(Source.Path)) return;
 
         string extension = Path.GetExtension(Source.Name);
@@ -148,17 +148,17 @@ internal abstract class DataLoaderBase<T>
     protected async Task AddOutputFieldAsync(string fieldName, DataSource inputDataset, List<int> objectIds)
     {
         if (String.IsNullOrEmpty(fieldName)) return;
-        IFieldDefinition? sourceField = inputDataset.GetIdField();
+        IFieldDefinition? sourceField = inputDataset.FindOidField();
         if (sourceField is null) return;
 
         FieldDescriptor field = new();
         field.Name = fieldName;
         field.Alias = fieldName;
-        field.DataType = sourceField.DataType;
-        field.IsBigInteger = sourceField.IsBigInteger;
+        field.Type = sourceField.FieldType;
+        field.IsHighPrecision = sourceField.Length > 4;
         if (await AddField(DatasetName!, Table!, field))
         {
-            objectIds.WriteValues(inputDataset.GetFieldValues(sourceField.Name));
+            objectIds.Add(inputDataset.FindField(sourceField.Name));
         }
     }
 
@@ -184,15 +184,15 @@ internal abstract class DataLoaderBase<T>
 
     protected internal static async Task<bool> AddField(string path, Table table, FieldDescriptor field)
     {
-        FieldType fieldType = field.DataType.ToFieldType();
+        FieldType fieldType = field.Type.ToArcGisFieldType();
         if (fieldType == FieldType.OID)
         {
-            fieldType = field.IsBigInteger ? FieldType.BigInteger : FieldType.Integer;
+            fieldType = field.IsHighPrecision ? FieldType.BigInteger : FieldType.Integer;
         }
         else if (fieldType == FieldType.GlobalID) fieldType = FieldType.String;
 
         IReadOnlyList<Field> fields = table.GetDefinition().GetFields();
-        string fieldName = FieldNames.GetUniqueName(field.Name, fieldType, fields, path);
+        string fieldName = LayerSourceHelpers.GetValidFieldName(field.Name, fieldType, fields, path);
 
         IGPResult r = await GeoprocessingHelpers.AddField(path, fieldName, fieldType, field.Precision, field.Scale, field.Length, field.Alias, field.IsNullable, false, String.Empty, default);
         GeoprocessingHelpers.LogResult(r, GeoprocessingHelpers.ToolNames.AddField);

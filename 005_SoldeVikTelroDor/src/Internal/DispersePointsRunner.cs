@@ -6,6 +6,8 @@ using ArcGIS.Core.Data;
 using ArcGIS.Core.Geometry;
 
 using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Logging;
+using SoldeVik.TelroDor.Properties;
 
 namespace SoldeVik.TelroDor.Internal
 {
@@ -20,20 +22,20 @@ namespace SoldeVik.TelroDor.Internal
       long rowCount = 0;
 
       // First use a grid based approximate neighbour algorithm to help group points into merge chunks
-      FeatureSource inputSource = Source.InputSource;
-      IReadOnlyDictionary<DispersePointsParameter, string> localParamFields = Source.FieldMap;
+      FeatureSource inputSource = Source.FeatureSource;
+      IReadOnlyDictionary<DispersePointsParameter, string> localParamFields = Source.Parameters;
 
-      bool keepLinks = Source.KeepLinks;
-      double searchRadius = Source.SearchRadius.ToMapUnits();
+      bool keepLinks = Source.CreateOutput;
+      double searchRadius = Source.Layer.Value;
       double searchRadius2 = searchRadius * searchRadius;
-      double randomness = Source.Randomness;
+      double randomness = Source.MinimumSpacing;
       DispersePointsPattern pattern = Source.Pattern;
       int i = 0;
 
-      bool _modifyM = inputSource.HasM;
-      bool _modifyZ = inputSource.HasZ;
+      bool _modifyM = inputSource.HasMeasures();
+      bool _modifyZ = inputSource.GetHasZ();
 
-      cancelTracker?.KeepAlive();
+      cancelTracker?.ThrowIfCancellationRequested();
 
       List<PointKey> points = [];
       // Grid cell size: the next power of 2 above the search radius
@@ -46,12 +48,12 @@ namespace SoldeVik.TelroDor.Internal
 
       Dictionary<GridCell, List<PointKey>> grid = [];
       FeatureQuery query = new FeatureQuery();
-      query.Source = Source.InputSource;
-      query.Filter = Source.Filter;
+      query.Source = Source.FeatureSource;
+      query.UseSelection = Source.UseSelection;
       cancelTracker.SetMessage(string.Format(Resources.DispersePoints_ReadingPoints));
-      using (RowCursor rowCursor = QueryHelper.GetFeatures(query, cancelTracker, ref FeatureCount))
+      using (RowCursor rowCursor = CursorFactory.Open(query, cancelTracker, out FeatureCount))
       {
-        using (IEnumerator<Feature> feats = rowCursor.Enumerate().GetEnumerator())
+        using (IEnumerator<Feature> feats = rowCursor.AsFeatures().GetEnumerator())
         {
           while (feats.MoveNext())
           {
@@ -86,7 +88,7 @@ namespace SoldeVik.TelroDor.Internal
               {
                 Index = (int)feature.GetObjectID(),
                 Sequence = 0,
-                Location = new() { X = x, Y = y }
+                Point = new() { X = x, Y = y }
               };
               p.Add(data);
               points.Add(data);
@@ -109,7 +111,7 @@ namespace SoldeVik.TelroDor.Internal
 
         foreach (PointKey o in FindNeighbours(grid, data, size))
         {
-          double d = SquaredDistance(data.Location.X, data.Location.Y, o.Location.X, o.Location.Y);
+          double d = SquaredDistance(data.Point.X, data.Point.Y, o.Point.X, o.Point.Y);
           if (d <= searchRadius2)
           {
             // Points are close
@@ -174,19 +176,19 @@ namespace SoldeVik.TelroDor.Internal
       // Several methods of dispersing exist...
       LayoutAlgorithm spiralPattern = pattern switch
       {
-        DispersePointsPattern.EXPANDED => new DispersePointsPatternExpanded(),
-        DispersePointsPattern.RANDOM => new DispersePointsPatternRandom(),
-        DispersePointsPattern.RING => new DispersePointsPatternRing(),
+        DispersePointsPattern.EXPANDED => new RandomCircleLayout(),
+        DispersePointsPattern.RANDOM => new MinDistanceLayout(),
+        DispersePointsPattern.RING => new CircleLayout(),
         _ => null
       };
       foreach (int group in ringGroups)
       {
-        spiralPattern.Disperse(points.Where(d => d.Sequence == group), randomness, searchRadius);
+        spiralPattern.ApplyLayout(points.Where(d => d.Sequence == group), randomness, searchRadius);
       }
 
-      using (RowCursor rowCursor = QueryHelper.GetFeatures(query, cancelTracker, ref rowCount))
+      using (RowCursor rowCursor = CursorFactory.Open(query, cancelTracker, out rowCount))
       {
-        cancelTracker.SetProgress(0L, FeatureCount, 1L);
+        cancelTracker.InitCancelTracker(0L, FeatureCount, 1L);
         cancelTracker.SetMessage(string.Format(Resources.DispersePoints_ApplyingChanges));
         using RowBuffer bufferPoints = InputClass.CreateRowBuffer();
         IReadOnlyList<Field> fields = bufferPoints.GetFields();
@@ -201,11 +203,11 @@ namespace SoldeVik.TelroDor.Internal
           lineFCDispersedOid = OutputClass.FindField(StringResourceDecoder.Decrypt("", 59615));
         }
         int bpCoord = InputClass.FindField(InputClass.GetShapeFieldName());
-        using IEnumerator<Feature> feats = rowCursor.Enumerate().GetEnumerator();
+        using IEnumerator<Feature> feats = rowCursor.AsFeatures().GetEnumerator();
         while (feats.MoveNext())
         {
           using Feature feature = feats.Current;
-          cancelTracker.KeepAlive();
+          cancelTracker.ThrowIfCancellationRequested();
           if (feature.GetShape() is not MapPoint inputPoint || inputPoint.IsEmpty)
           {
             continue;
@@ -220,8 +222,8 @@ namespace SoldeVik.TelroDor.Internal
             {
               MapPointBuilderEx pb1 = new(inputPoint.SpatialReference)
               {
-                X = data.Location.X,
-                Y = data.Location.Y
+                X = data.Point.X,
+                Y = data.Point.Y
               };
               if (_modifyZ)
               {
@@ -253,7 +255,7 @@ namespace SoldeVik.TelroDor.Internal
             // Update spatial field for OUTPUT points
             bufferPoints[bpCoord] = geometry;
             // Set attributes for point
-            bufferPoints.PopulateOutputRow(CopyFieldIndexes, feature, fields);
+            AttributeCopier.Copy(bufferPoints, CopyFieldIndexes, feature, fields);
 
             // Update any fields in OUTPUT points from user parameters
             if (localParamFields.ContainsKey(DispersePointsParameter.FID))
@@ -288,7 +290,7 @@ namespace SoldeVik.TelroDor.Internal
           }
           catch (Exception ex)
           {
-            Logger.LogError(ex);
+            Logger.Error(ex);
             continue;
           }
         }
@@ -304,8 +306,8 @@ namespace SoldeVik.TelroDor.Internal
       List<PointKey> results = [];
       GridCell cell = new()
       {
-        Column = (int)point.Location.X >> size,
-        Row = (int)point.Location.Y >> size
+        Column = (int)point.Point.X >> size,
+        Row = (int)point.Point.Y >> size
       };
 
       // By itself

@@ -2,6 +2,7 @@ using ArcGIS.Core.Data;
 using ArcGIS.Core.Geometry;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Tools.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,30 +24,30 @@ namespace SoldeVik.TelroDor.Internal
 			var p = (DispersePointsSettings)this.Source;
 			FeatureSource featureSource = p.FeatureSource;
 			var parameters = p.Parameters;
-			var useSelection = p.UseSelection;
-			var d = AreaCalculator.ToMapUnits(p.Layer);
+			var useSelection = p.CreateOutput;
+			var d = AreaCalculator.GetValue(p.Layer);
 			var spacing = p.MinimumSpacing;
 			var iterator = 0;
-			var hasZ = featureSource.HasZ;
-			var hasM = featureSource.HasM;
-			var subFields = featureSource.ObjectIdFieldName;
+			var hasZ = featureSource.GetHasZ();
+			var hasM = featureSource.HasMeasures();
+			var subFields = featureSource.GetOidFieldName();
 			var dispersed = false;
 
 			if (cancelTracker != null)
 			{
-				CancelTrackerCheck.ThrowIfCanceled(cancelTracker);
+				CancelTrackerCheck.ThrowIfCancelled(cancelTracker);
 			}
 
 			FeatureQuery query = QueryContextFactory.Create();
-			QueryFilterBinder.Bind(query, p.FeatureSource);
-			QueryFieldsBinder.Bind(query, p.QueryFields);
-			using (RowCursor searchCursor = CursorFactory.Open(query, cancelTracker, ref FeatureCount))
+			QueryFilterBinder.SetSource(query, p.FeatureSource);
+			query.UseSelection = p.UseSelection;
+			using (RowCursor searchCursor = CursorFactory.Open(query, cancelTracker, out FeatureCount))
 			{
-				cancelTracker.InitializeProgress(0L, FeatureCount, 1L);
-				cancelTracker.SetProgressMessage(string.Format(Properties.Resources.ExecutingProgressorInitialize));
+				cancelTracker.InitCancelTracker(0L, FeatureCount, 1L);
+				cancelTracker.SetMessage(string.Format(Properties.Resources.ExecutingProgressorInitialize));
 
 				this.points = new PointD[FeatureCount];
-				using (RowBuffer pointsBuffer = RowBufferFactory.Create(OutputFeatureClass))
+				using (RowBuffer pointsBuffer = RowBufferFactory.Create(InputClass))
 				{
 					IReadOnlyList<Field> pointsFields = pointsBuffer.GetFields();
 					RowBuffer linesBuffer = null;
@@ -56,22 +57,22 @@ namespace SoldeVik.TelroDor.Internal
 
 					if (useSelection)
 					{
-						linesBuffer = RowBufferFactory.Create(OutputLineFeatureClass);
+						linesBuffer = RowBufferFactory.Create(OutputClass);
 						linesBuffer.GetFields();
-						lineShapeIndex = FieldIndexFinder.Find(OutputLineFeatureClass, TableNameResolver.GetShapeFieldName(OutputLineFeatureClass));
-						lineSourceIdIndex = FieldIndexFinder.Find(OutputLineFeatureClass, StringResourceDecoder.Decrypt("", 62072));
-						linePointIdIndex = FieldIndexFinder.Find(OutputLineFeatureClass, StringResourceDecoder.Decrypt("", 60788));
+						lineShapeIndex = FieldIndexFinder.FindField(OutputClass, OutputClass.GetShapeFieldName());
+						lineSourceIdIndex = FieldIndexFinder.FindField(OutputClass, StringResourceDecoder.Decrypt("", 62072));
+						linePointIdIndex = FieldIndexFinder.FindField(OutputClass, StringResourceDecoder.Decrypt("", 60788));
 					}
 
-					var shapeIndex = FieldIndexFinder.Find(OutputFeatureClass, TableNameResolver.GetShapeFieldName(OutputFeatureClass));
+					var shapeIndex = FieldIndexFinder.FindField(InputClass, InputClass.GetShapeFieldName());
 					using (IEnumerator<Feature> rowCursor = searchCursor.AsFeatures().GetEnumerator())
 					{
 						while (rowCursor.MoveNext())
 						{
 							using (Feature inputRow = rowCursor.Current)
 							{
-								CancelTrackerCheck.ThrowIfCanceled(cancelTracker);
-								var inputShape = inputRow.GetShape<MapPoint>();
+								CancelTrackerCheck.ThrowIfCancelled(cancelTracker);
+								var inputShape = inputRow.GetShape() as MapPoint;
 								if (inputShape.IsEmpty)
 								{
 									iterator++;
@@ -84,17 +85,17 @@ namespace SoldeVik.TelroDor.Internal
 									Geometry spatialFilterGeometry = (d > 0.0) ? GeometryEngine.Instance.Buffer(inputShape, d) : inputShape;
 									var spatialFilter = new SpatialQueryFilter() { FilterGeometry = spatialFilterGeometry, SpatialRelationship = SpatialRelationship.Intersects, SubFields = subFields };
 									var existingPointCount = 0;
-									FeatureLayer inputLayer = featureSource.Layer;
-									FeatureClass inputTable = featureSource.FeatureClass;
+									FeatureLayer inputLayer = featureSource.FeatureLayer;
+									FeatureClass inputTable = featureSource.FeatureClassItem;
 									if (inputLayer != null)
 									{
-										existingPointCount = inputLayer.SearchFeatures(spatialFilter, false, false).Take(2).Count();
+										existingPointCount = inputLayer.GetFeatures(spatialFilter, false, false).Take(2).Count();
 									}
 									else
 									{
 										if (inputTable != null)
 										{
-											existingPointCount = inputTable.Search(spatialFilter, true).AsRows().Take(2).Count();
+											existingPointCount = inputTable.Search(spatialFilter, true).AsEnumerable().Take(2).Count();
 										}
 									}
 
@@ -139,34 +140,34 @@ namespace SoldeVik.TelroDor.Internal
 
 									if (parameters.ContainsKey(DispersePointsParameter.FID))
 									{
-										var oidIndex = FieldIndexFinder.Find(OutputFeatureClass, FidFieldName);
+										var oidIndex = FieldIndexFinder.FindField(InputClass, OidFieldName);
 										pointsBuffer[oidIndex] = inputRow.GetObjectID();
 									}
 
 									if (parameters.ContainsKey(DispersePointsParameter.POINT_X))
 									{
-										var pointXIndex = FieldIndexFinder.Find(OutputFeatureClass, PointXFieldName);
+										var pointXIndex = FieldIndexFinder.FindField(InputClass, XFieldName);
 										pointsBuffer[pointXIndex] = inputShape.X;
 									}
 
 									if (parameters.ContainsKey(DispersePointsParameter.POINT_Y))
 									{
-										var pointYIndex = FieldIndexFinder.Find(OutputFeatureClass, PointYFieldName);
+										var pointYIndex = FieldIndexFinder.FindField(InputClass, YFieldName);
 										pointsBuffer[pointYIndex] = inputShape.Y;
 									}
 
-									Feature outputFeature = RowStore.Insert(OutputFeatureClass, pointsBuffer);
+									Feature outputFeature = InputClass.CreateRow(pointsBuffer);
 
 									if (useSelection & dispersed)
 									{
 										linesBuffer[lineShapeIndex] = pathLine;
 										linesBuffer[lineSourceIdIndex] = inputRow.GetObjectID();
 										linesBuffer[linePointIdIndex] = outputFeature.GetObjectID();
-										RowStore.Insert(OutputLineFeatureClass, linesBuffer);
+										OutputClass.CreateRow(linesBuffer);
 									}
 
 									iterator++;
-									ReportProgress(cancelTracker);
+									AdvanceProgress(cancelTracker);
 								}
 								catch (Exception ex)
 								{
@@ -202,7 +203,7 @@ namespace SoldeVik.TelroDor.Internal
 				int i;
 				for (i = 0; i < numberOfExistingPoints; i++)
 				{
-					if (DistanceSquared(x, y, this.points[i].X, this.points[i].Y) < bufferSquared)
+					if (SquaredDistance(x, y, this.points[i].X, this.points[i].Y) < bufferSquared)
 					{
 						break;
 					}

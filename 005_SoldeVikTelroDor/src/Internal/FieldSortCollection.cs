@@ -63,7 +63,7 @@ internal class FieldSortCollection
                 continue;
             }
 
-            IFieldDefinition field = dataSource.FindField(fieldName);
+            IFieldDefinition field = dataSource.GetField(fieldName);
             if (field == null || !IsFieldSortable(field))
             {
                 continue;
@@ -74,7 +74,7 @@ internal class FieldSortCollection
                 SpatialSortSpecification spatialSpecification = new SpatialSortSpecification();
                 spatialSpecification.FieldName = fieldName;
                 spatialSpecification.SortOrder = sortOrder;
-                spatialSpecification.SpatialSortOrder = spatialSortOrder;
+                spatialSpecification.SortMethod = spatialSortOrder;
                 _specifications.Add(spatialSpecification);
             }
             else
@@ -132,7 +132,7 @@ internal class FieldSortCollection
                 return SpatialSortOrder.NONE;
             }
 
-            return specification.SpatialSortOrder;
+            return specification.SortMethod;
         }
         set
         {
@@ -144,7 +144,7 @@ internal class FieldSortCollection
             SpatialSortSpecification specification = _specifications.OfType<SpatialSortSpecification>().FirstOrDefault();
             if (specification != null)
             {
-                specification.SpatialSortOrder = value;
+                specification.SortMethod = value;
             }
         }
     }

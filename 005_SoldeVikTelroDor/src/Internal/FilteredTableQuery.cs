@@ -4,12 +4,16 @@ using System.Linq;
 using ArcGIS.Core.Data;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Enums;
+using SoldeVik.TelroDor.Properties;
 using SortOrder = SoldeVik.TelroDor.Enums.SortOrder;
 
 namespace SoldeVik.TelroDor.Internal;
 
 internal sealed class FilteredTableQuery : FeatureQuery {
 	private bool isEnabled;
+
+	// Whether the rows are read in the table's own order (switched off once the sorted rows' ids are collected).
+	private bool UseDefaultOrder = true;
 
 	private IList<SortSpecification> sortedItems;
 
@@ -111,14 +115,14 @@ internal sealed class FilteredTableQuery : FeatureQuery {
 	private bool IsInvalidSort(SortSpecification item)
 	{
 		bool num = string.IsNullOrEmpty(item.FieldName);
-		bool num2 = !Enum.IsDefined(typeof(SortOrder), item.Order);
+		bool num2 = !Enum.IsDefined(typeof(SortOrder), item.SortOrder);
 		return num | num2;
 	}
 
 	private bool IsInvalidSpatialSort(SpatialSortSpecification item)
 	{
-		bool num = !Enum.IsDefined(typeof(SpatialSortOrder), item.SpatialOrder);
-		bool num2 = item.SpatialOrder != SpatialSortOrder.None;
+		bool num = !Enum.IsDefined(typeof(SpatialSortOrder), item.SortMethod);
+		bool num2 = item.SortMethod != SpatialSortOrder.NONE;
 		return num || !num2;
 	}
 
@@ -192,16 +196,16 @@ internal sealed class FilteredTableQuery : FeatureQuery {
 	{
 		DataSource source = Source;
 		List<SortDescription> list2 = new List<SortDescription>();
-		List<Field> list = source.GetFields();
+		List<Field> list = source.GetDatasetFields();
 		foreach (SortSpecification current in FilteredItems)
 		{
-			int num = source.FindField(current.FieldName);
+			int num = list.FindIndex(f => string.Equals(f.Name, current.FieldName, StringComparison.OrdinalIgnoreCase));
 			if (num < 0)
 			{
 				continue;
 			}
 			SortDescription item = new SortDescription(list[num]);
-			item.SortOrder = ConvertSortOrder(current.Order);
+			item.SortOrder = ConvertSortOrder(current.SortOrder);
 			list2.Add(item);
 		}
 		TableSortDescription result = new TableSortDescription(list2);
@@ -219,6 +223,6 @@ internal sealed class FilteredTableQuery : FeatureQuery {
 		{
 			return ArcGIS.Core.Data.SortOrder.Descending;
 		}
-		throw EnumArgumentFactory.Create("CTCkG0u24Z", (int)order, typeof(SortOrder));
+		throw EnumArgumentFactory.cvqe("CTCkG0u24Z", (int)order, typeof(SortOrder));
 	}
 }

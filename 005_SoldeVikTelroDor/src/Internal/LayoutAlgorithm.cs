@@ -11,8 +11,8 @@ namespace SoldeVik.TelroDor.Internal
         protected static PointD ComputeCentroid(IEnumerable<PointKey> points)
         {
             int count = points.Count();
-            double sumX = points.Sum(p => p.Coordinate.X);
-            double sumY = points.Sum(p => p.Coordinate.Y);
+            double sumX = points.Sum(p => p.Point.X);
+            double sumY = points.Sum(p => p.Point.Y);
             PointD cen = default;
             cen.X = sumX / count;
             cen.Y = sumY / count;

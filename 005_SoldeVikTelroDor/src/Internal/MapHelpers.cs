@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
 
@@ -25,4 +27,23 @@ internal static class MapHelpers
     /// Tells whether the view's map holds a layer.
     /// </summary>
     public static bool HasLayers(MapView view) => view?.Map != null && view.Map.GetLayersAsFlattenedList().Any();
+
+    /// <summary>
+    /// Tells whether a layer of the active map shows the feature class (a feature class at its path).
+    /// </summary>
+    public static bool IsLayerInMap(FeatureClass featureClass) => featureClass != null && FindLayers(featureClass.GetPath()).Any();
+
+    /// <summary>
+    /// Removes the layers of the active map whose data source is the dataset at the path.
+    /// </summary>
+    public static Task RemoveLayersAsync(string path) => QueuedTask.Run(() =>
+    {
+        if (!string.IsNullOrEmpty(path))
+            MapView.Active?.Map?.RemoveLayers(FindLayers(new Uri(path, UriKind.RelativeOrAbsolute)).ToList());
+    });
+
+    private static IEnumerable<Layer> FindLayers(Uri path) =>
+        MapView.Active?.Map == null
+            ? Enumerable.Empty<Layer>()
+            : MapView.Active.Map.GetLayersAsFlattenedList().OfType<FeatureLayer>().Where(layer => layer.GetFeatureClass()?.GetPath() == path);
 }

@@ -44,9 +44,9 @@ namespace SoldeVik.TelroDor.Internal
                     }
                 }
                 point1[index].X = x;
-                point.Coordinate.X = x;
+                point.Point.X = x;
                 point1[index].Y = y;
-                point.Coordinate.Y = y;
+                point.Point.Y = y;
                 index++;
             }
         }

@@ -69,17 +69,17 @@ namespace SoldeVik.TelroDor.Internal
             internal IEnvelope ComputeEnvelope()
             {
                 Envelope first = ProjectedA != null
-                    ? InstanceHolder37411.GetExtent(ProjectedA, DataSourceChecker.GetSelectionFilter(InputA), null, false)
+                    ? InstanceHolder37411.GetExtent(ProjectedA, DataSourceChecker.HasSelection(InputA), null, false)
                     : null;
                 if (first == null)
                     return null;
                 Envelope second = ProjectedB != null
-                    ? InstanceHolder37411.GetExtent(ProjectedB, DataSourceChecker.GetSelectionFilter(InputB), null, false)
+                    ? InstanceHolder37411.GetExtent(ProjectedB, DataSourceChecker.HasSelection(InputB), null, false)
                     : null;
                 if (second == null)
-                    return EnvelopeJsonSerializer.ToEnvelope(first);
+                    return EnvelopeJsonSerializer.FromEnvelope(first);
 
-                return EnvelopeJsonSerializer.ToEnvelope(GeometryOperations.Union(first, second));
+                return EnvelopeJsonSerializer.FromEnvelope(first.Union(second));
             }
         }
 

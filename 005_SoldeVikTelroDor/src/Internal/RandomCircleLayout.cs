@@ -14,7 +14,7 @@ namespace SoldeVik.TelroDor.Internal
             double p, r;
 
             var cen = ComputeCentroid(points);
-            PointD[] coordinates = points.Select(point => point.Coordinate).ToArray();
+            PointD[] coordinates = points.Select(point => point.Point).ToArray();
             double width = coordinates.Max(c => c.X) - coordinates.Min(c => c.X);
             double height = coordinates.Max(c => c.Y) - coordinates.Min(c => c.Y);
             double diagonal = Math.Sqrt(width * width + height * height) / 2;
@@ -24,7 +24,7 @@ namespace SoldeVik.TelroDor.Internal
                 int index2 = 0;
                 foreach (var point in points)
                 {
-                    point.Coordinate = new PointD
+                    point.Point = new PointD
                     {
                         X = cen.X + cenX * Math.Cos(radian * index2),
                         Y = cen.Y + cenX * Math.Sin(radian * index2)
@@ -37,12 +37,12 @@ namespace SoldeVik.TelroDor.Internal
             HashSet<PointD> hastable = new HashSet<PointD>();
             foreach (var point in points)
             {
-                p = point.Coordinate.X;
-                r = point.Coordinate.Y;
-                if (!hastable.Contains(point.Coordinate))
+                p = point.Point.X;
+                r = point.Point.Y;
+                if (!hastable.Contains(point.Point))
                 {
-                    hastable.Add(point.Coordinate);
-                    point.Coordinate = new PointD
+                    hastable.Add(point.Point);
+                    point.Point = new PointD
                     {
                         X = cen.X + (p - cen.X) * numerator,
                         Y = cen.Y + (r - cen.Y) * numerator
@@ -51,7 +51,7 @@ namespace SoldeVik.TelroDor.Internal
                 else
                 {
                     double distortionRadian = 2 * Math.PI * rand.NextDouble();
-                    point.Coordinate = new PointD
+                    point.Point = new PointD
                     {
                         X = cen.X + cenX * Math.Cos(distortionRadian),
                         Y = cen.Y + cenX * Math.Sin(distortionRadian)

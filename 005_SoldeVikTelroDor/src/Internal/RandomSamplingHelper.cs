@@ -27,6 +27,19 @@ namespace SoldeVik.TelroDor.Internal
         public double PointCount { get; set; }
         public string OutputPath { get; set; }
         public Units DistanceUnits { get; set; }
+        // Whether only the selected reference features are sampled.
+        public bool UseSelectedReferenceFeatures { get; set; }
+        // Whether only the selected features of the excluding layers keep points out.
+        public bool UseSelectedExcludedFeatures { get; set; }
+        // How far the quasi-random points stray from their cells' centres (0 to 100).
+        public double RandomizationLevel { get; set; }
+        // The field of the reference features that holds each feature's number of points, or null.
+        public string PointsNumberField { get; set; }
+        // The field of the reference features that holds each feature's minimum distance, or null.
+        public string MinDistanceField { get; set; }
+        // The output feature class's name and the workspace (with its feature dataset) it is created in, read from its path.
+        public string OutputFeatureClassName => System.IO.Path.GetFileName(OutputPath);
+        public string OutputWorkspace => System.IO.Path.GetDirectoryName(OutputPath);
     }
 
     /// <summary>
@@ -49,7 +62,7 @@ namespace SoldeVik.TelroDor.Internal
             tracker?.SetMessage(Properties.Resources.RandomSamplingPoints_Running);
 
             tracker?.SetPosition(5);
-            await tool.ExecuteAsync(tracker);
+            await tool.RunSamplingAsync(tracker);
 
             CheckCancellation(tracker);
             tracker?.SetPosition(100);

@@ -10,6 +10,10 @@ using ArcGIS.Desktop.Core.Geoprocessing;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Tools.RandomSamplingPoints;
+using SoldeVik.Algorithms.Core.Tools.RandomSamplingPoints;
+using AlgorithmGeometry = SoldeVik.Algorithms.Core.Geometry;
+using AlgorithmRandomization = SoldeVik.Algorithms.Core.Tools.RandomSamplingPoints.RandomizationType;
+using RandomizationType = SoldeVik.TelroDor.RandomizationType;
 
 namespace SoldeVik.TelroDor.Internal
 {
@@ -49,22 +53,22 @@ namespace SoldeVik.TelroDor.Internal
       double ymin = cell.Extent.YMin;
       double xmax = cell.Extent.XMax;
       double ymax = cell.Extent.YMax;
-      if (toolParameters.Randomness == 0d)
+      if (toolParameters.RandomizationLevel == 0d)
         return MapPointBuilderEx.CreateMapPoint((xmin + xmax) / 2d, (ymin + ymax) / 2d, sr);
       FilterMode mode = cell.State;
-      if (mode == FilterMode.Inside)
+      if (mode == FilterMode.Option1)
       {
-        var x = MathEx.Lerp(xmin, xmax, RandomSource.NextDouble());
-        var y = MathEx.Lerp(ymin, ymax, RandomSource.NextDouble());
+        var x = Interpolator.Lerp(RandomSource.NextDouble(), xmin, xmax);
+        var y = Interpolator.Lerp(RandomSource.NextDouble(), ymin, ymax);
         return MapPointBuilderEx.CreateMapPoint(x, y, sr);
       }
-      if (mode != FilterMode.Partial)
+      if (mode != FilterMode.Option3)
         return null;
       MapPoint point;
       do
       {
-        var x = MathEx.Lerp(xmin, xmax, RandomSource.NextDouble());
-        var y = MathEx.Lerp(ymin, ymax, RandomSource.NextDouble());
+        var x = Interpolator.Lerp(RandomSource.NextDouble(), xmin, xmax);
+        var y = Interpolator.Lerp(RandomSource.NextDouble(), ymin, ymax);
         point = MapPointBuilderEx.CreateMapPoint(x, y, sr);
       }
       while (GeometryEngine.Instance.Disjoint(studyAreaExtent, point));
@@ -72,7 +76,7 @@ namespace SoldeVik.TelroDor.Internal
     }
 
     protected SpatialFilterSet PointSampler => _pointSampler
-      ?? (_pointSampler = new SpatialFilterSet(toolParameters.Sources, toolParameters.Filters, toolParameters.Extent));
+      ?? (_pointSampler = new SpatialFilterSet(toolParameters.Layers, toolParameters.UseSelectedExcludedFeatures, toolParameters.Extent));
 
     public FeatureClass OutputFeatureClass
     {
@@ -103,7 +107,7 @@ namespace SoldeVik.TelroDor.Internal
       cancelTracker.SetPosition(10L);
       ThrowIfCancelled(cancelTracker);
       cancelTracker.Message = Properties.Resources.GeneratingRandomPoints;
-      ProcessFeatureClass(OutputFeatureClass, cancelTracker);
+      await QueuedTask.Run(() => ProcessFeatureClass(OutputFeatureClass, cancelTracker));
       if (await QueuedTask.Run(() => MapHelpers.IsLayerInMap(OutputFeatureClass), TaskCreationOptions.None))
         await MapHelpers.RemoveLayersAsync(OutputPath);
       await MapHelpers.AddLayerAsync(OutputPath, null);
@@ -117,7 +121,7 @@ namespace SoldeVik.TelroDor.Internal
         throw new ArgumentException($"Tool.ErrorMsgs.NoOutputFeatureClass");
       if (toolParameters.OutputFeatureClassName.Trim().Length == 0)
         throw new InvalidOperationException($"Tool.ErrorMsgs.NoOutputFeatureClass");
-      if (!Enum.IsDefined(typeof(PointNumberUnits), toolParameters.PointNumberUnits))
+      if (!Enum.IsDefined(typeof(PointNumberUnits), toolParameters.NumberUnits))
         throw new ArgumentException($"Tool.ErrorMsgs.needUnitsType", StringResourceDecoder.Decrypt("", 62956));
       if (GetSpatialReference() == null)
         throw new ArgumentException($"Tool.ErrorMsgs.needSpatialRef");
@@ -136,16 +140,16 @@ namespace SoldeVik.TelroDor.Internal
       if (cancelTracker != null)
         cancelTracker.Message = Properties.Resources.DeletingExistingOutput;
       string workspace = toolParameters.OutputWorkspace;
-      string featureDatasetName = toolParameters.OutputFeatureDatasetName;
+      string featureDatasetName = toolParameters.DatasetName;
       string outputName = toolParameters.OutputFeatureClassName;
       string outputPath = string.IsNullOrEmpty(featureDatasetName)
         ? Path.Combine(workspace, outputName)
         : Path.Combine(workspace, featureDatasetName, outputName);
       IGPResult result = await GeoprocessingHelpers.DeleteAsync(outputPath, null);
-      GeoprocessingHelpers.ShowMessages(result, GeoprocessingHelpers.ToolNames.DeleteDomainTool);
+      GeoprocessingHelpers.LogResult(result, GeoprocessingHelpers.ToolNames.DeleteDomainTool);
       if (!result.IsFailed || !result.Messages.Any(m => m.Type == GPMessageType.Warning && m.ErrorCode == 110))
         return;
-      if (await DatasetUtilities.IsGeodatabaseAsync(workspace) || !Directory.Exists(workspace))
+      if (await DatasetUtilities.IsDatastorePathAsync(workspace) || !Directory.Exists(workspace))
         return;
       string extension = Path.GetExtension(outputName);
       if (string.IsNullOrEmpty(extension))
@@ -158,7 +162,7 @@ namespace SoldeVik.TelroDor.Internal
         outputPath = string.Concat(outputPath, separator, StringResourceDecoder.Decrypt("", 60153));
       }
       result = await GeoprocessingHelpers.DeleteAsync(outputPath, null);
-      GeoprocessingHelpers.ShowMessages(result, GeoprocessingHelpers.ToolNames.DeleteDomainTool);
+      GeoprocessingHelpers.LogResult(result, GeoprocessingHelpers.ToolNames.DeleteDomainTool);
     }
 
     /// <summary>Creates the output point feature class and returns its path</summary>
@@ -168,18 +172,18 @@ namespace SoldeVik.TelroDor.Internal
         cancelTracker.Message = Properties.Resources.CreatingOutput;
       string workspace = toolParameters.OutputWorkspace;
       string outputName = toolParameters.OutputFeatureClassName.Trim();
-      if (!string.IsNullOrEmpty(toolParameters.OutputFeatureDatasetName))
-        workspace = Path.Combine(workspace, toolParameters.OutputFeatureDatasetName);
+      if (!string.IsNullOrEmpty(toolParameters.DatasetName))
+        workspace = Path.Combine(workspace, toolParameters.DatasetName);
       var result = await DatasetCreator.CreateFeatureClassAsync(workspace, outputName, GeometryType.Point, GetSpatialReference(), null, false, false, null, null, cancelTracker);
       return result.OutputPath;
     }
 
     private SpatialReference GetSpatialReference()
     {
-      FeatureDataset featureDataset = toolParameters.OutputFeatureDataset;
+      FeatureDataset featureDataset = toolParameters.Dataset;
       if (featureDataset != null)
         return featureDataset.GetDefinition().GetSpatialReference();
-      FeatureSource studyArea = toolParameters.StudyArea;
+      FeatureSource studyArea = toolParameters.FeatureClass;
       if (studyArea != null)
       {
         SpatialReference reference = studyArea.SpatialReference;
@@ -189,7 +193,7 @@ namespace SoldeVik.TelroDor.Internal
       Envelope extent = toolParameters.Extent;
       if (!extent.IsEmpty)
         return extent.SpatialReference;
-      IReadOnlyList<FeatureSource> sources = toolParameters.Sources;
+      IReadOnlyList<FeatureSource> sources = toolParameters.Layers;
       FeatureSource firstSource = sources == null ? null : sources.FirstOrDefault();
       if (firstSource != null)
       {
@@ -222,12 +226,76 @@ namespace SoldeVik.TelroDor.Internal
 
     protected internal static void ThrowIfCancelled(ICancelTracker cancelTracker)
     {
-      cancelTracker.ThrowIfCanceled();
+      cancelTracker.ThrowIfCancellationRequested();
     }
 
     private bool OutputExists()
     {
-      return DatasetUtilities.Exists(toolParameters.OutputWorkspace, toolParameters.OutputFeatureClassName);
+      return DatasetUtilities.DatasetExists(toolParameters.OutputWorkspace, toolParameters.OutputFeatureClassName);
+    }
+
+    /// <summary>A minimum distance between sample points (in the tool's distance units) in the units of the spatial reference (0 when none).</summary>
+    protected double GetMinDistance(double distance, SpatialReference sr)
+    {
+      if (distance <= 0d || sr == null)
+        return 0d;
+      return GeometryHelpers.ConvertDistance(distance, UnitCatalog.ToUnit(toolParameters.DistanceUnits), sr.Unit);
+    }
+
+    /// <summary>
+    /// Writes up to count sample points of the area (the envelope, or the polygon within it) made by the part's point generators:
+    /// a point in an excluded feature or nearer than the minimum distance to a point written is dropped and made again (MaxSampleAttempts rounds).
+    /// </summary>
+    protected long SampleArea(FeatureClass featureClass, Envelope extent, Polygon polygon, long count, double minDistance, List<MapPoint> written, ICancelTracker cancelTracker)
+    {
+      long total = 0;
+      for (int attempt = 0; attempt < MaxSampleAttempts && total < count; attempt++)
+        total += WritePoints(featureClass, GeneratePoints(extent, polygon, count - total, cancelTracker), minDistance, count - total, written, cancelTracker);
+      return total;
+    }
+
+    /// <summary>The points of the part's pseudo- or quasi-random generator over the envelope (or the polygon within it), in the envelope's spatial reference.</summary>
+    protected IEnumerable<MapPoint> GeneratePoints(Envelope extent, Polygon polygon, long count, ICancelTracker cancelTracker)
+    {
+      var method = toolParameters.Randomization == RandomizationType.QUASI_RANDOM ? AlgorithmRandomization.QUASI_RANDOM : AlgorithmRandomization.PSEUDO_RANDOM;
+      IPointsGenerator generator = new PointsGeneratorFactory(method).GetPointsGenerator(RandomSource.Next());
+      generator.Initialize(new RandomPointsGeneratorParameters
+      {
+        ConstrainingExtent = new AlgorithmGeometry.Envelope(extent.XMin, extent.XMax, extent.YMin, extent.YMax),
+        Geometry = polygon == null ? null : new AlgorithmGeometry.Polygon(polygon.Parts.Select(part => part.Select(s => new AlgorithmGeometry.Point(s.StartPoint.X, s.StartPoint.Y)).ToArray()).ToArray()),
+        RandomizationLevel = toolParameters.RandomizationLevel,
+        PointNumberValue = count,
+        Tolerance = extent.SpatialReference?.XYTolerance ?? 0d
+      });
+      foreach (AlgorithmGeometry.Point point in generator.Generate(percents => cancelTracker == null || !cancelTracker.IsCancellationRequested))
+      {
+        ThrowIfCancelled(cancelTracker);
+        yield return MapPointBuilderEx.CreateMapPoint(point.X, point.Y, extent.SpatialReference);
+      }
+    }
+
+    /// <summary>Inserts the points outside the excluded features and at the minimum distance from those written (up to count); returns how many it wrote.</summary>
+    protected long WritePoints(FeatureClass featureClass, IEnumerable<MapPoint> points, double minDistance, long count, List<MapPoint> written, ICancelTracker cancelTracker)
+    {
+      int shapeIndex = featureClass.GetDefinition().FindField(featureClass.GetDefinition().GetShapeField());
+      long total = 0;
+      foreach (MapPoint point in points)
+      {
+        if (total >= count)
+          break;
+        if (!PointSampler.Matches(point))
+          continue;
+        if (minDistance > 0d && written.Any(other => (other.X - point.X) * (other.X - point.X) + (other.Y - point.Y) * (other.Y - point.Y) < minDistance * minDistance))
+          continue;
+        using (RowBuffer buffer = featureClass.CreateRowBuffer())
+        {
+          buffer[shapeIndex] = point;
+          featureClass.CreateRow(buffer).Dispose();
+        }
+        written.Add(point);
+        total++;
+      }
+      return total;
     }
   }
 }

@@ -319,18 +319,15 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			var settings = new RandomSamplingSettings
 			{
 				OutputPath = outputPath,
-				OutputGeometryType = outputFeatureClassParameter.Geometry,
-				OutputSpatialReference = outputFeatureClassParameter.SpatialReference,
-				OutputHasZ = outputFeatureClassParameter.HasZ,
-				SampledArea = envelope,
-				ReferenceFeatures = inputType == RandomInputType.FEATURES ? referenceFeatures : null,
+				Extent = envelope,
+				FeatureClass = inputType == RandomInputType.FEATURES ? referenceFeatures : null,
 				UseSelectedReferenceFeatures = referenceFeaturesUseSelection,
-				ExcludedFeatures = excludingFeatures,
+				Layers = excludingFeatures,
 				UseSelectedExcludedFeatures = excludingFeaturesUseSelection,
-				SamplingType = randomizationTypeParameter.Value,
+				Randomization = randomizationTypeParameter.Value,
 				RandomizationLevel = randomizationLevelParameter.Value.GetValueOrDefault(),
-				PointsNumberUnits = PointUnits[pointsNumberType],
-				PointsNumber = pointsNumber.GetValueOrDefault(),
+				NumberUnits = PointUnits[pointsNumberType],
+				PointCount = pointsNumber.GetValueOrDefault(),
 				PointsNumberField = pointsNumberType == RandomPointsNumberType.MAX_PER_FEATURE && pointsNumberSource == RandomPointsNumberSource.FIELD ? pointsNumberField : null
 			};
 
@@ -338,12 +335,12 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			{
 				case ToleranceSource.CONSTANT:
 					settings.MinDistance = minDistanceParameter.Value.GetValueOrDefault();
-					settings.MinDistanceUnits = minDistanceParameter.SelectedUnits;
+					settings.DistanceUnits = minDistanceParameter.SelectedUnits;
 					ParameterStatistics.SetUnits(minDistanceParameter, Name, StatisticsPropertyType.MinDistanceConstantUnits);
 					break;
 				case ToleranceSource.FIELD:
 					settings.MinDistanceField = minDistanceField;
-					settings.MinDistanceUnits = minDistanceFieldUnits;
+					settings.DistanceUnits = minDistanceFieldUnits;
 					ParameterStatistics.SetEnumValue(minDistanceUnitsParameter, Name, StatisticsPropertyType.MinDistanceFromFieldUnits);
 					break;
 			}
@@ -381,7 +378,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			if (MinDistance == null)
 				MinDistance = new BufferConfig();
 
-			MinDistance.Distance = minDistance.Value.GetValueOrDefault();
+			MinDistance.Value = minDistance.Value.GetValueOrDefault();
 			MinDistance.Units = minDistance.SelectedUnits;
 		}
 
@@ -401,7 +398,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			{
 				var minDistance = (LinearUnitParameter)Parameters[StringResourceDecoder.Decrypt("", 60356)];
 				minDistance.SelectedUnits = MinDistance.Units;
-				minDistance.Value = MinDistance.Distance;
+				minDistance.Value = MinDistance.Value;
 			}
 		}
 
@@ -439,7 +436,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			if (dataSource == null || dataSource is FailedDataSource)
 				return EnumHelper.GetValues<RandomPointsNumberType>().ToArray();
 
-			GeometryType geometryType = dataSource.GeometryType;
+			GeometryType geometryType = dataSource.GetGeometryType();
 			if (!PointsNumberTypes.TryGetValue(geometryType, out RandomPointsNumberType[] types))
 				return new[] { RandomPointsNumberType.TOTAL };
 
@@ -477,7 +474,7 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			if (inputType.Value != RandomInputType.FEATURES)
 				return;
 
-			if (!referenceFeatures.IsEmpty2 && referenceFeatures.FirstEntry.GeometryType == GeometryType.Point)
+			if (!referenceFeatures.IsEmpty2 && referenceFeatures.FirstEntry.GetGeometryType() == GeometryType.Point)
 				randomizationLevel.Enabled = false;
 		}
 

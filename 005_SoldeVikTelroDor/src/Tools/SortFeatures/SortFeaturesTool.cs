@@ -50,7 +50,7 @@ using SoldeVik.TelroDor.UI.Dialogs;
                                                                   ParameterNames.SortFields,
                                                                   ParameterType.Required,
                                                                   ParameterDirection.Input);
-            sortFieldsParameter.SetValueOptions(new[] { SortOrder.ASCENDING, SortOrder.DESCENDING });
+            sortFieldsParameter.Parameters = new[] { SortOrder.ASCENDING, SortOrder.DESCENDING };
             sortFieldsParameter.AddFilter(f => f.FieldType != FieldType.OID);
             sortFieldsParameter.AddFilter(f => f.FieldType != FieldType.Geometry);
             sortFieldsParameter.AddHostParameter(inputDatasetParameter);
@@ -94,20 +94,20 @@ using SoldeVik.TelroDor.UI.Dialogs;
                             break;
                         }
 
-                        if (inputDataSource.GetDataset<ArcGIS.Core.Data.Table>() == null)
+                        if (inputDataSource.ToSource()?.GetTable() == null)
                         {
                             result.AddError(Strings.UnableToOpenInputDataset, ErrorSeverity.High);
                             break;
                         }
 
-                        var fields = inputDataSource.GetFields();
+                        var fields = inputDataSource.Fields;
                         if (fields == null || fields.Length == 0)
                         {
                             result.AddError(Strings.InputDatasetHasNoFields, ErrorSeverity.High);
                             break;
                         }
 
-                        if (!inputDataSource.IsSortable())
+                        if (!inputDataSource.Fields.Any(f => FieldTypeHelper.SortableTypes.Contains(f.FieldType)))
                         {
                             result.AddError(Strings.InputDatasetCannotBeSorted, ErrorSeverity.High);
                         }
@@ -215,7 +215,7 @@ using SoldeVik.TelroDor.UI.Dialogs;
             var outputDatasetParameter = (DatasetParameter)this.Parameters[ParameterNames.OutputDataset];
             var inputDataSource = inputDatasetParameter.FirstEntry;
 
-            InputContainer.SetAutoVisibility(outputDatasetParameter,
+            outputDatasetParameter.IsVisible = (
                                              inputDataSource == null || inputDataSource is IGeometryDataSource || inputDataSource is FeatureSource2);
             return LayerSourceHelpers.DispatchAsync(this.Name, outputDatasetParameter, inputDatasetParameter, false, false);
         }
@@ -226,8 +226,8 @@ using SoldeVik.TelroDor.UI.Dialogs;
 
             var sortFieldsParameter = (DatasetQuery<SortOrder>)this.Parameters[ParameterNames.SortFields];
             var spatialSortOrderParameter = (EnumValueParameter<SpatialSortOrder>)this.Parameters[ParameterNames.SpatialSortOrder];
-            var hasSortFields = sortFieldsParameter.HasValue();
-            var hasGeometryField = sortFieldsParameter.HasGeometryField();
+            var hasSortFields = !sortFieldsParameter.IsEmpty2;
+            var hasGeometryField = sortFieldsParameter.IsModified;
 
             SpatialSortOrder[] spatialSortOrders;
             if (!hasSortFields && hasGeometryField)

@@ -1,0 +1,11 @@
+using SoldeVik.TelroDor.Core;
+
+namespace SoldeVik.TelroDor.Internal;
+
+/// <summary>
+/// Writes the intersection points.
+/// </summary>
+internal static class SingletonHolder030
+{
+    public static void Run(FeatureClassPointWriter writer, ICancelTracker cancelTracker, IToolMessages messages) => writer.ExportPoints(cancelTracker, messages);
+}
