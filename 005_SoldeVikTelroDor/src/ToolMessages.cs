@@ -47,6 +47,11 @@ public sealed class ToolMessages : IToolMessages
     public void AddError(string message) => _messages.Add(new(ToolMessageType.Error, message));
 
     /// <summary>
+    /// The progress text of a processor that loads related rows ({0}: how many).
+    /// </summary>
+    public static string RelatedRowsDescription => Properties.Resources.RelatedRowsDescription;
+
+    /// <summary>
     /// Gets whether there are messages.
     /// </summary>
     public bool HasMessages => _messages.Any(x => x.Type == ToolMessageType.Informative);

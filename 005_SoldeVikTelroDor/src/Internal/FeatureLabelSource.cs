@@ -49,7 +49,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             FeatureQuery query = new FeatureQuery();
             query.Source = _lineLayer;
-            query.SelectedOnly = _lineSelectedOnly;
+            query.UseSelection = _lineSelectedOnly;
             return query.OpenCursor(cancelTracker, out total);
         }
 
@@ -93,7 +93,7 @@ namespace SoldeVik.TelroDor.Internal
                 else if (angle > 360)
                     angle = angle - 360;
 
-                if (_owner._rotationStyle == RotationStyle.Geographic)
+                if (_owner._rotationStyle == RotationStyle.GEOGRAPHIC)
                 {
                     if (angle >= 0 && angle <= 90)
                         angle = 90 - angle;
@@ -119,11 +119,12 @@ namespace SoldeVik.TelroDor.Internal
 
             private double? GetAngle(Geometry geometry)
             {
-                if (GeometryExtensions.IsNullOrEmpty(geometry))
+                if (InstanceHolder27611.IsNullOrEmpty(geometry))
                     return null;
 
                 GeometryMeasure measure = new GeometryMeasure();
-                measure.SetGeometry(geometry);
+                measure.Geometry = geometry;
+                if (geometry is MapPoint location) { measure.Tolerance = location.X; measure.Resolution = location.Y; }
 
                 GeometryMeasure nearest;
                 int segmentIndex;
@@ -133,9 +134,9 @@ namespace SoldeVik.TelroDor.Internal
                     return null;
 
                 if (distance != 0)
-                    return GeometryExtensions.GetSegmentAngle(line, segmentIndex);
+                    return GeometryHelper.GetSegmentAngle(line, segmentIndex);
 
-                MapPoint nearestPoint = MapPointBuilderEx.CreateMapPoint(nearest.X, nearest.Y, line.SpatialReference);
+                MapPoint nearestPoint = MapPointBuilderEx.CreateMapPoint(nearest.Tolerance, nearest.Resolution, line.SpatialReference);
                 MapPoint[] points = line.Points.ToArray();
                 int i = 1;
                 int count = points.Length;
@@ -147,9 +148,9 @@ namespace SoldeVik.TelroDor.Internal
                 }
 
                 if (i == points.Length)
-                    return GeometryExtensions.GetSegmentAngle(line, segmentIndex);
+                    return GeometryHelper.GetSegmentAngle(line, segmentIndex);
 
-                return (GeometryExtensions.GetSegmentAngle(line, i - 1) + GeometryExtensions.GetSegmentAngle(line, i)) / 2d;
+                return (GeometryHelper.GetSegmentAngle(line, i - 1) + GeometryHelper.GetSegmentAngle(line, i)) / 2d;
             }
 
             private Polyline FindNearestLine(Geometry geometry, GeometryMeasure measure, out GeometryMeasure nearest, out int segmentIndex, out double distance)
@@ -170,9 +171,9 @@ namespace SoldeVik.TelroDor.Internal
                 if (_maxSearchDistance.HasValue)
                 {
                     expansion = maxDistance;
-                    envelope = GeometryExtensions.Normalize(geometry.Extent);
+                    envelope = GeometryHelper.PadEnvelope(geometry, _spatialReference.XYTolerance);
                     envelope = envelope.Expand(expansion, expansion, false);
-                    candidates = _index.QueryRange(GeometryExtensions.ToRect(envelope)).ToList();
+                    candidates = _index.QueryRange(new Envelope2(envelope)).ToList();
                 }
                 else
                 {
@@ -187,10 +188,10 @@ namespace SoldeVik.TelroDor.Internal
 
                 for (int m = 0; m < candidates.Count; m++)
                 {
-                    _cancelTracker.ThrowIfCancelled();
+                    _cancelTracker.ThrowIfCancellationRequested();
                     SegmentItem item = candidates[m];
-                    Geometry lineGeometry = _geometryReader.Read(item.Id);
-                    if (GeometryExtensions.IsNullOrEmpty(lineGeometry) || !(lineGeometry is Polyline))
+                    Geometry lineGeometry = _geometryReader.GetGeometry(item.Index);
+                    if (InstanceHolder27611.IsNullOrEmpty(lineGeometry) || !(lineGeometry is Polyline))
                         continue;
 
                     bool disjoint = true;
@@ -205,57 +206,57 @@ namespace SoldeVik.TelroDor.Internal
                     if (!disjoint)
                     {
                         distance = 0d;
-                        nearestId = item.Id;
-                        segmentIndex = GeometryExtensions.GetNearestSegmentIndex(geometry, lineGeometry as Polyline);
+                        nearestId = item.Index;
+                        segmentIndex = GeometryHelper.FindHalfLengthSegment(geometry, lineGeometry as Polyline);
                         if (segmentIndex < 0)
                             return null;
 
                         nearest = measure;
-                        return _geometryReader.Read(nearestId) as Polyline;
+                        return _geometryReader.GetGeometry(nearestId) as Polyline;
                     }
 
-                    if (!visited.Contains(item.Id))
-                        visited.Add(item.Id);
+                    if (!visited.Contains(item.Index))
+                        visited.Add(item.Index);
 
-                    GeometryMeasure lineMeasure = _measurer.Measure(lineGeometry, false);
+                    GeometryMeasure lineMeasure = _measurer.ToGeodesicGeometry(lineGeometry, false);
                     if (lineMeasure != null)
                     {
-                        double lineDistance = measure.DistanceTo(_measurer, lineMeasure as PolylineMeasure);
+                        double lineDistance = measure.DistanceToPolyline(_measurer, lineMeasure as PolylineMeasure);
                         if (distance > lineDistance && lineDistance <= maxDistance)
                         {
                             distance = lineDistance;
-                            segmentIndex = GeometryExtensions.GetNearestSegmentIndex(geometry, lineGeometry as Polyline);
-                            nearestId = item.Id;
+                            segmentIndex = GeometryHelper.FindHalfLengthSegment(geometry, lineGeometry as Polyline);
+                            nearestId = item.Index;
                             nearest = lineMeasure;
                         }
                     }
                 }
 
                 expansion = distance;
-                envelope = GeometryExtensions.Normalize(geometry.Extent);
+                envelope = GeometryHelper.PadEnvelope(geometry, _spatialReference.XYTolerance);
                 envelope = envelope.Expand(expansion, expansion, false);
-                candidates = _index.QueryRange(GeometryExtensions.ToRect(envelope)).ToList();
+                candidates = _index.QueryRange(new Envelope2(envelope)).ToList();
 
                 for (int t = 0; t < candidates.Count; t++)
                 {
-                    _cancelTracker.ThrowIfCancelled();
+                    _cancelTracker.ThrowIfCancellationRequested();
                     SegmentItem item = candidates[t];
-                    if (visited.Contains(item.Id))
+                    if (visited.Contains(item.Index))
                         continue;
 
-                    Geometry lineGeometry = _geometryReader.Read(item.Id);
-                    if (GeometryExtensions.IsNullOrEmpty(lineGeometry) || !(lineGeometry is Polyline))
+                    Geometry lineGeometry = _geometryReader.GetGeometry(item.Index);
+                    if (InstanceHolder27611.IsNullOrEmpty(lineGeometry) || !(lineGeometry is Polyline))
                         continue;
 
-                    GeometryMeasure lineMeasure = _measurer.Measure(lineGeometry, false);
+                    GeometryMeasure lineMeasure = _measurer.ToGeodesicGeometry(lineGeometry, false);
                     if (lineMeasure != null)
                     {
-                        double lineDistance = measure.DistanceTo(_measurer, lineMeasure as PolylineMeasure);
+                        double lineDistance = measure.DistanceToPolyline(_measurer, lineMeasure as PolylineMeasure);
                         if (distance > lineDistance && lineDistance <= maxDistance)
                         {
                             distance = lineDistance;
-                            segmentIndex = GeometryExtensions.GetNearestSegmentIndex(geometry, lineGeometry as Polyline);
-                            nearestId = item.Id;
+                            segmentIndex = GeometryHelper.FindHalfLengthSegment(geometry, lineGeometry as Polyline);
+                            nearestId = item.Index;
                             nearest = lineMeasure;
                         }
                     }
@@ -264,13 +265,13 @@ namespace SoldeVik.TelroDor.Internal
                 if (distance > _maxSearchDistance)
                     return null;
 
-                return _geometryReader.Read(nearestId) as Polyline;
+                return _geometryReader.GetGeometry(nearestId) as Polyline;
             }
 
             private QuadTreeNode<SegmentItem> BuildIndex()
             {
                 Envelope extent = _lineClass.GetExtent();
-                if (GeometryExtensions.IsNullOrEmpty(extent))
+                if (InstanceHolder27611.IsNullOrEmpty(extent))
                     return null;
 
                 if (_needsProjection)
@@ -288,7 +289,7 @@ namespace SoldeVik.TelroDor.Internal
                     {
                         Feature feature = cursor.Current as Feature;
                         Geometry shape = feature.GetShape();
-                        if (GeometryExtensions.IsNullOrEmpty(shape))
+                        if (InstanceHolder27611.IsNullOrEmpty(shape))
                             continue;
 
                         Envelope bounds = shape.Extent;
@@ -299,12 +300,12 @@ namespace SoldeVik.TelroDor.Internal
                             continue;
 
                         SegmentItem item = new SegmentItem();
-                        item.Bounds = GeometryExtensions.ToRect(bounds);
-                        item.Id = (int)feature.GetObjectID();
+                        item.Geometry = new Envelope2(bounds);
+                        item.Index = (int)feature.GetObjectID();
                         items.Add(item);
                     }
 
-                    QuadTreeNode<SegmentItem> index = new QuadTreeNode<SegmentItem>(GeometryExtensions.ToRect(extent), _spatialReference.XYTolerance);
+                    QuadTreeNode<SegmentItem> index = new QuadTreeNode<SegmentItem>(new Envelope2(extent), _spatialReference.XYTolerance);
                     for (int k = 0; k < items.Count; k++)
                         index.Insert(items[k]);
 

@@ -97,7 +97,7 @@ namespace SoldeVik.TelroDor.Internal
                         ClearBuffer();
                         foreach (var map in bucket.Value)
                         {
-                            object value = GetSourceValue(map.SourceId, map.SourceFieldIndex);
+                            object value = GetSourceValue(map.SourceId, map.SourceIndex);
                             SetValue(map.TargetIndex, value);
                         }
 
@@ -118,6 +118,16 @@ namespace SoldeVik.TelroDor.Internal
                         SetValues(preassign[key]);
                         InsertRow();
                     }
+                }
+            }
+
+            // The value of a field of the source row with that object id (null when there is none).
+            private object GetSourceValue(int sourceId, int fieldIndex)
+            {
+                QueryFilter filter = new QueryFilter { ObjectIDs = new List<long> { sourceId } };
+                using (RowCursor cursor = owner.Source.GetTable().Search(filter, false))
+                {
+                    return cursor.MoveNext() ? cursor.Current[fieldIndex] : null;
                 }
             }
 

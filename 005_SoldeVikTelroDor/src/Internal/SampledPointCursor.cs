@@ -98,8 +98,8 @@ namespace SoldeVik.TelroDor.Internal
 					return false;
 				}
 				MapPoint point = this.pointEnumerator.Current;
-				SelfHolder498.dvvk(this, point);
-				SingletonHolder20012.dxxq(this, SingletonHolder19912.dxxo(this.owner), row);
+				SetShape(point);
+				FillAttributes(SingletonHolder19912.dxxo(this.owner), row);
 				return true;
 			}
 			protected override void PostProcessRow(Row row,
@@ -243,8 +243,8 @@ namespace SoldeVik.TelroDor.Internal
 				{
 					return null;
 				}
-				Segment[] segments = InstanceHolder224.eayy(multipart).ToArray();
-				Envelope[] envelopes = segments.Select(segment => SingletonHolder015.ehvw(segment)).ToArray();
+				Segment[] segments = InstanceHolder224.GetSegments(multipart).ToArray();
+				Envelope[] envelopes = segments.Select(segment => SingletonHolder015.GetExtent(segment)).ToArray();
 				var result = new List<MapPoint>();
 				bool hasZ = multipart.HasZ;
 				double xyTolerance = InstanceHolder39111.duai(multipart.SpatialReference);
@@ -253,25 +253,25 @@ namespace SoldeVik.TelroDor.Internal
 				{
 					for(int k = i + 1; k < segments.Length; k++)
 					{
-						if(InstanceHolder28711.dtsi(envelopes[i], envelopes[k]))
+						if(InstanceHolder28711.AreDisjoint(envelopes[i], envelopes[k]))
 						{
 							continue;
 						}
-						if(i + 1 == k && SingletonHolder004.ehva(envelopes[i], envelopes[k]))
+						if(i + 1 == k && SingletonHolder004.Touches(envelopes[i], envelopes[k]))
 						{
 							continue;
 						}
-						Polyline first = InstanceHolder31111.dtue(segments[i], hasZ, false);
-						Polyline second = InstanceHolder31111.dtue(segments[k], hasZ, false);
-						IEnumerable<MapPoint> crossings = SingletonHolder005.ehvc(first, second);
+						Polyline first = InstanceHolder31111.ToPolyline(segments[i], hasZ, false);
+						Polyline second = InstanceHolder31111.ToPolyline(segments[k], hasZ, false);
+						IEnumerable<MapPoint> crossings = SingletonHolder005.GetIntersectionPoints(first, second);
 						if(crossings == null)
 						{
 							continue;
 						}
 						foreach(MapPoint point in crossings)
 						{
-							MapPoint onFirst = SingletonHolder006.ehve(first, point, xyTolerance);
-							MapPoint onSecond = SingletonHolder006.ehve(second, point, xyTolerance);
+							MapPoint onFirst = SingletonHolder006.GetPointOnLine(first, point, xyTolerance);
+							MapPoint onSecond = SingletonHolder006.GetPointOnLine(second, point, xyTolerance);
 							if(onFirst != null && onSecond != null)
 							{
 								if(!hasZ || Math.Abs(onFirst.Z - onSecond.Z) < zTolerance)

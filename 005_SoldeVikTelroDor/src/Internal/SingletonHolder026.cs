@@ -3,7 +3,7 @@ using ArcGIS.Core.Data;
 namespace SoldeVik.TelroDor.Internal;
 
 /// <summary>
-/// The output table of an intersection-points task.
+/// The output table of an intersection points task.
 /// </summary>
 internal static class SingletonHolder026
 {

@@ -3,9 +3,9 @@ using ArcGIS.Core.Data;
 namespace SoldeVik.TelroDor.Internal;
 
 /// <summary>
-/// Makes the writer of the intersection points into a feature class.
+/// The writer of an intersection points task's points.
 /// </summary>
 internal static class SingletonHolder027
 {
-    public static FeatureClassPointWriter CreateWriter(FeatureClassTaskOptions options, FeatureClass featureClass) => new FeatureClassPointWriter(options, featureClass);
+    public static FeatureClassPointWriter CreateWriter(FeatureClassTaskOptions options, FeatureClass targetFeatureClass) => new FeatureClassPointWriter(options, targetFeatureClass);
 }

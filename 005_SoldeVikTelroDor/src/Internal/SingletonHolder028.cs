@@ -1,7 +1,7 @@
 namespace SoldeVik.TelroDor.Internal;
 
 /// <summary>
-/// Whether an intersection-points task is enabled.
+/// Whether an intersection points task compares z values.
 /// </summary>
 internal static class SingletonHolder028
 {

@@ -1,9 +1,9 @@
 namespace SoldeVik.TelroDor.Internal;
 
 /// <summary>
-/// Enables or disables an intersection-points writer.
+/// Sets whether a point writer compares z values.
 /// </summary>
 internal static class SingletonHolder029
 {
-    public static void SetOptions(FeatureClassPointWriter writer, bool enabled) => writer.IsEnabled = enabled;
+    public static void SetOptions(FeatureClassPointWriter writer, bool isEnabled) => writer.IsEnabled = isEnabled;
 }

@@ -3,7 +3,7 @@ using SoldeVik.TelroDor.Core;
 namespace SoldeVik.TelroDor.Internal;
 
 /// <summary>
-/// Writes the intersection points.
+/// Runs a point writer.
 /// </summary>
 internal static class SingletonHolder030
 {

@@ -2,6 +2,7 @@ using ArcGIS.Core.Data;
 using ArcGIS.Core.Geometry;
 using ArcGIS.Desktop.Core.Geoprocessing;
 using ArcGIS.Desktop.Editing;
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -35,18 +36,18 @@ namespace SoldeVik.TelroDor.Internal {
                 }
 
                 foreach( RasterBandSet bandSet in rasterBandSets ) {
-                    ArcGIS.Core.Data.Raster.Raster raster = bandSet.Raster;
+                    ArcGIS.Core.Data.Raster.Raster raster = bandSet.SourceRaster;
                     SpatialReference spatialReference = raster.GetSpatialReference();
                     MapPoint projected = (MapPoint)GeometryEngine.Instance.Project( point, spatialReference );
                     var (column, row) = raster.MapToPixel( projected.X, projected.Y );
 
                     foreach( RasterBand2 band in bandSet.Bands ) {
-                        int fieldIndex = band.FieldIndex;
+                        int fieldIndex = band.Position;
                         if( fieldIndex < 0 ) {
                             continue;
                         }
 
-                        object value = raster.GetPixelValue( band.BandIndex, column, row );
+                        object value = raster.GetPixelValue( band.Index, column, row );
                         if( value == null ) {
                             continue;
                         }
@@ -84,32 +85,32 @@ namespace SoldeVik.TelroDor.Internal {
             bool selectedOnly = source.UseSelection;
             IReadOnlyList<RasterBandSet> inputs = source.Inputs;
             PointSamplingOperation sampler = new PointSamplingOperation( featureSource, selectedOnly, inputs );
-            FeatureClass featureClass = GetFeatureClass();
+            FeatureClass featureClass = TargetFeatureClass;
             EditOperation operation = CreateEditOperation( StringResourceDecoder.Decrypt( "", 61285 ) );
             operation.Callback( context => {
                 context.Invalidate( featureClass );
-                sampler.Run( cancelTracker, null );
+                sampler.Execute( cancelTracker, null );
                 context.Invalidate( featureClass );
             }, featureClass );
-            await operation.ExecuteAsync().EnsureSucceededAsync( true );
+            await operation.ExecuteAsync().EnsureSucceeded( true );
         }
 
         protected override async Task PrepareAsync( ICancelTracker cancelTracker ) {
-            FeatureClass featureClass = GetFeatureClass();
+            FeatureClass featureClass = TargetFeatureClass;
             IReadOnlyList<RasterBandSet> inputs = source.Inputs;
             GeoprocessingHelpers.FieldDefinition[] fields = inputs
                 .SelectMany( bandSet => bandSet.Bands )
-                .Select( band => band.Name )
+                .Select( band => band.FieldName )
                 .Where( name => !string.IsNullOrEmpty( name ) && featureClass.GetDefinition().FindField( name ) < 0 )
                 .Select( name => new GeoprocessingHelpers.FieldDefinition( name, FieldType.Double, null ) )
                 .ToArray();
             if( fields.Length != 0 ) {
-                IGPResult result = await GeoprocessingHelpers.AddFieldsAsync( featureClass, null, fields );
+                IGPResult result = await GeoprocessingHelpers.AddFields( featureClass, null, fields );
                 GeoprocessingHelpers.CheckResult( result, GeoprocessingHelpers.ToolNames.AddFields );
             }
 
             foreach( RasterBand2 band in inputs.SelectMany( bandSet => bandSet.Bands ) ) {
-                band.FieldIndex = featureClass.GetDefinition().FindField( band.Name );
+                band.Position = featureClass.GetDefinition().FindField( band.FieldName );
             }
         }
 

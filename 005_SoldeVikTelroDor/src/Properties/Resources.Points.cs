@@ -14,5 +14,6 @@ namespace SoldeVik.TelroDor.Properties
         internal static string GeneratingRandomPoints => ResourceLookup.GetString(nameof(GeneratingRandomPoints), resourceCulture);
         internal static string DeletingExistingOutput => ResourceLookup.GetString(nameof(DeletingExistingOutput), resourceCulture);
         internal static string CreatingOutput => ResourceLookup.GetString(nameof(CreatingOutput), resourceCulture);
+        internal static string RelatedRowsDescription => ResourceLookup.GetString(nameof(RelatedRowsDescription), resourceCulture);
     }
 }
