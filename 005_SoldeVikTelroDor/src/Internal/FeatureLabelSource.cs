@@ -173,7 +173,7 @@ namespace SoldeVik.TelroDor.Internal
                     expansion = maxDistance;
                     envelope = GeometryHelper.PadEnvelope(geometry, _spatialReference.XYTolerance);
                     envelope = envelope.Expand(expansion, expansion, false);
-                    candidates = _index.QueryRange(new Envelope2(envelope)).ToList();
+                    candidates = _index.QueryRange(SoldeVik.TelroDor.Internal.GeometryConverter.ToBoundingBox(envelope)).ToList();
                 }
                 else
                 {
@@ -235,7 +235,7 @@ namespace SoldeVik.TelroDor.Internal
                 expansion = distance;
                 envelope = GeometryHelper.PadEnvelope(geometry, _spatialReference.XYTolerance);
                 envelope = envelope.Expand(expansion, expansion, false);
-                candidates = _index.QueryRange(new Envelope2(envelope)).ToList();
+                candidates = _index.QueryRange(SoldeVik.TelroDor.Internal.GeometryConverter.ToBoundingBox(envelope)).ToList();
 
                 for (int t = 0; t < candidates.Count; t++)
                 {
@@ -300,12 +300,12 @@ namespace SoldeVik.TelroDor.Internal
                             continue;
 
                         SegmentItem item = new SegmentItem();
-                        item.Geometry = new Envelope2(bounds);
+                        item.Geometry = SoldeVik.TelroDor.Internal.GeometryConverter.ToBoundingBox(bounds);
                         item.Index = (int)feature.GetObjectID();
                         items.Add(item);
                     }
 
-                    QuadTreeNode<SegmentItem> index = new QuadTreeNode<SegmentItem>(new Envelope2(extent), _spatialReference.XYTolerance);
+                    QuadTreeNode<SegmentItem> index = new QuadTreeNode<SegmentItem>(SoldeVik.TelroDor.Internal.GeometryConverter.ToBoundingBox(extent), _spatialReference.XYTolerance);
                     for (int k = 0; k < items.Count; k++)
                         index.Insert(items[k]);
 
