@@ -24,11 +24,6 @@ internal static class MapHelpers
     });
 
     /// <summary>
-    /// Tells whether the view's map holds a layer.
-    /// </summary>
-    public static bool HasLayers(MapView view) => view?.Map != null && view.Map.GetLayersAsFlattenedList().Any();
-
-    /// <summary>
     /// Tells whether a layer of the active map shows the feature class (a feature class at its path).
     /// </summary>
     public static bool IsLayerInMap(FeatureClass featureClass) => featureClass != null && FindLayers(featureClass.GetPath()).Any();
@@ -46,4 +41,9 @@ internal static class MapHelpers
         MapView.Active?.Map == null
             ? Enumerable.Empty<Layer>()
             : MapView.Active.Map.GetLayersAsFlattenedList().OfType<FeatureLayer>().Where(layer => layer.GetFeatureClass()?.GetPath() == path);
+
+    /// <summary>
+    /// Tells whether the view's map holds a layer.
+    /// </summary>
+    public static bool HasLayers(MapView view) => view?.Map != null && view.Map.GetLayersAsFlattenedList().Any();
 }

@@ -13,6 +13,9 @@ internal sealed class SortState : FeatureSourceInfo
         private set => _sortCollection = value;
     }
 
+    // The where clause of the rows to sort (null: all of them).
+    public string WhereClause { get; set; }
+
     public SortState()
     {
         SortCollection = new SortableFieldCollection();
