@@ -13,7 +13,7 @@ internal sealed class CimSymbolBuilder
   {
     ArgumentGuard.NotNull(lineStyle, StringResourceDecoder.Decrypt("", 60580));
     ColorStyle.KmlColor kmlColor = lineStyle.Color ?? new ColorStyle.KmlColor();
-    CIMColor color = kmlColor.ToCimColor(true, false);
+    CIMColor color = ColorConversion.FromComponents(kmlColor, true, false);
     float? width = lineStyle.Width;
     float strokeWidth = width.GetValueOrDefault(1f);
     return new SymbolResult(SymbolFactory.Instance.ConstructStroke(color, Convert.ToDouble(strokeWidth)) as CIMSolidStroke);
@@ -27,7 +27,7 @@ internal sealed class CimSymbolBuilder
     float lineWidth = width.GetValueOrDefault(1f);
     CIMColor color = lineSymbol.GetColor();
     KmlLineStyle lineStyle = new KmlLineStyle();
-    lineStyle.Color = new ColorStyle.KmlColor(color, alpha);
+    lineStyle.Color = ColorConversion.ToTintedComponents(color, alpha);
     lineStyle.Width = (float)Convert.ToDouble(lineWidth);
     return lineStyle;
   }
@@ -38,7 +38,7 @@ internal sealed class CimSymbolBuilder
     if (polyStyle != null)
     {
       ColorStyle.KmlColor kmlColor = polyStyle.Color ?? new ColorStyle.KmlColor();
-      CIMColor color = kmlColor.ToCimColor(true, false);
+      CIMColor color = ColorConversion.FromComponents(kmlColor, true, false);
       fill = SymbolFactory.Instance.ConstructSolidFill(color);
     }
     return new SymbolResult(fill);
@@ -48,7 +48,7 @@ internal sealed class CimSymbolBuilder
   {
     CIMColor color = polygonSymbol.GetColor();
     PolyStyle polyStyle = new PolyStyle();
-    polyStyle.Color = new ColorStyle.KmlColor(color, alpha);
+    polyStyle.Color = ColorConversion.ToTintedComponents(color, alpha);
     CIMSolidStroke stroke = GetStroke(polygonSymbol);
     bool hasOutline = stroke != null && IsVisibleStroke(stroke);
     polyStyle.Outline = hasOutline;
@@ -63,7 +63,7 @@ internal sealed class CimSymbolBuilder
       return null;
     CIMColor color = stroke.Color ?? polygonSymbol.GetOutlineColor() ?? polygonSymbol.GetColor();
     KmlLineStyle lineStyle = new KmlLineStyle();
-    lineStyle.Color = new ColorStyle.KmlColor(color, alpha);
+    lineStyle.Color = ColorConversion.ToTintedComponents(color, alpha);
     lineStyle.Width = (float)stroke.Width;
     return lineStyle;
   }
@@ -90,7 +90,7 @@ internal sealed class CimSymbolBuilder
     float size = iconStyle.Scale.GetValueOrDefault(1f);
     float rotation = iconStyle.Heading.GetValueOrDefault();
     ColorStyle.KmlColor kmlColor = iconStyle.Color ?? new ColorStyle.KmlColor();
-    CIMColor color = kmlColor.ToCimColor(false, false);
+    CIMColor color = ColorConversion.FromComponents(kmlColor, false, false);
     Icon icon = iconStyle.Icon;
     CIMPictureMarker marker = await QueuedTask.Run(() =>
     {
@@ -105,7 +105,7 @@ internal sealed class CimSymbolBuilder
   {
     ArgumentGuard.NotNull(labelStyle, StringResourceDecoder.Decrypt("", 60507));
     ColorStyle.KmlColor kmlColor = labelStyle.Color ?? new ColorStyle.KmlColor();
-    CIMColor color = kmlColor.ToCimColor(false, true);
+    CIMColor color = ColorConversion.FromComponents(kmlColor, false, true);
     float scale = labelStyle.Scale.GetValueOrDefault(1f);
     if (Math.Abs(scale) < float.Epsilon)
       return null;
@@ -127,7 +127,7 @@ internal sealed class CimSymbolBuilder
     }
     CIMColor color = textSymbol.GetColor();
     KmlLabelStyle labelStyle = new KmlLabelStyle();
-    labelStyle.Color = new ColorStyle.KmlColor(color, alpha);
+    labelStyle.Color = ColorConversion.ToTintedComponents(color, alpha);
     labelStyle.Scale = (float)(textSymbol.Height / 12d);
     return labelStyle;
   }

@@ -1,3 +1,4 @@
+using ArcGIS.Core.Data;
 using ArcGIS.Core.Data.Raster;
 
 namespace SoldeVik.TelroDor.Internal
@@ -7,5 +8,6 @@ namespace SoldeVik.TelroDor.Internal
         public static string GetBandName(RasterBand band) => band.GetName();
 
         public static string drgc(BasicRasterDataset dataset) => dataset.GetName();
+        public static string drgc(Table table) => table.GetName();
     }
 }

@@ -38,6 +38,8 @@ namespace SoldeVik.TelroDor.Internal
         internal object DefaultValue { get; set; }
         internal int? Length { get; set; }
         public DatasetKinds Scope { get; set; }
+        /// <summary>Index of the field in the feature class written (none until it is created).</summary>
+        internal int? Index { get; set; }
     }
     #endregion
 
@@ -49,7 +51,7 @@ namespace SoldeVik.TelroDor.Internal
             ArgumentGuard.NotNull(location, "Location");
 
             SchemaFieldName = location.Replace("/", "-");
-            AttributeLabel = string.Concat(Globals.KMLFieldPrefix, location);
+            AttributeLabel = string.Concat(KmlLabels.FieldPrefix, location);
         }
 
         internal string SchemaFieldName { get; private set; }

@@ -102,7 +102,7 @@ namespace SoldeVik.TelroDor.Internal
         /// <summary>
         /// Adds the points as a part to the builder without repeated points, if more than one point remains.
         /// </summary>
-        private static void AddDistinctPart(PolylineBuilderEx builder, IEnumerable<MapPoint> points)
+        internal static void AddDistinctPart(PolylineBuilderEx builder, IEnumerable<MapPoint> points)
         {
             List<MapPoint> distinctPoints = fzs.ckpf(points, (first, second) => InstanceHolder35711.dtxs(first, second)).ToList();
             if (distinctPoints.Count > 1)
@@ -192,10 +192,10 @@ namespace SoldeVik.TelroDor.Internal
 
         internal static SchemaField CreateFieldDefinition(SimpleField simpleField)
         {
-            if (!GeometryConversion.TypeToFieldTypeMap.TryGetValue(simpleField.bjfz, out FieldType fieldType))
+            if (!GeometryConversion.TypeToFieldTypeMap.TryGetValue(simpleField.Type, out FieldType fieldType))
                 return null;
 
-            return new SchemaField(simpleField.bjfu, fieldType);
+            return new SchemaField(simpleField.Name, fieldType);
         }
 
         internal static NamedIndexItem CreateNamedField(String name, FieldType fieldType, Int32 index)
@@ -203,8 +203,8 @@ namespace SoldeVik.TelroDor.Internal
             if (!GeometryConversion.FieldTypeToTypeMap.TryGetValue(fieldType, out Type type) || type == null)
                 return null;
             NamedIndexItem item = new NamedIndexItem();
-            item.bllc = name;
-            item.bldr = index;
+            item.Name = name;
+            item.Index = index;
             return item;
         }
 
@@ -236,9 +236,9 @@ namespace SoldeVik.TelroDor.Internal
 
             return new SimpleField()
             {
-                bjfu = name,
-                bjfx = alias ?? name,
-                bjfz = type
+                Name = name,
+                DisplayName = alias ?? name,
+                Type = type
             };
         }
 
@@ -251,17 +251,17 @@ namespace SoldeVik.TelroDor.Internal
             Span<SchemaData> span = CollectionsMarshal.AsSpan(schemaDataList);
             span[0] = new SchemaData
             {
-                bjnh = schemaUrl,
-                bjnj = fields
+                Url = schemaUrl,
+                SimpleDataItems = fields
                     .Zip(values)
                     .Select(pair => new SimpleData
                     {
-                        bjna = pair.Item1.bllc,
-                        bjnc = pair.Item2
+                        Name = pair.Item1.Name,
+                        Value = pair.Item2
                     })
                     .ToList()
             };
-            extendedData.bkil = schemaDataList;
+            extendedData.DataItems = schemaDataList;
 
             return extendedData;
         }
@@ -269,15 +269,15 @@ namespace SoldeVik.TelroDor.Internal
         internal static KmlSchema CreateFieldMapping(FeatureLayer layer, FeatureClass featureClass, IPathResolver pathResolver)
         {
             String name = DatasetNameResolver.drgc(featureClass);
-            KmlSchema schema = new KmlSchema(pathResolver.blle(name))
+            KmlSchema schema = new KmlSchema(pathResolver.ResolvePath(name))
             {
-                bllj = name
+                Name = name
             };
 
             // 有 FeatureLayer，优先使用图层字段描述
             if (layer != null)
             {
-                schema.bllm.AddRange(
+                schema.Fields.AddRange(
                     LayerFieldsFactory.efgy(layer)
                     .Where(description => OrderReader.ehqa(description))
                     .Select(description => GeometryConversion.CreateSimpleField(acqt.efha(description), OrderRouter.ehqc(description), FieldTypeResolver.efhg(description)))
@@ -286,7 +286,7 @@ namespace SoldeVik.TelroDor.Internal
             else
             {
                 // 没有 FeatureLayer，从 FeatureClass 直接构造
-                schema.bllm.AddRange(
+                schema.Fields.AddRange(
                     FieldListReader.drgg(featureClass)
                     .Select(field => GeometryConversion.CreateSimpleField(field.Name, field.AliasName, field.FieldType))
                     .Where(field => field != null));

@@ -743,6 +743,12 @@ namespace SoldeVik.TelroDor.Internal
         Extrude = 10,
         Altitude = 11,
         Timestamp = 12,
+        Color = 13,
+        Width = 14,
+        Fill = 15,
+        Label = 16,
+        ExtendedData = 17,
+        Untagged = 18,
     }
 
     [Flags]
@@ -756,6 +762,11 @@ namespace SoldeVik.TelroDor.Internal
         RasterDataset = 16,
         VectorDataset = 24,
         All = 31,
+        Geometries = PointDataset | PolylineDataset | PolygonDataset,
+        LinesAndPolygons = PolylineDataset | PolygonDataset,
+        Elevated = Geometries,
+        Multipatch = 32,
+        GeometriesAndMultipatch = Geometries | Multipatch,
     }
 
     internal enum RenderMode
@@ -766,6 +777,10 @@ namespace SoldeVik.TelroDor.Internal
         Shape = 3,
         Symbol = 4,
         Text = 5,
+        ObjectId = 6,
+        Reference = 7,
+        Layout = 8,
+        Length = 9,
     }
 
     public interface IInfoItem

@@ -137,7 +137,7 @@ namespace SoldeVik.TelroDor.Internal
         {
         }
 
-        public KmlIconStyle LineStyle
+        public KmlIconStyle IconStyle
         {
             get
             {
@@ -150,7 +150,7 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
-        public KmlLineStyle IconStyle
+        public KmlLineStyle LineStyle
         {
             get
             {
@@ -218,8 +218,8 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             base.Parse(element);
-            this.LineStyle = XmlExtensions2.GetValue<KmlIconStyle>(element, "IconStyle");
-            this.IconStyle = XmlExtensions2.GetValue<KmlLineStyle>(element, "LineStyle");
+            this.IconStyle = XmlExtensions2.GetValue<KmlIconStyle>(element, "IconStyle");
+            this.LineStyle = XmlExtensions2.GetValue<KmlLineStyle>(element, "LineStyle");
             this.LabelStyle = XmlExtensions2.GetValue<KmlLabelStyle>(element, "LabelStyle");
             this.PolyStyle = XmlExtensions2.GetValue<PolyStyle>(element, "PolyStyle");
         }
@@ -227,14 +227,14 @@ namespace SoldeVik.TelroDor.Internal
         protected internal override XElement ToXml()
         {
             XElement element = base.ToXml();
-            if (this.LineStyle is not null)
-            {
-                element.Add(this.LineStyle.ToXml());
-            }
-
             if (this.IconStyle is not null)
             {
                 element.Add(this.IconStyle.ToXml());
+            }
+
+            if (this.LineStyle is not null)
+            {
+                element.Add(this.LineStyle.ToXml());
             }
 
             if (this.LabelStyle is not null)

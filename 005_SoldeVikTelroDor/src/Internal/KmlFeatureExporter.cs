@@ -9,6 +9,7 @@ using System.Threading.Tasks;
 using SoldeVik.TelroDor.Configurator;
 using SoldeVik.TelroDor.Configurator.Configs;
 using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Logging;
 using SoldeVik.TelroDor.UI.ViewModels;
 using ArcGIS.Core.CIM;
 using ArcGIS.Core.Data;
@@ -39,23 +40,23 @@ internal sealed partial class KmlFeatureExporter
 
     internal KmlFeatureExporter(ExportOptions2 pars, Geometry selectionGeometry)
     {
-        LogService.D(StringResourceDecoder.Decrypt("", 59336));
+        Logger.Debug(StringResourceDecoder.Decrypt("", 59336));
 
         _params = pars ?? throw new ArgumentNullException(nameof(pars));
         _selectionGeometry = selectionGeometry ?? throw new ArgumentNullException(nameof(selectionGeometry));
 
-        LogService.D(StringResourceDecoder.Decrypt("", 60351));
+        Logger.Debug(StringResourceDecoder.Decrypt("", 60351));
     }
 
     public bool Validate(out string badCrsMsg)
     {
-        LogService.D(StringResourceDecoder.Decrypt("", 63088));
+        Logger.Debug(StringResourceDecoder.Decrypt("", 63088));
 
         badCrsMsg = string.Empty;
 
         if (!_isWgs84Cs && _exportToWgs84ProjTrans is null)
         {
-            badCrsMsg = string.Format(UiStrings.KmlNotSupportedCrs, _selectionGeometry?.SpatialReference?.Name ?? string.Empty, _wgs84?.Name ?? string.Empty);
+            badCrsMsg = string.Format(Tools.Properties.Resources.KmlNotSupportedCrs, _selectionGeometry?.SpatialReference?.Name ?? string.Empty, _wgs84?.Name ?? string.Empty);
             return false;
         }
 
@@ -64,9 +65,9 @@ internal sealed partial class KmlFeatureExporter
 
     private static NamedIndexItem[] GetFields(FeatureSource source)
     {
-        return source.GetFieldDefinitions()
-                     .Where(fi => fi.Visible)
-                     .Select(fi => new NamedIndexItem(fi.Name, fi.FieldType.ToKmlFieldType(), source.FindField(fi.Name)))
+        return source.GetFields()
+                     .Where(fi => fi.IsVisible)
+                     .Select(fi => GeometryConversion.CreateNamedField(fi.Name, fi.FieldType.ToArcGisFieldType(), source.FindField(fi.Name)))
                      .Where(fd => fd is not null)
                      .ToArray();
     }
@@ -102,14 +103,14 @@ internal sealed partial class KmlFeatureExporter
 
             if (altitudeType == KmlAltitudeType.VALUE)
             {
-                _pointConverter.Altitude = unit.ToMeters(_overrideAltitudeParams.AltitudeValue);
+                _pointConverter.Altitude = InstanceHolder1992.edvs(unit, _overrideAltitudeParams.AltitudeValue);
             }
 
             _pointConverter.AltitudeMode = _overrideAltitudeParams.AltitudeMode;
-            _pointConverter.Offset = _overrideAltitudeParams.OffsetInMeters;
+            _pointConverter.ElevationOffset = _overrideAltitudeParams.OffsetInMeters;
             _pointConverter.Extrude = _overrideAltitudeParams.Extrude;
-            _pointConverter.Exaggeration = _overrideAltitudeParams.Exaggeration;
-            _pointConverter.Unit = unit;
+            _pointConverter.ElevationScale = _overrideAltitudeParams.Exaggeration;
+            _pointConverter.LengthUnit = unit;
         }
         else
         {
@@ -118,7 +119,7 @@ internal sealed partial class KmlFeatureExporter
 
         SpatialReference sc = source.SpatialReference;
 
-        _isWgs84Cs = UtilsAG.IsEqual(sc, _wgs84);
+        _isWgs84Cs = SpatialReference.AreEqual(sc, _wgs84);
 
         if (!_isWgs84Cs)
         {
@@ -144,20 +145,20 @@ internal sealed partial class KmlFeatureExporter
 
         string layerName = source.Name;
 
-        cancelTracker.Message = string.Format(UiStrings.KmlExportProgress, layerName, cancelTracker.Position, cancelTracker.MaxRange);
+        cancelTracker.Message = string.Format(Tools.Properties.Resources.KmlExportProgress, layerName, cancelTracker.Position, cancelTracker.MaxRange);
 
         var rows = new FeatureRowEnumerable(_params.Options, source, _selectionGeometry!);
 
         KmlFolder? labelsFolder = null;
         PlacementOptions? placement = _params.Resolution;
 
-        if (placement is not null && placement.Enabled && placement.Kind == SortDirectionKind.Ascending)
+        if (placement is not null && _params.Options.CreateLabels && placement.Location == SortDirectionKind.Ascending)
         {
             string labelsFolderName = StringResourceDecoder.Decrypt("", 60564);
 
             if (_params.Options.CreateFoldersByField)
             {
-                labelsFolderName = TextUtils.AppendValues(labelsFolderName, rows.OfType<FeatureRowEnumerable.LabelRow>().Select(r => r.Text), 255, null);
+                labelsFolderName = AppendValues(labelsFolderName, rows.OfType<FeatureRowEnumerable.LabelRow>().Select(r => r.Text), 255, null);
             }
 
             labelsFolder = new KmlFolder { Name = labelsFolderName };
@@ -210,13 +211,13 @@ internal sealed partial class KmlFeatureExporter
                             {
                                 var labelStyle = new Style { LabelStyle = styles.CreateTextStyle(labelClasses.First()) };
 
-                                placemark.Styles ??= new List<StyleSelector>();
-                                placemark.Styles.Add(labelStyle);
+                                placemark.Fields ??= new List<StyleSelector>();
+                                placemark.Fields.Add(labelStyle);
                             }
 
-                            GeometryType geometryType = source.GeometryType;
+                            GeometryType geometryType = source.GetGeometryType();
 
-                            if (style is not null && placement is not null && placement.Enabled && placement.Kind == SortDirectionKind.Descending
+                            if (style is not null && placement is not null && _params.Options.CreateLabels && placement.Location == SortDirectionKind.Descending
                                 && geometryType != GeometryType.Point && geometryType != GeometryType.Multipoint)
                             {
                                 KmlIconStyle? iconStyle = style.IconStyle;
@@ -229,7 +230,7 @@ internal sealed partial class KmlFeatureExporter
                                 iconStyle.Scale = 0f;
                             }
 
-                            placemark.TimePrimitive = GetTimePrimitive(source, feature);
+                            placemark.Point = GetTimePrimitive(source, feature);
 
                             placemarks.Add(placemark);
 
@@ -240,7 +241,7 @@ internal sealed partial class KmlFeatureExporter
                                 labelPlacemark.StyleUrl = StringResourceDecoder.Decrypt("", 63117) + styleUrl;
                                 labelPlacemarks.Add(labelPlacemark);
 
-                                labelsFolder?.AddFeature(labelPlacemark);
+                                labelsFolder?.AddPlacemark(labelPlacemark);
                             }
                         }
                         catch
@@ -249,7 +250,7 @@ internal sealed partial class KmlFeatureExporter
                     }
 
                     cancelTracker.Step();
-                    cancelTracker.Message = string.Format(UiStrings.KmlExportProgress, layerName, cancelTracker.Position, cancelTracker.MaxRange);
+                    cancelTracker.Message = string.Format(Tools.Properties.Resources.KmlExportProgress, layerName, cancelTracker.Position, cancelTracker.MaxRange);
                 }
 
                 if (placemarks.Count > 0)
@@ -257,7 +258,7 @@ internal sealed partial class KmlFeatureExporter
                     if (_params.Options.CreateFoldersByField)
                     {
                         var groupFolder = new KmlFolder { Name = row.Text };
-                        groupFolder.Features = placemarks;
+                        groupFolder.AddPlacemarks(placemarks);
                         exportWithFolders.Add(groupFolder);
                         continue;
                     }
@@ -372,7 +373,7 @@ internal sealed partial class KmlFeatureExporter
                     int index = feature.FindField(fieldName);
                     Field field = featureFields[index];
 
-                    return FieldValueFormatter.Format(feature[index], field.FieldType) ?? StringResourceDecoder.Decrypt("", 58874);
+                    return Convert.ToString(feature[index], CultureInfo.InvariantCulture) ?? StringResourceDecoder.Decrypt("", 58874);
                 }).ToArray();
 
                 CIMUniqueValueGroup[] groups = uvr.Groups;
@@ -432,8 +433,8 @@ internal sealed partial class KmlFeatureExporter
 
         var altitude = new AltitudeOptions
         {
-            Offset = unit.ToMeters(offset),
-            Unit = unit
+            OffsetInMeters = InstanceHolder1992.edvs(unit, offset),
+            AltitudeUnit = unit
         };
 
         if (layer is not CIMBasicFeatureLayer featureLayer)
@@ -545,7 +546,7 @@ internal sealed partial class KmlFeatureExporter
         }
 
         string directory = Path.GetDirectoryName(options.ExportName)!;
-        string imageFileName = GetUniqueFileName(directory, layer.Name, imageFormat.GetFileExtension());
+        string imageFileName = GetUniqueFileName(directory, layer.Name, ImageFormatHelper.GetFileExtension(imageFormat));
 
         exportFormat!.OutputFileName = Path.Combine(directory, imageFileName);
 
@@ -643,6 +644,30 @@ internal sealed partial class KmlFeatureExporter
         return null;
     }
 
+    // A placemark is named by the label field, else by the field the first label class shows; without either it has no name.
+    private string? GetPlacemarkName(FeatureSource source, Feature feature, IEnumerable<CIMLabelClass>? labelClasses)
+    {
+        string? fieldName = _params.Options.CreateLabels && _params.Options.LabelingType == SortBy.ByField ? _params.Options.LabelField : null;
+        string? expression = labelClasses?.FirstOrDefault()?.Expression;
+
+        if (string.IsNullOrEmpty(fieldName) && expression is not null)
+        {
+            fieldName = ExpressionParser.GetFieldName(expression);
+        }
+
+        int index = string.IsNullOrEmpty(fieldName) ? -1 : feature.FindField(fieldName);
+
+        return index >= 0 ? Convert.ToString(feature[index], CultureInfo.InvariantCulture) : null;
+    }
+
+    // The text followed by the values, separated by commas (or the separator given), cut at the maximum length.
+    private static string AppendValues(string text, IEnumerable<string> values, int maxLength, string? separator)
+    {
+        string result = string.Join(separator ?? ", ", new[] { text }.Concat(values.Where(v => !string.IsNullOrEmpty(v))));
+
+        return result.Length > maxLength ? result.Substring(0, maxLength) : result;
+    }
+
     private static string GetUniqueFileName(string directory, string name, string extension)
     {
         string path = Path.Combine(directory, name + extension);
@@ -671,7 +696,7 @@ internal sealed partial class KmlFeatureExporter
 
         double altitude = Convert.ToDouble(value);
 
-        return _overrideAltitudeParams.AltitudeUnit.ToMeters(altitude);
+        return InstanceHolder1992.edvs(_overrideAltitudeParams.AltitudeUnit, altitude);
     }
 
     private KmlFeature? CreateLabelPlacemark(FeatureSource source, Feature feature, string schemaUrl, IEnumerable<CIMLabelClass>? labelClasses, NamedIndexItem[] fields)
@@ -695,7 +720,7 @@ internal sealed partial class KmlFeatureExporter
 
         object[] values = fields.Select(f => feature[f.Index]).ToArray();
 
-        placemark.ExtendedData = ExtendedDataBuilder.Create(fields, values, schemaUrl);
+        placemark.ExtendedData = GeometryConversion.BuildFeatureRow(fields, values, schemaUrl);
         placemark.Description = string.Empty;
 
         return placemark;
@@ -728,14 +753,14 @@ internal sealed partial class KmlFeatureExporter
                             break;
                         }
 
-                        CIMTimeDataDefinition? timeDefinition = table.TimeDefinition;
+                        CIMTimeDataDefinition? timeDefinition = table.TimeDataDefinition;
 
-                        if (timeDefinition is null || !timeDefinition.UseTime)
+                        if (timeDefinition is null || !timeDefinition.EnableTime)
                         {
                             break;
                         }
 
-                        CIMTimeTableDefinition? timeFields = table.TimeFields;
+                        CIMTimeTableDefinition? timeFields = table.TimeTableDefinition;
 
                         if (timeFields is null)
                         {
@@ -791,7 +816,7 @@ internal sealed partial class KmlFeatureExporter
 
         var placemark = new KmlPlacemark { Name = GetPlacemarkName(source, feature, labelClasses) };
         placemark.Description = string.Empty;
-        placemark.ExtendedData = ExtendedDataBuilder.Create(fields, values, schemaUrl);
+        placemark.ExtendedData = GeometryConversion.BuildFeatureRow(fields, values, schemaUrl);
 
         Geometry shape = feature.GetShape();
 
@@ -847,7 +872,7 @@ internal sealed partial class KmlFeatureExporter
             }
         }
 
-        GeometryExtensions5.EnsureSimple(projected, true);
+        projected = projected is null ? null : GeometryExtensions5.SimplifyAsFeature(projected, true);
 
         KmlGeometry? kmlGeometry = projected switch
         {
@@ -870,9 +895,9 @@ internal sealed partial class KmlFeatureExporter
         }
 
         var kmlPoint = new Point2();
-        kmlPoint.Coordinate = _pointConverter.ToCoordinate(point);
+        kmlPoint.Coordinate = _pointConverter.ConvertPoint(point);
         kmlPoint.AltitudeMode = _pointConverter.AltitudeMode;
-        kmlPoint.Extrude = _pointConverter.Extrude;
+        kmlPoint.IsExtruded = _pointConverter.Extrude;
 
         return kmlPoint;
     }
@@ -946,9 +971,9 @@ internal sealed partial class KmlFeatureExporter
         }
 
         var lineString = new LineString();
-        lineString.Coordinates = _pointConverter.ToCoordinates(points);
+        lineString.Coordinates = _pointConverter.ConvertPoints(points);
         lineString.AltitudeMode = _pointConverter.AltitudeMode;
-        lineString.Extrude = _pointConverter.Extrude;
+        lineString.IsExtruded = _pointConverter.Extrude;
 
         return lineString;
     }
@@ -972,14 +997,14 @@ internal sealed partial class KmlFeatureExporter
             var kmlPolygon = new Polygon3
             {
                 AltitudeMode = _pointConverter.AltitudeMode,
-                Extrude = _pointConverter.Extrude
+                IsExtruded = _pointConverter.Extrude
             };
 
             Polygon ring = PolygonBuilderEx.CreatePolygon(part, attributes, polygon.SpatialReference);
 
             if (ring.Area > 0d)
             {
-                CoordinateList coordinates = _pointConverter.ToCoordinates(ring.Points);
+                CoordinateList coordinates = _pointConverter.ConvertPoints(ring.Points);
 
                 kmlPolygon.OuterBoundary = new LinearRing { Coordinates = coordinates };
                 geometries.Add(kmlPolygon);
@@ -989,7 +1014,7 @@ internal sealed partial class KmlFeatureExporter
             // Rings with a non-positive area are holes of the preceding outer ring.
             if (geometries.Count > 0)
             {
-                CoordinateList holeCoordinates = _pointConverter.ToCoordinates(ring.Points);
+                CoordinateList holeCoordinates = _pointConverter.ConvertPoints(ring.Points);
 
                 ((Polygon3)geometries.Last()).InnerBoundaries.Add(new LinearRing { Coordinates = holeCoordinates });
             }
@@ -1020,7 +1045,7 @@ internal sealed partial class KmlFeatureExporter
         ReadOnlyPointCollection points = multipatch.Points;
         var patchPoints = new List<MapPoint>();
         ICollection<MapPoint> patchPointCollection = patchPoints;
-        int patchCount = multipatch.PartCount;
+        int patchCount = multipatch.PatchCount;
 
         for (int patch = 0; patch < patchCount; patch++)
         {
@@ -1030,9 +1055,9 @@ internal sealed partial class KmlFeatureExporter
             points.CopyPointsToList(startIndex, pointCount, ref patchPointCollection);
 
             var kmlPolygon = new Polygon3();
-            kmlPolygon.OuterBoundary = new LinearRing { Coordinates = _pointConverter.ToCoordinates(patchPoints) };
+            kmlPolygon.OuterBoundary = new LinearRing { Coordinates = _pointConverter.ConvertPoints(patchPoints) };
             kmlPolygon.AltitudeMode = _pointConverter.AltitudeMode;
-            kmlPolygon.Extrude = _pointConverter.Extrude;
+            kmlPolygon.IsExtruded = _pointConverter.Extrude;
 
             geometries.Add(kmlPolygon);
         }
@@ -1117,7 +1142,7 @@ internal sealed partial class KmlFeatureExporter
 
         PlacementOptions placement = _params.Resolution;
 
-        if (!placement.Enabled || geometry.GeometryType == GeometryType.Point || placement.Kind != SortDirectionKind.Descending)
+        if (!_params.Options.CreateLabels || geometry.GeometryType == GeometryType.Point || placement.Location != SortDirectionKind.Descending)
         {
             return kmlGeometry;
         }
@@ -1130,9 +1155,9 @@ internal sealed partial class KmlFeatureExporter
         }
 
         var kmlPoint = new Point2();
-        kmlPoint.Coordinate = _pointConverter.ToCoordinate(labelPoint);
+        kmlPoint.Coordinate = _pointConverter.ConvertPoint(labelPoint);
         kmlPoint.AltitudeMode = _pointConverter.AltitudeMode;
-        kmlPoint.Extrude = _pointConverter.Extrude;
+        kmlPoint.IsExtruded = _pointConverter.Extrude;
 
         var multiGeometry = kmlGeometry as MultiGeometry;
 
@@ -1199,7 +1224,7 @@ internal sealed partial class KmlFeatureExporter
             DefaultSymbols = new SymbolCatalog(StringResourceDecoder.Decrypt("", 58366), _styleCount);
             SelectionSymbols = new SymbolCatalog(StringResourceDecoder.Decrypt("", 58398), _styleCount);
 
-            _opacity = layer is not null ? ByteConverter.FromTransparency(layer.Transparency) : (byte)0;
+            _opacity = layer is not null ? Convert.ToByte(layer.Transparency) : (byte)0;
 
             _balloonStyle = new BalloonStyle { Text = _transformer.Transform(schema) };
 
@@ -1295,7 +1320,7 @@ internal sealed partial class KmlFeatureExporter
         {
             if (!layer.LabelVisibility)
             {
-                return KmlStyleConverter.ToLabelStyle(null, opacity);
+                return CimSymbolBuilder.CreateTextSymbolReference(null, opacity);
             }
 
             CIMLabelClass[]? labelClasses = layer.LabelClasses;
@@ -1354,10 +1379,10 @@ internal sealed partial class KmlFeatureExporter
             if (highlightStyle is not null)
             {
                 var styleMap = new StyleMap { Id = id };
-                styleMap.Pairs = new List<KmlStyleMapPair>
+                styleMap.Styles = new List<KmlStyleMapPair>
                 {
-                    new KmlStyleMapPair { Key = KmlStyleMapPair.StyleState.Normal, Style = normalStyle },
-                    new KmlStyleMapPair { Key = KmlStyleMapPair.StyleState.Highlight, Style = highlightStyle }
+                    new KmlStyleMapPair { State = KmlStyleMapPair.StyleState.Normal, Style = normalStyle },
+                    new KmlStyleMapPair { State = KmlStyleMapPair.StyleState.Highlight, Style = highlightStyle }
                 };
 
                 return styleMap;
@@ -1381,12 +1406,12 @@ internal sealed partial class KmlFeatureExporter
 
             if (symbol is CIMLineSymbol lineSymbol)
             {
-                style.LineStyle = KmlStyleConverter.ToLineStyle(lineSymbol, _opacity);
+                style.LineStyle = CimSymbolBuilder.CreateLineSymbol(lineSymbol, _opacity);
             }
             else if (symbol is CIMPolygonSymbol polygonSymbol)
             {
-                style.LineStyle = KmlStyleConverter.ToLineStyle(polygonSymbol, _opacity);
-                style.PolyStyle = KmlStyleConverter.ToPolyStyle(polygonSymbol, _opacity);
+                style.LineStyle = CimSymbolBuilder.CreateOutlineSymbol(polygonSymbol, _opacity);
+                style.PolyStyle = CimSymbolBuilder.CreatePolygonSymbol(polygonSymbol, _opacity);
             }
 
             if (symbol is CIMMultiLayerSymbol multiLayerSymbol && multiLayerSymbol.SymbolLayers.Any(sl => sl is CIMMarker))
@@ -1401,12 +1426,12 @@ internal sealed partial class KmlFeatureExporter
         {
             string fileName = key + StringResourceDecoder.Decrypt("", 60433);
 
-            FileReference.ItemTarget target = _symbolEditor.CreateTarget(fileName);
+            FileReference.ItemTarget target = _symbolEditor.GetState(fileName);
             var renderer = new SymbolRenderer();
-            double scale = _symbolEditor.RenderSymbol(renderer, symbol, target).Scale;
+            double scale = _symbolEditor.Apply(renderer, symbol, target).ScaleFactor;
 
             var iconStyle = new KmlIconStyle { Scale = (float)scale };
-            iconStyle.Icon = new Icon { Href = target.Href };
+            iconStyle.Icon = new Icon { Href = target.Folder };
 
             return iconStyle;
         }
@@ -1471,10 +1496,10 @@ internal sealed partial class KmlFeatureExporter
         {
             if (labelClass is not null && labelClass.Visibility)
             {
-                return KmlStyleConverter.ToLabelStyle(labelClass.TextSymbol.Symbol as CIMTextSymbol, _opacity);
+                return CimSymbolBuilder.CreateTextSymbolReference(labelClass.TextSymbol.Symbol as CIMTextSymbol, _opacity);
             }
 
-            return KmlStyleConverter.ToLabelStyle(null, _opacity);
+            return CimSymbolBuilder.CreateTextSymbolReference(null, _opacity);
         }
     }
 
@@ -1564,7 +1589,7 @@ internal sealed partial class KmlFeatureExporter
 
                 try
                 {
-                    return CimSymbolComparer.AreEqual(theirs, mine);
+                    return theirs!.ToJson() == mine!.ToJson();
                 }
                 catch (Exception)
                 {
@@ -1622,7 +1647,7 @@ internal sealed partial class KmlFeatureExporter
 
             try
             {
-                foreach (Feature feature in cursor.ToFeatures())
+                foreach (Feature feature in cursor.AsFeatures())
                 {
                     using (feature)
                     {
@@ -1690,12 +1715,12 @@ internal sealed partial class KmlFeatureExporter
 
                 string sqlValue = text;
 
-                if (fieldType.IsDateType())
+                if (fieldType is DataFieldType.Date or DataFieldType.DateOnly or DataFieldType.TimeOnly or DataFieldType.TimestampOffset)
                 {
                     if (value is DateTime dateTime)
                     {
                         sqlValue = string.Format(StringResourceDecoder.Decrypt("", 62413), dateTime);
-                        text = DateTimeText.Format(dateTime, _groupField.DateFormat);
+                        text = dateTime.ToString();
                     }
                     else if (value is DateOnly dateOnly)
                     {

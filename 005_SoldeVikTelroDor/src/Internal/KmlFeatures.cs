@@ -14,6 +14,14 @@ internal abstract class KmlTimePrimitive : KmlObject {
 		: base(id) {
 	}
 
+	// A time value as KML writes it (xsd:dateTime, UTC); text is kept as given, null or DBNull gives null.
+	internal static string? FormatValue(object? value) => value switch {
+		null or DBNull => null,
+		DateTime time => time.ToUniversalTime().ToString("yyyy-MM-dd'T'HH:mm:ss'Z'", System.Globalization.CultureInfo.InvariantCulture),
+		DateTimeOffset time => time.UtcDateTime.ToString("yyyy-MM-dd'T'HH:mm:ss'Z'", System.Globalization.CultureInfo.InvariantCulture),
+		_ => Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture)
+	};
+
 	internal static KmlTimePrimitive? ReadTimePrimitive(XElement element) {
 		KmlTimePrimitive? result = null;
 		do {

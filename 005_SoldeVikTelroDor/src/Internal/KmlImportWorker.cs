@@ -36,13 +36,13 @@ namespace SoldeVik.TelroDor.Internal
         {
             _options = options;
             _importedCount = 0;
-            _source = KmlSources.Open(_options.InputFileName, true);
+            _source = KmlSourceFactory.Open(_options.InputFileName, true);
             _styles = new List<StyleSelector>();
-            _markerFactory = new PushpinMarkerFactory(_source.BasePath);
+            _markerFactory = new PushpinMarkerFactory(_source.FileName);
             _layers = new List<KmlLayerImporter>();
 
             IReadOnlyList<KmlFieldSpec> fields = _options.CommonAttributes;
-            KmlFieldSpec nameSpec = fields.FirstOrDefault(e => e.Field == KmlField.Name);
+            KmlFieldSpec nameSpec = fields.FirstOrDefault(e => e.Kind == KmlField.Name);
             _nameField = nameSpec?.FieldName;
         }
 
@@ -71,16 +71,16 @@ namespace SoldeVik.TelroDor.Internal
             try
             {
                 if (cancelTracker != null)
-                    cancelTracker.SetMessage(Resources.KmlImportReading);
+                    cancelTracker.SetMessage(Tools.Properties.Resources.KmlImportReading);
 
                 if (_options.DataFrame != null)
                     _options.DataFrame = (Envelope)GeometryEngine.Instance.Project(_options.DataFrame, _spatialReference);
 
-                string content = _source.ReadContent();
+                string content = File.ReadAllText(_source.KmlPath);
                 if (string.IsNullOrEmpty(content))
                     throw new InvalidDataException();
 
-                IKmlDocument document = KmlParser.Instance.Parse(content, true);
+                IKmlDocument document = KmlDatasetFactory.Instance.Open(_source.KmlPath, false);
 
                 if (cancelTracker.IsCancellationRequested)
                     throw new OperationCanceledException();
@@ -88,7 +88,7 @@ namespace SoldeVik.TelroDor.Internal
                 int total = CountFeatures(document.Features);
                 if (cancelTracker != null)
                 {
-                    cancelTracker.SetMessage(string.Format(Resources.KmlImportProgress, 1, total));
+                    cancelTracker.SetMessage(string.Format(Tools.Properties.Resources.KmlImportProgress, 1, total));
                     cancelTracker.InitCancelTracker(0L, total, 1L);
                     if (cancelTracker.IsCancellationRequested)
                         throw new OperationCanceledException();
@@ -98,15 +98,15 @@ namespace SoldeVik.TelroDor.Internal
                 Map map = mapView?.Map;
 
                 GroupLayer groupLayer;
-                if (XtSingleton<BehaviorSettings>.Instance.AddResultsToMap && map != null)
+                if (XtSingleton<BehaviorSettings>.Instance.AddOutputToMap && map != null)
                     groupLayer = await QueuedTask.Run(() => LayerFactory.Instance.CreateGroupLayer(map, 0, _options.OutputDatasetBasename));
                 else
                     groupLayer = null;
 
-                IKmlContainer root = document.Root;
+                IKmlContainer root = document.Content;
                 if (root is Document kmlDocument)
                 {
-                    List<StyleSelector> styles = kmlDocument.Styles;
+                    List<StyleSelector> styles = kmlDocument.Fields;
                     if (styles != null)
                         _styles.AddRange(styles);
                 }
@@ -141,21 +141,21 @@ namespace SoldeVik.TelroDor.Internal
                     throw new OperationCanceledException();
 
                 if (cancelTracker.Position % 20 == 0)
-                    cancelTracker.SetMessage(string.Format(Resources.KmlImportProgress, cancelTracker.Position, cancelTracker.MaxRange));
+                    cancelTracker.SetMessage(string.Format(Tools.Properties.Resources.KmlImportProgress, cancelTracker.Position, cancelTracker.MaxRange));
 
                 if (feature is Document document)
                 {
-                    List<StyleSelector> styles = document.Styles;
+                    List<StyleSelector> styles = document.Fields;
                     if (styles != null)
                         _styles.AddRange(styles);
 
                     ILayerContainerEdit group = await CreateGroupAsync(container, document.Name);
-                    await ImportFeaturesAsync(document.Features, group, cancelTracker);
+                    await ImportFeaturesAsync(document.Children, group, cancelTracker);
                 }
                 else if (feature is KmlFolder folder)
                 {
                     ILayerContainerEdit group = await CreateGroupAsync(container, folder.Name);
-                    await ImportFeaturesAsync(folder.Features, group, cancelTracker);
+                    await ImportFeaturesAsync(folder.Children, group, cancelTracker);
                 }
                 else if (feature is KmlPlacemark placemark)
                 {
@@ -199,7 +199,7 @@ namespace SoldeVik.TelroDor.Internal
             if (records == null || records.Count == 0)
                 return;
 
-            Style inlineStyle = placemark.Styles != null && placemark.Styles.Count > 0 ? ResolveStyle(placemark.Styles[0]) : null;
+            Style inlineStyle = placemark.Fields != null && placemark.Fields.Count > 0 ? ResolveStyle(placemark.Fields[0]) : null;
             Style sharedStyle = !string.IsNullOrEmpty(placemark.StyleUrl) ? ResolveStyleUrl(_styles, placemark.StyleUrl) : null;
             string layerName = _options.SplitByFolders ? placemark.Parent.Name : null;
 
@@ -210,23 +210,23 @@ namespace SoldeVik.TelroDor.Internal
 
                 try
                 {
-                    geometry = geometry.SimplifyAsFeature(true);
-                    Dictionary<KmlFieldSpec, object> attributes = placemark.ReadAttributes(record, layer.Fields);
+                    geometry = GeometryEngine.Instance.SimplifyAsFeature(geometry, true);
+                    Dictionary<KmlFieldSpec, object> attributes = AttributeValueBuilder.BuildValueMap(placemark, record, layer.Attributes);
 
-                    SymbolItem symbol = await GetSymbolAsync(inlineStyle, sharedStyle, geometry, layer.Symbols);
-                    string symbolKey = symbol?.Key ?? string.Empty;
+                    SymbolItem symbol = await GetSymbolAsync(inlineStyle, sharedStyle, geometry, layer.PrimaryFeatures2);
+                    string symbolKey = symbol?.Caption ?? string.Empty;
 
-                    SymbolItem labelSymbol = await GetLabelSymbolAsync(inlineStyle, sharedStyle, layer.LabelSymbols);
-                    string labelKey = labelSymbol?.Key ?? string.Empty;
+                    SymbolItem labelSymbol = await GetLabelSymbolAsync(inlineStyle, sharedStyle, layer.SecondaryFeatures);
+                    string labelKey = labelSymbol?.Caption ?? string.Empty;
 
                     var renderValues = new Dictionary<RenderMode, object>();
-                    renderValues.Add(RenderMode.Symbology, symbolKey);
+                    renderValues.Add(RenderMode.Symbol, symbolKey);
                     renderValues.Add(RenderMode.Labeling, labelKey);
 
-                    await layer.AddFeatureAsync(geometry, attributes, renderValues);
-                    await layer.AddSymbolClassAsync(symbolKey, symbol);
+                    await layer.WriteRowAsync(geometry, attributes, renderValues);
+                    await layer.ApplySymbolAsync(symbolKey, symbol);
                     if (geometry is MapPoint)
-                        await layer.AddLabelClassAsync(labelKey, labelSymbol);
+                        await layer.ApplyLabelAsync(labelKey, labelSymbol);
 
                     _importedCount++;
                 }
@@ -255,8 +255,8 @@ namespace SoldeVik.TelroDor.Internal
                 KmlIconStyle iconStyle = null;
                 if (primaryIcon != null)
                 {
-                    if (primaryIcon.HasUnsetValues && secondaryIcon != null)
-                        primaryIcon.MergeFrom(secondaryIcon);
+                    if (primaryIcon.IsDefault() && secondaryIcon != null)
+                        primaryIcon.CopyFrom(secondaryIcon);
                     iconStyle = primaryIcon;
                 }
                 else if (secondaryIcon != null)
@@ -269,11 +269,11 @@ namespace SoldeVik.TelroDor.Internal
 
                 foreach (SymbolItem item in symbols)
                 {
-                    if (item.Style.IconStyle != null && item.Style.IconStyle.IsEquivalentTo(iconStyle))
+                    if (item.Owner.IconStyle != null && item.Owner.IconStyle.Equals(iconStyle))
                         return item;
                 }
 
-                var pointSymbol = await CimSymbolBuilder.CreatePointSymbolAsync(iconStyle, _markerFactory);
+                var pointSymbol = await CimSymbolBuilder.CreatePictureMarkerAsync(iconStyle, _markerFactory);
                 string pointKey = CreateSymbolKey(null, null, symbols);
                 var pointStyle = new Style();
                 pointStyle.IconStyle = iconStyle;
@@ -289,8 +289,8 @@ namespace SoldeVik.TelroDor.Internal
                 KmlLineStyle lineStyle = null;
                 if (primaryLine != null)
                 {
-                    if (primaryLine.HasUnsetValues && secondaryLine != null)
-                        primaryLine.MergeFrom(secondaryLine);
+                    if (primaryLine.IsDefault() && secondaryLine != null)
+                        primaryLine.CopyFrom(secondaryLine);
                     lineStyle = primaryLine;
                 }
                 else if (secondaryLine != null)
@@ -303,11 +303,11 @@ namespace SoldeVik.TelroDor.Internal
 
                 foreach (SymbolItem item in symbols)
                 {
-                    if (item.Style.LineStyle != null && item.Style.LineStyle.IsEquivalentTo(lineStyle))
+                    if (item.Owner.LineStyle != null && item.Owner.LineStyle.Equals(lineStyle))
                         return item;
                 }
 
-                var lineSymbol = CimSymbolBuilder.CreateLineSymbol(lineStyle);
+                var lineSymbol = CimSymbolBuilder.CreateSolidStroke(lineStyle);
                 string lineKey = CreateSymbolKey(primaryStyle, secondaryStyle, symbols);
                 var style = new Style();
                 style.LineStyle = lineStyle;
@@ -323,7 +323,7 @@ namespace SoldeVik.TelroDor.Internal
                 PolyStyle polyStyle = null;
                 if (primaryFill != null)
                 {
-                    if (primaryFill.HasUnsetValues && secondaryFill != null)
+                    if (primaryFill.IsDefault() && secondaryFill != null)
                         primaryFill.MergeFrom(secondaryFill);
                     polyStyle = primaryFill;
                 }
@@ -337,8 +337,8 @@ namespace SoldeVik.TelroDor.Internal
                 KmlLineStyle outlineStyle = null;
                 if (primaryOutline != null)
                 {
-                    if (primaryOutline.HasUnsetValues && secondaryOutline != null)
-                        primaryOutline.MergeFrom(secondaryOutline);
+                    if (primaryOutline.IsDefault() && secondaryOutline != null)
+                        primaryOutline.CopyFrom(secondaryOutline);
                     outlineStyle = primaryOutline;
                 }
                 else if (secondaryOutline != null)
@@ -351,12 +351,12 @@ namespace SoldeVik.TelroDor.Internal
 
                 foreach (SymbolItem item in symbols)
                 {
-                    if (item.Style.LineStyle != null && item.Style.LineStyle.IsEquivalentTo(outlineStyle)
-                        && item.Style.PolyStyle != null && item.Style.PolyStyle.IsEquivalentTo(polyStyle))
+                    if (item.Owner.LineStyle != null && item.Owner.LineStyle.Equals(outlineStyle)
+                        && item.Owner.PolyStyle != null && item.Owner.PolyStyle.Equals(polyStyle))
                         return item;
                 }
 
-                var polygonSymbol = CimSymbolBuilder.CreatePolygonSymbol(polyStyle, outlineStyle);
+                var polygonSymbol = CimSymbolBuilder.CreateFillLayer(polyStyle, outlineStyle);
                 string polygonKey = CreateSymbolKey(primaryStyle, secondaryStyle, symbols);
                 var style = new Style();
                 style.LineStyle = outlineStyle;
@@ -381,8 +381,8 @@ namespace SoldeVik.TelroDor.Internal
                 KmlLabelStyle labelStyle = null;
                 if (primaryLabel != null)
                 {
-                    if (primaryLabel.HasUnsetValues && secondaryLabel != null)
-                        primaryLabel.MergeFrom(secondaryLabel);
+                    if (primaryLabel.IsDefault() && secondaryLabel != null)
+                        primaryLabel.CopyFrom(secondaryLabel);
                     labelStyle = primaryLabel;
                 }
                 else if (secondaryLabel != null)
@@ -395,8 +395,8 @@ namespace SoldeVik.TelroDor.Internal
 
                 foreach (SymbolItem item in symbols)
                 {
-                    KmlLabelStyle existing = item.Style?.LabelStyle;
-                    if (existing != null && existing.IsEquivalentTo(labelStyle))
+                    KmlLabelStyle existing = item.Owner?.LabelStyle;
+                    if (existing != null && existing.Equals(labelStyle))
                         return item;
                 }
 
@@ -427,13 +427,13 @@ namespace SoldeVik.TelroDor.Internal
             if (string.IsNullOrEmpty(file))
                 return FindStyleById(styles, id);
 
-            string basePath = _source.BasePath;
-            using (var downloader = new ResourceDownloader(file, basePath))
+            string basePath = _source.FileName;
+            using (var downloader = ResourceDownloader.Create(file, basePath))
             {
-                if (string.IsNullOrEmpty(downloader.Content))
+                if (string.IsNullOrEmpty(downloader.FileName) || !File.Exists(downloader.FileName))
                     return null;
 
-                List<StyleSelector> externalStyles = ParseStyles(downloader.Content);
+                List<StyleSelector> externalStyles = ParseStyles(File.ReadAllText(downloader.FileName));
                 return FindStyleById(externalStyles, id);
             }
         }
@@ -459,7 +459,7 @@ namespace SoldeVik.TelroDor.Internal
 
             if (StyleSelector.SelectorTags.Any(tag => tag == element.Name.LocalName))
             {
-                StyleSelector selector = StyleSelector.Parse(element);
+                StyleSelector selector = StyleSelector.ReadSelector(element);
                 if (selector != null)
                     styles.Add(selector);
             }
@@ -477,9 +477,9 @@ namespace SoldeVik.TelroDor.Internal
             if (selector is Style style)
                 return style;
 
-            if (selector is StyleMap styleMap && styleMap.Pairs != null && styleMap.Pairs.Count > 0)
+            if (selector is StyleMap styleMap && styleMap.Styles != null && styleMap.Styles.Count > 0)
             {
-                KmlStyleMapPair pair = styleMap.Pairs.FirstOrDefault(p => p.Key == KmlStyleMapPair.StyleState.Normal) ?? styleMap.Pairs[0];
+                KmlStyleMapPair pair = styleMap.Styles.FirstOrDefault(p => p.State == KmlStyleMapPair.StyleState.Normal) ?? styleMap.Styles[0];
                 if (pair.Style != null)
                     return pair.Style;
 
@@ -499,10 +499,10 @@ namespace SoldeVik.TelroDor.Internal
             if (selector is Style style)
                 return style;
 
-            if (selector is not StyleMap styleMap || styleMap.Pairs == null || styleMap.Pairs.Count <= 0)
+            if (selector is not StyleMap styleMap || styleMap.Styles == null || styleMap.Styles.Count <= 0)
                 return null;
 
-            KmlStyleMapPair pair = styleMap.Pairs.FirstOrDefault(p => p.Key == KmlStyleMapPair.StyleState.Normal) ?? styleMap.Pairs[0];
+            KmlStyleMapPair pair = styleMap.Styles.FirstOrDefault(p => p.State == KmlStyleMapPair.StyleState.Normal) ?? styleMap.Styles[0];
             if (pair.Style != null)
                 return pair.Style;
 
@@ -607,7 +607,7 @@ namespace SoldeVik.TelroDor.Internal
             if (mapPoint == null)
                 return null;
 
-            mapPoint = mapPoint.WithSpatialReference(_spatialReference);
+            mapPoint = (MapPoint)GeometryEngine.Instance.Project(mapPoint, _spatialReference);
             if (_options.WithinDataframe && _options.DataFrame != null && !GeometryEngine.Instance.Intersects(mapPoint, _options.DataFrame))
                 return null;
 
@@ -616,17 +616,17 @@ namespace SoldeVik.TelroDor.Internal
             var attributes = new Dictionary<KmlField, object>();
             attributes.Add(KmlField.Extrude, point.IsExtruded);
             attributes.Add(KmlField.AltitudeMode, point.AltitudeMode);
-            record.Attributes = attributes;
+            record.Data = attributes;
             return record;
         }
 
         private FeatureRecord CreateLineRecord(List<LineString> lines)
         {
-            Polyline polyline = lines.ToPolyline(_options.KeepZCoordinate);
+            Polyline polyline = GeometryConversion.CreatePolylineFromPaths(lines, _options.KeepZCoordinate);
             if (polyline == null)
                 return null;
 
-            polyline = polyline.WithSpatialReference(_spatialReference);
+            polyline = (Polyline)GeometryEngine.Instance.Project(polyline, _spatialReference);
             if (_options.WithinDataframe && _options.DataFrame != null && GeometryEngine.Instance.Disjoint(polyline, _options.DataFrame))
                 return null;
 
@@ -636,17 +636,17 @@ namespace SoldeVik.TelroDor.Internal
             attributes.Add(KmlField.Extrude, lines[0].IsExtruded);
             attributes.Add(KmlField.AltitudeMode, lines[0].AltitudeMode);
             attributes.Add(KmlField.Tessellate, lines[0].IsVisible);
-            record.Attributes = attributes;
+            record.Data = attributes;
             return record;
         }
 
         private FeatureRecord CreateRingRecord(List<LinearRing> rings)
         {
-            Polyline polyline = rings.ToPolyline(_options.KeepZCoordinate);
+            Polyline polyline = GeometryConversion.CreatePolylineFromSegments(rings, _options.KeepZCoordinate);
             if (polyline == null)
                 return null;
 
-            polyline = polyline.WithSpatialReference(_spatialReference);
+            polyline = (Polyline)GeometryEngine.Instance.Project(polyline, _spatialReference);
             if (_options.WithinDataframe && _options.DataFrame != null && GeometryEngine.Instance.Disjoint(polyline, _options.DataFrame))
                 return null;
 
@@ -656,17 +656,17 @@ namespace SoldeVik.TelroDor.Internal
             attributes.Add(KmlField.Extrude, rings[0].IsExtruded);
             attributes.Add(KmlField.AltitudeMode, rings[0].AltitudeMode);
             attributes.Add(KmlField.Tessellate, rings[0].IsVisible);
-            record.Attributes = attributes;
+            record.Data = attributes;
             return record;
         }
 
         private FeatureRecord CreatePolygonRecord(List<Polygon3> polygons)
         {
-            Polygon polygon = polygons.ToPolygon(_options.KeepZCoordinate);
+            Polygon polygon = GeometryConversion.CreatePolygonFromRings(polygons, _options.KeepZCoordinate);
             if (polygon == null)
                 return null;
 
-            polygon = polygon.WithSpatialReference(_spatialReference);
+            polygon = (Polygon)GeometryEngine.Instance.Project(polygon, _spatialReference);
             if (_options.WithinDataframe && _options.DataFrame != null && GeometryEngine.Instance.Disjoint(polygon, _options.DataFrame))
                 return null;
 
@@ -676,7 +676,7 @@ namespace SoldeVik.TelroDor.Internal
             attributes.Add(KmlField.Extrude, polygons[0].IsExtruded);
             attributes.Add(KmlField.AltitudeMode, polygons[0].AltitudeMode);
             attributes.Add(KmlField.Tessellate, polygons[0].IsVisible);
-            record.Attributes = attributes;
+            record.Data = attributes;
             return record;
         }
 
@@ -684,11 +684,11 @@ namespace SoldeVik.TelroDor.Internal
         {
             var records = new List<FeatureRecord>();
 
-            Polyline polyline = track.ToPolyline(_options.KeepZCoordinate);
+            Polyline polyline = GeometryConversion.CreatePolylineFromPart(track, _options.KeepZCoordinate);
             if (polyline == null)
                 return records;
 
-            polyline = polyline.WithSpatialReference(_spatialReference);
+            polyline = (Polyline)GeometryEngine.Instance.Project(polyline, _spatialReference);
             if (_options.WithinDataframe && _options.DataFrame != null && GeometryEngine.Instance.Disjoint(polyline, _options.DataFrame))
                 return records;
 
@@ -696,7 +696,7 @@ namespace SoldeVik.TelroDor.Internal
             record.Geometry = polyline;
             var attributes = new Dictionary<KmlField, object>();
             attributes.Add(KmlField.AltitudeMode, track.AltitudeMode);
-            record.Attributes = attributes;
+            record.Data = attributes;
 
             records.Add(record);
             records.AddRange(GetTrackPointRecords(track));
@@ -705,7 +705,7 @@ namespace SoldeVik.TelroDor.Internal
 
         private IEnumerable<FeatureRecord> GetTrackPointRecords(Track2 track)
         {
-            List<MapPoint> points = track.ToMapPoints(_options.KeepZCoordinate);
+            List<MapPoint> points = GeometryConversion.ToPointList(track, _options.KeepZCoordinate);
             if (points == null)
                 return Enumerable.Empty<FeatureRecord>();
 
@@ -718,12 +718,12 @@ namespace SoldeVik.TelroDor.Internal
                     return Enumerable.Empty<FeatureRecord>();
 
                 var extendedData = new Dictionary<string, object>();
-                List<SchemaData> schemaData = track.ExtendedData.SchemaData;
+                List<SchemaData> schemaData = track.ExtendedData.DataItems;
                 if (schemaData != null)
                 {
                     foreach (SchemaData data in schemaData)
                     {
-                        List<SimpleArrayData> arrays = data.SimpleArrays;
+                        List<SimpleArrayData> arrays = data.SimpleArrayItems;
                         if (arrays == null)
                             continue;
 
@@ -738,7 +738,7 @@ namespace SoldeVik.TelroDor.Internal
                 attributes.Add(KmlField.AltitudeMode, track.AltitudeMode);
                 attributes.Add(KmlField.Timestamp, track.Whens.Count > index ? track.Whens[index] : null);
                 attributes.Add(KmlField.ExtendedData, extendedData);
-                record.Attributes = attributes;
+                record.Data = attributes;
 
                 records.Add(record);
                 index++;
@@ -751,11 +751,11 @@ namespace SoldeVik.TelroDor.Internal
         {
             var records = new List<FeatureRecord>();
 
-            Polyline polyline = multiTrack.ToPolyline(_options.KeepZCoordinate);
+            Polyline polyline = GeometryConversion.CreatePolylineFromGroups(multiTrack, _options.KeepZCoordinate);
             if (polyline == null)
                 return records;
 
-            polyline = polyline.WithSpatialReference(_spatialReference);
+            polyline = (Polyline)GeometryEngine.Instance.Project(polyline, _spatialReference);
             if (_options.WithinDataframe && _options.DataFrame != null && GeometryEngine.Instance.Disjoint(polyline, _options.DataFrame))
                 return records;
 
@@ -763,7 +763,7 @@ namespace SoldeVik.TelroDor.Internal
             record.Geometry = polyline;
             var attributes = new Dictionary<KmlField, object>();
             attributes.Add(KmlField.AltitudeMode, multiTrack.AltitudeMode);
-            record.Attributes = attributes;
+            record.Data = attributes;
             records.Add(record);
 
             foreach (Track2 track in multiTrack.Tracks)
@@ -788,7 +788,7 @@ namespace SoldeVik.TelroDor.Internal
 
         internal async Task<KmlLayerImporter> FindOrCreateLayerAsync(GeometryType geometryType, string layerName, ILayerContainerEdit container, ICancelTracker cancelTracker)
         {
-            KmlLayerImporter layer = await QueuedTask.Run(() => _layers.FirstOrDefault(l => l.Matches(geometryType, layerName)));
+            KmlLayerImporter layer = await QueuedTask.Run(() => _layers.FirstOrDefault(l => l.MatchesGeometry(geometryType, layerName)));
             if (layer == null)
             {
                 layer = await QueuedTask.Run(() => new KmlLayerImporter(geometryType, layerName, _options, _markerFactory));
@@ -801,7 +801,7 @@ namespace SoldeVik.TelroDor.Internal
 
         private void ShowLayers()
         {
-            IEnumerable<FeatureLayer> featureLayers = _layers.Select(l => l.FeatureLayer).Where(l => l != null);
+            IEnumerable<FeatureLayer> featureLayers = _layers.Select(l => l.TargetLayer2).Where(l => l != null);
             foreach (FeatureLayer featureLayer in featureLayers)
                 featureLayer.SetVisibility(true);
         }

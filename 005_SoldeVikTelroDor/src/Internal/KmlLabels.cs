@@ -17,4 +17,5 @@ internal static class KmlLabels
     public static string Tessellate => Properties.Resources.ResourceLookup.GetString("KmlLabelTessellate", Properties.Resources.Culture);
     public static string Altitude => Properties.Resources.ResourceLookup.GetString("KmlLabelAltitude", Properties.Resources.Culture);
     public static string Extrude => Properties.Resources.ResourceLookup.GetString("KmlLabelExtrude", Properties.Resources.Culture);
+    public static string FieldPrefix => Properties.Resources.ResourceLookup.GetString("KmlLabelFieldPrefix", Properties.Resources.Culture);
 }

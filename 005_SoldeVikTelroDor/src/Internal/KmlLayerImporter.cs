@@ -74,17 +74,17 @@ namespace SoldeVik.TelroDor.Internal
 			_markerFactory = markerFactory;
 			string validName = "";
 			if (_innerGeometryType != null)
-				validName = MakeValid(name, _options.OutputWorkspace);
+				validName = MakeValid(name, _options.OutputGeodatabasePath);
 			switch (_geometryType)
 			{
 				case GeometryType.Polyline:
-					_name = options.LayerNamePrefix + validName + options.LineSuffix;
+					_name = options.DatasetName + validName + options.PolylineDatasetName;
 					break;
 				case GeometryType.Polygon:
-					_name = options.LayerNamePrefix + validName + options.PolygonSuffix;
+					_name = options.DatasetName + validName + options.PolygonDatasetName;
 					break;
 				case GeometryType.Point:
-					_name = options.LayerNamePrefix + validName + options.PointSuffix;
+					_name = options.DatasetName + validName + options.PointDatasetName;
 					break;
 			}
 			PrimaryFeatures2 = new List<SymbolItem>();
@@ -98,7 +98,7 @@ namespace SoldeVik.TelroDor.Internal
 		}
 		private void StyleLabelingForPlacemarkName(FeatureLayer createdFeatureLayer)
 		{
-			var lc = createdFeatureLayer.GetLabelClasses().FirstOrDefault();
+			var lc = createdFeatureLayer.LabelClasses.FirstOrDefault();
 			lc.SetWhereClause(StringResourceDecoder.Decrypt("", 58160));
 			lc.SetExpression(StringResourceDecoder.Decrypt("", 61621) + _labelField);
 			var textSymbol = SymbolFactory.Instance.ConstructTextSymbol(ColorFactory.Instance.BlackRGB);
@@ -110,7 +110,7 @@ namespace SoldeVik.TelroDor.Internal
 			switch (geometryType)
 			{
 				case GeometryType.Point:
-					CIMPictureMarker marker = _markerFactory.CreateMarker(1f);
+					CIMPictureMarker marker = _markerFactory.CreateDefaultMarker(1f);
 					return SymbolFactory.Instance.ConstructPointSymbol(marker);
 				case GeometryType.Polyline:
 					return SymbolFactory.Instance.ConstructLineSymbol(
@@ -141,7 +141,7 @@ namespace SoldeVik.TelroDor.Internal
 					foreach (KeyValuePair<RenderMode, object> pair in labelValues)
 					{
 						FeatureFieldKind field;
-						if (pair.Key == RenderMode.Renderer)
+						if (pair.Key == RenderMode.Symbol)
 							field = _rendererField;
 						else if (pair.Key == RenderMode.Labeling)
 							field = _labelFilterField;
@@ -168,12 +168,12 @@ namespace SoldeVik.TelroDor.Internal
 					return;
 				if (index.Value < 0)
 					return;
-				string fieldName = field.Name;
+				string fieldName = field.FieldName;
 				Field target = rowBuffer.GetFields().FirstOrDefault(f =>
 					String.Equals(f.Name, fieldName, StringComparison.InvariantCultureIgnoreCase));
 				if (target == null)
 					return;
-				object converted = target.ConvertValue(value);
+				object converted = FieldValueConverter.ConvertValue(target, value);
 				if (converted == null)
 					return;
 				int ordinal = rowBuffer.FindField(fieldName);
@@ -192,7 +192,7 @@ namespace SoldeVik.TelroDor.Internal
 			FeatureLayer layer = TargetLayer2;
 			if (layer == null)
 				return;
-			if (item == null || item.Builder == null)
+			if (item == null || item.Symbol == null)
 			{
 				if (_symbolsApplied)
 					return;
@@ -208,10 +208,10 @@ namespace SoldeVik.TelroDor.Internal
 			{
 				if (_rendererField == null || !_rendererField.Index.HasValue)
 					return;
-				CIMUniqueValueGroup group = _rendererPolygons.Groups.FirstOrDefault(g => g.Heading == _rendererField.Name);
+				CIMUniqueValueGroup group = _rendererPolygons.Groups.FirstOrDefault(g => g.Heading == _rendererField.FieldName);
 				if (group == null)
 				{
-					group = new CIMUniqueValueGroup { Heading = _rendererField.Name };
+					group = new CIMUniqueValueGroup { Heading = _rendererField.FieldName };
 					List<CIMUniqueValueGroup> groups = _rendererPolygons.Groups.ToList();
 					groups.Add(group);
 					_rendererPolygons.Groups = groups.ToArray();
@@ -221,7 +221,7 @@ namespace SoldeVik.TelroDor.Internal
 				CIMUniqueValueClass existingClass = group.Classes.FirstOrDefault(c => c.Label == value);
 				if (existingClass != null)
 					return;
-				CIMObject source = item.Builder.Symbol;
+				CIMObject source = item.Symbol.Symbol;
 				await QueuedTask.Run(() =>
 				{
 					CIMSymbol symbol = null;
@@ -231,8 +231,8 @@ namespace SoldeVik.TelroDor.Internal
 					}
 					else if (source is CIMSolidFill fill)
 					{
-						KmlLineStyle lineStyle = item.Style.LineStyle;
-						var outline = lineStyle != null ? lineStyle.Builder : null;
+						KmlLineStyle lineStyle = item.Owner.LineStyle;
+						var outline = lineStyle != null ? CimSymbolBuilder.CreateSolidStroke(lineStyle) : null;
 						symbol = SymbolFactory.Instance.ConstructPolygonSymbol(fill,
 							outline != null ? outline.Symbol as CIMStroke : SymbolFactory.Instance.ConstructNullStroke());
 					}
@@ -273,21 +273,21 @@ namespace SoldeVik.TelroDor.Internal
 				return;
 			try
 			{
-				LabelClass existing = layer.GetLabelClasses().FirstOrDefault(lc =>
+				LabelClass existing = layer.LabelClasses.FirstOrDefault(lc =>
 					String.Equals(lc.Name, name, StringComparison.OrdinalIgnoreCase));
 				if (existing != null)
 					return;
 				await QueuedTask.Run(() =>
 				{
 					layer.AddLabelClass(name);
-					LabelClass labelClass = layer.GetLabelClasses().FirstOrDefault(lc =>
+					LabelClass labelClass = layer.LabelClasses.FirstOrDefault(lc =>
 						String.Equals(lc.Name, name, StringComparison.OrdinalIgnoreCase));
 					if (labelClass == null)
 						return;
 					labelClass.SetExpression(StringResourceDecoder.Decrypt("", 58758) + _labelField);
 					string quotedName = name?.Replace("'", "''");
-					labelClass.SetWhereClause(_labelFilterField.Name + StringResourceDecoder.Decrypt("", 58551) + quotedName + StringResourceDecoder.Decrypt("", 59788));
-					CIMTextSymbol textSymbol = item.Builder?.LabelSymbol as CIMTextSymbol;
+					labelClass.SetWhereClause(_labelFilterField.FieldName + StringResourceDecoder.Decrypt("", 58551) + quotedName + StringResourceDecoder.Decrypt("", 59788));
+					CIMTextSymbol textSymbol = item.Symbol?.Symbol as CIMTextSymbol;
 					if (textSymbol == null)
 					{
 						labelClass.SetVisibility(false);
@@ -321,8 +321,8 @@ namespace SoldeVik.TelroDor.Internal
 			FeatureLayer layer = TargetLayer2;
 			if (layer == null)
 				return;
-			LabelClass labelClass = layer.GetLabelClasses().FirstOrDefault();
-			string pattern = StringResourceDecoder.Decrypt("", 61157) + _labelFilterField.Name + StringResourceDecoder.Decrypt("", 63389);
+			LabelClass labelClass = layer.LabelClasses.FirstOrDefault();
+			string pattern = StringResourceDecoder.Decrypt("", 61157) + _labelFilterField.FieldName + StringResourceDecoder.Decrypt("", 63389);
 			string existingValues = new Regex(pattern).Match(labelClass.GetWhereClause()).Groups[1].Value.Trim();
 			string quotedValue = value?.Replace("'", "''");
 			string values;
@@ -330,7 +330,7 @@ namespace SoldeVik.TelroDor.Internal
 				values = StringResourceDecoder.Decrypt("", 62565) + quotedValue + StringResourceDecoder.Decrypt("", 62565);
 			else
 				values = existingValues + StringResourceDecoder.Decrypt("", 61509) + quotedValue + StringResourceDecoder.Decrypt("", 62565);
-			labelClass.SetWhereClause(_labelFilterField.Name + StringResourceDecoder.Decrypt("", 58369) + values + StringResourceDecoder.Decrypt("", 63389));
+			labelClass.SetWhereClause(_labelFilterField.FieldName + StringResourceDecoder.Decrypt("", 58369) + values + StringResourceDecoder.Decrypt("", 63389));
 		}
 		private static string MakeValid(string name, string workspacePath)
 		{

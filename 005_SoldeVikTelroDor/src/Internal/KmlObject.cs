@@ -71,6 +71,11 @@ namespace SoldeVik.TelroDor.Internal
         #endregion
 
         #region Methods
+        /// <summary>
+        /// Creates a new identifier, unique within a document, for an object written to KML.
+        /// </summary>
+        internal static string NewId() => "ID_" + System.Guid.NewGuid().ToString("N");
+
 
         /// <summary>
         /// Initializes the current instance from a corresponding XML element. 

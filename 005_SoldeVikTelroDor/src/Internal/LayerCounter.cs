@@ -29,7 +29,7 @@ namespace SoldeVik.TelroDor.Internal
         private Document _secondaryDocument;
 
         private readonly List<string> _messages = new List<string>();
-        private readonly IPathResolver _pathResolver = PathResolver.CreateDefault();
+        private readonly IPathResolver _pathResolver = new UniqueNameGenerator();
 
         public LayerCounter(ExportOptions2 options, Geometry extent, IEnumerable<LayerDatasetInfo> layers)
         {
@@ -37,20 +37,20 @@ namespace SoldeVik.TelroDor.Internal
             _extent = extent ?? throw new ArgumentNullException(nameof(extent));
             _layers = layers ?? throw new ArgumentNullException(nameof(layers));
 
-            _output = ExportItemBase.Create(options.ExportName);
+            _output = ExporterFactory.Create(options.ExportName);
             _rasterExporter = new RasterKmlExporter(_options, _extent, _output);
             _featureExporter = new KmlFeatureExporter(_options, _extent);
             _styleBuilder = new KmlFeatureExporter.StyleBuilder(_output);
 
             PlacementOptions placement = _options.Resolution;
-            if (placement != null && !placement.IsEmbedded && placement.Target == PlacementTarget.SeparateDocument)
+            if (placement != null && _options.Options.CreateLabels && placement.Location == SortDirectionKind.None)
             {
                 string outputPath = options.ExportName;
                 string folderPath = Path.GetDirectoryName(outputPath);
                 string fileName = Path.GetFileNameWithoutExtension(outputPath);
                 string extension = Path.GetExtension(outputPath);
                 string secondaryName = string.Concat(fileName, "_secondary", extension);
-                _secondaryOutput = ExportItemBase.Create(Path.Combine(folderPath, secondaryName));
+                _secondaryOutput = ExporterFactory.Create(Path.Combine(folderPath, secondaryName));
             }
         }
 
@@ -63,9 +63,9 @@ namespace SoldeVik.TelroDor.Internal
         {
             try
             {
-                _document = new Document { Id = KmlObject.NewId() };
-                if (_options.Options.SeparateLabels)
-                    _secondaryDocument = new Document { Id = KmlObject.NewId() };
+                _document = new Document { Id = KmlObject.NewId(), Fields = new List<StyleSelector>() };
+                if (_secondaryOutput != null)
+                    _secondaryDocument = new Document { Id = KmlObject.NewId(), Fields = new List<StyleSelector>() };
 
                 if (tracker != null)
                 {
@@ -90,15 +90,15 @@ namespace SoldeVik.TelroDor.Internal
                     }
                 }
 
-                IKmlDocument kml = KmlDocumentFactory.Create(KmlDocumentFactory.CreateRoot());
-                kml.Feature = _document;
-                _output.Save(kml);
+                IKmlDocument kml = KmlDatasetFactory.Instance.CreateDataset();
+                kml.AddPlacemark(_document);
+                _output.Attach(kml);
 
                 if (_secondaryDocument != null && _secondaryOutput != null)
                 {
-                    IKmlDocument secondaryKml = KmlDocumentFactory.Create(KmlDocumentFactory.CreateRoot());
-                    secondaryKml.Feature = _secondaryDocument;
-                    _secondaryOutput.Save(secondaryKml);
+                    IKmlDocument secondaryKml = KmlDatasetFactory.Instance.CreateDataset();
+                    secondaryKml.AddPlacemark(_secondaryDocument);
+                    _secondaryOutput.Attach(secondaryKml);
                 }
             }
             catch (Exception ex)
@@ -127,9 +127,9 @@ namespace SoldeVik.TelroDor.Internal
                     return 0;
 
                 SpatialReference spatialReference = featureLayer.GetSpatialReference();
-                QueryFilter filter = SpatialFilterFactory.Create(
-                    _extent, spatialReference, _options.Options.SpatialRelationship, string.Empty);
-                return FeatureSource.FromLayer(featureLayer).GetCount(filter, _options.Options.BySelection);
+                QueryFilter filter = KmlFeatureExporter.QueryFilters.CreateQueryFilter(
+                    _extent, spatialReference, _options.Options.UseBound, string.Empty);
+                return KmlFeatureExporter.QueryFilters.GetCount(new FeatureLayerSource(featureLayer), filter, _options.Options.BySelection);
             }
 
             if (layer is BasicRasterLayer rasterLayer)
@@ -142,9 +142,9 @@ namespace SoldeVik.TelroDor.Internal
             if (dataset is FeatureClass featureClass)
             {
                 SpatialReference spatialReference = featureClass.GetDefinition().GetSpatialReference();
-                QueryFilter filter = SpatialFilterFactory.Create(
-                    _extent, spatialReference, _options.Options.SpatialRelationship, string.Empty);
-                return FeatureSource.FromFeatureClass(featureClass).GetCount(filter, _options.Options.BySelection);
+                QueryFilter filter = KmlFeatureExporter.QueryFilters.CreateQueryFilter(
+                    _extent, spatialReference, _options.Options.UseBound, string.Empty);
+                return KmlFeatureExporter.QueryFilters.GetCount(new FeatureClassSource(featureClass), filter, _options.Options.BySelection);
             }
 
             return dataset is BasicRasterDataset ? 1 : 0;
@@ -158,7 +158,7 @@ namespace SoldeVik.TelroDor.Internal
             if (layer is CompositeLayer composite && !(layer is AnnotationLayer))
             {
                 var groupFolder = new KmlFolder { Name = info.Name, Id = KmlObject.NewId() };
-                container.Add(groupFolder);
+                container.AddPlacemark(groupFolder);
 
                 for (int i = 0; i < composite.Layers.Count; i++)
                 {
@@ -169,17 +169,16 @@ namespace SoldeVik.TelroDor.Internal
                 return;
             }
 
-            if (!_options.Options.FlattenFolders)
             {
                 var folder = new KmlFolder { Name = info.Name };
-                container.Add(folder);
+                container.AddPlacemark(folder);
                 container = folder;
             }
 
             if (secondaryContainer != null)
             {
                 var secondaryFolder = new KmlFolder { Name = info.Name };
-                secondaryContainer.Add(secondaryFolder);
+                secondaryContainer.AddPlacemark(secondaryFolder);
                 secondaryContainer = secondaryFolder;
             }
 
@@ -194,27 +193,27 @@ namespace SoldeVik.TelroDor.Internal
                 if (featureLayer.GetDefinition() is CIMGeoFeatureLayerBase)
                 {
                     FeatureClass layerFeatureClass = featureLayer.GetFeatureClass();
-                    KmlSchema layerSchema = KmlSchema.Create(featureLayer, layerFeatureClass, _pathResolver);
-                    _document.Schemas.Add(layerSchema);
+                    KmlSchema layerSchema = GeometryConversion.CreateFieldMapping(featureLayer, layerFeatureClass, _pathResolver);
+                    _document.Parts.Add(layerSchema);
                     string schemaId = layerSchema.Id;
                     _styleBuilder.BuildStyles(featureLayer.GetDefinition() as CIMFeatureLayer, layerSchema, _options);
                     KmlFeatureExporter.PlacemarkSet layerPlacemarks = _featureExporter.ExportFeatures(
-                        FeatureSource.FromLayer(featureLayer), _styleBuilder, schemaId, tracker);
-                    container.AddRange(layerPlacemarks.Placemarks);
+                        new FeatureLayerSource(featureLayer), _styleBuilder, schemaId, tracker);
+                    container.AddPlacemarks(layerPlacemarks.Primary);
 
-                    ICollection<StyleSelector> layerStyles = _styleBuilder.Styles.Values;
-                    _document.Styles.AddRange(layerStyles);
+                    ICollection<StyleSelector> layerStyles = _styleBuilder.StyleMap.Values;
+                    _document.Fields.AddRange(layerStyles);
 
                     if (_secondaryDocument == null || secondaryContainer == null)
                         return;
 
-                    _secondaryDocument.Schemas.Add(layerSchema);
-                    IList<KmlFeature> layerLabels = layerPlacemarks.Labels;
+                    _secondaryDocument.Parts.Add(layerSchema);
+                    IList<KmlFeature> layerLabels = layerPlacemarks.Secondary;
                     if (layerLabels == null || !layerLabels.Any())
                         return;
 
-                    _secondaryDocument.Styles.AddRange(layerStyles);
-                    secondaryContainer.AddRange(layerLabels);
+                    _secondaryDocument.Fields.AddRange(layerStyles);
+                    secondaryContainer.AddPlacemarks(layerLabels);
                     return;
                 }
 
@@ -222,16 +221,16 @@ namespace SoldeVik.TelroDor.Internal
                 var features = new List<KmlFeature>();
                 string resourceFolderName = string.Empty;
                 if (documentExporter != null)
-                    resourceFolderName = Path.GetFileName(documentExporter.Settings.ResourcesPath);
+                    resourceFolderName = Path.GetFileName(documentExporter.OutputFile.FullPath);
 
-                string imagePath = await _featureExporter.ExportImageAsync(
+                string imagePath = await _featureExporter.ExportAsync(
                     featureLayer, _extent, _options, resourceFolderName, features, tracker);
                 if (string.IsNullOrEmpty(imagePath))
                     return;
 
                 if (documentExporter != null)
                 {
-                    string resourcesPath = documentExporter.Settings.ResourcesPath;
+                    string resourcesPath = documentExporter.OutputFile.FullPath;
                     if (!Directory.Exists(resourcesPath))
                         Directory.CreateDirectory(resourcesPath);
 
@@ -240,7 +239,7 @@ namespace SoldeVik.TelroDor.Internal
                     File.Move(imagePath, targetPath);
                 }
 
-                container.AddRange(features);
+                container.AddPlacemarks(features);
                 return;
             }
 
@@ -254,30 +253,30 @@ namespace SoldeVik.TelroDor.Internal
 
                 List<KmlFeature> overlays = _rasterExporter.ExportLayer(rasterLayer, tracker);
                 if (overlays != null)
-                    container.AddRange(overlays);
+                    container.AddPlacemarks(overlays);
                 return;
             }
 
             if (dataset is FeatureClass featureClass)
             {
-                KmlSchema schema = KmlSchema.Create(null, featureClass, _pathResolver);
-                _document.Schemas.Add(schema);
+                KmlSchema schema = GeometryConversion.CreateFieldMapping(null, featureClass, _pathResolver);
+                _document.Parts.Add(schema);
                 _styleBuilder.BuildStyles(null, schema, _options);
                 KmlFeatureExporter.PlacemarkSet placemarks = _featureExporter.ExportFeatures(
-                    FeatureSource.FromFeatureClass(featureClass), _styleBuilder, schema.Id, tracker);
-                container.AddRange(placemarks.Placemarks);
+                    new FeatureClassSource(featureClass), _styleBuilder, schema.Id, tracker);
+                container.AddPlacemarks(placemarks.Primary);
 
-                ICollection<StyleSelector> styles = _styleBuilder.Styles.Values;
-                _document.Styles.AddRange(styles);
+                ICollection<StyleSelector> styles = _styleBuilder.StyleMap.Values;
+                _document.Fields.AddRange(styles);
 
                 if (_secondaryDocument != null && secondaryContainer != null)
                 {
-                    _secondaryDocument.Schemas.Add(schema);
-                    IList<KmlFeature> labels = placemarks.Labels;
+                    _secondaryDocument.Parts.Add(schema);
+                    IList<KmlFeature> labels = placemarks.Secondary;
                     if (labels != null && labels.Any())
                     {
-                        _secondaryDocument.Styles.AddRange(styles);
-                        secondaryContainer.AddRange(labels);
+                        _secondaryDocument.Fields.AddRange(styles);
+                        secondaryContainer.AddPlacemarks(labels);
                     }
                 }
                 return;
@@ -287,7 +286,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 List<KmlFeature> rasterOverlays = _rasterExporter.ExportDataset(rasterDataset, tracker);
                 if (rasterOverlays != null)
-                    container.AddRange(rasterOverlays);
+                    container.AddPlacemarks(rasterOverlays);
             }
         }
 

@@ -14,9 +14,9 @@ internal static class PointExtensions
 		}
 		if (!useZ)
 		{
-			return MapPointBuilderEx.CreateMapPoint(pt.Longitude, pt.Latitude, SpatialReferences.WGS84);
+			return MapPointBuilderEx.CreateMapPoint(pt.X, pt.Y, SpatialReferences.WGS84);
 		}
-		return MapPointBuilderEx.CreateMapPoint(pt.Longitude, pt.Latitude, pt.Altitude, SpatialReferences.WGS84);
+		return MapPointBuilderEx.CreateMapPoint(pt.X, pt.Y, pt.Z, SpatialReferences.WGS84);
 	}
 
 	internal static IEnumerable<MapPoint> ToMapPointsFromList(this List<Coordinate> points, bool useZ)

@@ -14,6 +14,7 @@ namespace SoldeVik.TelroDor.Internal
         public bool Tessellate { get; set; }
         public AltitudeMode AltitudeMode { get; set; }
         public Unit LengthUnit { get; set; }
+        public bool Extrude { get; set; }
 
         public CoordinateList ConvertPoints(IReadOnlyCollection<MapPoint> points)
         {
@@ -26,7 +27,7 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             CoordinateList R = new CoordinateList();
-            R.AddRange(coordinates);
+            R.Coordinates = coordinates;
 
             return R;
         }
@@ -35,9 +36,9 @@ namespace SoldeVik.TelroDor.Internal
         {
             Coordinate R = new Coordinate();
 
-            R.Latitude = point.Y;
-            R.Longitude = point.X;
-            R.Altitude = GetElevation(point) * ElevationScale + ElevationOffset;
+            R.Y = point.Y;
+            R.X = point.X;
+            R.Z = GetElevation(point) * ElevationScale + ElevationOffset;
             
             return R;
         }

@@ -261,7 +261,7 @@ namespace SoldeVik.TelroDor.Tools.KML
             await QueuedTask.Run(() =>
             {
                 if (inputLayersParameter.IsEmpty2 ||
-                    inputLayersParameter.Entries.Select(ds => ds.ToFeatureSource()).Where(fs => fs != null).Any(fs => fs.HasZ))
+                    inputLayersParameter.Entries.Select(ds => ds.ToFeatureSource()).Where(fs => fs != null).Any(fs => fs.GetHasZ()))
                     constants.Insert(idx, KmlAltitudeType.Z_COORDINATE);
             });
 
@@ -448,7 +448,7 @@ namespace SoldeVik.TelroDor.Tools.KML
                                 var featureLayer = layer == null ? null : MapMemberExtensions.ToMapMember<FeatureLayer>(layer);
                                 var spatialRef = featureLayer?.GetSpatialReference();
                                 if ((spatialRef?.IsUnknown ?? true))
-                                    validationResults[ds.Identifier].AddMessage(Properties.Resources.ErrorKmlMissingSpatialReference, ErrorSeverity.High);
+                                    validationResults[ds.Identifier].AddError(Properties.Resources.ErrorKmlMissingSpatialReference, ErrorSeverity.High);
                                 break;
                             }
                             case IFeatureSource layerSource:
@@ -460,21 +460,21 @@ namespace SoldeVik.TelroDor.Tools.KML
                                     spatialRef = SpatialReferenceBuilder.FromXml(xml);
 
                                 if ((spatialRef?.IsUnknown ?? true))
-                                    validationResults[ds.Identifier].AddMessage(Properties.Resources.ErrorKmlMissingSpatialReference, ErrorSeverity.High);
+                                    validationResults[ds.Identifier].AddError(Properties.Resources.ErrorKmlMissingSpatialReference, ErrorSeverity.High);
                                 break;
                             }
                             case TableDataSource tableSource:
                             {
                                 if (tableSource.Dataset is FeatureClass featureClass &&
                                     (featureClass.GetDefinition().GetSpatialReference()?.IsUnknown ?? true))
-                                    validationResults[ds.Identifier].AddMessage(Properties.Resources.ErrorKmlMissingSpatialReference, ErrorSeverity.High);
+                                    validationResults[ds.Identifier].AddError(Properties.Resources.ErrorKmlMissingSpatialReference, ErrorSeverity.High);
                                 break;
                             }
                             case DatasetDataSource datasetSource:
                             {
                                 if (datasetSource.Dataset is RasterDataset rasterDataset &&
                                     (rasterDataset.GetDefinition().GetSpatialReference()?.IsUnknown ?? true))
-                                    validationResults[ds.Identifier].AddMessage(Properties.Resources.ErrorKmlMissingSpatialReference, ErrorSeverity.High);
+                                    validationResults[ds.Identifier].AddError(Properties.Resources.ErrorKmlMissingSpatialReference, ErrorSeverity.High);
                                 break;
                             }
                         }
@@ -572,7 +572,9 @@ namespace SoldeVik.TelroDor.Tools.KML
                 var envelopes = new List<IEnvelope>(dataSources.Count);
                 foreach (var dataSource in dataSources)
                 {
-                    var envelope = await dataSource.GetExtentAsync(useSelection);
+                    var envelope = dataSource.ToFeatureSource() is FeatureSource featureSource
+                        ? EnvelopeJsonSerializer.FromEnvelope(await featureSource.GetExtentAsync(useSelection))
+                        : await SourceExtent.GetExtentAsync(new[] { dataSource }, null);
                     if (envelope != null)
                         envelopes.Add(envelope);
                 }
@@ -711,7 +713,7 @@ namespace SoldeVik.TelroDor.Tools.KML
         {
             ArgumentNullException.ThrowIfNull(maskDataSourceParameter, StringResourceDecoder.Decrypt("", 57603));
             var maskFeatureSource = maskDataSourceParameter.FirstEntry.ToFeatureSource();
-            return await QueuedTask.Run(() => maskFeatureSource.GetUnionShape(useMaskSelection, null) as Polygon);
+            return await QueuedTask.Run(() => GeometryExtensions.QueryGeometry(maskFeatureSource, useMaskSelection, null) as Polygon);
         }
 
         #endregion

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace SoldeVik.TelroDor.Internal;
+
+/// <summary>
+/// The tracks of a KML multi-track.
+/// </summary>
+internal static class CacheScanner
+{
+    public static List<Track2> egpe(MultiTrack multiTrack) => multiTrack.Tracks;
+}
