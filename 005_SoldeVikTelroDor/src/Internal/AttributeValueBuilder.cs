@@ -49,40 +49,40 @@ internal static class AttributeValueBuilder
                 value = feature.Description;
                 break;
             case KmlField.Visibility:
-                value = feature.Visibility;
+                value = feature.IsVisible;
                 break;
             case KmlField.Open:
-                value = feature.Open;
+                value = feature.IsOpen;
                 break;
-            case KmlField.Begin:
-                var beginSpan = feature.TimePrimitive as KmlTimeSpan;
+            case KmlField.Color:
+                var beginSpan = feature.Point as KmlTimeSpan;
                 value = (beginSpan != null) ? beginSpan.Begin : KmlFieldSpec.ColorField.DefaultValue;
                 break;
-            case KmlField.End:
-                var endSpan = feature.TimePrimitive as KmlTimeSpan;
+            case KmlField.Width:
+                var endSpan = feature.Point as KmlTimeSpan;
                 value = (endSpan != null) ? endSpan.End : KmlFieldSpec.WidthField.DefaultValue;
                 break;
-            case KmlField.When:
-                var stamp = feature.TimePrimitive as KmlTimeStamp;
+            case KmlField.Fill:
+                var stamp = feature.Point as KmlTimeStamp;
                 value = (stamp != null) ? stamp.When : null;
                 break;
-            case KmlField.ExtendedData:
+            case KmlField.Untagged:
                 {
                     if (field is not SchemaField schemaField)
                         break;
 
-                    if (feature.HasSimpleData)
+                    if (feature.HasTimeSpans)
                     {
-                        SimpleData? simpleData = feature.SimpleData.FirstOrDefault(data => string.Equals(data.Name, schemaField.Name));
+                        SimpleData? simpleData = feature.TimeSpans.FirstOrDefault(data => string.Equals(data.Name, schemaField.FieldName));
                         value = simpleData?.Value;
                         break;
                     }
 
-                    if (feature.HasSchemaData)
+                    if (feature.HasNumericData)
                     {
-                        foreach (SchemaData schemaData in feature.ExtendedData.SchemaData)
+                        foreach (SchemaData schemaData in feature.ExtendedData.DataItems)
                         {
-                            SimpleData? match = schemaData.SimpleData?.FirstOrDefault(data => string.Equals(data.Name, schemaField.Name));
+                            SimpleData? match = schemaData.SimpleDataItems?.FirstOrDefault(data => string.Equals(data.Name, schemaField.FieldName));
                             if (match != null)
                             {
                                 value = match.Value;
@@ -92,9 +92,9 @@ internal static class AttributeValueBuilder
                         break;
                     }
 
-                    if (feature.HasDataItems)
+                    if (feature.HasStringData)
                     {
-                        DataItem? item = feature.ExtendedData.Data.FirstOrDefault(data => string.Equals(data.Name, schemaField.Name));
+                        DataItem? item = feature.ExtendedData.DataEntries.FirstOrDefault(data => string.Equals(data.Name, schemaField.FieldName));
                         value = item?.Value;
                     }
                     break;
@@ -105,14 +105,14 @@ internal static class AttributeValueBuilder
 
     private static object? GetValue(this FeatureRecord record, KmlFieldSpec field)
     {
-        Dictionary<KmlField, object> values = record.Values;
+        Dictionary<KmlField, object> values = record.Data;
         object? obj = null;
         switch (field.Kind)
         {
-            case KmlField.When:
-                obj = values.TryGetValue(KmlField.When, out var when) ? when : KmlFieldSpec.FillField.DefaultValue;
+            case KmlField.Fill:
+                obj = values.TryGetValue(KmlField.Timestamp, out var when) ? when : KmlFieldSpec.FillField.DefaultValue;
                 break;
-            case KmlField.Extrude:
+            case KmlField.Label:
                 obj = values.TryGetValue(KmlField.Extrude, out var extrude) ? extrude : KmlFieldSpec.LabelField.DefaultValue;
                 break;
             case KmlField.AltitudeMode:
@@ -123,7 +123,7 @@ internal static class AttributeValueBuilder
             case KmlField.Tessellate:
                 obj = values.TryGetValue(KmlField.Tessellate, out var tessellate) ? tessellate : KmlFieldSpec.TessellateField.DefaultValue;
                 break;
-            case KmlField.ExtendedData:
+            case KmlField.Untagged:
                 {
                     if (field is not SchemaField schemaField)
                         break;
@@ -131,7 +131,7 @@ internal static class AttributeValueBuilder
                     if (!values.TryGetValue(KmlField.ExtendedData, out var extendedData))
                         break;
 
-                    if (((Dictionary<string, object>)extendedData).TryGetValue(schemaField.Name, out var fieldValue))
+                    if (((Dictionary<string, object>)extendedData).TryGetValue(schemaField.FieldName, out var fieldValue))
                         obj = fieldValue;
                     break;
                 }
@@ -150,7 +150,7 @@ internal static class AttributeValueBuilder
             case KmlField.Altitude:
                 value = overlay.Altitude;
                 break;
-            case KmlField.DrawOrder:
+            case KmlField.Extrude:
                 value = overlay.DrawOrder;
                 break;
         }

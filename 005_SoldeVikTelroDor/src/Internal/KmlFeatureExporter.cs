@@ -546,7 +546,7 @@ internal sealed partial class KmlFeatureExporter
         }
 
         string directory = Path.GetDirectoryName(options.ExportName)!;
-        string imageFileName = GetUniqueFileName(directory, layer.Name, ImageFormatHelper.GetFileExtension(imageFormat));
+        string imageFileName = GetUniqueFileName(directory, layer.Name, "." + imageFormat.ToString().ToLowerInvariant());
 
         exportFormat!.OutputFileName = Path.Combine(directory, imageFileName);
 

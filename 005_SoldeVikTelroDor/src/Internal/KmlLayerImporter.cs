@@ -90,6 +90,51 @@ namespace SoldeVik.TelroDor.Internal
 			PrimaryFeatures2 = new List<SymbolItem>();
 			SecondaryFeatures = new List<SymbolItem>();
 		}
+		// Creates the layer's feature class in the output workspace, with the attributes kept for it (those of its folder when the
+		// import is split by folders), the symbol key and, for points, the label key; then adds a layer over it to the container,
+		// rendered by unique values of the symbol key and, for points, labelled with the placemark names.
+		internal async Task AddToMapAsync(ILayerContainerEdit container, string nameField, SoldeVik.TelroDor.Core.ICancelTracker cancelTracker)
+		{
+			_spatialReference = SpatialReferences.WGS84;
+			List<KmlFieldSpec> folderFields = null;
+			if (_innerGeometryType != null && _options.SplittedAttributes != null)
+				_options.SplittedAttributes.TryGetValue(_innerGeometryType, out folderFields);
+			_attributes = folderFields ?? _options.CommonAttributes?.ToList() ?? new List<KmlFieldSpec>();
+			_rendererField = FeatureFieldKind.ObjectIdKind;
+			_labelFilterField = _geometryType == GeometryType.Point ? FeatureFieldKind.Labeling : null;
+			string workspace = String.IsNullOrEmpty(_options.OutputFeatureDatasetName)
+				? _options.OutputGeodatabasePath
+				: System.IO.Path.Combine(_options.OutputGeodatabasePath, _options.OutputFeatureDatasetName);
+			DatasetCreator.DatasetResult created = await DatasetCreator.CreateFeatureClassAsync(workspace, _name, _geometryType, _spatialReference,
+				null, _options.KeepZCoordinate, false, null, null, cancelTracker);
+			await QueuedTask.Run(() =>
+			{
+				if (DatasetUtilities.TryGetDatasetSource(created.OutputPath, out Datastore datastore, out FeatureDatasetDefinition _, out string datasetName)
+					&& datastore.TryOpenDataset(datasetName, out FeatureClass featureClass))
+					TargetFeatureClass2 = featureClass;
+			});
+			if (TargetFeatureClass2 == null)
+				return;
+			List<FieldDescriptor2> fields = _attributes.Cast<FieldDescriptor2>().Append(_rendererField).Append(_labelFilterField).Where(f => f != null).ToList();
+			foreach (FieldDescriptor2 field in fields)
+				await TargetFeatureClass2.AddField(field.FieldName, field.DataType, 0, 0, field.Length.GetValueOrDefault());
+			await QueuedTask.Run(() =>
+			{
+				TableDefinition definition = TargetFeatureClass2.GetDefinition();
+				foreach (FieldDescriptor2 field in fields)
+					field.Index = definition.FindField(field.FieldName);
+			});
+			if (container == null)
+				return;
+			TargetLayer2 = await QueuedTask.Run(() => LayerFactory.Instance.CreateLayer<FeatureLayer>(
+				new FeatureLayerCreationParams(TargetFeatureClass2) { Name = _name }, container));
+			_rendererPolygons = new CIMUniqueValueRenderer { Fields = new[] { _rendererField.FieldName }, Groups = Array.Empty<CIMUniqueValueGroup>() };
+			if (_labelFilterField != null && !String.IsNullOrEmpty(nameField))
+			{
+				_labelField = nameField;
+				await QueuedTask.Run(() => StyleLabelingForPlacemarkName(TargetLayer2));
+			}
+		}
 		internal bool MatchesGeometry(GeometryType geomType, string name)
 		{
 			if (String.Equals(_innerGeometryType, name) == false)

@@ -52,7 +52,7 @@ public sealed class ImportFromKmlTool : ToolBase
     {
         return QueuedTask.Run(() =>
         {
-            return FieldsHelper.ValidateFieldsForCreation(
+            return FieldNameValidator.Validate(
                 fields,
                 validateDatastoreInfo,
                 null,
@@ -167,7 +167,7 @@ public sealed class ImportFromKmlTool : ToolBase
                         var inputKmlPath = inputKmlParameter.ValueAsText;
                         try
                         {
-                            using var kmlSource = KmlSource.Open(inputKmlPath, true);
+                            using var kmlSource = KmlSourceFactory.Open(inputKmlPath, true);
                         }
                         catch
                         {
@@ -192,7 +192,7 @@ public sealed class ImportFromKmlTool : ToolBase
                         var outputDatasetParameter = (OutputFeatureClassParameter)Parameters[OUT_DATASET];
                         if (!outputDatasetParameter.IsEmpty2)
                         {
-                            var datastoreInfo = DatastoreUtils.GetDatastoreInfo(outputDatasetParameter.Workspace);
+                            var datastoreInfo = FieldTypeProfile.ForWorkspace(outputDatasetParameter.Workspace);
                             if (datastoreInfo != null)
                             {
                                 result = ParameterValidator.CreateFieldCollection<KmlFixedParameterType>(fixedAttributesParameter, datastoreInfo, null, ValidationDatasetType.FeatureClass, null);
@@ -259,7 +259,7 @@ public sealed class ImportFromKmlTool : ToolBase
         {
             if (splitOutputParameter == KmlSplitOutputType.DONT_SPLIT)
             {
-                keepFieldsConfig.Add(XtFields.KmlPathParameter(inputKmlPath));
+                keepFieldsConfig.AddRange(KmlUtils.GetSchemaFields(inputKmlPath));
             }
             else if (splitOutputParameter == KmlSplitOutputType.SPLIT_BY_FOLDERS)
             {
@@ -317,9 +317,9 @@ public sealed class ImportFromKmlTool : ToolBase
             outputName = outputName.Replace(" ", "_");
         }
 
-        await Parameters[OUT_DATASET].SetValueAsync(outputName);
-        Parameters[OUT_DATASET].RaisePropertyChanged(PropertyNames2.Parameter.ValueAsText);
-        Parameters[OUT_DATASET].RaisePropertyChanged(PropertyNames2.Parameter.DisplayValue);
+        await Parameters[OUT_DATASET].SetAsText(outputName);
+        Parameters[OUT_DATASET].SetValueFromText(PropertyNames2.Parameter.ValueAsText);
+        Parameters[OUT_DATASET].SetValueFromText(PropertyNames2.Parameter.DisplayValue);
     }
 
     private Task UpdateOutputLayer()
@@ -420,7 +420,10 @@ public sealed class ImportFromKmlTool : ToolBase
     #endregion
 
     private static string ValidateOutputDataset(IParameterCollection parameters)
-        => FileSystemUtils.CreatePath(TmpOutFC, Convert.ToString(parameters[OUT_DATASET].Value));
+        => parameters[OUT_DATASET] is OutputFeatureClassParameter output && !output.IsEmpty2
+           && !(System.IO.Directory.Exists(output.Workspace) || System.IO.File.Exists(output.Workspace))
+            ? Properties.Resources.InvalidOutputFeatureClass
+            : string.Empty;
 
     #region part of ui model
 
