@@ -1052,7 +1052,7 @@ internal sealed partial class KmlFeatureExporter
             int startIndex = multipatch.GetPatchStartPointIndex(patch);
             int pointCount = multipatch.GetPatchPointCount(patch);
 
-            points.CopyPointsToList(startIndex, pointCount, ref patchPointCollection);
+            points.Copy(startIndex, pointCount, ref patchPointCollection);
 
             var kmlPolygon = new Polygon3();
             kmlPolygon.OuterBoundary = new LinearRing { Coordinates = _pointConverter.ConvertPoints(patchPoints) };
