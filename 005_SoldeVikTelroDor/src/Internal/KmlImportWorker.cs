@@ -775,7 +775,7 @@ namespace SoldeVik.TelroDor.Internal
         private static int CountFeatures(IEnumerable<KmlFeature> features)
         {
             int count = 0;
-            foreach (KmlFeature feature in features)
+            foreach (KmlFeature feature in features ?? Enumerable.Empty<KmlFeature>())
             {
                 if (feature is IKmlContainer container)
                     count += CountFeatures(container.Features);
