@@ -27,6 +27,17 @@ namespace SoldeVik.TelroDor.Internal
         /// </summary>
         public int Length { get; set; }
 
+        public AttributeDescriptor()
+        {
+        }
+
+        public AttributeDescriptor(string name, string alias, GpxGeometryKind type)
+        {
+            Name = name;
+            Alias = alias;
+            Type = type;
+        }
+
         /// <summary>
         /// Creates a new <see cref="AttributeDescriptor"/> instance.
         /// </summary>

@@ -21,6 +21,7 @@ namespace SoldeVik.TelroDor.Internal
             var xdoc = LoadXml(path);
             GpxDocument dataset = new GpxDocument();
             dataset.FromXml(xdoc.Root);
+            dataset.FilePath = path;
             return dataset;
         }
 

@@ -8,4 +8,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class DatasetMetadataSource
 {
     public static Datastore drro(Table table) => table.GetDatastore();
+
+    public static Datastore GetDatastore(Dataset dataset) => dataset.GetDatastore();
 }

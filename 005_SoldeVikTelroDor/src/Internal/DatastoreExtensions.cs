@@ -22,12 +22,12 @@ namespace SoldeVik.TelroDor.Internal
             if (featurelayer is IRowSource2 rowSource)
                 return DatasetMetadataSource.GetDatastore(
                     MapTableResolver.drqy(
-                        DisplayTableHelper.GetTable(
-                            EnvelopeExtractor.Cast<IDisplayTable>(FeatureSourceResolver.GetLayer(rowSource)))));
+                        DisplayTableHelper.drig(
+                            EnvelopeExtractor.Unwrap<IDisplayTable>(FeatureSourceResolver.GetLayer(rowSource)))));
             if (featurelayer is IFeatureSource featureSource)
                 return DatasetMetadataSource.GetDatastore(
-                    InstanceHolder06612.GetDataset(
-                        EnvelopeExtractor.Cast<MapMember>(EntryModelProvider.GetLayer(featureSource))));
+                    InstanceHolder06612.dtbi(
+                        EnvelopeExtractor.Unwrap<MapMember>(EntryModelProvider.GetLayer(featureSource))));
             if (featurelayer is DatasetDataSource datasetSource)
                 return DatasetMetadataSource.GetDatastore(SelfHolder3702.GetDataset(datasetSource));
             if (featurelayer is DatastoreSource datastoreSource)

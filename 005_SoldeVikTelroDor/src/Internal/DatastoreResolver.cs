@@ -89,12 +89,12 @@ namespace SoldeVik.TelroDor.Internal
             if (string.IsNullOrWhiteSpace(path))
                 throw new ArgumentException(nameof(path));
 
-            (var root, _, _) = XTools.XToolsQueries.SplitPath(path);
+            DatasetUtilities.TryGetDatasetNames(path, out var root, out _, out _);
             var db_path = root ?? path;
 
             try
             {
-                using var geodatabase = XTools.XToolsQueries.OpenGeodatabase(db_path);
+                using var geodatabase = DatasetUtilities.OpenGeodatabase(db_path);
                 if (geodatabase is not null)
                     return geodatabase.ResolveGeodatabaseSource();
             }
@@ -129,7 +129,7 @@ namespace SoldeVik.TelroDor.Internal
 
             try
             {
-                using var geodatabase = XTools.XToolsQueries.OpenGeodatabase(path);
+                using var geodatabase = DatasetUtilities.OpenGeodatabase(path);
                 if (geodatabase is not null)
                     return geodatabase.ResolveGeodatabaseSource();
             }

@@ -95,9 +95,22 @@ public sealed class FieldTypeProfile
         InvalidStartCharacters = "0123456789_".ToCharArray(),
     };
 
-    public static FieldTypeProfile FileGeodatabase { get; } = Workspace(64, "OBJECTID", "SHAPE", "SHAPE_Length", "SHAPE_Area");
+    // One profile per kind of workspace that DatastoreResolver tells apart (the name length is the DBMS's identifier limit).
+    public static FieldTypeProfile FileGDB { get; } = Workspace(64, "OBJECTID", "SHAPE", "SHAPE_Length", "SHAPE_Area");
 
-    public static FieldTypeProfile EnterpriseGeodatabase { get; } = Workspace(30, "OBJECTID", "SHAPE", "SHAPE_Length", "SHAPE_Area");
+    public static FieldTypeProfile EnterpriseOracle { get; } = Workspace(30, "OBJECTID", "SHAPE", "SHAPE_Length", "SHAPE_Area");
+
+    public static FieldTypeProfile EnterprisePostgreSql { get; } = Workspace(63, "OBJECTID", "SHAPE", "SHAPE_Length", "SHAPE_Area");
+
+    public static FieldTypeProfile EnterpriseSqlServer { get; } = Workspace(128, "OBJECTID", "SHAPE", "SHAPE_Length", "SHAPE_Area");
+
+    public static FieldTypeProfile EnterpriseSap { get; } = Workspace(127, "OBJECTID", "SHAPE", "SHAPE_Length", "SHAPE_Area");
+
+    public static FieldTypeProfile EnterpriseDb2 { get; } = Workspace(128, "OBJECTID", "SHAPE", "SHAPE_Length", "SHAPE_Area");
+
+    public static FieldTypeProfile Snowflake { get; } = Workspace(255);
+
+    public static FieldTypeProfile GeoJson { get; } = Workspace(255);
 
     public static FieldTypeProfile FileSystem { get; } = Workspace(10, "FID", "Shape");
 
@@ -105,10 +118,10 @@ public sealed class FieldTypeProfile
     {
         var p = (path ?? string.Empty).ToLowerInvariant();
         if (p.Contains(".gdb") || p.Contains(".geodatabase") || p.Contains(".sqlite"))
-            return FileGeodatabase;
-        return p.Contains(".sde") ? EnterpriseGeodatabase : FileSystem;
+            return FileGDB;
+        return p.Contains(".sde") ? EnterpriseOracle : FileSystem; // a connection file doesn't tell the DBMS: the strictest rules
     }
 
     public static FieldTypeProfile FromGeodatabase(Geodatabase geodatabase) =>
-        geodatabase.GetGeodatabaseType() == GeodatabaseType.RemoteDatabase ? EnterpriseGeodatabase : FileGeodatabase;
+        geodatabase.GetGeodatabaseType() == GeodatabaseType.RemoteDatabase ? EnterpriseOracle : FileGDB; // DatastoreResolver tells the DBMS apart
 }

@@ -44,6 +44,13 @@ namespace SoldeVik.TelroDor.Internal
 		Route = 1,
 		Track = 2,
 		TrackSegment = 3,
+		// the value types of an attribute (AttributeDescriptor.Type)
+		String,
+		Integer,
+		Double,
+		DateTime,
+		Float,
+		Unsigned,
 	}
 
 	internal interface IStringSerializable

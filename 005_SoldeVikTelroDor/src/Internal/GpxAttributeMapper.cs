@@ -14,7 +14,7 @@ namespace SoldeVik.TelroDor.Internal
             { GpxFeatureBase.GpxFeatureNames.Name, GPXAttributeTypes.Name },
             { GpxFeatureBase.GpxFeatureNames.Description, GPXAttributeTypes.Descr },
             { GpxFeatureBase.GpxFeatureNames.StyleName, GPXAttributeTypes.Comment },
-            { GpxPointBase.GpxElementNames.Symbol, GPXAttributeTypes.Symbol },
+            { GpxPointBase.GpxElementNames.SymbolElement, GPXAttributeTypes.Symbol },
             { GpxPointBase.GpxElementNames.Time, GPXAttributeTypes.Time },
             { GpxPointBase.GpxElementNames.ElevationElement, GPXAttributeTypes.Elevation },
         };
@@ -32,7 +32,7 @@ namespace SoldeVik.TelroDor.Internal
             IReadOnlyDictionary<GPXAttributeTypes, string> customAttributeMap
         )
         {
-            return MapIndexes(featureType.AttributeSet(flags), dataSource, featureType, customAttributeMap);
+            return MapIndexes(GpxFeatureHelpers.GetAttributes(featureType, flags), dataSource, featureType, customAttributeMap);
         }
 
         /// <summary>
@@ -43,8 +43,8 @@ namespace SoldeVik.TelroDor.Internal
         /// <returns>Index array where array[i] is the field index of the i-th attribute, or -1.</returns>
         public static int[] MapFeatureAttributeIndexes(DataSource dataSource, GpxFeatureType featureType)
         {
-            ExtensionItemBase[] items = featureType.ExtensionItems();
-            var attributeItems = items.SelectMany(item => item.Converters());
+            ExtensionItemBase[] items = GpxFeatureHelpers.GetFieldsForType(featureType);
+            var attributeItems = items.SelectMany(item => item.Attributes);
 
             return MapIndexes(attributeItems.ToArray(), dataSource, featureType, null);
         }
@@ -67,7 +67,7 @@ namespace SoldeVik.TelroDor.Internal
                 if (string.Equals(field.Name, StringResourceDecoder.Decrypt("", 58115), StringComparison.OrdinalIgnoreCase)
                     || string.Equals(field.AliasName, StringResourceDecoder.Decrypt("", 58115), StringComparison.OrdinalIgnoreCase))
                 {
-                    indexes.Add(dataSource.GetFieldIndex(field.Name));
+                    indexes.Add(dataSource.FindField(field.Name));
                 }
             }
 
@@ -92,7 +92,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 var attrDesc = attrDescriptions[i];
                 var value = string.Empty;
-                if (attributeMap.TryGetValue(attrDesc.Key, out var attributeType))
+                if (attributeMap.TryGetValue(attrDesc.Name, out var attributeType))
                 {
                     if (customAttributeMap is not null)
                     {
@@ -128,13 +128,13 @@ namespace SoldeVik.TelroDor.Internal
             var fields = dataSource.GetFields();
 
             var field = fields.FirstOrDefault(a => string.Equals(a.Name, fieldName, StringComparison.OrdinalIgnoreCase))
-                      ?? fields.FirstOrDefault(a => !a.IsAliasSet && string.Equals(a.AliasName, fieldName, StringComparison.OrdinalIgnoreCase))
+                      ?? fields.FirstOrDefault(a => string.Equals(a.AliasName, a.Name, StringComparison.Ordinal) && string.Equals(a.AliasName, fieldName, StringComparison.OrdinalIgnoreCase))
                       ?? fields.FirstOrDefault(a => string.Equals(a.AliasName, fieldName, StringComparison.OrdinalIgnoreCase));
 
             if (field is null || !field.IsEditable)
                 return -1;
 
-            return dataSource.GetFieldIndex(field.Name);
+            return dataSource.FindField(field.Name);
         }
     }
     #endregion

@@ -54,6 +54,13 @@ namespace SoldeVik.TelroDor.Internal
         #region IGpxSource
 
         /// <summary>
+        /// The file the document was read from (none for a new document).
+        /// </summary>
+        public string FilePath { get; set; }
+
+        public string LayerName => string.IsNullOrEmpty(FilePath) ? Name : System.IO.Path.GetFileNameWithoutExtension(FilePath);
+
+        /// <summary>
         /// Gets the feature types.
         /// </summary>
         /// <value>The feature types.</value>

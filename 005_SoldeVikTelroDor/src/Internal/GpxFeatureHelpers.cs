@@ -87,7 +87,7 @@ namespace SoldeVik.TelroDor.Internal
 						CreateLayerInfo(GpxFeatureBase.GpxFeatureNames.Name, 61020, 61020, GpxGeometryKind.String),
 						CreateLayerInfo(GpxFeatureBase.GpxFeatureNames.Description, 62485, 60864, GpxGeometryKind.String),
 						CreateLayerInfo(GpxFeatureBase.GpxFeatureNames.StyleName, 60167, 60167, GpxGeometryKind.String),
-						CreateLayerInfo(GpxPointBase.GpxElementNames.SourceElement, 57429, 61563, GpxGeometryKind.String),
+						CreateLayerInfo(GpxPointBase.GpxElementNames.SymbolElement, 57429, 61563, GpxGeometryKind.String),
 						CreateLayerInfo(GpxPointBase.GpxElementNames.Time, 62364, 62364, GpxGeometryKind.DateTime),
 						CreateLayerInfo(GpxPointBase.GpxElementNames.ElevationElement, 62908, 62908, GpxGeometryKind.Double)
 					});
@@ -138,8 +138,8 @@ namespace SoldeVik.TelroDor.Internal
 		private static LayerInfo CreateLayerInfo(string elementName, int nameKey, int aliasKey, GpxGeometryKind kind)
 		{
 			LayerInfo info = new LayerInfo();
-			info.ElementName = elementName;
-			info.Attribute = new AttributeDescriptor(StringResourceDecoder.Decrypt("", nameKey), StringResourceDecoder.Decrypt("", aliasKey), kind);
+			info.Name = elementName;
+			info.Field = new AttributeDescriptor(StringResourceDecoder.Decrypt("", nameKey), StringResourceDecoder.Decrypt("", aliasKey), kind);
 			return info;
 		}
 

@@ -24,12 +24,12 @@ namespace SoldeVik.TelroDor.Internal
         public GpxImporter(GpxReadOptions options)
         {
             Attributes = options.Attributes;
-            OutputName = options.OutputName;
-            SkipEmpty = options.SkipEmpty;
-            GeometryNames = options.GeometryNames;
-            SourcePath = options.SourcePath;
-            OutputSpatialReference = options.OutputSpatialReference;
-            LocalTimeZone = options.LocalTimeZone;
+            OutputName = options.OutputStorage;
+            SkipEmpty = options.KeepAdditionalAttributes;
+            GeometryNames = options.GeometryTypes;
+            SourcePath = options.InputPath;
+            OutputSpatialReference = options.SpatialReference;
+            LocalTimeZone = options.TimeZone;
         }
 
         public IReadOnlyDictionary<GPXAttributeTypes, string> Attributes { get; set; }
@@ -59,7 +59,7 @@ namespace SoldeVik.TelroDor.Internal
             // Get just the filename w/o path and extension for naming layers in Pro
             var layerName = Path.GetFileNameWithoutExtension(sourcePath ?? StringResourceDecoder.Decrypt("", 57909));
 
-            var addToGroupLayer = XtSingleton<BehaviorSettings>.Instance.AddToGroupLayer;
+            var addToGroupLayer = XtSingleton<BehaviorSettings>.Instance.AddOutputToMap;
             var map = MapView.Active?.Map;
 
             GroupLayer groupLayer = null;

@@ -16,7 +16,7 @@ namespace SoldeVik.TelroDor.Internal
         private SpatialReference spatialReference;
         private TimeZoneInfo timeZone;
 
-        public IReadOnlyDictionary<GPXAttributeTypes, string> AttributeNames
+        public IReadOnlyDictionary<GPXAttributeTypes, string> Attributes
         {
             get
             {
@@ -29,7 +29,7 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
-        public string Prefix
+        public string InputPath
         {
             get
             {
@@ -42,7 +42,7 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
-        public bool IncludeZ
+        public bool KeepAdditionalAttributes
         {
             get
             {
@@ -55,7 +55,7 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
-        public IReadOnlyDictionary<GPXGeometryTypes, string> GeometryNames
+        public IReadOnlyDictionary<GPXGeometryTypes, string> GeometryTypes
         {
             get
             {
@@ -68,7 +68,7 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
-        public string DefaultName
+        public string OutputStorage
         {
             get
             {

@@ -79,7 +79,7 @@ namespace SoldeVik.TelroDor.Internal
 
 			internal bool Matches(ExtensionItemBase item)
 			{
-				return item.IsNameFor(Element);
+				return item.HasElement(Element);
 			}
 		}
 	}

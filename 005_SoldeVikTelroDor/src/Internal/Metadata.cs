@@ -47,9 +47,9 @@ namespace SoldeVik.TelroDor.Internal
 
         public override string ToString()
         {
-            if (ServiceLocator.ekjy().clgt<Link2>() is { } formatter)
+            if (DatasetManager.Instance.Resolve<Link2>() is { } formatter)
             {
-                return formatter.fifi(this);
+                return formatter.Format(this);
             }
             return this.Url;
         }
@@ -62,7 +62,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 return;
             }
-            if (ServiceLocator.ekjy().clgt<Link2>() is not { } formatter || !formatter.fifk(this, value))
+            if (DatasetManager.Instance.Resolve<Link2>() is not { } formatter || !formatter.TryFormat(this, value))
             {
                 this.Url = value;
             }

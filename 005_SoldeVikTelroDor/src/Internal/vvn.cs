@@ -5,5 +5,5 @@ namespace SoldeVik.TelroDor.Internal;
 /// </summary>
 internal static class vvn
 {
-    public static FieldTypeProfile drrc() => FieldTypeProfile.FileGeodatabase;
+    public static FieldTypeProfile drrc() => FieldTypeProfile.FileGDB;
 }

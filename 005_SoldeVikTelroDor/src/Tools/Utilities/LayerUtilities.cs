@@ -211,7 +211,7 @@ namespace SoldeVik.TelroDor.Tools.Utilities
             var displayfieldName = featureLayer.GetDisplayFieldName();
             if (string.IsNullOrEmpty(displayfieldName))
                 return -1;
-            return featureLayer.GetFields().IndexOf(displayfieldName);
+            return featureLayer.GetTable().GetDefinition().FindField(displayfieldName);
 
         }
         public static string GetDisplayFieldName(this FeatureLayer featureLayer)

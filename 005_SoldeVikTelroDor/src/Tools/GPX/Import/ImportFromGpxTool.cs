@@ -143,7 +143,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
 
         private async Task UpdateOutputStorage()
         {
-            if (!XtSingleton<BehaviorSettings>.Instance.UseDefaultOutputStorage)
+            if (!XtSingleton<BehaviorSettings>.Instance.GenerateDefaultOutputValue)
             {
                 return;
             }
@@ -154,10 +154,10 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
                 return;
             }
 
-            var defaultOutputStorage = OutputStorageHelper.GetDefaultOutputStorage();
-            await outputStorageParameter.SetValueAsTextAsync(defaultOutputStorage);
-            outputStorageParameter.NotifyPropertyChanged(PropertyNames2.Parameter.ValueAsText);
-            outputStorageParameter.NotifyPropertyChanged(PropertyNames2.Parameter.DisplayValue);
+            var defaultOutputStorage = Slot122.cork(ArcGIS.Desktop.Core.Project.Current);
+            await outputStorageParameter.SetAsText(defaultOutputStorage);
+            outputStorageParameter.SetValueFromText(PropertyNames2.Parameter.ValueAsText);
+            outputStorageParameter.SetValueFromText(PropertyNames2.Parameter.DisplayValue);
         }
 
         private async Task UpdateFeatureClassName()
@@ -232,7 +232,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
                 var spatialReference = await QueuedTask.Run(() => featureDatsetDef?.GetSpatialReference());
                 if (spatialReference is not null)
                 {
-                    spatialReferenceParameter.SpatialReference = spatialReference.ToXtSpatialReference();
+                    spatialReferenceParameter.SpatialReference = spatialReference.ObtainProxy();
                     spatialReferenceParameter.Enabled = false;
                     return;
                 }
@@ -320,7 +320,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
                         if (outputSource is not null and not FailedDataSource)
                         {
                             var outputDatastore = (outputSource as DatastoreSource)?.Datastore;
-                            var fieldTypeProfile = outputDatastore is null ? null : outputDatastore.GetFieldTypeProfile();
+                            var fieldTypeProfile = outputDatastore is null ? null : outputDatastore.ResolveDatastoreSource();
                             if (fieldTypeProfile != null)
                             {
                                 result = ParameterValidator.CreateFieldCollection<GPXAttributeTypes>(attributeTypes, fieldTypeProfile, null, ValidationDatasetType.FeatureClass, null);
@@ -344,12 +344,12 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
                 result.AddError(Properties.Resources.Validation_InvalidGpxFile, ErrorSeverity.High);
                 return;
             }
-            if (!GeometryUtilities.GPXValidation(ServiceLocator2.Instance, filePath, out IGpxSource gpxSource))
+            if (!DatasetManager.Instance.TryOpen(filePath, out IGpxSource gpxSource))
             {
                 result.AddError(Properties.Resources.Validation_InvalidGpxFile, ErrorSeverity.High);
                 return;
             }
-            if (!gpxSource.FeatureTypes.Any())
+            if (!gpxSource.GetFeatureTypes().Any())
             {
                 result.AddError(Properties.Resources.Validation_GPXDoesNotContainGeometry, ErrorSeverity.High);
             }
