@@ -84,11 +84,11 @@ namespace SoldeVik.TelroDor.Internal
             if (xmlElement is null)
                 return;
 
-            PostalCode = xmlElement.GetElementValueAsString("Zip");
-            Country = xmlElement.GetElementValueAsString("Country");
-            State = xmlElement.GetElementValueAsString("Admin_State");
-            City = xmlElement.GetElementValueAsString("Admin_Municipality");
-            Street = xmlElement.GetElementValueAsString("Street");
+            PostalCode = xmlElement.GetStringValue("Zip");
+            Country = xmlElement.GetStringValue("Country");
+            State = xmlElement.GetStringValue("Admin_State");
+            City = xmlElement.GetStringValue("Admin_Municipality");
+            Street = xmlElement.GetStringValue("Street");
         }
 
         public override string ToString()

@@ -4,7 +4,7 @@ namespace SoldeVik.TelroDor.Internal
     {
         private readonly ValueConverter[] _attributes = new ValueConverter[]
         {
-            ExtensionItemBase.CreateConverter<bool>(BooleanFieldNames.FlagKey, QualifiedNameFactory.Create(StringResourceDecoder.Decrypt("", 57353), StringResourceDecoder.Decrypt("", 59108), GpxGeometryKind.None), StringResourceDecoder.Decrypt("", 57618))
+            ExtensionItemBase.CreateConverter<bool>(BooleanFieldNames.FlagKey, AttributeDescriptor.Create(StringResourceDecoder.Decrypt("", 57353), StringResourceDecoder.Decrypt("", 59108), GpxGeometryKind.String), StringResourceDecoder.Decrypt("", 57618))
         };
 
         public override string Tag

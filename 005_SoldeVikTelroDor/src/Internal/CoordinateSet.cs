@@ -10,8 +10,8 @@ namespace SoldeVik.TelroDor.Internal
 
         private readonly ValueConverter[] attributes =
         [
-            ExtensionItemBase.CreateConverter<double>(CoordinateSet.CoordinateKeys.LatitudeKey, QualifiedNameFactory.fibu(StringResourceDecoder.Decrypt("Garmin/WaterDepthExtension/v1/DepthInMeters", 57723), StringResourceDecoder.Decrypt("Garmin/WaterDepthExtension/v1/DepthInMeters", 59366), GpxGeometryKind.Double), StringResourceDecoder.Decrypt("Garmin/WaterDepthExtension/v1", 61519)),
-            ExtensionItemBase.CreateConverter<double>(CoordinateSet.CoordinateKeys.LongitudeKey, QualifiedNameFactory.fibu(StringResourceDecoder.Decrypt("Garmin/WaterDepthExtension/v1/Temperature", 61316), StringResourceDecoder.Decrypt("Garmin/WaterDepthExtension/v1/Temperature", 57498), GpxGeometryKind.Double), StringResourceDecoder.Decrypt("Garmin/WaterDepthExtension/v1", 61519))
+            ExtensionItemBase.CreateConverter<double>(CoordinateSet.CoordinateKeys.LatitudeKey, AttributeDescriptor.Create(StringResourceDecoder.Decrypt("Garmin/WaterDepthExtension/v1/DepthInMeters", 57723), StringResourceDecoder.Decrypt("Garmin/WaterDepthExtension/v1/DepthInMeters", 59366), GpxGeometryKind.Double), StringResourceDecoder.Decrypt("Garmin/WaterDepthExtension/v1", 61519)),
+            ExtensionItemBase.CreateConverter<double>(CoordinateSet.CoordinateKeys.LongitudeKey, AttributeDescriptor.Create(StringResourceDecoder.Decrypt("Garmin/WaterDepthExtension/v1/Temperature", 61316), StringResourceDecoder.Decrypt("Garmin/WaterDepthExtension/v1/Temperature", 57498), GpxGeometryKind.Double), StringResourceDecoder.Decrypt("Garmin/WaterDepthExtension/v1", 61519))
         ];
 
         public static class CoordinateKeys

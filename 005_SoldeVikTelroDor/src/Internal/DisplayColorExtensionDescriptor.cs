@@ -4,8 +4,8 @@ namespace SoldeVik.TelroDor.Internal
     {
         private readonly ValueConverter[] _attributes = new ValueConverter[]
         {
-            ExtensionItemBase.CreateConverter<bool>(DisplayColorFieldNames.HighlightKey, QualifiedNameFactory.Create(StringResourceDecoder.Decrypt("", 59411), StringResourceDecoder.Decrypt("", 60031), GpxGeometryKind.None), StringResourceDecoder.Decrypt("", 62980)),
-            ExtensionItemBase.CreateConverter<string>(DisplayColorFieldNames.DisplayColor, QualifiedNameFactory.Create(StringResourceDecoder.Decrypt("", 61949), StringResourceDecoder.Decrypt("", 58665), GpxGeometryKind.None), StringResourceDecoder.Decrypt("", 62980))
+            ExtensionItemBase.CreateConverter<bool>(DisplayColorFieldNames.HighlightKey, AttributeDescriptor.Create(StringResourceDecoder.Decrypt("", 59411), StringResourceDecoder.Decrypt("", 60031), GpxGeometryKind.String), StringResourceDecoder.Decrypt("", 62980)),
+            ExtensionItemBase.CreateConverter<string>(DisplayColorFieldNames.DisplayColor, AttributeDescriptor.Create(StringResourceDecoder.Decrypt("", 61949), StringResourceDecoder.Decrypt("", 58665), GpxGeometryKind.String), StringResourceDecoder.Decrypt("", 62980))
         };
 
         public override string Tag

@@ -10,7 +10,7 @@ namespace SoldeVik.TelroDor.Internal
 
         private readonly ValueConverter[] attributes =
         [
-            ExtensionItemBase.CreateConverter<string>(DisplayColorSet.ColorKeys.DisplayColor, QualifiedNameFactory.fibu(StringResourceDecoder.Decrypt("Garmin/DisplayColorExtension/v1/DisplayColor", 58456), StringResourceDecoder.Decrypt("Garmin/DisplayColorExtension/v1/DisplayColor", 62204), GpxGeometryKind.Default), StringResourceDecoder.Decrypt("Garmin/OverrideColorExtension/v1", 60043))
+            ExtensionItemBase.CreateConverter<string>(DisplayColorSet.ColorKeys.DisplayColor, AttributeDescriptor.Create(StringResourceDecoder.Decrypt("Garmin/DisplayColorExtension/v1/DisplayColor", 58456), StringResourceDecoder.Decrypt("Garmin/DisplayColorExtension/v1/DisplayColor", 62204), GpxGeometryKind.String), StringResourceDecoder.Decrypt("Garmin/OverrideColorExtension/v1", 60043))
         ];
 
         public static class ColorKeys

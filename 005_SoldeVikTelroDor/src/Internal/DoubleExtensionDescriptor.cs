@@ -4,8 +4,8 @@ namespace SoldeVik.TelroDor.Internal
     {
         private readonly ValueConverter[] _attributes = new ValueConverter[]
         {
-            ExtensionItemBase.CreateConverter<double>(DoubleFieldNames.FirstMeasureKey, QualifiedNameFactory.Create(StringResourceDecoder.Decrypt("", 57941), StringResourceDecoder.Decrypt("", 58120), GpxGeometryKind.Measure), StringResourceDecoder.Decrypt("", 62476)),
-            ExtensionItemBase.CreateConverter<double>(DoubleFieldNames.SecondMeasureKey, QualifiedNameFactory.Create(StringResourceDecoder.Decrypt("", 59078), StringResourceDecoder.Decrypt("", 61095), GpxGeometryKind.Measure), StringResourceDecoder.Decrypt("", 62476))
+            ExtensionItemBase.CreateConverter<double>(DoubleFieldNames.FirstMeasureKey, AttributeDescriptor.Create(StringResourceDecoder.Decrypt("", 57941), StringResourceDecoder.Decrypt("", 58120), GpxGeometryKind.Double), StringResourceDecoder.Decrypt("", 62476)),
+            ExtensionItemBase.CreateConverter<double>(DoubleFieldNames.SecondMeasureKey, AttributeDescriptor.Create(StringResourceDecoder.Decrypt("", 59078), StringResourceDecoder.Decrypt("", 61095), GpxGeometryKind.Double), StringResourceDecoder.Decrypt("", 62476))
         };
 
         public override string Tag

@@ -15,7 +15,7 @@ namespace SoldeVik.TelroDor.Internal
         public static void CheckFile(string filePath)
         {
             if (!File.Exists(filePath))
-                throw new FileNotFoundException(Properties.Resources.Validation_InvalidGpxFile, filePath);
+                throw new FileNotFoundException(SoldeVik.TelroDor.Tools.Properties.Resources.Validation_InvalidGpxFile, filePath);
         }
 
         // Each geometry type's description, its default output name "<file name>_<default name>" made unique in the output datastore.

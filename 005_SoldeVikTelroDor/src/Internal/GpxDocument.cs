@@ -95,10 +95,10 @@ namespace SoldeVik.TelroDor.Internal
 
             if (items != null)
             {
-                fields.AddRange(items.GetCommonFields());
+                fields.AddRange(items.BasicFields);
                 if (!commonOnly)
                 {
-                    fields.AddRange(items.GetEditorFields());
+                    fields.AddRange(items.ExtendedFields);
                 }
             }
 
@@ -117,11 +117,11 @@ namespace SoldeVik.TelroDor.Internal
                 case GpxFeatureType.Route:
                     return this.Routes;
                 case GpxFeatureType.RoutePoint:
-                    return this.Routes.SelectMany(d => d.Points).Cast<IGpxFeatureRecord>();
+                    return this.Routes.SelectMany(d => d.RoutePoints).Cast<IGpxFeatureRecord>();
                 case GpxFeatureType.Track:
                     return this.Tracks;
                 case GpxFeatureType.TrackPoint:
-                    return this.Tracks.SelectMany(g => g.Parts).SelectMany(k => k.Points).Cast<IGpxFeatureRecord>();
+                    return this.Tracks.SelectMany(g => g.TrackSegments).SelectMany(k => k.Points).Cast<IGpxFeatureRecord>();
                 default:
                     return System.Linq.Enumerable.Empty<IGpxFeatureRecord>();
             }
@@ -138,10 +138,10 @@ namespace SoldeVik.TelroDor.Internal
                     return this.Waypoints;
                 case GpxFeatureType.Route:
                 case GpxFeatureType.RoutePoint:
-                    return this.Routes.SelectMany(d => d.Points);
+                    return this.Routes.SelectMany(d => d.RoutePoints);
                 case GpxFeatureType.Track:
                 case GpxFeatureType.TrackPoint:
-                    return this.Tracks.SelectMany(g => g.Parts).SelectMany(k => k.Points);
+                    return this.Tracks.SelectMany(g => g.TrackSegments).SelectMany(k => k.Points);
                 default:
                     return System.Linq.Enumerable.Empty<IPoint2D>();
             }
@@ -220,19 +220,19 @@ namespace SoldeVik.TelroDor.Internal
             var result = new XElement(StringResourceDecoder.Decrypt("", 60062));
             result.Add(new XAttribute(StringResourceDecoder.Decrypt("", 59662), StringResourceDecoder.Decrypt("", 60003)));
             result.Add(new XAttribute(StringResourceDecoder.Decrypt("", 59319), StringResourceDecoder.Decrypt("", 57651)));
-            result.Add(new XAttribute(StringResourceDecoder.Decrypt("", 62127), GpxContext.DefaultNamespace));
+            result.Add(new XAttribute(StringResourceDecoder.Decrypt("", 62127), GpxXmlHelpers.GpxNamespace));
 
             XNamespace xsi = XNamespace.Get(StringResourceDecoder.Decrypt("", 61008));
             result.Add(new XAttribute(XNamespace.Xmlns + StringResourceDecoder.Decrypt("", 59076), xsi));
 
             var buffer = new StringBuilder(StringResourceDecoder.Decrypt("", 58961));
-            ExtensionItemBase[] extensions = ExtensionItemBase.GetAll();
+            ExtensionItemBase[] extensions = GpxFeatureHelpers.GetFieldDefinitions();
             var written = new List<string>();
 
             // Declare each extension namespace once
             foreach (var extension in extensions)
             {
-                string extensionNamespace = extension.Namespace;
+                string extensionNamespace = extension.NamespaceUri;
 
                 if (written.Contains(extensionNamespace))
                 {
@@ -240,7 +240,7 @@ namespace SoldeVik.TelroDor.Internal
                 }
 
                 result.Add(new XAttribute(XNamespace.Xmlns + extension.Prefix, extensionNamespace));
-                buffer.AppendLine($"{extensionNamespace}{StringResourceDecoder.Decrypt("", 58486)}{extension.SchemaLocation}{StringResourceDecoder.Decrypt("", 58486)}");
+                buffer.AppendLine($"{extensionNamespace}{StringResourceDecoder.Decrypt("", 58486)}{extension.Alias}{StringResourceDecoder.Decrypt("", 58486)}");
                 written.Add(extensionNamespace);
             }
 
@@ -284,15 +284,15 @@ namespace SoldeVik.TelroDor.Internal
                 return;
             }
 
-            if (!element.HasAttribute(StringResourceDecoder.Decrypt("", 62789)))
+            if (element.FirstAttributeNamed(StringResourceDecoder.Decrypt("", 62789)) == null)
             {
                 return;
             }
 
             // Drop the namespace declarations that are not needed
-            element.RemoveAttributes(x => x.IsNamespaceDeclaration &&
+            element.AllAttributes(x => x.IsNamespaceDeclaration &&
                                           x.Name.LocalName != StringResourceDecoder.Decrypt("", 58572) &&
-                                          x.Name.LocalName != StringResourceDecoder.Decrypt("", 58183));
+                                          x.Name.LocalName != StringResourceDecoder.Decrypt("", 58183)).Remove();
 
             // Read the header info:
             this.Name = element.Attribute(StringResourceDecoder.Decrypt("", 60542))?.Value ?? string.Empty;
@@ -302,11 +302,11 @@ namespace SoldeVik.TelroDor.Internal
 
             // Read waypoints
             var wpts = element.Elements(StringResourceDecoder.Decrypt("", 58989));
-            var wptContext = new GpxContext(wpts.FirstOrDefault(), GpxFeatureType.WayPoint);
+            var wptContext = GpxXmlHelpers.ParseFeature(wpts.FirstOrDefault(), GpxFeatureType.WayPoint);
             List<GpxWayPoint> wptset = wpts.Select((t, index) =>
                 {
                     var p = new GpxWayPoint(wptContext);
-                    p.Id = index + 1;
+                    p.Position = index + 1;
                     p.FromXml(t);
                     return p;
                 }).ToList();
@@ -315,20 +315,20 @@ namespace SoldeVik.TelroDor.Internal
 
             // Read routes
             var rtes = element.Elements(StringResourceDecoder.Decrypt("", 63081));
-            var rteContext = new GpxContext(rtes.FirstOrDefault(), GpxFeatureType.Route);
+            var rteContext = GpxXmlHelpers.ParseFeature(rtes.FirstOrDefault(), GpxFeatureType.Route);
             GpxContext rtePointContext = null;
             int rtePointOffset = 0;
             List<GpxRoute> rteset = rtes.Select((t, index) =>
                 {
                     var r = new GpxRoute(rteContext);
-                    r.Id = index + 1;
+                    r.Position = r.SourceId = index + 1;
                     r.PointOffset = rtePointOffset;
-                    r.PointContext = rtePointContext;
+                    r.Context = rtePointContext;
                     r.FromXml(t);
-                    rtePointOffset += r.Points.Count();
+                    rtePointOffset += r.RoutePoints.Count();
                     if (rtePointContext == null)
                     {
-                        rtePointContext = r.PointContext;
+                        rtePointContext = r.Context;
                     }
                     return r;
                 }).ToList();
@@ -337,20 +337,20 @@ namespace SoldeVik.TelroDor.Internal
 
             // Read tracks
             var trks = element.Elements(StringResourceDecoder.Decrypt("", 62052));
-            var trkContext = new GpxContext(trks.FirstOrDefault(), GpxFeatureType.Track);
+            var trkContext = GpxXmlHelpers.ParseFeature(trks.FirstOrDefault(), GpxFeatureType.Track);
             GpxContext trkPointContext = null;
             int trkPointOffset = 0;
             List<GpxTrack> trkset = trks.Select((t, index) =>
                 {
                     var r = new GpxTrack(trkContext);
-                    r.Id = index + 1;
+                    r.Position = r.SourceId = index + 1;
                     r.PointOffset = trkPointOffset;
-                    r.PointContext = trkPointContext;
+                    r.Context = trkPointContext;
                     r.FromXml(t);
-                    trkPointOffset += r.Parts.Sum(s => s.Points.Count());
+                    trkPointOffset += r.TrackSegments.Sum(s => s.Points.Count());
                     if (trkPointContext == null)
                     {
-                        trkPointContext = r.PointContext;
+                        trkPointContext = r.Context;
                     }
                     return r;
                 }).ToList();
@@ -373,9 +373,9 @@ namespace SoldeVik.TelroDor.Internal
 
             string descriptionName = GpxFeatureBase.GpxFeatureNames.Description;
             int maxLength = b.Max(s => s.Description.Length);
-            first.SetFieldLength(descriptionName, maxLength);
+            first.SetAttributeValue(descriptionName, maxLength);
 
-            LayerInfo[] linkFields = a.LinkFields;
+            LayerInfo[] linkFields = a.LinkAttributes;
             if (linkFields == null)
             {
                 return;
@@ -385,7 +385,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 linkFields[i].Field.Length = b.Max(g =>
                 {
-                    Link2 link = g.Links[i];
+                    Link2 link = g.Elements[i];
                     return link == null ? 0 : link.ToString().Length;
                 });
             }
@@ -397,11 +397,11 @@ namespace SoldeVik.TelroDor.Internal
             {
                 var item = new Metadata()
                 {
-                    Name = element.GetElementValue(StringResourceDecoder.Decrypt("", 63605)),
-                    Description = element.GetElementValue(StringResourceDecoder.Decrypt("", 61007)),
-                    Time = element.GetElementTime(StringResourceDecoder.Decrypt("", 57745)),
-                    Keywords = element.GetElementValue(StringResourceDecoder.Decrypt("", 58812)),
-                    Bounds = XmlExtensions.GetValue<ExtentBounds>(element, StringResourceDecoder.Decrypt("", 61792))
+                    Name = element.GetStringValue(StringResourceDecoder.Decrypt("", 63605)),
+                    Description = element.GetStringValue(StringResourceDecoder.Decrypt("", 61007)),
+                    Time = element.GetNullableDateTime(StringResourceDecoder.Decrypt("", 57745)),
+                    Identifier = element.GetStringValue(StringResourceDecoder.Decrypt("", 58812)),
+                    Extent = XmlExtensions.GetValue<ExtentBounds>(element, StringResourceDecoder.Decrypt("", 61792))
                 };
 
                 XElement authorElement = element.Element(StringResourceDecoder.Decrypt("", 62404));
@@ -435,8 +435,8 @@ namespace SoldeVik.TelroDor.Internal
                     var str = emailText.Split('@', StringSplitOptions.None);
                     var ext = new Email()
                     {
-                        Id = str[0],
-                        Domain = str.Length > 1 ? str[1] : string.Empty
+                        Name = str[0],
+                        Address = str.Length > 1 ? str[1] : string.Empty
                     };
                     item.Author.Email = ext;
                 }
@@ -485,7 +485,7 @@ namespace SoldeVik.TelroDor.Internal
         /// </summary>
         public XDocument ToDocument()
         {
-            return new XDocument(new object[] { this.ToXml(GpxContext.DefaultNamespace) });
+            return new XDocument(new object[] { this.ToXml(GpxXmlHelpers.GpxNamespace) });
         }
 
         /// <summary>

@@ -10,7 +10,7 @@ namespace SoldeVik.TelroDor.Internal
 			GpxDocument document = source as GpxDocument;
 			if (document != null)
 			{
-				document.Document.Save(path);
+				document.ToDocument().Save(path);
 			}
 		}
 

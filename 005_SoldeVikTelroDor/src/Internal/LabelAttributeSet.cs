@@ -10,8 +10,8 @@ namespace SoldeVik.TelroDor.Internal
 
         private readonly ValueConverter[] attributes =
         [
-            ExtensionItemBase.CreateConverter<string>(LabelAttributeSet.LabelKeys.LabelKey, QualifiedNameFactory.fibu(StringResourceDecoder.Decrypt("Garmin/Annotation/v1/Street", 57490), StringResourceDecoder.Decrypt("Garmin/Annotation/v1/Street", 58264), GpxGeometryKind.Default), StringResourceDecoder.Decrypt("Garmin/Annotation/v1", 63507)),
-            ExtensionItemBase.CreateConverter<Position[]>(LabelAttributeSet.LabelKeys.ItemsKey, QualifiedNameFactory.fibu(StringResourceDecoder.Decrypt("Garmin/Annotation/v1/XrefLinks", 58190), StringResourceDecoder.Decrypt("Garmin/Annotation/v1/XrefLinks", 59478), GpxGeometryKind.Default), StringResourceDecoder.Decrypt("Garmin/Annotation/v1", 63507))
+            ExtensionItemBase.CreateConverter<string>(LabelAttributeSet.LabelKeys.LabelKey, AttributeDescriptor.Create(StringResourceDecoder.Decrypt("Garmin/Annotation/v1/Street", 57490), StringResourceDecoder.Decrypt("Garmin/Annotation/v1/Street", 58264), GpxGeometryKind.String), StringResourceDecoder.Decrypt("Garmin/Annotation/v1", 63507)),
+            ExtensionItemBase.CreateConverter<Position[]>(LabelAttributeSet.LabelKeys.ItemsKey, AttributeDescriptor.Create(StringResourceDecoder.Decrypt("Garmin/Annotation/v1/XrefLinks", 58190), StringResourceDecoder.Decrypt("Garmin/Annotation/v1/XrefLinks", 59478), GpxGeometryKind.String), StringResourceDecoder.Decrypt("Garmin/Annotation/v1", 63507))
         ];
 
         public static class LabelKeys

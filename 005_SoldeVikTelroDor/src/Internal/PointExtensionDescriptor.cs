@@ -4,11 +4,11 @@ namespace SoldeVik.TelroDor.Internal
     {
         private readonly ValueConverter[] _attributes = new ValueConverter[]
         {
-            ExtensionItemBase.CreateConverter<double>(PointFieldNames.FirstValueKey, QualifiedNameFactory.Create(StringResourceDecoder.Decrypt("", 61553), StringResourceDecoder.Decrypt("", 60210), GpxGeometryKind.Measure), StringResourceDecoder.Decrypt("", 58167)),
-            ExtensionItemBase.CreateConverter<double>(PointFieldNames.SecondValueKey, QualifiedNameFactory.Create(StringResourceDecoder.Decrypt("", 61000), StringResourceDecoder.Decrypt("", 62339), GpxGeometryKind.Measure), StringResourceDecoder.Decrypt("", 58167)),
-            ExtensionItemBase.CreateConverter<double>(PointFieldNames.ThirdValueKey, QualifiedNameFactory.Create(StringResourceDecoder.Decrypt("", 63361), StringResourceDecoder.Decrypt("", 60914), GpxGeometryKind.Measure), StringResourceDecoder.Decrypt("", 58167)),
-            ExtensionItemBase.CreateConverter<string>(PointFieldNames.DisplayMode, QualifiedNameFactory.Create(StringResourceDecoder.Decrypt("", 59734), StringResourceDecoder.Decrypt("", 62023), GpxGeometryKind.None), StringResourceDecoder.Decrypt("", 58167)),
-            ExtensionItemBase.CreateConverter<CategoryExtension>(PointFieldNames.StyleKey, QualifiedNameFactory.Create(StringResourceDecoder.Decrypt("", 62021), StringResourceDecoder.Decrypt("", 61889), GpxGeometryKind.None), StringResourceDecoder.Decrypt("", 58167))
+            ExtensionItemBase.CreateConverter<double>(PointFieldNames.FirstValueKey, AttributeDescriptor.Create(StringResourceDecoder.Decrypt("", 61553), StringResourceDecoder.Decrypt("", 60210), GpxGeometryKind.Double), StringResourceDecoder.Decrypt("", 58167)),
+            ExtensionItemBase.CreateConverter<double>(PointFieldNames.SecondValueKey, AttributeDescriptor.Create(StringResourceDecoder.Decrypt("", 61000), StringResourceDecoder.Decrypt("", 62339), GpxGeometryKind.Double), StringResourceDecoder.Decrypt("", 58167)),
+            ExtensionItemBase.CreateConverter<double>(PointFieldNames.ThirdValueKey, AttributeDescriptor.Create(StringResourceDecoder.Decrypt("", 63361), StringResourceDecoder.Decrypt("", 60914), GpxGeometryKind.Double), StringResourceDecoder.Decrypt("", 58167)),
+            ExtensionItemBase.CreateConverter<string>(PointFieldNames.DisplayMode, AttributeDescriptor.Create(StringResourceDecoder.Decrypt("", 59734), StringResourceDecoder.Decrypt("", 62023), GpxGeometryKind.String), StringResourceDecoder.Decrypt("", 58167)),
+            ExtensionItemBase.CreateConverter<CategoryExtension>(PointFieldNames.StyleKey, AttributeDescriptor.Create(StringResourceDecoder.Decrypt("", 62021), StringResourceDecoder.Decrypt("", 61889), GpxGeometryKind.String), StringResourceDecoder.Decrypt("", 58167))
         };
 
         public override string Tag

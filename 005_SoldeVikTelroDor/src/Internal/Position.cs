@@ -49,7 +49,7 @@ namespace SoldeVik.TelroDor.Internal
 
             X = double.Parse((string)element.Attribute("X"), CultureInfo.InvariantCulture);
             Y = double.Parse((string)element.Attribute("Y"), CultureInfo.InvariantCulture);
-            Label = element.GetElementValueAsString(StringResourceDecoder.Decrypt("", 60649));
+            Label = element.GetStringValue(StringResourceDecoder.Decrypt("", 60649));
         }
 
         public override string ToString()

@@ -4,13 +4,13 @@ namespace SoldeVik.TelroDor.Internal
     {
         private readonly ValueConverter[] _attributes = new ValueConverter[]
         {
-            ExtensionItemBase.CreateConverter<double>(TrackPointFieldNames.FirstMeasureKey, QualifiedNameFactory.Create(StringResourceDecoder.Decrypt("", 59104), StringResourceDecoder.Decrypt("", 59918), GpxGeometryKind.Measure), StringResourceDecoder.Decrypt("", 59586)),
-            ExtensionItemBase.CreateConverter<double>(TrackPointFieldNames.SecondMeasureKey, QualifiedNameFactory.Create(StringResourceDecoder.Decrypt("", 57947), StringResourceDecoder.Decrypt("", 57826), GpxGeometryKind.Measure), StringResourceDecoder.Decrypt("", 59586)),
-            ExtensionItemBase.CreateConverter<double>(TrackPointFieldNames.ThirdMeasureKey, QualifiedNameFactory.Create(StringResourceDecoder.Decrypt("", 58482), StringResourceDecoder.Decrypt("", 59547), GpxGeometryKind.Measure), StringResourceDecoder.Decrypt("", 59586)),
-            ExtensionItemBase.CreateConverter<string>(TrackPointFieldNames.DisplayMode, QualifiedNameFactory.Create(StringResourceDecoder.Decrypt("", 58752), StringResourceDecoder.Decrypt("", 58626), GpxGeometryKind.None), StringResourceDecoder.Decrypt("", 59586)),
-            ExtensionItemBase.CreateConverter<CategoryExtension>(TrackPointFieldNames.ColorKey, QualifiedNameFactory.Create(StringResourceDecoder.Decrypt("", 59475), StringResourceDecoder.Decrypt("", 60913), GpxGeometryKind.None), StringResourceDecoder.Decrypt("", 59586)),
-            ExtensionItemBase.CreateConverter<Address>(TrackPointFieldNames.AddressKey, QualifiedNameFactory.Create(StringResourceDecoder.Decrypt("", 60966), StringResourceDecoder.Decrypt("", 61696), GpxGeometryKind.None), StringResourceDecoder.Decrypt("", 59586)),
-            ExtensionItemBase.CreateConverter<string>(TrackPointFieldNames.LabelKey, QualifiedNameFactory.Create(StringResourceDecoder.Decrypt("", 60810), StringResourceDecoder.Decrypt("", 60339), GpxGeometryKind.None), StringResourceDecoder.Decrypt("", 59586))
+            ExtensionItemBase.CreateConverter<double>(TrackPointFieldNames.FirstMeasureKey, AttributeDescriptor.Create(StringResourceDecoder.Decrypt("", 59104), StringResourceDecoder.Decrypt("", 59918), GpxGeometryKind.Double), StringResourceDecoder.Decrypt("", 59586)),
+            ExtensionItemBase.CreateConverter<double>(TrackPointFieldNames.SecondMeasureKey, AttributeDescriptor.Create(StringResourceDecoder.Decrypt("", 57947), StringResourceDecoder.Decrypt("", 57826), GpxGeometryKind.Double), StringResourceDecoder.Decrypt("", 59586)),
+            ExtensionItemBase.CreateConverter<double>(TrackPointFieldNames.ThirdMeasureKey, AttributeDescriptor.Create(StringResourceDecoder.Decrypt("", 58482), StringResourceDecoder.Decrypt("", 59547), GpxGeometryKind.Double), StringResourceDecoder.Decrypt("", 59586)),
+            ExtensionItemBase.CreateConverter<string>(TrackPointFieldNames.DisplayMode, AttributeDescriptor.Create(StringResourceDecoder.Decrypt("", 58752), StringResourceDecoder.Decrypt("", 58626), GpxGeometryKind.String), StringResourceDecoder.Decrypt("", 59586)),
+            ExtensionItemBase.CreateConverter<CategoryExtension>(TrackPointFieldNames.ColorKey, AttributeDescriptor.Create(StringResourceDecoder.Decrypt("", 59475), StringResourceDecoder.Decrypt("", 60913), GpxGeometryKind.String), StringResourceDecoder.Decrypt("", 59586)),
+            ExtensionItemBase.CreateConverter<Address>(TrackPointFieldNames.AddressKey, AttributeDescriptor.Create(StringResourceDecoder.Decrypt("", 60966), StringResourceDecoder.Decrypt("", 61696), GpxGeometryKind.String), StringResourceDecoder.Decrypt("", 59586)),
+            ExtensionItemBase.CreateConverter<string>(TrackPointFieldNames.LabelKey, AttributeDescriptor.Create(StringResourceDecoder.Decrypt("", 60810), StringResourceDecoder.Decrypt("", 60339), GpxGeometryKind.String), StringResourceDecoder.Decrypt("", 59586))
         };
 
         public override string Tag

@@ -66,12 +66,15 @@ namespace SoldeVik.TelroDor.Internal
  if (source == null) return; if(!XmlAttributePresence.HasName(source, ElementTag)) return; 
     
             base.FromXml(source);
-            int firstId = Position+1;
+            int firstId = PointOffset+1;
  pointElements = ElementSelector.SelectElements(source, "rtept").ToList(); System.Collections.Generic.List<GpxRoutePoint> points;if (Context==null)
     Context = GpxContextBuilder.FromElement(pointElements.FirstOrDefault(), GpxFeatureType.RoutePoint);
     points = pointElements.Select((o, n) => { GpxRoutePoint wp = new GpxRoutePoint(Context); wp.Position = firstId + n; wp.SourceId = SourceId; wp.FromXml(o); return wp; }).ToList(); GpxRoutePoint first = points.FirstOrDefault(); if (first!= null) { string description = GpxFeatureBase.GpxFeatureNames.Description; first.SetAttributeValue(description, points.Max(o => o.Position)); }	RoutePoints = points.ToList<IPoint2D>();
 }
         
+        // The id of the point before the route's first point (GpxDocument counts the points of the routes read before it).
+        internal int PointOffset { get; set; }
+
         internal GpxContext Context
         {
             get

@@ -65,11 +65,14 @@ namespace SoldeVik.TelroDor.Internal
             if (source == null) return; if(!XmlAttributePresence.HasName(source, ElementTag)) return; 
     
             base.FromXml(source);
-            int nextId = Position;
+            int nextId = PointOffset;
  System.Collections.Generic.IEnumerable<System.Xml.Linq.XElement> trksegs = ElementSelector.SelectElements(source, "trkseg");
     TrackSegments = trksegs.Select((o, n) => { GpxTrackSegment segment = new GpxTrackSegment(); segment.StartIndex = n + 1; segment.EndIndex = SourceId; segment.Offset = nextId; segment.Context = Context; segment.FromXml(o); nextId += segment.TrackPoints.Count; if (Context == null) Context = segment.Context; return segment; }).ToList<IPart>();
 }
         
+        // The id of the point before the track's first point (GpxDocument counts the points of the tracks read before it).
+        internal int PointOffset { get; set; }
+
         internal GpxContext Context
         {
             get
