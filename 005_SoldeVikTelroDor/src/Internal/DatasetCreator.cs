@@ -23,6 +23,8 @@ namespace SoldeVik.TelroDor.Internal
         /// </summary>
         public class DatasetResult
         {
+            public void Deconstruct(out string path, out IDictionary<string, string> fieldMap) => GetResults(out path, out fieldMap);
+
             public void GetResults(out string path, out IDictionary<string, string> fieldMap)
             {
                 path = OutputPath;
@@ -78,7 +80,7 @@ namespace SoldeVik.TelroDor.Internal
                 }
 
                 FieldTypeProfile profile = DatastoreResolver.ResolveFromPath(outputPath);
-                IEnumerable<FieldValidation> validations = FieldValidation.Validate(fields, profile, null, 0, null, null);
+                IEnumerable<FieldValidation> validations = FieldNameValidator.Validate(fields, profile, null, 0, null, null);
                 var geodatabase = templateDataset.GetTable().GetDatastore() as Geodatabase;
                 bool isFileGeodatabase = geodatabase != null && geodatabase.GetGeodatabaseType() == GeodatabaseType.LocalDatabase;
                 bool matchesOutputType = outputPath.EndsWith(StringResourceDecoder.Decrypt("", 62499), StringComparison.OrdinalIgnoreCase);
@@ -125,7 +127,7 @@ namespace SoldeVik.TelroDor.Internal
 
                 string outputPath = gpResult.ReturnValue;
                 FieldTypeProfile profile = DatastoreResolver.ResolveFromPath(outputPath);
-                IEnumerable<FieldValidation> validations = FieldValidation.Validate(fields, profile, null, 0, null, null);
+                IEnumerable<FieldValidation> validations = FieldNameValidator.Validate(fields, profile, null, 0, null, null);
                 var geodatabase = source.GetTable().GetDatastore() as Geodatabase;
                 bool isFileGeodatabase = geodatabase != null && geodatabase.GetGeodatabaseType() == GeodatabaseType.LocalDatabase;
                 bool matchesOutputType = outputPath.EndsWith(StringResourceDecoder.Decrypt("", 58543), StringComparison.OrdinalIgnoreCase);
@@ -136,6 +138,34 @@ namespace SoldeVik.TelroDor.Internal
 
             await RunFile(source, result.OutputPath, cancelable);
             return result;
+        }
+
+        // Import from GPX's output: a feature class over the source's schema; without the additional attributes only the source fields
+        // that the attribute map names stay mapped.
+        public static async Task<DatasetResult> CreateAsync(FeatureSource source, string workspace, string name, ICancelTracker cancelable,
+            GeometryType geometryType, IReadOnlyDictionary<GPXAttributeTypes, string> attributes, bool keepAdditionalAttributes,
+            SpatialReference spatialReference, bool hasZ)
+        {
+            DatasetResult result = await CreateFeatureClassAsync(workspace, name, geometryType, spatialReference, source, hasZ, false, null, null, cancelable);
+            if (!keepAdditionalAttributes && attributes != null)
+            {
+                var named = new HashSet<string>(attributes.Values, StringComparer.OrdinalIgnoreCase);
+                foreach (string field in result.FieldMap.Keys.Where(f => !named.Contains(f)).ToList())
+                    result.FieldMap.Remove(field);
+            }
+            return result;
+        }
+
+        // For each field of the table, the index of the source field mapped to it (the map: source field -> output field), or -1.
+        public static IList<int> GetFieldIndexes(this DataSource source, Table table, IDictionary<string, string> fieldMapping)
+        {
+            var indexes = new List<int>();
+            foreach (Field field in table.GetDefinition().GetFields())
+            {
+                string sourceName = fieldMapping.FirstOrDefault(p => string.Equals(p.Value, field.Name, StringComparison.OrdinalIgnoreCase)).Key;
+                indexes.Add(sourceName == null ? -1 : source.FindField(sourceName));
+            }
+            return indexes;
         }
 
         private static void MapFields(DatasetResult result, List<IFieldDefinition> sourceFields, IEnumerable<FieldValidation> validations, IEnumerable<string> reservedNames, bool skipSystemFields, string firstSystemSuffix, string secondSystemSuffix)
@@ -156,8 +186,8 @@ namespace SoldeVik.TelroDor.Internal
                         continue;
                 }
 
-                if (string.IsNullOrEmpty(reservedNames.FirstOrDefault(n => string.Equals(n, validation.ValidatedName, StringComparison.OrdinalIgnoreCase))))
-                    result.FieldMap.Add(sourceField.Name, validation.ValidatedName);
+                if (string.IsNullOrEmpty(reservedNames.FirstOrDefault(n => string.Equals(n, validation.ValidFieldName, StringComparison.OrdinalIgnoreCase))))
+                    result.FieldMap.Add(sourceField.Name, validation.ValidFieldName);
             }
         }
 

@@ -20,7 +20,7 @@ namespace SoldeVik.TelroDor.Internal
         public FeatureRowReader(DataSource source, bool includeShape, QueryFilter filter = null)
             : base(source, includeShape, false, filter)
         {
-            QueryFieldsBinder.Bind(Query, includeShape);
+            QueryFieldsBinder.WithShowProgressor(Query, includeShape);
         }
 
         public Row CurrentRow
@@ -111,6 +111,18 @@ namespace SoldeVik.TelroDor.Internal
             FieldDescriptors = CreateFieldDescriptors();
         }
 
+        // The source field each target field is read from: the ones set by the caller, else the source field of the target field's name.
+        private FieldCapitalizationSettings[] CreateFieldDescriptors()
+        {
+            if (fieldDescriptors != null)
+                return fieldDescriptors;
+            var fields = Target.GetDefinition().GetFields();
+            var result = new FieldCapitalizationSettings[fields.Count];
+            for (int i = 0; i < fields.Count; i++)
+                result[i] = new FieldCapitalizationSettings(Source.FindField(fields[i].Name));
+            return result;
+        }
+
         public class RowLoader : ProcessorContracts.RowProcessorBase
         {
             protected const int ProgressInterval = 100;
@@ -128,11 +140,11 @@ namespace SoldeVik.TelroDor.Internal
             {
                 timeZone = reader.TimeZone;
                 fieldDescriptors = reader.FieldDescriptors;
-                spatialReference = reader.Target.SpatialReference;
+                spatialReference = (reader.Target as FeatureClass)?.GetDefinition().GetSpatialReference();
                 template = reader.Label;
                 offset = reader.ByteCount;
-                geometryIndex = Item.FindField(ShapeFieldName);
-                hasGeometryField = geometryIndex >= 0 && geometryIndex < fieldDescriptors.Length && fieldDescriptors[geometryIndex].SourceIndex >= 0;
+                geometryIndex = Buffer == null || ShapeFieldName == null ? -1 : Buffer.FindField(ShapeFieldName);
+                hasGeometryField = geometryIndex >= 0 && geometryIndex < fieldDescriptors.Length && fieldDescriptors[geometryIndex].ColumnIndex >= 0;
                 needsProjection = !GeometryExtensions.IsUnknown(spatialReference);
             }
 
@@ -144,7 +156,7 @@ namespace SoldeVik.TelroDor.Internal
             protected override void ProcessRow(Row row, ICancelTracker tracker)
             {
                 bool geometrySet = false;
-                tracker.Progressor = string.Format(Resources.ProcessingRows, template, rowNumber, offset);
+                tracker.Message = string.Format(Resources.ProcessingRows, template, rowNumber, offset);
 
                 Feature feature = row as Feature;
                 if (feature != null && hasGeometryField)
@@ -152,22 +164,22 @@ namespace SoldeVik.TelroDor.Internal
                     Geometry shape = feature.GetShape();
                     if (shape != null && needsProjection)
                     {
-                        shape = GeometryExtensions.Project<Geometry>(shape, spatialReference);
+                        shape = GeometryExtensions.Project(shape, spatialReference);
                     }
-                    SetGeometry(shape);
+                    SetShape(shape);
                     geometrySet = true;
                 }
 
                 for (int index = 0; index < fieldDescriptors.Length; index++)
                 {
-                    if (fieldDescriptors[index].SourceIndex >= 0)
+                    if (fieldDescriptors[index].ColumnIndex >= 0)
                     {
                         try
                         {
-                            object value = row[fieldDescriptors[index].SourceIndex];
+                            object value = row[fieldDescriptors[index].ColumnIndex];
                             if (index == geometryIndex && !geometrySet)
                             {
-                                SetGeometry(value as Geometry);
+                                SetShape(value as Geometry);
                             }
                             if (value is DateTime dateTime && timeZone != null && timeZone != TimeZoneInfo.Local)
                             {
@@ -181,22 +193,22 @@ namespace SoldeVik.TelroDor.Internal
                             {
                                 if (!geometrySet)
                                 {
-                                    SetGeometry(null);
+                                    SetShape(null);
                                 }
                             }
                             else
                             {
-                                SetValue(index, fieldDescriptors[index].DefaultValue);
+                                SetValue(index, fieldDescriptors[index].OriginalValue);
                             }
                         }
                     }
                     else
                     {
-                        SetValue(index, fieldDescriptors[index].DefaultValue);
+                        SetValue(index, fieldDescriptors[index].OriginalValue);
                     }
                 }
 
-                Owner.Target.Add(Item);
+                InsertRow();
                 rowNumber++;
             }
         }

@@ -136,6 +136,16 @@ namespace SoldeVik.TelroDor.Internal
             return await Geoprocessing.ExecuteToolAsync(ToolNames.GetCount, toolParams);
         }
 
+        // The count tool on a dataset path, as the Run*ToolAsync beside it (DatasetCreator runs it on a file-system output it created).
+        public static Task<IGPResult> RunFileToolAsync(IReadOnlyList<string> toolParams, CancellationToken? cancelToken, GPExecuteToolFlags flags) =>
+            Geoprocessing.ExecuteToolAsync(ToolNames.GetCount, toolParams, null, cancelToken, null, flags);
+
+        // A new table from a template (DatasetCreator.CreateTableAsync, which checks the result under ExportDomainTool's name): the output folder
+        // and name, the template, the configuration keyword and the alias.
+        public static Task<IGPResult> CopyFeaturesAsync(object folder, string name, object template, string alias, string configKeyword,
+            CancellationToken? cancelToken, GPExecuteToolFlags flags) =>
+            Geoprocessing.ExecuteToolAsync(ToolNames.ExportDomainTool, Geoprocessing.MakeValueArray(folder, name, template, configKeyword ?? string.Empty, alias ?? string.Empty), null, cancelToken, null, flags);
+
         public static Task<IGPResult> RunPairToolAsync(string inputPath, string outputPath, bool option = false,
             CancellationToken? cancelToken = null, GPExecuteToolFlags flags = GPExecuteToolFlags.None)
         {

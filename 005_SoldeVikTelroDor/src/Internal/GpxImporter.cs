@@ -72,7 +72,7 @@ namespace SoldeVik.TelroDor.Internal
             var editingEnabled = Project.Current.IsEditingEnabled;
             if (ApplicationOptions.EditingOptions.EnableEditingFromEditTab && !editingEnabled)
             {
-                await EditingModuleHelper.EnableEditingAsync(EditingModuleHelper.EditMode.Temporary);
+                await Project.Current.SetIsEditingEnabledAsync(true);
             }
 
             try
@@ -121,7 +121,7 @@ namespace SoldeVik.TelroDor.Internal
                                     var info = new FeatureSourceInfo2
                                     {
                                         FeatureClass = featureClass,
-                                        Name = geometryName,
+                                        SourceName = geometryName,
                                         GeometryType = shapeType,
                                         HasZ = hasZ
                                     };
@@ -149,7 +149,7 @@ namespace SoldeVik.TelroDor.Internal
 
                 if (!editingEnabled)
                 {
-                    await EditingModuleHelper.DisableEditingAsync(EditingModuleHelper.EditMode.Temporary);
+                    await Project.Current.SetIsEditingEnabledAsync(false);
                 }
 
                 if (!hadEdits && Project.Current.HasEdits)
@@ -164,16 +164,16 @@ namespace SoldeVik.TelroDor.Internal
         protected async Task SelectSpatialReferenceAsync(ICancelTracker cancelTracker, string name)
         {
             var workspace = OutputName;
-            if (!DatasetUtilities.Exists(workspace, name))
+            if (!DatasetUtilities.DatasetExists(workspace, name))
             {
                 return;
             }
 
-            cancelTracker.Message = string.Format(Strings.GpxImport_ReplacingOutput, name);
+            cancelTracker.Message = string.Format(Properties.Resources.GpxImport_ReplacingOutput, name);
             await Project.Current.SaveEditsAsync();
 
-            var result = await GeoprocessingHelpers.DeleteAsync(Path.Combine(workspace, name), null, null);
-            GeoprocessingHelpers.EnsureSucceeded(result, GeoprocessingHelpers.ToolNames.DeleteDomainTool);
+            var result = await GeoprocessingHelpers.DeleteAsync(Path.Combine(workspace, name), null);
+            GeoprocessingHelpers.CheckResult(result, GeoprocessingHelpers.ToolNames.DeleteDomainTool);
         }
 
         protected EditOperation CreateEditOperation(string name, Dataset dataset,
@@ -214,13 +214,11 @@ namespace SoldeVik.TelroDor.Internal
 
                 var reader = new FeatureRowReader(source, false, null)
                 {
-                    Table = table,
-                    FieldSettings = fieldSettings,
-                    TimeZone = LocalTimeZone,
-                    Fields = source.Fields,
-                    CancellationToken = cancelTracker.CancellationToken
+                    Target = table,
+                    FieldDescriptors = fieldSettings,
+                    TimeZone = LocalTimeZone
                 };
-                reader.Read(cancelTracker, null);
+                reader.Execute(cancelTracker, null);
 
                 context.Invalidate(table);
             });
@@ -236,9 +234,9 @@ namespace SoldeVik.TelroDor.Internal
         {
             var source = new FeatureClassSource(info.FeatureClass);
 
-            var outputPath = await CreateOutputAsync(cancelTracker, source, info.Name, info.GeometryType, info.HasZ);
+            var outputPath = await CreateOutputAsync(cancelTracker, source, info.SourceName, info.GeometryType, info.HasZ);
 
-            await LayerUtilities.AddFeatureLayerAsync(outputPath, container);
+            await LayerSourceHelpers.AddFeatureLayerAsync(outputPath, container);
         }
 
         private async Task<string> CreateOutputAsync(ICancelTracker cancelTracker, FeatureSource source,
@@ -246,12 +244,12 @@ namespace SoldeVik.TelroDor.Internal
         {
             await SelectSpatialReferenceAsync(cancelTracker, name);
 
-            cancelTracker.Message = Strings.GpxImport_CreatingOutput;
+            cancelTracker.Message = Properties.Resources.GpxImport_CreatingOutput;
 
             var (outputPath, fieldMapping) = await BuildFeatureAsync(cancelTracker, source, name, geometryType, hasZ);
-            var table = DatasetUtilities.GetDataset<Table>(outputPath);
+            var table = await DatasetUtilities.OpenDatasetAsync<Table>(outputPath);
 
-            var countResult = await source.GetCountAsync(null, GPExecuteToolFlags.None);
+            var countResult = await GeoprocessingHelpers.GetCount(source, null, GPExecuteToolFlags.None);
             if (!countResult.IsFailed && int.TryParse(countResult.ReturnValue, out var count))
             {
                 cancelTracker.MaxRange = count;

@@ -16,5 +16,8 @@ namespace SoldeVik.TelroDor.Properties
         internal static string StatusProcessedFormat => ResourceLookup.GetString(nameof(StatusProcessedFormat), resourceCulture);
         internal static string GpxExportProgressFormat => ResourceLookup.GetString(nameof(GpxExportProgressFormat), resourceCulture);
         internal static string GpxInvalidGeometry => ResourceLookup.GetString(nameof(GpxInvalidGeometry), resourceCulture);
+        internal static string ProcessingRows => ResourceLookup.GetString(nameof(ProcessingRows), resourceCulture);
+        internal static string GpxImport_ReplacingOutput => ResourceLookup.GetString(nameof(GpxImport_ReplacingOutput), resourceCulture);
+        internal static string GpxImport_CreatingOutput => ResourceLookup.GetString(nameof(GpxImport_CreatingOutput), resourceCulture);
     }
 }
