@@ -7,5 +7,9 @@ internal static class FieldMetadataReader
 {
     public static bool dria(IFieldDefinition oidField) => oidField != null && oidField.Length > 4;
 
+    // The kind of the date values a field holds: a timestamp with offset is UTC, other date fields hold unspecified times.
+    public static System.DateTimeKind GetKind(IFieldDefinition field) =>
+        field?.FieldType == SoldeVik.TelroDor.Objects.Data.FieldType.TimestampOffset ? System.DateTimeKind.Utc : System.DateTimeKind.Unspecified;
+
     public static string GetDateFormat(IFieldDefinition field) => field.FieldType == SoldeVik.TelroDor.Objects.Data.FieldType.DateOnly ? "d" : "G";
 }

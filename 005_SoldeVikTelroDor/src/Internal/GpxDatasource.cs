@@ -10,6 +10,6 @@ internal static class GpxDatasource
 
     public static PluginDatastore CreateGpxDatastore(string path)
     {
-        return PluginDatasourceUtil.CreatePluginDatastore(PluginDatasourceID, path);
+        return new PluginDatastore(new PluginDatasourceConnectionPath(PluginDatasourceID, new System.Uri(path, System.UriKind.Absolute)));
     }
 }

@@ -49,6 +49,12 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
+        /// <summary>
+        /// Where a marker image that can't be had at its address is looked for next: the file of that name beside the add-in.
+        /// </summary>
+        public static string GetFallbackUrl(string href) =>
+            Path.Combine(AppContext.BaseDirectory, Path.GetFileName(href ?? string.Empty));
+
         private static string GetExtension(string path)
         {
             string ext = GetOriginalFileName(path);
