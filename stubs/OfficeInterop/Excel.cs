@@ -174,6 +174,8 @@ namespace Microsoft.Office.Interop.Excel
         public string Name { get; set; }
 
         public int Index { get; set; }
+
+        public Range Range { get; } = new Range(null);
     }
 
     public sealed class ListRows : ItemCollection<ListRow>
@@ -189,6 +191,11 @@ namespace Microsoft.Office.Interop.Excel
     }
 
     public class Interior
+    {
+        public object ColorIndex { get; set; }
+    }
+
+    public class Font
     {
         public object ColorIndex { get; set; }
     }
@@ -265,6 +272,13 @@ namespace Microsoft.Office.Interop.Excel
         public object FormulaR1C1Local { get; set; }
 
         public Interior Interior { get; } = new Interior();
+
+        public Font Font { get; } = new Font();
+
+        public object Locked { get; set; } = true;
+
+        // The rows of an ADO recordset put into the cells (the stand-in holds no recordset's rows: none is copied).
+        public int CopyFromRecordset(object data, object maxRows = null, object maxColumns = null) => 0;
 
         public Validation Validation { get; } = new Validation();
 

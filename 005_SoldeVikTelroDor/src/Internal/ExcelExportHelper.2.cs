@@ -95,14 +95,14 @@ internal sealed partial class ExcelExportHelper
 
             var format = CodedDomainFormat;
 
-            if (format != CodedDomainExportFormat.CODES && field.GetDomain(null).ToDomain() is CodedValueDomain3 codedDomain)
+            if (format != CodedDomainExportFormat.CODES && field.GetDomain(null).ToDomainDescription() is CodedValueDomain3 codedDomain)
             {
                 KeyValuePair<object, string> SelectedCode;
 
                 switch (format)
                 {
                     case CodedDomainExportFormat.DESCRIPTIONS:
-                        SelectedCode = codedDomain.GetCodedValuePairs().FirstOrDefault(valueBox.MatchesValue);
+                        SelectedCode = codedDomain.CodedValues.FirstOrDefault(valueBox.MatchesValue);
                         if (SelectedCode.Key != null)
                         {
                             valueBox.Target = SelectedCode.Key;
@@ -121,7 +121,7 @@ internal sealed partial class ExcelExportHelper
                 }
             }
 
-            switch (field.FieldType.ToDataFieldType())
+            switch (field.FieldType.ObtainProxy())
             {
                 case FieldType.SmallInteger:
                     valueBox.Target = valueBox.Target.TryToInt16(this.comHelper, out short xInt16) ? xInt16 : DBNull.Value;
@@ -167,15 +167,22 @@ internal sealed partial class ExcelExportHelper
                     break;
             }
 
-            if (!field.IsNullable && valueBox.Target.IsNullOrWhiteSpace())
+            if (!field.IsNullable && valueBox.Target?.ToString().IsNullOrWhiteSpace() != false)
                 valueBox.Target = null;
 
-            row.SetSafe(index, valueBox.Target);
+            row[index] = valueBox.Target;
         }
         catch (GeodatabaseFieldException)
         {
-            row.SetSafe(index, "#ERROR");
+            row[index] = "#ERROR";
         }
+    }
+
+    // Drops the link of a worksheet that can't be found any more and tells of it.
+    private void RemoveTableEntry(string sheetName)
+    {
+        if (excelTableCache.Remove(sheetName))
+            StateChanged?.Invoke(this, EventArgs.Empty);
     }
 
     private bool TryFindExcelTable(string sheetName, out Microsoft.Office.Interop.Excel.Application xlApp, out Microsoft.Office.Interop.Excel.Workbook xlWorkbook, out Microsoft.Office.Interop.Excel.Worksheet xlWorksheet)
@@ -199,7 +206,7 @@ internal sealed partial class ExcelExportHelper
                 xlWorkbook = xlApp.Workbooks.Add(this.pendingName);
                 if (xlWorkbook != null)
                 {
-                    string syncName = syncInfo.SyncName;
+                    string syncName = syncInfo.SheetName;
                     foreach (Microsoft.Office.Interop.Excel.Worksheet sheet in xlWorkbook.Worksheets)
                     {
                         foreach (Microsoft.Office.Interop.Excel.ListObject listObject in sheet.ListObjects)

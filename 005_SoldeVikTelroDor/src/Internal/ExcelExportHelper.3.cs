@@ -113,6 +113,12 @@ internal sealed partial class ExcelExportHelper
         return result;
     }
 
+    // The progress message of the row export.
+    private static string ProgressMessage => Properties.Resources.ExportingRows;
+
+    // A recordset field's attributes with one more flag (the unspecified value, -1, holds none).
+    private static int AddAttribute(int attributes, int flag) => attributes == -1 ? flag : attributes | flag;
+
     private static object GetFieldWidth(IFieldDefinition field)
     {
         var width = 0;
@@ -122,7 +128,7 @@ internal sealed partial class ExcelExportHelper
         var type = field.FieldType;
         if (!FieldTypeWidths.TryGetValue(type, out width))
             return 0;
-        if (type == FieldType.OID && field.Is64Bit)
+        if (type == FieldType.OID && FieldMetadataReader.dria(field))
             width = 20;
         return width;
     }
@@ -174,7 +180,7 @@ internal sealed partial class ExcelExportHelper
                 if (value is DateOnly date)
                     value = date.ToDateTime(TimeOnly.MinValue);
                 else if (value is TimeOnly time)
-                    value = OleDate.OLEBase.ToDateTime(time);
+                    value = fzr.OLEBase.ToDateTime(time);
                 else if (value is DateTimeOffset offset)
                     value = offset.DateTime;
             }

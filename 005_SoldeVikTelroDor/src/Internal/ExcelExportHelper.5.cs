@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -107,6 +108,23 @@ internal sealed partial class ExcelExportHelper
         return value | default_;
     }
 
+    // The exported workbook is being closed: the links of its worksheets end and Excel's objects are let go.
+    private void ReleaseExcel()
+    {
+        comHelper = null;
+        ClearAndNotify();
+    }
+
+    [DllImport("user32.dll")]
+    private static extern int GetWindowThreadProcessId(IntPtr hWnd, out int processId);
+
+    // The process of the Excel instance, found from its main window.
+    private static int GetExcelProcessId(Application application)
+    {
+        GetWindowThreadProcessId(new IntPtr(application.Hwnd), out int processId);
+        return processId;
+    }
+
     private void HandleWorkbookEvent(Workbook workbook, ref bool cancel)
     {
         ReleaseExcel();
@@ -124,6 +142,9 @@ internal sealed partial class ExcelExportHelper
         public bool UseSelection { get; set; } = true;
 
         public IReadOnlyList<string> FieldNames { get; set; }
+
+        // The path of the table exported: the workbook is named after it.
+        public string FilePath => Definition?.GetFullPath();
     }
 
     internal class ComInvoker
@@ -270,7 +291,7 @@ internal sealed partial class ExcelExportHelper
             foreach (var field in fields)
             {
                 var value = new DataValidationWriter(field, excelContext);
-                validatorsByName.Add(field.BaseName, value);
+                validatorsByName.Add(field.Name, value);
             }
         }
 
@@ -330,24 +351,24 @@ internal sealed partial class ExcelExportHelper
 
             try
             {
-                var fieldType = fieldDefinition.FieldType();
+                var fieldType = fieldDefinition.FieldType;
                 ApplyNumberFormat(range, fieldType);
 
-                if (fieldDefinition.IsBinary() || ! fieldDefinition.IsEnabled())
+                if (fieldType is FieldType.Blob or FieldType.Raster or FieldType.Geometry or FieldType.XML || ! fieldDefinition.IsEditable)
                 {
-                    SetupValidationText(range, fieldType);
+                    ApplyValidation(range, fieldType);
                     return;
                 }
 
                 if (! OSUtils.IsExcelInstalled())
                     return;
 
-                var dataCheck = fieldDefinition.Checked();
-                var domain = fieldDefinition.Domain();
+                var dataCheck = fieldDefinition.IsNullable;
+                var domain = fieldDefinition.DomainDefinition;
                 var coded = domain as CodedValueDomain3;
                 if (coded != null)
                 {
-                    SetupValidationCodedValues(range, coded, dataCheck);
+                    ApplyCodedDomainValidation(range, coded, dataCheck);
                     return;
                 }
 
@@ -359,44 +380,44 @@ internal sealed partial class ExcelExportHelper
                         break;
 
                     case FieldType.Integer:
-                        SetupValidationInteger(range, range_);
+                        ApplyIntegerValidation(range, range_);
                         break;
 
                     case FieldType.Single:
-                        SetupValidationSingle(range, range_);
+                        ApplySingleValidation(range, range_);
                         break;
 
                     case FieldType.Double:
-                        SetupValidationDouble(range, range_);
+                        ApplyDoubleValidation(range, range_);
                         break;
 
                     case FieldType.String:
-                        SetupValidationString(range);
+                        ApplyStringValidation(range);
                         break;
 
                     case FieldType.Date:
-                        SetupValidationDate(range, range_);
+                        SetupDateValidation(range, range_);
                         break;
 
                     case FieldType.GUID:
                     case FieldType.GlobalID:
-                        SetupValidationString(range);
+                        ApplyStringValidation(range);
                         break;
 
                     case FieldType.BigInteger:
-                        SetupValidationBigInteger(range, range_);
+                        ApplyBigIntegerValidation(range, range_);
                         break;
 
                     case FieldType.DateOnly:
-                        SetupValidationDate(range, range_);
+                        SetupDateValidation(range, range_);
                         break;
 
                     case FieldType.TimeOnly:
-                        SetupValidationDate(range, range_);
+                        SetupDateValidation(range, range_);
                         break;
 
                     case FieldType.TimestampOffset:
-                        SetupValidationDate(range, range_);
+                        SetupDateValidation(range, range_);
                         break;
                 }
 
@@ -406,7 +427,7 @@ internal sealed partial class ExcelExportHelper
             }
             catch (Exception ex)
             {
-                _ = Assert.ReportError(ex, "ExcelFieldInfo.SetupValidation");
+                SingletonHolder0384.LogError(ex, "ExcelFieldInfo.SetupValidation");
             }
         }
 
@@ -452,8 +473,8 @@ internal sealed partial class ExcelExportHelper
             object maximum = short.MaxValue;
             if (domain != null)
             {
-                minimum = domain.MinimumValue;
-                maximum = domain.MaximumValue;
+                minimum = domain.MinValue;
+                maximum = domain.MaxValue;
             }
 
             range.Validation.Add(

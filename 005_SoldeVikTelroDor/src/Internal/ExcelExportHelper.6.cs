@@ -131,7 +131,7 @@ namespace SoldeVik.TelroDor.Internal
                 foreach (KeyValuePair<object, string> codedValue in domain.CodedValues)
                 {
                     string item;
-                    switch (Properties.Settings.Default.CodedDomainExportFormat)
+                    switch (ExcelExportHelper.CodedDomainFormat)
                     {
                         case CodedDomainExportFormat.CODES:
                             item = codedValue.Key.ToString();
@@ -171,7 +171,7 @@ namespace SoldeVik.TelroDor.Internal
             public static void ApplyValidation(Range range, FieldType? fieldType = null)
             {
                 range.Validation.Delete();
-                if (!Properties.Settings.Default.ExportDataValidation)
+                if (!ExcelExportHelper.UseExcelValidation)
                     return;
                 ApplyFieldTypeValidation(range, fieldType);
             }
@@ -238,6 +238,15 @@ namespace SoldeVik.TelroDor.Internal
             /// <summary>
             /// Gets the name of the Excel worksheet holding the table.
             /// </summary>
+            public ExcelTableEntry(ExcelExportHelper owner, Microsoft.Office.Interop.Excel.Application? excelApplication, Workbook? workbook, string sheetName, List<long> objectIds)
+            {
+                this.owner = owner;
+                this.excelApplication = excelApplication;
+                this.workbook = workbook;
+                this.sheetName = sheetName;
+                this.objectIds = objectIds;
+            }
+
             public string SheetName => sheetName;
 
             /// <summary>
@@ -362,7 +371,7 @@ namespace SoldeVik.TelroDor.Internal
                     Changed = true;
 
                     // Notify the owner that the sheet has changed.
-                    EventHandler? handler = owner.stateChangedHandler;
+                    EventHandler? handler = owner.StateChanged;
 
                     if (handler != null)
                         handler(this, EventArgs.Empty);

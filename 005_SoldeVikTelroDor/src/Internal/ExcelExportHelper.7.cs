@@ -104,7 +104,7 @@ internal sealed partial class ExcelExportHelper
 
 		internal bool IsVisibleNonEmpty(IFieldDefinition field)
 		{
-			return !field.IsID && !field.IsShape;
+			return field.FieldType != SoldeVik.TelroDor.Objects.Data.FieldType.OID && field.FieldType != SoldeVik.TelroDor.Objects.Data.FieldType.Geometry;
 		}
 
 		internal string GetRowText(IFieldDefinition field)
@@ -149,8 +149,8 @@ internal sealed partial class ExcelExportHelper
 			if (featureClass != null)
 			{
 				isFeatureClass = true;
-				shapeFieldName = TableNameResolver.GetShapeFieldName(featureClass);
-				emptyShape = GeometryExportExtensions.CreateEmptyGeometry(GeometryExportExtensions.APGgeom(featureClass), GeometryExportExtensions.CSGgeom(featureClass), GeometryExportExtensions.ZSGgeom(featureClass), GeometryExportExtensions.MSGgeom(featureClass));
+				shapeFieldName = featureClass.GetDefinition().GetShapeField();
+				emptyShape = GeometryExportExtensions.CreateEmptyGeometry(featureClass.GetDefinition().GetShapeType(), featureClass.GetDefinition().GetSpatialReference());
 			}
 			HashSet<int> hashSet = (this.objectIds != null) ? new HashSet<int>(this.objectIds.PendingRowIndexes ?? new HashSet<int>()) : new HashSet<int>();
 			this.cancelTracker.MaxRange = hashSet.Count;
@@ -191,9 +191,9 @@ internal sealed partial class ExcelExportHelper
 								rowBuffer[shapeFieldName] = emptyShape.Clone();
 							}
 							row = this.table.CreateRow(rowBuffer);
-							this.owner.InitializeRow(row, values);
+							this.owner.LoadRowValues(row, values);
 						}
-						this.owner.SetRowValues(row, this.fields, values);
+						this.owner.ApplyDictionaryValues(row, this.fields, values);
 						row.Store();
 						editContext.Invalidate(row);
 						row.Dispose();
@@ -348,7 +348,7 @@ internal sealed partial class ExcelExportHelper
 					Worksheet worksheet;
 					if (helper.TryFindWorkbook(workbookName, out application, out workbook, out worksheet))
 					{
-						helper.ActivateWorksheet(application, workbook, worksheet);
+						helper.RestoreExcelState(application, workbook, worksheet);
 					}
 					else
 					{

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
+using System.Threading.Tasks;
 using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Editing;
 using ArcGIS.Desktop.Mapping;
@@ -106,7 +107,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             if (source is not IRowSource2 rowSource)
                 return null;
-            return EntryNameProvider.GetEntryName(FeatureSourceResolver.GetSource(rowSource));
+            return EntryNameProvider.GetEntryName(FeatureSourceResolver.GetLayer(rowSource));
         }
 
         /// <summary>
@@ -116,10 +117,10 @@ namespace SoldeVik.TelroDor.Internal
         /// <returns></returns>
         private static string GetMapMemberName(DataSource source)
         {
-            MapMember mapMember = source.GetMapMember() as MapMember;
+            MapMember mapMember = source.MapMember as MapMember;
             if (mapMember == null)
                 return null;
-            return mapMember.GetExportDomainCoded();
+            return mapMember.Name;
         }
 
         /// <summary>
@@ -157,9 +158,9 @@ namespace SoldeVik.TelroDor.Internal
         {
             if (source == null)
                 return false;
-            if (!source.IsValid())
+            if (source.Fields == null)
                 return false;
-            if (!source.HasTable)
+            if (source is not IRowSource2)
                 return false;
             return true;
         }
@@ -188,9 +189,9 @@ namespace SoldeVik.TelroDor.Internal
         {
             if (source == null)
                 return false;
-            if (!source.IsValid())
+            if (source.Fields == null)
                 return false;
-            if (!source.HasTable)
+            if (source is not IRowSource2)
                 return false;
             string name = GetLayerName(source);
             if (name == null)
@@ -240,7 +241,7 @@ namespace SoldeVik.TelroDor.Internal
             context.owner = this;
             string key = GetLayerName(source);
 
-            if (!TryOpenWorkbook(key, out excelApp, out workbook, out worksheet))
+            if (!TryFindExcelTable(key, out excelApp, out workbook, out worksheet))
                 throw new OperationCanceledException();
             if (IsInEditMode(excelApp))
                 throw new InvalidOperationException(null);
@@ -248,7 +249,7 @@ namespace SoldeVik.TelroDor.Internal
             comHelper.InvokeNamedMethod(workbook, StringResourceDecoder.Decode("", 59248), null);
             comHelper.InvokeNamedMethod(worksheet, StringResourceDecoder.Decode("", 59248), null);
 
-            DisplayTableAdapter displayTable = new DisplayTableAdapter(EnvelopeExtractor.Unwrap<IDisplayTable>(FeatureSourceResolver.GetSource(source)));
+            DisplayTableAdapter displayTable = new DisplayTableAdapter(EnvelopeExtractor.Unwrap<IDisplayTable>(FeatureSourceResolver.GetLayer(source)));
             context.fields = displayTable.GetFields();
             context.columnMap = new Dictionary<int, int>(context.fields.Count);
             context.columnIndex = -1;
@@ -262,7 +263,7 @@ namespace SoldeVik.TelroDor.Internal
                 int n = displayTable.FindField(column.Name);
                 if (n >= 0)
                 {
-                    if (FieldTypeConverter.ToFieldType(FieldDefinitionResolver.GetFieldType(context.fields[n])) == FieldType.OID)
+                    if (FieldTypeConverter.drsi(FieldDefinitionResolver.drsg(context.fields[n])) == FieldType.OID)
                     {
                         if (oidFieldIndex < 0 && context.columnIndex < 1)
                         {
@@ -284,14 +285,14 @@ namespace SoldeVik.TelroDor.Internal
                 Selection allRows;
                 if (context.objectIds.ObjectIds != null)
                 {
-                    allRows = displayTable.Select(SelectionType.ObjectID, SelectionOption.Empty, null);
+                    allRows = displayTable.GetSelectionSet(SelectionType.ObjectID, SelectionOption.Empty, null);
                     allRows.Add(context.objectIds.ObjectIds);
                 }
                 else
-                    allRows = displayTable.Select(SelectionType.ObjectID, SelectionOption.Normal, null);
-                Selection sheetRows = displayTable.Select(SelectionType.ObjectID, SelectionOption.Empty, null);
+                    allRows = displayTable.GetSelectionSet(SelectionType.ObjectID, SelectionOption.Normal, null);
+                Selection sheetRows = displayTable.GetSelectionSet(SelectionType.ObjectID, SelectionOption.Empty, null);
 
-                context.processedRows = new List<int>();
+                context.processedRows = new HashSet<int>();
                 context.cancelTracker.ThrowIfCancellationRequested();
                 int lastRow = context.listObject.ListRows.Count;
                 int objectId = 0;
@@ -320,17 +321,17 @@ namespace SoldeVik.TelroDor.Internal
                 EditOperation edit = new EditOperation();
                 edit.Name = GroupNameProvider.GetOperationName();
 
-                Row[] rows = allRows.Combine(sheetRows, SetOperation.Difference).GetRows().ToArray();
+                Row[] rows = allRows.Combine(sheetRows, SetOperation.Difference).Search(null, false).AsEnumerable().ToArray();
                 if (rows.Length != 0)
                 {
                     foreach (Row row in rows)
                         edit.Delete(row);
                 }
 
-                context.table = displayTable.GetTable();
-                IFieldDefinition[] definitions = source.GetFieldDefinitions();
+                context.table = displayTable.Table;
+                IFieldDefinition[] definitions = source.Fields;
                 excludedFieldNames = definitions
-                    .Where(field => !field.IsEditable && !field.IsSystem)
+                    .Where(field => !field.IsEditable && !field.IsSystemField)
                     .Select(it => it.Name)
                     .ToList();
 
@@ -338,7 +339,7 @@ namespace SoldeVik.TelroDor.Internal
                 edit.Execute();
             }
 
-            if (CloseWorkbook(excelApp, workbook, worksheet, comHelper))
+            if (TryQuitExcel(excelApp, workbook, worksheet, comHelper))
             {
                 Marshal.ReleaseComObject(context.listObject);
                 Marshal.ReleaseComObject(worksheet);
@@ -369,7 +370,7 @@ namespace SoldeVik.TelroDor.Internal
 
             foreach (string name in names)
             {
-                IFieldDefinition field = source.FindField(name);
+                IFieldDefinition field = source.GetField(name);
                 if (field != null)
                 {
                     if (field.IsVisible)
@@ -392,11 +393,11 @@ namespace SoldeVik.TelroDor.Internal
         private Application GetOrStartExcel(out bool created)
         {
             created = false;
-            Application appInstance = Configuration.LookUpRunningExcelApp();
+            Application appInstance = GetRunningApplication();
 
             if (appInstance == null)
             {
-                appInstance = Configuration.GetExcelAppInstance();
+                appInstance = new Application();
                 created = true;
             }
 
@@ -406,6 +407,134 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             return appInstance;
+        }
+
+        /// <summary>
+        /// Exports the table to a workbook, or shows the workbook it was exported to when that is still open.
+        /// </summary>
+        public Task ExportAsync(ExportRequest request, ICancelTracker cancelTracker)
+        {
+            AsyncOpenWorkbookStateMachine stateMachine = default;
+            stateMachine.builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
+            stateMachine.owner = this;
+            stateMachine.context = request;
+            stateMachine.cancelTracker = cancelTracker;
+            stateMachine.state = -1;
+            stateMachine.builder.Start(ref stateMachine);
+            return stateMachine.builder.Task;
+        }
+
+        /// <summary>
+        /// Exports the rows of the request into a new workbook of Excel (started when none runs): a worksheet and a table (list object) named
+        /// after the source, a column with its validation per field, a row per feature; the worksheet stays linked to the source until its edits are read back.
+        /// </summary>
+        private async Task ExportToExcelAsync(ExportRequest request, ICancelTracker cancelTracker)
+        {
+            DataSource source = request.Definition;
+            string sheetName = source.Name;
+            List<IFieldDefinition> fields = GetFields(source, request.FieldNames);
+            (object recordset, List<long> objectIds) = await ArcGIS.Desktop.Framework.Threading.Tasks.QueuedTask.Run(() => ExportRows(request, fields, cancelTracker));
+
+            Application excelApp = GetOrStartExcel(out bool _);
+            CaptureWorkbookInfo(excelApp, comHelper);
+            Workbook workbook = excelApp.Workbooks.Add(Type.Missing);
+            pendingName = workbook.FullName;
+            Worksheet worksheet = (Worksheet)ActiveSheetReader.GetActiveSheet(workbook) ?? workbook.Worksheets.Add();
+            worksheet.Name = sheetName;
+
+            ListObject table = worksheet.ListObjects.Add(sheetName);
+            var validators = new FieldValidatorRegistry(comHelper);
+            validators.RegisterFields(fields);
+            foreach (IFieldDefinition field in fields)
+            {
+                ListColumn column = table.ListColumns.Add(field.Name);
+                validators[field.Name]?.SetupValidation(column.Range);
+            }
+            RangeReader.GetRange(worksheet, "A2", Type.Missing).CopyFromRecordset(recordset);
+
+            excelTableCache[sheetName] = new ExcelTableEntry(this, excelApp, workbook, sheetName, objectIds);
+            RestoreExcelState(excelApp, workbook, worksheet);
+            RaiseChangedIfTracked(sheetName);
+        }
+
+        [DllImport("ole32.dll", CharSet = CharSet.Unicode)]
+        private static extern int CLSIDFromProgID(string progId, out Guid clsid);
+
+        [DllImport("oleaut32.dll")]
+        private static extern int GetActiveObject(ref Guid clsid, IntPtr reserved, [MarshalAs(UnmanagedType.IUnknown)] out object instance);
+
+        /// <summary>
+        /// The Excel instance running on the machine (from the running object table), or null.
+        /// </summary>
+        private static Application GetRunningApplication()
+        {
+            try
+            {
+                if (CLSIDFromProgID("Excel.Application", out Guid clsid) != 0)
+                    return null;
+                return GetActiveObject(ref clsid, IntPtr.Zero, out object instance) == 0 ? instance as Application : null;
+            }
+            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException || ex is COMException)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Whether a cell of Excel is being edited: Excel then refuses any change of its Interactive setting.
+        /// </summary>
+        private static bool IsInEditMode(Application excelApp)
+        {
+            try
+            {
+                excelApp.Interactive = excelApp.Interactive;
+                return false;
+            }
+            catch (COMException)
+            {
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// Shows Excel's window.
+        /// </summary>
+        private static void ActivateWindow(Application excelApp)
+        {
+            excelApp.Interactive = true;
+        }
+
+        /// <summary>
+        /// The object id a worksheet's key cell holds.
+        /// </summary>
+        private static bool TryGetObjectId(object value, ComInvoker invoker, ref int objectId)
+        {
+            if (!value.TryToInt32(invoker, out int id))
+                return false;
+            objectId = id;
+            return true;
+        }
+
+        /// <summary>
+        /// The open workbook of that name in the running Excel and its active worksheet.
+        /// </summary>
+        private bool TryFindWorkbook(string workbookName, out Application excelApp, out Workbook workbook, out Worksheet worksheet)
+        {
+            workbook = null;
+            worksheet = null;
+            excelApp = GetRunningApplication();
+            if (excelApp == null || string.IsNullOrEmpty(workbookName))
+                return false;
+            foreach (Workbook book in excelApp.Workbooks)
+            {
+                if (string.Equals(book.Name, workbookName, StringComparison.OrdinalIgnoreCase))
+                {
+                    workbook = book;
+                    worksheet = ActiveSheetReader.GetActiveSheet(book) as Worksheet;
+                    return worksheet != null;
+                }
+            }
+            return false;
         }
     }
 }
