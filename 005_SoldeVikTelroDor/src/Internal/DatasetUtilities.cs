@@ -61,6 +61,17 @@ static class DatasetUtilities {
     }
 
     /// <summary>
+    /// Refreshes the catalog item of the folder or datastore holding the given path, so that the catalog shows a dataset written there.
+    /// </summary>
+    public static Task RefreshItemAsync(string path) {
+        return RunOnQueuedTask(() => {
+            var container = System.IO.Path.GetDirectoryName(path);
+            ItemFactory.Instance.Create(string.IsNullOrEmpty(container) ? path : container)?.Refresh();
+            return true;
+        });
+    }
+
+    /// <summary>
     /// Check to see if the given dataset exists in the given container.
     /// </summary>
     /// <param name="workspace">Path or geodatabase containing the given dataset</param>

@@ -10,6 +10,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Tools.Settings;
+using SoldeVik.TelroDor.Properties;
 using SoldeVik.TelroDor.Utilities;
 
 

@@ -109,7 +109,7 @@ namespace SoldeVik.TelroDor.Tools
             if (useSelection)
             {
                 // Do we use selection if any?
-                useSelection = await inputDataSourceParameter.ConfirmUseSelectionAsync();
+                useSelection = inputDataSourceParameter.UseSelection;
             }
 
             var dataSource = inputDataSourceParameter.FirstEntry;

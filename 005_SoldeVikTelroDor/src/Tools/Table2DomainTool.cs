@@ -162,7 +162,7 @@ internal sealed class Table2DomainTool : ToolBase
         var inputDataSourceParameter = (SourceItemList)InstanceHolder1359.Find(parameters, StringResourceDecoder.Decrypt("", 63303));
         var useSelection = await inputDataSourceParameter.HasSelection.GetValueAsync();
         if (useSelection)
-            useSelection = await inputDataSourceParameter.ConfirmUseSelectionAsync();
+            useSelection = inputDataSourceParameter.UseSelection;
 
         var dataSource = inputDataSourceParameter.FirstEntry;
         var valueFieldParameter = (FieldSelector)InstanceHolder1359.Find(parameters, StringResourceDecoder.Decrypt("", 60071));

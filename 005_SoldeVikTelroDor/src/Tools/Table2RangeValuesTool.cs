@@ -64,13 +64,13 @@ namespace SoldeVik.TelroDor.Tools
 				if (fields == null ||
 					fields.Length == 0)
 				{
-					result.AddError(ToolMessages.NoSuitableFields, Internal.ErrorSeverity.High);
+					result.AddError(Internal.Table2DomainMessages.NoSuitableField(), Internal.ErrorSeverity.High);
 					return Task.FromResult(result);
 				}
 				if (fields.Any(x => Internal.DomainFieldExtensions.GetFilters(_domain.FieldType).Contains(x.FieldType)))
 					return Task.FromResult(result);
 
-				result.AddError(ToolMessages.NoSuitableFields, Internal.ErrorSeverity.High);
+				result.AddError(Internal.Table2DomainMessages.NoSuitableField(), Internal.ErrorSeverity.High);
 			}
 			else if (name == ParameterNames.ValueField)
 			{

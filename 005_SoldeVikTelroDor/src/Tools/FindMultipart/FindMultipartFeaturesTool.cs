@@ -88,7 +88,7 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
             switch (param.Name)
             {
                 case InputFeaturesParamName:
-                    if (!((IDataSourceCollection2)param).HasPolygonGeometry)
+                    if (((IDataSourceCollection2)param).Selected is not IGeometryDataSource { ShapeType: Objects.Geometry.GeometryType.Polygon })
                         result.AddError(Properties.Resources.FindMultipartInvalidInputMessage, ErrorSeverity.High);
                     break;
                 case MultipartsFieldParamName:
@@ -111,9 +111,8 @@ namespace SoldeVik.TelroDor.Tools.FindMultipart
             var inputDataSourceParameter = (SourceItemList)parameters[InputFeaturesParamName];
             var inputDataSource = inputDataSourceParameter.FirstEntry;
 
-            var useInputSelection = (options?.IsGp ?? false) || inputDataSourceParameter.IsFile
-                ? await inputDataSourceParameter.ExistsAsync()
-                : false;
+            var useInputSelection = (options?.Enabled == true || inputDataSourceParameter.UseSelection)
+                && await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             var task = QueuedTask.Run(() =>
             {
