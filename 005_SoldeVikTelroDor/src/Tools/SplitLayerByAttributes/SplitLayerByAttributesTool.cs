@@ -109,7 +109,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
             values.Add(DatasetNamePostfixType.ORDER_NUMBER);
             if (fields.Length < 2)
                 values.Add(DatasetNamePostfixType.FIELD_VALUE);
-            SetAllowedValues(pt, Utils.EnumToList(values), DatasetNamePostfixType.ORDER_NUMBER);
+            pt.SetValues(values.ToArray(), DatasetNamePostfixType.ORDER_NUMBER);
             return Task.CompletedTask;
         }
         private Task UpdateOutputType()
@@ -121,7 +121,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
             var map = mapView == null ? null : mapView.Map;
             if (map != null)
                 values.Add(SplitByAttributesOutputType.FEATURE_LAYERS);
-            SetAllowedValues(outParam, Utils.EnumToList(values), SplitByAttributesOutputType.FEATURE_CLASSES);
+            outParam.SetValues(values.ToArray(), SplitByAttributesOutputType.FEATURE_CLASSES);
             return Task.CompletedTask;
         }
         private async Task UpdateOutputStorage()
@@ -129,14 +129,14 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
             var storageParam = Parameters[ParameterNames.OutputStorage];
             var outParam = (EnumValueParameter<SplitByAttributesOutputType>)Parameters[ParameterNames.OutType];
             storageParam.Enabled = outParam.Value == SplitByAttributesOutputType.FEATURE_CLASSES;
-            if (!XtSingleton<BehaviorSettings>.Instance.AutoFillOutputStorage || !storageParam.IsEmpty2)
+            if (!XtSingleton<BehaviorSettings>.Instance.GenerateDefaultOutputValue || !storageParam.IsEmpty2)
                 return;
 
             // Fill the output storage with the default location once an input is set
             var inputDataSource = ((SourceItemList)Parameters[ParameterNames.InputFeatures]).FirstEntry;
             if (inputDataSource == null || inputDataSource is FailedDataSource)
                 return;
-            var path = Utils.GetDefaultWorkspacePath();
+            var path = ArcGIS.Desktop.Core.Project.Current.DefaultGeodatabasePath;
             await storageParam.SetAsText(path);
         }
         protected override async Task<IMessageLog> ValidateParameterInternal(IMessageLog result,
@@ -240,7 +240,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
             await QueuedTask.Run(() =>
             {
                 var storagePath = storageDataSource.DataSourcePath;
-                var ext = datastore is FileSystemDatastore ? Utils.ShapefileExtension : "";
+                var ext = datastore is FileSystemDatastore ? DatasetHelpers.ShpExtension : "";
                 foreach (var datasetName in postfixes.Select(x => prefix + x + ext))
                 {
                     if (!ValidateInputNotOutput(inputPath, storageDataSource, datasetName))
@@ -309,7 +309,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
             ParameterStatistics.SetEnumValue(outTypeParam, Name, StatisticsPropertyType.OutputType);
 
             var geometryType = await QueuedTask.Run(() => featureSource.GetGeometryType());
-            var outputName = template ?? await QueuedTask.Run(() => featureSource.GetName());
+            var outputName = template ?? await QueuedTask.Run(() => featureSource.Name);
 
             var splitOptions = new SplitOptions
             {
@@ -358,7 +358,7 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
                 Datastore datastore = null;
                 FeatureDatasetDefinition featureDataset = null;
                 string name = null;
-                if (Utils.TryParseDatasetPath(await dataSource.GetCatalogPathAsync(), ref datastore, ref featureDataset, ref name))
+                if (DatasetUtilities.TryGetDatasetSource(await dataSource.GetTextAsync(), out datastore, out featureDataset, out name))
                 {
                     var syntax = datastore.GetSQLSyntax();
                     if (syntax != null)
@@ -370,9 +370,9 @@ namespace SoldeVik.TelroDor.Tools.SplitLayerByAttributes
 
                 // Shapefile names are used without the extension
                 if (datastore is FileSystemDatastore && !string.IsNullOrEmpty(name) &&
-                    name.EndsWith(Utils.ShapefileExtension, StringComparison.OrdinalIgnoreCase))
+                    name.EndsWith(DatasetHelpers.ShpExtension, StringComparison.OrdinalIgnoreCase))
                 {
-                    var index = name.LastIndexOf(Utils.ShapefileExtension, StringComparison.OrdinalIgnoreCase);
+                    var index = name.LastIndexOf(DatasetHelpers.ShpExtension, StringComparison.OrdinalIgnoreCase);
                     name = name.Substring(0, index);
                 }
 
