@@ -47,7 +47,7 @@ namespace SoldeVik.TelroDor.Internal
             await QueuedTask.Run(() =>
             {
                 FeatureDatasetDefinition dataSetDef = null;
-                DatasetUtilities.WorkspaceOrFeatureDatasetExists(path, out dataStore, out dataSetDef, out tableName);
+                DatasetUtilities.TryGetDatasetSource(path, out dataStore, out dataSetDef, out tableName);
                 if (dataSetDef != null) spatialReference = dataSetDef.GetSpatialReference();
             });
 
@@ -55,8 +55,8 @@ namespace SoldeVik.TelroDor.Internal
             FieldDescriptorEx geometryField = fields.FirstOrDefault(a => a.Type == Objects.Data.FieldType.Geometry);
             bool hasGeometry = geometryField != null;
 
-            TableSchema schema = await TableSchema.CreateAsync(dataStore);
-            bool isShapefile = schema.IsShapefile;
+            TableSchema schema = await TableSchema.LoadAsync(dataStore);
+            bool isShapefile = schema.IsVersioned;
             if (isShapefile)
             {
                 string extension = hasGeometry ? "" : "";
@@ -69,7 +69,7 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             path = await QueuedTask.Run(() => CreateDataset(folder, tableName, alias, configKeyword, spatialReference,
-                geometryField as GeometryDescriptor, cancelTracker));
+                geometryField?.GeometryDef, cancelTracker));
 
             if (_options.CopyDomains)
                 await CopyDomainsAsync(source, dataStore, workspace, fields, cancelTracker);
@@ -97,14 +97,14 @@ namespace SoldeVik.TelroDor.Internal
 
         private async Task DeleteDataset(string path, bool hasGeometry, ICancelTracker cancelTracker)
         {
-            if (cancelTracker != null) cancelTracker.Status = Resources.DeletingDatasetStatus;
+            if (cancelTracker != null) cancelTracker.Message = Resources.DeletingDatasetStatus;
             CancellationToken? token = (cancelTracker as ICancellationSource)?.Token;
 
             IGPResult result = await GeoprocessingHelpers.DeleteAsync(path, token);
             GeoprocessingHelpers.CheckResult(result, GeoprocessingHelpers.ToolNames.DissolveTool);
             if (!result.IsFailed) return;
             if (!result.Messages.Any(a => a.Type == GPMessageType.Warning && a.ErrorCode == 110)) return;
-            if (await DatasetUtilities.IsGeodatabaseAsync(_options.Workspace)) return;
+            if (await DatasetUtilities.IsDatastorePathAsync(_options.Workspace)) return;
             if (!System.IO.Directory.Exists(_options.Workspace)) return;
 
             string extension = hasGeometry ? "" : "";
@@ -125,19 +125,19 @@ namespace SoldeVik.TelroDor.Internal
 
         private static async Task<string> CreateDataset(string folder, string tableName, string alias, string configKeyword, SpatialReference spatialReference, GeometryDescriptor geometryDescriptor, ICancelTracker cancelTracker)
         {
-            if (cancelTracker != null) cancelTracker.Status = Resources.CreatingDatasetStatus;
+            if (cancelTracker != null) cancelTracker.Message = Resources.CreatingDatasetStatus;
 
             if (geometryDescriptor != null)
             {
-                var geometryType = GeometryTypeConverter.ToArcGIS(geometryDescriptor.GeometryType);
+                var geometryType = geometryDescriptor.GeometryType.ToCoreGeometryType();
                 bool hasZ = geometryDescriptor.HasZ;
                 bool hasM = geometryDescriptor.HasM;
                 DatasetCreator.DatasetResult created = await DatasetCreator.CreateFeatureClassAsync(folder, tableName, geometryType,
-                    spatialReference, null, hasM, hasZ, configKeyword, alias, cancelTracker);
+                    spatialReference, null, createZ: hasZ, createM: hasM, aliasName: alias, templateName: configKeyword, cancelable: cancelTracker);
                 return created.OutputPath;
             }
 
-            DatasetCreator.DatasetResult result = await DatasetCreator.CreateTableAsync(folder, tableName, null, configKeyword, alias, cancelTracker);
+            DatasetCreator.DatasetResult result = await DatasetCreator.CreateTableAsync(folder, tableName, null, aliasName: alias, templateName: configKeyword, cancelable: cancelTracker);
             return result.OutputPath;
         }
 
@@ -160,7 +160,7 @@ namespace SoldeVik.TelroDor.Internal
                     IFieldDefinition sourceField = source.GetField(sourceName);
                     if (sourceField == null) continue;
 
-                    FieldDomain domain = sourceField.Domain;
+                    FieldDomain domain = sourceField.DomainDefinition;
                     if (domain == null || fieldType != domain.FieldType) continue;
 
                     fieldDescriptor.DomainName = await GetDomainNameAsync(domain, workspace, sanitizer, cancelTracker);
@@ -179,7 +179,7 @@ namespace SoldeVik.TelroDor.Internal
 
                 if (fieldType == Objects.Data.FieldType.OID || fieldType == Objects.Data.FieldType.Geometry)
                 {
-                    if (!schema.SupportsAdvancedFields) continue;
+                    if (!schema.IsGeodatabase) continue;
                     if (fieldType == Objects.Data.FieldType.OID && fieldDescriptor.IsHighPrecision)
                     {
                         await GeoprocessingHelpers.ExecuteAsync(GeoprocessingHelpers.MigrateObjectIdTo64Bit(path), token, GPExecuteToolFlags.None);
@@ -191,18 +191,18 @@ namespace SoldeVik.TelroDor.Internal
                 }
 
                 string fieldName = fieldDescriptor.Name;
-                result = await GeoprocessingHelpers.AddFieldAsync(path, fieldName, FieldTypeConverter.ToGpFieldType(fieldType),
+                result = await GeoprocessingHelpers.AddField((object)path, fieldName, Objects.Data.FieldTypeProxy.GetOrigin(fieldType),
                     fieldDescriptor.Precision, fieldDescriptor.Scale, fieldDescriptor.Length, fieldDescriptor.Alias,
                     fieldDescriptor.IsNullable, fieldDescriptor.IsRequired,
                     _options.CopyDomains ? fieldDescriptor.DomainName : null, token);
                 GeoprocessingHelpers.CheckResult(result, GeoprocessingHelpers.ToolNames.AddField);
 
-                if (fieldType == Objects.Data.FieldType.Date && fieldDescriptor.IsHighPrecision && schema.SupportsAdvancedFields)
+                if (fieldType == Objects.Data.FieldType.Date && fieldDescriptor.IsHighPrecision && schema.IsGeodatabase)
                 {
                     await GeoprocessingHelpers.ExecuteAsync(GeoprocessingHelpers.MigrateDateFieldToHighPrecision(path, fieldName), null, GPExecuteToolFlags.None);
                 }
 
-                if (!schema.GetSupportedProperties(fieldType).Contains(FieldPropertyType.DefaultValue)) continue;
+                if (!schema.GetFieldPropertyTypes(fieldType).Contains(FieldPropertyType.DefaultValue)) continue;
 
                 object defaultValue = fieldDescriptor.DefaultValue;
                 if (defaultValue == null) continue;
@@ -252,7 +252,7 @@ namespace SoldeVik.TelroDor.Internal
                     GeoprocessingHelpers.CheckResult(result, GeoprocessingHelpers.ToolNames.CopyFieldPairTool);
 
                     var sanitizer = new FieldNameSanitizer(geodatabase);
-                    List<Field> sourceFields = source.GetFields();
+                    IReadOnlyList<Field> sourceFields = definition.GetFields();
 
                     foreach (Subtype subtype in subtypes)
                     {
@@ -273,11 +273,11 @@ namespace SoldeVik.TelroDor.Internal
                             string sourceName = fieldDescriptor.SourceFieldName;
                             if (string.Equals(sourceName, subtypeField)) continue;
 
-                            Field field = sourceFields[source.FindField(sourceName)];
+                            Field field = sourceFields[definition.FindField(sourceName)];
                             Domain domain = field.GetDomain(subtype);
-                            if (domain != null && fieldType == FieldTypeConverter.ToFieldType(domain.GetFieldType()))
+                            if (domain != null && fieldType == FieldTypeConverter.drsi(domain.GetFieldType()))
                             {
-                                string domainName = await GetDomainNameAsync(FieldDomain.Create(domain), workspace, sanitizer, cancelTracker);
+                                string domainName = await GetDomainNameAsync(domain.ToDomainDescription(), workspace, sanitizer, cancelTracker);
                                 result = await GeoprocessingHelpers.AssignDomainToFieldAsync(path, field.Name, domainName,
                                     new[] { subtypeCode + "" + subtypeName }.ToList(), token, GPExecuteToolFlags.None);
                                 GeoprocessingHelpers.CheckResult(result, GeoprocessingHelpers.ToolNames.SetRangeTool);
@@ -333,11 +333,11 @@ namespace SoldeVik.TelroDor.Internal
                 editOperation.Callback(context =>
                 {
                     context.Invalidate(table);
-                    var copy = new FieldCopyOperation(_options.Table, _options.Filter);
-                    copy.Table = table;
-                    copy.Bindings = bindings;
-                    copy.FinalizeOutput = _options.FinalizeOutput;
-                    var geometryDescriptor = geometryField as GeometryDescriptor;
+                    var copy = new FieldCopyOperation(_options.Table, _options.UseInputSelection);
+                    copy.Target = table;
+                    copy.Buffer = bindings;
+                    copy.CopyAttachments = _options.CopyAttachments;
+                    var geometryDescriptor = geometryField?.GeometryDef;
                     if (geometryDescriptor != null)
                     {
                         copy.HasM = geometryDescriptor.HasM;
@@ -349,11 +349,11 @@ namespace SoldeVik.TelroDor.Internal
                     string message = copy.Message;
                     if (!string.IsNullOrEmpty(message))
                     {
-                        msgs?.Msg(message);
+                        msgs?.AddMessage(message);
                     }
                 }, table);
 
-                await EditOperationRunner.RunAsync(editOperation.ExecuteAsync(), true);
+                await editOperation.ExecuteAsync().EnsureSucceeded(true);
             });
         }
 
@@ -374,10 +374,10 @@ namespace SoldeVik.TelroDor.Internal
                     var fieldDescriptor = fieldDescriptors.FirstOrDefault(a => string.Equals(a.Name, field.Name));
                     if (fieldDescriptor != null)
                     {
-                        if (fieldDescriptor.FieldSource == FieldValueSourceType.Field)
-                            binding.SourceFieldIndex = source.FindField(fieldDescriptor.SourceField);
-                        binding.Expression = fieldDescriptor.FieldExpression;
-                        binding.DefaultValue = fieldDescriptor.DefaultValue;
+                        if (fieldDescriptor.ValueSource == FieldValueSourceType.Field)
+                            binding.ColumnIndex = source.FindField(fieldDescriptor.SourceFieldName);
+                        binding.ConvertedValue = fieldDescriptor.ErrorValue;
+                        binding.OriginalValue = fieldDescriptor.DefaultValue;
                         binding.Capitalization = fieldDescriptor.Capitalization;
                     }
                 }
@@ -389,7 +389,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             if (!hasGeometry)
             {
-                return MapHelpers.AddStandaloneTableAsync(path);
+                return LayerSourceHelpers.AddStandaloneTableAsync(path);
             }
             return MapHelpers.AddLayerAsync(path, null);
         }
@@ -408,13 +408,13 @@ namespace SoldeVik.TelroDor.Internal
 
         private static async Task<string> CreateDomainAsync(FieldDomain domain, string workspace, FieldNameSanitizer sanitizer, CancellationToken? token = null)
         {
-            string domainName = sanitizer.GetUniqueName(domain.Name);
+            string domainName = sanitizer.SanitizeFieldName(domain.Name);
             string description = domain.Description;
             var fieldType = domain.FieldType;
             Enums.DomainType domainType = domain is FeatureLayer2 ? Enums.DomainType.Range : Enums.DomainType.CodedValue;
 
-            IGPResult result = await GeoprocessingHelpers.CreateDomainAsync(workspace, domainName, description,
-                FieldTypeConverter.ToGpFieldType(fieldType), domainType, token, GPExecuteToolFlags.None);
+            IGPResult result = await GeoprocessingHelpers.CreateFieldDomainAsync(workspace, domainName, description,
+                Objects.Data.FieldTypeProxy.GetOrigin(fieldType), domainType, token, GPExecuteToolFlags.None);
             GeoprocessingHelpers.CheckResult(result, GeoprocessingHelpers.ToolNames.ListDomainsTool);
 
             if (domain is FeatureLayer2 rangeDomain)
@@ -433,7 +433,7 @@ namespace SoldeVik.TelroDor.Internal
                 }
             }
 
-            sanitizer.Register(domainName);
+            sanitizer.ReserveName(domainName);
             return domainName;
         }
     }

@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using ArcGIS.Core.Data;
 using ArcGIS.Core.Geometry;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Tools.DataConverters;
+using SoldeVik.TelroDor.UI.Dialogs;
 using SoldeVik.TelroDor.Utilities;
 
 namespace SoldeVik.TelroDor.Internal;
@@ -33,6 +35,8 @@ internal sealed class FieldCopyOperation : FeatureQueryCursor
 
     public bool HasId { get; set; }
 
+    public bool CopyAttachments { get; set; }
+
     public class FieldCopyRowHandler : FeatureQueryCursor.RowProcessor
     {
         public FieldCopyRowHandler(FieldCopyOperation owner) : base(owner) {
@@ -40,6 +44,8 @@ internal sealed class FieldCopyOperation : FeatureQueryCursor
         }
 
         protected FieldCopyOperation Owner { get; set; }
+
+        private IReadOnlyList<Field> OutputFields => ((ProcessorContracts.RowProcessorBase)this).Fields;
 
         protected override void ProcessRow(Row row, ICancelTracker trackCancel) {
             object fieldValue = default;
@@ -49,27 +55,27 @@ internal sealed class FieldCopyOperation : FeatureQueryCursor
                 var geometry = feature != null ? feature.GetShape() : null;
                 if (geometry != null) {
                     geometry = EnsureZM(geometry, Owner.HasZ, Owner.HasM);
-                    geometry = ValidateGeometry(geometry);
+                    geometry = TransformGeometry(geometry);
                     if (geometry == null) return;
                     if (NeedsReprojection) {
                         geometry = geometry.Project(SpatialReference);
                     }
                 }
 
-                SetGeometry(geometry);
+                SetShape(geometry);
                 geometrySet = true;
             }
 
             for (var i = 0; i < Fields.Length; i++) {
                 var fieldSettings = Fields[i];
-                var inputIndex = fieldSettings.InputIndex;
+                var inputIndex = fieldSettings.ColumnIndex;
                 if (inputIndex >= 0) {
                     try {
                         var inputField = row.GetFields()[inputIndex];
                         fieldValue = row[inputIndex];
                         if (i == GeometryIndex) {
                             if (!geometrySet) {
-                                SetGeometry(fieldValue as Geometry);
+                                SetShape(fieldValue as Geometry);
                             }
                         } else {
                             if (fieldValue is not null && !Convert.IsDBNull(fieldValue)) {
@@ -84,15 +90,15 @@ internal sealed class FieldCopyOperation : FeatureQueryCursor
                                     if (fieldValue is DateTime dateTime) {
                                         fieldValue = new DateTimeOffset(dateTime, TimeSpan.Zero);
                                     } else if (fieldValue is DateOnly dateOnly) {
-                                        fieldValue = new DateTimeOffset(dateOnly.ToDateTime(), TimeSpan.Zero);
+                                        fieldValue = new DateTimeOffset(dateOnly.ToDateTime(TimeOnly.MinValue), TimeSpan.Zero);
                                     }
                                 } else if (type == FieldType.String) {
-                                    var s = TextUtilities.Format(fieldValue, inputField.GetAlias());
+                                    var s = Convert.ToString(fieldValue);
                                     if (!string.IsNullOrEmpty(s)) {
                                         var capitalization = fieldSettings.Capitalization;
                                         if (Enum.IsDefined(typeof(CapitalizationType), capitalization) &&
                                             capitalization != CapitalizationType.None) {
-                                            s = s.Format(capitalization);
+                                            s = s.ApplyCapitalization(capitalization);
                                         }
 
                                         if (field.Length < s.Length) {
@@ -109,17 +115,17 @@ internal sealed class FieldCopyOperation : FeatureQueryCursor
                         }
                     } catch {
                         if (i != GeometryIndex) {
-                            SetValue(i, fieldSettings.ErrorValue);
+                            SetValue(i, fieldSettings.ConvertedValue);
                         } else if (!geometrySet) {
-                            SetGeometry(null);
+                            SetShape(null);
                         }
                     }
                 } else {
-                    SetValue(i, fieldSettings.DefaultValue);
+                    SetValue(i, fieldSettings.OriginalValue);
                 }
             }
 
-            var outputRow = Owner.OutputTable.CreateRow(RowBuffer);
+            var outputRow = InsertRow();
             if (Owner.CopyAttachments) {
                 foreach (var attachment in row.GetAttachments(null, false)) {
                     outputRow.AddAttachment(attachment);

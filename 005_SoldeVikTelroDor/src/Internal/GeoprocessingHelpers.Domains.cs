@@ -114,6 +114,54 @@ namespace SoldeVik.TelroDor.Internal
         internal static Task<IGPResult> AddCodedValueToDomainAsync(string workspace, string domainName, string code, string description, CancellationToken? cancellationToken = null, GPExecuteToolFlags flags = GPExecuteToolFlags.Default)
             => ExecuteToolAsync(ToolNames.SetCodedValuesTool, Geoprocessing.MakeValueArray(workspace, domainName, code, description), cancellationToken, flags, null);
 
+        // The schema tools the Modify table worker runs on its output (DatasetBuilder), each checked by the caller under the tool it names.
+
+        /// <summary>A tool and its values, run with <see cref="ExecuteAsync"/>.</summary>
+        internal sealed record ToolRequest(string ToolName, IReadOnlyList<string> Values);
+
+        internal static Task<IGPResult> ExecuteAsync(ToolRequest request, CancellationToken? cancellationToken, GPExecuteToolFlags flags)
+            => ExecuteToolAsync(request.ToolName, request.Values, cancellationToken, flags, null);
+
+        /// <summary>Migrates a table's object ids to 64-bit.</summary>
+        internal static ToolRequest MigrateObjectIdTo64Bit(string table)
+            => new("management.MigrateObjectIDTo64Bit", Geoprocessing.MakeValueArray(table));
+
+        /// <summary>Migrates a date field to high precision.</summary>
+        internal static ToolRequest MigrateDateFieldToHighPrecision(string table, string fieldName)
+            => new("management.MigrateDateField", Geoprocessing.MakeValueArray(table, fieldName));
+
+        /// <summary>Deletes fields of a table.</summary>
+        internal static ToolRequest DeleteField(string table, IEnumerable<string> fieldNames)
+            => new(ToolNames.DeleteFieldTool, Geoprocessing.MakeValueArray(table, string.Join(";", fieldNames)));
+
+        /// <summary>Renames a field, sets its alias, type, length and nullability (null or 0 leave them as they are).</summary>
+        internal static Task<IGPResult> AlterFieldAsync(string table, string fieldName, string newFieldName, string newAlias, string fieldType, long length, bool isNullable, bool clearAlias, CancellationToken? cancellationToken = null, GPExecuteToolFlags flags = GPExecuteToolFlags.Default)
+            => ExecuteToolAsync(ToolNames.SortRowsTool, Geoprocessing.MakeValueArray(table, fieldName, newFieldName, newAlias, fieldType, length > 0 ? (object)length : null, isNullable ? "NULLABLE" : "NON_NULLABLE", clearAlias), cancellationToken, flags, null);
+
+        /// <summary>Sets a field's default value, for the given subtypes ("code: name") or the table.</summary>
+        internal static Task<IGPResult> AssignDefaultToFieldAsync(string table, string fieldName, object defaultValue, IList<string> subtypes, bool clearValue, CancellationToken? cancellationToken = null, GPExecuteToolFlags flags = GPExecuteToolFlags.Default)
+            => ExecuteToolAsync(ToolNames.SummaryTool, Geoprocessing.MakeValueArray(table, fieldName, defaultValue, subtypes == null ? null : string.Join(";", subtypes), clearValue), cancellationToken, flags, null);
+
+        /// <summary>Makes a field the table's subtype field (or clears it).</summary>
+        internal static Task<IGPResult> SetSubtypeFieldAsync(string table, string fieldName, bool clearValue, CancellationToken? cancellationToken = null, GPExecuteToolFlags flags = GPExecuteToolFlags.Default)
+            => ExecuteToolAsync(ToolNames.CopyFieldPairTool, Geoprocessing.MakeValueArray(table, fieldName, clearValue), cancellationToken, flags, null);
+
+        /// <summary>Adds a subtype to a table.</summary>
+        internal static Task<IGPResult> AddSubtypeAsync(string table, int code, string description, CancellationToken? cancellationToken = null, GPExecuteToolFlags flags = GPExecuteToolFlags.Default)
+            => ExecuteToolAsync(ToolNames.AddFieldWithLengthTool, Geoprocessing.MakeValueArray(table, code, description), cancellationToken, flags, null);
+
+        /// <summary>Assigns a domain to a field, for the given subtypes ("code: name") or the table.</summary>
+        internal static Task<IGPResult> AssignDomainToFieldAsync(string table, string fieldName, string domainName, IList<string> subtypes, CancellationToken? cancellationToken = null, GPExecuteToolFlags flags = GPExecuteToolFlags.Default)
+            => ExecuteToolAsync(ToolNames.SetRangeTool, Geoprocessing.MakeValueArray(table, fieldName, domainName, subtypes == null ? null : string.Join(";", subtypes)), cancellationToken, flags, null);
+
+        /// <summary>Sets a table's default subtype.</summary>
+        internal static Task<IGPResult> SetDefaultSubtypeAsync(string table, int code, CancellationToken? cancellationToken = null, GPExecuteToolFlags flags = GPExecuteToolFlags.Default)
+            => ExecuteToolAsync(ToolNames.AddCountFieldTool, Geoprocessing.MakeValueArray(table, code), cancellationToken, flags, null);
+
+        /// <summary>Finalizes an output dataset written by the worker.</summary>
+        internal static Task<IGPResult> FinalizeAsync(string table, CancellationToken? cancellationToken = null)
+            => ExecuteToolAsync(ToolNames.ToolParameterKey14, Geoprocessing.MakeValueArray(table), cancellationToken, GPExecuteToolFlags.None, null);
+
         private static string ToGPValue(DomainSplitPolicy policy) => policy switch
         {
             DomainSplitPolicy.Duplicate => "DUPLICATE",

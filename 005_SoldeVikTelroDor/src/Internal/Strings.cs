@@ -152,4 +152,8 @@ internal static class Strings
     public static string OutputFieldTypeParameterName => Resources.ResourceManager.GetString(nameof(OutputFieldTypeParameterName), Resources.Culture);
 
     public static string StatisticsParameterName => Resources.ResourceManager.GetString(nameof(StatisticsParameterName), Resources.Culture);
+
+    public static string ValuesTruncated => Resources.ResourceManager.GetString(nameof(ValuesTruncated), Resources.Culture);
+
+    public static string CopiedXFeatures => Resources.ResourceManager.GetString(nameof(CopiedXFeatures), Resources.Culture);
 }

@@ -36,7 +36,7 @@ internal sealed class TableSchema
 
     private TableSchema(IDatasetSource2 item)
     {
-        Datastore datastore = item != null ? EnvelopeExtractor.Resolve<Datastore>(item) : null;
+        Datastore datastore = item != null ? EnvelopeExtractor.Unwrap<Datastore>(item) : null;
         if (datastore == null)
         {
             throw new ArgumentException(StringResourceDecoder.Decrypt("", 60464));
@@ -66,9 +66,9 @@ internal sealed class TableSchema
 
     private void Initialize()
     {
-        _profile = FieldTypeProfileProvider.GetProfile(_datastore);
+        _profile = _datastore.ResolveDatastoreSource();
 
-        IsVersioned = DatastoreExtensions.IsFileSystem(_datastore);
+        IsVersioned = _datastore is ArcGIS.Core.Data.FileSystemDatastore;
         FieldCount = _profile.MaxFieldCount.GetValueOrDefault(int.MaxValue);
         ShapeFieldIndex = _profile.ShapeFieldIndex;
         ObjectIdFieldName = IsVersioned
@@ -92,7 +92,7 @@ internal sealed class TableSchema
             {
                 Name = domain.GetName(),
                 Description = domain.GetDescription(),
-                FieldType = FieldTypeConverter.Convert(domain.GetFieldType())
+                FieldType = FieldTypeConverter.drsi(domain.GetFieldType())
             }).ToArray();
         }
 
@@ -147,7 +147,7 @@ internal sealed class TableSchema
             return false;
         }
 
-        if (DatastoreExtensions.IsFileSystem(_datastore))
+        if (_datastore is ArcGIS.Core.Data.FileSystemDatastore)
         {
             return attributeCount > 0;
         }
@@ -162,12 +162,12 @@ internal sealed class TableSchema
 
     public bool HasFieldNamed(string name)
     {
-        return _profile.FieldNames.Contains(name, StringComparer.OrdinalIgnoreCase);
+        return _profile.ReservedFieldNames.Contains(name, StringComparer.OrdinalIgnoreCase);
     }
 
     public IEnumerable<FieldValidation> ValidateFieldName(IReadOnlyList<FieldDescriptor> fields)
     {
-        return FieldValidator.Validate(fields, _profile, null, 0, null, null);
+        return FieldNameValidator.Validate(fields, _profile, null, 0, null, null);
     }
 
     public IReadOnlyCollection<FieldPropertyType> GetFieldPropertyTypes(FieldType fieldType)

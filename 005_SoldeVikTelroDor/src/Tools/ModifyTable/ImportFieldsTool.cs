@@ -52,7 +52,7 @@ public sealed class ImportFieldsTool : ToolBase
         var fields = FieldsParameter.SelectedFields.Cast<FieldDescriptorEx>().ToArray();
         var geometryField = fields.FirstOrDefault(x => x.Type == FieldType.Geometry);
         if (geometryField != null) {
-            var geometryDescriptor = await VectorFormats.GetGeometryDescriptor(InputDatasetParameter.FirstEntry);
+            var geometryDescriptor = await InputDatasetParameter.FirstEntry.GetGeometryDefAsync();
             geometryField.GeometryDef = geometryDescriptor;
         }
 

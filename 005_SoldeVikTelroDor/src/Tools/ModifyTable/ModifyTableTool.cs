@@ -64,8 +64,8 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
             outputDatasetParam.AddUpdateHandler(UpdateOutputDataset);
 
             var schemaParam = new TableDescriptor(Name, ParameterNames.Schema);
-            schemaParam.RegisterProperty("", new[] { "" });
-            schemaParam.DependsOn(outputDatasetParam);
+            schemaParam.AddFileFilter("", new[] { "" });
+            schemaParam.AddHostParameter(outputDatasetParam);
             outputDatasetParam.AddHostParameter(schemaParam);
 
             var outputDatasetAliasParam = new FieldParameter(Name, ParameterNames.OutputDatasetAlias, ParameterType.Optional, ParameterDirection.Input);
@@ -122,7 +122,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
 
             var inputSource = InputDatasetParameter.FirstEntry;
             OutputDatasetParameter.HasGeometry = inputSource is IGeometryDataSource || inputSource is FeatureSource2;
-            return OutputPathGenerator.UpdateDefaultPathAsync(Name, OutputDatasetParameter, InputDatasetParameter, false, false);
+            return LayerSourceHelpers.DispatchAsync(Name, OutputDatasetParameter, InputDatasetParameter, false, false);
         }
 
         private async Task UpdateAlias()
@@ -135,7 +135,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                     Datastore datastore = null;
                     FeatureDatasetDefinition featureDataset = null;
                     string name = null;
-                    DatasetPath.TryParse(OutputDatasetParameter.ParameterValue, ref datastore, ref featureDataset, ref name);
+                    DatasetUtilities.TryGetDatasetSource(OutputDatasetParameter.ParameterValue, out datastore, out featureDataset, out name);
                     enabled = datastore is Geodatabase;
                 });
             }
@@ -154,10 +154,10 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                     Datastore datastore = null;
                     FeatureDatasetDefinition featureDataset = null;
                     string name = null;
-                    DatasetPath.TryParse(OutputDatasetParameter.ParameterValue, ref datastore, ref featureDataset, ref name);
+                    DatasetUtilities.TryGetDatasetSource(OutputDatasetParameter.ParameterValue, out datastore, out featureDataset, out name);
                     enabled = datastore is Geodatabase;
 
-                    var profile = datastore != null ? datastore.GetFieldTypeProfile() : null;
+                    var profile = datastore != null ? datastore.ResolveDatastoreSource() : null;
                     IEnumerable<string> availableKeywords = profile != null ? profile.ConfigKeywords : null;
                     OutputDatasetConfigKeywordParameter.AddValues(availableKeywords ?? Array.Empty<string>());
                 });
@@ -176,11 +176,11 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                     Datastore datastore = null;
                     FeatureDatasetDefinition featureDataset = null;
                     string name = null;
-                    DatasetPath.TryParse(OutputDatasetParameter.ParameterValue, ref datastore, ref featureDataset, ref name);
+                    DatasetUtilities.TryGetDatasetSource(OutputDatasetParameter.ParameterValue, out datastore, out featureDataset, out name);
                     enabled = featureDataset == null;
                     if (featureDataset != null)
                     {
-                        OutputDatasetSpatialReferenceParameter.SpatialReference = featureDataset.GetSpatialReference().ToXtSpatialReference();
+                        OutputDatasetSpatialReferenceParameter.SpatialReference = featureDataset.GetSpatialReference().ObtainProxy();
                     }
                 });
             }
@@ -217,7 +217,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                             return;
                         }
 
-                        var fieldsWithDomains = inputFields.Where(x => x.Domain != null).Select(x => x.Name);
+                        var fieldsWithDomains = inputFields.Where(x => x.DomainDefinition != null).Select(x => x.Name);
                         if (!outputFieldNames.Intersect(fieldsWithDomains).Any())
                         {
                             enabled = false;
@@ -228,7 +228,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                 if (!OutputDatasetParameter.IsEmpty2)
                 {
                     var outputDataset = await OutputDatasetParameter.LoadDatastoreAsync();
-                    var datastore = outputDataset?.GetCoreObject<Datastore>();
+                    var datastore = EnvelopeExtractor.Unwrap<Datastore>(outputDataset);
                     if (datastore is FileSystemDatastore)
                     {
                         enabled = false;
@@ -289,7 +289,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                 if (!OutputDatasetParameter.IsEmpty2)
                 {
                     var outputDataset = await OutputDatasetParameter.LoadDatastoreAsync();
-                    var datastore = outputDataset?.GetCoreObject<Datastore>();
+                    var datastore = EnvelopeExtractor.Unwrap<Datastore>(outputDataset);
                     if (datastore is FileSystemDatastore)
                     {
                         enabled = false;
@@ -329,7 +329,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                                 return;
                             }
 
-                            var table = inputSource.ToSource()?.GetTable().GetSourceTable();
+                            var table = inputSource.ToSource()?.GetTable().GetBaseTable();
                             enabled = table.IsAttachmentEnabled();
                         });
                     }
@@ -337,7 +337,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                     if (!OutputDatasetParameter.IsEmpty2)
                     {
                         var outputDataset = await OutputDatasetParameter.LoadDatastoreAsync();
-                        var datastore = outputDataset?.GetCoreObject<Datastore>();
+                        var datastore = EnvelopeExtractor.Unwrap<Datastore>(outputDataset);
                         if (datastore is FileSystemDatastore)
                         {
                             enabled = false;
@@ -360,39 +360,39 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
         {
             var inputDataset = (SourceItemList)parameters[ParameterNames.InputDataset];
             var inputSource = inputDataset.FirstEntry;
-            var useInputSelection = options?.ExecutingFromGpTool == true || inputDataset.IsLayer;
+            var useInputSelection = options?.Enabled == true || inputDataset.UseSelection;
             if (useInputSelection)
             {
-                useInputSelection = await inputDataset.WhenUseInputSelectionAsync();
+                useInputSelection = await inputDataset.HasSelection.GetValueAsync();
             }
 
             await QueuedTask.Run(() =>
             {
-                InputDatasetParameter.LogInputStatistics(Name);
-                InputDatasetParameter.LogSelectionStatistics(Name, useInputSelection);
-                OutputDatasetParameter.LogOutputStatistics(Name);
+                ParameterStatistics.SetInputDatastoreType(InputDatasetParameter, Name);
+                ParameterStatistics.SetInputRowsCount(InputDatasetParameter, Name, useInputSelection);
+                ParameterStatistics.SetOutputDatastoreType(OutputDatasetParameter, Name);
             });
 
             var fields = SchemaParameter.Fields.OfType<FieldDescriptorEx>().ToArray();
-            StatisticsReport.Current.Log(Name, StatisticsPropertyType.FieldsCount, fields?.Length ?? 0);
+            StatisticsManager.SetValue(Name, StatisticsPropertyType.FieldsCount, fields?.Length ?? 0);
             var shapeField = fields.FirstOrDefault(f => f.Type == FieldType.Geometry);
 
             var alias = OutputDatasetAliasParameter.Value;
             var config = OutputDatasetConfigKeywordParameter.Value;
-            var spatialReference = OutputDatasetSpatialReferenceParameter.SpatialReference.ToSystemSpatialReference();
+            var spatialReference = OutputDatasetSpatialReferenceParameter.SpatialReference?.GetOrigin();
             var domains = CopyDomainsParameter.Value;
             var subtypes = CopySubtypesParameter.Value;
             var attachments = CopyAttachmentsParameter.Value;
             try
             {
-                StatisticsReport.Current.Log(Name, StatisticsPropertyType.NumberOfFields, fields.Length);
+                StatisticsManager.SetValue(Name, StatisticsPropertyType.NumberOfFields, fields.Length);
                 var srSource = spatialReference == null
-                    ? SpatialReferenceSource.None
-                    : OutputDatasetSpatialReferenceParameter.IsChanged ? SpatialReferenceSource.Custom : SpatialReferenceSource.Default;
-                StatisticsReport.Current.Log(Name, StatisticsPropertyType.OutputSpatialReferenceSource, srSource);
-                StatisticsReport.Current.Log(Name, StatisticsPropertyType.CopyDomains, domains);
-                StatisticsReport.Current.Log(Name, StatisticsPropertyType.CopySubtypes, subtypes);
-                StatisticsReport.Current.Log(Name, StatisticsPropertyType.CopyAttachments, attachments);
+                    ? SpatialReferenceSource.Input
+                    : OutputDatasetSpatialReferenceParameter.IsChanged ? SpatialReferenceSource.Redefined : SpatialReferenceSource.FeatureDataset;
+                StatisticsManager.SetValue(Name, StatisticsPropertyType.OutputSpatialReferenceSource, srSource);
+                StatisticsManager.SetValue(Name, StatisticsPropertyType.CopyDomains, domains);
+                StatisticsManager.SetValue(Name, StatisticsPropertyType.CopySubtypes, subtypes);
+                StatisticsManager.SetValue(Name, StatisticsPropertyType.CopyAttachments, attachments);
             }
             catch { }
 
@@ -406,7 +406,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
                 Fields = fields,
                 Alias = alias,
                 ConfigKeyword = config,
-                SpatialReference = shapeField?.GetGeometryDescriptor()?.GetSpatialReference()?.ToSystemSpatialReference() ?? spatialReference,
+                SpatialReference = shapeField?.GeometryDef?.SpatialReference?.GetOrigin() ?? spatialReference,
                 CopyDomains = domains,
                 CopySubtypes = subtypes,
                 CopyAttachments = attachments
@@ -425,7 +425,7 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
             var address = param.Name;
             if (address == ParameterNames.OutputDatasetSpatialReference)
             {
-                var isValid = await DatasetValidation.CanCopyAsync(InputDatasetParameter, OutputDatasetParameter);
+                var isValid = await LayerSourceHelpers.AreSourcesCompatibleAsync(InputDatasetParameter, OutputDatasetParameter);
                 if (!isValid)
                 {
                     result.AddError(Strings.WarningSubtypesNotSupported, ErrorSeverity.High);
@@ -443,8 +443,8 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
             }
 
             if (shapeField == null) { return false; }
-            var geometryDescriptor = shapeField.GetGeometryDescriptor();
-            return geometryDescriptor?.GetSpatialReference()?.IsUnknown == true;
+            var geometryDescriptor = shapeField.GeometryDef;
+            return geometryDescriptor?.SpatialReference?.IsUnknown == true;
         }
     }
 }
