@@ -1003,6 +1003,7 @@ namespace SoldeVik.TelroDor.Internal
         FromMap = 1,
         FromTable = 2,
         FromLayer = 3,
+        FromCatalog = 4,
     }
 
     internal static class NativeGdi

@@ -61,7 +61,7 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
     /// <returns>A task that represents the initialization operation.</returns>
     public async Task Initialize()
     {
-      _workerWrapper = BackgroundTaskRunner.Create(Search, SearchCompleted);
+      _workerWrapper = new BackgroundTaskRunner(Search, SearchCompleted);
       await InitializeDatasets();
       await InitializeFolders();
     }
@@ -71,7 +71,7 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
     /// </summary>
     public void Search()
     {
-      _workerWrapper.Execute();
+      _workerWrapper.Run();
       SaveState();
     }
 
@@ -109,7 +109,7 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
           await _datasets.AddAllAsync(members);
 
           break;
-        case ExtentSource2.FromSelection:
+        case ExtentSource2.FromCatalog:
           var projectWindow = Project.GetCatalogPane(true);
           if (projectWindow is null)
           {
@@ -142,7 +142,7 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
 
         if (!isFile && !isFolder && value != @"")
         {
-          messages[value].AddError(Resources.FindProjects_PathNotFound, ErrorSeverity.High);
+          messages[value].AddError(Properties.Resources.FindProjects_PathNotFound, ErrorSeverity.High);
         }
       }
 
@@ -164,7 +164,7 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
         return;
       }
 
-      var defaultFolder = Paths.DefaultProjectsFolder;
+      var defaultFolder = Path.GetDirectoryName(Project.Current?.HomeFolderPath ?? string.Empty) ?? Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
       var source = await _folders.LoadItemAsync(defaultFolder);
       _folders.AddItem(source, true);
     }
@@ -188,11 +188,11 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
         string comment;
         if (type is UpdateMode.File)
         {
-          comment = Resources.Project_FolderFilter_Comment;
+          comment = Properties.Resources.Project_FolderFilter_Comment;
         }
         else if (type is UpdateMode.Folder)
         {
-          comment = Resources.Project_FolderPath_Comment;
+          comment = Properties.Resources.Project_FolderPath_Comment;
         }
         else
         {
@@ -211,16 +211,16 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
     /// <param name="checkCancel">A function to check if the operation should be canceled.</param>
     private void Search(Func<bool> checkCancel)
     {
-      _executionResult = ExecutionResult.Create();
-      _executionResult.Tool = Definition;
-      _executionResult.SetOperation(Operations.AnalyzingRunProcesses);
-      _executionResult.Start = DateTime.Now;
+      _executionResult = new ExecutionResult { Messages = new ToolMessages() };
+      _executionResult.Id = Name;
+      _executionResult.Status = ToolResult.Executing;
+      _executionResult.Start = DateTime.Now.Ticks;
 
-      var datasets = _datasets.Items.Select(x => x.Path).ToArray();
-      var folders = _folders.Items.Select(x => x.Path).ToArray();
+      var datasets = _datasets.Items.Select(x => x.Identifier).ToArray();
+      var folders = _folders.Items.Select(x => x.Identifier).ToArray();
 
-      StatisticsManager.Save(StatisticsManager.GetKey(this), StatisticsPropertyType.DatasetsCount, datasets.Length);
-      StatisticsManager.Save(StatisticsManager.GetKey(this), StatisticsPropertyType.FoldersCount, folders.Length);
+      StatisticsManager.SetValue(Name, StatisticsPropertyType.DatasetsCount, datasets.Length);
+      StatisticsManager.SetValue(Name, StatisticsPropertyType.FoldersCount, folders.Length);
 
       foreach (var result in new ContentSearcher(datasets, folders, checkCancel).Search())
       {
@@ -228,7 +228,7 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
         ItemFound?.Invoke(this, result);
       }
 
-      _executionResult.End = DateTime.Now;
+      _executionResult.Finish = DateTime.Now.Ticks;
     }
 
     /// <summary>
@@ -237,20 +237,20 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
     private void SearchCompleted(BackgroundTaskRunner.Result result)
     {
       var executionResult = _executionResult;
-      var toolResult = result.ToResult();
-      executionResult.Result = toolResult;
+      var toolResult = result.Status;
+      executionResult.Status = toolResult;
 
-      var exception = result.GetException();
+      var exception = result.Error;
       if (exception is not null)
       {
-        _executionResult.Messages.AddRange(exception.ToMessages());
+        _executionResult.Messages.AddError(exception.Message);
       }
 
-      _executionResult.History.Record();
+      ExecutionResultLogger.SaveResult(_executionResult);
 
       var foundSearchResults = SearchResults.ToArray();
-      var projectSourceDirectories = foundSearchResults.Select(x => x.Attributes).Distinct().ToArray();
-      StatisticsManager.Save(StatisticsManager.GetKey(this), StatisticsPropertyType.ProjectsCount, projectSourceDirectories.Length);
+      var projectSourceDirectories = foundSearchResults.Select(x => x.SearchResult.Path).Distinct().ToArray();
+      StatisticsManager.SetValue(Name, StatisticsPropertyType.ProjectsCount, projectSourceDirectories.Length);
 
       SaveStatistics(_executionResult);
 
@@ -271,35 +271,35 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
     /// <param name="result">The execution result to save.</param>
     private static void SaveStatistics(ExecutionResult result)
     {
-      var uniqueFilePath = result.Statistics.FilePath;
+      var uniqueFilePath = result.Id;
       try
       {
         var messages = result.Messages;
         if (messages.HasErrors || messages.HasWarnings)
         {
-          StatisticsManager.Save(uniqueFilePath, StatisticsPropertyType.FinishedWithMessages, true);
+          StatisticsManager.SetValue(uniqueFilePath, StatisticsPropertyType.FinishedWithMessages, true);
         }
 
-        var runResult = result.Result switch
+        var runResult = result.Status switch
         {
           ToolResult.Success => RunResultType.Success,
           ToolResult.Cancel => RunResultType.Cancel,
           ToolResult.Failure => RunResultType.Failure,
-          _ => throw ProgramException.Create()
+          _ => throw new ArgumentOutOfRangeException(nameof(result))
         };
 
-        StatisticsManager.Save(uniqueFilePath, StatisticsPropertyType.RunResult, runResult);
+        StatisticsManager.SetValue(uniqueFilePath, StatisticsPropertyType.RunResult, runResult);
 
-        var duration = result.Duration;
+        var duration = result.Elapsed;
         if (duration.HasValue)
         {
-          StatisticsManager.Save(uniqueFilePath, StatisticsPropertyType.ProcessTime, duration.Value);
+          StatisticsManager.SetElapsedTimeValue(uniqueFilePath, StatisticsPropertyType.ProcessTime, duration.Value);
         }
       }
       catch { }
       finally
       {
-        StatisticsManager.RecordEnd(uniqueFilePath, false);
+        StatisticsManager.CommitProperties(uniqueFilePath, false);
       }
     }
 
@@ -313,7 +313,7 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
       var value = new { values = new string[columns.Count] };
 
       var commentValue = $"EsriFindProjectsTool - {DateTime.Now:d}";
-      var grouped = results.GroupBy(x => x.Path);
+      var grouped = results.GroupBy(x => x.SearchResult.Location);
       if (!string.Equals(Path.GetExtension(path), @"", StringComparison.OrdinalIgnoreCase))
       {
         using var writer = new StreamWriter(path, false, Encoding.UTF8, 1024);
@@ -366,7 +366,7 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
         //work with the CLR XslTransform class
         var xmlTransform = new XslCompiledTransform();
 
-        using var xmlTextReader = new StringReader(Resources.Xml_LogStatistics_Xslt);
+        using var xmlTextReader = new StringReader(Properties.Resources.Xml_LogStatistics_Xslt);
         using var xsltReader = new XmlTextReader(xmlTextReader);
         xmlTransform.Load(xsltReader);
 
@@ -378,14 +378,14 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
 
     private static void FillValues(string[] values, DatasetMapping item)
     {
-      var attributes = item.Attributes;
-      values[0] = attributes.WorkspaceFactory;
-      values[1] = attributes.FilterFormatted;
-      values[2] = item.DatasetName;
-      values[3] = attributes.CreatedDate.SaveToXmlFormatted();
-      values[4] = attributes.ModifiedDate.SaveToXmlFormatted();
-      values[5] = attributes.TemplateModifiedDate.SaveToXmlFormatted();
-      values[6] = attributes.DefaultModifiedDate;
+      var attributes = item.SearchResult;
+      values[0] = attributes.Name;
+      values[1] = item.Map;
+      values[2] = item.Dataset;
+      values[3] = XmlConvert.ToString(attributes.DateCreated, XmlDateTimeSerializationMode.RoundtripKind);
+      values[4] = XmlConvert.ToString(attributes.DateModified, XmlDateTimeSerializationMode.RoundtripKind);
+      values[5] = XmlConvert.ToString(attributes.DateAccessed, XmlDateTimeSerializationMode.RoundtripKind);
+      values[6] = attributes.SizeAsString;
     }
 
     private static string JoinValues(object[] values, bool preComma = false)
@@ -470,7 +470,7 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
           }
 
           var value = values[i];
-          var folderName = value.Path;
+          var folderName = value.Identifier;
           var asValue = checkedValues.Contains(value);
           currentSubKey.SetValue(folderName, asValue);
         }
@@ -519,14 +519,14 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
 
           var key = objects[0];
           var folderValue = Convert.ToBoolean(currentSubKey!.GetValue(key));
-          var value = await _folders.LoadAsync(key);
+          var value = await _folders.LoadItemAsync(key);
 
           if (value is null or FailedDataSource)
           {
             continue;
           }
 
-          _folders.Add(value, folderValue);
+          _folders.AddItem(value, folderValue);
         }
       }
       catch { }

@@ -12,6 +12,10 @@ namespace SoldeVik.TelroDor.Tools.Properties
         public static string FindMultipartInvalidExtentMessage => ResourceManager.GetString(nameof(FindMultipartInvalidExtentMessage), resourceCulture);
         public static string FindMultipartInvalidInputMessage => ResourceManager.GetString(nameof(FindMultipartInvalidInputMessage), resourceCulture);
         public static string FindMultipartResultMessage => ResourceManager.GetString(nameof(FindMultipartResultMessage), resourceCulture);
+        public static string FindProjects_PathNotFound => ResourceManager.GetString(nameof(FindProjects_PathNotFound), resourceCulture);
+        public static string Project_FolderFilter_Comment => ResourceManager.GetString(nameof(Project_FolderFilter_Comment), resourceCulture);
+        public static string Project_FolderPath_Comment => ResourceManager.GetString(nameof(Project_FolderPath_Comment), resourceCulture);
+        public static string Xml_LogStatistics_Xslt => ResourceManager.GetString(nameof(Xml_LogStatistics_Xslt), resourceCulture);
         public static string CutOffDistanceIsInvalid => ResourceManager.GetString(nameof(CutOffDistanceIsInvalid), resourceCulture);
         public static string CutOffDistanceMaxMustBeGreaterThanMin => ResourceManager.GetString(nameof(CutOffDistanceMaxMustBeGreaterThanMin), resourceCulture);
         public static string CutOffDistanceUnitsAreIncompatible => ResourceManager.GetString(nameof(CutOffDistanceUnitsAreIncompatible), resourceCulture);
