@@ -66,31 +66,18 @@ public sealed class FieldTypeProfile
     public IEnumerable<FieldType> CompatibleTypes { get; private set; }
 
     // The table rules of a workspace that the output tools read (TableSchema, ModifyTableTool): how many fields a table takes, where its
-    // shape field stands, the field types it holds and its configuration keywords; a geodatabase's unless the static constructor says otherwise.
-    private static readonly FieldType[] GeodatabaseFieldTypes =
-    {
-        FieldType.SmallInteger, FieldType.Integer, FieldType.BigInteger, FieldType.Single, FieldType.Double, FieldType.String, FieldType.Date,
-        FieldType.DateOnly, FieldType.TimeOnly, FieldType.TimestampOffset, FieldType.OID, FieldType.Geometry, FieldType.Blob, FieldType.Raster,
-        FieldType.GUID, FieldType.GlobalID,
-    };
-
+    // shape field stands and its configuration keywords; a geodatabase's unless the static constructor says otherwise.
     public int? MaxFieldCount { get; private set; }
 
     public int? ShapeFieldIndex { get; private set; }
-
-    public IEnumerable<FieldType> SupportedFieldTypes { get; private set; } = GeodatabaseFieldTypes;
 
     public IEnumerable<string> ConfigKeywords { get; private set; } = new[] { "DEFAULTS" };
 
     static FieldTypeProfile()
     {
-        // A shapefile: a dBASE table of at most 255 fields, the shape field second (after FID), the types dBASE holds, no keywords.
+        // A shapefile: a dBASE table of at most 255 fields, the shape field second (after FID), no keywords.
         FileSystem.MaxFieldCount = 255;
         FileSystem.ShapeFieldIndex = 1;
-        FileSystem.SupportedFieldTypes = new[]
-        {
-            FieldType.SmallInteger, FieldType.Integer, FieldType.Single, FieldType.Double, FieldType.String, FieldType.Date, FieldType.OID, FieldType.Geometry,
-        };
         FileSystem.ConfigKeywords = Array.Empty<string>();
     }
 
