@@ -220,6 +220,7 @@ namespace SoldeVik.TelroDor.Internal
         /// </summary>
         GeometryType ShapeType { get; }
         bool HasZ { get; }
+        bool HasM { get; }
         bool IsGeometric { get; }
     }
 

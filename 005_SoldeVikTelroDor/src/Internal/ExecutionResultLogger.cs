@@ -1,3 +1,4 @@
+using System;
 using ESRI.ArcGIS.ItemIndex;
 using SoldeVik.TelroDor.Tools.History;
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
+using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Tools.ModifyTable;
 using FieldType = SoldeVik.TelroDor.Objects.Data.FieldType;
 
@@ -16,11 +17,11 @@ namespace SoldeVik.TelroDor.Internal
             {
                 Name = f.Name,
                 Alias = f.AliasName,
-                Editable = f.IsEditable,
-                Nullable = f.IsNullable,
-                Required = f.Required,
+                IsEditable = f.IsEditable,
+                IsNullable = f.IsNullable,
+                IsRequired = f.IsRequired,
                 Type = fieldType,
-                DomainName = f.GetDomain()?.GetName(),
+                DomainName = f.DomainDefinition?.Name,
                 Length = f.Length,
                 Precision = f.Precision,
                 Scale = f.Scale,
@@ -78,7 +79,7 @@ namespace SoldeVik.TelroDor.Internal
                     GeometryType = fd.GetShapeType().ToGeometryType(),
                     HasZ = fd.HasZ(),
                     HasM = fd.HasM(),
-                    SpatialReference = fd.GetSpatialReference().ToSpatialReference(),
+                    SpatialReference = fd.GetSpatialReference().ObtainProxy(),
                 };
                 try
                 {

@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace SoldeVik.TelroDor.Internal;
 
 /// <summary>
@@ -8,4 +10,7 @@ internal static class FieldMetadataReader
     public static bool dria(IFieldDefinition oidField) => oidField != null && oidField.Length > 4;
 
     public static string GetDateFormat(IFieldDefinition field) => field.FieldType == SoldeVik.TelroDor.Objects.Data.FieldType.DateOnly ? "d" : "G";
+
+    /// <summary>The codes a field's coded value domain allows, or null when the field has no such domain.</summary>
+    public static object[] GetAllowedValues(IFieldDefinition field) => (field.DomainDefinition as CodedValueDomain3)?.CodedValues?.Keys.ToArray();
 }

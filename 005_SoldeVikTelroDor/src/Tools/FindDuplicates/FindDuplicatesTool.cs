@@ -101,7 +101,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
 
       var sortFieldsParameter = new DatasetQuery<SortOrder>(Name, ParameterNames.SortFields, ParameterType.Optional, ParameterDirection.Input)
       {
-        AllowedValues = Enum.GetValues(typeof(SortOrder)).Cast<SortOrder>().ToArray()
+        Parameters = Enum.GetValues(typeof(SortOrder)).Cast<SortOrder>().ToArray()
       };
       sortFieldsParameter.AddHostParameter(inputDataSourceParameter);
 
@@ -178,7 +178,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
       var outputDatasetParameter = (DatasetParameter)Parameters[ParameterNames.OutputDataset];
       var outputPath = outputDatasetParameter.ValueAsText;
       var outputDatabase = outputDatasetParameter.WorkspaceName;
-      string outputSchema = outputDatasetParameter.SchemaParameterName;
+      string outputSchema = outputDatasetParameter.DatasetFolder;
 
       await QueuedTask.Run(() =>
       {
@@ -191,7 +191,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
       var idFieldName = idFieldNameParameter.Value;
       var addIdField = idFieldNameParameter.AddField;
 
-      var inputFeatureSource = GdbTools.GetAsFeatureSource(inputDataSource);
+      var inputFeatureSource = inputDataSource.ToFeatureSource();
       DataSource inputRowSource = null;
       if (inputDataSource is FeatureSource2 || inputDataSource is FeatureClassDataSource)
       {
@@ -199,7 +199,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
       }
       else
       {
-        inputRowSource = GdbTools.GetQueryFromFeatureTypeBulk(inputDataSource);
+        inputRowSource = inputDataSource.ToSource();
       }
 
       // get hasM/hasZ/geometryType:
@@ -209,9 +209,9 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
       {
         await QueuedTask.Run(() =>
         {
-          hasM = inputFeatureSource.HasM();
-          hasZ = inputFeatureSource.HasZ();
-          geometryType = inputFeatureSource.GeometryType();
+          hasM = inputFeatureSource.HasMeasures();
+          hasZ = inputFeatureSource.GetHasZ();
+          geometryType = inputFeatureSource.GetGeometryType();
         });
       }
 
@@ -249,7 +249,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
       // update statistics:
       StatisticsManager.SetValue(Name, StatisticsPropertyType.FieldsToCompareCount, CompareFieldsParameter.SelectedFields.Count());
 
-      var sortFields = SortFieldsParameter.GetSelectedFields();
+      var sortFields = SortFieldsParameter.SelectedFields;
       StatisticsManager.SetValue(Name, StatisticsPropertyType.SortFieldsCount, sortFields == null ? 0 : sortFields.Count());
 
       StatisticsManager.SetValue(Name, StatisticsPropertyType.RemoveDuplicates, RemoveDuplicatesParameter.Value == ActionType.REMOVE);
@@ -370,9 +370,9 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
       var outputParameter = (DatasetParameter)Parameters[ParameterNames.OutputDataset];
 
       var inputDataSource = inputDataSourceParameter.FirstEntry;
-      outputParameter.IsSpatial = inputDataSource == null || inputDataSource is IGeometryDataSource || inputDataSource is FeatureSource2;
+      outputParameter.HasGeometry = inputDataSource == null || inputDataSource is IGeometryDataSource || inputDataSource is FeatureSource2;
 
-      return GeoprocessingRunner2.UpdateOutputName(Name, outputParameter, inputDataSourceParameter, false, false);
+      return LayerSourceHelpers.DispatchAsync(Name, outputParameter, inputDataSourceParameter, false, false);
     }
 
 
@@ -435,7 +435,7 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
 
     private Task UpdateXYTolerance()
     {
-      var spatialReference = ((SourceItemList)Parameters[ParameterNames.InputDataset]).SpatialReference;
+      var spatialReference = (((SourceItemList)Parameters[ParameterNames.InputDataset]).FirstEntry as ISpatialDataSource)?.SpatialReference is Objects.Geometry.ISpatialReference inputSpatialReference ? Objects.Geometry.SpatialReferenceProxy.GetOrigin(inputSpatialReference) : null;
       if (spatialReference != null)
         XYToleranceParameter.ApplySpatialReference(spatialReference);
 
@@ -470,8 +470,8 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
 
       if (IdField == null)
         IdField = new IdField();
-      IdField.Enabled = IdFieldNameParameter.AddField;
-      IdField.Name = IdFieldNameParameter.Value;
+      IdField.Add = IdFieldNameParameter.AddField;
+      IdField.FieldName = IdFieldNameParameter.Value;
 
       OutputRecordsOption = OutputRecordsParameter.Value;
     }
@@ -482,8 +482,8 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
       base.LoadParametersState();
 
       IndexFieldNameParameter.Value = IndexField;
-      IdFieldNameParameter.AddField = IdField.Enabled;
-      IdFieldNameParameter.Value = IdField.Name;
+      IdFieldNameParameter.AddField = IdField.Add;
+      IdFieldNameParameter.Value = IdField.FieldName;
       OutputRecordsParameter.Value = OutputRecordsOption;
     }
 

@@ -55,5 +55,8 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
 
         [IgnoreDataMember]
         public object ErrorValue { get; set; }
+
+        [IgnoreDataMember]
+        public object[] AllowedValues { get; set; }
     }
 }
