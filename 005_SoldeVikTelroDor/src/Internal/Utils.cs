@@ -14,6 +14,25 @@ namespace SoldeVik.TelroDor.Internal
         /// <summary>Separates a dataset's name from the message about it.</summary>
         public const string MessageSeparator = ": ";
 
+        // The host's field types in the five groups FieldTypeSets tests (IsGroup1FieldType ... IsGroup5FieldType), in the order the
+        // other version of that class (XtFieldTypeSets) names its groups: text, numbers, numbers with a scale, long integers, integers.
+        public static readonly ArcGIS.Core.Data.FieldType[] FieldsToBlack = { ArcGIS.Core.Data.FieldType.String };
+
+        public static readonly ArcGIS.Core.Data.FieldType[] FieldsToYellow =
+        {
+            ArcGIS.Core.Data.FieldType.SmallInteger, ArcGIS.Core.Data.FieldType.Integer, ArcGIS.Core.Data.FieldType.BigInteger,
+            ArcGIS.Core.Data.FieldType.Single, ArcGIS.Core.Data.FieldType.Double,
+        };
+
+        public static readonly ArcGIS.Core.Data.FieldType[] FieldsToGreen = { ArcGIS.Core.Data.FieldType.Single, ArcGIS.Core.Data.FieldType.Double };
+
+        public static readonly ArcGIS.Core.Data.FieldType[] FieldsToRed = { ArcGIS.Core.Data.FieldType.Integer, ArcGIS.Core.Data.FieldType.BigInteger };
+
+        public static readonly ArcGIS.Core.Data.FieldType[] Group5FieldTypes =
+        {
+            ArcGIS.Core.Data.FieldType.SmallInteger, ArcGIS.Core.Data.FieldType.Integer, ArcGIS.Core.Data.FieldType.BigInteger,
+        };
+
         /// <summary>
         /// Whether the folder, file, geodatabase or feature dataset at the path exists.
         /// </summary>

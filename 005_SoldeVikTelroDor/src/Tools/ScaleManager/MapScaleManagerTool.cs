@@ -158,7 +158,7 @@ namespace SoldeVik.TelroDor.Tools.ScaleManager
 		/// <returns>True if MSM can be used.</returns>
 		public static bool IsAvailable()
 		{
-			var activeMapView = FrameworkApplicationProUtils.ActiveMapView;
+			var activeMapView = MapView.Active;
 			return activeMapView == null ? false : true;
 		}
 
@@ -226,7 +226,8 @@ namespace SoldeVik.TelroDor.Tools.ScaleManager
 		{
 			if (map is null)
 				throw new ArgumentNullException(nameof(map));
-			return from s in map.Scales select (double)s;
+			var scales = EnvelopeExtractor.Unwrap<Map>(map)?.GetDefinition()?.Scales ?? Array.Empty<ArcGIS.Core.CIM.CIMScale>();
+			return from s in scales select s.Value;
 
 		}
 
@@ -272,9 +273,9 @@ namespace SoldeVik.TelroDor.Tools.ScaleManager
 		{
 			if (tocItem is null)
 				throw new ArgumentNullException(nameof(tocItem));
-			if (!(tocItem as IFeatureDataLayer is IFeatureDataLayer featureLayer && featureLayer.LabelClasses != null))
+			if (!(tocItem as IFeatureDataLayer is IFeatureDataLayer featureLayer && featureLayer.GetFieldList() != null))
 				return Array.Empty<ILabelClass>();
-			return featureLayer.LabelClasses;
+			return featureLayer.GetFieldList();
 		}
 
 		/// <summary>
@@ -293,19 +294,19 @@ namespace SoldeVik.TelroDor.Tools.ScaleManager
 				currentScale = MapView.Active.Camera.Scale;
 
 			var viewExtent = MapView.Active.Extent;
-			var fullExtent = await map.CalculateFullExtentAsync();
-			var widthRatio = fullExtent.Width / viewExtent.Width;
-			var heightRatio = fullExtent.Height / viewExtent.Height;
+			var fullExtent = await map.FullExtent.GetValueAsync();
+			var widthRatio = (fullExtent.XMax - fullExtent.XMin) / viewExtent.Width;
+			var heightRatio = (fullExtent.YMax - fullExtent.YMin) / viewExtent.Height;
 			var fullExtentScale = currentScale.Value * Math.Max(widthRatio, heightRatio);
 
 			if (minimumScales is null || !minimumScales.Any())
 			{
-				var layers = await map.GetLayersAsFlattenedList().ToList();
+				var layers = await map.Layers.ToList();
 				var layerScales = from l in layers select l.MinScale;
 				var labelClasses = new List<ILabelClass>();
 				foreach (var layer in layers)
 					labelClasses.AddRange(GetLabelClasses(layer));
-				var labelScales = from l in labelClasses select l.MinScale;
+				var labelScales = from l in labelClasses select ((IOffsetPosition)l).MinScale;
 
 				minimumScales = layerScales.Concat(labelScales);
 			}
@@ -336,12 +337,12 @@ namespace SoldeVik.TelroDor.Tools.ScaleManager
 
 			if (maximumScales is null || !maximumScales.Any())
 			{
-				var layers = from l in await map.GetLayersAsFlattenedList().ToList() where l != null select l;
+				var layers = from l in await map.Layers.ToList() where l != null select l;
 				var layerScales = from l in layers select l.MaxScale;
 				var labelClasses = new List<ILabelClass>();
 				foreach (var layer in layers)
 					labelClasses.AddRange(GetLabelClasses(layer));
-				var labelScales = from l in labelClasses select l.MaxScale;
+				var labelScales = from l in labelClasses select ((IOffsetPosition)l).MaxScale;
 
 				maximumScales = layerScales.Concat(labelScales);
 			}
@@ -369,7 +370,7 @@ namespace SoldeVik.TelroDor.Tools.ScaleManager
 				throw new ArgumentNullException(nameof(mapView));
 			try
 			{
-				var scale = mapView.Camera.Scale;
+				var scale = mapView.MapScale;
 				return double.IsNaN(scale) ? scale : FormatUtils.ScaleToCurrent(scale);
 			}
 			catch
@@ -425,7 +426,7 @@ namespace SoldeVik.TelroDor.Tools.ScaleManager
 		{
 			if(scaleBounds is null)
 				throw new ArgumentNullException(nameof(scaleBounds));
-			scaleBounds.SetMinScale(scale);
+			scaleBounds.MoveX(scale);
 		}
 
 		/// <summary>
