@@ -10,6 +10,9 @@ namespace SoldeVik.TelroDor.Internal
   {
     public static T SimplifyAsFeature<T>(T geometry, bool forceSimplify) where T : Geometry => (T)GeometryEngine.Instance.SimplifyAsFeature(geometry, forceSimplify);
 
+    /// <summary>The geometry made topologically simple as a feature's shape (rings closed and oriented, self-intersections split).</summary>
+    public static T Normalize<T>(T geometry) where T : Geometry => SimplifyAsFeature(geometry, true);
+
     public static bool IsNullOrEmpty(this Geometry geometry)
     {
       return geometry == null || geometry.IsEmpty;

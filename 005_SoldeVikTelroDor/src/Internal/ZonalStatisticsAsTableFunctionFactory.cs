@@ -11,6 +11,7 @@ namespace SoldeVik.TelroDor.Internal
         public int ZoneFieldIndex { get; set; }
         public string ZoneIdFieldName { get; set; }
         public IReadOnlyDictionary<StatisticsParameter, FieldDefinition> ParameterValues { get; set; }
+        public int BandIndex { get; set; }
     }
     
     internal sealed class ZonePixelProcessor
