@@ -16,6 +16,11 @@ namespace SoldeVik.TelroDor.Internal
 {
     public sealed partial class RasterStatisticsTool : ToolBase
     {
+        private const string NameInputRasterDatasets = "InputRasterDatasets";
+        private const string NameNameVariations = "NameVariations";
+        private const string NameInputPointFeatures = "InputPointFeatures";
+        private const string NameOutputFeatures = "OutputFeatures";
+
         #region Constructor
 
         public RasterStatisticsTool()
@@ -35,9 +40,9 @@ namespace SoldeVik.TelroDor.Internal
 
             var fields = new EnumChoiceParameter<CaseInsensitiveKey>(Name, NameNameVariations,
                 ParameterType.Required, new Dictionary<CaseInsensitiveKey, ParameterDescription>(), null);
-            fields.FieldKinds = FeatureFieldKind.AllKinds
-                .Where(a => (a.DatasetKinds & DatasetKinds.PointDataset) != 0)
-                .Select(a => a.Name)
+            fields.AdditionalNames = FeatureFieldKind.AllKinds
+                .Where(a => (a.Scope & DatasetKinds.PointDataset) != 0)
+                .Select(a => a.FieldName)
                 .ToList();
             fields.Values = fields.Descriptions.Keys.ToList();
             fields.Keys = fields.Values;
@@ -111,7 +116,7 @@ namespace SoldeVik.TelroDor.Internal
                         needsUpdate = true;
                     }
 
-                    descr.DisplayName = string.Format(TelroDor.Resources.LabelAssignName, cnt++);
+                    descr.DisplayName = string.Format(Properties.Resources.LabelAssignName, cnt++);
                     dic.Add(elem, descr);
                 }
 
@@ -135,9 +140,9 @@ namespace SoldeVik.TelroDor.Internal
 
             string path = null;
             if (dataSource != null)
-                path = await dataSource.GetPathAsync();
+                path = dataSource.Identifier;
 
-            await output.SetValueAsync(path);
+            await output.SetAsText(path);
         }
 
         #endregion
@@ -150,8 +155,8 @@ namespace SoldeVik.TelroDor.Internal
             var name = changedParameter.Name;
             if (name == NameInputPointFeatures)
             {
-                if (!((IDataSourceCollection2)changedParameter).IsEditable)
-                    messages.AddError(TelroDor.Resources.ErrorTargetNotEditable, ErrorSeverity.High);
+                if (((IDataSourceCollection2)changedParameter).Selected is IFieldSource { IsEditable: false })
+                    messages.AddError(Properties.Resources.ErrorTargetNotEditable, ErrorSeverity.High);
             }
             else if (name == NameNameVariations)
             {
@@ -175,9 +180,9 @@ namespace SoldeVik.TelroDor.Internal
             var targetFeatures = (SourceItemList)parameters[NameInputPointFeatures];
             var targetSource = targetFeatures.FirstEntry;
 
-            var includeEmpty = (options != null && options.IncludeEmpty) || targetFeatures.IsEmptyAllowed;
+            var includeEmpty = (options != null && options.Enabled) || targetFeatures.UseSelection;
             if (includeEmpty)
-                includeEmpty = await targetFeatures.ConfirmEmptyAsync();
+                includeEmpty = await targetFeatures.HasSelection.GetValueAsync();
 
             var fields = (EnumChoiceParameter<CaseInsensitiveKey>)parameters[NameNameVariations];
             var outputNames = fields.DisplayNames;
@@ -238,7 +243,7 @@ namespace SoldeVik.TelroDor.Internal
 
             var samplingParameters = new SamplingParameters();
             samplingParameters.FeatureSource = targetSource.ToFeatureSource();
-            samplingParameters.IncludeEmpty = includeEmpty;
+            samplingParameters.UseSelection = includeEmpty;
             samplingParameters.Inputs = bandSets;
             await new SamplingTool(samplingParameters).ExecuteAsync(cancelTracker);
         }

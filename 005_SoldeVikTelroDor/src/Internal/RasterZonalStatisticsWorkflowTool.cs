@@ -12,11 +12,11 @@ namespace SoldeVik.TelroDor.Internal
     {
         public override IParameterCollection ConstructParameters()
         {
-            IParameterCollection list = BaseParameterConstructor.Construct(this);
-            OutputFeatureClassParameter output = SelfHolder0173.CreateOutputParameter(StatisticsKeyResolver.Resolve(this), StringResourceDecoder.Decode("", 58322), ParameterType.Derived);
+            IParameterCollection list = base.ConstructParameters();
+            OutputFeatureClassParameter output = SelfHolder0173.CreateOutputFeatureClassParameter(StatisticsKeyResolver.Resolve(this), StringResourceDecoder.Decode("", 58322), ParameterType.Derived);
             ParameterValueSetter.SetSource(output, InstanceHolder1359.GetParameter(list, StringResourceDecoder.Decode("", 62013)));
-            ParameterCallbackRegistrar.RegisterDefaultLoader(output, LoadDefaultRasterAsync);
-            ZoneParameterAppender.Append(list, output);
+            ParameterCallbackRegistrar.RegisterUpdateCallback(output, LoadDefaultRasterAsync);
+            list.Add(output);
 
             return list;
         }
@@ -36,13 +36,13 @@ namespace SoldeVik.TelroDor.Internal
             SourceItemList source = (SourceItemList)InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decode("", 59025));
             OutputFeatureClassParameter output = (OutputFeatureClassParameter)InstanceHolder1359.GetParameter(ToolContextResolver.GetParameters(this), StringResourceDecoder.Decode("", 58952));
             IDataSource dataSource = InstanceHolder4628.GetDataSource(source);
-            string name = dataSource != null ? await InstanceHolder03210.GetNameAsync(dataSource) : null;
-            await OutputNameAssigner.SetDefaultNameAsync(output, name);
+            string name = dataSource != null ? await dataSource.GetTextAsync() : null;
+            await output.SetAsText(name);
         }
 
         protected override Task<IMessageLog> ValidateParameterInternal(IMessageLog messages, IParameter parameter)
         {
-            return BaseParameterValidator.Validate(this, messages, parameter, ToolContextResolver.GetParameters(this));
+            return ValidateParameter(messages, parameter, ToolContextResolver.GetParameters(this));
         }
 
         public override async Task<IMessageLog> ValidateParameter(
@@ -51,19 +51,19 @@ namespace SoldeVik.TelroDor.Internal
             IParameterCollection toolRecreated_)
         {
             string name = InstanceHolder1339.GetName(cancelTracker_);
-            if (SingletonHolder2835.AreEqual(name, StringResourceDecoder.Decode("", 60622)))
+            if (SingletonHolder2835.cobp(name, StringResourceDecoder.Decode("", 60622)))
             {
-                return await RasterSourceValidator.ValidateAsync(this, parameters, (SourceItemList)cancelTracker_);
+                return await ValidateInputRaster(parameters, (SourceItemList)cancelTracker_);
             }
 
-            if (SingletonHolder2835.AreEqual(name, StringResourceDecoder.Decode("", 62320)))
+            if (SingletonHolder2835.cobp(name, StringResourceDecoder.Decode("", 62320)))
             {
-                if (!SingletonHolder15212.HasItems((IDataSourceCollection2)cancelTracker_))
+                if (((IDataSourceCollection2)cancelTracker_).Selected is IFieldSource { IsEditable: false })
                 {
-                    StaticHolder057.AddMessage(parameters, SingletonHolder15312.GetMessage(), ErrorSeverity.High);
+                    StaticHolder057.cwby(parameters, Properties.Resources.ErrorTargetNotEditable, ErrorSeverity.High);
                 }
             }
-            else if (SingletonHolder2835.AreEqual(name, StringResourceDecoder.Decode("", 60416)))
+            else if (SingletonHolder2835.cobp(name, StringResourceDecoder.Decode("", 60416)))
             {
                 IParameterSet<StatisticsParameter> statistics = (IParameterSet<StatisticsParameter>)cancelTracker_;
                 IDataSourceCollection2 fields = (IDataSourceCollection2)InstanceHolder1359.GetParameter(toolRecreated_, StringResourceDecoder.Decode("", 62320));
@@ -77,7 +77,7 @@ namespace SoldeVik.TelroDor.Internal
             SoldeVik.TelroDor.Core.ICancelTracker cancelTracker = null, OptionSet dlg_ = null, IToolMessages toolMandatory = null)
         {
             RasterSourceLoader loader = new RasterSourceLoader();
-            await ExecutionPreparer.PrepareAsync(this, parameters, dlg_);
+            await SetStatistics(parameters, dlg_);
 
             loader.Layer = (SourceItemList)InstanceHolder1359.GetParameter(parameters, StringResourceDecoder.Decode("", 60683));
             int bandIndex = 0;
@@ -86,27 +86,27 @@ namespace SoldeVik.TelroDor.Internal
             SourceItemList zoneData = (SourceItemList)InstanceHolder1359.GetParameter(parameters, StringResourceDecoder.Decode("", 58311));
             IDataSource zoneDataSource = InstanceHolder4628.GetDataSource(zoneData);
 
-            bool limitZones = (dlg_ != null && SelfHolder0783.IsEnabled(dlg_)) || DataSourceChecker.Check(zoneData);
+            bool limitZones = (dlg_ != null && SelfHolder0783.GetUseSelection(dlg_)) || DataSourceChecker.HasSelection(zoneData);
             if (limitZones)
             {
-                limitZones = await DataSourceNameReader.ReadAsync(zoneData);
+                limitZones = await DataSourceNameReader.CheckSelectionAsync(zoneData);
             }
 
             IReadOnlyDictionary<StatisticsParameter, string> statistics = ((EnumChoiceParameter<StatisticsParameter>)InstanceHolder1359.GetParameter(parameters, StringResourceDecoder.Decode("", 59610))).DisplayNames;
 
-            RasterStatisticsRequest request = RasterStatisticsRequestFactory.Create();
-            RequestRasterAssigner.SetRaster(request, raster);
-            RequestBandAssigner.SetBandIndex(request, bandIndex);
-            SingletonHolder18812.SetLimitZones(request, limitZones);
-            SingletonHolder18712.SetZoneSource(request, SelfHolder0333.ToZoneSource(zoneDataSource));
-            RequestStatisticsAssigner.SetStatistics(request, statistics);
-            await RequestRunner.RunAsync(RequestRunnerFactory.Create(request), cancelTracker);
+            RasterStatisticsRequest request = new RasterStatisticsRequest();
+            request.Raster = raster;
+            request.BandIndex = bandIndex;
+            request.UseSelection = limitZones;
+            request.FeatureSource = SelfHolder0333.GetFeatureSource(zoneDataSource);
+            request.StatisticsLabels = statistics;
+            await new StatisticsTool(request).ExecuteAsync(cancelTracker);
         }
 
         public override Task SetStatistics(IParameterCollection parameters, OptionSet dlg_)
         {
             ParameterStatistics.SetEnumValue(RasterStatisticsOutputType.InputTable, StatisticsKeyResolver.Resolve(this), StatisticsPropertyType.OutputType);
-            return BaseStatisticsInvoker.SetStatistics(this, parameters, dlg_);
+            return base.SetStatistics(parameters, dlg_);
         }
 
         internal sealed class RasterSourceLoader
@@ -118,12 +118,12 @@ namespace SoldeVik.TelroDor.Internal
                 IDataSource dataSource = InstanceHolder4628.GetDataSource(Layer);
                 if (dataSource is RasterSource rasterSource)
                 {
-                    return SelfHolder1352.GetRaster(EnvelopeExtractor.As<BasicRasterLayer>(RasterSourceLayerAccessor.GetLayer(rasterSource)));
+                    return SelfHolder1352.dutk(EnvelopeExtractor.Unwrap<BasicRasterLayer>(rasterSource.Layer));
                 }
 
                 if (dataSource is RasterDataSource rasterDataSource)
                 {
-                    return RasterDatasetOpener.OpenRaster(RasterDataSourceAccessor.GetDataset(rasterDataSource));
+                    return (rasterDataSource.RasterDataset as ArcGIS.Core.Data.Raster.RasterDataset)?.CreateFullRaster();
                 }
 
                 return null;

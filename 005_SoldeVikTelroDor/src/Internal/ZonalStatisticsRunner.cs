@@ -23,20 +23,20 @@ internal sealed class ZonalStatisticsRunner : RasterZonalStatisticsBaseTool
         EnumChoiceParameter<StatisticsParameter> statisticsTypeParameter
             = (EnumChoiceParameter<StatisticsParameter>)parameters[StringResourceDecoder.Decrypt("", 62717)];
 
-        FieldSelector fieldSelector = new(ParameterProperties,
+        FieldSelector fieldSelector = new(Name,
                                           "Statistics: Generated Base Location",
                                           ParameterType.Required,
                                           ParameterDirection.Input);
-        fieldSelector.Filter = new FieldTypeSetXtC();
+        fieldSelector.AddFilters(new[] { Objects.Data.FieldType.OID, Objects.Data.FieldType.SmallInteger, Objects.Data.FieldType.Integer, Objects.Data.FieldType.BigInteger, Objects.Data.FieldType.String });
         fieldSelector.AddHostParameter(definitionParameter);
         statisticsTypeParameter.AddHostParameter(fieldSelector);
         parameters.Insert(2, fieldSelector);
 
-        OutputFileParameter2 zoneDatasetParameter = new(ParameterProperties, "Zone Geometries", ParameterType.Required);
+        OutputFileParameter2 zoneDatasetParameter = new(Name, "Zone Geometries", ParameterType.Required);
         zoneDatasetParameter.AddHostParameter(zoneParameter);
         zoneDatasetParameter.AddHostParameter(definitionParameter);
-        zoneDatasetParameter.SetCallback(
-            () => GeoprocessingRunner2.RunAsync(ParameterProperties, zoneDatasetParameter, definitionParameter, false, false));
+        zoneDatasetParameter.AddUpdateHandler(
+            () => LayerSourceHelpers.DispatchAsync(Name, zoneDatasetParameter, definitionParameter, false, false));
         statisticsTypeParameter.AddHostParameter(zoneDatasetParameter);
 
         parameters.Add(zoneDatasetParameter);
@@ -57,7 +57,7 @@ internal sealed class ZonalStatisticsRunner : RasterZonalStatisticsBaseTool
     }
 
     protected override Task<IMessageLog> ValidateParameterInternal(IMessageLog messages, IParameter parameter)
-        => ValidateParameterInternal(this, messages, parameter, Properties);
+        => ValidateParameter(messages, parameter, Parameters);
 
     public override async Task<IMessageLog> ValidateParameter(IMessageLog messages, IParameter parameter, IParameterCollection parameters)
     {
@@ -65,7 +65,7 @@ internal sealed class ZonalStatisticsRunner : RasterZonalStatisticsBaseTool
 
         if (name == StringResourceDecoder.Decrypt("", 63719))
         {
-            return await ValidateSourceAsync(messages, (SourceItemList)parameter);
+            return await ValidateInputRaster(messages, (SourceItemList)parameter);
         }
 
         if (name == StringResourceDecoder.Decrypt("", 63311))
@@ -80,12 +80,12 @@ internal sealed class ZonalStatisticsRunner : RasterZonalStatisticsBaseTool
 
             OutputFileParameter2 outputParameter = (OutputFileParameter2)parameters[StringResourceDecoder.Decrypt("", 59976)];
 
-            if (outputParameter.IsEmpty)
+            if (outputParameter.IsEmpty2)
             {
                 return messages;
             }
 
-            FieldTypeProfile? fieldTypeProfile = FieldTypeProfile.ForWorkspace(outputParameter.Value);
+            FieldTypeProfile? fieldTypeProfile = FieldTypeProfile.ForWorkspace(outputParameter.TargetPath);
 
             if (fieldTypeProfile == null)
             {
@@ -95,7 +95,7 @@ internal sealed class ZonalStatisticsRunner : RasterZonalStatisticsBaseTool
             IFieldDefinition? zoneField = ((FieldSelector)parameters[StringResourceDecoder.Decrypt("", 58163)]).SelectedField;
             FieldDescriptor[]? existingFields = zoneField == null
                                                     ? null
-                                                    : [new FieldDescriptor { Name = zoneField.Name, Type = zoneField.Type }];
+                                                    : [new FieldDescriptor { Name = zoneField.Name, Type = zoneField.FieldType }];
 
             return ParameterValidator.CreateFieldCollection<StatisticsParameter>(statisticsParameter,
                                                                                  fieldTypeProfile,
@@ -106,10 +106,10 @@ internal sealed class ZonalStatisticsRunner : RasterZonalStatisticsBaseTool
 
         if (name == StringResourceDecoder.Decrypt("", 59976))
         {
-            if (!await IsOutputCompatibleAsync(parameters[StringResourceDecoder.Decrypt("", 62470)], parameter)
-                || !await IsOutputCompatibleAsync(parameters[StringResourceDecoder.Decrypt("", 63719)], parameter))
+            if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(parameters[StringResourceDecoder.Decrypt("", 62470)], parameter)
+                || !await LayerSourceHelpers.AreSourcesCompatibleAsync(parameters[StringResourceDecoder.Decrypt("", 63719)], parameter))
             {
-                messages.AddError(Resources.IncompatibleOutputMessage, ErrorSeverity.High);
+                messages.AddError(Properties.Resources.IncompatibleOutputMessage, ErrorSeverity.High);
             }
         }
 
@@ -129,26 +129,26 @@ internal sealed class ZonalStatisticsRunner : RasterZonalStatisticsBaseTool
 
         Raster? raster = await QueuedTask.Run(() =>
         {
-            IDataSource dataSource = rasterSource.GetDataSource();
+            IDataSource dataSource = rasterSource.FirstEntry;
 
             if (dataSource is RasterSource layerSource)
             {
-                return EnvelopeExtractor.FindLayer<BasicRasterLayer>(layerSource.Layer)?.GetRaster();
+                return EnvelopeExtractor.Unwrap<BasicRasterLayer>(layerSource.Layer)?.GetRaster();
             }
 
             if (dataSource is RasterDataSource datasetSource)
             {
-                return datasetSource.OpenRasterDataset().CreateFullRaster();
+                return (datasetSource.RasterDataset as RasterDataset)?.CreateFullRaster();
             }
 
             return null;
         });
 
         SourceItemList zoneSource = (SourceItemList)binParameters[StringResourceDecoder.Decrypt("", 58587)];
-        IDataSource zoneDataSource = zoneSource.GetDataSource();
+        IDataSource zoneDataSource = zoneSource.FirstEntry;
 
-        bool isProjectedOnTheFly = ((options != null && options.ProjectOnTheFly) || zoneSource.HasSpatialReferenceMismatch)
-                                   && await zoneSource.CanReprojectAsync();
+        bool useSelection = ((options != null && options.Enabled) || zoneSource.UseSelection)
+                                   && await zoneSource.HasSelection.GetValueAsync();
 
         FieldSelector zoneFieldSelector = (FieldSelector)binParameters[StringResourceDecoder.Decrypt("", 63345)];
         IReadOnlyDictionary<StatisticsParameter, string> selectedStatisticsParameters
@@ -156,18 +156,18 @@ internal sealed class ZonalStatisticsRunner : RasterZonalStatisticsBaseTool
         OutputFileParameter2 outputParameter = (OutputFileParameter2)binParameters[StringResourceDecoder.Decrypt("", 60868)];
 
         ZoneStatisticsParameters statisticsProperties = new();
-        statisticsProperties.Raster = raster;
+        statisticsProperties.InputRaster = raster;
         statisticsProperties.BandIndex = bandIndex;
-        statisticsProperties.Zones = zoneDataSource.AsFeatureSource();
-        statisticsProperties.IsProjectedOnTheFly = isProjectedOnTheFly;
-        statisticsProperties.OutputLocation = outputParameter.Location;
-        statisticsProperties.OutputName = outputParameter.OutputName;
-        statisticsProperties.ZoneField = zoneFieldSelector.SelectedFieldName;
-        statisticsProperties.Statistics = selectedStatisticsParameters.ToDictionary(
+        statisticsProperties.InputLayer = zoneDataSource.ToFeatureSource();
+        statisticsProperties.UseInputSelection = useSelection;
+        statisticsProperties.OutputWorkspace = outputParameter.TargetPath;
+        statisticsProperties.OutputName = outputParameter.DatasetName;
+        statisticsProperties.ZoneIdFieldName = zoneFieldSelector.SelectedFieldName;
+        statisticsProperties.ParameterValues = selectedStatisticsParameters.ToDictionary(
             a => a.Key,
             a => new FieldDefinition(a.Value, StatisticsParametersProperties[a.Key].FieldType));
 
-        await statisticsProperties.CreateCalculator().RunAsync(cancelTracker);
+        await new ZoneStatisticsTask(statisticsProperties).InitializeAsync(cancelTracker);
     }
 
     public override async Task SetStatistics(IParameterCollection binParameters, OptionSet? options)
@@ -175,10 +175,10 @@ internal sealed class ZonalStatisticsRunner : RasterZonalStatisticsBaseTool
         OutputFileParameter2 outputParameter = (OutputFileParameter2)binParameters[StringResourceDecoder.Decrypt("", 59380)];
 
         ParameterStatistics.SetEnumValue<RasterStatisticsOutputType>(RasterStatisticsOutputType.NewTable,
-                                                                     ParameterProperties,
+                                                                     Name,
                                                                      StatisticsPropertyType.OutputType);
 
-        await QueuedTask.Run(() => outputParameter.ApplyTo(ParameterProperties));
+        await QueuedTask.Run(() => ParameterStatistics.SetOutputDatastoreType(outputParameter, Name));
         await base.SetStatistics(binParameters, options);
     }
 }

@@ -76,7 +76,7 @@ namespace SoldeVik.TelroDor.Internal
             zoneFieldIndex = FieldIndexFinder.FindIndex(Table, zoneField);
         }
 
-        protected override Task ExecuteAsync(ICancelTracker cancellationTracker)
+        protected override Task FinishAsync(ICancelTracker cancellationTracker)
         {
             Table table = Table;
             FieldValue<int>[] values = dataSource.ParameterValues

@@ -15,6 +15,8 @@ using ArcGIS.Desktop.Mapping;
 
 namespace SoldeVik.TelroDor.Tools.ExtractRasterZonalStatistics
 {
+    using Resources = SoldeVik.TelroDor.Tools.Properties.Resources;
+
     internal abstract class RasterZonalStatisticsBaseTool : ToolBase
     {
         public const string MinDefaultFieldName = "Min_Val";

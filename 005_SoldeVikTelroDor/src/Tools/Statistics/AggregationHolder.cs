@@ -7,6 +7,8 @@ using SoldeVik.TelroDor.Utilities;
 
 namespace SoldeVik.TelroDor.Tools.Statistics;
 
+using Resources = SoldeVik.TelroDor.Tools.Properties.Resources;
+
 public sealed class AggregationHolder
 {
     private static readonly Dictionary<string, string> _boolValuesAliases = new()

@@ -9,6 +9,8 @@ using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.Tools.Statistics
 {
+    using Resources = SoldeVik.TelroDor.Tools.Properties.Resources;
+
     public static class ParameterStatistics
     {
         private static DatastoreType GetDatastoreType(Datastore datastore)
@@ -522,7 +524,7 @@ namespace SoldeVik.TelroDor.Tools.Statistics
                 throw new ArgumentNullException(nameof(parameter));
             if (string.IsNullOrEmpty(componentName))
                 throw new ArgumentException(Resources.NoComponentNameProvided, nameof(componentName));
-            StatisticsManager.SetValue(componentName, unitsProperty, parameter.GetUnitsType());
+            StatisticsManager.SetValue(componentName, unitsProperty, parameter.SelectedUnits);
         }
     }
 }

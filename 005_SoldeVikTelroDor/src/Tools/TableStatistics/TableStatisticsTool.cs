@@ -425,7 +425,7 @@ namespace SoldeVik.TelroDor.Tools.TableStatistics
                         continue;
 
                     item.Error = FieldValidationErrorType.DuplicatedName;
-                    item.IsSelected = true;
+                    item.IsNew = true;
                 }
             }
         }
