@@ -37,16 +37,16 @@ namespace SoldeVik.TelroDor.Internal
             var source = Source as FeatureLayerSource;
             if (source != null)
             {
-                FeatureLayer layer = source.Layer;
+                FeatureLayer layer = source.FeatureLayer;
                 FeatureClass fc = layer.GetFeatureClass();
                 // The complement is built only when the run is narrowed by a selection, a filter
                 // or a definition query. Otherwise selection stays null and the clearer writes
                 // nothing.
-                if (Options.UseSelection
-                    || Options.Filter != null
+                if (Query.UseSelection
+                    || Query.Filter != null
                     || !string.IsNullOrEmpty(layer.DefinitionQuery))
                 {
-                    var sourceFilter = Options.Filter;
+                    var sourceFilter = Query.Filter;
                     // Starts from a clone of the options filter, or a new empty filter, and then
                     // adds the layer's definition query.
                     var qfilter = (sourceFilter != null ? sourceFilter.Clone() : null) ?? new QueryFilter();
@@ -89,7 +89,7 @@ namespace SoldeVik.TelroDor.Internal
                 if (geometry is not Polygon output)
                         return;
                 // Statistics are computed once per polygon and shared by every field rule below.
-                IStatistics stats = _zoneProcessor.Compute(output.Prepare());
+                IStatistics stats = _zoneProcessor.ComputeZoneStatistics((Polygon)GeometryEngine.Instance.SimplifyAsFeature(output, true));
 
                 foreach (var rule in _task.FieldNames)
                 {
@@ -114,13 +114,13 @@ namespace SoldeVik.TelroDor.Internal
                 _rasterAttributes = rasterAttributes;
             }
 
-            protected override void ClearFieldValues(ICancelTracker cancelTracker)
+            protected override void Initialize(ICancelTracker cancelTracker)
             {
                 // A null or empty selection returns before any cancel check or cursor is opened.
                 if (_inputSelection == null || _inputSelection?.GetCount() <= 0)
                     return;
 
-                GPExecute.CheckCancel(cancelTracker);
+                LayerProcessorBase.CheckCancellation(cancelTracker);
 
                 var selCursor = _inputSelection?.Search(new QueryFilter(), false);
                 try
@@ -135,7 +135,7 @@ namespace SoldeVik.TelroDor.Internal
                         // Each row is stored on its own, then cancellation is checked and progress
                         // is stepped. A cancelled run therefore keeps the rows already written.
                         sourceRow.Store();
-                        GPExecute.CheckCancel(cancelTracker);
+                        LayerProcessorBase.CheckCancellation(cancelTracker);
                         cancelTracker.Step();
                     }
                 }
@@ -143,7 +143,7 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     selCursor?.Dispose();
                 }
-                GPExecute.CheckCancel(cancelTracker);
+                LayerProcessorBase.CheckCancellation(cancelTracker);
             }
         }
     }

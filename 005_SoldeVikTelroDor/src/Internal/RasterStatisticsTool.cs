@@ -127,7 +127,7 @@ namespace SoldeVik.TelroDor.Internal
                 return;
 
             fields.Descriptions = result;
-            fields.DisplayNames = result.ToDictionary(a => a.Key, a => a.Value.Name);
+            fields.DisplayNames = result.ToDictionary(a => a.Key, a => a.Value.DisplayName);
             fields.Values = result.Keys.ToList();
             fields.Keys = existingKeys.Where(result.ContainsKey);
         }

@@ -31,10 +31,10 @@ namespace SoldeVik.TelroDor.Internal
 
             _statGetters = new()
             {
-                { StatisticsParameter.MIN, r => r.Minimum},
-                { StatisticsParameter.MAX, r => r.Maximum},
-                { StatisticsParameter.RANGE, r => r.Range},
-                { StatisticsParameter.MEAN, r => r.Average},
+                { StatisticsParameter.MIN, r => r.Min},
+                { StatisticsParameter.MAX, r => r.Max},
+                { StatisticsParameter.RANGE, r => r.Max - r.Min},
+                { StatisticsParameter.MEAN, r => r.Mean},
                 { StatisticsParameter.STDEV, r => r.StandardDeviation},
                 { StatisticsParameter.COUNT, r => r.Count},
                 { StatisticsParameter.SUM, r => r.Sum },
@@ -47,13 +47,13 @@ namespace SoldeVik.TelroDor.Internal
 
         protected override async Task PrepareAsync(ICancelTracker t)
         {
-            FeatureClass featureClass = GetFeatureClass();
-            IReadOnlyDictionary<StatisticsParameter, string> statistics = source.Statistics;
+            FeatureClass featureClass = TargetFeatureClass;
+            IReadOnlyDictionary<StatisticsParameter, string> statistics = source.StatisticsLabels;
             GeoprocessingHelpers.FieldDefinition[] inputParams = statistics.Select(GetInputParam).ToArray();
             if (inputParams.Length != 0)
             {
-                IGPResult res = await GeoprocessingHelpers.AddFieldsAsync(featureClass, null, inputParams);
-                ThrowIfInvalid(res, GeoprocessingHelpers.ToolNames.AddFields);
+                IGPResult res = await GeoprocessingHelpers.AddFields(featureClass, null, inputParams);
+                GeoprocessingHelpers.CheckResult(res, GeoprocessingHelpers.ToolNames.AddFields);
             }
 
             _statsParams = statistics.Select(GetOutputRow).ToArray();
@@ -61,20 +61,20 @@ namespace SoldeVik.TelroDor.Internal
 
         protected override async Task FinalizeAsync(ICancelTracker t)
         {
-            StatisticsTable statsTable = new StatisticsTable(source.Raster, source.Layer);
-            statsTable.ZoneField = source.ZoneField;
-            statsTable.Values = _statsParams;
-            FeatureClass featureClass = GetFeatureClass();
+            RasterSelectionTask statsTable = new RasterSelectionTask(source.FeatureSource, source.UseSelection);
+            statsTable.SourceRaster = source.Raster;
+            statsTable.FieldNames = _statsParams;
+            FeatureClass featureClass = TargetFeatureClass;
 
             EditOperation op = CreateEditOperation("Calculate Stats");
             op.Callback(ec =>
             {
                 ec.Invalidate(featureClass);
-                statsTable.Write(t, null);
+                statsTable.Execute(t, null);
                 ec.Invalidate(featureClass);
             }, featureClass);
 
-            await op.ExecuteAsync().VerifyResult(true);
+            await op.ExecuteAsync().EnsureSucceeded(true);
         }
     }
 }

@@ -22,13 +22,13 @@ namespace SoldeVik.TelroDor.Internal
         {
             valueFunctions =new Dictionary<StatisticsParameter, Func<IStatistics, object>>
             {
-                { StatisticsParameter.Count, statistics => statistics.Count },
-                { StatisticsParameter.Sum, statistics => statistics.Sum2 },
-                { StatisticsParameter.Minimum, statistics => statistics.Min },
-                { StatisticsParameter.Maximum, statistics => statistics.Max },
-                { StatisticsParameter.Mean, statistics => statistics.Mean2 },
-                { StatisticsParameter.STD, statistics => statistics.StdDeviation },
-                { StatisticsParameter.Range, statistics => statistics.Range },
+                { StatisticsParameter.COUNT, statistics => statistics.Count },
+                { StatisticsParameter.SUM, statistics => statistics.Sum },
+                { StatisticsParameter.MIN, statistics => statistics.Min },
+                { StatisticsParameter.MAX, statistics => statistics.Max },
+                { StatisticsParameter.MEAN, statistics => statistics.Mean },
+                { StatisticsParameter.STDEV, statistics => statistics.StandardDeviation },
+                { StatisticsParameter.RANGE, statistics => statistics.Max - statistics.Min },
             };
             zoneFieldIndex = -1;
         }
@@ -36,44 +36,44 @@ namespace SoldeVik.TelroDor.Internal
         protected override async Task EnsureReadyAsync(ICancelTracker cancellationTracker)
         {
             var token = cancellationTracker is ICancellationSource cancelable ? cancelable.Token : (CancellationToken?)null;
-            DataSource source = dataSource.DataSource;
+            DataSource source = dataSource.InputLayer;
             IReadOnlyDictionary<StatisticsParameter, FieldDefinition> parameterValues = dataSource.ParameterValues;
-            string tableName = TableName;
+            string tableName = DatasetName;
             IReadOnlyList<Field> existingFields = FieldListReader.Read(Table);
             var fields = new List<GeoprocessingHelpers.FieldDefinition>();
 
             string zoneField = dataSource.ZoneIdFieldName;
-            IFieldDefinition zoneFieldDefinition = source.FindField(zoneField);
+            IFieldDefinition zoneFieldDefinition = source.GetField(zoneField);
             if (zoneFieldDefinition != null)
             {
-                var zoningtype = SelfHolder3052.ToFieldType(zoneFieldDefinition.FieldType);
+                var zoningtype = zoneFieldDefinition.FieldType.ToArcGisFieldType();
                 if (zoningtype == FieldType.OID)
                 {
-                    zoningtype = source.GetIdFieldType();
+                    zoningtype = FieldTypeSets.ToFieldType(source);
                     zoneField = ZoneID;
                 }
 
-                zoneField = SingletonHolder493.GetUniqueFieldName(zoneField, zoningtype, existingFields, tableName);
+                zoneField = DatasetUtilities.GetUniqueFieldName(zoneField, zoningtype, existingFields, tableName);
                 fields.Add(new GeoprocessingHelpers.FieldDefinition(zoneField, zoningtype, null));
             }
 
             foreach (var definition in parameterValues.Values)
             {
-                FieldType type = SelfHolder3052.ToFieldType(definition.FieldType);
-                string name = SingletonHolder493.GetUniqueFieldName(definition.Alias, type, existingFields, tableName);
-                definition.Alias = name;
+                FieldType type = definition.Type.ToArcGisFieldType();
+                string name = DatasetUtilities.GetUniqueFieldName(definition.Name, type, existingFields, tableName);
+                definition.Name = name;
                 fields.Add(new GeoprocessingHelpers.FieldDefinition(name, type, null));
             }
 
             var fieldDefinitions = fields.ToArray();
             if (fieldDefinitions.Length != 0)
             {
-                await ToolRunner.ExecuteAsync(SelfHolder3713.CreateAddFieldsTool(tableName, fieldDefinitions), token, GPExecuteToolFlags.None);
+                GeoprocessingHelpers.CheckResult(await GeoprocessingHelpers.AddFields(tableName, token, fieldDefinitions), GeoprocessingHelpers.ToolNames.AddFields);
 
-                await CreateFieldsAsync(fieldDefinitions, token);
+                await ProcessItemsAsync(fieldDefinitions, token);
             }
 
-            zoneFieldIndex = FieldIndexFinder.FindIndex(Table, zoneField);
+            zoneFieldIndex = FieldIndexFinder.FindField(Table, zoneField);
         }
 
         protected override Task FinishAsync(ICancelTracker cancellationTracker)
@@ -82,17 +82,17 @@ namespace SoldeVik.TelroDor.Internal
             FieldValue<int>[] values = dataSource.ParameterValues
                 .Select(p => new FieldValue<int>(
                     valueFunctions[p.Key],
-                    FieldIndexFinder.FindIndex(table, p.Value.Alias),
-                    SelfHolder3052.ToFieldType(p.Value.FieldType)))
+                    FieldIndexFinder.FindField(table, p.Value.Name),
+                    p.Value.Type.ToArcGisFieldType()))
                 .ToArray();
 
-            var source = new ZoneRasterSource(dataSource.DataSource, dataSource.UseSelection);
+            var source = new ZoneRasterSource(dataSource.InputLayer, dataSource.UseInputSelection);
             source.Raster = dataSource.InputRaster;
             source.Table = table;
-            source.ZoneFieldName = dataSource.ZoneIdFieldName;
-            source.ZoneFieldIndex = zoneFieldIndex;
-            source.Values = values;
-            source.Run(cancellationTracker, null);
+            source.ZoneIdFieldName = dataSource.ZoneIdFieldName;
+            source.ZoneIdFieldIndex = zoneFieldIndex;
+            source.ZoneEntries = values;
+            source.Execute(cancellationTracker, null);
 
             return Task.CompletedTask;
         }

@@ -191,12 +191,12 @@ namespace SoldeVik.TelroDor.Tools.ExtractRasterZonalStatistics
         public virtual async Task SetStatistics(IParameterCollection parameters, OptionSet toolOptions)
         {
             // search for the input RasterLayer
-            SourceItemList inputRasterParameter = (SourceItemList)parameters.Get(Resources.RasterZonalStatisticsBaseTool_InputRasterParameterDisplayName);
-            SourceItemList inputFeaturesParameter = (SourceItemList)parameters.Get(Resources.RasterZonalStatisticsBaseTool_InputFeaturesParameterDisplayName);
+            SourceItemList inputRasterParameter = (SourceItemList)parameters[Resources.RasterZonalStatisticsBaseTool_InputRasterParameterDisplayName];
+            SourceItemList inputFeaturesParameter = (SourceItemList)parameters[Resources.RasterZonalStatisticsBaseTool_InputFeaturesParameterDisplayName];
 
             bool useInputLayerSelection = (toolOptions != null && toolOptions.Enabled) || await inputFeaturesParameter.HasSelection.GetValueAsync();
 
-            var statisticsParameter = (EnumChoiceParameter<StatisticsParameter>)parameters.Get(Resources.RasterZonalStatisticsBaseTool_StatisticsParameterDisplayName);
+            var statisticsParameter = (EnumChoiceParameter<StatisticsParameter>)parameters[Resources.RasterZonalStatisticsBaseTool_StatisticsParameterDisplayName];
 
             await QueuedTask.Run(() =>
             {

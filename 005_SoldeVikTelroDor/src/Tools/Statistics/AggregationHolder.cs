@@ -250,6 +250,9 @@ public sealed class AggregationHolder
 
     private readonly Dictionary<string, Dictionary<StatisticsPropertyType, IStatisticsPropertyRules>> _rules = [];
 
+    // The coordinate sources of the XYZ tool whose statistics the records name above; no other file of the part holds them.
+    private enum GeometryParameter { End, Start, Output, Center, Point }
+
     private static void AddInputDataRulesCreators(Dictionary<StatisticsPropertyType, Func<IStatisticsPropertyRules>> rulesCreators, string propertyName,
         StatisticsPropertyType count, StatisticsPropertyType type, StatisticsPropertyType dbmsType, StatisticsPropertyType pathChangedBy)
     {
