@@ -50,7 +50,7 @@ namespace SoldeVik.TelroDor.Internal
                     // Starts from a clone of the options filter, or a new empty filter, and then
                     // adds the layer's definition query.
                     var qfilter = (sourceFilter != null ? sourceFilter.Clone() : null) ?? new QueryFilter();
-                    qfilter = qfilter.WithDefinitionQuery(layer.DefinitionQuery);
+                    qfilter = QueryFilterHelper.AddWhereClause(qfilter, layer.DefinitionQuery);
 
                     var all = fc.Select(null, SelectionType.ObjectID, SelectionOption.Normal);
                     // An existing layer selection is narrowed further by the filter. Without one,
