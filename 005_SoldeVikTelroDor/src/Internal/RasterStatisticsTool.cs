@@ -16,10 +16,10 @@ namespace SoldeVik.TelroDor.Internal
 {
     public sealed partial class RasterStatisticsTool : ToolBase
     {
-        private const string NameInputRasterDatasets = "InputRasterDatasets";
-        private const string NameNameVariations = "NameVariations";
-        private const string NameInputPointFeatures = "InputPointFeatures";
-        private const string NameOutputFeatures = "OutputFeatures";
+        internal const string NameInputRasterDatasets = "InputRasterDatasets";
+        internal const string NameNameVariations = "NameVariations";
+        internal const string NameInputPointFeatures = "InputPointFeatures";
+        internal const string NameOutputFeatures = "OutputFeatures";
 
         #region Constructor
 
