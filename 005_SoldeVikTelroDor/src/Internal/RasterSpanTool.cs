@@ -24,10 +24,10 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
         cancelTracker.SetMessage(Res.MsgCalculatingExtent);
 
         #region Validate input
-        var source = Tool.Source;
-        var spatialReference = Tool.SpatialReference;
+        var source = Tool.Extent;
+        var spatialReference = Tool.CoordinateSystem;
 
-        var sourceExtent = GeoprocessingUtils.GetEnvelope(source, Tool.SourceSelection, null, false);
+        var sourceExtent = source.GetExtent(Tool.IsExtentEnabled, null, false);
         if (sourceExtent == null || sourceExtent.IsEmpty) throw new CoreException(Res.ErrNoTarget);
         _targetExtent = sourceExtent;
         #endregion Validate input
@@ -35,10 +35,10 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
         var origin = _targetExtent.GetCoord2D();
 
         #region Clip the target envelope with the maximum extent
-        var clipSource = Tool.ClipSource;
+        var clipSource = Tool.FallbackExtent;
         if (clipSource != null)
         {
-            var clipExtent = GeoprocessingUtils.GetEnvelope(clipSource, Tool.ClipSelection, null, true);
+            var clipExtent = clipSource.GetExtent(Tool.IsFallbackEnabled, null, true);
             if (!SpatialReference.AreEqual(clipExtent.SpatialReference, spatialReference, false))
                 clipExtent = (Envelope)GeometryEngine.Instance.Project(clipExtent, spatialReference);
             if (clipExtent.IsEmpty)
@@ -49,7 +49,7 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
                 if (_targetExtent != null) origin = _targetExtent.GetCoord2D();
                 if (_targetExtent.IsNullOrEmpty()) throw new ArcInputException(Res.ErrEmptyExtent2Polygo);
 
-                var query = new FeatureQuery { Source = clipSource, UseSelection = Tool.ClipSelection };
+                var query = new FeatureQuery { Source = clipSource, UseSelection = Tool.IsFallbackEnabled };
                 query.Filter = new SpatialQueryFilter { FilterGeometry = _targetExtent, SpatialRelationship = SpatialRelationship.Intersects };
                 using (var cursor = query.OpenCursor(cancelTracker, out var count))
                 {
@@ -61,7 +61,7 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
 
         #region Set Raster dimension
         var extent = _targetExtent is { IsEmpty: false } ? _targetExtent : sourceExtent;
-        var (columns, rows) = MathUtils.GetRasterSize(extent.Width, extent.Height, Tool.CellSize, int.MaxValue);
+        var (columns, rows) = StaticHolder2972.GetGridSize(extent.Width, extent.Height, Tool.CellSize, int.MaxValue);
         raster.SetDimensions(columns, rows);
         #endregion Set Raster dimension
 
@@ -70,9 +70,9 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
 
     protected override void ProcessRaster(Raster raster, ICancelTracker cancelTracker, IToolMessages messages)
     {
-        var source = Tool.Source;
+        var source = Tool.Extent;
         var spatialReference = source.SpatialReference;
-        var valueField = Tool.ValueField;
+        var valueField = Tool.ValueFieldName;
         FeatureClassResolver2.Resolve(source);
         var valueFieldIndex = source.FindField(valueField);
         if (valueFieldIndex < 0) throw new ArgumentException(Res.ErrValueFieldNotFound, "");
@@ -85,22 +85,22 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
         var noData = noDataValues?.GetValue(0);
 
         cancelTracker.ThrowIfCancellationRequested();
-        var query = new FeatureQuery { Source = source, UseSelection = Tool.SourceSelection, Recycling = false };
+        var query = new FeatureQuery { Source = source, UseSelection = Tool.IsExtentEnabled, Recycling = false };
         ArcGIS.Core.Geometry.Geometry? clipGeometry = null;
         RasterRowCoverage.RowSpans? rowSpans = null;
-        var clipSource = Tool.ClipSource;
+        var clipSource = Tool.FallbackExtent;
         if (clipSource != null && !_ignoreClipSource)
         {
             cancelTracker.SetMessage(Res.MsgSelectTargetFeatures2);
             var clipShape = GeometryExtensions5.Normalize<ArcGIS.Core.Geometry.Geometry>(
-                GeometryExtensions5.Combine<ArcGIS.Core.Geometry.Geometry>(clipSource.GetShapes(Tool.ClipSelection, null), true));
+                GeometryExtensions.QueryGeometry(clipSource, Tool.IsFallbackEnabled, null));
             if (!SpatialReference.AreEqual(clipSource.SpatialReference, spatialReference, false))
                 clipShape = GeometryEngine.Instance.Project(clipShape, spatialReference);
 
-            if (Tool.BufferPercent > 0d)
+            if (Tool.Tolerance > 0d)
             {
-                var bufferQuery = new FeatureQuery { Source = clipSource, UseSelection = Tool.ClipSelection };
-                var buffered = RowCursorExtensions.EnumRows(bufferQuery.OpenCursor(cancelTracker, out _)).Select(feature =>
+                var bufferQuery = new FeatureQuery { Source = clipSource, UseSelection = Tool.IsFallbackEnabled };
+                var buffered = bufferQuery.OpenCursor(cancelTracker, out _).AsFeatures().Select(feature =>
                 {
                     using (feature)
                     {
@@ -109,10 +109,10 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
 
                         var shapeExtent = shape.Extent;
                         var diagonal = Math.Sqrt(shapeExtent.Width * shapeExtent.Width + shapeExtent.Height * shapeExtent.Height);
-                        return GeometryEngine.Instance.Buffer(shape, diagonal * Tool.BufferPercent / 100d);
+                        return GeometryEngine.Instance.Buffer(shape, diagonal * Tool.Tolerance / 100d);
                     }
                 });
-                clipGeometry = buffered.MergeAll();
+                clipGeometry = GeometryEngine.Instance.Union(buffered);
                 if (!SpatialReference.AreEqual(clipSource.SpatialReference, spatialReference, false))
                     clipGeometry = GeometryEngine.Instance.Project(clipGeometry, spatialReference);
             }
@@ -125,7 +125,7 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
                 if (count <= 0L) throw new ArcInputException(Res.ErrEmptyExtent2Polygo);
             }
 
-            rowSpans = RasterRowCoverage.Build(raster.GetGridInfo(), (Polygon)clipShape, cancelTracker);
+            rowSpans = new RasterRowCoverage(raster).BuildRowSpans((Polygon)clipShape, cancelTracker);
         }
 
         cancelTracker.ThrowIfCancellationRequested();
@@ -136,13 +136,15 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
         }));
 
         cancelTracker.ThrowIfCancellationRequested();
-        query.Filter = (query.Filter ?? new QueryFilter()).WithWhereClause(valueField + "");
+        var valueFilter = query.Filter ?? new QueryFilter();
+        valueFilter.WhereClause = valueField + "";
+        query.Filter = valueFilter;
         using (var cursor = query.OpenCursor(cancelTracker, out var count))
         {
             if (count <= 0L) throw new ArcInputException(Res.ErrTargetMustNotBeEmpty);
 
             _ranges = new List<ValueRange>();
-            var lines = RowCursorExtensions.EnumRows(cursor).Select(feature =>
+            var lines = cursor.AsFeatures().Select(feature =>
             {
                 using (feature)
                 {
@@ -154,7 +156,7 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
 
                     line = GeometryExtensions5.Normalize<Polyline>(line);
                     if (clipGeometry != null)
-                        line = (Polyline)GeometryEngine.Instance.Intersection(line.Simplify(SimplifyType.Planar, true), clipGeometry);
+                        line = (Polyline)GeometryEngine.Instance.Intersection(GeometryEngine.Instance.SimplifyPolyline(line, SimplifyType.Planar, true), clipGeometry);
                     if (line.PointCount < 2) return null;
 
                     var begin = _ranges.Count > 0 ? _ranges[_ranges.Count - 1].End + 1 : 0;
@@ -203,7 +205,7 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
                 if (pixelBlock != null)
                 {
                     pixelBlock.SetPixelData(0, pixels);
-                    if (mask != null) pixelBlock.SetNoDataMask(0, mask.ToNoDataMask());
+                    if (mask != null) pixelBlock.SetNoDataMask(0, mask.Cast<bool>().ToArray());
                     raster.Write(0, blockTop, pixelBlock);
                 }
 
@@ -226,7 +228,7 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
 
             if (rowSpans != null)
             {
-                var spans = rowSpans.Rows[row];
+                var spans = rowSpans.Spans[row];
                 if (spans == null || spans.Count <= 0) continue;
 
                 foreach (var (first, last) in spans)
@@ -260,7 +262,7 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
         }
 
         pixelBlock!.SetPixelData(0, pixels);
-        if (mask != null) pixelBlock.SetNoDataMask(0, mask.ToNoDataMask());
+        if (mask != null) pixelBlock.SetNoDataMask(0, mask.Cast<bool>().ToArray());
         raster.Write(0, blockTop, pixelBlock);
         cancelTracker.SetPosition(100L);
         #endregion Build Raster
@@ -284,7 +286,9 @@ internal sealed class RasterSpanTool(FieldMappingSettings settings) : RasterTool
 
         var points = neighbours.Select(ToPoint).ToList();
         var location = new Point2D { X = x, Y = y };
-        return (float)points.Interpolate(location);
+        return (float)SoldeVik.Algorithms.Core.InterpolationUtilities.InterpolateZByTriangle(
+            points.Select(point => new SoldeVik.Algorithms.Core.Point3D { X = point.X, Y = point.Y, Z = point.Z }).ToList(),
+            new SoldeVik.Algorithms.Core.Point2D { X = location.X, Y = location.Y });
     }
 
     private Point3D ToPoint(GeometryRecord<MapPoint2> record)
