@@ -76,6 +76,14 @@ internal static class MapContentsExtensions
 
         public IValueAsync<IEnvelope> MapSpatialReferenceTask => _fullExtent;
 
+        public ISpatialReference SpatialReference => SpatialReference6;
+
+        public IValueAsync<IEnvelope> ViewExtentValue => MapSpatialReference;
+
+        public IValueAsync<IEnvelope> FullExtent => MapSpatialReferenceTask;
+
+        public ILayerCollection<IRasterLayer> RasterLayers => StandaloneTables;
+
         public TaskAwaiter<IEnumerable<Task<ILayer>>> GetAwaiter2()
         {
             return AllLayers.GetAwaiter2();

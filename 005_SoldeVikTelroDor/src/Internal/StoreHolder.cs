@@ -15,4 +15,7 @@ internal sealed class StoreHolder
             _store = value;
         }
     }
+
+    // The reporter of the tool run in progress (the tool window's progress dialog), if any.
+    public IProgressReporter? CreateProgressReporter() => _store;
 }

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
+using Microsoft.Win32;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI
 {
@@ -18,7 +20,7 @@ namespace SoldeVik.TelroDor.UI
 
         private LocalizedHelpProvider() : base() 
         {
-            this.chmPathProp = Misc.GetChmPath();
+            this.chmPathProp = HelpFilePath + "::";
             Dictionary<int, string> dictionary = new Dictionary<int, string>();
             dictionary[-2] = "/Toolbox/View_Toolbox.htm#Column_options";
             dictionary[-1] = "/Toolbox/View_Toolbox.htm#Custom_header_option";
@@ -191,23 +193,23 @@ namespace SoldeVik.TelroDor.UI
                 string str = null;
                 try
                 {
-                    string locateSubFolder = Misc.LocateSubFolder(Misc.InstallTypes.TelroDor, "Doc", chmFileName, null);
+                    string locateSubFolder = LocateSubFolder("Doc", chmFileName);
                     string pathFormat = "{0}\\{1}";
 
                     string chmFolderPath = locateSubFolder;
                     if (locateSubFolder == null)
                     {
-                        chmFolderPath = Constants.DefaultChmFileFolder;
+                        chmFolderPath = InstallFolder;
                     }
 
                     str = string.Format(pathFormat, chmFolderPath, chmFileName);
                 }
                 catch (FileNotFoundException ex)
                 {
-                    ExceptionLogger.Log(ex);
+                    Log.Error(ex);
                     // The help file could not be found using the locator.  Try just default.
-                    str = Path.Combine(Constants.DefaultChmFileFolder, chmFileName);
-                    if (!StringUtilities.PathExists(str))
+                    str = Path.Combine(InstallFolder, chmFileName);
+                    if (!File.Exists(str))
                     {
                         str = chmFileName;
                     }
@@ -225,9 +227,9 @@ namespace SoldeVik.TelroDor.UI
         private void ShowHelpTopic(Control parent, HelpNavigator navigationMethod, string uri) 
         {
             string helpFilePath = HelpFilePath;
-            if (!StringUtilities.PathExists(helpFilePath))
+            if (!File.Exists(helpFilePath))
             {
-                MessageBox.Show(string.Format(Resources.TelroDor.LaunchChmFileFailedMsg, Resources.TelroDor.ChmFileCannotBeLocated, helpFilePath), Resources.TelroDor.ErrorLabel, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(string.Format(Properties.Resources.LaunchChmFileFailedMsg, Properties.Resources.ChmFileCannotBeLocated, helpFilePath), Properties.Resources.ErrorLabel, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
 
@@ -253,7 +255,7 @@ namespace SoldeVik.TelroDor.UI
             {
                 return;
             }
-            bool useHelpFileTopics = Misc.GetSettingValue(Misc.InstallTypes.Common, "Help", "UseWebHelp", 1) == 0;
+            bool useHelpFileTopics = GetSettingValue("Help", "UseWebHelp", 1) == 0;
             if (!useHelpFileTopics)
             {
                 if (helpTopicMap.TryGetValue(topicId, out text))
@@ -261,13 +263,40 @@ namespace SoldeVik.TelroDor.UI
                     ShowHelpUri(text);
                     return;
                 }
-                StringUtilities.Info(Resources.TelroDor.MissingHelpTopic, topicId);
+                Log.Info(Properties.Resources.MissingHelpTopic, topicId);
                 return;
             }
             ShowHelpTopic(parent, HelpNavigator.TopicId, topicId.ToString());
         }
 
         private static readonly LocalizedHelpProvider instance = new LocalizedHelpProvider();
+
+        // The folder the add-in is installed in.
+        private static string InstallFolder => Path.GetDirectoryName(typeof(LocalizedHelpProvider).Assembly.Location);
+
+        // The subfolder of the install folder that holds the file, or null.
+        private static string LocateSubFolder(string subFolder, string fileName)
+        {
+            string folder = Path.Combine(InstallFolder, subFolder);
+            return File.Exists(Path.Combine(folder, fileName)) ? folder : null;
+        }
+
+        // A value of the product's settings in the current user's registry, or the default value.
+        private static int GetSettingValue(string key, string valueName, int defaultValue)
+        {
+            try
+            {
+                using (RegistryKey regKey = Registry.CurrentUser.OpenSubKey(@"Software\SoldeVik\TelroDor\" + key))
+                {
+                    return regKey?.GetValue(valueName) is int value ? value : defaultValue;
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.Error(ex);
+                return defaultValue;
+            }
+        }
 
     }
 }
