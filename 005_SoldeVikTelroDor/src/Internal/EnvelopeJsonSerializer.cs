@@ -13,6 +13,8 @@ internal static class EnvelopeJsonSerializer
 
     public static IEnvelope ejwg(Envelope envelope) => FromEnvelope(envelope);
 
+    public static IEnvelope ToEnvelope(Envelope envelope) => FromEnvelope(envelope);
+
     public static IEnvelope CreateIExtent(this Envelope envelope) => FromEnvelope(envelope);
 
     private sealed class EnvelopeValue(Envelope envelope) : IEnvelope, IValueWrapper<Envelope>

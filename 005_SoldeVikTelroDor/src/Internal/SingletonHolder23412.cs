@@ -9,4 +9,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class SingletonHolder23412
 {
     public static Objects.Geometry.ISpatialReference dyag(SpatialReference spatialReference) => spatialReference.ObtainProxy();
+
+    public static Objects.Geometry.ISpatialReference ToSpatialReference(SpatialReference spatialReference) => spatialReference.ObtainProxy();
 }

@@ -33,7 +33,7 @@ internal static class VideoUrlCache
             StringResourceDecoder.Decrypt("", 57541),
             StringResourceDecoder.Decrypt("", 60364),
             StringResourceDecoder.Decrypt("", 63560));
-        lastCheck = new RegistryDateTime(RegistrySettings.RootGeneralKey, StringResourceDecoder.Decrypt("", 62713), TimeSettings.Default);
+        lastCheck = new RegistryDateTime(SoldeVik.TelroDor.Core.Customization_old.ToolCustomizer.GeneralRegistryPath, StringResourceDecoder.Decrypt("", 62713), TimeSettings.Default);
     }
 
     /// <summary>Returns the URL stored for the given key that matches the current release, or <see langword="null" />.</summary>
@@ -53,7 +53,7 @@ internal static class VideoUrlCache
 
         try
         {
-            Dictionary<string, Dictionary<string, string>> locations = videoUrls.BannerLocations;
+            Dictionary<string, Dictionary<string, string>> locations = videoUrls.En;
             if (locations == null)
             {
                 return null;
@@ -90,7 +90,7 @@ internal static class VideoUrlCache
     /// <summary>Loads the URL list once, preferring a newer online copy over the cached file and the embedded data.</summary>
     private static async Task RefreshAsync()
     {
-        using (await refreshLock.LockAsync())
+        using (await refreshLock.EnterAsync())
         {
             if (videoUrls != null)
             {
@@ -195,7 +195,7 @@ internal static class VideoUrlCache
         }
         catch (Exception ex)
         {
-            Logger.Error(ex, StringResourceDecoder.Decrypt("", 60806));
+            Log.Error(ex, StringResourceDecoder.Decrypt("", 60806));
         }
 
         return null;
