@@ -1,5 +1,6 @@
 using System.Windows.Input;
 using SoldeVik.TelroDor.UI.Common;
+using RelayCommand = SoldeVik.TelroDor.Internal.RelayCommand2;
 
 namespace SoldeVik.TelroDor.UI.ViewModels;
 
