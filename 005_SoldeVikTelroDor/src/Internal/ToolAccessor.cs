@@ -1,4 +1,3 @@
-
 namespace SoldeVik.TelroDor.Internal;
 
 /// <summary>
