@@ -74,7 +74,7 @@ namespace SoldeVik.TelroDor.Internal
             Source.Parameters.TryGetValue(DispersePointsParameter.FID, out fid);
             if (!string.IsNullOrEmpty(fid) && featureSource.FindField(fid) < 0)
             {
-                FieldType oidType = featureSource.ObjectIdFieldType;
+                FieldType oidType = FieldTypeSets.ToFieldType(featureSource);
                 fields.Add(new GeoprocessingHelpers.FieldDefinition(fid, oidType, null));
             }
 
@@ -189,7 +189,7 @@ namespace SoldeVik.TelroDor.Internal
             CancellationToken? cancellationToken = cancellationSource == null
                 ? (CancellationToken?)null
                 : cancellationSource.Token;
-            FieldType oidType = Source.FeatureSource.ObjectIdFieldType;
+            FieldType oidType = FieldTypeSets.ToFieldType(Source.FeatureSource);
             IGPResult result = await GeoprocessingHelpers.AddFields(OutputFeatureClass,
                                                                          cancellationToken,
                                                                          new GeoprocessingHelpers.FieldDefinition[]
