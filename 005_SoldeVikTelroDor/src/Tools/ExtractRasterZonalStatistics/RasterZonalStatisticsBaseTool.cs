@@ -15,6 +15,8 @@ using ArcGIS.Desktop.Mapping;
 
 namespace SoldeVik.TelroDor.Tools.ExtractRasterZonalStatistics
 {
+    using Resources = SoldeVik.TelroDor.Tools.Properties.Resources;
+
     internal abstract class RasterZonalStatisticsBaseTool : ToolBase
     {
         public const string MinDefaultFieldName = "Min_Val";
@@ -189,12 +191,12 @@ namespace SoldeVik.TelroDor.Tools.ExtractRasterZonalStatistics
         public virtual async Task SetStatistics(IParameterCollection parameters, OptionSet toolOptions)
         {
             // search for the input RasterLayer
-            SourceItemList inputRasterParameter = (SourceItemList)parameters.Get(Resources.RasterZonalStatisticsBaseTool_InputRasterParameterDisplayName);
-            SourceItemList inputFeaturesParameter = (SourceItemList)parameters.Get(Resources.RasterZonalStatisticsBaseTool_InputFeaturesParameterDisplayName);
+            SourceItemList inputRasterParameter = (SourceItemList)parameters[Resources.RasterZonalStatisticsBaseTool_InputRasterParameterDisplayName];
+            SourceItemList inputFeaturesParameter = (SourceItemList)parameters[Resources.RasterZonalStatisticsBaseTool_InputFeaturesParameterDisplayName];
 
             bool useInputLayerSelection = (toolOptions != null && toolOptions.Enabled) || await inputFeaturesParameter.HasSelection.GetValueAsync();
 
-            var statisticsParameter = (EnumChoiceParameter<StatisticsParameter>)parameters.Get(Resources.RasterZonalStatisticsBaseTool_StatisticsParameterDisplayName);
+            var statisticsParameter = (EnumChoiceParameter<StatisticsParameter>)parameters[Resources.RasterZonalStatisticsBaseTool_StatisticsParameterDisplayName];
 
             await QueuedTask.Run(() =>
             {

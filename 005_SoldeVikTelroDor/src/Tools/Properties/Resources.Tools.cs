@@ -12,6 +12,10 @@ namespace SoldeVik.TelroDor.Tools.Properties
         public static string FindMultipartInvalidExtentMessage => ResourceManager.GetString(nameof(FindMultipartInvalidExtentMessage), resourceCulture);
         public static string FindMultipartInvalidInputMessage => ResourceManager.GetString(nameof(FindMultipartInvalidInputMessage), resourceCulture);
         public static string FindMultipartResultMessage => ResourceManager.GetString(nameof(FindMultipartResultMessage), resourceCulture);
+        public static string FindProjects_PathNotFound => ResourceManager.GetString(nameof(FindProjects_PathNotFound), resourceCulture);
+        public static string Project_FolderFilter_Comment => ResourceManager.GetString(nameof(Project_FolderFilter_Comment), resourceCulture);
+        public static string Project_FolderPath_Comment => ResourceManager.GetString(nameof(Project_FolderPath_Comment), resourceCulture);
+        public static string Xml_LogStatistics_Xslt => ResourceManager.GetString(nameof(Xml_LogStatistics_Xslt), resourceCulture);
         public static string CutOffDistanceIsInvalid => ResourceManager.GetString(nameof(CutOffDistanceIsInvalid), resourceCulture);
         public static string CutOffDistanceMaxMustBeGreaterThanMin => ResourceManager.GetString(nameof(CutOffDistanceMaxMustBeGreaterThanMin), resourceCulture);
         public static string CutOffDistanceUnitsAreIncompatible => ResourceManager.GetString(nameof(CutOffDistanceUnitsAreIncompatible), resourceCulture);
@@ -31,6 +35,7 @@ namespace SoldeVik.TelroDor.Tools.Properties
         public static string NegativeMinDistanceMessage => ResourceManager.GetString(nameof(NegativeMinDistanceMessage), resourceCulture);
         public static string OutputMatchesInputMessage => ResourceManager.GetString(nameof(OutputMatchesInputMessage), resourceCulture);
         public static string OutputSameAsInput => ResourceManager.GetString(nameof(OutputSameAsInput), resourceCulture);
+        public static string IntersectionPointsValidationError => ResourceManager.GetString(nameof(IntersectionPointsValidationError), resourceCulture);
         public static string PointsNumberOutOfRangeMessage => ResourceManager.GetString(nameof(PointsNumberOutOfRangeMessage), resourceCulture);
         public static string PointsNumberTypeNotSupportedMessage => ResourceManager.GetString(nameof(PointsNumberTypeNotSupportedMessage), resourceCulture);
         public static string Polylines2polygonsTool_ErrorTryingToGetLabelFieldForFeatureSource => ResourceManager.GetString(nameof(Polylines2polygonsTool_ErrorTryingToGetLabelFieldForFeatureSource), resourceCulture);

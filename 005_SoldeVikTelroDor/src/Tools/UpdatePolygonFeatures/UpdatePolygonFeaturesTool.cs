@@ -17,7 +17,7 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
         {
             SourceItemList inputDataSourceParameter = new SourceItemList(
                 this.Name,
-                Resources.InputFeaturesDisplayName,
+                Properties.Resources.InputFeaturesDisplayName,
                 new DatasetOptions
                 {
                     DatasetType = XtDatasetType.FeatureClass,
@@ -29,7 +29,7 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
 
             SourceItemList overlayDataSourceParameter = new SourceItemList(
                 this.Name,
-                Resources.OverlayFeaturesDisplayName,
+                Properties.Resources.OverlayFeaturesDisplayName,
                 new DatasetOptions
                 {
                     DatasetType = XtDatasetType.FeatureClass,
@@ -43,7 +43,7 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
 
             OutputFeatureClassParameter outputFeatureClassParameter = new OutputFeatureClassParameter(
                 this.Name,
-                Resources.OutputFeatureClassDisplayName,
+                Properties.Resources.OutputFeatureClassDisplayName,
                 ParameterType.Required
             );
 
@@ -53,7 +53,7 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
 
             LinearUnitParameter toleranceParameter = new LinearUnitParameter(
                 this.Name,
-                Resources.FuzzyTableMatchingToleranceDisplayName,
+                Properties.Resources.FuzzyTableMatchingToleranceDisplayName,
                 ParameterType.Optional,
                 ParameterDirection.Input
             );
@@ -100,7 +100,7 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
 
             // Get the optional inputs parameters:
             var toleranceParameter = (LinearUnitParameter)parameters[ParameterNames.Tolerance];
-            ToolPropertyContainer.Set(this.Name, StatisticsPropertyType.ToleranceUnits, toleranceParameter.SelectedUnits);
+            StatisticsManager.SetValue(this.Name, StatisticsPropertyType.ToleranceUnits, toleranceParameter.SelectedUnits);
 
             Distance? tolerance = null;
             if (!toleranceParameter.IsEmpty2)
@@ -110,7 +110,7 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
                 {
                     Distance distance = new Distance();
                     distance.Value = toleranceValue.Value;
-                    distance.UnitLabel = toleranceParameter.SelectedUnits != default ? toleranceParameter.SelectedUnits.GetAbbreviation() : null;
+                    distance.Units = toleranceParameter.SelectedUnits != default ? UnitCatalog.ToUnit(toleranceParameter.SelectedUnits) : null;
                     tolerance = distance;
                 }
             }
@@ -155,20 +155,20 @@ namespace SoldeVik.TelroDor.Tools.UpdatePolygonFeatures
             switch (param.Name)
             {
                 case ParameterNames.OverlayFeatures:
-                    if (!await ((SourceItemList)Parameters[ParameterNames.InputFeatures]).IsDifferentFrom(param))
-                        result.AddError(Resources.OverlayFeaturesSameAsInput, ErrorSeverity.High);
+                    if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[ParameterNames.InputFeatures], param))
+                        result.AddError(Properties.Resources.OverlayFeaturesSameAsInput, ErrorSeverity.High);
                     break;
 
                 case ParameterNames.OutputFeatureClass:
-                    if (!await ((SourceItemList)Parameters[ParameterNames.InputFeatures]).IsDifferentFrom(param))
-                        result.AddError(Resources.OutputSameAsInput, ErrorSeverity.High);
-                    if (!await ((SourceItemList)Parameters[ParameterNames.OverlayFeatures]).IsDifferentFrom(param))
-                        result.AddError(Resources.OutputSameAsOverlay, ErrorSeverity.High);
+                    if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[ParameterNames.InputFeatures], param))
+                        result.AddError(Properties.Resources.OutputSameAsInput, ErrorSeverity.High);
+                    if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(Parameters[ParameterNames.OverlayFeatures], param))
+                        result.AddError(Properties.Resources.OutputSameAsOverlay, ErrorSeverity.High);
                     break;
 
                 case ParameterNames.Tolerance:
                     if (((LinearUnitParameter)param).Value < 0)
-                        result.AddError(Resources.InvalidTolerance, ErrorSeverity.High);
+                        result.AddError(Properties.Resources.InvalidTolerance, ErrorSeverity.High);
                     break;
             }
 

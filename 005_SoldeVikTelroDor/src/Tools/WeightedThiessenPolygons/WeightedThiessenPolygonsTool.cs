@@ -89,15 +89,13 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
                 Geometry = GeometryType.Polygon
             };
             outputFeatureClassParameter.AddHostParameter(inputFeaturesParameter);
-            outputFeatureClassParameter.Validator = UpdateOutputFeatureClass;
+            outputFeatureClassParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             EnvelopeParameter extentParameter = new EnvelopeParameter(this.Name, ParameterNames.Extent, ParameterType.Optional, ParameterDirection.Input);
             inputFeaturesParameter.AddHostParameter(extentParameter);
 
-            FieldSelector weightByFieldParameter = new FieldSelector(this.Name, ParameterNames.WeightByField, ParameterType.Required, ParameterDirection.Input)
-            {
-                Filter = new NumericFieldFilter()
-            };
+            FieldSelector weightByFieldParameter = new FieldSelector(this.Name, ParameterNames.WeightByField, ParameterType.Required, ParameterDirection.Input);
+            weightByFieldParameter.AddFilters(FieldFilterBase.Numeric);
             weightByFieldParameter.AddHostParameter(inputFeaturesParameter);
 
             LinearUnitParameter densifyValueParameter = new LinearUnitParameter(this.Name, ParameterNames.Densify, ParameterType.Optional, ParameterDirection.Input)
@@ -106,7 +104,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
             };
             densifyValueParameter.AddHostParameter(inputFeaturesParameter);
             densifyValueParameter.AddHostParameter(outputFeatureClassParameter);
-            densifyValueParameter.Validator = UpdateUnits;
+            densifyValueParameter.AddUpdateHandler(UpdateUnits);
 
             FieldParameter idFieldParameter = new FieldParameter(this.Name, ParameterNames.IdFieldName, ParameterType.Optional, ParameterDirection.Input);
             idFieldParameter.AddHostParameter(inputFeaturesParameter);
@@ -183,7 +181,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
             SourceItemList inputDataSourceParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
             IDataSource inputDataSource = inputDataSourceParameter.FirstEntry;
             FeatureSource featureSource = inputDataSource.ToFeatureSource();
-            bool useSelection = inputDataSourceParameter.SupportsSelection && await inputDataSourceParameter.HasSelection.GetValueAsync();
+            bool useSelection = inputDataSourceParameter.UseSelection && await inputDataSourceParameter.HasSelection.GetValueAsync();
 
             OutputFeatureClassParameter outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatureClass];
             string outputWorkspacePath = outputFeatureClassParameter.Workspace;
@@ -263,9 +261,9 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
 
             FeatureSource featureSource = dataSource.ToFeatureSource();
             if (featureSource == null)
-                return Resources.ToolMessages.FailedToReadWeightedThiessenPolygonsToolInputFeatures;
+                return Properties.Resources.FailedToReadWeightedThiessenPolygonsToolInputFeatures;
 
-            bool useSelection = inputFeatures.SupportsSelection && await inputFeatures.HasSelection.GetValueAsync();
+            bool useSelection = inputFeatures.UseSelection && await inputFeatures.HasSelection.GetValueAsync();
 
             var extentValue = ((EnvelopeParameter)this.Parameters[ParameterNames.Extent]).Extent;
             Envelope extent = extentValue == null ? null : EnvelopeExtractor.Unwrap<Envelope>(extentValue);
@@ -296,7 +294,7 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
                 using (RowCursor cursor = query.OpenCursor(null, out count))
                 {
                     if (cursor == null)
-                        return Resources.ToolMessages.FailedToReadWeightedThiessenPolygonsToolInputFeatures;
+                        return Properties.Resources.FailedToReadWeightedThiessenPolygonsToolInputFeatures;
 
                     int pointCount = 0;
                     while (cursor.MoveNext())
@@ -323,14 +321,14 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
 
                     if (pointCount < 2)
                         return filter != null
-                            ? Resources.ToolMessages.WeightedThiessenPolygonsToolNotEnoughPointsInExtent
-                            : Resources.ToolMessages.WeightedThiessenPolygonsToolNotEnoughPoints;
+                            ? Properties.Resources.WeightedThiessenPolygonsToolNotEnoughPointsInExtent
+                            : Properties.Resources.WeightedThiessenPolygonsToolNotEnoughPoints;
                 }
             }
             catch (Exception ex)
             {
                 Log.Error(ex, nameof(ValidateInputDataset));
-                return Resources.ToolMessages.FailedToReadWeightedThiessenPolygonsToolInputFeatures;
+                return Properties.Resources.FailedToReadWeightedThiessenPolygonsToolInputFeatures;
             }
 
             return string.Empty;
@@ -343,15 +341,15 @@ namespace SoldeVik.TelroDor.Tools.WeightedThiessenPolygons
             var envelope = EnvelopeExtractor.Unwrap<Envelope>(((EnvelopeParameter)param).Extent);
             double tolerance = envelope?.SpatialReference?.XYTolerance ?? 1e-10;
             if (envelope == null || envelope.IsEmpty || envelope.Width < tolerance || envelope.Height < tolerance)
-                result.AddError(Resources.ToolMessages.InvalidWeightedThiessenPolygonsToolParameterValueExtent, ErrorSeverity.Unspecified);
+                result.AddError(Properties.Resources.InvalidWeightedThiessenPolygonsToolParameterValueExtent, ErrorSeverity.Unspecified);
         }
         #endregion
 
         #region Validate Output Dataset
         private async Task<string> ValidateOutputDataset()
         {
-            if (!await this.OutputFeatureClassParameter.IsValidOutputAsync(this.InputFeaturesParameter))
-                return Resources.ToolMessages.InvalidWeightedThiessenPolygonsToolParameterValueOutputFeatureClass;
+            if (!await LayerSourceHelpers.AreSourcesCompatibleAsync(this.InputFeaturesParameter, this.OutputFeatureClassParameter))
+                return Properties.Resources.InvalidWeightedThiessenPolygonsToolParameterValueOutputFeatureClass;
             return string.Empty;
         }
         #endregion
