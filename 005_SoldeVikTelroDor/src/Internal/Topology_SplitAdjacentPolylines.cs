@@ -63,7 +63,7 @@ namespace SoldeVik.TelroDor.Internal
 			if (Source.SplitMethod != SplitAdjacentPolylinesMethod.CREATE_ONE)
 				return;
 
-			FieldType fieldType = Source.FeatureSource.ObjectIdFieldType;
+			FieldType fieldType = FieldTypeSets.ToFieldType(Source.FeatureSource);
 
 			IGPResult result = await GeoprocessingHelpers.AddField(FeatureClass, Source.LeftFidFieldName, fieldType, 9, 0, 255, "", true, false, "", null);
 			GeoprocessingHelpers.CheckResult(result, GeoprocessingHelpers.ToolNames.AddField);
