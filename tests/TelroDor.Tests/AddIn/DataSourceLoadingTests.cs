@@ -1,4 +1,3 @@
-#if TOOLS_VIEW_LANDED // the tools view (ToolRegistry, the foundation, the data layer and every tool class) lands in one step; drop this line and the #endif when it does
 using System;
 using System.IO;
 using System.Threading.Tasks;
@@ -36,4 +35,3 @@ namespace TelroDor.Tests.AddIn
         }
     }
 }
-#endif

@@ -1,4 +1,3 @@
-#if TOOLS_VIEW_LANDED // the tools view (ToolRegistry, the foundation, the data layer and every tool class) lands in one step; drop this line and the #endif when it does
 using System.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
 using ArcGIS.Desktop.Mapping.Events;
@@ -42,4 +41,3 @@ namespace TelroDor.Tests.AddIn
         }
     }
 }
-#endif

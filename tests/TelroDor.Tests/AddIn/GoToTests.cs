@@ -1,4 +1,3 @@
-#if TOOLS_VIEW_LANDED // the tools view (ToolRegistry, the foundation, the data layer and every tool class) lands in one step; drop this line and the #endif when it does
 using System;
 using System.IO;
 using System.Threading.Tasks;
@@ -62,4 +61,3 @@ namespace TelroDor.Tests.AddIn
         }
     }
 }
-#endif

@@ -1,4 +1,3 @@
-#if TOOLS_VIEW_LANDED // the parameter classes come into 005's build with the tools view (PHASE3); drop this line and the #endif when it lands
 using System.Threading.Tasks;
 using SoldeVik.TelroDor;
 using SoldeVik.TelroDor.Internal;
@@ -79,4 +78,3 @@ namespace TelroDor.Tests.AddIn
         }
     }
 }
-#endif

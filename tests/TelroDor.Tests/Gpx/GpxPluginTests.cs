@@ -1,11 +1,12 @@
+extern alias gpx;
 using System;
 using System.IO;
 using System.Linq;
 using ArcGIS.Core.Data;
 using ArcGIS.Core.Geometry;
-using SoldeVik.TelroDor.GPX;
-using SoldeVik.TelroDor.Internal;
-using SoldeVik.TelroDor.Plugin;
+using gpx::SoldeVik.TelroDor.GPX;
+using gpx::SoldeVik.TelroDor.Internal;
+using gpx::SoldeVik.TelroDor.Plugin;
 using Xunit;
 
 namespace TelroDor.Tests.Gpx
