@@ -22,7 +22,10 @@ namespace ArcGIS.Core.Data {
 		public Datastore GetDatastore() => Datastore;
 
 		// Its datastore's path, then its name.
-		public virtual Uri GetPath() => new Uri(System.IO.Path.Combine(Datastore?.Path ?? string.Empty, GetName()), UriKind.RelativeOrAbsolute);
+		public virtual Uri GetPath() {
+			string path = System.IO.Path.Combine(Datastore?.Path ?? string.Empty, GetName());
+			return Uri.TryCreate(path, UriKind.Absolute, out var uri) ? uri : new Uri(path, UriKind.RelativeOrAbsolute);
+		}
 
 		// A definition named as the dataset, of no known kind, unless the dataset has its own.
 		public virtual Definition GetDefinition() => new Definition(GetName());

@@ -29,7 +29,8 @@ namespace ArcGIS.Core.Data {
 		// The connection it was made with (null when it was made on a plain path).
 		public Connector GetConnector() => _connector;
 
-		public Uri GetPath() => Path == null ? null : new Uri(Path, UriKind.RelativeOrAbsolute);
+		// A rooted path is an absolute (file) URI; .NET reads "/dir" as relative under RelativeOrAbsolute.
+		public Uri GetPath() => Path == null ? null : Uri.TryCreate(Path, UriKind.Absolute, out var uri) ? uri : new Uri(Path, UriKind.RelativeOrAbsolute);
 
 		public SQLSyntax GetSQLSyntax() => new SQLSyntax();
 
