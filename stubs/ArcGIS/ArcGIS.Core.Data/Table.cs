@@ -46,7 +46,28 @@ namespace ArcGIS.Core.Data {
 
 		protected virtual Row NewRow(object[] values) => new Row(this, values);
 
-		private IEnumerable<Row> Filter(QueryFilter queryFilter) => queryFilter == null || queryFilter.ObjectIDs == null || queryFilter.ObjectIDs.Count == 0 ? _rows : _rows.Where(row => queryFilter.ObjectIDs.Contains(row.GetObjectID()));
+		private IEnumerable<Row> Filter(QueryFilter queryFilter) {
+			IEnumerable<Row> rows = queryFilter == null || queryFilter.ObjectIDs == null || queryFilter.ObjectIDs.Count == 0 ? _rows : _rows.Where(row => queryFilter.ObjectIDs.Contains(row.GetObjectID()));
+			return queryFilter is SpatialQueryFilter { FilterGeometry: { IsEmpty: false } filterGeometry } spatialFilter
+				? rows.Where(row => row is Feature feature && feature.GetShape() is { IsEmpty: false } shape && Relates(shape, filterGeometry, spatialFilter.SpatialRelationship))
+				: rows;
+		}
+
+		// A spatial filter's relation, through the geometry engine; an undefined relation or a relation string isn't evaluated.
+		private static bool Relates(ArcGIS.Core.Geometry.Geometry shape, ArcGIS.Core.Geometry.Geometry filter, SpatialRelationship relationship) {
+			var engine = ArcGIS.Core.Geometry.GeometryEngine.Instance;
+			switch (relationship) {
+				case SpatialRelationship.Intersects:
+				case SpatialRelationship.IndexIntersects: return !engine.Disjoint(shape, filter);
+				case SpatialRelationship.EnvelopeIntersects: return !engine.Disjoint(shape.Extent, filter.Extent);
+				case SpatialRelationship.Touches: return engine.Touches(shape, filter);
+				case SpatialRelationship.Overlaps: return engine.Overlaps(shape, filter);
+				case SpatialRelationship.Crosses: return engine.Crosses(shape, filter);
+				case SpatialRelationship.Within: return engine.Within(shape, filter);
+				case SpatialRelationship.Contains: return engine.Contains(shape, filter);
+				default: return true;
+			}
+		}
 
 		public RowCursor Search(QueryFilter queryFilter = null, bool useRecyclingCursor = true) => new RowCursor(Filter(queryFilter).ToList(), this);
 
