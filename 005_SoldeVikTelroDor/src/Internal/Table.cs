@@ -75,10 +75,6 @@ namespace SoldeVik.TelroDor.Internal
         /// Returns the OID field name or null.
         /// </summary>
         public string GetOidFieldName() => FindOidField()?.Name;
-        /// <summary>
-        /// The type of a field that holds this source's object ids: a big integer where they are 64-bit, else an integer.
-        /// </summary>
-        public ArcGIS.Core.Data.FieldType ObjectIdFieldType => FindOidField()?.Length == 8 ? ArcGIS.Core.Data.FieldType.BigInteger : ArcGIS.Core.Data.FieldType.Integer;
 
         /// <summary>
         /// Gets a list of fields in the Fctbl.
