@@ -1,0 +1,40 @@
+using ArcGIS.Core.Data;
+using ArcGIS.Core.Data.Raster;
+using ArcGIS.Core.Geometry;
+using SoldeVik.TelroDor.Internal;
+using Xunit;
+
+namespace TelroDor.Tests.AddIn
+{
+    // Extract raster zonal statistics: what its writers (RasterSelectionTask into the zones, ZoneRasterSource into a new table) do for each
+    // zone polygon: the statistics of the raster's cells inside it, written through the statistic's field value (-999 for a zone with no cell).
+    // (The writers themselves stop on their progress text, a format that is an absent resource.)
+    public class ZonalStatisticsTests
+    {
+        [Fact]
+        public void Statistics_of_the_cells_inside_a_zone_and_the_no_data_value_of_an_empty_zone()
+        {
+            var sr = SpatialReferenceBuilder.CreateSpatialReference(3857);
+            // 4 x 4 cells of size 1 from (0, 0): a cell's value is its column + 1.
+            var raster = new Raster(4, 4, 1);
+            raster.SetSpatialReference(sr);
+            var block = raster.CreatePixelBlock(4, 4);
+            var values = (object[,])block.GetPixelData(0, false);
+            for (int c = 0; c < 4; c++)
+                for (int r = 0; r < 4; r++)
+                    values[c, r] = (float)(c + 1);
+            raster.Write(0, 0, block);
+            var zones = new ZonePixelProcessor(raster);
+            Polygon Zone(double x0, double x1) => (Polygon)GeometryEngine.Instance.SimplifyAsFeature(
+                PolygonBuilderEx.CreatePolygon(EnvelopeBuilderEx.CreateEnvelope(x0, 1, x1, 3, sr), sr), true);
+            var mean = new FieldValue<string>(s => s.Mean, "MEAN_V", FieldType.Double);
+
+            IStatistics left = zones.ComputeZoneStatistics(Zone(0, 2));
+            Assert.Equal(4, left.Count);
+            Assert.Equal(1.5, (double)mean.GetValue(left), 6);
+            Assert.Equal(1, left.Max - left.Min, 6);
+
+            Assert.Equal(-999.0, mean.GetValue(zones.ComputeZoneStatistics(Zone(10, 12))));
+        }
+    }
+}
