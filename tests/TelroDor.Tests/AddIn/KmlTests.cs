@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Xml.Linq;
 using ArcGIS.Core.Geometry;
 using SoldeVik.TelroDor.Internal;
@@ -35,6 +38,42 @@ namespace TelroDor.Tests.AddIn
             Assert.Equal(255, style.IconStyle.Color.Red);
             Assert.Equal(255, style.LineStyle.Color.Green);
             Assert.Equal(0, style.LineStyle.Color.Red);
+        }
+
+        // LinearRing and FeatureRecord are also declared by 006 (another assembly): made through the add-in's assembly.
+        private static dynamic New(string name) => Activator.CreateInstance(typeof(Polygon3).Assembly.GetType("SoldeVik.TelroDor.Internal." + name), true);
+
+        private static dynamic Ring(params (double X, double Y)[] points)
+        {
+            dynamic ring = New("LinearRing");
+            ring.Coordinates = new PointKmlConverter().ConvertPoints(points.Select(p => MapPointBuilderEx.CreateMapPoint(p.X, p.Y, SpatialReferences.WGS84)).ToList());
+            return ring;
+        }
+
+        // Import turns a KML polygon into a polygon: its outer boundary less its inner boundaries.
+        [Fact]
+        public void Imported_polygon_keeps_its_holes()
+        {
+            var polygon = new Polygon3 { OuterBoundary = Ring((0, 0), (0, 10), (10, 10), (10, 0), (0, 0)) };
+            polygon.InnerBoundaries.Add(Ring((2, 2), (4, 2), (4, 4), (2, 4), (2, 2)));
+
+            Polygon result = GeometryConversion.CreatePolygonFromRings(new List<Polygon3> { polygon }, false);
+
+            Assert.Equal(96, result.Area, 6);
+        }
+
+        // Import writes a placemark's name, description and time span (begin, end) and the geometry's extrude flag into the fields kept.
+        [Fact]
+        public void Imported_attributes_come_from_the_placemark_and_its_geometry()
+        {
+            var placemark = new KmlPlacemark { Name = "well", Description = "dry", Point = new KmlTimeSpan { Begin = "2020-01-01", End = "2021-01-01" } };
+            dynamic record = New("FeatureRecord");
+            record.Data = new Dictionary<KmlField, object> { { KmlField.Extrude, true } };
+            var fields = new List<KmlFieldSpec> { KmlFieldSpec.NameField, KmlFieldSpec.DescriptionAttribute, KmlFieldSpec.ColorField, KmlFieldSpec.WidthField, KmlFieldSpec.LabelField };
+
+            Dictionary<KmlFieldSpec, object> values = AttributeValueBuilder.BuildValueMap(placemark, record, fields);
+
+            Assert.Equal(new object[] { "well", "dry", "2020-01-01", "2021-01-01", true }, fields.Select(f => values[f]).ToArray());
         }
     }
 }
