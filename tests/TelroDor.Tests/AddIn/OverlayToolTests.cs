@@ -1,0 +1,149 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ArcGIS.Core.Data;
+using ArcGIS.Core.Geometry;
+using SoldeVik.TelroDor;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Internal;
+using Xunit;
+
+namespace TelroDor.Tests.AddIn
+{
+    // Issue 14's polygon and overlay tools: each worker makes its output feature class through the host's geoprocessing (not run by
+    // the stand-in), then its row processor, which the project computes, writes the output features into it. That part is called
+    // here as the worker calls it, on feature classes made in the stand-in.
+    public class OverlayToolTests
+    {
+        private static readonly SpatialReference Sr = SpatialReferenceBuilder.CreateSpatialReference(3857);
+
+        private sealed class Tracker : ICancelTracker
+        {
+            public bool IsCancellationRequested => false;
+            public string Message { get; set; }
+            public int MaxRange { get; set; }
+            public int Position => 0;
+            public void InitCancelTracker(long min, long max, long step) { }
+            public void SetPosition(long position) { }
+            public void Step() { }
+            public void SetMessage(string message) { }
+            public void ThrowIfCancellationRequested() { }
+        }
+
+        private static MapPoint P(double x, double y) => MapPointBuilderEx.CreateMapPoint(x, y, Sr);
+
+        private static IEnumerable<MapPoint> Ring(double x0, double y0, double x1, double y1) => new[] { P(x0, y0), P(x0, y1), P(x1, y1), P(x1, y0) };
+
+        private static Polygon Square(double x0, double y0, double x1, double y1) => PolygonBuilderEx.CreatePolygon(Ring(x0, y0, x1, y1), Sr);
+
+        // A polygon of the rings given as they are (a counter-clockwise ring is a hole).
+        private static Polygon Rings(params IEnumerable<MapPoint>[] rings) =>
+            PolygonBuilderEx.CreatePolygon(rings.SelectMany(ring => PolygonBuilderEx.CreatePolygon(ring, Sr).Parts).Select(part => part.ToList()), Sr);
+
+        // A polygon feature class (OBJECTID, SHAPE, NAME) holding the shapes given, named "A", "B", ...
+        private static FeatureClass Polygons(params Polygon[] shapes) => Polygons(new[] { "NAME" }, shapes);
+
+        private static FeatureClass Polygons(string[] names, params Polygon[] shapes)
+        {
+            var fields = new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }.Concat(names.Select(n => new Field(n, FieldType.String, length: 20)));
+            var featureClass = new FeatureClass(new Geodatabase("/tmp/t14.gdb"), new FeatureClassDefinition("f" + Guid.NewGuid().ToString("N"), fields, GeometryType.Polygon, Sr));
+            for (int i = 0; i < shapes.Length; i++)
+            {
+                var buffer = featureClass.CreateRowBuffer();
+                buffer["SHAPE"] = shapes[i];
+                buffer["NAME"] = ((char)('A' + i)).ToString();
+                featureClass.CreateRow(buffer);
+            }
+            return featureClass;
+        }
+
+        private static List<Feature> Written(FeatureClass output)
+        {
+            using var cursor = output.Search();
+            var features = new List<Feature>();
+            while (cursor.MoveNext())
+                features.Add((Feature)cursor.Current);
+            return features;
+        }
+
+        [Fact]
+        public void Fill_holes_removes_the_holes_up_to_the_largest_area_and_keeps_the_attributes()
+        {
+            // AlignPolygonsOperation: PolygonFeatureTable over the input writes each polygon without its small holes.
+            var withHoles = Rings(Ring(0, 0, 10, 10), Ring(1, 1, 2, 2).Reverse(), Ring(4, 4, 8, 8).Reverse());
+            var output = Polygons();
+            var table = new PolygonFeatureTable(new FeatureClassSource(Polygons(withHoles)), false) { FeatureClass = output, OutputSpatialReference = Sr, Tolerance = 2 };
+
+            table.Execute(new Tracker());
+
+            var filled = Assert.Single(Written(output));
+            Assert.Equal(100 - 16, filled.GetShape() is Polygon p ? p.Area : 0, 6);
+            Assert.Equal("A", filled["NAME"]);
+        }
+
+        [Fact]
+        public void Eliminate_slivers_deletes_the_thin_small_part_of_a_feature()
+        {
+            // SliverOperation: SliverEliminator over the input, the thin parts (circularity under the threshold, area under the minimum) left out.
+            var output = Polygons();
+            var eliminator = new SliverEliminator(new FeatureClassSource(Polygons(Rings(Ring(0, 0, 10, 10), Ring(20, 0, 30, 0.1)))), false, null)
+            {
+                FeatureClass = output, OutputSpatialReference = Sr, MinimumArea = 5, ShapeFactor = ShapeFactorType.CIRCULARITY,
+                CircularityThreshold = 0.5, ModificationType = SliverModificationType.DELETE
+            };
+
+            eliminator.Execute(new Tracker());
+
+            var kept = Assert.Single(Written(output));
+            Assert.Equal(100, ((Polygon)kept.GetShape()).Area, 6);
+            Assert.Equal("A", kept["NAME"]);
+        }
+
+        [Fact]
+        public void Erase_writes_the_part_of_each_input_feature_outside_the_erase_features()
+        {
+            // CreateFeaturesTask: the union of the erase features, then GeometryBufferCursor writes each input feature's difference.
+            var output = Polygons();
+            var eraseShape = SelfHolder0993.CreateGeometry(new FeatureClassSource(Polygons(Square(2, 0, 6, 4), Square(0, 3, 1, 4))), false, null);
+            new GeometryBufferCursor(new FeatureClassSource(Polygons(Square(0, 0, 4, 4), Square(10, 10, 11, 11))), false, eraseShape, null) { Target = output }.Execute(new Tracker());
+
+            var rest = Written(output);
+            Assert.Equal(new[] { 7d, 1d }, rest.Select(f => Math.Round(((Polygon)f.GetShape()).Area, 6)));
+            Assert.Equal(new[] { "A", "B" }, rest.Select(f => f["NAME"]));
+        }
+
+        [Fact]
+        public void Identity_splits_each_input_feature_by_the_overlay_and_takes_the_overlay_attributes()
+        {
+            // FieldSyncJob: SpatialSelectionCursor over the input with the overlay; the input's fields then the overlay's in the output.
+            var output = Polygons(new[] { "NAME", "NAME_1" });
+            var overlay = Polygons(Square(2, 0, 6, 4));
+            new SpatialSelectionCursor(new FeatureClassSource(Polygons(Square(0, 0, 4, 4))), false, null)
+            {
+                FeatureClass = output, ObjectIds = new List<int> { -1, -1, 2, -1 }, ObjectIds3 = new List<int> { -1, -1, -1, 2 }, Table = new FeatureClassSource(overlay)
+            }.Execute(new Tracker());
+
+            var pieces = Written(output).ToDictionary(f => (f["NAME_1"] as string) ?? "", f => f);
+            Assert.Equal(new[] { "", "A" }, pieces.Keys.OrderBy(k => k));
+            Assert.All(pieces.Values, f => Assert.Equal(("A", 8d), ((string)f["NAME"], Math.Round(((Polygon)f.GetShape()).Area, 6))));
+            Assert.Equal(2, ((Polygon)pieces["A"].GetShape()).Extent.XMin, 6);
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task Workers_refuse_a_missing_input_or_output_and_skip_features_without_a_valid_shape()
+        {
+            // The fill holes worker without input features, or without an output name; the aligner without an input layer.
+            var input = new FeatureClassSource(Polygons(Square(0, 0, 1, 1)));
+            await Assert.ThrowsAsync<InvalidOperationException>(() => new AlignPolygonsOperation(new AlignmentParameters2 { Name = "out", WorkspacePath = "/tmp" }).ExecuteAsync(new Tracker()));
+            await Assert.ThrowsAsync<InvalidOperationException>(() => new AlignPolygonsOperation(new AlignmentParameters2 { FeatureSource = input, WorkspacePath = "/tmp" }).ExecuteAsync(new Tracker()));
+            await Assert.ThrowsAsync<ArgumentException>(() => new FeatureAligner { SourceName = "in", TargetName = "base" }.ExecuteAsync(new Tracker()));
+
+            // A feature with an empty shape and one with a ring of no area: nothing written, each reported.
+            var output = Polygons();
+            var table = new PolygonFeatureTable(new FeatureClassSource(Polygons(PolygonBuilderEx.CreatePolygon(Sr), Rings(Ring(0, 0, 1, 1), Ring(3, 0, 3, 1)))), false) { FeatureClass = output, OutputSpatialReference = Sr };
+            table.Execute(new Tracker());
+            Assert.Empty(Written(output));
+            Assert.True(table.MetNullGeometry && table.MetInvalidGeometry);
+        }
+    }
+}
