@@ -43,10 +43,12 @@ namespace TelroDor.Tests.AddIn
         // A polygon feature class (OBJECTID, SHAPE, NAME) holding the shapes given, named "A", "B", ...
         private static FeatureClass Polygons(params Polygon[] shapes) => Polygons(new[] { "NAME" }, shapes);
 
-        private static FeatureClass Polygons(string[] names, params Polygon[] shapes)
+        private static FeatureClass Polygons(string[] names, params Polygon[] shapes) => Features(GeometryType.Polygon, names, shapes);
+
+        private static FeatureClass Features(GeometryType type, string[] names, params Geometry[] shapes)
         {
             var fields = new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }.Concat(names.Select(n => new Field(n, FieldType.String, length: 20)));
-            var featureClass = new FeatureClass(new Geodatabase("/tmp/t14.gdb"), new FeatureClassDefinition("f" + Guid.NewGuid().ToString("N"), fields, GeometryType.Polygon, Sr));
+            var featureClass = new FeatureClass(new Geodatabase("/tmp/t14.gdb"), new FeatureClassDefinition("f" + Guid.NewGuid().ToString("N"), fields, type, Sr));
             for (int i = 0; i < shapes.Length; i++)
             {
                 var buffer = featureClass.CreateRowBuffer();
@@ -127,6 +129,37 @@ namespace TelroDor.Tests.AddIn
             Assert.Equal(new[] { "", "A" }, pieces.Keys.OrderBy(k => k));
             Assert.All(pieces.Values, f => Assert.Equal(("A", 8d), ((string)f["NAME"], Math.Round(((Polygon)f.GetShape()).Area, 6))));
             Assert.Equal(2, ((Polygon)pieces["A"].GetShape()).Extent.XMin, 6);
+        }
+
+        [Fact]
+        public void Build_Thiessen_polygons_writes_each_point_cell_inside_the_extent_with_the_point_attributes()
+        {
+            // EnvelopeSelectionTool: ThiessenPolygonBuilder over the input points, in the extent given.
+            var output = Polygons();
+            var points = Features(GeometryType.Point, new[] { "NAME" }, P(1, 1), P(3, 1));
+            new ThiessenPolygonBuilder(new FeatureClassSource(points), false, null, EnvelopeBuilderEx.CreateEnvelope(0, 0, 4, 2, Sr), false) { FeatureClass = output }.Execute(new Tracker());
+
+            var cells = Written(output);
+            Assert.Equal(new[] { "A", "B" }, cells.Select(f => f["NAME"]));
+            Assert.All(cells, f => Assert.Equal(4, ((Polygon)f.GetShape()).Area, 6));
+            Assert.Equal(2, cells[1].GetShape().Extent.XMin, 6);
+        }
+
+        [Fact]
+        public void Split_polygons_cuts_each_polygon_along_the_lines_of_the_split_layer()
+        {
+            // SplitPolygonsOperation: SplitPolygonsCursor over the input, split by the features of another layer, without buffer.
+            var output = Polygons();
+            var lines = Features(GeometryType.Polyline, new[] { "NAME" }, PolylineBuilderEx.CreatePolyline(new[] { P(1, -1), P(1, 5) }, Sr));
+            new SplitPolygonsCursor(new FeatureClassSource(Polygons(Square(0, 0, 4, 4))), false, null)
+            {
+                FeatureClass = output, SplitMethod = SplitPolygonsMethod.BY_FEATURE_LAYER, FeatureLayer = new FeatureClassSource(lines),
+                BufferSource = SoldeVik.TelroDor.Enums.SplitPolygonsBufferSource.NO_BUFFER
+            }.Execute(new Tracker());
+
+            var pieces = Written(output);
+            Assert.Equal(new[] { 4d, 12d }, pieces.Select(f => Math.Round(((Polygon)f.GetShape()).Area, 6)).OrderBy(a => a));
+            Assert.All(pieces, f => Assert.Equal("A", f["NAME"]));
         }
 
         [Fact]
