@@ -11,7 +11,7 @@ namespace TelroDor.Tests.AddIn
     // The grid tools' computation on rasters held by the SDK stand-in.
     public class GridToolTests
     {
-        private sealed class Tracker : ICancelTracker
+        internal sealed class Tracker : ICancelTracker
         {
             public bool IsCancellationRequested { get; set; }
             public string Message { get; set; }

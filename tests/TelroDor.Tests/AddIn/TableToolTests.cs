@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using ArcGIS.Core.Data;
+using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Core;
+using ArcGIS.Desktop.Mapping;
+using SoldeVik.TelroDor;
+using SoldeVik.TelroDor.Internal;
+using Xunit;
+
+namespace TelroDor.Tests.AddIn
+{
+    // Issue 16's table, file and data tools: behind the licence check (their Items check it), each tool's worker as the
+    // tool's Execute drives it, on features and rows made in the SDK stand-in, checking what it writes.
+    [Collection("MapView.Active")]
+    public class TableToolTests : IDisposable
+    {
+        private static readonly SpatialReference Sr = SpatialReferences.WGS84;
+        private readonly string _root = Directory.CreateTempSubdirectory("t16").FullName;
+
+        public void Dispose() => Directory.Delete(_root, true);
+
+        private static Polygon Square(double x, double y) => PolygonBuilderEx.CreatePolygon(
+            new[] { MapPointBuilderEx.CreateMapPoint(x, y, Sr), MapPointBuilderEx.CreateMapPoint(x, y + 1, Sr), MapPointBuilderEx.CreateMapPoint(x + 1, y + 1, Sr), MapPointBuilderEx.CreateMapPoint(x + 1, y, Sr) }, Sr);
+
+        // Parcels (a file geodatabase feature class): one square, then a feature of two squares; fields OBJECTID, Shape, Name, Parts.
+        private FeatureClass Parcels()
+        {
+            var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(Directory.CreateDirectory(Path.Combine(_root, "data.gdb")).FullName)));
+            var fields = new[] { new Field("OBJECTID", FieldType.OID), new Field("Shape", FieldType.Geometry), new Field("Name", FieldType.String, length: 20), new Field("Parts", FieldType.Integer) };
+            var parcels = new FeatureClass(gdb, new FeatureClassDefinition("parcels", fields, GeometryType.Polygon, Sr));
+            gdb.Add(parcels);
+            foreach (var (name, shape) in new[] { ("one", Square(0, 0)), ("two, apart", PolygonBuilderEx.CreatePolygon(Square(2, 0).Parts.Concat(Square(4, 0).Parts), Sr)) })
+            {
+                var buffer = parcels.CreateRowBuffer();
+                buffer["Shape"] = shape;
+                buffer["Name"] = name;
+                parcels.CreateRow(buffer);
+            }
+            return parcels;
+        }
+
+        [Fact]
+        public async Task Export_coordinates_writes_a_row_per_vertex_with_its_x_y_and_the_fields()
+        {
+            string xlsx = Path.Combine(_root, "vertices.xlsx");
+            var source = new LayerFieldSource(new FeatureClassSource(Parcels())) { FieldNames = new[] { "OBJECTID", "Name" } };
+
+            await new CoordinateExporter2
+            {
+                Source = source, OutputPath = xlsx, SpatialReference = Sr, PointType = ExportPointCategory.ALL,
+                SelectedXYZ = new Dictionary<CoordinateParameter, string> { [CoordinateParameter.X] = "X", [CoordinateParameter.Y] = "Y" },
+            }.ExportAsync(new GridToolTests.Tracker());
+
+            using var book = new ClosedXML.Excel.XLWorkbook(xlsx);
+            var sheet = book.Worksheet("parcels");
+            Assert.Equal(new[] { "X", "Y", "Name", "1", "0", "1", "one" }, new[] { sheet.Cell(1, 2), sheet.Cell(1, 3), sheet.Cell(1, 4), sheet.Cell(3, 1), sheet.Cell(3, 2), sheet.Cell(3, 3), sheet.Cell(3, 4) }.Select(c => c.GetString()));
+        }
+
+        [Fact]
+        public async Task Find_multipart_counts_the_parts_into_the_field_and_selects_the_multipart_feature()
+        {
+            await Project.CreateAsync(new CreateProjectSettings { Name = "p", LocationPath = _root });
+            var layer = new FeatureLayer(Parcels());
+            MapView.Active = new MapView(new Map { SpatialReference = Sr });
+            MapView.Active.Map.Layers.Add(layer);
+
+            int found = await new LayerSelector { SourceLayer = new FeatureLayerSource(layer), FieldName = "Parts", ZoomToResult = true }.SelectAsync(new GridToolTests.Tracker());
+
+            Assert.Equal(1, found);
+            Assert.Equal(new long[] { 2 }, layer.GetSelection().GetObjectIDs());
+            using var cursor = layer.GetFeatureClass().Search();
+            Assert.Equal(new object[] { 1, 2 }, cursor.AsFeatures().Select(f => f["Parts"]).ToArray());
+        }
+    }
+}
