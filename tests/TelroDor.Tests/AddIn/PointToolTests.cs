@@ -73,6 +73,14 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public void Random_sampling_refuses_an_output_without_a_name()
+        {
+            var settings = new RandomSamplingSettings { OutputPath = "/data/out.gdb/", Extent = EnvelopeBuilderEx.CreateEnvelope(0, 0, 1, 1, Sr) };
+
+            Assert.Throws<InvalidOperationException>(() => new RandomSamplingInExtentTool(settings).ValidateParameters());
+        }
+
+        [Fact]
         public void Sort_features_keeps_each_sortable_field_once_and_drops_the_others()
         {
             var input = new FeatureClassSource(Points(new Field("V", FieldType.Integer), new Field("B", FieldType.Blob)));
