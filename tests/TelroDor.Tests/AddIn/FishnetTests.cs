@@ -1,0 +1,65 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using ArcGIS.Core.CIM;
+using ArcGIS.Core.Data;
+using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Core;
+using SoldeVik.TelroDor.Configurator.Configs;
+using SoldeVik.TelroDor.Internal;
+using Xunit;
+
+namespace TelroDor.Tests.AddIn
+{
+    // Create fishnet: the generator the tool runs writes one cell per row and column over the extent into the output feature class.
+    public class FishnetTests : IDisposable
+    {
+        private readonly string _root = Directory.CreateTempSubdirectory("fishnet").FullName;
+
+        public void Dispose() => Directory.Delete(_root, true);
+
+        // The host's progress dialog: never cancelled.
+        private sealed class Tracker : SoldeVik.TelroDor.Core.ICancelTracker
+        {
+            public bool IsCancellationRequested => false;
+            public string Message { get; set; }
+            public int MaxRange { get; set; }
+            public int Position { get; private set; }
+            public void InitCancelTracker(long min, long max, long step) => MaxRange = (int)max;
+            public void SetPosition(long position) => Position = (int)position;
+            public void Step() => Position++;
+            public void SetMessage(string message) => Message = message;
+            public void ThrowIfCancellationRequested() { }
+        }
+
+        [Fact]
+        public async Task A_rectangular_fishnet_has_a_cell_per_row_and_column_covering_the_extent()
+        {
+            await Project.CreateAsync(new CreateProjectSettings { Name = "p", LocationPath = _root });
+            string gdbPath = Directory.CreateDirectory(Path.Combine(_root, "f.gdb")).FullName;
+            var sr = SpatialReferenceBuilder.CreateSpatialReference(3857);
+            var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(gdbPath)));
+            var cells = new FeatureClass(gdb, new FeatureClassDefinition("net",
+                new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }, ArcGIS.Core.Geometry.GeometryType.Polygon, sr));
+            gdb.Add(cells);
+            var fishnet = new FishnetGenerator
+            {
+                OutputWorkspace = gdbPath, OutputName = "net", GeometryType = esriGeometryType.esriGeometryPolygon, CellType = CellType.Rectangular,
+                Settings = EnvelopeJsonSerializer.FromEnvelope(EnvelopeBuilderEx.CreateEnvelope(0, 0, 30, 20, sr))
+            };
+            fishnet.RectParameters.RowCount = 2;
+            fishnet.RectParameters.ColumnCount = 3;
+            (fishnet.RectParameters.Width, fishnet.RectParameters.WidthUnits) = (10, SoldeVik.TelroDor.Units.Meters);
+            (fishnet.RectParameters.Height, fishnet.RectParameters.HeightUnits) = (10, SoldeVik.TelroDor.Units.Meters);
+
+            await fishnet.GenerateAsync(new Tracker());
+
+            using RowCursor cursor = cells.Search(null, false);
+            var extents = Enumerable.Range(0, 6).Select(_ => { Assert.True(cursor.MoveNext()); return ((Feature)cursor.Current).GetShape().Extent; }).ToList();
+            Assert.False(cursor.MoveNext());
+            Assert.All(extents, e => Assert.Equal((10d, 10d), (Math.Round(e.Width, 6), Math.Round(e.Height, 6))));
+            Assert.Equal((0d, 0d, 30d, 20d), (Math.Round(extents.Min(e => e.XMin), 6), Math.Round(extents.Min(e => e.YMin), 6), Math.Round(extents.Max(e => e.XMax), 6), Math.Round(extents.Max(e => e.YMax), 6)));
+        }
+    }
+}
