@@ -20,6 +20,14 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public string Name { get; set; }
 
+		// The union of its layers' extents (null when none has one).
+		public Envelope CalculateFullExtent() =>
+			Layers.Select(layer => layer.QueryExtent()).Where(extent => extent != null && !extent.IsEmpty)
+				.Aggregate((Envelope)null, (union, extent) => union == null ? extent : union.Union(extent));
+
+		// No view sets a map's default extent here: it is its full extent.
+		public Envelope GetDefaultExtent() => CalculateFullExtent();
+
 		private ArcGIS.Core.CIM.CIMMap _definition;
 
 		// Its definition, one held per map (what is set on it is kept), naming it and its layers' and tables' URIs as they stand.
