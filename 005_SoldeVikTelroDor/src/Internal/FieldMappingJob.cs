@@ -82,7 +82,8 @@ namespace SoldeVik.TelroDor.Internal
                         mapping[alias] = output.FindField(name);
                 }
             }
-            return FeatureClass.GetDefinition().GetFields().Select(field => mapping.TryGetValue(field.Name, out int index) ? index : -1).ToList();
+            return FeatureClass.GetDefinition().GetFields().Select(field => field.FieldType == FieldType.Geometry ? output.FindField(output.GetGeometryFieldName())
+                : mapping.TryGetValue(field.Name, out int index) ? index : -1).ToList();
         }
     }
 }

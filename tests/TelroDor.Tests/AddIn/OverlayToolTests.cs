@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using ArcGIS.Core.Data;
 using ArcGIS.Core.Geometry;
 using SoldeVik.TelroDor;
@@ -160,6 +161,26 @@ namespace TelroDor.Tests.AddIn
             var pieces = Written(output);
             Assert.Equal(new[] { 4d, 12d }, pieces.Select(f => Math.Round(((Polygon)f.GetShape()).Area, 6)).OrderBy(a => a));
             Assert.All(pieces, f => Assert.Equal("A", f["NAME"]));
+        }
+
+        [Fact]
+        public void Update_polygon_features_writes_the_update_features_into_the_output_with_their_shapes()
+        {
+            // FieldMappingJob: after the input's part outside the update features (erase's path), its second cursor copies the update
+            // features into the output through the field map the job makes from the output's own (the host makes the output; in a
+            // file geodatabase its OBJECTID and SHAPE are reserved names, so only NAME is in that map).
+            var output = Polygons();
+            var update = new FeatureClassSource(Polygons(Square(9, 9, 10, 10), Square(2, 0, 6, 4)));
+            var job = new FieldMappingJob(GeometryType.Polygon, new CreateFeaturesParameters { FeatureSource = new FeatureClassSource(Polygons(Square(0, 0, 4, 4))), Layer = update });
+            var importer = typeof(FeatureImporter<CreateFeaturesParameters>);
+            importer.GetProperty("FeatureClass").SetValue(job, output);
+            importer.GetField("FieldAliases", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(job, new Dictionary<string, string> { ["NAME"] = "NAME" });
+            var fields = (List<int>)typeof(FieldMappingJob).GetMethod("GetUpdateFieldIndexes", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(job, null);
+
+            new FeatureQueryCursor(update, false, false, null) { Target = output, Buffer = fields.Select(i => new FieldCapitalizationSettings(i)).ToArray() }.Execute(new Tracker());
+
+            var written = Written(output).Select(f => ((string)f["NAME"], Math.Round((f.GetShape() as Polygon)?.Area ?? 0, 6)));
+            Assert.Equal(new[] { ("A", 1d), ("B", 16d) }, written);
         }
 
         [Fact]
