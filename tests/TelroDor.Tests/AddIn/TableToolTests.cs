@@ -8,6 +8,7 @@ using ArcGIS.Core.Geometry;
 using ArcGIS.Desktop.Core;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor;
+using SoldeVik.TelroDor.Enums;
 using SoldeVik.TelroDor.Internal;
 using Xunit;
 
@@ -58,6 +59,25 @@ namespace TelroDor.Tests.AddIn
             using var book = new ClosedXML.Excel.XLWorkbook(xlsx);
             var sheet = book.Worksheet("parcels");
             Assert.Equal(new[] { "X", "Y", "Name", "1", "0", "1", "one" }, new[] { sheet.Cell(1, 2), sheet.Cell(1, 3), sheet.Cell(1, 4), sheet.Cell(3, 1), sheet.Cell(3, 2), sheet.Cell(3, 3), sheet.Cell(3, 4) }.Select(c => c.GetString()));
+        }
+
+        [Fact]
+        public void Table_to_coded_values_replaces_the_domain_with_each_code_once_and_its_first_description()
+        {
+            var table = new Table(null, new TableDefinition("classes", new[] { new Field("OBJECTID", FieldType.OID), new Field("Code", FieldType.Integer), new Field("Label", FieldType.String) }));
+            foreach (var (code, label) in new[] { (2, ""), (5, "five"), (2, "two"), (5, "cinq") })
+            {
+                var buffer = table.CreateRowBuffer();
+                (buffer["Code"], buffer["Label"]) = (code, label);
+                table.CreateRow(buffer);
+            }
+            var domain = new CodedValueDomain2 { Name = "Classes", FieldType = DomainFieldType.Integer };
+            domain.AddEntry(9, "old");
+            var source = new TableSource(table);
+
+            SoldeVik.TelroDor.Tools.Table2CodedValuesTool.UpdateCodedValueDomain(domain, source, source.GetField("Code"), source.GetField("Label"), false, DomainUpdateOption.Replace);
+
+            Assert.Equal(new[] { (2, "two"), (5, "five") }, Enumerable.Range(0, domain.Count).Select(i => ((int)domain.GetValue(i), domain.GetName(i))));
         }
 
         [Fact]
