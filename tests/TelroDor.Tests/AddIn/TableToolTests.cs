@@ -81,6 +81,24 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public void Table_to_range_values_sets_the_range_to_the_smallest_and_largest_value()
+        {
+            var table = new Table(null, new TableDefinition("depths", new[] { new Field("OBJECTID", FieldType.OID), new Field("Depth", FieldType.Integer) }));
+            foreach (int depth in new[] { 3, 8, 1 })
+            {
+                var buffer = table.CreateRowBuffer();
+                buffer["Depth"] = depth;
+                table.CreateRow(buffer);
+            }
+            var domain = new RangeDomainImpl { Name = "Depths", FieldType = DomainFieldType.Integer };
+            var source = new TableSource(table);
+
+            SoldeVik.TelroDor.Tools.Table2RangeValuesTool.UpdateRangeDomain(domain, source, source.GetField("Depth"));
+
+            Assert.Equal((1, 8), ((int)domain.MinValue, (int)domain.MaxValue));
+        }
+
+        [Fact]
         public async Task Find_multipart_counts_the_parts_into_the_field_and_selects_the_multipart_feature()
         {
             await Project.CreateAsync(new CreateProjectSettings { Name = "p", LocationPath = _root });
