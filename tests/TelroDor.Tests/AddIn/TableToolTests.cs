@@ -113,5 +113,12 @@ namespace TelroDor.Tests.AddIn
             using var cursor = layer.GetFeatureClass().Search();
             Assert.Equal(new object[] { 1, 2 }, cursor.AsFeatures().Select(f => f["Parts"]).ToArray());
         }
+
+        [Fact]
+        public async Task Find_multipart_and_Export_coordinates_refuse_to_run_without_an_input()
+        {
+            await Assert.ThrowsAsync<InvalidOperationException>(() => new LayerSelector().SelectAsync(new GridToolTests.Tracker()));
+            await Assert.ThrowsAsync<ArgumentException>(() => new CoordinateExporter2 { OutputPath = Path.Combine(_root, "x.xlsx") }.ExportAsync(new GridToolTests.Tracker()));
+        }
     }
 }
