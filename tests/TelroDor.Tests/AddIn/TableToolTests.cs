@@ -99,6 +99,16 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public void Split_layer_by_attributes_selects_each_output_by_its_values_of_the_split_fields()
+        {
+            // The host's Select tool writes each output; the worker hands it the where clause of the output's values.
+            var source = new TableSource(new Table(null, new TableDefinition("owners", new[] { new Field("Name", FieldType.String), new Field("Class", FieldType.Integer), new Field("Note", FieldType.String) })));
+
+            Assert.Equal("(Name = 'O''Hara') AND (Class = 3) AND (Note IS NULL)",
+                SplitByAttributesBuilder.BuildWhereClause(new[] { source.GetField("Name"), source.GetField("Class"), source.GetField("Note") }, new object[] { "O'Hara", 3, null }));
+        }
+
+        [Fact]
         public async Task Find_multipart_counts_the_parts_into_the_field_and_selects_the_multipart_feature()
         {
             await Project.CreateAsync(new CreateProjectSettings { Name = "p", LocationPath = _root });
