@@ -8,6 +8,6 @@ internal sealed class MakeAllLayersEditableButton : ItemButton<MakeAllEditableIt
 {
     public MakeAllLayersEditableButton()
     {
-        TooltipHeading = Link.Text;
+        TooltipHeading = item.Caption;
     }
 }

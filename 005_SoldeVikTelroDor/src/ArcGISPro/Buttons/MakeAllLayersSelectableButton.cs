@@ -8,6 +8,6 @@ internal sealed class MakeAllLayersSelectableButton : ItemButton<MakeAllSelectab
 {
     public MakeAllLayersSelectableButton()
     {
-        TooltipHeading = Link.Text;
+        TooltipHeading = item.Caption;
     }
 }

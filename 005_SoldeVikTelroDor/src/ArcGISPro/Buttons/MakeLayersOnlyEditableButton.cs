@@ -10,8 +10,8 @@ internal sealed class MakeLayersOnlyEditableButton : ItemButton<MakeSelectionEdi
 {
     public MakeLayersOnlyEditableButton()
     {
-        TooltipHeading = Link.Text;
-        Caption = Menu.Text;
+        TooltipHeading = item.Caption;
+        Caption = item.Caption;
     }
 }
 
@@ -19,7 +19,7 @@ internal sealed class MakeLayersOnlyEditableContextButton : ItemButton<MakeSelec
 {
     public MakeLayersOnlyEditableContextButton()
     {
-        TooltipHeading = Context.Text;
-        Caption = Menu.Text;
+        TooltipHeading = item.Caption;
+        Caption = item.Caption;
     }
 }

@@ -10,8 +10,8 @@ internal sealed class MakeLayersOnlySelectableButton : ItemButton<MakeSelectionS
 {
     public MakeLayersOnlySelectableButton()
     {
-        TooltipHeading = Link.Text;
-        Caption = Menu.Text;
+        TooltipHeading = item.Caption;
+        Caption = item.Caption;
     }
 }
 
@@ -19,7 +19,7 @@ internal sealed class MakeLayersOnlySelectableContextButton : ItemButton<MakeSel
 {
     public MakeLayersOnlySelectableContextButton()
     {
-        TooltipHeading = Context.Text;
-        Caption = Menu.Text;
+        TooltipHeading = item.Caption;
+        Caption = item.Caption;
     }
 }

@@ -25,12 +25,10 @@ namespace SoldeVik.TelroDor.UI.Tools.DefinitionQueryManager
 
             _monitor.StateChanged += OnMonitorChanged;
 
-            Id = StringResourceDecoder.Decrypt("", 58924);
+            ID = StringResourceDecoder.Decrypt("", 58924);
             Name = StringResourceDecoder.Decrypt("", 58924);
             Caption = Resources.ToggleDefinitionQueryCaption;
-            Tooltip = Resources.ToggleDefinitionQueryTooltip;
-            TooltipHeading = Resources.DefinitionQueryManagerCaption;
-            HelpTopic = StringResourceDecoder.Decrypt("", 58924);
+            Description = Resources.ToggleDefinitionQueryTooltip;
         }
 
         public override bool IsEnabled
@@ -56,8 +54,6 @@ namespace SoldeVik.TelroDor.UI.Tools.DefinitionQueryManager
         protected override void Dispose()
         {
             _monitor.StateChanged -= OnMonitorChanged;
-
-            Factory.XtUninstall(this);
         }
 
         private void OnMonitorChanged(object sender, EventArgs e)

@@ -17,12 +17,8 @@ namespace SoldeVik.TelroDor.UI.Tools.GoTo
         public GoToBaseItem()
         {
             Caption = goTo.Name;
-            TooltipHeading = goTo.Name;
-            Tooltip = goTo.Description;
-            LargeImage = goTo.LargeImage;
-            SmallImage = goTo.SmallImage;
-            ToolName = goTo.Name;
-            Condition = ConditionId;
+            Description = goTo.Description;
+            Name = goTo.Name;
             goTo.StateChanged += OnEnabledChanged;
         }
 
@@ -30,7 +26,7 @@ namespace SoldeVik.TelroDor.UI.Tools.GoTo
 
         protected async override Task Invoke()
         {
-            StatisticsManager.IncreaseValue(ToolName, StatisticsPropertyType.Click);
+            StatisticsManager.IncreaseValue(Name, StatisticsPropertyType.Click);
 
             try
             {
@@ -38,11 +34,11 @@ namespace SoldeVik.TelroDor.UI.Tools.GoTo
             }
             catch (System.Exception ex)
             {
-                Module.Instance.ShowError(ex.Message, Resources.ErrorCaption);
+                UIUtils.Messager.ShowError(UIUtils.Messager.Owner, ex.Message, UIUtils.Messager.ErrorCaption);
             }
             finally
             {
-                StatisticsManager.CommitProperties(ToolName, false);
+                StatisticsManager.CommitProperties(Name, false);
             }
         }
 

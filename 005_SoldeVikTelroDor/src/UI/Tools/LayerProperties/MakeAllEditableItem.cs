@@ -21,6 +21,7 @@ public sealed class MakeAllEditableItem : BaseCommandItem
     public MakeAllEditableItem()
     {
         _model = XtSingleton<LayerStateWatcher>.Instance;
+        ID = nameof(MakeAllEditableItem);
         _model.StateChanged += (_, _) =>
         {
             OnPropertyChanged(nameof(IsEnabled));

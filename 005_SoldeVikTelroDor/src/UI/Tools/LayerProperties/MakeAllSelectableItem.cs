@@ -21,6 +21,7 @@ public sealed class MakeAllSelectableItem : BaseCommandItem
     public MakeAllSelectableItem()
     {
         _model = XtSingleton<LayerEventTracker>.Instance;
+        ID = nameof(MakeAllSelectableItem);
         _model.StateChanged += (_, _) =>
         {
             OnPropertyChanged(nameof(IsEnabled));

@@ -14,13 +14,9 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
 		{
 			selectableCounter = XtSingleton<MapViewStateWatcher>.Instance;
 			selectableCounter.StateChanged += OnSelectableCounterStateChanged;
+			ID = nameof(MakeSelectionEditableItem);
 			Caption = StringResourceDecoder.Decode("", 63055);
 			Description = StringResourceDecoder.Decode("", 63055);
-			LargeImage = CommandImages.MakeSelectionEditableLarge;
-			SmallImage = CommandImages.MakeSelectionEditableSmall;
-			Category = CommandCategories.LayerProperties;
-			Tooltip = StringResourceDecoder.Decode("", 63055);
-			DisabledTooltip = StringResourceDecoder.Decode("", 63055);
 		}
 
 		public override bool IsEnabled => selectableCounter.IsActive;
@@ -30,7 +26,7 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
 
 		protected override async Task Invoke()
 		{
-			StatisticsManager.IncreaseValue(StatisticsKey, StatisticsPropertyType.Click);
+			StatisticsManager.IncreaseValue(ID, StatisticsPropertyType.Click);
 
 			try
 			{
@@ -38,7 +34,7 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
 			}
 			finally
 			{
-				StatisticsManager.CommitProperties(StatisticsKey, false, System.Array.Empty<StatisticsPropertyType>());
+				StatisticsManager.CommitProperties(ID, false, System.Array.Empty<StatisticsPropertyType>());
 			}
 		}
 	}

@@ -14,13 +14,9 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
 		{
 			selectableCounter = XtSingleton<MapViewTracker2>.Instance;
 			selectableCounter.StateChanged += OnSelectableCounterStateChanged;
+			ID = nameof(MakeSelectionSelectableItem);
 			Caption = StringResourceDecoder.Decode("", 63222);
 			Description = StringResourceDecoder.Decode("", 63222);
-			LargeImage = CommandImages.MakeSelectionSelectableLarge;
-			SmallImage = CommandImages.MakeSelectionSelectableSmall;
-			Category = CommandCategories.LayerProperties;
-			Tooltip = StringResourceDecoder.Decode("", 63222);
-			DisabledTooltip = StringResourceDecoder.Decode("", 63222);
 		}
 
 		public override bool IsEnabled => selectableCounter.IsReady;
@@ -30,7 +26,7 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
 
 		protected override async Task Invoke()
 		{
-			StatisticsManager.IncreaseValue(StatisticsKey, StatisticsPropertyType.Click);
+			StatisticsManager.IncreaseValue(ID, StatisticsPropertyType.Click);
 
 			try
 			{
@@ -38,7 +34,7 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
 			}
 			finally
 			{
-				StatisticsManager.CommitProperties(StatisticsKey, false, System.Array.Empty<StatisticsPropertyType>());
+				StatisticsManager.CommitProperties(ID, false, System.Array.Empty<StatisticsPropertyType>());
 			}
 		}
 	}

@@ -24,7 +24,8 @@ namespace SoldeVik.TelroDor.UI.Tools.Search
 
         protected override async Task Invoke()
         {
-            using (Statistics.TrackClickMetric(this))
+            SingletonHolder2255.RecordStart(ID ?? Name, StatisticsPropertyType.Click);
+            try
             {
                 string path = await _operations.GetNameAsync();
                 if (!string.IsNullOrEmpty(path))
@@ -37,6 +38,10 @@ namespace SoldeVik.TelroDor.UI.Tools.Search
 
                     await _operations.LoadAsync(path);
                 }
+            }
+            finally
+            {
+                SingletonHolder2265.RecordEnd(ID ?? Name, false);
             }
         }
 
