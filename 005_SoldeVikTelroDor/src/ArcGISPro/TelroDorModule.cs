@@ -171,7 +171,7 @@ namespace SoldeVik.TelroDor.ArcGISPro
         {
           if (Once.CanShowUpdateNotes && Once.TryGetReleaseNotes(out ProjectMetadata releaseNotes))
           {
-            Once.UpdateNotes = releaseNotes.Body;
+            Once.UpdateNotes = releaseNotes.Description;
             MapCursor.MessageCursor(releaseNotes.Title);
           }
 
