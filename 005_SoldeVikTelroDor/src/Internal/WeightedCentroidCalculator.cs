@@ -24,6 +24,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             ThrowInvalidGeometryIfNullOrEmpty(geom);
             _geomsAndWeights.Add(Tuple.Create(geom, w));
+            geometries.Add(geom);
         }
 
         private static void ThrowInvalidGeometryIfNullOrEmpty(Geometry geometry)

@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using ArcGIS.Core.Data;
+using ArcGIS.Core.Geometry;
+using SoldeVik.TelroDor;
+using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Enums;
+using SoldeVik.TelroDor.Internal;
+using Xunit;
+
+namespace TelroDor.Tests.AddIn
+{
+    // Issue 15's conversion and point tools: each worker makes its output feature class through the host's geoprocessing (not run by
+    // the stand-in) and names its edit operation by a hidden string; the part the project computes (the cursor or processor that the
+    // worker runs inside its edit operation) is called here as the worker calls it, on feature classes made in the stand-in.
+    public class Issue15ToolTests
+    {
+        private static readonly SpatialReference Sr = SpatialReferenceBuilder.CreateSpatialReference(3857);
+
+        private static MapPoint P(double x, double y) => MapPointBuilderEx.CreateMapPoint(x, y, Sr);
+
+        private static FeatureClass Features(GeometryType type, Field[] fields, params Geometry[] shapes)
+        {
+            var all = new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }.Concat(fields);
+            var featureClass = new FeatureClass(new Geodatabase("/tmp/t15.gdb"), new FeatureClassDefinition("f" + Guid.NewGuid().ToString("N"), all, type, Sr));
+            foreach (var shape in shapes)
+            {
+                var buffer = featureClass.CreateRowBuffer();
+                buffer["SHAPE"] = shape;
+                featureClass.CreateRow(buffer);
+            }
+            return featureClass;
+        }
+
+        private static List<Feature> Written(FeatureClass output) => output.Search().AsFeatures().ToList();
+
+        [Fact]
+        public void Add_xyz_writes_the_end_point_of_each_line_into_its_x_and_y_fields()
+        {
+            var lines = Features(GeometryType.Polyline, new[] { new Field("X", FieldType.Double), new Field("Y", FieldType.Double) },
+                PolylineBuilderEx.CreatePolyline(new[] { P(0, 0), P(3, 4) }, Sr));
+
+            var feature = Assert.Single(Written(lines));
+            // FeatureRowWorker hands each row to the processor; Execute stops first on its progress text (an absent resource).
+            var operation = new CoordinateFieldGeometry(new FeatureClassSource(lines), false) { XFieldName = "X", YFieldName = "Y", PointLocation = PointLocation.END };
+            var processor = (FeatureOperation.FeatureProcessor)typeof(CoordinateFieldGeometry).GetMethod("CreateProcessor", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(operation, new object[] { null });
+
+            processor.ProcessFeature(feature, null);
+
+            Assert.Equal((3d, 4d), ((double)feature["X"], (double)feature["Y"]));
+        }
+
+        [Fact]
+        public void Shapes_to_centroids_writes_the_centroid_of_the_polygons()
+        {
+            var squares = Features(GeometryType.Polygon, Array.Empty<Field>(),
+                PolygonBuilderEx.CreatePolygon(new[] { P(0, 0), P(0, 2), P(2, 2), P(2, 0) }, Sr), PolygonBuilderEx.CreatePolygon(new[] { P(4, 0), P(4, 2), P(6, 2), P(6, 0) }, Sr));
+            var output = Features(GeometryType.Point, Array.Empty<Field>());
+
+            new PolygonCentroidCursor(new FeatureClassSource(squares), false, output, new GroupingOptions { FieldIndexes = new(), ObjectIds = new(), SpatialReference = Sr }, null, CentroidLocation.CENTER)
+                .Execute(new GridToolTests.Tracker());
+
+            var points = Written(output).Select(f => (MapPoint)f.GetShape()).ToList();
+            Assert.Equal("3 1", string.Join(" | ", points.Select(p => $"{p.X} {p.Y}")));
+        }
+    
+        [Fact]
+        public void Features_to_points_writes_both_ends_of_a_line()
+        {
+            var lines = Features(GeometryType.Polyline, Array.Empty<Field>(), PolylineBuilderEx.CreatePolyline(new[] { P(0, 0), P(3, 4), P(6, 0) }, Sr));
+            var output = Features(GeometryType.Point, Array.Empty<Field>());
+
+            new SampledPointCursor(new FeatureClassSource(lines), false, null) { FeatureClass = output, ObjectIds = new(), Category = PointCategory.BOTH_ENDS }
+                .Execute(new GridToolTests.Tracker());
+
+            Assert.Equal("0 0 | 6 0", string.Join(" | ", Written(output).Select(f => (MapPoint)f.GetShape()).Select(p => $"{p.X} {p.Y}")));
+        }
+
+        [Fact]
+        public void Points_to_polygons_closes_the_points_into_one_polygon()
+        {
+            var points = Features(GeometryType.Point, Array.Empty<Field>(), P(0, 0), P(0, 4), P(4, 4), P(4, 0));
+            var output = Features(GeometryType.Polygon, Array.Empty<Field>());
+
+            new FeatureGeometryLoader(new FeatureClassSource(points), false, null, output, new GroupingOptions { FieldIndexes = new(), ObjectIds = new(), SpatialReference = Sr })
+                .Execute(new GridToolTests.Tracker());
+
+            Assert.Equal(16, Math.Abs(((Polygon)Assert.Single(Written(output)).GetShape()).Area), 6);
+        }
+    }
+}
