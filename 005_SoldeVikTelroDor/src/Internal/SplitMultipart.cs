@@ -105,7 +105,7 @@ namespace SoldeVik.TelroDor.Internal
                 RowBuffer buffer = this.Buffer;
                 string shapeFieldName = this.ShapeFieldName;
                 RowBufferExtensions.SetGeometry(buffer, geometry, shapeFieldName, (nextGeometry, progressiveUpdate) => nextGeometry);
-                this.InsertRow();
+                this.FillAttributes(this.ParentCursor.ObjectIds, row);
                 this._count++;
                 return true;
             }

@@ -90,5 +90,43 @@ namespace TelroDor.Tests.AddIn
 
             Assert.Equal(16, Math.Abs(((Polygon)Assert.Single(Written(output)).GetShape()).Area), 6);
         }
+    
+        [Fact]
+        public void Points_to_polylines_joins_the_points_into_one_line()
+        {
+            var points = Features(GeometryType.Point, Array.Empty<Field>(), P(0, 0), P(0, 4), P(3, 4));
+            var output = Features(GeometryType.Polyline, Array.Empty<Field>());
+
+            new FeatureSelectionCursor(new FeatureClassSource(points), false, null, output, new GroupingOptions { FieldIndexes = new(), ObjectIds = new(), SpatialReference = Sr }, false)
+                .Execute(new GridToolTests.Tracker());
+
+            Assert.Equal(7, ((Polyline)Assert.Single(Written(output)).GetShape()).Length, 6);
+        }
+
+        [Fact]
+        public void Polygons_to_polylines_writes_the_outline_of_a_polygon()
+        {
+            var squares = Features(GeometryType.Polygon, Array.Empty<Field>(), PolygonBuilderEx.CreatePolygon(new[] { P(0, 0), P(0, 2), P(2, 2), P(2, 0) }, Sr));
+            var output = Features(GeometryType.Polyline, Array.Empty<Field>());
+
+            new SplitAdjacentPolylinesCursor(new FeatureClassSource(squares), false, null) { FeatureClass = output, ObjectIds = new(), Method = SplitAdjacentPolylinesMethod.NONE }
+                .Execute(new GridToolTests.Tracker());
+
+            Assert.Equal(8, ((Polyline)Assert.Single(Written(output)).GetShape()).Length, 6);
+        }
+
+        [Fact]
+        public void Split_multipart_writes_each_part_of_a_polygon_as_a_feature()
+        {
+            var twoParts = new PolygonBuilderEx(Sr);
+            twoParts.AddPart(new[] { P(0, 0), P(0, 2), P(2, 2), P(2, 0) });
+            twoParts.AddPart(new[] { P(4, 0), P(4, 1), P(5, 1), P(5, 0) });
+            var output = Features(GeometryType.Polygon, Array.Empty<Field>());
+
+            new SplitFeatureCursor(new FeatureClassSource(Features(GeometryType.Polygon, Array.Empty<Field>(), twoParts.ToGeometry())), false, null, SplitMultipartMethod.SPLIT_INTO_PARTS) { FeatureClass = output, ObjectIds = new() }
+                .Execute(new GridToolTests.Tracker());
+
+            Assert.Equal(new[] { 1d, 4d }, Written(output).Select(f => Math.Round(Math.Abs(((Polygon)f.GetShape()).Area), 6)).OrderBy(a => a));
+        }
     }
 }
