@@ -13,12 +13,8 @@ namespace SoldeVik.TelroDor.UI.Tools.MapOverlay
         {
             XtSingleton<OverlayManager>.Instance.Refreshed += OnIsEnabledPropertyChanged;
             Caption = "";
-            TooltipHeading = "";
-            SmallImage = ImageResources.HideAll16;
-            LargeImage = ImageResources.HideAll32;
-            Category = ToolCategories.MapOverlay;
-            DisplayName = "";
-            Tooltip = "";
+            Name = nameof(HideAllItem);
+            Description = "";
         }
 
         private void OnIsEnabledPropertyChanged(object? sender, EventArgs e)
@@ -39,7 +35,7 @@ namespace SoldeVik.TelroDor.UI.Tools.MapOverlay
                 {
                     m_enabled = value;
                     
-                    this.Notify(nameof(IsEnabled));
+                    OnPropertyChanged(nameof(IsEnabled));
                 }
             }
         }
@@ -47,7 +43,7 @@ namespace SoldeVik.TelroDor.UI.Tools.MapOverlay
         /// <inheritdoc />
         protected override Task Invoke()
         {
-            StatisticsRecorder.RecordStart(DisplayName, StatisticsPropertyType.Click);
+            SingletonHolder2255.RecordStart(Name, StatisticsPropertyType.Click);
             try
             {
                 IMapHolder mapHolder = global::ArcGIS.Desktop.Mapping.MapView.Active?.ToMapViewModel();
@@ -56,7 +52,7 @@ namespace SoldeVik.TelroDor.UI.Tools.MapOverlay
             }
             finally
             {
-                StatisticsRecorder.RecordEnd(DisplayName, false);
+                SingletonHolder2265.RecordEnd(Name, false);
             }
         }
     }

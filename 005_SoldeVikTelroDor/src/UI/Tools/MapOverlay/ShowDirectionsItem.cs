@@ -15,13 +15,10 @@ namespace SoldeVik.TelroDor.UI.Tools.MapOverlay
         {
             f_tool = XtSingleton<ShowDirectionsTool>.Instance;
             f_tool.StateChanged += OnIsEnabledPropertyChanged;
-            Caption = f_tool.Caption;
-            TooltipHeading = f_tool.Caption;
-            SmallImage = f_tool.SmallImage;
-            LargeImage = f_tool.LargeImage;
+            Caption = f_tool.Title;
             Category = f_tool.Category;
-            DisplayName = f_tool.Caption;
-            Tooltip = f_tool.Tooltip;
+            Name = f_tool.Title;
+            Description = f_tool.Description;
         }
 
         /// <inheritdoc />
@@ -40,13 +37,13 @@ namespace SoldeVik.TelroDor.UI.Tools.MapOverlay
         protected override void Dispose()
         {
             f_tool.StateChanged -= OnIsEnabledPropertyChanged;
-            this.Disconnect();
+            base.Dispose();
         }
 
         private void OnIsEnabledPropertyChanged(object? sender, EventArgs e)
         {
-            this.Notify(nameof(IsEnabled));
-            this.Notify(nameof(IsChecked));
+            OnPropertyChanged(nameof(IsEnabled));
+            OnPropertyChanged(nameof(IsChecked));
         }
         
     }

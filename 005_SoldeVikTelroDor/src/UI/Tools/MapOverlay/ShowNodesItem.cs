@@ -15,13 +15,9 @@ public sealed class ShowNodesItem : BaseCommandItem, IToolStatus, ICommandDescri
     {
         currentTool = XtSingleton<ShowNodesTool>.Instance;
         currentTool.StateChanged += OnToolIsActiveChanged;
-        Caption = currentTool.Caption;
-        TooltipHeading = currentTool.Caption;
-        SmallImage = currentTool.SmallImage;
-        LargeImage = currentTool.LargeImage;
-        TooltipImage = currentTool.TooltipImage;
-        Name = currentTool.Caption;
-        Tooltip = currentTool.Description;
+        Caption = currentTool.Title;
+        Name = currentTool.Title;
+        Description = currentTool.Description;
     }
 
     public override bool IsEnabled => currentTool.IsActive;
@@ -39,7 +35,7 @@ public sealed class ShowNodesItem : BaseCommandItem, IToolStatus, ICommandDescri
 
     private void OnToolIsActiveChanged(object? sender, EventArgs e)
     {
-        OnPropertyChanged(nameof(Visibility));
+        OnPropertyChanged(nameof(IsChecked));
         OnPropertyChanged(nameof(IsEnabled));
     }
 }
