@@ -124,6 +124,17 @@ namespace SoldeVik.TelroDor.Tools.DataSourceManager {
 
         #endregion
 
+        // The map view initialised check (DSMAutoCheckerModule): a source is searched for each broken layer and table
+        // of the map and the first one found is applied, as the window's search and apply do.
+        public async Task Execute(Map map, bool isAuto) {
+            var broken = map.GetLayersAsFlattenedList().Cast<MapMember>().Concat(map.GetStandaloneTablesAsFlattenedList())
+                .Where(m => m.ConnectionStatus == ConnectionStatus.Broken).ToList();
+            var tocElements = await GetTocElementsFromDataConnections(await GetDataConnFromLayers(broken));
+            foreach (var tocElement in tocElements)
+                await Search(tocElement, forceSearch: true);
+            await ExecuteApplyCommand(tocElements.Select(e => Tuple.Create(e, e.SearchMode)).ToList());
+        }
+
         #region Find elements in TOC
 
         public async Task<IReadOnlyList<SearchableLayer>> GetTocElements() {
