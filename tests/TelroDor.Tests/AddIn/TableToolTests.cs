@@ -81,6 +81,34 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public void Table_to_range_values_sets_the_range_to_the_smallest_and_largest_value()
+        {
+            var table = new Table(null, new TableDefinition("depths", new[] { new Field("OBJECTID", FieldType.OID), new Field("Depth", FieldType.Integer) }));
+            foreach (int depth in new[] { 3, 8, 1 })
+            {
+                var buffer = table.CreateRowBuffer();
+                buffer["Depth"] = depth;
+                table.CreateRow(buffer);
+            }
+            var domain = new RangeDomainImpl { Name = "Depths", FieldType = DomainFieldType.Integer };
+            var source = new TableSource(table);
+
+            SoldeVik.TelroDor.Tools.Table2RangeValuesTool.UpdateRangeDomain(domain, source, source.GetField("Depth"));
+
+            Assert.Equal((1, 8), ((int)domain.MinValue, (int)domain.MaxValue));
+        }
+
+        [Fact]
+        public void Split_layer_by_attributes_selects_each_output_by_its_values_of_the_split_fields()
+        {
+            // The host's Select tool writes each output; the worker hands it the where clause of the output's values.
+            var source = new TableSource(new Table(null, new TableDefinition("owners", new[] { new Field("Name", FieldType.String), new Field("Class", FieldType.Integer), new Field("Note", FieldType.String) })));
+
+            Assert.Equal("(Name = 'O''Hara') AND (Class = 3) AND (Note IS NULL)",
+                SplitByAttributesBuilder.BuildWhereClause(new[] { source.GetField("Name"), source.GetField("Class"), source.GetField("Note") }, new object[] { "O'Hara", 3, null }));
+        }
+
+        [Fact]
         public async Task Find_multipart_counts_the_parts_into_the_field_and_selects_the_multipart_feature()
         {
             await Project.CreateAsync(new CreateProjectSettings { Name = "p", LocationPath = _root });
@@ -94,6 +122,13 @@ namespace TelroDor.Tests.AddIn
             Assert.Equal(new long[] { 2 }, layer.GetSelection().GetObjectIDs());
             using var cursor = layer.GetFeatureClass().Search();
             Assert.Equal(new object[] { 1, 2 }, cursor.AsFeatures().Select(f => f["Parts"]).ToArray());
+        }
+
+        [Fact]
+        public async Task Find_multipart_and_Export_coordinates_refuse_to_run_without_an_input()
+        {
+            await Assert.ThrowsAsync<InvalidOperationException>(() => new LayerSelector().SelectAsync(new GridToolTests.Tracker()));
+            await Assert.ThrowsAsync<ArgumentException>(() => new CoordinateExporter2 { OutputPath = Path.Combine(_root, "x.xlsx") }.ExportAsync(new GridToolTests.Tracker()));
         }
     }
 }
