@@ -36,6 +36,11 @@ namespace TelroDor.Tests.AddIn
 
         private static List<Feature> Written(FeatureClass output) => output.Search().AsFeatures().ToList();
 
+        // What FeatureOperation's row worker does with each row (its Execute stops first on its progress text, an absent resource).
+        private static void Process(FeatureOperation operation, Feature feature) =>
+            ((FeatureOperation.FeatureProcessor)operation.GetType().GetMethod("CreateProcessor", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(operation, new object[] { null })).ProcessFeature(feature, null);
+
         [Fact]
         public void Add_xyz_writes_the_end_point_of_each_line_into_its_x_and_y_fields()
         {
@@ -43,12 +48,7 @@ namespace TelroDor.Tests.AddIn
                 PolylineBuilderEx.CreatePolyline(new[] { P(0, 0), P(3, 4) }, Sr));
 
             var feature = Assert.Single(Written(lines));
-            // FeatureRowWorker hands each row to the processor; Execute stops first on its progress text (an absent resource).
-            var operation = new CoordinateFieldGeometry(new FeatureClassSource(lines), false) { XFieldName = "X", YFieldName = "Y", PointLocation = PointLocation.END };
-            var processor = (FeatureOperation.FeatureProcessor)typeof(CoordinateFieldGeometry).GetMethod("CreateProcessor", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(operation, new object[] { null });
-
-            processor.ProcessFeature(feature, null);
+            Process(new CoordinateFieldGeometry(new FeatureClassSource(lines), false) { XFieldName = "X", YFieldName = "Y", PointLocation = PointLocation.END }, feature);
 
             Assert.Equal((3d, 4d), ((double)feature["X"], (double)feature["Y"]));
         }
@@ -127,6 +127,37 @@ namespace TelroDor.Tests.AddIn
                 .Execute(new GridToolTests.Tracker());
 
             Assert.Equal(new[] { 1d, 4d }, Written(output).Select(f => Math.Round(Math.Abs(((Polygon)f.GetShape()).Area), 6)).OrderBy(a => a));
+        }
+    
+        [Fact]
+        public void Calculate_geometry_writes_the_perimeter_and_area_of_a_polygon()
+        {
+            var squares = Features(GeometryType.Polygon, new[] { new Field("P", FieldType.Double), new Field("A", FieldType.Double) },
+                PolygonBuilderEx.CreatePolygon(new[] { P(0, 0), P(0, 2), P(2, 2), P(2, 0) }, Sr));
+
+            var feature = Assert.Single(Written(squares));
+            Process(new PolygonDraft(new FeatureClassSource(squares), false) { PerimeterField = "P", AreaField = "A" }, feature);
+
+            Assert.Equal((8d, 4d), ((double)feature["P"], (double)feature["A"]));
+        }
+
+        [Fact]
+        public void Create_fishnet_covers_the_extent_with_hexagons_of_the_edge_given()
+        {
+            var output = Features(GeometryType.Polygon, Array.Empty<Field>());
+            var hex = new FishnetGenerator().HexParameters;
+            (hex.Offset, hex.EdgeUnits, hex.Spacing, hex.SpacingUnits) = (1, Units.Meters, Math.Sqrt(3) / 2, Units.Meters);
+
+            using (var builder = new FishnetGenerator.CellBuilder(output, SoldeVik.TelroDor.Configurator.Configs.CellType.Hexagonal) { Extent = EnvelopeBuilderEx.CreateEnvelope(0, 0, 10, 10, Sr), HexParameters = hex })
+            {
+                builder.PrepareFeatures(null, false);
+                builder.BuildCells(new GridToolTests.Tracker());
+            }
+
+            var cells = Written(output).Select(f => (Polygon)f.GetShape()).ToList();
+            Assert.All(cells, cell => Assert.Equal(1.5 * Math.Sqrt(3), Math.Abs(cell.Area), 6));
+            Assert.Equal(cells.Count, cells.Select(c => (Math.Round(c.Extent.Center.X, 6), Math.Round(c.Extent.Center.Y, 6))).Distinct().Count());
+            Assert.Equal(100, cells.Sum(c => Math.Abs(GeometryEngine.Instance.Intersection(c, EnvelopeBuilderEx.CreateEnvelope(0, 0, 10, 10, Sr)) is Polygon p ? p.Area : 0)), 6);
         }
     }
 }
