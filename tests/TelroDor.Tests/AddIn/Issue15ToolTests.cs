@@ -159,5 +159,25 @@ namespace TelroDor.Tests.AddIn
             Assert.Equal(cells.Count, cells.Select(c => (Math.Round(c.Extent.Center.X, 6), Math.Round(c.Extent.Center.Y, 6))).Distinct().Count());
             Assert.Equal(100, cells.Sum(c => Math.Abs(GeometryEngine.Instance.Intersection(c, EnvelopeBuilderEx.CreateEnvelope(0, 0, 10, 10, Sr)) is Polygon p ? p.Area : 0)), 6);
         }
+    
+        [Fact]
+        public void Near_spider_diagram_draws_a_line_to_the_nearest_candidate_with_its_distance()
+        {
+            var input = new FeatureClassSource(Features(GeometryType.Point, Array.Empty<Field>(), P(0, 0)));
+            var candidates = new FeatureClassSource(Features(GeometryType.Point, Array.Empty<Field>(), P(10, 0), P(3, 4)));
+            var output = Features(GeometryType.Polyline, new[] { new Field("DIST", FieldType.Double) });
+
+            // ExportOptions (the tool's output options) has a namesake in 006, so it is made by its property's type.
+            var spider = new AlignmentCursorSource(input, false) { Table = output, FieldIndexes = new SentinelDefaults { QuinaryIndex = output.GetDefinition().FindField("DIST") }, Sources = new[] { candidates } };
+            var options = typeof(AlignmentCursorSource).GetProperty("Options");
+            options.SetValue(spider, Activator.CreateInstance(options.PropertyType));
+            foreach (var (name, value) in new (string, object)[] { ("ShowDistance", true), ("DistanceFieldName", "DIST"), ("MaxRows", 1), ("DistanceUnits", Units.Meters) })
+                options.PropertyType.GetProperty(name).SetValue(options.GetValue(spider), value);
+
+            spider.Run(new GridToolTests.Tracker(), null);
+
+            var line = Assert.Single(Written(output));
+            Assert.Equal((5d, 5d), (Math.Round((double)line["DIST"], 6), Math.Round(((Polyline)line.GetShape()).Length, 6)));
+        }
     }
 }
