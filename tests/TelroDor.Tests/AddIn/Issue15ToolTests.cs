@@ -179,5 +179,16 @@ namespace TelroDor.Tests.AddIn
             var line = Assert.Single(Written(output));
             Assert.Equal((5d, 5d), (Math.Round((double)line["DIST"], 6), Math.Round(((Polyline)line.GetShape()).Length, 6)));
         }
+    
+        [Fact]
+        public async System.Threading.Tasks.Task The_workers_refuse_a_missing_input_output_name_or_extent()
+        {
+            // Add XYZ, Calculate geometry and Symbol rotation's workers (FeatureClassTaskBase) without an input layer.
+            Assert.Equal("Feature Layer is not set.", (await Assert.ThrowsAsync<GPException>(() => new AddFieldCommand(new AddFieldParameters()).ExecuteAsync(new GridToolTests.Tracker()))).Message);
+            // Create fishnet: no output name, then a line or polygon output without an extent.
+            await Assert.ThrowsAsync<ArgumentNullException>(() => new FishnetGenerator().GenerateAsync());
+            var noExtent = new FishnetGenerator { OutputName = "net", GeometryType = ArcGIS.Core.CIM.esriGeometryType.esriGeometryPolygon };
+            Assert.Contains("Extent", (await Assert.ThrowsAsync<ArgumentNullException>(() => noExtent.GenerateAsync())).Message);
+        }
     }
 }
