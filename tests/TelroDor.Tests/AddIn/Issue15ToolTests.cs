@@ -39,7 +39,7 @@ namespace TelroDor.Tests.AddIn
         // What FeatureOperation's row worker does with each row (its Execute stops first on its progress text, an absent resource).
         private static void Process(FeatureOperation operation, Feature feature) =>
             ((FeatureOperation.FeatureProcessor)operation.GetType().GetMethod("CreateProcessor", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(operation, new object[] { null })).ProcessFeature(feature, null);
+                .Invoke(operation, new object[] { new GridToolTests.Tracker() })).ProcessFeature(feature, null);
 
         [Fact]
         public void Add_xyz_writes_the_end_point_of_each_line_into_its_x_and_y_fields()
@@ -180,6 +180,18 @@ namespace TelroDor.Tests.AddIn
             Assert.Equal((5d, 5d), (Math.Round((double)line["DIST"], 6), Math.Round(((Polyline)line.GetShape()).Length, 6)));
         }
     
+        [Fact]
+        public void Symbol_rotation_writes_the_angle_of_the_nearest_baseline()
+        {
+            var points = Features(GeometryType.Point, new[] { new Field("ANGLE", FieldType.Double) }, P(1, 0));
+            var baseline = new FeatureClassSource(Features(GeometryType.Polyline, Array.Empty<Field>(), PolylineBuilderEx.CreatePolyline(new[] { P(0, -1), P(2, 1) }, Sr)));
+            var feature = Assert.Single(Written(points));
+
+            Process(new FeatureLabelSource(new FeatureClassSource(points), baseline, points.GetDefinition().FindField("ANGLE"), null, 0, RotationStyle.ARITHMETIC, false, false), feature);
+
+            Assert.Equal(45, (double)feature["ANGLE"], 6);
+        }
+
         [Fact]
         public async System.Threading.Tasks.Task The_workers_refuse_a_missing_input_output_name_or_extent()
         {
