@@ -54,6 +54,7 @@ public sealed class
         var workspace = string.Empty;
         var featureDatasetName = string.Empty;
         var datasetName = string.Empty;
+        ArcGIS.Core.Geometry.SpatialReference spatialReference = null;
 
         if (!string.IsNullOrWhiteSpace(path))
         {
@@ -88,6 +89,7 @@ public sealed class
                         ? featureDatasetDefinition.GetName()
                         : null;
                     datasetName = fileName;
+                    spatialReference = featureDatasetDefinition?.GetSpatialReference();
                 }, TaskCreationOptions.None);
         }
 
@@ -95,11 +97,16 @@ public sealed class
         Workspace = workspace;
         FeatureDatasetName = featureDatasetName;
         DatasetName = datasetName;
+        SpatialReference = spatialReference;
         RaisePropertyChanged(PropertyNames2.DatasetProperties.Caption);
         await Task.Yield();
     }
 
     public string AliasName { get; set; }
+
+    /// <summary>The output's spatial reference: that of the feature dataset it is created in (null when none), and whether it has z.</summary>
+    public ArcGIS.Core.Geometry.SpatialReference SpatialReference { get; set; }
+    public bool HasZ { get; set; }
 
     /// <summary>The message of an output that can't be derived from the input's selection.</summary>
     public static string OutputPathDerivedFromSelectionNotYetSupported => Properties.Resources.OutputPathDerivedFromSelectionNotYetSupported;

@@ -700,9 +700,9 @@ namespace SoldeVik.TelroDor.Internal
 
     internal enum FilterMode
     {
-        Option1 = 0,
-        Option2 = 1,
-        Option3 = 2,
+        Inside = 0,
+        Outside = 1,
+        Partial = 2,
     }
 
     internal interface IReorderSettings

@@ -37,6 +37,10 @@ namespace SoldeVik.TelroDor.Internal
         public string PointsNumberField { get; set; }
         // The field of the reference features that holds each feature's minimum distance, or null.
         public string MinDistanceField { get; set; }
+        // The output feature class's geometry type, spatial reference and z, as its parameter gives them.
+        public SoldeVik.TelroDor.Objects.Geometry.GeometryType OutputGeometryType { get; set; }
+        public SpatialReference OutputSpatialReference { get; set; }
+        public bool OutputHasZ { get; set; }
         // The output feature class's name and the workspace (with its feature dataset) it is created in, read from its path.
         public string OutputFeatureClassName => System.IO.Path.GetFileName(OutputPath);
         public string OutputWorkspace => System.IO.Path.GetDirectoryName(OutputPath);

@@ -56,13 +56,13 @@ namespace SoldeVik.TelroDor.Internal
       if (toolParameters.RandomizationLevel == 0d)
         return MapPointBuilderEx.CreateMapPoint((xmin + xmax) / 2d, (ymin + ymax) / 2d, sr);
       FilterMode mode = cell.State;
-      if (mode == FilterMode.Option1)
+      if (mode == FilterMode.Inside)
       {
         var x = Interpolator.Lerp(RandomSource.NextDouble(), xmin, xmax);
         var y = Interpolator.Lerp(RandomSource.NextDouble(), ymin, ymax);
         return MapPointBuilderEx.CreateMapPoint(x, y, sr);
       }
-      if (mode != FilterMode.Option3)
+      if (mode != FilterMode.Partial)
         return null;
       MapPoint point;
       do

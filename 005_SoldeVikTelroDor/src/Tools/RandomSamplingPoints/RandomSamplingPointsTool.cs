@@ -319,6 +319,9 @@ namespace SoldeVik.TelroDor.Tools.RandomSamplingPoints
 			var settings = new RandomSamplingSettings
 			{
 				OutputPath = outputPath,
+				OutputGeometryType = outputFeatureClassParameter.Geometry,
+				OutputSpatialReference = outputFeatureClassParameter.SpatialReference,
+				OutputHasZ = outputFeatureClassParameter.HasZ,
 				Extent = envelope,
 				FeatureClass = inputType == RandomInputType.FEATURES ? referenceFeatures : null,
 				UseSelectedReferenceFeatures = referenceFeaturesUseSelection,
