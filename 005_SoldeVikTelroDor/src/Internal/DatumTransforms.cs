@@ -16,7 +16,7 @@ internal static class DatumTransforms
 
     public static DirectedTransform? GetFirstTransform(SpatialReference? a, SpatialReference? b)
     {
-        var d = InstanceHolder46311.dufw(a, b);
+        var d = InstanceHolder46311.NeedsTransformation(a, b);
         if (d)
         {
             List<DirectedTransform>? c = InstanceHolder46411.dufy(a, b);
@@ -29,7 +29,7 @@ internal static class DatumTransforms
         return null;
     }
 
-    private static List<DirectedTransform> GetMapTransforms(SpatialReference? a, SpatialReference? b)
+    internal static List<DirectedTransform> GetMapTransforms(SpatialReference? a, SpatialReference? b)
     {
         int d;
         List<DirectedTransform> e;
@@ -39,7 +39,7 @@ internal static class DatumTransforms
         var c = InstanceHolder46611.dugc(a);
         d = InstanceHolder46611.dugc(b);
         e = InstanceHolder46711.duge();
-        SingletonHolder1355.cnqf("", Array.Empty<object>());
+        SingletonHolder1355.Debug("", Array.Empty<object>());
         MapView? u = SingletonHolder1075.cnob();
         CIMDatumTransform[]? f = (u != null && SingletonHolder1085.cnod(u) is { } w && InstanceHolder46810.dugg(w) is { } y ? InstanceHolder46910.dugi(y) : null);
         if (f == null)
@@ -69,7 +69,7 @@ internal static class DatumTransforms
             }
         }
 
-        SingletonHolder1355.cnqf("", Array.Empty<object>());
+        SingletonHolder1355.Debug("", Array.Empty<object>());
         return e;
     }
 

@@ -399,7 +399,16 @@ namespace SoldeVik.TelroDor.Internal
                 SpatialReference extentSpatialReference = Extent.SpatialReference;
                 if (!extentSpatialReference.IsEqualTo(targetSpatialReference, false))
                 {
-                    Extent = GeometryExtensions.ProjectTo<Envelope>(Extent, targetSpatialReference);
+                    DatumTransforms.DirectedTransform transform = DatumTransforms.GetFirstTransform(extentSpatialReference, targetSpatialReference);
+                    if (transform != null)
+                    {
+                        ProjectionTransformation projection = ProjectionTransformation.Create(extentSpatialReference, targetSpatialReference, transform.Transformation);
+                        Extent = GeometryEngine.Instance.ProjectEx(Extent, projection) as Envelope;
+                    }
+                    else
+                    {
+                        Extent = GeometryExtensions.ProjectTo<Envelope>(Extent, targetSpatialReference);
+                    }
                 }
 
                 MapPoint center = Extent.Center;

@@ -20,6 +20,7 @@ namespace ArcGIS.Core.Geometry {
 		public bool IsUnknown => Wkid == 0 && string.IsNullOrEmpty(Wkt);
 		// The geographic coordinate system: a geographic spatial reference is its own; the stand-in knows no other's (null).
 		public SpatialReference Gcs => IsGeographic ? this : null;
+		public int GcsWkid => Gcs?.Wkid ?? 0;
 		private double? _xyTolerance, _xyResolution, _mResolution;
 		public double XYTolerance => _xyTolerance ?? (IsGeographic ? 8.983152841195215E-09 : 0.001);
 		// A copy with other tolerance and resolutions (SpatialReferenceBuilder).
