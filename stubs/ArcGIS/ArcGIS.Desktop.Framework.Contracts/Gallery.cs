@@ -1,4 +1,4 @@
-// Stand-in for the GIS host's SDK: the base class of a ribbon gallery: the items added are held in order.
+// Stand-in for the GIS host's SDK: the base class of a ribbon gallery: the items added are held in order, the item selected is held (null: none).
 using System.Collections.Generic;
 
 namespace ArcGIS.Desktop.Framework.Contracts {
@@ -12,6 +12,8 @@ namespace ArcGIS.Desktop.Framework.Contracts {
 		}
 
 		public string Text { get; set; }
+
+		public object SelectedItem { get; set; }
 
 		public IReadOnlyList<GalleryItem> ItemCollection => _items;
 

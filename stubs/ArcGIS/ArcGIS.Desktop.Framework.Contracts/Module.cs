@@ -12,6 +12,7 @@ namespace ArcGIS.Desktop.Framework.Contracts {
 		protected virtual void Uninitialize() {
 		}
 
-		protected virtual Func<Task> ExecuteCommand(string id) => null;
+		// Asked by the host for a command the module declares with no class of its own (FrameworkApplication.ExecuteCommand).
+		protected internal virtual Func<Task> ExecuteCommand(string id) => null;
 	}
 }

@@ -44,11 +44,19 @@ namespace ArcGIS.Desktop.Framework {
 		// The declared button, tool or gallery of that id, else null.
 		public static IPlugInWrapper GetPlugInWrapper(string id) => id != null && _plugIns.TryGetValue(id, out var wrapper) ? wrapper : null;
 
+		// The host's side of running a command by its DAML id: a declared button, tool or gallery is clicked through its wrapper; else each
+		// loaded module is asked (Module.ExecuteCommand) and the first function handed back is given; null when none.
+		public static Func<System.Threading.Tasks.Task> ExecuteCommand(string id) {
+			if (GetPlugInWrapper(id) is IPlugInWrapper wrapper)
+				return () => { wrapper.Execute(null); return System.Threading.Tasks.Task.CompletedTask; };
+			return _modules.Values.Select(module => module.ExecuteCommand(id)).FirstOrDefault(command => command != null);
+		}
+
 		/// <summary>
 		/// The host's side of loading an add-in or configuration: creates, from the add-in's assembly, the modules
 		/// its Config.daml inserts (registered under their ids, each initialized once created) and its configuration manager,
 		/// which is handed back; the dock panes and panes it declares are created when first found or created, its buttons,
-		/// tools and galleries (under controls) on first use of their GetPlugInWrapper, its plug-in datasources when a
+		/// tools and galleries (under controls, galleries under galleries) on first use of their GetPlugInWrapper, its plug-in datasources when a
 		/// PluginDatastore is made with their id.
 		/// </summary>
 		public static ConfigurationManager LoadAddIn(XDocument daml, System.Reflection.Assembly assembly) {
@@ -64,7 +72,7 @@ namespace ArcGIS.Desktop.Framework {
 				_modules[(string)module.Attribute("id")] = created;
 				created.Initialize();
 			}
-			foreach(var control in daml.Root.Descendants(ns + "controls").Elements()
+			foreach(var control in daml.Root.Descendants(ns + "controls").Concat(daml.Root.Descendants(ns + "galleries")).Elements()
 				.Where(element => element.Attribute("className") != null && (element.Name == ns + "button" || element.Name == ns + "tool" || element.Name == ns + "gallery"))) {
 				var id = (string)control.Attribute("id");
 				_plugIns[id] = new PlugInWrapper(id, (string)control.Attribute("caption"), () => (PlugIn)Create(control));
