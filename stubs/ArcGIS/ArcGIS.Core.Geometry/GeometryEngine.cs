@@ -1,6 +1,6 @@
 // Stand-in for the GIS host's SDK: the geometry engine is not rebuilt. Intersects, Contains and Within answer in 2D for
 // points, polylines (their segments) and envelopes (boxes); Generalize, IsSimpleAsFeature, SimplifyAsFeature, Buffer, Boundary,
-// Cut, Centroid, LabelPoint, Disjoint, Touches, Relate, Equals, Intersection, Difference, Union, Area, NearestPoint, DensifyByLength
+// Cut, Centroid, LabelPoint, Disjoint, Touches, Crosses, Relate, Equals, Intersection, Difference, Union, Area, NearestPoint, DensifyByLength
 // and SimplifyPolyline are handed to NetTopologySuite (2D, straight segments), and so are WKB import and export; Move and Rotate move
 // each vertex (z and m kept); QueryPoint, MovePointAlongLine (no offset),
 // QueryPointAndDistance and SplitAtPoint walk the straight
@@ -30,7 +30,7 @@ namespace ArcGIS.Core.Geometry {
 		}
 
 		public bool Within(Geometry inner, Geometry outer) => Contains(outer, inner);
-		public bool Crosses(Geometry geometry1, Geometry geometry2) => throw new NotSupportedException("Crosses is not stood in.");
+		public bool Crosses(Geometry geometry1, Geometry geometry2) => !geometry1.IsEmpty && !geometry2.IsEmpty && TopologyBridge.ToNts(geometry1).Crosses(TopologyBridge.ToNts(geometry2));
 		public bool Overlaps(Geometry geometry1, Geometry geometry2) => throw new NotSupportedException("Overlaps is not stood in.");
 		// Their boundaries meet and their interiors don't (2D).
 		public bool Touches(Geometry geometry1, Geometry geometry2) => !geometry1.IsEmpty && !geometry2.IsEmpty && TopologyBridge.ToNts(geometry1).Touches(TopologyBridge.ToNts(geometry2));
