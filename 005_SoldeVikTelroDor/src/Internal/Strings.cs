@@ -156,4 +156,10 @@ internal static class Strings
     public static string ValuesTruncated => Resources.ResourceManager.GetString(nameof(ValuesTruncated), Resources.Culture);
 
     public static string CopiedXFeatures => Resources.ResourceManager.GetString(nameof(CopiedXFeatures), Resources.Culture);
+
+    public static string XT_TMPL_NO_RENDERING_SURFACE_2A => Resources.ResourceManager.GetString(nameof(XT_TMPL_NO_RENDERING_SURFACE_2A), Resources.Culture);
+
+    public static string XT_UNSUPPORTED_SCREENSHOT_TYPE_2ARS => Resources.ResourceManager.GetString(nameof(XT_UNSUPPORTED_SCREENSHOT_TYPE_2ARS), Resources.Culture);
+
+    public static string XT_TMPL_NO_ELEMENTS_TO_CAPTURE_2A => Resources.ResourceManager.GetString(nameof(XT_TMPL_NO_ELEMENTS_TO_CAPTURE_2A), Resources.Culture);
 }

@@ -29,6 +29,9 @@ using SoldeVik.TelroDor.UI.ViewModels;
 using Orientation = System.Windows.Controls.Orientation;
 using SoldeVik.TelroDor.UI.Service;
 using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.Core.Customization_old;
+using DataGrid = System.Windows.Controls.DataGrid;
+using DataGridCell = System.Windows.Controls.DataGridCell;
 
 namespace SoldeVik.TelroDor.UI.View
 {
@@ -40,7 +43,7 @@ namespace SoldeVik.TelroDor.UI.View
             Loaded += (sender, args) =>
             {
                 Dispatcher.BeginInvoke(DispatcherPriority.Input, new Action(() => searchTextBox.Focus()));
-                StatisticsDatabase.Default.Register("", StatisticsPropertyType.Open);
+                StatisticsManager.IncreaseValue(ToolCustomizer.CustomizeToolName, StatisticsPropertyType.Open);
             };
         }
 
@@ -52,7 +55,7 @@ namespace SoldeVik.TelroDor.UI.View
             if (e.MouseDevice.DirectlyOver is not {} directlyOverView)
                 return;
 
-            var scrollViewer = TreeHelper.TryFindParent<ScrollViewer>(dataGrid);
+            var scrollViewer = AttachedBehavior.VisualTreeHelpers.FindParent<ScrollViewer>(dataGrid);
             
             if (scrollViewer == null)
                 return;
@@ -104,12 +107,12 @@ namespace SoldeVik.TelroDor.UI.View
 
             var color = (Color)propertyNode.GetValue();
 
-            var colorDlg = new ColorDialogView(await ArcGisHelper.GetActiveMapView(), color);
+            var colorDlg = new ColorDialog { Color = color };
 
-            if (await colorDlg.ShowForAsync(new VersionedProcessWindow(customEditorEnvironment.Win32Window)) != true) 
+            if (colorDlg.ShowDialog(customEditorEnvironment.Win32Window) != System.Windows.Forms.DialogResult.OK) 
                 return;
 
-            propertyNode.SetValue(colorDlg.ResultColor);
+            propertyNode.SetValue(colorDlg.Color);
         }
 
         private void selectSmartAddDataFiltersButton_Click(object sender, RoutedEventArgs e)
@@ -145,7 +148,7 @@ namespace SoldeVik.TelroDor.UI.View
 
         private void openFolderButton_Click(object sender, RoutedEventArgs e)
         {
-            var xToolsFolder = ViewDefaults.TelroDorBaseDirectory;
+            var xToolsFolder = System.IO.Path.GetDirectoryName(typeof(CustomizeDialog).Assembly.Location);
             Process.Start(new ProcessStartInfo("explorer", xToolsFolder));
         }
 
@@ -164,8 +167,8 @@ namespace SoldeVik.TelroDor.UI.View
             if (propertyNode.GetValue() is not ISpatialReference spatialReference)
                 return;
 
-            var preSelectedSpatialReferences = await new SpatialReferenceSelectorViewModel(await ArcGisHelper.GetActiveMapView(), spatialReference, (XToolsOptions.Default.MetadataFormatType == MetadataFormatType.EsriFGDC)).ShowForAsync(
-                 new VersionedProcessWindow(customEditorEnvironment.Win32Window));
+            var preSelectedSpatialReferences = await new HostSpatialReferenceResolver().ResolveAsync(
+                 spatialReference);
 
             if (preSelectedSpatialReferences == null)
                 return;
@@ -187,7 +190,7 @@ namespace SoldeVik.TelroDor.UI.View
                 // ignored
             }
 
-            if (cell.FindVisualChildByType<Control>() is not { } control)
+            if (VisualTreeUtils.GetVisualChild<Control>(cell) is not { } control)
                 return;
 
             control.Focus();
@@ -211,7 +214,7 @@ namespace SoldeVik.TelroDor.UI.View
 
                 if (control == null)
                 {
-                    control = child.FindVisualChildByType<Control>();
+                    control = VisualTreeUtils.GetVisualChild<Control>(child);
                 }
 
                 if (control == null)
@@ -251,7 +254,7 @@ namespace SoldeVik.TelroDor.UI.View
             try
             {
                 if (DataContext is CustomizeViewModel customizeViewModel)
-                    customizeViewModel.SavePropertyNodesToAppOptions();
+                    customizeViewModel.Save();
             }
             finally
             {
@@ -266,8 +269,8 @@ namespace SoldeVik.TelroDor.UI.View
             get
             {
                 var xtElementScreenshotDescriptorsGroup = new XtElementScreenshotDescriptorsGroup(Orientation.Vertical);
-                xtElementScreenshotDescriptorsGroup.Background = () => Background;
-                xtElementScreenshotDescriptorsGroup.Descriptors.AddRange(new[]
+                xtElementScreenshotDescriptorsGroup.BackgroundGetter = () => Background;
+                xtElementScreenshotDescriptorsGroup.Elements.AddRange(new[]
                 {
                     new XtElementScreenshotDescriptor(toolTitleBorder), new XtElementScreenshotDescriptor(propertiesScroller)
                 });

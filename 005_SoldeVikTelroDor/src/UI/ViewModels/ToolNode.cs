@@ -8,6 +8,7 @@ using System.Windows.Data;
 
 using SoldeVik.Mvvm.Common;
 using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
 {
@@ -19,7 +20,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
       List<PropertyNode> propertyNodes = GetPropertyNodes(customizer.Properties, Enumerable.Empty<string>()).ToList();
       Properties = CollectionViewSource.GetDefaultView(propertyNodes);
-      AreAllPropertiesHidden = propertyNodes.All(propertyNode => propertyNode.Customizer.IsEffectivelyHidden);
+      AreAllPropertiesHidden = propertyNodes.All(propertyNode => propertyNode.Customizer.IsHidden);
     }
 
     #region Property methods
@@ -30,7 +31,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
       static PropertyNames()
       {
         ParameterExpression thisArg = Expression.Parameter(typeof(ToolNode), "");
-        Customizer = ((Expression<Func<ToolNode, ToolCustomizer>>)Expression.Lambda(Expression.Convert(Expression.Property(thisArg, typeof(ToolNode).GetMethod("get_Customizer")), typeof(ToolCustomizer)), thisArg)).GetPropertyName();
+        Customizer = ReflectionNameHelper.GetMemberNameWithArg((Expression<Func<ToolNode, ToolCustomizer>>)Expression.Lambda(Expression.Property(thisArg, typeof(ToolNode).GetMethod("get_Customizer")), thisArg));
       }
     }
 
@@ -72,7 +73,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
       }
     }
 
-    public bool ShowGroupDescriptions => Customizer.IsShowingGroupDescriptions;
+    public bool ShowGroupDescriptions => Customizer.ShowGroupDescriptions;
 
     #endregion // Properties
     #region Methods
@@ -81,10 +82,10 @@ namespace SoldeVik.TelroDor.UI.ViewModels
     {
       List<PropertyNode> propertyNodes = new();
 
-      foreach (PropertyCustomizer propertyCustomizer in propertyCustomizers.Where(c => !c.IsEffectivelyHidden))
+      foreach (PropertyCustomizer propertyCustomizer in propertyCustomizers.Where(c => !c.IsHidden))
       {
-        if (propertyCustomizer.Children.Any())
-          propertyNodes.AddRange(GetPropertyNodes(propertyCustomizer.Children, parentDisplayNames.Concat(new[] { propertyCustomizer.PropertyName })));
+        if (propertyCustomizer.Properties.Any())
+          propertyNodes.AddRange(GetPropertyNodes(propertyCustomizer.Properties, parentDisplayNames.Concat(new[] { propertyCustomizer.PropertyName })));
         else
         {
           PropertyNode node = new PropertyNode(propertyCustomizer, this);
@@ -102,15 +103,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels
       if (!saved)
         return;
 
-      // Save toolbox
-      CoreRT.RuntimeToolbox toolbox = Customizer.Rsx as CoreRT.RuntimeToolbox;
+      // Hand the saved values on to the tool's component
+      IDisplayable toolbox = Customizer.Component;
       if (toolbox != null)
-        toolbox.BeginUpdate();
-
-      Customizer.Rsx.Save();
-
-      if (toolbox != null)
-        toolbox.EndUpdate();
+        foreach (PropertyCustomizer property in Customizer.Properties)
+          property.Apply(toolbox);
     }
 
     public bool Match(string needle)

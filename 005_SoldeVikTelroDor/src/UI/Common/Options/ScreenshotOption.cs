@@ -10,6 +10,8 @@ using SoldeVik.TelroDor.MahApps.Metro.Controls;
 using SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.View.Screenshot;
+using SoldeVik.TelroDor.UI.Common.Dialogs;
+using SoldeVik.TelroDor.UI.Dialogs;
 
 namespace SoldeVik.TelroDor.UI.Common.Options
 {
@@ -43,7 +45,7 @@ namespace SoldeVik.TelroDor.UI.Common.Options
     {
       get
       {
-        return _screenshotToFileCommand ?? (_screenshotToFileCommand = new RelayCommand(
+        return _screenshotToFileCommand ?? (_screenshotToFileCommand = new RelayCommand2(
                  x => ScreenshotToFile(x as MetroWindow),
                  _ => true));
       }
@@ -52,13 +54,13 @@ namespace SoldeVik.TelroDor.UI.Common.Options
     private void ScreenshotToFile(MetroWindow parentWindow)
     {
       if (!string.IsNullOrEmpty(_componentName))
-        Statistics.Save(_componentName, StatisticsPropertyType.ScreenshotComponent);
+        StatisticsManager.IncreaseValue(_componentName, StatisticsPropertyType.ScreenshotToFile);
 
       string message = null;
       string fileName = null;
       try
       {
-        var dlg = new SaveFileDialog();
+        var dlg = new Microsoft.Win32.SaveFileDialog();
         dlg.OverwritePrompt = true;
         dlg.AddExtension = false;
         dlg.CheckPathExists = true;
@@ -82,14 +84,14 @@ namespace SoldeVik.TelroDor.UI.Common.Options
       catch (Exception ex)
       {
         Log.Error(ex, Resources.SavingScreenshotErrorMessage, new object[] { fileName });
-        message = ex.FormatException();
+        message = StaticInstanceHolder034.GetErrorMessage(ex);
       }
 
       if (!string.IsNullOrEmpty(message))
       {
         var settings = new MetroDialogSettings { ColorScheme = MetroDialogColorScheme.Accented };
-        EsriApplicationWindowProxy.ErrorMessageBox(
-          parentWindow, LocalizationManager.ErrorTitle,
+        DialogCoordinator.Instance.ShowMessageAsync(
+          parentWindow, Strings.ErrorTitle,
           string.Format(Resources.ScreenshotErrorMessage, message),
           MessageDialogStyle.Affirmative, settings);
       }
@@ -100,7 +102,7 @@ namespace SoldeVik.TelroDor.UI.Common.Options
       get
       {
         return
-          _screenshotToClipboardCommand ?? (_screenshotToClipboardCommand = new RelayCommand(
+          _screenshotToClipboardCommand ?? (_screenshotToClipboardCommand = new RelayCommand2(
             x => ScreenshotToClipboard(x as MetroWindow),
             _ => true));
       }
@@ -109,7 +111,7 @@ namespace SoldeVik.TelroDor.UI.Common.Options
     private void ScreenshotToClipboard(MetroWindow parentWindow)
     {
       if (!string.IsNullOrEmpty(_componentName))
-        Statistics.Save(_componentName, StatisticsPropertyType.CopyScreenshotComponent);
+        StatisticsManager.IncreaseValue(_componentName, StatisticsPropertyType.ScreenshotToClipboard);
 
       string message = null;
       try
@@ -123,14 +125,14 @@ namespace SoldeVik.TelroDor.UI.Common.Options
       catch (Exception ex)
       {
         Log.Error(ex, Resources.CopyScreenshotErrorMessage);
-        message = ex.FormatException();
+        message = StaticInstanceHolder034.GetErrorMessage(ex);
       }
 
       if (!string.IsNullOrEmpty(message))
       {
         var settings = new MetroDialogSettings { ColorScheme = MetroDialogColorScheme.Accented };
-        EsriApplicationWindowProxy.ErrorMessageBox(
-          parentWindow, LocalizationManager.ErrorTitle,
+        DialogCoordinator.Instance.ShowMessageAsync(
+          parentWindow, Strings.ErrorTitle,
           string.Format(Resources.ScreenshotErrorMessage, message),
           MessageDialogStyle.Affirmative, settings);
       }
@@ -143,14 +145,14 @@ namespace SoldeVik.TelroDor.UI.Common.Options
       {
         var element = source.ScreenshotElement;
         if (element != null)
-          return VisualTreeHelperExtensions.RenderImage(element);
+          return XtScreenshot.Take(element);
 
         var descriptor = source.ScreenshotDescriptor;
         if (descriptor != null)
-          return descriptor.RenderImage();
+          return XtScreenshot.Take(descriptor);
       }
 
-      return VisualTreeHelperExtensions.RenderImage(parentWindow);
+      return XtScreenshot.Take(parentWindow);
     }
   }
 }

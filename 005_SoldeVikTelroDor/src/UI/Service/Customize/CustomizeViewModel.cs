@@ -27,22 +27,22 @@ namespace SoldeVik.TelroDor.UI.Service.Customize
             List<ToolNode> toolNodes = new List<ToolNode>();
             foreach (ToolCustomizer customizer in toolsCustomizers)
             {
-                _ = customizer.ComponentNodes;
-                if (customizer.ToolNode != null)
+                customizer.Load();
+                if (!customizer.IsHidden)
                 {
-                    toolNodes.Add(customizer.ToolNode);
+                    toolNodes.Add(new ToolNode(customizer));
                 }
             }
 
-            ToolNode selectedToolNode = toolNodes.FirstOrDefault(toolNode => toolNode.ToolCustomizer == selectedCustomizer);
+            ToolNode selectedToolNode = toolNodes.FirstOrDefault(toolNode => toolNode.Customizer == selectedCustomizer);
 
             Tools = new CollectionViewSource { Source = toolNodes }.View;
             if (IsFilterTextBoxVisible)
             {
-                Tools.GroupDescriptions.Add(new PropertyGroupDescription(nameof(ToolNode.Category)));
-                Tools.SortDescriptions.Add(new SortDescription(nameof(ToolNode.Category), ListSortDirection.Ascending));
+                Tools.GroupDescriptions.Add(new PropertyGroupDescription(nameof(ToolNode.Customizer) + "." + nameof(ToolCustomizer.Category)));
+                Tools.SortDescriptions.Add(new SortDescription(nameof(ToolNode.Customizer) + "." + nameof(ToolCustomizer.Category), ListSortDirection.Ascending));
             }
-            Tools.SortDescriptions.Add(new SortDescription("SortValue", ListSortDirection.Ascending));
+            Tools.SortDescriptions.Add(new SortDescription(nameof(ToolNode.DisplayName), ListSortDirection.Ascending));
 
             _ = Tools.Filter = FilterTool;
 
@@ -51,8 +51,8 @@ namespace SoldeVik.TelroDor.UI.Service.Customize
                 _ = Tools.MoveCurrentTo(selectedToolNode);
             }
 
-            ObservableCollection<IOption> options = new ObservableCollection<IOption> { new GeneralOptions(Resources.IdOptionsGeneral) };
-            options.Add((IOption)new OptionsTemplateXCustomize());
+            ObservableCollection<IOption> options = new ObservableCollection<IOption> { new HelpOption() };
+            options.Add((IOption)new ScreenshotOption(ToolCustomizer.CustomizeToolName));
             Options = options;
         }
 
@@ -65,7 +65,7 @@ namespace SoldeVik.TelroDor.UI.Service.Customize
         {
             set
             {
-                _filter = AppHelper.EncodeForRegex(value);
+                _filter = value;
                 Tools.Refresh();
 
                 if (Tools.IsEmpty)
@@ -81,9 +81,9 @@ namespace SoldeVik.TelroDor.UI.Service.Customize
         }
 
         public ICommand ResetToolValuesToDefaultCommand => _resetToolValuesToDefault ?? (
-_resetToolValuesToDefault = new RelayCommand(tool =>
+_resetToolValuesToDefault = new RelayCommand2(tool =>
 {
-    _ = StatisticsPropertyHandler.TrackValue(Resources.AGPAddinToolResetName, StatisticsPropertyType.Reset);
+    StatisticsManager.IncreaseValue(ToolCustomizer.CustomizeToolName, StatisticsPropertyType.Reset);
     ResetToolValuesToDefault(tool as ToolNode);
 }));
 
@@ -107,7 +107,7 @@ _resetToolValuesToDefault = new RelayCommand(tool =>
         private bool FilterTool(object item)
         {
             ToolNode toolNode = item as ToolNode;
-            if (toolNode == null || toolNode.IsMenuGroupEnabled)
+            if (toolNode == null || toolNode.AreAllPropertiesHidden)
             {
                 return false;
             }
@@ -117,14 +117,14 @@ _resetToolValuesToDefault = new RelayCommand(tool =>
                 return true;
             }
 
-            return toolNode.Filter(_filter);
+            return toolNode.Match(_filter);
         }
 
         private void ResetToolValuesToDefault(ToolNode toolNode)
         {
             if (toolNode != null)
             {
-                toolNode.ResetValuesToDefault();
+                toolNode.ResetToDefault();
             }
         }
 
@@ -133,23 +133,23 @@ _resetToolValuesToDefault = new RelayCommand(tool =>
         public void ShowHelp()
         {
             int helpId = DefaultHelpId;
-            string statisticsName = Resources.AGPAddinToolHelpName;
+            string statisticsName = ToolCustomizer.CustomizeToolName;
 
             ToolNode tool = Tools.CurrentItem as ToolNode;
-            IDisplayable toolProvider = tool?.ToolCustomizer.ToolProvider;
+            IDisplayable toolProvider = tool?.Customizer.Component;
             if (toolProvider != null)
             {
                 ToolCatalog.ITool toolInfo = ComponentExtensions.ResolveComponent<ToolCatalog.ITool>(toolProvider);
                 if (toolInfo != null && toolInfo.HelpId > -1)
                 {
                     helpId = toolInfo.HelpId;
-                    statisticsName = toolInfo.HelpName;
+                    statisticsName = toolInfo.Name;
                 }
             }
 
-            _ = StatisticsPropertyHandler.TrackValue(statisticsName, StatisticsPropertyType.HelpGeneral);
+            StatisticsManager.IncreaseValue(statisticsName, StatisticsPropertyType.HelpGeneral);
 
-            HelpManager.Instance.ShowHelp(null, helpId);
+            LocalizedHelpProvider.Instance.ShowHelp(null, helpId);
         }
     }
 }

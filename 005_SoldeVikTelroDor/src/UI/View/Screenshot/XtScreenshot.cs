@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using SoldeVik.TelroDor.UI.Common;
+using SoldeVik.TelroDor.UI.Dialogs;
 
 namespace SoldeVik.TelroDor.UI.View.Screenshot {
 
@@ -206,8 +207,8 @@ namespace SoldeVik.TelroDor.UI.View.Screenshot {
             return compositeBitmap;
         }
 
-        /// <returns>The work area background brush of the current <see cref="GuiHelpers.ColorScheme"/>.</returns>
-        private static Brush GetBackgroundBrush() => GuiHelpers.GetBrush(GuiHelpers.ColorScheme, ColorSchemeBrush.XtWindowWorkAreaBackgroundBrush);
+        /// <returns>The work area background brush of the current colour scheme.</returns>
+        private static Brush GetBackgroundBrush() => Application.Current?.TryFindResource(ColorSchemeBrush.XtWindowWorkAreaBackgroundBrush) as Brush;
 
         /// <summary>
         /// A bag for custom screenshot parameters
