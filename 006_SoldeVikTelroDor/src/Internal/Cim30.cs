@@ -169,7 +169,12 @@ namespace SoldeVik.TelroDor.Internal {
         /// </summary>
         public PolylineGeometry ReadGeometry() {
             MemoryStream stream;
-            stream = new MemoryStream(this.FinishOutput());
+            // No reply (the engine was cancelled or has nothing more) reads as null, as in the other readers.
+            byte[] reply = this.FinishOutput();
+            if (reply == null) {
+                return null;
+            }
+            stream = new MemoryStream(reply);
             try {
                 BinaryReader reader;
                 reader = new BinaryReader(stream);

@@ -6,6 +6,6 @@ namespace SoldeVik.TelroDor.Internal
 {
     internal static class GeometryPolygonizer
     {
-        public static IEnumerable<Segment> nqs(Polygon polygon) => polygon.Parts.SelectMany(part => part);
+        public static IEnumerable<Segment> nqs(Polygon polygon) => polygon?.Parts.SelectMany(part => part) ?? Enumerable.Empty<Segment>();
     }
 }

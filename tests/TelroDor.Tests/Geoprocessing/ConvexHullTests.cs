@@ -21,5 +21,12 @@ namespace TelroDor.Tests.Geoprocessing
 
             Assert.Equal(16.0, hull.Area, 6);
         }
+
+        // A group of no rows gives no hull.
+        [Fact]
+        public void No_rows_give_no_hull()
+        {
+            Assert.Null(new ConvexHull(new ConvexHullProps(), new NeverCanceled()).GetResultWKB(true));
+        }
     }
 }

@@ -25,5 +25,22 @@ namespace TelroDor.Tests.Geoprocessing
             Assert.Equal(2, pieces.Count);
             Assert.All(pieces, p => Assert.Equal(12.0, p.Area, 6));
         }
+
+        // No polygons give no piece and no error; a cancelled run keeps no piece and says it failed.
+        [Fact]
+        public void A_cancelled_run_keeps_no_piece_and_reports_an_error()
+        {
+            const string extent = "{\"xmin\":0,\"ymin\":0,\"xmax\":4,\"ymax\":4}";
+            var empty = new DivideOverlappingAreas(new DivideOverlappingAreasProps { Extent = extent }, new NeverCanceled());
+            empty.Process();
+            Assert.Null(empty.Error);
+            Assert.Empty(empty.GetResultGeometries());
+
+            var tool = new DivideOverlappingAreas(new DivideOverlappingAreasProps { Extent = extent }, new AlwaysCanceled());
+            tool.GetFeature("{\"rings\":[[[0,0],[0,4],[4,4],[4,0],[0,0]]]}", 1);
+            tool.Process();
+            Assert.NotNull(tool.Error);
+            Assert.Empty(tool.GetResultGeometries());
+        }
     }
 }

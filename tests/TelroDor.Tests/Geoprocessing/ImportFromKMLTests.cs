@@ -47,5 +47,15 @@ namespace TelroDor.Tests.Geoprocessing
             Assert.Throws<XmlException>(() => Importer("not a KML file"));
             Assert.NotNull(new ImportFromKML().ValidateKML(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".kml")));
         }
+
+        // A document without placemarks gives no feature and no layer.
+        [Fact]
+        public void A_document_without_placemarks_gives_no_layer()
+        {
+            KmlImporter importer = Importer("<Document><name>Doc</name><Folder><name>F1</name></Folder></Document>");
+
+            Assert.Equal(0, importer.GetFeatureCount());
+            Assert.Empty(importer.Import().Data.Layers);
+        }
     }
 }

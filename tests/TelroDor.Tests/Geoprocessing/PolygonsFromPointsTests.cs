@@ -18,5 +18,17 @@ namespace TelroDor.Tests.Geoprocessing
             Assert.Equal(16.0, polygon.Area, 6);
             Assert.Equal(5, polygon.NumPoints);
         }
+
+        // A cancelled polygonizer hands back no ring: the group gives an empty polygon; a group of no points gives none.
+        [Fact]
+        public void A_cancelled_group_gives_an_empty_polygon_and_no_points_none()
+        {
+            var tool = new PolygonsFromPoints(new PolygonsFromPointsProps { XYTolerance = 0.01 }, new AlwaysCanceled());
+            foreach (var (x, y) in new[] { (0.0, 0.0), (4.0, 4.0), (4.0, 0.0), (0.0, 4.0) })
+                tool.Process("{\"x\":" + x + ",\"y\":" + y + "}", new object[] { "A" });
+
+            Assert.True(new WKBReader().Read(tool.GetResultWKB(true)).IsEmpty);
+            Assert.Null(new PolygonsFromPoints(new PolygonsFromPointsProps(), new NeverCanceled()).GetResultWKB(true));
+        }
     }
 }

@@ -42,5 +42,12 @@ namespace TelroDor.Tests.Geoprocessing
                 "{\"paths\":[[[0,0],[3,0]]]}"
             }, pieces);
         }
+
+        // An empty line gives no pieces.
+        [Fact]
+        public void An_empty_line_gives_no_pieces()
+        {
+            Assert.Null(PointLayerSplitter.Process("{\"paths\":[]}", new[] { 3.0 }));
+        }
     }
 }
