@@ -835,9 +835,9 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.AttractFeatures
                     sourcePoint.Offset = mapPoint.Y;
                     break;
                 case GeometryType.Multipoint:
-                    // Multipoints need a PolylineMeasure so the geodesic distance in
-                    // GetTargetPolyline can use it; their X and Y are left unset.
-                    sourcePoint = new PolylineMeasure();
+                    // A multipoint is measured point by point against the target line (its X and Y
+                    // are set to its nearest point's by that measure).
+                    sourcePoint = new MultipointMeasure();
                     break;
             }
 
