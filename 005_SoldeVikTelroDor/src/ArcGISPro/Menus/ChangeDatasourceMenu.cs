@@ -40,7 +40,7 @@ internal sealed class ChangeDatasourceMenu : DynamicMenu
             }
 
             var project = Project.Current;
-            GDBContainer content = project?.GetDefaultGeodatabase();
+            var content = project?.GetItems<GDBProjectItem>().ToList();
             if (content == null)
             {
                 return;
@@ -78,7 +78,7 @@ internal sealed class ChangeDatasourceMenu : DynamicMenu
                 return;
             }
 
-            GDBContainer content = project?.GetDefaultGeodatabase() ?? null;
+            var content = project?.GetItems<GDBProjectItem>().ToList() ?? null;
             if (content == null)
             {
                 return;
@@ -134,7 +134,7 @@ internal sealed class ChangeDatasourceMenu : DynamicMenu
             // Without a given path, use the item selected in the catalog window
             if (string.IsNullOrWhiteSpace(datasourcePath))
             {
-                var itempath = dataSourceManagerTool.GetCatalogWindowSelectedItemsOrDescendants(FrameworkApplication.ActiveWindow);
+                var itempath = Project.GetCatalogPane(false)?.SelectedItems.FirstOrDefault();
                 if (itempath != null)
                 {
                     datasourcePath = itempath.Path;
@@ -165,7 +165,7 @@ internal sealed class ChangeDatasourceMenu : DynamicMenu
         var layers = selectedDatasource.Layers;
         uint layerCount = (uint)layers.Count;
 
-        dataSourceManagerTool.StatisticsPropertyData.SetPropertyData(StatisticsPropertyType.ChangeFromContextMenuExecuted);
+        StatisticsManager.IncreaseValue(dataSourceManagerTool.Name, StatisticsPropertyType.ChangeFromContextMenuExecuted);
 
         var progDialog = new ProgressDialog(Properties.Resources.DtaSourceProgressorText, Properties.Resources.DtaSourceProgressorCaption, layerCount, false);
         var progSrc = new CancelableProgressorSource(progDialog);
@@ -176,10 +176,10 @@ internal sealed class ChangeDatasourceMenu : DynamicMenu
             try
             {
                 // Record statistics for every layer whose datasource was changed
-                if (await dataSourceManagerTool.ChangeDatasource(layer, datasourcePath, progSrc.Progressor))
+                if (await dataSourceManagerTool.ChangeMapMemberDataSourceAsync(layer, datasourcePath, progSrc.Progressor))
                 {
-                    dataSourceManagerTool.StatisticsPropertyData.SetPropertyData(StatisticsPropertyType.ChangedDatasources);
-                    dataSourceManagerTool.StatisticsPropertyData.SetPropertyData(StatisticsPropertyType.DatasourceChangedBy, SearchMode.ContextMenu);
+                    StatisticsManager.IncreaseValue(dataSourceManagerTool.Name, StatisticsPropertyType.ChangedDatasources);
+                    StatisticsManager.SetValue(dataSourceManagerTool.Name, StatisticsPropertyType.DatasourceChangedBy, SearchMode.ContextMenu);
                 }
             }
             catch (Exception exc)

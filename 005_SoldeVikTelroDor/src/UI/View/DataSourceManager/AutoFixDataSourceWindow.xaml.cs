@@ -55,8 +55,8 @@ namespace SoldeVik.TelroDor.UI.View.DataSourceManager
 
         private void HelpBinding_Executed(object sender, ExecutedRoutedEventArgs e)
         {
-            var result = CategorySupport.Instance.Categories[XtSingleton<DataSourceManagerTool>.Instance];
-            HelpUtilities.ShowHelp(ProApp.Current?.Window, null, result);
+            var result = XtSingleton<DataSourceManagerTool>.Instance.HelpId;
+            LocalizedHelpProvider.Instance.ShowHelp(null, result);
         }
 
         #endregion Private Methods
