@@ -79,7 +79,7 @@ namespace SoldeVik.TelroDor.ArcGISPro
                         WindowStartupLocation = WindowStartupLocation.CenterOwner
                     };
 
-                    ThemeHelper.UpdateResource(dataSourceManagerTool.Module, autoFixDataSourceWindow, true);
+                    ThemeHelper.UpdateResource(dataSourceManagerTool.Name, autoFixDataSourceWindow, true);
                     autoFixDataSourceWindow.ShowDialog();
 
                     bool? result = autoFixDataSourceVM.DialogResult;

@@ -8,10 +8,15 @@ namespace SoldeVik.TelroDor.Internal
         {
             get
             {
-                return StringHelpers.LocalizeWith(
-                    $"{StringResourceDecoder.Decrypt("シᥭㅉり包⍭㭯゙㙱⍳㵵㕷㽹㭻㭽゙㙱⥳㽵ㅷ㭹??㕟", 62694)}{this.ResolveComponent<ToolCatalog.ICategorizedTool>().Category}",
-                    ResourceManagerHost.ResourceManager);
+                return CaptionOf(this.ResolveComponent<ToolCatalog.ICategorizedTool>().Category);
             }
+        }
+        // The caption of a tool category, as the tools and the main gallery's groups show it.
+        internal static string CaptionOf(ToolCatalog.ToolCategory2 category)
+        {
+            return StringHelpers.LocalizeWith(
+                    $"{StringResourceDecoder.Decrypt("シᥭㅉり包⍭㭯゙㙱⍳㵵㕷㽹㭻㭽゙㙱⥳㽵ㅷ㭹??㕟", 62694)}{category}",
+                    ResourceManagerHost.ResourceManager);
         }
         public string Description
         {

@@ -15,7 +15,7 @@ internal sealed class FindProjectsMapContextButton : BaseFindProjectsButton
 {
     public FindProjectsMapContextButton()
     {
-        item.Mode = ExtentSource2.FromMap;
+        item.InitializeFrom = ExtentSource2.FromMap;
     }
 }
 
@@ -23,6 +23,6 @@ internal sealed class FindProjectsCatalogContextButton : BaseFindProjectsButton
 {
     public FindProjectsCatalogContextButton()
     {
-        item.Mode = ExtentSource2.FromCatalog;
+        item.InitializeFrom = ExtentSource2.FromCatalog;
     }
 }

@@ -186,7 +186,7 @@ public class SoldeVikMainGallery : Gallery
     {
         if (isInitialized) return;
 
-        foreach (var galleryItem in galleryItemsList.OrderBy(a => reportsOrder.TryGetValue(a.Text, out int index) ? index : 999).ThenBy(a => ToolsOrder.TryGetValue(a.GetType(), out int index) ? index : 999))
+        foreach (var galleryItem in galleryItemsList.OrderBy(a => reportsOrder.TryGetValue(a.Group, out int index) ? index : 999).ThenBy(a => ToolsOrder.TryGetValue(a.GetType(), out int index) ? index : 999))
         {
             Add(galleryItem);
         }

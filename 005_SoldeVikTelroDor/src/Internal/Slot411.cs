@@ -1,0 +1,9 @@
+namespace SoldeVik.TelroDor.Internal;
+
+/// <summary>
+/// The caption of the FeatureTools category (the main tools gallery orders its groups by these captions).
+/// </summary>
+internal static class Slot411
+{
+    public static string GetText() => CategorizedComponent.CaptionOf(ToolCatalog.ToolCategory2.FeatureTools);
+}
