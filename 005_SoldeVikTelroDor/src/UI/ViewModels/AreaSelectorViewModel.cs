@@ -58,24 +58,24 @@ public sealed class AreaSelectorViewModel : MeasureSelectorViewModel<XtAreaUnits
     {
         if (e?.PropertyName == nameof(_enumValueParameter.Value) || string.IsNullOrEmpty(e?.PropertyName))
         {
-            UnitDisplay = _enumValueParameter.Value;
+            OnPropertyChanged(nameof(SelectedUnits));
             return;
         }
         if (e?.PropertyName == nameof(_enumValueParameter.Values))
         {
-            this.NotifyPropertyChanged();
+            OnPropertyChanged(nameof(AllUnits));
         }
     }
     private void _areaParameter_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
     {
         if (e?.PropertyName == nameof(NumericParameter.AreaUnits) || string.IsNullOrEmpty(e?.PropertyName))
         {
-            this.UnitDisplay = _areaParameter.AreaUnits;
+            OnPropertyChanged(nameof(SelectedUnits));
         }
         if (e?.PropertyName == NumericParameter.NumericPropertyNames.AvailableUnitsProperty)
         {
-            var units = _areaParameter.GetUnitsAllowed().ToList();
-            this.SetQuickAccessUnits(new Predicate<XtAreaUnits>(units.Contains));
+            var units = _areaParameter.AvailableUnits.ToList();
+            UnitsFilter = new Predicate<XtAreaUnits>(units.Contains);
         }
     }
 

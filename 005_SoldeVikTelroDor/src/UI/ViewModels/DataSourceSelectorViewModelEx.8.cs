@@ -2,8 +2,6 @@ using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Core;
 using ArcGIS.Desktop.Editing;
 using ArcGIS.Desktop.Internal.Geoprocessing;
-using ArcGIS.Desktop.Internal.Geoprocessing.Messaging;
-using ArcGIS.Desktop.Internal.Mapping.Locate;
 using ArcGIS.Desktop.Mapping;
 using System;
 using System.Threading.Tasks;

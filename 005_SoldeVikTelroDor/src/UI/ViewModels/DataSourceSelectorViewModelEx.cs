@@ -8,7 +8,6 @@ using ArcGIS.Desktop.Core;
 using ArcGIS.Desktop.Framework;
 using ArcGIS.Desktop.Framework.Contracts;
 using ArcGIS.Desktop.Mapping;
-using ArcGIS.Desktop.Mapping.Controls;
 using SoldeVik.TelroDor.Common;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Parameters;

@@ -19,6 +19,25 @@ public sealed class DistanceSelectorViewModel : MeasureSelectorViewModel<Units> 
     private static readonly Units[] _defaultQuickAccessUnits = [Units.Kilometers, Units.Miles];
     private static readonly Units[] _defaultQuickAccessAngularUnits = [Units.Degree, Units.Radian];
 
+    public DistanceSelectorViewModel(IParameter parameter, Predicate<Units> unitsFilter = null)
+        : base(parameter, _defaultQuickAccessUnits, unitsFilter)
+    {
+        _lengthParameter = parameter as LinearUnitParameter;
+        if (_lengthParameter != null)
+        {
+            _lengthParameter.PropertyChanged += _lengthParameter_PropertyChanged;
+        }
+        _enumValueParameter = parameter as EnumValueParameter<Units>;
+        if (_enumValueParameter != null)
+        {
+            _enumValueParameter.PropertyChanged += _enumValueParameter_PropertyChanged;
+        }
+        if (parameter is ToolParameter2 toolParameter)
+        {
+            toolParameter.ValueChanged += OnDependencyParameterChanged;
+        }
+    }
+
     public override bool Complete
     {
         get
@@ -27,7 +46,7 @@ public sealed class DistanceSelectorViewModel : MeasureSelectorViewModel<Units> 
             {
                 return false;
             }
-            if (Parameter.Type == ParameterType.Optional)
+            if (Parameter.Kind == ParameterType.Optional)
             {
                 return true;
             }
@@ -45,7 +64,7 @@ public sealed class DistanceSelectorViewModel : MeasureSelectorViewModel<Units> 
         {
             return _parameter switch
             {
-                LinearUnitParameter length => length.LengthUnits,
+                LinearUnitParameter length => length.SelectedUnits,
                 EnumValueParameter<Units> parameter => parameter.Value,
                 _ => Units.Unknown,
             };
@@ -54,7 +73,7 @@ public sealed class DistanceSelectorViewModel : MeasureSelectorViewModel<Units> 
         {
             if (_lengthParameter != null)
             {
-                _lengthParameter.LengthUnits = value;
+                _lengthParameter.SelectedUnits = value;
             }
             else if (_enumValueParameter != null)
             {
@@ -69,7 +88,7 @@ public sealed class DistanceSelectorViewModel : MeasureSelectorViewModel<Units> 
         {
             return _parameter switch
             {
-                LinearUnitParameter length => length.GetUnitsAllowed(),
+                LinearUnitParameter length => length.AvailableUnits,
                 EnumValueParameter<Units> parameter => parameter.Values,
                 _ => null,
             };
@@ -80,34 +99,34 @@ public sealed class DistanceSelectorViewModel : MeasureSelectorViewModel<Units> 
     {
         if (e?.PropertyName == EnumValueParameter<Units>.ExpressionPropertyNames.Value || string.IsNullOrEmpty(e?.PropertyName))
         {
-            UnitDisplay = _enumValueParameter.Value;
+            OnPropertyChanged(nameof(SelectedUnits));
             return;
         }
         if (e?.PropertyName == EnumValueParameter<Units>.ExpressionPropertyNames.Values)
         {
-            this.NotifyPropertyChanged();
+            OnPropertyChanged(nameof(AllUnits));
         }
     }
 
     private void _lengthParameter_PropertyChanged(object sender, PropertyChangedEventArgs e)
     {
-        if (e?.PropertyName == nameof(LinearUnitParameter.LengthUnits) || string.IsNullOrEmpty(e?.PropertyName))
+        if (e?.PropertyName == nameof(LinearUnitParameter.SelectedUnits) || string.IsNullOrEmpty(e?.PropertyName))
         {
-            UnitDisplay = _lengthParameter.LengthUnits;
+            OnPropertyChanged(nameof(SelectedUnits));
         }
         if (e?.PropertyName == LinearUnitParameter.PropertyNames2.AvailableUnitsProperty)
         {
-            Units units = _lengthParameter.GetUnitsAllowed().ToList().Last();
+            Units units = _lengthParameter.AvailableUnits.ToList().Last();
             if ((int)units <= LastLinearUnitCode)
             {
-                SetQuickAccessUnits(x => (int)x <= LastLinearUnitCode);
-                SetQuickAccessAngularUnits(_defaultQuickAccessUnits);
+                UnitsFilter = (x => (int)x <= LastLinearUnitCode);
+                QuickAccessUnits = _defaultQuickAccessUnits;
             }
             else if ((int)units >= FirstAngularUnitCode)
             {
-                SetQuickAccessUnits(x =>
+                UnitsFilter = (x =>
                     (int)x is >= FirstAngularUnitCode and <= LastAngularUnitCode || x == default || x == Units.Microradian);
-                SetQuickAccessAngularUnits(_defaultQuickAccessAngularUnits);
+                QuickAccessUnits = _defaultQuickAccessAngularUnits;
             }
         }
     }
@@ -118,7 +137,7 @@ public sealed class DistanceSelectorViewModel : MeasureSelectorViewModel<Units> 
         {
             if (_parameter is ToolParameter2 value)
             {
-                await value.WaitForFieldValueUpdatedAsync();
+                await value.Validate();
             }
         }
         catch

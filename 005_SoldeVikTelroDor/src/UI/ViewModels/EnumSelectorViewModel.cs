@@ -22,7 +22,7 @@ public abstract class EnumSelectorViewModel : ParameterPageViewModel
 
     public bool Enabled
     {
-        get { return Parameter.Enabled; }
+        get { return PrimaryParam.Enabled; }
     }
     
     public bool ShowLabel
@@ -33,19 +33,19 @@ public abstract class EnumSelectorViewModel : ParameterPageViewModel
 
     public string Label
     {
-        get { return string.IsNullOrWhiteSpace(_label) ? Parameter.DisplayName : _label; }
+        get { return string.IsNullOrWhiteSpace(_label) ? PrimaryParam.DisplayName : _label; }
         set { SetProperty(ref _label, value); }
     }
 
     public string Tooltip
     {
-        get { return string.IsNullOrWhiteSpace(_tooltip) ? Parameter.Tooltip : _tooltip; }
+        get { return string.IsNullOrWhiteSpace(_tooltip) ? PrimaryParam.Tooltip : _tooltip; }
         set { SetProperty(ref _tooltip, value); }
     }
 
     public string Watermark
     {
-        get { return string.IsNullOrWhiteSpace(_watermark) ? Parameter.Watermark : _watermark; }
+        get { return string.IsNullOrWhiteSpace(_watermark) ? (PrimaryParam as ToolParameter2)?.Hint : _watermark; }
         set { SetProperty(ref _watermark, value); }
     }
 
@@ -79,7 +79,7 @@ public class EnumSelectorViewModel<TEnum> : EnumSelectorViewModel
 
     private void _parameter_Validated(IParameter parameter, IMessageLog validationResult)
     {
-        OnPropertyChanged(nameof(Complete), validationResult, true);
+        SetMessages(nameof(Complete), validationResult, true);
     }
 
     private void ParameterPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
@@ -107,7 +107,7 @@ public class EnumSelectorViewModel<TEnum> : EnumSelectorViewModel
         get
         {
             return base.Complete && base.Value != null 
-                                 && (_parameter.Type == ParameterType.Optional || !_parameter.IsEmpty);
+                                 && (_parameter.Kind == ParameterType.Optional || !_parameter.IsEmpty2);
         }
     }
 

@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.UI.Common;
+using SoldeVik.Common;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
 {
@@ -43,24 +44,24 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             _numericParameter = _parameter as IRangeParameter;
             _unitsFilter = unitsFilter;
-            SelectItemByEnterOrMouseLeftButtonCommand = RelayCommandHelper.Create(x =>
+            SelectItemByEnterOrMouseLeftButtonCommand = RelayCommandFactory.Create(x =>
             {
                 var evem = (EnumUIItem<TEnum>)x;
                 SelectedUnits = evem.RealValue;
                 IsOtherUnitsPopupOpen = false;
-            });
-            _label = GetLabel(parameter);
+            }, null);
+            _label = parameter.Label;
             _measureParameter = _parameter as IMultiValueParameter<TEnum>;
             QuickAccessUnits = quickAccessUnits;
 
             ((INotifyPropertyChanged)_parameter).PropertyChanged += MeasureControlViewModel_PropertyChanged;
-            _parameter.AddDependentParameterChangedHandler(MeasureControlViewModel_DependentParameterChanged);
-            ((ToolParameter2)_parameter).AddValidationUpdatedHandler(ParameterValidated);
+            ((ToolParameter2)_parameter).HostChanged += MeasureControlViewModel_DependentParameterChanged;
+            ((ToolParameter2)_parameter).Validated += ParameterValidated;
         }
 
         private void ParameterValidated(IParameter parameter, IMessageLog validationResult)
         {
-            NotifyPropertyChanged(nameof(ValidationResult), validationResult, true);
+            SetMessages(nameof(Value), validationResult, true);
         }
 
         protected async void MeasureControlViewModel_DependentParameterChanged(IParameter parameter)
@@ -73,7 +74,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             var propertyName = e.PropertyName;
             if (propertyName.IsNullOrEmpty())
             {
-                NotifyPropertyChanged(
+                OnPropertyChanged(
                     nameof(EnableUnits),
                     nameof(Value),
                     nameof(SelectedUnits),
@@ -88,7 +89,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             }
             else if (propertyName == PropertyNames2.NumericProperties.Value)
             {
-                NotifyPropertyChanged(nameof(Value), nameof(SelectedUnits));
+                OnPropertyChanged(nameof(Value), nameof(SelectedUnits));
             }
             else if (propertyName == PropertyNames2.NumericProperties.Interval)
             {
@@ -143,7 +144,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         /// </summary>
         public string Tooltip
         {
-            get => _tooltip.IsNullOrEmpty() ? UIHelpers.GetToolTip(_parameter) : _tooltip;
+            get => _tooltip.IsNullOrEmpty() ? _parameter.Tooltip : _tooltip;
             set
             {
                 if (value == Tooltip) return;
@@ -159,7 +160,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         /// </summary>
         public string Watermark
         {
-            get => _watermark.IsNullOrEmpty() ? UIHelpers.GetWatermark(_parameter) : _watermark;
+            get => _watermark.IsNullOrEmpty() ? (_parameter as ToolParameter2)?.Hint : _watermark;
             set
             {
                 if (value == Watermark) return;
@@ -180,7 +181,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         /// </summary>
         public string Label
         {
-            get => _label.IsNullOrEmpty() ? UIHelpers.GetLabel(_parameter) : _label;
+            get => _label.IsNullOrEmpty() ? _parameter.Label : _label;
             set
             {
                 if (value == Label) return;
@@ -270,33 +271,33 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         public double Maximum
         {
-            get => _numericParameter is null ? double.MaxValue : _numericParameter.MaxValue;
+            get => _numericParameter is null ? double.MaxValue : _numericParameter.Maximum;
             set
             {
                 if (_numericParameter is null) return;
                 OnPropertyChanging(nameof(Maximum));
 
-                _numericParameter.MaxValue = value;
+                _numericParameter.Maximum = value;
                 OnPropertyChanged(nameof(Maximum));
             }
         }
 
         public double Minimum
         {
-            get => _numericParameter is null ? double.MinValue : _numericParameter.MinValue;
+            get => _numericParameter is null ? double.MinValue : _numericParameter.Minimum;
             set
             {
                 if (_numericParameter is null) return;
                 OnPropertyChanging(nameof(Minimum));
 
-                _numericParameter.MinValue = value;
+                _numericParameter.Minimum = value;
                 OnPropertyChanged(nameof(Minimum));
             }
         }
 
         public double Interval => _numericParameter?.Interval ?? 0;
 
-        public string NumericFormat => _numericParameter?.Format;
+        public string NumericFormat => _numericParameter?.NumericFormat;
 
         public TEnum SelectedUnits
         {
@@ -350,7 +351,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             {
                 _unitsFilter = value;
                 OnUnitsChanged();
-                NotifyPropertyChanged(
+                OnPropertyChanged(
                     nameof(SelectedUnits),
                     nameof(AllUnits));
             }
@@ -368,9 +369,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             try
             {
-                if (IsEnabled && ShowValue)
+                if (Enabled && ShowValue)
                 {
-                    await ((ToolParameter2)Parameter).ValidateAsync();
+                    await ((ToolParameter2)Parameter).Validate();
                 }
             }
             catch
@@ -390,7 +391,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             _otherUnitsPinned = false;
             BuildPinnedUnits();
             UpdatePinnedUnits(UnitsFromParameter);
-            NotifyPropertyChanged(
+            OnPropertyChanged(
                 nameof(AllUnits),
                 nameof(ShowOtherUnits),
                 nameof(Label),
@@ -449,6 +450,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             }
             _otherUnitsPinned = true;
             _preventSelectUnits = false;
+        }
+
+        private void OnUnitsChanged()
+        {
+            BuildPinnedUnits();
+            UpdatePinnedUnits(UnitsFromParameter);
+            OnPropertyChanged(nameof(ShowOtherUnits));
         }
 
         int CompareUnits(EnumUIItem<TEnum> u1, EnumUIItem<TEnum> u2) =>

@@ -15,6 +15,6 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         public IParameter Parameter => _parameter;
 
-        public bool Enabled => InstanceHolder4348.cueu(_parameter);
+        public bool Enabled => _parameter.Enabled;
     }
 }

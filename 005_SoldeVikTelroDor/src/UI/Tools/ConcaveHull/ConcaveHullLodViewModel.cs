@@ -10,27 +10,26 @@ namespace SoldeVik.TelroDor.UI.Tools.ConcaveHull
 
         public ConcaveHullLodViewModel(IRangeParameter lelelOfDetailsParam) : base(new IParameter[] { lelelOfDetailsParam })
         {
-            DistanceSelectorViewModel lodVM = InstanceHolder1049.Create(lelelOfDetailsParam);
-            LodSelectorConfigurator.Apply(lodVM, LodSelectorSetting.Get());
+            DistanceSelectorViewModel lodVM = new DistanceSelectorViewModel(lelelOfDetailsParam) { ShowUnits = false };
             LodVM = lodVM;
-            ViewModelBinder.Bind(this, LodVMAccessor.Get(this));
+            AddSubPage(LodVM);
         }
 
         public override string Error
         {
-            get { return InstanceHolder3718.GetError(LodVMAccessor.Get(this)); }
+            get { return LodVM.Error; }
         }
 
         public DistanceSelectorViewModel LodVM { get; }
 
         public string ConvexHullTitle
         {
-            get { return ConvexHullTitleText.Get(); }
+            get { return UI.Properties.Resources.XtConvexHullLodPage_ConvexHull; }
         }
 
         public string DetailedHullTitle
         {
-            get { return DetailedHullTitleText.Get(); }
+            get { return UI.Properties.Resources.XtConvexHullLodPage_DetailedHull; }
         }
 
         public bool ShowSliderLabels

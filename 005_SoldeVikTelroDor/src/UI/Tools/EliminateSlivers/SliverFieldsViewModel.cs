@@ -30,27 +30,27 @@ namespace SoldeVik.TelroDor.UI.Tools.EliminateSlivers
             : base(new IParameter[] { idFieldNameParameter, originFieldNameParameter, sliverModificationParameter })
         {
 
-            _title = SoldeVik_UtilitiesAGPLang.FieldsParameterPageTitle;
+            _title = UI.Properties.Resources.XtEliminateSliverFieldsPage_Title;
 
             _idFieldNameParameter = idFieldNameParameter;
             _idFieldNameParameter.PropertyChanged += OnIdFieldNameParameterOnPropertyChanged;
 
-            _idFieldNameParameter.SetParameterParamValidated(OnIdFieldNameParamValidated);
-            _idFieldNameParameter.SetParameterDependencyParamValidationTask(OnIdFieldNameDependencyParameterChanged);
+            _idFieldNameParameter.Validated += OnIdFieldNameParamValidated;
+            _idFieldNameParameter.HostChanged += OnIdFieldNameDependencyParameterChanged;
 
             _originFieldNameParameter = originFieldNameParameter;
             _originFieldNameParameter.PropertyChanged += OnOriginFieldNameParameterOnPropertyChanged;
 
-            _originFieldNameParameter.SetParameterParamValidated(OnOriginFieldNameParamValidated);
-            _originFieldNameParameter.SetParameterDependencyParamValidationTask(OnOriginFieldNameDependencyParameterChanged);
+            _originFieldNameParameter.Validated += OnOriginFieldNameParamValidated;
+            _originFieldNameParameter.HostChanged += OnOriginFieldNameDependencyParameterChanged;
 
             _sliverModificationParameter = sliverModificationParameter;
             _sliverModificationParameter.PropertyChanged += OnSliverModificationParameterPropertyChanged;
 
-            if (_sliverModificationParameter.Value == SliverModificationType.New)
+            if (_sliverModificationParameter.Value == SliverModificationType.MERGE_BY_AREA)
                 OriginFieldEnabled = true;
 
-            OriginFieldCanChangeEnabled = !(_sliverModificationParameter.Value == SliverModificationType.New);
+            OriginFieldCanChangeEnabled = !(_sliverModificationParameter.Value == SliverModificationType.MERGE_BY_AREA);
         }
 
         /// <summary>
@@ -67,7 +67,7 @@ namespace SoldeVik.TelroDor.UI.Tools.EliminateSlivers
                 if (IdFieldEnabled && string.IsNullOrEmpty(IdFieldName))
                     return false;
 
-                if (_sliverModificationParameter.Value == SliverModificationType.New)
+                if (_sliverModificationParameter.Value == SliverModificationType.MERGE_BY_AREA)
                 {
                     return OriginFieldEnabled && !string.IsNullOrEmpty(OriginFieldName);
                 }
@@ -78,17 +78,17 @@ namespace SoldeVik.TelroDor.UI.Tools.EliminateSlivers
 
         public string IdFieldLabel
         {
-            get { return _idFieldNameParameter.ParameterLabel; }
+            get { return _idFieldNameParameter.Label; }
         }
 
         public string IdFieldToolTip
         {
-            get { return _idFieldNameParameter.ParameterToolTip; }
+            get { return _idFieldNameParameter.Tooltip; }
         }
 
         public string IdFieldWatermark
         {
-            get { return _idFieldNameParameter.ParameterWatermarkText; }
+            get { return _idFieldNameParameter.Hint; }
         }
 
         /// <summary>
@@ -102,9 +102,9 @@ namespace SoldeVik.TelroDor.UI.Tools.EliminateSlivers
                 if (value == _idFieldNameParameter.Value)
                     return;
 
-                NotifyPropertyChanging("IdFieldName");
+                OnPropertyChanging("IdFieldName");
                 _idFieldNameParameter.Value = value;
-                NotifyPropertyChanged("IdFieldName");
+                OnPropertyChanged("IdFieldName");
             }
         }
 
@@ -119,25 +119,25 @@ namespace SoldeVik.TelroDor.UI.Tools.EliminateSlivers
                 if (value == _idFieldNameParameter.Enabled)
                     return;
 
-                NotifyPropertyChanging("IdFieldEnabled");
+                OnPropertyChanging("IdFieldEnabled");
                 _idFieldNameParameter.Enabled = value;
-                NotifyPropertyChanged("IdFieldEnabled");
+                OnPropertyChanged("IdFieldEnabled");
             }
         }
 
         public string OriginFieldLabel
         {
-            get { return _originFieldNameParameter.ParameterLabel; }
+            get { return _originFieldNameParameter.Label; }
         }
 
         public string OriginFieldToolTip
         {
-            get { return _originFieldNameParameter.ParameterToolTip; }
+            get { return _originFieldNameParameter.Tooltip; }
         }
 
         public string OriginFieldWatermark
         {
-            get { return _originFieldNameParameter.ParameterWatermarkText; }
+            get { return _originFieldNameParameter.Hint; }
         }
 
         /// <summary>
@@ -151,9 +151,9 @@ namespace SoldeVik.TelroDor.UI.Tools.EliminateSlivers
                 if (value == _originFieldNameParameter.Value)
                     return;
 
-                NotifyPropertyChanging("OriginFieldName");
+                OnPropertyChanging("OriginFieldName");
                 _originFieldNameParameter.Value = value;
-                NotifyPropertyChanged("OriginFieldName");
+                OnPropertyChanged("OriginFieldName");
             }
         }
 
@@ -168,9 +168,9 @@ namespace SoldeVik.TelroDor.UI.Tools.EliminateSlivers
                 if (value == _originFieldNameParameter.Enabled)
                     return;
 
-                NotifyPropertyChanging("OriginFieldEnabled");
+                OnPropertyChanging("OriginFieldEnabled");
                 _originFieldNameParameter.Enabled = value;
-                NotifyPropertyChanged("OriginFieldEnabled");
+                OnPropertyChanged("OriginFieldEnabled");
             }
         }
 
@@ -185,9 +185,9 @@ namespace SoldeVik.TelroDor.UI.Tools.EliminateSlivers
                 if (value == _originFieldCanChangeEnabled)
                     return;
 
-                NotifyPropertyChanging("OriginFieldCanChangeEnabled");
+                OnPropertyChanging("OriginFieldCanChangeEnabled");
                 _originFieldCanChangeEnabled = value;
-                NotifyPropertyChanged("OriginFieldCanChangeEnabled");
+                OnPropertyChanged("OriginFieldCanChangeEnabled");
             }
         }
 
@@ -218,21 +218,21 @@ namespace SoldeVik.TelroDor.UI.Tools.EliminateSlivers
             if (e.PropertyName != PropertyNames2.Parameter.ValueAsText)
                 return;
 
-            if (_sliverModificationParameter.Value == SliverModificationType.New)
+            if (_sliverModificationParameter.Value == SliverModificationType.MERGE_BY_AREA)
                 OriginFieldEnabled = true;
 
-            OriginFieldCanChangeEnabled = !(_sliverModificationParameter.Value == SliverModificationType.New);
+            OriginFieldCanChangeEnabled = !(_sliverModificationParameter.Value == SliverModificationType.MERGE_BY_AREA);
         }
 
         private void OnIdFieldNameParameterOnPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             if (e.PropertyName == PropertyNames2.Parameter.ValueAsText)
             {
-                NotifyPropertyChanged("Complete");
+                OnPropertyChanged("Complete");
             }
             if (e.PropertyName == "Value")
             {
-                NotifyPropertyChanged("IdFieldName");
+                OnPropertyChanged("IdFieldName");
             }
         }
 
@@ -240,17 +240,17 @@ namespace SoldeVik.TelroDor.UI.Tools.EliminateSlivers
         {
             if (e.PropertyName == PropertyNames2.Parameter.ValueAsText)
             {
-                NotifyPropertyChanged("Complete");
+                OnPropertyChanged("Complete");
             }
             if (e.PropertyName == "Value")
             {
-                NotifyPropertyChanged("OriginFieldName");
+                OnPropertyChanged("OriginFieldName");
             }
         }
 
         private void OnIdFieldNameParamValidated(IParameter parameter, IMessageLog validationResult)
         {
-            ParameterValidationChanged("IdFieldName", validationResult, true);
+            SetMessages("IdFieldName", validationResult, true);
         }
 
         /// <summary>
@@ -260,7 +260,7 @@ namespace SoldeVik.TelroDor.UI.Tools.EliminateSlivers
         {
             try
             {
-                await _idFieldNameParameter.UpdateFieldsAsync();
+                await _idFieldNameParameter.Validate();
             }
             catch
             {
@@ -269,7 +269,7 @@ namespace SoldeVik.TelroDor.UI.Tools.EliminateSlivers
 
         private void OnOriginFieldNameParamValidated(IParameter parameter, IMessageLog validationResult)
         {
-            ParameterValidationChanged("OriginFieldName", validationResult, true);
+            SetMessages("OriginFieldName", validationResult, true);
         }
 
         /// <summary>
@@ -279,7 +279,7 @@ namespace SoldeVik.TelroDor.UI.Tools.EliminateSlivers
         {
             try
             {
-                await _originFieldNameParameter.UpdateFieldsAsync();
+                await _originFieldNameParameter.Validate();
             }
             catch
             {

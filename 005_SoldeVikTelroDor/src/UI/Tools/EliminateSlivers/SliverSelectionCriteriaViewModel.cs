@@ -23,22 +23,22 @@ public class SliverSelectionCriteriaViewModel : ParameterPageViewModel
         NumericParameter maxAreaParameter,
         SpatialReferenceParameter areaMeasurementSpatialReferenceParameter) : base([])
     {
-       _title = Strings.TITLE_SLIVER_SELECTIONCRITERIA;
+       _title = UI.Properties.Resources.XtEliminateSliverSelectionCriteriaPage_Title;
        _shapeFactorParameter = shapeFactorParameter;
        _shapeFactorMaxParameter = shapeFactorMaxParameter;
        _maxAreaParameter = maxAreaParameter;
        _areaMeasurementSpatialReferenceParameter = areaMeasurementSpatialReferenceParameter;
        ShapeFactorViewModel = new EnumSelectorViewModel<ShapeFactorType>(shapeFactorParameter);
-       AddChildViewModel(ShapeFactorViewModel);
+       AddSubPage(ShapeFactorViewModel);
        MaxAreaViewModel = new AreaSelectorViewModel(maxAreaParameter, null) { UpdateUnitsFromMXD = false };
-       AddChildViewModel(MaxAreaViewModel);
+       AddSubPage(MaxAreaViewModel);
        AreaMeasurementSpatialReferenceViewModel = new SpatialReferenceSelectorViewModel(areaMeasurementSpatialReferenceParameter, mapSource) 
        {
             UpdateParameter = StatisticsPropertyType.OutputSpatialReferenceChangedBy
        };
-       AddChildViewModel(AreaMeasurementSpatialReferenceViewModel);
+       AddSubPage(AreaMeasurementSpatialReferenceViewModel);
        ShapeFactorMaxViewModel = new DistanceSelectorViewModel(shapeFactorMaxParameter);
-       AddChildViewModel(ShapeFactorMaxViewModel);
+       AddSubPage(ShapeFactorMaxViewModel);
     }
 
     public EnumSelectorViewModel<ShapeFactorType> ShapeFactorViewModel { get; }
@@ -55,19 +55,19 @@ public class SliverSelectionCriteriaViewModel : ParameterPageViewModel
         set 
         { 
             if (_shapeFactorParameter.Value == value) return;
-            BeforeValueChanged(nameof(ShapeFactor));
+            OnPropertyChanging(nameof(ShapeFactor));
             _shapeFactorParameter.Value = value;
-            AfterValueChanged(nameof(ShapeFactor));
+            OnPropertyChanged(nameof(ShapeFactor));
         }
     }
     public override string Warning => 
-       string.Join(Strings.MSG_AND, new[] { base.Warning, MaxAreaViewModel?.Warning }.Where(w => !string.IsNullOrEmpty(w)));
+       string.Join(System.Environment.NewLine, new[] { base.Warning, MaxAreaViewModel?.Warning }.Where(w => !string.IsNullOrEmpty(w)));
 
     protected override void Dispose(bool disposing)
     {
        if (!IsDisposed && disposing)
        {
-           MaxAreaViewModel?.DisposeViewModel();
+           MaxAreaViewModel?.Dispose();
        }
        base.Dispose(disposing);
     }

@@ -13,7 +13,7 @@ public sealed class HoleMaxAreaViewModel : ParameterPageViewModel
     : base(measurementSpatialReferenceParameter,
       maxAreaParameter)
   {
-    _title = "TLS_HoleMaxArea";
+    _title = UI.Properties.Resources.XtFillHolesMaxAreaPage_DisplayName;
     MaxAreaParameter = maxAreaParameter;
 
     MeasurementSpatialReferenceParameter = measurementSpatialReferenceParameter;
@@ -21,12 +21,12 @@ public sealed class HoleMaxAreaViewModel : ParameterPageViewModel
     MaxAreaControlVM = new AreaSelectorViewModel(MaxAreaParameter, null);
     MaxAreaControlVM.ShowUnits = false;
     MaxAreaControlVM.ShowMapGraphics = false;
-    AddChildViewModel(MaxAreaControlVM);
+    AddSubPage(MaxAreaControlVM);
 
     MeasurementSpatialReferenceControlVM = new SpatialReferenceSelectorViewModel(MeasurementSpatialReferenceParameter, mapSource);
     MeasurementSpatialReferenceControlVM.PropertyOnTargetChanged
       = StatisticsPropertyType.OutputSpatialReferenceChangedBy;
-    AddChildViewModel(MeasurementSpatialReferenceControlVM);
+    AddSubPage(MeasurementSpatialReferenceControlVM);
   }
 
   private NumericParameter MaxAreaParameter { get; }
@@ -39,9 +39,9 @@ public sealed class HoleMaxAreaViewModel : ParameterPageViewModel
   {
     get
     {
-      string result = Strings.AreaList;
+      string result = System.Environment.NewLine;
       return string.Join(result,
-        new[] { base.Warning, MaxAreaControlVM?.Name }
+        new[] { base.Warning, MaxAreaControlVM?.Warning }
           .Where((w) => !string.IsNullOrEmpty(w)));
     }
   }

@@ -15,20 +15,20 @@ namespace SoldeVik.TelroDor.UI.Tools.Identity
         {
             _title = "Fields";
             SourceIdFieldNameParameter = sourceIdFieldNameParameter;
-            SourceIdFieldNameParameter.DependencyParameterChanged += SourceIdFieldNameParam_DependencyParameterChanged;
+            SourceIdFieldNameParameter.HostChanged += SourceIdFieldNameParam_DependencyParameterChanged;
             OverlayIdFieldNameParameter = overlayIdFieldNameParameter;
-            OverlayIdFieldNameParameter.DependencyParameterChanged += OverlayIdFieldNameParam_DependencyParameterChanged;
+            OverlayIdFieldNameParameter.HostChanged += OverlayIdFieldNameParam_DependencyParameterChanged;
             ClearSourceIdCommand = new RelayCommand(_ => SourceIdFieldName = string.Empty);
             ClearOverlayIdCommand = new RelayCommand(_ => OverlayIdFieldName = string.Empty);
-            RegisterParameterProperty("SourceIdFieldName", SourceIdFieldNameParameter);
-            RegisterParameterProperty("OverlayIdFieldName", OverlayIdFieldNameParameter);
+            AddValidation("SourceIdFieldName", SourceIdFieldNameParameter);
+            AddValidation("OverlayIdFieldName", OverlayIdFieldNameParameter);
         }
 
         private async void SourceIdFieldNameParam_DependencyParameterChanged(IParameter parameter)
         {
             try
             {
-                await SourceIdFieldNameParameter.LoadFieldsAsync();
+                await SourceIdFieldNameParameter.Validate();
             }
             catch
             {
@@ -39,7 +39,7 @@ namespace SoldeVik.TelroDor.UI.Tools.Identity
         {
             try
             {
-                await OverlayIdFieldNameParameter.LoadFieldsAsync();
+                await OverlayIdFieldNameParameter.Validate();
             }
             catch
             {
@@ -73,8 +73,8 @@ namespace SoldeVik.TelroDor.UI.Tools.Identity
         {
             if (!IsDisposed && disposing)
             {
-                SourceIdFieldNameParameter.DependencyParameterChanged -= SourceIdFieldNameParam_DependencyParameterChanged;
-                OverlayIdFieldNameParameter.DependencyParameterChanged -= OverlayIdFieldNameParam_DependencyParameterChanged;
+                SourceIdFieldNameParameter.HostChanged -= SourceIdFieldNameParam_DependencyParameterChanged;
+                OverlayIdFieldNameParameter.HostChanged -= OverlayIdFieldNameParam_DependencyParameterChanged;
             }
 
             base.Dispose(disposing);
@@ -90,12 +90,12 @@ namespace SoldeVik.TelroDor.UI.Tools.Identity
                     return false;
                 }
 
-                return parameter.IsEnabled;
+                return parameter.Enabled;
             }
             set
             {
                 OnPropertyChanging("");
-                SourceIdFieldNameParameter.IsEnabled = value;
+                SourceIdFieldNameParameter.Enabled = value;
                 OnPropertyChanged("");
             }
         }
@@ -130,12 +130,12 @@ namespace SoldeVik.TelroDor.UI.Tools.Identity
                     return false;
                 }
 
-                return parameter.IsEnabled;
+                return parameter.Enabled;
             }
             set
             {
                 OnPropertyChanging("");
-                OverlayIdFieldNameParameter.IsEnabled = value;
+                OverlayIdFieldNameParameter.Enabled = value;
                 OnPropertyChanged("");
             }
         }
