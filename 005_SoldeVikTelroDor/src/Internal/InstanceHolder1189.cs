@@ -5,4 +5,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class InstanceHolder1189
 {
     public static string GetFieldName(IdField idField) => idField.FieldName;
+
+    public static string Convert(IdField idField) => idField.FieldName;
 }

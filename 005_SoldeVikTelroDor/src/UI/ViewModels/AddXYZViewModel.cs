@@ -13,15 +13,15 @@ namespace SoldeVik.TelroDor.UI.ViewModels
     public AddXYZViewModel(AddXYZTool tool, IMapHolder mapSource)
       : base(tool, mapSource)
     {
-      ParameterPages = new ParameterPageViewModel[]
-      {
-        new DataSourceSelectorViewModelEx(tool.XYZInputFile, mapSource)
+      AddPages(
+        new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<SourceItemList>("in_features"), mapSource)
         {
-          ParameterChangedBy = StatisticsPropertyType.InputDataPathChangedBy
+          ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy
         },
-        new CoordinateParameterPageViewModel(tool.CoordinateParameter, false),
-        new AddXYZCoordinateOptionsViewModel(mapSource, tool.InputPointLocation, tool.OutputSpatialReference, tool.XyConvertOption)
-      };
+        new ParametersSelectorViewModel<CoordinateParameter>(tool.Parameters.GetValue<EnumChoiceParameter<CoordinateParameter>>("fields"), false),
+        new UI.Tools.AddXYZ.OptionsViewModel(mapSource, tool.Parameters.GetValue<EnumValueParameter<PointLocation>>("point_location"), tool.Parameters.GetValue<SpatialReferenceParameter>("spatial_ref"),
+          tool.Parameters.GetValue<EnumValueParameter<XyConvertMode>>("angular_units_format"))
+      );
     }
   }
 }

@@ -41,7 +41,7 @@ public sealed class BooleanViewModel : ParameterPageViewModel
 
     private void ParameterValidated(IParameter parameter, IMessageLog validationResult)
     {
-        RaiseValidationError(nameof(Value), validationResult, true);
+        SetMessages(nameof(Value), validationResult, true);
     }
     #endregion Private and Internal Methods
 
@@ -53,8 +53,8 @@ public sealed class BooleanViewModel : ParameterPageViewModel
     {
         get
         {
-            var label = Parameter.Label;
-            return string.IsNullOrEmpty(label) ? Parameter.Name : label;
+            var label = _booleanParameter.Label;
+            return string.IsNullOrEmpty(label) ? _booleanParameter.Name : label;
         }
     }
 
@@ -63,7 +63,7 @@ public sealed class BooleanViewModel : ParameterPageViewModel
     /// </summary>
     public string Tooltip
     {
-        get => !string.IsNullOrEmpty(_tooltip) ? _tooltip : Parameter.Tooltip;
+        get => !string.IsNullOrEmpty(_tooltip) ? _tooltip : _booleanParameter.Tooltip;
         set => SetProperty(ref _tooltip, value);
     }
 

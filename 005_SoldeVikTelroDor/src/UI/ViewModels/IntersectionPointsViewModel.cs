@@ -8,20 +8,17 @@ public class IntersectionPointsViewModel : ToolViewModel<IntersectionPointsTool>
 {
     public IntersectionPointsViewModel(IntersectionPointsTool tool, IMapHolder mapSource) : base(tool, mapSource)
     {
-        InitializeParameters(
-            new DataSourceSelectorViewModelEx(tool.InputFeatureClass, mapSource, null)
+        AddPages(
+            new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<SourceItemList>(IntersectionPointsTool.ParameterNames.InputFeatures), mapSource, null)
             {
-                ChangedBy = StatisticsPropertyType.InputDataPathChangedBy
+                ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy
             },
-            new OutputFeatureClassViewModel(tool.OutputFeatureClass, tool.DefaultOutputName),
-            new DataSourceSelectorViewModelEx(tool.JoinFeatureClass, mapSource, null)
+            new DataSourceSelectorViewModel(tool.Parameters.GetValue<OutputFeatureClassParameter>(IntersectionPointsTool.ParameterNames.OutputFeatures), tool.Name),
+            new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<SourceItemList>(IntersectionPointsTool.ParameterNames.OverlayFeatures), mapSource, null)
             {
-                ChangedBy = StatisticsPropertyType.OverlayDataPathChangedBy
+                ChangedByStatisticsProperty = StatisticsPropertyType.OverlayDataPathChangedBy
             },
-            new EnumAsBooleanViewModel<RemoveDuplicatesType>(tool.MethodType, RemoveDuplicatesType.REMOVE_DUPLICATES, RemoveDuplicatesType.KEEP_DUPLICATES)
-            {
-                ValueTermFunction = ViewParameterValuesGetters.RemoveDuplicatesTypeValue
-            }
+            new EnumAsBooleanViewModel<RemoveDuplicatesType>(tool.Parameters.GetValue<EnumValueParameter<RemoveDuplicatesType>>(IntersectionPointsTool.ParameterNames.RemoveDuplicate), RemoveDuplicatesType.REMOVE_DUPLICATES, RemoveDuplicatesType.KEEP_DUPLICATES)
         );
     }
 }

@@ -10,13 +10,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels
     {
         public Points2PolygonsViewModel(Points2PolygonsTool tool, IMapHolder mapSource) : base(tool, mapSource)
         {
-            PageViewModels.AddRange(new ParameterPageViewModel[]{
-                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(nameof(Points2PolylinesParameter.INPUT_FEATURES)), mapSource) { ShowStatistics = StatisticsPropertyType.InputDataPathChangedBy },
-                new ParameterPageViewModel(tool.Parameters.GetValue<IDatasetSource>(nameof(Points2PolylinesParameter.OUTPUT_FEATURES))),
-                new FieldsSelectorViewModel(tool.Parameters.GetValue<IFieldParameter>(nameof(Points2PolylinesParameter.GROUP_BY_FIELDS))) { ShowStatistics = StatisticsPropertyType.GroupByFieldsChangedBy },
-                new FieldsSelectorViewModel(tool.Parameters.GetValue<IFieldParameter>(nameof(Points2PolylinesParameter.ORDER_BY_FIELDS))) { ShowStatistics = StatisticsPropertyType.OrderByFieldsChangedBy },
-                new DistanceSelectorViewModel(tool.Parameters.GetValue<IRangeParameter>(nameof(Points2PolylinesParameter.BOUNDRY_EXPAND_DIST))) { IsRequired = false }
-            });
+            AddPages(
+                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(Points2PolygonsTool.ParameterNames.InputFeatures), mapSource) { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy },
+                new DataSourceSelectorViewModel(tool.Parameters.GetValue<IDatasetSource>(Points2PolygonsTool.ParameterNames.OutputFeatures), Points2PolygonsTool.ToolNameToGenerateDefaultPath),
+                new FieldsSelectorViewModel(tool.Parameters.GetValue<IFieldParameter>(Points2PolygonsTool.ParameterNames.GroupByField)) { ChangedByStatisticsProperty = StatisticsPropertyType.GroupByFieldsChangedBy },
+                new FieldsSelectorViewModel(tool.Parameters.GetValue<IFieldParameter>(Points2PolygonsTool.ParameterNames.OrderByField)) { ChangedByStatisticsProperty = StatisticsPropertyType.OrderByFieldsChangedBy },
+                new DistanceSelectorViewModel(tool.Parameters.GetValue<LinearUnitParameter>(Points2PolygonsTool.ParameterNames.Tolerance)) { IsRequired = false }
+            );
         }
     }
 }

@@ -13,16 +13,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         public Points2PolylinesViewModel(Points2PolylinesTool tool, IMapHolder mapSource) : base(tool, mapSource)
         {
-            PageViewModels.AddRange(new ParameterPageViewModel[]{
-                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(nameof(Points2PolylinesParameter.INPUT_FEATURES)), mapSource) { ShowStatistics = StatisticsPropertyType.InputDataPathChangedBy },
-                new ParameterPageViewModel(tool.Parameters.GetValue<IDatasetSource>(nameof(Points2PolylinesParameter.OUTPUT_FEATURES))),
-                new FieldsSelectorViewModel(tool.Parameters.GetValue<IFieldParameter>(nameof(Points2PolylinesParameter.GROUP_BY_FIELDS))) { ShowStatistics = StatisticsPropertyType.GroupByFieldsChangedBy },
-                new FieldsSelectorViewModel(tool.Parameters.GetValue<IFieldParameter>(nameof(Points2PolylinesParameter.ORDER_BY_FIELDS))) { ShowStatistics = StatisticsPropertyType.OrderByFieldsChangedBy },
-                new ParameterPageViewModel("", 
-                    new DistanceSelectorViewModel(tool.Parameters.GetValue<IRangeParameter>(nameof(Points2PolylinesParameter.BOUNDRY_EXPAND_DIST))) { ShowTitle = false },
-                    new EnumAsBooleanViewModel<CloseLineOption>(tool.Parameters.GetValue<EnumValueParameter<CloseLineOption>>(nameof(Points2PolylinesParameter.CLOSE_LINE)), CloseLineOption.CLOSE_LINE, CloseLineOption.DONT_CLOSE_LINE) { ShowTitle = false }
-                )
-            });
+            AddPages(
+                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(Points2PolylinesTool.ParameterNames.InputFeatures), mapSource) { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy },
+                new DataSourceSelectorViewModel(tool.Parameters.GetValue<IDatasetSource>(Points2PolylinesTool.ParameterNames.OutputFeatures), Points2PolylinesTool.ToolNameToGenerateDefaultPath),
+                new FieldsSelectorViewModel(tool.Parameters.GetValue<IFieldParameter>(Points2PolylinesTool.ParameterNames.GroupByField)) { ChangedByStatisticsProperty = StatisticsPropertyType.GroupByFieldsChangedBy },
+                new FieldsSelectorViewModel(tool.Parameters.GetValue<IFieldParameter>(Points2PolylinesTool.ParameterNames.OrderByField)) { ChangedByStatisticsProperty = StatisticsPropertyType.OrderByFieldsChangedBy },
+                new DistanceSelectorViewModel(tool.Parameters.GetValue<LinearUnitParameter>(Points2PolylinesTool.ParameterNames.Tolerance)) { ShowTitle = false },
+                new EnumAsBooleanViewModel<CloseLineOption>(tool.Parameters.GetValue<EnumValueParameter<CloseLineOption>>(Points2PolylinesTool.ParameterNames.CloseLine), CloseLineOption.CLOSE_LINE, CloseLineOption.DONT_CLOSE_LINE) { ShowTitle = false }
+            );
         }
 
         #endregion

@@ -10,12 +10,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         public CalculateGeometryViewModel(CalculateGeometryTool tool, IMapHolder mapSource)
             : base(tool, mapSource)
         {
-            Pages = new ParameterPageViewModel[]
-            {
-                new DataSourceSelectorViewModelEx(tool.Input_Lines, mapSource) { DataSourcePropChangedStatistics = StatisticsPropertyType.InputDataPathChangedBy },
-                new GeometryPropertiesSelectorViewModel(tool.GeometryProperties, false),
-                new UnitsSelectorViewModel(mapSource, tool.LinearUnit, tool.OutputCoordinateSystem, tool.AngularUnit, tool.MeasurementType)
-            };
+            AddPages(
+                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<SourceItemList>("in_features"), mapSource) { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy },
+                new ParametersSelectorViewModel<GeometryParameter>(tool.Parameters.GetValue<EnumChoiceParameter<GeometryParameter>>("fields"), false),
+                new UI.Tools.CalculateGeometry.OptionsViewModel(mapSource, tool.Parameters.GetValue<EnumValueParameter<Units>>("unknown_sr_units"), tool.Parameters.GetValue<SpatialReferenceParameter>("spatial_ref"),
+                    tool.Parameters.GetValue<EnumValueParameter<Units>>("geo_units"), tool.Parameters.GetValue<EnumValueParameter<MeasurementType>>("measurement_type"))
+            );
         }
     }
 }

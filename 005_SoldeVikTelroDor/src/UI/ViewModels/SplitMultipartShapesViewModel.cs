@@ -8,17 +8,17 @@ public class SplitMultipartShapesViewModel : ToolViewModel<Multipart2SinglepartT
 {
     public SplitMultipartShapesViewModel(Multipart2SinglepartTool tool, IMapHolder mapSource) : base(tool, mapSource)
     {
-        InitializeParameters(
-            new DataSourceSelectorViewModelEx(tool.InputFeatureClass, mapSource, null)
+        AddPages(
+            new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<SourceItemList>(Multipart2SinglepartTool.ParameterNames.InputFeatures), mapSource, null)
             {
-                ChangedBy = StatisticsPropertyType.InputDataPathChangedBy
+                ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy
             },
-            new OutputFeatureClassViewModel(tool.OutputFeatureClass, StringResourceDecoder.Decrypt("", 60182)),
-            new EnumSelectorViewModel<SplitMultipartMethod>(tool.SelectionType)
+            new DataSourceSelectorViewModel(tool.Parameters.GetValue<OutputFeatureClassParameter>(Multipart2SinglepartTool.ParameterNames.OutputFeatures), StringResourceDecoder.Decrypt("", 60182)),
+            new EnumSelectorViewModel<SplitMultipartMethod>(tool.Parameters.GetValue<EnumValueParameter<SplitMultipartMethod>>(Multipart2SinglepartTool.ParameterNames.SplitMethod))
             {
-                IsGroupable = false
+                IsNullable = false
             },
-            new OptionalTargetFeatureClassViewModel(tool.TargetFeatureClass, tool.TargetColumnType.Value)
+            new StringViewModel(tool.Parameters.GetValue<FieldParameter>(Multipart2SinglepartTool.ParameterNames.IdField))
         );
     }
 }

@@ -12,13 +12,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         public SplitPolylinesViewModel(SplitPolylinesTool tool, IMapHolder mapSource)
             : base(tool, mapSource)
         {
-            Parameters = new ParameterPageViewModel[]
-            {
-                FeatureClassSelector(tool.inputFeatureClass, mapSource).SubscribeTo(StatisticsPropertyType.InputDataPathChangedBy),
-                new StepSelectorViewModel(tool.step, Tool.Statistics),
-                new SplitPolylinesOptionsViewModel(mapSource, tool.inputDistance, tool.inputCount, tool.inputMeasure, tool.inputVertices, tool.inputVertexMethod),
-                new IdViewModel(tool.inputIdField, tool.IdField is null ? null : tool.IdField.Get_IdAction()),
-          };
+            AddPages(
+                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<SourceItemList>("in_features"), mapSource) { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy },
+                new DataSourceSelectorViewModel(tool.Parameters.GetValue<OutputFeatureClassParameter>("out_feature_class"), tool.Name),
+                new UI.Tools.SplitPolylines.SplitPolylineMethodViewModel(mapSource, tool.Parameters.GetValue<LinearUnitParameter>("segment_length"), tool.Parameters.GetValue<IntValueParameter>("segment_count"),
+                    tool.Parameters.GetValue<SourceItemList>("split_features"), tool.Parameters.GetValue<LinearUnitParameter>("tolerance"), tool.Parameters.GetValue<EnumValueParameter<SplitPolylineMethod>>("method")),
+                new FieldsSelectorViewModel(tool.Parameters.GetValue<FieldSelector>("split_field")),
+                new BooleanViewModel(tool.Parameters.GetValue<BooleanParameter>("include_remainder")),
+                new StringViewModel(tool.Parameters.GetValue<FieldParameter>("id_field_name")));
         }
     }
 }

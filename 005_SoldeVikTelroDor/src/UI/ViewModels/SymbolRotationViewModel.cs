@@ -11,18 +11,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         public SymbolRotationViewModel(SymbolRotationTool tool, IMapHolder mapSource)
             : base(tool, mapSource)
         {
-            Parameters = new ParameterPageViewModel[]
-            {
-                FeatureClassSelector(tool.inputFeatureClass, mapSource).SubscribeTo(StatisticsPropertyType.InputDataPathChangedBy),
-                FeatureClassSelector(tool.baselineFeatureClass, mapSource).SubscribeTo(StatisticsPropertyType.BaselineDataPathChangedBy),
-                new DistanceSelectorViewModel(tool.searchRadius).WithRequired(false),
-                new StringViewModel(tool.angleField).WithRequired(true),
-                new ParameterClassViewModel(string.Empty, new ParameterPageViewModel[]
-                {
-                    new EnumSelectorViewModel<RotationStyle>(tool.outputRotationStyle).WithRequired(false),
-                    new DistanceSelectorViewModel(tool.interAngleTolerance).WithRequired(false).WithExpanded(false),
-                }),
-            };
+            AddPages(
+                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<SourceItemList>(SymbolRotationTool.ParameterNames.InputFeatures), mapSource) { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy },
+                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<SourceItemList>(SymbolRotationTool.ParameterNames.BaselineFeatures), mapSource) { ChangedByStatisticsProperty = StatisticsPropertyType.BaselineDataPathChangedBy },
+                new DistanceSelectorViewModel(tool.Parameters.GetValue<LinearUnitParameter>(SymbolRotationTool.ParameterNames.Buffer)),
+                new StringViewModel(tool.Parameters.GetValue<FieldParameter>(SymbolRotationTool.ParameterNames.AngleField)),
+                new EnumSelectorViewModel<RotationStyle>(tool.Parameters.GetValue<EnumValueParameter<RotationStyle>>(SymbolRotationTool.ParameterNames.RotationStyle)),
+                new DistanceSelectorViewModel(tool.Parameters.GetValue<DoubleValueParameter>(SymbolRotationTool.ParameterNames.AngleCorrection)));
         }
     }
 }
