@@ -1,4 +1,4 @@
-// Stand-in for the GIS host's SDK: how a field of a layer or table is shown: name, alias, visibility, read-only; it keeps the
+// Stand-in for the GIS host's SDK: how a field of a layer or table is shown: name, alias, visibility, read-only, number format (held); it keeps the
 // field's schema (length, precision, scale, default value, model name, flags, domain) as the host's internal schema field.
 using System;
 using System.Linq;
@@ -47,5 +47,7 @@ namespace ArcGIS.Desktop.Mapping {
 		public bool IsVisible { get; set; } = true;
 
 		public bool IsReadOnly { get; set; }
+
+		public ArcGIS.Core.CIM.CIMNumberFormat NumberFormat { get; set; }
 	}
 }
