@@ -81,7 +81,7 @@ namespace ArcGIS.Desktop.Framework {
 				DockPaneManager.Declare((string)dockPane.Attribute("id"), () => (DockPane)Create(dockPane));
 			foreach(var pane in daml.Root.Descendants(ns + "pane")) {
 				var className = (string)pane.Attribute("className");
-				Panes.Declare((string)pane.Attribute("id"), assembly.GetType(className) ?? assembly.GetType($"{defaultNamespace}.{className}", true));
+				Panes.Declare((string)pane.Attribute("id"), () => assembly.GetType(className) ?? assembly.GetType($"{defaultNamespace}.{className}", true));
 			}
 			foreach(var datasource in daml.Root.Descendants(ns + "updateCategory").Where(category => (string)category.Attribute("refID") == "esri_customDatasource")
 				.Elements(ns + "insertComponent"))

@@ -1,5 +1,5 @@
 // Stand-in for the GIS host's SDK: the host's open panes; a created pane (of the class an add-in's Config.daml declares for its
-// id, else a plain pane) is held with its id and view, nothing is shown.
+// id, its class resolved when first created, else a plain pane) is held with its id and view, nothing is shown.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,12 +10,13 @@ using ArcGIS.Desktop.Framework.Contracts;
 namespace ArcGIS.Desktop.Framework {
 	public class PaneCollection : IEnumerable<Pane> {
 		private readonly List<(string Id, CIMView View, Pane Pane)> _panes = new List<(string, CIMView, Pane)>();
-		private readonly Dictionary<string, Type> _declared = new Dictionary<string, Type>();
+		private readonly Dictionary<string, Func<Type>> _declared = new Dictionary<string, Func<Type>>();
 
-		internal void Declare(string paneId, Type paneType) => _declared[paneId] = paneType;
+		internal void Declare(string paneId, Func<Type> paneType) => _declared[paneId] = paneType;
 
 		public Pane Create(string paneId, CIMView view) {
-			Pane pane = !_declared.TryGetValue(paneId, out var type) ? new Pane()
+			Type type = _declared.TryGetValue(paneId, out var resolve) ? resolve() : null;
+			Pane pane = type == null ? new Pane()
 				: type.GetConstructor(new[] { typeof(CIMView) }) != null ? (Pane)Activator.CreateInstance(type, view)
 				: (Pane)Activator.CreateInstance(type, true);
 			pane.ContentID = paneId;

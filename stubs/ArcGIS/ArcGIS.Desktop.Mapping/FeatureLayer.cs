@@ -1,4 +1,4 @@
-// Stand-in for the GIS host's SDK: a layer of point, line or polygon features; its renderer is kept in its definition.
+// Stand-in for the GIS host's SDK: a layer of point, line or polygon features; its renderer is kept in its definition, whether its symbols scale with the map's reference scale is held.
 using ArcGIS.Core.CIM;
 using ArcGIS.Core.Data;
 
@@ -23,6 +23,10 @@ namespace ArcGIS.Desktop.Mapping {
 		public bool IsLabelVisible { get; private set; }
 
 		public void SetLabelVisibility(bool visibility) => IsLabelVisible = visibility;
+
+		private bool _scaleSymbols;
+		public void SetScaleSymbols(bool scaleSymbols) => _scaleSymbols = scaleSymbols;
+		public bool GetScaleSymbols() => _scaleSymbols;
 
 		private readonly System.Collections.ObjectModel.ObservableCollection<LabelClass> _labelClasses = new System.Collections.ObjectModel.ObservableCollection<LabelClass>();
 
