@@ -5,14 +5,13 @@ namespace TelroDor.Tests.Geoprocessing
 {
     public class AttractFeaturesTests
     {
-        // A feature within the attraction distance of a line is moved onto it; one farther away stays where it is.
-        [Fact]
-        public void A_near_point_is_moved_onto_the_line_and_a_far_one_stays()
+        // The tool over one baseline, (0,0)-(10,0), that attracts within a distance of 3.
+        private static AttractFeatures Tool()
         {
             const string line = "{\"paths\":[[[0,0],[10,0]]]}";
             var tree = new QuadTreeBuilder();
             tree.AddQuadItems(line, 1);
-            var tool = new AttractFeatures(new AttractFeaturesProps
+            return new AttractFeatures(new AttractFeaturesProps
             {
                 Tree = tree.CreateTree("{\"xmin\":-10,\"ymin\":-10,\"xmax\":20,\"ymax\":20}"),
                 Expansion = 5,
@@ -20,12 +19,30 @@ namespace TelroDor.Tests.Geoprocessing
                 OidBaseLine = new[] { 1 },
                 ShapeBaseLine = new[] { line }
             }, new NeverCanceled());
+        }
+
+        // A feature within the attraction distance of a line is moved onto it; one farther away stays where it is.
+        [Fact]
+        public void A_near_point_is_moved_onto_the_line_and_a_far_one_stays()
+        {
+            var tool = Tool();
 
             tool.CreateGeometry("{\"x\":5,\"y\":2}");
             Assert.Equal("{\"x\":5,\"y\":0}", tool.GetOutputGeometryJSON());
 
             tool.CreateGeometry("{\"x\":5,\"y\":8}");
             Assert.Equal("{\"x\":5,\"y\":8}", tool.GetOutputGeometryJSON());
+        }
+
+        // A multipoint moves as a whole by the offset that brings its nearest point onto the line.
+        [Fact]
+        public void A_multipoint_moves_by_its_nearest_point()
+        {
+            var tool = Tool();
+
+            tool.CreateGeometry("{\"points\":[[2,1],[4,2]]}");
+
+            Assert.Equal("{\"points\":[[2,0],[4,1]]}", tool.GetOutputGeometryJSON());
         }
     }
 }
