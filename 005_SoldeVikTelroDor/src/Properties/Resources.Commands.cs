@@ -6,5 +6,12 @@ namespace SoldeVik.TelroDor.Properties
     {
         internal static string DtaSourceProgressorText => ResourceLookup.GetString(nameof(DtaSourceProgressorText), resourceCulture);
         internal static string DtaSourceProgressorCaption => ResourceLookup.GetString(nameof(DtaSourceProgressorCaption), resourceCulture);
+        internal static string ToolResultSuccess => ResourceLookup.GetString(nameof(ToolResultSuccess), resourceCulture);
+        internal static string ToolResultCancelled => ResourceLookup.GetString(nameof(ToolResultCancelled), resourceCulture);
+        internal static string ToolResultFailed => ResourceLookup.GetString(nameof(ToolResultFailed), resourceCulture);
+        internal static string ToolResultCancelledWithWarnings => ResourceLookup.GetString(nameof(ToolResultCancelledWithWarnings), resourceCulture);
+        internal static string ToolResultFailedWithErrors => ResourceLookup.GetString(nameof(ToolResultFailedWithErrors), resourceCulture);
+        internal static string SCompletedAt => ResourceLookup.GetString(nameof(SCompletedAt), resourceCulture);
+        internal static string SCategoryNotification => ResourceLookup.GetString(nameof(SCategoryNotification), resourceCulture);
     }
 }

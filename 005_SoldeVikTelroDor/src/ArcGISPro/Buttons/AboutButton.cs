@@ -11,6 +11,6 @@ internal sealed class AboutButton : ItemButton<AboutItem>
 {
     public AboutButton()
     {
-        Caption = Link.Text;
+        Caption = item.Caption;
     }
 }

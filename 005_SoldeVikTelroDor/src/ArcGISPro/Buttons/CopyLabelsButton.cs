@@ -10,6 +10,6 @@ internal sealed class CopyLabelsButton : ItemButton<CopyLabelsItem>
 {
     public CopyLabelsButton()
     {
-        Caption = Link.Text;
+        Caption = item.Caption;
     }
 }

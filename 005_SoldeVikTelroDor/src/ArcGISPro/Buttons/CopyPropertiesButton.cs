@@ -10,6 +10,6 @@ internal sealed class CopyPropertiesButton : ItemButton<CopyPropertiesItem>
 {
     public CopyPropertiesButton()
     {
-        TooltipHeading = Link.Text;
+        TooltipHeading = item.Caption;
     }
 }

@@ -10,6 +10,6 @@ internal sealed class CopySymbologyButton : ItemButton<CopySymbologyItem>
 {
     public CopySymbologyButton()
     {
-        Caption = Link.Text;
+        Caption = item.Caption;
     }
 }

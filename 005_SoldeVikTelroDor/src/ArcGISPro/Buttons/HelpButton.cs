@@ -10,6 +10,6 @@ internal sealed class HelpButton : ItemButton<HelpItem>
 {
     public HelpButton()
     {
-        Caption = Link.Text;
+        Caption = item.Caption;
     }
 }

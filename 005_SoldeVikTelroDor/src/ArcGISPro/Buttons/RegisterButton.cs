@@ -10,6 +10,6 @@ internal sealed class RegisterButton : ItemButton<RegisterItem>
 {
     public RegisterButton()
     {
-        Caption = Link.Text;
+        Caption = item.Caption;
     }
 }

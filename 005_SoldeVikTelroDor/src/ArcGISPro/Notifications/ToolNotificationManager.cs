@@ -4,6 +4,7 @@ using System.Linq;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using System.Windows.Media.Imaging;
+using ArcGIS.Desktop.Framework;
 using Microsoft.Toolkit.Uwp.Notifications;
 using Windows.Foundation.Collections;
 using Windows.Foundation.Metadata;
@@ -26,8 +27,8 @@ public static class ToolNotificationManager{
       tcb.AddText(title)
          .AddText(message);
 
-      string logoFilePath = Path.Combine(XTSTools.ExtensionFolderName, StringResourceDecoder.Decrypt("", 57675));
-      SaveBitmapImage(new BitmapImage(XtImageEx.GetToolImageUri(toolName, 32)), logoFilePath);
+      string logoFilePath = Path.Combine(Path.GetDirectoryName(typeof(ToolNotificationManager).Assembly.Location), StringResourceDecoder.Decrypt("", 57675));
+      SaveBitmapImage(new BitmapImage(toolName.ToImage(32)), logoFilePath);
 
       tcb.AddAppLogoOverride(new Uri(logoFilePath));
       tcb.AddAudio(new Uri(StringResourceDecoder.Decrypt("", 57925)));
@@ -92,7 +93,7 @@ public static class ToolNotificationManager{
 
       tcb.AddText(messageText);
 
-      bool isDarkTheme = XtThemeEx.IsDarkTheme;
+      bool isDarkTheme = FrameworkApplication.ApplicationTheme == ApplicationTheme.Dark;
       string logoPath = CreateLogoImage(args.Name, isDarkTheme);
 
       if (logoPath == null) {
@@ -103,7 +104,7 @@ public static class ToolNotificationManager{
          tcb.AddAppLogoOverride(new Uri(logoPath));
       }
 
-      if (settings.SoundSettings.NotificationSoundEnabled) {
+      if (settings.Sounds.PlaySound) {
          bool supportsCustomAudio = true;
 
          if (AnalyticsInfo.VersionInfo.DeviceFamily == StringResourceDecoder.Decrypt("", 58390)) {
@@ -114,26 +115,26 @@ public static class ToolNotificationManager{
 
          if (supportsCustomAudio) {
             if (args.Result == ToolResult.Success &&
-                !string.IsNullOrEmpty(settings.SoundSettings.CustomNotificationSoundPath)) {
-               string soundPath = settings.SoundSettings.CustomNotificationSoundPath;
+                !string.IsNullOrEmpty(settings.Sounds.SuccessSound)) {
+               string soundPath = settings.Sounds.SuccessSound;
 
                if (IsValidFile(soundPath)) {
-                  bool isDefaultSound = string.Equals(soundPath, NotificationsSettings.DefaultNotificationSoundPath,
+                  bool isDefaultSound = string.Equals(soundPath, NotificationsSettings.GetDefaultSuccessSound(),
                                                       StringComparison.OrdinalIgnoreCase);
-                  StatisticsTimer.AddPropertyValue(Properties.Resources.SCategoryNotification, StatisticsPropertyType.NotificationSoundType, isDefaultSound ? "Playing_Default_Failure_Sound" : "Playing_Custom_Failure_Sound");
+                  StatisticsManager.SetValue(Properties.Resources.SCategoryNotification, StatisticsPropertyType.NotificationSoundType, isDefaultSound ? "Playing_Default_Failure_Sound" : "Playing_Custom_Failure_Sound");
 
                   tcb.AddAudio(new Uri(soundPath));
                }
             }
 
             if (args.Result == ToolResult.Failure &&
-                !string.IsNullOrEmpty(settings.SoundSettings.CustomNotificationSoundPathFailedToolExecution)) {
-               string failureSoundPath = settings.SoundSettings.CustomNotificationSoundPathFailedToolExecution;
+                !string.IsNullOrEmpty(settings.Sounds.FailureSound)) {
+               string failureSoundPath = settings.Sounds.FailureSound;
 
                if (IsValidFile(failureSoundPath)) {
-                  bool isDefaultSound = string.Equals(failureSoundPath, NotificationsSettings.DefaultFailedToolExecutionSoundPath,
+                  bool isDefaultSound = string.Equals(failureSoundPath, NotificationsSettings.GetDefaultFailureSound(),
                                                       StringComparison.OrdinalIgnoreCase);
-                  StatisticsTimer.AddPropertyValue(Properties.Resources.SCategoryNotification, StatisticsPropertyType.NotificationSoundType, isDefaultSound ? "Playing_Default_Failure_Sound" : "Playing_Custom_Failure_Sound");
+                  StatisticsManager.SetValue(Properties.Resources.SCategoryNotification, StatisticsPropertyType.NotificationSoundType, isDefaultSound ? "Playing_Default_Failure_Sound" : "Playing_Custom_Failure_Sound");
 
                   tcb.AddAudio(new Uri(failureSoundPath));
                }
@@ -143,22 +144,22 @@ public static class ToolNotificationManager{
          ToastAudio audio = new() { Silent = true };
          tcb.AddAudio(audio);
 
-         StatisticsTimer.AddPropertyValue(Properties.Resources.SCategoryNotification, StatisticsPropertyType.NotificationSoundType, StringResourceDecoder.Decrypt("", 58872));
+         StatisticsManager.SetValue(Properties.Resources.SCategoryNotification, StatisticsPropertyType.NotificationSoundType, StringResourceDecoder.Decrypt("", 58872));
       }
 
       tcb.Show();
 
-      StatisticsTimer.SaveModified(Properties.Resources.SCategoryNotification, false);
+      StatisticsManager.CommitProperties(Properties.Resources.SCategoryNotification, false);
    }
 
    private static string CreateLogoImage(string imageSource, bool isDarkTheme) {
       try {
-         string logoFilePath = Path.Combine(XTSTools.ExtensionFolderName, StringResourceDecoder.Decrypt("", 60041));
-         SaveBitmapImage(new BitmapImage(XtImageEx.GetImageUri(imageSource, !isDarkTheme, 64)), logoFilePath);
+         string logoFilePath = Path.Combine(Path.GetDirectoryName(typeof(ToolNotificationManager).Assembly.Location), StringResourceDecoder.Decrypt("", 60041));
+         SaveBitmapImage(new BitmapImage(imageSource.ToImage(64)), logoFilePath);
 
          return logoFilePath;
       } catch (Exception ex) {
-         XtLogging.Handle(ex);
+         Log.Exception(ex);
       }
 
       return null;
@@ -196,7 +197,7 @@ public static class ToolNotificationManager{
          return false;
       }
 
-      if (fileName.Contains(XtIOEx.ExcludeNotificationFolder, StringComparison.OrdinalIgnoreCase)) {
+      if (fileName.Contains(Path.GetDirectoryName(typeof(ToolNotificationManager).Assembly.Location), StringComparison.OrdinalIgnoreCase)) {
          return true;
       }
 
@@ -208,7 +209,7 @@ public static class ToolNotificationManager{
 
          return isSystemFile;
       } catch (Exception ex) {
-         XtLogging.Handle(ex);
+         Log.Exception(ex);
          return false;
       }
    }

@@ -3,7 +3,7 @@ namespace SoldeVik.TelroDor.UI.Service.Help
     using System.Diagnostics;
     using System.Threading.Tasks;
     using System.Windows;
-    using SoldeVik.TelroDor.Core.Customization_old;
+    using SoldeVik.TelroDor.Internal;
     using SoldeVik.TelroDor.UI.Common.Commands;
     using SoldeVik.TelroDor.Tools.Statistics;
 
@@ -15,12 +15,7 @@ namespace SoldeVik.TelroDor.UI.Service.Help
         private readonly bool _licensed = true;
         public HelpItem()
         {
-            ID = ResourceStrings.HelpID;
-            Caption = ResourceStrings.HelpCaption;
-            Icon = ResourceStrings.HelpImage;
-            Tooltip = ResourceStrings.HelpID;
-            DisabledTooltip = ResourceStrings.HelpID;
-            ToggleModeAllowed = true;
+            ID = nameof(HelpItem);
         }
 
         protected override bool IsLicensed => _licensed;
@@ -29,15 +24,15 @@ namespace SoldeVik.TelroDor.UI.Service.Help
         {
             try
             {
-                this.LogToolUsage(StatisticsPropertyType.Click);
+                SingletonHolder2255.RecordStart(ID, StatisticsPropertyType.Click);
                 var psi = new ProcessStartInfo();
-                psi.FileName = ResourceStrings.HelpURL;
+                psi.FileName = SoldeVik.TelroDor.Properties.Settings.Default.TelroDor_HelpUrl;
                 psi.UseShellExecute = true;
                 Process.Start(psi);
             }
             finally
             {
-                this.ResetPendingState();
+                SingletonHolder2265.RecordEnd(ID, false);
             }
 
             return Task.CompletedTask;

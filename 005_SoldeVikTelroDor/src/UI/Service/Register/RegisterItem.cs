@@ -1,7 +1,7 @@
 namespace SoldeVik.TelroDor.UI.Service.Register
 {
     using System.Threading.Tasks;
-    using SoldeVik.TelroDor.Core.Customization_old;
+    using SoldeVik.TelroDor.Internal;
     using SoldeVik.TelroDor.UI.Common.Commands;
     using SoldeVik.TelroDor.Tools.Statistics;
     using Utilities;
@@ -14,12 +14,7 @@ namespace SoldeVik.TelroDor.UI.Service.Register
         private readonly bool _licensed = true;
         public RegisterItem()
         {
-            ID = ResourceStrings.RegisterID;
-            Caption = ResourceStrings.RegisterCaption;
-            Icon = ResourceStrings.RegisterImage;
-            Tooltip = ResourceStrings.RegisterID;
-            DisabledTooltip = ResourceStrings.RegisterDisabledTooltip;
-            ToggleModeAllowed = true;
+            ID = nameof(RegisterItem);
         }
 
         protected override bool IsLicensed => _licensed;
@@ -28,12 +23,12 @@ namespace SoldeVik.TelroDor.UI.Service.Register
         {
             try
             {
-                this.LogToolUsage(StatisticsPropertyType.Click);
+                SingletonHolder2255.RecordStart(ID, StatisticsPropertyType.Click);
                 LicenseManager.Instance.Register(null);
             }
             finally
             {
-                this.ResetPendingState();
+                SingletonHolder2265.RecordEnd(ID, false);
             }
 
             return Task.CompletedTask;
