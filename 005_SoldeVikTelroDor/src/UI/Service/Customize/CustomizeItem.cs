@@ -3,6 +3,7 @@ namespace SoldeVik.TelroDor.UI.Service.Customize
     using System.Linq.Expressions;
     using System.Threading.Tasks;
     using SoldeVik.TelroDor.Core.Customization_old;
+    using SoldeVik.TelroDor.Logging;
     using SoldeVik.TelroDor.Internal;
     using SoldeVik.TelroDor.Tools.Settings;
     using SoldeVik.TelroDor.UI.Common.Commands;
@@ -19,118 +20,113 @@ namespace SoldeVik.TelroDor.UI.Service.Customize
         private readonly bool _licensed = true;
         public CustomizeItem()
         {
-            ID = ResourceStrings.CustomizeID;
-            Caption = ResourceStrings.CustomizeCaption;
-            Icon = ResourceStrings.CustomizeImage;
-            Tooltip = ResourceStrings.CustomizeID;
-            DisabledTooltip = ResourceStrings.CustomizeDisabledTooltip;
-            ToggleModeAllowed = true;
+            ID = nameof(CustomizeItem);
         }
 
         protected override bool IsLicensed => _licensed;
 
         protected override Task Invoke()
         {
-            this.LogToolUsage(StatisticsPropertyType.Click);
+            SingletonHolder2255.RecordStart(ID, StatisticsPropertyType.Click);
 
             var behavior = XtSingleton<BehaviorSettings>.Instance;
-            var playSound = XtSingleton<NotificationsSettings>.Instance.Sound.PlaySuccessNotificationSound;
+            var playSound = XtSingleton<NotificationsSettings>.Instance.Sounds.PlaySound;
             var addOutputToMap = behavior.AddOutputToMap;
-            var fillInputFromToc = behavior.FillInputFromToc;
-            var showForGpTools = XtSingleton<NotificationsSettings>.Instance.GeoprocessingToolsEnabled;
-            var showForXtTools = XtSingleton<NotificationsSettings>.Instance.XtToolsEnabled;
-            var successSound = XtSingleton<NotificationsSettings>.Instance.Sound.SuccessSound;
-            var failSound = XtSingleton<NotificationsSettings>.Instance.Sound.FailureSound;
-            var overwriteIfExists = behavior.OverwriteExistingOutput;
-            var generateLogFile = behavior.GenerateLogFile;
-            var sendStatistics = behavior.SendStatistics;
-            var showLeftPanel = behavior.ShowLeftPanel;
-            var colorSchemeValue = behavior.ColorSchemeValue;
-            var generateDefaultOutput = behavior.GenerateDefaultOutput;
-            var uiScaleFactorValue = behavior.UiScaleFactorValue;
-            var openOutputFolderValue = behavior.OpenOutputFolderValue;
-            var customizeViewModel = new CustomizeViewModel(CoreInterface.ProSettingsManager.GetPropertyManager(typeof(BehaviorSettings)), null);
+            var fillInputFromToc = behavior.FillInputWithSelectedLayersFromToc;
+            var showForGpTools = XtSingleton<NotificationsSettings>.Instance.Show.ForGeoprocessingTools;
+            var showForXtTools = XtSingleton<NotificationsSettings>.Instance.Show.ForXToolsProTools;
+            var successSound = XtSingleton<NotificationsSettings>.Instance.Sounds.SuccessSound;
+            var failSound = XtSingleton<NotificationsSettings>.Instance.Sounds.FailureSound;
+            var overwriteIfExists = behavior.OverwriteExistingOutputDataset;
+            var generateLogFile = behavior.EnableLog;
+            var sendStatistics = behavior.ParticipateInQualityImprovementProgram;
+            var showLeftPanel = behavior.View.ShowLeftPanelInDialogs;
+            var colorSchemeValue = behavior.Theme.Accent;
+            var generateDefaultOutput = behavior.GenerateDefaultOutputValue;
+            var uiScaleFactorValue = behavior.View.UIScale;
+            var openOutputFolderValue = behavior.OpenOutputFolderOption;
+            var customizeViewModel = new CustomizeViewModel(ToolCustomizer.GetAll(typeof(BehaviorSettings).Assembly), null);
             new CustomizeDialog { DataContext = customizeViewModel, Owner = System.Windows.Application.Current.MainWindow }.ShowDialog();
             // Check which settings changed and send statistics
             if (behavior.AddOutputToMap != addOutputToMap)
             {
-                this.LogToolUsage(StatisticsPropertyType.BehaviorAddOutputToMap, behavior.AddOutputToMap);
+                StatisticsManager.SetValue(ID, StatisticsPropertyType.BehaviorAddOutputToMap, behavior.AddOutputToMap);
             }
 
-            if (behavior.OverwriteExistingOutput != overwriteIfExists)
+            if (behavior.OverwriteExistingOutputDataset != overwriteIfExists)
             {
-                this.LogToolUsage(StatisticsPropertyType.BehaviorOverwriteExistingOutputDataset, behavior.OverwriteExistingOutput);
+                StatisticsManager.SetValue(ID, StatisticsPropertyType.BehaviorOverwriteExistingOutputDataset, behavior.OverwriteExistingOutputDataset);
             }
 
-            if (behavior.GenerateLogFile != generateLogFile)
+            if (behavior.EnableLog != generateLogFile)
             {
-                CoreInterface.Logger.Reset();
-                this.LogToolUsage(StatisticsPropertyType.BehaviorGenerateLogFile, behavior.GenerateLogFile);
+                Logger.Initialize(new ArcGISPro.TelroDorModule.LoggerParameters());
+                StatisticsManager.SetValue(ID, StatisticsPropertyType.BehaviorGenerateLogFile, behavior.EnableLog);
             }
 
-            if (behavior.SendStatistics != sendStatistics)
+            if (behavior.ParticipateInQualityImprovementProgram != sendStatistics)
             {
-                this.LogToolUsage(StatisticsPropertyType.BehaviorSendStatistics, behavior.SendStatistics);
+                StatisticsManager.SetValue(ID, StatisticsPropertyType.BehaviorSendStatistics, behavior.ParticipateInQualityImprovementProgram);
             }
 
-            if (behavior.FillInputFromToc != fillInputFromToc)
+            if (behavior.FillInputWithSelectedLayersFromToc != fillInputFromToc)
             {
-                this.LogToolUsage(StatisticsPropertyType.BehaviorFillInputFromToc, behavior.FillInputFromToc);
+                StatisticsManager.SetValue(ID, StatisticsPropertyType.BehaviorFillInputFromToc, behavior.FillInputWithSelectedLayersFromToc);
             }
 
-            if (behavior.GenerateDefaultOutput != generateDefaultOutput)
+            if (behavior.GenerateDefaultOutputValue != generateDefaultOutput)
             {
-                this.LogToolUsage(StatisticsPropertyType.BehaviorGenerateDefaultOutput, behavior.GenerateDefaultOutput);
+                StatisticsManager.SetValue(ID, StatisticsPropertyType.BehaviorGenerateDefaultOutput, behavior.GenerateDefaultOutputValue);
             }
 
-            if (behavior.ShowLeftPanel != showLeftPanel)
+            if (behavior.View.ShowLeftPanelInDialogs != showLeftPanel)
             {
-                this.LogToolUsage(StatisticsPropertyType.BehaviorShowLeftPanel, behavior.ShowLeftPanel);
+                StatisticsManager.SetValue(ID, StatisticsPropertyType.BehaviorShowLeftPanel, behavior.View.ShowLeftPanelInDialogs);
             }
 
-            if (behavior.UiScaleFactorValue != uiScaleFactorValue)
+            if (behavior.View.UIScale != uiScaleFactorValue)
             {
-                this.LogToolUsage(StatisticsPropertyType.BehaviorUiScaleFactorValue, behavior.UiScaleFactorValue);
+                StatisticsManager.SetValue(ID, StatisticsPropertyType.BehaviorUiScaleFactorValue, behavior.View.UIScale);
             }
 
-            if (behavior.ColorSchemeValue != colorSchemeValue)
+            if (behavior.Theme.Accent != colorSchemeValue)
             {
-                this.LogToolUsage(StatisticsPropertyType.BehaviorColorSchemeValue, behavior.ColorSchemeValue.ToString());
+                StatisticsManager.SetValue(ID, StatisticsPropertyType.BehaviorColorSchemeValue, behavior.Theme.Accent.ToString());
             }
 
-            if (behavior.OpenOutputFolderValue != openOutputFolderValue)
+            if (behavior.OpenOutputFolderOption != openOutputFolderValue)
             {
-                this.LogToolUsage(StatisticsPropertyType.BehaviorOpenOutputFolderValue, behavior.OpenOutputFolderValue);
+                StatisticsManager.SetValue(ID, StatisticsPropertyType.BehaviorOpenOutputFolderValue, behavior.OpenOutputFolderOption);
             }
 
-            if (XtSingleton<NotificationsSettings>.Instance.GeoprocessingToolsEnabled != showForGpTools)
+            if (XtSingleton<NotificationsSettings>.Instance.Show.ForGeoprocessingTools != showForGpTools)
             {
-                this.LogToolUsage(StatisticsPropertyType.NotificationsShowForGPTools, XtSingleton<NotificationsSettings>.Instance.GeoprocessingToolsEnabled);
+                StatisticsManager.SetValue(ID, StatisticsPropertyType.NotificationsShowForGPTools, XtSingleton<NotificationsSettings>.Instance.Show.ForGeoprocessingTools);
             }
 
-            if (XtSingleton<NotificationsSettings>.Instance.XtToolsEnabled != showForXtTools)
+            if (XtSingleton<NotificationsSettings>.Instance.Show.ForXToolsProTools != showForXtTools)
             {
-                this.LogToolUsage(StatisticsPropertyType.NotificationsShowForXTTools, XtSingleton<NotificationsSettings>.Instance.XtToolsEnabled);
+                StatisticsManager.SetValue(ID, StatisticsPropertyType.NotificationsShowForXTTools, XtSingleton<NotificationsSettings>.Instance.Show.ForXToolsProTools);
             }
 
-            if (XtSingleton<NotificationsSettings>.Instance.Sound.PlaySuccessNotificationSound != playSound)
+            if (XtSingleton<NotificationsSettings>.Instance.Sounds.PlaySound != playSound)
             {
-                this.LogToolUsage(StatisticsPropertyType.NotificationsPlaySound, XtSingleton<NotificationsSettings>.Instance.Sound.PlaySuccessNotificationSound);
+                StatisticsManager.SetValue(ID, StatisticsPropertyType.NotificationsPlaySound, XtSingleton<NotificationsSettings>.Instance.Sounds.PlaySound);
             }
 
             PropertyHelper.GetPropertyInfo<SoundSettings, string>(sound => sound.SuccessSound);
-            if (!string.Equals(XtSingleton<NotificationsSettings>.Instance.Sound.SuccessSound, successSound, System.StringComparison.InvariantCultureIgnoreCase))
+            if (!string.Equals(XtSingleton<NotificationsSettings>.Instance.Sounds.SuccessSound, successSound, System.StringComparison.InvariantCultureIgnoreCase))
             {
-                this.LogToolUsage(StatisticsPropertyType.NotificationsSuccessSoundChanged, true);
+                StatisticsManager.SetValue(ID, StatisticsPropertyType.NotificationsSuccessSoundChanged, true);
             }
 
             PropertyHelper.GetPropertyInfo<SoundSettings, string>(sound => sound.FailureSound);
-            if (!string.Equals(XtSingleton<NotificationsSettings>.Instance.Sound.FailureSound, failSound, System.StringComparison.InvariantCultureIgnoreCase))
+            if (!string.Equals(XtSingleton<NotificationsSettings>.Instance.Sounds.FailureSound, failSound, System.StringComparison.InvariantCultureIgnoreCase))
             {
-                this.LogToolUsage(StatisticsPropertyType.NotificationsFailSoundChanged, true);
+                StatisticsManager.SetValue(ID, StatisticsPropertyType.NotificationsFailSoundChanged, true);
             }
 
-            this.ResetPendingState();
+            SingletonHolder2265.RecordEnd(ID, false);
             return Task.CompletedTask;
         }
     }
