@@ -18,13 +18,7 @@ namespace SoldeVik.TelroDor.UI.Tools.IdentifyPro
             _identifyProTool = XtSingleton<IdentifyProTool>.Instance;
             //When IsChecked property changed (set in tool constructor) then the UI (toggle) is updated
             _identifyProTool.StateChanged += OnToolPropertyChanged;
-            Caption = _identifyProTool.Caption;
-            Title = _identifyProTool.Caption;
-            Image = _identifyProTool.Image;
-            CommandGuid = ToolGuids.IdentifyPro;
-            Category = ToolCategories.Analysis;
-            TooltipHeading = _identifyProTool.Caption;
-            Tooltip = _identifyProTool.Caption;
+            Caption = _identifyProTool.DisplayName;
         }
         public override bool IsEnabled => IdentifyProTool.IsAvailable();
         public override bool IsChecked => IdentifyProTool.IsActive();

@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.Tools.ToolsNavigator;
 using SoldeVik.TelroDor.UI.Common.Commands;
@@ -20,23 +21,19 @@ namespace SoldeVik.TelroDor.UI.Tools.ToolsNavigator
             _toolsNavigatorTool = XtSingleton<ToolsNavigatorTool>.Instance;
             //When IsChecked property changed (set in tool constructor) then the UI (toggle) is updated
             _toolsNavigatorTool.StateChanged += OnToolIsCheckedChanged;
-            Caption = _toolsNavigatorTool.Caption;
-            Title = _toolsNavigatorTool.Caption;
-            Image = _toolsNavigatorTool.Image;
-            CommandGuid = _toolsNavigatorTool.Guid;
-            IsCheckable = true;
+            Caption = _toolsNavigatorTool.DisplayName;
         }
 
         protected override Task Invoke()
         {
             try
             {
-                Globals.StatisticsTabViewModel.UsageStatisticsWriter(CommandGuid);       //Statistics
+                SingletonHolder2255.RecordStart(_toolsNavigatorTool.Name, StatisticsPropertyType.Click);       //Statistics
                 _toolsNavigatorTool.Activate();
             }
             finally
             {
-                Globals.StatisticsTabViewModel.UsageStatisticsWriter(CommandGuid, false);//Statistics
+                SingletonHolder2265.RecordEnd(_toolsNavigatorTool.Name, false);//Statistics
             }
             return Task.CompletedTask;
         }
