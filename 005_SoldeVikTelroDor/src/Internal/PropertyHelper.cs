@@ -47,7 +47,7 @@ internal static class PropertyHelper
     public static object? GetPropertyDefaultValue(PropertyInfo? customizeableProperty, object? component)
     {
         Type? propertyType = customizeableProperty!.PropertyType;
-        Type type = component.ReflexiveGetType();
+        Type type = component.GetType();
         DefaultValueAttribute? defaultValueAttribute =
             customizeableProperty.GetCustomAttribute<DefaultValueAttribute>();
         CustomizablePropertyAttribute? customizePropertyAttribute =
@@ -56,7 +56,7 @@ internal static class PropertyHelper
         bool flag = defaultValueAttribute == null;
         if (flag)
         {
-            object? conditionalCustomValue = customizePropertyAttribute!.ConditionalCustomValue;
+            object? conditionalCustomValue = customizePropertyAttribute!.DefaultValue;
             bool flag2 = conditionalCustomValue == null;
             if (flag2)
             {
@@ -68,7 +68,7 @@ internal static class PropertyHelper
         {
             customizablePropertyValue = defaultValueAttribute!.Value;
         }
-        string? conditionalMethodName = customizePropertyAttribute!.ConditionalMethodName;
+        string? conditionalMethodName = customizePropertyAttribute!.DefaultValueGetterName;
         bool flag3 = conditionalMethodName.IsNullOrWhiteSpace();
         if (!flag3)
         {
