@@ -82,7 +82,7 @@ internal sealed class BrightnessAdjustmentTool : MapPropertyBase
     }
     catch (Exception ex)
     {
-      SingletonHolder0384.cnit(ex, "Failed to parse parameter.");
+      SingletonHolder0384.LogError(ex, "Failed to parse parameter.");
     }
     return false;
   }

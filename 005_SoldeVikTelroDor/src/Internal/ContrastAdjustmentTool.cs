@@ -82,7 +82,7 @@ internal sealed class ContrastAdjustmentTool : MapPropertyBase
     }
     catch (Exception ex)
     {
-      SingletonHolder0384.cnit(ex, StringResourceDecoder.Decrypt("", 60345));
+      SingletonHolder0384.LogError(ex, StringResourceDecoder.Decrypt("", 60345));
     }
     return false;
   }

@@ -77,7 +77,7 @@ namespace SoldeVik.TelroDor.Internal
 
         protected override bool ApplyValues(IReadOnlyDictionary<string, object> a)
         {
-            try { editable = (bool)DictionaryReader.Read(a, StringResourceDecoder.Decrypt("", 62541)); return true; } catch (Exception b) { SingletonHolder0384.Log(b, StringResourceDecoder.Decrypt("", 61136)); }
+            try { editable = (bool)DictionaryReader.Read(a, StringResourceDecoder.Decrypt("", 62541)); return true; } catch (Exception b) { SingletonHolder0384.LogError(b, StringResourceDecoder.Decrypt("", 61136)); }
             return false;
         }
 

@@ -16,7 +16,7 @@ namespace SoldeVik.TelroDor.Internal
 		private Dictionary<string, string> _aliases;
 		private Dictionary<string, string> _savedAliases;
 
-		public override string Caption => Strings.ExportFieldsTemplateAliasesCaption;
+		public override string Caption => Properties.Resources.ExportFieldsTemplateAliasesCaption;
 
 		public override bool CanSelect(MapMember mapMember) => mapMember is IDisplayTable && mapMember.ConnectionStatus == ConnectionStatus.Connected;
 		public override bool CanHandle_ChangeSet(MapMember mapMember) => mapMember is IDisplayTable && mapMember.ConnectionStatus == ConnectionStatus.Connected;
@@ -67,7 +67,7 @@ namespace SoldeVik.TelroDor.Internal
 			}
 			catch (Exception ex)
 			{
-				ProGlobals.LogException(ex);
+				Log.Exception(ex);
 				return false;
 			}
 		}

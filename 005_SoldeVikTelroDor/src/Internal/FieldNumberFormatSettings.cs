@@ -78,7 +78,7 @@ namespace SoldeVik.TelroDor.Internal
 			}
 			catch (Exception ex)
 			{
-				ProGlobals.LogException(ex);
+				Log.Exception(ex);
 				return false;
 			}
 		}

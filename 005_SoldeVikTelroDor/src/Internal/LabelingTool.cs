@@ -368,7 +368,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             catch (System.Exception ex)
             {
-                SingletonHolder0384.cnit(ex, StringResourceDecoder.Decrypt("", 59949));
+                SingletonHolder0384.LogError(ex, StringResourceDecoder.Decrypt("", 59949));
                 return false;
             }
             return result;

@@ -35,7 +35,7 @@ namespace SoldeVik.TelroDor.Internal
 			}
 			catch (Exception ex)
 			{
-				SingletonHolder0384.cnit(ex, StringResourceDecoder.Decrypt("", 61383));
+				SingletonHolder0384.LogError(ex, StringResourceDecoder.Decrypt("", 61383));
 			}
 
 			return false;
@@ -92,7 +92,7 @@ namespace SoldeVik.TelroDor.Internal
 			}
 			catch (Exception ex)
 			{
-				SingletonHolder0384.cnit(ex, StringResourceDecoder.Decrypt("", 59044));
+				SingletonHolder0384.LogError(ex, StringResourceDecoder.Decrypt("", 59044));
 			}
 			
 			return false;

@@ -19,7 +19,7 @@ namespace SoldeVik.TelroDor.Internal
 		
 		public override bool CanHandle_ChangeSet(MapMember member) => true;
 		
-		protected override void Detach(MapMember member) => this.originalName = LayerNameReader.dqzk(member);
+		protected override void Detach(MapMember member) => this.originalName = LayerNameReader.GetName(member);
 		
 		protected override void RestorePreviousState(MapMember member) => zml.dyyk(member, this.originalName);
 		
@@ -29,8 +29,8 @@ namespace SoldeVik.TelroDor.Internal
 		
 		public override bool CanDelete(MapMember targetOfTool) => !IsInstant;
 		
-		protected override bool ApplyValues(IReadOnlyDictionary<string, object> props) { try { if(!props.TryGetValue(StringResourceDecoder.Decrypt("...", 60334), out var value)) return false; this.name = value as string; return true; } catch(Exception ex) { SingletonHolder0384.cnit(ex, StringResourceDecoder.Decrypt("Error deserializing galleryitem properties to 0x0004", 60731)); } return false; }
+		protected override bool ApplyValues(IReadOnlyDictionary<string, object> props) { try { if(!props.TryGetValue(StringResourceDecoder.Decrypt("...", 60334), out var value)) return false; this.name = value as string; return true; } catch(Exception ex) { SingletonHolder0384.LogError(ex, StringResourceDecoder.Decrypt("Error deserializing galleryitem properties to 0x0004", 60731)); } return false; }
 		
-		protected override bool ReadValues(MapMember member, Dictionary<string, object> props) { this.name = LayerNameReader.dqzk(member); DictionaryWriter.ewsn(props, StringResourceDecoder.Decrypt("...", 60657), this.name); return true; }
+		protected override bool ReadValues(MapMember member, Dictionary<string, object> props) { this.name = LayerNameReader.GetName(member); DictionaryWriter.ewsn(props, StringResourceDecoder.Decrypt("...", 60657), this.name); return true; }
 	}
 }

@@ -113,7 +113,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             catch (Exception ex)
             {
-                SingletonHolder0384.cnit(ex, StringResourceDecoder.Decrypt("\x55046\x44349\x344DD\x3443E\x344DC", 58423));
+                SingletonHolder0384.LogError(ex, StringResourceDecoder.Decrypt("\x55046\x44349\x344DD\x3443E\x344DC", 58423));
             }
             return false;
         }

@@ -28,7 +28,7 @@ if(imageColorizerJson!=null){values[@""]=imageColorizerJson;}
 return true;}
 protected override bool ApplyValues(IReadOnlyDictionary<string,object>values){
 try{base.ApplyValues(values);values.TryGetValue(@"",out object colorizerValue);pendingColorizerJson=(string)colorizerValue;return true;}
-catch(Exception ex){SingletonHolder0384.cnit(ex,@"");}
+catch(Exception ex){SingletonHolder0384.LogError(ex,@"");}
 return false;}
 protected override bool IsSupported(MapMember mapMember){
 BasicRasterLayer rasterLayer=null;
@@ -62,6 +62,6 @@ if(typeof(CIMRasterRGBColorizer).Name==typeName){return InstanceHolder2305.exmq(
 if(typeof(CIMRasterStretchColorizer).Name==typeName){return InstanceHolder2315.exms(json,null);}
 if(typeof(CIMRasterUniqueValueColorizer).Name==typeName){return InstanceHolder2325.exmu(json,null);}
 if(typeof(CIMRasterVectorFieldColorizer).Name==typeName){return InstanceHolder2335.exmw(json,null);}}
-catch(Exception ex){SingletonHolder0384.cnit(ex,@"");}
+catch(Exception ex){SingletonHolder0384.LogError(ex,@"");}
 return null;}
-private static CIMRasterColorizer DeserializeColorizer(string json){try{return SingletonHolder3622.elus(json,null) as CIMRasterColorizer;}catch(Exception ex){SingletonHolder0384.cnit(ex,@"");}return null;}}}
+private static CIMRasterColorizer DeserializeColorizer(string json){try{return SingletonHolder3622.elus(json,null) as CIMRasterColorizer;}catch(Exception ex){SingletonHolder0384.LogError(ex,@"");}return null;}}}

@@ -99,7 +99,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             catch (Exception ex)
             {
-                SingletonHolder0384.cnit(ex, StringResourceDecoder.Decrypt("\x52155\x47355\x344DD\x3443E\x344DC", 59017));
+                SingletonHolder0384.LogError(ex, StringResourceDecoder.Decrypt("\x52155\x47355\x344DD\x3443E\x344DC", 59017));
             }
             return false;
         }

@@ -43,7 +43,7 @@ namespace SoldeVik.TelroDor.Internal
         return false;
       }
 
-      MapUtilities.SetLayerIsSelectable(featureLayer, _selectableValue);
+      featureLayer.SetSelectable(_selectableValue);
 
       return true;
     }
@@ -65,7 +65,7 @@ namespace SoldeVik.TelroDor.Internal
         return;
       }
 
-      MapUtilities.SetLayerIsSelectable(layer, _initialSelectableState);
+      layer.SetSelectable(_initialSelectableState);
     }
 
     protected override bool ReadValues(MapMember mapMember, Dictionary<string, object> setValues)
@@ -91,7 +91,7 @@ namespace SoldeVik.TelroDor.Internal
       }
       catch (Exception ex)
       {
-        Logger.LogExceptionDetails(ex);
+        Log.Exception(ex);
       }
 
       return false;

@@ -52,7 +52,7 @@ namespace SoldeVik.TelroDor.Internal
 			{
 				return false;
 			}
-			List<FieldDescription> fields = displayTable.GetFieldDescriptions();
+			List<FieldDescription> fields = displayTable.GetFieldDescriptions().ToList();
 			foreach (FieldDescription item in fields)
 			{
 				if (savedVisibility.TryGetValue(item.Name, out var value))
@@ -70,7 +70,7 @@ namespace SoldeVik.TelroDor.Internal
 			{
 				return;
 			}
-			List<FieldDescription> fields = displayTable.GetFieldDescriptions();
+			List<FieldDescription> fields = displayTable.GetFieldDescriptions().ToList();
 			initialVisibility = fields.ToDictionary((FieldDescription f) => f.Name, (FieldDescription f) => f.IsVisible);
 		}
 
@@ -81,7 +81,7 @@ namespace SoldeVik.TelroDor.Internal
 			{
 				return false;
 			}
-			List<FieldDescription> fields = displayTable.GetFieldDescriptions();
+			List<FieldDescription> fields = displayTable.GetFieldDescriptions().ToList();
 			savedVisibility = fields.ToDictionary((FieldDescription f) => f.Name, (FieldDescription f) => f.IsVisible);
 			setting.Add("VALUE", savedVisibility);
 			return true;
@@ -96,7 +96,7 @@ namespace SoldeVik.TelroDor.Internal
 			}
 			catch (Exception ex)
 			{
-				SingletonHolder0384.cnit(ex, "");
+				SingletonHolder0384.LogError(ex, "");
 				return false;
 			}
 		}
@@ -107,7 +107,7 @@ namespace SoldeVik.TelroDor.Internal
 			{
 				return;
 			}
-			List<FieldDescription> fields = displayTable.GetFieldDescriptions();
+			List<FieldDescription> fields = displayTable.GetFieldDescriptions().ToList();
 			foreach (FieldDescription item in fields)
 			{
 				if (initialVisibility.TryGetValue(item.Name, out var value))

@@ -13,5 +13,14 @@ namespace SoldeVik.TelroDor.Properties
         internal static string ToolResultFailedWithErrors => ResourceLookup.GetString(nameof(ToolResultFailedWithErrors), resourceCulture);
         internal static string SCompletedAt => ResourceLookup.GetString(nameof(SCompletedAt), resourceCulture);
         internal static string SCategoryNotification => ResourceLookup.GetString(nameof(SCategoryNotification), resourceCulture);
+        internal static string CapSelectAll => ResourceLookup.GetString(nameof(CapSelectAll), resourceCulture);
+        internal static string CapDefaultGalleryItem => ResourceLookup.GetString(nameof(CapDefaultGalleryItem), resourceCulture);
+        internal static string CapShowPopups => ResourceLookup.GetString(nameof(CapShowPopups), resourceCulture);
+        internal static string CapShowMapTips => ResourceLookup.GetString(nameof(CapShowMapTips), resourceCulture);
+        internal static string CapLayerName => ResourceLookup.GetString(nameof(CapLayerName), resourceCulture);
+        internal static string CapFieldOrder => ResourceLookup.GetString(nameof(CapFieldOrder), resourceCulture);
+        internal static string CapFieldVisibility => ResourceLookup.GetString(nameof(CapFieldVisibility), resourceCulture);
+        internal static string CapEditable => ResourceLookup.GetString(nameof(CapEditable), resourceCulture);
+        internal static string ExportFieldsTemplateAliasesCaption => ResourceLookup.GetString(nameof(ExportFieldsTemplateAliasesCaption), resourceCulture);
     }
 }
