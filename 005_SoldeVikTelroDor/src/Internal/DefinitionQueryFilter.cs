@@ -32,7 +32,7 @@ namespace SoldeVik.TelroDor.Internal
         {
         }
 
-        public override string Caption => Strings.QueryProperties;
+        public override string Caption => Properties.Resources.QueryProperties;
 
         public override bool CanSelect(MapMember layer) => layer is FeatureLayer || layer is StandaloneTable;
 
@@ -49,7 +49,7 @@ namespace SoldeVik.TelroDor.Internal
                 if (definitionQueries.Length != 0)
                     fl.SetDefinitionQueries(definitionQueries);
                 if (!string.IsNullOrEmpty(m_activeFilterName) && definitionQueries.Any(HasQueryWithActiveFilterName))
-                    fl.ActivateDefinitionQuery(m_activeFilterName);
+                    fl.SetActiveDefinitionQuery(m_activeFilterName);
             }
             else if (layer is StandaloneTable st)
             {
@@ -58,7 +58,7 @@ namespace SoldeVik.TelroDor.Internal
                 if (definitionQueries.Length != 0)
                     st.SetDefinitionQueries(definitionQueries);
                 if (!string.IsNullOrEmpty(m_activeFilterName) && definitionQueries.Any(HasOriginalQueryWithActiveFilterName))
-                    st.ActivateDefinitionQuery(m_activeFilterName);
+                    st.SetActiveDefinitionQuery(m_activeFilterName);
             }
             else
                 return false;
@@ -75,7 +75,7 @@ namespace SoldeVik.TelroDor.Internal
                 if (definitionQueries.Length != 0)
                     fl.SetDefinitionQueries(definitionQueries);
                 if (!string.IsNullOrEmpty(m_originalactiveFilterName))
-                    fl.ActivateDefinitionQuery(m_originalactiveFilterName);
+                    fl.SetActiveDefinitionQuery(m_originalactiveFilterName);
             }
             else if (layer is StandaloneTable st)
             {
@@ -84,7 +84,7 @@ namespace SoldeVik.TelroDor.Internal
                 if (definitionQueries.Length != 0)
                     st.SetDefinitionQueries(definitionQueries);
                 if (!string.IsNullOrEmpty(m_originalactiveFilterName))
-                    st.ActivateDefinitionQuery(m_originalactiveFilterName);
+                    st.SetActiveDefinitionQuery(m_originalactiveFilterName);
             }
         }
 
@@ -92,15 +92,15 @@ namespace SoldeVik.TelroDor.Internal
         {
             if (layer is FeatureLayer fl)
             {
-                var activeQuery = fl.GetActiveDefinitionQuery();
+                var activeQuery = fl.ActiveDefinitionQuery;
                 m_originalactiveFilterName = activeQuery?.Name;
-                _originalQueries = fl.GetDefinitionQueries().Select(q => q.ToWrapper()).ToArray();
+                _originalQueries = fl.GetDefinitionQueries().Select(q => new DefinitionQueryWrapper(q)).ToArray();
             }
             else if (layer is StandaloneTable st)
             {
-                var activeQuery = st.GetActiveDefinitionQuery();
+                var activeQuery = st.ActiveDefinitionQuery;
                 m_originalactiveFilterName = activeQuery?.Name;
-                _originalQueries = st.GetDefinitionQueries().Select(q => q.ToWrapper()).ToArray();
+                _originalQueries = st.GetDefinitionQueries().Select(q => new DefinitionQueryWrapper(q)).ToArray();
             }
         }
 
@@ -108,18 +108,18 @@ namespace SoldeVik.TelroDor.Internal
         {
             if (layer is FeatureLayer fl)
             {
-                var activeQuery = fl.GetActiveDefinitionQuery();
+                var activeQuery = fl.ActiveDefinitionQuery;
                 m_activeFilterName = activeQuery?.Name;
-                m_queries = fl.GetDefinitionQueries().Select(q => q.ToWrapper()).ToArray();
+                m_queries = fl.GetDefinitionQueries().Select(q => new DefinitionQueryWrapper(q)).ToArray();
 
                 collection.Add(DefinitionFiltersJsonKey, m_queries);
                 collection.Add(ActiveFilterNameKey, m_activeFilterName);
             }
             else if (layer is StandaloneTable st)
             {
-                var activeQuery = st.GetActiveDefinitionQuery();
+                var activeQuery = st.ActiveDefinitionQuery;
                 m_activeFilterName = activeQuery?.Name;
-                m_queries = st.GetDefinitionQueries().Select(q => q.ToWrapper()).ToArray();
+                m_queries = st.GetDefinitionQueries().Select(q => new DefinitionQueryWrapper(q)).ToArray();
 
                 collection.Add(DefinitionFiltersJsonKey, m_queries);
                 collection.Add(ActiveFilterNameKey, m_activeFilterName);
@@ -134,12 +134,12 @@ namespace SoldeVik.TelroDor.Internal
         {
             try
             {
-                m_queries = (IReadOnlyList<DefinitionQueryWrapper>)collection.AsPropertyCollection().GetRequired(DefinitionFiltersJsonKey);
-                m_activeFilterName = (string)collection.AsPropertyCollection().GetRequired(ActiveFilterNameKey);
+                m_queries = (IReadOnlyList<DefinitionQueryWrapper>)DictionaryReader.Read(collection, DefinitionFiltersJsonKey);
+                m_activeFilterName = (string)DictionaryReader.Read(collection, ActiveFilterNameKey);
             }
             catch (Exception ex)
             {
-                _log.Error(ex.Message, ex);
+                Log.Error(ex, ex.Message);
                 return false;
             }
 
@@ -152,7 +152,7 @@ namespace SoldeVik.TelroDor.Internal
             _originalQueries = CreateDefault<IReadOnlyList<DefinitionQueryWrapper>>();
             m_activeFilterName = CreateDefault<string>();
             m_originalactiveFilterName = CreateDefault<string>();
-            InitializeDefaults();
+            base.ClearState();
         }
 
         private bool HasQueryWithActiveFilterName(DefinitionQuery query) => query.Name.Equals(m_activeFilterName);

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using ArcGIS.Desktop.Mapping;
 
 
-using static SoldeVik.TelroDor.Internal.LayerExtensions;
 using static SoldeVik.TelroDor.Internal.MapMemberExtensions;
 
 namespace SoldeVik.TelroDor.Internal
@@ -27,7 +26,7 @@ namespace SoldeVik.TelroDor.Internal
 
         #region Constructors
 
-        public ResamplingTypeOption() : base(ToolOptions_Strings.Resampling)
+        public ResamplingTypeOption() : base(Properties.Resources.Resampling)
         {
         }
 
@@ -35,7 +34,7 @@ namespace SoldeVik.TelroDor.Internal
 
         #region Properties
 
-        public override string Caption => Strings.Resampling;
+        public override string Caption => Properties.Resources.Resampling;
 
         #endregion
 
@@ -45,21 +44,21 @@ namespace SoldeVik.TelroDor.Internal
         {
             return MemberFilterHelper.IsMemberAvailable(this, mapMember)
             && mapMember is BasicRasterLayer
-            && mapMember.GetConnectionStatus() == ConnectionStatus.Broken;
+            && mapMember.ConnectionStatus == ConnectionStatus.Broken;
         }
 
         public override bool CanHandle_ChangeSet(MapMember mapMember)
         {
             return MemberFilterHelper.IsMemberAvailable(this, mapMember)
             && mapMember is BasicRasterLayer
-            && mapMember.GetConnectionStatus() == ConnectionStatus.Broken;
+            && mapMember.ConnectionStatus == ConnectionStatus.Broken;
         }
 
         public override bool CanDelete(MapMember mapMember)
         {
             return MemberFilterHelper.IsMemberAvailable(this, mapMember)
             && mapMember is BasicRasterLayer
-            && mapMember.GetConnectionStatus() == ConnectionStatus.Broken;
+            && mapMember.ConnectionStatus == ConnectionStatus.Broken;
         }
 
         protected override bool IsSupported(MapMember mapMember)
@@ -121,7 +120,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             catch (Exception ex)
             {
-                Logger.LogError(ex, Strings.EX_WriteDictionary);
+                Log.Error(ex, Properties.Resources.EX_WriteDictionary);
             }
             return false;
         }

@@ -29,7 +29,7 @@ namespace SoldeVik.TelroDor.Internal
 
         #region Constructors
 
-        public ScaleRangeOption() : base(ToolOptions_Scale_Strings.Scale)
+        public ScaleRangeOption() : base(Properties.Resources.Scale)
         {
         }
 
@@ -37,7 +37,7 @@ namespace SoldeVik.TelroDor.Internal
 
         #region Properties
 
-        public override string Caption => Strings.Scale;
+        public override string Caption => Properties.Resources.Scale;
 
         #endregion
 
@@ -68,8 +68,8 @@ namespace SoldeVik.TelroDor.Internal
 
         protected override void Detach(MapMember mapMember)
         {
-            _minimumScale = (mapMember as Layer).GetMinScale();
-            _maximumScale = (mapMember as Layer).GetMaxScale();
+            _minimumScale = (mapMember as Layer).MinScale;
+            _maximumScale = (mapMember as Layer).MaxScale;
         }
 
         protected override void RestorePreviousState(MapMember mapMember)
@@ -80,9 +80,9 @@ namespace SoldeVik.TelroDor.Internal
 
         protected override bool ReadValues(MapMember mapMember, Dictionary<string, object> dictionary)
         {
-            _value = (mapMember as Layer).GetMinScale();
+            _value = (mapMember as Layer).MinScale;
             dictionary.Add(MaximumScaleKey, _value);
-            _visibilityScale = (mapMember as Layer).GetMaxScale();
+            _visibilityScale = (mapMember as Layer).MaxScale;
             dictionary.Add(MinimumScaleKey, _visibilityScale);
             return true;
         }
@@ -98,7 +98,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             catch (Exception ex)
             {
-                Logger.LogError(ex, Strings.EX_WriteDictionary);
+                Log.Error(ex, Properties.Resources.EX_WriteDictionary);
             }
             return result;
         }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using ArcGIS.Desktop.Mapping;
 
 
-using static SoldeVik.TelroDor.Internal.LayerExtensions;
 using static SoldeVik.TelroDor.Internal.MapMemberExtensions;
 
 namespace SoldeVik.TelroDor.Internal
@@ -27,7 +26,7 @@ namespace SoldeVik.TelroDor.Internal
 
         #region Constructors
 
-        public ScaleSymbolOption() : base(ToolOptions_SymbolScale_Strings.SymbolScale)
+        public ScaleSymbolOption() : base(Properties.Resources.SymbolScale)
         {
         }
 
@@ -35,7 +34,7 @@ namespace SoldeVik.TelroDor.Internal
 
         #region Properties
 
-        public override string Caption => Strings.SymbolScale;
+        public override string Caption => Properties.Resources.SymbolScale;
 
         #endregion
 
@@ -110,7 +109,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             catch (Exception ex)
             {
-                Logger.LogError(ex, Strings.EX_WriteDictionary);
+                Log.Error(ex, Properties.Resources.EX_WriteDictionary);
             }
             return false;
         }

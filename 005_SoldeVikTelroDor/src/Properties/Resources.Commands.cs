@@ -22,5 +22,12 @@ namespace SoldeVik.TelroDor.Properties
         internal static string CapFieldVisibility => ResourceLookup.GetString(nameof(CapFieldVisibility), resourceCulture);
         internal static string CapEditable => ResourceLookup.GetString(nameof(CapEditable), resourceCulture);
         internal static string ExportFieldsTemplateAliasesCaption => ResourceLookup.GetString(nameof(ExportFieldsTemplateAliasesCaption), resourceCulture);
+        internal static string QueryProperties => ResourceLookup.GetString(nameof(QueryProperties), resourceCulture);
+        internal static string Scale => ResourceLookup.GetString(nameof(Scale), resourceCulture);
+        internal static string EX_WriteDictionary => ResourceLookup.GetString(nameof(EX_WriteDictionary), resourceCulture);
+        internal static string SymbolScale => ResourceLookup.GetString(nameof(SymbolScale), resourceCulture);
+        internal static string Resampling => ResourceLookup.GetString(nameof(Resampling), resourceCulture);
+        internal static string CapBrightness => ResourceLookup.GetString(nameof(CapBrightness), resourceCulture);
+        internal static string CapContrast => ResourceLookup.GetString(nameof(CapContrast), resourceCulture);
     }
 }
