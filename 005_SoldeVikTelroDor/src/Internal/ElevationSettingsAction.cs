@@ -47,7 +47,7 @@ namespace SoldeVik.TelroDor.Internal
         {
         }
 
-        public override string Caption => CaptionResources.GetElevationCaption();
+        public override string Caption => Properties.Resources.CapElevation;
 
         public override bool CanSelect(MapMember mapMember)
         {

@@ -19,7 +19,7 @@ namespace SoldeVik.TelroDor.Internal
 		private Dictionary<string, string> _fieldNumbers;
 		private Dictionary<string, string> _savedFieldNumbers;
 
-		public override string Caption => Strings.ExportFieldsTemplateNumberFormatsCaption;
+		public override string Caption => Properties.Resources.ExportFieldsTemplateNumberFormatsCaption;
 
 		public override bool CanSelect(MapMember mapMember) => mapMember is IDisplayTable && mapMember.ConnectionStatus == ConnectionStatus.Connected;
 		public override bool CanHandle_ChangeSet(MapMember mapMember) => mapMember is IDisplayTable && mapMember.ConnectionStatus == ConnectionStatus.Connected;
@@ -119,7 +119,7 @@ namespace SoldeVik.TelroDor.Internal
 		{
 			var numberFormat = fieldDescription.NumberFormat;
 			if (numberFormat == null) return null;
-			return Helpers.FormatNumberXML(numberFormat, serializationSettings);
+			return numberFormat.ToXml();
 		}
 	}
 }

@@ -15,6 +15,9 @@ internal abstract class MapPropertyBase : ICloneable
     /// <summary>Key of the property's name in its copied values.</summary>
     public const string NameKey = "Name";
 
+    /// <summary>How a property writes the host's cartographic definitions it copies (JSON).</summary>
+    protected static readonly ArcGIS.Core.CIM.JsonSerializationSettings serializationSettings = new();
+
     private readonly string name;
     private bool prepared;
 

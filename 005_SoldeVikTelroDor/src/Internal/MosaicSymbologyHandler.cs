@@ -72,7 +72,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             catch( Exception ex )
             {
-                ex.Log();
+                Log.Exception(ex);
             }
             return false;
         }
@@ -117,7 +117,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             catch( Exception ex )
             {
-                ex.Log();
+                Log.Exception(ex);
             }
             return null;
         }

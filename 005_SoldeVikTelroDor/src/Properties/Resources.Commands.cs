@@ -29,5 +29,7 @@ namespace SoldeVik.TelroDor.Properties
         internal static string Resampling => ResourceLookup.GetString(nameof(Resampling), resourceCulture);
         internal static string CapBrightness => ResourceLookup.GetString(nameof(CapBrightness), resourceCulture);
         internal static string CapContrast => ResourceLookup.GetString(nameof(CapContrast), resourceCulture);
+        internal static string ExportFieldsTemplateNumberFormatsCaption => ResourceLookup.GetString(nameof(ExportFieldsTemplateNumberFormatsCaption), resourceCulture);
+        internal static string CapElevation => ResourceLookup.GetString(nameof(CapElevation), resourceCulture);
     }
 }
