@@ -32,7 +32,7 @@ namespace SoldeVik.TelroDor.Internal
             if(requerySuggestedDependencies == null) {
                 return;
             }
-            var deps = requerySuggestedDependencies.Dependencies()
+            var deps = requerySuggestedDependencies.EnumerateNotifiers()
                 .Where(o => o is INotifyPropertyChanged)
                 .Distinct()
                 .Select(o => new WeakReference<INotifyPropertyChanged>((INotifyPropertyChanged)o))
@@ -104,7 +104,7 @@ namespace SoldeVik.TelroDor.Internal
 
             var result = new DelegateCommand(execute, canExecute);
             if(requeryService != null) {
-                requeryService.AddRequeryHandler(result);
+                requeryService.Dispose(result);
             }
             return result;
         }
@@ -171,7 +171,7 @@ namespace SoldeVik.TelroDor.Internal
 
             var result = new AsyncCommand(execute, canExecute, isSucceeded);
             if(requeryService != null) {
-                requeryService.AddRequeryHandler(result);
+                requeryService.Dispose(result);
             }
             return result;
         }
@@ -189,7 +189,7 @@ namespace SoldeVik.TelroDor.Internal
 
             var result = new TypedAsyncCommand<T>(execute, canExecute, isSucceeded, parameterConverter);
             if(requeryService != null) {
-                requeryService.AddRequeryHandler(result);
+                requeryService.Dispose(result);
             }
             return result;
         }
@@ -261,7 +261,7 @@ namespace SoldeVik.TelroDor.Internal
 
             var result = new AsyncCancellableCommand(execute, canExecute, isSucceeded, timeout);
             if(requeryService != null) {
-                requeryService.AddRequeryHandler(result);
+                requeryService.Dispose(result);
             }
             return result;
         }
@@ -280,7 +280,7 @@ namespace SoldeVik.TelroDor.Internal
 
             var result = new TypedAsyncCancellableCommand<T>(execute, canExecute, isSucceeded, timeout, parameterConverter);
             if(requeryService != null) {
-                requeryService.AddRequeryHandler(result);
+                requeryService.Dispose(result);
             }
             return result;
         }
@@ -296,6 +296,12 @@ namespace SoldeVik.TelroDor.Internal
         }
 
         public bool HasException => LastException != null;
+
+        public virtual bool IsCancelable => false;
+
+        public Exception Error => LastException;
+
+        public bool IsBusy { get => IsExecuting; set => IsExecuting = value; }
 
         public Exception LastException { get => exception; private set => exception = value; }
 
@@ -335,6 +341,16 @@ namespace SoldeVik.TelroDor.Internal
             public event EventHandler Started;
             public event EventHandler Completed;
             public event EventHandler<ChangeEventArgs> Faulted;
+
+            event EventHandler IAsyncCommand.Stopped { add => Completed += value; remove => Completed -= value; }
+
+            event EventHandler<ChangeEventArgs> IAsyncCommand.ResultReady { add => Faulted += value; remove => Faulted -= value; }
+
+            public bool IsStarted => IsRunning;
+
+            public bool IsActive => IsRunning;
+
+            public bool IsFinished => IsSucceeded;
 
             public AsyncCommand(
                 Func<Task> runner,
@@ -547,6 +563,20 @@ namespace SoldeVik.TelroDor.Internal
             private readonly Func<T, Task> runner;
             private readonly Func<object, T> parameterConverter;
 
+            public TypedAsyncCommand(Func<T, Task> runner, Func<Task<bool>> canExecute, bool isSucceeded, Func<object, T> parameterConverter)
+                : base(null, canExecute, isSucceeded)
+            {
+                this.runner = runner;
+                this.parameterConverter = parameterConverter;
+            }
+
+            public TypedAsyncCommand(Func<T, Task> runner, Expression<Func<bool>> canExecute, bool isSucceeded, Func<object, T> parameterConverter)
+                : base(null, canExecute, isSucceeded)
+            {
+                this.runner = runner;
+                this.parameterConverter = parameterConverter;
+            }
+
             protected override Task BuildTask(object parameter)
             {
                 return runner(parameterConverter != null
@@ -566,6 +596,28 @@ namespace SoldeVik.TelroDor.Internal
             private bool? returnsState;
 
             public event EventHandler Canceled;
+
+            public event EventHandler ProgressChanged;
+
+            public AsyncCancellableCommand(Func<CancellationToken, Task> runner, Func<Task<bool>> canExecute, bool isSucceeded, TimeSpan timeout)
+                : base(null, canExecute, isSucceeded)
+            {
+                this.runner = runner;
+                cancellationTokenSource = timeout > default(TimeSpan) ? new CancellationTokenSource(timeout) : new CancellationTokenSource();
+            }
+
+            public AsyncCancellableCommand(Func<CancellationToken, Task> runner, Expression<Func<bool>> canExecute, bool isSucceeded, TimeSpan timeout)
+                : base(null, canExecute, isSucceeded)
+            {
+                this.runner = runner;
+                cancellationTokenSource = timeout > default(TimeSpan) ? new CancellationTokenSource(timeout) : new CancellationTokenSource();
+            }
+
+            public override bool IsCancelable => true;
+
+            public bool CanCancel => IsRunning && !IsCancellationRequested;
+
+            public IAsyncCommand CancelCommand => innerCommand ??= CreateAsyncCommand(() => { Run(); return Task.CompletedTask; });
 
             #region Properties
 
@@ -744,6 +796,20 @@ namespace SoldeVik.TelroDor.Internal
         {
             private readonly Func<T, CancellationToken, Task> runner;
             private readonly Func<object, T> parameterConverter;
+
+            public TypedAsyncCancellableCommand(Func<T, CancellationToken, Task> runner, Func<Task<bool>> canExecute, bool isSucceeded, TimeSpan timeout, Func<object, T> parameterConverter)
+                : base(null, canExecute, isSucceeded, timeout)
+            {
+                this.runner = runner;
+                this.parameterConverter = parameterConverter;
+            }
+
+            public TypedAsyncCancellableCommand(Func<T, CancellationToken, Task> runner, Expression<Func<bool>> canExecute, bool isSucceeded, TimeSpan timeout, Func<object, T> parameterConverter)
+                : base(null, canExecute, isSucceeded, timeout)
+            {
+                this.runner = runner;
+                this.parameterConverter = parameterConverter;
+            }
 
             protected override Task BuildTask(object parameter)
             {

@@ -424,6 +424,8 @@ namespace SoldeVik.TelroDor.Internal
         Running = 1,
         Completed = 2,
         Canceled = 3,
+        Faulted = 4,
+        CancellationRequested = 5,
     }
 
     internal interface IHitTester
