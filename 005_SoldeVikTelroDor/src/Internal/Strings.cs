@@ -7,6 +7,8 @@ namespace SoldeVik.TelroDor.UI.Dialogs;
 /// </summary>
 internal static class Strings
 {
+    public static string Undefined => Resources.ResourceManager.GetString(nameof(Undefined), Resources.Culture);
+
     public static string OK => Resources.ResourceManager.GetString(nameof(OK), Resources.Culture);
 
     public static string REPORT => Resources.ResourceManager.GetString(nameof(REPORT), Resources.Culture);

@@ -9,6 +9,8 @@ using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.UI.Dialogs;
+using SoldeVik.Common;
 
 namespace SoldeVik.TelroDor.UI.ViewModels;
 
@@ -31,17 +33,19 @@ public sealed class SpatialReferenceSelectorViewModel : ParameterPageViewModel
 
     public bool ShowClearButton { get; set; } = true;
 
+    public bool ValidateOnChange { get; set; } = true;
+
     public SpatialReferenceSelectorViewModel(
         SpatialReferenceParameter spatialReferenceParam,
         IMapHolder mapSource)
         : base(new IParameter[] { spatialReferenceParam })
     {
-        Guard.ThrowIfNull(spatialReferenceParam);
+        ArgumentNullException.ThrowIfNull(spatialReferenceParam);
 
         _spatialReferenceParam = spatialReferenceParam;
 
         _mapSource = mapSource;
-        MapSpatialReference = _mapSource?.GetXMap()?.SpatialReference;
+        MapSpatialReference = _mapSource?.Map?.SpatialReference;
 
         MapSpatialReferences = WrapperFactory.Wrap(ObtainMapSpatialReferences());
         spatialReferenceParam.PropertyChanged += ParameterPropertyChanged;
@@ -55,21 +59,21 @@ public sealed class SpatialReferenceSelectorViewModel : ParameterPageViewModel
         object sender,
         PropertyChangedEventArgs e)
     {
-        if (e.PropertyName.EqualsCI(nameof(SpatialReferenceParameter.ParamName)))
+        if (string.Equals(e.PropertyName, nameof(SpatialReferenceParameter.Name), StringComparison.OrdinalIgnoreCase))
         {
-            NotifyPropertyChanged(nameof(SpatialReferenceParameter.ParamName));
+            OnPropertyChanged(nameof(SpatialReferenceParameter.Name));
             return;
         }
 
-        if (!e.PropertyName.EqualsCI(nameof(SpatialReferenceParameter.Type)) &&
-            !e.PropertyName.EqualsCI(nameof(SpatialReferenceParameter.SpatialReference)))
+        if (!string.Equals(e.PropertyName, nameof(SpatialReferenceParameter.Kind), StringComparison.OrdinalIgnoreCase) &&
+            !string.Equals(e.PropertyName, nameof(SpatialReferenceParameter.SpatialReference), StringComparison.OrdinalIgnoreCase))
         {
             return;
         }
 
-        NotifyPropertyChanged(nameof(SpatialReferenceParameter.Type));
+        OnPropertyChanged(nameof(SpatialReferenceParameter.Kind));
 
-        NotifyPropertyChanged(
+        OnPropertyChanged(
             nameof(SpatialReference),
             nameof(SpatialReferenceName),
             nameof(HasMapSpatialReference),
@@ -81,13 +85,13 @@ public sealed class SpatialReferenceSelectorViewModel : ParameterPageViewModel
         get
         {
             if (!base.Complete ||
-                _spatialReferenceParam.ParamName.IsNullOrEmpty() ||
+                _spatialReferenceParam.Name.IsNullOrEmpty() ||
                 _spatialReferenceParam.SpatialReference is null)
             {
                 return false;
             }
 
-            return _spatialReferenceParam.Type switch
+            return _spatialReferenceParam.Kind switch
             {
                 ParameterType.Optional => true,
                 _ => !_spatialReferenceParam.HasError,
@@ -152,7 +156,7 @@ public sealed class SpatialReferenceSelectorViewModel : ParameterPageViewModel
         get
         {
             if (!_tooltip.IsNullOrEmpty()) return _tooltip;
-            return _spatialReferenceParam.ToolTip;
+            return _spatialReferenceParam.Tooltip;
         }
         set => SetProperty(ref _tooltip, value);
     }
@@ -162,7 +166,7 @@ public sealed class SpatialReferenceSelectorViewModel : ParameterPageViewModel
         get
         {
             if (!_watermark.IsNullOrEmpty()) return _watermark;
-            return _spatialReferenceParam.Watermark;
+            return _spatialReferenceParam.Hint;
         }
         set => SetProperty(ref _watermark, value);
     }
@@ -178,7 +182,7 @@ public sealed class SpatialReferenceSelectorViewModel : ParameterPageViewModel
         get
         {
             if (!_quickLinksLabel.IsNullOrEmpty()) return _quickLinksLabel;
-            return Strings.SpatialReferenceQuickLinksLabel;
+            return UI.Properties.Resources.XtSpatialReferenceControl_QuickLinks_Label;
         }
         set => SetProperty(ref _quickLinksLabel, value);
     }
@@ -207,11 +211,11 @@ public sealed class SpatialReferenceSelectorViewModel : ParameterPageViewModel
         {
             if (SpatialReference == value) return;
 
-            NotifyPropertyChanging(nameof(SpatialReference));
+            OnPropertyChanging(nameof(SpatialReference));
             _spatialReferenceParam.SpatialReference = value;
-            NotifyPropertyChanged(nameof(SpatialReference));
+            OnPropertyChanged(nameof(SpatialReference));
             ValidateSpatialReference();
-            NotifyPropertyChanged(
+            OnPropertyChanged(
                 nameof(SpatialReferenceName),
                 nameof(SpatialReferenceName),
                 nameof(SpatialReference),
@@ -220,7 +224,7 @@ public sealed class SpatialReferenceSelectorViewModel : ParameterPageViewModel
     }
 
     public IDictionary<string, string> SpatialReferenceInfo =>
-        _spatialReferenceParam.SpatialReferenceInfo;
+        _spatialReferenceParam.Choices;
 
     public bool IsClearButtonVisible =>
         ShowClearButton &&
@@ -254,7 +258,7 @@ public sealed class SpatialReferenceSelectorViewModel : ParameterPageViewModel
             }
             catch (Exception ex)
             {
-                ErrorHandler.Handle(ex, "Failed to select a spatial reference.");
+                ex.Report("Failed to select a spatial reference.");
             }
         }, null, false);
 
@@ -262,7 +266,7 @@ public sealed class SpatialReferenceSelectorViewModel : ParameterPageViewModel
     {
         var propType = ChangedByStatisticsProperty;
         if (propType.HasValue)
-            UpdateStatistics(
+            InvokeStatisticsPropertyChanged(
                 propType.Value,
                 changedBy);
     }
@@ -270,20 +274,20 @@ public sealed class SpatialReferenceSelectorViewModel : ParameterPageViewModel
     private IAwaitableQuery<ISpatialReference> ObtainMapSpatialReferences()
     {
         var cache = new List<ISpatialReference>();
-        IMap xMap = _mapSource?.GetXMap();
+        IMap xMap = _mapSource?.Map;
         if (xMap is null) return null;
 
-        return xMap.Layers.AsQuery<ISpatialLayer>()
-                   .OfType<IFeatureDataLayer>()
+        return xMap.Layers
+                   .Where(x => x is IFeatureDataLayer)
                    .SelectAwaited(async x =>
                    {
-                       var spatialReference = await x.GetSpatialReferenceAsync();
+                       var spatialReference = await x.SpatialReferenceSource.GetValueAsync();
                        if (spatialReference is null) return null;
 
                        lock (cache)
                        {
                            if (cache.Any(cachedSr =>
-                               cachedSr.Wkid == spatialReference.Wkid ||
+                               cachedSr.WkId == spatialReference.WkId ||
                                cachedSr.Wkt == spatialReference.Wkt))
                            {
                                return null;
@@ -296,18 +300,24 @@ public sealed class SpatialReferenceSelectorViewModel : ParameterPageViewModel
     }
 
 
+    private void InitializeToolTipWatermarkLabel(IParameter parameter, string labelResourceName)
+    {
+        if (parameter.Label.IsNullOrEmpty())
+            _label = UI.Properties.Resources.ResourceManager.GetString(labelResourceName, UI.Properties.Resources.Culture);
+    }
+
     private async Task ValidateSpatialReference()
     {
         if (ValidateOnChange)
         {
-            await _spatialReferenceParam.ValidateAsync();
+            await _spatialReferenceParam.Validate();
         }
     }
 
     internal void SetMessagesSpatialReference(
         IMessageLog validationResult)
     {
-        NotifyValidation(
+        SetMessages(
             $"{nameof(SpatialReference)}",
             validationResult,
             true);

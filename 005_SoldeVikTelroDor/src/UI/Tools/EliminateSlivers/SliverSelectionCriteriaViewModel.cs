@@ -30,11 +30,11 @@ public class SliverSelectionCriteriaViewModel : ParameterPageViewModel
        _areaMeasurementSpatialReferenceParameter = areaMeasurementSpatialReferenceParameter;
        ShapeFactorViewModel = new EnumSelectorViewModel<ShapeFactorType>(shapeFactorParameter);
        AddSubPage(ShapeFactorViewModel);
-       MaxAreaViewModel = new AreaSelectorViewModel(maxAreaParameter, null) { UpdateUnitsFromMXD = false };
+       MaxAreaViewModel = new AreaSelectorViewModel(maxAreaParameter, null);
        AddSubPage(MaxAreaViewModel);
        AreaMeasurementSpatialReferenceViewModel = new SpatialReferenceSelectorViewModel(areaMeasurementSpatialReferenceParameter, mapSource) 
        {
-            UpdateParameter = StatisticsPropertyType.OutputSpatialReferenceChangedBy
+            ChangedByStatisticsProperty = StatisticsPropertyType.OutputSpatialReferenceChangedBy
        };
        AddSubPage(AreaMeasurementSpatialReferenceViewModel);
        ShapeFactorMaxViewModel = new DistanceSelectorViewModel(shapeFactorMaxParameter);

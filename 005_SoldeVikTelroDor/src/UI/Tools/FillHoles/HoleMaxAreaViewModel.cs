@@ -20,11 +20,10 @@ public sealed class HoleMaxAreaViewModel : ParameterPageViewModel
 
     MaxAreaControlVM = new AreaSelectorViewModel(MaxAreaParameter, null);
     MaxAreaControlVM.ShowUnits = false;
-    MaxAreaControlVM.ShowMapGraphics = false;
     AddSubPage(MaxAreaControlVM);
 
     MeasurementSpatialReferenceControlVM = new SpatialReferenceSelectorViewModel(MeasurementSpatialReferenceParameter, mapSource);
-    MeasurementSpatialReferenceControlVM.PropertyOnTargetChanged
+    MeasurementSpatialReferenceControlVM.ChangedByStatisticsProperty
       = StatisticsPropertyType.OutputSpatialReferenceChangedBy;
     AddSubPage(MeasurementSpatialReferenceControlVM);
   }
