@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Input;
+using ArcGIS.Desktop.Framework;
 using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.UI.ViewModels;
 using SoldeVik.TelroDor.Utilities;
