@@ -9,22 +9,22 @@ namespace SoldeVik.TelroDor.UI.ViewModels
     {
         public ConvexHullViewModel(ConvexHullTool tool, IMapHolder mapSource) : base(tool, mapSource)
         {
-            ParameterPages = new ParameterPageViewModel[]
+            AddPages(new ParameterPageViewModel[]
                 {
                     new DataSourceSelectorViewModelEx(ProviderExtensions.GetValue<IDataSourceCollection2>(tool.Parameters, ConvexHullTool.ParameterNames.InputFeatures), mapSource)
                     {
-                        ChangedBy = StatisticsPropertyType.InputDataPathChangedBy
+                        ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy
                     },
-                    new DestinationSelectorViewModel(ProviderExtensions.GetValue<IDatasetSource>(tool.Parameters, ConvexHullTool.ParameterNames.OutputFeatures), tool.OutputShapeTypes),
+                    new DataSourceSelectorViewModel(ProviderExtensions.GetValue<IDatasetSource>(tool.Parameters, ConvexHullTool.ParameterNames.OutputFeatures), tool.Name),
                     new FieldsSelectorViewModel(ProviderExtensions.GetValue<ISelectedFieldsParameter>(tool.Parameters, ConvexHullTool.ParameterNames.GroupByFields), false)
                     {
-                        ChangedBy = StatisticsPropertyType.GroupByFieldsChangedBy
+                        ChangedByStatisticsProperty = StatisticsPropertyType.GroupByFieldsChangedBy
                     },
                     new DistanceSelectorViewModel(ProviderExtensions.GetValue<IRangeParameter>(tool.Parameters, ConvexHullTool.ParameterNames.Buffer))
                     {
-                        IsOptional = false
+                        AllowEmpty = false
                     }
-                };
+                });
         }
     }
 }

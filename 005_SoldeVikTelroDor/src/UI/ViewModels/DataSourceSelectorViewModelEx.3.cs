@@ -201,7 +201,7 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
 
     private void UpdateChangedBy(DataSourceChangedByType changedBy)
     {
-        if (StatisticsPropertyType is { } meta)
+        if (ChangedByStatisticsProperty is { } meta)
         {
             StatIncrement(meta, changedBy);
         }

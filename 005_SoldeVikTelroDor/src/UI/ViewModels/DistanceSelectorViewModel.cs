@@ -38,6 +38,9 @@ public sealed class DistanceSelectorViewModel : MeasureSelectorViewModel<Units> 
         }
     }
 
+    /// <summary>Whether the page is complete without a distance when its parameter is optional.</summary>
+    public bool AllowEmpty { get; set; } = true;
+
     public override bool Complete
     {
         get
@@ -46,7 +49,7 @@ public sealed class DistanceSelectorViewModel : MeasureSelectorViewModel<Units> 
             {
                 return false;
             }
-            if (Parameter.Kind == ParameterType.Optional)
+            if (Parameter.Kind == ParameterType.Optional && AllowEmpty)
             {
                 return true;
             }

@@ -1,6 +1,7 @@
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.EliminateSlivers;
 using SoldeVik.TelroDor.Tools.Parameters;
+using SoldeVik.TelroDor.UI.Tools.EliminateSlivers;
 using StatisticsPropertyType = SoldeVik.TelroDor.Tools.Statistics.StatisticsPropertyType;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
@@ -11,27 +12,27 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         public EliminateSliversViewModel(EliminateSliversTool tool, IMapHolder mapSource) : base(tool, mapSource)
 
         {
-            var shapeFactors = (EnumValueParameter<ShapeFactorType>)tool.Parameters.RetrieveParameter(nameof(EliminateSliversTool.ShapeFactors));
-            var customShapeFactorPath = (DoubleValueParameter)tool.Parameters.RetrieveParameter(nameof(EliminateSliversTool.CustomShapeFactorPath));
-            var customShapeFactorField = (SpatialReferenceParameter)tool.Parameters.RetrieveParameter(nameof(EliminateSliversTool.CustomShapeFactorField));
-            var customShapeFactorWhereClause = (NumericParameter)tool.Parameters.RetrieveParameter(nameof(EliminateSliversTool.CustomShapeFactorWhereClause));
-            var modificationType = (EnumValueParameter<SliverModificationType>)tool.Parameters.RetrieveParameter(nameof(EliminateSliversTool.ModificationType));
-            var outputChecks = (FieldParameter)tool.Parameters.RetrieveParameter(nameof(EliminateSliversTool.OutputChecks));
-            var conflictingRunProgram = (FieldParameter)tool.Parameters.RetrieveParameter(nameof(EliminateSliversTool.ConflictingRunProgram));
-            this.ParameterPages = new ParameterPageViewModel[]
+            var shapeFactors = (EnumValueParameter<ShapeFactorType>)tool.Parameters["sliver_type"];
+            var customShapeFactorPath = (DoubleValueParameter)tool.Parameters["sliver_max_size"];
+            var customShapeFactorField = (SpatialReferenceParameter)tool.Parameters["measurement_spatial_reference"];
+            var customShapeFactorWhereClause = (NumericParameter)tool.Parameters["max_area"];
+            var modificationType = (EnumValueParameter<SliverModificationType>)tool.Parameters["modification_type"];
+            var outputChecks = (FieldParameter)tool.Parameters[EliminateSliversTool.ParameterNames.IdFieldName];
+            var conflictingRunProgram = (FieldParameter)tool.Parameters["origin_field_name"];
+            AddPages(new ParameterPageViewModel[]
             {
-                new DataSourceSelectorViewModelEx((IDataSourceCollection2)tool.Parameters.RetrieveParameter(""), mapSource, null)
+                new DataSourceSelectorViewModelEx((IDataSourceCollection2)tool.Parameters[EliminateSliversTool.ParameterNames.InputFeatures], mapSource, null)
                 {
-                    StatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy
+                    ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy
                 },
-                new PathSelectorViewModel(tool.Parameters.GetValue<IDatasetSource>(""), SingletonHolder1505.GetOutputFilter(tool)),
-                new SelectionCriteriaViewModel(mapSource, shapeFactors, customShapeFactorPath, customShapeFactorWhereClause, customShapeFactorField),
+                new DataSourceSelectorViewModel(tool.Parameters.GetValue<IDatasetSource>(EliminateSliversTool.ParameterNames.OutputFeatures), SingletonHolder1505.GetOutputFilter(tool)),
+                new SliverSelectionCriteriaViewModel(mapSource, shapeFactors, customShapeFactorPath, customShapeFactorWhereClause, customShapeFactorField),
                 new EnumSelectorViewModel<SliverModificationType>(modificationType)
                 {
-                    ShowDescriptions = false
+                    ShowItemsToolTip = false
                 },
-                new SliverDependenciesViewModel(outputChecks, conflictingRunProgram, modificationType),
-            };
+                new SliverFieldsViewModel(outputChecks, conflictingRunProgram, modificationType),
+            });
 
         }
     }

@@ -9,22 +9,22 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         public EraseFeaturesViewModel(EraseFeaturesTool tool, IMapHolder mapSource) : base(tool, mapSource)
         {
             
-            this.ParameterPages = new ParameterPageViewModel[]
+            AddPages(new ParameterPageViewModel[]
             {
-                new DataSourceSelectorViewModelEx((IDataSourceCollection2)tool.Parameters.RetrieveParameter(""), mapSource, null)
+                new DataSourceSelectorViewModelEx((IDataSourceCollection2)tool.Parameters["in_features"], mapSource, null)
                 {
-                    StatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy
+                    ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy
                 },
-                new PathSelectorViewModel(tool.Parameters.GetValue<IDatasetSource>(""), SingletonHolder1505.GetOutputFilter(tool)),
-                new DataSourceSelectorViewModelEx((IDataSourceCollection2)tool.Parameters.RetrieveParameter(""), mapSource, null)
+                new DataSourceSelectorViewModel((IDatasetSource)tool.Parameters["out_feature_class"], SingletonHolder1505.GetOutputFilter(tool)),
+                new DataSourceSelectorViewModelEx((IDataSourceCollection2)tool.Parameters["erase_features"], mapSource, null)
                 {
-                    StatisticsProperty = StatisticsPropertyType.OverlayDataPathChangedBy
+                    ChangedByStatisticsProperty = StatisticsPropertyType.OverlayDataPathChangedBy
                 },
-                new DistanceSelectorViewModel(tool.Parameters.GetValue<IRangeParameter>(""))
+                new DistanceSelectorViewModel(tool.Parameters["erase_tolerance_units"])
                 {
-                    AllowNegativeValues = false
+                    Minimum = 0
                 }
-            };
+            });
         }
     }
 }

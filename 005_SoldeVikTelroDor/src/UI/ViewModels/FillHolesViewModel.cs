@@ -19,7 +19,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 			array[2] = InstanceHolder2109.CreateNumericSelector(mapSource, ProviderExtensions.GetValue<NumericParameter>(InstanceHolder0969.GetParameters(tool), StringResourceDecoder.Decrypt("", 61701)), ProviderExtensions.GetValue<SpatialReferenceParameter>(InstanceHolder0969.GetParameters(tool), StringResourceDecoder.Decrypt("", 58924)));
 			num = 3;
 			FieldParameter val = ProviderExtensions.GetValue<FieldParameter>(InstanceHolder0969.GetParameters(tool), StringResourceDecoder.Decrypt("", 63278));
-			Customization_old.IdField val2 = InstanceHolder2119.GetIdField(tool);
+			Core.Customization_old.IdField val2 = InstanceHolder2119.GetIdField(tool);
 			string val3;
 			if (val2 == null)
 			{

@@ -8,15 +8,15 @@ namespace SoldeVik.TelroDor.UI.ViewModels
     {
         public SplitOverlappingPolygonsViewModel(SplitOverlappingPolygonsTool tool, IMapHolder mapSource) : base(tool, mapSource)
         {
-            this.ParameterPages = new ParameterPageViewModel[]
+            AddPages(new ParameterPageViewModel[]
             {
-                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(""), mapSource, null)
+                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(SplitOverlappingPolygonsTool.ParameterNames.InputFeatures), mapSource, null)
                 {
-                    StatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy
+                    ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy
                 },
-                new PathSelectorViewModel(tool.Parameters.GetValue<IDatasetSource>(""), SingletonHolder1505.GetOutputFilter(tool)),
-                new IntervalViewModel(tool.Parameters.GetValue<FieldParameter>(""), tool.ConflictingRunProgram.Value)
-            };
+                new DataSourceSelectorViewModel(tool.Parameters.GetValue<IDatasetSource>(SplitOverlappingPolygonsTool.ParameterNames.OutputFeatures), SingletonHolder1505.GetOutputFilter(tool)),
+                InstanceHolder1099.CreateIdField(tool.Parameters.GetValue<FieldParameter>(SplitOverlappingPolygonsTool.ParameterNames.IdFieldName), tool.IdField?.FieldName)
+            });
         }
     }
 }

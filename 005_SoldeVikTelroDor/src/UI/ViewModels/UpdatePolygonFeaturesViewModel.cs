@@ -7,15 +7,15 @@ public sealed class UpdatePolygonFeaturesViewModel : ToolViewModel<UpdatePolygon
 {
     public UpdatePolygonFeaturesViewModel(UpdatePolygonFeaturesTool tool, IMapHolder mapSource) : base(tool, mapSource)
     {
-        Pages = new ParameterPageViewModel[]
+        AddPages(new ParameterPageViewModel[]
         {
-            new DataSourceSelectorViewModelEx(tool.Input, mapSource)
-                { AlteredBy = StatisticsPropertyType.InputDataPathChangedBy },
-            new ParameterDescriptionViewModel(tool.Template,Resources.LayerDataSourceStatistics_StatisticsInputDataDescription),
-            new DataSourceSelectorViewModelEx(tool.Overlay, mapSource)
-                { AlteredBy = StatisticsPropertyType.OverlayDataPathChangedBy },
-            new DistanceSelectorViewModel(tool.Tolerance) 
-                { IsOptional=false },
-        };
+            new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(UpdatePolygonFeaturesTool.ParameterNames.InputFeatures), mapSource)
+                { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy },
+            new DataSourceSelectorViewModel(tool.Parameters.GetValue<IDatasetSource>(UpdatePolygonFeaturesTool.ParameterNames.OutputFeatureClass), UpdatePolygonFeaturesTool.ToolNameToGenerateDefaultPath),
+            new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(UpdatePolygonFeaturesTool.ParameterNames.OverlayFeatures), mapSource)
+                { ChangedByStatisticsProperty = StatisticsPropertyType.OverlayDataPathChangedBy },
+            new DistanceSelectorViewModel(tool.Parameters[UpdatePolygonFeaturesTool.ParameterNames.Tolerance]) 
+                { AllowEmpty=false },
+        });
     }
 }
