@@ -13,25 +13,20 @@ namespace SoldeVik.TelroDor.UI.ViewModels
     public AlignPolygonsViewModel(AlignPolygonsTool tool, IMapHolder mapSource)
       : base(tool, mapSource)
     {
-      ParameterPages = new ParameterPageViewModel[]
+      AddPages(new ParameterPageViewModel[]
       {
-        new DataSourceSelectorViewModelEx(tool.Data, mapSource)
+        new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(AlignPolygonsTool.ParameterNames.InputFeatures), mapSource)
         {
-          ParameterChangedBy = StatisticsPropertyType.InputDataPathChangedBy
+          ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy
         },
-        new FeatureSelectorViewModel(tool.Data, FGUtil.GetFeatureSelectorTargetForLayeredParam(tool)),
-        new DataSourceSelectorViewModelEx(tool.BaselineData, mapSource)
+        new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(AlignPolygonsTool.ParameterNames.BaselineFeatures), mapSource)
         {
-          ParameterChangedBy = StatisticsPropertyType.BaselineDataPathChangedBy
+          ChangedByStatisticsProperty = StatisticsPropertyType.BaselineDataPathChangedBy
         },
-        new OutputPageViewModel(tool.OutputOption, tool.OutputData, mapSource),
-        new DistanceSelectorViewModel(tool.MaxSearchDistance)
-        {
-          ShowOverrideUnitOption = false,
-          ShowSearchOptions = false
-        },
-        new FieldSelectorViewModelEx(tool.NameField, tool.NameIdField?.Name)
-      };
+        new DataSourceSelectorViewModel(tool.Parameters.GetValue<IDatasetSource>(AlignPolygonsTool.ParameterNames.OutputFeatures), tool.Name),
+        new DistanceSelectorViewModel(tool.Parameters[AlignPolygonsTool.ParameterNames.MaxDistance]),
+        InstanceHolder1099.CreateIdField(tool.Parameters.GetValue<FieldParameter>(AlignPolygonsTool.ParameterNames.IdFieldName), tool.IdField?.FieldName)
+      });
     }
   }
 }

@@ -14,28 +14,24 @@ namespace SoldeVik.TelroDor.UI.ViewModels
     public AttractFeaturesViewModel(AttractFeaturesTool tool, IMapHolder mapSource)
       : base(tool, mapSource)
     {
-      ParameterPages = new ParameterPageViewModel[]
+      AddPages(new ParameterPageViewModel[]
       {
-        new DataSourceSelectorViewModelEx(tool.Data, mapSource)
+        new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(AttractFeaturesTool.ParameterNames.InputFeatures), mapSource)
         {
-          ParameterChangedBy = StatisticsPropertyType.InputDataPathChangedBy
+          ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy
         },
-        new FeatureSelectorViewModel(tool.Data, FGUtil.GetFeatureSelectorTargetForLayeredParam(tool)),
-        new DataSourceSelectorViewModelEx(tool.BaselineData, mapSource)
+        new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(AttractFeaturesTool.ParameterNames.BaselineFeatures), mapSource)
         {
-          ParameterChangedBy = StatisticsPropertyType.BaselineDataPathChangedBy
+          ChangedByStatisticsProperty = StatisticsPropertyType.BaselineDataPathChangedBy
         },
-        new DistanceSelectorViewModel(tool.MaxSearchDistance)
+        new DataSourceSelectorViewModel(tool.Parameters.GetValue<IDatasetSource>(AttractFeaturesTool.ParameterNames.OutputFeatures), tool.Name),
+        new DistanceSelectorViewModel(tool.Parameters[AttractFeaturesTool.ParameterNames.MaxDistance]),
+        new EnumSelectorViewModel<BaselineCrossingOption>(tool.Parameters.GetValue<EnumValueParameter<BaselineCrossingOption>>(AttractFeaturesTool.ParameterNames.BaselineCrossingOption))
         {
-          ShowOverrideUnitOption = false,
-          ShowSearchOptions = false
+          ShowItemsToolTip = false
         },
-        new EnumSelectorViewModel<BaselineCrossingOption>(tool.BaselineCrossingOption)
-        {
-          ShowDescription = false
-        },
-        new FieldSelectorViewModelEx(tool.NameField, tool.NameIdField?.Name)
-      };
+        InstanceHolder1099.CreateIdField(tool.Parameters.GetValue<FieldParameter>(AttractFeaturesTool.ParameterNames.IdFieldName), tool.IdField?.FieldName)
+      });
     }
   }
 }

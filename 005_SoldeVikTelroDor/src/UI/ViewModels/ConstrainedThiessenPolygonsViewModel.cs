@@ -13,19 +13,19 @@ namespace SoldeVik.TelroDor.UI.ViewModels
     public ConstrainedThiessenPolygonsViewModel(ConstrainedThiessenPolygonsTool tool, IMapHolder mapSource)
       : base(tool, mapSource)
     {
-      ParameterPages = new ParameterPageViewModel[]
+      AddPages(new ParameterPageViewModel[]
       {
-        new DataSourceSelectorViewModelEx(tool.Data, mapSource)
+        new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(ConstrainedThiessenPolygonsTool.ParameterNames.InputFeatures), mapSource)
         {
-          ParameterChangedBy = StatisticsPropertyType.InputDataPathChangedBy
+          ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy
         },
-        new FeatureSelectorViewModel(tool.Data, "Source Features"),
-        new DataSourceSelectorViewModelEx(tool.ConstraintFeatures, mapSource)
+        new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(ConstrainedThiessenPolygonsTool.ParameterNames.InputConstrainFeatures), mapSource)
         {
-          ParameterChangedBy = StatisticsPropertyType.OverlayDataPathChangedBy
+          ChangedByStatisticsProperty = StatisticsPropertyType.OverlayDataPathChangedBy
         },
-        new FieldSelectorViewModelEx(tool.IdField, tool.DefaultIdField.Name)
-      };
+        new DataSourceSelectorViewModel(tool.Parameters.GetValue<IDatasetSource>(ConstrainedThiessenPolygonsTool.ParameterNames.OutputFeatureClass), ConstrainedThiessenPolygonsTool.ToolNameToGenerateDefaultPath),
+        InstanceHolder1099.CreateIdField(tool.Parameters.GetValue<FieldParameter>(ConstrainedThiessenPolygonsTool.ParameterNames.IdFieldName), tool.IdField?.FieldName)
+      });
     }
   }
 }

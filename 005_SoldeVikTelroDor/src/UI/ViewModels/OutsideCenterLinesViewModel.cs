@@ -16,10 +16,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         public OutsideCenterLinesViewModel(OutsideCenterLinesTool tool, IMapHolder mapSource) : base(tool, mapSource)
         {
-            PageViewModels.AddRange(new ParameterPageViewModel[]{
-                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(nameof(OutsideCenterLinesParameter.DATASET_PATH)), mapSource) { ShowStatistics = StatisticsPropertyType.InputDataPathChangedBy },
-                new ParameterPageViewModel(tool.Parameters.GetValue<IDatasetSource>(nameof(OutsideCenterLinesParameter.OUT_CENTERLINES))),
-                new WidthRangeSelectorViewModel(tool.Parameters.GetValue<LinearUnitParameter>(nameof(OutsideCenterLinesParameter.MAXIMUM_WIDTH)), tool.Parameters.GetValue<LinearUnitParameter>(nameof(OutsideCenterLinesParameter.MINIMUM_WIDTH)))
+            AddPages(new ParameterPageViewModel[]{
+                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(OutsideCenterLinesTool.ParameterNames.InputFeatures), mapSource) { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy },
+                new DataSourceSelectorViewModel(tool.Parameters.GetValue<IDatasetSource>(OutsideCenterLinesTool.ParameterNames.OutputFeatures), OutsideCenterLinesTool.ToolNameToGenerateDefaultPath),
+                new DistanceSelectorViewModel(tool.Parameters.GetValue<LinearUnitParameter>(OutsideCenterLinesTool.ParameterNames.CutOffDistanceMin)),
+                new DistanceSelectorViewModel(tool.Parameters.GetValue<LinearUnitParameter>(OutsideCenterLinesTool.ParameterNames.CutOffDistanceMax))
             });
         }
 

@@ -10,17 +10,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         public CalculatePolygonWidthViewModel(CalculatePolygonWidthTool tool, IMapHolder mapSource)
             : base(tool, mapSource)
         {
-            Pages = new ParameterPageViewModel[]
+            AddPages(new ParameterPageViewModel[]
             {
-                new DataSourceSelectorViewModelEx(tool.InputPolygonFC, mapSource) { DataSourcePropChangedStatistics = StatisticsPropertyType.InputDataPathChangedBy },
-                new SpatialReferenceSelectorViewModel(tool.OutputSpatialReference, tool.ToString()),
-                new ExpressionViewModel("Sample Production Expressions", new ParameterPageViewModel[]
-                {
-                    new StringViewModel(tool.ExpressionParams[0]) { ReadOnly = true },
-                    new StringViewModel(tool.ExpressionParams[1]) { ReadOnly = true },
-                    new StringViewModel(tool.ExpressionParams[2]) { ReadOnly = true }
-                })
-            };
+                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(CalculatePolygonWidthTool.ParameterNames.InputFeatures), mapSource) { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy },
+                new DataSourceSelectorViewModel(tool.Parameters.GetValue<IDatasetSource>(CalculatePolygonWidthTool.ParameterNames.OutputFeatures), CalculatePolygonWidthTool.ToolNameToGenerateDefaultPath),
+                new StringViewModel(tool.Parameters.GetValue<FieldParameter>(CalculatePolygonWidthTool.ParameterNames.WidthFieldName)),
+                new StringViewModel(tool.Parameters.GetValue<FieldParameter>(CalculatePolygonWidthTool.ParameterNames.PolygonIdFieldName)),
+                new StringViewModel(tool.Parameters.GetValue<FieldParameter>(CalculatePolygonWidthTool.ParameterNames.PartIdFieldName))
+            });
         }
     }
 }

@@ -12,14 +12,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         public ConcaveHullViewModel(ConcaveHullTool tool, IMapHolder mapSource)
             : base(tool, mapSource)
         {
-            Pages = new ParameterPageViewModel[]
+            AddPages(new ParameterPageViewModel[]
             {
-                new DataSourceSelectorViewModelEx(tool.Input_Points, mapSource) { DataSourcePropChangedStatistics = StatisticsPropertyType.InputDataPathChangedBy },
-                new SpatialReferenceSelectorViewModel(tool.OutputSpatialReference, tool.ToString()),
-                new FieldsSelectorViewModel(tool.GroupByFields, false) { FieldsPropChangedStatistics = StatisticsPropertyType.GroupByFieldsChangedBy },
-                new ConcaveHullLodViewModel(tool.ConcaveHull_Lod){ AllowEmptyValue = false },
-                new EnumAsBooleanViewModel<HolesPolicy>(tool.HolesPolicy, HolesPolicy.ALLOW_HOLES, HolesPolicy.PREVENT_HOLES) { ExcludedOptions = new ObservableCollection<HolesPolicy> { HolesPolicy.REMOVE_HOLES } }
-            };
+                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(ConcaveHullTool.ParameterNames.InputFeatures), mapSource) { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy },
+                new DataSourceSelectorViewModel(tool.Parameters.GetValue<IDatasetSource>(ConcaveHullTool.ParameterNames.OutputFeatures), tool.Name),
+                new FieldsSelectorViewModel(tool.Parameters.GetValue<ISelectedFieldsParameter>(ConcaveHullTool.ParameterNames.GroupByFields), false) { ChangedByStatisticsProperty = StatisticsPropertyType.GroupByFieldsChangedBy },
+                new ConcaveHullLodViewModel((IRangeParameter)tool.Parameters[ConcaveHullTool.ParameterNames.LevelOfDetail]) { LodVM = { AllowEmpty = false } },
+                new EnumAsBooleanViewModel<HolesPolicy>(tool.Parameters.GetValue<EnumValueParameter<HolesPolicy>>(ConcaveHullTool.ParameterNames.AllowHoles), HolesPolicy.ALLOW_HOLES, HolesPolicy.PREVENT_HOLES)
+            });
         }
     }
 }

@@ -4,6 +4,8 @@ using SoldeVik.TelroDor.Tools;
 using SoldeVik.TelroDor.Tools.CenterLines;
 using SoldeVik.TelroDor.Tools.Statistics;
 
+using CenterLinesNames = SoldeVik.TelroDor.Tools.CenterLines.ConvertPolygonsToCenterLinesTool.ParameterNames;
+
 namespace SoldeVik.TelroDor.UI.ViewModels
 {
     public sealed class ConvertPolygonsToCenterLinesViewModel : ToolViewModel<ConvertPolygonsToCenterLinesTool>
@@ -11,12 +13,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         public ConvertPolygonsToCenterLinesViewModel(ConvertPolygonsToCenterLinesTool tool, IMapHolder mapSource)
             : base(tool, mapSource)
         {
-            Pages = new ParameterPageViewModel[]
+            AddPages(new ParameterPageViewModel[]
             {
-                new DataSourceSelectorViewModelEx(tool.InputPolygonFC, mapSource) { DataSourcePropChangedStatistics = StatisticsPropertyType.InputDataPathChangedBy },
-                new SpatialReferenceSelectorViewModel(tool.OutputSpatialReference, tool.ToString()),
-                new IdFieldsSelectorViewModel(tool.OutputID, tool.OutputIDFields?.Name)
-            };
+                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(CenterLinesNames.InputFeatures), mapSource) { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy },
+                new DataSourceSelectorViewModel(tool.Parameters.GetValue<IDatasetSource>(CenterLinesNames.OutputFeatures), ConvertPolygonsToCenterLinesTool.ToolNameToGenerateDefaultPath),
+                InstanceHolder1099.CreateIdField(tool.Parameters.GetValue<FieldParameter>(CenterLinesNames.IdFieldName), tool.IdField?.FieldName)
+            });
         }
     }
 }

@@ -11,14 +11,15 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         public SquareOffPolygonsViewModel(SquareOffPolygonsTool tool, IMapHolder mapSource)
             : base(tool, mapSource)
         {
-            Parameters = new ParameterPageViewModel[]
+            AddPages(new ParameterPageViewModel[]
             {
-                FeatureClassSelector(tool.inputFeatures, mapSource).SubscribeTo(StatisticsPropertyType.InputDataPathChangedBy),
-                new StepSelectorViewModel(tool.step, Tool.Statistics),
-                new OutputCSSourceSelectionViewModel(tool.outputCSSource, tool.outputSR, mapSource),
-                new DistanceSelectorViewModel(tool.cornerTolerance).WithParamPropertyChanged(ViewModelFactories.GetSetValueAction()),
-                new IdViewModel(tool.inputIdField, tool.IdField.Get_IdAction()),
-            };
+                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(SquareOffPolygonsTool.ParameterNames.InputFeatures), mapSource) { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy },
+                new DataSourceSelectorViewModel(tool.Parameters.GetValue<IDatasetSource>(SquareOffPolygonsTool.ParameterNames.OutputFeatures), tool.Name),
+                new EnumSelectorViewModel<OutputCSSource>(tool.Parameters.GetValue<EnumValueParameter<OutputCSSource>>(SquareOffPolygonsTool.ParameterNames.OutputCSOption)),
+                new SpatialReferenceSelectorViewModel(tool.Parameters.GetValue<SpatialReferenceParameter>(SquareOffPolygonsTool.ParameterNames.OutputCS), mapSource) { ChangedByStatisticsProperty = StatisticsPropertyType.OutputSpatialReferenceChangedBy },
+                new DistanceSelectorViewModel(tool.Parameters[ParameterNames.MaxDeviation]),
+                InstanceHolder1099.CreateIdField(tool.Parameters.GetValue<FieldParameter>(SquareOffPolygonsTool.ParameterNames.IdFieldName), tool.IdField?.FieldName),
+            });
         }
     }
 }
