@@ -18,42 +18,42 @@ namespace SoldeVik.TelroDor.UI.ViewModels
     public BuildThiessenPolygonsViewModel(BuildThiessenPolygonsTool tool, IMapHolder mapSource)
       : base(tool, mapSource)
     {
-      ParameterPages = new ParameterPageViewModel[]
+      AddPages(new ParameterPageViewModel[]
       {
-        _inputFeaturesPageVM = new DataSourceSelectorViewModelEx(tool.Data, mapSource)
+        _inputFeaturesPageVM = new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(BuildThiessenPolygonsTool.ParameterNames.InputFeatures), mapSource)
         {
-          ParameterChangedBy = StatisticsPropertyType.InputDataPathChangedBy
+          ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy
         },
-        new FeatureSelectorViewModel(tool.Data, "Source Features"),
-        _extentPageVM = new ExtentSelectorViewModel(tool.BoundingPolygonFeatures, mapSource)
+        new DataSourceSelectorViewModel(tool.Parameters.GetValue<IDatasetSource>(BuildThiessenPolygonsTool.ParameterNames.OutputFeatureClass), BuildThiessenPolygonsTool.ToolNameToGenerateDefaultPath),
+        _extentPageVM = new ExtentSelectorViewModel(tool.Parameters.GetValue<EnvelopeParameter>(BuildThiessenPolygonsTool.ParameterNames.Extent), mapSource)
         {
-          ExtentMode = tool.BoundingPolygonExtentMode
+          UseExtent = tool.UseExtent
         },
-        new FieldSelectorViewModelEx(tool.IdField, tool.DefaultIdField.Name)
-      };
+        InstanceHolder1099.CreateIdField(tool.Parameters.GetValue<FieldParameter>(BuildThiessenPolygonsTool.ParameterNames.IdFieldName), tool.IdField?.FieldName)
+      });
     }
 
     protected override async void OnParameterPropertyChanged(IParameter parameter, string parameterPropertyName)
     {
       base.OnParameterPropertyChanged(parameter, parameterPropertyName);
       
-      if (parameter.Name == _tool.Data.Name && parameterPropertyName == nameof(_tool.Data.Count))
+      if (parameter.Name == BuildThiessenPolygonsTool.ParameterNames.InputFeatures && parameterPropertyName == nameof(SourceItemList.HasSelection))
       {
-        await _tool.ValidateAsync(Parameters?[_tool.BoundingPolygonFeatures.Name], false, false);
-        _inputFeaturesPageVM.InitParameters();
+        await _tool.ValidateParameter(Parameters?[BuildThiessenPolygonsTool.ParameterNames.Extent], false, false);
+        _inputFeaturesPageVM.OnDependentParameterChanged();
       }
     }
 
     protected override void SaveUIValues()
     {
       base.SaveUIValues();
-      _tool.BoundingPolygonExtentMode = _extentPageVM.ExtentMode;
+      ((BuildThiessenPolygonsTool)_tool).UseExtent = _extentPageVM.UseExtent;
     }
 
     protected override void LoadUIValues()
     {
       base.LoadUIValues();
-      _extentPageVM.ExtentMode = _tool.BoundingPolygonExtentMode;
+      _extentPageVM.UseExtent = ((BuildThiessenPolygonsTool)_tool).UseExtent;
     }
   }
 }

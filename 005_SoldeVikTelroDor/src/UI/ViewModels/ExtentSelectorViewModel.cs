@@ -10,6 +10,7 @@ using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.Utilities;
+using IEnvelope = SoldeVik.TelroDor.Internal.IEnvelope;
 namespace SoldeVik.TelroDor.UI.ViewModels;
 
 public sealed class ExtentSelectorViewModel : ParameterPageViewModel

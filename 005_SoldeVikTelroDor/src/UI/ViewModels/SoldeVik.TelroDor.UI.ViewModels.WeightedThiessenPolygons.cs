@@ -14,15 +14,15 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         public WeightedThiessenPolygonsViewModel(WeightedThiessenPolygonsTool tool, IMapHolder mapSource)
             : base(tool, mapSource)
         {
-            Pages = new ParameterPageViewModel[]
+            AddPages(new ParameterPageViewModel[]
             {
-                _inputFeaturesSelectorVM = new DataSourceSelectorViewModelEx(tool.InputFeatures, mapSource) { DataSourcePropChangedStatistics = StatisticsPropertyType.InputDataPathChangedBy },
-                new SpatialReferenceSelectorViewModel(tool.OutputSpatialReference, "Select SR"),
-                _extentSelectorVM = new ExtentSelectorViewModel(tool.ProcessingExtent, mapSource) { ProcessingExtentPolygon = tool.ProcessingExtentPolygon },
-                new FieldsSelectorViewModel(tool.WeightByField) { FieldsPropChangedStatistics = StatisticsPropertyType.WeightByFieldChangedBy },
-                new DistanceSelectorViewModel(tool.SearchRadius) { ShowMaximumDistanceOption = false, AllowEmptyValue = false },
-                new IdFieldsSelectorViewModel(tool.OutputColumnFields, tool.ListTableParams.Name)
-            };
+                _inputFeaturesSelectorVM = new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(WeightedThiessenPolygonsTool.ParameterNames.InputFeatures), mapSource) { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy },
+                new DataSourceSelectorViewModel(tool.Parameters.GetValue<IDatasetSource>(WeightedThiessenPolygonsTool.ParameterNames.OutputFeatureClass), WeightedThiessenPolygonsTool.ToolNameToGenerateDefaultPath),
+                _extentSelectorVM = new ExtentSelectorViewModel(tool.Parameters.GetValue<EnvelopeParameter>(WeightedThiessenPolygonsTool.ParameterNames.Extent), mapSource) { UseExtent = tool.UseExtent },
+                new FieldsSelectorViewModel(tool.Parameters.GetValue<FieldSelector>(WeightedThiessenPolygonsTool.ParameterNames.WeightByField)) { ChangedByStatisticsProperty = StatisticsPropertyType.WeightByFieldChangedBy },
+                new DistanceSelectorViewModel(tool.Parameters[WeightedThiessenPolygonsTool.ParameterNames.Densify]) { AllowEmpty = false },
+                InstanceHolder1099.CreateIdField(tool.Parameters.GetValue<FieldParameter>(WeightedThiessenPolygonsTool.ParameterNames.IdFieldName), tool.IdField?.FieldName)
+            });
         }
 
 
@@ -31,14 +31,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             base.OnParameterPropertyChanged(parameter, parameterPropertyName);
 
-            if (parameter.Name == "CmpFn" && parameterPropertyName == "Value")
+            if (parameter.Name == WeightedThiessenPolygonsTool.ParameterNames.InputFeatures && parameterPropertyName == nameof(SourceItemList.HasSelection))
             {
                 IToolDefinition tool = _tool;
                 IParameterCollection parameters = Parameters;
 
-                await tool.ValidateInputsOffTheUIThread(parameters?["Input"], forceVendorTools: false, forceUnmanagedTools: false);
+                await tool.ValidateParameter(parameters?[WeightedThiessenPolygonsTool.ParameterNames.Extent], false, false);
 
-                _inputFeaturesSelectorVM.AdaptInputParamUsingSelectedLayer();
+                _inputFeaturesSelectorVM.OnDependentParameterChanged();
             }
         }
 
@@ -47,7 +47,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             base.SaveUIValues();
 
-            _tool.ProcessingExtentPolygon = _extentSelectorVM.ProcessingExtentPolygon;
+            ((WeightedThiessenPolygonsTool)_tool).UseExtent = _extentSelectorVM.UseExtent;
         }
 
 
@@ -55,7 +55,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             base.LoadUIValues();
 
-            _extentSelectorVM.ProcessingExtentPolygon = _tool.ProcessingExtentPolygon;
+            _extentSelectorVM.UseExtent = ((WeightedThiessenPolygonsTool)_tool).UseExtent;
         }
     }
 }
