@@ -169,7 +169,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         private async void HistorySelectionChanged(object? sender, EventArgs e)
         {
-            if (History.SelectedItem is not { Tag: string path })
+            if (History.SelectedItem is not { Value: string path })
                 return;
 
             IsHistoryPopupOpen = false;

@@ -15,7 +15,7 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
 {
     private void FavoritesSelectionChanged(object sender, EventArgs e)
     {
-        var selected = (FavoritesView?.SelectedItem as DataSourceItem)?.Value;
+        var selected = (Favorites?.SelectedItem as DataSourceItem)?.Value;
 
         CheckIfFavorite(selected);
     }
@@ -58,7 +58,7 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
     {
         for (; ; )
         {
-            if (FavoritesView?.Items != null && HistoryView?.Items != null)
+            if (Favorites?.Items != null && History?.Items != null)
             {
                 break;
             }
@@ -66,7 +66,7 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
             await Task.Delay(100);
         }
 
-        return FavoritesView?.SelectedItem == null;
+        return Favorites?.SelectedItem == null;
     }
 
     public IAsyncCommand ToggleIsFavoriteCommand
@@ -84,27 +84,27 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
 
     private async Task AddToFavorites()
     {
-        if (FavoritesView == null)
+        if (Favorites == null)
         {
             return;
         }
 
         await QueuedTask.Run(async () =>
         {
-            var selected = (FavoritesView.SelectedItem as DataSourceItem)?.Value;
+            var selected = (Favorites.SelectedItem as DataSourceItem)?.Value;
 
             if (selected == null)
             {
                 return;
             }
 
-            FavoritesView.ClearSelection();
+            Favorites.ClearSelection();
 
             var newItem = new DataSourceItem(selected);
             ToggleIsFavoritePropertyChangedEvent(newItem, true);
 
-            FavoritesView.Add(newItem);
-            FavoritesView.SelectedItem = newItem;
+            Favorites.Add(newItem);
+            Favorites.SelectedItem = newItem;
 
             await UpdateIsFavorite();
         });
@@ -112,24 +112,24 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
 
     private Task RemoveFromFavorites()
     {
-        if (FavoritesView == null)
+        if (Favorites == null)
         {
             return Task.CompletedTask;
         }
 
         return QueuedTask.Run(async () =>
         {
-            var selected = (FavoritesView.SelectedItem as DataSourceItem)?.Value;
+            var selected = (Favorites.SelectedItem as DataSourceItem)?.Value;
 
             if (selected == null)
             {
                 return;
             }
 
-            var itemToRemove = FavoritesView.Items.FirstOrDefault(item => item.Value == selected);
+            var itemToRemove = Favorites.Items.FirstOrDefault(item => item.Value == selected);
 
             ToggleIsFavoritePropertyChangedEvent(itemToRemove, false);
-            FavoritesView.Remove(itemToRemove);
+            Favorites.Remove(itemToRemove);
 
             await UpdateIsFavorite();
         });
@@ -141,7 +141,7 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
     {
         for (; ; )
         {
-            if (FavoritesView?.Items != null && HistoryView?.Items != null)
+            if (Favorites?.Items != null && History?.Items != null)
             {
                 break;
             }
@@ -149,7 +149,7 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
             await Task.Delay(100);
         }
 
-        return FavoritesView?.SelectedItem == null && HistoryView?.SelectedItem == null;
+        return Favorites?.SelectedItem == null && History?.SelectedItem == null;
     }
 
     protected override void OnParameterValidated(IParameter parameter, IMessageLog validationResult)
@@ -171,14 +171,14 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
                 l.SelectionChanged -= OnLocationSelectionChanged;
             }
 
-            if (HistoryView is { } h)
+            if (History is { } h)
             {
                 h.SelectionChanged -= HistorySelectionChanged;
                 ToggleIsFavoritePropertyChangedEvent(h.SelectedItem as DataSourceItem, false);
                 h.ResetFilter();
             }
 
-            if (FavoritesView is { } f)
+            if (Favorites is { } f)
             {
                 f.SelectionChanged -= FavoritesSelectionChanged;
 
@@ -209,24 +209,24 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
 
     private void InitializeHistory()
     {
-        if (HistoryView != null)
+        if (History != null)
         {
-            HistoryView.SelectionChanged -= HistorySelectionChanged;
+            History.SelectionChanged -= HistorySelectionChanged;
         }
 
-        HistoryView = new();
-        HistoryView.SelectionChanged += HistorySelectionChanged;
+        History = new();
+        History.SelectionChanged += HistorySelectionChanged;
     }
 
     private void IntitializeFavorites()
     {
-        if (FavoritesView != null)
+        if (Favorites != null)
         {
-            FavoritesView.SelectionChanged -= FavoritesSelectionChanged;
+            Favorites.SelectionChanged -= FavoritesSelectionChanged;
         }
 
-        FavoritesView = new();
-        FavoritesView.SelectionChanged += FavoritesSelectionChanged;
+        Favorites = new();
+        Favorites.SelectionChanged += FavoritesSelectionChanged;
     }
 
     private void CheckIfFavorite(string? value)
@@ -237,18 +237,18 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
         {
             ResetTocSelectedItem();
 
-            ToggleIsFavoritePropertyChangedEvent(HistoryView.SelectedItem as DataSourceItem, false);
-            ToggleIsFavoritePropertyChangedEvent(FavoritesView.SelectedItem as DataSourceItem, false);
+            ToggleIsFavoritePropertyChangedEvent(History.SelectedItem as DataSourceItem, false);
+            ToggleIsFavoritePropertyChangedEvent(Favorites.SelectedItem as DataSourceItem, false);
 
-            HistoryView.SelectedItem =
-                HistoryView.Items.FirstOrDefault(item => item.Value == value);
-            FavoritesView.SelectedItem =
-                FavoritesView.Items.FirstOrDefault(item => item.Value == value);
+            History.SelectedItem =
+                History.Items.FirstOrDefault(item => item.Value == value);
+            Favorites.SelectedItem =
+                Favorites.Items.FirstOrDefault(item => item.Value == value);
 
-            IsFavorite = FavoritesView.SelectedItem != null;
+            IsFavorite = Favorites.SelectedItem != null;
 
-            ToggleIsFavoritePropertyChangedEvent(HistoryView.SelectedItem as DataSourceItem, true);
-            ToggleIsFavoritePropertyChangedEvent(FavoritesView.SelectedItem as DataSourceItem, true);
+            ToggleIsFavoritePropertyChangedEvent(History.SelectedItem as DataSourceItem, true);
+            ToggleIsFavoritePropertyChangedEvent(Favorites.SelectedItem as DataSourceItem, true);
         }
         finally
         {
@@ -273,12 +273,12 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
     {
         await QueuedTask.Run(() =>
         {
-            if (FavoritesView == null)
+            if (Favorites == null)
             {
                 return;
             }
 
-            var newList = FavoritesView.Items
+            var newList = Favorites.Items
                                        .Select(item => item.Value)
                                        .ToList();
 

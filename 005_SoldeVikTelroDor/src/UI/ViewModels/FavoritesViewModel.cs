@@ -133,11 +133,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
     public class FavoritesViewModel : ItemListControlViewModel
     {
-        public FavoritesViewModel() : base(new DataSourceItemValidator(), false)
+        public FavoritesViewModel()
         {
         }
 
-        public override string ClearCommandCaption => ResourceText.LocalizedResources.ClearFavoritesCommandCaption;
+        public override string ClearCommandCaption => UI.Properties.Resources.XtItemListControl_ClearFavorites;
 
         public override void Save()
         {

@@ -1,0 +1,50 @@
+using System;
+using System.Collections.ObjectModel;
+
+namespace SoldeVik.TelroDor.UI.ViewModels
+{
+    /// <summary>
+    /// A list of data sources that a data source selector pops up (its history, its favorites): the items, the one selected
+    /// (SelectionChanged tells of a new selection) and the caption of the command that clears the list.
+    /// </summary>
+    public class ItemListControlViewModel : BaseViewModel
+    {
+        private DataSourceItem _selectedItem;
+
+        public event EventHandler SelectionChanged;
+
+        public ObservableCollection<DataSourceItem> Items { get; } = new ObservableCollection<DataSourceItem>();
+
+        public DataSourceItem SelectedItem
+        {
+            get => _selectedItem;
+            set
+            {
+                if (SetProperty(ref _selectedItem, value))
+                    SelectionChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public virtual string ClearCommandCaption => UI.Properties.Resources.XtItemListControl_ClearHistory;
+
+        public void Add(DataSourceItem item) => Items.Add(item);
+
+        public void Remove(DataSourceItem item) => Items.Remove(item);
+
+        public void ClearSelection() => SelectedItem = null;
+
+        public virtual void Update(ItemListControlViewModel other)
+        {
+        }
+
+        public virtual void Save()
+        {
+        }
+
+        protected virtual void Clear() => Items.Clear();
+
+        protected void Refresh() => OnPropertyChanged(nameof(Items));
+
+        protected void Sync() => OnPropertyChanged(nameof(Items));
+    }
+}
