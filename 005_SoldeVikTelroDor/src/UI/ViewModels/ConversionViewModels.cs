@@ -3,7 +3,7 @@ using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.ExportCoordinates;
 using SoldeVik.TelroDor.Tools.ExportToFile;
 using SoldeVik.TelroDor.Tools.Statistics;
-using static SoldeVik.TelroDor.Tools.ExportToFile.Export2FileTool.Parameters;
+using static SoldeVik.TelroDor.Tools.ExportToFile.Export2FileTool.ParameterNames;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
 {
@@ -13,14 +13,15 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             var parameters = new ParameterPageViewModel[]
             {
-                new DataSourceSelectorViewModelEx(tool.ToolParameters.GetValue<IDataSourceCollection2>(InputDataPathParamName), mapSource, null) { NotifyStatistics = StatisticsPropertyType.InputDataPathChangedBy },
-                new OutputFileSelectorViewModel(tool.ToolParameters.GetValue<IFileParameter>(ExportFileTypeParamName), Strings.Label_ExportFileType),
-                new FieldsSelectorViewModel(tool.ToolParameters.GetValue<ISelectedFieldsParameter>(InputFieldsToExportParamName), false) { NotifyStatistics = StatisticsPropertyType.FieldsToExportChangedBy },
-                new OutputFileSelectorViewModel(tool.ToolParameters.GetValue<IParameter>(OutputFileParamName), tool.ToolParameters.GetValue<IParameter>(OutPutFileTypeParamName), null),
-                new OutputFolderSelectorViewModel(tool.ToolParameters.GetValue<IBooleanParameter>(OutputFolderParamName), tool.ToolParameters.GetValue<IBooleanParameter>(CSVexportToolFolderStructureParamName), tool.ToolParameters.GetValue<IBooleanParameter>(ExportToolEPSG_ParamName))
+                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(InputTable), mapSource, null) { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy },
+                new DataSourceSelectorViewModel(tool.Parameters.GetValue<Internal.IFileParameter>(OutputFile), Export2FileTool.ToolNameToGenerateDefaultPath),
+                new FieldsSelectorViewModel(tool.Parameters.GetValue<ISelectedFieldsParameter>(Fields), false) { ChangedByStatisticsProperty = StatisticsPropertyType.FieldsToExportChangedBy },
+                new EnumSelectorViewModel<DelimiterType>(tool.Parameters.GetValue<EnumValueParameter<DelimiterType>>(Delimiter)),
+                new StringViewModel(tool.Parameters.GetValue<FieldParameter>(CustomDelimiter)),
+                new UI.Tools.Export2File.OptionsViewModel(tool.Parameters.GetValue<IParameter>(DomainSubtypeDescriptions), tool.Parameters.GetValue<Internal.IBooleanParameter>(FieldAliases), tool.Parameters.GetValue<Internal.IBooleanParameter>(OpenFile))
             };
 
-            this.initiateParameterPages(parameters);
+            AddPages(parameters);
         }
     }
 
@@ -30,14 +31,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             var parameters = new ParameterPageViewModel[]
             {
-                new DataSourceSelectorViewModelEx(tool.ToolParameters.GetValue<IDataSourceCollection2>(ExportCoordinatesLayerParamName), mapSource, null) { NotifyStatistics = StatisticsPropertyType.InputDataPathChangedBy },
-                new OutputFileSelectorViewModel(tool.ToolParameters.GetValue<IFileParameter>(ExportCoordinatesOutputFileParamName), tool.GetDefaultOutputFile()),
-                new CoordinateParameterViewModel(tool.ToolParameters.GetValue<IParameterSet<CoordinateParameter>>(ExportCoordinatesCoordinatesListParamName), false),
-                new EnumSelectorViewModel<ExportPointCategory>(tool.ToolParameters.GetValue<EnumValueParameter<ExportPointCategory>>(ExportCoordinatesExportPointCategoryParamName)) { AddDescriptions = false },
-                new XyParametersViewModel(mapSource, tool.ToolParameters.GetValue<SpatialReferenceParameter>(ExportCoordinatesIntersectingFeatureLayerParamName), tool.ToolParameters.GetValue<EnumValueParameter<XyConvertMode>>(ExportCoordinatesXyConvertModeParamName), tool.ToolParameters.GetValue<ISelectedFieldsParameter>(ExportCoordinatesIntersectingUseParameterSRsParamName))
+                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>("inFeatures"), mapSource, null) { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy },
+                new DataSourceSelectorViewModel(tool.Parameters.GetValue<Internal.IFileParameter>("OutputFile"), tool.Name),
+                new ParametersSelectorViewModel<CoordinateParameter>(tool.Parameters.GetValue<EnumChoiceParameter<CoordinateParameter>>("Coordinates"), false),
+                new EnumSelectorViewModel<ExportPointCategory>(tool.Parameters.GetValue<EnumValueParameter<ExportPointCategory>>("PointType")),
+                new UI.Tools.ExportCoordinates.OptionsViewModel(mapSource, tool.Parameters.GetValue<SpatialReferenceParameter>("OutputCoordinateSystem"), tool.Parameters.GetValue<EnumValueParameter<XyConvertMode>>("xyConvertMode"), tool.Parameters.GetValue<ISelectedFieldsParameter>("OutFields"))
             };
             
-            this.initiateParameterPages(parameters);
+            AddPages(parameters);
         }
     }
 }

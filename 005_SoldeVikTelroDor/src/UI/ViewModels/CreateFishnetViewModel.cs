@@ -15,58 +15,56 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         public CreateFishnetViewModel(CreateFishnetTool tool, IMapHolder mapSource) : base(tool, mapSource)
         {
-            ParameterPages = new ParameterPageViewModel[]
-                {
+            AddPages(
                     // input and output
-                    new DestinationSelectorViewModel(ProviderExtensions.GetValue<IDatasetSource>(tool.Parameters, "outFishnet"), "[Feature]"),
+                    new DataSourceSelectorViewModel(ProviderExtensions.GetValue<IDatasetSource>(tool.Parameters, "OutputFeatureClass"), CreateFishnetTool.ToolNameToGenerateDefaultPath),
 
                     // processing extent
-                    new ExtentViewModel((EnvelopeParameter)tool.Parameters["processingExtent"], mapSource),
+                    new ExtentSelectorViewModel((EnvelopeParameter)tool.Parameters["Extent"], mapSource),
 
                     // fishnet cell shape                    
                     _fishCellsVM = new FishnetCellShapeViewModel(
-                                //square
-                                (LinearUnitParameter)tool.Parameters["rectangleWidth"],
-                                (LinearUnitParameter)tool.Parameters["rectangleHeight"],
-                                (NumericParameter)tool.Parameters["angle"],
-                                (DoubleValueParameter)tool.Parameters["yAxisAngle"],
+                                //hexagon edge, inscribed circle radius, area, cell angle
+                                (LinearUnitParameter)tool.Parameters["CellWidth"],
+                                (LinearUnitParameter)tool.Parameters["CellHeight"],
+                                (NumericParameter)tool.Parameters["CellArea"],
+                                (DoubleValueParameter)tool.Parameters["xtCellAngleHidden"],
 
                                 //row/column
-                                (IntValueParameter)tool.Parameters["numColumns"],
-                                (IntValueParameter)tool.Parameters["numRows"],
+                                (IntValueParameter)tool.Parameters["xtRows"],
+                                (IntValueParameter)tool.Parameters["xtColumns"],
 
-                                //rotated rectangles                             
-                                (LinearUnitParameter)tool.Parameters["cellWidth1"],
-                                (LinearUnitParameter)tool.Parameters["cellWidth2"],
+                                //rows and columns sizes
+                                (LinearUnitParameter)tool.Parameters["xtRowsWidth"],
+                                (LinearUnitParameter)tool.Parameters["xtColumnsWidth"],
 
                                 //labels
-                                (EnumValueParameter<IndexType>)tool.Parameters["hsnOriginLabel"],
-                                (EnumValueParameter<IndexType>)tool.Parameters["hsnRotationLabel"],
+                                (EnumValueParameter<IndexType>)tool.Parameters["xtColumnsIndexTypeHidden"],
+                                (EnumValueParameter<IndexType>)tool.Parameters["xtRowsIndexTypeHidden"],
 
                                 //bounds                              
-                                (EnvelopeParameter)tool.Parameters["processingExtent"],
+                                (EnvelopeParameter)tool.Parameters["Extent"],
 
                                 //shape
-                                (EnumValueParameter<FishnetCellShape>)tool.Parameters["cellShape"],
+                                (EnumValueParameter<FishnetCellShape>)tool.Parameters["CellShape"],
 
                                 //hexagon scale
-                                (EnumValueParameter<HexagonParameter>)tool.Parameters["hexscale"],
+                                (EnumValueParameter<HexagonParameter>)tool.Parameters["HexagonParameter"],
 
                                 //dimension measurments
-                                (EnumValueParameter<RectangleSideParameter>)tool.Parameters["measWidth"],
-                                (EnumValueParameter<RectangleSideParameter>)tool.Parameters["measHeight"],
+                                (EnumValueParameter<RectangleSideParameter>)tool.Parameters["xtRowsWidthHidden"],
+                                (EnumValueParameter<RectangleSideParameter>)tool.Parameters["xtColumnsWidthHidden"],
 
                                 //output fields
-                                (FieldParameter)tool.Parameters["output"],
-                                (FieldParameter)tool.Parameters["templateJson"]),
+                                (FieldParameter)tool.Parameters["xtRowsLeftDepStrHidden"],
+                                (FieldParameter)tool.Parameters["xtColumnsLeftDepStrHidden"]),
 
                     // options
                     _optionsVM = new OptionsViewModel(mapSource,
-                               (EnumValueParameter<FishnetCellShape>)tool.Parameters["cellShape"],
-                               (EnumValueParameter<FishnetGeometryType>)tool.Parameters["geometryType"],
-                               (DoubleValueParameter)tool.Parameters["processingExtentMode"],
-                               (SourceItemList)tool.Parameters["processingExtentDataset"])
-                };
+                               (EnumValueParameter<FishnetCellShape>)tool.Parameters["CellShape"],
+                               (EnumValueParameter<FishnetGeometryType>)tool.Parameters["FishnetGeometryType"],
+                               (DoubleValueParameter)tool.Parameters["xtFishnetAngleHidden"],
+                               (SourceItemList)tool.Parameters["MaskLayer"]));
         }
 
         protected override async  void OnParameterPropertyChanged(IParameter parameter, string parameterPropertyName)
@@ -75,13 +73,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
             await System.Threading.Tasks.Task.Delay(1);
 
-            if (parameter.Name == "CreateFishnetMode")
+            if (parameter.Name == "CellShape")
             {
                 if (parameterPropertyName == "Value")
-                    _fishCellsVM?.FishnetCreationModeChanged();
+                    _fishCellsVM?.Refresh();
             }
 
-            _optionsVM?.FishnetProcessingModeChanged();
+            _optionsVM?.Refresh();
         }
     }
 }

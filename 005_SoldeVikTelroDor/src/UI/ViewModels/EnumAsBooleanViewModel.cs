@@ -28,7 +28,7 @@ public class EnumAsBooleanViewModel<TEnum> : EnumAsBooleanViewModel where TEnum 
 
     private void _enumParameter_Validated(IParameter parameter, IMessageLog validationResult)
     {
-        this.SetValidationResult(nameof(ValueAsBoolean), validationResult, true);
+        SetMessages(nameof(ValueAsBoolean), validationResult, true);
     }
 
     private void _enumParameter_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)

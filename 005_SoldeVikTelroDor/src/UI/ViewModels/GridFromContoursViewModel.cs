@@ -10,26 +10,22 @@ namespace SoldeVik.TelroDor.UI.ViewModels
     {
         public GridFromContoursViewModel(GridFromContoursTool tool, IMapHolder mapSource) : base(tool, mapSource)
         {
-            ParameterPages = new ParameterPageViewModel[]
-                {
-                    new DataSourceSelectorViewModelEx((IDataSourceCollection2)tool.Parameters["inContours"], mapSource)
+            AddPages(
+                    new DataSourceSelectorViewModelEx((IDataSourceCollection2)tool.Parameters["InputFeatures"], mapSource)
                     {
-                        ChangedBy = StatisticsPropertyType.InputDataPathChangedBy
+                        ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy
                     },
 
-                    new DestinationSelectorViewModel(ProviderExtensions.GetValue<IDatasetSource>(tool.Parameters, "outGrid"), "[Grid]"),
+                    new DataSourceSelectorViewModel(ProviderExtensions.GetValue<IDatasetSource>(tool.Parameters, "OutputRaster"), tool.Name),
 
-                    new FieldsSelectorViewModel(ProviderExtensions.GetValue<IFieldParameter>(tool.Parameters, "heightFields")) { ChangedBy = StatisticsPropertyType.HeightFieldsChangedBy },
+                    new FieldsSelectorViewModel(ProviderExtensions.GetValue<IFieldParameter>(tool.Parameters, "ValueField")) { ChangedByStatisticsProperty = StatisticsPropertyType.HeightFieldsChangedBy },
 
-                    new AreaViewModel((SourceItemList)tool.Parameters["inContours"],
-                                (SourceItemList)tool.Parameters["maskData"],
-                                (DoubleValueParameter)tool.Parameters["cellSize"]),
+                    new DistanceSelectorViewModel((DoubleValueParameter)tool.Parameters["CellSize"]),
 
-                    new DataSourceSelectorViewModelEx((IDataSourceCollection2)tool.Parameters["maskData"], mapSource)
+                    new DataSourceSelectorViewModelEx((IDataSourceCollection2)tool.Parameters["MaskFeatures"], mapSource)
                     {
-                        ChangedBy = StatisticsPropertyType.MaskDataPathChangedBy
-                    }
-                };
+                        ChangedByStatisticsProperty = StatisticsPropertyType.MaskDataPathChangedBy
+                    });
         }
     }
 }

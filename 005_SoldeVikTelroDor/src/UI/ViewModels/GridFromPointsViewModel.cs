@@ -12,29 +12,24 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         public GridFromPointsViewModel(GridFromPointsTool tool, IMapHolder mapSource) : base(tool, mapSource)
         {
 
-            ParameterPages = new ParameterPageViewModel[]
-            {
-                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(""), mapSource, null)
+            AddPages(
+                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>("Input"), mapSource, null)
                 {
-                    StatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy
+                    ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy
                 },
-                new PathSelectorViewModel(tool.Parameters.GetValue<IDatasetSource>(""), ""),
-                new FieldsSelectorViewModel(tool.Parameters.GetValue<IFieldParameter>(""))
+                new DataSourceSelectorViewModel(tool.Parameters.GetValue<IDatasetSource>("OutputRaster"), tool.Name),
+                new FieldsSelectorViewModel(tool.Parameters.GetValue<IFieldParameter>("ValueField"))
                 {
-                    StatisticsProperty = StatisticsPropertyType.HeightFieldsChangedBy
+                    ChangedByStatisticsProperty = StatisticsPropertyType.HeightFieldsChangedBy
                 },
-                new GridCellSizeViewModel(
-                    (SourceItemList)tool.Parameters.RetrieveParameter(""),
-                    (SourceItemList)tool.Parameters.RetrieveParameter(""),
-                    (DoubleValueParameter)tool.Parameters.RetrieveParameter("")),
-                new IDWViewModel(
-                    (EnumValueParameter<IDWAlgorithmType>)tool.Parameters.RetrieveParameter(""),
-                    (IntValueParameter)tool.Parameters.RetrieveParameter("")),
-                new DataSourceSelectorViewModelEx((IDataSourceCollection2)tool.Parameters.RetrieveParameter(""), mapSource, null)
+                new DistanceSelectorViewModel(tool.Parameters.GetValue<DoubleValueParameter>("CellSizeParameter")),
+                new UI.Tools.CreateGridFromPoints.AlgorithmViewModel(
+                    tool.Parameters.GetValue<EnumValueParameter<IDWAlgorithmType>>("AlgorithmType"),
+                    tool.Parameters.GetValue<IntValueParameter>("NeighborsNumberParameter")),
+                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>("MaskFeatures"), mapSource, null)
                 {
-                    StatisticsProperty = StatisticsPropertyType.MaskDataPathChangedBy
-                }
-            };
+                    ChangedByStatisticsProperty = StatisticsPropertyType.MaskDataPathChangedBy
+                });
         }
 
 

@@ -12,25 +12,22 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             IParameterCollection parameters = tool.Parameters;
 
-            ParameterPages = new ParameterPageViewModel[]
-                {
-                    new DataSourceSelectorViewModelEx(ProviderExtensions.GetValue<IDataSourceCollection2>(parameters, "inRaster"), mapSource)
+            AddPages(
+                    new DataSourceSelectorViewModelEx(ProviderExtensions.GetValue<IDataSourceCollection2>(parameters, Strings.ParameterNameInputRaster), mapSource)
                     {
-                        ChangedBy = StatisticsPropertyType.InputRasterChangedBy
+                        ChangedByStatisticsProperty = StatisticsPropertyType.InputRasterChangedBy
                     },
 
-                    new DestinationSelectorViewModel(ProviderExtensions.GetValue<IDatasetSource>(parameters, "outContours"), "[Grid]"),
+                    new DataSourceSelectorViewModel(ProviderExtensions.GetValue<IDatasetSource>(parameters, Strings.ParameterNameOutputFeatureClass), GridToContoursTool.ToolNameToGenerateDefaultPath),
 
-                    new SaveAsGroupViewModel(ProviderExtensions.GetValue<SourceItemList>(parameters, "inRaster"),
-                                ProviderExtensions.GetValue<IntValueParameter>(parameters, "interval"),
-                                ProviderExtensions.GetValue<DoubleValueParameter>(parameters, "baseContour"),
-                                ProviderExtensions.GetValue<DoubleValueParameter>(parameters, "smoothTolerance"),
-                                ProviderExtensions.GetValue<DoubleValueParameter>(parameters, "detailTolerance")),
+                    new UI.Tools.ConvertGridToContours.ContoursDefinitionViewModel(ProviderExtensions.GetValue<SourceItemList>(parameters, Strings.ParameterNameInputRaster),
+                                ProviderExtensions.GetValue<IntValueParameter>(parameters, Strings.ParameterNameRasterBand),
+                                ProviderExtensions.GetValue<DoubleValueParameter>(parameters, Strings.ParameterNameContourInterval),
+                                ProviderExtensions.GetValue<DoubleValueParameter>(parameters, Strings.ParameterNameBaseContour),
+                                ProviderExtensions.GetValue<DoubleValueParameter>(parameters, Strings.ParameterNameZFactor)),
 
-                    new ExpanderViewModel(string.Empty,
-                    new StringViewModel(ProviderExtensions.GetValue<ITextParameter>(parameters, "displayText")) {  IsReadOnly = true },
-                    new BooleanViewModel(ProviderExtensions.GetValue<IBooleanParameter>(parameters, "usePyramids")) { Value = false })
-            };
+                    new StringViewModel(ProviderExtensions.GetValue<ITextParameter>(parameters, Strings.ParameterNameZField)),
+                    new BooleanViewModel(ProviderExtensions.GetValue<IBooleanParameter>(parameters, Strings.ParameterNameDropBoundingContours)));
         }
     }
 }

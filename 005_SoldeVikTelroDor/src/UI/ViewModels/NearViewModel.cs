@@ -15,25 +15,25 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         public NearViewModel(NearUITool tool, IMapHolder mapSource) : base(tool, mapSource)
         {
-            PageViewModels.AddRange(new ParameterPageViewModel[]{
-                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(nameof(NearParameter.DATASET_PATH)), mapSource) { ShowStatistics = StatisticsPropertyType.InputDataPathChangedBy },
-                new DataSourceMultipleSelectorViewModel(tool.Parameters.GetValue<IDataSourceCollection2>(nameof(NearParameter.NEAR_FEATURES)), mapSource) { ShowStatistics = StatisticsPropertyType.CandidateDataPathChangedBy },
-                new EnumAsBooleanViewModel<NearOutputType>(
-                    tool.Parameters.GetValue<EnumValueParameter<NearOutputType>>(nameof(NearParameter.OUTPUT_TYPE)),
-                    tool.Parameters.GetValue<IDatasetSource>(nameof(NearParameter.OUT_TABLE)),
-                    tool.Parameters.GetValue<IDatasetSource>(nameof(NearParameter.OUT_XYLINES)),
-                    tool.OutputType
+            AddPages(
+                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(NearParameterName._IN_FEATURES), mapSource) { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy },
+                new DataSourceMultipleSelectorViewModel(tool.Parameters.GetValue<IDataSourceCollection2>(NearParameterName._CANDIDATE_FEATURES), mapSource) { SourceStatisticsType = StatisticsPropertyType.CandidateDataPathChangedBy },
+                new UI.Tools.Near.OutputTypeViewModel(
+                    tool.Parameters.GetValue<EnumValueParameter<NearOutputType>>(NearParameterName.OUTPUT_TYPE),
+                    tool.Parameters.GetValue<IDatasetSource>(NearParameterName._OUTPUT_FEATURE_CLASS),
+                    tool.Parameters.GetValue<IDatasetSource>(NearParameterName._OUTPUT_TABLE_PATH),
+                    NearUITool.ToolNameToGenerateDefaultPath
                     ),
-                new SearchRadiusSetterViewModel(
-                    tool.Parameters.GetValue<EnumValueParameter<NearMethodType>>(nameof(NearParameter.METHOD)),
-                    tool.Parameters.GetValue<EnumValueParameter<Units>>(nameof(NearParameter.UNIT))
+                new UI.Tools.Near.DistanceViewModel(
+                    tool.Parameters.GetValue<EnumValueParameter<NearMethodType>>(NearParameterName._METHOD),
+                    tool.Parameters.GetValue<EnumValueParameter<Units>>(NearParameterName._DISTANCE_UNIT)
                     ),
-                new ParameterPageViewModel(tool.Parameters.GetValue<IParameterSet<NearParameter>>(nameof(NearParameter.LOCATION)), false),
-                new FeatureLayerSelectorViewModel(
-                    tool.Parameters.GetValue<IParameter>(nameof(NearParameter.NEAR_ID_FIELD)),
-                    tool.Parameters.GetValue<LinearUnitParameter>(nameof(NearParameter.SEARCH_RADIUS))
+                new ParametersSelectorViewModel<NearParameter>(tool.Parameters.GetValue<IParameterSet<NearParameter>>(NearParameterName._EXT_PROPERTIES), false),
+                new UI.Tools.Near.OptionsViewModel(
+                    tool.Parameters.GetValue<IParameter>(NearParameterName._CLOSEST_COUNT),
+                    tool.Parameters.GetValue<LinearUnitParameter>(NearParameterName._SEARCH_RADIUS)
                     )
-            });
+            );
         }
 
         protected override async Task<Tuple<bool, ConfirmationDialogSettings>> NeedConfirmation(IToolDefinition tool, IParameterCollection parameters)
@@ -42,19 +42,18 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             bool modifiesInput = nearUITool != null;
             if (modifiesInput)
             {
-                modifiesInput = await nearUITool.ModifiesInputAsync();
+                modifiesInput = await nearUITool.IsConfirmationNeeded();
             }
 
             if (!modifiesInput)
                 return await base.NeedConfirmation(tool, parameters);
 
             string datasetName;
-            ((EnumChoiceParameter<NearParameter>)parameters["ParameterNames"]).DisplayNames.TryGetValue(NearParameter.DATASET_PATH, out datasetName);
+            ((EnumChoiceParameter<NearParameter>)parameters[NearParameterName._EXT_PROPERTIES]).DisplayNames.TryGetValue(NearParameter.DATASET_PATH, out datasetName);
 
             var confirmSettings = new ConfirmationDialogSettings();
             {
-                confirmSettings.Owner = OwnerWindow;
-                confirmSettings.MarkdownMessage = string.Format(Properties.Resources.NearInputWillBeModified, datasetName);
+                confirmSettings.Question = string.Format(Properties.Resources.NearInputWillBeModified, datasetName);
             }
             return new Tuple<bool, ConfirmationDialogSettings>(true, confirmSettings);
         }

@@ -34,7 +34,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             if (toolParameter != null)
             {
                 toolParameter.Validated += ParameterValidated;
-                toolParameter.DependencyParameterChanged += ParameterDependencyParameterChanged;
+                toolParameter.HostChanged += ParameterDependencyParameterChanged;
             }
 
             ClearContentCommand = new RelayCommand(_ => Value = string.Empty);
@@ -44,18 +44,18 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             if (string.Equals(e.PropertyName, PropertyNames2.Parameter.Enabled))
             {
-                NotifyPropertyChanged(nameof(Enabled));
-                NotifyPropertyChanged(nameof(Value));
+                OnPropertyChanged(nameof(Enabled));
+                OnPropertyChanged(nameof(Value));
                 return;
             }
 
-            if (string.Equals(e.PropertyName, DictionaryPropertyNames.Value))
+            if (string.Equals(e.PropertyName, DictionaryParameter.DictionaryPropertyNames.Value))
             {
-                NotifyPropertyChanged(nameof(Value));
+                OnPropertyChanged(nameof(Value));
                 return;
             }
 
-            if (string.Equals(e.PropertyName, DictionaryPropertyNames.Values))
+            if (string.Equals(e.PropertyName, DictionaryParameter.DictionaryPropertyNames.Values))
             {
                 AutoCompleteList = ((DictionaryParameter)(object)_stringParameter).Values.Keys.ToList();
             }
@@ -63,7 +63,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         private void ParameterValidated(IParameter parameter, IMessageLog validationResult)
         {
-            NotifyValidationDependentPropertiesChanged(nameof(Tooltip), validationResult, true);
+            SetMessages(nameof(Tooltip), validationResult, true);
         }
 
         private async void ParameterDependencyParameterChanged(IParameter parameter)
@@ -72,7 +72,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             {
                 if (_stringParameter is ToolParameter2 toolParameter)
                 {
-                    await toolParameter.UpdateValuesAsync();
+                    await toolParameter.Validate();
                 }
             }
             catch
@@ -90,7 +90,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         public string Watermark
         {
-            get => string.IsNullOrEmpty(_watermark) ? (_watermark = _stringParameter.Watermark) : _watermark;
+            get => _watermark;
             set => SetProperty(ref _watermark, value, nameof(Watermark));
         }
 
@@ -109,11 +109,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             {
                 if (!string.Equals(value, _stringParameter.Value))
                 {
-                    NotifyPropertyChanging(nameof(Value));
+                    OnPropertyChanging(nameof(Value));
 
                     _stringParameter.Value = value;
 
-                    NotifyPropertyChanged(nameof(Value));
+                    OnPropertyChanged(nameof(Value));
                 }
             }
         }
@@ -138,11 +138,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             set => SetProperty(ref _selectAllOnFocus, value, nameof(SelectAllOnFocus));
         }
 
-        public override bool Complete => Validate(this) && (_stringParameter.ParameterType == ParameterType.Optional || !_stringParameter.IsEmpty);
+        public override bool Complete => base.Complete && (_stringParameter.Kind == ParameterType.Optional || !string.IsNullOrEmpty(_stringParameter.Value));
 
         protected override void Dispose(bool disposing)
         {
-            if (!Disposed && disposing)
+            if (!IsDisposed && disposing)
             {
                 var toolParameter = _stringParameter as ToolParameter2;
                 _stringParameter.PropertyChanged -= ParameterPropertyChanged;
@@ -150,7 +150,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 if (toolParameter != null)
                 {
                     toolParameter.Validated -= ParameterValidated;
-                    toolParameter.DependencyParameterChanged -= ParameterDependencyParameterChanged;
+                    toolParameter.HostChanged -= ParameterDependencyParameterChanged;
                 }
             }
 
