@@ -53,7 +53,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
             var confirmSettings = new ConfirmationDialogSettings();
             {
-                confirmSettings.Question = string.Format(Properties.Resources.NearInputWillBeModified, datasetName);
+                confirmSettings.Question = string.Format(UI.Properties.Resources.Near_ShortDatasetPathField_Confirmation, datasetName);
             }
             return new Tuple<bool, ConfirmationDialogSettings>(true, confirmSettings);
         }

@@ -18,7 +18,7 @@ namespace SoldeVik.TelroDor.UI.Tools.DispersePoints
             EnumValueParameter<DispersePointsMethod> methodParameter, EnumValueParameter<DispersePointsPattern> patternParameter)
             : base(new IParameter[] { toleranceParameter, radiusParameter, methodParameter, patternParameter })
         {
-            _title = Resources.DisperseOptionsTitle;
+            _title = UI.Properties.Resources.XtDispersePointsMethodPage_Title;
 
             methodParameter.PropertyChanged += OnMethodParameterPropertyChanged;
             patternParameter.PropertyChanged += OnPatternParameterPropertyChanged;
@@ -29,22 +29,22 @@ namespace SoldeVik.TelroDor.UI.Tools.DispersePoints
             MethodParameter = methodParameter;
 
             ToleranceViewModel = new DistanceSelectorViewModel(_toleranceParameter);
-            RegisterChildViewModel(ToleranceViewModel);
+            AddSubPage(ToleranceViewModel);
             RadiusViewModel = new DistanceSelectorViewModel(_radiusParameter);
-            RegisterChildViewModel(RadiusViewModel);
+            AddSubPage(RadiusViewModel);
         }
 
         private void OnPatternParameterPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            NotifyPropertyChanged(StringResourceDecoder.Decrypt("", 59438));
+            OnPropertyChanged(StringResourceDecoder.Decrypt("", 59438));
         }
 
         private void OnMethodParameterPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             if (e.PropertyName == EnumValueParameter<DispersePointsMethod>.ExpressionPropertyNames.Values)
-                NotifyPropertyChanged(nameof(IsRandomlyOptionVisible), nameof(IsByClustersOptionVisible));
+                OnPropertyChanged(nameof(IsRandomlyOptionVisible), nameof(IsByClustersOptionVisible));
             else if (e.PropertyName == EnumValueParameter<DispersePointsMethod>.ExpressionPropertyNames.Value)
-                NotifyPropertyChanged(StringResourceDecoder.Decrypt("", 63405));
+                OnPropertyChanged(StringResourceDecoder.Decrypt("", 63405));
         }
 
         public DistanceSelectorViewModel ToleranceViewModel { get; }
@@ -68,10 +68,10 @@ namespace SoldeVik.TelroDor.UI.Tools.DispersePoints
             get { return MethodParameter.Value; }
             set
             {
-                NotifyPropertyChanging(StringResourceDecoder.Decrypt("", 59236));
+                OnPropertyChanging(StringResourceDecoder.Decrypt("", 59236));
                 MethodParameter.Value = value;
 
-                NotifyPropertyChanged(StringResourceDecoder.Decrypt("", 59236));
+                OnPropertyChanged(StringResourceDecoder.Decrypt("", 59236));
             }
         }
 
@@ -80,10 +80,10 @@ namespace SoldeVik.TelroDor.UI.Tools.DispersePoints
             get { return PatternParameter.Value; }
             set
             {
-                NotifyPropertyChanging(StringResourceDecoder.Decrypt("", 61952));
+                OnPropertyChanging(StringResourceDecoder.Decrypt("", 61952));
                 PatternParameter.Value = value;
 
-                NotifyPropertyChanged(StringResourceDecoder.Decrypt("", 61952));
+                OnPropertyChanged(StringResourceDecoder.Decrypt("", 61952));
             }
         }
 

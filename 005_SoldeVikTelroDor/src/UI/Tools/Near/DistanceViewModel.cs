@@ -16,10 +16,9 @@ namespace SoldeVik.TelroDor.UI.Tools.Near
             _title = SingletonHolder1678.GetTitle();
             
             _methodTypeViewModel = new SoldeVik.TelroDor.UI.ViewModels.EnumSelectorViewModel<NearMethodType>(methodParameter);
-            _methodTypeViewModel.IsDirty = false;
-            ViewModelBinder.Bind(this, MethodTypeViewModel);
+            AddSubPage(MethodTypeViewModel);
             _geoUnitsViewModel = new SoldeVik.TelroDor.UI.ViewModels.DistanceSelectorViewModel(unitsParameter, null);
-            ViewModelBinder.Bind(this, GeoUnitsViewModel);
+            AddSubPage(GeoUnitsViewModel);
         }
 
         public SoldeVik.TelroDor.UI.ViewModels.EnumSelectorViewModel<NearMethodType> MethodTypeViewModel

@@ -12,9 +12,9 @@ namespace SoldeVik.TelroDor.UI.Tools.Near
         {
             _title = SingletonHolder1718.GetTitle();
             NearestFeaturesCountViewModel = new SoldeVik.TelroDor.UI.ViewModels.DistanceSelectorViewModel(nearFeaturesCountParameter);
-            ViewModelBinder.Bind(this, NearestFeaturesCountViewModel);
+            AddSubPage(NearestFeaturesCountViewModel);
             SearchRadiusViewModel = new SoldeVik.TelroDor.UI.ViewModels.DistanceSelectorViewModel(searchRadiusParameter);
-            ViewModelBinder.Bind(this, SearchRadiusViewModel);
+            AddSubPage(SearchRadiusViewModel);
         }
 
         public SoldeVik.TelroDor.UI.ViewModels.DistanceSelectorViewModel NearestFeaturesCountViewModel { get; }
