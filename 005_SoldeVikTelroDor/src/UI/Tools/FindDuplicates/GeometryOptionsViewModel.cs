@@ -25,14 +25,14 @@ public sealed class GeometryOptionsViewModel : ParameterPageViewModel
         _xyToleranceParameter = xyToleranceParameter;
         _zToleranceParameter = zToleranceParameter;
         
-        ZCompareViewModel = EnumAsBooleanViewModel.Create(_zCompareParameter, ZMComparison.COMPARE, ZMComparison.DO_NOT_COMPARE);
-        ViewModelBinder.Bind(this, ZCompareViewModel);
-        MCompareViewModel = EnumAsBooleanViewModel.Create(_mCompareParameter, ZMComparison.COMPARE, ZMComparison.DO_NOT_COMPARE);
-        ViewModelBinder.Bind(this, MCompareViewModel);
-        XYToleranceViewModel = DistanceSelectorViewModel.CreateLinear(_xyToleranceParameter);
-        ViewModelBinder.Bind(this, XYToleranceViewModel);
-        ZToleranceViewModel = DistanceSelectorViewModel.CreateLinear(_zToleranceParameter);
-        ViewModelBinder.Bind(this, ZToleranceViewModel);
+        ZCompareViewModel = new EnumAsBooleanViewModel<ZMComparison>(_zCompareParameter, ZMComparison.COMPARE, ZMComparison.DO_NOT_COMPARE);
+        AddSubPage(ZCompareViewModel);
+        MCompareViewModel = new EnumAsBooleanViewModel<ZMComparison>(_mCompareParameter, ZMComparison.COMPARE, ZMComparison.DO_NOT_COMPARE);
+        AddSubPage(MCompareViewModel);
+        XYToleranceViewModel = new DistanceSelectorViewModel(_xyToleranceParameter);
+        AddSubPage(XYToleranceViewModel);
+        ZToleranceViewModel = new DistanceSelectorViewModel(_zToleranceParameter);
+        AddSubPage(ZToleranceViewModel);
     }
 
     public EnumAsBooleanViewModel<ZMComparison> ZCompareViewModel { get; }
@@ -49,22 +49,22 @@ public sealed class GeometryOptionsViewModel : ParameterPageViewModel
         {
             var errors = new StringBuilder();
 
-            if (_zCompareParameter.IsEnabledAndChecked() && !string.IsNullOrWhiteSpace(ZCompareViewModel.Error))
+            if (_zCompareParameter.Enabled && !string.IsNullOrWhiteSpace(ZCompareViewModel.Error))
             {
                 errors.AppendLine(ZCompareViewModel.Error);
             }
 
-            if (_mCompareParameter.IsEnabledAndChecked() && !string.IsNullOrWhiteSpace(MCompareViewModel.Error))
+            if (_mCompareParameter.Enabled && !string.IsNullOrWhiteSpace(MCompareViewModel.Error))
             {
                 errors.AppendLine(MCompareViewModel.Error);
             }
 
-            if (_xyToleranceParameter.IsEnabledAndChecked() && !string.IsNullOrWhiteSpace(XYToleranceViewModel.Error))
+            if (_xyToleranceParameter.Enabled && !string.IsNullOrWhiteSpace(XYToleranceViewModel.Error))
             {
                 errors.AppendLine(XYToleranceViewModel.Error);
             }
 
-            if (_zToleranceParameter.IsEnabledAndChecked() && !string.IsNullOrWhiteSpace(ZToleranceViewModel.Error))
+            if (_zToleranceParameter.Enabled && !string.IsNullOrWhiteSpace(ZToleranceViewModel.Error))
             {
                 errors.AppendLine(ZToleranceViewModel.Error);
             }

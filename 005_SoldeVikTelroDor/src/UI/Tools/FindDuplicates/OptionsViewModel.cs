@@ -6,6 +6,7 @@ using System.Windows.Input;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.FindDuplicates;
 using SoldeVik.TelroDor.UI.Common.Commands;
+using ArcGIS.Desktop.Framework;
 using SoldeVik.TelroDor.UI.ViewModels;
 using EnumAsBooleanViewModel = SoldeVik.TelroDor.UI.ViewModels.EnumAsBooleanViewModel<SoldeVik.TelroDor.ActionType>;
 using OutputRecordsVM = SoldeVik.TelroDor.UI.ViewModels.EnumAsBooleanViewModel<SoldeVik.TelroDor.OutputRecordsOption>;
@@ -40,13 +41,13 @@ public sealed class OptionsViewModel : ParameterPageViewModel
       _removeDuplicatesParameter,
       ActionType.REMOVE,
       ActionType.DO_NOT_REMOVE);
-    AddChildViewModel(RemoveDuplicatesViewModel);
+    AddSubPage(RemoveDuplicatesViewModel);
 
     OutputRecordsViewModel = new OutputRecordsVM(
       _outputRecordsParameter,
       OutputRecordsOption.DUPLICATES,
       OutputRecordsOption.ALL);
-    AddChildViewModel(OutputRecordsViewModel);
+    AddSubPage(OutputRecordsViewModel);
 
     ClearIndexFieldNameCommand
       = new RelayCommand
@@ -122,7 +123,7 @@ public sealed class OptionsViewModel : ParameterPageViewModel
       if (_removeDuplicatesParameter.Enabled &&
         _removeDuplicatesParameter.Value == ActionType.DO_NOT_REMOVE)
       {
-        return !_indexFieldNameParameter.IsEmpty;
+        return !_indexFieldNameParameter.IsEmpty2;
       }
       return true;
     }
@@ -156,11 +157,11 @@ public sealed class OptionsViewModel : ParameterPageViewModel
 
           if (_indexTypeParameter.Enabled)
             foreach (var message in Messages.GetMessages(nameof(IndexType)))
-              sb.Append(message.Text);
+              sb.Append(message.Message);
 
           if (_indexFieldNameParameter.Enabled)
             foreach (var message in Messages.GetMessages(nameof(IndexFieldName)))
-              sb.Append(message.Text);
+              sb.Append(message.Message);
 
           return sb.ToString().Trim();
       }
@@ -169,7 +170,7 @@ public sealed class OptionsViewModel : ParameterPageViewModel
 
   protected override void Dispose(bool disposing)
   {
-    if (!Disposed && disposing)
+    if (!IsDisposed && disposing)
     {
       _indexFieldNameParameter.PropertyChanged -= _indexFieldNameParameter_PropertyChanged;
       _indexFieldNameParameter.Validated -= _indexFieldNameParameter_Validated;

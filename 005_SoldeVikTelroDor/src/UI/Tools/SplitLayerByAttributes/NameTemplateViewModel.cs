@@ -5,6 +5,7 @@ using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.SplitLayerByAttributes;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.ViewModels;
+using ArcGIS.Desktop.Framework;
 
 namespace SoldeVik.TelroDor.UI.Tools.SplitLayerByAttributes
 {
@@ -26,11 +27,10 @@ namespace SoldeVik.TelroDor.UI.Tools.SplitLayerByAttributes
             PostfixTypeParameter = postfixTypeParameter;
 
             TemplateVM = new StringViewModel(TemplateParameter);
-            AddElement(TemplateVM);
+            AddSubPage(TemplateVM);
 
             PostfixTypeVM = new EnumSelectorViewModel<DatasetNamePostfixType>(PostfixTypeParameter);
-            PostfixTypeVM.AddNotApplicableState(false);
-            AddElement(PostfixTypeVM);
+            AddSubPage(PostfixTypeVM);
 
             OutTypeParameter = outTypeParameter;
         }
@@ -46,7 +46,7 @@ namespace SoldeVik.TelroDor.UI.Tools.SplitLayerByAttributes
             get
             {
                 var errorText = new StringBuilder(base.Error);
-                foreach (var message in _Elements)
+                foreach (var message in ControlViewModels)
                 {
                     var tmp = message.Error;
                     if (!String.IsNullOrWhiteSpace(tmp))
@@ -64,7 +64,7 @@ namespace SoldeVik.TelroDor.UI.Tools.SplitLayerByAttributes
             get
             {
                 var warningText = new StringBuilder(base.Warning);
-                foreach (var message in _Elements)
+                foreach (var message in ControlViewModels)
                 {
                     var tmp = message.Warning;
                     if (!String.IsNullOrWhiteSpace(tmp))
