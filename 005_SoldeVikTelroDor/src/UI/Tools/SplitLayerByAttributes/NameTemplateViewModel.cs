@@ -79,9 +79,9 @@ namespace SoldeVik.TelroDor.UI.Tools.SplitLayerByAttributes
 
         public ICommand GenerateTemplateCommand => new RelayCommand(async (_) =>
         {
-            StatisticsProvider.Statistics.RecordStatisticsProperty(StatisticsPropertyType.GenerateTemplate);
+            StatisticsManager.IncreaseValue(_tool.Name, StatisticsPropertyType.GenerateTemplate);
 
-            await _tool.GetTemplateName();
+            await _tool.GenerateTemplate();
         });
 
         private FieldParameter TemplateParameter { get; }
