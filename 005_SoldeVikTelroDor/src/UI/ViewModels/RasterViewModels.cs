@@ -9,14 +9,10 @@ namespace SoldeVik.TelroDor.UI.ViewModels
     {
         public ExtractRasterValuesViewModel(RasterStatisticsTool tool, IMapHolder mapSource) : base(tool, mapSource)
         {
-            var parameters = new ParameterPageViewModel[]
-            {
-                new DataSourceMultipleSelectorViewModel(tool.ToolParameters.GetValue<IDataSourceCollection2>(RasterStatisticsTool.NameInputPointFeatures), mapSource) { NotifyStatistics = StatisticsPropertyType.InputDataPathChangedBy },
-                new RasterValuesOutputFieldsSelectorViewModel(tool.ToolParameters.GetValue<IParameterSet<CaseInsensitiveKey>>(RasterStatisticsTool.NameNameVariations), false),
-                new DataSourceSelectorViewModelEx(tool.ToolParameters.GetValue<IDataSourceCollection2>(RasterStatisticsTool.NameOutputFeatures), mapSource, null) { NotifyStatistics = StatisticsPropertyType.OutputDataPathChangedBy }
-            };
-            
-            this.initiateParameterPages(parameters);
+            AddPages(
+                new DataSourceMultipleSelectorViewModel(tool.Parameters.GetValue<IDataSourceCollection2>(RasterStatisticsTool.NameInputRasterDatasets), mapSource) { SourceStatisticsType = StatisticsPropertyType.InputRasterChangedBy },
+                new ParametersSelectorViewModel<CaseInsensitiveKey>(tool.Parameters.GetValue<IParameterSet<CaseInsensitiveKey>>(RasterStatisticsTool.NameNameVariations), false),
+                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(RasterStatisticsTool.NameInputPointFeatures), mapSource, null) { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy });
         }
     }
     

@@ -9,23 +9,21 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         public Table2ExcelViewModel(Table2ExcelTool tool, IMapHolder mapSource) : base(tool, mapSource)
         {
             
-            this.ParameterPages = new ParameterPageViewModel[]
-            {
-                new DataSourceSelectorViewModelEx((IDataSourceCollection2)tool.Parameters.RetrieveParameter(""), mapSource, null)
+            AddPages(
+                new DataSourceSelectorViewModelEx((IDataSourceCollection2)tool.Parameters[Table2ExcelTool.ParameterNames.InputTable], mapSource, null)
                 {
-                    StatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy
+                    ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy
                 },
-                new PathSelectorViewModel(tool.Parameters.GetValue<IFileParameter>(""), ""),
-                new FieldsSelectorViewModel(tool.Parameters.GetValue<ISelectedFieldsParameter>(""), false)
+                new DataSourceSelectorViewModel(tool.Parameters.GetValue<IFileParameter>(Table2ExcelTool.ParameterNames.OutputFile), Table2ExcelTool.ToolNameToGenerateDefaultPath),
+                new FieldsSelectorViewModel(tool.Parameters.GetValue<ISelectedFieldsParameter>(Table2ExcelTool.ParameterNames.Fields), false)
                 {
-                    StatisticsProperty = StatisticsPropertyType.FieldsToExportChangedBy
+                    ChangedByStatisticsProperty = StatisticsPropertyType.FieldsToExportChangedBy
                 },
-                new Table2ExcelOptionsViewModel(
-                    tool.Parameters.GetValue<IBooleanParameter>(""),
-                    tool.Parameters.GetValue<IBooleanParameter>(""),
-                    tool.Parameters.GetValue<IBooleanParameter>(""),
-                    tool.Parameters.GetValue<IBooleanParameter>(""))
-            };
+                new UI.Tools.Export2Excel.OptionsViewModel(
+                    tool.Parameters.GetValue<IBooleanParameter>(Table2ExcelTool.ParameterNames.DomainSubtypeDescriptions),
+                    tool.Parameters.GetValue<IBooleanParameter>(Table2ExcelTool.ParameterNames.FieldAliases),
+                    tool.Parameters.GetValue<IBooleanParameter>(Table2ExcelTool.ParameterNames.ExportRelates),
+                    tool.Parameters.GetValue<IBooleanParameter>(Table2ExcelTool.ParameterNames.OpenFile)));
         }
 
 

@@ -11,14 +11,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         public TableStatisticsViewModel(TableStatisticsTool tool, IMapHolder mapSource)
             : base(tool, mapSource)
         {
-            Parameters = new ParameterPageViewModel[]
-            {
-                FeatureClassSelector(tool.inputTable, mapSource).SubscribeTo(StatisticsPropertyType.InputDataPathChangedBy),
-                new StepSelectorViewModel(tool.step, Tool.Statistics),
-                new FieldsSelectorViewModel(tool.inputFields, false).SubscribeTo(StatisticsPropertyType.InputFieldsChangedBy),
-                new FieldStatisticsViewModel(tool.statisticsDetail, false),
-                new FieldPropertiesViewModel(tool.propertiesDetail, false),
-            };
+            AddPages(
+                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<SourceItemList>(Strings.InputDataSourceParameterName), mapSource) { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy },
+                new DataSourceSelectorViewModel(tool.Parameters.GetValue<IDatasetSource>(Strings.OutputDataSourceParameterName), tool.Name),
+                new FieldsSelectorViewModel(tool.Parameters.GetValue<ISelectedFieldsParameter>(Strings.OutputFieldTypeParameterName), false) { ChangedByStatisticsProperty = StatisticsPropertyType.InputFieldsChangedBy },
+                new ParametersSelectorViewModel<FieldStatistics>(tool.Parameters.GetValue<EnumChoiceParameter<FieldStatistics>>(Strings.StatisticsParameterName), false),
+                new ParametersSelectorViewModel<FieldProperties>(tool.Parameters.GetValue<EnumChoiceParameter<FieldProperties>>(Strings.FieldPropertiesParameterName), false));
         }
     }
 }

@@ -14,7 +14,7 @@ namespace SoldeVik.TelroDor.UI.Tools.DispersePoints
 
             var inputPage = new DataSourceSelectorViewModelEx(
                 tool.Parameters.GetValue<IDataSourceCollection2>(StringResourceDecoder.Decrypt("", 59394)), mapSource, null);
-            inputPage.ChangedByPropertyType = StatisticsPropertyType.InputDataPathChangedBy;
+            inputPage.ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy;
             pages[0] = inputPage;
 
             pages[1] = new DataSourceSelectorViewModel(
@@ -26,15 +26,15 @@ namespace SoldeVik.TelroDor.UI.Tools.DispersePoints
                 tool.Parameters.GetValue<EnumValueParameter<DispersePointsMethod>>(StringResourceDecoder.Decrypt("", 59280)),
                 tool.Parameters.GetValue<EnumValueParameter<DispersePointsPattern>>(StringResourceDecoder.Decrypt("", 58573)));
 
-            pages[3] = new ActionPageViewModel(
+            pages[3] = new ParametersSelectorViewModel<DispersePointsParameter>(
                 tool.Parameters.GetValue<IParameterSet<DispersePointsParameter>>(StringResourceDecoder.Decrypt("", 61887)), false);
 
             var outputPage = new DataSourceSelectorViewModel(
                 tool.Parameters.GetValue<IDatasetSource>(StringResourceDecoder.Decrypt("", 63489)), StringResourceDecoder.Decrypt("", 59502));
-            outputPage.ChangedByPropertyType = StatisticsPropertyType.OutputLinesDataPathChangedBy;
+            outputPage.OutputDataPathChangedBy = StatisticsPropertyType.OutputLinesDataPathChangedBy;
             pages[4] = outputPage;
 
-            SetPages(pages);
+            AddPages(pages);
         }
     }
 }
