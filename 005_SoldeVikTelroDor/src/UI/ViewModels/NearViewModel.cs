@@ -17,7 +17,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             AddPages(
                 new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(NearParameterName._IN_FEATURES), mapSource) { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy },
-                new DataSourceMultipleSelectorViewModel(tool.Parameters.GetValue<IDataSourceCollection2>(NearParameterName._CANDIDATE_FEATURES), mapSource) { SourceStatisticsType = StatisticsPropertyType.CandidateDataPathChangedBy },
+                new DataSourceMultipleSelectorViewModel(tool.Parameters.GetValue<IDataSourceCollection2>(NearParameterName._CANDIDATE_FEATURES), mapSource) { ChangedByStatisticsProperty = StatisticsPropertyType.CandidateDataPathChangedBy },
                 new UI.Tools.Near.OutputTypeViewModel(
                     tool.Parameters.GetValue<EnumValueParameter<NearOutputType>>(NearParameterName.OUTPUT_TYPE),
                     tool.Parameters.GetValue<IDatasetSource>(NearParameterName._OUTPUT_FEATURE_CLASS),

@@ -10,7 +10,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         public ExtractRasterValuesViewModel(RasterStatisticsTool tool, IMapHolder mapSource) : base(tool, mapSource)
         {
             AddPages(
-                new DataSourceMultipleSelectorViewModel(tool.Parameters.GetValue<IDataSourceCollection2>(RasterStatisticsTool.NameInputRasterDatasets), mapSource) { SourceStatisticsType = StatisticsPropertyType.InputRasterChangedBy },
+                new DataSourceMultipleSelectorViewModel(tool.Parameters.GetValue<IDataSourceCollection2>(RasterStatisticsTool.NameInputRasterDatasets), mapSource) { ChangedByStatisticsProperty = StatisticsPropertyType.InputRasterChangedBy },
                 new ParametersSelectorViewModel<CaseInsensitiveKey>(tool.Parameters.GetValue<IParameterSet<CaseInsensitiveKey>>(RasterStatisticsTool.NameNameVariations), false),
                 new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(RasterStatisticsTool.NameInputPointFeatures), mapSource, null) { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy });
         }

@@ -32,11 +32,11 @@ namespace SoldeVik.TelroDor.UI.Tools.RandomSamplingPoints
             RandomInputTypeParameter = randomInputTypeParameter;
 
             ExtentViewModel = new ExtentSelectorViewModel(extentParameter, mapSource);
-            RegisterChild(ExtentViewModel);
+            AddSubPage(ExtentViewModel);
 
             ReferenceFeaturesViewModel = new DataSourceSelectorViewModelEx(referenceParameter, mapSource, null);
-            ReferenceFeaturesViewModel.AddStatisticsChangedHandler(StatisticsPropertyType.ReferenceDataPathChangedBy);
-            RegisterChild(ReferenceFeaturesViewModel);
+            ReferenceFeaturesViewModel.ChangedByStatisticsProperty = StatisticsPropertyType.ReferenceDataPathChangedBy;
+            AddSubPage(ReferenceFeaturesViewModel);
         }
 
         /// <summary>

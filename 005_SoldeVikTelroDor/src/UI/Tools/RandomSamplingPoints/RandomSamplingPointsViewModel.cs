@@ -14,24 +14,24 @@ namespace SoldeVik.TelroDor.UI.Tools.RandomSamplingPoints
             SoldeVik.TelroDor.Internal.IMapHolder mapSource)
             : base(tool, mapSource)
         {
-            ParameterViewModels.AddRange(new SoldeVik.TelroDor.UI.ViewModels.ParameterPageViewModel[]
+            AddPages(new SoldeVik.TelroDor.UI.ViewModels.ParameterPageViewModel[]
                 {
-                    new InputOutputViewModel(
+                    new SoldeVik.TelroDor.UI.ViewModels.DataSourceSelectorViewModel(
                         ProviderExtensions.GetValue<SoldeVik.TelroDor.Internal.IDatasetSource>(InstanceHolder0969.GetParameters(tool), StringResourceDecoder.Decrypt("", 58968)),
-                        SingletonHolder1505.GetDescriptor(tool)),
-                    new RandomInputTypeViewModel(
+                        SingletonHolder1505.GetOutputName(tool)),
+                    new ConstraintsViewModel(
                         ProviderExtensions.GetValue<EnumValueParameter<RandomInputType>>(InstanceHolder0969.GetParameters(tool), StringResourceDecoder.Decrypt("", 62136)),
                         ProviderExtensions.GetValue<SoldeVik.TelroDor.Internal.EnvelopeParameter>(InstanceHolder0969.GetParameters(tool), StringResourceDecoder.Decrypt("", 63357)),
                         ProviderExtensions.GetValue<SoldeVik.TelroDor.Internal.IDataSourceCollection2>(InstanceHolder0969.GetParameters(tool), StringResourceDecoder.Decrypt("", 60428)), mapSource),
                     new SamplingTypeViewModel(
                         ProviderExtensions.GetValue<EnumValueParameter<RandomizationType>>(InstanceHolder0969.GetParameters(tool), StringResourceDecoder.Decrypt("", 60425)),
                         ProviderExtensions.GetValue<SoldeVik.TelroDor.Internal.IRangeParameter>(InstanceHolder0969.GetParameters(tool), StringResourceDecoder.Decrypt("", 63740))),
-                    new RandomSamplingPointsNumberViewModel(
+                    new PointsNumberViewModel(
                         ProviderExtensions.GetValue<EnumValueParameter<RandomPointsNumberType>>(InstanceHolder0969.GetParameters(tool), StringResourceDecoder.Decrypt("", 58168)),
                         ProviderExtensions.GetValue<EnumValueParameter<RandomPointsNumberSource>>(InstanceHolder0969.GetParameters(tool), StringResourceDecoder.Decrypt("", 60877)),
                         ProviderExtensions.GetValue<DoubleValueParameter>(InstanceHolder0969.GetParameters(tool), StringResourceDecoder.Decrypt("", 61031)),
                         ProviderExtensions.GetValue<FieldSelector>(InstanceHolder0969.GetParameters(tool), StringResourceDecoder.Decrypt("", 59396))),
-                    new MinimumDistanceViewModel(
+                    new MinDistanceSourceViewModel(
                         ProviderExtensions.GetValue<EnumValueParameter<ToleranceSource>>(InstanceHolder0969.GetParameters(tool), StringResourceDecoder.Decrypt("", 61667)),
                         ProviderExtensions.GetValue<LinearUnitParameter>(InstanceHolder0969.GetParameters(tool), StringResourceDecoder.Decrypt("", 63737)),
                         ProviderExtensions.GetValue<FieldSelector>(InstanceHolder0969.GetParameters(tool), StringResourceDecoder.Decrypt("", 60818)),
@@ -47,7 +47,7 @@ namespace SoldeVik.TelroDor.UI.Tools.RandomSamplingPoints
             var dataSourcesViewModel = new SoldeVik.TelroDor.UI.ViewModels.DataSourceMultipleSelectorViewModel(
                 ProviderExtensions.GetValue<IDataSourceCollection2>(InstanceHolder0969.GetParameters(tool), StringResourceDecoder.Decrypt("", 61211)), mapSource);
             dataSourcesViewModel.Title = SingletonHolder1598.GetTitle();
-            dataSourcesViewModel.SourceStatisticsType = StatisticsPropertyType.ExcludingDataPathChangedBy;
+            dataSourcesViewModel.ChangedByStatisticsProperty = StatisticsPropertyType.ExcludingDataPathChangedBy;
             return dataSourcesViewModel;
         }
     }
