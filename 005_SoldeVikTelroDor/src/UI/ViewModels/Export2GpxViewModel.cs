@@ -11,14 +11,15 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             var parameters = new ParameterPageViewModel[]
             {
-                new DataSourceSelectorViewModelEx(tool.ToolParameters.GetValue<IDataSourceCollection2>(Export2GpxTool.Parameters.InputLayerParamName), mapSource, null) { NotifyStatistics = StatisticsPropertyType.InputDataPathChangedBy },
-                new OutputFileSelectorViewModel(tool.ToolParameters.GetValue<IFileParameter>(Export2GpxTool.Parameters.OutputFileParamName), tool.GetDefaultOutputFile()),
-                new EnumSelectorViewModel<GpxObjectType>(tool.ToolParameters.GetValue<EnumValueParameter<GpxObjectType>>(Export2GpxTool.Parameters.GpxObjectTypeParamName)) { AddDescriptions = false },
-                new GpxAttributesViewModel(tool.ToolParameters.GetValue<EnumChoiceParameter<GPXAttributeTypes>>(Export2GpxTool.Parameters.Gpx_AttributeListParamName), tool.ToolParameters.GetValue<BooleanParameter>(Export2GpxTool.Parameters.WriteFieldsParamName), true),
-                new GpxAlterationsViewModel(tool.ToolParameters.GetValue<DictionaryParameter>(Export2GpxTool.Parameters.AdditionalPositionAlterationTypesParamName), tool.ToolParameters.GetValue<BooleanParameter>(Export2GpxTool.Parameters.NoAlterationReplacementByFieldTypesParamName))
+                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(Export2GpxTool.ParameterNames.InputFeatures), mapSource, null) { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy },
+                new DataSourceSelectorViewModel(tool.Parameters.GetValue<Internal.IFileParameter>(Export2GpxTool.ParameterNames.OutputFile), tool.Name),
+                new EnumSelectorViewModel<GpxObjectType>(tool.Parameters.GetValue<EnumValueParameter<GpxObjectType>>(Export2GpxTool.ParameterNames.GeometryType)),
+                new ParametersSelectorViewModel<GPXAttributeTypes>(tool.Parameters.GetValue<EnumChoiceParameter<GPXAttributeTypes>>(Export2GpxTool.ParameterNames.Attributes), false),
+                new BooleanViewModel(tool.Parameters.GetValue<BooleanParameter>(Export2GpxTool.ParameterNames.KeepAdditionalAttributes)),
+                new UI.Tools.ExportToGpx.OptionsViewModel(tool.Parameters.GetValue<DictionaryParameter>(Export2GpxTool.ParameterNames.TimeZone), tool.Parameters.GetValue<BooleanParameter>(Export2GpxTool.ParameterNames.ZeroDate))
             };
 
-            this.initiateParameterPages(parameters);
+            AddPages(parameters);
         }
     }
 }

@@ -8,23 +8,20 @@ public sealed class ImportFromGpxViewModel : ToolViewModel<ImportFromGpxTool>
 {
     public ImportFromGpxViewModel(ImportFromGpxTool tool, IMapHolder mapSource) : base(tool, mapSource)
     {
-        InitializeParameters(
-            new DataSourceSelectorViewModelEx(tool.InputGpxPath, mapSource, null)
+        AddPages(
+            new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(Core.Label.PARAMETER_GPX_NAME), mapSource, null)
             {
-                ChangedBy = StatisticsPropertyType.InputDataPathChangedBy
+                ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy
             },
-            new DataSourceSelectorViewModelEx(tool.OutputFeatureClass, mapSource, null)
+            new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(Core.Label.PARAMETER_OUTPUT_STORAGE_NAME), mapSource, null)
             {
-                ChangedBy = StatisticsPropertyType.OutputDataPathChangedBy
+                ChangedByStatisticsProperty = StatisticsPropertyType.OutputDataPathChangedBy
             },
-            new ParametersSelectorViewModel<GPXGeometryTypes>(tool.GpxGeometryTypes, false)
-            {
-                ItemsGetter = ViewParametersItemsGetters.GpxGeometryTypeItems,
-                ValueTermFunction = ViewParameterValuesGetters.GpxGeometryTypeValue,
-                GroupableByDefault = true
-            },
-            new EnumSelectorViewModel<GPXAttributeTypes>(tool.AdditionalAttributes, tool.AddAllAttributes, false),
-            new OptionalSchemaDefinitionViewModel(tool.InputGpxSchema, tool.OutputGpxSchema, mapSource)
+            new ParametersSelectorViewModel<GPXGeometryTypes>(tool.Parameters.GetValue<EnumChoiceParameter<GPXGeometryTypes>>(Core.Label.PARAMETER_GEOMETRY_TYPES_NAME), false),
+            new ParametersSelectorViewModel<GPXAttributeTypes>(tool.Parameters.GetValue<EnumChoiceParameter<GPXAttributeTypes>>(Core.Label.PARAMETER_ATTRIBUTE_TYPES_NAME), false),
+            new BooleanViewModel(tool.Parameters.GetValue<BooleanParameter>(Core.Label.PARAMETER_KEEP_ADDITIONAL_ATTRIBUTES_NAME)),
+            new UI.Tools.ImportFromGpx.OptionsViewModel(tool.Parameters.GetValue<DictionaryParameter>(Core.Label.PARAMETER_TIMEZONE_NAME),
+                tool.Parameters.GetValue<SpatialReferenceParameter>(Core.Label.PARAMETER_COORD_SYS_NAME), mapSource)
         );
     }
 }

@@ -8,32 +8,30 @@ public sealed class ImportFromKmlViewModel : ToolViewModel<ImportFromKmlTool>
 {
     public ImportFromKmlViewModel(ImportFromKmlTool tool, IMapHolder mapSource) : base(tool, mapSource)
     {
-        InitializeParameters(
-            new DataSourceSelectorViewModelEx(tool.InputKmlPath, mapSource, null)
+        AddPages(
+            new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<SourceItemList>("in_kml_file"), mapSource, null)
             {
-                ChangedBy = StatisticsPropertyType.InputDataPathChangedBy
+                ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy
             },
-            new OutputFeatureClassViewModel(tool.OutputFeatureClass, tool.DefaultOutputName),
-            new OutputFileViewModel(tool.OutputFile, tool.DefaultOutputName),
-            new KmlAdvancedOptionsViewModel(
-                tool.KmlFixedParameterTypes,
-                tool.AdditionalAttributes,
-                tool.InputKmlPath,
-                tool.OutputFeatureClass),
-            new OptionalSchemaDefinitionViewModel(tool.KmlSchema, mapSource),
-            new ParametersGroupViewModel(string.Empty,
-                new EnumAsBooleanViewModel<KeepZType>(tool.KeepZ, KeepZType.KEEP_Z, null)
+            new DataSourceSelectorViewModel(tool.Parameters.GetValue<OutputFeatureClassParameter>("out_dataset"), tool.Name),
+            new DataSourceSelectorViewModel(tool.Parameters.GetValue<Internal.IFileParameter>("out_layer"), tool.Name),
+            new UI.Tools.ImportDataFromKml.KmlAttributesViewModel(
+                tool.Parameters.GetValue<EnumChoiceParameter<KmlFixedParameterType>>("fixed_parameters"),
+                tool.Parameters.GetValue<EnumValueParameter<KmlAddAdditionalAttributesType>>("keep_additional_attributes"),
+                tool.Parameters.GetValue<SourceItemList>("in_kml_file"),
+                tool.Parameters.GetValue<OutputFeatureClassParameter>("out_dataset")),
+                new EnumAsBooleanViewModel<KeepZType>(tool.Parameters.GetValue<EnumValueParameter<KeepZType>>("keep_z"), KeepZType.KEEP_Z, null)
                 {
                     ShowLabel = false
                 },
-                new EnumAsBooleanViewModel<KmlImportPlacemarksType>(tool.ImportPlacemarks, KmlImportPlacemarksType.VISIBLE_PLACEMARKS_ONLY, null)
+                new EnumAsBooleanViewModel<KmlImportPlacemarksType>(tool.Parameters.GetValue<EnumValueParameter<KmlImportPlacemarksType>>("import_placemarks"), KmlImportPlacemarksType.VISIBLE_PLACEMARKS_ONLY, null)
                 {
                     ShowLabel = false
                 },
-                new EnumAsBooleanViewModel<KmlSplitOutputType>(tool.OutputSplitOutput, KmlSplitOutputType.SPLIT_BY_FOLDERS, null)
+                new EnumAsBooleanViewModel<KmlSplitOutputType>(tool.Parameters.GetValue<EnumValueParameter<KmlSplitOutputType>>("split_output"), KmlSplitOutputType.SPLIT_BY_FOLDERS, null)
                 {
                     ShowLabel = false
-                })
+                }
         );
     }
 }
