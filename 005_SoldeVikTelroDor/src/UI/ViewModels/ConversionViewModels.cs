@@ -15,7 +15,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             {
                 new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(InputTable), mapSource, null) { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy },
                 new DataSourceSelectorViewModel(tool.Parameters.GetValue<Internal.IFileParameter>(OutputFile), Export2FileTool.ToolNameToGenerateDefaultPath),
-                new FieldsSelectorViewModel(tool.Parameters.GetValue<ISelectedFieldsParameter>(Fields), false) { ChangedByStatisticsProperty = StatisticsPropertyType.FieldsToExportChangedBy },
+                new FieldsSelectorViewModel(tool.Parameters.GetValue<ISelectedFieldsParameter>(Export2FileTool.ParameterNames.Fields), false) { ChangedByStatisticsProperty = StatisticsPropertyType.FieldsToExportChangedBy },
                 new EnumSelectorViewModel<DelimiterType>(tool.Parameters.GetValue<EnumValueParameter<DelimiterType>>(Delimiter)),
                 new StringViewModel(tool.Parameters.GetValue<FieldParameter>(CustomDelimiter)),
                 new UI.Tools.Export2File.OptionsViewModel(tool.Parameters.GetValue<IParameter>(DomainSubtypeDescriptions), tool.Parameters.GetValue<Internal.IBooleanParameter>(FieldAliases), tool.Parameters.GetValue<Internal.IBooleanParameter>(OpenFile))

@@ -1,5 +1,6 @@
 using ArcGIS.Desktop.Framework.Contracts;
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.UI.Dialogs;
 using SoldeVik.TelroDor.Tools.GridToContours;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;

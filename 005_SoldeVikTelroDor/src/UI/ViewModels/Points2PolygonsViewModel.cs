@@ -15,7 +15,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 new DataSourceSelectorViewModel(tool.Parameters.GetValue<IDatasetSource>(Points2PolygonsTool.ParameterNames.OutputFeatures), Points2PolygonsTool.ToolNameToGenerateDefaultPath),
                 new FieldsSelectorViewModel(tool.Parameters.GetValue<IFieldParameter>(Points2PolygonsTool.ParameterNames.GroupByField)) { ChangedByStatisticsProperty = StatisticsPropertyType.GroupByFieldsChangedBy },
                 new FieldsSelectorViewModel(tool.Parameters.GetValue<IFieldParameter>(Points2PolygonsTool.ParameterNames.OrderByField)) { ChangedByStatisticsProperty = StatisticsPropertyType.OrderByFieldsChangedBy },
-                new DistanceSelectorViewModel(tool.Parameters.GetValue<LinearUnitParameter>(Points2PolygonsTool.ParameterNames.Tolerance)) { IsRequired = false }
+                new DistanceSelectorViewModel(tool.Parameters.GetValue<LinearUnitParameter>(Points2PolygonsTool.ParameterNames.Tolerance))
             );
         }
     }

@@ -14,10 +14,7 @@ public class SplitMultipartShapesViewModel : ToolViewModel<Multipart2SinglepartT
                 ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy
             },
             new DataSourceSelectorViewModel(tool.Parameters.GetValue<OutputFeatureClassParameter>(Multipart2SinglepartTool.ParameterNames.OutputFeatures), StringResourceDecoder.Decrypt("", 60182)),
-            new EnumSelectorViewModel<SplitMultipartMethod>(tool.Parameters.GetValue<EnumValueParameter<SplitMultipartMethod>>(Multipart2SinglepartTool.ParameterNames.SplitMethod))
-            {
-                IsNullable = false
-            },
+            new EnumSelectorViewModel<SplitMultipartMethod>(tool.Parameters.GetValue<EnumValueParameter<SplitMultipartMethod>>(Multipart2SinglepartTool.ParameterNames.SplitMethod)),
             new StringViewModel(tool.Parameters.GetValue<FieldParameter>(Multipart2SinglepartTool.ParameterNames.IdField))
         );
     }
