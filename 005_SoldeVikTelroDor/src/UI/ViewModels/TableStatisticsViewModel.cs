@@ -3,6 +3,7 @@ using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.Tools.TableStatistics;
+using SoldeVik.TelroDor.UI.Dialogs;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
 {
