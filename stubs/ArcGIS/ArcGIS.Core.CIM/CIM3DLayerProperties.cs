@@ -5,5 +5,6 @@ namespace ArcGIS.Core.CIM {
 	public class CIM3DLayerProperties : CIMObject {
 		public double VerticalExaggeration { get; set; }
 		public LinearUnit VerticalUnit { get; set; }
+		public static new CIM3DLayerProperties FromJson(string json, JsonDeserializationSettings settings) => (CIM3DLayerProperties)CIMObject.FromJson(json, settings);
 	}
 }
