@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Reflection.Emit;
-using System.Runtime.Loader;
 using System.Xml.Linq;
 using ArcGIS.Desktop.Framework;
 using ArcGIS.Desktop.Framework.Contracts;
@@ -22,27 +20,8 @@ namespace TelroDor.Tests.Catalog
 
         static StandaloneCatalogConfigurationTests()
         {
-            // Loading the configuration's class resolves the WPF types its overrides return (ImageSource, FrameworkElement,
-            // Window). WPF isn't on this machine: those names resolve to empty types, and nothing of WPF is run.
-            AssemblyLoadContext.Default.Resolving += (context, name) =>
-            {
-                string[] types = name.Name switch
-                {
-                    "PresentationCore" => new[] { "System.Windows.Media.ImageSource" },
-                    "PresentationFramework" => new[] { "System.Windows.FrameworkElement", "System.Windows.Window" },
-                    _ => null
-                };
-                if (types == null)
-                    return null;
-                var builder = new PersistedAssemblyBuilder(new AssemblyName(name.Name) { Version = name.Version }, typeof(object).Assembly);
-                var module = builder.DefineDynamicModule(name.Name);
-                foreach (var type in types)
-                    module.DefineType(type, TypeAttributes.Public | TypeAttributes.Abstract).CreateType();
-                var stream = new MemoryStream();
-                builder.Save(stream);
-                stream.Position = 0;
-                return context.LoadFromStream(stream);
-            };
+            // Loading the configuration's class resolves the WPF types its overrides return (ImageSource, FrameworkElement, Window).
+            EmptyWpfTypes.Register();
             // As the host starts it: the configuration and module named in the part's own Config.daml.
             Configuration = FrameworkApplication.LoadAddIn(XDocument.Load(ConfigDamlPath()), typeof(SoldeVikProCatalogModule).Assembly);
         }
