@@ -38,7 +38,7 @@ namespace TelroDor.Examples.Start
                 case "005" when args.Length == 2: AddIn(args[1]); break;
 #endif
                 default:
-                    Console.Error.WriteLine("usage: Start 001 <ribbon database .xml> <command id> | 002 <line> | 003 <points file> | 006 <polyline .json> | 007 <.gpx file>");
+                    Console.Error.WriteLine("usage: Start 001 <ribbon database .xml> <command id> | 002 <line> | 003 <points file> | 005 <control or command id> | 006 <polyline .json> | 007 <.gpx file>");
                     return 1;
             }
             return 0;
@@ -51,8 +51,8 @@ namespace TelroDor.Examples.Start
             return (daml, Assembly.Load(Path.GetFileNameWithoutExtension((string)daml.Root.Attribute("defaultAssembly"))));
         }
 
-        // Loading 001's configuration resolves the WPF types its overrides return. WPF isn't on this machine, as for
-        // the tests: those names resolve to empty types, and nothing of WPF is run.
+        // Loading 001's configuration resolves the WPF types its overrides return, 005's tool Items the Visibility their
+        // view models hold. WPF isn't on this machine, as for the tests: those names resolve to empty types, and nothing of WPF is run.
         private static void ResolveWpfToEmptyTypes() => AssemblyLoadContext.Default.Resolving += (context, name) =>
         {
             string[] types = name.Name switch
@@ -67,6 +67,8 @@ namespace TelroDor.Examples.Start
             var module = builder.DefineDynamicModule(name.Name);
             foreach (var type in types)
                 module.DefineType(type, TypeAttributes.Public | TypeAttributes.Abstract).CreateType();
+            if (name.Name == "PresentationCore")
+                module.DefineEnum("System.Windows.Visibility", TypeAttributes.Public, typeof(int)).CreateType();
             var stream = new MemoryStream();
             builder.Save(stream);
             stream.Position = 0;
