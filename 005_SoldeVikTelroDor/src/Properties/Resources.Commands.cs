@@ -31,5 +31,7 @@ namespace SoldeVik.TelroDor.Properties
         internal static string CapContrast => ResourceLookup.GetString(nameof(CapContrast), resourceCulture);
         internal static string ExportFieldsTemplateNumberFormatsCaption => ResourceLookup.GetString(nameof(ExportFieldsTemplateNumberFormatsCaption), resourceCulture);
         internal static string CapElevation => ResourceLookup.GetString(nameof(CapElevation), resourceCulture);
+        internal static string CapPopupInfo => ResourceLookup.GetString(nameof(CapPopupInfo), resourceCulture);
+        internal static string CapRefreshRate => ResourceLookup.GetString(nameof(CapRefreshRate), resourceCulture);
     }
 }
