@@ -137,7 +137,7 @@ internal sealed class PropertyClipboard
 			select new
 			{
 				Source = g,
-				Target = EnvelopeExtractor.Resolve<MapMember>(g)
+				Target = EnvelopeExtractor.Unwrap<MapMember>(g)
 			}).SelectMany(pair => from property in properties
 			where predicate(property, pair.Target)
 			select new
@@ -258,7 +258,7 @@ internal sealed class PropertyClipboard
 		{
 			throw new ArgumentNullException("layer");
 		}
-		Layer target = EnvelopeExtractor.Resolve<Layer>(layer);
+		Layer target = EnvelopeExtractor.Unwrap<Layer>(layer);
 		List<IReadOnlyDictionary<string, object>> list = new List<IReadOnlyDictionary<string, object>>();
 		await Task.Factory.StartNew(() =>
 		{
@@ -287,7 +287,7 @@ internal sealed class PropertyClipboard
 		{
 			throw new ArgumentNullException(nameof(layer));
 		}
-		Layer target = EnvelopeExtractor.Resolve<Layer>(layer);
+		Layer target = EnvelopeExtractor.Unwrap<Layer>(layer);
 		List<IReadOnlyDictionary<string, object>> list = new List<IReadOnlyDictionary<string, object>>();
 		await Task.Factory.StartNew(() =>
 		{
@@ -312,7 +312,7 @@ internal sealed class PropertyClipboard
 		{
 			throw new ArgumentNullException(nameof(source));
 		}
-		MapMember member = EnvelopeExtractor.Resolve<MapMember>(source);
+		MapMember member = EnvelopeExtractor.Unwrap<MapMember>(source);
 		return properties.Where(a => a.CanCopyFrom(member)).ToArray();
 	}
 
@@ -326,7 +326,7 @@ internal sealed class PropertyClipboard
 		{
 			throw new ArgumentNullException("source");
 		}
-		MapMember member = EnvelopeExtractor.Resolve<MapMember>(source);
+		MapMember member = EnvelopeExtractor.Unwrap<MapMember>(source);
 		List<IReadOnlyDictionary<string, object>> list = new List<IReadOnlyDictionary<string, object>>();
 		await Task.Factory.StartNew(() =>
 		{

@@ -84,7 +84,7 @@ namespace SoldeVik.TelroDor.Internal
 
                     if (members.Count == 0)
                     {
-                        foreach (var item in layers.Select(a => EnvelopeExtractor.GetMember<MapMember>(a)))
+                        foreach (var item in layers.Select(a => EnvelopeExtractor.Unwrap<MapMember>(a)))
                         {
                             members.Add(item);
                         }
@@ -221,7 +221,7 @@ namespace SoldeVik.TelroDor.Internal
                 }
                 catch (Exception ex)
                 {
-                    SingletonHolder0384.LogError(ex, StringResourceDecoder.Decrypt("", 58456) + (prop is null ? null : StaticHolder474.GetDisplayName(prop)) + StringResourceDecoder.Decrypt("", 57535));
+                    SingletonHolder0384.LogError(ex, StringResourceDecoder.Decrypt("", 58456) + (prop is null ? null : prop.Caption) + StringResourceDecoder.Decrypt("", 57535));
                 }
             }
 
@@ -242,7 +242,7 @@ namespace SoldeVik.TelroDor.Internal
                 }
                 catch (Exception ex)
                 {
-                    SingletonHolder0384.LogError(ex, StringResourceDecoder.Decrypt("", 58579) + (prop is null ? null : StaticHolder474.GetDisplayName(prop)) + StringResourceDecoder.Decrypt("", 57535));
+                    SingletonHolder0384.LogError(ex, StringResourceDecoder.Decrypt("", 58579) + (prop is null ? null : prop.Caption) + StringResourceDecoder.Decrypt("", 57535));
                 }
             }
         }
