@@ -66,7 +66,7 @@ namespace SoldeVik.TelroDor.Internal
       }
       catch (Exception ex)
       {
-        Logger.LogExceptionDetails(ex);
+        Log.Exception(ex);
       }
 
       return false;

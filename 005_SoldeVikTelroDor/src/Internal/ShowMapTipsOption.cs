@@ -45,7 +45,7 @@ namespace SoldeVik.TelroDor.Internal
         return false;
       }
 
-      var baseLayer = LayerUtilities.GetCIMBaseLayer(layer);
+      var baseLayer = layer.GetDefinition();
       MapUtilities.SetShowMapTips(baseLayer, _showMapTipsValue);
       layer.SetDefinition(baseLayer);
 
@@ -59,7 +59,7 @@ namespace SoldeVik.TelroDor.Internal
         return;
       }
 
-      var baseLayer = LayerUtilities.GetCIMBaseLayer(layer);
+      var baseLayer = layer.GetDefinition();
 
       _initialShowMapTipsValue = MapUtilities.GetShowMapTips(baseLayer);
     }
@@ -71,7 +71,7 @@ namespace SoldeVik.TelroDor.Internal
         return;
       }
 
-      var baseLayer = LayerUtilities.GetCIMBaseLayer(layer);
+      var baseLayer = layer.GetDefinition();
 
       MapUtilities.SetShowMapTips(baseLayer, _initialShowMapTipsValue);
       layer.SetDefinition(baseLayer);
@@ -85,7 +85,7 @@ namespace SoldeVik.TelroDor.Internal
         return false;
       }
 
-      _showMapTipsValue = MapUtilities.GetShowMapTips(LayerUtilities.GetCIMBaseLayer(layer));
+      _showMapTipsValue = MapUtilities.GetShowMapTips(layer.GetDefinition());
 
       _ = AddToPropertyset(setValues, ValueKey, _showMapTipsValue);
 
@@ -102,7 +102,7 @@ namespace SoldeVik.TelroDor.Internal
 
       catch (Exception ex)
       {
-        Logger.LogExceptionDetails(ex);
+        Log.Exception(ex);
       }
 
       return false;
