@@ -107,9 +107,12 @@ public class EnumSelectorViewModel<TEnum> : EnumSelectorViewModel
         get
         {
             return base.Complete && base.Value != null 
-                                 && (_parameter.Kind == ParameterType.Optional || !_parameter.IsEmpty2);
+                                 && (_parameter.Kind == ParameterType.Optional && IsNullable || !_parameter.IsEmpty2);
         }
     }
+
+    /// <summary>Whether the page is complete without a value when its parameter is optional.</summary>
+    public bool IsNullable { get; set; } = true;
 
     public override IEnumerable Items => _parameter.Values.Select(x => EnumUIItemHelper.Wrap(x));
 
