@@ -31,7 +31,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 		/// Gets the alias name for UI display.
 		/// </summary>
 		[LocalizedDisplayName(typeof(SoldeVik.TelroDor.UI.Properties.Resources), "XtField_Alias")]
-		public string Alias => Model.Alias;
+		public string Alias => Model.AliasName;
 
 		/// <summary>
 		/// Gets a value indicating whether is visible.
@@ -41,7 +41,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 		/// <summary>
 		/// Gets a value indicating whether the field options is editable.
 		/// </summary>
-		public bool Editable => Model.Editable;
+		public bool Editable => Model.IsEditable;
 
 		/// <summary>
 		/// Gets a value indicating whether this instance is nullable.
@@ -67,7 +67,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 		/// <summary>
 		/// Gets a value indicating whether this instance is required.
 		/// </summary>
-		public bool Required => Model.Required;
+		public bool Required => Model.IsRequired;
 
 		/// <summary>
 		/// Gets the scale.
@@ -78,7 +78,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 		/// Gets the type.
 		/// </summary>
 		[LocalizedDisplayName(typeof(SoldeVik.TelroDor.UI.Properties.Resources), "XtField_Type")]
-		public FieldType Type => Model.Type;
+		public FieldType Type => Model.FieldType;
 
 		/// <summary>
 		/// Gets the type UI item.
@@ -88,7 +88,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 			get
 			{
 				if (_typeUiItem == null || (_typeUiItem.RealValue != Type))
-					_typeUiItem = new EnumUIItem<FieldType>(Type, Model.Domain);
+					_typeUiItem = new EnumUIItem<FieldType>(Type, Model.DomainDefinition);
 				return _typeUiItem;
 			}
 		}
@@ -107,8 +107,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 		/// <returns>Field type name.</returns>
 		private static string GetTypeName(IFieldDefinition field)
 		{
-			string typeName = GetTypeName(field.Type);
-			switch (field.Type)
+			string typeName = GetTypeName(field.FieldType);
+			switch (field.FieldType)
 			{
 				case FieldType.Single:
 				case FieldType.Double:

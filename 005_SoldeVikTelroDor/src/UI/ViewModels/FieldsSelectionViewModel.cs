@@ -20,14 +20,14 @@ public class FieldsSelectionViewModel : BaseViewModel
     public bool IsMultiselect { get; set; }
 
     public ICommand SelectAllCommand => _selectAllCommand ??= new RelayCommand(_ =>
-            _fieldSelector.SetAll(f => true, updateFilterSelected: true),
+            _fieldSelector.SetFieldsCheckedState(f => true, true),
         _ => IsMultiselect);
 
     public ICommand UnselectAllCommand => _unselectAllCommand ??= new RelayCommand(_ =>
-            _fieldSelector.SetAll(f => false, updateFilterSelected: true),
+            _fieldSelector.SetFieldsCheckedState(f => false, true),
         _ => IsMultiselect);
 
     public ICommand InvertSelectionCommand => _invertSelectionCommand ??= new RelayCommand(_ =>
-            _fieldSelector.SetAll(f => !f.Selected, updateFilterSelected: true),
+            _fieldSelector.SetFieldsCheckedState(f => !f.IsSelected, true),
         _ => IsMultiselect);
 }

@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Input;
+using ArcGIS.Desktop.Framework;
 using GongSolutions.Wpf.DragDrop;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects;
@@ -58,7 +59,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             {
                 liveView.IsLiveSorting = true;
                 liveView.IsLiveFiltering = true;
-                liveView.LiveSortingProperties.Add(nameof(FieldViewModelSimple.Order));
+                liveView.LiveSortingProperties.Add(nameof(FieldViewModelSimple.Name));
             }
 
             Fields.Filter = FilterImpl;
@@ -176,7 +177,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
             if (string.Equals(e.PropertyName, PropertyNames2.Parameter.Enabled))
             {
-                _enabled = ((IParameter)sender).IsEnabled;
+                _enabled = ((IParameter)sender).Enabled;
                 OnPropertyChanged(nameof(Enabled));
             }
         }
@@ -215,7 +216,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                                                                true) != 0
                       ))
                 {
-                    this._checkedFields[0].InSelection = false;
+                    this._checkedFields[0].IsSelected = false;
                 }
 
                 this.NotifyCheckedFieldsChanged();
@@ -231,7 +232,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             get
             {
                 if (this._parameter != null)
-                    _enabled = this._parameter.IsEnabled;
+                    _enabled = this._parameter.Enabled;
 
                 return _enabled;
             }
@@ -245,7 +246,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 _enabled = value;
 
                 if (this._parameter != null)
-                    this._parameter.IsEnabled = value;
+                    this._parameter.Enabled = value;
 
                 OnPropertyChanged(nameof(Enabled));
             }
@@ -333,9 +334,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                         return false;
 
                     if (this._parameter != null
-                        && this._parameter.HasBeenValidated)
+                        && ((ToolParameter2)this._parameter).HasBeenValidated)
                     {
-                        ParameterType type = this._parameter.ParameterType;
+                        ParameterType type = this._parameter.Kind;
                         return type == ParameterType.Optional;
                     }
 
@@ -369,11 +370,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             {
                 _fieldTypes = value == null ? null : new HashSet<FieldType>(value);
 
-                FilterVM.NumericEnabled = AnyButNotAll(_fieldTypes, t => FieldTypesByCategory[FieldFilterType.Numeric].Contains(t));
-                FilterVM.TextEnabled = AnyButNotAll(_fieldTypes, t => FieldTypesByCategory[FieldFilterType.Text].Contains(t));
-                FilterVM.DateEnabled = AnyButNotAll(_fieldTypes, t => FieldTypesByCategory[FieldFilterType.Date].Contains(t));
+                FilterVM.ShowNumericFilterButton = AnyButNotAll(_fieldTypes, t => FieldTypesByCategory[FieldFilterType.Numeric].Contains(t));
+                FilterVM.ShowTextFilterButton = AnyButNotAll(_fieldTypes, t => FieldTypesByCategory[FieldFilterType.Text].Contains(t));
+                FilterVM.ShowDateFilterButton = AnyButNotAll(_fieldTypes, t => FieldTypesByCategory[FieldFilterType.Date].Contains(t));
                 var allKnownTypes = new HashSet<FieldType>(FieldTypesByCategory.Values.SelectMany(t => t));
-                FilterVM.OtherTypesEnabled = AnyButNotAll(_fieldTypes, t => !allKnownTypes.Contains(t));
+                FilterVM.ShowOtherFilterButton = AnyButNotAll(_fieldTypes, t => !allKnownTypes.Contains(t));
 
                 Fields.Refresh();
             }
@@ -397,10 +398,10 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 if (Fields.IsEmpty)
                     return false;
               
-                if (Fields.CurrentItem is FieldViewModelSimple checkedField && !checkedField.InSelection)
+                if (Fields.CurrentItem is FieldViewModelSimple checkedField && !checkedField.IsSelected)
                     return false;
 
-                return Fields.OfType<FieldViewModelSimple>().All(f => f.InSelection);
+                return Fields.OfType<FieldViewModelSimple>().All(f => f.IsSelected);
             }
             set
             {
@@ -423,7 +424,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             if (fields != null)
                 foreach (IFieldDefinition field in fields)
                 {
-                    if (filterOID && field.Type == FieldType.OID)
+                    if (filterOID && field.FieldType == FieldType.OID)
                         continue;
 
                     FieldViewModelSimple fieldVM = CreateFieldViewModel(field);
@@ -431,7 +432,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                     if (!field.IsVisible)
                         hasHiddenFields = true;
 
-                    if (fieldVM.InSelection)
+                    if (fieldVM.IsSelected)
                         // Add the checked field to the checked fields collection
                         _checkedFields.Add(fieldVM);
 
@@ -457,7 +458,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         protected virtual void WirePropertyChangedEvent(FieldViewModelSimple fieldViewModel)
         {
-            PropertyChangedEventManager.AddListener(fieldViewModel, this, nameof(FieldViewModelSimple.InSelection));
+            PropertyChangedEventManager.AddListener(fieldViewModel, this, nameof(FieldViewModelSimple.IsSelected));
         }
 
         bool IWeakEventListener.ReceiveWeakEvent(Type managerType, object sender, EventArgs e)
@@ -495,30 +496,30 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                     case NotifyCollectionChangedAction.Add:
                         foreach (FieldViewModelSimple fld in e.NewItems)
                             // Mark added items as checked
-                            fld.InSelection = true;
+                            fld.IsSelected = true;
 
                         break;
 
                     case NotifyCollectionChangedAction.Remove:
                         foreach (FieldViewModelSimple fld in e.OldItems)
                             // Mark removed items as unchecked
-                            fld.InSelection = false;
+                            fld.IsSelected = false;
 
                         break;
 
                     case NotifyCollectionChangedAction.Replace:
                         foreach (FieldViewModelSimple fld in e.OldItems)
-                            fld.InSelection = false;
+                            fld.IsSelected = false;
 
                         foreach (FieldViewModelSimple fld in e.NewItems)
-                            fld.InSelection = true;
+                            fld.IsSelected = true;
 
                         break;
 
                     case NotifyCollectionChangedAction.Reset:
                         // Sync all items
                         foreach (FieldViewModelSimple item in _fields)
-                            item.InSelection = _checkedFields.Contains(item);
+                            item.IsSelected = _checkedFields.Contains(item);
 
                         break;
                 }
@@ -533,7 +534,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         protected virtual void HandleFieldViewModelPropertyChanged(FieldViewModelSimple fieldViewModel, string propertyName)
         {
-            if (string.Equals(propertyName, nameof(FieldViewModelSimple.InSelection)))
+            if (string.Equals(propertyName, nameof(FieldViewModelSimple.IsSelected)))
             {
                 if (_syncCheckedMonitor > 0)
                     return;
@@ -548,7 +549,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                         this.OnStatisticsPropertyChanged(prevValue.GetValueOrDefault(), ChangingBy);
                     }
 
-                    if (fieldViewModel.InSelection)
+                    if (fieldViewModel.IsSelected)
                     {
                         if (!_checkedFields.Contains(fieldViewModel))
                         {
@@ -597,9 +598,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 foreach (FieldViewModelSimple item in fields.Where(f => f.IsVisible))
                 {
                     var isSelected = calculateIsSelected(item);
-                    if (item.InSelection != isSelected)
+                    if (item.IsSelected != isSelected)
                     {
-                        item.InSelection = isSelected;
+                        item.IsSelected = isSelected;
                         itemCount++;
                     }
                 }
@@ -634,17 +635,17 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             if (filter.HasFlag(FieldFilterType.Visible) && !field.IsVisible)
                 return false;
 
-            if (filter.HasFlag(FieldFilterType.Selected) && !field.InSelection)
+            if (filter.HasFlag(FieldFilterType.Selected) && !field.IsSelected)
                 return false;
 
             if (_fieldTypes != null && !_fieldTypes.Contains(field.Type))
                 return false;
 
-            FieldFilterType fieldType = field.Type.ToFieldFilterType();
+            FieldFilterType fieldType = FieldFilterTypeUtilities.GetFilterType(field.Type);
             if ((filter & fieldType) != fieldType)
                 return false;
 
-            string filterText = filterVM.FilterText;
+            string filterText = filterVM.TextFilter;
 
             if (string.IsNullOrEmpty(filterText)
                 || field.Name.Contains(filterText, StringComparison.OrdinalIgnoreCase)
@@ -671,11 +672,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
             if (currentField == null)
             {
-                isSelected = !SelectedFields[SelectedFields.Count - 1].InSelection;
+                isSelected = !SelectedFields[SelectedFields.Count - 1].IsSelected;
             }
             else if (SelectedFields.Contains(currentField))
             {
-                isSelected = currentField.InSelection;
+                isSelected = currentField.IsSelected;
             }
 
             if (isSelected != null)
@@ -747,7 +748,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         private Task Validate()
         {
-            return ((ToolParameter2)this._parameter).ValidateAsync();
+            return ((ToolParameter2)this._parameter).Validate();
         }
 
         void IDropTarget.DragEnter(IDropInfo dropInfo) { }
