@@ -6,5 +6,30 @@ namespace SoldeVik.TelroDor.Properties
     {
         internal static string DtaSourceProgressorText => ResourceLookup.GetString(nameof(DtaSourceProgressorText), resourceCulture);
         internal static string DtaSourceProgressorCaption => ResourceLookup.GetString(nameof(DtaSourceProgressorCaption), resourceCulture);
+        internal static string ToolResultSuccess => ResourceLookup.GetString(nameof(ToolResultSuccess), resourceCulture);
+        internal static string ToolResultCancelled => ResourceLookup.GetString(nameof(ToolResultCancelled), resourceCulture);
+        internal static string ToolResultFailed => ResourceLookup.GetString(nameof(ToolResultFailed), resourceCulture);
+        internal static string ToolResultCancelledWithWarnings => ResourceLookup.GetString(nameof(ToolResultCancelledWithWarnings), resourceCulture);
+        internal static string ToolResultFailedWithErrors => ResourceLookup.GetString(nameof(ToolResultFailedWithErrors), resourceCulture);
+        internal static string SCompletedAt => ResourceLookup.GetString(nameof(SCompletedAt), resourceCulture);
+        internal static string SCategoryNotification => ResourceLookup.GetString(nameof(SCategoryNotification), resourceCulture);
+        internal static string CapSelectAll => ResourceLookup.GetString(nameof(CapSelectAll), resourceCulture);
+        internal static string CapDefaultGalleryItem => ResourceLookup.GetString(nameof(CapDefaultGalleryItem), resourceCulture);
+        internal static string CapShowPopups => ResourceLookup.GetString(nameof(CapShowPopups), resourceCulture);
+        internal static string CapShowMapTips => ResourceLookup.GetString(nameof(CapShowMapTips), resourceCulture);
+        internal static string CapLayerName => ResourceLookup.GetString(nameof(CapLayerName), resourceCulture);
+        internal static string CapFieldOrder => ResourceLookup.GetString(nameof(CapFieldOrder), resourceCulture);
+        internal static string CapFieldVisibility => ResourceLookup.GetString(nameof(CapFieldVisibility), resourceCulture);
+        internal static string CapEditable => ResourceLookup.GetString(nameof(CapEditable), resourceCulture);
+        internal static string ExportFieldsTemplateAliasesCaption => ResourceLookup.GetString(nameof(ExportFieldsTemplateAliasesCaption), resourceCulture);
+        internal static string QueryProperties => ResourceLookup.GetString(nameof(QueryProperties), resourceCulture);
+        internal static string Scale => ResourceLookup.GetString(nameof(Scale), resourceCulture);
+        internal static string EX_WriteDictionary => ResourceLookup.GetString(nameof(EX_WriteDictionary), resourceCulture);
+        internal static string SymbolScale => ResourceLookup.GetString(nameof(SymbolScale), resourceCulture);
+        internal static string Resampling => ResourceLookup.GetString(nameof(Resampling), resourceCulture);
+        internal static string CapBrightness => ResourceLookup.GetString(nameof(CapBrightness), resourceCulture);
+        internal static string CapContrast => ResourceLookup.GetString(nameof(CapContrast), resourceCulture);
+        internal static string ExportFieldsTemplateNumberFormatsCaption => ResourceLookup.GetString(nameof(ExportFieldsTemplateNumberFormatsCaption), resourceCulture);
+        internal static string CapElevation => ResourceLookup.GetString(nameof(CapElevation), resourceCulture);
     }
 }
