@@ -51,6 +51,35 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         public bool FilterOIDs { get; }
 
+        public FieldsSelectorViewModel(IFieldParameter parameter)
+            : this((IParameter)parameter, false)
+        {
+        }
+
+        public FieldsSelectorViewModel(ISelectedFieldsParameter parameter, bool filterOids)
+            : this((IParameter)parameter, filterOids)
+        {
+        }
+
+        private FieldsSelectorViewModel(IParameter parameter, bool filterOids)
+            : base(parameter)
+        {
+            _parameter = parameter ?? throw new ArgumentNullException(nameof(parameter));
+            _fieldParameter = parameter as IFieldParameter;
+            _fieldsParameter = parameter as ISelectedFieldsParameter;
+            _fieldsBasedParameter = parameter as IFieldListParameter;
+            IsMultiselect = _fieldsParameter != null;
+            FilterOIDs = filterOids;
+            _fields = new ObservableCollection<FieldViewModelSimple>();
+            _selectedFields = new ObservableCollection<FieldViewModelSimple>();
+            _checkedFields = new ObservableCollection<FieldViewModelSimple>();
+            FieldTypesByCategory = Enum.GetValues<FieldType>()
+                .GroupBy(FieldFilterTypeUtilities.GetFilterType)
+                .ToDictionary(g => g.Key, g => new HashSet<FieldType>(g));
+            Init();
+        }
+
+
         private void Init()
         {
             ICollectionView fields = CollectionViewSource.GetDefaultView(_fields);
