@@ -1,3 +1,4 @@
+using System;
 using SoldeVik.TelroDor.UI.ViewModels;
 
 namespace SoldeVik.TelroDor.Internal;
@@ -7,5 +8,5 @@ namespace SoldeVik.TelroDor.Internal;
 /// </summary>
 internal static class InstanceHolder1119
 {
-    public static void SetFlag(EnumSelectorViewModel page, bool value) => page.IsNullable = value;
+    public static void SetFlag<TEnum>(EnumSelectorViewModel<TEnum> page, bool value) where TEnum : struct, Enum => page.IsNullable = value;
 }
