@@ -97,9 +97,9 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
          toc = new TocViewModel();
          await toc.InitializeAsync(map, this);
 
-         this.MaximumScale = await map.GetMaximumScaleAsync(null, null);
-         this.MinimumScale = await map.GetMinimumScaleAsync(null, null);
-         this.CurrentScale = (this._mapSource as IMapContext).GetCurrentScale();
+         this.MaximumScale = await MapScaleManagerTool.GetMaximumScale(map, null, null);
+         this.MinimumScale = await MapScaleManagerTool.GetMinimumScale(map, null, null);
+         this.CurrentScale = MapScaleManagerTool.GetCurrentScale(this._mapSource as IMapContext);
 
          if (double.IsNaN(this.CurrentScale) || this.CurrentScale < this.MaximumScale ||
              this.CurrentScale > this.MinimumScale)
@@ -107,7 +107,7 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
             this.CurrentScale = (this.MaximumScale + this.MinimumScale) / 2;
          }
 
-         this.MapScalesTicks = new DoubleCollection(map.GetMapScales());
+         this.MapScalesTicks = new DoubleCollection(MapScaleManagerTool.GetMapScales(map));
 
          this.OnScaleChanged();
          this.OnMinimumScaleChanged();
@@ -490,8 +490,8 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
       var tocView = await this.Toc;
       var tocElements = tocView.GetTocElements();
       var map = this._mapSource.Map;
-      this.MinimumScale = await map.GetMinimumScaleAsync(tocElements.Select(e => e.MinimumScale), this.CurrentScale);
-      this.MaximumScale = await map.GetMaximumScaleAsync(tocElements.Select(e => e.MaximumScale), this.CurrentScale);
+      this.MinimumScale = await MapScaleManagerTool.GetMinimumScale(map, tocElements.Select(e => e.MinimumScale), this.CurrentScale);
+      this.MaximumScale = await MapScaleManagerTool.GetMaximumScale(map, tocElements.Select(e => e.MaximumScale), this.CurrentScale);
       tocView.RemoveScaleCurrentRelatedHighlights();
    }
 

@@ -10,6 +10,7 @@ using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.ScaleManager;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.Utilities;
+using ILabelClass = SoldeVik.TelroDor.Objects.ILabelClass;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
 {
