@@ -8,20 +8,20 @@ namespace SoldeVik.TelroDor.Geoprocessing
     public bool IsCancellationRequested { get; set; }
     public string Message { get; set; }
     public int MinRange { get; private set; }
-    public int MaxRange { get; private set; }
+    public int MaxRange { get; set; }
     public int StepInterval { get; private set; }
     public int Position { get; private set; }
 
-    public void InitCancelTracker(int min, int max, int step)
+    public void InitCancelTracker(long min, long max, long step)
     {
-      MinRange = min;
-      MaxRange = max;
-      StepInterval = step;
+      MinRange = (int)min;
+      MaxRange = (int)max;
+      StepInterval = (int)step;
     }
 
-    public void SetPosition(int position)
+    public void SetPosition(long position)
     {
-      Position = position;
+      Position = (int)position;
     }
 
     public void Step()

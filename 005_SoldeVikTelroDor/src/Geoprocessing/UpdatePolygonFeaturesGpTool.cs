@@ -2,10 +2,6 @@ using System.Collections.Concurrent;
 using System.Windows;
 using System.Windows.Controls;
 
-using System.Runtime.Remoting;
-using System.Runtime.Remoting.Contexts;
-using System.Runtime.Remoting.Activation;
-using System.Runtime.Remoting.Messaging;
 using ArcGIS.Desktop.Framework;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Geoprocessing;

@@ -6,11 +6,8 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
     // class via a tool like ResGen or Visual Studio.
     // To add or remove a member, edit your .ResX file then rerun ResGen
     // with the /str option, or rebuild your VS project.
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    internal sealed class CustomizerResources {
+    internal sealed partial class CustomizerResources {
 
-        private static global::System.Globalization.CultureInfo resourceCulture;
 
         internal static string LocalizedText61343 {
             get {

@@ -2,11 +2,8 @@ namespace SoldeVik.TelroDor.Core.Customization_old {
     /// <summary>
     ///   Immutable strongly-typed resource class.
     /// </summary>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    internal sealed class CustomizerResources {
+    internal sealed partial class CustomizerResources {
         
-        private static global::System.Globalization.CultureInfo resourceCulture;
         
         internal static string LocalizedText01 {
             get {

@@ -1,10 +1,7 @@
 namespace SoldeVik.TelroDor.Core.Customization_old
 {
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    internal sealed class CustomizerResources
+    internal sealed partial class CustomizerResources
     {
-        private static global::System.Globalization.CultureInfo resourceCulture;
 
         internal static string CustomizerText012
         {
