@@ -114,6 +114,8 @@ public class EnumSelectorViewModel<TEnum> : EnumSelectorViewModel
     /// <summary>Whether the page is complete without a value when its parameter is optional.</summary>
     public bool IsNullable { get; set; } = true;
 
+    public bool IsDirty { get; set; }
+
     public override IEnumerable Items => _parameter.Values.Select(x => EnumUIItemHelper.Wrap(x));
 
     public TEnum Value

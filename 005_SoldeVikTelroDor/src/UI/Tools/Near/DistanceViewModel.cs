@@ -16,6 +16,7 @@ namespace SoldeVik.TelroDor.UI.Tools.Near
             _title = SingletonHolder1678.GetTitle();
             
             _methodTypeViewModel = new SoldeVik.TelroDor.UI.ViewModels.EnumSelectorViewModel<NearMethodType>(methodParameter);
+            _methodTypeViewModel.IsDirty = false;
             AddSubPage(MethodTypeViewModel);
             _geoUnitsViewModel = new SoldeVik.TelroDor.UI.ViewModels.DistanceSelectorViewModel(unitsParameter, null);
             AddSubPage(GeoUnitsViewModel);
