@@ -1,4 +1,5 @@
 using System;
+using SoldeVik.TelroDor.Logging;
 using System.Globalization;
 using System.IO;
 using System.Windows;

@@ -1,4 +1,5 @@
 using System;
+using SoldeVik.TelroDor.Logging;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
