@@ -1,7 +1,6 @@
 namespace SoldeVik.TelroDor.Internal;
 
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
