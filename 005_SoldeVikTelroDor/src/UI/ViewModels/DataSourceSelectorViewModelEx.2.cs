@@ -1,4 +1,5 @@
 using ArcGIS.Core.Data;
+using ArcGIS.Desktop.Framework;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using System;
 using System.Linq;
@@ -7,6 +8,7 @@ using System.Windows.Input;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.UI.Common;
+using SoldeVik.TelroDor.Tools.Statistics;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
 {
@@ -18,7 +20,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             set => SetProperty(ref _enableManualPathEditing, value, nameof(EnableManualPathEditing));
         }
 
-        public bool ShowMapContentCommand => CreateMapContentViewModel() != null;
+        public bool ShowMapContentCommand => MapContentViewModel != null;
 
         public TocViewModel? MapContentViewModel { get; set; }
 
@@ -35,7 +37,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
                 if (!value)
                 {
-                    CloseMapContentPopup();
+                    ResetTocSelectedItem();
                     OnPropertyChanged(nameof(IsMapContentPopupOpen));
                 }
             }
@@ -43,7 +45,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         private TocViewModel? CreateMapContentViewModel()
         {
-            var datasetType = _dataSourceParameter.FromHistoryDataSourceItem().DatasetType;
+            var datasetType = _dataSourceParameter.SelectionState.DatasetType;
 
             switch (datasetType)
             {
@@ -56,23 +58,20 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             if (_dataSourceParameter is not ISelectionFilter selectionFilter)
                 return null;
 
-            var map = _mapSource?.ToMap();
+            var map = _mapSource?.Map;
 
             if (map == null)
                 return null;
 
-            var tocViewModel = map.ToTocViewModel(selectionFilter.IsSelectable, false);
+            var tocViewModel = new TocViewModel(map, selectionFilter.IsSelectable, false);
             tocViewModel.SelectionChangedByEnterOrLeftClick += OnTocSelectionChangedByEnterOrLeftClick;
 
             return tocViewModel;
         }
 
-        private async void OnTocSelectionChangedByEnterOrLeftClick(object? sender, EventArgs e)
+        private void OnTocSelectionChangedByEnterOrLeftClick(object? sender, EventArgs e)
         {
-            await QueuedTask.Run(async () =>
-            {
-                _dataSourceParameter.OnTocSelectionChangedByEnterOrLeftClick(_mapSource, (GdbTable)MapContentViewModel?.SelectedItem.XtTag);
-            });
+            EmulateBrowseTocItem(sender);
         }
 
         public ICommand CatalogCommand => _catalogCommand ?? (_catalogCommand = new RelayCommand(async _ =>
@@ -82,29 +81,23 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         private Task OpenCatalog()
         {
-            var filter = SystemFileDialogFilter;
-
-            var datasetType = _dataSourceParameter.FromHistoryDataSourceItem().DatasetType;
-
-            var dataSourceItem = OpenCatalog(datasetType, GetInitialDataSourcePath(_dataSourceParameter), filter, DataSourcePath);
-
-            return dataSourceItem == null ? Task.CompletedTask : SelectDataSource(dataSourceItem);
+            return EmulateBrowse();
         }
 
         private string SystemFileDialogFilter
         {
             get
             {
-                var fileExtensions = _dataSourceParameter.FromHistoryDataSourceItem().FileExtensions;
+                var fileExtensions = _dataSourceParameter.SelectionState.FileFilters;
 
                 if (fileExtensions == null)
                     return string.Empty;
 
-                return string.Join("|", fileExtensions.Select(f => string.Concat(f.Description, "|", string.Join(";", f.Extensions.Select(ext => $"*{ext}")))));
+                return string.Join("|", fileExtensions.Select(f => string.Concat(f.Caption, "|", string.Join(";", f.Extensions2.Select(ext => $"*{ext}")))));
             }
         }
 
-        public bool ShowLocationsCommand => CreateLocationsViewModel() != null;
+        public bool ShowLocationsCommand => LocationsViewModel != null;
 
         public ProjectLocationsViewModel LocationsViewModel { get; }
         
@@ -120,22 +113,20 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 return null;
 
             var locations = new ProjectLocationsViewModel();
-            locations.ShowAddNewLocationItem = true;
-            locations.ShowHomeItem = true;
-            locations.ShowProjectGdbItem = true;
-            locations.SelectionChanged += OnLocationSelectionChanged;
+            locations.AddActiveMapLocations = true;
+            locations.AddFolders = true;
+            locations.AddGeodatabases = true;
+            locations.Selected += OnLocationSelectionChanged;
 
             return locations;
         }
 
-        private async void OnLocationSelectionChanged(object? sender, EventArgs e)
+        private void OnLocationSelectionChanged(object? sender, EventArgs e)
         {
-            await _dataSourceParameter.OnLocationSelectionChanged();
-
-            IsLocationsPopupOpen = false;
+            EmulateBrowseProjectLocation(sender);
         }
 
-        public bool ShowGenerateHomeGdbLocationCommand => IsContainerParameter;
+        public bool ShowGenerateHomeGdbLocationCommand => IsWorkspace;
 
         public IAsyncCommand GenerateHomeGdbLocationCommand => _generateHomeGdbLocationCmd ?? (_generateHomeGdbLocationCmd = AsyncCommandFactory.CreateAsyncCommand(async () =>
         {
@@ -156,14 +147,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 _isHistoryPopupOpen = value;
                 OnPropertyChanged(nameof(IsHistoryPopupOpen));
 
-                foreach (var item in DataSourceList.Items.Where(item => !item.IsPlaceholder))
+                foreach (var item in History.Items.Where(item => !item.IsFavorite))
                 {
-                    AddDataSourceItem(item, false);
+                    ToggleIsFavoritePropertyChangedEvent(item, false);
                 }
 
-                DataSourceSelection.Clear();
-                DataSourceList.SetSelection(DataSourceSelection);
-                DataSourceSelection.Lookup.CurrentItem = null;
+                History.Update(Favorites);
+                Favorites.Update(History);
+                History.ClearSelection();
             }
         }
 
@@ -174,7 +165,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
             IsHistoryPopupOpen = false;
 
-            await OnDataSourceSelected(path);
+            if (await SetDataSourcePath(path))
+            {
+                UpdateChangedBy(DataSourceChangedByType.History);
+                await UpdateIsFavorite();
+            }
         }
 
         public ItemListControlViewModel Favorites { get; private set; }
@@ -187,21 +182,21 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 if (!SetProperty(ref _isFavoritesPopupOpen, value, nameof(IsFavoritesPopupOpen)))
                     return;
 
-                foreach (var item in DataSourceList.Items.Where(item => !item.IsPlaceholder))
+                foreach (var item in Favorites.Items.Where(item => !item.IsFavorite))
                 {
-                    AddDataSourceItem(item, false);
+                    ToggleIsFavoritePropertyChangedEvent(item, false);
                 }
 
                 try
                 {
-                    DataSourceList.Clear();
-                    DataSourceSelection.SetSelection(DataSourceList);
-                    if (!IsFavoritesMode())
+                    Favorites.Save();
+                    History.Update(Favorites);
+                    if (!IsFavorite)
                     {
                         _preventDataSourcePathChanging++;
                         try
                         {
-                            DataSourceList.DataSourcePath = null;
+                            Favorites.ClearSelection();
                         }
                         finally
                         {
@@ -211,11 +206,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 }
                 catch (Exception ex)
                 {
-                    Core.Diagnostics.TraceError(ex);
-                }
-                finally
-                {
-                    DataSourceList.Lookup.CurrentItem = null;
+                    Log.Error(ex);
                 }
             }
         }

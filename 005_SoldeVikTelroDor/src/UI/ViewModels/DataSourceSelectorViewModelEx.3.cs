@@ -13,9 +13,15 @@ namespace SoldeVik.TelroDor.UI.ViewModels;
 
 public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHistoryViewModel
 {
-    private void FavoritesSelectionChanged(object sender, EventArgs e)
+    private async void FavoritesSelectionChanged(object sender, EventArgs e)
     {
         var selected = (Favorites?.SelectedItem as DataSourceItem)?.Value;
+
+        if (_preventDataSourcePathChanging == 0 && selected != null && await SetDataSourcePath(selected))
+        {
+            IsFavoritesPopupOpen = false;
+            UpdateChangedBy(DataSourceChangedByType.Favorites);
+        }
 
         CheckIfFavorite(selected);
     }
@@ -28,11 +34,24 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
         }
     }
 
-    public ICommand ClearContentCommand => new RelayCommand(_ => { Value = string.Empty; }, x => true);
+    public ICommand ClearContentCommand => new RelayCommand(_ => { DataSourcePath = string.Empty; }, x => true);
 
     public override Task SaveToHistory()
     {
-        return _dataSourceParameter.SaveToHistory();
+        string path = DataSourcePath;
+        if (!_dataSourceParameter.Enabled || string.IsNullOrEmpty(path))
+        {
+            return Task.CompletedTask;
+        }
+
+        var item = History.Items.FirstOrDefault(i => string.Equals(i.Value, path, StringComparison.CurrentCultureIgnoreCase));
+        if (item == null)
+        {
+            History.Add(new DataSourceItem { Name = path, Value = path, IsFavorite = IsFavorite });
+        }
+
+        CheckIfFavorite(path);
+        return Task.CompletedTask;
     }
 
     private void ToggleIsFavoritePropertyChangedEvent(DataSourceItem item, bool subscribe)
@@ -72,7 +91,7 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
     public IAsyncCommand ToggleIsFavoriteCommand
         => _toggleIsFavoriteCommand ??= CommandBase.CreateAsyncCommand<object>(async _ =>
         {
-            if (ShowAddToFavoritesCommand == true)
+            if (ShowAddToFavoritesCommand.Value)
             {
                 await AddToFavorites();
             }
@@ -91,16 +110,16 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
 
         await QueuedTask.Run(async () =>
         {
-            var selected = (Favorites.SelectedItem as DataSourceItem)?.Value;
+            var selected = DataSourcePath;
 
-            if (selected == null)
+            if (string.IsNullOrEmpty(selected))
             {
                 return;
             }
 
             Favorites.ClearSelection();
 
-            var newItem = new DataSourceItem(selected);
+            var newItem = new DataSourceItem { Name = selected, Value = selected, IsFavorite = true };
             ToggleIsFavoritePropertyChangedEvent(newItem, true);
 
             Favorites.Add(newItem);
@@ -161,21 +180,21 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
     {
         if (!IsDisposed && disposing)
         {
-            if (TOCView is { } e)
+            if (MapContentViewModel is { } e)
             {
                 e.SelectionChangedByEnterOrLeftClick -= OnTocSelectionChangedByEnterOrLeftClick;
             }
 
-            if (LocationsView is { } l)
+            if (LocationsViewModel is { } l)
             {
-                l.SelectionChanged -= OnLocationSelectionChanged;
+                l.Selected -= OnLocationSelectionChanged;
             }
 
             if (History is { } h)
             {
                 h.SelectionChanged -= HistorySelectionChanged;
                 ToggleIsFavoritePropertyChangedEvent(h.SelectedItem as DataSourceItem, false);
-                h.ResetFilter();
+                h.Save();
             }
 
             if (Favorites is { } f)
@@ -187,12 +206,12 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
                     ToggleIsFavoritePropertyChangedEvent(item, false);
                 }
 
-                f.ResetFilter();
+                f.Save();
             }
 
-            if (Parameter is { } parameter)
+            if (_dataSourceParameter is ToolParameter2 parameter)
             {
-                parameter.DependentParameterChanged -= Parameter_DependentParameterChanged;
+                parameter.HostChanged -= Parameter_DependentParameterChanged;
             }
         }
 
@@ -203,7 +222,7 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
     {
         if (ChangedByStatisticsProperty is { } meta)
         {
-            StatIncrement(meta, changedBy);
+            InvokeStatisticsPropertyChanged(meta, changedBy);
         }
     }
 
@@ -214,7 +233,7 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
             History.SelectionChanged -= HistorySelectionChanged;
         }
 
-        History = new();
+        History = ItemListControlViewModel.CreateHistory();
         History.SelectionChanged += HistorySelectionChanged;
     }
 
@@ -225,7 +244,7 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
             Favorites.SelectionChanged -= FavoritesSelectionChanged;
         }
 
-        Favorites = new();
+        Favorites = ItemListControlViewModel.CreateFavorites();
         Favorites.SelectionChanged += FavoritesSelectionChanged;
     }
 
@@ -258,15 +277,15 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
 
     private void ResetTocSelectedItem()
     {
-        if (TOCView is { } t)
+        if (MapContentViewModel is { } t)
         {
-            t.SelectedItem = null;
+            t.SelectedElement = null;
         }
     }
 
     private Task Validate()
     {
-        return ((ToolParameter2)_dataSourceParameter).ValidateParameters();
+        return ((ToolParameter2)_dataSourceParameter).Validate();
     }
 
     private async Task UpdateIsFavorite()
@@ -282,7 +301,7 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
                                        .Select(item => item.Value)
                                        .ToList();
 
-            _dataSourceParameter.FavoriteDatasets = newList;
+            IsFavorite = newList.Contains(DataSourcePath, StringComparer.CurrentCultureIgnoreCase);
         });
     }
 }

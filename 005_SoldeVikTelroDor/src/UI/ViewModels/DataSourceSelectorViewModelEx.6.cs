@@ -4,8 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Catalog;
-using ArcGIS.Desktop.Extensions;
-using ArcGIS.Desktop.Framework.Controls;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Internal;
@@ -21,7 +19,7 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
 {
     private async Task EmulateBrowseDataSource()
     {
-        if (_mapSource == null || !_dataSourceParameter.IsEnabled)
+        if (_mapSource == null || !_dataSourceParameter.Enabled)
             return;
 
         try
@@ -29,14 +27,14 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
             var map = _mapSource as IMapContext;
             if (map == null)
                 return;
-            if (!XtSingleton<BehaviorSettings>.Instance.RelativeDataSources)
+            if (!XtSingleton<BehaviorSettings>.Instance.FillInputWithSelectedLayersFromToc)
                 return;
 
             var item = _selectedTocItem;
             if (item == null)
             {
-                var spatialLayers = map.SpatialLayers;
-                var rasterLayers = map.RasterLayers;
+                var spatialLayers = map.SelectedLayers;
+                var rasterLayers = map.RasterLayerArray;
                 var mapItems = spatialLayers.Concat<IMapNode>(rasterLayers);
                 var selectionFilter = _dataSourceParameter as ISelectionFilter;
                 item = selectionFilter != null ? mapItems.FirstOrDefault(selectionFilter.CanBeSelected) : mapItems.FirstOrDefault();
@@ -51,11 +49,11 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
                 }
             }
 
-            NotifyDataSourceChanged(DataSourceChangedByType.Selection);
+            UpdateChangedBy(DataSourceChangedByType.Selection);
         }
         catch (Exception ex)
         {
-            EventLog.Error(ex, string.Empty);
+            Log.Error(ex, string.Empty);
         }
     }
 
@@ -63,24 +61,24 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
     {
         try
         {
-            var tocElem = ((TocViewModel)sender).SelectedItem;
-            var item = tocElem?.ToMapMember();
+            var tocElem = ((TocViewModel)sender).SelectedElement;
+            var item = tocElem?.TocItem;
 
-            IsTocPopupOpen = false;
+            IsMapContentPopupOpen = false;
 
             if (item is not ILayer layer)
                 return;
 
             if (await SetDataSourceFromLayer(layer))
             {
-                NotifyDataSourceChanged(DataSourceChangedByType.MapContent);
+                UpdateChangedBy(DataSourceChangedByType.MapContent);
                 RefreshHistory();
                 await UpdateHistory();
             }
         }
         catch (Exception ex)
         {
-            EventLog.Error(ex, string.Empty);
+            Log.Error(ex, string.Empty);
         }
     }
 
@@ -90,13 +88,13 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
         {
             var currentLocation = ((ProjectLocationsViewModel)sender).SelectedItem;
 
-            if (IsProjectDataSource)
+            if (IsWorkspace)
             {
-                var folderLocation = currentLocation != null ? currentLocation.Path : string.Empty;
+                var folderLocation = currentLocation != null ? currentLocation.Location : string.Empty;
 
                 if (await SetDataSourcePath(folderLocation))
                 {
-                    NotifyDataSourceChanged(DataSourceChangedByType.DocumentLocation);
+                    UpdateChangedBy(DataSourceChangedByType.DocumentLocation);
                     RefreshHistory();
                     await UpdateHistory();
                 }
@@ -106,7 +104,7 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
         }
         catch (Exception ex)
         {
-            EventLog.Error(ex, string.Empty);
+            Log.Error(ex, string.Empty);
         }
     }
 
@@ -114,35 +112,15 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
     {
         string[] dataSets = null;
 
-        if (_dataSourceParameter.DatasetType.Type == XtDatasetType.File)
+        var fileDialogSettings = new FileDialogSettings
         {
-            var fileDialogSettings = new FileDialogSettings
-            {
-                Filter = FileFilter,
-                MultiSelect = false,
-            };
-            if (DialogCoordinator.Instance.BrowseForItem(this, Module1.Current, fileDialogSettings))
-            {
-                dataSets = fileDialogSettings.Paths;
-            }
-        }
-        else
+            Filter = SystemFileDialogFilter,
+            Multiselect = false,
+            IsFolderPicker = _dataSourceParameter.SelectionState.DatasetType == XtDatasetType.Container,
+        };
+        if (DialogCoordinator.Instance.ShowOpenFileDialog(this, _dataSourceParameter.DisplayName, fileDialogSettings))
         {
-            var filter = BrowseDataSourceParameterAction.GetBrowserFilter(Module1.Current, _dataSourceParameter.DatasetType, false);
-            if (!IsProjectDataSource)
-            {
-                if (filter.AllowReadFileGeodatabases)
-                {
-                    dataSets = filter.GetPaths().ToArray();
-                }
-            }
-            else
-            {
-                if (filter.ProjectLocations)
-                {
-                    dataSets = filter.GetPaths().ToArray();
-                }
-            }
+            dataSets = fileDialogSettings.FileNames ?? new[] { fileDialogSettings.FileName };
         }
 
         if (dataSets is { Length: > 0 })
@@ -150,7 +128,7 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
             var fileName = dataSets[0];
             if (await SetDataSourcePath(fileName))
             {
-                NotifyDataSourceChanged(DataSourceChangedByType.Catalog);
+                UpdateChangedBy(DataSourceChangedByType.Catalog);
                 RefreshHistory();
                 await UpdateHistory();
             }
@@ -159,7 +137,7 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
 
     internal async void OnDependentParameterChanged()
     {
-        NotifyPropertyChanged(string.Empty);
-        await ReloadDataSources();
+        OnPropertyChanged(string.Empty);
+        await InitializeWithSelectedTocItems();
     }
 }

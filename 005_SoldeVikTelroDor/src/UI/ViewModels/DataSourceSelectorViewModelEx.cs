@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using ArcGIS.Core.Data;
@@ -50,11 +50,13 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
         _selectedTocItem = tocItem;
 
         ShowNoRecordsWarning = true;
-        ParametersToTrack = Parameters;
+        ParametersToTrack = new IParameter[] { dataSourceParameter };
 
-        LocationsViewModel = new ProjectLocationsViewModel(this);
+        LocationsViewModel = CreateLocationsViewModel();
+        MapContentViewModel = CreateMapContentViewModel();
 
-        InitializeCommands();
+        InitializeHistory();
+        IntitializeFavorites();
         UpdateIsFavorite();
 
 #pragma warning disable VSTHRD101
@@ -67,33 +69,25 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
         ShowDatasetInfoCommand = new AsyncProperty<bool>(GetShowDatasetInfoCommand);
         ShowAddToFavoritesCommand = new AsyncProperty<bool>(GetShowAddToFavoritesCommand);
 
-        dataSourceParameter.DependentParameterChanged += Parameter_DependentParameterChanged;
-        BindParameter(nameof(DataSourcePath), dataSourceParameter);
+        ((ToolParameter2)dataSourceParameter).HostChanged += Parameter_DependentParameterChanged;
+        AddValidation(nameof(DataSourcePath), dataSourceParameter);
     }
 
     private async void Parameter_DependentParameterChanged(IParameter parameter)
     {
         if (parameter == _dataSourceParameter &&
-            !parameter.HasErrors &&
-            !await FrameworkApplication.Current.Dispatcher.InvokeAsync(ReadOnlyWorkspaceExists))
+            !((ToolParameter2)parameter).HasError)
         {
-            if (_dataSourceParameter.IsInput && !string.IsNullOrEmpty(DataSourcePath))
+            if (_dataSourceParameter.IsInputOnly && !string.IsNullOrEmpty(DataSourcePath))
             {
                 // A different Gdb with the same path might have been selected
-                // => Update if the layer portal item has been changed (also after e.g. changing the data source selection to a "Feature Selection")
-                Task<Uri> layerItemTask = FrameworkApplication.Current.Dispatcher.InvokeAsync(() =>
-                    _selectedTocItem?.QueuedTask.Run(() =>
-                        (_selectedTocItem as ILayer)?.GetPortalItem()?.GetItemUri()))?.Task.Unwrap();
-                if (layerItemTask is not null)
+                // => Update if the layer's data source has been changed (also after e.g. changing the data source selection to a "Feature Selection")
+                string layerPath = (_selectedTocItem as ILayer)?.Uri;
+                if (!string.IsNullOrEmpty(layerPath))
                 {
                     try
                     {
-                        Uri layerItemUri = await layerItemTask;
-                        if (ItemFactory.Instance.Create(layerItemUri) is Geodatabase container &&
-                            FrameworkApplication.Current.Dispatcher.Invoke(container.Exists))
-                        {
-                            await SetDataSourcePath(layerItemUri.ToPath());
-                        }
+                        await SetDataSourcePath(layerPath);
                     }
                     catch (Exception)
                     {
@@ -126,17 +120,18 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
 
     private async Task InitializeWithSelectedTocItems()
     {
-        DataSourcePath = _dataSourceParameter.GetDataSourcePath();
-
-        ShowNoRecordsWarning = _dataSourceParameter.NoRecordsWarningAbortOption != HistoryOption.Suppress ||
-                               _dataSourceParameter.NoRecordsWarningOption != HistoryOption.Suppress;
+        DataSourcePath = _dataSourceParameter.ValueAsText;
+        if (string.IsNullOrEmpty(DataSourcePath))
+        {
+            await EmulateBrowseDataSource();
+        }
 
         SelectedObjectsContent.Refresh();
         ShowSelectedObjectsOption.Refresh();
         ShowAddToFavoritesCommand.Refresh();
     }
 
-    public bool IsWorkspace => _dataSourceParameter.DataSource.GetDatasetType() == XtDatasetType.Container;
+    public bool IsWorkspace => _dataSourceParameter.SelectionState.DatasetType == XtDatasetType.Container;
 
     public bool IsFavorite
     {
@@ -151,13 +146,13 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
             {
                 return false;
             }
-            if (!ShowSelectedObjectsOption.IsLoaded)
+            if (!ShowSelectedObjectsOption.IsValueProvided)
             {
                 return false;
             }
-            if (_dataSourceParameter.HasErrors)
+            if (((ToolParameter2)_dataSourceParameter).HasError)
             {
-                return _dataSourceParameter.ParameterType == ParameterType.Optional;
+                return _dataSourceParameter.Kind == ParameterType.Optional;
             }
             return true;
         }
@@ -165,7 +160,7 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
 
     public string DataSourcePath
     {
-        get => _dataSourceParameter.GetDataSourcePath();
+        get => _dataSourceParameter.ValueAsText;
         set
         {
             if (_preventDataSourcePathChanging > 0)
@@ -176,19 +171,19 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
         }
     }
 
-    private async Task SetDataSourcePath(string value)
+    private async Task<bool> SetDataSourcePath(string value)
     {
         if (DataSourcePath == value)
         {
-            return;
+            return false;
         }
         string oldValue = DataSourcePath;
 
-        _dataSourceParameter.SetDataSourcePath(value);
+        await _dataSourceParameter.SetAsText(value);
 
         if (oldValue == DataSourcePath)
         {
-            return;
+            return false;
         }
 
         DatasetInfoItems.Refresh();
@@ -196,7 +191,7 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
         _preventDataSourcePathChanging++;
         try
         {
-            SetListErrorMessages();
+            _ = Validate();
 
             _ = InitializeWithSelectedTocItems();
         }
@@ -205,15 +200,16 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
             _preventDataSourcePathChanging--;
         }
 
-        SelectedObjectsContent.RefreshIfNoDelay();
+        SelectedObjectsContent.Refresh();
+        return true;
     }
 
     public bool UseSelection
     {
-        get => _dataSourceParameter.GetSelectedRecords();
+        get => _dataSourceParameter.UseSelection;
         set
         {
-            _dataSourceParameter.SetSelectedRecords(value);
+            _dataSourceParameter.UseSelection = value;
             OnPropertyChanged();
             NotifyAllProperties();
         }
@@ -232,7 +228,7 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
             {
                 return _inputFieldTooltip;
             }
-            return _inputFieldTooltip = _dataSourceParameter.GetInputFieldTooltip();
+            return _inputFieldTooltip = _dataSourceParameter.Tooltip;
         }
         set => SetProperty(ref _inputFieldTooltip, value);
     }
@@ -245,7 +241,7 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
             {
                 return _inputFieldWatermark;
             }
-            return _inputFieldWatermark = _dataSourceParameter.GetInputFieldWatermark();
+            return _inputFieldWatermark = _dataSourceParameter.Label;
         }
         set => SetProperty(ref _inputFieldWatermark, value);
     }
@@ -262,7 +258,7 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
             string parameterName = _dataSourceParameter.Name;
             if (string.Equals(parameterName, "Output_Location", StringComparison.Ordinal))
             {
-                return Resources.OutputLocation;
+                return _dataSourceParameter.DisplayName;
             }
 
             if (string.Equals(parameterName, "Output_Raster", StringComparison.Ordinal))
@@ -272,24 +268,24 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
 
             if (string.Equals(parameterName, "Output_Layer", StringComparison.Ordinal))
             {
-                if (_dataSourceParameter.ParameterDirection == ParameterDirection.Output)
+                if (_dataSourceParameter.Direction == ParameterDirection.Output)
                 {
-                    return Resources.OutputLayer;
+                    return _dataSourceParameter.DisplayName;
                 }
-                return Resources.Data_source;
+                return UI.Properties.Resources.MultipleDataSourceSelector_QuickLinks_Label_Input;
             }
 
             if (string.Equals(parameterName, "Output_Layers", StringComparison.Ordinal))
             {
-                return Resources.Data_source;
+                return UI.Properties.Resources.MultipleDataSourceSelector_QuickLinks_Label_Input;
             }
 
-            if (_dataSourceParameter.ParameterDirection == ParameterDirection.Output)
+            if (_dataSourceParameter.Direction == ParameterDirection.Output)
             {
-                return Resources.OutputLayer;
+                return _dataSourceParameter.DisplayName;
             }
 
-            return Resources.Data_source;
+            return UI.Properties.Resources.MultipleDataSourceSelector_QuickLinks_Label_Input;
         }
         set => SetProperty(ref _quickLinksLabel, value);
     }
@@ -298,9 +294,9 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
 
     private Task<string> GetSelectedObjectsContent()
     {
-        if (IsInputVisible && _mapSource?.SelectedLayers is { Count: > 0 })
+        if (IsInputVisible && _mapSource is IMapContext { SelectedLayers: { Length: > 0 } selectedLayers })
         {
-            return _mapSource.GetSelectedLayersList(false);
+            return Task.FromResult(string.Join(", ", selectedLayers.Select(layer => layer.Name)));
         }
 
         return Task.FromResult("x");
@@ -310,7 +306,7 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
     private async Task<bool> GetShowSelectedObjectsOption()
     {
         return IsInputVisible && _mapSource is not null &&
-               await _mapSource.CountSelectionFromLayersAndTableAsync() > 0;
+               await _dataSourceParameter.HasSelection.GetValueAsync();
     }
 
     public bool ShowNoRecordsWarning { get; set; }
@@ -318,6 +314,6 @@ public partial class DataSourceSelectorViewModelEx : ParameterPageViewModel, IHi
     public AsyncProperty<IDictionary<string, string>> DatasetInfoItems { get; private set; }
     private async Task<IDictionary<string, string>> GetDatasetInfoItems()
     {
-        return await DataSourceHelpers.GetDatasetInfoItems(_dataSourceParameter);
+        return _dataSourceParameter.Selected is { } dataSource ? await dataSource.GetPropertiesAsync() : null;
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using SoldeVik.TelroDor.Internal;
@@ -133,7 +134,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
     public class FavoritesViewModel : ItemListControlViewModel
     {
-        public FavoritesViewModel()
+        public FavoritesViewModel(ObservableCollection<DataSourceItem> items) : base(items)
         {
         }
 

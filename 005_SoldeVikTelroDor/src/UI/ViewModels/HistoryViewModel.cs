@@ -12,7 +12,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
     {
         #region Constructors
 
-        public HistoryViewModel() : base(key_HistoryXml.Localize(), true)
+        public HistoryViewModel(System.Collections.ObjectModel.ObservableCollection<DataSourceItem> items) : base(items)
         {
         }
 
@@ -20,7 +20,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         #region Properties
 
-        public override string ClearCommandCaption => key_GlobalHistory.Localize();
+        public override string ClearCommandCaption => UI.Properties.Resources.XtItemListControl_ClearHistory;
 
         #endregion Properties
 

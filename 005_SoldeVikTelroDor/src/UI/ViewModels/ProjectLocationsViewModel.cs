@@ -10,6 +10,7 @@ using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.UI.View;
 using ArcGIS.Desktop.Core;
+using ArcGIS.Desktop.Framework;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
 
@@ -64,7 +65,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 }
                 catch (Exception ex)
                 {
-                    ex.PrintStackTrace();
+                    Log.Error(ex);
                 }
             }
 
@@ -80,7 +81,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 }
                 catch (Exception ex)
                 {
-                    ex.PrintStackTrace();
+                    Log.Error(ex);
                 }
             }
 
@@ -96,7 +97,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 }
                 catch (Exception ex)
                 {
-                    ex.PrintStackTrace();
+                    Log.Error(ex);
                 }
             }
 
@@ -112,7 +113,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 }
                 catch (Exception ex)
                 {
-                    ex.PrintStackTrace();
+                    Log.Error(ex);
                 }
             }
 
@@ -140,7 +141,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             }
 
             return toRemove.Select(x =>
-                    new LocationViewModel() { Path = x, LocationType = LocationType.ActiveMap })
+                    new LocationViewModel() { Location = x, LocationType = LocationType.ActiveMap })
                 .ToArray();
         }
 
@@ -153,7 +154,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             return folders
                 .Where(x => !string.IsNullOrEmpty(x))
                 .Where(x => !string.IsNullOrEmpty(x))
-                .Select(x => new LocationViewModel() { Path = x, LocationType = LocationType.Folder })
+                .Select(x => new LocationViewModel() { Location = x, LocationType = LocationType.Folder })
                 .ToArray();
         }
 
@@ -166,7 +167,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             return geodatabases
                 .Where(x => !string.IsNullOrEmpty(x))
                 .Where(x => !string.IsNullOrEmpty(x))
-                .Select(x => new LocationViewModel() { Path = x, LocationType = LocationType.Database })
+                .Select(x => new LocationViewModel() { Location = x, LocationType = LocationType.Database })
                 .ToArray();
         }
 
@@ -178,7 +179,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
             return drives.Select(x => new LocationViewModel()
             {
-                Path = x.Name,
+                Location = x.Name,
                 LocationType = LocationType.Drive
             }).ToArray();
         }

@@ -48,13 +48,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 {
                     return true;
                 }
-                else if (!(item is IFeatureDataLayer layerItem))
+                if (!(item is IFeatureDataLayer layerItem))
                 {
                     return false;
                 }
 
                 bool result;
-                switch (layerItem.GeometryType)
+                switch (layerItem.ShapeType)
                 {
                     case GeometryType.Polyline:
                     case GeometryType.Polygon:
@@ -76,7 +76,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         public virtual AsyncProperties.AsyncProperty<bool?> IsSelected { get; }
 
-        public ICommand ToggleIsSelected => _toggleIsSelected ??= RelayCommand.Create(async p =>
+        public ICommand ToggleIsSelected => _toggleIsSelected ??= SoldeVik.Mvvm.Commands.RelayCommand.Create<object>(async p =>
         {
             var value = await IsSelected;
             await SetIsSelected(value == false, true);
@@ -101,7 +101,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         public void UpdateIsSelected(bool updateParent = true)
         {
-            _ = IsSelected.Refresh();
+            IsSelected.Refresh();
             if (!updateParent)
             {
                 return;

@@ -9,7 +9,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
     {
         public TocGroupElementViewModel(ILayerSource<ILayer> tocItem, TocElementViewModel parent, Func<IMapNode, Func<IMapNode, bool>, bool, TocElementViewModel, TocElementViewModel> factoryFunc,
             Func<IMapNode, bool> filterFunc = null, bool canSelectGroup = false)
-            : base(tocItem, parent)
+            : base((IMapNode)tocItem, parent)
         {
             Children = WrapperFactory.Wrap(
                 AsyncSequenceHelpers.Select(
@@ -21,7 +21,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 var children = (await Children.LoadTask).ToList();
                 if (children.Count <= 0)
                     return false;
-                var selected = await Internal.TaskExtensions.WhenAllResults(children.Select(x2 => x2.IsSelected.Task));
+                var selected = await Internal.TaskExtensions.WhenAllResults(children.Select(x2 => x2.IsSelected.ValueAsync));
                 return selected.All(s => s == true) ? true
                     : selected.Any(s => s != false) ? default(bool?)
                     : false;
@@ -37,7 +37,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             {
                 await child.SetIsSelected(value, notifyParent: false);
             }
-            NotifyIsSelectedChanged(notifyParent);
+            UpdateIsSelected(notifyParent);
         }
     }
 }

@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.UI.Common;
+using ArcGIS.Desktop.Framework;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
 {
@@ -30,7 +31,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
     {
       if (map == null)
         throw new ArgumentNullException(nameof (map));
-      this.Elements = WrapperFactory.Wrap<TocElementViewModel>(AsyncSequenceHelpers.Select<IMapNode, TocElementViewModel>(AsyncSequenceHelpers.Where<IMapNode>(AsyncSequenceHelpers.Concat<IMapNode>(map.SpatialLayers.OfType<IMapNode>(), map.RasterLayers.OfType<IMapNode>()), (Func<IMapNode, bool>) (x => filterFunc == null || filterFunc(x))), (Func<IMapNode, TocElementViewModel>) (x => this.CreateTocElement(x, filterFunc, canSelectGroup, (TocElementViewModel) null))));
+      this.Elements = WrapperFactory.Wrap<TocElementViewModel>(AsyncSequenceHelpers.Select<IMapNode, TocElementViewModel>(AsyncSequenceHelpers.Where<IMapNode>(AsyncSequenceHelpers.Concat<IMapNode>(map.Layers.OfType<IMapNode>(), map.RasterLayers.OfType<IMapNode>()), (Func<IMapNode, bool>) (x => filterFunc == null || filterFunc(x))), (Func<IMapNode, TocElementViewModel>) (x => this.CreateTocElement(x, filterFunc, canSelectGroup, (TocElementViewModel) null))));
     }
 
     public bool MultiSelect
@@ -151,7 +152,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
     {
       try
       {
-        return tocItem is ILayerSource<ILayer> layerSource ? layerSource.CreateElementFromDataElement(parent, new Func<IMapNode, Func<IMapNode, bool>, bool, TocElementViewModel, TocElementViewModel>(this.CreateTocElement), filter, canSelectGroup) : tocItem.CreateElementFromLayer(parent);
+        return tocItem is ILayerSource<ILayer> layerSource ? new TocGroupElementViewModel(layerSource, parent, new Func<IMapNode, Func<IMapNode, bool>, bool, TocElementViewModel, TocElementViewModel>(this.CreateTocElement), filter, canSelectGroup) : new TocElementViewModel(tocItem, parent);
       }
       finally
       {
