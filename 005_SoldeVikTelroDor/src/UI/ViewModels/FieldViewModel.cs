@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Logging;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.UI.Properties;
@@ -25,7 +26,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 		/// Initializes a new instance of the <see cref="FieldViewModelSimple"/> class.
 		/// </summary>
 		/// <param name="field">The field.</param>
-		public FieldViewModelSimple(IFieldDefinition field) : base(field) { }
+		public FieldViewModelSimple(IFieldDefinition field) { Model = field; }
 
 		/// <summary>
 		/// Gets the alias name for UI display.
@@ -88,7 +89,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 			get
 			{
 				if (_typeUiItem == null || (_typeUiItem.RealValue != Type))
-					_typeUiItem = new EnumUIItem<FieldType>(Type, Model.DomainDefinition);
+					_typeUiItem = new EnumUIItem<FieldType>(Type, GetTypeName(Model));
 				return _typeUiItem;
 			}
 		}
@@ -162,7 +163,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 				case FieldType.BigInteger:
 					return Resources.Common_FieldType_BigInteger;
 				case FieldType.DateOnly:
-					return Resources.Common_FieldType_GUID;
+					return Resources.Common_FieldType_DateOnly;
 				case FieldType.TimeOnly:
 					return Resources.Common_FieldType_TimeOnly;
 				case FieldType.TimestampOffset:
@@ -201,7 +202,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
 		bool IDragSource.TryCatchOccurredException(Exception exception)
 		{
-			Logger.Log(exception, nameof(IDragSource));
+			Logger.Error(exception, nameof(IDragSource));
 			return true;
 		}
 
@@ -254,7 +255,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 						return num * x.Length.CompareTo(y.Length);
 				}
 			}
-			return num * string.Compare(value.DisplayValue, value2.DisplayValue, true);
+			return num * string.Compare(value.DisplayName, value2.DisplayName, true);
 		}
 	}
 

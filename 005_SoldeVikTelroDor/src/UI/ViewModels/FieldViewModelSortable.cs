@@ -3,6 +3,7 @@ using System.Windows.Input;
 using SoldeVik.TelroDor.Enums;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.UI.Common;
+using RelayCommand = SoldeVik.TelroDor.Internal.RelayCommand2;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
 {
@@ -32,7 +33,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
 		private void ToggleSortOrder()
 		{
-			SortOrder = SortOrder == SortOrder.Ascending ? SortOrder.Descending : SortOrder.Ascending;
+			SortOrder = SortOrder == SortOrder.ASCENDING ? SortOrder.DESCENDING : SortOrder.ASCENDING;
 		}
 		private void ToggleSortOrder(object o)
 		{

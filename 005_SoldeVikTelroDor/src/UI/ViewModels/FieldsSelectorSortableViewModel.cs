@@ -20,7 +20,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         public FieldsSelectorSortableViewModel(IFieldParameter parameter) : base(parameter) { }
         public FieldsSelectorSortableViewModel(ISelectedFieldsParameter parameter, bool filterOids = false) : base(parameter, filterOids) { }
 
-        protected override FieldViewModelSimple CreateFieldViewModel(IFieldDefinition xtField) => FieldViewModelSortable.Create(xtField);
+        protected override FieldViewModelSimple CreateFieldViewModel(IFieldDefinition xtField) => new FieldViewModelSortable(xtField);
 
         protected override void WirePropertyChangedEvent(FieldViewModelSimple fieldViewModel)
         {
@@ -49,7 +49,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                     if (fieldViewModel is FieldViewModelSortable fieldViewModelSortable)
                         fieldViewModelSortable.SortOrder = SortOrder.ASCENDING;
 
-                    if (fieldViewModel.IsChecked)
+                    if (fieldViewModel.IsSelected)
                     {
                         // The Contains check keeps a field from being listed twice when IsSelected
                         // is raised again while it stays checked.
@@ -76,13 +76,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             if (propertyName == FieldViewModelSortable.SortOrderPropertyNames.SortOrderName)
             {
                 if (_fieldChangedFromSort == 0)
-                    UpdateSortedFields();
+                    UpdateParameter();
             }
         }
 
         protected override void UpdateParameter()
         {
-            bool multiSelect = IsMultiSelect;
+            bool multiSelect = IsMultiselect;
             if (multiSelect)
             {
                 IParameter parameter = _parameter;
@@ -91,23 +91,23 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 {
                     // Only sortable view models are passed on, each as a (field, sort order) pair
                     // in selection order.
-                    sortableSortOrderParameter.SetValue(SelectedFields.OfType<FieldViewModelSortable>().Select(a => Tuple.Create(a.Model, (SortOrder?)a.SortOrder)));
+                    sortableSortOrderParameter.FieldValues = SelectedFields.OfType<FieldViewModelSortable>().Select(a => Tuple.Create(a.Model, (SortOrder?)a.SortOrder)).ToList();
                     return;
                 }
 
                 FieldListParameter sortableParameterObj = parameter as FieldListParameter;
                 if (sortableParameterObj != null)
-                    sortableParameterObj.SetValue(SelectedFields.Select(a => a.Model));
+                    sortableParameterObj.SelectedFields = SelectedFields.Select(a => a.Model).ToList();
                 return;
             }
 
             // In single-select mode the first selected field is used, and with none the parameter
-            // gets _noFieldValue.
+            // gets no field.
             IFieldDefinition field = SelectedFields.Select(a => a.Model).FirstOrDefault();
             if (field != null)
-                ((FieldSelector)_parameter).SetValue(field);
+                ((FieldSelector)_parameter).SelectedField = field;
             else
-                _parameter.SetValue(_noFieldValue);
+                ((IFieldParameter)_parameter).SelectedField = null;
         }
     }
 }

@@ -98,19 +98,19 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             ((ToolParameter2)_parameter).Validated += FieldsControlViewModel_Validated;
             _checkedFields.CollectionChanged += OnCheckedFieldsCollectionChanged;
 
-            FieldsFilterViewModel filterVM = new FieldsFilterViewModel { IsMultiselect = IsMultiselect };
+            FieldsFilterViewModel filterVM = new FieldsFilterViewModel { ShowSelectedOnlyFilterButton = IsMultiselect };
             filterVM.FilterChanged += OnFilterChanged;
             this.FilterVM = filterVM;
 
             PanelVM = new FieldsPanelViewModel
             {
-                FiltersVM = filterVM,
+                FilterVM = filterVM,
                 SelectionVM = new FieldsSelectionViewModel(this) { IsMultiselect = IsMultiselect }
             };
 
-            if (_parameter is FieldFilterBase fieldFilter)
+            if (_parameter is FieldFilterBase fieldFilter && fieldFilter.FilterFieldTypes.Any())
             {
-                this.FieldTypes = fieldFilter.FieldTypes;
+                this.FieldTypes = fieldFilter.FilterFieldTypes;
             }
 
             ClearContentCommand = new RelayCommand(_ => FieldName = string.Empty);
@@ -137,8 +137,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                     return;
 
                 ChangingBy = !_inSelection
-                    ? FieldsChangedByType.Parameter
-                    : FieldsChangedByType.Properties;
+                    ? FieldsChangedByType.Keyboard
+                    : FieldsChangedByType.ListOfFields;
             }
         }
 
@@ -164,7 +164,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 }
             }
 
-            ValidateRequired(Resources.ErrorFieldsNotSetMessage, validationResult, true);
+            SetMessages(nameof(FieldName), validationResult, true);
         }
 
         private void OnParameterPropertyChanged(object sender, PropertyChangedEventArgs e)
@@ -253,7 +253,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
             OnPropertyChanged(nameof(FieldName));
 
-            OnFieldNameTextChanged();
+            _ = Validate();
         }
 
         public bool Enabled
@@ -325,7 +325,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             {
                 if (string.IsNullOrEmpty(_watermark))
                 {
-                    var watermark = this._parameter?.CategoryLabel ?? string.Empty;
+                    var watermark = this._parameter?.Label ?? string.Empty;
                     _watermark = string.IsNullOrWhiteSpace(watermark) ? Resources.Placeholder_LetterField : watermark;
                 }
 
@@ -359,7 +359,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             {
                 if (base.Complete)
                 {
-                    if (!string.IsNullOrWhiteSpace(this.TextError))
+                    if (!string.IsNullOrWhiteSpace(this.Error))
                         return false;
 
                     if (this._parameter != null
@@ -468,7 +468,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                     WirePropertyChangedEvent(fieldVM);
                 }
 
-            this.FilterVM.NoFields = this._fields.Count == 0 | hasHiddenFields;
+            this.FilterVM.ShowOnlyVisibleFilterButton = this._fields.Count == 0 | hasHiddenFields;
             
             OnPropertyChanged("FilterExpression");
         }
@@ -517,7 +517,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 var prevValue = ChangedByStatisticsProperty;
                 if (prevValue.HasValue)
                 {
-                    this.OnStatisticsPropertyChanged(prevValue.GetValueOrDefault(), ChangingBy);
+                    this.InvokeStatisticsPropertyChanged(prevValue.GetValueOrDefault(), ChangingBy);
                 }
 
                 switch (e.Action)
@@ -575,7 +575,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                     var prevValue = ChangedByStatisticsProperty;
                     if (prevValue.HasValue)
                     {
-                        this.OnStatisticsPropertyChanged(prevValue.GetValueOrDefault(), ChangingBy);
+                        this.InvokeStatisticsPropertyChanged(prevValue.GetValueOrDefault(), ChangingBy);
                     }
 
                     if (fieldViewModel.IsSelected)
@@ -654,7 +654,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             var filterVM = this.FilterVM;
 
-            FieldFilterType filter = filterVM.Filter;
+            FieldFilterType filter = filterVM.FilterType;
             if (filter == FieldFilterType.None)
                 return false;
 
@@ -678,7 +678,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
             if (string.IsNullOrEmpty(filterText)
                 || field.Name.Contains(filterText, StringComparison.OrdinalIgnoreCase)
-                || field.FieldType.Contains(filterText, StringComparison.OrdinalIgnoreCase)
+                || field.Type.ToString().Contains(filterText, StringComparison.OrdinalIgnoreCase)
             )
             {
                 return true;

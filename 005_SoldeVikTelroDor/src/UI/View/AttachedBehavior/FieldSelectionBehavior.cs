@@ -3,6 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using SoldeVik.TelroDor.UI.ViewModels;
 using SoldeVik.TelroDor.MahApps.Metro.Controls;
+using SoldeVik.TelroDor.UI;
 
 namespace SoldeVik.TelroDor.UI.View.AttachedBehavior
 {
@@ -53,7 +54,7 @@ namespace SoldeVik.TelroDor.UI.View.AttachedBehavior
                 return;
             }
 
-            var dataGridCellInfo = TreeHelper.TryFindParent<DataGridRow>(originalElement);
+            var dataGridCellInfo = originalElement.FindParentByType<DataGridRow>();
             if (dataGridCellInfo == null)
             {
                 return;
@@ -62,12 +63,9 @@ namespace SoldeVik.TelroDor.UI.View.AttachedBehavior
             e.Handled = true;
 
             var fsvm = (FieldsSelectorViewModel)AssociatedObject.DataContext;
-            fsvm.Fields.ClearOtherOptions();
+            fsvm.SetFieldsCheckedState(f => false, false);
 
-            ((FieldViewModelSimple)dataGridCellInfo.Item).IsChecked = true;
-
-            // Update output fields with input field
-            fsvm.UpdateOutputFields(false);
+            ((FieldViewModelSimple)dataGridCellInfo.Item).IsSelected = true;
 
             dataGridCellInfo.IsSelected = false;
         }
