@@ -245,7 +245,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                         try
                         {
                             UpdateChangedBy(SpatialReferenceChangedByType.Catalog);
-                            var sr = await ServiceLocator.Current.CatalogService.SelectSpatialReferenceAsync(SpatialReference, true);
+                            var sr = await new HostSpatialReferenceResolver().ResolveAsync(SpatialReference, true);
                             if (sr != null)
                             {
                                 SpatialReference = sr;

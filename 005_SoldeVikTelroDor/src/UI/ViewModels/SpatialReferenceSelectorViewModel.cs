@@ -252,7 +252,7 @@ public sealed class SpatialReferenceSelectorViewModel : ParameterPageViewModel
             {
                 UpdateChangedBy(SpatialReferenceChangedByType.Catalog);
 
-                var spatRef = await AppServices.Current.Dialogs.SelectSpatialReferenceAsync(
+                var spatRef = await new HostSpatialReferenceResolver().ResolveAsync(
                     SpatialReference, true);
 
                 if (spatRef != null) SpatialReference = spatRef;
