@@ -22,12 +22,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             BufferDefinitionLayerParameter = bufferDefinitionLayerParameter;
 
             //Wire the Field VM to the Field GP Parameter
-            BufferFieldVM = new FieldsSelectorViewModel(BufferFieldParameter) { FieldChangedByStatisticsProperty = StatisticsPropertyType.BufferFieldsChangedBy };
-            AddChildViewModel(BufferFieldVM);
+            BufferFieldVM = new FieldsSelectorViewModel(BufferFieldParameter) { ChangedByStatisticsProperty = StatisticsPropertyType.BufferFieldsChangedBy };
+            AddSubPage(BufferFieldVM);
 
             //Wire the Value VM to the Value GP Parameter
             BufferValueVM = new DistanceSelectorViewModel(BufferValueParameter) { AllowEmpty = false };
-            AddChildViewModel(BufferValueVM);
+            AddSubPage(BufferValueVM);
 
             //Wire the internal "layer changed" event handler
             BufferDefinitionLayerParameter.PropertyChanged += BufferDefinitionLayerParameter_PropertyChanged;
@@ -45,15 +45,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                     return;
 
                 //Update the field choices
-                var fieldSource = layerParameter.Value as IFieldSource;
+                var fieldSource = layerParameter.Selected as IFieldSource;
                 var fields = fieldSource != null ? fieldSource.Fields : Array.Empty<IFieldDefinition>();
-                fieldParameter.Fields = fields;
-                BufferFieldVM.UpdateFields(fields, false);
+                fieldParameter.Fields = fields; // the fields page reloads its list from the parameter
 
                 if (fields == null && BufferType == BufferType.FIELD)
                     BufferType = BufferType.NO_BUFFER;
 
-                NotifyPropertyChanged(nameof(Valid));
+                OnPropertyChanged(nameof(Complete));
             }
             catch { }
         }
@@ -103,7 +102,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         protected override void Dispose(bool disposing)
         {
-            if (!disposed)
+            if (!IsDisposed)
             {
                 if (disposing)
                 {
@@ -122,7 +121,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 switch (BType)
                 {
                     case BufferType.FIELD:
-                        return BufferFieldVM.Valid && !BufferFieldParameter.IsEmpty && BufferFieldParameter.Value != null;
+                        return BufferFieldVM.Complete && !BufferFieldParameter.IsEmpty2 && BufferFieldParameter.SelectedField != null;
 
                     case BufferType.CONSTANT:
                         return BufferValueVM.Value != null;
@@ -135,8 +134,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         public StatisticsPropertyType? FieldChangedByStatisticsProperty
         {
-            get => BufferFieldVM.FieldChangedByStatisticsProperty;
-            set => BufferFieldVM.FieldChangedByStatisticsProperty = value;
+            get => BufferFieldVM.ChangedByStatisticsProperty;
+            set => BufferFieldVM.ChangedByStatisticsProperty = value;
         }
 
         public BufferType BufferType
@@ -144,9 +143,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             get => BufferTypeParameter is null ? BufferType.NO_BUFFER : BufferTypeParameter.Value;
             set
             {
-                NotifyPropertyChanging(nameof(Valid));
+                OnPropertyChanging(nameof(Complete));
                 BufferTypeParameter.Value = value;
-                NotifyPropertyChanged(nameof(Valid));
+                OnPropertyChanged(nameof(Complete));
             }
         }
 
@@ -158,7 +157,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 if (layerParameter == null)
                     return false;
 
-                var source = layerParameter.Value;
+                var source = layerParameter.Selected;
                 return source == null || source is IFieldSource;
             }
         }
