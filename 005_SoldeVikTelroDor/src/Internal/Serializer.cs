@@ -21,7 +21,7 @@ namespace SoldeVik.TelroDor.Internal
             System.IO.File.WriteAllText(path, System.Text.Json.JsonSerializer.Serialize(value));
         }
 
-        public static T GetObjectJSON<T>(string path) =>
-            System.IO.File.Exists(path) ? System.Text.Json.JsonSerializer.Deserialize<T>(System.IO.File.ReadAllText(path)) : default;
+        public static T GetObjectJSON<T>(string path) where T : new() =>
+            System.IO.File.Exists(path) ? System.Text.Json.JsonSerializer.Deserialize<T>(System.IO.File.ReadAllText(path)) : new T();
     }
 }

@@ -201,6 +201,8 @@ public abstract class ToolBase : CategorizedComponent, IToolDefinition, IToolMet
             result = new ExecutionResult(ToolResult.Failure, messages, ex);
         }
 
+        result.Id = Name;
+        result.Tool = new History.Tool(this);
         return result;
     }
 
