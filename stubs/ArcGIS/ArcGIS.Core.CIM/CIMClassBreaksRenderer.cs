@@ -2,5 +2,7 @@
 namespace ArcGIS.Core.CIM {
 	public class CIMClassBreaksRenderer : CIMClassBreaksRendererBase {
 		public ClassBreakType ClassBreakType { get; set; }
+		public CIMSymbolReference DefaultSymbol { get; set; }
+		public CIMSymbolReference BackgroundSymbol { get; set; }
 	}
 }

@@ -2,5 +2,8 @@
 namespace ArcGIS.Core.CIM {
 	public abstract class CIMRenderer : CIMObject {
 		public static new CIMRenderer FromJson(string json) => (CIMRenderer)CIMObject.FromJson(json);
+
+		// How the renderer was made (held).
+		public CIMRendererAuthoringInfo AuthoringInfo { get; set; }
 	}
 }

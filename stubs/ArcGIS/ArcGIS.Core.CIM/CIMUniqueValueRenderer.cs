@@ -5,5 +5,6 @@ namespace ArcGIS.Core.CIM {
 		public CIMUniqueValueGroup[] Groups { get; set; }
 		public bool UseDefaultSymbol { get; set; }
 		public CIMSymbolReference DefaultSymbol { get; set; }
+		public string DefaultLabel { get; set; }
 	}
 }

@@ -39,6 +39,15 @@ namespace ArcGIS.Desktop.Mapping {
 		// A new visible label class of that name, after the others.
 		public void AddLabelClass(string name) => _labelClasses.Add(new LabelClass { Name = name, Visibility = true });
 
+		// Removes the label class of that name (nothing when none has it).
+		public void RemoveLabelClass(string name) {
+			foreach (var labelClass in _labelClasses)
+				if (labelClass.Name == name) {
+					_labelClasses.Remove(labelClass);
+					return;
+				}
+		}
+
 		// Nothing is drawn, so nothing is cached.
 		public void ClearDisplayCache() {
 		}

@@ -1,5 +1,5 @@
-// Stand-in for the GIS host's SDK: a label class of a feature layer: its name, expression, where clause, text symbol, visibility and
-// scale range, held.
+// Stand-in for the GIS host's SDK: a label class of a feature layer: its name, expression (and its engine), where clause, text symbol,
+// placement properties, visibility and scale range, held. A new label class has a text symbol and placement properties, empty, as the host gives it.
 using ArcGIS.Core.CIM;
 
 namespace ArcGIS.Desktop.Mapping {
@@ -12,7 +12,23 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public bool Visibility { get; set; }
 
-		public CIMTextSymbol TextSymbol { get; private set; }
+		public CIMTextSymbol TextSymbol { get; private set; } = new CIMTextSymbol();
+
+		private LabelExpressionEngine _expressionEngine;
+		private CIMMaplexLabelPlacementProperties _maplexPlacement = new CIMMaplexLabelPlacementProperties();
+		private CIMStandardLabelPlacementProperties _standardPlacement = new CIMStandardLabelPlacementProperties();
+
+		public LabelExpressionEngine GetExpressionEngine() => _expressionEngine;
+
+		public void SetExpressionEngine(LabelExpressionEngine expressionEngine) => _expressionEngine = expressionEngine;
+
+		public CIMMaplexLabelPlacementProperties GetMaplexLabelPlacementProperties() => _maplexPlacement;
+
+		public void SetMaplexLabelPlacementProperties(CIMMaplexLabelPlacementProperties properties) => _maplexPlacement = properties;
+
+		public CIMStandardLabelPlacementProperties GetStandardLabelPlacementProperties() => _standardPlacement;
+
+		public void SetStandardLabelPlacementProperties(CIMStandardLabelPlacementProperties properties) => _standardPlacement = properties;
 
 		public double MinimumScale { get; private set; }
 

@@ -33,6 +33,11 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public void SetVisibility(bool visibility) => IsVisible = visibility;
 
+		// Whether the layer's entry is open in the contents (held).
+		public bool IsExpanded { get; private set; }
+
+		public void SetExpanded(bool expand) => IsExpanded = expand;
+
 		// Percent (0 opaque, 100 transparent).
 		public double Transparency { get; private set; }
 

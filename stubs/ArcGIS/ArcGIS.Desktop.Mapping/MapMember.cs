@@ -1,4 +1,4 @@
-// Stand-in for the GIS host's SDK: a layer or table of a map: its name, connection, data connection and custom properties, held.
+// Stand-in for the GIS host's SDK: a layer or table of a map: its name, connection, data connection, custom properties and time settings, held.
 using System.Collections.Generic;
 using System.Linq;
 using ArcGIS.Core.CIM;
@@ -31,6 +31,20 @@ namespace ArcGIS.Desktop.Mapping {
 		public void SetCustomProperty(string key, string value) => _customProperties[key] = value;
 
 		public void RemoveCustomProperty(string key) => _customProperties.Remove(key);
+
+		private TimeParameters _time;
+
+		// The time settings (null until set); setting them turns time on, DisableTime turns it off and keeps them.
+		public TimeParameters GetTime() => _time;
+
+		public void SetTime(TimeParameters time) {
+			_time = time;
+			IsTimeEnabled = true;
+		}
+
+		public bool IsTimeEnabled { get; private set; }
+
+		public void DisableTime() => IsTimeEnabled = false;
 
 		// The stand-in's members hold no metadata.
 		public bool SupportsMetadata => false;
