@@ -67,21 +67,19 @@ namespace SoldeVik.TelroDor.Internal
 
             try
             {
-                var factory = new GpxLayerFactory();
-
                 foreach (var gpxFile in gpxFiles)
                 {
-                    tracker.CheckCanceled();
+                    tracker.ThrowIfCancellationRequested();
                     tracker.SetMessage(string.Format(AddGpxResources.ProgressMessage, Path.GetFileName(gpxFile)));
 
                     try
                     {
-                        factory.AddToMap(gpxFile, theMap, tracker);
+                        GpxLayerFactory.Instance.CreateGpxLayer(gpxFile, theMap, tracker);
                         StatisticsManager.IncreaseValue(StringResourceDecoder.Decrypt("", 60990), StatisticsPropertyType.AddGpx);
                     }
                     catch (Exception exp)
                     {
-                        ToolExceptionHandler.Catch(exp, string.Concat(StringResourceDecoder.Decrypt("", 60629), gpxFile, StringResourceDecoder.Decrypt("", 62915)));
+                        exp.Report(string.Concat(StringResourceDecoder.Decrypt("", 60629), gpxFile, StringResourceDecoder.Decrypt("", 62915)));
                         if (onError != null)
                             onError(gpxFile, exp);
                     }

@@ -29,7 +29,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             try
             {
-                var localPath = path.ToLocalPath();
+                var localPath = Uri.TryCreate(path, UriKind.Absolute, out var uri) && uri.IsFile ? uri.LocalPath : path;
                 if (string.IsNullOrEmpty(localPath)) return false;
                 if (!string.Equals(Path.GetExtension(localPath).TrimStart('.'), "gpx", StringComparison.OrdinalIgnoreCase)) return false;
                 using (var xr = XmlReader.Create(path))

@@ -1,9 +1,12 @@
 using ArcGIS.Desktop.Framework;
 using ArcGIS.Desktop.Framework.Dialogs;
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.GPX.AddGpx;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Common.Commands;
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 
 namespace SoldeVik.TelroDor.UI.Tools.AddGpx;
@@ -15,59 +18,55 @@ public sealed class AddGpxItem : BaseCommandItem
     public AddGpxItem()
     {
         _controller = new AddGpxController();
-        _controller.ImagesDirectoryChanged += ControllerOnImagesDirectoryChanged;
+        _controller.StateChanged += ControllerOnImagesDirectoryChanged;
         Caption = "";
-        TooltipHeading = "";
-        LargeImage = AddGpxResources.LargeImage;
-        SmallImage = AddGpxResources.SmallImage;
-        InstanceId = Guid.NewGuid();
-        DisabledTooltip = "";
+        ID = nameof(AddGpxItem);
         Description = "";
     }
 
-    public override bool IsEnabled => _controller.CanLoadImagesNow;
+    public override bool IsEnabled => _controller.HasActiveMapView;
 
     protected override async Task Invoke()
     {
-        StatisticsLogger.RecordStart(StatisticsId, StatisticsPropertyType.Click);
+        SingletonHolder2255.RecordStart(ID, StatisticsPropertyType.Click);
 
         try
         {
-            var files = Dialogs.OpenFiles(FrameworkApplication.Current.MainWindow,
-                AddGpxResources.DialogTitle, AddGpxResources.FileFilter, true);
+            var dialog = new Microsoft.Win32.OpenFileDialog { Title = Caption, Multiselect = true };
+            var files = dialog.ShowDialog() == true ? dialog.FileNames : null;
             if (files is not { Length: > 0 })
                 return;
 
             var errors = new List<string>();
-            await ProgressRunner.RunAsync(FrameworkApplication.Current.MainWindow,
-                AddGpxResources.ProgressTitle, AddGpxResources.ProgressMessage, ct =>
+            await ProgressTaskRunner.RunWithProgressAsync(
+                Caption, AddGpxResources.ProgressMessage, ct =>
                 {
-                    files.ProcessQueuedTask(ct, (path, ex) => errors.Add(path));
+                    AddGpxController.AddGpxFiles(files, ct, (path, ex) => errors.Add(path));
                     return Task.CompletedTask;
                 });
 
             if (errors.Any())
             {
-                MessageBox.Show(FrameworkApplication.Current.MainWindow,
+                MessageBox.Show(
                     "Following files could not be added to the map:\n\n" +
-                    string.Join(TextUtils.NewLine, errors),
-                    AddGpxResources.MessageCaption);
+                    string.Join(Environment.NewLine, errors),
+                    Caption);
             }
         }
         finally
         {
-            StatisticsLogger.RecordEnd(StatisticsId, false);
+            SingletonHolder2265.RecordEnd(ID, false, Array.Empty<StatisticsPropertyType>());
         }
     }
 
     protected override void Dispose()
     {
-        _controller.ImagesDirectoryChanged -= ControllerOnImagesDirectoryChanged;
+        _controller.StateChanged -= ControllerOnImagesDirectoryChanged;
         base.Dispose();
     }
 
     private void ControllerOnImagesDirectoryChanged(object? sender, EventArgs e)
     {
-        Tooltip = "";
+        OnPropertyChanged(nameof(IsEnabled));
     }
 }
