@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using SoldeVik.Common;
 using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ErrorReporting {

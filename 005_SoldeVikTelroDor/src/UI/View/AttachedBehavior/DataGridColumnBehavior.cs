@@ -28,11 +28,11 @@ namespace SoldeVik.TelroDor.UI.View.AttachedBehavior
 		/// </summary>
 		protected override void OnCustomAttach()
 		{	
-			this.AssociatedElement.CommandBindings.Add(new CommandBinding(ApplicationCommands.Cut, this.Cut, this.CanCut));
-			this.AssociatedElement.AutoGeneratingColumn += this.OnAutoGeneratingColumn;
-			this.AssociatedElement.Sorting += this.OnColumnSorting;			
-			this.AssociatedElement.CommandBindings.Add(new CommandBinding(ApplicationCommands.Paste, this.Paste, this.CanPaste));
-			this.AssociatedElement.Columns.CollectionChanged += this.Columns_CollectionChanged;
+			this.AssociatedObject.CommandBindings.Add(new CommandBinding(ApplicationCommands.Cut, this.Cut, this.CanCut));
+			this.AssociatedObject.AutoGeneratingColumn += this.OnAutoGeneratingColumn;
+			this.AssociatedObject.Sorting += this.OnColumnSorting;			
+			this.AssociatedObject.CommandBindings.Add(new CommandBinding(ApplicationCommands.Paste, this.Paste, this.CanPaste));
+			this.AssociatedObject.Columns.CollectionChanged += this.Columns_CollectionChanged;
 		}
 
 		/// <summary>
@@ -40,10 +40,10 @@ namespace SoldeVik.TelroDor.UI.View.AttachedBehavior
 		/// </summary>
 		protected override void OnCustomDetach()
 		{
-			this.AssociatedElement.AutoGeneratingColumn -= this.OnAutoGeneratingColumn;
-			this.AssociatedElement.Sorting -= this.OnColumnSorting;
-			this.AssociatedElement.Columns.CollectionChanged -= this.Columns_CollectionChanged;
-			this.UnwireDataGridTemplateColumnPastingCellClipboardContentEvent(this.AssociatedElement.Columns.OfType<DataGridTemplateColumn>());
+			this.AssociatedObject.AutoGeneratingColumn -= this.OnAutoGeneratingColumn;
+			this.AssociatedObject.Sorting -= this.OnColumnSorting;
+			this.AssociatedObject.Columns.CollectionChanged -= this.Columns_CollectionChanged;
+			this.UnwireDataGridTemplateColumnPastingCellClipboardContentEvent(this.AssociatedObject.Columns.OfType<DataGridTemplateColumn>());
 		}
 		
 		private void Columns_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
@@ -141,7 +141,7 @@ namespace SoldeVik.TelroDor.UI.View.AttachedBehavior
 			}
 
 			string clipboardData = Clipboard.GetText(TextDataFormat.UnicodeText);
-			if (!clipboardData.IsPresent())
+			if (!clipboardData.HasValue())
 			{
 				return;
 			}
@@ -153,18 +153,18 @@ namespace SoldeVik.TelroDor.UI.View.AttachedBehavior
 			}
 
 			int currentRow = -1;
-			if (this.AssociatedElement.SelectedItem == null || (currentRow = this.AssociatedElement.Items.IndexOf(this.AssociatedElement.SelectedItem)) < 0)
+			if (this.AssociatedObject.SelectedItem == null || (currentRow = this.AssociatedObject.Items.IndexOf(this.AssociatedObject.SelectedItem)) < 0)
 			{
-				if (this.AssociatedElement.CurrentItem == null || (currentRow = this.AssociatedElement.Items.IndexOf(this.AssociatedElement.CurrentItem)) < 0)
+				if (this.AssociatedObject.CurrentItem == null || (currentRow = this.AssociatedObject.Items.IndexOf(this.AssociatedObject.CurrentItem)) < 0)
 				{
-					IEditableCollectionView editableView = this.AssociatedElement.Items;
+					IEditableCollectionView editableView = this.AssociatedObject.Items;
 					if (editableView != null)
 					{
 						IEditableCollectionViewAddNewItem view = editableView as IEditableCollectionViewAddNewItem;
 						if (((view != null && view.CanAddNewItem) || editableView.IsAddingNew) &&
 							editableView.NewItemPlaceholderPosition == NewItemPlaceholderPosition.AtEnd)
 						{
-							currentRow = this.AssociatedElement.Items.Count - 1;
+							currentRow = this.AssociatedObject.Items.Count - 1;
 						}
 					}
 				}
@@ -175,10 +175,10 @@ namespace SoldeVik.TelroDor.UI.View.AttachedBehavior
 				currentRow = 0;
 			}
 
-			int maxRowIndex = this.AssociatedElement.Items.Count - 1;
-			int minColumnIndex = Math.Max((this.AssociatedElement.SelectionUnit != DataGridSelectionUnit.FullRow) 
-				? this.AssociatedElement.Columns.IndexOf(this.AssociatedElement.CurrentColumn) : 0, 0);  // for when columns get moved around
-			int maxColumnIndex = this.AssociatedElement.Columns.Count - 1;
+			int maxRowIndex = this.AssociatedObject.Items.Count - 1;
+			int minColumnIndex = Math.Max((this.AssociatedObject.SelectionUnit != DataGridSelectionUnit.FullRow) 
+				? this.AssociatedObject.Columns.IndexOf(this.AssociatedObject.CurrentColumn) : 0, 0);  // for when columns get moved around
+			int maxColumnIndex = this.AssociatedObject.Columns.Count - 1;
 			for (row = currentRow, index = 0; row <= maxRowIndex && index < lines.Length; row++, index++)
 			{
 				cells = lines[index].Split('\t', StringSplitOptions.None);
@@ -191,23 +191,23 @@ namespace SoldeVik.TelroDor.UI.View.AttachedBehavior
 					continue;
 				}
 
-				var item = this.AssociatedElement.Items[row];
-				if (this.AssociatedElement.CanUserAddRows && row == maxRowIndex)
+				var item = this.AssociatedObject.Items[row];
+				if (this.AssociatedObject.CanUserAddRows && row == maxRowIndex)
 				{
-					var view = CollectionViewSource.GetDefaultView(this.AssociatedElement.Items) as IEditableCollectionView;
+					var view = CollectionViewSource.GetDefaultView(this.AssociatedObject.Items) as IEditableCollectionView;
 					if (view != null)
 					{
 						item = view.AddNew();
 						if ((index + 1) < lines.Length)
 						{
-							maxRowIndex = this.AssociatedElement.Items.Count - 1;
+							maxRowIndex = this.AssociatedObject.Items.Count - 1;
 						}
 					}
 				}
-				this.AssociatedElement.CurrentItem = item;
+				this.AssociatedObject.CurrentItem = item;
 				try
 				{
-					this.AssociatedElement.BeginEdit();
+					this.AssociatedObject.BeginEdit();
 				}
 				catch (XamlParseException ex)
 				{
@@ -216,7 +216,7 @@ namespace SoldeVik.TelroDor.UI.View.AttachedBehavior
 						System.Windows.Forms.Application.DoEvents();
 
 						// Try again
-						this.AssociatedElement.BeginEdit();
+						this.AssociatedObject.BeginEdit();
 					}
 					else
 						throw;
@@ -224,7 +224,7 @@ namespace SoldeVik.TelroDor.UI.View.AttachedBehavior
 
 				for (column = minColumnIndex, columnIndex = 0; column <= maxColumnIndex && columnIndex < cells.Length; column++, columnIndex++)
 				{
-					var cell = this.AssociatedElement.ColumnFromDisplayIndex(column);
+					var cell = this.AssociatedObject.ColumnFromDisplayIndex(column);
 					try
 					{
 						cell.OnPastingCellClipboardContent(item, cells[columnIndex]);
@@ -243,32 +243,32 @@ namespace SoldeVik.TelroDor.UI.View.AttachedBehavior
 					}
 				}
 
-				this.AssociatedElement.CommitEdit();
+				this.AssociatedObject.CommitEdit();
 				pastedRows++;
 			}
 
 			if (pastedRows > 0)
 			{
 				// Make the first pasted row current
-				this.AssociatedElement.CurrentItem = this.AssociatedElement.Items[currentRow];
+				this.AssociatedObject.CurrentItem = this.AssociatedObject.Items[currentRow];
 
-				mode = this.AssociatedElement.SelectionUnit;
+				mode = this.AssociatedObject.SelectionUnit;
 				switch (mode)
 				{
 					case DataGridSelectionUnit.Cell:
 					case DataGridSelectionUnit.CellOrRowHeader:
-						this.AssociatedElement.SelectedCells.Clear();
-						var currentRowContainer = this.AssociatedElement.ItemContainerGenerator.ContainerFromIndex(currentRow) as DataGridRow;
+						this.AssociatedObject.SelectedCells.Clear();
+						var currentRowContainer = this.AssociatedObject.ItemContainerGenerator.ContainerFromIndex(currentRow) as DataGridRow;
 						if (currentRowContainer == null)
 						{
-							this.AssociatedElement.ScrollIntoView(this.AssociatedElement.CurrentItem);
+							this.AssociatedObject.ScrollIntoView(this.AssociatedObject.CurrentItem);
 
-							currentRowContainer = this.AssociatedElement.ItemContainerGenerator.ContainerFromIndex(currentRow) as DataGridRow;
+							currentRowContainer = this.AssociatedObject.ItemContainerGenerator.ContainerFromIndex(currentRow) as DataGridRow;
 						}
-						var cell = this.GetCell(currentRowContainer, this.AssociatedElement.Columns.IndexOf(this.AssociatedElement.ColumnFromDisplayIndex(minColumnIndex)));
-						if (this.AssociatedElement.SelectionMode == DataGridSelectionMode.Single)
+						var cell = this.GetCell(currentRowContainer, this.AssociatedObject.Columns.IndexOf(this.AssociatedObject.ColumnFromDisplayIndex(minColumnIndex)));
+						if (this.AssociatedObject.SelectionMode == DataGridSelectionMode.Single)
 						{
-							this.AssociatedElement.SelectedCells.Add(new DataGridCellInfo(cell));
+							this.AssociatedObject.SelectedCells.Add(new DataGridCellInfo(cell));
 						}
 						else
 						{
@@ -276,7 +276,7 @@ namespace SoldeVik.TelroDor.UI.View.AttachedBehavior
 							{
 								for (var columnPosition = minColumnIndex; columnPosition <= maxColumnIndex; columnPosition++)
 								{
-									this.AssociatedElement.SelectedCells.Add(new DataGridCellInfo(this.AssociatedElement.Items[rowIndex], this.AssociatedElement.Columns[columnPosition]));
+									this.AssociatedObject.SelectedCells.Add(new DataGridCellInfo(this.AssociatedObject.Items[rowIndex], this.AssociatedObject.Columns[columnPosition]));
 								}
 							}
 						}
@@ -286,26 +286,26 @@ namespace SoldeVik.TelroDor.UI.View.AttachedBehavior
 						}
 						break;
 					case DataGridSelectionUnit.FullRow:
-						this.AssociatedElement.SelectedItems.Clear();
-						if (this.AssociatedElement.SelectionMode == DataGridSelectionMode.Extended)
+						this.AssociatedObject.SelectedItems.Clear();
+						if (this.AssociatedObject.SelectionMode == DataGridSelectionMode.Extended)
 						{
 							for (var rowIndex = currentRow; rowIndex <= currentRow + pastedRows - 1; rowIndex++)
 							{
-								this.AssociatedElement.SelectedItems.Add(this.AssociatedElement.Items[rowIndex]);
+								this.AssociatedObject.SelectedItems.Add(this.AssociatedObject.Items[rowIndex]);
 							}
 						}
 						else
 						{
-							this.AssociatedElement.SelectedItem = this.AssociatedElement.Items[currentRow + pastedRows - 1];
+							this.AssociatedObject.SelectedItem = this.AssociatedObject.Items[currentRow + pastedRows - 1];
 						}
-						var currentContainer = this.AssociatedElement.ItemContainerGenerator.ContainerFromIndex(currentRow) as DataGridRow;
+						var currentContainer = this.AssociatedObject.ItemContainerGenerator.ContainerFromIndex(currentRow) as DataGridRow;
 						if (currentContainer == null)
 						{
-							this.AssociatedElement.ScrollIntoView(this.AssociatedElement.CurrentItem);
+							this.AssociatedObject.ScrollIntoView(this.AssociatedObject.CurrentItem);
 
-							currentContainer = this.AssociatedElement.ItemContainerGenerator.ContainerFromIndex(currentRow) as DataGridRow;
+							currentContainer = this.AssociatedObject.ItemContainerGenerator.ContainerFromIndex(currentRow) as DataGridRow;
 						}
-						var currentCell = this.GetCell(currentContainer, this.AssociatedElement.Columns.IndexOf(this.AssociatedElement.ColumnFromDisplayIndex(minColumnIndex)));
+						var currentCell = this.GetCell(currentContainer, this.AssociatedObject.Columns.IndexOf(this.AssociatedObject.ColumnFromDisplayIndex(minColumnIndex)));
 						if (currentCell != null)
 						{
 							currentCell.Focus();
@@ -409,7 +409,7 @@ namespace SoldeVik.TelroDor.UI.View.AttachedBehavior
 					var cell = presenter.ItemContainerGenerator.ContainerFromIndex(columnIndex) as DataGridCell;
 					if (cell == null)
 					{
-						this.AssociatedElement.ScrollIntoView(row, this.AssociatedElement.Columns[columnIndex]);
+						this.AssociatedObject.ScrollIntoView(row, this.AssociatedObject.Columns[columnIndex]);
 
 						cell = presenter.ItemContainerGenerator.ContainerFromIndex(columnIndex) as DataGridCell;
 					}

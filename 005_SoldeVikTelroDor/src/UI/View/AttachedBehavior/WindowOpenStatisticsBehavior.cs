@@ -45,13 +45,13 @@ namespace SoldeVik.TelroDor.UI.View.AttachedBehavior
 
         private void WindowLoadedHandler(object sender, RoutedEventArgs args)
         {
-            StatisticManager.Instance.Add(Name, StatisticsPropertyType.Open);
+            StatisticsManager.IncreaseValue(Name, StatisticsPropertyType.Open);
         }
 
         private void ContentRenderedHandler(object sender, EventArgs args)
         {
             Dispatcher?.BeginInvoke(DispatcherPriority.ContextIdle,
-                                    new Action(() => StatisticManager.Instance.Add(Name, StatisticsPropertyType.OpenTime)));
+                                    new Action(() => StatisticsManager.IncreaseValue(Name, StatisticsPropertyType.OpenTime)));
         }
 
         #endregion
