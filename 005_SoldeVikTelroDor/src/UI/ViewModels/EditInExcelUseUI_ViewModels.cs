@@ -11,7 +11,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
     {
         public EditInExcelUseUIViewModel()
         {
-            Options.AddRange(new CommandViewModel[] { new DeselectEditInExcelCommand(), new SelectEditInExcelCommand() });
+            Commands = new CommandViewModel[] { new DeselectEditInExcelCommand(), new SelectEditInExcelCommand() };
         }
 
         public override int? HelpId => Slot044.GetHelpId(XtSingleton<EditInExcelTool>.Instance);
@@ -29,7 +29,7 @@ namespace SoldeVik.TelroDor.Internal
     {
         public DeselectEditInExcelCommand()
         {
-            Caption = SingletonHolder4625.GetText();
+            Name = SingletonHolder4625.GetText();
         }
 
         public override System.Windows.Input.ICommand CreateCommand()
@@ -43,8 +43,8 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     var tool = XtSingleton<EditInExcelTool>.Instance;
 
-                    tool.EditInExcelUseUI = false;
-                    tool.AskEditInExcelUseUI = false;
+                    tool.UseUI = false;
+                    tool.AskAboutUI = false;
 
                     if (view.Dispatcher.CheckAccess())
                     {
@@ -69,7 +69,7 @@ namespace SoldeVik.TelroDor.Internal
     {
         public SelectEditInExcelCommand()
         {
-            Caption = SingletonHolder4705.GetText();
+            Name = SingletonHolder4705.GetText();
         }
 
         public override System.Windows.Input.ICommand CreateCommand()
@@ -83,8 +83,8 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     var tool = XtSingleton<EditInExcelTool>.Instance;
 
-                    tool.EditInExcelUseUI = true;
-                    tool.AskEditInExcelUseUI = false;
+                    tool.UseUI = true;
+                    tool.AskAboutUI = false;
 
                     if (view.Dispatcher.CheckAccess())
                     {

@@ -2,6 +2,9 @@ using System;
 using System.Diagnostics;
 using System.Threading.Tasks;
 using System.Windows;
+using MessageBox = ArcGIS.Desktop.Framework.Dialogs.MessageBox;
+using SoldeVik.TelroDor.Utilities;
+using R = SoldeVik.TelroDor.Properties.Resources;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Exceptions;
 using SoldeVik.TelroDor.Internal;
@@ -18,79 +21,75 @@ namespace SoldeVik.TelroDor.UI.Tools.EditInExcel
     {
         protected override async Task Invoke()
         {
-            StatisticsManager.TrackTimeAndStart(Name, StatisticsPropertyType.Click);
+            StatisticsManager.IncreaseValue(Name, StatisticsPropertyType.Click);
 
             var result = ToolResult.Success;
             var startTime = Stopwatch.GetTimestamp();
             var historyEntryTool = new History.Tool
             {
                 Name = Name,
-                Caption = Caption,
-                Category = Category
+                DisplayName = Caption,
+                Description = Description
             };
             var historyValid = true;
             try
             {
                 if (!LicenseManager.IsLicensed())
                 {
-                    Notifications.Instance.ShowWarningMessage(Strings.LicenseRequiredMessage, Caption);
+                    MessageBox.Show(R.LicenseRequiredMessage, Caption, MessageBoxButton.OK, MessageBoxImage.Warning);
                     return;
                 }
 
-                if (!ExcelUtils.IsExcelInstalled())
+                if (!OSUtils.IsExcelInstalled())
                 {
-                    Notifications.Instance.ShowWarningMessage(Strings.ExcelNotInstalledMessage, Caption);
+                    MessageBox.Show(R.ExcelNotInstalledMessage, Caption, MessageBoxButton.OK, MessageBoxImage.Warning);
                     return;
                 }
 
-                var tool = EditInExcelTool.Instance;
+                var tool = XtSingleton<EditInExcelTool>.Instance;
 
-                if (tool.Busy)
+                if (tool.AskAboutUI)
                 {
                     var dialog = new MultipleOptionsDialog
                     {
-                        DataContext = new EditInExcelBusyViewModel(),
+                        DataContext = new EditInExcelUseUIViewModel(),
                         Owner = Application.Current.MainWindow
                     };
 
-                    if (WindowManager.ShowDialog(Name + "", dialog) != true)
+                    if (WindowPersistence.ShowDialog(Name + "", dialog) != true)
                         return;
-
-                    tool.Cancel();
                 }
 
-                tool = new EditInExcelTool();
-
-                var runWithUI = tool.RunWithUI;
+                var runWithUI = tool.UseUI;
                 StatisticsManager
-                    .Track(Name, StatisticsPropertyType.RunWithUI, runWithUI);
+                    .SetValue(Name, StatisticsPropertyType.RunWithUI, runWithUI);
 
-                var tocItem = ArcGisViewUtils.GetSelectedTocItem();
+                var tocItem = EditInExcelTool.GetSelectedTocItem();
 
                 if (tocItem == null || runWithUI)
                 {
                     historyValid = false;
 
-                    await tool.InitializeAsync();
+                    await tool.Initialize();
                     await ShowDialog(tool, tocItem);
                 }
                 else
                 {
-                    var description = Strings.EditInExcelExportToolTitle;
-                    var error = Strings.EditInExcelExportToolError;
+                    var description = R.EditInExcelExportToolTitle;
+                    var error = R.EditInExcelExportToolError;
 
-                    await Notifications.Instance.RunTool(description, error, tool.Export);
+                    await ProgressTaskRunner.RunWithProgressAsync(description, error, tool.Export);
 
                     StatisticsManager
-                            .Track(Name, StatisticsPropertyType.RunResult, RunResultType.Success);
+                            .SetValue(Name, StatisticsPropertyType.RunResult, RunResultType.Success);
                 }
             }
             catch (UserCancelException ex)
             {
                 result = ToolResult.Cancel;
                 StatisticsManager
-                        .Track(Name, StatisticsPropertyType.RunResult, RunResultType.Cancel);
-                Notifications.Log(ex, "");
+                        .SetValue(Name, StatisticsPropertyType.RunResult, RunResultType.Cancel);
+                Log.Warning(ex, Caption);
             }
             catch (ToolException ex)
             {
@@ -98,9 +97,9 @@ namespace SoldeVik.TelroDor.UI.Tools.EditInExcel
                 if (historyValid)
                     RegisterHistory(historyEntryTool, result, startTime, Stopwatch.GetTimestamp());
                 StatisticsManager
-                        .Track(Name, StatisticsPropertyType.RunResult, RunResultType.Failure);
-                Notifications.Log(ex, "");
-                Notifications.Instance.ShowWarningMessage(Strings.OperationFailedMessage, Caption);
+                        .SetValue(Name, StatisticsPropertyType.RunResult, RunResultType.Failure);
+                Log.Warning(ex, Caption);
+                MessageBox.Show(R.ToolResultFailed, Caption, MessageBoxButton.OK, MessageBoxImage.Warning);
             }
             catch (Exception ex)
             {
@@ -108,12 +107,12 @@ namespace SoldeVik.TelroDor.UI.Tools.EditInExcel
                 if (historyValid)
                     RegisterHistory(historyEntryTool, result, startTime, Stopwatch.GetTimestamp());
                 StatisticsManager
-                        .Track(Name, StatisticsPropertyType.RunResult, RunResultType.Failure);
-                Notifications.Log(ex, "");
+                        .SetValue(Name, StatisticsPropertyType.RunResult, RunResultType.Failure);
+                Log.Warning(ex, Caption);
             }
             finally
             {
-                StatisticsManager.TrackTimeAndStop(Name, false);
+                StatisticsManager.CommitProperties(Name, false);
             }
 
             if (result == ToolResult.Success && historyValid)
@@ -125,12 +124,13 @@ namespace SoldeVik.TelroDor.UI.Tools.EditInExcel
         private void RegisterHistory(History.Tool toolEntry, ToolResult result, long startTime, long stopTime)
         {
             var executionResult = new History.ExecutionResult();
-            executionResult.SetToolEntry(toolEntry);
-            executionResult.SetToolResult(result);
-            executionResult.SetStartTime(startTime);
-            executionResult.SetStopTime(stopTime);
+            executionResult.Id = toolEntry.Name;
+            executionResult.Tool = toolEntry;
+            executionResult.Status = result;
+            executionResult.Start = startTime;
+            executionResult.Finish = stopTime;
 
-            Registry.RegisterHistory(executionResult.ToHistoryEntry());
+            ExecutionResultLogger.SaveResult(executionResult);
         }
 
         private async Task ShowDialog(EditInExcelTool editInExcelTool, IMapNode tocItem)
@@ -143,10 +143,7 @@ namespace SoldeVik.TelroDor.UI.Tools.EditInExcel
                 return;
             }
 
-            var viewModel = new EditInExcelViewModel(editInExcelTool, ApplicationRef.CurrentProject, tocItem)
-            {
-                IsDialog = true
-            };
+            var viewModel = new EditInExcelViewModel(editInExcelTool, MapContextProvider.Instance.ActiveContext, tocItem);
 
             try
             {
@@ -155,9 +152,9 @@ namespace SoldeVik.TelroDor.UI.Tools.EditInExcel
                     DataContext = viewModel,
                     Owner = Application.Current.MainWindow
                 };
-                ui.ToolName = Name;
-                StatisticsManager.TrackTimeAndStart(Name, StatisticsPropertyType.OpenTime);
-                WindowManager.ShowDialog(Name, ui);
+                ui.LoadResources(Name);
+                StatisticsManager.BeginSetElapsedTimeValue(Name, StatisticsPropertyType.OpenTime);
+                WindowPersistence.ShowDialog(Name, ui);
             }
             finally
             {

@@ -10,6 +10,11 @@ using SoldeVik.TelroDor.UI.Common.Commands;
 using SoldeVik.TelroDor.Tools.EditInExcel;
 using SoldeVik.TelroDor.Utilities;
 using System;
+using System.Diagnostics;
+using System.Windows;
+using MessageBox = ArcGIS.Desktop.Framework.Dialogs.MessageBox;
+using SoldeVik.TelroDor.Tools;
+using R = SoldeVik.TelroDor.Properties.Resources;
 
 namespace SoldeVik.TelroDor.UI.Tools.EditInExcel
 {
@@ -18,43 +23,42 @@ namespace SoldeVik.TelroDor.UI.Tools.EditInExcel
         private readonly EditInExcelTool _editInExcelTool;
         public ImportEditsFromExcelItem()
         {
+            ID = ComponentNames.ImportEditsFromExcel;
             _editInExcelTool = XtSingleton<EditInExcelTool>.Instance;
-            _editInExcelTool.IsEnabledChanged += IsEnabledChanged;
+            _editInExcelTool.StateChanged += IsEnabledChanged;
         }
 
         public override bool IsEnabled
         {
-            get { return EditInExcelTool.IsEnabled; }
+            get { return EditInExcelTool.CanImport; }
         }
 
         protected override async Task Invoke()
         {
-            UsageTracker.Increment(StatisticsIdentifier, StatisticsPropertyType.Click);
-            long idx = ToolStatistics.NextIndex();
+            SingletonHolder2255.RecordStart(ID, StatisticsPropertyType.Click);
+            long idx = Stopwatch.GetTimestamp();
             ToolResult result = ToolResult.Success;
             Tool exe = new Tool();
-            exe.Id = StatisticsIdentifier;
-            exe.Parameters = ToolParameterExtractor.Extract(this);
-            exe.MapData = MapInformationProvider.Get(this);
+            exe.Name = ID;
             try
             {
                 try
                 {
-                    if (!XtMapUtils.IsDataEdit())
+                    if (!ArcGIS.Desktop.Core.Project.Current.IsEditingEnabled)
                     {
-                        Overlay.ErrorHandler.PublishWarning(Overlay.Container, Caption.AlertNotEditing, ToolParameterExtractor.Extract(this));
+                        MessageBox.Show(R.ErrorTargetNotEditable, Caption, MessageBoxButton.OK, MessageBoxImage.Warning);
                         return;
                     }
 
-                    if (!EditInExcelTool.IsEnabled)
+                    if (!EditInExcelTool.CanImport)
                     {
                         return;
                     }
 
-                    var progressBarCaption = Caption.ProgressBarExportData;
-                    var progressBarUnit = Caption.UnitObjects;
+                    var progressBarCaption = R.SavingEdits;
+                    var progressBarUnit = R.ExportReadingExcelRows;
 
-                    var task = Module.Container.Overlay.Container.RunWithProgress(progressBarCaption, progressBarUnit, EditInExcelTool.Import);
+                    var task = ProgressTaskRunner.RunWithProgressAsync(progressBarCaption, progressBarUnit, EditInExcelTool.Import);
 
                     await task;
 
@@ -62,59 +66,59 @@ namespace SoldeVik.TelroDor.UI.Tools.EditInExcel
                 catch (OperationCanceledException)
                 {
                     result = ToolResult.Cancel;
-                    Module.Container.Overlay.ErrorHandler.PublishFinished(Module.Container.Overlay.Container, Caption.WarningCanceled, Caption.ApplicationName);
+                    MessageBox.Show(R.ToolResultCancelled, Caption);
                 }
                 catch (UserCancelException)
                 {
                     result = ToolResult.Cancel;
-                    Module.Container.Overlay.ErrorHandler.PublishFinished(Module.Container.Overlay.Container, Caption.WarningCanceled, Caption.ApplicationName);
+                    MessageBox.Show(R.ToolResultCancelled, Caption);
                 }
                 catch (ToolException ex)
                 {
                     result = ToolResult.Failure;
-                    SaveExecution(exe, result, idx, ToolStatistics.NextIndex());
-                    Logger.Warn(ex, Caption.LogA1x10);
-                    Module.Container.Overlay.ShowClosableMessageBox(Module.Container.Overlay.Container, Caption.WarningFailed, Caption.ApplicationName);
+                    SaveExecution(exe, result, idx, Stopwatch.GetTimestamp());
+                    Log.Warning(ex, Caption);
+                    MessageBox.Show(R.ToolResultFailed, Caption);
                 }
                 catch (Exception ex)
                 {
                     result = ToolResult.Failure;
-                    SaveExecution(exe, result, idx, ToolStatistics.NextIndex());
-                    Core.Reporting.ReportException(ex);
-                    Module.Container.Overlay.ShowClosableMessageBox(Module.Container.Overlay.Container, string.Concat(Caption.ErrorUnexpected, Environment.NewLine, ex.Message), Caption.ApplicationName);
+                    SaveExecution(exe, result, idx, Stopwatch.GetTimestamp());
+                    SingletonHolder0275.LogException(ex);
+                    MessageBox.Show(string.Concat(R.ToolResultFailed, Environment.NewLine, ex.Message), Caption);
                 }
             }
             finally
             {
-                UsageTracker.Decrement(StatisticsIdentifier, false);
+                SingletonHolder2265.RecordEnd(ID, false);
             }
 
             if (result == ToolResult.Success)
             {
-                SaveExecution(exe, result, idx, ToolStatistics.NextIndex());
-                Module.Container.Overlay.ErrorHandler.PublishFinished(Module.Container.Overlay.Container, Caption.WarningDone, Caption.ApplicationName);
+                SaveExecution(exe, result, idx, Stopwatch.GetTimestamp());
+                MessageBox.Show(R.ToolResultSuccess, Caption);
             }
         }
 
         protected override void Dispose()
         {
-            _editInExcelTool.IsEnabledChanged -= IsEnabledChanged;
-            OverlayManager.ResetItem(this);
+            _editInExcelTool.StateChanged -= IsEnabledChanged;
         }
 
         private void IsEnabledChanged(object sender, EventArgs e)
         {
-            OverlayManager.NotifyView(this, Caption.ChangedIsEnabled);
+            OnPropertyChanged(nameof(IsEnabled));
         }
 
         private static void SaveExecution(Tool tool, ToolResult result, long start, long end)
         {
             ExecutionResult executionResult = new ExecutionResult();
             executionResult.Tool = tool;
-            executionResult.Result = result;
+            executionResult.Id = tool.Name;
+            executionResult.Status = result;
             executionResult.Start = start;
-            executionResult.End = end;
-            ToolStatistics.Save(ToolStatistics.Serialize(executionResult));
+            executionResult.Finish = end;
+            ExecutionResultLogger.SaveResult(executionResult);
         }
     }
 }
