@@ -52,7 +52,7 @@ namespace SoldeVik.TelroDor.Internal
                 return false;
             if (test.ShapeType == esriGeometryType.esriGeometryNull)
                 return false;
-            return IsLayerAvailable(test);
+            return IsFeatureRendererCompatible(test);
         }
 
         public override bool CanDelete(MapMember layer)
@@ -64,7 +64,7 @@ namespace SoldeVik.TelroDor.Internal
                 return false;
             if (test.ShapeType == esriGeometryType.esriGeometryNull)
                 return false;
-            return IsLayerAvailable(test);
+            return IsFeatureRendererCompatible(test);
         }
 
         protected override bool ReadValues(MapMember layerAD, Dictionary<string, object> dict)
@@ -120,7 +120,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 if (l.ShapeType != m_EGeomType)
                 {
-                    var renderer = RendererConverter.Normalize(RendererConverter.Convert(CIMRenderer.FromJson(m_sRendererText), l, m_EGeomType, l.ShapeType));
+                    var renderer = new RendererSymbolReplacer(CIMRenderer.FromJson(m_sRendererText), l, m_EGeomType, l.ShapeType).BuildRenderer();
                     l.SetRenderer(renderer);
                 }
                 else
@@ -192,7 +192,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             catch (Exception e)
             {
-                ErrorLog.Write(e, StringResourceDecoder.Decrypt("", 57946));
+                Log.Error(e, StringResourceDecoder.Decrypt("", 57946));
             }
             return null;
         }

@@ -32,6 +32,14 @@ namespace SoldeVik.TelroDor.Properties
         internal static string ExportFieldsTemplateNumberFormatsCaption => ResourceLookup.GetString(nameof(ExportFieldsTemplateNumberFormatsCaption), resourceCulture);
         internal static string CapElevation => ResourceLookup.GetString(nameof(CapElevation), resourceCulture);
         internal static string CapPopupInfo => ResourceLookup.GetString(nameof(CapPopupInfo), resourceCulture);
+        internal static string CapLabeling => ResourceLookup.GetString(nameof(CapLabeling), resourceCulture);
+        internal static string CapTime => ResourceLookup.GetString(nameof(CapTime), resourceCulture);
+        internal static string XCopyPasteFeaturesWindowTitle => ResourceLookup.GetString(nameof(XCopyPasteFeaturesWindowTitle), resourceCulture);
+        internal static string XCopyPasteFeaturesWindowLabel => ResourceLookup.GetString(nameof(XCopyPasteFeaturesWindowLabel), resourceCulture);
+        internal static string XCopyLayerPropertyWindowTitle => ResourceLookup.GetString(nameof(XCopyLayerPropertyWindowTitle), resourceCulture);
+        internal static string XCopyLayerPropertyWindowLabel => ResourceLookup.GetString(nameof(XCopyLayerPropertyWindowLabel), resourceCulture);
+        internal static string PastePropertiesUnresolvedMessage => ResourceLookup.GetString(nameof(PastePropertiesUnresolvedMessage), resourceCulture);
+        internal static string PastePropertiesAttemptedMessage => ResourceLookup.GetString(nameof(PastePropertiesAttemptedMessage), resourceCulture);
         internal static string CapRefreshRate => ResourceLookup.GetString(nameof(CapRefreshRate), resourceCulture);
     }
 }

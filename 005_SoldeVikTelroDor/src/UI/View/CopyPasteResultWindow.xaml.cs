@@ -17,25 +17,27 @@ namespace SoldeVik.TelroDor.UI.View
 
         private const int HelpId = 16655;
 
+        private const string StatisticsName = "Paste Properties";
+
         private WindowClosedByUserStatisticsHelper _closedByUserStatisticsHelper;
 
         public CopyPasteResultWindow()
         {
             InitializeComponent();
-            _closedByUserStatisticsHelper = new WindowClosedByUserStatisticsHelper(this, "Window Opened And Closed by User", StatisticsPropertyType.DialogClosedByUser);
+            _closedByUserStatisticsHelper = new WindowClosedByUserStatisticsHelper(this, StatisticsName, StatisticsPropertyType.DialogClosedByUser);
             Loaded += OnWindowLoaded;
         }
 
         private void OnWindowLoaded(object sender, RoutedEventArgs e)
         {
-            Statistics.Save("Window Opened", StatisticsPropertyType.Open);
+            StatisticsManager.IncreaseValue(StatisticsName, StatisticsPropertyType.Open);
             EventHandler contentRenderedHandler = null;
             contentRenderedHandler = async delegate (object sender1, EventArgs args)
             {
                 ((Window)sender1).ContentRendered -= contentRenderedHandler;
                 await Dispatcher.BeginInvoke(DispatcherPriority.ContextIdle, new Action(delegate
                 {
-                    Statistics.Save("Window Render Time", StatisticsPropertyType.OpenTime);
+                    StatisticsManager.EndSetElapsedTimeValue(StatisticsName, StatisticsPropertyType.OpenTime);
                 })).Task;
             };
 
@@ -53,7 +55,7 @@ namespace SoldeVik.TelroDor.UI.View
             bool runGPTool = e.Parameter is true;
             if (!runGPTool)
             {
-                _closedByUserStatisticsHelper.Save();
+                _closedByUserStatisticsHelper.WriteStatistics();
             }
 
             if (ComponentDispatcher.IsThreadModal)
@@ -80,8 +82,8 @@ namespace SoldeVik.TelroDor.UI.View
 
         private void Help_Executed(object sender, ExecutedRoutedEventArgs e)
         {
-            Statistics.Save("Help", StatisticsPropertyType.HelpGeneral);
-            SoldeVik.TelroDor.Core.utilities.ArcGIS.Help.ShowHelp(System.Windows.Application.Current, null, HelpId);
+            StatisticsManager.IncreaseValue(StatisticsName, StatisticsPropertyType.HelpGeneral);
+            LocalizedHelpProvider.Instance.ShowHelp(null, HelpId);
         }
     }
 

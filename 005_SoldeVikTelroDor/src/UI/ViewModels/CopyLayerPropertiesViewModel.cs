@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
+using SoldeVik.Mvvm.Commands;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Statistics;
 
@@ -12,39 +13,41 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         public static readonly IEnumerable<LayerPropertyViewModel> AllKnownProperties =
             PropertyClipboard.Instance.KnownProperties.Select(x => new LayerPropertyViewModel(x)).ToArray();
 
+        private const string StatisticsName = "CopyLayerProperties";
+
         private IEnumerable<LayerPropertyViewModel>? _properties;
 
         public CopyLayerPropertiesViewModel()
         {
             SelectAllCommand =
                 RelayCommand.Create(
-                    _ =>
+                    () =>
                     {
-                        StatisticsCollector.ReportCopyLayerPropertiesCommandAccessed(
+                        StatisticsManager.IncreaseValue(StatisticsName,
                             StatisticsPropertyType.SelectAll);
                         EnumerateProperties(x => x.IsChecked = true);
                     });
             InvertSelectionCommand =
                 RelayCommand.Create(
-                    _ =>
+                    () =>
                     {
-                        StatisticsCollector.ReportCopyLayerPropertiesCommandAccessed(
+                        StatisticsManager.IncreaseValue(StatisticsName,
                             StatisticsPropertyType.InvertSelection);
                         EnumerateProperties(x => x.IsChecked = !x.IsChecked);
                     });
             DeselectAllCommand =
                 RelayCommand.Create(
-                    _ =>
+                    () =>
                     {
-                        StatisticsCollector.ReportCopyLayerPropertiesCommandAccessed(
+                        StatisticsManager.IncreaseValue(StatisticsName,
                             StatisticsPropertyType.DeselectAll);
                         EnumerateProperties(x => x.IsChecked = false);
                     });
         }
 
-        public string Title => Strings.XCopyLayerPropertyWindowTitle;
+        public string Title => TelroDor.Properties.Resources.XCopyLayerPropertyWindowTitle;
 
-        public string Label => Strings.XCopyLayerPropertyWindowLabel;
+        public string Label => TelroDor.Properties.Resources.XCopyLayerPropertyWindowLabel;
 
         public IEnumerable<LayerPropertyViewModel> Properties
         {

@@ -8,16 +8,22 @@ namespace SoldeVik.TelroDor.UI.ViewModels
     {
         private IReadOnlyList<ResultViewModel>? _lines;
 
-        public string Title => Strings.XCopyPasteFeaturesWindowTitle;
+        public string Title => TelroDor.Properties.Resources.XCopyPasteFeaturesWindowTitle;
 
-        public string Label => Strings.XCopyPasteFeaturesWindowLabel;
+        public string Label => TelroDor.Properties.Resources.XCopyPasteFeaturesWindowLabel;
+
+        /// <summary>The decorations of a group's header line.</summary>
+        public static TextDecorationCollection HeaderBrush => TextDecorations.Underline;
 
         public IReadOnlyList<ResultViewModel> Lines
         {
             get => _lines ??=
-                new ReadOnlyCollection<ResultViewModel>(CopyPasteResult.Lines);
+                new ReadOnlyCollection<ResultViewModel>(new List<ResultViewModel>());
             set => _lines = value;
         }
+
+        /// <summary>Shows the lines of the list, as they are filled.</summary>
+        public void AddItems(List<ResultViewModel> items) => Lines = items;
 
         public class ResultViewModel : BaseViewModel
         {

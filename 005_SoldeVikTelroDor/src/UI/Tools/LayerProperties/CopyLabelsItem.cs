@@ -18,19 +18,16 @@ public sealed class CopyLabelsItem : BaseCommandItem
     {
         PropertyClipboard.Instance.StateChanged += OnSelectedLayersChanged;
         Caption = ItemCaption;
-        TooltipHeading = ItemCaption;
-        SmallImage = ImageResources.CopyLabelsSmall;
-        LargeImage = ImageResources.CopyLabelsLarge;
-        TooltipImage = ImageResources.CopyLabelsTooltip;
         Name = ItemCaption;
-        Tooltip = ItemTooltip;
+        ID = nameof(CopyLabelsItem);
+        Description = ItemTooltip;
     }
 
     public override bool IsEnabled => PropertyClipboard.Instance.CanCopyProperties;
 
     protected override async Task Invoke()
     {
-        StatisticsHelpers.ReportToolUse(Name, StatisticsPropertyType.Click);
+        StatisticsManager.IncreaseValue(Name, StatisticsPropertyType.Click);
 
         try
         {
@@ -48,7 +45,7 @@ public sealed class CopyLabelsItem : BaseCommandItem
         }
         finally
         {
-            StatisticsHelpers.ReportToolUse(Name, false);
+            StatisticsManager.CommitProperties(Name, false);
         }
     }
 

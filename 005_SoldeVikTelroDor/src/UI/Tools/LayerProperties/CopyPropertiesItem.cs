@@ -18,23 +18,20 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
 
             Name = "CopyLayerProperties";
             Caption = "CopyLayerProperties";
-            SmallImage = Images.CopyProperties16;
-            LargeImage = Images.CopyProperties32;
-            Category = CommandCategories.LayerProperties;
-            Title = "CopyLayerProperties";
-            Tooltip = "Copy selected properties of a layer";
+            ID = nameof(CopyPropertiesItem);
+            Description = "Copy selected properties of a layer";
         }
 
         public override bool IsEnabled => PropertyClipboard.Instance.CanCopyProperties;
 
         private void OnClipboardChanged(object sender, EventArgs e)
         {
-            StatisticsProvider.EnsureToolFeaturesLoaded(this, "CopyLayerPropertiesFeature");
+            OnPropertyChanged(nameof(IsEnabled));
         }
 
         protected override async System.Threading.Tasks.Task Invoke()
         {
-            Statistics.RecordStart(StatisticsPropertyType.Click);
+            StatisticsManager.IncreaseValue(Name, StatisticsPropertyType.Click);
 
             try
             {
@@ -46,7 +43,7 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
                     return;
                 }
 
-                var layer = mapContext.SelectedLayers.OfType<ILayer>().Concat(mapContext.SelectedTables).FirstOrDefault();
+                var layer = mapContext.SelectedLayers.OfType<ILayer>().Concat(mapContext.RasterLayerArray).FirstOrDefault();
                 if (layer == null)
                 {
                     return;
@@ -65,37 +62,36 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
                     Owner = FrameworkApplication.Current.MainWindow
                 };
 
-                Statistics.StartTimer(StatisticsPropertyType.OpenTime);
+                StatisticsManager.BeginSetElapsedTimeValue(Name, StatisticsPropertyType.OpenTime);
 
-                if (Statistics.ShowDialog(window) == false)
+                if (window.ShowDialog() == false)
                 {
                     return;
                 }
 
                 try
                 {
-                    var properties = viewModel.Properties.Where(x => x.IsSelected).Select(x => x.Property).ToList();
+                    var properties = viewModel.Properties.Where(x => x.IsChecked).Select(x => x.Property).ToList();
 
                     await PropertyClipboard.Instance.CopyProperties(properties, layer);
 
-                    Statistics.IncrementProperty(StatisticsPropertyType.RunResult, RunResultType.Success);
+                    StatisticsManager.IncreaseValue(Name, StatisticsPropertyType.RunResult, RunResultType.Success);
                 }
                 catch (Exception ex)
                 {
-                    Statistics.IncrementProperty(StatisticsPropertyType.RunResult, RunResultType.Failure);
-                    ErrorHandler.Show(ex, "Layer properties could not be copied.");
+                    StatisticsManager.IncreaseValue(Name, StatisticsPropertyType.RunResult, RunResultType.Failure);
+                    ex.Report("Layer properties could not be copied.");
                 }
             }
             finally
             {
-                Statistics.RecordEnd(false);
+                StatisticsManager.CommitProperties(Name, false);
             }
         }
 
         protected override void Dispose()
         {
             PropertyClipboard.Instance.StateChanged -= OnClipboardChanged;
-            StatisticsProvider.SaveProperty(this);
         }
     }
 }

@@ -14,23 +14,20 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
 
             Name = "CopyLayerSymbology";
             Caption = "CopyLayerSymbology";
-            SmallImage = Images.CopySymbology16;
-            LargeImage = Images.CopySymbology32;
-            Category = CommandCategories.LayerProperties;
-            Title = "CopyLayerSymbology";
-            Tooltip = "Copy the symbology of a layer";
+            ID = nameof(CopySymbologyItem);
+            Description = "Copy the symbology of a layer";
         }
 
         public override bool IsEnabled => PropertyClipboard.Instance.CanCopyProperties;
 
         private void OnClipboardChanged(object sender, EventArgs e)
         {
-            StatisticsProvider.EnsureToolFeaturesLoaded(this, "CopyLayerSymbologyFeature");
+            OnPropertyChanged(nameof(IsEnabled));
         }
 
         protected override async System.Threading.Tasks.Task Invoke()
         {
-            Statistics.RecordStart(StatisticsPropertyType.Click);
+            StatisticsManager.IncreaseValue(Name, StatisticsPropertyType.Click);
 
             try
             {
@@ -46,14 +43,13 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
             }
             finally
             {
-                Statistics.RecordEnd(false);
+                StatisticsManager.CommitProperties(Name, false);
             }
         }
 
         protected override void Dispose()
         {
             PropertyClipboard.Instance.StateChanged -= OnClipboardChanged;
-            StatisticsProvider.SaveProperty(this);
         }
     }
 }

@@ -21,12 +21,9 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
         {
             PropertyClipboard.Instance.StateChanged += CopyPasteService_EditSessionChanged;
             Caption = "Paste Properties";
-            TooltipHeading = "Paste Properties";
-            LargeImage = Resources.PastePropertiesLarge;
-            SmallImage = Resources.PastePropertiesSmall;
-            Group = ToolGroups.LayerProperties;
             Name = "Paste Properties";
-            Tooltip = "Paste the copied properties to the selected layers";
+            ID = nameof(PastePropertiesItem);
+            Description = "Paste the copied properties to the selected layers";
         }
 
         private void CopyPasteService_EditSessionChanged(object sender, EventArgs e)
@@ -39,27 +36,27 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
 
         protected override async Task Invoke()
         {
-            Statistics.RecordStart(StatisticsPropertyType.Click);
+            StatisticsManager.IncreaseValue(Name, StatisticsPropertyType.Click);
             try
             {
                 if (MapContextProvider.Instance.ActiveContext is IMapContext context
-                    && context.SelectedItems.OfType<ILayer>().Concat(context.SelectedLayers).ToList() is List<ILayer> sources
+                    && context.RasterLayerArray.OfType<ILayer>().Concat(context.SelectedLayers).ToList() is List<ILayer> sources
                     && sources.Count > 0
                     && PropertyClipboard.Instance.ReadProperties is ItemCollection3 clipboard
                     && ShowResultWindow(sources, clipboard)
                     && await PropertyClipboard.Instance.PasteProperties(sources, clipboard))
                 {
-                    Statistics.SetValue(StatisticsPropertyType.RunResult, RunResultType.Success);
+                    StatisticsManager.SetValue(Name, StatisticsPropertyType.RunResult, RunResultType.Success);
                 }
             }
             catch
             {
-                Statistics.SetValue(StatisticsPropertyType.RunResult, RunResultType.Failure);
+                StatisticsManager.SetValue(Name, StatisticsPropertyType.RunResult, RunResultType.Failure);
                 throw;
             }
             finally
             {
-                Statistics.RecordEnd(false);
+                StatisticsManager.CommitProperties(Name, false);
             }
         }
 
@@ -83,9 +80,9 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
             resultVM.AddItems(items);
 
             if (unresolvedDic.Count > 0)
-                AddResults(items, Resources.PastePropertiesUnresolvedMessage, false, unresolvedDic);
+                AddResults(items, TelroDor.Properties.Resources.PastePropertiesUnresolvedMessage, false, unresolvedDic);
             if (resolvedDic.Count > 0)
-                AddResults(items, Resources.PastePropertiesAttemptedMessage, true, resolvedDic);
+                AddResults(items, TelroDor.Properties.Resources.PastePropertiesAttemptedMessage, true, resolvedDic);
 
             var window = new CopyPasteResultWindow()
             {
@@ -93,8 +90,8 @@ namespace SoldeVik.TelroDor.UI.Tools.LayerProperties
                 Owner = FrameworkApplication.Current.MainWindow
             };
 
-            Statistics.SetDuration(StatisticsPropertyType.OpenTime);
-            var result = Statistics.ShowDialog(window);
+            StatisticsManager.BeginSetElapsedTimeValue(Name, StatisticsPropertyType.OpenTime);
+            var result = window.ShowDialog();
 
             return result ?? false;
         }
