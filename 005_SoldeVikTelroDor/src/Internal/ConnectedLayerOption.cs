@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace SoldeVik.TelroDor.Internal
 {
   /// <summary>
-  /// Option that applies only to map members whose data source connection is broken
+  /// Option that applies only to map members whose data source is connected
   /// </summary>
   internal class ConnectedLayerOption : MapPropertyBase
   {
@@ -16,9 +16,9 @@ namespace SoldeVik.TelroDor.Internal
 
     #region tests
 
-    public override bool CanDelete(MapMember mapMember) => base.CanDelete(mapMember) && mapMember.ConnectionStatus == ConnectionStatus.Broken;
-    public override bool CanSelect(MapMember mapMember) => base.CanSelect(mapMember) && mapMember.ConnectionStatus == ConnectionStatus.Broken;
-    public override bool CanHandle_ChangeSet(MapMember mapMember) => base.CanHandle_ChangeSet(mapMember) && mapMember.ConnectionStatus == ConnectionStatus.Broken;
+    public override bool CanDelete(MapMember mapMember) => base.CanDelete(mapMember) && mapMember.ConnectionStatus == ConnectionStatus.Connected;
+    public override bool CanSelect(MapMember mapMember) => base.CanSelect(mapMember) && mapMember.ConnectionStatus == ConnectionStatus.Connected;
+    public override bool CanHandle_ChangeSet(MapMember mapMember) => base.CanHandle_ChangeSet(mapMember) && mapMember.ConnectionStatus == ConnectionStatus.Connected;
 
     #endregion
 

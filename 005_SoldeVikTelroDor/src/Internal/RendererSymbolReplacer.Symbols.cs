@@ -18,9 +18,9 @@ namespace SoldeVik.TelroDor.Internal
                 ? (CIMSymbol)CIMObject.FromJson(targetSymbol.ToJson())
                 : _targetLayerType switch
                 {
-                    esriGeometryType.esriGeometryPoint or esriGeometryType.esriGeometryMultipoint => SymbolFactory.Instance.ConstructPointSymbol(color),
-                    esriGeometryType.esriGeometryPolyline => SymbolFactory.Instance.ConstructLineSymbol(color, 1),
-                    esriGeometryType.esriGeometryPolygon or esriGeometryType.esriGeometryEnvelope => SymbolFactory.Instance.ConstructPolygonSymbol(color),
+                    esriGeometryType.esriGeometryPoint or esriGeometryType.esriGeometryMultipoint => ArcGIS.Desktop.Mapping.SymbolFactory.Instance.ConstructPointSymbol(color),
+                    esriGeometryType.esriGeometryPolyline => ArcGIS.Desktop.Mapping.SymbolFactory.Instance.ConstructLineSymbol(color, 1),
+                    esriGeometryType.esriGeometryPolygon or esriGeometryType.esriGeometryEnvelope => ArcGIS.Desktop.Mapping.SymbolFactory.Instance.ConstructPolygonSymbol(color),
                     _ => null
                 };
             if (updated != null && color != null)

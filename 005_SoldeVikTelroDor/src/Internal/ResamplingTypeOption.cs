@@ -44,21 +44,21 @@ namespace SoldeVik.TelroDor.Internal
         {
             return MemberFilterHelper.IsMemberAvailable(this, mapMember)
             && mapMember is BasicRasterLayer
-            && mapMember.ConnectionStatus == ConnectionStatus.Broken;
+            && mapMember.ConnectionStatus == ConnectionStatus.Connected;
         }
 
         public override bool CanHandle_ChangeSet(MapMember mapMember)
         {
             return MemberFilterHelper.IsMemberAvailable(this, mapMember)
             && mapMember is BasicRasterLayer
-            && mapMember.ConnectionStatus == ConnectionStatus.Broken;
+            && mapMember.ConnectionStatus == ConnectionStatus.Connected;
         }
 
         public override bool CanDelete(MapMember mapMember)
         {
             return MemberFilterHelper.IsMemberAvailable(this, mapMember)
             && mapMember is BasicRasterLayer
-            && mapMember.ConnectionStatus == ConnectionStatus.Broken;
+            && mapMember.ConnectionStatus == ConnectionStatus.Connected;
         }
 
         protected override bool IsSupported(MapMember mapMember)
