@@ -14,14 +14,14 @@ namespace SoldeVik.TelroDor.ArcGISPro
 
     public ToolsNavigatorDockPane()
     {
-      SingletonHolder1025.cnnr(this, true);
+      ApplyColorScheme(true);
     }
 
     protected override System.Windows.Controls.Control CreateView()
     {
-      menuViewModel = Slot042.colg();
-      XToolsMenuPanel xtoolsMenuPanel = Slot043.coli();
-      SingletonHolder0544.cnjz(xtoolsMenuPanel, menuViewModel);
+      menuViewModel = new MenuViewModel();
+      XToolsMenuPanel xtoolsMenuPanel = new XToolsMenuPanel();
+      SingletonHolder0544.SetDataContext(xtoolsMenuPanel, menuViewModel);
       return xtoolsMenuPanel;
     }
 
@@ -30,35 +30,35 @@ namespace SoldeVik.TelroDor.ArcGISPro
       get
       {
         MapView mapView = SingletonHolder1075.cnob();
-        OperationManager operationManager = mapView != null ? SingletonHolder1095.cnof(SingletonHolder1085.cnod(mapView)) : null;
-        return operationManager ?? SingletonHolder1105.cnoh(this);
+        OperationManager operationManager = mapView != null ? SingletonHolder1085.cnod(mapView).OperationManager : null;
+        return operationManager ?? base.OperationManager;
       }
     }
 
     protected override void OnHelpRequested()
     {
-      SingletonHolder1125.cnol(SingletonHolder1115.cnoj(), (string) null, Slot044.colk(XtSingleton<ToolsNavigatorTool>.Instance));
+      ProcessLauncher.Start(SoldeVik.TelroDor.Properties.Settings.Default.TelroDor_HelpUrl);
     }
 
     protected override void OnHidden()
     {
-      SingletonHolder1135.cnon(this);
-      Slot045.colm(XtSingleton<ToolsNavigatorTool>.Instance, false);
+      base.OnHidden();
+      XtSingleton<ToolsNavigatorTool>.Instance.IsActive = false;
     }
 
     protected override void OnShow(bool isVisible)
     {
-      SingletonHolder1165.cnot(this, isVisible);
+      base.OnShow(isVisible);
       if (isVisible)
-        Slot045.colm(XtSingleton<ToolsNavigatorTool>.Instance, true);
+        XtSingleton<ToolsNavigatorTool>.Instance.IsActive = true;
     }
 
     protected override System.Threading.Tasks.Task InitializeAsync()
     {
       MenuViewModel viewModel = menuViewModel;
       if (viewModel != null)
-        Slot046.colo(viewModel);
-      return Slot047.colq();
+        viewModel.Refresh();
+      return Slot047.GetCompletedTask();
     }
 
     protected override System.Threading.Tasks.Task UninitializeAsync()
@@ -68,7 +68,7 @@ namespace SoldeVik.TelroDor.ArcGISPro
         SingletonHolder0954.cnnd(menuViewModel);
         menuViewModel = null;
       }
-      return Slot048.cols(this);
+      return base.UninitializeAsync();
     }
   }
 }

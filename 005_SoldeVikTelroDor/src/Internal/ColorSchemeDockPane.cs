@@ -25,6 +25,13 @@ namespace SoldeVik.TelroDor.Internal
         protected abstract Control CreateView();
 
         /// <summary>
+        /// Whether the pane's view takes the colour scheme when it is created (the panes ask for it).
+        /// </summary>
+        protected bool UseColorScheme { get; set; }
+
+        protected void ApplyColorScheme(bool useColorScheme) => UseColorScheme = useColorScheme;
+
+        /// <summary>
         /// Subscribe to color scheme changes when constructing this pane
         /// </summary>
         public ColorSchemeDockPane()
@@ -56,7 +63,8 @@ namespace SoldeVik.TelroDor.Internal
         protected sealed override Control OnCreateContent()
         {
             Control control = CreateView();
-            ColorManager.ApplyColorScheme(control);
+            if (UseColorScheme)
+                ColorManager.ApplyColorScheme(control);
 
             return control;
         }

@@ -47,7 +47,7 @@ namespace SoldeVik.TelroDor.UI.View
                     var expandable = control as IExpandable;
                     if (expandable == null)
                     {
-                        expandable = (control as PopupButton)?.InnerButton as IExpandable;
+                        expandable = (control as PopupButton)?.PopupContent as IExpandable;
                     }
                     if (expandable != null)
                     {
@@ -65,7 +65,7 @@ namespace SoldeVik.TelroDor.UI.View
                         var expandable = c as IExpandable;
                         if (expandable == null)
                         {
-                            expandable = (c as PopupButton)?.InnerButton as IExpandable;
+                            expandable = (c as PopupButton)?.PopupContent as IExpandable;
                         }
                         if (expandable != null)
                         {
@@ -91,7 +91,7 @@ namespace SoldeVik.TelroDor.UI.View
                     var expandable = c as IExpandable;
                     if (expandable == null)
                     {
-                        expandable = (c as PopupButton)?.InnerButton as IExpandable;
+                        expandable = (c as PopupButton)?.PopupContent as IExpandable;
                     }
                     if (expandable != null)
                     {

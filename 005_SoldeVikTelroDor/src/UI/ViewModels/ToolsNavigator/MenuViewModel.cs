@@ -7,6 +7,8 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Data;
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.ToolsNavigator;
+using SoldeVik.TelroDor.UI.ViewModels.ToolsNavigator.Tools;
 using SoldeVik.TelroDor.UI.ViewModels.ToolsNavigator.Items;
 using SoldeVik.TelroDor.Utilities;
 
@@ -18,6 +20,7 @@ public sealed class MenuViewModel : BaseViewModel, IDisposable
 {
 	private bool _showAllTools = true;
 	private bool _disposed;
+	private readonly SoldeVikToolsModel _toolsModel = new();
 
 	public MenuViewModel()
 	{
@@ -77,7 +80,7 @@ public sealed class MenuViewModel : BaseViewModel, IDisposable
 			{
 				_children = new CollectionViewSource { Source = _items }.View;
 				_children.Filter = FilterItems;
-				_children.GroupDescriptions.Add(new PropertyGroupDescription(nameof(ItemViewModel.HostProperties.Menu)));
+				_children.GroupDescriptions.Add(new PropertyGroupDescription(nameof(ItemViewModel.Category)));
 			}
 
 			return _children;
@@ -107,7 +110,7 @@ public sealed class MenuViewModel : BaseViewModel, IDisposable
 			return true;
 		}
 
-		return item.SearchTags?.Any(tag => InternalSearch(tag, _textFilter)) is null or true;
+		return item.Tags?.Any(tag => InternalSearch(tag, _textFilter)) is null or true;
 	}
 
 	private static bool InternalSearch(string property, string filter)
@@ -123,12 +126,12 @@ public sealed class MenuViewModel : BaseViewModel, IDisposable
 
 	public void Initialize()
 	{
-		IEnumerable<ICommandDescriptor> items = Utilities.Utilities.ToolsNavigation.GetItems(Utilities.Utilities.ThisAddIn.KnownCategories);
+		IEnumerable<ICommandDescriptor> items = _toolsModel.GetTools();
 		_items = new ObservableCollection<ItemViewModel>(items.Select(GetVM));
 
 		foreach (ItemViewModel buttonMenuItemViewModel in _items)
 		{
-			buttonMenuItemViewModel.SetTagClickedAction(x => TextFilter = x);
+			buttonMenuItemViewModel.SearchByTagAction = x => TextFilter = x;
 		}
 
 		OnPropertyChanged(nameof(Children));
@@ -145,16 +148,6 @@ public sealed class MenuViewModel : BaseViewModel, IDisposable
 
 	public IEnumerable<ItemViewModel> ServiceItems { get; private set; }
 
-	private void LoadServiceItems()
-	{
-		ServiceItems = new[]
-		{
-			DisplayPlus.NearestPointsOnLine.NearestPointsOnLineTool.GetCommandItem(),
-			DisplayPlus.FeaturesAlongLine.FeaturesAlongLineTool.GetCommandItem(),
-			DisplayPlus.FindRoutes.FindRoutesTool.GetCommandItem(),
-			DisplayPlus.FindRoutesAlong.FindRoutesAlongTool.GetCommandItem()
-		}.Select(x => new CommandMenuItemViewModel(x)).ToList();
-	}
 	#endregion
 
 	#region Recent
@@ -165,7 +158,7 @@ public sealed class MenuViewModel : BaseViewModel, IDisposable
 	private void InitializeRecent()
 	{
 		LoadRecentItems();
-		Recents.Changed += OnRecentChanged;
+		ExecutionResultLogger.Logged += OnRecentChanged;
 	}
 
 	private void OnRecentChanged(object sender, EventArgs args)
@@ -175,12 +168,12 @@ public sealed class MenuViewModel : BaseViewModel, IDisposable
 
 	private void LoadRecentItems()
 	{
-		ToolsNavigatorModule module = ToolsNavigatorModule.Current;
+		ToolsNavigatorTool module = XtSingleton<ToolsNavigatorTool>.Instance;
 
 		const int maxItemsCount = 5;
 
 		_recentItems = GetRecentItems()
-			.Take(Math.Min(maxItemsCount, module.RecentCount))
+			.Take(Math.Min(maxItemsCount, module.RecentSize))
 			.ToList();
 
 		OnPropertyChanged(() => RecentItems);
@@ -195,7 +188,7 @@ public sealed class MenuViewModel : BaseViewModel, IDisposable
 			yield break;
 		}
 
-		string[] ids = Recents.Get().ToArray();
+		string[] ids = _toolsModel.GetHistory().Select(x => x.ID).Distinct().ToArray();
 		Dictionary<string, ItemViewModel> itemsById = _items.ToDictionary(x => x.Id, x => x);
 		foreach (string id in ids)
 		{
@@ -227,7 +220,7 @@ public sealed class MenuViewModel : BaseViewModel, IDisposable
 			return;
 		}
 
-		children.GroupDescriptions.Add(new PropertyGroupDescription(nameof(ItemViewModel.HostProperties.Menu)));
+		children.GroupDescriptions.Add(new PropertyGroupDescription(nameof(ItemViewModel.Category)));
 	}
 
 	#region TextFilter

@@ -34,17 +34,17 @@ public abstract class ItemViewModel : BaseViewModel, IDisposable
     {
         _item = item;
         item.PropertyChanged += OnItemPropertyChanged;
-        Id = item.Id;
+        Id = item.ID;
         Name = item.Name;
         Caption = item.Caption;
         Description = item.Description;
         Category = item.Category;
-        Icon = item.LargeImage;
+        Icon = item.IconId;
 
         UpdateTags();
-        IsItemSelected = item.IsSelected;
-        ClickCommand = new RelayCommand(_ => Execute());
-        TagClickCommand = new RelayCommand(x => SearchByTag(x));
+        IsItemSelected = item.IsChecked;
+        ClickCommand = new RelayCommand2(_ => Execute());
+        TagClickCommand = new RelayCommand2(x => SearchByTag(x));
     }
 
     internal ICommandDescriptor Item => _item;
@@ -56,9 +56,9 @@ public abstract class ItemViewModel : BaseViewModel, IDisposable
             OnPropertyChanged(nameof(Name));
             return;
         }
-        if (e.PropertyName == nameof(ICommandDescriptor.LargeImage))
+        if (e.PropertyName == nameof(ICommandDescriptor.IconId))
         {
-            Icon = _item.LargeImage;
+            Icon = _item.IconId;
             OnPropertyChanged(nameof(Icon));
         }
     }
@@ -91,19 +91,21 @@ public abstract class ItemViewModel : BaseViewModel, IDisposable
     public string Icon { get; protected set; }
     public bool IsFavorite
     {
-        get => _item.IsFavorite();
+        get => FavoritesStore.IsFavorite(Id);
         set
         {   
-            if(_item.IsFavorite() == value) return;
+            if(FavoritesStore.IsFavorite(Id) == value) return;
             if (value)
-                Id.AddFavorite(_item);
+                FavoritesStore.AddItem(_item.Name, Id);
             else
-                _item.RemoveFavorite();
+                FavoritesStore.Remove(Id);
             OnPropertyChanged(()=>IsFavorite);
         }
     }
 
-    public bool IsEnabled => _item.IsNavigatorItemEnabled();
+    public bool IsEnabled => _item.IsEnabled;
+
+    public void RefreshCanExecute() => OnPropertyChanged(() => IsEnabled);
 
     public Action<string> SearchByTagAction { get; set; }
 
@@ -127,12 +129,12 @@ public abstract class ItemViewModel : BaseViewModel, IDisposable
 
         try
         {
-            Id.IncrementToolStat(StatisticsPropertyType.ClickFromNavigator);
-            await _item.ExecuteAsync();
+            SingletonHolder2255.RecordStart(Id, StatisticsPropertyType.ClickFromNavigator);
+            await _item.Execute();
         }
         finally
         {
-            Id.ClearCursor();
+            SingletonHolder2265.RecordEnd(Id, false);
         }
     }
     public bool IsItemSelected
@@ -156,14 +158,14 @@ public abstract class ItemViewModel : BaseViewModel, IDisposable
 
     void UpdateTags()
     {
-        if (_item is BaseCommandItem item && item.IsHidden) return;
+        if (_item is BaseCommandItem item && item.IsService) return;
 
         var tags = new List<string>();
         tags.Add(_item.Category);
         tags.Add(_item.Caption);
 
         string t = Properties.Resources.ResourceManager.GetString(Id, Properties.Resources.Culture);
-        if (t.HasAny())
+        if (!string.IsNullOrEmpty(t))
         tags.AddRange(t.Split(',').Select(x => x.Trim()).Where(x => !string.IsNullOrWhiteSpace(x)));
 
         _tags = tags;
@@ -172,7 +174,7 @@ public abstract class ItemViewModel : BaseViewModel, IDisposable
     protected async Task UpdateVideoUrl(string id)
     {
         var value = await VideoUrlCache.ResolveUrlAsync(id);
-        _videoURL = value.HasAny() ? value : string.Empty;
+        _videoURL = !string.IsNullOrEmpty(value) ? value : string.Empty;
 
         var dateTime = DateTime.Now;
         await Task.Delay(new Random((int)dateTime.Ticks).Next(3, 12));
@@ -183,16 +185,16 @@ public abstract class ItemViewModel : BaseViewModel, IDisposable
     }
 
 
-    public ICommand WatchVideoCommand => _watchVideoCommand ??= new RelayCommand(
+    public ICommand WatchVideoCommand => _watchVideoCommand ??= new RelayCommand2(
         _ =>
         { 
-           if (_videoURL.HasAny())
-                ProcessHelper.Run(_videoURL); 
+           if (!string.IsNullOrEmpty(_videoURL))
+                ProcessLauncher.Start(_videoURL); 
         },
         _ => WatchVideoCommandEnabled
     );
 
-    public bool WatchVideoCommandEnabled => _videoURL.HasAny();
+    public bool WatchVideoCommandEnabled => !string.IsNullOrEmpty(_videoURL);
 
     protected virtual void Dispose(bool disposing)
     {
@@ -203,7 +205,7 @@ public abstract class ItemViewModel : BaseViewModel, IDisposable
                 _item.PropertyChanged -= OnItemPropertyChanged;
 
                 if (Item is IDisposable disposable)
-                    disposable.DisposeObject();
+                    disposable.Dispose();
             }
 
             _disposed = true;

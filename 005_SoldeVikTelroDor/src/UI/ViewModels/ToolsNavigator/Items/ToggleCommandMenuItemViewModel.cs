@@ -39,7 +39,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ToolsNavigator.Items
 		protected override async void Execute()
 		{
 			// execute underlying command
-			await ExecuteCommandAsync();
+			await ExecuteEx();
 
 			// notify of state change
 			OnPropertyChanged(() => IsChecked);

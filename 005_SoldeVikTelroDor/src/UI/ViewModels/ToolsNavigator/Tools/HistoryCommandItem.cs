@@ -25,12 +25,12 @@ public class HistoryCommandItem : ICommandDescriptor, INotifyPropertyChanged
         var tool = executionResult.Tool;
         Name = tool.Name;
         Caption = tool.Name;
-        ID = tool.Id;
+        ID = executionResult.Id;
         Description = tool.Description;
         Category = "<category>";
         IconId = item?.IconId;
         Tags = "";
-        _toolParameters = executionResult.Parameters.Select(a => new KeyValuePair<string, string>(a.ParameterName, a.Value)).ToArray();
+        _toolParameters = executionResult.Parameters.Params.Select(a => new KeyValuePair<string, string>(a.Name, a.Value)).ToArray();
     }
 
     public string ID { get => _id; protected set => _id = value; }
@@ -48,7 +48,7 @@ public class HistoryCommandItem : ICommandDescriptor, INotifyPropertyChanged
     {
         if (_toolItem != null)
         {
-            _toolItem.SetPreviousExecutionParams(_toolParameters);
+            _toolItem.Initialize(_toolParameters);
             await _toolItem.Execute();
         }
     }

@@ -18,7 +18,7 @@ public sealed class SoldeVikToolsModel
         {
             var toolBaseType = typeof(BaseCommandItem);
             _toolItemsGenerator = toolBaseType.Assembly.GetTypes().Where(a => !a.IsAbstract && toolBaseType.IsAssignableFrom(a))
-                    .Select(a => (BaseCommandItem)Activator.CreateInstance(a)).Where(a => !a.IsBeta)
+                    .Select(a => (BaseCommandItem)Activator.CreateInstance(a)).Where(a => !a.IsService)
                     .OrderBy(a => a.Name).ToArray();
         }
 
@@ -27,10 +27,10 @@ public sealed class SoldeVikToolsModel
 
     public IEnumerable<ICommandDescriptor> GetHistory()
     {
-        var contents = new ToolsHistory(GetHistoryFilePath(), "<history-key>").Load();
+        var contents = ToolsHistory.LoadFromXml();
         var items = GetTools().OfType<BaseToolItem>().ToList();
-        return contents.GetHistory().Select(executionResult => new HistoryCommandItem(executionResult,
-           items.FirstOrDefault(a => a.Name == executionResult.Tool.Name)));
+        return contents.Items.Select(executionResult => new HistoryCommandItem(executionResult,
+           items.FirstOrDefault(a => a.Name == executionResult.Id)));
     }
 
     private static string GetHistoryFilePath()

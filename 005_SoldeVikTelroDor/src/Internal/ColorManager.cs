@@ -1,0 +1,26 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using SoldeVik.TelroDor.UI.Common;
+
+namespace SoldeVik.TelroDor.Internal
+{
+    /// <summary>
+    /// The colour scheme of the add-in's dock panes: a pane's view takes the application's theme, and follows a change of
+    /// the scheme with the scheme's window background.
+    /// </summary>
+    internal static class ColorManager
+    {
+        public static event EventHandler<ColorSchemeChangedEventArgs> ColorSchemeChanged;
+
+        public static void ApplyColorScheme(Control control)
+        {
+            if (Application.Current != null)
+                control.Resources.MergedDictionaries.Add(Application.Current.Resources);
+        }
+
+        public static Brush ToWindowsBackgroundBrush(ColorSchemeChangedEventArgs e) =>
+            Application.Current?.TryFindResource(ColorSchemeBrush.XtWindowBackgroundBrush.ToString()) as Brush;
+    }
+}
