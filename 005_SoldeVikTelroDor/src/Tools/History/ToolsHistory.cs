@@ -58,6 +58,6 @@ public class ToolsHistory
 
     public static ToolsHistory LoadFromXml()
     {
-        return Serializer.GetObjectJSON<ToolsHistory>(Path.Combine(GetFolderPath(), FileName)) ?? new ToolsHistory();
+        return Serializer.GetObjectJSON<ToolsHistory>(Path.Combine(GetFolderPath(), FileName));
     }
 }
