@@ -43,7 +43,7 @@ namespace SoldeVik.TelroDor.Tools.Utilities
             var fileDialog = new OpenItemDialog()
             {
                 Title = Caption,
-                BrowseFilter = string.IsNullOrEmpty(Filter) ? ItemFilters.composite_addToMap : Filter,
+                Filter = string.IsNullOrEmpty(Filter) ? ItemFilters.composite_addToMap : Filter,
                 InitialLocation = _lastSelectedFolderPath,
                 MultiSelect = Multiselect
             };
@@ -65,7 +65,7 @@ namespace SoldeVik.TelroDor.Tools.Utilities
             var fileDialog = new OpenItemDialog()
             {
                 Title = Caption,
-                BrowseFilter = ItemFilters.workspaces_all,
+                Filter = ItemFilters.workspaces_all,
                 InitialLocation = _lastSelectedFolderPath,
                 MultiSelect = Multiselect
             };
@@ -88,7 +88,7 @@ namespace SoldeVik.TelroDor.Tools.Utilities
             var fileDialog = new OpenItemDialog()
             {
                 Title = Caption,
-                BrowseFilter = ItemFilters.geodatabases,
+                Filter = ItemFilters.geodatabases,
                 InitialLocation = _lastSelectedFolderPath,
                 MultiSelect = Multiselect
             };
@@ -108,7 +108,7 @@ namespace SoldeVik.TelroDor.Tools.Utilities
             var fileDialog = new SaveItemDialog
             {
                 Title = Caption,
-                BrowseFilter = string.IsNullOrEmpty(Filter) ? ItemFilters.featureClasses_all : Filter,
+                Filter = string.IsNullOrEmpty(Filter) ? ItemFilters.featureClasses_all : Filter,
                 InitialLocation = _lastSelectedFolderPath,
                 BrowseFilterExtensionTypeName = "",
             };

@@ -2,13 +2,17 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
+using System.Windows.Data;
 using System.Windows.Input;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.UI.Common.Dialogs;
 using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.Tools.Utilities;
 using IoPath = System.IO.Path;
+using IFileParameter = SoldeVik.TelroDor.Internal.IFileParameter;
+using RelayCommand = SoldeVik.TelroDor.Internal.RelayCommand2;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
 {
@@ -56,8 +60,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             parameter.ValueChanged += Parameter_ValueChanged;
             parameter.PropertyChanged += Parameter_PropertyChanged;
 
-            parameter.DependentParameterChanged += Parameter_DependentParameterChanged;
-            BindParameterProperty(nameof(DataSourcePath), parameter);
+            ((ToolParameter2)parameter).HostChanged += Parameter_DependentParameterChanged;
+            AddValidation(nameof(DataSourcePath), parameter);
 
             Enabled = parameter.Enabled;
         }
@@ -78,15 +82,15 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         private void Parameter_ValueChanged(IParameter parameter)
         {
-            NotifyPropertyChanged(nameof(DataSourcePath));
-            NotifyPropertyChanged("ShowOpenCatalogCommand");
+            OnPropertyChanged(nameof(DataSourcePath));
+            OnPropertyChanged("ShowOpenCatalogCommand");
         }
 
         private void Parameter_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             if (e.PropertyName == PropertyNames2.Parameter.Enabled)
             {
-                Enabled = MainParameter.Enabled;
+                Enabled = PrimaryParam.Enabled;
             }
         }
 
@@ -98,13 +102,16 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             }
             catch (Exception ex)
             {
-                Module.ErrorReport.AddReportException(ex);
+                Log.Error(ex);
             }
         }
 
         #region Source Selection
 
-        public IParameter Parameter => MainParameter;
+        public IParameter Parameter => PrimaryParam;
+
+        public bool Enabled { get => _enabled; set => SetProperty(ref _enabled, value); }
+        private bool _enabled;
 
         public string DataSourcePath
         {
@@ -112,9 +119,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             {
                 if (_dataSourceParameter == null)
                 {
-                    return _fileParameter.FilePath;
+                    return _fileParameter.FullName;
                 }
-                return _dataSourceParameter.DataSourcePath;
+                return _dataSourceParameter.SourcePath;
             }
             set
             {
@@ -161,13 +168,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             {
                 if (_dataSourceParameter != null)
                 {
-                    await _dataSourceParameter.SetValueFromPathAsync(path);
+                    await _dataSourceParameter.OpenAsync(path);
                 }
                 else
                 {
                     if (_fileParameter != null)
                     {
-                        _fileParameter.Value = path;
+                        _fileParameter.FullName = path;
                     }
                 }
             }
@@ -195,7 +202,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             get
             {
-                return string.IsNullOrEmpty(_quickLinksLabel) ? FileDialog.QuickLinksCaption : _quickLinksLabel;
+                return string.IsNullOrEmpty(_quickLinksLabel) ? UI.Properties.Resources.XtDataSourceSelector_QuickLinks_Output_Label : _quickLinksLabel;
             }
             set
             {
@@ -236,19 +243,19 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             if (_fileParameter != null)
             {
                 var settings = new FileDialogSettings();
-                settings.Filter = _fileParameter.Filter;
-                settings.MultiSelect = false;
-                if (DialogCoordinator.Instance.ShowSaveFileDialog(this, FileDialog.DefaultFolder, settings))
+                settings.Filter = _fileParameter.DisplayPath;
+                settings.Multiselect = false;
+                if (DialogCoordinator.Instance.ShowSaveFileDialog(this, Parameter.DisplayName, settings))
                 {
                     paths = settings.FileNames;
                 }
             }
             else
             {
-                var browser = new ItemBrowser(FileDialog.DefaultFolder, _dataSourceParameter.Filter, false);
-                if (browser.ShowDialog())
+                var browser = new ItemDialogProvider(Parameter.DisplayName);
+                if (browser.ShowSaveDialog())
                 {
-                    paths = browser.SelectedPaths.ToArray();
+                    paths = browser.SelectedCatalogPathes.ToArray();
                 }
             }
 
@@ -285,12 +292,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         private ProjectLocationsViewModel CreateLocationsViewModel()
         {
             var result = new ProjectLocationsViewModel();
-            result.ShowAddToFavoritesSetting = true;
+            result.AddActiveMapLocations = true;
 
-            result.ShowSdeFilesSetting = true;
-            result.ShowCoordinateSystemFoldersSetting = true;
+            result.AddGeodatabases = true;
+            result.AddFolders = true;
 
-            result.SelectionChanged += OnLocationSelectionChanged;
+            result.Selected += OnLocationSelectionChanged;
 
             return result;
         }
@@ -299,13 +306,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             try
             {
-                var location = ((ProjectLocationsViewModel)sender).SelectedLocation;
-                string dataSourceSetting = location != null ? location.DataSource : string.Empty;
+                var location = ((ProjectLocationsViewModel)sender).SelectedItem;
+                string dataSourceSetting = location != null ? location.Location : string.Empty;
 
-                var parameter = MainParameter;
-                var dependentParameter = parameter.DependentParameters.FirstOrDefault();
+                var parameter = PrimaryParam;
+                var dependentParameter = parameter.HostParameters.FirstOrDefault();
 
-                await DataSourcePathHelper.SetValueFromPathAsync(dataSourceSetting, _pathPostfix, parameter, dependentParameter, true, true, true);
+                await LayerSourceHelpers.ProcessPathAsync(dataSourceSetting, _pathPostfix, parameter, dependentParameter, true, true, true);
 
                 UpdateChangedBy(DataSourceChangedByType.DocumentLocation);
                 UpdateIsFavorite();
@@ -313,7 +320,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             }
             catch (Exception ex)
             {
-                Module.ErrorReport.AddReportException(ex, "Unable to set data source path from selected location");
+                Log.Error(ex, "Unable to set data source path from selected location");
             }
         }
 
@@ -330,30 +337,30 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 return;
             }
 
-            var parameter = MainParameter;
-            var dependentParameter = parameter.DependentParameters.FirstOrDefault();
+            var parameter = PrimaryParam;
+            var dependentParameter = parameter.HostParameters.FirstOrDefault();
             if (!string.IsNullOrEmpty(DataSourcePath))
             {
                 string geodatabasePath, defaultName;
-                (geodatabasePath, defaultName) = DataSourcePathType.CreateFromDescriptor(DataSourcePath);
+                (geodatabasePath, defaultName) = (IoPath.GetDirectoryName(DataSourcePath), IoPath.GetFileName(DataSourcePath));
 
-                if (GdbPath.IsFolderWorkspace(geodatabasePath))
+                if (!DatasetUtilities.IsValidGeodatabasePath(geodatabasePath))
                 {
                     defaultName = IoPath.GetFileNameWithoutExtension(defaultName);
                 }
 
                 if (!string.IsNullOrEmpty(defaultName))
                 {
-                    await SetDataSourcePath(IoPath.Combine(GdbPath.HomeGeodatabasePath, defaultName));
+                    await SetDataSourcePath(IoPath.Combine(ArcGIS.Desktop.Core.Project.Current.DefaultGeodatabasePath, defaultName));
                 }
                 else
                 {
-                    await DataSourcePathHelper.SetHomeGdbValueAsync(_pathPostfix, parameter, dependentParameter, true, true, true);
+                    await LayerSourceHelpers.QueueDefaultAsync(_pathPostfix, parameter, dependentParameter, true, true, true);
                 }
             }
             else
             {
-                await DataSourcePathHelper.SetHomeGdbValueAsync(_pathPostfix, parameter, dependentParameter, true, true, true);
+                await LayerSourceHelpers.QueueDefaultAsync(_pathPostfix, parameter, dependentParameter, true, true, true);
             }
 
             UpdateChangedBy(DataSourceChangedByType.HomeGBD);
@@ -383,25 +390,25 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                     return;
                 }
 
-                NotifyPropertyChanging(nameof(IsHistoryPopupOpen));
+                OnPropertyChanging(nameof(IsHistoryPopupOpen));
                 _isHistoryPopupOpen = value;
-                NotifyPropertyChanged(nameof(IsHistoryPopupOpen));
+                OnPropertyChanged(nameof(IsHistoryPopupOpen));
 
-                var toRemove = Favorites.Locations.Where(item => !item.IsFavorite);
+                var toRemove = Favorites.Items.Where(item => !item.IsFavorite);
                 foreach (var item in toRemove)
                 {
                     ToggleIsFavoritePropertyChangedEvent(item, false);
                 }
 
-                History.Update();
-                Favorites.SelectByDataSource(History);
-                History.ItemsView.CurrentItem = null;
+                History.Update(Favorites);
+                Favorites.Update(History);
+                CollectionViewSource.GetDefaultView(History.Items).MoveCurrentTo(null);
             }
         }
 
         private async void HistorySelectionChanged(object sender, EventArgs e)
         {
-            DataSourceItem selectedItem = History.SelectedLocation;
+            DataSourceItem selectedItem = History.SelectedItem;
             if (selectedItem == null)
             {
                 return;
@@ -409,7 +416,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
             try
             {
-                string path = selectedItem.DataSource;
+                string path = selectedItem.Value;
                 IsHistoryPopupOpen = false;
 
                 if (await SetDataSourceFromPath(path))
@@ -446,7 +453,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                     return;
                 }
 
-                var toRemove = Favorites.Locations.Where(item => !item.IsFavorite);
+                var toRemove = Favorites.Items.Where(item => !item.IsFavorite);
                 foreach (var item in toRemove)
                 {
                     ToggleIsFavoritePropertyChangedEvent(item, false);
@@ -454,15 +461,15 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
                 try
                 {
-                    Favorites.Update();
-                    History.SelectByDataSource(Favorites);
+                    Favorites.Save();
+                    History.Update(Favorites);
 
                     if (!IsFavorite)
                     {
                         _preventDataSourcePathChanging++;
                         try
                         {
-                            Favorites.SelectedLocation = null;
+                            Favorites.SelectedItem = null;
                         }
                         finally
                         {
@@ -472,18 +479,18 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 }
                 catch (Exception ex)
                 {
-                    Module.ErrorReport.AddReportException(ex);
+                    Log.Error(ex);
                 }
                 finally
                 {
-                    Favorites.ItemsView.CurrentItem = null;
+                    CollectionViewSource.GetDefaultView(Favorites.Items).MoveCurrentTo(null);
                 }
             }
         }
 
         private async void FavoritesSelectionChanged(object sender, EventArgs e)
         {
-            DataSourceItem selectedItem = Favorites.SelectedLocation;
+            DataSourceItem selectedItem = Favorites.SelectedItem;
             if (selectedItem == null)
             {
                 return;
@@ -491,7 +498,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
             try
             {
-                string path = selectedItem.DataSource;
+                string path = selectedItem.Value;
                 IsFavoritesPopupOpen = false;
 
                 if (await SetDataSourceFromPath(path))
@@ -532,7 +539,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             PropertyChangedEventManager.RemoveHandler(item, IsFavorite_PropertyChanged, nameof(DataSourceItem.IsFavorite));
         }
 
-        public bool ShowAddToFavoritesCommand => !Parameter.IsEmpty && !ValidationResult.Messages.Any();
+        public bool ShowAddToFavoritesCommand => !Parameter.IsEmpty2 && !Messages.HasMessages();
 
         public IAsyncCommand ToggleIsFavoriteCommand => _toggleIsFavoriteCommand ??= CommandBase.CreateAsyncCommand<object>(async param =>
         {
@@ -561,14 +568,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         public ICommand GenerateDefaultLocationCommand => _generateDefaultLocationCommand ??= CommandBase.CreateAsyncCommand(async () =>
         {
-            var parameter = MainParameter;
-            var dependentParameter = parameter.DependentParameters.FirstOrDefault();
+            var parameter = PrimaryParam;
+            var dependentParameter = parameter.HostParameters.FirstOrDefault();
             if (dependentParameter == null)
             {
                 return;
             }
 
-            await DataSourcePathHelper.SetDefaultValueAsync(_pathPostfix, parameter, dependentParameter, true, true);
+            await LayerSourceHelpers.DispatchAsync(_pathPostfix, parameter, dependentParameter, true, true);
         }, null, false);
 
         #endregion Default
@@ -581,34 +588,34 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             DataSourceDescriptor descriptor = new DataSourceDescriptor();
             if (_dataSourceParameter != null)
             {
-                descriptor = await _dataSourceParameter.GetDescriptorAsync();
+                descriptor = await _dataSourceParameter.DescribeAsync();
             }
             else if (_fileParameter != null)
             {
-                descriptor = _fileParameter.GetDescriptor();
+                descriptor = _fileParameter.Descriptor;
             }
 
-            var historyItem = History.Locations.FirstOrDefault(i => string.Equals(i.DataSource, value, StringComparison.CurrentCultureIgnoreCase));
+            var historyItem = History.Items.FirstOrDefault(i => string.Equals(i.Value, value, StringComparison.CurrentCultureIgnoreCase));
             if (historyItem != null)
             {
                 historyItem.IsFavorite = true;
             }
 
-            History.Update();
+            History.Update(Favorites);
 
-            var favoriteItem = Favorites.Locations.FirstOrDefault(i => string.Equals(i.DataSource, value, StringComparison.CurrentCultureIgnoreCase));
+            var favoriteItem = Favorites.Items.FirstOrDefault(i => string.Equals(i.Value, value, StringComparison.CurrentCultureIgnoreCase));
             if (favoriteItem != null)
             {
                 favoriteItem.IsFavorite = true;
                 return;
             }
 
-            Favorites.AddLocation(new DataSourceItem
+            Favorites.Add(new DataSourceItem
             {
                 Name = value,
-                DataSource = value,
+                Value = value,
                 IsFavorite = true,
-                Descriptor = descriptor
+                DataSourceDescriptor = descriptor
             });
 
             CheckIfFavorite(value);
@@ -621,16 +628,16 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 return;
             }
 
-            if (History.SelectedLocation != null)
+            if (History.SelectedItem != null)
             {
-                History.SelectedLocation.IsFavorite = false;
+                History.SelectedItem.IsFavorite = false;
             }
 
-            History.Update();
+            History.Update(Favorites);
 
-            if (Favorites.SelectedLocation != null)
+            if (Favorites.SelectedItem != null)
             {
-                Favorites.SelectedLocation.IsFavorite = false;
+                Favorites.SelectedItem.IsFavorite = false;
             }
         }
 
@@ -650,11 +657,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             DataSourceDescriptor descriptor = new DataSourceDescriptor();
             if (_dataSourceParameter != null)
             {
-                descriptor = await _dataSourceParameter.GetDescriptorAsync();
+                descriptor = await _dataSourceParameter.DescribeAsync();
             }
             else if (_fileParameter != null)
             {
-                descriptor = _fileParameter.GetDescriptor();
+                descriptor = _fileParameter.Descriptor;
             }
 
             _preventDataSourcePathChanging++;
@@ -663,14 +670,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 var item = new DataSourceItem
                 {
                     Name = path,
-                    DataSource = path,
+                    Value = path,
                     IsFavorite = IsFavorite,
-                    Descriptor = descriptor
+                    DataSourceDescriptor = descriptor
                 };
 
-                History.AddLocation(item);
-                History.SelectedLocation = History.Locations.FirstOrDefault(x => string.Equals(x.DataSource, path, StringComparison.CurrentCultureIgnoreCase));
-                ToggleIsFavoritePropertyChangedEvent(History.SelectedLocation, true);
+                History.Add(item);
+                History.SelectedItem = History.Items.FirstOrDefault(x => string.Equals(x.Value, path, StringComparison.CurrentCultureIgnoreCase));
+                ToggleIsFavoritePropertyChangedEvent(History.SelectedItem, true);
             }
             finally
             {
@@ -684,11 +691,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             get
             {
-                if (IsValid && string.IsNullOrWhiteSpace(ErrorMessage))
+                if (string.IsNullOrWhiteSpace(Error))
                 {
-                    if (Parameter.IsEmpty)
+                    if (Parameter.IsEmpty2)
                     {
-                        return Parameter.ParameterType == ParameterType.Optional;
+                        return Parameter.Kind == ParameterType.Optional;
                     }
                     return true;
                 }
@@ -698,7 +705,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         protected override void OnParameterValidated(IParameter parameter, IMessageLog validationResult)
         {
-            NotifyPropertyChanged(nameof(ShowAddToFavoritesCommand));
+            OnPropertyChanged(nameof(ShowAddToFavoritesCommand));
         }
 
         protected override void Dispose(bool disposing)
@@ -708,35 +715,35 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 var locationsViewModel = LocationsViewModel;
                 if (locationsViewModel != null)
                 {
-                    locationsViewModel.SelectionChanged -= OnLocationSelectionChanged;
+                    locationsViewModel.Selected -= OnLocationSelectionChanged;
                 }
 
                 var history = History;
                 if (history != null)
                 {
                     history.SelectionChanged -= HistorySelectionChanged;
-                    ToggleIsFavoritePropertyChangedEvent(history.SelectedLocation, false);
-                    history.Update();
+                    ToggleIsFavoritePropertyChangedEvent(history.SelectedItem, false);
+                    history.Update(Favorites);
                 }
 
                 var favorites = Favorites;
                 if (favorites != null)
                 {
                     favorites.SelectionChanged -= FavoritesSelectionChanged;
-                    foreach (var item in favorites.Locations)
+                    foreach (var item in favorites.Items)
                     {
                         ToggleIsFavoritePropertyChangedEvent(item, false);
                     }
 
-                    favorites.Update();
+                    favorites.Save();
                 }
 
-                var parameter = MainParameter;
+                var parameter = PrimaryParam;
                 if (parameter != null)
                 {
                     parameter.ValueChanged -= Parameter_ValueChanged;
                     parameter.PropertyChanged -= Parameter_PropertyChanged;
-                    parameter.DependentParameterChanged -= Parameter_DependentParameterChanged;
+                    ((ToolParameter2)parameter).HostChanged -= Parameter_DependentParameterChanged;
                 }
             }
             base.Dispose(disposing);
@@ -744,7 +751,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         private void UpdateChangedBy(DataSourceChangedByType changedBy)
         {
-            UpdateStatistics(OutputDataPathChangedBy, changedBy);
+            InvokeStatisticsPropertyChanged(OutputDataPathChangedBy, changedBy);
         }
 
         #region Data
@@ -776,16 +783,16 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             _preventDataSourcePathChanging++;
             try
             {
-                ToggleIsFavoritePropertyChangedEvent(History.SelectedLocation, false);
-                ToggleIsFavoritePropertyChangedEvent(Favorites.SelectedLocation, false);
+                ToggleIsFavoritePropertyChangedEvent(History.SelectedItem, false);
+                ToggleIsFavoritePropertyChangedEvent(Favorites.SelectedItem, false);
 
-                History.SelectedLocation = History.Locations.FirstOrDefault(i => string.Equals(i.DataSource, value, StringComparison.CurrentCultureIgnoreCase));
-                Favorites.SelectedLocation = Favorites.Locations.FirstOrDefault(i => string.Equals(i.DataSource, value, StringComparison.CurrentCultureIgnoreCase));
+                History.SelectedItem = History.Items.FirstOrDefault(i => string.Equals(i.Value, value, StringComparison.CurrentCultureIgnoreCase));
+                Favorites.SelectedItem = Favorites.Items.FirstOrDefault(i => string.Equals(i.Value, value, StringComparison.CurrentCultureIgnoreCase));
 
-                IsFavorite = Favorites.SelectedLocation != null;
+                IsFavorite = Favorites.SelectedItem != null;
 
-                ToggleIsFavoritePropertyChangedEvent(History.SelectedLocation, true);
-                ToggleIsFavoritePropertyChangedEvent(Favorites.SelectedLocation, true);
+                ToggleIsFavoritePropertyChangedEvent(History.SelectedItem, true);
+                ToggleIsFavoritePropertyChangedEvent(Favorites.SelectedItem, true);
             }
             finally
             {
@@ -805,7 +812,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         private Task Validate()
         {
-            return ((ToolParameter2)(object)Parameter).ValidateAsync();
+            return ((ToolParameter2)(object)Parameter).Validate();
         }
 
         #endregion Validation

@@ -36,31 +36,31 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             List<Variable> variables = _parameter.Descriptions.Select(d => new Variable(d.Key, d.Value)).ToList();
             foreach (Variable variable in variables)
             {
-                variable.IsSelectedChanged += OnParameterSelectionChanged;
-                variable.FieldChanged += OnParameterFieldNameChanged;
+                variable.SelectionChanged += OnParameterSelectionChanged;
+                variable.FieldNameChanged += OnParameterFieldNameChanged;
             }
 
             _parametersList = new ObservableCollection<Variable>(variables);
             ListCollectionView parametersView = new ListCollectionView(_parametersList);
             parametersView.Filter = FilterParameter;
-            ParametersView = parametersView;
-            ParametersView.MoveCurrentTo(null);
+            Parameters = parametersView;
+            Parameters.MoveCurrentTo(null);
             _parametersList.CollectionChanged += OnParametersListCollectionChanged;
-            ParametersView.CurrentChanged += OnParametersCurrentChanged;
+            Parameters.CurrentChanged += OnParametersCurrentChanged;
             SelectedParameters = _parameter.Lookup;
             ActiveParameters = _parameter.Items;
             _parameter.PropertyChanged += ParameterPropertyChangedHandler;
-            _parameter.DependencyChanged += ParameterDependencyChangedHandler;
-            _parameter.Validated += ParameterValidatedHandler;
-            FieldsView = CollectionViewSource.GetDefaultView(_fields);
-            if (FieldsView is ICollectionViewLiveShaping collectionView)
+            ((ToolParameter2)_parameter).HostChanged += ParameterDependencyChangedHandler;
+            ((ToolParameter2)_parameter).Validated += ParameterValidatedHandler;
+            Fields = CollectionViewSource.GetDefaultView(_fields);
+            if (Fields is ICollectionViewLiveShaping collectionView)
             {
                 collectionView.IsLiveSorting = true;
                 collectionView.IsLiveFiltering = true;
                 collectionView.LiveFilteringProperties.Add(FieldViewModelSimple.PropertyNames.IsSelected);
             }
 
-            FieldsView.Filter = FilterFields;
+            Fields.Filter = FilterFields;
             ClearSelection();
         }
 
@@ -75,11 +75,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             set
             {
                 _activeParameters = value?.ToArray();
-                ParametersView?.Refresh();
+                Parameters?.Refresh();
                 _selectionChangingCounter++;
                 try
                 {
-                    foreach (var parameter in ParametersView.SourceCollection.OfType<Variable>().Except(EnumerateActiveParameters))
+                    foreach (var parameter in Parameters.SourceCollection.OfType<Variable>().Except(EnumerateActiveParameters))
                     {
                         parameter.IsSelected = false;
                     }
@@ -97,19 +97,19 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             get => EnumerateActiveParameters
                 .Where(p => p.IsSelected)
-                .ToDictionary(p => (TParam)p.ParameterValue, p => p.Field);
+                .ToDictionary(p => (TParam)p.Key, p => p.FieldName);
             set
             {
                 _selectionChangingCounter++;
                 try
                 {
-                    string field = null;
+                    string fieldName = null;
                     foreach (Variable parameter in EnumerateActiveParameters)
                     {
-                        parameter.IsSelected = value?.TryGetValue((TParam)parameter.ParameterValue, out field) == true;
+                        parameter.IsSelected = value?.TryGetValue((TParam)parameter.Key, out fieldName) == true;
                         if (parameter.IsSelected)
                         {
-                            parameter.Field = field;
+                            parameter.FieldName = fieldName;
                         }
                     }
                 }
@@ -130,7 +130,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 _fieldTypes = value is null
                     ? null
                     : new HashSet<FieldType>(value);
-                FieldsView.Refresh();
+                Fields.Refresh();
             }
         }
 
@@ -150,9 +150,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                     return false;
                 }
 
-                if (_parameter.Enabled)
+                if (_parameter.IsEmpty2)
                 {
-                    return _parameter.Type == ParameterType.Optional;
+                    return _parameter.Kind == ParameterType.Optional;
                 }
 
                 return true;
@@ -200,7 +200,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         }
 
 
-        private IEnumerable<Variable> EnumerateActiveParameters => ParametersView?.OfType<Variable>() ?? Enumerable.Empty<Variable>();
+        private IEnumerable<Variable> EnumerateActiveParameters => Parameters?.OfType<Variable>() ?? Enumerable.Empty<Variable>();
 
         public override string Error
         {
@@ -208,8 +208,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             {
                 string result = string.Empty;
 
-                result = StringUtilities.Join(result, EnumerateActiveParameters.SelectMany(v => v.ValidationMessages.Errors
-                    .Select(e => $"{v.Structure.DisplayName}: {e.Message}")));
+                result = string.Join(Environment.NewLine, EnumerateActiveParameters.SelectMany(v => v.Messages.GetErrors()
+                    .Select(e => $"{v.Description.DisplayName}: {e.Message}")));
 
                 return result;
             }
@@ -221,8 +221,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             {
                 string result = string.Empty;
 
-                result = StringUtilities.Join(result, EnumerateActiveParameters.SelectMany(v => v.ValidationMessages.Warnings
-                    .Select(e => $"{v.Structure.DisplayName}: {e.Message}")));
+                result = string.Join(Environment.NewLine, EnumerateActiveParameters.SelectMany(v => v.Messages.GetWarnings()
+                    .Select(e => $"{v.Description.DisplayName}: {e.Message}")));
 
                 return result;
             }
@@ -230,7 +230,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         protected override void OnShowWarningsChanged()
         {
-            foreach (Variable variable in ParametersView.SourceCollection.Cast<Variable>())
+            foreach (Variable variable in Parameters.SourceCollection.Cast<Variable>())
             {
                 variable.ShowWarnings = ShowWarnings;
             }
@@ -245,19 +245,19 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             }
 
             _parametersList.CollectionChanged -= OnParametersListCollectionChanged;
-            ParametersView.CurrentChanged -= OnParametersCurrentChanged;
-            if (ParametersView != null)
+            Parameters.CurrentChanged -= OnParametersCurrentChanged;
+            if (Parameters != null)
             {
-                foreach (Variable variable in ParametersView.SourceCollection)
+                foreach (Variable variable in Parameters.SourceCollection)
                 {
-                    variable.IsSelectedChanged -= OnParameterSelectionChanged;
-                    variable.FieldChanged -= OnParameterFieldNameChanged;
+                    variable.SelectionChanged -= OnParameterSelectionChanged;
+                    variable.FieldNameChanged -= OnParameterFieldNameChanged;
                 }
             }
 
             _parameter.PropertyChanged -= ParameterPropertyChangedHandler;
-            _parameter.DependencyChanged -= ParameterDependencyChangedHandler;
-            _parameter.Validated -= ParameterValidatedHandler;
+            ((ToolParameter2)_parameter).HostChanged -= ParameterDependencyChangedHandler;
+            ((ToolParameter2)_parameter).Validated -= ParameterValidatedHandler;
 
             base.Dispose(disposing);
         }
@@ -268,16 +268,16 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             {
                 foreach (Variable variable in EnumerateActiveParameters.Where(p => !p.IsSelected))
                 {
-                    variable.ClearValidationMessages();
+                    variable.MarkNameAsValid();
                 }
 
                 if (validationResult is IValidationResultSet<TParam> results)
                 {
                     foreach (Variable variable in EnumerateActiveParameters)
                     {
-                        if (results[(TParam)variable.ParameterValue] is IMessageLog result)
+                        if (results[(TParam)variable.Key] is IMessageLog result)
                         {
-                            variable.AddValidationMessage(result);
+                            variable.UpdateMessages(result);
                         }
                     }
                 }
@@ -285,7 +285,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 {
                     foreach (Variable variable in EnumerateActiveParameters)
                     {
-                        variable.AddValidationMessage(IMessageLog.Empty());
+                        variable.UpdateMessages(null);
                     }
                 }
             }
@@ -293,19 +293,19 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             {
             }
 
-            Notificate("Parameter validation", validationResult, true);
+            SetMessages("Parameter validation", validationResult, true);
         }
 
         private async void ParameterDependencyChangedHandler(IParameter parameter)
         {
-            if (!_parameter.Dependencies.Contains(parameter))
+            if (!_parameter.HostParameters.Contains(parameter))
             {
                 return;
             }
 
-            if (parameter is IDataSourceCollection2 varPar && varPar.Owner is IFieldSource ioDescr)
+            if (parameter is IDataSourceCollection2 varPar && varPar.Selected is IFieldSource ioDescr)
             {
-                InitializeFields(ioDescr.Parameters);
+                InitializeFields(ioDescr.Fields);
             }
 
             MakeValid();
@@ -319,12 +319,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             string propName = e.PropertyName;
             bool allPropertiesChanged = string.IsNullOrEmpty(propName);
 
-            if (allPropertiesChanged || propName == IParameterSet<TParam>.FieldNames.ActiveParametersProperty)
+            if (allPropertiesChanged || propName == IParameterSet<TParam>.FieldNames.Names)
             {
                 ActiveParameters = _parameter.Items;
             }
 
-            if (allPropertiesChanged || propName == IParameterSet<TParam>.FieldNames.SelectedParametersProperty)
+            if (allPropertiesChanged || propName == IParameterSet<TParam>.FieldNames.Values)
             {
                 _selectionChangingCounter++;
                 try
@@ -361,15 +361,15 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         private void OnParametersCurrentChanged(object sender, EventArgs e)
         {
-            if (ParametersView.CurrentItem is not Variable variable)
+            if (Parameters.CurrentItem is not Variable variable)
             {
                 return;
             }
 
-            FieldType parameterFieldType = variable.Structure.FieldType;
-            IReadOnlyList<FieldType> fieldTypes = variable.Structure.HasFixedFieldType
+            FieldType parameterFieldType = variable.Description.FieldType;
+            IReadOnlyList<FieldType> fieldTypes = variable.Description.IsFieldTypeHardSpecified
                 ? new FieldType[] { parameterFieldType }
-                : variable.Structure.EditingType != XtParameterEditingType.Existing
+                : variable.Description.EditingTypes != XtParameterEditingType.Existing
                     ? FieldTypeHelper.GetRelatedTypes(parameterFieldType)
                     : FieldTypeHelper.GetConvertibleTypes(parameterFieldType);
             FieldTypes = fieldTypes;
@@ -383,8 +383,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                     IEnumerable<Variable> newVariables = e.NewItems?.OfType<Variable>() ?? Enumerable.Empty<Variable>();
                     foreach (var variable in newVariables)
                     {
-                        variable.IsSelectedChanged += OnParameterSelectionChanged;
-                        variable.FieldChanged += OnParameterFieldNameChanged;
+                        variable.SelectionChanged += OnParameterSelectionChanged;
+                        variable.FieldNameChanged += OnParameterFieldNameChanged;
                     }
 
                     break;
@@ -392,8 +392,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                     IEnumerable<Variable> oldVariables = e.OldItems?.OfType<Variable>() ?? Enumerable.Empty<Variable>();
                     foreach (var variable in oldVariables)
                     {
-                        variable.IsSelectedChanged -= OnParameterSelectionChanged;
-                        variable.FieldChanged -= OnParameterFieldNameChanged;
+                        variable.SelectionChanged -= OnParameterSelectionChanged;
+                        variable.FieldNameChanged -= OnParameterFieldNameChanged;
                     }
 
                     break;
@@ -402,16 +402,16 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         private void UpdateDescriptions(IDictionary<TParam, ParameterDescription> descriptions)
         {
-            Members.Clear();
+            SelectedItems.Clear();
 
             IDictionary<TParam, ParameterDescription> parametersDescriptions = descriptions
                                                                                ?? new Dictionary<TParam, ParameterDescription>();
-            Variable[] currentVariables = ParametersView.SourceCollection?.OfType<Variable>().ToArray()
+            Variable[] currentVariables = Parameters.SourceCollection?.OfType<Variable>().ToArray()
                                           ?? Array.Empty<Variable>();
             int changeCount = 0;
 
             Variable variable;
-            foreach (Variable current in currentVariables.Where(x => !parametersDescriptions.ContainsKey((TParam)x.ParameterValue)))
+            foreach (Variable current in currentVariables.Where(x => !parametersDescriptions.ContainsKey((TParam)x.Key)))
             {
                 if (_parametersList.Remove(current))
                 {
@@ -420,24 +420,24 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             }
 
             foreach (var currentParameter in parametersDescriptions.Where(kv => !currentVariables.Any(v =>
-                         object.Equals(v.ParameterValue, kv.Key))))
+                         object.Equals(v.Key, kv.Key))))
             {
                 variable = new Variable(currentParameter.Key, currentParameter.Value);
-                variable.IsSelectedChanged += OnParameterSelectionChanged;
-                variable.FieldChanged += OnParameterFieldNameChanged;
+                variable.SelectionChanged += OnParameterSelectionChanged;
+                variable.FieldNameChanged += OnParameterFieldNameChanged;
                 _parametersList.Add(variable);
                 changeCount++;
             }
 
             foreach (var parameter in currentVariables)
             {
-                if (parametersDescriptions.TryGetValue((TParam)parameter.ParameterValue, out ParameterDescription description))
+                if (parametersDescriptions.TryGetValue((TParam)parameter.Key, out ParameterDescription description))
                 {
-                    parameter.Field = description.DefaultField;
+                    parameter.FieldName = description.DefaultFieldName;
                 }
             }
 
-            ParametersView.MoveCurrentTo(null);
+            Parameters.MoveCurrentTo(null);
             if (changeCount > 0)
             {
                 UpdateSelectAllState();
@@ -451,12 +451,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 return false;
             }
 
-            if (!fieldViewModel.Enabled)
+            if (!fieldViewModel.IsVisible)
             {
                 return false;
             }
 
-            if (FieldTypes != null && !FieldTypes.Contains(fieldViewModel.Kind))
+            if (FieldTypes != null && !FieldTypes.Contains(fieldViewModel.Type))
             {
                 return false;
             }
@@ -483,20 +483,20 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 return;
             }
 
-            foreach (Variable parameter in ParametersView.OfType<Variable>())
+            foreach (Variable parameter in Parameters.OfType<Variable>())
             {
-                string name = parameter.Field;
+                string name = parameter.FieldName;
                 FieldViewModelSimple fieldViewModel =
                     _fields.FirstOrDefault(x => string.Compare(x.Model.Name, name, StringComparison.OrdinalIgnoreCase) == 0)
-                    ?? _fields.FirstOrDefault(x => !x.Model.IsComplex && string.Compare(x.Model.SimpleName, name, StringComparison.OrdinalIgnoreCase) == 0)
-                    ?? _fields.FirstOrDefault(x => string.Compare(x.Model.SimpleName, name, StringComparison.OrdinalIgnoreCase) == 0);
-                parameter.SelectedField = fieldViewModel;
+                    ?? _fields.FirstOrDefault(x => !x.Model.Name.Contains('.') && string.Compare(x.Model.Name, name, StringComparison.OrdinalIgnoreCase) == 0)
+                    ?? _fields.FirstOrDefault(x => string.Compare(x.Model.Name.Split('.').Last(), name, StringComparison.OrdinalIgnoreCase) == 0);
+                parameter.Field = fieldViewModel;
             }
         }
 
         private void ClearSelection()
         {
-            ObservableCollection<Variable> items = Members;
+            ObservableCollection<Variable> items = SelectedItems;
             if (items == null)
             {
                 return;
@@ -520,7 +520,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 UpdateSelectAllState();
             }
 
-            NotifyPropertyChanged("ParametersSelection");
+            OnPropertyChanged("ParametersSelection");
             _parameter.Lookup = SelectedParameters;
             MakeValid();
             Validate();
@@ -533,7 +533,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 return false;
             }
 
-            return ActiveParameters.Contains((TParam)variable.ParameterValue);
+            return ActiveParameters.Contains((TParam)variable.Key);
         }
 
         private void UpdateSelectAllState()
@@ -552,20 +552,20 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 _selectAll = null;
             }
 
-            NotifyPropertyChanged(nameof(SelectAll));
+            OnPropertyChanged(nameof(SelectAll));
         }
 
         private void MakeValid()
         {
             foreach (Variable variable in EnumerateActiveParameters.Where(p => !p.IsSelected))
             {
-                variable.ClearValidationMessages();
+                variable.MarkNameAsValid();
             }
         }
 
         private Task Validate()
         {
-            return _parameter.ValidateAsync();
+            return ((ToolParameter2)_parameter).Validate();
         }
     }
 }

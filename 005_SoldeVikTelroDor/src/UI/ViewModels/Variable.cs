@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Parameters;
 
@@ -18,7 +19,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
     {
       Key = key ?? throw new ArgumentNullException(nameof(key));
       Description = description ?? throw new ArgumentNullException(nameof(description));
-      FieldName = description.VariableName;
+      FieldName = description.DefaultFieldName;
     }
 
     public object Key { get; private set; }
@@ -42,12 +43,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels
       set
       {
         // first strip invalid chars
-        var stripped = (value == null) ? string.Empty : value.StripInvalidTableCharacters();
+        var stripped = (value == null) ? string.Empty : StripInvalidTableCharacters(value);
         if (Equals(stripped, _fieldName)) return;
 
         OnPropertyChanging(nameof(FieldName));
         _fieldName = (string.IsNullOrEmpty(stripped))
-          ? Description.VariableName
+          ? Description.DefaultFieldName
           : stripped;
         OnPropertyChanged(nameof(FieldName));
         OnFieldNameChanged(EventArgs.Empty);
@@ -97,13 +98,17 @@ namespace SoldeVik.TelroDor.UI.ViewModels
     internal void MarkNameAsValid()
     {
       ValidFieldName = FieldName;
-      ValidationMessages[nameof(NameErrorMessage)] = null;
+      Messages.SetMessages(nameof(FieldName), null);
     }
 
     internal void UpdateMessages(IMessageLog validationResult)
     {
-      ValidationMessages[nameof(NameErrorMessage)] = validationResult;
+      Messages.SetMessages(nameof(FieldName), validationResult);
     }
+
+    // A table or field name holds letters, digits and underscores only.
+    private static string StripInvalidTableCharacters(string value)
+      => new string(value.Where(c => char.IsLetterOrDigit(c) || c == '_').ToArray());
 
     private void OnFieldNameChanged(EventArgs e)
     {
