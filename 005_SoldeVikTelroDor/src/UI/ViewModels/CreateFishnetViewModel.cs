@@ -17,7 +17,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             AddPages(
                     // input and output
-                    new DataSourceSelectorViewModel(ProviderExtensions.GetValue<IDatasetSource>(tool.Parameters, "OutputFeatureClass"), CreateFishnetTool.ToolNameToGenerateDefaultPath),
+                    new DataSourceSelectorViewModel(ProviderExtensions.GetValue<IDatasetSource>(tool.Parameters, "OutputFeatureClass"), tool.Name),
 
                     // processing extent
                     new ExtentSelectorViewModel((EnvelopeParameter)tool.Parameters["Extent"], mapSource),

@@ -20,20 +20,20 @@ public sealed class AlgorithmViewModel : ParameterPageViewModel
     _maxNeighborsParameter = maxNeighborsParameter;
 
     AlgorithmTypeViewModel = new EnumSelectorViewModel<IDWAlgorithmType>(_algorithmTypeParameter) { IsNullable = false };
-    BindParameter(_algorithmTypeParameter);
+    AddValidation(nameof(AlgorithmTypeViewModel), _algorithmTypeParameter);
 
-    MaxNeighborsViewModel = new DistanceSelectorViewModel(_maxNeighborsParameter) { ShowUnits = false, IsNullable = false };
-    BindParameter(_maxNeighborsParameter);
+    MaxNeighborsViewModel = new DistanceSelectorViewModel(_maxNeighborsParameter) { ShowUnits = false, AllowEmpty = false };
+    AddValidation(nameof(MaxNeighborsViewModel), _maxNeighborsParameter);
   }
 
   public EnumSelectorViewModel<IDWAlgorithmType> AlgorithmTypeViewModel { get; }
 
   public DistanceSelectorViewModel MaxNeighborsViewModel { get; }
 
-  public override bool Complete => _algorithmTypeParameter.IsComplete &&
+  public override bool Complete => !_algorithmTypeParameter.IsEmpty2 &&
                                    _maxNeighborsParameter.Value.HasValue;
 
   public override string Error => string.Join(Environment.NewLine,
-    new[] { base.Error, _algorithmTypeParameter.Error, _maxNeighborsParameter.Error }
+    new[] { base.Error }
       .Where(e => !string.IsNullOrEmpty(e)));
 }

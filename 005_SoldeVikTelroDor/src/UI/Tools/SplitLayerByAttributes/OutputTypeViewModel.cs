@@ -27,9 +27,9 @@ namespace SoldeVik.TelroDor.UI.Tools.SplitLayerByAttributes
 
             OutputStorageVM = new DataSourceSelectorViewModelEx(OutputStorageParameter, mapSource, null)
             {
-                StatPropType = StatisticsPropertyType.OutputDataPathChangedBy
+                ChangedByStatisticsProperty = StatisticsPropertyType.OutputDataPathChangedBy
             };
-            AddElement(OutputStorageVM);
+            AddSubPage(OutputStorageVM);
 
             OutputTypeParameter.PropertyChanged += OutputTypeParameter_PropertyChanged;
         }
@@ -78,7 +78,7 @@ namespace SoldeVik.TelroDor.UI.Tools.SplitLayerByAttributes
                         if (!String.IsNullOrWhiteSpace(OutputStorageVM.Error))
                             return false;
 
-                        return !String.IsNullOrEmpty(OutputStorageParameter.Value);
+                        return !String.IsNullOrEmpty(OutputStorageParameter.ValueAsText);
                     case SplitByAttributesOutputType.FEATURE_LAYERS:
                         return true;
                     default:
@@ -111,7 +111,7 @@ namespace SoldeVik.TelroDor.UI.Tools.SplitLayerByAttributes
             set
             {
                 if (value == OutputType) return;
-                OnStatisticsPropertyChanged(nameof(OutputType));
+                InvokeStatisticsPropertyChanged(StatisticsPropertyType.OutputDataType, value);
 
                 OutputTypeParameter.Value = value;
                 OnPropertyChanged(nameof(OutputType));

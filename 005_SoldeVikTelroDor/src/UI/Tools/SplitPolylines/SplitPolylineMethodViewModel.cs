@@ -25,16 +25,16 @@ namespace SoldeVik.TelroDor.UI.Tools.SplitPolylines
             SplitMethodParameter = splitMethodParameter;
 
             SegmentLengthVM = new DistanceSelectorViewModel(LengthParameter);
-            AddChildViewModel(SegmentLengthVM);
+            AddSubPage(SegmentLengthVM);
             SegmentCountVM = new DistanceSelectorViewModel(CountParameter);
-            AddChildViewModel(SegmentCountVM);
+            AddSubPage(SegmentCountVM);
             SplitLayerToleranceVM = new DistanceSelectorViewModel(SplitLayerToleranceParameter);
-            AddChildViewModel(SplitLayerToleranceVM);
+            AddSubPage(SplitLayerToleranceVM);
             SplitLayerViewModel = new DataSourceSelectorViewModelEx(SplitLayerParameter, mapSource, null)
             {
-                StatisticsProperty = StatisticsPropertyType.SplitDataPathChangedBy
+                ChangedByStatisticsProperty = StatisticsPropertyType.SplitDataPathChangedBy
             };
-            AddChildViewModel(SplitLayerViewModel);
+            AddSubPage(SplitLayerViewModel);
 
             LengthParameter.PropertyChanged += LengthParameter_PropertyChanged;
             CountParameter.PropertyChanged += CountParameter_PropertyChanged;
@@ -57,8 +57,8 @@ namespace SoldeVik.TelroDor.UI.Tools.SplitPolylines
         {
             if (e.PropertyName == "Value")
             {
-                SplitLayerToleranceVM.RaisePropertyChanged(nameof(SpatialReferenceSelector.WKText));
-                RaisePropertyChanged(nameof(Complete));
+                SplitLayerToleranceVM.OnPropertyChanged(nameof(DistanceSelectorViewModel.Value));
+                OnPropertyChanged(nameof(Complete));
             }
         }
 
@@ -66,7 +66,7 @@ namespace SoldeVik.TelroDor.UI.Tools.SplitPolylines
         {
             if (e.PropertyName == nameof(Method))
             {
-                this.RaisePropertyChanged(nameof(Complete));
+                this.OnPropertyChanged(nameof(Complete));
             }
         }
 
@@ -74,8 +74,8 @@ namespace SoldeVik.TelroDor.UI.Tools.SplitPolylines
         {
             if (e.PropertyName == nameof(IRangeParameter.Value))
             {
-                SegmentCountVM.RaisePropertyChanged(nameof(DistanceSelectorViewModel.SelectedType));
-                RaisePropertyChanged(nameof(Complete));
+                SegmentCountVM.OnPropertyChanged(nameof(DistanceSelectorViewModel.Value));
+                OnPropertyChanged(nameof(Complete));
             }
         }
 
@@ -83,8 +83,8 @@ namespace SoldeVik.TelroDor.UI.Tools.SplitPolylines
         {
             if (e.PropertyName == nameof(IRangeParameter.Value))
             {
-                SegmentLengthVM.RaisePropertyChanged(nameof(DistanceSelectorViewModel.SelectedType));
-                RaisePropertyChanged(nameof(Complete));
+                SegmentLengthVM.OnPropertyChanged(nameof(DistanceSelectorViewModel.Value));
+                OnPropertyChanged(nameof(Complete));
             }
         }
         #endregion
@@ -115,11 +115,11 @@ namespace SoldeVik.TelroDor.UI.Tools.SplitPolylines
                 switch (Method)
                 {
                     case SplitPolylineMethod.INTO_SPECIFIED_SEGMENTS:
-                        return LengthParameter.IsValid && LengthParameter.Value != null;
+                        return !((ToolParameter2)LengthParameter).HasError && LengthParameter.Value != null;
                     case SplitPolylineMethod.INTO_EQUAL_SEGMENTS:
-                        return CountParameter.IsValid && CountParameter.Value != null;
+                        return !((ToolParameter2)CountParameter).HasError && CountParameter.Value != null;
                     case SplitPolylineMethod.BY_ANOTHER_LAYER:
-                        return SplitLayerParameter.IsValid;
+                        return !((ToolParameter2)SplitLayerParameter).HasError;
                     default:
                         return base.Complete;
                 }
@@ -146,17 +146,17 @@ namespace SoldeVik.TelroDor.UI.Tools.SplitPolylines
             get { return SplitMethodParameter?.Value ?? default(SplitPolylineMethod); }
             set
             {
-                RaisePropertyChanging(nameof(Method));
+                OnPropertyChanging(nameof(Method));
 
                 SplitMethodParameter.Value = value;
-                RaisePropertyChanged(nameof(Method));
+                OnPropertyChanged(nameof(Method));
             }
         }
 
-        public bool SplitLayerParamEnabled => SplitLayerParameter?.Enable ?? false;
-        public bool LengthParamEnabled => LengthParameter?.Enable ?? false;
-        public bool CountParamEnabled => CountParameter?.Enable ?? false;
-        public bool SplitLayerToleranceParamEnabled => SplitLayerToleranceParameter?.Enable ?? false;
+        public bool SplitLayerParamEnabled => SplitLayerParameter?.Enabled ?? false;
+        public bool LengthParamEnabled => LengthParameter?.Enabled ?? false;
+        public bool CountParamEnabled => CountParameter?.Enabled ?? false;
+        public bool SplitLayerToleranceParamEnabled => SplitLayerToleranceParameter?.Enabled ?? false;
         public DistanceSelectorViewModel SegmentLengthVM { get; }
         public DistanceSelectorViewModel SegmentCountVM { get; }
         public DataSourceSelectorViewModelEx SplitLayerViewModel { get; }
