@@ -63,9 +63,9 @@ public sealed class ExtentSelectorViewModel : ParameterPageViewModel
         (_parameter, _mapSource)
             = (parameter, mapSource);
 
-        _useExtent = _parameter.ParameterType() == ParameterType.Required;
+        _useExtent = _parameter.Kind == ParameterType.Required;
 
-        _sourceType = _mapSource is null ? ExtentSourceType.User : ExtentSourceType.MapFull;
+        _sourceType = _mapSource is null ? ExtentSourceType.Custom : ExtentSourceType.MapFull;
 
         var inputDataSourceParameter =
             new SourceItemList(
@@ -76,10 +76,10 @@ public sealed class ExtentSelectorViewModel : ParameterPageViewModel
                 },
                 ParameterType.Required, false);
 
-        inputDataSourceParameter.AddValidator(
+        inputDataSourceParameter.AddValidationRule(
             () =>
                 Task.FromResult<IMessageLog>(
-                    ValidationResult.Ok(inputDataSourceParameter)));
+                    ValidationHelpers.CreateForTarget(inputDataSourceParameter)));
 
         InputDataSourceParameter = inputDataSourceParameter;
 
@@ -91,7 +91,7 @@ public sealed class ExtentSelectorViewModel : ParameterPageViewModel
                 ShowFileMenuItems = false
             };
 
-        AddChild(DataSourceSelectorViewModel);
+        AddSubPage(DataSourceSelectorViewModel);
 
         SpatialReferenceControlViewModel
             = new SpatialReferenceSelectorViewModel(
@@ -99,15 +99,14 @@ public sealed class ExtentSelectorViewModel : ParameterPageViewModel
                     _parameter.DisplayName, GenerateParameterName("extent_spat_ref"),
                     ParameterType.Required, ParameterDirection.Input), _mapSource)
             {
-                IncludeUnknown = false,
                 ChangedByStatisticsProperty = StatisticsPropertyType.OutputSpatialReferenceChangedBy
             };
 
-        AddChild(SpatialReferenceControlViewModel);
+        AddSubPage(SpatialReferenceControlViewModel);
 
         _mapView = _mapSource as IMapContext;
 
-        _map = _mapSource?.Map();
+        _map = _mapSource?.Map;
 
         UpdateTolerance();
 
@@ -131,7 +130,7 @@ public sealed class ExtentSelectorViewModel : ParameterPageViewModel
     {
         try
         {
-            await ((ToolParameter2)parameter).ValidateAsync();
+            await ((ToolParameter2)parameter).Validate();
         }
         catch { }
     }
@@ -146,27 +145,27 @@ public sealed class ExtentSelectorViewModel : ParameterPageViewModel
             return;
 
         if (SpatialReferenceControlViewModel.SpatialReference is null)
-            SpatialReferenceControlViewModel.SetValidationResult(validationResult);
+            SpatialReferenceControlViewModel.SetMessagesSpatialReference(validationResult);
 
-        this.AddValidationResult(nameof(ShowLayerOrDatasetOption),
+        this.SetMessages(nameof(ShowLayerOrDatasetOption),
             validationResult, true);
 
-        this.AddValidationResult(nameof(Bottom), validationResult, true);
+        this.SetMessages(nameof(Bottom), validationResult, true);
 
-        this.AddValidationResult(nameof(Left), validationResult, true);
+        this.SetMessages(nameof(Left), validationResult, true);
 
-        this.AddValidationResult(nameof(Right), validationResult, true);
+        this.SetMessages(nameof(Right), validationResult, true);
     }
 
     private void _parameter_PropertyChanged(object sender,
         PropertyChangedEventArgs e)
     {
         if (!string.IsNullOrEmpty(e.PropertyName) &&
-            e.PropertyName != nameof(EnvelopeParameter.Value))
+            e.PropertyName != nameof(EnvelopeParameter.Extent))
             return;
 
         if (_canUpdateExtentFromParameter)
-            SetExtentInternal(_parameter.Value);
+            SetExtentInternal(_parameter.Extent);
     }
 
     public StatisticsPropertyType? ChangedByStatisticsProperty { get; set; }
@@ -335,7 +334,7 @@ public sealed class ExtentSelectorViewModel : ParameterPageViewModel
 
             _sourceType = value;
 
-            OnPropertiesChanged(new[]
+            OnPropertyChanged(new[]
             {
                 nameof(SourceType),
                 nameof(IsDataSourceSelectorVisible),
@@ -367,8 +366,8 @@ public sealed class ExtentSelectorViewModel : ParameterPageViewModel
         if (_spatialReference is null)
             return default;
 
-        return GeometryFactory.Instance.CreateEnvelope(Left.Value, Bottom.Value, Right.Value,
-            Top.Value, _spatialReference);
+        return EnvelopeJsonSerializer.FromEnvelope(ArcGIS.Core.Geometry.EnvelopeBuilderEx.CreateEnvelope(Left.Value, Bottom.Value, Right.Value,
+            Top.Value, _spatialReference.GetOrigin()));
     }
 
     internal void SetExtentInternal(IEnvelope? extent)
@@ -383,10 +382,10 @@ public sealed class ExtentSelectorViewModel : ParameterPageViewModel
             _bottom = extent.YMin;
             _left = extent.XMin;
             _right = extent.XMax;
-            _spatialReference = extent.SpatialReference;
+            _spatialReference = extent.SpatialRef;
         }
 
-        OnPropertiesChanged(BoundsPropertiesNames);
+        OnPropertyChanged(BoundsPropertiesNames);
 
         OnPropertyChanged(LinearUnitParameter.PropertyNames2.AvailableUnitsProperty);
     }
@@ -411,7 +410,7 @@ public sealed class ExtentSelectorViewModel : ParameterPageViewModel
 
             _useExtent = value;
 
-            OnPropertiesChanged(new[]
+            OnPropertyChanged(new[]
             {
                 nameof(UseExtent),
                 nameof(IsDataSourceSelectorVisible),
@@ -438,7 +437,7 @@ public sealed class ExtentSelectorViewModel : ParameterPageViewModel
             if (_showUseExtentOption.HasValue)
                 return _showUseExtentOption.Value;
 
-            return _parameter != null && _parameter.ParameterType() == ParameterType.Optional;
+            return _parameter != null && _parameter.Kind == ParameterType.Optional;
         }
         set => SetProperty(ref _showUseExtentOption, value);
     }
@@ -488,14 +487,14 @@ public sealed class ExtentSelectorViewModel : ParameterPageViewModel
 
     public void UpdateBounds()
     {
-        if (!IsEnabled)
+        if (!_parameter.Enabled)
             return;
 
         TryUpdateBounds();
 
         ValidateBounds();
 
-        OnPropertiesChanged(BoundsPropertiesNames);
+        OnPropertyChanged(BoundsPropertiesNames);
     }
 
     private bool TryUpdateBounds()
@@ -518,7 +517,7 @@ public sealed class ExtentSelectorViewModel : ParameterPageViewModel
 
         SpatialReferenceControlViewModel.SpatialReference = _spatialReference;
 
-        OnPropertiesChanged(new[]
+        OnPropertyChanged(new[]
         {
             nameof(SourceType),
             nameof(IsDataSourceSelectorVisible),
@@ -530,7 +529,7 @@ public sealed class ExtentSelectorViewModel : ParameterPageViewModel
 
     private void SaveCustomExtent()
     {
-        if (!IsEnabled)
+        if (!_parameter.Enabled)
             return;
 
         if (TryUpdateBounds())
@@ -546,7 +545,7 @@ public sealed class ExtentSelectorViewModel : ParameterPageViewModel
 
         _canUpdateExtentFromParameter = false;
 
-        _parameter.Value = UseExtent ? ObtainExtent() : null;
+        _parameter.Extent = UseExtent ? ObtainExtent() : null;
 
         _canUpdateExtentFromParameter = true;
 
@@ -574,12 +573,12 @@ public sealed class ExtentSelectorViewModel : ParameterPageViewModel
             _bottom = extent.YMin;
             _left = extent.XMin;
             _right = extent.XMax;
-            _spatialReference = extent.SpatialReference;
+            _spatialReference = extent.SpatialRef;
 
             UpdateTolerance();
         }
 
-        OnPropertiesChanged(BoundsPropertiesNames);
+        OnPropertyChanged(BoundsPropertiesNames);
 
         OnExtentChanged();
     }
@@ -611,33 +610,33 @@ public sealed class ExtentSelectorViewModel : ParameterPageViewModel
     private bool ValidateBounds()
     {
         foreach (var name in BoundsPropertiesNames)
-            Validation.ClearErrors(name);
+            Messages.ClearErrors(name);
 
         if (_right.HasValue && _left.HasValue && _top.HasValue &&
             _bottom.HasValue)
         {
             if (_right < _left)
             {
-                Validation.AddErrors(nameof(Right),
+                Messages.SetErrors(nameof(Right),
                     new[] { Resources.ErrorInvalidValue });
-                Validation.AddErrors(nameof(Left),
+                Messages.SetErrors(nameof(Left),
                     new[] { Resources.ErrorLeftMustBeLessThanOrEqualToTheRightValue });
             }
 
             if (_top < _bottom)
             {
-                Validation.AddErrors(nameof(Top),
+                Messages.SetErrors(nameof(Top),
                     new[] { Resources.ErrorInvalidValue });
-                Validation.AddErrors(nameof(Bottom),
+                Messages.SetErrors(nameof(Bottom),
                     new[] { Resources.ErrorTopMustBeGreaterThanOrEqualToTheBottomValue });
             }
         }
 
-        OnBoundsChanged(BoundsPropertiesNames);
+        OnErrorsChanged(BoundsPropertiesNames);
 
         OnPropertyChanged(() => Error);
 
-        return !BoundsPropertiesNames.Any(name => Validation.HasErrors(name));
+        return !BoundsPropertiesNames.Any(name => Messages.HasErrors(name));
     }
 
     public override void InitializeStatistics()
@@ -653,7 +652,7 @@ public sealed class ExtentSelectorViewModel : ParameterPageViewModel
 
     protected override void Dispose(bool disposing)
     {
-        if (!Disposed && disposing)
+        if (!IsDisposed && disposing)
         {
             _parameter.PropertyChanged -= _parameter_PropertyChanged;
 
@@ -679,7 +678,7 @@ public sealed class ExtentSelectorViewModel : ParameterPageViewModel
                 return string.Empty;
 
             var errors = string.Join(Environment.NewLine,
-                Validation.Messages.Select(m => m.Message).Distinct());
+                Messages.GetMessages().Select(m => m.Message).Distinct());
 
             string? dataSourceErrorMessage = string.Empty;
 
@@ -713,7 +712,7 @@ public sealed class ExtentSelectorViewModel : ParameterPageViewModel
         {
             case ExtentSourceType.MapCurrent:
             {
-                return _mapView?.Extent();
+                return _mapView?.ViewExtent;
             }
 
             case ExtentSourceType.LayerOrDataset:
@@ -726,7 +725,7 @@ public sealed class ExtentSelectorViewModel : ParameterPageViewModel
 
             case ExtentSourceType.MapFull:
             {
-                return await _map?.GetExtentAsync();
+                return _map is null ? null : await _map.FullExtent.GetValueAsync();
             }
 
             default:
@@ -739,7 +738,7 @@ public sealed class ExtentSelectorViewModel : ParameterPageViewModel
         if (_parameter is null)
             return;
 
-        if (_parameter.GroupName == "ExtentGroup")
+        if (_parameter.Category == "ExtentGroup")
             ChangedByStatisticsProperty = StatisticsPropertyType.ExtentChangedBy;
     }
 
@@ -787,7 +786,7 @@ public sealed class ExtentSelectorViewModel : ParameterPageViewModel
         {
             changedBy = ChangedByStatisticsProperty;
 
-            SetStatisticsProperty(changedBy.Value, extentChangedBy);
+            InvokeStatisticsPropertyChanged(changedBy.Value, extentChangedBy);
         }
     }
 }

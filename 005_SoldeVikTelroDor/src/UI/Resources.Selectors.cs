@@ -1,4 +1,4 @@
-// Members of the resource class that the fields selector and its field view model read and no designer file of the part holds; the resources
+// Members of the resource class that the fields and extent selectors read and no designer file of the part holds; the resources
 // are absent, so each returns what the part's resource manager gives for its name.
 namespace SoldeVik.TelroDor.UI
 {
@@ -26,5 +26,9 @@ namespace SoldeVik.TelroDor.UI
         internal static string Common_FieldType_DateOnly => ResourceManager.GetString(nameof(Common_FieldType_DateOnly), resourceCulture);
         internal static string Common_FieldType_TimeOnly => ResourceManager.GetString(nameof(Common_FieldType_TimeOnly), resourceCulture);
         internal static string Common_FieldType_TimestampOffset => ResourceManager.GetString(nameof(Common_FieldType_TimestampOffset), resourceCulture);
+        internal static string UseExtentItemTooltip => ResourceManager.GetString(nameof(UseExtentItemTooltip), resourceCulture);
+        internal static string ErrorInvalidValue => ResourceManager.GetString(nameof(ErrorInvalidValue), resourceCulture);
+        internal static string ErrorLeftMustBeLessThanOrEqualToTheRightValue => ResourceManager.GetString(nameof(ErrorLeftMustBeLessThanOrEqualToTheRightValue), resourceCulture);
+        internal static string ErrorTopMustBeGreaterThanOrEqualToTheBottomValue => ResourceManager.GetString(nameof(ErrorTopMustBeGreaterThanOrEqualToTheBottomValue), resourceCulture);
     }
 }
