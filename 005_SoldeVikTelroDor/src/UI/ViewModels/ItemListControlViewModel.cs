@@ -45,7 +45,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         public virtual string ClearCommandCaption => UI.Properties.Resources.XtItemListControl_ClearHistory;
 
-        public void Add(DataSourceItem item) => Items.Add(item);
+        public virtual void Add(DataSourceItem item) => Items.Add(item);
 
         public void Remove(DataSourceItem item) => Items.Remove(item);
 
