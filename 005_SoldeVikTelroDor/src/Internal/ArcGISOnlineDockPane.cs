@@ -53,7 +53,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             get
             {
-                return MapView.Active != null && !Project.Current.IsEditing;
+                return MapView.Active != null && !Project.Current.HasEdits;
             }
         }
 
@@ -87,7 +87,7 @@ namespace SoldeVik.TelroDor.Internal
                 return;
             }
             dockPane.Activate();
-            StatisticsManager.ShowStatistics(SoldeVik.TelroDor.Properties.Settings.Default.ShowStatisticsLayersProperty, StatisticsPropertyType.Open);
+            StatisticsManager.IncreaseValue(nameof(ArcGISOnlineDockPane), StatisticsPropertyType.Open);
         }
 
         public ArcGISOnlineDockPane()

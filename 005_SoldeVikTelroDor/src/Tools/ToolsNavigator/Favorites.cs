@@ -187,6 +187,7 @@ namespace SoldeVik.TelroDor.Tools.ToolsNavigator
 
         public void SaveToXml()
         {
+            Directory.CreateDirectory(GetFolderPath());
             using (var writer = new StreamWriter(Path.Combine(GetFolderPath(), this.XmlFile)))
             {
                 new XmlSerializer(this.GetType()).Serialize(writer, this);
@@ -196,6 +197,8 @@ namespace SoldeVik.TelroDor.Tools.ToolsNavigator
         public static FavoritesItems LoadFromXml(string filename)
         {
             FavoritesItems ret;
+            if (!File.Exists(Path.Combine(GetFolderPath(), filename)))
+                return new FavoritesItems { XmlFile = filename };
             using (var reader = new StreamReader(Path.Combine(GetFolderPath(), filename)))
             {
                 ret = new XmlSerializer(typeof(FavoritesItems))

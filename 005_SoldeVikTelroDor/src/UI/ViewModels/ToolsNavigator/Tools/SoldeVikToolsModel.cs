@@ -27,7 +27,7 @@ public sealed class SoldeVikToolsModel
 
     public IEnumerable<ICommandDescriptor> GetHistory()
     {
-        var contents = ToolsHistory.LoadFromXml();
+        var contents = ToolsHistory.LoadFromXml() ?? new ToolsHistory();
         var items = GetTools().OfType<BaseToolItem>().ToList();
         return contents.Items.Select(executionResult => new HistoryCommandItem(executionResult,
            items.FirstOrDefault(a => a.Name == executionResult.Id)));
