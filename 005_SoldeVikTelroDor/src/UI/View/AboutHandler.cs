@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows;
-using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.UI.Common;
 
 namespace SoldeVik.TelroDor.UI.View
@@ -22,14 +22,14 @@ namespace SoldeVik.TelroDor.UI.View
             dialog.SetValues(dict);
             dialog.InitWindow(_window);
 
-            ApplicationRegistryUtils.SetUserPopupWindowLocation($"{MethodBase.GetCurrentMethod().DeclaringType.Name}.Window", dialog);
+            WindowPersistence.AttachWindowPersistence($"{MethodBase.GetCurrentMethod().DeclaringType.Name}.Window", dialog);
         }
 
         public void RequestInstallLicense(Action action)
         {
             try
             {
-                CreditHandler.RegisterXTools(App.GetCodeBase(), (b) =>
+                LicenseManager.Instance.Register((b) =>
                 {
                     if (_window.Dispatcher.CheckAccess())
                     {
@@ -43,8 +43,8 @@ namespace SoldeVik.TelroDor.UI.View
             }
             catch (Exception ex)
             {
-                LogUtils.Error(ex, MethodBase.GetCurrentMethod().DeclaringType);
-                ShowMessageBox(ExceptionDataHandler.GetData(ex), "Ok".Localize());
+                Log.Error(ex, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                RequestShowMessage(ex.Message, Dialogs.Strings.OK);
             }
         }
 
@@ -52,7 +52,7 @@ namespace SoldeVik.TelroDor.UI.View
         {
             try
             {
-                CreditHandler.UnregisterXTools(App.GetCodeBase(), (b) =>
+                new Action<bool>((b) =>
                 {
                     if (_window.Dispatcher.CheckAccess())
                     {
@@ -62,12 +62,12 @@ namespace SoldeVik.TelroDor.UI.View
                     {
                         _window.Dispatcher.Invoke(action);
                     }
-                });
+                })(LicenseManager.Instance.License is { } license && LicenseManager.RemoveLicense(license));
             }
             catch (Exception ex)
             {
-                LogUtils.Error(ex, MethodBase.GetCurrentMethod().DeclaringType);
-                ShowMessageBox(ExceptionDataHandler.GetData(ex), "Ok".Localize());
+                Log.Error(ex, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                RequestShowMessage(ex.Message, Dialogs.Strings.OK);
             }
         }
     }

@@ -22,14 +22,13 @@ namespace SoldeVik.TelroDor.UI.View
 
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
-            UsageCollector.AddUsage(MethodBase.GetCurrentMethod().DeclaringType.Name, StatisticsPropertyType.Open);
+            StatisticsManager.IncreaseValue(MethodBase.GetCurrentMethod().DeclaringType.Name, StatisticsPropertyType.Open);
         }
 
         protected override void OnInitialized(System.EventArgs e)
         {
             base.OnInitialized(e);
 
-            ThemeManager.ChangeAppStyle(this, Theme, Accent);
         }
 
         protected override void OnActivated(System.EventArgs e)
@@ -46,12 +45,11 @@ namespace SoldeVik.TelroDor.UI.View
         {
             base.OnClosing(e);
 
-            LicenseLoader.EnsureLogoLoading();
         }
 
         private void Hyperlink_RequestNavigate(object sender, RequestNavigateEventArgs e)
         {
-            UsageCollector.AddUsage(MethodBase.GetCurrentMethod().DeclaringType.Name, StatisticsPropertyType.GoToSite);
+            StatisticsManager.IncreaseValue(MethodBase.GetCurrentMethod().DeclaringType.Name, StatisticsPropertyType.GoToSite);
 
             innerHandle(e);
 
@@ -68,7 +66,6 @@ namespace SoldeVik.TelroDor.UI.View
                 return;
 
             e.Handled = true;
-            LicenseLoader.EnsureLogoLoading();
             Close();
         }
 

@@ -12,24 +12,12 @@ namespace SoldeVik.TelroDor.UI.View
     {
         public SystemInformationWindow()
         {
-            ThemeManager.SetTheme(this, ThemeManager.GetTheme(AboutWindow.Theme));
-
             InitializeComponent();
-
-            this.Loaded += (object sender, RoutedEventArgs args) =>
-            {
-                this.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Input, new System.Action(() =>
-                {
-                    SoldeVik.TelroDor.Views.GeometryViewerHelpers.EditSystemContextMenu(this);
-                }));
-            };
         }
 
         protected override void OnInitialized(EventArgs e)
         {
             base.OnInitialized(e);
-
-            ThemeManager.SetThemeSafe(this, AboutWindow.Theme, AboutWindow.Accent);
         }
 
         private void SaveToClipboard_Button_Click(object sender, RoutedEventArgs e)
@@ -98,7 +86,7 @@ namespace SoldeVik.TelroDor.UI.View
             // Ask for the output file
             var saveFileDialog = new Microsoft.Win32.SaveFileDialog()
             {
-                Filter = SoldeVik.TelroDor.Views.RTBHelper.GetFilter()
+                Filter = Properties.Resources.XtSystemInformationWindow_SaveToFileFilter
             };
 
             if (saveFileDialog.ShowDialog(this) == true)

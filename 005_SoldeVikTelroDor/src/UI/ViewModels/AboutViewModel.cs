@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using SoldeVik.Mvvm.Commands;
+using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.UI.View;
@@ -13,6 +14,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels
     public partial class AboutViewModel : BaseViewModel
     {
         public const int HelpID = 10024;
+
+        private const string StatisticsName = "AboutItem";
 
         #region Fields
 
@@ -130,10 +133,10 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             get
             {
-                return _getInformatioinCommand ?? (_getInformatioinCommand = AsyncCommand.Create(async () =>
+                return _getInformatioinCommand ?? (_getInformatioinCommand = RelayCommand.Create(async () =>
                 {
                     // Log stats - viewing system info
-                    Statistics.LogStatistics(ToolNames.About, StatisticsPropertyType.SystemInfo);
+                    StatisticsManager.IncreaseValue(StatisticsName, StatisticsPropertyType.SystemInfo);
 
                     var information = await GetMoreInformation();
                     OnRequestOpenInfoDialog(information);
@@ -145,9 +148,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             get
             {
-                return _feedbackCommand ?? (_feedbackCommand = new RelayCommand(parameter =>
+                return _feedbackCommand ?? (_feedbackCommand = RelayCommand.Create<object>(parameter =>
                 {
-                    Process.Start(Links.Feedback);
+                    Process.Start(new ProcessStartInfo(TelroDor.Properties.Settings.Default.TelroDor_FeedbackUrl) { UseShellExecute = true });
                 }));
             }
         }
@@ -156,9 +159,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             get
             {
-                return _showWhatsNewCommand ?? (_showWhatsNewCommand = new RelayCommand(parameter =>
+                return _showWhatsNewCommand ?? (_showWhatsNewCommand = RelayCommand.Create<object>(parameter =>
                 {
-                    WhatsNewManager.ShowWhatsNew(true);
+                    NotesPane.UpdateNotesOnDock();
                 }));
             }
         }
@@ -167,10 +170,10 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             get
             {
-                return _techSupportCommand ?? (_techSupportCommand = new RelayCommand(parameter =>
+                return _techSupportCommand ?? (_techSupportCommand = RelayCommand.Create<object>(parameter =>
                 {
-                    Statistics.LogStatistics(ToolNames.About, StatisticsPropertyType.MyXTools);
-                    Process.Start((string)parameter);
+                    StatisticsManager.IncreaseValue(StatisticsName, StatisticsPropertyType.MyXTools);
+                    Process.Start(new ProcessStartInfo((string)parameter) { UseShellExecute = true });
                 }));
             }
         }
@@ -179,7 +182,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             get
             {
-                return _registerCommand ?? (_registerCommand = new RelayCommand(OnRegister));
+                return _registerCommand ?? (_registerCommand = RelayCommand.Create<object>(OnRegister));
             }
         }
 
@@ -187,7 +190,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             get
             {
-                return _unregisterCommand ?? (_unregisterCommand = new RelayCommand(OnUninstallLicense, CanUnregister));
+                return _unregisterCommand ?? (_unregisterCommand = RelayCommand.Create<object>(OnUninstallLicense, CanUnregister));
             }
         }
 

@@ -2,10 +2,12 @@ namespace SoldeVik.TelroDor.UI.Service.About
 {
     using ArcGIS.Desktop.Framework;
     using System.Threading.Tasks;
+    using SoldeVik.TelroDor.Internal;
     using SoldeVik.TelroDor.Tools.Statistics;
     using SoldeVik.TelroDor.UI.Common;
     using SoldeVik.TelroDor.UI.Common.Commands;
     using SoldeVik.TelroDor.UI.View;
+    using SoldeVik.TelroDor.UI.ViewModels;
 
     /// <summary>
     /// Button implementation to show the About dialog.
@@ -14,6 +16,11 @@ namespace SoldeVik.TelroDor.UI.Service.About
     {
         private readonly bool babp = true;
 
+        public AboutItem()
+        {
+            ID = nameof(AboutItem);
+        }
+
         protected override bool IsLicensed => babp;
 
         /// <summary>
@@ -21,7 +28,7 @@ namespace SoldeVik.TelroDor.UI.Service.About
         /// </summary>
         protected override Task Invoke()
         {
-            this.RecordStart(StatisticsPropertyType.Click);
+            SingletonHolder2255.RecordStart(ID, StatisticsPropertyType.Click);
 
             AboutViewModel model = new();
 
@@ -51,7 +58,7 @@ namespace SoldeVik.TelroDor.UI.Service.About
                 model.RequestYesNoMessage -= new ShowYesNoMessageDialog(handler.RequestYesNoMessage);
                 model.RequestShowMessage -= new ShowMessageBox(handler.RequestShowMessage);
 
-                this.RecordEnd(false);
+                SingletonHolder2265.RecordEnd(ID, false);
             }
 
             return Task.CompletedTask;
