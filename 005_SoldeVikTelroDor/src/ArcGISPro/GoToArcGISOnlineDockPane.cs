@@ -28,7 +28,7 @@ namespace SoldeVik.TelroDor.ArcGISPro
       }
       catch (Exception ex)
       {
-        ErrorLogger.LogException(ex);
+        SingletonHolder0275.LogException(ex);
       }
     }
 
@@ -52,23 +52,23 @@ namespace SoldeVik.TelroDor.ArcGISPro
         OperationManager operationManager = active != null ? active.Map.OperationManager : null;
         if (operationManager == null)
         {
-          operationManager = this.UndoRedoFallBackOperationManager;
+          operationManager = base.OperationManager;
         }
         return operationManager;
       }
     }
-    protected override void OnHelpRequested() => HelpManager.ShowHelp(HelpManager.HelpPath, null, 16718);
+    protected override void OnHelpRequested() => ProcessLauncher.Start(SoldeVik.TelroDor.Properties.Settings.Default.TelroDor_HelpUrl);
     protected override void OnHidden()
     {
       base.OnHidden();
-      XtSingleton<ArcGISOnlineDockPane>.Instance.SetGoToPaneVisible(false);
+      XtSingleton<ArcGISOnlineDockPane>.Instance.IsActive = false;
     }
     protected override async void OnShow(bool isVisible)
     {
       base.OnShow(isVisible);
       if (isVisible)
       {
-        XtSingleton<ArcGISOnlineDockPane>.Instance.SetGoToPaneVisible(true);
+        XtSingleton<ArcGISOnlineDockPane>.Instance.IsActive = true;
         return;
       }
       if (this._inVisibilityChanged)
