@@ -19,20 +19,17 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
             FindProjectsTool tool = new();
 
             Caption = tool.Name;
-            TooltipHeading = tool.Name;
-            Tooltip = tool.Description;
-            LargeImage = tool.LargeImage;
-            SmallImage = tool.SmallImage;
-            ToolName = tool.Name;
-            Condition = tool.Condition;
+            Description = tool.Description;
+            ID = Name = tool.Name;
+            Category = tool.Category;
         }
 
         protected override Task Invoke()
         {
             try
             {
-                var toolName = ToolName;
-                StatisticsHelper.RecordStart(toolName, StatisticsPropertyType.Click);
+                var toolName = Name;
+                SingletonHolder2255.RecordStart(toolName, StatisticsPropertyType.Click);
 
                 if (isOpen)
                     return Task.CompletedTask;
@@ -41,7 +38,7 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
             }
             finally
             {
-                StatisticsHelper.RecordEnd(ToolName, false);
+                SingletonHolder2265.RecordEnd(Name, false);
             }
 
             return Task.CompletedTask;
@@ -65,18 +62,18 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
 
             wnd.Closed += (s, e) =>
             {
-                StatisticsHelper.RecordEnd(ToolName, false);
+                SingletonHolder2265.RecordEnd(Name, false);
                 isOpen = false;
                 vm.StopUpdateImageTee();
             };
 
-            Module.Instance.Bind(wnd.DatasetsView, new CollectionViewModel(vm.Datasets));
-            Module.Instance.Bind(wnd.FoldersView, new CollectionViewModel(vm.Folders));
+            wnd.DatasetsView.Content = vm.Datasets;
+            wnd.FoldersView.Content = vm.Folders;
 
             isOpen = true;
-            StatisticsHelper.StartTimer(ToolName, StatisticsPropertyType.OpenTime);
+            StatisticsManager.BeginSetElapsedTimeValue(Name, StatisticsPropertyType.OpenTime);
 
-            WindowHelper.Show(ToolName, wnd);
+            WindowPersistence.AttachWindowPersistence(Name, wnd);
         }
     }
 }

@@ -1,6 +1,9 @@
 using System.Threading.Tasks;
 using SoldeVik.TelroDor.UI.Common.Commands;
 using SoldeVik.TelroDor.UI.View.Dialog;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools;
+using SoldeVik.TelroDor.Tools.Statistics;
 
 namespace SoldeVik.TelroDor.UI.Tools.MultiRenaming
 {
@@ -11,9 +14,8 @@ namespace SoldeVik.TelroDor.UI.Tools.MultiRenaming
 	{
         public MultiRenamingItem()
         {
-            Image = ToolImages.MultiRenaming;
-            CommandGuid = ToolGuids.MultiRenaming;
-            Category = ToolCategories.Data;
+            ID = Name = ComponentNames.MultiRenaming;
+            Category = CategorizedComponent.CaptionOf(ToolCatalog.ToolCategory2.DataTools);
         }
 
         protected override Task Invoke()
@@ -21,7 +23,7 @@ namespace SoldeVik.TelroDor.UI.Tools.MultiRenaming
             try
             {
                 //Statistics
-                Globals.StatisticsTabViewModel.UsageStatisticsWriter(CommandGuid);
+                SingletonHolder2255.RecordStart(ID, StatisticsPropertyType.Click);
                 System.Windows.Application.Current.Dispatcher.Invoke(() =>
                 {
                     MultiRenamingViewModel viewModel = new MultiRenamingViewModel();
@@ -37,13 +39,13 @@ namespace SoldeVik.TelroDor.UI.Tools.MultiRenaming
                     viewModel.DropSource = dropSource;
                     DragDropManager.Instance.Register(multiRenamingWindow, dropSource);
                     //Open Window when is not loaded already
-                    WindowsManager.Show(CommandGuid, multiRenamingWindow);
+                    WindowPersistence.AttachWindowPersistence(ID, multiRenamingWindow);
                 });
             }
             finally
             {
                 //Statistics
-                Globals.StatisticsTabViewModel.UsageStatisticsWriter(CommandGuid, false);
+                SingletonHolder2265.RecordEnd(ID, false);
             }
             return Task.CompletedTask;
 		}

@@ -6,6 +6,9 @@ using SoldeVik.TelroDor.UI.Common.Commands;
 using SoldeVik.TelroDor.UI.View;
 using SoldeVik.TelroDor.UI.View.Dialog;
 using SoldeVik.TelroDor.UI.ViewModels.MapScaleManager;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.Utilities;
 
 namespace SoldeVik.TelroDor.UI.Tools.ScaleManager
 {
@@ -18,25 +21,22 @@ namespace SoldeVik.TelroDor.UI.Tools.ScaleManager
         public ScaleManagerItem()
         {
             //Get the tool
-            _scaleTool = ScaleManagerTool.Instance;
+            _scaleTool = XtSingleton<MapScaleManagerTool>.Instance;
             //When IsChecked property changed (set in tool constructor) then the UI (toggle) is updated
-            _scaleTool.PropertyChanged += OnToolPropertyChanged;
-            Caption = _scaleTool.Caption;
-            Title = _scaleTool.Caption;
-            Image = _scaleTool.Image;
-            CommandGuid = _scaleTool.Guid;
+            _scaleTool.StateChanged += OnToolPropertyChanged;
+            Caption = _scaleTool.DisplayName;
+            ID = Name = _scaleTool.Name;
             Category = _scaleTool.Category;
-            TooltipHeading = _scaleTool.Caption;
-            Tooltip = _scaleTool.Tooltip;
+            Description = _scaleTool.Description;
         }
-        public override bool IsEnabled => MapScaleManagerTool.CanSelect;
+        public override bool IsEnabled => MapScaleManagerTool.IsAvailable();
         protected override async Task Invoke()
         {
             try
             {
                 //Statistics
-                Globals.StatisticsTabViewModel.UsageStatisticsWriter(CommandGuid);
-                var mapInfo = MapInfo.CreateFromMapView(MapView.Active);
+                SingletonHolder2255.RecordStart(ID, StatisticsPropertyType.Click);
+                var mapInfo = MapContextProvider.Instance.ActiveContext;
                 if (mapInfo == null) return;
                 //Get the window-ViewModel to open
                 using (var viewModel = new MapScaleManagerViewModel(mapInfo))
@@ -48,20 +48,20 @@ namespace SoldeVik.TelroDor.UI.Tools.ScaleManager
                     };
                     //Set the window owner and show it
                     scaleManagerWindow.Owner = System.Windows.Application.Current.MainWindow;
-                    WindowsManager.ShowDialog(CommandGuid, scaleManagerWindow);
+                    WindowPersistence.ShowDialog(ID, scaleManagerWindow);
 
                 }
             }
             finally
             {
                 //Statistics
-                Globals.StatisticsTabViewModel.UsageStatisticsWriter(CommandGuid, false);
+                SingletonHolder2265.RecordEnd(ID, false);
             }
         }
 
         protected override void Dispose()
         {
-            _scaleTool.PropertyChanged -= OnToolPropertyChanged;
+            _scaleTool.StateChanged -= OnToolPropertyChanged;
             GC.SuppressFinalize(this);
         }
 

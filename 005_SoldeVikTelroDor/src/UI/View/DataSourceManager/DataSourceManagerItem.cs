@@ -9,6 +9,9 @@ using SoldeVik.TelroDor.Utilities;
 using SoldeVik.TelroDor.Tools.DataSourceManager;
 using ArcGIS.Desktop.Core;
 using ArcGIS.Desktop.Catalog;
+using ArcGIS.Desktop.Framework;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.Settings;
 
 namespace SoldeVik.TelroDor.UI.View.DataSourceManager
 {
@@ -27,13 +30,10 @@ namespace SoldeVik.TelroDor.UI.View.DataSourceManager
 
             dataSourceManagerTool.StateChanged += DataSourceManagerItem_InteractiveSelectionSourceChanged;
 
-            Caption = dataSourceManagerTool.Caption;
-            TooltipHeading = dataSourceManagerTool.Caption;
-            Tooltip = dataSourceManagerTool.Description;
-            SmallImage = dataSourceManagerTool.SmallImage;
-            LargeImage = dataSourceManagerTool.LargeImage;
-            DisabledTooltipHeading = dataSourceManagerTool.Caption;
-            DisabledTooltip = dataSourceManagerTool.DisabledTooltip;
+            ID = Name = dataSourceManagerTool.Name;
+            Caption = dataSourceManagerTool.DisplayName;
+            Description = dataSourceManagerTool.Description;
+            Category = dataSourceManagerTool.Category;
         }
 
         #endregion Public Constructors
@@ -51,34 +51,34 @@ namespace SoldeVik.TelroDor.UI.View.DataSourceManager
 
                 if (list != null && list.Count > 0)
                 {
-                    StatisticsService.RecordStart(Id, StatisticsPropertyType.Click);
+                    SingletonHolder2255.RecordStart(ID, StatisticsPropertyType.Click);
 
                     using (var vm = new DSMToolViewModel(dataSourceManagerTool, list))
                     {
                         var window = new DataSourceManagerWindow { DataContext = vm };
 
-                        window.Owner = ProApp.Current.Window;
+                        window.Owner = FrameworkApplication.Current.MainWindow;
 
-                        StatisticsService.OpenTimeStatistic(Id, StatisticsPropertyType.OpenTime);
+                        StatisticsManager.BeginSetElapsedTimeValue(ID, StatisticsPropertyType.OpenTime);
 
-                        bool withoutLeftPanel = !SettingsManager.ShowLeftPanel;
+                        bool withoutLeftPanel = !XtSingleton<BehaviorSettings>.Instance.View.ShowLeftPanelInDialogs;
 
                         if (withoutLeftPanel)
                         {
-                            StatisticsService.SaveSetting(Id, StatisticsPropertyType.ShowWithoutLeftPanel, withoutLeftPanel);
+                            StatisticsManager.SetValue(ID, StatisticsPropertyType.ShowWithoutLeftPanel, withoutLeftPanel);
                         }
 
-                        DialogHelper.ShowDialog(Id, window);
+                        WindowPersistence.ShowDialog(ID, window);
                     }
                 }
             }
             catch (Exception ex)
             {
-                ExceptionHandler.LogException(ex);
+                SingletonHolder0275.LogException(ex);
             }
             finally
             {
-                StatisticsService.RecordEnd(Id, false);
+                SingletonHolder2265.RecordEnd(ID, false);
             }
         }
 

@@ -8,6 +8,8 @@ using SoldeVik.TelroDor.Tools;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Common.Commands;
 using SoldeVik.TelroDor.UI.ViewModels;
+using SoldeVik.TelroDor.Tools.Settings;
+using SoldeVik.TelroDor.Utilities;
 
 #nullable disable
 namespace SoldeVik.TelroDor.UI.View.DomainManager
@@ -22,8 +24,8 @@ namespace SoldeVik.TelroDor.UI.View.DomainManager
             {
                 GeodatabaseDomainStore domainStore = await GeodatabaseDomainStore.CreateAsync();
                 IEnumerable<string> workspacePaths = DomainManagerSettings.GetWorkspacePaths();
-                IMapHolder mapHolder = MapHolderFactory.Create(MapView.Active);
-                this.Statist((Tool)this, StatisticsPropertyType.Click);
+                IMapHolder mapHolder = MapContextProvider.Instance.ActiveContext;
+                StatisticsManager.IncreaseValue(ID, StatisticsPropertyType.Click);
                 using (DomainManagerViewModel dataContext = new DomainManagerViewModel(domainStore, workspacePaths, mapHolder))
                 {
                     DomainManagerWindow window = new DomainManagerWindow
@@ -31,16 +33,16 @@ namespace SoldeVik.TelroDor.UI.View.DomainManager
                         DataContext = dataContext,
                         Owner = Application.Current.MainWindow
                     };
-                    this.Statist((Tool)this, StatisticsPropertyType.OpenTime);
-                    bool flag = !DomainManagerSettings.ShowLeftPanel;
+                    StatisticsManager.BeginSetElapsedTimeValue(ID, StatisticsPropertyType.OpenTime);
+                    bool flag = !XtSingleton<BehaviorSettings>.Instance.View.ShowLeftPanelInDialogs;
                     if (flag)
-                        this.StatistUpdate((Tool)this, StatisticsPropertyType.ShowWithoutLeftPanel, (object) flag);
-                    this.ShowWindow(window);
+                        StatisticsManager.SetValue(ID, StatisticsPropertyType.ShowWithoutLeftPanel, (object) flag);
+                    WindowPersistence.ShowDialog(ID, window);
                 }
             }
             finally
             {
-                this.StatistFinished((Tool)this);
+                StatisticsManager.CommitProperties(ID, false);
             }
         }
     }
