@@ -1,3 +1,4 @@
+using ArcGIS.Desktop.Framework;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -15,7 +16,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
         public DSMGroupElementVM(SoldeVik.TelroDor.Internal.SearchableLayer tocElement, DSMTocElementVM parent, Func<SoldeVik.TelroDor.Internal.SearchableLayer, bool> initialFilter, Predicate<object> liveFilter) : base(tocElement, parent)
         {
             IsSelected = true;
-            var childrenList = tocElement.ChildrenElements.Where(initialFilter).Select(childElement => new DSMTocElementVM(childElement, this, initialFilter, liveFilter)).ToList();
+            var childrenList = tocElement.ChildrenElements.Where(initialFilter).Select(childElement => DSMTocElementVM.Create(childElement, this, initialFilter, liveFilter)).ToList();
 
             // Sets the source for the evaluation of child properties on which to filter.
             ChildrenCollection = new ObservableCollection<DSMTocElementVM>(childrenList);

@@ -1,3 +1,4 @@
+using ArcGIS.Desktop.Framework;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -45,11 +46,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
         {
             if (!item.HasChildren)
             {
-                return new DSMTocElementLayerVM(item, parent);
+                return new DSMTocElementVM(item, parent);
             }
             else
             {
-                return new DSMTocElementGroupVM(item, parent, initialFilter, liveFilter);
+                return new DSMGroupElementVM(item, parent, initialFilter, liveFilter);
             }
         }
 
@@ -96,7 +97,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
             set
             {
                 _changesHistoryPopupOpen = value;
-                NotifyPropertyChanged("");
+                OnPropertyChanged("");
             }
         }
         public SearchableLayer TocElement { get; set; }
@@ -265,7 +266,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
             set
             {
                 DoManualChangePath(value);
-                NotifyPropertyChanged("");
+                OnPropertyChanged("");
             }
         }
 
@@ -327,7 +328,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     return;
                 }
                 _isSelected = value;
-                NotifyPropertyChanged("");
+                OnPropertyChanged("");
             }
         }
         public virtual Boolean IsValid
@@ -363,8 +364,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
             set
             {
                 TocElement.IsSearching = value;
-                NotifyPropertyChanged("");
-                NotifyPropertyChanged(string.Empty);
+                OnPropertyChanged("");
+                OnPropertyChanged(string.Empty);
             }
         }
         public Boolean Selectable
@@ -384,7 +385,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
             set
             {
                 _isVisible = value;
-                NotifyPropertyChanged("");
+                OnPropertyChanged("");
             }
         }
 
@@ -580,7 +581,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                                 default: break;
                             }
                             Clipboard.SetText(DataSource.ToString());
-                            NotifyPropertyChanged(string.Empty);
+                            OnPropertyChanged(string.Empty);
                         },
                         (_) =>
                         {
@@ -825,7 +826,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
             }
 
             SearchInProgress = true;
-            NotifyPropertyChanged(string.Empty);
+            OnPropertyChanged(string.Empty);
             _ = QueuedTask.Run
             (
                 async () =>
@@ -924,14 +925,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
 
         private void FoundDataSources_CollectionChanged(Object sender, NotifyCollectionChangedEventArgs e)
         {
-            NotifyPropertyChanged("");
-            NotifyPropertyChanged("");
+            OnPropertyChanged("");
+            OnPropertyChanged("");
         }
 
         internal void UpdateElement()
         {
-            NotifyPropertyChanged("");
-            NotifyPropertyChanged(string.Empty);
+            OnPropertyChanged("");
+            OnPropertyChanged(string.Empty);
         }
 
         #endregion

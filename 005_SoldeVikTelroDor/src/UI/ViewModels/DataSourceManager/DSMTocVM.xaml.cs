@@ -1,3 +1,4 @@
+using ArcGIS.Desktop.Framework;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -77,7 +78,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
 
             Predicate<Object> filterTocElement = FilterTocElement;
 
-            var listedElements = tocElements.Where(a => (initialFilter == null) || (initialFilter(a))).Select(a => new DSMTocElementVM(a, null, initialFilter, filterTocElement)).ToList();
+            var listedElements = tocElements.Where(a => (initialFilter == null) || (initialFilter(a))).Select(a => DSMTocElementVM.Create(a, null, initialFilter, filterTocElement)).ToList();
             _tocElements = new ObservableCollection<DSMTocElementVM>(listedElements);
 
             var s = new CollectionViewSource();
@@ -144,7 +145,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                 if (_selectedViewIndex == value) return;
                 _selectedViewIndex = value;
 
-                NotifyPropertyChanged(nameof(SelectedViewIndex));
+                OnPropertyChanged(nameof(SelectedViewIndex));
 
                 if (_selectedViewIndex == 0)
                     ApplyFilters();
@@ -168,7 +169,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                 _filterInvalidLayers = value;
 
                 _statsUsedControls.Add(nameof(FilterInvalidLayers));
-                NotifyPropertyChanged(nameof(FilterInvalidLayers));
+                OnPropertyChanged(nameof(FilterInvalidLayers));
 
                 SetLiveFilteringProperty(nameof(DSMTocElementVM.IsValid), value);
             }
@@ -185,7 +186,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                 _filterChangedLayers = value;
 
                 _statsUsedControls.Add(nameof(FilterChangedLayers));
-                NotifyPropertyChanged(nameof(FilterChangedLayers));
+                OnPropertyChanged(nameof(FilterChangedLayers));
 
                 SetLiveFilteringProperty(nameof(DSMTocElementVM.IsValid), value);
             }
@@ -203,7 +204,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                 else _filterWorkspaceTypes.Remove(Severity.FileGDB);
 
                 _statsUsedControls.Add(nameof(FilterGDBLayers));
-                NotifyPropertyChanged(nameof(FilterGDBLayers));
+                OnPropertyChanged(nameof(FilterGDBLayers));
 
                 SetLiveFilteringProperty(nameof(DSMTocElementVM.WorkspaceType), value);
             }
@@ -221,7 +222,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                 else _filterWorkspaceTypes.Remove(Severity.SDE);
 
                 _statsUsedControls.Add(nameof(FilterSDELayers));
-                NotifyPropertyChanged(nameof(FilterSDELayers));
+                OnPropertyChanged(nameof(FilterSDELayers));
 
                 SetLiveFilteringProperty(nameof(DSMTocElementVM.WorkspaceType), value);
             }
@@ -239,7 +240,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                 else _filterWorkspaceTypes.Remove(Severity.FolderBased);
 
                 _statsUsedControls.Add(nameof(FilterFolderBasedLayers));
-                NotifyPropertyChanged(nameof(FilterFolderBasedLayers));
+                OnPropertyChanged(nameof(FilterFolderBasedLayers));
 
                 SetLiveFilteringProperty(nameof(DSMTocElementVM.WorkspaceType), value);
             }
@@ -254,7 +255,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
             set
             {
                 _filterLayers = value;
-                NotifyPropertyChanged(nameof(FilterLayers));
+                OnPropertyChanged(nameof(FilterLayers));
 
                 _statsUsedControls.Add(nameof(FilterLayers));
 
@@ -271,7 +272,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
             set
             {
                 _filterTables = value;
-                NotifyPropertyChanged(nameof(FilterTables));
+                OnPropertyChanged(nameof(FilterTables));
 
                 _statsUsedControls.Add(nameof(FilterTables));
 
@@ -288,7 +289,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
             set
             {
                 _filterRaster = value;
-                NotifyPropertyChanged(nameof(FilterRaster));
+                OnPropertyChanged(nameof(FilterRaster));
 
                 _statsUsedControls.Add(nameof(FilterRaster));
 
@@ -307,7 +308,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                 _filterSelectedLayers = value;
 
                 _statsUsedControls.Add(nameof(FilterSelectedLayers));
-                NotifyPropertyChanged(nameof(FilterSelectedLayers));
+                OnPropertyChanged(nameof(FilterSelectedLayers));
 
                 SetLiveFilteringProperty(nameof(DSMTocElementVM.IsChecked), value);
             }
@@ -322,13 +323,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
             set
             {
                 _filterString = value;
-                NotifyPropertyChanged(nameof(FilterString));
+                OnPropertyChanged(nameof(FilterString));
 
                 _statsUsedControls.Add(nameof(FilterString));
 
                 ApplyFilters();
-                NotifyPropertyChanged(nameof(FlatFilteredElementsView));
-                NotifyPropertyChanged(nameof(FilteredElementsView));
+                OnPropertyChanged(nameof(FlatFilteredElementsView));
+                OnPropertyChanged(nameof(FilteredElementsView));
             }
         }
 
@@ -380,7 +381,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
 
                         _resetFilterCommandExecuted = true;
 
-                        NotifyPropertyChanged(String.Empty);
+                        OnPropertyChanged(String.Empty);
                     });
                 }
 
@@ -720,16 +721,16 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
 
         private void TocElement_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            NotifyPropertyChanged(e.PropertyName);
+            OnPropertyChanged(e.PropertyName);
 
             if (e.PropertyName == nameof(DSMTocElementVM.IsValid))
             {
-                NotifyPropertyChanged(nameof(InvalidLayersCount));
-                NotifyPropertyChanged(nameof(SelectedLayersCount));
+                OnPropertyChanged(nameof(InvalidLayersCount));
+                OnPropertyChanged(nameof(SelectedLayersCount));
             }
 
             if (sender is DSMGroupElementVM)
-                NotifyPropertyChanged(nameof(TocElements));
+                OnPropertyChanged(nameof(TocElements));
         }
 
         #endregion

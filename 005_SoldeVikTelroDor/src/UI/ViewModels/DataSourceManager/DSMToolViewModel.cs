@@ -1,3 +1,4 @@
+using ArcGIS.Desktop.Framework;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -52,7 +53,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                 Toc = new DSMTocVM(layers, FilterTocElement);
                 Toc.PropertyChanged += Toc_PropertyChanged;
                 IsLoaded = true;
-                NotifyPropertyChanged(string.Empty);
+                OnPropertyChanged(string.Empty);
             }
             Statistics.RecordMetric(_tool.GetType().Name);
         }
@@ -494,8 +495,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
 
         private void Toc_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            NotifyPropertyChanged(e.PropertyName);
-            NotifyPropertyChanged(string.Empty); // update all
+            OnPropertyChanged(e.PropertyName);
+            OnPropertyChanged(string.Empty); // update all
         }
 
         private async Task ApplyInternalAsync()
