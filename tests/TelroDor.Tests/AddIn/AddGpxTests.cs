@@ -1,0 +1,33 @@
+extern alias gpx;
+using System;
+using System.IO;
+using System.Xml.Linq;
+using ArcGIS.Desktop.Framework;
+using ArcGIS.Desktop.Mapping;
+using SoldeVik.TelroDor.Internal;
+using Xunit;
+
+namespace TelroDor.Tests.AddIn
+{
+    // Add GPX (the Item's controller) hands each file to the GPX layer factory, which opens it through the plug-in datasource that 007's
+    // Config.daml declares under the id 005 names. The GPX names are hidden strings, so a standard file opens with no table: no layer is added.
+    public class AddGpxTests
+    {
+        [Fact]
+        public void The_layer_factory_opens_a_gpx_file_through_the_plug_in_that_007_declares()
+        {
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "007_SoldeVikTelroDor", "Config.daml")))
+                dir = dir.Parent;
+            FrameworkApplication.LoadAddIn(XDocument.Load(Path.Combine(dir.FullName, "007_SoldeVikTelroDor", "Config.daml")),
+                typeof(gpx::SoldeVik.TelroDor.Plugin.GpxPluginDatasourceTemplate).Assembly);
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".gpx");
+            File.WriteAllText(file, "<gpx version=\"1.1\" xmlns=\"http://www.topografix.com/GPX/1/1\"><wpt lat=\"46.5\" lon=\"6.6\"/></gpx>");
+            var map = new Map();
+
+            Assert.Null(GpxLayerFactory.Instance.CreateGpxLayer(file, map));
+            Assert.Empty(map.Layers);
+            Assert.Throws<FileNotFoundException>(() => GpxLayerFactory.Instance.CreateGpxLayer(file + ".missing", map));
+        }
+    }
+}
