@@ -162,6 +162,17 @@ namespace SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs
             return Task.CompletedTask;
         }
 
+        // A message dialog in the window: shown, the button pressed awaited, hidden.
+        public static async Task<MessageDialogResult> ShowMessageAsync(this MetroWindow window, string title, string message,
+            MessageDialogStyle style = MessageDialogStyle.Affirmative, MetroDialogSettings settings = null)
+        {
+            var dialog = new MessageDialog(window, settings) { Title = title, Message = message, ButtonStyle = style };
+            await window.ShowMetroDialogAsync(dialog, settings);
+            MessageDialogResult result = await dialog.WaitForButtonPressAsync();
+            await window.HideMetroDialogAsync(dialog, settings);
+            return result;
+        }
+
         public static Task HideMetroDialogAsync(this MetroWindow window, BaseMetroDialog dialog, MetroDialogSettings settings = null)
         {
             if (!window.Dialogs.Remove(dialog))

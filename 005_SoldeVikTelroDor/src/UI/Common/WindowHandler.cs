@@ -46,7 +46,7 @@ namespace SoldeVik.TelroDor.UI.Common
             }
             else
             {
-                SoldeVik.TelroDor.Core.Utils.ArcMsgBox(messageText);
+                ArcGIS.Desktop.Framework.Dialogs.MessageBox.Show(messageText);
             }
             postSyncAction?.Invoke(parameter);
         }

@@ -35,13 +35,13 @@ public partial class MultipleOptionsDialog : MetroWindow
             return;
         }
 
-        var helpId = viewModel.MessageBoxHelpId;
+        var helpId = viewModel.HelpId;
         if (helpId is null)
         {
             return;
         }
 
-        ArcGIS.Desktop.Framework.Utilities.Help.ShowHelpForId(helpId.Value);
+        LocalizedHelpProvider.Instance.ShowHelp(null, helpId.Value);
     }
 
     protected override void OnClosed(EventArgs e)

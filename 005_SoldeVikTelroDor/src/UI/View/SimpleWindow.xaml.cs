@@ -7,6 +7,7 @@ using System.CodeDom.Compiler;
 using System.Windows.Markup;
 using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.UI.ViewModels;
+using RelayCommand = SoldeVik.TelroDor.Internal.RelayCommand2;
 
 namespace SoldeVik.TelroDor.UI.View;
 

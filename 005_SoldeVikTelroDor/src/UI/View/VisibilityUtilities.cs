@@ -10,17 +10,17 @@ namespace SoldeVik.TelroDor.UI.View
         private static IMultiValueConverter _visibleToHiddenConverter;
 
         public static IMultiValueConverter VisibleToCollapsedConverter =>
-            _visibleToCollapsedConverter ??= new VisibilityConverter()
+            _visibleToCollapsedConverter ??= new MultiValueLogicalConverter()
             {
-                SourceValue = Visibility.Visible,
-                TargetValue = Visibility.Collapsed
+                TrueValue = Visibility.Visible,
+                FalseValue = Visibility.Collapsed
             };
 
         public static IMultiValueConverter VisibleToHiddenConverter =>
-            _visibleToHiddenConverter ??= new VisibilityConverter()
+            _visibleToHiddenConverter ??= new MultiValueLogicalConverter()
             {
-                SourceValue = Visibility.Visible,
-                TargetValue = Visibility.Hidden
+                TrueValue = Visibility.Visible,
+                FalseValue = Visibility.Hidden
             };
 
         public static void SetVisibilityBinding<T>(DependencyObject obj, VisibilitySwitcherType switcher, IMultiValueConverter converter)
