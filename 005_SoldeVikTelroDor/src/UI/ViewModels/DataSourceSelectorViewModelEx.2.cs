@@ -160,7 +160,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         private async void HistorySelectionChanged(object? sender, EventArgs e)
         {
-            if (History.SelectedItem is not { Value: string path })
+            if (History.SelectedItem is not { Value: string path } || _preventDataSourcePathChanging > 0)
                 return;
 
             IsHistoryPopupOpen = false;
