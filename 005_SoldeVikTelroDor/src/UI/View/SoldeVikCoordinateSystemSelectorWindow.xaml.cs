@@ -7,6 +7,7 @@ using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.UI.ViewModels;
 using SoldeVik.TelroDor.MahApps.Metro.Controls;
+using RelayCommand = SoldeVik.TelroDor.Internal.RelayCommand2;
 
 namespace SoldeVik.TelroDor.UI.View
 {

@@ -8,6 +8,7 @@ using SoldeVik.TelroDor.MahApps.Metro.Controls;
 using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Catalog;
 using System.Windows.Threading;
+using SoldeVik.TelroDor.UI.ViewModels;
 
 namespace SoldeVik.TelroDor.UI.View
 {
@@ -27,7 +28,7 @@ namespace SoldeVik.TelroDor.UI.View
                   name: nameof(ApplyXtoolsTheme),
                   propertyType: typeof(bool),
                   ownerType: typeof(SpatialReferenceControl),
-                  typeMetadata: new PropertyMetadata(defaultValue: false, propertyChangedCallback: (d, e) => { if ((bool)e.NewValue == true) Tools.XmlTools.UpdateStyles((FrameworkElement)d); }));
+                  typeMetadata: new PropertyMetadata(defaultValue: false, propertyChangedCallback: (d, e) => { if ((bool)e.NewValue == true) UI.Common.UIManager.ApplyStyle((FrameworkElement)d); }));
 
         public bool ApplyXtoolsTheme
         {
@@ -37,8 +38,8 @@ namespace SoldeVik.TelroDor.UI.View
 
         private void XtSpatialReferenceControl_Loaded(object sender, RoutedEventArgs e)
         {
-            if (DataContext is SpatialReferenceParameterViewModel viewModel)
-                viewModel.LoadSpatialReferencesAsync();
+            if (DataContext is SpatialReferenceSelectorViewModel viewModel)
+                viewModel.MapSpatialReferences?.Reset();
 
             return;
         }
@@ -67,7 +68,10 @@ namespace SoldeVik.TelroDor.UI.View
                 if (TreeHelper.FindChild<Button>(SpatialReferenceNameTextBox, "PART_ClearTextButton") is UIElement clearTextButton)
                     //Needs to "EnforceVisibility", otherwise (since this control is in a tab) it ends up Visibility.Hidden
                     // which means no hover effects, but also the button doesn't occupy space within the textbox to allow clicking
-                    clearTextButton.EnforceVisibility(_textBoxClearTextButtonEnabled = true);
+                {
+                    clearTextButton.Visibility = Visibility.Visible;
+                    _textBoxClearTextButtonEnabled = true;
+                }
                 else
                 {
                     SpatialReferenceNameTextBox.IsVisibleChanged -= SpatialReferenceNameTextBox_IsVisibleChanged;
