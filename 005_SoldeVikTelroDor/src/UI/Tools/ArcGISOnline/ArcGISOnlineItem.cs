@@ -15,6 +15,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ArcGISOnline
 
         public ArcGISOnlineItem()
         {
+            ID = nameof(ArcGISOnlineItem);
             _dockPane = XtSingleton<ArcGISOnlineDockPane>.Instance;
             _dockPane.StateChanged += OnDockPaneStateChanged;
         }

@@ -14,6 +14,7 @@ namespace SoldeVik.TelroDor.UI.Tools.IdentifyPro
         private readonly IdentifyProTool _identifyProTool;
         public IdentifyProItem()
         {
+            ID = nameof(IdentifyProItem);
             //Get the tool
             _identifyProTool = XtSingleton<IdentifyProTool>.Instance;
             //When IsChecked property changed (set in tool constructor) then the UI (toggle) is updated

@@ -16,6 +16,7 @@ namespace SoldeVik.TelroDor.UI.Tools.Search
 
         public ShowInCatalogItem() : base()
         {
+            ID = nameof(ShowInCatalogItem);
             _operations = XtSingleton<AsyncProjectOperations>.Instance;
             _operations.StateChanged += OnPropertyChanged;
         }

@@ -16,6 +16,7 @@ namespace SoldeVik.TelroDor.UI.Tools.Search
 
         public ShowInFolderItem() : base()
         {
+            ID = nameof(ShowInFolderItem);
             _sourceProvider = XtSingleton<MapSourceProvider>.Instance;
             _sourceProvider.StateChanged += OnPropertyChanged;
         }

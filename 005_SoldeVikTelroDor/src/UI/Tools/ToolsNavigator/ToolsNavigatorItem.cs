@@ -17,6 +17,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ToolsNavigator
         public override bool IsChecked => _toolsNavigatorTool.IsActive;
         public ToolsNavigatorItem()
         {
+            ID = nameof(ToolsNavigatorItem);
             //Get the tool
             _toolsNavigatorTool = XtSingleton<ToolsNavigatorTool>.Instance;
             //When IsChecked property changed (set in tool constructor) then the UI (toggle) is updated
