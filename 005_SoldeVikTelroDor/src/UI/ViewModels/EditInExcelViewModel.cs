@@ -1,4 +1,5 @@
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.EditInExcel;
 using StatisticsPropertyType = SoldeVik.TelroDor.Tools.Statistics.StatisticsPropertyType;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
@@ -8,21 +9,17 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         public EditInExcelViewModel(IToolDefinition tool, IMapHolder mapSource, IMapNode selectedItem = null) : base(tool, mapSource)
         {
 
-            this.ParameterPages = new ParameterPageViewModel[]
+            AddPages(new ParameterPageViewModel[]
             {
-                new DataSourceSelectorViewModelEx(this.Parameters.GetValue<IDataSourceCollection2>(""), mapSource, selectedItem)
+                new DataSourceSelectorViewModelEx(this.Parameters.GetValue<IDataSourceCollection2>(EditInExcelTool.ParameterNames.InputTable), mapSource, selectedItem)
                 {
-                    ShowSelectedFeaturesOption = false,
-                    ShowDefinitionQueryOption = false,
-                    ShowFilterOption = false,
-                    ShowSpatialFilterOption = false,
-                    StatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy
+                    ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy
                 },
-                new FieldsSelectorViewModel(this.Parameters.GetValue<ISelectedFieldsParameter>(""), true)
+                new FieldsSelectorViewModel(this.Parameters.GetValue<ISelectedFieldsParameter>(EditInExcelTool.ParameterNames.Fields), true)
                 {
-                    StatisticsProperty = StatisticsPropertyType.FieldsToExportChangedBy
+                    ChangedByStatisticsProperty = StatisticsPropertyType.FieldsToExportChangedBy
                 }
-            };
+            });
         }
 
         protected override bool ConfirmSuccess => false;
