@@ -147,7 +147,7 @@ namespace SoldeVik.TelroDor.UI.Tools.EditInExcel
 
             try
             {
-                var ui = new SimpleWizardWindow
+                var ui = new XtWizardForm
                 {
                     DataContext = viewModel,
                     Owner = Application.Current.MainWindow
