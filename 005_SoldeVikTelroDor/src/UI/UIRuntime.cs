@@ -9,7 +9,6 @@ using ArcGIS.Desktop.Framework.Dialogs;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
 using MessageBox = System.Windows.Forms.MessageBox;
-using ModalWindow = ArcGIS.Desktop.Framework.Controls.ModalWindow;
 using SoldeVik.TelroDor.Tools.SmartCatalog;
 using SoldeVik.TelroDor.UI.ViewModels;
 using System.Windows.Input;

@@ -19,6 +19,6 @@ namespace SoldeVik.TelroDor.UI.Properties
         {
         }
 
-        private static Settings default__Settings = (Settings)SettingsLoader.Load(SettingsSource.Create());
+        private static Settings default__Settings = (Settings)SettingsLoader.Synchronized(new Settings());
     }
 }
