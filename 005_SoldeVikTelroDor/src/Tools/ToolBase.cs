@@ -203,6 +203,7 @@ public abstract class ToolBase : CategorizedComponent, IToolDefinition, IToolMet
 
         result.Id = Name;
         result.Tool = new History.Tool(this);
+        result.Parameters = new ToolParameters(parameters);
         return result;
     }
 

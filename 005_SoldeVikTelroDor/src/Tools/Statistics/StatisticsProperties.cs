@@ -17,8 +17,8 @@ namespace SoldeVik.TelroDor.Tools.Statistics
         {
             if (!_properties.TryGetValue(propertyType, out StatisticsProperty property))
             {
-                if (State != StatisticsPropertiesState.Committed)
-                    throw new InvalidOperationException("Cannot read properties when not yet comitted.");
+                if (State == StatisticsPropertiesState.Committed)
+                    throw new InvalidOperationException("Cannot add properties once committed.");
 
                 property = new StatisticsProperty(propertyType);
 
@@ -58,8 +58,8 @@ namespace SoldeVik.TelroDor.Tools.Statistics
 
         public void RemoveProperty(StatisticsPropertyType propertyType)
         {
-            if (State != StatisticsPropertiesState.Committed)
-                throw new InvalidOperationException("Cannot remove properties when not yet comitted.");
+            if (State == StatisticsPropertiesState.Committed)
+                throw new InvalidOperationException("Cannot remove properties once committed.");
 
             _ = _properties.TryRemove(propertyType, out _);
         }
