@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.SmartCatalog;
 using SoldeVik.TelroDor.Tools.Statistics;
-using SoldeVik.TelroDor.ArcGISPro.SmartCatalog;
 using SoldeVik.TelroDor.UI.Common.Commands;
 
 namespace SoldeVik.TelroDor.UI.View.SmartCatalog
@@ -9,26 +10,21 @@ namespace SoldeVik.TelroDor.UI.View.SmartCatalog
   {
     public TotalCatalogItem()
     {
+      this.ID = nameof(TotalCatalogItem);
       this.Caption = "";
-      this.ToolTip = "";
-      this.SmallImage = StatisticsImages.TotalCatalogSmall;
-      this.LargeImage = StatisticsImages.TotalCatalogLarge;
-      this.Group = CommandGroups.Statistics;
-      this.Header = "";
-      this.ParentMenuHeader = "";
+      this.Description = "";
     }
 
     protected override Task Invoke()
     {
       try
       {
-        TelroDorButton.AllStatisticsDataTask = false;
-        TotalCatalogPane.Open();
+        TotalCatalog.Open();
         return Task.CompletedTask;
       }
       finally
       {
-        TelroDorButton.StatisticsWindow(this.Caption, false, new StatisticsPropertyType[0]);
+        SingletonHolder2265.RecordEnd(this.ID, false, new StatisticsPropertyType[0]);
       }
     }
   }
