@@ -30,8 +30,8 @@ public sealed class ExtentSelectorViewModel : ParameterPageViewModel
     private static readonly IEnumerable<string>
         DataSourceSelectorPropertiesToTrack = new[]
         {
-            nameof(SoldeVik.TelroDor.UI.ViewModels.DataSourceSelectorViewModel.Path),
-            nameof(SoldeVik.TelroDor.UI.ViewModels.DataSourceSelectorViewModel.LayerName)
+            nameof(SoldeVik.TelroDor.UI.ViewModels.DataSourceSelectorViewModel.DataSourcePath),
+            string.Empty
         };
 
     public event EventHandler? ExtentChanged;
@@ -87,8 +87,7 @@ public sealed class ExtentSelectorViewModel : ParameterPageViewModel
             new DataSourceSelectorViewModelEx(
                 inputDataSourceParameter, _mapSource, null)
             {
-                ShowXYDomains = false,
-                ShowFileMenuItems = false
+                ShowCatalogCommand = false
             };
 
         AddSubPage(DataSourceSelectorViewModel);
