@@ -32,7 +32,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 			}
 		}
 
-		public string GroupName => _parameter.GroupName;
+		public string GroupName => _parameter.Category;
 
 		public string DisplayName => _parameter.DisplayName;
 
@@ -58,15 +58,15 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 		{
 			get
 			{
-				if (!IsValid)
+				if (HasErrors)
 				{
 					return false;
 				}
-				if (_parameter.ParameterType == ParameterType.Optional)
+				if (_parameter.Kind == ParameterType.Optional)
 				{
 					return true;
 				}
-				return !_parameter.IsEmpty;
+				return !_parameter.IsEmpty2;
 			}
 		}
 

@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.Windows.Data;
 using System.Windows.Input;
 using SoldeVik.TelroDor.UI.Common;
+using RelayCommand = SoldeVik.TelroDor.Internal.RelayCommand2;
 
 namespace SoldeVik.TelroDor.UI.ViewModels {
 
@@ -24,26 +25,26 @@ namespace SoldeVik.TelroDor.UI.ViewModels {
         public CollectionValuesButtonViewModel(CollectionItemSelectorViewModel collectionItemSelector, bool sort = true) {
             _valueFilter = _ => true;
             _collectionItemSelector = collectionItemSelector;
-            Values = CollectionViewSource.GetDefaultView(collectionItemSelector.CollectionUIItems.ToList());
+            Values = CollectionViewSource.GetDefaultView(collectionItemSelector.ValuesUIItems.ToList());
             if (sort) {
                 ((ListCollectionView)Values).SortDescriptions.Add(new SortDescription(string.Empty, ListSortDirection.Ascending));
             }
             SelectItemCommand = new RelayCommand(uiItem => SelectItem(uiItem as CollectionUIItem));
             var itemForCode = Values.OfType<CollectionUIItem>().FirstOrDefault(x =>
-                x.Value == _collectionItemSelector.SelectedItemCode);
+                x.Value == _collectionItemSelector.Value);
             Value = itemForCode?.Value;
             _collectionItemSelector.PropertyChanged += ItemSelector_PropertyChanged;
         }
 
         private void ItemSelector_PropertyChanged(object sender, PropertyChangedEventArgs e) {
-            if (e.PropertyName == nameof(_collectionItemSelector.SelectedItemCode)) {
-                OnPropertyChanged(nameof(_collectionItemSelector.SelectedItemCode));
+            if (e.PropertyName == nameof(_collectionItemSelector.Value)) {
+                OnPropertyChanged(nameof(_collectionItemSelector.Value));
             }
         }
 
         public string Label => _collectionItemSelector.Label;
 
-        public string ButtonDescription => _collectionItemSelector.Description;
+        public string ButtonDescription => _collectionItemSelector.Tooltip;
 
         public IDictionary<string, string> ButtonDisplayValues { get; set; }
 
@@ -103,17 +104,17 @@ namespace SoldeVik.TelroDor.UI.ViewModels {
                 if (value == _selectedItem) { return; }
                 OnPropertyChanging();
                 _selectedItem = value;
-                _collectionItemSelector.SelectedItemCode = value?.Value;
+                _collectionItemSelector.Value = value?.Value;
                 OnPropertyChanged();
             }
         }
 
         public string Value {
-            get => _collectionItemSelector.SelectedItemCode;
+            get => _collectionItemSelector.Value;
             set {
                 OnPropertyChanging();
-                _collectionItemSelector.SelectedItemCode = value;
-                SelectedItem = Items.FirstOrDefault(i => i.Value == _collectionItemSelector.SelectedItemCode);
+                _collectionItemSelector.Value = value;
+                SelectedItem = Items.FirstOrDefault(i => i.Value == _collectionItemSelector.Value);
                 OnPropertyChanged();
                 OnPropertyChanged(nameof(ButtonDisplayValue));
                 OnValueChanged();

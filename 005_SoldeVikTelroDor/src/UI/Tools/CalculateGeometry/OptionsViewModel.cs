@@ -23,7 +23,7 @@ public sealed class OptionsViewModel : ParameterPageViewModel
     EnumValueParameter<MeasurementType> measurementTypeParameter)
     : base(new IParameter[] { unknownSpatialRefUnitsParam, outputSpatialReferenceParameter, outputUnitsParameter, measurementTypeParameter })
   {
-    _title = CalculateGeometryTool.Label;
+    _title = UI.Properties.Resources.XtCalculateGeometryOptionsPage_DisplayName;
 
     UnknownSpatialRefUnitsParam = unknownSpatialRefUnitsParam;
     OutputSpatialReferenceParameter = outputSpatialReferenceParameter;
@@ -31,16 +31,16 @@ public sealed class OptionsViewModel : ParameterPageViewModel
     MeasurementTypeParameter = measurementTypeParameter;
 
     UnknownSpatialRefUnitsVM = new DistanceSelectorViewModel(UnknownSpatialRefUnitsParam, x => true);
-    RegisterChildViewModel(UnknownSpatialRefUnitsVM);
+    AddSubPage(UnknownSpatialRefUnitsVM);
     OutputUnitsVM = new DistanceSelectorViewModel(OutputUnitsParameter, x => true);
-    RegisterChildViewModel(OutputUnitsVM);
+    AddSubPage(OutputUnitsVM);
     OutputSpatialReferenceControlVM = new SpatialReferenceSelectorViewModel(OutputSpatialReferenceParameter, mapSource)
     {
-      StatisticsTrackingName = StatisticsPropertyType.OutputSpatialReferenceChangedBy
+      ChangedByStatisticsProperty = StatisticsPropertyType.OutputSpatialReferenceChangedBy
     };
-    RegisterChildViewModel(OutputSpatialReferenceControlVM);
+    AddSubPage(OutputSpatialReferenceControlVM);
     MeasurementTypeVM = new EnumSelectorViewModel<MeasurementType>(MeasurementTypeParameter);
-    RegisterChildViewModel(MeasurementTypeVM);
+    AddSubPage(MeasurementTypeVM);
 
     UnknownSpatialRefUnitsParam.PropertyChanged += UnknownSpatialRefUnitsParam_PropertyChanged;
     UnknownSpatialRefUnitsParam.Validated += UnknownSpatialRefUnitsParam_Validated;
@@ -50,19 +50,19 @@ public sealed class OptionsViewModel : ParameterPageViewModel
 
   private void OutputUnitsParameter_Validated(IParameter parameter, IMessageLog validationResult)
   {
-    FlashErrorState(string.Empty, validationResult, true);
+    SetMessages(nameof(OutputUnitsVM), validationResult, true);
   }
 
   private void UnknownSpatialRefUnitsParam_Validated(IParameter parameter, IMessageLog validationResult)
   {
-    FlashErrorState(string.Empty, validationResult, true);
+    SetMessages(nameof(UnknownSpatialRefUnitsVM), validationResult, true);
   }
 
   private async void UnknownSpatialRefUnitsParam_PropertyChanged(object sender, PropertyChangedEventArgs e)
   {
     if (e.PropertyName != EnabledParameterPropertyName) return;
 
-    NotifyPropertyChanged(EnabledParameterPropertyName);
+    OnPropertyChanged(EnabledParameterPropertyName);
     await ValidateUnknownSpatialRefUnitsValue();
   }
 
@@ -70,7 +70,7 @@ public sealed class OptionsViewModel : ParameterPageViewModel
   {
     if (e.PropertyName != EnabledParameterPropertyName) return;
 
-    NotifyPropertyChanged(EnabledParameterPropertyName);
+    OnPropertyChanged(EnabledParameterPropertyName);
     await ValidateOutputUnitsValue();
   }
 
@@ -118,10 +118,10 @@ public sealed class OptionsViewModel : ParameterPageViewModel
     {
       base.Error,
       OutputSpatialReferenceParameter is { Enabled: true }
-      ? OutputSpatialReferenceControlVM?.ErrorTooltip
+      ? OutputSpatialReferenceControlVM?.Error
       : null,
       MeasurementTypeParameter is { Enabled: true }
-      ? MeasurementTypeVM?.ErrorTooltip
+      ? MeasurementTypeVM?.Error
       : null
     }.Where(e => !string.IsNullOrWhiteSpace(e)));
 

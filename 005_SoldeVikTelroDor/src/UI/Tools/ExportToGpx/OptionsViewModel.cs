@@ -15,11 +15,11 @@ public sealed class OptionsViewModel : ParameterPageViewModel
         _title = "Time settings";
 
         ItemsViewModel = new CollectionValuesButtonViewModel(new CollectionItemSelectorViewModel(timeZoneInfoParameter),
-                                                             commandsAsOptions: false);
+                                                             sort: false);
 
         UseZeroDateViewModel = new BooleanViewModel(zeroDateParameter);
 
-        BindChildViewModel(UseZeroDateViewModel);
+        AddSubPage(UseZeroDateViewModel);
     }
 
     public BooleanViewModel UseZeroDateViewModel { get; }
