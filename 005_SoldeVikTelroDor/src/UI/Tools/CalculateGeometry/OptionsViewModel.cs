@@ -50,12 +50,12 @@ public sealed class OptionsViewModel : ParameterPageViewModel
 
   private void OutputUnitsParameter_Validated(IParameter parameter, IMessageLog validationResult)
   {
-    SetMessages(string.Empty, validationResult, true);
+    SetMessages(nameof(OutputUnitsVM), validationResult, true);
   }
 
   private void UnknownSpatialRefUnitsParam_Validated(IParameter parameter, IMessageLog validationResult)
   {
-    SetMessages(string.Empty, validationResult, true);
+    SetMessages(nameof(UnknownSpatialRefUnitsVM), validationResult, true);
   }
 
   private async void UnknownSpatialRefUnitsParam_PropertyChanged(object sender, PropertyChangedEventArgs e)
