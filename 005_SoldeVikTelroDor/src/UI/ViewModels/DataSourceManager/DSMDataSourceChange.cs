@@ -34,7 +34,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
 
         public override string ToString()
         {
-            return $"Datasource Change: {OldDataSource?.ToDatasourceString() ?? string.Empty} -> {NewDataSource?.ToDatasourceString() ?? string.Empty}";
+            return $"Datasource Change: {OldDataSource?.FullPath ?? string.Empty} -> {NewDataSource?.FullPath ?? string.Empty}";
         }
     }
 }

@@ -16,7 +16,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
         public DSMGroupElementVM(SoldeVik.TelroDor.Internal.SearchableLayer tocElement, DSMTocElementVM parent, Func<SoldeVik.TelroDor.Internal.SearchableLayer, bool> initialFilter, Predicate<object> liveFilter) : base(tocElement, parent)
         {
             IsSelected = true;
-            var childrenList = tocElement.ChildrenElements.Where(initialFilter).Select(childElement => DSMTocElementVM.Create(childElement, this, initialFilter, liveFilter)).ToList();
+            var childrenList = tocElement.Children.Where(initialFilter).Select(childElement => DSMTocElementVM.Create(childElement, this, initialFilter, liveFilter)).ToList();
 
             // Sets the source for the evaluation of child properties on which to filter.
             ChildrenCollection = new ObservableCollection<DSMTocElementVM>(childrenList);
@@ -44,7 +44,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
 
                 //update children
                 _updateFromChild = false;
-                foreach (var c in ChildrenElements)
+                foreach (var c in ChildrenCollection)
                 {
                     c.IsSelected = _isSelected;
                 }
@@ -54,7 +54,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                 OnPropertyChanged();
             }
         }
-        public override bool IsValid => ChildrenElements.Any(c => c.IsValid);
+        public override bool IsValid => ChildrenCollection.Any(c => c.IsValid);
 
         public CollectionViewSource ChildrenSource { get; }
         public ObservableCollection<string> ChildrenFilterProperties => ChildrenSource.LiveFilteringProperties;
@@ -96,7 +96,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                             Statistics.StatisticsManager.IncrementCount(Statistics.StatisticsManager.GetWorkspacePath(TocElement), Statistics.StatisticsPropertyType.ChangeGroupElementExecuted);
                             if (string.IsNullOrEmpty(path)) return;
 
-                            foreach (var layerElement in ChildrenElements.Where(x => x.ChangeCommand != null))
+                            foreach (var layerElement in ChildrenCollection.Where(x => x.ChangeCommand != null))
                             {
                                 //note path is passed as parameter
                                 layerElement.ChangeDataStoreCommand.Execute(path);
@@ -104,7 +104,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                         },
                         (_) =>
                         {
-                            return ChildrenElements.Any(x => x.ChangeCommand != null);
+                            return ChildrenCollection.Any(x => x.ChangeCommand != null);
                         });
                 return _changeDataSourceCommand; 
             }
@@ -119,14 +119,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     _fixCommand = new RelayCommand((_) =>
                     {
                         Statistics.StatisticsManager.IncrementCount(Statistics.StatisticsManager.GetWorkspacePath(TocElement), Statistics.StatisticsPropertyType.FixGroupElementExecuted);
-                        foreach (var sublayer in ChildrenElements.Where(x => x.FixCommand != null))
+                        foreach (var sublayer in ChildrenCollection.Where(x => x.FixCommand != null))
                         {
                             sublayer.FixCommand.Execute(false);
                         }
                     },
                         (_) =>
                         {
-                            return ChildrenElements.Any(x => x.FixCommand != null);
+                            return ChildrenCollection.Any(x => x.FixCommand != null);
                         });
                 return _fixCommand;
             }
@@ -141,14 +141,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     _pastePathCommand = new RelayCommand((_) =>
                     {
                         Statistics.StatisticsManager.IncrementCount(Statistics.StatisticsManager.GetWorkspacePath(TocElement), Statistics.StatisticsPropertyType.PastePathGroupElementExecuted);
-                        foreach (var sublayer in ChildrenElements.Where(x => x.PastePathCommand != null))
+                        foreach (var sublayer in ChildrenCollection.Where(x => x.PastePathCommand != null))
                         {
                             sublayer.PastePathCommand.Execute(false);
                         }
                     },
                         (_) =>
                         {
-                            return ChildrenElements.Any(x => x.PastePathCommand != null);
+                            return ChildrenCollection.Any(x => x.PastePathCommand != null);
                         });
                 return _pastePathCommand;
             }
@@ -163,14 +163,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     _resetCommand = new RelayCommand((_) =>
                     {
                         Statistics.StatisticsManager.IncrementCount(Statistics.StatisticsManager.GetWorkspacePath(TocElement), Statistics.StatisticsPropertyType.ResetGroupElementExecuted);
-                        foreach (var sublayer in ChildrenElements.Where(x => x.ResetCommand != null))
+                        foreach (var sublayer in ChildrenCollection.Where(x => x.ResetCommand != null))
                         {
                             sublayer.ResetCommand.Execute(false);
                         }
                     },
                         (_) =>
                         {
-                            return ChildrenElements.Any(x => x.ResetCommand != null);
+                            return ChildrenCollection.Any(x => x.ResetCommand != null);
                         });
                 return _resetCommand;
             }
@@ -200,7 +200,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     },
                         (_) =>
                         {
-                            return ChildrenElements.Any(x => x.StopSearchingCommand != null);
+                            return ChildrenCollection.Any(x => x.StopSearchingCommand != null);
                         });
                 return _stopSearchingCommand;
             }
@@ -219,7 +219,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     ChildrenFilterProperties.Remove(propertyName);
             }
 
-            foreach (var subgroup in ChildrenElements.OfType<DSMGroupElementVM>())
+            foreach (var subgroup in ChildrenCollection.OfType<DSMGroupElementVM>())
             {
                 subgroup.TogglePropertyFilter(propertyName, enableFilter);
             }
@@ -228,7 +228,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
         public void ClearFilters()
         {
             ChildrenFilterProperties.Clear();
-            foreach (var subgroup in ChildrenElements.OfType<DSMGroupElementVM>())
+            foreach (var subgroup in ChildrenCollection.OfType<DSMGroupElementVM>())
             {
                 subgroup.ClearFilters();
             }
@@ -239,7 +239,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
             //empty
             if (Children.IsEmpty) return _isSelected;
 
-            var childrenNotEmpty = ChildrenElements.Where((DSMTocElementVM x) => x.IsValid).ToList();
+            var childrenNotEmpty = ChildrenCollection.Where((DSMTocElementVM x) => x.IsValid).ToList();
 
             // all true
             if (childrenNotEmpty.All(child => child.IsSelected == true))
@@ -261,14 +261,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
         private bool _updateFromChild;
         private void SubscribeOnChildrenEvents()
         {
-            foreach (var child in ChildrenElements)
+            foreach (var child in ChildrenCollection)
             {
                 child.PropertyChanged += OnChildElementPropertyChanged;
             }
         }
         public override void UnsubscribeFromChildrenEvents()
         {
-            foreach (var child in ChildrenElements)
+            foreach (var child in ChildrenCollection)
             {
                 child.PropertyChanged -= OnChildElementPropertyChanged;
             }

@@ -31,14 +31,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
             {
                 TocElement = tocElement;
                 Parent = parent;
-                ChangesHistoryVM = new DSMChangesHistoryVM(tocElement.DataSourceNode);
+                ChangesHistoryVM = new DSMChangesHistoryVM(tocElement.SearchFilter);
                 _isSelected = true;
             }
 
             // Events
             {
                 ChangesHistoryVM.DataSourceSelected += OnChangesHistoryDataSourceSelected;
-                tocElement.Search.FoundDataSources.CollectionChanged += FoundDataSources_CollectionChanged;
+                tocElement.SearchFilter.SourceItems.CollectionChanged += FoundDataSources_CollectionChanged;
             }
         }
 
@@ -101,7 +101,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
             }
         }
         public SearchableLayer TocElement { get; set; }
-        private DataSourcePath DataSource => TocElement.DataSource;
+        private DataSourcePath DataSource => TocElement.Path;
         protected DataSourceManagerTool Tool => XtSingleton<DataSourceManagerTool>.Instance;
         #endregion
 
@@ -116,7 +116,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     yield break;
                 }
 
-                var originalDataSource = TocElement.DataSourceNode.OriginalDataSource;
+                var originalDataSource = TocElement.SearchFilter.DataSource;
                 var dataSource = DataSource;
                 if (Equals(dataSource, originalDataSource))
                 {
@@ -136,7 +136,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                 if (dataSource == null)
                     return null;
 
-                return dataSource.WorkspacePath;
+                return dataSource.RootPath;
             }
         }
 
@@ -149,7 +149,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     var dataSourceChange = item as DSMDataSourceChange;
                     if (dataSourceChange != null)
                     {
-                        yield return new DatasourceNode(dataSourceChange.ParentDataSource, dataSourceChange.NewDataSource, Enumerable.Empty<DatasourceNode>());
+                        yield return new DatasourceNode(dataSourceChange.OldDataSource, dataSourceChange.NewDataSource, Enumerable.Empty<DatasourceNode>());
                         continue;
                     }
 
@@ -159,7 +159,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                         continue;
                     }
 
-                    foreach (var mapping in tocElementChange.Element.DataSourceMappings)
+                    foreach (var mapping in tocElementChange.TocElement.DataSourceMappings)
                     {
                         yield return mapping;
                     }
@@ -176,7 +176,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     var dataSourceChange = item as DSMDataSourceChange;
                     if (dataSourceChange != null)
                     {
-                        yield return Tuple.Create(TocElement, dataSourceChange.CompareReplaced);
+                        yield return Tuple.Create(TocElement, dataSourceChange.ChangeDatasourceBy);
                         continue;
                     }
 
@@ -186,7 +186,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                         continue;
                     }
 
-                    foreach (var replacement in tocElementChange.Element.DataSourceReplacements)
+                    foreach (var replacement in tocElementChange.TocElement.DataSourceReplacements)
                     {
                         yield return replacement;
                     }
@@ -212,7 +212,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                         }
                         else
                         {
-                            if (!String.Equals(DataSource.CatalogPath, TocElement.OriginalPath))
+                            if (!String.Equals(DataSource.FullPath, TocElement.SearchFilter.DataSource.FullPath))
                             {
                                 return ValidationState.Changed;
                             }
@@ -230,7 +230,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
         {
             get
             {
-                return TocElement.DataStoreType;
+                return TocElement.DatasetType;
             }
         }
         public String DisplayName
@@ -250,7 +250,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
         {
             get
             {
-                return TocElement.Search.FoundDataSources.Count;
+                return TocElement.SearchFilter.SourceItems.Count;
             }
         }
         public String FullPath
@@ -261,7 +261,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                 if (dataSource == null)
                     return null;
 
-                return dataSource.Path;
+                return dataSource.FullPath;
             }
             set
             {
@@ -274,7 +274,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
         {
             get
             {
-                return TocElement.GeometryType;
+                return TocElement.ShapeType;
             }
         }
         public virtual Boolean IsChanged
@@ -290,7 +290,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
         {
             get
             {
-                return TocElement.Group != null;
+                return TocElement.HasChildren;
             }
         }
         public Boolean IsFeatureLayer
@@ -304,7 +304,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
         {
             get
             {
-                return TocElement.IsRaster;
+                return TocElement.IsRasterLayer;
             }
         }
 
@@ -351,7 +351,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
         {
             get
             {
-                return DataSource != null && !Equals(DataSource, TocElement.DataSourceNode.OriginalDataSource);
+                return DataSource != null && !Equals(DataSource, TocElement.SearchFilter.DataSource);
             }
         }
 
@@ -400,7 +400,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
         {
             get
             {
-                return SearchInProgress && TocElement.Search.IsStarted && FoundItemsCount > 0;
+                return SearchInProgress && TocElement.IsSearching && FoundItemsCount > 0;
             }
         }
         public Boolean ShowOptions
@@ -474,7 +474,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                                 return;
                             }
 
-                            var dataSourceNode = TocElement.DataSourceNode;
+                            var dataSourceNode = TocElement.SearchFilter;
                             var dataSourcePath = dataSourceNode == null ? null : dataSourceNode.DataSource;
 
                             if (dataSourcePath == null)
@@ -528,20 +528,20 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                             {
                                 var datasetType = CurrentFolderVM.GetDatasetType(newWorkspacePath);
                                 var datasetName = "";
-                                if (DataSource.WorkspaceType == Severity.Geodatabase)
+                                if (DataSource.PathKind == Severity.LocalDatabase)
                                 {
-                                    if (datasetType == Severity.Geodatabase)
+                                    if (datasetType == Severity.LocalDatabase)
                                     {
-                                        datasetName = DataSource.DatasetPath;
+                                        datasetName = DataSource.Name;
                                     }
                                     else
                                     {
-                                        datasetName = System.IO.Path.GetFileNameWithoutExtension(DataSource.CatalogPath);
+                                        datasetName = System.IO.Path.GetFileNameWithoutExtension(DataSource.FullPath);
                                     }
                                 }
                                 else
                                 {
-                                    datasetName = System.IO.Path.GetFileNameWithoutExtension(DataSource.CatalogPath);
+                                    datasetName = System.IO.Path.GetFileNameWithoutExtension(DataSource.FullPath);
                                 }
                                 
                                 ExecuteLongOperation(async () =>
@@ -624,20 +624,20 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                             }
                             var datasetType = CurrentFolderVM.GetDatasetType(workspacePath);
                             var datasetName = "";
-                            if (DataSource.WorkspaceType == Severity.Geodatabase)
+                            if (DataSource.PathKind == Severity.LocalDatabase)
                             {
-                                if (datasetType == Severity.Geodatabase)
+                                if (datasetType == Severity.LocalDatabase)
                                 {
-                                    datasetName = DataSource.DatasetPath;
+                                    datasetName = DataSource.Name;
                                 }
                                 else
                                 {
-                                    datasetName = System.IO.Path.GetFileNameWithoutExtension(DataSource.CatalogPath);
+                                    datasetName = System.IO.Path.GetFileNameWithoutExtension(DataSource.FullPath);
                                 }
                             }
                             else
                             {
-                                datasetName = System.IO.Path.GetFileNameWithoutExtension(DataSource.CatalogPath);
+                                datasetName = System.IO.Path.GetFileNameWithoutExtension(DataSource.FullPath);
                             }
                             ExecuteLongOperation(async () =>
                             {
@@ -859,7 +859,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
 
             if (disposing)
             {
-                TocElement.Search.FoundDataSources.CollectionChanged -= FoundDataSources_CollectionChanged;
+                TocElement.SearchFilter.SourceItems.CollectionChanged -= FoundDataSources_CollectionChanged;
             }
         }
 
@@ -872,20 +872,20 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
 
             var datasetType = CurrentFolderVM.GetDatasetType(newWorkspacePath);
             var datasetName = "";
-            if (DataSource.WorkspaceType == Severity.Geodatabase)
+            if (DataSource.PathKind == Severity.LocalDatabase)
             {
-                if (datasetType == Severity.Geodatabase)
+                if (datasetType == Severity.LocalDatabase)
                 {
-                    datasetName = DataSource.DatasetPath;
+                    datasetName = DataSource.Name;
                 }
                 else
                 {
-                    datasetName = System.IO.Path.GetFileNameWithoutExtension(DataSource.CatalogPath);
+                    datasetName = System.IO.Path.GetFileNameWithoutExtension(DataSource.FullPath);
                 }
             }
             else
             {
-                datasetName = System.IO.Path.GetFileNameWithoutExtension(DataSource.CatalogPath);
+                datasetName = System.IO.Path.GetFileNameWithoutExtension(DataSource.FullPath);
             }
 
             ExecuteLongOperation
@@ -916,7 +916,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
 
         private void OnChangesHistoryDataSourceSelected(Object sender, DataSourcePath dataSource)
         {
-            TocElement.DataSource = dataSource;
+            TocElement.Path = dataSource;
             TocElement.SearchMode = SearchMode.Selected;
             Application.Current.Dispatcher.Invoke(new Action(TocElement.RefreshSearch));
             ChangesHistoryPopupOpen = false;

@@ -196,17 +196,17 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
         {
             get
             {
-                return _filterWorkspaceTypes.Contains(Severity.FileGDB);
+                return _filterWorkspaceTypes.Contains(Severity.LocalDatabase);
             }
             set
             {
-                if (value) _filterWorkspaceTypes.Add(Severity.FileGDB);
-                else _filterWorkspaceTypes.Remove(Severity.FileGDB);
+                if (value) _filterWorkspaceTypes.Add(Severity.LocalDatabase);
+                else _filterWorkspaceTypes.Remove(Severity.LocalDatabase);
 
                 _statsUsedControls.Add(nameof(FilterGDBLayers));
                 OnPropertyChanged(nameof(FilterGDBLayers));
 
-                SetLiveFilteringProperty(nameof(DSMTocElementVM.WorkspaceType), value);
+                SetLiveFilteringProperty(nameof(DSMTocElementVM.DatastoreType), value);
             }
         }
 
@@ -214,17 +214,17 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
         {
             get
             {
-                return _filterWorkspaceTypes.Contains(Severity.SDE);
+                return _filterWorkspaceTypes.Contains(Severity.Enterprise);
             }
             set
             {
-                if (value) _filterWorkspaceTypes.Add(Severity.SDE);
-                else _filterWorkspaceTypes.Remove(Severity.SDE);
+                if (value) _filterWorkspaceTypes.Add(Severity.Enterprise);
+                else _filterWorkspaceTypes.Remove(Severity.Enterprise);
 
                 _statsUsedControls.Add(nameof(FilterSDELayers));
                 OnPropertyChanged(nameof(FilterSDELayers));
 
-                SetLiveFilteringProperty(nameof(DSMTocElementVM.WorkspaceType), value);
+                SetLiveFilteringProperty(nameof(DSMTocElementVM.DatastoreType), value);
             }
         }
 
@@ -232,17 +232,17 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
         {
             get
             {
-                return _filterWorkspaceTypes.Contains(Severity.FolderBased);
+                return _filterWorkspaceTypes.Contains(Severity.FileSystem);
             }
             set
             {
-                if (value) _filterWorkspaceTypes.Add(Severity.FolderBased);
-                else _filterWorkspaceTypes.Remove(Severity.FolderBased);
+                if (value) _filterWorkspaceTypes.Add(Severity.FileSystem);
+                else _filterWorkspaceTypes.Remove(Severity.FileSystem);
 
                 _statsUsedControls.Add(nameof(FilterFolderBasedLayers));
                 OnPropertyChanged(nameof(FilterFolderBasedLayers));
 
-                SetLiveFilteringProperty(nameof(DSMTocElementVM.WorkspaceType), value);
+                SetLiveFilteringProperty(nameof(DSMTocElementVM.DatastoreType), value);
             }
         }
 
@@ -673,7 +673,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
 
             if (_filterWorkspaceTypes.Count > 0)
             {
-                if (!_filterWorkspaceTypes.Contains(v.WorkspaceType))
+                if (!_filterWorkspaceTypes.Contains(v.DatastoreType))
                     return false;
             }
 
