@@ -1,4 +1,4 @@
-// Members of the resource class that the fields and extent selectors read and no designer file of the part holds; the resources
+// Members of the resource class that the fields, extent and GPX options pages read and no designer file of the part holds; the resources
 // are absent, so each returns what the part's resource manager gives for its name.
 namespace SoldeVik.TelroDor.UI
 {
@@ -30,5 +30,7 @@ namespace SoldeVik.TelroDor.UI
         internal static string ErrorInvalidValue => ResourceManager.GetString(nameof(ErrorInvalidValue), resourceCulture);
         internal static string ErrorLeftMustBeLessThanOrEqualToTheRightValue => ResourceManager.GetString(nameof(ErrorLeftMustBeLessThanOrEqualToTheRightValue), resourceCulture);
         internal static string ErrorTopMustBeGreaterThanOrEqualToTheBottomValue => ResourceManager.GetString(nameof(ErrorTopMustBeGreaterThanOrEqualToTheBottomValue), resourceCulture);
+        internal static string GpxPropertiesTitle => ResourceManager.GetString(nameof(GpxPropertiesTitle), resourceCulture);
+        internal static string TimeZoneTextWatermark => ResourceManager.GetString(nameof(TimeZoneTextWatermark), resourceCulture);
     }
 }
