@@ -28,7 +28,7 @@ namespace SoldeVik.TelroDor.UI.View
                   name: nameof(ApplyXtoolsTheme),
                   propertyType: typeof(bool),
                   ownerType: typeof(SpatialReferenceControl),
-                  typeMetadata: new PropertyMetadata(defaultValue: false, propertyChangedCallback: (d, e) => { if ((bool)e.NewValue == true) UI.Common.UIManager.ApplyStyle((FrameworkElement)d); }));
+                  typeMetadata: new PropertyMetadata(defaultValue: false, propertyChangedCallback: (d, e) => { if ((bool)e.NewValue == true) Internal.ColorManager.ApplyColorScheme((Control)d); }));
 
         public bool ApplyXtoolsTheme
         {
