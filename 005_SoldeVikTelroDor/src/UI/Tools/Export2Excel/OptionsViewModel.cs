@@ -9,23 +9,23 @@ namespace SoldeVik.TelroDor.UI.Tools.Export2Excel {
         public OptionsViewModel(IBooleanParameter domainSubtype, IBooleanParameter fieldAliases, IBooleanParameter exportRelates, IBooleanParameter openFile) : base(new IParameter[] { domainSubtype, fieldAliases }) {
             _title = "Exportar a Excel";
 
-            ExportDomainDescriptionsVM = domainSubtype?.ToViewModel();
-            ViewModelBinder.Bind(this, ExportDomainDescriptionsVM);
-            FieldAliasesVM = fieldAliases?.ToViewModel();
-            ViewModelBinder.Bind(this, FieldAliasesVM);
-            ExportRelatesVM = exportRelates?.ToViewModel();
-            ViewModelBinder.Bind(this, ExportRelatesVM);
-            OpenFileVM = openFile?.ToViewModel();
-            ViewModelBinder.Bind(this, OpenFileVM);
+            ExportDomainDescriptionsVM = domainSubtype == null ? null : new BooleanViewModel(domainSubtype);
+            AddSubPage(ExportDomainDescriptionsVM);
+            FieldAliasesVM = fieldAliases == null ? null : new BooleanViewModel(fieldAliases);
+            AddSubPage(FieldAliasesVM);
+            ExportRelatesVM = exportRelates == null ? null : new BooleanViewModel(exportRelates);
+            AddSubPage(ExportRelatesVM);
+            OpenFileVM = openFile == null ? null : new BooleanViewModel(openFile);
+            AddSubPage(OpenFileVM);
         }
 
         [SuppressMessage("Style", "IDE0072:Add missing cases", Justification = "<Pending>")]
         public override string Error {
             get {
-                return Strings.Validation_ComboCheckBox(
+                return string.Join(System.Environment.NewLine,
                     new BooleanViewModel[] { ExportDomainDescriptionsVM, FieldAliasesVM, ExportRelatesVM, OpenFileVM }
-                    .Where(vm => vm.Value is bool)
-                    .Select(vm => vm.Value as bool? == true ? vm.Name : string.Empty)
+                    .Where(vm => vm?.Enabled == true)
+                    .Select(vm => vm.Error)
                     .Where(e => !string.IsNullOrEmpty(e))
                 );
             }

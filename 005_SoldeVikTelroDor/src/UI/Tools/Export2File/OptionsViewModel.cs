@@ -9,21 +9,21 @@ namespace SoldeVik.TelroDor.UI.Tools.Export2File {
         public OptionsViewModel(IParameter domainSubtype, IBooleanParameter fieldAliases, IBooleanParameter openFile) : base(new IParameter[] { domainSubtype, fieldAliases, openFile }) {
             _title = "Exportar a archivo";
 
-            ExportDomainDescriptionsVM = (domainSubtype as IBooleanParameter)?.ToViewModel();
-            ViewModelBinder.Bind(this, ExportDomainDescriptionsVM);
-            FieldAliasesVM = fieldAliases?.ToViewModel();
-            ViewModelBinder.Bind(this, FieldAliasesVM);
-            OpenFileVM = openFile?.ToViewModel();
-            ViewModelBinder.Bind(this, OpenFileVM);
+            ExportDomainDescriptionsVM = domainSubtype is IBooleanParameter domainParameter ? new BooleanViewModel(domainParameter) : null;
+            AddSubPage(ExportDomainDescriptionsVM);
+            FieldAliasesVM = fieldAliases == null ? null : new BooleanViewModel(fieldAliases);
+            AddSubPage(FieldAliasesVM);
+            OpenFileVM = openFile == null ? null : new BooleanViewModel(openFile);
+            AddSubPage(OpenFileVM);
         }
 
         [SuppressMessage("Style", "IDE0072:Add missing cases", Justification = "<Pending>")]
         public override string Error {
             get {
-                return Strings.Validation_ComboCheckBox(
+                return string.Join(System.Environment.NewLine,
                     new BooleanViewModel[] { ExportDomainDescriptionsVM, FieldAliasesVM, OpenFileVM }
-                    .Where(vm => vm.Value is bool)
-                    .Select(vm => vm.Value as bool? == true ? vm.Name : string.Empty)
+                    .Where(vm => vm?.Enabled == true)
+                    .Select(vm => vm.Error)
                     .Where(e => !string.IsNullOrEmpty(e))
                 );
             }

@@ -25,19 +25,18 @@ namespace SoldeVik.TelroDor.UI.Tools.ExportCoordinates
             this.XYCoordFormatParam = xyCoordFormatParameter;
             this.FieldsParam = fieldsParameter;
 
-            var outputSelector = SpatialReferenceSelectorViewModel.Create(this.OutputSpatialReferenceParam, mapSource);
-            outputSelector.SetToolPropertyType(StatisticsPropertyType.OutputSpatialReferenceChangedBy);
+            var outputSelector = new SpatialReferenceSelectorViewModel(this.OutputSpatialReferenceParam, mapSource);
+            outputSelector.ChangedByStatisticsProperty = StatisticsPropertyType.OutputSpatialReferenceChangedBy;
             this.OutputSpatialReferenceControlVM = outputSelector;
-            this.AddChildViewModel(this.OutputSpatialReferenceControlVM);
+            this.AddSubPage(this.OutputSpatialReferenceControlVM);
 
             this.XYCoordFormatVM = new EnumSelectorViewModel<XyConvertMode>(this.XYCoordFormatParam);
-            this.AddChildViewModel(this.XYCoordFormatVM);
+            this.AddSubPage(this.XYCoordFormatVM);
 
-            var selector = FieldsSelectorViewModel.Create(fieldsParameter, true);
-            selector.SetToolPropertyType(StatisticsPropertyType.FieldsToExportChangedBy);
-            selector.IncludeFieldOID = true;
+            var selector = new FieldsSelectorViewModel(fieldsParameter, true);
+            selector.ChangedByStatisticsProperty = StatisticsPropertyType.FieldsToExportChangedBy;
             this.FieldsVM = selector;
-            this.AddChildViewModel(this.FieldsVM);
+            this.AddSubPage(this.FieldsVM);
         }
 
         #endregion Constructors
@@ -62,8 +61,8 @@ namespace SoldeVik.TelroDor.UI.Tools.ExportCoordinates
             get
             {
                 return base.Complete
-                    && (!this.OutputSpatialReferenceParam.IsEnabled || this.OutputSpatialReferenceControlVM.Complete)
-                    && (!this.XYCoordFormatVM.IsEnabled || this.XYCoordFormatVM.Complete)
+                    && (!this.OutputSpatialReferenceParam.Enabled || this.OutputSpatialReferenceControlVM.Complete)
+                    && (!this.XYCoordFormatVM.Enabled || this.XYCoordFormatVM.Complete)
                     && this.FieldsVM.Complete;
             }
         }
@@ -76,19 +75,18 @@ namespace SoldeVik.TelroDor.UI.Tools.ExportCoordinates
 
                 string[] validationMsgs = new[]
                 {
-          this.Title,
-          this.FieldsParam?.IsRequired() == true
+          this.FieldsParam?.IsRequired == true
             ? this.FieldsVM.Error
             : null,
-          this.OutputSpatialReferenceParam?.IsRequired() == true
+          this.OutputSpatialReferenceParam?.IsRequired == true
             ? this.OutputSpatialReferenceControlVM.Error
             : null,
-          this.XYCoordFormatParam?.IsRequired() == true
+          this.XYCoordFormatParam?.IsRequired == true
             ? this.XYCoordFormatVM.Error
             : null
                 };
 
-                return string.Join(lineBreak, validationMsgs.Where((string e) => !e.IsNullOrEmpty()));
+                return string.Join(lineBreak, validationMsgs.Where((string e) => !string.IsNullOrEmpty(e)));
             }
         }
 

@@ -16,12 +16,12 @@ namespace SoldeVik.TelroDor.UI.Tools.ImportFromGpx
             : base([timeZoneInfoParameter, outputSpatialReferenceParam])
         {
             _title = Resources.GpxPropertiesTitle;
-            var timeZoneItems = CollectionItemSelectorViewModel.Create(timeZoneInfoParameter);
+            var timeZoneItems = new CollectionItemSelectorViewModel(timeZoneInfoParameter);
             ItemsViewModel = new CollectionValuesButtonViewModel(timeZoneItems, false);
             OutputSpatialReferenceParam = outputSpatialReferenceParam;
             OutputSpatialReferenceControlVM = new SpatialReferenceSelectorViewModel(OutputSpatialReferenceParam, mapSource)
-                { Type = StatisticsPropertyType.OutputSpatialReferenceChangedBy };
-            RegisterChild(ItemsViewModel);
+                { ChangedByStatisticsProperty = StatisticsPropertyType.OutputSpatialReferenceChangedBy };
+            AddSubPage(timeZoneItems);
         }
 
         public CollectionValuesButtonViewModel ItemsViewModel { get; }
@@ -31,7 +31,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ImportFromGpx
         public string TimeZoneTooltip
         {
             get => string.IsNullOrEmpty(_timeZoneTooltip)
-                ? _timeZoneTooltip = OutputSpatialReferenceControlVM.ToGeoCSOffset()
+                ? _timeZoneTooltip = Resources.TimeZoneTextWatermark
                 : _timeZoneTooltip;
             set => SetProperty(ref _timeZoneTooltip, value);
         }
