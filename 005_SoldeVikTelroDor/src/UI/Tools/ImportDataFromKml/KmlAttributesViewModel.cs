@@ -27,14 +27,13 @@ namespace SoldeVik.TelroDor.UI.Tools.ImportDataFromKml
             )
             : base(mainParametersParameter)
         {
-            var parametersSelectorVM = mainParametersParameter.CreateParametersSelectorViewModel(false);
-            parametersSelectorVM.SelectedParameters = ParameterFactory.GetParameters<KmlFixedParameterType>();
-            parametersSelectorVM.IsReadOnly = true;
+            var parametersSelectorVM = new ParametersSelectorViewModel<KmlFixedParameterType>(mainParametersParameter, false);
+            parametersSelectorVM.SelectedParameters = mainParametersParameter.DefaultFieldNames.AsReadOnly();
             ParametersSelectorVM = parametersSelectorVM;
 
-            AddChildViewModel(ParametersSelectorVM);
+            AddSubPage(ParametersSelectorVM);
 
-            Parameter.ParameterValueChanged += OnParameterValueChanged;
+            mainParametersParameter.ValueChanged += OnParameterValueChanged;
 
             AdditionalAttributes = CollectionViewSource.GetDefaultView(_additionalAttributes);
 
@@ -58,9 +57,9 @@ namespace SoldeVik.TelroDor.UI.Tools.ImportDataFromKml
         {
             if (!IsDisposed && disposing)
             {
-                if (Parameter != null)
+                if (PrimaryParam is ToolParameter2 parameter)
                 {
-                    Parameter.ParameterValueChanged -= OnParameterValueChanged;
+                    parameter.ValueChanged -= OnParameterValueChanged;
                 }
 
                 ParametersSelectorVM?.Dispose();
@@ -81,7 +80,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ImportDataFromKml
 
         public override string Error => ParametersSelectorVM.Error;
 
-        public override string Warning => IsCompleted ? ParametersSelectorVM.Warning : string.Empty;
+        public override string Warning => Complete ? ParametersSelectorVM.Warning : string.Empty;
 
         public bool AddAdditionalAttributes
         {
@@ -92,7 +91,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ImportDataFromKml
             set
             {
                 OnPropertyChanging(() => AddAdditionalAttributes);
-                AddAdditionalAttributesParameter.SetValue(value ? KmlAddAdditionalAttributesType.ADD_ADDITIONAL_ATTRIBUTES : KmlAddAdditionalAttributesType.DONT_ADD_ADDITIONAL_ATTRIBUTES);
+                AddAdditionalAttributesParameter.Value = value ? KmlAddAdditionalAttributesType.ADD_ADDITIONAL_ATTRIBUTES : KmlAddAdditionalAttributesType.DONT_ADD_ADDITIONAL_ATTRIBUTES;
                 OnPropertyChanged(() => AddAdditionalAttributes);
             }
         }
@@ -148,7 +147,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ImportDataFromKml
 
             attributesVMs.Clear();
 
-            var inputPath = _inputFileParameter.Value?.Path;
+            var inputPath = _inputFileParameter.ValueAsText;
 
             if (string.IsNullOrWhiteSpace(inputPath) || !File.Exists(inputPath))
                 return;
@@ -157,7 +156,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ImportDataFromKml
 
             try
             {
-                attributes = KmlAttributeUtilities.GetAttributes(inputPath);
+                attributes = KmlUtils.GetSchemaFields(inputPath);
             }
             catch
             {
@@ -169,7 +168,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ImportDataFromKml
                 return;
 
             foreach (var attribute in attributes)
-                attributesVMs.Add(new AdditionalAttributeViewModel(attribute.AttributeName, attribute.FieldName));
+                attributesVMs.Add(new AdditionalAttributeViewModel(attribute.AttributeLabel, attribute.FieldName));
         }
 
         private async Task CorrectAdditionalAttributesFieldNames()
@@ -183,8 +182,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ImportDataFromKml
             if (string.IsNullOrEmpty(outputDatasetPath))
                 return;
 
-            var fileGeodatabaseVersionTask = FileGeodatabase.GetVersionAsync(outputDatasetPath);
-            var fileGeodatabaseVersion = await fileGeodatabaseVersionTask;
+            var fileGeodatabaseProfile = FieldTypeProfile.FileGDB;
 
             var fieldsList = new List<FieldDescriptor>();
             var parameters = ParametersSelectorVM.SelectedParameters;
@@ -198,8 +196,8 @@ namespace SoldeVik.TelroDor.UI.Tools.ImportDataFromKml
 
             fieldsList.AddRange(_additionalAttributes.Select(a => new FieldDescriptor { Name = a.DesiredFieldName, Type = FieldType.String }));
 
-            var validationResults = (await fieldsList.ValidateFieldNamesAsync(fileGeodatabaseVersion, count)).Skip(count);
-            _additionalAttributes.Zip(validationResults, (additionalAttribute, validationResult) => additionalAttribute.FieldName = validationResult.CorrectedName).ToList();
+            var validationResults = FieldNameValidator.Validate(fieldsList, fileGeodatabaseProfile).Skip(count);
+            _additionalAttributes.Zip(validationResults, (additionalAttribute, validationResult) => additionalAttribute.FieldName = validationResult.ValidFieldName).ToList();
         }
 
         public sealed class AdditionalAttributeViewModel : BaseViewModel
