@@ -21,7 +21,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ImportFromGpx
             OutputSpatialReferenceParam = outputSpatialReferenceParam;
             OutputSpatialReferenceControlVM = new SpatialReferenceSelectorViewModel(OutputSpatialReferenceParam, mapSource)
                 { ChangedByStatisticsProperty = StatisticsPropertyType.OutputSpatialReferenceChangedBy };
-            AddSubPage(OutputSpatialReferenceControlVM);
+            AddSubPage(timeZoneItems);
         }
 
         public CollectionValuesButtonViewModel ItemsViewModel { get; }
