@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using SoldeVik.TelroDor.Enums;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Statistics;
@@ -18,14 +20,14 @@ public sealed class OptionsViewModel : ParameterPageViewModel
         PointLocationParam = pointLocationParameter;
         OutputSpatialReferenceParam = outputSpatialReferenceParam;
         XYCoordFormatParam = xyCoordFormatParam;
-        PointLocationVM = PointLocationSelectorViewModel.CreateFrom(pointLocationParameter);
-        this.BindViewModel(PointLocationVM);
-        SpatialReferenceSelectorViewModel vm = SpatialReferenceSelectorViewModel.CreateFrom(outputSpatialReferenceParam, mapSource);
-        vm.StartListeningToStatistics(StatisticsPropertyType.OutputSpatialReferenceChangedBy);
+        PointLocationVM = new EnumSelectorViewModel<PointLocation>(pointLocationParameter);
+        this.AddSubPage(PointLocationVM);
+        SpatialReferenceSelectorViewModel vm = new SpatialReferenceSelectorViewModel(outputSpatialReferenceParam, mapSource);
+        vm.ChangedByStatisticsProperty = StatisticsPropertyType.OutputSpatialReferenceChangedBy;
         OutputSpatialReferenceControlVM = vm;
-        this.BindViewModel(OutputSpatialReferenceControlVM);
-        XYCoordFormatVM =  XyCoordFormatSelectorViewModel.CreateFrom(xyCoordFormatParam);
-        this.BindViewModel(XYCoordFormatVM);
+        this.AddSubPage(OutputSpatialReferenceControlVM);
+        XYCoordFormatVM =  new EnumSelectorViewModel<XyConvertMode>(xyCoordFormatParam);
+        this.AddSubPage(XYCoordFormatVM);
     }
 
     private EnumValueParameter<PointLocation> PointLocationParam { get; }
@@ -44,11 +46,11 @@ public sealed class OptionsViewModel : ParameterPageViewModel
         {
             if (!base.Complete)
                 return false;
-            if (OutputSpatialReferenceParam.IsRequired && !OutputSpatialReferenceControlVM.IsValid)
+            if (OutputSpatialReferenceParam.IsRequired && !OutputSpatialReferenceControlVM.Complete)
                 return false;
-            if (XYCoordFormatVM.IsEnabled && !XYCoordFormatVM.IsValid)
+            if (XYCoordFormatVM.Enabled && !XYCoordFormatVM.Complete)
                 return false;
-            return !PointLocationVM.IsEnabled || PointLocationVM.IsValid;
+            return !PointLocationVM.Enabled || PointLocationVM.Complete;
         }
     }
 
@@ -59,12 +61,12 @@ public sealed class OptionsViewModel : ParameterPageViewModel
             var lstErrors = new[]
             {
                 base.Error,
-                PointLocationParam?.IsEnabled == true ? PointLocationVM.Error : null,
-                OutputSpatialReferenceParam?.IsEnabled == true ? OutputSpatialReferenceControlVM.Error : null,
-                XYCoordFormatParam?.IsEnabled == true ? XYCoordFormatVM.Error : null
+                PointLocationParam?.Enabled == true ? PointLocationVM.Error : null,
+                OutputSpatialReferenceParam?.Enabled == true ? OutputSpatialReferenceControlVM.Error : null,
+                XYCoordFormatParam?.Enabled == true ? XYCoordFormatVM.Error : null
             };
 
-            return string.Join(TextUtils.NewLine, lstErrors.Where(e => !string.IsNullOrEmpty(e)));
+            return string.Join(Environment.NewLine, lstErrors.Where(e => !string.IsNullOrEmpty(e)));
         }
     }
 }

@@ -14,21 +14,17 @@ namespace SoldeVik.TelroDor.UI.Tools.Features2Points {
             PointTypeParameter = pointTypeParameter;
             PointDirectionParameter = pointDirectionParameter;
 
-            IntervalLengthControlViewModel = intervalLengthParameter.DistanceSelectorViewModel;
-            AddChildViewModel(IntervalLengthControlViewModel);
+            IntervalLengthControlViewModel = new DistanceSelectorViewModel(intervalLengthParameter);
+            AddSubPage(IntervalLengthControlViewModel);
             IntervalLengthParameter.PropertyChanged += IntervalLengthParameter_PropertyChanged;
 
-            IntervalCountControlViewModel = intervalCountParameter.DistanceSelectorViewModel;
-            AddChildViewModel(IntervalCountControlViewModel);
+            IntervalCountControlViewModel = new DistanceSelectorViewModel(intervalCountParameter);
+            AddSubPage(IntervalCountControlViewModel);
             IntervalCountParameter.PropertyChanged += IntervalCountParameter_PropertyChanged;
 
             PointDirectionViewModel =
-                new EnumSelectorViewModel<PointDirection>(PointDirectionParameter) {
-                    Values = [
-                        PointDirection.OFFSET_LEFT, PointDirection.OFFSET_RIGHT, PointDirection.PERPENDICULAR
-                    ]
-                };
-            AddChildViewModel(PointDirectionViewModel);
+                new EnumSelectorViewModel<PointDirection>(PointDirectionParameter);
+            AddSubPage(PointDirectionViewModel);
         }
 
         private IRangeParameter IntervalLengthParameter { get; }
@@ -46,9 +42,9 @@ namespace SoldeVik.TelroDor.UI.Tools.Features2Points {
         public PointCategory PointType {
             get => PointTypeParameter?.Value ?? default;
             set {
-                NotifyChanging(nameof(PointType));
+                OnPropertyChanging(nameof(PointType));
                 PointTypeParameter.Value = value;
-                Notify(nameof(PointType));
+                OnPropertyChanged(nameof(PointType));
             }
         }
 
@@ -65,10 +61,10 @@ namespace SoldeVik.TelroDor.UI.Tools.Features2Points {
         public override bool Complete {
             get {
                 if (PointType == PointCategory.EQUIDISTANT_INTERVAL)
-                    return !IntervalLengthParameter.HasError && IntervalLengthParameter.Value.HasValue;
+                    return !IntervalLengthControlViewModel.HasErrors && IntervalLengthParameter.Value.HasValue;
 
                 if (PointType == PointCategory.EQUIDISTANT_NUMBER)
-                    return !IntervalCountParameter.HasError && IntervalCountParameter.Value.HasValue;
+                    return !IntervalCountControlViewModel.HasErrors && IntervalCountParameter.Value.HasValue;
 
                 return base.Complete;
             }
@@ -76,13 +72,13 @@ namespace SoldeVik.TelroDor.UI.Tools.Features2Points {
 
         private void IntervalCountParameter_PropertyChanged(object sender, PropertyChangedEventArgs e) {
             if (e.PropertyName == nameof(IntervalCountParameter.Value))
-                IntervalCountControlViewModel.Notify(nameof(IntervalCountControlViewModel.Error));
+                IntervalCountControlViewModel.OnPropertyChanged(nameof(IntervalCountControlViewModel.Error));
         }
 
         private void IntervalLengthParameter_PropertyChanged(object sender, PropertyChangedEventArgs e) {
             if (e.PropertyName == nameof(IntervalLengthParameter.Value)) {
-                IntervalLengthControlViewModel.Notify(nameof(IntervalLengthControlViewModel.Error));
-                PointDirectionViewModel.Notify(nameof(IntervalLengthControlViewModel.Error));
+                IntervalLengthControlViewModel.OnPropertyChanged(nameof(IntervalLengthControlViewModel.Error));
+                PointDirectionViewModel.OnPropertyChanged(nameof(IntervalLengthControlViewModel.Error));
             }
         }
 

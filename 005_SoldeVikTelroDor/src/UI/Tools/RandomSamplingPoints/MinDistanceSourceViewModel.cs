@@ -35,23 +35,23 @@ namespace SoldeVik.TelroDor.UI.Tools.RandomSamplingPoints
 
             MinDistanceSourceParameter.PropertyChanged += OnMinDistanceSourceParameterPropertyChanged;
 
-            MinDistanceViewModel = new DistanceSelectorViewModel(MinDistanceParameter) { IsOptional = false };
-            RegisterChild(MinDistanceViewModel);
+            MinDistanceViewModel = new DistanceSelectorViewModel(MinDistanceParameter) { AllowEmpty = false };
+            AddSubPage(MinDistanceViewModel);
 
             MinDistanceFieldViewModel = new FieldsSelectorViewModel(MinDistanceFieldParameter);
-            MinDistanceFieldViewModel.AddStatisticsChangedHandler(StatisticsPropertyType.MinDistanceFieldChangedBy);
-            RegisterChild(MinDistanceFieldViewModel);
+            MinDistanceFieldViewModel.ChangedByStatisticsProperty = StatisticsPropertyType.MinDistanceFieldChangedBy;
+            AddSubPage(MinDistanceFieldViewModel);
 
-            MinDistanceFieldUnitsViewModel = new DistanceSelectorViewModel(MinDistanceFieldUnitsParameter, null) { IsOptional = false };
-            RegisterChild(MinDistanceFieldUnitsViewModel);
+            MinDistanceFieldUnitsViewModel = new DistanceSelectorViewModel(MinDistanceFieldUnitsParameter, null) { AllowEmpty = false };
+            AddSubPage(MinDistanceFieldUnitsViewModel);
         }
 
         private void OnMinDistanceSourceParameterPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             // recompute field UI item enabled states
-            RaisePropertyChanged("MinDistanceFieldUnitsChoice");
+            OnPropertyChanged("MinDistanceFieldUnitsChoice");
             // recompute overall page 2 completeness status
-            RaisePropertyChanged(nameof(MinDistanceSource));
+            OnPropertyChanged(nameof(MinDistanceSource));
         }
 
         public override event EventHandler<StatEventArgs> StatisticsPropertyChanged
@@ -80,7 +80,7 @@ namespace SoldeVik.TelroDor.UI.Tools.RandomSamplingPoints
                     // if we select "Constant" we don't select a field
                     ToleranceSource.CONSTANT => MinDistanceViewModel.Value != null,
                     // if we select "Field" we don't input a value
-                    ToleranceSource.FIELD => MinDistanceFieldParameter.Value != null,
+                    ToleranceSource.FIELD => MinDistanceFieldParameter.SelectedField != null,
                     _ => true
                 };
             }
@@ -98,17 +98,17 @@ namespace SoldeVik.TelroDor.UI.Tools.RandomSamplingPoints
             {
                 if (MinDistanceViewModel is not null)
                 {
-                    DisposeChild(MinDistanceViewModel);
+                    MinDistanceViewModel.Dispose();
                 }
 
                 if (MinDistanceFieldViewModel is not null)
                 {
-                    DisposeChild(MinDistanceFieldViewModel);
+                    MinDistanceFieldViewModel.Dispose();
                 }
 
                 if (MinDistanceFieldUnitsViewModel is not null)
                 {
-                    DisposeChild(MinDistanceFieldUnitsViewModel);
+                    MinDistanceFieldUnitsViewModel.Dispose();
                 }
             }
 
@@ -145,9 +145,9 @@ namespace SoldeVik.TelroDor.UI.Tools.RandomSamplingPoints
             get => MinDistanceSourceParameter.Value;
             set
             {
-                RaisePropertyChanging();
+                OnPropertyChanging();
                 MinDistanceSourceParameter!.Value = value;
-                RaisePropertyChanged();
+                OnPropertyChanged();
             }
         }
 
@@ -158,7 +158,7 @@ namespace SoldeVik.TelroDor.UI.Tools.RandomSamplingPoints
         {
             get
             {
-                return EnumUIItem<Units>.Wrap(x => x <= Tools.RandomSamplingPoints.Units.POINTS);
+                return EnumUIItem<Units>.Wrap(x => x <= SoldeVik.TelroDor.Units.Points);
             }
         }
 
@@ -170,9 +170,9 @@ namespace SoldeVik.TelroDor.UI.Tools.RandomSamplingPoints
             get => MinDistanceFieldUnitsParameter.Value;
             set
             {
-                RaisePropertyChanging();
+                OnPropertyChanging();
                 MinDistanceFieldUnitsParameter.Value = value;
-                RaisePropertyChanged();
+                OnPropertyChanged();
             }
         }
     }

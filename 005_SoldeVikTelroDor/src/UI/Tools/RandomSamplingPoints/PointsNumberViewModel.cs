@@ -21,8 +21,8 @@ namespace SoldeVik.TelroDor.UI.Tools.RandomSamplingPoints
             NumberSourceParameter.PropertyChanged += OnNumberSourceParameterPropertyChanged;
             NumberTypeParameter = numberTypeParameter;
 
-            var numberFieldViewModel = FieldsSelectorViewModel.Create(numberFieldParameter);
-            numberFieldViewModel.StatisticsPropertyType = StatisticsPropertyType.NumberFieldChangedBy;
+            var numberFieldViewModel = new FieldsSelectorViewModel(numberFieldParameter);
+            numberFieldViewModel.ChangedByStatisticsProperty = StatisticsPropertyType.NumberFieldChangedBy;
             NumberFieldViewModel = numberFieldViewModel;
 
             NumberFieldParameter = numberFieldParameter;
@@ -31,33 +31,26 @@ namespace SoldeVik.TelroDor.UI.Tools.RandomSamplingPoints
             //Setup the number type watcher.
             NumberTypeParameter.PropertyChanged += OnNumberTypeParameterPropertyChanged;
 
-            //Setup the field filter.
-            var fieldsFilter = NumberFieldViewModel.FilterViewModel!;
-            fieldsFilter.CustomFilter = false;
-            fieldsFilter.NoGeometryFilter = false;
-            fieldsFilter.NumericFilter = false;
-            fieldsFilter.RankFilter = false;
-
-            AddParameterViewModel(NumberFieldViewModel);
+            AddSubPage(NumberFieldViewModel);
         }
 
         private void OnNumberSourceParameterPropertyChanged(object sender, PropertyChangedEventArgs e) {
             //These have to be refreshed when the number source changes.
-            Invalidate("Error");
-            Invalidate("Complete");
+            OnPropertyChanged("Error");
+            OnPropertyChanged("Complete");
         }
 
         private void OnNumberTypeParameterPropertyChanged(object? sender, PropertyChangedEventArgs e)
         {
             if (e.PropertyName == EnumValueParameter<RandomPointsNumberType>.ExpressionPropertyNames.Values)
             {
-                RefreshOptionsVisibility("IsFieldOptionVisible", "IsTotalOptionVisible", "IsPercentageOptionVisible");
+                OnPropertyChanged("IsFieldOptionVisible", "IsTotalOptionVisible", "IsPercentageOptionVisible");
                 return;
             }
 
             //If the number type has been updated, let the validation errors get updated.
             if (e.PropertyName == EnumValueParameter<RandomPointsNumberType>.ExpressionPropertyNames.Value)
-                Invalidate("Error");
+                OnPropertyChanged("Error");
         }
 
         public override event EventHandler<StatEventArgs>? StatisticsPropertyChanged
@@ -90,8 +83,8 @@ namespace SoldeVik.TelroDor.UI.Tools.RandomSamplingPoints
                     case RandomPointsNumberType.PERCENTAGE: return NumberValue.HasValue;
                     case RandomPointsNumberType.MAX_PER_FEATURE: return NumberSource switch
                     {
-                        RandomPointsNumberSource.VALUE => NumberValue.HasValue,
-                        RandomPointsNumberSource.FIELD => NumberFieldParameter.Field != null,
+                        RandomPointsNumberSource.CONSTANT => NumberValue.HasValue,
+                        RandomPointsNumberSource.FIELD => NumberFieldParameter.SelectedField != null,
                         _ => true
                     };
                     default: return true;
@@ -116,9 +109,9 @@ namespace SoldeVik.TelroDor.UI.Tools.RandomSamplingPoints
             get => NumberSourceParameter.Value;
             set
             {
-                BeginSetProperty();
+                OnPropertyChanging();
                 NumberSourceParameter.Value = value;
-                Invalidate(nameof(NumberSource));
+                OnPropertyChanged(nameof(NumberSource));
             }
         }
 
@@ -137,9 +130,9 @@ namespace SoldeVik.TelroDor.UI.Tools.RandomSamplingPoints
             get => NumberTypeParameter.Value;
             set
             {
-                BeginSetProperty();
+                OnPropertyChanging();
                 NumberTypeParameter.Value = value;
-                Invalidate(nameof(NumberType));
+                OnPropertyChanged(nameof(NumberType));
             }
         }
 
@@ -150,9 +143,9 @@ namespace SoldeVik.TelroDor.UI.Tools.RandomSamplingPoints
             get => NumberParameter.Value;
             set
             {
-                BeginSetProperty();
+                OnPropertyChanging();
                 NumberParameter.Value = value;
-                Invalidate(nameof(NumberValue));
+                OnPropertyChanged(nameof(NumberValue));
 
                 ValidateNumberValue();
             }
@@ -162,8 +155,8 @@ namespace SoldeVik.TelroDor.UI.Tools.RandomSamplingPoints
 
         private async Task ValidateNumberValue()
         {
-            IMessageLog error = await NumberParameter.Validate();
-            this.InvokeControllerCommand("FinishedAddingParameter", error, true);
+            IMessageLog error = await NumberParameter.ValidateParameter();
+            SetMessages(nameof(NumberValue), error);
         }
     }
 
