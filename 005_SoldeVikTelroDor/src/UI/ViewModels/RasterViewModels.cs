@@ -24,8 +24,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             
             var parameters = new ParameterPageViewModel[]
             {
-                new DataSourceSelectorViewModelEx(toolParameters.GetValue<IDataSourceCollection2>(ExtractRasterZonalStatisticsUITool.Parameters.InputRasterParamName), mapSource, null) { NotifyStatistics = StatisticsPropertyType.InputRasterChangedBy },
-                new DataSourceSelectorViewModelEx(toolParameters.GetValue<IDataSourceCollection2>(ExtractRasterZonalStatisticsUITool.Parameters.InputLayerParamName), mapSource, null) { NotifyStatistics = StatisticsPropertyType.InputDataPathChangedBy },
+                new DataSourceSelectorViewModelEx(toolParameters.GetValue<IDataSourceCollection2>(ExtractRasterZonalStatisticsUITool.Parameters.InputRasterParamName), mapSource, null) { ChangedByStatisticsProperty = StatisticsPropertyType.InputRasterChangedBy },
+                new DataSourceSelectorViewModelEx(toolParameters.GetValue<IDataSourceCollection2>(ExtractRasterZonalStatisticsUITool.Parameters.InputLayerParamName), mapSource, null) { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy },
                 new OutputFileOrFolderSelectorViewModel(mapSource, toolParameters.GetValue<EnumValueParameter<RasterStatisticsOutputType>>(ExtractRasterZonalStatisticsUITool.Parameters.OutputFileOrFolderParamName),
                     toolParameters.GetValue<IDatasetSource>(ExtractRasterZonalStatisticsUITool.Parameters.CreateOneTableForEachZoneParamName), toolParameters.GetValue<IFieldParameter>(ExtractRasterZonalStatisticsUITool.Parameters.MaxCharsInFileNameParamName), tool.GetDefaultOutputFile()),
                 new StatisticsSettingsViewModel(toolParameters.GetValue<IParameterSet<StatisticsParameter>>(ExtractRasterZonalStatisticsUITool.Parameters.BandIndexParamName), false)
