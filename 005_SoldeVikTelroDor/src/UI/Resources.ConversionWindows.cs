@@ -5,7 +5,5 @@ namespace SoldeVik.TelroDor.UI
     internal sealed partial class Resources
     {
         internal static string ExportCoordinatesOptionsTitle => ResourceManager.GetString(nameof(ExportCoordinatesOptionsTitle), resourceCulture);
-        internal static string GpxPropertiesTitle => ResourceManager.GetString(nameof(GpxPropertiesTitle), resourceCulture);
-        internal static string TimeZoneTextWatermark => ResourceManager.GetString(nameof(TimeZoneTextWatermark), resourceCulture);
     }
 }
