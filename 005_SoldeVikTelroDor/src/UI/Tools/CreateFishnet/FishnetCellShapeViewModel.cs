@@ -5,6 +5,7 @@ using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.UI.ViewModels;
+using RelayCommand = SoldeVik.TelroDor.Internal.RelayCommand2;
 
 namespace SoldeVik.TelroDor.UI.Tools.CreateFishnet
 {
@@ -48,47 +49,45 @@ namespace SoldeVik.TelroDor.UI.Tools.CreateFishnet
             RowsIndexFieldNameParam = rowIndexField;
             ColumnsIndexFieldNameParam = colIndexField;
 
-            RegisterParameter(nameof(RowsIndexFieldName), RowsIndexFieldNameParam);
-            RegisterParameter(nameof(ColumnsIndexFieldName), ColumnsIndexFieldNameParam);
+            AddValidation(nameof(RowsIndexFieldName), RowsIndexFieldNameParam);
+            AddValidation(nameof(ColumnsIndexFieldName), ColumnsIndexFieldNameParam);
 
             EdgeLengthVM = new DistanceSelectorViewModel(EdgeLengthParam) { AllowEmpty = false };
-            AddChildViewModel(EdgeLengthVM);
+            AddSubPage(EdgeLengthVM);
 
             RadiusVM = new DistanceSelectorViewModel(RadiusParam) { AllowEmpty = false };
-            AddChildViewModel(RadiusVM);
+            AddSubPage(RadiusVM);
 
-            AreaVM = new AreaSelectorViewModel(AreaParam, null) { AllowEmpty = false };
-            AddChildViewModel(AreaVM);
+            AreaVM = new AreaSelectorViewModel(AreaParam, null);
+            AddSubPage(AreaVM);
 
             CellRotationAngleVM = new DistanceSelectorViewModel(CellRotationAngleParam);
-            AddChildViewModel(CellRotationAngleVM);
+            AddSubPage(CellRotationAngleVM);
 
             RowsCntVM = new DistanceSelectorViewModel(RowsCntParam) { AllowEmpty = false };
-            AddChildViewModel(RowsCntVM);
+            AddSubPage(RowsCntVM);
 
             RowsSizeVM = new DistanceSelectorViewModel(RowsSizeParam) { AllowEmpty = false };
-            AddChildViewModel(RowsSizeVM);
+            AddSubPage(RowsSizeVM);
 
             RowsIndexVM = new EnumSelectorViewModel<IndexType>(RowsIndexParam);
-            AddChildViewModel(RowsIndexVM);
+            AddSubPage(RowsIndexVM);
 
             ColumnsCntVM = new DistanceSelectorViewModel(ColumnsCntParam) { AllowEmpty = false };
-            AddChildViewModel(ColumnsCntVM);
+            AddSubPage(ColumnsCntVM);
 
             ColumnsSizeVM = new DistanceSelectorViewModel(ColumnsSizeParam) { AllowEmpty = false };
-            AddChildViewModel(ColumnsSizeVM);
+            AddSubPage(ColumnsSizeVM);
 
             ColumnsIndexVM = new EnumSelectorViewModel<IndexType>(ColumnsIndexParam);
-            AddChildViewModel(ColumnsIndexVM);
+            AddSubPage(ColumnsIndexVM);
 
             ClearColumnsIndexFieldNameCommand = new RelayCommand(_ => ColumnsIndexFieldName = string.Empty);
             ClearRowsIndexFieldNameCommand = new RelayCommand(_ => RowsIndexFieldName = string.Empty);
 
-            Parameters.Validated += FishnetCellShapePageViewModel_Validated;
-            Validate();
         }
 
-        private void FishnetCellShapePageViewModel_Validated(IParameter parameter, IMessageLog validationResult)
+        protected override void OnParameterValidated(IParameter parameter, IMessageLog validationResult)
         {
             OnPropertyChanged(nameof(Complete));
             OnPropertyChanged(nameof(Warning));
@@ -116,19 +115,19 @@ namespace SoldeVik.TelroDor.UI.Tools.CreateFishnet
                     case FishnetCellShape.RECTANGULAR:
                         complete = (RowsCntParam.Value > 0 || RowsSizeParam.Value > 0) &&
                                    (ColumnsCntParam.Value > 0 || ColumnsSizeParam.Value > 0);
-                        if (ColumnsIndexFieldNameParam.GetHasValue())
+                        if (!ColumnsIndexFieldNameParam.IsEmpty2)
                         {
                             complete &= !string.IsNullOrWhiteSpace(ColumnsIndexFieldNameParam.Value);
                         }
 
-                        if (RowsIndexFieldNameParam.GetHasValue())
+                        if (!RowsIndexFieldNameParam.IsEmpty2)
                         {
                             complete &= !string.IsNullOrWhiteSpace(RowsIndexFieldNameParam.Value);
                         }
                         break;
                 }
 
-                complete &= IsValid;
+                complete &= !HasErrors;
                 return complete;
             }
         }
@@ -140,7 +139,7 @@ namespace SoldeVik.TelroDor.UI.Tools.CreateFishnet
                 string message = "";
                 IEnumerable<string> warnings = GetWarnings();
                 warnings = warnings.Where(w => !string.IsNullOrEmpty(w)).Distinct();
-                return AppendErrorWarningMessage(message, warnings);
+                return message + string.Join(System.Environment.NewLine, warnings);
             }
         }
 
@@ -151,18 +150,12 @@ namespace SoldeVik.TelroDor.UI.Tools.CreateFishnet
                 string message = "";
                 IEnumerable<string> errors = GetErrors();
                 errors = errors.Where(e => !string.IsNullOrEmpty(e)).Distinct();
-                return AppendErrorWarningMessage(message, errors);
+                return message + string.Join(System.Environment.NewLine, errors);
             }
         }
 
         protected override void Dispose(bool disposing)
         {
-            if (!IsDisposed)
-            {
-                if (disposing)
-                    Parameters.Validated -= FishnetCellShapePageViewModel_Validated;
-            }
-
             base.Dispose(disposing);
         }
 
@@ -172,9 +165,9 @@ namespace SoldeVik.TelroDor.UI.Tools.CreateFishnet
             {
                 return new[]
                        {
-                           EdgeLengthParam.GetHasValue() ? EdgeLengthVM.Error : null,
-                           RadiusParam.GetHasValue() ? RadiusVM.Error : null,
-                           AreaParam.GetHasValue() ? AreaVM.Error : null,
+                           !EdgeLengthParam.IsEmpty2 ? EdgeLengthVM.Error : null,
+                           !RadiusParam.IsEmpty2 ? RadiusVM.Error : null,
+                           !AreaParam.IsEmpty2 ? AreaVM.Error : null,
                            CellRotationAngleVM.Error
                        };
             }
@@ -183,16 +176,16 @@ namespace SoldeVik.TelroDor.UI.Tools.CreateFishnet
             {
                 List<string> errors = new List<string>
                                       {
-                                          RowsCntParam.GetHasValue() ? RowsCntVM.Error : null,
-                                          RowsSizeParam.GetHasValue() ? RowsSizeVM.Error : null,
+                                          !RowsCntParam.IsEmpty2 ? RowsCntVM.Error : null,
+                                          !RowsSizeParam.IsEmpty2 ? RowsSizeVM.Error : null,
                                           RowsIndexVM.Error,
-                                          ColumnsCntParam.GetHasValue() ? ColumnsCntVM.Error : null,
-                                          ColumnsSizeParam.GetHasValue() ? ColumnsSizeVM.Error : null,
+                                          !ColumnsCntParam.IsEmpty2 ? ColumnsCntVM.Error : null,
+                                          !ColumnsSizeParam.IsEmpty2 ? ColumnsSizeVM.Error : null,
                                           ColumnsIndexVM.Error
                                       };
-                if (RowsIndexFieldNameParam.GetHasValue())
+                if (!RowsIndexFieldNameParam.IsEmpty2)
                     errors.AddRange(Messages.GetErrors(nameof(RowsIndexFieldName)).Select(e => e.Message));
-                if (ColumnsIndexFieldNameParam.GetHasValue())
+                if (!ColumnsIndexFieldNameParam.IsEmpty2)
                     errors.AddRange(Messages.GetErrors(nameof(ColumnsIndexFieldName)).Select(e => e.Message));
                 return errors;
             }
@@ -206,9 +199,9 @@ namespace SoldeVik.TelroDor.UI.Tools.CreateFishnet
             {
                 return new[]
                        {
-                           EdgeLengthParam.GetHasValue() ? EdgeLengthVM.Warning : null,
-                           RadiusParam.GetHasValue() ? RadiusVM.Warning : null,
-                           AreaParam.GetHasValue() ? AreaVM.Warning : null,
+                           !EdgeLengthParam.IsEmpty2 ? EdgeLengthVM.Warning : null,
+                           !RadiusParam.IsEmpty2 ? RadiusVM.Warning : null,
+                           !AreaParam.IsEmpty2 ? AreaVM.Warning : null,
                            CellRotationAngleVM.Warning
                        };
             }
@@ -217,17 +210,17 @@ namespace SoldeVik.TelroDor.UI.Tools.CreateFishnet
             {
                 List<string> warnings = new List<string>
                                         {
-                                            RowsCntParam.GetHasValue() ? RowsCntVM.Warning : null,
-                                            RowsSizeParam.GetHasValue() ? RowsSizeVM.Warning : null,
+                                            !RowsCntParam.IsEmpty2 ? RowsCntVM.Warning : null,
+                                            !RowsSizeParam.IsEmpty2 ? RowsSizeVM.Warning : null,
                                             RowsIndexVM.Warning,
-                                            ColumnsCntParam.GetHasValue() ? ColumnsCntVM.Warning : null,
-                                            ColumnsSizeParam.GetHasValue() ? ColumnsSizeVM.Warning : null,
+                                            !ColumnsCntParam.IsEmpty2 ? ColumnsCntVM.Warning : null,
+                                            !ColumnsSizeParam.IsEmpty2 ? ColumnsSizeVM.Warning : null,
                                             ColumnsIndexVM.Warning
                                         };
 
-                if (RowsIndexFieldNameParam.GetHasValue())
+                if (!RowsIndexFieldNameParam.IsEmpty2)
                     warnings.AddRange(Messages.GetWarnings(nameof(RowsIndexFieldName)).Select(w => w.Message));
-                if (ColumnsIndexFieldNameParam.GetHasValue())
+                if (!ColumnsIndexFieldNameParam.IsEmpty2)
                     warnings.AddRange(Messages.GetWarnings(nameof(ColumnsIndexFieldName)).Select(w => w.Message));
                 return warnings;
             }
@@ -275,7 +268,7 @@ namespace SoldeVik.TelroDor.UI.Tools.CreateFishnet
 
         public bool IsRectangularCells => FishnetCellShape == FishnetCellShape.RECTANGULAR;
 
-        public string HexagonParameterTitle => HexagonParameterParam.Title;
+        public string HexagonParameterTitle => HexagonParameterParam.DisplayName;
 
         public HexagonParameter HexagonParameter
         {
@@ -290,9 +283,9 @@ namespace SoldeVik.TelroDor.UI.Tools.CreateFishnet
 
         public IEnumerable<EnumUIItem<IndexType>> IndexTypes => EnumUIItem<IndexType>.Wrap(null);
 
-        public bool IsAreaVisible => !AreaParam.IsEmpty && !AreaParam.Extent.SpatialReference.IsGeographic;
+        public bool IsAreaVisible => !ExtentParam.IsEmpty2 && !ExtentParam.Extent.SpatialRef.IsGeographic;
 
-        public string RowsParameterTitle => RowsParameterParam.Title;
+        public string RowsParameterTitle => RowsParameterParam.DisplayName;
 
         public RectangleSideParameter RowsParameter
         {
@@ -305,11 +298,11 @@ namespace SoldeVik.TelroDor.UI.Tools.CreateFishnet
             }
         }
 
-        public string RowsIndexTypeTitle => RowsIndexParam.Title;
+        public string RowsIndexTypeTitle => RowsIndexParam.DisplayName;
 
-        public string RowsCountTitle => RowsCntParam.Title;
+        public string RowsCountTitle => RowsCntParam.DisplayName;
 
-        public string RowsSizeTitle => RowsSizeParam.Title;
+        public string RowsSizeTitle => RowsSizeParam.DisplayName;
 
         public IndexType RowsIndexType
         {
@@ -326,7 +319,7 @@ namespace SoldeVik.TelroDor.UI.Tools.CreateFishnet
 
         public bool RowsIndexFieldNameEnabled => RowsIndexType != IndexType.NO_INDEX;
 
-        public string RowsIndexFieldNameTitle => RowsIndexFieldNameParam.Title;
+        public string RowsIndexFieldNameTitle => RowsIndexFieldNameParam.DisplayName;
 
         public string RowsIndexFieldNameDescription => RowsIndexFieldNameParam.Description;
 
@@ -346,7 +339,7 @@ namespace SoldeVik.TelroDor.UI.Tools.CreateFishnet
             }
         }
 
-        public string ColumnsParameterTitle => ColumnsParameterParam.Title;
+        public string ColumnsParameterTitle => ColumnsParameterParam.DisplayName;
 
         public RectangleSideParameter ColumnsParameter
         {
@@ -359,11 +352,11 @@ namespace SoldeVik.TelroDor.UI.Tools.CreateFishnet
             }
         }
 
-        public string ColumnsCountTitle => ColumnsCntParam.Title;
+        public string ColumnsCountTitle => ColumnsCntParam.DisplayName;
 
-        public string ColumnsSizeTitle => ColumnsSizeParam.Title;
+        public string ColumnsSizeTitle => ColumnsSizeParam.DisplayName;
 
-        public string ColumnsIndexTypeTitle => ColumnsIndexParam.Title;
+        public string ColumnsIndexTypeTitle => ColumnsIndexParam.DisplayName;
 
         public IndexType ColumnsIndexType
         {
@@ -380,7 +373,7 @@ namespace SoldeVik.TelroDor.UI.Tools.CreateFishnet
 
         public bool ColumnsIndexFieldNameEnabled => ColumnsIndexType != IndexType.NO_INDEX;
 
-        public string ColumnsIndexFieldNameTitle => ColumnsIndexFieldNameParam.Title;
+        public string ColumnsIndexFieldNameTitle => ColumnsIndexFieldNameParam.DisplayName;
 
         public string ColumnsIndexFieldNameDescription => ColumnsIndexFieldNameParam.Description;
 
