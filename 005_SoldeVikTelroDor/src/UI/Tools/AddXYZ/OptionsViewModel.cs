@@ -46,11 +46,11 @@ public sealed class OptionsViewModel : ParameterPageViewModel
         {
             if (!base.Complete)
                 return false;
-            if (OutputSpatialReferenceParam.IsRequired && !OutputSpatialReferenceControlVM.Complete)
+            if (OutputSpatialReferenceParam.IsRequired && OutputSpatialReferenceControlVM.HasErrors)
                 return false;
-            if (XYCoordFormatVM.Enabled && !XYCoordFormatVM.Complete)
+            if (XYCoordFormatVM.Enabled && XYCoordFormatVM.HasErrors)
                 return false;
-            return !PointLocationVM.Enabled || PointLocationVM.Complete;
+            return !PointLocationVM.Enabled || !PointLocationVM.HasErrors;
         }
     }
 

@@ -61,10 +61,10 @@ namespace SoldeVik.TelroDor.UI.Tools.Features2Points {
         public override bool Complete {
             get {
                 if (PointType == PointCategory.EQUIDISTANT_INTERVAL)
-                    return !IntervalLengthControlViewModel.HasErrors && IntervalLengthParameter.Value.HasValue;
+                    return !((ToolParameter2)IntervalLengthParameter).HasError && IntervalLengthParameter.Value.HasValue;
 
                 if (PointType == PointCategory.EQUIDISTANT_NUMBER)
-                    return !IntervalCountControlViewModel.HasErrors && IntervalCountParameter.Value.HasValue;
+                    return !((ToolParameter2)IntervalCountParameter).HasError && IntervalCountParameter.Value.HasValue;
 
                 return base.Complete;
             }
