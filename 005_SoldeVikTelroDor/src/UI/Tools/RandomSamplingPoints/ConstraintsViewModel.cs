@@ -59,9 +59,9 @@ namespace SoldeVik.TelroDor.UI.Tools.RandomSamplingPoints
             get => RandomInputTypeParameter.Value;
             set
             {
-                RaisePropertyChanging();
+                OnPropertyChanging();
                 RandomInputTypeParameter!.Value = value;
-                RaisePropertyChanged();
+                OnPropertyChanged();
             }
         }
 
