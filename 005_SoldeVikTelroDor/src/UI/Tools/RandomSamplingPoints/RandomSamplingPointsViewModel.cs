@@ -60,9 +60,9 @@ namespace SoldeVik.TelroDor.UI.Tools.RandomSamplingPoints
             RandomizationTypeParameter = randomizationTypeParameter;
 
             RandomizationTypeViewModel = new SoldeVik.TelroDor.UI.ViewModels.EnumSelectorViewModel<RandomizationType>(randomizationTypeParameter);
-            ViewModelBinder.Bind(this, RandomizationTypeViewModel);
+            AddSubPage(RandomizationTypeViewModel);
             RandomizationLevelViewModel = new SoldeVik.TelroDor.UI.ViewModels.DistanceSelectorViewModel(randomizationLevelParameter);
-            ViewModelBinder.Bind(this, RandomizationLevelViewModel);
+            AddSubPage(RandomizationLevelViewModel);
         }
 
         private EnumValueParameter<RandomizationType> RandomizationTypeParameter { get; }
@@ -76,9 +76,9 @@ namespace SoldeVik.TelroDor.UI.Tools.RandomSamplingPoints
 
             set
             {
-                NotifyChanging(StringResourceDecoder.Decrypt("", 63060));
+                OnPropertyChanging(StringResourceDecoder.Decrypt("", 63060));
                 RandomizationTypeParameter.Value = value;
-                NotifyChanged(StringResourceDecoder.Decrypt("", 63060));
+                OnPropertyChanged(StringResourceDecoder.Decrypt("", 63060));
             }
         }
 
@@ -90,7 +90,7 @@ namespace SoldeVik.TelroDor.UI.Tools.RandomSamplingPoints
         {
             get
             {
-                bool result = CompletionChecker.IsComplete(this);
+                bool result = base.Complete;
 
                 if (result)
                 {
