@@ -86,6 +86,7 @@ namespace SoldeVik.TelroDor.Tools.Statistics
                         cloned.RemoveProperty(item);
                     }
 
+                    _properties[componentName].Add(cloned);
                     _currentProperties[componentName] = cloned;
                 }
 
