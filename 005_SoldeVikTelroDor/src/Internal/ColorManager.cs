@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Media;
 using SoldeVik.TelroDor.UI.Common;
 
@@ -14,10 +13,10 @@ namespace SoldeVik.TelroDor.Internal
     {
         public static event EventHandler<ColorSchemeChangedEventArgs> ColorSchemeChanged;
 
-        public static void ApplyColorScheme(Control control)
+        public static void ApplyColorScheme(FrameworkElement element)
         {
             if (Application.Current != null)
-                control.Resources.MergedDictionaries.Add(Application.Current.Resources);
+                element.Resources.MergedDictionaries.Add(Application.Current.Resources);
         }
 
         public static Brush ToWindowsBackgroundBrush(ColorSchemeChangedEventArgs e) =>

@@ -11,8 +11,8 @@ internal static class ThemeHelper
 {
     public static void UpdateResource(string toolName, FrameworkElement element, bool withApplicationTheme)
     {
-        if (withApplicationTheme && Application.Current != null)
-            element.Resources.MergedDictionaries.Add(Application.Current.Resources);
+        if (withApplicationTheme)
+            ColorManager.ApplyColorScheme(element);
         element.Resources.MergedDictionaries.Add(new ResourceDictionary
         {
             Source = new Uri($"/{typeof(ThemeHelper).Assembly.GetName().Name};component/Resources/{toolName}/Resources.xaml", UriKind.RelativeOrAbsolute)
