@@ -13,6 +13,8 @@ using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Tools.ModifyTable;
 using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.UI.ViewModels.ModifyTable;
+using SoldeVik.TelroDor.Internal;
+using RelayCommand = SoldeVik.TelroDor.Internal.RelayCommand2;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
 {
@@ -178,7 +180,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 								|| ShapeTypeProperty.Value == GeometryType.Null)
 								break;
 
-							string geometryType = ShapeTypeProperty.ToString(ShapeTypeProperty.Value);
+							string geometryType = ShapeTypeProperty.GetGeometryTypeDisplayName(ShapeTypeProperty.Value);
 							if (string.IsNullOrEmpty(geometryType))
 								break;
 
@@ -193,7 +195,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 								typeString, " (",
 								geometryType,
 								hasZ,
-								(ErrorValueProperty!.Value ? " with errors" : string.Empty),
+								(ErrorValueProperty!.Value is true ? " with errors" : string.Empty),
 								")");
 						}
 				}
@@ -211,7 +213,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 			var fieldType = TypeProperty.Value;
 
 			var itemHelper = Validator;
-			if (itemHelper is null || !itemHelper.GetFieldHelpers(fieldType, out _visiblePropertyTypes))
+			if (itemHelper is null || !itemHelper.GetSupportedFieldPropertyTypes(fieldType, out _visiblePropertyTypes))
 			{
 				DefaultFieldPropertyTypes.TryGetValue(fieldType, out _visiblePropertyTypes);
 			}
@@ -220,8 +222,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 #pragma warning disable SPELL // Check spelling of non-public members
 			Properties?.Refresh();
 #pragma warning restore SPELL // Check spelling of non-public members
-			NullableProperty!.NotifyValidation();
-			DefaultValueProperty!.NotifyValidation();
+			NullableProperty!.Refresh();
+			DefaultValueProperty!.Refresh();
 
 			if (_visiblePropertyTypes is null)
 				return;
@@ -245,8 +247,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 			if (property == null)
 				return false;
 
-			bool shouldShow = _visiblePropertyTypes.Contains(property.Type);
-			if (property.Type == FieldPropertyType.ErrorValue)
+			bool shouldShow = _visiblePropertyTypes.Contains(property.PropertyType);
+			if (property.PropertyType == FieldPropertyType.ErrorValue)
 			{
 				// Exception... not based on the type...
 				return shouldShow && ValueSource != FieldValueSourceType.None;
@@ -270,24 +272,24 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 					break;
 			}
 
-			nameProperty.IsEnabled = Model.Type != FieldType.OID
+			nameProperty.IsEditable = Model.Type != FieldType.OID
 				&& Model.Type != FieldType.Geometry
 				&& Model.Type != FieldType.GlobalID;
 
 			if (aliasProperty is not null)
-				aliasProperty.IsEnabled = Model.Type != FieldType.GlobalID;
+				aliasProperty.IsEditable = Model.Type != FieldType.GlobalID;
 		}
 
 		private void UpdateTypeProperty()
 		{
 			if (Model.Type == FieldType.OID)
-				TypeProperty.IsEnabled = false;
+				TypeProperty.IsEditable = false;
 		}
 
 		private void UpdateHighPrecisionProperty()
 		{
 			if (Model.Type == FieldType.OID)
-				HighPrecisionProperty.IsEnabled = false;
+				HighPrecisionProperty.IsEditable = false;
 		}
 
 		private void UpdateLengthProperty()
@@ -310,7 +312,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 			bool shapeIsMultiPatch = ShapeTypeProperty.Value == GeometryType.MultiPatch;
 			bool disableHasZ = shapeIsMultiPatch;
 
-			HasZProperty.IsEnabled = !disableHasZ;
+			HasZProperty.IsEditable = !disableHasZ;
 			if (disableHasZ)
 				HasZProperty.Value = true;
 		}
@@ -321,7 +323,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 				return;
 
 			var fieldType = TypeProperty.Value;
-			var propertyType = ((FieldPropertyViewModel)sender!).Type;
+			var propertyType = ((FieldPropertyViewModel)sender!).PropertyType;
 			switch (propertyType)
 			{
 				case FieldPropertyType.Type:
@@ -329,46 +331,46 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 					{
 						var itemHelper = Validator;
 						if (itemHelper is not null)
-							itemHelper.NotifyTypeChanged();
+							itemHelper.RefreshAvailableFieldTypes();
 					}
 					UpdateNameAndAliasProperty();
 					UpdateLengthProperty();
 					UpdateSourceFields();
 					if (fieldType == FieldType.GlobalID)
 						ValueSource = FieldValueSourceType.None;
-					Model.SpatialReference = fieldType == FieldType.Geometry
-						? ArcGIS.Core.Geometry.SpatialReferences.WGS84
+					Model.GeometryDef = fieldType == FieldType.Geometry
+						? new GeometryDescriptor() // WGS84
 						: null;
-					OnChange(nameof(Removable));
+					OnPropertyChanged(nameof(Removable));
 					break;
 				case FieldPropertyType.Length:
 					if (fieldType == FieldType.String || fieldType == FieldType.Blob)
-						OnChange(nameof(Removable));
+						OnPropertyChanged(nameof(Removable));
 					break;
 				case FieldPropertyType.Precision:
 					if (fieldType == FieldType.SmallInteger
 						|| fieldType == FieldType.Integer
 						|| fieldType == FieldType.Single
 						|| fieldType == FieldType.Double)
-						OnChange(nameof(Removable));
+						OnPropertyChanged(nameof(Removable));
 					break;
 				case FieldPropertyType.Scale:
 					if (fieldType == FieldType.Single || fieldType == FieldType.Double)
-						OnChange(nameof(Removable));
+						OnPropertyChanged(nameof(Removable));
 					break;
 				case FieldPropertyType.GeometryType:
 					UpdateHasZProperty();
 					if (fieldType == FieldType.Geometry)
-						OnChange(nameof(Removable));
+						OnPropertyChanged(nameof(Removable));
 					break;
 				case FieldPropertyType.HasM:
 				case FieldPropertyType.HasZ:
 					if (fieldType == FieldType.Geometry)
-						OnChange(nameof(Removable));
+						OnPropertyChanged(nameof(Removable));
 					break;
 			}
 			RaiseFieldChanged(propertyType);
-			OnChange(
+			OnPropertyChanged(
 				nameof(HasErrorsInProperties),
 				nameof(HasWarningsInProperties),
 				nameof(HasErrorsOnlyInMainProperties),
@@ -441,7 +443,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 #pragma warning disable SPELL // Check spelling of non-public members
 			SourceFields?.Refresh();
 #pragma warning restore SPELL // Check spelling of non-public members
-			OnChange(nameof(Sources));
+			OnPropertyChanged(nameof(Sources));
 		}
 
 		public FieldValueSourceType ValueSource
@@ -452,7 +454,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 				if (!SetProperty(ref _valueSource, value))
 					return;
 
-				Model.SourceType = _valueSource;
+				Model.ValueSource = _valueSource;
 
 				RefreshProperties();
 			}
@@ -521,8 +523,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 		{
 			bool copyInsteadLink = ValueSource == FieldValueSourceType.Field;
 
-			TypeProperty.IsEnabled = !copyInsteadLink;
-			ShapeTypeProperty.IsEnabled = !copyInsteadLink;
+			TypeProperty.IsEditable = !copyInsteadLink;
+			ShapeTypeProperty.IsEditable = !copyInsteadLink;
 			if (source is not null)
 			{
 				ShapeTypeProperty.Value = source.ShapeTypeProperty.Value;
@@ -653,7 +655,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
 		bool IDragSource.TryCatchOccurredException(Exception exception)
 		{
-			UserMessage.Display(exception, "FieldDescriptorViewModel.TryCatchOccurredException");
+			Log.Error(exception, "FieldDescriptorViewModel.TryCatchOccurredException");
 			return true;
 		}
 
@@ -673,12 +675,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
 		internal IEnumerable<string> GetErrors()
 		{
-			return GetMainProperties().Union(GetProperties()).SelectMany(x => x.Errors);
+			return GetMainProperties().Union(GetProperties()).SelectMany(x => x.GetErrors());
 		}
 
 		internal IEnumerable<string> GetWarnings()
 		{
-			return GetMainProperties().Union(GetProperties()).SelectMany(x => x.Warnings);
+			return GetMainProperties().Union(GetProperties()).SelectMany(x => x.GetWarnings());
 		}
 
 		public string Error =>

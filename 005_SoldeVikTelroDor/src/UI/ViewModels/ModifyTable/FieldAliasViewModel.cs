@@ -7,8 +7,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
         public FieldAliasViewModel(FieldDescriptorEx field)
             : base(field, FieldPropertyType.Alias)
         {
-            getValue = () => field.GetAlias();
-            setValue = (value) => field.SetAlias(value);
+            getValue = () => field.Alias;
+            setValue = (value) => field.Alias = value;
         }
 
         private bool _isVisible = true;

@@ -12,8 +12,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
         public FieldCapitalizationViewModel(FieldDescriptorEx field)
             : base(field, FieldPropertyType.Capitalization)
         {
-            getValue = () => field.GetCapitalization();
-            setValue = (value) => field.SetCapitalization(value);
+            getValue = () => field.Capitalization;
+            setValue = (value) => field.Capitalization = value;
 
             Types = CollectionViewSource.GetDefaultView(EnumUIItem<CapitalizationType>.Wrap().ToList());
         }

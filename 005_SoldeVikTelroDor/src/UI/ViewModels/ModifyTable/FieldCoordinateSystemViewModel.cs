@@ -3,6 +3,7 @@ using System.Windows.Input;
 using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Tools.ModifyTable;
 using SoldeVik.TelroDor.UI.Common;
+using RelayCommand = SoldeVik.TelroDor.Internal.RelayCommand2;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
 {
@@ -29,22 +30,22 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
         {
             get
             {
-                var geom = _field.GetGeometryDescriptor();
+                var geom = _field.GeometryDef;
                 if (geom == null) return null;
-                return geom.GetCoordinateSystem();
+                return geom.SpatialReference;
             }
             set
             {
-                var geom = _field.GetGeometryDescriptor();
+                var geom = _field.GeometryDef;
 
                 if (geom != null)
-                    geom.SetCoordinateSystem(value);
+                    geom.SpatialReference = value;
 
                 UpdateSpatialRefInfo();
 
-                NotifyPropertyChanged(nameof(CoordinateSystemName));
-                NotifyPropertyChanged(nameof(Value));
-                NotifyPropertyChanged(nameof(IsUnknown));
+                OnPropertyChanged(nameof(CoordinateSystemName));
+                OnPropertyChanged(nameof(Value));
+                OnPropertyChanged(nameof(IsUnknown));
             }
         }
 
@@ -60,7 +61,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
             var sr = Value;
             if (sr != null)
             {
-                SpatialReferenceInfo = sr.AsDictionary();
+                SpatialReferenceInfo = SoldeVik.TelroDor.Internal.SpatialReferenceInfo.ToPropertyDictionary(sr);
             }
         }
 
@@ -70,7 +71,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
             {
                 var sr = Value;
                 if (sr == null) return null;
-                return sr.GetName();
+                return sr.Name;
             }
         }
 
@@ -79,7 +80,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
             get
             {
                 if (Value == null) return true;
-                return Value.IsUnknown();
+                return Value.IsUnknown;
             }
         }
     }

@@ -11,9 +11,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
         {
             getValue = () =>
             {
-                var value = _field.GetDefaultValue();
+                var value = _field.DefaultValue;
                 if (value == null) return default;
-                if (FieldType.Guid == _field.GetFieldType())
+                if (FieldType.GUID == _field.Type)
                 {
                     return value.ToString();
                 }
@@ -22,7 +22,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
 
             setValue = (value) =>
             {
-                switch (_field.GetFieldType())
+                switch (_field.Type)
                 {
                     case FieldType.SmallInteger:
                         value = value is not null ? Convert.ToInt16(value) : null;
@@ -39,7 +39,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
                     default:
                         break;
                 }
-                _field.SetDefaultValue(value);
+                _field.DefaultValue = value;
             };
 
         }

@@ -7,8 +7,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
         public FieldDescriptionViewModel(FieldDescriptorEx field)
             : base(field, FieldPropertyType.Description)
         {
-            getValue = () => field.GetManagedVendorInfo().GetDescription();
-            setValue = (value) => field.GetManagedVendorInfo().SetDescription(value);
+            getValue = () => field.RasterDef?.Description;
+            setValue = (value) => field.RasterDef.Description = value;
         }
     }
 }

@@ -11,9 +11,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
         {
             getValue = () =>
             {
-                var value = _field.GetErrorValue();
+                var value = _field.ErrorValue;
                 if (value == null) return default;
-                if (_field.GetFieldType() == FieldType.Guid)
+                if (_field.Type == FieldType.GUID)
                 {
                     return value.ToString();
                 }
@@ -22,7 +22,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
 
             setValue = (value) =>
             {
-                switch (_field.GetFieldType())
+                switch (_field.Type)
                 {
                     case FieldType.SmallInteger:
                         value = value is not null ? Convert.ToInt16(value) : null;
@@ -39,7 +39,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
                     default:
                         break;
                 }
-                _field.SetErrorValue(value);
+                _field.ErrorValue = value;
             };
         }
     }

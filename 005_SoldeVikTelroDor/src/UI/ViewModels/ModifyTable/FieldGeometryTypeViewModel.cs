@@ -12,15 +12,15 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
         public FieldGeometryTypeViewModel(FieldDescriptorEx field)
             : base(field, FieldPropertyType.GeometryType)
         {
-            getValue = () => field.GetGeometryDescriptor().GetGeometryType();
-            setValue = (value) => field.GetGeometryDescriptor().SetGeometryType(value);
+            getValue = () => field.GeometryDef.GeometryType;
+            setValue = (value) => field.GeometryDef.GeometryType = value;
 
             var types = new List<EnumUIItem<GeometryType>>();
-            types.Add(EnumUIItem<GeometryType>.Wrap(GeometryType.Polygon, Properties.Resources.GeometryTypePolygon));
-            types.Add(EnumUIItem<GeometryType>.Wrap(GeometryType.Polyline, Properties.Resources.GeometryTypePolyline));
-            types.Add(EnumUIItem<GeometryType>.Wrap(GeometryType.Point, Properties.Resources.GeometryTypePoint));
-            types.Add(EnumUIItem<GeometryType>.Wrap(GeometryType.Multipoint, Properties.Resources.GeometryTypeMultipoint));
-            types.Add(EnumUIItem<GeometryType>.Wrap(GeometryType.MultiPatch, Properties.Resources.GeometryTypeMultipatch));
+            types.Add(new EnumUIItem<GeometryType>(GeometryType.Polygon, SmartCatalog.Resources.ContentType_Polygon_DisplayName));
+            types.Add(new EnumUIItem<GeometryType>(GeometryType.Polyline, SmartCatalog.Resources.ContentType_Polyline_DisplayName));
+            types.Add(new EnumUIItem<GeometryType>(GeometryType.Point, SmartCatalog.Resources.ContentType_Point_DisplayName));
+            types.Add(new EnumUIItem<GeometryType>(GeometryType.Multipoint, SmartCatalog.Resources.ContentType_Multipoint_DisplayName));
+            types.Add(new EnumUIItem<GeometryType>(GeometryType.MultiPatch, SmartCatalog.Resources.ContentType_Multipatch_DisplayName));
 
             Types = CollectionViewSource.GetDefaultView(types);
         }
@@ -32,15 +32,15 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
             switch (geometryType)
             {
                 case GeometryType.Point:
-                    return Properties.Resources.GeometryTypePoint;
+                    return SmartCatalog.Resources.ContentType_Point_DisplayName;
                 case GeometryType.Multipoint:
-                    return Properties.Resources.GeometryTypeMultipoint;
+                    return SmartCatalog.Resources.ContentType_Multipoint_DisplayName;
                 case GeometryType.Polyline:
-                    return Properties.Resources.GeometryTypePolyline;
+                    return SmartCatalog.Resources.ContentType_Polyline_DisplayName;
                 case GeometryType.Polygon:
-                    return Properties.Resources.GeometryTypePolygon;
+                    return SmartCatalog.Resources.ContentType_Polygon_DisplayName;
                 case GeometryType.MultiPatch:
-                    return Properties.Resources.GeometryTypeMultipatch;
+                    return SmartCatalog.Resources.ContentType_Multipatch_DisplayName;
             }
 
             return string.Empty;

@@ -7,8 +7,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
         public FieldHasMViewModel(FieldDescriptorEx field)
             : base(field, FieldPropertyType.HasM)
         {
-            getValue = () => field.GetGeometryDescriptor().GetHasM();
-            setValue = (value) => field.GetGeometryDescriptor().SetHasM(value);
+            getValue = () => field.GeometryDef.HasM;
+            setValue = (value) => field.GeometryDef.HasM = value;
         }
     }
 }

@@ -7,8 +7,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
         public FieldHasZViewModel(FieldDescriptorEx field)
             : base(field, FieldPropertyType.HasZ)
         {
-            getValue = () => field.GetGeometryDescriptor().GetHasZ();
-            setValue = (value) => field.GetGeometryDescriptor().SetHasZ(value);
+            getValue = () => field.GeometryDef.HasZ;
+            setValue = (value) => field.GeometryDef.HasZ = value;
         }
     }
 }

@@ -7,11 +7,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
         public FieldIsEditableViewModel(FieldDescriptorEx field)
             : base(field, FieldPropertyType.Editable)
         {
-            getValue = () => field.GetIsEditable();
-            setValue = (value) => field.SetIsEditable(value);
+            getValue = () => field.IsEditable;
+            setValue = (value) => field.IsEditable = value;
 
-            IsEnabled = false;
-            RaiseNotify(true);
+            IsEditable = false;
+            OnPropertyChanged(nameof(Value));
         }
     }
 }

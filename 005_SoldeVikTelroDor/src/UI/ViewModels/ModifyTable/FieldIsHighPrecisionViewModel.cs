@@ -7,8 +7,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
         public FieldIsHighPrecisionViewModel(FieldDescriptorEx field)
             : base(field, FieldPropertyType.HighPrecision)
         {
-            getValue = () => field.GetIsHighPrecision();
-            setValue = (value) => field.SetIsHighPrecision(value);
+            getValue = () => field.IsHighPrecision;
+            setValue = (value) => field.IsHighPrecision = value;
         }
     }
 }

@@ -7,8 +7,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
         public FieldIsManagedViewModel(FieldDescriptorEx field)
             : base(field, FieldPropertyType.IsManaged)
         {
-            getValue = () => field.GetManagedVendorInfo().GetIsManaged();
-            setValue = (value) => field.GetManagedVendorInfo().SetIsManaged(value);
+            getValue = () => field.RasterDef?.IsManaged == true;
+            setValue = (value) => field.RasterDef.IsManaged = value;
         }
     }
 }

@@ -7,8 +7,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
         public FieldIsNullableViewModel(FieldDescriptorEx field)
             : base(field, FieldPropertyType.Nullable)
         {
-            getValue = () => field.GetIsNullable();
-            setValue = (value) => field.SetIsNullable(value);
+            getValue = () => field.IsNullable;
+            setValue = (value) => field.IsNullable = value;
         }
     }
 }

@@ -7,10 +7,10 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
         public FieldIsRequiredViewModel(FieldDescriptorEx field)
             : base(field, FieldPropertyType.Required)
         {
-            getValue = () => field.GetIsRequired();
-            setValue = (value) => field.SetIsRequired(value);
+            getValue = () => field.IsRequired;
+            setValue = (value) => field.IsRequired = value;
 
-            IsEnabled = false;
+            IsEditable = false;
         }
     }
 }

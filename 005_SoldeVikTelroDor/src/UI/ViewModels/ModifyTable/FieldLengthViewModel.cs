@@ -7,8 +7,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
         public FieldLengthViewModel(FieldDescriptorEx field)
             : base(field, FieldPropertyType.Length)
         {
-            getValue = () => field.GetLength();
-            setValue = (value) => field.SetLength(value);
+            getValue = () => field.Length;
+            setValue = (value) => field.Length = value;
         }
     }
 }

@@ -7,8 +7,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
         public FieldNameViewModel(FieldDescriptorEx field)
             : base(field, FieldPropertyType.Name)
         {
-            getValue = () => field.GetName();
-            setValue = (value) => field.SetName(value);
+            getValue = () => field.Name;
+            setValue = (value) => field.Name = value;
         }
     }
 }

@@ -7,8 +7,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
         public FieldPrecisionViewModel(FieldDescriptorEx field)
             : base(field, FieldPropertyType.Precision)
         {
-            getValue = () => field.GetPrecision();
-            setValue = (value) => field.SetPrecision(value);
+            getValue = () => field.Precision;
+            setValue = (value) => field.Precision = value;
         }
     }
 }

@@ -10,7 +10,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
 {
     public abstract class FieldPropertyViewModel : BaseValidationViewModel
     {
-        private static readonly string _resPrefix = "ModifyTable_FieldProperty_";
+        private static readonly string _resPrefix = "FieldProperty_";
 
         protected FieldDescriptorEx _field;
         private bool _isEditable;
@@ -19,12 +19,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
         protected FieldPropertyViewModel(FieldPropertyType propertyType, FieldDescriptorEx field)
         {
             if (!Enum.IsDefined(typeof(FieldPropertyType), propertyType))
-                throw Ex.InvalidEnum("Invalid property type.", (int)propertyType, typeof(FieldPropertyType));
+                throw new System.ComponentModel.InvalidEnumArgumentException(nameof(propertyType), (int)propertyType, typeof(FieldPropertyType));
 
             _isEditable = true;
             PropertyType = propertyType;
 
-            var res = Gui.R.Mgr;
+            var res = ModifyTableResources.ResourceManager;
             var propType = propertyType.ToString();
             var culture = CultureInfo.CurrentUICulture;
             Caption = res.GetString($"{_resPrefix}{propType}_Caption", culture);
@@ -41,7 +41,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
 
         #region Properties
 
-        public FieldType FieldType => _field.ToViewModel();
+        public FieldType FieldType => _field.Type;
 
         public FieldPropertyType PropertyType { get; }
 
@@ -63,12 +63,15 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
             set => SetProperty(ref _isExpanded, value);
         }
 
+        /// <summary>The value shown while none is typed in (the conventional name of an ObjectID, Shape or GlobalID field).</summary>
+        public string Suggestion { get; set; }
+
         public object Minimum { get; set; }
         public object Maximum { get; set; }
 
         private static (object min, object max) GetRange(FieldDescriptorEx field)
         {
-            var type = field.ToViewModel();
+            var type = field.Type;
             switch (type)
             {
                 case FieldType.SmallInteger: return ((double)short.MinValue, (double)short.MaxValue);
@@ -88,25 +91,25 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
         {
             (Minimum, Maximum) = GetRange(_field);
 
-            OnPropertiesChanged("Value", "Value");
+            OnPropertyChanged("Value", "Value");
         }
 
         #endregion
 
         #region Messaging
 
-        internal IEnumerable<string> GetErrors() => this.GetMessagesFor("Value").Select(e => e.GetString());
+        internal IEnumerable<string> GetErrors() => Messages.GetErrors("Value").Select(e => e.Message);
 
-        internal IEnumerable<string> GetWarnings() => this.GetMessagesFor("Warning").Select(e => e.GetString());
+        internal IEnumerable<string> GetWarnings() => Messages.GetWarnings("Warning").Select(e => e.Message);
 
-        internal void SetErrors(params string[] messages) => this.SetMessagesFor("Value", messages);
+        internal void SetErrors(params string[] messages) => Messages.SetErrors("Value", messages);
 
-        internal void SetWarnings(params string[] messages) => base.SetMessagesFor("Warning", messages);
+        internal void SetWarnings(params string[] messages) => Messages.SetWarnings("Warning", messages);
 
         internal void ClearMessages()
         {
-            ClearMessagesFor("Value");
-            ((IManualValidation)this).ClearMessages("Value");
+            Messages.ClearErrors("Value");
+            Messages.ClearWarnings("Warning");
         }
 
         #endregion
@@ -127,7 +130,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
             {
                 if (EqualityComparer<TValue>.Default.Equals(getValue(), value)) return;
 
-                ((IManualValidation)this).ClearMessages(nameof(Value));
+                ClearMessages();
                 setValue(value);
 
                 OnPropertyChanged(nameof(Value));

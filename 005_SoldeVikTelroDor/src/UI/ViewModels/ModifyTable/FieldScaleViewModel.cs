@@ -6,8 +6,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
     {
         public FieldScaleViewModel(FieldDescriptorEx field) : base(field, FieldPropertyType.Scale)
         {
-            this.getValue = () => _field.NumberScale;
-            this.setValue = (value) => _field.NumberScale = value;
+            this.getValue = () => _field.Scale;
+            this.setValue = (value) => _field.Scale = value;
         }
     }
 }

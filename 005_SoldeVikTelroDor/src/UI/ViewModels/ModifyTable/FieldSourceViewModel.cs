@@ -12,7 +12,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
             this.setValue = (value) =>
             {
                 _sourceField = value;
-                _field.SourceFieldName = value?.Value.Value;
+                _field.SourceFieldName = value?.NameProperty.Value;
             };
         }
     }

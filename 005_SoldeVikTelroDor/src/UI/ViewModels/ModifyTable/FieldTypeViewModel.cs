@@ -11,8 +11,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.ModifyTable
     {
         public FieldTypeViewModel(FieldDescriptorEx field) : base(field, FieldPropertyType.Type)
         {
-            this.getValue = () => _field.ToViewModel();
-            this.setValue = (value) => _field.SetType(value);
+            this.getValue = () => _field.Type;
+            this.setValue = (value) => _field.Type = value;
             this.Types = CollectionViewSource.GetDefaultView(EnumUIItem<FieldType>.Wrap(null).ToList());
         }
 
