@@ -41,6 +41,7 @@ namespace SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs
         public MessageDialogResult DialogResultOnCancel { get; set; } = MessageDialogResult.Canceled;
         public bool AnimateShow { get; set; } = true;
         public bool AnimateHide { get; set; } = true;
+        public MessageDialogResult DefaultButtonFocus { get; set; } = MessageDialogResult.Affirmative;
     }
 
     public class BaseMetroDialog : ContentControl

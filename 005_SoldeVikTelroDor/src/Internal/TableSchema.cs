@@ -64,6 +64,8 @@ internal sealed class TableSchema
 
     public IReadOnlyList<FieldType> FieldTypes { get; private set; }
 
+    public int MaxFieldNameLength => _profile.MaxFieldNameLength ?? int.MaxValue;
+
     private void Initialize()
     {
         _profile = _datastore.ResolveDatastoreSource();

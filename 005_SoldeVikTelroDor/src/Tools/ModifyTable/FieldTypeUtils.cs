@@ -2,7 +2,7 @@
  * Answers questions about table field types through plain membership tests. Each extension method
  * takes the collection returned for the first field type and checks whether the second type is in
  * it, while the two static checks scan flat arrays. The dictionaries and arrays are static, so
- * every caller shares one set of tables, and both arrays start empty.
+ * every caller shares one set of tables; a type the tables don't list has no related types.
  */
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -30,9 +30,9 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
             = new Dictionary<FieldType, ReadOnlyCollection<FieldType>>();
 
         /// <summary>
-        /// Not readonly, so the whole array can be replaced; until then it is empty.
+        /// The types a table holds one field of at most (see the schema definition's CanAddFieldWithType).
         /// </summary>
-        private static FieldType[] UniqueFieldTypes = { };
+        private static FieldType[] UniqueFieldTypes = { FieldType.OID, FieldType.Geometry, FieldType.GlobalID, FieldType.Raster };
 
         private static FieldType[] ExpressionsNotSupportedForType = { };
 
@@ -77,6 +77,15 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
             // A type that is not in the array returns false.
             return UniqueFieldTypes.Contains(fieldType);
         }
+
+        private static IReadOnlyCollection<FieldType> GetSubtypesOf(FieldType fieldType) => Lookup(SubtypesOf, fieldType);
+
+        private static IReadOnlyCollection<FieldType> GetCompatibilitiesOf(FieldType fieldType) => Lookup(CompatibilitiesOf, fieldType);
+
+        private static IReadOnlyCollection<FieldType> GetSupertypesFor(FieldType fieldType) => Lookup(SupertypesFor, fieldType);
+
+        private static IReadOnlyCollection<FieldType> Lookup(Dictionary<FieldType, ReadOnlyCollection<FieldType>> table, FieldType fieldType)
+            => table.TryGetValue(fieldType, out var types) ? types : (IReadOnlyCollection<FieldType>)System.Array.Empty<FieldType>();
 
         public static bool CanUseExpressionAsSource(FieldType fieldType)
         {

@@ -49,7 +49,7 @@ public sealed class ImportFieldsTool : ToolBase
     }
 
     public async override Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = default, OptionSet options = default, IToolMessages messages = default) {
-        var fields = FieldsParameter.SelectedFields.Cast<FieldDescriptorEx>().ToArray();
+        var fields = FieldsParameter.SelectedFields.ToFieldDescriptors().ToArray();
         var geometryField = fields.FirstOrDefault(x => x.Type == FieldType.Geometry);
         if (geometryField != null) {
             var geometryDescriptor = await InputDatasetParameter.FirstEntry.GetGeometryDefAsync();

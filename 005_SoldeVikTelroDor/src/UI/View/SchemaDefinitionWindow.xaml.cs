@@ -41,7 +41,7 @@ namespace SoldeVik.TelroDor.UI.View
                 return;
             }
 
-            if (!ViewModel.FieldDefinitions.Any(a => a.HasError))
+            if (!ViewModel.FieldsCollection.Any(a => a.HasErrorsInProperties))
                 return;
 
             e.Cancel = true;
@@ -85,13 +85,13 @@ namespace SoldeVik.TelroDor.UI.View
 
         private async void ImportFieldsButton_Click(object sender, RoutedEventArgs e)
         {
-            var result = await ViewModel.ImportFieldsAsync(null);
+            var result = await ViewModel.AddFieldsFromDatasetAsync(null);
             AddAll(result);
         }
 
         private async void LoadFieldSchemaButton_Click(object sender, RoutedEventArgs e)
         {
-            var result = await ViewModel.LoadFieldsAsync(null);
+            var result = await ViewModel.ImportSchemaAsync(null);
             if (!result || !FieldDefinitionListBox.HasItems)
                 return;
 
@@ -104,19 +104,19 @@ namespace SoldeVik.TelroDor.UI.View
 
         private async void SaveFieldSchemaButton_Click(object sender, RoutedEventArgs e)
         {
-            await ViewModel.SaveFieldsAsync(null);
+            await ViewModel.ExportSchemaAsync(null);
         }
 
         private void AddNewFieldButton_CanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
             e.Handled = true;
-            e.CanExecute = ViewModel.CanAddNewField;
+            e.CanExecute = ViewModel.CanAddNewField();
         }
 
         private void AddNewFieldButton_Executed(object sender, ExecutedRoutedEventArgs e)
         {
             e.Handled = true;
-            FieldDescriptorViewModel field = SchemaDefinitionViewModel.GetFirstField(e.Parameter ?? FieldDefinitionListBox.SelectedItems);
+            FieldDescriptorViewModel field = SchemaDefinitionViewModel.GetFieldTemplate(e.Parameter ?? FieldDefinitionListBox.SelectedItems);
             var newField = ViewModel.AddNewField(field);
             if (newField != null)
                 AddAll(new[] { newField });
@@ -125,19 +125,19 @@ namespace SoldeVik.TelroDor.UI.View
         private void CopyFieldsButton_CanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
             e.Handled = true;
-            e.CanExecute = ViewModel.CanCopyFields(e.Parameter ?? FieldDefinitionListBox.SelectedItems);
+            e.CanExecute = ViewModel.CanCopy(e.Parameter ?? FieldDefinitionListBox.SelectedItems);
         }
 
         private void CopyFieldsButton_Executed(object sender, ExecutedRoutedEventArgs e)
         {
             e.Handled = true;
-            ViewModel.CopyFields(e.Parameter ?? FieldDefinitionListBox.SelectedItems);
+            ViewModel.Copy(e.Parameter ?? FieldDefinitionListBox.SelectedItems);
         }
 
         private void DeleteFieldsButton_CanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
             e.Handled = true;
-            e.CanExecute = ViewModel.CanDeleteFields(e.Parameter ?? FieldDefinitionListBox.SelectedItems);
+            e.CanExecute = ViewModel.CanDelete(e.Parameter ?? FieldDefinitionListBox.SelectedItems);
         }
 
         private void DeleteFieldsButton_Executed(object sender, ExecutedRoutedEventArgs e)
@@ -161,7 +161,7 @@ namespace SoldeVik.TelroDor.UI.View
             }
             var oIndex = field is null ? -1 : FieldDefinitionListBox.Items.IndexOf(field);
             var c = FieldDefinitionListBox.Items.Count;
-            ViewModel.DeleteFields(e.Parameter ?? FieldDefinitionListBox.SelectedItems);
+            ViewModel.Delete(e.Parameter ?? FieldDefinitionListBox.SelectedItems);
             
             var cNew = FieldDefinitionListBox.Items.Count;
             if (c <= cNew) return;
@@ -195,19 +195,19 @@ namespace SoldeVik.TelroDor.UI.View
         private void PasteFieldsButton_CanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
             e.Handled = true;
-            e.CanExecute = ViewModel.CanPasteFields(e.Parameter);
+            e.CanExecute = ViewModel.CanPaste(e.Parameter);
         }
 
         private void PasteFieldsButton_Executed(object sender, ExecutedRoutedEventArgs e)
         {
             e.Handled = true;
-            AddAll(ViewModel.PasteFields(e.Parameter ?? FieldDefinitionListBox.SelectedItems));
+            AddAll(ViewModel.Paste(e.Parameter ?? FieldDefinitionListBox.SelectedItems));
         }
 
         private void CutFieldsButton_CanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
             e.Handled = true;
-            e.CanExecute = ViewModel.CanCutFields(e.Parameter ?? FieldDefinitionListBox.SelectedItems);
+            e.CanExecute = ViewModel.CanCut(e.Parameter ?? FieldDefinitionListBox.SelectedItems);
         }
 
         private void CutFieldsButton_Executed(object sender, ExecutedRoutedEventArgs e)
@@ -231,7 +231,7 @@ namespace SoldeVik.TelroDor.UI.View
             }
             var oIndex = field is null ? -1 : FieldDefinitionListBox.Items.IndexOf(field);
             var c = FieldDefinitionListBox.Items.Count;
-            ViewModel.CutFields(e.Parameter ?? FieldDefinitionListBox.SelectedItems);
+            ViewModel.Cut(e.Parameter ?? FieldDefinitionListBox.SelectedItems);
 
             var cNew = FieldDefinitionListBox.Items.Count;
             if (c <= cNew) return;

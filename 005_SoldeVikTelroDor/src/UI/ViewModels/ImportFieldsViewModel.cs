@@ -8,12 +8,12 @@ public class ImportFieldsViewModel : ToolSimpleWindowViewModel
 {
     public ImportFieldsViewModel(ImportFieldsTool tool, IMapHolder mapSource) : base(tool, mapSource)
     {
-        InitializeParameters(
-            new DataSourceSelectorViewModelEx(tool.TargetFeatureClass, mapSource, null)
+        AddPages(
+            new DataSourceSelectorViewModelEx(tool.InputDatasetParameter, mapSource)
             {
-                ChangedBy = StatisticsPropertyType.InputDataPathChangedBy
+                ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy
             },
-            new InputDatasetViewModel(tool.SourceFeatureClass, false)
+            new FieldsSelectorViewModel(tool.FieldsParameter, false)
         );
     }
 

@@ -6,6 +6,8 @@ using System.Windows;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Tools.ModifyTable;
 using SoldeVik.TelroDor.UI.ViewModels.ModifyTable;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.UI.Common;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
 {
@@ -17,7 +19,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
             if (sourceFields == null) return;
 
-            _sourceFields.AddRange(sourceFields.Select(x => new FieldDescriptorViewModel(x, fromSource: true)));
+            _sourceFields.AddRange(sourceFields.Select(x => new FieldDescriptorViewModel(x, isReadOnly: true)));
         }
 
         private int GetInsertIndex(FieldDescriptorEx field)
@@ -25,14 +27,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             var index = _fields.Count;
 
             // By convention, place ObjectID field at the top
-            if (field.GetFieldType() == FieldType.OID)
+            if (field.Type == FieldType.OID)
             {
                 index = 0;
             }
             // By convention, place Shape field right after the ObjectID field, or at the top
-            else if (field.GetFieldType() == FieldType.Geometry)
+            else if (field.Type == FieldType.Geometry)
             {
-                index = (_fields.Any() && (_fields[0].SourceType.Value == FieldType.OID)) ? 1 : 0;
+                index = (_fields.Any() && (_fields[0].TypeProperty.Value == FieldType.OID)) ? 1 : 0;
             }
 
             return index;
@@ -63,7 +65,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 }
             }
 
-            NotifyFieldNamesChanged(fieldsVM);
+            ValidateFields(fieldsVM);
 
             return fieldsVM.ToArray();
         }
@@ -73,8 +75,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             if (field == null) return false;
 
             // Never add field types the schema does not support
-            FieldType fieldType = field.GetFieldType();
-            if ((Schema != null) && (!Schema.IsFieldTypeSupported(fieldType)))
+            FieldType fieldType = field.Type;
+            if ((WorkspaceHelper != null) && (!WorkspaceHelper.SupportsFieldType(fieldType)))
             {
                 return false;
             }
@@ -84,9 +86,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             }
 
             // Create a new FieldDescriptorViewModel with the populated Field.
-            var obj = new FieldDescriptorViewModel(field, fromSource: false);
+            var obj = new FieldDescriptorViewModel(field, isReadOnly: false);
 
-            obj.SourceFields = _sourceFields;
+            obj.SetSourceFields(_sourceFields);
 
             if (searchSource)
             {
@@ -97,7 +99,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 {
                     if (searchExactSource)
                     {
-                        if (field.GetFieldValueSourceType() == FieldValueSourceType.Field)
+                        if (field.ValueSource == FieldValueSourceType.Field)
                         {
                             obj.SourceField = FindSourceField(field.SourceFieldName, fieldType, _sourceFields);
                         }
@@ -117,14 +119,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         private void InitField(FieldDescriptorViewModel fieldDescriptorVM)
         {
-            fieldDescriptorVM.Parent = this;
+            fieldDescriptorVM.Validator = this;
 
             fieldDescriptorVM.FieldChanged += HandleFieldChanged;
         }
 
         private void ClearField(FieldDescriptorViewModel fieldDescriptorVM)
         {
-            fieldDescriptorVM.Parent = null;
+            fieldDescriptorVM.Validator = null;
 
             fieldDescriptorVM.FieldChanged -= HandleFieldChanged;
         }
@@ -137,10 +139,10 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             handler(this, new SchemaChangedEventArgs());
         }
 
-        private bool HasOIDField { get => _fields.Any(f => f.SourceType.Value == FieldType.OID); }
-        private bool HasShapeField { get => _fields.Any(f => f.SourceType.Value == FieldType.Geometry); }
-        private bool HasRasterField { get => _fields.Any(f => f.SourceType.Value == FieldType.Raster); }
-        private bool HasGlobalIDField { get => _fields.Any(f => f.SourceType.Value == FieldType.GlobalID); }
+        private bool HasOIDField { get => _fields.Any(f => f.TypeProperty.Value == FieldType.OID); }
+        private bool HasShapeField { get => _fields.Any(f => f.TypeProperty.Value == FieldType.Geometry); }
+        private bool HasRasterField { get => _fields.Any(f => f.TypeProperty.Value == FieldType.Raster); }
+        private bool HasGlobalIDField { get => _fields.Any(f => f.TypeProperty.Value == FieldType.GlobalID); }
 
         private bool CanAddFieldWithType(FieldType fieldType)
         {
@@ -153,7 +155,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                     }
                 case FieldType.Geometry:
                     {
-                        if (HasShapeField || !SupportsShapeField) return false;
+                        if (HasShapeField || !CanUseGeometryField) return false;
                         break;
                     }
                 default:
@@ -172,24 +174,24 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         private void InsertFieldDescriptor(int index, FieldDescriptorViewModel field)
         {
-            var fieldType = field.SourceType.Value;
+            var fieldType = field.TypeProperty.Value;
 
             // By convention, ObjectID field takes the schema's ObjectID field name, or OBJECTID.
             if (fieldType == FieldType.OID)
             {
-                field.Name.Value = Schema?.ObjectIdFieldName ?? "OBJECTID";
+                field.NameProperty.Value = WorkspaceHelper?.ObjectIdFieldName ?? "OBJECTID";
             }
             // By convention, Shape field takes the schema's Shape field name, or Shape.
             else if (fieldType == FieldType.Geometry)
             {
-                field.Name.Value = Schema?.ShapeFieldName ?? "Shape";
+                field.NameProperty.Value = WorkspaceHelper?.ShapeFieldName ?? "Shape";
             }
             // By convention, GlobalID field is always named GlobalID.
             else if (fieldType == FieldType.GlobalID)
             {
-                field.Name.Value = "GlobalID";
+                field.NameProperty.Value = "GlobalID";
             }
-            else if (Schema != null)
+            else if (WorkspaceHelper != null)
             {
                 var sibblings = new List<FieldDescriptorEx>();
 
@@ -197,18 +199,18 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 sibblings.Add(field.Model);
 
                 // The new field is the last one validated
-                var validation = Schema.ValidateFields(sibblings).Last();
+                var validation = WorkspaceHelper.ValidateFieldName(sibblings).Last();
                 if (!validation.IsValid)
                 {
-                    field.Name.Value = validation.ValidName;
+                    field.NameProperty.Value = validation.ValidFieldName;
                 }
             }
             else
             {
                 // Make sure the FieldDescriptorViewModel has a unique name in
                 // relation to the other FieldDescriptorViewModels already in the list.
-                field.Name.Value = field.Name.Value.GetUniqueValueFrom(
-                    _fields.Select(x => x.Name.Value.ToUpper()), int.MaxValue
+                field.NameProperty.Value = FieldNameValidator.MakeUniqueName(field.NameProperty.Value,
+                    _fields.Select(x => x.NameProperty.Value.ToUpper()), int.MaxValue, StringComparer.OrdinalIgnoreCase
                 );
             }
 
@@ -233,25 +235,25 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         private void RefreshFieldProperties(FieldDescriptorViewModel field)
         {
-            var sourceType = field.SourceType;
+            var sourceType = field.TypeProperty;
 
             // Refresh the Type combobox filter
-            var view = sourceType.VisibleValues;
+            var view = sourceType.Types;
             if (view.CanFilter)
             {
                 view.Filter = GetFieldTypeFilter(sourceType);
             }
 
-            field.Refresh();
+            field.RefreshProperties();
         }
         
         private Predicate<object> GetFieldTypeFilter(FieldTypeViewModel typeProperty)
         {
             return (item) =>
             {
-                var value = (FieldType)item;
+                var value = ((EnumUIItem<FieldType>)item).RealValue;
 
-                if ((typeProperty != null) && (typeProperty.Value == FieldType.Any))
+                if ((typeProperty != null) && (typeProperty.Value == FieldType.Unknown))
                 { 
                     if (_userDefinedFields)
                     {

@@ -12,6 +12,7 @@ using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.Utilities;
+using RelayCommand = SoldeVik.TelroDor.Internal.RelayCommand2;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
 {
@@ -31,13 +32,13 @@ using SoldeVik.TelroDor.Tools.ModifyTable;
             _newCoordinateSystem = coordinateSystem;
 
             var fieldGeo = _fields.FirstOrDefault(
-                f => f.FieldType.Value == FieldType.Geometry);
+                f => f.TypeProperty.Value == FieldType.Geometry);
             if (fieldGeo != null)
             {
                 // note that fields.Count > 0 because we found a geometry field
-                FieldCoordinateSystemViewModel cs = fieldGeo.CoordinateSystem;
-                cs.SpatialReference = _newCoordinateSystem ??
-                                      fieldGeo.FieldProperties?.GeometryDescriptor?.SpatialReference;
+                FieldCoordinateSystemViewModel cs = fieldGeo.CoordinateSystemProperty;
+                cs.Value = _newCoordinateSystem ??
+                                      fieldGeo.Model.GeometryDef?.SpatialReference;
             }
         }
 
@@ -45,7 +46,7 @@ using SoldeVik.TelroDor.Tools.ModifyTable;
         {
             if (_newCoordinateSystem != null)
             {
-                geometryField.CoordinateSystem.SpatialReference = _newCoordinateSystem;
+                geometryField.CoordinateSystemProperty.Value = _newCoordinateSystem;
             }
         }
 
@@ -144,7 +145,7 @@ using SoldeVik.TelroDor.Tools.ModifyTable;
                 }
             }
 
-            Statistics.IncrementToolUsageCount(string.Empty, StatisticsPropertyType.MoveFields);
+            StatisticsManager.IncreaseValue(string.Empty, StatisticsPropertyType.MoveFields);
         }
 
         public ICommand MoveUpCommand
@@ -210,7 +211,7 @@ using SoldeVik.TelroDor.Tools.ModifyTable;
                 _fields.Move(ix, ix - 1);
             }
 
-            Statistics.IncrementToolUsageCount(string.Empty, StatisticsPropertyType.MoveFields);
+            StatisticsManager.IncreaseValue(string.Empty, StatisticsPropertyType.MoveFields);
         }
 
         private void MoveDownImpl(IList fields)
@@ -228,7 +229,7 @@ using SoldeVik.TelroDor.Tools.ModifyTable;
                 _fields.Move(ix, ix + 1);
             }
 
-            Statistics.IncrementToolUsageCount(string.Empty, StatisticsPropertyType.MoveFields);
+            StatisticsManager.IncreaseValue(string.Empty, StatisticsPropertyType.MoveFields);
         }
 
         public void RefreshAvailableFieldTypes()
@@ -237,7 +238,7 @@ using SoldeVik.TelroDor.Tools.ModifyTable;
             while (enumerator.MoveNext())
             {
                 ICollectionView view =
-                    CollectionViewSource.GetDefaultView(enumerator.Current.FieldType);
+                    enumerator.Current.TypeProperty.Types;
                 view.Refresh();
             }
         }
@@ -247,22 +248,22 @@ using SoldeVik.TelroDor.Tools.ModifyTable;
             out IEnumerable<FieldPropertyType> supportedFieldPropertyTypes)
         {
             supportedFieldPropertyTypes =
-                Schema?.GetSupportedFieldPropertyTypes(fieldType);
+                WorkspaceHelper?.GetFieldPropertyTypes(fieldType);
             return (supportedFieldPropertyTypes != null);
         }
 
         public bool CanAddNewField()
         {
             return
-                Schema?.MaxFields == null
-                || Schema.MaxFields.Value > _fields.Count;
+                WorkspaceHelper == null
+                || WorkspaceHelper.FieldCount > _fields.Count;
         }
 
         public static FieldDescriptorViewModel GetFieldTemplate(object obj)
         {
             if (obj is FieldDescriptorViewModel field)
             {
-                if (field.FieldType.Value.IsRepresentative())
+                if (FieldTypeUtils.IsFieldUnique(field.TypeProperty.Value))
                 {
                     return null;
                 }
@@ -278,7 +279,7 @@ using SoldeVik.TelroDor.Tools.ModifyTable;
                 {
                     return null;
                 }
-                else if (!last.FieldType.Value.IsRepresentative())
+                else if (!FieldTypeUtils.IsFieldUnique(last.TypeProperty.Value))
                 {
                     return last;
                 }

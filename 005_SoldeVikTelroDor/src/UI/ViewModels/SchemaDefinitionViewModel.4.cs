@@ -33,9 +33,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             {
                 fieldModel = new FieldDescriptorEx()
                 {
-                    FieldName = DefaultFieldName,
-                    FieldAlias = DefaultFieldName,
-                    FieldType = DefaultFieldType,
+                    Name = DefaultFieldName,
+                    Alias = DefaultFieldName,
+                    Type = DefaultFieldType,
                 };
             }
 
@@ -43,14 +43,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 return null;
 
             var newField = new FieldDescriptorViewModel(fieldModel, false);
-            newField.ResetSourceFields(_sourceFields);
+            newField.SetSourceFields(_sourceFields);
 
             int insertIndex = (index >= 0) ? index + 1 : _fields.Count;
 
-            InternalAddField(insertIndex, newField);
+            InsertFieldDescriptor(insertIndex, newField);
             SelectedField = newField;
 
-            Validate("");
+            ValidateFields(_fields);
             SingletonHolder2255.RecordStart("", StatisticsPropertyType.AddField);
 
             return newField;
@@ -76,7 +76,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             }
             catch (Exception e)
             {
-                SetError(e, "");
+                Messages.SetErrors(string.Empty, e.Message);
             }
         }
 
@@ -100,19 +100,19 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 CopyToClipboard(fieldDescriptors);
                 _internalDeletingInProgress = true;
 
-                foreach (var f in fields.Where(f=>f.CanDelete)) 
+                foreach (var f in fields.Where(f=>f.Removable)) 
                 {
                     if (_fields.Remove(f))
                         removedFields.Add(f);
                 }
                 if (removedFields.Count > 0)
-                    Invalidate();
+                    ValidateFields(_fields);
 
                 SingletonHolder2255.RecordStart("", StatisticsPropertyType.CutFields);
             }
             catch (Exception e)
             {
-                SetError(e, "");
+                Messages.SetErrors(string.Empty, e.Message);
             }
             finally
             {
@@ -128,7 +128,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             }
             catch (Exception e)
             {
-                SetError(e, "");
+                Messages.SetErrors(string.Empty, e.Message);
             }
             return false;
         }
@@ -147,14 +147,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 int insertIndex = (lastField != null) ? (Math.Min(_fields.IndexOf(lastField) + 1, index)) : index;
 
                 SingletonHolder2255.RecordStart("", StatisticsPropertyType.PasteFields);
-                var addedFields = InternalAddFields(insertIndex, fieldDescriptors, fixDuplicateName: true);
+                var addedFields = InsertFields(insertIndex, fieldDescriptors, searchSources: false, searchExactSources: false);
 
                 return addedFields;
 
             }
             catch (Exception e)
             {
-                SetError(e, "");
+                Messages.SetErrors(string.Empty, e.Message);
             }
             return null;
         }
@@ -163,13 +163,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             var field = obj as FieldDescriptorViewModel;
             if (field != null)
-                return field.CanDelete;
+                return field.Removable;
 
             var items = obj as IList;
             if (items == null)
                 return false;
 
-            return items.OfType<FieldDescriptorViewModel>().Any(x => x.CanDelete);
+            return items.OfType<FieldDescriptorViewModel>().Any(x => x.Removable);
         }
 
         public void Delete(object obj)
@@ -185,13 +185,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 var field = obj as FieldDescriptorViewModel;
                 if (field != null)
                 {
-                    if (field.CanDelete && _fields.Remove(field))
+                    if (field.Removable && _fields.Remove(field))
                         removedFields.Add(field);
                 }
                 else
                 {
                     var items = obj as IList;
-                    var fields = (items != null) ? items.OfType<FieldDescriptorViewModel>().Where(f => f.CanDelete).ToArray() : null;
+                    var fields = (items != null) ? items.OfType<FieldDescriptorViewModel>().Where(f => f.Removable).ToArray() : null;
                     if (fields != null)
                     {
                         for (int i = 0; i < fields.Length; i++)
@@ -204,7 +204,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 }
 
                 if (removedFields.Count > 0)
-                    Invalidate();
+                    ValidateFields(_fields);
 
                 SingletonHolder2255.RecordStart("", StatisticsPropertyType.RemoveFields);
             }
@@ -231,7 +231,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 return null;
 
             DatasetDescriptor items = JsonHelper.FromJson<DatasetDescriptor>(xml, null);
-            return items.GetFieldsArray();
+            return items.Fields;
         }
 
         internal void SaveToFile(string path, IEnumerable<FieldDescriptorEx> fields)

@@ -12,6 +12,7 @@ using SoldeVik.TelroDor.Tools.ModifyTable;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.ViewModels.ModifyTable;
 using IFieldHelper = SoldeVik.TelroDor.UI.ViewModels.ModifyTable.IFieldHelper;
+using SoldeVik.TelroDor.Fields;
 
 namespace SoldeVik.TelroDor.UI.ViewModels;
 
@@ -19,19 +20,19 @@ public sealed partial class SchemaDefinitionViewModel : BaseValidationViewModel,
 {
     internal FieldDescriptorEx[] LoadFromFile(string path)
     {
-        var fullpath = IOUtils.ExpandUserDirectory(path);
+        var fullpath = Environment.ExpandEnvironmentVariables(path ?? string.Empty);
         if (string.IsNullOrWhiteSpace(fullpath))
-            throw new ArgumentException(Res.ErrInvalidFilePath);
+            throw new ArgumentException(ModifyTableResources.SchemaDefinition_Load_Error_EmptyFile);
 
-        var descriptor = JsonHelper.FromJson<DatasetDescriptor>(fullpath, null);
-        if (descriptor == null || string.IsNullOrEmpty(descriptor.Category) || descriptor.Fields == null)
-            throw new ArgumentException(Res.ErrBadSchemaTemplate);
+        var descriptor = JsonHelper.FromJson<DatasetDescriptor>(System.IO.File.ReadAllText(fullpath), null);
+        if (descriptor == null || string.IsNullOrEmpty(descriptor.Version) || descriptor.Fields == null)
+            throw new ArgumentException(ModifyTableResources.SchemaDefinition_Load_Error_Invalid);
 
-        var category = descriptor.Category;
-        if (category != JSONUtils.CategoryOfSchemaTemplates)
-            throw new ArgumentException(string.Format(Res.ErrUnsupportedSchemaCategory, category));
+        var category = descriptor.Version;
+        if (category != new DatasetDescriptor().Version)
+            throw new ArgumentException(string.Format(ModifyTableResources.SchemaDefinition_Load_Error_UnsupportedVersion_0 ?? "{0}", category));
 
-        RecordStart("Tool Started", StatisticsPropertyType.LoadSchema);
+        SingletonHolder2255.RecordStart(string.Empty, StatisticsPropertyType.LoadSchema);
 
         return descriptor.Fields;
     }
@@ -45,7 +46,7 @@ public sealed partial class SchemaDefinitionViewModel : BaseValidationViewModel,
                 {
                     foreach (FieldDescriptorViewModel item in e.NewItems)
                     {
-                        SubscribeToField(item);
+                        InitField(item);
                         ValidateField(item);
                     }
                 }
@@ -54,28 +55,27 @@ public sealed partial class SchemaDefinitionViewModel : BaseValidationViewModel,
                 {
                     foreach (FieldDescriptorViewModel item in e.OldItems)
                     {
-                        UnsubscribeToField(item);
+                        ClearField(item);
                     }
                     if (!_internalDeletingInProgress)
                     {
-                        ResetFocusedField();
+                        SelectedField = null;
                     }
                 }
                 break;
         }
-        NotifyPropertyChanged();
+        RaiseSchemaChanged();
     }
     private void OnDelete()
     {
-        DeleteFields(_fields.Where(f => f.IsSelected));
-        NotifyCanDragChanged();
+        Delete(SelectedField);
     }
 
     private void HandleFieldChanged(object sender, FieldChangedEventArgs e)
     {
         ThrowIfDisposed();
         var field = e.Field;
-        var prop = e.FieldProperty;
+        var prop = e.PropertyType;
         ValidateFieldProperty(field, prop);
         switch (prop)
         {
@@ -84,14 +84,14 @@ public sealed partial class SchemaDefinitionViewModel : BaseValidationViewModel,
                 break;
             case FieldPropertyType.Type:
                 UpdateValidation();
-                if (field!.Type.Value == FieldType.Geometry) //Set the spatial reference on the ViewModel
+                if (field!.TypeProperty.Value == FieldType.Geometry) //Set the spatial reference on the ViewModel
                 {//Assign to the viewmodel the new SpatialReference
-                    field.SpatialReference.SetValue(_newCoordinateSystem);
+                    UpdateSpatialReference(field);
                 }
                 break;
         }
-        RaiseErrorsChanged("");
-        NotifyPropertyChanged();
+        OnErrorsChanged("");
+        RaiseSchemaChanged();
     }
 
     private void ValidateFields(IEnumerable<FieldDescriptorViewModel> fields)
@@ -100,7 +100,7 @@ public sealed partial class SchemaDefinitionViewModel : BaseValidationViewModel,
         {
             ValidateField(f);
         }
-        RaiseErrorsChanged("");
+        OnErrorsChanged("");
     }
     private void ValidateField(FieldDescriptorViewModel field)
     {
@@ -128,20 +128,20 @@ public sealed partial class SchemaDefinitionViewModel : BaseValidationViewModel,
                 ValidateFieldPrecision(field);
                 break;
             case FieldPropertyType.Length:
-                ValidateFieldNumeric(field);
+                ValidateFieldLength(field);
                 break;
         }
     }
     private void UpdateValidation()
     {
-        _validationResults = SchemaSourceValidation?.ValidateFields(_fields.Select(x => x.Model).ToList()).ToList();
+        _validationResults = WorkspaceHelper?.ValidateFieldName(_fields.Select(x => x.Model).ToList()).ToList();
     }
     /// <summary>
     /// Validates all field's names.
     /// </summary>
     private void ValidateFieldNames()
     {
-        foreach (var f in _fields.Where(f => StringUtils.IsNotNullOrWhiteSpace(f.FieldNameViewModel().Value)))
+        foreach (var f in _fields.Where(f => !string.IsNullOrWhiteSpace(f.NameProperty.Value)))
         {
             ValidateFieldName(f);
         }
@@ -156,67 +156,67 @@ public sealed partial class SchemaDefinitionViewModel : BaseValidationViewModel,
     /// </remarks>
     private void ValidateFieldName(FieldDescriptorViewModel field)
     {
-        var nameVM = field.FieldNameViewModel();
-        nameVM.DisableErrorNotification();
+        var nameVM = field.NameProperty;
+        nameVM.ClearMessages();
 
         var name = nameVM.Value;
 
         string error = null;
         if (string.IsNullOrEmpty(name))
         {
-            error = Resources.ErrNameIsEmptyOrWhitespace;
+            error = ModifyTableResources.FieldDefinition_NameIsEmpty;
         }
-        else if (_fields.Count(f => string.Equals(f.DestinationName, name, StringComparison.InvariantCultureIgnoreCase)) > 1)
+        else if (_fields.Count(f => string.Equals(f.NameProperty.Value, name, StringComparison.InvariantCultureIgnoreCase)) > 1)
         {
-            error = Resources.ErrNameIdDuplicated;
+            error = ModifyTableResources.FieldDefinition_NameIsDuplicated;
         }
-        else if (string.Equals(name, "SHAPE", StringComparison.InvariantCultureIgnoreCase) && field.Type.Value != FieldType.OID)
-            error = Resources.ErrFieldIsReservedWord;
-        else if (string.Equals(name, "SHAPE_LENGTH", StringComparison.InvariantCultureIgnoreCase) && field.Type.Value != FieldType.Geometry)
-            error = Resources.ErrFieldIsReservedWord;
-        else if (string.Equals(name, "SHAPE_AREA", StringComparison.InvariantCultureIgnoreCase) && field.Type.Value != FieldType.GlobalID)
-            error = Resources.ErrFieldIsReservedWord;
+        else if (string.Equals(name, "SHAPE", StringComparison.InvariantCultureIgnoreCase) && field.TypeProperty.Value != FieldType.Geometry)
+            error = ModifyTableResources.FieldDefinition_NameIsReserved;
+        else if (string.Equals(name, "SHAPE_LENGTH", StringComparison.InvariantCultureIgnoreCase) && field.TypeProperty.Value != FieldType.Geometry)
+            error = ModifyTableResources.FieldDefinition_NameIsReserved;
+        else if (string.Equals(name, "SHAPE_AREA", StringComparison.InvariantCultureIgnoreCase) && field.TypeProperty.Value != FieldType.GlobalID)
+            error = ModifyTableResources.FieldDefinition_NameIsReserved;
         else
         {
-            if (SchemaSourceValidation != null)
+            if (WorkspaceHelper != null)
             {
-                var maximumNameLength = SchemaSourceValidation.MaxFieldNameLength;
+                var maximumNameLength = WorkspaceHelper.MaxFieldNameLength;
                 if (name.Length > maximumNameLength)
                 {
-                    error = Resources.ErrInvalidNameLength;
+                    error = ModifyTableResources.FieldDefinition_NameIsTooLong;
                 }
                 else
                 {
-                    var type = field.Type.Value;
-                    if (type != FieldType.OID && type != FieldType.Geometry && SchemaSourceValidation.IsReservedWord(name))
+                    var type = field.TypeProperty.Value;
+                    if (type != FieldType.OID && type != FieldType.Geometry && WorkspaceHelper.HasFieldNamed(name))
                     {
-                        error = Resources.ErrFieldIsReservedWord;
+                        error = ModifyTableResources.FieldDefinition_NameIsReserved;
                     }
                     else
                     {
-                        var destinationIndex = SoldeVik.TelroDor.Tools.Fields.FieldsHelper.IndexOf(_fields, field);
+                        var destinationIndex = _fields.IndexOf(field);
                         if (destinationIndex >= 0)
                         {
                             if (_validationResults != null)
                             {
-                                var errorResult = _validationResults.GetErrorResultOfItem(destinationIndex);
+                                var errorResult = _validationResults.ElementAtOrDefault(destinationIndex);
                                 if (errorResult != null)
                                 {
-                                    switch (errorResult.ErrorType)
+                                    switch (errorResult.Error)
                                     {
                                         case FieldValidationErrorType.SqlReservedWord:
-                                            error = Resources.ErrSqlReservedWord;
+                                            error = ModifyTableResources.FieldDefinition_NameIsSqlReserved;
                                             break;
                                         case FieldValidationErrorType.InvalidNameLength:
-                                            error = Resources.ErrInvalidNameLength;
+                                            error = ModifyTableResources.FieldDefinition_NameIsTooLong;
                                             break;
                                         case FieldValidationErrorType.DuplicatedName:
                                             if (type == FieldType.OID || type == FieldType.Geometry)
                                                 break;
-                                            error = Resources.ErrNameIdDuplicated;
+                                            error = ModifyTableResources.FieldDefinition_NameIsDuplicated;
                                             break;
                                         case FieldValidationErrorType.InvalidCharacter:
-                                            error = Resources.ErrInvalidCharacter;
+                                            error = ModifyTableResources.FieldDefinition_NameWithInvalidChars;
                                             break;
                                     }
                                 }
@@ -225,17 +225,17 @@ public sealed partial class SchemaDefinitionViewModel : BaseValidationViewModel,
                     }
                 }
 
-                if (StringUtils.IsNullOrEmpty(error)
-                 && SchemaSourceValidation.IsShapeNameReserved
-                 && CanEdit()
+                if (string.IsNullOrEmpty(error)
+                 && WorkspaceHelper.HasFieldNamed("SHAPE")
+                 && nameVM.IsEditable
                  && string.Equals(name, "SHAPE", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    error = Resources.ErrFieldIsReservedWord;
+                    error = ModifyTableResources.FieldDefinition_NameIsReserved;
                 }
             }
         }
 
-        if (!StringUtils.IsNullOrEmpty(error))
+        if (!string.IsNullOrEmpty(error))
         {
             nameVM.SetErrors(new[] { error });
         }
@@ -245,24 +245,24 @@ public sealed partial class SchemaDefinitionViewModel : BaseValidationViewModel,
     /// </summary>
     private void ValidateFieldSourceField(FieldDescriptorViewModel field)
     {
-        var sourceVM = field.FieldSourceViewModel();
+        var sourceVM = field.SourceFieldProperty;
         var source = sourceVM.Value;
-        sourceVM.DisableErrorNotification();
+        sourceVM.ClearMessages();
 
         string errorMsg = null;
         if (source == null)
             return;
 
-        var srcType = source.Type.Value;
-        var destType = field.Type.Value;
+        var srcType = source.TypeProperty.Value;
+        var destType = field.TypeProperty.Value;
 
-        if (!srcType.IsCompatibleWith(destType) &&
-            (destType != FieldType.Integer || srcType != FieldType.OID || source.Length.Value != 4))
+        if (!FieldTypeHelper.GetConvertibleTypes(destType).Contains(srcType) &&
+            (destType != FieldType.Integer || srcType != FieldType.OID || source.LengthProperty.Value != 4))
         {
-            errorMsg = Resources.ErrIncompatibleField;
+            errorMsg = ModifyTableResources.FieldDefinition_SourceFieldTypeIsIncompatible;
         }
 
-        if (!StringUtils.IsNullOrEmpty(errorMsg))
+        if (!string.IsNullOrEmpty(errorMsg))
         {
             sourceVM.SetErrors(new[] { errorMsg });
         }

@@ -27,65 +27,68 @@ using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.UI.ViewModels.Dialogs;
 using SoldeVik.TelroDor.UI.ViewModels.ModifyTable;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.UI.Common.Dialogs;
 
 public sealed partial class SchemaDefinitionViewModel : BaseValidationViewModel, IDisposable, GongSolutions.Wpf.DragDrop.IDropTarget, ModifyTable.IFieldHelper
 {
 	/// <inheritdoc/>
 	public void Dispose()
 	{
-		this._fields.ForEachWithRemove(FieldsCollectionChangedHandler);
+		this._fields.CollectionChanged -= FieldsCollectionChangedHandler;
+		_disposed = true;
 	}
 
 	private void ValidateFieldType(FieldDescriptorViewModel field)
 	{
-		var typeProperty = field.Type;
+		var typeProperty = field.TypeProperty;
 		string error = null;
-		var value = field.Type.Value;
-		typeProperty.ClearErrors();
-		if (Schema is { } schema && !schema.SupportsFieldType(value))
-			error = Resources.ErrorFieldTypeNotSupported;
-		else if (value.IsUniqueFieldType())
+		var value = field.TypeProperty.Value;
+		typeProperty.ClearMessages();
+		if (WorkspaceHelper is { } schema && !schema.SupportsFieldType(value))
+			error = ModifyTableResources.FieldDefinition_TypeIsNotSupported;
+		else if (FieldTypeUtils.IsFieldUnique(value))
 		{
-			if (FieldsView.SourceCollection.OfType<FieldDescriptorViewModel>().Any(f => f != field && f.Type.Value == value))
-				error = Resources.ErrorFieldTypeAlreadyExists;
+			if (_fields.Any(f => f != field && f.TypeProperty.Value == value))
+				error = ModifyTableResources.FieldDefinition_TypeIsDuplicated;
 		}
 		if (!string.IsNullOrEmpty(error))
-			typeProperty.ThrowPropertyException(error);
+			typeProperty.SetErrors(error);
 	}
 	private void ValidateFieldPrecision(FieldDescriptorViewModel field)
 	{
-		var precisionProperty = field.Precision;
+		var precisionProperty = field.PrecisionProperty;
 		string error = null;
 		var value = precisionProperty.Value;
-		precisionProperty.ClearErrors();
+		precisionProperty.ClearMessages();
 		if (value < 0)
-			error = Resources.ErrorPrecisionInvalidValue;
+			error = ModifyTableResources.FieldDefinition_PrecisionIsOutOfRange;
 		if (!string.IsNullOrEmpty(error))
-			precisionProperty.ThrowPropertyException(error);
+			precisionProperty.SetErrors(error);
 	}
 	private void ValidateFieldLength(FieldDescriptorViewModel field)
 	{
-		var lengthProperty = field.Length;
+		var lengthProperty = field.LengthProperty;
 		string error = null;
 		var value = lengthProperty.Value;
-		lengthProperty.ClearErrors();
+		lengthProperty.ClearMessages();
 		if (value < 0)
-			error = Resources.ErrorLengthOutOfRange;
+			error = ModifyTableResources.FieldDefinition_LengthIsOutOfRange;
 		if (!string.IsNullOrEmpty(error))
-			lengthProperty.ThrowPropertyException(error);
+			lengthProperty.SetErrors(error);
 	}
 
-	public bool HasErrorsInFields => _fields.Any(x => x.HasErrors);
+	public bool HasErrorsInFields => _fields.Any(x => x.HasErrorsInProperties);
 
-	public bool HasWarningsInFields => _fields.Any(x => x.HasWarnings);
+	public bool HasWarningsInFields => _fields.Any(x => x.HasWarningsInProperties);
 
 	internal IEnumerable<string> GetErrors() =>
-		_fields.SelectMany(f => f.Errors.Select(msg => string.Concat(f.Name.Value, "", msg)));
+		_fields.SelectMany(f => f.GetErrors().Select(msg => string.Concat(f.NameProperty.Value, "", msg)));
 
 	internal IEnumerable<string> GetWarnings() =>
-		_fields.SelectMany(f => f.Warnings.Select(msg => string.Concat(f.Name.Value, "", msg)));
+		_fields.SelectMany(f => f.GetWarnings().Select(msg => string.Concat(f.NameProperty.Value, "", msg)));
 
-	private static readonly string SchemaFileFilter = $"{Resources.TextSchemaFile}|*.json|{ToolsSysExtensions.AllFilesFilter}";
+	private static readonly string SchemaFileFilter = $"{ModifyTableResources.SchemaDefinition_SaveFieldSchema_DisplayName}|*.json|{SoldeVik.TelroDor.UI.Resources.AllFiles}|*.*";
 
 	public async Task<IReadOnlyList<FieldDescriptorViewModel>> AddFieldsFromDatasetAsync(object context)
 	{
@@ -93,18 +96,18 @@ public sealed partial class SchemaDefinitionViewModel : BaseValidationViewModel,
 		string error = null;
 		try
 		{
-			var fields = await SchemaDefinitionDialogCoordinator.Instance.ImportSchemaAsync(context, GetFields());
-			Counter.Count("", StatisticsPropertyType.ImportFields);
-			return UpdateFields(fields, updateExisting: true, allowDatasetName: false);
+			var fields = await SchemaDefinitionDialogCoordinator.Instance.ShowImportFieldsDialog(context, MapSource);
+			SingletonHolder2255.RecordStart("", StatisticsPropertyType.ImportFields);
+			return AppendFields(fields, searchSources: true, searchExactSources: false);
 		}
 		catch (Exception e)
 		{
-			Logger.LogError(e, "");
-			error = string.Concat(Resources.ErrorImportFields, Environment.NewLine, e.XMessage());
+			Log.Error(e, "");
+			error = string.Concat(ModifyTableResources.SchemaDefinition_ImportFields_Error, Environment.NewLine, e.Message);
 		}
 		if (!string.IsNullOrEmpty(error))
 		{
-			var title = Resources.TitleError;
+			var title = ModifyTableResources.SchemaDefinition_ImportFields_DisplayName;
 			await DialogCoordinator.Instance.ShowMessageAsync(context, title, error, MessageDialogStyle.Affirmative, null);
 		}
 		return null;

@@ -9,6 +9,7 @@ using SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs;
 using SoldeVik.TelroDor.Tools.ModifyTable;
 using SoldeVik.TelroDor.UI.Common.Dialogs;
 using SoldeVik.TelroDor.UI.ViewModels.Dialogs;
+using SoldeVik.TelroDor.UI.ViewModels.ModifyTable;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
 {
@@ -25,7 +26,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             All = Numeric | Date | Text | Other
         }
 
-        private async Task<bool> ImportSchemaAsync(object context = null)
+        internal async Task<bool> ImportSchemaAsync(object context = null)
         {
             if (context == null) {
                 context = this;
@@ -35,28 +36,28 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 var settings = new FileDialogSettings();
                 settings.Filter = SchemaFileFilter;
                 settings.Multiselect = false;
-                if (!SchemaDefinitionDialogCoordinator.Instance.ShowOpenFileDialog(context, Strings.ImportSchemaTitle, settings)) {
+                if (!SchemaDefinitionDialogCoordinator.Instance.ShowOpenFileDialog(context, ModifyTableResources.SchemaDefinition_Load_Caption, settings)) {
                     return false;
                 }
                 string fileName = settings.FileName;
-                FieldDescriptorEx[] fields = LoadSchema(fileName);
-                ClearFields();
-                AddFields(fields, true, true);
+                FieldDescriptorEx[] fields = LoadFromFile(fileName);
+                Clear();
+                AppendFields(fields, true, true);
                 return true;
             }
             catch (Exception ex) {
                 Logger.Error(ex, "Failed to import the schema.");
-                error = string.Concat(Strings.ImportSchemaError, Environment.NewLine, ex.Message);
+                error = string.Concat(ModifyTableResources.SchemaDefinition_Load_Error_Invalid, Environment.NewLine, ex.Message);
             }
             if (string.IsNullOrEmpty(error)) {
                 return false;
             }
-            string title = Strings.ErrorTitle;
+            string title = ModifyTableResources.SchemaDefinitionWindow_Title;
             await DialogCoordinator.Instance.ShowMessageAsync(context, title, error, MessageDialogStyle.Affirmative, null);
             return false;
         }
 
-        private async Task ExportSchemaAsync(object context = null)
+        internal async Task ExportSchemaAsync(object context = null)
         {
             if (context == null) {
                 context = this;
@@ -65,22 +66,21 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             try {
                 var settings = new FileDialogSettings();
                 settings.Filter = SchemaFileFilter;
-                settings.DefaultExtension = "schema";
-                if (!SchemaDefinitionDialogCoordinator.Instance.ShowSaveFileDialog(context, Strings.ExportSchemaTitle, settings)) {
+                                if (!SchemaDefinitionDialogCoordinator.Instance.ShowSaveFileDialog(context, ModifyTableResources.SchemaDefinition_Save_Caption, settings)) {
                     return;
                 }
                 string fileName = settings.FileName;
-                IEnumerable<FieldDescriptorEx> fields = Fields.Select(x => x.Model);
-                SaveSchema(fileName, fields);
+                IEnumerable<FieldDescriptorEx> fields = _fields.Select(x => x.Model);
+                SaveToFile(fileName, fields);
             }
             catch (Exception ex) {
                 Logger.Error(ex, "Failed to export the schema.");
-                error = string.Concat(Strings.ExportSchemaError, Environment.NewLine, ex.Message);
+                error = string.Concat(ModifyTableResources.SchemaDefinition_Save_Error, Environment.NewLine, ex.Message);
             }
             if (string.IsNullOrEmpty(error)) {
                 return;
             }
-            string title = Strings.ErrorTitle;
+            string title = ModifyTableResources.SchemaDefinitionWindow_Title;
             await DialogCoordinator.Instance.ShowMessageAsync(context, title, error, MessageDialogStyle.Affirmative, null);
         }
     }
@@ -92,9 +92,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels
     {
         public AttributesSelectorViewModel(IParameter parameter, IBooleanParameter keepAddAttrib)
         : base(new IParameter[] { parameter, keepAddAttrib }) {
-            _title = parameter.Title;
+            _title = parameter.DisplayName;
             AddAdditionalAttributesVM = new BooleanViewModel(keepAddAttrib);
-            RegisterChild(AddAdditionalAttributesVM);
+            AddSubPage(AddAdditionalAttributesVM);
         }
         public BooleanViewModel AddAdditionalAttributesVM {
             get;
@@ -106,10 +106,10 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         public AttributesSelectorViewModel(EnumChoiceParameter<TParam> parameter, BooleanParameter keepAddAttrib, bool initParams = false)
         : base(parameter, keepAddAttrib) {
             var params_vm = new ParametersSelectorViewModel<TParam>(parameter, initParams);
-            params_vm.Title = Strings.AttributesSelectorTitle;
+            params_vm.Title = Title;
             params_vm.SelectAll = true;
             ParametersSelectorVM = params_vm;
-            RegisterChild(ParametersSelectorVM);
+            AddSubPage(ParametersSelectorVM);
         }
         public ParametersSelectorViewModel<TParam> ParametersSelectorVM {
             get;
@@ -117,7 +117,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         public override string Error => ParametersSelectorVM.Error;
         public override string Warning {
             get {
-                if (!IsValid) {
+                if (!string.IsNullOrEmpty(Error)) {
                     return string.Empty;
                 }
                 return ParametersSelectorVM.Warning;

@@ -9,6 +9,8 @@ using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Objects.Geometry;
 using SoldeVik.TelroDor.Tools.ModifyTable;
 using SoldeVik.TelroDor.UI.ViewModels.ModifyTable;
+using System.Linq;
+using System.Windows.Data;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
 {
@@ -23,7 +25,33 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             remove => schemaChangedHandler -= value;
         }
 
+        public SchemaDefinitionViewModel(IMapHolder mapSource)
+        {
+            MapSource = mapSource;
+            _fields = new ObservableCollection<FieldDescriptorViewModel>();
+            _sourceFields = new List<FieldDescriptorViewModel>();
+            _fields.CollectionChanged += FieldsCollectionChangedHandler;
+            Fields = CollectionViewSource.GetDefaultView(_fields);
+            Fields.Filter = FilterField;
+            _filterType = FieldFilterType.All;
+            _viewStyle = ViewStyle.Detailed;
+            CanUseGeometryField = true;
+            DefaultFieldName = "Field";
+            DefaultFieldType = FieldType.String;
+            ClipboardFieldsFormatName = typeof(DatasetDescriptor).FullName;
+            _props2validate = new[] { FieldPropertyType.Name, FieldPropertyType.Type, FieldPropertyType.SourceField, FieldPropertyType.Precision, FieldPropertyType.Length };
+        }
+
         internal IMapHolder MapSource { get; }
+
+        /// <summary>The tool whose statistics count the schema's edits.</summary>
+        public string ToolName { get; set; }
+
+        public FieldDescriptorViewModel SelectedField
+        {
+            get => _selectedField;
+            set => SetProperty(ref _selectedField, value);
+        }
 
         public string OwnerTitle 
         { 
@@ -54,7 +82,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             {
                 if (_workspaceHelper == value) return;
                 _workspaceHelper = value;
-                DeleteRequested();
+                ValidateFields(_fields);
                 RefreshAvailableFieldTypes();
                 SortRequested(_fields);
             }
@@ -68,9 +96,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             {
                 if (value != null) value = value.Trim();
                 if (string.Equals(_textFilter, value, StringComparison.OrdinalIgnoreCase)) return;
-                NotifyPropertyChanging();
+                OnPropertyChanging();
                 _textFilter = value;
-                NotifyPropertyChanged();
+                OnPropertyChanged();
                 Fields.Refresh();
             }
         }
@@ -115,12 +143,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         private void ApplyFilter(FieldFilterType filter, bool addToFilter, string propertyName)
         {
-            NotifyPropertyChanging(propertyName);
+            OnPropertyChanging(propertyName);
             if (addToFilter)
                 _filterType |= filter;
             else
                 _filterType &= ~filter;
-            NotifyPropertyChanged(propertyName);
+            OnPropertyChanged(propertyName);
             Fields.Refresh();
         }
 
@@ -131,7 +159,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
             if (!(item is FieldDescriptorViewModel field)) return false;
 
-            var fieldType = field.Model.FieldType;
+            var fieldType = field.Model.Type;
             FieldFilterType filterTypeToCheck;
             switch (fieldType)
             {
@@ -160,23 +188,23 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             if (string.IsNullOrEmpty(TextFilter)) return true;
 
             return field.Model.Name.Contains(TextFilter, StringComparison.OrdinalIgnoreCase)
-                   || field.Model.AliasName.Contains(TextFilter, StringComparison.OrdinalIgnoreCase);
+                   || field.Model.Alias?.Contains(TextFilter, StringComparison.OrdinalIgnoreCase) == true;
         }
 
         public void Initialize(IReadOnlyList<FieldDescriptorEx> fields, IEnumerable<FieldDescriptorEx> sourceFields)
         {
-            ClearFields();
-            SetSourceFields(sourceFields);
+            Clear();
+            InitializeSourceFields(sourceFields);
             if (fields != null)
                 for (var i = 0; i < fields.Count; i++)
                 {
                     var field = fields[i];
-                    var index = IndexOf(field);
-                    AddFieldInternal(index, field, allowRename: true, reindex: false);
+                    var index = GetInsertIndex(field);
+                    TryInsertField(index, field, searchSource: true, searchExactSource: false);
                 }
 
             Fields.Refresh();
-            UpdateState();
+            UpdateValidation();
             SortRequested(_fields);
         }
         
@@ -192,9 +220,50 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         private readonly FieldType DefaultFieldType;
         private readonly string ClipboardFieldsFormatName;
         private bool _internalDeletingInProgress;
+        private bool _disposed;
+        private FieldDescriptorViewModel _selectedField;
+        private readonly bool _userDefinedFields = true;
 
         private readonly FieldPropertyType[] _props2validate;
         private IList<FieldValidation> _validationResults;
+
+        /// <summary>
+        /// Puts the fields in their conventional order: the ObjectID field first, the Shape field right after it.
+        /// </summary>
+        private static void SortRequested(ObservableCollection<FieldDescriptorViewModel> fields)
+        {
+            var oid = fields.FirstOrDefault(f => f.TypeProperty.Value == FieldType.OID);
+            if (oid != null) fields.Move(fields.IndexOf(oid), 0);
+            var shape = fields.FirstOrDefault(f => f.TypeProperty.Value == FieldType.Geometry);
+            if (shape != null) fields.Move(fields.IndexOf(shape), oid != null ? 1 : 0);
+        }
+
+        /// <summary>
+        /// The source field of that name whose values the field can take (same type, or a 32-bit ObjectID into an integer).
+        /// </summary>
+        private static FieldDescriptorViewModel FindSourceField(string name, FieldType fieldType, IEnumerable<FieldDescriptorViewModel> sourceFields)
+        {
+            return sourceFields.FirstOrDefault(s => string.Equals(s.NameProperty.Value, name, StringComparison.OrdinalIgnoreCase)
+                && (s.TypeProperty.Value == fieldType || (fieldType == FieldType.Integer && s.TypeProperty.Value == FieldType.OID)));
+        }
+
+        /// <summary>
+        /// A geodatabase keeps the length (lines and polygons) and area (polygons) of each shape in fields named after the Shape field.
+        /// </summary>
+        private void SetShapeAreaAndLength(FieldDescriptorViewModel field)
+        {
+            var geometry = field.Model.GeometryDef;
+            if (geometry == null) return;
+            bool isGeodatabase = WorkspaceHelper?.IsGeodatabase == true;
+            bool hasLength = isGeodatabase && (geometry.GeometryType == GeometryType.Polyline || geometry.GeometryType == GeometryType.Polygon);
+            geometry.LengthField = hasLength ? field.NameProperty.Value + "_Length" : null;
+            geometry.AreaField = isGeodatabase && geometry.GeometryType == GeometryType.Polygon ? field.NameProperty.Value + "_Area" : null;
+        }
+
+        private void ThrowIfDisposed()
+        {
+            if (_disposed) throw new ObjectDisposedException(nameof(SchemaDefinitionViewModel));
+        }
 
     }
 }

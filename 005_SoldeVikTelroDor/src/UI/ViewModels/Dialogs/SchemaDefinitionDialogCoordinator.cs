@@ -23,40 +23,40 @@ namespace SoldeVik.TelroDor.UI.ViewModels.Dialogs
 			var senderWindow = GetMetroWindow(context);
 
 			window = new SchemaDefinitionWindow() { DataContext = schemaDefinition };
-			window.SetOwner(senderWindow);
+			window.Owner = senderWindow;
 
-			DialogUtils.ShowDialog(windowName, window);
+			WindowPersistence.ShowDialog(windowName, window);
 		}
 
 		public async Task<FieldDescriptorEx[]> ShowImportFieldsDialog(object context, IMapHolder mapSource)
 		{
 			MahApps.Metro.Controls.MetroWindow window = GetMetroWindow(context);
-			ImportFieldsTool tool = ImportFieldsTool.Instance;
-			await tool.EnsureProcessorModeAsync();
+			ImportFieldsTool tool = new ImportFieldsTool();
+			await tool.Initialize();
 
-			string schema = tool.GetFieldSourceSchema();
-			using ImportFieldsViewModel importFields = tool.GetImportFieldsDialogVM(mapSource);
+			string schema = tool.Name;
+			using ImportFieldsViewModel importFields = new ImportFieldsViewModel(tool, mapSource);
 
-			importFields.Title = string.Concat(tool.Caption, "", window.Title);
+			importFields.Title = string.Concat(tool.Name, "", window.Title);
 
 			bool? result;
 
-			SimpleWizardWindow simpleWizard = new()
+			XtWizardForm simpleWizard = new()
 			{
 				DataContext = importFields
 			};
 
-			simpleWizard.SetOwner(window);
+			simpleWizard.Owner = window;
 			simpleWizard.Width = 400d;
 			simpleWizard.MinWidth = 400d;
 
-			simpleWizard.WindowName = schema;
-			Analytics.TrackOpenTimeEvent(schema, StatisticsPropertyType.OpenTime);
-			result = DialogUtils.ShowDialog(schema, simpleWizard);
+			simpleWizard.LoadResources(schema);
+			StatisticsManager.BeginSetElapsedTimeValue(schema, StatisticsPropertyType.OpenTime);
+			result = WindowPersistence.ShowDialog(schema, simpleWizard);
 
 			if (result.HasValue && result.Value == true)
 			{
-				return tool.GetSelectedFields();
+				return tool.Fields;
 			}
 			else
 			{
