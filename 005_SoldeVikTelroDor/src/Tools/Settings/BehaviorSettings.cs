@@ -100,6 +100,10 @@ namespace SoldeVik.TelroDor.Tools.Settings
       [CustomizableProperty(true)]
       public bool GenerateDefaultOutputValue { get; set; }
 
+      /// <summary>Modify table's schema waits for an output workspace before it takes the input's fields.</summary>
+      [CustomizableProperty(false)]
+      public bool ClearSchemaUponInputLayerChange { get; set; }
+
       [CustomizableProperty(true)]
       public bool AddXToolsCommandsToEsriTabs { get; set; }
 

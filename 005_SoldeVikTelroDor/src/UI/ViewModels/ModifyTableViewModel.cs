@@ -6,6 +6,7 @@ using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Common.Dialogs;
 using System;
 using System.Threading.Tasks;
+using System.Linq;
 using FieldType = SoldeVik.TelroDor.Objects.Data.FieldType;
 
 namespace SoldeVik.TelroDor.UI.ViewModels;
@@ -19,39 +20,39 @@ public class ModifyTableViewModel : ToolViewModel<ModifyTableTool>
     {
         _modifyTableTool = tool;
 
-        var schema = new SchemaViewModel(mapSource, tool.SchemaDefinition, tool.InputWorkspace, tool.FeatureClass, tool.IgnorePropertiesKeys);
-        _schemaDefinition = new SchemaDefinitionViewModel(schema);
+        var schema = new SchemaViewModel(mapSource, tool.SchemaParameter, tool.InputDatasetParameter, tool.OutputDatasetParameter, tool.Name);
+        _schemaDefinition = schema.SchemaDefinition;
 
-        _schemaDefinition.SetViewStyle(tool.CompactDialog ? ViewStyle.Compact : ViewStyle.Normal);
+        _schemaDefinition.ViewStyle = tool.UseCompactReorderWindow ? ViewStyle.Compact : ViewStyle.Detailed;
         _schemaDefinition.ViewStyleChanged += SchemaDefinition_ViewStyleChanged;
 
-        InitializeParameters(
-            new DataSourceSelectorViewModelEx(tool.InputWorkspace, mapSource)
+        AddPages(
+            new DataSourceSelectorViewModelEx(tool.InputDatasetParameter, mapSource)
             {
-                ChangedBy = StatisticsPropertyType.InputDataPathChangedBy,
+                ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy,
             },
-            new OutputFeatureClassViewModel(tool.FeatureClass, StringResourceDecoder.Decrypt("", 59754)),
+            new DataSourceSelectorViewModel(tool.OutputDatasetParameter, ModifyTableTool.ToolNameToGenerateDefaultPath),
             schema,
-            new TablesToAlterViewModel(mapSource, tool.TablesToAlter, tool.AlterOtherTables, tool.SpatialReference),
-            new ParametersGroupViewModel("AdvancedOptionsGroupName".Translate(),
-                new BooleanViewModel(tool.AddFieldAliases) { ShowLabel = false },
-                new BooleanViewModel(tool.CheckSchemaLocks) { ShowLabel = false },
-                new BooleanViewModel(tool.UseCompactDialog) { ShowLabel = false })
+            new SpatialReferenceSelectorViewModel(tool.OutputDatasetSpatialReferenceParameter, mapSource),
+            new StringViewModel(tool.OutputDatasetAliasParameter),
+            new BooleanViewModel(tool.CopyDomainsParameter),
+            new BooleanViewModel(tool.CopySubtypesParameter),
+            new BooleanViewModel(tool.CopyAttachmentsParameter)
         );
     }
 
     private void SchemaDefinition_ViewStyleChanged(object? sender, ViewStyle style)
     {
-        _modifyTableTool.CompactDialog = style == ViewStyle.Compact;
+        _modifyTableTool.UseCompactReorderWindow = style == ViewStyle.Compact;
     }
 
     protected override void OnParameterPropertyChanged(IParameter parameter, string parameterPropertyName)
     {
         base.OnParameterPropertyChanged(parameter, parameterPropertyName);
 
-        if (parameter.Is(_modifyTableTool.FeatureClass) && parameterPropertyName == PropertyNames2.Parameter.ValueAsText)
+        if (parameter == _modifyTableTool.OutputDatasetSpatialReferenceParameter && parameterPropertyName == nameof(SpatialReferenceParameter.SpatialReference))
         {
-            _schemaDefinition.ReloadFields(_modifyTableTool.SpatialReference.Value);
+            _schemaDefinition.UpdateSpatialReference(_modifyTableTool.OutputDatasetSpatialReferenceParameter.SpatialReference);
         }
     }
 
@@ -59,19 +60,18 @@ public class ModifyTableViewModel : ToolViewModel<ModifyTableTool>
     {
         var settings = new ConfirmationDialogSettings
         {
-            Owner = Application.Current.MainWindow,
-            Header = "FieldsRecalculationWarning".Translate()
+            Question = SoldeVik.TelroDor.UI.Resources.ResourceManager.GetString("FieldsRecalculationWarning")
         };
 
-        var shapeField = _schemaDefinition.Collection.FirstOrDefault(f => f.Model.Type.Value == FieldType.Geometry)?.Model;
+        var shapeField = _schemaDefinition.FieldsCollection.FirstOrDefault(f => f.Model.Type == FieldType.Geometry)?.Model;
         return Task.FromResult(
-            Tuple.Create(shapeField != null && _modifyTableTool.FeatureClass.Count != 0, (ConfirmationDialogSettings?)settings)
+            Tuple.Create(shapeField != null && !_modifyTableTool.OutputDatasetParameter.IsEmpty2, (ConfirmationDialogSettings?)settings)
         );
     }
 
     protected override void OnRunTool(ToolParametersEventArgs e)
     {
-        _modifyTableTool.SchemaDefinition.Fields = _schemaDefinition.Collection.Select(x => x.Model).ToArray();
+        _modifyTableTool.SchemaParameter.Fields = _schemaDefinition.FieldsCollection.Select(x => x.Model).ToArray();
         base.OnRunTool(e);
     }
 

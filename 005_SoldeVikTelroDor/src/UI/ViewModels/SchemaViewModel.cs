@@ -16,6 +16,8 @@ using SoldeVik.TelroDor.UI.ViewModels.Dialogs;
 using SoldeVik.TelroDor.Utilities;
 using SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs;
 using System.ComponentModel;
+using SoldeVik.TelroDor.Logging;
+using SoldeVik.TelroDor.UI.Common.Dialogs;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
 {
@@ -38,31 +40,31 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             SchemaDefinition = new SchemaDefinitionViewModel(mapSource) { ToolName = toolName };
             SchemaDefinition.SchemaChanged += SchemaChangedHandler; //Always wire up SchemaChanged before setting Schema
             SchemaDefinition.ErrorsChanged += SchemaErrorsChangedHandler; //This will handle Schema validation
-            InputDatasetParameter.AddValueChangeHandler(InputDatasetParameterValueChangedHandler);
-            OutputDatasetParameter.AddValueChangeHandler(OutputDatasetParameterValueChangedHandler);
+            InputDatasetParameter.ValueChanged += InputDatasetParameterValueChangedHandler;
+            OutputDatasetParameter.ValueChanged += OutputDatasetParameterValueChangedHandler;
         }
 
         private void SchemaChangedHandler(object sender, SchemaChangedEventArgs e)
         {
             var target = SchemaParameter;
-            var fds = SchemaDefinition.FieldDescriptors.Select(x => x.Model).ToArray();
-            target.FieldDescriptors = fds;
+            var fds = SchemaDefinition.FieldsCollection.Select(x => x.Model).ToArray();
+            target.Fields = fds;
         }
 
         private void SchemaErrorsChangedHandler(object sender, DataErrorsChangedEventArgs e)
         {
-            Messages.RemoveErrors("");
-            Messages.RemoveWarnings("");
-            if (SchemaDefinition.HasWarnings)
+            Messages.ClearErrors("");
+            Messages.ClearWarnings("");
+            if (SchemaDefinition.HasWarningsInFields)
             {
-                Messages.AddWarning("", SchemaDefinition.Warnings);
+                Messages.SetWarnings("", SchemaDefinition.GetWarnings());
             }
-            else if (SchemaDefinition.HasErrors)
+            else if (SchemaDefinition.HasErrorsInFields)
             {
-                Messages.AddError("", SchemaDefinition.CustomFieldValidationErrors);
+                Messages.SetErrors("", SchemaDefinition.GetErrors());
             }
-            NotifyPropertiesChanged(nameof(ValidationErrors), nameof(HasErrors));
-            NotifyPropertiesChanged("", "");
+            OnPropertyChanged(nameof(Error), nameof(HasErrors));
+            OnPropertyChanged("", "");
         }
 
         private async void InputDatasetParameterValueChangedHandler(IParameter parameter)
@@ -79,7 +81,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 return;
             }
 
-            IDatasetSource2 outputWorkspace = await Parameters.OutputWorkspaceParameterBufferQueuedTask(OutputDatasetParameter);
+            IDatasetSource2 outputWorkspace = await OutputDatasetParameter.LoadDatastoreAsync();
 
             await UpdateWorkspaceHelper(outputWorkspace);
         }
@@ -105,13 +107,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             {
                 try
                 {
-                    string schemaInputNameWithType = string.Concat(Owner.Title, "");
-                    SchemaDefinitionDialogCoordinator.Instance.Show(this, schemaInputNameWithType, SchemaDefinition);
+                    string schemaInputNameWithType = string.Concat(Title, "");
+                    SchemaDefinitionDialogCoordinator.Instance.ShowSchemaDefinitionWindow(this, schemaInputNameWithType, SchemaDefinition);
                 }
                 catch (Exception ex)
                 {
                     Logger.Error(ex, "Error viewing the whereclause dialog");
-                    dialogResult = string.Concat(Properties.Resources.DefineSchemaErrorMessage, Environment.NewLine, ex.Message);
+                    dialogResult = string.Concat(ModifyTableResources.SchemaDefinition_DefineFields_Error, Environment.NewLine, ex.Message);
                 }
             }
             finally
@@ -122,7 +124,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             if (string.IsNullOrEmpty(dialogResult))
                 return;
 
-            string caption = Properties.Resources.ErrorCaption;
+            string caption = ModifyTableResources.SchemaDefinition_DefineFields_DisplayName;
 
             await DialogCoordinator.Instance.ShowMessageAsync(
                 this,
@@ -132,11 +134,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 null);
         }
 
-        public ICommand ImportFieldsCommand => _importFieldsCommand ??= AsyncCommandFactory.CreateAsyncCommand(async () => await Actions.ExecuteWorkspaceOverwriteAction(SchemaDefinition, this), null, false);
+        public ICommand ImportFieldsCommand => _importFieldsCommand ??= AsyncCommandFactory.CreateAsyncCommand(async () => await SchemaDefinition.AddFieldsFromDatasetAsync(this), null, false);
 
-        public ICommand LoadSchemaCommand => _loadSchemaCommand ??= AsyncCommandFactory.CreateAsyncCommand(async () => await Actions.LoadSchemaFromDisc(SchemaDefinition, this), null, false);
+        public ICommand LoadSchemaCommand => _loadSchemaCommand ??= AsyncCommandFactory.CreateAsyncCommand(async () => await SchemaDefinition.ImportSchemaAsync(this), null, false);
 
-        public ICommand SaveSchemaCommand => _saveSchemaCommand ??= AsyncCommandFactory.CreateAsyncCommand(async () => await Actions.SaveSchemaToDisc(SchemaDefinition, this), null, false);
+        public ICommand SaveSchemaCommand => _saveSchemaCommand ??= AsyncCommandFactory.CreateAsyncCommand(async () => await SchemaDefinition.ExportSchemaAsync(this), null, false);
 
         #region private and public methods
 
@@ -149,43 +151,43 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 if (_isInEditMode)
                 {
                     //Determine if we already have a workspace pre-loaded
-                    IDatasetSource2 outputWorkspace = await Parameters.OutputWorkspaceParameterBufferQueuedTask(OutputDatasetParameter);
+                    IDatasetSource2 outputWorkspace = await OutputDatasetParameter.LoadDatastoreAsync();
                     if (outputWorkspace is null && XtSingleton<BehaviorSettings>.Instance.ClearSchemaUponInputLayerChange
                         && !_isSchemaInitialized)
                         return;
 
-                    IFieldDefinition[] fields = (InputDatasetParameter.Value as IFieldSource)?.Fields;
+                    IFieldDefinition[] fields = (InputDatasetParameter.FirstEntry as IFieldSource)?.Fields?.ToArray();
                     //There is no input so clear out the "current" grid of fields
                     if (fields is null)
                     {
-                        SchemaDefinition.SetDefinition(null, null);
+                        SchemaDefinition.Initialize(null, null);
                         return;
                     }
 
                     await UpdateWorkspaceHelper(outputWorkspace);
 
-                    fields = fields.Where(x => x.IsEditable || x.Type == Objects.Data.FieldType.OID || x.Type == Objects.Data.FieldType.Geometry).ToArray();
+                    fields = fields.Where(x => x.IsEditable || x.FieldType == Objects.Data.FieldType.OID || x.FieldType == Objects.Data.FieldType.Geometry).ToArray();
                     var fieldDescriptors = fields.ToFieldDescriptors().ToList();
                     var fieldDescriptorEx = fields.ToFieldDescriptors().ToList();
                     var fds = fieldDescriptors.FirstOrDefault(x => x.Type == Objects.Data.FieldType.Geometry);
                     if (fds is not null)
                     {
-                        var geometryDescriptor = await InputDatasetParameter.Value.InitializeGeometryDescriptor();
+                        var geometryDescriptor = await InputDatasetParameter.FirstEntry.GetGeometryDefAsync();
                         if (geometryDescriptor is not null)
                         {
                             var fdp = fieldDescriptorEx.FirstOrDefault(x => x.Type == Objects.Data.FieldType.Geometry);
-                            var originalGeometryDescriptor = await InputDatasetParameter.Value.InitializeGeometryDescriptor();
+                            var originalGeometryDescriptor = await InputDatasetParameter.FirstEntry.GetGeometryDefAsync();
 
-                            fds.UpdateGeometryDescriptor(geometryDescriptor);
-                            fdp.UpdateGeometryDescriptor(originalGeometryDescriptor);
+                            fds.GeometryDef = geometryDescriptor;
+                            fdp.GeometryDef = originalGeometryDescriptor;
 
-                            string lengthField = geometryDescriptor.ShapeLengthFieldName?.Split('.').Last();
+                            string lengthField = geometryDescriptor.LengthField?.Split('.').Last();
                             if (!string.IsNullOrWhiteSpace(lengthField))
                             {
                                 var lf = fieldDescriptors.FirstOrDefault(x => string.Equals(x.Name.Split('.').Last(), lengthField));
                                 fieldDescriptors.Remove(lf);
                             }
-                            string areaField = geometryDescriptor.ShapeAreaFieldName?.Split('.').Last();
+                            string areaField = geometryDescriptor.AreaField?.Split('.').Last();
                             if (!string.IsNullOrWhiteSpace(areaField))
                             {
                                 var af = fieldDescriptors.FirstOrDefault(x => string.Equals(x.Name.Split('.').Last(), areaField));
@@ -193,7 +195,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                             }
                         }
                     }
-                    SchemaDefinition.SetDefinition(fieldDescriptors, fieldDescriptorEx);
+                    SchemaDefinition.Initialize(fieldDescriptors, fieldDescriptorEx);
                 }
                 _isSchemaInitialized = true;
             }
@@ -205,20 +207,20 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         private async Task UpdateWorkspaceHelper(IDatasetSource2 wks)
         {
-            string wksPath = wks?.GetPath();
+            string wksPath = wks?.Path;
             if (Equals(_workspacePath, wksPath))
                 return;
             _workspacePath = wksPath;
             if (wks is null)
                 return;
 
-            SchemaDefinition.TargetSchema = await wks.GetTableSchemaAsync();
+            SchemaDefinition.WorkspaceHelper = await TableSchema.LoadFromItemAsync(wks);
         }
 
         #endregion
         public override bool Complete
         {
-            get { return (SchemaDefinition.FieldDescriptors.Count() > 0) && this.IsValid; }
+            get { return (SchemaDefinition.FieldsCollection.Count > 0) && !HasErrors; }
         }
 
         #region IDisposable Support
@@ -230,8 +232,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 {
                     SchemaDefinition.SchemaChanged -= SchemaChangedHandler;
                     SchemaDefinition.ErrorsChanged -= SchemaErrorsChangedHandler;
-                    InputDatasetParameter.RemoveValueChangeHandler(InputDatasetParameterValueChangedHandler);
-                    OutputDatasetParameter.RemoveValueChangeHandler(OutputDatasetParameterValueChangedHandler);
+                    InputDatasetParameter.ValueChanged -= InputDatasetParameterValueChangedHandler;
+                    OutputDatasetParameter.ValueChanged -= OutputDatasetParameterValueChangedHandler;
                 }
             }
             base.Dispose(disposing);
