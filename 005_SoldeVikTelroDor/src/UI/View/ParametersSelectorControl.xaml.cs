@@ -10,7 +10,7 @@ namespace SoldeVik.TelroDor.UI.View
         public ParametersSelectorControl()
         {
             InitializeComponent();
-            Tools.XmlTools.UpdateStyles(this);
+            ColorManager.ApplyColorScheme(this);
         }
 
         public UIElement GetDefaultElement()
@@ -28,7 +28,7 @@ namespace SoldeVik.TelroDor.UI.View
                     {
                         grid.BeginEdit(e);
 
-                        if (GetFirstChildByType<Control>(cell) is Control control)
+                        if (SoldeVik.TelroDor.UI.Common.WindowHandler.FindVisualChild<Control>(cell) is Control control)
                         {
                             control.Focus();
 
@@ -36,7 +36,7 @@ namespace SoldeVik.TelroDor.UI.View
                                 textBox.SelectAll();
 
                             if (control is AutoCompleteBox autoCompleteBox)
-                                autoCompleteBox.SelectAll();
+                                autoCompleteBox.SelectAllText();
 
                             if (control is ComboBox comboBox)
                                 comboBox.IsDropDownOpen = true;
@@ -44,7 +44,7 @@ namespace SoldeVik.TelroDor.UI.View
                     }
                     catch (Exception ex)
                     {
-                        ExceptionHandler.Handle(ex, "Failed to start editing the focused parameter cell.");
+                        Log.Error(ex, "Failed to start editing the focused parameter cell.");
                     }
             }
         }

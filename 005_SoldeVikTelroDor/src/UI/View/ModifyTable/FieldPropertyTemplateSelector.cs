@@ -62,7 +62,7 @@ namespace SoldeVik.TelroDor.UI.View.ModifyTable
 
                     case FieldPropertyType.DefaultValue:
                     case FieldPropertyType.ErrorValue:
-                        FieldType fieldType = field.GetValue<FieldType>();
+                        FieldType fieldType = field.FieldType;
                         switch (fieldType)
                         {
                             case FieldType.SmallInteger:
@@ -98,10 +98,10 @@ namespace SoldeVik.TelroDor.UI.View.ModifyTable
                         break;
                 }
 
-                FieldPropertyTemplate template = PropertyTemplates.FirstOrDefault(t => t.TargetTemplate == targetTemplate);
-                if (template is not null && template.Template is not null)
+                FieldPropertyTemplate template = PropertyTemplates.FirstOrDefault(t => t.TemplateType == targetTemplate);
+                if (template is not null && template.DataTemplate is not null)
                 {
-                    return template.Template;
+                    return template.DataTemplate;
                 }
             }
             return base.SelectTemplate(item, container);

@@ -13,6 +13,9 @@ using ArcGIS.Desktop.Mapping;
 using ArcGIS.Desktop.Editing.Events;
 using ArcGIS.Core.Events;
 using SoldeVik.TelroDor.UI.ViewModels.Pages;
+using SoldeVik.TelroDor.UI.ViewModels;
+using SoldeVik.TelroDor.UI.ViewModels.ModifyTable;
+using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.MahApps.Metro.Controls;
 
 namespace SoldeVik.TelroDor.UI.View.Pages
@@ -27,9 +30,9 @@ namespace SoldeVik.TelroDor.UI.View.Pages
             InitializeComponent();
         }
 
-        private SchemaPageViewModel ViewModel
+        private SchemaViewModel ViewModel
         {
-            get => DataContext as SchemaPageViewModel;
+            get => DataContext as SchemaViewModel;
         }
 
         public System.Windows.UIElement GetDefaultElement()
@@ -60,37 +63,37 @@ namespace SoldeVik.TelroDor.UI.View.Pages
             {
                 return;
             }
-            var window = this.FindVisualParent<Window>();
+            var window = Window.GetWindow(this);
             string errorMessage = null;
             try
             {
                 var schemaDefinitionWindow = new SchemaDefinitionWindow
                 {
-                    DataContext = schema.Fields
+                    DataContext = schema.SchemaDefinition
                 };
-                schemaDefinitionWindow.SetOwnerAndIcon(window);
-                ToolMonitor.Instance.ContinueMonitoring("XGen.Statistics.SetSchema", StatisticsPropertyType.DefineFields);
-                DialogHelper.ShowDialog(string.Concat(schema.Tool.Caption, " - Schema"), schemaDefinitionWindow, new WindowInteropHelper(window).Handle);
+                schemaDefinitionWindow.Owner = window;
+                SingletonHolder2255.RecordStart("XGen.Statistics.SetSchema", StatisticsPropertyType.DefineFields);
+                WindowPersistence.ShowDialog(string.Concat(schema.SchemaDefinition.ToolName, " - Schema"), schemaDefinitionWindow);
             }
             catch (Exception ex)
             {
-                ToolExceptionHandler.Instance.Catch(ex, "XGen.Exception.SchemaPage.SchemaDefinitionWindowViewModelError");
-                errorMessage = string.Format(CultureInfo.CurrentCulture, Properties.Resources.ErrorRetrievingSchemaDefinition, ex.GetErrorMessage());
+                Log.Error(ex, "XGen.Exception.SchemaPage.SchemaDefinitionWindowViewModelError");
+                errorMessage = string.Concat(ModifyTableResources.SchemaDefinition_DefineFields_Error, Environment.NewLine, ex.Message);
             }
             finally
             {
-                ToolMonitor.Instance.FinishMonitoring("XGen.Statistics.SetSchema", false);
+                SingletonHolder2265.RecordEnd("XGen.Statistics.SetSchema", false);
             }
             if (!string.IsNullOrEmpty(errorMessage))
             {
                 var metroWindow = window as MetroWindow;
                 if (metroWindow != null)
                 {
-                    metroWindow.ShowMessageAsync(SharedStrings.Unexpected_Error, errorMessage, MessageDialogStyle.Affirmative, null);
+                    metroWindow.ShowMessageAsync(ModifyTableResources.SchemaDefinition_DefineFields_DisplayName, errorMessage, MessageDialogStyle.Affirmative, null);
                 }
                 else
                 {
-                    MessageBox.Show(window, errorMessage, SharedStrings.Unexpected_Error, MessageBoxButton.OK, MessageBoxImage.Error);
+                    MessageBox.Show(window, errorMessage, ModifyTableResources.SchemaDefinition_DefineFields_DisplayName, MessageBoxButton.OK, MessageBoxImage.Error);
                 }
             }
         }
@@ -102,7 +105,7 @@ namespace SoldeVik.TelroDor.UI.View.Pages
             {
                 return;
             }
-            await Module1.Current.ImportFieldsAsync(this.FindVisualParent<Window>(), schema.Fields);
+            await schema.SchemaDefinition.AddFieldsFromDatasetAsync(Window.GetWindow(this));
         }
 
         private async void LoadFieldSchemaButton_Click(object sender, RoutedEventArgs e)
@@ -112,7 +115,7 @@ namespace SoldeVik.TelroDor.UI.View.Pages
             {
                 return;
             }
-            await Module1.Current.LoadFieldSchemaAsync(this.FindVisualParent<Window>(), schema.Fields);
+            await schema.SchemaDefinition.ImportSchemaAsync(Window.GetWindow(this));
         }
 
         private void SaveFieldSchemaButton_Click(object sender, RoutedEventArgs e)
@@ -122,7 +125,7 @@ namespace SoldeVik.TelroDor.UI.View.Pages
             {
                 return;
             }
-            Module1.Current.SaveFieldSchema(this.FindVisualParent<Window>(), schema.Fields);
+            _ = schema.SchemaDefinition.ExportSchemaAsync(Window.GetWindow(this));
         }
     }
 }
