@@ -60,7 +60,7 @@ namespace SoldeVik.TelroDor.Internal
             try
             {
                 var featureSource = source as FeatureSource;
-                var featureClass = featureSource?.GetFeatureClass();
+                var featureClass = featureSource?.GetFeatureClass() ?? (source as FeatureClassDataSource)?.FeatureClass;
                 return featureClass?.GetGeometryDef();
             }
             catch

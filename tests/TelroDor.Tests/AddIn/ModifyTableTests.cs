@@ -1,5 +1,9 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
+using ArcGIS.Core.Geometry;
 using ArcGIS.Core.Data;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.DataConverters;
@@ -43,6 +47,24 @@ namespace TelroDor.Tests.AddIn
 
             // OWNER holds 5 characters: a longer value is cut and ends with an ellipsis.
             Assert.Equal(new[] { "O'HA… 3 none", "SMITH 7 none" }, output.Search().AsEnumerable().Select(r => $"{r["OWNER"]} {r["Class"]} {r["Note"]}"));
+        }
+
+        [Fact]
+        public async Task Import_fields_hands_back_the_selected_fields_with_the_input_shape_description()
+        {
+            string path = Directory.CreateDirectory(Path.Combine(Directory.CreateTempSubdirectory("t16if").FullName, "data.gdb")).FullName;
+            var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(path)));
+            var wells = new FeatureClass(gdb, new FeatureClassDefinition("wells", new[] { new Field("OBJECTID", FieldType.OID), new Field("Shape", FieldType.Geometry), new Field("Depth", FieldType.Double) }, GeometryType.Point, SpatialReferences.WGS84));
+            gdb.Add(wells);
+            var tool = new ImportFieldsTool();
+            await tool.Initialize();
+            var input = await tool.InputDatasetParameter.AddFileAsync(Path.Combine(path, "wells"));
+            tool.FieldsParameter.SelectedFields = ((IFieldSource)input).Fields.Where(f => f.Name != "OBJECTID").ToList();
+
+            await tool.Execute(tool.Parameters);
+
+            Assert.Equal(new[] { "Shape", "Depth" }, tool.Fields.Select(f => f.Name));
+            Assert.True(tool.Fields[0].GeometryDef.SpatialReference.WkId == 4326 && tool.Fields[1].GeometryDef == null);
         }
     }
 }
