@@ -6,4 +6,6 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class DataSourceEmptyChecker
 {
     public static bool cunu(IParameter parameter) => parameter.IsEmpty2;
+
+    public static bool IsEmpty(IParameter parameter) => parameter.IsEmpty2;
 }

@@ -9,4 +9,7 @@ internal static class SingletonHolder2475
 {
     public static void SetStatistic(string componentName, StatisticsPropertyType propertyType, object value) =>
         StatisticsManager.SetValue(componentName, propertyType, value);
+
+    public static void Record(string componentName, StatisticsPropertyType propertyType, object value) =>
+        StatisticsManager.SetValue(componentName, propertyType, value);
 }

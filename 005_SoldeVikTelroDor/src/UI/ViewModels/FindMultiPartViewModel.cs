@@ -28,7 +28,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 			InstanceHolder1689.SetState(secondOption, false);
 			InstanceHolder2209.SetEnabled(secondOption, mapSource != null);
 			obj[1] = secondOption;
-			IdFieldViewModel val = InstanceHolder1099.CreateIdField(ProviderExtensions.GetValue<FieldParameter>(InstanceHolder0969.GetParameters(tool), StringResourceDecoder.Decrypt("", 62856)), null);
+			StringViewModel val = InstanceHolder1099.CreateIdField(ProviderExtensions.GetValue<FieldParameter>(InstanceHolder0969.GetParameters(tool), StringResourceDecoder.Decrypt("", 62856)), null);
 			InstanceHolder1689.SetState(val, false);
 			InstanceHolder2239.SetValue(val, InstanceHolder2229.GetValue(InstanceHolder2219.GetSettings(tool)));
 			InstanceHolder2259.SetValue(val, InstanceHolder2249.GetValue(InstanceHolder2219.GetSettings(tool)));

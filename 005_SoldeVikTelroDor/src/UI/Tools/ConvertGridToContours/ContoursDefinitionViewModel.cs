@@ -54,9 +54,9 @@ namespace SoldeVik.TelroDor.UI.Tools.ConvertGridToContours
             StaticHolder2902.Apply(zFactorViewModel, false);
             ZFactorViewModel = zFactorViewModel;
 
-            ViewModelBinder.Bind(this, ContourIntervalViewModelAccessor.Get(this));
-            ViewModelBinder.Bind(this, BaseContourViewModelAccessor.Get(this));
-            ViewModelBinder.Bind(this, ZFactorViewModelAccessor.Get(this));
+            AddSubPage(ContourIntervalViewModelAccessor.Get(this));
+            AddSubPage(BaseContourViewModelAccessor.Get(this));
+            AddSubPage(ZFactorViewModelAccessor.Get(this));
         }
 
         public DistanceSelectorViewModel ContourIntervalViewModel { get; }
@@ -116,7 +116,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ConvertGridToContours
         {
             get
             {
-                if (!CompletionChecker.IsComplete(this))
+                if (!base.Complete)
                     return false;
 
                 Nullable<double> value = StaticHolder2692.GetValue(ContourIntervalViewModelAccessor.Get(this));
@@ -140,7 +140,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ConvertGridToContours
                 return Slot087.Join(
                     error, 
                     new string[] { 
-                        StaticHolder2932.GetPageError(this), 
+                        base.Error, 
                         InstanceHolder3718.GetError(ContourIntervalViewModelAccessor.Get(this)),
                         InstanceHolder3718.GetError(BaseContourViewModelAccessor.Get(this)),
                         InstanceHolder3718.GetError(ZFactorViewModelAccessor.Get(this)),

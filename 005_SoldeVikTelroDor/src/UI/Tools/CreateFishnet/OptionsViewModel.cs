@@ -22,14 +22,14 @@ namespace SoldeVik.TelroDor.UI.Tools.CreateFishnet
             OverlayFeaturesParam = inputDataSourceParameter;
             _cellShapeParameter = cellShape;
             _geometryTypeVM = GeometryTypeSelectorFactory.Create(GeometryTypeParamAccessor.Get(this));
-            ViewModelBinder.Bind(this, _geometryTypeVM);
+            AddSubPage(_geometryTypeVM);
             _angleVM = InstanceHolder1049.Create(AngleParamAccessor.Get(this));
-            ViewModelBinder.Bind(this, _angleVM);
+            AddSubPage(_angleVM);
             DataSourceSelectorViewModelEx overlayFeaturesVM = InstanceHolder0979.Create(OverlayFeaturesParamAccessor.Get(this), mapSource, null);
             InstanceHolder0989.SetStatisticsProperty(overlayFeaturesVM, StatisticsPropertyType.OverlayDataPathChangedBy);
             _overlayFeaturesVM = overlayFeaturesVM;
             InstanceHolder3518.Subscribe(_overlayFeaturesVM, PageStatisticsPropertyChanged);
-            ViewModelBinder.Bind(this, _overlayFeaturesVM);
+            AddSubPage(_overlayFeaturesVM);
         }
 
         private void PageStatisticsPropertyChanged(object sender, StatEventArgs e)
@@ -53,7 +53,7 @@ namespace SoldeVik.TelroDor.UI.Tools.CreateFishnet
 
         protected override void Dispose(bool disposing)
         {
-            if (!InstanceHolder3558.IsDisposed(this) && disposing)
+            if (!IsDisposed && disposing)
             {
                 if (_geometryTypeVM != null)
                     InstanceHolder3608.Release(_geometryTypeVM);
@@ -62,7 +62,7 @@ namespace SoldeVik.TelroDor.UI.Tools.CreateFishnet
                 if (_overlayFeaturesVM != null)
                     InstanceHolder3608.Release(_overlayFeaturesVM);
             }
-            BaseDisposer.Dispose(this, disposing);
+            base.Dispose(disposing);
         }
 
         /// <summary>
@@ -109,7 +109,7 @@ namespace SoldeVik.TelroDor.UI.Tools.CreateFishnet
         }
 
         private EnumValueParameter<FishnetGeometryType> GeometryTypeParam { get; }
-        private DoubleValueParameter AngleParam { get; }
-        private SourceItemList OverlayFeaturesParam { get; }
+        internal DoubleValueParameter AngleParam { get; }
+        internal SourceItemList OverlayFeaturesParam { get; }
     }
 }
