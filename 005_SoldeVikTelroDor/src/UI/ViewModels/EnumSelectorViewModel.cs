@@ -70,7 +70,7 @@ public class EnumSelectorViewModel<TEnum> : EnumSelectorViewModel
     {
         ParameterExpression valuesParameterExpression = Expression.Parameter(typeof(EnumValueParameter<TEnum>), nameof(EnumValueParameter<TEnum>));
         _valuesParameterPropertyName = ReflectionNameHelper.GetMemberNameWithArg(Expression.Lambda<Func<EnumValueParameter<TEnum>, TEnum[]>>(
-            Expression.Call(valuesParameterExpression, typeof(EnumValueParameter<TEnum>).GetMethod("get_Values", Type.EmptyTypes)!), valuesParameterExpression));
+            Expression.Property(valuesParameterExpression, typeof(EnumValueParameter<TEnum>).GetMethod("get_Values", Type.EmptyTypes)!), valuesParameterExpression));
 
         _parameter = parameter ?? throw new ArgumentNullException(nameof(parameter));
         _parameter.PropertyChanged += ParameterPropertyChanged;
