@@ -41,6 +41,8 @@ namespace SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs
         public MessageDialogResult DialogResultOnCancel { get; set; } = MessageDialogResult.Canceled;
         public bool AnimateShow { get; set; } = true;
         public bool AnimateHide { get; set; } = true;
+        public MessageDialogResult DefaultButtonFocus { get; set; } = MessageDialogResult.Affirmative;
+        public System.Threading.CancellationToken CancellationToken { get; set; }
     }
 
     public class BaseMetroDialog : ContentControl
@@ -88,7 +90,11 @@ namespace SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs
     {
         private readonly TaskCompletionSource<MessageDialogResult> _result = new TaskCompletionSource<MessageDialogResult>();
 
-        public MessageDialog(MetroWindow parentWindow, MetroDialogSettings settings) : base(parentWindow, settings) { }
+        public MessageDialog(MetroWindow parentWindow, MetroDialogSettings settings) : base(parentWindow, settings)
+        {
+            // A cancelled token closes the dialog with the settings' result on cancel.
+            this.DialogSettings.CancellationToken.Register(() => _result.TrySetResult(this.DialogSettings.DialogResultOnCancel));
+        }
 
         public string Message { get; set; }
 

@@ -31,7 +31,7 @@ namespace SoldeVik.TelroDor.UI.View
     {
         private const double ToolTipHorizontalOffsetEpsilon = 0.001;
 
-        private static readonly string StatisticsName = StatisticsInfoBuilder.Build(XtSingleton<MapScaleManagerTool>.Instance);
+        private static readonly string StatisticsName = XtSingleton<MapScaleManagerTool>.Instance.Name;
 
         private bool _forceClosing;
         private CancellationTokenSource _dialogCancellationTokenSource;
@@ -50,7 +50,7 @@ namespace SoldeVik.TelroDor.UI.View
             Loaded += OnLoaded;
             Unloaded += OnUnloaded;
 
-            _closedByUserStatisticsHelper = StatisticsHelper.CreateClosedByUserHelper(this, StatisticsName, StatisticsPropertyType.DialogClosedByUser);
+            _closedByUserStatisticsHelper = new WindowClosedByUserStatisticsHelper(this, StatisticsName, StatisticsPropertyType.DialogClosedByUser);
         }
 
         private MapScaleManagerViewModel ViewModel => (MapScaleManagerViewModel) DataContext;
@@ -64,7 +64,7 @@ namespace SoldeVik.TelroDor.UI.View
         {
             base.OnClosing(e);
 
-            ViewModel.Unload();
+            ViewModel.SaveSettings();
 
             if (e.Cancel || _forceClosing)
                 return;
@@ -77,7 +77,7 @@ namespace SoldeVik.TelroDor.UI.View
                 return;
             }
 
-            IEnumerable<IMapScaleManagerChange> mapScaleManagerChanges = ViewModel?.UnappliedChanges;
+            IEnumerable<IMapScaleManagerChange> mapScaleManagerChanges = ViewModel?.Changes;
             if (mapScaleManagerChanges != null && mapScaleManagerChanges.Any())
             {
                 e.Cancel = true;
@@ -85,24 +85,24 @@ namespace SoldeVik.TelroDor.UI.View
                 MetroDialogSettings settings = new MetroDialogSettings
                 {
                     ColorScheme = MetroDialogColorScheme.Accented,
-                    AffirmativeButtonText = Labels.MapScaleManagerWindow_AffirmativeButtonText,
-                    NegativeButtonText = Labels.MapScaleManagerWindow_NegativeButtonText,
-                    FirstAuxiliaryButtonText = Labels.MapScaleManagerWindow_FirstAuxiliaryButtonText,
+                    AffirmativeButtonText = Properties.Resources.Yes,
+                    NegativeButtonText = Properties.Resources.No,
+                    FirstAuxiliaryButtonText = Properties.Resources.Cancel,
                     DefaultButtonFocus = MessageDialogResult.Affirmative,
                     CancellationToken = _dialogCancellationTokenSource.Token
                 };
-                switch (await this.ShowMessageAsync(Labels.MapScaleManagerWindow_Title, Labels.MapScaleManagerWindow_DialogMessage, MessageDialogStyle.AffirmativeAndNegativeAndSingleAuxiliary, settings))
+                switch (await this.ShowMessageAsync(Properties.Resources.MapScaleManager_Title, Properties.Resources.MapScaleManager_SaveChanges_Message, MessageDialogStyle.AffirmativeAndNegativeAndSingleAuxiliary, settings))
                 {
                     case MessageDialogResult.Affirmative:
                         try
                         {
-                            await ViewModel.ApplyChangesAsync();
-                            StatisticsHelper.Save(StatisticsName, StatisticsPropertyType.RunResult, RunResultType.Success);
+                            await ViewModel.SaveInternal();
+                            StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.RunResult, RunResultType.Success);
                         }
                         catch (Exception exception)
                         {
-                            StatisticsHelper.Save(StatisticsName, StatisticsPropertyType.RunResult, RunResultType.Failure);
-                            LogExceptionInfo(exception, "Save and close");
+                            StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.RunResult, RunResultType.Failure);
+                            Log.Error(exception, "Save and close");
                         }
 
                         CloseWindow(true);
@@ -112,7 +112,7 @@ namespace SoldeVik.TelroDor.UI.View
                             e.Cancel = true;
                         else
                         {
-                            StatisticsHelper.Save(StatisticsName, StatisticsPropertyType.RunResult, RunResultType.Cancel);
+                            StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.RunResult, RunResultType.Cancel);
                             CloseWindow(true);
                         }
                         break;
@@ -183,7 +183,7 @@ namespace SoldeVik.TelroDor.UI.View
 
         private IEnumerable<SnappingPoint> SetupSnappingPoints()
         {
-            return ViewModel.GetSnappingPoints().Where(
+            return ViewModel.SnappingPoints.Where(
                 p => (SnapToCurrentScale || !(p is CurrentScaleSnappingPoint)) &&
                      (SnapToLayerOrLabelClassScales || !(p is TocElementBoundSnappingPoint)) &&
                      (SnapToMapScales || !(p is MapScaleSnappingPoint))).ToList();
@@ -207,7 +207,7 @@ namespace SoldeVik.TelroDor.UI.View
         {
             if (_dragToolTips.TryGetValue(ScaleRangeBound.Maximum, out var toolTip))
             {
-                UpdateDragToolTipContent(toolTip, tocElement.DisplayMaximumScale, tocElement.MaximumScaleKind, snappingPoint);
+                UpdateDragToolTipContent(toolTip, tocElement.MaximumScale, tocElement.MaximumScaleKind, snappingPoint);
             }
         }
 
@@ -215,7 +215,7 @@ namespace SoldeVik.TelroDor.UI.View
         {
             if (_dragToolTips.TryGetValue(ScaleRangeBound.Minimum, out var toolTip))
             {
-                UpdateDragToolTipContent(toolTip, tocElement.DisplayMinimumScale, tocElement.MinimumScaleKind, snappingPoint);
+                UpdateDragToolTipContent(toolTip, tocElement.MinimumScale, tocElement.MinimumScaleKind, snappingPoint);
             }
         }
 
@@ -234,7 +234,7 @@ namespace SoldeVik.TelroDor.UI.View
                                           p => 
                                               (!(p is TocElementBoundSnappingPoint) || ((TocElementBoundSnappingPoint)p).TocElement != tocElement) &&
                                               (filter == null || filter(p)))
-                                      .Select(p => new { SnappingPoint = p, Value = Scale.ScaleToValue(p.Value)})
+                                      .Select(p => new { SnappingPoint = p, Value = Scale.ConvertToScaleBase(p.Value)})
                                       .Select(p => new {SnappingPoint = p, Difference = Math.Abs(p.Value - value)})
                                       .Where(p => p.Difference < _snappingTolerance)
                                       .OrderBy(p => p.Difference)
@@ -352,32 +352,32 @@ namespace SoldeVik.TelroDor.UI.View
             switch (bound)
             {
                 case ScaleRangeBound.Maximum:
-                    value = tocElement.DisplayMaximumScale;
+                    value = tocElement.MaximumScale;
                     break;
                 case ScaleRangeBound.Minimum:
-                    value = tocElement.DisplayMinimumScale;
+                    value = tocElement.MinimumScale;
                     break;
             }
             switch (bound)
             {
                 case ScaleRangeBound.Maximum:
-                    if (!double.IsFinite(tocElement.DisplayMinimumScale))
+                    if (!MapScaleManagerTool.IsScaleSpecified(tocElement.MinimumScale))
                     {
-                        tocElement.ScaleRange.FixMinimum();
+                        tocElement.FixMinimum();
                     }
-                    tocElement.ScaleRange.FixMaximum();
+                    tocElement.FixMaximum();
                     break;
                 case ScaleRangeBound.Minimum:
-                    tocElement.ScaleRange.FixMinimum();
-                    if (!double.IsFinite(tocElement.DisplayMaximumScale))
+                    tocElement.FixMinimum();
+                    if (!MapScaleManagerTool.IsScaleSpecified(tocElement.MaximumScale))
                     {
-                        tocElement.ScaleRange.FixMaximum();
+                        tocElement.FixMaximum();
                     }
                     break;
             }
 
-            var textBox = popup.Child.GetVisualChild<TextBox>();
-            textBox.Text = MapScaleManagerViewModel.ConvertScaleToString(value);
+            var textBox = popup.Child.FindChildren<TextBox>(true).FirstOrDefault();
+            textBox.Text = MapScaleManagerTool.ScaleToString(value);
             textBox.Focus();
         }
 
@@ -388,13 +388,13 @@ namespace SoldeVik.TelroDor.UI.View
                 return false;
             if (rightToLeft)
             {
-                tocElement.DisplayMinimumScale = tocElement.DisplayMaximumScale;
-                tocElement.DisplayMaximumScale = tocElement.DisplayMaximumScale - 1e-5;
+                tocElement.MinimumScale = tocElement.MaximumScale;
+                tocElement.MaximumScale = tocElement.MaximumScale - 1e-5;
             }
             else
             {
-                tocElement.DisplayMaximumScale = tocElement.DisplayMinimumScale;
-                tocElement.DisplayMinimumScale = tocElement.DisplayMinimumScale + 1e-5;
+                tocElement.MaximumScale = tocElement.MinimumScale;
+                tocElement.MinimumScale = tocElement.MinimumScale + 1e-5;
             }
             var minimumScaleKind = tocElement.MinimumScaleKind;
             var maximumScaleKind = tocElement.MaximumScaleKind;
@@ -488,13 +488,13 @@ namespace SoldeVik.TelroDor.UI.View
 
         private void UpdateSnappingLinesOverlay(bool showOverlay, params double[] values)
         {
-            SnappingLineBar.ScaleValues = values != null ? new DoubleCollection(values) : null;
+            SnappingLineBar.Ticks = values != null ? new DoubleCollection(values) : null;
             SnappingLineBar.Visibility = showOverlay ? Visibility.Visible : Visibility.Hidden;
         }
 
         private void MoveChildRanges(RangeSlider rangeSlider, double displayRangeWidth, TocElement parentTocElement)
         {
-            var moveChildRanges = ViewModel.NestInner;
+            var moveChildRanges = ViewModel.MoveChildRangesWithParent;
             if (!moveChildRanges)
                 return;
             if (rangeSlider.LowerValue < _displayMaximumScale)
@@ -513,11 +513,11 @@ namespace SoldeVik.TelroDor.UI.View
                 var tocElement = tocElementOffset.TocElement;
                 if (!double.IsNaN(tocElementOffset.MaximumScaleOffset))
                 {
-                    tocElement.MaximumValue = parentTocElement.MaximumValue - tocElementOffset.MaximumScaleOffset;
+                    tocElement.DisplayMaximumScale = parentTocElement.DisplayMaximumScale - tocElementOffset.MaximumScaleOffset;
                 }
                 if (!double.IsNaN(tocElementOffset.MinimumScaleOffset))
                 {
-                    tocElement.MinimumValue = parentTocElement.MinimumValue + tocElementOffset.MinimumScaleOffset;
+                    tocElement.DisplayMinimumScale = parentTocElement.DisplayMinimumScale + tocElementOffset.MinimumScaleOffset;
                 }
             }
         }
@@ -537,16 +537,16 @@ namespace SoldeVik.TelroDor.UI.View
             {
                 ((Window) contentRenderedSender).ContentRendered -= contentRenderedHandler;
                 await Dispatcher.BeginInvoke(DispatcherPriority.ContextIdle,
-                                             new Action(() => StatisticsHelper.SaveElapsedTime(StatisticsName, StatisticsPropertyType.OpenTime))).Task;
+                                             new Action(() => StatisticsManager.EndSetElapsedTimeValue(StatisticsName, StatisticsPropertyType.OpenTime))).Task;
             };
             ContentRendered += contentRenderedHandler;
-            StatisticsHelper.Save(StatisticsName, StatisticsPropertyType.Open);
+            StatisticsManager.IncreaseValue(StatisticsName, StatisticsPropertyType.Open);
         }
 
         private void OnCloseExecuted(object sender, ExecutedRoutedEventArgs e)
         {
             e.Handled = true;
-            StatisticsHelper.SaveFlag(_closedByUserStatisticsHelper);
+            _closedByUserStatisticsHelper.WriteStatistics();
             Close();
         }
 
@@ -559,22 +559,22 @@ namespace SoldeVik.TelroDor.UI.View
         private async void OnOkButtonClick(object sender, RoutedEventArgs e)
         {
             var viewModel = DataContext as MapScaleManagerViewModel;
-            if (viewModel != null && viewModel.UnappliedChanges.Any())
+            if (viewModel != null && viewModel.Changes.Any())
             {
                 try
                 {
-                    await viewModel.ApplyChangesAsync();
+                    await viewModel.SaveInternal();
 
-                    StatisticsHelper.Save(StatisticsName, StatisticsPropertyType.RunResult, RunResultType.Success);
+                    StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.RunResult, RunResultType.Success);
                 }
                 catch (Exception exception)
                 {
-                    StatisticsHelper.Save(StatisticsName, StatisticsPropertyType.RunResult, RunResultType.Failure);
-                    LogExceptionInfo(exception);
+                    StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.RunResult, RunResultType.Failure);
+                    Log.Error(exception);
                 }
             }
 
-            StatisticsHelper.ResetFlag(_closedByUserStatisticsHelper);
+            _closedByUserStatisticsHelper.ClearStatistics();
 
             CloseWindow(true);
         }
@@ -602,13 +602,13 @@ namespace SoldeVik.TelroDor.UI.View
             SetupDragToolTip(rightThumb, ScaleRangeBound.Minimum, false);
 
             TocElement tocElement = GetTocElement(rangeSlider);
-            double displayMaximumScale = tocElement.MaximumValue;
-            double displayMinimumScale = tocElement.MinimumValue;
-            _tocElementOffsets = tocElement.GetDescendants().Select(te =>
-                    new TocElementOffset(te, double.IsFinite(te.DisplayMaximumScale) ? displayMaximumScale - te.MaximumValue : double.NaN, double.IsFinite(te.DisplayMinimumScale) ? te.MinimumValue - displayMinimumScale : double.NaN))
+            double displayMaximumScale = tocElement.DisplayMaximumScale;
+            double displayMinimumScale = tocElement.DisplayMinimumScale;
+            _tocElementOffsets = TocElement.FlattenChildren(tocElement).Select(te =>
+                    new TocElementOffset(te, MapScaleManagerTool.IsScaleSpecified(te.MaximumScale) ? displayMaximumScale - te.DisplayMaximumScale : double.NaN, MapScaleManagerTool.IsScaleSpecified(te.MinimumScale) ? te.DisplayMinimumScale - displayMinimumScale : double.NaN))
                 .ToList();
-            _displayMinimumScale = ViewModel.MinimumValue - _tocElementOffsets.Select(o => o.MinimumScaleOffset).Where(o => !double.IsNaN(o)).DefaultIfEmpty(0.0).Max();
-            _displayMaximumScale = ViewModel.MaximumValue + _tocElementOffsets.Select(o => o.MaximumScaleOffset).Where(o => !double.IsNaN(o)).DefaultIfEmpty(0.0).Max();
+            _displayMinimumScale = ViewModel.DisplayMinimumScale - _tocElementOffsets.Select(o => o.MinimumScaleOffset).Where(o => !double.IsNaN(o)).DefaultIfEmpty(0.0).Max();
+            _displayMaximumScale = ViewModel.DisplayMaximumScale + _tocElementOffsets.Select(o => o.MaximumScaleOffset).Where(o => !double.IsNaN(o)).DefaultIfEmpty(0.0).Max();
         }
 
         private void OnScaleRangeSliderLowerThumbDragDelta(object sender, DragDeltaEventArgs e)
@@ -619,10 +619,10 @@ namespace SoldeVik.TelroDor.UI.View
             if (!SwapThumbsOnDrag(rangeSlider, false))
             {
                 RelocateDragToolTip(ScaleRangeBound.Maximum);
-                SnappingPointInfo activeSnappingPoint = double.IsFinite(tocElement.DisplayMaximumScale) ? FindActiveSnappingPoint(rangeSlider.LowerValue, tocElement) : null;
+                SnappingPointInfo activeSnappingPoint = MapScaleManagerTool.IsScaleSpecified(tocElement.MaximumScale) ? FindActiveSnappingPoint(rangeSlider.LowerValue, tocElement) : null;
                 var snapped = activeSnappingPoint != null && SnapMaximum(activeSnappingPoint, rangeSlider);
                 if (snapped)
-                    SnappingLineBar.ScaleValues = new DoubleCollection(new[] { activeSnappingPoint.SnappingPoint.Value });
+                    SnappingLineBar.Ticks = new DoubleCollection(new[] { activeSnappingPoint.SnappingPoint.Value });
                 SnappingLineBar.Visibility = snapped ? Visibility.Visible : Visibility.Hidden;
                 UpdateMaximumDragToolTipContent(tocElement, !snapped ? null : activeSnappingPoint?.SnappingPoint);
             }
@@ -636,11 +636,11 @@ namespace SoldeVik.TelroDor.UI.View
             if (!SwapThumbsOnDrag(rangeSlider, true))
             {
                 RelocateDragToolTip(ScaleRangeBound.Minimum);
-                SnappingPointInfo activeSnappingPoint = double.IsFinite(tocElement.DisplayMinimumScale) ? FindActiveSnappingPoint(rangeSlider.UpperValue, tocElement) : null;
+                SnappingPointInfo activeSnappingPoint = MapScaleManagerTool.IsScaleSpecified(tocElement.MinimumScale) ? FindActiveSnappingPoint(rangeSlider.UpperValue, tocElement) : null;
                 var snapped = activeSnappingPoint != null && SnapMinimum(activeSnappingPoint, rangeSlider);
 
                 if (snapped)
-                    SnappingLineBar.ScaleValues = new DoubleCollection(new[] { activeSnappingPoint.SnappingPoint.Value });
+                    SnappingLineBar.Ticks = new DoubleCollection(new[] { activeSnappingPoint.SnappingPoint.Value });
                 SnappingLineBar.Visibility = snapped ? Visibility.Visible : Visibility.Hidden;
 
                 UpdateMinimumDragToolTipContent(tocElement,  !snapped ? null : activeSnappingPoint?.SnappingPoint);
@@ -654,24 +654,24 @@ namespace SoldeVik.TelroDor.UI.View
             RelocateDragToolTip(ScaleRangeBound.Minimum);
             TocElement tocElement = GetTocElement(rangeSlider);
 
-            var minimumScale = tocElement.DisplayMinimumScale;
-            if (!double.IsFinite(minimumScale)) minimumScale = ViewModel.MinimumScale;
+            var minimumScale = tocElement.MinimumScale;
+            if (!MapScaleManagerTool.IsScaleSpecified(minimumScale)) minimumScale = ViewModel.MinimumScale;
 
-            var maximumScale = tocElement.DisplayMaximumScale;
-            if (!double.IsFinite(maximumScale)) maximumScale = ViewModel.MaximumScale;
+            var maximumScale = tocElement.MaximumScale;
+            if (!MapScaleManagerTool.IsScaleSpecified(maximumScale)) maximumScale = ViewModel.MaximumScale;
 
             var rangeWidth = Math.Abs(minimumScale - maximumScale);
-            var displayRangeWidth = Math.Abs(tocElement.MinimumValue - tocElement.MaximumValue);
-            var validMaximumScale = Scale.ValueToScale(_displayMaximumScale);
-            var validMinimumScale = Scale.ValueToScale(_displayMinimumScale);
+            var displayRangeWidth = Math.Abs(tocElement.DisplayMinimumScale - tocElement.DisplayMaximumScale);
+            var validMaximumScale = Scale.ConvertFromScaleBase(_displayMaximumScale);
+            var validMinimumScale = Scale.ConvertFromScaleBase(_displayMinimumScale);
 
-            var activeMaximumSnappingPoint = double.IsFinite(tocElement.DisplayMaximumScale)
+            var activeMaximumSnappingPoint = MapScaleManagerTool.IsScaleSpecified(tocElement.MaximumScale)
                 ? FindActiveSnappingPoint(rangeSlider.LowerValue, tocElement,
-                    p => p.Value + rangeWidth <= ViewModel.MinimumScale && MathUtilities.IsBetween(p.Value, validMinimumScale, validMaximumScale))
+                    p => p.Value + rangeWidth <= ViewModel.MinimumScale && MapScaleManagerTool.IsScaleInRange(p.Value, validMaximumScale, validMinimumScale))
                 : null;
-            var activeMinimumSnappingPoint = double.IsFinite(tocElement.DisplayMinimumScale)
+            var activeMinimumSnappingPoint = MapScaleManagerTool.IsScaleSpecified(tocElement.MinimumScale)
                 ? FindActiveSnappingPoint(rangeSlider.UpperValue, tocElement,
-                    p => p.Value - rangeWidth >= ViewModel.MaximumScale && MathUtilities.IsBetween(p.Value, validMinimumScale, validMaximumScale))
+                    p => p.Value - rangeWidth >= ViewModel.MaximumScale && MapScaleManagerTool.IsScaleInRange(p.Value, validMaximumScale, validMinimumScale))
                 : null;
 
             var snappingLinesValues = new DoubleCollection();
@@ -709,7 +709,7 @@ namespace SoldeVik.TelroDor.UI.View
                 }
             }
 
-            SnappingLineBar.ScaleValues = snappingLinesValues;
+            SnappingLineBar.Ticks = snappingLinesValues;
             SnappingLineBar.Visibility = snappingLinesValues.Count > 0 ? Visibility.Visible : Visibility.Hidden;
 
             MoveChildRanges(rangeSlider, displayRangeWidth, tocElement);
@@ -723,7 +723,7 @@ namespace SoldeVik.TelroDor.UI.View
             SnappingLineBar.Visibility = Visibility.Hidden;
             DestroyDragToolTips();
             GetTocElement((RangeSlider) sender).DynamicDisplayMaximumScale = null;
-            StatisticsHelper.Save(StatisticsName, StatisticsPropertyType.MaxBoundEditByDrag);
+            StatisticsManager.IncreaseValue(StatisticsName, StatisticsPropertyType.MaxBoundEditByDrag);
         }
 
         private void OnScaleRangeSliderUpperThumbDragCompleted(object sender, DragCompletedEventArgs e)
@@ -731,7 +731,7 @@ namespace SoldeVik.TelroDor.UI.View
             SnappingLineBar.Visibility = Visibility.Hidden;
             DestroyDragToolTips();
             GetTocElement((RangeSlider) sender).DynamicDisplayMaximumScale = null;
-            StatisticsHelper.Save(StatisticsName, StatisticsPropertyType.MinBoundEditByDrag);
+            StatisticsManager.IncreaseValue(StatisticsName, StatisticsPropertyType.MinBoundEditByDrag);
         }
 
         private void OnScaleRangeSliderCentralThumbDragCompleted(object sender, DragCompletedEventArgs e)
@@ -768,59 +768,59 @@ namespace SoldeVik.TelroDor.UI.View
             if (e.Key == Key.Return)
             {
                 var tocElement = (TocElement) ScaleRangeBoundEditingPopup.DataContext;
-                var displayScale = MapScaleManagerViewModel.ConvertStringToScale(((TextBox) sender).Text);
-                var editedScaleIsValid = double.IsFinite(displayScale);
-                var currentDisplayMinimumScale = tocElement.DisplayMinimumScale;
+                var displayScale = MapScaleManagerTool.StringToScale(((TextBox) sender).Text);
+                var editedScaleIsValid = MapScaleManagerTool.IsScaleSpecified(displayScale);
+                var currentDisplayMinimumScale = tocElement.MinimumScale;
                 var currentMinimumScaleKind = tocElement.MinimumScaleKind;
-                var currentMinimumScaleIsValid = double.IsFinite(currentDisplayMinimumScale);
-                var currentDisplayMaximumScale = tocElement.DisplayMaximumScale;
+                var currentMinimumScaleIsValid = MapScaleManagerTool.IsScaleSpecified(currentDisplayMinimumScale);
+                var currentDisplayMaximumScale = tocElement.MaximumScale;
                 var currentMaximumScaleKind = tocElement.MaximumScaleKind;
-                var currentMaximumScaleIsValid = double.IsFinite(currentDisplayMaximumScale);
+                var currentMaximumScaleIsValid = MapScaleManagerTool.IsScaleSpecified(currentDisplayMaximumScale);
                 var bound = (ScaleRangeBound) ScaleRangeBoundEditingPopup.Tag;
                 switch (bound)
                 {
                     case ScaleRangeBound.Maximum:
                         if (editedScaleIsValid && currentMinimumScaleIsValid &&
-                            MathUtilities.GreaterThan(displayScale, currentDisplayMinimumScale))
+                            displayScale > currentDisplayMinimumScale)
                         {
-                            tocElement.DisplayMaximumScale = currentDisplayMinimumScale;
-                            tocElement.DisplayMinimumScale = displayScale;
+                            tocElement.MaximumScale = currentDisplayMinimumScale;
+                            tocElement.MinimumScale = displayScale;
                             tocElement.MinimumScaleKind = ScaleRangeBoundKind.SpecifiedClosed;
                             tocElement.MaximumScaleKind = currentMinimumScaleKind;
                         }
                         else
                         {
-                            tocElement.DisplayMaximumScale = displayScale;
+                            tocElement.MaximumScale = displayScale;
                             if (editedScaleIsValid)
                             {
                                 tocElement.MaximumScaleKind = ScaleRangeBoundKind.SpecifiedClosed;
 
-                                StatisticsHelper.Save(StatisticsName, StatisticsPropertyType.MaxBoundEditByKeyboard);
+                                StatisticsManager.IncreaseValue(StatisticsName, StatisticsPropertyType.MaxBoundEditByKeyboard);
                             }
                         }
                         break;
                     case ScaleRangeBound.Minimum:
                         if (editedScaleIsValid && currentMaximumScaleIsValid &&
-                            MathUtilities.LessThan(displayScale, currentDisplayMaximumScale))
+                            displayScale < currentDisplayMaximumScale)
                         {
-                            tocElement.DisplayMinimumScale = currentDisplayMaximumScale;
-                            tocElement.DisplayMaximumScale = displayScale;
+                            tocElement.MinimumScale = currentDisplayMaximumScale;
+                            tocElement.MaximumScale = displayScale;
                             tocElement.MaximumScaleKind = ScaleRangeBoundKind.SpecifiedClosed;
                             tocElement.MinimumScaleKind = currentMaximumScaleKind;
                         }
                         else
                         {
-                            tocElement.DisplayMinimumScale = displayScale;
+                            tocElement.MinimumScale = displayScale;
                             if (editedScaleIsValid)
                             {
                                 tocElement.MinimumScaleKind = ScaleRangeBoundKind.SpecifiedClosed;
 
-                                StatisticsHelper.Save(StatisticsName, StatisticsPropertyType.MinBoundEditByKeyboard);
+                                StatisticsManager.IncreaseValue(StatisticsName, StatisticsPropertyType.MinBoundEditByKeyboard);
                             }
                         }
                         break;
                 }
-                tocElement.FireChanged();
+                tocElement.NotifyOutOfParentScalesChanged();
                 ScaleRangeBoundEditingPopup.IsOpen = false;
                 e.Handled = true;
             }
@@ -861,7 +861,7 @@ namespace SoldeVik.TelroDor.UI.View
         private void OnCurrentScaleSliderDragStarted(object sender, DragStartedEventArgs e)
         {
             ViewModel.IsChangingCurrentScale = true;
-            StatisticsHelper.Save(StatisticsName, StatisticsPropertyType.CurrentScaleChangedByDrag);
+            StatisticsManager.IncreaseValue(StatisticsName, StatisticsPropertyType.CurrentScaleChangedByDrag);
         }
 
         private void OnCurrentScaleSliderDragCompleted(object sender, DragCompletedEventArgs e)
@@ -874,7 +874,7 @@ namespace SoldeVik.TelroDor.UI.View
             if (e.ClickCount == 2)
             {
                 CurrentScaleEditingPopup.IsOpen = true;
-                CurrentScaleTextBox.Text = MapScaleManagerViewModel.ConvertScaleToString(ViewModel.CurrentScale);
+                CurrentScaleTextBox.Text = MapScaleManagerTool.ScaleToString(ViewModel.CurrentScale);
                 CurrentScaleTextBox.Focus();
             }
         }
@@ -884,10 +884,10 @@ namespace SoldeVik.TelroDor.UI.View
             if (e.Key == Key.Return)
             {
                 string scale = ((TextBox) sender).Text;
-                ViewModel.CurrentScale = MapScaleManagerViewModel.ConvertStringToScale(scale);
+                ViewModel.CurrentScale = MapScaleManagerTool.StringToScale(scale);
                 CurrentScaleEditingPopup.IsOpen = false;
                 e.Handled = true;
-                StatisticsHelper.Save(StatisticsName, StatisticsPropertyType.CurrentScaleChangedByKeyboard);
+                StatisticsManager.IncreaseValue(StatisticsName, StatisticsPropertyType.CurrentScaleChangedByKeyboard);
             }
             else if (e.Key == Key.Escape)
             {
@@ -913,7 +913,7 @@ namespace SoldeVik.TelroDor.UI.View
 
         private void OnOptionsPopupOpened(object sender, EventArgs e)
         {
-            StatisticsHelper.Save(StatisticsName, StatisticsPropertyType.OptionsOpen);
+            StatisticsManager.IncreaseValue(StatisticsName, StatisticsPropertyType.OptionsOpen);
         }
 
         public FrameworkElement ScreenshotElement => null;
@@ -923,13 +923,13 @@ namespace SoldeVik.TelroDor.UI.View
             get
             {
                 var stackScreenshotDescriptors = new XtElementScreenshotDescriptorsGroup(Orientation.Vertical);
-                stackScreenshotDescriptors.FillBackgroundModifier = () => Background;
-                var scaleRangeDescriptors = stackScreenshotDescriptors.Descriptors;
-                var tocDescriptor = toc.FindChildren<ScrollViewer>(true).FirstOrDefault().GetScreenshotDescriptor();
-                var labelsDescriptor = LabelsGrid.GetScreenshotDescriptor();
-                labelsDescriptor.SetHorizontalAlignment(HorizontalAlignment.Right);
-                var scaleBarDescriptor = ScaleBarGrid.GetScreenshotDescriptor();
-                scaleBarDescriptor.SetHorizontalAlignment(HorizontalAlignment.Right);
+                stackScreenshotDescriptors.BackgroundGetter = () => Background;
+                var scaleRangeDescriptors = stackScreenshotDescriptors.Elements;
+                var tocDescriptor = new XtElementScreenshotDescriptor(toc.FindChildren<ScrollViewer>(true).FirstOrDefault());
+                var labelsDescriptor = new XtElementScreenshotDescriptor(LabelsGrid);
+                labelsDescriptor.HorizontalAlignment = HorizontalAlignment.Right;
+                var scaleBarDescriptor = new XtElementScreenshotDescriptor(ScaleBarGrid);
+                scaleBarDescriptor.HorizontalAlignment = HorizontalAlignment.Right;
                 scaleRangeDescriptors.AddRange(new XtElementScreenshotDescriptor[]
                                                {
                                                    tocDescriptor,

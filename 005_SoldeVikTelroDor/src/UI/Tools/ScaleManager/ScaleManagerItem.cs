@@ -41,7 +41,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ScaleManager
                 //Get the window-ViewModel to open
                 using (var viewModel = new MapScaleManagerViewModel(mapInfo))
                 {
-                    await viewModel.InitializeAsync();
+                    await viewModel.Initialize();
                     var scaleManagerWindow = new MapScaleManagerWindow
                     {
                         DataContext = viewModel

@@ -93,7 +93,7 @@ public sealed class ScalePanel : Panel
                 {
                     childScaleValue = Minimum;
                 }
-                childScaleTransformationRatio = scale.GetMapScaleTransformationRatio(childScaleValue, scaleTransformationStart, scaleTransformationEnd);
+                childScaleTransformationRatio = scale.GetRelativePosition(childScaleValue, scaleTransformationStart, scaleTransformationEnd);
             }
             catch
             {

@@ -11,7 +11,7 @@ namespace SoldeVik.TelroDor.UI.View.MapScaleManager
         {
             try
             {
-                return ScaleHelpers.FormatScaleToString(System.Convert.ToDouble(value));
+                return MapScaleManagerTool.ScaleToString(System.Convert.ToDouble(value));
             }
             catch
             {

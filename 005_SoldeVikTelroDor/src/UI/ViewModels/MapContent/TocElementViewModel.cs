@@ -8,20 +8,16 @@ using ArcGIS.Desktop.Core.Events;
 using ArcGIS.Desktop.Mapping;
 using ArcGIS.Desktop.Mapping.Events;
 using ArcGIS.Desktop.Framework;
-using BetterCollections;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 
 
 using DocumentFormat.OpenXml.Bibliography;
-using static SoldeVik.TelroDor.Diagnostics_Roar;
-using static SoldeVik.TelroDor.Diagnostics_V2;
 using SoldeVik.TelroDor.Core;
 using System.Windows;
 using ArcGIS.Core.Geometry;
 using SoldeVik.TelroDor.Core.Customization_old;
 using ArcGIS.Desktop.Editing;
 using ArcGIS.Desktop.Editing.Attributes;
-using JALROREX.Presentational;
 using ArcGIS.Core.CIM;
 using ArcGIS.Core.Data.UtilityNetwork;
 using SoldeVik.TelroDor.Internal;

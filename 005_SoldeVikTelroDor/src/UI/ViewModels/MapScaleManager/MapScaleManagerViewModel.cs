@@ -16,6 +16,9 @@ using Internal;
 
 using Tools.ScaleManager;
 using SoldeVik.TelroDor.Tools.ScaleManager;
+using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.Utilities;
+using SoldeVik.TelroDor.Core.Customization_old;
 
 public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOptionsProvider, IHelp, ISaver, IDisposable
 {
@@ -56,26 +59,24 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
          { ScaleType.Linear, new LinearScale() },
          { ScaleType.Logarithmic, new LogarithmicScale(10) }
       };
-      StatisticsName = MapScaleManagerTool.Instance.StatisticsName;
+      StatisticsName = XtSingleton<MapScaleManagerTool>.Instance.Name;
    }
 
    public MapScaleManagerViewModel(IMapHolder mapSource)
    {
       _mapSource = mapSource;
 
-      var msmTool = MapScaleManagerTool.Instance;
+      var msmTool = XtSingleton<MapScaleManagerTool>.Instance;
 
-      SetScaleRangeBoundDefaultKindCommand = new RelayCommand(p => this.ScaleRangeBoundDefaultKind = (ScaleRangeBoundDefaultKind) p);
-      SetScaleCommand = new RelayCommand(p => this.ScaleType = (ScaleType) p);
-      SetScaleDirectionCommand = new RelayCommand(p => this.ScaleDirection = (ScaleDirectionType) p);
+      SetScaleRangeBoundDefaultKindCommand = new RelayCommand2(p => this.ScaleRangeBoundDefaultKind = (ScaleRangeBoundDefaultKind) p);
+      SetScaleCommand = new RelayCommand2(p => this.ScaleType = (ScaleType) p);
+      SetScaleDirectionCommand = new RelayCommand2(p => this.ScaleDirection = (ScaleDirectionType) p);
 
       var options = new ObservableCollection<IOption>();
-      options.Add(OptionGeneric.StatisticsOption(StatisticsName));
-      options.Add(VideoOption.Instance(this));
-      options.Add(HelpOption.Instance());
+      options.Add(new HelpOption());
       this.Options = options;
 
-      _ = this.CheckVideoOption(msmTool.VideoId);
+      _ = this.CheckVideoOption(msmTool.Name);
    }
 
    public async Task CheckVideoOption(string id)
@@ -95,7 +96,7 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
       {
          var map = this._mapSource.Map;
          toc = new TocViewModel();
-         await toc.InitializeAsync(map, this);
+         await toc.Initialize(map, this);
 
          this.MaximumScale = await MapScaleManagerTool.GetMaximumScale(map, null, null);
          this.MinimumScale = await MapScaleManagerTool.GetMinimumScale(map, null, null);
@@ -112,11 +113,11 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
          this.OnScaleChanged();
          this.OnMinimumScaleChanged();
          this.OnMaximumScaleChanged();
-         toc.ApplyScaleRangeBoundDefaultKind(this.ScaleRangeBoundDefaultKind);
+         toc.Initialize(this.ScaleRangeBoundDefaultKind);
       }
       catch (Exception ex)
       {
-         ex.Log();
+         Log.Error(ex);
       }
 
       return toc;
@@ -137,19 +138,22 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
          }
          catch (Exception ex)
          {
-            ex.Log("Failed to load the scale manager settings");
+            Log.Error(ex, "Failed to load the scale manager settings");
          }
 
-         this.FitGlobalBoundsToScaleRangesCommand = new RelayCommand(async _ => await this.FitGlobalBoundsToScaleRanges(), _ => this.CanFitGlobalBoundsToScaleRanges());
-         this.ResetGlobalBoundsCommand = new RelayCommand(async _ => await this.ResetGlobalBounds());
+         this.FitGlobalBoundsToScaleRangesCommand = new RelayCommand2(async _ => await this.FitGlobalBoundsToScaleRanges(), _ => this.CanFitGlobalBoundsToScaleRanges());
+         this.ResetGlobalBoundsCommand = new RelayCommand2(async _ => await this.ResetGlobalBounds());
       }
       catch (Exception ex)
       {
-         ex.Log();
+         Log.Error(ex);
       }
    }
 
    public ICommand FitGlobalBoundsToScaleRangesCommand { get; private set; }
+
+   // Set by the window while the current scale's thumb is dragged.
+   public bool IsChangingCurrentScale { get; set; }
    public ICommand ResetGlobalBoundsCommand { get; private set; }
 
    public bool MoveChildRangesWithParent
@@ -158,7 +162,7 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
       set
       {
          if (this._moveChildRangesWithParent == value) return;
-         Statistics.Send(StatisticsName, StatisticsPropertyType.MoveChildRangesWithParent, value);
+         StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.MoveChildRangesWithParent, value);
          this.OnPropertyChanging();
          this._moveChildRangesWithParent = value;
          this.OnPropertyChanged();
@@ -171,7 +175,7 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
       set
       {
          if (this._showCurrentScale == value) return;
-         Statistics.Send(StatisticsName, StatisticsPropertyType.ShowCurrentScale, value);
+         StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.ShowCurrentScale, value);
          this.OnPropertyChanging();
          this._showCurrentScale = value;
          this.OnPropertyChanged();
@@ -184,7 +188,7 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
       set
       {
          if (this._highlightCurrentGroup == value) return;
-         Statistics.Send(StatisticsName, StatisticsPropertyType.HighlightGroupOnHover, value);
+         StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.HighlightGroupOnHover, value);
          this.OnPropertyChanging();
          this._highlightCurrentGroup = value;
          this.OnPropertyChanged();
@@ -197,7 +201,7 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
       set
       {
          if (this._showGroupBorder == value) return;
-         Statistics.Send(StatisticsName, StatisticsPropertyType.ShowGroupBorders, value);
+         StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.ShowGroupBorders, value);
          this.OnPropertyChanging();
          this._showGroupBorder = value;
          this.OnPropertyChanged();
@@ -210,12 +214,12 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
       set
       {
          if (this._scaleRangeBoundDefaultKind == value) return;
-         Statistics.Send(StatisticsName, StatisticsPropertyType.ScaleBoundKind, value);
+         StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.ScaleBoundKind, value);
          this.OnPropertyChanging();
          this._scaleRangeBoundDefaultKind = value;
          this.OnPropertyChanged();
-         if (this.Toc.TryGetResult(out var tocView))
-            tocView.SetScaleType(_scaleRangeBoundDefaultKind);
+         if (this.Toc.TryGetValue(out var tocView))
+            tocView.SetBoundDefaultKind(_scaleRangeBoundDefaultKind);
       }
    }
 
@@ -230,15 +234,15 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
          this.OnPropertyChanging();
          this._highlightVisibleElements = value;
          this.OnPropertyChanged();
-         if (!this.Toc.TryGetResult(out var tocView)) return;
+         if (!this.Toc.TryGetValue(out var tocView)) return;
 
          if (this._highlightVisibleElements)
          {
-            tocView.ApplyScaleHighlight(this.CurrentScale);
+            tocView.ChangeHighlightingByScale(this.CurrentScale);
          }
          else
          {
-            tocView.RemoveScaleHighlight();
+            tocView.HighlightAll();
          }
       }
    }
@@ -249,8 +253,8 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
       {
          IEnumerable<SnappingPoint> points = new CurrentScaleSnappingPoint[] { new(this.CurrentScale) };
 
-         if (this.Toc.TryGetResult(out var toc))
-            points = points.Concat(toc.GetSnappingPoints());
+         if (this.Toc.TryGetValue(out var toc))
+            points = points.Concat(toc.SnappingPoints);
 
          return points.Concat(this.MapScalesTicks.Select(t => new MapScaleSnappingPoint(t)));
       }
@@ -262,7 +266,7 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
       set
       {
          if (value == this._snapToCurrentScale) return;
-         Statistics.Send(StatisticsName, StatisticsPropertyType.SnapToCurrentScale, value);
+         StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.SnapToCurrentScale, value);
          this.OnPropertyChanging();
          this._snapToCurrentScale = value;
          this.OnPropertyChanged();
@@ -276,7 +280,7 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
       set
       {
          if (value == this._snapToLayerOrLabelClassScales) return;
-         Statistics.Send(StatisticsName, StatisticsPropertyType.SnapToLayerOrLabelClass, value);
+         StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.SnapToLayerOrLabelClass, value);
          this.OnPropertyChanging();
          this._snapToLayerOrLabelClassScales = value;
          this.OnPropertyChanged();
@@ -290,7 +294,7 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
       set
       {
          if (value == this._snapToMapScales) return;
-         Statistics.Send(StatisticsName, StatisticsPropertyType.SnapToMapScale, value);
+         StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.SnapToMapScale, value);
          this.OnPropertyChanging();
          this._snapToMapScales = value;
          this.OnPropertyChanged();
@@ -305,9 +309,9 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
    {
       get
       {
-         if (this.Toc is not null && this.Toc.TryGetResult(out var toc))
+         if (this.Toc is not null && this.Toc.TryGetValue(out var toc))
          {
-            return toc.GetChanges();
+            return toc.Changes;
          }
 
          return Enumerable.Empty<IMapScaleManagerChange>();
@@ -323,7 +327,7 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
       set
       {
          if (value == this._showMapScalesLabels) return;
-         Statistics.Send(StatisticsName, StatisticsPropertyType.ShowMapScalesLabels, value);
+         StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.ShowMapScalesLabels, value);
          this.OnPropertyChanging();
          this._showMapScalesLabels = value;
          this.OnPropertyChanged();
@@ -336,7 +340,7 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
       set
       {
          if (value == this._showMapScales) return;
-         Statistics.Send(StatisticsName, StatisticsPropertyType.ShowMapScales, value);
+         StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.ShowMapScales, value);
          this.OnPropertyChanging();
          this._showMapScales = value;
          this.OnPropertyChanged();
@@ -349,18 +353,18 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
       set
       {
          if (value == this._scaleType) return;
-         Statistics.Send(StatisticsName, StatisticsPropertyType.ScaleType, value);
+         StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.ScaleType, value);
          this.OnPropertyChanging();
          this._scaleType = value;
          this.OnPropertyChanged();
          this.OnPropertyChanged(nameof(this.Scale));
          this.OnPropertyChanged(nameof(this.DisplayMinimumScale));
          this.OnPropertyChanged(nameof(this.DisplayMaximumScale));
-         this.SetDisplayCurrentScale(Scales[this.ScaleType].To(this.CurrentScale));
+         this.SetDisplayCurrentScale(Scales[this.ScaleType].ConvertToScaleBase(this.CurrentScale));
          this.OnScaleChanged();
          if (this.Toc is null) return;
-         if (this.Toc.TryGetResult(out var tocView))
-            tocView.RemoveScaleCurrentRelatedHighlights();
+         if (this.Toc.TryGetValue(out var tocView))
+            tocView.HighlightAll();
       }
    }
 
@@ -370,7 +374,7 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
       set
       {
          if (value == this._scaleDirection) return;
-         Statistics.Send(StatisticsName, StatisticsPropertyType.ScaleDirection, value);
+         StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.ScaleDirection, value);
          this.OnPropertyChanging();
          this._scaleDirection = value;
          this.OnPropertyChanged();
@@ -405,8 +409,8 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
       }
    }
 
-   public double DisplayMinimumScale => Scales[this.ScaleType].To(this.MinimumScale);
-   public double DisplayMaximumScale => Scales[this.ScaleType].To(this.MaximumScale);
+   public double DisplayMinimumScale => Scales[this.ScaleType].ConvertToScaleBase(this.MinimumScale);
+   public double DisplayMaximumScale => Scales[this.ScaleType].ConvertToScaleBase(this.MaximumScale);
 
    public DoubleCollection CurrentScaleTicks => new DoubleCollection(new[] { this.CurrentScale });
 
@@ -430,16 +434,16 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
       set
       {
          this.SetCurrentScale(value);
-         this.SetDisplayCurrentScale(Scales[this.ScaleType].To(this._currentScale));
-         if (!this.Toc.TryGetResult(out var toc)) return;
+         this.SetDisplayCurrentScale(Scales[this.ScaleType].ConvertToScaleBase(this._currentScale));
+         if (!this.Toc.TryGetValue(out var toc)) return;
 
          if (this.HighlightVisibleElements)
          {
-            toc.ApplyScaleHighlight(this.CurrentScale);
+            toc.ChangeHighlightingByScale(this.CurrentScale);
          }
          else
          {
-            toc.RemoveScaleHighlight();
+            toc.HighlightAll();
          }
       }
    }
@@ -467,7 +471,7 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
       set
       {
          this.SetDisplayCurrentScale(value);
-         this.CurrentScale = Scales[this.ScaleType].From(value);
+         this.CurrentScale = Scales[this.ScaleType].ConvertFromScaleBase(value);
       }
    }
 
@@ -477,7 +481,7 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
       set
       {
          if (value == this._snappingTolerance) return;
-         Statistics.Send(StatisticsName, value.GetValueOrDefault(), DefaultSnappingTolerance, StatisticsPropertyType.SnappingTolerance);
+         StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.SnappingTolerance, value.GetValueOrDefault());
          this.OnPropertyChanging();
          this._snappingTolerance = value;
          this.OnPropertyChanged();
@@ -486,20 +490,20 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
 
    async Task ResetGlobalBounds()
    {
-      Statistics.Send(StatisticsName, StatisticsPropertyType.ResetGlobalBounds);
+      StatisticsManager.IncreaseValue(StatisticsName, StatisticsPropertyType.ResetGlobalBounds);
       var tocView = await this.Toc;
-      var tocElements = tocView.GetTocElements();
+      var tocElements = tocView.FlattenTocElements;
       var map = this._mapSource.Map;
       this.MinimumScale = await MapScaleManagerTool.GetMinimumScale(map, tocElements.Select(e => e.MinimumScale), this.CurrentScale);
       this.MaximumScale = await MapScaleManagerTool.GetMaximumScale(map, tocElements.Select(e => e.MaximumScale), this.CurrentScale);
-      tocView.RemoveScaleCurrentRelatedHighlights();
+      tocView.HighlightAll();
    }
 
    async Task FitGlobalBoundsToScaleRanges()
    {
-      Statistics.Send(StatisticsName, StatisticsPropertyType.FitGlobalBoundsToScaleRanges);
+      StatisticsManager.IncreaseValue(StatisticsName, StatisticsPropertyType.FitGlobalBoundsToScaleRanges);
       var toc = await this.Toc;
-      var tocElements = toc.GetTocElements();
+      var tocElements = toc.FlattenTocElements;
       var minimumScales = tocElements.Select(e => e.MinimumScale)
          .Where(MapScaleManagerTool.IsScaleSpecified);
       var maxMin = minimumScales.DefaultIfEmpty().Max();
@@ -516,14 +520,14 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
       {
          this.MaximumScale = Math.Floor(Math.Min(minMax, minMin));
       }
-      toc.RemoveScaleCurrentRelatedHighlights();
+      toc.HighlightAll();
    }
 
    bool CanFitGlobalBoundsToScaleRanges()
    {
-      if (this.Toc is not null && this.Toc.TryGetResult(out var toc))
+      if (this.Toc is not null && this.Toc.TryGetValue(out var toc))
       {
-         return toc.GetTocElements().SelectMany(e => new double[] { e.MaximumScale, e.MinimumScale })
+         return toc.FlattenTocElements.SelectMany(e => new double[] { e.MaximumScale, e.MinimumScale })
             .Any(MapScaleManagerTool.IsScaleSpecified);
       }
       return false;
@@ -531,25 +535,25 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
 
    public async void OnTocElementMinimumScaleChanged(TocElement tocElement)
    {
-      var value = tocElement.Minimum;
+      var value = tocElement.MinimumScale;
       if (value > 0 && value > this.MinimumScale)
          this.MinimumScale = Math.Ceiling(value);
       if (this.HighlightVisibleElements)
       {
          var toc = await this.Toc;
-         toc.ApplyScaleHighlight(tocElement, this.CurrentScale);
+         toc.ChangeHighlightingByScale(tocElement, this.CurrentScale);
       }
    }
 
    public async void OnTocElementMaximumScaleChanged(TocElement tocElement)
    {
-      var value = tocElement.Maximum;
+      var value = tocElement.MaximumScale;
       if (value > 0 && value < this.MaximumScale)
          this.MaximumScale = Math.Floor(value);
       if (this.HighlightVisibleElements)
       {
          var toc = await this.Toc;
-         toc.ApplyScaleHighlight(tocElement, this.CurrentScale);
+         toc.ChangeHighlightingByScale(tocElement, this.CurrentScale);
       }
    }
 
@@ -561,8 +565,8 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
 
    public void ShowHelp()
    {
-      Statistics.Send(StatisticsName, StatisticsPropertyType.HelpGeneral);
-      HelpProvider.Instance.ShowHelp(null, MapScaleManagerTool.Instance.HelpTopic);
+      StatisticsManager.IncreaseValue(StatisticsName, StatisticsPropertyType.HelpGeneral);
+      LocalizedHelpProvider.Instance.ShowHelp(null, XtSingleton<MapScaleManagerTool>.Instance.HelpId);
    }
 
    #region ISaver Members
@@ -571,7 +575,7 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
 
    Task ISaver.Save()
    {
-      Statistics.Send(StatisticsName, StatisticsPropertyType.ResultSave);
+      StatisticsManager.IncreaseValue(StatisticsName, StatisticsPropertyType.ResultSave);
 
       return SaveInternal();
    }
@@ -580,14 +584,14 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
    {
       if (this.Changes.Any())
       {
-         Statistics.Send(StatisticsName, StatisticsPropertyType.SavedDocuments);
+         StatisticsManager.IncreaseValue(StatisticsName, StatisticsPropertyType.SavedDocuments);
       }
 
       var toc = await this.Toc;
-      if (await toc.SaveAsync())
+      if (await toc.Save())
       {
-         MapScaleManagerTool.ClearChanges();
-         MapScaleManagerTool.RefreshViews();
+         MapScaleManagerTool.SetDocumentDirty();
+         MapScaleManagerTool.RefreshDocument();
       }
    }
 
@@ -595,7 +599,7 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
 
    public void SaveSettings()
    {
-      var tool = MapScaleManagerTool.Instance;
+      var tool = XtSingleton<MapScaleManagerTool>.Instance;
       var sp = new MapScaleManagerTool.SnappingProperties
       {
          SnapToCurrentScale = this.SnapToCurrentScale,
@@ -603,24 +607,24 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
          SnapToMapScales = this.SnapToMapScales,
          SnappingTolerance = this.SnappingTolerance.GetValueOrDefault()
       };
-      tool.SetSnappingProperties(sp);
+      tool.Snapping = sp;
       tool.ShowMapScales = this.ShowMapScales;
       tool.ShowMapScalesLabels = this.ShowMapScalesLabels;
       tool.ScaleDirection = this.ScaleDirection;
       tool.ScaleRangeBoundDefaultKind = this.ScaleRangeBoundDefaultKind;
       tool.HighlightCurrentGroup = this.HighlightCurrentGroup;
-      tool.ShowGroupBorders = this.ShowGroupBorder;
+      tool.ShowGroupBorder = this.ShowGroupBorder;
       tool.ShowCurrentScale = this.ShowCurrentScale;
       tool.MoveChildRangesWithParent = this.MoveChildRangesWithParent;
       tool.ScaleType = this.ScaleType;
-      tool.Save();
+      ToolCustomizer.Save(tool);
    }
 
    public void LoadSettings()
    {
-      var tool = MapScaleManagerTool.Instance;
-      tool.Load();
-      var sp = tool.GetSnappingProperties();
+      var tool = XtSingleton<MapScaleManagerTool>.Instance;
+      ToolCustomizer.Apply(tool);
+      var sp = tool.Snapping;
       this.SnapToCurrentScale = sp.SnapToCurrentScale;
       this.SnapToLayerOrLabelClassScales = sp.SnapToLayerOrLabelClassScales;
       this.SnapToMapScales = sp.SnapToMapScales;
@@ -633,20 +637,20 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
       this.ShowCurrentScale = tool.ShowCurrentScale;
       this.MoveChildRangesWithParent = tool.MoveChildRangesWithParent;
       this.HighlightCurrentGroup = tool.HighlightCurrentGroup;
-      this.ShowGroupBorder = tool.ShowGroupBorders;
-      Statistics.Send(StatisticsName, StatisticsPropertyType.SnapToCurrentScale, this.SnapToCurrentScale);
-      Statistics.Send(StatisticsName, StatisticsPropertyType.SnapToLayerOrLabelClass, this.SnapToLayerOrLabelClassScales);
-      Statistics.Send(StatisticsName, StatisticsPropertyType.SnapToMapScale, this.SnapToMapScales);
-      Statistics.Send(StatisticsName, this.SnappingTolerance.GetValueOrDefault(), DefaultSnappingTolerance, StatisticsPropertyType.SnappingTolerance);
-      Statistics.Send(StatisticsName, StatisticsPropertyType.ScaleBoundKind, this.ScaleRangeBoundDefaultKind);
-      Statistics.Send(StatisticsName, StatisticsPropertyType.ScaleType, this.ScaleType);
-      Statistics.Send(StatisticsName, StatisticsPropertyType.ScaleDirection, this.ScaleDirection);
-      Statistics.Send(StatisticsName, StatisticsPropertyType.ShowCurrentScale, this.ShowCurrentScale);
-      Statistics.Send(StatisticsName, StatisticsPropertyType.MoveChildRangesWithParent, this.MoveChildRangesWithParent);
-      Statistics.Send(StatisticsName, StatisticsPropertyType.HighlightGroupOnHover, this.HighlightCurrentGroup);
-      Statistics.Send(StatisticsName, StatisticsPropertyType.ShowGroupBorders, this.ShowGroupBorder);
-      Statistics.Send(StatisticsName, StatisticsPropertyType.ShowMapScales, this.ShowMapScales);
-      Statistics.Send(StatisticsName, StatisticsPropertyType.ShowMapScalesLabels, this.ShowMapScalesLabels);
+      this.ShowGroupBorder = tool.ShowGroupBorder;
+      StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.SnapToCurrentScale, this.SnapToCurrentScale);
+      StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.SnapToLayerOrLabelClass, this.SnapToLayerOrLabelClassScales);
+      StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.SnapToMapScale, this.SnapToMapScales);
+      StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.SnappingTolerance, this.SnappingTolerance.GetValueOrDefault());
+      StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.ScaleBoundKind, this.ScaleRangeBoundDefaultKind);
+      StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.ScaleType, this.ScaleType);
+      StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.ScaleDirection, this.ScaleDirection);
+      StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.ShowCurrentScale, this.ShowCurrentScale);
+      StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.MoveChildRangesWithParent, this.MoveChildRangesWithParent);
+      StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.HighlightGroupOnHover, this.HighlightCurrentGroup);
+      StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.ShowGroupBorders, this.ShowGroupBorder);
+      StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.ShowMapScales, this.ShowMapScales);
+      StatisticsManager.SetValue(StatisticsName, StatisticsPropertyType.ShowMapScalesLabels, this.ShowMapScalesLabels);
    }
 
    void OnScaleChanged() => this.ScaleChanged?.Invoke(this, EventArgs.Empty);
@@ -662,7 +666,7 @@ public sealed class MapScaleManagerViewModel : BaseViewModel, IScaleRange, IOpti
       if (this._disposed) return;
       if (disposing)
       {
-         if (Toc is not null && this.Toc.TryGetResult(out var toc)) toc.Dispose();
+         if (Toc is not null && this.Toc.TryGetValue(out var toc)) toc.Dispose();
       }
       this._disposed = true;
    }

@@ -59,7 +59,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
                     {
                         var val = (ScaleRangeBoundKind) p;
 
-                        StatisticsTool.LogBarEvent(StatisticsName, StatisticsPropertyType.SetMaxBoundKind, val, 1);
+                        StatisticsManager.IncreaseValue(StatisticsName, StatisticsPropertyType.SetMaxBoundKind, val, 1);
                         SetMaximumScaleKind(val, true);
                         TurnMaximumScaleOffsetOn();
                     },
@@ -70,7 +70,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
                     {
                         var val = (ScaleRangeBoundKind) p;
 
-                        StatisticsTool.LogBarEvent(StatisticsName, StatisticsPropertyType.SetMinBoundKind, val, 1);
+                        StatisticsManager.IncreaseValue(StatisticsName, StatisticsPropertyType.SetMinBoundKind, val, 1);
                         SetMinimumScaleKind(val, true);
                         TurnMinimumScaleOffsetOn();
                     },
@@ -96,7 +96,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
 
             IsLabelClass = true;
 
-            SetScales(labelClass.MaxScale, labelClass.MinScale);
+            SetScales(((IOffsetPosition)labelClass).MaxScale, ((IOffsetPosition)labelClass).MinScale);
         }
 
         public bool HasMaximumScaleWarning => OutOfParentMaximumScaleValues.Any() || IsRangeZero ||
@@ -128,11 +128,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
             get
             {
                 var minimumScale = UnspecifiedMinimumScale;
-                if (!DoubleUtils.AreEqual(_minimumScaleSaved, minimumScale))
+                if (!MapScaleManagerTool.IsScaleEqual(_minimumScaleSaved, minimumScale))
                     yield return new ScaleChange(_minimumScaleSaved, minimumScale, ScaleRangeBound.Minimum);
 
                 var maximumScale = UnspecifiedMaximumScale;
-                if (!DoubleUtils.AreEqual(_maximumScaleSaved, maximumScale))
+                if (!MapScaleManagerTool.IsScaleEqual(_maximumScaleSaved, maximumScale))
                     yield return new ScaleChange(_maximumScaleSaved, maximumScale, ScaleRangeBound.Maximum);
 
                 foreach (var child in SourceChildren.Where(c => c.Changes.Any()))
@@ -161,7 +161,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
 
         public TocElementType Type => IsLabelClass ? TocElementType.LabelClass : _tocItem is IMapRoot ? TocElementType.GroupLayer : TocElementType.FeatureLayer;
 
-        public string DisplayName => IsLabelClass ? _labelClass.Name : _tocItem.Name;
+        public string DisplayName => IsLabelClass ? ((INamed)_labelClass).Name : _tocItem.Name;
 
         public IMapNode TocItem => _tocItem;
 
@@ -178,11 +178,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
 
                 if (!IsLabelClass)
                 {
-                    children = _tocItem.HasChildren
-                        ? _tocItem.GetChildren()
+                    children = _tocItem.IsGroup
+                        ? _tocItem.ChildMembers
                             .Where(y => FilterTocItem(y))
                             .Select(x => new TocElement(x, _globalScaleRange, this))
-                        : _tocItem.GetLabelClasses().Select(x => new TocElement(x, _globalScaleRange, this));
+                        : MapScaleManagerTool.GetLabelClasses(_tocItem).Select(x => new TocElement(x, _globalScaleRange, this));
                 }
 
                 _children = CollectionViewSource.GetDefaultView(children.ToList());
@@ -203,12 +203,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
 
                 var zeroScale = Math.Abs(value - GlobalScaleRange.MinimumScale) < DisplayScaleEpsilon;
 
-                if (zeroScale && DoubleUtils.IsSpecified(MinimumScale))
+                if (zeroScale && MapScaleManagerTool.IsScaleSpecified(MinimumScale))
                 {
-                    StatisticsTool.LogBarEvent(StatisticsName, StatisticsPropertyType.MinBoundClearWithMouse);
+                    StatisticsManager.IncreaseValue(StatisticsName, StatisticsPropertyType.MinBoundClearWithMouse);
                 }
 
-                MinimumScale = zeroScale ? 0 : GlobalScaleRange.ScaleModulo.GetClosestModuloScaleBound(value);
+                MinimumScale = zeroScale ? 0 : GlobalScaleRange.Scale.ConvertFromScaleBase(value);
             }
         }
 
@@ -222,8 +222,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
 
                 SetMinimumScale(value);
 
-                SetDisplayMinimumScale(DoubleUtils.IsSpecified(_minimumScale)
-                    ? GlobalScaleRange.ScaleModulo.ToDisplayScale(_minimumScale)
+                SetDisplayMinimumScale(MapScaleManagerTool.IsScaleSpecified(_minimumScale)
+                    ? GlobalScaleRange.Scale.ConvertToScaleBase(_minimumScale)
                     : GlobalScaleRange.MinimumScale);
 
                 FitUnspecifiedMinimumScaleToParent();
@@ -249,7 +249,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
 
                 OnPropertyChanged(nameof(MinimumScaleDefaultKind));
 
-                if (DoubleUtils.IsSpecified(MinimumScale))
+                if (MapScaleManagerTool.IsScaleSpecified(MinimumScale))
                 {
                     MinimumScaleKind = _minimumScaleDefaultKind;
                 }
@@ -265,12 +265,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
 
                 var zeroScale = Math.Abs(value - GlobalScaleRange.MaximumScale) < DisplayScaleEpsilon;
 
-                if (zeroScale && DoubleUtils.IsSpecified(MaximumScale))
+                if (zeroScale && MapScaleManagerTool.IsScaleSpecified(MaximumScale))
                 {
-                    StatisticsTool.LogBarEvent(StatisticsName, StatisticsPropertyType.MaxBoundClearWithMouse);
+                    StatisticsManager.IncreaseValue(StatisticsName, StatisticsPropertyType.MaxBoundClearWithMouse);
                 }
 
-                MaximumScale = zeroScale ? 0 : GlobalScaleRange.ScaleModulo.GetClosestModuloScaleBound(value);
+                MaximumScale = zeroScale ? 0 : GlobalScaleRange.Scale.ConvertFromScaleBase(value);
             }
         }
 
@@ -284,8 +284,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
 
                 SetMaximumScale(value);
 
-                SetDisplayMaximumScale(DoubleUtils.IsSpecified(_maximumScale)
-                    ? GlobalScaleRange.ScaleModulo.ToDisplayScale(_maximumScale)
+                SetDisplayMaximumScale(MapScaleManagerTool.IsScaleSpecified(_maximumScale)
+                    ? GlobalScaleRange.Scale.ConvertToScaleBase(_maximumScale)
                     : GlobalScaleRange.MaximumScale);
 
                 FitUnspecifiedMaximumScaleToParent();
@@ -311,7 +311,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
 
                 OnPropertyChanged(nameof(MaximumScaleDefaultKind));
 
-                if (DoubleUtils.IsSpecified(MaximumScale))
+                if (MapScaleManagerTool.IsScaleSpecified(MaximumScale))
                 {
                     MaximumScaleKind = _maximumScaleDefaultKind;
                 }
@@ -331,7 +331,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
                         new TocElementBoundSnappingPoint(MinimumScale, this, ScaleRangeBound.Minimum),
                         new TocElementBoundSnappingPoint(MaximumScale, this, ScaleRangeBound.Maximum)
                     }
-                    .Where(sp => DoubleUtils.IsSpecified(sp.Value));
+                    .Where(sp => MapScaleManagerTool.IsScaleSpecified(sp.Value));
 
                 return selfSnappingPoints.Concat(SourceChildren.SelectMany(c => c.SnappingPoints));
             }
@@ -344,18 +344,18 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
                 var maximumScale = UnspecifiedMaximumScale;
                 var minimumScale = UnspecifiedMinimumScale;
 
-                if (!DoubleUtils.IsSpecified(maximumScale) && !DoubleUtils.IsSpecified(minimumScale))
+                if (!MapScaleManagerTool.IsScaleSpecified(maximumScale) && !MapScaleManagerTool.IsScaleSpecified(minimumScale))
                     yield break;
 
                 for (var parent = Parent; parent != null; parent = parent.Parent)
                 {
                     var parentMaximumScale = parent.GetRealMaximumScale();
 
-                    if (!DoubleUtils.IsSpecified(parentMaximumScale))
+                    if (!MapScaleManagerTool.IsScaleSpecified(parentMaximumScale))
                         continue;
 
-                    if (DoubleUtils.IsSpecified(maximumScale) && IsDisplayScaleGreaterOrEqual(maximumScale, parentMaximumScale) ||
-                        !DoubleUtils.IsSpecified(maximumScale) && DoubleUtils.IsGreaterOrEqual(EffectiveDisplayMaximumScale, parent.DisplayMaximumScale))
+                    if (MapScaleManagerTool.IsScaleSpecified(maximumScale) && IsDisplayScaleGreaterOrEqual(maximumScale, parentMaximumScale) ||
+                        !MapScaleManagerTool.IsScaleSpecified(maximumScale) && MapScaleManagerTool.IsScaleEqualOrGreater(EffectiveDisplayMaximumScale, parent.DisplayMaximumScale))
                         continue;
 
                     yield return parentMaximumScale;
@@ -370,20 +370,20 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
                 var maximumScale = UnspecifiedMaximumScale;
                 var minimumScale = UnspecifiedMinimumScale;
 
-                if (!DoubleUtils.IsSpecified(maximumScale) && !DoubleUtils.IsSpecified(minimumScale))
+                if (!MapScaleManagerTool.IsScaleSpecified(maximumScale) && !MapScaleManagerTool.IsScaleSpecified(minimumScale))
                     yield break;
 
                 for (var parent = Parent; parent != null; parent = parent.Parent)
                 {
                     var parentMinimumScale = parent.GetRealMinimumScale();
 
-                    if (!DoubleUtils.IsSpecified(parentMinimumScale))
+                    if (!MapScaleManagerTool.IsScaleSpecified(parentMinimumScale))
                         continue;
 
-                    if (DoubleUtils.IsSpecified(minimumScale) && IsDisplayScaleLessOrEqual(minimumScale, parentMinimumScale))
+                    if (MapScaleManagerTool.IsScaleSpecified(minimumScale) && IsDisplayScaleLessOrEqual(minimumScale, parentMinimumScale))
                         continue;
 
-                    if (!DoubleUtils.IsSpecified(minimumScale) && DoubleUtils.IsLessOrEqual(EffectiveDisplayMinimumScale, parent.DisplayMinimumScale))
+                    if (!MapScaleManagerTool.IsScaleSpecified(minimumScale) && MapScaleManagerTool.IsScaleEqualOrLess(EffectiveDisplayMinimumScale, parent.DisplayMinimumScale))
                         continue;
 
                     yield return parentMinimumScale;
@@ -436,11 +436,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
             {
                 var minimum = UnspecifiedMinimumScale;
 
-                if (DoubleUtils.IsSpecified(minimum))
+                if (MapScaleManagerTool.IsScaleSpecified(minimum))
                 {
                     var maximum = UnspecifiedMaximumScale;
 
-                    return DoubleUtils.IsSpecified(maximum) ? Math.Abs(minimum - maximum) : double.MaxValue;
+                    return MapScaleManagerTool.IsScaleSpecified(maximum) ? Math.Abs(minimum - maximum) : double.MaxValue;
                 }
 
                 return double.MaxValue;
@@ -483,9 +483,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
             var minimumScale = UnspecifiedMinimumScale;
             var maximumScale = UnspecifiedMaximumScale;
             IsHighlighted = (IsDisplayScaleLessOrEqual(maximumScale, scale) ||
-                             !DoubleUtils.IsSpecified(maximumScale)) &&
+                             !MapScaleManagerTool.IsScaleSpecified(maximumScale)) &&
                             (IsDisplayScaleGreaterOrEqual(minimumScale, scale) ||
-                             !DoubleUtils.IsSpecified(minimumScale));
+                             !MapScaleManagerTool.IsScaleSpecified(minimumScale));
         }
 
         public double GetRealMinimumScale()
@@ -540,11 +540,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
             if (Changes.Any())
             {
                 if (IsLabelClass)
-                    StatisticsTool.LogBarEvent(StatisticsName, StatisticsPropertyType.SavedLabelClasses);
+                    StatisticsManager.IncreaseValue(StatisticsName, StatisticsPropertyType.SavedLabelClasses);
                 else if (_tocItem is IMapRoot)
-                    StatisticsTool.LogBarEvent(StatisticsName, StatisticsPropertyType.SavedGroupLayers);
+                    StatisticsManager.IncreaseValue(StatisticsName, StatisticsPropertyType.SavedGroupLayers);
                 else 
-                    StatisticsTool.LogBarEvent(StatisticsName, StatisticsPropertyType.SavedLayers);
+                    StatisticsManager.IncreaseValue(StatisticsName, StatisticsPropertyType.SavedLayers);
             }
 
             foreach (var change in Changes)
@@ -555,26 +555,26 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
                 {
                     anyChange = true;
 
-                    var bound = scaleChange.ScaleBound;
+                    var bound = scaleChange.Bound;
 
                     if (bound == ScaleRangeBound.Minimum)
                     {
                         if (IsLabelClass)
-                            _labelClass.MinScale = minimumScale;
-                        else _tocItem.MinScale = minimumScale;
+                            MapScaleManagerTool.SetMinimumScale(_labelClass, minimumScale);
+                        else MapScaleManagerTool.SetMinimumScale(_tocItem, minimumScale);
                     }
                     else
                     {
                         if (IsLabelClass)
-                            _labelClass.MaxScale = maximumScale;
-                        else _tocItem.MaxScale = maximumScale;
+                            MapScaleManagerTool.SetMaximumScale(_labelClass, maximumScale);
+                        else MapScaleManagerTool.SetMaximumScale(_tocItem, maximumScale);
                     }
 
-                    Logger.ApplyScaleChanges(_tocItem);
+                    MapScaleManagerTool.RefreshTocItem(_tocItem);
                 }
                 else if (change is TocElementChange tocElementChange)
                 {
-                    anyChange |= await tocElementChange.Change.Save();
+                    anyChange |= await tocElementChange.TocElement.Save();
                 }
             }
 
@@ -625,7 +625,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
             if (tocElement == null)
                 tocElement = Parent;
 
-            if (tocElement == null || DoubleUtils.IsSpecified(MaximumScale)) return;
+            if (tocElement == null || MapScaleManagerTool.IsScaleSpecified(MaximumScale)) return;
 
             var parentDisplayMaximumScale = tocElement.DisplayMaximumScale;
             SetDisplayMaximumScale(parentDisplayMaximumScale > EffectiveDisplayMinimumScale ? EffectiveDisplayMinimumScale : parentDisplayMaximumScale);
@@ -640,7 +640,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
             if (tocElement == null)
                 tocElement = Parent;
 
-            if (tocElement == null || DoubleUtils.IsSpecified(MinimumScale)) return;
+            if (tocElement == null || MapScaleManagerTool.IsScaleSpecified(MinimumScale)) return;
 
             var parentDisplayMinimumScale = tocElement.DisplayMinimumScale;
             SetDisplayMinimumScale(parentDisplayMinimumScale < EffectiveDisplayMaximumScale ? EffectiveDisplayMaximumScale : parentDisplayMinimumScale);
@@ -677,7 +677,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
             if (GlobalScaleRange == null)
                 return;
 
-            GlobalScaleRange.ScaleModuloChanged += OnGlobalScaleChanged;
+            GlobalScaleRange.ScaleChanged += OnGlobalScaleChanged;
             GlobalScaleRange.MinimumScaleChanged += OnGlobalMinimumScaleChanged;
             GlobalScaleRange.MaximumScaleChanged += OnGlobalMaximumScaleChanged;
         }
@@ -687,27 +687,27 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
             if (GlobalScaleRange == null)
                 return;
 
-            GlobalScaleRange.ScaleModuloChanged -= OnGlobalScaleChanged;
+            GlobalScaleRange.ScaleChanged -= OnGlobalScaleChanged;
             GlobalScaleRange.MinimumScaleChanged -= OnGlobalMinimumScaleChanged;
             GlobalScaleRange.MaximumScaleChanged -= OnGlobalMaximumScaleChanged;
         }
 
         private void OnGlobalMaximumScaleChanged(object sender, EventArgs e)
         {
-            if (!DoubleUtils.IsSpecified(MaximumScale))
+            if (!MapScaleManagerTool.IsScaleSpecified(MaximumScale))
                 SetDisplayMaximumScale(GlobalScaleRange.MaximumScale);
         }
 
         private void OnGlobalMinimumScaleChanged(object sender, EventArgs e)
         {
-            if (!DoubleUtils.IsSpecified(MinimumScale))
+            if (!MapScaleManagerTool.IsScaleSpecified(MinimumScale))
                 SetDisplayMinimumScale(GlobalScaleRange.MinimumScale);
         }
 
         private void OnGlobalScaleChanged(object sender, EventArgs e)
         {
-            SetDisplayMinimumScale(!DoubleUtils.IsSpecified(MinimumScale) ? GlobalScaleRange.MinimumScale : GlobalScaleRange.ScaleModulo.ToDisplayScale(MinimumScale));
-            SetDisplayMaximumScale(DoubleUtils.IsSpecified(MaximumScale) ? GlobalScaleRange.ScaleModulo.ToDisplayScale(MaximumScale) : GlobalScaleRange.MaximumScale);
+            SetDisplayMinimumScale(!MapScaleManagerTool.IsScaleSpecified(MinimumScale) ? GlobalScaleRange.MinimumScale : GlobalScaleRange.Scale.ConvertToScaleBase(MinimumScale));
+            SetDisplayMaximumScale(MapScaleManagerTool.IsScaleSpecified(MaximumScale) ? GlobalScaleRange.Scale.ConvertToScaleBase(MaximumScale) : GlobalScaleRange.MaximumScale);
             NotifyOutOfParentScalesChanged();
         }
 
@@ -719,7 +719,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
 
         public void SetMinimumScale(double value)
         {
-            if (DoubleUtils.AreEqual(value, _minimumScale))
+            if (MapScaleManagerTool.IsScaleEqual(value, _minimumScale))
                 return;
 
             var oldValue = _minimumScale;
@@ -728,16 +728,16 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
 
             _minimumScale = value;
 
-            OnPropertiesChanged(nameof(MinimumScale),
+            OnPropertyChanged(nameof(MinimumScale),
                 nameof(IMapScaleManagerChange<TocElement>.TitleInMenu),
                 nameof(IsRangeZero), 
-                nameof(IsMinimumGreaterThanMaximum));
+                nameof(IsMaximumGreaterThanMinimum));
 
             if (!_preventMinimumScaleKindChanging)
             {
-                if (!DoubleUtils.IsSpecified(_minimumScale))
+                if (!MapScaleManagerTool.IsScaleSpecified(_minimumScale))
                     MinimumScaleKind = ScaleRangeBoundKind.Unspecified;
-                else if (!DoubleUtils.IsSpecified(oldValue))
+                else if (!MapScaleManagerTool.IsScaleSpecified(oldValue))
                     MinimumScaleKind = MinimumScaleDefaultKind;
             }
 
@@ -745,12 +745,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
 
             OnMinimumScaleChanged(this);
 
-            GlobalScaleRange.NotifyMinimumScaleChanged(this);
+            GlobalScaleRange.OnTocElementMinimumScaleChanged(this);
         }
         
         public void SetMaximumScale(double value)
         {
-            if (DoubleUtils.AreEqual(value, _maximumScale))
+            if (MapScaleManagerTool.IsScaleEqual(value, _maximumScale))
                 return;
 
             var oldValue = _maximumScale;
@@ -759,16 +759,16 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
 
             _maximumScale = value;
 
-            OnPropertiesChanged(nameof(MaximumScale),
+            OnPropertyChanged(nameof(MaximumScale),
                 nameof(IMapScaleManagerChange<TocElement>.TitleInMenu),
                 nameof(IsRangeZero), 
                 nameof(IsMaximumGreaterThanMinimum));
 
             if (!_preventMaximumScaleKindChanging)
             {
-                if (!DoubleUtils.IsSpecified(_maximumScale))
+                if (!MapScaleManagerTool.IsScaleSpecified(_maximumScale))
                     MaximumScaleKind = ScaleRangeBoundKind.Unspecified;
-                else if (!DoubleUtils.IsSpecified(oldValue))
+                else if (!MapScaleManagerTool.IsScaleSpecified(oldValue))
                     MaximumScaleKind = MaximumScaleDefaultKind;
             }
 
@@ -776,7 +776,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
 
             OnMaximumScaleChanged(this);
 
-            GlobalScaleRange.NotifyMaximumScaleChanged(this);
+            GlobalScaleRange.OnTocElementMaximumScaleChanged(this);
         }
 
         public void SetDisplayMinimumScale(double value)
@@ -806,11 +806,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
             OnDisplayMaximumScaleChanged(this);
         }
 
-        public static bool FilterTocItem(IMapNode tocItem) => tocItem.HasScaleRange;
+        public static bool FilterTocItem(IMapNode tocItem) => MapScaleManagerTool.IsTocItemAppropriate(tocItem);
 
         public void NotifyOutOfParentScalesChanged()
         {
-            OnPropertiesChanged(
+            OnPropertyChanged(
                 nameof(OutOfParentMinimumScaleValues),
                 nameof(OutOfParentMaximumScaleValues),
                 nameof(HasMinimumScaleWarning),
@@ -837,13 +837,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
 
             OnPropertyChanging(nameof(MinimumScaleKind));
             _minimumScaleKind = kind;
-            OnPropertiesChanged(nameof(MinimumScaleKind),
+            OnPropertyChanged(nameof(MinimumScaleKind),
                 nameof(IMapScaleManagerChange<TocElement>.TitleInMenu));
 
             if (_minimumScaleKind == ScaleRangeBoundKind.Unspecified)
                 MinimumScale = 0;
             else if (!fromCommand && oldValue == ScaleRangeBoundKind.Unspecified)
-                MinimumScale = GlobalScaleRange.ScaleModulo.GetClosestModuloScaleBound(EffectiveDisplayMinimumScale);
+                MinimumScale = GlobalScaleRange.Scale.ConvertFromScaleBase(EffectiveDisplayMinimumScale);
 
             NotifyOutOfParentScalesChanged();
 
@@ -863,13 +863,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
 
             OnPropertyChanging(nameof(MaximumScaleKind));
             _maximumScaleKind = kind;
-            OnPropertiesChanged(nameof(MaximumScaleKind),
+            OnPropertyChanged(nameof(MaximumScaleKind),
                 nameof(IMapScaleManagerChange<TocElement>.TitleInMenu));
 
             if (_maximumScaleKind == ScaleRangeBoundKind.Unspecified)
                 MaximumScale = 0;
             else if (!fromCommand && oldValue == ScaleRangeBoundKind.Unspecified)
-                MaximumScale = GlobalScaleRange.ScaleModulo.GetClosestModuloScaleBound(EffectiveDisplayMaximumScale);
+                MaximumScale = GlobalScaleRange.Scale.ConvertFromScaleBase(EffectiveDisplayMaximumScale);
             
             NotifyOutOfParentScalesChanged();
 

@@ -17,7 +17,7 @@ public sealed class TocElementBoundSnappingPoint : ScaleRangeBoundSnappingPoint
 
         switch (TocElement)
         {
-            case TocLayer:
+            case { Type: not TocElementType.GroupLayer }:
                 switch (Bound)
                 {
                     case ScaleRangeBound.Minimum:
@@ -45,6 +45,6 @@ public sealed class TocElementBoundSnappingPoint : ScaleRangeBoundSnappingPoint
         }
 
 
-        return $"{name} ({TocElement.Name})";
+        return $"{name} ({TocElement.DisplayName})";
     }
 }

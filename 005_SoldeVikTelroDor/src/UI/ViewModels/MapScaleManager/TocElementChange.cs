@@ -35,11 +35,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
 		public override string ToString()
 		{
 			string separator = Environment.NewLine;
-			string changes = string.Join(separator, TocElement.ScaleRanges.Select(change => change.ToString()));
+			string changes = string.Join(separator, TocElement.Changes.Select(change => change.ToString()));
 
 			StringBuilder ret = new StringBuilder();
 			ret.Append("TocElementChange(");
-			ret.Append(TocElement.Name);
+			ret.Append(TocElement.DisplayName);
 			ret.Append(", ");
 			ret.Append(Environment.NewLine);
 			ret.Append(changes);

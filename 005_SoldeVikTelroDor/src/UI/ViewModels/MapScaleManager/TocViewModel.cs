@@ -35,17 +35,17 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
 
         public IEnumerable<IMapScaleManagerChange> Changes =>
             _sourceTocElements
-                .Where(element => element.GetMapScaleManagerChanges().Any())
-                .Select(element => element.GetSourceTocElementChange());
+                .Where(element => element.Changes.Any())
+                .Select(element => new TocElementChange(element));
 
         public IEnumerable<SnappingPoint> SnappingPoints => _sourceTocElements.SelectMany(e => e.SnappingPoints);
 
         public async Task Initialize(IMap map, IScaleRange globalScaleRange)
         {
-            var layers = map == null ? null : await map.GetLayersAsFlattenedList().ToArrayAsync();
+            var layers = map == null ? null : await map.Layers.ToList();
             _sourceTocElements = layers?.Where(x => x != null)
-                .Where(x => x.GetParent() == null)
-                .Select(x => x.GetSourceTocElement(globalScaleRange));
+                .Where(TocElement.FilterTocItem)
+                .Select(x => new TocElement(x, globalScaleRange, null));
 
             _sourceTocElements = (_sourceTocElements ?? Enumerable.Empty<TocElement>()).ToList();
 
@@ -65,7 +65,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
 
             foreach (var element in this.FlattenTocElements)
             {
-                element.ResetName();
+                element.Initialize();
             }
         }
 
@@ -83,15 +83,15 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
 
             foreach (var element in this.FlattenTocElements)
             {
-                element.MinimumScaleRangeBoundKind = bounds.Item1;
-                element.MaximumScaleRangeBoundKind = bounds.Item2;
+                element.MinimumScaleDefaultKind = bounds.Item1;
+                element.MaximumScaleDefaultKind = bounds.Item2;
             }
         }
 
         public IEnumerable<TocElement> FlattenTocElements => GetFlattenTocElements(_sourceTocElements);
 
         private IEnumerable<TocElement> GetFlattenTocElements(IEnumerable<TocElement> tocElements)
-            => tocElements.Concat(tocElements.SelectMany(e => GetFlattenTocElements(e.TocElements)));
+            => tocElements.Concat(tocElements.SelectMany(e => GetFlattenTocElements(e.SourceChildren)));
 
         public void HighlightAll() => this.HighlightAll(_sourceTocElements);
 
@@ -106,7 +106,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
             {
                 tocElement.IsHighlighted = true;
 
-                HighlightAll(tocElement.TocElements);
+                HighlightAll(tocElement.SourceChildren);
             }
         }
 
@@ -119,11 +119,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
                 throw new ArgumentNullException(nameof(tocElement));
             }
 
-            var tocElements = tocElement.TocElements;
+            var tocElements = tocElement.SourceChildren;
 
-            tocElement.VisibilityByScale = scale;
+            tocElement.UpdateHighlightingByScale(scale);
 
-            if (!tocElement.IsVisibilityInvertedWithParent())
+            if (!tocElement.IsHighlighted)
             {
                 this.ChangeHighlighting(tocElements, false);
             }
@@ -142,11 +142,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
 
             foreach (var tocElement in tocElements)
             {
-                tocElement.VisibilityByScale = scale;
+                tocElement.UpdateHighlightingByScale(scale);
 
-                var childTocElements = tocElement.TocElements;
+                var childTocElements = tocElement.SourceChildren;
 
-                if (!tocElement.IsVisibilityInvertedWithParent())
+                if (!tocElement.IsHighlighted)
                 {
                     this.ChangeHighlighting(childTocElements, false);
                 }
@@ -168,7 +168,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
             {
                 tocElement.IsHighlighted = isHighlighted;
 
-                this.ChangeHighlighting(tocElement.TocElements, isHighlighted);
+                this.ChangeHighlighting(tocElement.SourceChildren, isHighlighted);
             }
         }
 
@@ -183,14 +183,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
 
             foreach (var tocElement in tocElements)
             {
-                var childTocElements = tocElement.TocElements;
+                var childTocElements = tocElement.SourceChildren;
                 if (!childTocElements.Any())
                 {
-                    tocElement.VisibilityInverted = false;
+                    tocElement.IsExpanded = false;
                     continue;
                 }
 
-                tocElement.VisibilityInverted = this.ContainsTocElementWithSpecifiedScaleRange(childTocElements);
+                tocElement.IsExpanded = this.ContainsTocElementWithSpecifiedScaleRange(childTocElements);
                 ExpandTocElementsToSpecifiedScaleRanges(childTocElements);
             }
         }
@@ -204,12 +204,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
 
             foreach (var tocElement in tocElements)
             {
-                if (!double.IsNegativeInfinity(tocElement.MinScale) || !double.IsNegativeInfinity(tocElement.MaxScale))
+                if (MapScaleManagerTool.IsScaleSpecified(tocElement.MinimumScale) || MapScaleManagerTool.IsScaleSpecified(tocElement.MaximumScale))
                 {
                     return true;
                 }
 
-                if (this.ContainsTocElementWithSpecifiedScaleRange(tocElement.TocElements))
+                if (this.ContainsTocElementWithSpecifiedScaleRange(tocElement.SourceChildren))
                 {
                     return true;
                 }
@@ -229,9 +229,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
 
             foreach (var tocElement in tocElements)
             {
-                tocElement.Parent = null;
+                tocElement.FitUnspecifiedScalesToParent();
 
-                this.FitOpenBoundsToParent(tocElement.TocElements);
+                this.FitOpenBoundsToParent(tocElement.SourceChildren);
             }
         }
 
