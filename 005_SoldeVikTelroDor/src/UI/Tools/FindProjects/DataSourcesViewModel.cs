@@ -7,6 +7,7 @@ using System.Windows.Input;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Common;
+using SoldeVik.TelroDor.UI.Common.Dialogs;
 using SoldeVik.TelroDor.UI.ViewModels;
 using SoldeVik.TelroDor.UI.ViewModels.MapContent;
 
@@ -22,21 +23,21 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
         public ObservableCollection<SingleDataSourceViewModel> DataSources { get; set; } = [];
 
         public DataSourcesViewModel(IDataSourceCollection helper)
-            : base(helper)
         {
-            _handler = new FindProjectsDropHandler(Model);
+            Model = helper;
+            _handler = Model.GetDropTarget();
             _handler.DataSourcesDropped += AddDataSources;
 
             if (helper is IItemSourceHost mapHelper)
             {
-                var mapView = mapHelper.MapView;
+                var mapView = mapHelper.GetItemSource();
                 if (mapView != null)
-                    MapContent = MapContentViewModel.Create(mapView, null);
+                    MapContent = new MapContentViewModel(mapView, null);
             }
 
-            foreach (var ds in Model.DataSources)
+            foreach (var ds in Model.ReadOnlyItems)
             {
-                Add(ds, Model.FoundInputs.Contains(ds));
+                Add(ds, Model.Items.Contains(ds));
             }
 
             _validate = helper as IValidatable;
@@ -50,9 +51,9 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
                 return;
 
             foreach (var ds in DataSources)
-                ds.AddErrors(errors);
+                ds.UpdateMessages(errors);
 
-            RaisePropertyChanged(string.Empty);
+            OnPropertyChanged(string.Empty);
         }
 
         public string Caption { get; set; }
@@ -65,11 +66,14 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
 
         public bool AllowSelection { get; set; }
 
+        // The catalog command browses for folders instead of files.
+        public bool SelectFolders { get; set; }
+
         public override bool HasErrors => DataSources.Any(d => d.HasErrors);
 
-        public bool Completed => Model.FoundInputs.Any();
+        public bool Completed => Model.Items.Any();
 
-        public string[] Errors => DataSources.SelectMany(d => d.Messages.Select(e => $"{d.Name}: {e.Message}")).ToArray();
+        public string[] Errors => DataSources.SelectMany(d => d.Messages.GetErrors().Select(e => $"{d.DataSourcePath}: {e.Message}")).ToArray();
 
         internal IDataSourceDropTarget DropHandler => _handler;
 
@@ -89,17 +93,17 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
                 {
                     if (_inMapContent)
                     {
-                        var models = MapContent.OwnedItems.Select(x => x.Model).ToArray();
+                        var models = MapContent.SelectedElements.Select(x => x.Model).ToArray();
                         Add(models).ContinueWith(t =>
                         {
                             Log.Error(t.Exception);
                         }, TaskContinuationOptions.OnlyOnFaulted);
 
-                        Statistics.Track(nameof(InMapContent), ChangedByStatisticsProperty, DataSourceChangedByType.MapContent);
+                        StatisticsManager.SetValue(ComponentName, ChangedByStatisticsProperty, DataSourceChangedByType.MapContent);
                     }
                     else
                     {
-                        MapContent.Unload(null);
+                        MapContent.UpdateSelection(null);
                     }
                 }
             }
@@ -113,7 +117,7 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
             if (Model is not IItemSourceHost helper)
                 return;
 
-            var sources = await helper.GetCIMDataSources(items);
+            var sources = await helper.AddItemsAsync(items);
             AddDataSources(sources);
         }
 
@@ -122,15 +126,15 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
         // 
         public ICommand CatalogCommand
         {
-            get => _catalogCommand ??= new RelayCommand(async _ =>
+            get => _catalogCommand ??= new RelayCommand2(async _ =>
             {
-                var browser = new ItemBrowser(ItemBrowserOptions.Create(), Model.BrowseFilter, true);
-                if (!browser.HasSelection)
+                var browser = new FileDialogSettings { Multiselect = true, IsFolderPicker = SelectFolders };
+                if (!DialogCoordinator.Instance.ShowOpenFileDialog(this, Model.GetTitle(), browser))
                     return;
 
-                var paths = browser.SelectedPaths.ToArray();
+                var paths = browser.FileNames.ToArray();
                 await Add(paths);
-                Statistics.Track(nameof(CatalogCommand), ChangedByStatisticsProperty, DataSourceChangedByType.Catalog);
+                StatisticsManager.SetValue(ComponentName, ChangedByStatisticsProperty, DataSourceChangedByType.Catalog);
             });
         }
         ICommand _catalogCommand;
@@ -153,7 +157,7 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
         {
             get
             {
-                return _addPathCommand ??= new RelayCommand(async (p) =>
+                return _addPathCommand ??= new RelayCommand2(async (p) =>
                 {
                     var path = p as string;
                     try
@@ -161,7 +165,7 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
                         path = path.Trim();
                         await Add(path);
                         NewPath = string.Empty;
-                        Statistics.Track(nameof(AddPathCommand), ChangedByStatisticsProperty, DataSourceChangedByType.Keyboard);
+                        StatisticsManager.SetValue(ComponentName, ChangedByStatisticsProperty, DataSourceChangedByType.Keyboard);
                     }
                     catch (Exception ex)
                     {
@@ -177,7 +181,7 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
         //
         private async Task Add(params string[] paths)
         {
-            var sources = await Model.GetCIMDataSources(paths);
+            var sources = await Model.AddPathsAsync(paths);
             AddDataSources(sources);
         }
 
@@ -197,8 +201,8 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
 
         private void Add(IDataSource dataSource, bool selected = true)
         {
-            var vm = new SingleDataSourceViewModel(dataSource, dataSource.IsFeatureClass());
-            vm.Selected = selected;
+            var vm = new SingleDataSourceViewModel(dataSource, dataSource.Identifier);
+            vm.IsSelected = selected;
             var svm = vm;
             svm.PropertyChanged += DataSourceVMPropertyChangedHandler;
             DataSources.Add(svm);
@@ -211,7 +215,7 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
 
         public ICommand RemoveCommand
         {
-            get => _removeCommand ??= new RelayCommand(p =>
+            get => _removeCommand ??= new RelayCommand2(p =>
             {
                 try
                 {
@@ -230,8 +234,8 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
         {
             dataSourceViewModel.PropertyChanged -= DataSourceVMPropertyChangedHandler;
             DataSources.Remove(dataSourceViewModel);
-            var dataSource = dataSourceViewModel.CIMDataSource;
-            Model.MapContentRemove(dataSource);
+            var dataSource = dataSourceViewModel.DataSource;
+            Model.Remove(dataSource);
 
             _validate?.Validate();
         }
@@ -241,10 +245,10 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
         //
         private async Task Replace(SingleDataSourceViewModel dataSourceViewModel)
         {
-            var name = dataSourceViewModel.Name.Trim();
-            var dataSource = await Model.GetCIMDataSource(dataSourceViewModel.CIMDataSource, name);
+            var name = dataSourceViewModel.DataSourcePath.Trim();
+            var dataSource = await Model.ReplaceAsync(dataSourceViewModel.DataSource, name);
             dataSourceViewModel.PropertyChanged -= DataSourceVMPropertyChangedHandler;
-            dataSourceViewModel.Replace(dataSource);
+            dataSourceViewModel.DataSource = dataSource;
             dataSourceViewModel.PropertyChanged += DataSourceVMPropertyChangedHandler;
             _validate?.Validate();
         }
@@ -256,11 +260,11 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
 
             switch (e.PropertyName)
             {
-                case nameof(vm.Replace):
+                case nameof(vm.DataSourcePath):
                     await Replace(vm);
                     break;
 
-                case nameof(vm.Selected):
+                case nameof(vm.IsSelected):
                     UpdateSelection(vm);
                     break;
             }
@@ -268,16 +272,16 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
 
         private void UpdateSelection(SingleDataSourceViewModel dataSourceViewModel)
         {
-            var cimDataSource = dataSourceViewModel.CIMDataSource;
-            var foundInputs = Model.FoundInputs;
-            if (dataSourceViewModel.Selected)
+            var cimDataSource = dataSourceViewModel.DataSource;
+            var foundInputs = Model.Items;
+            if (dataSourceViewModel.IsSelected)
             {
                 if (!foundInputs.Contains(cimDataSource))
-                    Model.FoundInputs.Add(cimDataSource);
+                    Model.Items.Add(cimDataSource);
             }
             else
             {
-                Model.FoundInputs.Remove(cimDataSource);
+                Model.Items.Remove(cimDataSource);
             }
 
             _validate?.Validate();
@@ -303,5 +307,8 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
         #endregion
 
         public StatisticsPropertyType ChangedByStatisticsProperty { get; set; }
+
+        // The component whose statistics record how the data sources were changed.
+        public string ComponentName { get; set; }
     }
 }

@@ -64,7 +64,7 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
             {
                 SingletonHolder2265.RecordEnd(Name, false);
                 isOpen = false;
-                vm.StopUpdateImageTee();
+                vm.Dispose();
             };
 
             wnd.DatasetsView.Content = vm.Datasets;

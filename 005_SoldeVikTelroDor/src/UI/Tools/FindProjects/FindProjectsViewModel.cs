@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Diagnostics;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
@@ -34,32 +35,38 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
         private ICommand _saveResultCommand;
         private bool _disposed;
 
+        public FindProjectsViewModel(FindProjectsTool tool)
+        {
+            _tool = tool;
+            _tool.ItemFound += OnItemFound;
+            _tool.SearchFinished += OnSearchFinished;
+        }
+
         public async System.Threading.Tasks.Task Initialize()
         {
             await _tool.Initialize();
 
             Datasets = new DataSourcesViewModel(_tool.Datasets)
             {
-                Caption = Resources.FindProjects_Datasets_Caption,
-                Description = Resources.FindProjects_Datasets_Description,
-                Hint = Resources.FindProjects_Datasets_Hint,
-                AddCommandToolTip = Resources.FindProjects_Datasets_AddToolTip,
-                RemoveCommandToolTip = Resources.FindProjects_Datasets_RemoveToolTip,
-                ClearCommandToolTip = Resources.FindProjects_Datasets_ClearToolTip,
-                StatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy
+                Caption = Resources.Datasets_Caption,
+                Description = Resources.SelectDatasets_Description,
+                Watermark = Resources.SelectDatasets_Watermark,
+                AddPathDescription = Resources.SelectDatasets_Add,
+                RemoveDescription = Resources.SelectDatasets_Remove,
+                ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy,
+                ComponentName = _tool.Name
             };
 
             Folders = new DataSourcesViewModel(_tool.Folders)
             {
-                Caption = Resources.FindProjects_Folders_Caption,
-                Description = Resources.FindProjects_Folders_Description,
-                Hint = Resources.FindProjects_Folders_Hint,
-                AddCommandToolTip = Resources.FindProjects_Folders_AddToolTip,
-                RemoveCommandToolTip = Resources.FindProjects_Folders_RemoveToolTip,
-                ClearCommandToolTip = Resources.FindProjects_Folders_ClearToolTip,
+                Caption = Resources.Folders_Caption,
+                Description = Resources.SelectFolders_Description,
+                Watermark = Resources.SelectFolders_Watermark,
+                AddPathDescription = Resources.SelectFolders_Add,
+                RemoveDescription = Resources.SelectFolders_Remove,
                 SelectFolders = true,
-                AllowFiles = false,
-                StatisticsProperty = StatisticsPropertyType.SearchFoldersChangedBy
+                ChangedByStatisticsProperty = StatisticsPropertyType.SearchFoldersChangedBy,
+                ComponentName = _tool.Name
             };
         }
 
@@ -77,14 +84,14 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
 
         #region Open
 
-        public ICommand OpenCommand => _openCommand ??= new RelayCommand(_ => Open());
+        public ICommand OpenCommand => _openCommand ??= new RelayCommand2(_ => Open());
 
         private void Open()
         {
             try
             {
                 string path = SelectedResult.FirstOrDefault()?.Path;
-                path.Open();
+                Process.Start(new ProcessStartInfo(path) { UseShellExecute = true });
             }
             catch
             {
@@ -95,14 +102,14 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
 
         #region OpenLocation
 
-        public ICommand OpenLocationCommand => _openLocationCommand ??= new RelayCommand(_ => OpenLocation());
+        public ICommand OpenLocationCommand => _openLocationCommand ??= new RelayCommand2(_ => OpenLocation());
 
         private void OpenLocation()
         {
             try
             {
                 string path = SelectedResult.FirstOrDefault()?.Path;
-                path.OpenLocation();
+                SourceLoader.Load(path);
             }
             catch
             {
@@ -113,14 +120,14 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
 
         #region Remove
 
-        public ICommand RemoveCommand => _removeCommand ??= new RelayCommand(_ => Remove());
+        public ICommand RemoveCommand => _removeCommand ??= new RelayCommand2(_ => Remove());
 
         private void Remove()
         {
             List<SearchResultViewModel> selected = SelectedResult.ToList();
             foreach (SearchResultViewModel vm in selected)
             {
-                _tool.Result.Remove(vm.Model);
+                _tool.SearchResults.Remove(vm.Model);
                 Result.Remove(vm);
             }
             
@@ -131,11 +138,11 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
 
         #region Clear
 
-        public ICommand ClearCommand => _clearCommand ??= new RelayCommand(_ => Clear());
+        public ICommand ClearCommand => _clearCommand ??= new RelayCommand2(_ => Clear());
 
         private void Clear()
         {
-            _tool.Result.Clear();
+            _tool.SearchResults.Clear();
             Result.Clear();
             OnPropertyChanged(nameof(CanSaveResult));
         }
@@ -154,7 +161,7 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
             get => _searching;
         }
 
-        public string SearchCommandCaption => _searching ? Resources.Search_Stop : Resources.Search_Start;
+        public string SearchCommandCaption => _searching ? Resources.Search_Stop_Caption : Resources.Search_Start_Caption;
 
         public bool CanChangeSearchState
         {
@@ -166,7 +173,7 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
 
         #region SearchCommand
 
-        public ICommand SearchCommand => _search ??= new RelayCommand(async _ => await Search());
+        public ICommand SearchCommand => _search ??= new RelayCommand2(async _ => await Search());
 
         private async Task Search()
         {
@@ -195,7 +202,7 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
             StringBuilder sb = new StringBuilder();
             foreach (var ds in sources)
             {
-                string[] errors = ds.GetErrors();
+                string[] errors = ds.Errors;
                 if (errors.Length == 0) continue;
                 sb.AppendLine(ds.Caption).AppendLine(string.Join(Environment.NewLine, errors)).AppendLine();
             }
@@ -217,7 +224,7 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
             DataSourcesViewModel[] sources = new[] { Datasets, Folders };
 
             StringBuilder sb = new StringBuilder();
-            foreach (string caption in sources.Where(x => !x.HasSources).Select(x => x.Caption))
+            foreach (string caption in sources.Where(x => !x.Completed).Select(x => x.Caption))
             {
                 sb.AppendLine(caption);
             }
@@ -263,44 +270,44 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
             OnPropertyChanged(nameof(CanSaveResult));
             Searching = false;
             CanChangeSearchState = true;
-            _ = DialogCoordinator.Instance.CloseProgressDialogAsync(this);
+            _ = DialogCoordinator.Instance.HideMetroDialogAsync(this);
             ExecutionResult result = args.Result;
             await VerifyResult(result);
         }
 
         private async Task VerifyResult(ExecutionResult result)
         {
-            ToolResult action = result.Result;
-            TimeSpan? elapsed = result.Duration;
+            ToolResult action = result.Status;
+            TimeSpan? elapsed = result.Elapsed;
             
             if (action == ToolResult.Success)
             {
-                string caption = Resources.ExecutionResult_Caption_Success;
+                string caption = Resources.SearchCompleted_Success;
                 string message = BuildMessage(GetProjectsFoundMessage(), elapsed);
                 await DialogCoordinator.Instance.ShowMessageAsync(this, caption, message, MessageDialogStyle.Affirmative, null);
             }
             else if (action == ToolResult.Cancel)
             {
-                string caption = Resources.ExecutionResult_Caption_Canceled;
+                string caption = Resources.SearchCompleted_Cancel;
                 string message = BuildMessage(GetProjectsFoundMessage(), elapsed);
                 await DialogCoordinator.Instance.ShowMessageAsync(this, caption, message, MessageDialogStyle.Affirmative, null);
             }
             else if (action == ToolResult.Failure)
             {
-                string caption = Resources.ExecutionResult_Caption_Error;
-                string message = BuildMessage(result.Error.Message, elapsed);
-                await DialogCoordinator.Instance.ShowErrorAsync(this, caption, message, null, null);
+                string caption = Resources.SearchCompleted_Error;
+                string message = BuildMessage(result.Messages.BuildError(), elapsed);
+                await DialogCoordinator.Instance.ShowErrorMessageAsync(this, caption, message, null, null);
             }
         }
         
         private string GetProjectsFoundMessage()
         {
             var rows = Result;
-            var total = rows.Select(x => x.Model.File).Distinct().Count();
+            var total = rows.Select(x => x.Model.SearchResult.Path).Distinct().Count();
 
-            if (total <= 0) return Resources.FindUniqueValues_NothingFound;
+            if (total <= 0) return Resources.SearchCompleted_NothingFound;
 
-            var message = string.Format(Resources.FindUniqueValues_Found, total);
+            var message = string.Format(Resources.SearchCompleted_ProjectsFound, total);
             return message;
         }
 
@@ -308,7 +315,7 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
         {
             StringBuilder builder = new StringBuilder().Append(message).AppendLine().AppendLine();
 
-            var suffix = elapsed.HasValue ? string.Format(Resources.ExecutionResult_Duration, elapsed.Value.ToString(@"hh\:mm\:ss")) : string.Empty;
+            var suffix = elapsed.HasValue ? string.Format(Resources.SearchCompleted_ElapsedTime, elapsed.Value.ToString(@"hh\:mm\:ss")) : string.Empty;
             return builder.Append(suffix).ToString();
         }
 
@@ -316,28 +323,27 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
 
         public bool CanSaveResult => Result.Count > 0;
 
-        public ICommand SaveResultCommand => _saveResultCommand ??= new RelayCommand(async _ =>
+        public ICommand SaveResultCommand => _saveResultCommand ??= new RelayCommand2(async _ =>
         {
             if (!CanSaveResult) return;
 
             var settings = new FileDialogSettings();
-            settings.Filter = Resources.Filter_TxtFiles;
-            settings.Title = Resources.Save_ResultTitle;
+            settings.Filter = Resources.SaveResult_Filter;
 
-            bool result = DialogCoordinator.Instance.SaveFileDialog(this, null, settings);
+            bool result = DialogCoordinator.Instance.ShowSaveFileDialog(this, Resources.SaveResult_Caption, settings);
 
             if (!result) return;
 
             try
             {
-                List<string> header = new List<string>() { Resources.SearchResultListViewItem_Column_Path, Resources.SearchResultListViewItem_Column_Created, Resources.SearchResultListViewItem_Column_Modified, Resources.SearchResultListViewItem_Column_Size, Resources.SearchResultListViewItem_Column_HashSum, Resources.SearchResultListViewItem_Column_Description, Resources.SearchResultListViewItem_Column_Edit }; 
+                List<string> header = new List<string>() { Resources.Result_Column_ProjectName, Resources.Result_Column_Map, Resources.Result_Column_Path, Resources.Result_Column_Created, Resources.Result_Column_Modified, Resources.Result_Column_Accessed, Resources.Result_Column_Size }; 
 
-                _tool.Save(settings.FileName, header);
+                _tool.SaveToFile(settings.FileName, header);
             }
             catch (Exception ex)
             {
-                General.Exception(ex);
-                await DialogCoordinator.Instance.ShowErrorAsync(this, Resources.MessageBox_ErrorCaption, Resources.Save_ResultFailed, null, null);
+                Log.Error(ex);
+                await DialogCoordinator.Instance.ShowErrorMessageAsync(this, Resources.SaveResult_Caption, Resources.SaveResult_Error, null, null);
             }
         });
 
@@ -353,8 +359,8 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
             if (!Searching) return true;
 
             var settings = new ConfirmationDialogSettings();
-            settings.Message = Resources.Message_CancelSearch;
-            var result = await DialogCoordinator.Instance.ShowConfirmationAsync(this, Title, settings);
+            settings.Question = Resources.ConfirmClosing;
+            var result = await DialogCoordinator.Instance.ShowConfirmationDialogAsync(this, Title, settings);
             if (result == MessageDialogResult.Negative) return false;
             
             CancelSearching();
@@ -367,8 +373,8 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
 
         public void ShowHelp()
         {
-            ToolStatistics.RecordUse(_tool.Name, StatisticsPropertyType.HelpGeneral);
-            HelpProvider.Instance.ShowHelp(null, _tool.HelpTopic);
+            StatisticsManager.IncreaseValue(_tool.Name, StatisticsPropertyType.HelpGeneral);
+            LocalizedHelpProvider.Instance.ShowHelp(null, _tool.HelpId);
         }
 
         #endregion
@@ -379,7 +385,7 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects
         {
             if (_disposed) return;
 
-            _tool.ToolMessages -= OnItemFound;
+            _tool.ItemFound -= OnItemFound;
             _tool.SearchFinished -= OnSearchFinished;
 
             Datasets.Dispose();

@@ -21,12 +21,11 @@ public partial class FindProjectsWindow : MetroWindow
         if (!e.Cancel && !_forceClosing)
         {
             e.Cancel = true;
-            if (await ((FindProjectsViewModel)DataContext).MonitorStillSearchingAsync())
+            if (await ((FindProjectsViewModel)DataContext).ConfirmClosing())
             {
                 _forceClosing = true;
 
-                _ = this.ShutDownAsync();
-                LayoutHelper.SaveLayoutProperties(this);
+                Close();
             }
         }
     }

@@ -417,5 +417,17 @@ namespace SoldeVik.TelroDor.UI.Tools.FindProjects {
                 return ResourceManager.GetString("SelectFolders_Watermark", resourceCulture);
             }
         }
+
+        public static string Message_Validation_DataSourcesInvalid {
+            get {
+                return ResourceManager.GetString("Message_Validation_DataSourcesInvalid", resourceCulture);
+            }
+        }
+
+        public static string Message_Validation_DataSourcesEmpty {
+            get {
+                return ResourceManager.GetString("Message_Validation_DataSourcesEmpty", resourceCulture);
+            }
+        }
     }
 }

@@ -73,7 +73,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapContent
         /// <summary>
         /// Gets a command used to set the <see cref="DisplayType"/>.
         /// </summary>
-        public ICommand SetDisplayTypeCommand => _setDisplayTypeCommand ?? (_setDisplayTypeCommand = new RelayCommand(param =>
+        public ICommand SetDisplayTypeCommand => _setDisplayTypeCommand ?? (_setDisplayTypeCommand = new RelayCommand2(param =>
         {
             DisplayType = (ElementsDisplayType)param;
             if (DisplayType == ElementsDisplayType.Filtered) return;
@@ -111,7 +111,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapContent
         /// Gets a command used to add or remove one of the <see cref="DatasetContentType"/> filters.
         /// </summary>
         public ICommand SetDatasetContentTypeFilterCommand => _setDatasetContentTypeFilterCommand ??
-            (_setDatasetContentTypeFilterCommand = new RelayCommand(param =>
+            (_setDatasetContentTypeFilterCommand = new RelayCommand2(param =>
             {
                 var contentType = (DatasetContentType)param;
                 if(DatasetContentTypes.Contains(contentType))
@@ -178,7 +178,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapContent
             {
                 if (tocElement is TocGroupElementViewModel selectedGroup)
                 {
-                    selectedGroup.TocElements.Refresh();
+                    selectedGroup.Children.Refresh();
                 }
                 return tocElement.IsSelected != false;
             }
@@ -186,7 +186,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapContent
             if (tocElement is TocGroupElementViewModel tocGroup)
             {
                 // Check if any child layers are visible
-                var childLayers = tocGroup.TocElements;
+                var childLayers = tocGroup.Children;
                 childLayers.Refresh();
                 return !childLayers.IsEmpty;
             }
@@ -217,7 +217,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapContent
         {
             // Layer is visible if the name contains the name filter string
             return string.IsNullOrEmpty(nameFilter) ||
-                tocElement.Name.IndexOf(nameFilter.Trim(), StringComparison.InvariantCultureIgnoreCase) >= 0;
+                tocElement.DisplayName.IndexOf(nameFilter.Trim(), StringComparison.InvariantCultureIgnoreCase) >= 0;
         }
 
         /// <summary>
@@ -228,12 +228,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapContent
         /// <returns><c>true</c> if the name of any parent contains the name filter.</returns>
         private static bool FilterParentsByName(TocElementViewModel tocElement, string nameFilter)
         {
-            TocElementViewModel parentElement = tocElement.Group;
+            TocElementViewModel parentElement = tocElement.Parent;
             while (parentElement != null)
             {
-                int index = parentElement.Name.IndexOf(nameFilter.Trim(), StringComparison.InvariantCultureIgnoreCase);
+                int index = parentElement.DisplayName.IndexOf(nameFilter.Trim(), StringComparison.InvariantCultureIgnoreCase);
                 if (index >= 0) return true;
-                parentElement = parentElement.Group;
+                parentElement = parentElement.Parent;
             }
 
             return false;
@@ -251,8 +251,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapContent
         {
             switch (tocElement.Model)
             {
-                case IFeatureLayerElement featureLayer:
-                    if (featureLayer is TocAnnotationGroup)
+                case IFeatureItem featureLayer:
+                    if (featureLayer is TocAnnotationItem)
                     {
                         return contentTypes.Contains(DatasetContentType.Annotation);
                     }
@@ -281,7 +281,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapContent
         /// <returns><c>true</c> if the layer of the element is selectable.</returns>
         private static bool FilterBySelectable(TocElementViewModel tocElement)
         {
-            return tocElement.Model.IsSelectable();
+            return tocElement.Model.IsSelected;
         }
 
         static MapContentFilter()

@@ -15,6 +15,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapContent
 		private IEnumerable<IFeatureItem> _initialSelection;
 		public AsyncProperties.AsyncProperty<ObservableCollection<TocElementViewModel>> Children { get; }
 
+		public MapContentViewModel(IItemSource container, Func<IFeatureItem, bool> initialFilter)
+		{
+			Filter = new MapContentFilter();
+			Filter.FilterChanged += OnFilterChanged;
+			Children = AsyncProperties.AsyncPropertyFactory.CreateAsyncProperty(() => LoadElementsAsync(container, initialFilter));
+		}
+
 		public void UpdateSelection(IEnumerable<IFeatureItem> initialSelection)
 		{
 			_initialSelection = initialSelection;
@@ -26,14 +33,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapContent
 		{
 			get
 			{
-				return _selectItemCommand ?? (_selectItemCommand = new RelayCommand(x =>
+				return _selectItemCommand ?? (_selectItemCommand = new RelayCommand2(x =>
 				{
 					if (!(x is TocElementViewModel c))
 						return;
-					if (c.LayerIsSelected != false)
-						c.LayerIsSelected = false;
+					if (c.IsSelected != false)
+						c.IsSelected = false;
 					else
-						c.LayerIsSelected = true;
+						c.IsSelected = true;
 				}));
 			}
 		}
@@ -43,12 +50,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapContent
 		{
 			get
 			{
-				return _selectAllCommand ?? (_selectAllCommand = new RelayCommand(param =>
+				return _selectAllCommand ?? (_selectAllCommand = new RelayCommand2(param =>
 				{
-					if (!Children.HasValue)
+					if (!Children.IsValueProvided)
 						return;
 					foreach (var tocElement in VisibleElements)
-						tocElement.LayerIsSelected = true;
+						tocElement.IsSelected = true;
 				}));
 			}
 		}
@@ -58,12 +65,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapContent
 		{
 			get
 			{
-				return _unselectAllCommand ?? (_unselectAllCommand = new RelayCommand(param =>
+				return _unselectAllCommand ?? (_unselectAllCommand = new RelayCommand2(param =>
 				{
-					if (!Children.HasValue)
+					if (!Children.IsValueProvided)
 						return;
 					foreach (var tocElement in VisibleElements)
-						tocElement.LayerIsSelected = false;
+						tocElement.IsSelected = false;
 				}));
 			}
 		}
@@ -73,22 +80,22 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapContent
 		{
 			get
 			{
-				return _invertSelectionCommand ?? (_invertSelectionCommand = new RelayCommand(param =>
+				return _invertSelectionCommand ?? (_invertSelectionCommand = new RelayCommand2(param =>
 				{
-					if (!Children.HasValue)
+					if (!Children.IsValueProvided)
 						return;
 
 					var ss = VisibleElements
 						.SelectMany(x => GetVisibleItems(x));
 
 					var selected = ss
-						.Where(x => x.LayerIsSelected == true).ToList();
+						.Where(x => x.IsSelected == true).ToList();
 
 					var unselected = ss
-						.Where(x => x.LayerIsSelected == false).ToList();
+						.Where(x => x.IsSelected == false).ToList();
 
-					selected.ForEach(x => x.LayerIsSelected = false);
-					unselected.ForEach(x => x.LayerIsSelected = true);
+					selected.ForEach(x => x.IsSelected = false);
+					unselected.ForEach(x => x.IsSelected = true);
 				}));
 			}
 		}
@@ -97,7 +104,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapContent
 		{
 			get
 			{
-				if (!Children.HasValue)
+				if (!Children.IsValueProvided)
 				{
 					return Enumerable.Empty<TocElementViewModel>();
 				}
@@ -109,13 +116,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapContent
 		{
 			get
 			{
-				if (!Children.HasValue)
+				if (!Children.IsValueProvided)
 				{
 					return Enumerable.Empty<TocElementViewModel>();
 				}
 				return Children.Value
 					.SelectMany(x => GetAllItems(x))
-					.Where(x => x.LayerIsSelected == true);
+					.Where(x => x.IsSelected == true);
 			}
 		}
 
@@ -123,7 +130,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapContent
 		{
 			if (tocElement is TocGroupElementViewModel groupElement)
 			{
-				return groupElement.Children
+				return groupElement.ChildrenSource
 					.SelectMany(x => GetAllItems(x));
 
 			}
@@ -136,7 +143,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapContent
 		{
 			if (tocElement is TocGroupElementViewModel groupElement)
 			{
-				return groupElement.VisibleChildren
+				return groupElement.Children
 					.OfType<TocElementViewModel>()
 					.SelectMany(x => GetVisibleItems(x));
 
@@ -159,7 +166,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapContent
 
 		private async Task<ObservableCollection<TocElementViewModel>> LoadElementsAsync(IItemSource container, Func<IFeatureItem, bool> initialFilter)
 		{
-			var items = await container.GetChildrenAsync();
+			var items = await container.GetItemsAsync();
 
 			if (initialFilter != null)
 			{
@@ -175,7 +182,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapContent
 				for (int i = 0; i < selection.Length; i++)
 				{
 					var sa = selection[i];
-					sa.LayerIsSelected = _initialSelection.Contains(sa.Model);
+					sa.IsSelected = _initialSelection.Contains(sa.Model);
 				}
 				_initialSelection = null;
 			}

@@ -39,9 +39,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapContent
 
 			IEnumerable<IFeatureItem> q;
 			if (initialFilter == null)
-				q = tocItem.Children;
+				q = tocItem.Items;
 			else
-				q = tocItem.Children.Where(initialFilter);
+				q = tocItem.Items.Where(initialFilter);
 
 			IEnumerable<TocElementViewModel> all = q.Select(x => Create(x, self, initialFilter, liveFilter));
 
