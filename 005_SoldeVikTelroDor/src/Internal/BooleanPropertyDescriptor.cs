@@ -41,7 +41,7 @@ internal sealed class BooleanPropertyDescriptor : ValueDescriptor<bool>
 		bool flag = (bool)value;
 		if (value2 != flag)
 		{
-			base.value = (bool)value;
+			base.Value = (bool)value;
 			OnValueChanged(component, new PropertyChangedEventArgs(Name));
 		}
 	}

@@ -18,7 +18,7 @@ internal sealed class DistinctValueCollector : FieldAccumulator {
 		{
 			return;
 		}
-		object value = row[FieldIndex];
+		object value = row[SourceIndex];
 		if (values.Contains(value))
 		{
 			duplicateFound = true;

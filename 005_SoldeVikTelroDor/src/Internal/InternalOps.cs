@@ -61,7 +61,7 @@ namespace SoldeVik.TelroDor.Internal
 
         protected override LayerProcessorBase.RowProcessor CreateItem(ArcGIS.Core.Data.RowCursor cursor)
         {
-            return new LayerProcessorBase.RowProcessor(this, _accumulators, _valuesByRow);
+            return new RelatedRowLoader(this, _accumulators, _valuesByRow);
         }
     }
 }

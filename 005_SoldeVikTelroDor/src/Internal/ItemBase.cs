@@ -25,7 +25,7 @@ namespace SoldeVik.TelroDor.Internal
             set
             {
                 _value = value;
-                NotifyPropertyChanged();
+                OnPropertyChanged();
             }
         }
     }

@@ -12,7 +12,7 @@ internal sealed class NonNullCounter : FieldAccumulator {
 
 	public override void Accumulate(Row row)
 	{
-		object value = row[FieldIndex];
+		object value = row[SourceIndex];
 		if (value == null || value is DBNull)
 		{
 			return;

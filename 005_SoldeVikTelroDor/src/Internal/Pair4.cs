@@ -56,7 +56,7 @@ namespace SoldeVik.TelroDor.Internal
         [DebuggerHidden]
         public override string ToString()
         {
-            return MessageFormatter.dqeo(null, StringResourceDecoder.Decrypt("", 61776), _first == null ? null : _first.ToString(), _second == null ? null : _second.ToString());
+            return MessageFormatter.dqeo(null, StringResourceDecoder.Decrypt("", 61776), new object[] { _first == null ? null : _first.ToString(), _second == null ? null : _second.ToString() });
         }
     }
 
@@ -112,7 +112,7 @@ namespace SoldeVik.TelroDor.Internal
         [DebuggerHidden]
         public override string ToString()
         {
-            return MessageFormatter.dqeo(null, StringResourceDecoder.Decrypt("", 62915), Parameter == null ? null : Parameter.ToString(), Value == null ? null : Value.ToString());
+            return MessageFormatter.dqeo(null, StringResourceDecoder.Decrypt("", 62915), new object[] { Parameter == null ? null : Parameter.ToString(), Value == null ? null : Value.ToString() });
         }
     }
 }

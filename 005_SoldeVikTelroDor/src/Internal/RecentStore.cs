@@ -34,7 +34,7 @@ namespace SoldeVik.TelroDor.Internal
 
 				if (handler == null) { return; }
 				handler(this, EventArgs.Empty);
-			} catch (Exception e) { SingletonHolder0384.AlienHeadMelon(e, @"RecentItemsManager.AddRecent"); }
+			} catch (Exception e) { SingletonHolder0384.LogError(e, @"RecentItemsManager.AddRecent"); }
 		}
 
 		public IEnumerable<string> ItemNames => this.recentItem.Items.Select(a => a.Name).ToArray();

@@ -9,7 +9,7 @@ internal static class RegistryVersionReader
     {
         Version version;
         using (
-            RegistryKey? registryKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32)
+            RegistryKey? registryKey = RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, RegistryView.Registry32)
                 .OpenSubKey(@"SOFTWARE\ESRI\ArcGISPro")
         )
         {

@@ -39,7 +39,7 @@ namespace SoldeVik.TelroDor.Internal
 
 			public DeferredValue(Func<Task<IFieldDefinition>> fieldTypes)
 			{
-				this.fFieldTypes = DeferredFactory.cgqz<IFieldDefinition>(fieldTypes, false);
+				this.fFieldTypes = DeferredFactory.Create<IFieldDefinition>(fieldTypes, false);
 			}
 
 			public DeferredValue(Func<Task<IFieldDefinition>> fieldTypes, T0 value) : this(fieldTypes)

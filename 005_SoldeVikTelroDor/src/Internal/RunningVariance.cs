@@ -15,7 +15,7 @@ internal class RunningVariance : FieldAccumulator {
 
 	public override void Accumulate(Row row)
 	{
-		object value = row[FieldIndex];
+		object value = row[SourceIndex];
 		if (value == null || value is DBNull)
 		{
 			return;

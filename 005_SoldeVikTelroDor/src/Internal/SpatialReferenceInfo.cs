@@ -18,7 +18,7 @@ namespace SoldeVik.TelroDor.Internal
                 throw new ArgumentNullException(nameof(spatialReference));
 
             _SpatialReference = spatialReference;
-            _SpatialReferenceWrapped = spatialReference.Wrapped;
+            _SpatialReferenceWrapped = Objects.Geometry.SpatialReferenceProxy.GetOrigin(spatialReference);
         }
 
         public string Name
@@ -39,7 +39,7 @@ namespace SoldeVik.TelroDor.Internal
         }
 
         public int Wkid
-            => _SpatialReference.Wkid;
+            => _SpatialReference.WkId;
 
         public string ProjectionName
             => GetValueAfterIDTag("PROJECTION");

@@ -25,7 +25,7 @@ internal static class UriDownloader
                 using (MemoryStream memoryStream = new MemoryStream())
                 {
                     await stream.CopyToAsync(memoryStream).ConfigureAwait(false);
-                    result = memoryStream.ReadToEndBinary();
+                    result = memoryStream.ToArray();
                 }
             }
         }

@@ -18,7 +18,7 @@ namespace SoldeVik.TelroDor.Tools.Near
 
         public CandidateFeatureClass(BasicFeatureLayer featureLayer, bool useSelection, bool isInput, SpatialReference targetSpatialReference)
         {
-            this._dataSourcePath = featureLayer.GetPath()?.LocalPath;
+            this._dataSourcePath = featureLayer.GetTable()?.GetPath()?.LocalPath;
             this._valueFeatureClass = featureLayer.GetTable() as FeatureClass;
             this._uid = this.FeatureClass.GetDefinition().GetObjectIDField();
             if (useSelection)
