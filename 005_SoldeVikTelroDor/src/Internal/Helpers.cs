@@ -432,7 +432,7 @@ namespace SoldeVik.TelroDor.Internal
     {
         bool IsHit(object o, DependencyObject d);
 
-        event EventHandler SelectionChanged;
+        event EventHandler Changed;
 
         IHitTester Clone(bool deep = false);
 

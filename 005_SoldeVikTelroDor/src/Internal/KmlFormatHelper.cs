@@ -1,3 +1,4 @@
+using System;
 using System.Diagnostics.CodeAnalysis;
 
 namespace SoldeVik.TelroDor.Internal;
@@ -18,8 +19,8 @@ internal sealed class KmlFormatHelper
     {
         return val switch
         {
-            KmlGeometryKind.NoCompression => KmlExtension,
-            KmlGeometryKind.NormalCompression => KmzExtension,
+            KmlGeometryKind.KML => KmlExtension,
+            KmlGeometryKind.KMZ => KmzExtension,
             _ => throw new ArgumentOutOfRangeException($"Unknown {nameof(KmlGeometryKind)} '{val}'.")
         };
     }

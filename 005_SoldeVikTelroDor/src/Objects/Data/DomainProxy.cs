@@ -75,7 +75,7 @@ namespace SoldeVik.TelroDor.Objects.Data
                 return null;
             }
 
-            proxyDomain.Name = domain.Name;
+            proxyDomain.Name = domain.DomainName;
             proxyDomain.Description = domain.Description;
             proxyDomain.FieldType = domain.FieldType.ObtainProxy();
 

@@ -19,7 +19,7 @@ namespace SoldeVik.TelroDor.Objects.Geometry {
         /// </summary>
         public static Task<ICoordinate> Create(double x, double y, double z = double.NaN, double m = double.NaN) => new AgpCoordinate(x, y, z).ObtainProxy();
 
-        public static AgpCoordinate GetOrigin(this ICoordinate coordinate) => coordinate.GetOrigin<AgpCoordinate>();
+        public static AgpCoordinate GetOrigin(this ICoordinate coordinate) => ProxyHelper.GetOrigin<AgpCoordinate>((IProxy)coordinate);
 
         private class AgpCoordinateProxy : IProxy<AgpCoordinate>, ICoordinate {
             private readonly AgpCoordinate _origin;
