@@ -44,9 +44,9 @@ namespace SoldeVik.TelroDor.Internal
             System.Guid clsid = default;
             object result = null;
             try
-            { InstanceHolder4495.eyec(progId, ref clsid); }
-            catch (System.Exception) { InstanceHolder4505.eyee(progId, ref clsid); }
-            InstanceHolder4515.eyeg(ref clsid, System.IntPtr.Zero, ref result);
+            { CLSIDFromProgIDEx(progId, out clsid); }
+            catch (System.Exception) { CLSIDFromProgID(progId, out clsid); }
+            GetActiveObject(ref clsid, System.IntPtr.Zero, out result);
             return result;
         }
 
