@@ -1,4 +1,4 @@
-// Members of the resource class that the data source manager tool reads and no designer file of the part holds; the resources are
+// Members of the resource class that the data source manager tool and its window read and no designer file of the part holds; the resources are
 // absent, so each returns what the part's resource manager gives for its name (null here).
 namespace SoldeVik.TelroDor.Tools.Resources
 {
@@ -10,6 +10,11 @@ namespace SoldeVik.TelroDor.Tools.Resources
         public static string DataSourceManagerApplyMessage => SoldeVik.TelroDor.Internal.SingletonHolder3635.GetString(ResourceManager, nameof(DataSourceManagerApplyMessage), resourceCulture);
         public static string DataSourceManagerBeforeSearch => SoldeVik.TelroDor.Internal.SingletonHolder3635.GetString(ResourceManager, nameof(DataSourceManagerBeforeSearch), resourceCulture);
         public static string DataSourceManagerChangeDataStore => SoldeVik.TelroDor.Internal.SingletonHolder3635.GetString(ResourceManager, nameof(DataSourceManagerChangeDataStore), resourceCulture);
+        public static string DataSourceManagerError => SoldeVik.TelroDor.Internal.SingletonHolder3635.GetString(ResourceManager, nameof(DataSourceManagerError), resourceCulture);
+        public static string DataSourceManagerApplyBeforeClosing => SoldeVik.TelroDor.Internal.SingletonHolder3635.GetString(ResourceManager, nameof(DataSourceManagerApplyBeforeClosing), resourceCulture);
+        public static string DataSourceManagerCloseWhileSearching => SoldeVik.TelroDor.Internal.SingletonHolder3635.GetString(ResourceManager, nameof(DataSourceManagerCloseWhileSearching), resourceCulture);
+        public static string DataSourceManagerSchemeNoLayers => SoldeVik.TelroDor.Internal.SingletonHolder3635.GetString(ResourceManager, nameof(DataSourceManagerSchemeNoLayers), resourceCulture);
+        public static string DataSourceManagerSchemeMissing => SoldeVik.TelroDor.Internal.SingletonHolder3635.GetString(ResourceManager, nameof(DataSourceManagerSchemeMissing), resourceCulture);
         public static string DataSourceManagerFeature => SoldeVik.TelroDor.Internal.SingletonHolder3635.GetString(ResourceManager, nameof(DataSourceManagerFeature), resourceCulture);
         public static string DataSourceManagerGetTocElementsError => SoldeVik.TelroDor.Internal.SingletonHolder3635.GetString(ResourceManager, nameof(DataSourceManagerGetTocElementsError), resourceCulture);
         public static string DataSourceManagerInvalidSearch => SoldeVik.TelroDor.Internal.SingletonHolder3635.GetString(ResourceManager, nameof(DataSourceManagerInvalidSearch), resourceCulture);

@@ -49,7 +49,7 @@ public partial class DataSourceManagerWindow : MetroWindow
         if (!e.AddedItems.OfType<System.Windows.Controls.TabItem>().Any())
             return;
 
-        ((IViewModelBase)DataContext).UpdateStatistic(StatisticsPropertyType.TocViewChanged);
+        StatisticsManager.IncreaseValue(Tool.Name, StatisticsPropertyType.TocViewChanged);
         TabControl.SelectionChanged -= TabControl_SelectionChanged;
     }
 
@@ -66,7 +66,7 @@ public partial class DataSourceManagerWindow : MetroWindow
 
         Closed += DataSourceManagerWindow_Closed;
 
-        ((IViewModelBase)DataContext).UpdateStatistic(StatisticsPropertyType.Open);
+        StatisticsManager.IncreaseValue(Tool.Name, StatisticsPropertyType.Open);
     }
 
     private async void DataSourceManagerWindow_Closed(object localSender, EventArgs args)
@@ -78,7 +78,7 @@ public partial class DataSourceManagerWindow : MetroWindow
 
     private void AddActiveTime()
     {
-        ((IViewModelBase)DataContext).UpdateStatistic(StatisticsPropertyType.OpenTime);
+        StatisticsManager.EndSetElapsedTimeValue(Tool.Name, StatisticsPropertyType.OpenTime);
     }
 
     protected override void OnClosing(CancelEventArgs e)
@@ -96,7 +96,6 @@ public partial class DataSourceManagerWindow : MetroWindow
     private void OnCloseExecuted(object sender, ExecutedRoutedEventArgs e)
     {
         e.Handled = true;
-        SaveMapParameters();
         Close();
     }
     private void OnCloseCanExecute(object sender, CanExecuteRoutedEventArgs e)

@@ -70,7 +70,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                 if (_changeDataStoreCommand == null)
                     _changeDataStoreCommand = new RelayCommand((_) =>
                     {
-                        var wspName = Statistics.StatisticsManager.GetPath(TocElement);
+                        var wspName = Tool.ChangeDataStoreDialog();
                         if (string.IsNullOrEmpty(wspName)) return;
 
                         foreach (var child in Children.OfType<DSMTocElementVM>())
@@ -92,8 +92,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                 if (_changeDataSourceCommand == null)
                     _changeDataSourceCommand = new RelayCommand((_) =>
                         {
-                            var path = Statistics.StatisticsManager.GetPath(TocElement);
-                            Statistics.StatisticsManager.IncrementCount(Statistics.StatisticsManager.GetWorkspacePath(TocElement), Statistics.StatisticsPropertyType.ChangeGroupElementExecuted);
+                            var path = Tool.ChangeDataStoreDialog();
+                            Statistics.StatisticsManager.IncreaseValue(Tool.Name, Statistics.StatisticsPropertyType.ChangeGroupElementExecuted);
                             if (string.IsNullOrEmpty(path)) return;
 
                             foreach (var layerElement in ChildrenCollection.Where(x => x.ChangeCommand != null))
@@ -118,7 +118,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                 if (_fixCommand == null)
                     _fixCommand = new RelayCommand((_) =>
                     {
-                        Statistics.StatisticsManager.IncrementCount(Statistics.StatisticsManager.GetWorkspacePath(TocElement), Statistics.StatisticsPropertyType.FixGroupElementExecuted);
+                        Statistics.StatisticsManager.IncreaseValue(Tool.Name, Statistics.StatisticsPropertyType.FixGroupElementExecuted);
                         foreach (var sublayer in ChildrenCollection.Where(x => x.FixCommand != null))
                         {
                             sublayer.FixCommand.Execute(false);
@@ -140,7 +140,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                 if (_pastePathCommand == null)
                     _pastePathCommand = new RelayCommand((_) =>
                     {
-                        Statistics.StatisticsManager.IncrementCount(Statistics.StatisticsManager.GetWorkspacePath(TocElement), Statistics.StatisticsPropertyType.PastePathGroupElementExecuted);
+                        Statistics.StatisticsManager.IncreaseValue(Tool.Name, Statistics.StatisticsPropertyType.PastePathGroupElementExecuted);
                         foreach (var sublayer in ChildrenCollection.Where(x => x.PastePathCommand != null))
                         {
                             sublayer.PastePathCommand.Execute(false);
@@ -162,7 +162,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                 if (_resetCommand == null)
                     _resetCommand = new RelayCommand((_) =>
                     {
-                        Statistics.StatisticsManager.IncrementCount(Statistics.StatisticsManager.GetWorkspacePath(TocElement), Statistics.StatisticsPropertyType.ResetGroupElementExecuted);
+                        Statistics.StatisticsManager.IncreaseValue(Tool.Name, Statistics.StatisticsPropertyType.ResetGroupElementExecuted);
                         foreach (var sublayer in ChildrenCollection.Where(x => x.ResetCommand != null))
                         {
                             sublayer.ResetCommand.Execute(false);
@@ -188,7 +188,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                         {
                             if (changed == true)
                             {
-                                Statistics.StatisticsManager.IncrementCount(Statistics.StatisticsManager.GetWorkspacePath(TocElement), Statistics.StatisticsPropertyType.StopSearchingGroupElementExecuted);
+                                Statistics.StatisticsManager.IncreaseValue(Tool.Name, Statistics.StatisticsPropertyType.StopSearchingGroupElementExecuted);
                             }
                         }
                         try

@@ -486,9 +486,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                             var newDataSourcePath = p as String;
                             if (newDataSourcePath == null)
                             {
-                                Tool.Statistics.RecordStart(StatisticsPropertyType.ChangeTocElementExecuted);
+                                StatisticsManager.IncreaseValue(Tool.Name, StatisticsPropertyType.ChangeTocElementExecuted);
 
-                                newDataSourcePath = Tool.XtPath;
+                                newDataSourcePath = Tool.ChangeDataSourceDialog();
 
                                 if (String.IsNullOrWhiteSpace(newDataSourcePath))
                                 {
@@ -526,7 +526,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                             var newWorkspacePath = p as String;
                             if (!String.IsNullOrWhiteSpace(newWorkspacePath))
                             {
-                                var datasetType = CurrentFolderVM.GetDatasetType(newWorkspacePath);
+                                var datasetType = DatasetHelpers.ClassifyPath(newWorkspacePath);
                                 var datasetName = "";
                                 if (DataSource.PathKind == Severity.LocalDatabase)
                                 {
@@ -576,7 +576,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                             switch (p as Boolean?)
                             {
                                 case true:
-                                    Tool.Statistics.RecordStart(StatisticsPropertyType.CopyPathSelectedExecuted);
+                                    StatisticsManager.IncreaseValue(Tool.Name, StatisticsPropertyType.CopyPathSelectedExecuted);
                                     break;
                                 default: break;
                             }
@@ -611,7 +611,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                             switch (p as Boolean?)
                             {
                                 case true:
-                                    Tool.Statistics.RecordStart(StatisticsPropertyType.PastePathTocElementExecuted);
+                                    StatisticsManager.IncreaseValue(Tool.Name, StatisticsPropertyType.PastePathTocElementExecuted);
                                     break;
                                 default: break;
                             }
@@ -622,7 +622,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                             {
                                 return;
                             }
-                            var datasetType = CurrentFolderVM.GetDatasetType(workspacePath);
+                            var datasetType = DatasetHelpers.ClassifyPath(workspacePath);
                             var datasetName = "";
                             if (DataSource.PathKind == Severity.LocalDatabase)
                             {
@@ -675,7 +675,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                             switch (p as Boolean?)
                             {
                                 case true:
-                                    Tool.Statistics.RecordStart(StatisticsPropertyType.SearchTocElementExecuted);
+                                    StatisticsManager.IncreaseValue(Tool.Name, StatisticsPropertyType.SearchTocElementExecuted);
                                     break;
                                 default: break;
                             }
@@ -684,7 +684,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                                 async () =>
                                 {
                                     await Tool.Search(TocElement, false, null, null);
-                                    TocElement.StopSearch();
+                                    TocElement.StopSearching();
                                 }
                             );
                         },
@@ -716,8 +716,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                             switch (p as Boolean?)
                             {
                                 case true:
-                                    Tool.Statistics.RecordStart(StatisticsPropertyType.FixTocElementExecuted);
-                                    Tool.OnFixStarted();
+                                    StatisticsManager.IncreaseValue(Tool.Name, StatisticsPropertyType.FixTocElementExecuted);
                                     break;
                                 default: break;
                             }
@@ -746,14 +745,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                             switch (p as Boolean?)
                             {
                                 case true:
-                                    Tool.Statistics.RecordStart(StatisticsPropertyType.StopSearchingTocElementExecuted);
+                                    StatisticsManager.IncreaseValue(Tool.Name, StatisticsPropertyType.StopSearchingTocElementExecuted);
                                     break;
                                 default: break;
                             }
                             try
                             {
                                 SearchInProgress = false;
-                                TocElement.StopSearch();
+                                TocElement.StopSearching();
                             }
                             catch
                             {
@@ -783,12 +782,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                             switch (p as Boolean?)
                             {
                                 case true:
-                                    Tool.Statistics.RecordStart(StatisticsPropertyType.ResetTocElementExecuted);
+                                    StatisticsManager.IncreaseValue(Tool.Name, StatisticsPropertyType.ResetTocElementExecuted);
                                     break;
                                 default: break;
                             }
-                            TocElement.StopSearch();
-                            TocElement.Reset();
+                            TocElement.StopSearching();
+                            TocElement.Path = TocElement.SearchFilter.DataSource;
+                            TocElement.SearchMode = null;
                             UpdateElement();
                         },
                         (_) =>
@@ -838,7 +838,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     finally
                     {
                         SearchInProgress = false;
-                        Tool.NotifyPropertyChanged(string.Empty);
+                        UpdateElement();
                     }
                 }
             );
@@ -870,7 +870,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                 return;
             }
 
-            var datasetType = CurrentFolderVM.GetDatasetType(newWorkspacePath);
+            var datasetType = DatasetHelpers.ClassifyPath(newWorkspacePath);
             var datasetName = "";
             if (DataSource.PathKind == Severity.LocalDatabase)
             {
@@ -901,7 +901,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
 
         private void DoManualChangePath(String value)
         {
-            Tool.Statistics.RecordStart(StatisticsPropertyType.PastePathTocElementExecuted);
+            StatisticsManager.IncreaseValue(Tool.Name, StatisticsPropertyType.PastePathTocElementExecuted);
 
             ExecuteLongOperation
             (

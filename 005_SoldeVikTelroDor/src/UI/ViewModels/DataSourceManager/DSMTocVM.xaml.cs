@@ -93,7 +93,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
 
             #region Second Collection View Source
 
-            var flatElements = listedElements.SelectMany(a => a.FlatList).Where(a => !(a is DSMGroupElementVM)).ToList();
+            var flatElements = listedElements.SelectMany(a => a.FlattenChildren()).Where(a => !(a is DSMGroupElementVM)).ToList();
 
             var s2 = new CollectionViewSource();
             _flatFilteredElementsSource = s2;
@@ -118,13 +118,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
 
         private DataSourceManagerTool _tool => XtSingleton<DataSourceManagerTool>.Instance;
         public ObservableCollection<DSMTocElementVM> TocElements => _tocElements;
-        private IEnumerable<DSMTocElementVM> _observedTocElements => _tocElements.SelectMany(a => a.FlatList);
-        private IEnumerable<DSMTocElementVM> _visibleTocElements => _observedTocElements.Where(a => !a.IsSelected && FilterTocElement(a));
+        private IEnumerable<DSMTocElementVM> _observedTocElements => _tocElements.SelectMany(a => a.FlattenChildren());
+        private IEnumerable<DSMTocElementVM> _visibleTocElements => _observedTocElements.Where(a => a.IsVisible && FilterTocElement(a));
         private IEnumerable<DSMTocElementVM> _flatViewElements => FlatFilteredElementsView.OfType<DSMTocElementVM>();
 
-        public IEnumerable<DSMTocElementVM> SelectedElements => _tocElements.SelectMany(a => a.FlatList).Where(a => (a.IsChecked == true));
-        public IEnumerable<DatasourceNode> DataSourceMappings => TocElements.SelectMany(a => a.FlatList).Where(a => a.IsValid).SelectMany(a => a.DataSourceMappings);
-        public IEnumerable<Tuple<SearchableLayer, SearchMode?>> DataSourceReplacements => TocElements.SelectMany(a => a.FlatList).Where(a => !(a is DSMGroupElementVM)).SelectMany(a => a.DataSourceReplacements);
+        public IEnumerable<DSMTocElementVM> SelectedElements => _tocElements.SelectMany(a => a.FlattenChildren()).Where(a => (a.IsSelected == true));
+        public IEnumerable<DatasourceNode> DataSourceMappings => TocElements.SelectMany(a => a.FlattenChildren()).Where(a => a.IsValid).SelectMany(a => a.DataSourceMappings);
+        public IEnumerable<Tuple<SearchableLayer, SearchMode?>> DataSourceReplacements => TocElements.SelectMany(a => a.FlattenChildren()).Where(a => !(a is DSMGroupElementVM)).SelectMany(a => a.DataSourceReplacements);
 
         public CollectionViewSource FilteredElementsSource => _filteredElementsSource;
         public ICollectionView FilteredElementsView => _filteredElementsSource.View;
@@ -154,8 +154,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
 
 
         public int InvalidLayersCount => _visibleTocElements.Count(a => !a.IsValid);
-        public int SelectedLayersCount => _visibleTocElements.Count(a => (a.IsChecked == true));
-        public bool SearchInProgress => _observedTocElements.Any(a => a.IsBusy);
+        public int SelectedLayersCount => _visibleTocElements.Count(a => (a.IsSelected == true));
+        public bool SearchInProgress => _observedTocElements.Any(a => a.SearchInProgress);
         public bool HasFilters => _filterSelectedLayers || _filterInvalidLayers || _filterChangedLayers || _filterWorkspaceTypes.Count > 0 || _filterLayers || _filterTables || _filterRaster || !String.IsNullOrWhiteSpace(_filterString);
 
         public bool FilterInvalidLayers
@@ -310,7 +310,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                 _statsUsedControls.Add(nameof(FilterSelectedLayers));
                 OnPropertyChanged(nameof(FilterSelectedLayers));
 
-                SetLiveFilteringProperty(nameof(DSMTocElementVM.IsChecked), value);
+                SetLiveFilteringProperty(nameof(DSMTocElementVM.IsSelected), value);
             }
         }
 
@@ -399,7 +399,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     {
                         if (!(a is String s) || String.IsNullOrWhiteSpace(s)) return;
 
-                        _tool.Statistics.RecordStart(StatisticsPropertyType.SearchDatastoreExecuted);
+                        StatisticsManager.IncreaseValue(_tool.Name, StatisticsPropertyType.SearchDatastoreExecuted);
 
                         foreach (var b in _flatViewElements.Where(c => IsDatastore(c, s) && c.SearchCommand.CanExecute(null)))
                             b.SearchCommand.Execute(false);
@@ -420,7 +420,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     {
                         if (!(a is string s) || String.IsNullOrWhiteSpace(s)) return;
 
-                        _tool.Statistics.RecordStart(StatisticsPropertyType.FixDatastoreExecuted);
+                        StatisticsManager.IncreaseValue(_tool.Name, StatisticsPropertyType.FixDatastoreExecuted);
 
                         foreach (var b in _flatViewElements.Where(c => IsDatastore(c, s) && c.FixCommand.CanExecute(null)))
                             b.FixCommand.Execute(false);
@@ -441,7 +441,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     {
                         if (!(a is String s) || String.IsNullOrWhiteSpace(s)) return;
 
-                        _tool.Statistics.RecordStart(StatisticsPropertyType.ResetDatastoreExecuted);
+                        StatisticsManager.IncreaseValue(_tool.Name, StatisticsPropertyType.ResetDatastoreExecuted);
 
                         foreach (var b in _flatViewElements.Where(c => IsDatastore(c, s) && c.ResetCommand.CanExecute(null)))
                             b.ResetCommand.Execute(false);
@@ -462,9 +462,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     {
                         if (!(a is String s) || String.IsNullOrWhiteSpace(s)) return;
 
-                        _tool.Statistics.RecordStart(StatisticsPropertyType.ChangeDatastoreExecuted);
+                        StatisticsManager.IncreaseValue(_tool.Name, StatisticsPropertyType.ChangeDatastoreExecuted);
 
-                        var newWorkspace = _tool._worksChangeArgs;
+                        var newWorkspace = _tool.ChangeDataStoreDialog();
                         if (String.IsNullOrWhiteSpace(newWorkspace)) return;
 
                         foreach (var b in _flatViewElements.Where(c => IsDatastore(c, s) && c.ChangeCommand.CanExecute(null)))
@@ -486,7 +486,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     {
                         if (!(a is String s) || String.IsNullOrWhiteSpace(s)) return;
 
-                        _tool.Statistics.RecordStart(StatisticsPropertyType.StopSearchingDatastoreExecuted);
+                        StatisticsManager.IncreaseValue(_tool.Name, StatisticsPropertyType.StopSearchingDatastoreExecuted);
 
                         foreach (var b in _flatViewElements.Where(c => IsDatastore(c, s) && c.StopSearchingCommand.CanExecute(null)))
                             b.StopSearchingCommand.Execute(false);
@@ -507,7 +507,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     {
                         if (!(a is String s) || String.IsNullOrWhiteSpace(s)) return;
 
-                        _tool.Statistics.RecordStart(StatisticsPropertyType.CopyPathDatastoreExecuted);
+                        StatisticsManager.IncreaseValue(_tool.Name, StatisticsPropertyType.CopyPathDatastoreExecuted);
 
                         var tocElm = _flatViewElements.FirstOrDefault(b => IsDatastore(b, s) && b.CopyPathCommand.CanExecute(null));
                         if (tocElm == null) return;
@@ -530,7 +530,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     {
                         if (!(a is String s) || String.IsNullOrWhiteSpace(s)) return;
 
-                        _tool.Statistics.RecordStart(StatisticsPropertyType.PastePathDatastoreExecuted);
+                        StatisticsManager.IncreaseValue(_tool.Name, StatisticsPropertyType.PastePathDatastoreExecuted);
 
                         foreach (var b in _flatViewElements.Where(c => IsDatastore(c, s) && c.PastePathCommand.CanExecute(null)))
                             b.PastePathCommand.Execute(false);
@@ -564,7 +564,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
         private void DisposeTocElements()
         {
             foreach (var a in _tocElements)
-                a.DisposeSelf();
+                a.Dispose();
         }
 
         #endregion
@@ -575,7 +575,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
         {
             foreach (var i in _observedTocElements)
             {
-                i.UpdateFields();
+                i.UpdateElement();
             }
         }
 
@@ -588,7 +588,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
             FilteredElementsView.Refresh();
             foreach (var a in TocElements.OfType<DSMGroupElementVM>())
             {
-                a.FilteredElementsView.Refresh();
+                a.Children.Refresh();
             }
         }
 
@@ -625,7 +625,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
 
             foreach (var i in TocElements.OfType<DSMGroupElementVM>())
             {
-                i.SetLiveFilteringProperty(propertyName, enabled);
+                i.TogglePropertyFilter(propertyName, enabled);
             }
         }
 
@@ -647,7 +647,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
 
             if (v is DSMGroupElementVM g)
             {
-                return g.ObservedElements.Any(a => FilterTocElement(a));
+                return g.ChildrenCollection.Any(a => FilterTocElement(a));
             }
 
             if (!SearchFindInTextFields(v, _filterString))
@@ -655,7 +655,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
 
             if (_filterSelectedLayers)
             {
-                var checkValue = v.IsChecked;
+                var checkValue = v.IsSelected;
 
                 if (checkValue != true)
                     return false;
@@ -679,7 +679,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
 
             if (_filterTables || _filterLayers || _filterRaster)
             {
-                if (!((_filterLayers && v.IsLayer) || (_filterTables && v.IsTable) || (_filterRaster && v.IsRaster)))
+                if (!((_filterLayers && v.IsFeatureLayer) || (_filterTables && v.IsTable) || (_filterRaster && v.IsRaster)))
                     return false;
             }
 
@@ -691,16 +691,16 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
             if (String.IsNullOrWhiteSpace(value))
                 return true;
 
-            if (item.Label.IndexOf(value, StringComparison.OrdinalIgnoreCase) >= 0) return true;
+            if (item.DisplayName.IndexOf(value, StringComparison.OrdinalIgnoreCase) >= 0) return true;
             
-            if (item.Description == null) return false;
+            if (item.FullPath == null) return false;
             
-            return SearchFindInTextFields(item.Description, value);
+            return item.FullPath.IndexOf(value, StringComparison.OrdinalIgnoreCase) >= 0;
         }
 
         private static bool IsDatastore(DSMTocElementVM item, String datastore)
         {
-            return String.Equals(item.Datastore, datastore, StringComparison.InvariantCultureIgnoreCase);
+            return String.Equals(item.WorkspacePath, datastore, StringComparison.InvariantCultureIgnoreCase);
         }
 
         #endregion
@@ -712,11 +712,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
             foreach (var i in _statsUsedControls)
             {
                 if (Enum.TryParse(i, out StatisticsPropertyType propType))
-                    _tool.Statistics.RecordStart(propType);
+                    StatisticsManager.IncreaseValue(_tool.Name, propType);
             }
 
             if (_resetFilterCommandExecuted)
-                _tool.Statistics.RecordStart(StatisticsPropertyType.ResetFilterCommandExecuted);
+                StatisticsManager.IncreaseValue(_tool.Name, StatisticsPropertyType.ResetFilterCommandExecuted);
         }
 
         private void TocElement_PropertyChanged(object sender, PropertyChangedEventArgs e)

@@ -12,6 +12,9 @@ using SoldeVik.TelroDor.Tools.DataSourceManager;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.UI.Common.Options;
+using ArcGIS.Desktop.Mapping;
+using SoldeVik.TelroDor.Internal;
+using DsmResource = SoldeVik.TelroDor.Tools.Resources.Resource;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
 {
@@ -46,8 +49,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
         public DSMToolViewModel(DataSourceManagerTool tool, IEnumerable<Internal.SearchableLayer> layers)
         {
             _tool = tool;
-            _customizer = Customizer.CreateFor(_tool);
-            WindowTitle = $"{BundleResources.FindToolTitle(tool)} {_tool.ToolVersion}";
+            _customizer = new CustomizeOption(_tool);
+            WindowTitle = $"{tool.DisplayName} {XToolsGlobals.VersionInfo.Version}";
             if (layers != null)
             {
                 Toc = new DSMTocVM(layers, FilterTocElement);
@@ -55,7 +58,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                 IsLoaded = true;
                 OnPropertyChanged(string.Empty);
             }
-            Statistics.RecordMetric(_tool.GetType().Name);
+            StatisticsManager.IncreaseValue(_tool.Name, StatisticsPropertyType.Open);
         }
 
         #endregion
@@ -82,29 +85,29 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                         try
                         {
                             MetroWindow window = (MetroWindow)sender;
-                            if (Toc.IsSearching)
+                            if (Toc.SearchInProgress)
                             {
                                 await ShowCloseWhileSearchingDialog(window);
                                 return;
                             }
                             if (Toc.SelectedElements.Any())
                             {
-                                Statistics.RecordMetric(_tool.Key, StatisticsPropertyType.RunResult, RunResultType.Success);
+                                StatisticsManager.SetValue(_tool.Name, StatisticsPropertyType.RunResult, RunResultType.Success);
                                 await ApplyInternalAsync();
                                 CloseToolWindow(window, true);
                             }
                             else
                             {
-                                Statistics.RecordMetric(_tool.Key, StatisticsPropertyType.RunResult, RunResultType.Cancel);
+                                StatisticsManager.SetValue(_tool.Name, StatisticsPropertyType.RunResult, RunResultType.Cancel);
                                 CloseToolWindow(window, false);
                             }
                         }
                         catch (Exception ex)
                         {
-                            ex.LogException();
-                            string title = BundleResources.Error;
+                            SingletonHolder0275.LogException(ex);
+                            string title = DsmResource.DataSourceManagerError;
                             string message = ex.Message;
-                            MetroDialogSettings settings = new MetroDialogSettings() { ColorScheme = MetroDialogColorScheme.Accented, AffirmativeButtonText = BundleResources.Ok };
+                            MetroDialogSettings settings = new MetroDialogSettings() { ColorScheme = MetroDialogColorScheme.Accented, AffirmativeButtonText = UI.Properties.Resources.OK };
                             await Common.Dialogs.DialogCoordinator.Instance.ShowMessageAsync(this, title, message, MessageDialogStyle.Affirmative, settings);
                         }
                     });
@@ -124,18 +127,18 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                         try
                         {
                             await ApplyInternalAsync();
-                            Toc.ResetRenamed();
-                            MapHelper.RedrawActiveMap();
+                            Toc.UpdateElements();
+                            MapView.Active?.Redraw(true);
                         }
                         catch (Exception ex)
                         {
-                            ex.LogException();
-                            string title = BundleResources.Error;
+                            SingletonHolder0275.LogException(ex);
+                            string title = DsmResource.DataSourceManagerError;
                             string message = ex.Message;
-                            MetroDialogSettings settings = new MetroDialogSettings() { ColorScheme = MetroDialogColorScheme.Accented, AffirmativeButtonText = BundleResources.Ok };
+                            MetroDialogSettings settings = new MetroDialogSettings() { ColorScheme = MetroDialogColorScheme.Accented, AffirmativeButtonText = UI.Properties.Resources.OK };
                             await Common.Dialogs.DialogCoordinator.Instance.ShowMessageAsync(this, title, message, MessageDialogStyle.Affirmative, settings);
                         }
-                    }, (_) => Toc.SelectedElements.Any(x => x.Item2.HasValue));
+                    }, (_) => Toc.SelectedElements.SelectMany(x => x.DataSourceReplacements).Any(x => x.Item2.HasValue));
                 }
                 return _applyCommand;
             }
@@ -167,7 +170,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                                 CloseToolWindow(window, false);
                                 return;
                             }
-                            if (Toc.IsSearching)
+                            if (Toc.SearchInProgress)
                             {
                                 await ShowCloseWhileSearchingDialog(window);
                                 return;
@@ -179,30 +182,30 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                                     CloseToolWindow(window, false);
                                     return;
                                 }
-                                MetroDialogSettings settings = new MetroDialogSettings() { ColorScheme = MetroDialogColorScheme.Accented, AffirmativeButtonText = BundleResources.Ok, NegativeButtonText = BundleResources.No, FirstAuxiliaryButtonText = BundleResources.Cancel };
+                                MetroDialogSettings settings = new MetroDialogSettings() { ColorScheme = MetroDialogColorScheme.Accented, AffirmativeButtonText = UI.Properties.Resources.OK, NegativeButtonText = UI.Properties.Resources.No, FirstAuxiliaryButtonText = UI.Properties.Resources.Cancel };
 
-                                MessageDialogResult result = await window.ShowMessageAsync(_tool.Key, BundleResources.DSM_ApplyBeforeClosing, MessageDialogStyle.AffirmativeAndNegativeAndSingleAuxiliary, settings);
+                                MessageDialogResult result = await window.ShowMessageAsync(_tool.DisplayName, DsmResource.DataSourceManagerApplyBeforeClosing, MessageDialogStyle.AffirmativeAndNegativeAndSingleAuxiliary, settings);
                                 if (result == MessageDialogResult.Affirmative)
                                 {
-                                    Statistics.RecordMetric(_tool.Key, StatisticsPropertyType.RunResult, RunResultType.Success);
+                                    StatisticsManager.SetValue(_tool.Name, StatisticsPropertyType.RunResult, RunResultType.Success);
                                     await ApplyInternalAsync();
                                     CloseToolWindow(window, true);
                                 }
                                 else if (result == MessageDialogResult.Negative) // the user doesn't want to make any changes
                                 {
-                                    Statistics.RecordMetric(_tool.Key, StatisticsPropertyType.RunResult, RunResultType.Cancel);
+                                    StatisticsManager.SetValue(_tool.Name, StatisticsPropertyType.RunResult, RunResultType.Cancel);
                                     CloseToolWindow(window, false);
                                 }
                             }
                             catch (Exception exc)
                             {
-                                exc.LogException();
+                                SingletonHolder0275.LogException(exc);
                                 CloseToolWindow(window, false);
                             }
                         }
                         catch (Exception e)
                         {
-                            e.LogException();
+                            SingletonHolder0275.LogException(e);
                         }
                     });
                 }
@@ -222,11 +225,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     {
                         if (Toc is null)
                             return;
-                        DSMTocElementVM[] toc = Toc.Elements.OfType<DSMTocElementVM>().Where(x => !x.IsGroup)
+                        DSMTocElementVM[] toc = Toc.TocElements.SelectMany(x => x.FlattenChildren()).Where(x => !x.IsGroupLayer)
                         .ToArray();
                         for (int i = 0; i < toc.Length; i++)
                         {
-                            toc[i].Selected = false;
+                            toc[i].IsSelected = false;
                         }
                     });
                 }
@@ -244,11 +247,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     {
                         if (Toc is null)
                             return;
-                        DSMTocElementVM[] toc = Toc.Elements.OfType<DSMTocElementVM>().Where(x => !x.IsGroup)
+                        DSMTocElementVM[] toc = Toc.TocElements.SelectMany(x => x.FlattenChildren()).Where(x => !x.IsGroupLayer)
                         .ToArray();
                         for (int i = 0; i < toc.Length; i++)
                         {
-                            toc[i].Selected = true;
+                            toc[i].IsSelected = true;
                         }
                     });
                 }
@@ -266,11 +269,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     {
                         if (Toc is null)
                             return;
-                        DSMTocElementVM[] toc = Toc.Elements.OfType<DSMTocElementVM>().Where(x => !x.IsGroup)
+                        DSMTocElementVM[] toc = Toc.TocElements.SelectMany(x => x.FlattenChildren()).Where(x => !x.IsGroupLayer)
                         .ToArray();
                         for (int i = 0; i < toc.Length; i++)
                         {
-                            toc[i].Selected = toc[i].Selected == null ? null : !toc[i].Selected;
+                            toc[i].IsSelected = toc[i].IsSelected == null ? null : !toc[i].IsSelected;
                         }
                     });
                 }
@@ -288,16 +291,16 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     {
                         if (Toc is null)
                             return;
-                        Statistics.RecordMetric(_tool.Key, StatisticsPropertyType.ChangeSelectedExecuted);
-                        string schemeHeader = StatisticsMetricsHelpers.GetDSMSchemeHeader(_tool);
+                        StatisticsManager.IncreaseValue(_tool.Name, StatisticsPropertyType.ChangeSelectedExecuted);
+                        string schemeHeader = _tool.ChangeDataStoreDialog();
                         if (!string.IsNullOrEmpty(schemeHeader))
                         {
-                            foreach (DSMTocElementVM element in Toc.FlatList.Where(x => !(x is DSMGroupElementVM) && x.SchemeChangeCommand != null))
+                            foreach (DSMTocElementVM element in Toc.SelectedElements.Where(x => !(x is DSMGroupElementVM) && x.ChangeDataStoreCommand != null))
                             {
-                                element.ChangeScheme(schemeHeader);
+                                element.ChangeDataStoreCommand.Execute(schemeHeader);
                             }
                         }
-                    }, (_) => Toc.FlatList.Any(x => !(x is DSMGroupElementVM) && x.SchemeChangeCommand != null));
+                    }, (_) => Toc.SelectedElements.Any(x => !(x is DSMGroupElementVM) && x.ChangeDataStoreCommand != null));
                 }
                 return _changeSelectedCommand;
             }
@@ -313,12 +316,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     {
                         if (Toc is null)
                             return;
-                        Statistics.RecordMetric(_tool.Key, StatisticsPropertyType.ResetSelectedExecuted);
-                        foreach (DSMTocElementVM element in Toc.FlatList.Where(x => !(x is DSMGroupElementVM) && x.ResetCommand != null))
+                        StatisticsManager.IncreaseValue(_tool.Name, StatisticsPropertyType.ResetSelectedExecuted);
+                        foreach (DSMTocElementVM element in Toc.SelectedElements.Where(x => !(x is DSMGroupElementVM) && x.ResetCommand != null))
                         {
                             element.ResetCommand.Execute(false);
                         }
-                    }, (_) => Toc.FlatList.Any(x => x.ResetCommand != null));
+                    }, (_) => Toc.SelectedElements.Any(x => x.ResetCommand != null));
                 }
                 return _resetSelectedCommand;
             }
@@ -334,13 +337,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     {
                         if (Toc is null)
                             return;
-                        Statistics.RecordMetric(_tool.Key, StatisticsPropertyType.FixSelectedExecuted);
-                        _tool.ResetFixCaches();
-                        foreach (DSMTocElementVM element in Toc.FlatList.Where(x => !(x is DSMGroupElementVM) && x.FixCommand != null))
+                        StatisticsManager.IncreaseValue(_tool.Name, StatisticsPropertyType.FixSelectedExecuted);
+                        foreach (DSMTocElementVM element in Toc.SelectedElements.Where(x => !(x is DSMGroupElementVM) && x.FixCommand != null))
                         {
                             element.FixCommand.Execute(false);
                         }
-                    }, (_) => Toc.FlatList.Any(x => x.FixCommand != null));
+                    }, (_) => Toc.SelectedElements.Any(x => x.FixCommand != null));
                 }
                 return _fixSelectedCommand;
             }
@@ -356,12 +358,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     {
                         if (Toc is null)
                             return;
-                        Statistics.RecordMetric(_tool.Key, StatisticsPropertyType.StopSearchingSelectedExecuted);
-                        foreach (DSMTocElementVM element in Toc.FlatList.Where(x => !(x is DSMGroupElementVM) && x.StopCommand != null))
+                        StatisticsManager.IncreaseValue(_tool.Name, StatisticsPropertyType.StopSearchingSelectedExecuted);
+                        foreach (DSMTocElementVM element in Toc.SelectedElements.Where(x => !(x is DSMGroupElementVM) && x.StopSearchingCommand != null))
                         {
-                            element.StopCommand.Execute(false);
+                            element.StopSearchingCommand.Execute(false);
                         }
-                    }, (_) => Toc.FlatList.Any(x => x.StopCommand != null));
+                    }, (_) => Toc.SelectedElements.Any(x => x.StopSearchingCommand != null));
                 }
                 return _stopSelectedCommand;
             }
@@ -376,12 +378,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     {
                         if (Toc is null)
                             return;
-                        Statistics.RecordMetric(_tool.Key, StatisticsPropertyType.CopyPathSelectedExecuted);
-                        DSMTocElementVM elem = Toc.FlatList.FirstOrDefault(x => !(x is DSMGroupElementVM) && x.DataSourceCommandParameter != null);
+                        StatisticsManager.IncreaseValue(_tool.Name, StatisticsPropertyType.CopyPathSelectedExecuted);
+                        DSMTocElementVM elem = Toc.SelectedElements.FirstOrDefault(x => !(x is DSMGroupElementVM) && x.CopyPathCommand.CanExecute(null));
                         if (elem is null)
                             return;
                         elem.CopyPathCommand.Execute(false);
-                    }, (_) => Toc.FlatList.Count(x => x.DataSourceCommandParameter != null) == 1);
+                    }, (_) => Toc.SelectedElements.Count(x => x.CopyPathCommand.CanExecute(null)) == 1);
                 }
                 return _copyPathCommand;
             }
@@ -397,12 +399,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     {
                         if (Toc is null)
                             return;
-                        Statistics.RecordMetric(_tool.Key, StatisticsPropertyType.PastePathSelectedExecuted);
-                        foreach (DSMTocElementVM element in Toc.FlatList.Where(x => !(x is DSMGroupElementVM) && x.PastePathCommand != null))
+                        StatisticsManager.IncreaseValue(_tool.Name, StatisticsPropertyType.PastePathSelectedExecuted);
+                        foreach (DSMTocElementVM element in Toc.SelectedElements.Where(x => !(x is DSMGroupElementVM) && x.PastePathCommand != null))
                         {
                             element.PastePathCommand.Execute(false);
                         }
-                    }, (_) => Toc.FlatList.Any(x => x.PastePathCommand != null));
+                    }, (_) => Toc.SelectedElements.Any(x => x.PastePathCommand != null));
                 }
                 return _pastePathCommand;
             }
@@ -427,20 +429,20 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                         }
                         try
                         {
-                            List<Internal.SearchableLayer> elements = Toc.FlatList.Where(x => !(x is DSMGroupElementVM)).Select(x => x.Layer).ToList();
+                            List<Internal.SearchableLayer> elements = Toc.TocElements.SelectMany(x => x.FlattenChildren()).Where(x => !(x is DSMGroupElementVM)).Select(x => x.TocElement).ToList();
                             int missingLayers = await _tool.ApplyScheme(path, elements);
-                            RecentSchemes.Add(new DataSourceItem() { Name = System.IO.Path.GetFileNameWithoutExtension(path), Source = path });
+                            RecentSchemes.Add(new DataSourceItem() { Name = System.IO.Path.GetFileNameWithoutExtension(path), Value = path });
                             if (missingLayers > 0)
                             {
-                                Toc.ResetRenamed();
-                                MapHelper.RedrawActiveMap();
+                                Toc.UpdateElements();
+                                MapView.Active?.Redraw(true);
                             }
-                            string sMissingLayers = (missingLayers == -1) ? BundleResources.FixScheme_MissingSchema_NoLayers : string.Format(BundleResources.FixScheme_MissingSchema, missingLayers);
-                            _tool.ShowEsriMessage(sMissingLayers, _tool.LoadSchemeCommandText);
+                            string sMissingLayers = (missingLayers == -1) ? DsmResource.DataSourceManagerSchemeNoLayers : string.Format(DsmResource.DataSourceManagerSchemeMissing, missingLayers);
+                            _tool.ShowEsriMessage(sMissingLayers, DsmResource.DataSourceMangerLoadScheme);
                         }
                         catch (Exception e)
                         {
-                            e.LogException();
+                            SingletonHolder0275.LogException(e);
                         }
                     });
                 }
@@ -461,17 +463,17 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                                 return;
                             try
                             {
-                                IEnumerable<Internal.DatasourceNode> schemes = Toc.GetDataSourceSchemes();
-                                IEnumerable<Internal.DatasourceNode> non_duplicates = schemes.GroupBy(elem => elem.Scheme).Select(group => group.First());
+                                IEnumerable<Internal.DatasourceNode> schemes = Toc.DataSourceMappings;
+                                IEnumerable<Internal.DatasourceNode> non_duplicates = schemes.GroupBy(elem => elem.CurrentDatasource).Select(group => group.First());
                                 Internal.DatasourceNode.SaveDatasources(path, non_duplicates);
-                                Statistics.RecordMetric(_tool.Key, StatisticsPropertyType.SchemeSaved);
-                                RecentSchemes.Add(new DataSourceItem() { Name = System.IO.Path.GetFileNameWithoutExtension(path), Source = path });
+                                StatisticsManager.IncreaseValue(_tool.Name, StatisticsPropertyType.SchemeSaved);
+                                RecentSchemes.Add(new DataSourceItem() { Name = System.IO.Path.GetFileNameWithoutExtension(path), Value = path });
                             }
                             catch (Exception ex)
                             {
-                                ex.LogException();
+                                SingletonHolder0275.LogException(ex);
                             }
-                        }, (_) => Toc.GetDataSourceSchemes().Any());
+                        }, (_) => Toc.DataSourceMappings.Any());
                 }
                 return _saveSchemeCommand;
             }
@@ -501,7 +503,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
 
         private async Task ApplyInternalAsync()
         {
-            List<Tuple<Internal.SearchableLayer, Internal.SearchMode?>> layers = Toc.SelectedElements.Where(x => x.Item2.HasValue).ToList();
+            List<Tuple<Internal.SearchableLayer, Internal.SearchMode?>> layers = Toc.SelectedElements.SelectMany(x => x.DataSourceReplacements).Where(x => x.Item2.HasValue).ToList();
             if (layers.Count == 0)
                 return;
             await _tool.ExecuteApplyCommand(layers);
@@ -526,11 +528,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
 
         private async Task ShowCloseWhileSearchingDialog(MetroWindow window)
         {
-            MetroDialogSettings settings = new MetroDialogSettings() { ColorScheme = MetroDialogColorScheme.Accented, AffirmativeButtonText = BundleResources.Ok, NegativeButtonText = BundleResources.No };
-            if (await window.ShowMessageAsync(_tool.Key, BundleResources.DSM_CloseWhileSearching, MessageDialogStyle.AffirmativeAndNegative, settings) != MessageDialogResult.Affirmative)
+            MetroDialogSettings settings = new MetroDialogSettings() { ColorScheme = MetroDialogColorScheme.Accented, AffirmativeButtonText = UI.Properties.Resources.OK, NegativeButtonText = UI.Properties.Resources.No };
+            if (await window.ShowMessageAsync(_tool.DisplayName, DsmResource.DataSourceManagerCloseWhileSearching, MessageDialogStyle.AffirmativeAndNegative, settings) != MessageDialogResult.Affirmative)
                 return;
             await ApplyInternalAsync();
-            Statistics.RecordMetric(_tool.Key, StatisticsPropertyType.RunResult, RunResultType.Cancel);
+            StatisticsManager.SetValue(_tool.Name, StatisticsPropertyType.RunResult, RunResultType.Cancel);
             CloseToolWindow(window, true);
         }
         #endregion
@@ -539,8 +541,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
 
         public void ShowHelp()
         {
-            Statistics.RecordMetric(_tool.Key, StatisticsPropertyType.HelpGeneral);
-            HelpProvider.Current.ShowHelp(null, _tool.HelpTopic);
+            StatisticsManager.IncreaseValue(_tool.Name, StatisticsPropertyType.HelpGeneral);
+            LocalizedHelpProvider.Instance.ShowHelp(null, _tool.ResolveComponent<ToolCatalog.ITool>().HelpId);
         }
 
         #endregion

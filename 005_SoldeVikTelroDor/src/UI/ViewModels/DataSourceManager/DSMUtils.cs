@@ -10,7 +10,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
             yield return tocElementVM;
             if (tocElementVM is DSMGroupElementVM dSMGroupElementVM)
             {
-                foreach (var child in dSMGroupElementVM.Children)
+                foreach (var child in dSMGroupElementVM.ChildrenCollection)
                 {
                     foreach (var subChild in child.FlattenChildren())
                     {
