@@ -11,7 +11,6 @@ using ArcGIS.Desktop.Framework.Threading.Tasks;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Exceptions;
 using SoldeVik.TelroDor.Tools.Executors;
-using SoldeVik.TelroDor.UI.ViewModels.SmartCatalog;
 
 namespace SoldeVik.TelroDor.Internal;
 

@@ -143,7 +143,7 @@ namespace SoldeVik.TelroDor.Tools.DataSourceManager {
                 return null;
 
             try {
-                var layers = map.GetLayersAsFlattenedList().Cast<MapMember>().Concat(map.GetStandaloneTablesAsFlattenedList()).ToList();
+                var layers = map.Layers.Cast<MapMember>().Concat(map.StandaloneTables).ToList(); // a group layer brings its own layers and tables
                 var dataConnections = await GetDataConnFromLayers(layers);
                 Log.Debug("{0}", Resources.Resource.DataSourceManagerLogLayerStart + string.Join(Resources.Resource.SearchDataSourceCompleteList, dataConnections.Select(d => d?.MapMember?.Name)));
 
