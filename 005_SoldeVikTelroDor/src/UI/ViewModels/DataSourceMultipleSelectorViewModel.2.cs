@@ -13,20 +13,20 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             get
             {
-                IReadOnlyList<IFileFilter> menuItemsFor = dataSource.Definition.FileFilters;
+                IReadOnlyList<IFileFilter> menuItemsFor = dataSource.SelectionState.FileFilters;
                 if (menuItemsFor == null)
                 {
                     return string.Empty;
                 }
 
-                IEnumerable<string> source = Enumerable.Select(menuItemsFor, (IFileFilter a) => a.Text + " Files|" + string.Join(";", Enumerable.Select(a.Extensions, (string f) => "*" + f)));
+                IEnumerable<string> source = Enumerable.Select(menuItemsFor, (IFileFilter a) => a.Caption + " Files|" + string.Join(";", Enumerable.Select(a.Extensions2, (string f) => "*" + f)));
                 return string.Join("|", source);
             }
         }
 
-        public bool IsWorkspace => dataSource.Definition.DatasetType == XtDatasetType.Container;
+        public bool IsWorkspace => dataSource.SelectionState.DatasetType == XtDatasetType.Container;
 
-        public bool IsFile => dataSource.Definition.DatasetType == XtDatasetType.File;
+        public bool IsFile => dataSource.SelectionState.DatasetType == XtDatasetType.File;
 
         public override Task Initialize()
         {
@@ -35,21 +35,21 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         public void Refresh()
         {
-            NotifyPropertyChanged(string.Empty);
+            OnPropertyChanged(string.Empty);
         }
 
-        private void OnDataSourceChanged(DataSourceChangedByType a)
+        private void RaiseDataSourceChanged(DataSourceChangedByType a)
         {
-            StatisticsPropertyType? val = SelectedStatisticsField;
+            StatisticsPropertyType? val = ChangedByStatisticsProperty;
             if (val.HasValue)
             {
-                UpdateStatistics(SelectedStatisticsField.Value, a);
+                InvokeStatisticsPropertyChanged(ChangedByStatisticsProperty.Value, a);
             }
         }
 
         private TocViewModel CreateToc()
         {
-            XtDatasetType xtDatasetType = dataSource.Definition.DatasetType;
+            XtDatasetType xtDatasetType = dataSource.SelectionState.DatasetType;
             if (xtDatasetType == XtDatasetType.Container || xtDatasetType == XtDatasetType.File)
             {
                 return null;
@@ -61,71 +61,68 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 return null;
             }
 
-            IMap map = audy?.Map;
+            IMap map = mapSource?.Map;
             if (map == null)
             {
                 return null;
             }
 
             TocViewModel tocViewModelForLayer = new TocViewModel(map, selectionFilter.IsSelectable, false);
-            tocViewModelForLayer.SelectedLayersMatchCheckBox = true;
-            tocViewModelForLayer.TableViewNodeVisible = true;
+            tocViewModelForLayer.MultiSelect = true;
             tocViewModelForLayer.SelectionChanged += OnTocChanged;
             return tocViewModelForLayer;
         }
 
         private void OnTocChanged(object a, EventArgs b)
         {
-            UpdateSelection(false);
+            _ = UnloadTocViewModel();
         }
 
         private void SelectDataSourceItem(string text)
         {
-            ItemTitleFilter filter = new ItemTitleFilter();
-            filter.Text = text;
-            SetItemSelected(DataSources.SelectedItem, false);
-            SetItemSelected(ActiveDataSources.SelectedItem, false);
-            DataSourceItem item = DataSources.Items.FirstOrDefault(filter.IsTextMatch);
-            DataSourceItem activeItem = ActiveDataSources.Items.FirstOrDefault(filter.IsLabelMatch);
-            SetItemSelected(item, true);
-            SetItemSelected(activeItem, true);
+            SubscribeItem(History.SelectedItem, false);
+            SubscribeItem(Favorites.SelectedItem, false);
+            DataSourceItem item = History.Items.FirstOrDefault(a => string.Equals(a.Value, text, StringComparison.CurrentCultureIgnoreCase));
+            DataSourceItem activeItem = Favorites.Items.FirstOrDefault(a => string.Equals(a.Name, text, StringComparison.CurrentCultureIgnoreCase));
+            SubscribeItem(item, true);
+            SubscribeItem(activeItem, true);
         }
 
         protected override void Dispose(bool disposing)
         {
             if (disposing && !IsDisposed)
             {
-                TocViewModel toc = Toc;
+                TocViewModel toc = MapContentViewModel;
                 if (toc != null)
                 {
                     toc.SelectionChanged -= OnTocChanged;
                 }
 
-                if (DataSources != null)
+                if (History != null)
                 {
-                    DataSources.Changed -= OnDataSourcesRefreshed;
-                    SetItemSelected(DataSources.SelectedItem, false);
-                    DataSources.Clear();
+                    History.SelectionChanged -= OnDataSourcesRefreshed;
+                    SubscribeItem(History.SelectedItem, false);
+                    History.Save();
                 }
 
-                if (ActiveDataSources != null)
+                if (Favorites != null)
                 {
-                    ActiveDataSources.Changed -= OnSourceChangedAsync;
-                    foreach (DataSourceItem item in ActiveDataSources.Items)
+                    Favorites.SelectionChanged -= OnSourceChangedAsync;
+                    foreach (DataSourceItem item in Favorites.Items)
                     {
-                        SetItemSelected(item, false);
+                        SubscribeItem(item, false);
                     }
 
-                    ActiveDataSources.Clear();
+                    Favorites.Save();
                 }
 
                 if (dataSource != null)
                 {
                     dataSource.PropertyChanged -= OnViewModelPropertyChanged;
-                    dataSource.ParameterChanged -= OnMessageReceivedAsync;
+                    dataSource.ValueChanged -= OnMessageReceivedAsync;
                 }
 
-                DataSourceCollection.CollectionChanged -= OnCollectionChanged;
+                DataSources.CollectionChanged -= OnCollectionChanged;
                 UnregisterMessages();
             }
 

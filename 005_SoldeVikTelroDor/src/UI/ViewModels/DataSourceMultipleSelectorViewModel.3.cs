@@ -15,22 +15,22 @@ public sealed partial class DataSourceMultipleSelectorViewModel : ParameterPageV
     {
         if (History != null)
         {
-            History.ItemsChanged -= OnDataSourcesRefreshed;
+            History.SelectionChanged -= OnDataSourcesRefreshed;
         }
 
-        History = CreateHistory();
-        History.ItemsChanged += OnDataSourcesRefreshed;
+        History = ItemListControlViewModel.CreateHistory();
+        History.SelectionChanged += OnDataSourcesRefreshed;
     }
 
     private void RefreshItems()
     {
         if (Favorites != null)
         {
-            Favorites.ItemsChanged -= OnSourceChangedAsync;
+            Favorites.SelectionChanged -= OnSourceChangedAsync;
         }
 
-        Favorites = CreateFavorites();
-        Favorites.ItemsChanged += OnSourceChangedAsync;
+        Favorites = ItemListControlViewModel.CreateFavorites();
+        Favorites.SelectionChanged += OnSourceChangedAsync;
 
         foreach (DataSourceItem i in Favorites.Items)
         {
@@ -56,7 +56,7 @@ public sealed partial class DataSourceMultipleSelectorViewModel : ParameterPageV
 
     private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
     {
-        ItemsView.Refresh();
+        OnPropertyChanged(nameof(Complete), nameof(Error));
     }
 
     private bool IsFavorite(string path)
@@ -66,7 +66,7 @@ public sealed partial class DataSourceMultipleSelectorViewModel : ParameterPageV
             return false;
         }
 
-        return Favorites.Items.Any(fav => fav.Path == path);
+        return Favorites.Items.Any(fav => fav.Value == path);
     }
 
     private void OnViewModelPropertyChanged(object sender, PropertyChangedEventArgs e)
@@ -86,7 +86,7 @@ public sealed partial class DataSourceMultipleSelectorViewModel : ParameterPageV
     private void AddSource(SingleDataSourceViewModel viewModel)
     {
         viewModel.PropertyChanged += OnPropertyChanged2;
-        Sources.Add(viewModel);
+        DataSources.Add(viewModel);
     }
 
     private void RemoveSource(SingleDataSourceViewModel viewModel)
@@ -98,32 +98,32 @@ public sealed partial class DataSourceMultipleSelectorViewModel : ParameterPageV
         }
 
         viewModel.PropertyChanged -= OnPropertyChanged2;
-        int index = ((IEnumerable<IDataSource>)dataSource.Items).ToList().IndexOf(source);
-        if (dataSource.RemoveAt(index))
+        int index = dataSource.Sources.ToList().IndexOf(source);
+        if (dataSource.ContainsIndex(index))
         {
-            Sources.Remove(viewModel);
+            DataSources.Remove(viewModel);
         }
     }
 
     private void DetachAllSources()
     {
-        foreach (SingleDataSourceViewModel source in Sources)
+        foreach (SingleDataSourceViewModel source in DataSources)
         {
             source.PropertyChanged -= OnPropertyChanged2;
         }
 
-        Sources.Clear();
+        DataSources.Clear();
         dataSource.Clear();
     }
 
     private string GetError()
     {
         List<string> errors = new();
-        foreach (SingleDataSourceViewModel source in Sources.Where(s => s.HasErrors))
+        foreach (SingleDataSourceViewModel source in DataSources.Where(s => s.HasErrors))
         {
-            foreach (ViewModelMessage message in source.ValidationState.Messages)
+            foreach (ViewModelMessage message in source.Messages.GetErrors())
             {
-                errors.Add(string.Concat(source.DisplayName, StringResourceDecoder.Decrypt("", 60340), message.Text));
+                errors.Add(string.Concat(source.DataSourcePath, StringResourceDecoder.Decrypt("", 60340), message.Message));
             }
         }
 
@@ -136,12 +136,12 @@ public sealed partial class DataSourceMultipleSelectorViewModel : ParameterPageV
         {
             if (parameter is SingleDataSourceViewModel source)
             {
-                AddSource(source);
+                RemoveSource(source);
             }
         }
         catch (Exception e)
         {
-            Logger.Error(e, StringResourceDecoder.Decrypt("", 61100));
+            Log.Error(e, StringResourceDecoder.Decrypt("", 61100));
         }
     }
 }

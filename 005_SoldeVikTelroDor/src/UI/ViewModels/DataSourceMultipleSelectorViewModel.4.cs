@@ -17,36 +17,36 @@ namespace SoldeVik.TelroDor.UI.ViewModels {
             SingleDataSourceViewModel vm = obj as SingleDataSourceViewModel;
 
             if ( vm != null ) {
-                await SourceFilterApplier.ApplyAsync(this , vm);
+                await AddToFavoritesAsync(vm);
             }
         }
 
         private async void dataSourceSelector_FilterTextDebouncedChanged(object obj) {
             string filterText = obj as string;
             try {
-                if ( await SourceAdder.TryAddAsync(this , filterText) ) {
-                    DataSourceChangeNotifier.SetChangedBy(this , DataSourceChangedByType.Keyboard);
-                    await ItemCountProvider.UpdateCountAsync(this);
+                if ( await TryAddDataSourceAsync(filterText) ) {
+                    RaiseDataSourceChanged(DataSourceChangedByType.Keyboard);
+                    await UpdateItemCountAsync();
                 }
             } catch ( Exception ex ) {
-                SingletonHolder0384.LogException(ex , SingletonHolder1305.Join2(StringResourceDecoder.Decrypt("" , 60351) , filterText ?? StringResourceDecoder.Decrypt("" , 61776) , StringResourceDecoder.Decrypt("" , 57563)));
+                SingletonHolder0384.LogError(ex , SingletonHolder1305.Join2(StringResourceDecoder.Decrypt("" , 60351) , filterText ?? StringResourceDecoder.Decrypt("" , 61776) , StringResourceDecoder.Decrypt("" , 57563)));
             }
         }
 
         private async void RefreshDataSourcesAsync(object obj) {
-            await DataSourceRefresher.RefreshAsync(this);
+            await BrowseCatalogAsync();
         }
 
         private async void ProcessSingleSourceAsync(object obj) {
             SingleDataSourceViewModel vm = obj as SingleDataSourceViewModel;
 
             if ( vm != null ) {
-                await SingleSourceProcessor.ProcessAsync(this , vm);
+                await RemoveFromFavoritesAsync(vm);
             }
         }
 
         public async Task<bool> InitializeAsync() {
-            return await ParameterSource.IsReadyAsync(this.dataSource);
+            await Initialize(); return !this.dataSource.IsEmpty;
         }
     }
 }

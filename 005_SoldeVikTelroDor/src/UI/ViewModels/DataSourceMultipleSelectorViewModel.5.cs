@@ -14,53 +14,53 @@ namespace SoldeVik.TelroDor.UI.ViewModels
       if (string.IsNullOrEmpty(path))
         return false;
       // handle case insensitive match to current Items
-      if (Items.Any((a) => string.Equals(path, a.Name, StringComparison.CurrentCultureIgnoreCase) ||
-        string.Equals(path, a.Dataset.Path, StringComparison.CurrentCultureIgnoreCase)))
+      if (DataSources.Any((a) => string.Equals(path, a.DataSourcePath, StringComparison.CurrentCultureIgnoreCase) ||
+        string.Equals(path, a.DataSource?.Identifier, StringComparison.CurrentCultureIgnoreCase)))
         return false;
-      var value = await dataSource.GetDataSourceAsync(path, -1);
+      var value = await dataSource.OpenSourceAsync(path, -1);
       if (value != null)
-        AddItem(new SingleDataSourceViewModel(value, path));
-      SearchText = string.Empty;
+        AddSource(new SingleDataSourceViewModel(value, path));
+      NewPath = string.Empty;
       return true;
     }
 
     private async Task UpdateSelectionAsync(SingleDataSourceViewModel item)
     {
-      var key = item.Dataset;
-      string name = await key.GetNameAsync();
-      DataSourceDescriptor descriptor = await key.GetDescriptorAsync();
+      var key = item.DataSource;
+      string name = await key.GetTextAsync();
+      DataSourceDescriptor descriptor = await key.DescribeAsync();
 
-      DataSourceItem? found = Selection.Items.FirstOrDefault((a) => a.Source == name);
+      DataSourceItem? found = Favorites.Items.FirstOrDefault((a) => a.Value == name);
       if (found != null)
-        found.IsChecked = true;
-      Selection.Clear();
+        found.IsFavorite = true;
+      Favorites.ClearSelection();
 
-      found = ActiveSelection.Items.FirstOrDefault((a) => a.Name == name);
+      found = History.Items.FirstOrDefault((a) => a.Name == name);
       if (found == null)
       {
         var newItem = new DataSourceItem
         {
           Name = name,
-          Source = name,
-          IsChecked = item.IsChecked,
-          Descriptor = descriptor
+          Value = name,
+          IsFavorite = item.IsFavorite,
+          DataSourceDescriptor = descriptor
         };
-        ActiveSelection.Add(newItem);
+        History.Add(newItem);
       }
       else
-        found.IsChecked = true;
-      Refresh(name);
+        found.IsFavorite = item.IsFavorite;
+      Refresh();
     }
 
     private async Task AddMissingItems(string[] fileInfos)
     {
       foreach (var f in fileInfos)
       {
-        if (Items.Any((a) => (a.Dataset.Path == f) || (a.Dataset.CatalogName == f)))
+        if (DataSources.Any((a) => (a.DataSourcePath == f) || (a.DataSource?.Identifier == f)))
           continue;
-        var value = await dataSource.GetDataSourceAsync(f, -1);
+        var value = await dataSource.OpenSourceAsync(f, -1);
         if (value != null)
-          AddItem(new SingleDataSourceViewModel(value, f));
+          AddSource(new SingleDataSourceViewModel(value, f));
       }
     }
 
@@ -68,15 +68,15 @@ namespace SoldeVik.TelroDor.UI.ViewModels
     {
       if (layersToAdd.Count == 0)
         return;
-      var names = Items.Select((a) => a.Dataset).OfType<IFeatureSource>().Select((a) => a.Layer.Name.ToUpperInvariant()).ToHashSet();
+      var names = DataSources.Select((a) => a.DataSource).OfType<IFeatureSource>().Select((a) => a.Layer.Name.ToUpperInvariant()).ToHashSet();
       foreach (var layer in layersToAdd)
       {
         var name = layer.Name;
         if (names.Contains(name.ToUpperInvariant()))
           continue;
-        var value = await dataSource.GetDataSourceAsync(layer, -1);
+        var value = await dataSource.AddLayerAsync(layer, -1);
         if (value != null)
-          AddItem(new SingleDataSourceViewModel(value, layer.Path));
+          AddSource(new SingleDataSourceViewModel(value, layer.Name));
       }
     }
   }

@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using ArcGIS.Desktop.Catalog;
 using ArcGIS.Desktop.Core.Events;
+using ArcGIS.Desktop.Framework;
 using ArcGIS.Desktop.Framework.Contracts;
 using ArcGIS.Desktop.Framework.Events;
 using ArcGIS.Desktop.Mapping;
@@ -33,7 +34,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         private bool _useSelectedTocLayers = true;
         public bool UseSelectedTocLayers
         {
-            get { return _useSelectedTocLayers && BehaviorSettings.Instance.ShowSelectedTocLayers; }
+            get { return _useSelectedTocLayers && XtSingleton<BehaviorSettings>.Instance.FillInputWithSelectedLayersFromToc; }
             set
             {
                 _useSelectedTocLayers = value;
@@ -46,9 +47,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             {
                 if (!base.Complete)
                     return false;
-                if (dataSource.DataSources.Count > 0)
+                if (dataSource.Sources.Count > 0)
                     return true;
-                return dataSource.DataSourceType == ParameterType.Optional;
+                return dataSource.Kind == ParameterType.Optional;
             }
         }
 
@@ -80,7 +81,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         private string _quickLinksLabel;
         public string QuickLinksLabel
         {
-            get { return string.IsNullOrEmpty(_quickLinksLabel) ? Resources.Label_QuickLinks : _quickLinksLabel; }
+            get { return string.IsNullOrEmpty(_quickLinksLabel) ? UI.Properties.Resources.MultipleDataSourceSelector_QuickLinks_Label_Input : _quickLinksLabel; }
             set { SetProperty(ref _quickLinksLabel, value, () => QuickLinksLabel); }
         }
 
@@ -95,7 +96,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 _isMapContentPopupOpen = value;
 
                 var task = value ? LoadTocViewModel() : UnloadTocViewModel();
-                task.ContinueWith(a => Logger.Log(a.Exception), TaskContinuationOptions.OnlyOnFaulted);
+                task.ContinueWith(a => Log.Error(a.Exception), TaskContinuationOptions.OnlyOnFaulted);
 
                 OnPropertyChanged(() => IsMapContentPopupOpen);
             }
@@ -116,13 +117,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 try
                 {
                     History.ClearSelection();
-                    Favorites.SetSelection(History);
+                    Favorites.Update(History);
                 }
                 catch (Exception ex)
                 {
-                    Logger.Log(ex);
+                    Log.Error(ex);
                 }
-                History.ItemsView.MoveCurrentTo(null);
+                History.ClearSelection();
             }
         }
 
@@ -138,26 +139,26 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 if (!SetProperty(ref isFavoritesPopupOpen, value, () => IsFavoritesPopupOpen))
                     return;
 
-                foreach (DataSourceItem item in Favorites.Items.Where(a => !a.Exists))
-                    Favorites_RemoveItem(item, save: false);
+                foreach (DataSourceItem item in Favorites.Items.Where(a => !a.IsFavorite).ToList())
+                    Favorites.Remove(item);
 
                 try
                 {
                     Favorites.ClearSelection();
-                    History.SetSelection(Favorites);
+                    History.Update(Favorites);
                 }
                 catch (Exception ex)
                 {
-                    Logger.Log(ex);
+                    Log.Error(ex);
                 }
-                Favorites.ItemsView.MoveCurrentTo(null);
+                Favorites.ClearSelection();
             }
         }
 
         private string newPathWatermark;
         public string NewPathWatermark
         {
-            get { return string.IsNullOrEmpty(newPathWatermark) ? dataSource.Watermark : newPathWatermark; }
+            get { return string.IsNullOrEmpty(newPathWatermark) ? dataSource.Label : newPathWatermark; }
             set { SetProperty(ref newPathWatermark, value, () => NewPathWatermark); }
         }
 
@@ -201,18 +202,18 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             get
             {
                 if (_showUseSelection == null)
-                    _showUseSelection = new AsyncProperties.AsyncProperty<bool>(ValidateSelectionAsync, false);
+                    _showUseSelection = new AsyncProperties.AsyncProperty<bool>(() => dataSource.HasSelection.GetValueAsync(), false);
                 return _showUseSelection;
             }
         }
 
         public bool UseSelection
         {
-            get { return dataSource.UseSelection(); }
+            get { return dataSource.UseSelection; }
             set
             {
                 if (this.dataSource != null)
-                    dataSource.SetUseSelection(value);
+                    dataSource.UseSelection = value;
                 OnPropertyChanged(() => this.UseSelection);
             }
         }
@@ -220,7 +221,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         private ICommand _addNewPath;
         public ICommand AddNewPath
         {
-            get { return _addNewPath ?? (_addNewPath = new RelayCommand(OnSourceAddedAsync)); }
+            get { return _addNewPath ?? (_addNewPath = new RelayCommand(_ => dataSourceSelector_FilterTextDebouncedChanged(NewPath))); }
         }
 
         private ICommand _remove;
@@ -255,13 +256,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             this.dataSource = dataSourceParameter;
             this.mapSource = mapSource;
 
-            HistoryFavoritesMenu = true;
-            tocViewModel = new TocViewModel(this);
+            AttachHandlers();
+            RefreshItems();
+            tocViewModel = CreateToc();
             DataSources.CollectionChanged += OnCollectionChanged;
             dataSource.PropertyChanged += OnViewModelPropertyChanged;
-            dataSource.OnParameterValidated += OnMessageReceivedAsync;
-
-            OnParameterValidated(dataSourceParameter, dataSourceParameter.ValidationResult);
+            dataSource.ValueChanged += OnMessageReceivedAsync;
         }
 
         protected override void OnParameterValidated(IParameter parameter, IMessageLog validationResult)
@@ -269,12 +269,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             if (!(validationResult is IValidationResultSet<string> error))
                 return;
             foreach (SingleDataSourceViewModel d in this.DataSources)
-                d.Error = error;
+                d.UpdateMessages(error);
             OnPropertyChanged(() => Error);
         }
         public override string Error
         {
-            get { return this.DataSources.FirstOrDefault(d => !string.IsNullOrEmpty(d.Error))?.Error; }
+            get { return GetError(); }
         }
     }
 }

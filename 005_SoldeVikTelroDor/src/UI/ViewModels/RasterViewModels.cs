@@ -20,18 +20,18 @@ namespace SoldeVik.TelroDor.UI.ViewModels
     {
         public ExtractRasterZonalStatisticsViewModel(ExtractRasterZonalStatisticsUITool tool, IMapHolder mapSource) : base(tool, mapSource)
         {
-            var toolParameters = tool.ToolParameters;
+            var toolParameters = tool.Parameters;
             
             var parameters = new ParameterPageViewModel[]
             {
-                new DataSourceSelectorViewModelEx(toolParameters.GetValue<IDataSourceCollection2>(ExtractRasterZonalStatisticsUITool.Parameters.InputRasterParamName), mapSource, null) { ChangedByStatisticsProperty = StatisticsPropertyType.InputRasterChangedBy },
-                new DataSourceSelectorViewModelEx(toolParameters.GetValue<IDataSourceCollection2>(ExtractRasterZonalStatisticsUITool.Parameters.InputLayerParamName), mapSource, null) { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy },
-                new OutputFileOrFolderSelectorViewModel(mapSource, toolParameters.GetValue<EnumValueParameter<RasterStatisticsOutputType>>(ExtractRasterZonalStatisticsUITool.Parameters.OutputFileOrFolderParamName),
-                    toolParameters.GetValue<IDatasetSource>(ExtractRasterZonalStatisticsUITool.Parameters.CreateOneTableForEachZoneParamName), toolParameters.GetValue<IFieldParameter>(ExtractRasterZonalStatisticsUITool.Parameters.MaxCharsInFileNameParamName), tool.GetDefaultOutputFile()),
-                new StatisticsSettingsViewModel(toolParameters.GetValue<IParameterSet<StatisticsParameter>>(ExtractRasterZonalStatisticsUITool.Parameters.BandIndexParamName), false)
+                new DataSourceSelectorViewModelEx(toolParameters.GetValue<IDataSourceCollection2>(SoldeVik.TelroDor.Tools.Properties.Resources.RasterZonalStatisticsBaseTool_InputRasterParameterDisplayName), mapSource, null) { ChangedByStatisticsProperty = StatisticsPropertyType.InputRasterChangedBy },
+                new DataSourceSelectorViewModelEx(toolParameters.GetValue<IDataSourceCollection2>(SoldeVik.TelroDor.Tools.Properties.Resources.RasterZonalStatisticsBaseTool_InputFeaturesParameterDisplayName), mapSource, null) { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy },
+                new UI.Tools.ExtractRasterZonalStatistics.RasterStatisticsOutputTypeViewModel(mapSource, toolParameters.GetValue<EnumValueParameter<RasterStatisticsOutputType>>("RasterStatisticsOutput"),
+                    toolParameters.GetValue<IDatasetSource>("Zone Geometries"), toolParameters.GetValue<IFieldParameter>("Statistics: Generated Base Location"), tool.Name),
+                new ParametersSelectorViewModel<StatisticsParameter>(toolParameters.GetValue<IParameterSet<StatisticsParameter>>("StatisticsParameters"), false)
             };
             
-            this.initiateParameterPages(parameters);
+            AddPages(parameters);
         }
     }
 }

@@ -46,15 +46,14 @@ public sealed class RasterStatisticsOutputTypeViewModel : ParameterPageViewModel
 
         OutputTableViewModel = new DataSourceSelectorViewModel(outputTableParameter, toolName);
 
-        BindChildViewModel(OutputTableViewModel);
+        AddSubPage(OutputTableViewModel);
 
         ZoneIdFieldViewModel = new FieldsSelectorViewModel(zoneIdFieldParameter)
         {
-            FieldFilter = FieldFilters.ZoneId,
-            StatisticsPropertyType = StatisticsPropertyType.ZoneIdFieldsChangedBy
+            ChangedByStatisticsProperty = StatisticsPropertyType.ZoneIdFieldsChangedBy
         };
 
-        BindChildViewModel(ZoneIdFieldViewModel);
+        AddSubPage(ZoneIdFieldViewModel);
     }
 
     public override string Error
@@ -86,11 +85,11 @@ public sealed class RasterStatisticsOutputTypeViewModel : ParameterPageViewModel
 
         set
         {
-            NotifyPropertyChanging();
+            OnPropertyChanging();
 
             _outputTypeParameter.Value = value;
 
-            NotifyPropertyChanged();
+            OnPropertyChanged();
         }
     }
 

@@ -16,10 +16,10 @@ namespace SoldeVik.TelroDor.UI.Tools.Near
         {
             OutputTypeParameter = outputTypeParameter;
             
-            OutputFeatureClassViewModel = outputFeatureClassParameter.GetDataSourceSelector(toolName);
-            BindChild(OutputFeatureClassViewModel);
-            OutputTableViewModel = outputTableParameter.GetDataSourceSelector(toolName);
-            BindChild(OutputTableViewModel);
+            OutputFeatureClassViewModel = new DataSourceSelectorViewModel(outputFeatureClassParameter, toolName);
+            AddSubPage(OutputFeatureClassViewModel);
+            OutputTableViewModel = new DataSourceSelectorViewModel(outputTableParameter, toolName);
+            AddSubPage(OutputTableViewModel);
         }
         
         private EnumValueParameter<NearOutputType> OutputTypeParameter { get; }

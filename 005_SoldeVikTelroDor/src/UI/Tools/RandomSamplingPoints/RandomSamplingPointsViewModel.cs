@@ -46,7 +46,7 @@ namespace SoldeVik.TelroDor.UI.Tools.RandomSamplingPoints
         {
             var dataSourcesViewModel = new SoldeVik.TelroDor.UI.ViewModels.DataSourceMultipleSelectorViewModel(
                 ProviderExtensions.GetValue<IDataSourceCollection2>(InstanceHolder0969.GetParameters(tool), StringResourceDecoder.Decrypt("", 61211)), mapSource);
-            dataSourcesViewModel.Title = SingletonHolder1598.GetTitle();
+            dataSourcesViewModel.Title = dataSourcesViewModel.PrimaryParam.DisplayName;
             dataSourcesViewModel.ChangedByStatisticsProperty = StatisticsPropertyType.ExcludingDataPathChangedBy;
             return dataSourcesViewModel;
         }
