@@ -5,7 +5,7 @@ namespace ArcGIS.Core.Geometry {
 		public MapPointBuilderEx(double x, double y, SpatialReference spatialReference = null) { X = x; Y = y; SpatialReference = spatialReference; }
 		public MapPointBuilderEx(SpatialReference spatialReference) : this(double.NaN, double.NaN, spatialReference) { }
 		public MapPointBuilderEx(MapPoint point) : this(point.X, point.Y, point.SpatialReference) {
-			z = point.Z; m = point.M; HasZ = point.HasZ; HasM = point.HasM;
+			z = point.Z; m = point.M; HasZ = point.HasZ; HasM = point.HasM; HasID = point.HasID;
 		}
 		// NaN coordinates; z- and m-awareness are kept.
 		public void SetEmpty() { X = Y = z = m = double.NaN; }
@@ -19,7 +19,12 @@ namespace ArcGIS.Core.Geometry {
 		public double M { get => m; set { m = value; HasM = true; } }
 		public bool HasZ { get; set; }
 		public bool HasM { get; set; }
-		public MapPoint ToGeometry() => new MapPoint(X, Y, Z, HasZ, M, HasM, SpatialReference);
+		public bool HasID { get; set; }
+		public MapPoint ToGeometry() {
+			var point = new MapPoint(X, Y, Z, HasZ, M, HasM, SpatialReference);
+			point.HasID = HasID;
+			return point;
+		}
 		public static MapPoint CreateMapPoint(SpatialReference spatialReference) => new MapPoint(double.NaN, double.NaN, double.NaN, false, spatialReference);
 		public static MapPoint CreateMapPoint(Coordinate2D coordinate, SpatialReference spatialReference = null) =>
 			new MapPoint(coordinate.X, coordinate.Y, 0, false, spatialReference);
