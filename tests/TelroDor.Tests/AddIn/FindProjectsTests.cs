@@ -1,0 +1,61 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using ArcGIS.Core.Data;
+using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Mapping;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.FindProjects;
+using SoldeVik.TelroDor.UI.Tools.FindProjects;
+using Xunit;
+
+namespace TelroDor.Tests.AddIn
+{
+    // Find projects opened from the map (its map context button): behind the licence check the Item makes the tool start from the
+    // active map, and the window's view model lists the map's datasets, each checked to be searched for; a dataset unchecked or
+    // removed in the list is no longer searched for.
+    [Collection("MapView.Active")]
+    public class FindProjectsTests
+    {
+        [Fact]
+        public async Task Opened_from_the_map_the_datasets_searched_for_are_the_map_s_and_follow_the_list()
+        {
+            string gdb = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".gdb");
+            Directory.CreateDirectory(gdb);
+            try
+            {
+                var geodatabase = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(gdb)));
+                var map = new Map();
+                foreach (var name in new[] { "parcels", "roads" })
+                {
+                    var fields = new[] { new Field("OBJECTID", FieldType.OID), new Field("Shape", FieldType.Geometry) };
+                    var featureClass = new FeatureClass(geodatabase, new FeatureClassDefinition(name, fields, GeometryType.Polygon, SpatialReferences.WGS84));
+                    geodatabase.Add(featureClass);
+                    map.Layers.Add(new FeatureLayer(featureClass) { Name = name });
+                }
+                MapView.Active = new MapView(map);
+
+                var tool = new FindProjectsTool { InitializeFrom = ExtentSource2.FromMap };
+                var viewModel = new FindProjectsViewModel(tool);
+                await viewModel.Initialize();
+
+                var rows = viewModel.Datasets.DataSources;
+                Assert.Equal(new[] { Path.Combine(gdb, "parcels"), Path.Combine(gdb, "roads") }, rows.Select(row => row.DataSourcePath));
+                Assert.All(rows, row => Assert.True(row.IsSelected));
+
+                rows[0].IsSelected = false;
+                Assert.Equal(new[] { Path.Combine(gdb, "roads") }, tool.Datasets.Items.Select(source => source.Identifier));
+                viewModel.Datasets.RemoveCommand.Execute(rows[1]);
+                Assert.Empty(tool.Datasets.Items);
+                Assert.Single(tool.Datasets.ReadOnlyItems);
+                Assert.False(viewModel.Datasets.Completed);
+            }
+            finally
+            {
+                MapView.Active = null;
+                Directory.Delete(gdb, true);
+            }
+        }
+    }
+}
