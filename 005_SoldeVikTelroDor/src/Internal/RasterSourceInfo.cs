@@ -60,7 +60,7 @@ namespace SoldeVik.TelroDor.Internal
                     var lyr = _layer;
                     if (lyr is not null)
                     {
-                        if (lyr.GetDataConnection() is CIMRasterBandDataConnection rd) return rd.RasterBand;
+                        if (lyr.GetDataConnection() is CIMRasterBandDataConnection rd) return rd.RasterBandName;
                     }
 
                     return t.GetName();
@@ -119,7 +119,7 @@ namespace SoldeVik.TelroDor.Internal
                     var lyr = _layer;
                     if (lyr is not null)
                     {
-                        if (lyr.GetDataConnection() is CIMRasterBandDataConnection rd) return (rd.RasterDataConnection as CIMStandardDataConnection)?.Dataset;
+                        if (lyr.GetDataConnection() is CIMRasterBandDataConnection rd) return rd.Dataset;
                     }
 
                     return string.Empty;
@@ -212,7 +212,7 @@ namespace SoldeVik.TelroDor.Internal
             get
             {
                 var ds = _dataset;
-                var srs = ds is not null ? ds.GetSpatialReference() : null;
+                var srs = ds is not null ? ds.GetDefinition().GetSpatialReference() : null;
                 if (srs is null)
                 {
                     var lyr = _layer;
