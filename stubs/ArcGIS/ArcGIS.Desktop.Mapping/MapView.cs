@@ -37,6 +37,10 @@ namespace ArcGIS.Desktop.Mapping {
 		public void FlashFeature(SelectionSet selectionSet) {
 		}
 
+		// Nothing is drawn: there is nothing to redraw.
+		public void Redraw(bool clearCache) {
+		}
+
 		// The extent becomes the selected features' extent (false when they have no shape).
 		public Task<bool> ZoomToAsync(SelectionSet selectionSet, TimeSpan? duration = null) {
 			var extent = Union(selectionSet.Shapes.Select(shape => shape.Extent));

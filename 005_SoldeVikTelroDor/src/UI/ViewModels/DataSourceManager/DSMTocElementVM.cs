@@ -149,7 +149,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     var dataSourceChange = item as DSMDataSourceChange;
                     if (dataSourceChange != null)
                     {
-                        yield return new DatasourceNode(dataSourceChange.OldDataSource, dataSourceChange.NewDataSource, Enumerable.Empty<DatasourceNode>());
+                        yield return new DatasourceNode(dataSourceChange.NewDataSource, dataSourceChange.OldDataSource, Enumerable.Empty<DatasourceNode>());
                         continue;
                     }
 

@@ -468,7 +468,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                         if (String.IsNullOrWhiteSpace(newWorkspace)) return;
 
                         foreach (var b in _flatViewElements.Where(c => IsDatastore(c, s) && c.ChangeCommand.CanExecute(null)))
-                            b.ChangeCommand.Execute(newWorkspace);
+                            b.ChangeDataStoreCommand.Execute(newWorkspace);
                     }, a => _flatViewElements.Any(b => IsDatastore(b, a as String) && b.ChangeCommand.CanExecute(null)));
                 }
 
