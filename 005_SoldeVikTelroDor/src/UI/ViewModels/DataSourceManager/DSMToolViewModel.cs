@@ -58,7 +58,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                 IsLoaded = true;
                 OnPropertyChanged(string.Empty);
             }
-            StatisticsManager.IncreaseValue(_tool.Name, StatisticsPropertyType.Open);
+            _tool.WriteCustomizationStatisticProperties();
         }
 
         #endregion
