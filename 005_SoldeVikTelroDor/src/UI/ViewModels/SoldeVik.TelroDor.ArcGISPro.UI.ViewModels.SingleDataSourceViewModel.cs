@@ -35,7 +35,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 				if (SetProperty(ref _dataSource, value, "DataSource"))
 				{
 					this.UpdateAsyncProperties();
-					this.DataSourcePath = _dataSource?.GetPath() ?? string.Empty;
+					this.DataSourcePath = _dataSource?.Identifier ?? string.Empty;
 				}
 			}
 		}
@@ -56,7 +56,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 		}
 
 		public bool CanAddToFavorites =>
-			_dataSource is not FailedDataSource && !this.validationResults.Any();
+			_dataSource is not FailedDataSource && !this.Messages.HasMessages();
 
 		public AsyncProperties.AsyncProperty<string> SelectedObjectsContent { get; private set; } = null!;
 		public AsyncProperties.AsyncProperty<bool> ShowSelectedObjectsOption { get; private set; } = null!;
@@ -73,7 +73,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 			{
 				if (_dataSource == null) return null;
 
-				Dictionary<string, string> dict = await QueryHelper.GetDatasetInfoAsync(_dataSource);
+				Dictionary<string, string> dict = await _dataSource.GetPropertiesAsync();
 
 				return dict?.AsEnumerable();
 			}, null);
@@ -84,31 +84,31 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 			{
 				if (_dataSource is not IRowSource2 rowSource) return string.Empty;
 
-				string format = rowSource.Layer is IGeometryLayer ? Strings.SelectedFeaturesOption : Strings.SelectedObjectsOption;
+				string format = rowSource.Layer is IGeometryLayer ? UI.Properties.Resources.MultipleDataSourceSelector_SelectedFeaturesContent : UI.Properties.Resources.MultipleDataSourceSelector_SelectedRowsContent;
 
-				long selectedCount = await rowSource.GetSelectionCountAsync();
-				long totalCount = await rowSource.GetCountAsync();
+				long selectedCount = await rowSource.SelectedCount.GetValueAsync();
+				long totalCount = await ((TableSource2)rowSource).ObjectCount.GetValueAsync();
 
 				return String.Format(format, selectedCount, totalCount);
 			}, null);
 
 			this.ShowSelectedObjectsOption = AsyncProperties.AsyncPropertyFactory.CreateAsyncProperty(async () =>
-				_dataSource is IRowSource2 rowSource && await rowSource.HasSelectedObjectsAsync(), false);
+				_dataSource is IRowSource2 rowSource && await rowSource.HasSelectedRows.GetValueAsync(), false);
 		}
 
 		void UpdateAsyncProperties()
 		{
-			this.ShowDatasetInfoCommand.Recreate();
-			this.SelectedObjectsContent.Recreate();
-			this.DatasetInfo.Recreate();
-			this.ShowSelectedObjectsOption?.Recreate();
+			this.ShowDatasetInfoCommand.Refresh();
+			this.SelectedObjectsContent.Refresh();
+			this.DatasetInfo.Refresh();
+			this.ShowSelectedObjectsOption?.Refresh();
 		}
 
 		public void UpdateMessages(IValidationResultSet<string> validationResult)
 		{
-			this.validationResults[nameof(this.DataSourcePath)] = validationResult.GetMessages(this.DataSource);
+			this.Messages.SetMessages(nameof(this.DataSourcePath), validationResult[this.DataSource?.Identifier]);
 
-			this.RaisePropertyChanged(nameof(this.DataSourcePath));
+			this.OnPropertyChanged(nameof(this.DataSourcePath));
 		}
 	}
 }
