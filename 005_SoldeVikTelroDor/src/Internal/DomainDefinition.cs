@@ -123,6 +123,9 @@ namespace SoldeVik.TelroDor.Internal
 			set => description = value;
 		}
 
+		///<summary>The domain's owner (the database user who created it).</summary>
+		public string Owner { get; set; }
+
 		///<summary>The domain's original description.</summary>
 		public string OriginalDescription
 		{

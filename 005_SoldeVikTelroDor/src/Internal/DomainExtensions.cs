@@ -1,6 +1,11 @@
 using ADLC = ArcGIS.Core.Data;
 using ANOTHER_CIM = ArcGIS.Core.Internal.CIM;
+using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Xml.Linq;
+using SoldeVik.TelroDor.Enums;
 using SoldeVik.TelroDor.Objects.Data;
 
 namespace SoldeVik.TelroDor.Internal
@@ -66,5 +71,34 @@ namespace SoldeVik.TelroDor.Internal
 
             return result;
         }
+            /// <summary>The domains as the XML the domain manager puts on the clipboard.</summary>
+        public static string XmlSerialize(this IEnumerable<DomainDefinition> domains) => new XElement("Domains", domains.Select(domain =>
+        {
+            var element = new XElement("Domain", new XAttribute("Name", domain.Name ?? string.Empty), new XAttribute("Description", domain.Description ?? string.Empty),
+                new XAttribute("Type", domain.Type), new XAttribute("FieldType", domain.FieldType), new XAttribute("MergePolicy", domain.MergePolicy), new XAttribute("SplitPolicy", domain.SplitPolicy));
+            if (domain is RangeDomainImpl range)
+                element.Add(new XAttribute("MinValue", Convert.ToString(range.MinValue, CultureInfo.InvariantCulture)), new XAttribute("MaxValue", Convert.ToString(range.MaxValue, CultureInfo.InvariantCulture)));
+            else if (domain is CodedValueDomain2 coded)
+                element.Add(Enumerable.Range(0, coded.Count).Select(i => new XElement("CodedValue",
+                    new XAttribute("Code", Convert.ToString(coded.GetValue(i), CultureInfo.InvariantCulture)), new XAttribute("Name", coded.GetName(i) ?? string.Empty))));
+            return element;
+        })).ToString();
+
+        /// <summary>The domains of the XML that <see cref="XmlSerialize"/> writes, as new domains.</summary>
+        public static IEnumerable<DomainDefinition> DeserializeDomains(string xml) => XElement.Parse(xml).Elements("Domain").Select(element =>
+        {
+            DomainDefinition domain = Enum.Parse<DomainType>((string)element.Attribute("Type")) == DomainType.Range ? new RangeDomainImpl() : new CodedValueDomain2();
+            domain.Name = (string)element.Attribute("Name");
+            domain.Description = (string)element.Attribute("Description");
+            domain.FieldType = Enum.Parse<DomainFieldType>((string)element.Attribute("FieldType"));
+            domain.MergePolicy = Enum.Parse<DomainMergePolicy>((string)element.Attribute("MergePolicy"));
+            domain.SplitPolicy = Enum.Parse<DomainSplitPolicy>((string)element.Attribute("SplitPolicy"));
+            if (domain is RangeDomainImpl range && range.TryConvertValue((string)element.Attribute("MinValue"), out object min) && range.TryConvertValue((string)element.Attribute("MaxValue"), out object max))
+                (range.MinValue, range.MaxValue) = (min, max);
+            else if (domain is CodedValueDomain2 coded)
+                foreach (XElement codedValue in element.Elements("CodedValue"))
+                    coded.AddEntry((string)codedValue.Attribute("Code"), (string)codedValue.Attribute("Name"));
+            return domain;
+        }).ToList();
     }
 }

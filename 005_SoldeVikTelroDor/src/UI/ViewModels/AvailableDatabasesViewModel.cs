@@ -7,14 +7,15 @@ using System.Xml.XPath;
 using ArcGIS.Desktop.Framework;
 using ArcGIS.Desktop.Framework.Controls;
 using Microsoft.Win32;
-using Package = SoldeVik.TelroDor.Core.Customization_old.Package;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Core.Customization_old;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
 {
     public class AvailableDatabasesViewModel : BaseViewModel
     {
-        private const string DomainManagerName = "DomainManager";
-        private const string FileRegistryValuePrefix = "RecentFiles";
+        internal const string DomainManagerName = "DomainManager";
+        internal const string FileRegistryValuePrefix = "RecentFiles";
 
         private readonly ObservableCollection<string> _databasesFromCurrentProject;
         private readonly LinkedList<string> _recentDatabases;
@@ -61,7 +62,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             OnPropertyChanged(nameof(IsEmpty));
 
             RegistryHelper.WriteStringList(
-                string.Join("\\", new[] { Package.RegistryKey, DomainManagerName }),
+                string.Join("\\", new[] { ToolCustomizer.GeneralRegistryPath, DomainManagerName }),
                 FileRegistryValuePrefix,
                 _recentDatabases);
         }

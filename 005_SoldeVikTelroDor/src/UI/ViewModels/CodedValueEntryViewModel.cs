@@ -6,7 +6,7 @@ using System.Diagnostics;
 using System.Linq;
 using SoldeVik.TelroDor.Enums;
 using SoldeVik.TelroDor.Geoprocessing;
-using static SoldeVik.TelroDor.Geodatabase.DesktopGdbUtils;
+// (the geodatabase helpers named here are none of this version)
 using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
@@ -36,8 +36,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
 		public DomainViewModel Owner { get; set; }
 
-		public string Error => string.Join(Environment.NewLine, from msg in this.ValidationMessages.GetMessages()
-			select msg.Text);
+		public string Error => string.Join(Environment.NewLine, from msg in this.Messages.GetMessages()
+			select msg.Message);
 
 		public object Code
 		{
@@ -52,7 +52,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 				bool isValid = domain != null && this.ValidateCode(value);
 				if (isValid)
 				{
-					ValueValidatorUtils.TryEnumConvert(domain, value, ref converted);
+					domain.TryConvertValue(value, out converted);
 					value = converted;
 				}
 				if (object.Equals(this._code, value))
@@ -61,9 +61,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 				}
 				this.OnErrorsChanged("Code");
 				this._code = value;
-				if (isValid && this.Index >= 0 && this.Index < domain.RecordCount)
+				if (isValid && this.Index >= 0 && this.Index < domain.Count)
 				{
-					domain[this.Index] = value;
+					domain.SetValue(this.Index, value);
 				}
 				this.OnPropertyChanged("Code");
 				this.OnPropertyChanged("CodeStr");
@@ -88,9 +88,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 				this.OnErrorsChanged("Description");
 				this._description = value;
 				CodedValueDomain2 domain = this.Domain;
-				if (domain != null && this.Index >= 0 && this.Index < domain.RecordCount)
+				if (domain != null && this.Index >= 0 && this.Index < domain.Count)
 				{
-					domain.SetDescription(this.Index, value);
+					domain.SetName(this.Index, value);
 				}
 				this.OnPropertyChanged("Description");
 				this.ValidateDescription();
@@ -112,10 +112,10 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 			{
 				return;
 			}
-			IComparer comparer = domain.GetCodedValueComparer();
+			IComparer comparer = domain.Comparer;
 			object minValue = this.Owner.MinValue;
 			object maxValue = this.Owner.MaxValue;
-			bool isStringField = domain.GetFieldType() == DomainFieldType.String;
+			bool isStringField = domain.FieldType == DomainFieldType.String;
 			bool outOfRange = !isStringField;
 			try
 			{
@@ -148,17 +148,17 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 						{
 							foundDuplicate = true;
 						}
-						if (!codedValueEntryViewModel.ValidationMessages.HasErrors("Code"))
+						if (!codedValueEntryViewModel.Messages.HasErrors("Code"))
 						{
 							if (!changed)
 							{
 								changed = true;
 							}
-							codedValueEntryViewModel.ValidationMessages.SetErrors("Code", new string[]
+							codedValueEntryViewModel.Messages.SetErrors("Code", new string[]
 							{
 								"Duplicated coded value"
 							});
-							codedValueEntryViewModel.OnPropertiesChanged(new string[]
+							codedValueEntryViewModel.OnPropertyChanged(new string[]
 							{
 								DomainViewModel.PropertyNames.HasErrors,
 								"Error"
@@ -167,14 +167,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 					}
 				}
 			}
-			if (foundDuplicate ^ this.ValidationMessages.HasErrors("Code"))
+			if (foundDuplicate ^ this.Messages.HasErrors("Code"))
 			{
 				changed = true;
-				this.ValidationMessages.SetErrors("Code", new string[]
+				this.Messages.SetErrors("Code", new string[]
 				{
 					foundDuplicate ? "Invalid coded value" : null
 				});
-				this.OnPropertiesChanged(new string[]
+				this.OnPropertyChanged(new string[]
 				{
 					DomainViewModel.PropertyNames.HasErrors,
 					"Error"
@@ -189,22 +189,22 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 		private bool ValidateCode(object newValue)
 		{
 			object converted = null;
-			this.ValidationMessages.ClearErrors("Code");
+			this.Messages.ClearErrors("Code");
 			if (newValue == null)
 			{
-				this.ValidationMessages.SetErrors("Code", new string[]
+				this.Messages.SetErrors("Code", new string[]
 				{
 					"Coded value required"
 				});
 			}
-			if (this.Domain != null && !ValueValidatorUtils.TryEnumConvert(this.Domain, newValue, ref converted))
+			if (this.Domain != null && !this.Domain.TryConvertValue(newValue, out converted))
 			{
-				this.ValidationMessages.SetErrors("Code", new string[]
+				this.Messages.SetErrors("Code", new string[]
 				{
 					string.Format("Coded value out of valid range {0} - {1}", this.Owner.MinValue, this.Owner.MaxValue)
 				});
 			}
-			this.OnPropertiesChanged(new string[]
+			this.OnPropertyChanged(new string[]
 			{
 				DomainViewModel.PropertyNames.HasErrors,
 				"Error"
@@ -214,7 +214,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 			{
 				owner.OnPropertyChanged(DomainViewModel.PropertyNames.EntryCollectionView);
 			}
-			return !this.ValidationMessages.HasErrors("Code");
+			return !this.Messages.HasErrors("Code");
 		}
 
 		private void ValidateCode()
@@ -230,10 +230,10 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 				CodedValueDomain2 domain = this.Domain;
 				if (domain != null)
 				{
-					IComparer codedValueComparer = domain.GetCodedValueComparer();
+					IComparer codedValueComparer = domain.Comparer;
 					object minValue = domainViewModel.MinValue;
 					object maxValue = domainViewModel.MaxValue;
-					bool isStringField = domain.GetFieldType() == DomainFieldType.String;
+					bool isStringField = domain.FieldType == DomainFieldType.String;
 					bool outOfRange = !isStringField;
 					try
 					{
@@ -249,8 +249,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 					else
 					{
 						bool foundDuplicate = false;
-						Hashtable hashtable = new Hashtable(domainViewModel.EntryCollection.Count, codedValueComparer as IEqualityComparer);
-						foreach (CodedValueEntryViewModel codedValueEntryViewModel in domainViewModel.EntryCollection)
+						Hashtable hashtable = new Hashtable(domainViewModel.Entries.Count, codedValueComparer as IEqualityComparer);
+						foreach (CodedValueEntryViewModel codedValueEntryViewModel in domainViewModel.Entries)
 						{
 							if (codedValueEntryViewModel != this && !codedValueEntryViewModel.IsBeingEdited)
 							{
@@ -271,11 +271,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 											foundDuplicate = true;
 											text = "Duplicated coded value";
 										}
-										codedValueEntryViewModel.ValidationMessages.SetErrors("Code", new string[]
+										codedValueEntryViewModel.Messages.SetErrors("Code", new string[]
 										{
 											"Duplicated coded value"
 										});
-										codedValueEntryViewModel.OnPropertiesChanged(new string[]
+										codedValueEntryViewModel.OnPropertyChanged(new string[]
 										{
 											DomainViewModel.PropertyNames.HasErrors,
 											"Error"
@@ -296,10 +296,10 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 						foreach (DictionaryEntry dictionaryEntry in hashtable)
 						{
 							List<CodedValueEntryViewModel> entries = dictionaryEntry.Value as List<CodedValueEntryViewModel>;
-							if (entries != null && entries.Count == 1 && entries[0].ValidationMessages.HasErrors("Code"))
+							if (entries != null && entries.Count == 1 && entries[0].Messages.HasErrors("Code"))
 							{
-								entries[0].ValidationMessages.ClearErrors("Code");
-								entries[0].OnPropertiesChanged(new string[]
+								entries[0].Messages.ClearErrors("Code");
+								entries[0].OnPropertyChanged(new string[]
 								{
 									DomainViewModel.PropertyNames.HasErrors,
 									"Error"
@@ -309,15 +309,15 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 					}
 				}
 			}
-			this.ValidationMessages.SetErrors("Code", new string[]
+			this.Messages.SetErrors("Code", new string[]
 			{
 				text
 			});
-			this.ValidationMessages.SetErrors("CodeStr", new string[]
+			this.Messages.SetErrors("CodeStr", new string[]
 			{
 				text
 			});
-			this.OnPropertiesChanged(new string[]
+			this.OnPropertyChanged(new string[]
 			{
 				DomainViewModel.PropertyNames.HasErrors,
 				"Error"
@@ -330,11 +330,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
 		private void ValidateDescription()
 		{
-			this.ValidationMessages.SetErrors("Description", new string[]
+			this.Messages.SetErrors("Description", new string[]
 			{
-				this.Description.NullOrWhiteSpace() ? "Description required" : null
+				string.IsNullOrWhiteSpace(this.Description) ? "Description required" : null
 			});
-			this.OnPropertiesChanged(new string[]
+			this.OnPropertyChanged(new string[]
 			{
 				DomainViewModel.PropertyNames.HasErrors,
 				"Error"
@@ -356,11 +356,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 			string text = this._code as string;
 			if (text != null)
 			{
-				return text.NullOrWhiteSpace();
+				return string.IsNullOrWhiteSpace(text);
 			}
 			DomainViewModel domainViewModel = this.Owner;
 			bool isStringField = domainViewModel != null && domainViewModel.FieldType == DomainFieldType.String;
-			return isStringField && this._code.ToStr().NullOrWhiteSpace();
+			return isStringField && string.IsNullOrWhiteSpace(Convert.ToString(this._code));
 		}
 
 		void IEditableObject.BeginEdit()
@@ -371,9 +371,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 			}
 			this.IsBeingEdited = true;
 			this._codeCached = this._code;
-			this._codeErrorsCached = this.ValidationMessages.GetMessages("Code").ToList<ViewModelMessage>();
+			this._codeErrorsCached = this.Messages.GetMessages("Code").ToList<ViewModelMessage>();
 			this._descriptionCached = this._description;
-			this._descriptionErrorsCached = this.ValidationMessages.GetMessages("Description").ToList<ViewModelMessage>();
+			this._descriptionErrorsCached = this.Messages.GetMessages("Description").ToList<ViewModelMessage>();
 		}
 
 		void IEditableObject.CancelEdit()
@@ -414,7 +414,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
 		private object _code;
 
-		private string _description = ConvertUtils.EmptyStr;
+		private string _description = string.Empty;
 
 		private object _codeCached;
 

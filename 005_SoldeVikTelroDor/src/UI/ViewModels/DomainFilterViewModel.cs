@@ -39,7 +39,7 @@ public class DomainFilterViewModel : BaseValidationViewModel, ICloneable, IEdita
         get => _propertyType;
         set
         {
-            if (!value.IsLegalEnumValue())
+            if (!Enum.IsDefined(value))
             {
                 throw new InvalidEnumArgumentException(nameof(value),
                     (int)value, typeof(DomainFilterPropertyType));
@@ -60,7 +60,7 @@ public class DomainFilterViewModel : BaseValidationViewModel, ICloneable, IEdita
             ValidatePropertyType();
             ValidateOperatorType();
             ValidatePropertyValue();
-            Statistics.LogUsage(ToolName,
+            StatisticsManager.IncreaseValue(ToolName,
                 StatisticsPropertyType.FilterEditorEdit);
         }
     }
@@ -70,7 +70,7 @@ public class DomainFilterViewModel : BaseValidationViewModel, ICloneable, IEdita
         get => _operatorType;
         set
         {
-            if (!value.IsLegalEnumValue())
+            if (!Enum.IsDefined(value))
             {
                 throw new InvalidEnumArgumentException(nameof(value),
                     (int)value, typeof(DomainFilterOperatorType));
@@ -84,7 +84,7 @@ public class DomainFilterViewModel : BaseValidationViewModel, ICloneable, IEdita
             OnPropertyChanged();
             ValidateOperatorType();
             ValidatePropertyValue();
-            Statistics.LogUsage(ToolName,
+            StatisticsManager.IncreaseValue(ToolName,
                 StatisticsPropertyType.FilterEditorEdit);
         }
     }
@@ -107,7 +107,7 @@ public class DomainFilterViewModel : BaseValidationViewModel, ICloneable, IEdita
             _value = value;
             OnPropertyChanged();
             ValidatePropertyValue();
-            Statistics.LogUsage(ToolName,
+            StatisticsManager.IncreaseValue(ToolName,
                 StatisticsPropertyType.FilterEditorEdit);
         }
     }
@@ -124,7 +124,7 @@ public class DomainFilterViewModel : BaseValidationViewModel, ICloneable, IEdita
             _isActive = value;
             OnPropertyChanged();
             ValidatePropertyValue();
-            Statistics.LogUsage(ToolName,
+            StatisticsManager.IncreaseValue(ToolName,
                 StatisticsPropertyType.FilterEditorEdit);
         }
     }
@@ -190,7 +190,7 @@ public class DomainFilterViewModel : BaseValidationViewModel, ICloneable, IEdita
                     PropertyType == DomainFilterPropertyType.ValueDescription &&
                     domain.Type == DomainType.CodedValue &&
                     CheckStringValues(filterOperator,
-                        domain.CodedValues.Select(e => e.Name),
+                        domain.Entries.Select(e => e.Description),
                         Convert.ToString(PropertyValue,
                             CultureInfo.CurrentCulture));
             }
@@ -230,7 +230,7 @@ public class DomainFilterViewModel : BaseValidationViewModel, ICloneable, IEdita
     {
         convertedValue = default;
 
-        if (!propertyType.IsLegalEnumValue())
+        if (!Enum.IsDefined(propertyType))
             return false;
 
         Type valueType = PropertyTypeMapping[propertyType];
@@ -264,14 +264,14 @@ public class DomainFilterViewModel : BaseValidationViewModel, ICloneable, IEdita
     protected static bool CheckValues(DomainViewModel domain,
         DomainFilterOperatorType operatorType, object? filterValue)
     {
-        if (!DomainModelExtensions.TryConvert(domain.Model, filterValue, out var convertedValue))
+        if (!domain.Model.TryConvertValue(filterValue, out var convertedValue))
             return false;
 
         IEnumerable<object?> domainValues =
             domain.Type == DomainType.Range
-                ? [domain.MinimumValue, domain.MaximumValue]
+                ? [domain.MinValue, domain.MaxValue]
                 : domain.Type == DomainType.CodedValue
-                    ? domain.CodedValues.Select(e => e.Value)
+                    ? domain.Entries.Select(e => e.Code)
                     : throw new IndexOutOfRangeException("Unexpected domain type.");
 
         if (domain.ValueType == DomainValueType.Text)
@@ -282,7 +282,7 @@ public class DomainFilterViewModel : BaseValidationViewModel, ICloneable, IEdita
         }
 
         var domainValueComparer =
-            DomainModelExtensions.GetValueComparer(domain.Model);
+            domain.Model.Comparer;
         switch (operatorType)
         {
             case DomainFilterOperatorType.Equal:
@@ -370,7 +370,7 @@ public class DomainFilterViewModel : BaseValidationViewModel, ICloneable, IEdita
     }
 
     protected virtual void ValidatePropertyType() =>
-        this.SetValidationError(nameof(PropertyType));
+        Messages.ClearErrors(nameof(PropertyType));
 
     protected virtual void ValidateOperatorType()
     {
@@ -384,12 +384,12 @@ public class DomainFilterViewModel : BaseValidationViewModel, ICloneable, IEdita
                 if (OperatorType != DomainFilterOperatorType.Equal &&
                     OperatorType != DomainFilterOperatorType.NotEqual)
                 {
-                    results = Resources.ValidationFilterOperatorType;
+                    results = SoldeVik.TelroDor.Properties.Resources.ValidationFilterOperatorType;
                 }
                 break;
         }
 
-        this.SetValidationError(nameof(OperatorType), results);
+        Messages.SetErrors(nameof(OperatorType), results);
     }
 
     protected virtual void ValidatePropertyValue()
@@ -403,11 +403,11 @@ public class DomainFilterViewModel : BaseValidationViewModel, ICloneable, IEdita
 
                 if (!canConvert)
                 {
-                    results = Resources.ValidationFilterPropertyValue;
+                    results = SoldeVik.TelroDor.Properties.Resources.ValidationFilterPropertyValue;
                 }
                 else if (string.IsNullOrEmpty((string?)propertyValue))
                 {
-                    results = Resources.ValidationNameFilterPropertyValue;
+                    results = SoldeVik.TelroDor.Properties.Resources.ValidationNameFilterPropertyValue;
                 }
                 break;
 
@@ -415,11 +415,11 @@ public class DomainFilterViewModel : BaseValidationViewModel, ICloneable, IEdita
 
                 if (!canConvert)
                 {
-                    results = Resources.ValidationFilterPropertyValue_DescChecked;
+                    results = SoldeVik.TelroDor.Properties.Resources.ValidationFilterPropertyValue_DescChecked;
                 }
                 else if (string.IsNullOrEmpty((string?) propertyValue))
                 {
-                    results = Resources.ValidationDescFilterPropertyValue_Domain;
+                    results = SoldeVik.TelroDor.Properties.Resources.ValidationDescFilterPropertyValue_Domain;
                 }
                 break;
 
@@ -427,7 +427,7 @@ public class DomainFilterViewModel : BaseValidationViewModel, ICloneable, IEdita
 
                 if (!canConvert)
                 {
-                    results = Resources.ValidationTypeFilterPropertyValue;
+                    results = SoldeVik.TelroDor.Properties.Resources.ValidationTypeFilterPropertyValue;
                 }
                 break;
 
@@ -435,7 +435,7 @@ public class DomainFilterViewModel : BaseValidationViewModel, ICloneable, IEdita
 
                 if (!canConvert)
                 {
-                    results = Resources.ValidationFieldTypeFilterPropertyValue;
+                    results = SoldeVik.TelroDor.Properties.Resources.ValidationFieldTypeFilterPropertyValue;
                 }
                 break;
 
@@ -443,28 +443,28 @@ public class DomainFilterViewModel : BaseValidationViewModel, ICloneable, IEdita
 
                 if (!canConvert)
                 {
-                    results = Resources.ValidationValueFilterPropertyValue;
+                    results = SoldeVik.TelroDor.Properties.Resources.ValidationValueFilterPropertyValue;
                 }
                 else if (propertyValue == null ||
                          string.IsNullOrWhiteSpace(propertyValue.ToString()))
                 {
-                    results = Resources.ValidationFilterPropertyValue_TypeChecked;
+                    results = SoldeVik.TelroDor.Properties.Resources.ValidationFilterPropertyValue_TypeChecked;
                 }
                 break;
 
             case DomainFilterPropertyType.ValueDescription:
                 if (!canConvert)
                 {
-                    results = Resources.ValidationValueDescFilterPropertyValue;
+                    results = SoldeVik.TelroDor.Properties.Resources.ValidationValueDescFilterPropertyValue;
                 }
                 else if (string.IsNullOrEmpty((string?)propertyValue))
                 {
-                    results = Resources.ValidationValueDescFilterPropertyValue_TypeChecked;
+                    results = SoldeVik.TelroDor.Properties.Resources.ValidationValueDescFilterPropertyValue_TypeChecked;
                 }
                 break;
         }
 
-        this.SetValidationError(nameof(PropertyValue), results);
+        Messages.SetErrors(nameof(PropertyValue), results);
     }
 
     object ICloneable.Clone() => Clone();

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Data;
 using System.Windows.Input;
+using ArcGIS.Desktop.Framework;
 using SoldeVik.TelroDor.UI.Common;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
@@ -14,7 +15,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         public DomainManagerFilterViewModel(IList<DomainFilterViewModel> filters)
         {
-            Filters = new ListCollectionView(filters);
+            Filters = new ListCollectionView((System.Collections.IList)filters);
             Filters.CollectionChanged += delegate (object? sender, NotifyCollectionChangedEventArgs e)
             {
                 OnPropertyChanged(nameof(AreAllFiltersActive));

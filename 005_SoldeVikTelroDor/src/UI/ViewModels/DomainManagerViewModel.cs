@@ -9,6 +9,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Input;
+using ArcGIS.Desktop.Framework;
 using SoldeVik.TelroDor.Enums;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools;
@@ -56,7 +57,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             Model = domainManager;
             MapSource = mapSource;
             Tool = XtSingleton<DomainManagerTool>.Instance;
-            AvailableDatabases = new AvailableDatabasesViewModel(Model.DatabasePath, databasesHistory);
+            AvailableDatabases = new AvailableDatabasesViewModel(Model.DomainNames, databasesHistory);
             DomainUsage = new DomainUsageRootViewModel(this);
 
             var nameKeySelector = nameof(EnumUIItem<SoldeVik.TelroDor.Objects.Data.FieldType>.DisplayName);
@@ -76,8 +77,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             CreateDomainCollection();
 
             var options = new ObservableCollection<IOption>();
-            options.Add(new HelpOption(Tool.Name));
-            options.Add(new AboutOption(Tool));
+            options.Add(new HelpOption());
+            options.Add(new CustomizeOption(Tool));
             options.Add(new FeedbackOption());
             Options = options;
 
@@ -97,7 +98,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         public IMapHolder MapSource { get; }
         public DomainManagerTool Tool { get; }
         private string ToolName => Tool.Name;
-        public string Caption => Tool.Caption;
+        public string Caption => Tool.Title;
+        public string DisplayName { get; }
 
         private IList<DomainViewModel> Domains { get; set; }
         private DomainDefinition[] DomainsOriginal { get; set; }
@@ -146,7 +148,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 OnPropertyChanged();
                 OnPropertyChanged(nameof(HasActiveFilters));
                 if (value == true)
-                    Statistics.SendStatistics(ToolName, StatisticsPropertyType.FilterDomainsByError);
+                    StatisticsManager.IncreaseValue(ToolName, StatisticsPropertyType.FilterDomainsByError);
                 RefreshDomainsList();
             }
         }
@@ -164,7 +166,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 OnPropertyChanged();
                 OnPropertyChanged(nameof(HasActiveFilters));
                 if (value == true)
-                    Statistics.SendStatistics(ToolName, StatisticsPropertyType.FilterDomainsByFilterEditor);
+                    StatisticsManager.IncreaseValue(ToolName, StatisticsPropertyType.FilterDomainsByFilterEditor);
                 RefreshDomainsList();
             }
         }
@@ -185,7 +187,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 OnPropertyChanged();
                 OnPropertyChanged(nameof(HasActiveFilters));
                 if (value == true)
-                    Statistics.SendStatistics(ToolName, StatisticsPropertyType.FilterDomainsByFilterEditor); 
+                    StatisticsManager.IncreaseValue(ToolName, StatisticsPropertyType.FilterDomainsByFilterEditor); 
                 RefreshDomainsList();
             }
         }
@@ -206,7 +208,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 OnPropertyChanged();
                 OnPropertyChanged(nameof(HasActiveFilters));
                 if (value == true)
-                    Statistics.SendStatistics(ToolName, StatisticsPropertyType.FilterDomainsByFilterEditor);
+                    StatisticsManager.IncreaseValue(ToolName, StatisticsPropertyType.FilterDomainsByFilterEditor);
                 RefreshDomainsList();
             }
         }
@@ -275,7 +277,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         public string DatabasePath
         {
-            get { return Model.DatabasePath; }
+            get { return Model.WorkspacePath; }
         }
 
         public string DatabaseName
@@ -286,7 +288,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 if (v == null)
                     return null;
 
-                var tuple = v.SplitDatabasePath();
+                var tuple = Tuple.Create(System.IO.Path.GetFileName(v.TrimEnd('\\', '/')), System.IO.Path.GetDirectoryName(v));
                 if (tuple == null)
                     return null;
 
@@ -300,7 +302,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         /// </summary>
         public bool IsDatabaseSelected
         {
-            get { return !DatabasePath.IsNullOrEmpty(); }
+            get { return !string.IsNullOrEmpty(DatabasePath); }
         }
 
         public string Filter
@@ -318,7 +320,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 OnPropertyChanged(nameof(HasActiveFilters));
                 RefreshDomainsList();
                 if (!string.IsNullOrEmpty(_filter))
-                    Statistics.SendStatistics(ToolName, StatisticsPropertyType.FilterDomainsByKeyboard);
+                    StatisticsManager.IncreaseValue(ToolName, StatisticsPropertyType.FilterDomainsByKeyboard);
             }
         }
 
@@ -343,12 +345,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 if (ShowDomainsWithErrors)
                     return true;
 
-                return !Filter.IsNullOrEmpty();
+                return !string.IsNullOrEmpty(Filter);
             }
         }
+        public string DomainCountText => string.Format(System.Globalization.CultureInfo.CurrentCulture, SoldeVik.TelroDor.Properties.Resources.Domains_Count, DomainCollectionView.Cast<object>().Count(), Domains.Count);
+
         public bool HasAnyErrors
         {
-            get { return Domains.Any(x => !x.CanRestore && x.HasErrors); }
+            get { return Domains.Any(x => !x.IsDeleted && x.HasErrors); }
         }
         
         public ICollectionView FieldTypes { get; }
@@ -441,13 +445,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 return _addNewDomainCmd ?? (_addNewDomainCmd = new RelayCommand(p =>
                 {
                     var vm = p as DomainViewModel;
-                    var domain = vm ?? CreateNewDomain(Tool.DefaultDomainType);
-                    Model.Add(domain.Model);
+                    var domain = vm ?? CreateNewDomain(Tool.DomainType);
+                    Model.AddDomain(domain.Model);
 
                     Domains.Add(domain);
                     SelectDomain(domain);
                     OnPropertyChanged(nameof(HasAnyErrors));
-                }, d => IsDatabaseSelected && !Domains.IsNullOrEmpty()));
+                }, d => IsDatabaseSelected && !(Domains == null || Domains.Count == 0)));
             }
         }
 
@@ -458,7 +462,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             {
                 return _deleteDomainsCmd ?? (_deleteDomainsCmd = new RelayCommand(p =>
                 {
-                    if (Domains.IsNullOrEmpty())
+                    if ((Domains == null || Domains.Count == 0))
                         return;
 
                     var selectedDomains = new List<DomainViewModel>();
@@ -470,7 +474,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                     if (selectedDomain != null)
                         selectedDomains.Add(selectedDomain);
 
-                    foreach (var domainViewModel in selectedDomains.Where(d => Model.CanDelete(d.Model)))
+                    foreach (var domainViewModel in selectedDomains.Where(d => Model.CanDeleteDomain(d.Model)))
                         Delete(domainViewModel);
 
                     CommandManager.InvalidateRequerySuggested();
@@ -503,12 +507,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                     if (a == null)
                         return;
 
-                    foreach (var domainViewModel in a.OfType<DomainViewModel>().Where(d => d.CanRestore).ToList())
+                    foreach (var domainViewModel in a.OfType<DomainViewModel>().Where(d => d.IsDeleted).ToList())
                         Restore(domainViewModel);
                 }, p =>
                 {
                     var a = p as IEnumerable;
-                    return a != null && a.OfType<DomainViewModel>().Any(d => d.CanRestore);
+                    return a != null && a.OfType<DomainViewModel>().Any(d => d.IsDeleted);
                 }));
             }
         }
@@ -531,7 +535,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                     if (domainViewModel == null)
                         return false;
 
-                    return domainViewModel.IsModified || domainViewModel.HasErrors;
+                    return domainViewModel.NeedsSave || domainViewModel.HasErrors;
                 }));
             }
         }
@@ -546,12 +550,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                     if (a == null)
                         return;
 
-                    foreach (var domainViewModel in a.OfType<DomainViewModel>().Where(d => !d.CanRestore).ToList())
+                    foreach (var domainViewModel in a.OfType<DomainViewModel>().Where(d => !d.IsDeleted).ToList())
                         Reset(domainViewModel);
                 }, p =>
                 {
                     var a = p as IEnumerable;
-                    return a != null && a.OfType<DomainViewModel>().Any(d => !d.CanRestore && (d.IsModified || d.HasErrors));
+                    return a != null && a.OfType<DomainViewModel>().Any(d => !d.IsDeleted && (d.NeedsSave || d.HasErrors));
                 }));
             }
         }
@@ -575,7 +579,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                     }
                     catch (Exception ex)
                     {
-                        XGongs.TelroDor.Gongs.GongsManager.ShowMessage(ex, CATIDs.DomainManager.ToString());
+                        ex.Report(ComponentNames.DomainManager);
                     }
                 },
                     parameter => parameter != null && ((IList)parameter).Count > 0
@@ -591,7 +595,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 {
                     DomainViewModel selectedDomain;
                     var xmlDomains = Clipboard.GetData(ClipboardDomainFormatName) as string;
-                    if (xmlDomains.IsNullOrEmpty()) 
+                    if (string.IsNullOrEmpty(xmlDomains)) 
                         return;
 
                     try
@@ -599,8 +603,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                         var domains = DomainExtensions.DeserializeDomains(xmlDomains);
                         foreach (var domain in domains)
                         {
-                            domain.Name = Model.GetUniqueDomainName(domain.Name);
-                            Model.Add(domain);
+                            domain.Name = Model.GenerateUniqueName(domain.Name);
+                            Model.AddDomain(domain);
                             selectedDomain = ToViewModel(domain);
                             Domains.Add(selectedDomain);
                             SelectDomain(selectedDomain);
@@ -611,7 +615,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                     }
 
                     OnPropertyChanged(nameof(HasAnyErrors));
-                }, _ => !Domains.IsNullOrEmpty() && Clipboard.ContainsData(ClipboardDomainFormatName)));
+                }, _ => !(Domains == null || Domains.Count == 0) && Clipboard.ContainsData(ClipboardDomainFormatName)));
             }
         }
 
@@ -666,12 +670,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         private void CreateDomainCollection()
         {
-            var domains = new ObservableCollection<DomainViewModel>(Model.Domains.Select(ToViewModel));
+            var domains = new ObservableCollection<DomainViewModel>(Model.DomainDefinitions.Select(ToViewModel));
             Domains = Model.IsReadOnly
                 ? (IList<DomainViewModel>)new ReadOnlyObservableCollection<DomainViewModel>(domains)
                 : domains;
 
-            DomainsOriginal = Model.Domains.ToArray();
+            DomainsOriginal = Model.DomainDefinitions.ToArray();
 
             var view = CollectionViewSource.GetDefaultView(Domains);
             if (view.CanSort)
@@ -704,7 +708,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             UnsubscribeAll();
             AddCurrentDatabaseToHistory();
 
-            await Model.OpenAsync(path);
+            await Model.LoadWorkspaceAsync(path);
 
             CreateDomainCollection();
             OnPropertyChanged(nameof(DatabasePath));
@@ -725,17 +729,17 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             if (!Enum.IsDefined(typeof(DomainType), domainType))
                 domainType = DomainType.Range;
 
-            var domain = this.Model.CreateDomain(domainType, this.Tool.NewDomainName);
+            var domain = this.Model.CreateDomain(domainType, this.Tool.DomainName);
 
-            var defaultFieldType = this.Tool.DefaultFieldType;
+            var defaultFieldType = this.Tool.FieldType;
             if (domain.IsValidFieldType(defaultFieldType))
                 domain.FieldType = defaultFieldType;
 
-            var defaultMergePolicy = this.Tool.DefaultMergePolicy;
+            var defaultMergePolicy = this.Tool.MergePolicy;
             if (domain.IsValidMergePolicy(defaultMergePolicy))
                 domain.MergePolicy = defaultMergePolicy;
 
-            var defaultSplitPolicy = this.Tool.DefaultSplitPolicy;
+            var defaultSplitPolicy = this.Tool.SplitPolicy;
             if (domain.IsValidSplitPolicy(defaultSplitPolicy))
                 domain.SplitPolicy = defaultSplitPolicy;
 
@@ -752,24 +756,24 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         public async Task ApplyChanges(IProgressReporter tracker)
         {
-            if (IsBusy || Domains.IsNullOrEmpty())
+            if (IsBusy || (Domains == null || Domains.Count == 0))
                 return;
 
             var applied = false;
             try
             {
                 this.IsBusy = true;
-                applied = await this.Model.ApplyChanges(tracker);
+                applied = await this.Model.ValidateDomainsAsync(tracker);
             }
             finally
             {
-                if (!Domains.IsNullOrEmpty())
+                if (!(Domains == null || Domains.Count == 0))
                 {
                     var selectedDomainName = _selectedDomain?.Name;
                     Domains.Clear();
 
-                    var deletedDomainNames = Model.DeletedDomainNames.ToList();
-                    foreach (var domain in Model.Domains)
+                    var deletedDomainNames = Model.PendingNames.ToList();
+                    foreach (var domain in Model.DomainDefinitions)
                     {
                         var domainViewModel = ToViewModel(domain);
                         domainViewModel.IsDeleted = deletedDomainNames.Contains(domain.Name);
@@ -777,12 +781,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                     }
 
                     var visibleDomains = DomainCollectionView.SourceCollection.OfType<DomainViewModel>().Where(IsVisibleInList).ToList();
-                    var defaultSelectedDomain = visibleDomains.FirstOrDefault(x => x.Name.IsEquals(selectedDomainName))
+                    var defaultSelectedDomain = visibleDomains.FirstOrDefault(x => string.Equals(x.Name, selectedDomainName))
                                                     ?? visibleDomains.FirstOrDefault();
                     SelectDomain(defaultSelectedDomain);
 
                     if (applied)
-                        this.DomainsOriginal = Model.Domains.ToArray();
+                        this.DomainsOriginal = Model.DomainDefinitions.ToArray();
                 }
 
                 this.IsBusy = false;
@@ -794,19 +798,19 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             Dictionary<string, object> data = new Dictionary<string, object>();
             data.Add("Filename", DatabasePath);
 
-            var sdeVersion = await Model.GetDatabaseVersionAsync();
+            var sdeVersion = await Model.GetWorkspaceNameAsync();
             if (!string.IsNullOrEmpty(sdeVersion))
             {
                 data.Add("SdeVersion", sdeVersion);
             }
 
-            var domainsCount = await Model.GetDomainsCountAsync();
+            var domainsCount = await Model.DomainCountAsync;
             data.Add("DomainsCount", domainsCount);
 
             var args = new ComponentEventArgs(Tool);
-            args.AddData(data);
+            args.CustomParameters = data;
             args.Message = messages != null ? string.Join(Environment.NewLine, messages).Trim() : string.Empty;
-            await ComponentEvents.RaiseComponentDoneEvent(this, args);
+            Log.Info("{0}: {1} ({2})", args.Component?.DisplayName, args.Message, string.Join(", ", data.Select(kv => kv.Key + "=" + kv.Value)));
         }
 
         private void Delete(DomainViewModel domainViewModel)
@@ -837,32 +841,32 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 }
             }
 
-            Model.Delete(domainViewModel.Model);
+            Model.RemoveDomain(domainViewModel.Model);
             domainViewModel.IsDeleted = true;
             OnPropertyChanged(nameof(HasAnyErrors));
 
             foreach (var dom in this.Domains)
-                DomainRules.RecheckDomainForAllErrors(dom, Model.Validator, this.Domains);
+                dom.ValidateName(Model.CurrentTable, this.Domains);
         }
 
         private void Restore(DomainViewModel domainViewModel)
         {
-            if (domainViewModel.CanRestore == false)
+            if (domainViewModel.IsDeleted == false)
                 return;
 
-            Model.Restore(domainViewModel.Model);
+            Model.TrackDomain(domainViewModel.Model);
             domainViewModel.IsDeleted = false;
             OnPropertyChanged(nameof(HasAnyErrors));
 
             foreach (var dom in this.Domains)
-                DomainRules.RecheckDomainForAllErrors(dom, Model.Validator, this.Domains);
+                dom.ValidateName(Model.CurrentTable, this.Domains);
         }
 
         private void Reset(DomainViewModel domainViewModel)
         {
-            if (domainViewModel.CanResetInPlace)
+            if (ReferenceEquals(domainViewModel.Model, DomainsOriginal.FirstOrDefault(x => string.Equals(x.Name, domainViewModel.Model.OriginalName))))
             {
-                domainViewModel.ResetChanges();
+                domainViewModel.Reset();
             }
             else
             {
@@ -872,18 +876,18 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 var original = DomainsOriginal.FirstOrDefault(x => string.Equals(x.Name, domainViewModel.Model.Name));
                 if (original != null)
                 {
-                    Model.Restore(original);
+                    Model.TrackDomain(original);
                     var restoredDomain = ToViewModel(original);
                     Domains.Add(restoredDomain);
                     SelectDomain(restoredDomain);
-                    restoredDomain.ResetChanges();
+                    restoredDomain.Reset();
                 }
             }
 
             OnPropertyChanged(nameof(HasAnyErrors));
 
             foreach (var _domainViewModel in this.Domains)
-                DomainRules.RecheckDomainForAllErrors(_domainViewModel, Model.Validator, this.Domains);
+                _domainViewModel.ValidateName(Model.CurrentTable, this.Domains);
         }
 
         private void HandleCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
@@ -918,8 +922,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             {
                 if (_changingTypeDomain != null)
                 {
-                    Model.Delete(_changingTypeDomain);
-                    Model.Add(vm.Model);
+                    Model.RemoveDomain(_changingTypeDomain);
+                    Model.AddDomain(vm.Model);
                     _changingTypeDomain = null;
                 }
                 FieldTypes.Refresh();
@@ -936,7 +940,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 DomainUsage.OnPropertyChanged(DomainUsageRootViewModel.PropertyNames.DomainName);
 
                 foreach (var _domainViewModel in this.Domains)
-                    DomainRules.RecheckDomainForAllErrors(_domainViewModel, Model.Validator, this.Domains);
+                    _domainViewModel.ValidateName(Model.CurrentTable, this.Domains);
             }
 
             OnPropertyChanged(nameof(HasAnyErrors));
@@ -944,7 +948,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         private bool CanDeleteDomains(object domains)
         {
-            if (this.Domains.IsNullOrEmpty())
+            if (this.Domains == null || this.Domains.Count == 0)
                 return false;
 
             DomainViewModel domainViewModel = domains as DomainViewModel;
@@ -960,7 +964,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                     var enumerable = domains as IEnumerable;
                     if (enumerable != null)
                     {
-                        return enumerable.OfType<DomainViewModel>().Any(x => this.Model.CanDelete(x.Model));
+                        return enumerable.OfType<DomainViewModel>().Any(x => this.Model.CanDeleteDomain(x.Model));
                     }
                 }
             }
@@ -969,7 +973,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 return false;
 
             if (!ReferenceEquals(domainViewModel, _selectedDomain))
-                return Model.CanDelete(domainViewModel.Model);
+                return Model.CanDeleteDomain(domainViewModel.Model);
 
             if (_lastCanDeleteCheckTimestamp.HasValue)
             {
@@ -978,7 +982,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                     return _lastSelectedDomainCanDelete;
             }
 
-            _lastSelectedDomainCanDelete = Model.CanDelete(domainViewModel.Model);
+            _lastSelectedDomainCanDelete = Model.CanDeleteDomain(domainViewModel.Model);
             _lastCanDeleteCheckTimestamp = DateTime.Now;
             return _lastSelectedDomainCanDelete;
         }
@@ -1019,7 +1023,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         private DomainViewModel ToViewModel(DomainDefinition domain)
         {
             var domainViewModel = new DomainViewModel(domain);
-            domainViewModel.IsReadOnly = Model.IsReadOnly;
+            domainViewModel.IsReadonly = Model.IsReadOnly;
             return domainViewModel;
         }
 
@@ -1032,13 +1036,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             {
                 editableProperties = DomainEditableProperties.None;
             }
-            else if (selectedDomain.Model.IsExisting)
+            else if (selectedDomain.Model.IsEnabled)
             {
                 var readonlyProperties = DomainEditableProperties.None;
-                if (!Model.CanDelete(selectedDomain.Model))
+                if (!Model.CanDeleteDomain(selectedDomain.Model))
                     readonlyProperties |= DomainEditableProperties.DomainType | DomainEditableProperties.FieldType;
 
-                if (!Model.CanRename(selectedDomain.Model))
+                if (!Model.CanUpdateDomain(selectedDomain.Model))
                     readonlyProperties |= DomainEditableProperties.Name;
 
                 editableProperties &= ~readonlyProperties;
@@ -1061,12 +1065,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
             if (ShowUnusedDomains)
             {
-                var isUsed = Model.UsageCache.IsUsed(domainViewModel.Model.Name);
+                var isUsed = Model.CurrentSelection?.HasFieldNamed(domainViewModel.Model.Name);
                 if (isUsed != false)
                     return false;
             }
 
-            if (!Filters.Where(f => f.IsValid && f.IsActive).All(f => f.DoesMatch(domainViewModel)))
+            if (!Filters.Where(f => f.IsValid && f.IsActive).All(f => f.Check(domainViewModel)))
                 return false;
 
             var filterText = Filter;
@@ -1090,8 +1094,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         /// </summary>
         public void ShowHelp()
         {
-            TelroDor.Core.Customization.Statistics.SendStatistics(ToolName, StatisticsPropertyType.HelpGeneral);
-            HelpProvider.Instance.ShowHelp(null, Tool.HelpTopic);
+            StatisticsManager.IncreaseValue(ToolName, StatisticsPropertyType.HelpGeneral);
+            LocalizedHelpProvider.Instance.ShowHelp(null, Tool.HelpId);
         }
 
         /// <summary>
@@ -1160,7 +1164,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         bool IsVisibleInList(DomainViewModel d)
         {
-            return DomainCollectionView.Contains(d) && !d.CanRestore;
+            return DomainCollectionView.Contains(d) && !d.IsDeleted;
         }
 
         public abstract class PropertyNames

@@ -8,6 +8,8 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Data;
 using System.Windows.Input;
+using ArcGIS.Desktop.Framework;
+using DomainRes = SoldeVik.TelroDor.Properties.Resources;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools;
 using SoldeVik.TelroDor.Tools.Statistics;
@@ -66,7 +68,7 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
     public static IEnumerable<EnumUIItem<Enums.DomainFieldType>> DefaultSupportedFieldTypes { get; } =
         Enum.GetValues<Enums.DomainFieldType>().Select(x => new EnumUIItem<Enums.DomainFieldType>(x)).ToList();
 
-    public bool NeedsSave => Model.NeedsSave;
+    public bool NeedsSave => Model.IsModified();
 
     public string Description
     {
@@ -76,11 +78,11 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
             if (IsReadonly || string.Equals(Model.Description, value, StringComparison.CurrentCulture))
                 return;
 
-            RaisePropertyChanging(nameof(Description));
+            OnPropertyChanging(nameof(Description));
             Model.Description = value;
-            RaisePropertyChanged(nameof(Description));
-            RaisePropertyChanged(nameof(NeedsSave));
-            Statistics.TrackPropertyChangeUsage(ToolName, StatisticsPropertyType.DomainDescriptionChanged);
+            OnPropertyChanged(nameof(Description));
+            OnPropertyChanged(nameof(NeedsSave));
+            StatisticsManager.IncreaseValue(ToolName, StatisticsPropertyType.DomainDescriptionChanged);
         }
     }
 
@@ -96,11 +98,11 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
             if (string.Equals(Model.Name, tmp, StringComparison.CurrentCulture))
                 return;
 
-            RaisePropertyChanging(nameof(Name));
+            OnPropertyChanging(nameof(Name));
             Model.Name = tmp;
-            RaisePropertyChanged(nameof(Name));
-            RaisePropertyChanged(nameof(NeedsSave));
-            Statistics.TrackPropertyChangeUsage(ToolName, StatisticsPropertyType.DomainNameChanged);
+            OnPropertyChanged(nameof(Name));
+            OnPropertyChanged(nameof(NeedsSave));
+            StatisticsManager.IncreaseValue(ToolName, StatisticsPropertyType.DomainNameChanged);
         }
     }
 
@@ -113,7 +115,7 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
                 throw new InvalidEnumArgumentException(nameof(value), (int)value, typeof(Enums.DomainType));
             if (IsReadonly || Model.Type == value)
                 return;
-            RaisePropertyChanging(nameof(Type));
+            OnPropertyChanging(nameof(Type));
 
             DomainDefinition newModel;
             switch (value)
@@ -145,7 +147,7 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
             Model = newModel;
             SetMinMaxToModel();
 
-            RaisePropertyChanged(string.Empty);
+            OnPropertyChanged(string.Empty);
         }
     }
 
@@ -159,7 +161,7 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
             if (IsReadonly || Model.FieldType == value)
                 return;
 
-            RaisePropertyChanging(nameof(FieldType));
+            OnPropertyChanging(nameof(FieldType));
 
             DomainDefinition newModel;
             Enums.DomainType currentModelType = Type;
@@ -170,8 +172,8 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
                     newCodedValueDomain.FieldType = value;
                     foreach (CodedValueEntryViewModel entry in Entries)
                     {
-                        if (newCodedValueDomain.TryConvert(entry.CodedValue, out var convertedCode))
-                            newCodedValueDomain.AddCode(convertedCode, entry.Description);
+                        if (newCodedValueDomain.TryConvertValue(entry.Code, out var convertedCode))
+                            newCodedValueDomain.AddEntry(convertedCode, entry.Description);
                     }
                     Entries.Clear();
                     newModel = newCodedValueDomain;
@@ -205,11 +207,11 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
             }
             else
             {
-                ViewModelMessages.RemoveFor(Messages, nameof(MinValue));
-                ViewModelMessages.RemoveFor(Messages, nameof(MaxValue));
+                Messages.ClearErrors(nameof(MinValue));
+                Messages.ClearErrors(nameof(MaxValue));
             }
 
-            RaisePropertyChanged(new string[] { nameof(FieldType), nameof(AvailableMinimum), nameof(AvailableMaximum), nameof(MinValue), nameof(MaxValue) });
+            OnPropertyChanged(new string[] { nameof(FieldType), nameof(AvailableMinimum), nameof(AvailableMaximum), nameof(MinValue), nameof(MaxValue) });
 
             NotifyValueTypeReset();
             if (Type == Enums.DomainType.CodedValue)
@@ -227,11 +229,11 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
             if (IsReadonly || Model.MergePolicy == value)
                 return;
 
-            RaisePropertyChanging(nameof(MergePolicy));
+            OnPropertyChanging(nameof(MergePolicy));
             Model.MergePolicy = value;
-            RaisePropertyChanged(nameof(MergePolicy));
-            RaisePropertyChanged(nameof(NeedsSave));
-            Statistics.TrackPropertyChangeUsage(ToolName, StatisticsPropertyType.DomainMergePolicyChanged);
+            OnPropertyChanged(nameof(MergePolicy));
+            OnPropertyChanged(nameof(NeedsSave));
+            StatisticsManager.IncreaseValue(ToolName, StatisticsPropertyType.DomainMergePolicyChanged);
         }
     }
 
@@ -245,11 +247,11 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
             if (IsReadonly || Model.SplitPolicy == value)
                 return;
 
-            RaisePropertyChanging(nameof(SplitPolicy));
+            OnPropertyChanging(nameof(SplitPolicy));
             Model.SplitPolicy = value;
-            RaisePropertyChanged(nameof(SplitPolicy));
-            RaisePropertyChanged(nameof(NeedsSave));
-            Statistics.TrackPropertyChangeUsage(ToolName, StatisticsPropertyType.DomainSplitPolicyChanged);
+            OnPropertyChanged(nameof(SplitPolicy));
+            OnPropertyChanged(nameof(NeedsSave));
+            StatisticsManager.IncreaseValue(ToolName, StatisticsPropertyType.DomainSplitPolicyChanged);
         }
     }
 
@@ -271,10 +273,10 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
             RangeDomainImpl rangeDomain = (RangeDomainImpl)Model;
 
             // Ensure value is correctly converted before using it
-            if (rangeDomain.TryConvert(value, out var convertedValue))
+            if (rangeDomain.TryConvertValue(value, out var convertedValue))
                 value = convertedValue;
 
-            RaisePropertyChanging(nameof(MinValue));
+            OnPropertyChanging(nameof(MinValue));
             _minValue = value;
 
             if (ValidateMinValue(value))
@@ -283,8 +285,8 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
             if (GetErrors(nameof(MaxValue)).OfType<object>().Any() && ValidateMaxValue(MaxValue))
                 rangeDomain.MaxValue = MaxValue;
 
-            RaisePropertyChanged(nameof(MinValue));
-            RaisePropertyChanged(nameof(MaxValue));
+            OnPropertyChanged(nameof(MinValue));
+            OnPropertyChanged(nameof(MaxValue));
         }
     }
 
@@ -306,10 +308,10 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
             RangeDomainImpl rangeDomain = (RangeDomainImpl)Model;
 
             // Ensure value is correctly converted before using it
-            if (rangeDomain.TryConvert(value, out var convertedValue))
+            if (rangeDomain.TryConvertValue(value, out var convertedValue))
                 value = convertedValue;
 
-            RaisePropertyChanging(nameof(MaxValue));
+            OnPropertyChanging(nameof(MaxValue));
             _maxValue = value;
 
             if (ValidateMaxValue(value))
@@ -318,41 +320,41 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
             if (GetErrors(nameof(MinValue)).OfType<object>().Any() && ValidateMinValue(MinValue))
                 rangeDomain.MinValue = MinValue;
 
-            RaisePropertyChanged(nameof(MaxValue));
-            RaisePropertyChanged(nameof(MinValue));
+            OnPropertyChanged(nameof(MaxValue));
+            OnPropertyChanged(nameof(MinValue));
         }
     }
 
     private bool ValidateMinValue(object newValue)
     {
-        ViewModelMessages.RemoveFor(Messages, nameof(MinValue));
+        Messages.ClearErrors(nameof(MinValue));
         if (newValue == null)
-            ViewModelMessages.AddFor(Messages, nameof(MinValue), new[] { DomainRes.Domain_MinValue_Error_Null });
-        if (!Model.TryConvert(newValue, out var convertedNewValue))
-            ViewModelMessages.AddFor(Messages, nameof(MinValue), new[] { string.Format(DomainRes.Domain_MinValue_Error_InvalidFormat, AvailableMinimum, AvailableMaximum) });
-        else if (Model.TryConvert(MaxValue, out var convertedMaxValue) && Model.ValueComparer.Compare(convertedNewValue, convertedMaxValue) > 0)
-            ViewModelMessages.AddFor(Messages, nameof(MinValue), new[] { DomainRes.Domain_Error_MinMaxOrder });
-        RaisePropertyChanged(nameof(Error), nameof(HasErrors));
-        return !ViewModelMessages.HasFor(Messages, nameof(MinValue));
+            Messages.SetErrors(nameof(MinValue), new[] { DomainRes.Domain_MinValue_Error_Null });
+        if (!Model.TryConvertValue(newValue, out var convertedNewValue))
+            Messages.SetErrors(nameof(MinValue), new[] { string.Format(DomainRes.Domain_MinValue_Error_InvalidFormat, AvailableMinimum, AvailableMaximum) });
+        else if (Model.TryConvertValue(MaxValue, out var convertedMaxValue) && Model.Comparer.Compare(convertedNewValue, convertedMaxValue) > 0)
+            Messages.SetErrors(nameof(MinValue), new[] { DomainRes.Domain_Error_MinMaxOrder });
+        OnPropertyChanged(nameof(Error), nameof(HasErrors));
+        return !Messages.HasErrors(nameof(MinValue));
     }
 
     private bool ValidateMaxValue(object newValue)
     {
-        ViewModelMessages.RemoveFor(Messages, nameof(MaxValue));
+        Messages.ClearErrors(nameof(MaxValue));
         if (newValue == null)
-            ViewModelMessages.AddFor(Messages, nameof(MaxValue), new[] { DomainRes.Domain_MaxValue_Error_Null });
-        if (!Model.TryConvert(newValue, out var convertedNewValue))
-            ViewModelMessages.AddFor(Messages, nameof(MaxValue), new[] { string.Format(DomainRes.Domain_MaxValue_Error_InvalidFormat, AvailableMinimum, AvailableMaximum) });
-        else if (Model.TryConvert(MinValue, out var convertedMinValue) && Model.ValueComparer.Compare(convertedNewValue, convertedMinValue) < 0)
-            ViewModelMessages.AddFor(Messages, nameof(MaxValue), new[] { DomainRes.Domain_Error_MinMaxOrder });
-        RaisePropertyChanged(nameof(Error), nameof(HasErrors));
-        return !ViewModelMessages.HasFor(Messages, nameof(MaxValue));
+            Messages.SetErrors(nameof(MaxValue), new[] { DomainRes.Domain_MaxValue_Error_Null });
+        if (!Model.TryConvertValue(newValue, out var convertedNewValue))
+            Messages.SetErrors(nameof(MaxValue), new[] { string.Format(DomainRes.Domain_MaxValue_Error_InvalidFormat, AvailableMinimum, AvailableMaximum) });
+        else if (Model.TryConvertValue(MinValue, out var convertedMinValue) && Model.Comparer.Compare(convertedNewValue, convertedMinValue) < 0)
+            Messages.SetErrors(nameof(MaxValue), new[] { DomainRes.Domain_Error_MinMaxOrder });
+        OnPropertyChanged(nameof(Error), nameof(HasErrors));
+        return !Messages.HasErrors(nameof(MaxValue));
     }
 
     private void SetMinMaxToModel()
     {
-        ViewModelMessages.RemoveFor(Messages, nameof(MinValue));
-        ViewModelMessages.RemoveFor(Messages, nameof(MaxValue));
+        Messages.ClearErrors(nameof(MinValue));
+        Messages.ClearErrors(nameof(MaxValue));
         if (Model is RangeDomainImpl rangeDomain)
         {
             MinValue = rangeDomain.MinValue;
@@ -384,9 +386,9 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
             if (string.Equals(_codedValuesFilter, value, StringComparison.CurrentCultureIgnoreCase))
                 return;
 
-            RaisePropertyChanging(nameof(CodedValuesFilter));
+            OnPropertyChanging(nameof(CodedValuesFilter));
             _codedValuesFilter = value;
-            RaisePropertyChanged(nameof(CodedValuesFilter));
+            OnPropertyChanged(nameof(CodedValuesFilter));
 
             EntryCollectionView.Refresh();
         }
@@ -482,7 +484,7 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
     {
         IEnumerable<DomainViewModel> checkedDomains = otherDomains.Where(d => d != this && !d.IsDeleted).ToList();
         IEnumerable<string> checkedNames = checkedDomains.Where(d => d != this).Select(d => d.Model.OriginalName);
-        IEnumerable<string> checkedOtherNames = checkedDomains.Where(d => d != this).Select(PropertiesHelper.FullName);
+        IEnumerable<string> checkedOtherNames = checkedDomains.Where(d => d != this).Select(d => d.Name);
         List<string> messages = new();
         if (string.IsNullOrEmpty(Name))
             messages.Add(DomainRes.Name_IsMandatory);
@@ -490,16 +492,16 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
         {
             if (nameValidator != null)
             {
-                if (!nameValidator.IsLegal(Name))
-                    messages.Add(string.Format(DomainRes.Name_Error_Invalid_Format, nameValidator.ErrorMessage(Name)));
+                if (!nameValidator.IsValid(Name))
+                    messages.Add(string.Format(DomainRes.Name_Error_Invalid_Format, nameValidator.Validate(Name)));
             }
         }
         if (ExistsInDatabase && checkedNames.Contains(Name))
             messages.Add(DomainRes.Name_Duplicated_InDatabase);
         else if (checkedOtherNames.Contains(Name))
             messages.Add(DomainRes.Name_Duplicated);
-        ViewModelMessages.RenewFor(Messages, nameof(Name), messages.Count > 0 ? messages : null);
-        RaisePropertyChanged(nameof(Error), nameof(HasErrors));
+        Messages.SetErrors(nameof(Name), messages.Count > 0 ? messages : null);
+        OnPropertyChanged(nameof(Error), nameof(HasErrors));
     }
 
     /// <summary>
@@ -516,11 +518,11 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
                 CodedValueEntryViewModel entry = newItem as CodedValueEntryViewModel;
                 if (entry == null)
                     continue;
-                if (entry.GetErrors(nameof(CodedValueEntryViewModel.CodedValue)).OfType<object>().Any())
-                    entry.CodedValue = GenerateNewCode();
+                if (entry.GetErrors(nameof(CodedValueEntryViewModel.Code)).OfType<object>().Any())
+                    entry.Code = GenerateNewCode();
             }
         }
-        RaisePropertyChanged(nameof(AnyCodedValues), nameof(Entries), nameof(CodedValueEntryCountText), nameof(Error), nameof(HasErrors));
+        OnPropertyChanged(nameof(AnyCodedValues), nameof(Entries), nameof(CodedValueEntryCountText), nameof(Error), nameof(HasErrors));
     }
 
     private bool CanAddCodedValue() =>
@@ -552,7 +554,7 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
                 {
                     foreach (CodedValueEntryViewModel entry in editableCodedValueEntries)
                     {
-                        if (entry.IsInEditMode)
+                        if (entry.IsBeingEdited)
                             return false;
                         if (Entries.IndexOf(entry) <= 0)
                             return false;
@@ -578,7 +580,7 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
                 {
                     foreach (CodedValueEntryViewModel entry in editableCodedValueEntries)
                     {
-                        if (entry.IsInEditMode)
+                        if (entry.IsBeingEdited)
                             return false;
                         int index = Entries.IndexOf(entry);
                         if (index < 0 || index == (Entries.Count - 1))
@@ -606,7 +608,7 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
         if (entry == null)
             return false;
 
-        object codedValue = entry.CodedValue;
+        object codedValue = entry.Code;
         string entryValueAsString = string.Empty;
         switch (FieldType)
         {
@@ -643,7 +645,7 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
 
     private object GenerateNewCode()
     {
-        var defaultCodeValue = Model.GetDefaultCodeValue();
+        var defaultCodeValue = Model.GetDefaultValue();
         var fieldType = FieldType;
         switch (fieldType)
         {
@@ -680,10 +682,10 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
     private object GenerateNewCode<TCode>(object defaultValue, Func<TCode, TCode> incrementFunc)
     {
         TCode ret = (TCode)defaultValue; // New code starts equal to provided value
-        var existingValuesAsTCode = new HashSet<TCode>(Model.ValueComparer as IEqualityComparer<TCode>);
-        foreach (CodedValueEntryViewModel entry in Entries.Where(x => !x.IsNew))
+        var existingValuesAsTCode = new HashSet<TCode>(Model.Comparer as IEqualityComparer<TCode>);
+        foreach (CodedValueEntryViewModel entry in Entries.Where(x => x.Index >= 0))
         {
-            if (Model.TryConvert(entry.CodedValue, out var existingCodedValue))
+            if (Model.TryConvertValue(entry.Code, out var existingCodedValue))
                 existingValuesAsTCode.Add((TCode)existingCodedValue);
         }
         while (existingValuesAsTCode.Contains(ret)) // and while it exists, increment the code
@@ -701,7 +703,7 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
 
     private void OnCodedValueChanged(object sender, EventArgs args)
     {
-        RaisePropertyChanged(nameof(Model));
+        OnPropertyChanged(nameof(Model));
     }
 
     public override bool HasErrors
@@ -720,17 +722,17 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
     {
         get
         {
-            IEnumerable<string> ret = ViewModelMessages.GetAll(Messages).Select(m => m.Text).Distinct(StringComparer.CurrentCulture);
+            IEnumerable<string> ret = Messages.GetMessages().Select(m => m.Message).Distinct(StringComparer.CurrentCulture);
             if (Type == Enums.DomainType.CodedValue)
-                ret = ret.Concat(Entries.Where(x => ViewModelMessages.HasAny(x.Messages))
-                    .SelectMany(x => ViewModelMessages.GetFor(x.Messages, CodedValueEntryViewModel.PropertyNames.Code).Select(e => e.Text)
-                        .Concat(ViewModelMessages.GetFor(x.Messages, CodedValueEntryViewModel.PropertyNames.Description).Select(e => e.Text)))
+                ret = ret.Concat(Entries.Where(x => x.Messages.HasMessages())
+                    .SelectMany(x => x.Messages.GetMessages(CodedValueEntryViewModel.PropertyNames.Code).Select(e => e.Message)
+                        .Concat(x.Messages.GetMessages(CodedValueEntryViewModel.PropertyNames.Description).Select(e => e.Message)))
                     .Distinct(StringComparer.CurrentCulture));
             return string.Join(Environment.NewLine, ret).Trim();
         }
     }
 
-    public bool ExistsInDatabase => Model.ExistsInDatabase;
+    public bool ExistsInDatabase => Model.IsEnabled;
 
     public bool IsDeleted
     {
@@ -739,9 +741,9 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
         {
             if (value == _isDeleted)
                 return;
-            RaisePropertyChanging(nameof(IsDeleted));
+            OnPropertyChanging(nameof(IsDeleted));
             _isDeleted = value;
-            RaisePropertyChanged(nameof(IsDeleted));
+            OnPropertyChanged(nameof(IsDeleted));
         }
     }
 
@@ -750,9 +752,9 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
     /// </summary>
     public bool IsReadonly { get; set; }
 
-    public object AvailableMinimum => PropertiesHelper.AvailableMinimums.TryGetValue(FieldType, out var availableMinimum) ? availableMinimum : null;
+    public object AvailableMinimum => DomainFieldExtensions.MinValues.TryGetValue(FieldType, out var availableMinimum) ? availableMinimum : null;
 
-    public object AvailableMaximum => PropertiesHelper.AvailableMaximums.TryGetValue(FieldType, out var availableMaximum) ? availableMaximum : null;
+    public object AvailableMaximum => DomainFieldExtensions.MaxValues.TryGetValue(FieldType, out var availableMaximum) ? availableMaximum : null;
 
     public Enums.DomainValueType ValueType => Model.ValueType;
 
@@ -763,13 +765,13 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
     protected internal void RaiseErrorsChanged(string propertyName = "")
     {
         OnErrorsChanged(propertyName);
-        RaisePropertyChanged(nameof(Error), nameof(HasErrors));
+        OnPropertyChanged(nameof(Error), nameof(HasErrors));
     }
 
     private void NotifyValueTypeReset()
     {
-        RaisePropertyChanging(nameof(ValueType));
-        RaisePropertyChanged(nameof(ValueType));
+        OnPropertyChanging(nameof(ValueType));
+        OnPropertyChanged(nameof(ValueType));
     }
 
     /// <summary>
@@ -777,13 +779,13 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
     /// </summary>
     public void Reset()
     {
-        Model.RevertChanges();
+        Model.RestoreOriginals();
 
         SetMinMaxToModel();
 
         SetCodedValuesToModel();
 
-        RaisePropertyChanged(string.Empty);
+        OnPropertyChanged(string.Empty);
     }
 
     /// <summary>
@@ -856,9 +858,9 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
             {
                 List<CodedValueEntryViewModel> entries;
                 if (descending)
-                    entries = Items.OrderByDescending(entry => entry.CodedValue, Comparer<object>.Default).ToList();
+                    entries = Items.OrderByDescending(entry => entry.Code, Comparer<object>.Default).ToList();
                 else
-                    entries = Items.OrderBy(entry => entry.CodedValue, Comparer<object>.Default).ToList();
+                    entries = Items.OrderBy(entry => entry.Code, Comparer<object>.Default).ToList();
 
                 Items.Clear();
                 for (int i = 0; i < entries.Count; i++)
@@ -870,7 +872,7 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
             else
             {
                 Items.Clear();
-                codedValueDomain.SortByCode(descending);
+                codedValueDomain.SortByValue(descending);
                 // Refresh
                 ReadCodedValues();
             }
@@ -901,7 +903,7 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
             else
             {
                 Items.Clear();
-                codedValueDomain.SortByDescription(descending);
+                codedValueDomain.SortByName(descending);
                 // Refresh
                 ReadCodedValues();
             }
@@ -930,7 +932,7 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
             Items.Clear();
             CodedValueDomain2 codedValueDomain = CodedValueDomain;
             if (codedValueDomain != null)
-                codedValueDomain.DeleteAllCodes();
+                codedValueDomain.Clear();
             OnPropertyChanged(new PropertyChangedEventArgs(CountString));
             OnPropertyChanged(new PropertyChangedEventArgs(IndexerName));
             OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
@@ -951,13 +953,13 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
             CodedValueDomain2 codedValueDomain = CodedValueDomain;
             if (codedValueDomain != null)
             {
-                if (item.CodedValue == null)
-                    item.CodedValue = codedValueDomain.GetDefaultCodeValue();
-                codedValueDomain.InsertCode(index, item.CodedValue, item.Description);
+                if (item.Code == null)
+                    item.Code = codedValueDomain.GetDefaultValue();
+                codedValueDomain.InsertEntry(index, item.Code, item.Description);
             }
             for (int i = index; i < Count; i++)
                 ResetEntry(Items[i], _owner, i);
-            item.Validate(Items);
+            item.ValidateForDuplicatedCodedValues(Items);
             OnPropertyChanged(new PropertyChangedEventArgs(CountString));
             OnPropertyChanged(new PropertyChangedEventArgs(IndexerName));
             OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, item, index));
@@ -980,8 +982,8 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
             CodedValueDomain2 codedValueDomain = CodedValueDomain;
             if (codedValueDomain != null) // Works only for CodedValueDomain Model
             {
-                codedValueDomain.RemoveCodeAt(oldIndex);
-                codedValueDomain.InsertCode(newIndex, movingItem.CodedValue, movingItem.Description);
+                codedValueDomain.RemoveAt(oldIndex);
+                codedValueDomain.InsertEntry(newIndex, movingItem.Code, movingItem.Description);
             }
 
             OnPropertyChanged(new PropertyChangedEventArgs(IndexerName));
@@ -1000,12 +1002,12 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
             Items.RemoveAt(index);
             CodedValueDomain2 codedValueDomain = CodedValueDomain;
             if (codedValueDomain != null)
-                codedValueDomain.RemoveCodeAt(index);
+                codedValueDomain.RemoveAt(index);
             for (int i = 0; i < Count; i++)
             {
                 if (i >= index)
                     ResetEntry(Items[i], _owner, i);
-                Items[i].Validate(Items);
+                Items[i].ValidateForDuplicatedCodedValues(Items);
             }
             OnPropertyChanged(new PropertyChangedEventArgs(CountString));
             OnPropertyChanged(new PropertyChangedEventArgs(IndexerName));
@@ -1029,13 +1031,13 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
             CodedValueDomain2 codedValueDomain = CodedValueDomain;
             if (codedValueDomain != null)
             {
-                if (item.CodedValue == null)
-                    item.CodedValue = codedValueDomain.GetDefaultCodeValue();
-                codedValueDomain.SetCode(index, item.CodedValue);
+                if (item.Code == null)
+                    item.Code = codedValueDomain.GetDefaultValue();
+                codedValueDomain.SetValue(index, item.Code);
                 codedValueDomain.SetName(index, item.Description);
             }
             ResetEntry(item, _owner, index);
-            item.Validate(Items);
+            item.ValidateForDuplicatedCodedValues(Items);
             OnPropertyChanged(new PropertyChangedEventArgs(IndexerName));
             OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Replace, item, oldItem, index));
         }
@@ -1046,17 +1048,17 @@ public class DomainViewModel : BaseValidationViewModel<DomainDefinition>
             if (codedValueDomain == null)
                 return;
 
-            for (int codeIndex = 0; codeIndex < codedValueDomain.CodeCount; codeIndex++)
+            for (int codeIndex = 0; codeIndex < codedValueDomain.Count; codeIndex++)
             {
-                (object value, string name) = codedValueDomain.GetCode(codeIndex);
+                (object value, string name) = codedValueDomain.GetCodeAndName(codeIndex);
                 var entry = new CodedValueEntryViewModel()
                 {
-                    CodedValue = value,
+                    Code = value,
                     Description = name
                 };
                 entry.PropertyChanged += OnCodedValueChanged;
                 ResetEntry(entry, _owner, codeIndex);
-                entry.Validate(Items);
+                entry.ValidateForDuplicatedCodedValues(Items);
                 Items.Insert(codeIndex, entry);
             }
         }
