@@ -10,6 +10,13 @@ namespace SoldeVik.TelroDor.Properties
         internal static string Domain_MaxValue_Error_InvalidFormat => ResourceLookup.GetString(nameof(Domain_MaxValue_Error_InvalidFormat), resourceCulture);
         internal static string Domain_Error_MinMaxOrder => ResourceLookup.GetString(nameof(Domain_Error_MinMaxOrder), resourceCulture);
         internal static string Domains_Count => ResourceLookup.GetString(nameof(Domains_Count), resourceCulture);
+        internal static string Yes => ResourceLookup.GetString(nameof(Yes), resourceCulture);
+        internal static string No => ResourceLookup.GetString(nameof(No), resourceCulture);
+        internal static string Cancel => ResourceLookup.GetString(nameof(Cancel), resourceCulture);
+        internal static string DomainManagerUnsavedChanges => ResourceLookup.GetString(nameof(DomainManagerUnsavedChanges), resourceCulture);
+        internal static string DomainManagerReadOnlyMessage => ResourceLookup.GetString(nameof(DomainManagerReadOnlyMessage), resourceCulture);
+        internal static string DomainManagerFilterWindowPopupQuestionCaption => ResourceLookup.GetString(nameof(DomainManagerFilterWindowPopupQuestionCaption), resourceCulture);
+        internal static string DomainManagerFilterWindowPopupQuestionMessage => ResourceLookup.GetString(nameof(DomainManagerFilterWindowPopupQuestionMessage), resourceCulture);
         internal static string CodedValues_Count => ResourceLookup.GetString(nameof(CodedValues_Count), resourceCulture);
         internal static string Name_IsMandatory => ResourceLookup.GetString(nameof(Name_IsMandatory), resourceCulture);
         internal static string Name_Error_Invalid_Format => ResourceLookup.GetString(nameof(Name_Error_Invalid_Format), resourceCulture);

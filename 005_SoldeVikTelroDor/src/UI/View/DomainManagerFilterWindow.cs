@@ -24,11 +24,11 @@ namespace SoldeVik.TelroDor.UI.View
         {
             InitializeComponent();
             MetroDialogOptions.ColorScheme = MetroDialogColorScheme.Accented;
-            _closedByUserStatisticsHelper = StatisticsHelpers.ForWindow(this, ToolName, StatisticsPropertyType.FilterEditorClosedByUser);
+            _closedByUserStatisticsHelper = new WindowClosedByUserStatisticsHelper(this, ToolName, StatisticsPropertyType.FilterEditorClosedByUser);
 
             Loaded += (sender, e) =>
             {
-                Statistics.Instance.RegisterUsage(ToolName, StatisticsPropertyType.FilterEditorShow);
+                StatisticsManager.IncreaseValue(ToolName, StatisticsPropertyType.FilterEditorShow);
             };
         }
 
@@ -40,7 +40,7 @@ namespace SoldeVik.TelroDor.UI.View
         /// Gets the tools name.
         /// </summary>
         /// <value> The tools name. </value>
-        private string ToolName => XtSingleton<DomainManagerTool>.Instance.GetToolName();
+        private string ToolName => XtSingleton<DomainManagerTool>.Instance.Name;
 
         #endregion
 
@@ -55,7 +55,7 @@ namespace SoldeVik.TelroDor.UI.View
             {
                 DialogResult = false;
             }
-            _closedByUserStatisticsHelper.RevokeClosedByAppStatistics();
+            _closedByUserStatisticsHelper.ClearStatistics();
             Close();
         }
 
@@ -93,17 +93,17 @@ namespace SoldeVik.TelroDor.UI.View
         private async void OkButton_Click(object sender, RoutedEventArgs e)
         {
             e.Handled = true;
-            if(FiltersDataGrid.Items.OfType<DomainFilterViewModel>().Any(x => !x.IsValid()))
+            if(FiltersDataGrid.Items.OfType<DomainFilterViewModel>().Any(x => !x.IsValid))
             {
-                await this.ShowMessageAsync(Strings.DomainManagerFilterWindowPopupQuestionCaption, Strings.DomainManagerFilterWindowPopupQuestionMessage, MessageDialogStyle.Affirmative, null);
+                await this.ShowMessageAsync(SoldeVik.TelroDor.Properties.Resources.DomainManagerFilterWindowPopupQuestionCaption, SoldeVik.TelroDor.Properties.Resources.DomainManagerFilterWindowPopupQuestionMessage, MessageDialogStyle.Affirmative, null);
                 return;
             }
             if(ComponentDispatcher.IsThreadModal)
             {
                 DialogResult = true;
             }
-            _closedByUserStatisticsHelper.RevokeClosedByAppStatistics();
-            Statistics.Instance.RegisterUsage(ToolName, StatisticsPropertyType.FilterEditorApply);
+            _closedByUserStatisticsHelper.ClearStatistics();
+            StatisticsManager.IncreaseValue(ToolName, StatisticsPropertyType.FilterEditorApply);
             Close();
         }
 
@@ -113,12 +113,12 @@ namespace SoldeVik.TelroDor.UI.View
 
         private void AddNewItemButton_Click(object sender, RoutedEventArgs e)
         {
-            Statistics.Instance.RegisterUsage(ToolName, StatisticsPropertyType.FilterEditorAdd);
+            StatisticsManager.IncreaseValue(ToolName, StatisticsPropertyType.FilterEditorAdd);
         }
 
-        private void DeleteSelectedItemsButton_Click(object sender, RoutedEventArgs e) => Statistics.Instance.RegisterUsage(ToolName, StatisticsPropertyType.FilterEditorDelete);
+        private void DeleteSelectedItemsButton_Click(object sender, RoutedEventArgs e) => StatisticsManager.IncreaseValue(ToolName, StatisticsPropertyType.FilterEditorDelete);
 
-        private void SelectAllItemsButton_Click(object sender, RoutedEventArgs e) => Statistics.Instance.RegisterUsage(ToolName, StatisticsPropertyType.FilterEditorSelectAll);
+        private void SelectAllItemsButton_Click(object sender, RoutedEventArgs e) => StatisticsManager.IncreaseValue(ToolName, StatisticsPropertyType.FilterEditorSelectAll);
 
         #endregion
 
@@ -140,7 +140,7 @@ namespace SoldeVik.TelroDor.UI.View
                 {
                     return;
                 }
-                grid.CommitEditIfItIsNecessary();
+                grid.CommitEdit();
             }
         }
 
@@ -152,7 +152,7 @@ namespace SoldeVik.TelroDor.UI.View
                 {
                     return;
                 }
-                grid.CommitEditIfItIsNecessary();
+                grid.CommitEdit();
             }
         }
 
@@ -173,7 +173,7 @@ namespace SoldeVik.TelroDor.UI.View
             {
                 return Enum.GetName(value.GetType(), (Enum)value);
             }
-            return value.ToString(culture);
+            return System.Convert.ToString(value, culture);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

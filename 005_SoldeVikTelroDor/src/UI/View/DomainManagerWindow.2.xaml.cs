@@ -20,8 +20,8 @@ namespace SoldeVik.TelroDor.UI.View
 {
 	public partial class DomainManagerWindow : MetroWindow, IScreenshotSource
 	{
-		private static readonly string StatisticsKey = DefaultConfigurationFolder.GetFolder(XtSingleton<DomainManagerTool>.Instance);
-		private static readonly string ToolKey = LayoutFileHelper.GetExistingLayoutFileOrDefault(StatisticsKey, "DomainManagerWindow.xml");
+		private static readonly string StatisticsKey = XtSingleton<DomainManagerTool>.Instance.Name;
+		private static readonly string ToolKey = System.IO.Path.Combine(StatisticsKey, "DomainManagerWindow.xml");
 
 		private void OnDomainPropertiesChanged(object sender, DependencyPropertyChangedEventArgs e)
 		{
@@ -34,7 +34,7 @@ namespace SoldeVik.TelroDor.UI.View
 		private void OnExecutedCommand(object sender, ExecutedRoutedEventArgs e)
 		{
 			e.Handled = true;
-			closedByUserStatistics.MarkClosedByUser();
+			closedByUserStatistics.WriteStatistics();
 			DialogResult = false;
 		}
 
@@ -51,22 +51,22 @@ namespace SoldeVik.TelroDor.UI.View
 			{
 				return;
 			}
-			search.Cancel();
+			search.Dispose();
 		}
 
 		private Task<MessageDialogResult> ShowConfirmDialogAsync()
 		{
 			MetroDialogSettings settings = new MetroDialogSettings();
 			settings.ColorScheme = MetroDialogColorScheme.Accented;
-			settings.AffirmativeButtonText = Resources.Yes;
-			settings.NegativeButtonText = Resources.No;
-			settings.FirstAuxiliaryButtonText = Resources.Cancel;
-			return this.ShowMessageAsync(Title.ToUpper(), Resources.DomainManagerUnsavedChanges, MessageDialogStyle.AffirmativeAndNegativeAndSingleAuxiliary, settings);
+			settings.AffirmativeButtonText = SoldeVik.TelroDor.Properties.Resources.Yes;
+			settings.NegativeButtonText = SoldeVik.TelroDor.Properties.Resources.No;
+			settings.FirstAuxiliaryButtonText = SoldeVik.TelroDor.Properties.Resources.Cancel;
+			return this.ShowMessageAsync(Title.ToUpper(), SoldeVik.TelroDor.Properties.Resources.DomainManagerUnsavedChanges, MessageDialogStyle.AffirmativeAndNegativeAndSingleAuxiliary, settings);
 		}
 
 		private void RefreshDomainList(bool force = false)
 		{
-			env = force;
+			closeConfirmed = force;
 			Close();
 		}
 

@@ -121,7 +121,7 @@ public partial class DomainManagerWindow : MetroWindow, IScreenshotSource
 
         await Dispatcher.BeginInvoke(DispatcherPriority.ContextIdle, new Action(() =>
         {
-            Statistics.LogStatisticsOnce(StatisticsKey, StatisticsPropertyType.OpenTime);
+            StatisticsManager.EndSetElapsedTimeValue(StatisticsKey, StatisticsPropertyType.OpenTime);
         })).Task;
     }
 
@@ -133,32 +133,33 @@ public partial class DomainManagerWindow : MetroWindow, IScreenshotSource
 
         if (viewModel.Model.IsReadOnly)
         {
-            await this.ShowMessageAsync(viewModel.Title, Resources.DomainManagerReadOnlyMessage, MessageDialogStyle.Affirmative);
+            await this.ShowMessageAsync(viewModel.Caption, SoldeVik.TelroDor.Properties.Resources.DomainManagerReadOnlyMessage, MessageDialogStyle.Affirmative);
             return;
         }
 
-        viewModel.OpenTableOpened = true;
+        viewModel.IsBusy = true;
 
         try
         {
             try
             {
                 var tool = new Table2DomainTool(viewModel.Model);
-                await tool.RunAsync();
+                await tool.Initialize();
 
-                using (var importFromTable = tool.CreateImportViewModel(viewModel.DomainNames))
+                using (var importFromTable = new ImportDomainFromTableViewModel(tool, viewModel.MapSource))
                 {
-                    if (!this.ShowDomainImportPreview(importFromTable))
+                    if (!this.ShowToolWizard(importFromTable))
                         return;
 
-                    var content = tool.CreatedDomain;
+                    var content = tool.ResultDomain;
                     if (content == null)
                         return;
 
-                    var domainViewModel = viewModel.CreateDomain(content.Name);
+                    var domainViewModel = viewModel.CreateNewDomain(content.Type);
+                    domainViewModel.Name = content.Name;
                     domainViewModel.Description = content.Description;
                     domainViewModel.FieldType = content.FieldType;
-                    domainViewModel.Owner = content.Owner;
+                    domainViewModel.Model.Owner = content.Owner;
                     domainViewModel.MergePolicy = content.MergePolicy;
                     domainViewModel.SplitPolicy = content.SplitPolicy;
 
@@ -166,11 +167,11 @@ public partial class DomainManagerWindow : MetroWindow, IScreenshotSource
                     {
                         for (var i = 0; i < coded.Count; i++)
                         {
-                            var (code, name) = coded.GetCodedValue(i);
-                            domainViewModel.CodedValues.Add(new CodedValueEntryViewModel
+                            var (code, name) = coded.GetCodeAndName(i);
+                            domainViewModel.Entries.Add(new CodedValueEntryViewModel
                             {
                                 Code = code,
-                                Name = name
+                                Description = name
                             });
                         }
                     }
@@ -180,7 +181,7 @@ public partial class DomainManagerWindow : MetroWindow, IScreenshotSource
                         domainViewModel.MaxValue = range.MaxValue;
                     }
 
-                    viewModel.Domains.Add(domainViewModel);
+                    viewModel.AddNewDomain.Execute(domainViewModel);
                 }
             }
             catch (Exception ex)
@@ -190,19 +191,19 @@ public partial class DomainManagerWindow : MetroWindow, IScreenshotSource
         }
         finally
         {
-            viewModel.OpenTableOpened = false;
-            Statistics.RecordEnd(XtSingleton<Table2DomainTool>.Instance.StatisticsKey, false);
+            viewModel.IsBusy = false;
+            StatisticsManager.CommitProperties(XtSingleton<Table2DomainTool>.Instance.Name, false);
         }
     }
 
     private async void BtnApply_Click(object sender, RoutedEventArgs e)
     {
         var viewModel = ViewModel;
-        if (!viewModel.HasChanges)
+        if (!viewModel.HasPendingChanges)
             return;
-        if (!viewModel.CanApply)
+        if (!viewModel.CanApplyChanges)
             return;
 
-        await ApplyChangesAsync();
+        await viewModel.ApplyChanges(new ViewModelProgressReporter(viewModel));
     }
 }

@@ -57,7 +57,7 @@ namespace SoldeVik.TelroDor.UI.View
                 return;
             }
 
-            await viewModel.LoadDomainsAsync(e.DatabasePath);
+            await viewModel.ChangeDatabase(e.DatabasePath);
         }
 
         protected override async void OnClosing(CancelEventArgs e)
@@ -65,7 +65,7 @@ namespace SoldeVik.TelroDor.UI.View
             base.OnClosing(e);
 
             var viewModel = this.ViewModel;
-            if (this.closeConfirmed || viewModel is null || !viewModel.HasUnsavedChanges)
+            if (this.closeConfirmed || viewModel is null || !viewModel.HasPendingChanges)
             {
                 return;
             }
@@ -75,7 +75,7 @@ namespace SoldeVik.TelroDor.UI.View
             var result = await this.ShowMessageAsync("Unsaved Changes", "There are unsaved changes made to domains. Do you want to save them?", MessageDialogStyle.AffirmativeAndNegativeAndSingleAuxiliary);
             if (result == MessageDialogResult.Affirmative)
             {
-                await viewModel.SaveChangesAsync();
+                await viewModel.ApplyChanges(new ViewModelProgressReporter(viewModel));
             }
             else if (result != MessageDialogResult.Negative)
             {
@@ -97,22 +97,22 @@ namespace SoldeVik.TelroDor.UI.View
                 this.propertiesScrollViewer.AddHandler(UIElement.MouseWheelEvent, new MouseWheelEventHandler(this.DomainPropertiesScrollViewer_MouseWheel), true);
             }
 
-            this.ViewModel.DatabasePathSelected += this.OnDatabasePathSelected;
+            this.ViewModel.DatabaseSelected += this.OnDatabasePathSelected;
 
-            this.emptyStateAnchor = this.ViewModel != null && !this.ViewModel.DomainViewModels.OfType<DomainViewModel>().Any() ? this.NoDomainsLabel : (FrameworkElement)this.propertiesScrollViewer;
+            this.emptyStateAnchor = this.ViewModel != null && !this.ViewModel.DomainCollectionView.OfType<DomainViewModel>().Any() ? this.NoDomainsLabel : (FrameworkElement)this.propertiesScrollViewer;
 
             this.ContentRendered += this.OnWindowLoaded;
 
-            Statistics.RecordStart(StatisticsKey, StatisticsPropertyType.Open);
+            StatisticsManager.IncreaseValue(StatisticsKey, StatisticsPropertyType.Open);
         }
 
         private void OnUnloadedDetach(object sender, RoutedEventArgs args)
         {
-            this.loadSubscription?.Cancel();
-            this.unloadSubscription?.Cancel();
+            this.loadSubscription?.Dispose();
+            this.unloadSubscription?.Dispose();
             this.Loaded -= this.OnLoadedAttachScroll;
             this.Unloaded -= this.OnUnloadedDetach;
-            this.ViewModel.DatabasePathSelected -= this.OnDatabasePathSelected;
+            this.ViewModel.DatabaseSelected -= this.OnDatabasePathSelected;
 
             if (this.propertiesScrollViewer is not null)
             {
@@ -176,7 +176,7 @@ namespace SoldeVik.TelroDor.UI.View
                 return;
             }
 
-            await viewModel.OpenPathAsync();
+            await viewModel.ChangeDatabase(viewModel.DatabasePath);
         }
 
         private async void OnToolRunAsync(object sender, RoutedEventArgs args)
@@ -187,7 +187,7 @@ namespace SoldeVik.TelroDor.UI.View
                 return;
             }
 
-            await viewModel.RunToolAsync();
+            await viewModel.ApplyChanges(new ViewModelProgressReporter(viewModel));
         }
 
         private async void OnFilterChangedAsync(object sender, RoutedEventArgs args)
@@ -196,7 +196,7 @@ namespace SoldeVik.TelroDor.UI.View
 
             okButton.IsEnabled = false;
 
-            await this.ViewModel.SaveChangesAsync();
+            await this.ViewModel.ApplyChanges(new ViewModelProgressReporter(this.ViewModel));
 
             okButton.IsEnabled = true;
 
@@ -210,7 +210,7 @@ namespace SoldeVik.TelroDor.UI.View
 
             button.IsEnabled = false;
 
-            await this.ViewModel.SaveChangesAsync();
+            await this.ViewModel.ApplyChanges(new ViewModelProgressReporter(this.ViewModel));
 
             button.IsEnabled = true;
         }
@@ -227,16 +227,16 @@ namespace SoldeVik.TelroDor.UI.View
                 return false;
             }
 
-            var toolName = tool.Tag.ToString();
+            var toolName = tool.GetTool().Name;
 
             // Show a simple window to set up the tool
-            SimpleWizardWindow wizard = new SimpleWizardWindow();
+            XtWizardForm wizard = new XtWizardForm();
 
             wizard.DataContext = tool;
             wizard.Owner = this;
-            wizard.StatisticsKey = toolName;
+            wizard.LoadResources(toolName);
 
-            Statistics.RecordStart(toolName, StatisticsPropertyType.OpenTime);
+            StatisticsManager.BeginSetElapsedTimeValue(toolName, StatisticsPropertyType.OpenTime);
 
             bool? result = wizard.ShowDialog();
 

@@ -1,5 +1,6 @@
 using SoldeVik.TelroDor.Enums;
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
 
@@ -10,13 +11,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         public ImportCodedValuesFromTableViewModel(IToolDefinition tool, IMapHolder mapSource)
             : base(tool, mapSource)
         {
-            Parameters = new ParameterPageViewModel[]
+            AddPages(new ParameterPageViewModel[]
             {
-                FeatureClassSelector(tool.Parameters.GetValue<IDataSourceCollection2>("inputFeatureClass"), mapSource).SubscribeTo(StatisticsPropertyType.InputDataPathChangedBy),
-                new FieldsSelectorViewModel(tool.Parameters.GetValue<IFieldParameter>("codeInputField")).SubscribeTo(StatisticsPropertyType.CodeFieldChangedBy),
-                new FieldsSelectorViewModel(tool.Parameters.GetValue<IFieldParameter>("descriptionInputField")).SubscribeTo(StatisticsPropertyType.DescriptionFieldChangedBy),
-                new EnumSelectorViewModel<DomainUpdateOption>(tool.Parameters.GetValue<EnumValueParameter<DomainUpdateOption>>("updateMethod")).WithRequired(false),
-            };
+                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(Table2CodedValuesTool.ParameterNames.InputTable), mapSource) { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy },
+                new FieldsSelectorViewModel(tool.Parameters.GetValue<IFieldParameter>(Table2CodedValuesTool.ParameterNames.CodeField)) { ChangedByStatisticsProperty = StatisticsPropertyType.CodeFieldChangedBy },
+                new FieldsSelectorViewModel(tool.Parameters.GetValue<IFieldParameter>(Table2CodedValuesTool.ParameterNames.DescriptionField)) { ChangedByStatisticsProperty = StatisticsPropertyType.DescriptionFieldChangedBy },
+                new EnumSelectorViewModel<DomainUpdateOption>(tool.Parameters.GetValue<EnumValueParameter<DomainUpdateOption>>(Table2CodedValuesTool.ParameterNames.UpdateOption)) { IsNullable = false },
+            });
         }
     }
 }

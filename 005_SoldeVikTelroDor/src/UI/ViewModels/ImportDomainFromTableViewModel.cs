@@ -1,5 +1,6 @@
 using SoldeVik.TelroDor.Enums;
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
 
@@ -10,15 +11,15 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         public ImportDomainFromTableViewModel(IToolDefinition tool, IMapHolder mapSource)
             : base(tool, mapSource)
         {
-            Parameters = new ParameterPageViewModel[]
+            AddPages(new ParameterPageViewModel[]
             {
-                FeatureClassSelector(tool.Parameters.GetValue<IDataSourceCollection2>("inputFeatureClass"), mapSource).SubscribeTo(StatisticsPropertyType.InputDataPathChangedBy),
-                new EnumSelectorViewModel<DomainType>(tool.Parameters.GetValue<EnumValueParameter<DomainType>>("domainType")).WithRequired(false).WithExpanded(false),
-                new FieldsSelectorViewModel(tool.Parameters.GetValue<IFieldParameter>("valueInputField")).SubscribeTo(StatisticsPropertyType.ValueFieldChangedBy),
-                new FieldsSelectorViewModel(tool.Parameters.GetValue<IFieldParameter>("descriptionInputField")).SubscribeTo(StatisticsPropertyType.DescriptionFieldChangedBy),
-                new StringViewModel(tool.Parameters.GetValue<ITextParameter>("domainName")).WithRequired(true).WithTransient(true),
-                new StringViewModel(tool.Parameters.GetValue<ITextParameter>("altDomainName")).WithRequired(true).WithTransient(true),
-            };
+                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(Table2DomainTool.ParameterNames.InputTable), mapSource) { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy },
+                new EnumSelectorViewModel<DomainType>(tool.Parameters.GetValue<EnumValueParameter<DomainType>>(Table2DomainTool.ParameterNames.DomainType)) { IsNullable = false },
+                new FieldsSelectorViewModel(tool.Parameters.GetValue<IFieldParameter>(Table2DomainTool.ParameterNames.ValueField)) { ChangedByStatisticsProperty = StatisticsPropertyType.ValueFieldChangedBy },
+                new FieldsSelectorViewModel(tool.Parameters.GetValue<IFieldParameter>(Table2DomainTool.ParameterNames.DescriptionField)) { ChangedByStatisticsProperty = StatisticsPropertyType.DescriptionFieldChangedBy },
+                new StringViewModel(tool.Parameters.GetValue<ITextParameter>(Table2DomainTool.ParameterNames.DomainName)),
+                new StringViewModel(tool.Parameters.GetValue<ITextParameter>(Table2DomainTool.ParameterNames.DomainDescription)),
+            });
         }
     }
 }

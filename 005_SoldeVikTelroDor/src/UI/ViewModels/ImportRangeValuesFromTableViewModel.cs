@@ -1,4 +1,5 @@
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
 
@@ -9,11 +10,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         public ImportRangeValuesFromTableViewModel(IToolDefinition tool, IMapHolder mapSource)
             : base(tool, mapSource)
         {
-            Parameters = new ParameterPageViewModel[]
+            AddPages(new ParameterPageViewModel[]
             {
-                FeatureClassSelector(tool.Parameters.GetValue<IDataSourceCollection2>("inputFeatureClass"), mapSource).SubscribeTo(StatisticsPropertyType.InputDataPathChangedBy),
-                new FieldsSelectorViewModel(tool.Parameters.GetValue<IFieldParameter>("valueInputField")).SubscribeTo(StatisticsPropertyType.ValueFieldChangedBy),
-            };
+                new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<IDataSourceCollection2>(Table2RangeValuesTool.ParameterNames.InputTable), mapSource) { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy },
+                new FieldsSelectorViewModel(tool.Parameters.GetValue<IFieldParameter>(Table2RangeValuesTool.ParameterNames.ValueField)) { ChangedByStatisticsProperty = StatisticsPropertyType.ValueFieldChangedBy },
+            });
         }
     }
 }
