@@ -18,6 +18,11 @@ namespace SoldeVik.TelroDor.UI.View
         public T TrueValue { get; set; }
         public T FalseValue { get; set; }
 
+        public virtual object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return value is bool b && b ? TrueValue : FalseValue;
+        }
+
         public virtual object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             return value is T && EqualityComparer<T>.Default.Equals((T)value, TrueValue);
@@ -46,6 +51,11 @@ namespace SoldeVik.TelroDor.UI.View
     [ValueConversion(typeof(bool), typeof(AutoCompleteSelectionMode))]
     public class BooleanToAutoCompleteSelectionModeConverter : IValueConverter
     {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return value is bool b && b ? AutoCompleteSelectionMode.Multiple : AutoCompleteSelectionMode.Single;
+        }
+
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             if (value is AutoCompleteSelectionMode)
@@ -66,6 +76,11 @@ namespace SoldeVik.TelroDor.UI.View
     [ValueConversion(typeof(bool), typeof(System.Windows.Controls.DataGridSelectionMode))]
     public class BooleanToDataGridSelectionModeConverter : IValueConverter
     {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return value is bool b && b ? DataGridSelectionMode.Extended : DataGridSelectionMode.Single;
+        }
+
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             if (value is System.Windows.Controls.DataGridSelectionMode)
@@ -149,6 +164,11 @@ namespace SoldeVik.TelroDor.UI.View
     [ValueConversion(typeof(bool?), typeof(bool))]
     public sealed class CheckedToBoolConverter : BooleanConverter<bool>
     {
+        public CheckedToBoolConverter()
+        {
+            TrueValue = true;
+        }
+
         public override object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             throw new InvalidOperationException();
@@ -203,6 +223,11 @@ namespace SoldeVik.TelroDor.UI.View
 
     public sealed class ColorToStringConverter : IValueConverter
     {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return value is Color color ? color.ToString(culture) : null;
+        }
+
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             throw new InvalidOperationException();

@@ -72,6 +72,11 @@ namespace SoldeVik.TelroDor.UI.View
     [ValueConversion(typeof(Visibility), typeof(Visibility))]
     public partial class InverseVisibilityConverter : IValueConverter
     {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return value is Visibility visibility && visibility == Visibility.Visible ? Visibility.Collapsed : Visibility.Visible;
+        }
+
         /// <summary>
         /// Not supported.
         /// </summary>

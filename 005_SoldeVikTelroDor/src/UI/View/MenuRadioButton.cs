@@ -8,7 +8,7 @@ namespace SoldeVik.TelroDor.UI.View
 {
     [TemplatePart(Name = PART_Icon, Type = typeof(FrameworkElement))]
     [TemplatePart(Name = PART_Content, Type = typeof(ContentPresenter))]
-    public class MenuRadioButton : FlatRadioButton, IExpandable
+    public class MenuRadioButton : RadioButton, IExpandable
     {
         #region Templateparts & corresponding fields
         protected const string PART_Icon = "PART_Icon";

@@ -7,7 +7,7 @@ namespace SoldeVik.TelroDor.UI.View
 {
     [TemplatePart(Name = PART_Icon, Type = typeof(FrameworkElement))]
     [TemplatePart(Name = PART_Content, Type = typeof(ContentPresenter))]
-    public class MenuToggleButton : FlatToggleButton, IExpandable
+    public class MenuToggleButton : System.Windows.Controls.Primitives.ToggleButton, IExpandable
     {
         protected const string PART_Icon = "PART_Icon";
         protected const string PART_Content = "PART_Content";

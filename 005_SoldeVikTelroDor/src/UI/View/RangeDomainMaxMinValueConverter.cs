@@ -28,5 +28,10 @@ namespace SoldeVik.TelroDor.UI.View
             catch { }
             return value;
         }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return value;
+        }
     }
 }
