@@ -177,6 +177,15 @@ namespace SoldeVik.TelroDor.UI.View.Controls
             return GetSelectedParent(p, true);
         }
 
+        private static List<TreeViewItem> GetAllItems(ItemsControl control)
+        {
+            var items = new List<TreeViewItem>();
+            for (var i = 0; i < control.Items.Count; i++)
+                if (control.ItemContainerGenerator.ContainerFromIndex(i) is TreeViewItem item)
+                    items.Add(item);
+            return items;
+        }
+
         protected override DependencyObject GetContainerForItemOverride()
         {
             return new TreeListViewItem();
