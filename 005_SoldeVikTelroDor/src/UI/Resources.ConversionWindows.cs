@@ -5,5 +5,7 @@ namespace SoldeVik.TelroDor.UI
     internal sealed partial class Resources
     {
         internal static string ExportCoordinatesOptionsTitle => ResourceManager.GetString(nameof(ExportCoordinatesOptionsTitle), resourceCulture);
+        internal static string StartTimeFieldLabel => ResourceManager.GetString(nameof(StartTimeFieldLabel), resourceCulture);
+        internal static string EndTimeFieldLabel => ResourceManager.GetString(nameof(EndTimeFieldLabel), resourceCulture);
     }
 }

@@ -23,6 +23,31 @@ namespace SoldeVik.TelroDor.Tools.KML
     [Customizable(CustomizableAttribute.CustomizationGroup.Components, IsHidden = true)]
     public sealed class Export2KmlTool : ToolBase
     {
+        // The names ConstructParameters gives the parameters (hidden strings, as there), by the names the window reads them under.
+        public static class ParameterNames
+        {
+            public static readonly string InputLayersParamName = StringResourceDecoder.Decrypt("", 61181);
+            public static readonly string OutputFileParamName = StringResourceDecoder.Decrypt("", 58468);
+            public static readonly string LabelByTypeParamName = StringResourceDecoder.Decrypt("", 58721);
+            public static readonly string LabelByFieldParamName = StringResourceDecoder.Decrypt("", 57924);
+            public static readonly string LabelPointLocationParamName = StringResourceDecoder.Decrypt("", 58778);
+            public static readonly string GroupByFieldParamName = StringResourceDecoder.Decrypt("", 60972);
+            public static readonly string GroupByParamName = StringResourceDecoder.Decrypt("", 60696);
+            public static readonly string MapBoundariesParamName = StringResourceDecoder.Decrypt("", 62682);
+            public static readonly string ExtractGraphicsOutsideBoundariesParamName = StringResourceDecoder.Decrypt("", 62542);
+            public static readonly string UseCurrentMapExtentParamName = StringResourceDecoder.Decrypt("", 57415);
+            public static readonly string AltitudeParamName = StringResourceDecoder.Decrypt("", 63199);
+            public static readonly string AddGroundOverlayParamName = StringResourceDecoder.Decrypt("", 60831);
+            public static readonly string AltitudeTransparentPercentageParamName = StringResourceDecoder.Decrypt("", 62176);
+            public static readonly string AltitudeModeParamName = StringResourceDecoder.Decrypt("", 58415);
+            public static readonly string AbsoluteWidthPixelsParamName = StringResourceDecoder.Decrypt("", 60013);
+            public static readonly string ExtrudeParamName = StringResourceDecoder.Decrypt("", 60763);
+            public static readonly string TimeParamName = StringResourceDecoder.Decrypt("", 57641);
+            public static readonly string StartTimeParamName = StringResourceDecoder.Decrypt("", 59193);
+            public static readonly string EndTimeParamName = StringResourceDecoder.Decrypt("", 58015);
+            public static readonly string KmlImageTypeParamName = StringResourceDecoder.Decrypt("", 58489);
+        }
+
         #region Params
 
         #region Constants

@@ -3,7 +3,8 @@ using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.KML;
 using SoldeVik.TelroDor.Tools.Parameters;
 using SoldeVik.TelroDor.Tools.Statistics;
-using static SoldeVik.TelroDor.Tools.KML.Export2KmlTool.Parameters;
+using SoldeVik.TelroDor.UI.Tools.ExportDataToKml;
+using static SoldeVik.TelroDor.Tools.KML.Export2KmlTool.ParameterNames;
 
 namespace SoldeVik.TelroDor.UI.ViewModels
 {
@@ -13,20 +14,20 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         {
             var parameters = new ParameterPageViewModel[]
             {
-                new DataSourceMultipleSelectorViewModel(tool.ToolParameters.GetValue<IDataSourceCollection2>(InputLayersParamName), mapSource) { NotifyStatistics = StatisticsPropertyType.InputDataPathChangedBy },
-                new OutputFileSelectorViewModel(tool.ToolParameters.GetValue<IFileParameter>(OutputFileParamName), tool.GetDefaultOutputFile()),
-                new EnumSelectorViewModel<KmlLabelByType>(tool.ToolParameters.GetValue<EnumValueParameter<KmlLabelByType>>(LabelByTypeParamName),
-                    tool.ToolParameters.GetValue<FieldSelector>(LabelByFieldParamName)),
-                new EnumSelectorViewModel<KmlLabelPointLocation>(tool.ToolParameters.GetValue<EnumValueParameter<KmlLabelPointLocation>>(LabelPointLocationParamName)) { AddDescriptions = false },
-                new KmlGroupByViewModel((FieldSelector)tool.ToolParameters[GroupByParamName], (EnumValueParameter<KmlFoldersType>)tool.ToolParameters[GroupByFieldParamName]),
-                new KmlMapBoundariesParametersViewModel(mapSource, tool.ToolParameters.GetValue<EnumValueParameter<KmlExtractionBoundariesType>>(MapBoundariesParamName), tool.ToolParameters.GetValue<EnvelopeParameter>(ExtractGraphicsOutsideBoundariesParamName), tool.ToolParameters.GetValue<SourceItemList>(UseCurrentMapExtentParamName)),
-                new KmlAltitudeParametersViewModel(tool.ToolParameters.GetValue<EnumValueParameter<KmlAltitudeType>>(AltitudeParamName), tool.ToolParameters.GetValue<EnumValueParameter<KmlAltitudeModeType>>(AltitudeModeParamName), tool.ToolParameters.GetValue<FieldSelector>(AddGroundOverlayParamName),
-                    tool.ToolParameters.GetValue<DoubleValueParameter>(AltitudeTransparentPercentageParamName), tool.ToolParameters.GetValue<EnumValueParameter<KmlAltitudeUnitsType>>(AbsoluteWidthPixelsParamName), tool.ToolParameters.GetValue<EnumValueParameter<KmlExtrudeType>>(ExtrudeParamName)),
-                new KmlTimeParametersViewModel(tool.ToolParameters.GetValue<EnumValueParameter<KmlTimeType>>(TimeParamName), tool.ToolParameters.GetValue<FieldSelector>(StartTimeParamName), tool.ToolParameters.GetValue<FieldSelector>(EndTimeParamName)),
-                new ParameterPageViewModel(string.Empty, new ParameterPageViewModel[] { new EnumSelectorViewModel<KmlImageType>(tool.ToolParameters.GetValue<EnumValueParameter<KmlImageType>>(KmlImageTypeParamName)) { AddDescriptions = false } })
+                new DataSourceMultipleSelectorViewModel(tool.Parameters.GetValue<IDataSourceCollection2>(InputLayersParamName), mapSource) { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy },
+                new DataSourceSelectorViewModel(tool.Parameters.GetValue<Internal.IFileParameter>(OutputFileParamName), tool.Name),
+                new LabelByViewModel(tool.Parameters.GetValue<EnumValueParameter<KmlLabelByType>>(LabelByTypeParamName),
+                    tool.Parameters.GetValue<FieldSelector>(LabelByFieldParamName)),
+                new EnumSelectorViewModel<KmlLabelPointLocation>(tool.Parameters.GetValue<EnumValueParameter<KmlLabelPointLocation>>(LabelPointLocationParamName)) { ShowItemsToolTip = false },
+                new FoldersViewModel((FieldSelector)tool.Parameters[GroupByParamName], (EnumValueParameter<KmlFoldersType>)tool.Parameters[GroupByFieldParamName]),
+                new ExtractionBoundariesViewModel(mapSource, tool.Parameters.GetValue<EnumValueParameter<KmlExtractionBoundariesType>>(MapBoundariesParamName), tool.Parameters.GetValue<EnvelopeParameter>(ExtractGraphicsOutsideBoundariesParamName), tool.Parameters.GetValue<SourceItemList>(UseCurrentMapExtentParamName)),
+                new ExtrudeViewModel(tool.Parameters.GetValue<EnumValueParameter<KmlAltitudeType>>(AltitudeParamName), tool.Parameters.GetValue<EnumValueParameter<KmlAltitudeModeType>>(AltitudeModeParamName), tool.Parameters.GetValue<FieldSelector>(AddGroundOverlayParamName),
+                    tool.Parameters.GetValue<DoubleValueParameter>(AltitudeTransparentPercentageParamName), tool.Parameters.GetValue<EnumValueParameter<KmlAltitudeUnitsType>>(AbsoluteWidthPixelsParamName), tool.Parameters.GetValue<EnumValueParameter<KmlExtrudeType>>(ExtrudeParamName)),
+                new TimeViewModel(tool.Parameters.GetValue<EnumValueParameter<KmlTimeType>>(TimeParamName), tool.Parameters.GetValue<FieldSelector>(StartTimeParamName), tool.Parameters.GetValue<FieldSelector>(EndTimeParamName)),
+                new Pages.OptionsPageViewModel(string.Empty, new ParameterPageViewModel[] { new EnumSelectorViewModel<KmlImageType>(tool.Parameters.GetValue<EnumValueParameter<KmlImageType>>(KmlImageTypeParamName)) { ShowItemsToolTip = false } })
             };
 
-            this.initiateParameterPages(parameters);
+            AddPages(parameters);
         }
     }
 }

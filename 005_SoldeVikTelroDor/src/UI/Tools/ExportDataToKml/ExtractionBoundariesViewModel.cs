@@ -37,14 +37,13 @@ public sealed class ExtractionBoundariesViewModel : ParameterPageViewModel
         MaskLayerParameter = maskLayerParameter;
 
         ExtentControlVM = new ExtentSelectorViewModel(ExtentParameter, mapSource);
-        ExtentControlVM.IsFeatureLayerExtentVisible = true;
-        ExtentControlVM.IsMatchMapViewVisible = false;
-        RegisterChildViewModel(ExtentControlVM);
+        ExtentControlVM.ShowLayerOrDatasetOption = true;
+        ExtentControlVM.ShowCurrentOption = false;
+        AddSubPage(ExtentControlVM);
 
         DataSourceSelectorVM = new DataSourceSelectorViewModelEx(MaskLayerParameter, mapSource, null);
-        DataSourceSelectorVM.SetValidator(DataSourceValidator());
-        DataSourceSelectorVM.AssociateWithProperty(StatisticsPropertyType.MaskDataPathChangedBy);
-        RegisterChildViewModel(DataSourceSelectorVM);
+        DataSourceSelectorVM.ChangedByStatisticsProperty = StatisticsPropertyType.MaskDataPathChangedBy;
+        AddSubPage(DataSourceSelectorVM);
     }
 
     public ExtentSelectorViewModel ExtentControlVM { get; }
@@ -83,8 +82,7 @@ public sealed class ExtractionBoundariesViewModel : ParameterPageViewModel
             {
                 KmlExtractionBoundariesType.NO_BOUNDARIES => true,
                 KmlExtractionBoundariesType.EXTENT => ExtentControlVM.Complete,
-                KmlExtractionBoundariesType.SELECTED_FEATURES => string.IsNullOrWhiteSpace(DataSourceSelectorVM.Error) &&
-                                                                 !MaskLayerParameter.HasParameterDependencyPending,
+                KmlExtractionBoundariesType.SELECTED_FEATURES => string.IsNullOrWhiteSpace(DataSourceSelectorVM.Error),
                 _ => base.Complete
             };
         }

@@ -20,23 +20,23 @@ public sealed class ExtrudeViewModel : ParameterPageViewModel
         AltitudeFieldParameter = altitudeFieldParameter;
         AltitudeValueParameter = altitudeValueParameter;
 
-        AltitudeFieldViewModel = CreateFieldsSelector(altitudeFieldParameter);
-        AltitudeFieldViewModel.AssociateWithProperty(StatisticsPropertyType.AltitudeFieldChangedBy);
-        RegisterChildViewModel(AltitudeFieldViewModel);
+        AltitudeFieldViewModel = new FieldsSelectorViewModel(altitudeFieldParameter);
+        AltitudeFieldViewModel.ChangedByStatisticsProperty = StatisticsPropertyType.AltitudeFieldChangedBy;
+        AddSubPage(AltitudeFieldViewModel);
 
-        AltitudeValueViewModel = CreateDistanceSelector(altitudeValueParameter);
-        AltitudeValueViewModel.IsMeasureVisible = false;
-        RegisterChildViewModel(AltitudeValueViewModel);
+        AltitudeValueViewModel = new DistanceSelectorViewModel(altitudeValueParameter);
+        AltitudeValueViewModel.ShowUnits = false;
+        AddSubPage(AltitudeValueViewModel);
 
-        AltitudeModeViewModel = CreateEnumSelector(altitudeModeParameter);
-        RegisterChildViewModel(AltitudeModeViewModel);
+        AltitudeModeViewModel = new EnumSelectorViewModel<KmlAltitudeModeType>(altitudeModeParameter);
+        AddSubPage(AltitudeModeViewModel);
 
-        AltitudeUnitViewModel = CreateEnumSelector(altitudeUnitParameter);
-        RegisterChildViewModel(AltitudeUnitViewModel);
+        AltitudeUnitViewModel = new EnumSelectorViewModel<KmlAltitudeUnitsType>(altitudeUnitParameter);
+        AddSubPage(AltitudeUnitViewModel);
 
-        ExtrudeTypeViewModel = CreateAsBooleanSelector(extrudeParameter, KmlExtrudeType.EXTRUDE,
+        ExtrudeTypeViewModel = new EnumAsBooleanViewModel<KmlExtrudeType>(extrudeParameter, KmlExtrudeType.EXTRUDE,
             KmlExtrudeType.DONT_EXTRUDE);
-        RegisterChildViewModel(ExtrudeTypeViewModel);
+        AddSubPage(ExtrudeTypeViewModel);
 
         AltitudeParameter.PropertyChanged += AltitudeParameter_PropertyChanged;
     }
@@ -51,7 +51,7 @@ public sealed class ExtrudeViewModel : ParameterPageViewModel
 
         if (e.PropertyName == EnumValueParameter<KmlAltitudeType>.ExpressionPropertyNames.Values)
         {
-            NotifyPropertiesChanged(PropertyNames.IsLayerOptionAvailable, PropertyNames.IsZCoordinateOptionAvailable,
+            OnPropertyChanged(PropertyNames.IsLayerOptionAvailable, PropertyNames.IsZCoordinateOptionAvailable,
                 PropertyNames.IsFieldOptionAvailable);
         }
     }
@@ -90,8 +90,7 @@ public sealed class ExtrudeViewModel : ParameterPageViewModel
         {
             return Altitude switch
             {
-                KmlAltitudeType.FIELD => string.IsNullOrWhiteSpace(AltitudeFieldViewModel.Error) &&
-                                         !AltitudeFieldParameter.HasParameterDependencyPending,
+                KmlAltitudeType.FIELD => string.IsNullOrWhiteSpace(AltitudeFieldViewModel.Error),
                 KmlAltitudeType.VALUE => AltitudeValueParameter.Value.HasValue,
                 KmlAltitudeType.NO_ALTITUDE => true,
                 _ => base.Complete

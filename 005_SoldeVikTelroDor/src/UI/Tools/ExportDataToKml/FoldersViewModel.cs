@@ -17,8 +17,8 @@ namespace SoldeVik.TelroDor.UI.Tools.ExportDataToKml
             this.ClassByParameter = classBy;
             this.ClassFieldParameter = classField;
             this.ClassByFieldViewModel = new FieldsSelectorViewModel(classField);
-            this.ClassByFieldViewModel.MonitorPropertyChanged(StatisticsPropertyType.ClassByFieldChangedBy);
-            this.AddChildViewModel(this.ClassByFieldViewModel);
+            this.ClassByFieldViewModel.ChangedByStatisticsProperty = StatisticsPropertyType.ClassByFieldChangedBy;
+            this.AddSubPage(this.ClassByFieldViewModel);
             this.ClassByParameter.PropertyChanged += ClassByParameter_PropertyChanged;
         }
 
@@ -54,10 +54,10 @@ namespace SoldeVik.TelroDor.UI.Tools.ExportDataToKml
             {
                 switch (this.ClassBy)
                 {
-                    case KmlFoldersType.DONT_CLASSIFY:
+                    case KmlFoldersType.DONT_CREATE_FOLDERS:
                         return true;
                     case KmlFoldersType.BY_FIELD:
-                        return string.IsNullOrEmpty(this.ClassByFieldViewModel.Error) && !this.ClassFieldParameter.IsEmpty;
+                        return string.IsNullOrEmpty(this.ClassByFieldViewModel.Error) && !this.ClassFieldParameter.IsEmpty2;
                     default:
                         return base.Complete;
                 }

@@ -16,8 +16,8 @@ namespace SoldeVik.TelroDor.UI.Tools.ExportDataToKml
             this.LabelByParameter = labelBy;
             this.LabelByFieldParameter = labelField;
             this.LabelByFieldViewModel = new FieldsSelectorViewModel(this.LabelByFieldParameter);
-            this.LabelByFieldViewModel.MonitorPropertyChanged(StatisticsPropertyType.LabelByFieldChangedBy);
-            this.AddChildViewModel(this.LabelByFieldViewModel);
+            this.LabelByFieldViewModel.ChangedByStatisticsProperty = StatisticsPropertyType.LabelByFieldChangedBy;
+            this.AddSubPage(this.LabelByFieldViewModel);
             this.LabelByParameter.PropertyChanged += LabelByParameter_PropertyChanged;
         }
 
@@ -53,7 +53,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ExportDataToKml
                     case KmlLabelByType.DONT_LABEL:
                         return true;
                     case KmlLabelByType.LABEL_BY_FIELD:
-                        return string.IsNullOrEmpty(this.Error) && !this.LabelByFieldParameter.IsEmpty;
+                        return string.IsNullOrEmpty(this.Error) && !this.LabelByFieldParameter.IsEmpty2;
                     case KmlLabelByType.LABEL_BY_LAYER:
                         return true;
                     default:

@@ -23,23 +23,23 @@ namespace SoldeVik.TelroDor.UI.Tools.ExportDataToKml
             this.StartFieldParameter = startFieldParameter;
             this.EndFieldParameter = endFieldParameter;
 
-            var fieldSelector1 = FieldsSelectorViewModel.Create(startFieldParameter);
+            var fieldSelector1 = new FieldsSelectorViewModel(startFieldParameter);
             fieldSelector1.Label = Resources.StartTimeFieldLabel;
-            fieldSelector1.SetToolPropertyType(StatisticsPropertyType.StartTimeFieldChangedBy);
+            fieldSelector1.ChangedByStatisticsProperty = StatisticsPropertyType.StartTimeFieldChangedBy;
             this.FieldSelectorViewModel = fieldSelector1;
-            this.AddChildViewModel(this.FieldSelectorViewModel);
+            this.AddSubPage(this.FieldSelectorViewModel);
 
-            var fieldSelector = FieldsSelectorViewModel.Create(startFieldParameter);
+            var fieldSelector = new FieldsSelectorViewModel(startFieldParameter);
             fieldSelector.Label = Resources.StartTimeFieldLabel;
-            fieldSelector.SetToolPropertyType(StatisticsPropertyType.StartTimeFieldChangedBy);
+            fieldSelector.ChangedByStatisticsProperty = StatisticsPropertyType.StartTimeFieldChangedBy;
             this.StartFieldSelectorViewModel = fieldSelector;
-            this.AddChildViewModel(this.StartFieldSelectorViewModel);
+            this.AddSubPage(this.StartFieldSelectorViewModel);
 
-            var fieldSelector2 = FieldsSelectorViewModel.Create(endFieldParameter);
+            var fieldSelector2 = new FieldsSelectorViewModel(endFieldParameter);
             fieldSelector2.Label = Resources.EndTimeFieldLabel;
-            fieldSelector2.SetToolPropertyType(StatisticsPropertyType.EndTimeFieldChangedBy);
+            fieldSelector2.ChangedByStatisticsProperty = StatisticsPropertyType.EndTimeFieldChangedBy;
             this.EndFieldSelectorViewModel = fieldSelector2;
-            this.AddChildViewModel(this.EndFieldSelectorViewModel);
+            this.AddSubPage(this.EndFieldSelectorViewModel);
 
             this.TimeTypeParameter.PropertyChanged += this.OnTimeTypeParameterPropertyChanged;
         }
@@ -90,7 +90,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ExportDataToKml
 
                 if (time == KmlTimeType.TWO_TIME_FIELDS)
                 {
-                    var error = Util.StringUtils.GetStringBuilder();
+                    var error = new System.Text.StringBuilder();
                     string startFieldError = this.StartFieldSelectorViewModel.Error;
                     if (!string.IsNullOrEmpty(startFieldError))
                     {
@@ -126,12 +126,12 @@ namespace SoldeVik.TelroDor.UI.Tools.ExportDataToKml
                     case KmlTimeType.TIME_BY_LAYER:
                         return true;
                     case KmlTimeType.ONE_TIME_FIELD:
-                        return string.IsNullOrEmpty(this.Error) && !this.StartFieldParameter.IsInvalid();
+                        return string.IsNullOrEmpty(this.Error) && !this.StartFieldParameter.IsEmpty2;
                 }
 
                 if (time == KmlTimeType.TWO_TIME_FIELDS)
                 {
-                    return string.IsNullOrEmpty(this.Error) && !this.StartFieldParameter.IsInvalid() && !this.EndFieldParameter.IsInvalid();
+                    return string.IsNullOrEmpty(this.Error) && !this.StartFieldParameter.IsEmpty2 && !this.EndFieldParameter.IsEmpty2;
                 }
 
                 return base.Complete;
@@ -165,9 +165,9 @@ namespace SoldeVik.TelroDor.UI.Tools.ExportDataToKml
                 this.OnPropertyChanging(nameof(Time));
                 this.TimeTypeParameter.Value = value;
                 this.OnPropertyChanged(nameof(Time));
-                this.FieldSelectorViewModel.SearchText = "";
-                this.StartFieldSelectorViewModel.SearchText = "";
-                this.EndFieldSelectorViewModel.SearchText = "";
+                this.FieldSelectorViewModel.FilterVM.TextFilter = "";
+                this.StartFieldSelectorViewModel.FilterVM.TextFilter = "";
+                this.EndFieldSelectorViewModel.FilterVM.TextFilter = "";
             }
         }
 
