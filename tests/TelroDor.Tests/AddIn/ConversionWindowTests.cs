@@ -1,5 +1,8 @@
+using SoldeVik.TelroDor;
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Parameters;
 using SoldeVik.TelroDor.UI.Tools.Export2Excel;
+using SoldeVik.TelroDor.UI.Tools.ExportDataToKml;
 using Xunit;
 
 namespace TelroDor.Tests.AddIn
@@ -16,6 +19,21 @@ namespace TelroDor.Tests.AddIn
             page.OpenFileVM.Value = true;
 
             Assert.Equal(string.Empty, page.Error);
+        }
+
+        [Fact]
+        public void Kml_boundaries_page_needs_an_extent_only_when_the_export_is_bounded_by_one()
+        {
+            var page = new ExtractionBoundariesViewModel(null,
+                new EnumValueParameter<KmlExtractionBoundariesType>("Export2Kml", "boundaries", ParameterType.Required, ParameterDirection.Input, null),
+                new EnvelopeParameter("Export2Kml", "extent", ParameterType.Optional, ParameterDirection.Input),
+                new SourceItemList("Export2Kml", "mask", new DatasetOptions { DatasetType = XtDatasetType.FeatureClass }, ParameterType.Optional, false));
+            page.ExtentControlVM.UseExtent = true;
+
+            page.BoundariesType = KmlExtractionBoundariesType.EXTENT;
+            Assert.False(page.Complete);
+            page.BoundariesType = KmlExtractionBoundariesType.NO_BOUNDARIES;
+            Assert.True(page.Complete);
         }
     }
 }
