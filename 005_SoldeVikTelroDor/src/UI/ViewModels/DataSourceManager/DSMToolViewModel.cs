@@ -138,7 +138,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                             MetroDialogSettings settings = new MetroDialogSettings() { ColorScheme = MetroDialogColorScheme.Accented, AffirmativeButtonText = UI.Properties.Resources.OK };
                             await Common.Dialogs.DialogCoordinator.Instance.ShowMessageAsync(this, title, message, MessageDialogStyle.Affirmative, settings);
                         }
-                    }, (_) => Toc.SelectedElements.SelectMany(x => x.DataSourceReplacements).Any(x => x.Item2.HasValue));
+                    }, (_) => Toc.SelectedElements.Where(x => !(x is DSMGroupElementVM)).SelectMany(x => x.DataSourceReplacements).Any(x => x.Item2.HasValue));
                 }
                 return _applyCommand;
             }
@@ -503,7 +503,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
 
         private async Task ApplyInternalAsync()
         {
-            List<Tuple<Internal.SearchableLayer, Internal.SearchMode?>> layers = Toc.SelectedElements.SelectMany(x => x.DataSourceReplacements).Where(x => x.Item2.HasValue).ToList();
+            List<Tuple<Internal.SearchableLayer, Internal.SearchMode?>> layers = Toc.SelectedElements.Where(x => !(x is DSMGroupElementVM)).SelectMany(x => x.DataSourceReplacements).Where(x => x.Item2.HasValue).ToList();
             if (layers.Count == 0)
                 return;
             await _tool.ExecuteApplyCommand(layers);
