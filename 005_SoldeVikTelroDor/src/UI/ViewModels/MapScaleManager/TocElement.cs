@@ -201,7 +201,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
             {
                 SetDisplayMinimumScale(value);
 
-                var zeroScale = Math.Abs(value - GlobalScaleRange.MinimumScale) < DisplayScaleEpsilon;
+                var zeroScale = Math.Abs(value - GlobalScaleRange.DisplayMinimumScale) < DisplayScaleEpsilon;
 
                 if (zeroScale && MapScaleManagerTool.IsScaleSpecified(MinimumScale))
                 {
@@ -224,7 +224,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
 
                 SetDisplayMinimumScale(MapScaleManagerTool.IsScaleSpecified(_minimumScale)
                     ? GlobalScaleRange.Scale.ConvertToScaleBase(_minimumScale)
-                    : GlobalScaleRange.MinimumScale);
+                    : GlobalScaleRange.DisplayMinimumScale);
 
                 FitUnspecifiedMinimumScaleToParent();
             }
@@ -263,7 +263,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
             {
                 SetDisplayMaximumScale(value);
 
-                var zeroScale = Math.Abs(value - GlobalScaleRange.MaximumScale) < DisplayScaleEpsilon;
+                var zeroScale = Math.Abs(value - GlobalScaleRange.DisplayMaximumScale) < DisplayScaleEpsilon;
 
                 if (zeroScale && MapScaleManagerTool.IsScaleSpecified(MaximumScale))
                 {
@@ -286,7 +286,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
 
                 SetDisplayMaximumScale(MapScaleManagerTool.IsScaleSpecified(_maximumScale)
                     ? GlobalScaleRange.Scale.ConvertToScaleBase(_maximumScale)
-                    : GlobalScaleRange.MaximumScale);
+                    : GlobalScaleRange.DisplayMaximumScale);
 
                 FitUnspecifiedMaximumScaleToParent();
             }
@@ -695,19 +695,19 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapScaleManager
         private void OnGlobalMaximumScaleChanged(object sender, EventArgs e)
         {
             if (!MapScaleManagerTool.IsScaleSpecified(MaximumScale))
-                SetDisplayMaximumScale(GlobalScaleRange.MaximumScale);
+                SetDisplayMaximumScale(GlobalScaleRange.DisplayMaximumScale);
         }
 
         private void OnGlobalMinimumScaleChanged(object sender, EventArgs e)
         {
             if (!MapScaleManagerTool.IsScaleSpecified(MinimumScale))
-                SetDisplayMinimumScale(GlobalScaleRange.MinimumScale);
+                SetDisplayMinimumScale(GlobalScaleRange.DisplayMinimumScale);
         }
 
         private void OnGlobalScaleChanged(object sender, EventArgs e)
         {
-            SetDisplayMinimumScale(!MapScaleManagerTool.IsScaleSpecified(MinimumScale) ? GlobalScaleRange.MinimumScale : GlobalScaleRange.Scale.ConvertToScaleBase(MinimumScale));
-            SetDisplayMaximumScale(MapScaleManagerTool.IsScaleSpecified(MaximumScale) ? GlobalScaleRange.Scale.ConvertToScaleBase(MaximumScale) : GlobalScaleRange.MaximumScale);
+            SetDisplayMinimumScale(!MapScaleManagerTool.IsScaleSpecified(MinimumScale) ? GlobalScaleRange.DisplayMinimumScale : GlobalScaleRange.Scale.ConvertToScaleBase(MinimumScale));
+            SetDisplayMaximumScale(MapScaleManagerTool.IsScaleSpecified(MaximumScale) ? GlobalScaleRange.Scale.ConvertToScaleBase(MaximumScale) : GlobalScaleRange.DisplayMaximumScale);
             NotifyOutOfParentScalesChanged();
         }
 
