@@ -1,6 +1,9 @@
+using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
 using ArcGIS.Desktop.Mapping.Events;
+using SoldeVik.TelroDor.ArcGISPro.Menus;
 using SoldeVik.TelroDor.Internal;
 using Xunit;
 
@@ -38,6 +41,28 @@ namespace TelroDor.Tests.AddIn
             await monitor.Invoke();
             Assert.Equal("wide", layer.ActiveDefinitionQuery.Name);
             Assert.Equal("recent", table.ActiveDefinitionQuery.Name);
+        }
+
+        [Fact]
+        public async Task Menu_names_the_unnamed_queries_of_the_selected_layer_and_keeps_the_active_one()
+        {
+            var layer = new FeatureLayer { Name = "roads" };
+            layer.InsertDefinitionQuery(new DefinitionQuery(null, "LANES > 2"), false);
+            layer.InsertDefinitionQuery(new DefinitionQuery(null, "LANES = 1"), true);
+            var map = new Map();
+            map.Layers.Add(layer);
+            MapView.Active = new MapView(map);
+            MapView.Active.SelectLayers(new[] { layer });
+
+            // The host pops the menu up (OnPopup) before it shows its items, whose images are pack URIs: the host's WPF registers
+            // that scheme through PackUriHelper.
+            _ = System.IO.Packaging.PackUriHelper.UriSchemePack;
+            typeof(DefinitionQueryMenu).GetMethod("OnPopup", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new DefinitionQueryMenu(), null);
+            for (int i = 0; i < 100 && layer.DefinitionQueries.Any(q => q.Name == null); i++)
+                await Task.Delay(50);
+
+            Assert.Equal(new[] { "Query 1", "Query 2" }, layer.DefinitionQueries.Select(q => q.Name));
+            Assert.Equal(("Query 2", "LANES = 1"), (layer.ActiveDefinitionQuery.Name, layer.ActiveDefinitionQuery.WhereClause));
         }
     }
 }

@@ -53,6 +53,34 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public async Task Bing_Maps_opens_the_browser_on_the_centre_and_level_of_the_view()
+        {
+            await new GoToBingMapsTool().Go();
+
+            Assert.Equal("https://www.bing.com/maps?cp=60~11&lvl=10&scene=", await Opened());
+        }
+
+        [Fact]
+        public async Task Google_Maps_opens_the_browser_on_the_centre_and_zoom_of_a_flat_view()
+        {
+            MapView.Active.Camera.Pitch = 0;
+
+            await new GoToGoogleMapsTool().Go();
+
+            Assert.Equal("https://www.google.com/maps/@60,11,8z/data=!3m1!1e3", await Opened());
+        }
+
+        [Fact]
+        public async Task Google_Earth_Web_opens_the_browser_at_the_camera_with_its_scale_for_a_missing_altitude()
+        {
+            (MapView.Active.Camera.Z, MapView.Active.FieldOfView) = (double.NaN, 30);
+
+            await new GoToGoogleEarthWebTool().Go();
+
+            Assert.Equal("https://earth.google.com/web/search/antwoord/@60,11,500000a,0d,10y,0h,-90t,0r", await Opened());
+        }
+
+        [Fact]
         public async Task Google_Earth_refuses_when_the_program_is_not_installed()
         {
             var refused = await Assert.ThrowsAsync<Exception>(() => new GoToGoogleEarthTool().Go());

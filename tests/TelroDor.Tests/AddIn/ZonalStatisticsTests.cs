@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Reflection;
 using ArcGIS.Core.Data;
 using ArcGIS.Core.Data.Raster;
 using ArcGIS.Core.Geometry;
@@ -11,22 +13,29 @@ namespace TelroDor.Tests.AddIn
     // (The writers themselves stop on their progress text, a format that is an absent resource.)
     public class ZonalStatisticsTests
     {
-        [Fact]
-        public void Statistics_of_the_cells_inside_a_zone_and_the_no_data_value_of_an_empty_zone()
+        private static readonly SpatialReference Sr = SpatialReferenceBuilder.CreateSpatialReference(3857);
+
+        // 4 x 4 cells of size 1 from (0, 0): a cell's value is its column + 1.
+        private static Raster Columns()
         {
-            var sr = SpatialReferenceBuilder.CreateSpatialReference(3857);
-            // 4 x 4 cells of size 1 from (0, 0): a cell's value is its column + 1.
             var raster = new Raster(4, 4, 1);
-            raster.SetSpatialReference(sr);
+            raster.SetSpatialReference(Sr);
             var block = raster.CreatePixelBlock(4, 4);
             var values = (object[,])block.GetPixelData(0, false);
             for (int c = 0; c < 4; c++)
                 for (int r = 0; r < 4; r++)
                     values[c, r] = (float)(c + 1);
             raster.Write(0, 0, block);
+            return raster;
+        }
+
+        [Fact]
+        public void Statistics_of_the_cells_inside_a_zone_and_the_no_data_value_of_an_empty_zone()
+        {
+            var raster = Columns();
             var zones = new ZonePixelProcessor(raster);
             Polygon Zone(double x0, double x1) => (Polygon)GeometryEngine.Instance.SimplifyAsFeature(
-                PolygonBuilderEx.CreatePolygon(EnvelopeBuilderEx.CreateEnvelope(x0, 1, x1, 3, sr), sr), true);
+                PolygonBuilderEx.CreatePolygon(EnvelopeBuilderEx.CreateEnvelope(x0, 1, x1, 3, Sr), Sr), true);
             var mean = new FieldValue<string>(s => s.Mean, "MEAN_V", FieldType.Double);
 
             IStatistics left = zones.ComputeZoneStatistics(Zone(0, 2));
@@ -35,6 +44,27 @@ namespace TelroDor.Tests.AddIn
             Assert.Equal(1, left.Max - left.Min, 6);
 
             Assert.Equal(-999.0, mean.GetValue(zones.ComputeZoneStatistics(Zone(10, 12))));
+        }
+
+        // Extract raster values (SamplingTool): inside its edit operation, named by a hidden string, its sampler writes each band's cell
+        // value under a point into the band's field, found once the host's geoprocessing added it.
+        [Fact]
+        public void Extract_raster_values_writes_the_cell_value_under_each_point_into_the_band_field()
+        {
+            var points = new FeatureClass(null, new FeatureClassDefinition("wells", new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry), new Field("B1", FieldType.Double) }, GeometryType.Point, Sr));
+            var buffer = points.CreateRowBuffer();
+            buffer["SHAPE"] = MapPointBuilderEx.CreateMapPoint(2.5, 1.5, Sr);
+            points.CreateRow(buffer);
+            var bands = new RasterBandSet(Columns());
+            bands.AddBand(0, "B1");
+            bands.Bands[0].Position = points.GetDefinition().FindField("B1");
+            var feature = Assert.Single(points.Search().AsFeatures().ToList());
+
+            var sampler = new PointSamplingOperation(new FeatureClassSource(points), false, new[] { bands });
+            ((FeatureOperation.FeatureProcessor)typeof(PointSamplingOperation).GetMethod("CreateProcessor", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(sampler, new object[] { new GridToolTests.Tracker() })).ProcessFeature(feature, null);
+
+            Assert.Equal(3f, feature["B1"]);
         }
     }
 }
