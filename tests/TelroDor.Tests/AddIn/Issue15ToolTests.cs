@@ -80,6 +80,22 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public void Features_to_points_at_an_equal_number_or_interval_spaces_the_points_along_a_line()
+        {
+            string Points(PointCategory category)
+            {
+                var lines = Features(GeometryType.Polyline, Array.Empty<Field>(), PolylineBuilderEx.CreatePolyline(new[] { P(0, 0), P(3, 4), P(6, 0) }, Sr));
+                var output = Features(GeometryType.Point, Array.Empty<Field>());
+                new SampledPointCursor(new FeatureClassSource(lines), false, null) { FeatureClass = output, ObjectIds = new(), Category = category, PointCount = 3, Spacing = 4, Direction = PointDirection.START_TO_END }
+                    .Execute(new GridToolTests.Tracker());
+                return string.Join(" | ", Written(output).Select(f => (MapPoint)f.GetShape()).Select(p => $"{Math.Round(p.X, 6)} {Math.Round(p.Y, 6)}"));
+            }
+
+            Assert.Equal("0 0 | 3 4 | 6 0", Points(PointCategory.EQUIDISTANT_NUMBER));
+            Assert.Equal("0 0 | 2.4 3.2 | 4.8 1.6", Points(PointCategory.EQUIDISTANT_INTERVAL));
+        }
+
+        [Fact]
         public void Points_to_polygons_closes_the_points_into_one_polygon()
         {
             var points = Features(GeometryType.Point, Array.Empty<Field>(), P(0, 0), P(0, 4), P(4, 4), P(4, 0));
