@@ -1,13 +1,88 @@
 using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using ArcGIS.Core.Data;
 using SoldeVik.TelroDor.Enums;
 using SoldeVik.TelroDor.Internal;
 using Xunit;
 
 namespace TelroDor.Tests.AddIn
 {
-    // The domain manager's coded value domain, as Table to coded values fills it: codes read from a table are converted to the domain's type.
+    // The domain manager (behind its Item's licence check): the store its window lists, the domains Table to domain creates in it, and
+    // its coded value domain, as Table to coded values fills it: codes read from a table are converted to the domain's type.
     public class DomainManagerTests
     {
+        private sealed class Reporter : IProgressReporter
+        {
+            public bool IsCanceled { get; set; }
+            public string Message { get; set; }
+            public int CurrentPosition { get; set; }
+            public int MinRange { get; set; }
+            public int MaxRange { get; set; }
+            public int StepValue { get; set; }
+            public void SetIndeterminate() { }
+            public void Step() { }
+        }
+
+        // A file geodatabase whose parcels table has a field with the coded value domain Classes (1, 2) and one with the range domain Depths.
+        private static string Geodatabase()
+        {
+            string path = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "dm" + Guid.NewGuid().ToString("N") + ".gdb")).FullName;
+            var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(path)));
+            var classes = new CodedValueDomain("Classes", FieldType.Integer, new[] { new System.Collections.Generic.KeyValuePair<object, string>(2, "two"), new(1, "one") });
+            gdb.Add(new Table(gdb, new TableDefinition("parcels", new[] { new Field("OBJECTID", FieldType.OID), new Field("Class", FieldType.Integer, domain: classes),
+                new Field("Depth", FieldType.Double, domain: new RangeDomain("Depths", FieldType.Double, 0.0, 9.5)) })));
+            return path;
+        }
+
+        [Fact]
+        public async Task The_store_lists_the_domains_of_the_geodatabase_it_loads()
+        {
+            var store = new GeodatabaseDomainStore(Array.Empty<string>());
+            Assert.Empty(store.DomainDefinitions);
+
+            string path = Geodatabase();
+            await store.LoadWorkspaceAsync(path);
+
+            Assert.Equal(path, store.WorkspacePath);
+            var coded = Assert.IsType<CodedValueDomain2>(store.FindDomainByName("Classes"));
+            Assert.Equal(new[] { (1, "one"), (2, "two") }, Enumerable.Range(0, coded.Count).Select(i => ((int)coded.GetValue(i), coded.GetName(i))));
+            var range = Assert.IsType<RangeDomainImpl>(store.FindDomainByName("Depths"));
+            Assert.Equal((0.0, 9.5), ((double)range.MinValue, (double)range.MaxValue));
+            Assert.All(store.DomainDefinitions, d => Assert.True(d.IsEnabled));
+            Assert.False(store.HasChanges());
+        }
+
+        [Fact]
+        public async Task Table_to_domain_adds_a_new_domain_under_a_name_of_its_own_and_the_store_creates_it()
+        {
+            var store = new GeodatabaseDomainStore(new[] { Geodatabase() });
+            var table = new Table(null, new TableDefinition("classes", new[] { new Field("OBJECTID", FieldType.OID), new Field("Code", FieldType.Integer), new Field("Label", FieldType.String) }));
+            var buffer = table.CreateRowBuffer();
+            (buffer["Code"], buffer["Label"]) = (3, "three");
+            table.CreateRow(buffer);
+
+            var domain = (CodedValueDomain2)store.CreateDomain(DomainType.CodedValue, "Classes");
+            domain.FieldType = DomainFieldType.Integer;
+            var source = new TableSource(table);
+            SoldeVik.TelroDor.Tools.Table2CodedValuesTool.UpdateCodedValueDomain(domain, source, source.GetField("Code"), source.GetField("Label"));
+            store.AddDomain(domain);
+
+            Assert.NotEqual("Classes", domain.Name);
+            Assert.False(domain.IsEnabled);
+            Assert.True(store.HasChanges());
+            var twin = store.CreateDomain(DomainType.Range);
+            twin.Name = "Classes";
+            Assert.Throws<InvalidOperationException>(() => store.AddDomain(twin));
+            Assert.False(await store.ValidateDomainsAsync(new Reporter { IsCanceled = true }));
+            Assert.False(domain.IsEnabled);
+
+            Assert.True(await store.ValidateDomainsAsync(new Reporter()));
+            Assert.True(domain.IsEnabled);
+            Assert.Equal(domain.Name, domain.OriginalName);
+        }
+
         [Fact]
         public void Coded_values_are_converted_to_the_domain_field_type_and_checked()
         {
