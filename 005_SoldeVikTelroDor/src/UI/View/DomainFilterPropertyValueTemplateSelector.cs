@@ -26,7 +26,7 @@ namespace SoldeVik.TelroDor.UI.View
         {
             if (item is DomainFilterViewModel filterViewModel)
             {
-                DataTemplate dataTemplate = CellTemplates?.FirstOrDefault(t => t.PropertyType == filterViewModel.FilterPropertyType)?.DataTemplate;
+                DataTemplate dataTemplate = CellTemplates?.FirstOrDefault(t => t.PropertyType == filterViewModel.PropertyType)?.DataTemplate;
                 if (dataTemplate is not null)
                 {
                     return dataTemplate;

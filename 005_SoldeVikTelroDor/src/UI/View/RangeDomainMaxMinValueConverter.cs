@@ -28,5 +28,8 @@ namespace SoldeVik.TelroDor.UI.View
             catch { }
             return value;
         }
+
+        // The edited minimum or maximum goes back as it is: the domain's view model converts it to the domain's field type.
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => value;
     }
 }

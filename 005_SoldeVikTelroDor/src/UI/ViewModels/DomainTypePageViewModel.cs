@@ -5,7 +5,7 @@ using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels;
 
-public sealed class DomainTypePageViewModel : EnumValuePageViewModel<DomainType>
+public sealed class DomainTypePageViewModel : EnumSelectorViewModel<DomainType>
 {
   public DomainTypePageViewModel(EnumValueParameter<DomainType> parameter)
     : base(parameter)

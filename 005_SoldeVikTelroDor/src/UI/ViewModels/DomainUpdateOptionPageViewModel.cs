@@ -5,7 +5,7 @@ using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels;
 
-public sealed class DomainUpdateOptionPageViewModel : EnumValuePageViewModel<DomainUpdateOption>
+public sealed class DomainUpdateOptionPageViewModel : EnumSelectorViewModel<DomainUpdateOption>
 {
   public DomainUpdateOptionPageViewModel(EnumValueParameter<DomainUpdateOption> parameter)
     : base(parameter)
