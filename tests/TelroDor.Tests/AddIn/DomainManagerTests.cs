@@ -84,6 +84,33 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public async Task Table_to_coded_values_fills_the_domain_from_the_table_its_parameters_name()
+        {
+            string path = Geodatabase();
+            var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(path)));
+            var table = new Table(gdb, new TableDefinition("classes", new[] { new Field("OBJECTID", FieldType.OID), new Field("Code", FieldType.Integer), new Field("Label", FieldType.String) }));
+            gdb.Add(table);
+            foreach (var (code, label) in new[] { (4, "four"), (3, "three") })
+            {
+                var buffer = table.CreateRowBuffer();
+                (buffer["Code"], buffer["Label"]) = (code, label);
+                table.CreateRow(buffer);
+            }
+            var domain = (CodedValueDomain2)new GeodatabaseDomainStore(new[] { path }).FindDomainByName("Classes");
+            var tool = new SoldeVik.TelroDor.Tools.Table2CodedValuesTool(domain);
+            await tool.Initialize();
+
+            var input = (SourceItemList)tool.Parameters["in_table"];
+            var fields = ((IFieldSource)await input.AddFileAsync(Path.Combine(path, "classes"))).Fields;
+            ((FieldSelector)tool.Parameters["code_field"]).SelectedField = fields.First(f => f.Name == "Code");
+            ((FieldSelector)tool.Parameters["desc_field"]).SelectedField = fields.First(f => f.Name == "Label");
+            await tool.Execute(tool.Parameters);
+
+            Assert.Equal(new[] { (1, "one"), (2, "two"), (4, "four"), (3, "three") }, Enumerable.Range(0, domain.Count).Select(i => ((int)domain.GetValue(i), domain.GetName(i))));
+            Assert.True(domain.IsModified());
+        }
+
+        [Fact]
         public void Coded_values_are_converted_to_the_domain_field_type_and_checked()
         {
             var domain = new CodedValueDomain2 { Name = "Classes", FieldType = DomainFieldType.Integer };
