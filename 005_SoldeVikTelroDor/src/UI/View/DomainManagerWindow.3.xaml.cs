@@ -26,7 +26,6 @@ namespace SoldeVik.TelroDor.UI.View
     using Microsoft.Win32;
     using MahApps.Metro.Controls;
     using MahApps.Metro.Controls.Dialogs;
-    using UI_Controls;
     using ViewModels;
 
     /// <summary>
