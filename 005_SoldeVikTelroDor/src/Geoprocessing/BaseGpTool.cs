@@ -1,5 +1,6 @@
 #nullable enable
 using System;
+using System.Diagnostics;
 using System.Linq;
 using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Core;
@@ -24,8 +25,8 @@ public abstract class BaseGpTool : IXTGPTool
     {
         get
         {
-            Global.WriteLog("Parameters");
-            return _parameters ?? (_parameters = Tool.Parameters.Select(p => p.ParameterCore).ToArray());
+            Trace.WriteLine("Parameters");
+            return _parameters ?? (_parameters = Tool.Parameters.Select(p => GpParameterFactory.CreateParameter(p)).ToArray());
         }
     }
 
@@ -35,19 +36,19 @@ public abstract class BaseGpTool : IXTGPTool
     {
         get
         {
-            Global.WriteLog("=====================================================================");
-            if (EngineReleaseType.determineEngineReleaseType(Application.Current) == EngineReleaseType.Basic)
+            Trace.WriteLine("=====================================================================");
+            if (!LicenseChecker.HasRequiredLicense())
             {
                 return false;
             }
-            Global.WriteLog("IsLicensed :: {0}");
+            Trace.WriteLine("IsLicensed :: {0}");
             return true;
         }
     }
 
     public virtual void UpdateMessages()
     {
-        Global.WriteLog("UpdateMessages :: {0}");
+        Trace.WriteLine("UpdateMessages :: {0}");
         QueuedTask.Run(async () =>
         {
             var parameters = Tool.Parameters;
@@ -55,30 +56,30 @@ public abstract class BaseGpTool : IXTGPTool
             for (int i = 0; i < count; i++)
             {
                 var log = await Tool.ValidateParameter(parameters[i], false, false);
-                Parameters[i].SetErrorMessage(log.HasErrors ? string.Join(Environment.NewLine, log.Errors) : null);
-                Parameters[i].SetWarningMessage(log.HasErrors || !log.HasWarnings ? null : string.Join(Environment.NewLine, log.Warnings));
+                Parameters[i].Error = log.HasErrors ? string.Join(Environment.NewLine, log.Errors) : null;
+                Parameters[i].Warning = log.HasErrors || !log.HasWarnings ? null : string.Join(Environment.NewLine, log.Warnings);
             }
         });
-        Global.WriteLog("=====================================================================");
+        Trace.WriteLine("=====================================================================");
     }
 
     public virtual void UpdateParameters(string[] values)
     {
-        Global.WriteLog("UpdateParameters :: {0}");
+        Trace.WriteLine("UpdateParameters :: {0}");
         QueuedTask.Run(async () =>
         {
             var tasks = Tool.Parameters.Select((p, i) => new { Parameter = p, i })
                 .Where(pair =>
-                    ArcGpParameterAdapter.AsToolValue(pair.Parameter) != values[pair.i])
+                    pair.Parameter.ValueAsText != values[pair.i])
                 .Select(pair => pair.i)
                 .ToArray();
             
             foreach (int i in tasks)
             {
-                await ArcGpParameterAdapter.FromToolValueAsync(Tool.Parameters[i], values[i]);
+                await Tool.Parameters[i].SetAsText(values[i]);
             }
         });
-        Global.WriteLog("=====================================================================");
+        Trace.WriteLine("=====================================================================");
     }
     
     public virtual void Execute(string[] values, ICancelTracker progressor, IToolMessages messages)
@@ -89,7 +90,7 @@ public abstract class BaseGpTool : IXTGPTool
         }
         finally
         {
-            XTApplication.LogUsage(Tool.Name, false, Array.Empty<StatisticsPropertyType>());
+            StatisticsManager.CommitProperties(Tool.Name, false, Array.Empty<StatisticsPropertyType>());
         }
     }
 }

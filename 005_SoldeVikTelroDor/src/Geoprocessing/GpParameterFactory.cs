@@ -15,23 +15,23 @@ public static class GpParameterFactory
         return toolParameter switch
         {
             DatasetParameter result2 => new TableViewGpParameter(result2), 
-            EnvelopeParameter result3 => new EnvelopeGpParameter(result3), 
-            OutputFeatureClassParameter result4 => new OutputFeatureGpParameter(result4), 
+            EnvelopeParameter result3 => new ExtentGpParameter(result3), 
+            OutputFeatureClassParameter result4 => new FeatureClassGpParameter(result4), 
             FieldParameter result5 => new StringValueGpParameter(result5), 
             LinearUnitParameter result6 => new LengthValueGpParameter(result6), 
             IFieldSelectionParameter result7 => new StringValueGpParameter(result7), 
             FieldListParameter fieldsParameter => new FieldsGpParameter(fieldsParameter)
             {
-                MultiValue = true
+                IsMultiValue = true
             }, 
-            FieldSelector result10 => new FieldGpParameter(result10), 
+            FieldSelector result10 => new FieldsGpParameter(result10), 
             IntValueParameter result11 => new LongValueGpParameter(result11), 
-            DoubleValueParameter result12 => new DoubleGpParameter(result12), 
-            OutputFileParameter result13 => new FilePathGpParameter(result13), 
-            BooleanParameter result14 => new BoolValueGpParameter(result14), 
+            DoubleValueParameter result12 => new DoubleValueGpParameter(result12), 
+            OutputFileParameter result13 => new FileGpParameter(result13), 
+            BooleanParameter result14 => new BooleanValueGpParameter(result14), 
             SpatialReferenceParameter result16 => new SpatialReferenceGpParameter(result16), 
             IParameterNameList result18 => new ParametersGpParameter(result18), 
-            MapMemberParameter result19 when result19.SupportsDatasetType(XtDatasetType.FeatureClass) && result19.SupportsDatasetType(XtDatasetType.Table) => new TableViewGpParameter(result19), 
+            MapMemberParameter result19 when result19.IsDatasetTypeAllowed(XtDatasetType.FeatureClass) && result19.IsDatasetTypeAllowed(XtDatasetType.Table) => new TableViewGpParameter(result19), 
             IDataSourceCollection2 result20 => new InputDataSourceGpParameter(result20), 
             _ => CreateStringParameter(toolParameter), 
         };

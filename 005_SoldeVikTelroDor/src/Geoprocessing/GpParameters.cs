@@ -57,7 +57,7 @@ public sealed class FeatureClassGpParameter : GpParameterBase
         {
             if (SelfHolder406.fjyt(this) is not OutputFeatureClassParameter parameter)
             {
-                return SelfHolder407.fjyv(this);
+                return base.Filter;
             }
 
             var geometryType = SelfHolder408.fjyx(parameter);
@@ -102,8 +102,8 @@ public sealed class FileGpParameter : GpParameterBase
 
     public override string[] Filter =>
         SelfHolder406.fjyt(this) is not OutputFileParameter p
-            ? SelfHolder407.fjyv(this)
-            : vul.droy(p).SelectMany<IFileFilter, string>(x => ColumnValuesProvider.cuxo(x))
+            ? base.Filter
+            : vul.droy(p).SelectMany(x => ColumnValuesProvider.cuxo(x))
                 .Where(x => SingletonHolder2225.cnwx(x, StringResourceDecoder.Decrypt("", 58511)))
                 .ToArray();
 }
@@ -135,7 +135,9 @@ public abstract class GpParameterBase : IGPParameter
     public string Direction => SelfHolder4272.dvpw(
         typeof(ParameterDirection), InstanceHolder4338.cues(_parameter));
 
-    public bool Enabled => InstanceHolder4348.cueu(_parameter);
+    private bool? _enabled;
+
+    public bool Enabled { get => _enabled ?? InstanceHolder4348.cueu(_parameter); protected set => _enabled = value; }
 
     public string ParamType => SelfHolder4272.dvpw(
         typeof(ParameterType), InstanceHolder4477.csru(_parameter));

@@ -16,8 +16,8 @@ public class InputDataSourceGpParameter : GpParameterBase
     public InputDataSourceGpParameter(IDataSourceCollection2 parameter)
         : base(parameter)
     {
-        DatasetOptions datasetOptions = parameter.DatasetOptions;
-        XtDatasetType xtDatasetType = datasetOptions.DataTypes;
+        DatasetOptions datasetOptions = parameter.SelectionState;
+        XtDatasetType xtDatasetType = datasetOptions.DatasetType;
         var dataTypeStingsList = new List<string>();
 
         if (xtDatasetType.HasFlag(XtDatasetType.FeatureClass) && !xtDatasetType.HasFlag(XtDatasetType.Table))
@@ -44,8 +44,8 @@ public class InputDataSourceGpParameter : GpParameterBase
         if (xtDatasetType.HasFlag(XtDatasetType.File))
         {
             dataTypeStingsList.Add("DEFile");
-            IEnumerable<string> zipEntryFilter = (from x in datasetOptions.ByPassWizard
-            from y in x.EnumerateFileFilters()
+            IEnumerable<string> zipEntryFilter = (from x in datasetOptions.FileFilters
+            from y in x.Extensions2
             where y.Contains("Zip")
             select y).ToArray();
             Filter = zipEntryFilter.ToArray();
@@ -54,6 +54,6 @@ public class InputDataSourceGpParameter : GpParameterBase
         DataType = dataTypeStingsList.ToArray();
 
 
-        Enabled = parameter.IsEnabled;
+        Enabled = parameter.Enabled;
     }
 }

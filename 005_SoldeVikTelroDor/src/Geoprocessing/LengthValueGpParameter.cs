@@ -24,7 +24,7 @@ public sealed class LengthValueGpParameter : GpParameterBase
                 return new string[0];
             }
 
-            IEnumerable<Units> source = lengthValueParameter.UnitList;
+            IEnumerable<Units> source = lengthValueParameter.AvailableUnits;
 
             Units[] unitsList = (from x in source
             where (int)x < 13 || x == Units.Degree

@@ -20,12 +20,12 @@ public sealed class LongValueGpParameter : GpParameterBase
         get
         {
             var intValueParameter = (IntValueParameter)base.ToolParameter;
-            if (intValueParameter.MinValue != intValueParameter.MaxValue)
+            if (intValueParameter.Minimum != intValueParameter.Maximum)
             {
                 return new string[2]
                 {
-                    intValueParameter.MinValue.ToString(CultureInfo.InvariantCulture),
-                    intValueParameter.MaxValue.ToString(CultureInfo.InvariantCulture)
+                    intValueParameter.Minimum.ToString(CultureInfo.InvariantCulture),
+                    intValueParameter.Maximum.ToString(CultureInfo.InvariantCulture)
                 };
             }
 

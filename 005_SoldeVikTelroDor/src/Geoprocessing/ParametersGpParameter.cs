@@ -11,12 +11,12 @@ public sealed class ParametersGpParameter : GpParameterBase
         new string[2]
         {
             "GPString",
-            Math2.GetPlaceholder()
+            string.Empty
         },
         new string[2]
         {
             "GPString",
-            FRuleHelper.GetPlaceholder()
+            string.Empty
         }
     };
 
@@ -32,7 +32,7 @@ public sealed class ParametersGpParameter : GpParameterBase
         get
         {
             IParameterNameList rowParameterGroup = (IParameterNameList)base.ToolParameter;
-            return new string[1][] { rowParameterGroup.GetOperationStrings() };
+            return new string[1][] { rowParameterGroup.ParameterNames };
         }
     }
 }

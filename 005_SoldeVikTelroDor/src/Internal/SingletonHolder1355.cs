@@ -8,4 +8,5 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class SingletonHolder1355
 {
     public static void Debug(string format, object[] args) => Logger.Debug(format, args);
+    public static void cnqf(string format, object[] args) => Logger.Debug(format, args);
 }
