@@ -96,6 +96,11 @@ namespace SoldeVik.TelroDor.Configurator.PropertyDescriptors
             }
         }
 
+        public override bool ShouldSerializeValue(object component)
+        {
+            return !Attributes.OfType<DefaultValueAttribute>().Any(am => Equals(am.Value, Value));
+        }
+
         public override void SetValue(object component, object value)
         {
             // Static object.Equals compares old and new, so setting true over true raises no
