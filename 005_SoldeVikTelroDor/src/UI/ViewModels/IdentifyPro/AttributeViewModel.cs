@@ -53,11 +53,11 @@ public class AttributeViewModel : BaseValidationViewModel<IFieldInfo> {
     public bool IsVisible => Model.IsVisible;
     public bool IsEditable => Model.IsEditable;
 
-    [LocalizedDisplayName(typeof(Resources), nameof(Resources.XtField_Type))]
+    [LocalizedDisplayName(typeof(Properties.Resources), nameof(Properties.Resources.XtField_Type))]
     public FieldType Type => Model.GetFieldType();
     public virtual string TypeName => EnumDescriptionConverter.ToDescription(typeof(FieldType), Model.GetFieldType());
     public string DisplayName => Model.GetDisplayName();
-    [LocalizedDisplayName(typeof(Resources), nameof(Resources.XtField_Name))]
+    [LocalizedDisplayName(typeof(Properties.Resources), nameof(Properties.Resources.XtField_Name))]
     public string Name => Model.GetName();
 
     public bool HasDomain => Model.HasDomain();

@@ -21,6 +21,20 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
         private GeometryViewModel? _geometry;
         private AttachmentsViewModel? _attachments;
 
+        public IdentifyObjectViewModel(IFeatureRecord model, TocItemViewModel owner, bool useDisplayExpression, IReadOnlyList<Tuple<ITableItem, long>>? ancestors)
+        {
+            Model = model;
+            Owner = owner;
+            _useDisplayExpression = useDisplayExpression;
+            IsFeature = model.HasGeometry();
+            Type = IsFeature ? TocItemType.Feature : TocItemType.Row;
+            ShowRelates = true;
+            UpdateName();
+            IsSelected = new AsyncProperties.AsyncProperty<bool>(model.GetIsSelectedAsync);
+            Relates = new AsyncProperties.AsyncProperty<ObservableCollection<TocItemViewModel>>(() => LoadRelatedItemsAsync(ancestors, owner));
+            HasAttachments = new AsyncProperties.AsyncProperty<bool>(async () => (await model.GetChoicesAsync())?.Length > 0);
+        }
+
         private void ProcessObjects(IEnumerable<IFeatureRecord> objects, TocItemViewModel owner, List<Tuple<ITableItem, long>> ancestors)
         {
             var ancestorOids = ancestors.Where(x => Equals(x.Item1, owner.Model)).Select(x => x.Item2);
@@ -30,7 +44,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
             {
                 var vm = new IdentifyObjectViewModel(o, owner, _useDisplayExpression, ancestors);
                 vm.SortByName = SortByName;
-                vm.ShowRelates = !ancestorOids.Contains(o.OID);
+                vm.ShowRelates = !ancestorOids.Contains(o.ObjectId);
                 owner.Items.Add(vm);
             }
         }
@@ -49,19 +63,19 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
             }
         }
 
-        internal long ID => Model.OID;
+        internal long ID => Model.ObjectId;
 
         public string Name { get => _name; set => SetProperty(ref _name, value); }
 
         private void UpdateName()
         {
             // Default to object ID
-            var name = Model.OID.ToString();
+            var name = Model.ObjectId.ToString();
 
             // Then to display field
             if (_useDisplayExpression)
             {
-                var displayName = AsyncHelper.RunSync<string>(Model.GetDisplayNameAsync);
+                var displayName = Geoprocessing.AsyncUtil.RunSync(Model.GetDisplayNameAsync);
                 if (!string.IsNullOrWhiteSpace(displayName))
                     name = displayName;
             }
@@ -72,7 +86,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
         private async Task UpdateNameAsync()
         {
             // Default to object ID
-            var name = Model.OID.ToString();
+            var name = Model.ObjectId.ToString();
 
             // Then to display field
             if (_useDisplayExpression)
@@ -95,7 +109,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
                 if (SetProperty(ref _useDisplayExpression, value))
                 {
                     _ = UpdateNameAsync();
-                    if (Relates.IsValueCreated)
+                    if (Relates.IsValueProvided)
                         foreach (var item in Relates.Value)
                         {
                             foreach (IdentifyObjectViewModel i in item.Items)
@@ -113,7 +127,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
             {
                 if (SetProperty(ref _sortByName, value))
                 {
-                    if (Relates.IsValueCreated == false) return;
+                    if (Relates.IsValueProvided == false) return;
                     Sort(SortByName ? ListSortType.Name : ListSortType.None, Relates.Value);
                     foreach (var relateOwner in Relates.Value)
                         relateOwner.SortByName = value;
@@ -128,7 +142,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
         internal void RefreshRelates()
         {
-            Relates.ReportChanged();
+            Relates.Refresh();
         }
 
         private async Task<ObservableCollection<TocItemViewModel>> LoadRelatedItemsAsync(IReadOnlyList<Tuple<ITableItem, long>>? parents, TocItemViewModel owner)
@@ -136,14 +150,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
             var collection = new List<TocItemViewModel>();
             if (ShowRelates)
             {
-                var relatedObjects = await Model.GetRelatedObjectsAsync();
+                var relatedObjects = await Model.GetRelatedRecordsAsync();
                 if (relatedObjects != null && relatedObjects.Length != 0)
                 {
                     var ancestors = parents == null
                         ? new List<Tuple<ITableItem, long>>()
                         : new List<Tuple<ITableItem, long>>(parents);
-                    ancestors.Add(Tuple.Create(owner.Model, Model.OID));
-                    foreach (var group in relatedObjects.GroupBy(x => x.MapMember))
+                    ancestors.Add(Tuple.Create(owner.Model, Model.ObjectId));
+                    foreach (var group in relatedObjects.GroupBy(x => x.Source))
                     {
                         TocItemViewModel? relateOwner;
                         var mapMember = group.Key;
@@ -162,7 +176,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
                 }
             }
 
-            var sortedCollection = collection.ToObservableCollection();
+            var sortedCollection = new ObservableCollection<TocItemViewModel>(collection);
             Sort(SortByName ? ListSortType.Name : ListSortType.None, sortedCollection);
             return sortedCollection;
         }
@@ -180,14 +194,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
             Attachments.Reload();
 
             // Update TOC
-            if (Relates.IsValueCreated == false) return;
+            if (Relates.IsValueProvided == false) return;
             var relates = Relates.Value;
             foreach (var item in relates.Where(x => x.Model is MapMemberItem2))
                 foreach (IdentifyObjectViewModel i in item.Items)
                     i.Reload(changed);
         }
 
-        public AttributesViewModel Attributes => _attributes ??= new AttributesViewModel(this, new AttributeCollection(this));
+        public AttributesViewModel Attributes => _attributes ??= new AttributesViewModel(this, new AttributesFilterViewModel());
         public GeometryViewModel Geometry => _geometry ??= new GeometryViewModel(this);
         public AttachmentsViewModel Attachments => _attachments ??= new AttachmentsViewModel(this);
 
@@ -195,8 +209,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
         internal void UpdateSelection()
         {
-            IsSelected.ReportChanged();
-            if (Relates.IsValueCreated == false) return;
+            IsSelected.Refresh();
+            if (Relates.IsValueProvided == false) return;
             var result = Relates.Value;
             var objects = result.SelectMany(x => x.Items).OfType<IdentifyObjectViewModel>();
             foreach (var item in objects)
@@ -205,7 +219,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
         internal void UpdateParent(ITableItem newTocItem)
         {
-            Model.MapMember = newTocItem;
+            Model.Source = newTocItem;
             _ = UpdateNameAsync();
         }
     }

@@ -9,6 +9,7 @@ using SoldeVik.TelroDor.Tools.IdentifyPro;
 using SoldeVik.TelroDor.UI.ViewModels.MapContent;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.Core.Customization_old;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 {
@@ -63,9 +64,10 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
         #region Constructors
 
-        public IdentifyProViewModel(IdentifyProTool tool) : base(tool)
+        public IdentifyProViewModel(IdentifyProTool tool)
         {
-            ComponentName = ComponentNameGenerator.Generate(Model);
+            Model = tool;
+            ComponentName = Model.Name;
 
             Model.Identifying += OnIdentifying;
             Model.IdentifyCompleted += OnIdentifyCompleted;
@@ -74,7 +76,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
             TocItems = CollectionViewSource.GetDefaultView(TocItemsCollection);
 
             InitSortByName();
-            SortType = SortByName ? ListSortType.ByName : ListSortType.None;
+            SortType = SortByName ? ListSortType.Name : ListSortType.None;
             CheckAvailability();
 
             #region Map Content initialization
@@ -101,10 +103,10 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
                 while (enumerator.MoveNext())
                 {
                     var identifyObject = enumerator.Current;
-                    item = parent.Items.FirstOrDefault(io => io.Equals(identifyObject));
+                    item = parent.Items.FirstOrDefault(io => io.Model.Equals(identifyObject));
                     if (item == null)
                     {
-                        item = new(identifyObject, parent, TableView, null);
+                        item = new(identifyObject, parent, _useDisplayExpression, null);
                         item.SortByName = SortByName;
                         parent.AddItem(item);
                     }
@@ -178,9 +180,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
                 if (SetProperty(ref _layoutDirection, value))
                 {
                     Model.LayoutDirection = value;
-                    Model.SaveSettings();
-                    StatisticsHelper.WriteValue(ComponentName,StatisticsPropertyType.Layout,(object)_layoutDirection);
-                    StatisticsHelper.RecordEnd(ComponentName,false);
+                    ToolCustomizer.Save(Model);
+                    StatisticsManager.SetValue(ComponentName, StatisticsPropertyType.Layout, (object)_layoutDirection);
+                    StatisticsManager.CommitProperties(ComponentName);
                 }
             }
         }
@@ -194,7 +196,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
             }
             catch (Exception ex)
             {
-                ex.LogException();
+                SingletonHolder0275.LogException(ex);
             }
         }, null);
 
@@ -206,9 +208,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
                 if (SetProperty(ref _hideLocation, value))
                 {
                     Model.HideLocation = value;
-                    Model.SaveSettings();
-                    StatisticsHelper.WriteValue(ComponentName,StatisticsPropertyType.ShowLocation,(object)!value);
-                    StatisticsHelper.RecordEnd(ComponentName,false);
+                    ToolCustomizer.Save(Model);
+                    StatisticsManager.SetValue(ComponentName, StatisticsPropertyType.ShowLocation, (object)!value);
+                    StatisticsManager.CommitProperties(ComponentName);
                 }
             }
         }
@@ -254,7 +256,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
             }
             catch (Exception ex)
             {
-                ex.LogException();
+                SingletonHolder0275.LogException(ex);
             }
         }, null);
 
@@ -269,11 +271,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
                     {
                         if (InCustomFilter)
                         {
-                            MapContent.SelectItems(SelectedItems);
+                            MapContent.UpdateSelection(SelectedItems);
                             return;
                         }
 
-                        SelectedItems = MapContent.SelectedItems.Select(x => x.Model).OfType<ITableItem>().ToList();
+                        SelectedItems = MapContent.SelectedElements.Select(x => x.Model).OfType<ITableItem>().ToList();
 
                         if (SelectedItems.Count != 0)
                         {
@@ -290,8 +292,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
         private void WriteIdentifyTypeToStatistics()
         {
-            StatisticsHelper.WriteValue(ComponentName, StatisticsPropertyType.IdentifyType, (object)_identifyType);
-            StatisticsHelper.RecordEnd(ComponentName, false);
+            StatisticsManager.SetValue(ComponentName, StatisticsPropertyType.IdentifyType, (object)_identifyType);
+            StatisticsManager.CommitProperties(ComponentName);
         }
 
         #endregion
@@ -314,8 +316,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
                     _selectedLayers.Clear();
                 }
                 
-                NotifyPropertyChanged(nameof(IdentifyProViewModel)+"."+nameof(SelectedItems));
-                NotifyPropertyChanged(nameof(CustomSelection));
+                OnPropertyChanged(nameof(SelectedItems));
+                OnPropertyChanged(nameof(CustomSelection));
             }
         }
 
@@ -323,8 +325,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
         {
             get
             {
-                return Resources.IdentifyCustomLayerSelection
-                    + Strings.Join(_selectedLayers.Select(x => x.Name));
+                return IdentifyProResources.IdentifyPro_Menu_Custom_Caption
+                    + string.Join(", ", _selectedLayers.Select(x => x.Name));
             }
         }
 
@@ -332,8 +334,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
         {
             get
             {
-                return Resources.Common_ClickToSelect
-                    + Strings.Join(_selectedLayers.Select(x => x.Name));
+                return IdentifyProResources.IdentifyPro_Menu_Custom_Tooltip
+                    + string.Join(", ", _selectedLayers.Select(x => x.Name));
             }
         }
 
@@ -349,8 +351,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
                 if (SetProperty(ref _identifyInSelection, value))
                 {
-                    StatisticsHelper.WriteValue(ComponentName, StatisticsPropertyType.IdentifyInSelection, (object)value);
-                    StatisticsHelper.RecordEnd(ComponentName, false);
+                    StatisticsManager.SetValue(ComponentName, StatisticsPropertyType.IdentifyInSelection, (object)value);
+                    StatisticsManager.CommitProperties(ComponentName);
                 }
             }
         }
