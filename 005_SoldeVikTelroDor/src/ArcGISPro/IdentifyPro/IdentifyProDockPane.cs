@@ -27,10 +27,10 @@ namespace SoldeVik.TelroDor.ArcGISPro.IdentifyPro
 
         public IdentifyProDockPane()
         {
-            _tool = IdentifyProTool.Instance;
+            _tool = Utilities.XtSingleton<IdentifyProTool>.Instance;
             _locationTool = LocationTool.Instance;
-            Caption = IdentifyTool.Caption;
-            TooltipHeading = IdentifyTool.Caption;
+            Caption = IdentifyTool.DisplayName;
+            TooltipHeading = IdentifyTool.DisplayName;
             UseColorScheme = true;
         }
 

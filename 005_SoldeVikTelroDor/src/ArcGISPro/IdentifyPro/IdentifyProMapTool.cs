@@ -23,7 +23,7 @@ namespace SoldeVik.TelroDor.ArcGISPro.IdentifyPro
 		{
 			IsSketchTool = true;
 			SketchType = SketchGeometryType.Rectangle;
-			SketchOutputMode = SketchOutputMode.Map;
+			SketchOutputMode = SketchOutputMode.Screen;
 			UseSnapping = true;
 			Cursor = Cursors.Help;
 		}
@@ -138,9 +138,9 @@ namespace SoldeVik.TelroDor.ArcGISPro.IdentifyPro
 			try
 			{
 				await viewModel.Model.Identify(geometry,
-					viewModel.IdentifyTableOfContentsSelection,
-					viewModel.LayerSelectionMethod,
-					viewModel.InvertSelection,
+					viewModel.IdentifyType,
+					viewModel.SelectedItems,
+					viewModel.IdentifyInSelection,
 					!addToResults);
 			}
 			catch (Exception e)
