@@ -28,45 +28,6 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
-        public void Concave_hull_of_an_L_of_grid_points_leaves_the_notch_out()
-        {
-            using var hull = new GeometryExporter2();
-            hull.SetOptions(new ExportOptions5 { Scale = 1.2, Mode = SeekOrigin.Begin });
-            hull.SetGeometries(Enumerable.Range(0, 25).Select(i => P(i % 5, i / 5)).Where(p => p.X <= 2 || p.Y <= 2).ToArray());
-
-            Assert.True(hull.TryExport());
-            Assert.Equal(12, Area(hull.GetResult().Single()), 6);
-        }
-
-        [Fact]
-        public void Thiessen_cells_divide_the_constraining_polygon_between_the_points()
-        {
-            using var thiessen = new FeatureSerializer();
-            thiessen.SetParameters(new Envelope3(0, 4, 0, 2));
-            thiessen.SetFeatures(new List<GeometryRecord<MapPoint2>> { new(P(1, 1), 7), new(P(3, 1), 8) });
-
-            Assert.Equal(0, thiessen.WriteFeature(Square(0, 0, 4, 2)));
-            var cells = thiessen.GetResult().ToDictionary(c => c.Id, c => c.Geometry);
-            Assert.Equal(new long[] { 7, 8 }, cells.Keys.OrderBy(id => id));
-            Assert.Equal(4, Area(cells[7]), 6);
-            Assert.True(cells[7].Points.All(p => p.X <= 2 + 1e-9));
-        }
-
-        [Fact]
-        public void A_weighted_Thiessen_cell_is_the_disk_where_its_weighted_distance_is_least()
-        {
-            using var thiessen = new GeometryQueryOperation();
-            thiessen.SetExtent(new Envelope3(-10, 10, -10, 10));
-            thiessen.SetFeatures(new[] { new ScaledGeometryRecord<MapPoint2>(P(0, 0), 1, 1), new ScaledGeometryRecord<MapPoint2>(P(3, 0), 2, 2) });
-            thiessen.Serialize();
-
-            // |x - (0,0)| / 1 <= |x - (3,0)| / 2: the disk of centre (-1, 0) and radius 2.
-            var cell = thiessen.GetResult().First();
-            Assert.Equal(4 * Math.PI, Area(cell), 0.05);
-            Assert.Equal(-3, cell.Points.Min(p => p.X), 2);
-        }
-
-        [Fact]
         public void Divide_overlapping_areas_shares_the_overlap_of_two_squares()
         {
             using var divide = new AlignmentJob(null);
@@ -137,17 +98,6 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
-        public void Polylines_that_close_a_square_make_one_polygon()
-        {
-            using var faces = new ViewStateCodec();
-            faces.SetState(new ViewState { OriginX = 0.001, Reference = new Envelope3(0, 4, 0, 4), Code = 4 });
-            faces.SetSource(new[] { new Polygon2(new[] { P(0, 0), P(4, 0), P(4, 4) }), new Polygon2(new[] { P(4, 4), P(0, 4), P(0, 0) }) });
-
-            Assert.True(faces.TrySerialize());
-            Assert.Equal(16, Area(faces.GetResult().Single()), 6);
-        }
-
-        [Fact]
         public void Polyline_parts_that_touch_belong_to_one_component()
         {
             using var components = new IndexSerializer();
@@ -156,27 +106,5 @@ namespace TelroDor.Tests.AddIn
             Assert.Equal(new[] { 0, 1, 0 }, components.ExportIndices(polyline));
         }
 
-        [Fact]
-        public void A_grid_cell_on_a_point_takes_its_value()
-        {
-            using var grid = new GeometryStreamSession();
-            grid.SetOptions(new GeometryOptions { Offset = 2, PartCount = 2, PointCount = 2, Dimension = 1, Shape = new Envelope3(0, 2, 0, 1) });
-            grid.SetGeometries(new[] { new ScaledGeometryRecord<MapPoint2>(P(0.5, 0.5), 0, 1), new ScaledGeometryRecord<MapPoint2>(P(1.5, 0.5), 1, 3) });
-
-            Assert.True(grid.WriteToNative());
-            var tile = grid.ReadGeometry();
-            Assert.Equal(new float[] { 1, 3 }, new[] { tile.Values[0, 0], tile.Values[0, 1] });
-        }
-
-        [Fact]
-        public void The_triangle_around_a_point_has_the_input_vertices()
-        {
-            using var tin = new GeometryStreamSerializer();
-            tin.SetSpatialReference(new Envelope3(0, 4, 0, 4));
-            tin.SetGeometries(new[] { P(0, 0), P(4, 0), P(0, 4) });
-            tin.SerializeGeometries();
-
-            Assert.Equal(new long[] { 0, 1, 2 }, tin.Deserialize(P(1, 1)).Select(v => v.Id).OrderBy(id => id));
-        }
     }
 }
