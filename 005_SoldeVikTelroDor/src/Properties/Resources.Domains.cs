@@ -17,6 +17,7 @@ namespace SoldeVik.TelroDor.Properties
         internal static string DomainManagerReadOnlyMessage => ResourceLookup.GetString(nameof(DomainManagerReadOnlyMessage), resourceCulture);
         internal static string DomainManagerFilterWindowPopupQuestionCaption => ResourceLookup.GetString(nameof(DomainManagerFilterWindowPopupQuestionCaption), resourceCulture);
         internal static string DomainManagerFilterWindowPopupQuestionMessage => ResourceLookup.GetString(nameof(DomainManagerFilterWindowPopupQuestionMessage), resourceCulture);
+        internal static string DomainIsDirty => ResourceLookup.GetString(nameof(DomainIsDirty), resourceCulture);
         internal static string CodedValues_Count => ResourceLookup.GetString(nameof(CodedValues_Count), resourceCulture);
         internal static string Name_IsMandatory => ResourceLookup.GetString(nameof(Name_IsMandatory), resourceCulture);
         internal static string Name_Error_Invalid_Format => ResourceLookup.GetString(nameof(Name_Error_Invalid_Format), resourceCulture);

@@ -44,78 +44,78 @@ namespace SoldeVik.TelroDor.UI.View
 
             try
             {
-                DomainDefinition domain = vm.SelectedItem.Model;
+                DomainDefinition domain = vm.SelectedDomain.Model;
                 DomainValues2TableTool tool = new DomainValues2TableTool(domain);
 
                 // run tool
-                await tool.ExecuteAsync();
+                await tool.Initialize();
 
-                using (ExportDomainToTableViewModel etvm = new ExportDomainToTableViewModel(tool, vm.Workspace))
+                using (ExportDomainToTableViewModel etvm = new ExportDomainToTableViewModel(tool, vm.MapSource))
                 {
-                    ShowToolDialog(etvm);
+                    ShowToolWizard(etvm);
                 }
             }
             catch (Exception ex)
             {
-                ex.Log(Localization.Resx.GetString("UnhandledException"));
+                ex.Report("UnhandledException");
             }
             finally
             {
                 vm.IsBusy = false;
-                StatisticsTracker.RecordEnd(XtSingleton<DomainValues2TableTool>.Instance.StatisticsKey, false);
+                StatisticsManager.CommitProperties(XtSingleton<DomainValues2TableTool>.Instance.Name, false);
             }
         }
 
         private async void DomainUsage_Click(object sender, RoutedEventArgs e)
         {
-            StatisticsTracker.RecordStart(StatisticsKey, StatisticsPropertyType.ShowDomainUsage);
-            unloadSubscription?.Cancel();
+            StatisticsManager.IncreaseValue(StatisticsKey, StatisticsPropertyType.ShowDomainUsage);
+            unloadSubscription?.Dispose();
 
             // check for valid DomainManagerViewModel
             DomainManagerViewModel vm = DataContext as DomainManagerViewModel;
             if (vm == null || vm.IsBusy)
                 return;
 
-            DomainDefinition domain = vm.SelectedItem?.Model;
-            if (domain == null || !domain.ExistsInDatabase)
+            DomainDefinition domain = vm.SelectedDomain?.Model;
+            if (domain == null || !domain.IsEnabled)
                 return;
 
             string domainName = domain.Name;
             DomainUsageRootViewModel usageRoot = vm.DomainUsage;
-            usageRoot.NotifyPropertyChanged(DomainUsageRootViewModel.PropertyNames.DomainName);
+            usageRoot.OnPropertyChanged(DomainUsageRootViewModel.PropertyNames.DomainName);
             usageRoot.Items.Clear();
             usageRoot.IsLoaded = true;
-            DomainDatasetCatalog catalog = vm.Model.DatasetCatalog;
+            DomainDatasetCatalog catalog = vm.Model.CurrentSelection;
 
-            foreach (Dataset cached in catalog.GetCachedDatasets(domainName))
+            foreach (Dataset cached in catalog.GetDatasetsNamed(domainName))
             {
                 usageRoot.Items.Add(usageRoot.CreateItem(cached));
             }
 
-            if (catalog.IsComplete)
+            if (catalog.IsIndexInRange)
                 return;
 
-            vm.IsSearchingUsage = true;
+            vm.IsSearchingForUsages = true;
 
             try
             {
                 Popup popup = TreeHelper.FindChildren<Popup>((PopupButton)sender, true).FirstOrDefault();
-                unloadSubscription = new DomainUsageSearch(popup);
+                unloadSubscription = new PopupProgressReporter(popup);
 
                 Dataset dataset;
-                while ((dataset = await catalog.FindNextDatasetAsync(domainName, unloadSubscription)) != null)
+                while ((dataset = await catalog.LoadDatasetAsync(domainName, unloadSubscription)) != null)
                 {
                     usageRoot.Items.Add(usageRoot.CreateItem(dataset));
                 }
             }
             catch (Exception ex)
             {
-                ex.Log(Localization.Resx.GetString("UnhandledException"));
+                ex.Report("UnhandledException");
             }
             finally
             {
-                vm.IsSearchingUsage = false;
-                unloadSubscription?.Cancel();
+                vm.IsSearchingForUsages = false;
+                unloadSubscription?.Dispose();
             }
         }
 
@@ -126,13 +126,13 @@ namespace SoldeVik.TelroDor.UI.View
             if (vm == null || vm.IsBusy)
                 return;
 
-            DomainViewModel dm = (vm.SelectedItem as DomainViewModel);
-            if ((dm == null) || (dm.DomainType != Enums.DomainType.CodedValue))
+            DomainViewModel dm = (vm.SelectedDomain as DomainViewModel);
+            if ((dm == null) || (dm.Type != Enums.DomainType.CodedValue))
                 return;
 
-            if (vm.Model.IsDirty || dm.IsDirty)
+            if (vm.Model.HasChanges() || dm.NeedsSave)
             {
-                await this.ShowMessageAsync(vm.WindowTitle, Localization.Resx.DomainIsDirty, MessageDialogStyle.Affirmative, null);
+                await this.ShowMessageAsync(vm.Caption, SoldeVik.TelroDor.Properties.Resources.DomainIsDirty, MessageDialogStyle.Affirmative, null);
                 return;
             }
 
@@ -143,44 +143,44 @@ namespace SoldeVik.TelroDor.UI.View
                 CodedValueDomain2 codedValues = (CodedValueDomain2)vm.Model.CreateDomain(Enums.DomainType.CodedValue, null);
                 codedValues.Description = dm.Description;
                 codedValues.FieldType = dm.FieldType;
-                codedValues.ExistsInDatabase = dm.Model.ExistsInDatabase;
+                codedValues.IsEnabled = dm.Model.IsEnabled;
                 codedValues.SplitPolicy = dm.SplitPolicy;
                 codedValues.Name = dm.Name;
                 codedValues.MergePolicy = dm.MergePolicy;
 
-                foreach (CodedValueEntryViewModel entry in dm.CodedValues)
+                foreach (CodedValueEntryViewModel entry in dm.Entries)
                 {
-                    codedValues.AddCode(entry.Value, entry.Name);
+                    codedValues.AddEntry(entry.Code, entry.Description);
                 }
 
                 Table2CodedValuesTool tool = new Table2CodedValuesTool(codedValues);
 
                 // run tool
-                await tool.ExecuteAsync();
+                await tool.Initialize();
 
-                using (ImportCodedValuesFromTableViewModel itvm = new ImportCodedValuesFromTableViewModel(tool, vm.Workspace))
+                using (ImportCodedValuesFromTableViewModel itvm = new ImportCodedValuesFromTableViewModel(tool, vm.MapSource))
                 {
-                    if (!ShowToolDialog(itvm))
+                    if (!ShowToolWizard(itvm))
                     {
                         return;
                     }
 
-                    dm.CodedValues.Clear();
-                    for (int i = 0; i < codedValues.CodeCount; i++)
+                    dm.Entries.Clear();
+                    for (int i = 0; i < codedValues.Count; i++)
                     {
-                        (object value, string name) = codedValues.GetCode(i);
-                        dm.CodedValues.Add(new CodedValueEntryViewModel() { Value = value, Name = name });
+                        (object value, string name) = codedValues.GetCodeAndName(i);
+                        dm.Entries.Add(new CodedValueEntryViewModel() { Code = value, Description = name });
                     }
                 }
             }
             catch (Exception ex)
             {
-                ex.Log(Localization.Resx.GetString("UnhandledException"));
+                ex.Report("UnhandledException");
             }
             finally
             {
                 vm.IsBusy = false;
-                StatisticsTracker.RecordEnd(XtSingleton<Table2CodedValuesTool>.Instance.StatisticsKey, false);
+                StatisticsManager.CommitProperties(XtSingleton<Table2CodedValuesTool>.Instance.Name, false);
             }
         }
     }

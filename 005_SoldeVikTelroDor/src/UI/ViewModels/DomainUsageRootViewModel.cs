@@ -18,10 +18,17 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 
         public ObservableCollection<object> Items { get; } = new ObservableCollection<object>();
 
+        /// <summary>Whether the usages of the selected domain were asked for.</summary>
+        public bool IsLoaded { get; set; }
+
+        /// <summary>The usage item of a dataset whose fields or subtypes use the domain.</summary>
+        public object CreateItem(SoldeVik.TelroDor.Tools.DomainManager.Dataset dataset) => dataset;
+
         /// <summary>The usages found belong to the domain selected before: they are cleared.</summary>
         public void OnSelectedDomainChanged()
         {
             Items.Clear();
+            IsLoaded = false;
             OnPropertyChanged(PropertyNames.DomainName);
         }
 

@@ -6,16 +6,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels
     {
         public ExportDomainToTableViewModel(IToolDefinition tool, IMapHolder mapSource) : base(tool, mapSource)
         {
-            this.ParameterPages = new ParameterPageViewModel[]
+            this.AddPages(new ParameterPageViewModel[]
             {
-                new PathSelectorViewModel(tool.Parameters.GetValue<IDatasetSource>(""), InstanceHolder01011.GetInputFilter(tool)),
-                new DomainsSelectorViewModel(tool.Parameters.GetValue<EnumChoiceParameter<DomainValueParameter>>(""), false),
+                new DataSourceSelectorViewModel(tool.Parameters.GetValue<IDatasetSource>(""), InstanceHolder01011.GetStatisticsName(tool)),
+                new ParametersSelectorViewModel<DomainValueParameter>(tool.Parameters.GetValue<EnumChoiceParameter<DomainValueParameter>>(""), false),
                 new StringViewModel(tool.Parameters.GetValue<ITextParameter>(""))
-                {
-                    IsRequired = true,
-                    ValidateAsTableName = true
-                }
-            };
+            });
         }
     }
 }
