@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Threading.Tasks;
 using ArcGIS.Core.Data;
@@ -22,7 +23,7 @@ namespace TelroDor.Tests.AddIn
         public async Task The_selected_layers_become_the_candidate_features_and_a_removed_row_leaves_them()
         {
             var sr = SpatialReferences.WGS84;
-            FeatureLayer Layer(string name) => new FeatureLayer(new FeatureClass(null, new FeatureClassDefinition(name,
+            FeatureLayer Layer(string name) => new FeatureLayer(new FeatureClass(new Geodatabase("/tmp/candidates.gdb"), new FeatureClassDefinition(name,
                 new[] { new Field("OBJECTID", FieldType.OID), new Field("Shape", FieldType.Geometry) }, GeometryType.Polyline, sr))) { Name = name };
             var roads = Layer("roads");
             var rivers = Layer("rivers");
@@ -48,6 +49,18 @@ namespace TelroDor.Tests.AddIn
 
                 Assert.Equal("rivers", Assert.Single(candidates.Sources).Identifier);
                 Assert.Equal("rivers", Assert.Single(page.DataSources).DataSourcePath);
+
+                // the map content list: checking a layer there and closing the list hands it to the parameter too
+                _ = page.MapContentViewModel.Elements.Value; // as the list's view reads it
+                var elements = (await page.MapContentViewModel.Elements.LoadTask.WaitAsync(TimeSpan.FromSeconds(10))).ToList();
+                page.IsMapContentPopupOpen = true;
+                Assert.Equal(true, await elements.Single(e => e.TocItem.Name == "rivers").IsSelected);
+                await elements.Single(e => e.TocItem.Name == "rails").SetIsSelected(true);
+                page.IsMapContentPopupOpen = false;
+                for (int i = 0; i < 200 && candidates.Sources.Count < 2; i++)
+                    await Task.Delay(10);
+
+                Assert.Equal(new[] { "rivers", "rails" }, candidates.Sources.Select(s => s.Identifier));
             }
             finally
             {

@@ -41,9 +41,8 @@ public sealed partial class DataSourceMultipleSelectorViewModel
         if (tocViewModel == null)
             return;
 
-        var names = new HashSet<string>(DataSources.Select(a => (a.DataSource as IFeatureSource)?.Layer?.Name ?? a.DataSourcePath)
-            .Where(name => name != null), StringComparer.OrdinalIgnoreCase);
-        foreach (TocElementViewModel element in await tocViewModel.GetFlattenedElementsAsync())
+        HashSet<string> names = GetRowNames();
+        foreach (TocElementViewModel element in await GetTocElementsAsync(tocViewModel.Elements))
         {
             if (element.TocItem is ILayer layer && !layer.IsGroup)
                 await element.SetIsSelected(names.Contains(layer.Name), true);
@@ -57,7 +56,7 @@ public sealed partial class DataSourceMultipleSelectorViewModel
 
         var layerNames = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
         var selectedLayers = new List<ILayer>();
-        foreach (TocElementViewModel element in await tocViewModel.GetFlattenedElementsAsync())
+        foreach (TocElementViewModel element in await GetTocElementsAsync(tocViewModel.Elements))
         {
             if (element.TocItem is not ILayer layer || layer.IsGroup)
                 continue;
@@ -68,14 +67,36 @@ public sealed partial class DataSourceMultipleSelectorViewModel
 
         foreach (SingleDataSourceViewModel row in DataSources.ToList())
         {
-            string name = (row.DataSource as IFeatureSource)?.Layer?.Name;
+            string name = GetRowName(row);
             if (name != null && layerNames.Contains(name) && !selectedLayers.Any(l => string.Equals(l.Name, name, StringComparison.OrdinalIgnoreCase)))
                 RemoveSource(row);
         }
 
-        await AddMissingItems(selectedLayers);
+        HashSet<string> names = GetRowNames();
+        await AddMissingItems(selectedLayers.Where(l => !names.Contains(l.Name)).ToList());
         await UpdateItemCountAsync();
         RaiseDataSourceChanged(DataSourceChangedByType.MapContent);
+    }
+
+    // A row stands for a map layer by the layer's name (a layer that didn't load keeps its name as its path).
+    private static string GetRowName(SingleDataSourceViewModel row) => (row.DataSource as IFeatureSource)?.Layer?.Name ?? row.DataSourcePath;
+
+    private HashSet<string> GetRowNames() =>
+        new HashSet<string>(DataSources.Select(GetRowName).Where(name => name != null), StringComparer.OrdinalIgnoreCase);
+
+    // The map content's lists load when they are first read (the popup's view reads them; a group's when it is expanded).
+    private static async Task<List<TocElementViewModel>> GetTocElementsAsync(AsyncLoadedCollection<TocElementViewModel> list)
+    {
+        _ = list.Value;
+        var elements = new List<TocElementViewModel>();
+        foreach (TocElementViewModel element in await list.LoadTask)
+        {
+            elements.Add(element);
+            if (element is TocGroupElementViewModel group)
+                elements.AddRange(await GetTocElementsAsync(group.Children));
+        }
+
+        return elements;
     }
 
     private void OnMessageReceivedAsync(IParameter parameter)
