@@ -15,7 +15,7 @@ namespace TelroDor.Tests.AddIn
 {
     // The multiple data source selector of a tool window (Near's candidate features): set up over the tool's multiple-data-source
     // parameter and the active map, it hands every layer selected in the map's contents to the parameter, one row each;
-    // removing a row takes its layer out of the parameter.
+    // removing a row takes its layer out of the parameter; a layer checked in the map content list joins it when the list closes.
     [Collection("MapView.Active")]
     public class MultipleDataSourceSelectorTests
     {
