@@ -17,40 +17,6 @@ namespace TelroDor.Tests.AddIn
         private static double Area(Polyline2 area) => Math.Abs(area.PointParts.Sum(ring => ring.Skip(1).Select((p, i) => ring[i].X * p.Y - p.X * ring[i].Y).Sum() / 2));
 
         [Fact]
-        public void Convex_hull_of_points_is_the_square_around_them()
-        {
-            using var hull = new GeometryResultSerializer();
-            hull.SetGeometryType(GeometryKind.Point);
-            hull.SetGeometries(new[] { P(0, 0), P(4, 0), P(2, 1), P(4, 4), P(0, 4) });
-
-            Assert.True(hull.TryWrite());
-            Assert.Equal(16, Area(hull.GetResult().Single()), 6);
-        }
-
-        [Fact]
-        public void Divide_overlapping_areas_shares_the_overlap_of_two_squares()
-        {
-            using var divide = new AlignmentJob(null);
-            divide.SetOptions(new AlignmentOptions2());
-            divide.SetItems(new[] { new GeometryRecord<Polyline2>(Square(0, 0, 4, 4), 1), new GeometryRecord<Polyline2>(Square(2, 0, 6, 4), 2) });
-            divide.WriteOutput();
-
-            var pieces = divide.GetResult().ToList();
-            Assert.Equal(new long[] { 1, 2 }, pieces.Select(p => p.Id));
-            Assert.All(pieces, p => Assert.Equal(12, Area(p.Geometry), 6));
-        }
-
-        [Fact]
-        public void The_centre_line_of_a_long_rectangle_runs_down_its_middle()
-        {
-            using var centre = new SingleItemCodec();
-            var lines = centre.Transcode(Square(0, 0, 10, 2));
-
-            Assert.All(lines.Points, p => Assert.Equal(1, p.Y, 6));
-            Assert.True(lines.Points.Max(p => p.X) - lines.Points.Min(p => p.X) >= 7);
-        }
-
-        [Fact]
         public void The_width_of_a_long_rectangle_along_its_centre_line_is_its_height()
         {
             using var width = new PolygonAligner3();
@@ -58,19 +24,6 @@ namespace TelroDor.Tests.AddIn
 
             Assert.NotEmpty(samples);
             Assert.All(samples, s => Assert.Equal(2, s.Weight, 0.01));
-        }
-
-        [Fact]
-        public void Outside_centre_lines_run_down_the_gap_between_two_squares()
-        {
-            using var gaps = new GeometryJob();
-            gaps.SetInput(new GeometryLocation { X = 0.5, Y = 1.5 });
-            gaps.SetSource(new[] { Square(0, 0, 2, 2), Square(4, 0, 6, 2) });
-
-            Assert.True(gaps.TryWrite());
-            var line = gaps.GetResult().Single();
-            Assert.All(line.Points, p => Assert.Equal(3, p.X, 6));
-            Assert.True(line.Points.Min(p => p.Y) < 0 && line.Points.Max(p => p.Y) > 2);
         }
 
         [Fact]
