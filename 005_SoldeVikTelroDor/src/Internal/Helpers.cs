@@ -1341,10 +1341,10 @@ namespace SoldeVik.TelroDor.Internal
 
     public enum ExportOption
     {
-        Option1 = 0,
-        Option2 = 1,
-        Option3 = 2,
-        Option4 = 3,
+        Valid = 0,
+        NameTooLong = 1,
+        InvalidID = 2,
+        ByDefaultValidated = 3,
     }
 
     internal interface IRowSource

@@ -11,6 +11,7 @@ using ArcGIS.Desktop.Framework.Threading.Tasks;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Exceptions;
 using SoldeVik.TelroDor.Tools.Executors;
+using Resources = SoldeVik.TelroDor.Properties.Resources;
 
 namespace SoldeVik.TelroDor.Internal;
 
@@ -50,30 +51,30 @@ internal sealed class MultiRenameOperation : Operation
 		return QueuedTask.Run(delegate
 		{
 			CoreModule component = FrameworkApplication.FindModule("esri_core_module") as CoreModule;
-			List<RenamingDataset> datasets = (from a in this._renamingResults.Where((RichTextBoxHelpers.RenamingResultInfo a) => a.Result.Equals(RichTextBoxHelpers.RenamingOutcome.Success))
-				select a.Dataset).ToList();
+			List<RenamingDataset> datasets = (from a in this._renamingResults.Where((RichTextBoxHelpers.RenamingResultInfo a) => a.RenamingResult.Equals(RichTextBoxHelpers.RenamingOutcome.Success))
+				select a.RenamingDataset).ToList();
 			foreach (RenamingDataset item in datasets)
 			{
 				string name = item.OldName;
 				string newName = item.NewName;
-				string item2 = Path.GetDirectoryName(item.Uri);
+				string item2 = Path.GetDirectoryName(item.Path);
 				string path = (item2.EndsWith(sep) ? string.Empty : sep);
 				string fileName = item2 + path + name;
 				Item item3 = item.Item;
 				try
 				{
-					if (component.Rename(item3, name))
+					if (item3.Rename(name).Result)
 					{
 						item.Item = ItemFactory.Instance.Create(fileName, ItemFactory.ItemType.PathItem);
-						item.Uri = fileName;
-						item.OldName = item.Name;
-						item.Name = name;
+						item.Path = fileName;
+						item.OldName = item.OriginalName;
+						item.OriginalName = name;
 						item.NewName = newName;
 					}
 				}
 				catch (Exception exception)
 				{
-					Module1.Current.Log.LogError(exception);
+					SingletonHolder0275.LogException(exception);
 				}
 			}
 		});
@@ -92,12 +93,12 @@ internal sealed class MultiRenameOperation : Operation
 				{
 					RichTextBoxHelpers.RenamingResultInfo renamingResult = null;
 					Item item2 = datasetReference.Item;
-					string newName = datasetReference.NewName + datasetReference.Extension;
-					bool hasPath = datasetReference.TryGetDirectory(out string path);
+					string newName = datasetReference.NewName + datasetReference.Category;
+					bool hasPath = datasetReference.TryGetRelevantPath(out string path);
 					string item = ((!path.EndsWith(sep) && !path.EndsWith(".")) ? sep : string.Empty);
 					if (hasPath)
 					{
-						item2 = ItemFactory.Instance.Create(path + item + datasetReference.Name, ItemFactory.ItemType.PathItem);
+						item2 = ItemFactory.Instance.Create(path + item + datasetReference.OriginalName, ItemFactory.ItemType.PathItem);
 					}
 					string fileName = path + item + newName;
 					CheckCancelled(this._cancelTracker);
@@ -107,19 +108,19 @@ internal sealed class MultiRenameOperation : Operation
 						{
 							throw new Exception();
 						}
-						if (component.Rename(item2, newName))
+						if (item2.Rename(newName).Result)
 						{
-							renamingResult = new RichTextBoxHelpers.RenamingResultInfo(datasetReference);
+							renamingResult = RichTextBoxHelpers.RenamingResultInfo.CreateSuccessfulResultInfo(datasetReference);
 							datasetReference.Item = ItemFactory.Instance.Create(fileName, ItemFactory.ItemType.PathItem);
-							datasetReference.Uri = fileName;
-							datasetReference.OldName = datasetReference.Name;
-							datasetReference.Name = newName;
+							datasetReference.Path = fileName;
+							datasetReference.OldName = datasetReference.OriginalName;
+							datasetReference.OriginalName = newName;
 						}
 					}
 					catch (Exception exception)
 					{
-						Module1.Current.Log.LogError(exception);
-						renamingResult = new RichTextBoxHelpers.RenamingResultInfo(datasetReference, string.Empty);
+						SingletonHolder0275.LogException(exception);
+						renamingResult = RichTextBoxHelpers.RenamingResultInfo.CreateFailedResultInfo(datasetReference, string.Empty);
 					}
 					if (renamingResult != null)
 					{
@@ -129,16 +130,16 @@ internal sealed class MultiRenameOperation : Operation
 			}
 			catch (OperationCanceledException)
 			{
-				MessageBox.Show(MainWindow.CancelText, MainWindow.CaptionText, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(Resources.ToolResultCancelled, Resources.ErrorCaption, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 			catch (UserCancelException)
 			{
-				MessageBox.Show(MainWindow.CancelText, MainWindow.CaptionText, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(Resources.ToolResultCancelled, Resources.ErrorCaption, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 			catch (Exception ex2)
 			{
-				Module1.Current.Log.LogError(ex2);
-				MessageBox.Show(MainWindow.ErrorText, MainWindow.CaptionText, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				SingletonHolder0275.LogException(ex2);
+				MessageBox.Show(Resources.RenamingErrorMessage, Resources.ErrorCaption, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 		});
 	}

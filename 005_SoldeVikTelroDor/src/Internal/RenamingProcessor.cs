@@ -15,6 +15,7 @@ using ArcGIS.Desktop.Core;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Tools.Executors;
+using Resources = SoldeVik.TelroDor.Properties.Resources;
 
 namespace SoldeVik.TelroDor.Internal
 {
@@ -44,8 +45,8 @@ namespace SoldeVik.TelroDor.Internal
                     try
                     {
                         List<RenamingDataset> datasetsToRename;
-                        if (toRename.Any(dataset => dataset.IsSelected))
-                            datasetsToRename = toRename.Where(dataset => dataset.IsSelected).ToList();
+                        if (toRename.Any(dataset => dataset.IsChecked))
+                            datasetsToRename = toRename.Where(dataset => dataset.IsChecked).ToList();
                         else
                             datasetsToRename = toRename.ToList();
 
@@ -69,7 +70,7 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             foreach (var result in renamingResults)
-                result.Dispose();
+                RichTextBoxHelpers.ReportResult(result);
         }
 
         public class MaskSettings : IEquatable<MaskSettings>
@@ -383,7 +384,7 @@ namespace SoldeVik.TelroDor.Internal
 
                     string maskbatch = await base.ExpandAsync(refItem, counter);
                     Regex regex = new Regex(this.namePattern);
-                    string replacement = Path.GetFileNameWithoutExtension(refItem.Name);
+                    string replacement = Path.GetFileNameWithoutExtension(refItem.OriginalName);
                     string replacementBatch = regex.Replace(maskbatch, replacement);
                     return replacementBatch;
                 }
@@ -405,7 +406,7 @@ namespace SoldeVik.TelroDor.Internal
                     }
 
                     string mask = await base.ExpandAsync(refItem, counter);
-                    string name = refItem.Name;
+                    string name = refItem.OriginalName;
                     string str = name;
                     if (!string.IsNullOrEmpty(name))
                     {
@@ -578,7 +579,7 @@ namespace SoldeVik.TelroDor.Internal
 
                     string maskbatch = await base.ExpandAsync(refItem, counter);
                     GeometryType? gtype = null;
-                    Dataset dataset = await refItem.GetDatastore();
+                    Dataset dataset = await refItem.GetDataset();
                     var featureClass = dataset as FeatureClass;
                     await QueuedTask.Run(() =>
                     {
@@ -631,14 +632,14 @@ namespace SoldeVik.TelroDor.Internal
                     string maskbatch = await base.ExpandAsync(refItem, counter);
                     Regex regex = new Regex(this.layerNamePattern);
                     string layerName = string.Empty;
-                    if ((refItem.GetMap() != null))
+                    if ((refItem.DataLayer != null))
                     {
-                        var layer = refItem.GetMap() as Layer;
+                        var layer = refItem.DataLayer as Layer;
                         if ((layer != null))
                         {
                             layerName = LayerNameReader.GetName(layer);
                         }
-                        else if ((refItem.GetMap() is StandaloneTable standaloneTable))
+                        else if ((refItem.DataLayer is StandaloneTable standaloneTable))
                         {
                             layerName = LayerNameReader.GetName(standaloneTable);
                         }
@@ -667,11 +668,10 @@ namespace SoldeVik.TelroDor.Internal
                     string maskbatch = await base.ExpandAsync(refItem, counter);
                     Regex regex = new Regex(this.geodatabaseNamePattern);
                     string gdbName = string.Empty;
-                    ItemMetadata metadata = refItem.Metadata;
-                    if ((metadata != null) && metadata.IsInWorkspace
-                        && (metadata.IsFileGeodatabase || metadata.IsMobileGeodatabase))
+                    ItemMetadata metadata = refItem.WorkspaceGroup;
+                    if ((metadata != null) && metadata.DBName != null)
                     {
-                        gdbName = Path.GetFileNameWithoutExtension(metadata.WorkspacePath);
+                        gdbName = Path.GetFileNameWithoutExtension(metadata.DBName);
                     }
 
                     maskbatch = regex.Replace(maskbatch, gdbName);
@@ -775,8 +775,8 @@ namespace SoldeVik.TelroDor.Internal
                     string text = await base.ExpandAsync(refItem, counter);
                     await QueuedTask.Run(async () =>
                     {
-                        Dataset dataset = await refItem.GetDatastore();
-                        SpatialReference sref = ((dataset != null) ? dataset.GetSpatialReference() : null);
+                        Dataset dataset = await refItem.GetDataset();
+                        SpatialReference sref = (dataset as FeatureClass)?.GetDefinition().GetSpatialReference();
                         Regex regex = new Regex(this.spatialReferenceNamePattern);
                         string replace = (sref != null) ? (sref.Name ?? string.Empty) : string.Empty;
                         text = regex.Replace(text, replace);
@@ -807,8 +807,8 @@ namespace SoldeVik.TelroDor.Internal
                     {
                         await QueuedTask.Run(async () =>
                         {
-                            Dataset dataset = await refItem.GetDatastore();
-                            SpatialReference sref = ((dataset != null) ? dataset.GetSpatialReference() : null);
+                            Dataset dataset = await refItem.GetDataset();
+                            SpatialReference sref = (dataset as FeatureClass)?.GetDefinition().GetSpatialReference();
                             Regex regex = new Regex(this.unitNamePattern);
                             string replace;
                             if (sref == null)

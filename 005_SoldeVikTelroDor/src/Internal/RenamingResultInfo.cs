@@ -67,7 +67,7 @@ namespace SoldeVik.TelroDor.Internal
                 Editor.Document.Blocks.Add(z);
             }
             Run run1 = new Run(a);
-            c = ((Color)ColorConverter.ConvertFromString(b));
+            c = ((Color)System.Windows.Media.ColorConverter.ConvertFromString(b));
             run1.Foreground = new SolidColorBrush(c);
             z.Inlines.Add(run1);
             z.Inlines.Add(new LineBreak());
@@ -110,14 +110,14 @@ namespace SoldeVik.TelroDor.Internal
             {
                 if ((renamingDataset == null))
                     throw new ArgumentNullException("renamingDataset");
-                if ((renamingDataset.Name == null))
+                if ((renamingDataset.OriginalName == null))
                     throw new ArgumentNullException("renamingDataset");
-                if ((renamingDataset.Name.Length == 0))
+                if ((renamingDataset.OriginalName.Length == 0))
                     throw new ArgumentOutOfRangeException("renamingDataset", "Renaming dataset\'s new name can\'t be empty.");
                 RenamingResultInfo newResult = new RenamingResultInfo();
                 newResult.RenamingDataset = renamingDataset;
                 newResult.RenamingResult = RenamingOutcome.Success;
-                newResult.PreviousName = renamingDataset.Name;
+                newResult.PreviousName = renamingDataset.OriginalName;
                 newResult.NewName = renamingDataset.NewName;
                 return newResult;
             }
@@ -128,7 +128,7 @@ namespace SoldeVik.TelroDor.Internal
                 RenamingResultInfo newResult = new RenamingResultInfo();
                 newResult.RenamingDataset = renamingDataset;
                 newResult.RenamingResult = RenamingOutcome.Error;
-                newResult.PreviousName = renamingDataset.Name;
+                newResult.PreviousName = renamingDataset.OriginalName;
                 newResult.NewName = renamingDataset.NewName;
                 newResult.ErrorMessage = errorMessage;
                 return newResult;

@@ -19,7 +19,7 @@ namespace SoldeVik.TelroDor.Internal
         /// <returns>This supports "C# Tuple Deconstruction"</returns>
         public static Tuple<string, string> SplitAtFirst(this string input, char delimiter)
         {
-            var l = input.LastIndexOf(delimiter);
+            var l = input.IndexOf(delimiter);
             if (l < 0) return new Tuple<string, string>(input, string.Empty);
             return new Tuple<string, string>(input[0..l], input[(l + 1)..]);
         }
@@ -31,7 +31,7 @@ namespace SoldeVik.TelroDor.Internal
         /// <returns>This supports "C# Tuple Deconstruction"</returns>
         public static Tuple<string, string> SplitAtLast(this string input, char delimiter)
         {
-            var f = input.IndexOf(delimiter);
+            var f = input.LastIndexOf(delimiter);
             if (f < 0) return new Tuple<string, string>(string.Empty, input);
             return new Tuple<string, string>(input[0..f], input[(f + 1)..]);
         }

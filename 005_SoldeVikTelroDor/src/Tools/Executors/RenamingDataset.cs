@@ -62,9 +62,9 @@ namespace SoldeVik.TelroDor.Tools.Executors
             if (RenamingDataset.SDEDatasetCategoryNames.Contains(item.Type))
             {
                 // 1. for SDE DB
-                var separatedColumns = NameSplitter.Split(item.Name, RenamingDataset.SDEInternalSeparator);
+                var separatedColumns = item.Name.SplitAtFirst(RenamingDataset.SDEInternalSeparator);
                 this.SDEDatabaseName = separatedColumns.Item1;
-                var separatedColumns2 = NameSplitter.Split(separatedColumns.Item2, RenamingDataset.SDEInternalSeparator);
+                var separatedColumns2 = separatedColumns.Item2.SplitAtFirst(RenamingDataset.SDEInternalSeparator);
                 this.SDEUserName = separatedColumns2.Item1;
                 this.OriginalName = separatedColumns2.Item2;
             }
@@ -91,11 +91,11 @@ namespace SoldeVik.TelroDor.Tools.Executors
                                  : string.Concat(tmpDir, directorySeparator, this.NewName);
 
             this.Category = string.Empty;
-            if (System.IO.Path.HasExtension(ItemSourceReader.GetSourcePath(item)))
+            if (System.IO.Path.HasExtension(item.Path))
             {
                 if (!RenamingDataset.SDEDatasetCategoryNames.Contains(item.Type))
                 {
-                    this.Category = System.IO.Path.GetExtension(ItemSourceReader.GetSourcePath(item));
+                    this.Category = System.IO.Path.GetExtension(item.Path);
                 }
             }
 
@@ -103,7 +103,7 @@ namespace SoldeVik.TelroDor.Tools.Executors
             this.DataLayer = this.GetLayerAsync(item);
             this.IsValid = ExportOption.ByDefaultValidated;
             this.WorkspaceGroup = WorkspaceGroupResolver.Resolve(item);
-            this.Path = LayerSourceReader.GetSourcePath(this.DataLayer);
+            this.Path = MapHelper.FindLayerURI(this.DataLayer);
             this.IsRenamable = this.CheckIsItemRenamable();
         }
 
@@ -266,6 +266,8 @@ namespace SoldeVik.TelroDor.Tools.Executors
 
         public bool IsRenamable { get; private set; }
 
+        public RichTextBoxHelpers.RenamingOutcome Result { get; set; }
+
         #endregion
 
         #region Private Methods
@@ -306,7 +308,7 @@ namespace SoldeVik.TelroDor.Tools.Executors
 
                 try
                 {
-                    var anything = ItemDatasetOpener.Open(item);
+                    var anything = DatasetUtilities.OpenDatasetAsync<Dataset>(item.Path).Result;
                     if (anything != null)
                     {
                         return anything;
@@ -419,7 +421,7 @@ namespace SoldeVik.TelroDor.Tools.Executors
                 }
 
                 // 1. get list of invalid characters
-                IEnumerable<char> naughtyBits = dataset.InvalidTableNameCharacters;
+                IEnumerable<char> naughtyBits = dataset.InvalidCharacters;
                 if (naughtyBits == null)
                 {
                     naughtyBits = Enumerable.Empty<char>();
@@ -433,7 +435,7 @@ namespace SoldeVik.TelroDor.Tools.Executors
                     naughtyRegex = new Regex($"[{string.Empty + string.Concat(naughtyBits.Select(c => c == ']' || c == '-' ? $"\\{c}" : Regex.Escape(c.ToString())))}]", RegexOptions.IgnoreCase);
                 }
 
-                IEnumerable<char> naughtyStarters = dataset.InvalidTableStartCharacters;
+                IEnumerable<char> naughtyStarters = dataset.InvalidStartCharacters;
                 if (naughtyStarters == null)
                 {
                     naughtyStarters = Enumerable.Empty<char>();
@@ -460,7 +462,7 @@ namespace SoldeVik.TelroDor.Tools.Executors
                 // 4. check name length
                 if (string.Equals(this.Item.Type, StringResourceDecoder.Decrypt("", 57718)))
                 {
-                    if (InstanceHolder4717.Evaluate(this.Item.Path))
+                    if (InstanceHolder4717.cuhq(this.Item.Path))
                     {
                         if (this.NewName.Length > 13)
                         {
@@ -515,7 +517,7 @@ namespace SoldeVik.TelroDor.Tools.Executors
 
         public bool TryGetRelevantPath(out string path)
         {
-            var geodatabase = InstanceHolder17612.OpenGeodatabase(this._item.Path);
+            var geodatabase = DatasetUtilities.OpenGeodatabase(this._item.Path);
             if (geodatabase != null && DatasetUtilities.TryOpenDataset<Table>(geodatabase, this.OriginalName, out var table))
             {
                 var tableFolder = PathSplitter.Split(table.GetPath().AbsolutePath).Item1;
@@ -523,7 +525,7 @@ namespace SoldeVik.TelroDor.Tools.Executors
                 return true;
             }
 
-            path = LayerSourceReader.GetSourcePath(this.DataLayer);
+            path = MapHelper.FindLayerURI(this.DataLayer);
             return false;
         }
 
@@ -571,10 +573,10 @@ namespace SoldeVik.TelroDor.Tools.Executors
                 return null;
             }
 
-            var datastore = FieldTypeProfileResolver.Resolve(this.Item.Path);
+            var datastore = FieldTypeProfile.ForWorkspace(this.Item.Path);
             if (datastore == null)
             {
-                datastore = InstanceHolder17312.CreateDefault();
+                datastore = FieldTypeProfile.FileSystem;
             }
 
             return datastore;

@@ -4,6 +4,7 @@ using SoldeVik.TelroDor.UI.View.Dialog;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools;
 using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.UI.ViewModels.MultiRenaming;
 
 namespace SoldeVik.TelroDor.UI.Tools.MultiRenaming
 {
@@ -35,7 +36,7 @@ namespace SoldeVik.TelroDor.UI.Tools.MultiRenaming
                     };
                     multiRenamingWindow.Owner = System.Windows.Application.Current.MainWindow;
                     multiRenamingWindow.Closed += (o, e) => viewModel.Teardown();
-                    var dropSource = new MultiRenamingDropSource();
+                    var dropSource = new ItemDropHandler();
                     viewModel.DropSource = dropSource;
                     DragDropManager.Instance.Register(multiRenamingWindow, dropSource);
                     //Open Window when is not loaded already

@@ -43,7 +43,7 @@ namespace SoldeVik.TelroDor.UI.View.Dialog
 			{
 				var datasets = DatasetsListView.Items
 					.OfType<RenamingDataset>()
-					.Where(i => i.Enabled);
+					.Where(i => i.IsChecked);
 				for (var i = 0; i < datasets.Count(); i++)
 					for (var n = 0; n < datasets.Count(); n++)
 					{
@@ -51,14 +51,14 @@ namespace SoldeVik.TelroDor.UI.View.Dialog
 						var item2 = datasets.ElementAt(n);
 						if (i == n)
 							continue;
-						if (item1.DuplicatedNameWarning != ExportOption.IsValid)
+						if (item1.IsValid != ExportOption.Valid)
 							continue;
-						if (item1.WorkspacePath == item2.WorkspacePath)
+						if (PathSplitter.Split(item1.Item.Path).Item1 == PathSplitter.Split(item2.Item.Path).Item1)
 						{
-							if (item1.NewName == item2.Name)
-								item1.DuplicatedNameWarning = ExportOption.IsNotValid;
+							if (item1.NewName == item2.OriginalName)
+								item1.IsValid = ExportOption.InvalidID;
 							if (item1.NewName == item2.NewName)
-								item2.DuplicatedNameWarning = ExportOption.IsNotValid;
+								item2.IsValid = ExportOption.InvalidID;
 						}
 					}
 			}
@@ -86,14 +86,14 @@ namespace SoldeVik.TelroDor.UI.View.Dialog
 			if (int.TryParse(RangeTextBoxFrom.Text, out var fromValue)
 				&& int.TryParse(RangeTextBoxTo.Text, out var toValue))
 			{
-				var range = string.Format(RenamingProcessor.MaskVariable.NameRange.GetDescription(), fromValue, toValue);
+				var range = string.Format(RenamingProcessor.MaskVariables.GetStringRepresentation(RenamingProcessor.MaskVariable.NameRange), fromValue, toValue);
 				NameButton.Command.Execute(range);
 			}
 		}
 
 		private void DatasetsListView_MouseDown(object sender, MouseButtonEventArgs e)
 		{
-			var item = Tools.Internal.Extensions.GetAncestorOfType<ListViewItem>(UI.Extensions.GetParentObject(e.OriginalSource as FrameworkElement, this));
+			var item = UI.VisualTreeUtils.FindParentByType<ListViewItem>(e.OriginalSource as FrameworkElement);
 			if (item != null)
 			{
 				DatasetsListView.UnselectAll();

@@ -65,18 +65,18 @@ namespace SoldeVik.TelroDor.UI.View.Dialog
         {
             RichTextBox richTextBox = RichTextBoxHelpers.Editor;
             string empty = string.Empty;
-            InstanceHolder10411.dnbr(richTextBox, empty);
+            richTextBox.SetText(empty);
             OnCloseButton_Click?.Invoke(this, e);
             Close();
         }
 
         private void UndoButton_Click(object sender, RoutedEventArgs e)
         {
-            if (System.Windows.Forms.MessageBox.Show(InstanceHolder10511.dnbt(), SingletonHolder3966.dbpr(), System.Windows.Forms.MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.No)
+            if (System.Windows.Forms.MessageBox.Show(SoldeVik.TelroDor.Properties.Resources.RenamingUndoQuestion, SoldeVik.TelroDor.Properties.Resources.RenamingUndoCaption, System.Windows.Forms.MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.No)
             {
                 return;
             }
-            InstanceHolder10611.dnbv(_executor);
+            _executor.UndoResults();
             Close();
         }
     }

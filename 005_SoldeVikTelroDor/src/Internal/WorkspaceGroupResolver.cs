@@ -1,0 +1,19 @@
+using System;
+using ArcGIS.Desktop.Core;
+
+namespace SoldeVik.TelroDor.Internal;
+
+/// <summary>
+/// The workspace group of a catalog item that multi renaming reads: the item's name and the file or mobile geodatabase that holds it (none for a dataset of a folder).
+/// </summary>
+internal static class WorkspaceGroupResolver
+{
+    public static ItemMetadata Resolve(Item item)
+    {
+        var metadata = new ItemMetadata { ItemName = item.Name };
+        if (DatasetUtilities.TryGetDatasetNames(item.Path, out var workspace, out _, out _) && workspace != null
+            && (workspace.EndsWith(".gdb", StringComparison.OrdinalIgnoreCase) || workspace.EndsWith(".geodatabase", StringComparison.OrdinalIgnoreCase)))
+            metadata.DBName = workspace;
+        return metadata;
+    }
+}
