@@ -38,9 +38,9 @@ namespace SoldeVik.TelroDor.Internal
             });
         }
         /// <summary>
-        /// Search for a table by table name
+        /// Search for the first dataset whose fields use a domain
         /// </summary>
-        /// <param name="tableName">Table Name</param>
+        /// <param name="tableName">Domain name</param>
         /// <param name="statusUpdate">Add message for notifying progress</param>
         public Task<DomainManager.Dataset> LoadDatasetAsync(string tableName, IProgressReporter statusUpdate)
         {
@@ -60,13 +60,13 @@ namespace SoldeVik.TelroDor.Internal
             if (!IsIndexInRange) return null;
             foreach (var ds in _datasets)
             {
-                if (ds.Fields.Any(x => x.Name.Equals(tableName)))
+                if (ds.Fields.Any(x => x.DomainName.Equals(tableName)))
                 {
                     return true;
                 }
                 foreach (var ss in ds.Subtypes)
                 {
-                    if (ss.Fields.Any(x => x.Name.Equals(tableName)))
+                    if (ss.Fields.Any(x => x.DomainName.Equals(tableName)))
                     {
                         return true;
                     }
@@ -75,9 +75,9 @@ namespace SoldeVik.TelroDor.Internal
             return false;
         }
         /// <summary>
-        /// Search for a table by table name
+        /// The datasets searched so far whose fields use a domain
         /// </summary>
-        /// <param name="tableName">Table Name</param>
+        /// <param name="tableName">Domain name</param>
         /// <returns></returns>
         public IEnumerable<DomainManager.Dataset> GetDatasetsNamed(string tableName)
         {
@@ -190,11 +190,11 @@ namespace SoldeVik.TelroDor.Internal
             {
                 Name = ds2.Name
             };
-            var fs = ds2.Fields.Where(x => x.Name.Equals(tableName));
+            var fs = ds2.Fields.Where(x => x.DomainName.Equals(tableName));
             ds.Fields.AddRange(fs);
             foreach (var st in ds2.Subtypes)
             {
-                var fs2 = st.Fields.Where(x => x.Name.Equals(tableName)).ToList();
+                var fs2 = st.Fields.Where(x => x.DomainName.Equals(tableName)).ToList();
                 if (fs2.Count > 0)
                 {
                     var st2 = new DomainInfo(st.Code, st.Name);

@@ -110,6 +110,21 @@ namespace TelroDor.Tests.AddIn
             Assert.True(domain.IsModified());
         }
 
+        // The window's domain usage and its "show unused domains" filter ask the store's catalog for the fields that use a domain.
+        [Fact]
+        public async Task The_catalog_finds_the_fields_that_use_a_domain()
+        {
+            var store = new GeodatabaseDomainStore(Array.Empty<string>());
+            await store.LoadWorkspaceAsync(Geodatabase());
+            var catalog = store.CurrentSelection;
+            await catalog.Search(new Reporter());
+
+            Assert.True(catalog.HasFieldNamed("Depths"));
+            Assert.False(catalog.HasFieldNamed("Class"));
+            var used = Assert.Single(catalog.GetDatasetsNamed("Classes"));
+            Assert.Equal(("parcels", "Class"), (used.Name, Assert.Single(used.Fields).Name));
+        }
+
         [Fact]
         public void Coded_values_are_converted_to_the_domain_field_type_and_checked()
         {
