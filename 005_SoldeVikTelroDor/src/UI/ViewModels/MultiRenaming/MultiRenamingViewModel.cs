@@ -53,11 +53,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MultiRenaming
         }
 
         /// <summary>
-        /// A mask variable (the window's mask buttons; the name range its context menu formats) put in at the caret, in place of the selection.
+        /// A mask variable put in at the caret, in place of the selection: the name range that the window's range menu formats, else the name.
         /// </summary>
-        public ICommand InsertMaskCommand => new RelayCommand2(variable => InsertMask(variable as string));
+        public ICommand InsertMaskCommand => new RelayCommand2(variable =>
+            InsertMask(variable as string ?? RenamingProcessor.MaskVariables.GetStringRepresentation(RenamingProcessor.MaskVariable.Name)));
 
-        public ICommand StartCommand => new RelayCommand2(async _ => ShowResults(await RenameAsync()), _ => Datasets.Count > 0);
+        public ICommand StartCommand => new RelayCommand2(async _ => await StartAsync(), _ => Datasets.Count > 0);
 
         public void Setup()
         {
@@ -117,6 +118,18 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MultiRenaming
             foreach (var result in processor.RenamingResults.Where(result => result.RenamingResult == RichTextBoxHelpers.RenamingOutcome.Success).ToList())
                 Datasets.Remove(result.RenamingDataset);
             return processor;
+        }
+
+        private async Task StartAsync()
+        {
+            try
+            {
+                ShowResults(await RenameAsync());
+            }
+            catch (Exception ex)
+            {
+                SingletonHolder0275.LogException(ex);
+            }
         }
 
         private void OnItemDropped(object sender, PathEventArgs e)
