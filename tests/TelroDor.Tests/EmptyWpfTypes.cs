@@ -6,8 +6,8 @@ using System.Runtime.Loader;
 namespace TelroDor.Tests
 {
     // The hosted parts' classes name WPF types (001's configuration returns ImageSource, FrameworkElement and Window; a tool Item's
-    // view model holds a Visibility). WPF isn't on this machine: once registered, those names resolve to empty types for the
-    // whole test run, and nothing of WPF is run.
+    // view model holds a Visibility; the total catalog's panel an ICollectionView). WPF isn't on this machine: once registered, those
+    // names resolve to empty types for the whole test run, and nothing of WPF is run.
     internal static class EmptyWpfTypes
     {
         private static bool _registered;
@@ -26,6 +26,7 @@ namespace TelroDor.Tests
                 {
                     "PresentationCore" => new[] { "System.Windows.Media.ImageSource" },
                     "PresentationFramework" => new[] { "System.Windows.FrameworkElement", "System.Windows.Window" },
+                    "WindowsBase" => new[] { "System.ComponentModel.ICollectionView" },
                     _ => null
                 };
                 if (types == null)
@@ -35,12 +36,34 @@ namespace TelroDor.Tests
                 foreach (var type in types)
                     module.DefineType(type, TypeAttributes.Public | TypeAttributes.Abstract).CreateType();
                 if (name.Name == "PresentationCore")
+                {
                     module.DefineEnum("System.Windows.Visibility", TypeAttributes.Public, typeof(int)).CreateType();
+                    DefineThrowingType(module, "System.Windows.Media.Imaging.BitmapImage", ("BeginInit", null), ("EndInit", null), ("set_UriSource", typeof(System.Uri)));
+                }
+                if (name.Name == "WindowsBase")
+                    DefineThrowingType(module, "System.Windows.Freezable", ("Freeze", null));
                 var stream = new MemoryStream();
                 builder.Save(stream);
                 stream.Position = 0;
-                return context.LoadFromStream(stream);
+                // The runtime holds a WindowsBase of its own (an older facade): the empty one is loaded beside it, in a context of its own.
+                return (name.Name == "WindowsBase" ? new AssemblyLoadContext(name.Name) : context).LoadFromStream(stream);
             };
+        }
+
+        // A type whose constructor and methods throw (code that loads an image in a try block: the total catalog's ".." item).
+        private static void DefineThrowingType(ModuleBuilder module, string name, params (string Name, System.Type Argument)[] methods)
+        {
+            var type = module.DefineType(name, TypeAttributes.Public);
+            Throw(type.DefineConstructor(MethodAttributes.Public, CallingConventions.Standard, System.Type.EmptyTypes).GetILGenerator());
+            foreach (var (method, argument) in methods)
+                Throw(type.DefineMethod(method, MethodAttributes.Public, typeof(void), argument == null ? System.Type.EmptyTypes : new[] { argument }).GetILGenerator());
+            type.CreateType();
+        }
+
+        private static void Throw(ILGenerator il)
+        {
+            il.Emit(OpCodes.Newobj, typeof(System.NotSupportedException).GetConstructor(System.Type.EmptyTypes));
+            il.Emit(OpCodes.Throw);
         }
     }
 }

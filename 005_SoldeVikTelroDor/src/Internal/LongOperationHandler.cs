@@ -11,7 +11,7 @@ namespace SoldeVik.TelroDor.Internal
 	{
 		public Task RunLongOperation(Operation operation)
 		{
-			return QueuedTask.Run(operation.Action, CancelableProgressor.None, operation.CreationOptions);
+			return QueuedTask.Run(() => operation.Action(null), CancelableProgressor.None);
 		}
 	}
 }

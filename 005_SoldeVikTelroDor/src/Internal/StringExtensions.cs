@@ -11,6 +11,10 @@ namespace SoldeVik.TelroDor.Internal
 
         public static bool IsNullOrWhiteSpace(this string? input) => string.IsNullOrWhiteSpace(input);
 
+        public static bool StartsWithI(this string input, string value) => input.StartsWith(value, StringComparison.OrdinalIgnoreCase);
+
+        public static bool ContainsI(this string input, string value) => input.Contains(value, StringComparison.OrdinalIgnoreCase);
+
         /// <summary>
         /// Split a string using a char token into prefix and suffix substrings
         /// </summary>

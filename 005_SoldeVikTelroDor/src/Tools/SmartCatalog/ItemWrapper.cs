@@ -256,6 +256,8 @@ namespace SoldeVik.TelroDor.Tools.SmartCatalog
 
         public bool HasItems => _item.HasItems();
 
+        public bool IsContainer => _item.IsContainer;
+
         public Task<ItemWrapper[]> GetItemsAsync()
         {
             return QueuedTask.Run(() =>

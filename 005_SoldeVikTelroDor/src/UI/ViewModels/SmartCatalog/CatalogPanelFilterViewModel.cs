@@ -47,7 +47,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog
 
                 if (DisplayType == default(ElementsDisplayType))
                 {
-                    SingletonHolder2475.RecordValue(ComponentName, StatisticsPropertyType.DisplayType, DisplayType);
+                    SingletonHolder2475.Record(ComponentName, StatisticsPropertyType.UseFilter, DisplayType);
                     SingletonHolder2265.RecordEnd(ComponentName, false);
                 }
 
@@ -57,8 +57,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog
                     if (ContentTypes.Any())
                     {
                         ContentTypes.Clear();
-                        NotifyPropertyChanged(nameof(ContentTypes));
-                        NotifyPropertyChanged(nameof(OtherContentTypeSelected));
+                        OnPropertyChanged(nameof(ContentTypes));
+                        OnPropertyChanged(nameof(OtherContentTypeSelected));
                     }
 
                     RaiseFilterChanged();
@@ -67,7 +67,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog
 
         private void UpdateDisplayType()
         {
-            if (ContentTypes.Any() || NameFilter.IsNotEmpty())
+            if (ContentTypes.Any() || !string.IsNullOrEmpty(NameFilter))
             {
                 DisplayType = ElementsDisplayType.Filtered;
             }
@@ -112,7 +112,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog
 
         public bool OtherContentTypeSelected
         {
-            get => _otherFilters.Any(t => ContentTypes.HasFlag(t));
+            get => _otherFilters.Any(t => ContentTypes.Contains(t));
             set { } // For binding
         }
 
@@ -120,33 +120,19 @@ namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog
         public ICommand SetContentTypeFilterCommand =>
             _setContentTypeFilterCommand ??= new RelayCommand(param =>
             {    
-                Task.Run(() => ObservableArgChanged(
-                    ComponentName,
-                    $"Set content filter {param}",
-                    HasRunChanged(
-                        ComponentName,
-                        false,
-                        nameof(ContentTypes),
-                        Equals(param, "Multipoint")
-                            ? StatisticsPropertyType.FilterByTypeMultipoint
-                            : Equals(param, "Annotation")
-                                ? StatisticsPropertyType.FilterByTypeAnnotation
-                                : Equals(param, "Multipatch") 
-                                   ? StatisticsPropertyType.FilterByTypeMultipatch
-                                   : StatisticsPropertyType.FilterByTypeAny
-                    )
-                ));
+                SingletonHolder2475.Record(ComponentName, StatisticsPropertyType.FilterByContentType, param);
+                SingletonHolder2265.RecordEnd(ComponentName, false);
 
                 switch (param)
                 {
                     case "Multipoint":
-                        ContentTypes.ToggleFlag(DatasetContentType.Multipoint);
+                        if (!ContentTypes.Remove(DatasetContentType.Multipoint)) ContentTypes.Add(DatasetContentType.Multipoint);
                         break;
                     case "Annotation":
-                        ContentTypes.ToggleFlag(DatasetContentType.Annotation);
+                        if (!ContentTypes.Remove(DatasetContentType.Annotation)) ContentTypes.Add(DatasetContentType.Annotation);
                         break;
                     case "Multipatch":
-                        ContentTypes.ToggleFlag(DatasetContentType.Multipatch);
+                        if (!ContentTypes.Remove(DatasetContentType.Multipatch)) ContentTypes.Add(DatasetContentType.Multipatch);
                         break;
                 }
 

@@ -12,6 +12,7 @@ using ArcGIS.Desktop.Framework;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.Logging;
 using SoldeVik.TelroDor.Tools.SmartCatalog;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog;
@@ -41,12 +42,12 @@ public partial class CatalogPanelViewModel : BaseViewModel
     {
       return null;
     }
-    var viewStyle = CatalogView;
+    var viewStyle = _viewStyle;
     var results = new List<ItemViewModel>();
-    var parentItem = ItemWrapper.GetParentItem(catalog);
+    var parentItem = catalog.Parent;
     if (parentItem is not null)
     {
-      var parent = ParentItemViewModel.New(parentItem, viewStyle);
+      var parent = new ParentItemViewModel(parentItem, viewStyle);
       results.Add(parent);
     }
     if (cancellationToken.IsCancellationRequested)
@@ -70,12 +71,12 @@ public partial class CatalogPanelViewModel : BaseViewModel
     // Subscribe to item change if we have a parent
     if (results.Count == 1)
     {
-      results[0].ItemRenamed += OnItemRenamed;
+      results[0].Renamed += OnItemRenamed;
     }
     // Create view models
     if (items != null)
     {
-      var itemViewModels = items.Select(i => ItemViewModel.New(i, viewStyle));
+      var itemViewModels = items.Select(i => new ItemViewModel(i, viewStyle));
       results.AddRange(itemViewModels);
     }
     if (cancellationToken.IsCancellationRequested)
@@ -117,7 +118,7 @@ public partial class CatalogPanelViewModel : BaseViewModel
       });
       // Notify count change
       OnPropertyChanged(() => ItemsCountStr);
-      SelectedItem = _cachedItems.FirstOrDefault(i => itemToSelect is not null && i.Item == itemToSelect);
+      SelectedItem = _cachedItems.FirstOrDefault(i => itemToSelect is not null && i.Item.Path == itemToSelect.Path);
     }
   }
 
@@ -129,9 +130,9 @@ public partial class CatalogPanelViewModel : BaseViewModel
   /// <returns>A <see cref="Task">task</see>.</returns>
   public async Task GoParentAsync()
   {
-    if (_catalog.IsValid && _previous.Count != 0)
+    if (_catalog.IsAvailable && _previous.Count != 0)
     {
-      var item = ItemWrapper.FromPath(_previous.Pop());
+      var item = ItemWrapper.Create(_previous.Pop());
       if (item is not null)
       {
         var location = Catalog?.Path;
@@ -149,9 +150,9 @@ public partial class CatalogPanelViewModel : BaseViewModel
   /// <returns>A <see cref="Task">task</see>.</returns>
   public async Task GoNextAsync()
   {
-    if (_catalog.IsValid && _next.Count != 0)
+    if (_catalog.IsAvailable && _next.Count != 0)
     {
-      var item = ItemWrapper.FromPath(_next.Pop());
+      var item = ItemWrapper.Create(_next.Pop());
       if (item is not null)
       {
         var location = Catalog?.Path;
@@ -174,7 +175,7 @@ public partial class CatalogPanelViewModel : BaseViewModel
   /// <returns>A <see cref="Task">task</see>.</returns>
   public async Task RefreshAsync()
   {
-    if (!_catalog.IsValid)
+    if (!_catalog.IsAvailable)
     {
       return;
     }
@@ -182,7 +183,7 @@ public partial class CatalogPanelViewModel : BaseViewModel
     {
       if (Catalog is not null)
       {
-        await Catalog.RefreshAsync();
+        await Catalog.Refresh();
       }
       await LoadAsyncMRU(SelectedItem?.Item);
     }

@@ -127,20 +127,20 @@ public partial class CatalogPanelViewModel : BaseViewModel
 
     bool Filter(ItemViewModel item, CatalogPanelFilterViewModel filter)
     {
-        var nameFilter = filter.SearchText?.ToLower();
+        var nameFilter = filter.NameFilter?.ToLower();
 
         if (string.IsNullOrWhiteSpace(nameFilter) is false &&
-            FilterByName(item.ItemWrapper.Name, nameFilter) is false)
+            FilterByName(item.Item.Name, nameFilter) is false)
             return false;
 
-        if (filter.Geometries.Any())
+        if (filter.ContentTypes.Any())
         {
-            if (FilterByContentType(item.ItemWrapper, filter.Geometries) is false)
+            if (FilterByContentType(item.Item, filter.ContentTypes) is false)
                 return false;
         }
 
         if (_showGisRelatedItemsOnly)
-            return FilterByContentType(item.ItemWrapper, DatasetContents.ValidGisDatasets);
+            return FilterByContentType(item.Item, Enum.GetValues<DatasetContentType>());
 
         return true;
     }
@@ -159,7 +159,7 @@ public partial class CatalogPanelViewModel : BaseViewModel
 
         var typeID = item.TypeID;
 
-        if (item.ParentProjectItem is ICatalogPaster)
+        if (item.Parent is ICatalogPaster)
             if (typeID.StartsWithI("folder"))
                 return true;
 
@@ -174,7 +174,6 @@ public partial class CatalogPanelViewModel : BaseViewModel
             DatasetContentType.Polyline   => typeID.ContainsI("featureclass_polyline"),
             DatasetContentType.Polygon    => typeID.ContainsI("featureclass_polygon"),
             DatasetContentType.Annotation => typeID.ContainsI("featureclass_annotation"),
-            DatasetContentType.Dimension  => false,
             DatasetContentType.Multipatch => typeID.ContainsI("featureclass_multipatch"),
             DatasetContentType.Raster     => typeID.ContainsI("raster"),
             DatasetContentType.Table      => typeID.ContainsI("table"),

@@ -18,7 +18,7 @@ public class ConnectionItemViewModel : ItemViewModel
 
     public ConnectionType ConnectionType { get; }
 
-    public override string DisplayName => Model.DisplayName;
+    public override string DisplayName => Item.Name;
 
     public override bool CanRename => false; // Project and FGDB connections cannot be renamed
 

@@ -12,10 +12,10 @@ public class DriveItemViewModel : ConnectionItemViewModel
     private readonly DriveInfo _driveInfo;
 
     public DriveItemViewModel(DriveInfo driveInfo)
-        : base(new ItemWrapper(driveInfo), ConnectionType.Drive)
+        : base(ItemWrapper.Create(driveInfo.RootDirectory.FullName), ConnectionType.Drive)
     {
         _driveInfo = driveInfo;
     }
 
-    public override string DisplayName => $"{Model.DisplayName} ({Model.Name})";
+    public override string DisplayName => $"{Item.Name} ({Item.Path})";
 } 

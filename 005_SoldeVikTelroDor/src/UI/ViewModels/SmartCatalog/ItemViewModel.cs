@@ -54,15 +54,15 @@ namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog
         public virtual bool CanRename => true;
         public virtual bool CanCopy => true;
         public string Path => _item.Path;
-        public virtual string DisplayName => _item.DisplayName;
+        public virtual string DisplayName => _item.Name;
         public string Name
         {
-            get => _item.DisplayName;
+            get => _item.Name;
             set
             {
                 IsBusy = true;
                 var oldPath = _item.Path;
-                var task = _item.Rename(value);
+                var task = _item.SetName(value);
                 task.ContinueWith(t =>
                     {
                         OnPropertyChanged(() => Name);
@@ -77,15 +77,15 @@ namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog
                 task.ContinueWith(t =>
                     {
                         IsBusy = false;
-                        Exceptions.showLoggedMessage(t.Exception.Flatten());
+                        SingletonHolder0275.LogException(t.Exception.Flatten());
                     }, TaskContinuationOptions.OnlyOnFaulted);
             }
         }
         public virtual string Extension => _item.Extension;
-        public DateTime? Modified => _item.Modified;
-        public string ModifiedTime => _viewStyle != ViewStyle.Icon ? Modified?.ToString() : string.Empty;
-        public long Size => _item.Size;
-        public string SizeStr => (_viewStyle != ViewStyle.Icon && _item.Size > 0) ? _item.Size.ByteFormat(2) : string.Empty;
+        public DateTime? Modified => _item.ModifiedTime;
+        public string ModifiedTime => _viewStyle != ViewStyle.Compact ? Modified?.ToString() : string.Empty;
+        public long Size => _item.FileSize;
+        public string SizeStr => (_viewStyle != ViewStyle.Compact && _item.FileSize > 0) ? ByteFormatter.FormatBytes(_item.FileSize, 2) : string.Empty;
     }
 
     public sealed class ParentItemViewModel : ItemViewModel
@@ -94,7 +94,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog
         {
             try
             {
-                var assemblyLocation = Assembly.GetExecutingAssembly().CodeBase.GetLocalPath();
+                var assemblyLocation = Assembly.GetExecutingAssembly().Location;
                 var bitmap = new BitmapImage();
                 bitmap.BeginInit();
                 bitmap.UriSource = new Uri($"pack://file:,,,/{assemblyLocation};component/Resources/up_no border_small.png", UriKind.Absolute);

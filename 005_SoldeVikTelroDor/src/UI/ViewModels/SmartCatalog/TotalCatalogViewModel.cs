@@ -48,8 +48,8 @@ public sealed partial class TotalCatalogViewModel: BaseViewModel, ITotalCatalogV
     {
         _catalog = catalog;
         _longOperationHandler = longOperationHandler;
-        _customizeOption = _catalog.GetCustomizeOption();
-        StatisticsName = _catalog.GetStatisticsName();
+        _customizeOption = new CustomizeOption(_catalog);
+        StatisticsName = InstanceHolder01011.GetStatisticsName(_catalog);
         var info = new DataSourceItems("");
         info.MaxDepth = 10;
         LeftPanel = new CatalogPanelViewModel(_catalog.LeftPanel, _longOperationHandler, this, info);
@@ -61,7 +61,6 @@ public sealed partial class TotalCatalogViewModel: BaseViewModel, ITotalCatalogV
         RightPanel.ItemRenamed += OnPanelItemRenamed;
         RightPanel.ItemsChanged += OnPanelItemsChanged;
         LeftPanel.IsActive = true;
-        InitializeCommands();
     }
         
     public event Action<string>? MessageReceived
@@ -102,7 +101,7 @@ public sealed partial class TotalCatalogViewModel: BaseViewModel, ITotalCatalogV
         _checking = true;
         try
         {
-            var available = Module.GetModule().IsFeatureAvailable("", true);
+            var available = LicenseManager.Instance.IsFeatureEnabled("", true);
             return IsAvailable = available;
         }
         finally
@@ -116,15 +115,15 @@ public sealed partial class TotalCatalogViewModel: BaseViewModel, ITotalCatalogV
         foreach (var panelVM in Panels)
         {
             if (panelVM != activePanelVM 
-                && !changed.Contains(panelVM.Current.SelectionPath))
+                && !changed.Contains(panelVM.Path))
             {
-                _ = panelVM.RefreshAndFocusAsync();
+                _ = panelVM.RefreshAsync();
             }
         }
         return Task.CompletedTask;
     }
     public ICommand AddFolderConnectionCommand => _addFolderConnectionCommand ??=
-        AsyncCommandFactory.CreateAsyncCommand(async () => await ConnectionFolders.AskAndAdd(_customizeOption.Database, Panels, _longOperationHandler), null, false);
+        AsyncCommandFactory.CreateAsyncCommand(async () => await ConnectionFolders.AskAndAdd(Panels, _longOperationHandler), null, false);
                 
     public ICommand CreateFileGeodatabaseCommand => _createFileGeodatabaseCommand ??=
         AsyncCommandFactory.CreateAsyncCommand(async () => await CreateFileGeodatabaseAsync(), null, false);

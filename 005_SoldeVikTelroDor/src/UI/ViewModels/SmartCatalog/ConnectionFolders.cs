@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using ArcGIS.Desktop.Catalog;
+using ArcGIS.Desktop.Core;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+
+namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog;
+
+/// <summary>
+/// The total catalog's folder connections (written from its caller): the folders chosen in the host's item dialog are
+/// connected to the project, then the panels read their folders again.
+/// </summary>
+internal static class ConnectionFolders
+{
+    public static async Task AskAndAdd(IEnumerable<CatalogPanelViewModel> panels, ILongOperationHandler longOperationHandler)
+    {
+        var dialog = new OpenItemDialog { MultiSelect = true };
+        if (dialog.ShowDialog() != true)
+            return;
+        var folders = dialog.Items.OfType<FolderConnectionProjectItem>().ToArray();
+        await longOperationHandler.RunLongOperation(new Operation
+        {
+            Name = nameof(AskAndAdd),
+            Action = _ => QueuedTask.Run(() =>
+            {
+                foreach (var folder in folders)
+                    Project.Current.AddItem(folder);
+            })
+        });
+        foreach (var panel in panels)
+            await panel.RefreshAsync();
+    }
+}
