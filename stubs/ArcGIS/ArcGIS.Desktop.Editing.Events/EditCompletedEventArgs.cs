@@ -1,4 +1,4 @@
-// Stand-in for the GIS host's SDK: the arguments of a completed edit: its kind and the object ids modified per map member.
+// Stand-in for the GIS host's SDK: the arguments of a completed edit: its kind and the object ids modified and deleted per map member.
 using System;
 using System.Collections.Generic;
 using ArcGIS.Desktop.Mapping;
@@ -12,5 +12,7 @@ namespace ArcGIS.Desktop.Editing.Events {
 		public EditCompletedType CompletedType { get; }
 
 		public Dictionary<MapMember, List<long>> Modifies { get; } = new Dictionary<MapMember, List<long>>();
+
+		public Dictionary<MapMember, List<long>> Deletes { get; } = new Dictionary<MapMember, List<long>>();
 	}
 }

@@ -1,5 +1,6 @@
 using ArcGIS.Desktop.Core.Events;
 using ArcGIS.Desktop.Editing.Events;
+using ArcGIS.Desktop.Framework;
 using ArcGIS.Desktop.Framework.Contracts;
 using ArcGIS.Desktop.Mapping;
 using ArcGIS.Desktop.Mapping.Events;
@@ -28,7 +29,7 @@ namespace SoldeVik.TelroDor.ArcGISPro.IdentifyPro
         public IdentifyProDockPane()
         {
             _tool = Utilities.XtSingleton<IdentifyProTool>.Instance;
-            _locationTool = LocationTool.Instance;
+            _locationTool = Utilities.XtSingleton<LocationTool>.Instance;
             Caption = IdentifyTool.DisplayName;
             TooltipHeading = IdentifyTool.DisplayName;
             UseColorScheme = true;
@@ -44,7 +45,7 @@ namespace SoldeVik.TelroDor.ArcGISPro.IdentifyPro
         protected override System.Windows.Controls.Control CreateView()
         {
             var dir = new IdentifyProViewModel(IdentifyTool);
-            dir.LocationViewModel = LocationTool.ViewModel;
+            dir.LocationViewModel = new LocationViewModel(LocationTool);
             ViewModel = dir;
 
             MapSelectionChangedEvent.Subscribe(MapSelectionChanged, false);
@@ -61,7 +62,7 @@ namespace SoldeVik.TelroDor.ArcGISPro.IdentifyPro
 
         protected override void OnHelpRequested()
         {
-            DocBrowser.Current.Navigate(null, Package.DocBrowserUrl(IdentifyTool));
+            ProcessLauncher.Start(SoldeVik.TelroDor.Properties.Settings.Default.TelroDor_HelpUrl);
         }
 
         protected override void OnHidden()
@@ -75,8 +76,8 @@ namespace SoldeVik.TelroDor.ArcGISPro.IdentifyPro
                 return;
             _tryJustOpenedEventSubscribedOnce = true;
             await Task.Delay(50);
-            await ViewModel.UpdateIdentifyLayersListAsync(null, false);
-            ViewModel.Refresh();
+            ViewModel.MapContent.UpdateSelection(ViewModel.SelectedItems);
+            ViewModel.CheckAvailability();
             if (DockState == DockPaneState.Hidden)
                 Clear();
             _tryJustOpenedEventSubscribedOnce = false;
@@ -84,7 +85,7 @@ namespace SoldeVik.TelroDor.ArcGISPro.IdentifyPro
         bool _tryJustOpenedEventSubscribedOnce;
         private void MapSelectionChanged(MapSelectionChangedEventArgs obj)
         {
-            ViewModel.LoadIdentifyResults();
+            ViewModel.UpdateSelection();
         }
         private async void ActiveMapViewChanged(ActiveMapViewChangedEventArgs args)
         {
@@ -96,7 +97,7 @@ namespace SoldeVik.TelroDor.ArcGISPro.IdentifyPro
                 return;
             if (_mapView != incomingView)
             {
-                await ViewModel.UpdateIdentifyLayersListAsync(null, false);
+                ViewModel.MapContent.UpdateSelection(ViewModel.SelectedItems);
                 Clear();
                 ViewModel.IsAnyVisibleFeatureLayer = true;
             }
@@ -104,7 +105,7 @@ namespace SoldeVik.TelroDor.ArcGISPro.IdentifyPro
         }
         private async Task ProjectClosingAsync(ProjectClosingEventArgs args)
         {
-            await ViewModel.UpdateIdentifyLayersListAsync(null, false);
+            ViewModel.MapContent.UpdateSelection(ViewModel.SelectedItems);
             Clear();
         }
         private void ProjectOpened(ProjectEventArgs args)
@@ -120,10 +121,10 @@ namespace SoldeVik.TelroDor.ArcGISPro.IdentifyPro
             System.Windows.Application.Current.Dispatcher.Invoke(() =>
             {
                 ViewModel.RemoveRecords(record =>
-                    record.Owner.MapMember is MapMember mapMember && EditCompletedHelper.IsDeleted(args, mapMember, record.ObjectId));
+                    record.Source is MapMemberItem2 { MapMember: MapMember mapMember } && EditCompletedHelper.IsDeleted(args, mapMember, record.ObjectId));
                 if (args.Modifies.Count > 0)
                     ViewModel.RefreshRecords(record =>
-                        record.Owner.MapMember is MapMember mapMember ? EditCompletedHelper.IsModified(args, mapMember, record.ObjectId) : false);
+                        record.Source is MapMemberItem2 { MapMember: MapMember mapMember } ? EditCompletedHelper.IsModified(args, mapMember, record.ObjectId) : false);
             });
         }
         private void LayersChanged(LayerEventsArgs obj)
@@ -133,11 +134,11 @@ namespace SoldeVik.TelroDor.ArcGISPro.IdentifyPro
                 return;
             if (removedLayer is AnnotationLayer annotationLayer)
             {
-                ViewModel.RemoveLayer(new BasicFeatureLayerItem2(annotationLayer));
+                ViewModel.RemoveLayer(IdentifyProTool.MakeTocItem(annotationLayer));
                 return;
             }
             if (removedLayer is DimensionLayer dimensionLayer)
-                ViewModel.RemoveLayer(new BasicFeatureLayerItem2(dimensionLayer));
+                ViewModel.RemoveLayer(IdentifyProTool.MakeTocItem(dimensionLayer));
         }
         private void Clear()
         {

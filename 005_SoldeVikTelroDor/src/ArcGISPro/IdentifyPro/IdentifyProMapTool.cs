@@ -6,7 +6,7 @@ using ArcGIS.Core.Geometry;
 using ArcGIS.Desktop.Framework;
 using ArcGIS.Desktop.Framework.Contracts;
 using ArcGIS.Desktop.Mapping;
-using SoldeVik.TelroDor.UI;
+using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.UI.ViewModels.IdentifyPro;
 
 // ReSharper disable once CheckNamespace
@@ -30,22 +30,12 @@ namespace SoldeVik.TelroDor.ArcGISPro.IdentifyPro
 
 		protected override Task OnToolActivateAsync(bool hasMapViewChanged)
 		{
-			UIRuntime runtime = UIRuntime.Core;
-
-			Runtime.EnsureInitialized(runtime);
-
 			if (hasMapViewChanged)
 			{
 				return base.OnToolActivateAsync(hasMapViewChanged);
 			}
 
-			Runtime.WriteLog_live($"MapTool {ID} activated.");
-
-			if (Runtime.CheckLicense(false))
-			{
-				Runtime.RegisterUsage();
-				Runtime.Statistics.Submit("IdentifyPro", "IdentifyPro");
-			}
+			Log.Information($"MapTool {ID} activated.");
 
 			return base.OnToolActivateAsync(hasMapViewChanged);
 		}
@@ -54,7 +44,7 @@ namespace SoldeVik.TelroDor.ArcGISPro.IdentifyPro
 		{
 			if (hasMapViewChanged == false)
 			{
-				Runtime.WriteLog_live($"MapTool {ID} deactivated.");
+				Log.Information($"MapTool {ID} deactivated.");
 			}
 
 			return base.OnToolDeactivateAsync(hasMapViewChanged);
@@ -101,27 +91,25 @@ namespace SoldeVik.TelroDor.ArcGISPro.IdentifyPro
 
 			try
 			{
-				await viewModel.Model.UpdateLocationAsync(point);
+				await (viewModel.LocationViewModel?.Model.SetPoint(point) ?? Task.CompletedTask);
 			}
 			catch (Exception e)
 			{
-				Common.Log(e, "Location update");
+				e.Report("Location update");
 			}
 		}
 
 		protected override async Task<bool> OnSketchCompleteAsync(Geometry? geometry)
 		{
-			Runtime.WriteLog_live($"{nameof(IdentifyProMapTool)}: {ID}: Identifier job triggered.");
+			Log.Information($"{nameof(IdentifyProMapTool)}: {ID}: Identifier job triggered.");
 
 			bool addToResults = Keyboard.GetKeyStates(Key.LeftShift).HasFlag(KeyStates.Down) ||
 			                    Keyboard.GetKeyStates(Key.RightShift).HasFlag(KeyStates.Down);
 
-			if (Runtime.CheckLicense(true) == false)
+			if (LicenseManager.IsLicensed() == false)
 			{
 				return true;
 			}
-
-			Runtime.RegisterUsage();
 
 			IdentifyProViewModel? viewModel = GetViewModel();
 
@@ -130,7 +118,7 @@ namespace SoldeVik.TelroDor.ArcGISPro.IdentifyPro
 				return true;
 			}
 
-			if (await viewModel.PrepareIdentifyAsync(null, true) == false)
+			if (viewModel.CheckAvailability() == false)
 			{
 				return true;
 			}
@@ -145,8 +133,7 @@ namespace SoldeVik.TelroDor.ArcGISPro.IdentifyPro
 			}
 			catch (Exception e)
 			{
-				Runtime.ShowError(Runtime.CoreRuntime, e);
-				Common.LogException(e);
+				e.Report("Identify");
 			}
 
 			return true;

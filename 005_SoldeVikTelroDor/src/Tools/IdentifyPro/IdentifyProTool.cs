@@ -539,6 +539,11 @@ public sealed class IdentifyProTool : ComponentBase, IItemSource {
         FrameworkApplication.SetCurrentToolAsync(ToolID);
     }
 
+    // Leaves Identify Pro when it is the current tool
+    public void Deactivate() {
+        if (IsActive()) FrameworkApplication.SetCurrentToolAsync(null);
+    }
+
     #endregion
 
     #region IComponent

@@ -7,6 +7,8 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using SoldeVik.TelroDor.Internal;
+using System.Windows.Data;
+using SoldeVik.TelroDor.Core.Customization_old;
 using ArcGIS.Desktop.Mapping;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
@@ -24,20 +26,20 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
             set
             {
                 if (!SetProperty(ref _useDisplayExpression, value, () => UseDisplayExpression)) return;
-                Model.UseDisplayExpr = value;
-                Model.OnInternalModelChanged();
+                Model.UseDisplayExpression = value;
+                ToolCustomizer.Save(Model);
                 //Persist
-                ComponentName.WriteStatistics(StatisticsPropertyType.UseDisplayExpression, value);
-                ComponentName.RecordEnd(false);
-                if (_tocItems == null) return;
+                StatisticsManager.SetValue(ComponentName, StatisticsPropertyType.UseDisplayExpression, (object)value);
+                StatisticsManager.CommitProperties(ComponentName);
+                if (TocItemsCollection == null) return;
                 _preventChangingContext = true;
                 var selected = SelectedItem;
                 //Update nodes
-                foreach (var node in _tocItems)
+                foreach (var node in TocItemsCollection)
                 {
-                    foreach (var obj in node.Objects)
-                        obj.UpdateExpression(UseDisplayExpression);
-                    node.ObjectsView.Refresh();
+                    foreach (var obj in node.Items)
+                        obj.UseDisplayExpression = UseDisplayExpression;
+                    CollectionViewSource.GetDefaultView(node.Items).Refresh();
                 }
                 SetSelectedItem(selected);
                 _preventChangingContext = false;
@@ -54,16 +56,16 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
             set
             {
                 if (!SetProperty(ref _sortByName, value, () => SortByName)) return;
-                Model.SortByName = value;
-                Model.OnInternalModelChanged();
-                ComponentName.WriteStatistics(StatisticsPropertyType.SortByName, value);
-                ComponentName.RecordEnd(false);
-                if (_tocItems == null) return;
+                Model.SortAscending = value;
+                ToolCustomizer.Save(Model);
+                StatisticsManager.SetValue(ComponentName, StatisticsPropertyType.SortByName, (object)value);
+                StatisticsManager.CommitProperties(ComponentName);
+                if (TocItemsCollection == null) return;
                 _preventChangingContext = true;
                 var selected = SelectedItem;
-                ListType = value ? ListSortType.SortByName : ListSortType.SortByDisplayId;
-                foreach (var node in _tocItems)
-                    node.SortChildren(value);
+                SortType = value ? ListSortType.Name : ListSortType.None;
+                foreach (var node in TocItemsCollection)
+                    node.SortByName = value;
                 SetSelectedItem(selected);
                 _preventChangingContext = false;
             }
@@ -82,7 +84,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
                 if (nodeA is not IdentifyObjectViewModel obj) return false; //Exit
                 if (nodeB is not TocItemViewModel tocItem) return false; //Exit
                 var objModel = obj.Model;
-                return tocItem.Objects.Any(o => o.Model == objModel);
+                return tocItem.Items.Any(o => o.Model == objModel);
             };
         /***************************
          * SelectedItem
@@ -94,8 +96,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
             get => _selectedItem;
             set
             {
-                if (SetSelectedItem(value)) //Exit
-                    OnSelectedItemChanged(value);
+                SetSelectedItem(value);
             }
         }
         private bool SetSelectedItem(object value) //Overriding SetProperty on our needs
@@ -127,9 +128,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
             {
                 if (_preventChangingContext) return;
                 if (!SetProperty(ref _object, value, () => ObjectContext)) return;
-                if (_object != null && !new ObjectInfoViewModel[] { _object.AttributesInfo, _object.GeometryInfo, _object.RelationsInfo }[SelectedTabIndex].IsAvailable)
-                    SelectedTabIndex = 0;
-                NotifyChanges();
+                if (_object != null && !new ObjectInfoViewModel[] { _object.Attributes, _object.Geometry, _object.Attachments }[ObjectInfoSelectedIndex].IsSupported)
+                    ObjectInfoSelectedIndex = 0;
             }
         }
         #endregion ObjectContext
@@ -137,12 +137,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
         private void ClearContent()
         {
             //Clear Children.
-            var children = _tocItems.ToArray();
-            this._tocItems.Clear();
-            for (var i = 0; i < children.Length; i++)
-            {
-                children[i].RemoveMe();
-            }
+            TocItemsCollection.Clear();
             ObjectContext = null; //Unselect the item.
         }
 
@@ -150,7 +145,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
         {
             ClearContent();
             if (IdentifyType == IdentifyType.Custom) //Switch to Topmost if is custom.
-                SetIdentifyType(IdentifyType.Topmost);
+                IdentifyType = IdentifyType.Topmost;
         }
 
 
@@ -164,11 +159,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
                 ITableItem curr1 = _oldTocItem;
                 if (curr1 == null) return;
                 _oldTocItem = null;
-                UpdateToc(curr1, tocItem, _tocItems);
+                UpdateToc(curr1, tocItem, TocItemsCollection);
             }
             catch (Exception ex)
             {
-                LoggerHelper.LogError(Resources.UpdateTocItemError, ex);
+                SingletonHolder0275.LogException(ex);
             }
         }
         private void UpdateToc(ITableItem oldTocItem, ITableItem newTocItem, ObservableCollection<TocItemViewModel> collection)
@@ -177,10 +172,10 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
             {
                 if (node.Model == oldTocItem)
                     node.UpdateTocRequestDispatcher(newTocItem);
-                foreach (var obj in node.Objects)
+                foreach (var obj in node.Items)
                 {
-                    var legendInfo = obj.LegendInfo;
-                    if (legendInfo.HasValue)
+                    var legendInfo = obj.Relates;
+                    if (legendInfo.IsValueProvided)
                         UpdateToc(oldTocItem, newTocItem, legendInfo.Value);
                 }
             }

@@ -14,6 +14,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using SoldeVik.TelroDor.Tools.Statistics;
 using Map = ArcGIS.Desktop.Mapping.Map;
+using SoldeVik.TelroDor.Core.Customization_old;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 {
@@ -25,7 +26,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
             var identifyObjectViewModels =
                 tocItems
                     .Where(x => x.Model is MapMemberItem2)
-                    .SelectMany(x => x.GetIdentifyObjects())
+                    .SelectMany(x => x.Items)
                     .ToArray();
 
             for (var index = 0; index < identifyObjectViewModels.Length; index++)
@@ -39,12 +40,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
                 if (del == true)
                 {
-                    RemoveObject(this, identifyObjectViewModel, GetParent(this, RootItems, identifyObjectViewModel));
+                    RemoveObject(identifyObjectViewModel);
                     continue;
                 }
 
-                var children = identifyObjectViewModel.Children;
-                if (!children.HasValue)
+                var children = identifyObjectViewModel.Relates;
+                if (!children.IsValueProvided)
                 {
                     continue;
                 }
@@ -65,18 +66,18 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
                 return true;
             }
 
-            var children = ancestor.Children;
-            if (!children.HasValue)
+            var children = ancestor.Relates;
+            if (!children.IsValueProvided)
             {
                 return false;
             }
 
-            return children.Value.SelectMany(x => x.GetIdentifyObjects()).Any((x) => IsChildOf(obj, x));
+            return children.Value.SelectMany(x => x.Items).Any((x) => IsChildOf(obj, x));
         }
 
         public void UpdateSelection()
         {
-            foreach (var obj in Identified.SelectMany(tocItemViewModel => tocItemViewModel.GetIdentifyObjects()))
+            foreach (var obj in TocItemsCollection.SelectMany(tocItemViewModel => tocItemViewModel.Items))
             {
                 obj.UpdateSelection();
             }
@@ -84,8 +85,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
         internal static void OnError(string message, Exception ex)
         {
-            Growl.Current.Error(message, Resources.ErrorTitle);
-            Enemigo.Exception(ex, message);
+            ex.Report(message);
         }
 
         internal async Task OnIdentifyAddTocItem(object item)
@@ -102,27 +102,27 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
                     return;
                 }
 
-                StatisticsCollector.RecordStart(this.ComponentName, StatisticsPropertyType.AddToMap);
+                StatisticsManager.IncreaseValue(this.ComponentName, StatisticsPropertyType.AddToMap);
 
                 var tocItem = layer.Model;
                 if (tocItem is SealedFeatureClassItem ||
                     tocItem is SecondFeatureClassItem)
                 {
                     _oldTocItem = tocItem;
-                    await IdentifyLayerGetTocItem(this.Model, tocItem);
+                    await this.Model.AddToMapAsync(tocItem);
                     return;
                 }
 
-                var newTocItem = await IdentifyLayerGetTocItem(this.Model, tocItem);
-                ReplaceItem(this, tocItem, newTocItem, Identified);
+                var newTocItem = await this.Model.AddToMapAsync(tocItem);
+                UpdateToc(tocItem, newTocItem, TocItemsCollection);
             }
             catch (Exception ex)
             {
-                OnError(Resources.ExAddToTocItem, ex);
+                OnError("Add to map", ex);
             }
             finally
             {
-                StatisticsCollector.RecordEnd(this.ComponentName, false);
+                StatisticsManager.CommitProperties(this.ComponentName);
                 this.NotIdentifying();
             }
         }
@@ -139,36 +139,21 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
                 return;
             }
 
-            await attributesViewModel.ApplyAsync();
+            await attributesViewModel.Apply();
             this.NotIdentifying();
         }
 
-        private async Task ApplyGeometry(GeometryViewModel geometryViewModel)
-        {
-            if (!this.NotIdentifying())
-            {
-                return;
-            }
-
-            if (geometryViewModel == null)
-            {
-                return;
-            }
-
-            await geometryViewModel.ApplyAsync();
-            this.NotIdentifying();
-        }
         #endregion
 
         #region Public Functions
 
         internal void LoadSettings()
         {
-            Model.LoadSettings();
-            _layoutDirection = Model.LayoutDirection();
-            _useDisplayExpression = Model.UseDisplayExpression();
-            _sortByName = Model.SortByName();
-            _hideLocation = Model.HideLocation();
+            ToolCustomizer.Apply(Model);
+            _layoutDirection = Model.LayoutDirection;
+            _useDisplayExpression = Model.UseDisplayExpression;
+            _sortByName = Model.SortAscending;
+            _hideLocation = Model.HideLocation;
         }
 
         #endregion
@@ -200,7 +185,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
             return item switch
             {
                 ILayerContainer2 container => container.Layers.Any(IsIdentifiable),
-                _ => item.IsVisible && item is BasicFeatureLayerItem2
+                _ => item is BasicFeatureLayerItem2 layer && layer.IsVisible
             };
         }
     }

@@ -75,7 +75,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
             TocItemsCollection = new();
             TocItems = CollectionViewSource.GetDefaultView(TocItemsCollection);
 
-            InitSortByName();
+            LoadSettings();
             SortType = SortByName ? ListSortType.Name : ListSortType.None;
             CheckAvailability();
 
@@ -128,7 +128,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
                 if (!IsAvailable)
                 {
                     Model.Deactivate();
-                    OnCloseTable();
+                    ObjectContext = null;
                     ClearObjects(true);
                 }
             }
@@ -145,7 +145,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
             _checking = true;
             try
             {
-                isAvailable = SettingsManager.Instance.GetGeneralSetting(nameof(Resources.Settings_General_IdentifyProActive), true);
+                isAvailable = LicenseManager.IsLicensed();
                 IsAvailable = isAvailable;
             }
             finally

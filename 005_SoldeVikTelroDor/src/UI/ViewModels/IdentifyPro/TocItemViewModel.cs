@@ -25,6 +25,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
         public void AddItem(IdentifyObjectViewModel item) => Items.Add(item);
 
+        // The layer or table (added to the map) now stands for the one listed
+        public void UpdateTocRequestDispatcher(ITableItem newTocItem)
+        {
+            Model = newTocItem;
+            foreach (var item in Items) item.UpdateParent(newTocItem);
+        }
+
         public bool SortByName
         {
             get => _sortByName;
