@@ -8,7 +8,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
         public EnvelopeAttributeViewModel(IInfoItem attribute)
             : base(attribute)
         {
-            if (this.Extent.HasZValues)
+            if (this.Extent.HasZ)
             {
                 this.ZMin = new GeometryAttributeViewModel(this.Extent.ZMin);
                 this.ZMax = new GeometryAttributeViewModel(this.Extent.ZMax);

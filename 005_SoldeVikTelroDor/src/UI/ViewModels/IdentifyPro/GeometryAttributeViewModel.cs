@@ -13,7 +13,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
         public bool IsVisible => this.Model.IsVisible;
         
         public virtual object Value => this.Model.Value;
-        public string ValueAsText => this.Model.ValueAsText;
+        public string ValueAsText => this.Model.GetDisplayText();
         public override string ToString() => this.Name + ":" + $"{this.Value}";
     }
 }
