@@ -11,7 +11,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
         {
         }
 
-        private List<IInfoItem> Attributes => (List<IInfoItem>)SharedHolder475.GetValue(Model);
+        internal List<IInfoItem> Attributes => (List<IInfoItem>)SharedHolder475.GetValue(Model);
 
         public override object Value
         {
@@ -28,6 +28,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
         }
 
         public bool IsGeometry { get; set; }
+        public bool IsExpanded { get; set; }
         public string FlashDescription
         {
             get
@@ -51,13 +52,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
             while (_value == null)
             {
                 SharedHolder476.ddjh(this);
-                return Slot087.coos(SingletonHolder1805.cntr(), _value.Select((x) => SingletonHolder1305.Join2(SharedHolder480.GetViewModelName(this), StringResourceDecoder.Decrypt("", 57799), SingletonHolder1745.ToText(x))));
+                return Slot087.coos(SingletonHolder1805.GetSeparator(), _value.Select((x) => SingletonHolder1305.Join2(SharedHolder480.GetViewModelName(this), StringResourceDecoder.Decrypt("", 57799), SingletonHolder1745.ToText(x))));
             }
 
-            return Slot087.coos(SingletonHolder1805.cntr(), _value.Select((x) => SingletonHolder1305.Join2(SharedHolder480.GetViewModelName(this), StringResourceDecoder.Decrypt("", 57799), SingletonHolder1745.ToText(x))));
+            return Slot087.coos(SingletonHolder1805.GetSeparator(), _value.Select((x) => SingletonHolder1305.Join2(SharedHolder480.GetViewModelName(this), StringResourceDecoder.Decrypt("", 57799), SingletonHolder1745.ToText(x))));
         }
 
-        private void LoadValue()
+        internal void LoadValue()
         {
             _value = SharedHolder479.ddjn(this).Select((x) => SharedHolder482.Create2(x)).ToList();
         }

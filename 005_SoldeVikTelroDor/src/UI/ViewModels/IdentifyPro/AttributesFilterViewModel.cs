@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Input;
 using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 {
@@ -17,6 +18,10 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 		private string _textFilterWatermark;
 		private ICommand _setFieldTypeFilterCommand;
 
+		// The fields filter's defaults (FieldsFilterViewModel)
+		private const string FilterTextDescriptionDefaultValue = "Filter";
+		private const string FilterTextWatermarkDefaultValue = "Search...";
+
 		public string TextFilter
 		{
 			get => _textFilter;
@@ -27,8 +32,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
 				if (!string.IsNullOrEmpty(value))
 				{
-					Statistics.Instance.AddUsage(nameof(TextFilter), Tools.Statistics.StatisticsPropertyType.AttributeFilter, nameof(TextFilter));
-					Statistics.Instance.SendToAnalyticsAsync(nameof(TextFilter));
+					StatisticsManager.SetValue(nameof(TextFilter), Tools.Statistics.StatisticsPropertyType.AttributeFilter, nameof(TextFilter));
+					StatisticsManager.CommitProperties(nameof(TextFilter));
 				}
 
 				RaiseFilterChanged();
@@ -55,7 +60,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
 		public IList<FieldFilterType> FilterTypes => _availableFilterTypes;
 
-		public ICommand SetFieldTypeFilterCommand => _setFieldTypeFilterCommand ??= new RelayCommand(p =>
+		public ICommand SetFieldTypeFilterCommand => _setFieldTypeFilterCommand ??= new RelayCommand2(p =>
 		{
 			if (!CanFilterByAttributeType)
 				return;
@@ -70,7 +75,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 				else
 				{
 					_availableFilterTypes.Add(filter);
-					Statistics.Instance.AddUsage(nameof(SetFieldTypeFilterCommand), Tools.Statistics.StatisticsPropertyType.AttributeFilter, filter);
+					StatisticsManager.SetValue(nameof(SetFieldTypeFilterCommand), Tools.Statistics.StatisticsPropertyType.AttributeFilter, filter);
 				}
 
 				OnPropertyChanged(nameof(FilterTypes));
@@ -78,7 +83,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 			}
 			finally
 			{
-				Statistics.Instance.SendToAnalyticsAsync(nameof(SetFieldTypeFilterCommand));
+				StatisticsManager.CommitProperties(nameof(SetFieldTypeFilterCommand));
 			}
 		});
 

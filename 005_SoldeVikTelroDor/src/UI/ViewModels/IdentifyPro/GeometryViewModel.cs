@@ -7,12 +7,14 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.Tools;
+using System.Windows;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 {
     public sealed class GeometryViewModel : ObjectInfoViewModel
     {
-        public GeometryViewModel(IdentifyObjectViewModel parent) : base(parent, ResourceStrings.Geometry)
+        public GeometryViewModel(IdentifyObjectViewModel parent) : base(parent, IdentifyProResources.IdentifyPro_Geometry_Caption)
         {
             _isSupported = _parent.IsSupportedGeometry();
             this.Attributes = AsyncProperties.AsyncPropertyFactory.CreateAsyncProperty<ObservableCollection<GeometryAttributeViewModel>>(async () =>
@@ -20,10 +22,10 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
                 this.Message = null;
                 try
                 {
-                    var items = await _parent.Model.DataService.GetGeometryData();
+                    var items = await _parent.Model.GetGeometryInfo();
                     if (items == null)
                     {
-                        this.Message = ResourceStrings.NoGeometryData;
+                        this.Message = IdentifyProResources.IdentifyPro_Geometry_NoGeometry;
                         return null;
                     }
 
@@ -54,8 +56,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
                 }
                 catch (Exception e)
                 {
-                    this.Message = ResourceStrings.GeometryLoadError;
-                    e.LogException();
+                    this.Message = IdentifyProResources.IdentifyPro_Error_FailedToLoadGeometry;
+                    SingletonHolder0275.LogException(e);
                     return null;
                 }
             }, null);
@@ -75,12 +77,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
         public void Reload()
         {
-            if (!this.Attributes.CanReload)
+            if (!this.Attributes.IsValueProvided)
             {
                 return;
             }
 
-            this.Attributes.Reload();
+            this.Attributes.Refresh();
         }
         
         private ICommand _copyCommand;
@@ -96,9 +98,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
                     {
                         try
                         {
-                            Measure.Activity(ResourceStrings.Geometry, StatisticsPropertyType.CopySelectedGeometry);
+                            StatisticsManager.IncreaseValue(ComponentNames.IdentifyPro, StatisticsPropertyType.CopySelectedGeometry);
                             // copies selected geometry attribute(s) to the clipboard
-                            StringUtils.CopyToClipboard(p.OfType<GeometryAttributeViewModel>());
+                            Clipboard.SetText(string.Join(Environment.NewLine, p.OfType<GeometryAttributeViewModel>()));
                         }
                         catch (Exception e)
                         {
@@ -106,7 +108,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
                         }
                         finally
                         {
-                            Measure.Activity(ResourceStrings.Geometry);
+                            StatisticsManager.CommitProperties(ComponentNames.IdentifyPro);
                         }
                     }, null));
             }
@@ -125,11 +127,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
         {
             try
             {
-                Measure.Activity(ResourceStrings.Geometry, StatisticsPropertyType.CopyGeometry);
+                StatisticsManager.IncreaseValue(ComponentNames.IdentifyPro, StatisticsPropertyType.CopyGeometry);
                 // copies all visible geometry attributes to the clipboard
                 var attributes = await this.Attributes;
 
-                attributes.Where(attr => attr.IsVisible).CopyToClipboard();
+                Clipboard.SetText(string.Join(Environment.NewLine, attributes.Where(attr => attr.IsVisible)));
             }
             catch (Exception e)
             {
@@ -137,7 +139,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
             }
             finally
             {
-                Measure.Activity(ResourceStrings.Geometry);
+                StatisticsManager.CommitProperties(ComponentNames.IdentifyPro);
             }
         }
     }

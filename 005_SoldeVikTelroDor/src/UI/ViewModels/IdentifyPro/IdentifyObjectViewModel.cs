@@ -207,6 +207,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
         internal TocItemViewModel Owner { get; }
 
+        // The geometry tab shows a feature's shape
+        internal bool IsSupportedGeometry() => IsFeature;
+
+        // An edit of the display field renames the object
+        internal void ReValidateIdentifySelectionRequest() => _ = UpdateNameAsync();
+
         internal void UpdateSelection()
         {
             IsSelected.Refresh();
