@@ -48,7 +48,7 @@ namespace SoldeVik.TelroDor.Internal
             ApplyColor(cimColor);
         }
 
-        public System.Windows.Media.Color SelectedColor2
+        public System.Windows.Media.Color SelectedColor
         {
             get { return selectedColor2; }
             private set
@@ -91,7 +91,7 @@ namespace SoldeVik.TelroDor.Internal
             ApplyColor(cimColor);
         }
 
-        public System.Drawing.Color SelectedWinFormsColor
+        public System.Drawing.Color SelectedDrawingColor
         {
             get { return selectedWinFormsColor; }
             private set
@@ -156,15 +156,15 @@ namespace SoldeVik.TelroDor.Internal
                     rgbColor = await QueuedTask.Run(() => ColorFactory.Instance.ConvertToRGB(pickedColor));
                 }
 
-                SelectedColor2 = ToMediaColor(rgbColor);
+                SelectedColor = ToMediaColor(rgbColor);
 
-                SelectedWinFormsColor = ToDrawingColor(rgbColor);
+                SelectedDrawingColor = ToDrawingColor(rgbColor);
 
                 return windowShowResult;
             }
             catch (Exception e)
             {
-                ErrorLogger.LogException(e);
+                Log.Exception(e);
 
                 return null;
             }
@@ -193,7 +193,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             catch (Exception e)
             {
-                ErrorLogger.LogException(e);
+                Log.Exception(e);
             }
         }
 
@@ -231,7 +231,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             catch (Exception e)
             {
-                ErrorLogger.LogException(e, "Can't set color");
+                Log.Exception(e, "Can't set color");
             }
         }
 
@@ -265,7 +265,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             catch (Exception e)
             {
-                ErrorLogger.LogException(e, "Can't set color");
+                Log.Exception(e, "Can't set color");
             }
         }
 

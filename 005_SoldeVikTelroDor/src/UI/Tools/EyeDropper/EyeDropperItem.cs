@@ -7,10 +7,12 @@ using System.Windows.Input;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.Common.Commands;
+using SoldeVik.TelroDor.UI.Tools.EyeDropper.Resources;
 using SoldeVik.TelroDor.Utilities;
 using Color = System.Windows.Media.Color;
 using Rectangle = System.Drawing.Rectangle;
 using WinFormsScreen = System.Windows.Forms.Screen;
+using ColorPickerWindow = SoldeVik.TelroDor.UI.View.EyeDropper.ColorPickerWindow;
 
 namespace SoldeVik.TelroDor.UI.Tools.EyeDropper
 {
@@ -24,21 +26,17 @@ namespace SoldeVik.TelroDor.UI.Tools.EyeDropper
 
         public override bool IsChecked
         {
-            get => this.colorPicker.IsRunning;
-            protected set => this.colorPicker.IsRunning = value;
+            get => this.colorPicker.IsActive;
+            protected set => this.colorPicker.IsActive = value;
         }
 
         public EyeDropperItem()
         {
             this.colorPicker = XtSingleton<ScreenColorPicker>.Instance;
-            this.colorPicker.SelectionFinished += new EventHandler(this.OnPickerSelectionFinished);
+            this.colorPicker.StateChanged += new EventHandler(this.OnPickerSelectionFinished);
+            this.ID = nameof(EyeDropperItem);
             this.Caption = "";
-            this.Tooltip = "";
-            this.SmallImage = EyeDropperResources.SmallImage;
-            this.LargeImage = EyeDropperResources.LargeImage;
-            this.Category = EyeDropperResources.Category;
             this.Description = "";
-            this.HelpText = "";
         }
 
         protected override Task Invoke()
@@ -48,10 +46,10 @@ namespace SoldeVik.TelroDor.UI.Tools.EyeDropper
             StatisticsManager.IncreaseValue(this.ID, StatisticsPropertyType.Click);
             this.colorPicker.ColorSelected += new EventHandler<System.Drawing.Color>(this.OnColorSelected);
             this.viewModel = new EyeDropperViewModel(this.colorPicker);
-            this.viewModel.RestartRequested += new EventHandler(this.OnRestartRequested);
-            this.viewModel.ColorApplied += new EventHandler<Color>(this.OnColorApplied);
-            this.viewModel.SelectedColorChanged += new EventHandler<Color>(this.OnSelectedColorChanged);
-            this.viewModel.SelectionFinished += new EventHandler(this.OnSelectionFinished);
+            this.viewModel.RequestSelectColor += new EventHandler(this.OnRestartRequested);
+            this.viewModel.RequestEditColor += new EventHandler<Color>(this.OnColorApplied);
+            this.viewModel.RequestSaveColor += new EventHandler<Color>(this.OnSelectedColorChanged);
+            this.viewModel.RequestHelp += new EventHandler(this.OnSelectionFinished);
             this.pickerWindow = new EyeDropperWindow
             {
                 DataContext = this.viewModel,
@@ -62,14 +60,14 @@ namespace SoldeVik.TelroDor.UI.Tools.EyeDropper
             this.pickerWindow.MouseLeave += new MouseEventHandler(this.OnWindowMouseLeave);
             this.pickerWindow.Closing += new CancelEventHandler(this.OnWindowClosing);
             this.pickerWindow.Closed += new EventHandler(this.OnWindowClosed);
-            this.IsActive = true;
+            this.IsChecked = true;
             this.pickerWindow.Show();
             return Task.CompletedTask;
         }
 
         protected override void Dispose()
         {
-            this.colorPicker.SelectionFinished -= new EventHandler(this.OnPickerSelectionFinished);
+            this.colorPicker.StateChanged -= new EventHandler(this.OnPickerSelectionFinished);
             base.Dispose();
         }
 
@@ -80,12 +78,12 @@ namespace SoldeVik.TelroDor.UI.Tools.EyeDropper
 
         private void OnRestartRequested(object a, System.EventArgs b)
         {
-            if (!this.IsActive)
+            if (!this.IsChecked)
                 return;
             EyeDropperViewModel eyeDropperViewModel = a as EyeDropperViewModel;
             if (eyeDropperViewModel == null)
                 return;
-            this.StartSelection(eyeDropperViewModel.ColorPicker);
+            this.StartSelection(eyeDropperViewModel.Tool);
         }
 
         private void OnColorSelected(object a, System.Drawing.Color b)
@@ -105,30 +103,30 @@ namespace SoldeVik.TelroDor.UI.Tools.EyeDropper
         private void StartSelection(ScreenColorPicker picker)
         {
             this.ShowOverlayWindows();
-            picker.Start();
+            picker.SubscribeHooks();
         }
 
         private void FinishSelection(ScreenColorPicker picker)
         {
-            picker.Stop();
+            picker.UnsubscribeHooks();
             this.CloseWindows();
         }
 
         private async void OnColorApplied(object a, Color b)
         {
-            if (!this.IsActive)
+            if (!this.IsChecked)
                 return;
             IColorPicker picker = ColorPickerLocator.GetColorPicker(Application.Current);
-            bool? restored = await picker.RestoreSelectedColor(b);
+            bool? restored = await picker.SelectColorAsync(b);
             if (restored == true)
-                this.viewModel.SelectedColor = picker.SelectedColor;
+                this.viewModel.Color = picker.SelectedColor;
         }
 
         private void OnSelectedColorChanged(object a, Color b)
         {
-            if (!this.IsActive)
+            if (!this.IsChecked)
                 return;
-            ColorPickerLocator.GetColorPicker(Application.Current).PreviewColor(b);
+            ColorPickerLocator.GetColorPicker(Application.Current).SetColor(b);
         }
 
         private void OnSelectionFinished(object a, System.EventArgs b)
@@ -136,7 +134,7 @@ namespace SoldeVik.TelroDor.UI.Tools.EyeDropper
             EyeDropperViewModel eyeDropperViewModel = a as EyeDropperViewModel;
             if (eyeDropperViewModel == null)
                 return;
-            this.FinishSelection(eyeDropperViewModel.ColorPicker);
+            this.FinishSelection(eyeDropperViewModel.Tool);
         }
 
         private void ShowOverlayWindows()
@@ -145,7 +143,7 @@ namespace SoldeVik.TelroDor.UI.Tools.EyeDropper
             double widthScale = bounds.Width / SystemParameters.PrimaryScreenWidth;
             bounds = WinFormsScreen.PrimaryScreen.Bounds;
             double scale = Math.Max(widthScale, bounds.Height / SystemParameters.PrimaryScreenHeight);
-            this.cursor = new Cursor(EyeDropperResources.CursorStream);
+            this.cursor = new Cursor(new System.IO.MemoryStream(EyeDropperResources.PickColor));
             WinFormsScreen[] screens = WinFormsScreen.AllScreens;
             for (int i = 0; i < screens.Length; i++)
             {
@@ -188,12 +186,12 @@ namespace SoldeVik.TelroDor.UI.Tools.EyeDropper
 
         private void OnWindowMouseEnter(object a, MouseEventArgs b)
         {
-            this.colorPicker.IsMouseInsideEyeDropperWindow(true);
+            this.colorPicker.PreventSelection = true;
         }
 
         private void OnWindowMouseLeave(object a, MouseEventArgs b)
         {
-            this.colorPicker.IsMouseInsideEyeDropperWindow(false);
+            this.colorPicker.PreventSelection = false;
         }
 
         private void OnWindowClosing(object a, CancelEventArgs b)
@@ -204,10 +202,10 @@ namespace SoldeVik.TelroDor.UI.Tools.EyeDropper
         private void OnWindowClosed(object a, EventArgs b)
         {
             this.colorPicker.ColorSelected -= new EventHandler<System.Drawing.Color>(this.OnColorSelected);
-            this.viewModel.RestartRequested -= new EventHandler(this.OnRestartRequested);
-            this.viewModel.ColorApplied -= new EventHandler<Color>(this.OnColorApplied);
-            this.viewModel.SelectedColorChanged -= new EventHandler<Color>(this.OnSelectedColorChanged);
-            this.IsActive = false;
+            this.viewModel.RequestSelectColor -= new EventHandler(this.OnRestartRequested);
+            this.viewModel.RequestEditColor -= new EventHandler<Color>(this.OnColorApplied);
+            this.viewModel.RequestSaveColor -= new EventHandler<Color>(this.OnSelectedColorChanged);
+            this.IsChecked = false;
             StatisticsManager.CommitProperties(this.ID, false, Array.Empty<StatisticsPropertyType>());
             this.viewModel = null;
             this.pickerWindow = null;

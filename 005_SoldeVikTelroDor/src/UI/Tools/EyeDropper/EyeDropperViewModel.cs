@@ -5,6 +5,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
+using ArcGIS.Desktop.Framework;
 using SoldeVik.TelroDor.UI.Common;
 using SoldeVik.TelroDor.UI.ViewModels;
 
@@ -33,8 +34,8 @@ namespace SoldeVik.TelroDor.UI.Tools.EyeDropper
         {
             this._tool = tool;
 
-            Internal.ColorEventSubscriber.Subscribe(this._tool, this.OnColorChanged);
-            Internal.ColorEventAttacher.Attach(this._tool, this.OnColorChanged);
+            this._tool.ColorChanged += this.OnColorChanged;
+            this._tool.ColorSelected += this.OnColorChanged;
         }
 
 
@@ -70,8 +71,8 @@ namespace SoldeVik.TelroDor.UI.Tools.EyeDropper
                     {
                         EventHandler handler = RequestSelectColor;
                         if (handler == null) { return; }
-                        Internal.InstanceHolder3567.Invoke(handler, this, System.EventArgs.Empty);
-                    }, _ => !Internal.ToolActivityQuery.IsActive(_tool));
+                        handler(this, System.EventArgs.Empty);
+                    }, _ => !_tool.IsSelectionActive);
                 }
                 return _selectCommand;
             }
@@ -88,8 +89,8 @@ namespace SoldeVik.TelroDor.UI.Tools.EyeDropper
                     {
                         EventHandler<System.Windows.Media.Color> handler = RequestEditColor;
                         if (handler == null) { return; }
-                        Internal.TypedEventRaiser.Raise(handler, this, Internal.ColorEventArgsFactory.Create(this));
-                    }, _ => !Internal.ToolActivityQuery.IsActive(_tool));
+                        handler(this, this.Color);
+                    }, _ => !_tool.IsSelectionActive);
                 }
                 return _editCommand;
             }
@@ -106,7 +107,7 @@ namespace SoldeVik.TelroDor.UI.Tools.EyeDropper
                     {
                         EventHandler<System.Windows.Media.Color> handler = RequestSaveColor;
                         if (handler == null) { return; }
-                        Internal.TypedEventRaiser.Raise(handler, this, Internal.ColorEventArgsFactory.Create(this));
+                        handler(this, this.Color);
                     }, _ => true);
                 }
                 return _saveCommand;
@@ -124,18 +125,18 @@ namespace SoldeVik.TelroDor.UI.Tools.EyeDropper
         {
             EventHandler handler = RequestHelp;
             if (handler != null)
-                Internal.InstanceHolder3567.Invoke(handler, this, System.EventArgs.Empty);
-            Internal.SingletonHolder1125.Invoke(Internal.SingletonHolder1115.GetInstance(), null, Internal.HelpEventArgsFactory.Create(this));
+                handler(this, System.EventArgs.Empty);
+            LocalizedHelpProvider.Instance.ShowHelp(null, this.HelpId);
         }
 
 
         private void OnColorChanged(object sender, System.Drawing.Color newColor)
         {
-            Internal.ColorPickerUpdater.Update(this, System.Windows.Media.Color.FromArgb(
-                Internal.InstanceHolder2617.Get(ref newColor),
-                Internal.ByteClamp.Clamp(Internal.InstanceHolder2627.Get(ref newColor)),
-                Internal.ByteClamp.Clamp(Internal.InstanceHolder2637.Get(ref newColor)),
-                Internal.ByteClamp.Clamp(Internal.InstanceHolder2647.Get(ref newColor))));
+            this.Color = System.Windows.Media.Color.FromArgb(
+                newColor.A,
+                GetColor(newColor.R),
+                GetColor(newColor.G),
+                GetColor(newColor.B));
         }
 
 
@@ -150,8 +151,8 @@ namespace SoldeVik.TelroDor.UI.Tools.EyeDropper
             if (_isDisposed)
                 return;
 
-            Internal.ColorEventRemover.Remove(_tool, this.OnColorChanged);
-            Internal.ColorEventDetacher.Detach(_tool, this.OnColorChanged);
+            _tool.ColorChanged -= this.OnColorChanged;
+            _tool.ColorSelected -= this.OnColorChanged;
             _isDisposed = true;
         }
     }

@@ -49,7 +49,7 @@ public partial class EyeDropperWindow : MetroWindow
         if (DataContext is not EyeDropperViewModel viewModel)
             return;
 
-        viewModel.OpenHelpToolCommand.Execute(null);
+        viewModel.ShowHelp();
     }
 
     #endregion Events
