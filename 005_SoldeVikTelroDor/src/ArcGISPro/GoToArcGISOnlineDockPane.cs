@@ -24,7 +24,7 @@ namespace SoldeVik.TelroDor.ArcGISPro
     {
       try
       {
-        await ViewModel.ReloadAsync();
+        await ViewModel.UpdatePortal();
       }
       catch (Exception ex)
       {
@@ -75,7 +75,7 @@ namespace SoldeVik.TelroDor.ArcGISPro
         return;
       this._inVisibilityChanged = true;
       await Task.Delay(50);
-      this.ViewModel.ShowView();
+      this.ViewModel.CheckAvailability();
       this._inVisibilityChanged = false;
     }
   }

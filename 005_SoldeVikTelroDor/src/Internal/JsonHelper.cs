@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Text;
 using System.Text.Json;
@@ -56,5 +58,37 @@ internal static class JsonHelper
         if (doc.RootElement.TryGetProperty(propertyName, out JsonElement property))
             return property.GetString();
         return null;
+    }
+
+    /// <summary>
+    /// Reads a JSON text as an object whose members are read by name at run time (objects as expando objects, arrays as lists).
+    /// </summary>
+    public static object Deserialize(string json)
+    {
+        using var doc = JsonDocument.Parse(json);
+        return ToObject(doc.RootElement);
+    }
+
+    private static object ToObject(JsonElement element)
+    {
+        switch (element.ValueKind)
+        {
+            case JsonValueKind.Object:
+                IDictionary<string, object> result = new System.Dynamic.ExpandoObject();
+                foreach (JsonProperty property in element.EnumerateObject())
+                    result[property.Name] = ToObject(property.Value);
+                return result;
+            case JsonValueKind.Array:
+                return element.EnumerateArray().Select(ToObject).ToList();
+            case JsonValueKind.String:
+                return element.GetString();
+            case JsonValueKind.Number:
+                return element.TryGetInt64(out long number) ? number : element.GetDouble();
+            case JsonValueKind.True:
+            case JsonValueKind.False:
+                return element.GetBoolean();
+            default:
+                return null;
+        }
     }
 }

@@ -87,17 +87,12 @@ namespace SoldeVik.TelroDor.Internal
 				string title = string.IsNullOrEmpty(portalItem.Title) ? portalItem.Name : portalItem.Title;
 				items.Add(new PortalItemInfo(portalItem.ID)
 				{
-					Title = title.ToSafeNullString(),
+					Caption = title ?? string.Empty,
 					IsHosted = (portalItem.Access == PortalAccess.Organization),
-					Snippet = portalItem.Summary?.Trim() ?? "",
+					Summary = portalItem.Summary?.Trim() ?? "",
 					Description = portalItem.Description?.Trim() ?? "",
-					OwningUserName = portalItem.Owner,
-					AccessInformation = portalItem.AccessInformation,
-					Keywords = portalItem.Tags.Select(n => n.ToSafeNullString()),
+					Tags = portalItem.Tags.Select(n => n ?? string.Empty),
 					ItemType = (int)portalItem.ItemType,
-					Created = portalItem.Created,
-					Modified = portalItem.Modified,
-					Size = portalItem.Size,
 					Url = portalItem.Url
 				});
 			}
@@ -237,7 +232,7 @@ namespace SoldeVik.TelroDor.Internal
 			}
 			catch (Exception ex)
 			{
-				ErrorLogger.Log(ex, "");
+				SingletonHolder0384.LogError(ex, "");
 				MessageBox.Show("");
 			}
 		}

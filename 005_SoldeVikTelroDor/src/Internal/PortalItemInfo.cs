@@ -17,6 +17,8 @@ namespace SoldeVik.TelroDor.Internal
         private double xMax;
         private double yMin;
         private double yMax;
+        private int itemType;
+        private bool isHosted;
 
         public PortalItemInfo(string itemId)
         {
@@ -172,6 +174,30 @@ namespace SoldeVik.TelroDor.Internal
             set
             {
                 this.yMax = value;
+            }
+        }
+
+        public int ItemType
+        {
+            get
+            {
+                return this.itemType;
+            }
+            set
+            {
+                this.itemType = value;
+            }
+        }
+
+        public bool IsHosted
+        {
+            get
+            {
+                return this.isHosted;
+            }
+            set
+            {
+                this.isHosted = value;
             }
         }
     }

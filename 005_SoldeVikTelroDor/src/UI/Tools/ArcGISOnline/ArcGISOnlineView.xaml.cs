@@ -23,7 +23,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ArcGISOnline
                 return;
             }
 
-            viewModel.Search = string.Empty;
+            viewModel.TextFilter = string.Empty;
         }
     }
 }

@@ -10,12 +10,14 @@ using System.Windows.Input;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.ViewModels;
+using SoldeVik.TelroDor.Utilities;
 
 namespace SoldeVik.TelroDor.UI.Tools.ArcGISOnline
 {
     public sealed class ArcGISOnlineViewModel : BaseViewModel, IAvailabilityChecker
     {
         private const int DetailedStateThreshold = 20;
+        private const string ComponentName = "ArcGISOnline";
         private readonly ObservableCollection<BaseArcGISOnlineItemViewModel> _items;
         private ItemsSource _itemsSource = ItemsSource.All;
 
@@ -46,8 +48,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ArcGISOnline
 
             try
             {
-                var available = SettingsManager.GetValue(SettingsManager.Current,
-                    Strings.SETTINGS_ARCGIS_ONLINE_ENABLED, true);
+                var available = XtSingleton<ArcGISOnlineDockPane>.Instance.IsAvailable;
 
                 IsAvailable = available;
 
@@ -94,7 +95,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ArcGISOnline
                 _children = CollectionViewSource.GetDefaultView(_items);
                 _children.Filter = FilterItems;
                 _children.GroupDescriptions.Add(
-                    new PropertyGroupDescription(nameof(BaseArcGISOnlineItemViewModel.Label)));
+                    new PropertyGroupDescription(nameof(BaseArcGISOnlineItemViewModel.Caption)));
 
                 return _children;
             }
@@ -108,8 +109,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ArcGISOnline
 
             if (string.IsNullOrEmpty(_textFilter)) return true;
 
-            if (InternalSearch(vm.Label, _textFilter)) return true;
-            if (InternalSearch(vm.Owner, _textFilter)) return true;
+            if (InternalSearch(vm.Caption, _textFilter)) return true;
             if (vm.Tags is null) return false;
             return vm.Tags.Any(tag => InternalSearch(tag, _textFilter));
         }
@@ -135,25 +135,25 @@ namespace SoldeVik.TelroDor.UI.Tools.ArcGISOnline
             switch (ItemsSource)
             {
                 case ItemsSource.All:
-                    StatisticsManager.RecordStart(RunCategories.ArcGISOnline,
+                    SingletonHolder2255.RecordStart(ComponentName,
                         StatisticsPropertyType.AllCurrentExtent);
                     break;
                 case ItemsSource.Organization:
-                    var orgId = await PortalManager.GetOrganizationId();
+                    var orgId = await PortalAsyncHelper.GetPortalInfoAsync();
                     if (!string.IsNullOrEmpty(orgId))
                     {
-                        StatisticsManager.RecordStart(RunCategories.ArcGISOnline,
+                        SingletonHolder2255.RecordStart(ComponentName,
                             StatisticsPropertyType.MyOrganizationCurrentExtent);
                     }
 
                     break;
                 case ItemsSource.Favorites:
-                    StatisticsManager.RecordStart(RunCategories.ArcGISOnline,
+                    SingletonHolder2255.RecordStart(ComponentName,
                         StatisticsPropertyType.FavoritesCurrentExtent);
                     break;
             }
 
-            StatisticsManager.RecordEnd(RunCategories.ArcGISOnline, false);
+            SingletonHolder2265.RecordEnd(ComponentName, false);
         }
 
         private bool _isLoading;
@@ -169,7 +169,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ArcGISOnline
 
         private async Task LoadMoreItems(string filter)
         {
-            _loadingCancelTokenSource.Cancel();
+            _loadingCancelTokenSource.CancelPending();
 
             if (!CheckAvailability())
                 return;
@@ -189,7 +189,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ArcGISOnline
             }
             catch (Exception ex)
             {
-                GenericManager.WriteException(ex, Strings.WARNING_SEARCH_COULD_NOT_BE_FULFILLED);
+                SingletonHolder0275.LogException(ex);
             }
             finally
             {
@@ -204,7 +204,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ArcGISOnline
             IEnvelope extent = null;
             if (_useCurrentExtent)
             {
-                extent = FavoritesManager.FilterFavoriteItemsFromCurrentExtentAsync();
+                extent = PortalAsyncHelper.GetActiveViewExtent();
             }
 
             var itemsSource = ItemsSource;
@@ -212,16 +212,16 @@ namespace SoldeVik.TelroDor.UI.Tools.ArcGISOnline
             switch (itemsSource)
             {
                 case ItemsSource.All:
-                    result = await FavoritesManager.SearchAsync(filter, string.Empty, extent, string.Empty,
+                    result = await PortalAsyncHelper.SearchPortalItemsAsync(filter, string.Empty, extent, string.Empty,
                         string.Empty, _items.Count + 1, LoadSize);
                     break;
                 case ItemsSource.Organization:
-                    var orgId = await PortalManager.GetOrganizationId();
+                    var orgId = await PortalAsyncHelper.GetPortalInfoAsync();
                     if (!string.IsNullOrEmpty(orgId))
                     {
-                        result = await FavoritesManager.SearchAsync(filter, string.Empty, extent, string.Empty, orgId,
+                        result = (await PortalAsyncHelper.SearchPortalItemsAsync(filter, string.Empty, extent, string.Empty, string.Empty,
                             _items.Count + 1,
-                            LoadSize);
+                            LoadSize)).Where(item => item.IsHosted).ToArray();
 
                     }
                     else
@@ -231,22 +231,22 @@ namespace SoldeVik.TelroDor.UI.Tools.ArcGISOnline
 
                     break;
                 case ItemsSource.Favorites:
-                    var favoriteItemsData = FavoritesManager._userFavoritesCategory.Items;
+                    var favoriteItemsData = new FavoriteContainer().Items;
                     _items.Clear();
-                    var items = FavoritesManager
+                    var items = FavoriteContainer
                         .GetFavorites(favoriteItemsData, extent)
-                        .Select(favoriteItem => new PortalItemInfo(favoriteItem.ItemID)
+                        .Select(favoriteItem => new PortalItemInfo(favoriteItem.Guid)
                         {
-                            ItemType = favoriteItem.ItemType,
-                            Title = favoriteItem.Title,
-                            Snippet = favoriteItem.Snippet,
-                            Url = favoriteItem.Url,
-                            IconUrl = favoriteItem.IconUrl,
-                            Owner = favoriteItem.Owner,
-                            IsReachable = favoriteItem.IsReachable,
-                            Keywords = favoriteItem.Keywords,
-                            IsPro = favoriteItem.IsPro,
-                            ItemDetailsUrl = favoriteItem.ItemDetailsUrl,
+                            ItemType = favoriteItem.PortalItemType,
+                            Caption = favoriteItem.Caption,
+                            Summary = favoriteItem.Summary,
+                            Description = favoriteItem.Description,
+                            ThumbnailPath = favoriteItem.ThumbnailPath,
+                            Tags = favoriteItem.Tags,
+                            XMin = favoriteItem.XMin,
+                            XMax = favoriteItem.XMax,
+                            YMin = favoriteItem.YMin,
+                            YMax = favoriteItem.YMax,
                         })
                         .ToArray();
                     result = items;
@@ -259,31 +259,19 @@ namespace SoldeVik.TelroDor.UI.Tools.ArcGISOnline
             if ((result is null) || (cancellationToken.IsCancellationRequested))
                 return null;
 
-            var token = await PortalManager.GetPortalTokenAsync();
-            return result.Select(model => new WebMapItemViewModel(token, this)
+            return result.Select(model => new WebMapItemViewModel(this)
                 {
-                    ItemID = model.ItemID,
-                    ItemType = model.ItemType,
-                    Title = model.Title,
-                    Snippet = model.Snippet,
-                    Url = model.Url,
-                    IconUrl = model.IconUrl,
-                    Owner = model.Owner,
-                    IsReachable = model.IsReachable,
-                    Keywords = model.Keywords,
-                    IsPro = model.IsPro,
-                    ItemDetailsUrl = model.ItemDetailsUrl,
-                    ErrorCallback = x =>
-                    {
-                        if (ItemsSource == ItemsSource.Favorites)
-                        {
-                            TextFilter = x ?? string.Empty;
-                            return;
-                        }
-
-                        TextFilter =
-                            $"{Strings.WARNING_ERROR_AT_ARCGIS_ONLINE_VIEW_MODEL}{x}{Strings.MESSAGE_REQUEST_A_RE_TRY_RECREATE_FAV_LOC}";
-                    }
+                    WebMapId = model.ItemId,
+                    Type = model.ItemType,
+                    Caption = model.Caption,
+                    Summary = model.Summary,
+                    Description = model.Description,
+                    ThumbnailPathBase = model.ThumbnailPath,
+                    Tags = model.Tags,
+                    XMin = model.XMin,
+                    XMax = model.XMax,
+                    YMin = model.YMin,
+                    YMax = model.YMax,
                 })
                 .ToArray();
         }
@@ -306,7 +294,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ArcGISOnline
 
         public void EnableGrouping()
         {
-            _children.GroupDescriptions.Add(new PropertyGroupDescription(nameof(BaseArcGISOnlineItemViewModel.Label)));
+            _children.GroupDescriptions.Add(new PropertyGroupDescription(nameof(BaseArcGISOnlineItemViewModel.Caption)));
         }
 
         private string _textFilter;

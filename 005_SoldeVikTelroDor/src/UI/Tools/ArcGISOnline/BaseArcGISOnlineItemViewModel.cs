@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.Tools.ArcGISOnline
 {
@@ -11,9 +12,9 @@ namespace SoldeVik.TelroDor.UI.Tools.ArcGISOnline
     {
         public BaseArcGISOnlineItemViewModel()
         {
-            ClickCommand = new Helpers.RelayCommand(x => OnClick());
-            TagClickCommand = new Helpers.RelayCommand(x => SearchByTag(x));
-            FavoriteCommand = new Helpers.RelayCommand(x => OnFavoriteClick());
+            ClickCommand = new RelayCommand2(x => OnClick());
+            TagClickCommand = new RelayCommand2(x => SearchByTag(x));
+            FavoriteCommand = new RelayCommand2(x => OnFavoriteClick());
         }
         
         private string _name;
@@ -82,7 +83,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ArcGISOnline
                 if (value)
                 {
                     var f = new FavoriteItem();
-                    f.PortalUrl = Helpers.ProjectSettings.ArcGIS.ArcGISPortal;
+                    f.PortalUrl = PortalItemSearch.GetCurrentSelectionText();
                     f.Guid = GetUnuqueID();
                     f.Name = Name;
                     f.Caption = Caption;

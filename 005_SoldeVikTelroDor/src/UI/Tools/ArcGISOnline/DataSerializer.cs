@@ -24,6 +24,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ArcGISOnline.Factories
 
         public void SerializeToXML<T>(T data)
         {
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(_file)));
             using XmlWriter writer = XmlWriter.Create(_file, _formatter.WriterSettings);
             new XmlSerializer(typeof(T)).Serialize(writer, data);
         }

@@ -98,6 +98,8 @@ namespace SoldeVik.TelroDor.UI.Tools.ArcGISOnline
 
         public static FavoritesItems LoadFromXml(string filename)
         {
+            if (!System.IO.File.Exists(filename))
+                return new FavoritesItems { XmlFile = filename };
             FavoritesItems items = new Factories.DataSerializer(new Factories.DataSerializerFormatter(), filename).
                 DeserializeFromXML<FavoritesItems>();
             items.XmlFile = filename;

@@ -41,7 +41,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ArcGISOnline
             }
             catch (Exception ex)
             {
-                ex.Log($"Unknown type {item.GetType()}");
+                SingletonHolder0384.LogError(ex, $"Unknown type {item.GetType()}");
             }
 
             return base.SelectTemplate(item, container);

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Media;
-using SoldeVik.TelroDor.ArcGISPro.Galleries.Items;
+using System.Windows.Media.Imaging;
+using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.ViewModels;
 
@@ -20,7 +21,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ArcGISOnline
         public WebMapItemViewModel(string token, IAvailabilityChecker checker) : this(checker)
             => Token = token;
 
-        public override string GetUnuqueID() => UniqueID;
+        public override string GetUnuqueID() => WebMapId;
 
         public override bool IsEnabled => _canOpenMap;
 
@@ -30,7 +31,7 @@ namespace SoldeVik.TelroDor.UI.Tools.ArcGISOnline
             set => _webMapId = value;
         }
 
-        public ImageSource Image => _image ??= ImageFromUrlGalleryItem.GetImage(LinkToThumbnail);
+        public ImageSource Image => _image ??= string.IsNullOrEmpty(ThumbnailPath) ? null : new BitmapImage(new Uri(ThumbnailPath));
 
         public override async void OnClick()
         {
@@ -38,29 +39,29 @@ namespace SoldeVik.TelroDor.UI.Tools.ArcGISOnline
 
             try
             {
-                if (((int)Statistics.Rights & 2) == 2)
+                if (_canOpenMap)
                 {
-                    Statistics.TrackUsage("ArcGISOnline", StatisticsPropertyType.AddItem);
+                    SingletonHolder2255.RecordStart("ArcGISOnline", StatisticsPropertyType.AddItem);
 
-                    await ThisAddIn.IDE.AddItemFromTokenAsync(UniqueID);
+                    await PortalAsyncHelper.AddLayerAsync(WebMapId);
                 }
                 else
                 {
-                    var FeServicesURL = await SignInToArcGISOnlineViewModel.GetFeatureServicesAsync(UniqueID, LinkToItemData);
+                    var FeServicesURL = await PortalAsyncHelper.FetchRemoteTextAsync(WebMapId, Type);
                     if (!string.IsNullOrEmpty(FeServicesURL))
                     {
-                        Statistics.TrackUsage("ArcGISOnline", StatisticsPropertyType.OpenItem);
-                        System.Diagnostics.Process.Start(FeServicesURL);
+                        SingletonHolder2255.RecordStart("ArcGISOnline", StatisticsPropertyType.OpenItem);
+                        ProcessLauncher.Start(FeServicesURL);
                     }
                 }
             }
             catch (Exception ex)
             {
-                GalleryNotify.Instance.Notify(ex);
+                SingletonHolder0275.LogException(ex);
             }
             finally
             {
-                Statistics.TrackUsageFlush("ArcGISOnline", false);
+                SingletonHolder2265.RecordEnd("ArcGISOnline", false);
                 _ = _workspace.IsAvailable;
             }
         }

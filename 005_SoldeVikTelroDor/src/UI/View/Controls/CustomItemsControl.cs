@@ -5,7 +5,7 @@ namespace SoldeVik.TelroDor.UI.View.Controls
 {
     public class CustomItemsControl : ItemsControl
     {
-        protected override DependencyObject GetContainerForItemOverride() => new RelativeContainer();
+        protected override DependencyObject GetContainerForItemOverride() => new ContentPresenter();
 
         protected override bool IsItemItsOwnContainerOverride(object item) => false;
     }
