@@ -12,7 +12,7 @@ internal abstract class CheckableItemButton<T0> : ItemButton<T0> where T0 : ICom
 
     private void OnPropertyChanged(object _, System.ComponentModel.PropertyChangedEventArgs args)
     {
-        if (args.PropertyName == nameof(ICommandDescriptor.IsChecked))
+        if (string.IsNullOrEmpty(args.PropertyName) || args.PropertyName == nameof(ICommandDescriptor.IsChecked))
         {
             UpdateChecked();
         }
