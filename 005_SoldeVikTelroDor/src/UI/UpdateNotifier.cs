@@ -1,5 +1,6 @@
 using System;
 using ArcGIS.Desktop.Framework;
+using SoldeVik.TelroDor.Core.Customization_old;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.Settings;
 using SoldeVik.TelroDor.UI.View;
@@ -22,30 +23,30 @@ namespace SoldeVik.TelroDor.UI
         }
         public UpdateNotificationResult Notify(ProjectMetadata updateInfo)
         {
-            UpdateNotificationResult result = UpdateNotificationResult.None;
+            UpdateNotificationResult result = UpdateNotificationResult.EnableAll;
 
             Version telroDorVersion;
             if (!System.Version.TryParse(updateInfo.TelroDorVersion, out telroDorVersion))
             {
-                Logger.Warn("Unable to parse version '{0}'.", updateInfo.TelroDorVersion);
+                Log.Warning("Unable to parse version '{0}'.", updateInfo.TelroDorVersion);
                 telroDorVersion = Version.Parse(AddInInfo.TelroDorVersion);
             }
 
             if (!System.Version.TryParse(updateInfo.ArcGisMinVersion, out var arcGisMinVersion))
             {
-                Logger.Warn("Unable to parse version '{0}'.", updateInfo.ArcGisMinVersion);
+                Log.Warning("Unable to parse version '{0}'.", updateInfo.ArcGisMinVersion);
                 return result;
             }
 
             var docUrlDir = ArcGisProVersionHelper.GetTelroDorDocumentationRedirectionUrl();
             if (!Uri.TryCreate(string.Format(updateInfo.ReleaseNotesUrl, docUrlDir), UriKind.Absolute, out Uri uriReleaseNotes))
             {
-                Logger.Warn("Unable to parse url '{0}'.", updateInfo.ReleaseNotesUrl);
+                Log.Warning("Unable to parse url '{0}'.", updateInfo.ReleaseNotesUrl);
                 return result;
             }
             if (!Uri.TryCreate(string.Format(updateInfo.DonateUrl, docUrlDir), UriKind.Absolute, out Uri uriDonate))
             {
-                Logger.Warn("Unable to parse url '{0}'.", updateInfo.DonateUrl);
+                Log.Warning("Unable to parse url '{0}'.", updateInfo.DonateUrl);
                 return result;
             }
 
@@ -57,16 +58,16 @@ namespace SoldeVik.TelroDor.UI
 
             dialog.ShowDialog();
 
-            if (vm.DisableAllFutureUpdateNotifications)
+            if (vm.DisbaleUpdateNotification)
             {
                 result |= UpdateNotificationResult.DisableAll;
 
-                var settings = UpdateNotificationSettings.Instance;
-                settings.Enabled = false;
+                var settings = XtSingleton<UpdateNotificationSettings>.Instance;
+                settings.EnableNewVersionCheck = false;
 
-                settings.Persist();
+                ToolCustomizer.Save(settings);
             }
-            if (vm.DisableNotificationsForThisVersion)
+            if (vm.DoNotNotifyAboutThisVersion)
             {
                 result |= UpdateNotificationResult.DisableSpecificVersion;
             }

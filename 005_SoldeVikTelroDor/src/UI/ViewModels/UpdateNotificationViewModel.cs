@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Input;
+using ArcGIS.Desktop.Framework;
 using SoldeVik.TelroDor.UI.Common;
 
 namespace SoldeVik.TelroDor.UI.ViewModels;
