@@ -7,6 +7,7 @@ namespace ArcGIS.Core.Geometry {
 		public double ConvertTo(double value, LinearUnit target) => value * ConversionFactor / target.ConversionFactor;
 		public override UnitType UnitType => UnitType.Linear;
 		public double MetersPerUnit => ConversionFactor;
+		public double ConvertToMeters(double value) => value * ConversionFactor;
 		public string Wkt => FormattableString.Invariant($"UNIT[\"{Name}\",{ConversionFactor:R}") + (FactoryCode != 0 ? FormattableString.Invariant($",AUTHORITY[\"EPSG\",{FactoryCode}]]") : "]");
 		public static LinearUnit Meters { get; } = new LinearUnit(9001, "Meter", 1.0);
 		public static LinearUnit Feet { get; } = new LinearUnit(9002, "Foot", 0.3048);

@@ -18,5 +18,8 @@ namespace ArcGIS.Core.Geometry {
 		public override GeometryType GeometryType => GeometryType.Point;
 		internal override IReadOnlyList<MapPoint> Vertices => double.IsNaN(X) ? new MapPoint[0] : new[] { this };
 		public override bool IsEqual(Geometry other) => other is MapPoint p && p.X == X && p.Y == Y && p.Z == Z && p.HasZ == HasZ;
+		// Grid and other notations are the geometry engine's work (not NetTopologySuite's): not stood in.
+		public string ToGeoCoordinateString(ToGeoCoordinateParameter parameter) =>
+			throw new System.NotSupportedException($"Writing coordinates as {parameter.GeoCoordType} is not stood in.");
 	}
 }

@@ -5,5 +5,6 @@ namespace ArcGIS.Desktop.Catalog {
 		public const string geodatabases = "esri_browseDialogFilters_geodatabases";
 		public const string featureClasses_all = "esri_browseDialogFilters_featureClasses_all";
 		public const string composite_addToMap = "esri_browseDialogFilters_composite_addToMap";
+		public const string folders = "esri_browseDialogFilters_folders";
 	}
 }

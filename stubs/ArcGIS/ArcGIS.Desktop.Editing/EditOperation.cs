@@ -77,6 +77,10 @@ namespace ArcGIS.Desktop.Editing {
 			row.Store();
 		});
 
+		// On execution, the file becomes an attachment of the member's row (its name; no content type is told).
+		public void AddAttachment(ArcGIS.Desktop.Mapping.MapMember mapMember, long objectId, string filePath) =>
+			_callbacks.Add(context => RowOf(mapMember, objectId).AddAttachment(new Attachment(System.IO.Path.GetFileName(filePath), null, new System.IO.MemoryStream(System.IO.File.ReadAllBytes(filePath)))));
+
 		// On execution, the attachment is removed from the member's row.
 		public void RemoveAttachment(ArcGIS.Desktop.Mapping.MapMember mapMember, long objectId, long attachmentId) =>
 			_callbacks.Add(context => RowOf(mapMember, objectId).RemoveAttachment(attachmentId));

@@ -78,6 +78,11 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public SpatialReference SpatialReference { get; set; }
 
+		// The unit format the map shows locations in (none unless set).
+		public ArcGIS.Desktop.Core.UnitFormats.DisplayUnitFormat LocationUnitFormat { get; set; }
+
+		public ArcGIS.Desktop.Core.UnitFormats.DisplayUnitFormat GetLocationUnitFormat() => LocationUnitFormat;
+
 		private readonly List<Bookmark> _bookmarks = new List<Bookmark>();
 
 		public IReadOnlyList<Bookmark> GetBookmarks() => _bookmarks.ToList();

@@ -91,7 +91,7 @@ namespace SoldeVik.TelroDor.ArcGISPro.IdentifyPro
 
 			try
 			{
-				await (viewModel.LocationViewModel?.Model.SetPoint(point) ?? Task.CompletedTask);
+				await (viewModel.LocationViewModel?.SetPoint(point) ?? Task.CompletedTask);
 			}
 			catch (Exception e)
 			{

@@ -76,7 +76,7 @@ public sealed class LocationTool : INotifyPropertyChanged
             if (map == null)
                 return null;
             var mapSpatialReference = map.SpatialReference;
-            return mapSpatialReference == null ? null : mapSpatialReference.ToSpatialReference();
+            return mapSpatialReference == null ? null : SingletonHolder23412.ToSpatialReference(mapSpatialReference);
         }
     }
 
@@ -100,8 +100,8 @@ public sealed class LocationTool : INotifyPropertyChanged
     {
         Unit = unit;
         SpatialReference = spatialReference;
-        StatisticsViewModel.StatisticsViewModelInstance.EmitStatisticsEvent(LocationTrackerSettingsResources.ModuleName, StatisticsPropertyType.LocationUnit, unit);
-        StatisticsViewModel.StatisticsViewModelInstance.RecordEnd(LocationTrackerSettingsResources.ModuleName, false, Array.Empty<StatisticsPropertyType>());
+        StatisticsManager.SetValue(ComponentNames.IdentifyPro, StatisticsPropertyType.LocationUnit, unit);
+        StatisticsManager.CommitProperties(ComponentNames.IdentifyPro);
         return !_point.HasValue ? Task.CompletedTask : UpdateAsync(_point.Value);
     }
 
@@ -214,7 +214,7 @@ public sealed class LocationTool : INotifyPropertyChanged
           var pointSR = mapPoint.SpatialReference;
           if (pointSR?.IsProjected == true)
           {
-            mapPoint = await QueuedTask.Run(() => GeometryExtensions.Project(mapPoint, pointSR.Gcs), TaskCreationOptions.None);
+            mapPoint = (MapPoint)await QueuedTask.Run(() => GeometryExtensions.Project(mapPoint, pointSR.Gcs), TaskCreationOptions.None);
           }
         }
 
@@ -301,16 +301,16 @@ public sealed class LocationTool : INotifyPropertyChanged
             break;
           }
           case DisplayUnitsType.SpatialReference:
-            var sr = Convert.ToSpatialReference(SpatialReference);
+            var sr = SingletonHolder23012.ToSpatialReference(SpatialReference);
             if (sr != null)
             {
-              mapPoint = GeometryExtensions.Project(mapPoint, sr);
+              mapPoint = (MapPoint)GeometryExtensions.Project(mapPoint, sr);
               x = mapPoint.X;
               y = mapPoint.Y;
               var unit = sr.Unit;
               var unitName = unit?.Name;
               if (string.IsNullOrWhiteSpace(unitName))
-                unitName = sr.DisplayName(Language.CurrentCulture);
+                unitName = sr.Name;
               location = $@"{Math.Abs(x):0.00}{(x > 0 ? 'E' : 'W')}, {Math.Abs(y):0.00}{(y > 0 ? 'N' : 'S')}, {unitName}";
             }
             break;

@@ -78,12 +78,6 @@ namespace SoldeVik.TelroDor.UI.View.IdentifyPro
             tb.SelectAll();
           }
           break;
-        case AutoCompleteBox acb:
-          acb.PopulateComplete();
-          break;
-        case MahApps.Metro.Controls.NumericUpDown nud:
-          nud.LostBlur();
-          break;
         case ComboBox combo:
           combo.IsDropDownOpen = true;
           break;
@@ -221,19 +215,19 @@ namespace SoldeVik.TelroDor.UI.View.IdentifyPro
         object dataContext = tabItem.DataContext;
         if (dataContext is GeometryViewModel)
         {
-          STAssProvider.EventLogProvider.CreateEvent(this.ViewModel.ComponentName, StatisticsPropertyType.ShowGeometry);
+          StatisticsManager.IncreaseValue(this.ViewModel.ComponentName, StatisticsPropertyType.ShowGeometry);
           return;
         }
         if (!(dataContext is AttachmentsViewModel))
           return;
-        STAssProvider.EventLogProvider.CreateEvent(this.ViewModel.ComponentName, StatisticsPropertyType.ShowAttachments);
+        StatisticsManager.IncreaseValue(this.ViewModel.ComponentName, StatisticsPropertyType.ShowAttachments);
       }
       catch
       {
       }
       finally
       {
-        STAssProvider.EventLogProvider.CreateEvent(this.ViewModel.ComponentName, false);
+        StatisticsManager.CommitProperties(this.ViewModel.ComponentName);
       }
     }
   }

@@ -9,7 +9,8 @@ using System.Collections.Generic;
 using SoldeVik.TelroDor;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools;
-using AttachmentsHelper = SoldeVik.Attachments.Attachments;
+using SoldeVik.TelroDor.Tools.Statistics;
+using ArcGIS.Desktop.Catalog;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 {
@@ -22,9 +23,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
         public ICommand _saveAttachmentsCommand;
 
         public AttachmentsViewModel(IdentifyObjectViewModel parent)
-            : base(parent, Strings.TabAttachments)
+            : base(parent, IdentifyProResources.IdentifyPro_Attachments_Caption)
         {
-            _isSupported = AttachmentsHelper.SupportsAttachmentsKind(_parent.Model.Feature);
+            _isSupported = AttachmentsHelper.SupportsAttachmentsKind(_parent.Model);
 
             _ = UpdateIsEnabledAsync();
             Attachments = AsyncProperties.AsyncPropertyFactory.CreateAsyncProperty<ObservableCollection<AttachmentViewModel>>(async () =>
@@ -38,7 +39,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
                         attachmentsVM.Add(new AttachmentViewModel(attachment, this));
                     }
 
-                    Title = string.Format(Strings.TabAttachmentsCount, attachmentsVM.Count);
+                    Caption = string.Format(IdentifyProResources.IdentifyPro_Attachments_Caption_Template, attachmentsVM.Count);
                 }
 
                 return attachmentsVM;
@@ -51,13 +52,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
         public void Reload()
         {
-            var hasLoaded = _parent.HasLoaded;
-            AsyncPropertyCanceller.Cancel(hasLoaded);
-
-            if (DisplayHelper.IsVisible(Display(this)))
-            {
-                DisplayHelper.Refresh(Display(this));
-            }
+            Attachments.Refresh();
         }
 
         public bool IsEnabled
@@ -78,12 +73,12 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
                 await AttachmentsHelper.EnableEditingAsync(_parent.Model);
                 if (await AttachmentsHelper.IsEditableAsync(_parent.Model))
                 {
-                    Title = string.Format(Strings.TabAttachmentsCount, 0);
+                    Caption = string.Format(IdentifyProResources.IdentifyPro_Attachments_Caption_Template, 0);
                 }
             }
             catch (Exception e)
             {
-                Log.Error(Strings.ErrorEnableAttachments, e);
+                Log.Error(e, IdentifyProResources.IdentifyPro_Attachments_Enable_Error);
             }
             finally
             {
@@ -95,20 +90,21 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
         {
             try
             {
-                var array = Common.GetOpenItemDialogs(Strings.TabAttachments, "Select one or more click items", null, multiselect: true);
+                var dialog = new OpenItemDialog { Title = IdentifyProResources.IdentifyPro_Attachments_Add_DialogTitle, MultiSelect = true };
+                var array = dialog.ShowDialog() == true ? dialog.Items.Select(x => x.Path).ToArray() : null;
                 if (array != null && array.Length != 0)
                 {
-                    Statistics.RecordStart(Strings.StatsCountClick, Statistics.StatisticsPropertyType.AddAttachments);
+                    StatisticsManager.IncreaseValue(ComponentNames.IdentifyPro, StatisticsPropertyType.AddAttachments);
                     await AttachmentsHelper.AddAttachmentsAsync(_parent.Model, array);
                 }
             }
             catch (Exception e)
             {
-                Log.Error(Strings.ErrorAddAttachments, e);
+                Log.Error(e, IdentifyProResources.IdentifyPro_Attachments_Add_Error);
             }
             finally
             {
-                Statistics.RecordEnd(Strings.StatsCountClick, false);
+                StatisticsManager.CommitProperties(ComponentNames.IdentifyPro);
             }
         }, null, false);
 
@@ -118,7 +114,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
             {
                 if (items != null && items.Count != 0)
                 {
-                    Statistics.RecordStart(Strings.StatsCountClick, Statistics.StatisticsPropertyType.DeleteAttachments);
+                    StatisticsManager.IncreaseValue(ComponentNames.IdentifyPro, StatisticsPropertyType.DeleteAttachments);
                     IEnumerable<AttachmentViewModel> enumerable = items.OfType<AttachmentViewModel>();
                     await AttachmentsHelper.DeleteAttachmentsAsync(_parent.Model, (from x in enumerable
                                                                                    select x.Model).ToArray());
@@ -126,11 +122,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
             }
             catch (Exception e)
             {
-                Log.Error(Strings.ErrorDeleteAttachments, e);
+                Log.Error(e, IdentifyProResources.IdentifyPro_Attachments_Delete_Error);
             }
             finally
             {
-                Statistics.RecordEnd(Strings.StatsCountClick, false);
+                StatisticsManager.CommitProperties(ComponentNames.IdentifyPro);
             }
         }, null, null, false);
 
@@ -143,20 +139,22 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
                     return;
                 }
 
-                Statistics.RecordStart(Strings.StatsCountClick, Statistics.StatisticsPropertyType.Save);
+                StatisticsManager.IncreaseValue(ComponentNames.IdentifyPro, StatisticsPropertyType.SaveAttachments);
                 AttachmentContent[] array = items.OfType<AttachmentViewModel>().Select(x => x.Model).ToArray();
                 if (array.Length == 1)
                 {
                     AttachmentContent attachment = array[0];
-                    var text = Common.GetSaveItemDialog(Strings.TabAttachments, "Attachment|*", null, attachment.Name);
+                    var saveDialog = new SaveItemDialog { Title = IdentifyProResources.IdentifyPro_Attachments_SaveAs_DialogTitle, DefaultExt = System.IO.Path.GetExtension(attachment.Name) };
+                    var text = saveDialog.ShowDialog() == true ? saveDialog.FilePath : null;
                     if (!string.IsNullOrEmpty(text))
                     {
-                        attachment.SaveAs(text);
+                        attachment.SaveToFile(text);
                     }
                 }
                 else
                 {
-                    var text2 = Common.GetFolderPickerDialog(Strings.TabAttachments, "Attachment|*");
+                    var folderDialog = new OpenItemDialog { Title = IdentifyProResources.IdentifyPro_Attachments_SaveAs_DialogTitle, Filter = ItemFilters.folders };
+                    var text2 = folderDialog.ShowDialog() == true ? folderDialog.Items.Select(x => x.Path).FirstOrDefault() : null;
                     if (!string.IsNullOrEmpty(text2))
                     {
                         var folder = Path.TrimEndingDirectorySeparator(Path.GetFullPath(text2)) + Path.DirectorySeparatorChar;
@@ -168,18 +166,18 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
                                 continue;
                             }
 
-                            attachment2.SaveAs(target);
+                            attachment2.SaveToFile(target);
                         }
                     }
                 }
             }
             catch (Exception e)
             {
-                Log.Error(Strings.ErrorSaveAttachments, e);
+                Log.Error(e, IdentifyProResources.IdentifyPro_Attachments_SaveAs_Error);
             }
             finally
             {
-                Statistics.RecordEnd(Strings.StatsCountClick, false);
+                StatisticsManager.CommitProperties(ComponentNames.IdentifyPro);
             }
         }, null);
 

@@ -7,9 +7,11 @@ using System.Windows.Input;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Data;
 using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.Tools;
 using SoldeVik.TelroDor.UI.Properties;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro;
 public class AttributeViewModel : BaseValidationViewModel<IFieldInfo> {
@@ -24,8 +26,8 @@ public class AttributeViewModel : BaseValidationViewModel<IFieldInfo> {
 
     private readonly IList<Action> _validators = new List<Action>();
 
-    public AttributeViewModel(IFieldInfo attribute, AttributesViewModel parent) : base(attribute) {
-        Messenger.Register(this);
+    public AttributeViewModel(IFieldInfo attribute, AttributesViewModel parent) {
+        Model = attribute;
 
         _parent = parent;
 
@@ -37,15 +39,15 @@ public class AttributeViewModel : BaseValidationViewModel<IFieldInfo> {
         BindingOperations.EnableCollectionSynchronization(_subtypes, new object());
         Subtypes = CollectionViewSource.GetDefaultView(_subtypes);
 
-        var value = Model.GetValue();
+        var value = Model.Value;
 
-        if (Model.GetCodedValueDomain() is CodedValueDomain3 codedValueDomain) {
+        if (Model.Domain is CodedValueDomain3 codedValueDomain) {
             LoadCodedValues(codedValueDomain);
             SelectCodedValue(value);
         }
 
-        if (Model.IsSubtype()) {
-            LoadSubtypes(Model.GetAllSubtypes());
+        if (Model.IsSubtype) {
+            LoadSubtypes(Model.Subtypes);
             SelectSubtype(value);
         }
     }
@@ -54,13 +56,13 @@ public class AttributeViewModel : BaseValidationViewModel<IFieldInfo> {
     public bool IsEditable => Model.IsEditable;
 
     [LocalizedDisplayName(typeof(Properties.Resources), nameof(Properties.Resources.XtField_Type))]
-    public FieldType Type => Model.GetFieldType();
-    public virtual string TypeName => EnumDescriptionConverter.ToDescription(typeof(FieldType), Model.GetFieldType());
-    public string DisplayName => Model.GetDisplayName();
+    public FieldType Type => Model.Type;
+    public virtual string TypeName => (string)new EnumDescriptionConverter(typeof(FieldType)).ConvertTo(null, null, Model.Type, typeof(string));
+    public string DisplayName => Model.Alias;
     [LocalizedDisplayName(typeof(Properties.Resources), nameof(Properties.Resources.XtField_Name))]
-    public string Name => Model.GetName();
+    public string Name => Model.Name;
 
-    public bool HasDomain => Model.HasDomain();
+    public bool HasDomain => Model.HasDomain;
     public ICollectionView CodedValues { get; }
     public KeyValueViewModel? SelectedCodedValue {
         get => _selectedCodedValue;
@@ -99,16 +101,16 @@ public class AttributeViewModel : BaseValidationViewModel<IFieldInfo> {
         _selectedSubtype = _subtypes.FirstOrDefault(x => Equals(value, x.Key));
     }
 
-    public bool IsSubtype => Model.IsSubtype();
+    public bool IsSubtype => Model.IsSubtype;
 
     public virtual object Value {
-        get => Model.GetValue();
+        get => Model.Value;
         set {
-            if (IsEmptyValue(Model.GetValue()) && IsEmptyValue(value) || Equals(Model.GetValue(), value)) return;
+            if (IsEmptyValue(Model.Value) && IsEmptyValue(value) || Equals(Model.Value, value)) return;
 
             this.IsRequired();
 
-            Model.SetValue(value);
+            Model.Value = value;
             Validate();
 
             if (this.IsRequired())
@@ -116,28 +118,28 @@ public class AttributeViewModel : BaseValidationViewModel<IFieldInfo> {
         }
     }
 
-    public bool IsDirty => Model.IsDirty();
+    public bool IsDirty => Model.IsDirty;
 
     public string ValueAsText {
         get => _valueAsText;
         private set => SetProperty(ref _valueAsText, value);
     }
 
-    public ICommand DiscardCommand => _discardCommand ??= new RelayCommand(() => {
+    public ICommand DiscardCommand => _discardCommand ??= new RelayCommand2(_ => {
         Discard();
     }, null);
 
     internal void Discard() {
         try {
-            Statistics.RecordStart(Resources.StatUndoValue, StatisticsPropertyType.DiscardEdit);
+            StatisticsManager.IncreaseValue(ComponentNames.IdentifyPro, StatisticsPropertyType.DiscardEdit);
 
-            Model.Discard();
+            Model.ResetValue();
             Validate();
 
             if (this.IsRequired())
                 _parent.RequiredError(this);
 
-            var value = Model.GetValue();
+            var value = Model.Value;
 
             if (_codedValues.Count > 0)
                 SelectCodedValue(value);
@@ -146,23 +148,22 @@ public class AttributeViewModel : BaseValidationViewModel<IFieldInfo> {
                 SelectSubtype(value);
         } catch {
         } finally {
-            Statistics.RecordEnd(Resources.StatUndoValue, false);
+            StatisticsManager.CommitProperties(ComponentNames.IdentifyPro);
         }
     }
     internal virtual void Refresh() {
-        Messenger.Register(this);
-        OnPropertiesChanged(nameof(Value), nameof(ValueAsText), nameof(IsDirty));
+        OnPropertyChanged(nameof(Value), nameof(ValueAsText), nameof(IsDirty));
         _ = UpdateValueAsTextAsync();
         _parent.Refresh();
     }
 
     internal void Reload() {
         CodedValueDomain3? codedValueDomain = default;
-        var value = Model.GetValue();
+        var value = Model.Value;
 
         _codedValues.Clear();
 
-        if ((codedValueDomain = Model.GetCodedValueDomain() as CodedValueDomain3) is not null)
+        if ((codedValueDomain = Model.Domain as CodedValueDomain3) is not null)
             LoadCodedValues(codedValueDomain);
 
         SelectCodedValue(value);
@@ -181,55 +182,58 @@ public class AttributeViewModel : BaseValidationViewModel<IFieldInfo> {
         ValidateCodedValueDomain();
 
         foreach (var validator in _validators)
-            try { validator(); } catch (Exception ex) { Assertion.Fail(ex, "Error in validator."); }
+            try { validator(); } catch (Exception ex) { Log.Error(ex, "Error in validator."); }
     }
 
     private void ValidateCodedValueDomain() {
         if (_codedValues.Count == 0) return;
 
-        var value = Model.GetValue();
+        var value = Model.Value;
         if (IsEmptyValue(value))
-            if (Model.IsNullable())
+            if (Model.IsNullable)
                 return;
             else
-                SetValueErrors(string.Format(Resources.ErrDomainFieldOnlyAcceptsValues, Model.GetCodedValueDomain().Name));
+                SetValueErrors(string.Format(IdentifyProResources.IdentifyPro_Attributes_Error_OutOfDomain, Model.Domain.Name));
         else
         if (!_codedValues.Any(x => Equals(x.Key, value)))
-            SetValueErrors(string.Format(Resources.ErrDomainFieldOnlyAcceptsValues, Model.GetCodedValueDomain().Name));
+            SetValueErrors(string.Format(IdentifyProResources.IdentifyPro_Attributes_Error_OutOfDomain, Model.Domain.Name));
     }
 
     private void ClearValueErrors() {
-        ValueErrors.Remove(nameof(Value));
-        ValueErrors.Remove(nameof(ValueAsText));
+        Messages.ClearErrors(nameof(Value));
+        Messages.ClearErrors(nameof(ValueAsText));
     }
 
     protected internal void SetValueErrors(string error) {
-        ValueErrors.Add(nameof(Value), new[] { error });
-        ValueErrors.Add(nameof(ValueAsText), new[] { error });
+        Messages.SetErrors(nameof(Value), error);
+        Messages.SetErrors(nameof(ValueAsText), error);
     }
 
     public override string ToString()
         => $"{Name}, Value: {ValueAsText}";
 
     private async Task UpdateValueAsTextAsync() {
-        ValueAsText = await Model.GetValueAsTextAsync();
+        ValueAsText = await Model.GetDisplayTextAsync();
     }
 
     private void LoadCodedValues(CodedValueDomain3 codedValueDomain) {
-        if (Model.IsNullable() && codedValueDomain.GetCodedValues().Count > 0)
-            _codedValues.Add(new(null, Resources.LblNoValue));
+        if (Model.IsNullable && codedValueDomain.CodedValues.Count > 0)
+            _codedValues.Add(new(null, null));
 
-        foreach (var cv in codedValueDomain.GetCodedValues().Select(cv => new KeyValueViewModel(cv.Key, cv.Value)))
+        foreach (var cv in codedValueDomain.CodedValues.Select(cv => new KeyValueViewModel(cv.Key, cv.Value)))
             _codedValues.Add(cv);
     }
 
     private void LoadSubtypes(IReadOnlyList<FieldSubtype> subtypes) {
-        if (Model.IsNullable() && subtypes.Count > 0)
-            _subtypes.Add(new(null, Resources.LblNoSubtype));
+        if (Model.IsNullable && subtypes.Count > 0)
+            _subtypes.Add(new(null, null));
 
-        foreach (var cv in subtypes.Select(cv => new KeyValueViewModel(cv.GetCode(), cv.GetName())))
+        foreach (var cv in subtypes.Select(cv => new KeyValueViewModel(cv.Code, cv.Name)))
             _subtypes.Add(cv);
     }
+
+    // A value that the field can't leave empty is missing
+    private bool IsRequired() => !Model.IsNullable && IsEmptyValue(Model.Value);
 
     private static bool IsEmptyValue(object? value)
         => value is null || value is string s && string.IsNullOrWhiteSpace(s);

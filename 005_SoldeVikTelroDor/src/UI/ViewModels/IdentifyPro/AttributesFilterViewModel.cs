@@ -32,7 +32,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
 				if (!string.IsNullOrEmpty(value))
 				{
-					StatisticsManager.SetValue(nameof(TextFilter), Tools.Statistics.StatisticsPropertyType.AttributeFilter, nameof(TextFilter));
+					StatisticsManager.SetValue(nameof(TextFilter), StatisticsPropertyType.AttributeFilter, nameof(TextFilter));
 					StatisticsManager.CommitProperties(nameof(TextFilter));
 				}
 
@@ -75,7 +75,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 				else
 				{
 					_availableFilterTypes.Add(filter);
-					StatisticsManager.SetValue(nameof(SetFieldTypeFilterCommand), Tools.Statistics.StatisticsPropertyType.AttributeFilter, filter);
+					StatisticsManager.SetValue(nameof(SetFieldTypeFilterCommand), StatisticsPropertyType.AttributeFilter, filter);
 				}
 
 				OnPropertyChanged(nameof(FilterTypes));

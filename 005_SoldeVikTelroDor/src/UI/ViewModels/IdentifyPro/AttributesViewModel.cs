@@ -9,6 +9,8 @@ using System.Windows.Input;
 using System.Windows.Data;
 using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools;
+using System.Windows;
 using static SoldeVik.TelroDor.Internal.AsyncProperties;
 
 #nullable enable
@@ -23,7 +25,7 @@ public sealed class AttributesViewModel : ObjectInfoViewModel
     private ICommand? _copyAllCommand;
 
     public AttributesViewModel(IdentifyObjectViewModel parent, AttributesFilterViewModel filter)
-        : base(parent, Properties.Resources.TextAttributes)
+        : base(parent, IdentifyProResources.IdentifyPro_Attributes_Caption)
     {
         _isSupported = true;
 
@@ -45,10 +47,9 @@ public sealed class AttributesViewModel : ObjectInfoViewModel
                 if (Filter != null)
                 {
                     Filter.FilterChanged += OnFilterChanged;
-                    Filter.IsFilterActive = (true);
                 }
 
-                IFieldInfo[] rows = await _parent.Model.GetRowValues();
+                IFieldInfo[] rows = await _parent.Model.GetAttributes();
 
                 if (rows is null)
                 {
@@ -58,13 +59,13 @@ public sealed class AttributesViewModel : ObjectInfoViewModel
                 foreach (IFieldInfo row in rows)
                 {
                     // Creates AttributeViewModel with the class corresponding to the field data type
-                    AttributeViewModel attribute = row.FieldType switch
+                    AttributeViewModel attribute = row.Type switch
                     {
                         Objects.Data.FieldType.SmallInteger => new Int16AttributeViewModel(row, this),
                         Objects.Data.FieldType.Integer => new Int32AttributeViewModel(row, this),
                         Objects.Data.FieldType.Single => new SingleAttributeViewModel(row, this),
                         Objects.Data.FieldType.Double => new DoubleAttributeViewModel(row, this),
-                        Objects.Data.FieldType.String => new StringAttributeViewModel(row, this),
+                        Objects.Data.FieldType.String => new TextAttributeViewModel(row, this),
                         Objects.Data.FieldType.Date => new DateTimeAttributeViewModel(row, this),
                         Objects.Data.FieldType.Blob => new BlobAttributeViewModel(row, this),
                         Objects.Data.FieldType.Raster => new RasterAttributeViewModel(row, this),
@@ -72,27 +73,23 @@ public sealed class AttributesViewModel : ObjectInfoViewModel
                         Objects.Data.FieldType.BigInteger => new Int64AttributeViewModel(row, this),
                         Objects.Data.FieldType.DateOnly => new DateTimeAttributeViewModel(row, this),
                         Objects.Data.FieldType.TimeOnly => new DateTimeAttributeViewModel(row, this),
-                        Objects.Data.FieldType.TimestampOffset => new ZonedDateTimeAttributeViewModel(row, this),
-                        _ => new UnknownAttributeViewModel(row, this),
+                        Objects.Data.FieldType.TimestampOffset => new DateTimeOffsetAttributeViewModel(row, this),
+                        _ => new AttributeViewModel(row, this),
                     };
-
-                    attribute.Initialize();
 
                     attributes.Add(attribute);
                 }
-
-                ApplyAttributeFilter();
 
                 return attributes;
             },
             null);
     }
 
-    public override bool IsEditable => _parent.Model.CanEdit();
+    public override bool IsEditable => _parent.Model.IsEditable;
 
-    public bool IsDirty => _parent.Model.HasEdits();
+    public bool IsDirty => _parent.Model.IsDirty;
 
-    public bool CanApply => _parent.Model.HasEdits() && Attributes.IsValueCreated && !Attributes.Value.Any(x => x.IsInvalid);
+    public bool CanApply => _parent.Model.IsDirty && Attributes.IsValueProvided && !Attributes.Value.Any(x => x.HasErrors);
 
     public ICommand ApplyEditsCommand => _applyEditsCommand ??= AsyncCommandFactory.CreateAsyncCommand(Apply, null, false);
 
@@ -105,11 +102,11 @@ public sealed class AttributesViewModel : ObjectInfoViewModel
 
         try
         {
-            Statistic.RecordStart(nameof(Apply), StatisticsPropertyType.ApplyEdits);
+            StatisticsManager.IncreaseValue(ComponentNames.IdentifyPro, StatisticsPropertyType.ApplyEdits);
 
-            bool hasDisplayFieldEdits = Attributes.Value.Any(x => x.Model.IsDirty && x.Model.IsDisplayField);
+            bool hasDisplayFieldEdits = Attributes.Value.Any(x => x.Model.IsDirty);
 
-            bool result = await _parent.Model.EditApply();
+            bool result = await _parent.Model.CommitAsync();
 
             if (result && hasDisplayFieldEdits)
             {
@@ -124,14 +121,14 @@ public sealed class AttributesViewModel : ObjectInfoViewModel
         }
         finally
         {
-            Statistic.RecordEnd(nameof(Apply), false);
+            StatisticsManager.CommitProperties(ComponentNames.IdentifyPro);
         }
     }
 
 
     public ICommand DiscardEditsCommand
-        => _discardEditsCommand ??= new RelayCommand(
-            () =>
+        => _discardEditsCommand ??= new RelayCommand2(
+            _ =>
             {
                 Discard();
             },
@@ -142,9 +139,9 @@ public sealed class AttributesViewModel : ObjectInfoViewModel
     {
         try
         {
-            Statistic.RecordStart(nameof(Discard), StatisticsPropertyType.DiscardEdits);
+            StatisticsManager.IncreaseValue(ComponentNames.IdentifyPro, StatisticsPropertyType.DiscardEdits);
 
-            _parent.Model.EditReset();
+            _parent.Model.Reset();
 
             Refresh();
         }
@@ -154,13 +151,13 @@ public sealed class AttributesViewModel : ObjectInfoViewModel
         }
         finally
         {
-            Statistic.RecordEnd(nameof(Discard), false);
+            StatisticsManager.CommitProperties(ComponentNames.IdentifyPro);
         }
     }
 
     public void Reload()
     {
-        if (!Attributes.IsValueCreated)
+        if (!Attributes.IsValueProvided)
         {
             return;
         }
@@ -173,7 +170,7 @@ public sealed class AttributesViewModel : ObjectInfoViewModel
 
     internal void ChangeSubtype(AttributeViewModel subtype)
     {
-        if (!Attributes.IsValueCreated)
+        if (!Attributes.IsValueProvided)
         {
             return;
         }
@@ -187,7 +184,14 @@ public sealed class AttributesViewModel : ObjectInfoViewModel
         }
     }
 
-    internal void Refresh() => NotifyPropertyChanged(nameof(IsEditable), nameof(IsDirty));
+    // A field that can't be empty was left empty: its value is in error until it is given
+    internal void RequiredError(AttributeViewModel attribute)
+    {
+        attribute.SetValueErrors(null);
+        Refresh();
+    }
+
+    internal void Refresh() => OnPropertyChanged(nameof(IsEditable), nameof(IsDirty));
 
     public AttributesFilterViewModel? Filter { get; }
 
@@ -198,17 +202,17 @@ public sealed class AttributesViewModel : ObjectInfoViewModel
             {
                 try
                 {
-                    Statistic.RecordStart(nameof(CopyCommand), StatisticsPropertyType.CopySelectedAttributes);
+                    StatisticsManager.IncreaseValue(ComponentNames.IdentifyPro, StatisticsPropertyType.CopySelectedAttributes);
 
-                    Publish(p.OfType<AttributeViewModel>());
+                    Clipboard.SetText(string.Join(Environment.NewLine, p.OfType<AttributeViewModel>()));
                 }
                 catch (Exception exc)
                 {
-                    LogError(Logger, exc);
+                    Log.Error(exc);
                 }
                 finally
                 {
-                    Statistic.RecordEnd(nameof(CopyCommand), false);
+                    StatisticsManager.CommitProperties(ComponentNames.IdentifyPro);
                 }
             },
             null);
@@ -219,21 +223,21 @@ public sealed class AttributesViewModel : ObjectInfoViewModel
     {
         try
         {
-            Statistic.RecordStart(nameof(CopyAll), StatisticsPropertyType.CopyAttributes);
+            StatisticsManager.IncreaseValue(ComponentNames.IdentifyPro, StatisticsPropertyType.CopyAttributes);
 
             ObservableCollection<AttributeViewModel> attributes = await Attributes;
 
-            Publish(attributes.Where(attribute => attribute.Enabled
-                && attribute.FieldType != Objects.Data.FieldType.Blob
-                && attribute.FieldType != Objects.Data.FieldType.Raster));
+            Clipboard.SetText(string.Join(Environment.NewLine, attributes.Where(attribute => attribute.IsVisible
+                && attribute.Type != Objects.Data.FieldType.Blob
+                && attribute.Type != Objects.Data.FieldType.Raster)));
         }
         catch (Exception exc)
         {
-            LogError(Logger, exc);
+            Log.Error(exc);
         }
         finally
         {
-            Statistic.RecordEnd(nameof(CopyAll), false);
+            StatisticsManager.CommitProperties(ComponentNames.IdentifyPro);
         }
     }
 
@@ -246,21 +250,21 @@ public sealed class AttributesViewModel : ObjectInfoViewModel
             return true;
         }
 
-        string filterByClassField = filter.AttributeName;
-        IList<FieldFilterType>? attributeValues = filter.AttributeValues;
+        string filterByClassField = filter.TextFilter;
+        IList<FieldFilterType>? attributeValues = filter.FilterTypes;
 
         if (obj is not AttributeViewModel viewModel)
         {
             return false;
         }
 
-        if (!filter.ShowAllFieldsLayers && !viewModel.Enabled)
+        if (!filter.ShowHiddenItems && !viewModel.IsVisible)
         {
             return false;
         }
 
         if (!string.IsNullOrWhiteSpace(filterByClassField) &&
-            !viewModel.FieldName.Contains(filterByClassField, StringComparison.OrdinalIgnoreCase))
+            !viewModel.Name.Contains(filterByClassField, StringComparison.OrdinalIgnoreCase))
         {
             return false;
         }
@@ -270,12 +274,12 @@ public sealed class AttributesViewModel : ObjectInfoViewModel
             return true;
         }
 
-        return attributeValues.Contains(viewModel.FieldType.ToFieldFilterType());
+        return attributeValues.Contains(viewModel.Type.ToFieldFilterType());
     }
 
     private void OnFilterChanged(object? sender, EventArgs e)
     {
-        if (!Attributes.IsValueCreated)
+        if (!Attributes.IsValueProvided)
         {
             return;
         }

@@ -13,7 +13,7 @@ public class BlobAttributeViewModel : AttributeViewModel
 	{
 		get
 		{
-			int count = base.Model.Count;
+			int count = base.Model.Value is System.IO.Stream stream ? (int)stream.Length : 0;
 			if (count <= 0)
 			{
 				return base.TypeName;
@@ -40,7 +40,7 @@ public class BlobAttributeViewModel : AttributeViewModel
 			ICommand? loadCommand = _loadCommand;
 			if (loadCommand == null)
 			{
-				ICommand iCommand = (_loadCommand = new RelayCommand(() =>
+				ICommand iCommand = (_loadCommand = new RelayCommand2(_ =>
 					{
 					}));
 				loadCommand = iCommand;
@@ -56,9 +56,9 @@ public class BlobAttributeViewModel : AttributeViewModel
 			ICommand? clearCommand = _clearCommand;
 			if (clearCommand == null)
 			{
-				ICommand iCommand = (_clearCommand = new RelayCommand((Action)delegate
+				ICommand iCommand = (_clearCommand = new RelayCommand2(delegate
 					{
-						SetAttributeValue(null);
+						base.Value = null;
 					}));
 				clearCommand = iCommand;
 			}

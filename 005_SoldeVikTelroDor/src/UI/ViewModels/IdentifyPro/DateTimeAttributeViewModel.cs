@@ -17,13 +17,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
         public DateTimeAttributeViewModel(IFieldInfo attribute, AttributesViewModel parent) : base(attribute, parent)
         {
-            this.AddBinding(this.ValidateDateTime);
+            this.AddValidator(this.ValidateDateTime);
         }
 
         internal override void Refresh()
         {
-            this.Notify(() => this.Value, () => this.TypeName);
-            this.NotifyDataChange();
+            this.OnPropertyChanged(nameof(Value), nameof(TypeName));
+            base.Refresh();
         }
 
         private void ValidateDateTime()
@@ -34,10 +34,10 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
             }
 
 
-            if (this.Model.ValidValues is FeatureLayer2 domain)
+            if (this.Model.Domain is FeatureLayer2 domain)
             {
-                var minimum = domain.MinimumValue as DateTime?;
-                var maximum = domain.MaximumValue as DateTime?;
+                var minimum = domain.MinValue as DateTime?;
+                var maximum = domain.MaxValue as DateTime?;
 
                 if (minimum is null || maximum is null)
                 {
@@ -46,7 +46,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
                 if (value < minimum || value > maximum)
                 {
-                    this.SetException(string.Format(Strings.ValidationDomain, minimum, maximum));
+                    this.SetValueErrors(string.Format(IdentifyProResources.IdentifyPro_Attributes_Error_OutOfRangeDomain, minimum, maximum));
                 }
                 return;
             }
@@ -55,7 +55,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
             var max = DateTime.MaxValue;
             if (value < min || value > max)
             {
-                this.SetException(Strings.ValidationRange);
+                this.SetValueErrors(IdentifyProResources.IdentifyPro_Attributes_Error_OutOfTypeDomain);
             }
         }
     }

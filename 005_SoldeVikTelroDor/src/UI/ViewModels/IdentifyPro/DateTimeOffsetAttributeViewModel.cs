@@ -51,8 +51,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
         internal override void Refresh()
         {
-            this.Notify(() => this.Value, () => this.TypeName);
-            this.NotifyDataChange();
+            this.OnPropertyChanged(nameof(Value), nameof(TypeName));
+            base.Refresh();
         }
     }
 }

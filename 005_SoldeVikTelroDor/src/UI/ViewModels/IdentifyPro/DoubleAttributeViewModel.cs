@@ -20,13 +20,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
         {
             get
             {
-                var precision = Model.Precision();
+                var precision = Model.Precision;
                 if (precision <= 0)
                 {
                     return base.TypeName;
                 }
 
-                var scale = Model.Scale() switch
+                var scale = Model.Scale switch
                 {
                     var value when value > 0 => $"{NumberFormatInfo.CurrentInfo.NumberDecimalSeparator}{value}",
                     _ => string.Empty,
@@ -38,13 +38,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
         public DoubleAttributeViewModel(IFieldInfo attribute, AttributesViewModel parent) : base(attribute, parent)
         {
-            this.AddBinding(this.ValidateDouble);
+            this.AddValidator(this.ValidateDouble);
         }
 
         internal override void Refresh()
         {
-            this.Notify(() => this.Value, () => this.TypeName);
-            this.NotifyDataChange();
+            this.OnPropertyChanged(nameof(Value), nameof(TypeName));
+            base.Refresh();
         }
 
         private void ValidateDouble()
@@ -56,14 +56,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
             var value = Convert.ToDouble(this.Model.Value);
 
-            if (this.Model.ValidValues is FeatureLayer2 domain)
+            if (this.Model.Domain is FeatureLayer2 domain)
             {
-                var minimum = Convert.ToDouble(domain.MinimumValue);
-                var maximum = Convert.ToDouble(domain.MaximumValue);
+                var minimum = Convert.ToDouble(domain.MinValue);
+                var maximum = Convert.ToDouble(domain.MaxValue);
 
                 if (value < minimum || value > maximum)
                 {
-                    this.SetException(string.Format(Strings.ValidationDomain, minimum, maximum));
+                    this.SetValueErrors(string.Format(IdentifyProResources.IdentifyPro_Attributes_Error_OutOfRangeDomain, minimum, maximum));
                 }
                 return;
             }
@@ -72,7 +72,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
             var max = double.MaxValue;
             if (value < min || value > max)
             {
-                this.SetException(Strings.ValidationRange);
+                this.SetValueErrors(IdentifyProResources.IdentifyPro_Attributes_Error_OutOfTypeDomain);
             }
         }
     }

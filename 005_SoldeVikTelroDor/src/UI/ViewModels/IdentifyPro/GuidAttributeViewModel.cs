@@ -19,7 +19,7 @@ public class GuidAttributeViewModel : AttributeViewModel
 			{
 				value = null;
 			}
-			SetAttributeValue(value);
+			base.Value = value;
 		}
 	}
 
@@ -30,9 +30,9 @@ public class GuidAttributeViewModel : AttributeViewModel
 			ICommand? newValueCommand = _newValueCommand;
 			if (newValueCommand == null)
 			{
-				ICommand iCommand = (_newValueCommand = new RelayCommand((Action)delegate
+				ICommand iCommand = (_newValueCommand = new RelayCommand2(delegate
 					{
-						SetAttributeValue(Guid.NewGuid());
+						base.Value = Guid.NewGuid();
 					}));
 				newValueCommand = iCommand;
 			}

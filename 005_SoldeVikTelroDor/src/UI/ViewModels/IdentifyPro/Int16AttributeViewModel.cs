@@ -17,7 +17,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
         public Int16AttributeViewModel(IFieldInfo attribute, AttributesViewModel parent) : base(attribute, parent)
         {
-            this.AddBinding(this.ValidateShort);
+            this.AddValidator(this.ValidateShort);
         }
 
         public override object Value
@@ -39,8 +39,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
         internal override void Refresh()
         {
-            this.Notify(() => this.Value, () => this.TypeName);
-            this.NotifyDataChange();
+            this.OnPropertyChanged(nameof(Value), nameof(TypeName));
+            base.Refresh();
         }
 
         private void ValidateShort()
@@ -52,14 +52,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
             var value = Convert.ToInt16(this.Model.Value);
 
-            if (this.Model.ValidValues is FeatureLayer2 domain)
+            if (this.Model.Domain is FeatureLayer2 domain)
             {
-                var minimum = Convert.ToInt16(domain.MinimumValue);
-                var maximum = Convert.ToInt16(domain.MaximumValue);
+                var minimum = Convert.ToInt16(domain.MinValue);
+                var maximum = Convert.ToInt16(domain.MaxValue);
 
                 if (value < minimum || value > maximum)
                 {
-                    this.SetException(string.Format(Strings.ValidationDomain, minimum, maximum));
+                    this.SetValueErrors(string.Format(IdentifyProResources.IdentifyPro_Attributes_Error_OutOfRangeDomain, minimum, maximum));
                 }
                 return;
             }
@@ -68,7 +68,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
             var max = short.MaxValue;
             if (value < min || value > max)
             {
-                this.SetException(Strings.ValidationRange);
+                this.SetValueErrors(IdentifyProResources.IdentifyPro_Attributes_Error_OutOfTypeDomain);
             }
         }
     }

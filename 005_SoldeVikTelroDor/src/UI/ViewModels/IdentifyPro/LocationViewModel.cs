@@ -28,13 +28,14 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
         #region ctor
 
-        public LocationViewModel(LocationTool tool) : base(tool)
+        public LocationViewModel(LocationTool tool)
         {
+            Model = tool;
             Model.PropertyChanged += OnModelPropertyChanged;
             _units = new ObservableCollection<EnumUIItem<DisplayUnitsType>>(EnumUIItem<DisplayUnitsType>.Wrap());
             Units = CollectionViewSource.GetDefaultView(_units);
 
-            Units.Filter = x => Model.SupportedUnits.Contains(((EnumUIItem<DisplayUnitsType>)x).RealValue);
+            Units.Filter = x => Model.Units.Contains(((EnumUIItem<DisplayUnitsType>)x).RealValue);
         }
 
         #endregion
@@ -85,17 +86,17 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
                 if (unit == DisplayUnitsType.SpatialReference)
                 {
-                    var reference = await UIRuntime.Current?.SpatialReferenceResolver.SelectSpatialReference(
-                                        Model.SpatialReference ?? Model.SelectedMapSpatialReference, true);
+                    var reference = await new HostSpatialReferenceResolver().ResolveAsync(
+                                        Model.SpatialReference ?? Model.MapSpatialReference, true);
 
                     if (reference != null)
                     {
-                        await Model.SetProperty(unit, reference);
+                        await Model.SetUnits(unit, reference);
                     }
                 }
                 else
                 {
-                    await Model.SetProperty(unit);
+                    await Model.SetUnits(unit);
                 }
 
                 IsUnitsPopupOpen = false;
@@ -103,27 +104,30 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
         public string Location => Model.Location;
 
-        public ICommand CopyCommand => _copyCommand ??= new RelayCommand(x =>
+        public ICommand CopyCommand => _copyCommand ??= new RelayCommand2(x =>
         {
             try
             {
-                Module1.Current.CoreLog.Usage(nameof(LocationViewModel), Tools.Statistics.StatisticsPropertyType.CopyLocation);
+                TelroDor.Tools.Statistics.StatisticsManager.IncreaseValue(nameof(LocationViewModel), TelroDor.Tools.Statistics.StatisticsPropertyType.CopyLocation);
 
-                WPFHelpers.SetClipboardText(Location);
+                Clipboard.SetText(Location);
             }
             catch (Exception ex)
             {
-                LocationTool.Logger.Error(ex);
+                Log.Error(ex);
             }
             finally
             {
-                Module1.Current.CoreLog.UsageEnd(nameof(LocationViewModel), false);
+                TelroDor.Tools.Statistics.StatisticsManager.CommitProperties(nameof(LocationViewModel));
             }
         });
 
         #endregion
 
         #region public methods
+
+        // The tool's location (and units) changed
+        private void OnModelPropertyChanged(object sender, PropertyChangedEventArgs e) => OnPropertyChanged(e.PropertyName);
 
         public Task SetPoint(Point point)
         {

@@ -9,7 +9,7 @@ public class RasterAttributeViewModel : AttributeViewModel
         : base(attribute, parent) { }
 
     public override object? Value {
-        get => TelroDor.Internal.SharedHolder460.ddib(this);
+        get => base.Value;
         set { }
     }
 
@@ -18,25 +18,25 @@ public class RasterAttributeViewModel : AttributeViewModel
 
     private ICommand? _loadCommand;
     public ICommand LoadCommand =>
-        _loadCommand ??= new RelayCommand(() =>
+        _loadCommand ??= new TelroDor.Internal.RelayCommand2(_ =>
         {
             try
             {
-                var format = TelroDor.Internal.SharedHolder474.ddjd(TelroDor.Internal.Slot051.coly());
+                var format = TelroDor.Internal.SharedHolder474.ddjd(TelroDor.Internal.Slot051.GetOwnerWindow());
                 if(format is not null)
-                    TelroDor.Internal.SharedHolder461.ddid(this, format);
+                    base.Value = format;
             }
             catch(Exception ex)
             {
-                TelroDor.Internal.SingletonHolder0384.cnit(ex, TelroDor.Internal.StringResourceDecoder.Decrypt("", 58258));
+                TelroDor.Internal.SingletonHolder0384.LogError(ex, TelroDor.Internal.StringResourceDecoder.Decrypt("", 58258));
             }
         });
 
     private ICommand? _clearCommand;
     public ICommand ClearCommand =>
-        _clearCommand ??= new RelayCommand(() =>
+        _clearCommand ??= new TelroDor.Internal.RelayCommand2(_ =>
         {
-            TelroDor.Internal.SharedHolder461.ddid(this, null);
+            base.Value = null;
         });
     #endregion
 }

@@ -5,8 +5,8 @@ public class TextAttributeViewModel : AttributeViewModel
         : base(attribute, parent) { }
 
     public override string TypeName => 
-        $"{TelroDor.Internal.SharedHolder459.ddhz(this)}{TelroDor.Internal.StringResourceDecoder.Decrypt("", 62325)}{TelroDor.Internal.SharedHolder458.ddhx(Model)}{TelroDor.Internal.StringResourceDecoder.Decrypt("", 62213)}";
+        $"{base.TypeName}{TelroDor.Internal.StringResourceDecoder.Decrypt("", 62325)}{Model.Length}{TelroDor.Internal.StringResourceDecoder.Decrypt("", 62213)}";
 
     public int Length =>
-        TelroDor.Internal.SharedHolder458.ddhx(Model);
+        Model.Length;
 }

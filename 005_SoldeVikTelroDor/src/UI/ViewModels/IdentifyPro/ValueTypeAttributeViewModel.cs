@@ -9,23 +9,23 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
         public double Minimum { get; } = int.MinValue;
         public Int32AttributeViewModel(IFieldInfo attribute, AttributesViewModel parent) : base(attribute, parent)
         {
-            SharedHolder463.ddih(this, new Action(ValidateInt));
+            this.AddValidator(ValidateInt);
         }
 
         public override object Value
         {
-            get => (!SingletonHolder4236.dbrt(SharedHolder460.ddib(this))) ? SingletonHolder4256.dbrx(SharedHolder460.ddib(this)) : (int?)null;
+            get => (base.Value is not null) ? Convert.ToDouble(base.Value) : (int?)null;
             set
             {
-                if (SingletonHolder4236.dbrt(value))
+                if (value is null)
                 {
-                    SharedHolder461.ddid(this, null);
+                    base.Value = null;
                 }
                 else
                 {
                     try
                     {
-                        SharedHolder461.ddid(this, InstanceHolder1788.crxc(value));
+                        base.Value = Convert.ToInt32(value);
                     }
                     catch { }
                 }
@@ -35,30 +35,30 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
         internal override void Refresh()
         {
             MultiPropertyChangeRaiser.cuqc(this, new[] { StringResourceDecoder.Decrypt("", 61122), StringResourceDecoder.Decrypt("", 57914) });
-            SharedHolder464.ddij(this);
+            base.Refresh();
         }
 
         private void ValidateInt()
         {
-            var value = SharedHolder405.dddv(this.Model);
-            while (SingletonHolder4236.dbrt(value))
+            var value = this.Model.Value;
+            while (value is null)
             {
                 return;
             }
 
-            var val = InstanceHolder1788.crxc(value);
+            var val = Convert.ToInt32(value);
 
-            switch (SharedHolder406.dddx(this.Model))
+            switch (this.Model.Domain)
             {
                 case FeatureLayer2 typeDefIn:
-                    int maxValue = InstanceHolder1788.crxc(SharedHolder467.ddip(typeDefIn));
-                    int minValue = InstanceHolder1788.crxc(SharedHolder466.ddin(typeDefIn));
+                    int maxValue = Convert.ToInt32(typeDefIn.MaxValue);
+                    int minValue = Convert.ToInt32(typeDefIn.MinValue);
                     if (val < minValue || val > maxValue)
-                        SharedHolder440.ddgn(this, StaticInstanceHolder421.crca(SharedHolder468.ddir(), minValue, maxValue));
+                        this.SetValueErrors(string.Format(IdentifyProResources.IdentifyPro_Attributes_Error_OutOfRangeDomain, minValue, maxValue));
                     break;
                 default:
                     if (val < int.MinValue || val > int.MaxValue)
-                        SharedHolder440.ddgn(this, SharedHolder469.ddit());
+                        this.SetValueErrors(IdentifyProResources.IdentifyPro_Attributes_Error_OutOfTypeDomain);
                     break;
             }
         }
@@ -70,23 +70,23 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
         public double Minimum { get; } = long.MinValue;
         public Int64AttributeViewModel(IFieldInfo attribute, AttributesViewModel parent) : base(attribute, parent)
         {
-            SharedHolder463.ddih(this, new Action(ValidateLong));
+            this.AddValidator(ValidateLong);
         }
 
         public override object Value
         {
-            get => (!SingletonHolder4236.dbrt(SharedHolder460.ddib(this))) ? SingletonHolder4256.dbrx(SharedHolder460.ddib(this)) : (long?)null;
+            get => (base.Value is not null) ? Convert.ToDouble(base.Value) : (long?)null;
             set
             {
-                if (SingletonHolder4236.dbrt(value))
+                if (value is null)
                 {
-                    SharedHolder461.ddid(this, null);
+                    base.Value = null;
                 }
                 else
                 {
                     try
                     {
-                        SharedHolder461.ddid(this, SingletonHolder4276.dbsb(value));
+                        base.Value = Convert.ToInt64(value);
                     }
                     catch { }
                 }
@@ -96,30 +96,30 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
         internal override void Refresh()
         {
             MultiPropertyChangeRaiser.cuqc(this, new[] { StringResourceDecoder.Decrypt("", 59235), StringResourceDecoder.Decrypt("", 62931) });
-            SharedHolder464.ddij(this);
+            base.Refresh();
         }
 
         private void ValidateLong()
         {
-            var value = SharedHolder405.dddv(this.Model);
-            while (SingletonHolder4236.dbrt(value))
+            var value = this.Model.Value;
+            while (value is null)
             {
                 return;
             }
 
-            var val = SingletonHolder4276.dbsb(value);
+            var val = Convert.ToInt64(value);
 
-            switch (SharedHolder406.dddx(this.Model))
+            switch (this.Model.Domain)
             {
                 case FeatureLayer2 typeDefIn:
-                    long maxValue = SingletonHolder4276.dbsb(SharedHolder467.ddip(typeDefIn));
-                    long minValue = SingletonHolder4276.dbsb(SharedHolder466.ddin(typeDefIn));
+                    long maxValue = Convert.ToInt64(typeDefIn.MaxValue);
+                    long minValue = Convert.ToInt64(typeDefIn.MinValue);
                     if (val < minValue || val > maxValue)
-                        SharedHolder440.ddgn(this, StaticInstanceHolder421.crca(SharedHolder468.ddir(), minValue, maxValue));
+                        this.SetValueErrors(string.Format(IdentifyProResources.IdentifyPro_Attributes_Error_OutOfRangeDomain, minValue, maxValue));
                     break;
                 default:
                     if (val < long.MinValue || val > long.MaxValue)
-                        SharedHolder440.ddgn(this, SharedHolder469.ddit());
+                        this.SetValueErrors(IdentifyProResources.IdentifyPro_Attributes_Error_OutOfTypeDomain);
                     break;
             }
         }
@@ -131,39 +131,39 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
         public double Minimum { get; } = float.MinValue;
         public SingleAttributeViewModel(IFieldInfo attribute, AttributesViewModel parent) : base(attribute, parent)
         {
-            SharedHolder463.ddih(this, new Action(ValidateFloat));
+            this.AddValidator(ValidateFloat);
         }
 
         public override string TypeName
         {
             get
             {
-                int length = SharedHolder472.ddiz(Model);
+                int length = Model.Length;
                 while (length > 0)
                 {
-                    int precision = SharedHolder473.ddjb(Model);
-                    var precString = precision <= 0 ? string.Empty : $"{StaticHolder141.cwik(StaticHolder140.cwii())}{precision}";
-                    return $"{SharedHolder459.ddhz(this)}{StringResourceDecoder.Decrypt("", 62664)}{length}{precString}{StringResourceDecoder.Decrypt("", 62473)}";
+                    int precision = Model.Precision;
+                    var precString = precision <= 0 ? string.Empty : $"{System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator}{precision}";
+                    return $"{base.TypeName}{StringResourceDecoder.Decrypt("", 62664)}{length}{precString}{StringResourceDecoder.Decrypt("", 62473)}";
                 }
 
-                return SharedHolder459.ddhz(this);
+                return base.TypeName;
             }
         }
 
         public override object Value
         {
-            get => (!SingletonHolder4236.dbrt(SharedHolder460.ddib(this))) ? SingletonHolder4256.dbrx(SharedHolder460.ddib(this)) : (double?)null;
+            get => (base.Value is not null) ? Convert.ToDouble(base.Value) : (double?)null;
             set
             {
-                if (SingletonHolder4236.dbrt(value))
+                if (value is null)
                 {
-                    SharedHolder461.ddid(this, null);
+                    base.Value = null;
                 }
                 else
                 {
                     try
                     {
-                        SharedHolder461.ddid(this, SingletonHolder4286.dbsd(value));
+                        base.Value = Convert.ToSingle(value);
                     }
                     catch { }
                 }
@@ -173,31 +173,31 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
         internal override void Refresh()
         {
             MultiPropertyChangeRaiser.cuqc(this, new[] { StringResourceDecoder.Decrypt("", 58801), StringResourceDecoder.Decrypt("", 60594) });
-            SharedHolder464.ddij(this);
+            base.Refresh();
         }
 
         private void ValidateFloat()
         {
-            var value = SharedHolder405.dddv(this.Model);
-            while (SingletonHolder4236.dbrt(value))
+            var value = this.Model.Value;
+            while (value is null)
             {
                 return;
             }
 
-            var val = SingletonHolder4286.dbsd(value);
+            var val = Convert.ToSingle(value);
 
-            switch (SharedHolder406.dddx(this.Model))
+            switch (this.Model.Domain)
             {
                 case FeatureLayer2 typeDefIn:
-                    float maxValue = SingletonHolder4286.dbsd(SharedHolder467.ddip(typeDefIn));
-                    float minValue = SingletonHolder4286.dbsd(SharedHolder466.ddin(typeDefIn));
+                    float maxValue = Convert.ToSingle(typeDefIn.MaxValue);
+                    float minValue = Convert.ToSingle(typeDefIn.MinValue);
                     if (val < minValue || val > maxValue)
-                        SharedHolder440.ddgn(this, StaticInstanceHolder421.crca(SharedHolder468.ddir(), minValue, maxValue));
+                        this.SetValueErrors(string.Format(IdentifyProResources.IdentifyPro_Attributes_Error_OutOfRangeDomain, minValue, maxValue));
                     break;
 
                 default:
                     if (val < float.MinValue || val > float.MaxValue)
-                        SharedHolder440.ddgn(this, SharedHolder469.ddit());
+                        this.SetValueErrors(IdentifyProResources.IdentifyPro_Attributes_Error_OutOfTypeDomain);
                     break;
             }
         }

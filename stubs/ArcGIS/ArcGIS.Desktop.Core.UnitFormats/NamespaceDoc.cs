@@ -1,6 +1,0 @@
-// Stand-in for the GIS host's SDK: the namespace of the host's unit formats, which the parts name in a using only;
-// none of its types is called, so it holds no public type.
-namespace ArcGIS.Desktop.Core.UnitFormats {
-	internal static class NamespaceDoc {
-	}
-}
