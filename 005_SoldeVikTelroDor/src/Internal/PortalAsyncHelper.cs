@@ -93,7 +93,11 @@ namespace SoldeVik.TelroDor.Internal
 					Description = portalItem.Description?.Trim() ?? "",
 					Tags = portalItem.Tags.Select(n => n ?? string.Empty),
 					ItemType = (int)portalItem.ItemType,
-					Url = portalItem.Url
+					Url = portalItem.Url,
+					XMin = portalItem.Extent?.XMin ?? 0,
+					XMax = portalItem.Extent?.XMax ?? 0,
+					YMin = portalItem.Extent?.YMin ?? 0,
+					YMax = portalItem.Extent?.YMax ?? 0
 				});
 			}
 

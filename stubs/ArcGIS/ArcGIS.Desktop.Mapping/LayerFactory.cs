@@ -9,11 +9,16 @@ namespace ArcGIS.Desktop.Mapping {
 		public T CreateLayer<T>(LayerCreationParams layerParams, ILayerContainerEdit container) where T : Layer {
 			Layer layer = layerParams switch {
 				FeatureLayerCreationParams featureParams => new FeatureLayer(featureParams.FeatureClass) { Name = featureParams.Name ?? featureParams.FeatureClass?.GetName() },
+				{ Item: not null } => CreateLayer(new Uri(layerParams.Item.Path, UriKind.RelativeOrAbsolute), container, 0, layerParams.Name ?? ""),
 				_ => throw new NotSupportedException($"Creating layers from {layerParams.GetType().Name} is not stood in.")
 			};
-			Insert(container, 0, layer);
+			if (layerParams.Item == null) Insert(container, 0, layer);
 			return (T)layer;
 		}
+
+		// An item whose path names a feature class or raster dataset of a stand-in datastore (a portal item holds no data here).
+		public bool CanCreateLayerFrom(ArcGIS.Desktop.Core.Item item) =>
+			item?.Path != null && ArcGIS.Core.Data.Datastore.Find(item.Path) is ArcGIS.Core.Data.FeatureClass or ArcGIS.Core.Data.Raster.RasterDataset;
 
 		// A feature layer over the feature class at the path, or a raster layer over the raster dataset's raster.
 		public Layer CreateLayer(Uri dataUri, ILayerContainerEdit container, int index = 0, string layerName = "") {

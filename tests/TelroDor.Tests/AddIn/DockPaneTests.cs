@@ -1,8 +1,11 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using ArcGIS.Desktop.Core;
+using ArcGIS.Desktop.Core.Portal;
 using ArcGIS.Desktop.Mapping;
 using ArcGIS.Desktop.Mapping.Events;
 using SoldeVik.TelroDor.UI.Tools.ArcGISOnline;
@@ -45,6 +48,43 @@ namespace TelroDor.Tests.AddIn
             Assert.True(item.IsEnabled);
             Assert.False(item.IsChecked);
             Assert.Equal(new[] { "IsEnabled", "IsChecked" }, changed.Distinct());
+        }
+    
+
+        [Fact]
+        public async Task Online_maps_pane_finds_the_portals_web_maps_and_lists_one_made_a_favourite()
+        {
+            await Project.CreateAsync(new CreateProjectSettings { Name = "p", LocationPath = Path.GetTempPath() });
+            MapView.Active = new MapView(new Map());
+            var portal = ArcGISPortalManager.Current.AddPortal(new Uri("https://portal.invalid/"));
+            portal.AddItem(new PortalItem { ID = "w1", Title = "River basins", ItemType = PortalItemType.WebMap });
+            portal.AddItem(new PortalItem { ID = "w2", Title = "Roads", ItemType = PortalItemType.WebMap });
+            ArcGISPortalManager.Current.SetActivePortal(portal);
+            var model = new ArcGISOnlineViewModel(); // as the pane's CreateView makes it; its view lists Children, a WPF view of these items
+            var items = (IList<BaseArcGISOnlineItemViewModel>)typeof(ArcGISOnlineViewModel)
+                .GetField("_items", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(model);
+
+            await model.InitializeItems("river");
+            var found = Assert.Single(items);
+            Assert.Equal("River basins", found.Caption);
+
+            found.IsFavorite = true;
+            model.ItemsSource = ItemsSource.Favorites; // the list reloads, from the favourites
+            for (int i = 0; i < 300 && (items.Count == 0 || model.IsLoading); i++)
+                await Task.Delay(10);
+            Assert.Contains(items, item => item.GetUnuqueID() == "w1" && item.Caption == "River basins");
+            Assert.DoesNotContain(items, item => item.GetUnuqueID() == "w2");
+            found.IsFavorite = false;
+        }
+
+        [Fact]
+        public void Online_maps_favourites_file_is_started_when_none_is_written_yet()
+        {
+            var file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "favourites.xml");
+
+            FavoritesItems.LoadFromXml(file).Add(new FavoriteItem { Guid = "w1", Caption = "River basins" });
+
+            Assert.Equal("River basins", FavoritesItems.LoadFromXml(file).Items.Single().Caption);
         }
     }
 }

@@ -1,6 +1,0 @@
-// Stand-in for the GIS host's SDK: the namespace of the host's portal types, which the parts name in a using only;
-// none of its types is called, so it holds no public type.
-namespace ArcGIS.Desktop.Core.Portal {
-	internal static class NamespaceDoc {
-	}
-}
