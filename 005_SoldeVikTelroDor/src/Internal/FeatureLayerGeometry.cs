@@ -47,6 +47,9 @@ namespace SoldeVik.TelroDor.Internal
             }
         }
 
+        // A feature has a shape (the base, a related table's row, has none)
+        public override bool HasGeometry() => true;
+
         public override Task<IInfoItem[]> GetGeometryInfo() => QueuedTask.Run(() =>
         {
             if (Inspector == null)

@@ -1,0 +1,49 @@
+using System.Linq;
+using System.Threading.Tasks;
+using ArcGIS.Core.Data;
+using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Mapping;
+using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.IdentifyPro;
+using SoldeVik.TelroDor.UI.ViewModels.IdentifyPro;
+using Xunit;
+
+namespace TelroDor.Tests.AddIn
+{
+    // Identify Pro: an identified feature (the record the tool makes for a layer's object id) listed under its layer, named by its
+    // object id, its geometry tab reading the feature's shape. The pane's view model and the tool's identify rectangle are WPF
+    // (a collection view, screen points) and don't run here.
+    [Collection("MapView.Active")]
+    public class IdentifyProTests
+    {
+        [Fact]
+        public async Task An_identified_feature_shows_its_shape_in_the_geometry_tab()
+        {
+            var sr = SpatialReferenceBuilder.CreateSpatialReference(3857);
+            var fields = new[] { new Field("OBJECTID", FieldType.OID), new Field("Shape", FieldType.Geometry) };
+            var wells = new FeatureClass(null, new FeatureClassDefinition("wells", fields, GeometryType.Point, sr));
+            var buffer = wells.CreateRowBuffer();
+            buffer["Shape"] = MapPointBuilderEx.CreateMapPoint(1200.5, 3400.25, sr);
+            long oid;
+            using (var row = wells.CreateRow(buffer))
+                oid = row.GetObjectID();
+            var layer = new FeatureLayer(wells) { Name = "wells" };
+            var map = new Map { SpatialReference = sr };
+            map.Layers.Add(layer);
+            MapView.Active = new MapView(map);
+
+            var tocItem = IdentifyProTool.MakeTocItem(layer);
+            var record = new FeatureLayerGeometry(tocItem, oid);
+            var owner = new TocItemViewModel(record.Source, null);
+            var identified = new IdentifyObjectViewModel(record, owner, false, null);
+
+            Assert.Equal("wells", owner.Model.Name);
+            Assert.Equal(oid.ToString(), identified.Name);
+            Assert.True(identified.Geometry.IsSupported);
+            var values = (await identified.Geometry.Attributes).Select(x => x.Value).ToList();
+            Assert.Equal("Point", values[0]);
+            Assert.Contains(1200.5, values);
+            Assert.Contains(3400.25, values);
+        }
+    }
+}
