@@ -37,6 +37,9 @@ namespace SoldeVik.TelroDor.ArcGISPro.IdentifyPro
 
 			Log.Information($"MapTool {ID} activated.");
 
+			// The results pane shows what the tool identifies (nothing else opens it)
+			FrameworkApplication.DockPaneManager.Find(IdentifyProDockPane.DockPaneId)?.Activate();
+
 			return base.OnToolActivateAsync(hasMapViewChanged);
 		}
 
