@@ -77,7 +77,12 @@ namespace GongSolutions.Wpf.DragDrop
                 return;
             dragStart = null;
             IDragSource handler = GetDragHandler(element);
-            var info = new DragInfo { MouseButton = MouseButton.Left, SourceItem = ItemAt(e.OriginalSource as DependencyObject), SourceHandler = handler };
+            object item = ItemAt(e.OriginalSource as DependencyObject);
+            var info = new DragInfo
+            {
+                MouseButton = MouseButton.Left, SourceItem = item, SourceHandler = handler, SourceCollection = (element as System.Windows.Controls.ItemsControl)?.Items,
+                SourceItems = (element as System.Windows.Controls.Primitives.MultiSelector)?.SelectedItems ?? (element as System.Windows.Controls.ListBox)?.SelectedItems ?? new[] { item },
+            };
             if (handler == null || !handler.CanStartDrag(info))
                 return;
             try
@@ -118,6 +123,7 @@ namespace GongSolutions.Wpf.DragDrop
                 TargetItem = container?.DataContext,
                 InsertPosition = position,
                 DragInfo = currentDrag,
+                TargetCollection = (sender as System.Windows.Controls.ItemsControl)?.Items,
             };
         }
 

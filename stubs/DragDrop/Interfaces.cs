@@ -31,6 +31,8 @@ namespace GongSolutions.Wpf.DragDrop
         DragDropEffects Effects { get; set; }
         MouseButton MouseButton { get; }
         object SourceItem { get; }
+        System.Collections.IEnumerable SourceItems { get; }
+        System.Collections.IEnumerable SourceCollection { get; }
     }
 
     public interface IDropInfo
@@ -41,6 +43,7 @@ namespace GongSolutions.Wpf.DragDrop
         DragDropEffects Effects { get; set; }
         Type DropTargetAdorner { get; set; }
         IDragInfo DragInfo { get; }
+        System.Collections.IEnumerable TargetCollection { get; }
     }
 
     public interface IDragSource
@@ -67,6 +70,8 @@ namespace GongSolutions.Wpf.DragDrop
         public DragDropEffects Effects { get; set; }
         public MouseButton MouseButton { get; init; }
         public object SourceItem { get; init; }
+        public System.Collections.IEnumerable SourceItems { get; init; }
+        public System.Collections.IEnumerable SourceCollection { get; init; }
         internal IDragSource SourceHandler { get; init; }
     }
 
@@ -78,5 +83,6 @@ namespace GongSolutions.Wpf.DragDrop
         public DragDropEffects Effects { get; set; }
         public Type DropTargetAdorner { get; set; }
         public IDragInfo DragInfo { get; init; }
+        public System.Collections.IEnumerable TargetCollection { get; init; }
     }
 }

@@ -6,13 +6,14 @@ using System.Collections;
 using System.Threading;
 using System.Threading.Tasks;
 using SoldeVik.TelroDor.Tools.SmartCatalog;
-using Log4NetLogger;
 using System.IO;
 using SoldeVik.TelroDor.Tools.Statistics;
 using System.Windows;
 using SoldeVik.TelroDor.UI.ViewModels.SmartCatalog;
 using SoldeVik.TelroDor.Core;
+using SoldeVik.TelroDor.UI.Common;
 using GongSolutions.Wpf.DragDrop;
+using Resources = SoldeVik.TelroDor.UI.ViewModels.SmartCatalog.Resources;
 
 namespace SoldeVik.TelroDor.Internal
 {
@@ -52,24 +53,34 @@ namespace SoldeVik.TelroDor.Internal
             _longOperationHandler = longOperationHandler;
         }
 
-        public void StartDrag(DragInfo info)
+        public bool CanStartDrag(IDragInfo info) => true;
+
+        public void Dropped(IDropInfo info) { }
+
+        public void DragDropOperationFinished(DragDropEffects effects, IDragInfo info) { }
+
+        public void DragCancelled() { }
+
+        public bool TryCatchOccurredException(Exception ex) => false;
+
+        public void StartDrag(IDragInfo info)
         {
             try
             {
                 IEnumerable data = info.SourceItems;
                 if (data is null) return;
-                var wrappers = data.OfType<ItemViewModel>().Where(vm => vm.CanDrag).Select(vm => vm.Wrapper).ToArray();
+                var wrappers = data.OfType<ItemViewModel>().Where(vm => vm.CanCopy).Select(vm => vm.Item).ToArray();
                 if (wrappers.Length == 0) return;
                 info.Data = wrappers;
                 info.Effects = DragDropEffects.Copy;
             }
             catch (Exception ex)
             {
-                Logger.Log(ex, "");
+                Log.Error(ex);
             }
         }
 
-        private static DragSourceType GetDragSourceType(DropInfo info)
+        private static DragSourceType GetDragSourceType(IDropInfo info)
         {
             var source = info.DragInfo;
             IEnumerable data = source is null ? null : source.SourceCollection;
@@ -78,7 +89,7 @@ namespace SoldeVik.TelroDor.Internal
             return DragSourceType.Outside;
         }
 
-        public void OnDragOver(DropInfo info)
+        public void DragOver(IDropInfo info)
         {
             try
             {
@@ -87,10 +98,10 @@ namespace SoldeVik.TelroDor.Internal
                 if (GetDragSourceType(info) == DragSourceType.CurrentPanel)
                 {
                     if (info.TargetItem is not ItemViewModel vm) return;
-                    var targetWrapper = vm.Wrapper;
-                    var target = targetWrapper as ICatalogPaster ?? _vm.RootWrapper as GdbProjectItemWrapper;
+                    var targetWrapper = vm.Item;
+                    var target = targetWrapper as ICatalogPaster ?? _vm.Catalog as ICatalogPaster;
                     if (target is null) return;
-                    if (!wrappers.CanPaste(target, targetWrapper)) return;
+                    if (!target.CanPaste(wrappers, targetWrapper)) return;
                     info.Effects = DragDropEffects.Copy;
                     info.DropTargetAdorner = DropTargetAdorners.Highlight;
                 }
@@ -98,10 +109,10 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     info.Effects = DragDropEffects.Copy;
                     if (info.TargetItem is not ItemViewModel vm) return;
-                    var targetWrapper = vm.Wrapper;
-                    var target = targetWrapper as ICatalogPaster ?? _vm.RootWrapper as GdbProjectItemWrapper;
+                    var targetWrapper = vm.Item;
+                    var target = targetWrapper as ICatalogPaster ?? _vm.Catalog as ICatalogPaster;
                     if (target is null) return;
-                    if (wrappers.CanPaste(target, targetWrapper))
+                    if (target.CanPaste(wrappers, targetWrapper))
                     {
                         info.DropTargetAdorner = DropTargetAdorners.Highlight;
                     }
@@ -109,54 +120,54 @@ namespace SoldeVik.TelroDor.Internal
             }
             catch (Exception ex)
             {
-                Logger.Log(ex, "");
+                Log.Error(ex);
             }
         }
 
-        public async void OnDrop(DropInfo info)
+        public async void Drop(IDropInfo info)
         {
             try
             {
                 var wrappers = info.Data as ItemWrapper[];
                 if (wrappers is null || wrappers.Length == 0) return;
-                var root = _vm.RootWrapper;
+                var root = _vm.Catalog;
                 var dragSourceType = GetDragSourceType(info);
-                Statistics.TrackPropertyValue("DropFrom", StatisticsPropertyType.DropFrom, dragSourceType);
+                SingletonHolder2475.Record("DropFrom", StatisticsPropertyType.DropFrom, dragSourceType);
                 if (dragSourceType == DragSourceType.CurrentPanel)
                 {
                     if (info.TargetItem is not ItemViewModel vm) return;
-                    var targetWrapper = vm.Wrapper;
-                    var targetParent = targetWrapper as ICatalogPaster ?? root as GdbProjectItemWrapper;
+                    var targetWrapper = vm.Item;
+                    var targetParent = targetWrapper as ICatalogPaster ?? root as ICatalogPaster;
                     await DoCopy(wrappers, targetParent, targetWrapper);
                 }
                 else
                 {
-                    var target = info.TargetItem is ItemViewModel vm2 ? vm2.Wrapper : root;
+                    var target = info.TargetItem is ItemViewModel vm2 ? vm2.Item : root;
                     var targetParent = target as ICatalogPaster;
                     if (targetParent is null)
                     {
-                        targetParent = target.ParentWrapper as ICatalogPaster;
-                        if (target.AbsolutePath != @"\") target = root;
+                        targetParent = target.Parent as ICatalogPaster;
+                        if (target.Path != @"\") target = root;
                     }
                     await DoCopy(wrappers, targetParent, target);
                 }
             }
             catch (Exception ex)
             {
-                MessageHelper.ShowError(Resources.DropFailed, ex);
+                Log.HandleException(ex, Resources.Copy_Error);
             }
             finally
             {
-                Statistics.RecordEnd("DropFrom", false);
+                SingletonHolder2265.RecordEnd("DropFrom", false);
             }
         }
 
         private async Task DoCopy(ItemWrapper[] sources, ICatalogPaster target, ItemWrapper targetWrapper)
         {
             if (target is null) return;
-            if (!sources.CanPaste(target, targetWrapper))
+            if (!target.CanPaste(sources, targetWrapper))
             {
-                MessageHelper.ShowError(Resources.CannotPasteHere, null);
+                UIUtils.Messager.ShowError(null, Resources.UnsupportedOperation, Resources.Caption);
                 return;
             }
             await Copy(sources, target, targetWrapper);
@@ -165,20 +176,20 @@ namespace SoldeVik.TelroDor.Internal
         private async Task Copy(ItemWrapper[] sources, ICatalogPaster target, ItemWrapper targetWrapper)
         {
             int count = sources.Length;
-            string targetPath = targetWrapper.FullPath;
+            string targetPath = targetWrapper.Path;
             bool multiple = count > 1;
             string name = sources[0].Name;
-            string title = multiple ? string.Format(Resources.CopyItems, (object)count) : string.Format(Resources.CopyItem, name);
+            string title = multiple ? string.Format(Resources.Copy_ItemsTemplate, (object)count) : string.Format(Resources.Copy_ItemTemplate, name);
             string path = multiple ? targetPath : Path.Combine(targetPath, name);
             var newPath = new NewPathViewModel
             {
-                Title = title,
+                Label = title,
                 Path = path,
-                IsPathEditable = true
+                IsReadOnly = false
             };
             string result = _requestPath?.Invoke(newPath);
             if (string.IsNullOrEmpty(result)) return;
-            await PerformOperation(Resources.CopyingItems, tracker => sources.PasteAsync(target, targetWrapper, tracker));
+            await PerformOperation(Resources.Copy_Caption, tracker => target.Paste(sources, targetWrapper, tracker));
             await _vm.RefreshAsync();
         }
 
@@ -192,10 +203,10 @@ namespace SoldeVik.TelroDor.Internal
             {
                 var op = new Operation
                 {
-                    Text = text,
+                    Name = text,
                     Action = operation
                 };
-                await _longOperationHandler.PerformOperation(op);
+                await _longOperationHandler.RunLongOperation(op);
             }
         }
     }

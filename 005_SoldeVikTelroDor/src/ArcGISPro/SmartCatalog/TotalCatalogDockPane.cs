@@ -3,6 +3,7 @@ using ArcGIS.Desktop.Core.Events;
 using ArcGIS.Desktop.Framework;
 using ArcGIS.Desktop.Framework.Contracts;
 using System.Windows.Controls;
+using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.SmartCatalog;
 using SoldeVik.TelroDor.UI.View.SmartCatalog;
 using SoldeVik.TelroDor.UI.ViewModels.SmartCatalog;
@@ -58,14 +59,14 @@ namespace SoldeVik.TelroDor.ArcGISPro.SmartCatalog
         {
             var p = Project.Current;
             if (p is null) return;
-            var tc = new TotalCatalog(p.Name, p.Home);
-            _vm = new(tc, new());
+            var tc = new TotalCatalog();
+            _vm = new(tc, new LongOperationHandler());
         }
 
         protected override void OnHelpRequested()
         {
             if (_vm is null) return;
-            _vm.OpenHelpTopic();
+            _vm.ShowHelp();
         }
     }
 }

@@ -14,7 +14,6 @@ using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.View.SmartCatalog;
 using SoldeVik.TelroDor.UI.ViewModels.SmartCatalog;
 using static SoldeVik.TelroDor.ArcGISPro.SmartCatalog.TotalCatalogPane;
-using static SoldeVik.TelroDor.Singletons.XToolsLogManager;
 using GongDragDrop = GongSolutions.Wpf.DragDrop.DragDrop;
 
 namespace SoldeVik.TelroDor.ArcGISPro.SmartCatalog
@@ -35,13 +34,13 @@ namespace SoldeVik.TelroDor.ArcGISPro.SmartCatalog
 		public TotalCatalogPane(CIMView cimView)
 			: base(cimView)
 		{
-			Caption = Strings.TitleAllCatalog;
+			Caption = UI.ViewModels.SmartCatalog.Resources.Caption;
 			try
 			{
 				bool stateActive = FrameworkApplication.State.Contains("#state");
 				string openFrom = stateActive ? "#openFrom1" : "#openFrom2";
-				StatisticsManager.RecordStart("#catalog", StatisticsPropertyType.OpenFrom, openFrom);
-				StatisticsManager.RecordEnd("#catalog", false);
+				SingletonHolder2475.Record("#catalog", StatisticsPropertyType.OpenFrom, openFrom);
+				SingletonHolder2265.RecordEnd("#catalog", false);
 			}
 			// NOTE: We have to catch all to prevent the ArcGIS host to crash.
 			catch { }
@@ -98,17 +97,17 @@ namespace SoldeVik.TelroDor.ArcGISPro.SmartCatalog
 		/// </summary>
 		protected override FrameworkElement OnCreateContent()
 		{
-			var model = new TotalCatalog(Settings.Settings.Instance.GetSystemSettings(), Settings.Settings.Instance.GetLayerSettings());
+			var model = new TotalCatalog();
 			var op = new LongOperationHandler();
 			TotalCatalogControl? control = null;
 			var viewModel = new TotalCatalogViewModel(model, op);
 
-			viewModel.MessageRequested = ShowError;
+			viewModel.MessageReceived += ShowError;
 
 			control = new TotalCatalogControl();
 			control.DataContext = viewModel;
 
-			viewModel.PathRequested = t => SelectPath(t);
+			viewModel.PathRequested += t => SelectPath(t);
 			allCatalogViewModel = viewModel;
 
 			SetGroupSelection(control, op);
@@ -118,8 +117,8 @@ namespace SoldeVik.TelroDor.ArcGISPro.SmartCatalog
 
 		private void SetGroupSelection(TotalCatalogControl control, LongOperationHandler xop)
 		{
-			control.CatalogPanel.Loaded += (s, e) => GridControl((ContentControl)s, xop);
-			control.DetailsPanel.Loaded += (s, e) => GridControl((ContentControl)s, xop);
+			control.LeftPanel.Loaded += (s, e) => GridControl((ContentControl)s, xop);
+			control.RightPanel.Loaded += (s, e) => GridControl((ContentControl)s, xop);
 		}
 
 		private void GridControl(ContentControl control, LongOperationHandler xop)
@@ -137,7 +136,7 @@ namespace SoldeVik.TelroDor.ArcGISPro.SmartCatalog
 
 				var handler = new DragDropHandler((CatalogPanelViewModel)control.Content, xop);
 
-				handler.PathRequested = new RequestPath(SelectPath);
+				handler.PathRequested += new RequestPath(SelectPath);
 
 				GongDragDrop.SetIsDragSource(grid, true);
 				GongDragDrop.SetDragHandler(grid, handler);
@@ -160,10 +159,10 @@ namespace SoldeVik.TelroDor.ArcGISPro.SmartCatalog
 				NewPathDialog inputWin = new();
 
 				inputWin.DataContext = path;
-				inputWin.Owner = Application.Current?.GetActiveWindow();
+				inputWin.Owner = Application.Current?.MainWindow;
 
 				if (inputWin.ShowDialog() == true)
-					return path.ResultPath;
+					return path.Path;
 				else
 					return null;
 			}

@@ -258,6 +258,10 @@ namespace SoldeVik.TelroDor.Tools.SmartCatalog
 
         public bool IsContainer => _item.IsContainer;
 
+        // The names of the items selected in the host's catalog pane (the catalog view's context menu heads with them).
+        public static IEnumerable<string> GetSelectedTagsStrings() =>
+            Project.GetCatalogPane(false)?.SelectedItems.Select(x => x.Name) ?? Enumerable.Empty<string>();
+
         public Task<ItemWrapper[]> GetItemsAsync()
         {
             return QueuedTask.Run(() =>

@@ -48,8 +48,8 @@ namespace SoldeVik.TelroDor.UI.View.SmartCatalog
       if (isY)
         return 1;
       int direction = this._direction.HasValue ? (this._direction.Value == ListSortDirection.Ascending ? 1 : -1) : 1;
-      Tools.SmartCatalog.ItemWrapper otherWrapper = y.Wrapper;
-      bool flag1 = x.Wrapper is FolderConnectionWrapper;
+      SoldeVik.TelroDor.Tools.SmartCatalog.ItemWrapper otherWrapper = y.Item;
+      bool flag1 = x.Item is FolderConnectionWrapper;
       bool flag2 = otherWrapper is FolderConnectionWrapper;
       if (flag1 && !flag2)
         return -direction;

@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using ArcGIS.Desktop.Internal.Mapping;
+using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.MahApps.Metro.Controls;
 using SoldeVik.TelroDor.Tools;
 using SoldeVik.TelroDor.Tools.SmartCatalog;
@@ -54,7 +55,7 @@ namespace SoldeVik.TelroDor.UI.View.SmartCatalog
 
         private void SwitchPanel(object source)
         {
-            if (!ViewModel.IsEnabled)
+            if (!ViewModel.IsAvailable)
             {
                 return;
             }
@@ -197,11 +198,11 @@ namespace SoldeVik.TelroDor.UI.View.SmartCatalog
                 var sortDirection = column.SortDirection;
                 var direction = sortDirection.HasValue
                     ? sortDirection.Value.ToString()
-                    : SortDirection.ASCENDING.ToString();
+                    : System.ComponentModel.ListSortDirection.Ascending.ToString();
                 
-                Statistics.SendJson("catalog", Statistics.StatisticsPropertyType.Sorting, 
+                SingletonHolder2475.Record("catalog", SoldeVik.TelroDor.Tools.Statistics.StatisticsPropertyType.Sorting, 
                     string.Concat(columnName, " ", direction));
-                Statistics.RecordEnd("catalog", false);
+                SingletonHolder2265.RecordEnd("catalog", false);
             }
             catch (Exception ex)
             {
@@ -243,7 +244,7 @@ namespace SoldeVik.TelroDor.UI.View.SmartCatalog
 
         private void Rename_Click(object sender, RoutedEventArgs e)
         {
-            if (!ViewModel.IsEnabled)
+            if (!ViewModel.IsAvailable)
             {
                 return;
             }
@@ -353,7 +354,7 @@ namespace SoldeVik.TelroDor.UI.View.SmartCatalog
 
         private async void OpenItem_Click(object sender, RoutedEventArgs e)
         {
-            if (!ViewModel.IsEnabled)
+            if (!ViewModel.IsAvailable)
             {
                 return;
             }
@@ -374,7 +375,7 @@ namespace SoldeVik.TelroDor.UI.View.SmartCatalog
         private void Refresh_Click(object sender, RoutedEventArgs e)
         {
 
-            if (!ViewModel.IsEnabled)
+            if (!ViewModel.IsAvailable)
             {
                 return;
             }
@@ -386,7 +387,7 @@ namespace SoldeVik.TelroDor.UI.View.SmartCatalog
                 var dataGrid = row?.TryFindParent<DataGrid>() ?? target as DataGrid;
                 if (dataGrid != null)
                 {
-                    dataGrid.RefreshItems();
+                    dataGrid.Items.Refresh();
                 }
             }
             catch (Exception ex)
@@ -408,11 +409,10 @@ namespace SoldeVik.TelroDor.UI.View.SmartCatalog
                 return;
             }
             
-            items.Insert(0, new Separator().Also(it => it.Tag = Identifier));
+            items.Insert(0, new Separator { Tag = Identifier });
             foreach (var tag in selectedTags)
             {
-                items.Insert(0, new MenuItem().Also(it => it.Header = tag)
-                    .Also(it => it.Tag = Identifier));
+                items.Insert(0, new MenuItem { Header = tag, Tag = Identifier });
             }
         }
 
