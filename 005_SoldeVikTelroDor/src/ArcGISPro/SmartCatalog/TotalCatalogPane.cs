@@ -129,8 +129,8 @@ namespace SoldeVik.TelroDor.ArcGISPro.SmartCatalog
 				if (cp is null)
 					return;
 
-				// The DataGrid is created from the ContentTemplate for the ContentPresenter
-				var grid = (DataGrid?)control.ContentTemplate.FindName("DataGrid", cp);
+				// The DataGrid is created from the panel's (implicit) data template for the ContentPresenter
+				var grid = TreeHelper.FindChild<DataGrid>(cp, TotalCatalogControl.DataGridName);
 				if (grid is null)
 					return;
 
