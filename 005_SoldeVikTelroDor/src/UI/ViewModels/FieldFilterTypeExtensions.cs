@@ -7,12 +7,6 @@ namespace SoldeVik.TelroDor.UI.ViewModels
     /// </summary>
     internal static class FieldFilterTypeExtensions
     {
-        public static FieldFilterType ToFieldFilterType(this FieldType fieldType) => fieldType switch
-        {
-            FieldType.SmallInteger or FieldType.Integer or FieldType.Single or FieldType.Double => FieldFilterType.Numeric,
-            FieldType.String => FieldFilterType.Text,
-            FieldType.Date => FieldFilterType.Date,
-            _ => FieldFilterType.Other
-        };
+        public static FieldFilterType ToFieldFilterType(this FieldType fieldType) => FieldFilterTypeUtilities.GetFilterType(fieldType);
     }
 }
