@@ -22,9 +22,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 			{
 				if (this._sendStatisticsInBackgroundMode != value)
 				{
-					base.NotifyPropertyChanging("SendStatisticsInBackgroundMode");
+					base.OnPropertyChanging("SendStatisticsInBackgroundMode");
 					this._sendStatisticsInBackgroundMode = value;
-					base.NotifyPropertyChanged("SendStatisticsInBackgroundMode");
+					base.OnPropertyChanged("SendStatisticsInBackgroundMode");
 				}
 			}
 		}
