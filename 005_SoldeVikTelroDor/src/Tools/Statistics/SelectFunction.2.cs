@@ -10,8 +10,8 @@ internal sealed class ByDataRangeSelectFunction(DateTime startDateTime, DateTime
     private readonly DateTime _endDateTime = endDateTime;
 
     internal override bool IsCorrect(Statistic statistics) =>
-        !(statistics.Date < _startDateTime) &&
-        !(statistics.Date > _endDateTime);
+        !(statistics.DateUTC < _startDateTime) &&
+        !(statistics.DateUTC > _endDateTime);
 }
 
 internal sealed class ByVersionSelectFunction(string version) : SelectFunction<Statistic>
@@ -23,7 +23,7 @@ internal sealed class ByVersionSelectFunction(string version) : SelectFunction<S
         var product = statistics.Product;
 
         return string.Equals(
-            $"{product.VersionMajor}.{product.VersionMinor}.{product.VersionService}.{product.VersionBuild}",
+            $"{product.MajorVersion}.{product.MinorVersion}.{product.Build}.{product.Revision}",
             _version,
             StringComparison.OrdinalIgnoreCase);
     }
