@@ -38,7 +38,7 @@ namespace TelroDor.Examples.Start
                 case "005" when args.Length == 2: AddIn(args[1]); break;
 #endif
                 default:
-                    Console.Error.WriteLine("usage: Start 001 <ribbon database .xml> <command id> | 002 <line> | 003 <points file> | 005 <control or command id> | 006 <polyline .json> | 007 <.gpx file>");
+                    Console.Error.WriteLine("usage: Start 001 <ribbon database .xml> <command id> | 002 <line> | 003 <points file> | 005 <control, dock pane, pane or command id> | 006 <polyline .json> | 007 <.gpx file>");
                     return 1;
             }
             return 0;
@@ -52,13 +52,13 @@ namespace TelroDor.Examples.Start
         }
 
         // Loading 001's configuration resolves the WPF types its overrides return, 005's tool Items the Visibility their
-        // view models hold. WPF isn't on this machine, as for the tests: those names resolve to empty types, and nothing of WPF is run.
+        // view models hold, its dock panes the Control their content is. WPF isn't on this machine, as for the tests: those names resolve to empty types, and nothing of WPF is run.
         private static void ResolveWpfToEmptyTypes() => AssemblyLoadContext.Default.Resolving += (context, name) =>
         {
             string[] types = name.Name switch
             {
                 "PresentationCore" => new[] { "System.Windows.Media.ImageSource" },
-                "PresentationFramework" => new[] { "System.Windows.FrameworkElement", "System.Windows.Window" },
+                "PresentationFramework" => new[] { "System.Windows.FrameworkElement", "System.Windows.Window", "System.Windows.Controls.Control" },
                 _ => null
             };
             if (types == null)
