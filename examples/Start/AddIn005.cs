@@ -59,7 +59,8 @@ namespace TelroDor.Examples.Start
             Func<System.Threading.Tasks.Task> command = FrameworkApplication.ExecuteCommand(controlId);
             if (command == null)
             {
-                Console.WriteLine($"{controlId}: not declared");
+                var declared = daml.Root.Descendants().FirstOrDefault(e => (string)e.Attribute("id") == controlId);
+                Console.WriteLine(declared == null ? $"{controlId}: not declared" : $"{controlId}: a {declared.Name.LocalName}, which the example doesn't start");
                 return;
             }
             Console.WriteLine($"{controlId}: {command.Target?.GetType().FullName}");
