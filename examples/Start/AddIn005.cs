@@ -26,6 +26,8 @@ namespace TelroDor.Examples.Start
                 UpToWpf(controlId, () =>
                 {
                     Console.WriteLine($"{control.ID}: {control.Caption}, enabled {control.Enabled}");
+                    if (!control.Enabled)
+                        return; // the host doesn't click a disabled control
                     control.Execute(null);
                     Console.WriteLine($"{control.ID} clicked, licensed: {SoldeVik.TelroDor.LicenseManager.IsLicensed()}"
                         + (FrameworkApplication.CurrentTool is string tool ? $", current tool {tool}" : ""));
