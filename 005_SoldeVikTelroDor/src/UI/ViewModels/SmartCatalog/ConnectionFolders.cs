@@ -21,7 +21,7 @@ internal static class ConnectionFolders
         var folders = dialog.Items.OfType<FolderConnectionProjectItem>().ToArray();
         await longOperationHandler.RunLongOperation(new Operation
         {
-            Name = nameof(AskAndAdd),
+            Name = Resources.ConnectToFolder_Caption,
             Action = _ => QueuedTask.Run(() =>
             {
                 foreach (var folder in folders)

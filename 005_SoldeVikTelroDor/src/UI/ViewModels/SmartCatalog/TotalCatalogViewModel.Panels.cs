@@ -79,7 +79,7 @@ public sealed partial class TotalCatalogViewModel
         var folder = panel.Path;
         if (!CheckAvailability() || string.IsNullOrEmpty(folder))
             return;
-        var path = pathRequest?.Invoke(new NewPathViewModel { Path = Path.Combine(folder, "New File Geodatabase.gdb") });
+        var path = pathRequest?.Invoke(new NewPathViewModel { Label = Resources.NewFGDB_Caption, Path = folder });
         if (string.IsNullOrWhiteSpace(path))
             return;
         await ArcGIS.Desktop.Core.Geoprocessing.Geoprocessing.ExecuteToolAsync("management.CreateFileGDB", ArcGIS.Desktop.Core.Geoprocessing.Geoprocessing.MakeValueArray(Path.GetDirectoryName(path), Path.GetFileName(path)));
