@@ -10,7 +10,7 @@ using Xunit;
 namespace TelroDor.Tests.AddIn
 {
     // The total catalog pane's view model as the pane builds it: its left panel shows the project's home folder, its right
-    // panel the project's geodatabase; a panel lists its folder (".." first) and renames an item on disk.
+    // panel the project's geodatabase; a panel lists its folder (".." first) and renames an item on disk, which it tells the catalog.
     [Collection("MapView.Active")]
     public class TotalCatalogTests : IDisposable
     {
@@ -27,7 +27,7 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
-        public async Task The_left_panel_lists_the_project_home_folder_and_renames_a_file_keeping_its_extension()
+        public async Task The_left_panel_lists_the_project_home_folder_and_renames_a_file_keeping_its_extension_telling_the_catalog()
         {
             var project = await Project.CreateAsync(new CreateProjectSettings { Name = "p", LocationPath = _root, CreateNewProjectFolder = true });
             Directory.CreateDirectory(Path.Combine(project.HomeFolderPath, "maps"));
@@ -45,9 +45,9 @@ namespace TelroDor.Tests.AddIn
             Assert.Equal("shp", items[2].Extension);
 
             var renamed = new TaskCompletionSource<ItemRenamedEventArgs>();
-            items[2].Renamed += (_, e) => renamed.TrySetResult(e);
+            viewModel.LeftPanel.ItemRenamed += (_, e) => renamed.TrySetResult(e);
             items[2].Name = "streets";
-            var args = await renamed.Task.WaitAsync(TimeSpan.FromSeconds(10));
+            var args = await renamed.Task.WaitAsync(TimeSpan.FromSeconds(5));
 
             Assert.Equal(Path.Combine(project.HomeFolderPath, "streets.shp"), args.NewPath);
             Assert.True(File.Exists(args.NewPath));

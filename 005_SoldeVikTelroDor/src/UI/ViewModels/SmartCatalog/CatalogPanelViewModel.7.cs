@@ -68,15 +68,14 @@ public partial class CatalogPanelViewModel : BaseViewModel
     {
       return null;
     }
-    // Subscribe to item change if we have a parent
-    if (results.Count == 1)
-    {
-      results[0].Renamed += OnItemRenamed;
-    }
-    // Create view models
+    // Create view models; the catalog is told of an item's rename (".." is never renamed)
     if (items != null)
     {
-      var itemViewModels = items.Select(i => new ItemViewModel(i, viewStyle));
+      var itemViewModels = items.Select(i => new ItemViewModel(i, viewStyle)).ToArray();
+      foreach (var itemViewModel in itemViewModels)
+      {
+        itemViewModel.Renamed += OnItemRenamed;
+      }
       results.AddRange(itemViewModels);
     }
     if (cancellationToken.IsCancellationRequested)
