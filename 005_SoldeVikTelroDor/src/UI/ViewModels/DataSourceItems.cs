@@ -4,7 +4,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels;
 
 /// <summary>
 /// A list of data sources kept under a store path (the recent, favourite and history lists); it keeps at most
-/// MaxDepth items, the newest first (written from its callers: DataSourceStore and the total catalog).
+/// MaxDepth items, the oldest dropped first (written from its callers: DataSourceStore and the total catalog).
 /// </summary>
 public sealed class DataSourceItems(string path) : ObservableCollection<DataSourceItem>
 {
@@ -14,8 +14,8 @@ public sealed class DataSourceItems(string path) : ObservableCollection<DataSour
 
     protected override void InsertItem(int index, DataSourceItem item)
     {
-        base.InsertItem(0, item);
+        base.InsertItem(index, item);
         while (Count > MaxDepth)
-            RemoveAt(Count - 1);
+            RemoveAt(0);
     }
 }

@@ -8,8 +8,8 @@ using ArcGIS.Desktop.Framework.Threading.Tasks;
 namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog;
 
 /// <summary>
-/// The total catalog's folder connections (written from its caller): the folders chosen in the host's item dialog are
-/// connected to the project, then the panels read their folders again.
+/// The total catalog's folder connections (written from its caller): the folders (and databases) chosen in the host's item
+/// dialog are connected to the project, then the panels read their folders again.
 /// </summary>
 internal static class ConnectionFolders
 {
@@ -18,7 +18,7 @@ internal static class ConnectionFolders
         var dialog = new OpenItemDialog { MultiSelect = true };
         if (dialog.ShowDialog() != true)
             return;
-        var folders = dialog.Items.OfType<FolderConnectionProjectItem>().ToArray();
+        var folders = dialog.Items.Select(x => ItemFactory.Instance.Create(x.Path)).OfType<IProjectItem>().ToArray();
         await longOperationHandler.RunLongOperation(new Operation
         {
             Name = Resources.ConnectToFolder_Caption,
