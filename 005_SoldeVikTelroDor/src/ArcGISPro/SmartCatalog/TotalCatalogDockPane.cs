@@ -31,6 +31,8 @@ namespace SoldeVik.TelroDor.ArcGISPro.SmartCatalog
 
         protected override void OnShow(bool isVisible)
         {
+            // Shown: the panels read their folders (as the catalog pane does when it is activated).
+            if (isVisible) _vm?.UpdateCurrentPath();
         }
 
         protected override Control OnCreateContent()
