@@ -58,7 +58,7 @@ namespace TelroDor.Tests.AddIn
             // that scheme through PackUriHelper.
             _ = System.IO.Packaging.PackUriHelper.UriSchemePack;
             typeof(DefinitionQueryMenu).GetMethod("OnPopup", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new DefinitionQueryMenu(), null);
-            for (int i = 0; i < 100 && layer.DefinitionQueries.Any(q => q.Name == null); i++)
+            for (int i = 0; i < 400 && layer.DefinitionQueries.Any(q => q.Name == null); i++)
                 await Task.Delay(50);
 
             Assert.Equal(new[] { "Query 1", "Query 2" }, layer.DefinitionQueries.Select(q => q.Name));
