@@ -9,10 +9,12 @@ namespace ArcGIS.Desktop.Mapping {
 		public T CreateLayer<T>(LayerCreationParams layerParams, ILayerContainerEdit container) where T : Layer {
 			Layer layer = layerParams switch {
 				FeatureLayerCreationParams featureParams => new FeatureLayer(featureParams.FeatureClass) { Name = featureParams.Name ?? featureParams.FeatureClass?.GetName() },
-				{ Item: not null } => CreateLayer(new Uri(layerParams.Item.Path, UriKind.RelativeOrAbsolute), container, 0, layerParams.Name ?? ""),
+				{ Item: not null } => CreateLayer(new Uri(layerParams.Item.Path, UriKind.RelativeOrAbsolute), container,
+					layerParams.MapMemberPosition == MapMemberPosition.AddToBottom ? int.MaxValue : 0, layerParams.Name ?? ""),
 				_ => throw new NotSupportedException($"Creating layers from {layerParams.GetType().Name} is not stood in.")
 			};
 			if (layerParams.Item == null) Insert(container, 0, layer);
+			else layer.SetVisibility(layerParams.IsVisible);
 			return (T)layer;
 		}
 

@@ -78,10 +78,8 @@ namespace ArcGIS.Desktop.Mapping {
 
 		public SpatialReference SpatialReference { get; set; }
 
-		// The unit format the map shows locations in (none unless set).
-		public ArcGIS.Desktop.Core.UnitFormats.DisplayUnitFormat LocationUnitFormat { get; set; }
-
-		public ArcGIS.Desktop.Core.UnitFormats.DisplayUnitFormat GetLocationUnitFormat() => LocationUnitFormat;
+		// The stand-in's maps have no display unit formats: none for their locations.
+		public ArcGIS.Desktop.Core.UnitFormats.DisplayUnitFormat GetLocationUnitFormat() => null;
 
 		private readonly List<Bookmark> _bookmarks = new List<Bookmark>();
 

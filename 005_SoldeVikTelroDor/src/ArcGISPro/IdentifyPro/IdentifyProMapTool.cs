@@ -7,6 +7,8 @@ using ArcGIS.Desktop.Framework;
 using ArcGIS.Desktop.Framework.Contracts;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools;
+using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.UI.ViewModels.IdentifyPro;
 
 // ReSharper disable once CheckNamespace
@@ -36,6 +38,12 @@ namespace SoldeVik.TelroDor.ArcGISPro.IdentifyPro
 			}
 
 			Log.Information($"MapTool {ID} activated.");
+
+			if (LicenseManager.IsLicensed())
+			{
+				StatisticsManager.IncreaseValue(ComponentNames.IdentifyPro, StatisticsPropertyType.Open);
+				StatisticsManager.CommitProperties(ComponentNames.IdentifyPro);
+			}
 
 			// The results pane shows what the tool identifies (nothing else opens it)
 			FrameworkApplication.DockPaneManager.Find(IdentifyProDockPane.DockPaneId)?.Activate();

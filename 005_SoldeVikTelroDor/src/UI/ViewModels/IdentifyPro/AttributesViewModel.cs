@@ -274,7 +274,7 @@ public sealed class AttributesViewModel : ObjectInfoViewModel
             return true;
         }
 
-        return attributeValues.Contains(viewModel.Type.ToFieldFilterType());
+        return attributeValues.Contains(FieldFilterTypeUtilities.GetFilterType(viewModel.Type));
     }
 
     private void OnFilterChanged(object? sender, EventArgs e)

@@ -163,7 +163,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
             }
             catch (Exception ex)
             {
-                SingletonHolder0275.LogException(ex);
+                Log.Error(ex, Resources.UpdateTocItemError);
             }
         }
         private void UpdateToc(ITableItem oldTocItem, ITableItem newTocItem, ObservableCollection<TocItemViewModel> collection)

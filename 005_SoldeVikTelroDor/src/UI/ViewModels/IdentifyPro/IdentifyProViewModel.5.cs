@@ -118,7 +118,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
             }
             catch (Exception ex)
             {
-                OnError("Add to map", ex);
+                OnError(Resources.ExAddToTocItem, ex);
             }
             finally
             {
