@@ -28,13 +28,23 @@ namespace ArcGIS.Desktop.Framework {
 
 		public static string CurrentTool { get; private set; }
 
-		// The tool becomes the current one; ActiveToolChangedEvent tells of a change.
+		// The tool becomes the current one; ActiveToolChangedEvent tells of a change, and the declared map tool left is deactivated and the
+		// one taken up activated (created on first use); a tool that fails to start faults the task handed back.
 		public static System.Threading.Tasks.Task<bool> SetCurrentToolAsync(string id) {
 			var previous = CurrentTool;
 			CurrentTool = id;
-			if (previous != id)
-				ArcGIS.Desktop.Framework.Events.ActiveToolChangedEvent.Publish(new ArcGIS.Desktop.Framework.Events.ToolEventArgs(previous, id));
-			return System.Threading.Tasks.Task.FromResult(true);
+			if (previous == id)
+				return System.Threading.Tasks.Task.FromResult(true);
+			ArcGIS.Desktop.Framework.Events.ActiveToolChangedEvent.Publish(new ArcGIS.Desktop.Framework.Events.ToolEventArgs(previous, id));
+			return SwitchToolsAsync(previous, id);
+		}
+
+		private static async System.Threading.Tasks.Task<bool> SwitchToolsAsync(string previous, string id) {
+			if (previous != null && _plugIns.TryGetValue(previous, out var left) && left.Created is ArcGIS.Desktop.Mapping.MapTool leftTool)
+				await leftTool.Deactivate();
+			if (id != null && _plugIns.TryGetValue(id, out var taken) && taken.Instance is ArcGIS.Desktop.Mapping.MapTool tool)
+				await tool.Activate();
+			return true;
 		}
 
 		public static Module FindModule(string id) => _modules.TryGetValue(id, out var module) ? module : null;

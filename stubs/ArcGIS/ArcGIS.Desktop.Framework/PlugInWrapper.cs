@@ -36,6 +36,11 @@ namespace ArcGIS.Desktop.Framework {
 
 		public string ID { get; }
 
+		// The plug-in, created on first use; Created is null until then.
+		internal PlugIn Instance => PlugIn;
+
+		internal PlugIn Created => _plugIn;
+
 		public string Caption => PlugIn.Caption;
 
 		public bool Enabled => Updated.Enabled;

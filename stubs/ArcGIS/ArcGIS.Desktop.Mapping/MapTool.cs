@@ -20,6 +20,11 @@ namespace ArcGIS.Desktop.Mapping {
 
 		protected virtual Task OnToolDeactivateAsync(bool hasMapViewChanged) => Task.CompletedTask;
 
+		// The host's calls as the tool becomes, or stops being, the current one (the map view unchanged).
+		internal Task Activate() => OnToolActivateAsync(false);
+
+		internal Task Deactivate() => OnToolDeactivateAsync(false);
+
 		protected virtual void OnToolMouseDown(MapViewMouseButtonEventArgs e) {
 		}
 
