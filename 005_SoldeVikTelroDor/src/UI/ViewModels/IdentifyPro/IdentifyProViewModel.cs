@@ -145,7 +145,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
             _checking = true;
             try
             {
-                isAvailable = LicenseManager.IsLicensed();
+                isAvailable = true; // the general setting "Identify Pro active" (default on) is held by no settings store of the part
                 IsAvailable = isAvailable;
             }
             finally
