@@ -119,6 +119,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
         private DataSourceManagerTool _tool => XtSingleton<DataSourceManagerTool>.Instance;
         public ObservableCollection<DSMTocElementVM> TocElements => _tocElements;
         private IEnumerable<DSMTocElementVM> _observedTocElements => _tocElements.SelectMany(a => a.FlattenChildren());
+        public IEnumerable<DSMTocElementVM> FlatList => _observedTocElements;
         private IEnumerable<DSMTocElementVM> _visibleTocElements => _observedTocElements.Where(a => a.IsVisible && FilterTocElement(a));
         private IEnumerable<DSMTocElementVM> _flatViewElements => FlatFilteredElementsView.OfType<DSMTocElementVM>();
 

@@ -225,7 +225,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     {
                         if (Toc is null)
                             return;
-                        DSMTocElementVM[] toc = Toc.TocElements.SelectMany(x => x.FlattenChildren()).Where(x => !x.IsGroupLayer)
+                        DSMTocElementVM[] toc = Toc.FlatList.Where(x => !x.IsGroupLayer)
                         .ToArray();
                         for (int i = 0; i < toc.Length; i++)
                         {
@@ -247,7 +247,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     {
                         if (Toc is null)
                             return;
-                        DSMTocElementVM[] toc = Toc.TocElements.SelectMany(x => x.FlattenChildren()).Where(x => !x.IsGroupLayer)
+                        DSMTocElementVM[] toc = Toc.FlatList.Where(x => !x.IsGroupLayer)
                         .ToArray();
                         for (int i = 0; i < toc.Length; i++)
                         {
@@ -269,7 +269,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                     {
                         if (Toc is null)
                             return;
-                        DSMTocElementVM[] toc = Toc.TocElements.SelectMany(x => x.FlattenChildren()).Where(x => !x.IsGroupLayer)
+                        DSMTocElementVM[] toc = Toc.FlatList.Where(x => !x.IsGroupLayer)
                         .ToArray();
                         for (int i = 0; i < toc.Length; i++)
                         {
@@ -429,7 +429,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                         }
                         try
                         {
-                            List<Internal.SearchableLayer> elements = Toc.TocElements.SelectMany(x => x.FlattenChildren()).Where(x => !(x is DSMGroupElementVM)).Select(x => x.TocElement).ToList();
+                            List<Internal.SearchableLayer> elements = Toc.FlatList.Where(x => !(x is DSMGroupElementVM)).Select(x => x.TocElement).ToList();
                             int missingLayers = await _tool.ApplyScheme(path, elements);
                             RecentSchemes.Add(new DataSourceItem() { Name = System.IO.Path.GetFileNameWithoutExtension(path), Value = path });
                             if (missingLayers > 0)

@@ -30,6 +30,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog;
 
 public partial class CatalogPanelViewModel : BaseViewModel
 {
+    private static readonly DatasetContentType[] AllContentTypes = Enum.GetValues<DatasetContentType>();
     private readonly CatalogItem _panel;
     private readonly ILongOperationHandler _longOperationHandler;
     private readonly ITotalCatalogViewModel _catalog;
@@ -140,7 +141,7 @@ public partial class CatalogPanelViewModel : BaseViewModel
         }
 
         if (_showGisRelatedItemsOnly)
-            return FilterByContentType(item.Item, Enum.GetValues<DatasetContentType>());
+            return FilterByContentType(item.Item, AllContentTypes);
 
         return true;
     }
