@@ -126,11 +126,11 @@ public abstract class GpParameterBase : IGPParameter
 
     public string DisplayName => InstanceHolder4647.cstc(_parameter);
 
-    public string Description => TooltipTextProvider.cuss(_parameter);
+    public string Description => DescriptionProvider.GetDescription(_parameter);
 
     public string Tooltip => DefaultTooltipProvider.cumq(_parameter);
 
-    public string Label => DefaultLabelAccessor.cumo(_parameter);
+    public string Label => CustomLabelProvider.GetLabel(_parameter);
 
     public string Direction => SelfHolder4272.dvpw(
         typeof(ParameterDirection), InstanceHolder4338.cues(_parameter));

@@ -122,7 +122,7 @@ namespace SoldeVik.TelroDor.Internal
         /// <returns>The elements joined into one string.</returns>
         public override string ToString()
         {
-            return InstanceHolder2158.crzy(StringResourceDecoder.Decrypt("", 63274), items.Select((T item) => { return item.ToString(); }).ToArray<string>());
+            return Slot087.Join(StringResourceDecoder.Decrypt("", 63274), items.Select((T item) => { return item.ToString(); }).ToArray<string>());
         }
 
         /// <summary>

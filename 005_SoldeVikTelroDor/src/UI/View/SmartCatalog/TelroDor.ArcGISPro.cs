@@ -52,7 +52,7 @@ namespace SoldeVik.TelroDor.UI.View.SmartCatalog
       if (SoldeVik.TelroDor.Internal.Slot260.cpca(str))
         str = (string) null;
       SoldeVik.TelroDor.Internal.SingletonHolder4709.dlbt(this, new bool?(str != null));
-      SoldeVik.TelroDor.Internal.InstanceHolder2817.csfa(this);
+      SoldeVik.TelroDor.Internal.InstanceHolder4539.dewl(this);
     }
     private void CloseWindowCommand_Executed(
       object sender,

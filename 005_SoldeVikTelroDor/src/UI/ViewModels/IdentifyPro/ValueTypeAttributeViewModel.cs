@@ -34,7 +34,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
         internal override void Refresh()
         {
-            MultiPropertyChangeRaiser.cuqc(this, new[] { StringResourceDecoder.Decrypt("", 61122), StringResourceDecoder.Decrypt("", 57914) });
+            OnPropertyChanged(StringResourceDecoder.Decrypt("", 61122), StringResourceDecoder.Decrypt("", 57914));
             base.Refresh();
         }
 
@@ -95,7 +95,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
         internal override void Refresh()
         {
-            MultiPropertyChangeRaiser.cuqc(this, new[] { StringResourceDecoder.Decrypt("", 59235), StringResourceDecoder.Decrypt("", 62931) });
+            OnPropertyChanged(StringResourceDecoder.Decrypt("", 59235), StringResourceDecoder.Decrypt("", 62931));
             base.Refresh();
         }
 
@@ -172,7 +172,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
 
         internal override void Refresh()
         {
-            MultiPropertyChangeRaiser.cuqc(this, new[] { StringResourceDecoder.Decrypt("", 58801), StringResourceDecoder.Decrypt("", 60594) });
+            OnPropertyChanged(StringResourceDecoder.Decrypt("", 58801), StringResourceDecoder.Decrypt("", 60594));
             base.Refresh();
         }
 
