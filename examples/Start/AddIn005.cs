@@ -36,7 +36,8 @@ namespace TelroDor.Examples.Start
             }
             // A dock pane is activated by its id (DockPaneManager.Find), a pane created by its id (as 001 does); the host then shows its content.
             var ns = daml.Root.Name.Namespace;
-            if (daml.Root.Descendants(ns + "dockPane").Any(d => (string)d.Attribute("id") == controlId))
+            var declared = daml.Root.Descendants().FirstOrDefault(e => (string)e.Attribute("id") == controlId);
+            if (declared?.Name == ns + "dockPane")
             {
                 UpToWpf(controlId, () =>
                 {
@@ -47,7 +48,7 @@ namespace TelroDor.Examples.Start
                 });
                 return;
             }
-            if (daml.Root.Descendants(ns + "pane").Any(p => (string)p.Attribute("id") == controlId))
+            if (declared?.Name == ns + "pane")
             {
                 UpToWpf(controlId, () =>
                 {
@@ -61,7 +62,6 @@ namespace TelroDor.Examples.Start
             Func<System.Threading.Tasks.Task> command = FrameworkApplication.ExecuteCommand(controlId);
             if (command == null)
             {
-                var declared = daml.Root.Descendants().FirstOrDefault(e => (string)e.Attribute("id") == controlId);
                 Console.WriteLine(declared == null ? $"{controlId}: not declared" : $"{controlId}: a {declared.Name.LocalName}, which the example doesn't start");
                 return;
             }

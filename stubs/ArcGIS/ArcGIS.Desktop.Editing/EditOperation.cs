@@ -79,7 +79,7 @@ namespace ArcGIS.Desktop.Editing {
 
 		// On execution, the file becomes an attachment of the member's row (its name; no content type is told).
 		public void AddAttachment(ArcGIS.Desktop.Mapping.MapMember mapMember, long objectId, string filePath) =>
-			_callbacks.Add(context => RowOf(mapMember, objectId).AddAttachment(new Attachment(System.IO.Path.GetFileName(filePath), null, new System.IO.MemoryStream(System.IO.File.ReadAllBytes(filePath)))));
+			_callbacks.Add(context => RowOf(mapMember, objectId).AddAttachment(FileAttachment(filePath, null)));
 
 		// On execution, the attachment is removed from the member's row.
 		public void RemoveAttachment(ArcGIS.Desktop.Mapping.MapMember mapMember, long objectId, long attachmentId) =>
@@ -90,8 +90,12 @@ namespace ArcGIS.Desktop.Editing {
 			var row = RowOf(mapMember, objectId);
 			var old = row.GetAttachments(new[] { attachmentId }, true).FirstOrDefault()
 				?? throw new InvalidOperationException($"The row has no attachment {attachmentId}.");
-			row.ReplaceAttachment(attachmentId, new Attachment(System.IO.Path.GetFileName(filePath), old.GetContentType(), new System.IO.MemoryStream(System.IO.File.ReadAllBytes(filePath))));
+			row.ReplaceAttachment(attachmentId, FileAttachment(filePath, old.GetContentType()));
 		});
+
+		// An attachment named as the file, holding its bytes.
+		private static Attachment FileAttachment(string filePath, string contentType) =>
+			new Attachment(System.IO.Path.GetFileName(filePath), contentType, new System.IO.MemoryStream(System.IO.File.ReadAllBytes(filePath)));
 
 		private static Row RowOf(ArcGIS.Desktop.Mapping.MapMember mapMember, long objectId) =>
 			((mapMember as ArcGIS.Desktop.Mapping.IDisplayTable)?.GetTable() ?? throw new InvalidOperationException("The member shows no table."))

@@ -42,7 +42,7 @@ namespace ArcGIS.Desktop.Framework {
 		private static async System.Threading.Tasks.Task<bool> SwitchToolsAsync(string previous, string id) {
 			if (previous != null && _plugIns.TryGetValue(previous, out var left) && left.Created is ArcGIS.Desktop.Mapping.MapTool leftTool)
 				await leftTool.Deactivate();
-			if (id != null && _plugIns.TryGetValue(id, out var taken) && taken.Instance is ArcGIS.Desktop.Mapping.MapTool tool)
+			if (id != null && _plugIns.TryGetValue(id, out var taken) && taken.PlugIn is ArcGIS.Desktop.Mapping.MapTool tool)
 				await tool.Activate();
 			return true;
 		}

@@ -16,7 +16,8 @@ namespace ArcGIS.Desktop.Framework {
 			_create = create;
 		}
 
-		private PlugIn PlugIn {
+		// The plug-in, created on first use.
+		internal PlugIn PlugIn {
 			get {
 				if (_plugIn == null) {
 					_plugIn = _create();
@@ -36,9 +37,7 @@ namespace ArcGIS.Desktop.Framework {
 
 		public string ID { get; }
 
-		// The plug-in, created on first use; Created is null until then.
-		internal PlugIn Instance => PlugIn;
-
+		// The plug-in if it was created (null until first use).
 		internal PlugIn Created => _plugIn;
 
 		public string Caption => PlugIn.Caption;
