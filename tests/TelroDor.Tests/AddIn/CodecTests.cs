@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using SoldeVik.TelroDor.Internal;
 using Xunit;
@@ -58,6 +57,5 @@ namespace TelroDor.Tests.AddIn
 
             Assert.Equal(new[] { 0, 1, 0 }, components.ExportIndices(polyline));
         }
-
     }
 }

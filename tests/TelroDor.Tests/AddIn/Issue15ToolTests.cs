@@ -37,7 +37,7 @@ namespace TelroDor.Tests.AddIn
         private static List<Feature> Written(FeatureClass output) => output.Search().AsFeatures().ToList();
 
         // What FeatureOperation's row worker does with each row (its Execute stops first on its progress text, an absent resource).
-        private static void Process(FeatureOperation operation, Feature feature) =>
+        internal static void Process(FeatureOperation operation, Feature feature) =>
             ((FeatureOperation.FeatureProcessor)operation.GetType().GetMethod("CreateProcessor", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(operation, new object[] { new GridToolTests.Tracker() })).ProcessFeature(feature, null);
 

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using ArcGIS.Core.Data;
 using ArcGIS.Core.Data.Raster;
 using ArcGIS.Core.Geometry;
@@ -61,8 +60,7 @@ namespace TelroDor.Tests.AddIn
             var feature = Assert.Single(points.Search().AsFeatures().ToList());
 
             var sampler = new PointSamplingOperation(new FeatureClassSource(points), false, new[] { bands });
-            ((FeatureOperation.FeatureProcessor)typeof(PointSamplingOperation).GetMethod("CreateProcessor", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(sampler, new object[] { new GridToolTests.Tracker() })).ProcessFeature(feature, null);
+            Issue15ToolTests.Process(sampler, feature);
 
             Assert.Equal(3f, feature["B1"]);
         }
