@@ -44,5 +44,16 @@ namespace TelroDor.Tests.Geoprocessing
 
             Assert.Equal("{\"points\":[[2,0],[4,1]]}", tool.GetOutputGeometryJSON());
         }
+
+        // A line moves by its nearest part's offset, and a multipart line keeps its parts (they were joined into one path).
+        [Fact]
+        public void A_multipart_line_moves_part_by_part()
+        {
+            var tool = Tool();
+
+            tool.CreateGeometry("{\"paths\":[[[2,1],[4,2]],[[6,3],[8,3]]]}");
+
+            Assert.Equal("{\"paths\":[[[2,0],[4,1]],[[6,2],[8,2]]]}", tool.GetOutputGeometryJSON());
+        }
     }
 }

@@ -29,7 +29,7 @@ namespace TelroDor.Tests.Geoprocessing
         }
     
         // PointLayerSplitter cuts a line at distances along it: inside a segment, and at a vertex the line already has
-        // (the engine splits nothing there, so the piece ends where the next segment starts). Pieces come last first.
+        // (the engine splits nothing there, so the piece ends where the next segment starts), also its start. Pieces come last first.
         [Fact]
         public void A_line_is_split_at_each_distance_also_on_a_vertex()
         {
@@ -41,6 +41,9 @@ namespace TelroDor.Tests.Geoprocessing
                 "{\"paths\":[[[3,0],[5,0]]]}",
                 "{\"paths\":[[[0,0],[3,0]]]}"
             }, pieces);
+            // At distance 0 (the line's start) no piece comes before the split (the first piece was the whole line).
+            Assert.Equal(new[] { "{\"paths\":[[[3,0],[5,0],[10,0]]]}", "{\"paths\":[[[0,0],[3,0]]]}" },
+                PointLayerSplitter.Process("{\"paths\":[[[0,0],[5,0],[10,0]]]}", new[] { 0.0, 3.0 }));
         }
 
         // An empty line gives no pieces.

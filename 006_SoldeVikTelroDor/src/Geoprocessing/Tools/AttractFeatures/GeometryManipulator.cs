@@ -125,8 +125,12 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.AttractFeatures
 
         public Polyline MovePolyline(Polyline polyline, double deltaX, double deltaY)
         {
-            return PolylineBuilderEx.CreatePolyline(from p in polyline.Points
-                                                    select MovePoint(p, deltaX, deltaY), null);
+            PolylineBuilderEx polylineBuilderEx = new PolylineBuilderEx((SpatialReference)null) { HasZ = _hasZ, HasM = _hasM };
+            foreach (ReadOnlySegmentCollection part in polyline.Parts)
+            {
+                polylineBuilderEx.AddPart(part.Select(segment => segment.StartPoint).Append(part.Last().EndPoint).Select(p => MovePoint(p, deltaX, deltaY)));
+            }
+            return polylineBuilderEx.ToGeometry();
         }
 
         /// <summary>

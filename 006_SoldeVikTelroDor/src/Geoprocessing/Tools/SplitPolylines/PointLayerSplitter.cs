@@ -60,7 +60,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.SplitPolylines {
                     for (var l = start; l < segmentCount; l++) {
                         var segment = segments[l];
                         var startPoint = segment.StartPoint;
-                        if (l > start && startPoint.X == splitPoint.X && startPoint.Y == splitPoint.Y && (!hasM || startPoint.M == splitPoint.M)) {
+                        if (startPoint.X == splitPoint.X && startPoint.Y == splitPoint.Y && (!hasM || startPoint.M == splitPoint.M)) {
                             boundary = l;
                             break;
                         }
