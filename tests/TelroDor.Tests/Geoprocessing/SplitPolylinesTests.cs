@@ -16,7 +16,7 @@ namespace TelroDor.Tests.Geoprocessing
             Assert.Contains("[[5,5],[6,5]]", pieces[1]);
         }
 
-        // A straight run stays one piece and keeps each vertex once; a turn starts the next piece at the joining vertex.
+        // A straight run stays one piece and keeps each vertex once; a turn (also back along an axis) starts the next piece at the joining vertex.
         [Fact]
         public void A_turn_splits_and_no_vertex_repeats()
         {
@@ -26,6 +26,8 @@ namespace TelroDor.Tests.Geoprocessing
             Assert.Equal(2, pieces.Length);
             Assert.Contains("[[0,0],[1,0],[2,0]]", pieces[0]);
             Assert.Contains("[[2,0],[2,1]]", pieces[1]);
+            // A turn back along the same axis splits too (it kept the piece whole: only the segments' zero deltas were compared).
+            Assert.Equal(2, ChangeDirectionSegmentsSplitter.Process("{\"paths\":[[[0,0],[2,0],[1,0]]],\"spatialReference\":{\"wkid\":3857}}", false).Length);
         }
     
         // PointLayerSplitter cuts a line at distances along it: inside a segment, and at a vertex the line already has

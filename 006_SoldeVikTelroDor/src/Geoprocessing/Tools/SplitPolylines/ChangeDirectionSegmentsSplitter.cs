@@ -151,10 +151,8 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.SplitPolylines
             {
                 // For example, a previous dx 1, dy 1 gives 0.78540 and a current dx 1, dy 1.0001
                 // gives about 0.78545, a gap of 0.00005 under 0.0002, so the direction counts as
-                // the same. Axis-aligned current segments are decided by the zero checks above.
-                if (numX1 != 0d && numY1 != 0d)
-                    return IsHeightInTol(System.Math.Atan2(numY1, numX1), System.Math.Atan2(numY2, numX2), errVal);
-                return true;
+                // the same; a turn back along an axis (dx 2, then dx -1) differs by pi.
+                return IsHeightInTol(System.Math.Atan2(numY1, numX1), System.Math.Atan2(numY2, numX2), errVal);
             }
             return false;
         }
