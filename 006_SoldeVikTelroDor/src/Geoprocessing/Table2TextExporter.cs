@@ -58,11 +58,10 @@ namespace SoldeVik.TelroDor.Geoprocessing
     {
       for (int i = 0; i < row.Length; i++)
       {
-        row[i] = GPUtilities.ToText(fields[i], row[i]);
+        row[i] = row[i] is DateTime ? nullDateRegex.Replace((string)GPUtilities.ToText(fields[i], row[i]), string.Empty) : GPUtilities.ToText(fields[i], row[i]);
       }
       
       string values = JoinValues(row);
-      values = nullDateRegex.Replace(values, string.Empty);
 
       _writer.WriteLine(values); 
     }

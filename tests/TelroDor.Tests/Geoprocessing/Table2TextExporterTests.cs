@@ -10,19 +10,20 @@ namespace TelroDor.Tests.Geoprocessing
     {
         // The script toolbox opens the exporter on a file with the table's fields, hands it each row, then closes it:
         // a header of field names, a value holding the delimiter or a quote is quoted (quotes doubled), a date at
-        // midnight loses its time, a null is left empty.
+        // midnight loses its time in any column, a text keeps it (only the line's end was trimmed), a null is left empty.
         [Fact]
         public void Rows_are_written_delimited_with_a_header()
         {
             string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".csv");
-            var fields = new[] { new GPField("NAME", "String", "Name"), new GPField("DAY", "Date") };
+            var fields = new[] { new GPField("DAY", "Date"), new GPField("NAME", "String", "Name") };
             var exporter = new Table2TextExporter(path, fields, ";", false);
-            exporter.Export(new object[] { "a;b", new DateTime(2020, 1, 2) }, fields);
-            exporter.Export(new object[] { "say \"hi\"", null }, fields);
+            exporter.Export(new object[] { new DateTime(2020, 1, 2), "a;b" }, fields);
+            exporter.Export(new object[] { null, "say \"hi\"" }, fields);
+            exporter.Export(new object[] { null, "at 00:00:00" }, fields);
             exporter.DisposeForPython();
 
             Assert.Null(exporter.Error);
-            Assert.Equal(new[] { "NAME;DAY", "\"a;b\";2020-01-02", "\"say \"\"hi\"\"\";" }, File.ReadAllLines(path));
+            Assert.Equal(new[] { "DAY;NAME", "2020-01-02;\"a;b\"", ";\"say \"\"hi\"\"\"", ";at 00:00:00" }, File.ReadAllLines(path));
         }
 
         // A file that can't be created is reported in Error.
