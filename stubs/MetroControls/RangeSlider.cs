@@ -67,7 +67,7 @@ namespace SoldeVik.TelroDor.MahApps.Metro.Controls
                 if (lower && upper)
                     change = Math.Max(Minimum - LowerValue, Math.Min(Maximum - UpperValue, change));
                 if (lower) LowerValue = Math.Max(Minimum, Math.Min(upper ? LowerValue + change : UpperValue, LowerValue + change));
-                if (upper) UpperValue = Math.Min(Maximum, Math.Max(lower ? UpperValue : LowerValue, UpperValue + change));
+                if (upper) UpperValue = Math.Min(Maximum, Math.Max(lower ? UpperValue + change : LowerValue, UpperValue + change));
                 RaiseEvent(new DragDeltaEventArgs(e.HorizontalChange, e.VerticalChange) { RoutedEvent = delta, Source = thumb });
             };
         }
