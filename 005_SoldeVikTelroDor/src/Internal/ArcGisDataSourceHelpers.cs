@@ -4,11 +4,11 @@ namespace SoldeVik.TelroDor.Internal
 {
     internal interface IAxisScale : IEntity
     {
-        double ScaleX { get; }
+        double X { get; }
 
-        double ScaleY { get; }
+        double Y { get; }
 
-        double ScaleZ { get; }
+        double Z { get; }
     }
 
     public interface IEnvelope : IGeometry, IEntity

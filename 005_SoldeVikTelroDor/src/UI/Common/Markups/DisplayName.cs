@@ -25,7 +25,7 @@ namespace SoldeVik.TelroDor.UI.Common.Markups
     public override object ProvideValue(IServiceProvider serviceProvider)
     {
       var propertyInfo = Type.GetProperty(PropertyName);
-      var name = LocalizationManager.GetString(propertyInfo);
+      var name = ReflectionNameHelper.GetDisplayName(propertyInfo);
       if (!string.IsNullOrEmpty(name))
         return name;
 
