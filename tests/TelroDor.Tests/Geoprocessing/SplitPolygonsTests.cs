@@ -20,5 +20,15 @@ namespace TelroDor.Tests.Geoprocessing
             Assert.Equal(new[] { 8.0, 8.0 }, Areas(SplitPolygons.Intersect(Square, "{\"paths\":[[[2,-1],[2,5]]]}")));
             Assert.Equal(new[] { 16.0 }, Areas(SplitPolygons.Intersect(Square, "{\"paths\":[[[8,-1],[8,5]]]}")));
         }
+
+        // A polygon with a hole keeps the hole in the pieces it falls in; each part of a multipart polygon is cut on its own.
+        [Fact]
+        public void Holes_and_parts_are_kept()
+        {
+            Assert.Equal(new[] { 6.0, 9.0 }, Areas(SplitPolygons.Intersect(
+                "{\"rings\":[[[0,0],[0,4],[4,4],[4,0],[0,0]],[[2,2],[3,2],[3,3],[2,3],[2,2]]]}", "{\"paths\":[[[1.5,-1],[1.5,5]]]}")));
+            Assert.Equal(new[] { 8.0, 8.0, 16.0 }, Areas(SplitPolygons.Intersect(
+                "{\"rings\":[[[0,0],[0,4],[4,4],[4,0],[0,0]],[[10,0],[10,4],[14,4],[14,0],[10,0]]]}", "{\"paths\":[[[2,-1],[2,5]]]}")));
+        }
     }
 }
