@@ -209,6 +209,31 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public void Intersection_points_writes_each_crossing_of_the_input_and_overlay_lines_once()
+        {
+            // FeatureClassPointWriter.ExportPoints' loop body (the loop stops first on its progress text, an absent resource).
+            var line = PolylineBuilderEx.CreatePolyline(new[] { P(0, 0), P(4, 4) }, Sr);
+            var overlay = Features(GeometryType.Polyline, Array.Empty<Field>(), PolylineBuilderEx.CreatePolyline(new[] { P(0, 4), P(4, 0) }, Sr),
+                PolylineBuilderEx.CreatePolyline(new[] { P(0, 2), P(4, 2) }, Sr), PolylineBuilderEx.CreatePolyline(new[] { P(0, 1), P(4, 1) }, Sr));
+            var output = Features(GeometryType.Point, Array.Empty<Field>());
+            var options = new FeatureClassTaskOptions { DataSource = new FeatureClassSource(Features(GeometryType.Polyline, Array.Empty<Field>(), line)), OverlayRows = new FeatureClassSource(overlay), RemoveDuplicates = true };
+            var writer = new FeatureClassPointWriter(options, output);
+            object Call(string name, params object[] args) => typeof(FeatureClassPointWriter).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(writer, args);
+            // The crossings (SingletonHolder002, a name 006 holds too).
+            var crossings = typeof(FeatureClassPointWriter).Assembly.GetType("SoldeVik.TelroDor.Internal.SingletonHolder002").GetMethod("GetIntersectionPoints");
+
+            using (var insert = output.CreateInsertCursor())
+            using (var buffer = output.CreateRowBuffer())
+            {
+                foreach (var shape in ((IEnumerable<Geometry>)Call("GetOverlayShapes", line)).ToList())
+                    Call("WritePoints", insert, buffer, crossings.Invoke(null, new object[] { line, shape, false }), Sr);
+                Call("FlushBuffer", buffer, insert, Sr);
+            }
+
+            Assert.Equal("1 1 | 2 2", string.Join(" | ", Written(output).Select(f => (MapPoint)f.GetShape()).Select(p => $"{Math.Round(p.X, 6)} {Math.Round(p.Y, 6)}").OrderBy(p => p)));
+        }
+
+        [Fact]
         public async System.Threading.Tasks.Task The_workers_refuse_a_missing_input_output_name_or_extent()
         {
             // Add XYZ, Calculate geometry and Symbol rotation's workers (FeatureClassTaskBase) without an input layer.

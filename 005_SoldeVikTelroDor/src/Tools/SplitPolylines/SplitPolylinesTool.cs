@@ -221,6 +221,8 @@ public sealed class SplitPolylinesTool : ToolBase {
             SegCount = !segmentCountParameter.IsEmpty2 ? Convert.ToInt32(segmentCountParameter.Value) : 0,
             Distance = toleranceValue,
             DistanceUnit = toleranceUnits,
+            // the worker's cursor applies the search tolerance (split by a point layer) only when one is set
+            IncludeRemainder = toleranceValue > 0,
             AddSourceIdField = addInputIdField,
             SourceIdFieldName = idField
         };
