@@ -53,7 +53,8 @@ namespace ArcGIS.Core.Data {
 				: rows;
 		}
 
-		// A spatial filter's relation, through the geometry engine; an undefined relation or a relation string isn't evaluated.
+		// A spatial filter's relation, through the geometry engine (Contains: the filter geometry contains the shape; Within: the filter
+		// geometry lies within it); an undefined relation or a relation string isn't evaluated.
 		private static bool Relates(ArcGIS.Core.Geometry.Geometry shape, ArcGIS.Core.Geometry.Geometry filter, SpatialRelationship relationship) {
 			var engine = ArcGIS.Core.Geometry.GeometryEngine.Instance;
 			switch (relationship) {
@@ -63,8 +64,8 @@ namespace ArcGIS.Core.Data {
 				case SpatialRelationship.Touches: return engine.Touches(shape, filter);
 				case SpatialRelationship.Overlaps: return engine.Overlaps(shape, filter);
 				case SpatialRelationship.Crosses: return engine.Crosses(shape, filter);
-				case SpatialRelationship.Within: return engine.Within(shape, filter);
-				case SpatialRelationship.Contains: return engine.Contains(shape, filter);
+				case SpatialRelationship.Within: return engine.Within(filter, shape);
+				case SpatialRelationship.Contains: return engine.Contains(filter, shape);
 				default: return true;
 			}
 		}

@@ -1,4 +1,5 @@
-// Stand-in for the GIS host's SDK: the base class of a menu whose items the add-in adds when it pops up; the host calls OnClick with the index clicked.
+// Stand-in for the GIS host's SDK: the base class of a menu whose items the add-in adds when it pops up (the items of the last popup cleared first);
+// the host's click of an item invokes the delegate it was added with (with its arguments), else OnClick with the index clicked.
 using System;
 using System.Collections.Generic;
 
@@ -14,8 +15,18 @@ namespace ArcGIS.Desktop.Framework.Contracts {
 		}
 
 		protected virtual void OnClick(int index) {
+		}
+
+		internal void Popup() {
+			_items.Clear();
+			OnPopup();
+		}
+
+		internal void Click(int index) {
 			if(index >= 0 && index < _items.Count && _items[index].Handler is Delegate handler)
 				handler.DynamicInvoke(_items[index].Args ?? new object[] { null });
+			else
+				OnClick(index);
 		}
 	}
 }

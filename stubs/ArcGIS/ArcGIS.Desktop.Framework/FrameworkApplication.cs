@@ -51,7 +51,7 @@ namespace ArcGIS.Desktop.Framework {
 
 		private static readonly Dictionary<string, PlugInWrapper> _plugIns = new Dictionary<string, PlugInWrapper>();
 
-		// The declared button, tool or gallery of that id, else null.
+		// The declared button, tool, gallery or dynamic menu of that id, else null.
 		public static IPlugInWrapper GetPlugInWrapper(string id) => id != null && _plugIns.TryGetValue(id, out var wrapper) ? wrapper : null;
 
 		// The host's side of running a command by its DAML id: a declared button, tool or gallery is clicked through its wrapper; else each
@@ -66,7 +66,7 @@ namespace ArcGIS.Desktop.Framework {
 		/// The host's side of loading an add-in or configuration: creates, from the add-in's assembly, the modules
 		/// its Config.daml inserts (registered under their ids, each initialized once created) and its configuration manager,
 		/// which is handed back; the dock panes and panes it declares are created when first found or created, its buttons,
-		/// tools and galleries (under controls, galleries under galleries) on first use of their GetPlugInWrapper, its plug-in datasources when a
+		/// tools, galleries and dynamic menus (under controls, galleries, menus) on first use of their GetPlugInWrapper, its plug-in datasources when a
 		/// PluginDatastore is made with their id.
 		/// </summary>
 		public static ConfigurationManager LoadAddIn(XDocument daml, System.Reflection.Assembly assembly) {
@@ -82,8 +82,8 @@ namespace ArcGIS.Desktop.Framework {
 				_modules[(string)module.Attribute("id")] = created;
 				created.Initialize();
 			}
-			foreach(var control in daml.Root.Descendants(ns + "controls").Concat(daml.Root.Descendants(ns + "galleries")).Elements()
-				.Where(element => element.Attribute("className") != null && (element.Name == ns + "button" || element.Name == ns + "tool" || element.Name == ns + "gallery"))) {
+			foreach(var control in daml.Root.Descendants(ns + "controls").Concat(daml.Root.Descendants(ns + "galleries")).Concat(daml.Root.Descendants(ns + "menus")).Elements()
+				.Where(element => element.Attribute("className") != null && (element.Name == ns + "button" || element.Name == ns + "tool" || element.Name == ns + "gallery" || element.Name == ns + "dynamicMenu"))) {
 				var id = (string)control.Attribute("id");
 				_plugIns[id] = new PlugInWrapper(id, (string)control.Attribute("caption"), () => (PlugIn)Create(control));
 			}

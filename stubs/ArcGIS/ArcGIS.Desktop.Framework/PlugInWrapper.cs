@@ -1,6 +1,7 @@
 // Stand-in for the GIS host's SDK: the wrapper the host keeps for a declared button, tool or gallery: the plug-in is created from its
 // className on first use (its ID and caption set from the declaration); the state is read after the plug-in's OnUpdate, as the host
-// does before drawing it; executing clicks it (a button's OnClick, a gallery's OnClick of the item passed, a tool becomes the current tool).
+// does before drawing it; executing clicks it (a button's OnClick, a gallery's OnClick of the item passed, a tool becomes the current tool,
+// a dynamic menu pops up and its item of the index passed is clicked).
 using System;
 using ArcGIS.Desktop.Framework.Contracts;
 
@@ -60,6 +61,10 @@ namespace ArcGIS.Desktop.Framework {
 					break;
 				case Gallery gallery when parameter is GalleryItem item:
 					gallery.OnClick(item);
+					break;
+				case DynamicMenu menu when parameter is int index:
+					menu.Popup();
+					menu.Click(index);
 					break;
 				case ArcGIS.Desktop.Mapping.MapTool:
 					FrameworkApplication.SetCurrentToolAsync(ID);
