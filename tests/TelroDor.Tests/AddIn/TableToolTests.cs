@@ -125,6 +125,37 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public void Find_duplicates_keeps_one_feature_of_each_shape_within_the_xy_tolerance()
+        {
+            // CreateFeatureClassTask.Run's steps (its output is made through DatasetCreator, whose progress text is an absent resource).
+            var sr = SpatialReferenceBuilder.CreateSpatialReference(3857);
+            var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(Directory.CreateDirectory(Path.Combine(_root, "d.gdb")).FullName)));
+            FeatureClass Class(string name, params (string, double)[] rows)
+            {
+                var fc = new FeatureClass(gdb, new FeatureClassDefinition(name, new[] { new Field("OBJECTID", FieldType.OID), new Field("Shape", FieldType.Geometry), new Field("Name", FieldType.String, length: 20) }, GeometryType.Point, sr));
+                foreach (var (label, x) in rows)
+                {
+                    var buffer = fc.CreateRowBuffer();
+                    (buffer["Shape"], buffer["Name"]) = (MapPointBuilderEx.CreateMapPoint(x, 0, sr), label);
+                    fc.CreateRow(buffer);
+                }
+                return fc;
+            }
+            var output = Class("unique");
+            var task = new SoldeVik.TelroDor.Tools.FindDuplicates.CreateFeatureClassTask(GeometryType.Point, new SoldeVik.TelroDor.Tools.FindDuplicates.CreateFeatureClassParameters
+            {
+                InputRowSource = new FeatureClassSource(Class("wells", ("a", 0), ("b", 0.0004), ("c", 5))), SelectedFieldsNames = new[] { "Shape" },
+                RemoveDuplicates = true, XYTolerance = 0.001, XYToleranceUnits = SoldeVik.TelroDor.Units.Meters
+            });
+            object Call(string name, params object[] args) => task.GetType().GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static).Invoke(task, args);
+
+            Call("WriteRows", output, Call("Group", Call("Sort", Call("ReadRows", new GridToolTests.Tracker()))), new GridToolTests.Tracker());
+
+            using var cursor = output.Search();
+            Assert.Equal(new object[] { "a", "c" }, cursor.AsFeatures().Select(f => f["Name"]).ToArray());
+        }
+
+        [Fact]
         public async Task Find_multipart_and_Export_coordinates_refuse_to_run_without_an_input()
         {
             await Assert.ThrowsAsync<InvalidOperationException>(() => new LayerSelector().SelectAsync(new GridToolTests.Tracker()));
