@@ -1,8 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Xml.Linq;
 using ArcGIS.Desktop.Framework;
+using ArcGIS.Desktop.Framework.Contracts;
+using ArcGIS.Desktop.Internal.Mapping.TOC;
+using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.ArcGISPro;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.ConvexHull;
@@ -13,7 +18,8 @@ using Xunit;
 namespace TelroDor.Tests.AddIn
 {
     // The add-in as the host loads it from 005's Config.daml: each module is created and initialised (TelroDorModule starts the shared Logger),
-    // and the module hands a command asked for by a tool's registered name to that tool's Item, whose run is refused without a licence.
+    // each declared control names a class of its kind, and the module (for a tool's registered name) or a declared button hands the command
+    // to the tool's Item, whose run is refused without a licence.
     [Collection("Logger")]
     public class AddInStartTests
     {
@@ -43,7 +49,25 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
-        public async Task The_module_runs_a_tool_s_Item_by_the_tool_s_registered_name_behind_the_licence_check()
+        public void Each_declared_id_names_a_class_of_the_add_in_of_its_kind()
+        {
+            var kinds = new Dictionary<string, Type>
+            {
+                ["insertModule"] = typeof(Module), ["button"] = typeof(Button), ["tool"] = typeof(MapTool), ["gallery"] = typeof(Gallery),
+                ["customControl"] = typeof(CustomControl), ["dynamicMenu"] = typeof(DynamicMenu), ["dockPane"] = typeof(DockPane),
+                ["pane"] = typeof(Pane), ["insertComponent"] = typeof(TOCView),
+            };
+            var declared = Manifest.Root.Descendants().Where(e => e.Attribute("className") != null).ToList();
+            Assert.Equal(declared.Count, declared.Select(e => (string)e.Attribute("id")).Distinct().Count());
+            foreach (var element in declared)
+            {
+                var type = typeof(TelroDorModule).Assembly.GetType((string)element.Attribute("className"));
+                Assert.True(type != null && !type.IsAbstract && kinds[element.Name.LocalName].IsAssignableFrom(type), (string)element.Attribute("id"));
+            }
+        }
+
+        [Fact]
+        public async Task The_module_by_the_tool_s_registered_name_and_the_tool_s_button_run_its_Item_behind_the_licence_check()
         {
             string toolName = ToolCatalog.ToolRegistry.GetToolByType<ToolCatalog.ITool>(typeof(ConvexHullTool)).Name;
             Assert.Null(FrameworkApplication.ExecuteCommand("soldevik_no_such_command"));
@@ -52,6 +76,11 @@ namespace TelroDor.Tests.AddIn
             Assert.Equal(toolName, Assert.IsType<ConvexHullItem>(run.Target).ID);
             Assert.False(SoldeVik.TelroDor.LicenseManager.IsLicensed());
             await run();
+            Assert.Null(StatisticsManager.GetCommittedProperties(toolName));
+
+            var button = FrameworkApplication.GetPlugInWrapper("soldevik_ConvexHullButton");
+            Assert.Equal(toolName, button.Caption);
+            button.Execute(null);
             Assert.Null(StatisticsManager.GetCommittedProperties(toolName));
         }
     }

@@ -1,8 +1,10 @@
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
+using ArcGIS.Desktop.Internal.Mapping.TOC;
 using ArcGIS.Desktop.Mapping;
 using ArcGIS.Desktop.Mapping.Events;
+using SoldeVik.TelroDor.ArcGISPro;
 using SoldeVik.TelroDor.ArcGISPro.Menus;
 using SoldeVik.TelroDor.Internal;
 using Xunit;
@@ -63,6 +65,25 @@ namespace TelroDor.Tests.AddIn
 
             Assert.Equal(new[] { "Query 1", "Query 2" }, layer.DefinitionQueries.Select(q => q.Name));
             Assert.Equal(("Query 2", "LANES = 1"), (layer.ActiveDefinitionQuery.Name, layer.ActiveDefinitionQuery.WhereClause));
+        }
+
+        [Fact]
+        public async Task Contents_view_shows_an_expander_on_a_layer_with_queries_and_lists_them_under_it()
+        {
+            EmptyWpfTypes.Register(); // the expander's WPF Visibility, read here as its number (Visible: 0, Collapsed: 2)
+            var layer = new FeatureLayer { Name = "roads" };
+            layer.InsertDefinitionQuery(new DefinitionQuery("wide", "LANES > 2"));
+            layer.InsertDefinitionQuery(new DefinitionQuery("narrow", "LANES = 1"), false);
+            var map = new Map();
+            map.Layers.Add(layer);
+            var view = new DefinitionQueriesTocView(map);
+            var node = new TOCLayerViewModel(layer, map, null);
+
+            view.RefreshExpander(node);
+            await view.LoadMapMemberChildren(node);
+
+            Assert.Equal(0, System.Convert.ToInt32(typeof(TOCNode).GetProperty("Expandable").GetValue(node)));
+            Assert.Equal(new[] { "wide", "narrow" }, node.Children.Select(child => ((DefinitionQuery)((MapMemberTOCNode)child).Item).Name));
         }
     }
 }
