@@ -49,7 +49,7 @@ namespace TelroDor.Tests.AddIn
         {
             await new GoToOpenStreetMapTool().Go();
 
-            Assert.Equal("https://www.openstreetmap.org/#map=60/11/10", await Opened());
+            Assert.Equal("https://www.openstreetmap.org/#map=10/60/11", await Opened()); // zoom/latitude/longitude
         }
 
         [Fact]
