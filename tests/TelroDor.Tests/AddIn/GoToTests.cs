@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Threading.Tasks;
 using ArcGIS.Core.Geometry;
@@ -50,6 +51,26 @@ namespace TelroDor.Tests.AddIn
             await new GoToOpenStreetMapTool().Go();
 
             Assert.Equal("https://www.openstreetmap.org/#map=10/60/11", await Opened()); // zoom/latitude/longitude
+        }
+
+        [Fact]
+        public async Task OpenStreetMap_and_Bing_Maps_addresses_keep_decimal_points_where_the_user_s_culture_writes_commas()
+        {
+            MapView.Active.Extent = EnvelopeBuilderEx.CreateEnvelope(new Coordinate3D(10, 59, 0), new Coordinate3D(12.5, 61.5, 0), SpatialReferences.WGS84);
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("nb-NO");
+            try
+            {
+                await new GoToOpenStreetMapTool().Go();
+                Assert.Equal("https://www.openstreetmap.org/#map=10/60.25/11.25", await Opened());
+                File.Delete(Path.Combine(_bin, "opened.txt"));
+                await new GoToBingMapsTool().Go();
+                Assert.Equal("https://www.bing.com/maps?cp=60.25~11.25&lvl=10&scene=", await Opened());
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -36,7 +36,7 @@ namespace SoldeVik.TelroDor.Tools.GoTo
             await atsk;
             int zoom = MapUtilities.GetZoomLevel(activeMapView.Camera, centerY);
 
-            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo($"https://www.bing.com/maps?cp={centerY}~{centerX}&lvl={zoom}&scene=") { UseShellExecute = true });
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(FormattableString.Invariant($"https://www.bing.com/maps?cp={centerY}~{centerX}&lvl={zoom}&scene=")) { UseShellExecute = true });
 
             return;
         }

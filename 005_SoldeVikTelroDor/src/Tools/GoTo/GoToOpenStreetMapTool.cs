@@ -22,6 +22,6 @@ public sealed class GoToOpenStreetMapTool : Internal.AsyncToolBase
         var centerY = (wgs84DegreesExtent.YMax + wgs84DegreesExtent.YMin) / 2;
         await QueuedTask.Run(() => activeMapView.Camera.Scale);
         var zoom = Internal.MapUtilities.GetZoomLevel(activeMapView.Camera, centerY);
-        Internal.MapUtilities.OpenPath($"https://www.openstreetmap.org/#map={zoom}/{centerY}/{centerX}");
+        Internal.MapUtilities.OpenPath(System.FormattableString.Invariant($"https://www.openstreetmap.org/#map={zoom}/{centerY}/{centerX}"));
     }
 }
