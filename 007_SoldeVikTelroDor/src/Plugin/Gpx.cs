@@ -79,7 +79,7 @@ namespace SoldeVik.TelroDor.Plugin
 			{
 				return null;
 			}
-			if (!tables.ContainsKey(name))
+			if (tables[name] == null)
 			{
 				GpxPluginTableTemplate plugin = new(dataset, featureType, name);
 				tables[name] = plugin;

@@ -50,7 +50,7 @@ namespace SoldeVik.TelroDor.Plugin
                     continue;
 
                 geometry = feature.GetEsriShape();
-                if (filterBySpatial && !GeometryUtilities.HasRelationship(GeometryEngine.Instance, geometry, spatialQueryFilter.FilterGeometry, spatialQueryFilter.SpatialRelationship))
+                if (filterBySpatial && !GeometryUtilities.HasRelationship(GeometryEngine.Instance, spatialQueryFilter.FilterGeometry, geometry, spatialQueryFilter.SpatialRelationship))
                     continue;
 
                 return true;

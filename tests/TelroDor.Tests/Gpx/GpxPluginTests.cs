@@ -2,7 +2,9 @@ extern alias gpx;
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using ArcGIS.Core.Data;
+using ArcGIS.Core.Data.PluginDatastore;
 using ArcGIS.Core.Geometry;
 using gpx::SoldeVik.TelroDor.GPX;
 using gpx::SoldeVik.TelroDor.Internal;
@@ -71,11 +73,32 @@ namespace TelroDor.Tests.Gpx
             Assert.Equal((2L, 6.7, 46.6, "P2"), ((long)row[0], point.X, point.Y, row[2]));
             Assert.False(cursor.MoveNext());
 
+            // The host's Contains keeps the features the filter geometry holds.
             var area = EnvelopeBuilderEx.CreateEnvelope(new Coordinate3D { X = 6.55, Y = 46.45 }, new Coordinate3D { X = 6.65, Y = 46.55 });
-            cursor = table.Search(new SpatialQueryFilter { FilterGeometry = area, SpatialRelationship = SpatialRelationship.Intersects });
-            Assert.True(cursor.MoveNext());
-            Assert.Equal(1L, (long)cursor.GetCurrentRow().Values[0]);
-            Assert.False(cursor.MoveNext());
+            foreach (var relationship in new[] { SpatialRelationship.Intersects, SpatialRelationship.Contains })
+            {
+                cursor = table.Search(new SpatialQueryFilter { FilterGeometry = area, SpatialRelationship = relationship });
+                Assert.True(cursor.MoveNext());
+                Assert.Equal(1L, (long)cursor.GetCurrentRow().Values[0]);
+                Assert.False(cursor.MoveNext());
+            }
+        }
+
+        // No file gives a feature table while the GPX names are hidden: the datasource is set as Open leaves it for a document with waypoints.
+        [Fact]
+        public void OpenTable_hands_the_host_the_table_of_each_listed_name()
+        {
+            var document = new GpxDocument();
+            document.AddFeature(new WaypointFeature(FeatureHelpers.CreateFeature(GpxFeatureType.WayPoint)) { Index = 1, Latitude = 46.5, Longitude = 6.6, Name = "P1" });
+            var datasource = new GpxPluginDatasourceTemplate();
+            void Set(string field, object value) => typeof(GpxPluginDatasourceTemplate).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(datasource, value);
+            Set("dataset", document);
+            Set("featureTypeLookup", document.ListFeatureTypes().ToDictionary(type => $"x.gpx_{type}", type => type));
+            Set("tables", datasource.GetTableNames().ToDictionary(name => name, name => (PluginTableTemplate)null));
+
+            var table = datasource.OpenTable("x.gpx_WayPoint");
+            Assert.Equal(("x.gpx_WayPoint", GeometryType.Point), (table.GetName(), table.GetShapeType()));
+            Assert.Same(table, datasource.OpenTable("x.gpx_WayPoint"));
         }
 
         [Theory]
