@@ -11,9 +11,9 @@ internal static class WorkspaceGroupResolver
     public static ItemMetadata Resolve(Item item)
     {
         var metadata = new ItemMetadata { ItemName = item.Name };
-        if (DatasetUtilities.TryGetDatasetNames(item.Path, out var workspace, out _, out _) && workspace != null
-            && (workspace.EndsWith(".gdb", StringComparison.OrdinalIgnoreCase) || workspace.EndsWith(".geodatabase", StringComparison.OrdinalIgnoreCase)))
-            metadata.DBName = workspace;
+        for (var workspace = System.IO.Path.GetDirectoryName(item.Path); !string.IsNullOrEmpty(workspace) && metadata.DBName == null; workspace = System.IO.Path.GetDirectoryName(workspace))
+            if (workspace.EndsWith(".gdb", StringComparison.OrdinalIgnoreCase) || workspace.EndsWith(".geodatabase", StringComparison.OrdinalIgnoreCase))
+                metadata.DBName = workspace;
         return metadata;
     }
 }

@@ -244,7 +244,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
         private static FieldDescriptorViewModel FindSourceField(string name, FieldType fieldType, IEnumerable<FieldDescriptorViewModel> sourceFields)
         {
             return sourceFields.FirstOrDefault(s => string.Equals(s.NameProperty.Value, name, StringComparison.OrdinalIgnoreCase)
-                && (s.TypeProperty.Value == fieldType || (fieldType == FieldType.Integer && s.TypeProperty.Value == FieldType.OID)));
+                && (s.TypeProperty.Value == fieldType || (fieldType == FieldType.Integer && s.TypeProperty.Value == FieldType.OID && s.PrecisionProperty?.Value == 4)));
         }
 
         /// <summary>
