@@ -1,5 +1,5 @@
-// Stand-in for the GIS host's SDK: the geometry engine is not rebuilt. Intersects, Contains and Within answer in 2D for
-// points, polylines (their segments) and envelopes (boxes); Generalize, IsSimpleAsFeature, SimplifyAsFeature, Buffer, Boundary,
+// Stand-in for the GIS host's SDK: the geometry engine is not rebuilt. Intersects answers in 2D for points, polylines (their
+// segments) and envelopes (boxes), Contains and Within for envelopes and points, and through NetTopologySuite for the others; Generalize, IsSimpleAsFeature, SimplifyAsFeature, Buffer, Boundary,
 // Cut, Centroid, LabelPoint, Disjoint, Touches, Crosses, Relate, Equals, Intersection, Difference, Union, Area, NearestPoint, DensifyByLength
 // and SimplifyPolyline are handed to NetTopologySuite (2D, straight segments), and so are WKB import and export; Move and Rotate move
 // each vertex (z and m kept); QueryPoint, MovePointAlongLine (no offset),
@@ -26,7 +26,7 @@ namespace ArcGIS.Core.Geometry {
 			if (containing.IsEmpty || contained.IsEmpty) return false;
 			if (containing is Envelope box) return InBox(box, contained.Vertices.All);
 			if (containing is MapPoint point) return contained.Vertices.All(p => p.X == point.X && p.Y == point.Y);
-			throw new NotSupportedException("Contains is stood in for envelopes and points only.");
+			return TopologyBridge.ToNts(containing).Contains(TopologyBridge.ToNts(contained));
 		}
 
 		public bool Within(Geometry inner, Geometry outer) => Contains(outer, inner);

@@ -1,5 +1,5 @@
-// Stand-in for the GIS host's SDK: a field of the features an inspector holds: the field's name, alias, type, length and flags,
-// and its value (the one loaded, the one set since); the stand-in's fields have no domain or subtypes.
+// Stand-in for the GIS host's SDK: a field of the features an inspector holds: the field's name, alias, type, length, flags,
+// precision and domain, and its value (the one loaded, the one set since); the stand-in's fields have no subtypes.
 using System.Collections.Generic;
 using ArcGIS.Core.Data;
 
@@ -22,13 +22,13 @@ namespace ArcGIS.Desktop.Editing.Attributes {
 
 		public int Length => _field.Length;
 
-		public int Precision => 0;
+		public int Precision => _field.Precision;
 
 		public bool IsEditable => _field.IsEditable;
 
 		public bool IsNullable => _field.IsNullable;
 
-		public Domain Domain => null;
+		public Domain Domain => _field.GetDomain();
 
 		public bool HasDomain => Domain != null;
 
