@@ -5,6 +5,7 @@ using ArcGIS.Core.Geometry;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.IdentifyPro;
+using SoldeVik.TelroDor.UI.Tools.IdentifyPro;
 using SoldeVik.TelroDor.UI.ViewModels.IdentifyPro;
 using Xunit;
 
@@ -44,6 +45,17 @@ namespace TelroDor.Tests.AddIn
             Assert.Equal("Point", values[0]);
             Assert.Contains(1200.5, values);
             Assert.Contains(3400.25, values);
+        }
+
+        [Fact]
+        public async Task Identify_Pro_s_command_switches_its_map_tool_on_and_then_off()
+        {
+            var command = new IdentifyProItem(); // as the tools navigator runs it (its Execute: the map tool checks the licence when it identifies)
+
+            await command.Execute();
+            Assert.True(command.IsChecked);
+            await command.Execute();
+            Assert.False(command.IsChecked);
         }
     }
 }

@@ -28,7 +28,7 @@ namespace SoldeVik.TelroDor.UI.Tools.IdentifyPro
         /// </summary>
 		public override Task Execute()
 		{
-            IdentifyProTool.Activate();
+            if (IdentifyProTool.IsActive()) _identifyProTool.Deactivate(); else IdentifyProTool.Activate();
             return Task.CompletedTask;
 		}
 
