@@ -12,6 +12,7 @@ using SoldeVik.TelroDor.ArcGISPro;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.ConvexHull;
 using SoldeVik.TelroDor.Tools.Statistics;
+using SoldeVik.TelroDor.Tools.ToolsNavigator;
 using SoldeVik.TelroDor.UI.Tools.ConvexHull;
 using Xunit;
 
@@ -82,6 +83,19 @@ namespace TelroDor.Tests.AddIn
             Assert.Equal(toolName, button.Caption);
             button.Execute(null);
             Assert.Null(StatisticsManager.GetCommittedProperties(toolName));
+        }
+
+        [Fact]
+        public void The_tools_navigator_shows_then_hides_its_declared_dock_pane_and_its_button_is_checked_while_it_shows()
+        {
+            var button = FrameworkApplication.GetPlugInWrapper("soldevik_ToolsNavigatorButton");
+            var navigator = SoldeVik.TelroDor.Utilities.XtSingleton<ToolsNavigatorTool>.Instance; // what the button's Item runs behind the licence check
+            var pane = FrameworkApplication.DockPaneManager.Find("xtools_core_toolsDockPane");
+
+            navigator.Activate();
+            Assert.True(pane.IsVisible && button.Checked);
+            navigator.Activate();
+            Assert.False(pane.IsVisible || button.Checked);
         }
     }
 }
