@@ -122,13 +122,13 @@ namespace SoldeVik.Algorithms.Core
             {
                 Progress(0);
                 improved = false;
-                for (var i = 0; i < n - 1; i++)
+                for (var i = closed ? 0 : -1; i < n - 1; i++)
                 {
                     for (var j = i + 1; j < n; j++)
                     {
-                        // Reversing t[i+1..j] swaps the edges (i, i+1) and (j, j+1) for (i, j) and (i+1, j+1).
+                        // Reversing t[i+1..j] swaps the edges (i, i+1) and (j, j+1) for (i, j) and (i+1, j+1); an open line's start (i = -1) may turn round too.
                         var after = j + 1 < n ? j + 1 : closed ? 0 : -1;
-                        var change = D(i, j) - D(i, i + 1) + (after < 0 ? 0 : D(i + 1, after) - D(j, after));
+                        var change = (i < 0 ? 0 : D(i, j) - D(i, i + 1)) + (after < 0 ? 0 : D(i + 1, after) - D(j, after));
                         if (change < -1e-12)
                         {
                             Array.Reverse(t, i + 1, j - i);

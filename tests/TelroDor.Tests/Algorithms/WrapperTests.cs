@@ -66,7 +66,7 @@ namespace TelroDor.Tests.Algorithms
             using var algorithm = new PolylineFromPointsAlgorithm();
             algorithm.Initialize(new PolylineFromPointsParameters { AllowClusters = true });
             algorithm.SetPointsCount(6);
-            algorithm.AddGeometries(Pts(0, 0, 2, 0, 1, 0, 100, 0, 102, 0, 101, 0));
+            algorithm.AddGeometries(Pts(1, 0, 0, 0, 2, 0, 101, 0, 100, 0, 102, 0)); // each cluster given from its middle point: the line isn't held to start there
             Assert.True(algorithm.Process());
             var line = algorithm.GetResult().Single();
             Assert.Equal(2, line.PartCount);
