@@ -6,5 +6,4 @@ internal static class FeatureClassResolver2
 {
     public static FeatureClass Resolve(FeatureSource source) => source.GetFeatureClass();
     public static FeatureClass GetFeatureClass(FeatureSource source) => source.GetFeatureClass();
-    public static FeatureClass drgw(FeatureSource source) => source.GetFeatureClass();
 }

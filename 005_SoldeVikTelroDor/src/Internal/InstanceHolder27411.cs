@@ -6,5 +6,4 @@ namespace SoldeVik.TelroDor.Internal;
 internal static class InstanceHolder27411
 {
     public static Envelope GetExtent(FeatureClass featureClass) => featureClass.GetExtent();
-    public static Envelope dtri(FeatureClass featureClass) => featureClass.GetExtent();
 }

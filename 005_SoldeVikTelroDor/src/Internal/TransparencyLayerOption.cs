@@ -18,7 +18,7 @@ namespace SoldeVik.TelroDor.Internal
     {
     }
 
-    public override string Caption => "Transparency";
+    public override string Caption => TelroDor.Properties.Resources.CapTransparency;
 
     public override bool CanSelect(MapMember mapMember) => mapMember is Layer;
 

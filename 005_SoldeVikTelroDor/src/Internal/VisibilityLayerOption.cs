@@ -18,7 +18,7 @@ namespace SoldeVik.TelroDor.Internal
     {
     }
 
-    public override string Caption => "Visibility";
+    public override string Caption => TelroDor.Properties.Resources.CapVisibility;
 
     public override bool CanSelect(MapMember mapMember) => mapMember is Layer;
 

@@ -21,6 +21,8 @@ namespace SoldeVik.TelroDor.Properties
         internal static string CapFieldOrder => ResourceLookup.GetString(nameof(CapFieldOrder), resourceCulture);
         internal static string CapFieldVisibility => ResourceLookup.GetString(nameof(CapFieldVisibility), resourceCulture);
         internal static string CapEditable => ResourceLookup.GetString(nameof(CapEditable), resourceCulture);
+        internal static string CapTransparency => ResourceLookup.GetString(nameof(CapTransparency), resourceCulture);
+        internal static string CapVisibility => ResourceLookup.GetString(nameof(CapVisibility), resourceCulture);
         internal static string ExportFieldsTemplateAliasesCaption => ResourceLookup.GetString(nameof(ExportFieldsTemplateAliasesCaption), resourceCulture);
         internal static string QueryProperties => ResourceLookup.GetString(nameof(QueryProperties), resourceCulture);
         internal static string Scale => ResourceLookup.GetString(nameof(Scale), resourceCulture);
