@@ -229,7 +229,7 @@ namespace SoldeVik.TelroDor.Internal
                 ? ArcGIS.Core.Geometry.GeometryType.Polygon
                 : ArcGIS.Core.Geometry.GeometryType.Polyline;
             string outputPath = string.IsNullOrEmpty(OutputWorkspace) ? OutputName : System.IO.Path.Combine(OutputWorkspace, OutputName);
-            IGPResult result = await GeoprocessingHelpers.CreateFeatureClassAsync(outputPath, OutputName, shapeType, null, false, false,
+            IGPResult result = await GeoprocessingHelpers.CreateFeatureClassAsync(OutputWorkspace, OutputName, shapeType, null, false, false,
                 EnvelopeExtractor.GetValue<Envelope>(Settings)?.SpatialReference, null, null);
             GeoprocessingHelpers.CheckResult(result, outputPath);
             return outputPath;

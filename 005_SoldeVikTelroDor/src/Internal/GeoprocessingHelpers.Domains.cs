@@ -104,15 +104,15 @@ namespace SoldeVik.TelroDor.Internal
 
         /// <summary>Sets the minimum and maximum of a range domain.</summary>
         internal static Task<IGPResult> SetValueForRangeDomainAsync(string workspace, string domainName, string minValue, string maxValue, CancellationToken? cancellationToken = null, GPExecuteToolFlags flags = GPExecuteToolFlags.Default)
-            => ExecuteToolAsync(ToolNames.SetRangeTool, Geoprocessing.MakeValueArray(workspace, domainName, minValue, maxValue), cancellationToken, flags, null);
+            => ExecuteToolAsync(ToolNames.DeleteFieldTool, Geoprocessing.MakeValueArray(workspace, domainName, minValue, maxValue), cancellationToken, flags, null);
 
         /// <summary>Deletes codes of a coded value domain.</summary>
         internal static Task<IGPResult> DeleteCodedValueFromDomainAsync(string workspace, string domainName, IEnumerable<string> codes, CancellationToken? cancellationToken = null, GPExecuteToolFlags flags = GPExecuteToolFlags.Default)
-            => ExecuteToolAsync(ToolNames.DeleteDomainTool, Geoprocessing.MakeValueArray(workspace, domainName, string.Join(";", codes)), cancellationToken, flags, null);
+            => ExecuteToolAsync(ToolNames.ListFieldsTool, Geoprocessing.MakeValueArray(workspace, domainName, string.Join(";", codes)), cancellationToken, flags, null);
 
         /// <summary>Adds a code and its description to a coded value domain.</summary>
         internal static Task<IGPResult> AddCodedValueToDomainAsync(string workspace, string domainName, string code, string description, CancellationToken? cancellationToken = null, GPExecuteToolFlags flags = GPExecuteToolFlags.Default)
-            => ExecuteToolAsync(ToolNames.SetCodedValuesTool, Geoprocessing.MakeValueArray(workspace, domainName, code, description), cancellationToken, flags, null);
+            => ExecuteToolAsync(ToolNames.CalculateFieldTool, Geoprocessing.MakeValueArray(workspace, domainName, code, description), cancellationToken, flags, null);
 
         // The schema tools the Modify table worker runs on its output (DatasetBuilder), each checked by the caller under the tool it names.
 
