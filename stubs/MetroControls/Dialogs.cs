@@ -12,7 +12,6 @@ namespace SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs
         Affirmative = 0,
         AffirmativeAndNegative = 1,
         AffirmativeAndNegativeAndSingleAuxiliary = 2,
-        AffirmativeAndNegativeAndDoubleAuxiliary = 3,
     }
 
     public enum MessageDialogResult
@@ -21,14 +20,12 @@ namespace SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs
         Negative = 0,
         Affirmative = 1,
         FirstAuxiliary = 2,
-        SecondAuxiliary = 3,
     }
 
     public enum MetroDialogColorScheme
     {
         Theme = 0,
         Accented = 1,
-        Inverted = 2,
     }
 
     public class MetroDialogSettings
@@ -37,7 +34,6 @@ namespace SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs
         public string AffirmativeButtonText { get; set; } = "OK";
         public string NegativeButtonText { get; set; } = "Cancel";
         public string FirstAuxiliaryButtonText { get; set; }
-        public string SecondAuxiliaryButtonText { get; set; }
         public MessageDialogResult DialogResultOnCancel { get; set; } = MessageDialogResult.Canceled;
         public bool AnimateShow { get; set; } = true;
         public bool AnimateHide { get; set; } = true;

@@ -5,11 +5,7 @@ namespace Microsoft.Office.Core
 {
     public enum MsoAppLanguageID
     {
-        msoLanguageIDInstall = 1,
         msoLanguageIDUI = 2,
-        msoLanguageIDHelp = 3,
-        msoLanguageIDExeMode = 4,
-        msoLanguageIDUIPrevious = 5,
     }
 
     /// <summary>The program's language ids by kind, as it reports them (an indexed property in the interop assembly).</summary>

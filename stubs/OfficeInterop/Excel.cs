@@ -7,11 +7,11 @@ using Microsoft.Office.Core;
 
 namespace Microsoft.Office.Interop.Excel
 {
-    public enum XlDVType { xlValidateInputOnly = 0, xlValidateWholeNumber = 1, xlValidateDecimal = 2, xlValidateList = 3, xlValidateDate = 4, xlValidateTime = 5, xlValidateTextLength = 6, xlValidateCustom = 7 }
+    public enum XlDVType { xlValidateInputOnly = 0, xlValidateWholeNumber = 1, xlValidateDecimal = 2, xlValidateList = 3, xlValidateTextLength = 6, xlValidateCustom = 7 }
 
-    public enum XlDVAlertStyle { xlValidAlertStop = 1, xlValidAlertWarning = 2, xlValidAlertInformation = 3 }
+    public enum XlDVAlertStyle { xlValidAlertStop = 1 }
 
-    public enum XlFormatConditionOperator { xlBetween = 1, xlNotBetween = 2, xlEqual = 3, xlNotEqual = 4, xlGreater = 5, xlLess = 6, xlGreaterEqual = 7, xlLessEqual = 8 }
+    public enum XlFormatConditionOperator { xlBetween = 1, xlLessEqual = 8 }
 
     public enum XlApplicationInternational
     {
