@@ -98,7 +98,8 @@ namespace TelroDor.Tests.AddIn
         [Fact]
         public void Points_to_polygons_closes_the_points_into_one_polygon()
         {
-            var points = Features(GeometryType.Point, Array.Empty<Field>(), P(0, 0), P(0, 4), P(4, 4), P(4, 0));
+            // Given out of order, the corners still close into the square (taken in their order they would cross).
+            var points = Features(GeometryType.Point, Array.Empty<Field>(), P(0, 0), P(4, 4), P(4, 0), P(0, 4));
             var output = Features(GeometryType.Polygon, Array.Empty<Field>());
 
             new FeatureGeometryLoader(new FeatureClassSource(points), false, null, output, new GroupingOptions { FieldIndexes = new(), ObjectIds = new(), SpatialReference = Sr })
@@ -110,13 +111,14 @@ namespace TelroDor.Tests.AddIn
         [Fact]
         public void Points_to_polylines_joins_the_points_into_one_line()
         {
-            var points = Features(GeometryType.Point, Array.Empty<Field>(), P(0, 0), P(0, 4), P(3, 4));
+            // Given out of order, the line visits the points in their order along it.
+            var points = Features(GeometryType.Point, Array.Empty<Field>(), P(0, 0), P(3, 0), P(1, 0), P(2, 0));
             var output = Features(GeometryType.Polyline, Array.Empty<Field>());
 
             new FeatureSelectionCursor(new FeatureClassSource(points), false, null, output, new GroupingOptions { FieldIndexes = new(), ObjectIds = new(), SpatialReference = Sr }, false)
                 .Execute(new GridToolTests.Tracker());
 
-            Assert.Equal(7, ((Polyline)Assert.Single(Written(output)).GetShape()).Length, 6);
+            Assert.Equal(3, ((Polyline)Assert.Single(Written(output)).GetShape()).Length, 6);
         }
 
         [Fact]

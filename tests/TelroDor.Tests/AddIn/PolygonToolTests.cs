@@ -114,6 +114,7 @@ namespace TelroDor.Tests.AddIn
             Assert.Equal(2, parts.Count);
             Assert.All(parts[0], p => Assert.Equal(1, p.Item1.Y, 6));
             Assert.All(parts[1], p => Assert.Equal(7, p.Item1.Y, 6));
+            Assert.All(parts[0], p => Assert.Equal(2, p.Item3, 0.01));
             Assert.True(parts[1].Max(p => p.Item3) > parts[0].Max(p => p.Item3));
             Assert.Same(Sr, parts[0][0].Item1.SpatialReference);
         }

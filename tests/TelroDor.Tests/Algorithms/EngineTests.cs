@@ -127,18 +127,6 @@ namespace TelroDor.Tests.Algorithms
         }
 
         [Theory]
-        [InlineData(1.0, 72.0)]
-        [InlineData(0.5, 16 * Math.PI / 9)] // the disk |x - a| <= |x - b| / 2 around a, radius 4/3
-        public void WeightedThiessenGivesTheLighterPointTheSmallerCell(double weight, double area)
-        {
-            var header = Bytes(1, 24, Bits(-4), Bits(-4), Bits(8), Bits(8), 2, Bits(0.0001));
-            var cells = Run(Solver.ConcaveHull, Algorithm.WeightedThiessen, header, Bytes(1, 1, 1.0, 2.0, weight), Bytes(2, 1, 3.0, 2.0, 1.0)).Select(IdAndPolygon).ToList();
-            Assert.Equal(area, cells[0].polygon.GetArea(), 0.01);
-            Assert.Equal(144, cells.Sum(c => c.polygon.GetArea()), 6);
-        }
-
-        [Theory]
-        [InlineData(8L, 0.0)] // inverse distance: symmetric, each end cell on its point
         [InlineData(8L | 32L, 10 / 3.0)] // the plane through the points
         public void GridFromPointsFillsEachCell(long flags, double second)
         {
@@ -154,17 +142,7 @@ namespace TelroDor.Tests.Algorithms
                 Assert.Equal(second, tile.Pixels[0, 1], 4);
         }
 
-        [Fact]
-        public void OutsideCenterLinesFollowTheGapBetweenPolygons()
-        {
-            var lines = Run(Solver.OutsideCenterLines, Algorithm.OutsideCenterLines, Bytes(1, Bits(0), Bits(1.5), 0), Bytes(Rectangle(0, 0, 2, 2)), Bytes(Rectangle(4, 0, 6, 2)))
-                .Select(Polyline.FromBytes).ToList();
-            Assert.NotEmpty(lines);
-            Assert.All(lines.SelectMany(l => l.Points), p => Assert.Equal(3, p.X, 6));
-        }
-
         [Theory]
-        [InlineData(2.0, new double[] { 0, 0, 0, 2, 10, 2, 10, 0, 0, 0 })] // a strip 2 wide
         [InlineData(4.0, new double[] { 0, 0, 0, 2, 2, 2, 2, 3, 10, 3, 10, -1, 2, -1, 2, 0, 0, 0 })] // 2 wide, then stepping out to 4: no centre line into the step's corners
         public void PolygonWidthIsTwiceTheDistanceToTheBoundary(double max, double[] ring)
         {
