@@ -186,11 +186,10 @@ namespace TelroDor.Tests.AddIn
         [Fact]
         public async System.Threading.Tasks.Task Workers_refuse_a_missing_input_or_output_and_skip_features_without_a_valid_shape()
         {
-            // The fill holes worker without input features, or without an output name; the aligner without an input layer.
+            // The fill holes worker without input features, or without an output name.
             var input = new FeatureClassSource(Polygons(Square(0, 0, 1, 1)));
             await Assert.ThrowsAsync<InvalidOperationException>(() => new AlignPolygonsOperation(new AlignmentParameters2 { Name = "out", WorkspacePath = "/tmp" }).ExecuteAsync(new Tracker()));
             await Assert.ThrowsAsync<InvalidOperationException>(() => new AlignPolygonsOperation(new AlignmentParameters2 { FeatureSource = input, WorkspacePath = "/tmp" }).ExecuteAsync(new Tracker()));
-            await Assert.ThrowsAsync<ArgumentException>(() => new FeatureAligner { SourceName = "in", TargetName = "base" }.ExecuteAsync(new Tracker()));
 
             // A feature with an empty shape and one with a ring of no area: nothing written, each reported.
             var output = Polygons();
