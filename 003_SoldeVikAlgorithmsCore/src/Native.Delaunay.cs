@@ -144,7 +144,8 @@ namespace SoldeVik.Algorithms.Core
                 return new int[sites.Count];
             var mean = tree.Average(e => e.length);
             var deviation = Math.Sqrt(tree.Average(e => (e.length - mean) * (e.length - mean)));
-            return Groups(sites.Count, tree.Where(e => e.length <= mean + flexibility * deviation).Select(e => (e.a, e.b)));
+            // Lengths that differ by rounding alone (evenly spaced points) are not cut apart.
+            return Groups(sites.Count, tree.Where(e => e.length <= (mean + flexibility * deviation) * (1 + 1e-9)).Select(e => (e.a, e.b)));
         }
 
         /// <summary>

@@ -51,13 +51,15 @@ namespace TelroDor.Tests.Algorithms
             Assert.Equal(4, Length(tree), 9);
         }
 
-        [Fact]
-        public void FindClustersSeparatesDistantGroups()
+        [Theory]
+        [InlineData(new double[] { 0, 0, 1, 0, 0, 1, 50, 50, 51, 50, 50, 51 }, new[] { 0, 0, 0, 1, 1, 1 })]
+        [InlineData(new double[] { 0, 0, 0.1, 0, 0.2, 0, 0.3, 0, 0.4, 0, 0.5, 0, 0.6, 0, 0.7, 0 }, new[] { 0, 0, 0, 0, 0, 0, 0, 0 })] // evenly spaced, whatever the rounding of the spacing
+        public void FindClustersSeparatesDistantGroups(double[] xy, int[] ids)
         {
             using var clusters = new FindClusters();
-            clusters.AddGeometries(Pts(0, 0, 1, 0, 0, 1, 50, 50, 51, 50, 50, 51));
-            Assert.Equal(0, clusters.Process(6, 1, new Envelope(0, 51, 0, 51)));
-            Assert.Equal(new[] { 0, 0, 0, 1, 1, 1 }, clusters.GetClustersIDs());
+            clusters.AddGeometries(Pts(xy));
+            Assert.Equal(0, clusters.Process(ids.Length, 1, new Envelope(0, 51, 0, 51)));
+            Assert.Equal(ids, clusters.GetClustersIDs());
         }
 
         [Fact]
