@@ -82,13 +82,11 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
-        public async Task Google_Maps_opens_the_browser_on_the_centre_and_zoom_of_a_flat_view()
+        public async Task Google_Maps_opens_the_browser_on_the_centre_and_zoom_of_a_2D_view()
         {
-            MapView.Active.Camera.Pitch = 0;
+            await new GoToGoogleMapsTool().Go(); // a 2D view's camera looks straight down (pitch -90)
 
-            await new GoToGoogleMapsTool().Go();
-
-            Assert.Equal("https://www.google.com/maps/@60,11,8z/data=!3m1!1e3", await Opened());
+            Assert.Equal("https://www.google.com/maps/@60,11,10z/data=!3m1!1e3", await Opened());
         }
 
         [Fact]

@@ -28,9 +28,9 @@ namespace SoldeVik.TelroDor.Tools.GoTo
             var camera = view.Camera;
             int zoom = MapUtilities.GetZoomLevel(camera, lat);
 
-            // Check with pitch is defined (e.g. not 2D)
+            // Check with pitch is defined (e.g. not 2D, where the camera looks straight down: -90)
             double pitch = camera.Pitch;
-            if (pitch != 0)
+            if (pitch != -90)
             {
                 lat       = camera.Y;
                 lon       = camera.X;
@@ -44,14 +44,14 @@ namespace SoldeVik.TelroDor.Tools.GoTo
             sb.Append(",");
             sb.Append(lon.ToString(CultureInfo.InvariantCulture));
 
-            if (pitch == 0)
+            if (pitch == -90)
             {
                 sb.Append(",");
                 sb.Append(zoom.ToString(CultureInfo.InvariantCulture));
                 sb.Append("z");
             }
 
-            if (pitch != 0)
+            if (pitch != -90)
             {
                 sb.Append(",").Append(camera.Z.ToString(CultureInfo.InvariantCulture));
                 sb.Append("a,20y,");
