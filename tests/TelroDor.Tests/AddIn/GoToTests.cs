@@ -90,13 +90,13 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
-        public async Task Google_Earth_Web_opens_the_browser_at_the_camera_with_its_scale_for_a_missing_altitude()
+        public async Task Google_Earth_Web_opens_the_browser_at_the_camera_with_its_scale_for_a_missing_altitude_heading_clockwise_tilt_from_straight_down()
         {
-            (MapView.Active.Camera.Z, MapView.Active.FieldOfView) = (double.NaN, 30);
+            (MapView.Active.Camera.Z, MapView.Active.FieldOfView, MapView.Active.Camera.Heading) = (double.NaN, 30, 30); // the host's heading: counter-clockwise
 
             await new GoToGoogleEarthWebTool().Go();
 
-            Assert.Equal("https://earth.google.com/web/search/antwoord/@60,11,500000a,0d,10y,0h,-90t,0r", await Opened());
+            Assert.Equal("https://earth.google.com/web/search/antwoord/@60,11,500000a,0d,10y,330h,0t,0r", await Opened());
         }
 
         [Fact]

@@ -27,8 +27,8 @@ namespace SoldeVik.TelroDor.Tools.GoTo
             var alt = camera.Z;
             if (double.IsNaN(alt))
                 alt = camera.Scale;
-            var heading = camera.Heading;
-            var tilt = camera.Pitch;
+            var heading = MapUtilities.GetCameraHeading(camera);
+            var tilt = MapUtilities.GetCameraTilt(camera);
 
             var url = ConstructURL(wgs84.Y, wgs84.X, alt, view.FieldOfView, heading, tilt);
             Process.Start(new ProcessStartInfo(url) { UseShellExecute = true });
