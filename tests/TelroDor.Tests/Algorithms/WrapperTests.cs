@@ -51,13 +51,15 @@ namespace TelroDor.Tests.Algorithms
             Assert.Equal(4, Length(tree), 9);
         }
 
-        [Fact]
-        public void FindClustersSeparatesDistantGroups()
+        [Theory]
+        [InlineData(new double[] { 0, 0, 1, 0, 0, 1, 50, 50, 51, 50, 50, 51 }, new[] { 0, 0, 0, 1, 1, 1 })]
+        [InlineData(new double[] { 0, 0, 0.1, 0, 0.2, 0, 0.3, 0, 0.4, 0, 0.5, 0, 0.6, 0, 0.7, 0 }, new[] { 0, 0, 0, 0, 0, 0, 0, 0 })] // evenly spaced, whatever the rounding of the spacing
+        public void FindClustersSeparatesDistantGroups(double[] xy, int[] ids)
         {
             using var clusters = new FindClusters();
-            clusters.AddGeometries(Pts(0, 0, 1, 0, 0, 1, 50, 50, 51, 50, 50, 51));
-            Assert.Equal(0, clusters.Process(6, 1, new Envelope(0, 51, 0, 51)));
-            Assert.Equal(new[] { 0, 0, 0, 1, 1, 1 }, clusters.GetClustersIDs());
+            clusters.AddGeometries(Pts(xy));
+            Assert.Equal(0, clusters.Process(ids.Length, 1, new Envelope(0, 51, 0, 51)));
+            Assert.Equal(ids, clusters.GetClustersIDs());
         }
 
         [Fact]
@@ -66,7 +68,7 @@ namespace TelroDor.Tests.Algorithms
             using var algorithm = new PolylineFromPointsAlgorithm();
             algorithm.Initialize(new PolylineFromPointsParameters { AllowClusters = true });
             algorithm.SetPointsCount(6);
-            algorithm.AddGeometries(Pts(0, 0, 2, 0, 1, 0, 100, 0, 102, 0, 101, 0));
+            algorithm.AddGeometries(Pts(1, 0, 0, 0, 2, 0, 101, 0, 100, 0, 102, 0)); // each cluster given from its middle point: the line isn't held to start there
             Assert.True(algorithm.Process());
             var line = algorithm.GetResult().Single();
             Assert.Equal(2, line.PartCount);
