@@ -45,27 +45,15 @@ namespace TelroDor.Tests.AddIn
             return File.ReadAllText(file).Trim();
         }
 
-        [Fact]
-        public async Task OpenStreetMap_opens_the_browser_on_the_centre_and_zoom_level_of_the_view()
-        {
-            await new GoToOpenStreetMapTool().Go();
-
-            Assert.Equal("https://www.openstreetmap.org/#map=10/60/11", await Opened()); // zoom/latitude/longitude
-        }
-
-        [Fact]
-        public async Task OpenStreetMap_and_Bing_Maps_addresses_keep_decimal_points_where_the_user_s_culture_writes_commas()
+        // The view's centre off whole degrees, in a culture that writes decimal commas: the addresses keep decimal points.
+        private static async Task InCommaCulture(Func<Task> go)
         {
             MapView.Active.Extent = EnvelopeBuilderEx.CreateEnvelope(new Coordinate3D(10, 59, 0), new Coordinate3D(12.5, 61.5, 0), SpatialReferences.WGS84);
             var culture = CultureInfo.CurrentCulture;
             CultureInfo.CurrentCulture = new CultureInfo("nb-NO");
             try
             {
-                await new GoToOpenStreetMapTool().Go();
-                Assert.Equal("https://www.openstreetmap.org/#map=10/60.25/11.25", await Opened());
-                File.Delete(Path.Combine(_bin, "opened.txt"));
-                await new GoToBingMapsTool().Go();
-                Assert.Equal("https://www.bing.com/maps?cp=60.25~11.25&lvl=10&scene=", await Opened());
+                await go();
             }
             finally
             {
@@ -74,11 +62,19 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public async Task OpenStreetMap_opens_the_browser_on_the_centre_and_zoom_level_of_the_view()
+        {
+            await InCommaCulture(() => new GoToOpenStreetMapTool().Go());
+
+            Assert.Equal("https://www.openstreetmap.org/#map=10/60.25/11.25", await Opened()); // zoom/latitude/longitude
+        }
+
+        [Fact]
         public async Task Bing_Maps_opens_the_browser_on_the_centre_and_level_of_the_view()
         {
-            await new GoToBingMapsTool().Go();
+            await InCommaCulture(() => new GoToBingMapsTool().Go());
 
-            Assert.Equal("https://www.bing.com/maps?cp=60~11&lvl=10&scene=", await Opened());
+            Assert.Equal("https://www.bing.com/maps?cp=60.25~11.25&lvl=10&scene=", await Opened());
         }
 
         [Fact]

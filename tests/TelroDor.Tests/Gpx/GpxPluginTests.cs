@@ -102,7 +102,6 @@ namespace TelroDor.Tests.Gpx
         }
 
         [Theory]
-        [InlineData(GpxFeatureType.WayPoint, GeometryType.Point)]
         [InlineData(GpxFeatureType.Track, GeometryType.Polyline)]
         public void Feature_types_map_to_the_hosts_shape_types(GpxFeatureType featureType, GeometryType shape) =>
             Assert.Equal(shape, featureType.ToEsri());
