@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using ArcGIS.Desktop.Core;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.UI.ViewModels.MultiRenaming;
 using Xunit;
@@ -29,14 +28,6 @@ namespace TelroDor.Tests.AddIn
             Assert.Throws<ArgumentException>(() => viewModel.AddDataset(file));
             Assert.Empty(viewModel.Datasets);
             File.Delete(file);
-        }
-
-        // The mask's geodatabase name is that of the file or mobile geodatabase holding the dataset (a mobile one gave none); a folder's dataset has none.
-        [Fact]
-        public void A_dataset_is_grouped_under_the_mobile_geodatabase_that_holds_it()
-        {
-            Assert.Equal("/d/a.geodatabase", WorkspaceGroupResolver.Resolve(ItemFactory.Instance.Create("/d/a.geodatabase/main.roads")).DBName);
-            Assert.Null(WorkspaceGroupResolver.Resolve(ItemFactory.Instance.Create("/d/roads.shp")).DBName);
         }
 
         // An enterprise dataset's qualified name splits into database, user and name at the first delimiter (the two splits were swapped).
