@@ -182,9 +182,11 @@ namespace SoldeVik.Algorithms.Core
         }
 
         /// <summary>
-        /// Header: type, cut-off (alpha length if flags bit 1, else a ratio of the longest Delaunay
-        /// edge), flags (2 clusters allowed, 4 holes allowed), ... Input: geometries as parts.
-        /// Result: one polygon per cluster (all points form one cluster unless clusters are allowed).
+        /// Header: type, cut-off, flags: the cut-off mode in the low bits (1 absolute: the alpha length;
+        /// else relative, 2: alpha = the longest Delaunay edge × 10^-cut-off, each step of 1 a factor 10),
+        /// 2 clusters allowed (told apart from the relative mode only with the absolute one), 4 holes
+        /// allowed, ... Input: geometries as parts. Result: one polygon per cluster (all points form one
+        /// cluster unless clusters are allowed).
         /// </summary>
         private void ConcaveHull(BinaryReader h)
         {
@@ -195,8 +197,8 @@ namespace SoldeVik.Algorithms.Core
             var edges = DelaunayEdges(sites);
             if (edges.Count == 0)
                 return;
-            var length = (flags & 1) != 0 ? cutOff : cutOff * edges.Max(e => e.length);
-            var groups = (flags & 2) != 0
+            var length = (flags & 1) != 0 ? cutOff : Math.Pow(10, -cutOff) * edges.Max(e => e.length);
+            var groups = (flags & 3) == 3
                 ? Groups(sites.Count, SpanningTree(edges, sites.Count).Where(e => e.length <= length).Select(e => (e.a, e.b)))
                 : new int[sites.Count];
             foreach (var group in sites.Select((c, i) => (c, g: groups[i])).GroupBy(t => t.g))

@@ -98,7 +98,7 @@ namespace TelroDor.Tests.Algorithms
         }
 
         [Theory]
-        [InlineData(2L, 1.1, 1, 20.0)] // relative cut-off past the longest edge: the convex hull of all
+        [InlineData(2L, 0.0, 1, 20.0)] // relative cut-off 0: the longest edge itself, the convex hull of all
         [InlineData(1L | 2L, 3.0, 2, 4.0)] // absolute cut-off with clusters: one hull per square
         public void ConcaveHullCoversThePoints(long flags, double cutOff, int count, double area)
         {
