@@ -1,27 +1,30 @@
+using SoldeVik.TelroDor.UI.ViewModels.ModifyTable;
+
 namespace SoldeVik.TelroDor.Internal;
 
 /// <summary>
-/// The messages FieldValidation gives for a field name that fails validation.
+/// The messages FieldValidation gives for a field name that fails validation: the part's resources that the schema window reads
+/// for the same errors (absent here: null); the messages no resource names are hidden (null).
 /// </summary>
 internal static class ErrorStringProvider
 {
-    public static string ReservedWord() => "The field name is a reserved word.";
+    public static string ReservedWord() => ModifyTableResources.FieldDefinition_NameIsSqlReserved;
 
-    public static string InvalidLength() => "The field name is empty or too long.";
+    public static string InvalidLength() => ModifyTableResources.FieldDefinition_NameIsTooLong;
 
-    public static string DuplicatedNewField() => "A new field has the name of another field.";
+    public static string DuplicatedNewField() => ModifyTableResources.FieldDefinition_NameIsDuplicated;
 
-    public static string InvalidPrefix() => "The field is renamed to the name of another field.";
+    public static string InvalidPrefix() => null;
 
-    public static string DuplicatedUneditableField() => "The field name is taken by a field that can't be edited.";
+    public static string DuplicatedUneditableField() => null;
 
-    public static string DuplicatedHiddenField() => "The field name is taken by a hidden field.";
+    public static string DuplicatedHiddenField() => null;
 
-    public static string DuplicatedSuffixedField() => "The field name is taken by another field; a suffix is added.";
+    public static string DuplicatedSuffixedField() => null;
 
-    public static string InvalidCharacter() => "The field name holds characters that aren't allowed.";
+    public static string InvalidCharacter() => ModifyTableResources.FieldDefinition_NameWithInvalidChars;
 
     public static string CustomError(FieldValidation validation) => validation.Message;
 
-    public static string SuffixedName(string suffix, string name) => string.Format("The field is named '{1}' (suffix '{0}').", suffix, name);
+    public static string SuffixedName(string suffix, string name) => null;
 }

@@ -1,6 +1,9 @@
 namespace SoldeVik.TelroDor.Internal;
 
+/// <summary>
+/// A format string of gpelement's messages: hidden, and no resource of the part names it (null).
+/// </summary>
 internal static class aopy
 {
-    public static string fdfo() => "{0} must be between {1} and {2}.";
+    public static string fdfo() => null;
 }

@@ -1,6 +1,9 @@
 namespace SoldeVik.TelroDor.Internal;
 
+/// <summary>
+/// A format string of gpelement's messages: hidden, and no resource of the part names it (null).
+/// </summary>
 internal static class aoqp
 {
-    public static string fdgw() => "'{0}' is not a valid {1}.";
+    public static string fdgw() => null;
 }

@@ -9,9 +9,10 @@ namespace SoldeVik.TelroDor.UI.Common
     {
         public static class Messager
         {
-            public const string ErrorCaption = "Error";
+            public static string ErrorCaption => SoldeVik.TelroDor.Properties.Resources.ErrorCaption;
 
-            public const string UnsupportedPathMessage = "The source of the selected item is a web address: it has no folder to show.";
+            /// <summary>A hidden string that no resource of the part names (null).</summary>
+            public static string UnsupportedPathMessage => null;
 
             /// <summary>The host's main window, which owns the message.</summary>
             public static object Owner => System.Windows.Application.Current?.MainWindow;
