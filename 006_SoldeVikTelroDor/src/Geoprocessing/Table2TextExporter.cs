@@ -58,7 +58,8 @@ namespace SoldeVik.TelroDor.Geoprocessing
     {
       for (int i = 0; i < row.Length; i++)
       {
-        row[i] = row[i] is DateTime ? nullDateRegex.Replace((string)GPUtilities.ToText(fields[i], row[i]), string.Empty) : GPUtilities.ToText(fields[i], row[i]);
+        var text = GPUtilities.ToText(fields[i], row[i]);
+        row[i] = row[i] is DateTime ? nullDateRegex.Replace((string)text, string.Empty) : text;
       }
       
       string values = JoinValues(row);
