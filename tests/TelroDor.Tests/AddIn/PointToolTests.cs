@@ -7,6 +7,7 @@ using ArcGIS.Core.Geometry;
 using SoldeVik.TelroDor;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.DispersePoints;
 using SoldeVik.TelroDor.Tools.RandomSamplingPoints;
 using Xunit;
 using SortOrder = SoldeVik.TelroDor.Enums.SortOrder;
@@ -46,6 +47,24 @@ namespace TelroDor.Tests.AddIn
 
             Assert.All(group, key => Assert.Equal(2, Math.Sqrt(Math.Pow(key.Point.X - 10, 2) + Math.Pow(key.Point.Y - 10, 2)), 6));
             Assert.Equal(4, group.Select(key => (Math.Round(key.Point.X, 6), Math.Round(key.Point.Y, 6))).Distinct().Count());
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task Disperse_points_offers_the_distance_units_of_its_inputs_spatial_reference()
+        {
+            // The tool's update handlers (and its validation and Execute) find its parameters under its parameter names.
+            string gdbPath = System.IO.Directory.CreateTempSubdirectory("disperse").FullName;
+            var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(gdbPath)));
+            gdb.Add(new FeatureClass(gdb, new FeatureClassDefinition("points", new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }, GeometryType.Point, Sr)));
+            var tool = new DispersePointsTool();
+            var radius = (LinearUnitParameter)tool.Parameters[DispersePointsTool.ParameterNames.Radius];
+            Assert.Contains(SoldeVik.TelroDor.Units.Degree, radius.AvailableUnits);
+
+            await ((SourceItemList)tool.Parameters[DispersePointsTool.ParameterNames.InputFeatures]).AddFileAsync(System.IO.Path.Combine(gdbPath, "points"));
+
+            Assert.DoesNotContain(SoldeVik.TelroDor.Units.Degree, radius.AvailableUnits);
+            Assert.Contains(SoldeVik.TelroDor.Units.Meters, radius.AvailableUnits);
+            System.IO.Directory.Delete(gdbPath);
         }
 
         [Fact]

@@ -23,29 +23,29 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
 
         public override IParameterCollection ConstructParameters()
         {
-            var inputDataSourceParameter = new SourceItemList(this.DisplayName, "Input Features",
+            var inputDataSourceParameter = new SourceItemList(this.DisplayName, ParameterNames.InputFeatures,
                 new DatasetOptions
                 {
                     DatasetType = XtDatasetType.FeatureClass,
                     GeometryTypes = new[] { GeometryType.Point }
                 }, ParameterType.Required, false);
 
-            var outputFeatureClassParameter = new OutputFeatureClassParameter(this.DisplayName, "Output Feature Class", ParameterType.Required);
+            var outputFeatureClassParameter = new OutputFeatureClassParameter(this.DisplayName, ParameterNames.OutputFeatures, ParameterType.Required);
             outputFeatureClassParameter.Geometry = GeometryType.Point;
             outputFeatureClassParameter.AddHostParameter(inputDataSourceParameter);
             outputFeatureClassParameter.AddUpdateHandler(this.UpdateOutputFeatureClass);
 
-            var toleranceParameter = new LinearUnitParameter(this.DisplayName, "Radius (Tolerance parameter)", ParameterType.Required, ParameterDirection.Input) { Value = 0.0d };
+            var toleranceParameter = new LinearUnitParameter(this.DisplayName, ParameterNames.Tolerance, ParameterType.Required, ParameterDirection.Input) { Value = 0.0d };
             toleranceParameter.AddHostParameter(inputDataSourceParameter);
             toleranceParameter.AddUpdateHandler(this.UpdateUnits);
 
-            var radiusParameter = new LinearUnitParameter(this.DisplayName, "Distance (Radius parameter)", ParameterType.Required, ParameterDirection.Input) { Value = 1.0d };
+            var radiusParameter = new LinearUnitParameter(this.DisplayName, ParameterNames.Radius, ParameterType.Required, ParameterDirection.Input) { Value = 1.0d };
             radiusParameter.AddHostParameter(inputDataSourceParameter);
             radiusParameter.AddHostParameter(toleranceParameter);
             radiusParameter.AddUpdateHandler(this.UpdateUnits);
 
-            var disperseMethod = new EnumValueParameter<DispersePointsMethod>(this.DisplayName, "Method", ParameterType.Required, ParameterDirection.Input, null);
-            var disperseParameter = new EnumValueParameter<DispersePointsPattern>(this.DisplayName, "Pattern", ParameterType.Required, ParameterDirection.Input, null);
+            var disperseMethod = new EnumValueParameter<DispersePointsMethod>(this.DisplayName, ParameterNames.DisperseMethodParam, ParameterType.Required, ParameterDirection.Input, null);
+            var disperseParameter = new EnumValueParameter<DispersePointsPattern>(this.DisplayName, ParameterNames.DispersePatternParam, ParameterType.Required, ParameterDirection.Input, null);
 
             // Fields
             var descriptions = ParametersProperties.ToDictionary(x => x.Key, x => new ParameterDescription
@@ -56,14 +56,14 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
                 FieldType = x.Value.FieldType
             });
 
-            var disperseFieldsParameter = new EnumChoiceParameter<DispersePointsParameter>(this.DisplayName, "Additional Output Fields", ParameterType.Optional, descriptions, null);
+            var disperseFieldsParameter = new EnumChoiceParameter<DispersePointsParameter>(this.DisplayName, ParameterNames.DisperseParameter, ParameterType.Optional, descriptions, null);
             disperseFieldsParameter.Values = ParametersProperties.Keys.ToArray();
             disperseFieldsParameter.Keys = ParametersProperties.Keys.ToArray();
             disperseFieldsParameter.AddHostParameter(inputDataSourceParameter);
             disperseFieldsParameter.AddHostParameter(outputFeatureClassParameter);
             disperseFieldsParameter.AddUpdateHandler(this.UpdateFields);
 
-            var outLinesParameter = new OutputFeatureClassParameter(this.DisplayName, "Output Lines", ParameterType.Optional);
+            var outLinesParameter = new OutputFeatureClassParameter(this.DisplayName, ParameterNames.OutLines, ParameterType.Optional);
             outLinesParameter.Geometry = GeometryType.Polyline;
             outLinesParameter.AddHostParameter(inputDataSourceParameter);
             outLinesParameter.AddHostParameter(outputFeatureClassParameter);
@@ -90,7 +90,7 @@ namespace SoldeVik.TelroDor.Tools.DispersePoints
         {
             await Task.Yield();
 
-            switch (param.DisplayName)
+            switch (param.Name)
             {
                 case ParameterNames.OutputFeatures:
                 {
