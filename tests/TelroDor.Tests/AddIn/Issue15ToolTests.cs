@@ -160,6 +160,22 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public async System.Threading.Tasks.Task Calculate_geometry_runs_without_an_output_spatial_reference()
+        {
+            // With no output spatial reference (the default) the run reaches its worker, which stops at its edit operation's name (a hidden string).
+            string gdbPath = System.IO.Directory.CreateTempSubdirectory("calculate").FullName;
+            await ArcGIS.Desktop.Core.Project.CreateAsync(new ArcGIS.Desktop.Core.CreateProjectSettings { Name = "p", LocationPath = gdbPath });
+            var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(gdbPath)));
+            gdb.Add(new FeatureClass(gdb, new FeatureClassDefinition("parcels", new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }, GeometryType.Polygon, Sr)));
+            var tool = new SoldeVik.TelroDor.Tools.CalculateGeometry.CalculateGeometryTool();
+            await ((SourceItemList)tool.Parameters["in_features"]).AddFileAsync(System.IO.Path.Combine(gdbPath, "parcels"));
+
+            var stop = await Assert.ThrowsAsync<ArgumentException>(() => tool.Execute(tool.Parameters, new GridToolTests.Tracker()));
+            Assert.Equal("title", stop.ParamName);
+            System.IO.Directory.Delete(gdbPath, true);
+        }
+
+        [Fact]
         public void Create_fishnet_covers_the_extent_with_hexagons_of_the_edge_given()
         {
             var output = Features(GeometryType.Polygon, Array.Empty<Field>());

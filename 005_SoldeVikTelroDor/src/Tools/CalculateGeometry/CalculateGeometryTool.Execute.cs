@@ -61,7 +61,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
 
             if (inputSpatialReference.IsGeographic || inputSpatialReference.IsProjected)
             {
-                var spatialReferenceUnit = (outputSatialReference.IsUnknown ? inputSpatialReference : outputSatialReference).Unit;
+                var spatialReferenceUnit = (GeometryExtensions.IsUnknown(outputSatialReference) ? inputSpatialReference : outputSatialReference).Unit;
 
                 if (spatialReferenceUnit != null && selectedOutputUnit != null && spatialReferenceUnit.UnitType != selectedOutputUnit.UnitType ||
                     fieldNames.ContainsKey(GeometryParameter.ACRES) ||
