@@ -139,7 +139,7 @@ namespace SoldeVik.TelroDor.Internal
                 MapPoint nearestPoint = MapPointBuilderEx.CreateMapPoint(nearest.Tolerance, nearest.Resolution, line.SpatialReference);
                 MapPoint[] points = line.Points.ToArray();
                 int i = 1;
-                int count = points.Length;
+                int count = points.Length - 1;
                 while (i < count)
                 {
                     if (nearestPoint.IsEqual(points[i]))
@@ -147,7 +147,7 @@ namespace SoldeVik.TelroDor.Internal
                     i++;
                 }
 
-                if (i == points.Length)
+                if (i == count)
                     return GeometryHelper.GetSegmentAngle(line, segmentIndex);
 
                 return (GeometryHelper.GetSegmentAngle(line, i - 1) + GeometryHelper.GetSegmentAngle(line, i)) / 2d;

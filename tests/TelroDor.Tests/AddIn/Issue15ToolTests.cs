@@ -217,13 +217,15 @@ namespace TelroDor.Tests.AddIn
         [Fact]
         public void Symbol_rotation_writes_the_angle_of_the_nearest_baseline()
         {
-            var points = Features(GeometryType.Point, new[] { new Field("ANGLE", FieldType.Double) }, P(1, 0));
-            var baseline = new FeatureClassSource(Features(GeometryType.Polyline, Array.Empty<Field>(), PolylineBuilderEx.CreatePolyline(new[] { P(0, -1), P(2, 1) }, Sr)));
-            var feature = Assert.Single(Written(points));
+            // A point on a segment takes its angle; one on the baseline's last vertex the last segment's.
+            var points = Features(GeometryType.Point, new[] { new Field("ANGLE", FieldType.Double) }, P(1, 0), P(2, 3));
+            var baseline = new FeatureClassSource(Features(GeometryType.Polyline, Array.Empty<Field>(), PolylineBuilderEx.CreatePolyline(new[] { P(0, -1), P(2, 1), P(2, 3) }, Sr)));
+            var rotation = new FeatureLabelSource(new FeatureClassSource(points), baseline, points.GetDefinition().FindField("ANGLE"), null, 0, RotationStyle.ARITHMETIC, false, false);
 
-            Process(new FeatureLabelSource(new FeatureClassSource(points), baseline, points.GetDefinition().FindField("ANGLE"), null, 0, RotationStyle.ARITHMETIC, false, false), feature);
+            var features = Written(points);
+            features.ForEach(feature => Process(rotation, feature));
 
-            Assert.Equal(45, (double)feature["ANGLE"], 6);
+            Assert.Equal(new[] { 45d, 90d }, features.Select(f => Math.Round((double)f["ANGLE"], 6)));
         }
 
         [Fact]
