@@ -776,9 +776,9 @@ namespace SoldeVik.TelroDor.Internal
                         {
                             char letter = (char)(65 + value % 26);
                             text = letter.ToString() + text;
-                            value /= 26;
+                            value = value / 26 - 1;
                         }
-                        while (value > 0);
+                        while (value >= 0);
                         return text;
                     case IndexStyle.NumberStartingWithOne:
                         return index >= 0 ? index + 1 : -1;

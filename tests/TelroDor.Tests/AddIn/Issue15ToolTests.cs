@@ -195,6 +195,25 @@ namespace TelroDor.Tests.AddIn
         }
     
         [Fact]
+        public void Create_fishnet_labels_columns_past_z_with_two_letters()
+        {
+            var output = Features(GeometryType.Polygon, new[] { new Field("COL", FieldType.String) });
+            var rect = new FishnetGenerator().RectParameters;
+            (rect.RowCount, rect.ColumnCount, rect.Width, rect.Height, rect.WidthUnits, rect.HeightUnits) = (1, 28, 1, 1, Units.Meters, Units.Meters);
+            rect.ColumnIndexStyle = SoldeVik.TelroDor.Configurator.Configs.IndexStyle.CapitalLetter;
+
+            using (var builder = new FishnetGenerator.CellBuilder(output, SoldeVik.TelroDor.Configurator.Configs.CellType.Rectangular)
+                { Extent = EnvelopeBuilderEx.CreateEnvelope(0, 0, 28, 1, Sr), RectParameters = rect, RowTotal = -1, ColumnTotal = output.GetDefinition().FindField("COL") })
+            {
+                builder.PrepareFeatures(null, false);
+                builder.BuildCells(new GridToolTests.Tracker());
+            }
+
+            var labels = Written(output).Select(f => (string)f["COL"]).ToList();
+            Assert.Equal(new[] { "A", "Z", "AA", "AB" }, new[] { labels[0], labels[25], labels[26], labels[27] });
+        }
+
+        [Fact]
         public void Near_spider_diagram_draws_a_line_to_the_nearest_candidate_with_its_distance()
         {
             var input = new FeatureClassSource(Features(GeometryType.Point, Array.Empty<Field>(), P(0, 0)));
