@@ -54,6 +54,20 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public async System.Threading.Tasks.Task Add_xyz_offers_the_point_locations_of_its_inputs_geometry()
+        {
+            string gdbPath = System.IO.Directory.CreateTempSubdirectory("addxyz").FullName;
+            var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(gdbPath)));
+            gdb.Add(new FeatureClass(gdb, new FeatureClassDefinition("roads", new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }, GeometryType.Polyline, Sr)));
+            var tool = new SoldeVik.TelroDor.Tools.AddXYZ.AddXYZTool();
+
+            await ((SourceItemList)tool.Parameters["in_features"]).AddFileAsync(System.IO.Path.Combine(gdbPath, "roads"));
+
+            Assert.Equal(new[] { PointLocation.CENTER, PointLocation.START, PointLocation.END }, ((EnumValueParameter<PointLocation>)tool.Parameters["point_location"]).Values);
+            System.IO.Directory.Delete(gdbPath, true);
+        }
+
+        [Fact]
         public void Shapes_to_centroids_writes_the_centroid_of_the_polygons()
         {
             var squares = Features(GeometryType.Polygon, Array.Empty<Field>(),

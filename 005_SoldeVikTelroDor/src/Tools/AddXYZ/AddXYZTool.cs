@@ -45,7 +45,13 @@ namespace SoldeVik.TelroDor.Tools.AddXYZ
     /// Value: point locations available to features having the key geometry type.
     /// </para>
     /// </summary>
-    private static readonly Dictionary<GeometryType, PointLocation[]> PointLocations;
+    private static readonly Dictionary<GeometryType, PointLocation[]> PointLocations = new()
+    {
+      [GeometryType.Polygon] = new[] { PointLocation.CENTER, PointLocation.LABEL },
+      [GeometryType.Polyline] = new[] { PointLocation.CENTER, PointLocation.START, PointLocation.END },
+      [GeometryType.Multipoint] = new[] { PointLocation.CENTER, PointLocation.NEAREST_TO_CENTER },
+      [GeometryType.Point] = new[] { PointLocation.CENTER },
+    };
 
     [CustomizableProperty(null)]
     public XCoordConfig XCoordField { get; set; }
