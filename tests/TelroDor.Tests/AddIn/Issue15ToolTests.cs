@@ -174,16 +174,24 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
-        public async System.Threading.Tasks.Task Calculate_geometry_runs_without_an_output_spatial_reference()
+        public async System.Threading.Tasks.Task Calculate_geometry_takes_a_missing_spatial_reference_as_unknown()
         {
-            // With no output spatial reference (the default) the run reaches its worker, which stops at its edit operation's name (a hidden string).
             string gdbPath = System.IO.Directory.CreateTempSubdirectory("calculate").FullName;
             await ArcGIS.Desktop.Core.Project.CreateAsync(new ArcGIS.Desktop.Core.CreateProjectSettings { Name = "p", LocationPath = gdbPath });
             var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(gdbPath)));
-            gdb.Add(new FeatureClass(gdb, new FeatureClassDefinition("parcels", new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }, GeometryType.Polygon, Sr)));
+            foreach (var (name, sr) in new[] { ("sketch", SpatialReferenceBuilder.CreateSpatialReference(0)), ("parcels", Sr) })
+                gdb.Add(new FeatureClass(gdb, new FeatureClassDefinition(name, new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }, GeometryType.Polygon, sr)));
             var tool = new SoldeVik.TelroDor.Tools.CalculateGeometry.CalculateGeometryTool();
-            await ((SourceItemList)tool.Parameters["in_features"]).AddFileAsync(System.IO.Path.Combine(gdbPath, "parcels"));
+            var input = (SourceItemList)tool.Parameters["in_features"];
 
+            // An input of unknown spatial reference takes no output one; with the input removed (none) it is offered again.
+            await input.AddFileAsync(System.IO.Path.Combine(gdbPath, "sketch"));
+            Assert.False(tool.Parameters["spatial_ref"].Enabled);
+            input.Clear();
+            Assert.True(tool.Parameters["spatial_ref"].Enabled);
+
+            // With no output spatial reference (the default) the run reaches its worker, which stops at its edit operation's name (a hidden string).
+            await input.AddFileAsync(System.IO.Path.Combine(gdbPath, "parcels"));
             var stop = await Assert.ThrowsAsync<ArgumentException>(() => tool.Execute(tool.Parameters, new GridToolTests.Tracker()));
             Assert.Equal("title", stop.ParamName);
             System.IO.Directory.Delete(gdbPath, true);

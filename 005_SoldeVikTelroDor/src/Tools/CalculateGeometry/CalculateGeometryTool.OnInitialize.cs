@@ -12,7 +12,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
         private Task UpdateOutputSRparameter()
         {
             var inputDataSourceParameter = (SourceItemList) Parameters[InputFeaturesParamName];
-            var isSRUnknown = inputDataSourceParameter.GetSpatialReference().IsUnknown;
+            var isSRUnknown = GeometryExtensions.IsUnknown(inputDataSourceParameter.GetSpatialReference());
             var p = (SpatialReferenceParameter) Parameters[OutputSpatialReferenceParamName];
             p.Enabled = inputDataSourceParameter.IsEmpty2 || !isSRUnknown;
             return Task.WhenAll();
@@ -33,7 +33,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
 
         private Task UpdateUnknownSRUnitsParameter()
         {
-            var isSRUnknown = ((SourceItemList) Parameters[InputFeaturesParamName]).GetSpatialReference().IsUnknown;
+            var isSRUnknown = GeometryExtensions.IsUnknown(((SourceItemList) Parameters[InputFeaturesParamName]).GetSpatialReference());
             var p = (EnumValueParameter<Units>) Parameters[UnknownSpatialRefUnitsParamName];
 
             p.Enabled = isSRUnknown;
@@ -49,7 +49,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
             var dataSourceParameter = (SourceItemList) Parameters[InputFeaturesParamName];
 
             var inputSpatialReference = dataSourceParameter.GetSpatialReference();
-            var isSRUnknown = inputSpatialReference.IsUnknown;
+            var isSRUnknown = GeometryExtensions.IsUnknown(inputSpatialReference);
 
             SpatialReference outputSpatialReference = null;
             var outputSpatialReferenceParameter = (SpatialReferenceParameter) Parameters[OutputSpatialReferenceParamName];
@@ -107,7 +107,7 @@ namespace SoldeVik.TelroDor.Tools.CalculateGeometry
         {
             var inputDataSourceParameter = (SourceItemList) Parameters[InputFeaturesParamName];
             var inputSpatialReference = inputDataSourceParameter.GetSpatialReference();
-            var isSRUnknown = inputSpatialReference.IsUnknown;
+            var isSRUnknown = GeometryExtensions.IsUnknown(inputSpatialReference);
 
             SpatialReference outputSpatialReference = null;
             var outputSpatialReferenceParameter = (SpatialReferenceParameter) Parameters[OutputSpatialReferenceParamName];
