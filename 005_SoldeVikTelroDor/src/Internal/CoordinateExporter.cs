@@ -155,7 +155,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 string x = useAngles
                     ? FormatCoordinate(point.X * unit.ConversionFactor, true)
-                    : point.X.ToString();
+                    : point.X.ToString(FormatProvider);
                 coordinateBuffer.Add(x);
             }
 
@@ -163,14 +163,14 @@ namespace SoldeVik.TelroDor.Internal
             {
                 string y = useAngles
                     ? FormatCoordinate(point.Y * unit.ConversionFactor, false)
-                    : point.Y.ToString();
+                    : point.Y.ToString(FormatProvider);
                 coordinateBuffer.Add(y);
             }
 
             if (SelectedXYZ.ContainsKey(CoordinateParameter.Z))
             {
                 double z = point.Z;
-                coordinateBuffer.Add(z.ToString());
+                coordinateBuffer.Add(z.ToString(FormatProvider));
             }
 
             return coordinateBuffer;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -59,6 +60,25 @@ namespace TelroDor.Tests.AddIn
             using var book = new ClosedXML.Excel.XLWorkbook(xlsx);
             var sheet = book.Worksheet("parcels");
             Assert.Equal(new[] { "X", "Y", "Name", "1", "0", "1", "one" }, new[] { sheet.Cell(1, 2), sheet.Cell(1, 3), sheet.Cell(1, 4), sheet.Cell(3, 1), sheet.Cell(3, 2), sheet.Cell(3, 3), sheet.Cell(3, 4) }.Select(c => c.GetString()));
+        }
+
+        [Fact]
+        public void Export_coordinates_to_a_text_file_writes_the_coordinates_in_the_invariant_culture()
+        {
+            // The text exporter's row step (its run stops on its progress text, an absent resource format), under a culture with decimal commas.
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("nb-NO");
+            try
+            {
+                var exporter = new CoordinateExporter { SelectedXYZ = new Dictionary<CoordinateParameter, string> { [CoordinateParameter.X] = "X", [CoordinateParameter.Y] = "Y" } };
+                object coordinates = typeof(CoordinateExporter).GetMethod("FormatCoordinates", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(exporter, new object[] { MapPointBuilderEx.CreateMapPoint(1.5, -2.25, Sr), null, false });
+                Assert.Equal(new[] { "1.5", "-2.25" }, (List<string>)coordinates);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
