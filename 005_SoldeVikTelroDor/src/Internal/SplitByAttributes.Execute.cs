@@ -59,14 +59,14 @@ namespace SoldeVik.TelroDor.Internal
         }
 
         /// <summary>
-        /// The name of the output of one value combination: the output name with the order number or the values appended.
+        /// The name of the output of one value combination: the output name with the order number (from 0) or the value of a single split field appended.
         /// </summary>
         internal string BuildOutputName(IReadOnlyList<IFieldDefinition> fields, IReadOnlyList<object> values, int index)
         {
-            string postfix = options.DatasetNamePostfixType == DatasetNamePostfixType.FIELD_VALUE
-                ? string.Join("_", fields.Select((field, i) => SqlValueFormatter.FormatValue(values[i], field)))
-                : (index + 1).ToString(CultureInfo.InvariantCulture);
-            return options.OutputName + "_" + postfix;
+            string postfix = options.DatasetNamePostfixType == DatasetNamePostfixType.FIELD_VALUE && fields.Count == 1
+                ? SqlValueFormatter.FormatValue(values[0], fields[0])
+                : index.ToString(CultureInfo.InvariantCulture);
+            return string.IsNullOrEmpty(options.OutputName) ? postfix : options.OutputName + "_" + postfix;
         }
 
         internal sealed partial class SplitExecutionContext
@@ -82,8 +82,7 @@ namespace SoldeVik.TelroDor.Internal
                 IFieldDefinition[] fields = options.FieldNames
                     .Select(name => Input.GetField(name) ?? throw new ArgumentException($"Field {name} is not found.", nameof(options.FieldNames)))
                     .ToArray();
-                Selection selection = options.UseSelection ? Input.FeatureLayer?.GetSelection() : null;
-                List<object[]> combinations = ReadCombinations(featureClass, fields, selection);
+                List<object[]> combinations = ReadCombinations(new FeatureQuery { Source = Input, UseSelection = options.UseSelection }, fields);
 
                 if (OutputType == SplitByAttributesOutputType.FEATURE_LAYERS && Group == null)
                     throw new InvalidOperationException("Map must be set");
@@ -114,12 +113,12 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             /// <summary>
-            /// The distinct value combinations of the fields among the features (those of the selection, where given), in the order they are met.
+            /// The distinct value combinations of the fields among the features the query reads (the selection if asked and any), in the order they are met.
             /// </summary>
-            private static List<object[]> ReadCombinations(FeatureClass featureClass, IFieldDefinition[] fields, Selection selection)
+            private static List<object[]> ReadCombinations(FeatureQuery query, IFieldDefinition[] fields)
             {
                 var combinations = new Dictionary<string, object[]>();
-                using (RowCursor cursor = selection != null ? selection.Search(null, false) : featureClass.Search(null, false))
+                using (RowCursor cursor = query.OpenCursor(null, out _))
                 {
                     while (cursor.MoveNext())
                     {

@@ -129,6 +129,28 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public async Task Split_layer_by_attributes_makes_a_layer_per_value_named_by_its_order_number_from_0()
+        {
+            // As the tool's validation names the outputs; "use the selection" with nothing selected reads every feature, as it counts them.
+            var layer = new FeatureLayer(Parcels());
+            var source = new FeatureLayerSource(layer);
+            MapView.Active = new MapView(new Map { SpatialReference = Sr });
+            MapView.Active.Map.Layers.Add(layer);
+
+            await new SplitByAttributesBuilder(new SplitOptions
+            {
+                FeatureSource = source, UseSelection = true, OutputName = "parcels", OutputType = SplitByAttributesOutputType.FEATURE_LAYERS,
+                FieldNames = new List<string> { "Name" }, DatasetNamePostfixType = DatasetNamePostfixType.ORDER_NUMBER,
+            }).InitializeAsync(new GridToolTests.Tracker());
+
+            var group = MapView.Active.Map.Layers.OfType<GroupLayer>().Single();
+            Assert.Equal(new[] { "parcels_0", "parcels_1" }, group.Layers.Select(l => l.Name).Order());
+            // Values are appended for a single split field only; no template, no prefix.
+            Assert.Equal("3", new SplitByAttributesBuilder(new SplitOptions { OutputName = "", DatasetNamePostfixType = DatasetNamePostfixType.FIELD_VALUE })
+                .BuildOutputName(new[] { source.GetField("Name"), source.GetField("Parts") }, new object[] { "one", 1 }, 3));
+        }
+
+        [Fact]
         public async Task Find_multipart_counts_the_parts_into_the_field_and_selects_the_multipart_feature()
         {
             await Project.CreateAsync(new CreateProjectSettings { Name = "p", LocationPath = _root });
