@@ -45,6 +45,30 @@ namespace TelroDor.Tests.AddIn
             Assert.Equal(-999.0, mean.GetValue(zones.ComputeZoneStatistics(Zone(10, 12))));
         }
 
+        // Into a new table (ZoneRasterSource): with the zone input's selection used, only the selected zones are read (its rows are then
+        // written per zone; the run itself stops on its progress text).
+        [Fact]
+        public void Zonal_statistics_into_a_new_table_reads_only_the_selected_zones()
+        {
+            var zones = new FeatureClass(null, new FeatureClassDefinition("zones", new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }, GeometryType.Polygon, Sr));
+            foreach (double x in new[] { 0.0, 2.0 })
+            {
+                var buffer = zones.CreateRowBuffer();
+                buffer["SHAPE"] = PolygonBuilderEx.CreatePolygon(EnvelopeBuilderEx.CreateEnvelope(x, 0, x + 1, 1, Sr), Sr);
+                zones.CreateRow(buffer);
+            }
+            var layer = new ArcGIS.Desktop.Mapping.FeatureLayer(zones);
+            var selection = layer.GetSelection();
+            selection.Add(new long[] { 2 });
+            layer.SetSelection(selection);
+
+            var args = new object[] { new GridToolTests.Tracker(), 0L };
+            using var cursor = (RowCursor)typeof(ZoneRasterSource).GetMethod("OpenCursor", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(new ZoneRasterSource(new FeatureLayerSource(layer), true), args);
+
+            Assert.Equal(new long[] { 2 }, cursor.AsFeatures().Select(f => f.GetObjectID()).ToArray());
+        }
+
         // Extract raster values (SamplingTool): inside its edit operation, named by a hidden string, its sampler writes each band's cell
         // value under a point into the band's field, found once the host's geoprocessing added it.
         [Fact]
