@@ -7,7 +7,7 @@ using SoldeVik.TelroDor.Core;
 namespace SoldeVik.TelroDor.Internal;
 
 /// <summary>
-/// Writes the table statistics' output: reads the source's rows once into the accumulators, then writes one row per input field
+/// Writes the table statistics' output: reads the source's rows (its selection, where used) once into the accumulators, then writes one row per input field
 /// with the statistics of its accumulators and its properties (the target field indexes come with them).
 /// </summary>
 internal sealed class FieldInformationWriter
@@ -17,10 +17,12 @@ internal sealed class FieldInformationWriter
     private readonly IList<FieldAccumulator> _accumulators;
     private readonly IDictionary<int, IList<Tuple<int, object>>> _results;
     private readonly Table _table;
+    private readonly bool _useSelection;
 
     public FieldInformationWriter(DataSource source, IReadOnlyDictionary<FieldProperties, FieldDefinition> properties,
-        IList<FieldAccumulator> accumulators, IDictionary<int, IList<Tuple<int, object>>> results, Table table)
+        IList<FieldAccumulator> accumulators, IDictionary<int, IList<Tuple<int, object>>> results, Table table, bool useSelection)
     {
+        _useSelection = useSelection;
         _source = source;
         _properties = properties;
         _accumulators = accumulators;
@@ -32,7 +34,7 @@ internal sealed class FieldInformationWriter
     {
         var accumulators = new AccumulatorSet(_accumulators);
         accumulators.Reset();
-        using (RowCursor cursor = _source.GetTable().Search(null, false))
+        using (RowCursor cursor = new FeatureQuery { Source = _source, UseSelection = _useSelection }.OpenCursor(cancelTracker, out _))
         {
             while (cursor.MoveNext())
             {

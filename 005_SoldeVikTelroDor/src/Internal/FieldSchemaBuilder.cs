@@ -47,7 +47,7 @@ namespace SoldeVik.TelroDor.Internal
         AddStatistics(accumulators, dataSource.Statistics, table, field, fieldIndex);
         AddProperties(results, dataSource.Properties, table, field, fieldIndex);
       }
-      RowWriter.Write(new FieldInformationWriter(source, dataSource.Properties, accumulators, results, table),
+      RowWriter.Write(new FieldInformationWriter(source, dataSource.Properties, accumulators, results, table, dataSource.UseInputSelection),
         cancelTracker, null);
       return Task.CompletedTask;
     }

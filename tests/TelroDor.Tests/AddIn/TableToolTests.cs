@@ -167,6 +167,24 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public void Table_statistics_with_the_selection_used_count_the_selected_rows_only()
+        {
+            // FieldInformationWriter as FieldSchemaBuilder runs it (the builder's output table is made through DatasetCreator, whose progress text is an absent resource).
+            var layer = new FeatureLayer(Parcels());
+            var selection = layer.GetSelection();
+            selection.Add(new long[] { 2 });
+            layer.SetSelection(selection);
+            var source = new FeatureLayerSource(layer);
+            var output = new Table(null, new TableDefinition("stats", new[] { new Field("OBJECTID", FieldType.OID), new Field("COUNT", FieldType.Integer) }));
+
+            new FieldInformationWriter(source, null, new List<FieldAccumulator> { ValueGetter.GetCount(source.FindField("Name"), 1, null) },
+                new Dictionary<int, IList<Tuple<int, object>>>(), output, true).Write(new GridToolTests.Tracker());
+
+            using var cursor = output.Search();
+            Assert.Equal(new[] { 1 }, cursor.AsEnumerable().Select(r => Convert.ToInt32(r["COUNT"])).ToArray());
+        }
+
+        [Fact]
         public void Find_duplicates_keeps_one_feature_of_each_shape_within_the_xy_tolerance()
         {
             // CreateFeatureClassTask.Run's steps (its output is made through DatasetCreator, whose progress text is an absent resource).
