@@ -87,7 +87,7 @@ namespace SoldeVik.Algorithms.Core
         /// <summary>
         /// Header: point count, flags (128 closed, 256 clusters allowed). Input: points. Result:
         /// one polyline whose parts visit the points in a short order (nearest neighbour, then
-        /// 2-opt), one part per cluster; a closed part returns to its first point.
+        /// 2-opt), one part per cluster of two places or more; a closed part returns to its first point.
         /// </summary>
         private void Tour(BinaryReader h)
         {
@@ -98,7 +98,7 @@ namespace SoldeVik.Algorithms.Core
             var sites = points.Distinct().ToList();
             var index = sites.Select((c, i) => (c, i)).ToDictionary(t => t.c, t => t.i);
             var groups = (flags & 256) != 0 ? Clusters(sites, TourClusterFlexibility) : new int[sites.Count];
-            var parts = points.GroupBy(p => groups[index[p]]).Select(g => Tour(g.ToList(), closed)).Where(p => p.Length > 1).ToList();
+            var parts = points.GroupBy(p => groups[index[p]]).Where(g => g.Distinct().Count() > 1).Select(g => Tour(g.ToList(), closed)).ToList();
             if (parts.Count > 0)
                 Emit(w => WriteLines(w, parts));
         }

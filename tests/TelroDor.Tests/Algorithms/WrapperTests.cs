@@ -87,6 +87,16 @@ namespace TelroDor.Tests.Algorithms
         }
 
         [Fact]
+        public void PolygonFromPointsMakesNoRingOfALonePoint()
+        {
+            using var algorithm = new PolygonFromPointsAlgorithm();
+            algorithm.Initialize(new PolygonFromPointsParameters { AllowClusters = true });
+            algorithm.AddGeometries(Pts(0, 0, 1, 1, 1, 0, 0, 1, 100, 100)); // the far point is a cluster of its own
+            Assert.True(algorithm.Process());
+            Assert.Equal(1, algorithm.GetResult().Single().PartCount);
+        }
+
+        [Fact]
         public void PolygonsFromPolylinesClosesARingOfLines()
         {
             using var algorithm = new PolygonsFromPolylinesAlgorithm();
