@@ -14,6 +14,9 @@ namespace TelroDor.Tests.Geoprocessing
 
             Assert.Equal(2, pieces.Length);
             Assert.Contains("[[5,5],[6,5]]", pieces[1]);
+            // A gap wider than the XY tolerance splits in degrees too (the ends were compared within the Z tolerance, 0.001).
+            Assert.Equal(2, ChangeDirectionSegmentsSplitter.Process(
+                "{\"paths\":[[[0,0],[1,0]],[[1.0005,0],[2,0]]],\"spatialReference\":{\"wkid\":4326}}", false).Length);
         }
 
         // A straight run stays one piece and keeps each vertex once; a turn (also back along an axis) starts the next piece at the joining vertex.

@@ -28,7 +28,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.SplitPolylines
             var hasZ = commonGeom.HasZ;
             var hasM = commonGeom.HasM;
             var heightTol = spatRef.XYTolerance;
-            var pointComparer = new ElevationMapPointComparer(spatRef.ZTolerance, spatRef.XYTolerance);
+            var pointComparer = new ElevationMapPointComparer(spatRef.XYTolerance, spatRef.ZTolerance);
 
             // An empty polyline yields null rather than an empty array.
             if (count == 0)
