@@ -49,6 +49,11 @@ namespace TelroDor.Tests.Geoprocessing
             // At distance 0 (the line's start) no piece comes before the split (the first piece was the whole line).
             Assert.Equal(new[] { "{\"paths\":[[[3,0],[5,0],[10,0]]]}", "{\"paths\":[[[0,0],[3,0]]]}" },
                 PointLayerSplitter.Process("{\"paths\":[[[0,0],[5,0],[10,0]]]}", new[] { 0.0, 3.0 }));
+            // In a line of two parts a split in the second part cuts there too (the part's own segment index was read over all
+            // parts' segments: two pieces, the second part's first segment lost).
+            var parts = PointLayerSplitter.Process("{\"paths\":[[[0,0],[10,0]],[[20,0],[30,0]]]}", new[] { 5.0, 15.0 });
+            Assert.Equal(3, parts.Length);
+            Assert.Equal("{\"paths\":[[[25,0],[30,0]]]}", parts[0]);
         }
 
         // An empty line gives no pieces.

@@ -28,9 +28,10 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.SplitPolylines {
                 // Each query runs on the polyline as split by earlier iterations, so all splits
                 // build up in one geometry.
                 var point = GeometryEngine.Instance.QueryPoint(polyline, SegmentExtensionType.NoExtension, distance, AsRatioOrLength.AsLength);
-                // The reported segment index becomes the boundary between this piece and the next.
-                polyline = (Polyline)GeometryEngine.Instance.SplitAtPoint(polyline, point, false, false, out _, out _, out var segmentIndex);
-                splitIndexes.Add(segmentIndex);
+                // The reported segment index (counted within its part) becomes the boundary between
+                // this piece and the next, counted over the segments of all parts.
+                polyline = (Polyline)GeometryEngine.Instance.SplitAtPoint(polyline, point, false, false, out _, out var partIndex, out var segmentIndex);
+                splitIndexes.Add(segmentIndex < 0 ? segmentIndex : polyline.Parts.Take(partIndex).Sum(part => part.Count) + segmentIndex);
             }
 
             var segments = new List<Segment>();
