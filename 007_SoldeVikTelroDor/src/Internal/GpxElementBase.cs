@@ -92,7 +92,6 @@ namespace SoldeVik.TelroDor.Internal
             PrimaryItems = featureClass.BasicAttributes;
             SecondaryItems = featureClass.ExtendedAttributes;
             TertiaryItems = featureClass.ChildAttributes;
-            ElementArray = featureClass.Fields;
 
             ItemHolder[] items = featureClass.ChildAttributes;
             if (items != null)

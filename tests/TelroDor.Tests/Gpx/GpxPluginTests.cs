@@ -84,6 +84,31 @@ namespace TelroDor.Tests.Gpx
             }
         }
 
+        // A route point's and a track point's row holds a value for each field, in the fields' order: the name under the name field.
+        [Fact]
+        public void Route_and_track_point_rows_line_up_with_their_fields()
+        {
+            var document = new GpxDocument();
+            var route = new RouteFeature(FeatureHelpers.CreateFeature(GpxFeatureType.Route)) { Index = 1 };
+            route.Points.Add(new RoutePointFeature(FeatureHelpers.CreateFeature(GpxFeatureType.RoutePoint)) { Index = 1, Latitude = 46.5, Longitude = 6.6, Name = "R1" });
+            document.AddFeature(route);
+            var track = new TrackFeature(FeatureHelpers.CreateFeature(GpxFeatureType.Track)) { Index = 1 };
+            track.Segments.Add(new TrackSegment());
+            track.Segments[0].Points.Add(new TrackPointFeature(FeatureHelpers.CreateFeature(GpxFeatureType.TrackPoint)) { Index = 1, Latitude = 46.5, Longitude = 6.6, Name = "T1" });
+            document.AddFeature(track);
+
+            foreach (var (type, name) in new[] { (GpxFeatureType.RoutePoint, "R1"), (GpxFeatureType.TrackPoint, "T1") })
+            {
+                var table = new GpxPluginTableTemplate(document, type, "x.gpx_" + type);
+                var fields = table.GetFields();
+                var cursor = table.Search(new QueryFilter());
+                Assert.True(cursor.MoveNext());
+                var row = cursor.GetCurrentRow().Values;
+                Assert.Equal(fields.Count, row.Count);
+                Assert.Equal((FieldType.String, (object)name), (fields[2].FieldType, row[2]));
+            }
+        }
+
         // No file gives a feature table while the GPX names are hidden: the datasource is set as Open leaves it for a document with waypoints.
         [Fact]
         public void OpenTable_hands_the_host_the_table_of_each_listed_name()
