@@ -86,6 +86,16 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public async Task Google_Maps_opens_the_browser_at_the_camera_of_a_tilted_view_heading_clockwise_tilt_from_straight_down()
+        {
+            (MapView.Active.Camera.Z, MapView.Active.Camera.Pitch, MapView.Active.Camera.Heading) = (1000, -60, 30); // the host's heading: counter-clockwise
+
+            await new GoToGoogleMapsTool().Go();
+
+            Assert.Equal("https://www.google.com/maps/@60,11,1000a,20y,330h,30t/data=!3m1!1e3", await Opened());
+        }
+
+        [Fact]
         public async Task Google_Earth_Web_opens_the_browser_at_the_camera_with_its_scale_for_a_missing_altitude_heading_clockwise_tilt_from_straight_down()
         {
             (MapView.Active.Camera.Z, MapView.Active.FieldOfView, MapView.Active.Camera.Heading) = (double.NaN, 30, 30); // the host's heading: counter-clockwise

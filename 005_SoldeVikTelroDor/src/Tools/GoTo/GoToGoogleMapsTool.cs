@@ -35,7 +35,7 @@ namespace SoldeVik.TelroDor.Tools.GoTo
                 lat       = camera.Y;
                 lon       = camera.X;
             }
-            double heading = camera.Heading;
+            double heading = MapUtilities.GetCameraHeading(camera);
 
             StringBuilder sb = new StringBuilder();
             sb.Append("https://www.google.com/maps/");
@@ -57,7 +57,7 @@ namespace SoldeVik.TelroDor.Tools.GoTo
                 sb.Append("a,20y,");
                 sb.Append(heading.ToString(CultureInfo.InvariantCulture));
                 sb.Append("h,");
-                sb.Append(pitch.ToString(CultureInfo.InvariantCulture));
+                sb.Append(MapUtilities.GetCameraTilt(camera).ToString(CultureInfo.InvariantCulture));
                 sb.Append("t");
             }
 
