@@ -20,14 +20,16 @@ namespace TelroDor.Examples.Start
             foreach (string moduleId in daml.Root.Descendants(daml.Root.Name.Namespace + "insertModule").Select(m => (string)m.Attribute("id")))
                 Console.WriteLine($"module {moduleId}: {FrameworkApplication.FindModule(moduleId)?.GetType().FullName}");
 
+            var ns = daml.Root.Name.Namespace;
+            var declared = daml.Root.Descendants().FirstOrDefault(e => (string)e.Attribute("id") == controlId);
             IPlugInWrapper control = FrameworkApplication.GetPlugInWrapper(controlId);
             if (control != null)
             {
                 UpToWpf(controlId, () =>
                 {
                     Console.WriteLine($"{control.ID}: {control.Caption}, enabled {control.Enabled}");
-                    if (!control.Enabled)
-                        return; // the host doesn't click a disabled control
+                    if (!control.Enabled || declared?.Name == ns + "dynamicMenu")
+                        return; // the host doesn't click a disabled control; a dynamic menu's click is handed an item's index: none here
                     control.Execute(null);
                     Console.WriteLine($"{control.ID} clicked, licensed: {SoldeVik.TelroDor.LicenseManager.IsLicensed()}"
                         + (FrameworkApplication.CurrentTool is string tool ? $", current tool {tool}" : ""));
@@ -35,8 +37,6 @@ namespace TelroDor.Examples.Start
                 return;
             }
             // A dock pane is activated by its id (DockPaneManager.Find), a pane created by its id (as 001 does); the host then shows its content.
-            var ns = daml.Root.Name.Namespace;
-            var declared = daml.Root.Descendants().FirstOrDefault(e => (string)e.Attribute("id") == controlId);
             if (declared?.Name == ns + "dockPane")
             {
                 UpToWpf(controlId, () =>
