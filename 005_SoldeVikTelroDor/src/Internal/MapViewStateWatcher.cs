@@ -18,6 +18,7 @@ internal sealed class MapViewStateWatcher : MapMemberTasks
             {
                 ActiveMapViewChangedEvent.Subscribe(this.OnActiveMapViewChanged);
                 MapViewInitializedEvent.Subscribe(this.OnMapViewInitialized);
+                TOCSelectionChangedEvent.Subscribe(this.OnTocSelectionChanged);
             }
             this.Changed += value;
         }
@@ -28,6 +29,7 @@ internal sealed class MapViewStateWatcher : MapMemberTasks
             {
                 ActiveMapViewChangedEvent.Unsubscribe(this.OnActiveMapViewChanged);
                 MapViewInitializedEvent.Unsubscribe(this.OnMapViewInitialized);
+                TOCSelectionChangedEvent.Unsubscribe(this.OnTocSelectionChanged);
             }
         }
     }
@@ -35,6 +37,8 @@ internal sealed class MapViewStateWatcher : MapMemberTasks
     private void OnActiveMapViewChanged(ActiveMapViewChangedEventArgs _) { this.NotifyStateChanged(); }
 
     private void OnMapViewInitialized(MapViewEventArgs _) { this.NotifyStateChanged(); }
+
+    private void OnTocSelectionChanged(MapViewEventArgs _) { this.NotifyStateChanged(); }
 
     /// <summary>
     /// Creates a new instance of <see cref="MapViewStateWatcher"/>.

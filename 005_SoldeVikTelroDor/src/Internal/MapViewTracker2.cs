@@ -21,6 +21,7 @@ internal sealed class MapViewTracker2 : LayerSourceBase2
             {
                 ActiveMapViewChangedEvent.Subscribe(OnActiveMapViewChanged);
                 DrawCompleteEvent.Subscribe(OnDrawComplete);
+                TOCSelectionChangedEvent.Subscribe(OnTocSelectionChanged);
             }
 
             changedHandler += value;
@@ -33,6 +34,7 @@ internal sealed class MapViewTracker2 : LayerSourceBase2
             {
                 ActiveMapViewChangedEvent.Unsubscribe(OnActiveMapViewChanged);
                 DrawCompleteEvent.Unsubscribe(OnDrawComplete);
+                TOCSelectionChangedEvent.Unsubscribe(OnTocSelectionChanged);
             }
         }
     }
@@ -44,6 +46,11 @@ internal sealed class MapViewTracker2 : LayerSourceBase2
     }
 
     private void OnDrawComplete(MapViewEventArgs args)
+    {
+        OnStateChanged();
+    }
+
+    private void OnTocSelectionChanged(MapViewEventArgs args)
     {
         OnStateChanged();
     }

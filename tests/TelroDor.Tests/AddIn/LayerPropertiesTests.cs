@@ -1,6 +1,9 @@
+using System;
 using System.Threading.Tasks;
 using ArcGIS.Desktop.Mapping;
+using ArcGIS.Desktop.Mapping.Events;
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.UI.Tools.LayerProperties;
 using Xunit;
 
 namespace TelroDor.Tests.AddIn
@@ -39,6 +42,23 @@ namespace TelroDor.Tests.AddIn
 
             await new LayerStateWatcher().ExecuteAsync();
             Assert.True(other.IsEditable && table.IsEditable && selected.IsEditable);
+        }
+
+        [Fact]
+        public async Task Only_the_selected_commands_are_enabled_once_a_layer_is_selected_in_the_contents()
+        {
+            var (selected, _, _) = ActiveMapWithOneSelectedLayer();
+            MapView.Active.SelectLayers(Array.Empty<Layer>());
+            var editable = new MakeSelectionEditableItem();
+            var selectable = new MakeSelectionSelectableItem();
+            var enabled = new TaskCompletionSource();
+            editable.PropertyChanged += (_, _) => { if (editable.IsEnabled) enabled.TrySetResult(); };
+
+            MapView.Active.SelectLayers(new Layer[] { selected });
+            TOCSelectionChangedEvent.Publish(new MapViewEventArgs(MapView.Active)); // the host, as the contents' selection changes
+
+            Assert.Same(enabled.Task, await Task.WhenAny(enabled.Task, Task.Delay(5000)));
+            Assert.True(selectable.IsEnabled);
         }
 
         [Fact]
