@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -62,6 +63,25 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public void Export_coordinates_to_a_text_file_writes_the_coordinates_in_the_invariant_culture()
+        {
+            // The text exporter's row step (its run stops on its progress text, an absent resource format), under a culture with decimal commas.
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("nb-NO");
+            try
+            {
+                var exporter = new CoordinateExporter { SelectedXYZ = new Dictionary<CoordinateParameter, string> { [CoordinateParameter.X] = "X", [CoordinateParameter.Y] = "Y" } };
+                object coordinates = typeof(CoordinateExporter).GetMethod("FormatCoordinates", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(exporter, new object[] { MapPointBuilderEx.CreateMapPoint(1.5, -2.25, Sr), null, false });
+                Assert.Equal(new[] { "1.5", "-2.25" }, (List<string>)coordinates);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void Table_to_coded_values_replaces_the_domain_with_each_code_once_and_its_first_description()
         {
             var table = new Table(null, new TableDefinition("classes", new[] { new Field("OBJECTID", FieldType.OID), new Field("Code", FieldType.Integer), new Field("Label", FieldType.String) }));
@@ -106,6 +126,28 @@ namespace TelroDor.Tests.AddIn
 
             Assert.Equal("(Name = 'O''Hara') AND (Class = 3) AND (Note IS NULL)",
                 SplitByAttributesBuilder.BuildWhereClause(new[] { source.GetField("Name"), source.GetField("Class"), source.GetField("Note") }, new object[] { "O'Hara", 3, null }));
+        }
+
+        [Fact]
+        public async Task Split_layer_by_attributes_makes_a_layer_per_value_named_by_its_order_number_from_0()
+        {
+            // As the tool's validation names the outputs; "use the selection" with nothing selected reads every feature, as it counts them.
+            var layer = new FeatureLayer(Parcels());
+            var source = new FeatureLayerSource(layer);
+            MapView.Active = new MapView(new Map { SpatialReference = Sr });
+            MapView.Active.Map.Layers.Add(layer);
+
+            await new SplitByAttributesBuilder(new SplitOptions
+            {
+                FeatureSource = source, UseSelection = true, OutputName = "parcels", OutputType = SplitByAttributesOutputType.FEATURE_LAYERS,
+                FieldNames = new List<string> { "Name" }, DatasetNamePostfixType = DatasetNamePostfixType.ORDER_NUMBER,
+            }).InitializeAsync(new GridToolTests.Tracker());
+
+            var group = MapView.Active.Map.Layers.OfType<GroupLayer>().Single();
+            Assert.Equal(new[] { "parcels_0", "parcels_1" }, group.Layers.Select(l => l.Name).Order());
+            // Values are appended for a single split field only; no template, no prefix.
+            Assert.Equal("3", new SplitByAttributesBuilder(new SplitOptions { OutputName = "", DatasetNamePostfixType = DatasetNamePostfixType.FIELD_VALUE })
+                .BuildOutputName(new[] { source.GetField("Name"), source.GetField("Parts") }, new object[] { "one", 1 }, 3));
         }
 
         [Fact]

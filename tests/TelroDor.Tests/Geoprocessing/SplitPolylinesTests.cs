@@ -14,6 +14,9 @@ namespace TelroDor.Tests.Geoprocessing
 
             Assert.Equal(2, pieces.Length);
             Assert.Contains("[[5,5],[6,5]]", pieces[1]);
+            // A gap wider than the XY tolerance splits in degrees too (the ends were compared within the Z tolerance, 0.001).
+            Assert.Equal(2, ChangeDirectionSegmentsSplitter.Process(
+                "{\"paths\":[[[0,0],[1,0]],[[1.0005,0],[2,0]]],\"spatialReference\":{\"wkid\":4326}}", false).Length);
         }
 
         // A straight run stays one piece and keeps each vertex once; a turn (also back along an axis) starts the next piece at the joining vertex.
@@ -46,6 +49,11 @@ namespace TelroDor.Tests.Geoprocessing
             // At distance 0 (the line's start) no piece comes before the split (the first piece was the whole line).
             Assert.Equal(new[] { "{\"paths\":[[[3,0],[5,0],[10,0]]]}", "{\"paths\":[[[0,0],[3,0]]]}" },
                 PointLayerSplitter.Process("{\"paths\":[[[0,0],[5,0],[10,0]]]}", new[] { 0.0, 3.0 }));
+            // In a line of two parts a split in the second part cuts there too (the part's own segment index was read over all
+            // parts' segments: two pieces, the second part's first segment lost).
+            var parts = PointLayerSplitter.Process("{\"paths\":[[[0,0],[10,0]],[[20,0],[30,0]]]}", new[] { 5.0, 15.0 });
+            Assert.Equal(3, parts.Length);
+            Assert.Equal("{\"paths\":[[[25,0],[30,0]]]}", parts[0]);
         }
 
         // An empty line gives no pieces.
