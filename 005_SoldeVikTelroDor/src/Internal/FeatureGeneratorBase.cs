@@ -10,6 +10,8 @@ namespace SoldeVik.TelroDor.Internal
 
         public abstract IEnumerable<MapPoint2> Generate(ProgressCallbackOptional p0 = null);
 
+        IEnumerable<MapPoint2> IGeometryExporter.Export(ProgressCallbackOptional progress) => Generate(progress);
+
         public FeatureGeneratorBase(int? a)
         {
             Random b = new Random(a ?? Environment.TickCount);
