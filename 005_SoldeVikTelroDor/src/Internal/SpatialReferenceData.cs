@@ -39,6 +39,7 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     global::ArcGIS.Desktop.Mapping.Events.ActiveMapViewChangedEvent.Subscribe(new global::System.Action<global::ArcGIS.Desktop.Mapping.Events.ActiveMapViewChangedEventArgs>(this.OnActiveViewChanged), false);
                     global::ArcGIS.Desktop.Mapping.Events.MapViewInitializedEvent.Subscribe(new global::System.Action<global::ArcGIS.Desktop.Mapping.Events.MapViewEventArgs>(this.OnMapViewInitialized), false);
+                    global::ArcGIS.Desktop.Mapping.Events.TOCSelectionChangedEvent.Subscribe(new global::System.Action<global::ArcGIS.Desktop.Mapping.Events.MapViewEventArgs>(this.OnTocSelectionChanged), false);
                 }
                 this.stateChanged = (global::System.EventHandler)global::System.Delegate.Combine(this.stateChanged, value);
             }
@@ -49,6 +50,7 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     global::ArcGIS.Desktop.Mapping.Events.ActiveMapViewChangedEvent.Unsubscribe(new global::System.Action<global::ArcGIS.Desktop.Mapping.Events.ActiveMapViewChangedEventArgs>(this.OnActiveViewChanged));
                     global::ArcGIS.Desktop.Mapping.Events.MapViewInitializedEvent.Unsubscribe(new global::System.Action<global::ArcGIS.Desktop.Mapping.Events.MapViewEventArgs>(this.OnMapViewInitialized));
+                    global::ArcGIS.Desktop.Mapping.Events.TOCSelectionChangedEvent.Unsubscribe(new global::System.Action<global::ArcGIS.Desktop.Mapping.Events.MapViewEventArgs>(this.OnTocSelectionChanged));
                 }
             }
         }
@@ -67,6 +69,15 @@ namespace SoldeVik.TelroDor.Internal
         /// </summary>
         /// <param name="args"></param>
         private async void OnMapViewInitialized(global::ArcGIS.Desktop.Mapping.Events.MapViewEventArgs args)
+        {
+            await this.RefreshAsync();
+        }
+
+        /// <summary>
+        /// Refresh when the layers or tables selected in the contents change
+        /// </summary>
+        /// <param name="args"></param>
+        private async void OnTocSelectionChanged(global::ArcGIS.Desktop.Mapping.Events.MapViewEventArgs args)
         {
             await this.RefreshAsync();
         }

@@ -6,7 +6,9 @@ using ArcGIS.Core.CIM;
 using ArcGIS.Desktop.Catalog;
 using ArcGIS.Desktop.Core;
 using ArcGIS.Desktop.Mapping;
+using ArcGIS.Desktop.Mapping.Events;
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.UI.Tools.Search;
 using Xunit;
 
 namespace TelroDor.Tests.AddIn
@@ -81,6 +83,19 @@ namespace TelroDor.Tests.AddIn
             {
                 Environment.SetEnvironmentVariable("PATH", oldPath);
             }
+        }
+
+        [Fact]
+        public void Both_commands_are_enabled_once_a_layer_is_selected_in_the_contents()
+        {
+            var layer = SelectLayerOf(_root, "roads.shp");
+            MapView.Active.SelectLayers(Array.Empty<Layer>());
+            var (show, open) = (new ShowInCatalogItem(), new ShowInFolderItem());
+
+            MapView.Active.SelectLayers(new Layer[] { layer });
+            TOCSelectionChangedEvent.Publish(new MapViewEventArgs(MapView.Active)); // the host, as the contents' selection changes
+
+            Assert.True(show.IsEnabled && open.IsEnabled);
         }
 
         [Fact]
