@@ -184,6 +184,25 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public void Polygon_width_writes_the_width_of_the_polygon_at_each_point()
+        {
+            // PartWidthFieldTool: WidthPointCursor writes the points the engine finds, with their part id and width.
+            using var extractor = new PolygonPointExtractor(_ => true);
+            extractor.UpdateSpatialReference(new DefaultOptions { SpatialReference = Sr });
+            var target = new FeatureClass(new Geodatabase("/tmp/t14.gdb"), new FeatureClassDefinition("w" + Guid.NewGuid().ToString("N"),
+                new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry), new Field("PART_ID", FieldType.Integer), new Field("WIDTH", FieldType.Double) }, GeometryType.Point, Sr));
+
+            new WidthPointCursor(new FeatureClassSource(Polygons(Square(0, 0, 10, 2))), false, null, extractor)
+            {
+                FeatureClass = target, ObjectIds = new List<int> { -1, -1, -1, -1 }, PartIdFieldName = "PART_ID", WidthFieldName = "WIDTH"
+            }.Execute(new Tracker());
+
+            var points = Written(target);
+            Assert.NotEmpty(points);
+            Assert.All(points, f => Assert.Equal(2, Convert.ToDouble(f["WIDTH"]), 0.01));
+        }
+
+        [Fact]
         public async System.Threading.Tasks.Task Workers_refuse_a_missing_input_or_output_and_skip_features_without_a_valid_shape()
         {
             // The fill holes worker without input features, or without an output name.
