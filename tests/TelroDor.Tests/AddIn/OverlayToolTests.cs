@@ -7,6 +7,10 @@ using ArcGIS.Core.Geometry;
 using SoldeVik.TelroDor;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.EliminateSlivers;
+using SoldeVik.TelroDor.Tools.Identity;
+using SoldeVik.TelroDor.UI.Tools.EliminateSlivers;
+using SoldeVik.TelroDor.UI.Tools.Identity;
 using Xunit;
 
 namespace TelroDor.Tests.AddIn
@@ -200,6 +204,22 @@ namespace TelroDor.Tests.AddIn
             var points = Written(target);
             Assert.NotEmpty(points);
             Assert.All(points, f => Assert.Equal(2, Convert.ToDouble(f["WIDTH"]), 0.01));
+        }
+
+        [Fact]
+        public void Id_field_pages_hand_an_unchecked_id_field_to_their_tools()
+        {
+            // Identity and Eliminate slivers add an id (or origin) field only when its parameter's AddField is set, as they save it.
+            var identity = new IdentityTool();
+            new IdentityFieldsViewModel((FieldParameter)identity.Parameters["inputIdField"], (FieldParameter)identity.Parameters["overlayIdField"]) { SourceIdFieldEnabled = false };
+            identity.SaveParametersState();
+            Assert.Equal((false, true), (identity.InputIdField.Add, identity.OverlayIdField.Add));
+
+            var slivers = new EliminateSliversTool();
+            IParameterCollection p = slivers.Parameters;
+            new SliverFieldsViewModel((FieldParameter)p["id_field_name"], (FieldParameter)p["origin_field_name"], (EnumValueParameter<SliverModificationType>)p["modification_type"]) { IdFieldEnabled = false, OriginFieldEnabled = false };
+            slivers.SaveParametersState();
+            Assert.Equal((false, false), (slivers.IdField.Add, slivers.OriginField.Add));
         }
 
         [Fact]

@@ -110,18 +110,18 @@ namespace SoldeVik.TelroDor.UI.Tools.EliminateSlivers
         }
 
         /// <summary>
-        /// Whether the id field parameter is enabled.
+        /// Whether the id field is added to the output.
         /// </summary>
         public bool IdFieldEnabled
         {
-            get { return _idFieldNameParameter.Enabled; }
+            get { return _idFieldNameParameter.AddField; }
             set
             {
-                if (value == _idFieldNameParameter.Enabled)
+                if (value == _idFieldNameParameter.AddField)
                     return;
 
                 OnPropertyChanging("IdFieldEnabled");
-                _idFieldNameParameter.Enabled = value;
+                _idFieldNameParameter.AddField = value;
                 OnPropertyChanged("IdFieldEnabled");
             }
         }
@@ -159,18 +159,18 @@ namespace SoldeVik.TelroDor.UI.Tools.EliminateSlivers
         }
 
         /// <summary>
-        /// Whether the origin field parameter is enabled.
+        /// Whether the origin field is added to the output.
         /// </summary>
         public bool OriginFieldEnabled
         {
-            get { return _originFieldNameParameter.Enabled; }
+            get { return _originFieldNameParameter.AddField; }
             set
             {
-                if (value == _originFieldNameParameter.Enabled)
+                if (value == _originFieldNameParameter.AddField)
                     return;
 
                 OnPropertyChanging("OriginFieldEnabled");
-                _originFieldNameParameter.Enabled = value;
+                _originFieldNameParameter.AddField = value;
                 OnPropertyChanged("OriginFieldEnabled");
             }
         }

@@ -90,12 +90,12 @@ namespace SoldeVik.TelroDor.UI.Tools.Identity
                     return false;
                 }
 
-                return parameter.Enabled;
+                return parameter.AddField;
             }
             set
             {
                 OnPropertyChanging("");
-                SourceIdFieldNameParameter.Enabled = value;
+                SourceIdFieldNameParameter.AddField = value;
                 OnPropertyChanged("");
             }
         }
@@ -130,12 +130,12 @@ namespace SoldeVik.TelroDor.UI.Tools.Identity
                     return false;
                 }
 
-                return parameter.Enabled;
+                return parameter.AddField;
             }
             set
             {
                 OnPropertyChanging("");
-                OverlayIdFieldNameParameter.Enabled = value;
+                OverlayIdFieldNameParameter.AddField = value;
                 OnPropertyChanged("");
             }
         }
