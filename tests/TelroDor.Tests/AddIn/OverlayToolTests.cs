@@ -223,6 +223,21 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public async System.Threading.Tasks.Task Centre_lines_hand_the_output_name_chosen_to_their_worker()
+        {
+            // With no output chosen, the worker is handed no name and refuses it (it was handed the parameter's own name).
+            string gdbPath = System.IO.Directory.CreateTempSubdirectory("centrelines").FullName;
+            var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(gdbPath)));
+            gdb.Add(new FeatureClass(gdb, new FeatureClassDefinition("polygons", new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }, GeometryType.Polygon, Sr)));
+            var tool = new SoldeVik.TelroDor.Tools.CenterLines.ConvertPolygonsToCenterLinesTool();
+            await ((SourceItemList)tool.Parameters["in_features"]).AddFileAsync(System.IO.Path.Combine(gdbPath, "polygons"));
+
+            var refusal = await Assert.ThrowsAsync<InvalidOperationException>(() => tool.Execute(tool.Parameters, new Tracker()));
+            Assert.Equal("Tool name must not be empty", refusal.Message);
+            System.IO.Directory.Delete(gdbPath);
+        }
+
+        [Fact]
         public async System.Threading.Tasks.Task Workers_refuse_a_missing_input_or_output_and_skip_features_without_a_valid_shape()
         {
             // The fill holes worker without input features, or without an output name.

@@ -76,7 +76,7 @@ public sealed class ConvertPolygonsToCenterLinesTool : ToolBase
 
         var workspacePath = outputFeatureClassParameter.Workspace;
         var featureDatasetName = outputFeatureClassParameter.FeatureDatasetName;
-        var name = outputFeatureClassParameter.Name;
+        var name = outputFeatureClassParameter.DatasetName;
 
         var idFieldParameter = (FieldParameter)parameters[ParameterNames.IdFieldName];
         var idFieldName = idFieldParameter.Value;
