@@ -31,6 +31,10 @@ namespace TelroDor.Tests.Geoprocessing
             Assert.Contains("[[2,0],[2,1]]", pieces[1]);
             // A turn back along the same axis splits too (it kept the piece whole: only the segments' zero deltas were compared).
             Assert.Equal(2, ChangeDirectionSegmentsSplitter.Process("{\"paths\":[[[0,0],[2,0],[1,0]]],\"spatialReference\":{\"wkid\":3857}}", false).Length);
+            // Asked to split only where the slope changes, a line whose heights differ within the Z tolerance stays whole at its
+            // turn (the heights were compared within the XY tolerance: in degrees 0.1 mm of height split it).
+            Assert.Single(ChangeDirectionSegmentsSplitter.Process(
+                "{\"hasZ\":true,\"paths\":[[[0,0,0],[1,0,0.0001],[1,1,0.0002]]],\"spatialReference\":{\"wkid\":4326}}", true));
         }
     
         // PointLayerSplitter cuts a line at distances along it: inside a segment, and at a vertex the line already has

@@ -27,7 +27,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.SplitPolylines
             var spatRef = commonGeom.SpatialReference;
             var hasZ = commonGeom.HasZ;
             var hasM = commonGeom.HasM;
-            var heightTol = spatRef.XYTolerance;
+            var heightTol = spatRef.ZTolerance;
             var pointComparer = new ElevationMapPointComparer(spatRef.XYTolerance, spatRef.ZTolerance);
 
             // An empty polyline yields null rather than an empty array.
@@ -45,7 +45,7 @@ namespace SoldeVik.TelroDor.Geoprocessing.Tools.SplitPolylines
                 // new piece.
                 if (pointComparer.Equals(seg2.StartPoint, seg1.EndPoint))
                 {
-                    // Flat means there is no Z, or the shared vertex's Z lies within the XY
+                    // Flat means there is no Z, or the shared vertex's Z lies within the Z
                     // tolerance of both the previous segment's start Z and the current segment's
                     // end Z.
                     var isFlat = !hasZ ||
