@@ -6,8 +6,11 @@ using ArcGIS.Core.Data;
 using ArcGIS.Core.Geometry;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.History;
+using SoldeVik.TelroDor.Tools.Statistics;
 using SoldeVik.TelroDor.Tools.FindProjects;
 using SoldeVik.TelroDor.UI.Tools.FindProjects;
+using SoldeVik.TelroDor.UI.ViewModels.ToolsNavigator.Tools;
 using Xunit;
 
 namespace TelroDor.Tests.AddIn
@@ -55,6 +58,40 @@ namespace TelroDor.Tests.AddIn
             {
                 MapView.Active = null;
                 Directory.Delete(gdb, true);
+            }
+        }
+
+        // A search is saved to the tools' history with its tool and (no) parameters, as every tool's run is, so the tools navigator
+        // can list its recent tools afterwards. The history (a file under the user's application data) is put back as it was.
+        [Fact]
+        public async Task A_search_is_listed_with_its_tool_among_the_tools_navigator_s_recent_tools()
+        {
+            var saved = ToolsHistory.LoadFromXml();
+            string folder = Directory.CreateTempSubdirectory().FullName;
+            try
+            {
+                var tool = new FindProjectsTool();
+                await tool.Initialize();
+                foreach (var source in tool.Folders.ReadOnlyItems.ToArray())
+                {
+                    tool.Folders.Remove(source);
+                }
+                await tool.Folders.AddPathsAsync(folder);
+
+                tool.Search(); // what the window's search command runs
+                for (int wait = 0; wait < 200 && StatisticsManager.GetCommittedProperties(tool.Name) is not { Count: > 0 }; wait++)
+                {
+                    await Task.Delay(50);
+                }
+
+                // as SoldeVikToolsModel.GetHistory reads each saved run (its lookup of the command items loads WPF, absent here)
+                var recent = new HistoryCommandItem(ToolsHistory.LoadFromXml().Items.First(run => run.Id == tool.Name), null);
+                Assert.Equal((tool.Name, tool.Name), (recent.ID, recent.Name));
+            }
+            finally
+            {
+                saved.SaveToXml();
+                Directory.Delete(folder, true);
             }
         }
     }

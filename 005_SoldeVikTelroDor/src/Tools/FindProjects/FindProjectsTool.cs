@@ -211,7 +211,7 @@ namespace SoldeVik.TelroDor.Tools.FindProjects
     /// <param name="checkCancel">A function to check if the operation should be canceled.</param>
     private void Search(Func<bool> checkCancel)
     {
-      _executionResult = new ExecutionResult { Messages = new ToolMessages() };
+      _executionResult = new ExecutionResult { Tool = new History.Tool(this), Parameters = new ToolParameters { Params = [] }, Messages = new ToolMessages() };
       _executionResult.Id = Name;
       _executionResult.Status = ToolResult.Executing;
       _executionResult.Start = DateTime.Now.Ticks;
