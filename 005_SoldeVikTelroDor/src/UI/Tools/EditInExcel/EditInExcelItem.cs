@@ -126,6 +126,7 @@ namespace SoldeVik.TelroDor.UI.Tools.EditInExcel
             var executionResult = new History.ExecutionResult();
             executionResult.Id = toolEntry.Name;
             executionResult.Tool = toolEntry;
+            executionResult.Parameters = new History.ToolParameters { Params = [] };
             executionResult.Status = result;
             executionResult.Start = startTime;
             executionResult.Finish = stopTime;

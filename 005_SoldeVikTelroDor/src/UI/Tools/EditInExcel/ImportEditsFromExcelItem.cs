@@ -114,6 +114,7 @@ namespace SoldeVik.TelroDor.UI.Tools.EditInExcel
         {
             ExecutionResult executionResult = new ExecutionResult();
             executionResult.Tool = tool;
+            executionResult.Parameters = new ToolParameters { Params = [] };
             executionResult.Id = tool.Name;
             executionResult.Status = result;
             executionResult.Start = start;
