@@ -7,6 +7,10 @@ using ArcGIS.Core.Geometry;
 using SoldeVik.TelroDor;
 using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.EliminateSlivers;
+using SoldeVik.TelroDor.Tools.Identity;
+using SoldeVik.TelroDor.UI.Tools.EliminateSlivers;
+using SoldeVik.TelroDor.UI.Tools.Identity;
 using Xunit;
 
 namespace TelroDor.Tests.AddIn
@@ -181,6 +185,56 @@ namespace TelroDor.Tests.AddIn
 
             var written = Written(output).Select(f => ((string)f["NAME"], Math.Round((f.GetShape() as Polygon)?.Area ?? 0, 6)));
             Assert.Equal(new[] { ("A", 1d), ("B", 16d) }, written);
+        }
+
+        [Fact]
+        public void Polygon_width_writes_the_width_of_the_polygon_at_each_point()
+        {
+            // PartWidthFieldTool: WidthPointCursor writes the points the engine finds, with their part id and width.
+            using var extractor = new PolygonPointExtractor(_ => true);
+            extractor.UpdateSpatialReference(new DefaultOptions { SpatialReference = Sr });
+            var target = new FeatureClass(new Geodatabase("/tmp/t14.gdb"), new FeatureClassDefinition("w" + Guid.NewGuid().ToString("N"),
+                new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry), new Field("PART_ID", FieldType.Integer), new Field("WIDTH", FieldType.Double) }, GeometryType.Point, Sr));
+
+            new WidthPointCursor(new FeatureClassSource(Polygons(Square(0, 0, 10, 2))), false, null, extractor)
+            {
+                FeatureClass = target, ObjectIds = new List<int> { -1, -1, -1, -1 }, PartIdFieldName = "PART_ID", WidthFieldName = "WIDTH"
+            }.Execute(new Tracker());
+
+            var points = Written(target);
+            Assert.NotEmpty(points);
+            Assert.All(points, f => Assert.Equal(2, Convert.ToDouble(f["WIDTH"]), 0.01));
+        }
+
+        [Fact]
+        public void Id_field_pages_hand_an_unchecked_id_field_to_their_tools()
+        {
+            // Identity and Eliminate slivers add an id (or origin) field only when its parameter's AddField is set, as they save it.
+            var identity = new IdentityTool();
+            new IdentityFieldsViewModel((FieldParameter)identity.Parameters["inputIdField"], (FieldParameter)identity.Parameters["overlayIdField"]) { SourceIdFieldEnabled = false };
+            identity.SaveParametersState();
+            Assert.Equal((false, true), (identity.InputIdField.Add, identity.OverlayIdField.Add));
+
+            var slivers = new EliminateSliversTool();
+            IParameterCollection p = slivers.Parameters;
+            new SliverFieldsViewModel((FieldParameter)p["id_field_name"], (FieldParameter)p["origin_field_name"], (EnumValueParameter<SliverModificationType>)p["modification_type"]) { IdFieldEnabled = false, OriginFieldEnabled = false };
+            slivers.SaveParametersState();
+            Assert.Equal((false, false), (slivers.IdField.Add, slivers.OriginField.Add));
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task Centre_lines_hand_the_output_name_chosen_to_their_worker()
+        {
+            // With no output chosen, the worker is handed no name and refuses it (it was handed the parameter's own name).
+            string gdbPath = System.IO.Directory.CreateTempSubdirectory("centrelines").FullName;
+            var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(gdbPath)));
+            gdb.Add(new FeatureClass(gdb, new FeatureClassDefinition("polygons", new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }, GeometryType.Polygon, Sr)));
+            var tool = new SoldeVik.TelroDor.Tools.CenterLines.ConvertPolygonsToCenterLinesTool();
+            await ((SourceItemList)tool.Parameters["in_features"]).AddFileAsync(System.IO.Path.Combine(gdbPath, "polygons"));
+
+            var refusal = await Assert.ThrowsAsync<InvalidOperationException>(() => tool.Execute(tool.Parameters, new Tracker()));
+            Assert.Equal("Tool name must not be empty", refusal.Message);
+            System.IO.Directory.Delete(gdbPath);
         }
 
         [Fact]
