@@ -25,7 +25,7 @@ static class DatasetUtilities {
 
     public static readonly string ShpExtension;
 
-    private static readonly IDatastoreOpener[] DatastoreOpeners;
+    private static readonly IDatastoreOpener[] DatastoreOpeners = [new FileGeodatabaseProvider(), new GeodatabaseFileOpener(), new GdbDatastoreOpener(), new FileSystemDatastoreProbe()];
 
     /// <summary>
     /// Check given path to see if it's value Esri geodatabase path.

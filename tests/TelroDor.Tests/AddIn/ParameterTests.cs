@@ -31,6 +31,16 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public async Task An_output_chosen_in_a_geodatabase_names_its_workspace_and_dataset()
+        {
+            string gdbPath = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName() + ".gdb")).FullName;
+            var output = new OutputFeatureClassParameter("Tool", "out_feature_class");
+            await output.OpenAsync(System.IO.Path.Combine(gdbPath, "lines"));
+            Assert.Equal(gdbPath, output.Workspace);
+            System.IO.Directory.Delete(gdbPath);
+        }
+
+        [Fact]
         public async Task A_numeric_parameter_reads_a_number_from_its_text_and_refuses_other_text()
         {
             var p = new DoubleValueParameter("Tool", "Distance");
