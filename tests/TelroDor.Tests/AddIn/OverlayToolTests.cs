@@ -24,14 +24,16 @@ namespace TelroDor.Tests.AddIn
 
         private sealed class Tracker : ICancelTracker
         {
+            private string _message;
+            public int Said { get; private set; }
             public bool IsCancellationRequested => false;
-            public string Message { get; set; }
+            public string Message { get => _message; set { _message = value; Said++; } }
             public int MaxRange { get; set; }
             public int Position => 0;
             public void InitCancelTracker(long min, long max, long step) { }
             public void SetPosition(long position) { }
             public void Step() { }
-            public void SetMessage(string message) { }
+            public void SetMessage(string message) => Message = message;
             public void ThrowIfCancellationRequested() { }
         }
 
@@ -234,6 +236,37 @@ namespace TelroDor.Tests.AddIn
 
             var refusal = await Assert.ThrowsAsync<InvalidOperationException>(() => tool.Execute(tool.Parameters, new Tracker()));
             Assert.Equal("Tool name must not be empty", refusal.Message);
+            System.IO.Directory.Delete(gdbPath);
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task Attract_and_split_multipart_find_an_output_already_in_the_folder_chosen()
+        {
+            // Each worker, finding the output there, says it deletes it first (the message is an absent resource; the run stops later, where
+            // the output is made). Attract looked in a workspace named like the output's full path, Split multipart for a dataset named
+            // like its parameter.
+            string gdbPath = System.IO.Directory.CreateTempSubdirectory("inputs").FullName;
+            var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(gdbPath)));
+            foreach (var (name, type) in new[] { ("polygons", GeometryType.Polygon), ("baselines", GeometryType.Polyline) })
+                gdb.Add(new FeatureClass(gdb, new FeatureClassDefinition(name, new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }, type, Sr)));
+
+            async System.Threading.Tasks.Task<int> Said(SoldeVik.TelroDor.Tools.ToolBase tool, string outputName, string baselineName = null)
+            {
+                await ((SourceItemList)tool.Parameters["in_features"]).AddFileAsync(System.IO.Path.Combine(gdbPath, "polygons"));
+                if (baselineName != null)
+                    await ((SourceItemList)tool.Parameters[baselineName]).AddFileAsync(System.IO.Path.Combine(gdbPath, "baselines"));
+                string folder = System.IO.Directory.CreateTempSubdirectory("output").FullName;
+                var output = (OutputFeatureClassParameter)tool.Parameters[outputName];
+                await output.OpenAsync(System.IO.Path.Combine(folder, "lines"));
+                System.IO.File.Create(System.IO.Path.Combine(output.Workspace, output.DatasetName)).Dispose();
+                var tracker = new Tracker();
+                await Record.ExceptionAsync(() => tool.Execute(tool.Parameters, tracker));
+                System.IO.Directory.Delete(folder, true);
+                return tracker.Said;
+            }
+
+            Assert.Equal(1, await Said(new SoldeVik.TelroDor.Tools.AttractFeatures.AttractFeaturesTool(), "out_feature_class", "in_baseline"));
+            Assert.Equal(1, await Said(new SoldeVik.TelroDor.Tools.SplitMultipartShapes.Multipart2SinglepartTool(), "out_features"));
             System.IO.Directory.Delete(gdbPath);
         }
 

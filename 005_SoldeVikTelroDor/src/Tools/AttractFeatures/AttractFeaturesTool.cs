@@ -180,7 +180,7 @@ namespace SoldeVik.TelroDor.Tools.AttractFeatures
 
             var outputPathParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatures];
             var outputFeatureClass = outputPathParameter.DatasetName;
-            var outputPath = outputPathParameter.Location;
+            var outputPath = outputPathParameter.Workspace;
             var outFeatureClassSubDir = outputPathParameter.FeatureDatasetName;
 
             await SingletonHolder3035.codd(() =>

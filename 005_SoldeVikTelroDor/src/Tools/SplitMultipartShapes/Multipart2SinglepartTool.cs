@@ -101,7 +101,7 @@ namespace SoldeVik.TelroDor.Tools.SplitMultipartShapes
 
             var path = outputFeatureClassParameter.Workspace;
             var featureDataset = outputFeatureClassParameter.FeatureDatasetName;
-            var name = outputFeatureClassParameter.Name;
+            var name = outputFeatureClassParameter.DatasetName;
 
             var idFieldParameter = IdFieldParameter;
             var idFieldString = idFieldParameter.Value;
