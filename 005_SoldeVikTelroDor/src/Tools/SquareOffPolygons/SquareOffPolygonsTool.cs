@@ -167,7 +167,7 @@ public sealed class SquareOffPolygonsTool : ToolBase
         });
 
         string outputWorkspace = outputFeatureClassParameter.Workspace;
-        string outputDataset = outputFeatureClassParameter.DatasetName;
+        string outputDataset = outputFeatureClassParameter.FeatureDatasetName;
         string outputName = outputFeatureClassParameter.DatasetName;
 
         var outputCS = (SpatialReferenceParameter)parameters["output_cs"];
