@@ -94,7 +94,7 @@ namespace SoldeVik.Algorithms.Core
         /// <summary>
         /// One-shot {1, 0, 0} and a polygon (parts). Result: its centre lines as polyline parts; or,
         /// for widths, Int64 line count, each line's Int64 point count, then per point X, Y and the
-        /// width there (twice the distance to the boundary).
+        /// distance to the boundary there (half the width).
         /// </summary>
         private byte[] CenterLinesOf(BinaryReader r, bool widths)
         {
@@ -141,7 +141,7 @@ namespace SoldeVik.Algorithms.Core
                 {
                     w.Write(c.X);
                     w.Write(c.Y);
-                    w.Write(2 * boundary.Distance(F.CreatePoint(c)));
+                    w.Write(boundary.Distance(F.CreatePoint(c)));
                 }
             });
         }

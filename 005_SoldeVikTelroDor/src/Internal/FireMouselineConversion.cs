@@ -172,7 +172,7 @@ namespace SoldeVik.TelroDor.Internal
                 }
                 if (_widthFieldIndex > -1)
                 {
-                    SetValue(_widthFieldIndex, point.Item3);
+                    SetValue(_widthFieldIndex, point.Item3 * 2.0);
                 }
                 return true;
             }

@@ -17,11 +17,11 @@ namespace SoldeVik.TelroDor.Internal
 		/// <summary>
 		/// Creates a new instance of the <see cref="ZoneRasterSource"/> class.
 		/// </summary>
-		public ZoneRasterSource(DataSource processorOptions, bool useSelection) : base (processorOptions, false)
+		public ZoneRasterSource(DataSource processorOptions, bool showProgressor) : base (processorOptions, false)
 		{
 			var options = QueryContextFactory.Create();
 			QueryFilterBinder.WithProcessorOptions(options, processorOptions);
-			QueryFieldsBinder.SetUseSelection(options, useSelection);
+			QueryFieldsBinder.SetUseSelection(options, showProgressor);
 			_options = options;
 		}
 

@@ -66,6 +66,8 @@ namespace TelroDor.Tests.AddIn
         [Fact]
         public async Task A_search_is_listed_with_its_tool_among_the_tools_navigator_s_recent_tools()
         {
+            string historyFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "XTools Pro", "GP", "History.xml");
+            bool hadHistory = File.Exists(historyFile);
             var saved = ToolsHistory.LoadFromXml();
             string folder = Directory.CreateTempSubdirectory().FullName;
             try
@@ -90,7 +92,10 @@ namespace TelroDor.Tests.AddIn
             }
             finally
             {
-                saved.SaveToXml();
+                if (hadHistory)
+                    saved.SaveToXml();
+                else
+                    File.Delete(historyFile);
                 Directory.Delete(folder, true);
             }
         }

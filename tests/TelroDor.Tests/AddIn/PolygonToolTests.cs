@@ -105,7 +105,7 @@ namespace TelroDor.Tests.AddIn
         [Fact]
         public void Polygon_width_points_lie_on_the_centre_line_of_each_part()
         {
-            // PartWidthFieldTool (polygon width worker): the output spatial reference, then each polygon's points with part id and width.
+            // PartWidthFieldTool (polygon width worker): the output spatial reference, then each polygon's points with part id and half-width (the writer doubles it).
             using var extractor = new PolygonPointExtractor(_ => true);
             extractor.UpdateSpatialReference(new DefaultOptions { SpatialReference = Sr });
             var twoParts = PolygonBuilderEx.CreatePolygon(Square(0, 0, 10, 2).Parts.Concat(Square(0, 5, 10, 9).Parts).Select(p => p.ToList()), Sr);
@@ -114,7 +114,7 @@ namespace TelroDor.Tests.AddIn
             Assert.Equal(2, parts.Count);
             Assert.All(parts[0], p => Assert.Equal(1, p.Item1.Y, 6));
             Assert.All(parts[1], p => Assert.Equal(7, p.Item1.Y, 6));
-            Assert.All(parts[0], p => Assert.Equal(2, p.Item3, 0.01));
+            Assert.All(parts[0], p => Assert.Equal(1, p.Item3, 0.01));
             Assert.True(parts[1].Max(p => p.Item3) > parts[0].Max(p => p.Item3));
             Assert.Same(Sr, parts[0][0].Item1.SpatialReference);
         }

@@ -144,14 +144,14 @@ namespace TelroDor.Tests.Algorithms
 
         [Theory]
         [InlineData(4.0, new double[] { 0, 0, 0, 2, 2, 2, 2, 3, 10, 3, 10, -1, 2, -1, 2, 0, 0, 0 })] // 2 wide, then stepping out to 4: no centre line into the step's corners
-        public void PolygonWidthIsTwiceTheDistanceToTheBoundary(double max, double[] ring)
+        public void PolygonWidthQueryGivesTheDistanceToTheBoundary(double max, double[] ring)
         {
             var polygon = Bytes(1, 0, 0, new Polygon(Pts(ring)));
             var reader = new BinaryReader(new MemoryStream(new Native((int)Solver.Polygon2CenterLines).GetQueryResult(Algorithm.MinMaxPolygonWidth, polygon, null)));
             var counts = Enumerable.Range(0, (int)reader.ReadInt64()).Select(i => reader.ReadInt64()).ToList();
             var widths = Enumerable.Range(0, (int)counts.Sum()).Select(i => (reader.ReadPoint(), reader.ReadDouble())).ToList();
-            Assert.Equal(2, widths.Min(w => w.Item2), 0.01);
-            Assert.Equal(max, widths.Max(w => w.Item2), 0.01);
+            Assert.Equal(1, widths.Min(w => w.Item2), 0.01);
+            Assert.Equal(max / 2, widths.Max(w => w.Item2), 0.01);
         }
 
         private static Dictionary<int, double> SplitAreas(long flags, params byte[][] records)
