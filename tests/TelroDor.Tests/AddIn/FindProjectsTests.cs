@@ -66,7 +66,8 @@ namespace TelroDor.Tests.AddIn
         [Fact]
         public async Task A_search_is_listed_with_its_tool_among_the_tools_navigator_s_recent_tools()
         {
-            string historyFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "XTools Pro", "GP", "History.xml");
+            const System.Reflection.BindingFlags hidden = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+            string historyFile = Path.Combine((string)typeof(ToolsHistory).GetMethod("GetFolderPath", hidden).Invoke(null, null), (string)typeof(ToolsHistory).GetField("FileName", hidden).GetValue(null));
             bool hadHistory = File.Exists(historyFile);
             var saved = ToolsHistory.LoadFromXml();
             string folder = Directory.CreateTempSubdirectory().FullName;
