@@ -34,6 +34,7 @@ namespace SoldeVik.TelroDor
         [LocalizedDisplayName(typeof(Resources), "XtAreaUnits_Acres")]
         Acres = 4,
         /// <summary>Square miles.</summary>
+        [ConversionFactor(2589988.110336)] // 0x4143C2920E1F7D74
         [LocalizedDescription(typeof(Resources), "XtAreaUnits_SquareMiles")]
         [LocalizedDisplayName(typeof(Resources), "XtAreaUnits_SquareMiles")]
         SquareMiles = 5,
