@@ -14,6 +14,7 @@ namespace SoldeVik.TelroDor.UI.Tools.MapOverlay
             XtSingleton<OverlayManager>.Instance.Refreshed += OnIsEnabledPropertyChanged;
             Caption = "";
             Name = nameof(HideAllItem);
+            ID = nameof(HideAllItem);
             Description = "";
         }
 

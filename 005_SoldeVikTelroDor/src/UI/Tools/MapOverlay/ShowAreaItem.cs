@@ -18,6 +18,7 @@ namespace SoldeVik.TelroDor.UI.Tools.MapOverlay
             Caption = f_tool.Title;
             Category = f_tool.Category;
             Name = f_tool.Title;
+            ID = nameof(ShowAreaItem);
             Description = f_tool.Description;
         }
 

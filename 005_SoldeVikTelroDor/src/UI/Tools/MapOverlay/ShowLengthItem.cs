@@ -17,6 +17,7 @@ public sealed class ShowLengthItem : BaseCommandItem, IToolStatus, ICommandDescr
         currentTool.StateChanged += OnToolIsActiveChanged;
         Caption = currentTool.Title;
         Name = currentTool.Title;
+        ID = nameof(ShowLengthItem);
         Description = currentTool.Description;
     }
 

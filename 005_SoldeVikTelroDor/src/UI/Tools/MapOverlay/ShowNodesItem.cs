@@ -17,6 +17,7 @@ public sealed class ShowNodesItem : BaseCommandItem, IToolStatus, ICommandDescri
         currentTool.StateChanged += OnToolIsActiveChanged;
         Caption = currentTool.Title;
         Name = currentTool.Title;
+        ID = nameof(ShowNodesItem);
         Description = currentTool.Description;
     }
 
