@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Input;
 using ArcGIS.Desktop.Mapping;
+using SoldeVik.TelroDor.Internal;
 
 namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
 {
@@ -38,6 +40,11 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
         }
 
         public event EventHandler RequestClose;
+
+        /// <summary>The window's fix-now and don't-fix options.</summary>
+        public ICommand FixNowCommand => new RelayCommand2(_ => Close(true));
+
+        public ICommand DontFixCommand => new RelayCommand2(_ => Close(false));
 
         /// <summary>Answers the question and asks the window to close.</summary>
         public void Close(bool? repair)
