@@ -9,6 +9,7 @@ using ArcGIS.Desktop.Core.Portal;
 using ArcGIS.Desktop.Mapping;
 using ArcGIS.Desktop.Mapping.Events;
 using SoldeVik.TelroDor.UI.Tools.ArcGISOnline;
+using SoldeVik.TelroDor.UI.Tools.GoTo;
 using SoldeVik.TelroDor.UI.Tools.LayerProperties;
 using SoldeVik.TelroDor.UI.ViewModels.ToolsNavigator.Items;
 using Xunit;
@@ -29,6 +30,22 @@ namespace TelroDor.Tests.AddIn
 
             entry.IsFavorite = false;
             Assert.False(new CommandMenuItemViewModel(new MakeAllEditableItem()).IsFavorite);
+        }
+
+        [Fact]
+        public void A_Go_To_command_marked_favourite_leaves_the_other_Go_To_commands_as_they_were()
+        {
+            var bing = new CommandMenuItemViewModel(new GoToBingMapsItem()); // the navigator keeps favourites by the command's ID
+
+            bing.IsFavorite = true;
+            try
+            {
+                Assert.False(new CommandMenuItemViewModel(new GoToGoogleMapsItem()).IsFavorite);
+            }
+            finally
+            {
+                bing.IsFavorite = false;
+            }
         }
 
         [Fact]

@@ -19,6 +19,7 @@ namespace SoldeVik.TelroDor.UI.Tools.GoTo
             Caption = goTo.Name;
             Description = goTo.Description;
             Name = goTo.Name;
+            ID = goTo.Name;
             goTo.StateChanged += OnEnabledChanged;
         }
 
