@@ -263,7 +263,7 @@ namespace SoldeVik.TelroDor.Internal
       {
         ConstrainingExtent = new AlgorithmGeometry.Envelope(extent.XMin, extent.XMax, extent.YMin, extent.YMax),
         Geometry = polygon == null ? null : new AlgorithmGeometry.Polygon(polygon.Parts.Select(part => part.Select(s => new AlgorithmGeometry.Point(s.StartPoint.X, s.StartPoint.Y)).ToArray()).ToArray()),
-        RandomizationLevel = toolParameters.RandomizationLevel,
+        RandomizationLevel = toolParameters.RandomizationLevel / 100d,
         PointNumberValue = count,
         Tolerance = extent.SpatialReference?.XYTolerance ?? 0d
       });

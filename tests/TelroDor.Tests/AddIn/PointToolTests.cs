@@ -67,8 +67,10 @@ namespace TelroDor.Tests.AddIn
             System.IO.Directory.Delete(gdbPath);
         }
 
-        [Fact]
-        public void Random_sampling_writes_the_points_asked_for_inside_the_extent_and_apart()
+        [Theory]
+        [InlineData(RandomizationType.RANDOM, 0)]
+        [InlineData(RandomizationType.QUASI_RANDOM, 50)] // the level is a percentage of each tile
+        public void Random_sampling_writes_the_points_asked_for_inside_the_extent_and_apart(RandomizationType randomization, double level)
         {
             var output = Points();
             var settings = new RandomSamplingSettings
@@ -76,7 +78,8 @@ namespace TelroDor.Tests.AddIn
                 Extent = EnvelopeBuilderEx.CreateEnvelope(0, 0, 100, 100, Sr),
                 PointCount = 10,
                 NumberUnits = PointNumberUnits.Total,
-                Randomization = RandomizationType.RANDOM,
+                Randomization = randomization,
+                RandomizationLevel = level,
                 MinDistance = 5,
                 DistanceUnits = Units.Meters
             };
