@@ -76,10 +76,6 @@ public sealed class
                             fileName = Path.ChangeExtension(fileName, desiredExtension);
                         }
                     }
-                    else
-                    {
-                        fileName = $"{fileName}.{desiredExtension}";
-                    }
 
                     path = Path.GetDirectoryName(new DirectoryInfo(path).FullName);
                     path = Path.Combine(path, fileName);

@@ -240,25 +240,32 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
-        public async System.Threading.Tasks.Task Attract_and_split_multipart_find_an_output_already_in_the_folder_chosen()
+        public async System.Threading.Tasks.Task Attract_and_split_multipart_find_an_output_already_in_the_folder_or_geodatabase_chosen()
         {
             // Each worker, finding the output there, says it deletes it first (the message is an absent resource; the run stops later, where
             // the output is made). Attract looked in a workspace named like the output's full path, Split multipart for a dataset named
-            // like its parameter.
+            // like its parameter; an output chosen in a geodatabase was named "lines..gdb".
             string gdbPath = System.IO.Directory.CreateTempSubdirectory("inputs").FullName;
             var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(gdbPath)));
             foreach (var (name, type) in new[] { ("polygons", GeometryType.Polygon), ("baselines", GeometryType.Polyline) })
                 gdb.Add(new FeatureClass(gdb, new FeatureClassDefinition(name, new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }, type, Sr)));
 
-            async System.Threading.Tasks.Task<int> Said(SoldeVik.TelroDor.Tools.ToolBase tool, string outputName, string baselineName = null)
+            async System.Threading.Tasks.Task<int> Said(SoldeVik.TelroDor.Tools.ToolBase tool, string outputName, string baselineName = null, bool inGeodatabase = false)
             {
                 await ((SourceItemList)tool.Parameters["in_features"]).AddFileAsync(System.IO.Path.Combine(gdbPath, "polygons"));
                 if (baselineName != null)
                     await ((SourceItemList)tool.Parameters[baselineName]).AddFileAsync(System.IO.Path.Combine(gdbPath, "baselines"));
-                string folder = System.IO.Directory.CreateTempSubdirectory("output").FullName;
+                string folder = inGeodatabase ? System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName() + ".gdb")).FullName
+                    : System.IO.Directory.CreateTempSubdirectory("output").FullName;
                 var output = (OutputFeatureClassParameter)tool.Parameters[outputName];
                 await output.OpenAsync(System.IO.Path.Combine(folder, "lines"));
-                System.IO.File.Create(System.IO.Path.Combine(output.Workspace, output.DatasetName)).Dispose();
+                if (inGeodatabase)
+                {
+                    var outputGdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(folder)));
+                    outputGdb.Add(new FeatureClass(outputGdb, new FeatureClassDefinition("lines", new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }, GeometryType.Polyline, Sr)));
+                }
+                else
+                    System.IO.File.Create(System.IO.Path.Combine(output.Workspace, output.DatasetName)).Dispose();
                 var tracker = new Tracker();
                 await Record.ExceptionAsync(() => tool.Execute(tool.Parameters, tracker));
                 System.IO.Directory.Delete(folder, true);
@@ -267,6 +274,7 @@ namespace TelroDor.Tests.AddIn
 
             Assert.Equal(1, await Said(new SoldeVik.TelroDor.Tools.AttractFeatures.AttractFeaturesTool(), "out_feature_class", "in_baseline"));
             Assert.Equal(1, await Said(new SoldeVik.TelroDor.Tools.SplitMultipartShapes.Multipart2SinglepartTool(), "out_features"));
+            Assert.Equal(1, await Said(new SoldeVik.TelroDor.Tools.AttractFeatures.AttractFeaturesTool(), "out_feature_class", "in_baseline", true));
             System.IO.Directory.Delete(gdbPath);
         }
 
