@@ -77,5 +77,36 @@ namespace TelroDor.Tests.AddIn
 
             Assert.Equal(new long[] { 0, 1, 2 }, tin.Locate(1, 1).Select(v => v.Id).OrderBy(id => id));
         }
-    }
+    
+        [Fact]
+        public async System.Threading.Tasks.Task Grid_from_points_offers_a_cell_size_from_its_inputs_extent()
+        {
+            string gdbPath = System.IO.Directory.CreateTempSubdirectory("idw").FullName;
+            try
+            {
+                var gdb = new ArcGIS.Core.Data.Geodatabase(new ArcGIS.Core.Data.FileGeodatabaseConnectionPath(new Uri(gdbPath)));
+                var points = new ArcGIS.Core.Data.FeatureClass(gdb, new ArcGIS.Core.Data.FeatureClassDefinition("points",
+                    new[] { new ArcGIS.Core.Data.Field("OBJECTID", ArcGIS.Core.Data.FieldType.OID), new ArcGIS.Core.Data.Field("SHAPE", ArcGIS.Core.Data.FieldType.Geometry) },
+                    GeometryType.Point, SpatialReferenceBuilder.CreateSpatialReference(3857)));
+                gdb.Add(points);
+                foreach (var (x, y) in new[] { (0d, 0d), (512d, 1024d) })
+                {
+                    var buffer = points.CreateRowBuffer();
+                    buffer["SHAPE"] = MapPointBuilderEx.CreateMapPoint(x, y, points.GetDefinition().GetSpatialReference());
+                    points.CreateRow(buffer);
+                }
+                var tool = new SoldeVik.TelroDor.Tools.GridFromPoints.GridFromPointsTool { MinGridSize = 256 };
+                await ((SourceItemList)tool.Parameters["Input"]).AddFileAsync(System.IO.Path.Combine(gdbPath, "points"));
+
+                // The cell size's update handler, as a change of the input runs it: the extent's shorter side over the minimum grid size.
+                await (System.Threading.Tasks.Task)tool.GetType().GetMethod("UpdateCellSizeParameter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(tool, null);
+
+                Assert.Equal(2d, ((SoldeVik.TelroDor.Tools.Parameters.DoubleValueParameter)tool.Parameters["CellSizeParameter"]).Value);
+            }
+            finally
+            {
+                System.IO.Directory.Delete(gdbPath, true);
+            }
+        }
+}
 }

@@ -301,13 +301,13 @@ namespace SoldeVik.TelroDor.Tools.GridFromPoints
             cellSizeParameter.Value = cellSize;
 
             if (cellSize > 1) {
-                cellSizeParameter.Value = 1;
+                cellSizeParameter.Minimum = 1;
             } else if (cellSize > 0.1) {
-                cellSizeParameter.Value = 0.1;
+                cellSizeParameter.Minimum = 0.1;
             } else if (cellSize > 0.01) {
-                cellSizeParameter.Value = 0.01;
+                cellSizeParameter.Minimum = 0.01;
             } else {
-                cellSizeParameter.Value = 0.001;
+                cellSizeParameter.Minimum = 0.001;
             }
         }
 
