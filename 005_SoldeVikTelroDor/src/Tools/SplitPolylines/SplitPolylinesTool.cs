@@ -51,7 +51,7 @@ public sealed class SplitPolylinesTool : ToolBase {
 
         var includeRemainderParameter = new BooleanParameter(Name, "include_remainder", ParameterType.Optional);
 
-        var segmentLengthParameter = new LinearUnitParameter(Name, "segment_length", ParameterType.Optional);
+        var segmentLengthParameter = new LinearUnitParameter(Name, "m_segmentLength", ParameterType.Optional);
         segmentLengthParameter.AddHostParameter(inputParameter);
         segmentLengthParameter.AddHostParameter(methodParameter);
         segmentLengthParameter.AddUpdateHandler(UpdateSegmentLengthUnits);
@@ -59,13 +59,13 @@ public sealed class SplitPolylinesTool : ToolBase {
 
         var toleranceParameter = new LinearUnitParameter(Name, "tolerance", ParameterType.Optional);
 
-        var segmentCountParameter = new IntValueParameter(Name, "segment_count", ParameterType.Optional);
+        var segmentCountParameter = new IntValueParameter(Name, "m_segmentCount", ParameterType.Optional);
 
         var idFieldParameter = new FieldParameter(Name, "id_field_name", ParameterType.Optional, ParameterDirection.Input);
         idFieldParameter.AddHostParameter(inputParameter);
         idFieldParameter.AddHostParameter(outputParameter);
 
-        var splitFeaturesParameter = new SourceItemList(Name, "split_features", new DatasetOptions { DatasetType = XtDatasetType.FeatureClass }, ParameterType.Optional, false);
+        var splitFeaturesParameter = new SourceItemList(Name, "m_splitDataSource", new DatasetOptions { DatasetType = XtDatasetType.FeatureClass }, ParameterType.Optional, false);
 
         var splitFieldParameter = new FieldSelector(Name, "split_field", ParameterType.Optional, ParameterDirection.Input);
         splitFieldParameter.AddHostParameter(splitFeaturesParameter);

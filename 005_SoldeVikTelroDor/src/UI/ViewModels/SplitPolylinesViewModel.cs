@@ -15,8 +15,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels
             AddPages(
                 new DataSourceSelectorViewModelEx(tool.Parameters.GetValue<SourceItemList>("in_features"), mapSource) { ChangedByStatisticsProperty = StatisticsPropertyType.InputDataPathChangedBy },
                 new DataSourceSelectorViewModel(tool.Parameters.GetValue<OutputFeatureClassParameter>("out_feature_class"), tool.Name),
-                new UI.Tools.SplitPolylines.SplitPolylineMethodViewModel(mapSource, tool.Parameters.GetValue<LinearUnitParameter>("segment_length"), tool.Parameters.GetValue<IntValueParameter>("segment_count"),
-                    tool.Parameters.GetValue<SourceItemList>("split_features"), tool.Parameters.GetValue<LinearUnitParameter>("tolerance"), tool.Parameters.GetValue<EnumValueParameter<SplitPolylineMethod>>("method")),
+                new UI.Tools.SplitPolylines.SplitPolylineMethodViewModel(mapSource, tool.Parameters.GetValue<LinearUnitParameter>("m_segmentLength"), tool.Parameters.GetValue<IntValueParameter>("m_segmentCount"),
+                    tool.Parameters.GetValue<SourceItemList>("m_splitDataSource"), tool.Parameters.GetValue<LinearUnitParameter>("tolerance"), tool.Parameters.GetValue<EnumValueParameter<SplitPolylineMethod>>("method")),
                 new FieldsSelectorViewModel(tool.Parameters.GetValue<FieldSelector>("split_field")),
                 new BooleanViewModel(tool.Parameters.GetValue<BooleanParameter>("include_remainder")),
                 new StringViewModel(tool.Parameters.GetValue<FieldParameter>("id_field_name")));
