@@ -1,12 +1,13 @@
 using System;
 using System.IO;
+using System.Linq;
 using ClosedXML.Excel;
 using SoldeVik.TelroDor.Tools.TableToExcel.ClosedXML;
 using Xunit;
 
 namespace TelroDor.Tests.AddIn
 {
-    // The workbook writer of Export coordinates (CoordinateExporter2): one sheet per exported layer, the header in bold.
+    // The workbook writers of Export coordinates (CoordinateExporter2: one sheet per exported layer, the header in bold) and Table to Excel (OpenXmlHelper).
     public class ExcelWriterTests
     {
         [Fact]
@@ -35,6 +36,15 @@ namespace TelroDor.Tests.AddIn
             {
                 File.Delete(path);
             }
+        }
+
+        [Fact]
+        public void TableToExcelNamesEachCellByItsColumnLettersPastZ()
+        {
+            // OpenXmlHelper's cell references (0-based column): its rows stop on a hidden attribute name, so the reference is read alone.
+            var reference = typeof(SoldeVik.TelroDor.Tools.TableToExcel.OpenXML.OpenXmlHelper).GetMethod("GetCellReference", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            Assert.Equal(new[] { "A1", "Z1", "AA2", "AZ2", "ZA3", "ZZ3", "AAA4" },
+                new[] { (0, 1), (25, 1), (26, 2), (51, 2), (676, 3), (701, 3), (702, 4) }.Select(c => (string)reference.Invoke(null, new object[] { c.Item1, c.Item2 })));
         }
     }
 }

@@ -154,16 +154,11 @@ namespace SoldeVik.TelroDor.Tools.TableToExcel.OpenXML
             do
             {
                 int remainder = columnIndex % 26;
-                columnIndex /= 26;
-
-                if (columnIndex == 0 && cellReference.Length > 0)
-                {
-                    remainder--;
-                }
+                columnIndex = columnIndex / 26 - 1;
 
                 char c = (char)('A' + remainder);
                 cellReference.Insert(0, c);
-            } while (columnIndex > 0);
+            } while (columnIndex >= 0);
 
             return $"{cellReference}{rowIndex}";
         }
