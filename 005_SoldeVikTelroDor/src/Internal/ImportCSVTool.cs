@@ -11,7 +11,7 @@ namespace SoldeVik.TelroDor.Internal
 
         /// <summary>
         /// For each field, the function that turns a row value into the style and text of its cell: numbers and dates in the
-        /// invariant culture (dates as the day numbers the workbook reads with the date format), null as an empty cell.
+        /// invariant culture (dates, date-only values and time stamps as the day numbers the workbook reads with the date format, times as the part of a day), null as an empty cell.
         /// </summary>
         public static Func<object, object[], int, (int, string)>[] GetFieldFormatterMap(IFieldDefinition[] fields, bool useDescriptions, LayerFieldSource table)
         {
@@ -32,6 +32,12 @@ namespace SoldeVik.TelroDor.Internal
                     return (DefaultStyleId, string.Empty);
                 case DateTime date:
                     return (DateStyleId, date.ToOADate().ToString(CultureInfo.InvariantCulture));
+                case DateOnly day:
+                    return FormatCell(day.ToDateTime(TimeOnly.MinValue), row, index);
+                case DateTimeOffset timestamp:
+                    return FormatCell(timestamp.DateTime, row, index);
+                case TimeOnly time:
+                    return (DateStyleId, time.ToTimeSpan().TotalDays.ToString(CultureInfo.InvariantCulture));
                 case IFormattable formattable:
                     return (DefaultStyleId, formattable.ToString(null, CultureInfo.InvariantCulture));
                 default:

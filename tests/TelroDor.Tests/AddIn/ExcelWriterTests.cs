@@ -46,5 +46,14 @@ namespace TelroDor.Tests.AddIn
             Assert.Equal(new[] { "A1", "Z1", "AA2", "AZ2", "ZA3", "ZZ3", "AAA4" },
                 new[] { (0, 1), (25, 1), (26, 2), (51, 2), (676, 3), (701, 3), (702, 4) }.Select(c => (string)reference.Invoke(null, new object[] { c.Item1, c.Item2 })));
         }
+
+        [Fact]
+        public void TableToExcelWritesDateOnlyTimeOnlyAndOffsetValuesAsTheNumbersOfTheirDateCells()
+        {
+            // RowExporter writes these fields' cells as numbers (excelType: Date) with the text ImportCSVTool formats.
+            var format = SoldeVik.TelroDor.Internal.ImportCSVTool.GetFieldFormatterMap(new SoldeVik.TelroDor.Internal.IFieldDefinition[1], false, null)[0];
+            Assert.Equal(new[] { (2, "44196"), (2, "44196.5"), (2, "0.75") },
+                new object[] { new DateOnly(2020, 12, 31), new DateTimeOffset(2020, 12, 31, 12, 0, 0, TimeSpan.FromHours(2)), new TimeOnly(18, 0) }.Select(value => format(value, null, 0)));
+        }
     }
 }
