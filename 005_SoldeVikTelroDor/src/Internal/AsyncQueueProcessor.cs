@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Linq;
 using System.Threading.Tasks;
+using SoldeVik.TelroDor.Properties;
 
 namespace SoldeVik.TelroDor.Internal
 {

@@ -10,6 +10,9 @@ namespace SoldeVik.TelroDor.Properties
         internal static string X3PT_EX_Messages_UndefinedTypeFullName => ResourceLookup.GetString(nameof(X3PT_EX_Messages_UndefinedTypeFullName), resourceCulture);
         internal static string X3PT_EX_Messages_UndefinedRqAssembly => ResourceLookup.GetString(nameof(X3PT_EX_Messages_UndefinedRqAssembly), resourceCulture);
         internal static string X3PT_EX_Messages_UndefinedRqType => ResourceLookup.GetString(nameof(X3PT_EX_Messages_UndefinedRqType), resourceCulture);
+        internal static string DelayMsOore => ResourceLookup.GetString(nameof(DelayMsOore), resourceCulture);
+        internal static string TakeOore => ResourceLookup.GetString(nameof(TakeOore), resourceCulture);
+        internal static string NoTaskAssigned => ResourceLookup.GetString(nameof(NoTaskAssigned), resourceCulture);
         internal static string X3PT_EX_Messages_UndefinedRqMethod => ResourceLookup.GetString(nameof(X3PT_EX_Messages_UndefinedRqMethod), resourceCulture);
     }
 }
