@@ -186,11 +186,11 @@ internal sealed class ProgressTracker : ICancelTracker, ICancellationSource, IDi
             _progressor.Value += (uint)StepValue;
     }
 
-    public void InitCancelTracker(long stepValue, long max = 0L, long position = 0L)
+    public void InitCancelTracker(long min, long max, long step)
     {
-        StepValue = (int)stepValue;
+        StepValue = (int)step;
         MaxRange = (int)max;
-        Position = (int)position;
+        Position = (int)min;
     }
 
     public void SetPosition(long position)
