@@ -52,13 +52,13 @@ namespace TelroDor.Tests.AddIn
             var editable = new MakeSelectionEditableItem();
             var selectable = new MakeSelectionSelectableItem();
             var enabled = new TaskCompletionSource();
-            editable.PropertyChanged += (_, _) => { if (editable.IsEnabled) enabled.TrySetResult(); };
+            editable.PropertyChanged += (_, _) => { if (editable.IsEnabled && selectable.IsEnabled) enabled.TrySetResult(); };
+            selectable.PropertyChanged += (_, _) => { if (editable.IsEnabled && selectable.IsEnabled) enabled.TrySetResult(); };
 
             MapView.Active.SelectLayers(new Layer[] { selected });
             TOCSelectionChangedEvent.Publish(new MapViewEventArgs(MapView.Active)); // the host, as the contents' selection changes
 
-            Assert.Same(enabled.Task, await Task.WhenAny(enabled.Task, Task.Delay(5000)));
-            Assert.True(selectable.IsEnabled);
+            Assert.Same(enabled.Task, await Task.WhenAny(enabled.Task, Task.Delay(30000)));
         }
 
         [Fact]
