@@ -96,7 +96,7 @@ namespace SoldeVik.TelroDor.Internal
                             for (var i = 0; i < tableNames.Count; i++)
                             {
                                 var tableName = tableNames[i];
-                                var geometryKey = tableName.Split('_').Last();
+                                var geometryKey = tableName.Split('_').Last().ToUpperInvariant();
 
                                 // Skip geometries that are not selected for output
                                 if (!GeometryNames.Select(x => x.Key.ToString()).Contains(geometryKey))

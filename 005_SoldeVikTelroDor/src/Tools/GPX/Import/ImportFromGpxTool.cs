@@ -183,7 +183,7 @@ namespace SoldeVik.TelroDor.Tools.GPX.Import
                 {
                     foreach (var tableName in pluginDatastore.GetTableNames().Reverse())
                     {
-                        var typeName = tableName.Split('_', StringSplitOptions.None).Last().ToUpper();
+                        var typeName = tableName.Split('_', StringSplitOptions.None).Last().ToUpperInvariant();
                         geometryTypes.Add((GPXGeometryTypes)Enum.Parse(typeof(GPXGeometryTypes), typeName));
                     }
                 }
