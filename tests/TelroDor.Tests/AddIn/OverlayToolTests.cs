@@ -225,17 +225,22 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
-        public async System.Threading.Tasks.Task Centre_lines_hand_the_output_name_chosen_to_their_worker()
+        public async System.Threading.Tasks.Task Centre_lines_and_constrained_Thiessen_hand_the_output_name_chosen_to_their_worker()
         {
-            // With no output chosen, the worker is handed no name and refuses it (it was handed the parameter's own name).
+            // With no output chosen, the worker is handed no name and refuses it (Centre lines handed the parameter's own name; constrained
+            // Thiessen read its parameters under names they aren't made with).
             string gdbPath = System.IO.Directory.CreateTempSubdirectory("centrelines").FullName;
             var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(gdbPath)));
-            gdb.Add(new FeatureClass(gdb, new FeatureClassDefinition("polygons", new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }, GeometryType.Polygon, Sr)));
+            foreach (var (name, type) in new[] { ("polygons", GeometryType.Polygon), ("points", GeometryType.Point) })
+                gdb.Add(new FeatureClass(gdb, new FeatureClassDefinition(name, new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }, type, Sr)));
             var tool = new SoldeVik.TelroDor.Tools.CenterLines.ConvertPolygonsToCenterLinesTool();
             await ((SourceItemList)tool.Parameters["in_features"]).AddFileAsync(System.IO.Path.Combine(gdbPath, "polygons"));
+            var thiessen = new SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons.ConstrainedThiessenPolygonsTool();
+            await ((SourceItemList)thiessen.Parameters["in_features"]).AddFileAsync(System.IO.Path.Combine(gdbPath, "points"));
+            await ((SourceItemList)thiessen.Parameters["overlay_features"]).AddFileAsync(System.IO.Path.Combine(gdbPath, "polygons"));
 
-            var refusal = await Assert.ThrowsAsync<InvalidOperationException>(() => tool.Execute(tool.Parameters, new Tracker()));
-            Assert.Equal("Tool name must not be empty", refusal.Message);
+            foreach (var run in new Func<System.Threading.Tasks.Task>[] { () => tool.Execute(tool.Parameters, new Tracker()), () => thiessen.Execute(thiessen.Parameters, new Tracker()) })
+                Assert.Equal("Tool name must not be empty", (await Assert.ThrowsAsync<InvalidOperationException>(run)).Message);
             System.IO.Directory.Delete(gdbPath);
         }
 

@@ -34,11 +34,11 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 			public const string IdFieldName = "id_field_name";
 		}
 
-		public SourceItemList InputFeaturesParameter => (SourceItemList)Parameters["InputPoints"];
-		public SourceItemList InputConstrainFeatureLayerParameter => (SourceItemList)Parameters["InputLines"];
+		public SourceItemList InputFeaturesParameter => (SourceItemList)Parameters[ParameterNames.InputFeatures];
+		public SourceItemList InputConstrainFeatureLayerParameter => (SourceItemList)Parameters[ParameterNames.InputConstrainFeatures];
 
-		public OutputFeatureClassParameter OutputFeatureClassParameter => (OutputFeatureClassParameter)Parameters["OutputFeatures"];
-		public FieldParameter IdFieldParameter => (FieldParameter)Parameters["IdField"];
+		public OutputFeatureClassParameter OutputFeatureClassParameter => (OutputFeatureClassParameter)Parameters[ParameterNames.OutputFeatureClass];
+		public FieldParameter IdFieldParameter => (FieldParameter)Parameters[ParameterNames.IdFieldName];
 
 		public override IParameterCollection ConstructParameters()
 		{
@@ -113,15 +113,15 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 
 		public override async Task Execute(IParameterCollection parameters, ICancelTracker trackCancel = null, OptionSet options = null, IToolMessages messages = null)
 		{
-			var inputLayerParameter = (SourceItemList)parameters["InputPoints"];
+			var inputLayerParameter = (SourceItemList)parameters[ParameterNames.InputFeatures];
 			var inputSource = inputLayerParameter.FirstEntry;
 			var useSelection = inputLayerParameter.UseSelection && await inputLayerParameter.HasSelection.GetValueAsync();
 
-			var inputLinesLayerParameter = (SourceItemList)parameters["InputLines"];
+			var inputLinesLayerParameter = (SourceItemList)parameters[ParameterNames.InputConstrainFeatures];
 			var clipSource = inputLinesLayerParameter.FirstEntry;
 			var useSelectionLines = inputLinesLayerParameter.UseSelection && await inputLinesLayerParameter.HasSelection.GetValueAsync();
 
-			var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters["OutputFeatures"];
+			var outputFeatureClassParameter = (OutputFeatureClassParameter)parameters[ParameterNames.OutputFeatureClass];
 			var outPath = outputFeatureClassParameter.Location;
 			var outName = outputFeatureClassParameter.DatasetName;
 			var outWS = outputFeatureClassParameter.Workspace;
@@ -136,7 +136,7 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 				}
 			);
 
-			var idFieldParameter = (FieldParameter)parameters["IdField"];
+			var idFieldParameter = (FieldParameter)parameters[ParameterNames.IdFieldName];
 			var idField = idFieldParameter.Value;
 			var addIdField = idFieldParameter.Enabled && !string.IsNullOrWhiteSpace(idField);
 
@@ -161,7 +161,7 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 			base.SaveParametersState();
 
 			// Save the settings ID field parameter
-			var idFieldParameter = (FieldParameter)Parameters["IdField"];
+			var idFieldParameter = (FieldParameter)Parameters[ParameterNames.IdFieldName];
 			IdField ??= new IdField();
 			IdField.Add = idFieldParameter.Enabled;
 			IdField.FieldName = idFieldParameter.Value;
@@ -170,7 +170,7 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 		public override void LoadParametersState()
 		{
 			base.LoadParametersState();
-			var idFieldParameter = (FieldParameter)Parameters["IdField"];
+			var idFieldParameter = (FieldParameter)Parameters[ParameterNames.IdFieldName];
 			idFieldParameter.Value = IdField?.FieldName;
 			idFieldParameter.Enabled = IdField?.Add == true;
 		}
