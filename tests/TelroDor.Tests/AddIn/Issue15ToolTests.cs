@@ -123,6 +123,21 @@ namespace TelroDor.Tests.AddIn
         }
     
         [Fact]
+        public async System.Threading.Tasks.Task Points_to_polygons_offers_the_tolerance_units_of_its_inputs_spatial_reference()
+        {
+            string gdbPath = System.IO.Directory.CreateTempSubdirectory("pointstopolygons").FullName;
+            var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(gdbPath)));
+            gdb.Add(new FeatureClass(gdb, new FeatureClassDefinition("points", new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }, GeometryType.Point, Sr)));
+            var tool = new SoldeVik.TelroDor.Tools.PointsToPolygons.Points2PolygonsTool();
+            var tolerance = (LinearUnitParameter)tool.Parameters["tolerance"];
+
+            await ((SourceItemList)tool.Parameters["in_features"]).AddFileAsync(System.IO.Path.Combine(gdbPath, "points"));
+
+            Assert.DoesNotContain(SoldeVik.TelroDor.Units.Degree, tolerance.AvailableUnits);
+            System.IO.Directory.Delete(gdbPath, true);
+        }
+
+        [Fact]
         public void Points_to_polylines_joins_the_points_into_one_line()
         {
             // Given out of order, the line visits the points in their order along it.

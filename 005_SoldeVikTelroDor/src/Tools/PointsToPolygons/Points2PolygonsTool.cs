@@ -39,7 +39,7 @@ public sealed class Points2PolygonsTool : ToolBase
         };
         outputFeatureClassParameter.AddHostParameter(inputDataSourceParameter);
 
-        outputFeatureClassParameter.ValueChanged += _ => UpdateOutputFeatureClass();
+        outputFeatureClassParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
         FieldSelector groupByFieldParameter = new FieldSelector(
             Name,
@@ -69,7 +69,7 @@ public sealed class Points2PolygonsTool : ToolBase
         };
         searchToleranceParameter.AddHostParameter(inputDataSourceParameter);
 
-        searchToleranceParameter.ValueChanged += _ => UpdateUnits();
+        searchToleranceParameter.AddUpdateHandler(UpdateUnits);
 
         return new NamedItemCollection
         {
