@@ -57,6 +57,21 @@ namespace TelroDor.Tests.AddIn
         {
             Assert.Throws<ArgumentOutOfRangeException>(() => new ContourBuilder(Peak(), 0, 0, 0).Build(new Tracker()));
         }
+
+        [Fact]
+        public void Grid_to_contours_keeps_the_base_contour_and_interval_typed()
+        {
+            // Both are cleared when the input raster changes, not when they are typed (the parameters' names are absent resources: by position).
+            var tool = new SoldeVik.TelroDor.Tools.GridToContours.GridToContoursTool();
+            var baseContour = (SoldeVik.TelroDor.Tools.Parameters.DoubleValueParameter)tool.Parameters[4];
+            var interval = (SoldeVik.TelroDor.Tools.Parameters.DoubleValueParameter)tool.Parameters[6];
+
+            baseContour.Value = 5;
+            interval.Value = 10;
+
+            Assert.Equal((5d, 10d), (baseContour.Value, interval.Value));
+        }
+
             [Fact]
         public void Grid_from_points_gives_a_cell_on_a_point_its_value()
         {

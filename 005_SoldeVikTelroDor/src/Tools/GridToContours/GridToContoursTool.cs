@@ -46,7 +46,7 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
                 new OutputFeatureClassParameter(Name, Strings.ParameterNameOutputFeatureClass, ParameterType.Required);
             outputFeatureClassParameter.SetGeometryType(GeometryType.Polyline);
             outputFeatureClassParameter.AddHostParameter(inputRasterParameter);
-            outputFeatureClassParameter.ValueChanged += _ => UpdateOutputFeatureClass();
+            outputFeatureClassParameter.AddUpdateHandler(UpdateOutputFeatureClass);
 
             var zFieldParameter = new FieldParameter(Name, Strings.ParameterNameZField, ParameterType.Required, ParameterDirection.Input)
             {
@@ -59,7 +59,7 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
                 new DoubleValueParameter(Name, Strings.ParameterNameBaseContour, ParameterType.Optional, ParameterDirection.Input)
                 { Minimum = double.MinValue };
             baseContourParameter.AddHostParameter(inputRasterParameter);
-            baseContourParameter.ValueChanged += _ => UpdateBaseContour();
+            baseContourParameter.AddUpdateHandler(UpdateBaseContour);
 
             var zFactorParameter =
                 new DoubleValueParameter(Name, Strings.ParameterNameZFactor, ParameterType.Optional, ParameterDirection.Input)
@@ -68,7 +68,7 @@ namespace SoldeVik.TelroDor.Tools.GridToContours
             var contourIntervalParameter =
                 new DoubleValueParameter(Name, Strings.ParameterNameContourInterval, ParameterType.Optional, ParameterDirection.Input);
             contourIntervalParameter.AddHostParameter(inputRasterParameter);
-            contourIntervalParameter.ValueChanged += _ => UpdateContourInterval();
+            contourIntervalParameter.AddUpdateHandler(UpdateContourInterval);
 
             var dropBoundingContoursParameter =
                 new BooleanParameter(Name, Strings.ParameterNameDropBoundingContours, ParameterType.Optional, ParameterDirection.Input);
