@@ -210,7 +210,7 @@ internal static class FieldNameValidator
         var names = existingNames.ToHashSet(comparer);
         while (names.Contains(result))
         {
-            var suffix = $" {counter}";
+            var suffix = $"{Separator}{counter}";
             var excess = baseName.Length + suffix.Length - maxLength;
             if (excess > 0)
             {

@@ -1,0 +1,17 @@
+using SoldeVik.TelroDor.Internal;
+using Xunit;
+
+namespace TelroDor.Tests.AddIn
+{
+    // The output field names the writers give new and copied fields: a name already taken is made unique with the separator and the
+    // next number, a name a workspace takes (no blank in it).
+    public class FieldNameTests
+    {
+        [Fact]
+        public void A_taken_name_is_numbered_after_the_separator()
+        {
+            Assert.Equal("NAME_1", FieldNameValidator.MakeUniqueName("NAME", new[] { "NAME" }));
+            Assert.Equal("NAME_2", FieldNameValidator.MakeUniqueName("NAME", new[] { "NAME", "NAME_1" }));
+        }
+    }
+}
