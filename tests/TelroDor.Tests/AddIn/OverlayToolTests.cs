@@ -225,40 +225,52 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
-        public async System.Threading.Tasks.Task Centre_lines_hand_the_output_name_chosen_to_their_worker()
+        public async System.Threading.Tasks.Task Centre_lines_and_constrained_Thiessen_hand_the_output_name_chosen_to_their_worker()
         {
-            // With no output chosen, the worker is handed no name and refuses it (it was handed the parameter's own name).
+            // With no output chosen, the worker is handed no name and refuses it (Centre lines handed the parameter's own name; constrained
+            // Thiessen read its parameters under names they aren't made with).
             string gdbPath = System.IO.Directory.CreateTempSubdirectory("centrelines").FullName;
             var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(gdbPath)));
-            gdb.Add(new FeatureClass(gdb, new FeatureClassDefinition("polygons", new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }, GeometryType.Polygon, Sr)));
+            foreach (var (name, type) in new[] { ("polygons", GeometryType.Polygon), ("points", GeometryType.Point) })
+                gdb.Add(new FeatureClass(gdb, new FeatureClassDefinition(name, new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }, type, Sr)));
             var tool = new SoldeVik.TelroDor.Tools.CenterLines.ConvertPolygonsToCenterLinesTool();
             await ((SourceItemList)tool.Parameters["in_features"]).AddFileAsync(System.IO.Path.Combine(gdbPath, "polygons"));
+            var thiessen = new SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons.ConstrainedThiessenPolygonsTool();
+            await ((SourceItemList)thiessen.Parameters["in_features"]).AddFileAsync(System.IO.Path.Combine(gdbPath, "points"));
+            await ((SourceItemList)thiessen.Parameters["overlay_features"]).AddFileAsync(System.IO.Path.Combine(gdbPath, "polygons"));
 
-            var refusal = await Assert.ThrowsAsync<InvalidOperationException>(() => tool.Execute(tool.Parameters, new Tracker()));
-            Assert.Equal("Tool name must not be empty", refusal.Message);
+            foreach (var run in new Func<System.Threading.Tasks.Task>[] { () => tool.Execute(tool.Parameters, new Tracker()), () => thiessen.Execute(thiessen.Parameters, new Tracker()) })
+                Assert.Equal("Tool name must not be empty", (await Assert.ThrowsAsync<InvalidOperationException>(run)).Message);
             System.IO.Directory.Delete(gdbPath);
         }
 
         [Fact]
-        public async System.Threading.Tasks.Task Attract_and_split_multipart_find_an_output_already_in_the_folder_chosen()
+        public async System.Threading.Tasks.Task Attract_and_split_multipart_find_an_output_already_in_the_folder_or_geodatabase_chosen()
         {
             // Each worker, finding the output there, says it deletes it first (the message is an absent resource; the run stops later, where
             // the output is made). Attract looked in a workspace named like the output's full path, Split multipart for a dataset named
-            // like its parameter.
+            // like its parameter; an output chosen in a geodatabase was named "lines..gdb".
             string gdbPath = System.IO.Directory.CreateTempSubdirectory("inputs").FullName;
             var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(gdbPath)));
             foreach (var (name, type) in new[] { ("polygons", GeometryType.Polygon), ("baselines", GeometryType.Polyline) })
                 gdb.Add(new FeatureClass(gdb, new FeatureClassDefinition(name, new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }, type, Sr)));
 
-            async System.Threading.Tasks.Task<int> Said(SoldeVik.TelroDor.Tools.ToolBase tool, string outputName, string baselineName = null)
+            async System.Threading.Tasks.Task<int> Said(SoldeVik.TelroDor.Tools.ToolBase tool, string outputName, string baselineName = null, bool inGeodatabase = false)
             {
                 await ((SourceItemList)tool.Parameters["in_features"]).AddFileAsync(System.IO.Path.Combine(gdbPath, "polygons"));
                 if (baselineName != null)
                     await ((SourceItemList)tool.Parameters[baselineName]).AddFileAsync(System.IO.Path.Combine(gdbPath, "baselines"));
-                string folder = System.IO.Directory.CreateTempSubdirectory("output").FullName;
+                string folder = inGeodatabase ? System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName() + ".gdb")).FullName
+                    : System.IO.Directory.CreateTempSubdirectory("output").FullName;
                 var output = (OutputFeatureClassParameter)tool.Parameters[outputName];
                 await output.OpenAsync(System.IO.Path.Combine(folder, "lines"));
-                System.IO.File.Create(System.IO.Path.Combine(output.Workspace, output.DatasetName)).Dispose();
+                if (inGeodatabase)
+                {
+                    var outputGdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(folder)));
+                    outputGdb.Add(new FeatureClass(outputGdb, new FeatureClassDefinition("lines", new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }, GeometryType.Polyline, Sr)));
+                }
+                else
+                    System.IO.File.Create(System.IO.Path.Combine(output.Workspace, output.DatasetName)).Dispose();
                 var tracker = new Tracker();
                 await Record.ExceptionAsync(() => tool.Execute(tool.Parameters, tracker));
                 System.IO.Directory.Delete(folder, true);
@@ -267,6 +279,7 @@ namespace TelroDor.Tests.AddIn
 
             Assert.Equal(1, await Said(new SoldeVik.TelroDor.Tools.AttractFeatures.AttractFeaturesTool(), "out_feature_class", "in_baseline"));
             Assert.Equal(1, await Said(new SoldeVik.TelroDor.Tools.SplitMultipartShapes.Multipart2SinglepartTool(), "out_features"));
+            Assert.Equal(1, await Said(new SoldeVik.TelroDor.Tools.AttractFeatures.AttractFeaturesTool(), "out_feature_class", "in_baseline", true));
             System.IO.Directory.Delete(gdbPath);
         }
 
