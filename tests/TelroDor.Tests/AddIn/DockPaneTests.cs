@@ -35,16 +35,16 @@ namespace TelroDor.Tests.AddIn
         [Fact]
         public void A_Go_To_command_marked_favourite_leaves_the_other_Go_To_commands_as_they_were()
         {
-            var bing = new CommandMenuItemViewModel(new GoToBingMapsItem()); // the navigator keeps favourites by the command's ID
+            var first = new CommandMenuItemViewModel(new GoToBingMapsItem()); // the navigator keeps favourites by the command's ID
 
-            bing.IsFavorite = true;
+            first.IsFavorite = true;
             try
             {
                 Assert.False(new CommandMenuItemViewModel(new GoToGoogleMapsItem()).IsFavorite);
             }
             finally
             {
-                bing.IsFavorite = false;
+                first.IsFavorite = false;
             }
         }
 

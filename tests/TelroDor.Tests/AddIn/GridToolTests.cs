@@ -92,7 +92,7 @@ namespace TelroDor.Tests.AddIn
 
             Assert.Equal(new long[] { 0, 1, 2 }, tin.Locate(1, 1).Select(v => v.Id).OrderBy(id => id));
         }
-    
+
         [Fact]
         public async System.Threading.Tasks.Task Grid_from_points_offers_a_cell_size_from_its_inputs_extent()
         {
@@ -123,5 +123,5 @@ namespace TelroDor.Tests.AddIn
                 System.IO.Directory.Delete(gdbPath, true);
             }
         }
-}
+    }
 }
