@@ -175,7 +175,7 @@ namespace SoldeVik.TelroDor.Tools.KML
                 Enabled = false
             };
             boundarySourceDataSourceParameter.AddHostParameter(extractionBoundariesParameter);
-            boundarySourceDataSourceParameter.ValueChanged += _ => UpdateMask();
+            boundarySourceDataSourceParameter.AddUpdateHandler(UpdateMask);
 
             var altitudeParameter = new EnumValueParameter<KmlAltitudeType>(Name, StringResourceDecoder.Decrypt("", 63199), ParameterType.Required, ParameterDirection.Input, null)
             {
