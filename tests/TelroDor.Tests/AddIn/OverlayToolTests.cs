@@ -209,7 +209,7 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
-        public void Id_field_pages_hand_an_unchecked_id_field_to_their_tools()
+        public void Field_pages_hand_their_fields_to_their_tools()
         {
             // Identity and Eliminate slivers add an id (or origin) field only when its parameter's AddField is set, as they save it.
             var identity = new IdentityTool();
@@ -222,6 +222,13 @@ namespace TelroDor.Tests.AddIn
             new SliverFieldsViewModel((FieldParameter)p["id_field_name"], (FieldParameter)p["origin_field_name"], (EnumValueParameter<SliverModificationType>)p["modification_type"]) { IdFieldEnabled = false, OriginFieldEnabled = false };
             slivers.SaveParametersState();
             Assert.Equal((false, false), (slivers.IdField.Add, slivers.OriginField.Add));
+
+            // Polygon width's window names its field parameters by the tool's ParameterNames (its fields were made under other names).
+            var width = new SoldeVik.TelroDor.Tools.CalculatePolygonWidth.CalculatePolygonWidthTool();
+            foreach (var (name, value) in new[] { ("width_field_name", "W"), ("polygon_id_field_name", "PID"), ("part_id_field_name", "PART") })
+                new SoldeVik.TelroDor.UI.ViewModels.StringViewModel(width.Parameters.GetValue<FieldParameter>(name)) { Value = value };
+            width.SaveParametersState();
+            Assert.Equal(("W", "PID", "PART"), (width.WidthField, width.PolygonIdField, width.PartIdField));
         }
 
         [Fact]

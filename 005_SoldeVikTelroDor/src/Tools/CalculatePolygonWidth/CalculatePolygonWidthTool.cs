@@ -26,9 +26,9 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 
 		private const string Tool_Input_Features = "in_features";
 		private const string Tool_Output_Features = "out_feature_class";
-		private const string Tool_Output_Width_Field = "width_field";
-		private const string Tool_Output_Polygon_ID_Field = "polygon_id_field";
-		private const string Tool_Output_Part_ID_Field = "part_id_field";
+		private const string Tool_Output_Width_Field = ParameterNames.WidthFieldName;
+		private const string Tool_Output_Polygon_ID_Field = ParameterNames.PolygonIdFieldName;
+		private const string Tool_Output_Part_ID_Field = ParameterNames.PartIdFieldName;
 
 		#region Parameters
 
