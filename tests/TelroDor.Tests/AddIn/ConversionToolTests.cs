@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
+using ArcGIS.Core.Data;
 using ArcGIS.Core.Geometry;
+using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Internal;
 using Xunit;
 
@@ -12,6 +14,21 @@ namespace TelroDor.Tests.AddIn
     public class ConversionToolTests
     {
         private static readonly SpatialReference Sr = SpatialReferenceBuilder.CreateSpatialReference(3857);
+
+        private sealed class Tracker : ICancelTracker
+        {
+            private string _message;
+            public int Said { get; private set; }
+            public bool IsCancellationRequested => false;
+            public string Message { get => _message; set { _message = value; Said++; } }
+            public int MaxRange { get; set; }
+            public int Position => 0;
+            public void InitCancelTracker(long min, long max, long step) { }
+            public void SetPosition(long position) { }
+            public void Step() { }
+            public void SetMessage(string message) => Message = message;
+            public void ThrowIfCancellationRequested() { }
+        }
 
         private static MapPoint P(double x, double y) => MapPointBuilderEx.CreateMapPoint(x, y, Sr);
 
@@ -27,5 +44,34 @@ namespace TelroDor.Tests.AddIn
             var polygon = Assert.Single(clipper.EnumeratePolygons());
             Assert.Equal(16, Math.Abs(polygon.Area), 6);
         }
-    }
+    
+        [Fact]
+        public async System.Threading.Tasks.Task Polylines_to_polygons_finds_an_output_already_in_the_folder_chosen()
+        {
+            // The worker, finding the output there, says it deletes it first (the message is an absent resource; the run stops later,
+            // where the output is made). It looked in a workspace named like the output's full path.
+            string gdbPath = System.IO.Directory.CreateTempSubdirectory("lines").FullName;
+            string folder = System.IO.Directory.CreateTempSubdirectory("output").FullName;
+            try
+            {
+                var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(gdbPath)));
+                gdb.Add(new FeatureClass(gdb, new FeatureClassDefinition("lines", new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }, GeometryType.Polyline, Sr)));
+                var tool = new SoldeVik.TelroDor.Tools.PolylinesToPolygons.Polylines2PolygonsTool();
+                await ((SourceItemList)tool.Parameters["in_features"]).AddFileAsync(System.IO.Path.Combine(gdbPath, "lines"));
+                var output = (OutputFeatureClassParameter)tool.Parameters["out_feature_class"];
+                await output.OpenAsync(System.IO.Path.Combine(folder, "polygons"));
+                System.IO.File.Create(System.IO.Path.Combine(output.Workspace, output.DatasetName)).Dispose();
+                var tracker = new Tracker();
+
+                await Record.ExceptionAsync(() => tool.Execute(tool.Parameters, tracker));
+
+                Assert.Equal(1, tracker.Said);
+            }
+            finally
+            {
+                System.IO.Directory.Delete(gdbPath, true);
+                System.IO.Directory.Delete(folder, true);
+            }
+        }
+}
 }

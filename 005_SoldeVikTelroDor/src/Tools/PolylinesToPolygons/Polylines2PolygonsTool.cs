@@ -143,7 +143,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
                 ParameterStatistics.SetOutputDatastoreType(outputFeatureClassParameter, Name);
             });
 
-            var path = outputFeatureClassParameter.Location;
+            var path = outputFeatureClassParameter.Workspace;
             var name = outputFeatureClassParameter.DatasetName;
 
             var groupByField = ((FieldSelector)parameters[ParameterNames.GroupByField]).SelectedFieldName;
@@ -172,6 +172,7 @@ namespace SoldeVik.TelroDor.Tools.PolylinesToPolygons
                 FeatureSource = inputDataSource.ToFeatureSource(),
                 UseSelection = useSelection,
                 WorkspacePath = path,
+                FeatureDatasetName = outputFeatureClassParameter.FeatureDatasetName,
                 Name = name,
                 GroupFieldNames = string.IsNullOrEmpty(groupByField) ? null : new List<string> { groupByField },
                 UseOrderField = !string.IsNullOrEmpty(orderByField),
