@@ -45,6 +45,19 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public async Task Without_a_licence_make_all_editable_leaves_every_layer_and_table_as_it_was()
+        {
+            // The Item's Execute as its button's click calls it (BaseCommandItem): refused before the watcher is reached.
+            var (selected, other, table) = ActiveMapWithOneSelectedLayer();
+            selected.SetEditable(false);
+            other.SetEditable(false);
+            table.SetEditable(false);
+
+            await new MakeAllEditableItem().Execute();
+            Assert.False(selected.IsEditable || other.IsEditable || table.IsEditable);
+        }
+
+        [Fact]
         public async Task Only_the_selected_commands_are_enabled_once_a_layer_is_selected_in_the_contents()
         {
             var (selected, _, _) = ActiveMapWithOneSelectedLayer();
