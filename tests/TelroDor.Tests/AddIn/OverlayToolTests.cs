@@ -18,9 +18,13 @@ namespace TelroDor.Tests.AddIn
     // Issue 14's polygon and overlay tools: each worker makes its output feature class through the host's geoprocessing (not run by
     // the stand-in), then its row processor, which the project computes, writes the output features into it. That part is called
     // here as the worker calls it, on feature classes made in the stand-in.
-    public class OverlayToolTests
+    public class OverlayToolTests : IDisposable
     {
         private static readonly SpatialReference Sr = SpatialReferenceBuilder.CreateSpatialReference(3857);
+
+        private readonly string _root = System.IO.Directory.CreateTempSubdirectory("overlay").FullName;
+
+        public void Dispose() => System.IO.Directory.Delete(_root, true);
 
         private sealed class Tracker : ICancelTracker
         {
@@ -236,7 +240,7 @@ namespace TelroDor.Tests.AddIn
         {
             // With no output chosen, the worker is handed no name and refuses it (Centre lines handed the parameter's own name; constrained
             // Thiessen read its parameters under names they aren't made with).
-            string gdbPath = System.IO.Directory.CreateTempSubdirectory("centrelines").FullName;
+            string gdbPath = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(_root, "centrelines")).FullName;
             var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(gdbPath)));
             foreach (var (name, type) in new[] { ("polygons", GeometryType.Polygon), ("points", GeometryType.Point) })
                 gdb.Add(new FeatureClass(gdb, new FeatureClassDefinition(name, new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }, type, Sr)));
@@ -248,7 +252,6 @@ namespace TelroDor.Tests.AddIn
 
             foreach (var run in new Func<System.Threading.Tasks.Task>[] { () => tool.Execute(tool.Parameters, new Tracker()), () => thiessen.Execute(thiessen.Parameters, new Tracker()) })
                 Assert.Equal("Tool name must not be empty", (await Assert.ThrowsAsync<InvalidOperationException>(run)).Message);
-            System.IO.Directory.Delete(gdbPath);
         }
 
         [Fact]
@@ -257,7 +260,7 @@ namespace TelroDor.Tests.AddIn
             // Each worker, finding the output there, says it deletes it first (the message is an absent resource; the run stops later, where
             // the output is made). Attract looked in a workspace named like the output's full path, Split multipart for a dataset named
             // like its parameter; an output chosen in a geodatabase was named "lines..gdb".
-            string gdbPath = System.IO.Directory.CreateTempSubdirectory("inputs").FullName;
+            string gdbPath = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(_root, "inputs")).FullName;
             var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(gdbPath)));
             foreach (var (name, type) in new[] { ("polygons", GeometryType.Polygon), ("baselines", GeometryType.Polyline) })
                 gdb.Add(new FeatureClass(gdb, new FeatureClassDefinition(name, new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }, type, Sr)));
@@ -267,8 +270,8 @@ namespace TelroDor.Tests.AddIn
                 await ((SourceItemList)tool.Parameters["in_features"]).AddFileAsync(System.IO.Path.Combine(gdbPath, "polygons"));
                 if (baselineName != null)
                     await ((SourceItemList)tool.Parameters[baselineName]).AddFileAsync(System.IO.Path.Combine(gdbPath, "baselines"));
-                string folder = inGeodatabase ? System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName() + ".gdb")).FullName
-                    : System.IO.Directory.CreateTempSubdirectory("output").FullName;
+                string folder = inGeodatabase ? System.IO.Directory.CreateDirectory(System.IO.Path.Combine(_root, System.IO.Path.GetRandomFileName() + ".gdb")).FullName
+                    : System.IO.Directory.CreateDirectory(System.IO.Path.Combine(_root, System.IO.Path.GetRandomFileName())).FullName;
                 var output = (OutputFeatureClassParameter)tool.Parameters[outputName];
                 await output.OpenAsync(System.IO.Path.Combine(folder, "lines"));
                 if (inGeodatabase)
@@ -280,14 +283,12 @@ namespace TelroDor.Tests.AddIn
                     System.IO.File.Create(System.IO.Path.Combine(output.Workspace, output.DatasetName)).Dispose();
                 var tracker = new Tracker();
                 await Record.ExceptionAsync(() => tool.Execute(tool.Parameters, tracker));
-                System.IO.Directory.Delete(folder, true);
                 return tracker.Said;
             }
 
             Assert.Equal(1, await Said(new SoldeVik.TelroDor.Tools.AttractFeatures.AttractFeaturesTool(), "out_feature_class", "in_baseline"));
             Assert.Equal(1, await Said(new SoldeVik.TelroDor.Tools.SplitMultipartShapes.Multipart2SinglepartTool(), "out_features"));
             Assert.Equal(1, await Said(new SoldeVik.TelroDor.Tools.AttractFeatures.AttractFeaturesTool(), "out_feature_class", "in_baseline", true));
-            System.IO.Directory.Delete(gdbPath);
         }
 
         [Fact]

@@ -34,10 +34,16 @@ namespace TelroDor.Tests.AddIn
         public async Task An_output_chosen_in_a_geodatabase_names_its_workspace_and_dataset()
         {
             string gdbPath = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName() + ".gdb")).FullName;
-            var output = new OutputFeatureClassParameter("Tool", "out_feature_class");
-            await output.OpenAsync(System.IO.Path.Combine(gdbPath, "lines"));
-            Assert.Equal(gdbPath, output.Workspace);
-            System.IO.Directory.Delete(gdbPath);
+            try
+            {
+                var output = new OutputFeatureClassParameter("Tool", "out_feature_class");
+                await output.OpenAsync(System.IO.Path.Combine(gdbPath, "lines"));
+                Assert.Equal(gdbPath, output.Workspace);
+            }
+            finally
+            {
+                System.IO.Directory.Delete(gdbPath);
+            }
         }
 
         [Fact]
