@@ -48,6 +48,32 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public async Task A_polygon_s_extent_is_copied_as_its_bounds()
+        {
+            var sr = SpatialReferenceBuilder.CreateSpatialReference(3857);
+            var fields = new[] { new Field("OBJECTID", FieldType.OID), new Field("Shape", FieldType.Geometry) };
+            var parcels = new FeatureClass(null, new FeatureClassDefinition("parcels", fields, GeometryType.Polygon, sr));
+            var buffer = parcels.CreateRowBuffer();
+            buffer["Shape"] = PolygonBuilderEx.CreatePolygon(new[] { MapPointBuilderEx.CreateMapPoint(0, 0, sr),
+                MapPointBuilderEx.CreateMapPoint(0, 10, sr), MapPointBuilderEx.CreateMapPoint(20, 10, sr), MapPointBuilderEx.CreateMapPoint(20, 0, sr) }, sr);
+            long oid;
+            using (var row = parcels.CreateRow(buffer))
+                oid = row.GetObjectID();
+            var layer = new FeatureLayer(parcels) { Name = "parcels" };
+            var map = new Map { SpatialReference = sr };
+            map.Layers.Add(layer);
+            MapView.Active = new MapView(map);
+            var record = new FeatureLayerGeometry(IdentifyProTool.MakeTocItem(layer), oid);
+            var identified = new IdentifyObjectViewModel(record, new TocItemViewModel(record.Source, null), false, null);
+
+            // the geometry tab's copy commands put each attribute's text on the clipboard
+            var extent = (await identified.Geometry.Attributes).OfType<EnvelopeAttributeViewModel>().Single().ToString();
+
+            foreach (var bound in new[] { "XMin: 0", "XMax: 20", "YMin: 0", "YMax: 10" })
+                Assert.Contains(bound, extent);
+        }
+
+        [Fact]
         public async Task Identify_Pro_s_command_switches_its_map_tool_on_and_then_off()
         {
             var command = new IdentifyProItem(); // as the tools navigator runs it (its Execute: the map tool checks the licence when it identifies)

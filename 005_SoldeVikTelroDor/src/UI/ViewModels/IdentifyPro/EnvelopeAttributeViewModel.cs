@@ -27,16 +27,16 @@ namespace SoldeVik.TelroDor.UI.ViewModels.IdentifyPro
         {
             var buffer = new StringBuilder();
 
-            buffer.Append($"XMin: {this.Extent.XMin}");
-            buffer.Append($"XMax: {this.Extent.XMax}");
-            buffer.Append($"YMin: {this.Extent.YMin}");
-            buffer.AppendLine($"YMax: {this.Extent.YMax}");
+            buffer.Append($"XMin: {this.Extent.XMin.Value}");
+            buffer.Append($"XMax: {this.Extent.XMax.Value}");
+            buffer.Append($"YMin: {this.Extent.YMin.Value}");
+            buffer.AppendLine($"YMax: {this.Extent.YMax.Value}");
 
             if (this.HasZ)
             {
                 buffer.AppendLine();
-                buffer.Append($"ZMin: {this.Extent.ZMin}");
-                buffer.AppendLine($"ZMax: {this.Extent.ZMax}");
+                buffer.Append($"ZMin: {this.Extent.ZMin.Value}");
+                buffer.AppendLine($"ZMax: {this.Extent.ZMax.Value}");
             }
 
             return buffer.ToString();
