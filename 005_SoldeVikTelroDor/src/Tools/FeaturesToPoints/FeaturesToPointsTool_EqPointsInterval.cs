@@ -145,6 +145,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
             pointCreationOptions.UseSelection = useSelection;
                         pointCreationOptions.Name = outputFeatureClassName;
             pointCreationOptions.WorkspacePath = outputWorkspacePath;
+            pointCreationOptions.FeatureDatasetName = outputFeatureClassParameter.FeatureDatasetName;
             pointCreationOptions.AddSourceIdField = addInputIdField;
             pointCreationOptions.SourceIdFieldName = idFieldName;
             pointCreationOptions.PointType = pointCategory;

@@ -162,6 +162,7 @@ namespace SoldeVik.TelroDor.Tools.FeaturesToPoints
                 UseSelection = useSelection,
                 Name = name,
                 WorkspacePath = workspace,
+                FeatureDatasetName = outputFeatureClassParameter.FeatureDatasetName,
                 AddSourceIdField = addIdField,
                 SourceIdFieldName = idFieldName,
                 PointType = PointCategory.EQUIDISTANT_NUMBER,
