@@ -15,8 +15,12 @@ namespace TelroDor.Tests.AddIn
     // Issue 15's conversion and point tools: each worker makes its output feature class through the host's geoprocessing (not run by
     // the stand-in) and names its edit operation by a hidden string; the part the project computes (the cursor or processor that the
     // worker runs inside its edit operation) is called here as the worker calls it, on feature classes made in the stand-in.
-    public class Issue15ToolTests
+    public class Issue15ToolTests : IDisposable
     {
+        private readonly string _root = System.IO.Directory.CreateTempSubdirectory("issue15").FullName;
+
+        public void Dispose() => System.IO.Directory.Delete(_root, true);
+
         private static readonly SpatialReference Sr = SpatialReferenceBuilder.CreateSpatialReference(3857);
 
         private static MapPoint P(double x, double y) => MapPointBuilderEx.CreateMapPoint(x, y, Sr);
@@ -56,7 +60,7 @@ namespace TelroDor.Tests.AddIn
         [Fact]
         public async System.Threading.Tasks.Task Add_xyz_offers_the_point_locations_of_its_inputs_geometry()
         {
-            string gdbPath = System.IO.Directory.CreateTempSubdirectory("addxyz").FullName;
+            string gdbPath = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(_root, "addxyz")).FullName;
             var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(gdbPath)));
             gdb.Add(new FeatureClass(gdb, new FeatureClassDefinition("roads", new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }, GeometryType.Polyline, Sr)));
             var tool = new SoldeVik.TelroDor.Tools.AddXYZ.AddXYZTool();
@@ -64,7 +68,6 @@ namespace TelroDor.Tests.AddIn
             await ((SourceItemList)tool.Parameters["in_features"]).AddFileAsync(System.IO.Path.Combine(gdbPath, "roads"));
 
             Assert.Equal(new[] { PointLocation.CENTER, PointLocation.START, PointLocation.END }, ((EnumValueParameter<PointLocation>)tool.Parameters["point_location"]).Values);
-            System.IO.Directory.Delete(gdbPath, true);
         }
 
         [Fact]
@@ -125,7 +128,7 @@ namespace TelroDor.Tests.AddIn
         [Fact]
         public async System.Threading.Tasks.Task Points_to_polygons_offers_the_tolerance_units_of_its_inputs_spatial_reference()
         {
-            string gdbPath = System.IO.Directory.CreateTempSubdirectory("pointstopolygons").FullName;
+            string gdbPath = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(_root, "pointstopolygons")).FullName;
             var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(gdbPath)));
             gdb.Add(new FeatureClass(gdb, new FeatureClassDefinition("points", new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }, GeometryType.Point, Sr)));
             var tool = new SoldeVik.TelroDor.Tools.PointsToPolygons.Points2PolygonsTool();
@@ -134,7 +137,6 @@ namespace TelroDor.Tests.AddIn
             await ((SourceItemList)tool.Parameters["in_features"]).AddFileAsync(System.IO.Path.Combine(gdbPath, "points"));
 
             Assert.DoesNotContain(SoldeVik.TelroDor.Units.Degree, tolerance.AvailableUnits);
-            System.IO.Directory.Delete(gdbPath, true);
         }
 
         [Fact]
@@ -191,7 +193,7 @@ namespace TelroDor.Tests.AddIn
         [Fact]
         public async System.Threading.Tasks.Task Calculate_geometry_takes_a_missing_spatial_reference_as_unknown()
         {
-            string gdbPath = System.IO.Directory.CreateTempSubdirectory("calculate").FullName;
+            string gdbPath = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(_root, "calculate")).FullName;
             await ArcGIS.Desktop.Core.Project.CreateAsync(new ArcGIS.Desktop.Core.CreateProjectSettings { Name = "p", LocationPath = gdbPath });
             var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(gdbPath)));
             foreach (var (name, sr) in new[] { ("sketch", SpatialReferenceBuilder.CreateSpatialReference(0)), ("parcels", Sr) })
@@ -209,7 +211,6 @@ namespace TelroDor.Tests.AddIn
             await input.AddFileAsync(System.IO.Path.Combine(gdbPath, "parcels"));
             var stop = await Assert.ThrowsAsync<ArgumentException>(() => tool.Execute(tool.Parameters, new GridToolTests.Tracker()));
             Assert.Equal("title", stop.ParamName);
-            System.IO.Directory.Delete(gdbPath, true);
         }
 
         [Fact]

@@ -15,8 +15,12 @@ using SortOrder = SoldeVik.TelroDor.Enums.SortOrder;
 namespace TelroDor.Tests.AddIn
 {
     // The point tools' workers (disperse points, random sampling, sort features) on feature classes held by the SDK stand-in.
-    public class PointToolTests
+    public class PointToolTests : IDisposable
     {
+        private readonly string _root = System.IO.Directory.CreateTempSubdirectory("points").FullName;
+
+        public void Dispose() => System.IO.Directory.Delete(_root, true);
+
         private static readonly SpatialReference Sr = SpatialReferenceBuilder.CreateSpatialReference(3857);
 
         private sealed class Tracker : ICancelTracker
@@ -53,7 +57,7 @@ namespace TelroDor.Tests.AddIn
         public async System.Threading.Tasks.Task Disperse_points_offers_the_distance_units_of_its_inputs_spatial_reference()
         {
             // The tool's update handlers (and its validation and Execute) find its parameters under its parameter names.
-            string gdbPath = System.IO.Directory.CreateTempSubdirectory("disperse").FullName;
+            string gdbPath = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(_root, "disperse")).FullName;
             var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(gdbPath)));
             gdb.Add(new FeatureClass(gdb, new FeatureClassDefinition("points", new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }, GeometryType.Point, Sr)));
             var tool = new DispersePointsTool();
@@ -64,7 +68,6 @@ namespace TelroDor.Tests.AddIn
 
             Assert.DoesNotContain(SoldeVik.TelroDor.Units.Degree, radius.AvailableUnits);
             Assert.Contains(SoldeVik.TelroDor.Units.Meters, radius.AvailableUnits);
-            System.IO.Directory.Delete(gdbPath);
         }
 
         [Theory]
