@@ -157,7 +157,7 @@ namespace SoldeVik.TelroDor.Internal
                 }
                 context.Invalidate(featureClass);
             }, featureClass);
-            await operation.ExecuteAsync();
+            await operation.ExecuteAsync().EnsureSucceeded(true);
         }
 
         public override async Task
