@@ -58,7 +58,7 @@ namespace SoldeVik.TelroDor.Internal
             if (rowSpans == null)
                 return statistics;
 
-            for (int r = 0; r < height; r++)
+            for (int r = 0; r < height && startRow + r < rowSpans.Length; r++)
             {
                 var spans = rowSpans[startRow + r];
                 if (spans == null)

@@ -33,8 +33,8 @@ namespace TelroDor.Tests.AddIn
         {
             var raster = Columns();
             var zones = new ZonePixelProcessor(raster);
-            Polygon Zone(double x0, double x1) => (Polygon)GeometryEngine.Instance.SimplifyAsFeature(
-                PolygonBuilderEx.CreatePolygon(EnvelopeBuilderEx.CreateEnvelope(x0, 1, x1, 3, Sr), Sr), true);
+            Polygon Zone(double x0, double x1, double y0 = 1, double y1 = 3) => (Polygon)GeometryEngine.Instance.SimplifyAsFeature(
+                PolygonBuilderEx.CreatePolygon(EnvelopeBuilderEx.CreateEnvelope(x0, y0, x1, y1, Sr), Sr), true);
             var mean = new FieldValue<string>(s => s.Mean, "MEAN_V", FieldType.Double);
 
             IStatistics left = zones.ComputeZoneStatistics(Zone(0, 2));
@@ -43,6 +43,8 @@ namespace TelroDor.Tests.AddIn
             Assert.Equal(1, left.Max - left.Min, 6);
 
             Assert.Equal(-999.0, mean.GetValue(zones.ComputeZoneStatistics(Zone(10, 12))));
+            // A zone reaching the raster's bottom edge: its end cell is the row past the last, whose spans the read asked for (it threw).
+            Assert.Equal(2, zones.ComputeZoneStatistics(Zone(0, 2, -1, 1)).Count);
         }
 
         // Into a new table (ZoneRasterSource): with the zone input's selection used, only the selected zones are read (its rows are then
