@@ -126,7 +126,7 @@ namespace SoldeVik.TelroDor.Internal
                 if (!asAngles)
                 {
                     double x = item.X;
-                    text = x.ToString();
+                    text = x.ToString(FormatProvider);
                 }
                 else
                 {
@@ -140,7 +140,7 @@ namespace SoldeVik.TelroDor.Internal
                 if (!asAngles)
                 {
                     double y = item.Y;
-                    text = y.ToString();
+                    text = y.ToString(FormatProvider);
                 }
                 else
                 {
@@ -151,7 +151,7 @@ namespace SoldeVik.TelroDor.Internal
             if (SelectedXYZ.ContainsKey(CoordinateParameter.Z))
             {
                 double z = item.Z;
-                string text = z.ToString();
+                string text = z.ToString(FormatProvider);
                 attributeValues.Add(text);
             }
             return attributeValues;

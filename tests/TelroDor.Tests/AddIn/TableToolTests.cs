@@ -63,7 +63,7 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
-        public void Export_coordinates_to_a_text_file_writes_the_coordinates_in_the_invariant_culture()
+        public void Export_coordinates_to_a_text_file_or_a_workbook_writes_the_coordinates_in_the_invariant_culture()
         {
             // The text exporter's row step (its run stops on its progress text, an absent resource format), under a culture with decimal commas.
             var culture = CultureInfo.CurrentCulture;
@@ -73,6 +73,11 @@ namespace TelroDor.Tests.AddIn
                 var exporter = new CoordinateExporter { SelectedXYZ = new Dictionary<CoordinateParameter, string> { [CoordinateParameter.X] = "X", [CoordinateParameter.Y] = "Y" } };
                 object coordinates = typeof(CoordinateExporter).GetMethod("FormatCoordinates", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                     .Invoke(exporter, new object[] { MapPointBuilderEx.CreateMapPoint(1.5, -2.25, Sr), null, false });
+                Assert.Equal(new[] { "1.5", "-2.25" }, (List<string>)coordinates);
+                // The workbook exporter's row step too: its coordinate cells beside the field values, written invariantly.
+                var workbook = new CoordinateExporter2 { SelectedXYZ = exporter.SelectedXYZ };
+                coordinates = typeof(CoordinateExporter2).GetMethod("GetAttributeValuesString", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(workbook, new object[] { MapPointBuilderEx.CreateMapPoint(1.5, -2.25, Sr), null, false });
                 Assert.Equal(new[] { "1.5", "-2.25" }, (List<string>)coordinates);
             }
             finally
