@@ -61,5 +61,35 @@ namespace TelroDor.Tests.AddIn
             Assert.All(extents, e => Assert.Equal((10d, 10d), (Math.Round(e.Width, 6), Math.Round(e.Height, 6))));
             Assert.Equal((0d, 0d, 30d, 20d), (Math.Round(extents.Min(e => e.XMin), 6), Math.Round(extents.Min(e => e.YMin), 6), Math.Round(extents.Max(e => e.XMax), 6), Math.Round(extents.Max(e => e.YMax), 6)));
         }
+
+        [Fact]
+        public async Task The_tool_starts_its_cells_at_the_corner_it_is_set_to()
+        {
+            // One 10 m cell in a 30 m square: at the lower-left corner when the tool's origin is FromBottomLeft.
+            await Project.CreateAsync(new CreateProjectSettings { Name = "p", LocationPath = _root });
+            string gdbPath = Directory.CreateDirectory(Path.Combine(_root, "o.gdb")).FullName;
+            var sr = SpatialReferenceBuilder.CreateSpatialReference(3857);
+            var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(gdbPath)));
+            var cells = new FeatureClass(gdb, new FeatureClassDefinition("net",
+                new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }, ArcGIS.Core.Geometry.GeometryType.Polygon, sr));
+            gdb.Add(cells);
+            var tool = new SoldeVik.TelroDor.Tools.CreateFishnet.CreateFishnetTool { CellsGenerationOrigin = SoldeVik.TelroDor.Enums.FishnetDirection.FromBottomLeft };
+            var p = tool.Parameters;
+            await ((SoldeVik.TelroDor.Internal.OutputFeatureClassParameter)p["OutputFeatureClass"]).OpenAsync(Path.Combine(gdbPath, "net"));
+            ((SoldeVik.TelroDor.Internal.EnvelopeParameter)p["Extent"]).Extent = EnvelopeJsonSerializer.FromEnvelope(EnvelopeBuilderEx.CreateEnvelope(0, 0, 30, 30, sr));
+            foreach (string side in new[] { "xtRows", "xtColumns" })
+            {
+                ((SoldeVik.TelroDor.Tools.Parameters.IntValueParameter)p[side]).Value = 1;
+                var size = (SoldeVik.TelroDor.Internal.LinearUnitParameter)p[side + "Width"];
+                (size.Value, size.SelectedUnits) = (10, SoldeVik.TelroDor.Units.Meters);
+            }
+
+            await (Task)tool.GetType().GetMethod("RunToolAsync", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(tool, new object[] { p, null, new Tracker() });
+
+            using RowCursor cursor = cells.Search(null, false);
+            Assert.True(cursor.MoveNext());
+            var extent = ((Feature)cursor.Current).GetShape().Extent;
+            Assert.Equal((0d, 0d, 10d, 10d), (Math.Round(extent.XMin, 6), Math.Round(extent.YMin, 6), Math.Round(extent.XMax, 6), Math.Round(extent.YMax, 6)));
+        }
     }
 }

@@ -25,6 +25,7 @@ namespace SoldeVik.TelroDor.Tools.CreateFishnet
             generator.OutputName = outputPathParameter.DatasetName;
             generator.GeometryType = esriGeometryType.esriGeometryPolygon;
             generator.CellType = CellType.Hexagonal;
+            generator.Direction = CellsGenerationOrigin;
             generator.Settings = ((EnvelopeParameter)parameters["Extent"]).Extent;
             generator.AddToMap = true;
             generator.CellSize = ((DoubleValueParameter)parameters["xtFishnetAngleHidden"]).Value.GetValueOrDefault();

@@ -29,6 +29,7 @@ public sealed partial class CreateFishnetTool : ToolBase
             ? esriGeometryType.esriGeometryPolygon
             : esriGeometryType.esriGeometryPolyline;
         fishnet.CellType = CellType.Rectangular;
+        fishnet.Direction = CellsGenerationOrigin;
         fishnet.Settings = ((EnvelopeParameter)parameters["Extent"]).Extent;
         fishnet.AddToMap = true;
         fishnet.CellSize = ((DoubleValueParameter)parameters["xtFishnetAngleHidden"]).Value.GetValueOrDefault();
