@@ -157,7 +157,7 @@ namespace SoldeVik.TelroDor.Internal
                 }
                 context.Invalidate(featureClass);
             }, featureClass);
-            await operation.ExecuteAsync().EnsureSucceeded(true);
+            await operation.ExecuteAsync();
         }
 
         public override async Task
