@@ -44,7 +44,7 @@ namespace TelroDor.Tests.AddIn
             var polygon = Assert.Single(clipper.EnumeratePolygons());
             Assert.Equal(16, Math.Abs(polygon.Area), 6);
         }
-    
+
         [Fact]
         public async System.Threading.Tasks.Task Polylines_to_polygons_finds_an_output_already_in_the_folder_chosen()
         {
@@ -73,5 +73,5 @@ namespace TelroDor.Tests.AddIn
                 System.IO.Directory.Delete(folder, true);
             }
         }
-}
+    }
 }

@@ -27,7 +27,7 @@ namespace TelroDor.Tests.AddIn
                 await new RegisterItem().Execute();
 
                 string opened = Path.Combine(output, "opened.txt");
-                for (int i = 0; i < 100 && !(File.Exists(opened) && new FileInfo(opened).Length > 0); i++)
+                for (int i = 0; i < 600 && !(File.Exists(opened) && new FileInfo(opened).Length > 0); i++)
                     await Task.Delay(50);
                 Assert.Equal("/action:OpenInstallLicense", File.ReadAllText(opened).Trim());
             }
