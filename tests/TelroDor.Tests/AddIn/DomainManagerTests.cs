@@ -11,8 +11,12 @@ namespace TelroDor.Tests.AddIn
 {
     // The domain manager (behind its Item's licence check): the store its window lists, the domains Table to domain creates in it, and
     // its coded value domain, as Table to coded values fills it: codes read from a table are converted to the domain's type.
-    public class DomainManagerTests
+    public class DomainManagerTests : IDisposable
     {
+        private readonly string _root = Directory.CreateTempSubdirectory("dm").FullName;
+
+        public void Dispose() => Directory.Delete(_root, true);
+
         private sealed class Reporter : IProgressReporter
         {
             public bool IsCanceled { get; set; }
@@ -26,9 +30,9 @@ namespace TelroDor.Tests.AddIn
         }
 
         // A file geodatabase whose parcels table has a field with the coded value domain Classes (1, 2) and one with the range domain Depths.
-        private static string Geodatabase()
+        private string Geodatabase()
         {
-            string path = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "dm" + Guid.NewGuid().ToString("N") + ".gdb")).FullName;
+            string path = Directory.CreateDirectory(Path.Combine(_root, "dm" + Guid.NewGuid().ToString("N") + ".gdb")).FullName;
             var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(path)));
             var classes = new CodedValueDomain("Classes", FieldType.Integer, new[] { new System.Collections.Generic.KeyValuePair<object, string>(2, "two"), new(1, "one") });
             gdb.Add(new Table(gdb, new TableDefinition("parcels", new[] { new Field("OBJECTID", FieldType.OID), new Field("Class", FieldType.Integer, domain: classes),

@@ -16,8 +16,12 @@ namespace TelroDor.Tests.AddIn
     // and adds the defined fields through the host's geoprocessing (not run by the stand-in) and names its copy's progress by an absent
     // resource; so the output stands here as the host makes it, and the worker's copy fills it as CopyRowsAsync runs it: the field
     // bindings of the defined schema, then the copy's row handler over the input table's rows.
-    public class ModifyTableTests
+    public class ModifyTableTests : IDisposable
     {
+        private readonly string _root = Directory.CreateTempSubdirectory("t16if").FullName;
+
+        public void Dispose() => Directory.Delete(_root, true);
+
         // (The part's field type is named by its text: 006 holds a type of the same name.)
         private static FieldDescriptorEx Defined(string name, string type, string source = null, CapitalizationType capitalization = CapitalizationType.None, object defaultValue = null) => new()
         {
@@ -52,7 +56,7 @@ namespace TelroDor.Tests.AddIn
         [Fact]
         public async Task Import_fields_hands_back_the_selected_fields_with_the_input_shape_description()
         {
-            string path = Directory.CreateDirectory(Path.Combine(Directory.CreateTempSubdirectory("t16if").FullName, "data.gdb")).FullName;
+            string path = Directory.CreateDirectory(Path.Combine(_root, "data.gdb")).FullName;
             var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(path)));
             var wells = new FeatureClass(gdb, new FeatureClassDefinition("wells", new[] { new Field("OBJECTID", FieldType.OID), new Field("Shape", FieldType.Geometry), new Field("Depth", FieldType.Double) }, GeometryType.Point, SpatialReferences.WGS84));
             gdb.Add(wells);
