@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using ArcGIS.Core.Data;
 using ArcGIS.Core.Geometry;
-using SoldeVik.TelroDor.Core;
 using SoldeVik.TelroDor.Internal;
 using Xunit;
 
@@ -14,21 +13,6 @@ namespace TelroDor.Tests.AddIn
     public class ConversionToolTests
     {
         private static readonly SpatialReference Sr = SpatialReferenceBuilder.CreateSpatialReference(3857);
-
-        private sealed class Tracker : ICancelTracker
-        {
-            private string _message;
-            public int Said { get; private set; }
-            public bool IsCancellationRequested => false;
-            public string Message { get => _message; set { _message = value; Said++; } }
-            public int MaxRange { get; set; }
-            public int Position => 0;
-            public void InitCancelTracker(long min, long max, long step) { }
-            public void SetPosition(long position) { }
-            public void Step() { }
-            public void SetMessage(string message) => Message = message;
-            public void ThrowIfCancellationRequested() { }
-        }
 
         private static MapPoint P(double x, double y) => MapPointBuilderEx.CreateMapPoint(x, y, Sr);
 
@@ -61,7 +45,7 @@ namespace TelroDor.Tests.AddIn
                 var output = (OutputFeatureClassParameter)tool.Parameters["out_feature_class"];
                 await output.OpenAsync(System.IO.Path.Combine(folder, "polygons"));
                 System.IO.File.Create(System.IO.Path.Combine(output.Workspace, output.DatasetName)).Dispose();
-                var tracker = new Tracker();
+                var tracker = new OverlayToolTests.Tracker();
 
                 await Record.ExceptionAsync(() => tool.Execute(tool.Parameters, tracker));
 

@@ -26,7 +26,7 @@ namespace TelroDor.Tests.AddIn
 
         public void Dispose() => System.IO.Directory.Delete(_root, true);
 
-        private sealed class Tracker : ICancelTracker
+        internal sealed class Tracker : ICancelTracker
         {
             private string _message;
             public int Said { get; private set; }
