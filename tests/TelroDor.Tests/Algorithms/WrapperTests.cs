@@ -151,6 +151,21 @@ namespace TelroDor.Tests.Algorithms
         }
 
         [Fact]
+        public void QuasiRandomPointsInAnExtentMayTakeAnyTile()
+        {
+            // 3 points in 4 tiles, each point a tile's centre (level 0): over a few seeds every centre is taken, the last tile's too.
+            var centres = new HashSet<(double, double)>();
+            for (var seed = 1; seed <= 10; seed++)
+            {
+                var generator = new PointsGeneratorFactory(RandomizationType.QUASI_RANDOM).GetPointsGenerator(seed);
+                generator.Initialize(new RandomPointsGeneratorParameters { ConstrainingExtent = new Envelope(0, 2, 0, 2), PointNumberValue = 3, Tolerance = 0.001 });
+                centres.UnionWith(generator.Generate().Select(p => (p.X, p.Y)));
+            }
+
+            Assert.Equal(new[] { (0.5, 0.5), (0.5, 1.5), (1.5, 0.5), (1.5, 1.5) }, centres.OrderBy(c => c));
+        }
+
+        [Fact]
         public void CancellingThroughTheProgressorFailsTheRun()
         {
             using var line = new PolylineFromPointsAlgorithm(percents => false);

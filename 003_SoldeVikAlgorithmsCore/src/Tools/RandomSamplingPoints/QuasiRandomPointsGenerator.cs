@@ -133,7 +133,7 @@ namespace SoldeVik.Algorithms.Core.Tools.RandomSamplingPoints
             int randomIndex;
             do
             {
-                randomIndex = _random.Next(index, tileIndices.Length - 1);
+                randomIndex = _random.Next(index, tileIndices.Length);
             } while (tileIndices[randomIndex] != 0);
             return randomIndex;
         }
