@@ -353,10 +353,6 @@ namespace SoldeVik.TelroDor.Internal
             }
             foreach (QuadNode<T> child in this.children)
             {
-                if (child.IsEmpty)
-                {
-                    continue;
-                }
                 if (this.Contains(child.Bounds, area))
                 {
                     result.AddRange(child.Query(area));

@@ -45,6 +45,27 @@ namespace TelroDor.Tests.Geoprocessing
             Assert.Equal("{\"points\":[[2,0],[4,1]]}", tool.GetOutputGeometryJSON());
         }
 
+        // A baseline too short for its node of the tree to be split is found by a search box that only meets that node
+        // (the tree's search passed over such nodes, so the point stayed where it was).
+        [Fact]
+        public void A_short_baseline_at_the_edge_of_the_search_is_found()
+        {
+            const string line = "{\"paths\":[[[5,0],[5.05,0]]]}";
+            var tree = new QuadTreeBuilder();
+            tree.AddQuadItems(line, 1);
+            var tool = new AttractFeatures(new AttractFeaturesProps
+            {
+                Tree = tree.CreateTree("{\"xmin\":-10,\"ymin\":-10,\"xmax\":20,\"ymax\":20}"),
+                MaxDistance = 3,
+                OidBaseLine = new[] { 1 },
+                ShapeBaseLine = new[] { line }
+            }, new NeverCanceled());
+
+            tool.CreateGeometry("{\"x\":5.02,\"y\":2.99}");
+
+            Assert.Equal("{\"x\":5.02,\"y\":0}", tool.GetOutputGeometryJSON());
+        }
+
         // A line moves by its nearest part's offset, and a multipart line keeps its parts (they were joined into one path).
         [Fact]
         public void A_multipart_line_moves_part_by_part()
