@@ -256,6 +256,7 @@ namespace SoldeVik.TelroDor.Tools.AlignPolygons
                 TargetLayer = baselineDataSource.ToFeatureSource(),
                 TargetIsValid = useBaselineSelection,
                 SourceName = outTableName,
+                ShapeFieldName = outputFeatureClassParameter.FeatureDatasetName,
                 TargetName = outputWorkspace,
                 Tolerance = maxDistance,
                 SpatialReference = outputCS,

@@ -189,6 +189,7 @@ namespace SoldeVik.TelroDor.Tools.BuildThiessenPolygons
                 UseSelection = useInputSelection,
                 WorkspacePath = outputFeatureClassWorkspace,
                 Name = outputFeatureClassName,
+                FeatureDatasetName = outputFeatureClass.FeatureDatasetName,
                 Extent = extent,
                 FilterEnabled = ExpandExtent,
                 AddSourceIdField = useNonZeroBasedIds,

@@ -137,6 +137,7 @@ namespace SoldeVik.TelroDor.Tools.CalculatePolygonWidth
 				UseSelection = useInputSelection,
 				WorkspacePath = outputFeatureClassGdb,
 				Name = outputFeatureClassFeatureClass,
+				FeatureDatasetName = outputFeatureClassParameter.FeatureDatasetName,
 				WidthFieldName = widthFieldName,
 				AddSourceIdField = !string.IsNullOrEmpty(origOidFieldName),
 				SourceIdFieldName = origOidFieldName,

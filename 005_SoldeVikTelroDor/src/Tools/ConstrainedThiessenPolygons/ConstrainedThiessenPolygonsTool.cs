@@ -149,6 +149,7 @@ namespace SoldeVik.TelroDor.Tools.ConstrainedThiessenPolygons
 				Target = clipSource.ToFeatureSource(),
 				IsActive = useSelectionLines,
 				Name = outName,
+				FeatureDatasetName = outputFeatureClassParameter.FeatureDatasetName,
 				WorkspacePath = outWS,
 				AddSourceIdField = addIdField,
 				SourceIdFieldName = idField

@@ -137,6 +137,7 @@ public sealed class SplitOverlappingPolygonsTool : ToolBase
             UseSelection = useSelection,
             WorkspacePath = outputWorkspace,
             Name = outputName,
+            FeatureDatasetName = outputFeatureClassParameter.FeatureDatasetName,
             AddSourceIdField = addIdField,
             SourceIdFieldName = idFieldName
         };

@@ -292,6 +292,7 @@ namespace SoldeVik.TelroDor.Tools.Identity
                 ExtraFields = overlayFieldDescriptors?.ToList(),
                 WorkspacePath = outputWorkspace,
                 Name = outputFeatureClassName,
+                FeatureDatasetName = outputFeatureClassParameter.FeatureDatasetName,
                 AddSourceIdField = addInputIdField,
                 SourceIdFieldName = addInputIdFieldName,
                 Overwrite = addOverlayIdField,
