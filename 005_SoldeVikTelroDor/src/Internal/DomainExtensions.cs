@@ -93,12 +93,23 @@ namespace SoldeVik.TelroDor.Internal
             domain.FieldType = Enum.Parse<DomainFieldType>((string)element.Attribute("FieldType"));
             domain.MergePolicy = Enum.Parse<DomainMergePolicy>((string)element.Attribute("MergePolicy"));
             domain.SplitPolicy = Enum.Parse<DomainSplitPolicy>((string)element.Attribute("SplitPolicy"));
-            if (domain is RangeDomainImpl range && range.TryConvertValue((string)element.Attribute("MinValue"), out object min) && range.TryConvertValue((string)element.Attribute("MaxValue"), out object max))
+            if (domain is RangeDomainImpl range && range.TryConvertValue(ReadValue(domain.FieldType, (string)element.Attribute("MinValue")), out object min)
+                && range.TryConvertValue(ReadValue(domain.FieldType, (string)element.Attribute("MaxValue")), out object max))
                 (range.MinValue, range.MaxValue) = (min, max);
             else if (domain is CodedValueDomain2 coded)
                 foreach (XElement codedValue in element.Elements("CodedValue"))
-                    coded.AddEntry((string)codedValue.Attribute("Code"), (string)codedValue.Attribute("Name"));
+                    coded.AddEntry(ReadValue(domain.FieldType, (string)codedValue.Attribute("Code")), (string)codedValue.Attribute("Name"));
             return domain;
         }).ToList();
+
+        // A value as XmlSerialize writes it, read in the invariant culture for the domain to convert: a date, a whole or a decimal number, else the text.
+        private static object ReadValue(DomainFieldType type, string text) => type switch
+        {
+            DomainFieldType.String => text,
+            DomainFieldType.Date or DomainFieldType.DateOnly or DomainFieldType.TimeOnly
+                => DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime date) ? date : text,
+            _ => long.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out long whole) ? whole
+                : double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out double number) ? number : text,
+        };
     }
 }
