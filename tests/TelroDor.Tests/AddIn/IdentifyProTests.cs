@@ -74,6 +74,29 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public async Task A_bookmark_of_identified_features_takes_the_first_name_no_bookmark_of_the_map_has()
+        {
+            var sr = SpatialReferenceBuilder.CreateSpatialReference(3857);
+            var fields = new[] { new Field("OBJECTID", FieldType.OID), new Field("Shape", FieldType.Geometry) };
+            var wells = new FeatureClass(null, new FeatureClassDefinition("wells", fields, GeometryType.Point, sr));
+            var buffer = wells.CreateRowBuffer();
+            buffer["Shape"] = MapPointBuilderEx.CreateMapPoint(10, 20, sr);
+            long oid;
+            using (var row = wells.CreateRow(buffer))
+                oid = row.GetObjectID();
+            var layer = new FeatureLayer(wells) { Name = "wells" };
+            var map = new Map { SpatialReference = sr };
+            map.Layers.Add(layer);
+            map.AddBookmark(new ArcGIS.Core.CIM.CIMBookmark { Name = "wells" });
+            map.AddBookmark(new ArcGIS.Core.CIM.CIMBookmark { Name = "wells _1" });
+            MapView.Active = new MapView(map);
+
+            await new IdentifyProTool().CreateBookmarkAsync("wells", new IFeatureRecord[] { new FeatureLayerGeometry(IdentifyProTool.MakeTocItem(layer), oid) });
+
+            Assert.Equal(new[] { "wells", "wells _1", "wells _2" }, map.GetBookmarks().Select(x => x.Name));
+        }
+
+        [Fact]
         public async Task Identify_Pro_s_command_switches_its_map_tool_on_and_then_off()
         {
             var command = new IdentifyProItem(); // as the tools navigator runs it (its Execute: the map tool checks the licence when it identifies)

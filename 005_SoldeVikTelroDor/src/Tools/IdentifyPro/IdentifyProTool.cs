@@ -426,7 +426,7 @@ public sealed class IdentifyProTool : ComponentBase, IItemSource {
 
             if (envelopes.Any() is false) return;
             var map = mapView.Map;
-            var searchResult = map.GetBookmarks().Select(x => x.Name).Where(x => x.Equals(name)).ToList();
+            var searchResult = map.GetBookmarks().Select(x => x.Name).ToList();
             if (searchResult.Any()) {
                 var name1 = $"{name} _";
                 var i = 1;
