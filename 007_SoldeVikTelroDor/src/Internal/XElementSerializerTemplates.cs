@@ -35,8 +35,8 @@ namespace SoldeVik.TelroDor.Internal
         public override string ToString()
         {
             var parts = new List<string>();
-            parts.Add($"Scale: {X}");
-            parts.Add($"CPoint: {Y}");
+            parts.Add(FormattableString.Invariant($"Scale: {X}"));
+            parts.Add(FormattableString.Invariant($"CPoint: {Y}"));
             if (!string.IsNullOrEmpty(this.Text))
                 parts.Add("SrsCode: " + this.Text);
             return "(" + string.Join(",", parts) + ")";

@@ -1,5 +1,6 @@
 extern alias gpx;
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -124,6 +125,24 @@ namespace TelroDor.Tests.Gpx
             var table = datasource.OpenTable("x.gpx_WayPoint");
             Assert.Equal(("x.gpx_WayPoint", GeometryType.Point), (table.GetName(), table.GetShapeType()));
             Assert.Same(table, datasource.OpenTable("x.gpx_WayPoint"));
+        }
+
+        // A route point's extension positions are written as text in its row and parsed back (invariantly) on export.
+        [Fact]
+        public void An_extension_position_reads_back_from_its_text_in_a_culture_that_writes_decimal_commas()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("nb-NO");
+            try
+            {
+                var position = new LabelPosition();
+                position.Parse(new LabelPosition { X = 6.65, Y = 46.55 }.ToString());
+                Assert.Equal((6.65, 46.55), (position.X, position.Y));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Theory]
