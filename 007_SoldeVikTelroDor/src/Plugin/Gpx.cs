@@ -41,7 +41,7 @@ namespace SoldeVik.TelroDor.Plugin
 			{
 				return;
 			}
-			var path = Uri.UnescapeDataString(connectionPath.LocalPath);
+			var path = connectionPath.LocalPath;
 			if (!File.Exists(path))
 			{
 				throw new FileNotFoundException(path);

@@ -51,6 +51,24 @@ namespace TelroDor.Tests.Gpx
             Assert.Null(datasource.OpenTable("unknown"));
         }
 
+        // The host hands the file as a Uri, whose local path is the file's name as it is.
+        [Fact]
+        public void Open_finds_a_file_whose_name_holds_a_percent_sequence()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + "%20track.gpx");
+            File.WriteAllText(path, "<gpx version=\"1.1\" xmlns=\"http://www.topografix.com/GPX/1/1\"/>");
+            try
+            {
+                var datasource = new GpxPluginDatasourceTemplate();
+                datasource.Open(new Uri(path));
+                Assert.Empty(datasource.GetTableNames());
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
         [Fact]
         public void A_table_of_waypoints_gives_its_fields_extent_and_rows_by_object_id_and_by_area()
         {
