@@ -226,28 +226,25 @@ namespace SoldeVik.TelroDor.Internal
             }
             foreach (QuadTreeNode<TItem> child in children)
             {
-                if (!child.IsLeaf)
+                bool insideChild = Contains(child.Bounds, range);
+                if (insideChild)
                 {
-                    bool insideChild = Contains(child.Bounds, range);
-                    if (insideChild)
+                    objs.AddRange(child.QueryRange(range));
+                    break;
+                }
+                else
+                {
+                    bool coversChild = Contains(range, child.Bounds);
+                    if (coversChild)
                     {
-                        objs.AddRange(child.QueryRange(range));
-                        break;
+                        objs.AddRange(child.AllItems);
                     }
                     else
                     {
-                        bool coversChild = Contains(range, child.Bounds);
-                        if (coversChild)
+                        bool overlaps = Envelope2.IsBefore(child.Bounds, range);
+                        if (overlaps)
                         {
-                            objs.AddRange(child.AllItems);
-                        }
-                        else
-                        {
-                            bool overlaps = Envelope2.IsBefore(child.Bounds, range);
-                            if (overlaps)
-                            {
-                                objs.AddRange(child.QueryRange(range));
-                            }
+                            objs.AddRange(child.QueryRange(range));
                         }
                     }
                 }

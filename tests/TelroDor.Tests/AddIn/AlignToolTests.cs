@@ -72,6 +72,20 @@ namespace TelroDor.Tests.AddIn
             Assert.Equal((50d, 0d), (Math.Round(moved.X, 6), Math.Round(moved.Y, 6)));
         }
 
+        // A short baseline held in a node of the index too small to split is found by a search box that meets only that node
+        // (the index's search passed over such nodes, so the point stayed where it was).
+        [Fact]
+        public async Task Attract_features_finds_a_short_baseline_in_a_node_too_small_to_split()
+        {
+            var worker = Worker<BaselineCrossingTransformer>(Features(GeometryType.Point, P(60.35, 61)), Features(GeometryType.Polyline,
+                PolylineBuilderEx.CreatePolyline(new[] { P(60.3, 60.3), P(60.4, 60.3) }, Sr), PolylineBuilderEx.CreatePolyline(new[] { P(0, 0), P(0, 100) }, Sr)));
+            worker.Tolerance = 1;
+
+            var moved = (MapPoint)await Align(worker, P(60.35, 61));
+
+            Assert.Equal((60.35, 60.3), (Math.Round(moved.X, 6), Math.Round(moved.Y, 6)));
+        }
+
         [Fact]
         public async Task Align_and_attract_refuse_a_missing_input_or_output_name()
         {
