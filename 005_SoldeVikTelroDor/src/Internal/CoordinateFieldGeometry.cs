@@ -293,6 +293,7 @@ namespace SoldeVik.TelroDor.Internal
 				{
 					feature[_zField.Name] = z;
 				}
+				feature.Store();
 			}
 			private string ConvertUsingDecimalDegree(double ordinate, bool isLat)
 			{

@@ -321,6 +321,7 @@ namespace SoldeVik.TelroDor.Internal
             private void SetValue(Feature feature, double? angle)
             {
                 feature[_owner._fieldIndex] = angle.HasValue ? (object)angle.Value : DBNull.Value;
+                feature.Store();
             }
         }
     }

@@ -55,6 +55,7 @@ namespace SoldeVik.TelroDor.Internal {
                         feature[fieldIndex] = value;
                     }
                 }
+                feature.Store();
             }
 
         }

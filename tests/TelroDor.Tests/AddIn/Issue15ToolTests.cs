@@ -54,7 +54,8 @@ namespace TelroDor.Tests.AddIn
             var feature = Assert.Single(Written(lines));
             Process(new CoordinateFieldGeometry(new FeatureClassSource(lines), false) { XFieldName = "X", YFieldName = "Y", PointLocation = PointLocation.END }, feature);
 
-            Assert.Equal((3d, 4d), ((double)feature["X"], (double)feature["Y"]));
+            // Stored: a row's original values are those it had when last stored (the worker wrote them and never stored the row).
+            Assert.Equal((3d, 4d), ((double)feature.GetOriginalValue(feature.FindField("X")), (double)feature.GetOriginalValue(feature.FindField("Y"))));
         }
 
         [Fact]
@@ -282,7 +283,7 @@ namespace TelroDor.Tests.AddIn
             var features = Written(points);
             features.ForEach(feature => Process(rotation, feature));
 
-            Assert.Equal(new[] { 45d, 90d }, features.Select(f => Math.Round((double)f["ANGLE"], 6)));
+            Assert.Equal(new[] { 45d, 90d }, features.Select(f => Math.Round((double)f.GetOriginalValue(f.FindField("ANGLE")), 6))); // stored
         }
 
         [Fact]

@@ -88,7 +88,7 @@ namespace TelroDor.Tests.AddIn
             var sampler = new PointSamplingOperation(new FeatureClassSource(points), false, new[] { bands });
             Issue15ToolTests.Process(sampler, feature);
 
-            Assert.Equal(3f, feature["B1"]);
+            Assert.Equal(3f, feature.GetOriginalValue(feature.FindField("B1"))); // stored
         }
     }
 }
