@@ -24,10 +24,16 @@ namespace TelroDor.Tests.AddIn
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".gpx");
             File.WriteAllText(file, "<gpx version=\"1.1\" xmlns=\"http://www.topografix.com/GPX/1/1\"><wpt lat=\"46.5\" lon=\"6.6\"/></gpx>");
             var map = new Map();
-
-            Assert.Null(GpxLayerFactory.Instance.CreateGpxLayer(file, map));
-            Assert.Empty(map.Layers);
-            Assert.Throws<FileNotFoundException>(() => GpxLayerFactory.Instance.CreateGpxLayer(file + ".missing", map));
+            try
+            {
+                Assert.Null(GpxLayerFactory.Instance.CreateGpxLayer(file, map));
+                Assert.Empty(map.Layers);
+                Assert.Throws<FileNotFoundException>(() => GpxLayerFactory.Instance.CreateGpxLayer(file + ".missing", map));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
     }
 }

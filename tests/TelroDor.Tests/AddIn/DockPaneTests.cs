@@ -17,9 +17,20 @@ using Xunit;
 namespace TelroDor.Tests.AddIn
 {
     // The dock panes' commands as their panes and buttons call them (the panes' views are WPF and don't run here).
+    // The tools navigator's and the online maps pane's favourites are files of the user's application data: put back after each test.
     [Collection("MapView.Active")]
-    public class DockPaneTests
+    public class DockPaneTests : IDisposable
     {
+        private readonly UserFile _toolFavourites = new UserFile(Path.Combine((string)typeof(SoldeVik.TelroDor.Tools.ToolsNavigator.FavoritesItems)
+            .GetMethod("GetFolderPath", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null), SoldeVik.TelroDor.Internal.FavoritesStore.FileName));
+        private readonly UserFile _mapFavourites = new UserFile(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "SoldeVik", "TelroDor", "ArcGISOnlineFavorites.xml"));
+
+        public void Dispose()
+        {
+            _toolFavourites.Dispose();
+            _mapFavourites.Dispose();
+        }
+
         [Fact]
         public void A_tool_marked_favourite_in_the_tools_navigator_is_a_favourite_in_its_next_list()
         {
@@ -98,10 +109,16 @@ namespace TelroDor.Tests.AddIn
         public void Online_maps_favourites_file_is_started_when_none_is_written_yet()
         {
             var file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "favourites.xml");
+            try
+            {
+                FavoritesItems.LoadFromXml(file).Add(new FavoriteItem { Guid = "w1", Caption = "River basins" });
 
-            FavoritesItems.LoadFromXml(file).Add(new FavoriteItem { Guid = "w1", Caption = "River basins" });
-
-            Assert.Equal("River basins", FavoritesItems.LoadFromXml(file).Items.Single().Caption);
+                Assert.Equal("River basins", FavoritesItems.LoadFromXml(file).Items.Single().Caption);
+            }
+            finally
+            {
+                Directory.Delete(Path.GetDirectoryName(file), true);
+            }
         }
     }
 }

@@ -67,9 +67,7 @@ namespace TelroDor.Tests.AddIn
         public async Task A_search_is_listed_with_its_tool_among_the_tools_navigator_s_recent_tools()
         {
             const System.Reflection.BindingFlags hidden = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
-            string historyFile = Path.Combine((string)typeof(ToolsHistory).GetMethod("GetFolderPath", hidden).Invoke(null, null), (string)typeof(ToolsHistory).GetField("FileName", hidden).GetValue(null));
-            bool hadHistory = File.Exists(historyFile);
-            var saved = ToolsHistory.LoadFromXml();
+            using var history = new UserFile(Path.Combine((string)typeof(ToolsHistory).GetMethod("GetFolderPath", hidden).Invoke(null, null), (string)typeof(ToolsHistory).GetField("FileName", hidden).GetValue(null)));
             string folder = Directory.CreateTempSubdirectory().FullName;
             try
             {
@@ -93,10 +91,6 @@ namespace TelroDor.Tests.AddIn
             }
             finally
             {
-                if (hadHistory)
-                    saved.SaveToXml();
-                else
-                    File.Delete(historyFile);
                 Directory.Delete(folder, true);
             }
         }

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Xml;
@@ -8,11 +9,15 @@ using Xunit;
 
 namespace TelroDor.Tests.Geoprocessing
 {
-    public class ImportFromKMLTests
+    public class ImportFromKMLTests : IDisposable
     {
-        private static KmlImporter Importer(string kml)
+        private readonly string _root = Directory.CreateTempSubdirectory("kml").FullName;
+
+        public void Dispose() => Directory.Delete(_root, true);
+
+        private KmlImporter Importer(string kml)
         {
-            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".kml");
+            string path = Path.Combine(_root, Path.GetRandomFileName() + ".kml");
             File.WriteAllText(path, kml);
             return new ImportFromKML().GetImporter(new KmlImporterParameters
             {
@@ -45,7 +50,7 @@ namespace TelroDor.Tests.Geoprocessing
         public void An_invalid_or_missing_file_is_refused()
         {
             Assert.Throws<XmlException>(() => Importer("not a KML file"));
-            Assert.NotNull(new ImportFromKML().ValidateKML(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".kml")));
+            Assert.NotNull(new ImportFromKML().ValidateKML(Path.Combine(_root, "missing.kml")));
         }
 
         // A document without placemarks gives no feature and no layer.

@@ -16,14 +16,21 @@ namespace TelroDor.Tests.Geoprocessing
         {
             string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".csv");
             var fields = new[] { new GPField("DAY", "Date"), new GPField("NAME", "String", "Name") };
-            var exporter = new Table2TextExporter(path, fields, ";", false);
-            exporter.Export(new object[] { new DateTime(2020, 1, 2), "a;b" }, fields);
-            exporter.Export(new object[] { null, "say \"hi\"" }, fields);
-            exporter.Export(new object[] { null, "at 00:00:00" }, fields);
-            exporter.DisposeForPython();
+            try
+            {
+                var exporter = new Table2TextExporter(path, fields, ";", false);
+                exporter.Export(new object[] { new DateTime(2020, 1, 2), "a;b" }, fields);
+                exporter.Export(new object[] { null, "say \"hi\"" }, fields);
+                exporter.Export(new object[] { null, "at 00:00:00" }, fields);
+                exporter.DisposeForPython();
 
-            Assert.Null(exporter.Error);
-            Assert.Equal(new[] { "DAY;NAME", "2020-01-02;\"a;b\"", ";\"say \"\"hi\"\"\"", ";at 00:00:00" }, File.ReadAllLines(path));
+                Assert.Null(exporter.Error);
+                Assert.Equal(new[] { "DAY;NAME", "2020-01-02;\"a;b\"", ";\"say \"\"hi\"\"\"", ";at 00:00:00" }, File.ReadAllLines(path));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
 
         // A file that can't be created is reported in Error.

@@ -13,11 +13,15 @@ using Xunit;
 
 namespace TelroDor.Tests.Gpx
 {
-    public class GpxPluginTests
+    public class GpxPluginTests : IDisposable
     {
-        private static Uri WriteGpx(string xml)
+        private readonly string _root = Directory.CreateTempSubdirectory("gpx").FullName;
+
+        public void Dispose() => Directory.Delete(_root, true);
+
+        private Uri WriteGpx(string xml)
         {
-            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".gpx");
+            string path = Path.Combine(_root, Guid.NewGuid().ToString("N") + ".gpx");
             File.WriteAllText(path, xml);
             return new Uri(path);
         }
@@ -43,7 +47,7 @@ namespace TelroDor.Tests.Gpx
         public void Open_refuses_a_missing_file_and_OpenTable_an_empty_or_unknown_name()
         {
             var datasource = new GpxPluginDatasourceTemplate();
-            Assert.Throws<FileNotFoundException>(() => datasource.Open(new Uri(Path.Combine(Path.GetTempPath(), "missing.gpx"))));
+            Assert.Throws<FileNotFoundException>(() => datasource.Open(new Uri(Path.Combine(_root, "missing.gpx"))));
             Assert.Null(datasource.OpenTable("x.gpx_WayPoint"));
             datasource.Open(WriteGpx("<gpx version=\"1.1\" xmlns=\"http://www.topografix.com/GPX/1/1\"/>"));
             Assert.Null(datasource.OpenTable(""));

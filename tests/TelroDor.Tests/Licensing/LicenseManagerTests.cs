@@ -14,7 +14,7 @@ namespace TelroDor.Tests.Licensing
     // The licence manager's jobs through LicenseManipulator, on a licence service in a temporary folder.
     public class LicenseManagerTests : IDisposable
     {
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "TelroDorLicensing", Guid.NewGuid().ToString("N"));
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "TelroDorLicensing" + Guid.NewGuid().ToString("N"));
 
         public LicenseManagerTests()
         {
