@@ -60,6 +60,7 @@ namespace TelroDor.Tests.AddIn
                 PolylineBuilderEx.CreatePolyline(new[] { P(0, 0), P(100, 0) }, Sr))), square);
 
             var points = aligned.Points.ToList();
+            Assert.Equal(16, aligned.Area, 6);
             Assert.All(points.Zip(points.Skip(1)), e => Assert.True(Math.Min(Math.Abs(e.First.X - e.Second.X), Math.Abs(e.First.Y - e.Second.Y)) < 1e-6));
         }
 

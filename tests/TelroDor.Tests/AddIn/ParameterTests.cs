@@ -38,7 +38,7 @@ namespace TelroDor.Tests.AddIn
             {
                 var output = new OutputFeatureClassParameter("Tool", "out_feature_class");
                 await output.OpenAsync(System.IO.Path.Combine(gdbPath, "lines"));
-                Assert.Equal(gdbPath, output.Workspace);
+                Assert.Equal((gdbPath, "lines"), (output.Workspace, output.DatasetName));
             }
             finally
             {

@@ -23,19 +23,6 @@ namespace TelroDor.Tests.AddIn
 
         private static readonly SpatialReference Sr = SpatialReferenceBuilder.CreateSpatialReference(3857);
 
-        private sealed class Tracker : ICancelTracker
-        {
-            public bool IsCancellationRequested { get; set; }
-            public string Message { get; set; }
-            public int MaxRange { get; set; }
-            public int Position { get; private set; }
-            public void InitCancelTracker(long min, long max, long step) { }
-            public void SetPosition(long position) => Position = (int)position;
-            public void Step() => Position++;
-            public void SetMessage(string message) => Message = message;
-            public void ThrowIfCancellationRequested() { if (IsCancellationRequested) throw new OperationCanceledException(); }
-        }
-
         private static FeatureClass Points(params Field[] fields) => new FeatureClass(null, new FeatureClassDefinition("points",
             new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }.Concat(fields), GeometryType.Point, Sr));
 
@@ -89,7 +76,7 @@ namespace TelroDor.Tests.AddIn
             var tool = new RandomSamplingInExtentTool(settings);
 
             typeof(RandomSamplingInExtentTool).GetMethod("ProcessFeatureClass", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(tool, new object[] { output, new Tracker() });
+                .Invoke(tool, new object[] { output, new GridToolTests.Tracker() });
 
             var points = Shapes(output);
             Assert.Equal(10, points.Count);

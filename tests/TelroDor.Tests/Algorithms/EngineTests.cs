@@ -126,11 +126,10 @@ namespace TelroDor.Tests.Algorithms
             Assert.All(cells, c => Assert.Equal(2, c.polygon.GetArea(), 9));
         }
 
-        [Theory]
-        [InlineData(8L | 32L, 10 / 3.0)] // the plane through the points
-        public void GridFromPointsFillsEachCell(long flags, double second)
+        [Fact]
+        public void GridFromPointsFillsEachCell()
         {
-            var header = Bytes(1, 1, 3, 2, 4, 1, flags, Bits(0), Bits(0), Bits(4), Bits(1));
+            var header = Bytes(1, 1, 3, 2, 4, 1, 8L | 32L, Bits(0), Bits(0), Bits(4), Bits(1)); // the plane through the points
             var records = new[] { Bytes(0.5, 0.5, 0.0), Bytes(3.5, 0.5, 10.0), Bytes(2.0, 5.0, 5.0) };
             var reader = new BinaryReader(new MemoryStream(Run(Solver.GridFromPoints, Algorithm.GridFromPoints, header, records).Single()));
             var tile = reader.ReadRasterTile();
@@ -138,8 +137,7 @@ namespace TelroDor.Tests.Algorithms
             Assert.Equal(0, tile.Pixels[0, 0], 4);
             Assert.Equal(10, tile.Pixels[0, 3], 4);
             Assert.Equal(10, tile.Pixels[0, 1] + tile.Pixels[0, 2], 4);
-            if (second > 0)
-                Assert.Equal(second, tile.Pixels[0, 1], 4);
+            Assert.Equal(10 / 3.0, tile.Pixels[0, 1], 4);
         }
 
         [Theory]
