@@ -28,30 +28,23 @@ namespace TelroDor.Tests.Gpx
 
         // The element and attribute names of the part's GPX model are hidden strings, which stay hidden (they read as
         // empty): a standard GPX file opens with no feature table, and a feature element stops the read at its first hidden name.
+        // A missing file is refused; OpenTable hands back no table before Open, nor for an empty or unknown name.
         [Fact]
         public void Host_opens_a_gpx_file_as_far_as_the_hidden_names_let_it_read()
         {
             var datasource = new GpxPluginDatasourceTemplate();
+            Assert.Throws<FileNotFoundException>(() => datasource.Open(new Uri(Path.Combine(_root, "missing.gpx"))));
+            Assert.Null(datasource.OpenTable("x.gpx_WayPoint"));
             datasource.Open(WriteGpx(
                 "<gpx version=\"1.1\" creator=\"test\" xmlns=\"http://www.topografix.com/GPX/1/1\">" +
                 "<wpt lat=\"46.5\" lon=\"6.6\"><name>A</name></wpt><wpt lat=\"46.6\" lon=\"6.7\"><name>B</name></wpt>" +
                 "<rte><rtept lat=\"46.5\" lon=\"6.6\"/><rtept lat=\"46.6\" lon=\"6.7\"/></rte>" +
                 "<trk><trkseg><trkpt lat=\"46.5\" lon=\"6.6\"/><trkpt lat=\"46.55\" lon=\"6.65\"/><trkpt lat=\"46.6\" lon=\"6.7\"/></trkseg></trk></gpx>"));
             Assert.Empty(datasource.GetTableNames());
+            Assert.Null(datasource.OpenTable(""));
             Assert.Null(datasource.OpenTable("x.gpx_WayPoint"));
 
             Assert.Throws<ArgumentException>(() => new GpxPluginDatasourceTemplate().Open(WriteGpx("<gpx><waypoint lat=\"46.5\" lon=\"6.6\"/></gpx>")));
-        }
-
-        [Fact]
-        public void Open_refuses_a_missing_file_and_OpenTable_an_empty_or_unknown_name()
-        {
-            var datasource = new GpxPluginDatasourceTemplate();
-            Assert.Throws<FileNotFoundException>(() => datasource.Open(new Uri(Path.Combine(_root, "missing.gpx"))));
-            Assert.Null(datasource.OpenTable("x.gpx_WayPoint"));
-            datasource.Open(WriteGpx("<gpx version=\"1.1\" xmlns=\"http://www.topografix.com/GPX/1/1\"/>"));
-            Assert.Null(datasource.OpenTable(""));
-            Assert.Null(datasource.OpenTable("unknown"));
         }
 
         [Fact]
