@@ -40,7 +40,7 @@ namespace TelroDor.Tests.AddIn
         private async Task<string> Opened()
         {
             string file = Path.Combine(_bin, "opened.txt");
-            for (int i = 0; i < 100 && !File.Exists(file); i++)
+            for (int i = 0; i < 600 && !(File.Exists(file) && new FileInfo(file).Length > 0); i++)
                 await Task.Delay(50);
             return File.ReadAllText(file).Trim();
         }

@@ -72,7 +72,7 @@ namespace TelroDor.Tests.AddIn
                 string path = await provider.GetNameAsync();
                 await provider.LoadAsync(path);
                 string args = Path.Combine(bin, "args.txt");
-                for (int i = 0; i < 100 && !File.Exists(args); i++)
+                for (int i = 0; i < 600 && !(File.Exists(args) && new FileInfo(args).Length > 0); i++)
                     await Task.Delay(50);
 
                 Assert.True(provider.IsEnabled);
