@@ -19,20 +19,6 @@ namespace TelroDor.Tests.AddIn
 
         public void Dispose() => Directory.Delete(_root, true);
 
-        // The host's progress dialog: never cancelled.
-        private sealed class Tracker : SoldeVik.TelroDor.Core.ICancelTracker
-        {
-            public bool IsCancellationRequested => false;
-            public string Message { get; set; }
-            public int MaxRange { get; set; }
-            public int Position { get; private set; }
-            public void InitCancelTracker(long min, long max, long step) => MaxRange = (int)max;
-            public void SetPosition(long position) => Position = (int)position;
-            public void Step() => Position++;
-            public void SetMessage(string message) => Message = message;
-            public void ThrowIfCancellationRequested() { }
-        }
-
         [Fact]
         public async Task A_rectangular_fishnet_has_a_cell_per_row_and_column_covering_the_extent()
         {
@@ -53,7 +39,7 @@ namespace TelroDor.Tests.AddIn
             (fishnet.RectParameters.Width, fishnet.RectParameters.WidthUnits) = (10, SoldeVik.TelroDor.Units.Meters);
             (fishnet.RectParameters.Height, fishnet.RectParameters.HeightUnits) = (10, SoldeVik.TelroDor.Units.Meters);
 
-            await fishnet.GenerateAsync(new Tracker());
+            await fishnet.GenerateAsync(new GridToolTests.Tracker());
 
             using RowCursor cursor = cells.Search(null, false);
             var extents = Enumerable.Range(0, 6).Select(_ => { Assert.True(cursor.MoveNext()); return ((Feature)cursor.Current).GetShape().Extent; }).ToList();
@@ -84,7 +70,7 @@ namespace TelroDor.Tests.AddIn
                 (size.Value, size.SelectedUnits) = (10, SoldeVik.TelroDor.Units.Meters);
             }
 
-            await (Task)tool.GetType().GetMethod("RunToolAsync", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(tool, new object[] { p, null, new Tracker() });
+            await (Task)tool.GetType().GetMethod("RunToolAsync", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(tool, new object[] { p, null, new GridToolTests.Tracker() });
 
             using RowCursor cursor = cells.Search(null, false);
             Assert.True(cursor.MoveNext());
