@@ -8,7 +8,7 @@ namespace SoldeVik.TelroDor.Internal
 {
     /// <summary>
     /// Writes the constrained Thiessen cell of each input point: the points go to the builder, then
-    /// each constraining feature's rings; each point's row is copied with its cell as the shape
+    /// each constraining feature's rings; each feature's row is copied with its cell (its points' cells joined) as the shape
     /// (points outside every constraining feature get no row).
     /// </summary>
     internal sealed class FeatureProcessor : FeatureQueryCursor
@@ -64,7 +64,7 @@ namespace SoldeVik.TelroDor.Internal
                         List<Segment[]> rings = shape.Parts.Select(part => part.ToArray()).ToList();
                         _builder.BuildPolygons(shape.Extent, rings[0], rings.Skip(1));
                         foreach (var (polygon, oid) in _builder.GetResult())
-                            _cells[oid] = polygon;
+                            _cells[oid] = _cells.TryGetValue(oid, out Polygon cell) ? (Polygon)GeometryEngine.Instance.Union(cell, polygon) : polygon;
                     }
                 }
             }

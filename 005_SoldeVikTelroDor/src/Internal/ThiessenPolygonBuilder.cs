@@ -8,7 +8,7 @@ namespace SoldeVik.TelroDor.Internal
 {
     /// <summary>
     /// Writes the Thiessen cell of each input point inside the extent (a tenth larger when asked): the points go to the
-    /// builder, then the extent's ring; each point's row is copied with its cell as the shape.
+    /// builder, then the extent's ring; each feature's row is copied with its cell (its points' cells joined) as the shape.
     /// </summary>
     internal sealed class ThiessenPolygonBuilder : FeatureQueryCursor
     {
@@ -57,7 +57,7 @@ namespace SoldeVik.TelroDor.Internal
             }, sr);
             builder.BuildPolygons(_extent, frame.Parts[0].ToArray(), null);
             foreach (var (polygon, oid) in builder.GetResult())
-                _cells[oid] = polygon;
+                _cells[oid] = _cells.TryGetValue(oid, out Polygon cell) ? (Polygon)GeometryEngine.Instance.Union(cell, polygon) : polygon;
         }
 
         protected override LayerProcessorBase.RowProcessor CreateItem(RowCursor rowCursor)

@@ -157,6 +157,22 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public void Thiessen_cell_of_a_multipoint_feature_joins_the_cells_of_its_points()
+        {
+            // Build Thiessen (ThiessenPolygonBuilder) and constrained Thiessen (FeatureProcessor): a feature's row took the cell of its last point only.
+            var points = Features(GeometryType.Multipoint, new[] { "NAME" }, MultipointBuilderEx.CreateMultipoint(new[] { P(1, 1), P(5, 1) }, Sr), MultipointBuilderEx.CreateMultipoint(new[] { P(3, 1) }, Sr));
+            var built = Polygons();
+            new ThiessenPolygonBuilder(new FeatureClassSource(points), false, null, EnvelopeBuilderEx.CreateEnvelope(0, 0, 6, 2, Sr), false) { FeatureClass = built }.Execute(new Tracker());
+            var constrained = Polygons();
+            using var builder = new PolygonBuilder3(_ => true);
+            builder.SetSpatialReference(new SpatialReferenceSource3 { SpatialReference = Sr });
+            new FeatureProcessor(new FeatureClassSource(points), false, null, new FeatureClassSource(Polygons(Square(0, 0, 6, 2))), false, builder) { DestinationFeatureClass = constrained }.Execute(new Tracker());
+
+            foreach (var output in new[] { built, constrained })
+                Assert.Equal(new[] { ("A", 8d), ("B", 4d) }, Written(output).Select(f => ((string)f["NAME"], Math.Round(((Polygon)f.GetShape()).Area, 6))));
+        }
+
+        [Fact]
         public void Split_polygons_cuts_each_polygon_along_the_lines_of_the_split_layer()
         {
             // SplitPolygonsOperation: SplitPolygonsCursor over the input, split by the features of another layer, without buffer.
