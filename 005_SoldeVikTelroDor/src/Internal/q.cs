@@ -140,7 +140,7 @@ namespace SoldeVik.TelroDor.Internal
                 writer.WritePolygons(ReadPolygons(rc));
             }
 
-            EditOperation operation = CreateEditOperation("Divide Overlapping Polygons");
+            EditOperation operation = CreateEditOperation(SoldeVik.TelroDor.Tools.ComponentNames.DivideOverlappingAreas);
             operation.Callback(context =>
             {
                 context.Invalidate(featureClass);
