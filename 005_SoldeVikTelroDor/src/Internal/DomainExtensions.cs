@@ -77,10 +77,10 @@ namespace SoldeVik.TelroDor.Internal
             var element = new XElement("Domain", new XAttribute("Name", domain.Name ?? string.Empty), new XAttribute("Description", domain.Description ?? string.Empty),
                 new XAttribute("Type", domain.Type), new XAttribute("FieldType", domain.FieldType), new XAttribute("MergePolicy", domain.MergePolicy), new XAttribute("SplitPolicy", domain.SplitPolicy));
             if (domain is RangeDomainImpl range)
-                element.Add(new XAttribute("MinValue", Convert.ToString(range.MinValue, CultureInfo.InvariantCulture)), new XAttribute("MaxValue", Convert.ToString(range.MaxValue, CultureInfo.InvariantCulture)));
+                element.Add(new XAttribute("MinValue", WriteValue(range.MinValue)), new XAttribute("MaxValue", WriteValue(range.MaxValue)));
             else if (domain is CodedValueDomain2 coded)
                 element.Add(Enumerable.Range(0, coded.Count).Select(i => new XElement("CodedValue",
-                    new XAttribute("Code", Convert.ToString(coded.GetValue(i), CultureInfo.InvariantCulture)), new XAttribute("Name", coded.GetName(i) ?? string.Empty))));
+                    new XAttribute("Code", WriteValue(coded.GetValue(i))), new XAttribute("Name", coded.GetName(i) ?? string.Empty))));
             return element;
         })).ToString();
 
@@ -101,6 +101,10 @@ namespace SoldeVik.TelroDor.Internal
                     coded.AddEntry(ReadValue(domain.FieldType, (string)codedValue.Attribute("Code")), (string)codedValue.Attribute("Name"));
             return domain;
         }).ToList();
+
+        // A value as invariant text (a time with its seconds).
+        private static string WriteValue(object value) =>
+            value is TimeOnly time ? time.ToString("T", CultureInfo.InvariantCulture) : Convert.ToString(value, CultureInfo.InvariantCulture);
 
         // A value as XmlSerialize writes it, read in the invariant culture for the domain to convert: a date, a whole or a decimal number, else the text.
         private static object ReadValue(DomainFieldType type, string text) => type switch
