@@ -6,8 +6,8 @@ using System.Runtime.Loader;
 namespace TelroDor.Tests
 {
     // The hosted parts' classes name WPF types (001's configuration returns ImageSource, FrameworkElement and Window; a tool Item's
-    // view model holds a Visibility; the total catalog's panel an ICollectionView). WPF isn't on this machine: once registered, those
-    // names resolve to empty types for the whole test run, and nothing of WPF is run.
+    // view model holds a Visibility; the total catalog's panel an ICollectionView; Identify Pro's location tool a screen Point). WPF
+    // isn't on this machine: once registered, those names resolve to empty types for the whole test run, and nothing of WPF is run.
     internal static class EmptyWpfTypes
     {
         private static bool _registered;
@@ -41,7 +41,10 @@ namespace TelroDor.Tests
                     DefineThrowingType(module, "System.Windows.Media.Imaging.BitmapImage", ("BeginInit", null), ("EndInit", null), ("set_UriSource", typeof(System.Uri)));
                 }
                 if (name.Name == "WindowsBase")
+                {
                     DefineThrowingType(module, "System.Windows.Freezable", ("Freeze", null));
+                    module.DefineType("System.Windows.Point", TypeAttributes.Public | TypeAttributes.Sealed | TypeAttributes.SequentialLayout, typeof(System.ValueType)).CreateType();
+                }
                 var stream = new MemoryStream();
                 builder.Save(stream);
                 stream.Position = 0;

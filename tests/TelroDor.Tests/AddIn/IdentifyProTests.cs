@@ -5,6 +5,7 @@ using ArcGIS.Core.Geometry;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.IdentifyPro;
+using SoldeVik.TelroDor.Tools.IdentifyPro.Location;
 using SoldeVik.TelroDor.UI.Tools.IdentifyPro;
 using SoldeVik.TelroDor.UI.ViewModels.IdentifyPro;
 using Xunit;
@@ -94,6 +95,29 @@ namespace TelroDor.Tests.AddIn
             await new IdentifyProTool().CreateBookmarkAsync("wells", new IFeatureRecord[] { new FeatureLayerGeometry(IdentifyProTool.MakeTocItem(layer), oid) });
 
             Assert.Equal(new[] { "wells", "wells _1", "wells _2" }, map.GetBookmarks().Select(x => x.Name));
+        }
+
+        [Fact]
+        public async Task The_location_of_a_projected_map_is_offered_in_linear_angular_and_spatial_reference_units_and_shown_in_meters()
+        {
+            EmptyWpfTypes.Register(); // the tool keeps the pointer's screen point (WPF)
+            MapView.Active = new MapView(new Map { SpatialReference = SpatialReferenceBuilder.CreateSpatialReference(3857) });
+
+            var (unit, units) = await LocationUnits();
+
+            Assert.Equal(DisplayUnitsType.Meters, unit);
+            Assert.DoesNotContain(DisplayUnitsType.Unknown, units);
+            Assert.Contains(DisplayUnitsType.Feet, units);
+            Assert.Contains(DisplayUnitsType.DecimalDegrees, units);
+        }
+
+        // The map has no display unit format here, so the tool falls back to its own unit for the map's spatial reference.
+        private static async Task<(DisplayUnitsType Unit, DisplayUnitsType[] Units)> LocationUnits()
+        {
+            var location = new LocationTool();
+            for (int i = 0; i < 100 && location.Unit == DisplayUnitsType.Unknown; i++)
+                await Task.Delay(50);
+            return (location.Unit, location.Units);
         }
 
         [Fact]

@@ -28,7 +28,7 @@ public sealed class LocationTool : INotifyPropertyChanged
     /// </summary>
     public DisplayUnitsType Unit { get; private set; } = DisplayUnitsType.Unknown;
 
-    private static readonly DisplayUnitsType[] LinearUnits = Enum.GetValues<DisplayUnitsType>().ToArray();
+    private static readonly DisplayUnitsType[] LinearUnits = Enum.GetValues<DisplayUnitsType>().Where(unit => unit <= DisplayUnitsType.Inches).ToArray();
 
     /// <summary>
     /// Gets the display unit types available for the spatial reference of the current map.
