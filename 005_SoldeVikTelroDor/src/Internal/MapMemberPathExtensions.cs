@@ -17,14 +17,19 @@ internal static class MapMemberPathExtensions
 
     /// <summary>
     /// The path of the member's dataset: its workspace (the DATABASE, or the URL of a service, of the connection string)
-    /// joined with the dataset name; null when the member has no standard data connection.
+    /// joined with the dataset name (in a feature dataset, with the feature dataset's name and the dataset's); null when the member
+    /// has neither data connection.
     /// </summary>
     public static string GetPath(this MapMember member)
     {
-        if (member.GetDataConnection() is not CIMStandardDataConnection connection)
-            return null;
+        var (connectionString, dataset) = member.GetDataConnection() switch
+        {
+            CIMStandardDataConnection standard => (standard.WorkspaceConnectionString, standard.Dataset),
+            CIMFeatureDatasetDataConnection inFeatureDataset => (inFeatureDataset.WorkspaceConnectionString, Path.Combine(inFeatureDataset.FeatureDataset ?? "", inFeatureDataset.Dataset ?? "")),
+            _ => (null, null),
+        };
         string workspace = null;
-        foreach (string pair in (connection.WorkspaceConnectionString ?? "").Split(';'))
+        foreach (string pair in (connectionString ?? "").Split(';'))
         {
             int eq = pair.IndexOf('=');
             if (eq < 0)
@@ -35,8 +40,8 @@ internal static class MapMemberPathExtensions
         }
         if (string.IsNullOrEmpty(workspace))
             return null;
-        if (string.IsNullOrEmpty(connection.Dataset))
+        if (string.IsNullOrEmpty(dataset))
             return workspace;
-        return PathUtils.IsWebPath(workspace) ? workspace.TrimEnd('/') + "/" + connection.Dataset : Path.Combine(workspace, connection.Dataset);
+        return PathUtils.IsWebPath(workspace) ? workspace.TrimEnd('/') + "/" + dataset : Path.Combine(workspace, dataset);
     }
 }

@@ -99,6 +99,17 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public async Task A_layer_in_a_feature_dataset_has_a_source_path_through_the_feature_dataset()
+        {
+            var layer = SelectLayerOf(_root, "roads");
+            layer.SetDataConnection(new CIMFeatureDatasetDataConnection { WorkspaceConnectionString = "DATABASE=" + Path.Combine(_root, "city.gdb"), FeatureDataset = "transport", Dataset = "roads" });
+            string expected = Path.Combine(_root, "city.gdb", "transport", "roads");
+
+            Assert.Equal(expected, await new AsyncProjectOperations().GetNameAsync());
+            Assert.Equal(expected, await new MapSourceProvider().GetNameAsync());
+        }
+
+        [Fact]
         public async Task A_layer_of_a_web_service_has_a_web_path_which_the_commands_refuse_to_show()
         {
             SelectLayerOf("https://maps.example.org/arcgis/rest/services/City/FeatureServer", "0");
