@@ -1,5 +1,6 @@
 extern alias gpx;
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -48,6 +49,24 @@ namespace TelroDor.Tests.Gpx
             datasource.Open(WriteGpx("<gpx version=\"1.1\" xmlns=\"http://www.topografix.com/GPX/1/1\"/>"));
             Assert.Null(datasource.OpenTable(""));
             Assert.Null(datasource.OpenTable("unknown"));
+        }
+
+        // The host hands the file as a Uri, whose local path is the file's name as it is.
+        [Fact]
+        public void Open_finds_a_file_whose_name_holds_a_percent_sequence()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + "%20track.gpx");
+            File.WriteAllText(path, "<gpx version=\"1.1\" xmlns=\"http://www.topografix.com/GPX/1/1\"/>");
+            try
+            {
+                var datasource = new GpxPluginDatasourceTemplate();
+                datasource.Open(new Uri(path));
+                Assert.Empty(datasource.GetTableNames());
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
 
         [Fact]
@@ -124,6 +143,24 @@ namespace TelroDor.Tests.Gpx
             var table = datasource.OpenTable("x.gpx_WayPoint");
             Assert.Equal(("x.gpx_WayPoint", GeometryType.Point), (table.GetName(), table.GetShapeType()));
             Assert.Same(table, datasource.OpenTable("x.gpx_WayPoint"));
+        }
+
+        // A route point's extension positions are written as text in its row and parsed back (invariantly) on export.
+        [Fact]
+        public void An_extension_position_reads_back_from_its_text_in_a_culture_that_writes_decimal_commas()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("nb-NO");
+            try
+            {
+                var position = new LabelPosition();
+                position.Parse(new LabelPosition { X = 6.65, Y = 46.55 }.ToString());
+                Assert.Equal((6.65, 46.55), (position.X, position.Y));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Theory]
