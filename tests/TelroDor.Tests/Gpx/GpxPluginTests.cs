@@ -14,59 +14,50 @@ using Xunit;
 
 namespace TelroDor.Tests.Gpx
 {
-    public class GpxPluginTests
+    public class GpxPluginTests : IDisposable
     {
-        private static Uri WriteGpx(string xml)
+        private readonly string _root = Directory.CreateTempSubdirectory("gpx").FullName;
+
+        public void Dispose() => Directory.Delete(_root, true);
+
+        private Uri WriteGpx(string xml)
         {
-            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".gpx");
+            string path = Path.Combine(_root, Guid.NewGuid().ToString("N") + ".gpx");
             File.WriteAllText(path, xml);
             return new Uri(path);
         }
 
         // The element and attribute names of the part's GPX model are hidden strings, which stay hidden (they read as
         // empty): a standard GPX file opens with no feature table, and a feature element stops the read at its first hidden name.
+        // A missing file is refused; OpenTable hands back no table before Open, nor for an empty or unknown name.
         [Fact]
         public void Host_opens_a_gpx_file_as_far_as_the_hidden_names_let_it_read()
         {
             var datasource = new GpxPluginDatasourceTemplate();
+            Assert.Throws<FileNotFoundException>(() => datasource.Open(new Uri(Path.Combine(_root, "missing.gpx"))));
+            Assert.Null(datasource.OpenTable("x.gpx_WayPoint"));
             datasource.Open(WriteGpx(
                 "<gpx version=\"1.1\" creator=\"test\" xmlns=\"http://www.topografix.com/GPX/1/1\">" +
                 "<wpt lat=\"46.5\" lon=\"6.6\"><name>A</name></wpt><wpt lat=\"46.6\" lon=\"6.7\"><name>B</name></wpt>" +
                 "<rte><rtept lat=\"46.5\" lon=\"6.6\"/><rtept lat=\"46.6\" lon=\"6.7\"/></rte>" +
                 "<trk><trkseg><trkpt lat=\"46.5\" lon=\"6.6\"/><trkpt lat=\"46.55\" lon=\"6.65\"/><trkpt lat=\"46.6\" lon=\"6.7\"/></trkseg></trk></gpx>"));
             Assert.Empty(datasource.GetTableNames());
+            Assert.Null(datasource.OpenTable(""));
             Assert.Null(datasource.OpenTable("x.gpx_WayPoint"));
 
             Assert.Throws<ArgumentException>(() => new GpxPluginDatasourceTemplate().Open(WriteGpx("<gpx><waypoint lat=\"46.5\" lon=\"6.6\"/></gpx>")));
-        }
-
-        [Fact]
-        public void Open_refuses_a_missing_file_and_OpenTable_an_empty_or_unknown_name()
-        {
-            var datasource = new GpxPluginDatasourceTemplate();
-            Assert.Throws<FileNotFoundException>(() => datasource.Open(new Uri(Path.Combine(Path.GetTempPath(), "missing.gpx"))));
-            Assert.Null(datasource.OpenTable("x.gpx_WayPoint"));
-            datasource.Open(WriteGpx("<gpx version=\"1.1\" xmlns=\"http://www.topografix.com/GPX/1/1\"/>"));
-            Assert.Null(datasource.OpenTable(""));
-            Assert.Null(datasource.OpenTable("unknown"));
         }
 
         // The host hands the file as a Uri, whose local path is the file's name as it is.
         [Fact]
         public void Open_finds_a_file_whose_name_holds_a_percent_sequence()
         {
-            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + "%20track.gpx");
+            string path = Path.Combine(_root, "a%20track.gpx");
             File.WriteAllText(path, "<gpx version=\"1.1\" xmlns=\"http://www.topografix.com/GPX/1/1\"/>");
-            try
-            {
-                var datasource = new GpxPluginDatasourceTemplate();
-                datasource.Open(new Uri(path));
-                Assert.Empty(datasource.GetTableNames());
-            }
-            finally
-            {
-                File.Delete(path);
-            }
+
+            var datasource = new GpxPluginDatasourceTemplate();
+            datasource.Open(new Uri(path));
+            Assert.Empty(datasource.GetTableNames());
         }
 
         [Fact]
