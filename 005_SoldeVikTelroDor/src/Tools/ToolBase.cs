@@ -204,6 +204,7 @@ public abstract class ToolBase : CategorizedComponent, IToolDefinition, IToolMet
         result.Id = Name;
         result.Tool = new History.Tool(this);
         result.Parameters = new ToolParameters(parameters);
+        ExecutionResultMessenger.Publish(new ExecutionResultEventArgs2(result));
         return result;
     }
 

@@ -97,5 +97,22 @@ namespace TelroDor.Tests.AddIn
             navigator.Activate();
             Assert.False(pane.IsVisible || button.Checked);
         }
+
+        [Fact]
+        public async Task A_tool_run_hands_its_result_to_the_tool_run_notification_the_module_follows()
+        {
+            var published = new List<SoldeVik.TelroDor.Tools.History.ExecutionResult>();
+            var token = ExecutionResultMessenger.Register(args => published.Add(args.Result));
+            try
+            {
+                var tool = new ConvexHullTool();
+                var result = await tool.ExecuteAsync(tool.Parameters);
+                Assert.Same(result, Assert.Single(published));
+            }
+            finally
+            {
+                ExecutionResultMessenger.Unsubscribe2(token);
+            }
+        }
     }
 }
