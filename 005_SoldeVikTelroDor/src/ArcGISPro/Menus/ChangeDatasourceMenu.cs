@@ -176,7 +176,7 @@ internal sealed class ChangeDatasourceMenu : DynamicMenu
             try
             {
                 // Record statistics for every layer whose datasource was changed
-                if (await dataSourceManagerTool.ChangeMapMemberDataSourceAsync(layer, datasourcePath, progSrc.Progressor))
+                if (await dataSourceManagerTool.ChangeMapMemberWorkspace(layer, datasourcePath, progSrc.Progressor))
                 {
                     StatisticsManager.IncreaseValue(dataSourceManagerTool.Name, StatisticsPropertyType.ChangedDatasources);
                     StatisticsManager.SetValue(dataSourceManagerTool.Name, StatisticsPropertyType.DatasourceChangedBy, SearchMode.ContextMenu);
