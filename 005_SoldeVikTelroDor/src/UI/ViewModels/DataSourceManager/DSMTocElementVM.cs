@@ -580,7 +580,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
                                     break;
                                 default: break;
                             }
-                            Clipboard.SetText(DataSource.ToString());
+                            Clipboard.SetText(WorkspacePath);
                             OnPropertyChanged(string.Empty);
                         },
                         (_) =>
