@@ -1,9 +1,12 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using SoldeVik.TelroDor;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Tools.DataSourceManager;
+using SoldeVik.TelroDor.UI.ViewModels;
+using SoldeVik.TelroDor.UI.ViewModels.DataSourceManager;
 using Xunit;
 
 namespace TelroDor.Tests.AddIn
@@ -20,6 +23,17 @@ namespace TelroDor.Tests.AddIn
 
             await Assert.ThrowsAsync<InvalidDataException>(() =>
                 new DataSourceManagerTool().ExecuteApplyCommand(Array.Empty<Tuple<SearchableLayer, SearchMode?>>()));
+        }
+
+        [Fact]
+        public void The_recent_schemes_keep_the_three_newest()
+        {
+            // The window's load and save of a scheme add it to its recent schemes, which keep three.
+            var recents = new DSMRecentsVM();
+            foreach (var name in new[] { "a", "b", "c", "d" })
+                recents.Add(new DataSourceItem { Name = name, Value = "/schemes/" + name + ".xml" });
+
+            Assert.Equal(new[] { "d", "c", "b" }, recents.Items.Select(item => item.Name));
         }
     }
 }

@@ -14,7 +14,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.DataSourceManager
 
         public override void Add(DataSourceItem item)
         {
-            base.Add(item);
+            Items.Insert(0, item); // newest first, so the last is the oldest
             if (Items.Count > MAX_ITEMS)
             {
                 DataSourceItem toRemove = Items.LastOrDefault();
