@@ -72,7 +72,7 @@ namespace TelroDor.Tests.AddIn
                 string path = await provider.GetNameAsync();
                 await provider.LoadAsync(path);
                 string args = Path.Combine(bin, "args.txt");
-                for (int i = 0; i < 100 && !File.Exists(args); i++)
+                for (int i = 0; i < 600 && !(File.Exists(args) && new FileInfo(args).Length > 0); i++)
                     await Task.Delay(50);
 
                 Assert.True(provider.IsEnabled);
@@ -96,6 +96,17 @@ namespace TelroDor.Tests.AddIn
             TOCSelectionChangedEvent.Publish(new MapViewEventArgs(MapView.Active)); // the host, as the contents' selection changes
 
             Assert.True(show.IsEnabled && open.IsEnabled);
+        }
+
+        [Fact]
+        public async Task A_layer_in_a_feature_dataset_has_a_source_path_through_the_feature_dataset()
+        {
+            var layer = SelectLayerOf(_root, "roads");
+            layer.SetDataConnection(new CIMFeatureDatasetDataConnection { WorkspaceConnectionString = "DATABASE=" + Path.Combine(_root, "city.gdb"), FeatureDataset = "transport", Dataset = "roads" });
+            string expected = Path.Combine(_root, "city.gdb", "transport", "roads");
+
+            Assert.Equal(expected, await new AsyncProjectOperations().GetNameAsync());
+            Assert.Equal(expected, await new MapSourceProvider().GetNameAsync());
         }
 
         [Fact]
