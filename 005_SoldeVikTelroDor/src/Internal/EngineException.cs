@@ -8,7 +8,8 @@ internal sealed class EngineException : Exception
 
     private string message = string.Empty;
 
-    public const string UnknownErrorMessage = "Unknown engine error";
+    // Named by the first commit and held by no file: its text is unknown (null).
+    public const string UnknownErrorMessage = null;
 
     public int ErrorCode => errorCode;
 

@@ -2,5 +2,6 @@ namespace SoldeVik.TelroDor.Internal;
 
 internal static class InstanceHolder378
 {
-    public const string RowDescriptionFormat = "Row {0}";
+    // A hidden string of the first commit: it reads as empty here, as the part's hidden strings do (StringResourceDecoder).
+    public const string RowDescriptionFormat = "";
 }
