@@ -95,7 +95,7 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     feature[rule.Field] = rule.GetValue(stats);
                 }
-                
+                feature.Store();
             }
         }
 

@@ -47,6 +47,22 @@ namespace TelroDor.Tests.AddIn
             Assert.Equal(2, zones.ComputeZoneStatistics(Zone(0, 2, -1, 1)).Count);
         }
 
+        // Into the zones (RasterSelectionTask): each zone feature gets its statistics, stored.
+        [Fact]
+        public void Zonal_statistics_into_the_zones_stores_each_zone_s_statistic()
+        {
+            var zones = new FeatureClass(null, new FeatureClassDefinition("zones", new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry), new Field("MEAN_V", FieldType.Double) }, GeometryType.Polygon, Sr));
+            var buffer = zones.CreateRowBuffer();
+            buffer["SHAPE"] = PolygonBuilderEx.CreatePolygon(EnvelopeBuilderEx.CreateEnvelope(0, 1, 2, 3, Sr), Sr);
+            zones.CreateRow(buffer);
+            var feature = Assert.Single(zones.Search().AsFeatures().ToList());
+
+            Issue15ToolTests.Process(new RasterSelectionTask(new FeatureClassSource(zones), false)
+            { SourceRaster = Columns(), FieldNames = new[] { new FieldValue<string>(s => s.Mean, "MEAN_V", FieldType.Double) } }, feature);
+
+            Assert.Equal(1.5, (double)feature.GetOriginalValue(feature.FindField("MEAN_V")), 6);
+        }
+
         // Into a new table (ZoneRasterSource): with the zone input's selection used, only the selected zones are read (its rows are then
         // written per zone; the run itself stops on its progress text).
         [Fact]

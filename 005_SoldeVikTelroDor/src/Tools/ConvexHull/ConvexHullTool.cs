@@ -136,6 +136,7 @@ namespace SoldeVik.TelroDor.Tools.ConvexHull
             convexHullOptions.UseSelection = useSelection;
             convexHullOptions.WorkspacePath = workspacePath;
             convexHullOptions.Name = outFeaturesName;
+            convexHullOptions.FeatureDatasetName = outputFeatureClassParameter.FeatureDatasetName;
             convexHullOptions.GroupFieldNames = strs;
             convexHullOptions.Distance = sr == null ? bufferValue : UnitConverter.ConvertUnitToSpatialReference(bufferValue, UnitCatalog.ToUnit(bufferUnits), sr);
 

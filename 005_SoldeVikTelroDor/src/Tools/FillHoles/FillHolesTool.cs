@@ -191,6 +191,7 @@ namespace SoldeVik.TelroDor.Tools.FillHoles
          config.UseSelection = useInputSelection;
          config.Name = outFeatureClassFilterDefinition;
          config.WorkspacePath = outInheritGeometryType;
+         config.FeatureDatasetName = outFeatureClassParameter.FeatureDatasetName;
          config.OutputSpatialReference = measurementSpatialReference;
          config.Tolerance = maxArea;
          config.AddSourceIdField = addIdField;
