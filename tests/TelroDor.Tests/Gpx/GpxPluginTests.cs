@@ -22,7 +22,7 @@ namespace TelroDor.Tests.Gpx
 
         private Uri WriteGpx(string xml)
         {
-            string path = Path.Combine(_root, Guid.NewGuid().ToString("N") + ".gpx");
+            string path = Path.Combine(_root, Guid.NewGuid().ToString("N") + "%20.gpx"); // a name as browsers save files: the Uri's local path is the name as it is
             File.WriteAllText(path, xml);
             return new Uri(path);
         }
@@ -46,18 +46,6 @@ namespace TelroDor.Tests.Gpx
             Assert.Null(datasource.OpenTable("x.gpx_WayPoint"));
 
             Assert.Throws<ArgumentException>(() => new GpxPluginDatasourceTemplate().Open(WriteGpx("<gpx><waypoint lat=\"46.5\" lon=\"6.6\"/></gpx>")));
-        }
-
-        // The host hands the file as a Uri, whose local path is the file's name as it is.
-        [Fact]
-        public void Open_finds_a_file_whose_name_holds_a_percent_sequence()
-        {
-            string path = Path.Combine(_root, "a%20track.gpx");
-            File.WriteAllText(path, "<gpx version=\"1.1\" xmlns=\"http://www.topografix.com/GPX/1/1\"/>");
-
-            var datasource = new GpxPluginDatasourceTemplate();
-            datasource.Open(new Uri(path));
-            Assert.Empty(datasource.GetTableNames());
         }
 
         [Fact]
