@@ -1,4 +1,5 @@
-// Stand-in for the GIS host's SDK: a table: the rows put in are held; a search iterates those that pass the filter's object ids (a where clause isn't evaluated).
+// Stand-in for the GIS host's SDK: a table: the rows put in are held; a search iterates those that pass the filter's object ids and a where
+// clause that compares a field with a value (`<field> = <number>` or `<field> = '<text>'`; a clause of another form isn't evaluated).
 using System.Collections.Generic;
 using System.Linq;
 
@@ -48,9 +49,24 @@ namespace ArcGIS.Core.Data {
 
 		private IEnumerable<Row> Filter(QueryFilter queryFilter) {
 			IEnumerable<Row> rows = queryFilter == null || queryFilter.ObjectIDs == null || queryFilter.ObjectIDs.Count == 0 ? _rows : _rows.Where(row => queryFilter.ObjectIDs.Contains(row.GetObjectID()));
+			rows = Where(rows, queryFilter?.WhereClause);
 			return queryFilter is SpatialQueryFilter { FilterGeometry: { IsEmpty: false } filterGeometry } spatialFilter
 				? rows.Where(row => row is Feature feature && feature.GetShape() is { IsEmpty: false } shape && Relates(shape, filterGeometry, spatialFilter.SpatialRelationship))
 				: rows;
+		}
+
+		// The rows whose field equals the clause's value (a number compared as a number, a quoted text as text).
+		private IEnumerable<Row> Where(IEnumerable<Row> rows, string whereClause) {
+			var match = System.Text.RegularExpressions.Regex.Match(whereClause ?? string.Empty, @"^\s*(\w+)\s*=\s*(?:'((?:[^']|'')*)'|(-?\d+(?:\.\d+)?))\s*$");
+			int index = match.Success ? _definition.FindField(match.Groups[1].Value) : -1;
+			if (index < 0)
+				return rows;
+			if (match.Groups[2].Success) {
+				string text = match.Groups[2].Value.Replace("''", "'");
+				return rows.Where(row => string.Equals(System.Convert.ToString(row[index], System.Globalization.CultureInfo.InvariantCulture), text, System.StringComparison.Ordinal));
+			}
+			double number = double.Parse(match.Groups[3].Value, System.Globalization.CultureInfo.InvariantCulture);
+			return rows.Where(row => row[index] is System.IConvertible value && !(value is string) && System.Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture) == number);
 		}
 
 		// A spatial filter's relation, through the geometry engine (Contains: the filter geometry contains the shape; Within: the filter
