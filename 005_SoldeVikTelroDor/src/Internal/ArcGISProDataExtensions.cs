@@ -1,10 +1,11 @@
 using ArcGIS.Core.CIM;
 using ArcGIS.Core.Data;
-using ArcGIS.Core.Data.RasterProcessing;
 using ArcGIS.Core.Geometry;
 using ArcGIS.Desktop.Core;
 using ArcGIS.Desktop.Mapping;
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using Table = ArcGIS.Core.Data.Table;
 
 namespace SoldeVik.TelroDor.Internal;
@@ -24,7 +25,7 @@ internal static class ArcGISProDataExtensions
                 var featTable = table.FeatureTable as CIMFeatureTable;
                 if (featTable != null)
                 {
-                    relates = featTable.RelateInfos;
+                    relates = featTable.Relates;
                 }
             }
         }
@@ -33,7 +34,7 @@ internal static class ArcGISProDataExtensions
             var table = ((StandaloneTable)displayTable).GetDefinition();
             if (table != null)
             {
-                relates = table.RelateInfos;
+                relates = table.Relates;
             }
         }
         else

@@ -100,6 +100,10 @@ namespace ArcGIS.Desktop.Mapping {
 		public IReadOnlyList<StandaloneTable> GetStandaloneTablesAsFlattenedList() =>
 			Tables.Concat(Flatten(Layers).OfType<GroupLayer>().SelectMany(group => group.StandaloneTables)).ToList();
 
+		// The map's layers and tables (those of its group layers too when recursive), each with its data connection.
+		public IEnumerable<MapMember> GetMapTablesAndConnections(bool recursive) =>
+			Flatten(Layers, recursive).Cast<MapMember>().Concat(recursive ? GetStandaloneTablesAsFlattenedList() : Tables);
+
 		public IReadOnlyList<MapMember> GetMapMembersAsFlattenedList() => Flatten(Layers).Cast<MapMember>().Concat(GetStandaloneTablesAsFlattenedList()).ToList();
 
 		// The selected rows of the map's layers and tables (those with a selection), by member.
