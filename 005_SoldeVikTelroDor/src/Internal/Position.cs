@@ -55,8 +55,8 @@ namespace SoldeVik.TelroDor.Internal
         public override string ToString()
         {
             var args = new List<string>();
-            args.Add($"{StringResourceDecoder.Decrypt("", 58267)}{X}");
-            args.Add($"{StringResourceDecoder.Decrypt("", 60083)}{Y}");
+            args.Add(FormattableString.Invariant($"{StringResourceDecoder.Decrypt("", 58267)}{X}"));
+            args.Add(FormattableString.Invariant($"{StringResourceDecoder.Decrypt("", 60083)}{Y}"));
             if (!string.IsNullOrWhiteSpace(Label))
                 args.Add(StringResourceDecoder.Decrypt("", 59590) + Label);
             return $"Location {string.Join(", ", args)}{StringResourceDecoder.Decrypt("", 60068)}";

@@ -1,5 +1,6 @@
 extern alias gpx;
 using System;
+using System.Globalization;
 using System.IO;
 using System.Xml.Linq;
 using ArcGIS.Desktop.Framework;
@@ -33,6 +34,25 @@ namespace TelroDor.Tests.AddIn
             finally
             {
                 File.Delete(file);
+            }
+        }
+
+        // A GPX extension position is written as text in its row and parsed back invariantly (Position.Parse): its numbers are written so.
+        [Fact]
+        public void An_extension_position_writes_its_numbers_invariantly_in_a_culture_that_writes_decimal_commas()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            var position = new Position { X = 6.65, Y = 46.55 };
+            try
+            {
+                CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+                string invariant = position.ToString();
+                CultureInfo.CurrentCulture = new CultureInfo("nb-NO");
+                Assert.Equal(invariant, position.ToString());
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
             }
         }
     }
