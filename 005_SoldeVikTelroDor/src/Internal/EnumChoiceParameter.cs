@@ -162,7 +162,7 @@ public sealed class EnumChoiceParameter<T> : ToolParameter2, IParameterSet<T>, I
     string[] removed = this.names;
     for (int index = 0; index < removed.Length; ++index)
       builder.Replace(removed[index], "");
-    return builder.ToString().Trim();
+    return builder.ToString().Trim().Trim('"');
   }
 
   private string GetFieldName(T value) => this.DefaultFieldNames[value];

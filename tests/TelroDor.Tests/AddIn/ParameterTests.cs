@@ -92,5 +92,21 @@ namespace TelroDor.Tests.AddIn
             await p.SetAsText(" ");
             Assert.True(p.Value);
         }
+
+        [Fact]
+        public async Task A_choice_of_fields_reads_back_its_own_text_with_the_field_names_unquoted()
+        {
+            var descriptions = new System.Collections.Generic.Dictionary<CoordinateParameter, ParameterDescription>
+            {
+                [CoordinateParameter.X] = new ParameterDescription { DefaultFieldName = "PX" },
+                [CoordinateParameter.Y] = new ParameterDescription { DefaultFieldName = "PY" },
+            };
+            var p = new EnumChoiceParameter<CoordinateParameter>("Tool", "Fields", ParameterType.Required, descriptions);
+            p.Keys = new[] { CoordinateParameter.X, CoordinateParameter.Y };
+
+            var copy = new EnumChoiceParameter<CoordinateParameter>("Tool", "Fields", ParameterType.Required, descriptions);
+            await copy.SetAsText(p.ValueAsText);
+            Assert.Equal(new[] { "PX", "PY" }, copy.DisplayNames.Values);
+        }
     }
 }
