@@ -1,8 +1,11 @@
 using ArcGIS.Core.Geometry;
+using SoldeVik.TelroDor;
 using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.Objects.Geometry;
+using SoldeVik.TelroDor.Tools.EliminateSlivers;
 using SoldeVik.TelroDor.Tools.FillHoles;
 using SoldeVik.TelroDor.UI.Tools.FillHoles;
+using SoldeVik.TelroDor.UI.ViewModels;
 using Xunit;
 
 namespace TelroDor.Tests.AddIn
@@ -23,6 +26,16 @@ namespace TelroDor.Tests.AddIn
 
             Assert.Same(chosen, srParameter.SpatialReference);
             Assert.True(page.MeasurementSpatialReferenceControlVM.Complete);
+        }
+
+        [Fact]
+        public void Enum_selector_page_is_complete_once_its_parameter_holds_a_value()
+        {
+            var modification = (EnumValueParameter<SliverModificationType>)new EliminateSliversTool().Parameters["modification_type"];
+            var page = new EnumSelectorViewModel<SliverModificationType>(modification);
+            page.Value = SliverModificationType.MERGE_BY_AREA;
+
+            Assert.True(page.Complete);
         }
     }
 }

@@ -106,7 +106,7 @@ public class EnumSelectorViewModel<TEnum> : EnumSelectorViewModel
     {
         get
         {
-            return base.Complete && base.Value != null 
+            return base.Complete
                                  && (_parameter.Kind == ParameterType.Optional && IsNullable || !_parameter.IsEmpty2);
         }
     }
