@@ -1,6 +1,5 @@
 extern alias gpx;
 using System;
-using System.Globalization;
 using System.IO;
 using System.Xml.Linq;
 using ArcGIS.Desktop.Framework;
@@ -41,19 +40,12 @@ namespace TelroDor.Tests.AddIn
         [Fact]
         public void An_extension_position_writes_its_numbers_invariantly_in_a_culture_that_writes_decimal_commas()
         {
-            var culture = CultureInfo.CurrentCulture;
             var position = new Position { X = 6.65, Y = 46.55 };
-            try
-            {
-                CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-                string invariant = position.ToString();
-                CultureInfo.CurrentCulture = new CultureInfo("nb-NO");
+            string invariant;
+            using (new CultureScope(""))
+                invariant = position.ToString();
+            using (new CultureScope("nb-NO"))
                 Assert.Equal(invariant, position.ToString());
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = culture;
-            }
         }
     }
 }

@@ -149,26 +149,18 @@ namespace TelroDor.Tests.AddIn
         public void Domains_copied_and_pasted_keep_their_values()
         {
             // The window's copy and paste of domains (their clipboard XML), under a culture with decimal commas.
-            var culture = System.Globalization.CultureInfo.CurrentCulture;
-            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
-            try
-            {
-                var range = new RangeDomainImpl { Name = "Depths", FieldType = DomainFieldType.Double };
-                (range.MinValue, range.MaxValue) = (0.5, 2.5);
-                var days = new CodedValueDomain2 { Name = "Days", FieldType = DomainFieldType.Date };
-                days.AddEntry(new DateTime(2020, 12, 31, 18, 30, 0), "eve");
-                var times = new CodedValueDomain2 { Name = "Times", FieldType = DomainFieldType.TimeOnly };
-                times.AddEntry(new TimeOnly(6, 15, 30), "dawn");
+            using var culture = new CultureScope("de-DE");
+            var range = new RangeDomainImpl { Name = "Depths", FieldType = DomainFieldType.Double };
+            (range.MinValue, range.MaxValue) = (0.5, 2.5);
+            var days = new CodedValueDomain2 { Name = "Days", FieldType = DomainFieldType.Date };
+            days.AddEntry(new DateTime(2020, 12, 31, 18, 30, 0), "eve");
+            var times = new CodedValueDomain2 { Name = "Times", FieldType = DomainFieldType.TimeOnly };
+            times.AddEntry(new TimeOnly(6, 15, 30), "dawn");
 
-                var pasted = DomainExtensions.DeserializeDomains(new DomainDefinition[] { range, days, times }.XmlSerialize()).ToList();
+            var pasted = DomainExtensions.DeserializeDomains(new DomainDefinition[] { range, days, times }.XmlSerialize()).ToList();
 
-                Assert.Equal(new object[] { 0.5, 2.5, new DateTime(2020, 12, 31, 18, 30, 0), new TimeOnly(6, 15, 30) },
-                    new[] { ((RangeDomainImpl)pasted[0]).MinValue, ((RangeDomainImpl)pasted[0]).MaxValue, ((CodedValueDomain2)pasted[1]).GetValue(0), ((CodedValueDomain2)pasted[2]).GetValue(0) });
-            }
-            finally
-            {
-                System.Globalization.CultureInfo.CurrentCulture = culture;
-            }
+            Assert.Equal(new object[] { 0.5, 2.5, new DateTime(2020, 12, 31, 18, 30, 0), new TimeOnly(6, 15, 30) },
+                new[] { ((RangeDomainImpl)pasted[0]).MinValue, ((RangeDomainImpl)pasted[0]).MaxValue, ((CodedValueDomain2)pasted[1]).GetValue(0), ((CodedValueDomain2)pasted[2]).GetValue(0) });
         }
     }
 }

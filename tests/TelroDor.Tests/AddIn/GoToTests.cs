@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.IO;
 using System.Threading.Tasks;
 using ArcGIS.Core.Geometry;
@@ -49,16 +48,8 @@ namespace TelroDor.Tests.AddIn
         private static async Task InCommaCulture(Func<Task> go)
         {
             MapView.Active.Extent = EnvelopeBuilderEx.CreateEnvelope(new Coordinate3D(10, 59, 0), new Coordinate3D(12.5, 61.5, 0), SpatialReferences.WGS84);
-            var culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo("nb-NO");
-            try
-            {
-                await go();
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = culture;
-            }
+            using var culture = new CultureScope("nb-NO");
+            await go();
         }
 
         [Fact]

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -66,24 +65,16 @@ namespace TelroDor.Tests.AddIn
         public void Export_coordinates_to_a_text_file_or_a_workbook_writes_the_coordinates_in_the_invariant_culture()
         {
             // The text exporter's row step (its run stops on its progress text, an absent resource format), under a culture with decimal commas.
-            var culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo("nb-NO");
-            try
-            {
-                var exporter = new CoordinateExporter { SelectedXYZ = new Dictionary<CoordinateParameter, string> { [CoordinateParameter.X] = "X", [CoordinateParameter.Y] = "Y" } };
-                object coordinates = typeof(CoordinateExporter).GetMethod("FormatCoordinates", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .Invoke(exporter, new object[] { MapPointBuilderEx.CreateMapPoint(1.5, -2.25, Sr), null, false });
-                Assert.Equal(new[] { "1.5", "-2.25" }, (List<string>)coordinates);
-                // The workbook exporter's row step too: its coordinate cells beside the field values, written invariantly.
-                var workbook = new CoordinateExporter2 { SelectedXYZ = exporter.SelectedXYZ };
-                coordinates = typeof(CoordinateExporter2).GetMethod("GetAttributeValuesString", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .Invoke(workbook, new object[] { MapPointBuilderEx.CreateMapPoint(1.5, -2.25, Sr), null, false });
-                Assert.Equal(new[] { "1.5", "-2.25" }, (List<string>)coordinates);
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = culture;
-            }
+            using var culture = new CultureScope("nb-NO");
+            var exporter = new CoordinateExporter { SelectedXYZ = new Dictionary<CoordinateParameter, string> { [CoordinateParameter.X] = "X", [CoordinateParameter.Y] = "Y" } };
+            object coordinates = typeof(CoordinateExporter).GetMethod("FormatCoordinates", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(exporter, new object[] { MapPointBuilderEx.CreateMapPoint(1.5, -2.25, Sr), null, false });
+            Assert.Equal(new[] { "1.5", "-2.25" }, (List<string>)coordinates);
+            // The workbook exporter's row step too: its coordinate cells beside the field values, written invariantly.
+            var workbook = new CoordinateExporter2 { SelectedXYZ = exporter.SelectedXYZ };
+            coordinates = typeof(CoordinateExporter2).GetMethod("GetAttributeValuesString", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(workbook, new object[] { MapPointBuilderEx.CreateMapPoint(1.5, -2.25, Sr), null, false });
+            Assert.Equal(new[] { "1.5", "-2.25" }, (List<string>)coordinates);
         }
 
         [Fact]

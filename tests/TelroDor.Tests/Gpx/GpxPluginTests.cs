@@ -1,6 +1,5 @@
 extern alias gpx;
 using System;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -128,18 +127,10 @@ namespace TelroDor.Tests.Gpx
         [Fact]
         public void An_extension_position_reads_back_from_its_text_in_a_culture_that_writes_decimal_commas()
         {
-            var culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo("nb-NO");
-            try
-            {
-                var position = new LabelPosition();
-                position.Parse(new LabelPosition { X = 6.65, Y = 46.55 }.ToString());
-                Assert.Equal((6.65, 46.55), (position.X, position.Y));
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = culture;
-            }
+            using var culture = new CultureScope("nb-NO");
+            var position = new LabelPosition();
+            position.Parse(new LabelPosition { X = 6.65, Y = 46.55 }.ToString());
+            Assert.Equal((6.65, 46.55), (position.X, position.Y));
         }
 
         [Theory]
