@@ -1,7 +1,9 @@
 /*
  * Divide overlapping areas (solver 1): every part of the plane covered by more than one polygon
  * (and, with FillHoles, every hole of their union) is shared out among the polygons by nearness:
- * each point of it goes to the polygon whose own, unshared area is closest.
+ * each point of it goes to the polygon whose own, unshared area is closest. A polygon with no own
+ * area (wholly covered by others) keeps what it covers, in the order the polygons are read, so that
+ * nothing is taken twice; the rest is shared out.
  */
 using System;
 using System.IO;
@@ -29,8 +31,13 @@ namespace SoldeVik.Algorithms.Core
                 var others = items.Where((o, j) => j != i && o.area.EnvelopeInternal.Intersects(t.area.EnvelopeInternal)).Select(o => o.area).ToList();
                 return others.Count == 0 ? t.area : t.area.Difference(UnaryUnionOp.Union(others));
             }).ToList();
+            Geom taken = F.CreatePolygon();
+            var kept = own.ToList();
+            for (var i = 0; i < kept.Count; i++)
+                if (kept[i].IsEmpty)
+                    taken = taken.Union(kept[i] = items[i].area.Difference(taken));
             var union = UnaryUnionOp.Union(items.Select(t => t.area).ToList());
-            var shared = union.Difference(UnaryUnionOp.Union(own));
+            var shared = union.Difference(UnaryUnionOp.Union(kept));
             Geom holes = F.BuildGeometry(fillHoles ? PolygonsOf(union).SelectMany(p => p.Holes).Select(ring => (Geom)F.CreatePolygon(ring)).ToList() : new Geom[0]);
             var contested = shared.Union(holes);
             Progress(50);
@@ -49,7 +56,7 @@ namespace SoldeVik.Algorithms.Core
 
             for (var i = 0; i < items.Count; i++)
             {
-                var result = zones[i] == null ? own[i] : UnaryUnionOp.Union(new[] { own[i], zones[i].Intersection(shared.Intersection(items[i].area)), zones[i].Intersection(holes) });
+                var result = zones[i] == null ? kept[i] : UnaryUnionOp.Union(new[] { kept[i], zones[i].Intersection(shared.Intersection(items[i].area)), zones[i].Intersection(holes) });
                 if (result.IsEmpty)
                     continue;
                 var oid = items[i].oid;

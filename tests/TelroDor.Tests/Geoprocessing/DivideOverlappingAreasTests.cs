@@ -26,6 +26,34 @@ namespace TelroDor.Tests.Geoprocessing
             Assert.All(pieces, p => Assert.Equal(12.0, p.Area, 6));
         }
 
+        // A polygon lying wholly inside another keeps its area, cut out of the other; of identical polygons the first read keeps it.
+        [Fact]
+        public void A_polygon_wholly_covered_by_others_keeps_what_it_covers()
+        {
+            var tool = new DivideOverlappingAreas(new DivideOverlappingAreasProps
+            {
+                Extent = "{\"xmin\":0,\"ymin\":0,\"xmax\":6,\"ymax\":6,\"spatialReference\":{\"wkid\":3857}}"
+            }, new NeverCanceled());
+            tool.GetFeature("{\"rings\":[[[0,0],[0,6],[6,6],[6,0],[0,0]]],\"spatialReference\":{\"wkid\":3857}}", 1);
+            tool.GetFeature("{\"rings\":[[[2,2],[2,4],[4,4],[4,2],[2,2]]],\"spatialReference\":{\"wkid\":3857}}", 2);
+            tool.Process();
+            var areas = tool.GetResultGeometries().Select(w => (oid: tool.GetOid(), area: new WKBReader().Read(w).Area)).OrderBy(p => p.oid).ToList();
+            Assert.Equal(new[] { 1L, 2L }, areas.Select(p => p.oid));
+            Assert.Equal(32.0, areas[0].area, 6);
+            Assert.Equal(4.0, areas[1].area, 6);
+
+            var twins = new DivideOverlappingAreas(new DivideOverlappingAreasProps
+            {
+                Extent = "{\"xmin\":0,\"ymin\":0,\"xmax\":4,\"ymax\":4,\"spatialReference\":{\"wkid\":3857}}"
+            }, new NeverCanceled());
+            twins.GetFeature("{\"rings\":[[[0,0],[0,4],[4,4],[4,0],[0,0]]],\"spatialReference\":{\"wkid\":3857}}", 5);
+            twins.GetFeature("{\"rings\":[[[0,0],[0,4],[4,4],[4,0],[0,0]]],\"spatialReference\":{\"wkid\":3857}}", 6);
+            twins.Process();
+            var kept = twins.GetResultGeometries().Select(w => (oid: twins.GetOid(), area: new WKBReader().Read(w).Area)).ToList();
+            Assert.Equal(5L, Assert.Single(kept).oid);
+            Assert.Equal(16.0, kept[0].area, 6);
+        }
+
         // No polygons give no piece and no error; a cancelled run keeps no piece and says it failed.
         [Fact]
         public void A_cancelled_run_keeps_no_piece_and_reports_an_error()
