@@ -11,8 +11,8 @@ namespace SoldeVik.TelroDor.Internal {
         internal CompositeLayerItem2(ArcGIS.Desktop.Mapping.CompositeLayer compositeLayer) : base(compositeLayer) {
             Lg = compositeLayer.Layers
                 .Select(layer => {
-                    if (layer is BasicFeatureLayer fl) return fl.ToInterface();
-                    if (layer is ArcGIS.Desktop.Mapping.CompositeLayer cl) return cl.ToInterface();
+                    if (layer is BasicFeatureLayer fl) return SoldeVik.TelroDor.Tools.IdentifyPro.IdentifyProTool.MakeTocItem(fl);
+                    if (layer is ArcGIS.Desktop.Mapping.CompositeLayer cl) return cl.MakeTocItem();
                     return null;
                 })
                 .Where(o => o != null)
@@ -20,7 +20,7 @@ namespace SoldeVik.TelroDor.Internal {
         }
 
         public LayerItem[] Layers => Lg;
-        public IFeatureItem[] Items => this.Children();
+        public IFeatureItem[] Items => Lg;
         public Task<IFeatureItem[]> GetItemsAsync() => Task.FromResult(Items);
     }
 }

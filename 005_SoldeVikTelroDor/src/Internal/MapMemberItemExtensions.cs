@@ -16,12 +16,4 @@ internal static class MapMemberItemExtensions
     public static StandaloneTableItem2 MakeTocItem(this StandaloneTable table) => new StandaloneTableItem2(table);
 
     public static LayerItem MakeTocItem(this CompositeLayer layer) => new CompositeLayerItem2(layer);
-
-    /// <summary>
-    /// A group (composite) layer in the contents.
-    /// </summary>
-    private sealed class CompositeLayerItem2 : LayerItem
-    {
-        internal CompositeLayerItem2(CompositeLayer layer) : base(layer) { }
-    }
 }

@@ -49,6 +49,25 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public async Task A_group_layer_is_listed_with_its_layers_as_its_children()
+        {
+            var sr = SpatialReferenceBuilder.CreateSpatialReference(3857);
+            var fields = new[] { new Field("OBJECTID", FieldType.OID), new Field("Shape", FieldType.Geometry) };
+            var map = new Map { SpatialReference = sr };
+            var group = LayerFactory.Instance.CreateGroupLayer(map, 0, "network");
+            foreach (var name in new[] { "valves", "pipes" })
+                LayerFactory.Instance.CreateLayer<FeatureLayer>(new FeatureLayerCreationParams(new FeatureClass(null, new FeatureClassDefinition(name, fields, GeometryType.Point, sr))) { Name = name }, group);
+            MapView.Active = new MapView(map);
+
+            // the pane's layer list: the tool's identifiable items, a group (an item source) with its identifiable items under it
+            var listed = (await new IdentifyProTool().GetItemsAsync()).Where(IdentifyProViewModel.IsIdentifiable).ToList();
+
+            var listedGroup = Assert.IsAssignableFrom<IItemSource>(Assert.Single(listed));
+            Assert.Equal("network", listed[0].Name);
+            Assert.Equal(new[] { "pipes", "valves" }, listedGroup.Items.Where(IdentifyProViewModel.IsIdentifiable).Select(x => x.Name));
+        }
+
+        [Fact]
         public async Task A_polygon_s_extent_is_copied_as_its_bounds()
         {
             var sr = SpatialReferenceBuilder.CreateSpatialReference(3857);

@@ -7,7 +7,6 @@ namespace SoldeVik.TelroDor.UI.ViewModels;
 /// <summary>
 /// Base class for all ViewModel classes displayed by TreeViewItems.  This acts as an adapter between a raw data object and a TreeViewItem.
 /// </summary>
-[DebuggerDisplay("Header = {" + nameof(Header) + ",nq}")]
 public class TreeViewItemViewModel : BaseViewModel
 {
     #region Fields

@@ -33,7 +33,7 @@ namespace SoldeVik.TelroDor.UI.View.IdentifyPro
 
             if (av.IsEditable)
             {
-                switch (av.Field.FieldType)
+                switch (av.Model.Type)
                 {
                     case FieldType.SmallInteger or FieldType.Integer or FieldType.BigInteger:
                         targetTemplate = AttributeEditingType.Int;
@@ -70,7 +70,7 @@ namespace SoldeVik.TelroDor.UI.View.IdentifyPro
                 if (av.Model.Domain is CodedValueDomain3)
                     targetTemplate = AttributeEditingType.Domain;
 
-                if (av.Model.HasSubtypeCodedValues)
+                if (av.Model.IsSubtype)
                     targetTemplate = AttributeEditingType.Subtype;
             }
 

@@ -13,7 +13,7 @@ public static class TreeViewItemHelper
     DependencyProperty.RegisterAttached("VisibleToCollapsedSwitchers", typeof (VisibilitySwitcherType),
       typeof (TreeViewItemHelper), new PropertyMetadata((object) VisibilitySwitcherType.None, (PropertyChangedCallback) ((obj, args) =>
     {
-      VisibilityUtilities.SetVisibilityBinding<TreeViewItem>(obj, (VisibilitySwitcherType) args.NewValue, DependencyProperty.UnsetValue);
+      VisibilityUtilities.SetVisibilityBinding<TreeViewItem>(obj, (VisibilitySwitcherType) args.NewValue, VisibilityUtilities.VisibleToCollapsedConverter);
     })));
 
   public static VisibilitySwitcherType GetVisibleToCollapsedSwitchers(UIElement element)
@@ -30,7 +30,7 @@ public static class TreeViewItemHelper
     DependencyProperty.RegisterAttached("VisibleToHiddenSwitchers", typeof (VisibilitySwitcherType),
       typeof (TreeViewItemHelper), new PropertyMetadata((object) VisibilitySwitcherType.None, (PropertyChangedCallback) ((obj, args) =>
     {
-      VisibilityUtilities.SetVisibilityBinding<Border>(obj, (VisibilitySwitcherType) args.NewValue, DependencyProperty.UnsetValue);
+      VisibilityUtilities.SetVisibilityBinding<Border>(obj, (VisibilitySwitcherType) args.NewValue, VisibilityUtilities.VisibleToHiddenConverter);
     })));
 
   public static VisibilitySwitcherType GetVisibleToHiddenSwitchers(UIElement element)
