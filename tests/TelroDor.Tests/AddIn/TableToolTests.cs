@@ -212,6 +212,33 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public void Find_duplicates_numbers_the_groups_of_rows_whose_fields_match_and_whose_vertices_lie_within_the_xy_tolerance()
+        {
+            // Vertices closer than the tolerance were rounded to tolerance-sized cells and could land in different ones (a, b).
+            var sr = SpatialReferenceBuilder.CreateSpatialReference(3857);
+            var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(Directory.CreateDirectory(Path.Combine(_root, "g.gdb")).FullName)));
+            FeatureClass Class(string name) => new FeatureClass(gdb, new FeatureClassDefinition(name, new[] { new Field("OBJECTID", FieldType.OID), new Field("Shape", FieldType.Geometry), new Field("Name", FieldType.String, length: 20), new Field("KIND", FieldType.String, length: 20), new Field("DUP", FieldType.Integer) }, GeometryType.Point, sr));
+            var (input, output) = (Class("wells"), Class("groups"));
+            foreach (var (label, x, y, kind) in new[] { ("a", 7.2494, 3d, "well"), ("b", 7.2497, 3d, "well"), ("c", 9d, 3d, "well"), ("d", 9.0004, 3.0002, "well"), ("e", 9d, 3d, "pump") })
+            {
+                var buffer = input.CreateRowBuffer();
+                (buffer["Shape"], buffer["Name"], buffer["KIND"]) = (MapPointBuilderEx.CreateMapPoint(x, y, sr), label, kind);
+                input.CreateRow(buffer);
+            }
+            var task = new SoldeVik.TelroDor.Tools.FindDuplicates.CreateFeatureClassTask(GeometryType.Point, new SoldeVik.TelroDor.Tools.FindDuplicates.CreateFeatureClassParameters
+            {
+                InputRowSource = new FeatureClassSource(input), SelectedFieldsNames = new[] { "Shape", "KIND" },
+                AddIndex = true, IndexFieldName = "DUP", XYTolerance = 0.001, XYToleranceUnits = SoldeVik.TelroDor.Units.Meters
+            });
+            object Call(string name, params object[] args) => task.GetType().GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static).Invoke(task, args);
+
+            Call("WriteRows", output, Call("Group", Call("Sort", Call("ReadRows", new GridToolTests.Tracker()))), new GridToolTests.Tracker());
+
+            using var cursor = output.Search();
+            Assert.Equal(new[] { "a:1", "b:1", "c:2", "d:2", "e:3" }, cursor.AsFeatures().Select(f => $"{f["Name"]}:{f["DUP"]}").ToArray());
+        }
+
+        [Fact]
         public async Task Find_multipart_and_Export_coordinates_refuse_to_run_without_an_input()
         {
             await Assert.ThrowsAsync<InvalidOperationException>(() => new LayerSelector().SelectAsync(new GridToolTests.Tracker()));

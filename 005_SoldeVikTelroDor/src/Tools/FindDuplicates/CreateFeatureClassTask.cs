@@ -132,37 +132,33 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
         {
             IFieldDefinition field = _parameters.InputRowSource.GetField(fieldName);
             if (field?.FieldType == Objects.Data.FieldType.Geometry)
-                return ShapeKey(row.Shape);
+                return "\u0001"; // shapes are compared in Group, within the tolerances
 
             row.Values.TryGetValue(fieldName, out object value);
             return value == null || value is DBNull ? "\u0000" : Convert.ToString(value, CultureInfo.InvariantCulture);
         }
 
-        private string ShapeKey(Geometry shape)
+        private bool SameShape(Geometry shape, Geometry other)
         {
-            if (shape == null || shape.IsEmpty)
-                return "\u0000";
+            if (shape == null || shape.IsEmpty || other == null || other.IsEmpty)
+                return (shape == null || shape.IsEmpty) && (other == null || other.IsEmpty);
 
-            IEnumerable<MapPoint> points = shape switch
-            {
-                MapPoint point => new[] { point },
-                Multipoint multipoint => multipoint.Points,
-                Multipart multipart => multipart.Points,
-                _ => Array.Empty<MapPoint>(),
-            };
-
+            MapPoint[] points = Points(shape), otherPoints = Points(other);
             double xyTolerance = GetXYTolerance(shape.SpatialReference);
             double zTolerance = _parameters.ZTolerance.GetValueOrDefault();
-            return string.Join(";", points.Select(p =>
-            {
-                string key = Snap(p.X, xyTolerance) + " " + Snap(p.Y, xyTolerance);
-                if (_parameters.CompareZ && p.HasZ)
-                    key += " " + Snap(p.Z, zTolerance);
-                if (_parameters.CompareM && p.HasM)
-                    key += " " + Snap(p.M, 0d);
-                return key;
-            }));
+            return points.Length == otherPoints.Length && points.Zip(otherPoints).All(pair =>
+                Math.Sqrt(Math.Pow(pair.First.X - pair.Second.X, 2) + Math.Pow(pair.First.Y - pair.Second.Y, 2)) <= xyTolerance
+                && (!_parameters.CompareZ || !pair.First.HasZ || Math.Abs(pair.First.Z - pair.Second.Z) <= zTolerance)
+                && (!_parameters.CompareM || !pair.First.HasM || pair.First.M.Equals(pair.Second.M)));
         }
+
+        private static MapPoint[] Points(Geometry shape) => shape switch
+        {
+            MapPoint point => new[] { point },
+            Multipoint multipoint => multipoint.Points.ToArray(),
+            Multipart multipart => multipart.Points.ToArray(),
+            _ => Array.Empty<MapPoint>(),
+        };
 
         private double GetXYTolerance(SpatialReference spatialReference)
         {
@@ -178,11 +174,6 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
                 return tolerance;
             }
         }
-
-        private static string Snap(double value, double tolerance) =>
-            tolerance > 0d
-                ? Math.Round(value / tolerance).ToString(CultureInfo.InvariantCulture)
-                : value.ToString("R", CultureInfo.InvariantCulture);
 
         private IEnumerable<InputRow> Sort(List<InputRow> rows)
         {
@@ -208,16 +199,19 @@ namespace SoldeVik.TelroDor.Tools.FindDuplicates
             return ordered;
         }
 
-        private static List<List<InputRow>> Group(IEnumerable<InputRow> rows)
+        private List<List<InputRow>> Group(IEnumerable<InputRow> rows)
         {
             var groups = new List<List<InputRow>>();
-            var byKey = new Dictionary<string, List<InputRow>>(StringComparer.Ordinal);
+            var byKey = new Dictionary<string, List<List<InputRow>>>(StringComparer.Ordinal);
             foreach (InputRow row in rows)
             {
-                if (!byKey.TryGetValue(row.Key, out List<InputRow> group))
+                if (!byKey.TryGetValue(row.Key, out List<List<InputRow>> keyGroups))
+                    byKey.Add(row.Key, keyGroups = new List<List<InputRow>>());
+                List<InputRow> group = keyGroups.Find(g => !row.Key.Contains('\u0001') || SameShape(g[0].Shape, row.Shape));
+                if (group == null)
                 {
                     group = new List<InputRow>();
-                    byKey.Add(row.Key, group);
+                    keyGroups.Add(group);
                     groups.Add(group);
                 }
 
