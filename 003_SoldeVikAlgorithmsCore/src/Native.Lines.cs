@@ -148,8 +148,8 @@ namespace SoldeVik.Algorithms.Core
 
         /// <summary>
         /// Header: min and max half-width, flags (8: the extent follows), extent. Input: polygons
-        /// (parts). Result: one polyline per centre line of the gaps between polygons whose
-        /// half-width lies within [min, max].
+        /// (parts). Result: one polyline per centre line of the gaps between polygons, within the
+        /// extent, where its half-width lies within [min, max].
         /// </summary>
         private void OutsideCenterLines(BinaryReader h)
         {
@@ -167,16 +167,29 @@ namespace SoldeVik.Algorithms.Core
             var spacing = max > 0 ? Math.Min(max / 4, extent.Diameter / 200) : extent.Diameter / 200;
             var sites = polygons.SelectMany((p, i) => PolygonsOf(p).SelectMany(q => q.Holes.Prepend(q.Shell))
                 .SelectMany(ring => RingSamples(ring.Coordinates, spacing)).Select(c => (c, i))).ToList();
-            sites.AddRange(RingSamples(F.ToGeometry(extent).Coordinates, spacing).Select(c => (c, -1)));
+            // The extent only bounds the lines: the diagram is closed by far corners, each farther from the extent than any sample.
+            var frame = new Envelope(extent);
+            frame.ExpandToInclude(all.EnvelopeInternal);
+            frame.ExpandBy(frame.Diameter);
+            sites.AddRange(F.ToGeometry(frame).Coordinates.Select(c => (c, -1)));
             var outside = new IndexedPointInAreaLocator(all);
-            bool Free(Coordinate c) => extent.Contains(c) && outside.Locate(c) == Location.Exterior;
-            var lines = MergedLines(VoronoiEdges(sites).Where(e =>
+            bool Free(Coordinate c) => outside.Locate(c) == Location.Exterior;
+            // Each edge is cut where it crosses the extent's sides or the half-width passes min or max (circles about its site).
+            var lines = MergedLines(VoronoiEdges(sites).Where(e => e.ta >= 0 && e.tb >= 0 && e.ta != e.tb && Free(e.p) && Free(e.q)).SelectMany(e =>
             {
-                var half = e.site.Distance(new Coordinate((e.p.X + e.q.X) / 2, (e.p.Y + e.q.Y) / 2));
-                return e.ta >= 0 && e.tb >= 0 && e.ta != e.tb && half >= min && half <= max && Free(e.p) && Free(e.q);
+                double dx = e.q.X - e.p.X, dy = e.q.Y - e.p.Y, ox = e.p.X - e.site.X, oy = e.p.Y - e.site.Y, a = dx * dx + dy * dy, b = ox * dx + oy * dy;
+                var cuts = new[] { min, max }.SelectMany(r => new[] { -1, 1 }.Select(sign => (-b + sign * Math.Sqrt(b * b - a * (ox * ox + oy * oy - r * r))) / a))
+                    .Concat(new[] { (extent.MinX - e.p.X) / dx, (extent.MaxX - e.p.X) / dx, (extent.MinY - e.p.Y) / dy, (extent.MaxY - e.p.Y) / dy })
+                    .Where(t => t > 0 && t < 1).Append(0).Append(1).OrderBy(t => t).ToList();
+                Coordinate At(double t) => t == 0 ? e.p : t == 1 ? e.q : new Coordinate(e.p.X + t * dx, e.p.Y + t * dy);
+                return cuts.Zip(cuts.Skip(1), (t0, t1) => (p: At(t0), q: At(t1), middle: At((t0 + t1) / 2)))
+                    .Where(piece => extent.Contains(piece.middle) && piece.middle.Distance(e.site) >= min && piece.middle.Distance(e.site) <= max)
+                    .Select(piece => (piece.p, piece.q, e.ta, e.tb, e.site));
             }));
+            // Circumcentres of co-circular sites differ by rounding alone: such vertices are one.
+            var tolerance = frame.Diameter * 1e-12;
             foreach (var line in lines)
-                Emit(w => WriteLines(w, new[] { line }));
+                Emit(w => WriteLines(w, new[] { line.Where((c, k) => k == 0 || c.Distance(line[k - 1]) > tolerance).ToArray() }));
         }
 
         private static IEnumerable<Coordinate> RingSamples(Coordinate[] ring, double spacing)

@@ -134,18 +134,23 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
-        public void Outside_centre_lines_run_down_the_gap_between_two_polygons()
+        public void Outside_centre_lines_run_down_a_gap_from_the_extent_to_where_it_grows_past_the_cut_off()
         {
-            // SelectionEnvelopeTask (outside centre lines worker): extent and half-widths, the polygons, then lines until none is left.
+            // SelectionEnvelopeTask (outside centre lines worker): the input's extent and half the cut-off distances (0 and 3),
+            // the polygons, then lines until none is left. A and B leave an alley 2 wide; it grows past 3 wide between their
+            // top corners at y = 2 + sqrt(1.5^2 - 1); C stands too far from both.
             using var builder = new PolygonSetBuilder(_ => true);
-            builder.SetExtent(new ExtentSettings2 { SpatialReference = Sr, Extent = EnvelopeBuilderEx.CreateEnvelope(-10, -10, 16, 12, Sr), MaxValue = 1.5 });
-            builder.AddPolygons(new[] { Square(0, 0, 2, 2), Square(4, 0, 6, 2) });
+            builder.SetExtent(new ExtentSettings2 { SpatialReference = Sr, Extent = EnvelopeBuilderEx.CreateEnvelope(0, 0, 6, 8, Sr), MinValue = 0, MaxValue = 1.5 });
+            builder.AddPolygons(new[] { Square(0, 0, 2, 2), Square(4, 0, 6, 2), Square(0, 6, 2, 8) });
 
             var lines = new List<Polyline>();
             for (Polyline line; (line = builder.ToPolyline()) != null;)
                 lines.Add(line);
-            Assert.NotEmpty(lines);
-            Assert.All(lines.SelectMany(l => l.Points), p => Assert.Equal(3, p.X, 6));
+            var points = lines.Single().Points;
+            Assert.All(points, p => Assert.Equal(3, p.X, 6));
+            Assert.Equal(0, points.Min(p => p.Y), 6);
+            Assert.Equal(2 + Math.Sqrt(1.25), points.Max(p => p.Y), 6);
+            Assert.All(points.Skip(1).Zip(points), pair => Assert.True(Math.Abs(pair.First.Y - pair.Second.Y) > 1e-9));
         }
 
         [Fact]
