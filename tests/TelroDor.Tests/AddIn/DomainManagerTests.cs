@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using ArcGIS.Core.Data;
 using SoldeVik.TelroDor.Enums;
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools;
 using Xunit;
 
 namespace TelroDor.Tests.AddIn
@@ -111,6 +112,35 @@ namespace TelroDor.Tests.AddIn
             await tool.Execute(tool.Parameters);
 
             Assert.Equal(new[] { (1, "one"), (2, "two"), (4, "four"), (3, "three") }, Enumerable.Range(0, domain.Count).Select(i => ((int)domain.GetValue(i), domain.GetName(i))));
+            Assert.True(domain.IsModified());
+        }
+
+        // The window's Table to range values (ImportRangeValuesFromTable_OnClick) opens the tool over a copy of the selected range domain in
+        // ImportRangeValuesFromTableViewModel, whose pages set the tool's parameters (the window, its view models and the field page hold
+        // WPF types, which can't be made here); run through those parameters, the tool sets the range to the table's smallest and largest value.
+        [Fact]
+        public async Task Table_to_range_values_sets_the_range_from_the_table_its_parameters_name()
+        {
+            string path = Geodatabase();
+            var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(path)));
+            var table = new Table(gdb, new TableDefinition("soundings", new[] { new Field("OBJECTID", FieldType.OID), new Field("Depth", FieldType.Double) }));
+            gdb.Add(table);
+            foreach (double depth in new[] { 4.5, 12.0, 2.5 })
+            {
+                var buffer = table.CreateRowBuffer();
+                buffer["Depth"] = depth;
+                table.CreateRow(buffer);
+            }
+            var domain = (RangeDomainImpl)new GeodatabaseDomainStore(new[] { path }).FindDomainByName("Depths");
+            var tool = new Table2RangeValuesTool(domain);
+            await tool.Initialize();
+
+            var input = (SourceItemList)tool.Parameters[Table2RangeValuesTool.ParameterNames.InputTable];
+            var fields = ((IFieldSource)await input.AddFileAsync(Path.Combine(path, "soundings"))).Fields;
+            ((FieldSelector)tool.Parameters[Table2RangeValuesTool.ParameterNames.ValueField]).SelectedField = fields.First(f => f.Name == "Depth");
+            await tool.Execute(tool.Parameters);
+
+            Assert.Equal((2.5, 12.0), ((double)domain.MinValue, (double)domain.MaxValue));
             Assert.True(domain.IsModified());
         }
 

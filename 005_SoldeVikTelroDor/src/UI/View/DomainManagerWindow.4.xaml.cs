@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Windows;
 using SoldeVik.TelroDor;
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Logging;
 using SoldeVik.TelroDor.MahApps.Metro.Controls.Dialogs;
 using SoldeVik.TelroDor.Tools;
 using SoldeVik.TelroDor.Tools.Statistics;
@@ -16,80 +17,17 @@ namespace SoldeVik.TelroDor.UI.View
     /// </summary>
     public partial class DomainManagerWindow
     {
-        protected override async void OnClosing(CancelEventArgs e)
-        {
-            base.OnClosing(e);
-            if (e.Cancel)
-            {
-                return;
-            }
-            if (_forceClose)
-            {
-                DetachEvents();
-                return;
-            }
-
-            var projVm = DomainManagerViewModel;
-            
-            if(projVm is null) return;
-
-            if (projVm.IsBusy)
-            {
-                e.Cancel = true;
-                return;
-            }
-
-            var dlg = await this.GetCurrentDialogAsync<BaseMetroDialog>();
-            if (dlg is not null)
-            {
-                if(dlg.IsVisible)
-                {
-                    e.Cancel = true;
-                    return;
-                }
-            }
-
-            var hasDomainChanges = projVm.HasUnsavedDomainChanges;
-            var hasAssignmentChanges = projVm.HasUnsavedAssignmentChanges;
-            if (hasDomainChanges || hasAssignmentChanges)
-            {
-                e.Cancel = true;
-                MessageDialogResult result = await ShowSaveChangesDialogAsync();
-                if (result == MessageDialogResult.FirstAuxiliary)
-                {
-                    e.Cancel = true;
-                    return;
-                }
-
-                if (result == MessageDialogResult.Affirmative)
-                {
-                    if (!await SaveChangesAsync())
-                    {
-                        e.Cancel = true;
-                        return;
-                    }
-                }
-                CloseWindow(true);
-            }
-
-            if (!e.Cancel)
-            {
-                DetachEvents();
-                projVm.Dispose();
-            }
-        }
-
         private async void ImportRangeValuesFromTable_OnClick(object sender, RoutedEventArgs e)
         {
-            DomainManagerViewModel viewModel = DomainManagerViewModel;
+            DomainManagerViewModel viewModel = ViewModel;
             if (viewModel == null || viewModel.IsBusy)
                 return;
             var domain = viewModel.SelectedDomain;
-            if (domain == null || domain.DomainType != Enums.DomainType.Range)
+            if (domain == null || domain.Type != Enums.DomainType.Range)
                 return;
-            if (viewModel.Model.HasUnsavedChanges || domain.IsNew)
+            if (viewModel.Model.HasChanges() || !domain.ExistsInDatabase)
             {
-                await this.ShowMessageAsync(viewModel.Title, Strings.DlgMsg_RangeImportRequiresSavedDomain,
+                await this.ShowMessageAsync(viewModel.Caption, SoldeVik.TelroDor.Properties.Resources.DomainIsDirty,
                     MessageDialogStyle.Affirmative, null);
                 return;
             }
@@ -97,22 +35,21 @@ namespace SoldeVik.TelroDor.UI.View
             viewModel.IsBusy = true;
             try
             {
-                RangeDomainImpl rangeDomainDef = (RangeDomainImpl)DomainDefinition.Create(viewModel.Model,
-                    Enums.DomainType.Range, null);
+                RangeDomainImpl rangeDomainDef = (RangeDomainImpl)viewModel.Model.CreateDomain(Enums.DomainType.Range, null);
                 rangeDomainDef.Name = domain.Name;
                 rangeDomainDef.Description = domain.Description;
                 rangeDomainDef.FieldType = domain.Model.FieldType;
                 rangeDomainDef.MergePolicy = domain.MergePolicy;
                 rangeDomainDef.SplitPolicy = domain.SplitPolicy;
-                rangeDomainDef.OriginalName = domain.OriginalName;
+                rangeDomainDef.OriginalName = domain.Model.OriginalName;
                 rangeDomainDef.MinValue = domain.MinValue;
                 rangeDomainDef.MaxValue = domain.MaxValue;
 
                 Table2RangeValuesTool rangeTool = new Table2RangeValuesTool(rangeDomainDef);
-                await rangeTool.InitializeAsync();
-                using (var importViewModel = new ImportRangeValuesFromTableViewModel(rangeTool, viewModel.SelectedWorkspace))
+                await rangeTool.Initialize();
+                using (var importViewModel = new ImportRangeValuesFromTableViewModel(rangeTool, viewModel.MapSource))
                 {
-                    if (!ShowImportRangeValuesDialog(importViewModel))
+                    if (!ShowToolWizard(importViewModel))
                         return;
                     domain.MinValue = rangeDomainDef.MinValue;
                     domain.MaxValue = rangeDomainDef.MaxValue;
@@ -125,20 +62,15 @@ namespace SoldeVik.TelroDor.UI.View
             finally
             {
                 viewModel.IsBusy = false;
-                ToolStatistics.RecordEnd(XtSingleton<Table2RangeValuesTool>.Instance.ToolId, false);
+                StatisticsManager.CommitProperties(XtSingleton<Table2RangeValuesTool>.Instance.Name, false);
             }
         }
 
         private async void SaveAndClose_OnClick(object sender, RoutedEventArgs e)
         {
-            if (DomainManagerViewModel.HasUnsavedChanges && !await SaveChangesAsync())
-                return;
-            CloseWindow(false);
-        }
-
-        private async void OnDatabasePathSelected(object sender, DatabasePathSelectedEventArgs e)
-        {
-            await DatabasePathChanged(e.DatabasePath);
+            if (ViewModel.HasPendingChanges)
+                await ViewModel.ApplyChanges(new ViewModelProgressReporter(ViewModel));
+            RefreshDomainList(false);
         }
     }
 }
