@@ -12,7 +12,7 @@ namespace SoldeVik.TelroDor.Internal
     /// The datasets that Find projects searches the projects for: the layers and tables of a map or the items selected in the catalog,
     /// each held by its path; a path that names no file, folder or dataset of an existing geodatabase is held as a failed source.
     /// </summary>
-    public sealed class DataSourceLoader : ItemSourceBase
+    public sealed class DataSourceLoader : ItemSourceBase, IItemSourceHost
     {
         public override IDataSourceDropTarget GetDropTarget() => new ItemDropProvider.ItemDropHandler(this);
 
@@ -31,6 +31,12 @@ namespace SoldeVik.TelroDor.Internal
         }
 
         public Task<IDataSource[]> AddAllAsync(string[] paths) => AddPathsAsync(paths);
+
+        // The map's layers and tables that the window lists (those of its group layers among them, as the tool reads the map),
+        // and the datasets of the items picked there.
+        IItemSource IItemSourceHost.GetItemSource() => new MapViewContents(true);
+
+        Task<IDataSource[]> IItemSourceHost.AddItemsAsync(params IFeatureItem[] items) => AddAllAsync(items.Select(item => item.Tag).OfType<MapMember>());
 
         private static string GetPath(IDisplayTable displayTable)
         {

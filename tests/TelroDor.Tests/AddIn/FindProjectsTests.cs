@@ -28,16 +28,7 @@ namespace TelroDor.Tests.AddIn
             Directory.CreateDirectory(gdb);
             try
             {
-                var geodatabase = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(gdb)));
-                var map = new Map();
-                foreach (var name in new[] { "parcels", "roads" })
-                {
-                    var fields = new[] { new Field("OBJECTID", FieldType.OID), new Field("Shape", FieldType.Geometry) };
-                    var featureClass = new FeatureClass(geodatabase, new FeatureClassDefinition(name, fields, GeometryType.Polygon, SpatialReferences.WGS84));
-                    geodatabase.Add(featureClass);
-                    map.Layers.Add(new FeatureLayer(featureClass) { Name = name });
-                }
-                MapView.Active = new MapView(map);
+                MapView.Active = new MapView(MapOfTwoLayers(gdb));
 
                 var tool = new FindProjectsTool { InitializeFrom = ExtentSource2.FromMap };
                 var viewModel = new FindProjectsViewModel(tool);
@@ -53,6 +44,66 @@ namespace TelroDor.Tests.AddIn
                 Assert.Empty(tool.Datasets.Items);
                 Assert.Single(tool.Datasets.ReadOnlyItems);
                 Assert.False(viewModel.Datasets.Completed);
+            }
+            finally
+            {
+                MapView.Active = null;
+                Directory.Delete(gdb, true);
+            }
+        }
+
+        // A map of two layers, parcels and roads, over feature classes of the geodatabase in that folder.
+        private static Map MapOfTwoLayers(string gdb)
+        {
+            var geodatabase = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(gdb)));
+            var map = new Map();
+            foreach (var name in new[] { "parcels", "roads" })
+            {
+                var fields = new[] { new Field("OBJECTID", FieldType.OID), new Field("Shape", FieldType.Geometry) };
+                var featureClass = new FeatureClass(geodatabase, new FeatureClassDefinition(name, fields, GeometryType.Polygon, SpatialReferences.WGS84));
+                geodatabase.Add(featureClass);
+                map.Layers.Add(new FeatureLayer(featureClass) { Name = name });
+            }
+            return map;
+        }
+
+        // Opened from the tools, the window's datasets list shows the active map's layers (those of a group layer among them, as the
+        // tool reads the map); a layer checked there joins the datasets.
+        [Fact]
+        public async Task The_map_s_layers_are_listed_and_a_layer_checked_there_joins_the_datasets()
+        {
+            string gdb = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".gdb");
+            Directory.CreateDirectory(gdb);
+            try
+            {
+                var map = MapOfTwoLayers(gdb);
+                var roads = (FeatureLayer)map.Layers[1];
+                map.Layers.Remove(roads);
+                LayerFactory.Instance.CreateLayer<FeatureLayer>(new FeatureLayerCreationParams(roads.GetFeatureClass()), LayerFactory.Instance.CreateGroupLayer(map, 1, "streets"));
+                MapView.Active = new MapView(map);
+
+                EmptyWpfTypes.Register(); // the map content list's default view (WPF)
+                var viewModel = new FindProjectsViewModel(new FindProjectsTool());
+                await viewModel.Initialize();
+                var datasets = viewModel.Datasets;
+                Assert.Empty(datasets.DataSources);
+
+                var list = datasets.MapContent.Children;
+                _ = list.Value; // as the list's view reads it, until its value is provided
+                for (int wait = 0; wait < 200 && !list.IsValueProvided; wait++)
+                {
+                    await Task.Delay(10);
+                }
+                var elements = list.Value;
+                Assert.Equal(new[] { "parcels", "roads" }, elements.Select(element => element.DisplayName));
+
+                elements[1].IsSelected = true;
+                datasets.InMapContent = true;
+                for (int wait = 0; wait < 200 && datasets.DataSources.Count == 0; wait++)
+                {
+                    await Task.Delay(10);
+                }
+                Assert.Equal(Path.Combine(gdb, "roads"), Assert.Single(datasets.DataSources).DataSourcePath);
             }
             finally
             {

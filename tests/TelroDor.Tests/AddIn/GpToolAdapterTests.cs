@@ -24,5 +24,20 @@ namespace TelroDor.Tests.AddIn
             Assert.Contains("Decimal Degree", tolerance.Filter);
             Assert.DoesNotContain("FeetUS", tolerance.Filter);
         }
+
+        [Fact]
+        public void Convex_hull_is_refused_below_a_Standard_licence_and_describes_its_parameters_to_the_host()
+        {
+            var tool = new ConvexHullGpTool();
+            Assert.False(tool.IsLicensed);
+
+            GpParameterBase[] p = tool.Parameters;
+            Assert.Equal(4, p.Length);
+            Assert.Equal(new[] { "Point", "Multipoint", "Polyline", "Polygon" }, Assert.IsType<InputDataSourceGpParameter>(p[0]).Filter);
+            Assert.Equal(new[] { "Polygon" }, Assert.IsType<FeatureClassGpParameter>(p[1]).Filter);
+            Assert.Equal("Output", p[1].Direction);
+            Assert.True(Assert.IsType<FieldsGpParameter>(p[2]).IsMultiValue);
+            Assert.Equal("Optional", Assert.IsType<LengthValueGpParameter>(p[3]).ParamType);
+        }
     }
 }
