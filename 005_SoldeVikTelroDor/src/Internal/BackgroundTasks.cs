@@ -1,4 +1,6 @@
 using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
 using System;
 using System.Diagnostics;
 using System.Threading.Tasks;
@@ -53,7 +55,7 @@ internal static class BackgroundTasks
         }, TaskContinuationOptions.OnlyOnFaulted);
     }
 
-    static void HandleTaskException(Exception ex) => GCExtensions.ReportException(ex);
+    static void HandleTaskException(Exception ex) => Log.Error(ex);
 
     private static void DrainQueue(Action action)
     {

@@ -22,7 +22,7 @@ internal sealed class CultureInfoPropertyDescriptor : ValueDescriptor<System.Glo
     {
         get
         {
-            return new SimpleCultureInfoConverter();
+            return new System.ComponentModel.CultureInfoConverter();
         }
     }
 }

@@ -226,7 +226,7 @@ namespace SoldeVik.TelroDor.Internal
             if (shape == null)
                 throw new ArgumentNullException(nameof(shape));
 
-            return shape.Parts.SelectMany(part => part).Any(segment => IsMatchingSegment(segment));
+            return shape.Parts.SelectMany(part => part).Any(segment => segment.IsCurve);
         }
 
         /// <summary>

@@ -8,13 +8,13 @@ namespace SoldeVik.TelroDor.Internal
 	{
 		public HelpCommand()
 		{
-			this.Name = Resources.HelpCommandName;
+			this.Name = Properties.Resources.HelpCommandName;
 		}
 		public override ICommand CreateCommand()
 		{
-			return new RelayCommand(delegate(object obj)
+			return new RelayCommand2(delegate(object obj)
 			{
-				WebHelper.OpenUrl(Resources.HelpUrl);
+				ProcessLauncher.Start(Properties.Settings.Default.TelroDor_HelpUrl);
 			});
 		}
 	}

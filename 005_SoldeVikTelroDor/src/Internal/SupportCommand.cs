@@ -8,13 +8,13 @@ namespace SoldeVik.TelroDor.Internal
 	{
 		public SupportCommand()
 		{
-			this.Name = Resources.SupportCommandName;
+			this.Name = Properties.Resources.SupportCommandName;
 		}
 		public override ICommand CreateCommand()
 		{
-			return new RelayCommand(delegate(object obj)
+			return new RelayCommand2(delegate(object obj)
 			{
-				WebHelper.OpenUrl(Resources.SupportUrl);
+				ProcessLauncher.Start(Properties.Settings.Default.TelroDor_SupportUrl);
 			});
 		}
 	}

@@ -9,13 +9,13 @@ namespace SoldeVik.TelroDor.Internal
 	{
 		public WebsiteCommand()
 		{
-			this.Name = Resources.WebsiteCommandName;
+			this.Name = Properties.Resources.WebsiteCommandName;
 		}
 		public override ICommand CreateCommand()
 		{
-			return new RelayCommand(delegate(object obj)
+			return new RelayCommand2(delegate(object obj)
 			{
-				WebHelper.OpenUrl(WebHelper.WebsiteUrl);
+				ProcessLauncher.Start(Properties.Settings.Default.TelroDor_WebsiteUrl);
 			});
 		}
 	}

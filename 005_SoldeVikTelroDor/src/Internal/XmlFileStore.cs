@@ -31,7 +31,7 @@ internal sealed class XmlFileStore<T> where T : new()
         }
         catch (Exception e)
         {
-            Trace.Exception(e, $"Saving {typeof(T).Name} to file", filepath);
+            Log.Error(e, $"Saving {typeof(T).Name} to file {filepath}");
         }
     }
 
@@ -47,7 +47,7 @@ internal sealed class XmlFileStore<T> where T : new()
             }
             catch (Exception e)
             {
-                Trace.Exception(e, $"Loading {typeof(T).Name} from file", filepath);
+                Log.Error(e, $"Loading {typeof(T).Name} from file {filepath}");
             }
         }
         return new T();

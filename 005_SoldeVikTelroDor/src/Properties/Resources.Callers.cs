@@ -14,5 +14,8 @@ namespace SoldeVik.TelroDor.Properties
         internal static string TakeOore => ResourceLookup.GetString(nameof(TakeOore), resourceCulture);
         internal static string NoTaskAssigned => ResourceLookup.GetString(nameof(NoTaskAssigned), resourceCulture);
         internal static string X3PT_EX_Messages_UndefinedRqMethod => ResourceLookup.GetString(nameof(X3PT_EX_Messages_UndefinedRqMethod), resourceCulture);
+        internal static string HelpCommandName => ResourceLookup.GetString(nameof(HelpCommandName), resourceCulture);
+        internal static string SupportCommandName => ResourceLookup.GetString(nameof(SupportCommandName), resourceCulture);
+        internal static string WebsiteCommandName => ResourceLookup.GetString(nameof(WebsiteCommandName), resourceCulture);
     }
 }

@@ -35,9 +35,6 @@ namespace SoldeVik.TelroDor.UI.View
                             if (control is TextBox textBox)
                                 textBox.SelectAll();
 
-                            if (control is AutoCompleteBox autoCompleteBox)
-                                autoCompleteBox.SelectAllText();
-
                             if (control is ComboBox comboBox)
                                 comboBox.IsDropDownOpen = true;
                         }

@@ -36,12 +36,12 @@ namespace SoldeVik.TelroDor.UI.View
         /// <summary>
         /// Identifies the <see cref="XtBaseMetroDialog.AffirmativeButtonText"/> dependency property.
         /// </summary>
-        public static readonly DependencyProperty AffirmativeButtonTextProperty = DependencyProperty.Register(nameof(AffirmativeButtonText), typeof(string), typeof(XtBaseMetroDialog),new PropertyMetadata(Properties.Resources.XMetroDialog_Yes));
+        public static readonly DependencyProperty AffirmativeButtonTextProperty = DependencyProperty.Register(nameof(AffirmativeButtonText), typeof(string), typeof(XtBaseMetroDialog),new PropertyMetadata(Properties.Resources.Yes));
 
         /// <summary>
         /// Identifies the <see cref="XtBaseMetroDialog.NegativeButtonText"/> dependency property.
         /// </summary>
-        public static readonly DependencyProperty NegativeButtonTextProperty = DependencyProperty.Register(nameof(NegativeButtonText), typeof(string), typeof(XtBaseMetroDialog), new PropertyMetadata(Properties.Resources.MetroDialog_No));
+        public static readonly DependencyProperty NegativeButtonTextProperty = DependencyProperty.Register(nameof(NegativeButtonText), typeof(string), typeof(XtBaseMetroDialog), new PropertyMetadata(Properties.Resources.No));
 
         /// <summary>
         /// Identifies the <see cref="XtBaseMetroDialog.NegativeButtonVisibility"/> dependency property.
@@ -97,14 +97,14 @@ namespace SoldeVik.TelroDor.UI.View
 
         protected XtBaseMetroDialog()
         {
-            SetResourceReferences(StyleProperty, typeof(XtBaseMetroDialog));
+            SetResourceReference(StyleProperty, typeof(XtBaseMetroDialog));
             Loaded += DialogLoaded;
         }
 
         protected XtBaseMetroDialog(MetroWindow owningWindow, MetroDialogSettings settings)
             : base(owningWindow, settings)
         {
-            SetResourceReferences(StyleProperty, typeof(XtBaseMetroDialog));
+            SetResourceReference(StyleProperty, typeof(XtBaseMetroDialog));
             Loaded += DialogLoaded;
         }
 

@@ -15,15 +15,15 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 			string result = string.Empty;
 			if (daysLeft == 1)
 			{
-				result = string.Format(formatString, Resources.OneDay);
+				result = string.Format(formatString, Properties.Resources.XtLicenseNotificationWindow_Days1);
 			}
 			else if (daysLeft > 1 && daysLeft < 5)
 			{
-				result = string.Format(formatString, string.Format(Resources.FewDays, daysLeft.ToString()));
+				result = string.Format(formatString, string.Format(Properties.Resources.XtLicenseNotificationWindow_Days24, daysLeft.ToString()));
 			}
 			else
 			{
-				result = string.Format(formatString, string.Format(Resources.ManyDays, daysLeft.ToString()));
+				result = string.Format(formatString, string.Format(Properties.Resources.XtLicenseNotificationWindow_Days, daysLeft.ToString()));
 			}
 			return result;
 		}

@@ -4,6 +4,7 @@
  */
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 namespace SoldeVik.TelroDor.Configurator.Configs.Base
 {
     public abstract class Config
@@ -12,7 +13,7 @@ namespace SoldeVik.TelroDor.Configurator.Configs.Base
 
         public virtual List<PropertyDescriptor> GetWrappedProperties()
         {
-            return this.GetProperties();
+            return TypeDescriptor.GetProperties(this).Cast<PropertyDescriptor>().ToList();
         }
     }
 }

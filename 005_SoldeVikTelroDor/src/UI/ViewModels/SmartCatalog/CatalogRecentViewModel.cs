@@ -13,11 +13,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog
     public class CatalogRecentViewModel : ItemListControlViewModel
     {
         /// <summary>
-        /// Passes the caller's items straight to the base and always sets the second argument to
-        /// false, so callers can't turn it on.
+        /// Passes the caller's items straight to the base.
         /// </summary>
-        public CatalogRecentViewModel(DataSourceItems items) : base(items,
-            false)
+        public CatalogRecentViewModel(DataSourceItems items) : base(items)
         {
         }
     }
