@@ -1,5 +1,6 @@
 using System.Linq;
 using ArcGIS.Desktop.Mapping;
+using SoldeVik.TelroDor.Tools.IdentifyPro;
 
 namespace SoldeVik.TelroDor.Internal;
 
@@ -17,11 +18,8 @@ internal static class MapItemWrapper
                 {
                     member switch
                     {
-                        FeatureLayer layer => layer.MakeTocItem(),
-                        AnnotationLayer layer => layer.MakeTocItem(),
-                        DimensionLayer layer => layer.MakeTocItem(),
-                        StandaloneTable table => table.MakeTocItem(),
                         CompositeLayer layer => layer.MakeTocItem(),
+                        IDisplayTable table => IdentifyProTool.MakeTocItem(table),
                         _ => null
                     }
                 })
