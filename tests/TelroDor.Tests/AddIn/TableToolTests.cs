@@ -183,29 +183,12 @@ namespace TelroDor.Tests.AddIn
         [Fact]
         public void Find_duplicates_keeps_one_feature_of_each_shape_within_the_xy_tolerance()
         {
-            // CreateFeatureClassTask.Run's steps (its output is made through DatasetCreator, whose progress text is an absent resource).
-            var sr = SpatialReferenceBuilder.CreateSpatialReference(3857);
-            var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(Directory.CreateDirectory(Path.Combine(_root, "d.gdb")).FullName)));
-            FeatureClass Class(string name, params (string, double)[] rows)
+            var (input, output) = FindDuplicatesClasses("d.gdb", ("a", 0, 0, null), ("b", 0.0004, 0, null), ("c", 5, 0, null));
+            RunFindDuplicates(new SoldeVik.TelroDor.Tools.FindDuplicates.CreateFeatureClassParameters
             {
-                var fc = new FeatureClass(gdb, new FeatureClassDefinition(name, new[] { new Field("OBJECTID", FieldType.OID), new Field("Shape", FieldType.Geometry), new Field("Name", FieldType.String, length: 20) }, GeometryType.Point, sr));
-                foreach (var (label, x) in rows)
-                {
-                    var buffer = fc.CreateRowBuffer();
-                    (buffer["Shape"], buffer["Name"]) = (MapPointBuilderEx.CreateMapPoint(x, 0, sr), label);
-                    fc.CreateRow(buffer);
-                }
-                return fc;
-            }
-            var output = Class("unique");
-            var task = new SoldeVik.TelroDor.Tools.FindDuplicates.CreateFeatureClassTask(GeometryType.Point, new SoldeVik.TelroDor.Tools.FindDuplicates.CreateFeatureClassParameters
-            {
-                InputRowSource = new FeatureClassSource(Class("wells", ("a", 0), ("b", 0.0004), ("c", 5))), SelectedFieldsNames = new[] { "Shape" },
+                InputRowSource = new FeatureClassSource(input), SelectedFieldsNames = new[] { "Shape" },
                 RemoveDuplicates = true, XYTolerance = 0.001, XYToleranceUnits = SoldeVik.TelroDor.Units.Meters
-            });
-            object Call(string name, params object[] args) => task.GetType().GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static).Invoke(task, args);
-
-            Call("WriteRows", output, Call("Group", Call("Sort", Call("ReadRows", new GridToolTests.Tracker()))), new GridToolTests.Tracker());
+            }, output);
 
             using var cursor = output.Search();
             Assert.Equal(new object[] { "a", "c" }, cursor.AsFeatures().Select(f => f["Name"]).ToArray());
@@ -215,27 +198,39 @@ namespace TelroDor.Tests.AddIn
         public void Find_duplicates_numbers_the_groups_of_rows_whose_fields_match_and_whose_vertices_lie_within_the_xy_tolerance()
         {
             // Vertices closer than the tolerance were rounded to tolerance-sized cells and could land in different ones (a, b).
-            var sr = SpatialReferenceBuilder.CreateSpatialReference(3857);
-            var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(Directory.CreateDirectory(Path.Combine(_root, "g.gdb")).FullName)));
-            FeatureClass Class(string name) => new FeatureClass(gdb, new FeatureClassDefinition(name, new[] { new Field("OBJECTID", FieldType.OID), new Field("Shape", FieldType.Geometry), new Field("Name", FieldType.String, length: 20), new Field("KIND", FieldType.String, length: 20), new Field("DUP", FieldType.Integer) }, GeometryType.Point, sr));
-            var (input, output) = (Class("wells"), Class("groups"));
-            foreach (var (label, x, y, kind) in new[] { ("a", 7.2494, 3d, "well"), ("b", 7.2497, 3d, "well"), ("c", 9d, 3d, "well"), ("d", 9.0004, 3.0002, "well"), ("e", 9d, 3d, "pump") })
-            {
-                var buffer = input.CreateRowBuffer();
-                (buffer["Shape"], buffer["Name"], buffer["KIND"]) = (MapPointBuilderEx.CreateMapPoint(x, y, sr), label, kind);
-                input.CreateRow(buffer);
-            }
-            var task = new SoldeVik.TelroDor.Tools.FindDuplicates.CreateFeatureClassTask(GeometryType.Point, new SoldeVik.TelroDor.Tools.FindDuplicates.CreateFeatureClassParameters
+            var (input, output) = FindDuplicatesClasses("g.gdb", ("a", 7.2494, 3, "well"), ("b", 7.2497, 3, "well"), ("c", 9, 3, "well"), ("d", 9.0004, 3.0002, "well"), ("e", 9, 3, "pump"));
+            RunFindDuplicates(new SoldeVik.TelroDor.Tools.FindDuplicates.CreateFeatureClassParameters
             {
                 InputRowSource = new FeatureClassSource(input), SelectedFieldsNames = new[] { "Shape", "KIND" },
                 AddIndex = true, IndexFieldName = "DUP", XYTolerance = 0.001, XYToleranceUnits = SoldeVik.TelroDor.Units.Meters
-            });
-            object Call(string name, params object[] args) => task.GetType().GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static).Invoke(task, args);
-
-            Call("WriteRows", output, Call("Group", Call("Sort", Call("ReadRows", new GridToolTests.Tracker()))), new GridToolTests.Tracker());
+            }, output);
 
             using var cursor = output.Search();
             Assert.Equal(new[] { "a:1", "b:1", "c:2", "d:2", "e:3" }, cursor.AsFeatures().Select(f => $"{f["Name"]}:{f["DUP"]}").ToArray());
+        }
+
+        // Find duplicates' input points (Name, KIND) and its empty output, in a geodatabase of that name.
+        private (FeatureClass input, FeatureClass output) FindDuplicatesClasses(string gdbName, params (string name, double x, double y, string kind)[] rows)
+        {
+            var sr = SpatialReferenceBuilder.CreateSpatialReference(3857);
+            var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(Directory.CreateDirectory(Path.Combine(_root, gdbName)).FullName)));
+            FeatureClass Class(string name) => new FeatureClass(gdb, new FeatureClassDefinition(name, new[] { new Field("OBJECTID", FieldType.OID), new Field("Shape", FieldType.Geometry), new Field("Name", FieldType.String, length: 20), new Field("KIND", FieldType.String, length: 20), new Field("DUP", FieldType.Integer) }, GeometryType.Point, sr));
+            var input = Class("wells");
+            foreach (var (name, x, y, kind) in rows)
+            {
+                var buffer = input.CreateRowBuffer();
+                (buffer["Shape"], buffer["Name"], buffer["KIND"]) = (MapPointBuilderEx.CreateMapPoint(x, y, sr), name, kind);
+                input.CreateRow(buffer);
+            }
+            return (input, Class("output"));
+        }
+
+        // CreateFeatureClassTask.Run's steps (its output is made through DatasetCreator, whose progress text is an absent resource).
+        private static void RunFindDuplicates(SoldeVik.TelroDor.Tools.FindDuplicates.CreateFeatureClassParameters parameters, FeatureClass output)
+        {
+            var task = new SoldeVik.TelroDor.Tools.FindDuplicates.CreateFeatureClassTask(GeometryType.Point, parameters);
+            object Call(string name, params object[] args) => task.GetType().GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static).Invoke(task, args);
+            Call("WriteRows", output, Call("Group", Call("Sort", Call("ReadRows", new GridToolTests.Tracker()))), new GridToolTests.Tracker());
         }
 
         [Fact]
