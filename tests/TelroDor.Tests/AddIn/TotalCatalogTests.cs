@@ -14,7 +14,7 @@ namespace TelroDor.Tests.AddIn
     [Collection("MapView.Active")]
     public class TotalCatalogTests : IDisposable
     {
-        private readonly string _root = Directory.CreateTempSubdirectory("s18-catalog").FullName;
+        private readonly string _root = Directory.CreateTempSubdirectory("catalog").FullName;
 
         public void Dispose() => Directory.Delete(_root, true);
 
