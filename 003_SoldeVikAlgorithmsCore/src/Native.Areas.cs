@@ -2,8 +2,9 @@
  * Divide overlapping areas (solver 1): every part of the plane covered by more than one polygon
  * (and, with FillHoles, every hole of their union) is shared out among the polygons by nearness:
  * each point of it goes to the polygon whose own, unshared area is closest. A polygon with no own
- * area (wholly covered by others) keeps what it covers, in the order the polygons are read, so that
- * nothing is taken twice; the rest is shared out.
+ * area (wholly covered by others) keeps what it covers less what was taken before it, the smallest
+ * first (of two equal in area, the one read first), so that nothing is taken twice; the rest is
+ * shared out.
  */
 using System;
 using System.IO;
@@ -33,9 +34,8 @@ namespace SoldeVik.Algorithms.Core
             }).ToList();
             Geom taken = F.CreatePolygon();
             var kept = own.ToList();
-            for (var i = 0; i < kept.Count; i++)
-                if (kept[i].IsEmpty)
-                    taken = taken.Union(kept[i] = items[i].area.Difference(taken));
+            foreach (var i in Enumerable.Range(0, kept.Count).Where(i => kept[i].IsEmpty).OrderBy(i => items[i].area.Area).ToList())
+                taken = taken.Union(kept[i] = items[i].area.Difference(taken));
             var union = UnaryUnionOp.Union(items.Select(t => t.area).ToList());
             var shared = union.Difference(UnaryUnionOp.Union(kept));
             Geom holes = F.BuildGeometry(fillHoles ? PolygonsOf(union).SelectMany(p => p.Holes).Select(ring => (Geom)F.CreatePolygon(ring)).ToList() : new Geom[0]);

@@ -26,7 +26,8 @@ namespace TelroDor.Tests.Geoprocessing
             Assert.All(pieces, p => Assert.Equal(12.0, p.Area, 6));
         }
 
-        // A polygon lying wholly inside another keeps its area, cut out of the other; of identical polygons the first read keeps it.
+        // A polygon lying wholly inside another keeps its area, cut out of the other; covered polygons keep theirs smallest first,
+        // so of three nested ones read outer first the innermost is not lost; of identical polygons the first read keeps it.
         [Fact]
         public void A_polygon_wholly_covered_by_others_keeps_what_it_covers()
         {
@@ -52,6 +53,18 @@ namespace TelroDor.Tests.Geoprocessing
             var kept = twins.GetResultGeometries().Select(w => (oid: twins.GetOid(), area: new WKBReader().Read(w).Area)).ToList();
             Assert.Equal(5L, Assert.Single(kept).oid);
             Assert.Equal(16.0, kept[0].area, 6);
+
+            var nested = new DivideOverlappingAreas(new DivideOverlappingAreasProps
+            {
+                Extent = "{\"xmin\":0,\"ymin\":0,\"xmax\":10,\"ymax\":10,\"spatialReference\":{\"wkid\":3857}}"
+            }, new NeverCanceled());
+            nested.GetFeature("{\"rings\":[[[0,0],[0,10],[10,10],[10,0],[0,0]]],\"spatialReference\":{\"wkid\":3857}}", 1);
+            nested.GetFeature("{\"rings\":[[[2,2],[2,8],[8,8],[8,2],[2,2]]],\"spatialReference\":{\"wkid\":3857}}", 2);
+            nested.GetFeature("{\"rings\":[[[4,4],[4,6],[6,6],[6,4],[4,4]]],\"spatialReference\":{\"wkid\":3857}}", 3);
+            nested.Process();
+            var rings = nested.GetResultGeometries().Select(w => (oid: nested.GetOid(), area: new WKBReader().Read(w).Area)).OrderBy(p => p.oid).ToList();
+            Assert.Equal(new[] { 1L, 2L, 3L }, rings.Select(p => p.oid));
+            Assert.Equal(new[] { 64.0, 32.0, 4.0 }, rings.Select(p => System.Math.Round(p.area, 6)));
         }
 
         // No polygons give no piece and no error; a cancelled run keeps no piece and says it failed.
