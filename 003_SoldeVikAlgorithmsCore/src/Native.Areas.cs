@@ -34,7 +34,7 @@ namespace SoldeVik.Algorithms.Core
             }).ToList();
             Geom taken = F.CreatePolygon();
             var kept = own.ToList();
-            foreach (var i in Enumerable.Range(0, kept.Count).Where(i => kept[i].IsEmpty).OrderBy(i => items[i].area.Area).ToList())
+            foreach (var i in Enumerable.Range(0, own.Count).Where(i => own[i].IsEmpty).OrderBy(i => items[i].area.Area))
                 taken = taken.Union(kept[i] = items[i].area.Difference(taken));
             var union = UnaryUnionOp.Union(items.Select(t => t.area).ToList());
             var shared = union.Difference(UnaryUnionOp.Union(kept));
