@@ -31,40 +31,31 @@ namespace TelroDor.Tests.Geoprocessing
         [Fact]
         public void A_polygon_wholly_covered_by_others_keeps_what_it_covers()
         {
-            var tool = new DivideOverlappingAreas(new DivideOverlappingAreasProps
-            {
-                Extent = "{\"xmin\":0,\"ymin\":0,\"xmax\":6,\"ymax\":6,\"spatialReference\":{\"wkid\":3857}}"
-            }, new NeverCanceled());
-            tool.GetFeature("{\"rings\":[[[0,0],[0,6],[6,6],[6,0],[0,0]]],\"spatialReference\":{\"wkid\":3857}}", 1);
-            tool.GetFeature("{\"rings\":[[[2,2],[2,4],[4,4],[4,2],[2,2]]],\"spatialReference\":{\"wkid\":3857}}", 2);
-            tool.Process();
-            var areas = tool.GetResultGeometries().Select(w => (oid: tool.GetOid(), area: new WKBReader().Read(w).Area)).OrderBy(p => p.oid).ToList();
+            var areas = DivideSquares(6, (1, 0, 0, 6), (2, 2, 2, 2));
             Assert.Equal(new[] { 1L, 2L }, areas.Select(p => p.oid));
             Assert.Equal(32.0, areas[0].area, 6);
             Assert.Equal(4.0, areas[1].area, 6);
 
-            var twins = new DivideOverlappingAreas(new DivideOverlappingAreasProps
-            {
-                Extent = "{\"xmin\":0,\"ymin\":0,\"xmax\":4,\"ymax\":4,\"spatialReference\":{\"wkid\":3857}}"
-            }, new NeverCanceled());
-            twins.GetFeature("{\"rings\":[[[0,0],[0,4],[4,4],[4,0],[0,0]]],\"spatialReference\":{\"wkid\":3857}}", 5);
-            twins.GetFeature("{\"rings\":[[[0,0],[0,4],[4,4],[4,0],[0,0]]],\"spatialReference\":{\"wkid\":3857}}", 6);
-            twins.Process();
-            var kept = twins.GetResultGeometries().Select(w => (oid: twins.GetOid(), area: new WKBReader().Read(w).Area)).ToList();
+            var kept = DivideSquares(4, (5, 0, 0, 4), (6, 0, 0, 4));
             Assert.Equal(5L, Assert.Single(kept).oid);
             Assert.Equal(16.0, kept[0].area, 6);
 
-            var nested = new DivideOverlappingAreas(new DivideOverlappingAreasProps
-            {
-                Extent = "{\"xmin\":0,\"ymin\":0,\"xmax\":10,\"ymax\":10,\"spatialReference\":{\"wkid\":3857}}"
-            }, new NeverCanceled());
-            nested.GetFeature("{\"rings\":[[[0,0],[0,10],[10,10],[10,0],[0,0]]],\"spatialReference\":{\"wkid\":3857}}", 1);
-            nested.GetFeature("{\"rings\":[[[2,2],[2,8],[8,8],[8,2],[2,2]]],\"spatialReference\":{\"wkid\":3857}}", 2);
-            nested.GetFeature("{\"rings\":[[[4,4],[4,6],[6,6],[6,4],[4,4]]],\"spatialReference\":{\"wkid\":3857}}", 3);
-            nested.Process();
-            var rings = nested.GetResultGeometries().Select(w => (oid: nested.GetOid(), area: new WKBReader().Read(w).Area)).OrderBy(p => p.oid).ToList();
+            var rings = DivideSquares(10, (1, 0, 0, 10), (2, 2, 2, 6), (3, 4, 4, 2));
             Assert.Equal(new[] { 1L, 2L, 3L }, rings.Select(p => p.oid));
             Assert.Equal(new[] { 64.0, 32.0, 4.0 }, rings.Select(p => System.Math.Round(p.area, 6)));
+        }
+
+        // The tool run over squares (oid, lower left corner, side), in their order, within the extent 0..size: each piece's oid and area, by oid.
+        private static (long oid, double area)[] DivideSquares(int size, params (long oid, int x, int y, int side)[] squares)
+        {
+            var tool = new DivideOverlappingAreas(new DivideOverlappingAreasProps
+            {
+                Extent = $"{{\"xmin\":0,\"ymin\":0,\"xmax\":{size},\"ymax\":{size},\"spatialReference\":{{\"wkid\":3857}}}}"
+            }, new NeverCanceled());
+            foreach (var (oid, x, y, side) in squares)
+                tool.GetFeature($"{{\"rings\":[[[{x},{y}],[{x},{y + side}],[{x + side},{y + side}],[{x + side},{y}],[{x},{y}]]],\"spatialReference\":{{\"wkid\":3857}}}}", oid);
+            tool.Process();
+            return tool.GetResultGeometries().Select(w => (oid: tool.GetOid(), area: new WKBReader().Read(w).Area)).OrderBy(p => p.oid).ToArray();
         }
 
         // No polygons give no piece and no error; a cancelled run keeps no piece and says it failed.
