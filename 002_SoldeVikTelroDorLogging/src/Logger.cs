@@ -17,7 +17,7 @@ namespace SoldeVik.TelroDor.Logging
     {
         private const string DefaultLoggerName = "[DefaultLogger]";
 
-        private const string DefaultConversionPattern = "%date{yyyy-dd-MM HH:mm:ss} [%thread] %-5level - %message%newline%exception";
+        private const string DefaultConversionPattern = "%date{yyyy-MM-dd HH:mm:ss} [%thread] %-5level - %message%newline%exception";
 
         private const string DefaultDatePattern = "_yyyyMMdd.'log'";
 
