@@ -8,7 +8,7 @@ namespace SoldeVik.Algorithms.Core.Geometry
 {
     public sealed class Polygon : MultiPart
     {
-        private List<Segment[]> _parts;
+        private List<Segment[]> _parts = new List<Segment[]>();
         private Point[] _points;
         public override GeometryType GeometryType { get; } = GeometryType.Polygon;
 
