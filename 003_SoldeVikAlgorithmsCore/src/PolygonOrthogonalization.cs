@@ -149,7 +149,7 @@ namespace SoldeVik.Algorithms.Core
           // to the recorded directions.
           if (sign > 0 && (index + 1 >= partCount || partSizes[index + 1] > 0))
             directionSign = 0;
-          var normal = GetNewDirections(edgeAngles, fixedAngles, points, directionSign, directions);
+          var normal = GetNewDirections(edgeAngles, fixedAngles, pointArray.ToList(), directionSign, directions);
           var mainDiagonal = new double[normal.Length];
           var upperDiagonal = new double[normal.Length];
           var lowerDiagonal = new double[normal.Length];
@@ -184,7 +184,7 @@ namespace SoldeVik.Algorithms.Core
       var intList = new System.Collections.Generic.List<int>();
       for (var index = 0; index < fixedAngles.Length; ++index)
       {
-        if (fixedAngles[index] == 0.0)
+        if (fixedAngles[index] == 1E-06)
           intList.Add(index + 1);
       }
 
@@ -516,20 +516,23 @@ namespace SoldeVik.Algorithms.Core
           while (reduced < 0.0)
             reduced += PolygonOrthogonalization.Half_PI;
           var found = baseDirections.BinarySearch(reduced);
-          // An exact match stops the search. Any candidate already found is still applied below.
+          // An exact match stops the search with no rotation.
           if (found >= 0)
+          {
+            bestSign = 0;
             break;
+          }
           var insertAt = ~found;
           double below;
           if (insertAt >= 1)
             below = reduced - baseDirections[insertAt - 1];
           else
-            below = reduced - baseDirections[baseCount - 1] + PolygonOrthogonalization.OneAndHalf_PI;
+            below = reduced - baseDirections[baseCount - 1] + PolygonOrthogonalization.Half_PI;
           double above;
           if (insertAt < baseCount)
             above = baseDirections[insertAt] - reduced;
           else
-            above = baseDirections[0] - reduced + PolygonOrthogonalization.OneAndHalf_PI;
+            above = baseDirections[0] - reduced + PolygonOrthogonalization.Half_PI;
           // bestSign 1 means the nearer recorded value lies above, so adding bestDelta moves onto
           // it. -1 means it lies below.
           if (above < below)
