@@ -32,7 +32,8 @@ namespace SoldeVik.Algorithms.Core.Tools.SquareOffPolygons
 
             for (var i = 0; i < partCount; i++)
             {
-                CancellationCheck(0);
+                if (!CancellationCheck(0))
+                    return null;
                 var part = inputPolygon.PartPoints[i];
 
                 var points = PreparePoints(part);
@@ -91,7 +92,7 @@ namespace SoldeVik.Algorithms.Core.Tools.SquareOffPolygons
                     if (sign > 0 && i + 1 >= partCount)
                         n = 0;
 
-                    var newDirections = GetNewDirections(directions, fixedAngles, points, n, newDirs);
+                    var newDirections = GetNewDirections(directions, fixedAngles, preciseApproximation.ToList(), n, newDirs);
 
                     var a = new double[newDirections.Length];
                     var b = new double[newDirections.Length];
@@ -146,7 +147,7 @@ namespace SoldeVik.Algorithms.Core.Tools.SquareOffPolygons
             var indexesWithErrors = new List<int>();
             for (var i = 0; i < fixedAngles.Length; i++)
             {
-                if (fixedAngles[i] == 0)
+                if (fixedAngles[i] == 0.000001)
                     indexesWithErrors.Add(i + 1);
             }
 
@@ -404,7 +405,10 @@ namespace SoldeVik.Algorithms.Core.Tools.SquareOffPolygons
 
                     var index = baseDirections.BinarySearch(angle);
                     if (index >= 0)
+                    {
+                        nAdd = 0;
                         break;
+                    }
 
                     index = ~index;
                     double Eps1, Eps2;
@@ -412,12 +416,12 @@ namespace SoldeVik.Algorithms.Core.Tools.SquareOffPolygons
                     if (index >= 1)
                         Eps1 = angle - baseDirections[index - 1];
                     else
-                        Eps1 = angle - baseDirections[n - 1] + OneAndHalf_PI;
+                        Eps1 = angle - baseDirections[n - 1] + Half_PI;
 
                     if (index < n)
                         Eps2 = baseDirections[index] - angle;
                     else
-                        Eps2 = baseDirections[0] - angle + OneAndHalf_PI;
+                        Eps2 = baseDirections[0] - angle + Half_PI;
 
                     if (Eps2 < Eps1)
                     {
