@@ -159,7 +159,7 @@ namespace SoldeVik.Algorithms.Core
             // Scale to avoid overflow in intermediate quantities,
             // and set a zero coefficient to exactly zero.
             if (big == 0.0) // All coefficients are zero - infinitely many real roots
-                return 0;
+                return -1;
             if (Math.Abs(a/big) <= epsilon)
             {
                 roots[1] = double.NaN;
@@ -178,7 +178,7 @@ namespace SoldeVik.Algorithms.Core
                 roots[1] = det;
                 return (det < -epsilon) ? 0 : 1; // det is 0 or a small negative number
             }
-            var r = -0.5*(b + Math.Sqrt(det)*Math.Sign(b));
+            var r = -0.5*(b + Math.Sqrt(det)*(b < 0 ? -1 : 1));
             roots[0] = r/a;
             roots[1] = c/r;
             return 2; // det is a positive number
@@ -281,29 +281,36 @@ namespace SoldeVik.Algorithms.Core
                     t1 = 1;
                 }
                 else
-                    t1 = ReturnT(to2, from1, to1);
+                    t1 = ReturnT(from2, from1, to1);
             }
             if (Distance(to2, from1, to1, out pointOnLine) < tolerance)
             {
                 touchCount++;
-                t1 = 0;
+                t2 = 1;
                 if (pointOnLine == from1)
                 {
                     from1Touches = true;
-                    t2 = 0;
+                    t1 = 0;
                 }
                 else if (pointOnLine == to1)
                 {
                     to1Touches = true;
-                    t2 = 1;
+                    t1 = 1;
                 }
                 else
-                    t2 = ReturnT(from1, from2, to2);
+                    t1 = ReturnT(to2, from1, to1);
             }
             if (!from1Touches && Distance(from1, from2, to2, out pointOnLine) < tolerance)
             {
                 touchCount++;
                 from1Touches = true;
+                t1 = 0;
+                if (pointOnLine == from2)
+                    t2 = 0;
+                else if (pointOnLine == to2)
+                    t2 = 1;
+                else
+                    t2 = ReturnT(from1, from2, to2);
             }
             if (!to1Touches && Distance(to1, from2, to2, out pointOnLine) < tolerance)
             {
