@@ -55,7 +55,7 @@ namespace Licensing
         }
 
         /// <summary>
-        /// Unlike SelectMethod, this neither checks the return type nor closes generic definitions.
+        /// Unlike SelectMethod, this does not check the return type.
         /// It matches on the runtime types of args, so every entry must be non-null.
         /// </summary>
         public override MethodBase BindToMethod ( BindingFlags bindingAttr, MethodBase[ ] match,
@@ -68,11 +68,18 @@ namespace Licensing
                 if ( this.isGeneric && !f.IsGenericMethodDefinition ) continue;
                 if ( !this.isGeneric && f.IsGenericMethodDefinition ) continue;
 
-                var p = f.GetParameters ( );
+                var candidate = f;
+                if ( this.isGeneric )
+                {
+                    if ( f.GetGenericArguments ( ).Length != this.genericArguments.Length ) continue;
+                    candidate = ( (MethodInfo) f ).MakeGenericMethod ( this.genericArguments );
+                }
+
+                var p = candidate.GetParameters ( );
                 if ( !this.Type_Match ( p, args ) )
                     continue;
 
-                return f;
+                return candidate;
             }
 
             return null;
