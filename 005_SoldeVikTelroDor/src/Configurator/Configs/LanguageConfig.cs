@@ -87,11 +87,11 @@ namespace SoldeVik.TelroDor.Configurator.Configs
                     return;
                 }
                 uiLanguage = value.IsNeutralCulture ? CultureInfo.CreateSpecificCulture(value.Name) : value;
-                // Compares the value as passed with the thread's current UI culture. The flag is
+                // Compares the stored culture with the thread's current UI culture. The flag is
                 // true only when they differ.
                 LanguageWasChanged = !(uiLanguage is null) &&
                                      !(System.Threading.Thread.CurrentThread is null) &&
-                                     !Equals(System.Threading.Thread.CurrentThread.CurrentUICulture, value);
+                                     !Equals(System.Threading.Thread.CurrentThread.CurrentUICulture, uiLanguage);
             }
         }
 
