@@ -244,6 +244,7 @@ namespace SoldeVik.TelroDor.Core.Customization_old
                         if (value == null && !ReferenceEquals(mainRegistryKey, null))
                         {
                             var productRegistryKey = mainRegistryKey.Name.Substring(0, mainRegistryKey.Name.LastIndexOf(Path.DirectorySeparatorChar) + 1);
+                            productRegistryKey = productRegistryKey.Substring(Registry.CurrentUser.Name.Length + 1);
                             using (var machineRegistryKey = Registry.LocalMachine.OpenSubKey(productRegistryKey))
                             {
                                 value = ReadRegistryValue(machineRegistryKey, RegistryKey);
