@@ -59,7 +59,7 @@ internal static class ArcGISProDataExtensions
                 continue;
 
             //Filter with datasourceconnection - no getTable()
-            var index = cInfos.FindIndex(a => a == dataConnection);
+            var index = cInfos.FindIndex(a => a.ToXml() == dataConnection.ToXml());
             if (index < 0)
                 continue;
 
@@ -73,19 +73,19 @@ internal static class ArcGISProDataExtensions
     public static IEnumerable<RelationshipClassDefinition> GetInternalRelationshipClasses(this Table table)
     {
         table = table.GetBaseTable();
-        Geodatabase geodatabase = table.GetDatastore() as Geodatabase;
+        using Geodatabase geodatabase = table.GetDatastore() as Geodatabase;
         if (geodatabase == null)
             return Array.Empty<RelationshipClassDefinition>();
         var tableName = table.GetName();
         return geodatabase.GetDefinitions<RelationshipClassDefinition>().Union(geodatabase.GetDefinitions<AttributedRelationshipClassDefinition>())
             .Where(a => a.GetOriginClass().EndsWith(tableName) || a.GetDestinationClass().EndsWith(tableName))
-            .Where(a => !a.IsCompositeRelationship());
+            .Where(a => !a.IsCompositeRelationship()).ToList();
     }
 
     public static IEnumerable<Table> GetTables(this Table table)
     {
         table = table.GetBaseTable();
-        var geodatabase = table.GetDatastore() as Geodatabase;
+        using var geodatabase = table.GetDatastore() as Geodatabase;
         if (geodatabase == null)
             yield break;
         string tableName = table.GetName();
@@ -94,7 +94,7 @@ internal static class ArcGISProDataExtensions
             //OriginClass/DestinationClass can has several syntax - the last is the table name
             var otherTable = relationshipClassDefinition.GetOriginClass();
             var otherTable2 = relationshipClassDefinition.GetDestinationClass();
-            var otherTableName = otherTable.EndsWith(tableName) ? otherTable : otherTable2;
+            var otherTableName = otherTable.EndsWith(tableName) ? otherTable2 : otherTable;
             if (DatasetUtilities.TryOpenDataset<Table>(geodatabase, otherTableName, out var otherTablePart))
             {
                 yield return otherTablePart;
