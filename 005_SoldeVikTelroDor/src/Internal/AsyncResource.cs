@@ -10,7 +10,7 @@ namespace SoldeVik.TelroDor.Internal {
   /// </summary>
   internal sealed class AsyncResource<T> : FailureSource where T: class {
     private readonly Func<Task<T>> valueFactory;
-    private readonly TaskCompletionSource<T> completionSource =  new TaskCompletionSource<T>();
+    private TaskCompletionSource<T> completionSource =  new TaskCompletionSource<T>();
     private readonly AsyncLock asyncLock = ResourceScopes.drcg();
     private T loadedValue;
     private Task<T> loadingTask;
@@ -41,9 +41,18 @@ namespace SoldeVik.TelroDor.Internal {
 
       using (await ScopeHelper.faoy(asyncLock)) {
         if (loadingTask == null) {
-          loadingTask = valueFactory();
-          var resourcesTA = loadingTask;
-          var resources = await resourcesTA;
+          T resources;
+          try {
+            loadingTask = valueFactory();
+            var resourcesTA = loadingTask;
+            resources = await resourcesTA;
+          } catch (Exception e) {
+            loadingTask = null;
+            var failedSource = completionSource;
+            completionSource = new TaskCompletionSource<T>();
+            failedSource.SetException(e);
+            throw;
+          }
 
           loadedValue = resources;
           completionSource.SetResult(loadedValue);
@@ -80,6 +89,7 @@ namespace SoldeVik.TelroDor.Internal {
       IsLoaded = false;
       loadedValue = default(T);
       loadingTask = null;
+      completionSource = new TaskCompletionSource<T>();
     }
 
     public static implicit operator Task<T>(AsyncResource<T> asyncResource) {
