@@ -23,7 +23,7 @@ namespace SoldeVik.TelroDor.Internal
             for (int index = 0; index < match.Length; index++)
             {
                 System.Reflection.FieldInfo field = match[index];
-                if (field.GetType().Equals(value.GetType()))
+                if (field.FieldType.Equals(value.GetType()))
                 {
                     return field;
                 }
@@ -104,7 +104,7 @@ namespace SoldeVik.TelroDor.Internal
             for (int index = 0; index < match.Length; index++)
             {
                 System.Reflection.PropertyInfo property = match[index];
-                if (property.GetType().Equals(returnType) && ParametersMatch(property.GetIndexParameters(), indexes))
+                if (property.PropertyType.Equals(returnType) && ParametersMatch(property.GetIndexParameters(), indexes))
                 {
                     return property;
                 }
@@ -119,7 +119,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             for (int index = 0; index < parameters.Length; index++)
             {
-                if (!parameters[index].ParameterType.Equals(args[index].GetType()))
+                if (args[index] == null ? (parameters[index].ParameterType.IsValueType && System.Nullable.GetUnderlyingType(parameters[index].ParameterType) == null) : !parameters[index].ParameterType.Equals(args[index].GetType()))
                 {
                     return false;
                 }
