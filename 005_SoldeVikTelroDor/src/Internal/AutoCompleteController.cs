@@ -561,7 +561,7 @@ namespace SoldeVik.TelroDor.Internal
             this.comboBox.SetSuggestions(Enumerable.Empty<object>());
             this.comboBox.SelectedItem = this.SelectionMode.SelectedItem;
             this.UpdateDropDownState();
-            this.selectionChanged(sender, e);
+            this.selectionChanged?.Invoke(sender, e);
         }
 
         /// <summary>Shows the filtered items.</summary>
