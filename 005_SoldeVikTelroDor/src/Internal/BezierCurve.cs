@@ -288,7 +288,7 @@ namespace SoldeVik.TelroDor.Internal
 			if (second.IsFlat())
 			{
 				double lineDistance = GeometryMath.DistanceToLine(first, points[0], points[degree], ref firstPoint, ref secondPoint);
-				if (lineDistance < 1E-12 && distance > lineDistance)
+				if (distance > lineDistance)
 				{
 					distance = lineDistance;
 				}
@@ -401,7 +401,9 @@ namespace SoldeVik.TelroDor.Internal
 			MeasureSideDistances(firstPoints[0], firstPoints[degree], count, hull, ref ownMaxFirstSide, ref ownMaxSecondSide, ref minFirstSide, ref minSecondSide);
 			hull[0] = secondPoints[0];
 			hull[1] = secondPoints[degree];
-			count = 2 + second.FindParameters(firstPoints[degree] - firstPoints[0], hull);
+			Vector2D[] extrema = new Vector2D[2];
+			count = 2 + second.FindParameters(firstPoints[degree] - firstPoints[0], extrema);
+			Array.Copy(extrema, 0, hull, 2, 2);
 			MeasureSideDistances(firstPoints[0], firstPoints[degree], count, hull, ref otherMaxFirstSide, ref otherMaxSecondSide, ref minFirstSide, ref minSecondSide);
 			if (minFirstSide < 0.0 && minSecondSide - ownMaxSecondSide >= distance)
 			{
@@ -415,7 +417,8 @@ namespace SoldeVik.TelroDor.Internal
 			MeasureSideDistances(secondPoints[0], secondPoints[degree], count, hull, ref ownMaxFirstSide, ref ownMaxSecondSide, ref minFirstSide, ref minSecondSide);
 			hull[0] = firstPoints[0];
 			hull[1] = firstPoints[degree];
-			count = 2 + first.FindParameters(secondPoints[degree] - secondPoints[0], hull);
+			count = 2 + first.FindParameters(secondPoints[degree] - secondPoints[0], extrema);
+			Array.Copy(extrema, 0, hull, 2, 2);
 			MeasureSideDistances(secondPoints[0], secondPoints[degree], count, hull, ref otherMaxFirstSide, ref otherMaxSecondSide, ref minFirstSide, ref minSecondSide);
 			if (minFirstSide < 0.0 && minSecondSide - ownMaxSecondSide >= distance)
 			{
