@@ -499,11 +499,11 @@ namespace SoldeVik.TelroDor.Internal
             #endregion Private Methods
         }
 
-        private sealed class RasterBandDatasetWrapper : BasicRasterDatasetWrapperBase<RasterBand, IBandedRaster>,
+        private sealed class RasterBandDatasetWrapper : BasicRasterDatasetWrapperBase<RasterBand, INamedValue>,
             IRasterBandWrapper, IBasicRasterDatasetWrapper, IFieldContainer, IDatasetAccess, INamedValue
         {
             public RasterBandDatasetWrapper(RasterBand band)
-                : base(band, () => new RasterDatasetDefinitionWrapper(band.GetDefinition))
+                : base(band, () => new RasterBandWrapper(band.GetDefinition))
             {
             }
         }
