@@ -1,5 +1,6 @@
 using ArcGIS.Core.Geometry;
 using System;
+using System.Collections.Generic;
 
 namespace SoldeVik.TelroDor.Internal
 {
@@ -140,7 +141,7 @@ namespace SoldeVik.TelroDor.Internal
         public bool IsEmptySweep()
         {
             // Determine whether arc angle is 0.
-            return SingletonHolder36.GetCentralAngle(this.segment) < 1e-12;
+            return System.Math.Abs(SingletonHolder36.GetCentralAngle(this.segment)) < 1e-12;
         }
 
         /// <summary>
@@ -477,7 +478,9 @@ namespace SoldeVik.TelroDor.Internal
                 if (dist > dl)
                 {
                     dist = dl;
-                    pt1 = this.center;
+                    Vector2D dir = SingletonHolder2.Subtract(onCurve, this.center);
+                    double len = SingletonHolder8.Length(ref dir);
+                    pt1 = len > 0d ? SingletonHolder7.Add(this.center, SingletonHolder6.Multiply(dir, radius / len)) : this.startPoint;
                     pt2 = onCurve;
                 }
             }
@@ -795,14 +798,16 @@ namespace SoldeVik.TelroDor.Internal
 
             // Sort copy of collection.
             var temp = new Vector2D[(int)points.XMin];
+            var idx = new int[temp.Length];
 
             for (int i = 0; i < temp.Length; i++)
             {
                 temp[i] = ax[i];
+                idx[i] = i;
             }
 
             ha.Tolerance = 1e-12;
-            System.Array.Sort(temp, ha.CompareByPosition);
+            System.Array.Sort(temp, idx, Comparer<Vector2D>.Create(ha.CompareByPosition));
 
             // Mark coincident points as undefined.
             bool changed = false;
@@ -813,20 +818,20 @@ namespace SoldeVik.TelroDor.Internal
                 Vector2D key = SingletonHolder2.Subtract(temp[next], temp[prev]);
                 if (SingletonHolder8.Length(ref key) <= ha.Tolerance)
                 {
-                    bool bIsSet = (points.YMin >> next & 1u) != 0u;
-                    bool bPrevIsSet = (points.YMin >> prev & 1u) != 0u;
+                    bool bIsSet = (points.YMin >> idx[next] & 1u) != 0u;
+                    bool bPrevIsSet = (points.YMin >> idx[prev] & 1u) != 0u;
 
                     changed = true;
 
                     if (bIsSet != bPrevIsSet && bPrevIsSet)
                     {
                         SingletonHolder56.SetUndefined(
-                            ref ax[next]);
+                            ref ax[idx[next]]);
                         continue;
                     }
 
                     SingletonHolder56.SetUndefined(
-                        ref ax[prev]);
+                        ref ax[idx[prev]]);
                 }
 
                 prev = next;
