@@ -106,6 +106,9 @@ namespace Microsoft.Office.Interop.Excel
         public object ActiveSheet { get; set; }
 
         public Windows Windows { get; } = new Windows();
+
+        // Nothing is held open by the stand-in, so closing leaves the workbook as it is.
+        public void Close(object SaveChanges = null) { }
     }
 
     public sealed class Sheets : ItemCollection<Worksheet>

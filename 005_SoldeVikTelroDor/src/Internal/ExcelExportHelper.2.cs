@@ -16,7 +16,8 @@ internal sealed partial class ExcelExportHelper
     {
         Subtype subtype = null;
         IReadOnlyList<Field> fields = row.GetFields();
-        TableDefinition tableDefinition = row.GetTable()?.GetDefinition();
+        Table table = row.GetTable();
+        TableDefinition tableDefinition = table?.GetDefinition();
         try
         {
             int subtypeFieldIndex = -1;
@@ -56,6 +57,7 @@ internal sealed partial class ExcelExportHelper
         finally
         {
             tableDefinition?.Dispose();
+            table?.Dispose();
         }
     }
 
@@ -233,6 +235,18 @@ internal sealed partial class ExcelExportHelper
             if (removeEntry)
             {
                 this.RemoveTableEntry(sheetName);
+                if (xlWorkbook != null)
+                {
+                    xlWorkbook.Close(false);
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(xlWorkbook);
+                    xlWorkbook = null;
+                }
+                if (xlApp != null)
+                {
+                    xlApp.Quit();
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(xlApp);
+                    xlApp = null;
+                }
             }
         }
     }
