@@ -23,7 +23,7 @@ internal static class ExpressionWalker
 			if (member.Member is PropertyInfo property && member.Expression != null && typeof(IEnumerable<INotifyPropertyChanged>).IsAssignableFrom(property.PropertyType))
 			{
 				object owner = Expression.Lambda<Func<object>>(member.Expression, Array.Empty<ParameterExpression>()).Compile()();
-				foreach (INotifyPropertyChanged item in (IEnumerable<INotifyPropertyChanged>)property.GetValue(owner))
+				foreach (INotifyPropertyChanged item in (IEnumerable<INotifyPropertyChanged>)property.GetValue(owner) ?? Enumerable.Empty<INotifyPropertyChanged>())
 				{
 					yield return item;
 				}
@@ -112,7 +112,7 @@ internal static class ExpressionWalker
 		}
 		if (expression is TryExpression tryExpression)
 		{
-			foreach (INotifyPropertyChanged item in EnumerateNotifiers(tryExpression.Body).Concat(EnumerateNotifiers(tryExpression.Finally)).Concat(EnumerateNotifiers(tryExpression.Fault)))
+			foreach (INotifyPropertyChanged item in EnumerateNotifiers(tryExpression.Body).Concat(tryExpression.Handlers.SelectMany(handler => EnumerateNotifiers(handler.Filter).Concat(EnumerateNotifiers(handler.Body)))).Concat(EnumerateNotifiers(tryExpression.Finally)).Concat(EnumerateNotifiers(tryExpression.Fault)))
 			{
 				yield return item;
 			}
