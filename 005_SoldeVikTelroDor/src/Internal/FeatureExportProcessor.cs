@@ -302,8 +302,8 @@ namespace SoldeVik.TelroDor.Internal
             continue;
           }
 
-          object value = row[pair.Value];
-          SetValue (pair.Key, value);
+          object value = row[pair.Key];
+          SetValue (pair.Value, value);
         }
       }
 
@@ -524,6 +524,11 @@ namespace SoldeVik.TelroDor.Internal
 
         public int GetHashCode (Geometry geometry)
         {
+          if (XyTolerance.HasValue || ZTolerance.HasValue
+              || (HasMeasures && !IgnoreOrder) || (HasZ && !IgnoreStart))
+          {
+            return 0;
+          }
           Envelope extent = geometry.Extent;
           return (int) extent.XMin ^ (int) extent.YMin ^ (int) extent.XMax ^ (int) extent.YMax;
         }
