@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using ArcGIS.Core.Data;
@@ -5,7 +6,7 @@ using ArcGIS.Core.Geometry;
 
 namespace SoldeVik.TelroDor.Internal;
 
-internal sealed class FeatureMatchCursor
+internal sealed class FeatureMatchCursor : IDisposable
 {
 	private readonly Geometry geometry;
 
@@ -19,6 +20,11 @@ internal sealed class FeatureMatchCursor
 		filter.SubFields = SingletonHolder1305.Join2(InstanceHolder491.ebts(featureClass), StringResourceDecoder.Decrypt("\uF7D1\uF7DD", 63485), TableNameResolver.dyxk(featureClass));
 		filter.OutputSpatialReference = spatialReference;
 		cursor = featureClass.Search(filter, true);
+	}
+
+	public void Dispose()
+	{
+		cursor.Dispose();
 	}
 
 	public bool TryGetNextMatch(out long featureId, out IReadOnlyList<Point2D>? points)
