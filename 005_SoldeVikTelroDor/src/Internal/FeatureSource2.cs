@@ -12,7 +12,7 @@ internal sealed class FeatureSource2 : TableSource2, IProjectedDataSource, IFeat
     private readonly GeometryType shapeType;
     private readonly bool hasZ;
     private readonly bool hasM;
-    private readonly IEnvelope info;
+    private IEnvelope info;
     private readonly SoldeVik.TelroDor.Objects.Geometry.ISpatialReference spatialReference;
 
     internal FeatureSource2(IGeometryLayer item) : base(item)
@@ -39,9 +39,10 @@ internal sealed class FeatureSource2 : TableSource2, IProjectedDataSource, IFeat
     public bool HasM => hasM;
     public IEnvelope Info => info;
 
-    public Task<IEnvelope> LoadInfoAsync(bool reload)
+    public async Task<IEnvelope> LoadInfoAsync(bool reload)
     {
-        return alde.ewfz(aldd.ewfx(this), reload);
+        info = await alde.ewfz(aldd.ewfx(this), reload);
+        return info;
     }
 
 
