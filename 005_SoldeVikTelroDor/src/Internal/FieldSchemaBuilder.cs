@@ -44,8 +44,10 @@ namespace SoldeVik.TelroDor.Internal
       foreach (var field in dataSource.InputFields)
       {
         var fieldIndex = source.FindField(field.Name);
-        AddStatistics(accumulators, dataSource.Statistics, table, field, fieldIndex);
-        AddProperties(results, dataSource.Properties, table, field, fieldIndex);
+        if (dataSource.Statistics != null)
+          AddStatistics(accumulators, dataSource.Statistics, table, field, fieldIndex);
+        if (dataSource.Properties != null)
+          AddProperties(results, dataSource.Properties, table, field, fieldIndex);
       }
       RowWriter.Write(new FieldInformationWriter(source, dataSource.Properties, accumulators, results, table, dataSource.UseInputSelection),
         cancelTracker, null);
