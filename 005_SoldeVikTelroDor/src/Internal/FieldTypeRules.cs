@@ -59,7 +59,7 @@ namespace SoldeVik.TelroDor.Internal
         };
 
         public static bool IsCompatibleWith(this FieldType self, FieldType other)
-            => AlterTypeMap[self].Contains(other);
+            => AlterTypeMap.TryGetValue(self, out var types) && types.Contains(other);
 
         private static FieldType[] _writeableTypes = new FieldType[] { FieldType.Date, FieldType.Single, FieldType.Double, };
         public static bool IsIncludedType(FieldType type) => _writeableTypes.Contains(type);
