@@ -145,7 +145,7 @@ static internal class GeometryConversions
         var endPoint = ellipticArcSegment.EndPoint.ToPoint2D();
         var center = ellipticArcSegment.CenterPoint.CoordinateToPoint2D();
         var orientation = ellipticArcSegment.IsCounterClockwise ? ByteOrderKind.CounterClockwise : ByteOrderKind.Clockwise;
-        var radius = 0.0;
+        var radius = ellipticArcSegment.SemiMajorAxis;
         var result = new ArcData(
             startPoint,
             endPoint,
@@ -200,7 +200,7 @@ static internal class GeometryConversions
         foreach (var part in polyline.Parts)
         {
             var segments = part.Select(ToSegment);
-            result.AddSegments(segments);
+            result.AddPart(segments);
         }
 
         return result.ToGeometry();
@@ -218,7 +218,7 @@ static internal class GeometryConversions
         foreach (var part in polygon.Parts)
         {
             var segments = part.Select(ToSegment);
-            result.AddSegments(segments);
+            result.AddPart(segments);
         }
 
         return result.ToGeometry();
@@ -403,7 +403,7 @@ static internal class GeometryConversions
         var endPoint = ellipticArcSegment.EndPoint.ToPoint3D();
         var center = ellipticArcSegment.CenterPoint.CoordinateToPoint2D();
         var orientation = ellipticArcSegment.IsCounterClockwise ? ByteOrderKind.CounterClockwise : ByteOrderKind.Clockwise;
-        var radius = 0.0;
+        var radius = ellipticArcSegment.SemiMajorAxis;
         var result = new ArcData(
             startPoint,
             endPoint,
