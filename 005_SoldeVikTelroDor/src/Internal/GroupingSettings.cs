@@ -95,7 +95,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 if (value < 0D)
                 {
-                    value = 0D;
+                    _Value = 0D;
                     return;
                 }
 
