@@ -68,6 +68,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             else if (dropInfo.Data is ArcGIS.Desktop.Internal.Mapping.TOC.TOCDragPayload toc)
             {
+                dropInfo.Handled = toc.Members.Any();
                 foreach (var member in toc.Members)
                 {
                     // expand a group layer into its layers and stand-alone tables
