@@ -72,6 +72,7 @@ namespace SoldeVik.TelroDor.Internal {
             var featureClass = await LoadItemAsync(path);
             InsertLayerAt(featureClasses, a, featureClass);
             InsertLayerAt(selectedFeatureClasses, a, featureClass);
+            Remove(a);
 
             return featureClass;
         }
