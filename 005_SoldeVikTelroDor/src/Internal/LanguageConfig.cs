@@ -18,7 +18,9 @@ namespace SoldeVik.TelroDor.Internal
 
         public LanguageConfig(IReportRegistry configurator)
             : base(configurator)
-        { }
+        {
+            Instance = this;
+        }
 
         public static ICultureInfoProvider Instance
         {
