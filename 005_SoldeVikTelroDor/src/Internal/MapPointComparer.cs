@@ -74,7 +74,7 @@ namespace SoldeVik.TelroDor.Internal
             return hash;
         }
 
-        public bool EqualsWithinXY(MapPoint x, MapPoint y) => x is null || y is null ? ReferenceEquals(x, y) : equalsZ(x, y);
+        public bool EqualsWithinXY(MapPoint x, MapPoint y) => x is null || y is null ? ReferenceEquals(x, y) : equalsXY(x, y);
 
         private bool equalsZ(MapPoint x, MapPoint y)
         {
@@ -93,7 +93,7 @@ namespace SoldeVik.TelroDor.Internal
             return Math.Abs(x.Z - y.Z) < _zTolerance;
         }
 
-        public bool EqualsWithZ(MapPoint x, MapPoint y) => x is null || y is null ? ReferenceEquals(x, y) : equalsM(x, y);
+        public bool EqualsWithZ(MapPoint x, MapPoint y) => x is null || y is null ? ReferenceEquals(x, y) : equalsXY(x, y) && equalsZ(x, y);
 
         private bool equalsM(MapPoint x, MapPoint y)
         {
@@ -112,7 +112,7 @@ namespace SoldeVik.TelroDor.Internal
             return Math.Abs(x.M - y.M) < _mTolerance;
         }
 
-        public bool EqualsWithM(MapPoint x, MapPoint y) => x is null || y is null ? ReferenceEquals(x, y) : equalsXY(x, y);
+        public bool EqualsWithM(MapPoint x, MapPoint y) => x is null || y is null ? ReferenceEquals(x, y) : equalsXY(x, y) && equalsM(x, y);
 
         private bool equalsXY(MapPoint x, MapPoint y)
         {
