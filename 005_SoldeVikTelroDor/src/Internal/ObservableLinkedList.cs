@@ -39,7 +39,7 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             ILinkedNode? query = current as ILinkedNode;
-            LinkedListNode<IParentLink>? node = query != null ? query.Node : null;
+            LinkedListNode<IParentLink>? node = query != null && query.Node?.List == this.items ? query.Node : null;
 
             ILinkedNode? entity = item as ILinkedNode;
 
@@ -89,6 +89,10 @@ namespace SoldeVik.TelroDor.Internal
             foreach (T item in items)
             {
                 this.AddItem(item, insertAfterCurrent, current);
+                if (insertAfterCurrent && current is not null)
+                {
+                    current = item;
+                }
                 addedNodes.Add(item);
             }
             this.OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, addedNodes));
@@ -109,7 +113,10 @@ namespace SoldeVik.TelroDor.Internal
         {
             ILinkedNode? entity = item as ILinkedNode;
             bool result = entity is not null ? this.items.Remove(entity) : this.items.Remove(item);
-            this.OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, item));
+            if (result)
+            {
+                this.OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, item));
+            }
             return result;
         }
 
