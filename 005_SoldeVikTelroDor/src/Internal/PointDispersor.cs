@@ -13,6 +13,7 @@ namespace SoldeVik.TelroDor.Internal
             List<MapPoint> result = new List<MapPoint>();
             PointD[] placed = new PointD[points.Length];
             int placedCount = 0;
+            Random random = new Random(Environment.TickCount);
             foreach (MapPoint point in points)
             {
                 if (point.IsEmpty)
@@ -23,7 +24,6 @@ namespace SoldeVik.TelroDor.Internal
                 bool hasZ = point.HasZ;
                 bool hasM = point.HasM;
 
-                Random random = new Random(Environment.TickCount);
                 Geometry buffer = GeometryEngine.Instance.Buffer(point, spacing);
                 int nearby = 0;
 
@@ -114,7 +114,7 @@ namespace SoldeVik.TelroDor.Internal
                 }
 
                 PointKey key = new PointKey();
-                key.Index = point.GetHashCode();
+                key.Index = context.Points.Count;
                 key.Sequence = 0;
                 key.Location = new PointD() { X = x, Y = y };
                 cellPoints.Add(key);
@@ -232,7 +232,7 @@ namespace SoldeVik.TelroDor.Internal
 
                     if (key.Sequence > 0)
                     {
-                        output = MapPointBuilderEx.CreateMapPoint(key.Location.X, key.Location.Y, null);
+                        output = MapPointBuilderEx.CreateMapPoint(key.Location.X, key.Location.Y, point.SpatialReference);
 
                         if (hasZ)
                         {
