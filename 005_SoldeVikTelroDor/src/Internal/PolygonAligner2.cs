@@ -29,7 +29,8 @@ namespace SoldeVik.TelroDor.Internal
             var partCount = polygon.PartCount;
             for (var part = 0; part < partCount; part++)
             {
-                ReportProgress(0);
+                if (!ReportProgress(0))
+                    return null;
                 var points = polygon.PointParts[part];
                 var subParts = GetSubParts(points);
                 var count = subParts.Count;
@@ -96,7 +97,7 @@ namespace SoldeVik.TelroDor.Internal
                     mode = 0;
                 }
 
-                var directions = GetNewDirections(segmentAngles, fixedAngles, subParts, mode, referenceDirections);
+                var directions = GetNewDirections(segmentAngles, fixedAngles, new List<MapPoint2>(ring), mode, referenceDirections);
                 var diagonal = new double[directions.Length];
                 var upper = new double[directions.Length];
                 var lower = new double[directions.Length];
@@ -161,7 +162,7 @@ namespace SoldeVik.TelroDor.Internal
             var list = new List<int>();
             for (var i = 0; i < zeros.Length; i++)
             {
-                if (zeros[i] != 0.0) continue;
+                if (zeros[i] != 1.0e-6) continue;
                 list.Add(i + 1);
             }
 
@@ -421,6 +422,7 @@ namespace SoldeVik.TelroDor.Internal
                 var index = resultList.BinarySearch(reduced);
                 if (index >= 0)
                 {
+                    deltaSign = 0;
                     break;
                 }
 
