@@ -122,6 +122,7 @@ namespace SoldeVik.TelroDor.Internal
             Envelope extent = EnvelopeBuilderEx.CreateEnvelope((SpatialReference)null);
             while (cursor.MoveNext() && cursor.Current is Feature feature)
             {
+                using Feature currentFeature = feature;
                 Geometry geometry = feature.GetShape();
                 if (geometry.IsEmpty)
                 {
