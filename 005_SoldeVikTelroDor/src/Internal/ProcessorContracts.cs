@@ -157,9 +157,9 @@ namespace SoldeVik.TelroDor.Internal
                 if (indexes[i] < 0)
                     continue;
 
-                // The type check uses the field at the same position as the entry, so {3, -1, 5}
-                // with an unsupported field 0 becomes {-1, -1, 5}.
-                if (FieldConverter.IsUnsupported(fields[i].FieldType))
+                // The type check uses the field the entry points to, so {3, -1, 5}
+                // with an unsupported field 3 becomes {-1, -1, 5}.
+                if (FieldConverter.IsUnsupported(fields[indexes[i]].FieldType))
                     indexes[i] = -1;
             }
         }
