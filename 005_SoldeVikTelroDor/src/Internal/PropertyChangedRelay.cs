@@ -36,7 +36,9 @@ namespace SoldeVik.TelroDor.Internal
         /// <summary>Removes the weak listener registered with the given source, handler and property name.</summary>
         public static void RaisePropertyChanged(INotifyPropertyChanged target, EventHandler<PropertyChangedEventArgs> handler, string propert)
         {
-            foreach (var v in subscriptions.ToList()) //clone list
+            List<Subscription> copy;
+            lock (subscriptions) copy = subscriptions.ToList(); //clone list
+            foreach (var v in copy)
                 v.Remove(target, handler, propert);
         }
 
@@ -90,7 +92,7 @@ namespace SoldeVik.TelroDor.Internal
             /// This surrogate handler will in turn at the end call target's original handler.</summary>
             private bool InvokeHandler(object sender, PropertyChangedEventArgs e)// Surrogate calls weak ref to subscriber directly with given args
             {
-                if (!subscriberReference.TryGetTarget(out var subscriber))
+                if (!subscriberReference.TryGetTarget(out var subscriber) && !this.handlerMethod.IsStatic)
                     return false;
 
                 if (e.PropertyName != this.propertyName)
