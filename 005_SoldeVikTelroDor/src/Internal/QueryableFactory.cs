@@ -73,6 +73,7 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     cursor = search(filter, false);
                     hasRows = cursor.MoveNext();
+                    if (!hasRows) cursor.Dispose();
                 }, System.Threading.Tasks.TaskCreationOptions.None);
                 return hasRows ? EnumerateRows(cursor) : System.Linq.Enumerable.Empty<System.Threading.Tasks.Task<ArcGIS.Core.Data.Row>>();
             }
@@ -200,6 +201,7 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     cursor = search(filter, null, null, null);
                     hasRows = cursor.MoveNext();
+                    if (!hasRows) cursor.Dispose();
                 }, System.Threading.Tasks.TaskCreationOptions.None);
                 return hasRows ? EnumerateRows(cursor) : System.Linq.Enumerable.Empty<System.Threading.Tasks.Task<ArcGIS.Core.Data.Row>>();
             }
@@ -225,7 +227,13 @@ namespace SoldeVik.TelroDor.Internal
             {
                 ArcGIS.Core.Data.QueryFilter filter = new ArcGIS.Core.Data.QueryFilter();
                 SelfHolder1852.duxg(filter, string.Empty);
-                return System.Linq.Enumerable.Count(await DoSearch(filter));
+                long count = 0;
+                foreach (System.Threading.Tasks.Task<ArcGIS.Core.Data.Row> task in await DoSearch(filter))
+                {
+                    await task;
+                    count++;
+                }
+                return count;
             }
 
             private System.Threading.Tasks.Task<long> CountSelectionAsync()
