@@ -38,7 +38,7 @@ namespace SoldeVik.TelroDor.Internal
             if (source != null)
             {
                 FeatureLayer layer = source.FeatureLayer;
-                FeatureClass fc = layer.GetFeatureClass();
+                using FeatureClass fc = layer.GetFeatureClass();
                 // The complement is built only when the run is narrowed by a selection, a filter
                 // or a definition query. Otherwise selection stays null and the clearer writes
                 // nothing.
@@ -52,11 +52,12 @@ namespace SoldeVik.TelroDor.Internal
                     var qfilter = (sourceFilter != null ? sourceFilter.Clone() : null) ?? new QueryFilter();
                     qfilter = QueryFilterHelper.AddWhereClause(qfilter, layer.DefinitionQuery);
 
-                    var all = fc.Select(null, SelectionType.ObjectID, SelectionOption.Normal);
+                    using var all = fc.Select(null, SelectionType.ObjectID, SelectionOption.Normal);
                     // An existing layer selection is narrowed further by the filter. Without one,
                     // the filter is applied to the whole feature class.
-                    var processed = layer.SelectionCount > 0
-                        ? layer.GetSelection().Select(qfilter, SelectionOption.Normal)
+                    using var layerSelection = layer.SelectionCount > 0 ? layer.GetSelection() : null;
+                    using var processed = layerSelection != null
+                        ? layerSelection.Select(qfilter, SelectionOption.Normal)
                         : fc.Select(qfilter, SelectionType.ObjectID, SelectionOption.Normal);
 
                     // All object IDs minus the processed ones gives the rows to mark. For example,
@@ -127,7 +128,7 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     while (selCursor?.MoveNext() ?? false)
                     {
-                        var sourceRow = selCursor.Current;
+                        using var sourceRow = selCursor.Current;
                         foreach (var field in _rasterAttributes)
                         {
                             sourceRow[field] = NO_VALUE;
