@@ -55,11 +55,14 @@ namespace SoldeVik.TelroDor.Internal
                 }
                 // Process default symbol
                 CIMSymbolReference defaultSymbolRef = uniqueValueRenderer.DefaultSymbol;
-                CIMSymbol defaultSymbol = defaultSymbolRef.Symbol;
-                CIMSymbol updatedDefaultSymbol = UpdateSymbol(defaultSymbol, targetSymbol);
-                if (updatedDefaultSymbol != null)
+                if (defaultSymbolRef != null)
                 {
-                    defaultSymbolRef.Symbol = updatedDefaultSymbol;
+                    CIMSymbol defaultSymbol = defaultSymbolRef.Symbol;
+                    CIMSymbol updatedDefaultSymbol = UpdateSymbol(defaultSymbol, targetSymbol);
+                    if (updatedDefaultSymbol != null)
+                    {
+                        defaultSymbolRef.Symbol = updatedDefaultSymbol;
+                    }
                 }
 
                 if (uniqueValueRenderer.AuthoringInfo is CIMBivariateRendererAuthoringInfo authoringInfo)
@@ -93,11 +96,14 @@ namespace SoldeVik.TelroDor.Internal
                 }
                 // Process default symbol
                 CIMSymbolReference sourceDefaultSymbolRef = classBreaksRenderer.DefaultSymbol;
-                CIMSymbol sourceDefaultSymbol = sourceDefaultSymbolRef.Symbol;
-                CIMSymbol updatedDefaultSymbol = UpdateSymbol(sourceDefaultSymbol, targetSymbol);
-                if (updatedDefaultSymbol != null)
+                if (sourceDefaultSymbolRef != null)
                 {
-                    sourceDefaultSymbolRef.Symbol = updatedDefaultSymbol;
+                    CIMSymbol sourceDefaultSymbol = sourceDefaultSymbolRef.Symbol;
+                    CIMSymbol updatedDefaultSymbol = UpdateSymbol(sourceDefaultSymbol, targetSymbol);
+                    if (updatedDefaultSymbol != null)
+                    {
+                        sourceDefaultSymbolRef.Symbol = updatedDefaultSymbol;
+                    }
                 }
 
                 CIMSymbolReference backgroundSymbolRef = classBreaksRenderer.BackgroundSymbol;
@@ -125,11 +131,11 @@ namespace SoldeVik.TelroDor.Internal
             }
             else if (_targetRenderer is CIMUniqueValueRenderer uniqueValRenderer)
             {
-                symbol = uniqueValRenderer.DefaultSymbol.Symbol;
+                symbol = uniqueValRenderer.DefaultSymbol?.Symbol;
             }
             else if (_targetRenderer is CIMClassBreaksRenderer classBreakRenderer)
             {
-                symbol = classBreakRenderer.DefaultSymbol.Symbol;
+                symbol = classBreakRenderer.DefaultSymbol?.Symbol;
             }
             return symbol;
         }
