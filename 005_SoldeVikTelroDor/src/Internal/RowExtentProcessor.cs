@@ -15,7 +15,7 @@ namespace SoldeVik.TelroDor.Internal
         private bool _zoomToSelected;
         private string _originalSketchStyle;
         private double _maxArea = 0;
-        private Dictionary<int, string> _fieldIDS;
+        private Dictionary<int, string> _fieldIDS = new Dictionary<int, string>();
 
         private RowCursor _cursor;
         private PolygonAssembler2 _polygon = null;
