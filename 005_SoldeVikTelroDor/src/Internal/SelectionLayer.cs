@@ -186,7 +186,9 @@ namespace SoldeVik.TelroDor.Internal
 
 					if (excess > 0)
 					{
-						formattedValue = text[excess..];
+						text = text[..destinationField.Length];
+
+						formattedValue = text;
 
 						HasWritten = true;
 					}
@@ -232,7 +234,7 @@ namespace SoldeVik.TelroDor.Internal
 
 				while (cursor.MoveNext ())
 				{
-					var f = cursor.Current;
+					using var f = cursor.Current;
 
 					FieldDefaults.CopyFieldValues (f, fieldMap);
 
