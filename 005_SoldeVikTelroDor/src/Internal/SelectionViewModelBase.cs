@@ -325,7 +325,7 @@ namespace SoldeVik.TelroDor.Internal
 				return;
 			}
 			object? obj = SelectionMode.Items.OfType<object>().LastOrDefault();
-			SelectionMode.SelectedItem = obj;
+			SelectedItem = obj;
 		}
 
 		private void SelectNext()
