@@ -100,6 +100,12 @@ namespace SoldeVik.TelroDor.Internal
             hookedTextSource = TextSource;
             if (hookedTextSource != null)
             {
+                if (SelectedItem != null)
+                {
+                    hookedTextSource.Text = GetItemText(SelectedItem);
+                    hookedTextSource.SelectionStart = hookedTextSource.Text.Length;
+                    hookedTextSource.SelectionLength = 0;
+                }
                 hookedTextSource.TextChanging += OnTextSourceChanging;
             }
             AddToSelection(SelectedItem);
