@@ -256,9 +256,9 @@ namespace SoldeVik.TelroDor.Internal
                         result = InstanceHolder183.eavo(projectedOther, projectedShape, dimension);
                         result = GeometryExtensions.ProjectTo<Geometry>(result, originalSR);
                     }
-                    catch (Exception)
+                    catch (Exception retryEx)
                     {
-                        SingletonHolder0275.LogException(ex);
+                        SingletonHolder0275.LogException(retryEx);
                         result = null;
                     }
                 }
