@@ -183,7 +183,7 @@ namespace SoldeVik.TelroDor.Internal
                 var keyFieldName = _shapeFieldName;
                 if (Parameters.BufferSource == Enums.SplitPolygonsBufferSource.FIELD)
                 {
-                    keyFieldName = $"{keyFieldName}.{Parameters.Field}";
+                    keyFieldName = $"{keyFieldName},{Parameters.Field}";
                 }
 
                 var geometries = new Stack<Geometry>();
@@ -214,12 +214,14 @@ namespace SoldeVik.TelroDor.Internal
                 var polylines = new Stack<Polyline>();
                 while (cursor.MoveNext() && cursor.Current is Feature feature)
                 {
+                    using var featureScope = feature;
                     var geometry2 = feature.GetShape();
                     if (!InstanceHolder27611.IsNullOrEmpty(geometry2))
                     {
                         if (bufferFieldIndex >= 0)
                         {
-                            var value = Convert.ToDouble(feature[bufferFieldIndex]);
+                            var rawValue = feature[bufferFieldIndex];
+                            var value = rawValue is DBNull ? 0.0 : Convert.ToDouble(rawValue);
                             if (value > Parameters.MinSize || (geometry2.GeometryType == GeometryType.Polygon && -value > Parameters.MinSize))
                             {
                                 geometry2 = GeometryEngine.Instance.Buffer(geometry2, value);
