@@ -135,6 +135,7 @@ internal sealed class TreeNode<T> : IEnumerable<TreeNode<T>>, IEnumerable, IChai
         }
 
         node.SetHead(thisPrev == null ? node : thisPrev.Head2);
+        this.SetHead(node.Head2);
     }
     public void LinkAfter(TreeNode<T> node)
     {
@@ -205,6 +206,8 @@ internal sealed class TreeNode<T> : IEnumerable<TreeNode<T>>, IEnumerable, IChai
         Head2 = value;
 
         OnHeadChanged(thisHead, value);
+
+        if (_NextSibling != null) _NextSibling.SetHead(value);
     }
 
     public event EventHandler<GenericValueChangedEventArgs<TreeNode<T>>> HeadChanged;
