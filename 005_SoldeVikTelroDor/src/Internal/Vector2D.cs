@@ -20,7 +20,7 @@ internal struct Vector2D
 
     public bool IsValid()
     {
-        return double.IsNaN(X);
+        return !double.IsNaN(X);
     }
 
     public void Invalidate()
