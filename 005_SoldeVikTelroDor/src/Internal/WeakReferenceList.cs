@@ -125,8 +125,8 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     if (index < this.references.Count)
                     {
-                        this.RemoveAt(index);
-                        this.Insert(index, value);
+                        this.references.RemoveAt(index);
+                        this.references.Insert(index, new WeakReference<T>(value));
                     }
                     else
                         this.Add(value);
