@@ -27,7 +27,7 @@ namespace SoldeVik.TelroDor.Internal
                     return false;
                 }
 
-                return _layer.Layers.OfType<IRefreshableSource>().Any();
+                return (_children ?? Enumerable.Empty<LayerItem2>()).OfType<IRefreshableSource>().Any();
             }
         }
 
@@ -38,7 +38,7 @@ namespace SoldeVik.TelroDor.Internal
                 return;
             }
 
-            var subLayers = _layer.Layers.OfType<IRefreshableSource>();
+            var subLayers = (_children ?? Enumerable.Empty<LayerItem2>()).OfType<IRefreshableSource>();
             foreach (var subLayer in subLayers)
             {
                 await subLayer.RefreshAsync();
