@@ -7,6 +7,6 @@ namespace SoldeVik.TelroDor.Internal;
 /// </summary>
 internal static class SingletonHolder91
 {
-    public static Envelope3 fers(Envelope envelope) => envelope.ToEnvelopeData2D();
+    public static Envelope3 fers(Envelope envelope) => envelope?.ToEnvelopeData2D();
     public static Envelope3 FromEnvelope(Envelope envelope) => envelope.ToEnvelopeData2D();
 }

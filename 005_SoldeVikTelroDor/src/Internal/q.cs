@@ -95,6 +95,11 @@ namespace SoldeVik.TelroDor.Internal
                 }
             }
 
+            if (minx > maxx)
+            {
+                return null;
+            }
+
             var sr = InstanceHolder13312.GetSpatialReference(source);
             return InstanceHolder28311.CreateEnvelope(minx, miny, maxx, maxy, sr);
         }
