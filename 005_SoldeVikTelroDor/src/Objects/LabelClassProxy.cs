@@ -5,6 +5,7 @@
  */
 using ArcGIS.Desktop.Internal.GeoProcessing;
 using ArcGIS.Desktop.Mapping;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
 using System.Threading.Tasks;
 using SoldeVik.Common;
 
@@ -73,15 +74,15 @@ namespace SoldeVik.TelroDor.Objects
 
             public Task SetMinScale(double scale)
             {
-                // Runs on a Task.Factory.StartNew task, so the change is applied only when the
+                // Runs on a QueuedTask.Run task, so the change is applied only when the
                 // returned task completes; await it before reading the label class again.
-                return Task.Factory.StartNew(() =>
+                return QueuedTask.Run(() =>
                     _agpLablClass.SetMinimumScale(scale));
             }
 
             public Task SetMaxScale(double scale)
             {
-                return Task.Factory.StartNew(() =>
+                return QueuedTask.Run(() =>
                     _agpLablClass.SetMaximumScale(scale));
             }
 
