@@ -223,14 +223,15 @@ namespace SoldeVik.Algorithms.ArcGISPro
                 this.Deserialize(binaryReader, numOfParts);
             }
 
-            // This area is captured once, so the later orientation check still uses it even if the
-            // geometry is swapped for its extent.
+            // This area is captured here and taken again if the geometry is swapped for its
+            // extent, so the later orientation check uses the current shape.
             var area = (this.Geometry as Polygon).Area;
             // A polygon whose area magnitude is below 1E-12 is degenerate, so it is replaced by a
             // polygon built from its extent.
             if (Math.Abs(area) < 1E-12)
             {
                 this.Geometry = ToPolygon(this.Geometry.Extent);
+                area = (this.Geometry as Polygon).Area;
             }
 
             // A net negative area means the whole shape is wound the wrong way, so all of its
@@ -378,7 +379,8 @@ namespace SoldeVik.Algorithms.ArcGISPro
                 segmentCounts[i] = (int)binaryReader.ReadInt64();
             }
 
-            var pb = new PolygonBuilder((SpatialReference)null);
+            using (var pb = new PolygonBuilder((SpatialReference)null))
+            {
             for (int i = 0; i < numOfParts; i++)
             {
                 var segmentCount = segmentCounts[i];
@@ -450,6 +452,7 @@ namespace SoldeVik.Algorithms.ArcGISPro
             }
 
             this.Geometry = pb.ToGeometry();
+            }
         }
     }
 }
