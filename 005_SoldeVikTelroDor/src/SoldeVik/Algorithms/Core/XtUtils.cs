@@ -181,7 +181,7 @@ namespace SoldeVik.Algorithms.Core
             }
             if (d == 0)
             {
-                return 0; // all zeros
+                return -1; // all zeros
             }
 
             if (Math.Abs(a / d) <= epsilon)
@@ -217,7 +217,7 @@ namespace SoldeVik.Algorithms.Core
             // Stable form: q = -(b + sign(b) sqrt(D)) / 2 adds terms of equal sign, and the roots
             // are q / a and c / q. Example: a = 1, b = -3, c = 2 gives D = 1 and q = 2, so the
             // roots are 2 and 1.
-            double dSqrtDiscriminant = Math.Sqrt(dDiscriminant) * Math.Sign(b);
+            double dSqrtDiscriminant = Math.Sqrt(dDiscriminant) * (b < 0 ? -1 : 1);
             double dCommon = -.5 * (b + dSqrtDiscriminant);
             roots[0] = dCommon / a;
             roots[1] = c / dCommon;
@@ -384,27 +384,27 @@ namespace SoldeVik.Algorithms.Core
                 }
                 else
                 {
-                    tLine1 = ReturnT(to2, from1, to1, 0);
+                    tLine1 = ReturnT(from2, from1, to1, 0);
                 }
             }
 
             if (XtUtils.Distance(to2, from1, to1, out proj) < eps)
             {
                 touchCount++;
-                tLine1 = 0.0;
+                tLine2 = 1.0;
                 if (proj == from1)
                 {
                     line1Pnt1 = true;
-                    tLine2 = 0.0;
+                    tLine1 = 0.0;
                 }
                 else if (proj == to1)
                 {
                     line1Pnt2 = true;
-                    tLine2 = 1.0;
+                    tLine1 = 1.0;
                 }
                 else
                 {
-                    tLine2 = ReturnT(from1, from2, to2, 0);
+                    tLine1 = ReturnT(to2, from1, to1, 0);
                 }
             }
 
@@ -412,6 +412,19 @@ namespace SoldeVik.Algorithms.Core
             {
                 touchCount++;
                 line1Pnt1 = true;
+                tLine1 = 0.0;
+                if (proj == from2)
+                {
+                    tLine2 = 0.0;
+                }
+                else if (proj == to2)
+                {
+                    tLine2 = 1.0;
+                }
+                else
+                {
+                    tLine2 = ReturnT(from1, from2, to2, 0);
+                }
             }
 
             if (!line1Pnt2 && XtUtils.Distance(to1, from2, to2, out proj) < eps)
