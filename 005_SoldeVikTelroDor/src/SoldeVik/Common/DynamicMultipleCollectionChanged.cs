@@ -180,8 +180,9 @@ namespace SoldeVik.Common
                         accumulatedCounts[i] -= difference_m;
 
                     // Read after removal, so NewStartingIndex is applied to the list with the
-                    // moved collections already taken out; past the end means appending at Count.
-                    int newIndexM = (e.NewStartingIndex < accumulatedCounts.Count) ? accumulatedCounts[e.NewStartingIndex] : Count;
+                    // moved collections already taken out; past the end means appending at Count
+                    // less the moved sizes.
+                    int newIndexM = (e.NewStartingIndex < accumulatedCounts.Count) ? accumulatedCounts[e.NewStartingIndex] : Count - difference_m;
                     int finalDifference = 0;
                     for (int k = 0; k < e.NewItems.Count; k++)
                     {
