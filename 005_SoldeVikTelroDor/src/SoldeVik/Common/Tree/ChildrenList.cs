@@ -44,10 +44,10 @@ namespace SoldeVik.Common.Tree
 
             ICanBeSiblingOnTreeview siblingOrOrigin = originNode as ICanBeSiblingOnTreeview;
 
-            // Uses the origin's stored node when it has one, otherwise Find searches from the
-            // head; if the origin is not in the list Find returns null and AddBefore or AddAfter
-            // throws ArgumentNullException.
-            var origen = siblingOrOrigin != null ? siblingOrOrigin.LLNode : null;
+            // Uses the origin's stored node when it is still in this list, otherwise Find searches
+            // from the head; if the origin is not in the list Find returns null and AddBefore or
+            // AddAfter throws ArgumentNullException.
+            var origen = siblingOrOrigin != null && siblingOrOrigin.LLNode?.List == _children ? siblingOrOrigin.LLNode : null;
             LinkedListNode<ICanBeParentOnTreeview> node;
             if (!addAfter)
                 node = _children.AddBefore(origen ?? _children.Find(originNode), item);
@@ -122,10 +122,10 @@ namespace SoldeVik.Common.Tree
         {
             var parentToRemoveElse = item as ICanBeSiblingOnTreeview;
 
-            // The Remove notification is raised whether or not the item was found, so listeners
-            // can get it when removed is false.
+            // The Remove notification is raised only when the item was found and removed.
             bool removed = parentToRemoveElse != null ? _children.Remove(parentToRemoveElse) : _children.Remove(item);
-            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, item));
+            if (removed)
+                OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, item));
             return removed;
         }
 
