@@ -24,7 +24,7 @@ namespace SoldeVik.Core
         /// Completed once with the built resource. Callers that see initialization already started
         /// await this task instead of queuing on the lock.
         /// </summary>
-        private readonly TaskCompletionSource<TResource> _completionSource = new TaskCompletionSource<TResource>();
+        private TaskCompletionSource<TResource> _completionSource = new TaskCompletionSource<TResource>();
         private readonly Func<Task<TResource>> _resourceProviderFunc;
         private readonly AsyncLock _lock = new AsyncLock();
         private TResource _resource;
@@ -72,8 +72,18 @@ namespace SoldeVik.Core
                 if (_initializingTask != null)
                     return await _completionSource.Task.Fast();
 
-                _initializingTask = _resourceProviderFunc();
-                var resource = await _initializingTask;
+                TResource resource;
+                try
+                {
+                    _initializingTask = _resourceProviderFunc();
+                    resource = await _initializingTask;
+                }
+                catch (Exception ex)
+                {
+                    _initializingTask = _completionSource.Task;
+                    _completionSource.SetException(ex);
+                    throw;
+                }
 
                 // The resource is stored and the source completed before IsProvided becomes true,
                 // so the fast path in Value reads an assigned resource.
@@ -172,6 +182,7 @@ namespace SoldeVik.Core
         {
             // With these cleared, the next access through Value runs the factory again.
             IsProvided = false;
+            _completionSource = new TaskCompletionSource<TResource>();
             _initializingTask = null;
             _resource = default;    
            
