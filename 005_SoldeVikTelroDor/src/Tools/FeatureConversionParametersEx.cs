@@ -72,7 +72,7 @@ namespace SoldeVik.TelroDor.Tools
                 {
                     // Appends the feature dataset name as a child of the geodatabase path, for
                     // example "C:\data\out.gdb" and "Roads" give "C:\data\out.gdb\Roads".
-                    return Path.Combine(OutputGeodatabasePath, OutputFeatureDatasetName!);
+                    return Path.Combine(OutputGeodatabasePath, OutputFeatureDatasetName ?? string.Empty);
                 }
                 // The feature dataset name alone is not enough to form a location.
                 return null;
