@@ -218,7 +218,7 @@ namespace SoldeVik.TelroDor.Tools.KML {
             set {
                 if (_showlabels != value) {
                     _showlabels = value;
-                    NotifyPropertyChanged("ShowLabels");
+                    NotifyPropertyChanged("CreateLabels");
                 }
             }
         }
