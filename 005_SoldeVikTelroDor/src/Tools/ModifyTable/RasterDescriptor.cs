@@ -8,7 +8,9 @@ namespace SoldeVik.TelroDor.Tools.ModifyTable
     [DataContract]
     public class RasterDescriptor
     {
+        [DataMember]
         public string Description { get; set; }
+        [DataMember]
         public bool IsManaged { get; set; }
     }
 }
