@@ -1,7 +1,7 @@
 /*
  * Draws the drop-position marker on a list item under the pointer: a thin black line and a thicker
  * red line with arrowheads at both ends, along the top or bottom edge chosen by IsAboveElement.
- * The constructor adds the adorner to the given layer. Attach adds it and shows it, and Remove
+ * The constructor adds the adorner to the given layer. Attach adds it if absent and shows it, and Remove
  * only collapses it, leaving it in the layer.
  */
 using System.Windows;
@@ -85,7 +85,8 @@ public class ListBoxAdorner : Adorner
   /// </summary>
   internal void Attach()
   {
-    _adornerLayer.Add(this);
+    if (VisualParent == null)
+      _adornerLayer.Add(this);
     this.Visibility = Visibility.Visible;
   }
 
