@@ -54,13 +54,22 @@ namespace SoldeVik.TelroDor.UI.Common
         public async void RequestMessage(string messageText, string caption, Action<object> yesAction, Action<object> noAction, object parameter, string affirmativeButtonText, string negativeButtonText)
         {
             List<IInputElement> focusedElements = GetFocusables();
-            MetroWindow metroWindow = (MetroWindow)_window;
-            var result = await metroWindow.ShowMessageAsync(caption, messageText, MessageDialogStyle.AffirmativeAndNegative, new MetroDialogSettings()
+            MessageDialogResult result;
+            if (_window is MetroWindow metroWindow)
             {
-                AffirmativeButtonText = affirmativeButtonText,
-                NegativeButtonText = negativeButtonText,
-                ColorScheme = MetroDialogColorScheme.Accented
-            });
+                result = await metroWindow.ShowMessageAsync(caption, messageText, MessageDialogStyle.AffirmativeAndNegative, new MetroDialogSettings()
+                {
+                    AffirmativeButtonText = affirmativeButtonText,
+                    NegativeButtonText = negativeButtonText,
+                    ColorScheme = MetroDialogColorScheme.Accented
+                });
+            }
+            else
+            {
+                result = System.Windows.MessageBox.Show(messageText, caption, MessageBoxButton.YesNo) == MessageBoxResult.Yes
+                    ? MessageDialogResult.Affirmative
+                    : MessageDialogResult.Negative;
+            }
             if (result == MessageDialogResult.Affirmative)
             {
                 yesAction?.Invoke(parameter);
@@ -158,7 +167,7 @@ namespace SoldeVik.TelroDor.UI.Common
             if (cell == null)
             {
                 // bring the column into view
-                dataGrid.ScrollIntoView(rowContainer, dataGrid.Columns[column]);
+                dataGrid.ScrollIntoView(rowContainer.Item, dataGrid.Columns[column]);
                 cell = presenter.ItemContainerGenerator.ContainerFromIndex(column) as DataGridCell;
             }
             return cell;
