@@ -26,11 +26,13 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                     var clazz = mapMember.Current is IStandaloneTable table
                         ? table.GetTable()
                         : ((IDisplayTable)mapMember.Current).GetTable();
-                    var dataContainer = clazz.GetDatastore();
-
-                    _dataSourceParameter.Path = MapUtils.GetPath(dataContainer);
                     if (clazz != null)
+                    {
+                        var dataContainer = clazz.GetDatastore();
+
+                        _dataSourceParameter.Path = MapUtils.GetPath(dataContainer);
                         _dataSourceParameter.TableName = clazz.GetName();
+                    }
                 }
                 else
                 {
