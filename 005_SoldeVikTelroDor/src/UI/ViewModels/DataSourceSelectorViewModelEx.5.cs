@@ -100,8 +100,9 @@ namespace SoldeVik.TelroDor.UI.ViewModels
                 HistoryRefresher.Refresh(this);
                 await HistoryProvider.UpdateAsync(this);
             }
-            catch
+            catch (Exception ex)
             {
+                Log.Error(ex);
             }
         }
     }
