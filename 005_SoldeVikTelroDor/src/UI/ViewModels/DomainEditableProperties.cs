@@ -6,7 +6,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels
 	[Flags]
 	public enum DomainEditableProperties
 	{
-		None        = 0b000000001,
+		None        = 0b000000000,
 		Owner       = 0b000000010,
 		Name        = 0b000000100,
 		Description = 0b000001000,
