@@ -161,6 +161,8 @@ namespace SoldeVik.TelroDor.UI.ViewModels.MapContent
 		}
 		private void Refresh()
 		{
+			if (!Children.IsValueProvided)
+				return;
 			CollectionViewSource.GetDefaultView(Children.Value).Refresh();
 		}
 
