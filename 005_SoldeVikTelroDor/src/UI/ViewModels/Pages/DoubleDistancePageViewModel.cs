@@ -83,6 +83,10 @@ namespace SoldeVik.TelroDor.UI.ViewModels.Pages
             // Disposes the control once, and only on the explicit dispose path.
             if (!disposed && disposing)
             {
+                ((INumericParameter)Parameter).PropertyChanged -= DistancePageViewModel_PropertyChanged;
+                ((INumericParameter)Parameter).DependecyProperyChanged -= DistancePageViewModel_DependentParameterChanged;
+                ((INumericParameter)SecondaryParameter).PropertyChanged -= DistancePageViewModel_PropertyChanged;
+                ((INumericParameter)SecondaryParameter).DependecyProperyChanged -= DistancePageViewModel_DependentParameterChanged;
                 _distanceControl?.Dispose();
             }
 
