@@ -63,11 +63,10 @@ namespace SoldeVik.TelroDor.UI.ViewModels.Pages
 
 
         /// <summary>
-        /// True only when the page is Required and the selector reports itself complete, so a page
-        /// that is not Required is never complete.
+        /// True when the selector reports itself complete.
         /// </summary>
         public override bool Complete 
-            => Required && _dataSourceSelectorViewModel.Complete;
+            => _dataSourceSelectorViewModel.Complete;
 
         public override ControlViewModelBase DataContextViewModel 
             => _dataSourceSelectorViewModel;
