@@ -57,12 +57,14 @@ public partial class CatalogPanelViewModel : BaseViewModel
     {
         if (_catalog == null) return;
 
+        var started = false;
         try
         {
             var selectedItem = GetSelectedItem();
             if (selectedItem == null) return;
 
             StatisticsManager.StartOperation(StatisticsName, StatisticsPropertyType.Properties);
+            started = true;
 
             // Use the same method as metadata panel to ensure data is loaded
             await BackgroundItemProcessor.ProcessItemAsync(selectedItem.Model);
@@ -73,7 +75,7 @@ public partial class CatalogPanelViewModel : BaseViewModel
         }
         finally
         {
-            StatisticsManager.EndOperation(StatisticsName, false);
+            if (started) StatisticsManager.EndOperation(StatisticsName, false);
         }
     }
 
