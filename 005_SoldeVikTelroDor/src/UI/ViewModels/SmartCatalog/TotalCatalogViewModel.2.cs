@@ -65,7 +65,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog
                 {
                     var itemRight = selectedCompareRight.First();
                     var itemLeft = selectedCompareLeft.First();
-                    return new (itemRight, itemLeft);
+                    return new (itemLeft, itemRight);
                 }
                 return new (selectedCompareLeft.First(), null);
             }
