@@ -166,7 +166,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog
 
                         var format = GISDataExports.KmlFilterIndex2kmlExportFormat(filterIndex);
 
-                        var xy = await QueuedTask.Run(() => fileName.Contains("/XY/"));
+                        var xy = await QueuedTask.Run(() => fileName.Replace('\\', '/').Contains("/XY/"));
 
                         var type = !xy ? GISDataExports.KmlGeomType.PolygonsAndLines : GISDataExports.KmlGeomType.Points;
 
