@@ -23,7 +23,7 @@ namespace SoldeVik.TelroDor.UI.ViewModels.SmartCatalog
             {
                 StatisticsTool.GetInstance().SendCustomizableToolUsageMessage(this.StatisticsName, StatisticsPropertyType.ExportToText);
                 this.ActivePanel.Refresh();
-                ItemViewModel itemViewModel = this.ActivePanel.AllItems.FirstOrDefault<ItemViewModel>();
+                ItemViewModel itemViewModel = this.ActivePanel.AllItems.FirstOrDefault<ItemViewModel>(x => !(x is ParentItemViewModel) && CatalogItemHelper.IsExportable(x.Item));
                 if (itemViewModel == null)
                 {
                     return;
