@@ -19,7 +19,7 @@ namespace SoldeVik.TelroDor
   /// <summary>Yards.</summary>
   [ConversionFactor(0.9144)][LocalizedDescription(typeof(Resources), "Units_Yards")][LocalizedDisplayName(typeof(Resources), "Units_Yards")] Yards = 4,
   /// <summary>Miles.</summary>
-  [ConversionFactor(1609.3472)][LocalizedDescription(typeof(Resources), "Units_Miles")][LocalizedDisplayName(typeof(Resources), "Units_Miles")] Miles = 5,
+  [ConversionFactor(1609.344)][LocalizedDescription(typeof(Resources), "Units_Miles")][LocalizedDisplayName(typeof(Resources), "Units_Miles")] Miles = 5,
   /// <summary>Nautical Miles.</summary>
   [ConversionFactor(1852.0)][LocalizedDescription(typeof(Resources), "Units_NauticalMiles")][LocalizedDisplayName(typeof(Resources), "Units_NauticalMiles")] NauticalMiles = 6,
   /// <summary>Millis.</summary>
