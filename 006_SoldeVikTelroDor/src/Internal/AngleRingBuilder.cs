@@ -51,7 +51,7 @@ namespace SoldeVik.TelroDor.Internal
 			// Обработка колец геометрии
 			for (int part = 0; part < partCount; part++)
 			{
-				this.ReportProgress(0);
+				if (!this.ReportProgress(0)) return null;
 				Point[] vertices = geometry.Rings[part];
 				List<Point> line = this.RemoveClosePoints(vertices); // Преобразование в список точек
 
@@ -123,7 +123,7 @@ namespace SoldeVik.TelroDor.Internal
 				if (direction > 0 && part + 1 >= partCount)
 					ringType = 0;
 
-				double[] adjusted = this.ComputeAzimuths(azimuths, snapped, line, ringType, alignment);
+				double[] adjusted = this.ComputeAzimuths(azimuths, snapped, new List<Point>(ring), ringType, alignment);
 
 				int size = adjusted.Length;
 				double[] lower = new double[size];
@@ -184,7 +184,7 @@ namespace SoldeVik.TelroDor.Internal
 			// duplicates point 0.
 			List<int> indices = new List<int>();
 			for (int i = 0; i < angles.Length; i++)
-				if (angles[i] == 0.0)
+				if (angles[i] == 1E-06)
 					indices.Add(i + 1);
 
 			int removed = 0;
@@ -478,7 +478,10 @@ namespace SoldeVik.TelroDor.Internal
 				// stops.
 				int index = alignment.BinarySearch(remainder);
 				if (index >= 0)
+				{
+					bestSign = 0;
 					break;
+				}
 
 				index = ~index;
 
@@ -488,13 +491,13 @@ namespace SoldeVik.TelroDor.Internal
 				if (index >= 1)
 					below = remainder - alignment[index - 1];
 				else
-					below = remainder - alignment[alignmentCount - 1] + this.threeHalfPi;
+					below = remainder - alignment[alignmentCount - 1] + this.halfPi;
 
 				double above;
 				if (index < alignmentCount)
 					above = alignment[index] - remainder;
 				else
-					above = alignment[0] - remainder + this.threeHalfPi;
+					above = alignment[0] - remainder + this.halfPi;
 
 				// Keeps the smallest gap over all right corners and its direction; e.g. residue
 				// 0.30 with recorded 0.28 and 0.35 gives best 0.02, bestSign -1.
