@@ -63,7 +63,7 @@ namespace SoldeVik.TelroDor.Internal
 
 		public bool IsZeroSweep()
 		{
-			return SingletonHolder1444.GetCentralAngle(arc) < 1e-12;
+			return AbsoluteValueHelper.Abs(SingletonHolder1444.GetCentralAngle(arc)) < 1e-12;
 		}
 
 		public bool IsMinorArc()
@@ -268,7 +268,8 @@ namespace SoldeVik.TelroDor.Internal
 				if (minimumDistance > distance)
 				{
 					minimumDistance = distance;
-					point = center;
+					GetDistanceTo(SingletonHolder1184.ToMapPoint(candidatePoint), out nearest);
+					point = SingletonHolder0644.FromMapPoint(nearest);
 					curvePoint = candidatePoint;
 				}
 			}
@@ -523,11 +524,15 @@ namespace SoldeVik.TelroDor.Internal
 			// A sorted copy puts near-equal points side by side, ordered by X with tolerance and
 			// then by Y, so each point only needs comparing with the last one kept.
 			Vector2D[] sorted = new Vector2D[(int)result.Left];
+			int[] order = new int[sorted.Length];
 			for (int i = 0; i < result.Left; i++)
+			{
 				sorted[i] = points[i];
+				order[i] = i;
+			}
 
 			comparer.Tolerance = 1e-12;
-			Array.Sort(sorted, new Comparison<Vector2D>(comparer.ComparePoints));
+			Array.Sort(sorted, order, System.Collections.Generic.Comparer<Vector2D>.Create(comparer.ComparePoints));
 
 			bool removed = false;
 			int kept = 0;
@@ -536,8 +541,8 @@ namespace SoldeVik.TelroDor.Internal
 				Vector2D difference = SingletonHolder1094.Subtract(sorted[i], sorted[kept]);
 				if (SingletonHolder1154.Length(ref difference) <= comparer.Tolerance)
 				{
-					bool currentFlag = (result.Top >> i & 1u) != 0u;
-					bool keptFlag = (result.Top >> kept & 1u) != 0u;
+					bool currentFlag = (result.Top >> order[i] & 1u) != 0u;
+					bool keptFlag = (result.Top >> order[kept] & 1u) != 0u;
 					removed = true;
 					// Of two merged points the earlier is dropped and the later kept, unless only
 					// the earlier carries a flag bit, in which case the earlier stays. A dropped
@@ -545,11 +550,11 @@ namespace SoldeVik.TelroDor.Internal
 					bool keepPrevious = currentFlag != keptFlag && keptFlag;
 					if (keepPrevious)
 					{
-						SingletonHolder1634.SetNaN(ref points[i]);
+						SingletonHolder1634.SetNaN(ref points[order[i]]);
 					}
 					else
 					{
-						SingletonHolder1634.SetNaN(ref points[kept]);
+						SingletonHolder1634.SetNaN(ref points[order[kept]]);
 						kept = i;
 					}
 				}
