@@ -238,6 +238,7 @@ internal sealed class FeatureFactory
 			foreach (var track in tracks)
 			{
 				var points = MapPointListFactory.Create(track.Coordinates, includeZ);
+				if (points == null) continue;
 				AddPointFeatures(features, track, points);
 				addPoints(points);
 			}
@@ -326,11 +327,11 @@ internal sealed class FeatureFactory
 
 		foreach (var track in geometries.OfType<KmlTrack>().ToList())
 		{
-			features.AddRange(CreateTrackFeatures(track));
+			features.AddRange(CreateTrackFeatures(track) ?? []);
 		}
 		foreach (var multiTrack in geometries.OfType<MultiTrack>().ToList())
 		{
-			features.AddRange(CreateMultiTrackFeatures(multiTrack));
+			features.AddRange(CreateMultiTrackFeatures(multiTrack) ?? []);
 		}
 		return features;
 	}
