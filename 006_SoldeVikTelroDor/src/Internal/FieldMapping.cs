@@ -647,7 +647,10 @@ internal static class FieldMapping
                                 match = System.Linq.Enumerable.FirstOrDefault<SimpleData>(simpleData, predicate);
                             }
 
-                            return match == null ? null : SingletonHolder028.GetValue(match);
+                            if (match != null)
+                            {
+                                return SingletonHolder028.GetValue(match);
+                            }
                         }
                     }
                     finally
