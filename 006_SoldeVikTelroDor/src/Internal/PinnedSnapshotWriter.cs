@@ -72,6 +72,8 @@ namespace SoldeVik.TelroDor.Internal
     /// <param name="geometryArray"></param>
     public void SetItems(IEnumerable<Point> geometryArray)
     {
+      if (_enumGeom != null)
+        _enumGeom.Dispose();
       _enumGeom = geometryArray.GetEnumerator();
       _enumGeom.Reset();
       registerCallback();
