@@ -185,7 +185,7 @@ internal sealed class PolygonGeometry
             if (orientation > 0 && (part + 1 >= numParts || partSizes[part + 1] > 0))
                 holeOrientation = 0;
 
-            double[] newDirections = AdjustDirections(directions, fittedAngles, points, holeOrientation, referenceAngles);
+            double[] newDirections = AdjustDirections(directions, fittedAngles, new List<Point>(ring), holeOrientation, referenceAngles);
 
             double[] diagonal = new double[newDirections.Length];
             double[] upper = new double[newDirections.Length];
@@ -224,7 +224,7 @@ internal sealed class PolygonGeometry
 
         for (int i = 0; i < angles.Length; i++)
         {
-            if (angles[i] == 0.0)
+            if (angles[i] == 1e-06)
                 indices.Add(i + 1);
         }
 
@@ -562,26 +562,29 @@ internal sealed class PolygonGeometry
                 // neighbours are the entries at index - 1 and index.
                 int index = referenceAngles.BinarySearch(reduced);
 
-                // An exact match ends the search, so only corners seen before it can choose the
-                // shift.
+                // An exact match means the part already shares a reference, so no shift is
+                // applied and the search ends.
                 if (index >= 0)
+                {
+                    shiftSign = 0;
                     break;
+                }
 
                 index = ~index;
 
                 // Past either end of the list, the gap is measured to the entry at the other end
-                // plus the _PI_By3 value.
+                // plus the _PI_By2 period.
                 double below;
                 if (index >= 1)
                     below = reduced - referenceAngles[index - 1];
                 else
-                    below = reduced - referenceAngles[count - 1] + _PI_By3;
+                    below = reduced - referenceAngles[count - 1] + _PI_By2;
 
                 double above;
                 if (index < count)
                     above = referenceAngles[index] - reduced;
                 else
-                    above = referenceAngles[0] - reduced + _PI_By3;
+                    above = referenceAngles[0] - reduced + _PI_By2;
 
                 if (above < below)
                 {
