@@ -168,7 +168,7 @@ namespace SoldeVik.TelroDor.Internal
             double area = (Shape as Polygon).Area;
             if (Math.Abs(area) < 1e-12)
                 Shape = Shape.Extent.Center;
-            if (area < 0d)
+            else if (area < 0d)
                 Shape = GeometryEngine.Instance.ReverseOrientation(Shape as Multipart);
 
             // Simplification runs only when holes came from the union, since those can overlap the
