@@ -9,7 +9,7 @@ namespace SoldeVik.TelroDor.Internal
     {
         private readonly GeometryKind geometryType = GeometryKind.Polyline;
 
-        private List<Segment2[]> parts;
+        private List<Segment2[]> parts = new List<Segment2[]>();
 
         private MapPoint2[] points;
 
