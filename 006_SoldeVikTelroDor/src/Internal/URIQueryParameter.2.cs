@@ -173,7 +173,7 @@ namespace SoldeVik.TelroDor.Internal
 
     internal sealed class PolylineGeometry : GeometryBase
     {
-        private List<Part[]> sublists;
+        private List<Part[]> sublists = new List<Part[]>();
         private Point[] _value;
 
         private readonly Stage _shapetype = Stage.Polyline;
