@@ -27,7 +27,7 @@ namespace SoldeVik.TelroDor.Logging
     public sealed class Logger
     {
         private const string DEFAULT_LOGGER_NAME = "[DefaultLogger]";
-        private const string LOG_PATTERN = "%date{yyyy-dd-MM HH:mm:ss} [%thread] %-5level - %message%newline%exception";
+        private const string LOG_PATTERN = "%date{yyyy-MM-dd HH:mm:ss} [%thread] %-5level - %message%newline%exception";
         private const string LOG_DATE_PATTERN = "_yyyyMMdd.'log'";
 
         private static readonly object _lock = new object();
