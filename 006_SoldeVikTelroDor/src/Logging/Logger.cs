@@ -12,7 +12,7 @@ namespace SoldeVik.TelroDor.Logging {
 		// Метка логгера.
 		private const string LogLabel = "[DefaultLogger]";
 		// Формат лога.
-		private const string LogPattern = "%date{yyyy-dd-MM HH:mm:ss} [%thread] %-5level - %message%newline%exception";
+		private const string LogPattern = "%date{yyyy-MM-dd HH:mm:ss} [%thread] %-5level - %message%newline%exception";
 		// Суффикс к названию файла лога.
 		private const string LogFileSuffix = "_yyyyMMdd.'log'";
 		
