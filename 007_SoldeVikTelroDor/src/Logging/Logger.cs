@@ -12,7 +12,7 @@ namespace SoldeVik.TelroDor.Logging
     public sealed class Logger
     {
         private const string DefaultLoggerName = "[DefaultLogger]";
-        private const string LogPattern = "%date{yyyy-dd-MM HH:mm:ss} [%thread] %-5level - %message%newline%exception";
+        private const string LogPattern = "%date{yyyy-MM-dd HH:mm:ss} [%thread] %-5level - %message%newline%exception";
         private const string LogDatePattern = "_yyyyMMdd.'log'";
         private static readonly object syncRoot = new object();
         private static ILog log;
