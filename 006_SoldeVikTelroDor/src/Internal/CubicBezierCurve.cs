@@ -420,9 +420,8 @@ namespace SoldeVik.TelroDor.Internal
             {
                 // Line case
                 double lineDistance = SingletonHolder1294.wsw(first, points[0], points[degree], ref firstPoint, ref secondPoint);
-                // In this branch the line result replaces distance only when it is both under
-                // 1e-12 and smaller than the current best.
-                if (lineDistance < 1e-12 && distance > lineDistance)
+                // The line result is adopted only if it beats the current best.
+                if (distance > lineDistance)
                 {
                     distance = lineDistance;
                 }
@@ -586,7 +585,9 @@ namespace SoldeVik.TelroDor.Internal
             MeasureSideDistances(array[0], array[num2], count, array2, ref maxLeft, ref maxRight, ref minLeft, ref minRight);
             array2[0] = array3[0];
             array2[1] = array3[num2];
-            count = 2 + second.SampleCurve(SingletonHolder1094.Subtract(array[num2], array[0]), array2);
+            Vector2D[] sampled = new Vector2D[2];
+            count = 2 + second.SampleCurve(SingletonHolder1094.Subtract(array[num2], array[0]), sampled);
+            System.Array.Copy(sampled, 0, array2, 2, 2);
             MeasureSideDistances(array[0], array[num2], count, array2, ref otherMaxLeft, ref otherMaxRight, ref minLeft, ref minRight);
 
             // A negative minimum marks a side holding none of the probed points; a point on the
@@ -606,7 +607,8 @@ namespace SoldeVik.TelroDor.Internal
             MeasureSideDistances(array3[0], array3[num2], count, array2, ref maxLeft, ref maxRight, ref minLeft, ref minRight);
             array2[0] = array[0];
             array2[1] = array[num2];
-            count = 2 + first.SampleCurve(SingletonHolder1094.Subtract(array3[num2], array3[0]), array2);
+            count = 2 + first.SampleCurve(SingletonHolder1094.Subtract(array3[num2], array3[0]), sampled);
+            System.Array.Copy(sampled, 0, array2, 2, 2);
             MeasureSideDistances(array3[0], array3[num2], count, array2, ref otherMaxLeft, ref otherMaxRight, ref minLeft, ref minRight);
 
             if (minLeft < 0.0 && minRight - maxRight >= distance)
