@@ -298,6 +298,8 @@ namespace SoldeVik.TelroDor.Internal
 
                 public int GetHashCode(Geometry a)
                 {
+                    if (XYTolerance.HasValue || ZTolerance.HasValue || (HasZ && !IsSimple) || (IsMeasured && !IsCurve))
+                        return 0;
                     var e = a.Extent;
                     return (int)e.YMax
                         ^ (int)e.YMin
