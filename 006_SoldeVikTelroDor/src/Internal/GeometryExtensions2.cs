@@ -129,7 +129,7 @@ internal static class GeometryExtensions2
 		// reads 0 as clockwise and anything else as counter-clockwise, so orientation survives a
 		// round trip.
 		Presence orientation = (Presence)(b.IsCounterClockwise ? 1 : 0);
-		return new ArcSegmentData(startPoint, endPoint, centerPoint, orientation, 0.0);
+		return new ArcSegmentData(startPoint, endPoint, centerPoint, orientation, b.SemiMajorAxis);
 	}
 
 	public static Envelope2 ToEnvelopeData(this Envelope b)
@@ -332,7 +332,7 @@ internal static class GeometryExtensions2
 		Point centerPoint = b.CenterPoint.FromCoordinate2D();
 		// Uses the same 1 for counter-clockwise, 0 for clockwise encoding as ToArcSegmentData.
 		Presence orientation = (Presence)(b.IsCounterClockwise ? 1 : 0);
-		return new ArcSegmentData(startPoint, endPoint, centerPoint, orientation, 0.0);
+		return new ArcSegmentData(startPoint, endPoint, centerPoint, orientation, b.SemiMajorAxis);
 	}
 
 	public static Envelope2 ToEnvelopeDataWithZ(this Envelope b)
