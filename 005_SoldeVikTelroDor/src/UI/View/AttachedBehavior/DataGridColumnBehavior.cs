@@ -409,7 +409,7 @@ namespace SoldeVik.TelroDor.UI.View.AttachedBehavior
 					var cell = presenter.ItemContainerGenerator.ContainerFromIndex(columnIndex) as DataGridCell;
 					if (cell == null)
 					{
-						this.AssociatedObject.ScrollIntoView(row, this.AssociatedObject.Columns[columnIndex]);
+						this.AssociatedObject.ScrollIntoView(row.Item, this.AssociatedObject.Columns[columnIndex]);
 
 						cell = presenter.ItemContainerGenerator.ContainerFromIndex(columnIndex) as DataGridCell;
 					}
