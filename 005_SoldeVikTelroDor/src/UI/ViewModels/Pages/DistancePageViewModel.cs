@@ -48,7 +48,10 @@ namespace SoldeVik.TelroDor.UI.ViewModels.Pages
 		protected override void Dispose(bool disposing)
         {
 			if (!IsDisposed && disposing)
+			{
+				((INumericParameter)Parameter).PropertyChanged -= DistancePageViewModel_PropertyChanged;
 				_distanceControl?.Dispose();
+			}
 
 			base.Dispose(disposing);
         }
