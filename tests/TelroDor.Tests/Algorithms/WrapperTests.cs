@@ -41,6 +41,26 @@ namespace TelroDor.Tests.Algorithms
         }
 
         [Fact]
+        public void SquareOffTurnsAHoleOntoTheOuterRingsDirections()
+        {
+            var algorithm = new SquareOffPolygonsAlgorithm();
+            algorithm.Initialize(new SquareOffPolygonsParameters { XYTolerance = 0.001, MaxDelta = 0.2 });
+            double c = Math.Cos(0.05), s = Math.Sin(0.05); // the hole is turned 0.05 clockwise, across the wrap from the outer ring's direction 0
+            var hole = Pts(3, 3, 7, 3, 7, 7, 3, 7, 3, 3).Select(p => new Point(5 + (p.X - 5) * c + (p.Y - 5) * s, 5 - (p.X - 5) * s + (p.Y - 5) * c)).ToArray();
+            var ring = algorithm.Process(new Polygon(new[] { Pts(0, 0, 0, 10, 10, 10, 10, 0, 0, 0), hole })).PartPoints[1];
+            Assert.Equal(ring[0].Y, ring[1].Y, 6);
+        }
+
+        [Fact]
+        public void SquareOffDropsASpike()
+        {
+            var algorithm = new SquareOffPolygonsAlgorithm();
+            algorithm.Initialize(new SquareOffPolygonsParameters { XYTolerance = 0.001, MaxDelta = 0.2 });
+            var ring = algorithm.Process(new Polygon(Pts(0, 0, 0, 2, 3, 2, 4, 1, 4, 0, 2, 0, 2, -1, 2, 0, 0, 0))).PartPoints[0];
+            Assert.DoesNotContain(ring, p => p.Y < -0.5);
+        }
+
+        [Fact]
         public void MinimumSpanningTreeJoinsThePointsByTheShortestEdges()
         {
             using var mst = new MinimumSpanningTree();
@@ -163,6 +183,14 @@ namespace TelroDor.Tests.Algorithms
             }
 
             Assert.Equal(new[] { (0.5, 0.5), (0.5, 1.5), (1.5, 0.5), (1.5, 1.5) }, centres.OrderBy(c => c));
+        }
+
+        [Fact]
+        public void CancellingSquareOffGivesNoResult()
+        {
+            var algorithm = new SquareOffPolygonsAlgorithm(percents => false);
+            algorithm.Initialize(new SquareOffPolygonsParameters { XYTolerance = 0.001, MaxDelta = 0.2 });
+            Assert.Null(algorithm.Process(new Polygon(Pts(0, 0, 0, 2, 4, 2.1, 4, 0, 0, 0))));
         }
 
         [Fact]
