@@ -15,14 +15,14 @@ namespace TelroDor.Tests.Geoprocessing
 
         public void Dispose() => Directory.Delete(_root, true);
 
-        private KmlImporter Importer(string kml)
+        private KmlImporter Importer(string kml, string extent = null)
         {
             string path = Path.Combine(_root, Path.GetRandomFileName() + ".kml");
             File.WriteAllText(path, kml);
             return new ImportFromKML().GetImporter(new KmlImporterParameters
             {
                 FilePath = path, OutputStorage = new GPWorkspaceInfo("", ""), OutputDatasetName = "wells",
-                Fields = new FixedAttribute[0], KeepAttributes = true
+                Fields = new FixedAttribute[0], KeepAttributes = true, Extent = extent
             });
         }
 
@@ -43,6 +43,19 @@ namespace TelroDor.Tests.Geoprocessing
             Assert.Equal("POINT (10 20)", new WKBReader().Read(point.WKB).ToString());
             Assert.Equal("P1", point.Attributes[System.Array.FindIndex(layers[0].Fields, f => f.Name == "Name")]);
             Assert.Equal(1.0, new WKBReader().Read(layers[2].Features.Single().WKB).Area, 6);
+        }
+
+        // A track of a multi geometry that lies outside the extent is left out; the placemark's point inside is still imported.
+        [Fact]
+        public void A_multi_geometry_track_outside_the_extent_is_left_out()
+        {
+            KmlImporter importer = Importer("<Document><name>Doc</name>"
+                + "<Placemark><name>M1</name><MultiGeometry><Point><coordinates>10,20</coordinates></Point>"
+                + "<Track><when>2020-01-01T00:00:00Z</when><when>2020-01-01T00:01:00Z</when><coord>50 50 0</coord><coord>51 51 0</coord></Track></MultiGeometry></Placemark>"
+                + "</Document>", "{\"xmin\":0,\"ymin\":0,\"xmax\":30,\"ymax\":30}");
+
+            Layer layer = importer.Import().Data.Layers.Single();
+            Assert.Equal("POINT (10 20)", new WKBReader().Read(layer.Features.Single().WKB).ToString());
         }
 
         // A file that isn't XML is refused when the importer reads it; a missing file is named by the validation.
