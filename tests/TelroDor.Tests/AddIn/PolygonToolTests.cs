@@ -103,6 +103,21 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public void Divide_overlapping_polygons_keeps_the_separate_rings_of_a_polygon()
+        {
+            // The pieces come back through GeometryConversions.ToPolygon: each ring is a part of its own.
+            using IDisposable owner = AddIn("PolygonWriter", (ProgressCallbackOptional)(_ => true));
+            dynamic writer = owner;
+            writer.WriteSettings(new ExportOptions4 { SpatialReference = Sr, Extent = EnvelopeBuilderEx.CreateEnvelope(0, 0, 10, 4, Sr) });
+            var twoSquares = PolygonBuilderEx.CreatePolygon(Square(0, 0, 4, 4).Parts.Concat(Square(6, 0, 10, 4).Parts), Sr);
+            writer.WritePolygons(new[] { (twoSquares, 1L) });
+
+            var piece = Assert.Single((IEnumerable<(Polygon Polygon, long Id)>)writer.EnumeratePolygons());
+            Assert.Equal(2, piece.Polygon.PartCount);
+            Assert.Equal(32, piece.Polygon.Area, 6);
+        }
+
+        [Fact]
         public void Polygon_width_points_lie_on_the_centre_line_of_each_part()
         {
             // PartWidthFieldTool (polygon width worker): the output spatial reference, then each polygon's points with part id and half-width (the writer doubles it).
