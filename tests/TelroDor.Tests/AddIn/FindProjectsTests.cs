@@ -52,6 +52,30 @@ namespace TelroDor.Tests.AddIn
             }
         }
 
+        // A dataset's path edited in the list replaces that dataset among those searched for.
+        [Fact]
+        public async Task A_path_edited_in_the_list_replaces_its_dataset()
+        {
+            string gdb = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".gdb");
+            Directory.CreateDirectory(gdb);
+            try
+            {
+                MapView.Active = new MapView(MapOfTwoLayers(gdb));
+                var tool = new FindProjectsTool { InitializeFrom = ExtentSource2.FromMap };
+                var viewModel = new FindProjectsViewModel(tool);
+                await viewModel.Initialize();
+
+                viewModel.Datasets.DataSources[0].DataSourcePath = Path.Combine(gdb, "lakes");
+                Assert.Equal(new[] { Path.Combine(gdb, "lakes"), Path.Combine(gdb, "roads") }, tool.Datasets.ReadOnlyItems.Select(source => source.Identifier));
+                Assert.Equal(new[] { Path.Combine(gdb, "lakes"), Path.Combine(gdb, "roads") }, tool.Datasets.Items.Select(source => source.Identifier));
+            }
+            finally
+            {
+                MapView.Active = null;
+                Directory.Delete(gdb, true);
+            }
+        }
+
         // A map of two layers, parcels and roads, over feature classes of the geodatabase in that folder.
         private static Map MapOfTwoLayers(string gdb)
         {
