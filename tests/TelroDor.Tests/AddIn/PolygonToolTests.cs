@@ -187,5 +187,20 @@ namespace TelroDor.Tests.AddIn
             }
             Assert.Equal(skewed.Area, squared.Area, 0.2);
         }
+
+        [Fact]
+        public void Square_off_gives_the_same_rectangle_whichever_vertex_the_ring_starts_at()
+        {
+            // A ring that starts at a straight vertex is turned to start at a corner before the edges' mean direction is weighted.
+            var factory = new PolygonFactory(_ => true);
+            factory.Configure(new Origin { SpatialReference = Sr, X = Sr.XYResolution, Y = 10 / 180.0 * Math.PI });
+            var fromStraight = PolygonBuilderEx.CreatePolygon(new[] { P(0, 1), P(0.1, 2), P(6, 2.3), P(6, 0), P(0, 0) }, Sr);
+            var fromCorner = PolygonBuilderEx.CreatePolygon(new[] { P(0.1, 2), P(6, 2.3), P(6, 0), P(0, 0), P(0, 1) }, Sr);
+
+            var expected = factory.CreateGeometry(fromCorner).Points.ToList();
+            var squared = factory.CreateGeometry(fromStraight).Points.ToList();
+            Assert.Equal(expected.Count, squared.Count);
+            Assert.All(expected.Zip(squared), pair => Assert.True(Math.Abs(pair.First.X - pair.Second.X) < 1e-6 && Math.Abs(pair.First.Y - pair.Second.Y) < 1e-6));
+        }
     }
 }
