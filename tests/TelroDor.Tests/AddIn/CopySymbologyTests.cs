@@ -50,5 +50,29 @@ namespace TelroDor.Tests.AddIn
             Assert.Equal(own.ToJson(), areas.GetRenderer().ToJson());
             Assert.Equal("surveyed", areas.GetTime().StartTimeField);
         }
+
+        // A unique value renderer that draws no default symbol holds none: its classes' symbols are still made of the target's kind.
+        [Fact]
+        public void Pasted_unique_value_symbology_without_a_default_symbol_takes_the_target_geometry_kind()
+        {
+            var red = ColorFactory.Instance.CreateRGBColor(255, 0, 0);
+            var points = Layer("wells", GeometryType.Point);
+            points.SetRenderer(new CIMUniqueValueRenderer
+            {
+                Fields = new[] { "kind" },
+                Groups = new[] { new CIMUniqueValueGroup { Classes = new[] { new CIMUniqueValueClass { Label = "deep", Symbol = ArcGIS.Desktop.Mapping.SymbolFactory.Instance.ConstructPointSymbol(red).MakeSymbolReference() } } } }
+            });
+            var areas = Layer("parcels", GeometryType.Polygon);
+            areas.SetRenderer(new CIMSimpleRenderer { Symbol = ArcGIS.Desktop.Mapping.SymbolFactory.Instance.ConstructPolygonSymbol(ColorFactory.Instance.CreateRGBColor(0, 0, 255)).MakeSymbolReference() });
+
+            var property = new SymbologyTemplate();
+            property.CopyFrom(property.Serialize(points));
+            property.Prepare(areas);
+            Assert.True(property.Paste(areas));
+
+            var pasted = Assert.IsType<CIMUniqueValueRenderer>(areas.GetRenderer());
+            Assert.IsType<CIMPolygonSymbol>(pasted.Groups[0].Classes[0].Symbol.Symbol);
+            Assert.Equal(red.ToJson(), pasted.Groups[0].Classes[0].Symbol.Symbol.GetColor().ToJson());
+        }
     }
 }
