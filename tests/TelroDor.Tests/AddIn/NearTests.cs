@@ -60,5 +60,28 @@ namespace TelroDor.Tests.AddIn
             var written = wells.Search().AsFeatures().Select(f => (Convert.ToInt64(f["NEAR_FID"]), Math.Round(Convert.ToDouble(f["NEAR_DIST"]), 6))).ToList();
             Assert.Equal(new[] { (1L, 3d), (2L, 2d), (-1L, -1d) }, written);
         }
+
+        [Fact]
+        public async Task Near_update_cuts_a_dataset_path_longer_than_its_text_field_to_the_field_length_from_its_start()
+        {
+            FeatureClass wells = Features(GeometryType.Point, new[] { new Field("NEAR_PATH", FieldType.String, length: 8) }, MapPointBuilderEx.CreateMapPoint(10, 3, Sr));
+            var roads = new FeatureClassSource(Features(GeometryType.Polyline, Array.Empty<Field>(), Road(0)));
+            var options = new OperationOptions
+            {
+                InputSource = new FeatureClassSource(wells),
+                CandidateSources = new[] { roads },
+                Options = new() { Tolerance = 50, MeasurementType = LengthMeasurementType.Planar, ShowDatasetPath = true, DatasetPathFieldName = "NEAR_PATH" }
+            };
+            var operation = new FieldSetupOperation(options);
+            await (Task)typeof(FieldSetupOperation).GetMethod("PrepareAsync", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(operation, new object[] { new GridToolTests.Tracker() });
+            var layer = new SelectionLayer(options.InputSource, options.CandidateSources,
+                (FieldMap)typeof(FieldSetupOperation).GetField("_fieldMap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(operation), options.Options, false);
+            var processor = (FeatureOperation.FeatureProcessor)typeof(SelectionLayer).GetMethod("CreateProcessor", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(layer, new object[] { new GridToolTests.Tracker() });
+
+            processor.ProcessFeature(wells.Search().AsFeatures().Single(), null);
+
+            Assert.Equal(roads.GetFullPath()[..8], wells.Search().AsFeatures().Single()["NEAR_PATH"]);
+        }
     }
 }
