@@ -118,6 +118,26 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public void Divide_overlapping_polygons_sets_no_extent_when_no_selected_feature_has_a_shape()
+        {
+            // SelectionExtentTask: the extent of the layer's selected features (none when none has a shape) goes into the writer's settings.
+            var featureClass = new ArcGIS.Core.Data.FeatureClass(new ArcGIS.Core.Data.Geodatabase("/tmp/divide.gdb"), new ArcGIS.Core.Data.FeatureClassDefinition("f" + Guid.NewGuid().ToString("N"),
+                new[] { new ArcGIS.Core.Data.Field("OBJECTID", ArcGIS.Core.Data.FieldType.OID), new ArcGIS.Core.Data.Field("SHAPE", ArcGIS.Core.Data.FieldType.Geometry) }, GeometryType.Polygon, Sr));
+            featureClass.CreateRow(featureClass.CreateRowBuffer());
+            var layer = new ArcGIS.Desktop.Mapping.FeatureLayer(featureClass);
+            layer.Select();
+            var task = new SelectionExtentTask(new TaskOptions { FeatureSource = new FeatureLayerSource(layer), UseSelection = true });
+
+            var extent = (Envelope)typeof(SelectionExtentTask).GetMethod("GetExtent", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(task, new object[] { true });
+            Assert.Null(extent);
+            using IDisposable owner = AddIn("PolygonWriter", (ProgressCallbackOptional)(_ => true));
+            dynamic writer = owner;
+            writer.WriteSettings(new ExportOptions4 { SpatialReference = Sr, Extent = extent });
+            writer.WritePolygons(Array.Empty<(Polygon, long)>());
+            Assert.Empty((IEnumerable<(Polygon Polygon, long Id)>)writer.EnumeratePolygons());
+        }
+
+        [Fact]
         public void Polygon_width_points_lie_on_the_centre_line_of_each_part()
         {
             // PartWidthFieldTool (polygon width worker): the output spatial reference, then each polygon's points with part id and half-width (the writer doubles it).
