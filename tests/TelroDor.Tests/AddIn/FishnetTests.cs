@@ -49,6 +49,35 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public async Task A_cell_one_mile_wide_is_an_international_mile_wide()
+        {
+            // A mile is 1609.344 m, not the US survey mile's 1609.3472 m.
+            await Project.CreateAsync(new CreateProjectSettings { Name = "p", LocationPath = _root });
+            string gdbPath = Directory.CreateDirectory(Path.Combine(_root, "m.gdb")).FullName;
+            var sr = SpatialReferenceBuilder.CreateSpatialReference(3857);
+            var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(gdbPath)));
+            var cells = new FeatureClass(gdb, new FeatureClassDefinition("net",
+                new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }, ArcGIS.Core.Geometry.GeometryType.Polygon, sr));
+            gdb.Add(cells);
+            var fishnet = new FishnetGenerator
+            {
+                OutputWorkspace = gdbPath, OutputName = "net", GeometryType = esriGeometryType.esriGeometryPolygon, CellType = CellType.Rectangular,
+                Settings = EnvelopeJsonSerializer.FromEnvelope(EnvelopeBuilderEx.CreateEnvelope(0, 0, 2000, 2000, sr))
+            };
+            fishnet.RectParameters.RowCount = 1;
+            fishnet.RectParameters.ColumnCount = 1;
+            (fishnet.RectParameters.Width, fishnet.RectParameters.WidthUnits) = (1, SoldeVik.TelroDor.Units.Miles);
+            (fishnet.RectParameters.Height, fishnet.RectParameters.HeightUnits) = (1, SoldeVik.TelroDor.Units.Miles);
+
+            await fishnet.GenerateAsync(new GridToolTests.Tracker());
+
+            using RowCursor cursor = cells.Search(null, false);
+            Assert.True(cursor.MoveNext());
+            var extent = ((Feature)cursor.Current).GetShape().Extent;
+            Assert.Equal((1609.344, 1609.344), (Math.Round(extent.Width, 6), Math.Round(extent.Height, 6)));
+        }
+
+        [Fact]
         public async Task The_tool_starts_its_cells_at_the_corner_it_is_set_to()
         {
             // One 10 m cell in a 30 m square: at the lower-left corner when the tool's origin is FromBottomLeft.
