@@ -8,7 +8,7 @@ namespace SoldeVik.Algorithms.Core.Geometry
 {
     public sealed class Polyline : MultiPart
     {
-        private List<Segment[]> _parts;
+        private List<Segment[]> _parts = new List<Segment[]>();
         private Point[] _points;
 
         public Polyline()
