@@ -7,7 +7,7 @@ namespace SoldeVik.TelroDor.Internal
 {
     internal sealed class Polygon2 : MultiPartGeometry
     {
-        private List<Segment2[]> parts;
+        private List<Segment2[]> parts = new List<Segment2[]>();
         
         private MapPoint2[] points;
         
