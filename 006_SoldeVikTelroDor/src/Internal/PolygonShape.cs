@@ -7,7 +7,7 @@ namespace SoldeVik.TelroDor.Internal
 {
     internal sealed class PolygonShape : GeometryBase
     {
-        private System.Collections.Generic.List<Part[]> _parts;
+        private System.Collections.Generic.List<Part[]> _parts = new System.Collections.Generic.List<Part[]>();
         private Point[] _points;
 
         public PolygonShape()
