@@ -1,4 +1,4 @@
-// Members of the resource class that issue 17's commands read and no designer file of the part holds; the resources are absent,
+// Members of the resource class that the commands read and no designer file of the part holds; the resources are absent,
 // so each returns what the part's resource manager gives for its name.
 namespace SoldeVik.TelroDor.Properties
 {

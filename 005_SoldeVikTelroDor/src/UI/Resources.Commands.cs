@@ -1,4 +1,4 @@
-// Members of the resource class that the commands (issue 17's Items) read and no designer file of the part holds; the resources
+// Members of the resource class that the commands (their Items) read and no designer file of the part holds; the resources
 // are absent, so each returns what the part's resource manager gives for its name.
 namespace SoldeVik.TelroDor.UI
 {

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace TelroDor.Tests.AddIn
 {
-    // Issue 16's Modify table: behind the licence check (its Item checks it), the tool's worker (DatasetBuilder) makes the output table
+    // Modify table: behind the licence check (its Item checks it), the tool's worker (DatasetBuilder) makes the output table
     // and adds the defined fields through the host's geoprocessing (not run by the stand-in) and names its copy's progress by an absent
     // resource; so the output stands here as the host makes it, and the worker's copy fills it as CopyRowsAsync runs it: the field
     // bindings of the defined schema, then the copy's row handler over the input table's rows.

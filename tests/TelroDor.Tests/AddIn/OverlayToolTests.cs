@@ -15,7 +15,7 @@ using Xunit;
 
 namespace TelroDor.Tests.AddIn
 {
-    // Issue 14's polygon and overlay tools: each worker makes its output feature class through the host's geoprocessing (not run by
+    // The polygon and overlay tools: each worker makes its output feature class through the host's geoprocessing (not run by
     // the stand-in), then its row processor, which the project computes, writes the output features into it. That part is called
     // here as the worker calls it, on feature classes made in the stand-in.
     public class OverlayToolTests : IDisposable

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace TelroDor.Tests.AddIn
 {
-    // Issue 16's table, file and data tools: behind the licence check (their Items check it), each tool's worker as the
+    // The table, file and data tools: behind the licence check (their Items check it), each tool's worker as the
     // tool's Execute drives it, on features and rows made in the SDK stand-in, checking what it writes.
     [Collection("MapView.Active")]
     public class TableToolTests : IDisposable

@@ -57,7 +57,7 @@ namespace TelroDor.Tests.AddIn
             zones.CreateRow(buffer);
             var feature = Assert.Single(zones.Search().AsFeatures().ToList());
 
-            Issue15ToolTests.Process(new RasterSelectionTask(new FeatureClassSource(zones), false)
+            ConversionAndPointToolTests.Process(new RasterSelectionTask(new FeatureClassSource(zones), false)
             { SourceRaster = Columns(), FieldNames = new[] { new FieldValue<string>(s => s.Mean, "MEAN_V", FieldType.Double) } }, feature);
 
             Assert.Equal(1.5, (double)feature.GetOriginalValue(feature.FindField("MEAN_V")), 6);
@@ -102,7 +102,7 @@ namespace TelroDor.Tests.AddIn
             var feature = Assert.Single(points.Search().AsFeatures().ToList());
 
             var sampler = new PointSamplingOperation(new FeatureClassSource(points), false, new[] { bands });
-            Issue15ToolTests.Process(sampler, feature);
+            ConversionAndPointToolTests.Process(sampler, feature);
 
             Assert.Equal(3f, feature.GetOriginalValue(feature.FindField("B1"))); // stored
         }

@@ -13,8 +13,8 @@ using FishnetOptionsViewModel = SoldeVik.TelroDor.UI.Tools.CreateFishnet.Options
 
 namespace TelroDor.Tests.AddIn
 {
-    // Issue 15's tool windows: the pages set up the values the tool gets and let the window run only when its options are complete.
-    public class Issue15WindowTests
+    // The fishnet, contours and find multipart tool windows: the pages set up the values the tool gets and let the window run only when its options are complete.
+    public class ToolOptionsPageTests
     {
         [Fact]
         public void Fishnet_options_page_offers_polygons_only_for_hexagonal_cells()

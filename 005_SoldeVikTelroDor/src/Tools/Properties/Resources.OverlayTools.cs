@@ -1,4 +1,4 @@
-// Members of the resource class that the issue-14 polygon and overlay tools and their workers read and no designer file of the part holds;
+// Members of the resource class that the polygon and overlay tools and their workers read and no designer file of the part holds;
 // the resources are absent, so each returns what the part's resource manager gives for its name.
 namespace SoldeVik.TelroDor.Tools.Properties
 {

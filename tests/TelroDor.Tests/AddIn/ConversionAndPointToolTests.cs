@@ -12,12 +12,12 @@ using Xunit;
 
 namespace TelroDor.Tests.AddIn
 {
-    // Issue 15's conversion and point tools: each worker makes its output feature class through the host's geoprocessing (not run by
+    // The conversion and point tools: each worker makes its output feature class through the host's geoprocessing (not run by
     // the stand-in) and names its edit operation by a hidden string; the part the project computes (the cursor or processor that the
     // worker runs inside its edit operation) is called here as the worker calls it, on feature classes made in the stand-in.
-    public class Issue15ToolTests : IDisposable
+    public class ConversionAndPointToolTests : IDisposable
     {
-        private readonly string _root = System.IO.Directory.CreateTempSubdirectory("issue15").FullName;
+        private readonly string _root = System.IO.Directory.CreateTempSubdirectory("conversion").FullName;
 
         public void Dispose() => System.IO.Directory.Delete(_root, true);
 
