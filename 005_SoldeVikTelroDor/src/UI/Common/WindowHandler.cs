@@ -66,7 +66,7 @@ namespace SoldeVik.TelroDor.UI.Common
             }
             else
             {
-                result = System.Windows.MessageBox.Show(messageText, caption, MessageBoxButton.YesNo) == MessageBoxResult.Yes
+                result = ArcGIS.Desktop.Framework.Dialogs.MessageBox.Show(messageText, caption, MessageBoxButton.YesNo) == MessageBoxResult.Yes
                     ? MessageDialogResult.Affirmative
                     : MessageDialogResult.Negative;
             }
