@@ -183,7 +183,7 @@ namespace SoldeVik.Algorithms.Core
                     .Where(t => t > 0 && t < 1).Append(0).Append(1).OrderBy(t => t).ToList();
                 Coordinate At(double t) => t == 0 ? e.p : t == 1 ? e.q : new Coordinate(e.p.X + t * dx, e.p.Y + t * dy);
                 return cuts.Zip(cuts.Skip(1), (t0, t1) => (p: At(t0), q: At(t1), middle: At((t0 + t1) / 2)))
-                    .Where(piece => extent.Contains(piece.middle) && piece.middle.Distance(e.site) >= min && piece.middle.Distance(e.site) <= max)
+                    .Where(piece => extent.Contains(piece.middle) && piece.middle.Distance(e.site) is var half && half >= min && half <= max)
                     .Select(piece => (piece.p, piece.q, e.ta, e.tb, e.site));
             }));
             // Circumcentres of co-circular sites differ by rounding alone: such vertices are one.
