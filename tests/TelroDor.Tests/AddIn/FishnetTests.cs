@@ -19,8 +19,9 @@ namespace TelroDor.Tests.AddIn
 
         public void Dispose() => Directory.Delete(_root, true);
 
-        [Fact]
-        public async Task A_rectangular_fishnet_has_a_cell_per_row_and_column_covering_the_extent()
+        // Runs the generator over the extent (0, 0)–(width, height) with square cells of the given side, into a feature class of a
+        // new project's geodatabase, and hands back that feature class.
+        private async Task<FeatureClass> RectangularFishnet(double width, double height, int rows, int columns, double side, SoldeVik.TelroDor.Units units)
         {
             await Project.CreateAsync(new CreateProjectSettings { Name = "p", LocationPath = _root });
             string gdbPath = Directory.CreateDirectory(Path.Combine(_root, "f.gdb")).FullName;
@@ -32,14 +33,21 @@ namespace TelroDor.Tests.AddIn
             var fishnet = new FishnetGenerator
             {
                 OutputWorkspace = gdbPath, OutputName = "net", GeometryType = esriGeometryType.esriGeometryPolygon, CellType = CellType.Rectangular,
-                Settings = EnvelopeJsonSerializer.FromEnvelope(EnvelopeBuilderEx.CreateEnvelope(0, 0, 30, 20, sr))
+                Settings = EnvelopeJsonSerializer.FromEnvelope(EnvelopeBuilderEx.CreateEnvelope(0, 0, width, height, sr))
             };
-            fishnet.RectParameters.RowCount = 2;
-            fishnet.RectParameters.ColumnCount = 3;
-            (fishnet.RectParameters.Width, fishnet.RectParameters.WidthUnits) = (10, SoldeVik.TelroDor.Units.Meters);
-            (fishnet.RectParameters.Height, fishnet.RectParameters.HeightUnits) = (10, SoldeVik.TelroDor.Units.Meters);
+            fishnet.RectParameters.RowCount = rows;
+            fishnet.RectParameters.ColumnCount = columns;
+            (fishnet.RectParameters.Width, fishnet.RectParameters.WidthUnits) = (side, units);
+            (fishnet.RectParameters.Height, fishnet.RectParameters.HeightUnits) = (side, units);
 
             await fishnet.GenerateAsync(new GridToolTests.Tracker());
+            return cells;
+        }
+
+        [Fact]
+        public async Task A_rectangular_fishnet_has_a_cell_per_row_and_column_covering_the_extent()
+        {
+            FeatureClass cells = await RectangularFishnet(30, 20, 2, 3, 10, SoldeVik.TelroDor.Units.Meters);
 
             using RowCursor cursor = cells.Search(null, false);
             var extents = Enumerable.Range(0, 6).Select(_ => { Assert.True(cursor.MoveNext()); return ((Feature)cursor.Current).GetShape().Extent; }).ToList();
@@ -52,24 +60,7 @@ namespace TelroDor.Tests.AddIn
         public async Task A_cell_one_mile_wide_is_an_international_mile_wide()
         {
             // A mile is 1609.344 m, not the US survey mile's 1609.3472 m.
-            await Project.CreateAsync(new CreateProjectSettings { Name = "p", LocationPath = _root });
-            string gdbPath = Directory.CreateDirectory(Path.Combine(_root, "m.gdb")).FullName;
-            var sr = SpatialReferenceBuilder.CreateSpatialReference(3857);
-            var gdb = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(gdbPath)));
-            var cells = new FeatureClass(gdb, new FeatureClassDefinition("net",
-                new[] { new Field("OBJECTID", FieldType.OID), new Field("SHAPE", FieldType.Geometry) }, ArcGIS.Core.Geometry.GeometryType.Polygon, sr));
-            gdb.Add(cells);
-            var fishnet = new FishnetGenerator
-            {
-                OutputWorkspace = gdbPath, OutputName = "net", GeometryType = esriGeometryType.esriGeometryPolygon, CellType = CellType.Rectangular,
-                Settings = EnvelopeJsonSerializer.FromEnvelope(EnvelopeBuilderEx.CreateEnvelope(0, 0, 2000, 2000, sr))
-            };
-            fishnet.RectParameters.RowCount = 1;
-            fishnet.RectParameters.ColumnCount = 1;
-            (fishnet.RectParameters.Width, fishnet.RectParameters.WidthUnits) = (1, SoldeVik.TelroDor.Units.Miles);
-            (fishnet.RectParameters.Height, fishnet.RectParameters.HeightUnits) = (1, SoldeVik.TelroDor.Units.Miles);
-
-            await fishnet.GenerateAsync(new GridToolTests.Tracker());
+            FeatureClass cells = await RectangularFishnet(2000, 2000, 1, 1, 1, SoldeVik.TelroDor.Units.Miles);
 
             using RowCursor cursor = cells.Search(null, false);
             Assert.True(cursor.MoveNext());

@@ -32,6 +32,18 @@ namespace TelroDor.Tests.AddIn
 
         private static Polyline Road(double y) => PolylineBuilderEx.CreatePolyline(new[] { MapPointBuilderEx.CreateMapPoint(0, y, Sr), MapPointBuilderEx.CreateMapPoint(100, y, Sr) }, Sr);
 
+        // The processor Near update runs on each input feature: the field setup prepares the output fields, and the selection layer
+        // over its field map makes the processor, as the tool's operation does.
+        private static async Task<FeatureOperation.FeatureProcessor> Processor(OperationOptions options)
+        {
+            var operation = new FieldSetupOperation(options);
+            await (Task)typeof(FieldSetupOperation).GetMethod("PrepareAsync", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(operation, new object[] { new GridToolTests.Tracker() });
+            var layer = new SelectionLayer(options.InputSource, options.CandidateSources,
+                (FieldMap)typeof(FieldSetupOperation).GetField("_fieldMap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(operation), options.Options, false);
+            return (FeatureOperation.FeatureProcessor)typeof(SelectionLayer).GetMethod("CreateProcessor", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(layer, new object[] { new GridToolTests.Tracker() });
+        }
+
         [Fact]
         public async Task Near_update_writes_the_id_of_and_distance_to_the_nearest_feature_within_the_radius()
         {
@@ -47,12 +59,7 @@ namespace TelroDor.Tests.AddIn
                     ShowFid = true, FidFieldName = "NEAR_FID", ShowDistance = true, DistanceFieldName = "NEAR_DIST"
                 }
             };
-            var operation = new FieldSetupOperation(options);
-            await (Task)typeof(FieldSetupOperation).GetMethod("PrepareAsync", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(operation, new object[] { new GridToolTests.Tracker() });
-            var layer = new SelectionLayer(options.InputSource, options.CandidateSources,
-                (FieldMap)typeof(FieldSetupOperation).GetField("_fieldMap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(operation), options.Options, false);
-            var processor = (FeatureOperation.FeatureProcessor)typeof(SelectionLayer).GetMethod("CreateProcessor", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(layer, new object[] { new GridToolTests.Tracker() });
+            var processor = await Processor(options);
 
             foreach (Feature feature in wells.Search().AsFeatures().ToList())
                 processor.ProcessFeature(feature, null);
@@ -72,12 +79,7 @@ namespace TelroDor.Tests.AddIn
                 CandidateSources = new[] { roads },
                 Options = new() { Tolerance = 50, MeasurementType = LengthMeasurementType.Planar, ShowDatasetPath = true, DatasetPathFieldName = "NEAR_PATH" }
             };
-            var operation = new FieldSetupOperation(options);
-            await (Task)typeof(FieldSetupOperation).GetMethod("PrepareAsync", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(operation, new object[] { new GridToolTests.Tracker() });
-            var layer = new SelectionLayer(options.InputSource, options.CandidateSources,
-                (FieldMap)typeof(FieldSetupOperation).GetField("_fieldMap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(operation), options.Options, false);
-            var processor = (FeatureOperation.FeatureProcessor)typeof(SelectionLayer).GetMethod("CreateProcessor", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(layer, new object[] { new GridToolTests.Tracker() });
+            var processor = await Processor(options);
 
             processor.ProcessFeature(wells.Search().AsFeatures().Single(), null);
 
