@@ -1,10 +1,15 @@
 using System;
+using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using ArcGIS.Core.CIM;
 using ArcGIS.Core.Data;
 using ArcGIS.Core.Geometry;
+using ArcGIS.Desktop.Catalog;
+using ArcGIS.Desktop.Core;
+using ArcGIS.Desktop.Framework.Contracts;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.ArcGISPro.Menus;
 using Xunit;
@@ -42,6 +47,31 @@ namespace TelroDor.Tests.AddIn
             finally
             {
                 Directory.Delete(Path.GetDirectoryName(gdb), true);
+            }
+        }
+
+        [Fact]
+        public async Task Popup_gives_each_geodatabase_and_folder_item_the_change_of_data_source()
+        {
+            string root = Directory.CreateTempSubdirectory("cds").FullName;
+            try
+            {
+                var project = await Project.CreateAsync(new CreateProjectSettings { Name = "p", LocationPath = root });
+                project.AddItem(new GDBProjectItem(Path.Combine(root, "new.gdb")));
+                project.AddItem(new FolderConnectionProjectItem(root));
+
+                var menu = new ChangeDatasourceMenu();
+                typeof(ChangeDatasourceMenu).GetMethod("OnPopup", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, null);
+
+                // The menu's items as the host holds them (header, handler, arguments); a separator has no header.
+                var items = ((IEnumerable)typeof(DynamicMenu).GetField("_items", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(menu))
+                    .Cast<ValueTuple<string, Delegate, object[]>>().Where(item => item.Item1 != null).ToList();
+                Assert.Equal(new[] { Path.Combine(root, "new.gdb"), root, "Browse ..." }, items.Select(item => item.Item1));
+                Assert.All(items, item => Assert.Equal("ChangeDatasource", item.Item2?.Method.Name));
+            }
+            finally
+            {
+                Directory.Delete(root, true);
             }
         }
     }

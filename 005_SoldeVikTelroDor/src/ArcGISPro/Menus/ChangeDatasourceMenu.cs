@@ -84,6 +84,8 @@ internal sealed class ChangeDatasourceMenu : DynamicMenu
                 return;
             }
 
+            intPetition = new DatasourceChangedHandler(ChangeDatasource);
+
             foreach (GDBProjectItem item in content)
             {
                 string strting = string.Empty;
@@ -111,8 +113,6 @@ internal sealed class ChangeDatasourceMenu : DynamicMenu
             }
 
             CommonFunctions2.AddMenuSeparator(this);
-
-            intPetition = new DatasourceChangedHandler(ChangeDatasource);
 
             CommonFunctions2.AddMenuItem(this, "Browse ...", string.Empty, @"vartopage.ico", @"OneClick Copy to Clipboard", null, false, true, false, intPetition, string.Empty);
         }
