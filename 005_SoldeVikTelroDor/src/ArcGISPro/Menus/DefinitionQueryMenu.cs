@@ -333,7 +333,7 @@ namespace SoldeVik.TelroDor.ArcGISPro.Menus
                             if (layer.CanCreateQueryFromSelection())
                             {
                                 string whereClause = layer.GetSelectionWhereClause();
-                                layer.InsertDefinitionQuery(new DefinitionQuery("", whereClause), true);
+                                layer.InsertDefinitionQuery(new DefinitionQuery(null, whereClause), true);
                             }
                         }
 
@@ -342,7 +342,7 @@ namespace SoldeVik.TelroDor.ArcGISPro.Menus
                             if (table.CanCreateQueryFromSelection())
                             {
                                 string whereClause = table.GetSelectionWhereClause();
-                                table.InsertDefinitionQuery(new DefinitionQuery("", whereClause), true);
+                                table.InsertDefinitionQuery(new DefinitionQuery(null, whereClause), true);
                             }
                         }
                     }
