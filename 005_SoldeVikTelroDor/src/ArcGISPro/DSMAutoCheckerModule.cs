@@ -53,7 +53,7 @@ namespace SoldeVik.TelroDor.ArcGISPro
         {
             try
             {
-                if (XtSingleton<DataSourceManagerTool>.Instance.AutoCheckDataSource != DocumentCheckOption.CheckOpenedDocument) return;
+                if (XtSingleton<DataSourceManagerTool>.Instance.AutoCheckDataSource == DocumentCheckOption.DontCheckDocument) return;
                 MapView? mapView = a?.MapView;
                 if (mapView?.Map == null) return;
                 var dataSourceManagerTool = XtSingleton<DataSourceManagerTool>.Instance;
@@ -64,7 +64,7 @@ namespace SoldeVik.TelroDor.ArcGISPro
                 if (dsmMapMembersToProcess.All(a => a.ConnectionStatus != ArcGIS.Desktop.Mapping.ConnectionStatus.Broken))
                     return;
 
-                bool show = false;
+                bool show = dataSourceManagerTool.AutoCheckDataSource == DocumentCheckOption.FixOpenedDocument;
                 if (dataSourceManagerTool.AutoCheckDataSource == DocumentCheckOption.CheckOpenedDocument)
                 {
                     // Ensure the application's main window is valid
@@ -87,7 +87,7 @@ namespace SoldeVik.TelroDor.ArcGISPro
                     {
                         // Remember the user's answer for the next maps
                         result = autoFixDataSourceVM.DialogResult;
-                        dataSourceManagerTool.AutoCheckDataSource = result.Value ? DocumentCheckOption.CheckOpenedDocument : DocumentCheckOption.DontCheckDocument;
+                        dataSourceManagerTool.AutoCheckDataSource = result.Value ? DocumentCheckOption.FixOpenedDocument : DocumentCheckOption.DontCheckDocument;
                         ToolCustomizer.Save(dataSourceManagerTool);
                     }
 

@@ -1118,6 +1118,8 @@ namespace SoldeVik.TelroDor.Internal
     {
         [LocalizedDisplayName(typeof(SoldeVik.TelroDor.Tools.Resources.Resource), "DSM_CheckOpenedDocument_DisplayName")]
         CheckOpenedDocument = 0,
+        [LocalizedDisplayName(typeof(SoldeVik.TelroDor.Tools.Resources.Resource), "DSM_FixOpenedDocument_DisplayName")]
+        FixOpenedDocument = 1,
         [LocalizedDisplayName(typeof(SoldeVik.TelroDor.Tools.Resources.Resource), "DSM_DontCheckDocument_DisplayName")]
         DontCheckDocument = 2,
     }
