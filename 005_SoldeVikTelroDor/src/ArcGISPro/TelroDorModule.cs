@@ -73,7 +73,7 @@ namespace SoldeVik.TelroDor.ArcGISPro
       if (name.Contains(".resources"))
         return null;
 
-      Version currentAssemblyVersion = GetVersionData();
+      Version currentAssemblyVersion = GetVersionData(name);
 
       Log.Info("Resolving {Name}", name);
 
@@ -106,11 +106,12 @@ namespace SoldeVik.TelroDor.ArcGISPro
       return null;
     }
 
-    static Version GetVersionData()
+    // The version of the library installed beside the host's framework (none when it isn't there).
+    static Version GetVersionData(string name)
     {
-      var version = typeof(ArcGIS.Desktop.Framework.Contracts.Module).Assembly.GetName().Version;
+      var folder = System.IO.Path.GetDirectoryName(typeof(ArcGIS.Desktop.Framework.Contracts.Module).Assembly.Location);
 
-      return new Version(version.Major, version.Minor, 0, 0);
+      return System.IO.Directory.GetFiles(folder, new AssemblyName(name).Name + ".dll").Select(file => AssemblyName.GetAssemblyName(file).Version).FirstOrDefault();
     }
 
     #endregion Toolbar/menu assembly resolver
