@@ -71,7 +71,7 @@ namespace SoldeVik.TelroDor.Configurator
                     {
                         continue;
                     }
-                    if (propertyDescriptor.GetValue(propertyDescriptor) is IDynamicObject baseProperty)
+                    if (propertyDescriptor.GetValue(this) is IDynamicObject baseProperty)
                     {
                         baseProperty.PropertyChanged +=
                             (o, eventArgs) => OnPropertyChanged(propertyDescriptor.GetName() + '.' +
@@ -240,7 +240,7 @@ namespace SoldeVik.TelroDor.Configurator
         private object GetPropertyValue(string propertyName)
         {
             var arr = propertyName.Split(new[] { PropertyNameDelimeter }, 2);
-            var propertyValue = PropertyDescriptors.Find(arr[0], true)?.GetValue(null);
+            var propertyValue = PropertyDescriptors.Find(arr[0], true)?.GetValue(this);
             if (!(propertyValue is IDynamicObject currentObject))
                 return arr.Length > 1 ? null : propertyValue;
             if (arr.Length > 1)

@@ -15,7 +15,7 @@ public sealed class StringValueGpParameter : GpParameterBase
     public StringValueGpParameter(IFieldSelectionParameter parameter)
         : base(parameter)
     {
-        DataType = new[]{"GPDouble"};
+        DataType = new[]{"GPString"};
     }
 
     public StringValueGpParameter(IParameter parameter)

@@ -87,7 +87,7 @@ namespace SoldeVik.TelroDor.Internal
             PostalCode = xmlElement.GetStringValue("Zip");
             Country = xmlElement.GetStringValue("Country");
             State = xmlElement.GetStringValue("Admin_State");
-            City = xmlElement.GetStringValue("Admin_Municipality");
+            City = xmlElement.GetStringValue("Admin_City");
             Street = xmlElement.GetStringValue("Street");
         }
 
@@ -119,7 +119,7 @@ namespace SoldeVik.TelroDor.Internal
                 return;
 
             var addressSplit = address.Split(new[] { StringResourceDecoder.Decrypt("", 58864) }, StringSplitOptions.RemoveEmptyEntries)
-                .Select(p => p.Split(new[] { " " }, StringSplitOptions.RemoveEmptyEntries));
+                .Select(p => p.Split(new[] { "=" }, StringSplitOptions.RemoveEmptyEntries));
             var city = addressSplit.FirstOrDefault(p => p[0] == nameof(City));
             var state = addressSplit.FirstOrDefault(p => p[0] == nameof(State));
             var country = addressSplit.FirstOrDefault(p => p[0] == nameof(Country));

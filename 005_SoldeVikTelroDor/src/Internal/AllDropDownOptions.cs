@@ -73,7 +73,7 @@ internal class TextSearchSelector : SelectionViewModelBase
         if (string.IsNullOrEmpty(SearchText) || !completion.StartsWith(SearchText, comparison) || TextSource == null)
             return;
 
-        TextSource.Text = string.Format(" ", prefix, completion);
+        TextSource.Text = string.Format("{0}{1}", prefix, completion);
         if (SelectedItem != null)
             TextSource.SelectionStart = prefix.Length + SearchText.Length;
         else if (TextSource.SelectionStart == 0)

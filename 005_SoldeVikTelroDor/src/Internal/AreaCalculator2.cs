@@ -169,8 +169,7 @@ namespace SoldeVik.TelroDor.Internal
                     if (spatialReference != null && spatialReference.IsProjected)
                     {
                         area = GeometryEngine.Instance.GeodesicArea(shape);
-                        var linearUnit = (LinearUnit)spatialReference.Unit;
-                        squareMeters = area * linearUnit.ConversionFactor * linearUnit.ConversionFactor;
+                        squareMeters = area;
                     }
                     else
                     {

@@ -47,5 +47,22 @@ namespace TelroDor.Tests.AddIn
             using (new CultureScope("nb-NO"))
                 Assert.Equal(invariant, position.ToString());
         }
+
+        // A GPX extension address is read from its element into its row as text, and written back from that text into an element.
+        [Fact]
+        public void An_extension_address_keeps_its_city_when_written_to_an_element_and_read_back()
+        {
+            var read = new Address();
+            read.FromXml(new Address { City = "Lausanne" }.ToXml());
+            Assert.Equal("Lausanne", read.City);
+        }
+
+        [Fact]
+        public void An_extension_address_keeps_its_city_when_written_as_text_and_parsed_back()
+        {
+            var parsed = new Address();
+            parsed.Parse(new Address { City = "Lausanne" }.ToString());
+            Assert.Equal("Lausanne", parsed.City);
+        }
     }
 }

@@ -39,5 +39,17 @@ namespace TelroDor.Tests.AddIn
             Assert.True(Assert.IsType<FieldsGpParameter>(p[2]).IsMultiValue);
             Assert.Equal("Optional", Assert.IsType<LengthValueGpParameter>(p[3]).ParamType);
         }
+
+        // A parameter that offers a list of values by name (an enumeration's names) is a text value for the host, listed by its names.
+        [Fact]
+        public void A_parameter_choosing_among_named_values_is_described_as_text_listed_by_its_names()
+        {
+            var choice = new SoldeVik.TelroDor.Internal.EnumValueParameter<System.DayOfWeek>("Tool", "Day");
+
+            GpParameterBase p = GpParameterFactory.CreateParameter(choice);
+
+            Assert.Equal(new[] { "GPString" }, Assert.IsType<StringValueGpParameter>(p).DataType);
+            Assert.Contains("Monday", p.Filter);
+        }
     }
 }
