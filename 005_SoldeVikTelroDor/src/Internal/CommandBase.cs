@@ -588,7 +588,8 @@ namespace SoldeVik.TelroDor.Internal
         internal partial class AsyncCancellableCommand : AsyncCommand, IToolCommand, IAsyncCommand, ICancellableCommand, ICommand, IValidatable2, INotifyPropertyChanged
         {
             private readonly Func<CancellationToken, Task> runner;
-            private readonly CancellationTokenSource cancellationTokenSource;
+            private readonly TimeSpan timeout;
+            private CancellationTokenSource cancellationTokenSource;
             private IAsyncCommand innerCommand;
             private bool isCancellationRequested;
             private bool isCanceled;
@@ -603,6 +604,7 @@ namespace SoldeVik.TelroDor.Internal
                 : base(null, canExecute, isSucceeded)
             {
                 this.runner = runner;
+                this.timeout = timeout;
                 cancellationTokenSource = timeout > default(TimeSpan) ? new CancellationTokenSource(timeout) : new CancellationTokenSource();
             }
 
@@ -610,6 +612,7 @@ namespace SoldeVik.TelroDor.Internal
                 : base(null, canExecute, isSucceeded)
             {
                 this.runner = runner;
+                this.timeout = timeout;
                 cancellationTokenSource = timeout > default(TimeSpan) ? new CancellationTokenSource(timeout) : new CancellationTokenSource();
             }
 
@@ -767,6 +770,7 @@ namespace SoldeVik.TelroDor.Internal
                 IsRunning = true;
                 LastException = null;
                 IsCanceled = false;
+                cancellationTokenSource = timeout > default(TimeSpan) ? new CancellationTokenSource(timeout) : new CancellationTokenSource();
                 RaiseCanExecuteChanged();
                 try {
                     try {

@@ -940,7 +940,8 @@ namespace SoldeVik.Mvvm.Commands
         internal class RelayCancellableCommand0Async : RelayCommand0Async, IAsyncCancellableCommand
         {
             private readonly Func<CancellationToken, Task> _cancellableExecuteFunc;
-            private readonly CancellationTokenSource _cancellationTokenSource;
+            private readonly TimeSpan _timeout;
+            private CancellationTokenSource _cancellationTokenSource;
             private IAsyncCommand _cancelCommand;
             private bool _isBeingCanceled;
             private bool _wasCanceled;
@@ -983,12 +984,14 @@ namespace SoldeVik.Mvvm.Commands
                 : base(() => executeFunc(CancellationToken.None), canExecuteExpression, isAlreadyComplete)
             {
                 this._cancellableExecuteFunc = executeFunc;
+                this._timeout = timeout;
                 this._cancellationTokenSource = new CancellationTokenSource(timeout == default ? Timeout.InfiniteTimeSpan : timeout);
             }
             public RelayCancellableCommand0Async(Func<CancellationToken, Task> executeFunc, Func<Task<bool>> canExecuteFunc, bool isAlreadyComplete, TimeSpan timeout)
                 : base(() => executeFunc(CancellationToken.None), canExecuteFunc, isAlreadyComplete)
             {
                 this._cancellableExecuteFunc = executeFunc;
+                this._timeout = timeout;
                 this._cancellationTokenSource = new CancellationTokenSource(timeout == default ? Timeout.InfiniteTimeSpan : timeout);
             }
 
@@ -1138,6 +1141,7 @@ namespace SoldeVik.Mvvm.Commands
                 IsExecuting = true;
                 LastFailureException = null;
                 WasCanceled = false;
+                _cancellationTokenSource = new CancellationTokenSource(_timeout == default ? Timeout.InfiniteTimeSpan : _timeout);
                 RaiseCanExecuteChanged();
 
                 try
