@@ -76,20 +76,26 @@ namespace SoldeVik.TelroDor.Internal
 
             using (await _lock.EnterAsync())
             {
-                if (_cache.TryGetValue(_key, out var existing))
+                lock (_cache)
                 {
-                    if (existing.TryGetTarget(out var value))
+                    if (_cache.TryGetValue(_key, out var existing))
                     {
-                        return value;
-                    }
+                        if (existing.TryGetTarget(out var value))
+                        {
+                            return value;
+                        }
 
-                    _cache.Remove(_key);
+                        _cache.Remove(_key);
+                    }
                 }
 
                 var fresh = await valueFactory().ConfigureAwait(false);
 
                 RemoveDeads();
-                _cache.Add(_key, new WeakReference<TValue>(fresh));
+                lock (_cache)
+                {
+                    _cache[_key] = new WeakReference<TValue>(fresh);
+                }
 
                 return fresh;
             }
@@ -98,7 +104,10 @@ namespace SoldeVik.TelroDor.Internal
         public IEnumerator<TValue> GetEnumerator()
         {
             RemoveDeads();
-            return _cache.Values.GetAliveTargets().GetEnumerator();
+            lock (_cache)
+            {
+                return _cache.Values.GetAliveTargets().ToList().GetEnumerator();
+            }
         }
 
         IEnumerator IEnumerable.GetEnumerator()
