@@ -12,6 +12,7 @@ internal static class BackgroundTasks
 {
     private static Task _drainTask = null!;
     static ConcurrentQueue<Task> _queuedTasks = new();
+    private static readonly object _queueLock = new();
     private const int _maxConcurrency = 4;
 
     /// <summary>
@@ -34,14 +35,18 @@ internal static class BackgroundTasks
     {
         Trace.TraceInformation($"{_queuedTasks.Count}{_maxConcurrency}");
 
-        if (_queuedTasks.Count != 0)
+        lock (_queueLock)
         {
+            if (_queuedTasks.Count != 0)
+            {
+                _queuedTasks.Enqueue(new Task(action));
+                return _drainTask;
+            }
+
             _queuedTasks.Enqueue(new Task(action));
+            _drainTask = Task.Factory.StartNew(DrainQueue);
             return _drainTask;
         }
-
-        _drainTask = Task.Factory.StartNew(() => DrainQueue(action));
-        return _drainTask;
     }
 
     public static void ObserveFaults(this Task task)
@@ -57,9 +62,8 @@ internal static class BackgroundTasks
 
     static void HandleTaskException(Exception ex) => Log.Error(ex);
 
-    private static void DrainQueue(Action action)
+    private static void DrainQueue()
     {
-        _queuedTasks.Enqueue(new Task(action));
         while (_queuedTasks.Any(x => x.Status == TaskStatus.Created))
         {
             if (_queuedTasks.Count(x => x.Status == TaskStatus.Running || x.Status == TaskStatus.WaitingToRun) >= 4)
@@ -67,8 +71,10 @@ internal static class BackgroundTasks
 
             try
             {
-                if (_queuedTasks.TryDequeue(out Task? newTask))
-                    newTask.RunSynchronously();
+                Task? newTask;
+                lock (_queueLock)
+                    _queuedTasks.TryDequeue(out newTask);
+                newTask?.RunSynchronously();
             }
             catch
             {
