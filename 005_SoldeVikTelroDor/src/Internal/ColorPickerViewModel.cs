@@ -273,7 +273,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             try
             {
-                FileVersionInfo fvi = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location);
+                FileVersionInfo fvi = FileVersionInfo.GetVersionInfo(Assembly.GetEntryAssembly().Location);
 
                 return new Version(fvi.ProductMajorPart, fvi.ProductMinorPart, fvi.ProductBuildPart);
             }
