@@ -92,7 +92,7 @@ namespace SoldeVik.TelroDor.Internal
                     object[] values = new object[fields.Length];
                     AngularUnit angularUnit = null;
 
-                    bool useAngles = ConvertMode != XyConvertMode.NONE && !SpatialReference.IsProjected;
+                    bool useAngles = ConvertMode != XyConvertMode.NONE && SpatialReference != null && !SpatialReference.IsProjected;
                     if (useAngles)
                     {
                         angularUnit = (AngularUnit)SpatialReference.Unit;
@@ -154,7 +154,7 @@ namespace SoldeVik.TelroDor.Internal
             if (SelectedXYZ.ContainsKey(CoordinateParameter.X))
             {
                 string x = useAngles
-                    ? FormatCoordinate(point.X * unit.ConversionFactor, true)
+                    ? FormatCoordinate(point.X * unit.ConversionFactor, false)
                     : point.X.ToString(FormatProvider);
                 coordinateBuffer.Add(x);
             }
@@ -162,7 +162,7 @@ namespace SoldeVik.TelroDor.Internal
             if (SelectedXYZ.ContainsKey(CoordinateParameter.Y))
             {
                 string y = useAngles
-                    ? FormatCoordinate(point.Y * unit.ConversionFactor, false)
+                    ? FormatCoordinate(point.Y * unit.ConversionFactor, true)
                     : point.Y.ToString(FormatProvider);
                 coordinateBuffer.Add(y);
             }

@@ -66,7 +66,7 @@ namespace SoldeVik.TelroDor.Internal
                 DateTime lastUpdate = DateTime.Now;
                 AngularUnit angularUnit = null;
 
-                bool asAngles = ConvertMode != XyConvertMode.NONE && !SpatialReference.IsProjected;
+                bool asAngles = ConvertMode != XyConvertMode.NONE && SpatialReference != null && !SpatialReference.IsProjected;
                 if (asAngles)
                     angularUnit = (AngularUnit)SpatialReference.Unit;
 
@@ -130,7 +130,7 @@ namespace SoldeVik.TelroDor.Internal
                 }
                 else
                 {
-                    text = FormatCoordinate(item.X * unit.ConversionFactor, true);
+                    text = FormatCoordinate(item.X * unit.ConversionFactor, false);
                 }
                 attributeValues.Add(text);
             }
@@ -144,7 +144,7 @@ namespace SoldeVik.TelroDor.Internal
                 }
                 else
                 {
-                    text = FormatCoordinate(item.Y * unit.ConversionFactor, false);
+                    text = FormatCoordinate(item.Y * unit.ConversionFactor, true);
                 }
                 attributeValues.Add(text);
             }

@@ -62,6 +62,23 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public async Task Export_coordinates_in_degrees_without_an_output_coordinate_system_writes_the_coordinates_as_they_are()
+        {
+            string xlsx = Path.Combine(_root, "vertices.xlsx");
+            var source = new LayerFieldSource(new FeatureClassSource(Parcels())) { FieldNames = new[] { "OBJECTID", "Name" } };
+
+            await new CoordinateExporter2
+            {
+                Source = source, OutputPath = xlsx, ConvertMode = XyConvertMode.DMS, PointType = ExportPointCategory.ALL,
+                SelectedXYZ = new Dictionary<CoordinateParameter, string> { [CoordinateParameter.X] = "X", [CoordinateParameter.Y] = "Y" },
+            }.ExportAsync(new GridToolTests.Tracker());
+
+            using var book = new ClosedXML.Excel.XLWorkbook(xlsx);
+            var sheet = book.Worksheet("parcels");
+            Assert.Equal(new[] { "0", "1", "one" }, new[] { sheet.Cell(3, 2), sheet.Cell(3, 3), sheet.Cell(3, 4) }.Select(c => c.GetString()));
+        }
+
+        [Fact]
         public void Export_coordinates_to_a_text_file_or_a_workbook_writes_the_coordinates_in_the_invariant_culture()
         {
             // The text exporter's row step (its run stops on its progress text, an absent resource format), under a culture with decimal commas.
