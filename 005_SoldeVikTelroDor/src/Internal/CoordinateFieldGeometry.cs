@@ -282,12 +282,12 @@ namespace SoldeVik.TelroDor.Internal
 				if (_xField != null)
 				{
 					feature[_xField.Name] = isAngular
-						? ConvertUsingDecimalDegree(x * angularUnit.ConversionFactor, true) : (object)x;
+						? ConvertUsingDecimalDegree(x * angularUnit.ConversionFactor, false) : (object)x;
 				}
 				if (_yField != null)
 				{
 					feature[_yField.Name] = isAngular
-						? ConvertUsingDecimalDegree(y * angularUnit.ConversionFactor, false) : (object)y;
+						? ConvertUsingDecimalDegree(y * angularUnit.ConversionFactor, true) : (object)y;
 				}
 				if (_zField != null && p.HasZ)
 				{
