@@ -19,7 +19,7 @@ namespace SoldeVik.TelroDor.Internal
 	internal interface IBinaryCodec<T>
 	{
 		void Write(BinaryWriter writer, T value);
-		T Read(BinaryWriter writer);
+		T Read(BinaryReader reader);
 	}
 
 	internal enum FieldTypeCode

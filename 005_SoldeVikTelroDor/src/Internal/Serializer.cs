@@ -10,9 +10,9 @@ namespace SoldeVik.TelroDor.Internal
             writer.Write(value.Y);
         }
 
-        public MapPoint2 Read(System.IO.BinaryWriter writer)
+        public MapPoint2 Read(System.IO.BinaryReader reader)
         {
-            return null;
+            return new MapPoint2(reader.ReadDouble(), reader.ReadDouble());
         }
 
         public static void SerializeObjectJSON<T>(string path, T value)

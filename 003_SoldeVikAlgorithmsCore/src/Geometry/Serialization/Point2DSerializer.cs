@@ -11,9 +11,9 @@ namespace SoldeVik.Algorithms.Core.Geometry.Serialization
             binaryWriter.Write(point.Y);
         }
 
-        public Point Deserialize(BinaryWriter binaryWriter)
+        public Point Deserialize(BinaryReader binaryReader)
         {
-            return null;
+            return new Point(binaryReader.ReadDouble(), binaryReader.ReadDouble());
         }
     }
 }

@@ -6,6 +6,6 @@ namespace SoldeVik.Algorithms.Core.Geometry.Base.Serialization
     {
         void Serialize(BinaryWriter binaryWriter, T obj);
 
-        T Deserialize(BinaryWriter binaryWriter);
+        T Deserialize(BinaryReader binaryReader);
     }
 }
