@@ -85,7 +85,6 @@ internal sealed class NativeGeometryWriter : IDisposable
   public void SetGeometries(IEnumerable<MapPoint2> geometries)
   {
     _e = geometries.GetEnumerator();
-    _e.Reset();
     CheckProgress();
   }
 

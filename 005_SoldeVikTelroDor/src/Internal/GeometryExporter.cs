@@ -32,7 +32,6 @@ namespace SoldeVik.TelroDor.Internal
         public void SetGeometries(IEnumerable<MapPoint2> geometries)
         {
             geometries_ = geometries.GetEnumerator();
-            geometries_.Reset();
             RegisterProvider();
         }
 

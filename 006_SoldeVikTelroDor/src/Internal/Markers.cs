@@ -34,7 +34,6 @@ namespace SoldeVik.TelroDor.Internal
         public void ProcessRecords(IEnumerable<Point> points)
         {
             _enumerator = points.GetEnumerator();
-            _enumerator.Reset();
             InitCallback();
         }
 

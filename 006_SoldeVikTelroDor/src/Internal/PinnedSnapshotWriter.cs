@@ -75,7 +75,6 @@ namespace SoldeVik.TelroDor.Internal
       if (_enumGeom != null)
         _enumGeom.Dispose();
       _enumGeom = geometryArray.GetEnumerator();
-      _enumGeom.Reset();
       registerCallback();
     }
 

@@ -71,6 +71,20 @@ namespace TelroDor.Tests.Algorithms
             Assert.Equal(4, Length(tree), 9);
         }
 
+        [Fact]
+        public void SpanningTreeAndClustersTakeALazilyProducedSequence()
+        {
+            using var mst = new MinimumSpanningTree();
+            mst.AddGeometries(Pts(0, 0, 1, 0, 3, 0, 3, 1).Select(p => p));
+            Assert.Equal(0, mst.Process(4, new Envelope(0, 3, 0, 1)));
+            Assert.Equal(4, Length(mst.GetResultGeometry()), 9);
+
+            using var clusters = new FindClusters();
+            clusters.AddGeometries(Pts(0, 0, 1, 0, 50, 50, 51, 50).Select(p => p));
+            Assert.Equal(0, clusters.Process(4, 1, new Envelope(0, 51, 0, 50)));
+            Assert.Equal(new[] { 0, 0, 1, 1 }, clusters.GetClustersIDs());
+        }
+
         [Theory]
         [InlineData(new double[] { 0, 0, 1, 0, 0, 1, 50, 50, 51, 50, 50, 51 }, new[] { 0, 0, 0, 1, 1, 1 })]
         [InlineData(new double[] { 0, 0, 0.1, 0, 0.2, 0, 0.3, 0, 0.4, 0, 0.5, 0, 0.6, 0, 0.7, 0 }, new[] { 0, 0, 0, 0, 0, 0, 0, 0 })] // evenly spaced, whatever the rounding of the spacing

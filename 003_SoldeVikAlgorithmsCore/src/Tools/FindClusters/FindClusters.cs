@@ -65,7 +65,6 @@ namespace SoldeVik.Algorithms.Core.Tools.FindClusters
         public void AddGeometries(IEnumerable<Point> points)
         {
             _geometryEnumerator = points.GetEnumerator();
-            _geometryEnumerator.Reset();
             // Registered after the enumerator is set, because GetNextGeometry reads it on each
             // call.
             SetAccessor();

@@ -84,7 +84,6 @@ namespace SoldeVik.Algorithms.Core.Tools.MST
         public void AddGeometries(IEnumerable<Geometry.Point> points)
         {
             _geometryEnumerator = points.GetEnumerator();
-            _geometryEnumerator.Reset();
             // Registered only after the enumerator is set, because GetNextGeometry reads
             // _geometryEnumerator on every call.
             SetAccessor();
