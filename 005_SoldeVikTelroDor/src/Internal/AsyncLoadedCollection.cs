@@ -112,7 +112,7 @@ public sealed class AsyncLoadedCollection<T> : IList<T>, INotifyCollectionChange
 
     public IAwaitableQuery<TResult> OfType<TResult>()
     {
-        var query = (IAwaitableQuery<T>)(object)this;
+        var query = ToDeferredSequence();
         var filtered = AsyncSequenceHelpers.Where<T>(query, i => i is TResult);
         return AsyncSequenceHelpers.Select<T, TResult>(filtered, i => (TResult)(object)i!);
     }
