@@ -53,7 +53,6 @@ namespace SoldeVik.TelroDor.ArcGISPro
         {
             try
             {
-                if (XtSingleton<DataSourceManagerTool>.Instance.AutoCheckDataSource == DocumentCheckOption.DontCheckDocument) return;
                 MapView? mapView = a?.MapView;
                 if (mapView?.Map == null) return;
                 var dataSourceManagerTool = XtSingleton<DataSourceManagerTool>.Instance;
