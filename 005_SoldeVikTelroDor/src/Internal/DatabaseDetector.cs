@@ -83,8 +83,8 @@ namespace SoldeVik.TelroDor.Internal
         }
     }
 
-    internal sealed class FolderDatastore()
-        : FileSystemDatastoreOpener(FileSystemDatastoreType.Delimited)
+    // SQLite and GeoPackage files open as a database over the file, not as a folder of files
+    internal sealed class FolderDatastore : IDatastoreOpener
     {
         private static readonly string[] Supported =
         [
@@ -93,7 +93,7 @@ namespace SoldeVik.TelroDor.Internal
             ".litegpkg",
         ];
 
-        public override bool CanOpen(string path)
+        public bool CanOpen(string path)
         {
             if (File.Exists(path))
             {
@@ -101,6 +101,26 @@ namespace SoldeVik.TelroDor.Internal
                     return true;
             }
             return false;
+        }
+
+        public async Task<Tuple<Datastore?, FeatureDatasetDefinition?>> TryReopen(string path)
+        {
+            return await QueuedTask.Run(() => OpenDataset(path));
+        }
+
+        public Tuple<Datastore?, FeatureDatasetDefinition?> OpenDataset(string path)
+        {
+            if (!CanOpen(path))
+                return Tuple.Create((Datastore?)null, (FeatureDatasetDefinition?)null);
+
+            try
+            {
+                return Tuple.Create((Datastore?)new Database(new SQLiteConnectionPath(new Uri(path, UriKind.Absolute))), (FeatureDatasetDefinition?)null);
+            }
+            catch
+            {
+                return Tuple.Create((Datastore?)null, (FeatureDatasetDefinition?)null);
+            }
         }
     }
 }

@@ -116,7 +116,7 @@ namespace SoldeVik.TelroDor.Internal
             else if (!string.Equals(currentExtension, extension))
             {
                 string separator = path[path.Length - 1] == '.' ? string.Empty : "";
-                path = string.Concat(separator, extension);
+                path = string.Concat(path, separator, extension);
             }
 
             result = await GeoprocessingHelpers.DeleteAsync(path, token);

@@ -161,7 +161,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 int num = text2.IndexOf('.');
                 int num2 = text2.IndexOf('.', num + 1);
-                text2 = text2.Substring(num2 + 1);
+                text2 = text2.Substring((num2 < 0 ? num : num2) + 1);
             }
             return Path.GetFileNameWithoutExtension(text2);
         }

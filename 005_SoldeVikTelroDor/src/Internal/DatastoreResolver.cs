@@ -103,7 +103,7 @@ namespace SoldeVik.TelroDor.Internal
                 // Open file fail
             }
 
-            if (Directory.Exists(root))
+            if (Directory.Exists(db_path))
             {
                 return FieldTypeProfile.FileSystem;
             }

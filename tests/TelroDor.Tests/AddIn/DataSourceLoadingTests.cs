@@ -33,5 +33,24 @@ namespace TelroDor.Tests.AddIn
                 Directory.Delete(gdb, true);
             }
         }
+
+        [Fact]
+        public async Task A_geopackage_file_opens_as_a_database_over_the_file()
+        {
+            string gpkg = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".gpkg");
+            File.WriteAllBytes(gpkg, Array.Empty<byte>());
+            try
+            {
+                IDatastoreOpener opener = new FolderDatastore();
+                Assert.True(opener.CanOpen(gpkg));
+
+                var datastore = Assert.IsType<Database>((await opener.TryReopen(gpkg)).Item1);
+                Assert.Equal(gpkg, Assert.IsType<SQLiteConnectionPath>(datastore.GetConnector()).Path.LocalPath);
+            }
+            finally
+            {
+                File.Delete(gpkg);
+            }
+        }
     }
 }

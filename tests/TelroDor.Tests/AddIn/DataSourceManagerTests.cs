@@ -3,6 +3,7 @@ using System.IO;
 using System.Threading.Tasks;
 using ArcGIS.Core.CIM;
 using ArcGIS.Core.Data;
+using ArcGIS.Core.Geometry;
 using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor.Tools.DataSourceManager;
 using Xunit;
@@ -58,6 +59,25 @@ namespace TelroDor.Tests.AddIn
             Assert.True(tool.ChangeMapMemberDataSource(layer, Path.Combine(folder, "roads.shp")));
             var shapefile = Assert.IsType<CIMStandardDataConnection>(layer.GetDataConnection());
             Assert.Equal(("roads.shp", WorkspaceFactory.Shapefile), (shapefile.Dataset, shapefile.WorkspaceFactory));
+        }
+
+        [Fact]
+        public async Task Moving_an_owner_qualified_enterprise_layer_to_a_file_geodatabase_finds_its_table_there()
+        {
+            string gdb = Directory.CreateDirectory(Path.Combine(_root, "local.gdb")).FullName;
+            var geodatabase = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(gdb)));
+            geodatabase.Add(new FeatureClass(geodatabase, new FeatureClassDefinition("roads", new[] { new Field("OBJECTID", FieldType.OID), new Field("Shape", FieldType.Geometry) }, GeometryType.Polyline, SpatialReferences.WGS84)));
+            var layer = new FeatureLayer { Name = "roads" };
+            layer.SetDataConnection(new CIMStandardDataConnection
+            {
+                WorkspaceConnectionString = "DATABASE=" + Path.Combine(_root, "server.sde"), WorkspaceFactory = WorkspaceFactory.SDE,
+                Dataset = "gis.roads", DatasetType = esriDatasetType.esriDTFeatureClass
+            });
+
+            Assert.True(await new DataSourceManagerTool().ChangeMapMemberWorkspace(layer, gdb, null));
+
+            var connection = Assert.IsType<CIMStandardDataConnection>(layer.GetDataConnection());
+            Assert.Equal(("roads", gdb), (connection.Dataset, connection.WorkspaceConnectionString));
         }
 
         [Fact]

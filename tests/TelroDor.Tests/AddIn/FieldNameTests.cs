@@ -13,5 +13,11 @@ namespace TelroDor.Tests.AddIn
             Assert.Equal("NAME_1", FieldNameValidator.MakeUniqueName("NAME", new[] { "NAME" }));
             Assert.Equal("NAME_2", FieldNameValidator.MakeUniqueName("NAME", new[] { "NAME", "NAME_1" }));
         }
+
+        [Fact]
+        public void A_folder_with_no_folder_above_it_takes_the_file_system_rules()
+        {
+            Assert.Same(FieldTypeProfile.FileSystem, DatastoreResolver.ResolveFromPath(System.IO.Path.GetPathRoot(System.IO.Path.GetTempPath())));
+        }
     }
 }
