@@ -137,7 +137,8 @@ namespace SoldeVik.TelroDor.Internal
 				return collection.Contains(BoundValue);
 			}
 
-			var data = BoundValue is not null ? Convert.ChangeType(Value, BoundValue.GetType()) : Value;
+			var data = BoundValue is null || Value is null ? Value
+				: BoundValue is Enum ? Enum.Parse(BoundValue.GetType(), Value.ToString()!) : Convert.ChangeType(Value, BoundValue.GetType());
 			var comparable = BoundValue as IComparable;
 
 			return CompareOperator switch

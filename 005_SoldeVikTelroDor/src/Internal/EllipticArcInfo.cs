@@ -82,7 +82,7 @@ internal sealed class EllipticArcInfo
       case SegmentType.EllipticArc:
         if (this.segment.IsCircular)
         {
-          new EllipticArcAnalyzer(other).GetFrameRange(other, ref first, ref second);
+          new EllipticArcAnalyzer(other).GetFrameRange(this.segment, ref first, ref second);
           return;
         }
         EllipticArcInfo.DistanceToArc(new EllipticArcInfo(other), ref first, ref second);

@@ -44,6 +44,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 if (current_i++ == 0) { current = v; continue; }
                 if (!cmp(current, v)) return false;
+                current = v;
             }
             return true;
         }
