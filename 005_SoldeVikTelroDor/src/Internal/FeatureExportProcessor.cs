@@ -110,7 +110,7 @@ namespace SoldeVik.TelroDor.Internal
       plan.FieldMap = BuildFieldMap();
       plan.FieldIds = GroupFieldNames.Select (new Func<string, int> (Table.FindField));
       var writer = new FeatureRowWriter (this, plan);
-      writer.Output = Output.Open();
+      writer.WriteCursor = Output.Open();
       return writer;
     }
 

@@ -164,6 +164,7 @@ internal class FeatureQuery : IRowSource, ITimeFilteredSource
         }
 
         // Default
+        Filter = qf;
         if (table is ITableDefinitionQueries tableDefinitionQueries)
         {
             Filter = QueryFilterHelper.AddWhereClause(qf, tableDefinitionQueries.DefinitionQuery);

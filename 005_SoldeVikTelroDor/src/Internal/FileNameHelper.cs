@@ -43,7 +43,7 @@ namespace SoldeVik.TelroDor.Internal
                         break;
                     isUnchanged = false;
                     name = baseName + number.ToString();
-                    fullPath = String.IsNullOrEmpty(extension) ? Path.Combine(path, name) : Path.Combine(path, String.Format("{0}_{1}", name, extension));
+                    fullPath = String.IsNullOrEmpty(extension) ? Path.Combine(path, name) : Path.Combine(path, name + extension);
                 }
             }
             catch (Exception)

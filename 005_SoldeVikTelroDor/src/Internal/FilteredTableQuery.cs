@@ -139,7 +139,7 @@ internal sealed class FilteredTableQuery : FeatureQuery {
 			List<long> list = CollectObjectIds(rowCursor, ref count);
 			ApplyObjectIdFilter(list);
 			ReportProgress(cancelTracker, count);
-			UseDefaultOrder = !UseDefaultOrder;
+			UseDefaultOrder = false;
 			result = OpenTableCursor(cancelTracker);
 		}
 		return result;
