@@ -344,7 +344,7 @@ public sealed class GeodatabaseDomainStore {
 
 					for (int i = 0; i < coded.Count; i++) {
 						(string code, string description) = coded.GetEntryAsStrings(i);
-						IGPResult result = await GeoprocessingHelpers.AddCodedValueToDomainAsync(gdbPath, domain.Name, code, description, null, GPExecuteToolFlags.None);
+						IGPResult result = await GeoprocessingHelpers.AddCodedValueToDomainAsync(gdbPath, name, code, description, null, GPExecuteToolFlags.None);
 						FieldResultHandler.ThrowIfFailed(result, GeoprocessingHelpers.ToolNames.CalculateFieldTool);
 					}
 					coded.RebuildSnapshot();

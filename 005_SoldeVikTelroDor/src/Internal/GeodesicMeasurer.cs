@@ -274,7 +274,7 @@ namespace SoldeVik.TelroDor.Internal
         {
             if (_projectToGeographic)
             {
-                MapPoint point = MapPointBuilderEx.CreateMapPoint(a, b, null);
+                MapPoint point = MapPointBuilderEx.CreateMapPoint(a, b, _spatialReference);
                 point = GeometryEngine.Instance.Project(point, _spatialReference.Gcs) as MapPoint;
                 a = point.X;
                 b = point.Y;

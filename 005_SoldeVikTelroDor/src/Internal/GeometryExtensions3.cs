@@ -61,7 +61,7 @@ namespace SoldeVik.TelroDor.Internal
         }
 
         /// <summary>
-        /// Counts the clockwise rings of the polygon.
+        /// Counts the counter-clockwise rings (the holes) of the polygon.
         /// </summary>
         /// <param name="polygon">The polygon.</param>
         public static int CountHoles(this Polygon polygon)
@@ -69,7 +69,7 @@ namespace SoldeVik.TelroDor.Internal
             if (polygon == null)
                 throw new ArgumentNullException(nameof(polygon));
 
-            return polygon.Parts.Count(part => part.GetRingOrientation() == RingOrientation.Clockwise);
+            return polygon.Parts.Count(part => part.GetRingOrientation() == RingOrientation.CounterClockwise);
         }
 
         /// <summary>

@@ -209,6 +209,17 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public void Holes_are_the_counter_clockwise_rings_of_a_polygon()
+        {
+            // Outer rings run clockwise, holes counter-clockwise.
+            var outer = Square(0, 0, 4, 4);
+            var hole = PolygonBuilderEx.CreatePolygon(new[] { P(1, 1), P(3, 1), P(3, 3), P(1, 3) }, Sr);
+
+            Assert.Equal(0, outer.CountHoles());
+            Assert.Equal(1, outer.CombinePolygons(hole).CountHoles());
+        }
+
+        [Fact]
         public void Square_off_gives_the_same_rectangle_whichever_vertex_the_ring_starts_at()
         {
             // A ring that starts at a straight vertex is turned to start at a corner before the edges' mean direction is weighted.
