@@ -42,7 +42,7 @@ internal static class FieldNameValidator
             {
                 if (c == ']' || c == '-')
                 {
-                    return string.Concat("-", c.ToString());
+                    return string.Concat("\\", c.ToString());
                 }
 
                 return Regex.Escape(c.ToString());
@@ -51,11 +51,11 @@ internal static class FieldNameValidator
         var invalidStartCharacters = profile.InvalidStartCharacters ?? Array.Empty<char>();
         var invalidStartRegex = !invalidStartCharacters.Any()
             ? null
-            : new Regex(string.Concat("[", string.Join(string.Empty, invalidStartCharacters.Select(c =>
+            : new Regex(string.Concat("^[", string.Join(string.Empty, invalidStartCharacters.Select(c =>
             {
                 if (c == ']' || c == '-')
                 {
-                    return string.Concat("-", c.ToString());
+                    return string.Concat("\\", c.ToString());
                 }
 
                 return Regex.Escape(c.ToString());
@@ -85,7 +85,7 @@ internal static class FieldNameValidator
             }
 
             var nameLength = maxLength;
-            var shapefileMaxLength = FieldTypeProfile.Shapefile.MaxFieldNameLength;
+            var shapefileMaxLength = FieldTypeProfile.FileSystem.MaxFieldNameLength;
             if (nameLength == shapefileMaxLength && name.Take(nameLength).Any(c => c > 127))
             {
                 nameLength = 0;
