@@ -189,7 +189,14 @@ namespace SoldeVik.TelroDor.Internal
             };
             string result = _requestPath?.Invoke(newPath);
             if (string.IsNullOrEmpty(result)) return;
+            if (result != path)
+            {
+                targetWrapper = ItemWrapper.Create(multiple ? result : Path.GetDirectoryName(result));
+                target = targetWrapper as ICatalogPaster ?? target;
+            }
             await PerformOperation(Resources.Copy_Caption, tracker => target.Paste(sources, targetWrapper, tracker));
+            if (!multiple && Path.GetFileName(result) != name)
+                await ItemWrapper.Create(Path.Combine(targetWrapper.Path, Path.GetFileName(sources[0].Path))).SetName(Path.GetFileName(result));
             await _vm.RefreshAsync();
         }
 
