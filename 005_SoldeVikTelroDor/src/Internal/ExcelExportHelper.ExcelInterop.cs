@@ -259,7 +259,7 @@ internal sealed partial class ExcelExportHelper
             Application app,
             XlApplicationInternational index)
         {
-            return InvokeComInternal(app, "SheetsInNewWorkbook", BindingFlags.Public | BindingFlags.Instance | BindingFlags.GetProperty, new object[] { index });
+            return InvokeComInternal(app, "International", BindingFlags.Public | BindingFlags.Instance | BindingFlags.GetProperty, new object[] { index });
         }
 
         private int ReadExcelVersion(Application app)
