@@ -62,13 +62,13 @@ internal sealed partial class ExcelExportHelper
             var displayAlerts = Convert.ToBoolean(excelInterop.GetExpressionProperty(oXLApp, x => x.DisplayAlerts));
             excelInterop.SetExpressionProperty(oXLApp, x => x.DisplayAlerts, false);
 
-            excelInterop.InvokeNamedMethod(oXLWorksheet, "SetAttribute", null);
+            excelInterop.InvokeNamedMethod(oXLWorksheet, "Delete", null);
 
             excelInterop.SetExpressionProperty(oXLApp, x => x.DisplayAlerts, displayAlerts);
             return false;
         }
 
-        excelInterop.InvokeNamedMethod(oXLWorkbook, "SaveAs", new object[] { false });
+        excelInterop.InvokeNamedMethod(oXLWorkbook, "Close", new object[] { false });
 
         // If no other books are open, quit Excel altogether
         // (otherwise you end up with a headless Excel instance running)
