@@ -158,11 +158,11 @@ namespace SoldeVik.TelroDor.Internal
             }
 
             /// <summary>
-            /// Narrows the custom validation of the range to the bounds of the range domain.
+            /// Narrows the custom validation of the range to a number within the bounds of the range domain (Excel holds dates as numbers).
             /// </summary>
             private static void ApplyCustomValidation(Range range, FeatureLayer2 rangeDomain)
             {
-                range.Validation.Modify(XlDVType.xlValidateCustom, XlDVAlertStyle.xlValidAlertStop, XlFormatConditionOperator.xlBetween, rangeDomain.MinValue, rangeDomain.MaxValue);
+                range.Validation.Modify(XlDVType.xlValidateDecimal, XlDVAlertStyle.xlValidAlertStop, XlFormatConditionOperator.xlBetween, rangeDomain.MinValue, rangeDomain.MaxValue);
             }
 
             /// <summary>

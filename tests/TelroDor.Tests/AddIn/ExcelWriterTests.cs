@@ -7,7 +7,8 @@ using Xunit;
 
 namespace TelroDor.Tests.AddIn
 {
-    // The workbook writers of Export coordinates (CoordinateExporter2: one sheet per exported layer, the header in bold) and Table to Excel (OpenXmlHelper).
+    // The workbook writers of Export coordinates (CoordinateExporter2: one sheet per exported layer, the header in bold) and Table to Excel (OpenXmlHelper);
+    // the cell validation Edit in Excel gives a field's column (DataValidationWriter).
     public class ExcelWriterTests
     {
         [Fact]
@@ -54,6 +55,18 @@ namespace TelroDor.Tests.AddIn
             var format = SoldeVik.TelroDor.Internal.ImportCSVTool.GetFieldFormatterMap(new SoldeVik.TelroDor.Internal.IFieldDefinition[1], false, null)[0];
             Assert.Equal(new[] { (2, "44196"), (2, "44196.5"), (2, "0.75") },
                 new object[] { new DateOnly(2020, 12, 31), new DateTimeOffset(2020, 12, 31, 12, 0, 0, TimeSpan.FromHours(2)), new TimeOnly(18, 0) }.Select(value => format(value, null, 0)));
+        }
+    
+        [Fact]
+        public void EditInExcelLimitsADoubleColumnWithARangeDomainToNumbersWithinTheDomain()
+        {
+            var range = new Microsoft.Office.Interop.Excel.Range(new Microsoft.Office.Interop.Excel.Worksheet());
+            var apply = typeof(SoldeVik.TelroDor.Internal.ExcelExportHelper.DataValidationWriter).GetMethod("ApplyDoubleValidation", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+
+            apply.Invoke(null, new object[] { range, new SoldeVik.TelroDor.Internal.FeatureLayer2 { MinValue = 0.5, MaxValue = 10d } });
+
+            Assert.Equal(Microsoft.Office.Interop.Excel.XlDVType.xlValidateDecimal, range.Validation.Type);
+            Assert.Equal(new object[] { 0.5, 10d }, new[] { range.Validation.Formula1, range.Validation.Formula2 });
         }
     }
 }
