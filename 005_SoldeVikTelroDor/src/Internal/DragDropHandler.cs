@@ -189,6 +189,11 @@ namespace SoldeVik.TelroDor.Internal
             };
             string result = _requestPath?.Invoke(newPath);
             if (string.IsNullOrEmpty(result)) return;
+            if (result != path)
+            {
+                targetWrapper = ItemWrapper.Create(multiple ? result : Path.GetDirectoryName(result));
+                target = targetWrapper as ICatalogPaster ?? target;
+            }
             await PerformOperation(Resources.Copy_Caption, tracker => target.Paste(sources, targetWrapper, tracker));
             await _vm.RefreshAsync();
         }
