@@ -109,9 +109,9 @@ namespace SoldeVik.TelroDor.ArcGISPro
     // The version of the library installed beside the host's framework (none when it isn't there).
     static Version GetVersionData(string name)
     {
-      var folder = System.IO.Path.GetDirectoryName(typeof(ArcGIS.Desktop.Framework.Contracts.Module).Assembly.Location);
+      var file = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(ArcGIS.Desktop.Framework.Contracts.Module).Assembly.Location), new AssemblyName(name).Name + ".dll");
 
-      return System.IO.Directory.GetFiles(folder, new AssemblyName(name).Name + ".dll").Select(file => AssemblyName.GetAssemblyName(file).Version).FirstOrDefault();
+      return System.IO.File.Exists(file) ? AssemblyName.GetAssemblyName(file).Version : null;
     }
 
     #endregion Toolbar/menu assembly resolver
