@@ -60,16 +60,15 @@ namespace SoldeVik.TelroDor.Internal
 
         public int GetHashCode(MapPoint point)
         {
+            // Points within the tolerances are equal however their coordinates differ, so the hash takes
+            // only what Equals compares exactly: whether the points have Z and M.
             int hash = 17;
 
-            hash = hash * 23 + point.X.GetHashCode();
-            hash = hash * 23 + point.Y.GetHashCode();
-
             if (_compareZ)
-                hash = hash * 23 + point.Z.GetHashCode();
+                hash = hash * 23 + point.HasZ.GetHashCode();
 
             if (_compareM)
-                hash = hash * 23 + point.M.GetHashCode();
+                hash = hash * 23 + point.HasM.GetHashCode();
 
             return hash;
         }

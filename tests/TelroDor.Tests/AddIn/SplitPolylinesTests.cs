@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using ArcGIS.Core.Geometry;
 using SoldeVik.TelroDor;
@@ -28,6 +29,14 @@ namespace TelroDor.Tests.AddIn
         public void At_direction_changes_cuts_at_the_corner_and_keeps_straight_runs_whole()
         {
             Assert.Equal("10 5", Lengths(new DirectionChangeSplitter(ChangeDirectionMethod.Any), Line((0, 0), (5, 0), (10, 0), (10, 5))));
+        }
+
+        // The point comparer the direction-change splitter compares vertices with: a point within the tolerance is found in a hash set.
+        [Fact]
+        public void Point_comparer_finds_a_point_within_the_tolerance_in_a_hash_set()
+        {
+            var points = new HashSet<MapPoint>(new MapPointComparer(0.01)) { MapPointBuilderEx.CreateMapPoint(1, 1, Sr) };
+            Assert.True(points.Contains(MapPointBuilderEx.CreateMapPoint(1.001, 1, Sr)));
         }
     }
 }
