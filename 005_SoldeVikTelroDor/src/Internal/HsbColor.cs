@@ -150,8 +150,9 @@ internal readonly struct HsbColor
     {
         this = default;
         _h = color.GetHue();
-        _s = color.GetSaturation();
-        _b = color.GetBrightness();
+        // Saturation and brightness of HSV, as HsbToRgb reads them (GDI's GetSaturation and GetBrightness are HSL's).
+        _b = Math.Max(color.R, Math.Max(color.G, color.B)) / 255.0;
+        _s = _b == 0 ? 0 : 1 - Math.Min(color.R, Math.Min(color.G, color.B)) / 255.0 / _b;
         _a = color.A / 255.0;
 
     }
@@ -165,8 +166,7 @@ internal readonly struct HsbColor
         _h = Math.Max(Math.Min(h, 360), 0);
         _s = Math.Max(Math.Min(s, 1), 0);
         _b = Math.Max(Math.Min(b, 1), 0);
-        if (a.HasValue)
-            _a = Math.Max(Math.Min(a.GetValueOrDefault(), 1), 0);
+        _a = Math.Max(Math.Min(a ?? 1, 1), 0);
     }
 
     public HsbColor ScaleHue(double h, bool relative = true)
