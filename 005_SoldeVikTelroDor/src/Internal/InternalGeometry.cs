@@ -20,7 +20,7 @@ namespace SoldeVik.TelroDor.Internal
 
                 public System.Collections.Generic.List<int> ReadIntegers()
         {
-            byte[] data = context.Read(FieldTypeCode.GlobalID, null);
+            byte[] data = context.Read(FieldTypeCode.SmallInteger, null);
             if (data == null)
             {
                 return null;

@@ -28,7 +28,7 @@ namespace SoldeVik.TelroDor.Internal
 
         public List<int> ReadIntegers()
         {
-            byte[] bytes = SingletonHolder5234.Fetch(codec, ExportFormat.IntegerList, null);
+            byte[] bytes = SingletonHolder5234.Fetch(codec, ExportFormat.Default, null);
             if (bytes == null)
             {
                 return null;
