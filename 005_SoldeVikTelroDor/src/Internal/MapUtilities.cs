@@ -69,8 +69,8 @@ internal sealed partial class MapUtilities
                 SpatialReference sr3857 = SpatialReferenceBuilder.CreateSpatialReference(3857);
                 projected = (Envelope)GeometryEngine.Instance.Project(extent, sr3857);
             }
-            MapPoint lowerLeft = MapPointBuilderEx.CreateMapPoint(projected.XMin, projected.YMin, null);
-            MapPoint upperRight = MapPointBuilderEx.CreateMapPoint(projected.XMax, projected.YMax, null);
+            MapPoint lowerLeft = MapPointBuilderEx.CreateMapPoint(projected.XMin, projected.YMin, projected.SpatialReference);
+            MapPoint upperRight = MapPointBuilderEx.CreateMapPoint(projected.XMax, projected.YMax, projected.SpatialReference);
             System.Windows.Point lowerLeftScreen = view.MapToScreen(lowerLeft);
             System.Windows.Point upperRightScreen = view.MapToScreen(upperRight);
             double pixels = upperRightScreen.X - lowerLeftScreen.X;
