@@ -152,7 +152,7 @@ namespace SoldeVik.TelroDor.Internal
 			else
 			{
 				filter = new QueryFilter();
-				SelfHolder1812.SetWhereClause(filter, "ObjectID" + String.Join("ObjectID IN (", Enumerable.Select(fields, (string id) => id + " NOT NULL")));
+				SelfHolder1812.SetWhereClause(filter, String.Join(" AND ", Enumerable.Select(fields, (string id) => id + " IS NOT NULL")));
 			}
 			List<GpxRoutePoint> points = new List<GpxRoutePoint>();
 			GpxContext routeContext = GpxContextFactory.Create(GpxFeatureType.Route);
@@ -206,7 +206,7 @@ namespace SoldeVik.TelroDor.Internal
 			else
 			{
 				filter = new QueryFilter();
-				SelfHolder1812.SetWhereClause(filter, "ObjectID" + String.Join("ObjectID IN (", Enumerable.Select(fields, (string id) => id + " NOT NULL")));
+				SelfHolder1812.SetWhereClause(filter, String.Join(" AND ", Enumerable.Select(fields, (string id) => id + " IS NOT NULL")));
 			}
 			List<GpxTrackPoint> points = new List<GpxTrackPoint>();
 			GpxContext trackContext = GpxContextFactory.Create(GpxFeatureType.Track);
