@@ -26,6 +26,7 @@ namespace SoldeVik.TelroDor.Internal
             {
                 path = FileTools.GetDatasetName(dataConnection);
             }
+            this.Location = new DataSourcePath(path ?? string.Empty, string.Empty, geodatabase, dsType);
         }
 
         public MapMember Layer { get; protected set; }
