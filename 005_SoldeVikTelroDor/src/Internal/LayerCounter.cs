@@ -164,7 +164,7 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     Layer child = composite.Layers[i];
                     var childInfo = new LayerDatasetInfo { Name = child.Name, Layer = child };
-                    await ExportLayerAsync(childInfo, groupFolder, tracker, null);
+                    await ExportLayerAsync(childInfo, groupFolder, tracker, secondaryContainer);
                 }
                 return;
             }
