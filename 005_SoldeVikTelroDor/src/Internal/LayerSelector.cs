@@ -195,7 +195,7 @@ namespace SoldeVik.TelroDor.Internal
 			{
 				if (AppendSelection && extent != null && !extent.IsEmpty)
 				{
-					ZoomToExtent(map, extent, 1.2);
+					await QueuedTask.Run(() => ZoomToExtent(map, extent, 1.2), TaskCreationOptions.None);
 				}
 
 				FeatureLayer? targetLayer = layer.FeatureLayer;
