@@ -83,7 +83,7 @@ namespace SoldeVik.TelroDor.Internal
                 object outVal;
                 if (value == null)
                 {
-                    outVal = field.IsEditable ? DBNull.Value : field.GetDefaultValue(null);
+                    outVal = field.IsNullable ? DBNull.Value : field.GetDefaultValue(null);
                     return outVal;
                 }
                 outVal = value;

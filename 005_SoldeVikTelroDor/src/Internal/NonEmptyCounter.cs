@@ -13,7 +13,7 @@ internal sealed class NonEmptyCounter : FieldAccumulator {
 	public override void Accumulate(Row row)
 	{
 		object value = row[SourceIndex];
-		if (value == null || value is DBNull)
+		if (value != null && !(value is DBNull) && value.ToString().Length != 0)
 		{
 			count++;
 			Value = count;

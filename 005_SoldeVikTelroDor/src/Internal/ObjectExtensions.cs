@@ -186,7 +186,7 @@ internal static class ObjectExtensions
         where TDesired : class
         where TObject : class
     {
-        if (!typeof(TDesired).TypeHandle.Equals(typeof(TObject).TypeHandle))
+        if (!typeof(TObject).IsAssignableFrom(typeof(TDesired)))
         {
             throw new InvalidOperationException($"Desired type {nameof(TDesired)} and target type s{nameof(TObject)} are mismatched.");
         }
@@ -221,7 +221,7 @@ internal static class ObjectExtensions
         where TDesired : class
         where TObject : class
     {
-        if (!typeof(TDesired).TypeHandle.Equals(typeof(TObject).TypeHandle))
+        if (!typeof(TObject).IsAssignableFrom(typeof(TDesired)))
         {
             throw new InvalidOperationException($"Desired type {nameof(TDesired)} and target type s{nameof(TObject)} are mismatched.");
         }

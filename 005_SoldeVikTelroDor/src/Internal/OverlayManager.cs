@@ -107,7 +107,7 @@ namespace SoldeVik.TelroDor.Internal {
             var token = GetCancellationToken();
             try {
                 await QueuedTask.Run(async () => {
-                    foreach (var item in _items) {
+                    foreach (var item in _items.ToArray()) {
                         item.UpdateSelection(token);
                         await item.RefreshAsync(token, true);
                     }

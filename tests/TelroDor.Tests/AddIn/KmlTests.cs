@@ -75,5 +75,13 @@ namespace TelroDor.Tests.AddIn
 
             Assert.Equal(new object[] { "well", "dry", "2020-01-01", "2021-01-01", true }, fields.Select(f => values[f]).ToArray());
         }
+
+        // Import writes a missing value as null into a field that takes null, and as the field's default into one that does not.
+        [Fact]
+        public void Imported_missing_value_is_null_or_the_default_of_a_field_that_takes_no_null()
+        {
+            Assert.Equal(DBNull.Value, FieldValueConverter.ConvertValue(new ArcGIS.Core.Data.Field("NOTE", ArcGIS.Core.Data.FieldType.String, length: 20), null));
+            Assert.Equal(0, FieldValueConverter.ConvertValue(new ArcGIS.Core.Data.Field("WIDTH", ArcGIS.Core.Data.FieldType.Integer, isNullable: false, defaultValue: 0), null));
+        }
     }
 }

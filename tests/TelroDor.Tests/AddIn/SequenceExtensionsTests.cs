@@ -3,7 +3,7 @@ using Xunit;
 
 namespace TelroDor.Tests.AddIn
 {
-    // The add-in's own sequence helpers.
+    // The add-in's own sequence and object helpers.
     public class SequenceExtensionsTests
     {
         [Fact]
@@ -11,6 +11,15 @@ namespace TelroDor.Tests.AddIn
         {
             Assert.True(new[] { 1, 2, 3 }.AllAdjacentPairs((a, b) => a < b));
             Assert.False(new[] { 1, 3, 2 }.AllAdjacentPairs((a, b) => a < b));
+        }
+
+        // A base-typed instance takes the branch of the derived type it is, or the default branch when it is not.
+        [Fact]
+        public void ForType_takes_the_desired_branch_for_a_derived_instance()
+        {
+            object text = "well", number = 7;
+            Assert.Equal("WELL", text.ForType<string, object, string>(s => s.ToUpperInvariant(), o => "other"));
+            Assert.Equal("other", number.ForType<string, object, string>(s => s.ToUpperInvariant(), o => "other"));
         }
     }
 }

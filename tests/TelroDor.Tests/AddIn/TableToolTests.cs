@@ -198,6 +198,17 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public void The_non_empty_counter_counts_the_rows_that_hold_a_value()
+        {
+            var parcels = Parcels();
+            var counter = new NonEmptyCounter(parcels.GetDefinition().FindField("Name"), 1);
+            using var cursor = parcels.Search();
+            foreach (var row in cursor.AsEnumerable())
+                counter.Accumulate(row);
+            Assert.Equal(2, counter.Value);
+        }
+
+        [Fact]
         public void Find_duplicates_keeps_one_feature_of_each_shape_within_the_xy_tolerance()
         {
             var (input, output) = FindDuplicatesClasses("d.gdb", ("a", 0, 0, null), ("b", 0.0004, 0, null), ("c", 5, 0, null));
