@@ -271,7 +271,7 @@ internal static class LayerSourceHelpers
         if (parameter is IFileParameter fileParameter)
         {
             if (!string.IsNullOrEmpty(extension) &&
-                fileParameter.FileFilters.Any(filter => filter.Extensions2.Any(candidate => candidate.EqualsIgnoreCase(candidate))))
+                fileParameter.FileFilters.Any(filter => filter.Extensions2.Any(candidate => candidate.EqualsIgnoreCase(extension.TrimStart('.')))))
             {
                 return extension;
             }

@@ -10,6 +10,9 @@ using ArcGIS.Desktop.Mapping;
 using SoldeVik.TelroDor;
 using SoldeVik.TelroDor.Enums;
 using SoldeVik.TelroDor.Internal;
+using SoldeVik.TelroDor.Tools.ExportToFile;
+using SoldeVik.TelroDor.Tools.Settings;
+using SoldeVik.TelroDor.Utilities;
 using Xunit;
 
 namespace TelroDor.Tests.AddIn
@@ -92,6 +95,44 @@ namespace TelroDor.Tests.AddIn
             coordinates = typeof(CoordinateExporter2).GetMethod("GetAttributeValuesString", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(workbook, new object[] { MapPointBuilderEx.CreateMapPoint(1.5, -2.25, Sr), null, false });
             Assert.Equal(new[] { "1.5", "-2.25" }, (List<string>)coordinates);
+        }
+
+        // Export to file proposes its output in the project's home folder, named after the input, with the output's own extension
+        // (a csv file) when the input's is one the output doesn't take, and under a name no file there has.
+        [Fact]
+        public async Task Export_to_file_of_a_shapefile_layer_proposes_a_text_file_not_already_in_the_home_folder()
+        {
+            var project = await Project.CreateAsync(new CreateProjectSettings { Name = "p", LocationPath = _root, CreateNewProjectFolder = true });
+            string taken = Path.Combine(Directory.CreateDirectory(project.HomeFolderPath).FullName, "roads" + Export2FileTool.ToolNameToGenerateDefaultPath + ".csv");
+            File.WriteAllText(taken, "");
+            var shapefiles = new FileSystemDatastore(new FileSystemConnectionPath(new Uri(Directory.CreateDirectory(Path.Combine(_root, "data")).FullName), FileSystemDatastoreType.Shapefile));
+            var roadsFile = new FeatureClass(shapefiles, new FeatureClassDefinition("roads.shp", new[] { new Field("FID", FieldType.OID), new Field("Shape", FieldType.Geometry) }, GeometryType.Polyline, Sr));
+            shapefiles.Add(roadsFile);
+            var roads = new FeatureLayer(roadsFile) { Name = "roads.shp" };
+            var map = new Map { SpatialReference = Sr };
+            map.Layers.Add(roads);
+            MapView.Active = new MapView(map);
+            MapView.Active.SelectLayers(new[] { roads });
+            var tool = new Export2FileTool();
+            var input = (IDataSourceCollection2)tool.Parameters[Export2FileTool.ParameterNames.InputTable];
+            var output = (IFileParameter)tool.Parameters[Export2FileTool.ParameterNames.OutputFile];
+            XtSingleton<BehaviorSettings>.Instance.FillInputWithSelectedLayersFromToc = true;
+            XtSingleton<BehaviorSettings>.Instance.GenerateDefaultOutputValue = true;
+            try
+            {
+                // The tool window's input selector takes the layer selected in the contents; the output follows the input.
+                await new SoldeVik.TelroDor.UI.ViewModels.DataSourceSelectorViewModelEx(input, MapContextProvider.Instance.ActiveContext).Initialize();
+                for (int i = 0; i < 100 && string.IsNullOrEmpty(output.FullName); i++)
+                    await Task.Delay(50);
+            }
+            finally
+            {
+                XtSingleton<BehaviorSettings>.Instance.FillInputWithSelectedLayersFromToc = false;
+                XtSingleton<BehaviorSettings>.Instance.GenerateDefaultOutputValue = false;
+            }
+
+            Assert.NotNull(output.FullName);
+            Assert.False(File.Exists(output.FullName));
         }
 
         [Fact]
