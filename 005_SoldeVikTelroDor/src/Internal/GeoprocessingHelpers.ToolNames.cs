@@ -64,7 +64,7 @@ namespace SoldeVik.TelroDor.Internal
         }
 
         public static Task<IGPResult> AddFields(ArcGIS.Core.Data.Table inputTable, CancellationToken? cancelToken = null,params FieldDefinition[] addFields) =>
-            AddFields(inputTable.GetPath().AbsoluteUri.Remove(0, 8), cancelToken, addFields);
+            AddFields(inputTable.GetPath().LocalPath, cancelToken, addFields);
         public static async Task<IGPResult> AddFields(string inputTablePath, 
             CancellationToken? cancelToken = null, params FieldDefinition[] addFields)
         {
@@ -83,13 +83,13 @@ namespace SoldeVik.TelroDor.Internal
         {
             var inputFeatureLayer = (FeatureLayer)inputLayer;
             var gdbPath = await QueuedTask.Run(() =>
-                inputFeatureLayer.GetTable().GetDatastore().GetPath().AbsoluteUri.Remove(0, 8));
+                inputFeatureLayer.GetTable().GetDatastore().GetPath().LocalPath);
             string tablePath;
             if (await QueuedTask.Run(() => inputFeatureLayer.GetTable().IsJoinedTable()) == false)
                 tablePath = await QueuedTask.Run(() => inputFeatureLayer.GetTable().GetName());
             else
                 tablePath = gdbPath + "\\" + inputFeatureLayer.Name;
-            return await AddFields(gdbPath, cancelToken, new FieldDefinition(fieldName, fieldType, 
+            return await AddFields(tablePath, cancelToken, new FieldDefinition(fieldName, fieldType, 
                 precision, scale, length, alias, nullable, required, domain));
         }
 
