@@ -47,7 +47,7 @@ namespace SoldeVik.TelroDor.Internal
         public async Task Open(GPExecuteToolFlags executeFlags = GPExecuteToolFlags.None, GPToolDialogFlags dialogFlags = GPToolDialogFlags.AllowMapClosing | GPToolDialogFlags.ShowMessageInMap, GPToolExecuteEventHandler callback = null)
         {
             var values = Geoprocessing.MakeValueArray(this.parameters);
-            var result = await Geoprocessing.OpenToolDialogAsync(this.ToolName, values, null, callback, executeFlags, dialogFlags);
+            var result = await Geoprocessing.OpenToolDialogAsync(this.FullToolName, values, null, callback, executeFlags, dialogFlags);
             if (result != null)
             {
                 result.ReportError(this.FullToolName);
@@ -62,7 +62,7 @@ namespace SoldeVik.TelroDor.Internal
         public async Task RunAsync(CancellationToken? cancellationToken = null, GPExecuteToolFlags executeFlags = GPExecuteToolFlags.None)
         {
             var values = Geoprocessing.MakeValueArray(this.parameters);
-            var result = await Geoprocessing.ExecuteToolAsync(this.ToolName, values, null, cancellationToken, null, executeFlags);
+            var result = await Geoprocessing.ExecuteToolAsync(this.FullToolName, values, null, cancellationToken, null, executeFlags);
             result.ReportError(this.FullToolName);
         }
 
