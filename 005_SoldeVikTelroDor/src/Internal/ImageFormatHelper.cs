@@ -44,7 +44,7 @@ internal sealed class ImageFormatHelper
     {
         return val switch
         {
-            KmlImgFormat.Png => "",
+            KmlImgFormat.Png => "image/png",
             KmlImgFormat.Jpeg => FormatStringJpeg,
             _ => throw new ArgumentOutOfRangeException($"Unknown {nameof(KmlImgFormat)} '{val}'.")
         };
