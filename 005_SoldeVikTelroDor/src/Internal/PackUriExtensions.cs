@@ -13,6 +13,6 @@ internal static class PackUriExtensions
             throw new ArgumentNullException(nameof(assembly));
         if (string.IsNullOrEmpty(relativeOrAbsoluteUri))
             throw new ArgumentNullException(nameof(relativeOrAbsoluteUri));
-        return new Uri($"/{assembly.GetName().Name};component/{relativeOrAbsoluteUri}", UriKind.Absolute);
+        return new Uri($"pack://application:,,,/{assembly.GetName().Name};component/{relativeOrAbsoluteUri}", UriKind.Absolute);
     }
 }

@@ -305,7 +305,7 @@ namespace SoldeVik.TelroDor.Internal
             }
             string FormatDisplayName(int n)
             {
-                return $"{directory}_{baseName}_{(n > 0 ? $"({n})" : string.Empty)}_{extension}";
+                return Path.Combine(directory, $"{baseName}{(n > 0 ? $"_({n})" : string.Empty)}{extension}");
             }
             int num = 0;
             var guidPath = FormatDisplayName(num);

@@ -22,11 +22,9 @@ namespace SoldeVik.TelroDor.Internal
 
         public override int GetHashCode()
         {
-            double value = Math.Round(x, 15);
-            int hash = value.GetHashCode() * 397;
-            value = Math.Round(y, 15);
-
-            return hash ^ value.GetHashCode();
+            // Points within the tolerance are equal however their coordinates differ, and Equals compares nothing
+            // exactly, so every point hashes alike (the tolerance comparers below take this hash too).
+            return 0;
         }
 
         public bool IsNear(PolygonPoint other)
