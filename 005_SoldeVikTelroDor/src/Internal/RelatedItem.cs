@@ -566,7 +566,7 @@ namespace SoldeVik.TelroDor.Internal
                 var inspector = new ArcGIS.Desktop.Editing.Attributes.Inspector();
                 inspector.Load(this.Source4, this.ObjectId);
                 var isString = field.FieldType == ArcGIS.Core.Data.FieldType.String;
-                var columnPrefix = isString ? "{" : string.Empty;
+                var columnPrefix = isString ? "'" : string.Empty;
                 object value = inspector[featureDataset];
 
                 if (isString && value is string text)

@@ -892,8 +892,8 @@ namespace SoldeVik.TelroDor.Internal
                 XElement xEMaskSettingsCount = xEMaskSettings.Element(CounterElementName);
                 if ((xEMaskSettingsCount != null))
                 {
-                    counterSettings.Start = (double)ReadInt(xEMaskSettingsCount, StartAttributeName, 1);
-                    counterSettings.Step = (double)ReadInt(xEMaskSettingsCount, StepAttributeName, 1);
+                    counterSettings.Start = ReadDouble(xEMaskSettingsCount, StartAttributeName, 1);
+                    counterSettings.Step = ReadDouble(xEMaskSettingsCount, StepAttributeName, 1);
                     counterSettings.Digits = ReadInt(xEMaskSettingsCount, DigitsAttributeName, 1);
                     counterSettings.SequenceType = ReadValue(xEMaskSettingsCount, SequenceTypeAttributeName, RenamingProcessor.MaskSettings.SequenceType.Workspace);
                 }
@@ -929,6 +929,16 @@ namespace SoldeVik.TelroDor.Internal
                 if ((xE != null))
                 {
                     return int.Parse(xE.Value);
+                }
+                return c;
+            }
+
+            private static double? ReadDouble(XElement a, XName b, double c)
+            {
+                XElement xE = a.Element(b);
+                if ((xE != null))
+                {
+                    return xE.Value.Length == 0 ? null : (double?)xE;
                 }
                 return c;
             }

@@ -77,7 +77,7 @@ namespace SoldeVik.TelroDor.Internal
                             .FirstOrDefault(s => s.StartsWith("q="));
 
             if (queryParamVal != null)
-                return queryParamVal.Substring(7);
+                return queryParamVal.Substring(2);
 
             return null;
         }

@@ -225,7 +225,7 @@ namespace SoldeVik.TelroDor.Internal
 
         private void Update(Color color)
         {
-            SelectedColor = color;
+            CurrentColor = color;
             if (colorChanged == null)
                 return;
             colorChanged(this, color);

@@ -49,6 +49,43 @@ namespace TelroDor.Tests.AddIn
         }
 
         [Fact]
+        public async Task A_feature_lists_the_features_of_a_related_layer_whose_text_key_matches_its_own()
+        {
+            var sr = SpatialReferenceBuilder.CreateSpatialReference(3857);
+            var fields = new[] { new Field("OBJECTID", FieldType.OID), new Field("Shape", FieldType.Geometry), new Field("CODE", FieldType.String) };
+            FeatureLayer MakeLayer(string name, params string[] codes)
+            {
+                var features = new FeatureClass(null, new FeatureClassDefinition(name, fields, GeometryType.Point, sr));
+                foreach (var code in codes)
+                {
+                    var buffer = features.CreateRowBuffer();
+                    buffer["Shape"] = MapPointBuilderEx.CreateMapPoint(1, 2, sr);
+                    buffer["CODE"] = code;
+                    features.CreateRow(buffer).Dispose();
+                }
+                var layer = new FeatureLayer(features) { Name = name };
+                layer.SetDataConnection(new ArcGIS.Core.CIM.CIMStandardDataConnection { Dataset = name });
+                layer.SetDefinition(new ArcGIS.Core.CIM.CIMFeatureLayer { FeatureTable = new ArcGIS.Core.CIM.CIMFeatureTable() });
+                return layer;
+            }
+            var wells = MakeLayer("wells", "W-1");
+            var pumps = MakeLayer("pumps", "W-2", "W-1");
+            ((ArcGIS.Core.CIM.CIMFeatureLayer)wells.GetDefinition()).FeatureTable.Relates = new ArcGIS.Core.CIM.CIMRelateInfoBase[]
+            {
+                new ArcGIS.Core.CIM.CIMRelateInfo { DataConnection = pumps.GetDataConnection(), PrimaryKey = "CODE", ForeignKey = "CODE" }
+            };
+            var map = new Map { SpatialReference = sr };
+            map.Layers.Add(wells);
+            map.Layers.Add(pumps);
+            MapView.Active = new MapView(map);
+
+            var record = new FeatureLayerGeometry(IdentifyProTool.MakeTocItem(wells), 1);
+            var related = await record.GetRelatedRecordsAsync();
+
+            Assert.Equal(2L, Assert.Single(related).ObjectId);
+        }
+
+        [Fact]
         public async Task A_group_layer_is_listed_with_its_layers_as_its_children()
         {
             var sr = SpatialReferenceBuilder.CreateSpatialReference(3857);
