@@ -29,6 +29,7 @@ namespace SoldeVik.TelroDor.Internal {
 				if (!InstanceHolder27611.IsNullOrEmpty(Source.Extent)) {
 					featureSource.GetTable();
 					SpatialQueryFilter spatialFilter = new SpatialQueryFilter();
+					spatialFilter.FilterGeometry = GeometryExtensions.ProjectTo<Envelope>(Source.Extent, spatialReference);
 					spatialFilter.SpatialRelationship = SpatialRelationship.Intersects;
 					spatialFilter.OutputSpatialReference = spatialReference;
 					filter = spatialFilter;

@@ -242,7 +242,7 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     yield return Tuple.Create(PropertyKeys.SemiMajorAxis, $"{semiMajor}");
                     yield return Tuple.Create(PropertyKeys.SemiMinorAxis, $"{semiMinor}");
-                    yield return Tuple.Create(PropertyKeys.InverseFlattening, $"{flattening}");
+                    yield return Tuple.Create(PropertyKeys.InverseFlattening, $"{(flattening == 0.0 ? 0.0 : 1.0 / flattening)}");
                 }
             }
         }

@@ -70,5 +70,15 @@ namespace TelroDor.Tests.AddIn
             Assert.Equal(new[] { "Shape", "Depth" }, tool.Fields.Select(f => f.Name));
             Assert.True(tool.Fields[0].GeometryDef.SpatialReference.WkId == 4326 && tool.Fields[1].GeometryDef == null);
         }
+
+        [Fact]
+        public void Coordinate_system_editor_lists_the_inverse_flattening_of_the_spheroid()
+        {
+            var field = new FieldDescriptorEx { GeometryDef = new GeometryDescriptor { SpatialReferenceWkt = "GEOGCS[\"GCS_WGS_1984\",DATUM[\"D_WGS_1984\",SPHEROID[\"WGS_1984\",6378137.0,298.257223563]],PRIMEM[\"Greenwich\",0.0],UNIT[\"Degree\",0.0174532925199433]]" } };
+
+            var info = new SoldeVik.TelroDor.UI.ViewModels.ModifyTable.FieldCoordinateSystemViewModel(field).SpatialReferenceInfo;
+
+            Assert.Equal(298.257223563, double.Parse(info["Inverse Flattening"], System.Globalization.CultureInfo.CurrentCulture));
+        }
     }
 }
