@@ -134,7 +134,7 @@ internal abstract class DataLoaderBase<T>
         else if (!String.Equals(extension, StringResourceDecoder.Decrypt("", 60680)))
         {
             string separator = path[path.Length - 1] == '.' ? String.Empty : StringResourceDecoder.Decrypt("", 60218);
-            path = separator + StringResourceDecoder.Decrypt("", 60680);
+            path = path + separator + StringResourceDecoder.Decrypt("", 60680);
         }
         result = await GeoprocessingHelpers.DeleteAsync(path, null);
         GeoprocessingHelpers.LogResult(result, GeoprocessingHelpers.ToolNames.DissolveTool);

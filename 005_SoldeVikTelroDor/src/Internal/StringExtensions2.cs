@@ -40,6 +40,7 @@ namespace SoldeVik.TelroDor.Internal
             string[] lines = @this.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
             for (int i = 0; i < lines.Length; i++)
             {
+                if (append) result.Append("\r\n");
                 result.Append(string.Format("{0}{1}", (!append && indentFirstLine ? string.Empty : indentString), lines[i]));
 
                 append = true;

@@ -299,10 +299,9 @@ namespace SoldeVik.TelroDor.Internal
         internal static System.Drawing.Graphics GetOrCreateGraphics(ref RenderTarget target)
         {
             if (target.Bitmap == null)
-            {
                 target.Bitmap = new System.Drawing.Bitmap(target.SizePixels, target.SizePixels);
+            if (target.Graphics == null)
                 target.Graphics = System.Drawing.Graphics.FromImage(target.Bitmap);
-            }
 
             return target.Graphics;
         }

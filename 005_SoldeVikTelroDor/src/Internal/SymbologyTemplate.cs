@@ -130,6 +130,7 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     cimLayer.Layer3DProperties = !string.IsNullOrWhiteSpace(m_s3dText) ? CIM3DLayerProperties.FromJson(m_s3dText, null) : null;
                     cimLayer.SymbolLayerDrawing = !string.IsNullOrWhiteSpace(m_sDrawingText) ? CIMSymbolLayerDrawing.FromJson(m_sDrawingText, null) : null;
+                    l.SetDefinition(cimLayer);
                 }
             }
             return true;
@@ -165,6 +166,7 @@ namespace SoldeVik.TelroDor.Internal
                 {
                     cimLayer.Layer3DProperties = !string.IsNullOrWhiteSpace(m_sDetached3dText) ? CIM3DLayerProperties.FromJson(m_sDetached3dText, null) : null;
                     cimLayer.SymbolLayerDrawing = !string.IsNullOrWhiteSpace(m_sDetachedDrawingText) ? CIMSymbolLayerDrawing.FromJson(m_sDetachedDrawingText, null) : null;
+                    layer.SetDefinition(cimLayer);
                 }
             }
         }

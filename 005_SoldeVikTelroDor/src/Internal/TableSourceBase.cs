@@ -130,7 +130,7 @@ namespace SoldeVik.TelroDor.Internal
             else if (!string.Equals(extension, ".dbf"))
             {
                 string separator = outputPath[outputPath.Length - 1] == '.' ? string.Empty : ".";
-                outputPath = string.Concat(separator, ".dbf");
+                outputPath = string.Concat(outputPath, separator, ".dbf");
             }
 
             result = await GeoprocessingHelpers.DeleteAsync(outputPath, token);

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace TelroDor.Tests.AddIn
 {
-    // The add-in's own sequence and object helpers.
+    // The add-in's own sequence, object and string helpers.
     public class SequenceExtensionsTests
     {
         [Fact]
@@ -20,6 +20,14 @@ namespace TelroDor.Tests.AddIn
             object text = "well", number = 7;
             Assert.Equal("WELL", text.ForType<string, object, string>(s => s.ToUpperInvariant(), o => "other"));
             Assert.Equal("other", number.ForType<string, object, string>(s => s.ToUpperInvariant(), o => "other"));
+        }
+
+        // Each line of an indented text keeps its own line.
+        [Fact]
+        public void WithIndent_indents_each_line_and_keeps_the_line_breaks()
+        {
+            Assert.Equal("\ta\r\n\tb", StringExtensions2.WithIndent("a\nb"));
+            Assert.Equal("\ta\r\n\tb", SoldeVik.Common.DEStringExtensions.WithIndent("a\nb"));
         }
     }
 }

@@ -94,7 +94,7 @@ namespace SoldeVik.Common
                 if (isFirstLine)
                     isFirstLine = false;
 
-                if (i < splits.Length)
+                if (i < splits.Length - 1)
                     sb.Append("\r\n");
             }
 
