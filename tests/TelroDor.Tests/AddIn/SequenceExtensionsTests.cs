@@ -5,7 +5,7 @@ using Xunit;
 
 namespace TelroDor.Tests.AddIn
 {
-    // The add-in's own sequence, object, path and resource helpers.
+    // The add-in's own sequence, object, string, path and resource helpers.
     public class SequenceExtensionsTests
     {
         [Fact]
@@ -55,6 +55,14 @@ namespace TelroDor.Tests.AddIn
             _ = System.IO.Packaging.PackUriHelper.UriSchemePack; // the host's WPF registers the pack scheme
             Assert.Equal("pack://application:,,,/SoldeVik.TelroDor;component/Resources/Table24.png",
                 typeof(PathUtilities).Assembly.GetPackUri("Resources/Table24.png").OriginalString);
+        }
+
+        // Each line of an indented text keeps its own line.
+        [Fact]
+        public void WithIndent_indents_each_line_and_keeps_the_line_breaks()
+        {
+            Assert.Equal("\ta\r\n\tb", StringExtensions2.WithIndent("a\nb"));
+            Assert.Equal("\ta\r\n\tb", SoldeVik.Common.DEStringExtensions.WithIndent("a\nb"));
         }
     }
 }
