@@ -54,9 +54,9 @@ namespace SoldeVik.TelroDor.Internal
                 else
                 {
                     targetMouseMoved = false;
+                    Popup.IsOpen = false;
                     if (Mouse.Captured == PlacementTarget)
                         Mouse.Capture(null);
-                    Popup.IsOpen = false;
                 }
             }
         }
@@ -138,6 +138,8 @@ namespace SoldeVik.TelroDor.Internal
 
         private void OnTargetLostMouseCapture(object sender, MouseEventArgs e)
         {
+            if (!IsOpen)
+                return;
             IPopupCloseRules rules = sender as IPopupCloseRules;
             if (rules != null && !rules.ShouldRecaptureMouse((DependencyObject)e.OriginalSource))
                 return;

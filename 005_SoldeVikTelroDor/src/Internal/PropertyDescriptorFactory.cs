@@ -33,6 +33,7 @@ namespace SoldeVik.TelroDor.Internal
 						{
 							customProperties.AddRange(list.OfType<ConfigDescriptorBase>().Select((s) => CreateSimpleScaffoldPropertyDescriptor(s, item)));
 						}
+						continue;
 					}
 
 					PropertyDescriptor? realItem = CreateTypedDescriptor(owner, item);

@@ -31,7 +31,7 @@ namespace SoldeVik.TelroDor.Internal
                 String expression = query.GetWhereClause();
                 query.WhereClause = expression.IsNullOrEmpty()
                     ? fragment
-                    : $"{expression} AND {fragment}";
+                    : $"({expression}) AND ({fragment})";
             }
             return query;
         }
@@ -59,7 +59,7 @@ namespace SoldeVik.TelroDor.Internal
         /// Moves the object IDs of the filter instance into its WHERE clause
         /// </summary>
         /// <param name="query">Query filter instance</param>
-        /// <param name="whereClause">WHERE clause for objects</param>
+        /// <param name="whereClause">Object ID field name</param>
         /// <returns>Updated query filter instance</returns>
         /// <remarks>The input query filter instance is updated as a result
         /// of this method call. The return value is the same instance.</remarks>
@@ -82,7 +82,7 @@ namespace SoldeVik.TelroDor.Internal
         /// Adds the WHERE clause and list of object IDs to the filter instance
         /// </summary>
         /// <param name="query">Query filter instance</param>
-        /// <param name="whereClause">WHERE clause for objects</param>
+        /// <param name="whereClause">Object ID field name</param>
         /// <param name="objectIds">Object IDs for selection</param>
         public static void SetWhereClauseForIds(this QueryFilter query, String whereClause, IReadOnlyList<Int64> objectIds)
         {
@@ -97,14 +97,14 @@ namespace SoldeVik.TelroDor.Internal
         /// Builds the WHERE clause for the ObjectID set, split into chunks
         /// combined with the OR operator.
         /// </summary>
-        /// <param name="whereClause">Source WHERE clause</param>
+        /// <param name="whereClause">Object ID field name</param>
         /// <param name="objectIds">List of IDs</param>
         /// <returns>Updated WHERE clause</returns>
         private static String BuildWhereClause(String whereClause, IReadOnlyList<Int64> objectIds)
         {
             IEnumerable<String> chunks = objectIds.ToArray()
                 .Chunk(MaxClauseLength)
-                .Select(a => $"{whereClause} AND ({String.Join(",", a)})");
+                .Select(a => $"{whereClause} IN ({String.Join(",", a)})");
             return String.Join(" OR ", chunks);
         }
 

@@ -398,8 +398,8 @@ internal sealed class RasterKmlExporter
 			PixelBounds val = acuz.efpm();
 			val.XMin = ((num <= width) ? num : width);
 			val.XMax = ((num3 <= width) ? num3 : width);
-			val.YMin = ((num4 <= height) ? num4 : height);
-			val.YMax = ((num2 <= height) ? num2 : height);
+			val.YMin = ((num2 <= height) ? num2 : height);
+			val.YMax = ((num4 <= height) ? num4 : height);
 			return val;
 		}
 	}

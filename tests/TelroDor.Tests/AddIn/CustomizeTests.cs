@@ -1,5 +1,8 @@
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using SoldeVik.TelroDor.Core.Customization_old;
+using SoldeVik.TelroDor.Internal;
 using SoldeVik.TelroDor.UI.ViewModels;
 using Xunit;
 
@@ -24,6 +27,22 @@ namespace TelroDor.Tests.AddIn
             node.Cancel();
             Assert.Equal(5, node.GetValue());
             Assert.False(node.Save());
+        }
+
+        private sealed class PageSettings : ResourceNamedConfig
+        {
+            public string Title { get; set; } = "Page";
+
+            public List<PageSettings> Pages { get; set; } = new();
+        }
+
+        // A settings object with a list of sub-settings still describes its other properties.
+        [Fact]
+        public void Settings_holding_a_list_describe_their_other_properties()
+        {
+            List<System.ComponentModel.PropertyDescriptor> properties = PropertyDescriptorFactory.GetFilteredProperties(new PageSettings());
+
+            Assert.Equal(new[] { "Title" }, properties.Select(p => p.Name));
         }
     }
 }

@@ -26,6 +26,15 @@ namespace TelroDor.Tests.AddIn
             Assert.Equal(7 * 2 + 5, converter.ConvertPoint(point).Z, 9);
         }
 
+        // Export cuts a raster into 1024-pixel tiles row by row from the top; the last tiles stop at the raster's edges.
+        [Fact]
+        public void Raster_tile_runs_down_from_its_row_top_to_the_raster_edge()
+        {
+            RasterKmlExporter.PixelBounds bounds = new RasterKmlExporter.TileGrid(2000, 1500, 1024).GetTileBounds(1, 1);
+
+            Assert.Equal((1024, 2000, 1024, 1500), (bounds.XMin, bounds.XMax, bounds.YMin, bounds.YMax));
+        }
+
         // Import reads a point's symbol from the style's icon style and a line's from its line style.
         [Fact]
         public void Style_keeps_its_icon_and_line_styles_apart()
