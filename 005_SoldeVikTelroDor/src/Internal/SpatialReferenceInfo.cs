@@ -151,11 +151,11 @@ namespace SoldeVik.TelroDor.Internal
             return result;
         }
 
-        bool TryGetProjectionData(out double semiMajor, out double semiMinor, out double flattening)
+        bool TryGetProjectionData(out double semiMajor, out double semiMinor, out double inverseFlattening)
         {
             semiMajor = 0.0;
             semiMinor = 0.0;
-            flattening = 0.0;
+            inverseFlattening = 0.0;
             try
             {
                 var text = _SpatialReferenceWrapped.Wkt;
@@ -168,9 +168,9 @@ namespace SoldeVik.TelroDor.Internal
                     return false;
                 num = num2;
                 num2 = text.IndexOf(']', num + 1);
-                if (!double.TryParse(text.Substring(num + 1, num2 - num - 1), NumberStyles.Any, CultureInfo.InvariantCulture, out var result))
+                if (!double.TryParse(text.Substring(num + 1, num2 - num - 1), NumberStyles.Any, CultureInfo.InvariantCulture, out inverseFlattening))
                     return false;
-                flattening = result == 0.0 ? 0.0 : 1.0 / result;
+                var flattening = inverseFlattening == 0.0 ? 0.0 : 1.0 / inverseFlattening;
                 semiMinor = semiMajor * (1.0 - flattening);
             }
             catch
@@ -238,11 +238,11 @@ namespace SoldeVik.TelroDor.Internal
                 if (!string.IsNullOrWhiteSpace(spheroidDescription))
                     yield return Tuple.Create(PropertyKeys.AngularUnit, spheroidDescription);
 
-                if (TryGetProjectionData(out var semiMajor, out var semiMinor, out var flattening))
+                if (TryGetProjectionData(out var semiMajor, out var semiMinor, out var inverseFlattening))
                 {
                     yield return Tuple.Create(PropertyKeys.SemiMajorAxis, $"{semiMajor}");
                     yield return Tuple.Create(PropertyKeys.SemiMinorAxis, $"{semiMinor}");
-                    yield return Tuple.Create(PropertyKeys.InverseFlattening, $"{(flattening == 0.0 ? 0.0 : 1.0 / flattening)}");
+                    yield return Tuple.Create(PropertyKeys.InverseFlattening, $"{inverseFlattening}");
                 }
             }
         }
